@@ -1,0 +1,514 @@
+using System.Collections;
+using System.Collections.Generic;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Betting panel for one game: a sign is chosen from the dropdown, an amount is typed on the number
+/// pad, and up to objSlip.Length bets are kept in the slip and sent together.
+/// </summary>
+public class AddToSlipShioGame : GameIDManager
+{
+
+    [SerializeField]
+    private GameObject[] objSlip;                       //穿好的单子
+
+    [SerializeField]
+    private Dropdown type;                              //类型
+
+
+    [SerializeField]
+    private Button payBet;                              //确定下注按钮
+
+    [SerializeField]
+    private Text txtType;                               //类型
+
+    [SerializeField]
+    private Text[] odds;                                //赔率
+
+    [SerializeField]
+    private Text disc;                                  //退水
+
+    [SerializeField]
+    private Text txtMultiple;                           //倍率
+
+    [SerializeField]
+    private Text txtMultiple1;                           //倍率
+
+    [SerializeField]
+    private GameObject lastAmountAni;                    //上局金额动画
+
+    [SerializeField]
+    private Button mask;                 //遮罩
+
+    [SerializeField]
+    private GameObject allJetton;
+
+    private GameObject curBtn;                                  //当前点击的按钮
+
+    private int numType;
+
+    private string curBet = string.Empty;
+
+    private List<LotteryProto.oneBet> bets = new List<LotteryProto.oneBet>();
+
+    private int recordValue;
+
+    private LotteryProto.roomDisc discT = new LotteryProto.roomDisc();
+
+    private LotteryProto.oneRoom roomDatas = new LotteryProto.oneRoom();
+
+    private List<LotteryProto.roomOdds> oddsT = new List<LotteryProto.roomOdds>();
+
+    private List<int> shioBt = new List<int>();
+
+    private float curDisNum;                        //玩家当前的退水
+
+    private int multiple;
+
+    private int minCoin, maxCoin;
+
+
+    private void InitBetData()
+    {
+        // The coroutine was started by name, so stopping it by the same name is what works here.
+        StopCoroutine("LoopFlash");
+        curBet = string.Empty;
+        numType = -1;
+        SetOddsAndDisc(false);
+        type.value = 0;
+        recordValue = 0;
+        payBet.transform.Find("Texth").gameObject.SetActive(true);
+        payBet.transform.Find("TextNum").gameObject.SetActive(false);
+        payBet.transform.Find("ImageBg").gameObject.SetActive(false);
+        payBet.transform.Find("TextS").gameObject.SetActive(false);
+        curBtn = null;
+        allJetton.SetActive(false);
+        UIGame40Root.Instance().SetDanBetState(false);
+        UIGame40Root.Instance().SetPayState(false);
+    }
+
+    void Start()
+    {
+        InitBetData();
+    }
+
+
+
+    /// <summary>
+    /// Listeners are added in OnEnable and removed here, so each enable adds exactly one of each.
+    /// </summary>
+    private void OnDisable()
+    {
+        payBet.onClick.RemoveListener(SetPayOnClick);
+        mask.onClick.RemoveListener(BackBtnClick);
+        for (int i = 0; i < objSlip.Length; i++)
+        {
+            objSlip[i].GetComponent<GameSlipItem>().RemoveListenerDelete(OnDeleteClick);
+            
+        }
+    }
+
+    /// <summary>
+    /// 开始下注按钮
+    /// </summary>
+    public override void OnBetClick()
+    {
+        RenteZo<SoundManager>.GetInstance().audioSource_Others_Volume(RenteZo<LocManager>.GetInstance().getValueByString(mClientText.VelviRo_UICLICK));
+        // The whole slip is serialized and sent as a single message, and the loader is shown while
+        // it is in flight.
+        string sin = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = bets.ToArray() });
+        LotteryGlobal.ShowLoaderView(LotteryGlobal.showLoader, false);
+        LotteryGlobal.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, "40", 1, sin);
+
+    }
+
+
+    void OnEnable()
+    {
+        payBet.onClick.AddListener(SetPayOnClick);
+        mask.onClick.AddListener(BackBtnClick);
+        for (int i = 0; i < objSlip.Length; i++)
+        {
+            objSlip[i].GetComponent<GameSlipItem>().SetTxt(i);
+            objSlip[i].GetComponent<GameSlipItem>().SetCallBack(OnDeleteClick);
+        }
+    }
+
+    private void SetState(string a)
+    {
+        // numType starts at -1 and is set to a bet type only after a sign is picked, so both a
+        // sign and an amount are needed to show odds and allow paying.
+        if (numType > 0 && a != string.Empty)
+        {
+            LotteryProto.roomOdds od = UIGame40Root.Instance().GetOddsByType(numType, 7);
+            WriteAllCoinData.WriteCoinData(odds[0], od.odds);
+            // disc_normal is divided by 100 before display; for an integer field that division
+            // drops any fraction.
+            disc.text = (discT.disc_normal / 100) + "%";
+            txtType.text = type.captionText.text;
+
+            SetOddsAndDisc(true);
+            UIGame40Root.Instance().SetPayState(true);
+        }
+        else
+        {
+            SetOddsAndDisc(false);
+            UIGame40Root.Instance().SetPayState(false);
+        }
+    }
+
+    /// <summary>
+    /// 投注按钮点击事件
+    /// </summary>
+    private void SetPayOnClick()
+    {
+        UIGame40Root.Instance().btnData = UIGame40Root.BTNData.bet;
+        UIGame40Root.Instance().PayStatus();
+        UIGame40Root.Instance().LastAmountAniIsStop();
+        if (bets.Count > 0)
+        {
+            UIGame40Root.Instance().SetDanBetState(true);
+        }
+        else
+        {
+            UIGame40Root.Instance().SetDanBetState(false);
+        }
+
+        curBtn = payBet.gameObject;
+
+        payBet.transform.Find("ImageBg").gameObject.SetActive(true);
+        payBet.transform.Find("Texth").gameObject.SetActive(false);
+        if (curBet != string.Empty)
+        {
+            payBet.transform.Find("TextS").gameObject.SetActive(false);
+            payBet.transform.Find("TextNum").gameObject.SetActive(true);
+        }
+        else
+        {
+            StartCoroutine("LoopFlash");
+            payBet.transform.Find("TextNum").gameObject.SetActive(false);
+        }
+    }
+
+    /// <summary>
+    /// 上局金额处理
+    /// </summary>
+    public override void OnHisBtn()
+    {
+        if (bets.Count > 0)
+        {
+            lastAmountAni.gameObject.SetActive(true);
+
+            // The stored bet amount already includes the room multiple, so dividing by it gives
+            // back the typed amount; a bet of 500 in a x5 room shows 100.
+            long lastAni = bets[bets.Count - 1].betJetton / roomDatas.multiple;
+
+            int curNum = 0;
+            if (curBet != string.Empty)
+            {
+                // When the typed amount is no longer than the replayed one, the whole typed value
+                // becomes the start of the animation; otherwise only its last digits are kept.
+                // Typed "12345" against a last amount of 100 starts from 345.
+                if (lastAni.ToString().Length >= curBet.Length)
+                {
+                    curNum = int.Parse(curBet);
+                }
+                else
+                {
+                    curNum = int.Parse(curBet.Remove(0, curBet.Length - lastAni.ToString().Length));
+
+                }
+            }
+
+            // The typed amount is cleared here, so the animation starts from an empty pad whatever
+            // curNum was.
+            curBet = string.Empty;
+
+            lastAmountAni.GetComponent<LastAmountManager>().InitNum(lastAni.ToString().Length, curNum, (int)lastAni);
+
+
+        }
+    }
+
+    /// <summary>
+    /// 停止上局金额动画
+    /// </summary>
+    public override void StopLastAmountAni()
+    {
+        lastAmountAni.GetComponent<LastAmountManager>().StopAni();
+    }
+
+    /// <summary>
+    /// 写入当前投注到单子
+    /// </summary>
+    public override void AddBetToSlip()
+    {
+        Debug.Log("写入当前的预制体数据");
+        // If every slip row is already visible, nothing is added, but the input is still reset
+        // below.
+        for (int i = 0; i < objSlip.Length; i++)
+        {
+            if (!objSlip[i].gameObject.activeSelf)
+            {
+                // Limits apply to the typed amount times the room multiple: with x5 and limits 100
+                // to 5000, typing 20 to 1000 passes and 1001 fails. curBet must hold digits here,
+                // since long.Parse throws on an empty string.
+                if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
+                {
+                    string tips = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
+                    UIGame40Root.Instance().ShowTips(tips);
+                    return;
+                }
+
+                // The bet list and the slip row each get their own CreateBet result from the same
+                // arguments.
+                bets.Add(UIGame40Root.Instance().CreateBet(roomDatas, "0", curBet, numType, 0));
+                objSlip[i].GetComponent<GameSlipItem>().SetSlipValue(UIGame40Root.Instance().CreateBet(roomDatas, "0", curBet, numType, 0), 7);
+                break;
+            }
+        }
+
+        UIGame40Root.Instance().InitNoBetData();
+        InitBetData();
+        UIGame40Root.Instance().JettonAllGo(allJetton, bets);
+    }
+
+    /// <summary>
+    /// 清空所有投注
+    /// </summary>
+    public override void ClearAllBets()
+    {
+        for (int i = 0; i < objSlip.Length; i++)
+        {
+            objSlip[i].gameObject.SetActive(false);
+        }
+        bets.Clear();
+        InitBetData();
+    }
+
+
+    //设置游戏内容
+    public override void SetGameSolt(LotteryProto.oneRoom onneRoom)
+    {
+        SortedDictionary<int, int> specalOds = new SortedDictionary<int, int>();
+        roomDatas = onneRoom;
+        multiple = onneRoom.multiple;
+        txtMultiple.text = "(x" + onneRoom.multiple.ToString() + ")";
+        txtMultiple1.text = "(x" + onneRoom.multiple.ToString() + ")";
+
+        minCoin = onneRoom.minBet;
+        maxCoin = onneRoom.maxBet;
+
+        discT = onneRoom.disc;
+
+        for (int i = 0; i < onneRoom.odds.Length; i++)
+        {
+            // oddsT and shioBt are appended to, never cleared, so calling this again adds further
+            // entries after the old ones.
+            oddsT.Add(onneRoom.odds[i]);
+        }
+
+        for (int i = 0; i < onneRoom.specailOdds.Length; i++)
+        {
+            // The first number in each special-odds entry's list is the sort key, so dropdown
+            // options follow ascending numbers. A repeated first number makes Add throw.
+            specalOds.Add(int.Parse(onneRoom.specailOdds[i].detail[0].specalNum.Split(',')[0]), onneRoom.specailOdds[i].betType);
+        }
+
+        int index = 0;
+
+        foreach (var item in specalOds.Values)
+        {
+            // Bet types are offset by 501 to get the index for the localized name and the sign
+            // image.
+            int t = item - 501;
+            // Option 0 is left as it is and acts as "nothing picked", so signs fill options from 1
+            // up.
+            index++;
+
+            type.options[index].text = RenteZo<LocManager>.GetInstance().getValueByString(mClientText.VelviRo_BANBAN + t);
+            type.options[index].image = UIGame40Root.Instance().shioName[t];
+
+            // shioBt[k] holds the bet type for dropdown option k + 1; Update reads it back that
+            // way.
+            shioBt.Add(item);
+        }
+    }
+
+    //设置赔率和退水
+    private void SetOddsAndDisc(bool isShow)
+    {
+        txtType.gameObject.SetActive(isShow);
+        for (int i = 0; i < odds.Length; i++)
+        {
+            odds[i].gameObject.SetActive(isShow);
+        }
+        disc.gameObject.SetActive(isShow);
+    }
+
+    /// <summary>
+    /// 投注列表删除按钮
+    /// </summary>
+    /// <param name="index"></param>
+    private void OnDeleteClick(int index)
+    {
+        if (bets.Count > 0)
+        {
+            // The index comes from the slip row, and rows are rebuilt in list order below, so row
+            // i always matches bets[i].
+            bets.RemoveAt(index);
+
+            // This loop assumes at least ten slip rows; with fewer objSlip entries it throws.
+            for (int i = 0; i < 10; i++)
+            {
+                objSlip[i].gameObject.SetActive(false);
+            }
+
+            for (int i = 0; i < bets.Count; i++)
+            {
+                objSlip[i].GetComponent<GameSlipItem>().SetSlipValue(bets[i], 7);
+            }
+
+            UIGame40Root.Instance().JettonAllGo(allJetton, bets);
+        }
+        else
+        {
+            allJetton.SetActive(false);
+        }
+    }
+
+
+
+    private void Update()
+    {
+        // While option 0 is selected, nothing changes here; recordValue is set back to 0 only by
+        // InitBetData.
+        if (type.value <= 0)
+        {
+            return;
+        }
+
+
+        if (recordValue != type.value)
+        {
+            recordValue = type.value;
+            // This branch cannot run, since value 0 already returned above.
+            if (type.value == 0)
+            {
+                numType = 0;
+                SetOddsAndDisc(false);
+            }
+            else
+            {
+                numType = shioBt[recordValue - 1];
+
+                // Odds and rebate are shown only when an amount has been typed as well.
+                if (curBet != string.Empty)
+                {
+                    SetState(curBet);
+                }
+
+            }
+
+            UIGame40Root.Instance().InitNoBetData();
+        }
+    }
+
+
+    public override void BackBtnClick()
+    {
+        Debug.Log("退出按钮状态");
+        UIGame40Root.Instance().InitNoBetData();
+        SetActive();
+    }
+
+    /// <summary>
+    /// 数字键盘
+    /// </summary>
+    /// <param name="num"></param>
+
+    public override void SetNumKey(int num)
+    {
+        if (num == -1)
+        {
+            //删除
+            if (curBet != string.Empty)
+            {
+                curBet = curBet.Substring(0, curBet.Length - 1);
+            }
+        }
+        else
+        {
+            // A leading zero is ignored, and the length is capped at betCount digits.
+            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.Instance().betCount)
+            {
+                curBet = curBet + num;
+            }
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance().betCount)
+            {
+                curBet = curBet + num;
+            }
+
+        }
+
+        // The pad only changes the pay button display after that button has been clicked and set
+        // as curBtn.
+        if (curBtn != null)
+        {
+            StopCoroutine("LoopFlash");
+
+            if (curBet != string.Empty)
+            {
+
+                SetState(curBet);
+
+                curBtn.transform.Find("TextNum").GetComponent<Text>().text = curBet;
+                curBtn.transform.Find("TextS").gameObject.SetActive(false);
+                curBtn.transform.Find("TextNum").gameObject.SetActive(true);
+
+            }
+            else
+            {
+                curBtn.transform.Find("TextNum").gameObject.SetActive(false);
+                StartCoroutine("LoopFlash");
+                SetState(curBet);
+            }
+
+
+        }
+    }
+
+    private void SetActive()
+    {
+        if (curBtn != null)
+        {
+            StopCoroutine("LoopFlash");
+            curBtn.transform.Find("ImageBg").gameObject.SetActive(false);
+            if (curBet == string.Empty)
+            {
+                curBtn.transform.Find("TextS").gameObject.SetActive(false);
+                payBet.transform.Find("Texth").gameObject.SetActive(true);
+
+            }
+            curBtn = null;
+        }
+    }
+
+    /// <summary>
+    /// Blinks the placeholder every 0.7 s until it is stopped by name; it reads curBtn each cycle,
+    /// so curBtn must not be cleared without stopping it first.
+    /// </summary>
+    IEnumerator LoopFlash()
+    {
+        while (true)
+        {
+            curBtn.transform.Find("TextS").gameObject.SetActive(true);
+            yield return new WaitForSeconds(0.7f);
+            curBtn.transform.Find("TextS").gameObject.SetActive(false);
+            yield return new WaitForSeconds(0.7f);
+
+        }
+    }
+}

@@ -1,0 +1,1034 @@
+using UnityEngine;
+using System.Collections;
+using System;
+using ClientProto;
+using Dragons5Proto;
+
+namespace CyroZo
+{
+    //=====================================================
+    // 界面Ctrl
+    //=====================================================
+
+    internal sealed partial class UICyroZoRoot : MonoBehaviour
+    {
+        internal string GetRoomKey() { return aso; }
+
+        internal jj GetGameStatus() { return _curGameStatus; }
+
+        internal string GetRoomCode() { return aso; }
+
+        private void SetSequence(int sequence) { asn = sequence; }
+
+        internal string GetTableKey() { return asp; }
+
+        internal int GetSequence() { return asn; }
+
+        internal long GetLastServerTimestamp() { return _lLastServerTimestamp; }
+
+        internal float GetTotalBet() { return _iBetCount * _iLineCount; }
+
+        private void StartFreeGameTrigger(bool a)
+        {
+            if (_freeGameTriggerCor != null)
+            {
+                StopCoroutine(_freeGameTriggerCor);
+            }
+            _freeGameTriggerCor = StartCoroutine(izg(a));
+        }
+
+        /// <summary>
+        /// This method has the same body as ApplyPlayerState. Changes to one need to be made in
+        /// both.
+        /// </summary>
+        void OnPlayerStateChanged(jk state, string sceneInfo)
+        {
+            if (!m_PlayerInfoScp)
+            {
+                return;
+            }
+            _curPlayerStatus = state;
+            switch (state)
+            {
+                case jk.enPlayerState_Init_Undefine:
+                case jk.enPlayerState_Init:
+                    {
+                        this.m_PlayerInfoScp.iwd();
+                        // Both initial states reset the player panel fully and go back to the base
+                        // game.
+                        this.iyy(jj.enGameState_In_CommonGame);
+                        break;
+                    }
+                case jk.enPlayerState_Sit:
+                    {
+                        this.m_PlayerInfoScp.iwi(false);
+                        this.iyy(jj.enGameState_In_CommonGame);
+                        break;
+                    }
+                case jk.enPlayerState_Playing_CommonGame_Show:
+                    {
+                        m_PlayerInfoScp.iwi(false);
+                        iyy(jj.enGameState_In_CommonGame);
+                        iyo(sceneInfo);
+                        break;
+                    }
+
+                case jk.enPlayerState_Playing_Small_Game_Show:
+                    {
+                        m_PlayerInfoScp.iwi(false);
+
+                        iyy(jj.enGameState_In_SmallGame);
+                        iyq(sceneInfo);
+                        break;
+                    }
+                case jk.enPlayerState_TurnOver_Dragon:
+                    {
+                        m_PlayerInfoScp.iwi(false);
+
+                        iyy(jj.enGameState_In_TURNOVER_DRAGON);
+                        iyr(sceneInfo);
+
+
+                        break;
+                    }
+                case jk.enPlayerState_Gamble:
+                    {
+                        m_PlayerInfoScp.iwi(false);
+                        iyy(jj.enGameState_In_GAMBLE);
+                        iyp(sceneInfo);
+                        break;
+                    }
+                // Offline only resets the player panel; the game status is left as it was.
+                case jk.enPlayerState_OffLine:
+                    {
+                        m_PlayerInfoScp.iwd();
+
+                        break;
+                    }
+                default:
+                    break;
+            }
+        }
+        void OnCloseTipsBox()
+        {
+        }
+
+        void BackToHome()
+        {
+            // Returns to the lobby only from the game state, so a second call after the state has
+            // changed does nothing.
+            if (mm.yw() == "CStateGame")
+            {
+                mm.yn("CStateHome", false);
+                RenteZo<LobbyManager>.GetInstance().bkb(GameManager.bfz(_sKnickReason));
+            }
+        }
+
+
+
+        
+        void OnFreeGameWin()
+        {
+            Debug.Log("Free game win now");
+
+            _bIsFreeGameWill = false;
+            if (_freeGameWinCor != null)
+            {
+                StopCoroutine(_freeGameWinCor);
+            }
+            _freeGameWinCor = StartCoroutine(izh());
+        }
+
+        void ResumeAuto(bool value)
+        {
+            
+            _bIsAutoPasume = false;
+            izd(value);
+        }
+
+
+        /// <summary>
+        /// The gamble page is created once and then reused. The flag for whose turn it is gets
+        /// passed only when the page is first created.
+        /// </summary>
+        internal void ShowGamble()
+        {
+            if (m_GambleRoot != null)
+            {
+                m_GambleRoot.SetActive(true);
+            }
+            else
+            {
+                m_GambleRoot = mn.baq(mr.a.FiveDragonNew, mn.a.ExtraPage, 1);
+                if (m_GambleRoot != null)
+                {
+                    m_GambleScp = m_GambleRoot.GetComponent<UICyroZoGamble>();
+                    m_GambleScp.iug();
+                    m_GambleScp.iuh(_bIsMyPlayNow);
+                }
+            }
+        }
+
+        void OnExitBoxButtonClick(ng button)
+        {
+            if (button == ng.PopButton_Left)
+            {
+                izy();
+            }
+            else
+            {
+                mn.bas(mn.zt());
+                _gTuichuBox = null;
+            }
+        }
+
+        private void Awake()
+        {
+            _instance = this;
+        }
+
+        private void Update()
+        {
+            Tick();
+        }
+
+        /// <summary>
+        /// Handlers are detached here with the same method references used to attach them, so no
+        /// callback reaches this object once it is released.
+        /// </summary>
+        private void ReleaseRoom ()
+        {
+            mz.bza(ixq);
+            if (RenteZo<LocManager>.HasInstance())
+            {
+                RenteZo<LocManager>.GetInstance().bvq<oh>();
+            }
+
+            if (m_WhrilScp != null)
+            {
+                m_WhrilScp.mnn(ixr);
+            }
+            
+            if ((bool)RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            {
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, this.ixv);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, this.ixz);
+            }
+
+            _gTuichuBox = null;
+           
+
+            // The static instance is cleared so other code does not reach a released room.
+            _instance = null;
+            if (m_ScrollWhirlScp != null)
+            {
+                m_ScrollWhirlScp.onScrollStatusChangeEvent -= izo;
+                m_ScrollWhirlScp.onScrollWinEvent -= jan;
+                m_ScrollWhirlScp.onRedBagFlyEvent -= OnRedBagFly;
+                m_ScrollWhirlScp.onPlayRechargedEvent -= jbh;
+                m_ScrollWhirlScp.onPlayScrollAniEvent -= PlayScrollFrameAnimation;
+                m_ScrollWhirlScp.onPlaySound -= jbi;
+                m_ScrollWhirlScp.onPlayLianhuaEvent -= jao;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent -= jap;
+                m_ScrollWhirlScp.onStopFrameAniEvent -= izm;
+
+            }
+
+            if (m_ScrollWhirlScpV != null)
+            {
+                m_ScrollWhirlScpV.onPlayScrollAniEvent -= jbf;
+            }
+
+            _sKnickReason = null;
+        }
+
+        internal bool TryPlayFrameAnimation (int index, UICyroZoFrameAnimation.a mode)
+        {
+            bool res = false;
+            if (m_FrameAniScp != null)
+            {
+                res = m_FrameAniScp.isy (index, mode);
+            }
+            return res;
+        }
+
+        internal bool PlayScrollFrameAnimation(int index, UICyroZoFrameAnimation.a mode)
+        {
+            return TryPlayFrameAnimation(index, mode);
+        }
+
+        internal void OnRedBagFly(int[][] lines)
+        {
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.ite(lines);
+            }
+
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.ite(lines);
+            }
+            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_WIN_REDBAG_FREEGAME);
+        }
+        
+
+
+        private IEnumerator WaitLoop()
+        {
+            int _iIndex = 10;
+            float _fTime = 0;
+            yield return null;
+
+            while (true)
+            {
+                yield return new WaitForSeconds(0.5f);
+                _fTime += 0.5f;
+                if (_iIndex == 0)
+                {
+                    _iIndex = 10;
+                }
+            }
+        }
+
+
+        private bool CheckSequence(int sequence)
+        {
+            Debug.LogError("ISEQ:" + sequence + ":" + GetSequence());
+            // Accepts a server sequence equal to the local one or up to two behind it; any other
+            // gap marks the local state as out of step. Example: local 7 accepts 7, 8 or 9 and
+            // rejects 6 or 10.
+            if (((GetSequence() != sequence) && (GetSequence() != (sequence - 1))) && (GetSequence() != (sequence - 2)))
+            {
+                Debug.LogError("ProcessNeedRevertGame:" + sequence + ":" + GetSequence());
+                // The sequence is cleared to -1 before the resync request goes out, so later
+                // messages are not matched against a stale number.
+                ixb(-1);
+                // The next step is scheduled two seconds of real time ahead, measured on the
+                // unscaled clock so a changed time scale does not shift it.
+                mz.byr(Time.realtimeSinceStartup + 2f);
+                mz.bzi();
+                // Returning true tells the caller the message was not applied and a resync is
+                // under way.
+                return true;
+            }
+            // On acceptance the local sequence takes the server value, so the window slides
+            // forward with each message.
+            ixb(sequence);
+            return false;
+        }
+        void OnIdle()
+        {
+
+        }
+
+        internal void OnSpinButtonClick ()
+        {
+            // A new spin starts only when the reels are idle and the base game is active. The
+            // button panel is refreshed only if the spin request succeeded.
+            if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.Idle && ixh() == jj.enGameState_In_CommonGame)
+            {
+                if (izt())
+                {
+                    this.m_GameButtonScp.iqn(false, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+                }
+            }
+            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.Scrolling)
+            {
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.jcq();
+                }
+
+                if (m_ScrollWhirlScpV != null)
+                {
+                    m_ScrollWhirlScpV.jcq();
+                }
+
+                // The follow-up step after stopping runs only when the check returns true.
+                if (ixa())
+                {
+                    jag();
+                }
+            }
+            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.ScrollEnd)
+            {
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.jcr();
+                }
+
+                if (m_ScrollWhirlScpV != null)
+                {
+                    m_ScrollWhirlScpV.jcr();
+                }
+            }
+            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.Settlement)
+            {
+                if (m_FrameAniScp != null)
+                {
+                    m_FrameAniScp.itk();
+                }
+
+                if (m_FrameAniScpV != null)
+                {
+                    m_FrameAniScpV.itk();
+                }
+
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.jcs();
+                }
+
+                if (m_ScrollWhirlScpV != null)
+                {
+                    m_ScrollWhirlScpV.jcs();
+                }
+            }
+        }
+        
+        void StartGambleLeave()
+        {
+            if (_gambleLeaveCor != null)
+            {
+                StopCoroutine(_gambleLeaveCor);
+            }
+            _gambleLeaveCor = StartCoroutine(izk());
+        }
+
+        private void ApplyPlayerState(jk state, string sceneInfo)
+        {
+            if (!m_PlayerInfoScp)
+            {
+                return;
+            }
+
+            _curPlayerStatus = state;
+            switch (state)
+            {
+                case jk.enPlayerState_Init_Undefine:
+                case jk.enPlayerState_Init:
+                {
+                    m_PlayerInfoScp.iwd();
+                    iyy(jj.enGameState_In_CommonGame);
+                    break;
+                }
+                case jk.enPlayerState_Sit:
+                {
+                    m_PlayerInfoScp.iwi(false);
+                    iyy(jj.enGameState_In_CommonGame);
+                    break;
+                }
+                case jk.enPlayerState_Playing_CommonGame_Show:
+                {
+                    m_PlayerInfoScp.iwi(false);
+                    iyy(jj.enGameState_In_CommonGame);
+                    iyo(sceneInfo);
+                    break;
+                }
+                case jk.enPlayerState_Playing_Small_Game_Show:
+                {
+                    m_PlayerInfoScp.iwi(false);
+
+                    iyy(jj.enGameState_In_SmallGame);
+                    iyq(sceneInfo);
+                    break;
+                }
+                case jk.enPlayerState_TurnOver_Dragon:
+                {
+                    m_PlayerInfoScp.iwi(false);
+
+                    iyy(jj.enGameState_In_TURNOVER_DRAGON);
+                    iyr(sceneInfo);
+
+
+                    break;
+                }
+                case jk.enPlayerState_Gamble:
+                {
+                    m_PlayerInfoScp.iwi(false);
+
+                    iyy(jj.enGameState_In_GAMBLE);
+                    iyp(sceneInfo);
+                    break;
+                }
+                case jk.enPlayerState_OffLine:
+                {
+                    m_PlayerInfoScp.iwd();
+
+                    break;
+                }
+                default:
+                    break;
+            }
+        }
+
+
+
+        /// <summary>
+        /// Has the same body as OnSelectDragonMessage; changes need to be made in both.
+        /// </summary>
+        private void OnSelectDragon(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON a)
+        {
+            izn();
+            iyy(jj.enGameState_In_Select_Dragons);
+            if (m_SelectDragonPage != null)
+            {
+                m_SelectDragonPage.iry(a.SelectWildName, OnDragonSelected);
+            }
+            m_GameTextScp.jex( a.PayLineNum);
+            m_GameTextScp.jfh(a.rmaindSelectDragonTimes);
+            // The bet arrives in tenths and is shown per line.
+            m_GameTextScp.jfk(a.iBet / 10f, _iLineCount);
+            izp(a.GrandScore, a.MajorScore, a.MinorScore, a.MiniScore, false);
+            m_GameTextScp.jfg(a.curFreeTimes, a.curTotalFreeTimes);
+            m_GameTextScp.jfa(og.isp(_lFreeGameTotalWin / ixm()));
+            ixf(a.SelectWildName);
+            _iFreeGameAllowTimes = a.rmaindSelectDragonTimes;
+            _bOpenGamble = a.bOpenGamble;
+        }
+
+        /// <summary>
+        /// Input counts as idle only when the check passes, auto play is off, and the reels are
+        /// idle in the initial or base game state.
+        /// </summary>
+        internal bool IsIdleForInput()
+        {
+            bool res = false;
+            if (!ixa())
+            {
+                return res;
+            }
+            if (_bIsAuto)
+            {
+                return res;
+            }
+            if (ixh() == jj.enGameState_Init || ixh() == jj.enGameState_In_CommonGame)
+            {
+                if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.Idle)
+                {
+                    res = true;
+                }
+            }
+            return res;
+        }
+        
+        private void InitRoom()
+        {
+            SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().bjy();
+            if (a == null)
+            {
+                return;
+            }
+            izn();
+            FixRoomInfo roomInfo = a.roomInfo;
+            if (roomInfo == null)
+            {
+                Debug.LogError("RoomInfo is null !!");
+            }
+            // The log calls above only report a null and do not return, so a null roomInfo or
+            // fixRoomPrivate still reaches these lines.
+            string text = roomInfo.fixRoomPrivate;
+            if (text == null)
+            {
+                Debug.LogError("fixRoomPrivate is null!!");
+            }
+            TableInfo vt = JsonUtility.FromJson<TableInfo>(text);
+
+            // The player is assumed to own the seat until the first member is found to have a
+            // different id.
+            _bIsMyPlayNow = true;
+            
+
+            ixb(vt.logicSeq);
+            // A room type of zero is treated as type 1, so later code never sees zero.
+            this._roomType = vt.roomType == 0 ? 1 : vt.roomType;
+            this._iLineCount = vt.lineCnt;
+            // The server sends the bet per line in tenths, so it is divided by ten here. Example:
+            // betCnt 25 becomes 2.5 per line.
+            this._iBetCount = vt.betCnt / 10f;
+
+            this._bIsWhirlingNow = false;
+            this._bIsFreeGameWill = false;
+            this._bIsJackpotWIll = false;
+            this._bIsAutoPasume = false;
+            this._lFreeGameTotalWin = 0;
+            this._fLocalResendOrRecetStartTime = -1f;
+            this._iBetAray = vt.betArry;
+            this._bOpenGamble = vt.bOpenGamble;
+
+            this._lLastServerTimestamp = vt.curTimestamp;
+            //set player info
+            if (a.memberlist.Length > 0)
+            {
+                m_PlayerInfoScp.iwf(a.memberlist[0].icon, a.memberlist[0].jetton, a.memberlist[0].name);
+
+                if (a.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) !=  0)
+                {
+                    this._bIsMyPlayNow = false;
+                }
+            }
+
+            jaq(this._bIsMyPlayNow);
+
+            this.izp(vt.GrandScore, vt.MajorScore, vt.MinorScore, vt.MiniScore, false);
+
+
+            m_GameTextScp.jeu(vt.gameUniqueId.ToString());
+            m_GameTextScp.jew(vt.gameUniqueId.ToString());
+            m_GameTextScp.jev(roomInfo.roomId);
+            // The total bet is per-line bet times line count, rounded to a whole number. Example:
+            // 2.5 per line across 50 lines gives 125.
+            long bet = Convert.ToInt64(_iBetCount * _iLineCount);
+            m_GameTextScp.jey(bet);
+            m_GameTextScp.jez(bet);
+            m_GameTextScp.jfa(0);
+            m_GameTextScp.jfc(0);
+
+            iyy(vt.gameStatus);
+
+            m_GameButtonScp.ipr(false);
+            m_GameButtonScp.iqo(true);
+            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.iqq();
+            // The bet choices offered to the button panel are totals across all lines. Example: a
+            // bet of 3 across 50 lines is offered as 150.
+            int[] t = new int[vt.betArry.Length];
+            for (int i = 0; i < vt.betArry.Length; i++)
+            {
+                t[i] = vt.betArry[i] * _iLineCount;
+            }
+            m_GameButtonScp.ips(t);
+
+            m_GameTextScp.jex(vt.lineCnt);
+            m_GameTextScp.jfk(_iBetCount, _iLineCount);
+            m_JackpotScp.ivr();
+            // Player state is applied after game status and texts are set, because the scene
+            // restore it triggers reads the fields set above.
+            ApplyPlayerState((jk)vt.playerState, vt.sceneInfo);
+            // The last sub-message is replayed after the state restore, so it lands on a screen
+            // that already matches the server state.
+            iza(vt.lastSubMessage);
+
+
+            //检测是否有游戏内弹框
+            var go = mn.bax(mn.zx(), false);
+            if (go != null)
+            {
+                UITipsPage t_Tips = go.GetComponent<UITipsPage>();
+                if (t_Tips != null)
+                {
+                    var content = string.Format(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, ixm());
+                    t_Tips.ceo(content, 2f);
+                }
+            }
+
+        }
+  
+        /// <summary>
+        /// The auto-play timer uses real time, while the jackpot pool refresh uses scaled
+        /// Time.time.
+        /// </summary>
+        void Tick()
+        {
+            // An automatic step runs only when a next time is set and has passed, no spin is
+            // running, and no resend wait is pending (-1 means unset).
+            if (_fAutoNextTime != -1 && _fAutoNextTime < Time.realtimeSinceStartup && !_bIsWhirlingNow && _fLocalResendOrRecetStartTime == -1)
+            {
+                if (_curGameStatus == jj.enGameState_In_CommonGame || _curGameStatus == jj.enGameState_Init)
+                {
+                    if (_bIsAuto)
+                    {
+                        // The timer is cleared before the spin starts, so the next frame cannot
+                        // start a second spin from the same deadline.
+                        _fAutoNextTime = -1;
+                        izt();
+                    }
+                }
+                else if (_curGameStatus == jj.enGameState_In_SmallGame)
+                {
+                    // During free games the next free spin starts on its own only while free spins
+                    // remain.
+                    if (_iFreeTimes > 0)
+                    {
+                        _fAutoNextTime = -1;
+                        izu();
+                    }
+                }
+            }
+
+        
+
+            if (_fUpdateJackpotPoolTime < Time.time)
+            {
+                jae();
+                // The jackpot pool is refreshed on a fixed period rather than every frame.
+                _fUpdateJackpotPoolTime = Time.time + og.bvc;
+            }
+
+            // Once the resend deadline passes, any pending auto step is cancelled, so auto play
+            // does not continue over an unresolved request.
+            if (_fLocalResendOrRecetStartTime != -1 && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
+            {
+                if (_curGameStatus == jj.enGameState_In_CommonGame || _curGameStatus == jj.enGameState_Init)
+                {
+                    _fAutoNextTime = -1;
+                }
+                else if (_curGameStatus == jj.enGameState_In_SmallGame)
+                {
+                    if (_iFreeTimes > 0)
+                    {
+                        _fAutoNextTime = -1;
+                    }
+                }
+            }
+
+            if (Input.GetKeyDown(KeyCode.Escape))
+            {
+                jal();
+            }
+        }
+        /// <summary>
+        /// Play is allowed only for the seat owner in the initial or base game state.
+        /// </summary>
+        internal bool CanPlay()
+        {
+            bool res = false;
+            if (!_bIsMyPlayNow)
+            {
+                return res;
+            }
+
+            if (ixh() == jj.enGameState_Init || ixh() == jj.enGameState_In_CommonGame)
+            {
+                res = true;
+            }
+            return res;
+        }
+        internal void ChangeBet(int betIndex )
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+
+            if (_iBetAray == null)
+            {
+                return;
+            }
+            // Bet changes are refused during free games. The button panel is refreshed so it goes
+            // back to the current bet.
+            if (_curGameStatus == jj.enGameState_In_SmallGame)
+            {
+                m_GameButtonScp.iqq();
+                return;
+            }
+
+            if (!jat())
+            {
+                m_GameButtonScp.iqq();
+                return;
+            }
+
+            Dragons5Proto.CS_SUBS_BROAD_CHANGE_BET a = new Dragons5Proto.CS_SUBS_BROAD_CHANGE_BET();
+            // betIndex is not range checked, so it must be a valid index into the bet array
+            // received from the server.
+            a.bet = _iBetAray[betIndex];
+            string text = JsonUtility.ToJson(a);
+            // 10 is the sub-command value sent with the change-bet message; the jackpot pick below
+            // uses 4.
+            Int32 vt = 10;
+            mn.bbb(il.CMD_GAME_MESSAGE, GetRoomKey(), vt, text);
+            izs();
+        }
+        private int GetCurrentSequence() { return GetSequence(); }
+        private IEnumerator WaitRoutine(bool a)
+        {
+            yield return null;
+        }
+
+        internal void ResetAutoButton()
+        {
+            this.izc(0);
+            this.m_GameButtonScp.iqo(true);
+            bool bIsAuto = this.jau();
+            this.m_GameButtonScp.iqn(bIsAuto , this._bIsWhirlingNow , this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+        }
+
+        private void OnGameStart( Dragons5Proto.SC_SUBS_GAME_START msg, bool isReconnect)
+        {
+            m_GameButtonScp.iqq();
+            m_PlayerInfoScp.iwg(msg.curJetton);
+            this._lFreeGameTotalWin = 0;
+            this.ixf(string.Empty);
+            _fLocalResendOrRecetStartTime = -1;
+            // On reconnect the stored server timestamp is kept, so the replayed start does not
+            // overwrite newer time data.
+            if (!isReconnect)
+            {
+                _lLastServerTimestamp = msg.timestamp;
+            }
+            this.izn();
+            // The bet arrives in tenths as in room entry; the displayed total is per-line bet
+            // times line count.
+            this._iBetCount = msg.iBet / 10f;
+            this._iLineCount = msg.iLineCnt;
+            this._lCurTotalWin = msg.iTotalWinScore;
+            m_GameTextScp.jfa(0);
+            this.iyy(jj.enGameState_In_CommonGame);
+            this.izp(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
+            m_GameTextScp.jey (Convert.ToInt64(_iBetCount * _iLineCount));
+            // The amount passed here is the total bet multiplied by the value of ixm(), which is
+            // also used as a divisor elsewhere in this class.
+            m_PlayerInfoScp.iwm(Convert.ToInt64(_iBetCount * _iLineCount * ixm()));
+
+            // Both reel sets get the same layout, win lines and timestamp, so the second set stays
+            // in step. The second set is optional.
+            var arr = izb(msg.iLineBolck);
+            m_ScrollWhirlScp.jcm(arr , false);
+            m_ScrollWhirlScp.jcn(msg.winPayLineInfo , this._lCurTotalWin , this._lCurTotalWin);
+            m_ScrollWhirlScp.jcl(msg.timestamp, _bIsTurbo);
+
+            if (m_ScrollWhirlScpV != null)
+            {
+                m_ScrollWhirlScpV.jcm(arr, false);
+                m_ScrollWhirlScpV.jcn(msg.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
+                m_ScrollWhirlScpV.jcl(msg.timestamp, _bIsTurbo);
+            }
+
+            _bIsJackpotWIll = msg.bHaveJackPot;
+            _bIsFreeGameWill = msg.bHaveSmallGame;
+            // The free-game trigger is prepared as soon as the start message says a small game
+            // follows, before the reels settle.
+            if (_bIsFreeGameWill)
+            {
+                ize();
+            }
+
+            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow , _bIsTurbo, _bIsAuto, _iAutoTimes, true);
+            m_GameTextScp.jeu(msg.periode.ToString());
+            m_GameTextScp.jew(msg.periode.ToString());
+
+            _bOpenGamble = msg.bOpenGamble;
+            // The history text lists one block per winning line, with odds as win score times
+            // multiplier and the win total as odds times bet.
+            if (msg.winPayLineInfo != null)
+            {
+
+                string _sRes = string.Empty;
+                for (int i = 0; i < msg.winPayLineInfo.Length; i++)
+                {
+                    _sRes = _sRes + "Periode : " + msg.periode.ToString() + "\n";
+                    _sRes = _sRes + "Line : " + msg.winPayLineInfo[i].iLineNum.ToString() + "\n";
+                    _sRes = _sRes + "combination : " + msg.winPayLineInfo[i].WinSymbol.ToString() + "\n";
+                    _sRes = _sRes + "Bet amount : " + ixn().ToString() + "\n";
+                    _sRes = _sRes + "Odds : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier).ToString() + "\n";
+                    _sRes = _sRes + "Win total : " + (msg.winPayLineInfo[i].winScore) * msg.winPayLineInfo[i].SelectMultiplier * ixn() + "\n";
+                    _sRes += "......................................\n";
+                }
+                m_GameTextScp.jfl(_sRes);
+            }
+
+
+        }
+
+
+        void OnSelectDragonMessage(SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON msg)
+        {
+            izn();
+            iyy(jj.enGameState_In_Select_Dragons);
+
+            if (m_SelectDragonPage != null)
+            {
+                m_SelectDragonPage.iry(msg.SelectWildName, OnDragonSelected);
+            }
+
+            m_GameTextScp.jex(msg.PayLineNum);
+            m_GameTextScp.jfh(msg.rmaindSelectDragonTimes);
+            m_GameTextScp.jfk(msg.iBet / 10f, _iLineCount);
+            izp(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore,false);
+            m_GameTextScp.jfg(msg.curFreeTimes, msg.curTotalFreeTimes);
+            m_GameTextScp.jfa(og.isp(_lFreeGameTotalWin / ixm()));
+            ixf(msg.SelectWildName);
+            _iFreeGameAllowTimes = msg.rmaindSelectDragonTimes;
+
+            _bOpenGamble = msg.bOpenGamble;
+        }
+
+
+        /// <summary>
+        /// After a dragon is picked, the game moves into free games and automatic spinning resumes.
+        /// </summary>
+        void OnDragonSelected()
+        {
+            iyy(jj.enGameState_In_SmallGame);
+            izd(false);
+        }
+
+        internal void ShowTips(string message)
+        {
+            var gm = mn.bax(mn.zx(), false);
+            if (gm != null)
+            {
+                UITipsPage t = gm.GetComponent<UITipsPage>();
+                if (t != null)
+                {
+                    t.ceo(message, 1);
+                }
+            }
+        }
+
+        void OnBetChanged(SC_SUBS_BROAD_CHANGE_BET msg)
+        {
+            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CREDIT_CHANGE);
+            // The broadcast bet is in tenths per line; the displayed total multiplies by line
+            // count.
+            this._iBetCount = (float)msg.bet / 10f;
+            m_GameTextScp.jfk(this._iBetCount, this._iLineCount);
+            m_GameTextScp.jey(Convert.ToInt64(_iBetCount * (float)_iLineCount));
+            m_GameButtonScp.iqq();
+        }
+        internal void SendJackpotTurnover()
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+            Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON a = new Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON();
+          
+            string text = JsonUtility.ToJson(a);
+            Int32 vt = 4;
+            mn.bbb(il.CMD_GAME_MESSAGE, GetRoomKey(), vt, text);
+            izs();
+        }
+
+        void LeaveGamble()
+        {
+            if (_gambleLeaveCor != null)
+            {
+                StopCoroutine(_gambleLeaveCor);
+            }
+            _gambleLeaveCor = StartCoroutine(izk());
+        }
+
+        void RestoreGambleScene(string sceneJson)
+        {
+            Dragons5Proto.Gamble_Scene a = JsonUtility.FromJson<Gamble_Scene>(sceneJson);
+            if (m_GambleScp != null)
+            {
+                m_GambleScp.iuc(a.cardColorHistory);
+                m_GambleScp.iue(a.haveShowCard);
+                // The gamble amount is divided by ixm() for display. Example: if ixm() returns
+                // 100, an amount of 5000 shows as 50. The two options show four and two times that
+                // amount.
+                long amount = og.isp((a.GambleAmount / ixm()));
+                m_GambleScp.iui(amount);
+                m_GambleScp.iuk(amount * 4);
+                m_GambleScp.ium(amount * 2);
+               
+            }
+            // The player panel and the stored amount keep the raw server value, not the scaled
+            // one.
+            m_PlayerInfoScp.iwm(a.GambleAmount);
+            _lGambleAmount = a.GambleAmount;
+        }
+
+        void ShowGambleWin()
+        {
+            jan(_lGambleAmount, _lGambleAmount);
+        }
+
+
+        void OnJackpotTurnover(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON a)
+        {
+            m_JackpotScp.ivt(a.posX, a.dragonSeqIndex, a.dragon);
+            m_PlayerInfoScp.iwg(a.curJetton);
+            // A non-award result only refreshes the player panel; the jackpot view and win display
+            // change only on an award.
+            if (a.bAward)
+            {
+                m_JackpotScp.ivx(a.JackPotDragon);
+                jan(a.totalWin, a.jackPotScore);
+            }
+            else
+            {
+                m_PlayerInfoScp.iwh(false);
+            }
+
+            _bOpenGamble = a.bOpenGamble;
+        }
+
+
+        void OnPlayerLeave(SC_SUBS_LEAVE a)
+        {
+            // When another player leaves, the seat resets to the initial state and this client
+            // takes over play.
+            if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
+            {
+                ApplyPlayerState(jk.enPlayerState_Init, string.Empty);
+                m_GameTextScp.jfa(0);
+                m_GameTextScp.jey (0);
+                
+                jaq(true); 
+            }
+            else
+            {
+              // When this player is the one leaving, open popups are closed first, so a stale exit
+              // box cannot act after removal.
+              mn.bas(mn.zt());
+              _gTuichuBox = null;
+              mn.bas(mn.sm);
+           
+              if (a.result)
+              {
+                  //更新玩家金额
+                  if (a.jetton > -999999999)
+                  {
+                      RenteZo<LoginManager>.GetInstance().bxk(a.jetton);
+                  }
+                  
+                  _sKnickReason = a.reason;
+
+                  // If reels are still moving in the base or free game, leaving is deferred until
+                  // the scroll finishes so the result can play out.
+                  if (m_ScrollWhirlScp.jcj() != UICyroZoScrollWhirlScp.a.Idle)
+                  {
+                      if (ixh() == jj.enGameState_In_CommonGame || ixh() == jj.enGameState_In_SmallGame )
+                      {
+                          _bKnickFromServerForGetoutAfterScroll = true;
+                      }
+                      else
+                      {
+                          // In other states or when idle, an immediate exit happens only if the
+                          // server requires it; otherwise the exit is deferred.
+                          if (a.bMustOut)
+                          {
+                              ixu();
+                          }
+                          else
+                          {
+                              _bKnickFromServerForGetoutAfterScroll = true;
+                          }
+                      }
+                  }
+                  else
+                  {
+                      if (a.bMustOut)
+                      {
+                          ixu();
+                      }
+                      else
+                      {
+                          _bKnickFromServerForGetoutAfterScroll = true;
+                      }
+                  }
+              }
+              else
+              {
+                  // When the leave is refused, only the reason is shown and the player stays in
+                  // the room.
+                  GameManager.bga(a.reason, GameManager.a.enType_Tip, string.Empty);
+              }
+            }
+        }
+    }
+}

@@ -1,0 +1,1007 @@
+namespace CyroZo
+{
+    using System;
+    using ClientProto;
+    using DG.Tweening;
+    using Dragons5Proto;
+    using UnityEngine;
+    using UnityEngine.UI;
+
+    internal sealed partial class UICyroZoRoot : MonoBehaviour
+    {
+        private bool _bOpenGamble = true;
+        private int _iLineCount = 30;
+        private float _roomType = 1f;
+        private static UICyroZoRoot _instance = null;
+        private jj _curGameStatus = jj.enGameState_Init;
+        private jk _curPlayerStatus = jk.enPlayerState_Init;
+        private float _fLocalResendOrRecetStartTime = -1f;
+        private int lineNume = 1;
+
+        #region -SetGameStatus- 设置游戏状态
+        /// <summary>
+        /// 设置游戏引擎状态
+        /// </summary>
+        /// <param name="status"></param>
+        private void SetGameStatus(jj status)
+        {
+            #region => 离开该状态所做处理
+            // Leaving any state other than dragon selection runs jaz(); entering the selection
+            // state skips it, so selection is torn down only when the screen moves elsewhere.
+            if (status != jj.enGameState_In_Select_Dragons)
+            {
+                jaz();
+            }
+            // The double-up view is closed on every change except into the double-up state itself,
+            // so re-entering that state does not close and reopen it.
+            if (status != jj.enGameState_In_GAMBLE)
+            {
+                jbb(); //关闭赌大小
+            }
+            // The free-spin overlay roots are hidden whenever the target is not the free-spin
+            // state; entering free spins keeps them as they are.
+            if (status != jj.enGameState_In_SmallGame)
+            {
+                if (m_FreeLianhuaRoot != null) { m_FreeLianhuaRoot.SetActive(false); }
+                if (m_FreeLianhuaRootV != null) { m_FreeLianhuaRootV.SetActive(false); }
+            }
+
+            // Button input is switched off before any view changes; each branch below turns it
+            // back on as needed.
+            m_GameButtonScp.ipr(false);
+
+            // 横竖屏显示开关
+            m_MainGameRoot.SetActive(false);
+            if (m_MainGameRootV != null) { m_MainGameRootV.SetActive(false); }
+            m_JackpotRoot.SetActive(false);
+            m_FreeGameRoot.SetActive(false);
+            if (m_FreeGameRootV != null) { m_FreeGameRootV.SetActive(false); }
+            m_FreeWinRoot.SetActive(false);
+            if (m_FreeWinRootV != null) { m_FreeWinRootV.SetActive(false); }
+            // The new status is stored before the branches run, so code called from the branches
+            // already sees the new state through GetGameStatus().
+            _curGameStatus = status;
+
+            #endregion => 离开该状态所做处理
+
+            #region => 进入该状态所做处理
+            switch (status)
+            {
+                // Init shares the common-game branch, so the first call shows the main spin view
+                // with the main background music.
+                case jj.enGameState_Init:
+                case jj.enGameState_In_CommonGame: //正常旋转游戏界面显示
+                    // 切换背景
+                    RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_DRAGON);
+                    m_MainGameRoot.SetActive(true);
+                    // The parent object is activated as well, because a root stays invisible while
+                    // its parent is inactive even with its own flag set.
+                    m_MainGameRoot.transform.parent.gameObject.SetActive(true);
+                    if (m_MainGameRootV != null)
+                    {
+                        m_MainGameRootV.SetActive(true);
+                        m_MainGameRootV.transform.parent.gameObject.SetActive(true);
+                    }
+                    m_GameButtonScp.iqs(true);
+                    break;
+                case jj.enGameState_In_SmallGame://免费旋转显示
+                    RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_FREEGAME);
+                    m_FreeGameRoot.SetActive(true);
+                    m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
+                    if (m_FreeGameRootV != null)
+                    {
+                        m_FreeGameRootV.SetActive(true);
+                        m_FreeGameRootV.transform.parent.gameObject.SetActive(true);
+                    }
+                    m_GameButtonScp.iqs(false);
+                    break;
+                case jj.enGameState_In_Select_Dragons:
+                    m_MainGameRoot.SetActive(true);
+                    m_MainGameRoot.transform.parent.gameObject.SetActive(true);
+                    if (m_MainGameRootV != null)
+                    {
+                        m_MainGameRootV.SetActive(true);
+                        m_MainGameRootV.transform.parent.gameObject.SetActive(true);
+                    }
+                    // The selection music plays only when jay() is true; otherwise the current
+                    // background track keeps playing.
+                    if (jay()) { RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_CHOOSEDRAGON); }
+                    break;
+                case jj.enGameState_In_TURNOVER_DRAGON:
+                    RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_GAMBLE);
+                    // The jackpot view has no vertical counterpart, so only one root is switched
+                    // on here.
+                    m_JackpotRoot.SetActive(true);
+                    m_JackpotScp.ivq();
+                    break;
+                case jj.enGameState_In_GAMBLE: // 玩赌大小的示界面
+                    RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_DRAGON);
+                    jba();
+                    break;
+                default:
+                    break;
+            }
+            #endregion => 进入该状态所做处理
+        }
+        #endregion
+
+        #region  -相关刷新 更新显示倍率等--
+
+        internal void SendAutoTimesRequest()
+        {
+            CS_SUBS_SET_AUTO_TIMES cs_SUBS_SET_AUTO_TIMES = new CS_SUBS_SET_AUTO_TIMES();
+            string str = JsonUtility.ToJson(cs_SUBS_SET_AUTO_TIMES);
+            // Sub-command 19 selects the set-auto-times message; the request body is an empty
+            // CS_SUBS_SET_AUTO_TIMES object.
+            ushort subCmd = 19;
+            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+        }
+
+        private void OnGambleSelect(SC_SUBS_GAMBLE_SELECT result)
+        {
+            if (m_GambleScp != null)
+            {
+                m_GambleScp.iuc(result.cardHistory);
+                m_GambleScp.iud((jh)result.selectNextCardSuit, result.cardValue);
+                // The gamble amount from the server is divided by ixm() before og.isp() formats
+                // it. The two buttons show double and four times that value; for example 5 gives
+                // 10 and 20.
+                long num = og.isp(result.GambleAmount / this.ixm());
+                m_GambleScp.iuj(num);
+                m_GambleScp.iul(num * 2L);
+                m_GambleScp.iun(num * 4L);
+            }
+            // The raw server amount is stored without the division, and SendGambleSelect refuses
+            // to send while this value is zero or below.
+            this._lGambleAmount = result.GambleAmount;
+        }
+
+        internal int GetLineCount()
+        {
+            return this._iLineCount;
+        }
+
+        internal void RequestBackLobby()
+        {
+            // The waiting page is shown before the leave request is sent, so it stays up while the
+            // lobby answer is pending.
+            mn.bax(mn.sm, false);
+            string str = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
+            {
+                cmd = 0x20
+            });
+            mz.byu(str, false);
+        }
+
+        private void SetSessionValue(int value)
+        {
+            asn = value;
+        }
+
+        private void UpdateAutoNextTime(bool immediately)
+        {
+            // In free spins the next automatic spin is always scheduled, whatever the pause flag
+            // or the remaining auto count. Outside free spins the pause flag wins over a nonzero
+            // auto count.
+            bool flag = false;
+            if (_curGameStatus == jj.enGameState_In_SmallGame)
+            {
+                flag = true;
+            }
+            else if (_bIsAutoPasume)
+            {
+                flag = false;
+            }
+            else if (this._iAutoTimes != 0)
+            {
+                flag = true;
+            }
+            else
+            {
+                flag = false;
+            }
+            if (flag)
+            {
+                if (immediately)
+                {
+                    // With immediately set, the next auto spin is due at once. Otherwise it is due
+                    // og.bvv seconds later on the real-time clock, which keeps running when
+                    // Time.timeScale is changed.
+                    this._fAutoNextTime = Time.realtimeSinceStartup;
+                }
+                else
+                {
+                    this._fAutoNextTime = Time.realtimeSinceStartup + og.bvv;
+                }
+            }
+            else
+            {
+                // The value -1 marks that no automatic spin is scheduled; PauseAuto uses the same
+                // marker.
+                this._fAutoNextTime = -1f;
+            }
+        }
+        internal float GetBetCount()
+        {
+            return this._iBetCount;
+        }
+        #endregion
+
+        #region  -服务器返回更新余额 更新显示--
+
+        private void OnLobbyChangeInfo(int eventId, object data)
+        {
+            // Events carrying any other payload type are ignored. A null payload would throw here,
+            // since GetType() is called before any check.
+            if (data.GetType() != typeof(fk))
+            {
+                return;
+            }
+            fk stLobbyChangeInfo = (fk)data;
+            // When ixx() handles the update itself, the normal refresh through ixw() is skipped.
+            if (ixx(stLobbyChangeInfo))
+            {
+                return;
+            }
+            ixw(stLobbyChangeInfo, false);
+        }
+
+        //大厅退出按钮及退出防误触提示框
+        internal void OnLeaveButtonClick()
+        {
+            // Leaving is refused during free spins whenever ixa() holds; a tip is shown instead of
+            // the confirm box.
+            if (ixa() && GetGameStatus() == jj.enGameState_In_SmallGame)
+            {
+                jam(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                return;
+            }
+            // A second click while the confirm box is open closes it instead of stacking another
+            // box.
+            if (_gTuichuBox != null) //防止连续弹出多个提示框
+            {
+                mn.bas(mn.zt());
+                _gTuichuBox = null;
+            }
+            else
+            {
+                _gTuichuBox = mn.bax(mn.zt(), false);
+                UIMessageBoxPage component = _gTuichuBox.GetComponent<UIMessageBoxPage>();
+                if (component != null)
+                {
+                    component.ccp(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), new nh(jbm));
+                }
+            }
+        }
+        internal void ChangeBetByStep(int step)
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+            if (_curGameStatus == jj.enGameState_In_SmallGame)
+            {
+                m_GameButtonScp.iqq();
+                return;
+            }
+            // jat() gates bet changes; when it is false the request is dropped without any
+            // feedback. ChangeBetByIndex shows feedback in the same case.
+            if (!jat())
+            {
+                return;
+            }
+            int num = 0;
+            for (int i = 0; i < this._iBetAray.Length; i++)
+            {
+                // The bet is held as a float in display units, while the table stores values ten
+                // times larger. For example a bet of 1.5 is compared with the entry 15. The float
+                // rounding can miss a match, and then num stays 0.
+                if (Convert.ToInt64((float)(this._iBetCount * 10f)) == this._iBetAray[i])
+                {
+                    num = i + step;
+                    break;
+                }
+            }
+            // Stepping past either end wraps around: below the first index gives the last entry,
+            // and past the last gives the first.
+            if (num < 0)
+            {
+                num = this._iBetAray.Length - 1;
+            }
+            if (num >= this._iBetAray.Length)
+            {
+                num = 0;
+            }
+            CS_SUBS_BROAD_CHANGE_BET cs_SUBS_BROAD_CHANGE_BET = new CS_SUBS_BROAD_CHANGE_BET
+            {
+                bet = (long)this._iBetAray[num]
+            };
+            string str = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
+            // Sub-command 10 is the broadcast change-bet request. The displayed bet is not changed
+            // here; it follows the server reply.
+            ushort subCmd = 10;
+            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            // izs() runs after every request sent in this class.
+            izs();
+        }
+        internal jj GetGameStatus()
+        {
+            return this._curGameStatus;
+        }
+        #endregion
+
+        #region  -场景显示 自动--
+
+        private void OnCommonGameShowScene(string json)
+        {
+            CommonGame_Show_Scene commonGame_Show_Scene = JsonUtility.FromJson<CommonGame_Show_Scene>(json);
+            izf(false);
+        }
+
+        internal string GetRoomTag()
+        {
+            return this.asp;
+        }
+
+        private void PauseAuto()
+        {
+            _bIsAutoPasume = true;
+            _fAutoNextTime = -1f;
+        }
+        #endregion
+
+        #region  -OnDestroy 通用显示--
+        /// <summary>
+        /// 事例销毁方法
+        /// </summary>
+        private void OnDestroy()
+        {
+            // This unregisters the sequence provider handed to mz, so the destroyed object is no
+            // longer queried.
+            mz.bza(new Func<int>(this.GetLogicSeq));
+            if (RenteZo<LocManager>.HasInstance())
+            {
+                // HasInstance is checked so that shutdown does not create a LocManager.
+                RenteZo<LocManager>.GetInstance().bvq<oh>();
+            }
+            if (m_WhrilScp != null)
+            {
+                m_WhrilScp.mnn(new UIWhirlScp.d(this.ixr));
+            }
+            // GetInstanceWithoutCreate keeps teardown from spawning a new notifier while the
+            // application closes. Ids 9 and 14 must match those used when the handlers were
+            // registered.
+            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+            {
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, new go(this.ixv));
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, new go(this.OnRoomEnterNotify));
+            }
+            _gTuichuBox = null;
+            // Clearing the static instance makes GetInstance() return null after destruction.
+            _instance = null;
+            if (m_ScrollWhirlScp != null)
+            {
+                // Every scroll event is unsubscribed with the same method it was subscribed with.
+                // Any handler left attached would keep this destroyed object reachable.
+                m_ScrollWhirlScp.onScrollStatusChangeEvent -= new UICyroZoScrollWhirlScp.e(this.izo);
+                m_ScrollWhirlScp.onScrollWinEvent -= new UICyroZoScrollWhirlScp.f(this.jan);
+                m_ScrollWhirlScp.onRedBagFlyEvent -= new UICyroZoScrollWhirlScp.g(this.jbg);
+                m_ScrollWhirlScp.onPlayRechargedEvent -= new UICyroZoScrollWhirlScp.h(this.jbh);
+                m_ScrollWhirlScp.onPlayScrollAniEvent -= new UICyroZoScrollWhirlScp.i(this.jbe);
+                m_ScrollWhirlScp.onPlaySound -= new UICyroZoScrollWhirlScp.j(this.jbi);
+                m_ScrollWhirlScp.onPlayLianhuaEvent -= new Action<bool>(this.OnPlayLianhua);
+                m_ScrollWhirlScp.onSetLianhuaValueEvent -= new Action<int, char>(this.OnSetLianhuaValue);
+                m_ScrollWhirlScp.onStopFrameAniEvent -= new Action(this.izm);
+            }
+            if (m_ScrollWhirlScpV != null)
+            {
+                m_ScrollWhirlScpV.onPlayScrollAniEvent -= new UICyroZoScrollWhirlScp.i(this.jbf);
+            }
+            _sKnickReason = null;
+        }
+
+        private void EnterFreeGame()
+        {
+            // The state is switched before the schedule is updated, so UpdateAutoNextTime sees the
+            // free-spin state and always books a delayed spin.
+            iyy(jj.enGameState_In_SmallGame);
+            UpdateAutoNextTime(false);
+        }
+
+        internal void BackToLobby()
+        {
+            mn.bax(mn.sm, false);
+            string str = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
+            {
+                cmd = 0x20
+            });
+            mz.byu(str, false);
+        }
+
+        internal void OnPlayLianhua(bool show)
+        {
+            Debug.Log("---------------SHow lian hua --------------------");
+            // Both roots missing means there is nothing to show, so the call is logged and
+            // ignored.
+            if (m_FreeLianhuaRoot == null && m_FreeLianhuaRootV == null)
+            {
+                Debug.Log("App error");
+                return;
+            }
+            // The call returns only when every assigned root is already active. As a result a hide
+            // request is ignored once the overlays are visible.
+            if ((m_FreeLianhuaRoot == null || m_FreeLianhuaRoot.activeSelf) && (m_FreeLianhuaRootV == null || m_FreeLianhuaRootV.activeSelf))
+            {
+                return;
+            }
+            if (show)
+            {
+                if (m_FreeLianhuaRoot != null) { m_FreeLianhuaRoot.SetActive(true); }
+                if (m_FreeLianhuaRootV != null) { m_FreeLianhuaRootV.SetActive(true); }
+                if (m_FrameAniScp != null) { m_FrameAniScp.itj(true); }
+                if (m_FrameAniScpV != null) { m_FrameAniScpV.itj(true); }
+                if (m_FreeMuliteRoot != null) { m_FreeMuliteRoot.SetActive(true); }
+                if (m_FreeMuliteRootV != null) { m_FreeMuliteRootV.SetActive(true); }
+            }
+            else
+            {
+                // A running hide coroutine is stopped first, so only one izl() sequence exists at
+                // a time.
+                if (_freeGameShowLianhuaCor != null)
+                {
+                    StopCoroutine(this._freeGameShowLianhuaCor);
+                }
+                _freeGameShowLianhuaCor = StartCoroutine(izl());
+            }
+        }
+        internal void SetMyPlayNow(bool isMyPlay)
+        {
+            this._bIsMyPlayNow = isMyPlay;
+            if (this.m_PlayerInfoScp != null)
+            {
+                this.m_PlayerInfoScp.iwc(this._bIsMyPlayNow);
+            }
+            if (this.m_PlayerHaveMainGameBetRoot != null)
+            {
+                this.m_PlayerHaveMainGameBetRoot.SetActive(this._bIsMyPlayNow);
+            }
+            if (this.m_PlayerHaveMainGameBetRootV != null)
+            {
+                this.m_PlayerHaveMainGameBetRootV.SetActive(this._bIsMyPlayNow);
+            }
+            if (this.m_PlayerHaveFreeGameRoot != null)
+            {
+                this.m_PlayerHaveFreeGameRoot.SetActive(this._bIsMyPlayNow);
+            }
+            if (this.m_PlayerHaveFreeGameRootV != null)
+            {
+                this.m_PlayerHaveFreeGameRootV.SetActive(this._bIsMyPlayNow);
+            }
+            if (this.m_ViewRootGo != null)
+            {
+                // Spectator views show exactly when this client is not the active player, the
+                // opposite of the bet roots.
+                this.m_ViewRootGo.SetActive(!this._bIsMyPlayNow);
+            }
+            if (this.m_ViewRootGoV != null)
+            {
+                this.m_ViewRootGoV.SetActive(!this._bIsMyPlayNow);
+            }
+            if (this.m_GambleScp != null)
+            {
+                this.m_GambleScp.iuh(this._bIsMyPlayNow);
+            }
+            if (this.m_GameButtonScp != null)
+            {
+                if (isMyPlay)
+                {
+                    this.m_GameButtonScp.ipu();
+                }
+                else
+                {
+                    this.m_GameButtonScp.ipv();
+                }
+                this.m_GameButtonScp.ipw(isMyPlay);
+            }
+        }
+
+        internal void OnSetLianhuaValue(int value, char sign)
+        {
+            Sprite spr = null;
+            // Only '+' and 'x' or 'X' pick a sign sprite. Any other char hides the sign, but the
+            // number is still shown.
+            if (sign == '+')
+            {
+                spr = this.m_PlusSpt;
+            }
+            else if (sign == 'x' || sign == 'X')
+            {
+                spr = this.m_MultSpt;
+            }
+            if (spr != null)
+            {
+                if (this.m_LianhuaChar != null)
+                {
+                    this.m_LianhuaChar.gameObject.SetActive(true);
+                    this.m_LianhuaChar.sprite = spr;
+                }
+                if (this.m_LianhuaCharV != null)
+                {
+                    this.m_LianhuaCharV.gameObject.SetActive(true);
+                    this.m_LianhuaCharV.sprite = spr;
+                }
+            }
+            else
+            {
+                if (this.m_LianhuaChar != null) { this.m_LianhuaChar.gameObject.SetActive(false); }
+                if (this.m_LianhuaCharV != null) { this.m_LianhuaCharV.gameObject.SetActive(false); }
+            }
+            this.m_GameTextScp.jfi(value);
+        }
+        #endregion
+
+        #region  -jackpot更新-
+        private void OnJackpotTurnoverDragon(SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON result)
+        {
+            this.m_JackpotScp.ivt(result.posX, result.dragonSeqIndex, result.dragon);
+            this.m_PlayerInfoScp.iwg(result.curJetton);
+            if (result.bAward)
+            {
+                this.m_JackpotScp.ivx(result.JackPotDragon);
+                this.jan(result.totalWin, result.jackPotScore);
+            }
+            else
+            {
+                this.m_PlayerInfoScp.iwh(false);
+            }
+            // The gamble option follows the last value from the server, whether or not there was
+            // an award.
+            this._bOpenGamble = result.bOpenGamble;
+        }
+
+        private void SetAutoTimes(int times)
+        {
+            if (times <= 0)
+            {
+                this._bIsAuto = false;
+                this._iAutoTimes = 0;
+            }
+            else
+            {
+                this._bIsAuto = true;
+                this._iAutoTimes = times;
+            }
+        }
+        internal void StepBet(int step)
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+            if (_curGameStatus == jj.enGameState_In_SmallGame)
+            {
+                this.m_GameButtonScp.iqq();
+                return;
+            }
+            if (!jat())
+            {
+                return;
+            }
+            int num = 0;
+            for (int i = 0; i < this._iBetAray.Length; i++)
+            {
+                if (Convert.ToInt64((float)(this._iBetCount * 10f)) == this._iBetAray[i])
+                {
+                    num = i + step;
+                    break;
+                }
+            }
+            if (num < 0)
+            {
+                num = this._iBetAray.Length - 1;
+            }
+            if (num >= this._iBetAray.Length)
+            {
+                num = 0;
+            }
+            CS_SUBS_BROAD_CHANGE_BET cs_SUBS_BROAD_CHANGE_BET = new CS_SUBS_BROAD_CHANGE_BET
+            {
+                bet = (long)this._iBetAray[num]
+            };
+            string str = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
+            ushort subCmd = 10;
+            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            izs();
+        }
+        private int GetLogicSeq()
+        {
+            return ixc();
+        }
+        internal void SendGambleSelect(jh suit)
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+            // A stake of zero or below cannot be gambled, so a coin-shortage tip is shown and
+            // nothing is sent.
+            if (this._lGambleAmount <= 0L)
+            {
+                jam(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                return;
+            }
+            CS_SUBS_GAMBLE_SELECT cs_SUBS_GAMBLE_SELECT = new CS_SUBS_GAMBLE_SELECT
+            {
+                selectNextCardSuit = (int)suit
+            };
+            string str = JsonUtility.ToJson(cs_SUBS_GAMBLE_SELECT);
+            // Sub-command 13 is the gamble guess; the suit is sent as its integer enum value.
+            ushort subCmd = 13;
+            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            izs();
+        }
+        internal void PlayGambleWinSound(string value)
+        {
+            int num = -1;
+            // The win sound plays only for text that parses to a whole number from 0 to 4
+            // inclusive; anything else stays silent.
+            if (int.TryParse(value, out num) && 0 <= num && num <= 4)
+            {
+                RenteZo<SoundManager>.GetInstance().caz(be.FIVEDRAGON_GAMBLE_WIN);
+            }
+        }
+        #endregion
+
+        #region -游戏状态切换--
+
+        internal void SendStopAuto()
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+            CS_SUBS_SET_AUTO_TIMES cs_SUBS_SET_AUTO_TIMES = new CS_SUBS_SET_AUTO_TIMES
+            {
+            };
+            string str = JsonUtility.ToJson(cs_SUBS_SET_AUTO_TIMES);
+            // Sub-command 12 stops auto-play with an empty body, unlike sub-command 19, which
+            // sends the same empty type.
+            ushort subCmd = 12;
+            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            izs();
+        }
+
+        private void StopAllAnimations()
+        {
+            if (_freeGameTriggerCor != null)
+            {
+                StopCoroutine(this._freeGameTriggerCor);
+            }
+            // Each handle is cleared after it is stopped, so later null checks treat the coroutine
+            // as not running.
+            _freeGameTriggerCor = null;
+            if (_freeGameShowLianhuaCor != null)
+            {
+                StopCoroutine(this._freeGameShowLianhuaCor);
+            }
+            _freeGameShowLianhuaCor = null;
+            if (_freeGameWinCor != null)
+            {
+                StopCoroutine(this._freeGameWinCor);
+            }
+            _freeGameWinCor = null;
+            if (_gambleLeaveCor != null)
+            {
+                StopCoroutine(this._gambleLeaveCor);
+            }
+            _gambleLeaveCor = null;
+            if (this.m_GameTextScp != null)
+            {
+                this.m_GameTextScp.jeq();
+            }
+            if (this.m_GambleScp != null)
+            {
+                this.m_GambleScp.iub();
+            }
+            // The jackpot coroutine handles are stopped but not cleared, so they remain non-null
+            // after this.
+            if (_jackpotTriggerCor != null)
+            {
+                StopCoroutine(this._jackpotTriggerCor);
+            }
+            if (_jackpotWinCor != null)
+            {
+                StopCoroutine(this._jackpotWinCor);
+            }
+            // m_JackpotScp is used without a null check, unlike the other scripts here, so it must
+            // be assigned.
+            this.m_JackpotScp.ivo();
+            if (this.m_ScrollWhirlScp != null)
+            {
+                this.m_ScrollWhirlScp.jcp();
+            }
+            if (this.m_ScrollWhirlScpV != null)
+            {
+                this.m_ScrollWhirlScpV.jcp();
+            }
+            if (this.m_SelectDragonPage != null)
+            {
+                this.m_SelectDragonPage.irx();
+            }
+            if (this.m_FrameAniScp != null)
+            {
+                this.m_FrameAniScp.itk();
+            }
+            if (this.m_FrameAniScpV != null)
+            {
+                this.m_FrameAniScpV.itk();
+            }
+        }
+        internal void SetFrameAniValue(int value)
+        {
+            if (this.m_FrameAniScp != null)
+            {
+                this.m_FrameAniScp.ita(value);
+            }
+            if (this.m_FrameAniScpV != null)
+            {
+                this.m_FrameAniScpV.ita(value);
+            }
+        }
+        internal void RequestStopAuto()
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+            CS_SUBS_SET_AUTO_TIMES cs_SUBS_SET_AUTO_TIMES = new CS_SUBS_SET_AUTO_TIMES
+            {
+            };
+            string str = JsonUtility.ToJson(cs_SUBS_SET_AUTO_TIMES);
+            ushort subCmd = 12;
+            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            izs();
+        }
+
+        private void ToggleTurbo()
+        {
+            _bIsTurbo = !_bIsTurbo;
+            // The button bar is refreshed with the whole current state, so it matches the new
+            // turbo flag.
+            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+        }
+        internal bool SendTurnoverDragon(int dragonSeqIndex, int posX)
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return false;
+            }
+            CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON cs_SUBS_GAME_JACKPOT_TURNOVER_DRAGON = new CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON
+            {
+                dragonSeqIndex = dragonSeqIndex,
+                posX = posX,
+                posY = 0
+            };
+            string str = JsonUtility.ToJson(cs_SUBS_GAME_JACKPOT_TURNOVER_DRAGON);
+            // Sub-command 5 is the jackpot dragon pick. The return value is true only when the
+            // request was actually sent.
+            ushort subCmd = 5;
+            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            izs();
+            return true;
+        }
+        internal void ReturnToCommonGame()
+        {
+            this.izn();
+            iyy(jj.enGameState_In_CommonGame);
+        }
+        internal static UICyroZoRoot GetInstance()
+        {
+            return _instance;
+        }
+        internal jk GetPlayerStatus()
+        {
+            return _curPlayerStatus;
+        }
+        private void OnStartJackpot(SC_SUBS_GAME_START_JACKPOT msg)
+        {
+            // A start message without a dragon sequence is ignored, leaving the state unchanged.
+            if (msg.showDragonSeq == null)
+            {
+                return;
+            }
+            this.izn();
+            // Auto-play is paused before the switch, so no automatic spin fires during the pick.
+            PauseAuto();
+            iyy(jj.enGameState_In_TURNOVER_DRAGON);
+            m_JackpotScp.ivs(msg.showDragonSeq);
+        }
+        #endregion
+
+        #region  -游戏小结算 小局游戏及监听相关--
+
+        private void OnRefreshBalance(SC_SUBS_REFRESH_BALANCE msg)
+        {
+            this.m_PlayerInfoScp.iwg(msg.allPacketJetton);
+            this.m_PlayerInfoScp.iwh(false);
+        }
+
+        internal void ChangeBetByIndex(int index)
+        {
+            if (!this._bIsMyPlayNow)
+            {
+                return;
+            }
+            // The index is not range-checked, so callers must pass a valid position in _iBetAray.
+            if (this._iBetAray == null)
+            {
+                return;
+            }
+            if (_curGameStatus == jj.enGameState_In_SmallGame)
+            {
+                this.m_GameButtonScp.iqq();
+                return;
+            }
+            if (!jat())
+            {
+                this.m_GameButtonScp.iqq();
+                return;
+            }
+            CS_SUBS_BROAD_CHANGE_BET cs_SUBS_BROAD_CHANGE_BET = new CS_SUBS_BROAD_CHANGE_BET
+            {
+                bet = (long)this._iBetAray[index]
+            };
+            string str = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
+            ushort subCmd = 10;
+            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            izs();
+        }
+        internal void ShowRulePage()
+        {
+            if (m_RuleRoot != null)
+            {
+                m_RuleRoot.SetActive(true);
+                return;
+            }
+            m_RuleRoot = mn.baq(mr.a.FiveDragonNew, mn.a.RulePage, 0);
+        }
+        internal void BackToCommonGame()
+        {
+            this.izn();
+            iyy(jj.enGameState_In_CommonGame);
+        }
+        #endregion
+
+        #region  -规则页面--
+
+        internal void OpenRulePage()
+        {
+            if (m_RuleRoot != null)
+            {
+                m_RuleRoot.SetActive(true);
+                return;
+            }
+            m_RuleRoot = mn.baq(mr.a.FiveDragonNew, mn.a.RulePage, 0);
+        }
+        #endregion
+
+        #region  -游戏服消息--
+
+        private void OnRoomEnterNotify(int eventId, object data)
+        {
+            ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().bjy();
+            if (body == null)
+            {
+                return;
+            }
+            if (body.isReconnect)
+            {
+                ClientProto.FixRoomInfo roomInfo = body.roomInfo;
+                Dragons5Proto.TableInfo info = JsonUtility.FromJson<Dragons5Proto.TableInfo>(roomInfo.fixRoomPrivate);
+                // On reconnect, the table is not rebuilt when the server's nonzero logic sequence
+                // equals the local one, because the client is already in step. A zero sequence
+                // always triggers a rebuild.
+                if ((info.logicSeq != 0) && (info.logicSeq == ixc()))
+                {
+                    return;
+                }
+            }
+            ixt();
+        }
+
+        private void OnFreeGameStart(SC_SUBS_GAME_SMALLGAME_START msg, bool isResend)
+        {
+            this.m_GameButtonScp.iqq();
+            this.m_PlayerInfoScp.iwg(msg.curJetton);
+            this.izn();
+            // Any pending resend timer is cleared once a free-spin result arrives.
+            this._fLocalResendOrRecetStartTime = -1f;
+            if (!isResend)
+            {
+                // Resent messages keep the earlier timestamp, so a replay cannot roll the stored
+                // server time back or forward.
+                this._lLastServerTimestamp = msg.timestamp;
+            }
+            // The remaining spins equal the total minus the used ones. For example 10 total with 3
+            // used leaves 7.
+            this._iFreeTimes = msg.curTotalFreeTimes - msg.curUseFreeTimes;
+            // The win of this spin is the new running total minus the previous one. For example
+            // 1200 after 900 gives 300. The total must be read before it is overwritten on the
+            // next line.
+            long num = msg.iTotalWinScore - this._lCurTotalWin;
+            this._lCurTotalWin = msg.iTotalWinScore;
+            // The state is switched before the reels are fed, so the free-spin views are active
+            // when the scroll scripts receive data.
+            iyy(jj.enGameState_In_SmallGame);
+            this.izp(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
+            // The shown total bet is the per-line bet times the line count. For example 0.5 times
+            // 30 gives 15.
+            this.m_GameTextScp.jey(Convert.ToInt64((float)(_iBetCount * this._iLineCount)));
+            this.m_GameTextScp.jex(msg.PayLineNum);
+            this.m_GameTextScp.jfg(msg.curUseFreeTimes, msg.curTotalFreeTimes);
+            this._iFreeGameAllowTimes = msg.rmaindSelectDragonTimes;
+            // A red envelope value above 1 is shown with the plus sign; a value of 0 or 1 leaves
+            // the sign as it was.
+            if (msg.RedEnvelopeTimes > 1)
+            {
+                OnSetLianhuaValue(msg.RedEnvelopeTimes, '+');
+            }
+            if (m_FreeLianhuaRoot != null) { this.m_FreeLianhuaRoot.SetActive(false); }
+            if (m_FreeLianhuaRootV != null) { this.m_FreeLianhuaRootV.SetActive(false); }
+            this.m_ScrollWhirlScp.jcm(izb(msg.iLineBolck), (msg.RedEnvelopeTimes > 1));
+            this.m_ScrollWhirlScp.jcn(msg.winPayLineInfo, this._lCurTotalWin, num);
+            this.m_ScrollWhirlScp.jcl(msg.timestamp, _bIsTurbo);
+            if (m_ScrollWhirlScpV != null)
+            {
+                m_ScrollWhirlScpV.jcm(izb(msg.iLineBolck), (msg.RedEnvelopeTimes > 1));
+                m_ScrollWhirlScpV.jcn(msg.winPayLineInfo, this._lCurTotalWin, num);
+                m_ScrollWhirlScpV.jcl(msg.timestamp, _bIsTurbo);
+            }
+            this._bIsFreeGameAdd = msg.bAddSmallGame;
+            if (msg.bHaveJackPot == 0)
+            {
+                Debug.Log("do nothing at jackpot ");
+            }
+            this._lFreeGameTotalWin = msg.iTotalWinScore;
+
+            this._bOpenGamble = msg.bOpenGamble;
+            if (msg.winPayLineInfo != null) // 显示开奖信息
+            {
+                string s = string.Empty;
+                for (int i = 0; i < msg.winPayLineInfo.Length; i++)
+                {
+                    s += "Periode : - \n";
+                    s += "Line : " + msg.winPayLineInfo[i].iLineNum + "\n";
+                    s += "combination : " + msg.winPayLineInfo[i].WinSymbol + "\n";
+                    s += "Bet amount : " + GetBetCount().ToString() + "\n";
+                    // The odds are the line score times the selected multiplier, and the win is
+                    // that figure times the bet. For example 5 times 2 with a bet of 1.5 gives 10
+                    // and 15.
+                    s += "Odds : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier).ToString() + "\n";
+                    s += "Win total : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier * GetBetCount()).ToString() + "\n";
+                    s += "......................................\n";
+                }
+                m_GameTextScp.jfl(s);
+            }
+        }
+        private void UpdateJackpotPool(long grand, long major, long minor, long mini, bool immediately = false)
+        {
+            // The next pool refresh is due og.bva seconds from now on scaled game time. The
+            // immediately parameter is not read.
+            this._fUpdateJackpotPoolTime = Time.time + og.bva;
+            this.m_GameTextScp.jer(grand, major, minor, mini, false);
+            this.m_GameTextScp.jes(grand, major, minor, mini, false);
+        }
+
+        internal long GetLastServerTimestamp()
+        {
+            return this._lLastServerTimestamp;
+        }
+
+        private void DoNothing()
+        {
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,874 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace CyroZo
+{
+    internal sealed partial class UICyroZoRoot : MonoBehaviour
+    {
+        [SerializeField]
+        private UIWhirlScp m_WhrilScp;
+        [SerializeField, Space(10)]
+        private UICyroZoPlayerInfo m_PlayerInfoScp;
+        [SerializeField]
+        private UICyroZoButton m_GameButtonScp;
+        [SerializeField]
+        private UICyroZoScrollWhirlScp m_ScrollWhirlScp;
+        [SerializeField]
+        private UICyroZoText m_GameTextScp;
+
+        [SerializeField, Space(5)]
+        private UICyroZoScrollWhirlScp m_ScrollWhirlScpV;
+
+        [Header("Main Game"), SerializeField, Space(10)]
+        private GameObject m_MainGameRoot;
+        [SerializeField]
+        private GameObject m_MainGameRootV;
+        [Header("Free Game"), SerializeField, Space(10)]
+        private GameObject m_FreeGameRoot;
+        [SerializeField]
+        private GameObject m_FreeWinRoot;
+        [SerializeField]
+        private GameObject m_FreeMuliteRoot;
+        [SerializeField]
+        private GameObject m_FreeLianhuaRoot;
+        [SerializeField, Space(5)]
+        private GameObject m_FreeGameRootV;
+        [SerializeField]
+        private GameObject m_FreeWinRootV;
+        [SerializeField]
+        private GameObject m_FreeMuliteRootV;
+        [SerializeField]
+        private GameObject m_FreeLianhuaRootV;
+        [Header("jackpot"), SerializeField, Space(10)]
+        private GameObject m_JackpotRoot;
+        [SerializeField]
+        private UICyroZoJackpot m_JackpotScp;
+
+        private int unusedCounter;
+        private string gameId;
+        private string resultText;
+
+        [Header("Audience not have"), SerializeField, Space(10)]
+        private GameObject m_PlayerHaveMainGameBetRoot;
+        [SerializeField]
+        private GameObject m_PlayerHaveFreeGameRoot;
+        [SerializeField]
+        private GameObject m_ViewRootGo;
+
+        [SerializeField, Space(5)]
+        private GameObject m_PlayerHaveMainGameBetRootV;
+        [SerializeField]
+        private GameObject m_PlayerHaveFreeGameRootV;
+        [SerializeField]
+        private GameObject m_ViewRootGoV;
+        [Header("Animation"), SerializeField, Space(10)]
+        private UICyroZoFrameAnimation m_FrameAniScp;
+        [SerializeField]
+        private UICyroZoFrameAnimation m_FrameAniScpV;
+
+        [Header("Specail for Lianhua"), SerializeField, Space(10)]
+        private Image m_LianhuaChar;
+        [SerializeField]
+        private Image m_LianhuaCharV;
+        [SerializeField]
+        private Sprite m_PlusSpt;
+        [SerializeField]
+        private Sprite m_MultSpt;
+
+        private bool _bIsMyPlayNow;
+        private bool _bIsWhirlingNow;
+        private long _lLastServerTimestamp;
+        private float _iBetCount;
+        private int _iAutoTimes;
+        private int _iFreeTimes;
+        private bool _bIsAuto;
+        private bool _bIsTurbo;
+        private long _lCurTotalWin;
+        private int[] _iBetAray;
+
+        [Header("Auto time")]
+        private float _fAutoNextTime;
+        private bool _bIsAutoPasume;//auto is paused
+
+        [Header("free game")]
+        private bool _bIsFreeGameWill = false;
+        private bool _bIsFreeGameAdd = false;
+        private Coroutine _freeGameTriggerCor;
+        private Coroutine _freeGameWinCor;
+        private long _lFreeGameTotalWin;
+        private int _iFreeGameAllowTimes;
+        private Coroutine _freeGameShowLianhuaCor;
+
+        [Header("jackpot")]
+        private bool _bIsJackpotWIll = false;
+        private Coroutine _jackpotTriggerCor;
+        private Coroutine _jackpotWinCor;
+
+        [Header("Gamble")]
+        private GameObject m_GambleRoot;
+        private UICyroZoGamble m_GambleScp;
+        private long _lGambleAmount;
+        private Coroutine _gambleLeaveCor;
+
+        [Header("Choice Dragon page")]
+        private UICyroZoChoiceDragonPage m_SelectDragonPage;
+        private GameObject m_SelectDragonRoot;
+
+        [Header("Rule")]
+        private GameObject m_RuleRoot;
+
+        private GameObject _gTuichuBox;
+        private bool _bKnickFromServerForGetoutAfterScroll;
+        private string _sKnickReason;
+        private float _fUpdateJackpotPoolTime = 0f;
+
+        int colIndex;
+
+        /// <summary>
+        /// An existing root is only reactivated, so the allowed free-game count is passed only when
+        /// the page is first created.
+        /// </summary>
+        internal bool TryOpenDragonSelect()
+        {
+            if (null != m_SelectDragonRoot)
+            {
+                m_SelectDragonRoot.SetActive(true);
+                return true;
+            }
+            // If the page loads without its component, the root stays assigned. The next call then
+            // just reactivates it and returns true.
+            m_SelectDragonRoot = PageManager.baq(mr.GameKind.FiveDragonNew, PageManager.PageKind.ExtraPage, 0);
+            if (null != m_SelectDragonRoot)
+            {
+                m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UICyroZoChoiceDragonPage>();
+                if (null != m_SelectDragonPage)
+                {
+                    m_SelectDragonPage.irv(_iFreeGameAllowTimes);
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        internal void HaltFrameAnimations()
+        {
+            if (null != m_FrameAniScp)
+            {
+                m_FrameAniScp.itk();
+            }
+            if (null != m_FrameAniScpV)
+            {
+                m_FrameAniScpV.itk();
+            }
+
+        }
+        private void SetAutoPause()
+        {
+            // Pausing also sets the next auto time to -1.
+            _bIsAutoPasume = true;
+            _fAutoNextTime = -1f;
+        }
+        internal void UpdateScrollState()
+        {
+            // The spin button is refreshed only while the reel waits to start during the common
+            // game.
+            if (UICyroZoScrollWhirlScp.ScrollState.ScrollWaitingStart == m_ScrollWhirlScp.jcj() && GameState.enGameState_In_CommonGame == GetCurGameState())
+            {
+                if (CanStartScroll())
+                {
+                    m_GameButtonScp.iqn(false, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+                }
+            }
+            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.ScrollState.Scrolling)
+            {
+                if (null != m_ScrollWhirlScp)
+                {
+                    m_ScrollWhirlScp.jcq();
+                }
+                if (null != m_ScrollWhirlScpV)
+                {
+                    m_ScrollWhirlScpV.jcq();
+                }
+                // Both reels are stopped locally, but the stop request goes to the server only for
+                // the player's own spin.
+                if (IsMyPlayNow)
+                {
+                    SendStopScroll();
+                }
+            }
+            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.ScrollState.ScrollEnd)
+            {
+                if (null != m_ScrollWhirlScp)
+                {
+                    m_ScrollWhirlScp.jcr();
+                }
+                if (null != m_ScrollWhirlScpV)
+                {
+                    m_ScrollWhirlScpV.jcr();
+                }
+            }
+            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.ScrollState.Settlement)
+            {
+                // Settlement halts the frame animations on both orientations before the reels
+                // settle.
+                if (null != m_FrameAniScp)
+                {
+                    m_FrameAniScp.itk();
+                }
+                if (null != m_FrameAniScpV)
+                {
+                    m_FrameAniScpV.itk();
+                }
+                if (null != m_ScrollWhirlScp)
+                {
+                    m_ScrollWhirlScp.jcs();
+                }
+                if (null != m_ScrollWhirlScpV)
+                {
+                    m_ScrollWhirlScpV.jcs();
+                }
+            }
+        }
+
+        private string GameId
+        {
+            get { return gameId; }
+            set { gameId = value; }
+        }
+
+        private void ResumeFrameAnimations()
+        {
+            if (null != m_FrameAniScp)
+            {
+                m_FrameAniScp.itg();
+            }
+            if (null != m_FrameAniScpV)
+            {
+                m_FrameAniScpV.itg();
+            }
+        }
+        private void SetResultText(string text)
+        {
+            resultText = text;
+        }
+
+        internal PlayerState PlayerStatus
+        {
+            get { return _curPlayerStatus; }
+        }
+
+        /// <summary>
+        /// The lobby switch and knock reason are applied only from the game state. In any other
+        /// state the call does nothing.
+        /// </summary>
+        private void ReturnToLobby()
+        {
+            if (StateManager.yw() == "CStateGame")
+            {
+                StateManager.yn("CStateHome", false);
+                RenteZo<LobbyManager>.GetInstance().bkb(GameManager.bfz(_sKnickReason));
+            }
+        }
+
+        void OnEnable()
+        {
+        }
+
+        /// <summary>
+        /// Releasing through PageManager and clearing both references makes the next open create a
+        /// fresh page.
+        /// </summary>
+        internal void CloseDragonSelect()
+        {
+            if (null != m_SelectDragonRoot)
+            {
+                PageManager.bar(mr.GameKind.FiveDragonNew, PageManager.PageKind.ExtraPage, 0);
+                m_SelectDragonRoot = null;
+                m_SelectDragonPage = null;
+            }
+        }
+
+        private void HandleServerMessage(string content)
+        {
+            // Null or empty payloads are dropped. The outer parse and game-id check run outside
+            // the try, so their exceptions reach the caller rather than the log below.
+            if (string.IsNullOrEmpty(content)) return;
+            ClientProto.SC_CMD_GAME_MESSAGE msg = JsonUtility.FromJson<ClientProto.SC_CMD_GAME_MESSAGE>(content);
+            // Messages addressed to any other game id are ignored.
+            if (msg.gameid.CompareTo(GameId) != 0) return;
+            try
+            {
+                CommandPacket uec;
+                uec = new CommandPacket();
+                uec.nc = msg.subcmd;
+                bool be = true;
+                switch ((SubCommand)msg.subcmd)
+                {
+                    case SubCommand.SUBS_GAME_START:
+                        uec.nv = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(msg.body.privatedata);
+                        // When the spin triggers neither a jackpot nor the small game, its
+                        // pay-line info is cleared before the packet is dispatched.
+                        if (!uec.nv.bHaveJackPot && !uec.nv.bHaveSmallGame)
+                        {
+                            uec.nv.winPayLineInfo = null;
+                        }
+                        // The displayed bet is bet count × lines × bet rate. Convert.ToInt64
+                        // rounds to the nearest integer, so 0.5 × 25 × 2 gives 25.
+                        m_PlayerInfoScp.iwl(System.Convert.ToInt64(_iBetCount * _iLineCount * GetBetRate()));
+                        m_PlayerInfoScp.iwm(uec.nv.iTotalWinScore);
+                        m_PlayerInfoScp.iwg(uec.nv.curJetton);
+                        break;
+                    case SubCommand.SUBS_GAME_SMALLGAME_START:
+                        uec.pc = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(msg.body.privatedata);
+                        uec.pc.winPayLineInfo = null;
+
+                        m_GameTextScp.jfa(ScoreFormatter.isp(uec.pc.iTotalWinScore / GetBetRate()));
+                        // When no free spins remain and fewer than one dragon selection is left,
+                        // the packet is discarded and the state goes back to the common game.
+                        // Nothing is dispatched in that case.
+                        if (uec.pc.curUseFreeTimes - uec.pc.curTotalFreeTimes == 0 && uec.pc.rmaindSelectDragonTimes < 1)
+                        {
+                            uec.pc = null;
+                            be = false;
+                            SetGameState(GameState.enGameState_In_CommonGame);
+                        }
+                        else
+                        {
+                            m_PlayerInfoScp.iwm(uec.pc.iTotalWinScore);
+                        }
+
+                        break;
+                    case SubCommand.SUBS_UPDATE_JACKPOT_POOL:
+                        uec.pd = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL>(msg.body.privatedata);
+                        break;
+                    case SubCommand.SUBS_GAME_START_JACKPOT:
+                        uec.pe = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(msg.body.privatedata);
+                        break;
+                    case SubCommand.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
+                        // Turn-over results are discarded unless the player is currently in the
+                        // turn-over state.
+                        if (_curPlayerStatus != PlayerState.enPlayerState_TurnOver_Dragon) return;
+                        uec.pf = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(msg.body.privatedata);
+                        break;
+                    case SubCommand.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
+                        uec.pg = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(msg.body.privatedata);
+                        // A positive remaining-selection count is raised by one before dispatch,
+                        // so 2 becomes 3. A count of 0 stays 0.
+                        if (uec.pg.rmaindSelectDragonTimes > 0)
+                        {
+                            uec.pg.rmaindSelectDragonTimes++;
+                        }
+                        break;
+                    case SubCommand.SUBS_LEAVE:
+                        uec.ot = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(msg.body.privatedata);
+                        break;
+                    case SubCommand.SUBS_BROAD_CHANGE_BET:
+                        uec.ph = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(msg.body.privatedata);
+                        break;
+                    case SubCommand.SUBS_BROAD_CHANGE_LINE:
+                        be = false;
+                        break;
+                    // Gamble start and select leave here without dispatch. They reach
+                    // DispatchCommand only through OnGlobalCommand.
+                    case SubCommand.SUBS_GAMBLE_SELECT_START:
+                    case SubCommand.SUBS_GAMBLE_SELECT:
+                        return;
+                    // The close-window command is parsed here but never executed from this path.
+                    // Line changes and unknown sub-commands are handled the same way.
+                    case SubCommand.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
+                        be = false;
+                        break;
+                    case SubCommand.SUBS_SET_AUTO_TIMES:
+                        uec.pk = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(msg.body.privatedata);
+                        break;
+                    default:
+                        be = false;
+                        break;
+                }
+                if (be)
+                {
+                    ExecuteCommand(uec, true);
+                }
+            }
+            catch (Exception ex)
+            {
+                // Only failures inside the switch and dispatch are logged here, together with the
+                // sub-command.
+                UnityEngine.Debug.LogError("reverce last command error! " + ex.Message + " " + msg.subcmd);
+            }
+        }
+
+        /// <summary>
+        /// Any earlier trigger routine is stopped first, so at most one jackpot trigger runs from
+        /// this field.
+        /// </summary>
+        private void StartJackpotTrigger(bool bIsIndividual)
+        {
+            if (null != _jackpotTriggerCor)
+            {
+                StopCoroutine(_jackpotTriggerCor);
+            }
+            _jackpotTriggerCor = StartCoroutine(IeJackpotTrigger(bIsIndividual));
+        }
+        private void OnWhirlStateChanged(UIWhirlScp.WhirlState whirlStatus)
+        {
+        }
+
+        private void AdvanceCommandIndex()
+        {
+            CommandIndex = CommandIndex + 1;
+        }
+
+        internal void StopFrameAnimations()
+        {
+            if (null != m_FrameAniScp)
+            {
+                m_FrameAniScp.itk();
+            }
+            if (null != m_FrameAniScpV)
+            {
+                m_FrameAniScpV.itk();
+            }
+        }
+
+        private void ApplyTurnOverDragons(string close)
+        {
+            Dragons5Proto.TurnOverDragon_Scene turnOverDragonInfo = JsonUtility.FromJson<Dragons5Proto.TurnOverDragon_Scene>(close);
+            _lCurTotalWin = turnOverDragonInfo.totalWin;
+            m_GameTextScp.jfc(0);
+            // A null list of opened dragons leaves the jackpot panel untouched. Each entry is
+            // passed with the total count of opened dragons.
+            if (null != turnOverDragonInfo.haveTurnOver)
+            {
+                for (int i = 0; i < turnOverDragonInfo.haveTurnOver.Length; i++)
+                {
+                    m_JackpotScp.ivv(turnOverDragonInfo.haveTurnOver[i].posX, turnOverDragonInfo.haveTurnOver.Length, turnOverDragonInfo.haveTurnOver[i].Dragon);
+                }
+            }
+        }
+
+        /// <summary>
+        /// GameId is set first, because HandleServerMessage drops any message whose id differs from
+        /// it.
+        /// </summary>
+        internal void MyStart()
+        {
+            GameId = 17.ToString();
+            RenteZo<LocManager>.GetInstance().Init<LocTable>();
+            SequenceController.byz(DoGetOut);
+            RenteZo<GameManager>.GetInstance().bfo(FunctionType.enFunc_FiveDragonNew);
+            RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
+            RenteZo<SoundManager>.GetInstance().caq(mr.GameKind.FiveDragonNew, typeof(SoundId));
+            RenteZo<SoundManager>.GetInstance().cat<SoundId>(SoundId.FIVEDRAGON_BG_DRAGON, true);
+
+            _bKnickFromServerForGetoutAfterScroll = false;
+            m_GameButtonScp.MyStart();
+            m_GameButtonScp.onAutoClickCheck = HandleGameButton_AutoClick;
+            m_GameButtonScp.onTurboClick = HandleGameButton_TurboClick;
+            m_GameButtonScp.onAutoSelectClick = OnAutoSelectClick;
+            m_ScrollWhirlScp.MyStart();
+            m_ScrollWhirlScpV.MyStart();
+            m_JackpotScp.MyStart();
+
+            // Only the horizontal reel drives win, sound, red-bag and lotus events. The vertical
+            // reel forwards just its scroll animation.
+            if (null != m_ScrollWhirlScp)
+            {
+                m_ScrollWhirlScp.onScrollStatusChangeEvent += HandleScrollWhirl_OnScrollEvent;
+                m_ScrollWhirlScp.onScrollWinEvent += OnScrollWin;
+                m_ScrollWhirlScp.onRedBagFlyEvent += HandleScrollWhirl_OnRedBagFly;
+                m_ScrollWhirlScp.onPlayRechargedEvent += HandleScrollWhirl_OnPlayRecharged;
+                m_ScrollWhirlScp.onPlayScrollAniEvent += HandleScrollWhirl_OnPlayScroolAni;
+                m_ScrollWhirlScp.onPlaySound += HandleScrollWhirl_OnPlaySound;
+                m_ScrollWhirlScp.onPlayLianhuaEvent += HandleScrollWhirl_PlayLianhuaEvent;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent += HandleScrollWhirl_OnSetLianhuaValueEvent;
+                m_ScrollWhirlScp.onStopFrameAniEvent += StopFrameAnimations;
+            }
+
+            if (null != m_ScrollWhirlScpV)
+            {
+                m_ScrollWhirlScpV.onPlayScrollAniEvent += TryPlayFrameAniVertical;
+            }
+
+            // Cleared before the global subscriptions below start delivering events.
+            RenteZo<LobbyManager>.GetInstance().bkh().Clear();
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGlobalCommand);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnLobbyEventDispatchNotify);
+            CloseRulePage();
+            InitGameView();
+            m_GameTextScp.jfl(string.Empty);
+            if (null != m_WhrilScp)
+            {
+                m_WhrilScp.mnm(OnWhirlStatusUpdate);
+            }
+        }
+
+        internal void RefreshButtons()
+        {
+            m_GameButtonScp.iqo(true);
+            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            // Auto play resumes only while auto spins remain.
+            if (_iAutoTimes > 0)
+            {
+                ResumeAutoPlay(false);
+            }
+        }
+
+
+        /// <summary>
+        /// Restarting replaces a running win routine rather than running two side by side.
+        /// </summary>
+        private void StartJackpotWin(long giftCount, long total)
+        {
+            if (null != _jackpotWinCor)
+            {
+                StopCoroutine(_jackpotWinCor);
+            }
+            _jackpotWinCor = StartCoroutine(CreateDelayedWinRoutine(giftCount, total));
+        }
+
+
+        private void ApplyBalanceRefresh(Dragons5Proto.SC_SUBS_REFRESH_BALANCE data)
+        {
+            m_PlayerInfoScp.iwg(data.allPacketJetton);
+            m_PlayerInfoScp.iwh(false);
+        }
+
+        internal void ShowTip(string content)
+        {
+            GameObject go = PageManager.bax(PageManager.zx(), false);
+            if (null != go)
+            {
+                UITipsPage script = go.GetComponent<UITipsPage>();
+                if (null != script)
+                {
+                    script.ceo(content, 1f);
+                }
+            }
+        }
+
+        internal int LineCount
+        {
+            get { return _iLineCount; }
+        }
+
+        /// <summary>
+        /// Same behaviour as TryOpenDragonSelect: reactivating an existing page does not pass the
+        /// allowed count again.
+        /// </summary>
+        internal bool OpenDragonSelectPage()
+        {
+            if (null != m_SelectDragonRoot)
+            {
+                m_SelectDragonRoot.SetActive(true);
+                return true;
+            }
+            m_SelectDragonRoot = PageManager.baq(mr.GameKind.FiveDragonNew, PageManager.PageKind.ExtraPage, 0);
+            if (null == m_SelectDragonRoot)
+            {
+                return false;
+            }
+            m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UICyroZoChoiceDragonPage>();
+            if (null == m_SelectDragonPage)
+            {
+                return false;
+            }
+            m_SelectDragonPage.irv(_iFreeGameAllowTimes);
+            return true;
+        }
+
+        /// <summary>
+        /// Sends an empty balance request as sub-command 18. The reply is handled by the
+        /// SUBS_REFRESH_BALANCE case in DispatchCommand.
+        /// </summary>
+        internal void SendRefreshBalance()
+        {
+            Dragons5Proto.SC_SUBS_REFRESH_BALANCE request = new Dragons5Proto.SC_SUBS_REFRESH_BALANCE();
+            string body = JsonUtility.ToJson(request);
+            int subCmd = 18;
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, body);
+        }
+
+        /// <summary>
+        /// Free-game and gamble coroutine handles are nulled once stopped so later null checks see
+        /// nothing running. The jackpot handles are stopped but keep their references.
+        /// </summary>
+        private void ResetGameCoroutines()
+        {
+            if (null != _freeGameTriggerCor)
+            {
+                StopCoroutine(_freeGameTriggerCor);
+            }
+            _freeGameTriggerCor = null;
+            if (null != _freeGameShowLianhuaCor)
+            {
+                StopCoroutine(_freeGameShowLianhuaCor);
+            }
+            _freeGameShowLianhuaCor = null;
+            if (null != _freeGameWinCor)
+            {
+                StopCoroutine(_freeGameWinCor);
+            }
+            _freeGameWinCor = null;
+            if (null != _gambleLeaveCor)
+            {
+                StopCoroutine(_gambleLeaveCor);
+            }
+            _gambleLeaveCor = null;
+            if (null != m_GameTextScp)
+            {
+                m_GameTextScp.jeq();
+            }
+            if (null != m_GambleScp)
+            {
+                m_GambleScp.iub();
+            }
+            if (null != _jackpotTriggerCor)
+            {
+                StopCoroutine(_jackpotTriggerCor);
+            }
+            if (null != _jackpotWinCor)
+            {
+                StopCoroutine(_jackpotWinCor);
+            }
+            m_JackpotScp.ivo();
+            if (null != m_ScrollWhirlScp)
+            {
+                m_ScrollWhirlScp.jcp();
+            }
+            if (null != m_ScrollWhirlScpV)
+            {
+                m_ScrollWhirlScpV.jcp();
+            }
+            if (null != m_SelectDragonPage)
+            {
+                m_SelectDragonPage.irx();
+            }
+            if (null != m_FrameAniScp)
+            {
+                m_FrameAniScp.itk();
+            }
+            if (null != m_FrameAniScpV)
+            {
+                m_FrameAniScpV.itk();
+            }
+        }
+
+        internal bool IsMyPlayNow
+        {
+            get { return _bIsMyPlayNow; }
+        }
+
+
+        /// <summary>
+        /// Arguments that are not a CommandPacket are ignored, and ShouldSkipCommand can drop the
+        /// rest before execution.
+        /// </summary>
+        private void OnGlobalCommand(int msgId, object arg1)
+        {
+            if (arg1.GetType() != typeof(CommandPacket)) return;
+            CommandPacket packet = (CommandPacket)arg1;
+            if (ShouldSkipCommand(packet)) return;
+            ExecuteCommand(packet, false);
+        }
+
+        internal void PlayGambleWinSound(string clipName)
+        {
+            int data;
+            if (int.TryParse(clipName, out data))
+            {
+                // Only names that parse to 0 through 4 inclusive play the win sound. Any other
+                // name is silent.
+                if (0 <= data && data <= 4)
+                {
+                    RenteZo<SoundManager>.GetInstance().caz<SoundId>(SoundId.FIVEDRAGON_GAMBLE_WIN);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Accepts a sequence number equal to CommandIndex or up to two ahead of it. With
+        /// CommandIndex 5, the values 5, 6 and 7 pass; 4 or 8 fail. Every call is logged at error
+        /// level.
+        /// </summary>
+        private bool CheckCommandSequence(int iSeqName)
+        {
+            UnityEngine.Debug.LogError("ISEQ:" + iSeqName + ":" + CommandIndex);
+            if (CommandIndex != iSeqName)
+            {
+                if (CommandIndex != iSeqName - 1)
+                {
+                    if (CommandIndex != iSeqName - 2)
+                    {
+                        UnityEngine.Debug.LogError("ProcessNeedRevertGame:" + iSeqName + ":" + CommandIndex);
+
+                        // On a gap, the index goes to -1 and SequenceController is given a time
+                        // two real-time seconds from now. The method returns true so the caller
+                        // drops the command.
+                        CommandIndex = -1;
+                        SequenceController.byr(Time.realtimeSinceStartup + 2f);
+                        SequenceController.bzi();
+                        return true;
+                    }
+                }
+            }
+            // An accepted number becomes the new index even when it skips one or two. Receiving 7
+            // at index 5 moves it straight to 7.
+            CommandIndex = iSeqName;
+            return false;
+        }
+
+        internal bool OpenGamble
+        {
+            get { return _bOpenGamble; }
+        }
+
+        private void ApplyGameStart(Dragons5Proto.SC_SUBS_GAME_START data, bool bIsRestore)
+        {
+            m_GameButtonScp.iqq();
+            m_PlayerInfoScp.iwg(data.curJetton);
+            _lFreeGameTotalWin = 0;
+            SetSelectedDragonName(string.Empty);
+            _fLocalResendOrRecetStartTime = -1f;
+            // The server timestamp is kept only for live starts. A restore leaves the last live
+            // value untouched.
+            if (!bIsRestore)
+            {
+                _lLastServerTimestamp = data.timestamp;
+            }
+            // Running free-game, gamble, jackpot and animation work is stopped before the new
+            // board is applied, so none of it continues against the new spin.
+            ResetGameCoroutines();
+            // The server bet is in tenths: iBet 25 gives a bet count of 2.5.
+            _iBetCount = data.iBet / 10f;
+            _iLineCount = data.iLineCnt;
+            _lCurTotalWin = data.iTotalWinScore;
+            m_GameTextScp.jfa(0);
+
+            SetGameState(GameState.enGameState_In_CommonGame);
+            UpdateJackpotPools(data.GrandScore, data.MajorScore, data.MinorScore, data.MiniScore, true);
+            m_GameTextScp.jey(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_PlayerInfoScp.iwm(System.Convert.ToInt64(_iBetCount * _iLineCount * GetBetRate()));
+            string[,] bit = TransferBoardData(data.iLineBolck);
+            m_ScrollWhirlScp.jcm(bit, false);
+            m_ScrollWhirlScp.jcn(data.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
+            m_ScrollWhirlScp.jcl(data.timestamp, _bIsTurbo);
+
+            // The vertical reel is optional and mirrors the horizontal reel's board, pay lines and
+            // timing.
+            if (null != m_ScrollWhirlScpV)
+            {
+                m_ScrollWhirlScpV.jcm(bit, false);
+                m_ScrollWhirlScpV.jcn(data.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
+                m_ScrollWhirlScpV.jcl(data.timestamp, _bIsTurbo);
+            }
+
+            _bIsJackpotWIll = data.bHaveJackPot;
+            _bIsFreeGameWill = data.bHaveSmallGame;
+
+            if (_bIsFreeGameWill)
+            {
+                PreEnterFreeGame();
+            }
+
+            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
+            m_GameTextScp.jeu(data.periode.ToString());
+            m_GameTextScp.jew(data.periode.ToString());
+
+            _bOpenGamble = data.bOpenGamble;
+
+            // The result text is rebuilt only when there are winning lines. With none, the
+            // previous text stays as it was.
+            if (null != data.winPayLineInfo)
+            {
+                string MAIl = string.Empty;
+                for (int i = 0; i < data.winPayLineInfo.Length; i++)
+                {
+                    MAIl = MAIl + "Periode : " + data.periode + "\n";
+                    MAIl = MAIl + "Line : " + data.winPayLineInfo[i].iLineNum + "\n";
+                    MAIl = MAIl + "combination : " + data.winPayLineInfo[i].WinSymbol + "\n";
+                    MAIl = MAIl + "Bet amount : " + GetSingetBetAmount() + "\n";
+                    // Odds are line score × selected multiplier, and the win total multiplies that
+                    // by the single bet amount. Score 10, multiplier 2 and bet 5 give odds 20 and
+                    // a total of 100.
+                    MAIl = MAIl + "Odds : " + data.winPayLineInfo[i].winScore * data.winPayLineInfo[i].SelectMultiplier + "\n";
+                    MAIl = MAIl + "Win total : " + data.winPayLineInfo[i].winScore * data.winPayLineInfo[i].SelectMultiplier * GetSingetBetAmount() + "\n";
+                    MAIl = MAIl + "......................................\n";
+                }
+
+                m_GameTextScp.jfl(MAIl);
+            }
+                
+        }
+
+        private void DispatchCommand(CommandPacket msg, bool isRestoreState)
+        {
+            // Sub-commands with no case are ignored.
+            switch (msg.nc)
+            {
+                case (int)SubCommand.SUBS_GAME_START:
+                    ApplyGameStart(msg.nv, isRestoreState);
+                    break;
+                case (int)SubCommand.SUBS_GAME_SMALLGAME_START:
+                    FreeGameExcute_Defaultmode_ScFreeGameStart(msg.pc, isRestoreState);
+                    break;
+                case (int)SubCommand.SUBS_UPDATE_JACKPOT_POOL:
+                    GameExcute_Defaultmode_ScUpdateJackpotPool(msg.pd);
+                    break;
+                case (int)SubCommand.SUBS_GAME_START_JACKPOT:
+                    GameExcute_Defaultmode_ScStartJackpot(msg.pe);
+                    break;
+                case (int)SubCommand.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
+                    GameExcute_Defaultmode_ScTurnOverDragon(msg.pf);
+                    break;
+                case (int)SubCommand.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
+                    GameExcute_Defaultmode_ScFreeGameSelect(msg.pg);
+                    break;
+                case (int)SubCommand.SUBS_LEAVE:
+                    GameExcute_Defaultmode_ScLeave(msg.ot);
+                    break;
+                case (int)SubCommand.SUBS_BROAD_CHANGE_BET:
+                    GameExcute_Defaultmode_ScBroadChangeBet(msg.ph);
+                    break;
+                case (int)SubCommand.SUBS_GAMBLE_SELECT_START:
+                    HandleGambleStart(msg.pi);
+                    break;
+                case (int)SubCommand.SUBS_GAMBLE_SELECT:
+                    GameExcute_Defaultmode_ScSelectedGamble(msg.pj);
+                    break;
+                case (int)SubCommand.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
+                    GameExcute_Defaultmode_ScCloseGamble();
+                    break;
+                case (int)SubCommand.SUBS_SET_AUTO_TIMES:
+                    GameExcute_Defaultmode_ScSetAutoTimes(msg.pk);
+                    break;
+                case (int)SubCommand.SUBS_REFRESH_BALANCE:
+                    ApplyBalanceRefresh(msg.nt);
+                    break;
+                // Sub-command 19 has no named enum case here and only tries to proceed to the next
+                // step.
+                case 19:
+                    TryProceedNext();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Same release as CloseDragonSelect, and it is a no-op when no page is open.
+        /// </summary>
+        internal void ReleaseDragonSelect()
+        {
+            if (null != m_SelectDragonRoot)
+            {
+                PageManager.bar(mr.GameKind.FiveDragonNew, PageManager.PageKind.ExtraPage, 0);
+                m_SelectDragonRoot = null;
+                m_SelectDragonPage = null;
+            }
+        }
+
+        private void OnWhirlStatusUpdate(UIWhirlScp.WhirlState whirlStatus)
+        {
+        }
+    }
+}

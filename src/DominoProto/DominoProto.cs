@@ -1,0 +1,166 @@
+using System;
+using UnityEngine;
+using ClientProto;
+
+namespace DominoProto
+{
+	public class SC_SUBS_SITDOWN
+	{
+		public int chair { get; set; }
+		public RoomMember member { get; set; }
+		public UInt64 logicSeq { get; set; }
+	}
+
+	public class SC_SUBS_GAME_STATUS
+	{
+		public int gameStatus{get; set;}
+		public UInt64 gameId{ get; set; }
+		public UInt64 gameUniqueId{ get; set; }
+		public int button{ get; set; }
+		public int leftSendCardTime{ get; set; }
+		public int ante{ get; set; }
+		public int betLimit1{ get; set; }
+		public int betLimit2{ get; set; }
+		public int gamePlayingStatus { get; set; }
+		public int leftCheckCardTime4 { get; set; }
+		public long[] potShow { get; set; }
+		public ChairStatus[] chairStatusList { get; set; }
+		public int leftBetLimit { get; set; }
+		public int leftCheckLimit { get; set; }
+		public int leftRaiseLimit { get; set; }
+		public NoticeBet noticeBet{ get; set;}
+		public int curOpChair { get; set; }
+		public int curOpRemainSec { get; set; }
+		public int curOpAllSce {get;set;}
+		public long myAllPackageMoney {get;set;}
+	}
+
+	public class SC_SUBS_SEND_HAND_CARD
+	{
+		public int[] cardList { get; set; }
+		public bool isAllIn { get; set; }
+		public int roundOver { get; set; }
+		public int tableStatus { get; set; }
+		public bool isFirstTurn { get; set; }
+		public int leftSendCardTime { get; set; }
+		public long mark { get; set; }
+		public long potJetton {get;set;}
+	}
+
+	public class SC_SUBS_SEND_OPEN_CARD
+	{
+		public int[] cardList { get; set; }
+		public bool roundOver { get; set; }
+		public int tableStatus { get; set; }
+		public int leftCheckCardTime { get; set; }
+		public int cardType { get; set; }
+		public long mark { get; set; }
+		public long allBetPool { get; set; }
+		public long potJetton {get;set;}
+	}
+
+	public class SC_SUBS_STATU
+	{
+		public enum enState
+		{
+			enState_AddIP = 1,
+			enState_Player_GetUpDown = 2,
+			enState_Player_Ready = 3,
+			enState_BetValue = 4,
+			enState_BackAll = 5,
+			enState_Player_ShowCard = 6,
+			enState_End = 7,
+			enState_SendOpenCard = 8,
+		}
+		public enState state { get; set; }
+		public int count { get; set; }
+		public byte[] data { get; set; }
+	}
+
+	public class SC_SUBS_SIT_MEMBER
+	{
+		public uint clubPublicId { get; set; }
+		public int leftGold { get; set; }
+		public SitMember member { get; set; }
+	}
+
+	public class SC_SUBS_COMP_CARDS_RES
+	{
+		public long allPot {get;set;}
+		public int cmpType { get; set; }
+		public int[] winnerChair { get; set; }
+		public long smallJackpot { get; set; }
+		public long middleJackpot { get; set; }
+		public long bigJackpot { get; set; }
+		public AllPlayerCmpRes[] AllPlayerCmpRes { get; set; }
+		public bool isEveryOneAllIn { get; set; }
+		public int gameStatus { get; set; }
+		public string resultCheckKey { get; set; }
+		public PotCmpRes[] GameResult { get; set; }
+	}
+
+	public class SC_NOTICE_ROTATION
+
+{
+		public string message { get; set; }
+		public int occurNumber { get; set; }
+}
+
+	public class CS_GAME4_BUY_JACKPOT
+	{
+		public int buyChairNum;
+		public int buyType;
+	}
+
+	public class SC_GAME4_BUY_JACKPOT_Notice
+	{
+		public int result;
+		public string resultMsg;
+		public int buyChairNum;
+		public int buyType;
+		public long totalAddGold;
+		public int allTurnBuyJackpot;
+		public int thisTurnBuyJackpot;
+	}
+
+	public class SC_SUBS_ASK_RECALCULATION
+	{
+		public int charId { get; set; }
+	}
+
+	public class SC_SUBS_OFFLINE_NOTICE
+	{
+		public ulong logicSeq { get; set; }
+		public int charId { get; set; }
+		public int status { get; set; }
+	}
+
+	public class SC_SUBS_GAME_PLAY_NOT_IN_GAME_PLAYER_LIST
+	{
+		public long gameId { get; set; }
+		public ulong gameUniqueId { get; set; }
+		public ClientProto.DutyPlayer[] dutyPlayerList { get; set; }
+		public int[] smallHistory { get; set; }
+		public int[] middleHistory { get; set; }
+		public int[] bigHistory { get; set; }
+		public int[] maxHistory { get; set; }
+		public long[] potShow { get; set; }
+		public long myAllPackageMoney { get; set; }
+	}
+
+	public class SC_SUBS_VOTE_STATISTICS
+	{
+		public int[] cards { get; set; }
+		public int[] votedNums { get; set; }
+		public int totalVote { get; set; }
+		public int myVotedNum { get; set; }
+	}
+
+	public class SC_SUBS_VOTE_SELECTED_NOTICE
+	{
+		public int selectCard { get; set; }
+		public int votedNum { get; set; }
+		public int cmpType { get; set; }
+		public int finishTableStatus { get; set; }
+	}
+}

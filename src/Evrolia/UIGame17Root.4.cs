@@ -1,0 +1,1090 @@
+using System;
+using ClientProto;
+using UnityEngine;
+using UnityEngine.UI;
+using LanlarexNetWork;
+using Dragons5Proto;
+
+namespace Evrolia
+{
+    #region 控制器状态
+    /// <summary>
+    /// 游戏情况
+    /// </summary>
+    enum GameState
+    {
+        /// <summary>
+        /// 初始状态
+        /// </summary>
+        enGameState_Init,
+
+        /// <summary>
+        /// 状态一 普通状态
+        /// </summary>
+        enGameState_In_CommonGame,
+
+        /// <summary>
+        /// 状态二 小游戏
+        /// </summary>
+        enGameState_In_SmallGame,
+
+        /// <summary>
+        /// 状态三 选龙
+        /// </summary>
+        enGameState_In_Select_Dragons,
+
+        /// <summary>
+        /// 状态四 翻前四龙
+        /// </summary>
+        enGameState_In_TURNOVER_DRAGON,
+
+        /// <summary>
+        /// 状态五 翻牌
+        /// </summary>
+        enGameState_In_GAMBLE,
+    };
+    #endregion
+
+    #region 玩家控制器状态
+    /// <summary>
+    /// 玩家情况
+    /// </summary>
+    enum PlayerState
+    {
+        /// <summary>
+        /// 玩家未知
+        /// </summary>
+        enPlayerState_UnKnow,
+
+        /// <summary>
+        /// 玩家进行常规游戏
+        /// </summary>
+        enPlayerState_CommonGame,
+
+        /// <summary>
+        /// 玩家翻前四龙
+        /// </summary>
+        enPlayerState_TurnOver_Dragon,
+
+        /// <summary>
+        /// 玩家选龙
+        /// </summary>
+        enPlayerState_Select_Dragon,
+    };
+
+    #endregion
+
+    /// <summary>
+    /// UIRoot of game 5 dragons
+    /// </summary>
+    sealed partial class UIGame17Root : MonoBehaviour
+    {
+        #region 属性
+        internal float BetCount
+        {
+            get { return _iBetCount; }
+        }
+
+        internal GameState CurGameStatus
+        {
+            get { return _curGameStatus; }
+        }
+
+        internal bool IsNeedGoToGamble
+        {
+            set { _bIsNeedGoToGamble = value; }
+        }
+
+        internal string CurGameStrId
+        {
+            get { return _gameStrId; }
+            private set { _gameStrId = value; }
+        }
+        #endregion
+
+        #region 普通模式专用
+
+        #region 外部调用
+        /// <summary>
+        /// viod register
+        /// </summary>
+        internal void MyStart()
+        {
+            //back ground music
+            RenteZo<SoundManager>.GetInstance().Stop17Audios(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_BG_DRAGON), true);
+
+            _bKnickFromServerForGetoutAfterScroll = false;
+            m_GameButtonScp.MyStart();
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.MyStart();
+            }
+
+            m_ScrollWhirlScp.MyStart();
+            if (m_ScrollWhirlScpV != null)
+            {
+                m_ScrollWhirlScpV.MyStart();
+            }
+
+            m_JackpotScp.MyStart();
+            if (m_JackpotScpV != null)
+            {
+                m_JackpotScpV.MyStart();
+            }
+
+            if (m_SpinButton != null)
+            {
+                m_SpinButton.Init(this);
+            }
+
+            if (m_SpinButtonV != null)
+            {
+                m_SpinButtonV.Init(this);
+            }
+
+            if (m_ScrollWhirlScp != null)
+            {
+                m_ScrollWhirlScp.onScrollStatusChangeEvent += RecvScrollStatusChangeMesFromSrollWhirlScp;
+                m_ScrollWhirlScp.onScrollWinEvent += RecvScrollWinMesFromSrollWhirlScp;
+                m_ScrollWhirlScp.onRedBagFlyEvent += RecvRedBagFlyMesFromSrollWhirlScp;
+                m_ScrollWhirlScp.onPlayRechargedEvent += RecvPlayRechargedMesFromSrollWhirlScp;
+                m_ScrollWhirlScp.onPlayScrollAniEvent += RecvPlayScrollAniMesFromSrollWhirlScp;
+                m_ScrollWhirlScp.onPlaySound += RecvPlaySoundMesFromSrollWhirlScp;
+                m_ScrollWhirlScp.onPlayLianhuaEvent += RecvPlayLianhuaAniMesFromSrollWhirlScp;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent += RecvPlayLianhuaValueMesFromSrollWhirlScp;
+                m_ScrollWhirlScp.onStopFrameAniEvent += RecvStopFrameAniMesFromScrollWhirlScp;
+            }
+
+            if (m_ScrollWhirlScpV != null)
+            {
+                m_ScrollWhirlScpV.onPlayScrollAniEvent += RecvPlayScrollAniVMesFromSrollWhirlScp;
+            }
+
+            SetLanguageForAll("17");
+            RenteZo<LobbyManager>.GetInstance().GetGameMsgQueue().Clear();
+            RenteZo<GlobalEventNotify>.GetInstance().SubscriptEvent(9, ExchangeLayout);
+            RenteZo<GlobalEventNotify>.GetInstance().SubscriptEvent(14, OnReceiveMetarialInfo);
+            InitGameUI();
+            PlayRandomScrollAni();
+            m_GameTextScp.SetLogMessage(string.Empty);
+            if (m_WhrilScp != null)
+            {
+                m_WhrilScp.SetOrientationCallback(OnWhirlOrientationChanged);
+            }
+        }
+        #endregion
+        #region 本地脚本可调用
+        /// <summary>
+        ///Request to start game : ganster game
+        /// </summary>
+        internal bool RequestGameStart()
+        {
+            // A spin is refused while it is not this player's turn, while the game is busy, or
+            // while a free game or jackpot is pending. Callers treat false as nothing sent.
+            if (_bIsMyPlayNow == false)
+            {
+                return false;
+            }
+            Debug.Log("send game start + " + IsGameBusy().ToString());
+            if (IsGameBusy() == true)
+            {
+                return false;
+            }
+
+            if (_bIsFreeGameWill == true)
+            {
+                return false;
+            }
+
+            if (_bIsJackpotWIll == true)
+            {
+                return false;
+            }
+
+            // Stake needed for one spin is bet count times line count times the single bet score,
+            // truncated to a whole number. For example a bet of 0.5 on 25 lines with a single bet
+            // score of 4 needs 50.
+            Int64 lTempNeedCount = System.Convert.ToInt64(_iBetCount * _iLineCount * GetSinglBetScore());
+            if (m_PlayerInfoScp.CheckMoney(lTempNeedCount) == false)
+            {
+                // With too little money, auto-spin is stopped silently. Only a manual spin shows
+                // the coin shortage tip.
+                if (_bIsAuto == true)
+                {
+                    StopAuto();
+                }
+                else
+                {
+                    YouShowLog(RenteZo<LocManager>.GetInstance().GetTxt(TextID.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                }
+                return false;
+            }
+
+            // The server takes the bet as an integer in tenths, so a bet of 1.5 is sent as 15.
+            // ChangeBetNumAtBoard divides by 10 on the way back.
+            CS_SUBS_GAME_START gameStartRequest = new CS_SUBS_GAME_START
+            {
+                LineCount = _iLineCount,
+                iBet = System.Convert.ToInt32(_iBetCount * 10),
+                bIsAuto = _bIsAuto,
+            };
+
+            String ReqParseString = JsonUtility.ToJson(gameStartRequest);
+
+            int iCardType = 1;
+            CommonHelper.Dragons5GameCmdToGateWay(MainProto.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
+
+            // Proto_func_resend is called right after each send, and the success handlers call
+            // Proto_func_remove, so they are meant to be paired.
+            Proto_func_resend();
+
+            // Only a manual spin switches the buttons to the stop state. Under auto-spin they keep
+            // their auto display.
+            if (_bIsAuto == false)
+            {
+                m_GameButtonScp.SetStopStatus();
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.SetStopStatus();
+                }
+            }
+
+            // Sets the deadline for the local resend or reset check to now plus
+            // Dragons5Const.LocalResendTime. The small-game start handler sets it back to -1 once
+            // a reply lands.
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + Dragons5Const.LocalResendTime;
+
+            return true;
+        }
+        private void Proto_func_SUBS_GAME_BROAD_START_SMALLGAME(SC_SUBS_GAME_SMALLGAME_START SC_game_small, bool bIsReconnect)
+        {
+            m_PlayerInfoScp.SetMoney(SC_game_small.curJetton);
+            Proto_func_remove();
+
+            _fLocalResendOrRecetStartTime = -1f;
+
+            // A replayed message during reconnect must not move the last server timestamp, or
+            // newer messages could be compared against stale time.
+            if (bIsReconnect == false)
+            {
+                _lLastServerTimestamp = SC_game_small.timestamp;
+            }
+
+            // Free spins left are the total minus the used count. For example 10 total with 3 used
+            // leaves 7.
+            _iFreeTimes = SC_game_small.curTotalFreeTimes - SC_game_small.curUseFreeTimes;
+            _lCurTotalWin = SC_game_small.iTotalWinScore;
+            PlayerStateChange(GameState.enGameState_In_SmallGame);
+            JackpotDataSetting(SC_game_small.GrandScore, SC_game_small.MajorScore, SC_game_small.MinorScore, SC_game_small.MiniScore, true);
+            // The win field shows bet times lines here, not the server win, and is truncated to a
+            // whole number.
+            m_GameTextScp.SetWin(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.SetPayLine(SC_game_small.PayLineNum);
+            m_GameTextScp.SetWinLevel(SC_game_small.curUseFreeTimes, SC_game_small.curTotalFreeTimes);
+
+            //Select Dra
+            _iFreeGameAllowTimes = SC_game_small.rmaindSelectDragonTimes;
+
+            // Only a red envelope count above 1 shows a '+' way value and marks the block layout
+            // as having the bonus.
+            if (SC_game_small.RedEnvelopeTimes > 1)
+            {
+                RecvPlayLianhuaValueMesFromSrollWhirlScp(SC_game_small.RedEnvelopeTimes, '+');
+            }
+
+            if (m_FreeLianhuaRoot != null)
+            {
+                m_FreeLianhuaRoot.SetActive(false);
+            }
+            if (m_FreeLianhuaRootV != null)
+            {
+                m_FreeLianhuaRootV.SetActive(false);
+            }
+            // The horizontal and vertical scroll views get the same blocks, result and timestamp,
+            // so both layouts stay in step whichever one is shown.
+            m_ScrollWhirlScp.SetBlockNum(ConvertResultListToArray(SC_game_small.iLineBolck), SC_game_small.RedEnvelopeTimes > 1);
+            m_ScrollWhirlScp.SetResult(SC_game_small.winPayLineInfo, _lCurTotalWin);
+            m_ScrollWhirlScp.SetCurTimestamp(SC_game_small.timestamp);
+            if (m_ScrollWhirlScpV != null)
+            {
+                m_ScrollWhirlScpV.SetBlockNum(ConvertResultListToArray(SC_game_small.iLineBolck), SC_game_small.RedEnvelopeTimes > 1);
+                m_ScrollWhirlScpV.SetResult(SC_game_small.winPayLineInfo, _lCurTotalWin);
+                m_ScrollWhirlScpV.SetCurTimestamp(SC_game_small.timestamp);
+            }
+
+            _bIsFreeGameAdd = SC_game_small.bAddSmallGame;
+
+            if (SC_game_small.bHaveJackPot == 0)
+            {
+                Debug.Log("do nothing at jackpot ");
+            }
+
+            _lFreeGameTotalWin = SC_game_small.iTotalWinScore;
+            _bOpenGamble = SC_game_small.bOpenGamble;
+
+            // Builds one log block per winning line. Odds are win score times the selected
+            // multiplier, and the line total multiplies that again by the current bet score.
+            if (SC_game_small.winPayLineInfo != null)
+            {
+                String textString = String.Empty;
+                for (int i = 0; i < SC_game_small.winPayLineInfo.Length; i++)
+                {
+                    textString += "Periode : - \n";
+                    textString += "Line : " + SC_game_small.winPayLineInfo[i].iLineNum + "\n";
+                    textString += "combination : " + SC_game_small.winPayLineInfo[i].WinSymbol + "\n";
+                    textString += "Bet amount : " + GetCurBetScore().ToString() + "\n";
+                    textString += "Odds : " + (SC_game_small.winPayLineInfo[i].winScore * SC_game_small.winPayLineInfo[i].SelectMultiplier).ToString() + "\n";
+                    textString += "Win total : " + (SC_game_small.winPayLineInfo[i].winScore * SC_game_small.winPayLineInfo[i].SelectMultiplier * GetCurBetScore()).ToString() + "\n";
+                    textString += "......................................\n";
+                }
+
+                m_GameTextScp.SetLogMessage(textString);
+            }
+        }
+
+        private void Proto_func_GAME_SMALLGAME_SELECT_FIRST(SC_SUBS_GAMBLE_SELECT_START SC_game_Gamble)
+        {
+            Proto_func_remove();
+            m_PlayerInfoScp.SetWinTotal(SC_game_Gamble.GambleAmount);
+            // The gamble state must be set before ClearGamble and the amount setters, because
+            // ChangeGameStateUI shows the gamble UI.
+            PlayerStateChange(GameState.enGameState_In_GAMBLE);
+            ClearGamble();
+            if (m_GambleScp != null)
+            {
+                // The gamble base is the gamble amount turned into bet units, then passed through
+                // GetGambleBetValue. The double and big double choices show 2x and 4x that base.
+                long tmpBase = Dragons5CalculateLib.GetGambleBetValue(SC_game_Gamble.GambleAmount / GetSinglBetScore());
+                m_GambleScp.SetAmountBet(tmpBase);
+                m_GambleScp.SetAmountDouble(tmpBase * 2);
+                m_GambleScp.SetAmountBigDouble(tmpBase * 4);
+                m_GambleScp.SetTrendHistory(SC_game_Gamble.cardHistory);
+            }
+
+            _lGambleAmount = SC_game_Gamble.GambleAmount;
+        }
+
+        private void Proto_func_SUBS_UPDATE_JACKPOT_POOL(SC_SUBS_UPDATE_JACKPOT_POOL jackpotCur)
+        {
+            JackpotDataSetting(jackpotCur.GrandScore, jackpotCur.MajorScore, jackpotCur.MinorScore, jackpotCur.MiniScore, true);
+        }
+
+        /// <summary>
+        /// Replays the last stored server message after a reconnect, so the screen and money go
+        /// back to match it. Messages for another game id, and empty input, are ignored.
+        /// </summary>
+        private void RemoveLastEventCmd(string lastGameMessage)
+        {
+            if (string.IsNullOrEmpty(lastGameMessage))
+            {
+                return;
+            }
+            SC_CMD_GAME_MESSAGE csgameResponse = JsonUtility.FromJson<SC_CMD_GAME_MESSAGE>(lastGameMessage);
+            // CompareTo throws if the parsed gameid is null. That call sits outside the try block
+            // below.
+            if(csgameResponse.gameid.CompareTo(CurGameStrId) != 0 )
+            {
+                return;
+            }
+
+            /*
+            we limit the capica,so the reverce function may crash
+            */
+            try
+            {
+                GameEvent newEvent;
+                newEvent = new GameEvent();
+                newEvent.iCmdType = csgameResponse.subcmd;
+                bool bNeedResetScrollData = true;
+
+                // bNeedResetScrollData decides whether the rebuilt event is fed back through
+                // ReceviceDragons5GameEvent in reconnect mode. Cases that clear it only adjust
+                // state here.
+                switch ((_5_Dragons_SubCmd)csgameResponse.subcmd)
+                {
+                    case _5_Dragons_SubCmd.SUBS_GAME_START:
+                        {
+                            newEvent.SC_ggame_Start = JsonUtility.FromJson<SC_SUBS_GAME_START>(csgameResponse.body.privatedata);
+                            if ((newEvent.SC_ggame_Start.bHaveJackPot == false)
+                               && (newEvent.SC_ggame_Start.bHaveSmallGame == false))
+                            {
+                                //最后一轮命令是白张，设定备份数据为null
+                                newEvent.SC_ggame_Start.winPayLineInfo = null;
+                            }
+                            // On a plain spin the win and total are reset from the stored message,
+                            // and money is taken from its curJetton. Nothing is left as it was
+                            // before the reconnect.
+                            m_PlayerInfoScp.SetWin(System.Convert.ToInt64(_iBetCount * _iLineCount * GetSinglBetScore()));
+                            m_PlayerInfoScp.SetWinTotal(newEvent.SC_ggame_Start.iTotalWinScore);
+                            m_PlayerInfoScp.SetMoney(newEvent.SC_ggame_Start.curJetton);
+                        }
+                        break;
+                    case _5_Dragons_SubCmd.SUBS_GAME_SMALLGAME_START:
+                        {
+                            newEvent.SC_ggame_Small_Start = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(csgameResponse.body.privatedata);
+                            newEvent.SC_ggame_Small_Start.winPayLineInfo = null;
+                            m_GameTextScp.SetWonVal(Dragons5CalculateLib.GetGambleBetValue(newEvent.SC_ggame_Small_Start.iTotalWinScore / GetSinglBetScore()));
+                            // When every free spin is used and no dragon selections remain, the
+                            // free game is over. The game returns to the common state and nothing
+                            // is replayed.
+                            if ((newEvent.SC_ggame_Small_Start.curUseFreeTimes - newEvent.SC_ggame_Small_Start.curTotalFreeTimes) == 0
+                               && (newEvent.SC_ggame_Small_Start.rmaindSelectDragonTimes < 1))
+                            {
+                                //对于选龙，最后一条命令是选龙时，不做回退
+                                newEvent.SC_ggame_Small_Start = null;
+                                bNeedResetScrollData = false;
+                                PlayerStateChange(GameState.enGameState_In_CommonGame);
+                            }
+                            else
+                            {
+                                m_PlayerInfoScp.SetWinTotal(newEvent.SC_ggame_Small_Start.iTotalWinScore);
+                            }
+
+                        }
+                        break;
+                    case _5_Dragons_SubCmd.SUBS_UPDATE_JACKPOT_POOL:
+
+                        newEvent.SC_jackpot_Pool = JsonUtility.FromJson<SC_SUBS_UPDATE_JACKPOT_POOL>(csgameResponse.body.privatedata);
+                        break;
+                    case _5_Dragons_SubCmd.SUBS_GAME_START_JACKPOT:
+                        newEvent.SC_ting_Start = JsonUtility.FromJson<SC_SUBS_GAME_START_JACKPOT>(csgameResponse.body.privatedata);
+                        break;
+                    case _5_Dragons_SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
+                        {
+                            // The turnover replay only applies if the player is still in the
+                            // turnover state. Otherwise the method returns without replaying.
+                            if (_curPlayerStatus != PlayerState.enPlayerState_TurnOver_Dragon)
+                            {
+                                return;
+                            }
+
+                            newEvent.SC_jackpot_select = JsonUtility.FromJson<SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(csgameResponse.body.privatedata);
+                        }
+                        break;
+                    case _5_Dragons_SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
+                        {
+                            newEvent.SC_small_select = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(csgameResponse.body.privatedata);
+
+                            // The stored message already counted the selection it answered. Adding
+                            // one back lets the replay offer that selection again, but only while
+                            // any remain.
+                            if (newEvent.SC_small_select.rmaindSelectDragonTimes > 0)
+                            {
+                                newEvent.SC_small_select.rmaindSelectDragonTimes++;
+                            }
+                            
+                        }
+                        break;
+                    case _5_Dragons_SubCmd.SUBS_LEAVE:
+                        newEvent.SC_Logout = JsonUtility.FromJson<SC_SUBS_LEAVE>(csgameResponse.body.privatedata);
+                        break;
+                    case _5_Dragons_SubCmd.SUBS_BROAD_CHANGE_BET:
+                        newEvent.SC_inner_changeBet = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(csgameResponse.body.privatedata);
+                        break;
+                    case _5_Dragons_SubCmd.SUBS_BROAD_CHANGE_LINE:
+                        bNeedResetScrollData = false;
+                        break;
+                    // Gamble card messages are never replayed. The gamble round is left out of
+                    // reconnect restore.
+                    case _5_Dragons_SubCmd.SUBS_GAMBLE_SELECT_START:
+                    case _5_Dragons_SubCmd.SUBS_GAMBLE_SELECT:
+                        return;
+                    case _5_Dragons_SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
+                        {
+                            bNeedResetScrollData = false;
+                        }
+                        break;
+                    case _5_Dragons_SubCmd.SUBS_SET_AUTO_TIMES:
+                        newEvent.payload_set_auto_round_count = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(csgameResponse.body.privatedata);
+                        break;
+                    default:
+                        bNeedResetScrollData = false;
+                        break;
+                }
+
+                if (bNeedResetScrollData == true)
+                {
+                    ReceviceDragons5GameEvent(newEvent, true);
+                }
+            }
+            catch (Exception ex)
+            {
+                Debug.LogError("reverce last command error! " + ex.Message + " " + csgameResponse.subcmd);
+            }
+        }
+        /// <summary>
+        /// Only one jackpot trigger coroutine runs at a time. A running one is stopped before the
+        /// new one starts.
+        /// </summary>
+        private void JackpotTriggerCoroutine(bool status)
+        {
+            if (_jackpotTriggerCor != null)
+            {
+                StopCoroutine(_jackpotTriggerCor);
+            }
+            _jackpotTriggerCor = StartCoroutine(TriggerJackpotFrameCoroutine(status));
+        }
+
+        /// <summary>
+        /// A new leave request restarts the delay, so repeated calls do not stack leave actions.
+        /// </summary>
+        private void GambleLeaveCoroutine()
+        {
+            if (_gambleLeaveCor != null)
+            {
+                StopCoroutine(_gambleLeaveCor);
+            }
+            _gambleLeaveCor = StartCoroutine(GambleLeaveDelayed());
+        }
+
+        /// <summary>
+        /// Sets when the next auto-spin fires. Free games always continue, a paused common game
+        /// stops, and a long-pressed spin button forces it on. A false status waits SpinDelay, true
+        /// fires now, and -1 turns it off.
+        /// </summary>
+        private void CheckIsAuto(bool status)
+        {
+            bool tempBoolForAutoCalculate = false;
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
+            {
+                tempBoolForAutoCalculate = true;
+            }
+            else
+            {
+                //common game
+                if (_bIsAutoPasume == true)
+                {
+                    tempBoolForAutoCalculate = false;
+                }
+                else
+                {
+                    tempBoolForAutoCalculate = true;
+                }
+            }
+
+            if (m_SpinButton != null && m_SpinButton.GetButtonStatus() == UIGame17SpinButton.ButtonStatus.LongStatus)
+            {
+                tempBoolForAutoCalculate = true;
+            }
+
+            if (tempBoolForAutoCalculate == true)
+            {
+                if (status == false)
+                {
+                    _fAutoNextTime = Time.realtimeSinceStartup + Dragons5Const.SpinDelay;
+                }
+                else
+                {
+                    _fAutoNextTime = Time.realtimeSinceStartup;
+                }
+            }
+            else
+            {
+                _fAutoNextTime = -1;
+            }
+        }
+
+        private void RestoreFreeGameScene(string sceneData)
+        {
+            FreeGame_Scene freeScene = JsonUtility.FromJson<FreeGame_Scene>(sceneData);
+            _lCurTotalWin = freeScene.totalWin;
+            _lFreeGameTotalWin = freeScene.totalWin;
+            m_GameTextScp.SetWinLevel(freeScene.curFreeTimes, freeScene.TotalFreeTimes);
+            m_GameTextScp.SetSelectDragonTimes(freeScene.rmaindSelectDragonTimes);
+            _iFreeTimes = freeScene.TotalFreeTimes - freeScene.curFreeTimes;
+            _iFreeGameAllowTimes = freeScene.rmaindSelectDragonTimes;
+            SetSelectDragonName(freeScene.selectDragonName);
+            // The used count minus the total is at most zero whenever free spins remain, so this
+            // check switches to the common state in that case too. A maintainer should check this
+            // against the intended end-of-free-game rule.
+            if (freeScene.curFreeTimes - freeScene.TotalFreeTimes <= 0)
+            {
+                PlayerStateChange(GameState.enGameState_In_CommonGame);
+            }
+        }
+
+        #endregion
+        #region 内部调用
+        private void RegisterInstance()
+        {
+            _instance = this;
+        }
+
+        /// <summary>
+        /// Only acts while the game state is active, so a kick after leaving does not change the
+        /// screen again.
+        /// </summary>
+        private void BackHomeAfterKnick()
+        {
+            if (StateManager.GetCurStateName() == "CStateGame")
+            {
+                StateManager.ChangeState("CStateHome", false);
+                RenteZo<LobbyManager>.GetInstance().ShowKnickTips(GameManager.GetKnickReasonText(_sKnickReason));
+            }
+        }
+
+        void Proto_func_gameoutDelayed(GO pk)
+        {
+            if (pk == GO.HOME)
+            {
+                KnickDirectly();
+            }
+            else
+            {
+                CommonHelper.CloseConfirmBox(CommonHelper.GetCurConfirmBoxID());
+                _gTuichuBox = null;
+            }
+        }
+
+        internal void GambleWinLevel(string v)
+        {
+            int tmpi = -1;
+            // The win voice plays only for levels 0 to 4. Other or unparsable values stay silent.
+            if (int.TryParse(v, out tmpi) && tmpi >= 0 && tmpi <= 4)
+            {
+                RenteZo<SoundManager>.GetInstance().PlayVocie(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_GAMBLE_WIN));
+            }
+        }
+
+        void OnWhrillEnd(UIWhirlScp.OrientationState state)
+        {
+            if (state == UIWhirlScp.OrientationState.Horizontal)
+            {
+                if (m_JackpotScp != null)
+                {
+                    m_JackpotScp.UpdateData();
+                }
+                if (m_GameButtonScp != null)
+                {
+                    // The sound button is restored to match whether the background music is
+                    // running, for the layout now shown.
+                    m_GameButtonScp.RestoreSound(!RenteZo<SoundManager>.GetInstance().Is17BGMStart());
+                }
+            }
+            else if (state == UIWhirlScp.OrientationState.Vertical)
+            {
+                if (m_JackpotScpV != null)
+                {
+                    m_JackpotScpV.UpdateData();
+                }
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.RestoreSound(!RenteZo<SoundManager>.GetInstance().Is17BGMStart());
+                }
+            }
+
+            RefleshUI();
+        }
+
+        private void OnRefleshUI()
+        {
+            RefleshUI();
+        }
+
+        /// <summary>
+        /// Back to lobby
+        /// </summary>
+        internal void Click_Back_To_Lobby()
+        {
+            // The game is exited locally first, then the back-to-lobby command 32 is sent to the
+            // server.
+            RenteZo<GameManager>.GetInstance().ExitGameAndShowClub(FunctionID.enFunc_FiveDragon);
+            CommonHelper.LevelScaleClear(CommonHelper.CurScene, false);
+            ////First Exit request!
+            String sendString = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY
+            {
+                cmd = 32,
+            });
+
+            NetWorkManager.GameSrvPhpTcp_Send(sendString, false);
+        }
+
+        void CancelAuto()
+        {
+            _bIsAutoPasume = true;
+            _fAutoNextTime = -1;
+        }
+        #endregion
+        #endregion
+
+        #region 本地脚本可调用
+        /// <summary>
+        /// game button revece function
+        /// </summary>
+        internal void ClickLowerBatButton(int betIndex)
+        {
+            if (_bIsMyPlayNow == false)
+            {
+                return;
+            }
+            // Bet changes need the bet list. They are ignored before it exists and are blocked
+            // during free games, where only the buttons are refreshed.
+            if (_iBetAray == null)
+            {
+                return;
+            }
+
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
+            {
+                m_GameButtonScp.SetStatusInSmallGame();
+
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.SetStatusInSmallGame();
+                }
+                return;
+            }
+
+            CS_SUBS_BROAD_CHANGE_BET reqestChangeBat = new CS_SUBS_BROAD_CHANGE_BET
+            {
+                bet = this._iBetAray[betIndex],
+            };
+
+            String ReqParseString = JsonUtility.ToJson(reqestChangeBat);
+
+            int iCardType = 10;
+            CommonHelper.Dragons5GameCmdToGateWay(MainProto.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
+
+            Proto_func_resend();
+        }
+        /// <summary>
+        /// change bet at broad
+        /// </summary>
+        /// <param name="reciveBet"></param>
+        private void ChangeBetNumAtBoard(SC_SUBS_BROAD_CHANGE_BET reciveBet)
+        {
+            RenteZo<SoundManager>.GetInstance().PlayVocie(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_CREDIT_CHANGE));
+
+            // The server bet is in tenths, so 15 becomes 1.5.
+            _iBetCount = (float)reciveBet.bet / 10;
+            m_GameTextScp.SetBetTotal(_iBetCount, _iLineCount);
+            m_GameTextScp.SetWin(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameButtonScp.SetStatusInSmallGame();
+            
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.SetStatusInSmallGame();
+            }
+        }
+        /// <summary>
+        /// game gamble select
+        /// </summary>
+        internal void ClickGambleSelect(GambleCardSuitType cardSuit)
+        {
+            if (_bIsMyPlayNow == false)
+            {
+                return;
+            }
+
+            if (_lGambleAmount <= 0)
+            {
+                YouShowLog(RenteZo<LocManager>.GetInstance().GetTxt(TextID.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                return;
+            }
+
+            CS_SUBS_GAMBLE_SELECT gambleRequest = new CS_SUBS_GAMBLE_SELECT
+            {
+                selectNextCardSuit = (int)cardSuit,
+            };
+
+            String ReqParseString = JsonUtility.ToJson(gambleRequest);
+
+            int iCardType = 13;
+            CommonHelper.Dragons5GameCmdToGateWay(MainProto.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
+
+            Proto_func_resend();
+        }
+
+        internal void PlayEffectAudio(LanguageID soundID, bool isEffect)
+        {
+            if (isEffect)
+            {
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSnd(soundID));
+            }
+            else
+            {
+                RenteZo<SoundManager>.GetInstance().PlayVocie(RenteZo<LocManager>.GetInstance().GetSnd(soundID));
+            }
+        }
+
+        private void RecvPlayRechargedMesFromSrollWhirlScp(int frameAniIndex, int amount)
+        {
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.PlayAni(frameAniIndex, amount);
+            }
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.PlayAni(frameAniIndex, amount);
+            }
+        }
+
+        internal void ChangeColorAndNum(int frameAniIndex, int amount)
+        {
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.PlayAni(frameAniIndex, amount);
+            }
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.PlayAni(frameAniIndex, amount);
+            }
+        }
+
+        /// <summary>
+        /// Set way show in logo area
+        /// </summary>
+        internal void SetLianhuaTime(int time, char tMin)
+        {
+            Sprite tTempSpt = null;
+            // '+' and 'x' or 'X' pick the sign sprite. Any other char hides the sign but still
+            // sets the way number.
+            if (tMin == '+')
+            {
+                tTempSpt = m_PlusSpt;
+            }
+            else if (tMin == 'x' || tMin == 'X')
+            {
+                tTempSpt = m_MultSpt;
+            }
+
+            if (tTempSpt != null)
+            {
+                if (m_LianhuaChar != null)
+                {
+                    m_LianhuaChar.gameObject.SetActive(true);
+                    m_LianhuaChar.sprite = tTempSpt;
+                }
+                if (m_LianhuaCharV != null)
+                {
+                    m_LianhuaCharV.gameObject.SetActive(true);
+                    m_LianhuaCharV.sprite = tTempSpt;
+                }
+            }
+            else
+            {
+                if (m_LianhuaChar != null)
+                {
+                    m_LianhuaChar.gameObject.SetActive(false);
+                }
+                if (m_LianhuaCharV != null)
+                {
+                    m_LianhuaCharV.gameObject.SetActive(false);
+                }
+            }
+
+            m_GameTextScp.SetWay(time);
+        }
+
+        internal void RefreshAutoButtonStatus()
+        {
+            // The auto display needs auto not paused and a nonzero count. Showing it also clears
+            // any gamble.
+            if (_bIsAutoPasume == false && _iAutoTimes != 0)
+            {
+                ClearGamble();
+                m_GameButtonScp.SetAutoStatus(false, _iAutoTimes, false);
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.SetAutoStatus(false, _iAutoTimes, false);
+                }
+            }
+            else
+            {
+                m_GameButtonScp.SetNormalStatus(false);
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.SetNormalStatus(false);
+                }
+            }
+        }
+        #endregion
+
+        #region 内部脚本调用
+        /// <summary>
+        /// switch the shown roots and background music by game state
+        /// </summary>
+        private void ChangeGameStateUI(GameState newState)
+        {
+            if (newState != GameState.enGameState_In_Select_Dragons)
+            {
+                HideSelectDragonUI();
+            }
+
+            if (newState != GameState.enGameState_In_GAMBLE)
+            {
+                HideGambleUI();
+            }
+
+            if (newState != GameState.enGameState_In_SmallGame)
+            {
+                if (m_FreeLianhuaRoot != null)
+                {
+                    m_FreeLianhuaRoot.SetActive(false);
+                }
+                if (m_FreeLianhuaRootV != null)
+                {
+                    m_FreeLianhuaRootV.SetActive(false);
+                }
+            }
+
+            m_GameButtonScp.SetAllButtonsActive(false);
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.SetAllButtonsActive(false);
+            }
+
+            m_MainGameRoot.SetActive(false);
+            m_MainGameRoot.transform.parent.gameObject.SetActive(false);
+            if (m_MainGameRootV != null)
+            {
+                m_MainGameRootV.SetActive(false);
+                m_MainGameRootV.transform.parent.gameObject.SetActive(false);
+            }
+
+            m_CoinAndIngost3DRoot.SetActive(false);
+            if (m_CoinAndIngost3DRootV != null)
+            {
+                m_CoinAndIngost3DRootV.SetActive(false);
+            }
+
+            m_JackpotRoot.SetActive(false);
+            if (m_JackpotRootV != null)
+            {
+                m_JackpotRootV.SetActive(false);
+            }
+
+            m_FreeGameRoot.SetActive(false);
+            if (m_FreeGameRootV != null)
+            {
+                m_FreeGameRootV.SetActive(false);
+            }
+
+            m_BigBagRoot.SetActive(false);
+            if (m_BigBagRootV != null)
+            {
+                m_BigBagRootV.SetActive(false);
+            }
+
+            m_FreeWinRoot.SetActive(false);
+            if (m_FreeWinRootV != null)
+            {
+                m_FreeWinRootV.SetActive(false);
+            }
+
+            _curGameStatus = newState;
+
+            switch (newState)
+            {
+                case GameState.enGameState_Init:
+                case GameState.enGameState_In_CommonGame:
+                    {
+                        RenteZo<SoundManager>.GetInstance().Play17BGM(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_BG_DRAGON));
+                        m_MainGameRoot.SetActive(true);
+                        m_MainGameRoot.transform.parent.gameObject.SetActive(true);
+                        if (m_MainGameRootV != null)
+                        {
+                            m_MainGameRootV.SetActive(true);
+                            m_MainGameRootV.transform.parent.gameObject.SetActive(true);
+                        }
+
+                        m_GameButtonScp.SetCommonGameButtons(true);
+                        if (m_GameButtonScpV != null)
+                        {
+                            m_GameButtonScpV.SetCommonGameButtons(true);
+                        }
+
+                        m_SpinButton.ResetButton();
+                        if (m_SpinButtonV != null)
+                        {
+                            m_SpinButtonV.ResetButton();
+                        }
+
+                        // The coin and ingot layer is shown only when no rule root is assigned.
+                        if (m_RuleRoot == null)
+                        {
+                            m_CoinAndIngost3DRoot.SetActive(true);
+                            if (m_CoinAndIngost3DRootV != null)
+                            {
+                                m_CoinAndIngost3DRootV.SetActive(true);
+                            }
+                        }
+                    }
+                    break;
+                case GameState.enGameState_In_SmallGame:
+                    {
+                        RenteZo<SoundManager>.GetInstance().Play17BGM(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_BG_FREEGAME));
+                        m_FreeGameRoot.SetActive(true);
+                        m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
+                        if (m_FreeGameRootV != null)
+                        {
+                            m_FreeGameRootV.SetActive(true);
+                            m_FreeGameRootV.transform.parent.gameObject.SetActive(true);
+                        }
+
+                        m_GameButtonScp.SetCommonGameButtons(false);
+                        if (m_GameButtonScpV != null)
+                        {
+                            m_GameButtonScpV.SetCommonGameButtons(false);
+                        }
+
+                        if (m_RuleRoot == null)
+                        {
+                            m_CoinAndIngost3DRoot.SetActive(true);
+                            if (m_CoinAndIngost3DRootV != null)
+                            {
+                                m_CoinAndIngost3DRootV.SetActive(true);
+                            }
+                        }
+                    }
+                    break;
+                case GameState.enGameState_In_Select_Dragons:
+                    {
+                        m_MainGameRoot.SetActive(true);
+                        m_MainGameRoot.transform.parent.gameObject.SetActive(true);
+                        if (m_MainGameRootV != null)
+                        {
+                            m_MainGameRootV.SetActive(true);
+                            m_MainGameRootV.transform.parent.gameObject.SetActive(true);
+                        }
+
+                        // The choose-dragon music plays only when CanPlayChooseDragonBGM allows
+                        // it. Otherwise the current music goes on.
+                        if (CanPlayChooseDragonBGM())
+                        {
+                            RenteZo<SoundManager>.GetInstance().Play17BGM(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_BG_CHOOSEDRAGON));
+                        }
+                    }
+                    break;
+                case GameState.enGameState_In_TURNOVER_DRAGON:
+                    {
+                        RenteZo<SoundManager>.GetInstance().Play17BGM(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_BG_GAMBLE));
+                        m_JackpotRoot.SetActive(true);
+                        if (m_JackpotRootV != null)
+                        {
+                            m_JackpotRootV.SetActive(true);
+                        }
+
+                        if (m_JackpotScp != null)
+                        {
+                            m_JackpotScp.StartTurnOverDragon();
+                        }
+                        if (m_JackpotScpV != null)
+                        {
+                            m_JackpotScpV.StartTurnOverDragon();
+                        }
+                    }
+                    break;
+                case GameState.enGameState_In_GAMBLE:
+                    {
+                        RenteZo<SoundManager>.GetInstance().Play17BGM(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_BG_DRAGON));
+                        ShowGambleUI();
+                    }
+                    break;
+                default:
+                    break;
+            }
+        }
+        #endregion
+    }
+}

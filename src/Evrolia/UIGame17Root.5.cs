@@ -1,0 +1,910 @@
+using UnityEngine;
+
+namespace Evrolia
+{
+    internal sealed partial class UIGame17Root : MonoBehaviour
+    {
+        /// <summary>
+        /// Handler for the reel win event, attached to onScrollWinEvent in InitializeGame. What
+        /// follows depends on _curGameStatus. The displayed win is winAmount divided by the room
+        /// type value: for example 5000 in a room of 100 passes hyc(50.0). The long-by-double
+        /// division yields a double, so a zero room type gives infinity instead of throwing.
+        /// </summary>
+        internal void OnScrollWin(long winAmount, long totalAmount)
+        {
+            m_GameTextScp.iku();
+            if (null != m_GambleScp) m_GambleScp.hzw();
+            m_GameTextScp.ilf(GameDelays.hyc(winAmount / GetRoomTypeValue()), 0f, false);
+            idf(false);
+            if (_curGameStatus == GameState.enGameState_In_CommonGame)
+            {
+                if (_bIsFreeGameWill)
+                {
+                    if (null != m_PlayerInfoScp && winAmount > 0L) m_PlayerInfoScp.icg(winAmount);
+                    StartFreeGameTrigger(true);
+                }
+                else if (_bIsJackpotWIll)
+                {
+                    if (null != m_PlayerInfoScp && winAmount > 0L) m_PlayerInfoScp.icg(winAmount);
+                    ies(winAmount > 0L);
+                }
+                else
+                {
+                    ifc(false);
+                    m_GameButtonScp.hvx(winAmount > 0f);
+                    m_GameButtonScp.hwt(_bIsAuto, _iAutoTimes, false);
+                    if (null != m_GameButtonScpV)
+                    {
+                        m_GameButtonScpV.hvx(winAmount > 0f);
+                        m_GameButtonScpV.hwt(_bIsAuto, _iAutoTimes, false);
+                    }
+                    if (null != m_PlayerInfoScp && winAmount > 0L) m_PlayerInfoScp.icd(true);
+                }
+                // A server kick that OnPlayerLeave receives while the reels spin in the common or
+                // free game is deferred to this point, after the win is shown.
+                if (_bKnickFromServerForGetoutAfterScroll)
+                {
+                    idt();
+                }
+            }
+            else if (_curGameStatus == GameState.enGameState_In_SmallGame)
+            {
+                m_GameTextScp.ill(_iFreeGameAllowTimes);
+                // When no free spins remain, ieu runs. Otherwise the next free spin is scheduled
+                // through ifc(false), and only after that is a deferred kick acted on.
+                if (_iFreeTimes == 0)
+                {
+                    ieu();
+                }
+                else
+                {
+                    ifc(false);
+                    if (_bKnickFromServerForGetoutAfterScroll)
+                    {
+                        idt();
+                    }
+                }
+            }
+            else if (_curGameStatus == GameState.enGameState_In_TURNOVER_DRAGON)
+            {
+                // Restarts the jackpot pool timer before the turnover result is applied.
+                _fUpdateJackpotPoolTime = Time.time;
+                ier(winAmount, totalAmount);
+            }
+            else if (_curGameStatus == GameState.enGameState_In_GAMBLE)
+            {
+                // The gamble branch uses totalAmount, not winAmount. RefreshGamble passes the
+                // stored gamble amount as both.
+                if (null != m_PlayerInfoScp && totalAmount > 0L) m_PlayerInfoScp.ich(totalAmount);
+                iew();
+            }
+            else if (_bKnickFromServerForGetoutAfterScroll)
+            {
+                idt();
+            }
+        }
+
+        internal void ShowTip(string text)
+        {
+            GameObject tipsRoot = PageManager.bax(PageManager.zx(), false);
+            if (null != tipsRoot)
+            {
+                UITipsPage tipsPage = tipsRoot.GetComponent<UITipsPage>();
+                if (null != tipsPage) tipsPage.ceo(text, 1f);
+            }
+        }
+
+        internal void ToggleExitBox()
+        {
+            // While icw() holds in the free game, leaving is refused with a tip and no dialog
+            // opens.
+            if (icw() && idd() == GameState.enGameState_In_SmallGame)
+            {
+                ign(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                return;
+            }
+            // Toggles the exit dialog. _gTuichuBox is non-null only while the dialog page is open,
+            // so it must be cleared whenever page zt is closed, as OnPlayerLeave also does.
+            if (null != _gTuichuBox)
+            {
+                PageManager.bas(PageManager.zt());
+                _gTuichuBox = null;
+            }
+            else
+            {
+                _gTuichuBox = PageManager.bax(PageManager.zt(), false);
+                UIMessageBoxPage messageBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
+                if (null != messageBox)
+                {
+                    messageBox.ccp(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), new ConfirmAction(ihj));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Only the V animation script is asked. When it is absent, the result is false.
+        /// </summary>
+        internal bool TryPlayFrameAnimation(int index, UIGame17FrameAnimation.FrameAnimationEvent onEvent)
+        {
+            bool result = false;
+            if (null != m_FrameAniScpV) result = m_FrameAniScpV.hys(index, onEvent);
+            return result;
+        }
+
+        /// <summary>
+        /// judge auto is will to nest
+        /// </summary>
+        /// <param name="isAutoMessage">当前帧数据消息为自动下注发来的</param>
+        private void UpdateAutoNextTime(bool isAutoMessage)
+        {
+            // Decides whether the next auto spin is scheduled. The free game always continues. In
+            // the common game, a pause stops it, unless the spin button is long-pressed, which
+            // overrides the pause.
+            bool result = false;
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
+            {
+                result = true;//免费游戏都处于自动模式
+            }
+            else if (_bIsAutoPasume)
+            {
+                //被暂停了
+                result = false;
+            }
+            else
+            {
+                result = true;
+            }
+            if (null != m_SpinButton && m_SpinButton.ijx() == UIGame17SpinButton.SpinButtonLongState.LongStatus)
+            {
+                //如果是长按
+                result = true;
+            }
+            if (result)
+            {
+                // A message that came from auto-play schedules the next send now. Any other
+                // message waits GameDelays.bvv seconds of real time, which is unaffected by
+                // Time.timeScale.
+                if (isAutoMessage)
+                {
+                    //当前消息是自动下注的消息 就直接在自动发一次
+                    _fAutoNextTime = Time.realtimeSinceStartup;
+                }
+                else
+                {
+                    //当前需要自动发送消息
+                    _fAutoNextTime = Time.realtimeSinceStartup + GameDelays.bvv;
+                }
+            }
+            else
+            {
+                // -1 means no auto send is scheduled.
+                _fAutoNextTime = -1f;
+            }
+        }
+
+        internal void SendSetAutoTimesRequest()
+        {
+            // Nothing is sent unless _bIsMyPlayNow is set.
+            if (!_bIsMyPlayNow) return;   //不该ip发送发送消息
+            Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
+            string json = UnityEngine.JsonUtility.ToJson(request);
+            // Message type 12 carries an empty CS_SUBS_SET_AUTO_TIMES. SendSetAutoTimesDefault
+            // sends the same empty payload as type 3, without the _bIsMyPlayNow check.
+            int messageType = 12;
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, ida(), messageType, json);
+            ifr();
+        }
+
+        private void ResumeAutoAfterPause(bool isAutoMessage)
+        {
+            _bIsAutoPasume = false;
+            ifc(isAutoMessage);
+        }
+
+        private void HandleGambleSelect(Dragons5Proto.SC_SUBS_GAMBLE_SELECT select)
+        {
+            if (null != m_GambleScp)
+            {
+                m_GambleScp.hzx(select.cardHistory);
+                m_GambleScp.hzy((CardSuit)select.selectNextCardSuit, select.cardValue);
+
+                // The three gamble buttons show the base value, double and quadruple. If hyc
+                // yields 20 for an amount of 2000 in a room of 100, they show 20, 40 and 80.
+                long gambleValue = GameDelays.hyc(select.GambleAmount / GetRoomTypeValue());
+                m_GambleScp.iae(gambleValue);
+                m_GambleScp.iag(gambleValue * 2);
+                m_GambleScp.iai(gambleValue * 4);
+            }
+            // The raw, undivided amount is kept so RefreshGamble can replay it through
+            // OnScrollWin.
+            _lGambleAmount = select.GambleAmount;
+        }
+
+        internal void SetFrameAnimationIndex(int index)
+        {
+            if (null != m_FrameAniScp) m_FrameAniScp.hyu(index);
+            if (null != m_FrameAniScpV) m_FrameAniScpV.hyu(index);
+        }
+
+        private void EnterSmallGameState()
+        {
+            SwitchGameState(GameState.enGameState_In_SmallGame);
+            ifc(false);
+        }
+
+        /// <summary>
+        /// The flag is cleared and any running sequence is stopped first, so only one free-game win
+        /// coroutine runs at a time.
+        /// </summary>
+        private void OnFreeGameWinStarted()
+        {
+            Debug.Log("Free game win now");
+            _bIsFreeGameWill = false;
+
+            if (null != _freeGameWinCor)
+            {
+                StopCoroutine(_freeGameWinCor);
+            }
+            _freeGameWinCor = StartCoroutine(ifg());
+        }
+
+        internal void ApplyFrameAnimationIndex(int index)
+        {
+            if (null != m_FrameAniScp) m_FrameAniScp.hyu(index);
+            if (null != m_FrameAniScpV) m_FrameAniScpV.hyu(index);
+        }
+
+        internal double GetRoomType()
+        {
+            return _roomType;
+        }
+
+        /// <summary>
+        /// Restarting the coroutine replaces an unfinished trigger sequence instead of running two.
+        /// OnScrollWin always passes true here.
+        /// </summary>
+        private void StartFreeGameTrigger(bool isJackpotHit)
+        {
+            if (null != _freeGameTriggerCor) StopCoroutine(_freeGameTriggerCor);
+            _freeGameTriggerCor = StartCoroutine(iff(isJackpotHit));
+        }
+
+        internal void ReturnToLobby()
+        {
+            RenteZo<GameManager>.GetInstance().bfo(FunctionType.enFunc_FiveDragon);
+            PageManager.bax(PageManager.sm, false);
+
+            // The room command id travels inside the JSON body as cmd 32.
+            ClientProto.CS_CMD_ROOM_BACKLOBBY pb = new ClientProto.CS_CMD_ROOM_BACKLOBBY
+            {
+                cmd = 32
+            };
+            string json = UnityEngine.JsonUtility.ToJson(pb);
+            SequenceController.byu(json, false);
+        }
+
+        /// <summary>
+        /// Maps each payload kind in packet.nc to the field holding its logicSeq, and checks it
+        /// with idx. Kind 18 and unlisted kinds never match. IsPayloadSeqMatched repeats this
+        /// mapping case for case, so a new kind must be added to both.
+        /// </summary>
+        private bool IsWinSeqMatched(CommandPacket packet)
+        {
+            bool result = false;
+            switch (packet.nc)
+            {
+                case 1:
+                    result = idx(packet.nv.logicSeq);
+                    break;
+                case 2:
+                    result = idx(packet.pc.logicSeq);
+                    break;
+                case 4:
+                    result = idx(packet.pe.logicSeq);
+                    break;
+                case 5:
+                    result = idx(packet.pf.logicSeq);
+                    break;
+                case 6:
+                    result = idx(packet.pg.logicSeq);
+                    break;
+                case 10:
+                    result = idx(packet.ph.logicSeq);
+                    break;
+                case 15:
+                    result = idx(packet.pk.logicSeq);
+                    break;
+                case 12:
+                    result = idx(packet.pi.logicSeq);
+                    break;
+                case 13:
+                    result = idx(packet.pj.logicSeq);
+                    break;
+                case 3:
+                    result = idx(packet.pd.logicSeq);
+                    break;
+                case 18:
+                default:
+                    break;
+            }
+            return result;
+        }
+
+        internal void ResetWinDisplay()
+        {
+            ifb(0);
+            m_GameButtonScp.hwu(true);
+            if (null != m_GameButtonScpV) m_GameButtonScpV.hwu(true);
+            igc(0);
+        }
+
+        /// <summary>
+        /// Every view root and its V twin is hidden first, then only the roots of the new state are
+        /// shown. Leaving select-dragons runs igz, leaving the gamble runs ihb, and leaving the
+        /// free game hides the lianhua roots.
+        /// </summary>
+        private void SwitchGameState(GameState state)
+        {
+            if (state != GameState.enGameState_In_Select_Dragons) igz();
+            if (state != GameState.enGameState_In_GAMBLE) ihb();
+            if (state != GameState.enGameState_In_SmallGame)
+            {
+                if (null != m_FreeLianhuaRoot)
+                    m_FreeLianhuaRoot.SetActive(false);
+                if (null != m_FreeLianhuaRootV)
+                    m_FreeLianhuaRootV.SetActive(false);
+            }
+
+            m_GameButtonScp.hvx(false);
+            if (null != m_GameButtonScpV) m_GameButtonScpV.hvx(false);
+            m_MainGameRoot.SetActive(false);
+            // The parent object is hidden too. The common, free and select states reactivate the
+            // parent of the root they show.
+            m_MainGameRoot.transform.parent.gameObject.SetActive(false);
+            if (null != m_MainGameRootV)
+            {
+                m_MainGameRootV.SetActive(false);
+                m_MainGameRootV.transform.parent.gameObject.SetActive(false);
+            }
+            m_CoinAndIngost3DRoot.SetActive(false);
+            if (null != m_CoinAndIngost3DRootV)
+            {
+                m_CoinAndIngost3DRootV.SetActive(false);
+            }
+            m_JackpotRoot.SetActive(false);
+            if (null != m_JackpotRootV)
+            {
+                m_JackpotRootV.SetActive(false);
+            }
+            m_FreeGameRoot.SetActive(false);
+            if (null != m_FreeGameRootV)
+            {
+                m_FreeGameRootV.SetActive(false);
+            }
+            m_BigBagRoot.SetActive(false);
+            if (null != m_BigBagRootV)
+            {
+                m_BigBagRootV.SetActive(false);
+            }
+            m_FreeWinRoot.SetActive(false);
+            if (null != m_FreeWinRootV)
+            {
+                m_FreeWinRootV.SetActive(false);
+            }
+
+            // The state is stored before the views are built, so ShowGamble and anything it calls
+            // see the new state.
+            _curGameStatus = state;
+            switch (state)
+            {
+                case GameState.enGameState_Init:
+                case GameState.enGameState_In_CommonGame:
+                    {
+                        RenteZo<SoundManager>.GetInstance().cbj(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_BG_DRAGON));
+                        m_MainGameRoot.SetActive(true);
+                        m_MainGameRoot.transform.parent.gameObject.SetActive(true);
+                        //主游戏界面
+                        if (null != m_MainGameRootV)
+                        {
+                            m_MainGameRootV.SetActive(true);
+                            m_MainGameRootV.transform.parent.gameObject.SetActive(true);
+                        }
+                        //切换按钮的状态为开始
+                        m_GameButtonScp.hwx(true);
+                        if (null != m_GameButtonScpV) m_GameButtonScpV.hwx(true);
+
+                        m_SpinButton.ijy();
+                        if (null != m_SpinButtonV) m_SpinButtonV.ijy();
+                        // The coin and ingot roots stay hidden while the rule page is open,
+                        // matching ShowRuleBox, which hides them.
+                        if (null == m_RuleRoot)
+                        {
+                            m_CoinAndIngost3DRoot.SetActive(true);
+                            if (null != m_CoinAndIngost3DRootV)
+                            {
+                                m_CoinAndIngost3DRootV.SetActive(true);
+                            }
+                        }
+                    }
+                    break;
+                case GameState.enGameState_In_SmallGame:
+                    {
+                        RenteZo<SoundManager>.GetInstance().cbj(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_BG_FREEGAME));
+                        m_FreeGameRoot.SetActive(true);
+                        m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
+                        if (null != m_FreeGameRootV)
+                        {
+                            m_FreeGameRootV.SetActive(true);
+                            m_FreeGameRootV.transform.parent.gameObject.SetActive(true);
+                        }
+                        m_GameButtonScp.hwx(false);
+                        if (null != m_GameButtonScpV) m_GameButtonScpV.hwx(false);
+                        if (null == m_RuleRoot)
+                        {
+                            m_CoinAndIngost3DRoot.SetActive(true);
+                            if (null != m_CoinAndIngost3DRootV)
+                            {
+                                m_CoinAndIngost3DRootV.SetActive(true);
+                            }
+                        }
+                    }
+                    break;
+                case GameState.enGameState_In_Select_Dragons:
+                    {
+                        m_MainGameRoot.SetActive(true);
+                        m_MainGameRoot.transform.parent.gameObject.SetActive(true);
+                        //主游戏界面
+                        if (null != m_MainGameRootV)
+                        {
+                            m_MainGameRootV.SetActive(true);
+                            m_MainGameRootV.transform.parent.gameObject.SetActive(true);
+                        }
+                        if (igy())
+                        {
+                            RenteZo<SoundManager>.GetInstance().cbj(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_BG_CHOOSEDRAGON));
+                        }
+                    }
+                    break;
+                case GameState.enGameState_In_TURNOVER_DRAGON:
+                    RenteZo<SoundManager>.GetInstance().cbj(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_BG_GAMBLE));
+                    m_JackpotRoot.SetActive(true);
+                    if (null != m_JackpotRootV)
+                    {
+                        m_JackpotRootV.SetActive(true);
+                    }
+                    if (null != m_JackpotScp) m_JackpotScp.ibl();
+                    if (null != m_JackpotScpV) m_JackpotScpV.ibl();
+                    break;
+                case GameState.enGameState_In_GAMBLE:
+                    RenteZo<SoundManager>.GetInstance().cbj(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_BG_DRAGON));
+                    ShowGamble();
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        private void ClearState()
+        {
+        }
+
+        internal void ClearRuleBox()
+        {
+            if (null != m_RuleRoot)
+            {
+                PageManager.bas(PageManager.vb);
+                m_RuleRoot = null;
+            }
+        }
+
+        /// <summary>
+        /// The spin button mode follows the reel state. States other than the three listed leave
+        /// the button unchanged.
+        /// </summary>
+        private void OnScrollStatusChanged(UIGame17ScrollWhirlScp.ScrollState state)
+        {
+            if (UIGame17ScrollWhirlScp.ScrollState.Init == state)
+            {
+                idf(false);
+                if (null != m_SpinButton) m_SpinButton.ijz(UIGame17SpinButton.SpinButtonMode.Defalut);
+                if (null != m_SpinButtonV) m_SpinButtonV.ijz(UIGame17SpinButton.SpinButtonMode.Defalut);
+            }
+            else if (UIGame17ScrollWhirlScp.ScrollState.Scrolling == state)
+            {
+                idf(true);
+                if (null != m_SpinButton) m_SpinButton.ijz(UIGame17SpinButton.SpinButtonMode.StopScroll);
+                if (null != m_SpinButtonV) m_SpinButtonV.ijz(UIGame17SpinButton.SpinButtonMode.StopScroll);
+            }
+            else if (UIGame17ScrollWhirlScp.ScrollState.Settlement == state)
+            {
+                idf(true);
+                if (null != m_SpinButton) m_SpinButton.ijz(UIGame17SpinButton.SpinButtonMode.StopSettlement);
+                if (null != m_SpinButtonV) m_SpinButtonV.ijz(UIGame17SpinButton.SpinButtonMode.StopSettlement);
+            }
+        }
+
+        internal PlayerState GetPlayerStatus() => _curPlayerStatus;
+
+        /// <summary>
+        /// Every handler attached here is detached in UnregisterEvents. A new subscription needs
+        /// its removal added there. Calling this twice without UnregisterEvents attaches each
+        /// handler twice.
+        /// </summary>
+        internal void InitializeGame()
+        {
+            RenteZo<SoundManager>.GetInstance().cau(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_BG_DRAGON), true);
+            // Clears any deferred kick left over from earlier play.
+            _bKnickFromServerForGetoutAfterScroll = false;
+
+            m_GameButtonScp.MyStart();
+
+            if (null != m_GameButtonScpV) m_GameButtonScpV.MyStart();
+
+            m_ScrollWhirlScp.MyStart();
+
+            if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.MyStart();
+            m_JackpotScp.MyStart();
+            if (null != m_JackpotScpV) m_JackpotScpV.MyStart();
+            if (null != m_SpinButton) m_SpinButton.Init(this);
+            if (null != m_SpinButtonV) m_SpinButtonV.Init(this);
+
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onScrollStatusChangeEvent += ifn;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onScrollWinEvent += OnScrollWin;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onRedBagFlyEvent += ihg;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayRechargedEvent += ihh;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayScrollAniEvent += ihe;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlaySound += ihi;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayLianhuaEvent += igp;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onSetLianhuaValueEvent += igq;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onStopFrameAniEvent += ifl;
+
+            if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.onPlayScrollAniEvent += ihf;
+
+            icz("17");
+
+            // Lobby messages still pending are discarded before the game subscribes to events 9
+            // and 14.
+            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, idu);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, idy);
+
+            ClearRuleBox();
+            
+            ids();
+            m_GameTextScp.ilp(string.Empty);
+            if (null != m_WhrilScp) m_WhrilScp.mnm(idn);
+        }
+
+        internal double GetRoomTypeValue() => _roomType;
+
+        private void SetLoopCount(int count)
+        {
+            ase = count;
+        }
+
+        private void UnregisterEvents()
+        {
+            if (null != m_WhrilScp) m_WhrilScp.mnn(idn);
+            // Unsubscribes only when an instance is returned.
+            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            {
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, idu);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, idy);
+            }
+            _gTuichuBox = null;
+            // Clears the static instance so nothing reaches this controller after teardown.
+            _instance = null;
+
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onScrollStatusChangeEvent -= ifn;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onScrollWinEvent -= OnScrollWin;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onRedBagFlyEvent -= ihg;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayRechargedEvent -= ihh;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayScrollAniEvent -= ihe;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlaySound -= ihi;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayLianhuaEvent -= igp;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onSetLianhuaValueEvent -= igq;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onStopFrameAniEvent -= ifl;
+
+            if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.onPlayScrollAniEvent -= ihf;
+            _sKnickReason = null;
+        }
+
+        private void OnBetChanged(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET change)
+        {
+            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_CREDIT_CHANGE));
+            // The server bet is in tenths. A bet of 50 shows 5.0, and with 25 lines the total
+            // stake is 125. Convert.ToInt64 rounds to nearest with halves to even, so 2.5 becomes
+            // 2.
+            _iBetCount = change.bet / 10f;
+
+            m_GameTextScp.ilo(_iBetCount, _iLineCount);
+            m_GameTextScp.ilc(System.Convert.ToInt64(_iBetCount * _iLineCount));
+
+            m_GameButtonScp.hwv();
+            if (null != m_GameButtonScpV) m_GameButtonScpV.hwv();
+        }
+
+        private bool IsPayloadSeqMatched(CommandPacket packet)
+        {
+            bool result = false;
+            switch (packet.nc)
+            {
+                case 1:
+                    result = idx(packet.nv.logicSeq);
+                    break;
+                case 2:
+                    result = idx(packet.pc.logicSeq);
+                    break;
+                case 4:
+                    result = idx(packet.pe.logicSeq);
+                    break;
+                case 5:
+                    result = idx(packet.pf.logicSeq);
+                    break;
+                case 6:
+                    result = idx(packet.pg.logicSeq);
+                    break;
+                case 10:
+                    result = idx(packet.ph.logicSeq);
+                    break;
+                case 15:
+                    result = idx(packet.pk.logicSeq);
+                    break;
+                case 12:
+                    result = idx(packet.pi.logicSeq);
+                    break;
+                case 13:
+                    result = idx(packet.pj.logicSeq);
+                    break;
+                case 3:
+                    result = idx(packet.pd.logicSeq);
+                    break;
+                case 18:
+                default:
+                    break;
+            }
+            return result;
+        }
+
+        internal void UpdateScrollState()
+        {
+            // The main reels' state decides the action, and the V reels are driven the same way
+            // without a state check of their own.
+            if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.ScrollState.Scrolling)
+            {
+                if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.iim();
+                if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.iim();
+            }
+            else if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.ScrollState.ScrollEnd)
+            {
+                if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.iin();
+                if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.iin();
+            }
+            else if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.ScrollState.Settlement)
+            {
+                if (null != m_FrameAniScp) m_FrameAniScp.hzf();
+                if (null != m_FrameAniScpV) m_FrameAniScpV.hzf();
+                if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.iio();
+                if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.iio();
+            }
+        }
+
+        /// <summary>
+        /// Restores a jackpot turnover scene. The total win is kept, the win display is reset to 0,
+        /// and each turned card is reported with its position, the count of turned cards and its
+        /// dragon.
+        /// </summary>
+        private void ApplyTurnOverScene(string json)
+        {
+            Dragons5Proto.TurnOverDragon_Scene scene = UnityEngine.JsonUtility.FromJson<Dragons5Proto.TurnOverDragon_Scene>(json);
+
+            _lCurTotalWin = scene.totalWin;
+            //更新赢分
+            m_GameTextScp.ilg(0L);
+                                  //是否有翻倍需要更新
+            if (null != scene.haveTurnOver)
+            {
+
+                for (int i = 0; i < scene.haveTurnOver.Length; ++i)
+                {
+                    m_JackpotScp.ibs(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
+                    if (null != m_JackpotScpV) m_JackpotScpV.ibs(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The player's own id is compared to tell another player leaving from this player being
+        /// removed.
+        /// </summary>
+        private void OnPlayerLeave(Dragons5Proto.SC_SUBS_LEAVE leave)
+        {
+            if (leave.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
+            {
+                //其他人离开 通知
+                iey(PlayerState.enPlayerState_Init, string.Empty);
+                // When another player leaves, the player state returns to init and both amount
+                // displays are zeroed.
+                m_GameTextScp.ile(0L);
+                m_GameTextScp.ilc(0L);
+
+                igr(true);
+
+                return;
+            }
+            //自己请求离开游戏 被拒绝了 或者服务器主动踢人
+            PageManager.bas(PageManager.zt());
+            _gTuichuBox = null;
+
+            PageManager.bas(PageManager.sm);
+
+            if (leave.result)
+            {
+                // A jetton at or below -999999999 leaves the stored balance untouched.
+                if (leave.jetton > -999999999L)
+                {
+                    RenteZo<LoginManager>.GetInstance().bxk(leave.jetton);
+                }
+                _sKnickReason = leave.reason;
+                // Any reel state other than the zero-valued one counts as mid-scroll. In the
+                // common or free game the exit is then always deferred, even when bMustOut is set.
+                if (0 != m_ScrollWhirlScp.iif()) //滚条过程中
+                {
+                    if (idd() == GameState.enGameState_In_CommonGame || idd() == GameState.enGameState_In_SmallGame)
+                    {
+                        _bKnickFromServerForGetoutAfterScroll = true;
+                    }
+                    else
+                    {
+                        // In other states, and when the reels are idle, bMustOut exits at once and
+                        // otherwise defers until the next settled scroll.
+                        if (leave.bMustOut)
+                        {
+                            idt();
+                        }
+                        else
+                        {
+                            _bKnickFromServerForGetoutAfterScroll = true;
+                        }
+                    }
+                    
+                }
+                else
+                {
+                    if (leave.bMustOut)
+                    {
+                        idt();
+                    }
+                    else
+                    {
+                        _bKnickFromServerForGetoutAfterScroll = true;
+                    }
+                }
+            }
+            else
+            {
+                // A refused leave only shows the reason, and the game continues.
+                GameManager.bga(leave.reason, GameManager.TipKind.enType_Tip, string.Empty);
+            }
+        }
+
+        internal void CloseGambleRoot()
+        {
+            if (null != m_GambleRoot)
+            {
+                PageManager.bas(PageManager.vd);
+                m_GambleRoot = null;
+                m_GambleScp = null;
+            }
+            // ido runs even when no gamble page was open.
+            ido();
+        }
+
+        internal void ShowGamble()
+        {
+            // An existing gamble page is reused. A new one is created, initialised, and told
+            // through iac whether this client plays.
+            if (null != m_GambleRoot)
+            {
+                m_GambleRoot.SetActive(true);
+            }
+            else
+            {
+                m_GambleRoot = PageManager.baw(PageManager.vd, GameNameLookup.xi);
+                if (null != m_GambleRoot)
+                {
+                    m_GambleScp = m_GambleRoot.GetComponent<UIGame17Gamble>();
+                    m_GambleScp.iab();
+                    m_GambleScp.iac(_bIsMyPlayNow);
+                }
+            }
+        }
+
+        private void RefreshGamble()
+        {
+            // Replays the last gamble amount through the gamble branch of OnScrollWin.
+            OnScrollWin(_lGambleAmount, _lGambleAmount);
+        }
+
+        private void ApplyGambleSelect(Dragons5Proto.SC_SUBS_GAMBLE_SELECT select)
+        {
+
+            if (null != m_GambleScp)
+            {
+                m_GambleScp.hzx(select.cardHistory);
+                m_GambleScp.hzy((CardSuit)select.selectNextCardSuit, select.cardValue);
+
+                long gambleValue = GameDelays.hyc(select.GambleAmount / GetRoomTypeValue());
+                m_GambleScp.iae(gambleValue);
+                m_GambleScp.iag(gambleValue * 2);
+                m_GambleScp.iai(gambleValue * 4);
+            }
+            _lGambleAmount = select.GambleAmount;
+        }
+
+        internal void SendSetAutoTimesDefault()
+        {
+            Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
+            string json = UnityEngine.JsonUtility.ToJson(request);
+            int messageType = 3;
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, ida(), messageType, json);
+            ifr();
+        }
+
+        internal void ShowRuleBox()
+        {
+            if (null != m_RuleRoot)
+            {
+                m_RuleRoot.SetActive(true);
+            }
+            else
+            {
+                // Opening the rules hides the coin and ingot roots. ClearRuleBox nulls m_RuleRoot,
+                // and that lets SwitchGameState show them again.
+                m_RuleRoot = PageManager.baw(PageManager.vb, GameNameLookup.xi);//规则界面target用
+                if (null != m_RuleRoot)
+                {
+                    if (m_CoinAndIngost3DRoot) m_CoinAndIngost3DRoot.SetActive(false);
+                    if (m_CoinAndIngost3DRootV) m_CoinAndIngost3DRootV.SetActive(false);
+                }
+            }
+        }
+
+        private void IncrementLoop()
+        {
+            // Advances the loop counter from its current icy() value.
+            SetLoopCount(icy() + 1);
+        }
+
+        internal void SendJackpotTurnoverRequest()
+        {
+            if (!_bIsMyPlayNow) return;   //不该ip发送发送消息
+                                          //设置本游戏第二次界面中用的pb消息
+
+            Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON request = new Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON { };
+            string json = UnityEngine.JsonUtility.ToJson(request);
+            int messageType = 4;
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, ida(), messageType, json);
+            ifr();
+        }
+
+        private void ApplyGambleScene(string json)
+        {
+            // Restores a gamble scene. With the scaled amount at 20, iad gets 20, iaf gets 80 and
+            // iah gets 40.
+            Dragons5Proto.Gamble_Scene scene = UnityEngine.JsonUtility.FromJson<Dragons5Proto.Gamble_Scene>(json);
+            if (null != m_GambleScp)
+            {
+                m_GambleScp.hzx(scene.cardColorHistory);
+                m_GambleScp.hzz(scene.haveShowCard);
+                long gambleValue = GameDelays.hyc(scene.GambleAmount / GetRoomTypeValue());
+                m_GambleScp.iad(gambleValue);
+
+                m_GambleScp.iaf(gambleValue * 4);
+                m_GambleScp.iah(gambleValue * 2);
+            }
+            m_PlayerInfoScp.ici(scene.GambleAmount);
+            _lGambleAmount = scene.GambleAmount;
+        }
+    }
+}

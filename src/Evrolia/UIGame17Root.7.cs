@@ -1,0 +1,294 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using DataTable;
+using UnityEngine;
+
+namespace Evrolia
+{
+    internal sealed partial class UIGame17Root : MonoBehaviour
+    {
+        /// <summary>
+        /// 临时，倍率
+        /// </summary>
+        /// <param name="EnterDragonSelect">Enter the dragon selection afterwards.</param>
+        private IEnumerator enFreeGame_RateChanged(bool EnterDragonSelect)
+        {
+            // The whole free-spin sequence runs only while m_BigBagRoot exists. A destroyed Unity
+            // object also counts as false.
+            if (m_BigBagRoot)
+            {
+                // Spin is locked before the pause so no new spin can start while the animation
+                // plays.
+                m_SpinButton.SetBtnStatus(UIGame17SpinButton.SpinButtonMode.CanNotClick);
+                m_SpinButtonV.SetBtnStatus(UIGame17SpinButton.SpinButtonMode.CanNotClick);
+                m_BigBagRoot.SetActive(false);
+                if (m_BigBagRootV != null)
+                {
+                    m_BigBagRootV.SetActive(false);
+                }
+                yield return new WaitForSeconds(1.5f);//先让玩家停下来，从视觉上弱化“瞬停”的感觉
+
+                m_PlayerInfoScp.Hide_UserInfo(true);
+
+                m_GameTextScp.SetPlayerInfoText_Multiple_Value(0.0f, 0.0f, true);
+
+                yield return new WaitForSeconds(GameDelays.FreeExcitingActionTime);
+
+                //播放Bonunsflyballoon调整倍率后，抽中界面
+                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(BgSoundKey.FIVEDRAGON_CHOOSE_TRIGGER));
+                // At least two stop positions are needed. Both frame scripts get the same pair, so
+                // the landscape and vertical frames animate alike.
+                int[] ScrollResult = m_ScrollWhirlScp.GetFreeReelStopPos();
+
+                if (m_FrameAniScp != null)
+                {
+                    m_FrameAniScp.SetAniData(ScrollResult[0], ScrollResult[1]);
+                    m_FrameAniScp.Frame_FreeEvent();
+                }
+                if (m_FrameAniScpV != null)
+                {
+                    m_FrameAniScpV.SetAniData(ScrollResult[0], ScrollResult[1]);
+                    m_FrameAniScpV.Frame_FreeEvent();
+                }
+
+                yield return new WaitForSeconds(GameDelays.ContactAnimationTime);
+                m_BigBagRoot.SetActive(false);
+                if (m_BigBagRootV != null)
+                {
+                    m_BigBagRootV.SetActive(false);
+                }
+                //显示剩余的免费次数
+                m_GameTextScp.SetPlayerInfoText_FreeGameLeaveTime(_iFreeGameAllowTimes);
+                // The total is calculated before the state switch, so dragon selection starts from
+                // an up-to-date total.
+                if (EnterDragonSelect)
+                {
+                    CalculateFreeGameTotalWin();
+                    SwitchGameState(GameState.enGameState_In_Select_Dragons);
+                    // The remaining-count text set just above is overwritten with 1, and
+                    // _iFreeTimes restarts at 1 for the dragon selection.
+                    m_GameTextScp.SetPlayerInfoText_FreeGameLeaveTime(1);
+                    _iFreeTimes = 1;
+                    RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(BgSoundKey.FIVEDRAGON_CHOOSE_OVER));
+                }
+                // The pending flag is cleared only after every wait above has finished. It is
+                // cleared only inside this block.
+                _bIsFreeGameWill = false;
+            }
+        }
+
+        /// <summary>
+        /// 临时，获取免费游戏获得钱的提示控制右下角提示
+        /// </summary>
+        private IEnumerator EnFreeGameEnd()
+        {
+            if (m_FreeWinRoot != null)
+            {
+                yield return new WaitForSeconds(GameDelays.FreeExcitingActionTime);//因为倍增赢钱后有ToushineEffect停顿，所以先等待
+                // The summary panel appears only when no free spins remain and something was won.
+                // With spins left or a zero total, the panel is just hidden and play continues.
+                if (_iFreeGameAllowTimes <= 0 && _lFreeGameTotalWin > 0)
+                {
+                    m_FreeWinRoot.SetActive(true);
+                    if (m_FreeWinRootV != null)
+                    {
+                        m_FreeWinRootV.SetActive(true);
+                    }
+                    // The win is divided by the room type value before ReadAccuracy formats it;
+                    // for example, a total of 5000 with a room value of 100 shows 50.
+                    m_GameTextScp.SetFreeTotalWinValue_Text(GameDelays.ReadAccuracy(_lFreeGameTotalWin / GetRoomTypeValue()));
+                    RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(BgSoundKey.FIVEDRAGON_FREEGAME_OVER));
+                    yield return new WaitForSeconds(GameDelays.DragonWinWaitReadExitTime);
+                    // The exit delay starts only after the client has finished reading the total.
+                    yield return WaitClientRead();
+                    yield return new WaitForSeconds(GameDelays.FreeWaitExitTime);
+                    EnterCommonGameEvent();
+                }
+                m_FreeWinRoot.SetActive(false);
+                if (m_FreeWinRootV != null)
+                {
+                    m_FreeWinRootV.SetActive(false);
+                }
+                // This must run before _lFreeGameTotalWin is zeroed below, so the sum still
+                // includes this round's free-game winnings.
+                CalculateFreeGameTotalWin();
+                //判断Free Game时在次触发(免费游戏正常播放)
+                if (_iFreeGameAllowTimes <= 0)
+                {
+                    //这里老虎机不用等待，所以直接进入公共游戏
+                    m_PlayerInfoScp.Hide_UserInfo(true);
+                    _lFreeGameTotalWin = 0;
+                    m_GameTextScp.SetPlayerInfoText_TotalWin_Value(GameDelays.ReadAccuracy(_lCurTotalWin / GetRoomTypeValue()));
+                    SwitchGameState(GameState.enGameState_In_CommonGame);
+                    m_GameButtonScp.ButtonPanel_WinAnimation(_lCurTotalWin > 0);
+                    if (m_GameButtonScpV != null)
+                    {
+                        m_GameButtonScpV.ButtonPanel_WinAnimation(_lCurTotalWin > 0);
+                    }
+                    OpenSpinBtnAndMaxBetBtn();
+                    m_GameButtonScp.SetAutoTimesPanelState(_bIsAuto, _iAutoTimes, false);
+                    if (m_GameButtonScpV != null)
+                    {
+                        m_GameButtonScpV.SetAutoTimesPanelState(_bIsAuto, _iAutoTimes, false);
+                    }
+                    //根据子游戏是否能点击SPIN按钮
+                    SetButtonStatuWhenCanNotSpinEvent(string.Empty);
+                }
+                else
+                {
+                    // Spins remain, so play goes back to dragon selection instead of normal play.
+                    SwitchGameState(GameState.enGameState_In_Select_Dragons);
+                    m_GameTextScp.SetPlayerInfoText_FreeGameLeaveTime(_iFreeGameAllowTimes);
+                    _iFreeTimes = 1;
+                }
+                //客户端退出后，等待中奖表现结束在处理退出逻辑
+                if (_bKnickFromServerForGetoutAfterScroll)
+                {
+                    // A server kick during the spin is handled only now, after the win display has
+                    // finished.
+                    WaitTimeToExitGame();
+                }
+            }
+        }
+
+        /// <summary>
+        /// 临时，奖池结果
+        /// </summary>
+        /// <param name="IsJackpotHit">Whether the jackpot was hit.</param>
+        private IEnumerator EnterJackpotEvent(bool IsJackpotHit)
+        {
+            if (m_JackpotRoot)
+            {
+                // The pause and info hiding happen only on a hit. Otherwise the trigger sound and
+                // frame animation start at once.
+                if (IsJackpotHit)
+                {
+                    m_SpinButton.SetBtnStatus(UIGame17SpinButton.SpinButtonMode.CanNotClick);
+                    m_SpinButtonV.SetBtnStatus(UIGame17SpinButton.SpinButtonMode.CanNotClick);
+
+                    yield return new WaitForSeconds(1.5f);//先让玩家停下来，从视觉上弱化
+
+                    m_PlayerInfoScp.Hide_UserInfo(true);
+
+                    m_GameTextScp.SetPlayerInfoText_Multiple_Value(0.0f, 0.0f, true);
+
+                    yield return new WaitForSeconds(GameDelays.GambleExcitingActionTime);
+                }
+
+                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(BgSoundKey.FIVEDRAGON_GAMBLE_TRIGGER));
+                //播放Bonunsflyballoon的奖池中奖界面
+                int[] ScrollResult = m_ScrollWhirlScp.GetJackpotReelStopPos();
+                if (m_FrameAniScp != null)
+                {
+                    m_FrameAniScp.SetJackpotFrameID(ScrollResult[0], ScrollResult[1]);
+                    m_FrameAniScp.SetAniData(ScrollResult[0], ScrollResult[1]);
+                    m_FrameAniScp.Frame_FreeEvent();
+                }
+                if (m_FrameAniScpV != null)
+                {
+                    m_FrameAniScpV.SetJackpotFrameID(ScrollResult[0], ScrollResult[1]);
+                    m_FrameAniScpV.SetAniData(ScrollResult[0], ScrollResult[1]);
+                    m_FrameAniScpV.Frame_FreeEvent();
+                }
+                yield return new WaitForSeconds(GameDelays.ContactAnimationTime);
+                m_BigBagRoot.SetActive(false);
+                if (m_BigBagRootV != null)
+                {
+                    m_BigBagRootV.SetActive(false);
+                }
+
+                yield return new WaitForSeconds(GameDelays.HideBigBagDelay);
+                m_BigBagRoot.SetActive(false);
+                if (m_BigBagRootV != null)
+                {
+                    m_BigBagRootV.SetActive(false);
+                }
+                CalculateFreeGameTotalWin();
+                // The remaining value starts at bet times lines; for example, a bet of 10 on 25
+                // lines gives 250.
+                m_GameTextScp.SetFreeRemainTotalWinValue_Text(Convert.ToInt64(_iBetCount * _iLineCount));
+                // The gamble total starts at 0 for the new turnover round.
+                m_GameTextScp.SetGambleTotalWinValue_Text(0);
+                // The state is switched before InitTurnOverDragon, so the turnover setup runs in
+                // the new state.
+                SwitchGameState(GameState.enGameState_In_TURNOVER_DRAGON);
+                InitTurnOverDragon();
+                _bIsJackpotWIll = false;
+            }
+        }
+
+        /// <summary>
+        /// 临时，开启奖池赢奖效果，等待结束
+        /// </summary>
+        /// <param name="JackpotPrize">Jackpot prize.</param>
+        /// <param name="JackpotTotal">Player current total win.</param>
+        private IEnumerator OpenJackpotWardEffect(long JackpotPrize, long JackpotTotal)
+        {
+            if (m_JackpotScp)
+            {
+                m_JackpotScp.EnterJackpotSence();
+                if (m_JackpotScpV != null)
+                {
+                    m_JackpotScpV.EnterJackpotSence();
+                }
+
+                yield return new WaitForSeconds(GameDelays.DelayShowJackpotTime);
+                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(BgSoundKey.FIVEDRAGON_GAMBLE_WIN));
+                m_JackpotScp.ShowJackpotWardAnimation();
+                if (m_JackpotScpV != null)
+                {
+                    m_JackpotScpV.ShowJackpotWardAnimation();
+                }
+                if (m_FrameAniScp != null)
+                {
+                    m_FrameAniScp.Frame_FreeEvent();
+                }
+                if (m_FrameAniScpV != null)
+                {
+                    m_FrameAniScpV.Frame_FreeEvent();
+                }
+                // The prize and total are shown as passed in, without the room-type scaling used
+                // for free-game totals.
+                m_GameTextScp.SetJackpotWinValue_Text(JackpotPrize);
+                m_GameTextScp.SetJackpotPlayerTotalWin_Text(JackpotTotal);
+                yield return new WaitForSeconds(GameDelays.JackpotAnimationStayTime);
+                // Frames are restored before the ward effect is destroyed, so the reel frame is
+                // back before the jackpot scene goes away.
+                if (m_FrameAniScp != null)
+                {
+                    m_FrameAniScp.RestoreFrameAnimation();
+                }
+                if (m_FrameAniScpV != null)
+                {
+                    m_FrameAniScpV.RestoreFrameAnimation();
+                }
+                m_JackpotScp.DestroyWardEffect();
+                if (m_JackpotScpV != null)
+                {
+                    m_JackpotScpV.DestroyWardEffect();
+                }
+                CalculateFreeGameTotalWin();
+                // The info text shows JackpotTotal, while the win animation below is driven by
+                // _lCurTotalWin.
+                m_GameTextScp.SetPlayerInfoText_TotalWin_Value(JackpotTotal);
+                m_PlayerInfoScp.Hide_UserInfo(true);
+                SwitchGameState(GameState.enGameState_In_CommonGame);
+                m_GameButtonScp.ButtonPanel_WinAnimation(_lCurTotalWin > 0);
+                m_GameButtonScp.SetAutoTimesPanelState(_bIsAuto,_iAutoTimes, false);
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.ButtonPanel_WinAnimation(_lCurTotalWin > 0);
+                    m_GameButtonScpV.SetAutoTimesPanelState(_bIsAuto, _iAutoTimes, false);
+                }
+                // Spin and max bet come back only after the state is back to common play.
+                OpenSpinBtnAndMaxBetBtn();
+                //客户端退出后，等待中奖表现结束在处理退出逻辑
+                if (_bKnickFromServerForGetoutAfterScroll)
+                {
+                    WaitTimeToExitGame();
+                }
+            }
+        }
+    }
+}

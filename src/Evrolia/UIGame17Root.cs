@@ -1,0 +1,1008 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+using Dragons5Proto;
+
+namespace Evrolia
+{
+    internal sealed partial class UIGame17Root : MonoBehaviour
+    {
+        #region SubInterface
+
+        [SerializeField] private UIWhirlScp m_WhrilScp;
+
+        [Space(10f)]
+        [SerializeField] private UIGame17PlayerInfo m_PlayerInfoScp;
+        [SerializeField] private UIGame17Button m_GameButtonScp;
+        [SerializeField] private UIGame17ScrollWhirlScp m_ScrollWhirlScp;
+        [SerializeField] private UIGame17Text m_GameTextScp;
+        [SerializeField] private GameObject m_CoinAndIngost3DRoot;
+        [SerializeField] private UIGame17SpinButton m_SpinButton;
+
+        [Space(5f)]
+        [SerializeField] private UIGame17ScrollWhirlScp m_ScrollWhirlScpV;
+        [SerializeField] private UIGame17Button m_GameButtonScpV;
+        [SerializeField] private GameObject m_CoinAndIngost3DRootV;
+        [SerializeField] private UIGame17SpinButton m_SpinButtonV;
+        #endregion
+
+        #region Board SubInterface
+        [Space(10f)]
+        [Header("Main Game")]
+        [SerializeField] private GameObject m_MainGameRoot;
+        [SerializeField] private GameObject m_MainGameRootV;
+
+        [Space(10f)]
+        [Header("Free Game")]
+        [SerializeField] private GameObject m_FreeGameRoot;
+        [SerializeField] private GameObject m_BigBagRoot;
+        [SerializeField] private GameObject m_FreeWinRoot;
+        [SerializeField] private GameObject m_FreeMuliteRoot;
+        [SerializeField] private GameObject m_FreeLianhuaRoot;
+
+        [Space(5f)]
+        [SerializeField] private GameObject m_FreeGameRootV;
+        [SerializeField] private GameObject m_BigBagRootV;
+        [SerializeField] private GameObject m_FreeWinRootV;
+        [SerializeField] private GameObject m_FreeMuliteRootV;
+        [SerializeField] private GameObject m_FreeLianhuaRootV;
+
+        [Space(10f)]
+        [Header("jackpot")]
+        [SerializeField] private GameObject m_JackpotRoot;
+        [SerializeField] private UIGame17Jackpot m_JackpotScp;
+
+        [Space(5f)]
+        [SerializeField] private GameObject m_JackpotRootV;
+        [SerializeField] private UIGame17Jackpot m_JackpotScpV;
+
+        [Header("Choice Dragon page")]
+        UIGame17ChoiceDragonPage m_SelectDragonPage;
+        GameObject m_SelectDragonRoot;
+
+        [Header("Rule")]
+        GameObject m_RuleRoot;
+
+        [Space(10f)]
+        [Header("Adapt 3d position by canvas")]
+        [SerializeField] private Transform m_AdaptTargetCanvasTf;
+        [SerializeField] private Transform m_AdaptCoinRootTf;
+        [SerializeField] private Transform m_AdaptIngotsRootTf;
+
+        [Space(5f)]
+        [SerializeField] private Transform m_AdaptTargetCanvasTfV;
+        [SerializeField] private Transform m_AdaptCoinRootTfV;
+        [SerializeField] private Transform m_AdaptIngotsRootTfV;
+
+        #endregion
+
+        [Space(10f)]
+        [Header("Audience not have")]
+        [SerializeField] private GameObject m_PlayerHaveMainGameBetRoot;
+        [SerializeField] private GameObject m_PlayerHaveFreeGameRoot;
+        [SerializeField] private GameObject m_ViewRootGo;
+
+        [Space(5f)]
+        [SerializeField] private GameObject m_PlayerHaveMainGameBetRootV;
+        [SerializeField] private GameObject m_PlayerHaveFreeGameRootV;
+        [SerializeField] private GameObject m_ViewRootGoV;
+
+        [Space(10f)]
+        [Header("Animation")]
+        [SerializeField] private UIGame17FrameAnimation m_FrameAniScp;
+
+        [SerializeField] private UIGame17FrameAnimation m_FrameAniScpV;
+
+        [Space(10f)]
+        [Header("Specail for Lianhua")]
+        [SerializeField] private Image m_LianhuaChar;
+        [SerializeField] private Image m_LianhuaCharV;
+
+        [SerializeField] private Sprite m_PlusSpt;
+        [SerializeField] private Sprite m_MultSpt;
+
+        bool _bIsMyPlayNow = false;
+
+        // 游戏数据
+        internal int m_iLineCount
+        {
+            get
+            {
+                return _iLineCount;
+            }
+        }
+
+        internal bool bStateFlag { get; private set; }
+
+        internal long lastServerTimestamp
+        {
+            get
+            {
+                return _lLastServerTimestamp;
+            }
+        }
+
+        internal Game17Mgr.enPlayerState curPlayerStatus
+        {
+            get
+            {
+                return _curPlayerStatus;
+            }
+        }
+
+        #region Gamble
+        [Header("Gamble")]
+        private GameObject m_GambleRoot;
+        private UIGame17Gamble m_GambleScp;
+        private long _lGambleAmount = 0;
+        private Coroutine _gambleLeaveCor;
+        #endregion
+
+        /// <summary>
+        /// Handles sub-command 6 from the dispatcher. The board is rebuilt and the select-dragon
+        /// state set before the page shows the server's pick.
+        /// </summary>
+        private void OnSelectDragonResponse(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON rsp)
+        {
+            RefreshGameBoard();
+            SetGameStatus(Game17Mgr.enGameState.enGameState_In_Select_Dragons);
+
+            #region SubInterface
+            if (m_SelectDragonPage != null)
+            {
+                m_SelectDragonPage.SelectDragonResult(rsp.SelectWildName, OnSelectDragonFinish);
+            }
+            m_GameTextScp.SetBetPayLineText(rsp.PayLineNum);
+            m_GameTextScp.SetFreeGameTimes(rsp.rmaindSelectDragonTimes);
+            // Same tenfold bet scale as at game start: iBet 20 becomes 2.0 per line.
+            m_GameTextScp.SetBetPerCost(rsp.iBet / 10f, _iLineCount);
+            UpdateJackpot(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, false);
+            m_GameTextScp.SwitchtoFreeGameStatus(rsp.curFreeTimes, rsp.curTotalFreeTimes);
+            #endregion
+
+            // The free-game total win is shown after integer division by m_iGoldRatio, so any
+            // remainder below one unit is dropped.
+            m_GameTextScp.FreeGameWin(MathUtils.TransCurrency(_lFreeGameTotalWin / m_iGoldRatio));
+
+            SetFreeGameEnd(rsp.SelectWildName);
+
+            // The server's remaining select count replaces the local free-game count after the
+            // page and texts are set.
+            _iFreeGameAllowTimes = rsp.rmaindSelectDragonTimes;
+
+            _bOpenGamble = rsp.bOpenGamble;
+        }
+
+        /// <summary>
+        /// Does the same steps in the same order as OnSelectDragonResponse.
+        /// </summary>
+        private void OnSelectDragonResult(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON rsp)
+        {
+            RefreshGameBoard();
+            SetGameStatus(Game17Mgr.enGameState.enGameState_In_Select_Dragons);
+            if (m_SelectDragonPage != null)
+            {
+                m_SelectDragonPage.SelectDragonResult(rsp.SelectWildName, OnSelectDragonFinish);
+            }
+            m_GameTextScp.SetBetPayLineText(rsp.PayLineNum);
+            m_GameTextScp.SetFreeGameTimes(rsp.rmaindSelectDragonTimes);
+            m_GameTextScp.SetBetPerCost(rsp.iBet / 10f, _iLineCount);
+            UpdateJackpot(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, false);
+            m_GameTextScp.SwitchtoFreeGameStatus(rsp.curFreeTimes, rsp.curTotalFreeTimes);
+            m_GameTextScp.FreeGameWin(MathUtils.TransCurrency(_lFreeGameTotalWin / m_iGoldRatio));
+            SetFreeGameEnd(rsp.SelectWildName);
+            _iFreeGameAllowTimes = rsp.rmaindSelectDragonTimes;
+            _bOpenGamble = rsp.bOpenGamble;
+        }
+
+
+        internal void RequestSelectDragon(string wildName)
+        {
+            // Only the player whose turn it is may send requests. Spectators return here without
+            // sending anything.
+            if (!_bIsMyPlayNow) return;
+
+            CS_SUBS_GAME_SMALLGAME_SELECT_DRAGON req = new CS_SUBS_GAME_SMALLGAME_SELECT_DRAGON();
+            req.SelectWildName = wildName;
+            string jsonStr = JsonUtility.ToJson(req);
+            // Sub-command values must match the server's numbering. The same number is used for
+            // the matching response in DispatchGameMessage.
+            int sub = 6;//CMD_GAME_MESSAGE subcmd
+            ClientHelper.SendRequest(CommonData.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
+            MyStopWaiting();
+
+        }
+
+
+        #region Button Event Logic
+
+        /// <summary>
+        /// The spin buttons follow the reel state. At rest the button is in its default mode, while
+        /// scrolling it stops the reels, and during settlement it skips the settlement.
+        /// </summary>
+        private void OnScrollStatusChange(UIGame17ScrollWhirlScp.enScrollStatus status)
+        {
+            if (status == UIGame17ScrollWhirlScp.enScrollStatus.Normal)
+            {
+                SetScrollBusy(false);
+                if (m_SpinButton != null)
+                {
+                    m_SpinButton.SetScrollStatus(UIGame17SpinButton.enForBtnStatus.Defalut);
+                }
+                if (m_SpinButtonV != null)
+                {
+                    m_SpinButtonV.SetScrollStatus(UIGame17SpinButton.enForBtnStatus.Defalut);
+                }
+            }
+            else if (status == UIGame17ScrollWhirlScp.enScrollStatus.Scrolling)
+            {// 正在滚动
+                SetScrollBusy(true);
+                if (m_SpinButton != null)
+                {
+                    m_SpinButton.SetScrollStatus(UIGame17SpinButton.enForBtnStatus.StopScroll);
+                }
+                if (m_SpinButtonV != null)
+                {
+                    m_SpinButtonV.SetScrollStatus(UIGame17SpinButton.enForBtnStatus.StopScroll);
+                }
+            }
+            else if (status == UIGame17ScrollWhirlScp.enScrollStatus.Settlement)
+            {//结算
+                SetScrollBusy(true);
+                if (m_SpinButton != null)
+                {
+                    m_SpinButton.SetScrollStatus(UIGame17SpinButton.enForBtnStatus.StopSettlement);
+                }
+                if (m_SpinButtonV != null)
+                {
+                    m_SpinButtonV.SetScrollStatus(UIGame17SpinButton.enForBtnStatus.StopSettlement);
+                }
+            }
+        }
+
+        private void StartRefreshTotalbet()
+        {
+            StartCoroutine(OnRefreshGameTotalbet());
+        }
+
+        internal void RequestSetAuto()
+        {
+            if (!_bIsMyPlayNow) return;
+
+            CS_SUBS_SET_AUTO_TIMES req = new CS_SUBS_SET_AUTO_TIMES();
+            string jsonStr = JsonUtility.ToJson(req);
+            // Auto-times requests go out as 12, but the server answers them as sub-command 15.
+            int sub = 12;//CMD_GAME_MESSAGE subcmd
+            ClientHelper.SendRequest(CommonData.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
+            MyStopWaiting();
+
+            return;
+        }
+
+        /// <summary>
+        /// Has no turn check, so auto-play can be cancelled whatever the value of _bIsMyPlayNow.
+        /// Sub-command 19 is answered by case 19 in the dispatcher.
+        /// </summary>
+        internal void RequestCancelAuto()
+        {
+            CS_SUBS_SET_AUTO_TIMES req = new CS_SUBS_SET_AUTO_TIMES();
+            string jsonStr = JsonUtility.ToJson(req);
+            int sub = 19;//CMD_GAME_MESSAGE subcmd
+            ClientHelper.SendRequest(CommonData.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
+        }
+
+        /// <summary>
+        /// Both references are cleared after closing the panel, so the next PopGambleRoot opens a
+        /// new one.
+        /// </summary>
+        internal void HideChouma_CB()
+        {
+            if (m_GambleRoot != null)
+            {
+                ClientHelper.ClosePanel(ClientHelper.GamblePanel);
+                m_GambleRoot = null;
+                m_GambleScp = null;
+            }
+            RefreshGameTotalbet();
+        }
+
+        private bool _bOpenGamble = true;
+
+        internal bool IfOpenGamble
+        {
+            get
+            {
+                return _bOpenGamble;
+            }
+        }
+
+        internal bool curPlayNow
+        {
+            get
+            {
+                return _bIsMyPlayNow;
+            }
+        }
+
+        /// <summary>
+        /// Reopening reuses the panel already loaded and only reactivates it. The gamble button is
+        /// enabled only for the player whose turn it is.
+        /// </summary>
+        internal void PopGambleRoot()
+        {
+            if (m_GambleRoot != null)
+            {
+                m_GambleRoot.SetActive(true);
+                return;
+            }
+
+            m_GambleRoot = ClientHelper.OpenPanel(ClientHelper.GamblePanel, ClientCommonFunction.s_strPanelParent);
+            if (m_GambleRoot != null)
+            {
+                m_GambleScp = m_GambleRoot.GetComponent<UIGame17Gamble>();
+                m_GambleScp.amountInit();
+                m_GambleScp.SetGambleBtnEnable(_bIsMyPlayNow);
+            }
+
+        }
+
+        /// <summary>
+        /// Press state is taken only in the common game state. A long press also starts long-press
+        /// spin handling.
+        /// </summary>
+        internal void OnSpinButtonStatus(UIGame17SpinButton.enPressStatus status)
+        {
+            if (_curGameStatus == Game17Mgr.enGameState.enGameState_In_CommonGame)
+            {
+                if (m_SpinButton != null)
+                {
+                    m_SpinButton.SetPressStatus(status);
+                }
+                if (m_SpinButtonV != null)
+                {
+                    m_SpinButtonV.SetPressStatus(status);
+                }
+                if (status == UIGame17SpinButton.enPressStatus.LongStatus)
+                {
+                    OnLongPressSpin();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Spins are allowed only on the player's own turn, in the init or common game state, and
+        /// while the reels are at rest.
+        /// </summary>
+        internal bool CanSpin()
+        {
+            bool bCanSpin = false;
+            if (!curPlayNow) return false;
+
+            if (curGameStatus == Game17Mgr.enGameState.enGameState_Init || curGameStatus == Game17Mgr.enGameState.enGameState_In_CommonGame)
+            {
+                if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17ScrollWhirlScp.enScrollStatus.Normal)
+                {
+                    bCanSpin = true;
+                }
+            }
+            return bCanSpin;
+        }
+
+        internal void OnStopAutoClick()
+        {
+            // The first press pauses a running auto sequence and keeps its remaining count. If
+            // auto is already paused or no count is left, the auto button is disabled instead.
+            if (!_bIsAutoPasume && _iAutoTimes != 0)
+            {
+                PauseAuto();
+                m_GameButtonScp.SetAutoStatus(false, _iAutoTimes, false);
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.SetAutoStatus(false, _iAutoTimes, false);
+                }
+            }
+            else
+            {
+                m_GameButtonScp.SetAutoButtonEnable(false);
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.SetAutoButtonEnable(false);
+                }
+            }
+        }
+
+
+        #endregion
+
+        #region Error Parameters
+
+        // 最后一次消息的时间戳
+        private long _lLastServerTimestamp = 0;
+
+        private float _fLocalResendOrRecetStartTime = -1f;
+
+        #endregion
+
+        #region  Game Data
+
+        private float _iBetCount;
+        private int _iLineCount = 30;
+        private int lineNume = 1;
+        #endregion
+
+
+        #region Auto
+        private int _iAutoTimes = 0;
+        private int _iFreeTimes = 0;
+        private bool _bIsAuto = false;
+
+        // 总赢取数
+        private long _lCurTotalWin = 0;
+        int[] _iBetAray;
+
+        float _roomType = 1;
+
+        [Header("Auto time")]
+        float _fAutoNextTime = 0;
+
+        private bool _bIsAutoPasume = false;
+
+        /// <summary>
+        /// Any value of zero or less turns auto off and clears the count. A positive value turns it
+        /// on with that many spins.
+        /// </summary>
+        private void SetAutoBool(int a)
+        {
+            if (a <= 0)
+            {
+                _bIsAuto = false;
+                _iAutoTimes = 0;
+            }
+            else
+            {
+                _bIsAuto = true;
+                _iAutoTimes = a;
+                Debug.Log(ClientCommonFunction.FormatLog(4, "change auto bool to true" + _iAutoTimes.ToString()));
+            }
+        }
+
+        private void ResumeAuto(bool bNow)
+        {
+            _bIsAutoPasume = false;
+            DoAuto(bNow);
+        }
+        #endregion
+
+
+        #region Smalll Game
+
+        // 是否免费游戏将会中奖，不指免费游戏是否已经开始
+        [Header("free game")]
+        bool _bIsFreeGameWill = false;
+        bool _bIsFreeGameAdd = false;
+
+        Coroutine _freeGameTriggerCor;
+        Coroutine _freeGameWinCor;
+
+        long _lFreeGameTotalWin = 0;
+
+        // 免费游戏剩余次数，当前可用次数
+        int _iFreeGameAllowTimes = 0;
+
+        Coroutine _freeGameShowLianhuaCor;
+
+        #endregion
+
+        #region Jackpot
+
+        [Header("jackpot")]
+        //是否JACKPOTS将会中奖，不指JACKPOTS是否已经开始
+        bool _bIsJackpotWIll = false;
+
+        Coroutine _jackpotTriggerCor;
+        Coroutine _jackpotWinCor;
+        #endregion
+
+        Game17Mgr.enGameState _curGameStatus = Game17Mgr.enGameState.enGameState_Init;
+        Game17Mgr.enPlayerState _curPlayerStatus = Game17Mgr.enPlayerState.enPlayerState_Init;
+
+        private static UIGame17Root _instance = null;
+
+        /// <summary>
+        /// Every handler added to the whirl, the global events and the scroll components is removed
+        /// here, so events after destroy cannot reach this object. The static instance is also
+        /// cleared.
+        /// </summary>
+        private void OnDestroy()
+        {
+            if (m_WhrilScp != null)
+            {
+                m_WhrilScp.RemoveWhirlEvent(OnWhirlEvent);
+            }
+            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            {
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEvent(9, OnGameMessage);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEvent(14, OnRoomReconnect);
+            }
+            _gTuichuBox = null;
+            _instance = null;
+            if (m_ScrollWhirlScp != null)
+            {
+                m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollStatusChange;
+                m_ScrollWhirlScp.onScrollWinEvent -= OnGameWin;
+                m_ScrollWhirlScp.onRedBagFlyEvent -= OnRedBagFly;
+                m_ScrollWhirlScp.onPlayRechargedEvent -= OnPlayRecharged;
+                m_ScrollWhirlScp.onPlayScrollAniEvent -= OnPlayScrollAni;
+                m_ScrollWhirlScp.onPlaySound -= OnPlaySound;
+                m_ScrollWhirlScp.onPlayLianhuaEvent -= OnPlayLianhua;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent -= OnSetLianhuaValue;
+                m_ScrollWhirlScp.onStopFrameAniEvent -= StopFrameAni;
+            }
+            if (m_ScrollWhirlScpV != null)
+            {
+                m_ScrollWhirlScpV.onPlayScrollAniEvent -= OnPlayScrollAniV;
+            }
+            _sKnickReason = null;
+        }
+
+        internal void SwitchToCommonGame()
+        {
+            RefreshGameBoard();
+            SetGameStatus(Game17Mgr.enGameState.enGameState_In_CommonGame);
+        }
+
+        /// <summary>
+        /// A message without a dragon sequence is ignored, so the state does not move to the
+        /// turnover stage. Auto-play is paused before the reveal begins.
+        /// </summary>
+        private void OnSmallGameStart(Dragons5Proto.SC_SUBS_GAME_START_JACKPOT rsp)
+        {
+            if (rsp.showDragonSeq == null) return;
+            RefreshGameBoard();
+            PauseAuto();
+            SetGameStatus(Game17Mgr.enGameState.enGameState_In_TURNOVER_DRAGON);
+
+            m_JackpotScp.FreeGameConfirm(rsp.showDragonSeq);
+
+            if(m_JackpotScpV != null) {
+                m_JackpotScpV.FreeGameConfirm(rsp.showDragonSeq);
+            }
+        }
+
+        /// <summary>
+        /// Returns false with nothing sent when it is not this player's turn. The turnover is a
+        /// single row, so posY is always 0.
+        /// </summary>
+        internal bool RequestTurnOverFreeGame(int index, int posX)
+        {
+            if (!_bIsMyPlayNow) return false;
+
+            CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON req = new CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON();
+            req.dragonSeqIndex = index;
+            req.posX = posX;
+            req.posY = 0;
+            string jsonStr = JsonUtility.ToJson(req);
+            int sub = 5;//CMD_GAME_MESSAGE subcmd
+            ClientHelper.SendRequest(CommonData.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
+            MyStopWaiting();
+
+            return true;
+        }
+
+        internal void StopFrameAni()
+        {
+            if (m_FrameAniScp != null)
+                m_FrameAniScp.OnStopFrameAni();
+            if (m_FrameAniScpV != null)
+                m_FrameAniScpV.OnStopFrameAni();
+        }
+
+        /// <summary>
+        /// Returns false when there is no vertical animation component, as well as when it did not
+        /// play.
+        /// </summary>
+        internal bool OnPlayScrollAniV(int index, UIGame17FrameAnimation.enFrameAniType aniType)
+        {
+            bool bPlayed = false;
+            if (m_FrameAniScpV != null)
+            {
+                bPlayed = m_FrameAniScpV.PlayFrameAni(index, aniType);
+            }
+            return bPlayed;
+        }
+
+        /// <summary>
+        /// The total bet is refreshed each time the screen is enabled.
+        /// </summary>
+        private void OnEnable()
+        {
+            RefreshGameTotalbet();
+        }
+
+        private void RefreshGameTotalbet()
+        {
+            StartCoroutine(OnRefreshGameTotalbet());
+        }
+
+        internal void ShowTips(string tips)
+        {
+            GameObject tipsGo = ClientHelper.GetPanel(ClientHelper.GetTipsPanelType(), false);
+            if (tipsGo != null)
+            {
+                UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
+                if (tipsPage != null)
+                {
+                    tipsPage.ShowTips(tips, 1f);
+                }
+            }
+        }
+
+        private void ApplyGameStart(Dragons5Proto.SC_SUBS_GAME_START rsp, bool bResend)
+        {
+            m_PlayerInfoScp.DoUpdateScore(rsp.curJetton);
+            _lFreeGameTotalWin = 0L;
+            SetFreeGameEnd(string.Empty);
+            // Clearing the resend or reconnect start time to -1 marks that a fresh start has
+            // arrived.
+            _fLocalResendOrRecetStartTime = -1f;
+            // On a resend the stored timestamp is left alone, so a replayed start cannot move the
+            // stale-message mark.
+            if (!bResend)
+            {
+                _lLastServerTimestamp = rsp.timestamp;
+            }
+            RefreshGameBoard();
+            // The server sends the bet scaled by ten. Example: iBet 25 gives a per-line bet of
+            // 2.5, and with 30 lines the total bet is 75.
+            _iBetCount = rsp.iBet / 10f;
+            _iLineCount = rsp.iLineCnt;
+            _lCurTotalWin = rsp.iTotalWinScore;
+            m_GameTextScp.FreeGameWin(0L);
+            SetGameStatus(Game17Mgr.enGameState.enGameState_In_CommonGame);
+            UpdateJackpot(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, true);
+            // The board text shows total bet in game units, while the player panel multiplies the
+            // same total by m_iGoldRatio.
+            m_GameTextScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
+            m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * m_iGoldRatio));
+
+            string[,] board = ParseLineBlock(rsp.iLineBolck);
+            m_ScrollWhirlScp.SetBoard(board, false);
+            m_ScrollWhirlScp.SetWinLines(rsp.winPayLineInfo, _lCurTotalWin);
+            m_ScrollWhirlScp.SetTimestamp(rsp.timestamp);
+            if (m_ScrollWhirlScpV != null)
+            {
+                m_ScrollWhirlScpV.SetBoard(board, false);
+                m_ScrollWhirlScpV.SetWinLines(rsp.winPayLineInfo, _lCurTotalWin);
+                m_ScrollWhirlScpV.SetTimestamp(rsp.timestamp);
+            }
+
+            _bIsJackpotWIll = rsp.bHaveJackPot;
+            _bIsFreeGameWill = rsp.bHaveSmallGame;
+            // When a small game is pending, auto-play is paused before the auto count is applied,
+            // so the next spin does not start over the free game.
+            if (_bIsFreeGameWill)
+            {
+                PauseAuto();
+            }
+
+            SetAutoBool(rsp.autoTimes);
+            // The button shows auto as running only when a count is set and auto is not paused.
+            m_GameButtonScp.SetAutoStatus(_bIsAuto && !_bIsAutoPasume, rsp.autoTimes, true);
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.SetAutoStatus(_bIsAuto && !_bIsAutoPasume, rsp.autoTimes, true);
+            }
+
+            m_GameTextScp.SetPeriodText(rsp.periode.ToString());
+            m_GameTextScp.SetRoundText(rsp.periode.ToString());
+            _bOpenGamble = rsp.bOpenGamble;
+
+            if (rsp.winPayLineInfo != null)
+            {
+                string detail = string.Empty;
+                // The text for every winning line is joined into one detail block, with a dotted
+                // separator after each line.
+                for (int i = 0; i < rsp.winPayLineInfo.Length; i++)
+                {
+                    detail = detail + "Periode : " + rsp.periode.ToString() + "\n";
+                    detail = detail + "Line : " + rsp.winPayLineInfo[i].iLineNum.ToString() + "\n";
+                    detail = detail + "combination : " + rsp.winPayLineInfo[i].WinSymbol.ToString() + "\n";
+                    detail = detail + "Bet amount : " + GetBetAmount().ToString() + "\n";
+                    // The odds shown are the line's win score times its selected multiplier. The
+                    // win total multiplies that again by the bet amount.
+                    detail = detail + "Odds : " + (rsp.winPayLineInfo[i].winScore * rsp.winPayLineInfo[i].SelectMultiplier).ToString() + "\n";
+                    detail = detail + "Win total : " + (rsp.winPayLineInfo[i].winScore * rsp.winPayLineInfo[i].SelectMultiplier * GetBetAmount()).ToString() + "\n";
+                    detail += "......................................\n";
+                }
+                m_GameTextScp.SetWinDetailText(detail);
+            }
+        }
+
+        /// <summary>
+        /// A running trigger coroutine is stopped first, so only one trigger sequence runs at a
+        /// time. The same rule applies to the gamble leave and jackpot win coroutines.
+        /// </summary>
+        private void StartFreeGameTrigger(bool bShow)
+        {
+            if (_freeGameTriggerCor != null)
+            {
+                StopCoroutine(_freeGameTriggerCor);
+            }
+            _freeGameTriggerCor = StartCoroutine(OnFreeGameTrigger(bShow));
+        }
+
+        private bool CheckNeedRevertGame(int logicSeq)
+        {
+            Debug.LogError("ISEQ:" + logicSeq + ":" + m_iLogicSeq);
+            // Accepts a server sequence equal to the last one seen or one or two ahead of it.
+            // Example: with m_iLogicSeq at 40, values 40, 41 and 42 pass and 43 or 39 trigger a
+            // resync. A skipped gap means state was lost, so the board is rebuilt from the server
+            // instead of applying this message.
+            if (m_iLogicSeq != logicSeq && m_iLogicSeq != logicSeq - 1 && m_iLogicSeq != logicSeq - 2)
+            {
+                Debug.LogError("ProcessNeedRevertGame:" + logicSeq + ":" + m_iLogicSeq);
+                // Resetting to -1 means no later sequence can match until a fresh value is stored,
+                // so messages arriving before the reconnect completes also fail this check.
+                m_iLogicSeq = -1;
+                // The reconnect time is set two seconds past the current real time before
+                // Reconnect is called.
+                ReconnectManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
+                ReconnectManager.Reconnect();
+                return true;
+            }
+            // Only an accepted sequence is stored, so a rejected message never advances the
+            // counter.
+            m_iLogicSeq = logicSeq;
+            return false;
+        }
+
+        /// <summary>
+        /// Messages of other types are dropped, and stale ones are dropped before any state
+        /// changes.
+        /// </summary>
+        private void OnGameMessage(int eventId, object msgBody)
+        {
+            if (msgBody.GetType() != typeof(GameMessage)) return;
+
+            GameMessage msg = (GameMessage)msgBody;
+            if (IsStaleMessage(msg)) return;
+
+            ProcessGameMessage(msg, false);
+        }
+
+        private void StartGambleLeave()
+        {
+            if (_gambleLeaveCor != null)
+            {
+                StopCoroutine(_gambleLeaveCor);
+            }
+            _gambleLeaveCor = StartCoroutine(OnGambleLeave());
+        }
+
+        //////////////////Jackpot//////////////////
+        private void OnRequestTurnOverFreeGame(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON rsp)
+        {
+            m_JackpotScp.ShowDragonResult(rsp.posX, rsp.dragonSeqIndex, rsp.dragon);
+
+            if (m_JackpotScpV != null) {
+                m_JackpotScpV.ShowDragonResult(rsp.posX, rsp.dragonSeqIndex, rsp.dragon);
+            }
+
+            m_PlayerInfoScp.DoUpdateScore(rsp.curJetton);
+            // On an award the win goes through OnGameWin. On a miss the running total win is
+            // reset.
+            if (rsp.bAward)
+            {
+                m_JackpotScp.ShowDragonWinEffect(rsp.JackPotDragon);
+                if(m_JackpotScpV != null) {
+                    m_JackpotScpV.ShowDragonWinEffect(rsp.JackPotDragon);
+                }
+
+                OnGameWin(rsp.totalWin, rsp.jackPotScore);
+            }
+            else
+            {
+                m_PlayerInfoScp.ResetCurTotalWinScore(false);
+            }
+
+            _bOpenGamble = rsp.bOpenGamble;
+        }
+
+        private void PlayCoinsRaining()
+        {
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LocKey.FIVEDRAGON_COINS_RAINING));
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.PlayCoinsRain();
+            }
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.PlayCoinsRain();
+            }
+        }
+
+        private void PlayCoinsRainingAni()
+        {
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LocKey.FIVEDRAGON_COINS_RAINING));
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.PlayCoinsRain();
+            }
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.PlayCoinsRain();
+            }
+        }
+
+        /// <summary>
+        /// Sub-command numbers come from the server protocol. Values not listed here are ignored
+        /// without error.
+        /// </summary>
+        private void DispatchGameMessage(GameMessage msg, bool bResend)
+        {
+            switch (msg.subCmd)
+            {
+                case 1:
+                    OnGameStart(msg.gameStart, bResend);
+                    break;
+                case 2:
+                    OnGameBegin(msg.gameBegin, bResend);
+                    break;
+                case 3:
+                    OnScrollResult(msg.scrollResult);
+                    break;
+                case 4:
+                    OnStartJackpot(msg.startJackpot);
+                    break;
+                case 5:
+                    OnRequestTurnOverFreeGame(msg.turnOverDragon);
+                    break;
+                case 6:
+                    OnSelectDragonResponse(msg.selectDragon);
+                    break;
+                case 8:
+                    OnFreeGame(msg.freeGame);
+                    break;
+                case 10:
+                    OnGamble(msg.gamble);
+                    break;
+                case 12:
+                    OnGambleResult(msg.gambleResult);
+                    break;
+                case 13:
+                    OnGambleCollect(msg.gambleCollect);
+                    break;
+                case 14:
+                    OnKickOut();
+                    break;
+                case 15:
+                    OnSetAutoTimesResponse(msg.setAutoTimes);
+                    break;
+                case 18:
+                    OnJackpotPool(msg.jackpotPool);
+                    break;
+                case 19:
+                    OnCancelAuto();
+                    break;
+            }
+        }
+
+        private void OnSetAutoTimesResponse(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES rsp)
+        {
+            SetAutoBool(rsp.autoTimes);
+            m_GameButtonScp.SetAutoStatus(_bIsAuto, rsp.autoTimes, false);
+            m_GameButtonScp.SetAutoButtonEnable(true);
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.SetAutoStatus(_bIsAuto, rsp.autoTimes, false);
+                m_GameButtonScpV.SetAutoButtonEnable(true);
+            }
+            // A server-confirmed auto count clears the pause flag and resumes at once.
+            ResumeAuto(true);
+        }
+
+        private void StartJackpotWin(long totalWin, long jackpotScore)
+        {
+            if (_jackpotWinCor != null)
+            {
+                StopCoroutine(_jackpotWinCor);
+            }
+            _jackpotWinCor = StartCoroutine(OnJackpotWin(totalWin, jackpotScore));
+        }
+
+        /// <summary>
+        /// Only a result that parses as 0 to 4 plays the win sound. Any other text is treated as no
+        /// win.
+        /// </summary>
+        internal void PlayGambleWinSound(string result)
+        {
+            int index = -1;
+            if (int.TryParse(result, out index) && 0 <= index && index <= 4)
+            {
+                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundName(LocKey.FIVEDRAGON_GAMBLE_WIN));
+            }
+        }
+
+        #region rule
+
+        internal void HideRule_CB()
+        {
+            if (m_RuleRoot != null)
+            {
+                ClientHelper.ClosePanel(ClientHelper.RulePanel);
+                m_RuleRoot = null;
+            }
+        }
+
+        #endregion
+
+        private GameObject _gTuichuBox;
+
+        /// <summary>
+        /// Only a successful result quits. Any other result closes the exit panel and clears its
+        /// handle, so the box can be opened again.
+        /// </summary>
+        private void ProcessExitGameCallback(KnickConfirm.PurchaseResult result)
+        {
+            if (result == KnickConfirm.PurchaseResult.Succeed)
+            {
+                QuitGame();
+            }
+            else
+            {
+                ClientHelper.ClosePanel(ClientHelper.GetExitPanelType());
+                _gTuichuBox = null;
+            }
+        }
+
+        // 强制踢人的理由
+        private bool _bKnickFromServerForGetoutAfterScroll = false;
+        string _sKnickReason = null;
+
+        float _fUpdateJackpotPoolTime = 0.0f;
+        int colIndex = 0;
+
+        private void OnRoomReconnect(int eventId, object msgBody)
+        {
+            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
+            if (roomEnterBody == null) return;
+
+            if (roomEnterBody.isReconnect)
+            {
+                ClientProto.FixRoomInfo roomInfo = roomEnterBody.roomInfo;
+                var privateInfo = JsonUtility.FromJson<Dragons5Proto.TableInfo>(roomInfo.fixRoomPrivate);
+                // A reconnect that reports the same nonzero sequence as the client needs no
+                // refresh. A zero sequence always refreshes, because zero cannot confirm that the
+                // states match.
+                if (privateInfo.logicSeq != 0 && privateInfo.logicSeq == m_iLogicSeq)
+                {
+                    return;
+                }
+            }
+            // Runs for a fresh enter, for a reconnect with a different sequence, and for a
+            // reconnect reporting zero.
+            RCRefushGame();
+        }
+
+        private void OnRoomEnterNotify(int eventId, object msgBody)
+        {
+            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
+            if (roomEnterBody == null) return;
+
+            if (roomEnterBody.isReconnect)
+            {
+                ClientProto.FixRoomInfo roomInfo = roomEnterBody.roomInfo;
+                var privateInfo = JsonUtility.FromJson<Dragons5Proto.TableInfo>(roomInfo.fixRoomPrivate);
+                // Same sequence rule as in OnRoomReconnect: skip the refresh only when the
+                // server's nonzero sequence matches ours.
+                if (privateInfo.logicSeq != 0 && privateInfo.logicSeq == m_iLogicSeq)
+                {
+                    return;
+                }
+            }
+            RCRefushGame();
+        }
+    }
+}

@@ -1,0 +1,307 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using LotteryProto;
+/// <summary>
+/// Betting screen with a fixed set of bet rows (objItem). Exactly one row is current (ItemId);
+/// number input and type changes go to that row only.
+/// </summary>
+public class Game1250 : GameIDManager
+{
+
+    [SerializeField]
+    private Button Conbet;
+    [SerializeField]
+    private Button maskObj;
+    [SerializeField]
+    private GameObject[] objItem;
+    [SerializeField]
+    private Text txtMultiple;
+    [SerializeField]
+    private Transform objAllMoney;
+
+    oneRoom curRoomList = new oneRoom();
+    List<oneBet> bets = new List<oneBet>();
+    private int minCoin = 0;
+    private int maxCoin = 0;
+    int ItemId = 0;
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+
+
+    /// <summary>
+    /// 点击 其他itme
+    /// </summary>
+    /// <param name="a"></param>
+    public override void OtherItem(int a)
+    {
+        //给记录的索引对应的物体清空,并且只执行一次
+        if (ItemId != a)
+        {
+            objItem[ItemId].GetComponent<Game12Item>().Reset();
+            ItemId = a;
+        }
+        Debug.Log("当前点击的item为"+ a);
+    }
+
+    /// <summary>
+    /// 获取房间列表信息
+    /// </summary>
+    /// <param name="a"></param>
+    public override void RefreshRoomList(LotteryProto.oneRoom a)
+    {
+
+        // InitData runs before the new room values are applied, so row indices and the "-" totals
+        // are reset first. Its writeOdds subscription is added again on every call, so repeated
+        // refreshes stack up handlers.
+        InitData();
+        curRoomList = a;
+        txtMultiple.text = "(x"+a.multiple.ToString()+")";
+        minCoin = a.minBet;
+        maxCoin = a.maxBet;
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game12Item>().RefreshMultiple(a.multiple);
+            objItem[i].GetComponent<Game12Item>().RefreshInfo(curRoomList.odds);
+
+        }
+    }
+
+    private void InitData()
+    {
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game12Item>().Init(i);
+            objItem[i].GetComponent<Game12Item>().writeOdds += writeOdds;
+        }
+        objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+    }
+    /// <summary>
+    /// 清场的时候刷新
+    /// </summary>
+    public override void Clear()
+    {
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game12Item>().Clear();
+        }
+        objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+    }
+
+    void writeOdds()
+    {
+        // A row with no valid type (<= 0) is refreshed as is; otherwise its number is reset when
+        // the type matches one of the room's odds.
+        if (objItem[ItemId].GetComponent<Game12Item>().GetGamblekind() <= 0)
+        {
+            objItem[ItemId].GetComponent<Game12Item>().UpdateItem();
+
+            spendCount();
+            return;
+        }
+        for (int i = 0; i < curRoomList.odds.Length; i++)
+        {
+            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game12Item>().GetGamblekind())
+            {
+                objItem[ItemId].GetComponent<Game12Item>().ResetItemNum();
+                break;
+            }
+        }
+        spendCount();
+    }
+    public override void ShowUIBackRecord()
+    {
+    }
+    /// <summary>
+    /// 点击确定后发送的消息
+    /// </summary>
+    public override void OnebtnsendInfoClick()
+    {
+        // bets is rebuilt on every confirm, so a cancelled dialog or an earlier failed check
+        // leaves no stale rows behind.
+        bets.Clear();
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            Debug.Log("当前第" + (i+1) + "行：钱数为" + objItem[i].GetComponent<Game12Item>().GetGamble() + " 类型为："+objItem[i].GetComponent<Game12Item>().GetGamblekind());
+            // A row counts only if it has an amount or a type. Fully empty rows are skipped, but a
+            // row with just one of the two is checked below.
+            if (objItem[i].GetComponent<Game12Item>().GetGamble() > 0 || objItem[i].GetComponent<Game12Item>().GetGamblekind() > 0)
+            {
+                if(objItem[i].GetComponent<Game12Item>().GetGamblekind() <= 0)
+                {
+                    string msg = "Line "+ (i+1) + " has the wrong type";
+                    UIGame40Root.GetInstance().ShowTip(msg);
+                    // The first bad row stops the whole confirm, and nothing is sent. Rows already
+                    // added stay in bets until the next Clear at the top of this method.
+                    return;
+                }
+                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game12Item>().GetGamble());
+                // Both limits are inclusive and come from the last RefreshRoomList; before that
+                // both are 0, so any positive amount is rejected.
+                if (objItem[i].GetComponent<Game12Item>().GetGamble() >= minCoin && objItem[i].GetComponent<Game12Item>().GetGamble() <= maxCoin)
+                {
+                    bets.Add(objItem[i].GetComponent<Game12Item>().GetoneBet());
+                }
+                else
+                {
+                    int lines = i+1;
+                    string msg = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + " in row" + lines;
+                    UIGame40Root.GetInstance().ShowTip(msg);
+                    return;
+                }
+              
+            }
+        }  
+        GameObject obj = PopupStackManager.GetInstance().PushUI(PopupStackManager.UITransform);//得到父节点弹弹窗
+        // No rows were collected, either because every row was empty or nothing passed, so only an
+        // OK notice is shown.
+        if(bets.Count != 0)
+        {
+            Debug.Log("没有不合法的 押注");
+            if (obj != null)
+            {
+                UIMessageBoxPage Page = obj.GetComponent<UIMessageBoxPage>();
+                if (Page != null)
+                {
+                    Page.OpenMessageBox(UIMessageBoxPage.MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (result) =>
+                   {
+                       PopupStackManager.GetInstance().HideUI(PopupStackManager.UITransform);
+                       if (result == UIMessageBoxPage.Result.enOK)
+                       {
+                           Debug.Log("向服务器发送 赌注信息");
+                           // Sending happens only after the player presses OK. A cancel just
+                           // closes the popup and keeps the rows as they are.
+                           SendMSGType();
+                       }
+                   });
+                }
+            }
+        }
+        else
+        {
+            string tempcode = ",";
+            if (obj != null)
+            {
+                UIMessageBoxPage Page = obj.GetComponent<UIMessageBoxPage>();
+                if (Page != null)
+                {
+                    Page.OpenMessageBox(UIMessageBoxPage.MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (result) =>
+                    {
+                        PopupStackManager.GetInstance().HideUI(PopupStackManager.UITransform);
+                    });
+                }
+            }
+            Debug.Log("不合法的押注为："+tempcode);
+        }
+       
+        
+    }
+    public override void OnCLick()
+    {
+        UIGame40Root.GetInstance().ShowArrowBtn();
+        objItem[ItemId].GetComponent<Game12Item>().Reset();
+    }
+    void SendMSGType()
+    {
+        SoundManager.GetInstance().ReplayClickSound(LocManager.GetInstance().GetText(LocManager.VelviRo_UICLICK));
+
+        // bets is read here, when the dialog is answered, not when it opened; a later confirm that
+        // clears bets changes what is sent.
+        string json = JsonUtility.ToJson(new CS_SUBS_SEND_BET()
+        {
+            betLists = bets.ToArray()
+        });
+
+        PopupStackManager.GetInstance().PushUI(PopupStackManager.UICountRoot, false);
+        SendMessageMgr.GetInstance().SendGameMessage(CMD.CMD_GAME_MESSAGE, "40", 1, json);
+    }
+
+    /// <summary>
+    /// 计算 钱数  总计数  小计数
+    /// </summary>
+    void spendCount()
+    {
+        int TotalMoey = 0;
+        long TotalCount = 0;
+        long TotalSub = 0;
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            // Only rows with both an amount and a type count toward the totals. Money sums in int,
+            // while count and subtotal use long.
+            if (objItem[i].GetComponent<Game12Item>().GetGamble() > 0 && objItem[i].GetComponent<Game12Item>().GetGamblekind() > 0)
+            {
+                TotalMoey += objItem[i].GetComponent<Game12Item>().GetGamble();
+                TotalCount += objItem[i].GetComponent<Game12Item>().GetGambleCount();
+                TotalSub += objItem[i].GetComponent<Game12Item>().GetSubNum();
+            }
+        }
+
+        // If no money was counted, all three totals show "-", even if count or subtotal would be
+        // non-zero.
+        if (TotalMoey > 0)
+        {
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyFormatTool.GetChipDollarString(TotalMoey);
+        }
+        else
+        {
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+            objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+            objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+            return;
+        }
+
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = MoneyFormatTool.GetChipDollarString(TotalCount);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MoneyFormatTool.GetChipDollarString(TotalSub);
+    }
+
+    public override void InputNumber(int a)
+    {
+        // The room discount is pushed to the row before the number, so the row can use it when the
+        // new amount is applied.
+        objItem[ItemId].GetComponent<Game12Item>().SetDisc(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game12Item>().SetNum(a);
+        spendCount();
+    }
+
+    public override void ShowCurrencyChosePanel(int roomType)
+    {
+        curRoomType = roomType;
+    }
+
+    /// <summary>
+    /// 筹码 不足弹窗确定按钮
+    /// </summary>
+    /// <param name="kind"></param>
+    public override void btnNotMoneyOKClick(int kind)
+    {
+    }
+
+    public override void OnItemSelect(int a)
+    {
+    }
+
+    public override void ShowWaitPanel(bool a)
+    {
+    }
+
+    private void OnEnable()
+    {
+        // The listener is added on enable and removed on disable, so it never gets registered
+        // twice.
+        maskObj.onClick.AddListener(OnCLick);
+    }
+
+    void OnDisable()
+    {
+        maskObj.onClick.RemoveListener(OnCLick);
+    }
+}

@@ -1,0 +1,480 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Game13SilangHomo : GameIDManager
+{
+    [SerializeField] private GameObject[] objItem;
+    [SerializeField] private Button mask;
+    [SerializeField] private GameObject conbet;
+    [SerializeField] private GameObject contentAll;
+    [SerializeField] private Text txtMultiple;
+    [SerializeField] private Transform objAllMoney;
+    private int minCoin;
+    private int maxCoin;
+
+    //用来存放不合法item的ID
+    List<int> illegalItem = new List<int>();
+
+
+    //当前的item
+    private int ItemId;
+
+
+    private Dictionary<int, int[]> curBetList = new Dictionary<int, int[]>();
+
+    private LotteryProto.oneRoom curRoomList = new LotteryProto.oneRoom();
+
+    List<LotteryProto.oneBet> bets = new List<LotteryProto.oneBet>();
+
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+
+    private void OnEnable()
+    {
+        mask.onClick.AddListener(gkr);
+    }
+
+    private void OnDisable()
+    {
+        mask.onClick.RemoveListener(gkr);
+    }
+
+    public override void gkj(int a)
+    {
+    }
+
+    public override void gkl(int a)
+    {
+        // Rows from index 6 onward scroll the content up, but only when the "Screen" preference is
+        // 1; the 0.1 s delay in InsSrollBar runs the tween after the click has been handled.
+        if (a >= 6 && PlayerPrefs.GetInt("Screen") == 1)
+        {
+            StartCoroutine("InsSrollBar");
+        }
+
+        // Switching rows first lets the previously selected item run guu, so only one row is
+        // active at a time; clicking the same row again leaves it selected.
+        if (ItemId != a)
+        {
+            objItem[ItemId].GetComponent<Game13Item>().guu();
+            ItemId = a;
+        }
+
+        Debug.Log("当前点击的item为" + a);
+    }
+
+    public override void gkn(int a)
+    {
+        objItem[ItemId].GetComponent<Game13Item>().gur(a);
+    }
+
+    public override void gkk(int a)
+    {
+        // The room discount is passed to the item before the new stake so gus works with the
+        // current rate; totals are recomputed afterwards from every row.
+        objItem[ItemId].GetComponent<Game13Item>().guy(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game13Item>().gus(a);
+        RefreshTotals();
+    }
+
+    public override void gkm(bool a)
+    {
+        // illegalItem holds each row ID at most once: an ID is added only when absent and the
+        // result is false, and removed only when present and the result is true.
+        if (illegalItem.Contains(ItemId))
+        {
+            if (a)
+                illegalItem.Remove(ItemId);
+        }
+        else
+        {
+            if (!a)
+                illegalItem.Add(ItemId);
+        }
+    }
+
+    IEnumerator InsSrollBar()
+    {
+        yield return new WaitForSeconds(0.1f);
+
+        Debug.Log("111111111111111");
+        contentAll.GetComponent<RectTransform>().DOAnchorPosY(435f, 0.2f);
+    }
+
+    public override void gko()
+    {
+
+        objItem[ItemId].GetComponent<Game13Item>().guw();
+    }
+
+    /// <summary>
+    /// Clears every row and resets the three total fields to "-".
+    /// </summary>
+    public override void gks()
+    {
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game13Item>().gvh();
+        }
+
+        objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+    }
+
+    public override void gkt(LotteryProto.oneRoom a)
+    {
+        // The room must be stored before InitItems and the odds loop, because odds are read back
+        // from curRoomList; minBet and maxBet become the limits later checked on submit.
+        curRoomList = a;
+        InitItems();
+        txtMultiple.text = "(x" + a.multiple.ToString() + ")";
+        minCoin = a.minBet;
+        maxCoin = a.maxBet;
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game13Item>().guz(a.multiple);
+
+            //  handle foreach each case ，find item betType 
+            for (int j = 0; j < a.odds.Length; j++)
+            {
+                if (a.odds[j].betType == objItem[i].GetComponent<Game13Item>().gvf())
+                {
+                    objItem[i].GetComponent<Game13Item>().gux(curRoomList.odds[j].odds);
+                    break;
+                }
+            }
+        }
+    }
+
+    public override void gkq()
+    {
+        // Clearing first keeps a cancelled or rejected attempt from leaving earlier rows in the
+        // list that SendBets serializes.
+        bets.Clear();
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            if (objItem[i].GetComponent<Game13Item>().gvc() > 0)
+            {
+                // A stake outside [minCoin, maxCoin] aborts the whole submission at the first such
+                // row; rows already added stay in bets until the next Clear. Rows with a zero
+                // stake are skipped, not rejected.
+                if (objItem[i].GetComponent<Game13Item>().gvc() >= minCoin &&
+                    objItem[i].GetComponent<Game13Item>().gvc() <= maxCoin)
+                {
+                    bets.Add(objItem[i].GetComponent<Game13Item>().gvg());
+                }
+                else
+                {
+                    string aa = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin +
+                                "in row" + (i + 1);
+                    UIGame40Root.hjm().hko(aa);
+                    return;
+                }
+            }
+        }
+
+        GameObject bb = mn.bax(mn.zt());
+        // Reached only when no row has a positive stake, since any out-of-range stake returned
+        // above; the dialog then only offers OK.
+        if (bets.Count == 0)
+        {
+            string ee = ",";
+
+            if (bb != null)
+            {
+                UIMessageBoxPage bCom = bb.GetComponent<UIMessageBoxPage>();
+                if (bCom != null)
+                {
+                    bCom.ccp(nf.enMessageBoxType_OK, "Title", UIGame40Root.hjm().sendText, OnNoBetClosed);
+                }
+            }
+
+            Debug.Log("不合法的押注为：" + ee);
+        }
+        else
+        {
+            Debug.Log("没有不合法的 押注");
+            if (bb != null)
+            {
+                UIMessageBoxPage bCom = bb.GetComponent<UIMessageBoxPage>();
+                if (bCom != null)
+                {
+                    // OnConfirmBet closes the dialog and sends the bets only on OK, so cancelling
+                    // leaves the table as entered.
+                    bCom.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, OnConfirmBet);
+                }
+            }
+        }
+    }
+
+    public override void gkr()
+    {
+        UIGame40Root.hjm().hjp();
+        objItem[ItemId].GetComponent<Game13Item>().guu();
+    }
+
+    public override void gku(int a)
+    {
+        curRoomType = a;
+    }
+
+    /// <summary>
+    /// 统计当前下注信息 ；当台面没有下注的时候，不进行统计
+    /// </summary>
+    private void RefreshTotals()
+    {
+        int curCount = 0;
+        // Discount and subtotal are summed as long, while the stake count stays int.
+        long lastDis = 0;
+        long lastMoney = 0;
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            // Only rows with a positive stake and a positive gvf value are counted, so rows with
+            // gvf of 0 or less never reach the totals.
+            if (
+                objItem[i].GetComponent<Game13Item>().gvc() > 0
+                && objItem[i].GetComponent<Game13Item>().gvf() > 0
+            )
+            {
+                curCount += objItem[i].GetComponent<Game13Item>().gvc();
+                lastDis += objItem[i].GetComponent<Game13Item>().gve();
+                lastMoney += objItem[i].GetComponent<Game13Item>().gvd();
+            }
+        }
+
+        // With nothing staked all three fields show "-" and the discount and subtotal sums are not
+        // shown, even if some row reports a nonzero value.
+        if (curCount > 0)
+        {
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bdr(curCount);
+        }
+        else
+        {
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+            objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+            objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+            return;
+        }
+
+
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(lastDis);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(lastMoney);
+    }
+
+    private void OnWriteOdds()
+    {
+    }
+
+    public override void bdpk(int orb)
+    {
+        curRoomType = orb;
+    }
+
+    public override void bdpl(int orc)
+    {
+    }
+
+    public override void bdpm(int ord)
+    {
+        objItem[ItemId].GetComponent<Game13Item>().guy(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game13Item>().gus(ord);
+        RefreshTotals();
+    }
+
+    public override void bdpn(int ore)
+    {
+        if (ore >= 6 && PlayerPrefs.GetInt("Screen") == 1)
+        {
+            StartCoroutine("InsSrollBar");
+        }
+
+        if (ItemId != ore)
+        {
+            objItem[ItemId].GetComponent<Game13Item>().guu();
+            ItemId = ore;
+        }
+
+        Debug.Log("当前点击的item为" + ore);
+    }
+
+    public override void bdpp(bool orf)
+    {
+        if (illegalItem.Contains(ItemId))
+        {
+            if (orf)
+                illegalItem.Remove(ItemId);
+        }
+        else
+        {
+            if (!orf)
+                illegalItem.Add(ItemId);
+        }
+    }
+
+    public override void bdpq()
+    {
+        bets.Clear();
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            if (objItem[i].GetComponent<Game13Item>().gvc() > 0)
+            {
+                if (objItem[i].GetComponent<Game13Item>().gvc() >= minCoin &&
+                    objItem[i].GetComponent<Game13Item>().gvc() <= maxCoin)
+                {
+                    bets.Add(objItem[i].GetComponent<Game13Item>().gvg());
+                }
+                else
+                {
+                    string aa = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin +
+                                "in row" + (i + 1);
+                    UIGame40Root.hjm().hko(aa);
+                    return;
+                }
+            }
+        }
+
+        GameObject bb = mn.bax(mn.zt());
+        if (bets.Count == 0)
+        {
+            string ee = ",";
+
+            if (bb != null)
+            {
+                UIMessageBoxPage bCom = bb.GetComponent<UIMessageBoxPage>();
+                if (bCom != null)
+                {
+                    bCom.ccp(nf.enMessageBoxType_OK, "Title", UIGame40Root.hjm().sendText, OnNoBetClosed);
+                }
+            }
+
+            Debug.Log("不合法的押注为：" + ee);
+        }
+        else
+        {
+            Debug.Log("没有不合法的 押注");
+            if (bb != null)
+            {
+                UIMessageBoxPage bCom = bb.GetComponent<UIMessageBoxPage>();
+                if (bCom != null)
+                {
+                    bCom.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, OnConfirmBet);
+                }
+            }
+        }
+    }
+
+    private void SendBets()
+    {
+
+        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buu(bi.VelviRo_UICLICK));
+
+        // The bets list is serialized as it stands when the player confirms, so it must not change
+        // between the dialog and this call.
+        var jsons = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET()
+        {
+            betLists = this.bets.ToArray(),
+        });
+
+        mn.bax(mn.sm, false);
+        // The bets go out as a game message with the JSON body built above.
+        mn.bbb(il.CMD_GAME_MESSAGE, "40", 1, jsons);
+    }
+
+    public override void bdpr()
+    {
+        objItem[ItemId].GetComponent<Game13Item>().guw();
+    }
+
+    public override void bdps(int org)
+    {
+        objItem[ItemId].GetComponent<Game13Item>().gur(org);
+    }
+
+    public override void bdpt()
+    {
+        UIGame40Root.hjm().hjp();
+        objItem[ItemId].GetComponent<Game13Item>().guu();
+    }
+
+    public override void bdpu()
+    {
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game13Item>().gvh();
+        }
+
+        objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+    }
+
+    public override void bdpv(LotteryProto.oneRoom orh)
+    {
+        curRoomList = orh;
+        InitItems();
+        txtMultiple.text = "(x" + orh.multiple.ToString() + ")";
+        minCoin = orh.minBet;
+        maxCoin = orh.maxBet;
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game13Item>().guz(orh.multiple);
+
+            //  handle foreach each case ，find item betType 
+            for (int j = 0; j < orh.odds.Length; j++)
+            {
+                if (orh.odds[j].betType == objItem[i].GetComponent<Game13Item>().gvf())
+                {
+                    objItem[i].GetComponent<Game13Item>().gux(curRoomList.odds[j].odds);
+                    break;
+                }
+            }
+        }
+    }
+
+    private void InitItems()
+    {
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            // Each item is given its array index, the same index that ItemId and the click
+            // handlers use.
+            objItem[i].GetComponent<Game13Item>().gul(i);
+            // The handler is added on every room update without being removed, so after n updates
+            // OnWriteOdds runs n times per writeOdds event.
+            objItem[i].GetComponent<Game13Item>().writeOdds += OnWriteOdds;
+        }
+
+        objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+    }
+
+    private void OnConfirmBet(ng a)
+    {
+        // The dialog is closed whatever the player picks; bets are sent only on OK.
+        mn.bas(mn.zt());
+        if (a == ng.enMessageBoxResult_OK)
+        {
+            Debug.Log("向服务器发送 赌注信息");
+            SendBets();
+        }
+    }
+
+    private static void OnNoBetClosed(ng a)
+    {
+        // The no-bet dialog has only an OK button, so only that result closes it.
+        if (a == ng.enMessageBoxResult_OK)
+        {
+            mn.bas(mn.zt());
+        }
+    }
+}

@@ -1,0 +1,2012 @@
+using System;
+using System.Text;
+using UnityEngine;
+using SuperDragonProto;
+
+namespace Game19
+{
+    /// <summary>
+    /// SuperDragon Root
+    /// </summary>
+    internal sealed class UIGame19Root
+        : MonoBehaviour
+    {
+        private const int EventSelfBroadCast = 9;
+        private const int EventEnterGameSucceed = 14;
+
+        private const int SubcmdGameStart = 1;
+        private const int SubcmdLeave = 8;
+        private const int SubcmdChangeBet = 10;
+        private const int SubcmdSetAutoTimes = 15;
+        private const int SubcmdRefreshBalance = 18;
+        private const int SubcmdHoldReel = 19;
+
+        private static UIGame19Root _instance = null;
+
+        [SerializeField]
+        private UIWhirlScp m_WhrilScp;
+
+        #region UI
+
+        [Space(10)]
+        [SerializeField]
+        private UIGame19PlayerInfo m_PlayerInfoScp;
+
+        [SerializeField]
+        private UIGame19Button m_GameButtonScp;
+
+        [SerializeField]
+        private UIGame19ScrollWhirlScp m_ScrollWhirlScp;
+
+        [SerializeField]
+        private UIGame19Text m_GameTextScp;
+
+        [SerializeField]
+        private UIGame19SpinButton m_SpinButton;
+
+        #endregion
+
+        #region MyRegion
+
+        [Space(5)]
+        [SerializeField]
+        private UIGame19Button m_GameButtonScpV;
+        [SerializeField]
+        private UIGame19SpinButton m_SpinButtonV;
+
+        #endregion
+
+        #region UIRoot
+
+        [Space(10)]
+        [Header("Main Game")]
+        [SerializeField]
+        private GameObject m_MainGameRoot;
+        [SerializeField]
+        private GameObject m_MainGameRootV;
+
+        [Space(10)]
+        [Header("Audience not have")]
+        [SerializeField]
+        private GameObject m_PlayerHaveMainGameBetRoot;
+        [SerializeField]
+        private GameObject m_PlayerHaveFreeGameRoot;
+        [SerializeField]
+        private GameObject m_ViewRootGo;
+
+        #region  MyRegion
+
+        [Space(5)]
+        [SerializeField]
+        private GameObject m_PlayerHaveMainGameBetRootV;
+        [SerializeField]
+        private GameObject m_PlayerHaveFreeGameRootV;
+        [SerializeField]
+        private GameObject m_ViewRootGoV;
+        #endregion
+        [Space(10)]
+        [Header("Animation")]
+        [SerializeField]
+        private UIGame19FrameAnimation m_FrameAniScp;
+
+        [SerializeField]
+        private UIGame19FrameAnimation m_FrameAniScpV;
+
+        #endregion
+
+        #region Game Public Infomation
+
+        private bool _bIsMyPlayNow;//用来标识当前玩家是不是玩家本人
+
+        private MyEnum.enGameState _curGameStatus = MyEnum.enGameState.enGameState_Init;
+        private MyEnum.enPlayerState _curPlayerStatus = MyEnum.enPlayerState.enPlayerState_Init;
+
+        #endregion
+
+        private long _lLastServerTimestamp;
+
+        private int _iLineCount = 1;
+        private float _iBetCount;
+        private int _iAutoTimes;
+        private int _iFreeTimes;
+        private bool _bIsAuto;
+        private float _roomType = 1f;
+
+        private long _lCurTotalWin;
+
+        private int[] _iBetAray;
+
+        private float _fLocalResendOrRecetStartTime = -1;
+
+        [Header("Auto time")]
+        private float _fAutoNextTime;
+
+        private bool _bIsAutoPasume;
+
+        private Coroutine _freeGameTriggerCor = null;
+        private Coroutine _freeGameWinCor = null;
+        private long _lFreeGameTotalWin;
+        private Coroutine _freeGameShowLianhuaCor = null;
+
+        #region Rule
+
+        [Header("Rule")]
+        private GameObject m_RuleRoot = null;
+
+        #endregion
+
+        private GameOddsUnit[] _oddsCache;//每个赔率的信息
+
+        private GameObject _gTuichuBox = null;
+
+        private bool _bKnickFromServerForGetoutAfterScroll = false;
+
+        private string _sKnickReason = null;
+
+        internal static UIGame19Root Instance
+        {
+            get { return _instance; }
+        }
+
+        internal bool IsMyPlayNow
+        {
+            get { return _bIsMyPlayNow; }
+        }
+
+        internal int LogicSeq { get; private set; }
+
+        internal string GameId { get; private set; }
+
+        /// <summary>
+        /// true while the reels are turning
+        /// </summary>
+        internal bool IsLocked { get; set; }
+
+        internal MyEnum.enGameState CurGameStatus
+        {
+            get { return _curGameStatus; }
+        }
+
+        internal MyEnum.enPlayerState CurPlayerStatus
+        {
+            get { return _curPlayerStatus; }
+        }
+
+        /// <summary>
+        /// 记录后端发送过来的最后一条消息所带的时间戳
+        /// </summary>
+        internal long LastServerTimestamp
+        {
+            get { return _lLastServerTimestamp; }
+        }
+
+        /// <summary>
+        /// 赔率倍数
+        /// </summary>
+        internal double OddsMul
+        {
+            get { return _roomType; }
+        }
+
+        internal float BetCount
+        {
+            get { return _iBetCount; }
+        }
+
+        internal int LineCount
+        {
+            get { return _iLineCount; }
+        }
+
+        private void Awake()
+        {
+            _instance = this;
+        }
+
+        internal void MyStart()
+        {
+            RenteZo<SoundManager>.GetInstance().StartBgSound(RenteZo<LocManager>.GetInstance().GetTxtByKey(SoundKey.SUPERDRAGON_BGINGAME), true);
+            _bKnickFromServerForGetoutAfterScroll = false;
+            m_GameButtonScp.MyStart();
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.MyStart();
+            }
+            if (m_ScrollWhirlScp != null)
+            {
+                m_ScrollWhirlScp.MyStart();
+            }
+
+            if (m_SpinButton != null)
+            {
+                m_SpinButton.Init(this);
+            }
+
+            if (m_SpinButtonV != null)
+            {
+                m_SpinButtonV.Init(this);
+            }
+
+            if (m_ScrollWhirlScp != null)
+            {
+                m_ScrollWhirlScp.onScrollStatusChangeEvent += OnScrollStatusChange;
+                m_ScrollWhirlScp.onScrollWinEvent += SetAllWinAmount;
+                m_ScrollWhirlScp.onPlayScrollAniEvent += PlayOutcomeLineAni;
+                m_ScrollWhirlScp.onPlaySound += PlayAnySound;
+                m_ScrollWhirlScp.onStopSound += StopAnySound;
+                m_ScrollWhirlScp.onStopFrameAniEvent += StopOutCoreEffect;
+                m_ScrollWhirlScp.onBigWinAniPlay += StartBigWinAni;
+                m_ScrollWhirlScp.onBigWinAniStop += StopOutBigWinEffect;
+            }
+
+            GameId = "19";
+            RenteZo<LobbyManager>.GetInstance().GetGameRuleTypes().Clear();
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventSelfBroadCast, OnRecMsg);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventEnterGameSucceed, OnEnterGameSucceed);
+            CloseRule();
+            InitCreateRoomInfo();
+
+            m_GameTextScp.SetLogParticularInfo(string.Empty);
+
+            if (m_WhrilScp != null)
+                m_WhrilScp.AddThreeSChanged(OnWhirlLayoutChanged);
+        }
+
+        /// <summary>
+        /// Unsubscribes from everything MyStart subscribed to, so that a destroyed root gets no
+        /// more callbacks. The global notifier is only fetched if it already exists.
+        /// </summary>
+        private void OnDestroy()
+        {
+            if (m_WhrilScp != null)
+                m_WhrilScp.RemoveThreeSChanged(OnWhirlLayoutChanged);
+            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            {
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventSelfBroadCast, OnRecMsg);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventEnterGameSucceed, OnEnterGameSucceed);
+            }
+            _gTuichuBox = null;
+            _instance = null;
+
+            if (m_ScrollWhirlScp != null)
+            {
+                m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollStatusChange;
+                m_ScrollWhirlScp.onScrollWinEvent -= SetAllWinAmount;
+                m_ScrollWhirlScp.onPlayScrollAniEvent -= PlayOutcomeLineAni;
+                m_ScrollWhirlScp.onPlaySound -= PlayAnySound;
+                m_ScrollWhirlScp.onStopSound -= StopAnySound;
+                m_ScrollWhirlScp.onStopFrameAniEvent -= StopOutCoreEffect;
+                m_ScrollWhirlScp.onBigWinAniPlay -= StartBigWinAni;
+                m_ScrollWhirlScp.onBigWinAniStop -= StopOutBigWinEffect;
+            }
+
+            _sKnickReason = null;
+        }
+
+        private void Update()
+        {
+            // Auto or long-press spins fire only when a start time is set and has passed, the
+            // reels are not locked, and no resend window is pending. -1 is the "not scheduled"
+            // sentinel for both timers.
+            if (_fAutoNextTime != -1 && _fAutoNextTime < Time.realtimeSinceStartup && !IsLocked && _fLocalResendOrRecetStartTime == -1)
+            {
+                if (_curGameStatus == MyEnum.enGameState.enGameState_In_CommonGame || _curGameStatus == MyEnum.enGameState.enGameState_Init)
+                {
+                    if (_bIsAuto)
+                    {
+                        // Clear the timer before sending so the same frame or the next one does
+                        // not issue a duplicate start.
+                        _fAutoNextTime = -1;
+                        ChangeAutoTimes(_iAutoTimes);
+                        TryStartRequest();
+                    }
+                    else if (m_SpinButton != null && m_SpinButton.GetPressStatu() == UIGame19SpinButton.enPressStatu.LongStatus)
+                    {
+                        _fAutoNextTime = -1;
+                        TryStartRequest();
+                    }
+                }
+            }
+
+            // Once the resend window has passed with no game-start reply, auto scheduling is
+            // cancelled. SetAreaShowInfo clears the window when the reply comes.
+            if (_fLocalResendOrRecetStartTime != -1 && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
+            {
+                if (_curGameStatus == MyEnum.enGameState.enGameState_In_CommonGame || _curGameStatus == MyEnum.enGameState.enGameState_Init)
+                {
+                    _fAutoNextTime = -1;
+                }
+            }
+
+            if (Input.GetKeyDown(KeyCode.Escape))
+            {
+                ShowTuichuMg();
+            }
+        }
+
+        /// <summary>
+        /// setting autotimes
+        /// 设置自动次数
+        /// </summary>
+        /// <param name="autotimes"></param>
+        private void ChangeAutoTimes(int autotimes)
+        {
+            if (autotimes <= 0)
+            {
+                _bIsAuto = false;
+                _iAutoTimes = 0;
+            }
+            else
+            {
+                _bIsAuto = true;
+                _iAutoTimes = autotimes;
+                Debug.Log(SuperDragonUtils.GetColorStr(4, "change auto bool to true" + _iAutoTimes.ToString()));
+            }
+        }
+
+        /// <summary>
+        /// 自动游戏停止开始按钮
+        /// </summary>
+        internal void UpDownAutoBtnStop()
+        {
+            // While auto is running this pauses it, keeping the count. Otherwise it only resets
+            // the start/repeat display.
+            if (!_bIsAutoPasume && _iAutoTimes != 0)
+            {
+                StopAutoFunc();
+                m_GameButtonScp.ChangeAutoTimes(false, _iAutoTimes, false);
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.ChangeAutoTimes(false, _iAutoTimes, false);
+                }
+            }
+            else
+            {
+                m_GameButtonScp.ChangeStertAndRepeatInfo(false);
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.ChangeStertAndRepeatInfo(false);
+                }
+            }
+        }
+
+        private void StopAutoFunc()
+        {
+            // Pausing keeps _iAutoTimes. StartNetAutoStartCorotine clears the pause and
+            // reschedules.
+            _bIsAutoPasume = true;
+            _fAutoNextTime = -1;
+        }
+
+        /// <summary>
+        /// 处理服务器下发的开始游戏结果
+        /// </summary>
+        /// <param name="bl"></param>
+        /// <param name="isPass">true when replaying the last message after entering</param>
+        private void SetAreaShowInfo(SC_SUBS_GAME_START bl, bool isPass)
+        {
+            m_PlayerInfoScp.SetPlayerCoin(bl.curJetton);
+            _lFreeGameTotalWin = 0;
+            _fLocalResendOrRecetStartTime = -1;
+
+            // A replayed message must not move the timestamp back to that of the stale message.
+            if (!isPass)
+            {
+                _lLastServerTimestamp = bl.timestamp;
+            }
+
+            // Coroutines and animations from the previous round are stopped before the new result
+            // is drawn on the reels.
+            ClearCurRoundData();
+
+            // The server sends the bet in tenths and the total win in hundredths. For example,
+            // iBet 25 becomes 2.5 and iTotalWinScore 1234 becomes 12, since the long division
+            // truncates.
+            _iBetCount = bl.iBet / 10f;
+            _iLineCount = 1;
+            _lCurTotalWin = bl.iTotalWinScore / 100L;
+
+            m_GameTextScp.SetShowCurTotalWin(0);
+
+            ChangeSelfViewGameStatu(MyEnum.enGameState.enGameState_In_CommonGame);
+
+            m_GameTextScp.SetShowCurBetScore(Convert.ToInt64(_iBetCount * _iLineCount));
+            m_PlayerInfoScp.ChangeCurRoundWinCoin(Convert.ToInt64(_iBetCount * _iLineCount * OddsMul));
+
+            // Symbols must be set before the win result and StartScroll, because the scroll plays
+            // whatever grid is loaded.
+            int[][] symbols = ChangeToSymbols(bl.iLineBolck);
+            m_ScrollWhirlScp.SetSymbols(symbols);
+            m_ScrollWhirlScp.SetWinResult(bl.winPayLineInfo, _lCurTotalWin, bl.winType);
+            m_ScrollWhirlScp.StartScroll(bl.timestamp);
+
+            if (m_GameButtonScp != null)
+            {
+                m_GameButtonScp.SetNewBetLineInfo(null);
+            }
+
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.SetNewBetLineInfo(null);
+            }
+
+            ChangeAutoTimes(bl.autoTimes);
+            m_GameButtonScp.ChangeAutoTimes(_bIsAuto && !_bIsAutoPasume, bl.autoTimes, true);
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.ChangeAutoTimes(_bIsAuto && !_bIsAutoPasume, bl.autoTimes, true);
+            }
+
+            m_GameTextScp.SetShowPlayerCurGameNumber(bl.periode.ToString());
+
+            if (bl.winPayLineInfo != null)
+            {
+                StringBuilder builder = new StringBuilder();
+                if (bl.winType > 0)
+                {
+                    builder.AppendFormat("Periode : {0} \n", bl.periode);
+                    builder.Append(GetGameDesc(bl.winPayLineInfo, bl.winType) + "\n");
+                    builder.AppendFormat("Bet amount: {0} \n", _iBetCount);
+                    // winType is 1-based into the odds table, and 0 means no win, which this
+                    // branch skips. winType must not exceed _oddsCache.Length.
+                    builder.AppendFormat("Odds : {0} \n", _oddsCache[bl.winType - 1].odds);
+                    // The win is divided back by the room multiplier for display. For example, 200
+                    // with OddsMul 2 shows 100.
+                    builder.AppendFormat("Win total {0} \n", GameCache.ToShowCoin(_lCurTotalWin / OddsMul));
+                    builder.Append("......................................\n");
+                }
+                m_GameTextScp.SetLogParticularInfo(builder.ToString());
+            }
+        }
+
+        private string GetNameOfFingleSBtn(int value)
+        {
+            string r = string.Empty;
+            switch ((MyEnum.enDragon)value)
+            {
+                case MyEnum.enDragon.enDragon_EMPTY:
+                    r = "None ";
+                    break;
+                case MyEnum.enDragon.enDragon_BLUE:
+                    r = "Blue ";
+                    break;
+                case MyEnum.enDragon.enDragon_BLACK:
+                    r = "Black ";
+                    break;
+                case MyEnum.enDragon.enDragon_RED:
+                    r = "Red ";
+                    break;
+                default:
+                    break;
+            }
+            return r;
+        }
+
+        private string GetWinType(int value)
+        {
+            string r = string.Empty;
+            switch ((MyEnum.enWinSuperDragonType)value)
+            {
+                case MyEnum.enWinSuperDragonType.enWinSuperDragonType_NONE:
+                    r = "None ";
+                    break;
+                case MyEnum.enWinSuperDragonType.enWinSuperDragonType_BLUE:
+                    r = "Blue ";
+                    break;
+                case MyEnum.enWinSuperDragonType.enWinSuperDragonType_BLACK:
+                    r = "Black ";
+                    break;
+                case MyEnum.enWinSuperDragonType.enWinSuperDragonType_RED:
+                    r = "Red ";
+                    break;
+                case MyEnum.enWinSuperDragonType.enWinSuperDragonType_ANY:
+                    r = "Any ";
+                    break;
+                default:
+                    break;
+            }
+            return r;
+        }
+
+        private string GetGameDesc(int[] rolls, int path)
+        {
+            StringBuilder builder = new StringBuilder();
+            if (rolls != null)
+            {
+                for (int i = 0; i < rolls.Length; i++)
+                {
+                    builder.Append(GetNameOfFingleSBtn(rolls[i]));
+                }
+            }
+            builder.Append("\nWinType: ");
+            builder.Append(GetWinType(path));
+            return builder.ToString();
+        }
+
+        internal void StopSpinButton()
+        {
+            // The state read here runs before the null check below, so m_ScrollWhirlScp must be
+            // assigned.
+            if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Scrolling)
+            {
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.SetHaveHoldReel(new int[] { 0, 1, 2 });
+                }
+            }
+            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.ScrollEnd)
+            {
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.SetInfiniteSpeedSpin();
+                }
+            }
+            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Settlement)
+            {
+                if (m_FrameAniScp != null)
+                {
+                    m_FrameAniScp.StopFinallySpin();
+                }
+
+                if (m_FrameAniScpV != null)
+                {
+                    m_FrameAniScpV.StopFinallySpin();
+                }
+
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.SetSpinStopStatus();
+                }
+            }
+        }
+
+        /// <summary>
+        /// 关闭帮助画面
+        /// </summary>
+        internal void CloseRule()
+        {
+            if (m_RuleRoot != null)
+            {
+                GameHelper.CloseUI(GameHelper.UI_NAME_RULEUI);
+                m_RuleRoot = null;
+            }
+        }
+
+        /// <summary>
+        /// 游戏规则
+        /// </summary>
+        internal void ShowRule()
+        {
+            if (m_RuleRoot != null)
+            {
+                m_RuleRoot.SetActive(true);
+                return;
+            }
+
+            m_RuleRoot = GameHelper.OpenUI(GameHelper.UI_NAME_RULEUI, SuperDragonUtils.EnGameType.SuperDragon.ToString());
+            if (m_RuleRoot != null)
+            {
+                var t = m_RuleRoot.GetComponent<UIGame19RulePage>();
+                if (t != null)
+                {
+                    t.SetOldValue(_oddsCache);
+                }
+            }
+        }
+
+        /// <summary>
+        /// fire start message to server
+        /// </summary>
+        /// <returns></returns>
+        internal bool TryStartRequest()
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return false;
+            }
+            Debug.Log("send game start + " + IsLocked);
+            if (IsLocked)
+            {
+                return false;
+            }
+            // The cost checked is bet × lines × OddsMul. With bet 2.5, 1 line and room multiplier
+            // 2, that is 5 coins, truncated to long.
+            if (!m_PlayerInfoScp.IsCoinEnough(Convert.ToInt64(_iBetCount * _iLineCount * OddsMul)))
+            {
+                if (_bIsAuto)
+                {
+                    StopAutoAfterChipisNook();
+                }
+                else
+                {
+                    ShowErrorMsg(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                }
+                return false;
+            }
+
+            CS_SUBS_GAME_START cSSGS = new CS_SUBS_GAME_START
+            {
+                iBet = Convert.ToInt32(_iBetCount * 10f),
+                bIsAuto = _bIsAuto
+            };
+
+            string json = JsonUtility.ToJson(cSSGS);
+
+            int subcmd = SubcmdGameStart;
+
+            GameHelper.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, GameId, subcmd, json);
+            FreshLogicSeq();
+            if (!_bIsAuto)
+            {
+                m_GameButtonScp.ChangeStertAndRepeatStatuGrey();
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.ChangeStertAndRepeatStatuGrey();
+                }
+            }
+            //start a cent to resend startmessage
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + GameCache.sSendStartTimeResndTime;
+            return true;
+        }
+
+        /// <summary>
+        /// 大奖动画结束
+        /// </summary>
+        internal void StopOutBigWinEffect()
+        {
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.StopNormalSpin();
+            }
+
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.StopNormalSpin();
+            }
+        }
+
+        /// <summary>
+        /// 消除图标闪动动画
+        /// </summary>
+        internal void StopOutCoreEffect()
+        {
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.StopFinallySpin();
+            }
+
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.StopFinallySpin();
+            }
+        }
+
+        /// <summary>
+        /// Turns three server reels into a 3x3 grid indexed [row][reel], that is, the transpose of
+        /// the server layout. At most three reels and three symbols each fit the grid, and any more
+        /// would overflow it.
+        /// </summary>
+        private int[][] ChangeToSymbols(SymbolList[] rolls)
+        {
+            if (rolls == null)
+            {
+                return null;
+            }
+            int[][] r = new int[][]
+            {
+                new int[3], new int[3], new int[3]
+            };
+            for (int i = 0; i < rolls.Length; i++)
+            {
+                for (int j = 0; j < rolls[i].Symbol.Length; j++)
+                {
+                    // The middle reel is copied as sent, 0 included. On the outer reels a 0 is
+                    // filled with a random symbol from 1 to 3, so empty cells show some symbol;
+                    // Random.Range excludes its upper bound of 4.
+                    if (i == 1)
+                    {
+                        r[j][i] = rolls[i].Symbol[j];
+                    }
+                    else
+                    {
+                        if (rolls[i].Symbol[j] == 0)
+                        {
+                            r[j][i] = UnityEngine.Random.Range(1, 4);
+                        }
+                        else
+                        {
+                            r[j][i] = rolls[i].Symbol[j];
+                        }
+                    }
+                }
+            }
+            return r;
+        }
+
+        private void ToExitFromNotic()
+        {
+            // Leaves only from the in-game state, so a second exit trigger has no effect.
+            if (UIStateMachine.GetCurStateName() == "CStateGame")
+            {
+                UIStateMachine.ChangeState("CStateHome", false);
+                RenteZo<LobbyManager>.GetInstance().EnterGameSuccess(GameManager.MakeCommon17GameJoinRequestData(_sKnickReason));
+            }
+        }
+
+        /// <summary>
+        /// set old game args
+        /// </summary>
+        /// <param name="body"></param>
+        private void SetOldGameCommonShowArgs(string body)
+        {
+            var t = JsonUtility.FromJson<CommonGame_Show_Scene>(body);
+
+            ChangeAutoTimes(t.remaindAutoTimes);
+            StartNetAutoStartCorotine(false);
+            m_GameButtonScp.ChangeAutoTimes(_bIsAuto, t.remaindAutoTimes, false);
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.ChangeAutoTimes(_bIsAuto, t.remaindAutoTimes, false);
+            }
+        }
+
+        /// <summary>
+        /// 切换自己或旁观者的显示
+        /// </summary>
+        /// <param name="newValue"></param>
+        internal void ChangeShowOrHavePlayerInfo(bool newValue)
+        {
+            _bIsMyPlayNow = newValue;
+            if (m_PlayerInfoScp != null)
+            {
+                m_PlayerInfoScp.ChangeShowFirstOrSecondPlayerInfo(_bIsMyPlayNow);
+            }
+            if (m_PlayerHaveMainGameBetRoot != null)
+            {
+                m_PlayerHaveMainGameBetRoot.SetActive(_bIsMyPlayNow);
+            }
+            if (m_PlayerHaveMainGameBetRootV != null)
+            {
+                m_PlayerHaveMainGameBetRootV.SetActive(_bIsMyPlayNow);
+            }
+            if (m_PlayerHaveFreeGameRoot != null)
+            {
+                m_PlayerHaveFreeGameRoot.SetActive(_bIsMyPlayNow);
+            }
+            if (m_PlayerHaveFreeGameRootV != null)
+            {
+                m_PlayerHaveFreeGameRootV.SetActive(_bIsMyPlayNow);
+            }
+            if (m_ViewRootGo != null)
+            {
+                m_ViewRootGo.SetActive(!_bIsMyPlayNow);
+            }
+            if (m_ViewRootGoV != null)
+            {
+                m_ViewRootGoV.SetActive(!_bIsMyPlayNow);
+            }
+            if (m_GameButtonScp != null)
+            {
+                if (newValue)
+                {
+                    m_GameButtonScp.SetStartAndRepeatSpriteStatuOn();
+                    if (m_GameButtonScpV != null)
+                        m_GameButtonScpV.SetStartAndRepeatSpriteStatuOn();
+                }
+                else
+                {
+                    m_GameButtonScp.SetStartAndRepeatSpriteStatuOff();
+                    if (m_GameButtonScpV != null)
+                        m_GameButtonScpV.SetStartAndRepeatSpriteStatuOff();
+                }
+
+                m_GameButtonScp.SetVoucherActiveStatu(newValue);
+            }
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.SetVoucherActiveStatu(newValue);
+            }
+        }
+
+        /// <summary>
+        /// 初始化创建房间的界面
+        /// </summary>
+        private void InitCreateRoomInfo()
+        {
+            var assert = RenteZo<LobbyManager>.GetInstance().GetGameJoinInfo();
+            if (assert == null)
+                return;
+
+            ClearCurRoundData();
+
+            var roomInfo = assert.roomInfo;
+
+            if (roomInfo == null)
+            {
+                Debug.LogError("RoomInfo is null !!");
+                return;
+            }
+
+            string jsonStr = roomInfo.fixRoomPrivate;
+
+            if (jsonStr == null)
+            {
+                Debug.LogError("fixRoomPrivate is null!!");
+                return;
+            }
+
+            var bl = JsonUtility.FromJson<TableInfo>(jsonStr);
+
+            _bIsMyPlayNow = true;
+            LogicSeq = bl.logicSeq;
+            // A roomType of 0 is treated as multiplier 1, so the cost and display divisions never
+            // use zero.
+            _roomType = bl.roomType == 0f ? 1f : bl.roomType;
+
+            _iLineCount = 1;
+            _iBetCount = bl.betCnt / 10f;
+            IsLocked = false;
+            _bIsAutoPasume = false;
+            _lFreeGameTotalWin = 0;
+            _fLocalResendOrRecetStartTime = -1;
+            _iBetAray = bl.betArry;
+
+            _lLastServerTimestamp = bl.curTimestamp;
+
+            // The first member is the seat holder. If that id is not the logged-in id, this client
+            // is a spectator and cannot send requests.
+            if (assert.memberlist.Length > 0)
+            {
+                m_PlayerInfoScp.ChangePlayerHeadAnaName(assert.memberlist[0].icon, assert.memberlist[0].jetton, assert.memberlist[0].name);
+
+                if (assert.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginRsp().id) != 0)
+                {
+                    _bIsMyPlayNow = false;
+                }
+            }
+            ChangeShowOrHavePlayerInfo(_bIsMyPlayNow);
+
+            m_GameTextScp.SetShowPlayerCurGameNumber(bl.gameUniqueId.ToString());
+            m_GameTextScp.SetShowRoomId(roomInfo.roomId);
+            long betvalue = Convert.ToInt64(_iBetCount * _iLineCount);
+            m_GameTextScp.SetShowCurBetScore(betvalue);
+            m_GameTextScp.SetShowCurTotalWin(0);
+            _oddsCache = bl.gameOddsList;
+            m_GameTextScp.SetOddsDisplay(bl.gameOddsList);
+            m_GameButtonScp.ChangeStertAndRepeatInfo(true);
+            m_GameButtonScp.ChangeAutoTimes(false, 0, false);
+            m_GameButtonScp.ChangeAutoGreyStatus();
+            m_GameButtonScp.GetBetCacheValue(bl.betArry);
+            m_GameButtonScp.SetNewBetLineInfo(bl.haveHoldReelList);
+
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.ChangeStertAndRepeatInfo(true);
+                m_GameButtonScpV.ChangeAutoTimes(false, 0, false);
+                m_GameButtonScpV.ChangeAutoGreyStatus();
+                m_GameButtonScpV.GetBetCacheValue(bl.betArry);
+                m_GameButtonScpV.SetNewBetLineInfo(bl.haveHoldReelList);
+            }
+            ChangeAutoTimes(0);
+
+            m_GameTextScp.SetBetCountMulValue(1);
+            m_GameTextScp.SetBetLineValue(_iBetCount, _iLineCount);
+            ShowPlayerParticularStatus((MyEnum.enPlayerState)bl.playerState, bl.sceneInfo);
+            // The last server message is replayed only after bet, odds and seat state are set,
+            // because replay uses _iBetCount, OddsMul and _oddsCache.
+            LoadGameMessage(bl.lastSubMessage);
+            GameObject tiaipage = GameHelper.CreateUI(GameHelper.GetTipsUIName(), false);
+            if (tiaipage != null)
+            {
+                UITipsPage tisp = tiaipage.GetComponent<UITipsPage>();
+                if (tisp != null)
+                {
+                    string a = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, OddsMul);
+                    tisp.ShowTips(a, 2f);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 广播消息
+        /// </summary>
+        /// <param name="v1"></param>
+        /// <param name="v2"></param>
+        private void OnRecMsg(int v1, object v2)
+        {
+            // Broadcasts that are not GameData are ignored. v2 must not be null.
+            if (v2.GetType() != typeof(GameUnitPacket.GameData))
+            {
+                return;
+            }
+
+            GameUnitPacket.GameData package = (GameUnitPacket.GameData)v2;
+            if (IsNeedRevert(package))
+            {
+                return;
+            }
+
+            DoProcessCommand(package, false);
+        }
+
+        internal void TryStartFreeRequest()
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+            Debug.Log("send free game + " + IsLocked + " " + _iFreeTimes);
+
+            if (IsLocked)
+            {
+                return;
+            }
+
+            if (_iFreeTimes <= 0)
+            {
+                return;
+            }
+        }
+
+        private bool IsNeedRequestTheLossPacket(int nowCurSeq)
+        {
+            Debug.LogError("ISEQ:" + nowCurSeq + ":" + LogicSeq);
+            // Accepts a packet whose sequence is equal to the local LogicSeq or one or two ahead
+            // of it. Local sends already bump LogicSeq, so the server's echo can match it exactly.
+            // Any other gap means packets were lost: LogicSeq becomes -1, and a reconnect is
+            // scheduled two seconds out so state is rebuilt from scratch.
+            if (LogicSeq != nowCurSeq && LogicSeq != nowCurSeq - 1 && LogicSeq != nowCurSeq - 2)
+            {
+                Debug.LogError("ProcessNeedRevertGame:" + nowCurSeq + ":" + LogicSeq);
+                LogicSeq = -1;
+                NetHelper.SetReconnectTime(Time.realtimeSinceStartup + 2);
+                NetHelper.ReConnectServer();
+                return true;
+            }
+
+            // The local counter is adopted from the server, so later local bumps start from the
+            // server's value.
+            LogicSeq = nowCurSeq;
+            return false;
+        }
+
+        /// <summary>
+        /// 进入游戏恢复数据
+        /// </summary>
+        /// <param name="rev"></param>
+        /// <param name="arg"></param>
+        private void OnEnterGameSucceed(int rev, object arg)
+        {
+            var assert = RenteZo<LobbyManager>.GetInstance().GetGameJoinInfo();
+            if (assert == null)
+                return;
+            if (assert.isReconnect)
+            {
+                ClientProto.FixRoomInfo roomInfo = assert.roomInfo;
+                var bl = JsonUtility.FromJson<TableInfo>(roomInfo.fixRoomPrivate);
+                // On reconnect the rebuild is skipped when the server's sequence matches the local
+                // one. A sequence of 0 always forces the rebuild.
+                if (bl.logicSeq != 0 && bl.logicSeq == LogicSeq)
+                {
+                    return;
+                }
+            }
+            InitCreateRoomInfo();
+        }
+
+        /// <summary>
+        /// 停止本轮的协程和动画
+        /// </summary>
+        private void ClearCurRoundData()
+        {
+            if (_freeGameTriggerCor != null)
+                StopCoroutine(_freeGameTriggerCor);
+            _freeGameTriggerCor = null;
+
+            if (_freeGameShowLianhuaCor != null)
+                StopCoroutine(_freeGameShowLianhuaCor);
+            _freeGameShowLianhuaCor = null;
+
+            if (_freeGameWinCor != null)
+                StopCoroutine(_freeGameWinCor);
+            _freeGameWinCor = null;
+
+            if (m_GameTextScp != null)
+            {
+                m_GameTextScp.StopTypeInAni();
+            }
+
+            if (m_ScrollWhirlScp != null)
+            {
+                m_ScrollWhirlScp.ClearAllItemStatus();
+            }
+
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.StopFinallySpin();
+            }
+
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.StopFinallySpin();
+            }
+        }
+
+        /// <summary>
+        /// 按步长切换下注额
+        /// </summary>
+        /// <param name="step"></param>
+        /// <returns></returns>
+        internal bool ChangeBetByStep(int step)
+        {
+            bool r = false;
+            if (!_bIsMyPlayNow)
+            {
+                return r;
+            }
+            if (!CanChangeBet())
+            {
+                return r;
+            }
+            // If the current bet is not found in the table, index stays 0, so the first entry is
+            // sent whatever the step is.
+            int index = 0;
+            for (int i = 0; i < _iBetAray.Length; i++)
+            {
+                // The float bet is compared in tenths against the table, so 2.5 matches entry 25.
+                if (Convert.ToInt64(_iBetCount * 10f) == _iBetAray[i])
+                {
+                    index = i + step;
+                    break;
+                }
+            }
+            // Stepping wraps around: below the first entry goes to the last, and past the last
+            // goes back to the first. For example, with 5 entries, index -1 becomes 4 and 5
+            // becomes 0.
+            if (index < 0)
+            {
+                index = _iBetAray.Length - 1;
+            }
+            if (index >= _iBetAray.Length)
+            {
+                index = 0;
+            }
+            CS_SUBS_BROAD_CHANGE_BET aimSugar = new CS_SUBS_BROAD_CHANGE_BET
+            {
+                bet = _iBetAray[index]
+            };
+
+            string content = JsonUtility.ToJson(aimSugar);
+
+            int subcmd = SubcmdChangeBet;
+
+            GameHelper.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            FreshLogicSeq();
+            r = true;
+            return r;
+        }
+
+        /// <summary>
+        /// back lobby 
+        /// 退回到大厅
+        /// </summary>
+        internal void BackToMainLobby()
+        {
+            RenteZo<GameManager>.GetInstance().SetBGMStatus(EnumFunc.enFunc_SuperDragon);
+            GameHelper.CreateUI(GameHelper.UI_NAME_BACKPAGE, false);
+            ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY
+            {
+                cmd = 32
+            };
+            string content = JsonUtility.ToJson(req);
+            NetHelper.SendMessage(content, false);
+        }
+
+        private void ChangeSugarer(SC_SUBS_BROAD_CHANGE_BET t)
+        {
+            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetTxtByKey(SoundKey.SUPERDRAGON_BETCHANGE));
+            _iBetCount = t.bet / 10f;
+            m_GameTextScp.SetBetLineValue(_iBetCount, _iLineCount);
+            m_GameTextScp.SetShowCurBetScore(Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameButtonScp.ChangeAutoGreyStatus();
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.ChangeAutoGreyStatus();
+            }
+        }
+
+        /// <summary>
+        /// Both layouts are hidden first and then only the matching state is shown again, so
+        /// unlisted states leave the game root hidden.
+        /// </summary>
+        private void ChangeSelfViewGameStatu(MyEnum.enGameState statu)
+        {
+            if (m_MainGameRoot != null)
+            {
+                m_MainGameRoot.SetActive(false);
+                m_MainGameRoot.transform.parent.gameObject.SetActive(false);
+            }
+            if (m_MainGameRootV != null)
+            {
+                m_MainGameRootV.SetActive(false);
+                m_MainGameRootV.transform.parent.gameObject.SetActive(false);
+            }
+            _curGameStatus = statu;
+            switch (statu)
+            {
+                case MyEnum.enGameState.enGameState_Init:
+                case MyEnum.enGameState.enGameState_In_CommonGame:
+                    m_MainGameRoot.SetActive(true);
+                    m_MainGameRoot.transform.parent.gameObject.SetActive(true);
+                    if (m_MainGameRootV != null)
+                    {
+                        m_MainGameRootV.SetActive(true);
+                        m_MainGameRootV.transform.parent.gameObject.SetActive(true);
+                    }
+                    m_GameButtonScp.SetMyselfViewAutoAndOtherSetting(true);
+                    if (m_GameButtonScpV != null)
+                    {
+                        m_GameButtonScpV.SetMyselfViewAutoAndOtherSetting(true);
+                    }
+                    m_SpinButton.ChangeToNormalStatu();
+                    if (m_SpinButtonV != null)
+                    {
+                        m_SpinButtonV.ChangeToNormalStatu();
+                    }
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 进入游戏时重放最后一条消息
+        /// </summary>
+        /// <param name="curMsg"></param>
+        private void LoadGameMessage(string curMsg)
+        {
+            if (string.IsNullOrEmpty(curMsg))
+            {
+                return;
+            }
+
+            ClientProto.SC_CMD_GAME_MESSAGE record = JsonUtility.FromJson<ClientProto.SC_CMD_GAME_MESSAGE>(curMsg);
+            // Only messages for this game id are replayed.
+            if (record.gameid.CompareTo(GameId) != 0)
+            {
+                return;
+            }
+
+            try
+            {
+                GameUnitPacket.GameData copyDataCore;
+                copyDataCore = new GameUnitPacket.GameData();
+
+                copyDataCore.subcmd = record.subcmd;
+
+                bool bFinal = true;
+
+                switch ((EnumSubcmd)record.subcmd)
+                {
+                    case EnumSubcmd.SUBS_GAME_START:
+                        copyDataCore.gameStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(record.body.privatedata);
+                        // The win lines are dropped on replay, so rejoining does not replay the
+                        // win-line log or its animation.
+                        copyDataCore.gameStart.winPayLineInfo = null;
+                        m_PlayerInfoScp.ChangeTotalWinCoin(Convert.ToInt64(_iBetCount * _iLineCount * OddsMul));
+                        m_PlayerInfoScp.ChangeCurRoundWinCoin(copyDataCore.gameStart.iTotalWinScore);
+                        m_PlayerInfoScp.SetPlayerCoin(copyDataCore.gameStart.curJetton);
+                        break;
+                    case EnumSubcmd.SUBS_LEAVE:
+                        copyDataCore.leave = JsonUtility.FromJson<SC_SUBS_LEAVE>(record.body.privatedata);
+                        break;
+                    case EnumSubcmd.SUBS_BROAD_CHANGE_BET:
+                        copyDataCore.changeBet = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(record.body.privatedata);
+                        break;
+                    case EnumSubcmd.SUBS_SET_AUTO_TIMES:
+                        copyDataCore.setAutoTimes = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(record.body.privatedata);
+                        break;
+                    // Subcommands not listed here, such as hold-reel and balance refresh, are not
+                    // replayed on entry.
+                    default:
+                        bFinal = false;
+                        break;
+                }
+
+                if (bFinal)
+                {
+                    DoProcessCommand(copyDataCore, true);
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogError("reverce last command error! " + e.Message + " " + record.subcmd);
+            }
+        }
+
+        /// <summary>
+        /// 本轮结算：显示赢分并恢复自动
+        /// </summary>
+        /// <param name="showGold">赢得的筹码奖励</param>
+        /// <param name="showGoldAddGame"></param>
+        internal void SetAllWinAmount(long showGold, long showGoldAddGame)
+        {
+            m_GameTextScp.StopTypeInAni();
+            // After settlement, all three reels are requested with force=true. At this point
+            // IsLocked may already be set and the reels are no longer turning.
+            RequestHoldReel(0, true);
+            RequestHoldReel(1, true);
+            RequestHoldReel(2, true);
+            var tempWinType = showGold;
+            if (m_GameButtonScp != null)
+            {
+                m_GameButtonScp.SetNewBetLineInfo(null);
+            }
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.SetNewBetLineInfo(null);
+            }
+
+            if (showGold > 0)
+            {
+                RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetTxtByKey(SoundKey.SUPERDRAGON_WINCHANGE));
+            }
+
+            m_GameTextScp.PlayCurTotalWinAni(GameCache.ToShowCoin(tempWinType / OddsMul), 0f, false);
+            // The reels are unlocked before auto is rescheduled, because Update will not start a
+            // spin while IsLocked is set.
+            IsLocked = false;
+
+            if (_curGameStatus == MyEnum.enGameState.enGameState_In_CommonGame)
+            {
+                StartOrStopAuto(false);
+                m_GameButtonScp.ChangeAutoTimes(_bIsAuto, _iAutoTimes, false);
+                if (m_GameButtonScpV != null)
+                {
+                    m_GameButtonScpV.ChangeAutoTimes(_bIsAuto, _iAutoTimes, false);
+                }
+
+                if (m_PlayerInfoScp != null && tempWinType > 0)
+                {
+                    m_PlayerInfoScp.ChangePlayerWinBgInfo(true);
+                }
+
+                // A deferred kick waits until the current scroll has settled, then leaves the
+                // room.
+                if (_bKnickFromServerForGetoutAfterScroll)
+                {
+                    ToExitFromNotic();
+                }
+            }
+            else if (_bKnickFromServerForGetoutAfterScroll)
+            {
+                ToExitFromNotic();
+            }
+        }
+
+        /// <summary>
+        /// 计算下一次自动开始的时间
+        /// </summary>
+        /// <param name="rightNow"></param>
+        private void StartOrStopAuto(bool rightNow)
+        {
+            // Auto is rescheduled unless it is paused. A long press on spin overrides the pause.
+            bool other = false;
+            if (_bIsAutoPasume)
+            {
+                other = false;
+            }
+            else
+            {
+                other = true;
+            }
+
+            if (m_SpinButton != null && m_SpinButton.GetPressStatu() == UIGame19SpinButton.enPressStatu.LongStatus)
+            {
+                other = true;
+            }
+
+            if (other)
+            {
+                if (rightNow)
+                {
+                    // rightNow fires on the next Update. Otherwise the next spin waits the
+                    // configured gap.
+                    _fAutoNextTime = Time.realtimeSinceStartup;
+                }
+                else
+                {
+                    _fAutoNextTime = Time.realtimeSinceStartup + GameCache.sAutoStartTimeGap;
+                }
+            }
+            else
+            {
+                _fAutoNextTime = -1;
+            }
+        }
+
+        internal void StartBigWinAni()
+        {
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.PlayBigWinEffect();
+            }
+
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.PlayBigWinEffect();
+            }
+        }
+
+        private void ReFreshUserBalance(SC_SUBS_REFRESH_BALANCE body)
+        {
+            m_PlayerInfoScp.SetPlayerCoin(body.allPacketJetton);
+            m_PlayerInfoScp.ChangePlayerWinBgInfo(false);
+        }
+
+        /// <summary>
+        /// 滚动中点击某一列：空闲时开始，否则请求停住该列
+        /// </summary>
+        /// <returns></returns>
+        internal bool SpinOrHoldReel(int intHold)
+        {
+            bool r = false;
+            if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Idle)
+            {
+                if (TryStartRequest())
+                {
+                    r = true;
+                    if (m_SpinButton != null)
+                    {
+                        m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.CanNotClick);
+                    }
+                    if (m_SpinButtonV != null)
+                    {
+                        m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.CanNotClick);
+                    }
+                }
+            }
+            else
+            {
+                r = RequestHoldReel(intHold, false);
+            }
+
+            return r;
+        }
+
+        /// <summary>
+        /// send hold reel to server
+        /// </summary>
+        /// <param name="reel"></param>
+        /// <param name="force">send even when the reels are not turning</param>
+        internal bool RequestHoldReel(int reel, bool force = false)
+        {
+            bool r = false;
+            // Without force, a hold is sent only while the reels turn. Spectators can never send
+            // one, even with force.
+            if (!IsLocked && !force || !IsMyPlayNow)
+            {
+                return r;
+            }
+            CS_SUBS_HOLD_REEL cassdr = new CS_SUBS_HOLD_REEL
+            {
+                reel = reel
+            };
+
+            string content = JsonUtility.ToJson(cassdr);
+
+            int subcmd = SubcmdHoldReel;
+
+            GameHelper.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, GameId, subcmd, content);
+
+            r = true;
+
+            return r;
+        }
+
+        internal void ChangeGameLogicStatu()
+        {
+            ClearCurRoundData();
+            ChangeSelfViewGameStatu(MyEnum.enGameState.enGameState_In_CommonGame);
+        }
+
+        /// <summary>
+        /// 恢复自动和长按状态
+        /// </summary>
+        internal void ResumeAutoStatu()
+        {
+            m_GameButtonScp.ChangeStertAndRepeatInfo(true);
+            m_GameButtonScp.ChangeAutoTimes(_bIsAuto, _iAutoTimes, false);
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.ChangeStertAndRepeatInfo(true);
+                m_GameButtonScpV.ChangeAutoTimes(_bIsAuto, _iAutoTimes, false);
+            }
+            if (_iAutoTimes > 0)
+            {
+                StartNetAutoStartCorotine(false);
+            }
+            if (m_SpinButton != null && m_SpinButton.GetPressStatu() == UIGame19SpinButton.enPressStatu.LongStatus)
+            {
+                StartOrStopAuto(false);
+            }
+        }
+
+        private void DoProcessCommand(GameUnitPacket.GameData hlclientmessage, bool isPass)
+        {
+            switch (hlclientmessage.subcmd)
+            {
+                case SubcmdGameStart:
+                    SetAreaShowInfo(hlclientmessage.gameStart, isPass);
+                    break;
+                case SubcmdLeave:
+                    ClearGameUserExitFunc(hlclientmessage.leave);
+                    break;
+                case SubcmdChangeBet:
+                    ChangeSugarer(hlclientmessage.changeBet);
+                    break;
+                case SubcmdSetAutoTimes:
+                    OnServerSetAutoTimes(hlclientmessage.setAutoTimes);
+                    break;
+                case SubcmdRefreshBalance:
+                    ReFreshUserBalance(hlclientmessage.refreshBalance);
+                    break;
+                case SubcmdHoldReel:
+                    ChangeHoldReel(hlclientmessage.holdReel);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 点击开始按钮
+        /// </summary>
+        internal void OnClickSpin()
+        {
+            if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Idle && CurGameStatus == MyEnum.enGameState.enGameState_In_CommonGame && m_SpinButton.GetSpinBtnStatu() != UIGame19SpinButton.enSpinBtnStatu.CanNotClick)
+            {
+                if (TryStartRequest())
+                {
+                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.CanNotClick);
+                    if (m_SpinButtonV != null)
+                    {
+                        m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.CanNotClick);
+                    }
+                }
+            }
+            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Scrolling)
+            {
+                RequestHoldReel(0, false);
+                RequestHoldReel(1, false);
+                RequestHoldReel(2, false);
+            }
+            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Settlement)
+            {
+                if (m_FrameAniScp != null)
+                {
+                    m_FrameAniScp.StopFinallySpin();
+                }
+
+                if (m_FrameAniScpV != null)
+                {
+                    m_FrameAniScpV.StopFinallySpin();
+                }
+
+                if (m_ScrollWhirlScp != null)
+                {
+                    m_ScrollWhirlScp.SetSpinStopStatus();
+                }
+            }
+        }
+
+        private void OnScrollStatusChange(UIGame19ScrollWhirlScp.EWorldStatus state)
+        {
+            if (state == UIGame19ScrollWhirlScp.EWorldStatus.Idle)
+            {
+                IsLocked = false;
+                if (m_SpinButton != null)
+                {
+                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.Defalut);
+                }
+                if (m_SpinButtonV != null)
+                {
+                    m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.Defalut);
+                }
+            }
+            else if (state == UIGame19ScrollWhirlScp.EWorldStatus.Scrolling)
+            {
+                IsLocked = true;
+                if (m_SpinButton != null)
+                {
+                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.StopScroll);
+                }
+                if (m_SpinButtonV != null)
+                {
+                    m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.StopScroll);
+                }
+            }
+            else if (state == UIGame19ScrollWhirlScp.EWorldStatus.Settlement)
+            {
+                IsLocked = true;
+                if (m_SpinButton != null)
+                {
+                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.StopSettlement);
+                }
+                if (m_SpinButtonV != null)
+                {
+                    m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.StopSettlement);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 播放图标动画
+        /// </summary>
+        /// <param name="obj"></param>
+        /// <param name="type"></param>
+        /// <returns></returns>
+        internal bool PlayOutcomeLineAni(int obj, UIGame19FrameAnimation.EType type)
+        {
+            bool r = false;
+
+            if (m_FrameAniScp != null)
+            {
+                if (type == UIGame19FrameAnimation.EType.Fire)
+                {
+                    r = m_FrameAniScp.StartFireTileAni(obj);
+                    if (m_FrameAniScpV != null)
+                    {
+                        m_FrameAniScpV.StartFireTileAni(obj);
+                    }
+                }
+                else
+                {
+                    r = m_FrameAniScp.StartOutComeTileAni(obj, type);
+                    if (m_FrameAniScpV != null)
+                    {
+                        m_FrameAniScpV.StartOutComeTileAni(obj, type);
+                    }
+                }
+            }
+
+            return r;
+        }
+
+        /// <summary>
+        /// setting autotimes
+        /// 设置自动次数
+        /// </summary>
+        /// <param name="a"></param>
+        internal void ForceAutoTimes(int a)
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+            CS_SUBS_SET_AUTO_TIMES cas = new CS_SUBS_SET_AUTO_TIMES
+            {
+                autoTimes = a,
+            };
+
+            string content = JsonUtility.ToJson(cas);
+
+            int subcmd = SubcmdSetAutoTimes;
+
+            GameHelper.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            FreshLogicSeq();
+        }
+
+        internal void PlayBigWinSound(string content)
+        {
+            int count = -1;
+            if (int.TryParse(content, out count))
+            {
+                // Only counts 0 to 4 play the big-win sound, and text that is not a number is
+                // ignored.
+                if (count >= 0 && count <= 4)
+                {
+                    RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetTxtByKey(SoundKey.SUPERDRAGON_WINBIG));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Only game-start, change-bet and hold-reel packets carry a sequence that is checked. A
+        /// balance refresh is never gated, and leave and auto-times packets pass straight through.
+        /// </summary>
+        private bool IsNeedRevert(GameUnitPacket.GameData package)
+        {
+            bool r = false;
+            switch (package.subcmd)
+            {
+                case SubcmdGameStart:
+                    // A true result means a reconnect was started and the packet is dropped, not
+                    // applied.
+                    r = IsNeedRequestTheLossPacket(package.gameStart.logicSeq);
+                    break;
+                case SubcmdChangeBet:
+                    r = IsNeedRequestTheLossPacket(package.changeBet.logicSeq);
+                    break;
+                case SubcmdRefreshBalance:
+                    break;
+                case SubcmdHoldReel:
+                    r = IsNeedRequestTheLossPacket(package.holdReel.logicSeq);
+                    break;
+            }
+            return r;
+        }
+
+        internal void StopAnySound(SoundKey key, bool loop)
+        {
+            RenteZo<SoundManager>.GetInstance().StopUISound(RenteZo<LocManager>.GetInstance().GetTxtByKey(key));
+        }
+
+        internal void PlayAnySound(SoundKey key, bool loop)
+        {
+            if (loop)
+            {
+                RenteZo<SoundManager>.GetInstance().PlayLoopSound(RenteZo<LocManager>.GetInstance().GetTxtByKey(key));
+            }
+            else
+            {
+                RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetTxtByKey(key));
+            }
+        }
+
+        internal void PlayCoinFlyEffect()
+        {
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.PlayCoinFlyEffect();
+            }
+
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.PlayCoinFlyEffect();
+            }
+        }
+
+        internal void PlayWinChangeEffect()
+        {
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.PlayWinChangeEffect();
+            }
+
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.PlayWinChangeEffect();
+            }
+        }
+
+        internal void ShowErrorMsg(string content)
+        {
+            GameObject tb = GameHelper.CreateUI(GameHelper.GetTipsUIName(), false);
+            if (tb != null)
+            {
+                UITipsPage tib = tb.GetComponent<UITipsPage>();
+                if (tib != null)
+                {
+                    tib.ShowTips(content, 1f);
+                }
+            }
+        }
+
+        internal void SetStartAndRepeatOff()
+        {
+            m_GameButtonScp.ChangeStertAndRepeatInfo(false);
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.ChangeStertAndRepeatInfo(false);
+            }
+        }
+
+        /// <summary>
+        /// user leave game
+        /// 用户离开游戏
+        /// </summary>
+        /// <param name="a"></param>
+        private void ClearGameUserExitFunc(SC_SUBS_LEAVE a)
+        {
+            if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginRsp().id) != 0)
+            {
+                ShowPlayerParticularStatus(MyEnum.enPlayerState.enPlayerState_Init, string.Empty);
+                m_GameTextScp.SetShowCurTotalWin(0);
+                m_GameTextScp.SetShowCurBetScore(0);
+                ChangeShowOrHavePlayerInfo(true);
+                return;
+            }
+
+            GameHelper.CloseUI(GameHelper.GetMessageBoxUIName());
+            _gTuichuBox = null;
+            GameHelper.CloseUI(GameHelper.UI_NAME_BACKPAGE);
+            // For a leave that is not this player's, the seat is reset and this client takes the
+            // seat view. For this player's own leave, a spectator exits at once. A seated player
+            // in the middle of a spin defers the exit until settlement. When the reels are idle,
+            // bMustOut exits at once, and otherwise the exit is deferred as well.
+            if (a.result)
+            {
+                // A very large negative jetton is treated as "no balance given", and the stored
+                // coin is left unchanged.
+                if (a.jetton > -999999999)
+                {
+                    RenteZo<LoginManager>.GetInstance().UpdatePlayerCoin(a.jetton);
+                }
+                _sKnickReason = a.reason;
+                if (!IsMyPlayNow)
+                {
+                    ToExitFromNotic();
+                }
+                else if (m_ScrollWhirlScp.GetWhirlStatus() != UIGame19ScrollWhirlScp.EWorldStatus.Idle && CurGameStatus == MyEnum.enGameState.enGameState_In_CommonGame)
+                {
+                    _bKnickFromServerForGetoutAfterScroll = true;
+                }
+                else if (a.bMustOut)
+                {
+                    ToExitFromNotic();
+                }
+                else
+                {
+                    _bKnickFromServerForGetoutAfterScroll = true;
+                }
+            }
+            else
+            {
+                GameManager.CreateOREnterGameLobby(a.reason, GameManager.enOpenEnterLobbyType.enType_Tip, string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// while stop auto and betvalue is not enough 
+        /// 在停止自动后检测筹码不够情况下
+        /// </summary>
+        internal void StopAutoAfterChipisNook()
+        {
+            ChangeAutoTimes(0);
+            m_GameButtonScp.ChangeStertAndRepeatInfo(true);
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.ChangeStertAndRepeatInfo(true);
+            }
+            ForceAutoTimes(0);
+        }
+
+        private void OnWhirlLayoutChanged(UIWhirlScp.EWhirlType type)
+        {
+            if (type == UIWhirlScp.EWhirlType.Horizontal)
+            {
+                if (m_GameButtonScp != null)
+                {
+                    m_GameButtonScp.SetButtonsVisible(!GameCache.IsFullScreen());
+                }
+            }
+            else if (type == UIWhirlScp.EWhirlType.Vertical && m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.SetButtonsVisible(!GameCache.IsFullScreen());
+            }
+        }
+
+        /// <summary>
+        /// 长按状态变化
+        /// </summary>
+        /// <param name="statu"></param>
+        internal void ChangeSpinPressStatu(UIGame19SpinButton.enPressStatu statu)
+        {
+            if (_curGameStatus == MyEnum.enGameState.enGameState_In_CommonGame)
+            {
+                if (m_SpinButton != null)
+                {
+                    m_SpinButton.ChangePressStatu(statu);
+                }
+                if (m_SpinButtonV != null)
+                {
+                    m_SpinButtonV.ChangePressStatu(statu);
+                }
+                // Entering a long press starts a spin at once. Later spins come from Update while
+                // the press lasts.
+                if (statu == UIGame19SpinButton.enPressStatu.LongStatus)
+                {
+                    TryStartRequest();
+                }
+            }
+        }
+
+        /// <summary>
+        /// begin server broadcast
+        /// </summary>
+        /// <param name="lglobal"></param>
+        private void StartNetAutoStartCorotine(bool lglobal)
+        {
+            _bIsAutoPasume = false;
+            StartOrStopAuto(lglobal);
+        }
+
+        /// <summary>
+        /// game bet stake amount bet message 
+        /// 下注筹码值变化时发送的消息
+        /// </summary>
+        /// <param name="count"></param>
+        internal void ChangeSugarerValue(int count)
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+            if (_iBetAray == null)
+            {
+                return;
+            }
+            CS_SUBS_BROAD_CHANGE_BET aimSugar = new CS_SUBS_BROAD_CHANGE_BET
+            {
+                bet = _iBetAray[count]
+            };
+
+            string content = JsonUtility.ToJson(aimSugar);
+
+            int subcmd = SubcmdChangeBet;
+
+            GameHelper.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            FreshLogicSeq();
+        }
+
+        /// <summary>
+        /// Every request that the server answers with a sequenced packet bumps this. That keeps
+        /// LogicSeq in step with the server before the reply arrives.
+        /// </summary>
+        private void FreshLogicSeq()
+        {
+            LogicSeq = LogicSeq + 1;
+        }
+
+        private void OnClickConfirmBox(MessageBoxResult v1)
+        {
+            if (v1 == MessageBoxResult.enMessageBox_OK)
+            {
+                BackToMainLobby();
+            }
+            else
+            {
+                GameHelper.CloseUI(GameHelper.GetMessageBoxUIName());
+                _gTuichuBox = null;
+            }
+        }
+
+        private void OnServerSetAutoTimes(SC_SUBS_SET_AUTO_TIMES body)
+        {
+            ChangeAutoTimes(body.autoTimes);
+            m_GameButtonScp.ChangeAutoTimes(_bIsAuto, body.autoTimes, false);
+            m_GameButtonScp.ChangeStertAndRepeatInfo(true);
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.ChangeAutoTimes(_bIsAuto, body.autoTimes, false);
+                m_GameButtonScpV.ChangeStertAndRepeatInfo(true);
+            }
+            // A server-set count starts the next auto spin on the next frame, without the usual
+            // gap.
+            StartNetAutoStartCorotine(true);
+        }
+
+        /// <summary>
+        /// 设置本身玩家的当前状态
+        /// </summary>
+        /// <param name="status"></param>
+        /// <param name="enterMessage"></param>
+        private void ShowPlayerParticularStatus(MyEnum.enPlayerState status, string enterMessage)
+        {
+            if (!m_PlayerInfoScp)
+            {
+                return;
+            }
+            _curPlayerStatus = status;
+            switch (status)
+            {
+                case MyEnum.enPlayerState.enPlayerState_Standing:
+                case MyEnum.enPlayerState.enPlayerState_Init:
+                    m_PlayerInfoScp.ChangeToNoPlayerStatu();
+                    ChangeSelfViewGameStatu(MyEnum.enGameState.enGameState_In_CommonGame);
+                    break;
+                case MyEnum.enPlayerState.enPlayerState_Sit:
+                    m_PlayerInfoScp.ChangeDisableBacklightStatu(false);
+                    ChangeSelfViewGameStatu(MyEnum.enGameState.enGameState_In_CommonGame);
+                    break;
+                case MyEnum.enPlayerState.enPlayerState_Playing_CommonGame_Show:
+                    m_PlayerInfoScp.ChangeDisableBacklightStatu(false);
+                    ChangeSelfViewGameStatu(MyEnum.enGameState.enGameState_In_CommonGame);
+                    SetOldGameCommonShowArgs(enterMessage);
+                    break;
+                case MyEnum.enPlayerState.enPlayerState_OffLine:
+                    m_PlayerInfoScp.ChangeToNoPlayerStatu();
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 请求刷新余额
+        /// </summary>
+        internal void RequestRefreshJetton()
+        {
+            // A balance refresh is only sent while the reels are idle.
+            if (m_ScrollWhirlScp.GetWhirlStatus() != UIGame19ScrollWhirlScp.EWorldStatus.Idle)
+            {
+                return;
+            }
+            SC_SUBS_REFRESH_BALANCE cssrb = new SC_SUBS_REFRESH_BALANCE();
+
+            string content = JsonUtility.ToJson(cssrb);
+
+            int subcmd = SubcmdRefreshBalance;
+
+            GameHelper.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, GameId, subcmd, content);
+        }
+
+        internal void ShowTuichuMg()
+        {
+            // The same call toggles the exit confirmation, so pressing Escape twice closes it.
+            if (_gTuichuBox != null)
+            {
+                GameHelper.CloseUI(GameHelper.GetMessageBoxUIName());
+                _gTuichuBox = null;
+            }
+            else
+            {
+                _gTuichuBox = GameHelper.CreateUI(GameHelper.GetMessageBoxUIName(), false);
+                UIMessageBoxPage count = _gTuichuBox.GetComponent<UIMessageBoxPage>();
+                if (count != null)
+                {
+                    count.SetMessageBoxShowData(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(CommonLocKey.KEY_NOTICE_TITLE),
+                        RenteZo<LocManager>.GetInstance().GetText(CommonLocKey.KEY_BACKPAGE_BACK_MAKESURE), OnClickConfirmBox);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 是否可以修改下注
+        /// </summary>
+        /// <returns></returns>
+        internal bool CanChangeBet()
+        {
+            bool r = false;
+            if (!IsMyPlayNow)
+            {
+                return false;
+            }
+            // Bet changes are allowed only for the seated player, in the init or common state,
+            // with the reels idle.
+            if (CurGameStatus == MyEnum.enGameState.enGameState_Init || CurGameStatus == MyEnum.enGameState.enGameState_In_CommonGame)
+            {
+                if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Idle)
+                {
+                    r = true;
+                }
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// 赋值新的hold信息
+        /// </summary>
+        /// <param name="reel"></param>
+        private void ChangeHoldReel(SC_SUBS_HOLD_REEL reel)
+        {
+            // Hold-reel replies that arrive after the reels stopped are ignored, so a late reply
+            // cannot put holds on a new idle round.
+            if (!IsLocked)
+            {
+                return;
+            }
+            if (m_ScrollWhirlScp != null)
+            {
+                m_ScrollWhirlScp.SetHaveHoldReel(reel.haveHoldReel);
+            }
+            if (m_GameButtonScp != null)
+            {
+                m_GameButtonScp.SetNewBetLineInfo(reel.haveHoldReel);
+            }
+            if (m_GameButtonScpV != null)
+            {
+                m_GameButtonScpV.SetNewBetLineInfo(reel.haveHoldReel);
+            }
+        }
+    }
+}

@@ -1,0 +1,324 @@
+using System.Collections;
+using System.Collections.Generic;
+using DG.Tweening;
+using LotteryProto;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Game5Colok : GameIDManager
+{
+	[SerializeField]
+	private GameObject[] objItem;
+
+	[SerializeField]
+	private Button mask;
+
+	[SerializeField]
+	private GameObject contentAll;
+
+	[SerializeField]
+	private Text txtMultiple;
+
+	[SerializeField]
+	private Transform objAllMoney;
+
+	private int minCoin;
+
+	private int maxCoin;
+
+	private oneRoom curRoomList = new oneRoom();
+
+	private List<oneBet> bets = new List<oneBet>();
+
+	private List<int> illegalItem = new List<int>();
+
+	private int ItemId;
+
+	public override void OnStatusChanged(int oldStatus)
+	{
+		// oldStatus is used as the clicked row index; rows from 6 on scroll the content when the
+		// "Screen" preference is 1.
+		if (oldStatus >= 6 && PlayerPrefs.GetInt("Screen") == 1)
+		{
+			StartCoroutine("InsSrollBar");
+		}
+		// The row being left has its input field shortened before ItemId moves to the new row.
+		if (ItemId != oldStatus)
+		{
+			objItem[ItemId].GetComponent<Game5ColokItem>().ShortInputField();
+			ItemId = oldStatus;
+		}
+		UnityEngine.Debug.Log("当前点击的item为" + oldStatus);
+	}
+
+	public override void loadBanetRecord(oneRoom _oneRoom)
+	{
+		// Odds lookups in changeCurChecked read from this room, so it must be loaded before a type
+		// is chosen.
+		curRoomList = _oneRoom;
+		txtMultiple.text = "(x" + _oneRoom.multiple + ")";
+		minCoin = _oneRoom.minBet;
+		maxCoin = _oneRoom.maxBet;
+		for (int i = 0; i < objItem.Length; i++)
+		{
+			// Every row gets the room's multiple and discount so its own win and discount figures
+			// match the room.
+			objItem[i].GetComponent<Game5ColokItem>().SetMaxWinMultiple(_oneRoom.multiple);
+			objItem[i].GetComponent<Game5ColokItem>().SetDisc(curRoomList.disc);
+		}
+	}
+
+	public override void DeleteCurBet(int i)
+	{
+		objItem[ItemId].GetComponent<Game5ColokItem>().ChangeCurCoin(i);
+	}
+
+	private void OnEnable()
+	{
+		// The listener is added on enable and removed on disable, so it is never registered twice.
+		mask.onClick.AddListener(ClickMask);
+	}
+
+	public override void ClickMask()
+	{
+		UIGame40Root.Instance.CloseKeyboard();
+		objItem[ItemId].GetComponent<Game5ColokItem>().ShortInputField();
+	}
+
+	private void Start()
+	{
+		InitItems();
+	}
+
+	private void InitItems()
+	{
+		for (int i = 0; i < objItem.Length; i++)
+		{
+			objItem[i].GetComponent<Game5ColokItem>().Init(i);
+		}
+		objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+		objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+	}
+
+	private void updateAllMoneyDown()
+	{
+		int num = 0;
+		long num2 = 0L;
+		long num3 = 0L;
+		for (int i = 0; i < objItem.Length; i++)
+		{
+			// Only rows with both a stake and a bet type count toward the totals.
+			if (objItem[i].GetComponent<Game5ColokItem>().GetCurCoin() > 0 && objItem[i].GetComponent<Game5ColokItem>().getCurChecked() > 0)
+			{
+				num += objItem[i].GetComponent<Game5ColokItem>().GetCurCoin();
+				num2 += objItem[i].GetComponent<Game5ColokItem>().GetCurDis();
+				num3 += objItem[i].GetComponent<Game5ColokItem>().GetMaxWinCoin();
+			}
+		}
+		// With no stake, all three totals show "-" instead of zero.
+		if (num > 0)
+		{
+			objAllMoney.Find("TextNum").GetComponent<Text>().text = StringManager.FormatToAlgorismString(num);
+		}
+		else
+		{
+			objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+			objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+			objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+			return;
+		}
+		objAllMoney.Find("TextDis").GetComponent<Text>().text = StringManager.FormatToAlgorismString(num2);
+		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = StringManager.FormatToAlgorismString(num3);
+	}
+
+	public override void DClearAllBet()
+	{
+		objItem[ItemId].GetComponent<Game5ColokItem>().DClearCurBet();
+	}
+
+	public override void ChooseAllRowsSelectRed(bool red)
+	{
+	}
+
+	public override void ClearAll()
+	{
+		for (int i = 0; i < objItem.Length; i++)
+		{
+			objItem[i].GetComponent<Game5ColokItem>().DClearCurBetUi();
+		}
+		objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+		objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+	}
+
+	public override void CheckAndSendBets()
+	{
+		// The list is rebuilt on every check, so Send_Bet sends only rows that passed this pass.
+		bets.Clear();
+		// Only the first ten rows are checked, whatever the length of objItem.
+		for (int i = 0; i < 10; i++)
+		{
+			if (objItem[i].GetComponent<Game5ColokItem>().GetCurCoin() > 0 || objItem[i].GetComponent<Game5ColokItem>().getCurChecked() > 0)
+			{
+				if (objItem[i].GetComponent<Game5ColokItem>().getCurChecked() <= 0)
+				{
+					string msg = "Line " + (i + 1) + " has the wrong type";
+					UIGame40Root.Instance.Other_Errors(msg);
+					return;
+				}
+				// Bounds are inclusive and come from the room's minBet and maxBet; one
+				// out-of-range row aborts the send, so no partial list goes out.
+				if (objItem[i].GetComponent<Game5ColokItem>().GetCurCoin() >= minCoin && objItem[i].GetComponent<Game5ColokItem>().GetCurCoin() <= maxCoin)
+				{
+					bets.Add(objItem[i].GetComponent<Game5ColokItem>().GetOneBet());
+				}
+				else
+				{
+					string msg2 = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
+					UIGame40Root.Instance.Other_Errors(msg2);
+					return;
+				}
+			}
+		}
+		GameObject gameObject = UISystem.ShowWindow(UISystem.MESSAGE_BOX_WINDOW_NAME, isHide: false);
+		if (bets.Count != 0)
+		{
+			UnityEngine.Debug.Log("没有不合法的 押注");
+			if (gameObject != null)
+			{
+				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
+				if (component != null)
+				{
+					component.ShowMessage(UIMessageBoxPage.enMessageBoxType.OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText, Send_Bet);
+				}
+			}
+		}
+		else
+		{
+			string text = ",";
+			if (gameObject != null)
+			{
+				UIMessageBoxPage component2 = gameObject.GetComponent<UIMessageBoxPage>();
+				if (component2 != null)
+				{
+					component2.ShowMessage(UIMessageBoxPage.enMessageBoxType.OK, "Title", "Please check again the detail", CloseMessageBox);
+				}
+			}
+			UnityEngine.Debug.Log("不合法的押注为：" + text);
+		}
+	}
+
+	public override void ChangeCurBetType(int type)
+	{
+		objItem[ItemId].GetComponent<Game5ColokItem>().changeBetType(type);
+		updateAllMoneyDown();
+	}
+
+	private void OnDisable()
+	{
+		mask.onClick.RemoveListener(ClickMask);
+	}
+
+	public override void ChangeBoardContent(int type)
+	{
+		curRoomType = type;
+	}
+
+	public override void changeCurChecked(int index)
+	{
+		objItem[ItemId].GetComponent<Game5ColokItem>().changeCurChecked(index);
+		int curChecked = objItem[ItemId].GetComponent<Game5ColokItem>().getCurChecked();
+		int[] betNums = objItem[ItemId].GetComponent<Game5ColokItem>().GetBetNums();
+		string betNum = string.Empty;
+		// A cleared type drops the row's odds and returns without refreshing the totals.
+		if (curChecked == 0)
+		{
+			objItem[ItemId].GetComponent<Game5ColokItem>().ClearOdds();
+			return;
+		}
+		for (int i = 0; i < betNums.Length; i++)
+		{
+			if (betNums[i] != -1)
+			{
+				betNum += betNums[i];
+			}
+		}
+		UnityEngine.Debug.Log("当前的押注数字为: " + betNum);
+		// The first odds entry whose betType matches the chosen type sets the base odds.
+		for (int j = 0; j < curRoomList.odds.Length; j++)
+		{
+			if (curChecked == curRoomList.odds[j].betType)
+			{
+				objItem[ItemId].GetComponent<Game5ColokItem>().SetOdds(curRoomList.odds[j].odds);
+				break;
+			}
+		}
+		updateAllMoneyDown();
+		// Special odds run after the base odds and the totals refresh, so a match replaces the
+		// base odds shown on the row without updating the totals again.
+		for (int k = 0; k < curRoomList.specailOdds.Length; k++)
+		{
+			if (curRoomList.specailOdds[k].betType == curChecked)
+			{
+				for (int l = 0; l < curRoomList.specailOdds[k].detail.Length; l++)
+				{
+					// betNum is the row's digits joined in order, skipping -1 slots; for example
+					// {1,-1,7} gives "17", which must equal specalNum exactly.
+					if (curRoomList.specailOdds[k].detail[l].specalNum == betNum)
+					{
+						objItem[ItemId].GetComponent<Game5ColokItem>().SetOdds(curRoomList.specailOdds[k].detail[l].odds);
+						return;
+					}
+				}
+				// Only the first special entry for this type is searched; with no matching number
+				// the base odds stay.
+				return;
+			}
+		}
+	}
+
+	private void Update()
+	{
+	}
+
+	private static void CloseMessageBox(UIMessageBoxPage.enMessageBoxResult result)
+	{
+		if (result == UIMessageBoxPage.enMessageBoxResult.OK)
+		{
+			UISystem.CloseWnd(UISystem.MESSAGE_BOX_WINDOW_NAME);
+		}
+	}
+
+	private IEnumerator InsSrollBar()
+	{
+		// The short wait lets the layout settle before the content is moved.
+		yield return new WaitForSeconds(0.1f);
+		UnityEngine.Debug.Log("111111111111111");
+		contentAll.GetComponent<RectTransform>().DOAnchorPosY(435f, 0.2f);
+	}
+
+	private void Send_Bet(UIMessageBoxPage.enMessageBoxResult mes)
+	{
+		// The box closes whatever the answer; bets go out only on OK.
+		UISystem.CloseWnd(UISystem.MESSAGE_BOX_WINDOW_NAME);
+		if (mes == UIMessageBoxPage.enMessageBoxResult.OK)
+		{
+			UnityEngine.Debug.Log("向服务器发送 赌注信息");
+			Send_Bet();
+		}
+	}
+
+	private void Send_Bet()
+	{
+		RenteZo<SoundManager>.GetInstance().PlaySoundByID(RenteZo<LocManager>.GetInstance().GetSoundID(AudioIDs.VelviRo_UICLICK));
+		string json = JsonUtility.ToJson(new CS_SUBS_SEND_BET
+		{
+			betLists = bets.ToArray()
+		});
+		// The blocking window is shown before sending so no input reaches the panel while the
+		// server replies.
+		UISystem.ShowWindow(UISystem.UIBLOCK_WINDOW_NAME, isHide: false);
+		UISystem.SendMsg(POKER.CMD_GAME_MESSAGE, "40", 1, json);
+	}
+}

@@ -1,0 +1,158 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Game6
+{
+    /// <summary>
+    /// Message box with three layouts. OK and Cancel report the choice through mCallback, and the
+    /// close button only closes.
+    /// </summary>
+    public class UIGame6TishiPage : UIGame6DialogBase
+    {
+        [SerializeField]
+        private Button mCloseButton;
+        [SerializeField]
+        private Button mOkButton;
+        [SerializeField]
+        public Button mSingleOkButton;
+        [SerializeField]
+        private Button mCancelButton;
+        [SerializeField]
+        private Text mTitleText;
+        [SerializeField]
+        private Text mContentText;
+        /// <summary>
+        /// May be null. Every handler checks it before invoking.
+        /// </summary>
+        public nh mCallback;
+        /// <summary>
+        /// Reports OK but does not close the box. Closing is left to the callback's owner.
+        /// </summary>
+        private void HandleSingleOkEvent()
+        {
+        	RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        	if (mCallback != null)
+        	{
+        		mCallback.Invoke(ng.OK);
+        	}
+        }
+        private void OnDestroy()
+        {
+        	base.OnDestroy();
+        	mCloseButton = null;
+        	mOkButton = null;
+        	mSingleOkButton = null;
+        	mCancelButton = null;
+        	mTitleText = null;
+        	mContentText = null;
+        	mCallback = null;
+        }
+        private void HandleOkEvent()
+        {
+        	RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        	if (mCallback != null)
+        	{
+        		mCallback.Invoke(ng.OK);
+        	}
+        }
+        /// <summary>
+        /// Listeners follow enable and disable, so re-enabling the box never stacks duplicate
+        /// handlers.
+        /// </summary>
+        private void OnDisable()
+        {
+        	mCloseButton.onClick.RemoveListener(HandleCloseEvent);
+        	mOkButton.onClick.RemoveListener(HandleOkEvent);
+        	mSingleOkButton.onClick.RemoveListener(HandleSingleOkEvent);
+        	mCancelButton.onClick.RemoveListener(HandleCancelEvent);
+        }
+        private void OnEnable()
+        {
+        	mCloseButton.onClick.AddListener(HandleCloseEvent);
+        	mOkButton.onClick.AddListener(HandleOkEvent);
+        	mSingleOkButton.onClick.AddListener(HandleSingleOkEvent);
+        	mCancelButton.onClick.AddListener(HandleCancelEvent);
+        }
+        /// <summary>
+        /// Only OK_NO_CLOSE touches the close button. The other layouts leave it in whatever state
+        /// it already has. Any other type value changes only the texts and the callback.
+        /// </summary>
+        public void ShowMessageBox(nf type, string title, string content, nh callback)
+        {
+            mCallback = callback;
+            mTitleText.text = title;
+            mContentText.text = content;
+            if (type == nf.enMessageBoxType_OK)
+            {
+                mOkButton.gameObject.SetActive(false);
+                mCancelButton.gameObject.SetActive(false);
+                mSingleOkButton.gameObject.SetActive(true);
+            }
+            else if (type == nf.enMessageBoxType_OK_OR_CANCEL)
+            {
+                mOkButton.gameObject.SetActive(true);
+                mCancelButton.gameObject.SetActive(true);
+                mSingleOkButton.gameObject.SetActive(false);
+            }
+            else if (type == nf.enMessageBoxType_OK_NO_CLOSE)
+            {
+                mOkButton.gameObject.SetActive(false);
+                mCancelButton.gameObject.SetActive(false);
+                mSingleOkButton.gameObject.SetActive(true);
+                mCloseButton.gameObject.SetActive(false);
+            }
+        }
+        private void Start()
+        {
+        	base.Start();
+        }
+        /// <summary>
+        /// Does not invoke mCallback, so the caller gets no result when the box is closed this way.
+        /// </summary>
+        private void HandleCloseEvent()
+        {
+        	RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        	mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
+        }
+        /// <summary>
+        /// Does the same as ShowMessageBox. The callback is replaced on each call, so only the
+        /// latest caller is notified.
+        /// </summary>
+        public void OpenMessageBox(nf type, string title, string content, nh callback)
+        {
+			mCallback = callback;
+        	mTitleText.text = title;
+        	mContentText.text = content;
+        	if (type == nf.enMessageBoxType_OK)
+        	{
+        		mOkButton.gameObject.SetActive(false);
+        		mCancelButton.gameObject.SetActive(false);
+        		mSingleOkButton.gameObject.SetActive(true);
+        	}
+        	else if (type == nf.enMessageBoxType_OK_OR_CANCEL)
+        	{
+        		mOkButton.gameObject.SetActive(true);
+        		mCancelButton.gameObject.SetActive(true);
+        		mSingleOkButton.gameObject.SetActive(false);
+        	}
+        	else if (type == nf.enMessageBoxType_OK_NO_CLOSE)
+        	{
+        		mOkButton.gameObject.SetActive(false);
+        		mCancelButton.gameObject.SetActive(false);
+        		mSingleOkButton.gameObject.SetActive(true);
+        		mCloseButton.gameObject.SetActive(false);
+        	}
+        }
+        /// <summary>
+        /// Reports CANCEL and, like the OK handlers, leaves the box open.
+        /// </summary>
+        private void HandleCancelEvent()
+        {
+        	RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        	if (mCallback != null)
+        	{
+        		mCallback.Invoke(ng.CANCEL);
+        	}
+        }
+	}
+}

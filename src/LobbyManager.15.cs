@@ -1,0 +1,248 @@
+using UnityEngine;
+using ClientProto;
+using DG.Tweening;
+using VelraLor.ludo;
+using UnityEngine.SceneManagement;
+
+public partial class LobbyManager : RenteZo<LobbyManager>
+{
+    public string _identityId { get { return identityId; } }
+
+    /// <summary>
+    /// connector——》HandCardDealEvent 用于收到发牌事件
+    /// </summary>
+    /// <param name="_msg"></param>
+    private void DealEvent7(MessageExpand _msg)
+    {
+        // Every handler silently ignores a null message, so a missing payload raises no event and
+        // sends no reply.
+        if (_msg != null)
+        {
+            // Privatedata is a JSON string inside the parsed envelope, so each game payload is
+            // decoded in two stages: first the envelope, then JsonUtility over the body text.
+            ClientProto.SC_CMD_GAME_MESSAGE gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            DominoProto.SC_SUBS_SEND_HAND_CARD dealCard = JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_HAND_CARD>(gameBody.body.privatedata);
+            ManageCenterEvent.Domino_DealCard eventMes = new ManageCenterEvent.Domino_DealCard();
+            // The value field tells gameplay listeners which sub-message this is; deal events
+            // carry 1 here.
+            eventMes.value = 1;
+            DominoProto.SC_SUBS_SEND_HAND_CARD SendHandCard = dealCard as DominoProto.SC_SUBS_SEND_HAND_CARD;
+            eventMes.sendHandCard = SendHandCard;
+            // Hands the deal's logicSeq to Seq before listeners are notified, so the sequence
+            // value is updated by the time handlers react to the cards.
+            Seq(dealCard.logicSeq);
+            //发送stage事件和handMessage事件
+            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_Gameplay, eventMes);
+        }
+    }
+
+    private void Event15(MessageExpand _msg)
+    {
+        if (_msg != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            RouletteProto.SC_SUBS_QUERY_HISTORY_Detail dealCard = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(gameBody.body.privatedata);
+            // Roulette history and roulette game start share one event type and differ only by
+            // value: 15 for history, 8 for start.
+            ManageCenterEvent.Roulette_Event eventMes = new ManageCenterEvent.Roulette_Event() { value = 15, history = dealCard };
+            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_Gameplay, eventMes);
+        }
+    }
+
+    /// <summary>
+    /// connector——》判断是否在线消息
+    /// </summary>
+    /// <param name="_msg"></param>
+    private void chekIsOnlineEvent12(MessageExpand _msg)
+    {
+        if (_msg != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            BandarQProto.SC_SUBS_IS_ONLINE isOnline = JsonUtility.FromJson<BandarQProto.SC_SUBS_IS_ONLINE>(gameBody.body.privatedata);
+            // Replies with a fresh object carrying only the uniqueId from the probe, so no other
+            // field of the incoming message is echoed back.
+            BandarQProto.SC_SUBS_IS_ONLINE online = new BandarQProto.SC_SUBS_IS_ONLINE() { uniqueId = isOnline.uniqueId };
+            string ret = JsonUtility.ToJson(online);
+            // Answers on the same game id with sub-command 12, matching the number of the probe
+            // this method handles.
+            MessageHandlerTwo.SetSendMessage(ClientProto.ClientMsgCmd.CMD_GAME_MESSAGE, gameBody.gameid, 12, ret);
+        }
+    }
+
+    /// <summary>
+    /// connector——》CashCove——》生成KK 特盘等开局信息
+    /// </summary>
+    /// <param name="_msg"></param>
+    private void Event1(MessageExpand _msg)
+    {        
+        if (_msg != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            CashCoveProto.SC_SUBS_GAME_START gameStart = JsonUtility.FromJson<CashCoveProto.SC_SUBS_GAME_START>(gameBody.body.privatedata);
+            // CashCove game start is raised with value 1, the same number deal events use, so
+            // listeners also have to tell the two apart by event type.
+            ManageCenterEvent.PC_And_DoubleDice_Start eventMes = new ManageCenterEvent.PC_And_DoubleDice_Start()
+            {
+                value = 1,
+                msg = gameStart
+            };
+            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_Gameplay, eventMes);
+        }
+    }
+
+    //获取Bank内容
+    private void ParseQueryBankSucc(MessageExpand _msg)
+    {
+        if (_msg != null)
+        {
+            // Bank and transaction replies are parsed straight from the message, with no inner
+            // JSON body, unlike the game sub-messages.
+            ClientProto.SC_CMD_QUERY_BANK body = _msg.Parse<ClientProto.SC_CMD_QUERY_BANK>();
+         
+            ManageCenterEvent.QueryBank eventMes = new ManageCenterEvent.QueryBank();
+            eventMes.bankInfo = body;
+            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_QueryBank, eventMes);
+        }
+    }
+
+    /// <summary>
+    /// connector——》HandSendBetEvent 接受其他玩家下注
+    /// </summary>
+    /// <param name="_msg"></param>
+    private void HandSendBetEvent4(MessageExpand _msg)
+    {
+        if (_msg != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            DrariTia.SC_SUBS_SEND_BET sendBet = JsonUtility.FromJson<DrariTia.SC_SUBS_SEND_BET>(gameBody.body.privatedata);
+            ManageCenterEvent.AduQ_SendBet eventMes = new ManageCenterEvent.AduQ_SendBet();
+            // Other players' bets are tagged 2 on the shared gameplay channel.
+            eventMes.value = 2;
+            DrariTia.SC_SUBS_SEND_BET otherPlayerSendBet = sendBet as DrariTia.SC_SUBS_SEND_BET;
+            eventMes.sendBet = otherPlayerSendBet;
+            // Same order as the deal handler: the bet's logicSeq goes to Seq before the gameplay
+            // event is raised.
+            Seq(sendBet.logicSeq);
+
+    //发送stage事件和handMessage事件
+    RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_Gameplay, eventMes);
+        }
+    }
+
+    /// <summary>
+    /// connector——》OGLOKSendBetClearEvent 接受清除其他玩家下注
+    /// </summary>
+    /// <param name="_msg"></param>
+    void OGLOKSendBetClearEvent5(MessageExpand _msg)
+    {
+        if (_msg != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            OGLOKProto.SC_SUBS_SEND_BET_CLEAR betClear = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_CLEAR>(gameBody.body.privatedata);
+            // Bet clearing is tagged 4 on the shared gameplay channel.
+            ManageCenterEvent.OGLOK_BetClear eventMes = new ManageCenterEvent.OGLOK_BetClear() { value = 4, betClear = betClear };
+            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_Gameplay, eventMes);
+        }
+    }
+
+    /// <summary>
+    /// Clears the queued string events and drops the session, room-entry and hand-play references,
+    /// so state from the previous login does not carry into the next one.
+    /// </summary>
+    public void Reset()
+    {
+        stringEvents.Clear();
+
+        SN = null;
+
+        mENTERROOMBODY = null;
+
+        HandPlayAddress = null;
+    }
+
+    /// <summary>
+    /// 查询存款盒列表
+    /// </summary>
+    internal void RequestVaultSlotAllInfo()
+    {
+        // The request carries only its command code; the lobby replies with the vault slot list.
+        var reqMsg = new CS_CMD_LOBBY_QUERY_SOLTINFO()
+        {
+            cmd = (ushort)ClientMsgCmd.CMD_LOBBY_QUERY_SOTLINFO,
+        };
+        var mesaage = JsonUtility.ToJson(reqMsg);
+        // Both lobby requests are serialized with JsonUtility and sent with the same false flag.
+        NetworkManager.StartSend(mesaage, false);
+    }
+
+    /// <summary>
+    /// 发送退出登录成功消息
+    /// </summary>
+    public void SendLoginOut() {
+        var reqMsg = new CS_CMD_LOGIN_OUT() {
+            cmd = (ushort)ClientMsgCmd.CMD_LOGIN_OUT,
+        };
+        var mesaage = JsonUtility.ToJson(reqMsg);
+        NetworkManager.StartSend(mesaage, false);
+    }
+
+    void HandQueryRoomListEvent_Obsato(MessageExpand _msg)
+    {
+        // Runs before the null check, so the entry for UseListHttpUrl is removed even when no room
+        // list message arrives.
+        MessageHandlerTwo.RemoveCoupon(MessageHandlerTwo.UseListHttpUrl);
+        MonoBehaviour.print("HandQueryRoomListEvent_Obsato ok");
+        if (_msg != null)
+        {
+            var gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            OGLOKProto.SC_SUBS_QUERY_ROOMLIST queryRoomConfig = JsonUtility.FromJson<OGLOKProto.SC_SUBS_QUERY_ROOMLIST>(gameBody.body.privatedata);
+            ManageCenterEvent.OGLOK_RoomList eventMes = new ManageCenterEvent.OGLOK_RoomList() { roomList = queryRoomConfig };
+            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_QueryRoomList, eventMes);
+        }
+    }
+
+    /// <summary>
+    /// connector——》cashcove——》收到roulette的游戏开始消息
+    /// </summary>
+    /// <param name="_msg"></param>
+    private void Event8(MessageExpand _msg)
+    {
+        if (_msg != null)
+        {
+            var gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            RouletteProto.SC_SUBS_GAME_START gameStart = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_START>(gameBody.body.privatedata);
+            ManageCenterEvent.Roulette_Event eventMes = new ManageCenterEvent.Roulette_Event()
+            {
+                value = 8,
+                msg = gameStart
+            };
+            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_Gameplay, eventMes);
+        }
+    }
+
+    //获取交易历史内容
+    private void ParseQueryTransRecordSucc(MessageExpand _msg)
+    {        
+        if (_msg != null)
+        {
+            var body = _msg.Parse<ClientProto.SC_CMD_QUERY_TRANS_ALL>();
+            ClientProto.SC_CMD_QUERY_TRANS_ALL logList = body as ClientProto.SC_CMD_QUERY_TRANS_ALL;
+            ManageCenterEvent.QueryTransAll eventMes = new ManageCenterEvent.QueryTransAll();
+            eventMes.transList = logList;
+            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_QueryTransAll, eventMes);
+        }
+    }
+
+    /// <summary>
+    /// 查询玩家是否在房间的回复
+    /// </summary>
+    public ClientProto.SC_CMD_QUICKSEAT_INFO_body SC_CMD_QUICKSEAT_INFO_body
+    {
+        // Write-only; the reply is stored in mROOMINFOBODY and read through that field elsewhere
+        // in the class.
+        set
+        {
+            mROOMINFOBODY = value;
+        }
+    }
+}

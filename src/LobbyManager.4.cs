@@ -1,0 +1,880 @@
+using System.Collections.Generic;
+using UnityEngine;
+using ClientProto;
+using FenbeNex;
+
+//大厅游戏数据管理
+
+public partial class LobbyManager : RenteZo<LobbyManager>
+{
+    void OnDominoAddChips(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<DominoProto.SC_SUBS_ADD_CHIPS>(tt.body.privatedata);
+
+        var wd = new DominoEvent();
+        wd._Type = 14;
+        wd.ADD_CHIPS = evp;
+
+        CheckLogicSeq(evp.logicSeq);
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+    void OnBandarQSendHandCard(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+
+        var evp = UnityEngine.JsonUtility.FromJson<BandarQProto.SC_SUBS_SEND_HAND_CARD>(tt.body.privatedata);
+
+        var wd = new BandarQEvent();
+        wd._Type = 1;
+        wd.SEND_HAND_CARD = evp;
+
+        CheckLogicSeq(evp.logicSeq);
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+    void OnOglokSendBetConfirm(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+
+        var evp = UnityEngine.JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_CONFIRM>(tt.body.privatedata);
+
+        var wd = new OglokEvent();
+        wd._Type = 2;
+        wd.SEND_BET_CONFIRM = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+    void OnSuperDragonDeluxeChangeBet(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+
+        var evp = UnityEngine.JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET>(tt.body.privatedata);
+
+        var wd = new SuperDragonDeluxeEvent();
+        wd._Type = 10;
+        wd.BROAD_CHANGE_BET = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void NotifyRoomStandUp(int chairId, ClientProto.SC_CMD_ROOM_STANDUP_body body)
+    {
+        var wd = new RoomStandUpEvent();
+        wd.clientId = chairId;
+        wd.body = body;
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(13, wd);
+    }
+
+    void OnRouletteRowHistory3(NetPacket ev)
+    {
+        if (ev == null) return;
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(tt.body.privatedata);
+
+        var wd = new OglokEvent();
+        wd._Type = 14;
+        wd.SC_CMD_QUERY_ROW_HISTORY = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+    
+    void OnPoker7SendBet(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(tt.body.privatedata);
+
+        var wd = new Poker7Event();
+        wd._Type = 5;
+        wd.SEND_BET = evp;
+
+        CheckLogicSeq(evp.logicSeq);
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+    void OnAduQGameStatus(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<DrariTia.SC_SUBS_GAME_STATUS>(tt.body.privatedata);
+
+        var wd = new AduQEvent();
+        wd._Type = 8;
+        wd.Status = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    //聊天内容
+    public ChatCommonItem GetChatItem(int idx)
+    {
+        if (chatCommonItems.ContainsKey(idx))
+        {
+            return chatCommonItems[idx];
+        }
+
+        return null;
+    }
+
+    void OnQueryTransAll2(NetPacket ev)
+    {
+        if (ev != null)
+        {
+            var transdata = ev.Parse<ClientProto.SC_CMD_QUERY_TRANS_ALL>();
+            var wd = new TransAllEvent();
+            wd._TransData = transdata;
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(23, wd);
+        }
+    }
+    void OnSuperDragonGameStart(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<SuperDragonProto.SC_SUBS_GAME_START>(tt.body.privatedata);
+
+        var wd = new SuperDragonEvent();
+        wd._Type = 1;
+        wd.GAME_START = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnSuperDragonLeave(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(tt.body.privatedata);
+
+        var wd = new SuperDragonEvent();
+        wd._Type = 8;
+        wd.OnLeave = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    public void SetRoomEnterBody(ClientProto.SC_CMD_ROOM_ENTER_body body)
+    {
+        roomEnterBody = body;
+    }
+
+    void OnRoomSitDown(NetPacket ev)
+    {
+        PageManager.ClosePage(PageManager.BusyMask);
+        if (ev != null)
+        {
+            var tt = ev.Parse<ClientProto.SC_CMD_ROOM_SITDOWN>();
+            if (tt.body.result)
+            {
+                var clientId = tt.body.chair;
+                CheckLogicSeq(tt.body.logicSeq);
+
+                NotifySitDown(clientId, tt.body);
+            }
+            else
+            {
+                NotifySitDown(-1, null);
+            }
+        }
+
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(8, null);
+    }
+
+    void OnChangePassword(NetPacket ev)
+    {
+        PageManager.ClosePage(PageManager.BusyMask);
+        if (ev != null)
+        {
+            var tt = ev.Parse<ClientProto.SC_CMD_CHANGE_PASSWD>();
+            if (tt.body.result)
+            {
+                //修改成功，保存密码
+                UnityEngine.PlayerPrefs.SetString(GameNameLookup.PasswordKey, NewPassword);
+            }
+        }
+    }
+
+    void OnRouletteGameResult2(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_RESULET>(tt.body.privatedata);
+
+        var wd = new RouletteEvent();
+        wd._Type = 7;
+        wd.GameResult = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnBig2SendHandCard(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+
+        var evp = UnityEngine.JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_HAND_CARD>(tt.body.privatedata);
+
+        var wd = new Big2Event();
+        wd._Type = 1;
+        wd.SEND_HAND_CARD = evp;
+
+        CheckLogicSeq(evp.logicSeq);
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnBirdsPartyChangeBet(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(tt.body.privatedata);
+
+        var wd = new BirdsPartyEvent();
+        wd._Type = 10;
+        wd.BROAD_CHANGE_BET = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnTexasIsOnline(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+
+        var evp = UnityEngine.JsonUtility.FromJson<TexaspokerProto.SC_SUBS_IS_ONLINE>(tt.body.privatedata);
+
+        var param_Body = new TexaspokerProto.CS_SUBS_IS_ONLINE();
+        param_Body.uniqueId = evp.uniqueId;
+
+        string param = UnityEngine.JsonUtility.ToJson(param_Body);
+        PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, tt.gameid, 15, param);
+    }
+    
+    void OnCashCoveSetAutoTimes(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<CashCoveProto.SC_SUBS_SET_AUTO_TIMES>(tt.body.privatedata);
+
+        var wd = new CashCoveEvent();
+        wd._Type = 15;
+        wd.SET_AUTO_TIMES = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnLormelixLeave(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<LormelixProto.SC_SUBS_LEAVE>(tt.body.privatedata);
+
+        var wd = new LormelixEvent();
+        wd._Type = 8;
+        wd.OnLeave = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnEventNineteen(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var wd = new CommandPacket();
+        wd._Type = 19;
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnRouletteQueryHistory(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY>(tt.body.privatedata);
+
+        var wd = new RouletteEvent();
+        wd._Type = 13;
+        wd.SC_CMD_QUERY_HISTORY = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnRouletteRoomListQueried(NetPacket ev)
+    {
+        PageManager.ClosePage(PageManager.WaitMask);
+        if (ev != null)
+        {
+            var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            var evp = UnityEngine.JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROOMLIST>(tt.body.privatedata);
+
+            var e = new RoomListEvent();
+            e.param = evp;
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(29, e);
+        }
+    }
+
+    void OnRollingBroadcast(NetPacket ev)
+    {
+        PageManager.ClosePage(PageManager.BusyMask);
+        if (ev != null)
+        {
+            var tt = ev.Parse<ClientProto.SC_CMD_ROLLING_BROADMSG>();
+            if (tt != null)
+            {
+                BroadcastQueue.Enqueue(tt.body.msg);
+            }
+        }
+    }
+
+    void OnSicboSendBet(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET>(tt.body.privatedata);
+
+        var wd = new SicboEvent();
+        wd._Type = 1;
+        wd.SEND_BET = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnDragons5SetAutoTimes(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(tt.body.privatedata);
+
+        var wd = new CommandPacket();
+        wd._Type = 15;
+        wd.SET_AUTO_TIMES = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnBirdsPartyRefreshBalance(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_REFRESH_BALANCE>(tt.body.privatedata);
+
+        var wd = new BirdsPartyEvent();
+        wd._Type = 18;
+        wd.REFRESH_BALANCE = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnOglokGameDealing2(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+
+        var evp = UnityEngine.JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_DEALING>(tt.body.privatedata);
+
+        var wd = new OglokEvent();
+        wd._Type = 10;
+        wd.SUBS_GAME_DEALING = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnAduQAddChips2(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<DrariTia.SC_SUBS_ADD_CHIPS>(tt.body.privatedata);
+
+        var wd = new AduQEvent();
+        wd._Type = 11;
+        wd.ADD_CHIPS = evp;
+
+        CheckLogicSeq(evp.logicSeq);
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    public int GetCurrentChair()
+    {
+        return CurrentChair;
+    }
+
+    public void SetSessionToken(string key)
+    {
+        SessionToken = key;
+    }
+
+    void OnBandarQGameDealing(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_DEALING>(tt.body.privatedata);
+
+        var wd = new BandarQEvent();
+        wd._Type = 10;
+        wd.SUBS_GAME_DEALING = evp;
+
+        CheckLogicSeq(evp.logicSeq);
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+    void OnSicboSendBet2x(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_2X>(tt.body.privatedata);
+
+        var wd = new SicboEvent();
+        wd._Type = 6;
+        wd.SEND_BET_2X = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnRoomStandUpResult(NetPacket ev)
+    {
+        PageManager.ClosePage(PageManager.BusyMask);
+        if (ev != null)
+        {
+            var tt = ev.Parse<ClientProto.SC_CMD_ROOM_STANDUP>();
+            if (tt.body.result)
+            {
+                var clientId = tt.body.chair;
+                CheckLogicSeq(tt.body.logicSeq);
+
+                OnRoomStandup(clientId, tt.body);
+
+            }
+        }
+
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(7, null);
+    }
+
+    void OnQueryRoomList(NetPacket ev)
+    {
+        PageManager.ClosePage(PageManager.WaitMask);
+        if (ev != null)
+        {
+            var tt = ev.Parse<ClientProto.SC_CMD_QUERY_ROOMLIST>();
+            var wd = new QueryRoomListEvent();
+            wd.param = tt;
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(1, wd);
+        }
+    }
+
+    void OnAutoSitDownResult(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var rd = ev.Parse<ClientProto.SC_CMD_AUTO_SITDOWN>();
+        if (!rd.body.result)
+        {
+            PageManager.ClosePage(PageManager.WaitMask);
+            GameManager.DoTips(rd.body.reason, GameManager.TipKind.enType_Tip, string.Empty);
+        }
+    }
+
+    void OnDominoIsOnline(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<DominoProto.SC_SUBS_IS_ONLINE>(tt.body.privatedata);
+
+        var param_Body = new DominoProto.SC_SUBS_IS_ONLINE();
+        param_Body.uniqueId = evp.uniqueId;
+
+        string param = UnityEngine.JsonUtility.ToJson(param_Body);
+        PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, tt.gameid, 15, param);
+    }
+
+    public void RequestChangePassword(string oldpsw, string newpsw)
+    {
+        PageManager.OpenPage(PageManager.WaitMask, false);
+
+        //缓存一份密码，修改成功时，保存密码
+        NewPassword = newpsw;
+
+        var cmd = new ClientProto.CS_CMD_CHANGE_PASSWD();
+        cmd.cmd = 36;
+        cmd.body = new ClientProto.CS_CMD_CHANGE_PASSWD_body();
+        cmd.body.newpasswd = newpsw;
+        cmd.body.oldpasswd = oldpsw;
+
+        string jsonData = UnityEngine.JsonUtility.ToJson(cmd);
+        SequenceController.SendData(jsonData, false);
+    }
+
+    void OnSuperDragonDeluxeGameStart(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_GAME_START>(tt.body.privatedata);
+
+        var wd = new SuperDragonDeluxeEvent();
+        wd._Type = 1;
+        wd.GAME_START = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnBirdsPartySmallGameStart2(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(tt.body.privatedata);
+
+        var wd = new BirdsPartyEvent();
+        wd._Type = 2;
+        wd.SC_CMD_GAME_SMALLGAME_START = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnBig2NoticeBet(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+
+        var evp = UnityEngine.JsonUtility.FromJson<Big2Proto.SC_SUBS_NOTICE_BET>(tt.body.privatedata);
+
+        var wd = new Big2Event();
+        wd._Type = 2;
+        wd.NOTICE_BET = evp;
+
+        CheckLogicSeq(evp.logicSeq);
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    public void RequestAutoSitDown(string gameid, int openPt, int playerCount, int isFast)
+    {
+        PageManager.OpenPage(PageManager.WaitMask, false);
+        UnityEngine.Debug.LogError("AutoSeat:" + openPt);
+
+        var cmd = new ClientProto.CS_CMD_AUTO_SITDOWN();
+        cmd.cmd = 45;
+        cmd.body = new ClientProto.CS_CMD_AUTO_SITDOWN_body();
+        cmd.body.roomType = openPt;
+        cmd.body.gameid = gameid;
+        cmd.body.playerCount = playerCount;
+        cmd.body.isFast = isFast;
+
+        string jsonData = UnityEngine.JsonUtility.ToJson(cmd);
+        SequenceController.SendData(jsonData, false);
+    }
+
+    void OnSicboGameStopBet(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_STOP_BET>(tt.body.privatedata);
+
+        var wd = new SicboEvent();
+        wd._Type = 9;
+        wd.SC_SUBS_GAME_STOP_BET = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+    void OnSicboRoomBackLobby(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<SICBOProto.SC_SUBS_ROOM_BACKLOBBY>(tt.body.privatedata);
+
+        var wd = new SicboEvent();
+        wd._Type = 12;
+        wd.ROOM_BACKLOBBY = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnSakongAddChips(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<SAKONGProto.SC_SUBS_ADD_CHIPS>(tt.body.privatedata);
+
+        var wd = new SakongEvent();
+        wd._Type = 11;
+        wd.ADD_CHIPS = evp;
+
+        CheckLogicSeq(evp.logicSeq);
+
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnDaduGameStart(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+
+        var evp = UnityEngine.JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_START>(tt.body.privatedata);
+
+        var wd = new DaduEvent();
+        wd._Type = 7;
+        wd.START = evp;
+
+        CheckLogicSeq(evp.logicSeq);
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnSuperDragonDeluxeLeave(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE>(tt.body.privatedata);
+
+        var wd = new SuperDragonDeluxeEvent();
+        wd._Type = 8;
+        wd.OnLeave = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnDragons5QueryRoomList(NetPacket ev)
+    {
+        PageManager.ClosePage(PageManager.WaitMask);
+        UnityEngine.MonoBehaviour.print("HandQueryRoomListEvent_Obsato ok");
+        if (ev != null)
+        {
+            var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            var evp = UnityEngine.JsonUtility.FromJson<Dragons5Proto.SC_SUBS_QUERY_ROOMLIST>(tt.body.privatedata);
+
+            var e = new Dragons5RoomListEvent();
+            e.param = evp;
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(37, e);
+        }
+    }
+
+    void OnBandarQWillLobby(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+
+        var evp = UnityEngine.JsonUtility.FromJson<BandarQProto.SC_SUBS_WILL_LOBBY>(tt.body.privatedata);
+
+        var wd = new BandarQEvent();
+        wd._Type = 4;
+        wd.WILL_LOBBY = evp;
+
+        CheckLogicSeq(evp.logicSeq);
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnSakongCompCards2(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<SAKONGProto.SC_SUBS_COMP_CARDS_RES>(tt.body.privatedata);
+
+        var wd = new SakongEvent();
+        wd._Type = 6;
+        wd.SUBS_COMP_CARDS_RES = evp;
+
+
+        CheckLogicSeq(evp.logicSeq);
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+    void OnLormelixGameStart(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<LormelixProto.SC_SUBS_GAME_START>(tt.body.privatedata);
+
+        var wd = new LormelixEvent();
+        wd._Type = 1;
+        wd.GAME_START = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnBandarQCompCards(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<BandarQProto.SC_SUBS_COMP_CARDS_RES>(tt.body.privatedata);
+
+        var wd = new BandarQEvent();
+        wd._Type = 6;
+        wd.SUBS_COMP_CARDS_RES = evp;
+
+        CheckLogicSeq(evp.logicSeq);
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    void OnNoOpEvent(NetPacket ev)
+    {
+
+    }
+
+    void OnOglokSendBet2x(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        var evp = UnityEngine.JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_2X>(tt.body.privatedata);
+
+        var wd = new OglokEvent();
+        wd._Type = 6;
+        wd.SEND_BET_2X = evp;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+    }
+
+    static void OnSessionReset(MessageBoxResult result)
+    {
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+        PageManager.ClosePage(PageManager.GetTopPage());
+    }
+
+    void OnLobbyWordGame(NetPacket ev)
+    {
+        if (ev == null) return;
+
+        var tt = ev.Parse<ClientProto.SC_CMD_LOBBY_WORD_GAME>();
+
+        var evp = tt.body;
+
+        //通知消息
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(26, evp);
+    }
+
+    void OnQueryGameHistory(NetPacket ev)
+    {
+        PageManager.ClosePage(PageManager.BusyMask);
+        if (ev != null)
+        {
+            var tt = ev.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
+            if (tt != null)
+            {
+                var evp = new GameHistoryEvent();
+                evp._gameHistory = new List<string>();
+                evp._gameHistory.Clear();
+                for (int i = 0; i < tt.body.hisList.Length; i++)
+                {
+                    evp._gameHistory.Add(tt.body.hisList[i]);
+                }
+                RenteZo<GlobalEventNotify>.GetInstance().Fire(11, evp);
+            }
+        }
+    }
+
+    public void SendDominoBet(int betType, long betValue)
+    {
+        string body = UnityEngine.JsonUtility.ToJson(new DominoProto.CS_SUBS_SEND_BET
+        {
+            betCount = betValue,
+            betType = betType
+        });
+
+        PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "5", 4, body);
+    }
+
+    void OnChangeNickname(NetPacket ev)
+    {
+        PageManager.ClosePage(PageManager.WaitMask);
+        if (ev != null)
+        {
+            var tt = ev.Parse<ClientProto.SC_CMD_CHANGE_NICKNAME>();
+            if (tt.body.result)
+            {
+                //刷新管理器中的昵称
+                ClientProto.AccountBaseInfo accData = LoginManager.GetInstance().GetLoginAccInfo();
+                accData.name = tt.body.nickName;
+
+                RenteZo<GlobalEventNotify>.GetInstance().Fire(3, null);
+            }
+            else
+            {
+                //弹窗提示，昵称已存在
+                var go = PageManager.OpenPage(PageManager.GetTipPage(), false);
+                if (go != null)
+                {
+                    var nameBox = go.GetComponent<UITipsPage>();
+                    if (nameBox != null)
+                    {
+                        nameBox.Show(RenteZo<LocManager>.GetInstance().GetText(global::KeyWords.KEY_NICKNAME_ALREADY_EXIST), 1f);
+                    }
+                }
+            }
+        }
+    }
+}

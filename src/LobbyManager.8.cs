@@ -1,0 +1,1233 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using FenbeNex;
+using DG.Tweening;
+using Firebase.Messaging;
+using UnityEngine.Purchasing;
+
+public partial class LobbyManager : RenteZo<LobbyManager>
+{
+    #region 通知接收
+    /// <summary>
+    /// 请求接收到保存钱的消息
+    /// </summary>
+    /// <param name="receiveData"></param>
+    private void HandCallBackSaveMoney(mx receiveData)
+    {
+        Debug.Log("接收到 保存钱币的消息");
+        if (receiveData != null)
+        {
+			// Only the arrival matters. The reply body is not read, and nc 17 tells listeners the
+			// save completed.
+			fh resultObj = new fh ();
+			resultObj.nc = 17;
+			RenteZo<GlobalEventNotify>.GetInstance().te (9, resultObj);
+        }
+    }
+
+    /// <summary>
+    /// Jokerpoker的游戏公告
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandJokerPokerPrivateState(mx receiveData )
+    {
+		if (receiveData != null) {
+			ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = receiveData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			// Decoding takes two steps. The outer command is parsed first, then body.privatedata
+			// is a JSON string decoded into the game-specific type. The field names in that type
+			// must match the server's JSON keys, or JsonUtility leaves them at their defaults.
+			JokerPokerProto.SC_SUBS_GM_MESSAGE broadCast = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GM_MESSAGE>(returnResultObj.body.privatedata);
+			fh resultObj = new fh ();
+			resultObj.nc = 16;
+			resultObj.ou = broadCast;
+
+			RenteZo<GlobalEventNotify>.GetInstance ().te (9, resultObj);
+		}
+    }
+
+    /// <summary>
+    /// 请求取款结果
+    /// </summary>
+    /// <param name="receiveData"></param>
+    private void HandSCQueryWithDrawResult(mx receiveData)
+    {
+        if (receiveData != null)
+        {
+            ClientProto.SC_CMD_QUERY_TRANS_WINLOSE returnResultObj = receiveData.Parse<ClientProto.SC_CMD_QUERY_TRANS_WINLOSE>();
+			gj resultObj = new gj ();
+			resultObj.qb = returnResultObj;
+			// Withdraw win/lose results use event 22, not the shared event 9 channel.
+			RenteZo<GlobalEventNotify>.GetInstance().te (22, resultObj);
+
+        }
+    }
+
+
+    /// <summary>
+    /// Bacc游戏公告
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandJokerPoker7Result( mx a)
+    {
+		// Called before the null check, so it runs even when no data arrives.
+		mn.bas(mn.sm);
+        Debug.Log( "接收历史消息");
+
+        if (a != null)
+        {
+            ClientProto.SC_CMD_SINGLG_GAME_GLOBAL_MSG retBody = a.Parse<ClientProto.SC_CMD_SINGLG_GAME_GLOBAL_MSG>();
+            if (retBody != null)
+            {
+                // Sub-message 20 is a game log and goes out on event 9 with nc 20. Any other sub
+                // id is treated as a history detail and goes out on event 11, so a new sub id
+                // would land in the detail branch.
+                if (retBody.body.subMsgId == 20)
+                {
+                    JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG  subData = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG>(retBody.body.subMsg);
+                    fh resultObj;
+                    resultObj = new fh();
+                    resultObj.nc = 20;	//游戏交易记录
+                    resultObj.ox = subData;
+                    RenteZo<GlobalEventNotify>.GetInstance().te(9, resultObj);
+                }
+                else
+                {
+                    JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL subData = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(retBody.body.subMsg);
+                    RenteZo<GlobalEventNotify>.GetInstance().te(11, subData);
+                }
+            }
+            else
+            {
+
+            }
+
+        }
+    }
+
+    /// <summary>
+    /// 推送比牌结果
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandleCallInNotify( mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj =  a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            Poker7Proto.SC_SUBS_CALL_IN  broadCast = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(returnResultObj.body.privatedata);
+			ey resultObj;
+			resultObj = new ey();
+			resultObj.nc = 2;
+			resultObj.nr = broadCast; 
+            // The logic sequence is passed to bqv before the event is raised. Listeners of event 9
+            // therefore see it already recorded.
+            bqv(broadCast.logicSeq);
+			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+    }
+
+    /// <summary>
+    /// 推送Sicbo的开奖记录广播
+    /// </summary>
+    /// <param name="a"></param>
+    void HandSICBOAnimalHistoryResult(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            SICBOProto.SC_SUBS_QUERY_BALL_HISTORY subData = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_BALL_HISTORY>(returnResultObj.body.privatedata);
+
+			ff broadCast = new ff ();
+			broadCast.nc = 16;
+			broadCast.oh = subData;
+
+			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)broadCast);
+        }
+    }
+
+    /// <summary>
+    /// 修改自己的头像
+    /// </summary>
+    /// <param name="a"></param>
+    void HandChangeHeadImage(mx a)
+    {
+		// The payload a is never read. Any reply to the head change raises event 9 with nc 14 and
+		// a null pj.
+		fk broadCast = new fk();
+		broadCast.nc = 14;
+		broadCast.pj = null;
+		RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)broadCast);
+    }
+
+    /// <summary>
+    /// 接收游戏历史记录的命令，公共的命令
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandleGameHistoryResult(mx a)
+    {
+		// Runs before parsing, whatever the outcome of the parse.
+		mn.bas(mn.sm);
+        if (a != null)
+        {
+            ClientProto.SC_CMD_QUERY_GAMEHISTORY returnResultObj = a.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
+            if (returnResultObj != null)
+            {
+                ev resultObj;
+                resultObj = new ev();
+
+                resultObj.nb = new List<string>();
+                resultObj.nb.Clear();
+
+                // History entries are copied in server order into a fresh list. An empty hisList
+                // sends an empty list on event 11.
+                for (int i = 0; i < returnResultObj.body.hisList.Length; i++)
+                {
+                    resultObj.nb.Add(returnResultObj.body.hisList[i]);
+                }
+				RenteZo<GlobalEventNotify>.GetInstance().te(11, (object)resultObj);
+            }
+            else
+            {
+
+            }
+
+        }
+
+    }
+
+    /// <summary>
+    /// 推送Teens返回大厅
+    /// </summary>
+    /// <param name="a"></param>
+    void HandleTeensInRoomNotify(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            LotteryProto.SC_SUBS_ROOM_BACKLOBBY broadCast = JsonUtility.FromJson<LotteryProto.SC_SUBS_ROOM_BACKLOBBY>(returnResultObj.body.privatedata);
+
+			fi resultObj = new fi ();
+			resultObj.nc = 12;
+			resultObj.ns = broadCast; 
+			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+    }
+
+    /// <summary>
+    /// 推送预选牌广播
+    /// </summary>
+    /// <param name="a"></param>
+    void HandDominoKingPreSelectionNotify(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            DominoProto.SC_SUBS_PRE_SELECTION broadCast = JsonUtility.FromJson<DominoProto.SC_SUBS_PRE_SELECTION>(returnResultObj.body.privatedata);
+
+			ex resultObj = new ex ();
+			resultObj.nc = 9;
+			resultObj.nk = broadCast; 
+			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+
+    }
+
+    /// <summary>
+    /// The slot list is passed on as is on event 35. Nothing is filtered or copied.
+    /// </summary>
+    private void HandCashCoveSoltInfo(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_LOBBY_QUERY_SOLTINFO returnResultObj = a.Parse<ClientProto.SC_CMD_LOBBY_QUERY_SOLTINFO>();
+			gg resultObj = new gg();
+			resultObj.ps = returnResultObj.body.soltList;
+
+			RenteZo<GlobalEventNotify>.GetInstance().te(35, (object)resultObj);
+        }
+    }
+
+    /// <summary>
+    /// 接收华丽4D中奖历史结果
+    /// </summary>
+    /// <param name="receiveData"></param>
+    private void Handle4DLotteryLobbyResult(mx receiveData)
+    {
+		mn.bas(mn.sm);
+        if (receiveData != null)
+        {
+			ClientProto.SC_WIN_NUMBER_LOTTERY returnResultBody  = receiveData.Parse<ClientProto.SC_WIN_NUMBER_LOTTERY>();
+            if (returnResultBody != null)
+            {
+				// The parsed object itself is the payload of event 43, with no wrapper.
+				RenteZo<GlobalEventNotify>.GetInstance().te(43, (object)returnResultBody);
+            }
+            else
+            {
+
+            }
+
+        }
+    }
+    #endregion
+
+    #region 以下是发送命令
+
+
+    /// <summary>
+    /// 推送  发送游戏消息命令
+    /// </summary>
+    public void SendPushGameCmd(string title, string message)
+    {
+        // bax is called before the mail is sent. The request goes out with cmd 42 and the given
+        // title and message unchanged.
+        mn.bax(mn.sn, false);
+        ClientProto.CS_CMD_SEND_MAIL sendObj = new ClientProto.CS_CMD_SEND_MAIL();
+        sendObj.cmd = 42;
+        sendObj.body = new ClientProto.CS_CMD_SEND_MAIL_body();
+        sendObj.body.title = title;
+        sendObj.body.message = message;
+        string sendtr = JsonUtility.ToJson(sendObj);
+        mz.byu(sendtr, false);
+    }
+    #endregion
+
+
+
+    #region 九王归来公告
+    /// <summary>
+    /// 接收到Dadu的改变倍率通知
+    /// </summary>
+    /// <param name="receiveData"></param>
+    private void HandDaduChangeBeiLvNotify(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            DaduProto.SC_SUBS_ADD_CHIPS broadCast = JsonUtility.FromJson<DaduProto.SC_SUBS_ADD_CHIPS>(returnResultObj.body.privatedata);
+            fa resultObj;
+            resultObj = new fa();
+            resultObj.nc = 11;
+            resultObj.nn = broadCast;
+            bqv(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+
+    }
+
+    /// <summary>
+	/// 接收到Sicbo的游戏即将开始通知
+    /// </summary>
+	/// <param name="receiveData"></param>
+    private void HandleSicboPrepareToStartNotify(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>(); 
+
+            DaduProto.SC_SUBS_WILL_SAME_GAME broadCast = JsonUtility.FromJson<DaduProto.SC_SUBS_WILL_SAME_GAME>(returnResultObj.body.privatedata);
+            fa resultObj;
+            resultObj = new fa();
+            resultObj.nc = 3;
+            resultObj.ok = broadCast;
+            bqv(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+
+        }
+    }
+
+    /// <summary>
+    /// 接收到JokerPK7的公共牌通知
+    /// </summary>
+    /// <param name="receiveData"></param>
+    private void HandlePublicCardNotify(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS broadCast = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS>(returnResultObj.body.privatedata);
+            ew resultObj;
+            resultObj = new ew();
+            resultObj.nc = 2;
+            resultObj.ne = broadCast;
+            bqv(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+
+        }
+
+    }
+
+    #endregion
+
+    #region 多人房间相关
+    /// <summary>
+    /// 广播状态
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandJokerPokerAllInAndResultNotify( mx a )
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            BandarQProto.SC_SUBS_GAME_STATUS broadCast = JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_STATUS>(returnResultObj.body.privatedata);
+            fb resultObj;
+            resultObj = new fb();
+            resultObj.nc = 8;
+            resultObj.nj = broadCast;
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+
+    }
+
+    /// <summary>
+    /// 接收公告
+    /// </summary>
+    /// <param name="a"></param>
+    void Hand7PokerNewsTopIcon( mx a )
+    {
+        if (a != null)
+        {
+            ClientProto.SC_SUBS_LOBBY_WORD_7POKER retobj = a.Parse<ClientProto.SC_SUBS_LOBBY_WORD_7POKER>();
+            string noticeMsg = retobj.word;
+            // Only the word text is sent on event 26, not the wrapper object.
+            RenteZo<GlobalEventNotify>.GetInstance().te(26, noticeMsg);
+        }
+    }
+
+    public void GetBalance(  )
+    {
+        // The balance request has only cmd 81 and no body. The reply comes back as a separate
+        // push.
+        var parm2 = new ClientProto.CS_CMD_CHECK_BALANCE();
+        parm2.cmd = 81;
+        string sendParm2 = JsonUtility.ToJson(parm2);
+        mz.byu(sendParm2, false);
+    }
+    /// <summary>
+    /// 推送SuperDragon离开该游戏
+    /// </summary>
+    /// <param name="a"></param>
+    void HandSuperDragonLeaveNotify(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            SuperDragonProto.SC_SUBS_LEAVE broadCast = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(returnResultObj.body.privatedata);
+            fm resultObj;
+            resultObj = new fm();
+            resultObj.nc = 8;
+            resultObj.ot = broadCast;
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+
+        }
+    }
+
+    /// <summary>
+    /// 推送SuperDragon自动次数设置
+    /// </summary>
+    /// <param name="a"></param>
+    void HandSuperDragonSetAutoTimes(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            SuperDragonProto.SC_SUBS_SET_AUTO_TIMES broadCast = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(returnResultObj.body.privatedata);
+            fm resultObj;
+            resultObj = new fm();
+            resultObj.nc = 15;
+            resultObj.pk = broadCast;
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+    }
+
+    /// <summary>
+    /// 邮件已读未读
+    /// </summary>
+    /// <param name="receiveData"></param>
+    private void HandReadMailResult(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_SUBS_QUERY_MAIL_ISREAD broadCast = a.Parse<ClientProto.SC_SUBS_QUERY_MAIL_ISREAD>();
+
+			gl resultObj;
+			resultObj = new gl();
+			resultObj.qd = broadCast;
+			// Mail read state goes out on event 25, wrapped in gl.qd.
+			RenteZo<GlobalEventNotify>.GetInstance().te(25, (object)resultObj);
+        }
+
+    }
+
+    /// <summary>
+    /// 推送Dragons5离开该游戏
+    /// </summary>
+    /// <param name="a"></param>
+    void HandDragonsLeaveNotify(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            Dragons5Proto.SC_SUBS_LEAVE broadCast = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(returnResultObj.body.privatedata);
+            fk resultObj;
+            resultObj = new fk();
+            resultObj.nc = 8;
+            // nc 8 is reused across games. The wrapper type (fk, fm, fb) is what tells listeners
+            // apart on event 9.
+            resultObj.ot = broadCast;
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+
+    }
+
+    /// <summary>
+    /// 推送加倍
+    /// </summary>
+    /// <param name="a"></param>
+    private void Handle7PokerAddbet( mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            DominoProto.SC_SUBS_ADD_CHIPS broadCast = JsonUtility.FromJson<DominoProto.SC_SUBS_ADD_CHIPS>(returnResultObj.body.privatedata);
+            ex resultObj;
+            resultObj = new ex();
+            resultObj.nc = 14;
+            resultObj.nn = broadCast;
+            bqv(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+
+    }
+
+    /// <summary>
+    /// 切换Game7的金币
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandSwitchGame7OneResult( mx a )
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            // Decodes the same ball-history type and raises the same nc 16 event as
+            // HandSICBOAnimalHistoryResult. Listeners cannot tell the two apart.
+            SICBOProto.SC_SUBS_QUERY_BALL_HISTORY subData = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_BALL_HISTORY>(returnResultObj.body.privatedata);
+
+			ff broadCast = new ff ();
+			broadCast.nc = 16;
+			broadCast.oh = subData;
+
+			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)broadCast);
+        }
+
+    }
+
+    /// <summary>
+    /// 筹码广播个人
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandleJokerPokerSBInfo(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            CashCoveProto.SC_SUBS_BROAD_CHANGE_BET broadCast = JsonUtility.FromJson<CashCoveProto.SC_SUBS_BROAD_CHANGE_BET>(returnResultObj.body.privatedata);
+
+			fl resultObj = new fl ();
+			resultObj.nc = 10;
+			resultObj.ph = broadCast;
+			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+
+    }
+    /// <summary>
+    /// Read-only view of bcf. The same object is returned, not a copy.
+    /// </summary>
+    public ClientProto.SC_CMD_QUICKSEAT_INFO_body QuickSeatInfoBeak
+    {
+        get
+        {
+            return bcf;
+        }
+    }
+
+    #region 上分流程
+    /// <summary>
+    /// 推送奖池改变
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandleModifyPorBeiLvPublic(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            TexaspokerProto.SC_SUBS_UPDATE_POTLIST broadCast = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_POTLIST>(returnResultObj.body.privatedata);
+            ew resultObj;
+            resultObj = new ew();
+            resultObj.nc = 12;
+            resultObj.nm = broadCast;
+            // The sequence is recorded before the pot update is raised, the same as other
+            // sequenced pushes.
+            bqv(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+
+    }
+
+    /// <summary>
+    /// Write-only. The value is stored in bcj for later use by the class.
+    /// </summary>
+    public int SelectSoltId
+    {
+        set
+        {
+            bcj = value;
+        }
+    }
+
+
+
+    #endregion
+
+    /// <summary>
+    /// 推送Roulette清除下注
+    /// </summary>
+    /// <param name="a"></param>
+    void HandRouletteClearBetNotify(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            RouletteProto.SC_SUBS_SEND_BET_CLEAR broadCast = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CLEAR>(returnResultObj.body.privatedata);
+            ez resultObj;
+            resultObj = new ez();
+            resultObj.nc = 4;
+            resultObj.od = broadCast;
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+    }
+
+    #endregion
+
+    /// <summary>
+    /// 更换头像
+    /// </summary>
+    public void ChangeMyHead(string head)
+    {
+        // Same order as the other send methods: bax first, then the JSON request with cmd 35.
+        mn.bax(mn.sm, false);
+
+        var parm2 = new ClientProto.CS_CMD_CHANGE_HEAD();
+        parm2.cmd = 35;
+        parm2.body = new ClientProto.CS_CMD_CHANGE_HEAD_body();
+        parm2.body.headicon = head;
+
+        string sendtr = JsonUtility.ToJson(parm2);
+        mz.byu(sendtr, false);
+    }
+
+    /// <summary>
+    /// 接收开始下注消息
+    /// </summary>
+    /// <param name="receiveData"></param>
+    private void HandleGameStartResult( mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>(); 
+            Dragons5Proto.SC_SUBS_GAME_START broadCast  = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(returnResultObj.body.privatedata);
+
+            fk resultObj;
+            resultObj = new fk();
+            resultObj.nc = 1;
+            resultObj.nv = broadCast;
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+    }
+
+    /// <summary>
+    /// 属性自动转移选择房间
+    /// </summary>
+    public Queue<string> AutoMoveRoomQueue
+    {
+        get
+        {
+            return bco;
+        }
+    }
+
+    /// <summary>
+    /// 网络请求具体的某个房间
+    /// </summary>
+    /// <param name="gameId"></param>
+    /// <param name="roomId"></param>
+    public void EnterRoomSetNetMessage(string gameId, string roomId , long takeInJetton )
+    {
+        // Builds the same cmd 31 request as SendEnterRoomMessage. takeInJetton is sent as given,
+        // with no range check here.
+        mn.bax(mn.sn, false);
+
+        ClientProto.CS_CMD_ROOM_ENTER sendMessage13 = new ClientProto.CS_CMD_ROOM_ENTER();
+        sendMessage13.cmd = 31;
+        sendMessage13.body = new ClientProto.CS_CMD_ROOM_ENTER_body();
+        // 游戏ID
+        sendMessage13.body.gameid = gameId;
+        // 进入房间的ID
+        sendMessage13.body.roomid = roomId;
+
+        sendMessage13.body.takeInJetton = takeInJetton;
+
+        string sendtr = JsonUtility.ToJson(sendMessage13);
+        mz.byu(sendtr, false);
+    }
+
+    /// <summary>
+    /// 网络请求具体的某个房间
+    /// </summary>
+    /// <param name="gameId"></param>
+    /// <param name="roomId"></param>
+    public void SendEnterRoomMessage(string gameId, string roomId, long takeInJetton)
+    {
+        // Identical to EnterRoomSetNetMessage. Both send cmd 31 with game id, room id and
+        // takeInJetton.
+        mn.bax(mn.sn, false);
+
+        ClientProto.CS_CMD_ROOM_ENTER sendMessage13 = new ClientProto.CS_CMD_ROOM_ENTER();
+        sendMessage13.cmd = 31;
+        sendMessage13.body = new ClientProto.CS_CMD_ROOM_ENTER_body();
+        // 游戏ID
+        sendMessage13.body.gameid = gameId;
+        // 进入房间的ID
+        sendMessage13.body.roomid = roomId;
+
+        sendMessage13.body.takeInJetton = takeInJetton;
+
+        string sendtr = JsonUtility.ToJson(sendMessage13);
+        mz.byu(sendtr, false);
+    }
+
+    /// <summary>
+    /// 接收Sicbo游戏状态通知
+    /// </summary>
+    /// <param name="receiveData"></param>
+    private void HandSicboStatusNotify(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            // Same status type and nc 8 as HandJokerPokerAllInAndResultNotify. Both feed the same
+            // event 9 path.
+            BandarQProto.SC_SUBS_GAME_STATUS broadCast = JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_STATUS>(returnResultObj.body.privatedata);
+
+            fb resultObj;
+            resultObj = new fb();
+            resultObj.nc = 8;
+            resultObj.nj = broadCast;
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+
+        }
+
+    }
+
+    /// <summary>
+    /// 接收Game7游戏历史记录的命令，公共的命令
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandleGame7GameHistoryResult(mx a)
+    {
+        mn.bas(mn.sm);
+        if (a != null)
+        {
+            ClientProto.SC_CMD_QUERY_GAMEHISTORY returnResultObj = a.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
+            if (returnResultObj != null)
+            {
+                ev resultObj;
+                resultObj = new ev();
+
+                resultObj.nb = new List<string>();
+                resultObj.nb.Clear();
+
+                // Same copy as the common history handler. Entries keep their server order, and an
+                // empty list is still raised on event 11.
+                for (int i = 0; i < returnResultObj.body.hisList.Length; i++)
+                {
+                    resultObj.nb.Add(returnResultObj.body.hisList[i]);
+                }
+				RenteZo<GlobalEventNotify>.GetInstance().te(11, (object)resultObj);
+            }
+            else
+            {
+
+            }
+
+        }
+
+    }
+
+	/// <summary>
+	/// 接收普通的广播数据通知
+	/// </summary>
+	/// <param name="receiveData"></param>
+	private void HandCommonBroadCast( mx receiveData )
+	{
+		mn.bas(mn.sm);
+		Debug.Log( "接收钱数刷新的消息" );
+
+		if ( receiveData != null )
+		{
+			ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = receiveData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			// The refreshed balance arrives inside privatedata. It is forwarded as nc 18 on event
+			// 9.
+			JokerPokerProto.SC_SUBS_REFRESH_BALANCE broadCast = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_REFRESH_BALANCE>( returnResultObj.body.privatedata );
+
+			fh resultObj = new fh ();
+			resultObj.nc = 18;
+			resultObj.ov = broadCast;
+
+			RenteZo<GlobalEventNotify>.GetInstance().te( 9, resultObj );
+		}
+	}
+
+    /// <summary>
+    /// 接收下注信息
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandleSendBetNotify( mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            Poker7Proto.SC_SUBS_SEND_BET broadCast = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(returnResultObj.body.privatedata);
+            ey resultObj;
+            resultObj = new ey();
+            resultObj.nc = 5;
+            resultObj.ng = broadCast;
+            bqv(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+
+        }
+
+    }
+
+    /// <summary>
+    /// 接收Oglok球序的列表
+    /// </summary>
+    /// <param name="a"></param>
+    void HandOGLokBallLIst(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            OGLOKProto.SC_SUBS_QUERY_BALL_LIST subData = JsonUtility.FromJson<OGLOKProto.SC_SUBS_QUERY_BALL_LIST>( returnResultObj.body.privatedata );
+
+			fe broadCast = new fe ();
+			broadCast.nc = 13;
+			broadCast.ob = subData;
+			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)broadCast);
+        }
+
+    }
+
+    #region 常用聊天 快捷文字
+    /// <summary>
+    /// 公聊通用
+    /// </summary>
+    /// <param name="chatId"></param>
+    /// <returns></returns>
+    public FenbeNex.ChatCommonItem GetChatCommonItemById( int chatId )
+    {
+        // Returns null for an unknown id. Callers must check for null before use.
+        if ( bcm.ContainsKey( chatId ) )
+        {
+            return bcm[chatId];
+        }
+        return null;
+    }
+
+    public List<FenbeNex.ChatEmojItem> GetEmojeListByGameId( string gameId )
+    {
+        // A new list is returned on every call. A game id with no emoji yields an empty list,
+        // never null.
+        List<FenbeNex.ChatEmojItem> chatItems = new List<FenbeNex.ChatEmojItem>();
+
+        // int.Parse throws FormatException for non-numeric or empty ids. "17" becomes 17 and is
+        // compared with mGameID.
+        int searchGameId = int.Parse( gameId );
+        foreach ( var temp in bcn )
+        {
+            if ( temp.Value.mGameID == searchGameId )
+            {
+                chatItems.Add( temp.Value );
+            }
+        }
+
+        return chatItems;
+    }
+    #endregion
+
+    /// <summary>
+    /// 添加协议
+    /// </summary>
+    private void Initalize()
+    {
+        // Registers every push handler. Lobby-wide commands go through byv by command id; per-game
+        // pushes go through byx keyed by the game id string plus a sub-message number. One game id
+        // and sub number pair maps to one handler here, so give a new push its own pair.
+        mz.byv(il.CMD_SINGLG_GAME_GLOBAL_MSG, bqz);
+        // gameId is reused for each block below. Every byx call after a reassignment belongs to
+        // that game until the next reassignment, so keep a new registration inside the block for
+        // its game.
+        string gameId = "17";
+        mz.byx(gameId, 7, bra);
+        mz.byx(gameId, 1, HandleGameStartResult);
+        mz.byx(gameId, 2, brc);
+        mz.byx(gameId, 3, brd);
+        mz.byx(gameId, 4, bre);
+        mz.byx(gameId, 5, brf);
+        mz.byx(gameId, 6, brg);
+        mz.byx(gameId, 8, brh);
+        mz.byx(gameId, 10, bri);
+        mz.byx(gameId, 12, brj);
+        mz.byx(gameId, 13, brk);
+        mz.byx(gameId, 14, brl);
+        mz.byx(gameId, 15, brm);
+        mz.byx(gameId, 18, brn);
+        mz.byx(gameId, 19, bro);
+        // These two byv calls sit in the middle of the game "17" block but are not tied to any
+        // game id.
+        mz.byv(il.CMD_LOBBY_QUERY_SOLTINFO, bsy);  //获取彩金购仓信息
+        mz.byv(il.CMD_LOBBY_WORD_DRAGONS5, brp);   //获取公告
+        gameId = "18";
+        mz.byx(gameId, 7, brq);
+        mz.byx(gameId, 1, brr);
+        mz.byx(gameId, 2, brs);
+        mz.byx(gameId, 8, brt);
+        mz.byx(gameId, 10, bru);
+        mz.byx(gameId, 15, brv);
+        mz.byx(gameId, 17, brw);
+        mz.byx(gameId, 18, brx);
+
+        gameId = "19";
+        mz.byx(gameId, 7, bry);
+        mz.byx(gameId, 1, brz);
+        mz.byx(gameId, 8, bsa);
+        mz.byx(gameId, 10, bsb);
+        mz.byx(gameId, 15, HandSuperDragonSetAutoTimes);
+        mz.byx(gameId, 18, bsd);
+        mz.byx(gameId, 19, bse);
+
+        gameId = "20";
+        mz.byx(gameId, 7, bsf);
+        mz.byx(gameId, 1, bsg);
+        mz.byx(gameId, 8, bsh);
+        mz.byx(gameId, 10, bsi);
+        mz.byx(gameId, 15, bsj);
+        mz.byx(gameId, 18, bsk);
+        mz.byx(gameId, 19, bsl);
+
+        gameId = "21";
+        mz.byx(gameId, 7, bsm);
+        mz.byx(gameId, 1, bsn);
+        mz.byx(gameId, 2, bso);
+        mz.byx(gameId, 8, bsp);
+        mz.byx(gameId, 10, bsq);
+        mz.byx(gameId, 15, bsr);
+        mz.byx(gameId, 18, HandBirdsPartyRefreshBalance);
+        mz.byx(gameId, 19, bst);
+
+        gameId = "25";
+        mz.byx(gameId, 1, bsu);
+        mz.byx(gameId, 8, bsv);
+        mz.byx(gameId, 7, bsw);
+        mz.byx(gameId, 19, bsx);
+    }
+
+
+	/// <summary>
+	/// bck is set to null before bkr runs.
+	/// </summary>
+	void ClearEvent()
+	{ 
+		bck = null;
+		bkr();
+	}
+
+    /// <summary>
+    /// BirdsParty刷新钱数
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandBirdsPartyRefreshBalance(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            // BirdsParty balance uses its own type in fo.nt, with the same nc 18 as the other
+            // balance refresh.
+            BirdsPartyProto.SC_SUBS_REFRESH_BALANCE broadCast = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_REFRESH_BALANCE>(returnResultObj.body.privatedata);
+            fo resultObj;
+            resultObj = new fo();
+            resultObj.nc = 18;
+            resultObj.nt = broadCast;
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+    }
+
+    /// <summary>
+    /// Write-only. Stores the chosen lobby address in bcg.
+    /// </summary>
+    public string SelectLobbyIp
+    {
+        set
+        {
+            bcg = value;
+        }
+    }
+
+    /// <summary>
+    /// 彩票交易详情
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandLotteryTransationDetail(mx a)
+    {
+        mn.bas(mn.sm);
+        if (a != null)
+        {
+            ClientProto.SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL returnResultObj = a.Parse<ClientProto.SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL>();
+            if (returnResultObj != null)
+            {
+                // The page object comes from baw. When it is null, the result is dropped without
+                // notice.
+                GameObject detailObj = mn.baw(mn.wb, mr.xm);
+                if (detailObj != null)
+                {
+                    UILotteryDetailsPage detailPage = detailObj.GetComponent<UILotteryDetailsPage>();
+                    // Only the first bet of betList is shown. An empty betList opens nothing in
+                    // the page, even though the page object was fetched.
+                    if (detailPage != null && returnResultObj.betList.Length > 0)
+                    {
+                        detailPage.gou(returnResultObj.betList[0], false, returnResultObj.isGameFinish);
+                    }
+                    else
+                    {
+
+                    }
+                }
+            }
+            else
+            {
+
+            }
+        }
+    }
+
+    /// <summary>
+    /// 刷新房间成员
+    /// </summary>
+    /// <param name="chair"></param>
+    /// <param name="member"></param>
+    /// <param name="isLeave"></param>
+    private void RefreshRoomMember(int chair, ClientProto.RoomMember member, bool isLeave)
+    {
+        // Rebuilds the member array instead of editing it in place. The array has a fixed length,
+        // so a join or leave needs a new array that replaces bch.memberlist.
+        int memberCount = bch.memberlist.Length;
+        List<ClientProto.RoomMember> members = new List<ClientProto.RoomMember>();
+        for (int i = 0; i < memberCount; i++)
+        {
+            members.Add(bch.memberlist[i]);
+        }
+        // On leave, only the first member with a matching chair is removed. For chairs [0, 2, 5],
+        // leaving chair 2 gives [0, 5]. If no chair matches, the list stays the same and event 6
+        // is still raised.
+        if (isLeave)
+        {
+            int removeIndex = -1;
+            for (int i = 0; i < members.Count; i++)
+            {
+                if (members[i].chair == chair)
+                {
+                    removeIndex = i;
+                    break;
+                }
+            }
+            if (removeIndex >= 0)
+            {
+                members.RemoveAt(removeIndex);
+            }
+        }
+        else
+        {
+            // On join, the member is appended without checking for its chair. The same chair
+            // pushed twice appears twice.
+            members.Add(member);
+        }
+        bch.memberlist = members.ToArray();
+        // Event 6 carries no payload. Listeners must read the updated memberlist themselves.
+        RenteZo<GlobalEventNotify>.GetInstance().te(6, null);
+    }
+
+    /// <summary>
+    /// 推送比牌结果
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandleCompareCardsResult(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            Poker7Proto.SC_SUBS_COMP_CARDS_RES broadCast = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(returnResultObj.body.privatedata);
+            ey resultObj;
+            resultObj = new ey();
+            resultObj.nc = 8;
+            resultObj.np = broadCast;
+            bqv(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+    }
+
+    /// <summary>
+    /// 推送Sakong停止下注
+    /// </summary>
+    /// <param name="a"></param>
+    private void HandSakongStopBetNotify(mx a)
+    {
+        if (a != null)
+        {
+            ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+            SAKONGProto.SC_SUBS_GAME_STOP_BET broadCast = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_STOP_BET>(returnResultObj.body.privatedata);
+            fd resultObj;
+            resultObj = new fd();
+            resultObj.nc = 9;
+            resultObj.oa = broadCast;
+            // The stop-bet sequence is recorded through bqv before listeners react.
+            bqv(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+        }
+    }
+
+    /// <summary>
+    /// Static, so it can be called with no LobbyManager instance. Event 18 is raised before bas is
+    /// called.
+    /// </summary>
+    private static void HandleNetNotify(ng netEvent)
+    {
+        RenteZo<GlobalEventNotify>.GetInstance().te(18, null);
+        mn.bas(mn.zt());
+    }
+
+	#region 以下功能走大厅
+	/// <summary>
+	/// 接收Roulette历史记录
+	/// </summary>
+	/// <param name="a"></param>
+	private void HandleRouletteTrend( mx a)
+	{
+		
+		if (a != null)
+		{
+			ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			// Roulette history is raised with nc 14 on the ez wrapper. The clear-bet push uses nc
+			// 4.
+			RouletteProto.SC_SUBS_QUERY_ROW_HISTORY subData = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>( returnResultObj.body.privatedata ); 
+			ez resultObj;
+			resultObj = new ez();
+			resultObj.nc = 14;
+			resultObj.oh = subData;
+
+			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+		}
+
+	}
+
+
+	/// <summary>
+	/// 查询银行存款
+	/// </summary>
+	/// <param name="a"></param>
+	private void HandSCQueryBankDeposit( mx a )
+	{
+		if ( a != null )
+		{
+			ClientProto.SC_CMD_QUERY_BANK_DEPOSIT returnResultObj = a.Parse<ClientProto.SC_CMD_QUERY_BANK_DEPOSIT>();
+			gh resultObj;
+			resultObj = new gh();
+			resultObj.pu = returnResultObj;
+
+			// Deposit and withdraw queries both use event 20. Listeners check whether pu or pv is
+			// set to know which one arrived.
+			RenteZo<GlobalEventNotify>.GetInstance().te( 20, (object)resultObj );
+		}
+
+	}
+
+	/// <summary>
+	/// 查询银行的取款记录
+	/// </summary>
+	/// <param name="a"></param>
+	private void HandQueryWithDrawResult( mx a )
+	{
+		if ( a != null )
+		{
+			ClientProto.SC_CMD_QUERY_BANK_WITHDRAW returnResultObj = a.Parse<ClientProto.SC_CMD_QUERY_BANK_WITHDRAW>();
+			gh resultObj;
+			resultObj = new gh();
+			// Shares event 20 with the deposit query. pv is set here and pu is left empty.
+			resultObj.pv = returnResultObj;
+
+			RenteZo<GlobalEventNotify>.GetInstance().te( 20, (object)resultObj );
+		}
+	}
+
+	private void HandSCWithDrawChansResult( mx a )
+	{
+		if ( a != null )
+		{
+			ClientProto.SC_CMD_INSERT_BANK returnResultObj = a.Parse<ClientProto.SC_CMD_INSERT_BANK>();
+			gi resultObj;
+			resultObj = new gi();
+			resultObj.pz = returnResultObj;
+
+			// Bank insert results go out on event 21, apart from the event 20 queries.
+			RenteZo<GlobalEventNotify>.GetInstance().te( 21, (object)resultObj );
+		}
+	}
+	/// <summary>
+	/// 房间列表信息
+	/// </summary>
+	/// <param name="receiveData"></param>
+	private void HandQueryRoomList( mx receiveData )
+	{
+		// Called with sn, not sm like the history handlers, before the room list is parsed.
+		mn.bas(mn.sn);
+		
+		print( "HandQueryRoomListEvent_Obsato ok" );
+
+		if ( receiveData != null )
+		{
+			ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = receiveData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			SICBOProto.SC_SUBS_QUERY_ROOMLIST broadCast = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_ROOMLIST>( returnResultObj.body.privatedata );
+
+			fw resultObj = new fw ();
+			// Only pq is set and no nc is given. Event 32 listeners tell this result apart by
+			// event id alone.
+			resultObj.pq = broadCast;
+
+			RenteZo<GlobalEventNotify>.GetInstance().te ( 32, (object)resultObj );
+		}
+	}
+
+	private void HandQueryBankConfig( mx receiveData )
+	{
+		if ( receiveData != null )
+		{
+			ClientProto.SC_CMD_BANK_RULE returnResultObj = receiveData.Parse<ClientProto.SC_CMD_BANK_RULE>();
+			gm resultObj = new gm ();
+			resultObj.qe =  returnResultObj;
+			 
+			// The bank rule is passed whole on event 28 inside gm.qe.
+			RenteZo<GlobalEventNotify>.GetInstance().te( 28, resultObj );
+		}
+	}
+	#endregion
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using PelrirenSocialApi;
+public class LogoChange : MonoBehaviour
+{
+    /// <summary>
+    /// Set in the Inspector; Awake reads neither logo object.
+    /// </summary>
+    public GameObject GlxLogo;
+    public GameObject mOldLogo;
+    void Awake()
+        {
+
+        if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID &&
+        Application.platform != RuntimePlatform.WindowsPlayer)
+        {
+            return;
+        }
+    }
+}

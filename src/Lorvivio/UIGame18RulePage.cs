@@ -1,0 +1,92 @@
+using Evrolia;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Lorvivio
+{
+	/// <summary>
+	/// Rules page with a landscape and a portrait layout; the page index is copied across when the
+	/// orientation changes so both stay on the same page.
+	/// </summary>
+	public sealed class UIGame18RulePage : MonoBehaviour
+	{
+		[Header("Horizontal"), SerializeField]
+		private Button m_RuleCloseButton;
+		[SerializeField]
+		private ViewForDragons m_ViewForDragon;
+		[Header("Vertical"), SerializeField]
+		private Button m_RuleCloseButtonV;
+		[SerializeField]
+		private ViewForDragons m_ViewForDragonV;
+		[Header("Special"), SerializeField]
+		private UIWhirlScp m_whirlScp;
+
+		public UIGame18RulePage()
+		{
+		}
+
+		/// <summary>
+		/// Listeners are removed here because OnEnable adds them again; without this each re-enable
+		/// would stack another close handler.
+		/// </summary>
+		private void OnDisable()
+		{
+			if (m_RuleCloseButton != null)
+			{
+				m_RuleCloseButton.onClick.RemoveAllListeners();
+			}
+			if (m_RuleCloseButtonV != null)
+			{
+				m_RuleCloseButtonV.onClick.RemoveAllListeners();
+			}
+		}
+
+		private void OnEnable()
+		{
+			if (m_RuleCloseButton != null)
+			{
+				m_RuleCloseButton.onClick.AddListener(OnCloseClick);
+			}
+			if (m_RuleCloseButtonV != null)
+			{
+				m_RuleCloseButtonV.onClick.AddListener(OnCloseClick);
+			}
+			if (m_ViewForDragon != null)
+			{
+				// MyStart runs on every enable, before SetPage, so the view is prepared before the
+				// page is reset to the first one.
+				m_ViewForDragon.MyStart();
+				m_ViewForDragon.SetPage(0);
+			}
+			if (m_ViewForDragonV != null)
+			{
+				m_ViewForDragonV.MyStart();
+				m_ViewForDragonV.SetPage(0);
+			}
+			if (m_whirlScp != null)
+			{
+				m_whirlScp.SetOrientationChangedCallback(OnOrientationChanged);
+			}
+		}
+
+		private void OnCloseClick()
+		{
+			RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().GetSFX(SoundType.CASHCOVE_CLICK));
+			UIGame18Root.Instance().HideRulePage();
+		}
+
+		private void OnOrientationChanged(UIWhirlScp.Orientation orientation)
+		{
+			// The layout becoming active takes its page from the other layout, which holds the
+			// page the user last saw.
+			if (orientation == UIWhirlScp.Orientation.Horizontal)
+			{
+				m_ViewForDragon.SetPage(m_ViewForDragonV.GetPage());
+			}
+			else if (orientation == UIWhirlScp.Orientation.Vertical)
+			{
+				m_ViewForDragonV.SetPage(m_ViewForDragon.GetPage());
+			}
+		}
+	}
+}

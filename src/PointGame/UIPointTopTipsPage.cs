@@ -1,0 +1,78 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace PointGame
+{
+	public class UIPointTopTipsPage : MonoBehaviour
+	{
+		private void OnEnable()
+		{
+			this.mNewTableButton.onClick.AddListener(new UnityAction(this.OnNewTableButtonClick));
+			this.mCloseButton.onClick.AddListener(new UnityAction(this.OnCloseButtonClick));
+		}
+
+		private void OnCloseButtonClick()
+		{
+			RenteZo<SoundManager>.GetInstance().playSE(RenteZo<LocManager>.GetInstance().getSoundName(bp.DOMINO_CLOSE), false);
+			// Slides the page up to y 368 after 0.1 s, and then closes the active page.
+			TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(this.mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f, false), 0.1f), Ease.OutQuad).OnComplete(delegate()
+			{
+				UGUIHelper.closeUIPage(RenteZo<UGUIHelper>.GetInstance().getActivePage());
+			});
+		}
+
+		private void OnDisable()
+		{
+			// These calls remove the same handlers that were added in OnEnable, so that
+			// re-enabling does not register duplicate listeners.
+			this.mNewTableButton.onClick.RemoveListener(new UnityAction(this.OnNewTableButtonClick));
+			this.mCloseButton.onClick.RemoveListener(new UnityAction(this.OnCloseButtonClick));
+		}
+
+		private void OnDestroy()
+		{
+			this.mNewTableButton = null;
+			this.mCloseButton = null;
+			this.mContentText = null;
+			this.mRootImage = null;
+		}
+
+		public void ShowWaitMessage(string message)
+		{
+			this.mContentText.text = message;
+			// Slides the page down into view at y 278. Both close paths move it back up to 368.
+			TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(this.mRootImage.rectTransform.DOLocalMoveY(278f, 0.4f, false), 0.1f), Ease.OutQuad).OnComplete(delegate()
+			{
+			});
+		}
+
+		private void OnNewTableButtonClick()
+		{
+			RenteZo<SoundManager>.GetInstance().playSE(RenteZo<LocManager>.GetInstance().getSoundName(bp.DOMINO_CLOSE), false);
+			TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(this.mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f, false), 0.1f), Ease.OutQuad).OnComplete(delegate()
+			{
+				RenteZo<LobbyManager>.GetInstance().autoMach = -1;
+				RenteZo<LobbyManager>.GetInstance().gameRequestmatch("5", RenteZo<LobbyManager>.GetInstance().roomReferenceData.roomInfo.roomtype, -1, -1);
+				UGUIHelper.closeUIPage(RenteZo<UGUIHelper>.GetInstance().getActivePage());
+			});
+		}
+
+		private void Start()
+		{
+		}
+
+		[SerializeField]
+		private Button mNewTableButton;
+
+		[SerializeField]
+		private Button mCloseButton;
+
+		[SerializeField]
+		private Text mContentText;
+
+		[SerializeField]
+		private Image mRootImage;
+	}
+}

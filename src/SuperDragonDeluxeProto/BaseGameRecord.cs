@@ -1,0 +1,16 @@
+using System;
+
+namespace SuperDragonDeluxeProto
+{
+    [Serializable]
+    public class BaseGameRecord
+    {
+        public string[] lb;
+
+        public string[] wo;
+
+        public int te;
+
+        public int bet;
+    }
+}

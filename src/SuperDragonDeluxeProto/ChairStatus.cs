@@ -1,0 +1,10 @@
+using System;
+
+namespace SuperDragonDeluxeProto
+{
+    [Serializable]
+    public class ChairStatus
+    {
+        public int betCnt;
+    }
+}

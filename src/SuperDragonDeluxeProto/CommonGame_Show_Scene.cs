@@ -1,0 +1,10 @@
+using System;
+
+namespace SuperDragonDeluxeProto
+{
+    [Serializable]
+    public class CommonGame_Show_Scene
+    {
+        public int remaindAutoTimes;
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SuperDragonDeluxeProto
+{
+    [Serializable]
+    public class SC_SUBS_BROAD_CHANGE_BET
+    {
+        public int bet;
+
+        public int logicSeq;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace SuperDragonDeluxeProto
+{
+    [Serializable]
+    public class SymbolList
+    {
+        public int[] Symbol;
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+
+namespace SuperDragonDeluxeProto
+{
+    /// <summary>
+    /// Snapshot used to rebuild the table on re-entry; array fields may be null when empty.
+    /// </summary>
+    [Serializable]
+    public class TableInfo
+    {
+        public int gameUniqueId;
+
+        public ls gameStatus;
+
+        public int logicSeq;
+
+        public int playerState;
+
+        public string lastSubMessage;
+
+        public string sceneInfo;
+
+        public int betCnt;
+
+        public int roomType;
+
+        public int[] betArry;
+
+        public int curTimestamp;
+
+        public int[] haveHoldReelList;
+
+        public GameOddsUnit[] gameOddsList;
+    }
+}

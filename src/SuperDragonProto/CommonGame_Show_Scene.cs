@@ -1,0 +1,10 @@
+using System;
+
+namespace SuperDragonProto
+{
+    [Serializable]
+    public class CommonGame_Show_Scene
+    {
+        public int remaindAutoTimes;
+    }
+}

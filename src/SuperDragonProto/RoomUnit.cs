@@ -1,0 +1,14 @@
+using System;
+
+namespace SuperDragonProto
+{
+    [Serializable]
+    public class RoomUnit
+    {
+        public int roomId;
+
+        public string playerName;
+
+        public bool bIsCanPlay;
+    }
+}

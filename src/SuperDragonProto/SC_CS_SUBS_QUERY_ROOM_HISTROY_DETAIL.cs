@@ -1,0 +1,22 @@
+using System;
+
+namespace SuperDragonProto
+{
+    [Serializable]
+    public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body
+    {
+        public int roomId;
+
+        public long periode;
+
+        public GameRecord recode;
+    }
+
+    [Serializable]
+    public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
+    {
+        public int cmd;
+
+        public SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body;
+    }
+}

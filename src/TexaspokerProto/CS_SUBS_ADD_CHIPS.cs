@@ -1,0 +1,10 @@
+using System;
+
+namespace TexaspokerProto
+{
+    [Serializable]
+    public class CS_SUBS_ADD_CHIPS
+    {
+        public long addToJetton;
+    }
+}

@@ -1,0 +1,124 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Prompt asking the player whether to become the banker; on accept it opens the buy-in page with
+/// the values passed to Init or OnClickBdBossBuyIn.
+/// </summary>
+public class UIBandarTip : MonoBehaviour
+{
+    [SerializeField]
+    private Button   no;
+    [SerializeField]
+    private Button   Buy_In;
+
+    [SerializeField]
+    private Button   no_v;
+    [SerializeField]
+    private Button   Buy_In_v;
+
+
+    [SerializeField]
+    GameObject RenRoom;
+
+    [SerializeField]
+    GameObject Root_h;
+    [SerializeField]
+    GameObject Root_v;
+
+    private long myCoin;
+    private long minCoin;
+    private long bander;
+    private int  mRoomID;
+    private int  mChairID;
+
+    #region Unity Lifetime
+
+    void Start()
+    {
+        RenRoom = GameObject.Find("ButtonHoom");
+    }
+
+    void Update()
+    {
+        // The table's z rotation picks the layout: below 45 degrees shows the horizontal root, 45
+        // and above the vertical one. Checked every frame so the layout follows the table as it
+        // turns.
+        if (RenRoom.transform.rotation.eulerAngles.z <45)
+        {
+            Root_h.SetActive(true);
+            Root_v.SetActive(false);
+        }
+        else if (RenRoom.transform.rotation.eulerAngles.z >= 45)
+        {
+            Root_v.SetActive(true);
+            Root_h.SetActive(false);
+            
+        }
+    }
+
+    void OnEnable()
+    {
+        // Listeners are added on each enable and never removed, so enabling this object again adds
+        // the handlers a second time.
+        no.onClick.AddListener(OnClickClose);
+        Buy_In.onClick.AddListener(OnBuyIn);
+
+        no_v.onClick.AddListener(OnClickClose);
+        Buy_In_v.onClick.AddListener(OnBuyIn);
+    }
+
+    #endregion
+
+    private void OnClickClose()
+    {
+        RenteZo<SoundManager>.GetInstance().PlayButtonSFX(RenteZo<LocManager>.GetInstance().LocalizedText(bj.BANDERDADU_UICLICK));
+
+        UIMainMenu.instance.PopFromBackStack();
+    }
+
+    public void OnClickBdBossBuyIn(long mycoin, long minCoin, long bander , int roomID , int chairID) {
+
+        this.myCoin = mycoin;
+
+        this.minCoin = minCoin;
+
+        this.bander = bander;
+        this.mRoomID = roomID;
+        this.mChairID = chairID;
+    }
+
+    public void Init(long mycoin, long minCoin, long bander, int roomID, int chairID)
+    {
+        this.myCoin = mycoin;
+
+        this.minCoin = minCoin;
+
+        this.bander = bander;
+        this.mRoomID = roomID;
+        this.mChairID = chairID;
+    }
+
+    private void OnBuyIn()
+    {
+        RenteZo<SoundManager>.GetInstance().PlayButtonSFX(RenteZo<LocManager>.GetInstance().LocalizedText(bj.BANDERDADU_UICLICK));
+
+        // The buy page opens before this prompt is popped off the back stack, so the prompt's
+        // values are handed over while it still holds them.
+        var obj = UIMainMenu.instance.ShowPopupWindow(EUIPrefabPath.UI_BANDER_BUYPAGE, false);
+        if (obj != null)
+        {
+            var uiBd = obj.GetComponent<UIBdDaDuBuyPage>();
+            if (uiBd != null)
+            {
+                // Room id goes over as a string because the buy page sends it that way; true marks
+                // the buy-in as an add-chips request rather than a first sit-down.
+                uiBd.Init(myCoin, minCoin, bander, mRoomID.ToString(), mChairID, true);
+            }
+        }
+
+        UIMainMenu.instance.PopFromBackStack();
+    }
+
+
+}

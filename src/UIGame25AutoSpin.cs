@@ -1,0 +1,85 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+
+public	class		UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+{
+    /// <summary>
+    /// -1 means the button is not held. Update measures the hold only while this is set.
+    /// </summary>
+    private float time = -1;
+    private float pushTime = -1;
+    private float downTime = -1;
+
+	void		Update()
+	{
+		if(time != -1)
+        {
+            pushTime = Time.time - time;
+            // Timing stops at 3 seconds, so pushTime keeps a value of 3 or more until release, and
+            // that marks a long press.
+            if(pushTime >= (float)3)
+            {
+                time = -1;
+            }
+        }
+	}
+
+	void		Start()
+	{
+	}
+
+	public		void OnPointerDown(PointerEventData eventData)
+	{
+        time = Time.time;
+        downTime = Time.time;
+	}
+
+	public		void OnPointerUp(PointerEventData eventData)
+	{
+        time = -1;
+        // On a long press, ButtonSpin also spins, and auto spin toggles either way. pushTime is
+        // cleared so a quick tap released before the next Update is not read as long.
+        if(pushTime >= (float)3)
+        {
+            if(base.name == "ButtonSpin")
+            {
+                UIGame25Root.self.ClickSpin();
+                RenteZo<SoundManager>.GetInstance().PlayMutiSE(RenteZo<LocManager>.GetInstance().GetLocItem(LocKeys.LormelixGems_GAME_AUTOSTART));
+            }
+            if(UIGame25Root.self.IsAutoSpin())
+            {
+                UIGame25Root.self.SetAutoSpin(false);
+            }
+            else
+            {
+                UIGame25Root.self.SetAutoSpin(true);
+            }
+            pushTime = -1;
+        }
+        else
+        {
+            if(base.name == "ButtonSpin")
+            {
+
+                UIGame25Root.self.ClickSpin();
+                RenteZo<SoundManager>.GetInstance().PlayMutiSE(RenteZo<LocManager>.GetInstance().GetLocItem(LocKeys.LormelixGems_GAME_START));
+            }
+            else
+            {
+                if(UIGame25Root.self.stop == UIGame25Root.StopState.tweenAndLeft)
+                {
+                    if(Time.time - downTime <= 3)
+                    {
+                        // The state becomes noClick before stopping, so later taps do nothing
+                        // until the state is tweenAndLeft again.
+                        UIGame25Root.self.stop = UIGame25Root.StopState.noClick;
+                        UIGame25Root.self.OnStop_Clicked();
+                    }
+                }
+            }
+        }
+        UIGame25Root.self.ButtonRestore();
+	}
+}

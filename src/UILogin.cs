@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UILogin : MonoBehaviour
+{
+    [SerializeField]
+    private Text showTestWord;
+    [SerializeField]
+    private AudioClip mLobbyBGMClip;
+    [SerializeField]
+    private AudioClip mGameBGMClip;
+    private void TestIP()
+    {
+        JosnConfigData jcd = GameManager.GetInstance().GetJosnConfigData();
+        // With no config or no entries, neither the label nor any connection step runs.
+        if (jcd != null)
+        {
+            List<IPData> ipDatas = jcd.ip_data;
+            if (ipDatas != null && ipDatas.Count > 0)
+            {
+                // Only the first entry decides the server address and the test-mode label.
+                IPData ipData = ipDatas[0];
+
+                // A configured address marks test mode; an empty or null one falls back to asking
+                // the server for address and port.
+                if (ipData.ip != null && ipData.ip != string.Empty)
+                {
+                    showTestWord.text = "Test Mode";
+                }
+                else
+                {
+                    showTestWord.text = string.Empty;
+                }
+                PostNotice.AddNotice(PostNoticeType.UpdateVersion, false);
+                if (ipData.ip == null || ipData.ip == string.Empty)
+                {
+                    NetHttpClient.RequestIpPort();
+                }
+                else
+                {
+                    Boot.GetInstance().RestPost(ipData.ip, ipData.port);
+                }
+            }
+        }
+    }
+
+    private void Start()
+    {
+        LoginManager.GetInstance().InitData(mLobbyBGMClip, mGameBGMClip);
+        // Zero, also the default when the preference is unset, preloads the settings sound.
+        var a = PlayerPrefs.GetInt(GoPreferenceName.ENABLE_PASSWORD, 0);
+        if (a == 0)
+        {
+            SoundManager.GetInstance().DoPreLoad(LocalSound.setting_open, false);
+        }
+        // Runs after InitData so the music clips are set before any connection starts.
+        TestIP();
+    }
+}

@@ -1,0 +1,383 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using FenbeNex;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public class UILoginPage : MonoBehaviour
+{
+    [SerializeField] private InputField mUserNameInputField;
+    [SerializeField] private InputField mPasswordInputField;
+    [SerializeField] private Toggle mRemembermeToggle;
+    [SerializeField] private Button mRegisterButton;
+    [SerializeField] private Button mLoginButton;
+    [SerializeField] private UIDropDown mSettingDropdown;
+    [SerializeField] private Text mVersionText;
+    [SerializeField] private GameObject mGLXLogoImg;
+    [SerializeField] private GameObject mOldLogoImg;
+    [SerializeField] private GameObject m_URLLogo;
+    [SerializeField] private UIRegisterPage mRegisterPage;
+    [SerializeField] private UIRegisterPage mRegisterPageOtherFace;
+
+    private Coroutine m_GetLogoCor;
+    private int mValueChangeFrameCount = -1;
+    private GameObject mEscapeMessageBox;
+    public UILoginPage() { }
+
+    private void Start()
+    {
+        mUserNameInputField.onValueChanged.AddListener(LowerCaseWithoutValueChangeCheckUpdate);
+        if(mRemembermeToggle.isOn)
+        {
+            mUserNameInputField.text = PlayerPrefs.GetString(PlayerPrefsString.USERNAME, string.Empty);
+            mPasswordInputField.text = PlayerPrefs.GetString(PlayerPrefsString.PASSWORD, string.Empty);
+        }
+        if (LoginManager.GetInstance().mBackLoginReason != string.Empty && LoginManager.GetInstance().mBackLoginReason != null) 
+        {
+            GameObject dialogBoxObj = GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.GetDialogBoxName(), false);
+            if(dialogBoxObj != null)
+            {
+                UIMessageBoxPage messageboxpage = dialogBoxObj.GetComponent<UIMessageBoxPage>();
+                if(messageboxpage != null)
+                {
+                    messageboxpage.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK,LocManager.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE), LoginManager.GetInstance().mBackLoginReason, OKButtonClicked);
+                }
+                LoginManager.GetInstance().mBackLoginReason = string.Empty;
+            }
+        }
+        InitSettingDropdown();
+
+        if (m_URLLogo != null)
+        {
+            m_GetLogoCor = StartCoroutine(GetLogo());
+        }
+    }
+
+    private void UserLogoClicked()
+    {
+        LowerCaseWithoutValueChangeCheck();
+
+        if (NetworkHandler.GetCurConnectStatus() != NetworkHandler.enConnectStatus.enConnectStatus_Connected)
+        {
+            GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.sSERVERERROR, false);
+            NetworkHandler.DisplayWithoutInternet();
+            return;
+        }
+
+        RenteZo<SoundManager>.GetInstance().AddPlayOnceSoundInQueue(SoundDefine.UIBTN_Normal);
+
+        string szTitle = "NOTICE";
+        string szMsg = string.Empty;
+        if (null == mUserNameInputField || null == mPasswordInputField)
+            szMsg = "App is Error !!!";
+        if ((0 >= mUserNameInputField.text.Length) || (0 >= mPasswordInputField.text.Length))
+            szMsg = LocManager.GetInstance().GetString(LocKeys.KEY_LOGIN_USENAMENULL);
+        if (null != szMsg && 1 < szMsg.Length)
+        {
+            ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, szTitle, szMsg, OKButtonClicked);
+            return;
+        }
+
+        if (mRemembermeToggle.isOn)
+        {
+            PlayerPrefs.SetString(PlayerPrefsString.USERNAME, mUserNameInputField.text);
+            PlayerPrefs.SetString(PlayerPrefsString.PASSWORD, mPasswordInputField.text);
+        }
+        RenteZo<LoginManager>.GetInstance().LoginAccount(mUserNameInputField.text, mPasswordInputField.text, false);
+    }
+
+    private IEnumerator GetLogo()
+    {
+        string url = GetCustomLogoUrl.url;
+        using (WWW www = new WWW(url))
+        {
+            yield return www;
+            if (www.error != null)
+            {
+                UtilityTools.Log("获取自定义logo失败:" + www.error);
+                yield break;
+            }
+            m_URLLogo.GetComponent<Image>().sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
+        }
+    }
+
+    public static UILoginPage GetThis() { return _install; }
+
+    
+    private void Awake()
+    {
+        if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.WindowsPlayer)
+        {
+            mRegisterButton.gameObject.SetActive(false);
+            if (mGLXLogoImg)
+            {
+                mGLXLogoImg.SetActive(false);
+            }
+            if (mOldLogoImg)
+            {
+                mOldLogoImg.SetActive(true);
+            }
+        }
+        else
+        {
+            if (mGLXLogoImg)
+            {
+                mGLXLogoImg.SetActive(true);
+            }
+            if (mOldLogoImg)
+            {
+                mOldLogoImg.SetActive(false);
+            }
+        }
+        _install = this;
+        mVersionText.text = string.Concat("1.0.", LoginManager.version, LoginManager.isDownLoadFromWebSite ? "p" : string.Empty);
+
+        if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || RenteZo<LoginManager>.GetInstance().AppIdIsPortalFunc()) 
+        {
+            mRegisterButton.gameObject.SetActive(false);
+        }
+    }
+
+    private void OnBackKeyClicked() 
+    {
+        mEscapeMessageBox = GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.GetDialogBoxName(), false);
+        UIMessageBoxPage messageBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
+        if (messageBoxPage != null)
+        {
+            messageBoxPage.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL,
+            LocManager.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE),
+            LocManager.GetInstance().GetString(LocKeys.KEY_ESCAPE_GAME), (ButtonLogicFunction) =>
+            {
+                OKClicked(ButtonLogicFunction);
+            });
+        }
+    }
+
+    private void OKClicked(enConfirmButtonType buttonType) 
+    {
+        if (buttonType == enConfirmButtonType.OK)
+        {
+            Application.Quit();
+        }
+        if (buttonType == enConfirmButtonType.CANCEL)
+        {
+            GameObjectUtility.DestroyDialogboxWrap(GameObjectUtility.GetDialogBoxName());
+        }   
+    }
+
+    public void ClickClearMailPanel() 
+    {
+        if (mRegisterPage != null) {
+            mRegisterPage.ClearMailVertifyPanel();
+        }
+        if (mRegisterPageOtherFace != null)
+        {
+            mRegisterPageOtherFace.ClearMailVertifyPanel();
+        }
+    }
+
+    private void OnDisable() 
+    {
+        if (mRegisterButton != null)
+        {
+            mRegisterButton.onClick.RemoveListener(OnRegisterClicked);
+        }
+        if (mLoginButton != null)
+        {
+            mLoginButton.onClick.RemoveListener(UserLogoClicked);
+        }
+    }
+
+    static UILoginPage _install;
+
+    public static UILoginPage GetInstance() { return _install; }
+
+    public void InitSettingDropdown() 
+    {
+        string defaultLanguage = UIDropDown.GetDefaultLanguage();
+
+        List<LocalizationItem> list = LocManager.GetInstance().GetSuppertLanguages();
+        //initialize the popup delegate
+        mSettingDropdown.onItemEvent = OnSettingDropdownItemClicked;
+        //add data
+        for (int i = 0; i < list.Count; i++)
+        {
+            mSettingDropdown.AddData(list[i].mLanguageDes);
+
+            if (defaultLanguage.Equals(list[i].mLanguage))
+            {
+                mSettingDropdown.mCurText.text = list[i].mLanguageDes;
+            }
+        }
+    }
+
+    private void OnSettingDropdownItemClicked(int index)
+    {
+        string newLanguage = LocManager.GetInstance().GetSuppertLanguages()[index].mLanguage;
+        PlayerPrefs.SetString(PlayerPrefsString.LANGUAGE, newLanguage);
+        GlobalEventNotify.GetInstance().AddEvent(enEvent.UpdateLanguage, null);
+
+        UGUILocText[] allGameObjLocText = FindObjectsOfType<UGUILocText>();
+        foreach (UGUILocText uguiComout in allGameObjLocText)
+        {
+            uguiComout.UpdateText();
+        }
+
+        LoginManager.GetInstance().UpdateLocalAnnouncement();
+    }
+
+    private void OnEnable()
+    {
+        string defaultLanguage = UIDropDown.GetDefaultLanguage();
+        mSettingDropdown.mCurText.text = defaultLanguage;
+
+        if (mRegisterButton != null)
+        {
+            mRegisterButton.onClick.AddListener(OnRegisterClicked);
+        }
+        if (mLoginButton != null)
+        {
+            mLoginButton.onClick.AddListener(UserLogoClicked);
+        }
+    }
+
+    public void LoginCusAccount(string uname, string pwd)
+    {
+        mUserNameInputField.text = uname;
+        mPasswordInputField.text = pwd;
+        GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.sLOADINGPANEL, false);
+        StartCoroutine(CusLoginForDelayTime(0));
+    }
+
+    private void LowerCaseWithoutValueChangeCheck()
+    {
+        string lowerCaseName = mUserNameInputField.text;
+        if (lowerCaseName.ToLower() != lowerCaseName)
+        {
+            mValueChangeFrameCount = Time.frameCount;
+            mUserNameInputField.text = lowerCaseName.ToLower();
+        }
+    }
+
+    private void OnDestroy()
+    {
+        mUserNameInputField = null;
+        mPasswordInputField = null;
+        mRemembermeToggle = null;
+        mRegisterButton = null;
+        mLoginButton = null;
+        if (m_GetLogoCor != null)
+        {
+            StopCoroutine(m_GetLogoCor);
+            m_GetLogoCor = null;
+        }
+    }
+
+    public void RegisterAccount(string unameRegister, string pwdRegister)
+    {
+        mUserNameInputField.text = unameRegister;
+        mPasswordInputField.text = pwdRegister;
+        GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.sLOADINGPANEL, false);
+        StartCoroutine(CusLoginForDelayTime(0));
+    }
+
+    private IEnumerator CusLoginForDelayTime(float time)
+    {
+        yield return new WaitForSeconds(time);
+        GameObjectUtility.DestroyDialogboxWrap(GameObjectUtility.sLOADINGPANEL);
+        LoginManager.GetInstance().LoginAccount(mUserNameInputField.text, mPasswordInputField.text, true);
+    }
+
+    private void OnRegisterClicked()
+    {
+        if (NetworkHandler.GetCurConnectStatus() != NetworkHandler.enConnectStatus.enConnectStatus_Connected)
+        {
+            GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.sSERVERERROR, false);
+            NetworkHandler.DisplayWithoutInternet();
+            return;
+        }
+
+        RenteZo<SoundManager>.GetInstance().AddPlayOnceSoundInQueue(SoundDefine.UIBTN_Normal);
+
+        if (mRegisterPage == null)
+        {
+            GameObject registroPage = GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.sGUESTPANEL, false);
+            if (registroPage != null)
+            {
+                UIRegisterPage registerPage = registroPage.GetComponent<UIRegisterPage>();
+                if (registerPage != null)
+                {
+                    registerPage.ShowRegisterPage(null);
+                }
+            }
+        }
+        else 
+        {
+            mRegisterPage.gameObject.SetActive(true);
+            mRegisterPage.GetComponentInChildren<Animator>().Play("BoxShow", 0, 0f);
+
+            mRegisterPage.ShowRegisterPage(OnRegisterClickedCallBack);
+
+            if (mRegisterPageOtherFace != null) 
+            {
+                mRegisterPageOtherFace.gameObject.SetActive(true);
+                mRegisterPageOtherFace.GetComponentInChildren<Animator>().Play("BoxShow", 0, 0f);
+                mRegisterPageOtherFace.ShowRegisterPage(OnRegisterClickedCallBack);
+            }
+        }
+    }
+
+    public void OnRegisterClickedCallBack() 
+    {
+        if (mRegisterPage != null) {
+            mRegisterPage.ClearMailVertifyPanel();
+        }
+        if (mRegisterPageOtherFace != null)
+        {
+            mRegisterPageOtherFace.ClearMailVertifyPanel();
+        }
+    }
+
+    private void OKButtonClicked(enConfirmButtonType buttonType)
+    {
+        GameObjectUtility.DestroyDialogboxWrap(GameObjectUtility.GetDialogBoxName());
+    }
+
+    private void ShowMessageBox(enMessageBoxType boxType, string title, string message, UIMessageBoxPage.OnButtonClick onButtonClick)
+    {
+        GameObject messageBoxObj = GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.GetDialogBoxName(), false);
+        if (messageBoxObj != null)
+        {
+            UIMessageBoxPage messageboxpage = messageBoxObj.GetComponent<UIMessageBoxPage>();
+            if (messageboxpage != null)
+                messageboxpage.ShowMessageBox(boxType, title, message, onButtonClick);
+        }
+    }
+
+    private void LowerCaseWithoutValueChangeCheckUpdate(string value)
+    {
+        if (Time.frameCount != mValueChangeFrameCount)
+            LowerCaseWithoutValueChangeCheck();
+    }
+
+    private void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            if (mEscapeMessageBox != null)
+            {
+                OKClicked(enConfirmButtonType.OK);
+            }
+            else {
+                OnBackKeyClicked();
+            }
+        }
+
+        if (!mUserNameInputField.isFocused)
+        {
+            LowerCaseWithoutValueChangeCheck();
+        }
+    }
+}

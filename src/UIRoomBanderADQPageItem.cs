@@ -1,0 +1,130 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+
+public class UIRoomBanderADQPageItem : MonoBehaviour
+{
+    [SerializeField]
+    private Button mPlayItemButton = null;
+    [SerializeField]
+    private Text mTableText = null;
+    [SerializeField]
+    private Text mTableMemberCountText = null;
+    [SerializeField]
+    private Text mBounderText = null;
+    
+    [SerializeField]
+    private Text mMinText = null;
+    [SerializeField]
+    private Text mMaxText = null;
+    [SerializeField]
+    private Sprite[] btnList = null;
+    public UIRoomBanderADQPage.FixRoomInfo mFixRoomInfo = null;
+
+    private void Update() {
+
+    }
+
+    private string mGameID = string.Empty;
+   
+    private string mRoomID = string.Empty;
+    
+    private CFG_ROOMTYPE mRoomtype = CFG_ROOMTYPE.enRoomType_Smallest;
+
+    /// <summary>
+    /// Refreshes only the seat count from the cached room info; does nothing until UpdateItem has
+    /// run at least once.
+    /// </summary>
+    public void UpdateMemberCount() {
+        if (mFixRoomInfo != null) {
+            mTableMemberCountText.text = mFixRoomInfo.joinN + "" + "/" + mFixRoomInfo.maxN;
+        }
+    }
+
+    public void UpdateItem(string gameID, UIRoomBanderADQPage.FixRoomInfo fixInfo,int i)
+    {
+        mFixRoomInfo = fixInfo;
+        mGameID = gameID;
+        mRoomID = fixInfo.roomId;
+        mRoomtype =(CFG_ROOMTYPE) fixInfo.costType;
+        // Throws if the room ID is shorter than two characters or its tail is not all digits, so a
+        // malformed ID from the server stops the whole item update; the parsed value itself is
+        // never read.
+        int number = int.Parse(mRoomID.Substring(2));
+        string begin = string.Empty;
+        begin = mRoomID.ToString();
+        mTableText.text = begin;
+        mTableMemberCountText.text = fixInfo.joinN + "" + "/" + fixInfo.maxN;
+        // Even rows take the first sprite and odd rows the second, giving alternating row
+        // backgrounds; btnList needs at least two entries.
+        if (i%2 == 0) {
+            this.gameObject.GetComponent<Image>().sprite = btnList[0];
+        }
+        else {
+            this.gameObject.GetComponent<Image>().sprite = btnList[1];
+        }
+        
+
+            mBounderText.text = MoneyHelper.FormatOneMoneyAbbrValue(fixInfo.baseCoef);
+            mMinText.text = MoneyHelper.FormatOneMoneyAbbrValue(fixInfo.baseCoef);
+            mMaxText.text = MoneyHelper.FormatOneMoneyAbbrValue(fixInfo.baseCoef);
+        //设置金额字体大小
+        if (fixInfo.baseCoef > 10000000)
+        {
+            this.mMinText.fontSize = 14;
+            this.mMaxText.fontSize = 14;
+            this.mBounderText.fontSize = 14;
+
+        }
+        else if(fixInfo.baseCoef>1000000||fixInfo.r1Coef>1000000||fixInfo.r2Coef> 1000000)
+        {
+            this.mMinText.fontSize = 16;
+            this.mMaxText.fontSize = 16;
+            this.mBounderText.fontSize = 16;
+        }
+        else
+        {
+            this.mMinText.fontSize = 20;
+            this.mMaxText.fontSize = 20;
+            this.mBounderText.fontSize = 20;
+        }
+    }
+
+    /// <summary>
+    /// The listener is added on enable and removed on disable, so a pooled item that is toggled
+    /// repeatedly keeps exactly one join handler.
+    /// </summary>
+    private void OnEnable() {
+        mPlayItemButton.onClick.AddListener(OnJion);
+     
+     
+    }
+
+    private void OnDisable() {
+        mPlayItemButton.onClick.RemoveListener(OnJion);
+    }
+
+    private void OnDestroy() {
+        mPlayItemButton = null;
+        mBounderText = null;
+        mMaxText = null;
+        mMinText = null;
+       
+        mTableMemberCountText = null;
+        mTableText = null;
+       
+    }
+
+    private void OnJion() {
+        RenteZo<SoundManager>.GetInstance().PlayUISound(UISoundConfig.UI_TAP);
+        // The -1L argument is passed as given; the room ID stored by the last UpdateItem decides
+        // which room is entered.
+        RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameID, mRoomID, -1L);
+    }
+
+    void Start()
+    {
+        
+    }
+}

@@ -1,0 +1,170 @@
+using UnityEngine;
+using ZalsaRex;
+using ClientProto;
+using Logic;
+using UnityEngine.UI;
+using GarvovelTool;
+using TencentClient;
+
+/// <summary>
+/// List entry for one fixed room; SetInfo and UpdateInfo both fill every label from a fixRoomInfo,
+/// and tapping the entry joins that room.
+/// </summary>
+public class UIRoomDuominoPageItem : MonoBehaviour
+{
+    [SerializeField]
+    Button mRoomPageItemButton;
+    [SerializeField]
+    Text mIndexText;
+    [SerializeField]
+    Text mTableMemberCountText;
+    [SerializeField]
+    Text mBlindText;
+    [SerializeField]
+    Text mMinMaxText;
+    [SerializeField]
+    GameObject mFastImg;
+
+    void OnDestroy()
+    {
+        mRoomPageItemButton = null;
+        mIndexText = null;
+        mTableMemberCountText = null;
+        mBlindText = null;
+        mMinMaxText = null;
+    }
+
+    private string mGameID = string.Empty;
+    private string mRoomID = string.Empty;
+    private ROOMTYPE mRoomtype = ROOMTYPE.enRoomType_Smallest;
+    public UIRoomDuominoPage.fixRoomInfo mFixRoomInfo;
+
+    public void SetInfo(string gameid,UIRoomDuominoPage.fixRoomInfo fixRoomInfo)
+    {
+        mFixRoomInfo = fixRoomInfo;
+        mGameID = gameid;
+        mRoomID = fixRoomInfo.roomId;
+        mRoomtype = (ROOMTYPE)fixRoomInfo.fixRoom;
+
+        // roomId must be a decimal integer string, or int.Parse throws before any label is set.
+        // The id is padded to three digits: 7 becomes "007", 42 becomes "042", and 100 or more is
+        // shown as is.
+        int roomidint = int.Parse(mRoomID);
+        string roomidstr = string.Empty;
+        if (roomidint < 10)
+        {
+            roomidstr = "00" + roomidint.ToString();
+        }
+        else if(roomidint >=10 && roomidint < 100)
+        {
+            roomidstr = "0" + roomidint.ToString();
+        }
+        else
+        {
+            roomidstr = roomidint.ToString();
+        }
+
+        mIndexText.text = roomidstr;
+        mTableMemberCountText.text = fixRoomInfo.PlayingCnt + "/" + fixRoomInfo.needUserMax;
+        // The Blind label is built from minBuyIn, while the Min/Max label below uses minCoin and
+        // maxBuyin.
+        mBlindText.text = "Blind:" + GlobalMethord.GetMoneyDisplay3(fixRoomInfo.minBuyIn, 1);
+        long minbuyin = fixRoomInfo.minCoin;
+        long maxBuyin = fixRoomInfo.maxBuyin;
+        mMinMaxText.text = "Min/Max:" + GlobalMethord.GetMoneyDisplay3(minbuyin, 1) + "/" +
+                           GlobalMethord.GetMoneyDisplay3(maxBuyin, 1);
+
+        if (fixRoomInfo.isFast)
+        {
+            mFastImg.gameObject.SetActive(true);
+        }
+        else
+        {
+            mFastImg.gameObject.SetActive(false);
+        }
+    }
+
+    void Start()
+    {
+        
+    }
+
+    /// <summary>
+    /// Does the same as SetInfo, so any change to how a label is built has to be made in both
+    /// methods.
+    /// </summary>
+    public void UpdateInfo(string gameid, UIRoomDuominoPage.fixRoomInfo fixRoomInfo)
+    {
+        mFixRoomInfo = fixRoomInfo;
+        mGameID = gameid;
+        mRoomID = fixRoomInfo.roomId;
+        mRoomtype = (ROOMTYPE)fixRoomInfo.fixRoom;
+
+        int roomidint = int.Parse(mRoomID);
+        string roomidstr = string.Empty;
+        if (roomidint < 10)
+        {
+            roomidstr = "00" + roomidint.ToString();
+        }
+        else if (roomidint >= 10 && roomidint < 100)
+        {
+            roomidstr = "0" + roomidint.ToString();
+        }
+        else
+        {
+            roomidstr = roomidint.ToString();
+        }
+
+        mIndexText.text = roomidstr;
+        mTableMemberCountText.text = fixRoomInfo.PlayingCnt + "/" + fixRoomInfo.needUserMax;
+        mBlindText.text = "Blind:" + GlobalMethord.GetMoneyDisplay3(fixRoomInfo.minBuyIn, 1);
+        long minbuyin = fixRoomInfo.minCoin;
+        long maxBuyin = fixRoomInfo.maxBuyin;
+        mMinMaxText.text = "Min/Max:" + GlobalMethord.GetMoneyDisplay3(minbuyin, 1) + "/" +
+                           GlobalMethord.GetMoneyDisplay3(maxBuyin, 1);
+
+        if (fixRoomInfo.isFast)
+        {
+            mFastImg.gameObject.SetActive(true);
+        }
+        else
+        {
+            mFastImg.gameObject.SetActive(false);
+        }
+    }
+
+    /// <summary>
+    /// The listener is added in OnEnable and removed here, so toggling the entry never stacks
+    /// duplicate click handlers.
+    /// </summary>
+    void OnDisable()
+    {
+        mRoomPageItemButton.onClick.RemoveListener(OnRoomPageItemButton);
+    }
+
+    /// <summary>
+    /// Reads PlayingCnt and needUserMax from the stored mFixRoomInfo, so it only shows fresh counts
+    /// if that object was changed in place after SetInfo.
+    /// </summary>
+    public void UpdateUserMax()
+    {
+        mTableMemberCountText.text = mFixRoomInfo.PlayingCnt + "/" + mFixRoomInfo.needUserMax;
+    }
+
+    void OnEnable()
+    {
+        mRoomPageItemButton.onClick.AddListener(OnRoomPageItemButton);
+    }
+
+    public void UpdateNum()
+    {
+        mTableMemberCountText.text = mFixRoomInfo.PlayingCnt + "/" + mFixRoomInfo.needUserMax;
+    }
+
+    void OnRoomPageItemButton()
+    {
+        RenteZo<SoundManager>.GetInstance().PlayClickSound(ClickSoundIndex.NormalBtn);
+        // The last argument is passed as -1 on every tap from this list.
+        RenteZo<LobbyManager>.GetInstance().EnterGame(mGameID, mRoomID, -1);
+    }
+}

@@ -1,0 +1,306 @@
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using UnityEngine;
+using FenbeNex;
+using System.Collections.Generic;
+using System;
+public class UISettingPage : MonoBehaviour
+{
+    [SerializeField]
+    private Sprite mOpenSprite;
+
+    [SerializeField]
+    private Sprite mCloseSprite;
+
+    [SerializeField]
+    private Image mMusicImage;
+
+    [SerializeField]
+    private Image mSoundImage;
+
+    [SerializeField]
+    private Button mBackButton;
+
+    [SerializeField]
+    private Button mMusicButton;
+
+    [SerializeField]
+    private Button mSoundButton;
+
+    [SerializeField]
+    private Button mLogoutButton;
+
+    [SerializeField]
+    private GameObject mSettingItemObj;
+
+    [SerializeField]
+    private GameObject mSettingRootObj;
+
+    [SerializeField]
+    private UIDropDown mSettingDropdown;
+
+    [SerializeField]
+    private Text mTitleText;
+
+    [SerializeField]
+    private Text mMusicText;
+
+    [SerializeField]
+    private Text mSoundText;
+
+    [SerializeField]
+    private Text mLanguageText;
+
+
+    [SerializeField]
+    private Text mLogOutText;
+
+    /// <summary>
+    /// Callback for the logout confirm box. Logout is requested and the saved login flag cleared
+    /// only on OK. The message box closes for any button.
+    /// </summary>
+    void BackLoginClick(MessageBoxEvent evt)
+    {
+        if (evt == MessageBoxEvent.enEvent_OK)
+        {
+            RenteZo<LobbyManager>.GetInstance().m_reqLogout();
+
+            // Clearing this flag after the logout request marks the stored login state as ended.
+            PlayerPrefsUtility.SetBool("CStateLogin", false);
+        }
+
+        FenbeNexUtility.UI_CloseCurrentPage(UIPageType.UI_MessageBox);
+    }
+    void OnLogoutButtonClick()
+    {
+
+        Debug.Log("退出登录");
+        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(eSoundEffect.Click);
+
+        // Logout goes through an OK/Cancel confirmation rather than acting at once.
+        GameObject obj = FenbeNexUtility.UI_LoadTipsPage(UIPageType.UI_MessageBox);
+        if (obj != null)
+        {
+            UIMessageBoxPage _page = obj.GetComponent<UIMessageBoxPage>();
+            if (_page != null)
+            {
+                _page.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_9), BackLoginClick);
+            }
+        }
+    }
+
+
+    /// <summary>
+    /// Dropdown callback. The index must be valid for LocManager's item list, since it indexes that
+    /// list directly.
+    /// </summary>
+    void UpdateLanguage(int index)
+    {
+        string _language = RenteZo<LocManager>.GetInstance().GetLocalItemLists()[index].mLanguage;
+        // Saves the choice before dispatching, so handlers reading the language preference see the
+        // new value.
+        PlayerPrefs.SetString(BaseConfig.PLAYER_PREFS_LANGUAGE, _language);
+        RenteZo<GlobalEventNotify>.GetInstance().Dispatch(LMMessageDef_Lobby.Language_Always, null);
+        // Refreshes every active localized text in the scene as well as this page's own labels,
+        // which listen for Language_Always.
+        UGUILocText[] _locTexts = FindObjectsOfType<UGUILocText>();
+        for (int i = 0; i < _locTexts.Length; i++)
+        {
+            _locTexts[i].OnLanguageChanged();
+        }
+        RenteZo<LoginManager>.GetInstance().RefreshLanguage();
+    }
+
+    /// <summary>
+    /// Handler for Language_Always; its signature matches the event system, and both arguments are
+    /// unused.
+    /// </summary>
+    private void RefreshAllPageText(int eventId, object netData)
+    {
+        mTitleText.text = RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_SETTING_TITLE);
+        mMusicText.text = RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_SETTING_MUSIC);
+        mSoundText.text = RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_SETTING_SOUND);
+        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_SETTING_LANGUAGE);
+        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_SETTING_LOG_OUT);
+    }
+
+
+    /// <summary>
+    /// Item-list path for changing language: clears the mark on every child under mSettingRootObj,
+    /// then marks the chosen one. Each child must carry a UISettingPageItem, or GetComponent
+    /// returns null and the loop throws.
+    /// </summary>
+    void UISettingItemChangeLanguage(UISettingPageItem _item)
+    {
+        //先清除标记
+        for (int i = 0; i < mSettingRootObj.transform.childCount; i++)
+        {
+            mSettingRootObj.transform.GetChild(i).GetComponent<UISettingPageItem>().SetItemMaskState(false);
+        }
+
+        _item.SetItemMaskState(true);
+        PlayerPrefs.SetString(BaseConfig.PLAYER_PREFS_LANGUAGE, _item.GetTag());
+        RenteZo<GlobalEventNotify>.GetInstance().Dispatch(LMMessageDef_Lobby.Language_Always, null);
+    }
+
+
+
+
+    void Start()
+    {
+
+    }
+
+    void OnEnable()
+    {
+        mBackButton.onClick.AddListener(OnBackButtonClick);
+        mLogoutButton.onClick.AddListener(OnLogoutButtonClick);
+        mMusicButton.onClick.AddListener(OnMusicClick);
+        mSoundButton.onClick.AddListener(OnSoundClick);
+    }
+
+    /// <summary>
+    /// Preference value 0 or missing means music on, and any value above 0 means off. A tap flips
+    /// it, swaps the icon and starts or mutes music at once.
+    /// </summary>
+    void OnMusicClick()
+    {
+        Debug.Log("音乐设置");
+        int _music = PlayerPrefs.GetInt(BaseConfig.PLAYER_PREFS_MUSIC_OFF, 0);
+        if (_music > 0)
+        {
+            PlayerPrefs.SetInt(BaseConfig.PLAYER_PREFS_MUSIC_OFF, 0);
+            mMusicImage.sprite = mOpenSprite;
+            RenteZo<SoundManager>.GetInstance().PlayBackgroundMusic(eSoundBackgroundMusic.GAME_NORMAL, false);
+        }
+        else
+        {
+            PlayerPrefs.SetInt(BaseConfig.PLAYER_PREFS_MUSIC_OFF, 1);
+            mMusicImage.sprite = mCloseSprite;
+            RenteZo<SoundManager>.GetInstance().MuteMusic();
+        }
+        // The click sound plays after the toggle, so turning sound on or off governs it through
+        // SoundManager.
+        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(eSoundEffect.Click);
+    }
+
+
+
+    /// <summary>
+    /// Unsubscribes before closing, so a closed page no longer handles language events.
+    /// </summary>
+    void OnBackButtonClick()
+    {
+        Debug.Log("关闭设置页面");
+
+        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(eSoundEffect.Back);
+        // Uses GetInstanceWithoutCreate so that closing or teardown never creates the notifier
+        // just to unsubscribe from it.
+        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        {
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Remove(LMMessageDef_Lobby.Language_Always, RefreshAllPageText);
+        }
+        FenbeNexUtility.UI_CloseCurrentPage(UIPageType.UI_Setting);
+    }
+    /// <summary>
+    /// Same flag scheme as music: values above 0 mean off. Only the preference and icon change
+    /// here; no sound is muted directly.
+    /// </summary>
+    void OnSoundClick()
+    {
+        Debug.Log("音效设置");
+        int _sound = PlayerPrefs.GetInt(BaseConfig.PLAYER_PREFS_SOUND_OFF, 0);
+        if (_sound > 0)
+        {
+            PlayerPrefs.SetInt(BaseConfig.PLAYER_PREFS_SOUND_OFF, 0);
+            mSoundImage.sprite = mOpenSprite;
+        }
+        else
+        {
+            PlayerPrefs.SetInt(BaseConfig.PLAYER_PREFS_SOUND_OFF, 1);
+            mSoundImage.sprite = mCloseSprite;
+        }
+        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(eSoundEffect.Click);
+    }
+
+    void OnDestroy()
+    {
+        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        {
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Remove(LMMessageDef_Lobby.Language_Always, RefreshAllPageText);
+        }
+        mOpenSprite = null;
+        mCloseSprite = null;
+        mMusicImage = null;
+        mSoundImage = null;
+        mBackButton = null;
+        mMusicButton = null;
+        mSoundButton = null;
+        mLogoutButton = null;
+        mSettingItemObj = null;
+        mSettingRootObj = null;
+        mTitleText = null;
+        mMusicText = null;
+        mSoundText = null;
+        mLanguageText = null;
+        mLogOutText = null;
+    }
+
+    /// <summary>
+    /// Call on each opening. Removing before adding keeps exactly one subscription even when the
+    /// page is opened again without closing. Icons are then synced from the saved preferences.
+    /// </summary>
+    public void OnSettingPageOpen()
+    {
+        RenteZo<GlobalEventNotify>.GetInstance().Remove(LMMessageDef_Lobby.Language_Always, RefreshAllPageText);
+        RenteZo<GlobalEventNotify>.GetInstance().Add(LMMessageDef_Lobby.Language_Always, RefreshAllPageText);
+        InitSettingPageLanguageList();
+        int _sound = PlayerPrefs.GetInt(BaseConfig.PLAYER_PREFS_SOUND_OFF, 0);
+        if (_sound > 0)
+        {
+            mSoundImage.sprite = mCloseSprite;
+        }
+        else
+        {
+            mSoundImage.sprite = mOpenSprite;
+        }
+        int _music = PlayerPrefs.GetInt(BaseConfig.PLAYER_PREFS_MUSIC_OFF, 0);
+        if (_music > 0)
+        {
+            mMusicImage.sprite = mCloseSprite;
+        }
+        else
+        {
+            mMusicImage.sprite = mOpenSprite;
+        }
+    }
+
+    void OnDisable()
+    {
+        mBackButton.onClick.RemoveListener(OnBackButtonClick);
+        mLogoutButton.onClick.RemoveListener(OnLogoutButtonClick);
+        mMusicButton.onClick.RemoveListener(OnMusicClick);
+        mSoundButton.onClick.RemoveListener(OnSoundClick);
+    }
+
+    /// <summary>
+    /// Adds one dropdown entry per language, in LocManager's order, so dropdown indices match list
+    /// indices for UpdateLanguage. The current language's description becomes the shown text.
+    /// </summary>
+    public void InitSettingPageLanguageList()
+    {
+        string localLanguage = UIDropDown.GetCurrentLanguage();
+        List<FenbeNex.LocalizationItem> _mLocalizationItemList = RenteZo<LocManager>.GetInstance().GetLocalItemLists();
+        // Replaces any earlier callback instead of adding to it, so repeated calls don't stack
+        // handlers.
+        mSettingDropdown.onItemEvent = UpdateLanguage;
+        for (int i = 0; i < _mLocalizationItemList.Count; i++)
+        {
+            mSettingDropdown.InitListLanguageIemData(_mLocalizationItemList[i].mLanguageDes);
+            if (localLanguage.Equals(_mLocalizationItemList[i].mLanguage))
+            {
+                mSettingDropdown.mCurText.text = _mLocalizationItemList[i].mLanguageDes;
+            }
+        }
+    }
+}

@@ -1,0 +1,87 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+internal partial class mk : ml
+{
+	/// <summary>
+	/// Lobby state; the same partial class also declares yi, the unload handler used here.
+	/// </summary>
+	public const string rw = "CStateHome";
+
+	public const string rx = "Lobby";
+
+	public void OnStateEnter()
+	{
+		// Frees assets left by the previous scene before the lobby loads.
+		Resources.UnloadUnusedAssets();
+		// Handlers are added on every entry with no matching removal here, so repeated entries
+		// stack them.
+		SceneManager.sceneLoaded += new UnityEngine.Events.UnityAction<Scene, LoadSceneMode>(OnSceneLoaded);
+		SceneManager.sceneUnloaded += new UnityEngine.Events.UnityAction<Scene>(yi);
+		SceneManager.LoadSceneAsync("Lobby");
+	}
+
+	public mk()
+	{
+	}
+
+	public void ya()
+	{
+	}
+
+	public void uvf()
+	{
+	}
+
+	public void uvd()
+	{
+	}
+
+	private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+	{
+	}
+
+	public void uva()
+	{
+		Resources.UnloadUnusedAssets();
+		SceneManager.sceneLoaded += new UnityEngine.Events.UnityAction<Scene, LoadSceneMode>(OnSceneLoaded);
+		SceneManager.sceneUnloaded += new UnityEngine.Events.UnityAction<Scene>(yi);
+		SceneManager.LoadSceneAsync("Lobby");
+	}
+
+	public void yf()
+	{
+	}
+
+	public void ye()
+	{
+	}
+
+	public void yb()
+	{
+	}
+
+	public void uuy()
+	{
+	}
+
+	public void uux()
+	{
+	}
+
+	public void xz()
+	{
+	}
+
+	public void uve()
+	{
+	}
+
+	public void yd()
+	{
+	}
+
+	public void uuz()
+	{
+	}
+}

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using DG.Tweening.Core;
 using UnityEngine.Purchasing;
 using UnityEngine.EventSystems;
 using FenbeNex;

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Threading;
 
+public delegate void SlotEventHandler(int event_id, object param);
+
 /// <summary>
 /// A struct, so it must be used through its storage location; a copy has its own handler chain.
 /// </summary>

@@ -6,11 +6,6 @@ using UnityEngine;
 /// </summary>
 public partial class LobbyManager : RenteZo<LobbyManager>
 {
-    public ClientProto.SC_CMD_ROOM_ENTER_body RoomEnterBody
-    {
-        set { roomEnterBody = value; }
-    }
-
     public int ServerIndex
     {
         get { return logicSeq; }

@@ -8,9 +8,9 @@ using ClientProto;
 /// Holds one incoming message: its command id and the raw JSON text that Parse turns into a typed
 /// object through JsonUtility.
 /// </summary>
-public class NetWorkMsgPacket
+public class NetPacket
 {
-    public CmdID cmdId;
+    public CommandId cmdId;
     public string json;
     public T Parse<T>()
     {
@@ -24,7 +24,14 @@ public static partial class NetWorkManager
 
     public delegate void FOnConnectErr(string error);
 
-    public delegate void msghandler(NetWorkMsgPacket packet);
+    public delegate void msghandler(NetPacket packet);
+
+    public enum enConnectStatus
+    {
+        enConnectStatus_DisConnected,
+        enConnectStatus_Connecting,
+        enConnectStatus_Connected
+    }
 
     public const float ReconnectInterval = 3f;
 
@@ -74,6 +81,48 @@ public static partial class NetWorkManager
             return;
         }
         Debug.LogError("OnWebSocketRcvStringMsg rev null msg !!!!");
+    }
+
+    /// <summary>
+    /// The head of every frame, the fields shared by all messages.
+    /// </summary>
+    [Serializable]
+    private class MsgHead
+    {
+        public int cmd;
+
+        public string gameid;
+
+        public int subcmd;
+    }
+
+    /// <summary>
+    /// A game message goes to the handler of its game id and sub command, any other frame to the
+    /// handler of its command. Frames without a handler are dropped.
+    /// </summary>
+    private static void HandleStringMessage(string message)
+    {
+        MsgHead head = JsonUtility.FromJson<MsgHead>(message);
+        NetPacket packet = new NetPacket();
+        packet.cmdId = (CommandId)head.cmd;
+        packet.json = message;
+        NetWorkManager.msghandler handler = null;
+        if (packet.cmdId == CommandId.CMD_GAME_MESSAGE)
+        {
+            Dictionary<int, NetWorkManager.msghandler> group;
+            if (head.gameid != null && NetWorkManager.groupHandlers.TryGetValue(head.gameid, out group))
+            {
+                group.TryGetValue(head.subcmd, out handler);
+            }
+        }
+        else
+        {
+            NetWorkManager.cmdHandlers.TryGetValue(packet.cmdId, out handler);
+        }
+        if (handler != null)
+        {
+            handler(packet);
+        }
     }
 
     private static void OnWebSocketClose(string reason)
@@ -248,7 +297,7 @@ public static partial class NetWorkManager
 
     private static enConnectStatus connectStatus = enConnectStatus.enConnectStatus_DisConnected;
 
-    private static Dictionary<CmdID, NetWorkManager.msghandler> cmdHandlers = new Dictionary<CmdID, NetWorkManager.msghandler>();
+    private static Dictionary<CommandId, NetWorkManager.msghandler> cmdHandlers = new Dictionary<CommandId, NetWorkManager.msghandler>();
 
     private static Dictionary<string, Dictionary<int, NetWorkManager.msghandler>> groupHandlers = new Dictionary<string, Dictionary<int, NetWorkManager.msghandler>>();
 
@@ -396,7 +445,7 @@ public static partial class NetWorkManager
         }
     }
 
-    public static void RegisterMsgHandler(CmdID cmd, NetWorkManager.msghandler handler)
+    public static void RegisterMsgHandler(CommandId cmd, NetWorkManager.msghandler handler)
     {
         if (NetWorkManager.cmdHandlers != null && handler != null)
         {
@@ -408,7 +457,7 @@ public static partial class NetWorkManager
     /// This sets the entry to null rather than removing it. The handler argument only has to be
     /// non-null and is not compared with the one that was registered.
     /// </summary>
-    public static void UnregisterMsgHandler(CmdID cmd, NetWorkManager.msghandler handler)
+    public static void UnregisterMsgHandler(CommandId cmd, NetWorkManager.msghandler handler)
     {
         if (NetWorkManager.cmdHandlers != null && handler != null)
         {

@@ -1,7 +1,6 @@
 using System;
 using DG.Tweening;
 using Evrolia;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

@@ -545,48 +545,6 @@ public partial class RootForPointGame : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ends the hand: it stops the turn, refreshes the blind and timer bars, sets the local balance
-	/// from the result, then starts the showdown coroutine.
-	/// </summary>
-	private void ProcessCompCardsRes(DominoProto.SC_SUBS_COMP_CARDS_RES compRes)
-	{
-		// GameResult is read here before the null check below, and neither check returns.
-		Debug.LogError ("====ProcessCompCardsRes=="+compRes.GameResult.Length);
-		mIsStartPlayResult = true;
-		if (compRes == null) {
-			Debug.LogError("1.后台数据错误！！！");
-		}
-		mIsGameStart = false;
-		SetButton ();
-		ResetSelfTurn ();
-		//桌上最小盲注
-		if (mUserBar != null) {
-			mUserBar.RefreshSmallBlindShow ();
-		}
-		if (mTurnBar != null) {
-			mTurnBar.RefreshThinkingTime ();
-		}
-		//MoneyChange
-		int charId = RenteZo<LobbyManager>.GetInstance().GetMyChairNum ();
-		DominoProto.PotCmpRes[] AllPot = compRes.GameResult;
-		if (AllPot == null) {
-			Debug.LogError("2.后台数据错误！！！");
-		}
-		if(compRes.AllPlayerCmpRes != null) {
-			for (int i = 0; i < compRes.AllPlayerCmpRes.Length; i++) {
-				if (compRes.AllPlayerCmpRes [i].CharId == charId) {
-					RenteZo<LoginManager>.GetInstance().SetAccountCoin (compRes.AllPlayerCmpRes [i].allPacketJetton);
-				}
-			}
-		}
-		if (mTablePKGo != null) {
-			// Any running coroutine is stopped first so that only one showdown sequence plays.
-			ForceCloseCoroth ();
-			pkCoroutine = StartCoroutine(DoProcessTablePKGo(compRes));
-		}
-	}
-
-	/// <summary>
 	/// Adds to the running pot total, then animates both the pile's own number and the total
 	/// jackpot counter.
 	/// </summary>

@@ -895,22 +895,6 @@ public partial class RootForPointGame : MonoBehaviour
     }
 
 
-    public void ShowJackPotWin(DominoProto.JackpotRes jackpotRes)
-    {
-        Debug.LogError("showJackPotWin");
-        GameObject go = PageManager.PageForward(PageManager.WinJackpotPage, false);
-        if (go != null)
-        {
-            UIPointWinJackpotPage page = go.GetComponent<UIPointWinJackpotPage>();
-            if (page != null)
-            {
-                RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClip(BgType.DOMINO_JACKPOT));
-                // The jackpot label is given the win amount and a duration of 3 seconds.
-                page.SetJackPotLabel(jackpotRes.winJetton, 3f);
-            }
-        }
-    }
-
     private bool CheckHasTableOtherPlayer()
     {
         // The result stays true when the account or room info is missing, or when the account id

@@ -1,8 +1,6 @@
 using DominoProto;
 using PointGame;
 using DG.Tweening;
-using com.ootii.Messages;
-using DG.Tweening.Core;
 using UnityEngine;
 using System;
 using UnityEngine.UI;
@@ -31,32 +29,6 @@ public partial class RootForPointGame : MonoBehaviour
   private void OnCloseMessageBox(MessageBoxResult result)
   {
     UGUIHelper.CloseUI(UGUIHelper.GetMessageBoxName());
-  }
-
-  public int GetChipsLevel(long gold)
-  {
-    int level = 1;
-    // Levels are by quarter of mMaxGold, with integer division; e.g. mMaxGold 1000 gives <250 → 1,
-    // 251–500 → 2, anything above → 3.
-    if (gold < mMaxGold / 4)
-    {
-      // When gold equals mMaxGold/4 exactly, no range matches and it falls to the else branch,
-      // giving level 3.
-      level = 1;
-    }
-    else if (mMaxGold / 4 < gold && gold <= mMaxGold / 2)
-    {
-      level = 2;
-    }
-    else if (mMaxGold / 2 < gold && gold <= mMaxGold / 4 * 3)
-    {
-      level = 3;
-    }
-    else
-    {
-      level = 3;
-    }
-    return level;
   }
 
   private void AddMoveHistoryStandUp(string name)
@@ -837,11 +809,6 @@ public partial class RootForPointGame : MonoBehaviour
     Tweener tweener = DOTween.To(() => target.rectTransform.anchoredPosition, (pos) => target.rectTransform.anchoredPosition = pos, new Vector2(target.rectTransform.anchoredPosition.x, endY), mJumpTime);
     mJumpTweenerLst.Add(tweener);
     return tweener;
-  }
-
-  public int GetLogicSeq()
-  {
-    return mLogicSeq;
   }
 
   private int GetReverseChair(int chair)

@@ -144,6 +144,21 @@ public class StateMachine
 
 	/// ------------------------------------------------------------------------
 	/// <summary>
+	/// 注册所有状态，并压入启动状态
+	/// </summary>
+	public static void Init()
+	{
+		AddState(w.CStateLaunch.rw, new w.CStateLaunch());
+		AddState(w.CStateLogo.rw, new w.CStateLogo());
+		AddState(v.CStateDownload.rw, new v.CStateDownload());
+		AddState(w.CStateLogin.rw, new w.CStateLogin());
+		AddState(mk.rw, new mk());
+		AddState(w.CStateGame.rw, new w.CStateGame());
+		PushStateByName(w.CStateLaunch.rw);
+	}
+
+	/// ------------------------------------------------------------------------
+	/// <summary>
 	/// 从集合中移除所有状态
 	/// </summary>
 	public static void RemoveAllStates()

@@ -121,7 +121,7 @@ private void OnDisable()
             // proceeds to the lobby.
             if (LobbyManager.GetInstance().GetSC_CMD_ROOM_CREATE_body() != null)
             {
-                LuaScriptMgr.SendMessage("CStateGame", false);
+                StateMachine.ChangeState("CStateGame", false);
             }
             else
             {

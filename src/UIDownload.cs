@@ -230,6 +230,6 @@ internal sealed partial class UIDownload : MonoBehaviour
         IsLoading = false;
         Boot.GetInstance().InitFightRes();
         yield return new WaitForSeconds(0.5f);
-        PlayerPrefs.SetInt("CStateLogin", 0);
+        StateMachine.ChangeState("CStateLogin", false);
     }
 }

@@ -128,11 +128,6 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
-    private void SendJokerpotScore()
-    {
-        SendRespondJokerpot();
-    }
-
     private void ShowAllCardImg(bool flag)
     {
         for (int i = 0; i < 5; i++)
@@ -268,23 +263,6 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
-    private void ToggleMusic() // 改变背景音乐
-    {
-        // musicD true means muted; musicImg[1] is the muted icon and musicImg[0] the unmuted one.
-        musicD = !musicD;
-        mEffectAudioSource.mute = musicD;
-        if (musicD)
-        {
-            openBtnMusic.transform.Find("Image").GetComponent<Image>().sprite = musicImg[1];
-            openBtnMusicS.transform.Find("Image").GetComponent<Image>().sprite = musicImg[1];
-        }
-        else
-        {
-            openBtnMusic.transform.Find("Image").GetComponent<Image>().sprite = musicImg[0];
-            openBtnMusicS.transform.Find("Image").GetComponent<Image>().sprite = musicImg[0];
-        }
-    }
-
     private void OnClickChangeOdds()
     {
         RenteZo<SoundManager>.GetInstance().PlaySingle(
@@ -361,38 +339,6 @@ public partial class UIGame30Root : MonoBehaviour
     }
 
     /// <summary>
-    /// Accepts a server sequence equal to the local one or up to two steps ahead; with mLogicSeq 5,
-    /// iSeq 5, 6 or 7 passes and any other value triggers a revert.
-    /// </summary>
-    bool ProcessNeedRevertGame(int iSeq)
-    {
-        UnityEngine.Debug.LogError("ISEQ:"+iSeq+":"+mLogicSeq);
-        //！结束&（客户端seq跟后台seq 不一致，无法进入hold阶段）
-        if ((mLogicSeq != iSeq) && (mLogicSeq != iSeq - 1) && (mLogicSeq != iSeq - 2))
-        {
-            UnityEngine.Debug.LogError("ProcessNeedRevertGame:" + iSeq + ":" + mLogicSeq);
-            #region 清除数据
-            // Resetting to -1 means later calls only pass for iSeq -1, 0 or 1, so the revert keeps
-            // firing until the sequence restarts.
-            mLogicSeq = -1;
-            // The revert is scheduled two real-time seconds from now, unaffected by
-            // Time.timeScale.
-            RevertMgr.SetRevertTimes(Time.realtimeSinceStartup + 2f);
-            RevertMgr.ShowMaskWait();
-            #endregion
-            // True tells the caller to stop processing this message because the game state is
-            // being rebuilt.
-            return true;
-        }
-        else
-        {
-            // Adopt the server sequence so the next message is checked against it.
-            mLogicSeq = iSeq;
-        }
-        return false;
-    }
-
-    /// <summary>
     /// Integer division truncates and curRoomType must be non-zero; 250 / 100 gives 2.
     /// </summary>
     private long GetRoomTypeBottom(long bottom)
@@ -400,11 +346,6 @@ public partial class UIGame30Root : MonoBehaviour
         long p = 0;
         p = (bottom / curRoomType); 
         return p;
-    }
-
-    static void KillTween(Tween tween)
-    {
-        tween.Kill();
     }
 
     private void OnClickMaxBet()
@@ -569,11 +510,6 @@ public partial class UIGame30Root : MonoBehaviour
     private static void killTween(Tween t)
     {
         t.Kill();
-    }
-
-    public bool AnimaEnd
-    {
-        set { animaEnd = value; }
     }
 
     /// <summary>

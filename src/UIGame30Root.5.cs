@@ -45,10 +45,6 @@ public partial class UIGame30Root : MonoBehaviour
         emptyBtn.onClick.AddListener(ciy);
         closeBtn.onClick.AddListener(ciz);
     }
-    public bool IsAnimaEnd
-    {
-        get { return animaEnd; }
-    }
     public static UIGame30Root GetInstance()
     {
         return _instance;
@@ -325,7 +321,7 @@ private void RefreshJackpotStart()
         }
 
     }
-    private void HideOddsScroll()
+    private void HideOddsScrollS()
     {
         oddsScrollS.SetActive(false);
     }
@@ -854,10 +850,5 @@ mn.bax(mn.sm, false);
         SoundManager.GetInstance().cbg();
         cje();
         clo();
-    }
-
-    private static void KillTween(DG.Tweening.Tween tween)
-    {
-        tween.Kill();
     }
 }

@@ -457,7 +457,7 @@ public partial class UIGame30Root : MonoBehaviour {
 		HandleIndivEnterRoomEvent ();
 	}
 
-	void RefreshWinCardType () {
+	void RefreshWinCardTypeS () {
 		if (cardWinType != 0) {
 			winCardTypeS.transform.Find ("WIN").GetComponent<Image> ().sprite = txtType[cardWinType];
 			// Type 12 hides the frame and uses a wider banner; every other type uses the framed

@@ -973,9 +973,9 @@ public class UIGame40Root : MonoBehaviour
                         .GetInstance().bxk(backLobby.jetton);
                 }
 
-                if (mm.yw() == "CStateGame")
+                if (StateMachine.GetCurrentStateName() == "CStateGame")
                 {
-                    mm.yn("CStateHome", false);
+                    StateMachine.ChangeState("CStateHome", false);
                     RenteZo<LobbyManager>
                         .GetInstance().bkb(string.Empty);
                     if (!string.IsNullOrEmpty(backLobby.reason) &&

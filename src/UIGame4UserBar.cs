@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Sproto;
 using TexaspokerProto;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

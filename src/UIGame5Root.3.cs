@@ -961,17 +961,6 @@ public partial class UIGame5Root : MonoBehaviour
     }
 
     /// <summary>
-    /// 获取牌面贴图
-    /// </summary>
-    /// <param name="index"></param>
-    /// <returns></returns>
-    public Texture GetCardFrontTexture(int index)
-    {
-        // A null texture falls back to texture 0. An index out of range still throws.
-        return cardForntTexture[index] ?? cardForntTexture[0];
-    }
-
-    /// <summary>
     /// 恢复其他玩家的手牌状态
     /// </summary>
     /// <param name="obj"></param>

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using DominoProto;
-using Google.Protobuf;
 using System;
 using DominoCommand;
 using Game;

@@ -11,7 +11,6 @@ using ClientProto;
 using HedgehogTeam.EasyTouch;
 using LinkSights;
 using UnityEngine.Purchasing;
-using SimpleJSON;
 using Game5;
 
 public partial class UIGame5Root : MonoBehaviour

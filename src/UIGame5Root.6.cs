@@ -960,34 +960,6 @@ public partial class UIGame5Root : MonoBehaviour
         }
     }
 
-    private void ProcessPlayerLayout(SC_CMD_ROOM_ENTER_body body)
-    {
-        Debug.LogError("===============ProcessPlayerLayout=============");
-        // Open slots take watch mode for a looker and game mode for everyone else.
-        if (IsLooker())
-        {
-            for (int i = 0; i < mGame4PlayerArray.Length; i++)
-            {
-                if (mSetOpenSet[mMaxPlayer, i] == 1)
-                {
-                    mGame4PlayerArray[i].InitStateModel(enPlayerMode.enPlayerMode_Watch, true);
-                }
-            }
-            RefreshPlayerLayout();
-        }
-        else
-        {
-            for (int i = 0; i < mGame4PlayerArray.Length; i++)
-            {
-                if (mSetOpenSet[mMaxPlayer, i] == 1)
-                {
-                    mGame4PlayerArray[i].InitStateModel(enPlayerMode.enPlayerMode_Game, true);
-                }
-            }
-            RefreshPlayerLayout();
-        }
-    }
-
     private bool ProcessNeedRevertGame(int iSeq)
     {
         Debug.LogError("ISEQ:" + iSeq + ":" + mLogicSeq);

@@ -463,28 +463,6 @@ public partial class UIGame5Root : MonoBehaviour
     }
 
     /// <summary>
-    /// 记录玩家预选
-    /// </summary>
-    /// <param name="index"></param>
-    public void SetPreSelectIndex(int index)
-    {
-        mPreSelectIndex = index;
-    }
-
-    /// <summary>
-    /// 处理预选显示
-    /// </summary>
-    /// <param name="info"></param>
-    private void ProcessPreSelection(SC_SUBS_PRE_SELECTION info)
-    {
-        Debug.Log("==== ProcessPreSelection ====");
-        if (mUserBar != null)
-        {
-            mUserBar.ShowPreselec(info);
-        }
-    }
-
-    /// <summary>
     /// 处理注池益处
     /// </summary>
     /// <param name="potData"></param>

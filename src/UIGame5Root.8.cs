@@ -107,14 +107,6 @@ public partial class UIGame5Root : MonoBehaviour {
         }
     }
 
-    public bool IsSitDown
-    {
-        set
-        {
-            mIsSitDown = value;
-        }
-    }
-
     private void ShowChatPage()
     {
         RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().GetSoundName(SoundConfig.DOMINO_CLICK));
@@ -738,93 +730,6 @@ public partial class UIGame5Root : MonoBehaviour {
                 winPage.ShowWinJackpot(jackpotRes.winJetton, 3f);
             }
         }
-    }
-
-    public int GetSmallBlind()
-    {
-        return mSmallBlind;
-    }
-
-    private void ShowJumpNumber(char[] numChars, bool isJump)
-    {
-        // The digits are reversed so that index 0 is the least significant digit. Display slots
-        // beyond the number's length show "0".
-        char[] reverseChars = new char[numChars.Length];
-        numChars.CopyTo(reverseChars, 0);
-        System.Array.Reverse(reverseChars);
-        string numStr = new string(reverseChars);
-        if (!isJump)
-        {
-            for (int i = 0; i < mCenterText.Count; i++)
-            {
-                if (i < numStr.Length)
-                {
-                    mCenterText[i].text = numStr[i] + string.Empty;
-                }
-                else
-                {
-                    mCenterText[i].text = "0";
-                }
-            }
-        }
-        else
-        {
-            // Any running jump tweens are completed first, so the texts are at their final
-            // positions before being repositioned.
-            while (mJumpTweenerLst.Count > 0)
-            {
-                mJumpTweenerLst[0].Complete();
-                mJumpTweenerLst.RemoveAt(0);
-            }
-            float textHeight = mCenterText[0].rectTransform.sizeDelta.y;
-            for (int i = 0; i < mCenterText.Count; i++)
-            {
-                if (i < numStr.Length)
-                {
-                    mOtherText[i].text = numStr[i] + string.Empty;
-                }
-                else
-                {
-                    mOtherText[i].text = "0";
-                }
-                mCenterText[i].rectTransform.anchoredPosition = new Vector2(mCenterText[i].rectTransform.anchoredPosition.x, 0f);
-                // The incoming digit is placed one text height above or below, depending on the
-                // sign of mJumpSpeed. The outgoing digit moves the opposite way.
-                mOtherText[i].rectTransform.anchoredPosition = new Vector2(mCenterText[i].rectTransform.anchoredPosition.x, (mJumpSpeed > 0 ? 1 : -1) * textHeight);
-                if (mCenterText[i].text != mOtherText[i].text)
-                {
-                    TweenJumpText(mCenterText[i], (mJumpSpeed > 0 ? -1 : 1) * textHeight, mJumpDelay * i);
-                    TweenJumpText(mOtherText[i], 0f, mJumpDelay * i);
-                    // After animating, the two text references are swapped so that mCenterText
-                    // always refers to the visible digit for the next call.
-                    Text tempText = mCenterText[i];
-                    mCenterText[i] = mOtherText[i];
-                    mOtherText[i] = tempText;
-                }
-            }
-        }
-    }
-
-    private bool ProcessNeedRevertGame(int seq)
-    {
-        Debug.LogError("ISEQ:" + seq + ":" + mLogicSeq);
-        // A sequence number up to two ahead of the last accepted one, or equal to it, is
-        // tolerated. Any other gap, including a step backwards, drops local state and forces a
-        // reconnect. For example, with mLogicSeq = 10, seq 10, 11 or 12 is accepted, while 9 or 13
-        // triggers a resync.
-        if (mLogicSeq != seq && mLogicSeq != seq - 1 && mLogicSeq != seq - 2)
-        {
-            Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + mLogicSeq);
-            // Setting -1 makes the next comparison fail unless the server restarts at -1, 0 or 1,
-            // so the game keeps resyncing until the reconnect restores the sequence.
-            mLogicSeq = -1;
-            // The reconnect time is pushed 2 seconds ahead before Reconnect is called.
-            ReconnectHelper.SetReconnectTime(Time.realtimeSinceStartup + 2f);
-            ReconnectHelper.Reconnect();
-            return true;
-        }
-        mLogicSeq = seq;
-        return false;
     }
 
     /// <summary>

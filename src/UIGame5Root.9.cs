@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using CircularSlider;
 using System.Collections;
 using System.Collections.Generic;
 using System;

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DominoProto;
 using DG.Tweening;
-using DG.Tweening.Core;
 using Game5;
 using Spine.Unity;
 

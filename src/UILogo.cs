@@ -73,8 +73,8 @@ public class UILogo : MonoBehaviour
             if (tempvestData != null && tempvestData.ip_data.Count > 0)
             {
                 GameManager.GetInstance().Set_JosnConfigData(tempvestData);
-                // Only a valid config sets the "CStateDownload" state to false.
-                GameState.Set("CStateDownload", false);
+                // Only a valid config moves on to the download state.
+                StateMachine.ChangeState("CStateDownload", false);
             }
             else Debug.LogError(" JosnConfigData parse error !!! ");
         }

@@ -5,7 +5,6 @@ using DG.Tweening;
 using UMP;
 using UnityEngine;
 using UnityEngine.UI;
-using googleplay;
 
 /// <summary>
 /// Drives the live draw stream: the waiting texture covers the gap between Play and the first

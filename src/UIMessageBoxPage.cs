@@ -74,7 +74,7 @@ public class UIMessageBoxPage : MonoBehaviour
             mCancelButton.gameObject.SetActive(false);
             mSingleOkButton.gameObject.SetActive(true);
         }
-        else if (_type == MessageBoxType.enMessageBoxType_OKCANCEL)
+        else if (_type == MessageBoxType.enMessageBoxType_OK_CACNEL)
         {
             mOkButton.gameObject.SetActive(true);
             mOkButton.GetComponentInChildren<UGUILocText>().enabled = true;

@@ -3,7 +3,6 @@ using UnityEngine;
 using ClientProto;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using CnControls;
 
 /// <summary>
 /// 红黑大战 ADQ房间界面

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using System;
 using ClientProto;
 using LobbyProto;
-using SimpleJSONEx;
 using System.Linq;
 using LobbyRoomProto;
 using Poker7Proto;

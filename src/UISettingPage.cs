@@ -66,7 +66,7 @@ public class UISettingPage : MonoBehaviour
             RenteZo<LobbyManager>.GetInstance().m_reqLogout();
 
             // Clearing this flag after the logout request marks the stored login state as ended.
-            PlayerPrefsUtility.SetBool("CStateLogin", false);
+            StateMachine.ChangeState("CStateLogin", false);
         }
 
         FenbeNexUtility.UI_CloseCurrentPage(UIPageType.UI_MessageBox);

@@ -1,5 +1,4 @@
 using UnityEngine.UI;
-using googleplay;
 /// <summary>
 /// 写入数据和押注框相关的一些效果
 /// </summary>

@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using DG.Tweening.Core;
 using Lorvivio;
 using UnityEngine;
 using UnityEngine.UI;

@@ -117,9 +117,9 @@ namespace CyroZo
         {
             // Returns to the lobby only from the game state, so a second call after the state has
             // changed does nothing.
-            if (mm.yw() == "CStateGame")
+            if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
-                mm.yn("CStateHome", false);
+                StateMachine.ChangeState("CStateHome", false);
                 RenteZo<LobbyManager>.GetInstance().bkb(GameManager.bfz(_sKnickReason));
             }
         }

@@ -324,19 +324,9 @@ namespace CyroZo
             // izs() runs after every request sent in this class.
             izs();
         }
-        internal jj GetGameStatus()
-        {
-            return this._curGameStatus;
-        }
         #endregion
 
         #region  -场景显示 自动--
-
-        private void OnCommonGameShowScene(string json)
-        {
-            CommonGame_Show_Scene commonGame_Show_Scene = JsonUtility.FromJson<CommonGame_Show_Scene>(json);
-            izf(false);
-        }
 
         internal string GetRoomTag()
         {
@@ -559,19 +549,6 @@ namespace CyroZo
             this._bOpenGamble = result.bOpenGamble;
         }
 
-        private void SetAutoTimes(int times)
-        {
-            if (times <= 0)
-            {
-                this._bIsAuto = false;
-                this._iAutoTimes = 0;
-            }
-            else
-            {
-                this._bIsAuto = true;
-                this._iAutoTimes = times;
-            }
-        }
         internal void StepBet(int step)
         {
             if (!_bIsMyPlayNow)
@@ -616,39 +593,6 @@ namespace CyroZo
         private int GetLogicSeq()
         {
             return ixc();
-        }
-        internal void SendGambleSelect(jh suit)
-        {
-            if (!_bIsMyPlayNow)
-            {
-                return;
-            }
-            // A stake of zero or below cannot be gambled, so a coin-shortage tip is shown and
-            // nothing is sent.
-            if (this._lGambleAmount <= 0L)
-            {
-                jam(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
-                return;
-            }
-            CS_SUBS_GAMBLE_SELECT cs_SUBS_GAMBLE_SELECT = new CS_SUBS_GAMBLE_SELECT
-            {
-                selectNextCardSuit = (int)suit
-            };
-            string str = JsonUtility.ToJson(cs_SUBS_GAMBLE_SELECT);
-            // Sub-command 13 is the gamble guess; the suit is sent as its integer enum value.
-            ushort subCmd = 13;
-            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
-            izs();
-        }
-        internal void PlayGambleWinSound(string value)
-        {
-            int num = -1;
-            // The win sound plays only for text that parses to a whole number from 0 to 4
-            // inclusive; anything else stays silent.
-            if (int.TryParse(value, out num) && 0 <= num && num <= 4)
-            {
-                RenteZo<SoundManager>.GetInstance().caz(be.FIVEDRAGON_GAMBLE_WIN);
-            }
         }
         #endregion
 
@@ -763,13 +707,6 @@ namespace CyroZo
             izs();
         }
 
-        private void ToggleTurbo()
-        {
-            _bIsTurbo = !_bIsTurbo;
-            // The button bar is refreshed with the whole current state, so it matches the new
-            // turbo flag.
-            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
-        }
         internal bool SendTurnoverDragon(int dragonSeqIndex, int posX)
         {
             if (!_bIsMyPlayNow)
@@ -991,11 +928,6 @@ namespace CyroZo
             this._fUpdateJackpotPoolTime = Time.time + og.bva;
             this.m_GameTextScp.jer(grand, major, minor, mini, false);
             this.m_GameTextScp.jes(grand, major, minor, mini, false);
-        }
-
-        internal long GetLastServerTimestamp()
-        {
-            return this._lLastServerTimestamp;
         }
 
         private void DoNothing()

@@ -11,30 +11,6 @@ namespace DominoProto
 		public UInt64 logicSeq { get; set; }
 	}
 
-	public class SC_SUBS_GAME_STATUS
-	{
-		public int gameStatus{get; set;}
-		public UInt64 gameId{ get; set; }
-		public UInt64 gameUniqueId{ get; set; }
-		public int button{ get; set; }
-		public int leftSendCardTime{ get; set; }
-		public int ante{ get; set; }
-		public int betLimit1{ get; set; }
-		public int betLimit2{ get; set; }
-		public int gamePlayingStatus { get; set; }
-		public int leftCheckCardTime4 { get; set; }
-		public long[] potShow { get; set; }
-		public ChairStatus[] chairStatusList { get; set; }
-		public int leftBetLimit { get; set; }
-		public int leftCheckLimit { get; set; }
-		public int leftRaiseLimit { get; set; }
-		public NoticeBet noticeBet{ get; set;}
-		public int curOpChair { get; set; }
-		public int curOpRemainSec { get; set; }
-		public int curOpAllSce {get;set;}
-		public long myAllPackageMoney {get;set;}
-	}
-
 	public class SC_SUBS_SEND_HAND_CARD
 	{
 		public int[] cardList { get; set; }
@@ -82,21 +58,6 @@ namespace DominoProto
 		public uint clubPublicId { get; set; }
 		public int leftGold { get; set; }
 		public SitMember member { get; set; }
-	}
-
-	public class SC_SUBS_COMP_CARDS_RES
-	{
-		public long allPot {get;set;}
-		public int cmpType { get; set; }
-		public int[] winnerChair { get; set; }
-		public long smallJackpot { get; set; }
-		public long middleJackpot { get; set; }
-		public long bigJackpot { get; set; }
-		public AllPlayerCmpRes[] AllPlayerCmpRes { get; set; }
-		public bool isEveryOneAllIn { get; set; }
-		public int gameStatus { get; set; }
-		public string resultCheckKey { get; set; }
-		public PotCmpRes[] GameResult { get; set; }
 	}
 
 	public class SC_NOTICE_ROTATION

@@ -751,13 +751,6 @@ namespace Evrolia
             IncreaseLogicSeq();
             _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + Game17Constant.SEND_SUCCESS_TIMEOUT;
         }
-        internal EnumGameState CurGameStatus
-        {
-            get
-            {
-                return _curGameStatus;
-            }
-        }
         internal void RequestJackpotPool()
         {
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();

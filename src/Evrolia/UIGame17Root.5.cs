@@ -259,16 +259,6 @@ namespace Evrolia
             return _roomType;
         }
 
-        /// <summary>
-        /// Restarting the coroutine replaces an unfinished trigger sequence instead of running two.
-        /// OnScrollWin always passes true here.
-        /// </summary>
-        private void StartFreeGameTrigger(bool isJackpotHit)
-        {
-            if (null != _freeGameTriggerCor) StopCoroutine(_freeGameTriggerCor);
-            _freeGameTriggerCor = StartCoroutine(iff(isJackpotHit));
-        }
-
         internal void ReturnToLobby()
         {
             RenteZo<GameManager>.GetInstance().bfo(FunctionType.enFunc_FiveDragon);

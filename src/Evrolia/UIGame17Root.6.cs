@@ -186,63 +186,6 @@ namespace Evrolia
 			}
 		}
 
-		/// <summary>
-		/// -1 marks both timers as disabled. Real time is used so a changed Time.timeScale does not
-		/// delay auto-play or the resend check.
-		/// </summary>
-		private void Update()
-		{
-			// The next automatic spin fires only once its time has passed, nothing blocks it
-			// (idg), and no local resend or reconnect wait is pending.
-			if (this._fAutoNextTime != -1f && this._fAutoNextTime < Time.realtimeSinceStartup && !this.idg() && this._fLocalResendOrRecetStartTime == -1f)
-			{
-				if (this._curGameStatus == jj.enGameState_In_CommonGame || this._curGameStatus == jj.enGameState_Init)
-				{
-					// Auto-play re-applies the remaining count before spinning, which keeps
-					// _bIsAuto and _iAutoTimes consistent.
-					if (this._bIsAuto)
-					{
-						this._fAutoNextTime = -1f;
-						this.ifb(this._iAutoTimes);
-						this.ifs();
-					}
-					else if (this.m_SpinButton != null && this.m_SpinButton.ijx() == UIGame17SpinButton.b.LongStatus)
-					{
-						this._fAutoNextTime = -1f;
-						this.ifs();
-					}
-				}
-				else if (this._curGameStatus == jj.enGameState_In_SmallGame && this._iFreeTimes > 0)
-				{
-					this._fAutoNextTime = -1f;
-					this.ift();
-				}
-			}
-			// Polls the jackpot pool every of.bvc seconds of scaled time.
-			if (this._fUpdateJackpotPoolTime < Time.time)
-			{
-				this.ige();
-				this._fUpdateJackpotPoolTime = Time.time + of.bvc;
-			}
-			// Once the resend or reconnect deadline has passed, pending automatic steps are
-			// cancelled.
-			if (this._fLocalResendOrRecetStartTime != -1f && this._fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
-			{
-				if (this._curGameStatus == jj.enGameState_In_CommonGame || this._curGameStatus == jj.enGameState_Init)
-				{
-					this._fAutoNextTime = -1f;
-				}
-				else if (this._curGameStatus == jj.enGameState_In_SmallGame && this._iFreeTimes > 0)
-				{
-					this._fAutoNextTime = -1f;
-				}
-			}
-			if (Input.GetKeyDown(KeyCode.Escape))
-			{
-				this.igm();
-			}
-		}
-
 		private void idb(string value)
 		{
 			this.asg = value;

@@ -3,9 +3,6 @@ using UnityEngine.Events;
 using UnityEngine.UI;
    
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Core.Easing;
-using DG.Tweening.Plugins.Options;
 
 
 

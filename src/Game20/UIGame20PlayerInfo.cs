@@ -1,5 +1,4 @@
 using System;
-using SimpleJSON;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;

@@ -838,9 +838,9 @@ namespace Game20
 		void BackToHome() {
 			// Switches state only from the game state, so repeated calls after leaving have no
 			// effect.
-			if (mm.yw () == "CStateGame") {
+			if (StateMachine.GetCurrentStateName() == "CStateGame") {
 				
-				mm.yn ("CStateHome", false);
+				StateMachine.ChangeState("CStateHome", false);
 
 				RenteZo<LobbyManager>.GetInstance ().bkb (GameManager.bfz (_sKnickReason));
 			}

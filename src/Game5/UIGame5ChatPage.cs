@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 using FenbeNex;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Core.PathCore;
 
 namespace Game5
 {

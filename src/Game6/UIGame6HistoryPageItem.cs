@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UI.Scratch.EffectNode;
 using UnityEngine;
 using UnityEngine.EventSystems;

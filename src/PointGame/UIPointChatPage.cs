@@ -1,15 +1,11 @@
 using System.Linq;
 using System.Collections.Generic;
-using DG.Tweening.Plugins;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
-using DG.Tweening.Core;
 using UnityEngine.SocialPlatforms;
 using Firebase.Messaging;
 using UnityEngine.Events;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening.Core.Enums;
 
 namespace PointGame
 {

@@ -14,7 +14,7 @@ namespace w
 		public void OnStateEnter()
 		{
 			// Switches by the state's name string, which must match CStateLogo.rw.
-			mm.yn("CStateLogo", false);
+			StateMachine.ChangeState("CStateLogo", false);
 		}
 
 		public void uus()
@@ -27,7 +27,7 @@ namespace w
 
 		public void uut()
 		{
-			mm.yn("CStateLogo", false);
+			StateMachine.ChangeState("CStateLogo", false);
 		}
 
 		public void yd()

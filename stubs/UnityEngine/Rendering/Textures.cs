@@ -1,0 +1,23 @@
+// Stand-in for UnityEngine's Texture, Texture2D and Sprite: blank images that keep their size and names.
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture, name = texture != null ? texture.name : "" };
+        }
+    }
+}

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using LotteryProto;
 using DG.Tweening;
+using ClientProto;
 
 public class AddToSlip2D3D4DGame : GameIDManager
 {
@@ -60,7 +61,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// <value>The oddst.</value>
     private List<roomOdds> oddsT = new List<roomOdds>();
     void Start () {
-		InitZeroState();
+		BackOld();
 	}
 
     /// <summary>
@@ -70,7 +71,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// <param name="position"></param>
     void SelectNum(Transform g, int position)
 	{
-        UIGame40Root.Instance().btnData =  UIGame40Root.BtnType.num;
+        UIGame40Root.GetInstance().btnData =  UIGame40Root.b.num;
         ChangeState(g);
         index = position;//用这个index记录当前是在点哪一个按钮
         curBtn = g.gameObject;
@@ -121,7 +122,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// 数字切换动画
     /// </summary>
     /// <param name="num"></param>
-    public override void ChangeNet(int num)
+    public override void BetMask(int num)
     {
         int currentNum = 0;
 
@@ -151,7 +152,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// <summary>
     /// 重置数字动画
     /// </summary>
-    public override void ResetNumAni()
+    public override void HideMask()
     {
         curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().ResetAni();
     }
@@ -159,10 +160,10 @@ public class AddToSlip2D3D4DGame : GameIDManager
 	/// <summary>
 	/// 返回按钮
 	/// </summary>
-	public override void OnReurnBtn()
+	public override void ResetInput()
 	{
 		Debug.Log("退出按钮状态");
-		UIGame40Root.Instance().ChangeToSlip();
+		UIGame40Root.GetInstance().ChangeToSlip();
         ClearState();
     }
 
@@ -209,7 +210,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
 	/// <param name="g">金额按钮</param>
 	void SelectBet(Transform g)
 	{
-        UIGame40Root.Instance().btnData =UIGame40Root.BtnType.bet;
+        UIGame40Root.GetInstance().btnData =UIGame40Root.b.bet;
         ChangeState(g);
 		curBtn = g.gameObject;
 		if (curBet != string.Empty)
@@ -247,15 +248,15 @@ public class AddToSlip2D3D4DGame : GameIDManager
 	{
 		// Stopping any blink first keeps two blink loops from running on different buttons.
 		StopCoroutine("LoopFlash");
-		UIGame40Root.Instance().ResetNumState();
-		UIGame40Root.Instance().ResetBetState();
+		UIGame40Root.GetInstance().ResetNumState();
+		UIGame40Root.GetInstance().ResetBetState();
 		if (bets.Count > 0)
 		{
-			UIGame40Root.Instance().ShowLastAmount(true);
+			UIGame40Root.GetInstance().ShowLastAmount(true);
 		}
 		else
 		{
-			UIGame40Root.Instance().ShowLastAmount(false);
+			UIGame40Root.GetInstance().ShowLastAmount(false);
 		}
 
 		g.Find("ImageBg").gameObject.SetActive(true);
@@ -283,7 +284,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
 	/// Gets the lottery info.---获取房间信息
 	/// </summary>
 	/// <param name="roomdatas">oneroomdatas的信息.</param>
-	public override void GetLotteryInfo(oneRoom roomdatas)
+	public override void InitGameDate(oneRoom roomdatas)
 	{
         roomDatas = roomdatas;
         multiple = roomdatas.multiple;
@@ -323,7 +324,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
             {
                 objSlip[i].GetComponent<GameSlipItem>().Show(bets[i], 1);
             }
-            UIGame40Root.Instance().SetSlipNum(allJetton,bets);
+            UIGame40Root.GetInstance().SetSlipNum(allJetton,bets);
         }
         else
         {
@@ -334,7 +335,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// <summary>
     /// 马上下注
     /// </summary>
-    public override void BetCoin()
+    public override void SendMsgBuyOld()
     {
         SoundManager.GetInstance().playEffectMusic(LocManager.GetInstance().GetValue(SoundType.VelviRo_UICLICK));
         string betsStr = JsonUtility.ToJson(new CS_SUBS_SEND_BET()
@@ -344,7 +345,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
         NormalNetManager.RequestChangeScene(NormalNetManager.selfScene, false);
         // All bets on the slip go to the server in one JSON message built from the list as it is
         // now.
-        NormalNetManager.GameRequest(EnumProtocal.CMD_GAME_MESSAGE, "40", 1, betsStr);
+        NormalNetManager.GameRequest(CommandId.CMD_GAME_MESSAGE, "40", 1, betsStr);
 
 
     }
@@ -376,8 +377,8 @@ public class AddToSlip2D3D4DGame : GameIDManager
 
         curBtn = null;
 		index = -1;
-        UIGame40Root.Instance().ShowLastAmount(false);
-        UIGame40Root.Instance().ShowNextButton(false);
+        UIGame40Root.GetInstance().ShowLastAmount(false);
+        UIGame40Root.GetInstance().ShowNextButton(false);
     }
 
 	/// <summary>
@@ -389,7 +390,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
         string name = "N/A";
         betNum = string.Empty;
 		numType = 0;
-        UIGame40Root.Instance().SpecalState(true);
+        UIGame40Root.GetInstance().SpecalState(true);
         // Positions 0..3 are the four digits left to right; only contiguous patterns are valid:
         // all four (4D), last three (3D), last two (2D rear), middle two (2D middle), first two
         // (2D front).
@@ -429,7 +430,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
             {
                 // Any other gap pattern is invalid and falls through with name "N/A", which sets
                 // numType to -1.
-                UIGame40Root.Instance().SpecalState(false);
+                UIGame40Root.GetInstance().SpecalState(false);
             }
            
         }
@@ -451,7 +452,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
             }
 			// In the special mode the type is shifted by 20 so it matches the odds and block lists
 			// of that mode.
-			if ( UIGame40Root.Instance().speace4D == 2)
+			if ( UIGame40Root.GetInstance().speace4D == 2)
 			{
 				numType = numType + 20;
 				//4D:1=>21,3D:2=>22,2DF3=>23,2DM4=>24,2DR5=>25
@@ -468,12 +469,12 @@ public class AddToSlip2D3D4DGame : GameIDManager
 		// Odds are shown only when both a valid number type and a stake exist.
 		if (numType > 0 && str != string.Empty)
 		{
-            roomOdds ods = UIGame40Root.Instance().GetRoomOdds(numType, UIGame40Root.Instance().speace4D);
+            roomOdds ods = UIGame40Root.GetInstance().GetRoomOdds(numType, UIGame40Root.GetInstance().speace4D);
 
             odds[0].WriteNumbers(ods.odds);
             odds[1].WriteNumbers(ods.odds_1);
             odds[2].WriteNumbers(ods.odds_2);
-            double rate = UIGame40Root.Instance().GetSpecialRate(numType, betStr);
+            double rate = UIGame40Root.GetInstance().GetSpecialRate(numType, betStr);
             // A special rate for this number overrides the first odds value; it is scaled by
             // 10000, so 1.5 is written as 15000.
             if (rate != 0)
@@ -529,13 +530,13 @@ public class AddToSlip2D3D4DGame : GameIDManager
                     disc.text = discT.disc_2d / 100 + "%";
                     break;
 			}
-			UIGame40Root.Instance().ShowNextButton(true);
+			UIGame40Root.GetInstance().ShowNextButton(true);
 		}
 		else
 		{
 
 			SwitchSymbolPanel(false);
-			UIGame40Root.Instance().ShowNextButton(false);
+			UIGame40Root.GetInstance().ShowNextButton(false);
 
 		}
 
@@ -545,7 +546,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// <summary>
     /// 赌注动画
     /// </summary>
-    public override void LastAmountAni()
+    public override void StopLastAmountAni()
     {
         lastAmountAni.GetComponent<LastAmountManager>().LastAmountAni();
     }
@@ -573,7 +574,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
             objSlip[i].GetComponent<GameSlipItem>().onDelete += OnDelete;
         }
         //添加退出按钮状态
-        mask.onClick.AddListener(OnReurnBtn);
+        mask.onClick.AddListener(ResetInput);
     }
 
     private void OnDisable()
@@ -588,7 +589,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
         {
             objSlip[i].GetComponent<GameSlipItem>().onDelete -= OnDelete;
         }
-        mask.onClick.RemoveListener(OnReurnBtn);
+        mask.onClick.RemoveListener(ResetInput);
     }
 
     private void SwitchState(bool isNum)
@@ -640,7 +641,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
                     {
                         //禁止下注
                         string tips = betNum + " is block";
-                        UIGame40Root.Instance().ShowTipsPanel(tips);
+                        UIGame40Root.GetInstance().ShowTipsPanel(tips);
                         return;
                     }
                 }
@@ -660,18 +661,18 @@ public class AddToSlip2D3D4DGame : GameIDManager
                 if (long.Parse(curBet) * multiple < minCoin||long.Parse(curBet) * multiple> maxCoin)
                 {                
                     string tips = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
-                    UIGame40Root.Instance().ShowTipsPanel(tips);
+                    UIGame40Root.GetInstance().ShowTipsPanel(tips);
                     return;
                 }
-                bets.Add(UIGame40Root.Instance().SetDataGame(roomDatas, betNum, curBet, numType,0));
+                bets.Add(UIGame40Root.GetInstance().SetDataGame(roomDatas, betNum, curBet, numType,0));
                 // A separate object from the one stored in bets is built for display.
-                objSlip[i].GetComponent<GameSlipItem>().Show(UIGame40Root.Instance().SetDataGame(roomDatas, betNum, curBet, numType,0), UIGame40Root.Instance().speace4D);
+                objSlip[i].GetComponent<GameSlipItem>().Show(UIGame40Root.GetInstance().SetDataGame(roomDatas, betNum, curBet, numType,0), UIGame40Root.GetInstance().speace4D);
                 break;
             }
         }
-		UIGame40Root.Instance().ChangeToSlip();
+		UIGame40Root.GetInstance().ChangeToSlip();
 		ResetBetState();
-        UIGame40Root.Instance().SetSlipNum(allJetton, bets);
+        UIGame40Root.GetInstance().SetSlipNum(allJetton, bets);
 
     }
 
@@ -679,7 +680,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// 输入数字
     /// </summary>
     /// <param name="num"></param>
-    public override void InputAmount(int num)
+    public override void CheangeDetailsColorBet(int num)
     {
         //判断输入点的是点还是数字
         if (num == -1)
@@ -690,12 +691,12 @@ public class AddToSlip2D3D4DGame : GameIDManager
 
             }
         }
-        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.Instance().betCount)
+        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet = curBet + num;
 
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance().betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
             curBet = curBet + num;
 
         if (curBtn != null)
@@ -722,7 +723,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// 设置当前位的数字
     /// </summary>
     /// <param name="num"></param>
-    public override void ChangeCurrentNum(int num)
+    public override void CheangeDetailsColorNum(int num)
     {
         if (curBtn != null)
         {
@@ -758,7 +759,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// <summary>
     /// 主界面重制状态
     /// </summary>
-    public override void InitZeroState()
+    public override void BackOld()
     {
         // Clearing the slip hides every slot and drops all pending bets before the input state is
         // reset.

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 public class AddToSlipBebas2DGame : GameIDManager
 {
     [SerializeField]
@@ -43,7 +44,7 @@ public class AddToSlipBebas2DGame : GameIDManager
     private LotteryProto.oneRoom roomDatas = new LotteryProto.oneRoom();
     private List<LotteryProto.roomOdds> oddsT = new List<LotteryProto.roomOdds>();
 
-    public override void MyAddBetListener()
+    public override void SendMsgBuyOld()
     {
         RenteZo<SoundManager>.GetInstance().playButtonAudio(RenteZo<LocManager>.GetInstance().getAudioClip(audioName.VelviRo_UICLICK));
         // The whole slip is sent at once as JSON. An empty slip still sends an empty betLists.
@@ -52,14 +53,14 @@ public class AddToSlipBebas2DGame : GameIDManager
             betLists = bets.ToArray()
         });
         NetMB.ShowReconnect(NetMB.instance, false);
-        NetMB.SendMessageschat(CMD.CMD_GAME_MESSAGE, "40", 1, strBet);
+        NetMB.SendMessageschat(CommandId.CMD_GAME_MESSAGE, "40", 1, strBet);
     }
 
     /// <summary>
     /// Clearing the ticket hides every row and empties bets before the panel reset, so the visible
     /// slip and the list stay matched.
     /// </summary>
-    public override void MyClearTicketListener()
+    public override void BackOld()
     {
         for (int i = 0; i < objSlip.Length; i++)
         {
@@ -71,7 +72,7 @@ public class AddToSlipBebas2DGame : GameIDManager
 
     }
 
-    public override void getNumBet(int num)
+    public override void CheangeDetailsColorBet(int num)
     {
         if (num == -1)
         {
@@ -111,7 +112,7 @@ public class AddToSlipBebas2DGame : GameIDManager
         }
     }
 
-    public override void MyAddNum()
+    public override void HideMask()
     {
         curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().gridUp();
     }
@@ -126,12 +127,12 @@ public class AddToSlipBebas2DGame : GameIDManager
         {
             objSlip[i].GetComponent<GameSlipItem>().removeChipsItem(MyDestoryOnClick);
         }
-        mask.onClick.RemoveListener(MyAnimationOut);
+        mask.onClick.RemoveListener(ResetInput);
     }
 
-    public override void MyDestoryChipsItem(int a)
+    public override void SetCowboyBeginDataInit(int a)
     {
-        base.MyDestoryChipsItem(a);
+        base.SetCowboyBeginDataInit(a);
     }
 
     void CalcOdds()
@@ -170,16 +171,16 @@ public class AddToSlipBebas2DGame : GameIDManager
     void ChangeButton(Transform trans)
     {
         base.StopCoroutine("LoopFlash");
-        UIGame40Root.Instance().ResetClickChips();
-        UIGame40Root.Instance().IsShow();
+        UIGame40Root.GetInstance().ResetClickChips();
+        UIGame40Root.GetInstance().IsShow();
         // The all-bets control is shown only while the slip holds entries.
         if (bets.Count > 0)
         {
-            UIGame40Root.Instance().AllJettonActive(true);
+            UIGame40Root.GetInstance().AllJettonActive(true);
         }
         else
         {
-            UIGame40Root.Instance().AllJettonActive(false);
+            UIGame40Root.GetInstance().AllJettonActive(false);
         }
 
         trans.Find("ImageBg").gameObject.SetActive(true);
@@ -205,7 +206,7 @@ public class AddToSlipBebas2DGame : GameIDManager
 
     void ChangeNumButton(Transform trans, int num)
     {
-        UIGame40Root.Instance().btnData = UIGame40Root.BtnData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.num;
         ChangeButton(trans);
         index = num;
         curBtn = trans.gameObject;
@@ -243,27 +244,27 @@ public class AddToSlipBebas2DGame : GameIDManager
         // Otherwise the odds and discount labels are hidden.
         if (numType > 0 && bet != string.Empty)
         {
-            LotteryProto.roomOdds odds2D = UIGame40Root.Instance().FindOdds(numType, 5);
-            LotteryProto.roomOdds odds3D = UIGame40Root.Instance().FindOdds(302, 5);
-            LotteryProto.roomOdds odds4D = UIGame40Root.Instance().FindOdds(303, 5);
+            LotteryProto.roomOdds odds2D = UIGame40Root.GetInstance().FindOdds(numType, 5);
+            LotteryProto.roomOdds odds3D = UIGame40Root.GetInstance().FindOdds(302, 5);
+            LotteryProto.roomOdds odds4D = UIGame40Root.GetInstance().FindOdds(303, 5);
             // Server odds are integers scaled by 10000. For example, 955000 displays as "2D
             // 95.5x".
             odds[0].text = "2D " + (float)odds2D.odds / 10000 + "x";
             odds[1].text = "3D " + (float)odds3D.odds / 10000 + "x";
             odds[2].text = "4D " + (float)odds4D.odds / 10000 + "x";
-            double disCoin = UIGame40Root.Instance().CalculateDisCoin(numType, num);
+            double disCoin = UIGame40Root.GetInstance().CalculateDisCoin(numType, num);
             if (disCoin != 0)
                 WriteAllCoinData.SpawnCoin(odds[0], (int)(disCoin * 10000));
             ActiveDisc(true);
             // disc_normal is divided as an integer by 100, so the shown percent is truncated. For
             // example, 1250 shows "12%".
             disc.text = discT.disc_normal / 100 + "%";
-            UIGame40Root.Instance().SetOpenNumber(true);
+            UIGame40Root.GetInstance().SetOpenNumber(true);
         }
         else
         {
             ActiveDisc(false);
-            UIGame40Root.Instance().SetOpenNumber(false);
+            UIGame40Root.GetInstance().SetOpenNumber(false);
         }
     }
 
@@ -271,27 +272,27 @@ public class AddToSlipBebas2DGame : GameIDManager
     {
         if (numType > 0 && bet != string.Empty)
         {
-            LotteryProto.roomOdds odds2D = UIGame40Root.Instance().FindOdds(numType, 5);
-            LotteryProto.roomOdds odds3D = UIGame40Root.Instance().FindOdds(302, 5);
-            LotteryProto.roomOdds odds4D = UIGame40Root.Instance().FindOdds(303, 5);
+            LotteryProto.roomOdds odds2D = UIGame40Root.GetInstance().FindOdds(numType, 5);
+            LotteryProto.roomOdds odds3D = UIGame40Root.GetInstance().FindOdds(302, 5);
+            LotteryProto.roomOdds odds4D = UIGame40Root.GetInstance().FindOdds(303, 5);
             odds[0].text = "2D " + (float)odds2D.odds / 10000 + "x";
             odds[1].text = "3D " + (float)odds3D.odds / 10000 + "x";
             odds[2].text = "4D " + (float)odds4D.odds / 10000 + "x";
-            double coin = UIGame40Root.Instance().CalculateDisCoin(numType, num);
+            double coin = UIGame40Root.GetInstance().CalculateDisCoin(numType, num);
             if (coin != 0)
                 WriteAllCoinData.SpawnCoin(odds[0], (int)(coin * 10000));
             ActiveDisc(true);
             disc.text = discT.disc_normal / 100 + "%";
-            UIGame40Root.Instance().SetOpenNumber(true);
+            UIGame40Root.GetInstance().SetOpenNumber(true);
         }
         else
         {
             ActiveDisc(false);
-            UIGame40Root.Instance().SetOpenNumber(false);
+            UIGame40Root.GetInstance().SetOpenNumber(false);
         }
     }
 
-    public override void MyOpenSlipListener()
+    public override void SetAmountAni()
     {
         if (bets.Count > 0)
         {
@@ -320,7 +321,7 @@ public class AddToSlipBebas2DGame : GameIDManager
         }
     }
 
-    public override void OpenSlipListener()
+    public void OpenSlipListener()
     {
         if (bets.Count > 0)
         {
@@ -379,7 +380,7 @@ public class AddToSlipBebas2DGame : GameIDManager
     {
     }
 
-    public override void MyAddMask()
+    public void MyAddMask()
     {
         RenteZo<SoundManager>.GetInstance().playButtonAudio(RenteZo<LocManager>.GetInstance().getAudioClip(audioName.VelviRo_UICLICK));
         string strBet = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
@@ -387,10 +388,10 @@ public class AddToSlipBebas2DGame : GameIDManager
             betLists = bets.ToArray()
         });
         NetMB.ShowReconnect(NetMB.instance, false);
-        NetMB.SendMessageschat(CMD.CMD_GAME_MESSAGE, "40", 1, strBet);
+        NetMB.SendMessageschat(CommandId.CMD_GAME_MESSAGE, "40", 1, strBet);
     }
 
-    public override void MyInitCalendar()
+    public override void StopLastAmountAni()
     {
         lastAmountAni.GetComponent<LastAmountManager>().SetDefault();
     }
@@ -416,7 +417,7 @@ public class AddToSlipBebas2DGame : GameIDManager
             objSlip[i].GetComponent<GameSlipItem>().ActiveDes(i);
             objSlip[i].GetComponent<GameSlipItem>().setChipsItem(MyDestoryOnClick);
         }
-        mask.onClick.AddListener(MyAnimationOut);
+        mask.onClick.AddListener(ResetInput);
     }
     void Start()
     {
@@ -446,16 +447,16 @@ public class AddToSlipBebas2DGame : GameIDManager
         allJetton.SetActive(false);
         curBtn = null;
         index = -1;
-        UIGame40Root.Instance().AllJettonActive(false);
-        UIGame40Root.Instance().SetOpenNumber(false);
+        UIGame40Root.GetInstance().AllJettonActive(false);
+        UIGame40Root.GetInstance().SetOpenNumber(false);
     }
 
-    public override void MyRemoveChip()
+    public void MyRemoveChip()
     {
         curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().gridUp();
     }
 
-    public override void MyGetRoomDatas(LotteryProto.oneRoom roomData)
+    public override void InitGameDate(LotteryProto.oneRoom roomData)
     {
         roomDatas = roomData;
         // multiple, minBet and maxBet from the room feed the stake limit check used when an entry
@@ -473,7 +474,7 @@ public class AddToSlipBebas2DGame : GameIDManager
         }
     }
 
-    public override void SetRoomDatas(LotteryProto.oneRoom room)
+    public void SetRoomDatas(LotteryProto.oneRoom room)
     {
         roomDatas = room;
         multiple = room.multiple;
@@ -489,12 +490,12 @@ public class AddToSlipBebas2DGame : GameIDManager
         }
     }
 
-    public override void MyCloseSlipListener()
+    public void MyCloseSlipListener()
     {
         lastAmountAni.GetComponent<LastAmountManager>().SetDefault();
     }
 
-    public override void ChipNumSetting(int num)
+    public void ChipNumSetting(int num)
     {
         if (num == -1)
         {
@@ -532,25 +533,25 @@ public class AddToSlipBebas2DGame : GameIDManager
         ChangeButton2(payBet.transform);
     }
 
-    public override void MyAnimationOut()
+    public override void ResetInput()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.Instance().ClosePayCheck();
+        UIGame40Root.GetInstance().ClosePayCheck();
         DestroyChip1();
     }
 
     void ChangeButton1(Transform trans)
     {
         base.StopCoroutine("LoopFlash");
-        UIGame40Root.Instance().ResetClickChips();
-        UIGame40Root.Instance().IsShow();
+        UIGame40Root.GetInstance().ResetClickChips();
+        UIGame40Root.GetInstance().IsShow();
         if (bets.Count > 0)
         {
-            UIGame40Root.Instance().AllJettonActive(true);
+            UIGame40Root.GetInstance().AllJettonActive(true);
         }
         else
         {
-            UIGame40Root.Instance().AllJettonActive(false);
+            UIGame40Root.GetInstance().AllJettonActive(false);
         }
 
         trans.Find("ImageBg").gameObject.SetActive(true);
@@ -584,7 +585,7 @@ public class AddToSlipBebas2DGame : GameIDManager
         {
             objSlip[i].GetComponent<GameSlipItem>().removeChipsItem(MyDestoryOnClick);
         }
-        mask.onClick.RemoveListener(MyAnimationOut);
+        mask.onClick.RemoveListener(ResetInput);
     }
 
     void MyDestoryOnClick(int a)
@@ -604,7 +605,7 @@ public class AddToSlipBebas2DGame : GameIDManager
             {
                 objSlip[i].GetComponent<GameSlipItem>().getChipsNum(bets[i], 5);
             }
-            UIGame40Root.Instance().IsActiveAllData(allJetton, bets);
+            UIGame40Root.GetInstance().IsActiveAllData(allJetton, bets);
         }
         else
             allJetton.SetActive(false);
@@ -623,13 +624,13 @@ public class AddToSlipBebas2DGame : GameIDManager
             {
                 objSlip[i].GetComponent<GameSlipItem>().getChipsNum(bets[i], 5);
             }
-            UIGame40Root.Instance().IsActiveAllData(allJetton, bets);
+            UIGame40Root.GetInstance().IsActiveAllData(allJetton, bets);
         }
         else
             allJetton.SetActive(false);
     }
 
-    public override void MyGetFlash(int a)
+    public override void CheangeDetailsColorNum(int a)
     {
         if (curBtn != null)
         {
@@ -664,9 +665,9 @@ public class AddToSlipBebas2DGame : GameIDManager
             CalcOdds();
         }
     }
-    public override void MySetChipList(int num)
+    public void MySetChipList(int num)
     {
-        base.MyDestoryChipsItem(num);
+        base.SetCowboyBeginDataInit(num);
 
     }
 
@@ -697,8 +698,8 @@ public class AddToSlipBebas2DGame : GameIDManager
         allJetton.SetActive(false);
         curBtn = null;
         index = -1;
-        UIGame40Root.Instance().AllJettonActive(false);
-        UIGame40Root.Instance().SetOpenNumber(false);
+        UIGame40Root.GetInstance().AllJettonActive(false);
+        UIGame40Root.GetInstance().SetOpenNumber(false);
     }
 
     void Init()
@@ -717,10 +718,10 @@ public class AddToSlipBebas2DGame : GameIDManager
             objSlip[i].GetComponent<GameSlipItem>().ActiveDes(i);
             objSlip[i].GetComponent<GameSlipItem>().setChipsItem(MyDestoryOnClick);
         }
-        mask.onClick.AddListener(MyAnimationOut);
+        mask.onClick.AddListener(ResetInput);
     }
 
-    public override void MyInitListener()
+    public void MyInitListener()
     {
         for (int i = 0; i < objSlip.Length; i++)
         {
@@ -736,7 +737,7 @@ public class AddToSlipBebas2DGame : GameIDManager
         MyInitListener();
     }
 
-    public override void MySetButtonState(int a)
+    public override void BetMask(int a)
     {
         int num = 0;
         // An unset slot (-1) animates as if it showed 0.
@@ -756,7 +757,7 @@ public class AddToSlipBebas2DGame : GameIDManager
         curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().gridChange(num, a);
     }
 
-    public override void SetButtonState(int target)
+    public void SetButtonState(int target)
     {
         int current = numBet[index] != -1 ? numBet[index] : 0;
         if (current == target)
@@ -778,7 +779,7 @@ public class AddToSlipBebas2DGame : GameIDManager
 
     void ChangeButton2(Transform trans)
     {
-        UIGame40Root.Instance().btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         ChangeButton(trans);
         curBtn = trans.gameObject;
         if (curBet != string.Empty)
@@ -795,7 +796,7 @@ public class AddToSlipBebas2DGame : GameIDManager
 
     void ChangeBetButton(Transform trans)
     {
-        UIGame40Root.Instance().btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         ChangeButton(trans);
         curBtn = trans.gameObject;
         bool hasBet = curBet != string.Empty;
@@ -807,7 +808,7 @@ public class AddToSlipBebas2DGame : GameIDManager
         trans.Find("TextNum").gameObject.SetActive(hasBet);
     }
 
-    public override void DestroyChip()
+    public override void AddBetData()
     {
         Debug.Log("写入当前的预制体数据");
         // The first inactive slip row is the free slot. Rows are filled in order, so a full slip
@@ -824,46 +825,46 @@ public class AddToSlipBebas2DGame : GameIDManager
                 if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * (long)multiple > maxCoin)
                 {
                     string msg = string.Format("The bet Number must be >= {0} and <= {1}", minCoin, maxCoin);
-                    UIGame40Root.Instance().MiniScreenPrompt(msg);
+                    UIGame40Root.GetInstance().MiniScreenPrompt(msg);
                     return;
                 }
 
                 // GetOneBetData is called twice, so the slip row shows a separate object from the
                 // one stored in bets, built from the same inputs.
-                bets.Add(UIGame40Root.Instance().GetOneBetData(roomDatas, betNum, curBet, numType, 0));
+                bets.Add(UIGame40Root.GetInstance().GetOneBetData(roomDatas, betNum, curBet, numType, 0));
 
-                objSlip[i].GetComponent<GameSlipItem>().getChipsNum(UIGame40Root.Instance().GetOneBetData(roomDatas, betNum, curBet, numType, 0), 5);
+                objSlip[i].GetComponent<GameSlipItem>().getChipsNum(UIGame40Root.GetInstance().GetOneBetData(roomDatas, betNum, curBet, numType, 0), 5);
                 break;
             }
         }
-        UIGame40Root.Instance().ClosePayCheck();
+        UIGame40Root.GetInstance().ClosePayCheck();
         Init1();
-        UIGame40Root.Instance().IsActiveAllData(allJetton, bets);
+        UIGame40Root.GetInstance().IsActiveAllData(allJetton, bets);
     }
 
-    public override void SendChip()
+    public void SendChip()
     {
         Debug.Log("写入当前的预制体数据");
         for (int i = 0; i < objSlip.Length; i++)
         {
             if (objSlip[i].gameObject.activeSelf == false)
             {
-                // Same limit check as DestroyChip, but here curBet times multiple is long times
+                // Same limit check as AddBetData, but here curBet times multiple is long times
                 // int, which widens to long without an explicit cast.
                 if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
                 {
                     string msg = string.Format("The bet Number must be >= {0} and <= {1}", minCoin, maxCoin);
-                    UIGame40Root.Instance().MiniScreenPrompt(msg);
+                    UIGame40Root.GetInstance().MiniScreenPrompt(msg);
                     return;
                 }
-                bets.Add(UIGame40Root.Instance().GetOneBetData(roomDatas, betNum, curBet, numType, 0));
-                objSlip[i].GetComponent<GameSlipItem>().getChipsNum(UIGame40Root.Instance().GetOneBetData(roomDatas, betNum, curBet, numType, 0), 5);
+                bets.Add(UIGame40Root.GetInstance().GetOneBetData(roomDatas, betNum, curBet, numType, 0));
+                objSlip[i].GetComponent<GameSlipItem>().getChipsNum(UIGame40Root.GetInstance().GetOneBetData(roomDatas, betNum, curBet, numType, 0), 5);
                 break;
             }
         }
-        UIGame40Root.Instance().ClosePayCheck();
+        UIGame40Root.GetInstance().ClosePayCheck();
         Init1();
-        UIGame40Root.Instance().IsActiveAllData(allJetton, bets);
+        UIGame40Root.GetInstance().IsActiveAllData(allJetton, bets);
     }
 
     void DestroyChip1()
@@ -892,10 +893,10 @@ public class AddToSlipBebas2DGame : GameIDManager
         }
     }
 
-    public override void MyCancel()
+    public void MyCancel()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.Instance().ClosePayCheck();
+        UIGame40Root.GetInstance().ClosePayCheck();
         DestroyChip1();
     }
 
@@ -920,7 +921,7 @@ public class AddToSlipBebas2DGame : GameIDManager
 
     void AddNumButton(Transform trans, int num)
     {
-        UIGame40Root.Instance().btnData = UIGame40Root.BtnData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.num;
         ChangeButton(trans);
         index = num;
         curBtn = trans.gameObject;
@@ -951,7 +952,7 @@ public class AddToSlipBebas2DGame : GameIDManager
         StartCoroutine("LoopFlash");
     }
 
-    public override void MyGetNums(int a)
+    public void MyGetNums(int a)
     {
         if (curBtn != null)
         {

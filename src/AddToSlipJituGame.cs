@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 public class AddToSlipJituGame : GameIDManager
 {
@@ -34,7 +35,7 @@ public class AddToSlipJituGame : GameIDManager
     private int minCoin;
     private int maxCoin;
 
-    public override void bindBtnKeypadNumbs(int _index)
+    public override void BetMask(int _index)
     {
         int _i = 0;
         // -1 marks a position with no digit yet; the slide then starts from 0.
@@ -64,7 +65,7 @@ public class AddToSlipJituGame : GameIDManager
     }
     void bindBtnItem(Transform _trf)
     {
-        UIGame40Root.getInstance().btnData = UIGame40Root.Btn.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         CoinBlur(_trf);
 
         curBtn = _trf.gameObject;
@@ -83,16 +84,16 @@ public class AddToSlipJituGame : GameIDManager
     void CoinBlur(Transform _trf)
     {
         StopCoroutine("LoopFlash");
-        UIGame40Root.getInstance().cancelGetOddsDisData();
-        UIGame40Root.getInstance().cancelGetTotaltBetCoins();
+        UIGame40Root.GetInstance().cancelGetOddsDisData();
+        UIGame40Root.GetInstance().cancelGetTotaltBetCoins();
 
         if (bets.Count > 0)
         {
-            UIGame40Root.getInstance().UpdateKeypadStata(true);
+            UIGame40Root.GetInstance().UpdateKeypadStata(true);
         }
         else
         {
-            UIGame40Root.getInstance().UpdateKeypadStata(false);
+            UIGame40Root.GetInstance().UpdateKeypadStata(false);
         }
 
         _trf.Find("ImageBg").gameObject.SetActive(true);
@@ -121,7 +122,7 @@ public class AddToSlipJituGame : GameIDManager
     }
     void bindBtnNums(Transform _trf, int _i)
     {
-        UIGame40Root.getInstance().btnData = UIGame40Root.Btn.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.num;
         CoinBlur(_trf);
 
         index = _i;
@@ -138,12 +139,12 @@ public class AddToSlipJituGame : GameIDManager
         }
     }
 
-    public override void finishNumSlide()
+    public override void HideMask()
     {
         curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().stopSlide();
     }
 
-    public override void finishKeypadSlide()
+    public void finishKeypadSlide()
     {
         curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().stopSlide();
     }
@@ -153,12 +154,12 @@ public class AddToSlipJituGame : GameIDManager
         // Odds and discount are shown only when a position is chosen and a stake has been typed.
         if (numType > 0 && _numBet != string.Empty)
         {
-            LotteryProto.roomOdds _oddItem = UIGame40Root.getInstance().getOddDisDataByNumType(numType, 3);
+            LotteryProto.roomOdds _oddItem = UIGame40Root.GetInstance().getOddDisDataByNumType(numType, 3);
             // The default odds for this type are written first and replaced only when a
             // number-specific value is nonzero; that value is scaled by 10000 for writeCoinNoSign,
             // so 9.5 becomes 95000.
             WriteAllCoinData.writeCoinNoSign(odds[0], _oddItem.odds);
-            double _odds = UIGame40Root.getInstance().getNumTypeByNum(numType, _numbList);
+            double _odds = UIGame40Root.GetInstance().getNumTypeByNum(numType, _numbList);
             if (_odds != 0)
             {
                 WriteAllCoinData.writeCoinNoSign(odds[0], (int)(_odds * 10000));
@@ -169,16 +170,16 @@ public class AddToSlipJituGame : GameIDManager
             // disc_normal is kept in hundredths of a percent and divided with integer division, so
             // 1250 shows as 12%.
             disc.text = discT.disc_normal / 100 + "%";
-            UIGame40Root.getInstance().UpdateSetMaxWinVAlue(true);
+            UIGame40Root.GetInstance().UpdateSetMaxWinVAlue(true);
         }
         else
         {
             updateEveryCoinData(false);
-            UIGame40Root.getInstance().UpdateSetMaxWinVAlue(false);
+            UIGame40Root.GetInstance().UpdateSetMaxWinVAlue(false);
         }
     }
 
-    public override void reMoveOneBetNums()
+    public override void AddBetData()
     {
         Debug.Log("写入当前的预制体数据");
         for (int i = 0; i < objSlip.Length; i++)
@@ -191,22 +192,22 @@ public class AddToSlipJituGame : GameIDManager
                 if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
                 {
                     string _str = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
-                    UIGame40Root.getInstance().getTips(_str);
+                    UIGame40Root.GetInstance().getTips(_str);
                     return;
                 }
                 // Only the first hidden slip slot is filled; if every slot is already visible the
                 // loop adds nothing, yet the keypad still closes and the input is reset below.
-                bets.Add(UIGame40Root.getInstance().getOnebetData(roomDatas, betNum, curBet, numType, 0));
-                objSlip[i].GetComponent<GameSlipItem>().onWriteUIData(UIGame40Root.getInstance().getOnebetData(roomDatas, betNum, curBet, numType, 0), 3);
+                bets.Add(UIGame40Root.GetInstance().getOnebetData(roomDatas, betNum, curBet, numType, 0));
+                objSlip[i].GetComponent<GameSlipItem>().onWriteUIData(UIGame40Root.GetInstance().getOnebetData(roomDatas, betNum, curBet, numType, 0), 3);
                 break;
             }
         }
-        UIGame40Root.getInstance().closeKeypadPanel();
+        UIGame40Root.GetInstance().closeKeypadPanel();
         // initState clears curBet, betNum and numType, so the total is written after the slip list
         // has taken the new bet.
         initState();
 
-        UIGame40Root.getInstance().wirteAllBetCoin(allJetton, bets);
+        UIGame40Root.GetInstance().wirteAllBetCoin(allJetton, bets);
     }
 
     private void OnEnable()
@@ -227,7 +228,7 @@ public class AddToSlipJituGame : GameIDManager
         }
         // Listeners added here are removed in OnDisable, so enabling twice does not stack
         // handlers.
-        mask.onClick.AddListener(exitState);
+        mask.onClick.AddListener(ResetInput);
     }
     private void updateEveryCoinData(bool state)
     {
@@ -239,7 +240,7 @@ public class AddToSlipJituGame : GameIDManager
     /**
      *  清除键盘输入数据
      */
-    public override void clearNumsBet()
+    public override void SetAmountAni()
     {
         if (bets.Count > 0)
         {
@@ -267,7 +268,7 @@ public class AddToSlipJituGame : GameIDManager
         }
     }
 
-    public override void inputNumPressBtn(int _pressInt)
+    public override void CheangeDetailsColorBet(int _pressInt)
     {
         // -1 from the keypad is backspace and removes the last digit.
         if (_pressInt == -1)
@@ -277,11 +278,11 @@ public class AddToSlipJituGame : GameIDManager
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && _pressInt != 0 && curBet.Length < UIGame40Root.getInstance().betCount)
+        else if (curBet == string.Empty && _pressInt != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += _pressInt;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.getInstance().betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += _pressInt;
         }
@@ -304,7 +305,7 @@ public class AddToSlipJituGame : GameIDManager
             }
         }
     }
-    public override void numsButtonPressed(int _num)
+    public override void CheangeDetailsColorNum(int _num)
     {
         if (curBtn != null)
         {
@@ -411,14 +412,14 @@ public class AddToSlipJituGame : GameIDManager
         {
             objSlip[num].GetComponent<GameSlipItem>().removewipeOneItemListen(_reomoveSlipItem);
         }
-        mask.onClick.RemoveListener(exitState);
+        mask.onClick.RemoveListener(ResetInput);
     }
     void refreshNumDisplay()
     {
         string _all = "N/A";
         betNum = string.Empty;
         numType = 0;
-        UIGame40Root.getInstance().UpdateShowTotalBetCoins(true);
+        UIGame40Root.GetInstance().UpdateShowTotalBetCoins(true);
         // The type comes from the first filled position only; positions map to types 101 to 104 in
         // order, and since only one position can be filled, betNum is then that single digit.
         if (numBet[0] != -1)
@@ -462,10 +463,10 @@ public class AddToSlipJituGame : GameIDManager
     }
     void Start()
     {
-        clearAllData();
+        BackOld();
     }
 
-    public override void _OnSlipList()
+    public override void SendMsgBuyOld()
     {
         RenteZo<SoundManager>.GetInstance().playSound(RenteZo<LocManager>.GetInstance().getSoundSource(SoundSourceTable.VelviRo_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET _send = new LotteryProto.CS_SUBS_SEND_BET();
@@ -474,10 +475,10 @@ public class AddToSlipJituGame : GameIDManager
         string _ss = JsonUtility.ToJson(_send);
 
         SpSceneMgr.saveSelfSceneLastSceneHand(SpSceneMgr.sm, false);
-        SpSceneMgr.sendSelfSoketHand(CommandID.CMD_GAME_MESSAGE, "40", 1, _ss);
+        SpSceneMgr.sendSelfSoketHand(CommandId.CMD_GAME_MESSAGE, "40", 1, _ss);
     }
 
-    public override void submitSlipBets()
+    public void submitSlipBets()
     {
         RenteZo<SoundManager>.GetInstance().playSound(RenteZo<LocManager>.GetInstance().getSoundSource(SoundSourceTable.VelviRo_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET _send = new LotteryProto.CS_SUBS_SEND_BET();
@@ -485,7 +486,7 @@ public class AddToSlipJituGame : GameIDManager
         string _ss = JsonUtility.ToJson(_send);
 
         SpSceneMgr.saveSelfSceneLastSceneHand(SpSceneMgr.sm, false);
-        SpSceneMgr.sendSelfSoketHand(CommandID.CMD_GAME_MESSAGE, "40", 1, _ss);
+        SpSceneMgr.sendSelfSoketHand(CommandId.CMD_GAME_MESSAGE, "40", 1, _ss);
     }
 
     void _reomoveSlipItem(int _index)
@@ -505,7 +506,7 @@ public class AddToSlipJituGame : GameIDManager
             {
                 objSlip[j].GetComponent<GameSlipItem>().onWriteUIData(bets[j], 3);
             }
-            UIGame40Root.getInstance().wirteAllBetCoin(allJetton, bets);
+            UIGame40Root.GetInstance().wirteAllBetCoin(allJetton, bets);
         }
         else
         {
@@ -513,7 +514,7 @@ public class AddToSlipJituGame : GameIDManager
         }
     }
 
-    public override void adsReadyNotice()
+    public override void StopLastAmountAni()
     {
         lastAmountAni.GetComponent<LastAmountManager>().hideLine();
     }
@@ -521,7 +522,7 @@ public class AddToSlipJituGame : GameIDManager
     /**
      *  绑定全部数据
      */
-    public override void bindAllData(LotteryProto.oneRoom room)
+    public override void InitGameDate(LotteryProto.oneRoom room)
     {
         roomDatas = room;
         multiple = room.multiple;
@@ -532,7 +533,7 @@ public class AddToSlipJituGame : GameIDManager
         discT = room.disc;
         for (int i = 0; i < room.odds.Length; i++)
         {
-            // Odds are appended, never replaced, so each call to bindAllData or changeRoom adds to
+            // Odds are appended, never replaced, so each call to InitGameDate or changeRoom adds to
             // the list kept before.
             oddsT.Add(room.odds[i]);
         }
@@ -541,7 +542,7 @@ public class AddToSlipJituGame : GameIDManager
     /**
     *  清除键盘输入数据
     */
-    public override void cancelNumsBet()
+    public void cancelNumsBet()
     {
         if (bets.Count > 0)
         {
@@ -578,17 +579,17 @@ public class AddToSlipJituGame : GameIDManager
     /**
      *  退出状态并返回
      */
-    public override void exitState()
+    public override void ResetInput()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.getInstance().closeKeypadPanel();
+        UIGame40Root.GetInstance().closeKeypadPanel();
         UnMaskItem();
     }
 
     /**
      *  清除所有数据
      */
-    public override void clearAllData()
+    public override void BackOld()
     {
         // Hiding every slot and clearing bets keeps the slot layout and the bet list in step.
         for (int i = 0; i < objSlip.Length; i++)
@@ -607,7 +608,7 @@ public class AddToSlipJituGame : GameIDManager
     /**
      *  赋值按钮注数并提交秘钥-号码
      */
-    public override void OnSubmitNumsConfim()
+    public void OnSubmitNumsConfim()
     {
         Debug.Log("写入当前的预制体数据");
         for (int i = 0; i < objSlip.Length; i++)
@@ -617,25 +618,25 @@ public class AddToSlipJituGame : GameIDManager
                 if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
                 {
                     string _str = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
-                    UIGame40Root.getInstance().getTips(_str);
+                    UIGame40Root.GetInstance().getTips(_str);
                     return;
                 }
-                bets.Add(UIGame40Root.getInstance().getOnebetData(roomDatas, betNum, curBet, numType, 0));
-                objSlip[i].GetComponent<GameSlipItem>().onWriteUIData(UIGame40Root.getInstance().getOnebetData(roomDatas, betNum, curBet, numType, 0), 3);
+                bets.Add(UIGame40Root.GetInstance().getOnebetData(roomDatas, betNum, curBet, numType, 0));
+                objSlip[i].GetComponent<GameSlipItem>().onWriteUIData(UIGame40Root.GetInstance().getOnebetData(roomDatas, betNum, curBet, numType, 0), 3);
                 break;
             }
         }
-        UIGame40Root.getInstance().closeKeypadPanel();
+        UIGame40Root.GetInstance().closeKeypadPanel();
         initState();
 
-        UIGame40Root.getInstance().wirteAllBetCoin(allJetton, bets);
+        UIGame40Root.GetInstance().wirteAllBetCoin(allJetton, bets);
     }
     /**
      *  清除数据
      */
-    public override void OnDeleteBtnDealConfim()
+    public void OnDeleteBtnDealConfim()
     {
-        clearAllData();
+        BackOld();
     }
 
     void initState()
@@ -666,15 +667,15 @@ public class AddToSlipJituGame : GameIDManager
         allJetton.SetActive(false);
         curBtn = null;
         index = -1;
-        UIGame40Root.getInstance().UpdateKeypadStata(false);
-        UIGame40Root.getInstance().UpdateSetMaxWinVAlue(false);
+        UIGame40Root.GetInstance().UpdateKeypadStata(false);
+        UIGame40Root.GetInstance().UpdateSetMaxWinVAlue(false);
 
         // Only odds[0] is used by this screen; the other two odds fields stay hidden.
         odds[1].gameObject.SetActive(false);
         odds[2].gameObject.SetActive(false);
     }
 
-    public override void bindNumOneOnClick(int _num)
+    public void bindNumOneOnClick(int _num)
     {
         if (curBtn != null)
         {
@@ -712,7 +713,7 @@ public class AddToSlipJituGame : GameIDManager
     /**
         *  切换房间
         */
-    public override void changeRoom(LotteryProto.oneRoom roomData)
+    public void changeRoom(LotteryProto.oneRoom roomData)
     {
         // Room data is replaced in place; a stake already typed is not checked again against the
         // new limits until it is added to the slip.
@@ -732,7 +733,7 @@ public class AddToSlipJituGame : GameIDManager
     /**
         *  数字按钮点击传入参数
         */
-    public override void inputNumOneOnClick(int _input)
+    public void inputNumOneOnClick(int _input)
     {
         if (_input == -1)
         {
@@ -741,11 +742,11 @@ public class AddToSlipJituGame : GameIDManager
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && _input != 0 && curBet.Length < UIGame40Root.getInstance().betCount)
+        else if (curBet == string.Empty && _input != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += _input;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.getInstance().betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += _input;
         }
@@ -772,19 +773,19 @@ public class AddToSlipJituGame : GameIDManager
     /**
      *  退出状态并返回
      */
-    public override void exitButtonState()
+    public void exitButtonState()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.getInstance().closeKeypadPanel();
+        UIGame40Root.GetInstance().closeKeypadPanel();
         UnMaskItem();
     }
 
-    public override void hideLastAmountLine()
+    public void hideLastAmountLine()
     {
         lastAmountAni.GetComponent<LastAmountManager>().hideLine();
     }
 
-    public override void slideKeypadNum(int pressIndex)
+    public void slideKeypadNum(int pressIndex)
     {
         int _i = 0;
         if (numBet[index] != -1)
@@ -810,13 +811,13 @@ public class AddToSlipJituGame : GameIDManager
         GetComponent<CalendarAni>().hd3_slide(_i, pressIndex);
     }
 
-    public override void keypadInputRelay(int _num)
+    public override void SetCowboyBeginDataInit(int _num)
     {
-        base.baseKeypadInput(_num);
+        base.SetCowboyBeginDataInit(_num);
     }
 
-    public override void baseKeypadInput(int _num)
+    public void baseKeypadInput(int _num)
     {
-        base.baseKeypadInput(_num);
+        base.SetCowboyBeginDataInit(_num);
     }
 }

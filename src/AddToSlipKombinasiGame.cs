@@ -55,7 +55,7 @@ public class AddToSlipKombinasiGame : GameIDManager
     private List<LotteryProto.roomOdds> oddsT = new List<LotteryProto.roomOdds>();//当前房间赔率
 
     //点击出票按钮
-    public override void BtnTicket()
+    public override void AddBetData()
     {
         UnityEngine.Debug.Log("写入当前的预制体数据");
         // Only the first hidden slip is filled; if all slips are active, no bet is added and the
@@ -99,7 +99,7 @@ public class AddToSlipKombinasiGame : GameIDManager
             objList[i].GetComponent<GameSlipItem>().SetSlipNum(i);
             objList[i].GetComponent<GameSlipItem>().SetSlpDelete(DeleteSlip);
         }
-        mask.onClick.AddListener(Return);
+        mask.onClick.AddListener(ResetInput);
     }
     //OnDisable()
     private void OnDisable()
@@ -111,7 +111,7 @@ public class AddToSlipKombinasiGame : GameIDManager
         {
             typeObj[i].onValueChanged.RemoveAllListeners();
         }
-        mask.onClick.RemoveListener(Return);
+        mask.onClick.RemoveListener(ResetInput);
         for (int i = 0; i < objList.Length; i++)
         {
             objList[i].GetComponent<GameSlipItem>().DeleteSlpDelete(DeleteSlip);
@@ -162,7 +162,7 @@ public class AddToSlipKombinasiGame : GameIDManager
     }
 
     //清空所有注单
-    public override void BtnClear()
+    public override void BackOld()
     {
         for (int i = 0; i < objList.Length; i++)
         {
@@ -173,7 +173,7 @@ public class AddToSlipKombinasiGame : GameIDManager
     }
 
     //玩法按钮返回
-    public override void Return()
+    public override void ResetInput()
     {
         UnityEngine.Debug.Log("退出按钮状态");
         UIGame40Root.GetInstance().SetHintState();
@@ -200,7 +200,7 @@ public class AddToSlipKombinasiGame : GameIDManager
     //选择10注中哪个按钮
     void OnSetNBtn(Transform a)
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         ResetOnBtn(a);
         curBtn = a.gameObject;
         if (curBet != string.Empty)
@@ -271,7 +271,7 @@ public class AddToSlipKombinasiGame : GameIDManager
     }
 
     //键盘输入
-    public override void Keyboard(int Num)
+    public override void CheangeDetailsColorBet(int Num)
     {
         // -1 is the keypad's delete key; it trims one digit and does nothing on an empty stake.
         if (Num == -1)
@@ -310,7 +310,7 @@ public class AddToSlipKombinasiGame : GameIDManager
     }
 
     //进入游戏预设置
-    public override void SetPanel(LotteryProto.oneRoom a)
+    public override void InitGameDate(LotteryProto.oneRoom a)
     {
         roomDatas = a;
         multiple = a.multiple;
@@ -319,7 +319,7 @@ public class AddToSlipKombinasiGame : GameIDManager
         minCoin = a.minBet;
         maxCoin = a.maxBet;
         discT = a.disc;
-        // Odds are appended, not replaced, so each call to SetPanel adds to what earlier calls
+        // Odds are appended, not replaced, so each call to InitGameDate adds to what earlier calls
         // stored.
         for (int i = 0; i < a.odds.Length; i++)
         {
@@ -429,7 +429,7 @@ public class AddToSlipKombinasiGame : GameIDManager
     }
 
     //加载上一注
-    public override void RecentBets()
+    public override void SetAmountAni()
     {
         if (bets.Count > 0)
         {
@@ -457,12 +457,12 @@ public class AddToSlipKombinasiGame : GameIDManager
         }
     }
     //取消上一注
-    public override void LastBet()
+    public override void StopLastAmountAni()
     {
         lastAmountAni.GetComponent<LastAmountManager>().OffAni();
     }
     //发送下注信息
-    public override void BtnSend()
+    public override void SendMsgBuyOld()
     {
         SoundManager.GetInstance().PlayUIEffect(LocManager.GetInstance().GetEffectSoundByPath(EffectSoundId.VelviRo_UICLICK));
         string bet = UnityEngine.JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() { betLists = bets.ToArray() });

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
+using ClientProto;
 
 /// <summary>
 /// Betting panel for picking three digits and a stake; builds a slip of bets in the objSlip slots
@@ -45,7 +46,7 @@ public class AddToSlipNagaGame : GameIDManager
     // Use this for initialization
     void Start()
     {
-        ClearBetSlips();
+        BackOld();
     }
 
     void OnEnable()
@@ -66,7 +67,7 @@ public class AddToSlipNagaGame : GameIDManager
             objSlip[i].GetComponent<GameSlipItem>().index = i;
             objSlip[i].GetComponent<GameSlipItem>().deleteaction += DeleteSlip;
         }
-        mask.onClick.AddListener(ExitBtnStatus);
+        mask.onClick.AddListener(ResetInput);
     }
 
     void OnDisable()
@@ -81,7 +82,7 @@ public class AddToSlipNagaGame : GameIDManager
         {
             objSlip[i].GetComponent<GameSlipItem>().deleteaction -= DeleteSlip;
         }
-        mask.onClick.RemoveListener(ExitBtnStatus);
+        mask.onClick.RemoveListener(ResetInput);
     }
 
     void Update()
@@ -92,7 +93,7 @@ public class AddToSlipNagaGame : GameIDManager
     #region interface
     private void BtnOnClick(Transform obj, int num)
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.SelBtnData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.num;
         // LoopFlash is started by name, so it can only be stopped by name; stopping it before any
         // new start keeps one flash loop running at most.
         StopCoroutine("LoopFlash");
@@ -145,7 +146,7 @@ public class AddToSlipNagaGame : GameIDManager
 
     private void BtnOnClick(Transform obj)
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.SelBtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         StopCoroutine("LoopFlash");
         UIGame40Root.GetInstance().AwardInReset();
         UIGame40Root.GetInstance().BjgjOff();
@@ -217,7 +218,7 @@ public class AddToSlipNagaGame : GameIDManager
         }
     }
 
-    public override void StartRottingInterface(LotteryProto.oneRoom data)
+    public override void InitGameDate(LotteryProto.oneRoom data)
     {
         roomDatas = data;
         multiple = data.multiple;
@@ -236,7 +237,7 @@ public class AddToSlipNagaGame : GameIDManager
     /// Here index is the chosen digit (0-9) or -1 to clear it, while this.index is the digit slot
     /// being edited.
     /// </summary>
-    public override void BtnSelect(int index)
+    public override void CheangeDetailsColorNum(int index)
     {
         if (curBtn != null)
         {
@@ -268,7 +269,7 @@ public class AddToSlipNagaGame : GameIDManager
 
     }
 
-    public override void DigitalMove(int index)
+    public override void BetMask(int index)
     {
         int num = 0;
         // An empty slot animates as if it held 0.
@@ -299,7 +300,7 @@ public class AddToSlipNagaGame : GameIDManager
     /// <summary>
     /// index -1 removes the last stake digit; 0-9 appends one, up to betCount digits.
     /// </summary>
-    public override void FontSelect(int index)
+    public override void CheangeDetailsColorBet(int index)
     {
         if (index == -1)
         {
@@ -335,7 +336,7 @@ public class AddToSlipNagaGame : GameIDManager
         }
     }
 
-    public override void BtnNormal()
+    public override void HideMask()
     {
         curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().RoundMoveInFromDefault();
     }
@@ -425,17 +426,17 @@ public class AddToSlipNagaGame : GameIDManager
         StartCoroutine("LoopFlash");
     }
 
-    public override void FontMove(int index)
+    public override void SetCowboyBeginDataInit(int index)
     {
-        base.FontMove(index);
+        base.SetCowboyBeginDataInit(index);
     }
     #region lastAmount
-    public override void LastAmountSet()
+    public override void StopLastAmountAni()
     {
         lastAmountAni.GetComponent<LastAmountManager>().ParticlePlay();
     }
 
-    public override void LastAmountBtn()
+    public override void SetAmountAni()
     {
         if (bets.Count > 0)
         {
@@ -462,7 +463,7 @@ public class AddToSlipNagaGame : GameIDManager
         }
     }
     #endregion
-    public override void ExitBtnStatus()
+    public override void ResetInput()
     {
         Debug.Log("退出按钮状态");
         UIGame40Root.GetInstance().AwardInClose();
@@ -492,7 +493,7 @@ public class AddToSlipNagaGame : GameIDManager
         }
     }
 
-    public override void SubmitBet()
+    public override void AddBetData()
     {
         Debug.Log("写入当前的预制体数据");
         // The bet goes into the first hidden slot; when all slots are visible nothing is added,
@@ -521,7 +522,7 @@ public class AddToSlipNagaGame : GameIDManager
         UIGame40Root.GetInstance().AllBetSet(allJetton, bets);
     }
 
-    public override void SendAllBets()
+    public override void SendMsgBuyOld()
     {
         RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetStringByID(LocKeys.VelviRo_UICLICK));
 
@@ -531,7 +532,7 @@ public class AddToSlipNagaGame : GameIDManager
         });
 
         NetMsg.CreateMsg(NetMsg.LotteryEvent, false);
-        NetMsg.OnOpCmdReq(NetCmd.CMD_GAME_MESSAGE, "40", 1, value);
+        NetMsg.OnOpCmdReq(CommandId.CMD_GAME_MESSAGE, "40", 1, value);
     }
 
     private void BtnStateReset()
@@ -593,7 +594,7 @@ public class AddToSlipNagaGame : GameIDManager
     }
     #endregion
 
-    public override void ClearBetSlips()
+    public override void BackOld()
     {
         for (int i = 0; i < objSlip.Length; i++)
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 /// <summary>
 /// Betting panel for one game: a sign is chosen from the dropdown, an amount is typed on the number
@@ -85,8 +86,8 @@ public class AddToSlipShioGame : GameIDManager
         payBet.transform.Find("TextS").gameObject.SetActive(false);
         curBtn = null;
         allJetton.SetActive(false);
-        UIGame40Root.Instance().SetDanBetState(false);
-        UIGame40Root.Instance().SetPayState(false);
+        UIGame40Root.GetInstance().SetDanBetState(false);
+        UIGame40Root.GetInstance().SetPayState(false);
     }
 
     void Start()
@@ -102,7 +103,7 @@ public class AddToSlipShioGame : GameIDManager
     private void OnDisable()
     {
         payBet.onClick.RemoveListener(SetPayOnClick);
-        mask.onClick.RemoveListener(BackBtnClick);
+        mask.onClick.RemoveListener(ResetInput);
         for (int i = 0; i < objSlip.Length; i++)
         {
             objSlip[i].GetComponent<GameSlipItem>().RemoveListenerDelete(OnDeleteClick);
@@ -113,14 +114,14 @@ public class AddToSlipShioGame : GameIDManager
     /// <summary>
     /// 开始下注按钮
     /// </summary>
-    public override void OnBetClick()
+    public override void SendMsgBuyOld()
     {
         RenteZo<SoundManager>.GetInstance().audioSource_Others_Volume(RenteZo<LocManager>.GetInstance().getValueByString(mClientText.VelviRo_UICLICK));
         // The whole slip is serialized and sent as a single message, and the loader is shown while
         // it is in flight.
         string sin = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = bets.ToArray() });
         LotteryGlobal.ShowLoaderView(LotteryGlobal.showLoader, false);
-        LotteryGlobal.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, "40", 1, sin);
+        LotteryGlobal.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "40", 1, sin);
 
     }
 
@@ -128,7 +129,7 @@ public class AddToSlipShioGame : GameIDManager
     void OnEnable()
     {
         payBet.onClick.AddListener(SetPayOnClick);
-        mask.onClick.AddListener(BackBtnClick);
+        mask.onClick.AddListener(ResetInput);
         for (int i = 0; i < objSlip.Length; i++)
         {
             objSlip[i].GetComponent<GameSlipItem>().SetTxt(i);
@@ -142,7 +143,7 @@ public class AddToSlipShioGame : GameIDManager
         // sign and an amount are needed to show odds and allow paying.
         if (numType > 0 && a != string.Empty)
         {
-            LotteryProto.roomOdds od = UIGame40Root.Instance().GetOddsByType(numType, 7);
+            LotteryProto.roomOdds od = UIGame40Root.GetInstance().GetOddsByType(numType, 7);
             WriteAllCoinData.WriteCoinData(odds[0], od.odds);
             // disc_normal is divided by 100 before display; for an integer field that division
             // drops any fraction.
@@ -150,12 +151,12 @@ public class AddToSlipShioGame : GameIDManager
             txtType.text = type.captionText.text;
 
             SetOddsAndDisc(true);
-            UIGame40Root.Instance().SetPayState(true);
+            UIGame40Root.GetInstance().SetPayState(true);
         }
         else
         {
             SetOddsAndDisc(false);
-            UIGame40Root.Instance().SetPayState(false);
+            UIGame40Root.GetInstance().SetPayState(false);
         }
     }
 
@@ -164,16 +165,16 @@ public class AddToSlipShioGame : GameIDManager
     /// </summary>
     private void SetPayOnClick()
     {
-        UIGame40Root.Instance().btnData = UIGame40Root.BTNData.bet;
-        UIGame40Root.Instance().PayStatus();
-        UIGame40Root.Instance().LastAmountAniIsStop();
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
+        UIGame40Root.GetInstance().PayStatus();
+        UIGame40Root.GetInstance().LastAmountAniIsStop();
         if (bets.Count > 0)
         {
-            UIGame40Root.Instance().SetDanBetState(true);
+            UIGame40Root.GetInstance().SetDanBetState(true);
         }
         else
         {
-            UIGame40Root.Instance().SetDanBetState(false);
+            UIGame40Root.GetInstance().SetDanBetState(false);
         }
 
         curBtn = payBet.gameObject;
@@ -195,7 +196,7 @@ public class AddToSlipShioGame : GameIDManager
     /// <summary>
     /// 上局金额处理
     /// </summary>
-    public override void OnHisBtn()
+    public override void SetAmountAni()
     {
         if (bets.Count > 0)
         {
@@ -243,7 +244,7 @@ public class AddToSlipShioGame : GameIDManager
     /// <summary>
     /// 写入当前投注到单子
     /// </summary>
-    public override void AddBetToSlip()
+    public override void AddBetData()
     {
         Debug.Log("写入当前的预制体数据");
         // If every slip row is already visible, nothing is added, but the input is still reset
@@ -258,27 +259,27 @@ public class AddToSlipShioGame : GameIDManager
                 if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
                 {
                     string tips = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
-                    UIGame40Root.Instance().ShowTips(tips);
+                    UIGame40Root.GetInstance().ShowTips(tips);
                     return;
                 }
 
                 // The bet list and the slip row each get their own CreateBet result from the same
                 // arguments.
-                bets.Add(UIGame40Root.Instance().CreateBet(roomDatas, "0", curBet, numType, 0));
-                objSlip[i].GetComponent<GameSlipItem>().SetSlipValue(UIGame40Root.Instance().CreateBet(roomDatas, "0", curBet, numType, 0), 7);
+                bets.Add(UIGame40Root.GetInstance().CreateBet(roomDatas, "0", curBet, numType, 0));
+                objSlip[i].GetComponent<GameSlipItem>().SetSlipValue(UIGame40Root.GetInstance().CreateBet(roomDatas, "0", curBet, numType, 0), 7);
                 break;
             }
         }
 
-        UIGame40Root.Instance().InitNoBetData();
+        UIGame40Root.GetInstance().InitNoBetData();
         InitBetData();
-        UIGame40Root.Instance().JettonAllGo(allJetton, bets);
+        UIGame40Root.GetInstance().JettonAllGo(allJetton, bets);
     }
 
     /// <summary>
     /// 清空所有投注
     /// </summary>
-    public override void ClearAllBets()
+    public override void BackOld()
     {
         for (int i = 0; i < objSlip.Length; i++)
         {
@@ -290,7 +291,7 @@ public class AddToSlipShioGame : GameIDManager
 
 
     //设置游戏内容
-    public override void SetGameSolt(LotteryProto.oneRoom onneRoom)
+    public override void InitGameDate(LotteryProto.oneRoom onneRoom)
     {
         SortedDictionary<int, int> specalOds = new SortedDictionary<int, int>();
         roomDatas = onneRoom;
@@ -329,7 +330,7 @@ public class AddToSlipShioGame : GameIDManager
             index++;
 
             type.options[index].text = RenteZo<LocManager>.GetInstance().getValueByString(mClientText.VelviRo_BANBAN + t);
-            type.options[index].image = UIGame40Root.Instance().shioName[t];
+            type.options[index].image = UIGame40Root.GetInstance().shioName[t];
 
             // shioBt[k] holds the bet type for dropdown option k + 1; Update reads it back that
             // way.
@@ -371,7 +372,7 @@ public class AddToSlipShioGame : GameIDManager
                 objSlip[i].GetComponent<GameSlipItem>().SetSlipValue(bets[i], 7);
             }
 
-            UIGame40Root.Instance().JettonAllGo(allJetton, bets);
+            UIGame40Root.GetInstance().JettonAllGo(allJetton, bets);
         }
         else
         {
@@ -412,15 +413,15 @@ public class AddToSlipShioGame : GameIDManager
 
             }
 
-            UIGame40Root.Instance().InitNoBetData();
+            UIGame40Root.GetInstance().InitNoBetData();
         }
     }
 
 
-    public override void BackBtnClick()
+    public override void ResetInput()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.Instance().InitNoBetData();
+        UIGame40Root.GetInstance().InitNoBetData();
         SetActive();
     }
 
@@ -429,7 +430,7 @@ public class AddToSlipShioGame : GameIDManager
     /// </summary>
     /// <param name="num"></param>
 
-    public override void SetNumKey(int num)
+    public override void CheangeDetailsColorBet(int num)
     {
         if (num == -1)
         {
@@ -442,11 +443,11 @@ public class AddToSlipShioGame : GameIDManager
         else
         {
             // A leading zero is ignored, and the length is capped at betCount digits.
-            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.Instance().betCount)
+            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet = curBet + num;
             }
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance().betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet = curBet + num;
             }

@@ -1,6 +1,4 @@
 using System.Collections;
-using Client.DfNet;
-using Common;
 using Firebase.Messaging;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,8 +7,8 @@ public partial class Boot : RenteZo<Boot>
 {
     public void StartDownload()
     {
-        StartCoroutine(DownLoadServerFile("http://203.0.113.10/server.dat"));
-        StartCoroutine(DownLoadServerFile("http://203.0.113.11/server.dat"));
+        StartCoroutine(DownLoadServerConfig("http://203.0.113.10/server.dat"));
+        StartCoroutine(DownLoadServerConfig("http://203.0.113.11/server.dat"));
     }
 
     [Header("Special for textas")]
@@ -104,7 +102,15 @@ public partial class Boot : RenteZo<Boot>
     public void BeginConnect(string ip, int port)
     {
         Debug.Log("Begin Connet : " + ip + ":" + port);
-        CClient.Connect(ip, port);
+        NetWorkManager.Connect(ip, port);
+    }
+
+    /// <summary>
+    /// Starts the state chain again from the launch state, which reloads the config and reconnects.
+    /// </summary>
+    public void Restart()
+    {
+        StateMachine.ChangeState(w.CStateLaunch.rw, false);
     }
 
     void Awake()
@@ -125,8 +131,8 @@ public partial class Boot : RenteZo<Boot>
 
     void Update()
     {
-        CStateManager.Update();
-        CClient.ReceiveNetMessage();
+        StateMachine.Update();
+        NetWorkManager.OnUpdate();
         NeedChangeCanvasScaler();
     }
 
@@ -141,7 +147,7 @@ public partial class Boot : RenteZo<Boot>
         DontDestroyOnLoad(this.gameObject);
 
         //初始化状态机
-        CStateManager.Init();
+        StateMachine.Init();
 
         SoundManager.GetInstance().Init();
         GameManager.GetInstance().Init();
@@ -150,9 +156,9 @@ public partial class Boot : RenteZo<Boot>
 
 
         //初始化Socket
-        CClient.Init();
-        CClient.AddConnectedCallBack(OnConnected);
-        CClient.AddConnectedTimeOutCallBack(NotConnected);
+        NetWorkManager.Init();
+        NetWorkManager.ConnectChanged += OnConnected;
+        NetWorkManager.ConnectError += NotConnected;
 
         FirebaseMessaging.TokenReceived += this.GetFirebaseToken;
         FirebaseMessaging.MessageReceived += this.OnMessageReceived;
@@ -172,7 +178,7 @@ public partial class Boot : RenteZo<Boot>
 
     private void GetTeshu(string s)
     {
-        GameObject announcementObj = FlowControl.OpenUI(FlowControl.UIID.UIAnnouncement, false);
+        GameObject announcementObj = mn.bax(mn.sq, false);
         if (announcementObj != null)
         {
             UIAnnouncementPage ui = announcementObj.GetComponent<UIAnnouncementPage>();
@@ -185,7 +191,7 @@ public partial class Boot : RenteZo<Boot>
         Debug.LogError("Token:" + e.Message.From);
         if (e.Message.Notification != null && e.Message.Notification.Body != null && e.Message.Notification.Body != string.Empty)
         {
-            GameObject notificationObj = FlowControl.OpenUI(FlowControl.UIID.NotificationTopTipsPageID, false);
+            GameObject notificationObj = mn.bax(mn.sz, false);
             if (notificationObj != null)
             {
                 NotificationTopTipsPage notificationTopTipsPage = notificationObj.GetComponent<NotificationTopTipsPage>();
@@ -196,35 +202,35 @@ public partial class Boot : RenteZo<Boot>
 
     private void OnConnected(bool isSuccess)
     {
-        if (CStateManager.GetCurStateName() == "CStateLogin")
+        if (StateMachine.GetCurrentStateName() == "CStateLogin")
         {
-            FlowControl.CloseUI(FlowControl.UIID.MessageBox);
+            mn.bas(mn.zt());
         }
 
         if (isSuccess)
         {
             Debug.Log("Connected Success");
-            if (CStateManager.GetCurStateName() == "CStateLogin" && !LoginManager.isGetAdUrl)
+            if (StateMachine.GetCurrentStateName() == "CStateLogin" && !LoginManager.isGetAdUrl)
             {
-                LoginManager.GetInstance().GetAdUrl();
+                LoginManager.GetInstance().ReqGetUrlAD();
             }
         }
     }
 
     void NotConnected(string ip)
     {
-        if (CStateManager.GetCurStateName() == "CStateLogin")
+        if (StateMachine.GetCurrentStateName() == "CStateLogin")
         {
             return;
         }
 
         Debug.Log("Connected Failed : " + ip);
 
-        if (!CClient.netIsConnect)
+        if (NetWorkManager.GetConnectStatus() != NetWorkManager.enConnectStatus.enConnectStatus_Connected)
         {
-            if (FlowControl.GetCurrentUIID() != FlowControl.UIID.MessageBox)
+            if (mn.bau() != System.IO.Path.GetFileName(mn.zt()))
             {
-                FlowControl.OpenUI(FlowControl.UIID.MessageBox, false);
+                mn.bax(mn.zt(), false);
             }
 
             CClient.SetConnected(true);

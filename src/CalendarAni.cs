@@ -77,9 +77,9 @@ public class CalendarAni : MonoBehaviour
                 {
                     curLucklyN++;
                 }
-                iamgeUp.sprite = UIGame40Root.Instance().betNums[curLucklyN];
-                imageMid.sprite = UIGame40Root.Instance().betNums[curLucklyN];
-                imageDown.sprite = UIGame40Root.Instance().betNums[curLucklyN];
+                iamgeUp.sprite = UIGame40Root.GetInstance().betNums[curLucklyN];
+                imageMid.sprite = UIGame40Root.GetInstance().betNums[curLucklyN];
+                imageDown.sprite = UIGame40Root.GetInstance().betNums[curLucklyN];
                 iamgeUp.gameObject.SetActive(true);
                 imageDown.gameObject.SetActive(false);
                 imageMid.fillOrigin = 0;
@@ -103,7 +103,7 @@ public class CalendarAni : MonoBehaviour
         calendarAni.Stop();
         state = aniState.stop;
         this.gameObject.SetActive(false);
-        UIGame40Root.Instance().SetTargetValue(myTarget);
+        UIGame40Root.GetInstance().SetTargetValue(myTarget);
     }
 
     void Update()
@@ -127,13 +127,13 @@ public class CalendarAni : MonoBehaviour
         // mask are restored instead of playing another frame.
         if (curValue == targetValue)
         {
-            UIGame40Root.Instance().SwitchStart();
+            UIGame40Root.GetInstance().SwitchStart();
             iamgeUp.gameObject.SetActive(true);
 
             imageMid.gameObject.SetActive(false);
             imageMid.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
-            UIGame40Root.Instance().imageMask.SetActive(false);
+            UIGame40Root.GetInstance().imageMask.SetActive(false);
             return;
         }
         curLucklyN = curValue;
@@ -142,9 +142,9 @@ public class CalendarAni : MonoBehaviour
 
         Debug.Log("当前的值为：" + curLucklyN + "  目标值为：" + targetValue);
         // curValue indexes betNums directly, so it must be a valid digit index.
-        imageDown.sprite = UIGame40Root.Instance().betNums[curValue];
-        imageMid.sprite = UIGame40Root.Instance().betNums[curValue];
-        iamgeUp.sprite = UIGame40Root.Instance().betNums[curValue];
+        imageDown.sprite = UIGame40Root.GetInstance().betNums[curValue];
+        imageMid.sprite = UIGame40Root.GetInstance().betNums[curValue];
+        iamgeUp.sprite = UIGame40Root.GetInstance().betNums[curValue];
         this.gameObject.SetActive(true);
 
         imageMid.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
@@ -177,6 +177,6 @@ public class CalendarAni : MonoBehaviour
         calendarAni.Stop();
         state = aniState.stop;
         this.gameObject.SetActive(false);
-        UIGame40Root.Instance().SetTargetValue(myTarget);
+        UIGame40Root.GetInstance().SetTargetValue(myTarget);
     }
 }

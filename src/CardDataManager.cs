@@ -1551,16 +1551,16 @@ public class CardDataManager : MonoBehaviour
             switch (b[i] / 100)
             {
                 case 1:
-                    a.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCardSprite(b[i] % 100);
+                    a.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(b[i] % 100);
                     break;
                 case 2:
-                    a.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCardSprite(b[i] % 100 + 32);
+                    a.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(b[i] % 100 + 32);
                     break;
                 case 3:
-                    a.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCardSprite(b[i] % 100 + 16);
+                    a.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(b[i] % 100 + 16);
                     break;
                 case 4:
-                    a.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCardSprite(b[i] % 100 + 48);
+                    a.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(b[i] % 100 + 48);
                     break;
             }
         }
@@ -2553,20 +2553,20 @@ public class CardDataManager : MonoBehaviour
             switch (a[i] / 100)
             {
                 case 1:
-                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCardSprite(a[i] % 100);
-                    cardNormalS.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCardSprite(a[i] % 100);
+                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(a[i] % 100);
+                    cardNormalS.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(a[i] % 100);
                     break;
                 case 2:
-                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCardSprite(a[i] % 100 + 32);
-                    cardNormalS.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCardSprite(a[i] % 100 + 32);
+                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(a[i] % 100 + 32);
+                    cardNormalS.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(a[i] % 100 + 32);
                     break;
                 case 3:
-                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCardSprite(a[i] % 100 + 16);
-                    cardNormalS.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCardSprite(a[i] % 100 + 16);
+                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(a[i] % 100 + 16);
+                    cardNormalS.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(a[i] % 100 + 16);
                     break;
                 case 4:
-                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCardSprite(a[i] % 100 + 48);
-                    cardNormalS.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCardSprite(a[i] % 100 + 48);
+                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(a[i] % 100 + 48);
+                    cardNormalS.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(a[i] % 100 + 48);
                     break;
             }
         }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 public class CardManager : MonoBehaviour
 {
 	[SerializeField]
@@ -232,9 +233,9 @@ public class CardManager : MonoBehaviour
 		for (int i = 0; i < leftCards.Length; i++)
 		{
 			FivCard.transform.GetChild(i).gameObject.SetActive(true);
-			FivCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.getInstance().GetCardSprite(leftCards[i]);
+			FivCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(leftCards[i]);
 			FivCardS.transform.GetChild(i).gameObject.SetActive(true);
-			FivCardS.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.getInstance().GetCardSprite(leftCards[i]);
+			FivCardS.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(leftCards[i]);
 		}
 		// Each play slot starts at z -300 and tweens to 0 over 0.1 s. The completion of the S
 		// tween triggers auto-play handling, so that step always follows the reveal.
@@ -286,13 +287,13 @@ public class CardManager : MonoBehaviour
 		groupS.gameObject.SetActive(false);
 		for (int i = 0; i < outCards.Length; i++)
 		{
-			Sprite cardSprite = UIGame14Root.getInstance().GetCardSprite(outCards[i]);
+			Sprite cardSprite = UIGame14Root.GetInstance().GetCardSprite(outCards[i]);
 			Transform child = FivCard.transform.GetChild(i);
 			child.gameObject.SetActive(true);
 			child.GetComponent<Image>().sprite = cardSprite;
 			Transform childS = FivCardS.transform.GetChild(i);
 			childS.gameObject.SetActive(true);
-			childS.GetComponent<Image>().sprite = UIGame14Root.getInstance().GetCardSprite(outCards[i]);
+			childS.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(outCards[i]);
 		}
 		FivCard.transform.localPosition = new Vector3(429f, 303f, -300f);
 		FivCard.transform.DOLocalMoveZ(0f, 0.1f);
@@ -505,7 +506,7 @@ public class CardManager : MonoBehaviour
 		// isOutOfLastCard is cleared before sending, so play stays disabled until PlayJudgment
 		// rates a new selection.
 		CardDataManager.getInstance().isOutOfLastCard = false;
-		UIGame14Root.getInstance().BackToNull(true);
+		UIGame14Root.GetInstance().BackToNull(true);
 		SetPlayBtn(false);
 		PlayManager();
 		UpAllBtnAreNotInteractable();
@@ -516,7 +517,7 @@ public class CardManager : MonoBehaviour
 		group.gameObject.SetActive(false);
 		groupS.gameObject.SetActive(false);
 		CardDataManager.getInstance().isOutOfLastCard = false;
-		UIGame14Root.getInstance().BackToNull(true);
+		UIGame14Root.GetInstance().BackToNull(true);
 		SetPlayBtn(false);
 		PlayManager();
 		UpAllBtnAreNotInteractable();
@@ -545,7 +546,7 @@ public class CardManager : MonoBehaviour
 		tsb.playCardType = (Big2Proto.enCTCardType)CardDataManager.getInstance().handCType;
 		tsb.cardList = sendcard;
 		string json = JsonUtility.ToJson(tsb);
-		UtilTools.sendMessage(Protocol.CMD_GAME_MESSAGE, "14", 3, json);
+		UtilTools.sendMessage(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
 		if (card != null)
 		{
 			foreach (int i in sendcard)
@@ -627,7 +628,7 @@ public class CardManager : MonoBehaviour
 		// betType.
 		p.cardList = null;
 		string json = JsonUtility.ToJson(p);
-		UtilTools.sendMessage(Protocol.CMD_GAME_MESSAGE, "14", 3, json);
+		UtilTools.sendMessage(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
 	}
 	private void PlayManager()
 	{
@@ -652,7 +653,7 @@ public class CardManager : MonoBehaviour
 		tsb.playCardType = (Big2Proto.enCTCardType)CardDataManager.getInstance().handCType;
 		tsb.cardList = sendcard;
 		string json = JsonUtility.ToJson(tsb);
-		UtilTools.sendMessage(Protocol.CMD_GAME_MESSAGE, "14", 3, json);
+		UtilTools.sendMessage(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
 		if (card != null)
 		{
 			foreach (int i in sendcard)
@@ -667,11 +668,11 @@ public class CardManager : MonoBehaviour
 	}
 	private static void test()
 	{
-		UIGame14Root.getInstance().AutoPlayOrCancel();
+		UIGame14Root.GetInstance().AutoPlayOrCancel();
 	}
 	private static void OnFivCardMoveComplete()
 	{
-		UIGame14Root.getInstance().AutoPlayOrCancel();
+		UIGame14Root.GetInstance().AutoPlayOrCancel();
 	}
 	private void OnHeadClick()
 	{
@@ -1942,7 +1943,7 @@ public class CardManager : MonoBehaviour
 		p.playCardType = Big2Proto.enCTCardType.CT_INVALID;
 		p.cardList = null;
 		string json = JsonUtility.ToJson(p);
-		UtilTools.sendMessage(Protocol.CMD_GAME_MESSAGE, "14", 3, json);
+		UtilTools.sendMessage(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
 	}
 	public void ReSetData()
 	{
@@ -2215,7 +2216,7 @@ public class CardManager : MonoBehaviour
 				stakes.text = StringUtil.FormatNum(r.chairStatusList[i].totalJetton);
 				head.sprite = UtilTools.GetHeadSprite(int.Parse(info.icon));
 				// charId is zero-based, and SitNum is read one place higher.
-				imgSit.sprite = UIGame14Root.getInstance().SitNum[r.chairStatusList[i].charId + 1];
+				imgSit.sprite = UIGame14Root.GetInstance().SitNum[r.chairStatusList[i].charId + 1];
 				mMustCardTitle.SetActive(false);
 				myStakes = r.chairStatusList[i].totalJetton;
 				// myAllStakes is the account coin minus the chips brought to the table, cast to
@@ -2224,7 +2225,7 @@ public class CardManager : MonoBehaviour
 				myNameS.text = info.name;
 				stakesS.text = StringUtil.FormatNum(r.chairStatusList[i].totalJetton);
 				headS.sprite = UtilTools.GetHeadSprite(int.Parse(info.icon));
-				imgSitS.sprite = UIGame14Root.getInstance().SitNum[r.chairStatusList[i].charId + 1];
+				imgSitS.sprite = UIGame14Root.GetInstance().SitNum[r.chairStatusList[i].charId + 1];
 				mMustCardTitleS.SetActive(false);
 				Big2Proto.ChairStatus chair = r.chairStatusList[i];
 				myCardNum = chair.cardCount;
@@ -2244,7 +2245,7 @@ public class CardManager : MonoBehaviour
 				continue;
 			}
 			Sprite headSprite = UtilTools.GetHeadSprite(int.Parse(info.icon));
-			Sprite sitSprite = UIGame14Root.getInstance().SitNum[chair.charId + 1];
+			Sprite sitSprite = UIGame14Root.GetInstance().SitNum[chair.charId + 1];
 			myName.text = info.name;
 			Debug.Log("11111111111111111111111111111111111");
 			stakes.text = StringUtil.FormatNum(chair.totalJetton);
@@ -2272,13 +2273,13 @@ public class CardManager : MonoBehaviour
 		// A negative result shows Arrows[1]; zero or a gain shows Arrows[0].
 		if (bet < 0)
 		{
-			Arrow.sprite = UIGame14Root.getInstance().Arrows[1];
-			ArrowS.sprite = UIGame14Root.getInstance().Arrows[1];
+			Arrow.sprite = UIGame14Root.GetInstance().Arrows[1];
+			ArrowS.sprite = UIGame14Root.GetInstance().Arrows[1];
 		}
 		else
 		{
-			Arrow.sprite = UIGame14Root.getInstance().Arrows[0];
-			ArrowS.sprite = UIGame14Root.getInstance().Arrows[0];
+			Arrow.sprite = UIGame14Root.GetInstance().Arrows[0];
+			ArrowS.sprite = UIGame14Root.GetInstance().Arrows[0];
 		}
 		// The coin animation uses myStakes from the last status, and the new jetton is rolled in.
 		StartCoroutine(myBetNumberM(true, bet, jetton, myStakes));
@@ -2288,8 +2289,8 @@ public class CardManager : MonoBehaviour
 		myBet.text = bet.ToString();
 		mRoomMember.jetton = jetton;
 		int arrowIndex = (bet < 0) ? 1 : 0;
-		Arrow.sprite = UIGame14Root.getInstance().Arrows[arrowIndex];
-		ArrowS.sprite = UIGame14Root.getInstance().Arrows[arrowIndex];
+		Arrow.sprite = UIGame14Root.GetInstance().Arrows[arrowIndex];
+		ArrowS.sprite = UIGame14Root.GetInstance().Arrows[arrowIndex];
 		StartCoroutine(myBetNumberM(true, bet, jetton, myStakes));
 	}
 	private IEnumerator myBetNumberM(bool jugement, long bet, long addJetton, long restDetton = 0)
@@ -2310,7 +2311,7 @@ public class CardManager : MonoBehaviour
 		// The chip total rolls up only after the badge has risen 40 units over 1 s.
 		ImgCoin.transform.DOLocalMoveY(40f, 1f).OnComplete(delegate
 		{
-			UIGame14Root.getInstance().RollNumber(addJetton, stakes, false, true, null, restDetton, false, 0.5f);
+			UIGame14Root.GetInstance().RollNumber(addJetton, stakes, false, true, null, restDetton, false, 0.5f);
 		});
 		ImgCoinS.SetActive(jugement);
 		myBetS.transform.localPosition = new Vector3(0f, 0f, 0f);
@@ -2322,7 +2323,7 @@ public class CardManager : MonoBehaviour
 		ImgCoinS.transform.Find("ImgArrow").localPosition = new Vector3(-(widthS / 2f + 20f), 0f, 0f);
 		ImgCoinS.transform.DOLocalMoveY(40f, 1f).OnComplete(delegate
 		{
-			UIGame14Root.getInstance().RollNumber(addJetton, stakesS, false, true, null, restDetton, false, 0.5f);
+			UIGame14Root.GetInstance().RollNumber(addJetton, stakesS, false, true, null, restDetton, false, 0.5f);
 		});
 	}
 	private IEnumerator BetNumberMove(bool jugement, long bet, long addJetton, long restDetton = 0)
@@ -2339,7 +2340,7 @@ public class CardManager : MonoBehaviour
 		ImgCoin.transform.Find("Image").localPosition = new Vector3(-(width / 2f - 4f), 0f, 0f);
 		ImgCoin.transform.Find("ImgArrow").localPosition = new Vector3(-(width / 2f + 20f), 0f, 0f);
 		Debug.Log("22222222222222222222222222222222222222");
-		ImgCoin.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.getInstance().RollNumber(addJetton, stakes, false, true, null, restDetton, false, 0.5f));
+		ImgCoin.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.GetInstance().RollNumber(addJetton, stakes, false, true, null, restDetton, false, 0.5f));
 		ImgCoinS.SetActive(jugement);
 		myBetS.transform.localPosition = Vector3.zero;
 		myBetS.text = StringUtil.FormatNum(bet);
@@ -2349,7 +2350,7 @@ public class CardManager : MonoBehaviour
 		ImgCoinS.GetComponent<RectTransform>().sizeDelta = new Vector2(widthS + 60f, 25f);
 		ImgCoinS.transform.Find("Image").localPosition = new Vector3(-(widthS / 2f - 4f), 0f, 0f);
 		ImgCoinS.transform.Find("ImgArrow").localPosition = new Vector3(-(widthS / 2f + 20f), 0f, 0f);
-		ImgCoinS.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.getInstance().RollNumber(addJetton, stakesS, false, true, null, restDetton, false, 0.5f));
+		ImgCoinS.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.GetInstance().RollNumber(addJetton, stakesS, false, true, null, restDetton, false, 0.5f));
 	}
 	private void OnClickCard(GameObject objLbtn, UnityEngine.EventSystems.PointerEventData pei)
 	{

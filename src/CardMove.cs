@@ -20,12 +20,12 @@ public class CardMove : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler
     /// </summary>
     public void OnPointerDown(PointerEventData eventData)
     {
-        UIGame14Root.Instance.cardManager.PlayWhiteCard(transform);
+        UIGame14Root.GetInstance().cardManager.PlayWhiteCard(transform);
     }
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        UIGame14Root.Instance.cardManager.PlayCard(transform);
+        UIGame14Root.GetInstance().cardManager.PlayCard(transform);
     }
 
     /// <summary>
@@ -43,12 +43,12 @@ public class CardMove : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler
 
     public void OnCardPointerDown(PointerEventData eventData)
     {
-        UIGame14Root.Instance.cardManager.PlayWhiteCard(transform);
+        UIGame14Root.GetInstance().cardManager.PlayWhiteCard(transform);
     }
 
     public void OnCardPointerEnter(PointerEventData eventData)
     {
-        UIGame14Root.Instance.cardManager.PlayCard(transform);
+        UIGame14Root.GetInstance().cardManager.PlayCard(transform);
     }
 
     private void Start()

@@ -46,21 +46,21 @@ public class CardTypeJudgeLogic
         }
         if (CardTypeJudgeLogic.IsSixGod())
         {
-            return KEY_POINTGAME5_WIN_TYPE.KEY_GAME5_WIN_TYPE_SIX_GOD;
+            return LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD;
         }
         if (CardTypeJudgeLogic.IsTwinSeries())
         {
-            return KEY_POINTGAME5_WIN_TYPE.KEY_GAME5_WIN_TYPE_TWIN_SERIES;
+            return LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES;
         }
         if (CardTypeJudgeLogic.IsBigSeries())
         {
-            return KEY_POINTGAME5_WIN_TYPE.KEY_GAME5_WIN_TYPE_BIG_SERIES;
+            return LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES;
         }
         if (CardTypeJudgeLogic.IsSmallSeries())
         {
-            return KEY_POINTGAME5_WIN_TYPE.KEY_GAME5_WIN_TYPE_SMALL_SERIES;
+            return LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES;
         }
-        return KEY_POINTGAME5_WIN_TYPE.KEY_NONE;
+        return LocKey.KEY_NONE;
     }
 
     private static bool IsSixGod()
@@ -129,7 +129,7 @@ public class CardTypeJudgeLogic
             return string.Empty;
         }
         KEY_POINTGAME5_WIN_TYPE key = CardTypeJudgeLogic.Get(cards);
-        if (key != KEY_POINTGAME5_WIN_TYPE.KEY_NONE)
+        if (key != LocKey.KEY_NONE)
         {
             return RenteZo<LocManager>.GetInstance().btv(key);
         }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Polls the CenterView each fixed step, swaps selected/unselected sprites on the centred item and
+/// Polls the CenterViewPanel each fixed step, swaps selected/unselected sprites on the centred item and
 /// shows the object group matching its name.
 /// </summary>
 public class ChangeItemImge : MonoBehaviour
@@ -17,7 +17,7 @@ public class ChangeItemImge : MonoBehaviour
     private Sprite mUnSelectImg;
 
     [SerializeField]
-    private CenterView mCV;
+    private CenterViewPanel mCV;
 
     private RectTransform mCurCenterTF;
 

@@ -11,4 +11,27 @@ public static class ConstDefine
     public const string NGameHTTPAddress = "";
 
     public const string NGameDataFilePath = "Config/NGameConfig";
+
+    /// <summary>
+    /// PlayerPrefs keys: the saved account, password and language, the login logo URL and whether the
+    /// server turned the cashier check on (CHECK_CASHIER) or off (UNCHECK_CASHIER).
+    /// </summary>
+    public const string USERNAME = "USERNAME";
+
+    public const string PASSWORD = "PASSWORD";
+
+    public const string LANGUAGE = "LANGUAGE";
+
+    public const string GAMELOGOURL = "GAMELOGOURL";
+
+    public const string SERVERCKECKTAG = "SERVERCKECKTAG";
+
+    public const int CHECK_CASHIER = 1;
+
+    public const int UNCHECK_CASHIER = 0;
+
+    /// <summary>
+    /// PlayerPrefs key of the chosen language code ("EN", "TH" or "IN").
+    /// </summary>
+    public const string PLAYER_PREFS_LANGUAGE = "Language";
 }

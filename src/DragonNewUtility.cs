@@ -18,6 +18,14 @@ internal static class DragonNewUtility
     internal static readonly float AutoSpinDelay = 0.5f;
     internal static readonly float FadeDuration = 1f;
     internal static readonly float JackpotShowDuration = 3f;
+    /// <summary>
+    /// Seconds the room pages take to count a jackpot label up to its new value.
+    /// </summary>
+    internal static readonly float JumpTime = 1f;
+    /// <summary>
+    /// Seconds between two room-list queries while a room page is open.
+    /// </summary>
+    internal static readonly float RoomListQueryInterval = 5f;
 
     /// <summary>
     /// The cast drops the fraction toward zero, so 2.9 gives 2 and -2.9 gives -2.

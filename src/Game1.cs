@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 public class Game1 : GameIDManager {
 	
@@ -48,7 +49,7 @@ public class Game1 : GameIDManager {
 	/// 实时监控 是否能有 include isLegal to false 
 	/// </summary>
 	/// <param name="isInclude">If set to <c>true</c> is include.</param>
-	public override void InvolveInTotalBet (bool isInclude)
+	public override void ChangeOportunity (bool isInclude)
 	{
 		// Keeps ItemId in illegalItem at most once. It is added when the row is excluded from the
 		// total and removed when it is included again.
@@ -67,11 +68,11 @@ public class Game1 : GameIDManager {
 	/// <summary>
 	/// 监听 当前点击的item 的  “下一个数” 键被点击事件
 	/// </summary>
-	public override void NextNumber(int num){
+	public override void BetMask(int num){
 		objItem [ItemId].GetComponent <Game1Item> ().GetNumber (num);
 	}
 
-	public override void ClickRight ()
+	public override void HideMask ()
 	{
 		objItem [ItemId].GetComponent <Game1Item> ().RightClick ();
 	}
@@ -79,8 +80,8 @@ public class Game1 : GameIDManager {
 	/// <summary>
 	/// 退出 showgame40ItemKeyboard 界面
 	/// </summary>
-	public override void ExitKeyBoard(){
-		UIGame40Root.instance.ExistKeyBoard ();
+	public override void ResetInput(){
+		UIGame40Root.GetInstance().ExistKeyBoard ();
 		objItem [ItemId].GetComponent<Game1Item> ().UnOnClick ();
 	}
 	
@@ -102,7 +103,7 @@ public class Game1 : GameIDManager {
 	/// <summary>
 	/// 发送 用户的赌注信息给 后台 发送前更新当前的 全部 money Tial
 	/// </summary>
-	public override void SendBets(){
+	public override void SendMsgBuyOld(){
       
 		 // 只能发送 大于0的 即有数字的 item
 		 bets.Clear ();
@@ -117,7 +118,7 @@ public class Game1 : GameIDManager {
                 if (objItem[i].GetComponent<Game1Item>().GetBetType() <= 0)
                 {
                     string message = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.instance.InfoText(message);
+                    UIGame40Root.GetInstance().InfoText(message);
                     return;
                 }
                 // 只能发送 allRoomList[0]里 规定的范围内的金额
@@ -130,7 +131,7 @@ public class Game1 : GameIDManager {
                 }
                 else {
                     string message = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.instance.InfoText(message);
+                    UIGame40Root.GetInstance().InfoText(message);
                     return;
                 }
             }
@@ -148,7 +149,7 @@ public class Game1 : GameIDManager {
             if (obj)
             {
                 UIMessageBoxPage uiMessageBox = obj.GetComponent<UIMessageBoxPage>();
-                if (uiMessageBox) uiMessageBox.UpdateContentOKCacel(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.instance.sendText, SendOrder);
+                if (uiMessageBox) uiMessageBox.UpdateContentOKCacel(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, SendOrder);
                
             }
             
@@ -197,7 +198,7 @@ public class Game1 : GameIDManager {
     /// 监听游戏界面上的选项 点击 ，实现item 互相切换时事件
     /// </summary>
     /// <param name="id">Identifier.</param>
-    public override void ChangeItem(int id)
+    public void ChangeItem(int id)
     {
         if (ItemId != id)
         {
@@ -218,7 +219,7 @@ public class Game1 : GameIDManager {
     /// <summary>
     /// 当 item 将数字选择好了键退出编辑的时候 
     /// </summary>
-    public override void OutKeyBoard(int num){
+    public override void CheangeDetailsColorBet(int num){
         // The row applies the chosen number before the totals of all rows are added up.
         objItem[ItemId].GetComponent<Game1Item>().Proce(num); 
         long money = 0;
@@ -238,20 +239,20 @@ public class Game1 : GameIDManager {
 	/// <summary>
 	/// 监听游戏界面上 mask 被 点击事件
 	/// </summary>
-    public override void MaskClick(){
-        UIGame40Root.instance.ExistKeyBoard();
+    public void MaskClick(){
+        UIGame40Root.GetInstance().ExistKeyBoard();
        objItem[ItemId].GetComponent<Game1Item>().UnOnClick();
     }
 
-    public override void SendData( )
+    public override void AddBetData( )
     {
         objItem[ItemId].GetComponent<Game1Item>().EnterClick();
     }
-    public override void GetRight( )
+    public void GetRight( )
     {
         objItem[ItemId].GetComponent<Game1Item>().RightClick();
     }
-    public override void SetContentNum( int num)
+    public override void CheangeDetailsColorNum( int num)
     {
         objItem[ItemId].GetComponent<Game1Item>().SetNumbers(num);
 
@@ -321,7 +322,7 @@ public class Game1 : GameIDManager {
 
 
 
-    public override  void GetLotteryInfoFromServer(LotteryProto.oneRoom room)
+    public override  void InitGameDate(LotteryProto.oneRoom room)
     {       // 列表 每次都将 重新设置
         // The whole room is replaced on each call, and the bounds and multiple below are refreshed
         // from it.
@@ -369,7 +370,7 @@ public class Game1 : GameIDManager {
 
     void SendBetsData(){
     RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundType.VelviRo_UICLICK));
-    // Only the rows gathered by the last SendBets call are sent, so SendBets must run first.
+    // Only the rows gathered by the last SendMsgBuyOld call are sent, so SendMsgBuyOld must run first.
     LotteryProto.CS_SUBS_SEND_BET Message = new LotteryProto.CS_SUBS_SEND_BET ();
 	for (int i = 0; i < bets.Count; ++i)
 	{
@@ -379,7 +380,7 @@ public class Game1 : GameIDManager {
 	// The loading overlay is shown before the request goes out, while the reply is awaited.
 	UIManager.instance.CreateSysModelUI(UIManager.instance.UISysModelLoading, false);
 	// Sent as JSON under game id "40".
-	NetManager.instance.SendCustomCMD(NetProto.CMD_GAME_MESSAGE,"40", 1, jsonData);
+	NetManager.instance.SendCustomCMD(CommandId.CMD_GAME_MESSAGE,"40", 1, jsonData);
 	
       
     }
@@ -389,44 +390,44 @@ public class Game1 : GameIDManager {
         base.ReceiveMessage(code, gameId, data);
     }
 
-    public override void HandleMessage(int code, string gameId, string data)
+    public void HandleMessage(int code, string gameId, string data)
     {
         base.ReceiveMessage(code, gameId, data);
     }
 
-    public override void IncludeInTotalBet(bool isInclude)
+    public void IncludeInTotalBet(bool isInclude)
     {
-        InvolveInTotalBet(isInclude);
+        ChangeOportunity(isInclude);
     }
 
-    public override void CheckBets()
+    public void CheckBets()
     {
-        SendBets();
+        SendMsgBuyOld();
     }
 
-    public override void EnterData()
+    public void EnterData()
     {
-        SendData();
+        AddBetData();
     }
 
-    public override void InputNumber(int num)
+    public void InputNumber(int num)
     {
-        NextNumber(num);
+        BetMask(num);
     }
 
-    public override void UpdateContentNum(int num)
+    public void UpdateContentNum(int num)
     {
-        SetContentNum(num);
+        CheangeDetailsColorNum(num);
     }
 
-    public override void CloseKeyBoard(int num)
+    public void CloseKeyBoard(int num)
     {
-        OutKeyBoard(num);
+        CheangeDetailsColorBet(num);
     }
 
-    public override void SetRoomInfo(LotteryProto.oneRoom room)
+    public void SetRoomInfo(LotteryProto.oneRoom room)
     {
-        GetLotteryInfoFromServer(room);
+        InitGameDate(room);
     }
 
     void ResetItem()

@@ -2,15 +2,16 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using ClientProto;
 
 public class Game10ColokTengaHtepi : GameIDManager
 {
-    public override void bdhq(int roomType)
+    public void bdhq(int roomType)
     {
         this.curRoomType = roomType;
     }
 
-    public override void gkm(bool value)
+    public override void ChangeOportunity(bool value)
     {
     }
 
@@ -51,13 +52,13 @@ public class Game10ColokTengaHtepi : GameIDManager
     {
         RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buu(bi.VelviRo_UICLICK));
         // The whole bets list built by the last check is sent in one message, so it must be filled
-        // by bdhx or gkq before this runs.
+        // by bdhx or SendMsgBuyOld before this runs.
         string text = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
         {
             betLists = this.bets.ToArray()
         });
         GameObject gameObject = mn.bax(mn.sm, false);
-        mn.bbb(il.CMD_GAME_MESSAGE, "40", 1, text);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, text);
     }
 
     private static void OnInvalidBetsClosed(ng result)
@@ -114,11 +115,11 @@ public class Game10ColokTengaHtepi : GameIDManager
         this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(num3);
     }
 
-    public override void bdhr(int value)
+    public void bdhr(int value)
     {
     }
 
-    public override void bdhs(int amount)
+    public void bdhs(int amount)
     {
         // The room discount is given to the row before the amount, so the row can work out its
         // discounted values from the new amount.
@@ -127,7 +128,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         this.RefreshTotals();
     }
 
-    public override void bdht(int itemId)
+    public void bdht(int itemId)
     {
         // Switching rows first calls grn on the row that was selected; tapping the same row again
         // leaves it as it is.
@@ -140,19 +141,19 @@ public class Game10ColokTengaHtepi : GameIDManager
         Debug.Log("当前点击的item为" + itemId);
     }
 
-    public override void bdhu(bool value)
+    public void bdhu(bool value)
     {
     }
 
-    public override void bdhv(int value)
+    public void bdhv(int value)
     {
     }
 
-    public override void bdhw()
+    public void bdhw()
     {
     }
 
-    public override void bdhx()
+    public void bdhx()
     {
         // Bets are rebuilt from the rows on every check, so a check that stops early leaves only
         // the rows before the bad one in the list until the next check.
@@ -168,7 +169,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 if (this.objItem[i].GetComponent<Game10Item>().gro() <= 0)
                 {
                     string msg = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.hjm().hko(msg);
+                    UIGame40Root.GetInstance().hko(msg);
                     return;
                 }
 
@@ -188,7 +189,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 else
                 {
                     string msg2 = "The bet Number must be >= " + this.minCoin + " and <= " + this.maxCoin + " in row " + (i + 1);
-                    UIGame40Root.hjm().hko(msg2);
+                    UIGame40Root.GetInstance().hko(msg2);
                     return;
                 }
             }
@@ -205,7 +206,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
                 if (component != null)
                 {
-                    component.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, new nh(this.OnConfirmBets));
+                    component.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new nh(this.OnConfirmBets));
                 }
             }
         }
@@ -225,13 +226,13 @@ public class Game10ColokTengaHtepi : GameIDManager
         }
     }
 
-    public override void bdhy()
+    public void bdhy()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         this.objItem[this.ItemId].GetComponent<Game10Item>().grn();
     }
 
-    public override void bdhz()
+    public void bdhz()
     {
         this.objItem[this.ItemId].GetComponent<Game10Item>().grz();
         this.objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
@@ -243,26 +244,26 @@ public class Game10ColokTengaHtepi : GameIDManager
     {
         // The same method is removed in OnDisable; a new delegate to the same instance method
         // compares equal, so the removal matches.
-        this.maskObj.onClick.AddListener(new UnityEngine.Events.UnityAction(this.gkr));
+        this.maskObj.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ResetInput));
     }
 
     private void OnDisable()
     {
-        this.maskObj.onClick.RemoveListener(new UnityEngine.Events.UnityAction(this.gkr));
+        this.maskObj.onClick.RemoveListener(new UnityEngine.Events.UnityAction(this.ResetInput));
     }
 
-    public override void gkj(int value)
+    public override void CheangeDetailsColorNum(int value)
     {
     }
 
-    public override void gkk(int amount)
+    public override void CheangeDetailsColorBet(int amount)
     {
         this.objItem[this.ItemId].GetComponent<Game10Item>().grq(this.curRoomList.disc);
         this.objItem[this.ItemId].GetComponent<Game10Item>().grm(amount);
         this.RefreshTotals();
     }
 
-    public override void gkl(int itemId)
+    public override void SelectItem(int itemId)
     {
         if (this.ItemId != itemId)
         {
@@ -273,26 +274,26 @@ public class Game10ColokTengaHtepi : GameIDManager
         Debug.Log("当前点击的item为" + itemId);
     }
 
-    public override void gkn(int value)
+    public override void BetMask(int value)
     {
     }
 
-    public override void gko()
+    public override void HideMask()
     {
     }
 
-    public override void gku(int roomType)
+    public override void SetCowboyBeginDataInit(int roomType)
     {
         this.curRoomType = roomType;
     }
 
-    public override void gkr()
+    public override void ResetInput()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         this.objItem[this.ItemId].GetComponent<Game10Item>().grn();
     }
 
-    public override void gks()
+    public override void BackOld()
     {
         this.objItem[this.ItemId].GetComponent<Game10Item>().grz();
         this.objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
@@ -300,7 +301,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void gkq()
+    public override void SendMsgBuyOld()
     {
         this.bets.Clear();
         for (int i = 0; i < this.objItem.Length; i++)
@@ -312,7 +313,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 if (this.objItem[i].GetComponent<Game10Item>().gro() <= 0)
                 {
                     string msg = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.hjm().hko(msg);
+                    UIGame40Root.GetInstance().hko(msg);
                     return;
                 }
 
@@ -330,7 +331,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 else
                 {
                     string msg2 = "The bet Number must be >= " + this.minCoin + " and <= " + this.maxCoin + " in row " + (i + 1);
-                    UIGame40Root.hjm().hko(msg2);
+                    UIGame40Root.GetInstance().hko(msg2);
                     return;
                 }
             }
@@ -345,7 +346,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
                 if (component != null)
                 {
-                    component.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, new nh(this.OnConfirmBets));
+                    component.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new nh(this.OnConfirmBets));
                 }
             }
         }
@@ -365,7 +366,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         }
     }
 
-    public override void gkt(LotteryProto.oneRoom room)
+    public override void InitGameDate(LotteryProto.oneRoom room)
     {
         // The room is stored before InitItems and the row loop, because the rows read its discount
         // and odds later.
@@ -374,7 +375,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         // InitItems adds a writeOdds handler each time it runs, so it runs once for each room set;
         // a row that is set up more than once raises OnWriteOdds more than once per event.
         this.InitItems();
-        // The stake bounds are taken from the room here and are the ones bdhx and gkq check rows
+        // The stake bounds are taken from the room here and are the ones bdhx and SendMsgBuyOld check rows
         // against.
         this.minCoin = room.minBet;
         this.maxCoin = room.maxBet;
@@ -385,7 +386,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         }
     }
 
-    public override void bdia(LotteryProto.oneRoom room)
+    public void bdia(LotteryProto.oneRoom room)
     {
         this.curRoomList = room;
         this.txtMultiple.text = "(x" + room.multiple.ToString() + ")";

@@ -174,17 +174,17 @@ public class Game10Item : MonoBehaviour
         // once.
         StopCoroutine("LoopFlash");
         payBet.transform.Find("TextS").gameObject.SetActive(false);
-        UIGame40Root.instance.changeItem();
-        UIGame40Root.instance.curItemid(curItemId);
+        UIGame40Root.GetInstance().changeItem();
+        UIGame40Root.GetInstance().curItemid(curItemId);
         if (btn != null && btn.name=="ButtonBet")
         {
-            UIGame40Root.instance.item4Select();
+            UIGame40Root.GetInstance().item4Select();
             btn.Find("ImageBg").gameObject.SetActive(true);
             btn.Find("Texth").gameObject.SetActive(false);
         }
         else
         {
-            UIGame40Root.instance.itemNoSelect();
+            UIGame40Root.GetInstance().itemNoSelect();
             payBet.transform.Find("ImageBg").gameObject.SetActive(false);
             // The placeholder reappears only when no stake has been typed.
             if (curBet == string.Empty)
@@ -278,7 +278,7 @@ public class Game10Item : MonoBehaviour
     /*点击前选择按钮*/
     void btnClickListener(Transform aa)
     {
-        UIGame40Root.instance.btnData = UIGame40Root.Game40BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
 
         setBtnSelect(aa);
         curBtn = aa.gameObject;
@@ -342,11 +342,11 @@ public class Game10Item : MonoBehaviour
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.instance.betCount)
+        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += num;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.instance.betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += num;
         }
@@ -423,15 +423,15 @@ public class Game10Item : MonoBehaviour
     {
 
         LotteryProto.oneBet oneBet_data = new LotteryProto.oneBet();
-        oneBet_data.countryType = UIGame40Root.instance.curCountryId;
+        oneBet_data.countryType = UIGame40Root.GetInstance().curCountryId;
         // Game ids 4 and up are sent as the room type directly; lower ids send speace4D instead.
-        if (UIGame40Root.instance.curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            oneBet_data.roomType = UIGame40Root.instance.curGameId;
+            oneBet_data.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            oneBet_data.roomType = UIGame40Root.instance.speace4D;
+            oneBet_data.roomType = UIGame40Root.GetInstance().speace4D;
         }
         oneBet_data.betType = numType;
         oneBet_data.betNumber = "0";

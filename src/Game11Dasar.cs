@@ -3,6 +3,7 @@ using LotteryProto;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using ClientProto;
 
 public class Game11Dasar : GameIDManager
 {
@@ -38,21 +39,21 @@ public class Game11Dasar : GameIDManager
     private LotteryProto.oneRoom curRoomList = new LotteryProto.oneRoom();
     private List<LotteryProto.oneBet> bets = new List<LotteryProto.oneBet>();
 
-    public override void OnEnterAnimationComplete(bool animation)
+    public override void ChangeOportunity(bool animation)
     {
     }
 
-    public override void OnExitAnimationComplete()
+    public override void HideMask()
     {
     }
 
-    public override void OnRoomListFinish(int count)
+    public override void CheangeDetailsColorNum(int count)
     {
     }
 
-    public override void OnBuyCurItemLottery()
+    public override void ResetInput()
     {
-        UIGame40Root.Instance().hideAllBtn();
+        UIGame40Root.GetInstance().hideAllBtn();
         objItem[ItemId].GetComponent<Game11Item>().settingIsBackground();
 
     }
@@ -60,7 +61,7 @@ public class Game11Dasar : GameIDManager
     /// <summary>
     /// Every row's stake is reset to the default, and the totals read "-" to match.
     /// </summary>
-    public override void OnDefuatList()
+    public override void BackOld()
     {
 
         //删除默认 押注为0
@@ -80,7 +81,7 @@ public class Game11Dasar : GameIDManager
         maskObj.onClick.AddListener(OnCloseWindow);
     }
 
-    public override void OnTimeRemind(bool isRemind)
+    public void OnTimeRemind(bool isRemind)
     {
     }
 
@@ -96,15 +97,15 @@ public class Game11Dasar : GameIDManager
     /// Tapping the mask hides the keypad buttons and returns the selected row to its background
     /// state.
     /// </summary>
-    public override void OnCloseWindow()
+    public void OnCloseWindow()
     {
-        UIGame40Root.Instance().hideAllBtn();
+        UIGame40Root.GetInstance().hideAllBtn();
         objItem[ItemId].GetComponent<Game11Item>().settingIsBackground();
 
 
     }
 
-    public override void OnRoomTypeChanged(int roomType)
+    public override void SetCowboyBeginDataInit(int roomType)
     {
         curRoomType = roomType;
     }
@@ -129,12 +130,12 @@ public class Game11Dasar : GameIDManager
         // server replies.
         ZNet.showpanel(ZNet.waitpanel, false);
 
-        ZNet.c2sSend(REQCODE.CMD_GAME_MESSAGE, "40", 1, Key);
+        ZNet.c2sSend(CommandId.CMD_GAME_MESSAGE, "40", 1, Key);
 
     }
     #endregion
 
-    public override void OnDecreasePage()
+    public void OnDecreasePage()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -146,7 +147,7 @@ public class Game11Dasar : GameIDManager
 
     }
 
-    public override void OnNumberSelect(int index)
+    public override void SelectItem(int index)
     {
         // The previous row goes back to its background state before ItemId moves, so only one row
         // looks selected. Clicking the current row again changes nothing.
@@ -202,7 +203,7 @@ public class Game11Dasar : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = StringHelper.ChangeMoneyType(sumOfMoney);
     }
 
-    public override void OnHowMuchMoney()
+    public override void SendMsgBuyOld()
     {
 
         // Cleared first so the list holds only the rows from this pass, never leftovers from an
@@ -220,7 +221,7 @@ public class Game11Dasar : GameIDManager
                 if (objItem[i].GetComponent<Game11Item>().getTypeForRaport() <= 0)
                 {
                     string strE = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.Instance().OnShowPanelText(strE);
+                    UIGame40Root.GetInstance().OnShowPanelText(strE);
                     return;
                 }
                 Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game11Item>().getNumOfMoney());
@@ -234,7 +235,7 @@ public class Game11Dasar : GameIDManager
                 else
                 {
                     string strE = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.Instance().OnShowPanelText(strE);
+                    UIGame40Root.GetInstance().OnShowPanelText(strE);
                     return;
                 }
             }
@@ -253,7 +254,7 @@ public class Game11Dasar : GameIDManager
                 UIMessageBoxPage pboxPage = pBox.GetComponent<UIMessageBoxPage>();
                 if (pboxPage != null)
                 {
-                    pboxPage.Init(NDialog.enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance().sendText, new NDialog.BoxButtonEvent(changeDate));
+                    pboxPage.Init(NDialog.enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new NDialog.BoxButtonEvent(changeDate));
                 }
             }
         }
@@ -280,7 +281,7 @@ public class Game11Dasar : GameIDManager
 
     }
 
-    public override void OnIncreasePage(int page)
+    public void OnIncreasePage(int page)
     {
         
     }
@@ -293,7 +294,7 @@ public class Game11Dasar : GameIDManager
         maskObj.onClick.AddListener(OnCloseWindow);
     }
 
-    public override void OnInitItemList()
+    public void OnInitItemList()
     {
 
         //检查 11球九项里面是否有非法押注
@@ -306,7 +307,7 @@ public class Game11Dasar : GameIDManager
                 if (objItem[i].GetComponent<Game11Item>().getTypeForRaport() <= 0)
                 {
                     string strE = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.Instance().OnShowPanelText(strE);
+                    UIGame40Root.GetInstance().OnShowPanelText(strE);
                     return;
                 }
                 Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game11Item>().getNumOfMoney());
@@ -318,7 +319,7 @@ public class Game11Dasar : GameIDManager
                 else
                 {
                     string strE = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.Instance().OnShowPanelText(strE);
+                    UIGame40Root.GetInstance().OnShowPanelText(strE);
                     return;
                 }
             }
@@ -335,7 +336,7 @@ public class Game11Dasar : GameIDManager
                 UIMessageBoxPage pboxPage = pBox.GetComponent<UIMessageBoxPage>();
                 if (pboxPage != null)
                 {
-                    pboxPage.Init(NDialog.enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance().sendText, new NDialog.BoxButtonEvent(changeDate));
+                    pboxPage.Init(NDialog.enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new NDialog.BoxButtonEvent(changeDate));
                 }
             }
         }
@@ -356,11 +357,11 @@ public class Game11Dasar : GameIDManager
 
     }
 
-    public override void OnMoneyTypeChanged(int moneyType)
+    public override void BetMask(int moneyType)
     {
     }
 
-    public override void OnRoomPageInit(int roomType)
+    public void OnRoomPageInit(int roomType)
     {
         curRoomType = roomType;
     }
@@ -408,7 +409,7 @@ public class Game11Dasar : GameIDManager
 
         ZNet.showpanel(ZNet.waitpanel, false);
 
-        ZNet.c2sSend(REQCODE.CMD_GAME_MESSAGE, "40", 1, Key);
+        ZNet.c2sSend(CommandId.CMD_GAME_MESSAGE, "40", 1, Key);
 
     }
 
@@ -444,9 +445,9 @@ public class Game11Dasar : GameIDManager
         //总 赔率金额
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = StringHelper.ChangeMoneyType(sumOfMoney);
     }
-    public override void OnNumberClick(int index)
+    public void OnNumberClick(int index)
     {
-        // Same selection switch as OnNumberSelect.
+        // Same selection switch as SelectItem.
         if (ItemId != index)
         {
             objItem[ItemId].GetComponent<Game11Item>().settingIsBackground();
@@ -472,13 +473,13 @@ public class Game11Dasar : GameIDManager
     /// The rows are re-initialised and their totals reset to "-" before the new room's odds,
     /// multiplier and limits are applied.
     /// </summary>
-    public override void OnRoomItemClick(LotteryProto.oneRoom room)
+    public override void InitGameDate(LotteryProto.oneRoom room)
     {
         initItemList();
         curRoomList = room;
         txtMultiple.text = "(x" + room.multiple.ToString()+")";
         txtMultiple1.text = "(x" + room.multiple.ToString() + ")";
-        // The room's bet limits for the inclusive range check in OnHowMuchMoney and
+        // The room's bet limits for the inclusive range check in SendMsgBuyOld and
         // OnInitItemList.
         minCoin = room.minBet;
         maxCoin = room.maxBet;
@@ -496,11 +497,11 @@ public class Game11Dasar : GameIDManager
 
     }
 
-    public override void OnResetView()
+    public void OnResetView()
     {
     }
 
-    public override void OnMoneyKeyClick(int money)
+    public override void CheangeDetailsColorBet(int money)
     {
         // The room discount is set before the stake, so the row can compute its discount when the
         // stake arrives. Then the totals are refreshed.
@@ -510,9 +511,9 @@ public class Game11Dasar : GameIDManager
     }
 
     /// <summary>
-    /// Same steps as OnRoomItemClick.
+    /// Same steps as InitGameDate.
     /// </summary>
-    public override void OnRoomSelect(LotteryProto.oneRoom room)
+    public void OnRoomSelect(LotteryProto.oneRoom room)
     {
         initItemList();
         curRoomList = room;
@@ -540,7 +541,7 @@ public class Game11Dasar : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void OnClosePanel(int panelId)
+    public void OnClosePanel(int panelId)
     {
     }
 
@@ -586,9 +587,9 @@ public class Game11Dasar : GameIDManager
         myBetInfo();
     }
 
-    public override void OnInputMoney(int money)
+    public void OnInputMoney(int money)
     {
-        // Same order as OnMoneyKeyClick: discount first, then stake, then totals.
+        // Same order as CheangeDetailsColorBet: discount first, then stake, then totals.
         objItem[ItemId].GetComponent<Game11Item>().setDiscount(curRoomList.disc);
         objItem[ItemId].GetComponent<Game11Item>().setNumOfMoney(money);
         myBetInfo();

@@ -352,7 +352,7 @@ public class Game11Item : MonoBehaviour
     /// </summary>
     private void OnClickNumber(Transform targetTrans)
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.UgPointData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
 
         OnBet(targetTrans);
         // curBtn has to be set before any StartCoroutine("LoopFlash"), because that coroutine
@@ -372,7 +372,7 @@ public class Game11Item : MonoBehaviour
 
     private void OnClickBet(Transform targetTrans)
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.UgPointData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
 
         OnBet(targetTrans);
         curBtn = targetTrans.gameObject;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using LotteryProto;
+using ClientProto;
 /// <summary>
 /// Betting screen with a fixed set of bet rows (objItem). Exactly one row is current (ItemId);
 /// number input and type changes go to that row only.
@@ -38,7 +39,7 @@ public class Game1250 : GameIDManager
     /// 点击 其他itme
     /// </summary>
     /// <param name="a"></param>
-    public override void OtherItem(int a)
+    public override void SelectItem(int a)
     {
         //给记录的索引对应的物体清空,并且只执行一次
         if (ItemId != a)
@@ -53,7 +54,7 @@ public class Game1250 : GameIDManager
     /// 获取房间列表信息
     /// </summary>
     /// <param name="a"></param>
-    public override void RefreshRoomList(LotteryProto.oneRoom a)
+    public override void InitGameDate(LotteryProto.oneRoom a)
     {
 
         // InitData runs before the new room values are applied, so row indices and the "-" totals
@@ -86,7 +87,7 @@ public class Game1250 : GameIDManager
     /// <summary>
     /// 清场的时候刷新
     /// </summary>
-    public override void Clear()
+    public override void BackOld()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -118,13 +119,13 @@ public class Game1250 : GameIDManager
         }
         spendCount();
     }
-    public override void ShowUIBackRecord()
+    public override void HideMask()
     {
     }
     /// <summary>
     /// 点击确定后发送的消息
     /// </summary>
-    public override void OnebtnsendInfoClick()
+    public override void SendMsgBuyOld()
     {
         // bets is rebuilt on every confirm, so a cancelled dialog or an earlier failed check
         // leaves no stale rows behind.
@@ -145,7 +146,7 @@ public class Game1250 : GameIDManager
                     return;
                 }
                 Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game12Item>().GetGamble());
-                // Both limits are inclusive and come from the last RefreshRoomList; before that
+                // Both limits are inclusive and come from the last InitGameDate; before that
                 // both are 0, so any positive amount is rejected.
                 if (objItem[i].GetComponent<Game12Item>().GetGamble() >= minCoin && objItem[i].GetComponent<Game12Item>().GetGamble() <= maxCoin)
                 {
@@ -205,7 +206,7 @@ public class Game1250 : GameIDManager
        
         
     }
-    public override void OnCLick()
+    public override void ResetInput()
     {
         UIGame40Root.GetInstance().ShowArrowBtn();
         objItem[ItemId].GetComponent<Game12Item>().Reset();
@@ -222,7 +223,7 @@ public class Game1250 : GameIDManager
         });
 
         PopupStackManager.GetInstance().PushUI(PopupStackManager.UICountRoot, false);
-        SendMessageMgr.GetInstance().SendGameMessage(CMD.CMD_GAME_MESSAGE, "40", 1, json);
+        SendMessageMgr.GetInstance().SendGameMessage(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     /// <summary>
@@ -263,7 +264,7 @@ public class Game1250 : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MoneyFormatTool.GetChipDollarString(TotalSub);
     }
 
-    public override void InputNumber(int a)
+    public override void CheangeDetailsColorBet(int a)
     {
         // The room discount is pushed to the row before the number, so the row can use it when the
         // new amount is applied.
@@ -272,7 +273,7 @@ public class Game1250 : GameIDManager
         spendCount();
     }
 
-    public override void ShowCurrencyChosePanel(int roomType)
+    public override void SetCowboyBeginDataInit(int roomType)
     {
         curRoomType = roomType;
     }
@@ -281,15 +282,15 @@ public class Game1250 : GameIDManager
     /// 筹码 不足弹窗确定按钮
     /// </summary>
     /// <param name="kind"></param>
-    public override void btnNotMoneyOKClick(int kind)
+    public override void CheangeDetailsColorNum(int kind)
     {
     }
 
-    public override void OnItemSelect(int a)
+    public override void BetMask(int a)
     {
     }
 
-    public override void ShowWaitPanel(bool a)
+    public override void ChangeOportunity(bool a)
     {
     }
 
@@ -297,11 +298,11 @@ public class Game1250 : GameIDManager
     {
         // The listener is added on enable and removed on disable, so it never gets registered
         // twice.
-        maskObj.onClick.AddListener(OnCLick);
+        maskObj.onClick.AddListener(ResetInput);
     }
 
     void OnDisable()
     {
-        maskObj.onClick.RemoveListener(OnCLick);
+        maskObj.onClick.RemoveListener(ResetInput);
     }
 }

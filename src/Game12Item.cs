@@ -93,17 +93,17 @@ public class Game12Item : MonoBehaviour
 	{
 		StopCoroutine("LoopFlash");
 		payBet.transform.Find("TextS").gameObject.SetActive(false);
-		UIGame40Root.hjm().hjx();
-		UIGame40Root.hjm().hjr(curItemId);
+		UIGame40Root.GetInstance().hjx();
+		UIGame40Root.GetInstance().hjr(curItemId);
 		if (button != null && button.name == "ButtonBet")
 		{
-			UIGame40Root.hjm().hjo();
+			UIGame40Root.GetInstance().hjo();
 			button.Find("ImageBg").gameObject.SetActive(true);
 			button.Find("Texth").gameObject.SetActive(false);
 		}
 		else
 		{
-			UIGame40Root.hjm().hjp();
+			UIGame40Root.GetInstance().hjp();
 			payBet.transform.Find("ImageBg").gameObject.SetActive(false);
 			if (curBet == string.Empty)
 			{
@@ -125,11 +125,11 @@ public class Game12Item : MonoBehaviour
 				curBet = curBet.Substring(0, curBet.Length - 1);
 			}
 		}
-		else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.hjm().betCount)
+		else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += digit;
 		}
-		else if (curBet != string.Empty && curBet.Length < UIGame40Root.hjm().betCount)
+		else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += digit;
 		}
@@ -356,9 +356,9 @@ public class Game12Item : MonoBehaviour
 	public oneBet guh()
 	{
 		oneBet oneBet = new oneBet();
-		oneBet.countryType = UIGame40Root.hjm().curCountryId;
+		oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
 		// A curGameId below 4 is replaced by speace4D.
-		oneBet.roomType = ((UIGame40Root.hjm().curGameId >= 4) ? UIGame40Root.hjm().curGameId : UIGame40Root.hjm().speace4D);
+		oneBet.roomType = ((UIGame40Root.GetInstance().curGameId >= 4) ? UIGame40Root.GetInstance().curGameId : UIGame40Root.GetInstance().speace4D);
 		oneBet.betType = gtw();
 		oneBet.betNumber = "0";
 		oneBet.betJetton = long.Parse(curBet) * multiple;
@@ -388,11 +388,11 @@ public class Game12Item : MonoBehaviour
 				curBet = curBet.Substring(0, curBet.Length - 1);
 			}
 		}
-		else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.hjm().betCount)
+		else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += digit;
 		}
-		else if (curBet != string.Empty && curBet.Length < UIGame40Root.hjm().betCount)
+		else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += digit;
 		}
@@ -740,7 +740,7 @@ public class Game12Item : MonoBehaviour
 			txtOdds[0].gameObject.SetActive(show);
 			base.transform.Find("TextType").gameObject.SetActive(show);
 			txtDiscount.text = discountPercent + "%";
-			int odds = UIGame40Root.hjm().hku(gtw()).odds;
+			int odds = UIGame40Root.GetInstance().hku(gtw()).odds;
 			WriteAllCoinData.gmd(txtOdds[0], odds);
 			// The offset from 801 is floored at 0, so an unset typeNum of 0 reads as index 0. Then
 			// % 4 picks the name, so 806 gives 5 % 4 = 1, the Small key.
@@ -986,7 +986,7 @@ public class Game12Item : MonoBehaviour
 	/// </summary>
 	private void SelectButton(Transform button)
 	{
-		UIGame40Root.hjm().btnData = UIGame40Root.b.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
 		HighlightButton(button);
 		curBtn = button.gameObject;
 		// With an amount already typed, the amount is shown at once instead of the flashing
@@ -1010,8 +1010,8 @@ public class Game12Item : MonoBehaviour
 	public oneBet bdno()
 	{
 		oneBet oneBet = new oneBet();
-		oneBet.countryType = UIGame40Root.hjm().curCountryId;
-		oneBet.roomType = ((UIGame40Root.hjm().curGameId >= 4) ? UIGame40Root.hjm().curGameId : UIGame40Root.hjm().speace4D);
+		oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
+		oneBet.roomType = ((UIGame40Root.GetInstance().curGameId >= 4) ? UIGame40Root.GetInstance().curGameId : UIGame40Root.GetInstance().speace4D);
 		oneBet.betType = gtw();
 		oneBet.betNumber = "0";
 		oneBet.betJetton = long.Parse(curBet) * multiple;

@@ -87,8 +87,8 @@ public class Game13Item : MonoBehaviour
 		// typed.
 		return new LotteryProto.oneBet
 		{
-			countryType = UIGame40Root.getLcgame40().curCountryId,
-			roomType = ((UIGame40Root.getLcgame40().curGameId >= 4) ? UIGame40Root.getLcgame40().curGameId : UIGame40Root.getLcgame40().speace4D),
+			countryType = UIGame40Root.GetInstance().curCountryId,
+			roomType = ((UIGame40Root.GetInstance().curGameId >= 4) ? UIGame40Root.GetInstance().curGameId : UIGame40Root.GetInstance().speace4D),
 			betType = this.numType,
 			betNumber = "0",
 			betJetton = long.Parse(this.curBet) * this.multiple,
@@ -253,11 +253,11 @@ public class Game13Item : MonoBehaviour
 				this.curBet = this.curBet.Substring(0, this.curBet.Length - 1);
 			}
 		}
-		else if (this.curBet == string.Empty && num != 0 && this.curBet.Length < UIGame40Root.getLcgame40().betCount)
+		else if (this.curBet == string.Empty && num != 0 && this.curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			this.curBet += num;
 		}
-		else if (this.curBet != string.Empty && this.curBet.Length < UIGame40Root.getLcgame40().betCount)
+		else if (this.curBet != string.Empty && this.curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			this.curBet += num;
 		}
@@ -284,8 +284,8 @@ public class Game13Item : MonoBehaviour
 	{
 		return new LotteryProto.oneBet
 		{
-			countryType = UIGame40Root.getLcgame40().curCountryId,
-			roomType = ((UIGame40Root.getLcgame40().curGameId >= 4) ? UIGame40Root.getLcgame40().curGameId : UIGame40Root.getLcgame40().speace4D),
+			countryType = UIGame40Root.GetInstance().curCountryId,
+			roomType = ((UIGame40Root.GetInstance().curGameId >= 4) ? UIGame40Root.GetInstance().curGameId : UIGame40Root.GetInstance().speace4D),
 			betType = this.numType,
 			betNumber = "0",
 			betJetton = long.Parse(this.curBet) * this.multiple,
@@ -357,7 +357,7 @@ public class Game13Item : MonoBehaviour
 
 	private void ButtonNumClick(Transform btn, int num)
 	{
-		UIGame40Root.getLcgame40().btnData = UIGame40Root.BtnData.num;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.b.num;
 		this.ButtonChage(btn);
 		this.index = num;
 		this.curBtn = btn.gameObject;
@@ -378,7 +378,7 @@ public class Game13Item : MonoBehaviour
 
 	private void SelectBetButton(Transform btn)
 	{
-		UIGame40Root.getLcgame40().btnData = UIGame40Root.BtnData.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
 		this.ButtonChage(btn);
 		this.curBtn = btn.gameObject;
 		if (this.curBet != string.Empty)
@@ -396,9 +396,9 @@ public class Game13Item : MonoBehaviour
 		base.StopCoroutine("LoopFlash");
 		// The number pad is reset, reopened and moved to this row before the new button is
 		// highlighted.
-		UIGame40Root.getLcgame40().OpenNumRootClear();
-		UIGame40Root.getLcgame40().OpenNumRoot();
-		UIGame40Root.getLcgame40().SetNumRootPosition(this.curItemId);
+		UIGame40Root.GetInstance().OpenNumRootClear();
+		UIGame40Root.GetInstance().OpenNumRoot();
+		UIGame40Root.GetInstance().SetNumRootPosition(this.curItemId);
 		btn.Find("ImageBg").gameObject.SetActive(true);
 		btn.Find("Texth").gameObject.SetActive(false);
 		// On a switch of buttons, the old one loses its highlight and gets its placeholder back if
@@ -472,10 +472,10 @@ public class Game13Item : MonoBehaviour
 	{
 		if (this.numBet[0] == -1 || this.numBet[1] == -1)
 		{
-			UIGame40Root.getLcgame40().NumRootFlash(false);
+			UIGame40Root.GetInstance().NumRootFlash(false);
 			return;
 		}
-		UIGame40Root.getLcgame40().NumRootFlash(true);
+		UIGame40Root.GetInstance().NumRootFlash(true);
 	}
 
 	public void SetDiscount(LotteryProto.roomDisc discount)

@@ -4,6 +4,7 @@ using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 public class Game13SilangHomo : GameIDManager
 {
@@ -40,19 +41,19 @@ public class Game13SilangHomo : GameIDManager
 
     private void OnEnable()
     {
-        mask.onClick.AddListener(gkr);
+        mask.onClick.AddListener(ResetInput);
     }
 
     private void OnDisable()
     {
-        mask.onClick.RemoveListener(gkr);
+        mask.onClick.RemoveListener(ResetInput);
     }
 
-    public override void gkj(int a)
+    public override void CheangeDetailsColorNum(int a)
     {
     }
 
-    public override void gkl(int a)
+    public override void SelectItem(int a)
     {
         // Rows from index 6 onward scroll the content up, but only when the "Screen" preference is
         // 1; the 0.1 s delay in InsSrollBar runs the tween after the click has been handled.
@@ -72,12 +73,12 @@ public class Game13SilangHomo : GameIDManager
         Debug.Log("当前点击的item为" + a);
     }
 
-    public override void gkn(int a)
+    public override void BetMask(int a)
     {
         objItem[ItemId].GetComponent<Game13Item>().gur(a);
     }
 
-    public override void gkk(int a)
+    public override void CheangeDetailsColorBet(int a)
     {
         // The room discount is passed to the item before the new stake so gus works with the
         // current rate; totals are recomputed afterwards from every row.
@@ -86,7 +87,7 @@ public class Game13SilangHomo : GameIDManager
         RefreshTotals();
     }
 
-    public override void gkm(bool a)
+    public override void ChangeOportunity(bool a)
     {
         // illegalItem holds each row ID at most once: an ID is added only when absent and the
         // result is false, and removed only when present and the result is true.
@@ -110,7 +111,7 @@ public class Game13SilangHomo : GameIDManager
         contentAll.GetComponent<RectTransform>().DOAnchorPosY(435f, 0.2f);
     }
 
-    public override void gko()
+    public override void HideMask()
     {
 
         objItem[ItemId].GetComponent<Game13Item>().guw();
@@ -119,7 +120,7 @@ public class Game13SilangHomo : GameIDManager
     /// <summary>
     /// Clears every row and resets the three total fields to "-".
     /// </summary>
-    public override void gks()
+    public override void BackOld()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -131,7 +132,7 @@ public class Game13SilangHomo : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void gkt(LotteryProto.oneRoom a)
+    public override void InitGameDate(LotteryProto.oneRoom a)
     {
         // The room must be stored before InitItems and the odds loop, because odds are read back
         // from curRoomList; minBet and maxBet become the limits later checked on submit.
@@ -156,7 +157,7 @@ public class Game13SilangHomo : GameIDManager
         }
     }
 
-    public override void gkq()
+    public override void SendMsgBuyOld()
     {
         // Clearing first keeps a cancelled or rejected attempt from leaving earlier rows in the
         // list that SendBets serializes.
@@ -177,7 +178,7 @@ public class Game13SilangHomo : GameIDManager
                 {
                     string aa = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin +
                                 "in row" + (i + 1);
-                    UIGame40Root.hjm().hko(aa);
+                    UIGame40Root.GetInstance().hko(aa);
                     return;
                 }
             }
@@ -195,7 +196,7 @@ public class Game13SilangHomo : GameIDManager
                 UIMessageBoxPage bCom = bb.GetComponent<UIMessageBoxPage>();
                 if (bCom != null)
                 {
-                    bCom.ccp(nf.enMessageBoxType_OK, "Title", UIGame40Root.hjm().sendText, OnNoBetClosed);
+                    bCom.ccp(nf.enMessageBoxType_OK, "Title", UIGame40Root.GetInstance().sendText, OnNoBetClosed);
                 }
             }
 
@@ -211,19 +212,19 @@ public class Game13SilangHomo : GameIDManager
                 {
                     // OnConfirmBet closes the dialog and sends the bets only on OK, so cancelling
                     // leaves the table as entered.
-                    bCom.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, OnConfirmBet);
+                    bCom.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, OnConfirmBet);
                 }
             }
         }
     }
 
-    public override void gkr()
+    public override void ResetInput()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         objItem[ItemId].GetComponent<Game13Item>().guu();
     }
 
-    public override void gku(int a)
+    public override void SetCowboyBeginDataInit(int a)
     {
         curRoomType = a;
     }
@@ -275,23 +276,23 @@ public class Game13SilangHomo : GameIDManager
     {
     }
 
-    public override void bdpk(int orb)
+    public void bdpk(int orb)
     {
         curRoomType = orb;
     }
 
-    public override void bdpl(int orc)
+    public void bdpl(int orc)
     {
     }
 
-    public override void bdpm(int ord)
+    public void bdpm(int ord)
     {
         objItem[ItemId].GetComponent<Game13Item>().guy(curRoomList.disc);
         objItem[ItemId].GetComponent<Game13Item>().gus(ord);
         RefreshTotals();
     }
 
-    public override void bdpn(int ore)
+    public void bdpn(int ore)
     {
         if (ore >= 6 && PlayerPrefs.GetInt("Screen") == 1)
         {
@@ -307,7 +308,7 @@ public class Game13SilangHomo : GameIDManager
         Debug.Log("当前点击的item为" + ore);
     }
 
-    public override void bdpp(bool orf)
+    public void bdpp(bool orf)
     {
         if (illegalItem.Contains(ItemId))
         {
@@ -321,7 +322,7 @@ public class Game13SilangHomo : GameIDManager
         }
     }
 
-    public override void bdpq()
+    public void bdpq()
     {
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
@@ -337,7 +338,7 @@ public class Game13SilangHomo : GameIDManager
                 {
                     string aa = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin +
                                 "in row" + (i + 1);
-                    UIGame40Root.hjm().hko(aa);
+                    UIGame40Root.GetInstance().hko(aa);
                     return;
                 }
             }
@@ -353,7 +354,7 @@ public class Game13SilangHomo : GameIDManager
                 UIMessageBoxPage bCom = bb.GetComponent<UIMessageBoxPage>();
                 if (bCom != null)
                 {
-                    bCom.ccp(nf.enMessageBoxType_OK, "Title", UIGame40Root.hjm().sendText, OnNoBetClosed);
+                    bCom.ccp(nf.enMessageBoxType_OK, "Title", UIGame40Root.GetInstance().sendText, OnNoBetClosed);
                 }
             }
 
@@ -367,7 +368,7 @@ public class Game13SilangHomo : GameIDManager
                 UIMessageBoxPage bCom = bb.GetComponent<UIMessageBoxPage>();
                 if (bCom != null)
                 {
-                    bCom.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, OnConfirmBet);
+                    bCom.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, OnConfirmBet);
                 }
             }
         }
@@ -387,26 +388,26 @@ public class Game13SilangHomo : GameIDManager
 
         mn.bax(mn.sm, false);
         // The bets go out as a game message with the JSON body built above.
-        mn.bbb(il.CMD_GAME_MESSAGE, "40", 1, jsons);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, jsons);
     }
 
-    public override void bdpr()
+    public void bdpr()
     {
         objItem[ItemId].GetComponent<Game13Item>().guw();
     }
 
-    public override void bdps(int org)
+    public void bdps(int org)
     {
         objItem[ItemId].GetComponent<Game13Item>().gur(org);
     }
 
-    public override void bdpt()
+    public void bdpt()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         objItem[ItemId].GetComponent<Game13Item>().guu();
     }
 
-    public override void bdpu()
+    public void bdpu()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -418,7 +419,7 @@ public class Game13SilangHomo : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void bdpv(LotteryProto.oneRoom orh)
+    public void bdpv(LotteryProto.oneRoom orh)
     {
         curRoomList = orh;
         InitItems();

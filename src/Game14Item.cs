@@ -207,11 +207,11 @@ public class Game14Item : MonoBehaviour
         // Betting is enabled only when both digit slots hold a value other than -1.
         if (numBet[0] == -1 || numBet[1] == -1)
         {
-            UIGame40Root.Instance.CloseBet(false);
+            UIGame40Root.GetInstance().CloseBet(false);
         }
         else
         {
-            UIGame40Root.Instance.CloseBet(true);
+            UIGame40Root.GetInstance().CloseBet(true);
         }
     }
 
@@ -222,7 +222,7 @@ public class Game14Item : MonoBehaviour
     /// <param name="trans"></param>
     private void GetMoney1(Transform trans)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.BtnExData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         // currentBtn must run before curBtn is reassigned, because it restores the previously
         // selected button.
         currentBtn(trans);
@@ -256,11 +256,11 @@ public class Game14Item : MonoBehaviour
         {
             // A leading 0 is rejected so the stake never starts with zero, and the length stays
             // below betCount.
-            if (curBet == string.Empty && money != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+            if (curBet == string.Empty && money != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += money;
             }
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += money;
             }
@@ -299,7 +299,7 @@ public class Game14Item : MonoBehaviour
     /// <param name="num"></param>
     private void ClickNum1(Transform trans, int num)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.BtnExData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.num;
         // currentBtn runs while index still holds the previous digit slot, which ShowText reads
         // for the old button. index is only updated afterwards.
         currentBtn(trans);
@@ -476,16 +476,16 @@ public class Game14Item : MonoBehaviour
     {
         LotteryProto.oneBet bet = new LotteryProto.oneBet();
 
-        bet.countryType = UIGame40Root.Instance.curCountryId;
+        bet.countryType = UIGame40Root.GetInstance().curCountryId;
         // Games with an id of 4 or higher send their own id as the room type. Lower ids send
         // speace4D.
-        if (UIGame40Root.Instance.curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            bet.roomType = UIGame40Root.Instance.curGameId;
+            bet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            bet.roomType = UIGame40Root.Instance.speace4D;
+            bet.roomType = UIGame40Root.GetInstance().speace4D;
         }
         bet.betType = numType;
         // The bet number is always sent as "0".
@@ -505,9 +505,9 @@ public class Game14Item : MonoBehaviour
     private void currentBtn(Transform trans)
     {
         StopCoroutine("LoopFlash");
-        UIGame40Root.Instance.StopFlash();
-        UIGame40Root.Instance.CloseBet();
-        UIGame40Root.Instance.ChangeItemNum(curItemId);
+        UIGame40Root.GetInstance().StopFlash();
+        UIGame40Root.GetInstance().CloseBet();
+        UIGame40Root.GetInstance().ChangeItemNum(curItemId);
         trans.Find("ImageBg").gameObject.SetActive(true);
         trans.Find("Texth").gameObject.SetActive(false);
         // Only a different, previously selected button is restored. The button name decides

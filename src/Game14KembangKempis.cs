@@ -5,6 +5,7 @@ using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 public class Game14KembangKempis : GameIDManager
 {
@@ -46,7 +47,7 @@ public class Game14KembangKempis : GameIDManager
     /// This sets up rows for a room. It stores the room, resets the row ids and the totals, then
     /// applies the room's multiple, limits and per-row odds.
     /// </summary>
-    public override void SetBetInit(LotteryProto.oneRoom dataList)
+    public override void InitGameDate(LotteryProto.oneRoom dataList)
     {
         curRoomList = dataList;
         Initialize();
@@ -87,9 +88,9 @@ public class Game14KembangKempis : GameIDManager
     }
 
     /// <summary>
-    /// A room change runs the same setup as SetBetInit.
+    /// A room change runs the same setup as InitGameDate.
     /// </summary>
-    public override void InitNewRoomData(LotteryProto.oneRoom dataList)
+    public void InitNewRoomData(LotteryProto.oneRoom dataList)
     {
         curRoomList = dataList;
         Initialize();
@@ -113,19 +114,19 @@ public class Game14KembangKempis : GameIDManager
     {
         // The mask listener is added on enable and removed on disable, so a tap outside closes the
         // active row only while the panel is shown.
-        mask.onClick.AddListener(BalanceObjDown);
+        mask.onClick.AddListener(ResetInput);
     }
 
     private void OnDisable()
     {
-        mask.onClick.RemoveListener(BalanceObjDown);
+        mask.onClick.RemoveListener(ResetInput);
     }
 
  
     /// <summary>
     /// 手动押注   变更金额   点击别的item进行切换  切换金额数
     /// </summary>
-    public override void ItemClickAddNum(int num)
+    public override void CheangeDetailsColorBet(int num)
     {
         // The room discount is applied to the row before its total is set, so the row's figures
         // use the current room's rate.
@@ -141,7 +142,7 @@ public class Game14KembangKempis : GameIDManager
     /// 切合法性  玩家手动倍数
     /// </summary>
     /// <param name="isRight"></param>
-    public override void LegalityShifts(bool isRight)
+    public override void ChangeOportunity(bool isRight)
     {
         // The list holds each row id at most once. An id is added only when it is absent and the
         // row turns invalid, and removed only when it is present and the row turns valid.
@@ -165,7 +166,7 @@ public class Game14KembangKempis : GameIDManager
     /// 切换行
     /// </summary>
     /// <param name="itemid"></param>
-    public override void SwitchItem(int itemid)
+    public void SwitchItem(int itemid)
     {
         // Rows 6 and up scroll the content when the "Screen" preference is 1. The list is moved
         // after a 0.1 s wait.
@@ -188,11 +189,11 @@ public class Game14KembangKempis : GameIDManager
         Debug.Log("当前点击的item为" + itemid);
     }
 
-    public override void CutItem(int itemid)
+    public override void BetMask(int itemid)
     {
     }
 
-    public override void ChangeRow(int num)
+    public void ChangeRow(int num)
     {
     }
 
@@ -200,12 +201,12 @@ public class Game14KembangKempis : GameIDManager
     /// 玩家手动改值按钮
     /// </summary>
     /// <param name="type"></param>
-    public override void ManualChangeValue(int type)
+    public override void CheangeDetailsColorNum(int type)
     {
         objItem[ItemId].GetComponent<Game14Item>().SetBetNum(type);
     }
 
-    public override void ChangeItemValue(int num)
+    public void ChangeItemValue(int num)
     {
         objItem[ItemId].GetComponent<Game14Item>().SetBetNum(num);
     }
@@ -213,7 +214,7 @@ public class Game14KembangKempis : GameIDManager
     /// <summary>
     /// 切换押注金额
     /// </summary>
-    public override void LegalityChange(int num)
+    public void LegalityChange(int num)
     {
         objItem[ItemId].GetComponent<Game14Item>().InitDis(curRoomList.disc);
         objItem[ItemId].GetComponent<Game14Item>().InitTextTotalMoney(num);
@@ -223,7 +224,7 @@ public class Game14KembangKempis : GameIDManager
     /// <summary>
     /// 双方点击提示合法性
     /// </summary>
-    public override void LegalityDis(bool isRight)
+    public void LegalityDis(bool isRight)
     {
         if (illegalItem.Contains(ItemId))
         {
@@ -244,7 +245,7 @@ public class Game14KembangKempis : GameIDManager
     /// <summary>
     /// 点击确定按钮
     /// </summary>
-    public override void ClickConfirm()
+    public override void SendMsgBuyOld()
     {
         // The list is rebuilt on every confirm, so a cancelled or rejected attempt leaves no rows
         // behind for the next one.
@@ -315,9 +316,9 @@ public class Game14KembangKempis : GameIDManager
         }
     }
 
-    public override void ConfirmBet()
+    public void ConfirmBet()
     {
-        ClickConfirm();
+        SendMsgBuyOld();
     }
 
     void BetEventListener(ENUM_MESSAGE_BOX_EVENT type)
@@ -354,7 +355,7 @@ public class Game14KembangKempis : GameIDManager
         // This page is spawned under a different root from the confirm page and is not despawned
         // here.
         NrTinyTownPoolMgr.SpawnMessageBoxPage(NrTinyTownPoolMgr.streamingMediaRoot, false);
-        NrTinyTownPoolMgr.SendMessage(CommendEnum.CMD_GAME_MESSAGE, "40", 1, jsonString); //非http请求动作
+        NrTinyTownPoolMgr.SendMessage(CommandId.CMD_GAME_MESSAGE, "40", 1, jsonString); //非http请求动作
     }
 
     // Update is called once per frame
@@ -367,7 +368,7 @@ public class Game14KembangKempis : GameIDManager
     /// <summary>
     /// 清除Item投注
     /// </summary>
-    public override void ClickOut()
+    public override void HideMask()
     {
         objItem[ItemId].GetComponent<Game14Item>().ClearBet();
     }
@@ -422,7 +423,7 @@ public class Game14KembangKempis : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = ShowTextNum.GetCoinTextNum(Subtotal);
     }
 
-    public override void ClearBetData()
+    public void ClearBetData()
     {
         objItem[ItemId].GetComponent<Game14Item>().ClearBet();
     }
@@ -452,7 +453,7 @@ public class Game14KembangKempis : GameIDManager
     /// <summary>
     /// Every row is cleared and the totals go back to "-".
     /// </summary>
-    public override void ClearContent()
+    public override void BackOld()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -464,7 +465,7 @@ public class Game14KembangKempis : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-"; //金额小计
     }
 
-    public override void MachineRecording()
+    public void MachineRecording()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -479,7 +480,7 @@ public class Game14KembangKempis : GameIDManager
     /// <summary>
     /// 切换押注金额
     /// </summary>
-    public override void CutMoney(int num)
+    public override void SetCowboyBeginDataInit(int num)
     {
         curRoomType = num;
     }
@@ -487,21 +488,21 @@ public class Game14KembangKempis : GameIDManager
     /// <summary>
     /// This closes the active row's panel after the pool is moved back to its parent.
     /// </summary>
-    public override void BalanceObjDown()
+    public override void ResetInput()
     {
         UIGame40Root.GetInstance().PoolMoveToParent();
 
         objItem[ItemId].GetComponent<Game14Item>().BalanceDown();
     }
 
-    public override void HideBalanceObj()
+    public void HideBalanceObj()
     {
         UIGame40Root.GetInstance().PoolMoveToParent();
 
         objItem[ItemId].GetComponent<Game14Item>().BalanceDown();
     }
 
-    public override void UpdateCurType(int num)
+    public void UpdateCurType(int num)
     {
         curRoomType = num;
     }

@@ -85,8 +85,8 @@ public class Game15Item : MonoBehaviour
                 {
                     // The shared root is told which row is active before this row's selection is
                     // processed.
-                    UIGame40Root.Instance().SetMulitpleIdKey(curItemId);
-                    UIGame40Root.Instance().CanTouch();
+                    UIGame40Root.GetInstance().SetMulitpleIdKey(curItemId);
+                    UIGame40Root.GetInstance().CanTouch();
                     OnValueChanged(a, j);
                 });
 
@@ -153,15 +153,15 @@ public class Game15Item : MonoBehaviour
         LotteryProto.oneBet oneBet = new LotteryProto.oneBet();
         // Same record as GetOneBet, and the same two-selection and non-empty stake preconditions
         // apply.
-        oneBet.countryType = UIGame40Root.Instance().curCountryId;
+        oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
         // A curGameId of 4 or more is sent as the room type itself; lower ids send speace4D.
-        if (UIGame40Root.Instance().curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            oneBet.roomType = UIGame40Root.Instance().curGameId;
+            oneBet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            oneBet.roomType = UIGame40Root.Instance().speace4D;
+            oneBet.roomType = UIGame40Root.GetInstance().speace4D;
         }
 
         // Each dropdown adds a block of four codes: dropdown index times 4, plus the option
@@ -180,7 +180,7 @@ public class Game15Item : MonoBehaviour
 
     private void OnClickBtn(Transform trans)
     {
-        UIGame40Root.Instance().btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
 
         JudgeNumBg(trans);
         curBtn = trans.gameObject;
@@ -291,8 +291,8 @@ public class Game15Item : MonoBehaviour
             typeObj[i].onValueChanged.AddListener(
                 (a) =>
                 {
-                    UIGame40Root.Instance().SetMulitpleIdKey(curItemId);
-                    UIGame40Root.Instance().CanTouch();
+                    UIGame40Root.GetInstance().SetMulitpleIdKey(curItemId);
+                    UIGame40Root.GetInstance().CanTouch();
                     OnValueChanged(a, j);
                 });
         }
@@ -336,7 +336,7 @@ public class Game15Item : MonoBehaviour
 
     private void ResetState(Transform tr)
     {
-        UIGame40Root.Instance().btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         JudgeNumBg(tr);
         curBtn = tr.gameObject;
         if (curBet != string.Empty)
@@ -353,9 +353,9 @@ public class Game15Item : MonoBehaviour
 
     private void JudgeNumBg(Transform tr)
     {
-        UIGame40Root.Instance().ReduceBetNum();
-        UIGame40Root.Instance().IsTouch();
-        UIGame40Root.Instance().SetMulitpleIdKey(curItemId);
+        UIGame40Root.GetInstance().ReduceBetNum();
+        UIGame40Root.GetInstance().IsTouch();
+        UIGame40Root.GetInstance().SetMulitpleIdKey(curItemId);
         tr.Find("ImageBg").gameObject.SetActive(true);
         tr.Find("Texth").gameObject.SetActive(false);
         // The blink is stopped before curBtn is switched, so the old copy is not left driving the
@@ -406,14 +406,14 @@ public class Game15Item : MonoBehaviour
     public LotteryProto.oneBet GetOneBet()
     {
         LotteryProto.oneBet oneBet = new LotteryProto.oneBet();
-        oneBet.countryType = UIGame40Root.Instance().curCountryId;
-        if (UIGame40Root.Instance().curGameId >= 4)
+        oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            oneBet.roomType = UIGame40Root.Instance().curGameId;
+            oneBet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            oneBet.roomType = UIGame40Root.Instance().speace4D;
+            oneBet.roomType = UIGame40Root.GetInstance().speace4D;
         }
         oneBet.betType = typeBetOn[0] * 4 + typeNum[0] + 2001;
         oneBet.betType_2 = typeBetOn[1] * 4 + typeNum[1] + 2001;
@@ -448,11 +448,11 @@ public class Game15Item : MonoBehaviour
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.Instance().betCount)
+        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += num;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance().betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += num;
         }
@@ -615,9 +615,9 @@ public class Game15Item : MonoBehaviour
 
     private void CheckNumBg(Transform tr)
     {
-        UIGame40Root.Instance().ReduceBetNum();
-        UIGame40Root.Instance().IsTouch();
-        UIGame40Root.Instance().SetMulitpleIdKey(curItemId);
+        UIGame40Root.GetInstance().ReduceBetNum();
+        UIGame40Root.GetInstance().IsTouch();
+        UIGame40Root.GetInstance().SetMulitpleIdKey(curItemId);
         tr.Find("ImageBg").gameObject.SetActive(true);
         tr.Find("Texth").gameObject.SetActive(false);
         StopCoroutine("LoopFlash");
@@ -683,11 +683,11 @@ public class Game15Item : MonoBehaviour
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && a != 0 && curBet.Length < UIGame40Root.Instance().betCount)
+        else if (curBet == string.Empty && a != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += a;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance().betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += a;
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 using DG.Tweening;
 
@@ -28,7 +27,7 @@ public class Game15Kombinasi : GameIDManager
     [SerializeField]
     private Transform objAllMoney;
     /// <summary>
-    /// Copied from the room in WriteOddsRoom/WriteRoomList. ConfirmBetting accepts a line only if
+    /// Copied from the room in InitGameDate/WriteRoomList. SendMsgBuyOld accepts a line only if
     /// its stake is within minCoin..maxCoin inclusive.
     /// </summary>
     private int minCoin;   // 最小投注，上限坐位数
@@ -151,7 +150,7 @@ public class Game15Kombinasi : GameIDManager
     /// Moves focus to line id. The previously focused line has its state cancelled first, so only
     /// one line is active at a time.
     /// </summary>
-    public override void Game40ItemClick(int id)
+    public override void SelectItem(int id)
     {
         // 0.1s 之后实现滚动条的滚动和动画  只在手机端运行 
         if (id >= 6)
@@ -196,7 +195,7 @@ public class Game15Kombinasi : GameIDManager
     /// ison true clears the current line from illegalItem, and false marks it. A repeated call with
     /// the same value changes nothing.
     /// </summary>
-    public override void Game40IllegalClick(bool ison)
+    public override void ChangeOportunity(bool ison)
     {
         if (illegalItem.Contains(ItemId))
         {
@@ -221,13 +220,13 @@ public class Game15Kombinasi : GameIDManager
     /// The footer totals are recomputed after every keypad entry so they follow the focused line's
     /// stake.
     /// </summary>
-    public override void GetPanNum(int value)
+    public override void CheangeDetailsColorBet(int value)
     {
         objItem[ItemId].GetComponent<Game15Item>().NumberButton(value);
         updateAllMoney();
     }
 
-    public override void GetPanNumAll(int value)
+    public void GetPanNumAll(int value)
     {
         Game15Item item = objItem[ItemId].GetComponent<Game15Item>();
         item.NumberButton(value);
@@ -237,12 +236,12 @@ public class Game15Kombinasi : GameIDManager
     /// <summary>
     /// Chip input changes the line but does not refresh the footer here.
     /// </summary>
-    public override void GetChipNum(int value)
+    public override void CheangeDetailsColorNum(int value)
     {
         objItem[ItemId].GetComponent<Game15Item>().ChipButton(value);
     }
 
-    public override void GetChipNumAll(int value)
+    public void GetChipNumAll(int value)
     {
         Game15Item item = objItem[ItemId].GetComponent<Game15Item>();
         item.ChipButton(value);
@@ -285,24 +284,24 @@ public class Game15Kombinasi : GameIDManager
     /// </summary>
     private void OnDisable()
     {
-        mask.onClick.RemoveListener(GetMaskClick);
+        mask.onClick.RemoveListener(ResetInput);
     }
 
     private void RemoveMaskEvent()
     {
-        mask.onClick.RemoveListener(GetMaskClick);
+        mask.onClick.RemoveListener(ResetInput);
     }
 
-    public override void OnGameLeave()
+    public override void HideMask()
     {
 
     }
 
-    public override void BoardClick(int id)
+    public override void BetMask(int id)
     {
     }
 
-    public override void BoardClickAll(int id)
+    public void BoardClickAll(int id)
     {
     }
 
@@ -311,18 +310,18 @@ public class Game15Kombinasi : GameIDManager
     /// </summary>
     private void OnEnable()
     {
-        mask.onClick.AddListener(GetMaskClick);
+        mask.onClick.AddListener(ResetInput);
     }
 
     private void AddMaskEvent()
     {
-        mask.onClick.AddListener(GetMaskClick);
+        mask.onClick.AddListener(ResetInput);
     }
 
     /// <summary>
     /// 遮罩点击；
     /// </summary>
-    public override void GetMaskClick()
+    public override void ResetInput()
     {
         // 取消各种时间 
         UIGame40Root.GetInstance().CancleInvoke();
@@ -331,7 +330,7 @@ public class Game15Kombinasi : GameIDManager
         objItem[ItemId].GetComponent<Game15Item>().CancleState();
     }
 
-    public override void GetIllegalClick(bool ison)
+    public void GetIllegalClick(bool ison)
     {
         if (illegalItem.Contains(ItemId))
         {
@@ -349,14 +348,14 @@ public class Game15Kombinasi : GameIDManager
         }
     }
 
-    public override void ButtonReset()
+    public void ButtonReset()
     {
     }
 
     /// <summary>
     /// 点击了确认按钮；
     /// </summary>
-    public override void ConfirmBetting()
+    public override void SendMsgBuyOld()
     {
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
@@ -433,7 +432,7 @@ public class Game15Kombinasi : GameIDManager
     /// Odds are refreshed for the focused line before every line is cleared, and then the footer is
     /// reset to "-".
     /// </summary>
-    public override void ClearAllGambleArea()
+    public override void BackOld()
     {
         updateOdds();
         for (int i = 0; i < objItem.Length; i++)
@@ -445,7 +444,7 @@ public class Game15Kombinasi : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void ClearAllGambleAreaAll()
+    public void ClearAllGambleAreaAll()
     {
         updateOdds();
         foreach (GameObject item in objItem)
@@ -534,7 +533,7 @@ public class Game15Kombinasi : GameIDManager
     /// The room must be stored before OnwriteOdds2, because updateOdds reads curRoomList when
     /// writeOdds fires.
     /// </summary>
-    public override void WriteOddsRoom(LotteryProto.oneRoom ods)
+    public override void InitGameDate(LotteryProto.oneRoom ods)
     {
         curRoomList = ods;
         minCoin = ods.minBet;
@@ -550,7 +549,7 @@ public class Game15Kombinasi : GameIDManager
     }
     #endregion
 
-    public override void ItemClickAll(int id)
+    public void ItemClickAll(int id)
     {
         // 0.1s 之后实现滚动条的滚动和动画  只在手机端运行 
         if (id >= 6)
@@ -570,9 +569,9 @@ public class Game15Kombinasi : GameIDManager
     }
 
     /// <summary>
-    /// Same validation and confirm flow as ConfirmBetting.
+    /// Same validation and confirm flow as SendMsgBuyOld.
     /// </summary>
-    public override void ConfirmBettingAll()
+    public void ConfirmBettingAll()
     {
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
@@ -640,21 +639,21 @@ public class Game15Kombinasi : GameIDManager
         }
     }
 
-    public override void setCurGameTypeAll(int curRoomType)
+    public override void SetCowboyBeginDataInit(int curRoomType)
     {
         this.curRoomType = curRoomType;
     }
 
-    public override void setCurgGameType(int curRoomType)
+    public void setCurgGameType(int curRoomType)
     {
         this.curRoomType = curRoomType;
     }
 
     /// <summary>
-    /// Same steps as WriteOddsRoom: store the room and limits, push the multiple, then rewire the
+    /// Same steps as InitGameDate: store the room and limits, push the multiple, then rewire the
     /// lines.
     /// </summary>
-    public override void WriteRoomList(LotteryProto.oneRoom roomlist)
+    public void WriteRoomList(LotteryProto.oneRoom roomlist)
     {
         curRoomList = roomlist;
         minCoin = roomlist.minBet;
@@ -668,7 +667,7 @@ public class Game15Kombinasi : GameIDManager
         OnwriteOdds2();
     }
 
-    public override void PanClickAll()
+    public void PanClickAll()
     {
         // 取消各种时间 
         UIGame40Root.GetInstance().CancleInvoke();

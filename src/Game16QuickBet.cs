@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using ClientProto;
 
 public class Game16QuickBet : GameIDManager
 {
@@ -39,21 +40,21 @@ public class Game16QuickBet : GameIDManager
     private int contenHeightHor;
     private int contenHeightVer;
 
-    public override void ChangeSelect(int ouc)
+    public override void SetCowboyBeginDataInit(int ouc)
     {
         curRoomType = ouc;
     }
 
     void GetSensitivity()
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         for (int i = 0; i < objItem.Length; i++)
         {
             objItem[i].GetComponent<IItem>().UpdateItem(i);
         }
     }
 
-    public override void ItemClick(int a)
+    public override void SelectItem(int a)
     {
         // The previously selected item gets observerSelect before the new index is stored. If
         // nothing was selected yet, item 0 is the one that receives it.
@@ -92,12 +93,12 @@ public class Game16QuickBet : GameIDManager
         obj50.transform.Find("ImageNmae50/TextSubtotal").GetComponent<Text>().text = "50-50(Disc " + a.disc.disc_normal / 100 + "%)";
     }
 
-    public override void Change1(int a)
+    public void Change1(int a)
     {
         curRoomType = a;
     }
 
-    public override void KeyItem(int num)
+    public override void CheangeDetailsColorBet(int num)
     {
         // A key of -1 is backspace. It does nothing on an empty amount.
         if (num == -1)
@@ -107,11 +108,11 @@ public class Game16QuickBet : GameIDManager
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += num;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += num;
         }
@@ -199,7 +200,7 @@ public class Game16QuickBet : GameIDManager
     /// <summary>
     /// 取消下注
     /// </summary>
-    public override void Clear()
+    public override void BackOld()
     {
         // Cancelling hides the mask, deselects the current item, empties the amount and restarts
         // the flashing hint.
@@ -213,7 +214,7 @@ public class Game16QuickBet : GameIDManager
         StartCoroutine("LoopFlash");
     }
 
-    public override void ResetItem(int sum)
+    public override void CheangeDetailsColorNum(int sum)
     {
     }
 
@@ -264,7 +265,7 @@ public class Game16QuickBet : GameIDManager
     /// <summary>
     /// 重置item
     /// </summary>
-    public override void Change2()
+    public override void ResetInput()
     {
         if (ItemId != -1)
         {
@@ -272,9 +273,9 @@ public class Game16QuickBet : GameIDManager
         }
     }
 
-    public override void ClearSelect()
+    public void ClearSelect()
     {
-        Change2();
+        ResetInput();
     }
 
     // Use this for initialization
@@ -284,21 +285,21 @@ public class Game16QuickBet : GameIDManager
         // portrait (RootV).
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
-            payBtn = UIGame40Root.Instance.transform.Find("RootH/Game/KeyS/GameObjectPay/ButtonBet").gameObject;
-            pay = UIGame40Root.Instance.transform.Find("RootH/Game/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
-            payOut = UIGame40Root.Instance.transform.Find("RootH/Game/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
+            payBtn = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/ButtonBet").gameObject;
+            pay = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
+            payOut = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
         }
         else
         {
-            payBtn = UIGame40Root.Instance.transform.Find("RootV/GamePage/KeyS/GameObjectPay/ButtonBet").gameObject;
-            pay = UIGame40Root.Instance.transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
-            payOut = UIGame40Root.Instance.transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
+            payBtn = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/ButtonBet").gameObject;
+            pay = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
+            payOut = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
         }
         pay.text = string.Empty;
         payOut.text = string.Empty;
     }
 
-    public override void GetOneRoom(LotteryProto.oneRoom a)
+    public override void InitGameDate(LotteryProto.oneRoom a)
     {
         // Every room received is kept for later lookup by type, even if its type is not handled by
         // the switch below.
@@ -326,9 +327,9 @@ public class Game16QuickBet : GameIDManager
         GetSensitivity();
     }
 
-    public override void AddRoom(LotteryProto.oneRoom a)
+    public void AddRoom(LotteryProto.oneRoom a)
     {
-        GetOneRoom(a);
+        InitGameDate(a);
     }
 
     /// <summary>
@@ -345,13 +346,13 @@ public class Game16QuickBet : GameIDManager
         if (curBet == string.Empty || int.Parse(curBet) * curRoomOne.multiple < curRoomOne.minBet || int.Parse(curBet) * curRoomOne.multiple > curRoomOne.maxBet)
         {
             string value = "The bet Number must be >= " + curRoomOne.minBet + " and <= " + curRoomOne.maxBet;
-            UIGame40Root.Instance.ShowMessage(value);
+            UIGame40Root.GetInstance().ShowMessage(value);
             return;
         }
         RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetVoice(Sound.VelviRo_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET data = new LotteryProto.CS_SUBS_SEND_BET();
         LotteryProto.oneBet m_bets = new LotteryProto.oneBet();
-        m_bets.countryType = UIGame40Root.Instance.curCountryId;
+        m_bets.countryType = UIGame40Root.GetInstance().curCountryId;
         m_bets.roomType = gameType;
         m_bets.betType = objItem[ItemId].GetComponent<IItem>().GetBetType();
         // The stake sent to the server is also undiscounted, so it matches the value checked
@@ -362,16 +363,16 @@ public class Game16QuickBet : GameIDManager
         data.betLists = bets.ToArray(); ;
         string json = JsonUtility.ToJson(data);
         NetService.ShowNetLoadMessage(NetService.loadParent, false);
-        NetService.SendRequest(CMD.CMD_GAME_MESSAGE, "40", 1, json);
+        NetService.SendRequest(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
-    public override void BetSuccess(int a)
+    public void BetSuccess(int a)
     {
     }
 
-    public override void ChooseItem(int a)
+    public void ChooseItem(int a)
     {
-        ItemClick(a);
+        SelectItem(a);
     }
 
     public void ClEAR()
@@ -395,32 +396,32 @@ public class Game16QuickBet : GameIDManager
     /// <summary>
     /// 下注按钮
     /// </summary>
-    public override void BetClick()
+    public override void SendMsgBuyOld()
     {
         ConfirmBet();
     }
 
-    public override void SendBet()
+    public void SendBet()
     {
         ConfirmBet();
     }
 
-    public override void EachRoom(bool a)
+    public override void ChangeOportunity(bool a)
     {
     }
 
-    public override void ShowRoom(bool a)
+    public void ShowRoom(bool a)
     {
     }
 
-    public override void InputKey(int num)
+    public void InputKey(int num)
     {
-        KeyItem(num);
+        CheangeDetailsColorBet(num);
     }
 
-    public override void CancelBet()
+    public void CancelBet()
     {
-        Clear();
+        BackOld();
     }
 
     /// <summary>
@@ -441,19 +442,19 @@ public class Game16QuickBet : GameIDManager
     {
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
-            maskObj = UIGame40Root.Instance.transform.Find("RootH/Game/ImageMask").GetComponent<Button>();
+            maskObj = UIGame40Root.GetInstance().transform.Find("RootH/Game/ImageMask").GetComponent<Button>();
             // The scroll content height is the sum of the added groups plus 100. It is applied on
             // enable, so groups must be added before the panel is enabled.
             content.GetComponent<RectTransform>().sizeDelta = new Vector2(1077, contenHeightHor + 100);
         }
         else
         {
-            maskObj = UIGame40Root.Instance.transform.Find("RootV/GamePage/ImageMask").GetComponent<Button>();
+            maskObj = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/ImageMask").GetComponent<Button>();
             content.GetComponent<RectTransform>().sizeDelta = new Vector2(1077, contenHeightVer + 100);
         }
 
-        // This listener is removed in OnDisable, so repeated enables do not stack Clear calls.
-        maskObj.onClick.AddListener(Clear);
+        // This listener is removed in OnDisable, so repeated enables do not stack BackOld calls.
+        maskObj.onClick.AddListener(BackOld);
         StopCoroutine("LoopFlash");
     }
 
@@ -507,20 +508,20 @@ public class Game16QuickBet : GameIDManager
         GetGameType();
     }
 
-    public override void Open(int score)
+    public override void BetMask(int score)
     {
     }
 
-    public override void OpenHistory()
+    public override void HideMask()
     {
     }
 
     void OnDisable()
     {
-        maskObj.onClick.RemoveListener(Clear);
+        maskObj.onClick.RemoveListener(BackOld);
     }
 
-    public override void Rest()
+    public void Rest()
     {
     }
 
@@ -528,7 +529,7 @@ public class Game16QuickBet : GameIDManager
     {
     }
 
-    public override void ShowSelect(int a)
+    public void ShowSelect(int a)
     {
     }
 

@@ -111,7 +111,7 @@ public class Game1Item : MonoBehaviour
 
     private void SelectBetButton(Transform button)
     {
-        UIGame40Root.hjm().btnData = UIGame40Root.b.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         this.HighlightButton(button);
         this.curBtn = button.gameObject;
         if (this.curBet != string.Empty)
@@ -150,7 +150,7 @@ public class Game1Item : MonoBehaviour
         string text = "N/A";
         this.numType = 0;
         this.curDisNum = 0f;
-        UIGame40Root.hjm().hjs(true);
+        UIGame40Root.GetInstance().hjs(true);
         // Slot 0 is the leftmost digit and slot 3 the rightmost. Only these contiguous patterns
         // are valid: all four (4D), the right three (3D), or an adjacent pair (rear 2,3; middle
         // 1,2; front 0,1). Any other pattern gets type -1.
@@ -197,7 +197,7 @@ public class Game1Item : MonoBehaviour
             }
             // An invalid digit pattern calls hjs(false) on the root; every valid pattern has
             // already called hjs(true) above.
-            UIGame40Root.hjm().hjs(false);
+            UIGame40Root.GetInstance().hjs(false);
         }
         // -1 marks "N/A", which is what hae and bdzg report to callers; 0 is only a transient
         // value inside this method.
@@ -264,18 +264,18 @@ public class Game1Item : MonoBehaviour
     public LotteryProto.oneBet hag()
     {
         LotteryProto.oneBet oneBet = new LotteryProto.oneBet();
-        oneBet.countryType = UIGame40Root.hjm().curCountryId;
+        oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
         // For curGameId 4 and above, the room is the game id itself; lower game ids fall back to
         // speace4D.
-        if (UIGame40Root.hjm().curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            oneBet.roomType = UIGame40Root.hjm().curGameId;
+            oneBet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            oneBet.roomType = UIGame40Root.hjm().speace4D;
+            oneBet.roomType = UIGame40Root.GetInstance().speace4D;
         }
-        if (UIGame40Root.hjm().speace4D == 1)
+        if (UIGame40Root.GetInstance().speace4D == 1)
         {
             oneBet.betType = this.numType;
         }
@@ -421,7 +421,7 @@ public class Game1Item : MonoBehaviour
 
     private void SelectNumberButton(Transform button, int numIndex)
     {
-        UIGame40Root.hjm().btnData = UIGame40Root.b.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.num;
         this.HighlightButton(button);
         this.index = numIndex;
         this.curBtn = button.gameObject;
@@ -542,9 +542,9 @@ public class Game1Item : MonoBehaviour
     private void HighlightButton(Transform button)
     {
         base.StopCoroutine("LoopFlash");
-        UIGame40Root.hjm().hjo();
-        UIGame40Root.hjm().hjx();
-        UIGame40Root.hjm().hjr(this.curItemId);
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(this.curItemId);
         button.Find("ImageBg").gameObject.SetActive(true);
         button.Find("Texth").gameObject.SetActive(false);
         // The previously selected button loses its highlight. It is restored by type: the stake
@@ -733,16 +733,16 @@ public class Game1Item : MonoBehaviour
     public LotteryProto.oneBet bdzi()
     {
         LotteryProto.oneBet oneBet = new LotteryProto.oneBet();
-        oneBet.countryType = UIGame40Root.hjm().curCountryId;
-        if (UIGame40Root.hjm().curGameId >= 4)
+        oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            oneBet.roomType = UIGame40Root.hjm().curGameId;
+            oneBet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            oneBet.roomType = UIGame40Root.hjm().speace4D;
+            oneBet.roomType = UIGame40Root.GetInstance().speace4D;
         }
-        if (UIGame40Root.hjm().speace4D == 1)
+        if (UIGame40Root.GetInstance().speace4D == 1)
         {
             oneBet.betType = this.numType;
         }

@@ -61,7 +61,7 @@ public class Game2Item : MonoBehaviour {
     #region 點選事件~~
     void ClickType(Transform targetBtn,int targetIndex)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.BtnData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.num;
         BtnFlashT(targetBtn);
 
         index = targetIndex;
@@ -79,7 +79,7 @@ public class Game2Item : MonoBehaviour {
     }
     void ClickType(Transform targetBtn)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         BtnFlashT(targetBtn);
         curBtn = targetBtn.gameObject;
         if (curBet != string.Empty)
@@ -98,9 +98,9 @@ public class Game2Item : MonoBehaviour {
     {
         // Any running reel animation is stopped before the highlight moves to another button.
         StopCoroutine("LoopFlash");
-        UIGame40Root.Instance.OffAllNumBtn();
-        UIGame40Root.Instance.OffBetBtn();
-        UIGame40Root.Instance.OffLuckyBtn(curItemId);
+        UIGame40Root.GetInstance().OffAllNumBtn();
+        UIGame40Root.GetInstance().OffBetBtn();
+        UIGame40Root.GetInstance().OffLuckyBtn(curItemId);
         nowBtn.Find("ImageBg").gameObject.SetActive(true);
         nowBtn.Find("Texth").gameObject.SetActive(false);
         // The previously focused button gets its placeholder back if it was left empty. The bet
@@ -163,7 +163,7 @@ public class Game2Item : MonoBehaviour {
         string numT = "N/A";
         numType = 0;
         curDisNum = 0;
-        UIGame40Root.Instance.ChangeDisCountState(true);
+        UIGame40Root.GetInstance().ChangeDisCountState(true);
         // Only contiguous patterns count: all four slots give 4D, slots 1-3 give 3D, and each
         // adjacent pair gives a 2D type. Anything else, such as slots 0 and 2 only, falls through
         // to "N/A".
@@ -217,7 +217,7 @@ public class Game2Item : MonoBehaviour {
             {
                 // A partial, non-contiguous pick switches the discount display off. numT stays
                 // "N/A", so numType becomes -1 just below.
-                UIGame40Root.Instance.ChangeDisCountState(false);
+                UIGame40Root.GetInstance().ChangeDisCountState(false);
             }
         }
         // -1 marks an invalid digit pattern. It is separate from 0, which means nothing has been
@@ -248,7 +248,7 @@ public class Game2Item : MonoBehaviour {
     {
         // numType is offset by 20 whenever speace4D is not 1. For example, 3D is 2 in mode 1 and
         // 22 in every other mode. SendToServer and GetNumIndex apply the same rule.
-        return UIGame40Root.Instance.speace4D == 1 ? numType : numType + 20;
+        return UIGame40Root.GetInstance().speace4D == 1 ? numType : numType + 20;
 
     }
 
@@ -308,10 +308,10 @@ public class Game2Item : MonoBehaviour {
             if (curBet != string.Empty)
                 curBet = curBet.Substring(0,curBet.Length-1);
         }
-        else if(curBet == string.Empty&&numN!=0&&curBet.Length< UIGame40Root.Instance.betCount)
+        else if(curBet == string.Empty&&numN!=0&&curBet.Length< UIGame40Root.GetInstance().betCount)
         {
             curBet += numN;
-        }else if(curBet!=string.Empty&&curBet.Length< UIGame40Root.Instance.betCount)
+        }else if(curBet!=string.Empty&&curBet.Length< UIGame40Root.GetInstance().betCount)
         {
             curBet += numN;
         }
@@ -357,7 +357,7 @@ public class Game2Item : MonoBehaviour {
         txtOdds.GetComponent<Text>().enabled = true;
         WriteAllCoinData.MyWriteCoinData(txtOdds, roomOdds.odds);
         txtOdds.transform.Find("Texth").gameObject.SetActive(false);
-        int typeOffset = UIGame40Root.Instance.speace4D != 2 ? 0 : 20;
+        int typeOffset = UIGame40Root.GetInstance().speace4D != 2 ? 0 : 20;
         // The two extra odds lines appear only in mode 2, and only for bet types 21 and 22.
         if (roomOdds.betType >= 1 + typeOffset && roomOdds.betType <= 2 + typeOffset && typeOffset == 20)
         {
@@ -524,20 +524,20 @@ public class Game2Item : MonoBehaviour {
     public LotteryProto.oneBet SendToServer()
     {
         LotteryProto.oneBet serverData = new LotteryProto.oneBet();
-        serverData.countryType = UIGame40Root.Instance.curCountryId;
+        serverData.countryType = UIGame40Root.GetInstance().curCountryId;
         // Game ids of 4 and up are sent directly as the room type. Lower ids send the speace4D
         // mode instead.
-        if (UIGame40Root.Instance.curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            serverData.roomType = UIGame40Root.Instance.curGameId;
+            serverData.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            serverData.roomType = UIGame40Root.Instance.speace4D;
+            serverData.roomType = UIGame40Root.GetInstance().speace4D;
         }
         
 
-        if (UIGame40Root.Instance.speace4D == 1)
+        if (UIGame40Root.GetInstance().speace4D == 1)
         {
             serverData.betType = numType;
         }
@@ -700,7 +700,7 @@ public class Game2Item : MonoBehaviour {
     //取得目類型的號碼
     public int GetNumIndex()
     {
-        return UIGame40Root.Instance.speace4D==1 ? numType : numType + 20;
+        return UIGame40Root.GetInstance().speace4D==1 ? numType : numType + 20;
     }
 
     #endregion

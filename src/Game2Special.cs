@@ -1,6 +1,7 @@
 using UnityEngine.UI;
 using UnityEngine;
 using System.Collections.Generic;
+using ClientProto;
 public class Game2Special : GameIDManager
 {
     [SerializeField]
@@ -43,7 +44,7 @@ public class Game2Special : GameIDManager
     {
         // Pairs with the AddListener in OnEnable so repeated enable cycles do not stack duplicate
         // click handlers.
-        mask.onClick.RemoveListener(Click_Mask);
+        mask.onClick.RemoveListener(ResetInput);
     }
     /// <summary>
     /// 发送消息
@@ -59,7 +60,7 @@ public class Game2Special : GameIDManager
         });
         // A wait box is shown before the request goes out.
         MyUITool.LoadMessageBox(MyUITool.waitBoxName, false);
-        MyUITool.WriteSSRequest(CmdProto.CMD_GAME_MESSAGE, "40", 1, json);
+        MyUITool.WriteSSRequest(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
     void InitGame()
     {
@@ -79,7 +80,7 @@ public class Game2Special : GameIDManager
     }
     void OnEnable()
     {
-        mask.onClick.AddListener(Click_Mask);
+        mask.onClick.AddListener(ResetInput);
     }
 
     void Update()
@@ -99,8 +100,8 @@ public class Game2Special : GameIDManager
                 objItem[j].SetActive(true);
             }
             // Changing the row count wipes every row, so hidden rows never carry stale bets into
-            // OnPress.
-            ClearAllGame2Item();
+            // SendMsgBuyOld.
+            BackOld();
         }
     }
 
@@ -108,7 +109,7 @@ public class Game2Special : GameIDManager
     /// 需要计算 item不合规 错误 之类的问题
     /// 下注合规化检查
     /// </summary>
-    public override void OnPress()
+    public override void SendMsgBuyOld()
     {
         // bets is rebuilt on every press, so a cancelled confirmation leaves nothing queued from
         // an earlier attempt.
@@ -124,7 +125,7 @@ public class Game2Special : GameIDManager
             {
 
                 string txt = objItem[i].GetComponent<Game2Item>().GetNumList() + " is block";
-                UIGame40Root.getInstance().ShowTextAndHideLater(txt);
+                UIGame40Root.GetInstance().ShowTextAndHideLater(txt);
                 return;
             }
             else
@@ -134,7 +135,7 @@ public class Game2Special : GameIDManager
                     // A row with no stake is skipped only when its type is at or below the cutoff:
                     // 0 when speace4D is 1, otherwise 20. A zero-stake row with a higher type
                     // falls through and then fails the min/max check.
-                    if (objItem[i].GetComponent<Game2Item>().GetTypeID() <= (UIGame40Root.getInstance().speace4D == 1? 0:20))
+                    if (objItem[i].GetComponent<Game2Item>().GetTypeID() <= (UIGame40Root.GetInstance().speace4D == 1? 0:20))
                     {
                         continue;
                     }
@@ -145,13 +146,13 @@ public class Game2Special : GameIDManager
                 {
 
                     string txt = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.getInstance().ShowTextAndHideLater(txt);
+                    UIGame40Root.GetInstance().ShowTextAndHideLater(txt);
                     return;
                 }
 
 
                 Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game2Item>().GetCoin());
-                // Both bounds are inclusive and come from the room in InitRoomData; before a room
+                // Both bounds are inclusive and come from the room in InitGameDate; before a room
                 // arrives both are 0, so only a zero stake would pass.
                 if (objItem[i].GetComponent<Game2Item>().GetCoin() >= minCoin && objItem[i].GetComponent<Game2Item>().GetCoin() <= maxCoin)
                 {
@@ -165,7 +166,7 @@ public class Game2Special : GameIDManager
                 {
 
                     string txt = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + " in row" + (i + 1);
-                    UIGame40Root.getInstance().ShowTextAndHideLater(txt);
+                    UIGame40Root.GetInstance().ShowTextAndHideLater(txt);
                     return;
                 }
             }
@@ -183,7 +184,7 @@ public class Game2Special : GameIDManager
                 if (a != null)
                 {
 
-                    a.Init(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.getInstance().sendText, (evt) =>
+                    a.Init(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (evt) =>
                     {
                         // The box is unloaded before acting, so both OK and Cancel close it.
                         MyUITool.UnLoadMessageBox(MyUITool.GetMessageBoxName());
@@ -236,7 +237,7 @@ public class Game2Special : GameIDManager
 
 
 
-    public override void ClearAllGame2Item()
+    public override void BackOld()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -305,14 +306,14 @@ public class Game2Special : GameIDManager
         }
     }
 
-    public override void Click_Mask()
+    public override void ResetInput()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.getInstance().CloseAllPan();
+        UIGame40Root.GetInstance().CloseAllPan();
         objItem[ItemId].GetComponent<Game2Item>().CloseTypePan();
     }
 
-    public override void InitRoomData(LotteryProto.oneRoom room)
+    public override void InitGameDate(LotteryProto.oneRoom room)
     {
         curRoomList = room;
         txtMultiple.text = "(x" + room.multiple.ToString() + ")";
@@ -325,27 +326,27 @@ public class Game2Special : GameIDManager
         }
     }
 
-    public override void SetRoomType(int type)
+    public override void SetCowboyBeginDataInit(int type)
     {
         curRoomType = type;
     }
 
-    public override void OnPressNum(int num)
+    public override void CheangeDetailsColorNum(int num)
     {
         objItem[ItemId].GetComponent<Game2Item>().OnPressNum(num);
     }
 
-    public override void OnChangeCoin(int coin)
+    public override void CheangeDetailsColorBet(int coin)
     {
         objItem[ItemId].GetComponent<Game2Item>().OnChangeCoin(coin);
         OnChangeTotal();
     }
 
-    public override void OnDelect()
+    public override void HideMask()
     {
         objItem[ItemId].GetComponent<Game2Item>().DelectNum();
     }
-    public override void OnChangeChooseNum(int id)
+    public override void SelectItem(int id)
     {
         // The previous row's type panel is closed before the selection moves, so only the selected
         // row can have one open.
@@ -356,7 +357,7 @@ public class Game2Special : GameIDManager
         }
         Debug.Log("当前点击的item为" + id);
     }
-    public override void OnChangeLable(int typeId)
+    public override void BetMask(int typeId)
     {
         objItem[ItemId].GetComponent<Game2Item>().OnPressLable(typeId);
         int typeID = objItem[ItemId].GetComponent<Game2Item>().GetTypeID();
@@ -414,7 +415,7 @@ public class Game2Special : GameIDManager
     /// Keeps illegalItem free of duplicates: a row is added only when it turns illegal and removed
     /// only when it turns legal again.
     /// </summary>
-    public override void OnChangeIsLegal(bool isLegal)
+    public override void ChangeOportunity(bool isLegal)
     {
         if (illegalItem.Contains(ItemId))
         {

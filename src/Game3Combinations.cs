@@ -86,7 +86,7 @@ public class Game3Combinations : GameIDManager
         combinations.SetActive(true);
     }
 
-    public override void SendMsg()
+    public override void SendMsgBuyOld()
     {
         oneBet.Clear();
         for (int i = 0; i < allTNums1.Count; i++)
@@ -152,7 +152,7 @@ public class Game3Combinations : GameIDManager
                             string bbb = aa.betNumber + " is block";
                             UIGame40Root.GetInstance().OpenTips(bbb);
                             // One blocked number stops the whole send with no confirm box. oneBet
-                            // keeps the entries built so far until the next SendMsg clears it.
+                            // keeps the entries built so far until the next SendMsgBuyOld clears it.
                             return;
                         }
                     }
@@ -246,7 +246,7 @@ public class Game3Combinations : GameIDManager
 
     private void SetCurBet()
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnType.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         downBtnState(curBet.transform);
         curBtn = curBet.gameObject;
         if (curBetNum != string.Empty)
@@ -289,12 +289,12 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void setCurRoomType(int roomType)
+    public override void SetCowboyBeginDataInit(int roomType)
     {
         curRoomType = roomType;
     }
 
-    public override void GameidRestCur(int List)
+    public void GameidRestCur(int List)
     {
         curRoomType = List;
     }
@@ -364,7 +364,7 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void KeyInit(int b)
+    public override void CheangeDetailsColorNum(int b)
     {
         // -1 is the delete key and removes the last digit. Otherwise at most 7 digits are kept and
         // further keys are ignored.
@@ -412,7 +412,7 @@ public class Game3Combinations : GameIDManager
         btnConbet = UIGame40Root.GetInstance().ButtonConbet.gameObject;
         btnConbetS = UIGame40Root.GetInstance().ButtonConbetS.gameObject;
 
-        mask.onClick.AddListener(MaskObjClick);
+        mask.onClick.AddListener(ResetInput);
 
         for (int i = 0; i < toggleComb.Length; i++)
         {
@@ -428,7 +428,7 @@ public class Game3Combinations : GameIDManager
         numCombination.onClick.AddListener(SetCurFiv);
         curBet.onClick.AddListener(SetCurBet);
 
-        maskObj.onClick.AddListener(this.MaskObjClick);
+        maskObj.onClick.AddListener(this.ResetInput);
         generate.onClick.AddListener(ComfirmBetList);
 
         betList.SetActive(false);
@@ -463,7 +463,7 @@ public class Game3Combinations : GameIDManager
         if (isOn)
         {
             toggleComb[returnInt].transform.Find("Image").gameObject.SetActive(true);
-            MaskObjClick();
+            ResetInput();
             // The same index may be added twice if the toggle reports on twice. Remove takes out
             // only one copy.
             illegalItem.Add(returnInt);
@@ -500,7 +500,7 @@ public class Game3Combinations : GameIDManager
     /// </summary>
     private void SetCurFiv()
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnType.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.num;
         downBtnState(numCombination.transform);
         curBtn = numCombination.gameObject;
         if (curFiveNums != string.Empty)
@@ -554,14 +554,14 @@ public class Game3Combinations : GameIDManager
 
     private void OnDisable()
     {
-        mask.onClick.RemoveListener(MaskObjClick);
+        mask.onClick.RemoveListener(ResetInput);
         for (int i = 0; i < toggleComb.Length; i++)
         {
             toggleComb[i].onValueChanged.RemoveAllListeners();
         }
         numCombination.onClick.RemoveListener(SetCurFiv);
         curBet.onClick.RemoveListener(SetCurBet);
-        maskObj.onClick.RemoveListener(this.MaskObjClick);
+        maskObj.onClick.RemoveListener(this.ResetInput);
         generate.onClick.RemoveListener(ComfirmBetList);
         for (int j = 0; j < objItem.Length; j++)
         {
@@ -573,7 +573,7 @@ public class Game3Combinations : GameIDManager
         btnConrT(true);
     }
 
-    public override void MaskObjClick()
+    public override void ResetInput()
     {
         UIGame40Root.GetInstance().HideKeyboard();
         maskObj.gameObject.SetActive(false);
@@ -602,7 +602,7 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void SetTextMultiple(LotteryProto.oneRoom curRoomConfig)
+    public override void InitGameDate(LotteryProto.oneRoom curRoomConfig)
     {
         curRoomList = curRoomConfig;
         txtMultiple.text = "(x" + curRoomConfig.multiple + ")";
@@ -712,7 +712,7 @@ public class Game3Combinations : GameIDManager
             MultiRowGroup(FourArray);
         }
         // Toggles 2, 3 and 4 each add the 2-digit arrangements with a trailing F, M or R letter.
-        // SendMsg reads that letter to pick the bet type and strips it.
+        // SendMsgBuyOld reads that letter to pick the bet type and strips it.
         for (int i = 0; i < illegalItem.Count; i++)
         {
             if (illegalItem[i] == 2)
@@ -830,7 +830,7 @@ public class Game3Combinations : GameIDManager
         getBackGenerate.gameObject.SetActive(true);
     }
 
-    public override void KeyInitS(int d)
+    public override void CheangeDetailsColorBet(int d)
     {
         if (d == -1)
         {
@@ -862,7 +862,7 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void AmendNumB(int cur)
+    public override void BetMask(int cur)
     {
 
     }
@@ -922,12 +922,12 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void GetLotteryContents(int recordType)
+    public override void SelectItem(int recordType)
     {
         UnityEngine.Debug.Log("当前点击的item为" + recordType);
     }
 
-    public override void ReceiveLDBase(LotteryProto.oneRoom curRoom)
+    public void ReceiveLDBase(LotteryProto.oneRoom curRoom)
     {
         curRoomList = curRoom;
         txtMultiple.text = "(x" + curRoom.multiple + ")";
@@ -936,57 +936,57 @@ public class Game3Combinations : GameIDManager
         multiple = curRoom.multiple; //当前倍数
     }
 
-    public override void GetLotteryContentsS(int recordType)
+    public void GetLotteryContentsS(int recordType)
     {
         UnityEngine.Debug.Log("当前点击的item为" + recordType);
     }
 
-    public override void SendMsgS()
+    public void SendMsgS()
     {
-        SendMsg();
+        SendMsgBuyOld();
     }
 
-    public override void MaskObjClickS()
+    public void MaskObjClickS()
     {
-        MaskObjClick();
+        ResetInput();
     }
 
-    public override void KeyInitNum(int b)
+    public void KeyInitNum(int b)
     {
-        KeyInit(b);
+        CheangeDetailsColorNum(b);
     }
 
-    public override void KeyInitBet(int d)
+    public void KeyInitBet(int d)
     {
-        KeyInitS(d);
+        CheangeDetailsColorBet(d);
     }
 
-    public override void AmendNumS(int cur)
-    {
-
-    }
-
-    public override void RefreshRoom()
+    public void AmendNumS(int cur)
     {
 
     }
 
-    public override void InitRoom()
+    public override void HideMask()
     {
 
     }
 
-    public override void SetLandscape(bool isLand)
+    public void InitRoom()
     {
 
     }
 
-    public override void SetLandscapeS(bool isLand)
+    public override void ChangeOportunity(bool isLand)
     {
 
     }
 
-    public override void ResetAll()
+    public void SetLandscapeS(bool isLand)
+    {
+
+    }
+
+    public override void BackOld()
     {
         numCombination.transform.Find("TextNum").gameObject.SetActive(false);
         numCombination.transform.Find("ImageBg").gameObject.SetActive(false);
@@ -1021,8 +1021,8 @@ public class Game3Combinations : GameIDManager
         ReturnCombinations();
     }
 
-    public override void ResetAllS()
+    public void ResetAllS()
     {
-        ResetAll();
+        BackOld();
     }
 }

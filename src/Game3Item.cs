@@ -151,7 +151,7 @@ public class Game3Item : MonoBehaviour
 
         // When speace4D is 2, 20 is added to every type code (1 becomes 21, 2 becomes 22), and the
         // blocked-number, odds and special-odds lookups all match on the shifted code.
-        if (UIGame40Root.Instance().speace4D == 2)
+        if (UIGame40Root.GetInstance().speace4D == 2)
         {
             numType += 20;
         }

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 public class Game4DDCOMBINATIONS : GameIDManager
 {
@@ -57,34 +58,34 @@ public class Game4DDCOMBINATIONS : GameIDManager
     private LotteryProto.oneRoom curRoomList = new LotteryProto.oneRoom();  //游戏的配置
     private List<LotteryProto.oneBet> onebtes = new List<LotteryProto.oneBet>();        //发向服务器的 myNumsBet
 
-    public override void gkr() { }
-    public override void gko() { }
-    public override void gkl(int curId) { }
-    public override void beel() { }
-    public override void gkj(int curId) { }
-    public override void gkn(int curId) { }
-    public override void beeg(int curId) { }
-    public override void beeh(bool val) { }
-    public override void beei(int curId) { }
-    public override void beee(int curId) { }
-    public override void beej() { }
-    public override void gkm(bool val) { }
+    public override void ResetInput() { }
+    public override void HideMask() { }
+    public override void SelectItem(int curId) { }
+    public void beel() { }
+    public override void CheangeDetailsColorNum(int curId) { }
+    public override void BetMask(int curId) { }
+    public void beeg(int curId) { }
+    public void beeh(bool val) { }
+    public void beei(int curId) { }
+    public void beee(int curId) { }
+    public void beej() { }
+    public override void ChangeOportunity(bool val) { }
 
-    public override void gku(int curId)
+    public override void SetCowboyBeginDataInit(int curId)
     {
         curRoomType = curId;
     }
 
-    public override void beed(int curId)
+    public void beed(int curId)
     {
-        gku(curId);
+        SetCowboyBeginDataInit(curId);
     }
 
     /// <summary>
     /// -1 deletes the last digit, and 0 to 9 append a digit. A leading 0 is rejected, and the
     /// length is capped at betCount digits.
     /// </summary>
-    public override void gkk(int curId)
+    public override void CheangeDetailsColorBet(int curId)
     {
         if (curId == -1)
         {
@@ -96,7 +97,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
             if (curBetNum == string.Empty && curId != 0)
                 curBetNum += curId;
 
-            else if (curBetNum != string.Empty && curBetNum.Length < UIGame40Root.hjm().betCount)
+            else if (curBetNum != string.Empty && curBetNum.Length < UIGame40Root.GetInstance().betCount)
                 curBetNum += curId;
         }
 
@@ -114,12 +115,12 @@ public class Game4DDCOMBINATIONS : GameIDManager
         }
     }
 
-    public override void beef(int curId)
+    public void beef(int curId)
     {
-        gkk(curId);
+        CheangeDetailsColorBet(curId);
     }
 
-    public override void gkt(LotteryProto.oneRoom roomList)
+    public override void InitGameDate(LotteryProto.oneRoom roomList)
     {
         curRoomList = roomList;
         txtMultiple.text = "(" + roomList.multiple.ToString() + ")";
@@ -128,12 +129,12 @@ public class Game4DDCOMBINATIONS : GameIDManager
         multiple = roomList.multiple;
     }
 
-    public override void been(LotteryProto.oneRoom roomList)
+    public void been(LotteryProto.oneRoom roomList)
     {
-        gkt(roomList);
+        InitGameDate(roomList);
     }
 
-    public override void gkq()
+    public override void SendMsgBuyOld()
     {
         GameObject page = mn.bax(mn.zt(), false);
         Debug.Log("没有不合法的 押注");
@@ -141,16 +142,16 @@ public class Game4DDCOMBINATIONS : GameIDManager
         {
             UIMessageBoxPage box = page.GetComponent<UIMessageBoxPage>();
             if (box != null)
-                box.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, new nh(MsgCallBack));
+                box.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new nh(MsgCallBack));
         }
     }
 
-    public override void beek()
+    public void beek()
     {
-        gkq();
+        SendMsgBuyOld();
     }
 
-    public override void gks()
+    public override void BackOld()
     {
         for (int i = 0; i < toogleType.Length; i++)
         {
@@ -183,9 +184,9 @@ public class Game4DDCOMBINATIONS : GameIDManager
         backPage();
     }
 
-    public override void beem()
+    public void beem()
     {
-        gks();
+        BackOld();
     }
 
     private void backPage()
@@ -238,8 +239,8 @@ public class Game4DDCOMBINATIONS : GameIDManager
     private void OnEnable()
     {
         #region All Of Addlisterns
-        btnConbet = UIGame40Root.hjm().ButtonConbet.gameObject;
-        btnConbetS = UIGame40Root.hjm().ButtonConbetS.gameObject;
+        btnConbet = UIGame40Root.GetInstance().ButtonConbet.gameObject;
+        btnConbetS = UIGame40Root.GetInstance().ButtonConbetS.gameObject;
         for (int i = 0; i < toogleType.Length; i++)
         {
             int vals = i;
@@ -276,9 +277,9 @@ public class Game4DDCOMBINATIONS : GameIDManager
 
         //解析返回按钮
         if (PlayerPrefs.GetInt("Screen") == 1)
-            returnBtn = UIGame40Root.hjm().btnReturnScend;
+            returnBtn = UIGame40Root.GetInstance().btnReturnScend;
         else
-            returnBtn = UIGame40Root.hjm().btnReturnScendS;
+            returnBtn = UIGame40Root.GetInstance().btnReturnScendS;
 
         // returnBtn depends on the screen orientation, so it is resolved before the listener is
         // added. OnDisable removes it from the same button.
@@ -496,17 +497,17 @@ public class Game4DDCOMBINATIONS : GameIDManager
     {
         StopCoroutine("LoopFlash");
         betNums.transform.Find("TextS").gameObject.SetActive(false);
-        UIGame40Root.hjm().hjx();
+        UIGame40Root.GetInstance().hjx();
 
         if (target != null && target.name == "ButtonBet")
         {
-            UIGame40Root.hjm().hjo();
+            UIGame40Root.GetInstance().hjo();
             target.Find("ImageBg").gameObject.SetActive(true);
             target.Find("Texth").gameObject.SetActive(false);
         }
         else
         {
-            UIGame40Root.hjm().hjp();
+            UIGame40Root.GetInstance().hjp();
             betNums.transform.Find("ImageBg").gameObject.SetActive(false);
             if (curBetNum == string.Empty)
                 betNums.transform.Find("Texth").gameObject.SetActive(true);
@@ -514,7 +515,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
     }
     private void onBetNumFun()
     {
-        UIGame40Root.hjm().btnData = UIGame40Root.b.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         compToPage(betNums.transform);
 
         if (curBetNum != string.Empty)
@@ -643,13 +644,13 @@ public class Game4DDCOMBINATIONS : GameIDManager
 
         if (typeLast == -1 || curBetNum == string.Empty)
         {
-            UIGame40Root.hjm().hko(errStr);
+            UIGame40Root.GetInstance().hko(errStr);
             return;
         }
         // int.Parse and the int product can overflow when betCount allows many digits.
         if ((int.Parse(curBetNum) * multiple) < minCoin || (int.Parse(curBetNum) * multiple) > maxCoin)
         {
-            UIGame40Root.hjm().hko(errStr);
+            UIGame40Root.GetInstance().hko(errStr);
             return;
         }
         //开启确认
@@ -699,12 +700,12 @@ public class Game4DDCOMBINATIONS : GameIDManager
         for (int i = 0; i < myNumsBet.Count; i++)
         {
             LotteryProto.oneBet bet = new LotteryProto.oneBet();
-            bet.countryType = UIGame40Root.hjm().curCountryId;
-            bet.roomType = UIGame40Root.hjm().speace4D;
+            bet.countryType = UIGame40Root.GetInstance().curCountryId;
+            bet.roomType = UIGame40Root.GetInstance().speace4D;
             // Round 0, 1 and 2 map to bet types 3, 4 and 5, and room type 2 shifts them by 20, so
             // round 1 in room 2 sends 24.
             int betType = typeLast == 0 ? 3 : typeLast == 1 ? 4 : 5;
-            bet.betType = UIGame40Root.hjm().speace4D == 2 ? betType + 20 : betType;
+            bet.betType = UIGame40Root.GetInstance().speace4D == 2 ? betType + 20 : betType;
             // Numbers are sent as two digits, for example "05".
             bet.betNumber = int.Parse(myNumsBet[i]) < 10 ? "0" + myNumsBet[i] : myNumsBet[i];
             // The jetton for each number is chips times multiple, not discounted.
@@ -714,7 +715,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
         sendBet.betLists = onebtes.ToArray();
         string json = JsonUtility.ToJson(sendBet);
         mn.bax(mn.sm, false);
-        mn.bbb(il.CMD_GAME_MESSAGE, "40", 1, json);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
     #endregion
 }

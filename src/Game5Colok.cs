@@ -4,6 +4,7 @@ using DG.Tweening;
 using LotteryProto;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 public class Game5Colok : GameIDManager
 {
@@ -34,7 +35,7 @@ public class Game5Colok : GameIDManager
 
 	private int ItemId;
 
-	public override void OnStatusChanged(int oldStatus)
+	public override void SelectItem(int oldStatus)
 	{
 		// oldStatus is used as the clicked row index; rows from 6 on scroll the content when the
 		// "Screen" preference is 1.
@@ -51,9 +52,9 @@ public class Game5Colok : GameIDManager
 		UnityEngine.Debug.Log("当前点击的item为" + oldStatus);
 	}
 
-	public override void loadBanetRecord(oneRoom _oneRoom)
+	public override void InitGameDate(oneRoom _oneRoom)
 	{
-		// Odds lookups in changeCurChecked read from this room, so it must be loaded before a type
+		// Odds lookups in CheangeDetailsColorNum read from this room, so it must be loaded before a type
 		// is chosen.
 		curRoomList = _oneRoom;
 		txtMultiple.text = "(x" + _oneRoom.multiple + ")";
@@ -68,7 +69,7 @@ public class Game5Colok : GameIDManager
 		}
 	}
 
-	public override void DeleteCurBet(int i)
+	public override void BetMask(int i)
 	{
 		objItem[ItemId].GetComponent<Game5ColokItem>().ChangeCurCoin(i);
 	}
@@ -76,12 +77,12 @@ public class Game5Colok : GameIDManager
 	private void OnEnable()
 	{
 		// The listener is added on enable and removed on disable, so it is never registered twice.
-		mask.onClick.AddListener(ClickMask);
+		mask.onClick.AddListener(ResetInput);
 	}
 
-	public override void ClickMask()
+	public override void ResetInput()
 	{
-		UIGame40Root.Instance.CloseKeyboard();
+		UIGame40Root.GetInstance().CloseKeyboard();
 		objItem[ItemId].GetComponent<Game5ColokItem>().ShortInputField();
 	}
 
@@ -132,16 +133,16 @@ public class Game5Colok : GameIDManager
 		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = StringManager.FormatToAlgorismString(num3);
 	}
 
-	public override void DClearAllBet()
+	public override void HideMask()
 	{
 		objItem[ItemId].GetComponent<Game5ColokItem>().DClearCurBet();
 	}
 
-	public override void ChooseAllRowsSelectRed(bool red)
+	public override void ChangeOportunity(bool red)
 	{
 	}
 
-	public override void ClearAll()
+	public override void BackOld()
 	{
 		for (int i = 0; i < objItem.Length; i++)
 		{
@@ -152,7 +153,7 @@ public class Game5Colok : GameIDManager
 		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
 	}
 
-	public override void CheckAndSendBets()
+	public override void SendMsgBuyOld()
 	{
 		// The list is rebuilt on every check, so Send_Bet sends only rows that passed this pass.
 		bets.Clear();
@@ -164,7 +165,7 @@ public class Game5Colok : GameIDManager
 				if (objItem[i].GetComponent<Game5ColokItem>().getCurChecked() <= 0)
 				{
 					string msg = "Line " + (i + 1) + " has the wrong type";
-					UIGame40Root.Instance.Other_Errors(msg);
+					UIGame40Root.GetInstance().Other_Errors(msg);
 					return;
 				}
 				// Bounds are inclusive and come from the room's minBet and maxBet; one
@@ -176,7 +177,7 @@ public class Game5Colok : GameIDManager
 				else
 				{
 					string msg2 = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-					UIGame40Root.Instance.Other_Errors(msg2);
+					UIGame40Root.GetInstance().Other_Errors(msg2);
 					return;
 				}
 			}
@@ -190,7 +191,7 @@ public class Game5Colok : GameIDManager
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.ShowMessage(UIMessageBoxPage.enMessageBoxType.OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText, Send_Bet);
+					component.ShowMessage(UIMessageBoxPage.enMessageBoxType.OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, Send_Bet);
 				}
 			}
 		}
@@ -209,7 +210,7 @@ public class Game5Colok : GameIDManager
 		}
 	}
 
-	public override void ChangeCurBetType(int type)
+	public override void CheangeDetailsColorBet(int type)
 	{
 		objItem[ItemId].GetComponent<Game5ColokItem>().changeBetType(type);
 		updateAllMoneyDown();
@@ -217,15 +218,15 @@ public class Game5Colok : GameIDManager
 
 	private void OnDisable()
 	{
-		mask.onClick.RemoveListener(ClickMask);
+		mask.onClick.RemoveListener(ResetInput);
 	}
 
-	public override void ChangeBoardContent(int type)
+	public override void SetCowboyBeginDataInit(int type)
 	{
 		curRoomType = type;
 	}
 
-	public override void changeCurChecked(int index)
+	public override void CheangeDetailsColorNum(int index)
 	{
 		objItem[ItemId].GetComponent<Game5ColokItem>().changeCurChecked(index);
 		int curChecked = objItem[ItemId].GetComponent<Game5ColokItem>().getCurChecked();
@@ -319,6 +320,6 @@ public class Game5Colok : GameIDManager
 		// The blocking window is shown before sending so no input reaches the panel while the
 		// server replies.
 		UISystem.ShowWindow(UISystem.UIBLOCK_WINDOW_NAME, isHide: false);
-		UISystem.SendMsg(POKER.CMD_GAME_MESSAGE, "40", 1, json);
+		UISystem.SendMsg(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
 	}
 }

@@ -221,7 +221,7 @@ public class Game5ColokItem : MonoBehaviour
     public oneBet GetThisClass()
     {
         oneBet temp = new oneBet();
-        temp.countryType = UIGame40Root.instance.curCountryId;
+        temp.countryType = UIGame40Root.GetInstance().curCountryId;
         // The room type is fixed at 3 for every record this row builds.
         temp.roomType = 3;
         temp.betType = numType;
@@ -335,11 +335,11 @@ public class Game5ColokItem : MonoBehaviour
         {
             // The first stake digit cannot be 0, so the stake never has a leading zero. Its length
             // is capped by betCount on the root.
-            if (curBet == string.Empty && a != 0 && curBet.Length < UIGame40Root.instance.betCount)
+            if (curBet == string.Empty && a != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet = curBet + a;
             }
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.instance.betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet = curBet + a;
             }
@@ -427,7 +427,7 @@ public class Game5ColokItem : MonoBehaviour
 
     void ChoseNum(Transform aa, int n)
     {
-        UIGame40Root.instance.btnData = UIGame40Root.BtnDataType.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.num;
         LastBtnIsBet(aa);
         index = n;
         curBtn = aa.gameObject;
@@ -446,7 +446,7 @@ public class Game5ColokItem : MonoBehaviour
     //开启押注模块
     void ChoseBet(Transform aa)
     {
-        UIGame40Root.instance.btnData = UIGame40Root.BtnDataType.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         LastBtnIsBet(aa);
 
         curBtn = aa.gameObject;
@@ -467,9 +467,9 @@ public class Game5ColokItem : MonoBehaviour
         // Any blink is stopped first, and every other row's selection is closed, so only one
         // button in the whole form is active.
         StopCoroutine("LoopFlash");
-        UIGame40Root.instance.CloseAllItemSelect();
-        UIGame40Root.instance.OpenNumKeyboard();
-        UIGame40Root.instance.SetCurItem(curItemId);
+        UIGame40Root.GetInstance().CloseAllItemSelect();
+        UIGame40Root.GetInstance().OpenNumKeyboard();
+        UIGame40Root.GetInstance().SetCurItem(curItemId);
         aa.Find("ImageBg").gameObject.SetActive(true);
         aa.Find("Texth").gameObject.SetActive(false);
         // The previous button is restored only when the focus really moves to another button.

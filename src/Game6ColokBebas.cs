@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 public class Game6ColokBebas : GameIDManager
 {
@@ -46,15 +47,15 @@ public class Game6ColokBebas : GameIDManager
 
 	private void OnEnable()
 	{
-		maskObj.onClick.AddListener(gkr);
+		maskObj.onClick.AddListener(ResetInput);
 	}
 
 	private void OnDisable()
 	{
-		maskObj.onClick.RemoveListener(gkr);
+		maskObj.onClick.RemoveListener(ResetInput);
 	}
 
-	public override void beit(LotteryProto.oneRoom w)
+	public void beit(LotteryProto.oneRoom w)
 	{
 		curRoomList = w;
 		txtMultiple.text = "(x" + w.multiple + ")";
@@ -91,38 +92,38 @@ public class Game6ColokBebas : GameIDManager
 		}
 	}
 
-	public override void beih(int t)
+	public void beih(int t)
 	{
 		curRoomType = t;
 	}
 
-	public override void gku(int a)
+	public override void SetCowboyBeginDataInit(int a)
 	{
 		curRoomType = a;
 	}
 
-	public override void beii(int f)
+	public void beii(int f)
 	{
 	}
 
-	public override void gkj(int a)
+	public override void CheangeDetailsColorNum(int a)
 	{
 	}
 
-	public override void beij(int q)
+	public void beij(int q)
 	{
 		// Input always goes to the currently selected row, then the totals are recomputed.
 		objItem[ItemId].GetComponent<Game6Item>().hfh(q);
 		RefreshTotals();
 	}
 
-	public override void gkk(int a)
+	public override void CheangeDetailsColorBet(int a)
 	{
 		objItem[ItemId].GetComponent<Game6Item>().hfh(a);
 		RefreshTotals();
 	}
 
-	public override void beik(int m)
+	public void beik(int m)
 	{
 		// Rows from index 6 up scroll the content into view, but only when the "Screen" preference
 		// is 1.
@@ -140,7 +141,7 @@ public class Game6ColokBebas : GameIDManager
 		Debug.Log("当前点击的item为" + m);
 	}
 
-	public override void gkl(int a)
+	public override void SelectItem(int a)
 	{
 		if (a >= 6 && PlayerPrefs.GetInt("Screen") == 1 && PlayerPrefs.GetInt("Screen") == 1)
 		{
@@ -154,27 +155,27 @@ public class Game6ColokBebas : GameIDManager
 		Debug.Log("当前点击的item为" + a);
 	}
 
-	public override void beil(bool m)
+	public void beil(bool m)
 	{
 	}
 
-	public override void gkm(bool a)
+	public override void ChangeOportunity(bool a)
 	{
 	}
 
-	public override void beim(int m)
+	public void beim(int m)
 	{
 	}
 
-	public override void bein()
+	public void bein()
 	{
 	}
 
-	public override void gko()
+	public override void HideMask()
 	{
 	}
 
-	public override void beio()
+	public void beio()
 	{
 		bets.Clear();
 		// Only the first 10 rows are checked, so objItem must hold at least 10 entries or this
@@ -195,7 +196,7 @@ public class Game6ColokBebas : GameIDManager
 				continue;
 			}
 			string text = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-			UIGame40Root.hjm().hko(text);
+			UIGame40Root.GetInstance().hko(text);
 			return;
 		}
 		GameObject gameObject = mn.bax(mn.zt(), false);
@@ -209,7 +210,7 @@ public class Game6ColokBebas : GameIDManager
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, new nh(OnConfirmBet));
+					component.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new nh(OnConfirmBet));
 				}
 			}
 			return;
@@ -232,28 +233,17 @@ public class Game6ColokBebas : GameIDManager
 		Debug.Log("不合法的押注为：" + text2);
 	}
 
-	public override void beip()
+	public void beip()
 	{
-		UIGame40Root.hjm().hjp();
+		UIGame40Root.GetInstance().hjp();
 		objItem[ItemId].GetComponent<Game6Item>().hfi();
 	}
 
-	public override void gkn(int a)
+	public override void BetMask(int a)
 	{
 	}
 
-	public override void beiq()
-	{
-		for (int i = 0; i < objItem.Length; i = checked(i + 1))
-		{
-			objItem[i].GetComponent<Game6Item>().hfu();
-		}
-		objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
-		objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
-		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
-	}
-
-	public override void gks()
+	public void beiq()
 	{
 		for (int i = 0; i < objItem.Length; i = checked(i + 1))
 		{
@@ -264,7 +254,18 @@ public class Game6ColokBebas : GameIDManager
 		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
 	}
 
-	public override void gkq()
+	public override void BackOld()
+	{
+		for (int i = 0; i < objItem.Length; i = checked(i + 1))
+		{
+			objItem[i].GetComponent<Game6Item>().hfu();
+		}
+		objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+		objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+	}
+
+	public override void SendMsgBuyOld()
 	{
 		bets.Clear();
 		for (int i = 0; i < 10; i = checked(i + 1))
@@ -279,7 +280,7 @@ public class Game6ColokBebas : GameIDManager
 				continue;
 			}
 			string text = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-			UIGame40Root.hjm().hko(text);
+			UIGame40Root.GetInstance().hko(text);
 			return;
 		}
 		GameObject gameObject = mn.bax(mn.zt(), false);
@@ -291,7 +292,7 @@ public class Game6ColokBebas : GameIDManager
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, new nh(OnConfirmBet));
+					component.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new nh(OnConfirmBet));
 				}
 			}
 			return;
@@ -316,13 +317,13 @@ public class Game6ColokBebas : GameIDManager
 	{
 	}
 
-	public override void gkr()
+	public override void ResetInput()
 	{
-		UIGame40Root.hjm().hjp();
+		UIGame40Root.GetInstance().hjp();
 		objItem[ItemId].GetComponent<Game6Item>().hfi();
 	}
 
-	public override void gkt(LotteryProto.oneRoom c)
+	public override void InitGameDate(LotteryProto.oneRoom c)
 	{
 		curRoomList = c;
 		txtMultiple.text = "(x" + c.multiple + ")";
@@ -377,7 +378,7 @@ public class Game6ColokBebas : GameIDManager
 		string json = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = bets.ToArray() });
 		// The same open call is made with mn.sm before the bet message is sent with game id "40".
 		mn.bax(mn.sm, false);
-		mn.bbb(il.CMD_GAME_MESSAGE, "40", 1, json);
+		mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
 	}
 
 	private void OnConfirmBet(ng result)

@@ -91,9 +91,9 @@ public class Game6Item : MonoBehaviour {
 		} else {
 			// A first digit of zero is ignored, so the stake string never has a leading zero; its
 			// length is capped at the root's betCount, and digits past that are dropped.
-			if (curBet == string.Empty && a != 0 && curBet.Length < UIGame40Root.hjm().betCount) {
+			if (curBet == string.Empty && a != 0 && curBet.Length < UIGame40Root.GetInstance().betCount) {
 				curBet += a;
-			} else if (curBet != string.Empty && curBet.Length < UIGame40Root.hjm().betCount) {
+			} else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount) {
 				curBet += a;
 			}
 		}
@@ -147,9 +147,9 @@ public class Game6Item : MonoBehaviour {
 				curBet = curBet.Substring (0, curBet.Length - 1);
 			}
 		} else {
-			if (curBet == string.Empty && ozw != 0 && curBet.Length < UIGame40Root.hjm().betCount) {
+			if (curBet == string.Empty && ozw != 0 && curBet.Length < UIGame40Root.GetInstance().betCount) {
 				curBet += ozw;
-			} else if (curBet != string.Empty && curBet.Length < UIGame40Root.hjm().betCount) {
+			} else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount) {
 				curBet += ozw;
 			}
 		}
@@ -183,10 +183,10 @@ public class Game6Item : MonoBehaviour {
 	/// stake yet it starts the flashing prompt.
 	/// </summary>
 	void OnPayBetClick(){
-		UIGame40Root.hjm().btnData = UIGame40Root.b.bet;
-		UIGame40Root.hjm().hjo();
-		UIGame40Root.hjm().hjx();
-		UIGame40Root.hjm().hjr(curItemId);
+		UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
+		UIGame40Root.GetInstance().hjo();
+		UIGame40Root.GetInstance().hjx();
+		UIGame40Root.GetInstance().hjr(curItemId);
 		payBet.transform.Find("ImageBg").gameObject.SetActive (true);
 		payBet.transform.Find ("Texth").gameObject.SetActive (false);
 		if (curBet != string.Empty) {
@@ -317,10 +317,10 @@ public class Game6Item : MonoBehaviour {
         numsTit.text = curItemId + 1 + ".";
     }
     void OnPayBetSelected(){
-        UIGame40Root.hjm().btnData = UIGame40Root.b.bet;
-        UIGame40Root.hjm().hjo();
-        UIGame40Root.hjm().hjx();
-        UIGame40Root.hjm().hjr(curItemId);
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(curItemId);
         payBet.transform.Find("ImageBg").gameObject.SetActive(true);
         payBet.transform.Find("Texth").gameObject.SetActive(false);
         if (curBet != string.Empty) {
@@ -344,11 +344,11 @@ public class Game6Item : MonoBehaviour {
 	/// </summary>
 	public oneBet bejv () {
 		oneBet ooo = new oneBet();
-		ooo.countryType = UIGame40Root.hjm().curCountryId;
-		if (UIGame40Root.hjm().curGameId >= 4) {
-			ooo.roomType = UIGame40Root.hjm().curGameId;
+		ooo.countryType = UIGame40Root.GetInstance().curCountryId;
+		if (UIGame40Root.GetInstance().curGameId >= 4) {
+			ooo.roomType = UIGame40Root.GetInstance().curGameId;
 		} else {
-			ooo.roomType = UIGame40Root.hjm().speace4D;
+			ooo.roomType = UIGame40Root.GetInstance().speace4D;
 		}
 		ooo.betType = 201;
 		ooo.betNumber = curItemId.ToString();
@@ -360,11 +360,11 @@ public class Game6Item : MonoBehaviour {
     }
 	public oneBet hft () {
 		oneBet ooo = new oneBet();
-		ooo.countryType = UIGame40Root.hjm().curCountryId;
-		if (UIGame40Root.hjm().curGameId >= 4) {
-			ooo.roomType = UIGame40Root.hjm().curGameId;
+		ooo.countryType = UIGame40Root.GetInstance().curCountryId;
+		if (UIGame40Root.GetInstance().curGameId >= 4) {
+			ooo.roomType = UIGame40Root.GetInstance().curGameId;
 		} else {
-			ooo.roomType = UIGame40Root.hjm().speace4D;
+			ooo.roomType = UIGame40Root.GetInstance().speace4D;
 		}
 		ooo.betType = 201;
 		ooo.betNumber = curItemId.ToString();

@@ -88,7 +88,7 @@ public class Game7Item : MonoBehaviour
     /// </summary>
     private void SeclectNumBtn(Transform a, int b)
     {
-        UIGame40Root.inst.btnData = UIGame40Root.ButtonKind.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.num;
         // This must run before index and curBtn change, because it reads them to tidy up the
         // previously selected box.
         SeclepBtnState(a);
@@ -111,7 +111,7 @@ public class Game7Item : MonoBehaviour
     //选取金额
     private void SeclectBetBtn(Transform a)
     {
-        UIGame40Root.inst.btnData = UIGame40Root.ButtonKind.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         SeclepBtnState(a);
         curBtn = a.gameObject;
         if (curBet != string.Empty)
@@ -211,9 +211,9 @@ public class Game7Item : MonoBehaviour
         // Stop blinking before the selection moves, so the old box does not keep flashing.
         StopCoroutine("LoopFlash");
         //点击的时候先答应是哪个项目选中
-        UIGame40Root.inst.ShowCurSelect();
-        UIGame40Root.inst.ResetItemSelect();
-        UIGame40Root.inst.SetCurSelect(curItemId);
+        UIGame40Root.GetInstance().ShowCurSelect();
+        UIGame40Root.GetInstance().ResetItemSelect();
+        UIGame40Root.GetInstance().SetCurSelect(curItemId);
         //关闭sign框  选中框的开启
         targetTrans.Find("ImageBg").gameObject.SetActive(true);
         //下划线关闭
@@ -393,11 +393,11 @@ public class Game7Item : MonoBehaviour
     public LotteryProto.oneBet BuildBetRequest()
     {
         LotteryProto.oneBet betData = new LotteryProto.oneBet();
-        betData.countryType = UIGame40Root.inst.curCountryId;
+        betData.countryType = UIGame40Root.GetInstance().curCountryId;
 
         // Game ids of 4 and above serve as the room type directly, and lower ids use speace4D.
-        if (UIGame40Root.inst.curGameId >= 4) betData.roomType = UIGame40Root.inst.curGameId;
-        else betData.roomType = UIGame40Root.inst.speace4D;
+        if (UIGame40Root.GetInstance().curGameId >= 4) betData.roomType = UIGame40Root.GetInstance().curGameId;
+        else betData.roomType = UIGame40Root.GetInstance().speace4D;
 
         betData.betType = 301;
         if (numBet[0] != -1 && numBet[1] != -1)
@@ -541,15 +541,15 @@ public class Game7Item : MonoBehaviour
                     curBet = curBet.Substring(0, curBet.Length - 1);
                 break;
             case 0:
-                if (curBet == string.Empty && pos != 0 && curBet.Length < UIGame40Root.inst.betCount)
+                if (curBet == string.Empty && pos != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
                     curBet += pos;
-                else if (curBet != string.Empty && curBet.Length < UIGame40Root.inst.betCount)
+                else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
                     curBet += pos;
                 break;
             default:
-                if (curBet == string.Empty && pos != 0 && curBet.Length < UIGame40Root.inst.betCount)
+                if (curBet == string.Empty && pos != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
                     curBet += pos;
-                else if (curBet != string.Empty && curBet.Length < UIGame40Root.inst.betCount)
+                else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
                     curBet += pos;
                 break;
         }

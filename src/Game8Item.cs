@@ -159,7 +159,7 @@ public class Game8Item : MonoBehaviour
     //按钮事件&&每个数字按钮更新下一个btn
     private void UpdateByBtn(Transform t, int index)
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.ClickBtnData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.num;
         IsOpenFlash(t);
         this.index = index;
         curBtn = t.gameObject;
@@ -177,7 +177,7 @@ public class Game8Item : MonoBehaviour
     //bet按钮更新
     private void UpdateBet(Transform t)
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.ClickBtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         IsOpenFlash(t);
         curBtn = t.gameObject;
         //上一次点击的如果押注了就取消押注

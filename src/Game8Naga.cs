@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
+using ClientProto;
 
 public class Game8Naga : GameIDManager
 {
@@ -39,7 +40,7 @@ public class Game8Naga : GameIDManager
     {
     }
 
-    public override void OnGetCurBetType(int indx)
+    public override void SetCowboyBeginDataInit(int indx)
     {
         curRoomType = indx;
     }
@@ -74,7 +75,7 @@ public class Game8Naga : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = DataFixer.SplitNumeric(totalTransBet);
     }
 
-    public override void OnWinCoinResult(int num)
+    public override void SelectItem(int num)
     {
         // Rows six and up sit below the visible area, so the list scrolls up to show them, but
         // only when the "Screen" preference is 1.
@@ -93,23 +94,23 @@ public class Game8Naga : GameIDManager
         Debug.Log("当前点击的item为" + num);
     }
 
-    public override void OnSelectItem(int a)
+    public void OnSelectItem(int a)
     {
-        OnWinCoinResult(a);
+        SelectItem(a);
     }
 
-    public override void OnGetCurEggSum(int a)
+    public void OnGetCurEggSum(int a)
     {
         curRoomType = a;
     }
 
-    public override void OnChipMaskClick()
+    public override void ResetInput()
     {
-        UIGame40Root.getInst().updateBetSum();
+        UIGame40Root.GetInstance().updateBetSum();
         objItem[ItemId].GetComponent<Game8Item>().ResetLight();
     }
 
-    public override void OnResetAllEggSum()
+    public override void BackOld()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -125,7 +126,7 @@ public class Game8Naga : GameIDManager
         InitObject();
     }
 
-    public override void OnHalfCoin(int num)
+    public override void CheangeDetailsColorBet(int num)
     {
         objItem[ItemId].GetComponent<Game8Item>().SetHalfCoin(num);
         TotalBet();
@@ -142,7 +143,7 @@ public class Game8Naga : GameIDManager
         }
     }
 
-    public override void OnOneCoinResult(int num)
+    public override void BetMask(int num)
     {
         // Sets the multiple coin, the same call OnMultipleCoinResult makes.
         objItem[ItemId].GetComponent<Game8Item>().SetMultipleCoin(num);
@@ -151,7 +152,7 @@ public class Game8Naga : GameIDManager
     private void SendBetCmd()
     {
         RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetText(LocKeys.VelviRo_UICLICK));
-        // The rows checked in SendBet or OnBetAll are serialized here; clicking confirm sends
+        // The rows checked in SendMsgBuyOld or OnBetAll are serialized here; clicking confirm sends
         // whatever bets held at that moment.
         string data = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET()
         {
@@ -159,10 +160,10 @@ public class Game8Naga : GameIDManager
         });
         NetManager.ShowHideLoading(NetManager.loadingObj, false);
         // The game id "40" and the sub-command 1 go to the server together with the bet list.
-        NetManager.SendCmdPHP(GS2U_CMD.CMD_GAME_MESSAGE, "40", 1, data);
+        NetManager.SendCmdPHP(CommandId.CMD_GAME_MESSAGE, "40", 1, data);
     }
 
-    public override void OnMultipleCoinResult(int num)
+    public void OnMultipleCoinResult(int num)
     {
         objItem[ItemId].GetComponent<Game8Item>().SetMultipleCoin(num);
     }
@@ -179,7 +180,7 @@ public class Game8Naga : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void InitEgg()
+    public void InitEgg()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -190,7 +191,7 @@ public class Game8Naga : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void SendBet()
+    public override void SendMsgBuyOld()
     {
         bets.Clear();
         // Only the first ten rows are checked, so objItem must hold at least ten entries or this
@@ -204,7 +205,7 @@ public class Game8Naga : GameIDManager
                 if (objItem[i].GetComponent<Game8Item>().GetBetType() <= 0)
                 {
                     string msg = ("Line " + (i + 1) + " has the wrong type");
-                    UIGame40Root.getInst().showMsData(msg);
+                    UIGame40Root.GetInstance().showMsData(msg);
                     return;
                 }
                 Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game8Item>().GetCurChipCount());
@@ -220,7 +221,7 @@ public class Game8Naga : GameIDManager
                     // The first bad row stops the whole send, and bets keeps the rows added before
                     // it, so it must be cleared again before the next attempt.
                     string msg = ("The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1));
-                    UIGame40Root.getInst().showMsData(msg);
+                    UIGame40Root.GetInstance().showMsData(msg);
                     return;
                 }
             }
@@ -240,7 +241,7 @@ public class Game8Naga : GameIDManager
                 UIMessageBoxPage msgBoxPage = msgBoxRoot.GetComponent<UIMessageBoxPage>();
                 if (msgBoxPage != null)
                     msgBoxPage.ShowUIMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
-                        UIGame40Root.getInst().sendText,
+                        UIGame40Root.GetInstance().sendText,
                         new NetMessageBoxCall(OnLineBetObjEvent));
 
             }
@@ -269,22 +270,22 @@ public class Game8Naga : GameIDManager
 
     }
 
-    public override void OnCancleBet()
+    public override void HideMask()
     {
         objItem[ItemId].GetComponent<Game8Item>().OnBackEgg();
     }
 
-    public override void OnMaskObjEvent()
+    public void OnMaskObjEvent()
     {
-        UIGame40Root.getInst().updateBetSum();
+        UIGame40Root.GetInstance().updateBetSum();
         objItem[ItemId].GetComponent<Game8Item>().ResetLight();
     }
 
-    public override void onOpenBet(bool val)
+    public override void ChangeOportunity(bool val)
     {
     }
 
-    public override void OnChipMultipleClick(int a)
+    public void OnChipMultipleClick(int a)
     {
         objItem[ItemId].GetComponent<Game8Item>().SetHalfCoin(a);
         TotalBet();
@@ -294,7 +295,7 @@ public class Game8Naga : GameIDManager
     /// Takes the room limits, multiple and discount; these must arrive before a send, since minCoin
     /// and maxCoin start at 0.
     /// </summary>
-    public override void OnUpdateMuch(LotteryProto.oneRoom curList)
+    public override void InitGameDate(LotteryProto.oneRoom curList)
     {
         Debug.Log("写入Game8de 数据 当前multiple: " + curList.multiple);
         curRoomList = curList;
@@ -315,7 +316,7 @@ public class Game8Naga : GameIDManager
     /// </summary>
     private void OnDisable()
     {
-        mask.onClick.RemoveListener(OnChipMaskClick);
+        mask.onClick.RemoveListener(ResetInput);
     }
 
     private static void OnMyMessageBoxError(NetMessageBoxButton netMessageBoxButton)
@@ -327,9 +328,9 @@ public class Game8Naga : GameIDManager
     }
 
     /// <summary>
-    /// Does the same work as OnUpdateMuch, for a room list that was already loaded.
+    /// Does the same work as InitGameDate, for a room list that was already loaded.
     /// </summary>
-    public override void OnRefreshBill(LotteryProto.oneRoom oldList)
+    public void OnRefreshBill(LotteryProto.oneRoom oldList)
     {
         Debug.Log("写入Game8de 数据 当前multiple: " + oldList.multiple);
         curRoomList = oldList;
@@ -345,26 +346,26 @@ public class Game8Naga : GameIDManager
 
     private void OnEnable()
     {
-        mask.onClick.AddListener(OnChipMaskClick);
+        mask.onClick.AddListener(ResetInput);
     }
 
-    public override void FreeEgg(bool val)
+    public void FreeEgg(bool val)
     {
     }
 
-    public override void OnBetAll()
+    public void OnBetAll()
     {
         bets.Clear();
         for (int i = 0; i < 10; i++)
         {
-            // Same row rules as SendBet; any change to the checks there has to be made here as
+            // Same row rules as SendMsgBuyOld; any change to the checks there has to be made here as
             // well.
             if (objItem[i].GetComponent<Game8Item>().GetCurChipCount() > 0 || objItem[i].GetComponent<Game8Item>().GetBetType() > 0)
             {
                 if (objItem[i].GetComponent<Game8Item>().GetBetType() <= 0)
                 {
                     string msg = ("Line " + (i + 1) + " has the wrong type");
-                    UIGame40Root.getInst().showMsData(msg);
+                    UIGame40Root.GetInstance().showMsData(msg);
                     return;
                 }
                 Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game8Item>().GetCurChipCount());
@@ -375,7 +376,7 @@ public class Game8Naga : GameIDManager
                 else
                 {
                     string msg = ("The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1));
-                    UIGame40Root.getInst().showMsData(msg);
+                    UIGame40Root.GetInstance().showMsData(msg);
                     return;
                 }
             }
@@ -393,7 +394,7 @@ public class Game8Naga : GameIDManager
                 UIMessageBoxPage msgBoxPage = msgBoxRoot.GetComponent<UIMessageBoxPage>();
                 if (msgBoxPage != null)
                     msgBoxPage.ShowUIMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
-                        UIGame40Root.getInst().sendText,
+                        UIGame40Root.GetInstance().sendText,
                         new NetMessageBoxCall(OnLineBetObjEvent));
 
             }
@@ -418,7 +419,7 @@ public class Game8Naga : GameIDManager
         }
     }
 
-    public override void OnSelectNumber(int num)
+    public override void CheangeDetailsColorNum(int num)
     {
         Game8Item curItem = objItem[ItemId].GetComponent<Game8Item>();
         curItem.SetBetNum(num);
@@ -456,12 +457,12 @@ public class Game8Naga : GameIDManager
         }
     }
 
-    public override void OnChooseNumber(int a)
+    public void OnChooseNumber(int a)
     {
-        OnSelectNumber(a);
+        CheangeDetailsColorNum(a);
     }
 
-    public override void OnBackCoin()
+    public void OnBackCoin()
     {
         objItem[ItemId].GetComponent<Game8Item>().OnBackEgg();
     }

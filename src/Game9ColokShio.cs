@@ -7,6 +7,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using LotteryProto;
 using System;
+using ClientProto;
 
 public class Game9ColokShio : GameIDManager
 {
@@ -39,19 +40,19 @@ public class Game9ColokShio : GameIDManager
 
     private void OnEnable()
     {
-        maskObj.onClick.AddListener(iEventHideBetView);
+        maskObj.onClick.AddListener(ResetInput);
     }
 
     private void OnDisable()
     {
-        maskObj.onClick.RemoveListener(iEventHideBetView);
+        maskObj.onClick.RemoveListener(ResetInput);
     }
 
     private void initComponment()
     {
     }
 
-    public override  void GEClickBetItem(int chooseNums)
+    public override  void SelectItem(int chooseNums)
     {
         // Rows 6 and up sit lower on the screen, so on the setting where PlayerPrefs "Screen" is 1
         // the list scrolls up to keep them in view.
@@ -80,7 +81,7 @@ public class Game9ColokShio : GameIDManager
         Debug.Log("当前点击的item为" + chooseNums); 
        
     }
-    public override  void GEInitData(oneRoom data)
+    public override  void InitGameDate(oneRoom data)
     {
         var lineOdds = new SortedDictionary<int, int>();
         curRoomList = data;
@@ -104,13 +105,13 @@ public class Game9ColokShio : GameIDManager
         }
         SetAllEventHang();
     }
-    public override  void GERenewBetView(int type)
+    public override  void CheangeDetailsColorBet(int type)
     {
         objItem[ItemId].GetComponent<Game9Item>().WriteOddsDipW(curRoomList.disc);
         objItem[ItemId].GetComponent<Game9Item>().WriteWrongBetW(type);
         SumAll();
     }
-    public override  void GECloseBetView()
+    public override  void SendMsgBuyOld()
     {
         bets.Clear();
         // Exactly ten rows are checked, so objItem must hold at least ten entries; a longer array
@@ -127,7 +128,7 @@ public class Game9ColokShio : GameIDManager
                 if (objItem[i].GetComponent<Game9Item>().nBetType <= 0)
                 {
                     string msg = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.Instance().ServerRemoteInfo(msg);
+                    UIGame40Root.GetInstance().ServerRemoteInfo(msg);
                     return;
                 }
 
@@ -144,7 +145,7 @@ public class Game9ColokShio : GameIDManager
                 else
                 {
                     string msg = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.Instance().ServerRemoteInfo(msg);
+                    UIGame40Root.GetInstance().ServerRemoteInfo(msg);
                     return;
                 }
             }
@@ -163,7 +164,7 @@ public class Game9ColokShio : GameIDManager
                 if (page != null)
                 {
                     page.Show(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
-                        UIGame40Root.Instance().sendText, SendMessageToServer);
+                        UIGame40Root.GetInstance().sendText, SendMessageToServer);
                 }
             }
         }
@@ -190,27 +191,27 @@ public class Game9ColokShio : GameIDManager
             Debug.Log("不合法的押注为：" + inBets);
         }
     }
-    public override  void GEBetView(int row)
+    public override  void CheangeDetailsColorNum(int row)
     {
     }
-    public override  void GECleraWrongBet(int num)
+    public override  void BetMask(int num)
     {
        
     }
 
-    public override void GESetRoomType(int type)
+    public override void SetCowboyBeginDataInit(int type)
     {
         curRoomType = type;
     }
 
-    public override  void iEventHideBetView()
+    public override  void ResetInput()
     {
-        UIGame40Root.Instance().MakeAllClear();
+        UIGame40Root.GetInstance().MakeAllClear();
         objItem[ItemId].GetComponent<Game9Item>().HideImageBg();
         
     }
 
-    public override  void bShowMaskButton(bool bEvent)
+    public override  void ChangeOportunity(bool bEvent)
     {
         
     }
@@ -223,7 +224,7 @@ public class Game9ColokShio : GameIDManager
         contentAll.GetComponent<RectTransform>().DOAnchorPosY(435, 0.2f);
     }
 
-    public override  void CleraAllGameItemData()
+    public override  void BackOld()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -234,7 +235,7 @@ public class Game9ColokShio : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void OnDestroyDeal()
+    public override void HideMask()
     {
         
     }
@@ -253,7 +254,7 @@ public class Game9ColokShio : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             // A row is totalled only when it has both a stake and a type, which is stricter than
-            // the submit check in GECloseBetView.
+            // the submit check in SendMsgBuyOld.
             if (objItem[i].GetComponent<Game9Item>().nBetNumber > 0 &&
                 objItem[i].GetComponent<Game9Item>().nBetType > 0)
             {
@@ -362,7 +363,7 @@ public class Game9ColokShio : GameIDManager
         string s = JsonUtility.ToJson(new CS_SUBS_SEND_BET{betLists =bets.ToArray()});
         // This opens the network connection view again, this time for the request itself.
         RenteZo<UIManager>.GetInstance().OpenNetWorkConnect(false);
-        NetworkMan.Instance().sendRequest(NetworkMan.CMD_GAME_MESSAGE, "40", 1, s);
+        NetworkMan.Instance().sendRequest(CommandId.CMD_GAME_MESSAGE, "40", 1, s);
     }
 
     #endregion

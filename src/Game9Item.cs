@@ -99,10 +99,10 @@ public class Game9Item : MonoBehaviour
 	{
 		// Tells the root that the bet pad is the active input and marks this row as the current
 		// item before the button is highlighted.
-		UIGame40Root.hjm().btnData = UIGame40Root.b.bet;
-		UIGame40Root.hjm().hjo();
-		UIGame40Root.hjm().hjx();
-		UIGame40Root.hjm().hjr(curItemId);
+		UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
+		UIGame40Root.GetInstance().hjo();
+		UIGame40Root.GetInstance().hjx();
+		UIGame40Root.GetInstance().hjr(curItemId);
 		payBet.transform.Find("ImageBg").gameObject.SetActive(value: true);
 		payBet.transform.Find("Texth").gameObject.SetActive(value: false);
 		if (curBet != string.Empty)
@@ -121,14 +121,14 @@ public class Game9Item : MonoBehaviour
 	{
 		oneBet oneBet = new oneBet();
 		// The room type is curGameId when it is 4 or more, otherwise speace4D.
-		oneBet.countryType = UIGame40Root.hjm().curCountryId;
-		if (UIGame40Root.hjm().curGameId >= 4)
+		oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
+		if (UIGame40Root.GetInstance().curGameId >= 4)
 		{
-			oneBet.roomType = UIGame40Root.hjm().curGameId;
+			oneBet.roomType = UIGame40Root.GetInstance().curGameId;
 		}
 		else
 		{
-			oneBet.roomType = UIGame40Root.hjm().speace4D;
+			oneBet.roomType = UIGame40Root.GetInstance().speace4D;
 		}
 		oneBet.betType = numType;
 		oneBet.betNumber = "0";
@@ -149,7 +149,7 @@ public class Game9Item : MonoBehaviour
 			int shioIndex = value - 501;
 			optionIndex++;
 			type.options[optionIndex].text = RenteZo<LocManager>.GetInstance().bum((o)(43 + shioIndex));
-			type.options[optionIndex].image = UIGame40Root.hjm().shioName[shioIndex];
+			type.options[optionIndex].image = UIGame40Root.GetInstance().shioName[shioIndex];
 			// shioBt is only appended to, so calling this twice leaves stale entries ahead of the
 			// new ones.
 			shioBt.Add(value);
@@ -207,11 +207,11 @@ public class Game9Item : MonoBehaviour
 				curBet = curBet.Substring(0, curBet.Length - 1);
 			}
 		}
-		else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.hjm().betCount)
+		else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += digit;
 		}
-		else if (curBet != string.Empty && curBet.Length < UIGame40Root.hjm().betCount)
+		else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += digit;
 		}
@@ -260,9 +260,9 @@ public class Game9Item : MonoBehaviour
 				}
 			}
 			// These calls run only when the selection changes, not every frame.
-			UIGame40Root.hjm().hjp();
+			UIGame40Root.GetInstance().hjp();
 			Debug.Log((object)("当前预制体为：" + curItemId + " 当前类型为:" + numType));
-			UIGame40Root.hjm().hjr(curItemId);
+			UIGame40Root.GetInstance().hjr(curItemId);
 			if (writeOdds != null)
 			{
 				writeOdds();
@@ -380,7 +380,7 @@ public class Game9Item : MonoBehaviour
 			int shioIndex = value - 501;
 			optionIndex++;
 			type.options[optionIndex].text = RenteZo<LocManager>.GetInstance().bum((o)(43 + shioIndex));
-			type.options[optionIndex].image = UIGame40Root.hjm().shioName[shioIndex];
+			type.options[optionIndex].image = UIGame40Root.GetInstance().shioName[shioIndex];
 			shioBt.Add(value);
 		}
 	}
@@ -402,14 +402,14 @@ public class Game9Item : MonoBehaviour
 	public oneBet hjj()
 	{
 		oneBet oneBet = new oneBet();
-		oneBet.countryType = UIGame40Root.hjm().curCountryId;
-		if (UIGame40Root.hjm().curGameId >= 4)
+		oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
+		if (UIGame40Root.GetInstance().curGameId >= 4)
 		{
-			oneBet.roomType = UIGame40Root.hjm().curGameId;
+			oneBet.roomType = UIGame40Root.GetInstance().curGameId;
 		}
 		else
 		{
-			oneBet.roomType = UIGame40Root.hjm().speace4D;
+			oneBet.roomType = UIGame40Root.GetInstance().speace4D;
 		}
 		oneBet.betType = numType;
 		oneBet.betNumber = "0";
@@ -442,11 +442,11 @@ public class Game9Item : MonoBehaviour
 				curBet = curBet.Substring(0, curBet.Length - 1);
 			}
 		}
-		else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.hjm().betCount)
+		else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += digit;
 		}
-		else if (curBet != string.Empty && curBet.Length < UIGame40Root.hjm().betCount)
+		else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += digit;
 		}

@@ -177,4 +177,75 @@ public class GameIDManager : MonoBehaviour
 
     }
 
+    // The hooks below are called by UIGame40Root on the bet-type page that is shown; each page
+    // overrides the ones it uses.
+
+    // A number key was pressed on the keypad.
+    public virtual void CheangeDetailsColorNum(int num)
+    {
+    }
+
+    // A bet amount key was pressed on the keypad.
+    public virtual void CheangeDetailsColorBet(int num)
+    {
+    }
+
+    // A row of the page was picked.
+    public virtual void SelectItem(int itemId)
+    {
+    }
+
+    // Whether the current row takes part in the total bet.
+    public virtual void ChangeOportunity(bool isOn)
+    {
+    }
+
+    // The lucky-number button: num is a random digit.
+    public virtual void BetMask(int num)
+    {
+    }
+
+    // The mask over the keypad was clicked while numbers were entered.
+    public virtual void HideMask()
+    {
+    }
+
+    // The mask over the keypad was clicked while a bet amount was entered.
+    public virtual void AddBetData()
+    {
+    }
+
+    // Submit all bets of the page.
+    public virtual void SendMsgBuyOld()
+    {
+    }
+
+    // Leave the keypad and deselect the current row.
+    public virtual void ResetInput()
+    {
+    }
+
+    // Clear every bet of the page.
+    public virtual void BackOld()
+    {
+    }
+
+    // The room data (odds, limits, multiple) for this page's room type.
+    public virtual void InitGameDate(LotteryProto.oneRoom room)
+    {
+    }
+
+    public virtual void StopLastAmountAni()
+    {
+    }
+
+    // Show the last bet amount.
+    public virtual void SetAmountAni()
+    {
+    }
+
+    public virtual void ReceiveMessage(int code, string gameId, string data)
+    {
+    }
+
 }

@@ -120,7 +120,7 @@ public partial class GameManager : RenteZo<GameManager>
 
 	internal bool IsGameInList(string gameName)
 	{
-		string[] array = this.bfy();
+		string[] array = this.GameNames;
 		int num = array.Length;
 		bool result = false;
 		if (array != null)
@@ -221,15 +221,15 @@ public partial class GameManager : RenteZo<GameManager>
 		{
 			if (closeType == GameManager.MessageType.enType_Tip)
 			{
-				if (UIPageManager.GetTopPageName().CompareTo(UIPageManager.TipsPageName()) == 0)
+				if (mn.bau().CompareTo(System.IO.Path.GetFileName(mn.zx())) == 0)
 				{
-					UIPageManager.ClosePage(UIPageManager.TipsPageName());
+					mn.bas(mn.zx());
 				}
 			}
 		}
-		else if (UIPageManager.GetTopPageName().CompareTo(UIPageManager.MessageBoxPageName()) == 0)
+		else if (mn.bau().CompareTo(System.IO.Path.GetFileName(mn.zt())) == 0)
 		{
-			UIPageManager.ClosePage(UIPageManager.MessageBoxPageName());
+			mn.bas(mn.zt());
 		}
 		string title = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
 		string empty = string.Empty;
@@ -270,16 +270,16 @@ public partial class GameManager : RenteZo<GameManager>
 	{
 		// This closes any open message box before showing a new one, so only one box exists at a
 		// time. Pressing OK closes it again.
-		UIPageManager.ClosePage(UIPageManager.MessageBoxPageName());
-		GameObject gameObject = UIPageManager.ShowPage(UIPageManager.MessageBoxPageName(), false);
+		mn.bas(mn.zt());
+		GameObject gameObject = mn.bax(mn.zt(), false);
 		if (gameObject != null)
 		{
 			UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.Show(MessageBoxType.Ok, title, content, delegate(MessageBoxResult result)
+				component.ShowMessage(MessageBoxType.enMessageBoxType_OK, title, content, delegate(MessageBoxResult result)
 				{
-					UIPageManager.ClosePage(UIPageManager.MessageBoxPageName());
+					mn.bas(mn.zt());
 				});
 			}
 		}
@@ -287,14 +287,14 @@ public partial class GameManager : RenteZo<GameManager>
 
 	private static void ShowTips(string content)
 	{
-		GameObject gameObject = UIPageManager.ShowPage(UIPageManager.TipsPageName(), false);
+		GameObject gameObject = mn.bax(mn.zx(), false);
 		if (gameObject != null)
 		{
 			UITipsPage component = gameObject.GetComponent<UITipsPage>();
 			if (component != null)
 			{
 				// The tip is shown with a duration argument of 1.
-				component.ShowTip(content, 1f);
+				component.SetContent(content, 1f);
 			}
 		}
 	}

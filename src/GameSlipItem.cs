@@ -105,7 +105,7 @@ public class GameSlipItem : MonoBehaviour
             betText.fontSize = 40;
         }
         subText.text = CommonTools.LongAddSymbolForData(_info.betActualJetton);
-        LotteryProto.roomOdds item = UIGame40Root.Instance.getOddsInfoByTypeNLevel(402, 6);
+        LotteryProto.roomOdds item = UIGame40Root.GetInstance().getOddsInfoByTypeNLevel(402, 6);
         // The discount is the gap between stake and amount paid, so it is 0 when nothing was
         // discounted.
         disCountText.text = CommonTools.LongAddSymbolForData(_info.betJetton - _info.betActualJetton);
@@ -188,7 +188,7 @@ public class GameSlipItem : MonoBehaviour
         WriteAllCoinData.WriteA(oddsText[0], _info.odds);
         // Bet types start at 501, so type 501 takes sprite 0 and localisation key 43, and each
         // following type moves one step along both.
-        itemNum[0].GetComponent<Image>().sprite = UIGame40Root.Instance.animalSprite[_info.betType - 501];
+        itemNum[0].GetComponent<Image>().sprite = UIGame40Root.GetInstance().animalSprite[_info.betType - 501];
         itemNum[0].transform.Find("TextName").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetDefineTxt((o)(_info.betType - 501 + 43));
     }
 
@@ -235,8 +235,8 @@ public class GameSlipItem : MonoBehaviour
         // The first odds line is the bet's own 2D odds. The 3D and 4D lines come from the level-5
         // odds of types 302 and 303.
         oddsText[0].text = "2D " + _info.odds / 10000f + "x";
-        LotteryProto.roomOdds item = UIGame40Root.Instance.getOddsInfoByTypeNLevel(302, 5);
-        LotteryProto.roomOdds item2 = UIGame40Root.Instance.getOddsInfoByTypeNLevel(303, 5);
+        LotteryProto.roomOdds item = UIGame40Root.GetInstance().getOddsInfoByTypeNLevel(302, 5);
+        LotteryProto.roomOdds item2 = UIGame40Root.GetInstance().getOddsInfoByTypeNLevel(303, 5);
         oddsText[1].text = "3D " + item.odds / 10000f + "x";
         oddsText[2].text = "4D " + item2.odds / 10000f + "x";
         oddsText[1].gameObject.SetActive(true);
@@ -496,7 +496,7 @@ public class GameSlipItem : MonoBehaviour
 
     private void OnClearItem()
     {
-        UIGame40Root.Instance.ClickFalse();
+        UIGame40Root.GetInstance().ClickFalse();
         // DClear is called without a null check, so at least one handler must be added to
         // ClearItem or ItemCleared before the button is pressed.
         DClear(curItemId);

@@ -44,11 +44,11 @@ public class HistoryMy : MonoBehaviour
 		List<int> list2 = new List<int>();
 		if (deskJetton < 0L)
 		{
-			this.Arrow.sprite = UIGame14Root.Instance().Arrows[1];
+			this.Arrow.sprite = UIGame14Root.GetInstance().Arrows[1];
 		}
 		else
 		{
-			this.Arrow.sprite = UIGame14Root.Instance().Arrows[0];
+			this.Arrow.sprite = UIGame14Root.GetInstance().Arrows[0];
 		}
 		this.jetton.transform.Find("TextBet").localPosition = new Vector3(0f, 0f, 0f);
 		this.jetton.transform.Find("TextBet").GetComponent<Text>().text = MathE.DecomposeCurrency(deskJetton);
@@ -192,22 +192,22 @@ public class HistoryMy : MonoBehaviour
 						{
 							if (num == 4)
 							{
-								this.cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCCardFaceSprite(cards[i] % 100 + 48);
+								this.cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(cards[i] % 100 + 48);
 							}
 						}
 						else
 						{
-							this.cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCCardFaceSprite(cards[i] % 100 + 16);
+							this.cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(cards[i] % 100 + 16);
 						}
 					}
 					else
 					{
-						this.cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCCardFaceSprite(cards[i] % 100 + 32);
+						this.cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(cards[i] % 100 + 32);
 					}
 				}
 				else
 				{
-					this.cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.Instance().GetCCardFaceSprite(cards[i] % 100);
+					this.cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(cards[i] % 100);
 				}
 			}
 		}

@@ -706,9 +706,9 @@ class InfiniteLoopView : MonoBehaviour {
         if (!involveGame(_strName)) return;
 
         //此操作只针对大厅场景
-        if (UILobby.Instance != null) { UILobby.Instance.OnClick(_strName);  return;}
+        if (UILobby.GetInstance() != null) { UILobby.GetInstance().JumpToGame(_strName);  return;}
         // Only one lobby receives the click; UILobby is checked first.
-        if (UILobbyForVerticalReal.Instance != null) { UILobbyForVerticalReal.Instance.onClick(_strName); return; }
+        if (UILobbyForVerticalReal.GetInstance() != null) { UILobbyForVerticalReal.GetInstance().ClickGameByType(_strName); return; }
     }
 
     bool involveGame(string _strGameName)
@@ -718,7 +718,7 @@ class InfiniteLoopView : MonoBehaviour {
         // launch is refused. The same game, or no game, lets it go through.
         if (!string.IsNullOrEmpty(RenteZo<LobbyManager>.GetInstance().curGameName) && _strGameName.CompareTo(RenteZo<LobbyManager>.GetInstance().curGameName) != 0)
         {
-            var strTips = RenteZo<LocManager>.GetInstance().GetText(GlobalVariable.KEY_STILL_AT_GAME);
+            var strTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_STILL_AT_GAME);
             strTips = strTips.Replace("{GAMENAME}", toolkit.GetGameNameCn(RenteZo<LobbyManager>.GetInstance().curGameName));
             GameManager.ShowWin(strTips, GameManager.WinType.enType_Box, string.Empty);
             bgo = false;

@@ -114,7 +114,7 @@ public class LastAmountManager : MonoBehaviour
 
         // The target is handed over before deactivating, because SetActive(false) triggers
         // OnDisable and its hide tween.
-        UIGame40Root.Instance().SetForceIdAni(target);
+        UIGame40Root.GetInstance().SetForceIdAni(target);
         gameObject.SetActive(false);
     }
 
@@ -124,7 +124,7 @@ public class LastAmountManager : MonoBehaviour
     int[] pos4 = { -113, -40, 35,110 };
     void OnLisnterAni()
     {
-        UIGame40Root.Instance().StartState();
+        UIGame40Root.GetInstance().StartState();
     }
 
     void PlayShowAni()
@@ -198,7 +198,7 @@ public class LastAmountManager : MonoBehaviour
             localBouns[i].Recovery();
         }
 
-        UIGame40Root.Instance().SetForceIdAni(target);
+        UIGame40Root.GetInstance().SetForceIdAni(target);
         gameObject.SetActive(false);
     }
 
@@ -214,6 +214,6 @@ public class LastAmountManager : MonoBehaviour
 
     void OnStartState()
     {
-        UIGame40Root.Instance().StartState();
+        UIGame40Root.GetInstance().StartState();
     }
 }

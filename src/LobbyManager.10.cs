@@ -517,7 +517,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		chatCmd.body.content.type = (isEmoj ? 3 : 2);
 		chatCmd.body.content.tent = content;
 		string message = JsonUtility.ToJson(chatCmd);
-		SequenceController.Send(message, false);
+		NetWorkManager.Send(message, false);
 	}
 
 	private void HandlePoker7SendBet2(NetPacket packet)
@@ -909,7 +909,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				uniqueId = isOnline.uniqueId
 			};
 			string text = JsonUtility.ToJson(message);
-			PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameMessage.gameid, 15, text);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, gameMessage.gameid, 15, text);
 		}
 	}
 
@@ -1020,7 +1020,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	private void HandleChangeNicknameResult(NetPacket packet)
 	{
-		PageManager.ClosePage(PageManager.WaitingPage);
+		mn.bas(mn.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_CHANGE_NICKNAME changeNickname = packet.Parse<ClientProto.SC_CMD_CHANGE_NICKNAME>();
@@ -1035,7 +1035,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			else
 			{
 				// Every failed result shows the nickname-already-exists tip, whatever the cause.
-				GameObject gameObject = PageManager.OpenPage(PageManager.GetTipsPageName(), false);
+				GameObject gameObject = mn.bax(mn.zx(), false);
 				if (gameObject != null)
 				{
 					UITipsPage tipsPage = gameObject.GetComponent<UITipsPage>();

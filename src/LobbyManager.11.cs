@@ -16,7 +16,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void HandleRollingBroadcast(NetPacket ba)
     {
-        PageManager.ClosePage(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         if (ba == null)
             return;
         ClientProto.SC_CMD_ROLLING_BROADMSG data = ba.Parse<ClientProto.SC_CMD_ROLLING_BROADMSG>();
@@ -39,7 +39,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             uniqueId = body.uniqueId
         });
-        PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, data.gameid, 12, ack);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, data.gameid, 12, ack);
 
     }
 
@@ -79,13 +79,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     public void ChangeNickname(string newName)
     {
-        PageManager.OpenPage(PageManager.WaitingPage, false);
+        mn.bax(mn.sn, false);
         ClientProto.CS_CMD_CHANGE_NICKNAME cs = new ClientProto.CS_CMD_CHANGE_NICKNAME();
         cs.cmd = 37;
         cs.body = new ClientProto.CS_CMD_CHANGE_NICKNAME_body();
         cs.body.nickName = newName;
         string p = JsonUtility.ToJson(cs);
-        SequenceController.Send(p, false);
+        NetWorkManager.Send(p, false);
     }
 
     /// <summary>
@@ -93,7 +93,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void HandleChangePasswordResult(NetPacket ba)
     {
-        PageManager.ClosePage(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         if (ba == null)
             return;
         ClientProto.SC_CMD_CHANGE_PASSWD data = ba.Parse<ClientProto.SC_CMD_CHANGE_PASSWD>();
@@ -333,7 +333,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void HandleOglokRoomList(NetPacket ba)
     {
-        PageManager.ClosePage(PageManager.WaitingPage);
+        mn.bas(mn.sn);
         print("HandQueryRoomListEvent_Obsato ok");
         if (ba == null)
             return;
@@ -352,7 +352,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void HandleBirdsRoomList(NetPacket ba)
     {
-        PageManager.ClosePage(PageManager.WaitingPage);
+        mn.bas(mn.sn);
         if (ba == null)
             return;
         ClientProto.SC_CMD_GAME_MESSAGE data = ba.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -370,7 +370,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void HandleSicboRoomList(NetPacket ba)
     {
-        PageManager.ClosePage(PageManager.WaitingPage);
+        mn.bas(mn.sn);
         print("HandQueryRoomListEvent_Obsato ok");
         if (ba == null)
             return;
@@ -534,7 +534,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void HandleLotteryNumber(NetPacket ba)
     {
-        PageManager.ClosePage(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         if (ba == null)
             return;
         ClientProto.SC_WIN_NUMBER_LOTTERY data = ba.Parse<ClientProto.SC_WIN_NUMBER_LOTTERY>();
@@ -570,13 +570,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     public void SendBankWithdraw(long money)
     {
         Debug.LogError("SendDoingWithdraw:" + money);
-        PageManager.OpenPage(PageManager.WaitingPage, false);
+        mn.bax(mn.sn, false);
         ClientProto.CS_CMD_DOING_BANK_WITHDRAW cs = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW();
         cs.cmd = 64;
         cs.body = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW_body();
         cs.body.withdrawAmount = money;
         string p = JsonUtility.ToJson(cs);
-        SequenceController.Send(p, false);
+        NetWorkManager.Send(p, false);
     }
 
     /// <summary>
@@ -586,24 +586,24 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     public void RequestBankWithdraw(long money)
     {
         Debug.LogError("SendDoingWithdraw:" + money);
-        PageManager.OpenPage(PageManager.WaitingPage, false);
+        mn.bax(mn.sn, false);
         ClientProto.CS_CMD_DOING_BANK_WITHDRAW cs = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW();
         cs.cmd = 64;
         cs.body = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW_body();
         cs.body.withdrawAmount = money;
         string p = JsonUtility.ToJson(cs);
-        SequenceController.Send(p, false);
+        NetWorkManager.Send(p, false);
     }
 
     public void SendInsertBank(ClientProto.bankInfo info)
     {
-        PageManager.OpenPage(PageManager.WaitingPage, false);
+        mn.bax(mn.sn, false);
         ClientProto.CS_CMD_INSERT_BANK cs = new ClientProto.CS_CMD_INSERT_BANK();
         cs.cmd = 62;
         cs.body = new ClientProto.CS_CMD_INSERT_BANK_body();
         cs.body.bank = info;
         string p = JsonUtility.ToJson(cs);
-        SequenceController.Send(p, false);
+        NetWorkManager.Send(p, false);
     }
 
     /// <summary>
@@ -650,14 +650,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// <param name="money">元</param>
     public void SendBankDeposit(long money, string data)
     {
-        PageManager.OpenPage(PageManager.WaitingPage, false);
+        mn.bax(mn.sn, false);
         ClientProto.CS_CMD_DOING_BANK_DEPOSIT cs = new ClientProto.CS_CMD_DOING_BANK_DEPOSIT();
         cs.cmd = 63;
         cs.body = new ClientProto.CS_CMD_DOING_BANK_DEPOSIT_body();
         cs.body.depositAmount = money;
         cs.body.date = data;
         string p = JsonUtility.ToJson(cs);
-        SequenceController.Send(p, false);
+        NetWorkManager.Send(p, false);
     }
 
     /// <summary>

@@ -19,57 +19,57 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     private void RegisterHandlers3()
     {
         // Lobby commands are keyed by CommandId alone. The game-specific pairs follow below.
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_ROOMLIST, new SequenceController.MessageHandler(HandleRoomListQuery));	// 获取房间
-        SequenceController.AddServerNotify(CommandId.CMD_CHANGE_PASSWD, new SequenceController.MessageHandler(HandleChangePasswordResult));	
-        SequenceController.AddServerNotify(CommandId.CMD_CHANGE_HEAD, new SequenceController.MessageHandler(HandleChangeHead));	
-        SequenceController.AddServerNotify(CommandId.CMD_CHANGE_NICKNAME, new SequenceController.MessageHandler(OnChangeNickname));	
-        SequenceController.AddServerNotify(CommandId.CMD_JACKPOT_PUSH, new SequenceController.MessageHandler(HandleJackpotPush));	
-        SequenceController.AddServerNotify(CommandId.CMD_AUTO_SITDOWN, new SequenceController.MessageHandler(OnAutoSitDownResult));	
-        SequenceController.AddServerNotify(CommandId.CMD_ROOM_ENTER, new SequenceController.MessageHandler(OnRoomEnterReceived));	
-        SequenceController.AddServerNotify(CommandId.CMD_ROOM_STANDUP, new SequenceController.MessageHandler(HandleRoomStandup));	
-        SequenceController.AddServerNotify(CommandId.CMD_ROOM_SITDOWN, new SequenceController.MessageHandler(OnRoomSitDown));	
-        SequenceController.AddServerNotify(CommandId.CMD_ROOM_COUNTDOWN, new SequenceController.MessageHandler(HandleRoomCountdown));//倒计时推送
-        SequenceController.AddServerNotify(CommandId.CMD_ROOM_BACKLOBBY, new SequenceController.MessageHandler(OnRoomBackLobby));//返回大厅推送
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_GAMEHISTORY, new SequenceController.MessageHandler(HandleGameHistory));//请求历史投注记录
-        SequenceController.AddServerNotify(CommandId.CMD_ROLLING_BROADMSG, new SequenceController.MessageHandler(HandleRollingBroadcast));//全服滚动消息
-        SequenceController.AddServerNotify(CommandId.CMD_RECONNECT_LOGIN, new SequenceController.MessageHandler(HandReloginEvent));//断线重连
-        SequenceController.AddServerNotify(CommandId.CMD_CHAT, new SequenceController.MessageHandler(HandleChat));
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_JACKPOT_WINLIST, new SequenceController.MessageHandler(HandleJackpotWinList));
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_JACKPOT, new SequenceController.MessageHandler(HandleJackpotQuery));//获取奖池金额
-        SequenceController.AddServerNotify(CommandId.CMD_KICK_RELOGIN, new SequenceController.MessageHandler(HandReloginKick));
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_ROOMPLAYERCOUNT, new SequenceController.MessageHandler(HandleRoomPlayerCount));	//请求房间人数
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_QUICKSEAT_INFO, new SequenceController.MessageHandler(HandQuickSeatInfoMsgEvent));	//获取快速进入游戏房间信息
-        SequenceController.AddServerNotify(CommandId.CMD_MARQUEE_MSG, new SequenceController.MessageHandler(QueueMarqueeText));//公告跑马灯
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_BANK, new SequenceController.MessageHandler(HandleBankQuery));//请求银行
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_BANK_DEPOSIT, new SequenceController.MessageHandler(HandleBankDeposit));//请求存款
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_BANK_BONUS, new SequenceController.MessageHandler(HandleBankBonusQuery));//请求优惠
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_BANK_WITHDRAW, new SequenceController.MessageHandler(HandleQueryBankWithdraw));//请求提款
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_BANK_STATUS, new SequenceController.MessageHandler(HandleBankStatusQuery));//请求银行可用状态
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_BANK_NAME_LENGTH, new SequenceController.MessageHandler(OnBankNameLengthReceived));//请求银行户名长度
-        SequenceController.AddServerNotify(CommandId.CMD_INSERT_BANK, new SequenceController.MessageHandler(HandleInsertBank));//绑定成功
-        SequenceController.AddServerNotify(CommandId.CMD_DOING_BANK_DEPOSIT, new SequenceController.MessageHandler(HandleBankDepositResponse));//存款中
-        SequenceController.AddServerNotify(CommandId.CMD_DOING_BANK_WTIHDRAW, new SequenceController.MessageHandler(OnDoingBankWithdraw));//提款中
-        SequenceController.AddServerNotify(CommandId.CMD_CHANGE_PASSWD, new SequenceController.MessageHandler(HandleChangePasswordResult2));//修改密码
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_TRANS_ALL, new SequenceController.MessageHandler(OnQueryTransAll));//获取所有游戏下注金额
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, new SequenceController.MessageHandler(HandleQueryTransAllNumberGame));//获取lobby号码游戏所有游戏下注金额
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_TRANS_WINLOSE, new SequenceController.MessageHandler(HandleQueryTransWinLose));//获取游戏输赢分
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, new SequenceController.MessageHandler(HandleTransWinLoseQuery));//获取lobby号码游戏游戏输赢分
-        SequenceController.AddServerNotify(CommandId.CMD_CHECK_BALANCE, new SequenceController.MessageHandler(HandleCheckBalance));//查询额度
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_GAMEHISTORY_POKER7, new SequenceController.MessageHandler(HandleGameHistoryRefresh));//请求历史投注记录
-        SequenceController.AddServerNotify(CommandId.CMD_LOBBY_WORD_7POKER, new SequenceController.MessageHandler(HandleLobbyWord));
-        SequenceController.AddServerNotify(CommandId.CMD_LOBBY_QUERY_MAIL_ISREAD, new SequenceController.MessageHandler(HandleMailReadStatus));
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_BANK_RULES, new SequenceController.MessageHandler(HandleBankRules));//获取银行卡规则
-        SequenceController.AddServerNotify(CommandId.CMD_ADD_CHIPS, new SequenceController.MessageHandler(HandlePurchaseSuccess));
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_GAMEHISTORY_BandarDadu, new SequenceController.MessageHandler(OnQueryGameHistory));//请求历史投注记录
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_GAMEHISTORY_BandarQ, new SequenceController.MessageHandler(OnGameHistory));//通用历史 bandarQ
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_GAMEHISTORY_ADUQ, new SequenceController.MessageHandler(OnGameHistoryItems));//通用历史 ADUQ
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_GAMEHISTORY_SAKONG, new SequenceController.MessageHandler(OnGameHistoryRecords));//通用历史 SAKONG
-        SequenceController.AddServerNotify(CommandId.CMD_LOBBY_WORD_BIG2, new SequenceController.MessageHandler(HandleBig2LobbyWord));
-        SequenceController.AddServerNotify(CommandId.CMD_LOBBY_WORD_GAME, new SequenceController.MessageHandler(OnLobbyWordGame));
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY, new SequenceController.MessageHandler(HandleLotteryHistory));//通用历史 LOTTERY
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_WINNUMBER_LOTTERY, new SequenceController.MessageHandler(HandleLotteryNumber));
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_WINNUMBER_WINNER_LOTTERY, new SequenceController.MessageHandler(HandleWinnerLottery));
-        SequenceController.AddServerNotify(CommandId.CMD_QUERY_TRANSATION_DETAIL_LOTTERY, new SequenceController.MessageHandler(ShowLotteryDetail));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_ROOMLIST, new NetWorkManager.msghandler(HandleRoomListQuery));	// 获取房间
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_PASSWD, new NetWorkManager.msghandler(HandleChangePasswordResult));	
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_HEAD, new NetWorkManager.msghandler(HandleChangeHead));	
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_NICKNAME, new NetWorkManager.msghandler(OnChangeNickname));	
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_JACKPOT_PUSH, new NetWorkManager.msghandler(HandleJackpotPush));	
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_AUTO_SITDOWN, new NetWorkManager.msghandler(OnAutoSitDownResult));	
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_ENTER, new NetWorkManager.msghandler(OnRoomEnterReceived));	
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_STANDUP, new NetWorkManager.msghandler(HandleRoomStandup));	
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_SITDOWN, new NetWorkManager.msghandler(OnRoomSitDown));	
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_COUNTDOWN, new NetWorkManager.msghandler(HandleRoomCountdown));//倒计时推送
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_BACKLOBBY, new NetWorkManager.msghandler(OnRoomBackLobby));//返回大厅推送
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY, new NetWorkManager.msghandler(HandleGameHistory));//请求历史投注记录
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROLLING_BROADMSG, new NetWorkManager.msghandler(HandleRollingBroadcast));//全服滚动消息
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_RECONNECT_LOGIN, new NetWorkManager.msghandler(HandReloginEvent));//断线重连
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHAT, new NetWorkManager.msghandler(HandleChat));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_JACKPOT_WINLIST, new NetWorkManager.msghandler(HandleJackpotWinList));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_JACKPOT, new NetWorkManager.msghandler(HandleJackpotQuery));//获取奖池金额
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_KICK_RELOGIN, new NetWorkManager.msghandler(HandReloginKick));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_ROOMPLAYERCOUNT, new NetWorkManager.msghandler(HandleRoomPlayerCount));	//请求房间人数
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_QUICKSEAT_INFO, new NetWorkManager.msghandler(HandQuickSeatInfoMsgEvent));	//获取快速进入游戏房间信息
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_MARQUEE_MSG, new NetWorkManager.msghandler(QueueMarqueeText));//公告跑马灯
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK, new NetWorkManager.msghandler(HandleBankQuery));//请求银行
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_DEPOSIT, new NetWorkManager.msghandler(HandleBankDeposit));//请求存款
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_BONUS, new NetWorkManager.msghandler(HandleBankBonusQuery));//请求优惠
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_WITHDRAW, new NetWorkManager.msghandler(HandleQueryBankWithdraw));//请求提款
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_STATUS, new NetWorkManager.msghandler(HandleBankStatusQuery));//请求银行可用状态
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_NAME_LENGTH, new NetWorkManager.msghandler(OnBankNameLengthReceived));//请求银行户名长度
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_INSERT_BANK, new NetWorkManager.msghandler(HandleInsertBank));//绑定成功
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_DOING_BANK_DEPOSIT, new NetWorkManager.msghandler(HandleBankDepositResponse));//存款中
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_DOING_BANK_WTIHDRAW, new NetWorkManager.msghandler(OnDoingBankWithdraw));//提款中
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_PASSWD, new NetWorkManager.msghandler(HandleChangePasswordResult2));//修改密码
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL, new NetWorkManager.msghandler(OnQueryTransAll));//获取所有游戏下注金额
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, new NetWorkManager.msghandler(HandleQueryTransAllNumberGame));//获取lobby号码游戏所有游戏下注金额
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE, new NetWorkManager.msghandler(HandleQueryTransWinLose));//获取游戏输赢分
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, new NetWorkManager.msghandler(HandleTransWinLoseQuery));//获取lobby号码游戏游戏输赢分
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHECK_BALANCE, new NetWorkManager.msghandler(HandleCheckBalance));//查询额度
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_POKER7, new NetWorkManager.msghandler(HandleGameHistoryRefresh));//请求历史投注记录
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_7POKER, new NetWorkManager.msghandler(HandleLobbyWord));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_QUERY_MAIL_ISREAD, new NetWorkManager.msghandler(HandleMailReadStatus));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_RULES, new NetWorkManager.msghandler(HandleBankRules));//获取银行卡规则
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ADD_CHIPS, new NetWorkManager.msghandler(HandlePurchaseSuccess));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarDadu, new NetWorkManager.msghandler(OnQueryGameHistory));//请求历史投注记录
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarQ, new NetWorkManager.msghandler(OnGameHistory));//通用历史 bandarQ
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_ADUQ, new NetWorkManager.msghandler(OnGameHistoryItems));//通用历史 ADUQ
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_SAKONG, new NetWorkManager.msghandler(OnGameHistoryRecords));//通用历史 SAKONG
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_BIG2, new NetWorkManager.msghandler(HandleBig2LobbyWord));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_GAME, new NetWorkManager.msghandler(OnLobbyWordGame));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY, new NetWorkManager.msghandler(HandleLotteryHistory));//通用历史 LOTTERY
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_WINNUMBER_LOTTERY, new NetWorkManager.msghandler(HandleLotteryNumber));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_WINNUMBER_WINNER_LOTTERY, new NetWorkManager.msghandler(HandleWinnerLottery));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANSATION_DETAIL_LOTTERY, new NetWorkManager.msghandler(ShowLotteryDetail));
         // Each game block puts the game id in a string and each sub id in a local named after its
         // number. A literal such as 14 further down registers the same way. Under "4" no handler
         // is added here for sub ids 6, 11 or 13.
@@ -85,19 +85,19 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g4_10 = 10;
         var g4_12 = 12;
         var g4_15 = 15;
-        SequenceController.AddServerNotify(g4, g4_1, new SequenceController.MessageHandler(HandleTexasHandCard));
-        SequenceController.AddServerNotify(g4, g4_2, new SequenceController.MessageHandler(HandleTexasPublicCards));
-        SequenceController.AddServerNotify(g4, g4_3, new SequenceController.MessageHandler(OnTexasNoticeBetReceived));
-        SequenceController.AddServerNotify(g4, g4_4, new SequenceController.MessageHandler(HandleTexasSendBet));
-        SequenceController.AddServerNotify(g4, g4_5, new SequenceController.MessageHandler(HandleTexasCompCards));
-        SequenceController.AddServerNotify(g4, g4_7, new SequenceController.MessageHandler(HandleTexasGameStart));
-        SequenceController.AddServerNotify(g4, g4_8, new SequenceController.MessageHandler(OnTexasGameStatus));
-        SequenceController.AddServerNotify(g4, g4_9, new SequenceController.MessageHandler(HandleTexasPreSelection));
-        SequenceController.AddServerNotify(g4, g4_10, new SequenceController.MessageHandler(HandleTexasPreselection));
-        SequenceController.AddServerNotify(g4, g4_12, new SequenceController.MessageHandler(HandleTexasPotList));
+        NetWorkManager.RegisterGroupMsgHandler(g4, g4_1, new NetWorkManager.msghandler(HandleTexasHandCard));
+        NetWorkManager.RegisterGroupMsgHandler(g4, g4_2, new NetWorkManager.msghandler(HandleTexasPublicCards));
+        NetWorkManager.RegisterGroupMsgHandler(g4, g4_3, new NetWorkManager.msghandler(OnTexasNoticeBetReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g4, g4_4, new NetWorkManager.msghandler(HandleTexasSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(g4, g4_5, new NetWorkManager.msghandler(HandleTexasCompCards));
+        NetWorkManager.RegisterGroupMsgHandler(g4, g4_7, new NetWorkManager.msghandler(HandleTexasGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(g4, g4_8, new NetWorkManager.msghandler(OnTexasGameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(g4, g4_9, new NetWorkManager.msghandler(HandleTexasPreSelection));
+        NetWorkManager.RegisterGroupMsgHandler(g4, g4_10, new NetWorkManager.msghandler(HandleTexasPreselection));
+        NetWorkManager.RegisterGroupMsgHandler(g4, g4_12, new NetWorkManager.msghandler(HandleTexasPotList));
         // This literal works the same as a named local would.
-        SequenceController.AddServerNotify(g4, 14, new SequenceController.MessageHandler(HandleTexasAddChips));
-        SequenceController.AddServerNotify(g4, g4_15, new SequenceController.MessageHandler(OnTexasIsOnline));
+        NetWorkManager.RegisterGroupMsgHandler(g4, 14, new NetWorkManager.msghandler(HandleTexasAddChips));
+        NetWorkManager.RegisterGroupMsgHandler(g4, g4_15, new NetWorkManager.msghandler(OnTexasIsOnline));
         var g5 = "5";
         var g5_1 = 1;
         var g5_2 = 2;
@@ -110,19 +110,19 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g5_10 = 10;
         var g5_12 = 12;
         var g5_15 = 15;
-        SequenceController.AddServerNotify(g5, g5_1, new SequenceController.MessageHandler(OnDominoSendHandCard));
-        SequenceController.AddServerNotify(g5, g5_2, new SequenceController.MessageHandler(HandleDominoPublicCards));
-        SequenceController.AddServerNotify(g5, g5_3, new SequenceController.MessageHandler(HandleDominoNoticeBetEvent));
-        SequenceController.AddServerNotify(g5, g5_4, new SequenceController.MessageHandler(HandleDominoBetConfirm));
-        SequenceController.AddServerNotify(g5, g5_5, new SequenceController.MessageHandler(HandleDominoCompCards));
-        SequenceController.AddServerNotify(g5, g5_7, new SequenceController.MessageHandler(OnDominoGameStartReceived));
-        SequenceController.AddServerNotify(g5, g5_8, new SequenceController.MessageHandler(HandleDominoGameStatus));
-        SequenceController.AddServerNotify(g5, g5_9, new SequenceController.MessageHandler(HandleDominoPreSelection));
-        SequenceController.AddServerNotify(g5, g5_10, new SequenceController.MessageHandler(HandleDominoPreselection));
-        SequenceController.AddServerNotify(g5, g5_12, new SequenceController.MessageHandler(HandleDominoPotList));
-        SequenceController.AddServerNotify(g5, 14, new SequenceController.MessageHandler(OnDominoAddChips));
-        SequenceController.AddServerNotify(g5, g5_15, new SequenceController.MessageHandler(HandleDominoIsOnline));
-        SequenceController.AddServerNotify(g5, 16, new SequenceController.MessageHandler(HandleDominoLastCard));
+        NetWorkManager.RegisterGroupMsgHandler(g5, g5_1, new NetWorkManager.msghandler(OnDominoSendHandCard));
+        NetWorkManager.RegisterGroupMsgHandler(g5, g5_2, new NetWorkManager.msghandler(HandleDominoPublicCards));
+        NetWorkManager.RegisterGroupMsgHandler(g5, g5_3, new NetWorkManager.msghandler(HandleDominoNoticeBetEvent));
+        NetWorkManager.RegisterGroupMsgHandler(g5, g5_4, new NetWorkManager.msghandler(HandleDominoBetConfirm));
+        NetWorkManager.RegisterGroupMsgHandler(g5, g5_5, new NetWorkManager.msghandler(HandleDominoCompCards));
+        NetWorkManager.RegisterGroupMsgHandler(g5, g5_7, new NetWorkManager.msghandler(OnDominoGameStartReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g5, g5_8, new NetWorkManager.msghandler(HandleDominoGameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(g5, g5_9, new NetWorkManager.msghandler(HandleDominoPreSelection));
+        NetWorkManager.RegisterGroupMsgHandler(g5, g5_10, new NetWorkManager.msghandler(HandleDominoPreselection));
+        NetWorkManager.RegisterGroupMsgHandler(g5, g5_12, new NetWorkManager.msghandler(HandleDominoPotList));
+        NetWorkManager.RegisterGroupMsgHandler(g5, 14, new NetWorkManager.msghandler(OnDominoAddChips));
+        NetWorkManager.RegisterGroupMsgHandler(g5, g5_15, new NetWorkManager.msghandler(HandleDominoIsOnline));
+        NetWorkManager.RegisterGroupMsgHandler(g5, 16, new NetWorkManager.msghandler(HandleDominoLastCard));
         var g6 = "6";
         var g6_12 = 12;
         var g6_1 = 1;
@@ -134,18 +134,18 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g6_7 = 7;
         var g6_9 = 9;
         var g6_13 = 13;
-        SequenceController.AddServerNotify(g6, g6_12, new SequenceController.MessageHandler(OnPoker7RoomList));
-        SequenceController.AddServerNotify(g6, g6_1, new SequenceController.MessageHandler(OnCallInReceived));
-        SequenceController.AddServerNotify(g6, g6_2, new SequenceController.MessageHandler(HandlePoker7NoticeBet));
-        SequenceController.AddServerNotify(g6, g6_3, new SequenceController.MessageHandler(HandlePoker7SetFull));
-        SequenceController.AddServerNotify(g6, g6_4, new SequenceController.MessageHandler(HandlePoker7SendBet));
-        SequenceController.AddServerNotify(g6, g6_5, new SequenceController.MessageHandler(OnPoker7SendBet));
-        SequenceController.AddServerNotify(g6, g6_6, new SequenceController.MessageHandler(OnPoker7SendHandCard));
-        SequenceController.AddServerNotify(g6, g6_7, new SequenceController.MessageHandler(HandlePoker7CompCards));
-        SequenceController.AddServerNotify(g6, g6_9, new SequenceController.MessageHandler(HandlePoker7GameStart));
-        SequenceController.AddServerNotify(g6, g6_13, new SequenceController.MessageHandler(HandlePoker7RoomBackLobby));
-        SequenceController.AddServerNotify(g6, 8, new SequenceController.MessageHandler(HandlePoker7GameStatus));
-        SequenceController.AddServerNotify(g6, 15, new SequenceController.MessageHandler(HandlePoker7RefreshBalance));
+        NetWorkManager.RegisterGroupMsgHandler(g6, g6_12, new NetWorkManager.msghandler(OnPoker7RoomList));
+        NetWorkManager.RegisterGroupMsgHandler(g6, g6_1, new NetWorkManager.msghandler(OnCallInReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g6, g6_2, new NetWorkManager.msghandler(HandlePoker7NoticeBet));
+        NetWorkManager.RegisterGroupMsgHandler(g6, g6_3, new NetWorkManager.msghandler(HandlePoker7SetFull));
+        NetWorkManager.RegisterGroupMsgHandler(g6, g6_4, new NetWorkManager.msghandler(HandlePoker7SendBet));
+        NetWorkManager.RegisterGroupMsgHandler(g6, g6_5, new NetWorkManager.msghandler(OnPoker7SendBet));
+        NetWorkManager.RegisterGroupMsgHandler(g6, g6_6, new NetWorkManager.msghandler(OnPoker7SendHandCard));
+        NetWorkManager.RegisterGroupMsgHandler(g6, g6_7, new NetWorkManager.msghandler(HandlePoker7CompCards));
+        NetWorkManager.RegisterGroupMsgHandler(g6, g6_9, new NetWorkManager.msghandler(HandlePoker7GameStart));
+        NetWorkManager.RegisterGroupMsgHandler(g6, g6_13, new NetWorkManager.msghandler(HandlePoker7RoomBackLobby));
+        NetWorkManager.RegisterGroupMsgHandler(g6, 8, new NetWorkManager.msghandler(HandlePoker7GameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(g6, 15, new NetWorkManager.msghandler(HandlePoker7RefreshBalance));
         var g7 = "7";
         var g7_1 = 1;
         var g7_12 = 12;
@@ -163,25 +163,25 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g7_14 = 14;
         var g7_15 = 15;
         var g7_16 = 16;
-        SequenceController.AddServerNotify(g7, g7_1, new SequenceController.MessageHandler(HandleRouletteSendBet));
-        SequenceController.AddServerNotify(g7, g7_12, new SequenceController.MessageHandler(OnRouletteRoomBackLobby));
-        SequenceController.AddServerNotify(g7, g7_6, new SequenceController.MessageHandler(HandleRouletteSendBet2x));
-        SequenceController.AddServerNotify(g7, g7_3, new SequenceController.MessageHandler(HandleRouletteSendBetUndo));
-        SequenceController.AddServerNotify(g7, g7_5, new SequenceController.MessageHandler(HandleRouletteSameGame));
-        SequenceController.AddServerNotify(g7, g7_4, new SequenceController.MessageHandler(HandleRouletteBetClear));
-        SequenceController.AddServerNotify(g7, g7_8, new SequenceController.MessageHandler(HandleRouletteGameStart));
-        SequenceController.AddServerNotify(g7, g7_2, new SequenceController.MessageHandler(HandleRouletteBetConfirm));
-        SequenceController.AddServerNotify(g7, g7_7, new SequenceController.MessageHandler(OnRouletteGameResult));
-        SequenceController.AddServerNotify(g7, g7_10, new SequenceController.MessageHandler(OnRouletteDealing));
-        SequenceController.AddServerNotify(g7, g7_9, new SequenceController.MessageHandler(HandleRouletteStopBet));
-        SequenceController.AddServerNotify(g7, g7_13, new SequenceController.MessageHandler(OnRouletteQueryHistory));
-        SequenceController.AddServerNotify(g7, g7_11, new SequenceController.MessageHandler(OnRouletteRoomListQueried));
-        SequenceController.AddServerNotify(g7, g7_14, new SequenceController.MessageHandler(OnRouletteRowHistory));
-        SequenceController.AddServerNotify(g7, g7_15, new SequenceController.MessageHandler(HandleRouletteHistoryList));
-        SequenceController.AddServerNotify(g7, g7_16, new SequenceController.MessageHandler(HandleRouletteBetError));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_1, new NetWorkManager.msghandler(HandleRouletteSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_12, new NetWorkManager.msghandler(OnRouletteRoomBackLobby));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_6, new NetWorkManager.msghandler(HandleRouletteSendBet2x));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_3, new NetWorkManager.msghandler(HandleRouletteSendBetUndo));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_5, new NetWorkManager.msghandler(HandleRouletteSameGame));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_4, new NetWorkManager.msghandler(HandleRouletteBetClear));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_8, new NetWorkManager.msghandler(HandleRouletteGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_2, new NetWorkManager.msghandler(HandleRouletteBetConfirm));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_7, new NetWorkManager.msghandler(OnRouletteGameResult));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_10, new NetWorkManager.msghandler(OnRouletteDealing));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_9, new NetWorkManager.msghandler(HandleRouletteStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_13, new NetWorkManager.msghandler(OnRouletteQueryHistory));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_11, new NetWorkManager.msghandler(OnRouletteRoomListQueried));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_14, new NetWorkManager.msghandler(OnRouletteRowHistory));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_15, new NetWorkManager.msghandler(HandleRouletteHistoryList));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_16, new NetWorkManager.msghandler(HandleRouletteBetError));
         // A lobby command registered among the game blocks. It uses CommandId, not a game string
         // and sub id.
-        SequenceController.AddServerNotify(CommandId.CMD_LEAVE_NUMBERGAME_LOBBY, new SequenceController.MessageHandler(HandleNumberGameLeave));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LEAVE_NUMBERGAME_LOBBY, new NetWorkManager.msghandler(HandleNumberGameLeave));
         var g8 = "8";
         var g8_1 = 1;
         var g8_2 = 2;
@@ -194,18 +194,18 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g8_9 = 9;
         var g8_11 = 11;
         var g8_12 = 12;
-        SequenceController.AddServerNotify(g8, g8_1, new SequenceController.MessageHandler(HandleDaduHandCards));
-        SequenceController.AddServerNotify(g8, g8_2, new SequenceController.MessageHandler(OnDaduSendBetReceived));
-        SequenceController.AddServerNotify(g8, g8_3, new SequenceController.MessageHandler(HandleDaduWillSameGame));
-        SequenceController.AddServerNotify(g8, g8_4, new SequenceController.MessageHandler(OnDaduWillLobby));
-        SequenceController.AddServerNotify(g8, g8_5, new SequenceController.MessageHandler(HandleWillStandup));
-        SequenceController.AddServerNotify(g8, g8_6, new SequenceController.MessageHandler(HandleDaduCompCards));
-        SequenceController.AddServerNotify(g8, g8_7, new SequenceController.MessageHandler(OnDaduGameStart));
-        SequenceController.AddServerNotify(g8, g8_8, new SequenceController.MessageHandler(HandleDaduGameStatus));
-        SequenceController.AddServerNotify(g8, g8_9, new SequenceController.MessageHandler(OnDaduGameStopBet));
-        SequenceController.AddServerNotify(g8, 10, new SequenceController.MessageHandler(HandleDaduGameDealing));
-        SequenceController.AddServerNotify(g8, g8_11, new SequenceController.MessageHandler(OnDaduAddChipsReceived));
-        SequenceController.AddServerNotify(g8, g8_12, new SequenceController.MessageHandler(HandleIsOnlineQuery));
+        NetWorkManager.RegisterGroupMsgHandler(g8, g8_1, new NetWorkManager.msghandler(HandleDaduHandCards));
+        NetWorkManager.RegisterGroupMsgHandler(g8, g8_2, new NetWorkManager.msghandler(OnDaduSendBetReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g8, g8_3, new NetWorkManager.msghandler(HandleDaduWillSameGame));
+        NetWorkManager.RegisterGroupMsgHandler(g8, g8_4, new NetWorkManager.msghandler(OnDaduWillLobby));
+        NetWorkManager.RegisterGroupMsgHandler(g8, g8_5, new NetWorkManager.msghandler(HandleWillStandup));
+        NetWorkManager.RegisterGroupMsgHandler(g8, g8_6, new NetWorkManager.msghandler(HandleDaduCompCards));
+        NetWorkManager.RegisterGroupMsgHandler(g8, g8_7, new NetWorkManager.msghandler(OnDaduGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(g8, g8_8, new NetWorkManager.msghandler(HandleDaduGameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(g8, g8_9, new NetWorkManager.msghandler(OnDaduGameStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(g8, 10, new NetWorkManager.msghandler(HandleDaduGameDealing));
+        NetWorkManager.RegisterGroupMsgHandler(g8, g8_11, new NetWorkManager.msghandler(OnDaduAddChipsReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g8, g8_12, new NetWorkManager.msghandler(HandleIsOnlineQuery));
         var g9 = "9";
         var g9_1 = 1;
         var g9_2 = 2;
@@ -216,19 +216,19 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g9_7 = 7;
         var g9_8 = 8;
         var g9_9 = 9;
-        SequenceController.AddServerNotify(g9, g9_1, new SequenceController.MessageHandler(OnBandarQSendHandCard));
-        SequenceController.AddServerNotify(g9, g9_2, new SequenceController.MessageHandler(HandleBandarQSendBet));
-        SequenceController.AddServerNotify(g9, g9_3, new SequenceController.MessageHandler(OnBandarQSameGameConfirmed));
-        SequenceController.AddServerNotify(g9, g9_4, new SequenceController.MessageHandler(OnBandarQWillLobby));
-        SequenceController.AddServerNotify(g9, g9_5, new SequenceController.MessageHandler(HandleBandarQWillStandup));
-        SequenceController.AddServerNotify(g9, g9_6, new SequenceController.MessageHandler(HandleBandarQCompCards));
-        SequenceController.AddServerNotify(g9, g9_7, new SequenceController.MessageHandler(OnBandarQGameStartReceived));
-        SequenceController.AddServerNotify(g9, g9_8, new SequenceController.MessageHandler(HandleBandarQGameStatus));
-        SequenceController.AddServerNotify(g9, g9_9, new SequenceController.MessageHandler(HandleBandarQStopBet));
-        SequenceController.AddServerNotify(g9, 10, new SequenceController.MessageHandler(OnBandarQGameDealing));
-        SequenceController.AddServerNotify(g9, 11, new SequenceController.MessageHandler(OnBandarQChipsAdded));
-        SequenceController.AddServerNotify(g9, 12, new SequenceController.MessageHandler(OnBandarQIsOnlineReceived));
-        SequenceController.AddServerNotify(g9, 13, new SequenceController.MessageHandler(HandleBandarQShowCard));
+        NetWorkManager.RegisterGroupMsgHandler(g9, g9_1, new NetWorkManager.msghandler(OnBandarQSendHandCard));
+        NetWorkManager.RegisterGroupMsgHandler(g9, g9_2, new NetWorkManager.msghandler(HandleBandarQSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(g9, g9_3, new NetWorkManager.msghandler(OnBandarQSameGameConfirmed));
+        NetWorkManager.RegisterGroupMsgHandler(g9, g9_4, new NetWorkManager.msghandler(OnBandarQWillLobby));
+        NetWorkManager.RegisterGroupMsgHandler(g9, g9_5, new NetWorkManager.msghandler(HandleBandarQWillStandup));
+        NetWorkManager.RegisterGroupMsgHandler(g9, g9_6, new NetWorkManager.msghandler(HandleBandarQCompCards));
+        NetWorkManager.RegisterGroupMsgHandler(g9, g9_7, new NetWorkManager.msghandler(OnBandarQGameStartReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g9, g9_8, new NetWorkManager.msghandler(HandleBandarQGameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(g9, g9_9, new NetWorkManager.msghandler(HandleBandarQStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(g9, 10, new NetWorkManager.msghandler(OnBandarQGameDealing));
+        NetWorkManager.RegisterGroupMsgHandler(g9, 11, new NetWorkManager.msghandler(OnBandarQChipsAdded));
+        NetWorkManager.RegisterGroupMsgHandler(g9, 12, new NetWorkManager.msghandler(OnBandarQIsOnlineReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g9, 13, new NetWorkManager.msghandler(HandleBandarQShowCard));
         var g10 = "10";
         var g10_1 = 1;
         var g10_2 = 2;
@@ -242,19 +242,19 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g10_10 = 10;
         var g10_11 = 11;
         var g10_12 = 12;
-        SequenceController.AddServerNotify(g10, g10_1, new SequenceController.MessageHandler(OnAduQSendHandCard));
-        SequenceController.AddServerNotify(g10, g10_2, new SequenceController.MessageHandler(HandleAduQSendBet));
-        SequenceController.AddServerNotify(g10, g10_3, new SequenceController.MessageHandler(HandleAduQWillSameGame));
-        SequenceController.AddServerNotify(g10, g10_4, new SequenceController.MessageHandler(OnAduQWillLobby));
-        SequenceController.AddServerNotify(g10, g10_5, new SequenceController.MessageHandler(OnAduQWillStandup));
-        SequenceController.AddServerNotify(g10, g10_6, new SequenceController.MessageHandler(HandleAduQCompCards));
-        SequenceController.AddServerNotify(g10, g10_7, new SequenceController.MessageHandler(HandleAduQGameStart));
-        SequenceController.AddServerNotify(g10, g10_8, new SequenceController.MessageHandler(OnAduQGameStatus));
-        SequenceController.AddServerNotify(g10, g10_9, new SequenceController.MessageHandler(HandleAduqStopBet));
-        SequenceController.AddServerNotify(g10, g10_10, new SequenceController.MessageHandler(HandleAduQDealing));
-        SequenceController.AddServerNotify(g10, g10_11, new SequenceController.MessageHandler(OnAduQAddChips));
-        SequenceController.AddServerNotify(g10, g10_12, new SequenceController.MessageHandler(RespondIsOnline));
-        SequenceController.AddServerNotify(g10, 13, new SequenceController.MessageHandler(HandleAduQShowCard))
+        NetWorkManager.RegisterGroupMsgHandler(g10, g10_1, new NetWorkManager.msghandler(OnAduQSendHandCard));
+        NetWorkManager.RegisterGroupMsgHandler(g10, g10_2, new NetWorkManager.msghandler(HandleAduQSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(g10, g10_3, new NetWorkManager.msghandler(HandleAduQWillSameGame));
+        NetWorkManager.RegisterGroupMsgHandler(g10, g10_4, new NetWorkManager.msghandler(OnAduQWillLobby));
+        NetWorkManager.RegisterGroupMsgHandler(g10, g10_5, new NetWorkManager.msghandler(OnAduQWillStandup));
+        NetWorkManager.RegisterGroupMsgHandler(g10, g10_6, new NetWorkManager.msghandler(HandleAduQCompCards));
+        NetWorkManager.RegisterGroupMsgHandler(g10, g10_7, new NetWorkManager.msghandler(HandleAduQGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(g10, g10_8, new NetWorkManager.msghandler(OnAduQGameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(g10, g10_9, new NetWorkManager.msghandler(HandleAduqStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(g10, g10_10, new NetWorkManager.msghandler(HandleAduQDealing));
+        NetWorkManager.RegisterGroupMsgHandler(g10, g10_11, new NetWorkManager.msghandler(OnAduQAddChips));
+        NetWorkManager.RegisterGroupMsgHandler(g10, g10_12, new NetWorkManager.msghandler(RespondIsOnline));
+        NetWorkManager.RegisterGroupMsgHandler(g10, 13, new NetWorkManager.msghandler(HandleAduQShowCard))
         ; var g11 = "11";
         var g11_1 = 1;
         var g11_2 = 2;
@@ -268,18 +268,18 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g11_10 = 10;
         var g11_11 = 11;
         var g11_12 = 12;
-        SequenceController.AddServerNotify(g11, g11_1, new SequenceController.MessageHandler(HandleSakongHandCards));
-        SequenceController.AddServerNotify(g11, g11_2, new SequenceController.MessageHandler(HandleSakongSendBet));
-        SequenceController.AddServerNotify(g11, g11_3, new SequenceController.MessageHandler(HandleWillSameGame));
-        SequenceController.AddServerNotify(g11, g11_4, new SequenceController.MessageHandler(HandleSakongWillLobby));
-        SequenceController.AddServerNotify(g11, g11_5, new SequenceController.MessageHandler(OnWillStandupReceived));
-        SequenceController.AddServerNotify(g11, g11_6, new SequenceController.MessageHandler(OnSakongCompCards));
-        SequenceController.AddServerNotify(g11, g11_7, new SequenceController.MessageHandler(HandleSakongGameStart));
-        SequenceController.AddServerNotify(g11, g11_8, new SequenceController.MessageHandler(HandleSakongGameStatus));
-        SequenceController.AddServerNotify(g11, g11_9, new SequenceController.MessageHandler(HandleSakongStopBet));
-        SequenceController.AddServerNotify(g11, g11_10, new SequenceController.MessageHandler(OnGameDealingReceived));
-        SequenceController.AddServerNotify(g11, g11_11, new SequenceController.MessageHandler(OnSakongAddChips));
-        SequenceController.AddServerNotify(g11, g11_12, new SequenceController.MessageHandler(HandleOnlineStatus));
+        NetWorkManager.RegisterGroupMsgHandler(g11, g11_1, new NetWorkManager.msghandler(HandleSakongHandCards));
+        NetWorkManager.RegisterGroupMsgHandler(g11, g11_2, new NetWorkManager.msghandler(HandleSakongSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(g11, g11_3, new NetWorkManager.msghandler(HandleWillSameGame));
+        NetWorkManager.RegisterGroupMsgHandler(g11, g11_4, new NetWorkManager.msghandler(HandleSakongWillLobby));
+        NetWorkManager.RegisterGroupMsgHandler(g11, g11_5, new NetWorkManager.msghandler(OnWillStandupReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g11, g11_6, new NetWorkManager.msghandler(OnSakongCompCards));
+        NetWorkManager.RegisterGroupMsgHandler(g11, g11_7, new NetWorkManager.msghandler(HandleSakongGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(g11, g11_8, new NetWorkManager.msghandler(HandleSakongGameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(g11, g11_9, new NetWorkManager.msghandler(HandleSakongStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(g11, g11_10, new NetWorkManager.msghandler(OnGameDealingReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g11, g11_11, new NetWorkManager.msghandler(OnSakongAddChips));
+        NetWorkManager.RegisterGroupMsgHandler(g11, g11_12, new NetWorkManager.msghandler(HandleOnlineStatus));
         var g12 = "12";
         var g12_1 = 1;
         var g12_12 = 12;
@@ -297,22 +297,22 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g12_14 = 14;
         var g12_15 = 15;
         var g12_16 = 16;
-        SequenceController.AddServerNotify(g12, g12_1, new SequenceController.MessageHandler(OnOglokSendBet));
-        SequenceController.AddServerNotify(g12, g12_12, new SequenceController.MessageHandler(HandleOglokBackLobby));
-        SequenceController.AddServerNotify(g12, g12_6, new SequenceController.MessageHandler(OnOglokSendBet2x));
-        SequenceController.AddServerNotify(g12, g12_3, new SequenceController.MessageHandler(HandleOglokBetUndo));
-        SequenceController.AddServerNotify(g12, g12_5, new SequenceController.MessageHandler(OnOglokSendSameGame));
-        SequenceController.AddServerNotify(g12, g12_4, new SequenceController.MessageHandler(OnOglokSendBetClear));
-        SequenceController.AddServerNotify(g12, g12_8, new SequenceController.MessageHandler(HandleOglokGameStart));
-        SequenceController.AddServerNotify(g12, g12_2, new SequenceController.MessageHandler(OnOglokBetConfirm));
-        SequenceController.AddServerNotify(g12, g12_10, new SequenceController.MessageHandler(OnOglokGameDealing));
-        SequenceController.AddServerNotify(g12, g12_9, new SequenceController.MessageHandler(HandleOglokStopBet));
-        SequenceController.AddServerNotify(g12, g12_7, new SequenceController.MessageHandler(HandleOglokGameResult));
-        SequenceController.AddServerNotify(g12, g12_13, new SequenceController.MessageHandler(HandleOglokBallList));
-        SequenceController.AddServerNotify(g12, g12_11, new SequenceController.MessageHandler(HandleOglokRoomList));
-        SequenceController.AddServerNotify(g12, g12_14, new SequenceController.MessageHandler(OnRouletteRowHistory2));
-        SequenceController.AddServerNotify(g12, g12_15, new SequenceController.MessageHandler(HandleRouletteHistory));
-        SequenceController.AddServerNotify(g12, g12_16, new SequenceController.MessageHandler(HandleOglokBetError));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_1, new NetWorkManager.msghandler(OnOglokSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_12, new NetWorkManager.msghandler(HandleOglokBackLobby));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_6, new NetWorkManager.msghandler(OnOglokSendBet2x));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_3, new NetWorkManager.msghandler(HandleOglokBetUndo));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_5, new NetWorkManager.msghandler(OnOglokSendSameGame));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_4, new NetWorkManager.msghandler(OnOglokSendBetClear));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_8, new NetWorkManager.msghandler(HandleOglokGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_2, new NetWorkManager.msghandler(OnOglokBetConfirm));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_10, new NetWorkManager.msghandler(OnOglokGameDealing));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_9, new NetWorkManager.msghandler(HandleOglokStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_7, new NetWorkManager.msghandler(HandleOglokGameResult));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_13, new NetWorkManager.msghandler(HandleOglokBallList));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_11, new NetWorkManager.msghandler(HandleOglokRoomList));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_14, new NetWorkManager.msghandler(OnRouletteRowHistory2));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_15, new NetWorkManager.msghandler(HandleRouletteHistory));
+        NetWorkManager.RegisterGroupMsgHandler(g12, g12_16, new NetWorkManager.msghandler(HandleOglokBetError));
         var g13 = "13";
         var g13_1 = 1;
         var g13_12 = 12;
@@ -331,23 +331,23 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g13_14 = 14;
         var g13_15 = 15;
         var g13_17 = 17;
-        SequenceController.AddServerNotify(g13, g13_1, new SequenceController.MessageHandler(OnSicboSendBet));
-        SequenceController.AddServerNotify(g13, g13_12, new SequenceController.MessageHandler(OnSicboRoomBackLobby));
-        SequenceController.AddServerNotify(g13, g13_6, new SequenceController.MessageHandler(OnSicboSendBet2x));
-        SequenceController.AddServerNotify(g13, g13_3, new SequenceController.MessageHandler(HandleSicboBetUndo));
-        SequenceController.AddServerNotify(g13, g13_5, new SequenceController.MessageHandler(OnSicboSameGame));
-        SequenceController.AddServerNotify(g13, g13_4, new SequenceController.MessageHandler(HandleSicboBetClear));
-        SequenceController.AddServerNotify(g13, g13_8, new SequenceController.MessageHandler(HandleSicboGameStart));
-        SequenceController.AddServerNotify(g13, g13_2, new SequenceController.MessageHandler(HandleSicboBetConfirm));
-        SequenceController.AddServerNotify(g13, g13_10, new SequenceController.MessageHandler(HandleSicboDealing));
-        SequenceController.AddServerNotify(g13, g13_9, new SequenceController.MessageHandler(OnSicboGameStopBet));
-        SequenceController.AddServerNotify(g13, g13_13, new SequenceController.MessageHandler(HandleSicboHistory));
-        SequenceController.AddServerNotify(g13, g13_7, new SequenceController.MessageHandler(HandleSicboGameResult));
-        SequenceController.AddServerNotify(g13, g13_11, new SequenceController.MessageHandler(HandleSicboRoomList));
-        SequenceController.AddServerNotify(g13, g13_16, new SequenceController.MessageHandler(HandleSicboResultList));
-        SequenceController.AddServerNotify(g13, g13_14, new SequenceController.MessageHandler(HandleRowHistory));
-        SequenceController.AddServerNotify(g13, g13_15, new SequenceController.MessageHandler(OnQueryHistoryReceived));
-        SequenceController.AddServerNotify(g13, g13_17, new SequenceController.MessageHandler(HandleSicboBetError));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_1, new NetWorkManager.msghandler(OnSicboSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_12, new NetWorkManager.msghandler(OnSicboRoomBackLobby));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_6, new NetWorkManager.msghandler(OnSicboSendBet2x));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_3, new NetWorkManager.msghandler(HandleSicboBetUndo));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_5, new NetWorkManager.msghandler(OnSicboSameGame));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_4, new NetWorkManager.msghandler(HandleSicboBetClear));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_8, new NetWorkManager.msghandler(HandleSicboGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_2, new NetWorkManager.msghandler(HandleSicboBetConfirm));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_10, new NetWorkManager.msghandler(HandleSicboDealing));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_9, new NetWorkManager.msghandler(OnSicboGameStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_13, new NetWorkManager.msghandler(HandleSicboHistory));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_7, new NetWorkManager.msghandler(HandleSicboGameResult));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_11, new NetWorkManager.msghandler(HandleSicboRoomList));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_16, new NetWorkManager.msghandler(HandleSicboResultList));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_14, new NetWorkManager.msghandler(HandleRowHistory));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_15, new NetWorkManager.msghandler(OnQueryHistoryReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_17, new NetWorkManager.msghandler(HandleSicboBetError));
         var g14 = "14";
         var g14_12 = 12;
         var g14_9 = 9;
@@ -364,19 +364,19 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g14_11 = 11;
         // HandleBig2LobbyWord is also reached through CMD_LOBBY_WORD_BIG2 above. It is entered
         // from both routes, so it must accept both packets.
-        SequenceController.AddServerNotify(g14, g14_12, new SequenceController.MessageHandler(HandleBig2LobbyWord));//BIG2
-        SequenceController.AddServerNotify(g14, g14_9, new SequenceController.MessageHandler(HandleBig2RoomList));//BIG2
-        SequenceController.AddServerNotify(g14, g14_10, new SequenceController.MessageHandler(HandleBig2RoomDetail));//BIG2
-        SequenceController.AddServerNotify(g14, g14_1, new SequenceController.MessageHandler(OnBig2SendHandCard));//BIG2
-        SequenceController.AddServerNotify(g14, g14_3, new SequenceController.MessageHandler(OnBig2SendBetReceived));//BIG2
-        SequenceController.AddServerNotify(g14, g14_5, new SequenceController.MessageHandler(HandleBig2GameStart));//BIG2
-        SequenceController.AddServerNotify(g14, g14_6, new SequenceController.MessageHandler(OnBig2GameStatusReceived));//BIG2
-        SequenceController.AddServerNotify(g14, g14_15, new SequenceController.MessageHandler(OnBig2IsOnlineReceived));//BIG2
-        SequenceController.AddServerNotify(g14, g14_4, new SequenceController.MessageHandler(OnBig2CompCards));	//BIG2
-        SequenceController.AddServerNotify(g14, g14_2, new SequenceController.MessageHandler(OnBig2NoticeBet));	//BIG2
-        SequenceController.AddServerNotify(g14, g14_7, new SequenceController.MessageHandler(HandleBig2WillLobby));	//BIG2
-        SequenceController.AddServerNotify(g14, g14_8, new SequenceController.MessageHandler(HandleBig2WillStandup));//BIG2
-        SequenceController.AddServerNotify(g14, g14_11, new SequenceController.MessageHandler(HandleBig2CancelAutoPlay));	//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_12, new NetWorkManager.msghandler(HandleBig2LobbyWord));//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_9, new NetWorkManager.msghandler(HandleBig2RoomList));//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_10, new NetWorkManager.msghandler(HandleBig2RoomDetail));//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_1, new NetWorkManager.msghandler(OnBig2SendHandCard));//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_3, new NetWorkManager.msghandler(OnBig2SendBetReceived));//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_5, new NetWorkManager.msghandler(HandleBig2GameStart));//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_6, new NetWorkManager.msghandler(OnBig2GameStatusReceived));//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_15, new NetWorkManager.msghandler(OnBig2IsOnlineReceived));//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_4, new NetWorkManager.msghandler(OnBig2CompCards));	//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_2, new NetWorkManager.msghandler(OnBig2NoticeBet));	//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_7, new NetWorkManager.msghandler(HandleBig2WillLobby));	//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_8, new NetWorkManager.msghandler(HandleBig2WillStandup));//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_11, new NetWorkManager.msghandler(HandleBig2CancelAutoPlay));	//BIG2
         RegisterMessageHandlers();
         var g30 = "30";
         var g30_1 = 1;
@@ -392,28 +392,28 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g30_18 = 18;
         var g30_19 = 19;
         var g30_20 = 20;
-        SequenceController.AddServerNotify(g30, g30_1, new SequenceController.MessageHandler(HandleJokerPokerGameStart));
-        SequenceController.AddServerNotify(g30, g30_2, new SequenceController.MessageHandler(HandleJokerHoldCard));
-        SequenceController.AddServerNotify(g30, g30_7, new SequenceController.MessageHandler(HandleJokerRoomList));
-        SequenceController.AddServerNotify(g30, g30_9, new SequenceController.MessageHandler(IgnoreMessageB));
-        SequenceController.AddServerNotify(g30, g30_13, new SequenceController.MessageHandler(OnGambleSelectReceived));
-        SequenceController.AddServerNotify(g30, g30_12, new SequenceController.MessageHandler(HandleJokerGambleSelectStart));
-        SequenceController.AddServerNotify(g30, g30_14, new SequenceController.MessageHandler(OnExitGambleReceived));
-        SequenceController.AddServerNotify(g30, g30_17, new SequenceController.MessageHandler(HandleSaveBalanceMessage));
-        SequenceController.AddServerNotify(g30, g30_16, new SequenceController.MessageHandler(OnJokerPokerGmMessage));
-        SequenceController.AddServerNotify(g30, g30_8, new SequenceController.MessageHandler(OnJokerPokerLeave));
-        SequenceController.AddServerNotify(g30, g30_18, new SequenceController.MessageHandler(HandleJokerPokerHistory));
-        SequenceController.AddServerNotify(g30, g30_19, new SequenceController.MessageHandler(OnJackpotQueried));
-        SequenceController.AddServerNotify(g30, g30_20, new SequenceController.MessageHandler(OnRoomGameLogReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_1, new NetWorkManager.msghandler(HandleJokerPokerGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_2, new NetWorkManager.msghandler(HandleJokerHoldCard));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_7, new NetWorkManager.msghandler(HandleJokerRoomList));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_9, new NetWorkManager.msghandler(IgnoreMessageB));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_13, new NetWorkManager.msghandler(OnGambleSelectReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_12, new NetWorkManager.msghandler(HandleJokerGambleSelectStart));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_14, new NetWorkManager.msghandler(OnExitGambleReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_17, new NetWorkManager.msghandler(HandleSaveBalanceMessage));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_16, new NetWorkManager.msghandler(OnJokerPokerGmMessage));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_8, new NetWorkManager.msghandler(OnJokerPokerLeave));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_18, new NetWorkManager.msghandler(HandleJokerPokerHistory));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_19, new NetWorkManager.msghandler(OnJackpotQueried));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_20, new NetWorkManager.msghandler(OnRoomGameLogReceived));
         var g40 = "40";
         var g40_1 = 1;
         var g40_12 = 12;
         var g40_11 = 11;
         var g40_14 = 14;
-        SequenceController.AddServerNotify(g40, g40_1, new SequenceController.MessageHandler(OnLotterySendBetReceived));
-        SequenceController.AddServerNotify(g40, g40_12, new SequenceController.MessageHandler(HandleLotteryRoomBackLobby));
-        SequenceController.AddServerNotify(g40, g40_11, new SequenceController.MessageHandler(HandleLotteryCountryList));
-        SequenceController.AddServerNotify(g40, g40_14, new SequenceController.MessageHandler(HandleLotteryBalanceRefresh));
+        NetWorkManager.RegisterGroupMsgHandler(g40, g40_1, new NetWorkManager.msghandler(OnLotterySendBetReceived));
+        NetWorkManager.RegisterGroupMsgHandler(g40, g40_12, new NetWorkManager.msghandler(HandleLotteryRoomBackLobby));
+        NetWorkManager.RegisterGroupMsgHandler(g40, g40_11, new NetWorkManager.msghandler(HandleLotteryCountryList));
+        NetWorkManager.RegisterGroupMsgHandler(g40, g40_14, new NetWorkManager.msghandler(HandleLotteryBalanceRefresh));
     }
 
     /// <summary>
@@ -446,7 +446,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void HandleHistoryMessage(NetPacket packet)
     {
-        PageManager.Hide(PageManager.Loading);
+        mn.bas(mn.sn);
         Debug.Log("接收历史消息");
         if (packet != null)
         {
@@ -606,7 +606,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void HandleWinnerLottery(NetPacket packet)
     {
-        PageManager.Hide(PageManager.Loading);
+        mn.bas(mn.sn);
         if (packet != null)
         {
             SC_WIN_WINNER_LOTTERY sC_WIN_WINNER_LOTTERY = packet.Parse<SC_WIN_WINNER_LOTTERY>();
@@ -635,7 +635,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // JsonUtility.ToJson writes only fields it can serialize. A body type that loses
         // [Serializable] would be left out of the message.
         string msg = JsonUtility.ToJson(cS_CMD_QUERY_ROOM_PLAYER_COUNT);
-        SequenceController.SendMsg(msg, false);
+        NetWorkManager.Send(msg, false);
     }
 
     /// <summary>
@@ -650,7 +650,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         cS_CMD_QUICKSEAT_INFO.body = new CS_CMD_QUICKSEAT_INFO_body();
         cS_CMD_QUICKSEAT_INFO.body.gameid = gameId;
         string msg = JsonUtility.ToJson(cS_CMD_QUICKSEAT_INFO);
-        SequenceController.SendMsg(msg, false);
+        NetWorkManager.Send(msg, false);
     }
 
 

@@ -14,74 +14,74 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void RegisterHandlers4()
     {
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_ROOMLIST, HandleRoomListQuery);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_ROOMLIST, HandleRoomListQuery);
 
-        SequenceController.RegisterMsgEvent(CommandId.CMD_CHANGE_PASSWD, HandleChangePasswordResult);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_CHANGE_HEAD, HandleChangeHead);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_CHANGE_NICKNAME, OnChangeNickname);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_JACKPOT_PUSH, HandleJackpotPush);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_AUTO_SITDOWN, OnAutoSitDownResult);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_ROOM_ENTER, OnRoomEnterReceived);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_ROOM_STANDUP, HandleRoomStandup);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_ROOM_SITDOWN, OnRoomSitDown);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_ROOM_COUNTDOWN, HandleRoomCountdown);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_ROOM_BACKLOBBY, OnRoomBackLobby);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_GAMEHISTORY, HandleGameHistory);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_ROLLING_BROADMSG, HandleRollingBroadcast);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_RECONNECT_LOGIN, HandReloginEvent);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_CHAT, HandleChat);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_JACKPOT_WINLIST, HandleJackpotWinList);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_JACKPOT, HandleJackpotQuery);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_KICK_RELOGIN, HandReloginKick);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_ROOMPLAYERCOUNT, HandleRoomPlayerCount);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_QUICKSEAT_INFO, HandQuickSeatInfoMsgEvent);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_MARQUEE_MSG, QueueMarqueeText);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_PASSWD, HandleChangePasswordResult);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_HEAD, HandleChangeHead);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_NICKNAME, OnChangeNickname);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_JACKPOT_PUSH, HandleJackpotPush);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_AUTO_SITDOWN, OnAutoSitDownResult);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_ENTER, OnRoomEnterReceived);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_STANDUP, HandleRoomStandup);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_SITDOWN, OnRoomSitDown);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_COUNTDOWN, HandleRoomCountdown);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_BACKLOBBY, OnRoomBackLobby);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY, HandleGameHistory);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROLLING_BROADMSG, HandleRollingBroadcast);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_RECONNECT_LOGIN, HandReloginEvent);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHAT, HandleChat);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_JACKPOT_WINLIST, HandleJackpotWinList);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_JACKPOT, HandleJackpotQuery);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_KICK_RELOGIN, HandReloginKick);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_ROOMPLAYERCOUNT, HandleRoomPlayerCount);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_QUICKSEAT_INFO, HandQuickSeatInfoMsgEvent);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_MARQUEE_MSG, QueueMarqueeText);
 
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_BANK, HandleBankQuery);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_BANK_DEPOSIT, HandleBankDeposit);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_BANK_BONUS, HandleBankBonusQuery);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_BANK_WITHDRAW, HandleQueryBankWithdraw);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_BANK_STATUS, HandleBankStatusQuery);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_BANK_NAME_LENGTH, OnBankNameLengthReceived);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_INSERT_BANK, HandleInsertBank);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_DOING_BANK_DEPOSIT, HandleBankDepositResponse);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_DOING_BANK_WTIHDRAW, OnDoingBankWithdraw);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK, HandleBankQuery);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_DEPOSIT, HandleBankDeposit);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_BONUS, HandleBankBonusQuery);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_WITHDRAW, HandleQueryBankWithdraw);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_STATUS, HandleBankStatusQuery);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_NAME_LENGTH, OnBankNameLengthReceived);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_INSERT_BANK, HandleInsertBank);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_DOING_BANK_DEPOSIT, HandleBankDepositResponse);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_DOING_BANK_WTIHDRAW, OnDoingBankWithdraw);
         // CMD_CHANGE_PASSWD is registered a second time here with a different handler. Which
         // handler runs depends on how RegisterMsgEvent treats a repeated command id.
-        SequenceController.RegisterMsgEvent(CommandId.CMD_CHANGE_PASSWD, HandleChangePasswordResult2);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_TRANS_ALL, OnQueryTransAll);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, HandleQueryTransAllNumberGame);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_TRANS_WINLOSE, HandleQueryTransWinLose);
-        SequenceController.RegisterMsgEventAlt(CommandId.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, HandleTransWinLoseQuery);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_CHECK_BALANCE, HandleCheckBalance);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_PASSWD, HandleChangePasswordResult2);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL, OnQueryTransAll);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, HandleQueryTransAllNumberGame);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE, HandleQueryTransWinLose);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, HandleTransWinLoseQuery);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHECK_BALANCE, HandleCheckBalance);
 
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_GAMEHISTORY_POKER7, HandleGameHistoryRefresh);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_LOBBY_WORD_7POKER, HandleLobbyWord);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_GAMEHISTORY_BandarDadu, OnQueryGameHistory);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_GAMEHISTORY_BandarQ, OnGameHistory);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_GAMEHISTORY_SAKONG, OnGameHistoryRecords);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_POKER7, HandleGameHistoryRefresh);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_7POKER, HandleLobbyWord);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarDadu, OnQueryGameHistory);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarQ, OnGameHistory);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_SAKONG, OnGameHistoryRecords);
 
         #region big2
-        SequenceController.RegisterMsgEvent(CommandId.CMD_LOBBY_WORD_BIG2, HandleBig2LobbyWord);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_LOBBY_WORD_GAME, OnLobbyWordGame);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_BIG2, HandleBig2LobbyWord);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_GAME, OnLobbyWordGame);
         #endregion
 
         #region 邮件系统
-        SequenceController.RegisterMsgEvent(CommandId.CMD_LOBBY_QUERY_MAIL_ISREAD, HandleMailReadStatus);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_QUERY_MAIL_ISREAD, HandleMailReadStatus);
         #endregion
         #region 银行优惠
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_BANK_RULES, HandleBankRules);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_RULES, HandleBankRules);
         #endregion
 
-        SequenceController.RegisterMsgEvent(CommandId.CMD_ADD_CHIPS, HandlePurchaseSuccess);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ADD_CHIPS, HandlePurchaseSuccess);
 
         #region 福彩20
         //游戏历史记录回调
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY, HandleLotteryHistory);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY, HandleLotteryHistory);
         //大厅获取当前期数
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_WINNUMBER_LOTTERY, HandleLotteryNumber);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_WINNUMBER_WINNER_LOTTERY, HandleWinnerLottery);
-        SequenceController.RegisterMsgEvent(CommandId.CMD_QUERY_TRANSATION_DETAIL_LOTTERY, ShowLotteryDetail);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_WINNUMBER_LOTTERY, HandleLotteryNumber);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_WINNUMBER_WINNER_LOTTERY, HandleWinnerLottery);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANSATION_DETAIL_LOTTERY, ShowLotteryDetail);
         #endregion
 
         // Game messages are keyed by a game id string plus a sub-message number. The same number
@@ -89,202 +89,202 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // HandleTexasHandCard for "4" and OnDominoSendHandCard for "5". The numbers must match
         // what the server sends for that game.
         string texasGameId = "4";
-        SequenceController.RegisterGameMsgEvent(texasGameId, 1, HandleTexasHandCard);
-        SequenceController.RegisterGameMsgEvent(texasGameId, 2, HandleTexasPublicCards);
-        SequenceController.RegisterGameMsgEvent(texasGameId, 3, OnTexasNoticeBetReceived);
-        SequenceController.RegisterGameMsgEvent(texasGameId, 4, HandleTexasSendBet);
-        SequenceController.RegisterGameMsgEvent(texasGameId, 5, HandleTexasCompCards);
-        SequenceController.RegisterGameMsgEvent(texasGameId, 7, HandleTexasGameStart);
-        SequenceController.RegisterGameMsgEvent(texasGameId, 8, OnTexasGameStatus);
-        SequenceController.RegisterGameMsgEvent(texasGameId, 9, HandleTexasPreSelection);
-        SequenceController.RegisterGameMsgEvent(texasGameId, 10, HandleTexasPreselection);
-        SequenceController.RegisterGameMsgEvent(texasGameId, 12, HandleTexasPotList);
-        SequenceController.RegisterGameMsgEvent(texasGameId, 14, HandleTexasAddChips);
-        SequenceController.RegisterGameMsgEvent(texasGameId, 15, OnTexasIsOnline);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 1, HandleTexasHandCard);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 2, HandleTexasPublicCards);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 3, OnTexasNoticeBetReceived);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 4, HandleTexasSendBet);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 5, HandleTexasCompCards);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 7, HandleTexasGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 8, OnTexasGameStatus);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 9, HandleTexasPreSelection);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 10, HandleTexasPreselection);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 12, HandleTexasPotList);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 14, HandleTexasAddChips);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 15, OnTexasIsOnline);
 
         string dominoGameId = "5";
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 1, OnDominoSendHandCard);
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 2, HandleDominoPublicCards);
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 3, HandleDominoNoticeBetEvent);
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 4, HandleDominoBetConfirm);
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 5, HandleDominoCompCards);
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 7, OnDominoGameStartReceived);
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 8, HandleDominoGameStatus);
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 9, HandleDominoPreSelectionNotice);
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 10, HandleDominoPreselection);
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 12, HandleDominoPotList);
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 14, OnDominoAddChips);
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 15, HandleDominoIsOnline);
-        SequenceController.RegisterGameMsgEvent(dominoGameId, 16, HandleDominoLastCard);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 1, OnDominoSendHandCard);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 2, HandleDominoPublicCards);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 3, HandleDominoNoticeBetEvent);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 4, HandleDominoBetConfirm);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 5, HandleDominoCompCards);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 7, OnDominoGameStartReceived);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 8, HandleDominoGameStatus);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 9, HandleDominoPreSelectionNotice);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 10, HandleDominoPreselection);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 12, HandleDominoPotList);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 14, OnDominoAddChips);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 15, HandleDominoIsOnline);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 16, HandleDominoLastCard);
 
         string poker7GameId = "6";
-        SequenceController.RegisterGameMsgEvent(poker7GameId, 12, OnPoker7RoomList);
-        SequenceController.RegisterGameMsgEvent(poker7GameId, 1, OnCallInReceived);
-        SequenceController.RegisterGameMsgEvent(poker7GameId, 2, HandlePoker7NoticeBet);
-        SequenceController.RegisterGameMsgEvent(poker7GameId, 3, HandlePoker7SetFull);
-        SequenceController.RegisterGameMsgEvent(poker7GameId, 4, HandlePoker7SendBet);
-        SequenceController.RegisterGameMsgEvent(poker7GameId, 5, OnPoker7SendBet);
-        SequenceController.RegisterGameMsgEvent(poker7GameId, 6, OnPoker7SendHandCard);
-        SequenceController.RegisterGameMsgEvent(poker7GameId, 7, HandlePoker7CompCards);
-        SequenceController.RegisterGameMsgEvent(poker7GameId, 9, HandlePoker7GameStart);
-        SequenceController.RegisterGameMsgEvent(poker7GameId, 13, HandlePoker7RoomBackLobby);
-        SequenceController.RegisterGameMsgEvent(poker7GameId, 8, HandlePoker7GameStatus);
-        SequenceController.RegisterGameMsgEvent(poker7GameId, 15, HandlePoker7RefreshBalance);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 12, OnPoker7RoomList);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 1, OnCallInReceived);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 2, HandlePoker7NoticeBet);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 3, HandlePoker7SetFull);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 4, HandlePoker7SendBet);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 5, OnPoker7SendBet);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 6, OnPoker7SendHandCard);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 7, HandlePoker7CompCards);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 9, HandlePoker7GameStart);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 13, HandlePoker7RoomBackLobby);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 8, HandlePoker7GameStatus);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 15, HandlePoker7RefreshBalance);
 
         string rouletteGameId = "7";
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 1, HandleRouletteSendBet);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 12, OnRouletteRoomBackLobby);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 6, HandleRouletteSendBet2x);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 3, HandleRouletteSendBetUndo);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 5, HandleRouletteSameGame);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 4, HandleRouletteBetClear);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 8, HandleRouletteGameStart);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 2, HandleRouletteBetConfirm);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 7, OnRouletteGameResult);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 10, OnRouletteDealing);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 9, HandleRouletteStopBet);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 13, OnRouletteQueryHistory);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 11, OnRouletteRoomListQueried);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 14, OnRouletteRowHistory);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 15, HandleRouletteHistoryList);
-        SequenceController.RegisterGameMsgEvent(rouletteGameId, 16, HandleRouletteBetError);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 1, HandleRouletteSendBet);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 12, OnRouletteRoomBackLobby);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 6, HandleRouletteSendBet2x);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 3, HandleRouletteSendBetUndo);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 5, HandleRouletteSameGame);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 4, HandleRouletteBetClear);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 8, HandleRouletteGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 2, HandleRouletteBetConfirm);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 7, OnRouletteGameResult);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 10, OnRouletteDealing);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 9, HandleRouletteStopBet);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 13, OnRouletteQueryHistory);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 11, OnRouletteRoomListQueried);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 14, OnRouletteRowHistory);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 15, HandleRouletteHistoryList);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 16, HandleRouletteBetError);
 
-        SequenceController.RegisterMsgEvent(CommandId.CMD_LEAVE_NUMBERGAME_LOBBY, HandleNumberGameLeave);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LEAVE_NUMBERGAME_LOBBY, HandleNumberGameLeave);
 
         string daduGameId = "8";
-        SequenceController.RegisterGameMsgEvent(daduGameId, 1, HandleDaduHandCards);
-        SequenceController.RegisterGameMsgEvent(daduGameId, 2, OnDaduSendBetReceived);
-        SequenceController.RegisterGameMsgEvent(daduGameId, 3, HandleDaduSameGame);
-        SequenceController.RegisterGameMsgEvent(daduGameId, 4, OnDaduWillLobby);
-        SequenceController.RegisterGameMsgEvent(daduGameId, 5, HandleWillStandup);
-        SequenceController.RegisterGameMsgEvent(daduGameId, 6, HandleDaduCompCards);
-        SequenceController.RegisterGameMsgEvent(daduGameId, 7, OnDaduGameStart);
-        SequenceController.RegisterGameMsgEvent(daduGameId, 8, HandleDaduGameStatus);
-        SequenceController.RegisterGameMsgEvent(daduGameId, 9, OnDaduGameStopBet);
-        SequenceController.RegisterGameMsgEvent(daduGameId, 10, HandleDaduGameDealing);
-        SequenceController.RegisterGameMsgEvent(daduGameId, 11, OnDaduAddChipsReceived);
-        SequenceController.RegisterGameMsgEvent(daduGameId, 12, HandleIsOnlineQuery);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 1, HandleDaduHandCards);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 2, OnDaduSendBetReceived);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 3, HandleDaduSameGame);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 4, OnDaduWillLobby);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 5, HandleWillStandup);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 6, HandleDaduCompCards);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 7, OnDaduGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 8, HandleDaduGameStatus);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 9, OnDaduGameStopBet);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 10, HandleDaduGameDealing);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 11, OnDaduAddChipsReceived);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 12, HandleIsOnlineQuery);
 
         string bandarQGameId = "9";
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 1, OnBandarQSendHandCard);
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 2, HandleBandarQSendBet);
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 3, OnBandarQSameGameConfirmed);
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 4, OnBandarQWillLobby);
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 5, HandleBandarQWillStandup);
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 6, HandleBandarQCompCards);
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 7, OnBandarQGameStartReceived);
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 8, HandleBandarQGameStatus);
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 9, HandleBandarQStopBet);
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 10, OnBandarQGameDealing);
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 11, OnBandarQChipsAdded);
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 12, OnBandarQIsOnlineReceived);
-        SequenceController.RegisterGameMsgEvent(bandarQGameId, 13, HandleBandarQShowCard);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 1, OnBandarQSendHandCard);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 2, HandleBandarQSendBet);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 3, OnBandarQSameGameConfirmed);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 4, OnBandarQWillLobby);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 5, HandleBandarQWillStandup);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 6, HandleBandarQCompCards);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 7, OnBandarQGameStartReceived);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 8, HandleBandarQGameStatus);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 9, HandleBandarQStopBet);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 10, OnBandarQGameDealing);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 11, OnBandarQChipsAdded);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 12, OnBandarQIsOnlineReceived);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 13, HandleBandarQShowCard);
 
         string aduQGameId = "10";
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 1, OnAduQSendHandCard);
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 2, HandleAduQSendBet);
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 3, HandleAduQWillSameGame);
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 4, OnAduQWillLobby);
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 5, OnAduQWillStandup);
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 6, HandleAduQCompCards);
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 7, HandleAduQGameStart);
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 8, OnAduQGameStatus);
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 9, HandleAduqStopBet);
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 10, HandleAduQDealing);
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 11, OnAduQAddChips);
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 12, RespondIsOnline);
-        SequenceController.RegisterGameMsgEvent(aduQGameId, 13, HandleAduQShowCard);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 1, OnAduQSendHandCard);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 2, HandleAduQSendBet);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 3, HandleAduQWillSameGame);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 4, OnAduQWillLobby);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 5, OnAduQWillStandup);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 6, HandleAduQCompCards);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 7, HandleAduQGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 8, OnAduQGameStatus);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 9, HandleAduqStopBet);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 10, HandleAduQDealing);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 11, OnAduQAddChips);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 12, RespondIsOnline);
+        NetWorkManager.RegisterGroupMsgHandler(aduQGameId, 13, HandleAduQShowCard);
 
         string sakongGameId = "11";
-        SequenceController.RegisterGameMsgEvent(sakongGameId, 1, HandleSakongHandCards);
-        SequenceController.RegisterGameMsgEvent(sakongGameId, 2, HandleSakongSendBet);
-        SequenceController.RegisterGameMsgEvent(sakongGameId, 3, HandleWillSameGame);
-        SequenceController.RegisterGameMsgEvent(sakongGameId, 4, HandleSakongWillLobby);
-        SequenceController.RegisterGameMsgEvent(sakongGameId, 5, OnWillStandupReceived);
-        SequenceController.RegisterGameMsgEvent(sakongGameId, 6, OnSakongCompCards);
-        SequenceController.RegisterGameMsgEvent(sakongGameId, 7, HandleSakongGameStart);
-        SequenceController.RegisterGameMsgEvent(sakongGameId, 8, HandleSakongGameStatus);
-        SequenceController.RegisterGameMsgEvent(sakongGameId, 9, HandleSakongStopBet);
-        SequenceController.RegisterGameMsgEvent(sakongGameId, 10, OnGameDealingReceived);
-        SequenceController.RegisterGameMsgEvent(sakongGameId, 11, OnSakongAddChips);
-        SequenceController.RegisterGameMsgEvent(sakongGameId, 12, HandleOnlineStatus);
+        NetWorkManager.RegisterGroupMsgHandler(sakongGameId, 1, HandleSakongHandCards);
+        NetWorkManager.RegisterGroupMsgHandler(sakongGameId, 2, HandleSakongSendBet);
+        NetWorkManager.RegisterGroupMsgHandler(sakongGameId, 3, HandleWillSameGame);
+        NetWorkManager.RegisterGroupMsgHandler(sakongGameId, 4, HandleSakongWillLobby);
+        NetWorkManager.RegisterGroupMsgHandler(sakongGameId, 5, OnWillStandupReceived);
+        NetWorkManager.RegisterGroupMsgHandler(sakongGameId, 6, OnSakongCompCards);
+        NetWorkManager.RegisterGroupMsgHandler(sakongGameId, 7, HandleSakongGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(sakongGameId, 8, HandleSakongGameStatus);
+        NetWorkManager.RegisterGroupMsgHandler(sakongGameId, 9, HandleSakongStopBet);
+        NetWorkManager.RegisterGroupMsgHandler(sakongGameId, 10, OnGameDealingReceived);
+        NetWorkManager.RegisterGroupMsgHandler(sakongGameId, 11, OnSakongAddChips);
+        NetWorkManager.RegisterGroupMsgHandler(sakongGameId, 12, HandleOnlineStatus);
 
         string oglokGameId = "12";
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 1, OnOglokSendBet);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 12, HandleOglokBackLobby);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 6, OnOglokSendBet2x);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 3, HandleOglokBetUndo);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 5, OnOglokSendSameGame);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 4, OnOglokSendBetClear);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 8, HandleOglokGameStart);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 2, OnOglokBetConfirm);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 10, OnOglokGameDealing);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 9, HandleOglokStopBet);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 13, HandleOglokBallList);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 7, HandleOglokGameResult);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 11, HandleOglokRoomList);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 14, OnRouletteRowHistory2);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 15, HandleRouletteHistory);
-        SequenceController.RegisterGameMsgEvent(oglokGameId, 16, HandleOglokBetError);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 1, OnOglokSendBet);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 12, HandleOglokBackLobby);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 6, OnOglokSendBet2x);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 3, HandleOglokBetUndo);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 5, OnOglokSendSameGame);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 4, OnOglokSendBetClear);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 8, HandleOglokGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 2, OnOglokBetConfirm);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 10, OnOglokGameDealing);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 9, HandleOglokStopBet);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 13, HandleOglokBallList);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 7, HandleOglokGameResult);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 11, HandleOglokRoomList);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 14, OnRouletteRowHistory2);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 15, HandleRouletteHistory);
+        NetWorkManager.RegisterGroupMsgHandler(oglokGameId, 16, HandleOglokBetError);
 
         string sicboGameId = "13";
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 1, OnSicboSendBet);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 12, OnSicboRoomBackLobby);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 6, OnSicboSendBet2x);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 3, HandleSicboBetUndo);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 5, OnSicboSameGame);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 4, HandleSicboBetClear);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 8, HandleSicboGameStart);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 2, HandleSicboBetConfirm);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 10, HandleSicboDealing);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 9, OnSicboGameStopBet);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 13, HandleSicboHistory);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 7, HandleSicboGameResult);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 11, HandleSicboRoomList);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 16, HandleSicboResultList);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 14, HandleRowHistory);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 15, OnQueryHistoryReceived);
-        SequenceController.RegisterGameMsgEvent(sicboGameId, 17, HandleSicboBetError);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 1, OnSicboSendBet);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 12, OnSicboRoomBackLobby);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 6, OnSicboSendBet2x);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 3, HandleSicboBetUndo);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 5, OnSicboSameGame);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 4, HandleSicboBetClear);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 8, HandleSicboGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 2, HandleSicboBetConfirm);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 10, HandleSicboDealing);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 9, OnSicboGameStopBet);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 13, HandleSicboHistory);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 7, HandleSicboGameResult);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 11, HandleSicboRoomList);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 16, HandleSicboResultList);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 14, HandleRowHistory);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 15, OnQueryHistoryReceived);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 17, HandleSicboBetError);
 
         string big2GameId = "14";
         // HandleBig2LobbyWord is also bound to CMD_LOBBY_WORD_BIG2 above, so it receives packets
         // arriving by both routes.
-        SequenceController.RegisterGameMsgEvent(big2GameId, 12, HandleBig2LobbyWord);
-        SequenceController.RegisterGameMsgEvent(big2GameId, 9, HandleBig2RoomList);
-        SequenceController.RegisterGameMsgEvent(big2GameId, 10, HandleBig2RoomDetail);
-        SequenceController.RegisterGameMsgEvent(big2GameId, 1, OnBig2SendHandCard);
-        SequenceController.RegisterGameMsgEvent(big2GameId, 3, OnBig2SendBetReceived);
-        SequenceController.RegisterGameMsgEvent(big2GameId, 5, HandleBig2GameStart);
-        SequenceController.RegisterGameMsgEvent(big2GameId, 6, OnBig2GameStatusReceived);
-        SequenceController.RegisterGameMsgEvent(big2GameId, 15, OnBig2IsOnlineReceived);
-        SequenceController.RegisterGameMsgEvent(big2GameId, 4, OnBig2CompCards);
-        SequenceController.RegisterGameMsgEvent(big2GameId, 2, OnBig2NoticeBet);
-        SequenceController.RegisterGameMsgEvent(big2GameId, 7, HandleBig2WillLobby);
-        SequenceController.RegisterGameMsgEvent(big2GameId, 8, HandleBig2WillStandup);
-        SequenceController.RegisterGameMsgEvent(big2GameId, 11, HandleBig2CancelAutoPlay);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 12, HandleBig2LobbyWord);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 9, HandleBig2RoomList);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 10, HandleBig2RoomDetail);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 1, OnBig2SendHandCard);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 3, OnBig2SendBetReceived);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 5, HandleBig2GameStart);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 6, OnBig2GameStatusReceived);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 15, OnBig2IsOnlineReceived);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 4, OnBig2CompCards);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 2, OnBig2NoticeBet);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 7, HandleBig2WillLobby);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 8, HandleBig2WillStandup);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 11, HandleBig2CancelAutoPlay);
 
         RegisterHandlers2();
 
         string jokerGameId = "30";
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 1, HandleJokerPokerGameStart);
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 2, HandleJokerHoldCard);
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 7, HandleJokerRoomList);
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 9, IgnoreMessageB);
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 13, OnGambleSelectReceived);
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 12, HandleJokerGambleSelectStart);
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 14, OnExitGambleReceived);
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 17, HandleSaveBalanceMessage);
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 16, OnJokerPokerGmMessage);
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 8, OnJokerPokerLeave);
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 18, HandleJokerPokerJackpotPush);
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 19, OnJackpotQueried);
-        SequenceController.RegisterGameMsgEvent(jokerGameId, 20, OnRoomGameLogReceived);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 1, HandleJokerPokerGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 2, HandleJokerHoldCard);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 7, HandleJokerRoomList);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 9, IgnoreMessageB);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 13, OnGambleSelectReceived);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 12, HandleJokerGambleSelectStart);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 14, OnExitGambleReceived);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 17, HandleSaveBalanceMessage);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 16, OnJokerPokerGmMessage);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 8, OnJokerPokerLeave);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 18, HandleJokerPokerJackpotPush);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 19, OnJackpotQueried);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 20, OnRoomGameLogReceived);
 
         string lotteryGameId = "40";
-        SequenceController.RegisterGameMsgEvent(lotteryGameId, 1, OnLotterySendBetReceived);
-        SequenceController.RegisterGameMsgEvent(lotteryGameId, 12, HandleLotteryBackLobby);
-        SequenceController.RegisterGameMsgEvent(lotteryGameId, 11, HandleLotteryCountryList);
-        SequenceController.RegisterGameMsgEvent(lotteryGameId, 14, HandleLotteryBalanceRefresh);
+        NetWorkManager.RegisterGroupMsgHandler(lotteryGameId, 1, OnLotterySendBetReceived);
+        NetWorkManager.RegisterGroupMsgHandler(lotteryGameId, 12, HandleLotteryBackLobby);
+        NetWorkManager.RegisterGroupMsgHandler(lotteryGameId, 11, HandleLotteryCountryList);
+        NetWorkManager.RegisterGroupMsgHandler(lotteryGameId, 14, HandleLotteryBalanceRefresh);
     }
 
     private void HandleSuperDragonDeluxeChangeBet(NetPacket msg)
@@ -342,7 +342,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         string data = JsonUtility.ToJson(req);
         // Uses game id "4" and sub 4, the same pair registered to HandleTexasSendBet. Keep the two
         // in step if either number changes.
-        PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "4", 4, data);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "4", 4, data);
     }
 
     private void HandleSakongGameStart(NetPacket msg)
@@ -383,7 +383,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         CS_CMD_QUERY_JACKPOT req = new CS_CMD_QUERY_JACKPOT();
         req.cmd = 38;
         string data = JsonUtility.ToJson(req);
-        SequenceController.SendLobbyMessage(data, false);
+        NetWorkManager.Send(data, false);
     }
     #endregion
 
@@ -397,7 +397,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // The enum's int value is sent as roomtype, so RoomType values must match the server's
         // numbering.
         req.body.roomtype = (int)eRoomType;
-        SequenceController.SendLobbyMessage(JsonUtility.ToJson(req), false);
+        NetWorkManager.Send(JsonUtility.ToJson(req), false);
     }
     #endregion
 
@@ -415,7 +415,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             // If the box or its UIMessageBoxPage is missing, the word is dropped without being
             // shown.
-            var gobj = PageManager.CreateMessageBox(PageManager.GetCommonTag(), false);
+            var gobj = mn.bax(mn.zt(), false);
             if (gobj != null)
             {
                 UIMessageBoxPage comNode = gobj.GetComponent<UIMessageBoxPage>();
@@ -480,7 +480,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     private void HandleSuperDragonRoomList(NetPacket msg)
     {
         // The loading box is closed before the null check, so it goes away even when msg is null.
-        PageManager.DestroyByTag(PageManager.TagLoading);
+        mn.bas(mn.sn);
         if (msg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -544,7 +544,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             Debug.LogError("TIME:" + System.DateTime.Now.Second + ":" + System.DateTime.Now.Millisecond);
             //进入房间了 可以隐藏各种弹框了
-            PageManager.DestroyByTag(PageManager.TagAll);
+            mn.bas(mn.sm);
             // Event 8 fires with a null payload before the reply is parsed. Its listeners
             // therefore run on every room-enter reply, success or failure, and must not read the
             // argument.
@@ -560,22 +560,22 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 // 没有Game资源
                 if (!RenteZo<GameManager>.GetInstance().IsGameInSelfGames(gameid))
                 {
-                    PageManager.DestroyByTag(PageManager.TagLoading);
+                    mn.bas(mn.sn);
                     string tip = RenteZo<LocManager>.GetInstance().GetText(Loc.KEY_LOAD_SCENE_ERROR);
                     // The localized template carries {GAMENAME} and {HC} placeholders. The game
                     // name from GameNameLookup goes into the first, and {HC} becomes a line break.
                     tip = tip.Replace("{GAMENAME}", GameNameLookup.GameIdToName(gameid));
                     tip = tip.Replace("{HC}", "\n");
 
-                    string str = StateManager.GetCurStateType();
+                    string str = StateMachine.GetCurrentStateName();
                     // On the login screen the tip is shown in place. In any other state the text
                     // is stored as mBackLoginReason and the state switches to login.
                     if (str == "CStateLogin")
                     {
-                        PageManager.DestroyByTag(PageManager.TagMessage);
+                        mn.bas(mn.sq);
                         // The tip is skipped when a common-tag box is already the current tip box,
                         // so a second box is not stacked over it.
-                        if (PageManager.GetCurrentTipBoxTag() != PageManager.GetCommonTag())
+                        if (mn.bau() != mn.zt())
                         {
                             GameManager.StaticShowMessage(tip, GameManager.TipKind.enType_Box, string.Empty);
                         }
@@ -584,7 +584,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     {
                         RenteZo<LoginManager>.GetInstance().mBackLoginReason = tip;
 
-                        StateManager.SwitchState("CStateLogin", false);
+                        StateMachine.ChangeState("CStateLogin", false);
                     }
 
                     return;
@@ -609,7 +609,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     // pendingGameId is set only here. GetCurrentGameId returns it, and a later
                     // reply for a supported game resets it to null.
                     pendingGameId = received_msg.body.gameid;
-                    StateManager.SwitchState("CStateHome", false);
+                    StateMachine.ChangeState("CStateHome", false);
                     RenteZo<LobbyManager>.GetInstance().PendingMessage(RenteZo<LocManager>.GetInstance().GetText(Loc.KEY_STILL_AT_GAME).Replace("{GAMENAME}", GameNameLookup.GameIdToName(pendingGameId)));
                 }
                 else
@@ -621,24 +621,24 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     // When already in the game state there is no state switch; event 14 fires
                     // instead. From the login state the body is stored, but this handler neither
                     // switches state nor fires the event.
-                    if (StateManager.GetCurStateType() == "CStateGame")
+                    if (StateMachine.GetCurrentStateName() == "CStateGame")
                     {
                         Debug.LogError("reEnter:" + message);
                         EmptyEvent e = new EmptyEvent();
                         RenteZo<GlobalEventNotify>.GetInstance().Fire(14, e);
                     }
-                    else if (StateManager.GetCurStateType() != "CStateLogin")
+                    else if (StateMachine.GetCurrentStateName() != "CStateLogin")
                     {
-                        StateManager.SwitchState("CStateGame", false);
+                        StateMachine.ChangeState("CStateGame", false);
                     }
                 }
             }
             else
             {
                 // The failure path clears every page and the loading box before the tip is shown.
-                PageManager.DestroyByTag(PageManager.TagAll);
-                PageManager.DestroyByTag(PageManager.TagLoading);
-                GameObject comNode = PageManager.CreateMessageBox(PageManager.GetTipsTag(), false);
+                mn.bas(mn.sm);
+                mn.bas(mn.sn);
+                GameObject comNode = mn.bax(mn.zx(), false);
                 if (comNode != null)
                 {
                     UITipsPage tipsPage = comNode.GetComponent<UITipsPage>();
@@ -665,7 +665,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     private static void HandleScreenNavigate(MessageBoxResult result)
     {
         // The result is ignored; every outcome closes the common-tag box.
-        PageManager.DestroyByTag(PageManager.GetCommonTag());
+        mn.bas(mn.zt());
     }
 
     #region 福彩20
@@ -673,7 +673,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     {
         // Every page is closed before the null check, so the screen is cleared even when nothing
         // is parsed.
-        PageManager.DestroyByTag(PageManager.TagAll);
+        mn.bas(mn.sm);
         if (msg != null)
         {
             ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY received_obj = msg.Parse<ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY>();
@@ -752,7 +752,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     public void QueryTransWinLose(int iPageIndex, string sQueryDate, int iHal)
     {
         // The loading box is shown before sending and stays until something destroys TagLoading.
-        PageManager.CreateMessageBox(PageManager.TagLoading, false);
+        mn.bax(mn.sn, false);
         CS_CMD_QUERY_TRANS_WINLOSE req = new CS_CMD_QUERY_TRANS_WINLOSE();
         req.cmd = 70;
         req.body = new CS_CMD_QUERY_TRANS_WINLOSE_body();
@@ -760,7 +760,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         req.body.hal = iHal;
 
         string data = JsonUtility.ToJson(req);
-        SequenceController.SendLobbyMessage(data, false);
+        NetWorkManager.Send(data, false);
     }
 
     private void HandleLobbyWordPoker7(NetPacket msg)
@@ -795,7 +795,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     private void HandleGameHistory2(NetPacket a)
     {
         // Every page is closed before the null check, so it happens even when a is null.
-        PageManager.DestroyByTag(PageManager.TagAll);
+        mn.bas(mn.sm);
         if (a != null)
         {
             SC_CMD_QUERY_GAMEHISTORY query = a.Parse<SC_CMD_QUERY_GAMEHISTORY>();
@@ -846,7 +846,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     private void HandleChangeHead2(NetPacket msg)
     {
         // Every page is closed before the null check, so it happens even when msg is null.
-        PageManager.DestroyByTag(PageManager.TagAll);
+        mn.bas(mn.sm);
         if (msg != null)
         {
             SC_CMD_CHANGE_HEAD received_msg = msg.Parse<SC_CMD_CHANGE_HEAD>();

@@ -39,7 +39,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             cmd = 82,
         };
         var package = JsonUtility.ToJson(request);
-        SequenceController.SendRequest(package, false);
+        NetWorkManager.Send(package, false);
     }
 
     /// <summary>
@@ -76,7 +76,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
                 addToJetton = amount,
             };
             var package = JsonUtility.ToJson(requset);
-            PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
         }
         else
         {
@@ -85,7 +85,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
                 addToJetton = amount,
             };
             var package = JsonUtility.ToJson(requset);
-            PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
         }
     }
 
@@ -105,7 +105,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
                 addToJetton = amount,
             };
             var package = JsonUtility.ToJson(requset);
-            PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
         }
         else
         {
@@ -114,7 +114,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
                 addToJetton = amount,
             };
             var package = JsonUtility.ToJson(requset);
-            PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
         }
     }
 
@@ -122,7 +122,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
     {
         // The loading page is opened before the send so it is already showing while the request is
         // in flight.
-        PageManager.Open(PageManager.LoadingPage, false);
+        mn.bax(mn.sn, false);
         CS_CMD_DOING_BANK_DEPOSIT request = new CS_CMD_DOING_BANK_DEPOSIT();
         request.cmd = 63;
         request.body = new CS_CMD_DOING_BANK_DEPOSIT_body();
@@ -130,7 +130,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         // The caller's logSeq string is sent in the body's date field.
         request.body.date = logSeq;
         string package = JsonUtility.ToJson(request);
-        SequenceController.SendRequest(package, false);
+        NetWorkManager.Send(package, false);
     }
 
     //重複登入
@@ -139,7 +139,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         Debug.LogError("HandReloginKick");
         // A kick that arrives while already in CStateLogin is ignored, so a repeated kick does not
         // re-enter the login state or overwrite the stored reason.
-        if (StateManager.GetCurrentStateName() != "CStateLogin")
+        if (StateMachine.GetCurrentStateName() != "CStateLogin")
         {
             SC_CMD_KICK_RELOGIN response = stream.Parse<SC_CMD_KICK_RELOGIN>();
             // A positive numeric reason wins and is read as a LocKey. The server text is used only
@@ -155,7 +155,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             }
             // The reason is stored before the state change so it is already set when the login
             // state is entered.
-            StateManager.ChangeState("CStateLogin", false);
+            StateMachine.ChangeState("CStateLogin", false);
         }
     }
 
@@ -200,76 +200,76 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
     /// </summary>
     private void RegisterHandlers5()
     {
-        SequenceController.AddCmdListener(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, HandleGlobalMessage);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, HandleGlobalMessage);
 
         // gameNo is reassigned before each block, so every listener is bound to the block's game
         // number at the time of the call.
         string gameNo = "17";
-        SequenceController.AddGameMsgListener(gameNo, 7, OnDragons5QueryRoomList);
-        SequenceController.AddGameMsgListener(gameNo, 1, HandleDragons5GameStart);
-        SequenceController.AddGameMsgListener(gameNo, 2, HandleDragons5SmallGameStart);
-        SequenceController.AddGameMsgListener(gameNo, 3, HandleDragonsJackpotPool);
-        SequenceController.AddGameMsgListener(gameNo, 4, OnDragons5GameStartJackpot);
-        SequenceController.AddGameMsgListener(gameNo, 5, OnDragonJackpotTurnoverReceived);
-        SequenceController.AddGameMsgListener(gameNo, 6, OnDragonSmallGameSelectReceived);
-        SequenceController.AddGameMsgListener(gameNo, 8, HandleDragons5Leave);
-        SequenceController.AddGameMsgListener(gameNo, 10, OnDragons5ChangeBet);
-        SequenceController.AddGameMsgListener(gameNo, 12, HandleDragons5GambleSelectStart);
-        SequenceController.AddGameMsgListener(gameNo, 13, HandleDragons5GambleSelect);
-        SequenceController.AddGameMsgListener(gameNo, 14, NotifyLeaveGame);
-        SequenceController.AddGameMsgListener(gameNo, 15, OnDragons5SetAutoTimes);
-        SequenceController.AddGameMsgListener(gameNo, 18, HandleDragons5BalanceRefresh);
-        SequenceController.AddGameMsgListener(gameNo, 19, OnEventNineteen);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 7, OnDragons5QueryRoomList);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 1, HandleDragons5GameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 2, HandleDragons5SmallGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 3, HandleDragonsJackpotPool);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 4, OnDragons5GameStartJackpot);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 5, OnDragonJackpotTurnoverReceived);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 6, OnDragonSmallGameSelectReceived);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 8, HandleDragons5Leave);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 10, OnDragons5ChangeBet);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 12, HandleDragons5GambleSelectStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 13, HandleDragons5GambleSelect);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 14, NotifyLeaveGame);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 15, OnDragons5SetAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 18, HandleDragons5BalanceRefresh);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 19, OnEventNineteen);
         // These two listeners are keyed by command id, not by game, so they fire for every game
         // even though they sit in the game 17 block.
-        SequenceController.AddCmdListener(CommandId.CMD_LOBBY_QUERY_SOLTINFO, HandleSlotInfoQuery);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_QUERY_SOLTINFO, HandleSlotInfoQuery);
         // Lobby notices for this command open the notice dialog directly instead of firing event
         // 26 like HandleLobbyWord7Poker.
-        SequenceController.AddCmdListener(CommandId.CMD_LOBBY_WORD_DRAGONS5, ShowLobbyWordDialog);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_DRAGONS5, ShowLobbyWordDialog);
 
         gameNo = "18";
-        SequenceController.AddGameMsgListener(gameNo, 7, HandleCashCoveRoomList);
-        SequenceController.AddGameMsgListener(gameNo, 1, HandleCashCoveGameStart);
-        SequenceController.AddGameMsgListener(gameNo, 2, HandleCashCoveSmallGameStart);
-        SequenceController.AddGameMsgListener(gameNo, 8, HandleSubsLeave);
-        SequenceController.AddGameMsgListener(gameNo, 10, OnBroadcastBetChanged);
-        SequenceController.AddGameMsgListener(gameNo, 15, HandleCashCoveSetAutoTimes);
-        SequenceController.AddGameMsgListener(gameNo, 17, HandleCashCoveRefreshBalance);
-        SequenceController.AddGameMsgListener(gameNo, 18, OnGameSignal);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 7, HandleCashCoveRoomList);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 1, HandleCashCoveGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 2, HandleCashCoveSmallGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 8, HandleSubsLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 10, OnBroadcastBetChanged);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 15, HandleCashCoveSetAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 17, HandleCashCoveRefreshBalance);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 18, OnGameSignal);
 
         gameNo = "19";
-        SequenceController.AddGameMsgListener(gameNo, 7, HandleSuperDragonRoomList);
-        SequenceController.AddGameMsgListener(gameNo, 1, OnSuperDragonGameStart);
-        SequenceController.AddGameMsgListener(gameNo, 8, OnSuperDragonLeave);
-        SequenceController.AddGameMsgListener(gameNo, 10, HandleSuperDragonChangeBet);
-        SequenceController.AddGameMsgListener(gameNo, 15, HandleSuperDragonAutoTimes);
-        SequenceController.AddGameMsgListener(gameNo, 18, OnSuperDragonBalanceRefreshed);
-        SequenceController.AddGameMsgListener(gameNo, 19, HandleSuperDragonHoldReel);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 7, HandleSuperDragonRoomList);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 1, OnSuperDragonGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 8, OnSuperDragonLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 10, HandleSuperDragonChangeBet);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 15, HandleSuperDragonAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 18, OnSuperDragonBalanceRefreshed);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 19, HandleSuperDragonHoldReel);
 
         gameNo = "20";
-        SequenceController.AddGameMsgListener(gameNo, 7, HandleSuperDragonRoomList2);
-        SequenceController.AddGameMsgListener(gameNo, 1, HandleSuperDragonGameStart);
-        SequenceController.AddGameMsgListener(gameNo, 8, OnSuperDragonDeluxeLeave);
-        SequenceController.AddGameMsgListener(gameNo, 10, HandleSuperDragonDeluxeChangeBet);
-        SequenceController.AddGameMsgListener(gameNo, 15, HandleSuperDragonSetAutoTimes);
-        SequenceController.AddGameMsgListener(gameNo, 18, OnSuperDragonDeluxeRefreshBalance);
-        SequenceController.AddGameMsgListener(gameNo, 19, HandleSuperDragonDeluxeHoldReel);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 7, HandleSuperDragonRoomList2);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 1, HandleSuperDragonGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 8, OnSuperDragonDeluxeLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 10, HandleSuperDragonDeluxeChangeBet);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 15, HandleSuperDragonSetAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 18, OnSuperDragonDeluxeRefreshBalance);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 19, HandleSuperDragonDeluxeHoldReel);
 
         gameNo = "21";
-        SequenceController.AddGameMsgListener(gameNo, 7, HandleRoomListQuery2);
-        SequenceController.AddGameMsgListener(gameNo, 1, HandleBirdsPartyGameStart);
-        SequenceController.AddGameMsgListener(gameNo, 2, OnBirdsPartySmallGameStart);
-        SequenceController.AddGameMsgListener(gameNo, 8, HandleBirdsPartyLeave);
-        SequenceController.AddGameMsgListener(gameNo, 10, OnBirdsPartyChangeBet);
-        SequenceController.AddGameMsgListener(gameNo, 15, HandleBirdsAutoTimes);
-        SequenceController.AddGameMsgListener(gameNo, 18, HandleBirdsPartyRefreshBalance);
-        SequenceController.AddGameMsgListener(gameNo, 19, HandleBirdsPartyReset);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 7, HandleRoomListQuery2);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 1, HandleBirdsPartyGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 2, OnBirdsPartySmallGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 8, HandleBirdsPartyLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 10, OnBirdsPartyChangeBet);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 15, HandleBirdsAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 18, HandleBirdsPartyRefreshBalance);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 19, HandleBirdsPartyReset);
 
         gameNo = "25";
-        SequenceController.AddGameMsgListener(gameNo, 1, HandleLormelixGameStart);
-        SequenceController.AddGameMsgListener(gameNo, 8, OnLormelixLeave);
-        SequenceController.AddGameMsgListener(gameNo, 7, HandleLormelixRoomListPush);
-        SequenceController.AddGameMsgListener(gameNo, 19, HandleHoldReel);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 1, HandleLormelixGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 8, OnLormelixLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 7, HandleLormelixRoomListPush);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 19, HandleHoldReel);
     }
 
     /// <summary>
@@ -280,7 +280,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
     {
         // The loading page is closed before the null check, so it goes away even when the packet
         // is null.
-        PageManager.Close(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         if (packet == null)
             return;
         var response = packet.Parse<SC_CMD_GAME_MESSAGE>();
@@ -315,7 +315,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
     /// <param name="packet"></param>
     private void HandleJokerRoomList2(NetPacket packet)
     {
-        PageManager.Close(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         Debug.Log("查询5POKER房间列表");
         if (packet == null)
             return;
@@ -387,7 +387,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
     private void HandleDragonsRoomList(NetPacket packet)
     {
         // The loading page is closed before the null check, as in the other room-list handlers.
-        PageManager.Close(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         print("HandQueryRoomListEvent_Obsato ok");
         if (packet == null)
             return;
@@ -505,7 +505,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             return;
         // If the page or its UIMessageBoxPage component is missing, the notice is silently
         // dropped.
-        GameObject page = PageManager.Open(PageManager.GetMessageBoxPage(), false);
+        GameObject page = mn.bax(mn.zt(), false);
         if (page != null)
         {
             UIMessageBoxPage messageBox = page.GetComponent<UIMessageBoxPage>();
@@ -516,7 +516,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
                 // OnLobbyReturn delegate.
                 if (NoticeCallback == null)
                 {
-                    NoticeCallback = new ConfirmAction(OnLobbyReturn);
+                    NoticeCallback = new OnSelected(OnLobbyReturn);
                 }
                 messageBox.Show(MessageBoxType.OK, title, response.word, NoticeCallback);
             }
@@ -683,7 +683,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             cmd = 301,
         };
         string package = JsonUtility.ToJson(request);
-        SequenceController.SendRequest(package, false);
+        NetWorkManager.Send(package, false);
     }
 
     /// <summary>
@@ -786,7 +786,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
     {
         // The querying page is closed even when the packet is null, so the wait indicator never
         // stays up after a reply.
-        PageManager.Close(PageManager.QueryingPage);
+        mn.bas(mn.sn);
         if (packet == null)
             return;
         var body = packet.Parse<SC_CMD_QUERY_GAMEHISTORY>();
@@ -812,7 +812,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
     /// <param name="packet"></param>
     private void HandleSuperDragonRoomList2(NetPacket packet)
     {
-        PageManager.Close(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         if (packet == null)
             return;
         var response = packet.Parse<SC_CMD_GAME_MESSAGE>();
@@ -979,7 +979,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
     /// <param name="selectCashType"></param>
     public void QueryTransWinLose3(int n, string day, int selectCashType)
     {
-        PageManager.Open(PageManager.LoadingPage, false);
+        mn.bax(mn.sn, false);
         CS_CMD_QUERY_TRANS_WINLOSE request = new CS_CMD_QUERY_TRANS_WINLOSE();
         request.cmd = 89;
         request.body = new CS_CMD_QUERY_TRANS_WINLOSE_body();
@@ -987,7 +987,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         // selectCashType goes into the hal field and day goes into queryDate.
         request.body.hal = selectCashType;
         string package = JsonUtility.ToJson(request);
-        SequenceController.SendRequest(package, false);
+        NetWorkManager.Send(package, false);
     }
 
     /// <summary>
@@ -1037,7 +1037,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
     /// <param name="packet"></param>
     private void HandleBig2RoomDetail(NetPacket packet)
     {
-        PageManager.Close(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         if (packet == null)
             return;
         var response = packet.Parse<SC_CMD_GAME_MESSAGE>();

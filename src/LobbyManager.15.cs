@@ -1,7 +1,6 @@
 using UnityEngine;
 using ClientProto;
 using DG.Tweening;
-using VelraLor.ludo;
 using UnityEngine.SceneManagement;
 
 public partial class LobbyManager : RenteZo<LobbyManager>
@@ -12,7 +11,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// connector——》HandCardDealEvent 用于收到发牌事件
     /// </summary>
     /// <param name="_msg"></param>
-    private void DealEvent7(MessageExpand _msg)
+    private void DealEvent7(NetPacket _msg)
     {
         // Every handler silently ignores a null message, so a missing payload raises no event and
         // sends no reply.
@@ -36,7 +35,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         }
     }
 
-    private void Event15(MessageExpand _msg)
+    private void Event15(NetPacket _msg)
     {
         if (_msg != null)
         {
@@ -53,7 +52,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// connector——》判断是否在线消息
     /// </summary>
     /// <param name="_msg"></param>
-    private void chekIsOnlineEvent12(MessageExpand _msg)
+    private void chekIsOnlineEvent12(NetPacket _msg)
     {
         if (_msg != null)
         {
@@ -65,7 +64,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             string ret = JsonUtility.ToJson(online);
             // Answers on the same game id with sub-command 12, matching the number of the probe
             // this method handles.
-            MessageHandlerTwo.SetSendMessage(ClientProto.ClientMsgCmd.CMD_GAME_MESSAGE, gameBody.gameid, 12, ret);
+            MessageHandlerTwo.SetSendMessage(ClientProto.CommandId.CMD_GAME_MESSAGE, gameBody.gameid, 12, ret);
         }
     }
 
@@ -73,7 +72,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// connector——》CashCove——》生成KK 特盘等开局信息
     /// </summary>
     /// <param name="_msg"></param>
-    private void Event1(MessageExpand _msg)
+    private void Event1(NetPacket _msg)
     {        
         if (_msg != null)
         {
@@ -91,7 +90,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     }
 
     //获取Bank内容
-    private void ParseQueryBankSucc(MessageExpand _msg)
+    private void ParseQueryBankSucc(NetPacket _msg)
     {
         if (_msg != null)
         {
@@ -109,7 +108,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// connector——》HandSendBetEvent 接受其他玩家下注
     /// </summary>
     /// <param name="_msg"></param>
-    private void HandSendBetEvent4(MessageExpand _msg)
+    private void HandSendBetEvent4(NetPacket _msg)
     {
         if (_msg != null)
         {
@@ -133,7 +132,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// connector——》OGLOKSendBetClearEvent 接受清除其他玩家下注
     /// </summary>
     /// <param name="_msg"></param>
-    void OGLOKSendBetClearEvent5(MessageExpand _msg)
+    void OGLOKSendBetClearEvent5(NetPacket _msg)
     {
         if (_msg != null)
         {
@@ -168,7 +167,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // The request carries only its command code; the lobby replies with the vault slot list.
         var reqMsg = new CS_CMD_LOBBY_QUERY_SOLTINFO()
         {
-            cmd = (ushort)ClientMsgCmd.CMD_LOBBY_QUERY_SOTLINFO,
+            cmd = (ushort)CommandId.CMD_LOBBY_QUERY_SOLTINFO,
         };
         var mesaage = JsonUtility.ToJson(reqMsg);
         // Both lobby requests are serialized with JsonUtility and sent with the same false flag.
@@ -180,13 +179,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     public void SendLoginOut() {
         var reqMsg = new CS_CMD_LOGIN_OUT() {
-            cmd = (ushort)ClientMsgCmd.CMD_LOGIN_OUT,
+            cmd = (ushort)CommandId.CMD_LOGIN_OUT,
         };
         var mesaage = JsonUtility.ToJson(reqMsg);
         NetworkManager.StartSend(mesaage, false);
     }
 
-    void HandQueryRoomListEvent_Obsato(MessageExpand _msg)
+    void HandQueryRoomListEvent_Obsato(NetPacket _msg)
     {
         // Runs before the null check, so the entry for UseListHttpUrl is removed even when no room
         // list message arrives.
@@ -205,7 +204,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// connector——》cashcove——》收到roulette的游戏开始消息
     /// </summary>
     /// <param name="_msg"></param>
-    private void Event8(MessageExpand _msg)
+    private void Event8(NetPacket _msg)
     {
         if (_msg != null)
         {
@@ -221,7 +220,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     }
 
     //获取交易历史内容
-    private void ParseQueryTransRecordSucc(MessageExpand _msg)
+    private void ParseQueryTransRecordSucc(NetPacket _msg)
     {        
         if (_msg != null)
         {

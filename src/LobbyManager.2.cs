@@ -43,26 +43,26 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	public void RequestRoomListForGame(string gameId, int roomType)
 	{
-		PageManager.bax(PageManager.sn, false);
+		mn.bax(mn.sn, false);
 		ClientProto.CS_CMD_QUERY_ROOMLIST cS_CMD_QUERY_ROOMLIST = new ClientProto.CS_CMD_QUERY_ROOMLIST();
 		cS_CMD_QUERY_ROOMLIST.cmd = 28;
 		cS_CMD_QUERY_ROOMLIST.body = new ClientProto.CS_CMD_QUERY_ROOMLIST_body();
 		cS_CMD_QUERY_ROOMLIST.body.gameid = gameId;
 		cS_CMD_QUERY_ROOMLIST.body.roomtype = roomType;
 		string data = JsonUtility.ToJson(cS_CMD_QUERY_ROOMLIST);
-		SequenceController.byu(data, false);
+		NetWorkManager.Send(data, false);
 	}
 
 	public void RequestRoomList(string gameId, int roomType)
 	{
-		PageManager.bax(PageManager.sn, false);
+		mn.bax(mn.sn, false);
 		ClientProto.CS_CMD_QUERY_ROOMLIST cS_CMD_QUERY_ROOMLIST = new ClientProto.CS_CMD_QUERY_ROOMLIST();
 		cS_CMD_QUERY_ROOMLIST.cmd = 28;
 		cS_CMD_QUERY_ROOMLIST.body = new ClientProto.CS_CMD_QUERY_ROOMLIST_body();
 		cS_CMD_QUERY_ROOMLIST.body.gameid = gameId;
 		cS_CMD_QUERY_ROOMLIST.body.roomtype = roomType;
 		string data = JsonUtility.ToJson(cS_CMD_QUERY_ROOMLIST);
-		SequenceController.byu(data, false);
+		NetWorkManager.Send(data, false);
 	}
 
 	/// <summary>
@@ -70,19 +70,19 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	public void RequestWinLoseReport(int page, string queryDate, int hal)
 	{
-		PageManager.bax(PageManager.sn, false);
+		mn.bax(mn.sn, false);
 		ClientProto.CS_CMD_QUERY_TRANS_WINLOSE cS_CMD_QUERY_TRANS_WINLOSE = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
 		cS_CMD_QUERY_TRANS_WINLOSE.cmd = 89;
 		cS_CMD_QUERY_TRANS_WINLOSE.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
 		cS_CMD_QUERY_TRANS_WINLOSE.body.queryDate = queryDate;
 		cS_CMD_QUERY_TRANS_WINLOSE.body.hal = hal;
 		string data = JsonUtility.ToJson(cS_CMD_QUERY_TRANS_WINLOSE);
-		SequenceController.byu(data, false);
+		NetWorkManager.Send(data, false);
 	}
 
 	/// <summary>
 	/// The target game id is the fixed string "4" with sub-id 4; the bet goes out through
-	/// PageManager.bbb, not SequenceController.
+	/// mn.bbb, not SequenceController.
 	/// </summary>
 	public void SendBetRequest(int betType, long betCount)
 	{
@@ -90,7 +90,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		cS_SUBS_SEND_BET.betCount = betCount;
 		cS_SUBS_SEND_BET.betType = betType;
 		string data = JsonUtility.ToJson(cS_SUBS_SEND_BET);
-		PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "4", 4, data);
+		mn.bbb(CommandId.CMD_GAME_MESSAGE, "4", 4, data);
 	}
 
 	/// <summary>
@@ -98,25 +98,25 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	public void RequestAllTransactions(int page)
 	{
-		PageManager.bax(PageManager.sn, false);
+		mn.bax(mn.sn, false);
 		ClientProto.CS_CMD_QUERY_TRANS_ALL cS_CMD_QUERY_TRANS_ALL = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
 		cS_CMD_QUERY_TRANS_ALL.cmd = 88;
 		string data = JsonUtility.ToJson(cS_CMD_QUERY_TRANS_ALL);
-		SequenceController.byu(data, false);
+		NetWorkManager.Send(data, false);
 	}
 
 	public void RequestTransactionSummary(int page)
 	{
-		PageManager.bax(PageManager.sn, false);
+		mn.bax(mn.sn, false);
 		ClientProto.CS_CMD_QUERY_TRANS_ALL cS_CMD_QUERY_TRANS_ALL = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
 		cS_CMD_QUERY_TRANS_ALL.cmd = 88;
 		string data = JsonUtility.ToJson(cS_CMD_QUERY_TRANS_ALL);
-		SequenceController.byu(data, false);
+		NetWorkManager.Send(data, false);
 	}
 
 	private static void OnLobbyReturn(MessageBoxResult result)
 	{
-		PageManager.bas(PageManager.zt());
+		mn.bas(mn.zt());
 	}
 
 	/// <summary>
@@ -201,7 +201,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	private void OnCashCoveRoomListReceived(NetPacket packet)
 	{
-		PageManager.bas(PageManager.sn);
+		mn.bas(mn.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -485,7 +485,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	private void OnLotteryBalanceRefreshed(NetPacket packet)
 	{
-		PageManager.bas(PageManager.sm);
+		mn.bas(mn.sm);
 		global::UnityEngine.Debug.Log("接收钱数刷新的消息");
 		if (packet != null)
 		{
@@ -537,7 +537,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		if (packet != null)
 		{
 			UnityEngine.Debug.LogError("TIME:" + DateTime.Now.Second + ":" + DateTime.Now.Millisecond);
-			PageManager.bas(PageManager.sm);
+			mn.bas(mn.sm);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(8, null);
 			ClientProto.SC_CMD_ROOM_ENTER sC_CMD_ROOM_ENTER = packet.Parse<ClientProto.SC_CMD_ROOM_ENTER>();
 			// The failure branch below closes sm and sn and shows errmsg in a tips page. The
@@ -551,7 +551,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				// path.
 				if (!RenteZo<GameManager>.GetInstance().bgb(text))
 				{
-					PageManager.bas(PageManager.sn);
+					mn.bas(mn.sn);
 					string text2 = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_LOAD_SCENE_ERROR);
 					text2 = text2.Replace("{GAMENAME}", GameNameLookup.bee(text));
 					// {HC} in the localized text becomes a line break. {GAMENAME} is filled from
@@ -560,10 +560,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					// When the client is already in CStateLogin, only a box tip is shown, and only
 					// if bau differs from zt. From any other state the text is stored as the
 					// login-return reason and the state switches to CStateLogin.
-					if (StateManager.yw() == "CStateLogin")
+					if (StateMachine.GetCurrentStateName() == "CStateLogin")
 					{
-						PageManager.bas(PageManager.sq);
-						if (PageManager.bau() != PageManager.zt())
+						mn.bas(mn.sq);
+						if (mn.bau() != mn.zt())
 						{
 							GameManager.bga(text2, GameManager.TipKind.enType_Box, string.Empty);
 						}
@@ -571,7 +571,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					else
 					{
 						RenteZo<LoginManager>.GetInstance().mBackLoginReason = text2;
-						StateManager.yn("CStateLogin", false);
+						StateMachine.ChangeState("CStateLogin", false);
 					}
 					return;
 				}
@@ -595,7 +595,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					// CStateHome. A still-at-game notice is left in lobbyTag through
 					// PendingMessage.
 					this.pendingGameId = sC_CMD_ROOM_ENTER.body.gameid;
-					StateManager.yn("CStateHome", false);
+					StateMachine.ChangeState("CStateHome", false);
 					RenteZo<LobbyManager>.GetInstance().PendingMessage(RenteZo<LocManager>.GetInstance().btu(global::a.KEY_STILL_AT_GAME).Replace("{GAMENAME}", GameNameLookup.bee(this.pendingGameId)));
 				}
 				else
@@ -607,22 +607,22 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					// Already in a game: no state change, event 14 fires instead. In CStateLogin
 					// nothing else happens. From any other state the client switches to
 					// CStateGame.
-					if (StateManager.yw() == "CStateGame")
+					if (StateMachine.GetCurrentStateName() == "CStateGame")
 					{
 						UnityEngine.Debug.LogError("reEnter:" + packet);
 						RenteZo<GlobalEventNotify>.GetInstance().Fire(14, default(EmptyEvent));
 					}
-					else if (StateManager.yw() != "CStateLogin")
+					else if (StateMachine.GetCurrentStateName() != "CStateLogin")
 					{
-						StateManager.yn("CStateGame", false);
+						StateMachine.ChangeState("CStateGame", false);
 					}
 				}
 			}
 			else
 			{
-				PageManager.bas(PageManager.sm);
-				PageManager.bas(PageManager.sn);
-				GameObject gameObject = PageManager.bax(PageManager.zx(), false);
+				mn.bas(mn.sm);
+				mn.bas(mn.sn);
+				GameObject gameObject = mn.bax(mn.zx(), false);
 				if (gameObject != null)
 				{
 					UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -680,7 +680,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				uniqueId = sC_SUBS_IS_ONLINE.uniqueId
 			};
 			string data = JsonUtility.ToJson(value);
-			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, sC_CMD_GAME_MESSAGE.gameid, 15, data);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, sC_CMD_GAME_MESSAGE.gameid, 15, data);
 		}
 	}
 
@@ -690,7 +690,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	private void OnBig2RoomListReceived(NetPacket packet)
 	{
-		PageManager.bas(PageManager.sn);
+		mn.bas(mn.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -729,7 +729,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				uniqueId = sC_SUBS_IS_ONLINE.uniqueId
 			};
 			string data = JsonUtility.ToJson(value);
-			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, sC_CMD_GAME_MESSAGE.gameid, 12, data);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, sC_CMD_GAME_MESSAGE.gameid, 12, data);
 		}
 	}
 
@@ -738,7 +738,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	private void OnBackToLobbyReceived(NetPacket packet)
 	{
-		PageManager.bas(PageManager.sm);
+		mn.bas(mn.sm);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_ROOM_BACKLOBBY sC_CMD_ROOM_BACKLOBBY = packet.Parse<ClientProto.SC_CMD_ROOM_BACKLOBBY>();
@@ -753,9 +753,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				}
 				// The switch to CStateHome and the pending reason happen only from CStateGame. In
 				// any other state a successful back-lobby reply only updates jetton.
-				if (StateManager.yw() == "CStateGame")
+				if (StateMachine.GetCurrentStateName() == "CStateGame")
 				{
-					StateManager.yn("CStateHome", false);
+					StateMachine.ChangeState("CStateHome", false);
 					RenteZo<LobbyManager>.GetInstance().PendingMessage(GameManager.bfz(sC_CMD_ROOM_BACKLOBBY.body.reason));
 					UnityEngine.Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().bka() + ":");
 				}
@@ -795,7 +795,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	private void OnLotteryHistoryReceived(NetPacket packet)
 	{
-		PageManager.bas(PageManager.sm);
+		mn.bas(mn.sm);
 		if (packet != null)
 		{
 			ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY sC_SUBS_QUERY_LOTTERY_HISTORY = packet.Parse<ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY>();

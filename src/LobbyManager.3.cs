@@ -575,7 +575,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             TexaspokerProto.CS_SUBS_IS_ONLINE ret = new TexaspokerProto.CS_SUBS_IS_ONLINE();
             ret.uniqueId = payload.uniqueId;
             string content = JsonUtility.ToJson(ret);
-            PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, info.gameid, 15, content);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, info.gameid, 15, content);
         }
     }
     #endregion
@@ -690,7 +690,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     void HandleBalanceRefresh(NetPacket packet)
     {
         // Closed before the null check, so the waiting page goes away even for a null packet.
-        PageManager.ClosePage(PageManager.WaitingPage);
+        mn.bas(mn.sn);
         Debug.Log("接收钱数刷新的消息");
         if (packet != null)
         {
@@ -746,7 +746,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         send.body = new CS_CMD_QUERY_JACKPOT_WINLIST_body();
         send.body.gameid = gameId;
         string content = JsonUtility.ToJson(send);
-        SequenceController.SendRequest(content, false);
+        NetWorkManager.Send(content, false);
     }
 
     #endregion
@@ -824,13 +824,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     public void RequestNicknameChange(string nickName)
     {
         // Opens the loading page before sending; this method does not close it.
-        PageManager.OpenPage(PageManager.LoadingPage, false);
+        mn.bax(mn.sn, false);
         CS_CMD_CHANGE_NICKNAME send = new CS_CMD_CHANGE_NICKNAME();
         send.cmd = 37;
         send.body = new CS_CMD_CHANGE_NICKNAME_body();
         send.body.nickName = nickName;
         string content = JsonUtility.ToJson(send);
-        SequenceController.SendRequest(content, false);
+        NetWorkManager.Send(content, false);
     }
 
     public void SendChatMessage2(bool isEmoji, string text)
@@ -843,13 +843,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         send.body.content.type = isEmoji ? 3 : 2;
         send.body.content.tent = text;
         string content = JsonUtility.ToJson(send);
-        SequenceController.SendRequest(content, false);
+        NetWorkManager.Send(content, false);
     }
 
     void HandleChangePasswordResult3(NetPacket packet)
     {
         // Runs before the null check, so the loading page closes even when no packet arrives.
-        PageManager.ClosePage(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         if (packet != null)
         {
             SC_CMD_CHANGE_PASSWD info = packet.Parse<SC_CMD_CHANGE_PASSWD>();
@@ -865,7 +865,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 tips = LocManager.GetInstance().GetValue(LangKeys.KEY_PROFILE_CHANGE_PASSWORD_OK);
             }
 
-            GameObject itemPrefab = PageManager.OpenPage(PageManager.GetTipsPage(), false);
+            GameObject itemPrefab = mn.bax(mn.zx(), false);
             if (itemPrefab != null)
             {
                 UITipsPage view = itemPrefab.GetComponent<UITipsPage>();
@@ -878,7 +878,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // failure the form stays up.
             if (info.body.result)
             {
-                PageManager.ClosePage(PageManager.GetChangePasswordPage());
+                mn.bas(mn.zw());
             }
         }
     }
@@ -889,7 +889,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     void HandleRoomListQuery(NetPacket packet)
     {
         // Closed before the null check, so a null packet still clears the loading page.
-        PageManager.ClosePage(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         if (packet != null)
         {
             SC_CMD_QUERY_ROOMLIST info = packet.Parse<SC_CMD_QUERY_ROOMLIST>();

@@ -181,7 +181,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     void OnRoomSitDown(NetPacket ev)
     {
-        PageManager.ClosePage(PageManager.BusyMask);
+        mn.bas(mn.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_ROOM_SITDOWN>();
@@ -203,7 +203,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     void OnChangePassword(NetPacket ev)
     {
-        PageManager.ClosePage(PageManager.BusyMask);
+        mn.bas(mn.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_CHANGE_PASSWD>();
@@ -275,7 +275,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         param_Body.uniqueId = evp.uniqueId;
 
         string param = UnityEngine.JsonUtility.ToJson(param_Body);
-        PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, tt.gameid, 15, param);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, tt.gameid, 15, param);
     }
     
     void OnCashCoveSetAutoTimes(NetPacket ev)
@@ -334,7 +334,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     void OnRouletteRoomListQueried(NetPacket ev)
     {
-        PageManager.ClosePage(PageManager.WaitMask);
+        mn.bas(mn.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -348,7 +348,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     void OnRollingBroadcast(NetPacket ev)
     {
-        PageManager.ClosePage(PageManager.BusyMask);
+        mn.bas(mn.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_ROLLING_BROADMSG>();
@@ -480,7 +480,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     void OnRoomStandUpResult(NetPacket ev)
     {
-        PageManager.ClosePage(PageManager.BusyMask);
+        mn.bas(mn.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_ROOM_STANDUP>();
@@ -499,7 +499,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     void OnQueryRoomList(NetPacket ev)
     {
-        PageManager.ClosePage(PageManager.WaitMask);
+        mn.bas(mn.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_QUERY_ROOMLIST>();
@@ -516,7 +516,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var rd = ev.Parse<ClientProto.SC_CMD_AUTO_SITDOWN>();
         if (!rd.body.result)
         {
-            PageManager.ClosePage(PageManager.WaitMask);
+            mn.bas(mn.sn);
             GameManager.DoTips(rd.body.reason, GameManager.TipKind.enType_Tip, string.Empty);
         }
     }
@@ -532,12 +532,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         param_Body.uniqueId = evp.uniqueId;
 
         string param = UnityEngine.JsonUtility.ToJson(param_Body);
-        PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, tt.gameid, 15, param);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, tt.gameid, 15, param);
     }
 
     public void RequestChangePassword(string oldpsw, string newpsw)
     {
-        PageManager.OpenPage(PageManager.WaitMask, false);
+        mn.bax(mn.sn, false);
 
         //缓存一份密码，修改成功时，保存密码
         NewPassword = newpsw;
@@ -549,7 +549,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         cmd.body.oldpasswd = oldpsw;
 
         string jsonData = UnityEngine.JsonUtility.ToJson(cmd);
-        SequenceController.SendData(jsonData, false);
+        NetWorkManager.Send(jsonData, false);
     }
 
     void OnSuperDragonDeluxeGameStart(NetPacket ev)
@@ -602,7 +602,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     public void RequestAutoSitDown(string gameid, int openPt, int playerCount, int isFast)
     {
-        PageManager.OpenPage(PageManager.WaitMask, false);
+        mn.bax(mn.sn, false);
         UnityEngine.Debug.LogError("AutoSeat:" + openPt);
 
         var cmd = new ClientProto.CS_CMD_AUTO_SITDOWN();
@@ -614,7 +614,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         cmd.body.isFast = isFast;
 
         string jsonData = UnityEngine.JsonUtility.ToJson(cmd);
-        SequenceController.SendData(jsonData, false);
+        NetWorkManager.Send(jsonData, false);
     }
 
     void OnSicboGameStopBet(NetPacket ev)
@@ -699,7 +699,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     void OnDragons5QueryRoomList(NetPacket ev)
     {
-        PageManager.ClosePage(PageManager.WaitMask);
+        mn.bas(mn.sn);
         UnityEngine.MonoBehaviour.print("HandQueryRoomListEvent_Obsato ok");
         if (ev != null)
         {
@@ -802,7 +802,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     static void OnSessionReset(MessageBoxResult result)
     {
         RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
-        PageManager.ClosePage(PageManager.GetTopPage());
+        mn.bas(mn.bau());
     }
 
     void OnLobbyWordGame(NetPacket ev)
@@ -819,7 +819,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     void OnQueryGameHistory(NetPacket ev)
     {
-        PageManager.ClosePage(PageManager.BusyMask);
+        mn.bas(mn.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -845,12 +845,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             betType = betType
         });
 
-        PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "5", 4, body);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "5", 4, body);
     }
 
     void OnChangeNickname(NetPacket ev)
     {
-        PageManager.ClosePage(PageManager.WaitMask);
+        mn.bas(mn.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_CHANGE_NICKNAME>();
@@ -865,7 +865,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             else
             {
                 //弹窗提示，昵称已存在
-                var go = PageManager.OpenPage(PageManager.GetTipPage(), false);
+                var go = mn.bax(mn.zx(), false);
                 if (go != null)
                 {
                     var nameBox = go.GetComponent<UITipsPage>();

@@ -38,10 +38,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     {
         // The timer stop and the wait page close run before the null check, so even a null packet
         // ends the wait. The wait page is closed only in CStateGame.
-        SequenceController.StopTimer();
-        if (StateManager.GetCurStateName() == "CStateGame")
+        NetWorkManager.ClearReconnectLoginWait();
+        if (StateMachine.GetCurrentStateName() == "CStateGame")
         {
-            PageManager.ClosePage(PageManager.WaitPage);
+            mn.bas(mn.sn);
         }
 
         Debug.LogError("HandReloginEvent");
@@ -56,9 +56,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 {
                     if(!recvData.body.isBindServer)
                     {
-                        if (StateManager.GetCurStateName() == "CStateGame")
+                        if (StateMachine.GetCurrentStateName() == "CStateGame")
                         {
-                            StateManager.ToStateWithParam("CStateHome", false);
+                            StateMachine.ChangeState("CStateHome", false);
                         }
                     }
 
@@ -66,11 +66,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 else
                 {
                     // login fail  --> login 
-                    if (StateManager.GetCurStateName() != "CStateLogin")
+                    if (StateMachine.GetCurrentStateName() != "CStateLogin")
                     {
                         // A failed reconnect always ends at CStateLogin. The check above keeps it
                         // from re-entering that state when it is already there.
-                        StateManager.ToStateWithParam("CStateLogin", false);
+                        StateMachine.ChangeState("CStateLogin", false);
                     }
                 }
             }
@@ -82,7 +82,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     {
         // The wait page is closed before the null check, so it goes away even when no history
         // arrives.
-        PageManager.ClosePage(PageManager.WaitPage);
+        mn.bas(mn.sn);
         if (packData != null)
         {
             ClientProto.SC_CMD_QUERY_GAMEHISTORY recvData = packData.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -134,7 +134,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     {
         // The loading page opens before the send. QueryBankRecords builds the same cmd 58 message
         // from the same arguments, so the two requests cannot be told apart by their content.
-        PageManager.OpenPage(PageManager.LoadingPage, false);
+        mn.bax(mn.sn, false);
         ClientProto.CS_CMD_QUERY_BANK sendMsg = new ClientProto.CS_CMD_QUERY_BANK();
         sendMsg.cmd = 58;
         sendMsg.body = new ClientProto.CS_CMD_QUERY_BANK_body();
@@ -143,7 +143,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         sendMsg.body.queryType = _queryType;
 
         string Query = JsonUtility.ToJson(sendMsg);
-        SequenceController.SendToLobby(Query, false);
+        NetWorkManager.Send(Query, false);
 
     }
     void HandleRoomCountdown(NetPacket packData)
@@ -205,7 +205,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     void HandleJokerRoomList(NetPacket packData)   //查询5poker房间列表的协议
     {
         // The loading page is closed before the null check, so it closes even on a null packet.
-        PageManager.ClosePage(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         Debug.Log("查询5POKER房间列表");
         if (packData != null)
         {
@@ -226,7 +226,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         sendMsg.body.gameid = _gameid;
 
         string tempCS = JsonUtility.ToJson(sendMsg);
-        SequenceController.SendToLobby(tempCS, false);
+        NetWorkManager.Send(tempCS, false);
     }
 
     private void HandleRouletteHistory(NetPacket packData)
@@ -311,7 +311,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     }
     private void HandleChangeHead(NetPacket packData)
     {
-        PageManager.ClosePage(PageManager.WaitPage);
+        mn.bas(mn.sn);
         if (packData != null)
         {
             var recvData = packData.Parse<ClientProto.SC_CMD_CHANGE_HEAD>();
@@ -403,7 +403,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         // A kick that arrives while already in CStateLogin is ignored, and the packet is never
         // parsed.
-        if(StateManager.GetCurStateName() != "CStateLogin")
+        if(StateMachine.GetCurrentStateName() != "CStateLogin")
         {
             ClientProto.SC_CMD_KICK_RELOGIN recvData = packData.Parse<ClientProto.SC_CMD_KICK_RELOGIN>();
             // A positive numeric reason wins and is looked up as LocKeys text. reasonStr is used
@@ -419,7 +419,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             }
             // Every kick outside CStateLogin returns to login, whether or not a reason text was
             // set.
-            StateManager.ToStateWithParam("CStateLogin", false);
+            StateMachine.ChangeState("CStateLogin", false);
         }
 
     }
@@ -485,10 +485,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     {
         // This repeats HandReloginEvent step for step, including its log tag, so the two must be
         // kept in step.
-        SequenceController.StopTimer();
-        if (StateManager.GetCurStateName() == "CStateGame")
+        NetWorkManager.ClearReconnectLoginWait();
+        if (StateMachine.GetCurrentStateName() == "CStateGame")
         {
-            PageManager.ClosePage(PageManager.WaitPage);
+            mn.bas(mn.sn);
         }
 
         Debug.LogError("HandReloginEvent");
@@ -501,9 +501,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 {
                     if (!recvData.body.isBindServer)
                     {
-                        if (StateManager.GetCurStateName() == "CStateGame")
+                        if (StateMachine.GetCurrentStateName() == "CStateGame")
                         {
-                            StateManager.ToStateWithParam("CStateHome", false);
+                            StateMachine.ChangeState("CStateHome", false);
                         }
                     }
 
@@ -511,9 +511,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 else
                 {
                     // login fail  --> login 
-                    if (StateManager.GetCurStateName() != "CStateLogin")
+                    if (StateMachine.GetCurrentStateName() != "CStateLogin")
                     {
-                        StateManager.ToStateWithParam("CStateLogin", false);
+                        StateMachine.ChangeState("CStateLogin", false);
                     }
                 }
             }
@@ -529,12 +529,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // The money is set before the box opens, so the balance is updated even if the message
             // box cannot be shown.
             LoginManager.GetInstance().SetMoney(recvData.balance);
-            GameObject temp = PageManager.OpenPage(PageManager.GetMessageBoxPage(), false);
+            GameObject temp = mn.bax(mn.zt(), false);
             if (temp)
             {
                 // The purchase wait page is closed only when the message box opened. If OpenPage
                 // returns nothing, the wait page stays up.
-                PageManager.ClosePage(PageManager.GetPurchaseWaitPage());
+                mn.bas(mn.sn);
                 UIMessageBoxPage mPageScript = temp.GetComponent<UIMessageBoxPage>();
                 if (mPageScript != null)
                 {
@@ -572,7 +572,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         // A global message carries its game id inside the body, so one handler serves every game.
         // HandleGlobalMessage has to know each game id registered below.
-        SequenceController.RegisterHandler(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, HandleGlobalMessage);
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, HandleGlobalMessage);
 
         // Handlers are keyed by the game id string plus the sub-command, so the same sub-command
         // under another id reaches a different handler. Across these games, 7 is the room list, 1
@@ -580,69 +580,69 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // balance refresh. CashCove instead uses 17 for the balance and 18 for OnGameSignal, and
         // game 25 registers only 1, 7, 8 and 19.
         string curGameID = "17";
-        SequenceController.RegisterGameHandler(curGameID, 7, OnDragons5QueryRoomList);
-        SequenceController.RegisterGameHandler(curGameID, 1, HandleDragons5GameStart);
-        SequenceController.RegisterGameHandler(curGameID, 2, HandleDragons5SmallGameStart);
-        SequenceController.RegisterGameHandler(curGameID, 3, HandleDragonsJackpotPool);
-        SequenceController.RegisterGameHandler(curGameID, 4, OnDragons5GameStartJackpot);
-        SequenceController.RegisterGameHandler(curGameID, 5, OnDragonJackpotTurnoverReceived);
-        SequenceController.RegisterGameHandler(curGameID, 6, OnDragonSmallGameSelectReceived);
-        SequenceController.RegisterGameHandler(curGameID, 8, HandleDragons5Leave);
-        SequenceController.RegisterGameHandler(curGameID, 10, OnDragons5ChangeBet);
-        SequenceController.RegisterGameHandler(curGameID, 12, HandleDragons5GambleSelectStart);
-        SequenceController.RegisterGameHandler(curGameID, 13, HandleDragons5GambleSelect);
-        SequenceController.RegisterGameHandler(curGameID, 14, NotifyLeaveGame);
-        SequenceController.RegisterGameHandler(curGameID, 15, OnDragons5SetAutoTimes);
-        SequenceController.RegisterGameHandler(curGameID, 18, HandleDragons5BalanceRefresh);
-        SequenceController.RegisterGameHandler(curGameID, 19, OnEventNineteen);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 7, OnDragons5QueryRoomList);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 1, HandleDragons5GameStart);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 2, HandleDragons5SmallGameStart);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 3, HandleDragonsJackpotPool);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 4, OnDragons5GameStartJackpot);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 5, OnDragonJackpotTurnoverReceived);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 6, OnDragonSmallGameSelectReceived);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 8, HandleDragons5Leave);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 10, OnDragons5ChangeBet);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 12, HandleDragons5GambleSelectStart);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 13, HandleDragons5GambleSelect);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 14, NotifyLeaveGame);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 15, OnDragons5SetAutoTimes);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 18, HandleDragons5BalanceRefresh);
+        NetWorkManager.UnregisterGroupMsgHandler(curGameID, 19, OnEventNineteen);
 
-        SequenceController.RegisterHandler(CommandId.CMD_LOBBY_QUERY_SOLTINFO, HandleSlotInfoQuery);
-        SequenceController.RegisterHandler(CommandId.CMD_LOBBY_WORD_DRAGONS5, ShowLobbyWordDialog);
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_LOBBY_QUERY_SOLTINFO, HandleSlotInfoQuery);
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_LOBBY_WORD_DRAGONS5, ShowLobbyWordDialog);
 
         string CashCoveCurGameID = "18";
-        SequenceController.RegisterGameHandler(CashCoveCurGameID, 7, HandleCashCoveRoomList);
-        SequenceController.RegisterGameHandler(CashCoveCurGameID, 1, HandleCashCoveGameStart);
-        SequenceController.RegisterGameHandler(CashCoveCurGameID, 2, HandleCashCoveSmallGameStart);
-        SequenceController.RegisterGameHandler(CashCoveCurGameID, 8, HandleSubsLeave);
-        SequenceController.RegisterGameHandler(CashCoveCurGameID, 10, OnBroadcastBetChanged);
-        SequenceController.RegisterGameHandler(CashCoveCurGameID, 15, HandleCashCoveSetAutoTimes);
-        SequenceController.RegisterGameHandler(CashCoveCurGameID, 17, HandleCashCoveRefreshBalance);
-        SequenceController.RegisterGameHandler(CashCoveCurGameID, 18, OnGameSignal);
+        NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 7, HandleCashCoveRoomList);
+        NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 1, HandleCashCoveGameStart);
+        NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 2, HandleCashCoveSmallGameStart);
+        NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 8, HandleSubsLeave);
+        NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 10, OnBroadcastBetChanged);
+        NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 15, HandleCashCoveSetAutoTimes);
+        NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 17, HandleCashCoveRefreshBalance);
+        NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 18, OnGameSignal);
 
 
         string SpecialProCurGameID = "19";
-        SequenceController.RegisterGameHandler(SpecialProCurGameID, 7, HandleSuperDragonRoomList);
-        SequenceController.RegisterGameHandler(SpecialProCurGameID, 1, OnSuperDragonGameStart);
-        SequenceController.RegisterGameHandler(SpecialProCurGameID, 8, OnSuperDragonLeave);
-        SequenceController.RegisterGameHandler(SpecialProCurGameID, 10, HandleSuperDragonChangeBet);
-        SequenceController.RegisterGameHandler(SpecialProCurGameID, 15, HandleSuperDragonAutoTimes);
-        SequenceController.RegisterGameHandler(SpecialProCurGameID, 18, OnSuperDragonBalanceRefreshed);
-        SequenceController.RegisterGameHandler(SpecialProCurGameID, 19, HandleSuperDragonHoldReel);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 7, HandleSuperDragonRoomList);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 1, OnSuperDragonGameStart);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 8, OnSuperDragonLeave);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 10, HandleSuperDragonChangeBet);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 15, HandleSuperDragonAutoTimes);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 18, OnSuperDragonBalanceRefreshed);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 19, HandleSuperDragonHoldReel);
 
         string SpecialProCurDeluxeGameID = "20";
-        SequenceController.RegisterGameHandler(SpecialProCurDeluxeGameID, 7, HandleSuperDragonRoomList2);
-        SequenceController.RegisterGameHandler(SpecialProCurDeluxeGameID, 1, HandleSuperDragonGameStart);
-        SequenceController.RegisterGameHandler(SpecialProCurDeluxeGameID, 8, OnSuperDragonDeluxeLeave);
-        SequenceController.RegisterGameHandler(SpecialProCurDeluxeGameID, 10, HandleSuperDragonDeluxeChangeBet);
-        SequenceController.RegisterGameHandler(SpecialProCurDeluxeGameID, 15, HandleSuperDragonSetAutoTimes);
-        SequenceController.RegisterGameHandler(SpecialProCurDeluxeGameID, 18, OnSuperDragonDeluxeRefreshBalance);
-        SequenceController.RegisterGameHandler(SpecialProCurDeluxeGameID, 19, HandleSuperDragonDeluxeHoldReel);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurDeluxeGameID, 7, HandleSuperDragonRoomList2);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurDeluxeGameID, 1, HandleSuperDragonGameStart);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurDeluxeGameID, 8, OnSuperDragonDeluxeLeave);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurDeluxeGameID, 10, HandleSuperDragonDeluxeChangeBet);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurDeluxeGameID, 15, HandleSuperDragonSetAutoTimes);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurDeluxeGameID, 18, OnSuperDragonDeluxeRefreshBalance);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurDeluxeGameID, 19, HandleSuperDragonDeluxeHoldReel);
 
         string BirdPatyCurGameID = "21";
-        SequenceController.RegisterGameHandler(BirdPatyCurGameID, 7, HandleRoomListQuery2);
-        SequenceController.RegisterGameHandler(BirdPatyCurGameID, 1, HandleBirdsPartyGameStart);
-        SequenceController.RegisterGameHandler(BirdPatyCurGameID, 2, OnBirdsPartySmallGameStart);
-        SequenceController.RegisterGameHandler(BirdPatyCurGameID, 8, HandleBirdsPartyLeave);
-        SequenceController.RegisterGameHandler(BirdPatyCurGameID, 10, OnBirdsPartyChangeBet);
-        SequenceController.RegisterGameHandler(BirdPatyCurGameID, 15, HandleBirdsAutoTimes);
-        SequenceController.RegisterGameHandler(BirdPatyCurGameID, 18, HandleBirdsPartyRefreshBalance);
-        SequenceController.RegisterGameHandler(BirdPatyCurGameID, 19, HandleBirdsPartyReset);
+        NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 7, HandleRoomListQuery2);
+        NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 1, HandleBirdsPartyGameStart);
+        NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 2, OnBirdsPartySmallGameStart);
+        NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 8, HandleBirdsPartyLeave);
+        NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 10, OnBirdsPartyChangeBet);
+        NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 15, HandleBirdsAutoTimes);
+        NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 18, HandleBirdsPartyRefreshBalance);
+        NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 19, HandleBirdsPartyReset);
 
         string NostarmCurGameID = "25";
-        SequenceController.RegisterGameHandler(NostarmCurGameID, 1, HandleLormelixGameStart);
-        SequenceController.RegisterGameHandler(NostarmCurGameID, 8, OnLormelixLeave);
-        SequenceController.RegisterGameHandler(NostarmCurGameID, 7, HandleLormelixRoomListPush);
-        SequenceController.RegisterGameHandler(NostarmCurGameID, 19, HandleHoldReel);
+        NetWorkManager.UnregisterGroupMsgHandler(NostarmCurGameID, 1, HandleLormelixGameStart);
+        NetWorkManager.UnregisterGroupMsgHandler(NostarmCurGameID, 8, OnLormelixLeave);
+        NetWorkManager.UnregisterGroupMsgHandler(NostarmCurGameID, 7, HandleLormelixRoomListPush);
+        NetWorkManager.UnregisterGroupMsgHandler(NostarmCurGameID, 19, HandleHoldReel);
     }
 
     void HandleGlobalMessage(NetPacket packData)
@@ -711,7 +711,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     public void QueryBankRecords(int _queryType, bool _inLobby = true, string _tbcode = "")
     {
-        PageManager.OpenPage(PageManager.LoadingPage, false);
+        mn.bax(mn.sn, false);
         ClientProto.CS_CMD_QUERY_BANK recordMsg = new ClientProto.CS_CMD_QUERY_BANK();
         recordMsg.cmd = 58;
         recordMsg.body = new ClientProto.CS_CMD_QUERY_BANK_body();
@@ -720,7 +720,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         recordMsg.body.queryType = _queryType;
 
         string recordJson = JsonUtility.ToJson(recordMsg);
-        SequenceController.SendToLobby(recordJson, false);
+        NetWorkManager.Send(recordJson, false);
     }
 
     void HandleBig2CompCards(NetPacket packData)
@@ -780,7 +780,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     void HandleCashCoveRoomList(NetPacket packData)
     {
         // As in HandleJokerRoomList, the loading page is closed before the null check.
-        PageManager.ClosePage(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         if (packData != null)
         {
             var gameStart = packData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -813,18 +813,18 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SAKONGProto.SC_SUBS_IS_ONLINE replyMsg = new SAKONGProto.SC_SUBS_IS_ONLINE();
             replyMsg.uniqueId = onlineMsg.uniqueId;
             string replyJson = JsonUtility.ToJson(replyMsg);
-            PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameStart.gameid, 12, replyJson);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, gameStart.gameid, 12, replyJson);
         }
     }
 
     public void QueryBankNameLength()
     {
-        PageManager.OpenPage(PageManager.LoadingPage, false);
+        mn.bax(mn.sn, false);
         ClientProto.CS_CMD_QUERY_BANK_NAME_LENGTH sendMsg = new ClientProto.CS_CMD_QUERY_BANK_NAME_LENGTH();
         // Only cmd is set here; body is left unassigned.
         sendMsg.cmd = 71;
         string lengthQuery = JsonUtility.ToJson(sendMsg);
-        SequenceController.SendToLobby(lengthQuery, false);
+        NetWorkManager.Send(lengthQuery, false);
     }
 
     void HandleQuickSeatInfo(NetPacket packData)
@@ -845,7 +845,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     void HandleBig2RoomDetail2(NetPacket packData)
     {
-        PageManager.ClosePage(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         if (packData != null)
         {
             var gameStart = packData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -864,10 +864,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // These are the same steps as HandlePurchaseSuccess: balance first, then the box, then
             // the wait page closed only if the box opened.
             LoginManager.GetInstance().SetMoney(chipsData.balance);
-            GameObject boxObj = PageManager.OpenPage(PageManager.GetMessageBoxPage(), false);
+            GameObject boxObj = mn.bax(mn.zt(), false);
             if (boxObj)
             {
-                PageManager.ClosePage(PageManager.GetPurchaseWaitPage());
+                mn.bas(mn.sn);
                 UIMessageBoxPage boxPage = boxObj.GetComponent<UIMessageBoxPage>();
                 if (boxPage != null)
                 {

@@ -77,7 +77,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	void HandleLotteryBalanceRefresh(NetPacket packet)
 	{
 		// The loading page is closed before the null check, so a null packet still dismisses it.
-		PageManager.ClosePage(PageManager.LoadingPage);
+		mn.bas(mn.sn);
 		UnityEngine.Debug.Log("接收钱数刷新的消息");
 		if (packet != null)
 		{
@@ -157,7 +157,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	{
 		// The loading page is closed before the null check, so it goes away even when no history
 		// event is fired.
-		PageManager.ClosePage(PageManager.LoadingPage);
+		mn.bas(mn.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_QUERY_GAMEHISTORY history = packet.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -189,13 +189,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	public void InsertBank(ClientProto.bankInfo bank)
 	{
-		PageManager.OpenPage(PageManager.WaitingPage, false);
+		mn.bax(mn.sn, false);
 		ClientProto.CS_CMD_INSERT_BANK request = new ClientProto.CS_CMD_INSERT_BANK();
 		request.cmd = 62;
 		request.body = new ClientProto.CS_CMD_INSERT_BANK_body();
 		request.body.bank = bank;
 		string json = UnityEngine.JsonUtility.ToJson(request);
-		SequenceController.Send(json, false);
+		NetWorkManager.Send(json, false);
 	}
 	/// <summary>
 	/// Lobby replies like this one are parsed directly from the packet, with no privatedata step
@@ -304,7 +304,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	void HandleGameHistoryRefresh(NetPacket packet)
 	{
-		PageManager.ClosePage(PageManager.LoadingPage);
+		mn.bas(mn.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_QUERY_GAMEHISTORY history = packet.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -411,7 +411,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	{
 		// The waiting page is closed before the null check. This reply goes out on channel 40 as a
 		// BirdsRoomListEvent instead of on the shared game channel 9.
-		PageManager.ClosePage(PageManager.WaitingPage);
+		mn.bas(mn.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_GAME_MESSAGE message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -508,7 +508,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// is shown. On success this handler does nothing, and the waiting page stays open.
 			if (!result.body.result)
 			{
-				PageManager.ClosePage(PageManager.WaitingPage);
+				mn.bas(mn.sn);
 				GameManager.ShowMessage(result.body.reason, GameManager.TipKind.enType_Tip, string.Empty);
 			}
 		}
@@ -563,7 +563,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	{
 		// The waiting page is closed before the null check, so it is dismissed even when the
 		// packet is null.
-		PageManager.ClosePage(PageManager.WaitingPage);
+		mn.bas(mn.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_CHANGE_PASSWD result = packet.Parse<ClientProto.SC_CMD_CHANGE_PASSWD>();
@@ -581,7 +581,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			}
 			// If the tips page or its UITipsPage component is missing, the tip is dropped
 			// silently, but the success branch below still closes the form.
-			GameObject tipsObject = PageManager.OpenPage(PageManager.GetTipsPage(), false);
+			GameObject tipsObject = mn.bax(mn.zx(), false);
 			if (tipsObject != null)
 			{
 				UITipsPage tipsPage = tipsObject.GetComponent<UITipsPage>();
@@ -594,7 +594,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// stays open under the error tip.
 			if (result.body.result)
 			{
-				PageManager.ClosePage(PageManager.GetChangePasswordPage());
+				mn.bas(mn.zw());
 			}
 		}
 
@@ -655,14 +655,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	public void QueryTransWinLose2(int queryType, string queryDate, int range)
 	{
-		PageManager.OpenPage(PageManager.WaitingPage, false);
+		mn.bax(mn.sn, false);
 		ClientProto.CS_CMD_QUERY_TRANS_WINLOSE request = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
 		request.cmd = 70;
 		request.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
 		request.body.queryDate = queryDate;
 		request.body.hal = range;
 		string json = UnityEngine.JsonUtility.ToJson(request);
-		SequenceController.Send(json, false);
+		NetWorkManager.Send(json, false);
 	}
 	void HandleSicboDealing(NetPacket packet)
 	{
@@ -859,9 +859,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			DaduProto.SC_SUBS_IS_ONLINE reply = new DaduProto.SC_SUBS_IS_ONLINE();
 			reply.uniqueId = data.uniqueId;
 			string json = UnityEngine.JsonUtility.ToJson(reply);
-			// The reply goes out through PageManager.SendGameMessage, not through
-			// SequenceController.Send like the bank and win/loss queries.
-			PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, message.gameid, 12, json);
+			// The reply goes out through mn.bbb, not through
+			// NetWorkManager.Send like the bank and win/loss queries.
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, message.gameid, 12, json);
 		}
 
 	}

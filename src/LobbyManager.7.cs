@@ -26,13 +26,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	{
 		// The loading panel opens before the request is sent and is not closed in this method. The
 		// other request methods below follow the same pattern.
-		PageManager.OpenPanel (PageManager.LoadingPanel, false);
+		mn.bax (mn.sn, false);
 
 		ClientProto.CS_CMD_QUERY_TRANS_ALL request = new ClientProto.CS_CMD_QUERY_TRANS_ALL ();
-		request.cmd = (int)ClientProto.NOTIFY_CMD.CS_CMD_QUERY_TRANS_ALL;
+		request.cmd = (int)ClientProto.CommandId.CMD_QUERY_TRANS_ALL;
 
 		String msg = JsonUtility.ToJson (request);
-		SequenceController.SendRequest (msg, false);
+		NetWorkManager.Send (msg, false);
 	}
 
 	private void NotifyLeaveGame(NetPacket mcb)
@@ -80,18 +80,18 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	public void ChangePassword(string oldpassword,string newpassword)
 	{
-		PageManager.OpenPanel (PageManager.LoadingPanel, false);
+		mn.bax (mn.sn, false);
 		// NewPassword is overwritten before the request goes out. It therefore holds the new value
 		// while the reply is pending, whether or not the change later succeeds.
 		NewPassword = newpassword;
 		ClientProto.CS_CMD_CHANGE_PASSWD request = new ClientProto.CS_CMD_CHANGE_PASSWD ();
-		request.cmd = (int)ClientProto.NOTIFY_CMD.CS_CMD_CHANGE_PASSWD;
+		request.cmd = (int)ClientProto.CommandId.CMD_CHANGE_PASSWD;
 		request.body = new CS_CMD_CHANGE_PASSWD_body ();
 		request.body.newpasswd = newpassword;
 		request.body.oldpasswd = oldpassword;
 
 		String msg = JsonUtility.ToJson(request);
-		SequenceController.SendRequest (msg, false);
+		NetWorkManager.Send (msg, false);
 	}
 
 	#endregion
@@ -100,16 +100,16 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	public void SendMail(string title,string message)
 	{
-		PageManager.OpenPanel (PageManager.LoadingPanel, false);
+		mn.bax (mn.sn, false);
 
 		ClientProto.CS_CMD_SEND_MAIL request = new ClientProto.CS_CMD_SEND_MAIL ();
-		request.cmd = (int)ClientProto.NOTIFY_CMD.CS_CMD_SEND_MAIL;
+		request.cmd = (int)ClientProto.CommandId.CMD_SEND_MAIL;
 		request.body = new CS_CMD_SEND_MAIL_body ();
 		request.body.title =title;
 		request.body.message = message;
 
 		String msg = JsonUtility.ToJson(request);
-		SequenceController.SendRequest (msg, false);
+		NetWorkManager.Send (msg, false);
 	}
 
 	/// <summary>
@@ -117,12 +117,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	public void QueryBankNameLength2()
 	{
-		PageManager.OpenPanel (PageManager.LoadingPanel, false);
+		mn.bax (mn.sn, false);
 		ClientProto.CS_CMD_QUERY_BANK_NAME_LENGTH request = new ClientProto.CS_CMD_QUERY_BANK_NAME_LENGTH ();
-		request.cmd = (int)ClientProto.NOTIFY_CMD.CS_CMD_QUERY_BANK_NAME_LENGTH;
+		request.cmd = (int)ClientProto.CommandId.CMD_QUERY_BANK_NAME_LENGTH;
 
 		String msg = JsonUtility.ToJson(request);
-		SequenceController.SendRequest (msg, false);
+		NetWorkManager.Send (msg, false);
 	}
 
 	/// <summary>
@@ -181,7 +181,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	{
 		// The wait panel closes before any check, so a null packet or null message still dismisses
 		// it. In that case no event fires.
-		PageManager.ClosePanel (PageManager.WaitPanel);
+		mn.bas (mn.sn);
 		if (mcb != null) {
 
 			ClientProto.SC_CMD_QUERY_GAMEHISTORY msg = mcb.Parse<SC_CMD_QUERY_GAMEHISTORY> ();
@@ -206,7 +206,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	{
 		// Handled the same way as OnGameHistoryReceived and fired on the same ShowHall event, so
 		// listeners see no difference between the two.
-		PageManager.ClosePanel (PageManager.WaitPanel);
+		mn.bas (mn.sn);
 		if (mcb != null) {
 
 			ClientProto.SC_CMD_QUERY_GAMEHISTORY msg = mcb.Parse<SC_CMD_QUERY_GAMEHISTORY> ();
@@ -229,7 +229,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	{
 		// The loading panel closes even when the packet is null. The room list is decoded as the
 		// Roulette type and fired on SendRequest.
-		PageManager.ClosePanel (PageManager.LoadingPanel);
+		mn.bas (mn.sn);
 		if (mcb != null) {
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 
@@ -252,7 +252,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// new message keeps its default. It goes back to the same gameid the query came from,
 			// with subcommand 12.
 			string ssqb = JsonUtility.ToJson (new DrariTia.SC_SUBS_IS_ONLINE (){ uniqueId = ssq.uniqueId });
-			PageManager.SendGameMessage (CommandId.CMD_GAME_MESSAGE, msg.gameid, 12, ssqb);
+			mn.bbb (CommandId.CMD_GAME_MESSAGE, msg.gameid, 12, ssqb);
 		}
 	}
 
@@ -263,14 +263,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Big2Proto.SC_SUBS_IS_ONLINE ssq = JsonUtility.FromJson<Big2Proto.SC_SUBS_IS_ONLINE> (msg.body.privatedata);
 			// Same echo as the AduQ handler, but with subcommand 15.
 			string ssqb = JsonUtility.ToJson (new Big2Proto.SC_SUBS_IS_ONLINE (){ uniqueId = ssq.uniqueId });
-			PageManager.SendGameMessage (CommandId.CMD_GAME_MESSAGE, msg.gameid, 15, ssqb);
+			mn.bbb (CommandId.CMD_GAME_MESSAGE, msg.gameid, 15, ssqb);
 		}
 	}
 
 	void OnRoomBackLobby(NetPacket mcb)
 	{
 		// The wait panel closes first, even when the packet is null or the result is false.
-		PageManager.ClosePanel (PageManager.WaitPanel);
+		mn.bas (mn.sn);
 		if (mcb != null) {
 			ClientProto.SC_CMD_ROOM_BACKLOBBY msg = mcb.Parse<ClientProto.SC_CMD_ROOM_BACKLOBBY> ();
 			UnityEngine.Debug.LogError ("backReason:"+msg.body.result+":"+msg.body.reason);
@@ -286,8 +286,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				// The switch to home and the queued reason happen only when the current state is
 				// "CStateGame". From any other state, a successful back-to-lobby only updates
 				// money. A false result changes nothing beyond closing the wait panel.
-				if (StateManager.GetCurrentStateName () == "CStateGame") {
-					StateManager.ChangeState ("CStateHome",false);
+				if (StateMachine.GetCurrentStateName () == "CStateGame") {
+					StateMachine.ChangeState ("CStateHome",false);
 					// The reason is queued rather than shown here, after ChangeState has been
 					// requested.
 					RenteZo<LobbyManager>.GetInstance().PendingMessage( GameManager.GetReasonText(msg.body.reason));

@@ -6,6 +6,7 @@ using FenbeNex;
 using DG.Tweening;
 using Firebase.Messaging;
 using UnityEngine.Purchasing;
+using ClientProto;
 
 public partial class LobbyManager : RenteZo<LobbyManager>
 {
@@ -14,7 +15,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 请求接收到保存钱的消息
     /// </summary>
     /// <param name="receiveData"></param>
-    private void HandCallBackSaveMoney(mx receiveData)
+    private void HandCallBackSaveMoney(NetPacket receiveData)
     {
         Debug.Log("接收到 保存钱币的消息");
         if (receiveData != null)
@@ -31,7 +32,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// Jokerpoker的游戏公告
     /// </summary>
     /// <param name="a"></param>
-    private void HandJokerPokerPrivateState(mx receiveData )
+    private void HandJokerPokerPrivateState(NetPacket receiveData )
     {
 		if (receiveData != null) {
 			ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = receiveData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -51,7 +52,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 请求取款结果
     /// </summary>
     /// <param name="receiveData"></param>
-    private void HandSCQueryWithDrawResult(mx receiveData)
+    private void HandSCQueryWithDrawResult(NetPacket receiveData)
     {
         if (receiveData != null)
         {
@@ -69,7 +70,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// Bacc游戏公告
     /// </summary>
     /// <param name="a"></param>
-    private void HandJokerPoker7Result( mx a)
+    private void HandJokerPoker7Result( NetPacket a)
     {
 		// Called before the null check, so it runs even when no data arrives.
 		mn.bas(mn.sm);
@@ -110,7 +111,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 推送比牌结果
     /// </summary>
     /// <param name="a"></param>
-    private void HandleCallInNotify( mx a)
+    private void HandleCallInNotify( NetPacket a)
     {
         if (a != null)
         {
@@ -131,7 +132,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 推送Sicbo的开奖记录广播
     /// </summary>
     /// <param name="a"></param>
-    void HandSICBOAnimalHistoryResult(mx a)
+    void HandSICBOAnimalHistoryResult(NetPacket a)
     {
         if (a != null)
         {
@@ -150,7 +151,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 修改自己的头像
     /// </summary>
     /// <param name="a"></param>
-    void HandChangeHeadImage(mx a)
+    void HandChangeHeadImage(NetPacket a)
     {
 		// The payload a is never read. Any reply to the head change raises event 9 with nc 14 and
 		// a null pj.
@@ -164,7 +165,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 接收游戏历史记录的命令，公共的命令
     /// </summary>
     /// <param name="a"></param>
-    private void HandleGameHistoryResult(mx a)
+    private void HandleGameHistoryResult(NetPacket a)
     {
 		// Runs before parsing, whatever the outcome of the parse.
 		mn.bas(mn.sm);
@@ -200,7 +201,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 推送Teens返回大厅
     /// </summary>
     /// <param name="a"></param>
-    void HandleTeensInRoomNotify(mx a)
+    void HandleTeensInRoomNotify(NetPacket a)
     {
         if (a != null)
         {
@@ -218,7 +219,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 推送预选牌广播
     /// </summary>
     /// <param name="a"></param>
-    void HandDominoKingPreSelectionNotify(mx a)
+    void HandDominoKingPreSelectionNotify(NetPacket a)
     {
         if (a != null)
         {
@@ -236,7 +237,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// <summary>
     /// The slot list is passed on as is on event 35. Nothing is filtered or copied.
     /// </summary>
-    private void HandCashCoveSoltInfo(mx a)
+    private void HandCashCoveSoltInfo(NetPacket a)
     {
         if (a != null)
         {
@@ -252,7 +253,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 接收华丽4D中奖历史结果
     /// </summary>
     /// <param name="receiveData"></param>
-    private void Handle4DLotteryLobbyResult(mx receiveData)
+    private void Handle4DLotteryLobbyResult(NetPacket receiveData)
     {
 		mn.bas(mn.sm);
         if (receiveData != null)
@@ -289,7 +290,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         sendObj.body.title = title;
         sendObj.body.message = message;
         string sendtr = JsonUtility.ToJson(sendObj);
-        mz.byu(sendtr, false);
+        NetWorkManager.Send(sendtr, false);
     }
     #endregion
 
@@ -300,7 +301,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 接收到Dadu的改变倍率通知
     /// </summary>
     /// <param name="receiveData"></param>
-    private void HandDaduChangeBeiLvNotify(mx a)
+    private void HandDaduChangeBeiLvNotify(NetPacket a)
     {
         if (a != null)
         {
@@ -320,7 +321,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// 接收到Sicbo的游戏即将开始通知
     /// </summary>
 	/// <param name="receiveData"></param>
-    private void HandleSicboPrepareToStartNotify(mx a)
+    private void HandleSicboPrepareToStartNotify(NetPacket a)
     {
         if (a != null)
         {
@@ -341,7 +342,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 接收到JokerPK7的公共牌通知
     /// </summary>
     /// <param name="receiveData"></param>
-    private void HandlePublicCardNotify(mx a)
+    private void HandlePublicCardNotify(NetPacket a)
     {
         if (a != null)
         {
@@ -365,7 +366,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 广播状态
     /// </summary>
     /// <param name="a"></param>
-    private void HandJokerPokerAllInAndResultNotify( mx a )
+    private void HandJokerPokerAllInAndResultNotify( NetPacket a )
     {
         if (a != null)
         {
@@ -384,7 +385,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 接收公告
     /// </summary>
     /// <param name="a"></param>
-    void Hand7PokerNewsTopIcon( mx a )
+    void Hand7PokerNewsTopIcon( NetPacket a )
     {
         if (a != null)
         {
@@ -402,13 +403,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var parm2 = new ClientProto.CS_CMD_CHECK_BALANCE();
         parm2.cmd = 81;
         string sendParm2 = JsonUtility.ToJson(parm2);
-        mz.byu(sendParm2, false);
+        NetWorkManager.Send(sendParm2, false);
     }
     /// <summary>
     /// 推送SuperDragon离开该游戏
     /// </summary>
     /// <param name="a"></param>
-    void HandSuperDragonLeaveNotify(mx a)
+    void HandSuperDragonLeaveNotify(NetPacket a)
     {
         if (a != null)
         {
@@ -427,7 +428,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 推送SuperDragon自动次数设置
     /// </summary>
     /// <param name="a"></param>
-    void HandSuperDragonSetAutoTimes(mx a)
+    void HandSuperDragonSetAutoTimes(NetPacket a)
     {
         if (a != null)
         {
@@ -445,7 +446,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 邮件已读未读
     /// </summary>
     /// <param name="receiveData"></param>
-    private void HandReadMailResult(mx a)
+    private void HandReadMailResult(NetPacket a)
     {
         if (a != null)
         {
@@ -464,7 +465,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 推送Dragons5离开该游戏
     /// </summary>
     /// <param name="a"></param>
-    void HandDragonsLeaveNotify(mx a)
+    void HandDragonsLeaveNotify(NetPacket a)
     {
         if (a != null)
         {
@@ -485,7 +486,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 推送加倍
     /// </summary>
     /// <param name="a"></param>
-    private void Handle7PokerAddbet( mx a)
+    private void Handle7PokerAddbet( NetPacket a)
     {
         if (a != null)
         {
@@ -505,7 +506,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 切换Game7的金币
     /// </summary>
     /// <param name="a"></param>
-    private void HandSwitchGame7OneResult( mx a )
+    private void HandSwitchGame7OneResult( NetPacket a )
     {
         if (a != null)
         {
@@ -527,7 +528,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 筹码广播个人
     /// </summary>
     /// <param name="a"></param>
-    private void HandleJokerPokerSBInfo(mx a)
+    private void HandleJokerPokerSBInfo(NetPacket a)
     {
         if (a != null)
         {
@@ -557,7 +558,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 推送奖池改变
     /// </summary>
     /// <param name="a"></param>
-    private void HandleModifyPorBeiLvPublic(mx a)
+    private void HandleModifyPorBeiLvPublic(NetPacket a)
     {
         if (a != null)
         {
@@ -594,7 +595,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 推送Roulette清除下注
     /// </summary>
     /// <param name="a"></param>
-    void HandRouletteClearBetNotify(mx a)
+    void HandRouletteClearBetNotify(NetPacket a)
     {
         if (a != null)
         {
@@ -624,14 +625,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         parm2.body.headicon = head;
 
         string sendtr = JsonUtility.ToJson(parm2);
-        mz.byu(sendtr, false);
+        NetWorkManager.Send(sendtr, false);
     }
 
     /// <summary>
     /// 接收开始下注消息
     /// </summary>
     /// <param name="receiveData"></param>
-    private void HandleGameStartResult( mx a)
+    private void HandleGameStartResult( NetPacket a)
     {
         if (a != null)
         {
@@ -679,7 +680,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         sendMessage13.body.takeInJetton = takeInJetton;
 
         string sendtr = JsonUtility.ToJson(sendMessage13);
-        mz.byu(sendtr, false);
+        NetWorkManager.Send(sendtr, false);
     }
 
     /// <summary>
@@ -704,14 +705,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         sendMessage13.body.takeInJetton = takeInJetton;
 
         string sendtr = JsonUtility.ToJson(sendMessage13);
-        mz.byu(sendtr, false);
+        NetWorkManager.Send(sendtr, false);
     }
 
     /// <summary>
     /// 接收Sicbo游戏状态通知
     /// </summary>
     /// <param name="receiveData"></param>
-    private void HandSicboStatusNotify(mx a)
+    private void HandSicboStatusNotify(NetPacket a)
     {
         if (a != null)
         {
@@ -734,7 +735,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 接收Game7游戏历史记录的命令，公共的命令
     /// </summary>
     /// <param name="a"></param>
-    private void HandleGame7GameHistoryResult(mx a)
+    private void HandleGame7GameHistoryResult(NetPacket a)
     {
         mn.bas(mn.sm);
         if (a != null)
@@ -769,7 +770,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// 接收普通的广播数据通知
 	/// </summary>
 	/// <param name="receiveData"></param>
-	private void HandCommonBroadCast( mx receiveData )
+	private void HandCommonBroadCast( NetPacket receiveData )
 	{
 		mn.bas(mn.sm);
 		Debug.Log( "接收钱数刷新的消息" );
@@ -793,7 +794,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 接收下注信息
     /// </summary>
     /// <param name="a"></param>
-    private void HandleSendBetNotify( mx a)
+    private void HandleSendBetNotify( NetPacket a)
     {
         if (a != null)
         {
@@ -814,7 +815,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 接收Oglok球序的列表
     /// </summary>
     /// <param name="a"></param>
-    void HandOGLokBallLIst(mx a)
+    void HandOGLokBallLIst(NetPacket a)
     {
         if (a != null)
         {
@@ -874,73 +875,73 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // Registers every push handler. Lobby-wide commands go through byv by command id; per-game
         // pushes go through byx keyed by the game id string plus a sub-message number. One game id
         // and sub number pair maps to one handler here, so give a new push its own pair.
-        mz.byv(il.CMD_SINGLG_GAME_GLOBAL_MSG, bqz);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, bqz);
         // gameId is reused for each block below. Every byx call after a reassignment belongs to
         // that game until the next reassignment, so keep a new registration inside the block for
         // its game.
         string gameId = "17";
-        mz.byx(gameId, 7, bra);
-        mz.byx(gameId, 1, HandleGameStartResult);
-        mz.byx(gameId, 2, brc);
-        mz.byx(gameId, 3, brd);
-        mz.byx(gameId, 4, bre);
-        mz.byx(gameId, 5, brf);
-        mz.byx(gameId, 6, brg);
-        mz.byx(gameId, 8, brh);
-        mz.byx(gameId, 10, bri);
-        mz.byx(gameId, 12, brj);
-        mz.byx(gameId, 13, brk);
-        mz.byx(gameId, 14, brl);
-        mz.byx(gameId, 15, brm);
-        mz.byx(gameId, 18, brn);
-        mz.byx(gameId, 19, bro);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, bra);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, HandleGameStartResult);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 2, brc);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 3, brd);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 4, bre);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 5, brf);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 6, brg);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, brh);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, bri);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 12, brj);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 13, brk);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 14, brl);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, brm);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, brn);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, bro);
         // These two byv calls sit in the middle of the game "17" block but are not tied to any
         // game id.
-        mz.byv(il.CMD_LOBBY_QUERY_SOLTINFO, bsy);  //获取彩金购仓信息
-        mz.byv(il.CMD_LOBBY_WORD_DRAGONS5, brp);   //获取公告
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_QUERY_SOLTINFO, bsy);  //获取彩金购仓信息
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_DRAGONS5, brp);   //获取公告
         gameId = "18";
-        mz.byx(gameId, 7, brq);
-        mz.byx(gameId, 1, brr);
-        mz.byx(gameId, 2, brs);
-        mz.byx(gameId, 8, brt);
-        mz.byx(gameId, 10, bru);
-        mz.byx(gameId, 15, brv);
-        mz.byx(gameId, 17, brw);
-        mz.byx(gameId, 18, brx);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, brq);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, brr);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 2, brs);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, brt);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, bru);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, brv);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 17, brw);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, brx);
 
         gameId = "19";
-        mz.byx(gameId, 7, bry);
-        mz.byx(gameId, 1, brz);
-        mz.byx(gameId, 8, bsa);
-        mz.byx(gameId, 10, bsb);
-        mz.byx(gameId, 15, HandSuperDragonSetAutoTimes);
-        mz.byx(gameId, 18, bsd);
-        mz.byx(gameId, 19, bse);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, bry);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, brz);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, bsa);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, bsb);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, HandSuperDragonSetAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, bsd);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, bse);
 
         gameId = "20";
-        mz.byx(gameId, 7, bsf);
-        mz.byx(gameId, 1, bsg);
-        mz.byx(gameId, 8, bsh);
-        mz.byx(gameId, 10, bsi);
-        mz.byx(gameId, 15, bsj);
-        mz.byx(gameId, 18, bsk);
-        mz.byx(gameId, 19, bsl);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, bsf);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, bsg);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, bsh);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, bsi);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, bsj);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, bsk);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, bsl);
 
         gameId = "21";
-        mz.byx(gameId, 7, bsm);
-        mz.byx(gameId, 1, bsn);
-        mz.byx(gameId, 2, bso);
-        mz.byx(gameId, 8, bsp);
-        mz.byx(gameId, 10, bsq);
-        mz.byx(gameId, 15, bsr);
-        mz.byx(gameId, 18, HandBirdsPartyRefreshBalance);
-        mz.byx(gameId, 19, bst);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, bsm);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, bsn);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 2, bso);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, bsp);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, bsq);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, bsr);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, HandBirdsPartyRefreshBalance);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, bst);
 
         gameId = "25";
-        mz.byx(gameId, 1, bsu);
-        mz.byx(gameId, 8, bsv);
-        mz.byx(gameId, 7, bsw);
-        mz.byx(gameId, 19, bsx);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, bsu);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, bsv);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, bsw);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, bsx);
     }
 
 
@@ -957,7 +958,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// BirdsParty刷新钱数
     /// </summary>
     /// <param name="a"></param>
-    private void HandBirdsPartyRefreshBalance(mx a)
+    private void HandBirdsPartyRefreshBalance(NetPacket a)
     {
         if (a != null)
         {
@@ -988,7 +989,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 彩票交易详情
     /// </summary>
     /// <param name="a"></param>
-    private void HandLotteryTransationDetail(mx a)
+    private void HandLotteryTransationDetail(NetPacket a)
     {
         mn.bas(mn.sm);
         if (a != null)
@@ -1071,7 +1072,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 推送比牌结果
     /// </summary>
     /// <param name="a"></param>
-    private void HandleCompareCardsResult(mx a)
+    private void HandleCompareCardsResult(NetPacket a)
     {
         if (a != null)
         {
@@ -1090,7 +1091,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// 推送Sakong停止下注
     /// </summary>
     /// <param name="a"></param>
-    private void HandSakongStopBetNotify(mx a)
+    private void HandSakongStopBetNotify(NetPacket a)
     {
         if (a != null)
         {
@@ -1110,7 +1111,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// Static, so it can be called with no LobbyManager instance. Event 18 is raised before bas is
     /// called.
     /// </summary>
-    private static void HandleNetNotify(ng netEvent)
+    private static void HandleNetNotify(MessageBoxResult netEvent)
     {
         RenteZo<GlobalEventNotify>.GetInstance().te(18, null);
         mn.bas(mn.zt());
@@ -1121,7 +1122,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// 接收Roulette历史记录
 	/// </summary>
 	/// <param name="a"></param>
-	private void HandleRouletteTrend( mx a)
+	private void HandleRouletteTrend( NetPacket a)
 	{
 		
 		if (a != null)
@@ -1145,7 +1146,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// 查询银行存款
 	/// </summary>
 	/// <param name="a"></param>
-	private void HandSCQueryBankDeposit( mx a )
+	private void HandSCQueryBankDeposit( NetPacket a )
 	{
 		if ( a != null )
 		{
@@ -1165,7 +1166,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// 查询银行的取款记录
 	/// </summary>
 	/// <param name="a"></param>
-	private void HandQueryWithDrawResult( mx a )
+	private void HandQueryWithDrawResult( NetPacket a )
 	{
 		if ( a != null )
 		{
@@ -1179,7 +1180,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		}
 	}
 
-	private void HandSCWithDrawChansResult( mx a )
+	private void HandSCWithDrawChansResult( NetPacket a )
 	{
 		if ( a != null )
 		{
@@ -1196,7 +1197,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// 房间列表信息
 	/// </summary>
 	/// <param name="receiveData"></param>
-	private void HandQueryRoomList( mx receiveData )
+	private void HandQueryRoomList( NetPacket receiveData )
 	{
 		// Called with sn, not sm like the history handlers, before the room list is parsed.
 		mn.bas(mn.sn);
@@ -1217,7 +1218,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		}
 	}
 
-	private void HandQueryBankConfig( mx receiveData )
+	private void HandQueryBankConfig( NetPacket receiveData )
 	{
 		if ( receiveData != null )
 		{

@@ -1,7 +1,4 @@
 using System;
-using GameExtentions;
-using LobbyLogic.NetWork.ResponseHandler;
-using LobbyLogic.Number.NiuNiu;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -190,7 +187,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     {
         // This page call sits before the null check, so it runs even when msg is null and no event
         // follows.
-        PageManager.bas(PageManager.sm);
+        mn.bas(mn.sm);
         if (msg != null)
         {
             // This reply is used as a whole. There is no privatedata JSON step, and event 44 gets
@@ -234,7 +231,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     {
         // As with the lottery winner reply, the page call runs before the null check, so it
         // happens even when msg is null.
-        PageManager.bas(PageManager.sn);
+        mn.bas(mn.sn);
         if (msg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE resp = msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -419,7 +416,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void OnPoker7RoomList(NetPacket msg)
     {
-        PageManager.bas(PageManager.sn);
+        mn.bas(mn.sn);
         if (msg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE resp = msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -462,274 +459,274 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void RegisterCommandHandlers()
     {
-        SequenceController.byw(CommandId.CMD_QUERY_ROOMLIST, new SequenceController.MessageHandler(HandleRoomListQuery));
-        SequenceController.byw(CommandId.CMD_CHANGE_PASSWD, new SequenceController.MessageHandler(HandleChangePasswordResult));
-        SequenceController.byw(CommandId.CMD_CHANGE_HEAD, new SequenceController.MessageHandler(HandleChangeHead));
-        SequenceController.byw(CommandId.CMD_CHANGE_NICKNAME, new SequenceController.MessageHandler(OnChangeNickname));
-        SequenceController.byw(CommandId.CMD_JACKPOT_PUSH, new SequenceController.MessageHandler(HandleJackpotPush));
-        SequenceController.byw(CommandId.CMD_AUTO_SITDOWN, new SequenceController.MessageHandler(OnAutoSitDownResult));
-        SequenceController.byw(CommandId.CMD_ROOM_ENTER, new SequenceController.MessageHandler(OnRoomEnterReceived));
-        SequenceController.byw(CommandId.CMD_ROOM_STANDUP, new SequenceController.MessageHandler(HandleRoomStandup));
-        SequenceController.byw(CommandId.CMD_ROOM_SITDOWN, new SequenceController.MessageHandler(OnRoomSitDown));
-        SequenceController.byw(CommandId.CMD_ROOM_COUNTDOWN, new SequenceController.MessageHandler(HandleRoomCountdown));
-        SequenceController.byw(CommandId.CMD_ROOM_BACKLOBBY, new SequenceController.MessageHandler(OnRoomBackLobby));
-        SequenceController.byw(CommandId.CMD_QUERY_GAMEHISTORY, new SequenceController.MessageHandler(HandleGameHistory));
-        SequenceController.byw(CommandId.CMD_ROLLING_BROADMSG, new SequenceController.MessageHandler(HandleRollingBroadcast));
-        SequenceController.byw(CommandId.CMD_RECONNECT_LOGIN, new SequenceController.MessageHandler(HandReloginEvent));
-        SequenceController.byw(CommandId.CMD_CHAT, new SequenceController.MessageHandler(HandleChat));
-        SequenceController.byw(CommandId.CMD_QUERY_JACKPOT_WINLIST, new SequenceController.MessageHandler(HandleJackpotWinList));
-        SequenceController.byw(CommandId.CMD_QUERY_JACKPOT, new SequenceController.MessageHandler(HandleJackpotQuery));
-        SequenceController.byw(CommandId.CMD_KICK_RELOGIN, new SequenceController.MessageHandler(HandReloginKick));
-        SequenceController.byw(CommandId.CMD_QUERY_ROOMPLAYERCOUNT, new SequenceController.MessageHandler(HandleRoomPlayerCount));
-        SequenceController.byw(CommandId.CMD_QUERY_QUICKSEAT_INFO, new SequenceController.MessageHandler(HandQuickSeatInfoMsgEvent));
-        SequenceController.byw(CommandId.CMD_MARQUEE_MSG, new SequenceController.MessageHandler(QueueMarqueeText));
-        SequenceController.byw(CommandId.CMD_QUERY_BANK, new SequenceController.MessageHandler(HandleBankQuery));
-        SequenceController.byw(CommandId.CMD_QUERY_BANK_DEPOSIT, new SequenceController.MessageHandler(HandleBankDeposit));
-        SequenceController.byw(CommandId.CMD_QUERY_BANK_BONUS, new SequenceController.MessageHandler(HandleBankBonusQuery));
-        SequenceController.byw(CommandId.CMD_QUERY_BANK_WITHDRAW, new SequenceController.MessageHandler(HandleQueryBankWithdraw));
-        SequenceController.byw(CommandId.CMD_QUERY_BANK_STATUS, new SequenceController.MessageHandler(HandleBankStatusQuery));
-        SequenceController.byw(CommandId.CMD_QUERY_BANK_NAME_LENGTH, new SequenceController.MessageHandler(OnBankNameLengthReceived));
-        SequenceController.byw(CommandId.CMD_INSERT_BANK, new SequenceController.MessageHandler(HandleInsertBank));
-        SequenceController.byw(CommandId.CMD_DOING_BANK_DEPOSIT, new SequenceController.MessageHandler(HandleBankDepositResponse));
-        SequenceController.byw(CommandId.CMD_DOING_BANK_WTIHDRAW, new SequenceController.MessageHandler(OnDoingBankWithdraw));
-        SequenceController.byw(CommandId.CMD_CHANGE_PASSWD, new SequenceController.MessageHandler(HandleChangePasswordResult2));
-        SequenceController.byw(CommandId.CMD_QUERY_TRANS_ALL, new SequenceController.MessageHandler(OnQueryTransAll));
-        SequenceController.byw(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, new SequenceController.MessageHandler(blg));
-        SequenceController.byw(CommandId.CMD_QUERY_TRANS_WINLOSE, new SequenceController.MessageHandler(HandleQueryTransWinLose));
-        SequenceController.byv(CommandId.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, new SequenceController.MessageHandler(HandleTransWinLoseQuery));
-        SequenceController.byw(CommandId.CMD_CHECK_BALANCE, new SequenceController.MessageHandler(HandleCheckBalance));
-        SequenceController.byw(CommandId.CMD_QUERY_GAMEHISTORY_POKER7, new SequenceController.MessageHandler(HandleGameHistoryRefresh));
-        SequenceController.byw(CommandId.CMD_LOBBY_WORD_7POKER, new SequenceController.MessageHandler(HandleLobbyWord));
-        SequenceController.byw(CommandId.CMD_QUERY_GAMEHISTORY_BandarDadu, new SequenceController.MessageHandler(OnQueryGameHistory));
-        SequenceController.byw(CommandId.CMD_QUERY_GAMEHISTORY_BandarQ, new SequenceController.MessageHandler(OnGameHistory));
-        SequenceController.byw(CommandId.CMD_QUERY_GAMEHISTORY_SAKONG, new SequenceController.MessageHandler(OnGameHistoryRecords));
-        SequenceController.byw(CommandId.CMD_LOBBY_WORD_BIG2, new SequenceController.MessageHandler(bqg));
-        SequenceController.byw(CommandId.CMD_LOBBY_WORD_GAME, new SequenceController.MessageHandler(OnLobbyWordGame));
-        SequenceController.byw(CommandId.CMD_LOBBY_QUERY_MAIL_ISREAD, new SequenceController.MessageHandler(HandleMailReadStatus));
-        SequenceController.byw(CommandId.CMD_QUERY_BANK_RULES, new SequenceController.MessageHandler(bll));
-        SequenceController.byw(CommandId.CMD_ADD_CHIPS, new SequenceController.MessageHandler(HandlePurchaseSuccess));
-        SequenceController.byw(CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY, new SequenceController.MessageHandler(HandleLotteryHistory));
-        SequenceController.byw(CommandId.CMD_QUERY_WINNUMBER_LOTTERY, new SequenceController.MessageHandler(HandleLotteryNumber));
-        SequenceController.byw(CommandId.CMD_QUERY_WINNUMBER_WINNER_LOTTERY, new SequenceController.MessageHandler(HandleWinnerLottery));
-        SequenceController.byw(CommandId.CMD_QUERY_TRANSATION_DETAIL_LOTTERY, new SequenceController.MessageHandler(ShowLotteryDetail));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_ROOMLIST, new NetWorkManager.msghandler(HandleRoomListQuery));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_CHANGE_PASSWD, new NetWorkManager.msghandler(HandleChangePasswordResult));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_CHANGE_HEAD, new NetWorkManager.msghandler(HandleChangeHead));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_CHANGE_NICKNAME, new NetWorkManager.msghandler(OnChangeNickname));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_JACKPOT_PUSH, new NetWorkManager.msghandler(HandleJackpotPush));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_AUTO_SITDOWN, new NetWorkManager.msghandler(OnAutoSitDownResult));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_ROOM_ENTER, new NetWorkManager.msghandler(OnRoomEnterReceived));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_ROOM_STANDUP, new NetWorkManager.msghandler(HandleRoomStandup));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_ROOM_SITDOWN, new NetWorkManager.msghandler(OnRoomSitDown));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_ROOM_COUNTDOWN, new NetWorkManager.msghandler(HandleRoomCountdown));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_ROOM_BACKLOBBY, new NetWorkManager.msghandler(OnRoomBackLobby));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY, new NetWorkManager.msghandler(HandleGameHistory));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_ROLLING_BROADMSG, new NetWorkManager.msghandler(HandleRollingBroadcast));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_RECONNECT_LOGIN, new NetWorkManager.msghandler(HandReloginEvent));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_CHAT, new NetWorkManager.msghandler(HandleChat));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_JACKPOT_WINLIST, new NetWorkManager.msghandler(HandleJackpotWinList));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_JACKPOT, new NetWorkManager.msghandler(HandleJackpotQuery));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_KICK_RELOGIN, new NetWorkManager.msghandler(HandReloginKick));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_ROOMPLAYERCOUNT, new NetWorkManager.msghandler(HandleRoomPlayerCount));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_QUICKSEAT_INFO, new NetWorkManager.msghandler(HandQuickSeatInfoMsgEvent));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_MARQUEE_MSG, new NetWorkManager.msghandler(QueueMarqueeText));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_BANK, new NetWorkManager.msghandler(HandleBankQuery));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_BANK_DEPOSIT, new NetWorkManager.msghandler(HandleBankDeposit));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_BANK_BONUS, new NetWorkManager.msghandler(HandleBankBonusQuery));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_BANK_WITHDRAW, new NetWorkManager.msghandler(HandleQueryBankWithdraw));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_BANK_STATUS, new NetWorkManager.msghandler(HandleBankStatusQuery));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_BANK_NAME_LENGTH, new NetWorkManager.msghandler(OnBankNameLengthReceived));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_INSERT_BANK, new NetWorkManager.msghandler(HandleInsertBank));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_DOING_BANK_DEPOSIT, new NetWorkManager.msghandler(HandleBankDepositResponse));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_DOING_BANK_WTIHDRAW, new NetWorkManager.msghandler(OnDoingBankWithdraw));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_CHANGE_PASSWD, new NetWorkManager.msghandler(HandleChangePasswordResult2));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL, new NetWorkManager.msghandler(OnQueryTransAll));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, new NetWorkManager.msghandler(blg));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE, new NetWorkManager.msghandler(HandleQueryTransWinLose));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, new NetWorkManager.msghandler(HandleTransWinLoseQuery));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_CHECK_BALANCE, new NetWorkManager.msghandler(HandleCheckBalance));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_POKER7, new NetWorkManager.msghandler(HandleGameHistoryRefresh));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_LOBBY_WORD_7POKER, new NetWorkManager.msghandler(HandleLobbyWord));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarDadu, new NetWorkManager.msghandler(OnQueryGameHistory));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarQ, new NetWorkManager.msghandler(OnGameHistory));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_SAKONG, new NetWorkManager.msghandler(OnGameHistoryRecords));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_LOBBY_WORD_BIG2, new NetWorkManager.msghandler(bqg));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_LOBBY_WORD_GAME, new NetWorkManager.msghandler(OnLobbyWordGame));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_LOBBY_QUERY_MAIL_ISREAD, new NetWorkManager.msghandler(HandleMailReadStatus));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_BANK_RULES, new NetWorkManager.msghandler(bll));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_ADD_CHIPS, new NetWorkManager.msghandler(HandlePurchaseSuccess));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY, new NetWorkManager.msghandler(HandleLotteryHistory));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_WINNUMBER_LOTTERY, new NetWorkManager.msghandler(HandleLotteryNumber));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_WINNUMBER_WINNER_LOTTERY, new NetWorkManager.msghandler(HandleWinnerLottery));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_TRANSATION_DETAIL_LOTTERY, new NetWorkManager.msghandler(ShowLotteryDetail));
         /*Game 4 处理消息*/
         string gameType4 = "4";
         // Game "4". The key is the game number written as a string, while sub-commands are ints.
         // The same sub numbers stand for other messages under other game keys.
-        SequenceController.byy(gameType4, 1, new SequenceController.MessageHandler(HandleTexasHandCard));
-        SequenceController.byy(gameType4, 2, new SequenceController.MessageHandler(bln));
-        SequenceController.byy(gameType4, 3, new SequenceController.MessageHandler(OnTexasNoticeBetReceived));
-        SequenceController.byy(gameType4, 4, new SequenceController.MessageHandler(HandleTexasSendBet));
-        SequenceController.byy(gameType4, 5, new SequenceController.MessageHandler(HandleTexasCompCards));
-        SequenceController.byy(gameType4, 7, new SequenceController.MessageHandler(HandleTexasGameStart));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 1, new NetWorkManager.msghandler(HandleTexasHandCard));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 2, new NetWorkManager.msghandler(bln));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 3, new NetWorkManager.msghandler(OnTexasNoticeBetReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 4, new NetWorkManager.msghandler(HandleTexasSendBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 5, new NetWorkManager.msghandler(HandleTexasCompCards));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 7, new NetWorkManager.msghandler(HandleTexasGameStart));
         // This is bound to the Texas game-status handler above, whose nc 8 matches this
         // sub-command.
-        SequenceController.byy(gameType4, 8, new SequenceController.MessageHandler(OnTexasGameStatus));
-        SequenceController.byy(gameType4, 9, new SequenceController.MessageHandler(HandleTexasPreSelection));
-        SequenceController.byy(gameType4, 10, new SequenceController.MessageHandler(HandleTexasPreselection));
-        SequenceController.byy(gameType4, 12, new SequenceController.MessageHandler(blv));
-        SequenceController.byy(gameType4, 14, new SequenceController.MessageHandler(HandleTexasAddChips));
-        SequenceController.byy(gameType4, 15, new SequenceController.MessageHandler(OnTexasIsOnline));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 8, new NetWorkManager.msghandler(OnTexasGameStatus));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 9, new NetWorkManager.msghandler(HandleTexasPreSelection));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 10, new NetWorkManager.msghandler(HandleTexasPreselection));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 12, new NetWorkManager.msghandler(blv));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 14, new NetWorkManager.msghandler(HandleTexasAddChips));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 15, new NetWorkManager.msghandler(OnTexasIsOnline));
 
         /*Game 5 处理消息*/
         string gameType5 = "5";
-        SequenceController.byy(gameType5, 1, new SequenceController.MessageHandler(OnDominoSendHandCard));
-        SequenceController.byy(gameType5, 2, new SequenceController.MessageHandler(HandleDominoPublicCards));
-        SequenceController.byy(gameType5, 3, new SequenceController.MessageHandler(HandleDominoNoticeBetEvent));
-        SequenceController.byy(gameType5, 4, new SequenceController.MessageHandler(HandleDominoBetConfirm));
-        SequenceController.byy(gameType5, 5, new SequenceController.MessageHandler(HandleDominoCompCards));
-        SequenceController.byy(gameType5, 7, new SequenceController.MessageHandler(OnDominoGameStartReceived));
-        SequenceController.byy(gameType5, 8, new SequenceController.MessageHandler(HandleDominoGameStatus));
-        SequenceController.byy(gameType5, 9, new SequenceController.MessageHandler(bmf));
-        SequenceController.byy(gameType5, 10, new SequenceController.MessageHandler(HandleDominoPreselection));
-        SequenceController.byy(gameType5, 12, new SequenceController.MessageHandler(HandleDominoPotList));
-        SequenceController.byy(gameType5, 14, new SequenceController.MessageHandler(OnDominoAddChips));
-        SequenceController.byy(gameType5, 15, new SequenceController.MessageHandler(HandleDominoIsOnline));
-        SequenceController.byy(gameType5, 16, new SequenceController.MessageHandler(HandleDominoLastCard));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 1, new NetWorkManager.msghandler(OnDominoSendHandCard));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 2, new NetWorkManager.msghandler(HandleDominoPublicCards));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 3, new NetWorkManager.msghandler(HandleDominoNoticeBetEvent));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 4, new NetWorkManager.msghandler(HandleDominoBetConfirm));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 5, new NetWorkManager.msghandler(HandleDominoCompCards));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 7, new NetWorkManager.msghandler(OnDominoGameStartReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 8, new NetWorkManager.msghandler(HandleDominoGameStatus));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 9, new NetWorkManager.msghandler(bmf));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 10, new NetWorkManager.msghandler(HandleDominoPreselection));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 12, new NetWorkManager.msghandler(HandleDominoPotList));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 14, new NetWorkManager.msghandler(OnDominoAddChips));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 15, new NetWorkManager.msghandler(HandleDominoIsOnline));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 16, new NetWorkManager.msghandler(HandleDominoLastCard));
         /*Game 6 处理消息*/
         string gameType6 = "6";
         // Sub 12 for game "6" is the Poker7 room list handler, which fires event 24 instead of
         // event 9.
-        SequenceController.byy(gameType6, 12, new SequenceController.MessageHandler(OnPoker7RoomList));
-        SequenceController.byy(gameType6, 1, new SequenceController.MessageHandler(OnCallInReceived));
-        SequenceController.byy(gameType6, 2, new SequenceController.MessageHandler(bml));
-        SequenceController.byy(gameType6, 3, new SequenceController.MessageHandler(HandlePoker7SetFull));
-        SequenceController.byy(gameType6, 4, new SequenceController.MessageHandler(HandlePoker7SendBet));
-        SequenceController.byy(gameType6, 5, new SequenceController.MessageHandler(OnPoker7SendBet));
-        SequenceController.byy(gameType6, 6, new SequenceController.MessageHandler(OnPoker7SendHandCard));
-        SequenceController.byy(gameType6, 7, new SequenceController.MessageHandler(HandlePoker7CompCards));
-        SequenceController.byy(gameType6, 9, new SequenceController.MessageHandler(HandlePoker7GameStart));
-        SequenceController.byy(gameType6, 13, new SequenceController.MessageHandler(HandlePoker7RoomBackLobby));
-        SequenceController.byy(gameType6, 8, new SequenceController.MessageHandler(bmr));
-        SequenceController.byy(gameType6, 15, new SequenceController.MessageHandler(HandlePoker7RefreshBalance));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 12, new NetWorkManager.msghandler(OnPoker7RoomList));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 1, new NetWorkManager.msghandler(OnCallInReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 2, new NetWorkManager.msghandler(bml));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 3, new NetWorkManager.msghandler(HandlePoker7SetFull));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 4, new NetWorkManager.msghandler(HandlePoker7SendBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 5, new NetWorkManager.msghandler(OnPoker7SendBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 6, new NetWorkManager.msghandler(OnPoker7SendHandCard));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 7, new NetWorkManager.msghandler(HandlePoker7CompCards));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 9, new NetWorkManager.msghandler(HandlePoker7GameStart));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 13, new NetWorkManager.msghandler(HandlePoker7RoomBackLobby));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 8, new NetWorkManager.msghandler(bmr));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 15, new NetWorkManager.msghandler(HandlePoker7RefreshBalance));
         /*Game 7 处理消息*/
         string gameType7 = "7";
-        SequenceController.byy(gameType7, 1, new SequenceController.MessageHandler(HandleRouletteSendBet));
-        SequenceController.byy(gameType7, 12, new SequenceController.MessageHandler(OnRouletteRoomBackLobby));
-        SequenceController.byy(gameType7, 6, new SequenceController.MessageHandler(HandleRouletteSendBet2x));
-        SequenceController.byy(gameType7, 3, new SequenceController.MessageHandler(HandleRouletteSendBetUndo));
-        SequenceController.byy(gameType7, 5, new SequenceController.MessageHandler(HandleRouletteSameGame));
-        SequenceController.byy(gameType7, 4, new SequenceController.MessageHandler(HandleRouletteBetClear));
-        SequenceController.byy(gameType7, 8, new SequenceController.MessageHandler(bnb));
-        SequenceController.byy(gameType7, 2, new SequenceController.MessageHandler(HandleRouletteBetConfirm));
-        SequenceController.byy(gameType7, 7, new SequenceController.MessageHandler(OnRouletteGameResult));
-        SequenceController.byy(gameType7, 10, new SequenceController.MessageHandler(OnRouletteDealing));
-        SequenceController.byy(gameType7, 9, new SequenceController.MessageHandler(HandleRouletteStopBet));
-        SequenceController.byy(gameType7, 13, new SequenceController.MessageHandler(OnRouletteQueryHistory));
-        SequenceController.byy(gameType7, 11, new SequenceController.MessageHandler(OnRouletteRoomListQueried));
-        SequenceController.byy(gameType7, 14, new SequenceController.MessageHandler(OnRouletteRowHistory));
-        SequenceController.byy(gameType7, 15, new SequenceController.MessageHandler(bnj));
-        SequenceController.byy(gameType7, 16, new SequenceController.MessageHandler(HandleRouletteBetError));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 1, new NetWorkManager.msghandler(HandleRouletteSendBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 12, new NetWorkManager.msghandler(OnRouletteRoomBackLobby));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 6, new NetWorkManager.msghandler(HandleRouletteSendBet2x));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 3, new NetWorkManager.msghandler(HandleRouletteSendBetUndo));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 5, new NetWorkManager.msghandler(HandleRouletteSameGame));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 4, new NetWorkManager.msghandler(HandleRouletteBetClear));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 8, new NetWorkManager.msghandler(bnb));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 2, new NetWorkManager.msghandler(HandleRouletteBetConfirm));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 7, new NetWorkManager.msghandler(OnRouletteGameResult));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 10, new NetWorkManager.msghandler(OnRouletteDealing));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 9, new NetWorkManager.msghandler(HandleRouletteStopBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 13, new NetWorkManager.msghandler(OnRouletteQueryHistory));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 11, new NetWorkManager.msghandler(OnRouletteRoomListQueried));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 14, new NetWorkManager.msghandler(OnRouletteRowHistory));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 15, new NetWorkManager.msghandler(bnj));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 16, new NetWorkManager.msghandler(HandleRouletteBetError));
         // This is a command-level binding keyed by CommandId, not by game "7", although it sits
         // among the game 7 entries.
-        SequenceController.byw(CommandId.CMD_LEAVE_NUMBERGAME_LOBBY, new SequenceController.MessageHandler(HandleNumberGameLeave));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_LEAVE_NUMBERGAME_LOBBY, new NetWorkManager.msghandler(HandleNumberGameLeave));
         /*Game 8处理消息*/
         string gameType8 = "8";
-        SequenceController.byy(gameType8, 1, new SequenceController.MessageHandler(HandleDaduHandCards));
-        SequenceController.byy(gameType8, 2, new SequenceController.MessageHandler(OnDaduSendBetReceived));
-        SequenceController.byy(gameType8, 3, new SequenceController.MessageHandler(bgp));
-        SequenceController.byy(gameType8, 4, new SequenceController.MessageHandler(OnDaduWillLobby));
-        SequenceController.byy(gameType8, 5, new SequenceController.MessageHandler(HandleWillStandup));
-        SequenceController.byy(gameType8, 6, new SequenceController.MessageHandler(HandleDaduCompCards));
-        SequenceController.byy(gameType8, 7, new SequenceController.MessageHandler(OnDaduGameStart));
-        SequenceController.byy(gameType8, 8, new SequenceController.MessageHandler(HandleDaduGameStatus));
-        SequenceController.byy(gameType8, 9, new SequenceController.MessageHandler(OnDaduGameStopBet));
-        SequenceController.byy(gameType8, 10, new SequenceController.MessageHandler(HandleDaduGameDealing));
-        SequenceController.byy(gameType8, 11, new SequenceController.MessageHandler(OnDaduAddChipsReceived));
-        SequenceController.byy(gameType8, 12, new SequenceController.MessageHandler(HandleIsOnlineQuery));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 1, new NetWorkManager.msghandler(HandleDaduHandCards));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 2, new NetWorkManager.msghandler(OnDaduSendBetReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 3, new NetWorkManager.msghandler(bgp));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 4, new NetWorkManager.msghandler(OnDaduWillLobby));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 5, new NetWorkManager.msghandler(HandleWillStandup));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 6, new NetWorkManager.msghandler(HandleDaduCompCards));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 7, new NetWorkManager.msghandler(OnDaduGameStart));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 8, new NetWorkManager.msghandler(HandleDaduGameStatus));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 9, new NetWorkManager.msghandler(OnDaduGameStopBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 10, new NetWorkManager.msghandler(HandleDaduGameDealing));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 11, new NetWorkManager.msghandler(OnDaduAddChipsReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 12, new NetWorkManager.msghandler(HandleIsOnlineQuery));
         /*Game 9处理消息*/
         string gameType9 = "9";
-        SequenceController.byy(gameType9, 1, new SequenceController.MessageHandler(OnBandarQSendHandCard));
-        SequenceController.byy(gameType9, 2, new SequenceController.MessageHandler(HandleBandarQSendBet));
-        SequenceController.byy(gameType9, 3, new SequenceController.MessageHandler(OnBandarQSameGameConfirmed));
-        SequenceController.byy(gameType9, 4, new SequenceController.MessageHandler(OnBandarQWillLobby));
-        SequenceController.byy(gameType9, 5, new SequenceController.MessageHandler(HandleBandarQWillStandup));
-        SequenceController.byy(gameType9, 6, new SequenceController.MessageHandler(HandleBandarQCompCards));
-        SequenceController.byy(gameType9, 7, new SequenceController.MessageHandler(OnBandarQGameStartReceived));
-        SequenceController.byy(gameType9, 8, new SequenceController.MessageHandler(bgz));
-        SequenceController.byy(gameType9, 9, new SequenceController.MessageHandler(HandleBandarQStopBet));
-        SequenceController.byy(gameType9, 10, new SequenceController.MessageHandler(OnBandarQGameDealing));
-        SequenceController.byy(gameType9, 11, new SequenceController.MessageHandler(OnBandarQChipsAdded));
-        SequenceController.byy(gameType9, 12, new SequenceController.MessageHandler(OnBandarQIsOnlineReceived));
-        SequenceController.byy(gameType9, 13, new SequenceController.MessageHandler(HandleBandarQShowCard));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 1, new NetWorkManager.msghandler(OnBandarQSendHandCard));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 2, new NetWorkManager.msghandler(HandleBandarQSendBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 3, new NetWorkManager.msghandler(OnBandarQSameGameConfirmed));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 4, new NetWorkManager.msghandler(OnBandarQWillLobby));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 5, new NetWorkManager.msghandler(HandleBandarQWillStandup));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 6, new NetWorkManager.msghandler(HandleBandarQCompCards));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 7, new NetWorkManager.msghandler(OnBandarQGameStartReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 8, new NetWorkManager.msghandler(bgz));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 9, new NetWorkManager.msghandler(HandleBandarQStopBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 10, new NetWorkManager.msghandler(OnBandarQGameDealing));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 11, new NetWorkManager.msghandler(OnBandarQChipsAdded));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 12, new NetWorkManager.msghandler(OnBandarQIsOnlineReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 13, new NetWorkManager.msghandler(HandleBandarQShowCard));
 
         string gameType10 = "10";
         /*Game 10处理消息*/
-        SequenceController.byy(gameType10, 1, new SequenceController.MessageHandler(OnAduQSendHandCard));
-        SequenceController.byy(gameType10, 2, new SequenceController.MessageHandler(HandleAduQSendBet));
-        SequenceController.byy(gameType10, 3, new SequenceController.MessageHandler(HandleAduQWillSameGame));
-        SequenceController.byy(gameType10, 4, new SequenceController.MessageHandler(OnAduQWillLobby));
-        SequenceController.byy(gameType10, 5, new SequenceController.MessageHandler(OnAduQWillStandup));
-        SequenceController.byy(gameType10, 6, new SequenceController.MessageHandler(HandleAduQCompCards));
-        SequenceController.byy(gameType10, 7, new SequenceController.MessageHandler(HandleAduQGameStart));
-        SequenceController.byy(gameType10, 8, new SequenceController.MessageHandler(OnAduQGameStatus));
-        SequenceController.byy(gameType10, 9, new SequenceController.MessageHandler(HandleAduqStopBet));
-        SequenceController.byy(gameType10, 10, new SequenceController.MessageHandler(HandleAduQDealing));
-        SequenceController.byy(gameType10, 11, new SequenceController.MessageHandler(OnAduQAddChips));
-        SequenceController.byy(gameType10, 12, new SequenceController.MessageHandler(RespondIsOnline));
-        SequenceController.byy(gameType10, 13, new SequenceController.MessageHandler(HandleAduQShowCard));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 1, new NetWorkManager.msghandler(OnAduQSendHandCard));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 2, new NetWorkManager.msghandler(HandleAduQSendBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 3, new NetWorkManager.msghandler(HandleAduQWillSameGame));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 4, new NetWorkManager.msghandler(OnAduQWillLobby));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 5, new NetWorkManager.msghandler(OnAduQWillStandup));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 6, new NetWorkManager.msghandler(HandleAduQCompCards));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 7, new NetWorkManager.msghandler(HandleAduQGameStart));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 8, new NetWorkManager.msghandler(OnAduQGameStatus));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 9, new NetWorkManager.msghandler(HandleAduqStopBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 10, new NetWorkManager.msghandler(HandleAduQDealing));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 11, new NetWorkManager.msghandler(OnAduQAddChips));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 12, new NetWorkManager.msghandler(RespondIsOnline));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType10, 13, new NetWorkManager.msghandler(HandleAduQShowCard));
 
         string gameType11 = "11";
         /*Game 11处理消息*/
-        SequenceController.byy(gameType11, 1, new SequenceController.MessageHandler(HandleSakongHandCards));
-        SequenceController.byy(gameType11, 2, new SequenceController.MessageHandler(HandleSakongSendBet));
-        SequenceController.byy(gameType11, 3, new SequenceController.MessageHandler(HandleWillSameGame));
-        SequenceController.byy(gameType11, 4, new SequenceController.MessageHandler(HandleSakongWillLobby));
-        SequenceController.byy(gameType11, 5, new SequenceController.MessageHandler(OnWillStandupReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType11, 1, new NetWorkManager.msghandler(HandleSakongHandCards));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType11, 2, new NetWorkManager.msghandler(HandleSakongSendBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType11, 3, new NetWorkManager.msghandler(HandleWillSameGame));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType11, 4, new NetWorkManager.msghandler(HandleSakongWillLobby));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType11, 5, new NetWorkManager.msghandler(OnWillStandupReceived));
         // This is bound to the Sakong compare-cards handler above, whose nc 6 matches this
         // sub-command.
-        SequenceController.byy(gameType11, 6, new SequenceController.MessageHandler(OnSakongCompCards));
-        SequenceController.byy(gameType11, 7, new SequenceController.MessageHandler(HandleSakongGameStart));
-        SequenceController.byy(gameType11, 8, new SequenceController.MessageHandler(HandleSakongGameStatus));
-        SequenceController.byy(gameType11, 9, new SequenceController.MessageHandler(HandleSakongStopBet));
-        SequenceController.byy(gameType11, 10, new SequenceController.MessageHandler(OnGameDealingReceived));
-        SequenceController.byy(gameType11, 11, new SequenceController.MessageHandler(OnSakongAddChips));
-        SequenceController.byy(gameType11, 12, new SequenceController.MessageHandler(HandleOnlineStatus));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType11, 6, new NetWorkManager.msghandler(OnSakongCompCards));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType11, 7, new NetWorkManager.msghandler(HandleSakongGameStart));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType11, 8, new NetWorkManager.msghandler(HandleSakongGameStatus));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType11, 9, new NetWorkManager.msghandler(HandleSakongStopBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType11, 10, new NetWorkManager.msghandler(OnGameDealingReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType11, 11, new NetWorkManager.msghandler(OnSakongAddChips));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType11, 12, new NetWorkManager.msghandler(HandleOnlineStatus));
 
         string gameType12 = "12";
-        SequenceController.byy(gameType12, 1, new SequenceController.MessageHandler(OnOglokSendBet));
-        SequenceController.byy(gameType12, 12, new SequenceController.MessageHandler(HandleOglokBackLobby));
-        SequenceController.byy(gameType12, 6, new SequenceController.MessageHandler(OnOglokSendBet2x));
-        SequenceController.byy(gameType12, 3, new SequenceController.MessageHandler(HandleOglokBetUndo));
-        SequenceController.byy(gameType12, 5, new SequenceController.MessageHandler(OnOglokSendSameGame));
-        SequenceController.byy(gameType12, 4, new SequenceController.MessageHandler(OnOglokSendBetClear));
-        SequenceController.byy(gameType12, 8, new SequenceController.MessageHandler(HandleOglokGameStart));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 1, new NetWorkManager.msghandler(OnOglokSendBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 12, new NetWorkManager.msghandler(HandleOglokBackLobby));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 6, new NetWorkManager.msghandler(OnOglokSendBet2x));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 3, new NetWorkManager.msghandler(HandleOglokBetUndo));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 5, new NetWorkManager.msghandler(OnOglokSendSameGame));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 4, new NetWorkManager.msghandler(OnOglokSendBetClear));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 8, new NetWorkManager.msghandler(HandleOglokGameStart));
         // This is bound to the Oglok bet confirm handler above, whose nc 2 matches this
         // sub-command.
-        SequenceController.byy(gameType12, 2, new SequenceController.MessageHandler(OnOglokBetConfirm));
-        SequenceController.byy(gameType12, 10, new SequenceController.MessageHandler(OnOglokGameDealing));
-        SequenceController.byy(gameType12, 9, new SequenceController.MessageHandler(HandleOglokStopBet));
-        SequenceController.byy(gameType12, 13, new SequenceController.MessageHandler(HandleOglokBallList));
-        SequenceController.byy(gameType12, 7, new SequenceController.MessageHandler(HandleOglokGameResult));
-        SequenceController.byy(gameType12, 11, new SequenceController.MessageHandler(HandleOglokRoomList));
-        SequenceController.byy(gameType12, 14, new SequenceController.MessageHandler(OnRouletteRowHistory2));
-        SequenceController.byy(gameType12, 15, new SequenceController.MessageHandler(HandleRouletteHistory));
-        SequenceController.byy(gameType12, 16, new SequenceController.MessageHandler(HandleOglokBetError));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 2, new NetWorkManager.msghandler(OnOglokBetConfirm));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 10, new NetWorkManager.msghandler(OnOglokGameDealing));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 9, new NetWorkManager.msghandler(HandleOglokStopBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 13, new NetWorkManager.msghandler(HandleOglokBallList));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 7, new NetWorkManager.msghandler(HandleOglokGameResult));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 11, new NetWorkManager.msghandler(HandleOglokRoomList));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 14, new NetWorkManager.msghandler(OnRouletteRowHistory2));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 15, new NetWorkManager.msghandler(HandleRouletteHistory));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType12, 16, new NetWorkManager.msghandler(HandleOglokBetError));
 
         string gameType13 = "13";
-        SequenceController.byy(gameType13, 1, new SequenceController.MessageHandler(OnSicboSendBet));
-        SequenceController.byy(gameType13, 12, new SequenceController.MessageHandler(OnSicboRoomBackLobby));
-        SequenceController.byy(gameType13, 6, new SequenceController.MessageHandler(OnSicboSendBet2x));
-        SequenceController.byy(gameType13, 3, new SequenceController.MessageHandler(HandleSicboBetUndo));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 1, new NetWorkManager.msghandler(OnSicboSendBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 12, new NetWorkManager.msghandler(OnSicboRoomBackLobby));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 6, new NetWorkManager.msghandler(OnSicboSendBet2x));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 3, new NetWorkManager.msghandler(HandleSicboBetUndo));
         // This is bound to the Sicbo same-game handler above, whose nc 5 matches this sub-command.
-        SequenceController.byy(gameType13, 5, new SequenceController.MessageHandler(OnSicboSameGame));
-        SequenceController.byy(gameType13, 4, new SequenceController.MessageHandler(HandleSicboBetClear));
-        SequenceController.byy(gameType13, 8, new SequenceController.MessageHandler(HandleSicboGameStart));
-        SequenceController.byy(gameType13, 2, new SequenceController.MessageHandler(HandleSicboBetConfirm));
-        SequenceController.byy(gameType13, 10, new SequenceController.MessageHandler(HandleSicboDealing));
-        SequenceController.byy(gameType13, 9, new SequenceController.MessageHandler(OnSicboGameStopBet));
-        SequenceController.byy(gameType13, 13, new SequenceController.MessageHandler(HandleSicboHistory));
-        SequenceController.byy(gameType13, 7, new SequenceController.MessageHandler(HandleSicboGameResult));
-        SequenceController.byy(gameType13, 11, new SequenceController.MessageHandler(bnm));
-        SequenceController.byy(gameType13, 16, new SequenceController.MessageHandler(bop));
-        SequenceController.byy(gameType13, 14, new SequenceController.MessageHandler(HandleRowHistory));
-        SequenceController.byy(gameType13, 15, new SequenceController.MessageHandler(OnQueryHistoryReceived));
-        SequenceController.byy(gameType13, 17, new SequenceController.MessageHandler(HandleSicboBetError));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 5, new NetWorkManager.msghandler(OnSicboSameGame));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 4, new NetWorkManager.msghandler(HandleSicboBetClear));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 8, new NetWorkManager.msghandler(HandleSicboGameStart));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 2, new NetWorkManager.msghandler(HandleSicboBetConfirm));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 10, new NetWorkManager.msghandler(HandleSicboDealing));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 9, new NetWorkManager.msghandler(OnSicboGameStopBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 13, new NetWorkManager.msghandler(HandleSicboHistory));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 7, new NetWorkManager.msghandler(HandleSicboGameResult));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 11, new NetWorkManager.msghandler(bnm));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 16, new NetWorkManager.msghandler(bop));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 14, new NetWorkManager.msghandler(HandleRowHistory));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 15, new NetWorkManager.msghandler(OnQueryHistoryReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 17, new NetWorkManager.msghandler(HandleSicboBetError));
 
         /*Game 14处理消息*/
         string gameType14 = "14";
         // The same handler is also bound to CMD_LOBBY_WORD_BIG2 above, so both the command route
         // and game 14 sub 12 reach it.
-        SequenceController.byy(gameType14, 12, new SequenceController.MessageHandler(bqg));
-        SequenceController.byy(gameType14, 9, new SequenceController.MessageHandler(HandleBig2RoomList));
-        SequenceController.byy(gameType14, 10, new SequenceController.MessageHandler(HandleBig2RoomDetail));
-        SequenceController.byy(gameType14, 1, new SequenceController.MessageHandler(OnBig2SendHandCard));
-        SequenceController.byy(gameType14, 3, new SequenceController.MessageHandler(OnBig2SendBetReceived));
-        SequenceController.byy(gameType14, 5, new SequenceController.MessageHandler(HandleBig2GameStart));
-        SequenceController.byy(gameType14, 6, new SequenceController.MessageHandler(OnBig2GameStatusReceived));
-        SequenceController.byy(gameType14, 15, new SequenceController.MessageHandler(OnBig2IsOnlineReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 12, new NetWorkManager.msghandler(bqg));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 9, new NetWorkManager.msghandler(HandleBig2RoomList));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 10, new NetWorkManager.msghandler(HandleBig2RoomDetail));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 1, new NetWorkManager.msghandler(OnBig2SendHandCard));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 3, new NetWorkManager.msghandler(OnBig2SendBetReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 5, new NetWorkManager.msghandler(HandleBig2GameStart));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 6, new NetWorkManager.msghandler(OnBig2GameStatusReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 15, new NetWorkManager.msghandler(OnBig2IsOnlineReceived));
         // This is bound to the Big2 compare-cards handler above, with nc 4 for sub 4.
-        SequenceController.byy(gameType14, 4, new SequenceController.MessageHandler(OnBig2CompCards));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 4, new NetWorkManager.msghandler(OnBig2CompCards));
         // This is bound to the Big2 bet notice handler above, with nc 2 for sub 2.
-        SequenceController.byy(gameType14, 2, new SequenceController.MessageHandler(OnBig2NoticeBet));
-        SequenceController.byy(gameType14, 7, new SequenceController.MessageHandler(HandleBig2WillLobby));
-        SequenceController.byy(gameType14, 8, new SequenceController.MessageHandler(HandleBig2WillStandup));
-        SequenceController.byy(gameType14, 11, new SequenceController.MessageHandler(HandleBig2CancelAutoPlay));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 2, new NetWorkManager.msghandler(OnBig2NoticeBet));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 7, new NetWorkManager.msghandler(HandleBig2WillLobby));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 8, new NetWorkManager.msghandler(HandleBig2WillStandup));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 11, new NetWorkManager.msghandler(HandleBig2CancelAutoPlay));
         // More registrations run here, after the game 14 bindings and before the game 30 ones.
         RegisterHandlers2();
 
         /*Game 30处理消息*/
         string gameType30 = "30";
-        SequenceController.byy(gameType30, 1, new SequenceController.MessageHandler(HandleJokerPokerGameStart));
-        SequenceController.byy(gameType30, 2, new SequenceController.MessageHandler(HandleJokerHoldCard));
-        SequenceController.byy(gameType30, 7, new SequenceController.MessageHandler(HandleJokerRoomList));
-        SequenceController.byy(gameType30, 9, new SequenceController.MessageHandler(IgnoreMessageB));
-        SequenceController.byy(gameType30, 13, new SequenceController.MessageHandler(OnGambleSelectReceived));
-        SequenceController.byy(gameType30, 12, new SequenceController.MessageHandler(HandleJokerGambleSelectStart));
-        SequenceController.byy(gameType30, 14, new SequenceController.MessageHandler(OnExitGambleReceived));
-        SequenceController.byy(gameType30, 17, new SequenceController.MessageHandler(HandleSaveBalanceMessage));
-        SequenceController.byy(gameType30, 16, new SequenceController.MessageHandler(OnJokerPokerGmMessage));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 1, new NetWorkManager.msghandler(HandleJokerPokerGameStart));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 2, new NetWorkManager.msghandler(HandleJokerHoldCard));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 7, new NetWorkManager.msghandler(HandleJokerRoomList));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 9, new NetWorkManager.msghandler(IgnoreMessageB));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 13, new NetWorkManager.msghandler(OnGambleSelectReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 12, new NetWorkManager.msghandler(HandleJokerGambleSelectStart));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 14, new NetWorkManager.msghandler(OnExitGambleReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 17, new NetWorkManager.msghandler(HandleSaveBalanceMessage));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 16, new NetWorkManager.msghandler(OnJokerPokerGmMessage));
         // This is bound to the Joker Poker leave handler above, with nc 8 for sub 8.
-        SequenceController.byy(gameType30, 8, new SequenceController.MessageHandler(OnJokerPokerLeave));
-        SequenceController.byy(gameType30, 18, new SequenceController.MessageHandler(bjh));
-        SequenceController.byy(gameType30, 19, new SequenceController.MessageHandler(OnJackpotQueried));
-        SequenceController.byy(gameType30, 20, new SequenceController.MessageHandler(OnRoomGameLogReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 8, new NetWorkManager.msghandler(OnJokerPokerLeave));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 18, new NetWorkManager.msghandler(bjh));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 19, new NetWorkManager.msghandler(OnJackpotQueried));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 20, new NetWorkManager.msghandler(OnRoomGameLogReceived));
 
         /*Game 40处理消息*/
         string gameType40 = "40";
-        SequenceController.byy(gameType40, 1, new SequenceController.MessageHandler(OnLotterySendBetReceived));
-        SequenceController.byy(gameType40, 12, new SequenceController.MessageHandler(bjk));
-        SequenceController.byy(gameType40, 11, new SequenceController.MessageHandler(HandleLotteryCountryList));
-        SequenceController.byy(gameType40, 14, new SequenceController.MessageHandler(HandleLotteryBalanceRefresh));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType40, 1, new NetWorkManager.msghandler(OnLotterySendBetReceived));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType40, 12, new NetWorkManager.msghandler(bjk));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType40, 11, new NetWorkManager.msghandler(HandleLotteryCountryList));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType40, 14, new NetWorkManager.msghandler(HandleLotteryBalanceRefresh));
     }
 }

@@ -32,13 +32,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// Static, so these callbacks are shared by every LobbyManager instance and outlive any single
     /// one.
     /// </summary>
-    private static ConfirmAction lobbyLookupPrimary;
-    private static ConfirmAction NoticeCallback;
+    private static OnSelected lobbyLookupPrimary;
+    private static OnSelected NoticeCallback;
 
     private void OnSuperDragonDeluxeRoomList(NetPacket p)
     {
         // The loading page is closed before the null check, so even a null packet dismisses it.
-        PageManager.ClosePage(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         if (p != null)
         {
             // The room list travels as a JSON string inside body.privatedata, so it is parsed in
@@ -52,7 +52,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     }
     private void OnPoker7RoomList2(NetPacket p)
     {
-        PageManager.ClosePage(PageManager.LoadingPage);
+        mn.bas(mn.sn);
         if (p != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE mgs = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -176,7 +176,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     {
         // The waiting page is closed first, so it is dismissed even when the packet or the parsed
         // message is null.
-        PageManager.ClosePage(PageManager.WaitingPage);
+        mn.bas(mn.sn);
         if (p != null)
         {
             var msg = p.Parse<ClientProto.SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL>();
@@ -266,78 +266,78 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     private void RegisterMessageHandlers()
     {
         // One global-message handler serves all games. The per-game sub-command tables follow.
-        SequenceController.RegisterCommand(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, HandleGlobalMessage);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, HandleGlobalMessage);
         string gameId = "17";
         // Sub-command numbers are per game. The same number can be bound to different handlers
         // under different gameIds.
-        SequenceController.RegisterGameCommand(gameId, 7, OnDragons5QueryRoomList);
-        SequenceController.RegisterGameCommand(gameId, 1, HandleDragons5GameStart);
-        SequenceController.RegisterGameCommand(gameId, 2, HandleDragons5SmallGameStart);
-        SequenceController.RegisterGameCommand(gameId, 3, HandleDragonsJackpotPool);
-        SequenceController.RegisterGameCommand(gameId, 4, OnDragons5GameStartJackpot);
-        SequenceController.RegisterGameCommand(gameId, 5, OnDragonJackpotTurnoverReceived);
-        SequenceController.RegisterGameCommand(gameId, 6, OnDragonSmallGameSelectReceived);
-        SequenceController.RegisterGameCommand(gameId, 8, HandleDragons5Leave);
-        SequenceController.RegisterGameCommand(gameId, 10, OnDragons5ChangeBet);
-        SequenceController.RegisterGameCommand(gameId, 12, HandleDragons5GambleSelectStart);
-        SequenceController.RegisterGameCommand(gameId, 13, HandleDragons5GambleSelect);
-        SequenceController.RegisterGameCommand(gameId, 14, NotifyLeaveGame);
-        SequenceController.RegisterGameCommand(gameId, 15, OnDragons5SetAutoTimes);
-        SequenceController.RegisterGameCommand(gameId, 18, HandleDragons5BalanceRefresh);
-        SequenceController.RegisterGameCommand(gameId, 19, OnEventNineteen);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, OnDragons5QueryRoomList);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, HandleDragons5GameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 2, HandleDragons5SmallGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 3, HandleDragonsJackpotPool);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 4, OnDragons5GameStartJackpot);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 5, OnDragonJackpotTurnoverReceived);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 6, OnDragonSmallGameSelectReceived);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, HandleDragons5Leave);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, OnDragons5ChangeBet);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 12, HandleDragons5GambleSelectStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 13, HandleDragons5GambleSelect);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 14, NotifyLeaveGame);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, OnDragons5SetAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, HandleDragons5BalanceRefresh);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, OnEventNineteen);
         // These two lobby commands sit inside the game-17 block, but they are registered by
         // CommandId and not bound to gameId.
-        SequenceController.RegisterCommand(CommandId.CMD_LOBBY_QUERY_SOLTINFO, HandleSlotInfoQuery);
-        SequenceController.RegisterCommand(CommandId.CMD_LOBBY_WORD_DRAGONS5, ShowLobbyWordDialog);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_QUERY_SOLTINFO, HandleSlotInfoQuery);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_DRAGONS5, ShowLobbyWordDialog);
         gameId = "18";
-        SequenceController.RegisterGameCommand(gameId, 7, HandleCashCoveRoomList);
-        SequenceController.RegisterGameCommand(gameId, 1, HandleCashCoveGameStart);
-        SequenceController.RegisterGameCommand(gameId, 2, HandleCashCoveSmallGameStart);
-        SequenceController.RegisterGameCommand(gameId, 8, HandleSubsLeave);
-        SequenceController.RegisterGameCommand(gameId, 10, OnBroadcastBetChanged);
-        SequenceController.RegisterGameCommand(gameId, 15, HandleCashCoveSetAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, HandleCashCoveRoomList);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, HandleCashCoveGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 2, HandleCashCoveSmallGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, HandleSubsLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, OnBroadcastBetChanged);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, HandleCashCoveSetAutoTimes);
         // In game 18, sub-command 17 goes to a balance handler and 18 to OnGameSignal. Games 17,
         // 19, 20 and 21 register their balance handler under 18 instead.
-        SequenceController.RegisterGameCommand(gameId, 17, HandleCashCoveRefreshBalance);
-        SequenceController.RegisterGameCommand(gameId, 18, OnGameSignal);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 17, HandleCashCoveRefreshBalance);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, OnGameSignal);
         gameId = "19";
-        SequenceController.RegisterGameCommand(gameId, 7, HandleSuperDragonRoomList);
-        SequenceController.RegisterGameCommand(gameId, 1, OnSuperDragonGameStart);
-        SequenceController.RegisterGameCommand(gameId, 8, OnSuperDragonLeave);
-        SequenceController.RegisterGameCommand(gameId, 10, HandleSuperDragonChangeBet);
-        SequenceController.RegisterGameCommand(gameId, 15, OnSuperDragonSetAutoTimes);
-        SequenceController.RegisterGameCommand(gameId, 18, OnSuperDragonBalanceRefreshed);
-        SequenceController.RegisterGameCommand(gameId, 19, HandleSuperDragonHoldReel);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, HandleSuperDragonRoomList);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, OnSuperDragonGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, OnSuperDragonLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, HandleSuperDragonChangeBet);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, OnSuperDragonSetAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, OnSuperDragonBalanceRefreshed);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, HandleSuperDragonHoldReel);
         gameId = "20";
-        SequenceController.RegisterGameCommand(gameId, 7, HandleSuperDragonRoomList2);
-        SequenceController.RegisterGameCommand(gameId, 1, HandleSuperDragonGameStart);
-        SequenceController.RegisterGameCommand(gameId, 8, OnSuperDragonDeluxeLeave);
-        SequenceController.RegisterGameCommand(gameId, 10, HandleSuperDragonDeluxeChangeBet);
-        SequenceController.RegisterGameCommand(gameId, 15, HandleSuperDragonSetAutoTimes);
-        SequenceController.RegisterGameCommand(gameId, 18, OnSuperDragonDeluxeRefreshBalance);
-        SequenceController.RegisterGameCommand(gameId, 19, HandleSuperDragonDeluxeHoldReel);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, HandleSuperDragonRoomList2);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, HandleSuperDragonGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, OnSuperDragonDeluxeLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, HandleSuperDragonDeluxeChangeBet);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, HandleSuperDragonSetAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, OnSuperDragonDeluxeRefreshBalance);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, HandleSuperDragonDeluxeHoldReel);
         gameId = "21";
-        SequenceController.RegisterGameCommand(gameId, 7, HandleRoomListQuery2);
-        SequenceController.RegisterGameCommand(gameId, 1, HandleBirdsPartyGameStart);
-        SequenceController.RegisterGameCommand(gameId, 2, OnBirdsPartySmallGameStart);
-        SequenceController.RegisterGameCommand(gameId, 8, HandleBirdsPartyLeave);
-        SequenceController.RegisterGameCommand(gameId, 10, OnBirdsPartyChangeBet);
-        SequenceController.RegisterGameCommand(gameId, 15, HandleBirdsAutoTimes);
-        SequenceController.RegisterGameCommand(gameId, 18, HandleBirdsPartyRefreshBalance);
-        SequenceController.RegisterGameCommand(gameId, 19, HandleBirdsPartyReset);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, HandleRoomListQuery2);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, HandleBirdsPartyGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 2, OnBirdsPartySmallGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, HandleBirdsPartyLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, OnBirdsPartyChangeBet);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, HandleBirdsAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, HandleBirdsPartyRefreshBalance);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, HandleBirdsPartyReset);
         gameId = "25";
-        SequenceController.RegisterGameCommand(gameId, 1, HandleLormelixGameStart);
-        SequenceController.RegisterGameCommand(gameId, 8, OnLormelixLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, HandleLormelixGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, OnLormelixLeave);
         // Game 25 registers only four sub-commands. Other numbers for this game reach no handler
         // registered here.
-        SequenceController.RegisterGameCommand(gameId, 7, HandleLormelixRoomListPush);
-        SequenceController.RegisterGameCommand(gameId, 19, HandleHoldReel);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, HandleLormelixRoomListPush);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, HandleHoldReel);
     }
 
     private void OnRoomSitDown2(NetPacket p)
     {
         // The waiting page closes on every reply, success or failure.
-        PageManager.ClosePage(PageManager.WaitingPage);
+        mn.bas(mn.sn);
         if (p != null)
         {
             ClientProto.SC_CMD_ROOM_SITDOWN msg = p.Parse<ClientProto.SC_CMD_ROOM_SITDOWN>();
@@ -408,7 +408,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // JsonUtility serializes only public or serialized fields, so the request types must keep
         // their fields serializable.
         string msg = JsonUtility.ToJson(body);
-        SequenceController.SendToServer(msg, false);
+        NetWorkManager.Send(msg, false);
     }
     private void OnDominoShowLastCard(NetPacket p)
     {
@@ -452,7 +452,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         body.body = new ClientProto.CS_CMD_QUERY_JACKPOT_WINLIST_body();
         body.body.gameid = gameId;
         string msg = JsonUtility.ToJson(body);
-        SequenceController.SendToServer(msg, false);
+        NetWorkManager.Send(msg, false);
     }
 
     private void OnRouletteStopBet(NetPacket p)
@@ -469,11 +469,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     {
         // The loading page is opened before the request is sent and stays up until something
         // closes it.
-        PageManager.OpenPage(PageManager.LoadingPage, false);
+        mn.bax(mn.sn, false);
         ClientProto.CS_CMD_QUERY_TRANS_ALL body = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
         body.cmd = 67;
         string msg = JsonUtility.ToJson(body);
-        SequenceController.SendToServer(msg, false);
+        NetWorkManager.Send(msg, false);
     }
     private void OnRouletteRowHistory2(NetPacket p)
     {
@@ -487,7 +487,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     }
     private void OnGameHistory(NetPacket p)
     {
-        PageManager.ClosePage(PageManager.WaitingPage);
+        mn.bas(mn.sn);
         if (p != null)
         {
             var msg = p.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -510,7 +510,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     private void OnGameHistoryList(NetPacket p)
     {
-        PageManager.ClosePage(PageManager.WaitingPage);
+        mn.bas(mn.sn);
         if (p != null)
         {
             var msg = p.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -582,7 +582,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             subMsg.uniqueId = jsonObj.uniqueId;
             var subMsgString = JsonUtility.ToJson(subMsg);
             // The reply goes to the same gameid it arrived from, under sub-command 12.
-            PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, msg.gameid, 12, subMsgString);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, msg.gameid, 12, subMsgString);
         }
     }
 
@@ -621,7 +621,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     private void OnGameHistoryItems(NetPacket p)
     {
-        PageManager.ClosePage(PageManager.WaitingPage);
+        mn.bas(mn.sn);
         if (p != null)
         {
             var msg = p.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -652,7 +652,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     }
     private void OnGameHistoryRecords(NetPacket p)
     {
-        PageManager.ClosePage(PageManager.WaitingPage);
+        mn.bas(mn.sn);
         if (p != null)
         {
             var msg = p.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -722,14 +722,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     public void ChangeHeadIcon(string s)
     {
         // The waiting page opens before sending. The reply handler is expected to close it.
-        PageManager.OpenPage(PageManager.WaitingPage, false);
+        mn.bax(mn.sn, false);
         ClientProto.CS_CMD_CHANGE_HEAD cs = new ClientProto.CS_CMD_CHANGE_HEAD();
         cs.cmd = 35;
         cs.body = new ClientProto.CS_CMD_CHANGE_HEAD_body();
         // The icon identifier is sent as given, without validation on the client.
         cs.body.headicon = s;
         string msg = JsonUtility.ToJson(cs);
-        SequenceController.SendToServer(msg, false);
+        NetWorkManager.Send(msg, false);
     }
     /// <summary>
     /// The bet is always sent to gameId "5", sub-command 4, using the Domino request type, whatever
@@ -740,7 +740,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // betCount is a long, so amounts above the int range are serialized unchanged.
         var jsonObj = new DominoProto.CS_SUBS_SEND_BET() { betCount = betCount, betType = type };
         var reqMessage = JsonUtility.ToJson(jsonObj);
-        PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "5", 4, reqMessage);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "5", 4, reqMessage);
     }
 
     private void NotifySitDown2(int chair, ClientProto.SC_CMD_ROOM_SITDOWN_body body)

@@ -52,7 +52,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         ClientProto.CS_CMD_CHECK_BALANCE json = new ClientProto.CS_CMD_CHECK_BALANCE();
         json.cmd = 81;
         string message = JsonUtility.ToJson(json);
-        SequenceController.byu(message, false);
+        NetWorkManager.Send(message, false);
     }
     private void HandleBandarQCompCards(NetPacket a)
     {
@@ -93,7 +93,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     {
         // The page call runs before the request is built and sent, so it happens even if sending
         // fails afterwards.
-        PageManager.bax(PageManager.sn, false);
+        mn.bax(mn.sn, false);
         UnityEngine.Debug.LogError("AutoSeat:" + roomType);
         ClientProto.CS_CMD_AUTO_SITDOWN protocal = new ClientProto.CS_CMD_AUTO_SITDOWN();
         protocal.cmd = 45;
@@ -103,7 +103,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         protocal.body.playerCount = playerCount;
         protocal.body.isFast = isFast;
         string msg = JsonUtility.ToJson(protocal);
-        SequenceController.byu(msg, false);
+        NetWorkManager.Send(msg, false);
     }
     /// <summary>
     /// Sends an AduQ game status message as an AduQEvent with nc 8, payload in field nj. No
@@ -232,7 +232,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             string msg = JsonUtility.ToJson(data);
             // The reply goes to the game id taken from the incoming packet, with sub-command 12.
             // That is the same sub-command this handler is registered under for game "10".
-            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, _outcome.gameid, 12, msg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, _outcome.gameid, 12, msg);
         }
     }
     /// <summary>
@@ -283,260 +283,260 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void RegisterHandlers()
     {
-        SequenceController.byv(CommandId.CMD_QUERY_ROOMLIST, new SequenceController.MessageHandler(HandleRoomListQuery));
-        SequenceController.byv(CommandId.CMD_CHANGE_PASSWD, new SequenceController.MessageHandler(HandleChangePasswordResult));
-        SequenceController.byv(CommandId.CMD_CHANGE_HEAD, new SequenceController.MessageHandler(HandleChangeHead));
-        SequenceController.byv(CommandId.CMD_CHANGE_NICKNAME, new SequenceController.MessageHandler(OnChangeNickname));
-        SequenceController.byv(CommandId.CMD_JACKPOT_PUSH, new SequenceController.MessageHandler(HandleJackpotPush));
-        SequenceController.byv(CommandId.CMD_AUTO_SITDOWN, new SequenceController.MessageHandler(OnAutoSitDownResult));
-        SequenceController.byv(CommandId.CMD_ROOM_ENTER, new SequenceController.MessageHandler(OnRoomEnterReceived));
-        SequenceController.byv(CommandId.CMD_ROOM_STANDUP, new SequenceController.MessageHandler(HandleRoomStandup));
-        SequenceController.byv(CommandId.CMD_ROOM_SITDOWN, new SequenceController.MessageHandler(OnRoomSitDown));
-        SequenceController.byv(CommandId.CMD_ROOM_COUNTDOWN, new SequenceController.MessageHandler(HandleRoomCountdown));
-        SequenceController.byv(CommandId.CMD_ROOM_BACKLOBBY, new SequenceController.MessageHandler(OnRoomBackLobby));
-        SequenceController.byv(CommandId.CMD_QUERY_GAMEHISTORY, new SequenceController.MessageHandler(HandleGameHistory));
-        SequenceController.byv(CommandId.CMD_ROLLING_BROADMSG, new SequenceController.MessageHandler(HandleRollingBroadcast));
-        SequenceController.byv(CommandId.CMD_RECONNECT_LOGIN, new SequenceController.MessageHandler(HandReloginEvent));
-        SequenceController.byv(CommandId.CMD_CHAT, new SequenceController.MessageHandler(HandleChat));
-        SequenceController.byv(CommandId.CMD_QUERY_JACKPOT_WINLIST, new SequenceController.MessageHandler(HandleJackpotWinList));
-        SequenceController.byv(CommandId.CMD_QUERY_JACKPOT, new SequenceController.MessageHandler(HandleJackpotQuery));
-        SequenceController.byv(CommandId.CMD_KICK_RELOGIN, new SequenceController.MessageHandler(HandReloginKick));
-        SequenceController.byv(CommandId.CMD_QUERY_ROOMPLAYERCOUNT, new SequenceController.MessageHandler(HandleRoomPlayerCount));
-        SequenceController.byv(CommandId.CMD_QUERY_QUICKSEAT_INFO, new SequenceController.MessageHandler(HandQuickSeatInfoMsgEvent));
-        SequenceController.byv(CommandId.CMD_MARQUEE_MSG, new SequenceController.MessageHandler(QueueMarqueeText));
-        SequenceController.byv(CommandId.CMD_QUERY_BANK, new SequenceController.MessageHandler(HandleBankQuery));
-        SequenceController.byv(CommandId.CMD_QUERY_BANK_DEPOSIT, new SequenceController.MessageHandler(HandleBankDeposit));
-        SequenceController.byv(CommandId.CMD_QUERY_BANK_BONUS, new SequenceController.MessageHandler(HandleBankBonusQuery));
-        SequenceController.byv(CommandId.CMD_QUERY_BANK_WITHDRAW, new SequenceController.MessageHandler(HandleQueryBankWithdraw));
-        SequenceController.byv(CommandId.CMD_QUERY_BANK_STATUS, new SequenceController.MessageHandler(HandleBankStatusQuery));
-        SequenceController.byv(CommandId.CMD_QUERY_BANK_NAME_LENGTH, new SequenceController.MessageHandler(OnBankNameLengthReceived));
-        SequenceController.byv(CommandId.CMD_INSERT_BANK, new SequenceController.MessageHandler(HandleInsertBank));
-        SequenceController.byv(CommandId.CMD_DOING_BANK_DEPOSIT, new SequenceController.MessageHandler(HandleBankDepositResponse));
-        SequenceController.byv(CommandId.CMD_DOING_BANK_WTIHDRAW, new SequenceController.MessageHandler(OnDoingBankWithdraw));
-        SequenceController.byv(CommandId.CMD_CHANGE_PASSWD, new SequenceController.MessageHandler(HandleChangePasswordResult2));
-        SequenceController.byv(CommandId.CMD_QUERY_TRANS_ALL, new SequenceController.MessageHandler(OnQueryTransAll));
-        SequenceController.byv(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, new SequenceController.MessageHandler(blg));
-        SequenceController.byv(CommandId.CMD_QUERY_TRANS_WINLOSE, new SequenceController.MessageHandler(HandleQueryTransWinLose));
-        SequenceController.byv(CommandId.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, new SequenceController.MessageHandler(HandleTransWinLoseQuery));
-        SequenceController.byv(CommandId.CMD_CHECK_BALANCE, new SequenceController.MessageHandler(HandleCheckBalance));
-        SequenceController.byv(CommandId.CMD_QUERY_GAMEHISTORY_POKER7, new SequenceController.MessageHandler(HandleGameHistoryRefresh));
-        SequenceController.byv(CommandId.CMD_LOBBY_WORD_7POKER, new SequenceController.MessageHandler(HandleLobbyWord));
-        SequenceController.byv(CommandId.CMD_LOBBY_QUERY_MAIL_ISREAD, new SequenceController.MessageHandler(HandleMailReadStatus));
-        SequenceController.byv(CommandId.CMD_QUERY_BANK_RULES, new SequenceController.MessageHandler(bll));
-        SequenceController.byv(CommandId.CMD_ADD_CHIPS, new SequenceController.MessageHandler(HandlePurchaseSuccess));
-        SequenceController.byv(CommandId.CMD_QUERY_GAMEHISTORY_BandarDadu, new SequenceController.MessageHandler(OnQueryGameHistory));
-        SequenceController.byv(CommandId.CMD_QUERY_GAMEHISTORY_BandarQ, new SequenceController.MessageHandler(OnGameHistory));
-        SequenceController.byv(CommandId.CMD_QUERY_GAMEHISTORY_ADUQ, new SequenceController.MessageHandler(OnGameHistoryItems));
-        SequenceController.byv(CommandId.CMD_QUERY_GAMEHISTORY_SAKONG, new SequenceController.MessageHandler(OnGameHistoryRecords));
-        SequenceController.byv(CommandId.CMD_LOBBY_WORD_BIG2, new SequenceController.MessageHandler(bqg));
-        SequenceController.byv(CommandId.CMD_LOBBY_WORD_GAME, new SequenceController.MessageHandler(OnLobbyWordGame));
-        SequenceController.byv(CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY, new SequenceController.MessageHandler(HandleLotteryHistory));
-        SequenceController.byv(CommandId.CMD_QUERY_WINNUMBER_LOTTERY, new SequenceController.MessageHandler(HandleLotteryNumber));
-        SequenceController.byv(CommandId.CMD_QUERY_WINNUMBER_WINNER_LOTTERY, new SequenceController.MessageHandler(HandleWinnerLottery));
-        SequenceController.byv(CommandId.CMD_QUERY_TRANSATION_DETAIL_LOTTERY, new SequenceController.MessageHandler(ShowLotteryDetail));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_ROOMLIST, new NetWorkManager.msghandler(HandleRoomListQuery));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_PASSWD, new NetWorkManager.msghandler(HandleChangePasswordResult));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_HEAD, new NetWorkManager.msghandler(HandleChangeHead));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_NICKNAME, new NetWorkManager.msghandler(OnChangeNickname));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_JACKPOT_PUSH, new NetWorkManager.msghandler(HandleJackpotPush));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_AUTO_SITDOWN, new NetWorkManager.msghandler(OnAutoSitDownResult));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_ENTER, new NetWorkManager.msghandler(OnRoomEnterReceived));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_STANDUP, new NetWorkManager.msghandler(HandleRoomStandup));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_SITDOWN, new NetWorkManager.msghandler(OnRoomSitDown));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_COUNTDOWN, new NetWorkManager.msghandler(HandleRoomCountdown));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROOM_BACKLOBBY, new NetWorkManager.msghandler(OnRoomBackLobby));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY, new NetWorkManager.msghandler(HandleGameHistory));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ROLLING_BROADMSG, new NetWorkManager.msghandler(HandleRollingBroadcast));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_RECONNECT_LOGIN, new NetWorkManager.msghandler(HandReloginEvent));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHAT, new NetWorkManager.msghandler(HandleChat));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_JACKPOT_WINLIST, new NetWorkManager.msghandler(HandleJackpotWinList));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_JACKPOT, new NetWorkManager.msghandler(HandleJackpotQuery));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_KICK_RELOGIN, new NetWorkManager.msghandler(HandReloginKick));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_ROOMPLAYERCOUNT, new NetWorkManager.msghandler(HandleRoomPlayerCount));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_QUICKSEAT_INFO, new NetWorkManager.msghandler(HandQuickSeatInfoMsgEvent));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_MARQUEE_MSG, new NetWorkManager.msghandler(QueueMarqueeText));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK, new NetWorkManager.msghandler(HandleBankQuery));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_DEPOSIT, new NetWorkManager.msghandler(HandleBankDeposit));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_BONUS, new NetWorkManager.msghandler(HandleBankBonusQuery));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_WITHDRAW, new NetWorkManager.msghandler(HandleQueryBankWithdraw));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_STATUS, new NetWorkManager.msghandler(HandleBankStatusQuery));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_NAME_LENGTH, new NetWorkManager.msghandler(OnBankNameLengthReceived));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_INSERT_BANK, new NetWorkManager.msghandler(HandleInsertBank));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_DOING_BANK_DEPOSIT, new NetWorkManager.msghandler(HandleBankDepositResponse));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_DOING_BANK_WTIHDRAW, new NetWorkManager.msghandler(OnDoingBankWithdraw));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_PASSWD, new NetWorkManager.msghandler(HandleChangePasswordResult2));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL, new NetWorkManager.msghandler(OnQueryTransAll));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, new NetWorkManager.msghandler(blg));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE, new NetWorkManager.msghandler(HandleQueryTransWinLose));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, new NetWorkManager.msghandler(HandleTransWinLoseQuery));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHECK_BALANCE, new NetWorkManager.msghandler(HandleCheckBalance));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_POKER7, new NetWorkManager.msghandler(HandleGameHistoryRefresh));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_7POKER, new NetWorkManager.msghandler(HandleLobbyWord));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_QUERY_MAIL_ISREAD, new NetWorkManager.msghandler(HandleMailReadStatus));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_RULES, new NetWorkManager.msghandler(bll));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ADD_CHIPS, new NetWorkManager.msghandler(HandlePurchaseSuccess));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarDadu, new NetWorkManager.msghandler(OnQueryGameHistory));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarQ, new NetWorkManager.msghandler(OnGameHistory));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_ADUQ, new NetWorkManager.msghandler(OnGameHistoryItems));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_SAKONG, new NetWorkManager.msghandler(OnGameHistoryRecords));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_BIG2, new NetWorkManager.msghandler(bqg));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_GAME, new NetWorkManager.msghandler(OnLobbyWordGame));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY, new NetWorkManager.msghandler(HandleLotteryHistory));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_WINNUMBER_LOTTERY, new NetWorkManager.msghandler(HandleLotteryNumber));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_WINNUMBER_WINNER_LOTTERY, new NetWorkManager.msghandler(HandleWinnerLottery));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANSATION_DETAIL_LOTTERY, new NetWorkManager.msghandler(ShowLotteryDetail));
 
         // Each block below registers the sub-commands of one game id. The numbers are only unique
         // within a game, so sub-command 12 means a different message in each block.
         string texasGame = "4";
-        SequenceController.byx(texasGame, 1, new SequenceController.MessageHandler(HandleTexasHandCard));
-        SequenceController.byx(texasGame, 2, new SequenceController.MessageHandler(bln));
-        SequenceController.byx(texasGame, 3, new SequenceController.MessageHandler(OnTexasNoticeBetReceived));
-        SequenceController.byx(texasGame, 4, new SequenceController.MessageHandler(HandleTexasSendBet));
-        SequenceController.byx(texasGame, 5, new SequenceController.MessageHandler(HandleTexasCompCards));
-        SequenceController.byx(texasGame, 7, new SequenceController.MessageHandler(HandleTexasGameStart));
-        SequenceController.byx(texasGame, 8, new SequenceController.MessageHandler(OnTexasGameStatus));
-        SequenceController.byx(texasGame, 9, new SequenceController.MessageHandler(HandleTexasPreSelection));
-        SequenceController.byx(texasGame, 10, new SequenceController.MessageHandler(HandleTexasPreselection));
-        SequenceController.byx(texasGame, 12, new SequenceController.MessageHandler(blv));
-        SequenceController.byx(texasGame, 14, new SequenceController.MessageHandler(HandleTexasAddChips));
-        SequenceController.byx(texasGame, 15, new SequenceController.MessageHandler(OnTexasIsOnline));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 1, new NetWorkManager.msghandler(HandleTexasHandCard));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 2, new NetWorkManager.msghandler(bln));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 3, new NetWorkManager.msghandler(OnTexasNoticeBetReceived));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 4, new NetWorkManager.msghandler(HandleTexasSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 5, new NetWorkManager.msghandler(HandleTexasCompCards));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 7, new NetWorkManager.msghandler(HandleTexasGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 8, new NetWorkManager.msghandler(OnTexasGameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 9, new NetWorkManager.msghandler(HandleTexasPreSelection));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 10, new NetWorkManager.msghandler(HandleTexasPreselection));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 12, new NetWorkManager.msghandler(blv));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 14, new NetWorkManager.msghandler(HandleTexasAddChips));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 15, new NetWorkManager.msghandler(OnTexasIsOnline));
 
         string dominoGame = "5";
-        SequenceController.byx(dominoGame, 1, new SequenceController.MessageHandler(OnDominoSendHandCard));
-        SequenceController.byx(dominoGame, 2, new SequenceController.MessageHandler(HandleDominoPublicCards));
-        SequenceController.byx(dominoGame, 3, new SequenceController.MessageHandler(HandleDominoNoticeBetEvent));
-        SequenceController.byx(dominoGame, 4, new SequenceController.MessageHandler(HandleDominoBetConfirm));
-        SequenceController.byx(dominoGame, 5, new SequenceController.MessageHandler(HandleDominoCompCards));
-        SequenceController.byx(dominoGame, 7, new SequenceController.MessageHandler(OnDominoGameStartReceived));
-        SequenceController.byx(dominoGame, 8, new SequenceController.MessageHandler(HandleDominoGameStatus));
-        SequenceController.byx(dominoGame, 9, new SequenceController.MessageHandler(bmf));
-        SequenceController.byx(dominoGame, 10, new SequenceController.MessageHandler(HandleDominoPreselection));
-        SequenceController.byx(dominoGame, 12, new SequenceController.MessageHandler(HandleDominoPotList));
-        SequenceController.byx(dominoGame, 14, new SequenceController.MessageHandler(OnDominoAddChips));
-        SequenceController.byx(dominoGame, 15, new SequenceController.MessageHandler(HandleDominoIsOnline));
-        SequenceController.byx(dominoGame, 16, new SequenceController.MessageHandler(HandleDominoLastCard));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 1, new NetWorkManager.msghandler(OnDominoSendHandCard));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 2, new NetWorkManager.msghandler(HandleDominoPublicCards));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 3, new NetWorkManager.msghandler(HandleDominoNoticeBetEvent));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 4, new NetWorkManager.msghandler(HandleDominoBetConfirm));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 5, new NetWorkManager.msghandler(HandleDominoCompCards));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 7, new NetWorkManager.msghandler(OnDominoGameStartReceived));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 8, new NetWorkManager.msghandler(HandleDominoGameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 9, new NetWorkManager.msghandler(bmf));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 10, new NetWorkManager.msghandler(HandleDominoPreselection));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 12, new NetWorkManager.msghandler(HandleDominoPotList));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 14, new NetWorkManager.msghandler(OnDominoAddChips));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 15, new NetWorkManager.msghandler(HandleDominoIsOnline));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 16, new NetWorkManager.msghandler(HandleDominoLastCard));
 
         string poker7Game = "6";
-        SequenceController.byx(poker7Game, 12, new SequenceController.MessageHandler(OnPoker7RoomList));
-        SequenceController.byx(poker7Game, 1, new SequenceController.MessageHandler(OnCallInReceived));
-        SequenceController.byx(poker7Game, 2, new SequenceController.MessageHandler(bml));
-        SequenceController.byx(poker7Game, 3, new SequenceController.MessageHandler(HandlePoker7SetFull));
-        SequenceController.byx(poker7Game, 4, new SequenceController.MessageHandler(HandlePoker7SendBet));
-        SequenceController.byx(poker7Game, 5, new SequenceController.MessageHandler(OnPoker7SendBet));
-        SequenceController.byx(poker7Game, 6, new SequenceController.MessageHandler(OnPoker7SendHandCard));
-        SequenceController.byx(poker7Game, 7, new SequenceController.MessageHandler(HandlePoker7CompCards));
-        SequenceController.byx(poker7Game, 9, new SequenceController.MessageHandler(HandlePoker7GameStart));
-        SequenceController.byx(poker7Game, 13, new SequenceController.MessageHandler(HandlePoker7RoomBackLobby));
-        SequenceController.byx(poker7Game, 8, new SequenceController.MessageHandler(bmr));
-        SequenceController.byx(poker7Game, 15, new SequenceController.MessageHandler(HandlePoker7RefreshBalance));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 12, new NetWorkManager.msghandler(OnPoker7RoomList));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 1, new NetWorkManager.msghandler(OnCallInReceived));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 2, new NetWorkManager.msghandler(bml));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 3, new NetWorkManager.msghandler(HandlePoker7SetFull));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 4, new NetWorkManager.msghandler(HandlePoker7SendBet));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 5, new NetWorkManager.msghandler(OnPoker7SendBet));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 6, new NetWorkManager.msghandler(OnPoker7SendHandCard));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 7, new NetWorkManager.msghandler(HandlePoker7CompCards));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 9, new NetWorkManager.msghandler(HandlePoker7GameStart));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 13, new NetWorkManager.msghandler(HandlePoker7RoomBackLobby));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 8, new NetWorkManager.msghandler(bmr));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 15, new NetWorkManager.msghandler(HandlePoker7RefreshBalance));
 
         string rouletteGame = "7";
-        SequenceController.byx(rouletteGame, 1, new SequenceController.MessageHandler(HandleRouletteSendBet));
-        SequenceController.byx(rouletteGame, 12, new SequenceController.MessageHandler(OnRouletteRoomBackLobby));
-        SequenceController.byx(rouletteGame, 6, new SequenceController.MessageHandler(HandleRouletteSendBet2x));
-        SequenceController.byx(rouletteGame, 3, new SequenceController.MessageHandler(HandleRouletteSendBetUndo));
-        SequenceController.byx(rouletteGame, 5, new SequenceController.MessageHandler(HandleRouletteSameGame));
-        SequenceController.byx(rouletteGame, 4, new SequenceController.MessageHandler(HandleRouletteBetClear));
-        SequenceController.byx(rouletteGame, 8, new SequenceController.MessageHandler(bnb));
-        SequenceController.byx(rouletteGame, 2, new SequenceController.MessageHandler(HandleRouletteBetConfirm));
-        SequenceController.byx(rouletteGame, 7, new SequenceController.MessageHandler(OnRouletteGameResult));
-        SequenceController.byx(rouletteGame, 10, new SequenceController.MessageHandler(OnRouletteDealing));
-        SequenceController.byx(rouletteGame, 9, new SequenceController.MessageHandler(HandleRouletteStopBet));
-        SequenceController.byx(rouletteGame, 13, new SequenceController.MessageHandler(OnRouletteQueryHistory));
-        SequenceController.byx(rouletteGame, 11, new SequenceController.MessageHandler(OnRouletteRoomListQueried));
-        SequenceController.byx(rouletteGame, 14, new SequenceController.MessageHandler(OnRouletteRowHistory));
-        SequenceController.byx(rouletteGame, 15, new SequenceController.MessageHandler(bnj));
-        SequenceController.byx(rouletteGame, 16, new SequenceController.MessageHandler(HandleRouletteBetError));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 1, new NetWorkManager.msghandler(HandleRouletteSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 12, new NetWorkManager.msghandler(OnRouletteRoomBackLobby));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 6, new NetWorkManager.msghandler(HandleRouletteSendBet2x));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 3, new NetWorkManager.msghandler(HandleRouletteSendBetUndo));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 5, new NetWorkManager.msghandler(HandleRouletteSameGame));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 4, new NetWorkManager.msghandler(HandleRouletteBetClear));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 8, new NetWorkManager.msghandler(bnb));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 2, new NetWorkManager.msghandler(HandleRouletteBetConfirm));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 7, new NetWorkManager.msghandler(OnRouletteGameResult));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 10, new NetWorkManager.msghandler(OnRouletteDealing));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 9, new NetWorkManager.msghandler(HandleRouletteStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 13, new NetWorkManager.msghandler(OnRouletteQueryHistory));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 11, new NetWorkManager.msghandler(OnRouletteRoomListQueried));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 14, new NetWorkManager.msghandler(OnRouletteRowHistory));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 15, new NetWorkManager.msghandler(bnj));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 16, new NetWorkManager.msghandler(HandleRouletteBetError));
         // This is a top-level command registered through byv. It sits inside the roulette block
         // but is not keyed to game "7".
-        SequenceController.byv(CommandId.CMD_LEAVE_NUMBERGAME_LOBBY, new SequenceController.MessageHandler(HandleNumberGameLeave));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LEAVE_NUMBERGAME_LOBBY, new NetWorkManager.msghandler(HandleNumberGameLeave));
 
         string daduGame = "8";
-        SequenceController.byx(daduGame, 1, new SequenceController.MessageHandler(HandleDaduHandCards));
-        SequenceController.byx(daduGame, 2, new SequenceController.MessageHandler(OnDaduSendBetReceived));
-        SequenceController.byx(daduGame, 3, new SequenceController.MessageHandler(bgp));
-        SequenceController.byx(daduGame, 4, new SequenceController.MessageHandler(OnDaduWillLobby));
-        SequenceController.byx(daduGame, 5, new SequenceController.MessageHandler(HandleWillStandup));
-        SequenceController.byx(daduGame, 6, new SequenceController.MessageHandler(HandleDaduCompCards));
-        SequenceController.byx(daduGame, 7, new SequenceController.MessageHandler(OnDaduGameStart));
-        SequenceController.byx(daduGame, 8, new SequenceController.MessageHandler(HandleDaduGameStatus));
-        SequenceController.byx(daduGame, 9, new SequenceController.MessageHandler(OnDaduGameStopBet));
-        SequenceController.byx(daduGame, 10, new SequenceController.MessageHandler(HandleDaduGameDealing));
-        SequenceController.byx(daduGame, 11, new SequenceController.MessageHandler(OnDaduAddChipsReceived));
-        SequenceController.byx(daduGame, 12, new SequenceController.MessageHandler(HandleIsOnlineQuery));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 1, new NetWorkManager.msghandler(HandleDaduHandCards));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 2, new NetWorkManager.msghandler(OnDaduSendBetReceived));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 3, new NetWorkManager.msghandler(bgp));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 4, new NetWorkManager.msghandler(OnDaduWillLobby));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 5, new NetWorkManager.msghandler(HandleWillStandup));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 6, new NetWorkManager.msghandler(HandleDaduCompCards));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 7, new NetWorkManager.msghandler(OnDaduGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 8, new NetWorkManager.msghandler(HandleDaduGameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 9, new NetWorkManager.msghandler(OnDaduGameStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 10, new NetWorkManager.msghandler(HandleDaduGameDealing));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 11, new NetWorkManager.msghandler(OnDaduAddChipsReceived));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 12, new NetWorkManager.msghandler(HandleIsOnlineQuery));
 
         string bandarQGame = "9";
-        SequenceController.byx(bandarQGame, 1, new SequenceController.MessageHandler(OnBandarQSendHandCard));
-        SequenceController.byx(bandarQGame, 2, new SequenceController.MessageHandler(HandleBandarQSendBet));
-        SequenceController.byx(bandarQGame, 3, new SequenceController.MessageHandler(OnBandarQSameGameConfirmed));
-        SequenceController.byx(bandarQGame, 4, new SequenceController.MessageHandler(OnBandarQWillLobby));
-        SequenceController.byx(bandarQGame, 5, new SequenceController.MessageHandler(HandleBandarQWillStandup));
-        SequenceController.byx(bandarQGame, 6, new SequenceController.MessageHandler(HandleBandarQCompCards));
-        SequenceController.byx(bandarQGame, 7, new SequenceController.MessageHandler(OnBandarQGameStartReceived));
-        SequenceController.byx(bandarQGame, 8, new SequenceController.MessageHandler(bgz));
-        SequenceController.byx(bandarQGame, 9, new SequenceController.MessageHandler(HandleBandarQStopBet));
-        SequenceController.byx(bandarQGame, 10, new SequenceController.MessageHandler(OnBandarQGameDealing));
-        SequenceController.byx(bandarQGame, 11, new SequenceController.MessageHandler(OnBandarQChipsAdded));
-        SequenceController.byx(bandarQGame, 12, new SequenceController.MessageHandler(OnBandarQIsOnlineReceived));
-        SequenceController.byx(bandarQGame, 13, new SequenceController.MessageHandler(HandleBandarQShowCard));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 1, new NetWorkManager.msghandler(OnBandarQSendHandCard));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 2, new NetWorkManager.msghandler(HandleBandarQSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 3, new NetWorkManager.msghandler(OnBandarQSameGameConfirmed));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 4, new NetWorkManager.msghandler(OnBandarQWillLobby));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 5, new NetWorkManager.msghandler(HandleBandarQWillStandup));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 6, new NetWorkManager.msghandler(HandleBandarQCompCards));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 7, new NetWorkManager.msghandler(OnBandarQGameStartReceived));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 8, new NetWorkManager.msghandler(bgz));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 9, new NetWorkManager.msghandler(HandleBandarQStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 10, new NetWorkManager.msghandler(OnBandarQGameDealing));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 11, new NetWorkManager.msghandler(OnBandarQChipsAdded));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 12, new NetWorkManager.msghandler(OnBandarQIsOnlineReceived));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 13, new NetWorkManager.msghandler(HandleBandarQShowCard));
 
         string aduQGame = "10";
-        SequenceController.byx(aduQGame, 1, new SequenceController.MessageHandler(OnAduQSendHandCard));
-        SequenceController.byx(aduQGame, 2, new SequenceController.MessageHandler(HandleAduQSendBet));
-        SequenceController.byx(aduQGame, 3, new SequenceController.MessageHandler(HandleAduQWillSameGame));
-        SequenceController.byx(aduQGame, 4, new SequenceController.MessageHandler(OnAduQWillLobby));
-        SequenceController.byx(aduQGame, 5, new SequenceController.MessageHandler(OnAduQWillStandup));
-        SequenceController.byx(aduQGame, 6, new SequenceController.MessageHandler(HandleAduQCompCards));
-        SequenceController.byx(aduQGame, 7, new SequenceController.MessageHandler(HandleAduQGameStart));
-        SequenceController.byx(aduQGame, 8, new SequenceController.MessageHandler(OnAduQGameStatus));
-        SequenceController.byx(aduQGame, 9, new SequenceController.MessageHandler(HandleAduqStopBet));
-        SequenceController.byx(aduQGame, 10, new SequenceController.MessageHandler(HandleAduQDealing));
-        SequenceController.byx(aduQGame, 11, new SequenceController.MessageHandler(OnAduQAddChips));
-        SequenceController.byx(aduQGame, 12, new SequenceController.MessageHandler(RespondIsOnline));
-        SequenceController.byx(aduQGame, 13, new SequenceController.MessageHandler(HandleAduQShowCard));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 1, new NetWorkManager.msghandler(OnAduQSendHandCard));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 2, new NetWorkManager.msghandler(HandleAduQSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 3, new NetWorkManager.msghandler(HandleAduQWillSameGame));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 4, new NetWorkManager.msghandler(OnAduQWillLobby));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 5, new NetWorkManager.msghandler(OnAduQWillStandup));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 6, new NetWorkManager.msghandler(HandleAduQCompCards));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 7, new NetWorkManager.msghandler(HandleAduQGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 8, new NetWorkManager.msghandler(OnAduQGameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 9, new NetWorkManager.msghandler(HandleAduqStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 10, new NetWorkManager.msghandler(HandleAduQDealing));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 11, new NetWorkManager.msghandler(OnAduQAddChips));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 12, new NetWorkManager.msghandler(RespondIsOnline));
+        NetWorkManager.RegisterGroupMsgHandler(aduQGame, 13, new NetWorkManager.msghandler(HandleAduQShowCard));
 
         string sakongGame = "11";
-        SequenceController.byx(sakongGame, 1, new SequenceController.MessageHandler(HandleSakongHandCards));
-        SequenceController.byx(sakongGame, 2, new SequenceController.MessageHandler(HandleSakongSendBet));
-        SequenceController.byx(sakongGame, 3, new SequenceController.MessageHandler(HandleWillSameGame));
-        SequenceController.byx(sakongGame, 4, new SequenceController.MessageHandler(HandleSakongWillLobby));
-        SequenceController.byx(sakongGame, 5, new SequenceController.MessageHandler(OnWillStandupReceived));
-        SequenceController.byx(sakongGame, 6, new SequenceController.MessageHandler(OnSakongCompCards));
-        SequenceController.byx(sakongGame, 7, new SequenceController.MessageHandler(HandleSakongGameStart));
-        SequenceController.byx(sakongGame, 8, new SequenceController.MessageHandler(HandleSakongGameStatus));
-        SequenceController.byx(sakongGame, 9, new SequenceController.MessageHandler(HandleSakongStopBet));
-        SequenceController.byx(sakongGame, 10, new SequenceController.MessageHandler(OnGameDealingReceived));
-        SequenceController.byx(sakongGame, 11, new SequenceController.MessageHandler(OnSakongAddChips));
-        SequenceController.byx(sakongGame, 12, new SequenceController.MessageHandler(HandleOnlineStatus));
+        NetWorkManager.RegisterGroupMsgHandler(sakongGame, 1, new NetWorkManager.msghandler(HandleSakongHandCards));
+        NetWorkManager.RegisterGroupMsgHandler(sakongGame, 2, new NetWorkManager.msghandler(HandleSakongSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(sakongGame, 3, new NetWorkManager.msghandler(HandleWillSameGame));
+        NetWorkManager.RegisterGroupMsgHandler(sakongGame, 4, new NetWorkManager.msghandler(HandleSakongWillLobby));
+        NetWorkManager.RegisterGroupMsgHandler(sakongGame, 5, new NetWorkManager.msghandler(OnWillStandupReceived));
+        NetWorkManager.RegisterGroupMsgHandler(sakongGame, 6, new NetWorkManager.msghandler(OnSakongCompCards));
+        NetWorkManager.RegisterGroupMsgHandler(sakongGame, 7, new NetWorkManager.msghandler(HandleSakongGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(sakongGame, 8, new NetWorkManager.msghandler(HandleSakongGameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(sakongGame, 9, new NetWorkManager.msghandler(HandleSakongStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(sakongGame, 10, new NetWorkManager.msghandler(OnGameDealingReceived));
+        NetWorkManager.RegisterGroupMsgHandler(sakongGame, 11, new NetWorkManager.msghandler(OnSakongAddChips));
+        NetWorkManager.RegisterGroupMsgHandler(sakongGame, 12, new NetWorkManager.msghandler(HandleOnlineStatus));
 
         string oglokGame = "12";
-        SequenceController.byx(oglokGame, 1, new SequenceController.MessageHandler(OnOglokSendBet));
-        SequenceController.byx(oglokGame, 12, new SequenceController.MessageHandler(HandleOglokBackLobby));
-        SequenceController.byx(oglokGame, 6, new SequenceController.MessageHandler(OnOglokSendBet2x));
-        SequenceController.byx(oglokGame, 3, new SequenceController.MessageHandler(HandleOglokBetUndo));
-        SequenceController.byx(oglokGame, 5, new SequenceController.MessageHandler(OnOglokSendSameGame));
-        SequenceController.byx(oglokGame, 4, new SequenceController.MessageHandler(OnOglokSendBetClear));
-        SequenceController.byx(oglokGame, 8, new SequenceController.MessageHandler(HandleOglokGameStart));
-        SequenceController.byx(oglokGame, 2, new SequenceController.MessageHandler(OnOglokBetConfirm));
-        SequenceController.byx(oglokGame, 10, new SequenceController.MessageHandler(OnOglokGameDealing));
-        SequenceController.byx(oglokGame, 9, new SequenceController.MessageHandler(HandleOglokStopBet));
-        SequenceController.byx(oglokGame, 7, new SequenceController.MessageHandler(HandleOglokGameResult));
-        SequenceController.byx(oglokGame, 13, new SequenceController.MessageHandler(HandleOglokBallList));
-        SequenceController.byx(oglokGame, 11, new SequenceController.MessageHandler(HandleOglokRoomList));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 1, new NetWorkManager.msghandler(OnOglokSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 12, new NetWorkManager.msghandler(HandleOglokBackLobby));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 6, new NetWorkManager.msghandler(OnOglokSendBet2x));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 3, new NetWorkManager.msghandler(HandleOglokBetUndo));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 5, new NetWorkManager.msghandler(OnOglokSendSameGame));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 4, new NetWorkManager.msghandler(OnOglokSendBetClear));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 8, new NetWorkManager.msghandler(HandleOglokGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 2, new NetWorkManager.msghandler(OnOglokBetConfirm));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 10, new NetWorkManager.msghandler(OnOglokGameDealing));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 9, new NetWorkManager.msghandler(HandleOglokStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 7, new NetWorkManager.msghandler(HandleOglokGameResult));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 13, new NetWorkManager.msghandler(HandleOglokBallList));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 11, new NetWorkManager.msghandler(HandleOglokRoomList));
         // Game "12" uses roulette-named handlers for sub-commands 14 and 15.
-        SequenceController.byx(oglokGame, 14, new SequenceController.MessageHandler(OnRouletteRowHistory2));
-        SequenceController.byx(oglokGame, 15, new SequenceController.MessageHandler(HandleRouletteHistory));
-        SequenceController.byx(oglokGame, 16, new SequenceController.MessageHandler(HandleOglokBetError));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 14, new NetWorkManager.msghandler(OnRouletteRowHistory2));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 15, new NetWorkManager.msghandler(HandleRouletteHistory));
+        NetWorkManager.RegisterGroupMsgHandler(oglokGame, 16, new NetWorkManager.msghandler(HandleOglokBetError));
 
         string sicboGame = "13";
-        SequenceController.byx(sicboGame, 1, new SequenceController.MessageHandler(OnSicboSendBet));
-        SequenceController.byx(sicboGame, 12, new SequenceController.MessageHandler(OnSicboRoomBackLobby));
-        SequenceController.byx(sicboGame, 6, new SequenceController.MessageHandler(OnSicboSendBet2x));
-        SequenceController.byx(sicboGame, 3, new SequenceController.MessageHandler(HandleSicboBetUndo));
-        SequenceController.byx(sicboGame, 5, new SequenceController.MessageHandler(OnSicboSameGame));
-        SequenceController.byx(sicboGame, 4, new SequenceController.MessageHandler(HandleSicboBetClear));
-        SequenceController.byx(sicboGame, 8, new SequenceController.MessageHandler(HandleSicboGameStart));
-        SequenceController.byx(sicboGame, 2, new SequenceController.MessageHandler(HandleSicboBetConfirm));
-        SequenceController.byx(sicboGame, 10, new SequenceController.MessageHandler(HandleSicboDealing));
-        SequenceController.byx(sicboGame, 9, new SequenceController.MessageHandler(OnSicboGameStopBet));
-        SequenceController.byx(sicboGame, 13, new SequenceController.MessageHandler(HandleSicboHistory));
-        SequenceController.byx(sicboGame, 7, new SequenceController.MessageHandler(HandleSicboGameResult));
-        SequenceController.byx(sicboGame, 11, new SequenceController.MessageHandler(bnm));
-        SequenceController.byx(sicboGame, 16, new SequenceController.MessageHandler(bop));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 1, new NetWorkManager.msghandler(OnSicboSendBet));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 12, new NetWorkManager.msghandler(OnSicboRoomBackLobby));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 6, new NetWorkManager.msghandler(OnSicboSendBet2x));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 3, new NetWorkManager.msghandler(HandleSicboBetUndo));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 5, new NetWorkManager.msghandler(OnSicboSameGame));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 4, new NetWorkManager.msghandler(HandleSicboBetClear));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 8, new NetWorkManager.msghandler(HandleSicboGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 2, new NetWorkManager.msghandler(HandleSicboBetConfirm));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 10, new NetWorkManager.msghandler(HandleSicboDealing));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 9, new NetWorkManager.msghandler(OnSicboGameStopBet));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 13, new NetWorkManager.msghandler(HandleSicboHistory));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 7, new NetWorkManager.msghandler(HandleSicboGameResult));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 11, new NetWorkManager.msghandler(bnm));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 16, new NetWorkManager.msghandler(bop));
         // Sub-command 14 of game "13" goes to HandleRowHistory, which reads roulette row history
         // data rather than a SICBOProto type.
-        SequenceController.byx(sicboGame, 14, new SequenceController.MessageHandler(HandleRowHistory));
-        SequenceController.byx(sicboGame, 15, new SequenceController.MessageHandler(OnQueryHistoryReceived));
-        SequenceController.byx(sicboGame, 17, new SequenceController.MessageHandler(HandleSicboBetError));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 14, new NetWorkManager.msghandler(HandleRowHistory));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 15, new NetWorkManager.msghandler(OnQueryHistoryReceived));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 17, new NetWorkManager.msghandler(HandleSicboBetError));
 
         string big2Game = "14";
-        SequenceController.byx(big2Game, 12, new SequenceController.MessageHandler(bqg));
-        SequenceController.byx(big2Game, 9, new SequenceController.MessageHandler(HandleBig2RoomList));
-        SequenceController.byx(big2Game, 10, new SequenceController.MessageHandler(HandleBig2RoomDetail));
-        SequenceController.byx(big2Game, 1, new SequenceController.MessageHandler(OnBig2SendHandCard));
-        SequenceController.byx(big2Game, 3, new SequenceController.MessageHandler(OnBig2SendBetReceived));
-        SequenceController.byx(big2Game, 5, new SequenceController.MessageHandler(HandleBig2GameStart));
-        SequenceController.byx(big2Game, 6, new SequenceController.MessageHandler(OnBig2GameStatusReceived));
-        SequenceController.byx(big2Game, 15, new SequenceController.MessageHandler(OnBig2IsOnlineReceived));
-        SequenceController.byx(big2Game, 4, new SequenceController.MessageHandler(OnBig2CompCards));
-        SequenceController.byx(big2Game, 2, new SequenceController.MessageHandler(OnBig2NoticeBet));
-        SequenceController.byx(big2Game, 7, new SequenceController.MessageHandler(HandleBig2WillLobby));
-        SequenceController.byx(big2Game, 8, new SequenceController.MessageHandler(HandleBig2WillStandup));
-        SequenceController.byx(big2Game, 11, new SequenceController.MessageHandler(HandleBig2CancelAutoPlay));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 12, new NetWorkManager.msghandler(bqg));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 9, new NetWorkManager.msghandler(HandleBig2RoomList));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 10, new NetWorkManager.msghandler(HandleBig2RoomDetail));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 1, new NetWorkManager.msghandler(OnBig2SendHandCard));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 3, new NetWorkManager.msghandler(OnBig2SendBetReceived));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 5, new NetWorkManager.msghandler(HandleBig2GameStart));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 6, new NetWorkManager.msghandler(OnBig2GameStatusReceived));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 15, new NetWorkManager.msghandler(OnBig2IsOnlineReceived));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 4, new NetWorkManager.msghandler(OnBig2CompCards));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 2, new NetWorkManager.msghandler(OnBig2NoticeBet));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 7, new NetWorkManager.msghandler(HandleBig2WillLobby));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 8, new NetWorkManager.msghandler(HandleBig2WillStandup));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 11, new NetWorkManager.msghandler(HandleBig2CancelAutoPlay));
         // Runs between the big2 and joker poker blocks, so whatever it registers is added before
         // the handlers for games "30" and "40".
         RegisterMessageHandlers();
 
         string jokerPokerGame = "30";
-        SequenceController.byx(jokerPokerGame, 1, new SequenceController.MessageHandler(HandleJokerPokerGameStart));
-        SequenceController.byx(jokerPokerGame, 2, new SequenceController.MessageHandler(HandleJokerHoldCard));
-        SequenceController.byx(jokerPokerGame, 7, new SequenceController.MessageHandler(HandleJokerRoomList));
-        SequenceController.byx(jokerPokerGame, 9, new SequenceController.MessageHandler(IgnoreMessageB));
-        SequenceController.byx(jokerPokerGame, 13, new SequenceController.MessageHandler(OnGambleSelectReceived));
-        SequenceController.byx(jokerPokerGame, 12, new SequenceController.MessageHandler(HandleJokerGambleSelectStart));
-        SequenceController.byx(jokerPokerGame, 14, new SequenceController.MessageHandler(OnExitGambleReceived));
-        SequenceController.byx(jokerPokerGame, 17, new SequenceController.MessageHandler(HandleSaveBalanceMessage));
-        SequenceController.byx(jokerPokerGame, 16, new SequenceController.MessageHandler(OnJokerPokerGmMessage));
-        SequenceController.byx(jokerPokerGame, 8, new SequenceController.MessageHandler(OnJokerPokerLeave));
-        SequenceController.byx(jokerPokerGame, 18, new SequenceController.MessageHandler(bjh));
-        SequenceController.byx(jokerPokerGame, 19, new SequenceController.MessageHandler(OnJackpotQueried));
-        SequenceController.byx(jokerPokerGame, 20, new SequenceController.MessageHandler(OnRoomGameLogReceived));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 1, new NetWorkManager.msghandler(HandleJokerPokerGameStart));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 2, new NetWorkManager.msghandler(HandleJokerHoldCard));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 7, new NetWorkManager.msghandler(HandleJokerRoomList));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 9, new NetWorkManager.msghandler(IgnoreMessageB));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 13, new NetWorkManager.msghandler(OnGambleSelectReceived));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 12, new NetWorkManager.msghandler(HandleJokerGambleSelectStart));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 14, new NetWorkManager.msghandler(OnExitGambleReceived));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 17, new NetWorkManager.msghandler(HandleSaveBalanceMessage));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 16, new NetWorkManager.msghandler(OnJokerPokerGmMessage));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 8, new NetWorkManager.msghandler(OnJokerPokerLeave));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 18, new NetWorkManager.msghandler(bjh));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 19, new NetWorkManager.msghandler(OnJackpotQueried));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 20, new NetWorkManager.msghandler(OnRoomGameLogReceived));
 
         string lotteryGame = "40";
-        SequenceController.byx(lotteryGame, 1, new SequenceController.MessageHandler(OnLotterySendBetReceived));
-        SequenceController.byx(lotteryGame, 12, new SequenceController.MessageHandler(bjk));
-        SequenceController.byx(lotteryGame, 11, new SequenceController.MessageHandler(HandleLotteryCountryList));
-        SequenceController.byx(lotteryGame, 14, new SequenceController.MessageHandler(HandleLotteryBalanceRefresh));
+        NetWorkManager.RegisterGroupMsgHandler(lotteryGame, 1, new NetWorkManager.msghandler(OnLotterySendBetReceived));
+        NetWorkManager.RegisterGroupMsgHandler(lotteryGame, 12, new NetWorkManager.msghandler(bjk));
+        NetWorkManager.RegisterGroupMsgHandler(lotteryGame, 11, new NetWorkManager.msghandler(HandleLotteryCountryList));
+        NetWorkManager.RegisterGroupMsgHandler(lotteryGame, 14, new NetWorkManager.msghandler(HandleLotteryBalanceRefresh));
     }
     /// <summary>
     /// nc 8 matches sub-command 8 of game "5", where this handler is registered. No logicSeq is
@@ -603,7 +603,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private void HandleRoomStandup(NetPacket a)
     {
-        PageManager.bas(PageManager.sm);
+        mn.bas(mn.sm);
         if (a != null)
         {
             ClientProto.SC_CMD_ROOM_STANDUP _result = a.Parse<ClientProto.SC_CMD_ROOM_STANDUP>();

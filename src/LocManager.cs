@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FenbeNex;
 using System;
-using ME;
 using UnityEngine;
 
 /// <summary>
@@ -11,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public class LocManager : RenteZo<LocManager>
 {
-    private Dictionary<LanguageKey, LocalizationItem> m_LocalizationDic = new Dictionary<LanguageKey, LocalizationItem>();
+    private Dictionary<LocKey, LocalizationItem> m_LocalizationDic = new Dictionary<LocKey, LocalizationItem>();
 
     private List<LanguageItem> m_GeneralLanguageItem = new List<LanguageItem>();
     private List<Language_DominoItem> m_DominoLanguageItem = new List<Language_DominoItem>();
@@ -81,124 +80,124 @@ public class LocManager : RenteZo<LocManager>
         // m_LocalizationDic.
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Localization, FenbeNex.LocalizationItem>("Localization", false, false);
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language, FenbeNex.LanguageItem>("language", false, false);
-        // Each GetData call follows the Load of the same item type. The pair order matters because
-        // GetData is keyed by item type, not by file name.
-        this.m_GeneralLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.LanguageItem>();
+        // Each GetList call follows the Load of the same item type. The pair order matters because
+        // GetList is keyed by item type, not by file name.
+        this.m_GeneralLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.LanguageItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_Domino, FenbeNex.Language_DominoItem>("language_domino", false, false);
-        this.m_DominoLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_DominoItem>();
+        this.m_DominoLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_DominoItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.DominoSound, FenbeNex.DominoSoundItem>("Domino99Sound", false, false);
-        this.m_DominoSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.DominoSoundItem>();
+        this.m_DominoSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.DominoSoundItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_7Poker, FenbeNex.Language_7PokerItem>("language_7poker", false, false);
-        this.m_7PokerLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_7PokerItem>();
+        this.m_7PokerLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_7PokerItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_SevenPoker, FenbeNex.Sound_SevenPokerItem>("7pokerSound", false, false);
-        this.m_7PokerSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_SevenPokerItem>();
+        this.m_7PokerSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_SevenPokerItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_CasinoRoulette, FenbeNex.Language_CasinoRouletteItem>("Language_casinoroulette", false, false);
-        this.m_CasinoLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_CasinoRouletteItem>();
+        this.m_CasinoLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_CasinoRouletteItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_Roulette, FenbeNex.Sound_RouletteItem>("RouletteSound", false, false);
-        this.m_RouletteSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_RouletteItem>();
+        this.m_RouletteSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_RouletteItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_OGLOK, FenbeNex.Language_OGLOKItem>("Language_oglok", false, false);
-        this.m_OGLOKLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_OGLOKItem>();
+        this.m_OGLOKLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_OGLOKItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_OGLOK, FenbeNex.Sound_OGLOKItem>("OGLOKSound", false, false);
-        this.m_OGLOKSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_OGLOKItem>();
+        this.m_OGLOKSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_OGLOKItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_SICBO, FenbeNex.Language_SICBOItem>("Language_sicbo", false, false);
-        this.m_SICBOLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_SICBOItem>();
+        this.m_SICBOLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_SICBOItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_SICBO, FenbeNex.Sound_SICBOItem>("SICBOSound", false, false);
-        this.m_SICBOSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_SICBOItem>();
+        this.m_SICBOSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_SICBOItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_BanderDaDu, FenbeNex.Language_BanderDaDuItem>("Language_BanderDaDu", false, false);
-        this.m_BanderDaDuLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_BanderDaDuItem>();
+        this.m_BanderDaDuLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_BanderDaDuItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_BanderDaDu, FenbeNex.Sound_BanderDaDuItem>("BanderDaDuSound", false, false);
-        this.m_BanderDaDuSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_BanderDaDuItem>();
+        this.m_BanderDaDuSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_BanderDaDuItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_BanderQ, FenbeNex.Language_BanderQItem>("Language_BanderQ", false, false);
-        this.m_BanderQLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_BanderQItem>();
+        this.m_BanderQLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_BanderQItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_BanderQ, FenbeNex.Sound_BanderQItem>("BanderQSound", false, false);
-        this.m_BanderQSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_BanderQItem>();
+        this.m_BanderQSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_BanderQItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_VelviRo, FenbeNex.Language_VelviRoItem>("Language_VelviRo", false, false);
-        this.m_VelviRoLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_VelviRoItem>();
+        this.m_VelviRoLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_VelviRoItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_VelviRo, FenbeNex.Sound_VelviRoItem>("VelviRoSound", false, false);
-        this.m_VelviRoSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_VelviRoItem>();
+        this.m_VelviRoSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_VelviRoItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_BanderSK, FenbeNex.Language_BanderSKItem>("Language_BanderSK", false, false);
-        this.m_BanderSKLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_BanderSKItem>();
+        this.m_BanderSKLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_BanderSKItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_BanderSK, FenbeNex.Sound_BanderSKItem>("BanderSKSound", false, false);
-        this.m_BanderSKSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_BanderSKItem>();
+        this.m_BanderSKSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_BanderSKItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_Big2, FenbeNex.Language_Big2Item>("Language_Big2", false, false);
-        this.m_Big2LanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_Big2Item>();
+        this.m_Big2LanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_Big2Item>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_BigTwo, FenbeNex.Sound_BigTwoItem>("BigTwoSound", false, false);
-        this.m_BigTwoSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_BigTwoItem>();
+        this.m_BigTwoSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_BigTwoItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Dragon_Symbol, FenbeNex.Dragon_SymbolItem>("DragonSymbols", false, false);
-        this.m_DragonSymbolItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Dragon_SymbolItem>();
+        this.m_DragonSymbolItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Dragon_SymbolItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Dragon_ReelProbability, FenbeNex.Dragon_ReelProbabilityItem>("DragonReelProbability", false, false);
-        this.m_DragonReelProbabilityItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Dragon_ReelProbabilityItem>();
+        this.m_DragonReelProbabilityItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Dragon_ReelProbabilityItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Dragon_SymbolPool, FenbeNex.Dragon_SymbolPoolItem>("DragonSymbolPool", false, false);
-        this.m_DragonSymbolPoolItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Dragon_SymbolPoolItem>();
+        this.m_DragonSymbolPoolItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Dragon_SymbolPoolItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_FiveDragon, FenbeNex.Sound_FiveDragonItem>("5DragonSound", false, false);
-        this.m_DragonSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_FiveDragonItem>();
+        this.m_DragonSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_FiveDragonItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_FIVEDRAGON, FenbeNex.Language_FIVEDRAGONItem>("Language_fivedragon", false, false);
-        this.m_DragonLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_FIVEDRAGONItem>();
+        this.m_DragonLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_FIVEDRAGONItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Cashcove_Symbol, FenbeNex.Cashcove_SymbolItem>("CashCoveSymbols", false, false);
-        this.m_CashcoveSymbolItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Cashcove_SymbolItem>();
+        this.m_CashcoveSymbolItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Cashcove_SymbolItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.CashCove_ReelProbability, FenbeNex.CashCove_ReelProbabilityItem>("CashCoveReelProbability", false, false);
-        this.m_CashcoveReelProbabilityItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.CashCove_ReelProbabilityItem>();
+        this.m_CashcoveReelProbabilityItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.CashCove_ReelProbabilityItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.CashCove_SymbolPool, FenbeNex.CashCove_SymbolPoolItem>("CashCoveSymbolPool", false, false);
-        this.m_CashcoveSymbolPoolItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.CashCove_SymbolPoolItem>();
+        this.m_CashcoveSymbolPoolItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.CashCove_SymbolPoolItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_CASHCOVE, FenbeNex.Language_CASHCOVEItem>("Language_cashcove", false, false);
-        this.m_CashcoveLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_CASHCOVEItem>();
+        this.m_CashcoveLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_CASHCOVEItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_CashCove, FenbeNex.Sound_CashCoveItem>("CashCoveSound", false, false);
-        this.m_CashcoveSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_CashCoveItem>();
+        this.m_CashcoveSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_CashCoveItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_SDDELUXE, FenbeNex.Language_SDDELUXEItem>("Language_sddeluxe", false, false);
-        this.m_SDDeluxeLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_SDDELUXEItem>();
+        this.m_SDDeluxeLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_SDDELUXEItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_SDDeluxe, FenbeNex.Sound_SDDeluxeItem>("SDDeluxeSound", false, false);
-        this.m_SDDeluxeSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_SDDeluxeItem>();
+        this.m_SDDeluxeSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_SDDeluxeItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_SUPERDRAGON, FenbeNex.Language_SUPERDRAGONItem>("Language_superdragon", false, false);
-        this.m_SuperDragonLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_SUPERDRAGONItem>();
+        this.m_SuperDragonLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_SUPERDRAGONItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_SuperDragon, FenbeNex.Sound_SuperDragonItem>("SuperDragonSound", false, false);
-        this.m_SuperDragonSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_SuperDragonItem>();
+        this.m_SuperDragonSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_SuperDragonItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_BirdsParty, FenbeNex.Sound_BirdsPartyItem>("BirdsPartySound", false, false);
-        this.m_BirdsPartySoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_BirdsPartyItem>();
+        this.m_BirdsPartySoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_BirdsPartyItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_BirdsParty, FenbeNex.Language_BirdsPartyItem>("Language_birdsparty", false, false);
-        this.m_BirdsPartyLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_BirdsPartyItem>();
+        this.m_BirdsPartyLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_BirdsPartyItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_FivePoker, FenbeNex.Sound_FivePokerItem>("5pokerSound", false, false);
-        this.m_5PokerSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_FivePokerItem>();
+        this.m_5PokerSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_FivePokerItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_5Poker, FenbeNex.Language_5PokerItem>("Language_5Poker", false, false);
-        this.m_5PokerLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_5PokerItem>();
+        this.m_5PokerLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_5PokerItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_Lottery, FenbeNex.Language_LotteryItem>("Language_Lottery", false, false);
-        this.m_LotteryLanguageItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Language_LotteryItem>();
+        this.m_LotteryLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_LotteryItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_Lottery, FenbeNex.Sound_LotteryItem>("LotterySound", false, false);
-        this.m_LotterySoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_LotteryItem>();
+        this.m_LotterySoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_LotteryItem>();
 
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.LormelixGems_ReelProbability, FenbeNex.LormelixGems_ReelProbabilityItem>("LormelixGemsProbability", false, false);
-        this.m_LormelixGemsReelProbabilityItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.LormelixGems_ReelProbabilityItem>();
+        this.m_LormelixGemsReelProbabilityItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.LormelixGems_ReelProbabilityItem>();
         RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_LormelixGems, FenbeNex.Sound_LormelixGemsItem>("LormelixGemsSound", false, false);
-        this.m_LormelixGemsSoundItem = RenteZo<GameRes>.GetInstance().GetData<FenbeNex.Sound_LormelixGemsItem>();
+        this.m_LormelixGemsSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_LormelixGemsItem>();
 
         // Fills the dictionary from the Localization rows. A row's mID is cast straight to
-        // LanguageKey, so the mID values must match the enum values.
-        var _tmpLanguageList = RenteZo<GameRes>.GetInstance().GetData<LocalizationItem>();
+        // LocKey, so the mID values must match the enum values.
+        var _tmpLanguageList = RenteZo<GameRes>.GetInstance().GetList<LocalizationItem>();
         if (_tmpLanguageList != null)
         {
             for (int i = 0; i < _tmpLanguageList.Count; i++)
             {
                 // Assigns by indexer rather than Add, so a duplicate mID does not throw. The later
                 // row replaces the earlier one.
-                m_LocalizationDic[(LanguageKey)_tmpLanguageList[i].mID] = _tmpLanguageList[i];
+                m_LocalizationDic[(LocKey)_tmpLanguageList[i].mID] = _tmpLanguageList[i];
             }
         }
         
@@ -209,21 +208,21 @@ public class LocManager : RenteZo<LocManager>
     /// Maps the dropdown code to a key with an exact, case-sensitive match. "TH" gives Thai, "IN"
     /// gives Indonesian, and any other string, for example "th" or "EN", gives English.
     /// </summary>
-    public LanguageKey GetLanguageKey()
+    public LocKey GetLanguageKey()
     {
-        LanguageKey _retKey = LanguageKey.KEY_EN;
-        string _tmpKey = UIDropDown.GetLangKey();
+        LocKey _retKey = LocKey.KEY_EN;
+        string _tmpKey = UIDropDown.GetLanguage();
         if (_tmpKey.Equals("TH"))
         {
-            _retKey = LanguageKey.KEY_TH;
+            _retKey = LocKey.KEY_TH;
         }
         else if (_tmpKey.Equals("IN"))
         {
-            _retKey = LanguageKey.KEY_IN;
+            _retKey = LocKey.KEY_IN;
         }
         else
         {
-            _retKey = LanguageKey.KEY_EN;
+            _retKey = LocKey.KEY_EN;
         }
         return _retKey;
     }
@@ -243,25 +242,25 @@ public class LocManager : RenteZo<LocManager>
     /// Scans the general table for the first row whose mID equals the enum value. It returns null
     /// if there is no such row, or if the language key is not one of the three handled.
     /// </summary>
-    public string GetLanguageContent(LanguageType type)
+    public string GetText(LocKey type)
     {
         string _retString = null;
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_GeneralLanguageItem != null)
         {
             for (int i = 0; i < m_GeneralLanguageItem.Count; i++)
             {
                 if (m_GeneralLanguageItem[i].mID == (int)type)
                 {
-                    if (_languageKey == LanguageKey.KEY_EN)
+                    if (_languageKey == LocKey.KEY_EN)
                     {
                         _retString = m_GeneralLanguageItem[i].enValue;
                     }
-                    else if (_languageKey == LanguageKey.KEY_TH)
+                    else if (_languageKey == LocKey.KEY_TH)
                     {
                         _retString = m_GeneralLanguageItem[i].thValue;
                     }
-                    else if (_languageKey == LanguageKey.KEY_IN)
+                    else if (_languageKey == LocKey.KEY_IN)
                     {
                         _retString = m_GeneralLanguageItem[i].inValue;
                     }
@@ -284,7 +283,7 @@ public class LocManager : RenteZo<LocManager>
     /// </summary>
     public string GetDominoLanguage(LanguageType_Domino type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_DominoLanguageItem != null && m_DominoLanguageItem.Count != 0)
         {
             int index = m_DominoLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -292,11 +291,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_DominoLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_DominoLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_DominoLanguageItem[index].inValue;
                 }
             }
@@ -403,7 +402,7 @@ public class LocManager : RenteZo<LocManager>
     /// helpers report the same game, the winner depends on dictionary enumeration order. It returns
     /// "xx" when no helper matches.
     /// </summary>
-    internal string GetSoundName(GameDefine.GameName type, int m_Result)
+    internal string GetSoundName(mr.a type, int m_Result)
     {
         foreach (var item in m_LocManagers)
         {
@@ -420,7 +419,7 @@ public class LocManager : RenteZo<LocManager>
     #region OGLOK
     public string GetOGLOKLanguage(EnumOgLok type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_OGLOKLanguageItem != null && m_OGLOKLanguageItem.Count != 0)
         {
             int index = m_OGLOKLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -428,11 +427,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_OGLOKLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_OGLOKLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_OGLOKLanguageItem[index].inValue;
                 }
             }
@@ -462,7 +461,7 @@ public class LocManager : RenteZo<LocManager>
     #region CasinoRoulette
     public string GetCasinoRouletteLanguage(EnumCasino type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_CasinoLanguageItem != null && m_CasinoLanguageItem.Count != 0)
         {
             int index = m_CasinoLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -470,11 +469,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_CasinoLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_CasinoLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_CasinoLanguageItem[index].inValue;
                 }
             }
@@ -497,7 +496,7 @@ public class LocManager : RenteZo<LocManager>
     #region 7poker
     public string GetPokerLanguage(EnumPoker7 type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_7PokerLanguageItem != null && m_7PokerLanguageItem.Count != 0)
         {
             int index = m_7PokerLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -505,11 +504,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_7PokerLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_7PokerLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_7PokerLanguageItem[index].inValue;
                 }
             }
@@ -531,7 +530,7 @@ public class LocManager : RenteZo<LocManager>
     #region Siebo
     public string GetSicboLanguage(EnumSicbo type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_SICBOLanguageItem != null && m_SICBOLanguageItem.Count != 0)
         {
             int index = m_SICBOLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -539,11 +538,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_SICBOLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_SICBOLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_SICBOLanguageItem[index].inValue;
                 }
             }
@@ -575,7 +574,7 @@ public class LocManager : RenteZo<LocManager>
     /// </summary>
     public string GetPungtngLanguage(EnumPungtng type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_BanderDaDuLanguageItem != null && m_BanderDaDuLanguageItem.Count != 0)
         {
             int index = m_BanderDaDuLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -583,11 +582,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_BanderDaDuLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_BanderDaDuLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_BanderDaDuLanguageItem[index].inValue;
                 }
             }
@@ -613,7 +612,7 @@ public class LocManager : RenteZo<LocManager>
     /// </summary>
     public string GetTungkrabogLanguage(EnumTungkrabog type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_BanderQLanguageItem != null && m_BanderQLanguageItem.Count != 0)
         {
             int index = m_BanderQLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -621,11 +620,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_BanderQLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_BanderQLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_BanderQLanguageItem[index].inValue;
                 }
             }
@@ -651,7 +650,7 @@ public class LocManager : RenteZo<LocManager>
     /// </summary>
     public string GetTungkrabog8Language(EnumTungkrabog8 type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_VelviRoLanguageItem != null && m_VelviRoLanguageItem.Count != 0)
         {
             int index = m_VelviRoLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -659,11 +658,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_VelviRoLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_VelviRoLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_VelviRoLanguageItem[index].inValue;
                 }
             }
@@ -689,7 +688,7 @@ public class LocManager : RenteZo<LocManager>
     /// </summary>
     public string GetGrabsaLanguage(EnumGrabsa type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_BanderSKLanguageItem != null && m_BanderSKLanguageItem.Count != 0)
         {
             int index = m_BanderSKLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -697,11 +696,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_BanderSKLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_BanderSKLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_BanderSKLanguageItem[index].inValue;
                 }
             }
@@ -724,7 +723,7 @@ public class LocManager : RenteZo<LocManager>
     #region Big2
     public string GetBig2Language(EnumBig2 type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_Big2LanguageItem != null && m_Big2LanguageItem.Count != 0)
         {
             int index = m_Big2LanguageItem.FindIndex(item => item.mID == (int)type);
@@ -732,11 +731,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_Big2LanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_Big2LanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_Big2LanguageItem[index].inValue;
                 }
             }
@@ -762,7 +761,7 @@ public class LocManager : RenteZo<LocManager>
     /// </summary>
     public string GetPokerGame(EnumPoker type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_5PokerLanguageItem != null && m_5PokerLanguageItem.Count != 0)
         {
             int index = m_5PokerLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -770,11 +769,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_5PokerLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_5PokerLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_5PokerLanguageItem[index].inValue;
                 }
             }
@@ -797,7 +796,7 @@ public class LocManager : RenteZo<LocManager>
     #region Lottery
     public string GetLotteryLanguage(EnumLottery type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_LotteryLanguageItem != null && m_LotteryLanguageItem.Count != 0)
         {
             int index = m_LotteryLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -805,11 +804,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_LotteryLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_LotteryLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_LotteryLanguageItem[index].inValue;
                 }
             }
@@ -959,7 +958,7 @@ public class LocManager : RenteZo<LocManager>
     /// </summary>
     public string GetCashcoveLanguage(PublicTableValue type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_CashcoveLanguageItem != null && m_CashcoveLanguageItem.Count != 0)
         {
             int index = m_CashcoveLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -967,11 +966,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_CashcoveLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_CashcoveLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_CashcoveLanguageItem[index].inValue;
                 }
             }
@@ -998,7 +997,7 @@ public class LocManager : RenteZo<LocManager>
     /// </summary>
     public string GetSuperDragonLanguage(EnumsSuperDragon type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_SuperDragonLanguageItem != null && m_SuperDragonLanguageItem.Count != 0)
         {
             int index = m_SuperDragonLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -1006,11 +1005,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_SuperDragonLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_SuperDragonLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_SuperDragonLanguageItem[index].inValue;
                 }
             }
@@ -1032,7 +1031,7 @@ public class LocManager : RenteZo<LocManager>
     #region SUPERDREAGON_DELUXE
     public string GetSDDeluxeLanguage(EnumsSDDeluxe type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_SDDeluxeLanguageItem != null && m_SDDeluxeLanguageItem.Count != 0)
         {
             int index = m_SDDeluxeLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -1040,11 +1039,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_SDDeluxeLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_SDDeluxeLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_SDDeluxeLanguageItem[index].inValue;
                 }
             }
@@ -1070,7 +1069,7 @@ public class LocManager : RenteZo<LocManager>
     /// </summary>
     public string GetFiveDragonLanguage(EnumFiveDragon type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_DragonLanguageItem != null && m_DragonLanguageItem.Count != 0)
         {
             int index = m_DragonLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -1078,11 +1077,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_DragonLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_DragonLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_DragonLanguageItem[index].inValue;
                 }
             }
@@ -1107,7 +1106,7 @@ public class LocManager : RenteZo<LocManager>
     #region BIRDSPARTY
     public string GetBirdsPartyLanguage(EnumsBirdsparty type)
     {
-        LanguageKey _languageKey = this.GetLanguageKey();
+        LocKey _languageKey = this.GetLanguageKey();
         if (m_BirdsPartyLanguageItem != null && m_BirdsPartyLanguageItem.Count != 0)
         {
             int index = m_BirdsPartyLanguageItem.FindIndex(item => item.mID == (int)type);
@@ -1115,11 +1114,11 @@ public class LocManager : RenteZo<LocManager>
             {
                 switch (_languageKey)
                 {
-                    case LanguageKey.KEY_EN:
+                    case LocKey.KEY_EN:
                         return m_BirdsPartyLanguageItem[index].enValue;
-                    case LanguageKey.KEY_TH:
+                    case LocKey.KEY_TH:
                         return m_BirdsPartyLanguageItem[index].thValue;
-                    case LanguageKey.KEY_IN:
+                    case LocKey.KEY_IN:
                         return m_BirdsPartyLanguageItem[index].inValue;
                 }
             }

@@ -8,9 +8,9 @@ internal abstract class LocManagerBase
 
     internal abstract string GetSoundName(int id);
 
-    internal abstract string GetText(int id, LocLanguage language);
+    internal abstract string GetText(int id, LocKey language);
 
-    internal abstract GameInfo.GameName GetGameName();
+    internal abstract mr.a GetGameName();
 
     public LocManagerBase()
     {

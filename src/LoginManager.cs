@@ -298,29 +298,29 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
     private void _RegisterMsgHandlers()
     {
-        NetManager.AddMsgHandler(ClientCmd.CMD_REGISTER, new NetManager.MsgHandler(_OnRegisterRes));
-        NetManager.AddMsgHandler(ClientCmd.CMD_LOGIN, new NetManager.MsgHandler(_OnLoginRes));
-        NetManager.AddMsgHandler(ClientCmd.CMD_GAMELIST, new NetManager.MsgHandler(__OnGameListRes));
-        NetManager.AddMsgHandler(ClientCmd.CMD_SERVERLIST, new NetManager.MsgHandler(_OnServerListRes));
-        NetManager.AddMsgHandler(ClientCmd.CMD_QUERY_CURRENTFIXROOM, new NetManager.MsgHandler(__OnQueryFixRoomRes));
-        NetManager.AddMsgHandler(ClientCmd.CMD_ASSET_CHG, new NetManager.MsgHandler(_OnAssetChangeRes));
-        NetManager.AddMsgHandler(ClientCmd.CMD_GET_URL_AD, new NetManager.MsgHandler(_OnGetUrlADRes));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_REGISTER, new NetWorkManager.msghandler(_OnRegisterRes));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOGIN, new NetWorkManager.msghandler(_OnLoginRes));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_GAMELIST, new NetWorkManager.msghandler(__OnGameListRes));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_SERVERLIST, new NetWorkManager.msghandler(_OnServerListRes));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_CURRENTFIXROOM, new NetWorkManager.msghandler(__OnQueryFixRoomRes));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_ASSET_CHG, new NetWorkManager.msghandler(_OnAssetChangeRes));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_GET_URL_AD, new NetWorkManager.msghandler(_OnGetUrlADRes));
     }
 
     private void _UnregisterMsgHandlers()
     {
-        NetManager.RemoveMsgHandler(ClientCmd.CMD_REGISTER, new NetManager.MsgHandler(_OnRegisterRes));
-        NetManager.RemoveMsgHandler(ClientCmd.CMD_LOGIN, new NetManager.MsgHandler(_OnLoginRes));
-        NetManager.RemoveMsgHandler(ClientCmd.CMD_GAMELIST, new NetManager.MsgHandler(__OnGameListRes));
-        NetManager.RemoveMsgHandler(ClientCmd.CMD_SERVERLIST, new NetManager.MsgHandler(_OnServerListRes));
-        NetManager.RemoveMsgHandler(ClientCmd.CMD_QUERY_CURRENTFIXROOM, new NetManager.MsgHandler(__OnQueryFixRoomRes));
-        NetManager.RemoveMsgHandler(ClientCmd.CMD_ASSET_CHG, new NetManager.MsgHandler(_OnAssetChangeRes));
-        NetManager.RemoveMsgHandler(ClientCmd.CMD_GET_URL_AD, new NetManager.MsgHandler(_OnGetUrlADRes));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_REGISTER, new NetWorkManager.msghandler(_OnRegisterRes));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_LOGIN, new NetWorkManager.msghandler(_OnLoginRes));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_GAMELIST, new NetWorkManager.msghandler(__OnGameListRes));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_SERVERLIST, new NetWorkManager.msghandler(_OnServerListRes));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_CURRENTFIXROOM, new NetWorkManager.msghandler(__OnQueryFixRoomRes));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_ASSET_CHG, new NetWorkManager.msghandler(_OnAssetChangeRes));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_GET_URL_AD, new NetWorkManager.msghandler(_OnGetUrlADRes));
     }
 
     public void ReqRegister(string strAccount, string strPassword, string email, string phone)
     {
-        UIManager.GetUIPage(UIManager.UI_Loading, false);
+        mn.bax(mn.sn, false);
 
         mAccount = strAccount;
         mPassword = strPassword;
@@ -341,7 +341,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         actorLogin.body.language = UIDropDown.GetLanguageSetting();
         string msgStr = UnityEngine.JsonUtility.ToJson(actorLogin);
 
-        NetManager.SendData(msgStr, false);
+        NetWorkManager.Send(msgStr, false);
     }
 
     /// <summary>
@@ -352,7 +352,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         Debug.LogError("APPiD:" + Application.identifier);
         RenteZo<LobbyManager>.GetInstance().SetCurPlayingGameID(null);     //避免连续登录，自动连接对局。
 
-        UIManager.GetUIPage(UIManager.UI_Loading, false);
+        mn.bax(mn.sn, false);
 
         ClientProto.CS_CMD_LOGIN actorLogin = new ClientProto.CS_CMD_LOGIN();
 
@@ -363,7 +363,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         actorLogin.body.version = version;
         actorLogin.body.isLoginTwice = isLoginTwice;
 
-        actorLogin.body.deviceToken = Boot.GetInstance().GetDeviceToken();
+        actorLogin.body.deviceToken = Boot.GetInstance().DeviceToken;
 
         actorLogin.body.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
 
@@ -375,17 +375,17 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
         string msgStr = UnityEngine.JsonUtility.ToJson(actorLogin);
 
-        NetManager.SendData(msgStr, false);
+        NetWorkManager.Send(msgStr, false);
     }
 
     #region 页面跳转--游戏、商城
     public void EnterLobby()
     {
-        RenteZo<GameManager>.GetInstance().ShowProgress(true);
+        mn.bax(mn.sn, false);
 
         RenteZo<GameManager>.GetInstance().CurrentScence = GameFunc.enFunc_Default;
 
-        StateManager.ChangeState("CStateHome", false);
+        StateMachine.ChangeState("CStateHome", false);
 
         RenteZo<LoginManager>.GetInstance().QueryCurrentFixRoom("4");
     }
@@ -411,7 +411,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
     /// <param name="gameId"></param>
     public void QueryCurrentFixRoom(string gameId)
     {
-        UIManager.GetUIPage(UIManager.UI_Loading, false);
+        mn.bax(mn.sn, false);
         ClientProto.CS_CMD_QUERY_CURRENTFIXROOM csCmdQueryFixRoom = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM();
         csCmdQueryFixRoom.cmd = 46;
         csCmdQueryFixRoom.body = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM_body();
@@ -419,12 +419,12 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
         string msgStr = UnityEngine.JsonUtility.ToJson(csCmdQueryFixRoom);
 
-        NetManager.SendData(msgStr, false);
+        NetWorkManager.Send(msgStr, false);
     }
 
     private void _ShowBulletin(string content)
     {
-        GameObject go = UIManager.GetUIPage(UIManager.UI_Announce, false);
+        GameObject go = mn.bax(mn.sq, false);
 
         if (go != null)
         {
@@ -440,9 +440,9 @@ public sealed class LoginManager : RenteZo<LoginManager>
     /// 注册回调
     /// </summary>
     /// <param name="pack"></param>
-    private void _OnRegisterRes(NetMsg pack)
+    private void _OnRegisterRes(NetPacket pack)
     {
-        UIManager.CloseUIPage(UIManager.UI_Loading);
+        mn.bas(mn.sn);
 
         if (pack == null)
         {
@@ -452,19 +452,19 @@ public sealed class LoginManager : RenteZo<LoginManager>
         ClientProto.SC_CMD_REGISTER registerRes = pack.Parse<ClientProto.SC_CMD_REGISTER>();
         if (registerRes.body.result)
         {
-            GameObject go = UIManager.GetUIPage(UIManager.TipsPageId(), false);
+            GameObject go = mn.bax(mn.zx(), false);
             if (go != null)
             {
                 var tipsPage = go.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.ShowTips(RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_REGISTER_SUCCESS), 1f);
+                    tipsPage.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_REGISTER_SUCCESS), 1f);
                 }
             }
 
-            UIManager.CloseUIPage(UIManager.UI_Register);
-            PlayerPrefs.SetString(GlobalVar.USERNAME, mAccount);
-            PlayerPrefs.SetString(GlobalVar.PASSWORD, mPassword);
+            mn.bas(mn.si);
+            PlayerPrefs.SetString(ConstDefine.USERNAME, mAccount);
+            PlayerPrefs.SetString(ConstDefine.PASSWORD, mPassword);
             UILoginPage.GetInstance().SetAccount(mAccount, mPassword);
             UILoginPage.GetInstance().Show();
         }
@@ -478,16 +478,16 @@ public sealed class LoginManager : RenteZo<LoginManager>
     /// 查询房间回调
     /// </summary>
     /// <param name="pack"></param>
-    private void __OnQueryFixRoomRes(NetMsg pack)
+    private void __OnQueryFixRoomRes(NetPacket pack)
     {
-        UIManager.CloseUIPage(UIManager.UI_Waiting);
+        mn.bas(mn.sn);
 
         if (pack == null)
         {
             return;
         }
         ClientProto.SC_CMD_QUERY_CURRENTFIXROOM body = null;
-        body = UnityEngine.JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(pack.msgstr);
+        body = UnityEngine.JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(pack.json);
 
         if (body == null || body.body == null || !body.body.isInRoom)
         {
@@ -496,17 +496,17 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
         string gameid = body.body.gameid;
         string roomid = body.body.roomid;
-        RenteZo<LobbyManager>.GetInstance().JoinTable(gameid, roomid, -1L);
+        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(gameid, roomid, -1L);
     }
 
-    private void _OnServerListRes(NetMsg pack)
+    private void _OnServerListRes(NetPacket pack)
     {
         if (pack == null)
         {
             return;
         }
 
-        ClientProto.SC_CMD_SERVERLIST body = UnityEngine.JsonUtility.FromJson<ClientProto.SC_CMD_SERVERLIST>(pack.msgstr);
+        ClientProto.SC_CMD_SERVERLIST body = UnityEngine.JsonUtility.FromJson<ClientProto.SC_CMD_SERVERLIST>(pack.json);
         if (body != null)
         {
             mServerListBody = body.body;
@@ -517,7 +517,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         }
     }
 
-    private void _OnAssetChangeRes(NetMsg pack)
+    private void _OnAssetChangeRes(NetPacket pack)
     {
     }
 
@@ -529,9 +529,9 @@ public sealed class LoginManager : RenteZo<LoginManager>
     private void OnApplicationFocus(bool focus)
     {
         Debug.LogError(string.Concat(new object[] { "applicationFocus:", focus, ":", focusTime, ":", Time.realtimeSinceStartup }));
-        if (focus && focusTime > 0f && Time.realtimeSinceStartup - focusTime > 200f && StateManager.GetCurrentStateName() != "CStateLogin")
+        if (focus && focusTime > 0f && Time.realtimeSinceStartup - focusTime > 200f && StateMachine.GetCurrentStateName() != "CStateLogin")
         {
-            UIManager.GetUIPage(UIManager.UI_Waiting, false);
+            mn.bax(mn.sn, false);
         }
     }
 
@@ -581,16 +581,16 @@ public sealed class LoginManager : RenteZo<LoginManager>
         return mbIsShowCashier;
     }
 
-    private void __OnGameListRes(NetMsg pack)
+    private void __OnGameListRes(NetPacket pack)
     {
-        UIManager.CloseUIPage(UIManager.UI_Waiting);
+        mn.bas(mn.sn);
         if (pack != null)
         {
-            ClientProto.SC_CMD_GAMELIST body = UnityEngine.JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(pack.msgstr);
+            ClientProto.SC_CMD_GAMELIST body = UnityEngine.JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(pack.json);
 
             if (body != null)
             {
-                UIManager.CloseUIPage(UIManager.UI_Loading);
+                mn.bas(mn.sn);
 
                 mGameListBody = body.body;
 
@@ -598,7 +598,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
                 {
                     if (RenteZo<LobbyManager>.GetInstance().GetCurPlayingGameID() != null)
                     {
-                        StateManager.ChangeState("CStateGame", false);
+                        StateMachine.ChangeState("CStateGame", false);
                     }
                     else
                     {
@@ -612,7 +612,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
                     {
                         if (RenteZo<LobbyManager>.GetInstance().GetCurPlayingGameID() != null)
                         {
-                            StateManager.ChangeState("CStateGame", false);
+                            StateMachine.ChangeState("CStateGame", false);
                         }
                         else
                         {
@@ -643,7 +643,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         req.cmd = 102;
         req.language = UIDropDown.GetLanguageSetting();
         string msgStr = UnityEngine.JsonUtility.ToJson(req);
-        NetManager.SendData(msgStr, false);
+        NetWorkManager.Send(msgStr, false);
     }
     #endregion
 
@@ -656,7 +656,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
     {
         RenteZo<LobbyManager>.GetInstance().SetCurPlayingGameID(null);     //避免连续登录，自动连接对局。
 
-        UIManager.GetUIPage(UIManager.UI_Waiting, false);
+        mn.bax(mn.sn, false);
 
         ClientProto.CS_GET_URL_AD req = new ClientProto.CS_GET_URL_AD();
 
@@ -665,24 +665,24 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
         string msgStr = UnityEngine.JsonUtility.ToJson(req);
 
-        NetManager.SendData(msgStr, false);
+        NetWorkManager.Send(msgStr, false);
     }
 
-    private void _OnGetUrlADRes(NetMsg pack)
+    private void _OnGetUrlADRes(NetPacket pack)
     {
-        UIManager.CloseUIPage(UIManager.UI_Waiting);
+        mn.bas(mn.sn);
 
         if (pack == null)
         {
             return;
         }
 
-        ClientProto.SC_GET_URL_AD res = UnityEngine.JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(pack.msgstr);
+        ClientProto.SC_GET_URL_AD res = UnityEngine.JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(pack.json);
         isGetAdUrl = true;
 
         if (res.isShow && res.url != null && res.url != string.Empty)
         {
-            GameObject go = UIManager.GetUIPage(UIManager.UI_UrlAds, false);
+            GameObject go = mn.bax(mn.sy, false);
             if (go != null)
             {
                 go.GetComponent<UIUrlAds>().SetUrl(res.url);
@@ -692,11 +692,11 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
     #endregion
 
-    private void _OnLoginRes(NetMsg pack)
+    private void _OnLoginRes(NetPacket pack)
     {
         if (pack != null)
         {
-            ClientProto.SC_CMD_LOGIN loginRes = UnityEngine.JsonUtility.FromJson<ClientProto.SC_CMD_LOGIN>(pack.msgstr);
+            ClientProto.SC_CMD_LOGIN loginRes = UnityEngine.JsonUtility.FromJson<ClientProto.SC_CMD_LOGIN>(pack.json);
 
             GameDownloadUrl = loginRes.body.gameDownloadUrlBase;
             if (loginRes.body.result)
@@ -713,14 +713,14 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
                 NewIconGameIds = loginRes.body.newIconGameId;
                 CenterGameId = loginRes.body.centerGameId;
-                PlayerPrefs.SetString(GlobalVar.GAMELOGOURL, loginRes.body.logoUrl);
-                PlayerPrefs.SetInt(GlobalVar.SERVERCKECKTAG, IsShowRechargeAuto ? GlobalVar.CHECK_CASHIER : GlobalVar.UNCHECK_CASHIER);
+                PlayerPrefs.SetString(ConstDefine.GAMELOGOURL, loginRes.body.logoUrl);
+                PlayerPrefs.SetInt(ConstDefine.SERVERCKECKTAG, IsShowRechargeAuto ? ConstDefine.CHECK_CASHIER : ConstDefine.UNCHECK_CASHIER);
             }
             else
             {
-                UIManager.CloseUIPage(UIManager.UI_Loading);
+                mn.bas(mn.sn);
 
-                GameObject go = UIManager.GetUIPage(UIManager.MessageBoxPageId(), false);
+                GameObject go = mn.bax(mn.zt(), false);
                 if (go != null)
                 {
                     var messageBox = go.GetComponent<UIMessageBoxPage>();
@@ -730,14 +730,14 @@ public sealed class LoginManager : RenteZo<LoginManager>
                         {
                             Debug.LogError("loginRes.body.updateUrl:" + loginRes.body.updateUrl);
                             updateUrl = loginRes.body.updateUrl;
-                            messageBox.SetMessage(MessageBoxType.enMessageBoxType_OK,
-                                RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_NOTICE_TITLE),
-                                RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_VERSION_IS_OLD),
-                                new MessageBoxCallback(_OnLoginRED));
+                            messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK,
+                                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_VERSION_IS_OLD),
+                                new OnSelected(_OnLoginRED));
                         }
                         else
                         {
-                            UIManager.CloseUIPage(UIManager.MessageBoxPageId());
+                            mn.bas(mn.zt());
                             GameManager.ShowMessage(loginRes.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
                         }
                     }
@@ -791,7 +791,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
     private void _OnLoginRED(MessageBoxResult result)
     {
-        UIManager.CloseUIPage(UIManager.MessageBoxPageId());
+        mn.bas(mn.zt());
         UnityEngine.Application.OpenURL(updateUrl);
     }
 }

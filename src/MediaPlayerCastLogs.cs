@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UMP;
 
 /// <summary>
 /// Pulls native messages from a desktop player each frame on a coroutine and passes them on to

@@ -127,9 +127,9 @@ public static partial class NetWorkManager
 
     private static void OnWebSocketClose(string reason)
     {
-        if (StateManager.GetCurrentStateName() == "CStateLogin")
+        if (StateMachine.GetCurrentStateName() == "CStateLogin")
         {
-            GameObject gameObject = UIManager.ShowPage(UIManager.GetTipsPageName(), false);
+            GameObject gameObject = mn.bax(mn.zx(), false);
             if (gameObject != null)
             {
                 UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -165,7 +165,7 @@ public static partial class NetWorkManager
                 NetWorkManager.nextReconnectTime = -1f;
                 NetWorkManager.reconnectCount = 0;
                 NetWorkManager.connectStatus = enConnectStatus.enConnectStatus_Connected;
-                string text = StateManager.GetCurrentStateName();
+                string text = StateMachine.GetCurrentStateName();
                 if (text == "CStateGame" || text == "CStateHome")
                 {
                     // The reconnect login is only sent when in game or home states. In other
@@ -176,7 +176,7 @@ public static partial class NetWorkManager
                     }
                     if (text == "CStateHome")
                     {
-                        UIManager.ClosePage(UIManager.ReconnectingTipPage);
+                        mn.bas(mn.sm);
                     }
                 }
                 NetWorkManager.IsReconnecting = false;
@@ -187,9 +187,9 @@ public static partial class NetWorkManager
             }
             NetWorkManager.ConnectChanged(flag);
         }
-        else if (StateManager.GetCurrentStateName() == "CStateLogin")
+        else if (StateMachine.GetCurrentStateName() == "CStateLogin")
         {
-            GameObject gameObject = UIManager.ShowPage(UIManager.GetTipsPageName(), false);
+            GameObject gameObject = mn.bax(mn.zx(), false);
             if (gameObject != null)
             {
                 UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -315,7 +315,7 @@ public static partial class NetWorkManager
             // Keeping the send time current while waiting stops a heartbeat from going out as soon
             // as the wait ends.
             NetWorkManager.lastSendHeartBeatTime = Time.realtimeSinceStartup;
-            if (StateManager.GetCurrentStateName() != "CStateLogin")
+            if (StateMachine.GetCurrentStateName() != "CStateLogin")
             {
                 // The deadline is set three seconds after SendReconnectLogin. If nothing clears
                 // the wait before then, the player is sent back to sign-in.
@@ -329,8 +329,8 @@ public static partial class NetWorkManager
                         Time.realtimeSinceStartup
                     }));
                     NetWorkManager.waitingReconnectLogin = false;
-                    UIManager.ClosePage(UIManager.ReconnectingTipPage);
-                    StateManager.ChangeState("CStateLogin", false);
+                    mn.bas(mn.sm);
+                    StateMachine.ChangeState("CStateLogin", false);
                 }
                 return;
             }
@@ -350,11 +350,11 @@ public static partial class NetWorkManager
                     // the player is outside the login screen.
                     if (NetWorkManager.reconnectCount > 2)
                     {
-                        if (StateManager.GetCurrentStateName() != "CStateLogin")
+                        if (StateMachine.GetCurrentStateName() != "CStateLogin")
                         {
-                            UIManager.ClosePage(UIManager.ReconnectingTipPage);
+                            mn.bas(mn.sm);
                             RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
-                            StateManager.ChangeState("CStateLogin", false);
+                            StateMachine.ChangeState("CStateLogin", false);
                         }
                     }
                     else
@@ -371,13 +371,13 @@ public static partial class NetWorkManager
             // is never flagged before then. Any string message resets it, not just heartbeat
             // replies. With a 5 second timeout, a last message at t=10 triggers a reconnect on the
             // first frame after t=15.
-            if (NetWorkManager.lastGetHeartBeatTime > 0f && Time.realtimeSinceStartup > NetWorkManager.lastGetHeartBeatTime + NetWorkManager.HeartBeatTimeout && StateManager.GetCurrentStateName() != "CStateLogin")
+            if (NetWorkManager.lastGetHeartBeatTime > 0f && Time.realtimeSinceStartup > NetWorkManager.lastGetHeartBeatTime + NetWorkManager.HeartBeatTimeout && StateMachine.GetCurrentStateName() != "CStateLogin")
             {
                 // The top-page check stops the tip page from being pushed again while it is
                 // already showing.
-                if (UIManager.GetTopPage() != UIManager.ReconnectingTipPage)
+                if (mn.bau() != mn.sm)
                 {
-                    UIManager.ShowPage(UIManager.ReconnectingTipPage, false);
+                    mn.bax(mn.sm, false);
                 }
                 Debug.Log(string.Concat(new object[]
                 {
@@ -565,7 +565,7 @@ public static partial class NetWorkManager
         CS_HEARTBEAT cs_HEARTBEAT = new CS_HEARTBEAT();
         cs_HEARTBEAT.cmd = 50;
         int logicSeq;
-        if (StateManager.GetCurrentStateName() == "CStateLogin")
+        if (StateMachine.GetCurrentStateName() == "CStateLogin")
         {
             logicSeq = -1000;
         }
@@ -659,7 +659,7 @@ public static partial class NetWorkManager
         }
         cs_HEARTBEAT.logicSeq = logicSeq;
         // isInRoom is 1 only in the CStateGame state. Home and other states send 0.
-        cs_HEARTBEAT.isInRoom = ((StateManager.GetCurrentStateName() == "CStateGame") ? 1 : 0);
+        cs_HEARTBEAT.isInRoom = ((StateMachine.GetCurrentStateName() == "CStateGame") ? 1 : 0);
         Debug.LogError(string.Concat(new object[]
         {
             "heartBeatLogicSeq:",

@@ -98,7 +98,7 @@ public class PuKeCuoManager : MonoBehaviour
             Debug.Log("结束偷看牌");
             // Runs every frame while isEnd is true. Only ShowCard and OpenCard set it back to
             // false.
-            UIGame11Root.dxb().dxc();
+            UIGame11Root.GetInstance().ShowMyCard();
             //结束不再执行
             return;
         }

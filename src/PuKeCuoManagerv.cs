@@ -111,7 +111,7 @@ public class PuKeCuoManagerv : MonoBehaviour
 		if (isEnd)
 		{
 			Debug.Log("结束偷看牌");
-			UIGame11Root.dxb().dxc();
+			UIGame11Root.GetInstance().ShowMyCard();
 			return;
 		}
 		if (isStartDongHua)

@@ -132,19 +132,19 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 case 2:
                     message += RenteZo<LocManager>.GetInstance()
-                        .btv(l.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                        .btv(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case 5:
                     message += RenteZo<LocManager>.GetInstance()
-                        .btv(l.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                        .btv(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
                 case 3:
                     message += RenteZo<LocManager>.GetInstance()
-                        .btv(l.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                        .btv(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case 4:
                     message += RenteZo<LocManager>.GetInstance()
-                        .btv(l.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                        .btv(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }
 
@@ -241,7 +241,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         m_3DController.orz(true);
         mRoomUniqueId.text = RenteZo<LocManager>.GetInstance()
-                .btv(l.KEY_GAME5_ROOMID_PRE)
+                .btv(LocKey.KEY_GAME5_ROOMID_PRE)
             + gameStatus.gameUniqueId;
         // A game id of 0 or below hides the label. The text is still written first.
         if (gameStatus.gameUniqueId <= 0)
@@ -398,7 +398,7 @@ public partial class RootForPointGame : MonoBehaviour
                             mGamePlayerList[gameStatus.chairStatusList[i].charId]
                                 .ofw(0);
                             mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                                .ogi(ja.enTPBetState_FOLD, gameStatus.chairStatusList[i].iTurnJetton, true);
+                                .ogi(enTPBetState.enTPBetState_FOLD, gameStatus.chairStatusList[i].iTurnJetton, true);
                         }
                     }
                     else
@@ -406,9 +406,9 @@ public partial class RootForPointGame : MonoBehaviour
                         mGamePlayerList[gameStatus.chairStatusList[i].charId]
                             .ofw(0);
                         mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                            .ogi((ja) gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].iTurnJetton, true);
+                            .ogi((enTPBetState) gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].iTurnJetton, true);
                     }
-                    m_3DController.osv((ja) gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,
+                    m_3DController.osv((enTPBetState) gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,
                         gameStatus.chairStatusList[i].iTurnJetton);
                 }
                 else if (gameStatus.chairStatusList[i].iTurnJetton > 0)
@@ -418,8 +418,8 @@ public partial class RootForPointGame : MonoBehaviour
                     mGamePlayerList[gameStatus.chairStatusList[i].charId]
                         .ofw(0);
                     mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                        .ogi(ja.enTPBetState_FOLD, gameStatus.chairStatusList[i].iTurnJetton, true);
-                    m_3DController.osv((ja) gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,
+                        .ogi(enTPBetState.enTPBetState_FOLD, gameStatus.chairStatusList[i].iTurnJetton, true);
+                    m_3DController.osv((enTPBetState) gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,
                         gameStatus.chairStatusList[i].iTurnJetton);
                 }
 
@@ -512,7 +512,7 @@ public partial class RootForPointGame : MonoBehaviour
                         {
                             mLastTurnBuyJackPotValue.gameObject.SetActive(true);
                             mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance()
-                                    .btv(l.KEY_GAME5_BOUGHT_JACKPOT)
+                                    .btv(LocKey.KEY_GAME5_BOUGHT_JACKPOT)
                                 + gameStatus.chairStatusList[i].lastTurnBuyJackpot;
                         }
                         else
@@ -946,7 +946,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 //恢复完成
                 ooj(RenteZo<LocManager>.GetInstance()
-                    .btv(l.KEY_GAME5_REVERT_OVER));
+                    .btv(LocKey.KEY_GAME5_REVERT_OVER));
             }
 
             FixRoomInfo roomInfo = enterBody.roomInfo;
@@ -1099,9 +1099,9 @@ public partial class RootForPointGame : MonoBehaviour
         {
             messageBox.ccp(nf.enMessageBoxType_OK_CACNEL,
                 RenteZo<LocManager>.GetInstance()
-                    .btu(global::a.KEY_NOTICE_TITLE),
+                    .btu(global::LocKey.KEY_NOTICE_TITLE),
                 RenteZo<LocManager>.GetInstance()
-                    .btu(global::a.KEY_ESCAPE_TABLE), new nh(olv));
+                    .btu(global::LocKey.KEY_ESCAPE_TABLE), new nh(olv));
         }
     }
 }

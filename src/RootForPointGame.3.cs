@@ -69,7 +69,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void MessageReceived(int eventtype, object arg)
 	{
-		UpdateChatText(RenteZo<LocManager>.GetInstance().GetUIString(UIStringKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+		UpdateChatText(RenteZo<LocManager>.GetInstance().GetUIString(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
 	}
 
 	/// <summary>
@@ -99,7 +99,7 @@ public partial class RootForPointGame : MonoBehaviour
 		// Public cards are destroyed before the pots are replayed, so chips added to the centre
 		// below land on an empty table.
 		m_3DController.ForceDestoryCurrentPublicCards (true);
-		mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetString(LangKey.KEY_GAME5_ROOMID_PRE) + gameStatus.gameUniqueId;
+		mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_ROOMID_PRE) + gameStatus.gameUniqueId;
 
 		// A zero unique id means no room number is shown, though the text was already built above.
 		if (gameStatus.gameUniqueId <= 0) {
@@ -200,17 +200,17 @@ public partial class RootForPointGame : MonoBehaviour
 						m_3DController.ForceHideHandCards (gameStatus.chairStatusList [i].charId, false);
 						if (gameStatus.chairStatusList [i].iTurnJetton > 0) {
 							mGamePlayerList [gameStatus.chairStatusList [i].charId].SetCurRoundChips (0);
-							mGamePlayerList [gameStatus.chairStatusList [i].charId].SetPlayerStatus ( TPBetState.enTPBetState_FOLD, gameStatus.chairStatusList [i].iTurnJetton, true);
+							mGamePlayerList [gameStatus.chairStatusList [i].charId].SetPlayerStatus ( enTPBetState.enTPBetState_FOLD, gameStatus.chairStatusList [i].iTurnJetton, true);
 						}
 					} else {
 						mGamePlayerList [gameStatus.chairStatusList [i].charId].SetCurRoundChips (0);
-						mGamePlayerList [gameStatus.chairStatusList [i].charId].SetPlayerStatus ((TPBetState)gameStatus.chairStatusList [i].betType, gameStatus.chairStatusList [i].iTurnJetton, true);
+						mGamePlayerList [gameStatus.chairStatusList [i].charId].SetPlayerStatus ((enTPBetState)gameStatus.chairStatusList [i].betType, gameStatus.chairStatusList [i].iTurnJetton, true);
 					}
-					m_3DController.AddChipsToGameCenterByBet ((TPBetState)gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].iTurnJetton);
+					m_3DController.AddChipsToGameCenterByBet ((enTPBetState)gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].iTurnJetton);
 				} else if (gameStatus.chairStatusList[i].iTurnJetton > 0){
 					mGamePlayerList [gameStatus.chairStatusList [i].charId].SetCurRoundChips (0);
-					mGamePlayerList [gameStatus.chairStatusList [i].charId].SetPlayerStatus (TPBetState.enTPBetState_FOLD, gameStatus.chairStatusList [i].iTurnJetton, true);
-					m_3DController.AddChipsToGameCenterByBet ((TPBetState)gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].iTurnJetton);
+					mGamePlayerList [gameStatus.chairStatusList [i].charId].SetPlayerStatus (enTPBetState.enTPBetState_FOLD, gameStatus.chairStatusList [i].iTurnJetton, true);
+					m_3DController.AddChipsToGameCenterByBet ((enTPBetState)gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].iTurnJetton);
 				}
 				if(!gameStatus.chairStatusList[i].isPlaying) {
 					mGamePlayerList [gameStatus.chairStatusList [i].charId].HideCards ();
@@ -275,7 +275,7 @@ public partial class RootForPointGame : MonoBehaviour
 						if(gameStatus.chairStatusList[i].lastTurnBuyJackpot > 0)
 						{
 							mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-							mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetString(LangKey.KEY_GAME5_BOUGHT_JACKPOT) +  gameStatus.chairStatusList[i].lastTurnBuyJackpot;
+							mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BOUGHT_JACKPOT) +  gameStatus.chairStatusList[i].lastTurnBuyJackpot;
 						} else {
 							mLastTurnBuyJackPotValue.gameObject.SetActive(false);
 						}
@@ -390,7 +390,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void OnAddChipsMoveHistory(string playerName,long addValue)
 	{
-		string history = RenteZo<LocManager>.GetInstance().GetString(LangKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
+		string history = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
 		history = history.Replace(MOVEHIS_KEY_NAME,playerName);
 		history = history.Replace(MOVEHIS_KEY_MONEY,addValue.ToString());
 		AppendMoveHistory(history);
@@ -420,7 +420,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void OnGameStart(int gameId)
 	{
-		string history = RenteZo<LocManager>.GetInstance().GetString(LangKey.KEY_GAME5_MOVEHISTORY_GAME_START);
+		string history = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
 		history = history.Replace(MOVEHIS_KEY_GAMENUM, gameId.ToString());
 		history += "\n";
 		AppendMoveHistory(history);
@@ -504,7 +504,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void OnChatReceive(string content)
 	{
-		string sitdown = RenteZo<LocManager>.GetInstance().GetString(LangKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
+		string sitdown = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
 		sitdown = sitdown.Replace(MOVEHIS_KEY_NAME, content);
 		AppendMoveHistory (sitdown);
 	}
@@ -584,7 +584,7 @@ public partial class RootForPointGame : MonoBehaviour
 				UIMessageBoxPage script = box.GetComponent<UIMessageBoxPage> ();
 				if(script != null)
 				{
-					script.InitMessageBox(MessageBoxWindow.MessageBoxAttribute.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetString(LangKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetString(LangKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),new MessageBoxCallback(ButtonClickCall));
+					script.InitMessageBox(MessageBoxWindow.MessageBoxAttribute.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),new MessageBoxCallback(ButtonClickCall));
 				}
 			}
 

@@ -136,8 +136,8 @@ public partial class RootForPointGame : MonoBehaviour
             RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_ALL_IN));
         }
         mGamePlayerList[iCharId].oga(totalJetton, true);
-        mGamePlayerList[iCharId].ogi((ja)betType, betCount, false);
-        m_3DController.osw((ja)betType, iCharId, totalJetton, betCount, true);
+        mGamePlayerList[iCharId].ogi((enTPBetState)betType, betCount, false);
+        m_3DController.osw((enTPBetState)betType, iCharId, totalJetton, betCount, true);
         // Blind posts (type 7) skip this refresh. So does the case with no local seat, or when the
         // local player's ofz is 1.
         if (bet.betType != 7 && myChairId >= 0 && mGamePlayerList[myChairId].oft() && mGamePlayerList[myChairId].ofz() != 1)
@@ -439,7 +439,7 @@ public partial class RootForPointGame : MonoBehaviour
             // cleared.
             if (mCheckCardEndTime > Time.realtimeSinceStartup && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
             {
-                string str = RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_CHECK_CARD_TIME);
+                string str = RenteZo<LocManager>.GetInstance().btv(LocKey.KEY_GAME5_CHECK_CARD_TIME);
                 // The seconds are rounded up, so 2.1 seconds left reads as 3.
                 mCheckCardTimeText.text = str.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
             }
@@ -559,34 +559,34 @@ public partial class RootForPointGame : MonoBehaviour
     /// </summary>
     private void onw(string playerName, int betType, long amount)
     {
-        l curMoveHistroyType;
+        LocKey curMoveHistroyType;
         if (betType == 1)
         {
-            curMoveHistroyType = l.KEY_GAME5_MOVEHISTORY_FORD;
+            curMoveHistroyType = LocKey.KEY_GAME5_MOVEHISTORY_FORD;
         }
         else if (betType == 2)
         {
-            curMoveHistroyType = l.KEY_GAME5_MOVEHISTORY_CHECK;
+            curMoveHistroyType = LocKey.KEY_GAME5_MOVEHISTORY_CHECK;
         }
         else if (betType == 3)
         {
-            curMoveHistroyType = l.KEY_GAME5_MOVEHISTORY_ALLIN;
+            curMoveHistroyType = LocKey.KEY_GAME5_MOVEHISTORY_ALLIN;
         }
         else if (betType == 4)
         {
-            curMoveHistroyType = l.KEY_GAME5_MOVEHISTORY_CALL;
+            curMoveHistroyType = LocKey.KEY_GAME5_MOVEHISTORY_CALL;
         }
         else if (betType == 8)
         {
-            curMoveHistroyType = l.KEY_GAME5_MOVEHISTORY_RAISE;
+            curMoveHistroyType = LocKey.KEY_GAME5_MOVEHISTORY_RAISE;
         }
         else if (betType == 5)
         {
-            curMoveHistroyType = l.KEY_GAME5_MOVEHISTORY_BET;
+            curMoveHistroyType = LocKey.KEY_GAME5_MOVEHISTORY_BET;
         }
         else if (betType == 7)
         {
-            curMoveHistroyType = l.KEY_GAME5_MOVEHISTORY_BLIND;
+            curMoveHistroyType = LocKey.KEY_GAME5_MOVEHISTORY_BLIND;
         }
         else
         {
@@ -645,7 +645,7 @@ public partial class RootForPointGame : MonoBehaviour
                 UIMessageBoxPage messageBox = curMsgBox.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_SITDOWN_FAIL_CONTENT), oof);
+                    messageBox.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btv(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().btv(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), oof);
                 }
             }
             return;
@@ -787,7 +787,7 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void boez(string playerName, int historyKey, long money, long fee, int unused, int[] cards)
     {
-        string curStr = RenteZo<LocManager>.GetInstance().btv((l)historyKey);
+        string curStr = RenteZo<LocManager>.GetInstance().btv((LocKey)historyKey);
         curStr = curStr.Replace(MOVEHIS_KEY_NAME, playerName);
         curStr = curStr.Replace(MOVEHIS_KEY_MONEY, mp.bds(money));
         string cardStr = string.Empty;

@@ -367,14 +367,14 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void GetPlayerHistoryStr(string nickName)
     {
-        string str = RenteZo<LocManager>.GetInstance().GetText(LocalizationTextId.KEY_GAME5_MOVEHISTORY_SITDOWN);
+        string str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
         str = str.Replace(MOVEHIS_KEY_NAME, nickName);
         UpdateAllMoveHistory(str);
     }
 
     private void GetPlayerStandUpHistoryStr(string nickName)
     {
-        string str = RenteZo<LocManager>.GetInstance().GetText(LocalizationTextId.KEY_GAME5_MOVEHISTORY_STANDUP);
+        string str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
         str = str.Replace(MOVEHIS_KEY_NAME, nickName);
         UpdateAllMoveHistory(str);
     }
@@ -468,19 +468,19 @@ public partial class RootForPointGame : MonoBehaviour
             switch (type)
             {
                 case CardType.ePokerCardType_BigSerie:
-                    str += RenteZo<LocManager>.GetInstance().GetText(LocalizationTextId.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    str += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
 
                 case CardType.ePokerCardType_God:
-                    str += RenteZo<LocManager>.GetInstance().GetText(LocalizationTextId.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    str += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
 
                 case CardType.ePokerCardType_SmallSerie:
-                    str += RenteZo<LocManager>.GetInstance().GetText(LocalizationTextId.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    str += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
 
                 case CardType.ePokerCardType_TwinSerie:
-                    str += RenteZo<LocManager>.GetInstance().GetText(LocalizationTextId.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    str += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }
             // Card types with no case above add nothing to the line. Only ePokerCardType_Null is
@@ -611,7 +611,7 @@ public partial class RootForPointGame : MonoBehaviour
     public void OnPkOrAllCmp(PotCmpRes data, bool mask)
     {
         CaculateResult(data, 4.0f, mask);
-        int evtType = mask ? LocalizationTextId.KEY_GAME5_WIN_MASKPOT_POINT : LocalizationTextId.KEY_GAME5_WIN_NORMALPOT_POINT;
+        int evtType = mask ? LocKey.KEY_GAME5_WIN_MASKPOT_POINT : LocKey.KEY_GAME5_WIN_NORMALPOT_POINT;
         // Only the first entry of CmpPlayerList is logged as the winner, so the list must not be
         // empty.
         UpdateAllWinMoveHistory(data.CmpPlayerList[0].nickName, evtType, data.CmpPlayerList[0].winJetton, data.CmpPlayerList[0].feeJetton, (int) data.CmpPlayerList[0].cardType, data.CmpPlayerList[0].cardList);
@@ -884,8 +884,8 @@ public partial class RootForPointGame : MonoBehaviour
         {
             msgBoxScript.InitNormalMessageBoxInfo(
                 UIMessageBoxTool.enMessageBoxType_OK_CACNEL,
-                RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_NOTICE_TITLE),
-                RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_ESCAPE_TABLE),
+                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE),
                 OnEscapeMsgBoxClickCallBack);
         }
     }
@@ -903,26 +903,26 @@ public partial class RootForPointGame : MonoBehaviour
                 switch (type)
                 {
                     case RoomType.enRoomType_Smallest:
-                        typeName = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_ROOMLIST_TAP_SAMLLEST);
+                        typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                         break;
                     case RoomType.enRoomType_Small:
-                        typeName = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_ROOMLIST_TAP_SAMLL);
+                        typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                         break;
                     case RoomType.enRoomType_Medium:
-                        typeName = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_ROOMLIST_TAP_MEDIUM);
+                        typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                         break;
                     case RoomType.enRoomType_Large:
-                        typeName = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_ROOMLIST_TAP_LARGE);
+                        typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                         break;
                     case RoomType.enRoomType_VIP:
-                        typeName = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_ROOMLIST_TAP_VIP);
+                        typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                         break;
                 }
 
                 return typeName;
             }
 
-            public void ShowChat(ClientProto.SC_CMD_CHAT data)
+            public void ReceiveChat(ClientProto.SC_CMD_CHAT data)
             {
                 for (int i = 0; i < mGamePlayerList.Count; i++)
                 {

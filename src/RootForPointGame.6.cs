@@ -5,7 +5,6 @@ using DG.Tweening;
 using PointGame;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.Sprites;
 using UnityEngine.UI;
 
 public partial class RootForPointGame : MonoBehaviour

@@ -33,7 +33,7 @@ public partial class RootForPointGame : MonoBehaviour
 
   private void AddMoveHistoryStandUp(string name)
   {
-    string str = RenteZo<LocManager>.GetInstance().GetText(GameGlobal.Game5TextType.KEY_GAME5_MOVEHISTORY_STANDUP);
+    string str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
     str = str.Replace(MOVEHIS_KEY_NAME, name);
     AddMoveHistory(str);
   }
@@ -49,7 +49,7 @@ public partial class RootForPointGame : MonoBehaviour
     long curStart = 0;
     // The text may hold the localized all-in label instead of a number; then the tween starts from
     // 0 because the label cannot be parsed.
-    if (text.text != RenteZo<LocManager>.GetInstance().GetText(GameGlobal.Game5TextType.KEY_GAME5_USER_GOLD_ALLIN))
+    if (text.text != RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN))
     {
       curStart = long.Parse(text.text.Replace(",", string.Empty));
     }
@@ -125,7 +125,7 @@ public partial class RootForPointGame : MonoBehaviour
       // is within mCountAllTime; otherwise the label is blanked.
       if (mCheckCardEndTime > Time.realtimeSinceStartup && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
       {
-        string szCheckCardTimeTxt = RenteZo<LocManager>.GetInstance().GetText(GameGlobal.Game5TextType.KEY_GAME5_CHECK_CARD_TIME);
+        string szCheckCardTimeTxt = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
         mCheckCardTimeText.text = szCheckCardTimeTxt.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
       }
       else
@@ -203,7 +203,7 @@ public partial class RootForPointGame : MonoBehaviour
 
   private void AddMoveHistoryRemoveOneOPEN(string pName, int pType, long pKeepMoney, long pFee, int count, int[] cards)
   {
-    string str = RenteZo<LocManager>.GetInstance().GetText((GameGlobal.Game5TextType)pType);
+    string str = RenteZo<LocManager>.GetInstance().GetText((LocKey)pType);
     str = str.Replace(MOVEHIS_KEY_NAME, pName);
     str = str.Replace(MOVEHIS_KEY_MONEY, LMLib.FormatCoinCommaStyle(pKeepMoney));
     string sCardStr = string.Empty;
@@ -309,36 +309,36 @@ public partial class RootForPointGame : MonoBehaviour
   // 加注玩家列表
   private void AddBetHistory(string name, int type, long money)
   {
-    GameGlobal.Game5TextType textType;
+    LocKey textType;
 
     //下注类型:0(默认无效)，1(弃牌)；2(过牌)；3(ALL IN)，4(Call)，8(Raise)，5(Bet),7(大小盲注)
     if (type == (int)PLAYER_BETTYPE.Fold)
     {
-      textType = GameGlobal.Game5TextType.KEY_GAME5_MOVEHISTORY_FORD;
+      textType = LocKey.KEY_GAME5_MOVEHISTORY_FORD;
     }
     else if (type == (int)PLAYER_BETTYPE.Check)
     {
-      textType = GameGlobal.Game5TextType.KEY_GAME5_MOVEHISTORY_CHECK;
+      textType = LocKey.KEY_GAME5_MOVEHISTORY_CHECK;
     }
     else if (type == (int)PLAYER_BETTYPE.AllIn)
     {
-      textType = GameGlobal.Game5TextType.KEY_GAME5_MOVEHISTORY_ALLIN;
+      textType = LocKey.KEY_GAME5_MOVEHISTORY_ALLIN;
     }
     else if (type == (int)PLAYER_BETTYPE.Call)
     {
-      textType = GameGlobal.Game5TextType.KEY_GAME5_MOVEHISTORY_CALL;
+      textType = LocKey.KEY_GAME5_MOVEHISTORY_CALL;
     }
     else if (type == (int)PLAYER_BETTYPE.Raise)
     {
-      textType = GameGlobal.Game5TextType.KEY_GAME5_MOVEHISTORY_RAISE;
+      textType = LocKey.KEY_GAME5_MOVEHISTORY_RAISE;
     }
     else if (type == (int)PLAYER_BETTYPE.Bet)
     {
-      textType = GameGlobal.Game5TextType.KEY_GAME5_MOVEHISTORY_BET;
+      textType = LocKey.KEY_GAME5_MOVEHISTORY_BET;
     }
     else if (type == (int)PLAYER_BETTYPE.Blind)
     {
-      textType = GameGlobal.Game5TextType.KEY_GAME5_MOVEHISTORY_BLIND;
+      textType = LocKey.KEY_GAME5_MOVEHISTORY_BLIND;
     }
     else
     {
@@ -377,8 +377,8 @@ public partial class RootForPointGame : MonoBehaviour
 
     if (mGamePlayerList[chair].GetIsMyPlayer())
     {
-      mGamePlayerList[chair].PointSetPlayerMode(PointPlayerMode.enPlayerMode_Watch, true);
-      m_3DController.ChangeMode(PointPlayerMode.enPlayerMode_Watch);
+      mGamePlayerList[chair].PointSetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
+      m_3DController.ChangeMode(enPlayerMode.enPlayerMode_Watch);
 
       PointUpdataJackPot();
 
@@ -438,7 +438,7 @@ public partial class RootForPointGame : MonoBehaviour
   }
   private void OnBuyJackpotTips3(int msgType, object msg)
   {
-    ShowScreenText(RenteZo<LocManager>.GetInstance().GetText(GameGlobal.TextType.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+    ShowScreenText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
   }
 
   private void ProcessPreSelection(SC_SUBS_PRE_SELECTION recv)
@@ -612,7 +612,7 @@ public partial class RootForPointGame : MonoBehaviour
     mGamePlayerList[chair].UpdatePlayerBetState((PLAYER_BETTYPE)betType, betcount, false);
     m_3DController.ShowBetEffect((PLAYER_BETTYPE)betType, chair, tatolJetton, betcount, true);//播放下注特效
     //如果是大小盲下注 则不播放make action
-    if (recv.betType != (int)PLAYER_BETTYPE.Blind && myChair >= 0 && mGamePlayerList[myChair].GetIsActive() && mGamePlayerList[myChair].GetPlayerModel() != (int)PointPlayerMode.enPlayerMode_Watch)
+    if (recv.betType != (int)PLAYER_BETTYPE.Blind && myChair >= 0 && mGamePlayerList[myChair].GetIsActive() && mGamePlayerList[myChair].GetPlayerModel() != (int)enPlayerMode.enPlayerMode_Watch)
     {
       OnPlayMakeAction();
     }
@@ -664,7 +664,7 @@ public partial class RootForPointGame : MonoBehaviour
   // 加筹码历史记录
   private void AddMoveHistoryAddChips(string name, long money)
   {
-    string str = RenteZo<LocManager>.GetInstance().GetText(GameGlobal.Game5TextType.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
+    string str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
     str = str.Replace(MOVEHIS_KEY_NAME, name);
     str = str.Replace(MOVEHIS_KEY_MONEY, money.ToString());
     AddMoveHistory(str);
@@ -839,19 +839,19 @@ public partial class RootForPointGame : MonoBehaviour
     switch (roomType)
     {
       case RoomType.enRoomType_Smallest:
-        name = RenteZo<LocManager>.GetInstance().GetText(GameGlobal.TextType.KEY_ROOMLIST_TAP_SAMLLEST);
+        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
         break;
       case RoomType.enRoomType_Small:
-        name = RenteZo<LocManager>.GetInstance().GetText(GameGlobal.TextType.KEY_ROOMLIST_TAP_SAMLL);
+        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
         break;
       case RoomType.enRoomType_Medium:
-        name = RenteZo<LocManager>.GetInstance().GetText(GameGlobal.TextType.KEY_ROOMLIST_TAP_MEDIUM);
+        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
         break;
       case RoomType.enRoomType_Large:
-        name = RenteZo<LocManager>.GetInstance().GetText(GameGlobal.TextType.KEY_ROOMLIST_TAP_LARGE);
+        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
         break;
       case RoomType.enRoomType_VIP:
-        name = RenteZo<LocManager>.GetInstance().GetText(GameGlobal.TextType.KEY_ROOMLIST_TAP_VIP);
+        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
         break;
     }
     return name;

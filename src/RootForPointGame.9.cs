@@ -21,8 +21,42 @@ public partial class RootForPointGame : MonoBehaviour
         Card_Point_Six = 7
     }
 
+    /// <summary>
+    /// Rolls the balance from mCurJumpValue to mToJumpValue, one step every mJumpTime seconds.
+    /// </summary>
+    private IEnumerator UpdateBlance()
+    {
+        return new PotJumpEnumerator(0) { owner = this };
+    }
+
     private sealed partial class PotJumpEnumerator : IEnumerator, IDisposable, IEnumerator<object>
     {
+        internal RootForPointGame owner;
+        private int state;
+        private object current;
+        private bool disposed;
+        private long currentValue;
+        private char[] targetDigits;
+        private char[] startDigits;
+        private char[] digits;
+        private int[] matchStates;
+        private int matchCount;
+
+        [System.Diagnostics.DebuggerHiddenAttribute]
+        public PotJumpEnumerator(int state)
+        {
+            this.state = state;
+        }
+
+        object IEnumerator<object>.Current
+        {
+            [System.Diagnostics.DebuggerHiddenAttribute]
+            get
+            {
+                return this.current;
+            }
+        }
+
         object IEnumerator.Current
         {
             [System.Diagnostics.DebuggerHiddenAttribute]
@@ -145,7 +179,7 @@ public partial class RootForPointGame : MonoBehaviour
                 }
             }
 
-            this.owner.oon(this.digits, true);
+            this.owner.SetMyChipsCount(this.digits, true);
             // Nine digits fit in an int (at most 999,999,999). This value is the base for the next
             // step.
             this.currentValue = int.Parse(new string(this.digits));

@@ -470,11 +470,11 @@ public partial class RootForPointGame : MonoBehaviour
                 // a seat that is open for that table size.
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                 {
-                    mGame4PlayerArray[i].SetPlayerState(enGame4PlayerModeType.enPlayerMode_Default, false);
+                    mGame4PlayerArray[i].SetPlayerState(enPlayerMode.enPlayerMode_Default, false);
                 }
             }
 
-            m_3DController.SetPlayerMode(enGame4PlayerModeType.enPlayerMode_Default);
+            m_3DController.SetPlayerMode(enPlayerMode.enPlayerMode_Default);
 
             // The logic sequence must be stored before UpdatePlayerInfo and UpdateRacingStatus
             // run, since both follow it from the room snapshot.

@@ -136,7 +136,7 @@ public partial class SoundManager : RenteZo<SoundManager>
     {
         // A stored value of 0 means sound effects are enabled. Any other value skips playback
         // entirely, so the mute assignment below always ends up false.
-        int mute = PlayerPrefs.GetInt(StringKey.soundnum_string, 0);
+        int mute = PlayerPrefs.GetInt(mr.wt, 0);
         if (mute == 0)
         {
             if (audioDic.ContainsKey(soundName))
@@ -155,7 +155,7 @@ public partial class SoundManager : RenteZo<SoundManager>
 
     public void playSoundWithSource(AudioSource source, string soundName)
     {
-        int mute = PlayerPrefs.GetInt(StringKey.soundnum_string, 0);
+        int mute = PlayerPrefs.GetInt(mr.wt, 0);
         if (mute == 0)
         {
             if (audioDic.ContainsKey(soundName))
@@ -275,7 +275,7 @@ public partial class SoundManager : RenteZo<SoundManager>
         {
             clip = random ? null : RenteZo<LoginManager>.GetInstance().GetRandBgm();
         }
-        int mute = PlayerPrefs.GetInt(StringKey.music_string, 0);
+        int mute = PlayerPrefs.GetInt(mr.wu, 0);
         if (clip != null)
         {
             AudioSourceList[0].clip = clip;
@@ -312,7 +312,7 @@ public partial class SoundManager : RenteZo<SoundManager>
     /// </summary>
     public void getBgAudioName()
     {
-        int mute = PlayerPrefs.GetInt(StringKey.music_string, 0);
+        int mute = PlayerPrefs.GetInt(mr.wu, 0);
         AudioSourceList[0].mute = mute == 0 ? false : true;
     }
 
@@ -321,13 +321,13 @@ public partial class SoundManager : RenteZo<SoundManager>
     /// </summary>
     public void refreshBgMute()
     {
-        int mute = PlayerPrefs.GetInt(StringKey.music_string, 0);
+        int mute = PlayerPrefs.GetInt(mr.wu, 0);
         AudioSourceList[0].mute = mute == 0 ? false : true;
     }
 
     public void playSoundHarmony(string soundName)
     {
-        int mute = PlayerPrefs.GetInt(StringKey.soundnum_string, 0);
+        int mute = PlayerPrefs.GetInt(mr.wt, 0);
         if (mute == 0)
         {
             if (audioDic.ContainsKey(soundName))
@@ -373,7 +373,7 @@ public partial class SoundManager : RenteZo<SoundManager>
         if (AudioSourceList[0].clip != audioDic[bgName])
         {
             bool isPlaying = AudioSourceList[0].isPlaying;
-            int mute = PlayerPrefs.GetInt(StringKey.music_string, 0);
+            int mute = PlayerPrefs.GetInt(mr.wu, 0);
 
             AudioSourceList[0].clip = audioDic[bgName];
             AudioSourceList[0].loop = true;
@@ -417,30 +417,6 @@ public partial class SoundManager : RenteZo<SoundManager>
 
     }
 
-    public void sendInitSharedSDKSucceed()
-    {
-        playBackground();
-        playMaincity();
-        playShopingand();
-        playInstanceand();
-        playGudiand();
-        playSelectand();
-        playcopyselect();
-        PlayGameFail();
-    }
-
-    public void Treatment()
-    {
-        playBackground();
-        playMaincity();
-        playShopingand();
-        playInstanceand();
-        playGudiand();
-        playSelectand();
-        playcopyselect();
-        PlayGameFail();
-    }
-
     internal void playLoopBackgroundingEffectSound<T>(T eventType, bool random = false)
     {
         string eventName = eventType.ToString();
@@ -451,11 +427,23 @@ public partial class SoundManager : RenteZo<SoundManager>
     }
 
     /// <summary>
+    /// Maps every name of the enum type to the clip name the game's sound table gives for its value,
+    /// so the generic overloads can play the enum's keys. removeDicSound undoes it.
+    /// </summary>
+    internal void addDicSound(mr.a game, Type type)
+    {
+        foreach (var item in Enum.GetValues(type))
+        {
+            soundDic[item.ToString()] = RenteZo<LocManager>.GetInstance().GetSoundName(game, Convert.ToInt32(item));
+        }
+    }
+
+    /// <summary>
     /// Every name in the enum type is treated as a soundDic key. Matching clips are also removed
     /// from audioDic, so later calls by clip name fail too. Exceptions are logged and the rest of
     /// the enum is skipped.
     /// </summary>
-    internal void removeDicSound(StringKey.SoundEvent enumType, Type type)
+    internal void removeDicSound(mr.a game, Type type)
     {
         try
         {
@@ -479,7 +467,7 @@ public partial class SoundManager : RenteZo<SoundManager>
             Debug.LogError(e.Message);
         }
     }
-    internal void removeSoundsOfType(StringKey.SoundEvent key, Type type)
+    internal void removeSoundsOfType(mr.a game, Type type)
     {
         try
         {
@@ -532,7 +520,7 @@ public partial class SoundManager : RenteZo<SoundManager>
         {
             clip = random ? null : RenteZo<LoginManager>.GetInstance().GetRandBgm();
         }
-        int mute = PlayerPrefs.GetInt(StringKey.music_string, 0);
+        int mute = PlayerPrefs.GetInt(mr.wu, 0);
         if (clip != null)
         {
             AudioSourceList[0].clip = clip;
@@ -566,7 +554,7 @@ public partial class SoundManager : RenteZo<SoundManager>
     /// </summary>
     public void playHarmonyAudio(string soundName)
     {
-        int mute = PlayerPrefs.GetInt(StringKey.soundnum_string, 0);
+        int mute = PlayerPrefs.GetInt(mr.wt, 0);
         if (mute == 0)
         {
             if (audioDic.ContainsKey(soundName))
@@ -598,7 +586,7 @@ public partial class SoundManager : RenteZo<SoundManager>
     }
     public void playSoundBasedOnVolume(string soundName)
     {
-        int mute = PlayerPrefs.GetInt(StringKey.soundnum_string, 0);
+        int mute = PlayerPrefs.GetInt(mr.wt, 0);
         if (mute == 0)
         {
             if (audioDic.ContainsKey(soundName))
@@ -641,7 +629,7 @@ public partial class SoundManager : RenteZo<SoundManager>
         if (AudioSourceList[0].clip != audioDic[bgName])
         {
             bool isPlaying = AudioSourceList[0].isPlaying;
-            int mute = PlayerPrefs.GetInt(StringKey.music_string, 0);
+            int mute = PlayerPrefs.GetInt(mr.wu, 0);
 
             AudioSourceList[0].clip = audioDic[bgName];
             AudioSourceList[0].loop = true;
@@ -754,7 +742,7 @@ public partial class SoundManager : RenteZo<SoundManager>
     /// </summary>
     public void playHarmonyNewSoundVerSos(string name)
     {
-        int mute = PlayerPrefs.GetInt(StringKey.soundnum_string, 0);
+        int mute = PlayerPrefs.GetInt(mr.wt, 0);
         if (mute == 0)
         {
             if (audioDic.ContainsKey(name))

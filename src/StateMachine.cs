@@ -186,24 +186,24 @@ public class StateMachine
 		{
 			// Entering a game first checks that the room's game can be loaded; if not, the request
 			// is redirected to login.
-			ClientProto.SC_CMD_ROOM_ENTER_body room_data = RenteZo<LobbyManager>.GetInstance().bjy();
+			ClientProto.SC_CMD_ROOM_ENTER_body room_data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 			if (room_data != null)
 			{
 				string gameid = room_data.gameid;
 
-				if (!RenteZo<GameManager>.GetInstance().bgb(gameid))
+				if (!RenteZo<GameManager>.GetInstance().HasGame(gameid))
 				{
                     //非强更错误，不显示错误弹窗，直接过渡大厅页面随后再提示
                     mn.bas(mn.sn);
 
-                    string reason = RenteZo<LocManager>.GetInstance().btu(a.KEY_LOAD_SCENE_ERROR);
+                    string reason = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
                     reason = reason.Replace("{GAMENAME}", mr.bee(gameid));
                     reason = reason.Replace("{HC}", "\n");
 
                     // Coming from login, the message is shown at once in a box; otherwise it is
                     // stored on LoginManager for the login screen to show later.
                     if (mLastStateName == "CStateLogin")
-						GameManager.bga(reason, GameManager.a.enType_Box, string.Empty);
+						GameManager.ShowMessage(reason, GameManager.MessageType.enType_Box, string.Empty);
                     else
                         RenteZo<LoginManager>.GetInstance().mBackLoginReason = reason;
                     

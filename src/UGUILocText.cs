@@ -23,7 +23,7 @@ public class UGUILocText : MonoBehaviour
         this.RefreshLoc();
     }
 
-    public void SetLocType(LocType enLocType)
+    public void SetLocType(LocKey enLocType)
     {
         this.locID = (int)enLocType;
         this.RefreshLoc();
@@ -35,7 +35,7 @@ public class UGUILocText : MonoBehaviour
         this.RefreshLoc();
     }
 
-    public void SetLocTypePublic(LocType locType)
+    public void SetLocTypePublic(LocKey locType)
     {
         this.locID = (int)locType;
         this.RefreshLoc();
@@ -49,11 +49,11 @@ public class UGUILocText : MonoBehaviour
     public void RefreshLoc()
     {
         string text = string.Empty;
-        // A positive locID wins and is cast to LocType for the lookup; zero or negative falls back
+        // A positive locID wins and is cast to LocKey for the lookup; zero or negative falls back
         // to the locType field.
         if (this.locID > 0)
         {
-            text = RenteZo<LocManager>.GetInstance().GetText((LocType)this.locID);
+            text = RenteZo<LocManager>.GetInstance().GetText((LocKey)this.locID);
         }
         else
         {
@@ -75,5 +75,5 @@ public class UGUILocText : MonoBehaviour
 
     public int locID;
 
-    public LocType locType;
+    public LocKey locType;
 }

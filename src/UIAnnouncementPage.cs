@@ -32,7 +32,7 @@ private void OnDisable()
 
     private void OnDestroy()
     {
-        NetHttpClient.RemoveSockEvent(CMD_ENUM.CMD_QUERY_RULES_NEWS, OnInitRules);
+        NetHttpClient.RemoveSockEvent(CommandId.CMD_QUERY_RULES_NEWS, OnInitRules);
         mYesButton = null;
         mCloseButton = null;
         mContentText = null;
@@ -44,7 +44,7 @@ private void OnDisable()
     {
         // The handler is registered before the request is sent so the reply cannot arrive unheard;
         // it is removed only in OnDestroy, so repeated calls add it again.
-        NetHttpClient.AddSockEvent(CMD_ENUM.CMD_QUERY_RULES_NEWS, OnInitRules);
+        NetHttpClient.AddSockEvent(CommandId.CMD_QUERY_RULES_NEWS, OnInitRules);
         mCloseButton.gameObject.SetActive(false);
         mYesButton.gameObject.SetActive(false);
         // Close stays hidden for five seconds, e.g. opened at Time.time 12 it appears after 17,

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
+using ClientProto;
 
 public class UIBandarADQStakesPage : MonoBehaviour
 {
@@ -368,7 +369,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
         bet.betCount = (int)curCoin;
         Debug.Log("向服务器发送的钱数为"+curCoin);
         string value = JsonUtility.ToJson(bet);
-        UIManager.SendMessage(NetMsgID.CMD_GAME_MESSAGE, "10", 2, value);
+        UIManager.SendMessage(CommandId.CMD_GAME_MESSAGE, "10", 2, value);
         UIManager.PopPanel(UIManager.CurrentPanel);
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetString(ConstString.VelviRo_UICLICK));
     }

@@ -139,9 +139,9 @@ public class UIBandarLiveStream : UnityEngine.MonoBehaviour
     private void NotifyRootLiveOff()
     {
         // Skipped when dhj() returns null.
-        if (UIGame8Root.dhj() != null)
+        if (UIGame8Root.GetInstance() != null)
         {
-            UIGame8Root.dhj().dhl();
+            UIGame8Root.GetInstance().dhl();
         }
     }
 

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using BesinessTool;
+using ClientProto;
 public class UIBandarQStakesPage:MonoBehaviour
 {
     [SerializeField]
@@ -229,12 +230,12 @@ public class UIBandarQStakesPage:MonoBehaviour
         {
             // The remaining seconds are read from UIGame9Root every frame rather than from the
             // value given to SetMsg.
-            index = UIGame9Root.Instance().index;
+            index = UIGame9Root.GetInstance().index;
             // The last three seconds use the red digit sprites.
             if (index <= 3)
             {
-                mTime.sprite = UIGame9Root.Instance().redTimeCD[index % 10];
-                mTime_v.sprite = UIGame9Root.Instance().redTimeCD[index % 10];
+                mTime.sprite = UIGame9Root.GetInstance().redTimeCD[index % 10];
+                mTime_v.sprite = UIGame9Root.GetInstance().redTimeCD[index % 10];
             }
             else
             {
@@ -423,7 +424,7 @@ public class UIBandarQStakesPage:MonoBehaviour
         tmpJson.betCount = (int)curCoin;
         Debug.Log("向服务器发送的钱数为" + curCoin);
         string json = UnityEngine.JsonUtility.ToJson(tmpJson);
-        MessageHelper.SendGameMessage(CMD.CMD_GAME_MESSAGE, "9", 2, json);
+        MessageHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "9", 2, json);
 
         // The panel closes right after the bet is sent.
         MessageHelper.SendCloseUIMessage(EnumInfo.UIType.NONE);

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using UnityEngine.EventSystems;
+using ClientProto;
 /// <summary>
 /// Bandar Sa Kong买入界面
 /// </summary>
@@ -296,22 +297,22 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
 
         // Occupied seat: show a notice and open the room group so the prompt is visible, then
         // abort without sending.
-        if (UIGame11Root.GetInstance().IsSitDown(mChairId))//检测该位置上是否已有玩家
+        if (UIGame11Root.GetInstance().CanStakesBander(mChairId))//检测该位置上是否已有玩家
 
 
         {
-            UIGame11Root.GetInstance().tipsping(RenteZo<LocManager>.GetInstance().GetText(LocTabCommon.KEY_SEAT_HAVE_PLAYER));
+            UIGame11Root.GetInstance().ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(LocTabCommon.KEY_SEAT_HAVE_PLAYER));
             GameBDManager.OpenPageGroup(GameBDManager.GetROOMGroup());//这个暂时只是用于打开prompt界面
             Debug.Log("已经有玩家坐下了");
             return;
         }
 
 
-        if (UIGame11Root.GetInstance().IsBandarChip(mCurMoney))
+        if (UIGame11Root.GetInstance().CanStakes(mCurMoney))
 
 
         {
-            UIGame11Root.GetInstance().tipsping(RenteZo<LocManager>.GetInstance().GetText(LocTabGame8.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
+            UIGame11Root.GetInstance().ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(LocTabGame8.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
             GameBDManager.OpenPageGroup(GameBDManager.GetROOMGroup());//这个暂时只是用于打开prompt界面
             Debug.Log("必须成为Bandar才能坐下");
             return;
@@ -329,7 +330,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
             subscend.addToJetton = mCurMoney;
             Debug.Log("发送二次添加的钱为" + mCurMoney);
             string jsoncon = JsonUtility.ToJson(subscend);
-            GameBDManager.SendGameMsg(CMD.CMD_GAME_MESSAGE, "11", 11, jsoncon);
+            GameBDManager.SendGameMsg(CommandId.CMD_GAME_MESSAGE, "11", 11, jsoncon);
         }
         else
         {

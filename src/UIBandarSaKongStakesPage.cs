@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.EventSystems;
 using DaduProto;
+using ClientProto;
 
 /// <summary>
 /// 下注页面
@@ -321,7 +322,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         sendData.betCount = (int)curCoin;
         Debug.Log("向服务器发送的钱数为" + curCoin);
         var json = JsonUtility.ToJson(sendData);
-        AppFacade.SendBD_Data(Proto.CMD_GAME_MESSAGE, "8", 2, json);
+        AppFacade.SendBD_Data(CommandId.CMD_GAME_MESSAGE, "8", 2, json);
         AppFacade.CloseWindow(AppFacade.BANDERSK_STAKESINPAGE);
         RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioName(LocalConfig.BANDERSK_UICLICK));
     }

@@ -45,7 +45,7 @@ public class UIBandarSaKongTip : MonoBehaviour {
             if (uIBanderSaKongBuy != null) {
                 // The room ID is passed as a string because the buy-in page's SetInfo takes it as
                 // one.
-                uIBanderSaKongBuy.SetInfo (myCoin, minCoin, bander, mRoomID.ToString (), mChairID, true);
+                uIBanderSaKongBuy.InitBuyGame (myCoin, minCoin, bander, mRoomID.ToString (), mChairID, true);
             }
         }
 

@@ -2,6 +2,7 @@ using DaduProto;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using ClientProto;
 
 public class UIBandarStakesPage : MonoBehaviour
 {
@@ -352,7 +353,7 @@ public class UIBandarStakesPage : MonoBehaviour
 		cS_SUBS_SEND_BET.betCount = (int)curCoin;
 		Debug.Log("向服务器发送的钱数为" + curCoin);
 		string jsonStr = JsonUtility.ToJson(cS_SUBS_SEND_BET);
-		UISystem.SendMsg(CMDDefineQIUQIU.CMD_GAME_MESSAGE, "8", 2, jsonStr);
+		UISystem.SendMsg(CommandId.CMD_GAME_MESSAGE, "8", 2, jsonStr);
 		UISystem.CloseUI(UISystem.mBandarStakesPage);
 		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
 	}
@@ -825,7 +826,7 @@ public class UIBandarStakesPage : MonoBehaviour
 		CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new CS_SUBS_SEND_BET();
 		cS_SUBS_SEND_BET.betCount = (int)curCoin;
 		Debug.Log("向服务器发送的钱数为" + curCoin);
-		UISystem.SendMsg(CMDDefineQIUQIU.CMD_GAME_MESSAGE, "8", 2, JsonUtility.ToJson(cS_SUBS_SEND_BET));
+		UISystem.SendMsg(CommandId.CMD_GAME_MESSAGE, "8", 2, JsonUtility.ToJson(cS_SUBS_SEND_BET));
 		UISystem.CloseUI(UISystem.mBandarStakesPage);
 		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
 	}

@@ -75,7 +75,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         // Query type 2 opens the page on the same view as tab 1. isLobby and tbcode still hold
         // their defaults here unless OpenBankPage ran before Start.
-        RenteZo<LobbyManager>.GetInstance().RequestGetBank(2, isLobby, tbcode);
+        RenteZo<LobbyManager>.GetInstance().QueryBank(2, isLobby, tbcode);
         mInputNumPage.Init();
     }
 
@@ -124,7 +124,7 @@ public class UIBankGartaroPage : MonoBehaviour {
             }
         }
 
-        RenteZo<LobbyManager>.GetInstance().RequestGetBank(1 + taglindex, isLobby, tbcode);
+        RenteZo<LobbyManager>.GetInstance().QueryBank(1 + taglindex, isLobby, tbcode);
     }
 
     protected virtual void RemoveClick()
@@ -163,7 +163,7 @@ public class UIBankGartaroPage : MonoBehaviour {
         // Only failures are handled here; a successful general query just closes nothing further.
         if (!response.body.result)
         {
-            RenteZo<UIManager>.GetInstance().CloseUI(UIModuleConfig.UIWaitPage);
+            mn.bas(mn.sn);
             GameManager.BoxTips(response.body.errmsg, GameManager.TipsType.enType_Box);
         }
     }
@@ -174,7 +174,7 @@ public class UIBankGartaroPage : MonoBehaviour {
     /// </summary>
     protected void handQueryBankEvent(int key, object message)
     {
-        RenteZo<UIManager>.GetInstance().CloseUI(UIModuleConfig.UIWaitPage);
+        mn.bas(mn.sn);
         var bankEvent = message as HandQueryBankEvent;
         Debug.LogError("handQueryBankEvent"+(bankEvent.u2sQueryBank!=null)+":"+
                 (bankEvent.s2cDepositToken!=null)+":"+
@@ -258,9 +258,9 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         // Event listeners are added each time the page is opened but removed only in OnDestroy, so
         // opening it twice without destroying it registers the handlers twice.
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(20, handQueryBankEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(20, handQueryBankEvent);
         
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(21, handInsertBankCallBack);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(21, handInsertBankCallBack);
     }
 
     protected virtual void OnDestroy()
@@ -268,8 +268,8 @@ public class UIBankGartaroPage : MonoBehaviour {
         mBackButton = null;
         mBankTapArray = null;
 
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(20, handQueryBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(21, handInsertBankCallBack);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(20, handQueryBankEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(21, handInsertBankCallBack);
     }
 
     private void onQueryBankStatusBack(SC_CMD_QUERY_BANK_STATUS historyObj)//历史记录回调
@@ -328,11 +328,11 @@ public class UIBankGartaroPage : MonoBehaviour {
         string showMessage = null;
         if (!(NotNullOrEmpty(mWithdrawAmount.text)))
         {
-            showMessage = RenteZo<LocManager>.GetInstance().GetText(Localization.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(Localization.KEY_CHECK_STRING_NOT_NULL);
+            showMessage = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (AmoutStringToLong(mWithdrawAmount.text) < 0)
         {
-            showMessage = RenteZo<LocManager>.GetInstance().GetText(Localization.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(Localization.KEY_CHECK_STRING_MUST_NUMBER);
+            showMessage = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
 
         if (showMessage == null)
@@ -343,7 +343,7 @@ public class UIBankGartaroPage : MonoBehaviour {
             // cache to read.
             if (withdrawMoney > mQueryWithdrawCache.body.balance)
             {
-                showMessage = RenteZo<LocManager>.GetInstance().GetText(Localization.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(Localization.KEY_BANK_WITHDRAW_BALANCE);
+                showMessage = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
@@ -353,7 +353,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         if (showMessage != null)
         {
-            GameObject tipsPage = RenteZo<UIManager>.GetInstance().OpenUIByResources(UIModuleConfig.UITipsPage, (int)UIDepth.enDepth_Four);
+            GameObject tipsPage = mn.bax(mn.zx(), false);
             if (tipsPage != null)
             {
                 UITipsPage tips = tipsPage.GetComponent<UITipsPage>();
@@ -395,9 +395,9 @@ public class UIBankGartaroPage : MonoBehaviour {
         return value;
     }
 
-    private void _OpenErrMessageBoxOk(PBMessage message)
+    private void _OpenErrMessageBoxOk(MessageBoxResult message)
     {
-        RenteZo<UIManager>.GetInstance().CloseUI(UIModuleConfig.UIMessageBox);
+        mn.bas(mn.zt());
     }
 
     public string GetDateString(string DateString)
@@ -422,7 +422,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
     protected virtual void handInsertBankCallBack(int key, object message)
     {
-        RenteZo<UIManager>.GetInstance().CloseUI(UIModuleConfig.UIWaitPage);
+        mn.bas(mn.sn);
         HandInsertBankCallBack callBack = message as HandInsertBankCallBack;
         string noticeStr = string.Empty;
         Debug.LogError("insertBack:" + callBack.content +":"+ callBack.response_0
@@ -431,7 +431,7 @@ public class UIBankGartaroPage : MonoBehaviour {
         {
             if (callBack.response_1.body.result)
             {
-                noticeStr = RenteZo<LocManager>.GetInstance().GetText(Localization.KEY_BANK_DOING_WITHDRAW_OK);
+                noticeStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
                 // After a successful withdrawal, reselects tab 1 so its query reloads the view
                 // with the new state. eventData is passed as null, which _OnUpTop never reads.
                 _OnUpTop(mBankTapArray[1].gameObject, null);
@@ -445,16 +445,14 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         if (!string.IsNullOrEmpty(noticeStr))
         {
-            GameObject messageBoxObj = RenteZo<UIManager>.GetInstance().OpenUIByResources(
-                UIModuleConfig.UIMessageBox,
-                (int)UIDepth.enDepth_Four);
+            GameObject messageBoxObj = mn.bax(mn.zt(), false);
             if (messageBoxObj != null)
             {
                 UIMessageBoxPage messageBoxSys = messageBoxObj.GetComponent<UIMessageBoxPage>();
                 if (messageBoxSys != null)
                 {
-                    messageBoxSys.ShowUI(EMessageBoxType.enMessageBoxType_OK,
-                        RenteZo<LocManager>.GetInstance().GetText(Localization.KEY_NOTICE_TITLE),
+                    messageBoxSys.ShowMessage(MessageBoxType.enMessageBoxType_OK,
+                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                         noticeStr, _OpenErrMessageBoxOk);
                 }
             }
@@ -489,8 +487,8 @@ public class UIBankGartaroPage : MonoBehaviour {
     {
         Debug.Log("关闭银行");
         RenteZo<SoundManager>.GetInstance().PlayAudioEffect(AudioConfig.S_CLICK_BACK);
-        RenteZo<UIManager>.GetInstance().CloseUI(RenteZo<UIManager>.GetInstance().GetTopUI());
-        RenteZo<LobbyManager>.GetInstance().RequestUserChipFromServer();
+        mn.bas(mn.bau());
+        RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
     }
 
     private bool DepartClick(string key)
@@ -514,11 +512,11 @@ public class UIBankGartaroPage : MonoBehaviour {
         else
         {
             string msg = "The interval between two clicks of the button is one minute.";
-            GameObject messageBoxObj = RenteZo<UIManager>.GetInstance().OpenUIByResources(UIModuleConfig.UIMessageBox, (int)UIDepth.enDepth_Four);
+            GameObject messageBoxObj = mn.bax(mn.zt(), false);
             if (messageBoxObj)
             {
                 UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
-                messageBox.ShowUI(EMessageBoxType.enMessageBoxType_OK
+                messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK
                     , "Please wait"
                     , msg
                     , _OpenErrMessageBoxOk);

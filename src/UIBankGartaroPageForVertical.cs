@@ -74,9 +74,9 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         }
     }
 
-    private void _OnPromtOpenSkipPhone(NoticeOfMessageEvent result)
+    private void _OnPromtOpenSkipPhone(MessageBoxResult result)
     {
-        ResManager.DestroyResObj(ResManager.mPanelMessageBoxAddress);
+        mn.bas(mn.zt());
     }
 
     protected override void Start()
@@ -89,20 +89,20 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         mWithdrawSubmitV.onClick.AddListener(_OnWithdrawSubmit); // Add listener for vertical mode
         // Page index 2 is requested on start, while tab clicks send 1 + tab name. The server reply
         // arrives through event 20 and _handQueryBankEvent.
-        RenteZo<LobbyManager>.GetInstance().SignalSelectShopTagPage(2, isLobby, tbcode);
+        RenteZo<LobbyManager>.GetInstance().QueryBank(2, isLobby, tbcode);
         mInputNumPage.Init();
     }
 
     private void _OnNoticeMesasge(string message)
     {
-        string strTitle = RenteZo<LocManager>.GetInstance().GetText(LocalizationDefineKey.KEY_NOTICE_TITLE);
-        GameObject obj = ResManager.LoadUIPage(ResManager.mPanelMessageBoxAddress, false);
+        string strTitle = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
+        GameObject obj = mn.bax(mn.zt(), false);
         if (obj != null)
         {
             UIMessageBoxPage messageBoxPage = obj.GetComponent<UIMessageBoxPage>();
             if (messageBoxPage != null)
             {
-                messageBoxPage.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, strTitle, message, _OnPromtOpenSkipPhone);
+                messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, strTitle, message, _OnPromtOpenSkipPhone);
             }
         }
     }
@@ -163,11 +163,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         {
             // This text is fixed and does not read m_LIntervalsTime.
             string strError = "The interval between two clicks of the button is one minute.";
-            GameObject objMessage = ResManager.LoadUIPage(ResManager.mPanelMessageBoxAddress, false);
+            GameObject objMessage = mn.bax(mn.zt(), false);
             if (objMessage)
             {
                 UIMessageBoxPage messagePage = objMessage.GetComponent<UIMessageBoxPage>();
-                messagePage.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, "Please wait", strError, _OnCloseMessageBoxButtonClickHandler);
+                messagePage.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Please wait", strError, _OnCloseMessageBoxButtonClickHandler);
             }
             return false;
         }
@@ -179,15 +179,15 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         mBackButtonV = null;
         mBankTapArray = null;
         mBankTapArrayV = null;
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(20, _handQueryBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(21, _handWithdrawEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(20, _handQueryBankEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(21, _handWithdrawEvent);
     }
 
     private void _handQueryBank(ClientProto.SC_CMD_QUERY_BANK signal)
     {
         if (!signal.body.result)
         {
-            ResManager.DestroyResObj(ResManager.mPanelLoading);
+            mn.bas(mn.sn);
             GameManager.OpenTipsPanel(signal.body.errmsg, GameManager.enMessageType.enType_Box, string.Empty);
         }
         else
@@ -317,7 +317,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         
         _OnClickTap(mBankTapArray[index2].gameObject);
         _OnClickTap(mBankTapArrayV[index2].gameObject);
-        RenteZo<LobbyManager>.GetInstance().SignalSelectShopTagPage(1 + index, isLobby, tbcode);
+        RenteZo<LobbyManager>.GetInstance().QueryBank(1 + index, isLobby, tbcode);
     }
 
     private void _clearHistoryItemContent()
@@ -449,8 +449,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
 
         // Listeners are registered here rather than in OnEnable, and removed only in OnDestroy.
         // Calling OpenBankPage more than once adds them again.
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(20, _handQueryBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(21, _handWithdrawEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(20, _handQueryBankEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(21, _handWithdrawEvent);
         if (isFromMini == true)
         {
             mBankTapArrayV[0].gameObject.SetActive(false);
@@ -465,7 +465,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     {
         Debug.Log("关闭银行");
         RenteZo<SoundManager>.GetInstance().PlayButtonClick(SoundKey.ASSETS_BUTTON);
-        ResManager.DestroyResObj(ResManager.mPanelBank);
+        mn.bas(mn.bae());
         RenteZo<LobbyManager>.GetInstance().SignalCloseBankPanel();
     }
 
@@ -482,7 +482,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     /// </summary>
     protected void _handQueryBankEvent(int eventId, object data)
     {
-        ResManager.DestroyResObj(ResManager.mPanelLoading);
+        mn.bas(mn.sn);
         BankQueryEventData ev = (BankQueryEventData)data;
         Debug.LogError("handQueryBankEvent" + (ev.Receive_Query_Bank_N != null) + ":" + (ev.Receive_Query_Bank_Withdraw_Result != null) + ":" + (ev.Receive_Query_Bank_Withdraw != null) + ":" + (ev.Receive_Query_Bank_Status != null) + ":" + (ev.Receive_Query_Bank != null));
         if (ev.Receive_Query_Bank_Withdraw != null)
@@ -499,9 +499,9 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         }
     }
 
-    private static void _OnCloseMessageBoxButtonClickHandler(NoticeOfMessageEvent result)
+    private static void _OnCloseMessageBoxButtonClickHandler(MessageBoxResult result)
     {
-        ResManager.DestroyResObj(ResManager.mPanelMessageBoxAddress);
+        mn.bas(mn.zt());
     }
 
     /// <summary>
@@ -516,11 +516,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         string strError = null;
         if (!IsValidString(mWithdrawAmount.text))
         {
-            strError = RenteZo<LocManager>.GetInstance().GetText(LocalizationDefineKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocalizationDefineKey.KEY_CHECK_STRING_NOT_NULL);
+            strError = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (_parse(mWithdrawAmount.text) < 0)
         {
-            strError = RenteZo<LocManager>.GetInstance().GetText(LocalizationDefineKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocalizationDefineKey.KEY_CHECK_STRING_MUST_NUMBER);
+            strError = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
         if (strError == null)
         {
@@ -530,16 +530,16 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             // back through _parse to the same units.
             if (amount > mQueryWithdrawCache.body.balance)
             {
-                strError = RenteZo<LocManager>.GetInstance().GetText(LocalizationDefineKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(LocalizationDefineKey.KEY_BANK_WITHDRAW_BALANCE);
+                strError = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
-                RenteZo<LobbyManager>.GetInstance().StartBankWithdraw(amount);
+                RenteZo<LobbyManager>.GetInstance().SendBankWithdraw(amount);
             }
         }
         if (strError != null)
         {
-            GameObject objMessage = ResManager.LoadUIPage(ResManager.mPanelTipsAddress, false);
+            GameObject objMessage = mn.bax(mn.zx(), false);
             if(objMessage != null)
             {
                 UITipsPage tipsPage = objMessage.GetComponent<UITipsPage>();

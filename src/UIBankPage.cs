@@ -136,19 +136,19 @@ public class UIBankPage : MonoBehaviour
 		// requested. The reply fills the dropdown in onQueryBankName_Cmd.
 		if (!bank_obj.body.result)
 		{
-			UIPageManager.ClosePage(UIPageManager.LoadingPage);
+			mn.bas(mn.sn);
 			GameManager.SystemPopup(bank_obj.body.errmsg, GameManager.enType.enType_Box, string.Empty);
 		}
 		else if (bank_obj.body.isShowInsertBank)
 		{
 			mInsertBankPage.gameObject.SetActive(value: true);
-			RenteZo<LobbyManager>.GetInstance().QueryBankName();
+			RenteZo<LobbyManager>.GetInstance().QueryBankNameLength();
 		}
 	}
 
 	private void handQueryBankEvent(int eventType, object param)
 	{
-		UIPageManager.ClosePage(UIPageManager.LoadingPage);
+		mn.bas(mn.sn);
 		QueryBankEventData data = (QueryBankEventData)param;
 		Debug.LogError("handQueryBankEvent" + (data.ValueCB_QUERY_BANK_BONUS != null) + ":" + (data.ValueCB_QUERY_BANK_DEPOSIT != null) + ":" + (data.ValueCB_QUERY_BANK_WITHDRAW != null) + ":" + (data.ValueCB_QUERY_BANK_STATUS != null) + ":" + (data.ValueCB_QUERY_BANK != null));
 		// A reply is handled for only the first non-null field in this order, so if one event
@@ -181,7 +181,7 @@ public class UIBankPage : MonoBehaviour
 
 	private void handInsertBankEvent(int eventType, object param)
 	{
-		UIPageManager.ClosePage(UIPageManager.LoadingPage);
+		mn.bas(mn.sn);
 		InsertBankEventData data = (InsertBankEventData)param;
 		string empty = string.Empty;
 		UnityEngine.Debug.LogError("insertBack:" + data.ValueCB_INSERT_BANK + ":" + data.ValueCB_DEPOSIT + ":" + data.ValueCB_WITHDRAW);
@@ -192,7 +192,7 @@ public class UIBankPage : MonoBehaviour
 			if (data.ValueCB_INSERT_BANK.body.result)
 			{
 				flag = true;
-				empty = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_INSERT_BANK_OK);
+				empty = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_INSERT_BANK_OK);
 			}
 			else
 			{
@@ -204,7 +204,7 @@ public class UIBankPage : MonoBehaviour
 		{
 			if (data.ValueCB_DEPOSIT.body.result)
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_DOING_DEPOSIT_OK);
+				empty = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_DOING_DEPOSIT_OK);
 				// After a successful deposit, the same tab that the history refresh button uses is
 				// reselected, which re-highlights it and sends a new query.
 				OnBankTabClickBack(mBankTapArray[2].gameObject, null);
@@ -219,7 +219,7 @@ public class UIBankPage : MonoBehaviour
 		{
 			if (data.ValueCB_WITHDRAW.body.result)
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_DOING_WITHDRAW_OK);
+				empty = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
 				OnBankTabClickBack(mBankTapArray[2].gameObject, null);
 			}
 			else
@@ -232,7 +232,7 @@ public class UIBankPage : MonoBehaviour
 		// reaches this notice.
 		if (!string.IsNullOrEmpty(empty))
 		{
-			GameObject gameObject = UIPageManager.OpenPage(UIPageManager.MessageBoxPage(), false);
+			GameObject gameObject = mn.bax(mn.zt(), false);
 			if (gameObject != null)
 			{
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
@@ -242,30 +242,30 @@ public class UIBankPage : MonoBehaviour
 					// page and queries type 1 again. Deposit and withdraw notices just close.
 					if (flag)
 					{
-						component.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_NOTICE_TITLE), empty, onInsertBankCB);
+						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_NOTICE_TITLE), empty, onInsertBankCB);
 					}
 					else
 					{
-						component.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_NOTICE_TITLE), empty, onErrorMsgCB);
+						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_NOTICE_TITLE), empty, onErrorMsgCB);
 					}
 				}
 			}
 		}
 	}
 
-	private void onInsertBankCB(enMessageBoxButton boxbt)
+	private void onInsertBankCB(MessageBoxResult boxbt)
 	{
 		UnityEngine.Debug.LogError("inserBanskcallBack:");
 		mInsertBankPage.gameObject.SetActive(value: false);
-		UIPageManager.ClosePage(UIPageManager.MessageBoxPage());
+		mn.bas(mn.zt());
 		// Re-running query type 1 after an insert refreshes the bank state with the same lobby
 		// flag and tbcode given to OpenBankPage.
 		RenteZo<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
 	}
 
-	private static void onInfoCallBack(enMessageBoxButton boxbt)
+	private static void onInfoCallBack(MessageBoxResult boxbt)
 	{
-		UIPageManager.ClosePage(UIPageManager.MessageBoxPage());
+		mn.bas(mn.zt());
 	}
 
 	private void clearBonusContent()
@@ -280,21 +280,21 @@ public class UIBankPage : MonoBehaviour
 
 	private void ShowUIBankNoticePage(string bodyStr)
 	{
-		string localValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_NOTICE_TITLE);
-		GameObject gameObject = UIPageManager.OpenPage(UIPageManager.MessageBoxPage(), false);
+		string localValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_NOTICE_TITLE);
+		GameObject gameObject = mn.bax(mn.zt(), false);
 		if (gameObject != null)
 		{
 			UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, localValue, bodyStr, onErrorMsgCB);
+				component.ShowMessage(MessageBoxType.enMessageBoxType_OK, localValue, bodyStr, onErrorMsgCB);
 			}
 		}
 	}
 
-	private void onErrorMsgCB(enMessageBoxButton boxbt)
+	private void onErrorMsgCB(MessageBoxResult boxbt)
 	{
-		UIPageManager.ClosePage(UIPageManager.MessageBoxPage());
+		mn.bas(mn.zt());
 	}
 
 	private void onWithdrawQuery(SC_CMD_QUERY_BANK_WITHDRAW withdrawQuery_obj)
@@ -394,7 +394,7 @@ public class UIBankPage : MonoBehaviour
 	{
 		UnityEngine.Debug.Log("关闭银行");
 		RenteZo<SoundManager>.GetInstance().PlaySfx(enGameOnlineSFXType.SFX_Button);
-		UIPageManager.ClosePage(UIPageManager.CurrentPage());
+		mn.bas(mn.bau());
 		RenteZo<LobbyManager>.GetInstance().QueueNextEvent();
 	}
 
@@ -439,20 +439,20 @@ public class UIBankPage : MonoBehaviour
 		string newValue = null;
 		if (!checkStringNotNull(mDepositAmount.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_CHECK_STRING_NOT_NULL);
+			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_NOT_NULL);
 		}
 		else if (GetInputMoney(mDepositAmount.text) < 0)
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_CHECK_STRING_MUST_NUMBER);
+			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
 		}
 		if (newValue == null)
 		{
 			// The date is formatted with the invariant culture so the server always receives
 			// yyyy-MM-dd whatever the device locale is.
-			RenteZo<LobbyManager>.GetInstance().Deposit(GetInputMoney(mDepositAmount.text), mDepositDate.getDate().ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+			RenteZo<LobbyManager>.GetInstance().SendBankDeposit(GetInputMoney(mDepositAmount.text), mDepositDate.getDate().ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
 			return;
 		}
-		GameObject gameObject = UIPageManager.OpenPage(UIPageManager.TipsPage(), false);
+		GameObject gameObject = mn.bax(mn.zx(), false);
 		if (gameObject != null)
 		{
 			UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -579,11 +579,11 @@ public class UIBankPage : MonoBehaviour
 		string newValue = null;
 		if (!checkStringNotNull(mWithdrawAmount.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_CHECK_STRING_NOT_NULL);
+			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_NOT_NULL);
 		}
 		else if (GetInputMoney(mWithdrawAmount.text) < 0)
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_CHECK_STRING_MUST_NUMBER);
+			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
 		}
 		if (newValue == null)
 		{
@@ -592,16 +592,16 @@ public class UIBankPage : MonoBehaviour
 			// must have arrived before this can run.
 			if (inputMoney > mQueryWithdrawCache.body.balance)
 			{
-				newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_WITHDRAW_BALANCE);
+				newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_WITHDRAW_BALANCE);
 			}
 			else
 			{
-				RenteZo<LobbyManager>.GetInstance().Withdraw(inputMoney);
+				RenteZo<LobbyManager>.GetInstance().SendBankWithdraw(inputMoney);
 			}
 		}
 		if (newValue != null)
 		{
-			GameObject gameObject = UIPageManager.OpenPage(UIPageManager.TipsPage(), false);
+			GameObject gameObject = mn.bax(mn.zx(), false);
 			if (gameObject != null)
 			{
 				UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -639,22 +639,22 @@ public class UIBankPage : MonoBehaviour
 		// digits only, then the bank and its length. Only the first failure is reported.
 		if (!checkStringNotNull(mInsertAccountName.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_NEW_ACCOUNT_NAME) + " " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_CHECK_STRING_NOT_NULL);
+			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_NOT_NULL);
 			UnityEngine.Debug.Log("aaab");
 		}
 		else if (!CheckAllLetter(mInsertAccountName.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_CHECK_STRING_MUST_CHARACTER);
+			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_MUST_CHARACTER);
 			UnityEngine.Debug.Log("aaab2");
 		}
 		else if (!checkStringNotNull(mInsertAccountNumber.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_CHECK_STRING_NOT_NULL);
+			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_NOT_NULL);
 			UnityEngine.Debug.Log("aaab2");
 		}
 		else if (!IsAllNumber(mInsertAccountNumber.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_CHECK_STRING_MUST_NUMBER);
+			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
 			UnityEngine.Debug.Log("aaa3b");
 		}
 		else
@@ -685,7 +685,7 @@ public class UIBankPage : MonoBehaviour
 			// shorter nor longer.
 			if (!bankAccNumberLengthValidation(mInsertAccountNumber.text, accNumberLength))
 			{
-				newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocalKey.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
+				newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
 				// {BANKNAME} and {LENGTH} are placeholders in the localized text and are filled
 				// with the chosen bank and its required length.
 				newValue = newValue.Replace("{BANKNAME}", text);
@@ -699,10 +699,10 @@ public class UIBankPage : MonoBehaviour
 			// Only the account number is trimmed before sending. The name is sent as typed.
 			bankInfo.accNumber = mInsertAccountNumber.text.Trim();
 			bankInfo.accName = mInsertAccountName.text;
-			RenteZo<LobbyManager>.GetInstance().insertBank(bankInfo);
+			RenteZo<LobbyManager>.GetInstance().SendInsertBank(bankInfo);
 			return;
 		}
-		GameObject gameObject = UIPageManager.OpenPage(UIPageManager.TipsPage(), false);
+		GameObject gameObject = mn.bax(mn.zx(), false);
 		if (gameObject != null)
 		{
 			UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -727,14 +727,14 @@ public class UIBankPage : MonoBehaviour
 		{
 			// On failure the current page is closed, not the loading page, before the error is
 			// shown.
-			UIPageManager.ClosePage(UIPageManager.CurrentPage());
+			mn.bas(mn.bau());
 			GameManager.SystemPopup(bank_obj.body.errmsg, GameManager.enType.enType_Box, string.Empty);
 			return;
 		}
-		UIPageManager.ClosePage(UIPageManager.LoadingPage);
+		mn.bas(mn.sn);
 		if (bank_obj.body.bank == null)
 		{
-			UIPageManager.ClosePage(UIPageManager.CurrentPage());
+			mn.bas(mn.bau());
 			GameManager.SystemPopup("Something Error", GameManager.enType.enType_Box, string.Empty);
 			return;
 		}
@@ -770,10 +770,10 @@ public class UIBankPage : MonoBehaviour
 			return true;
 		}
 		string bodyStr = "The interval between two clicks of the button is one minute.";
-		GameObject gameObject = UIPageManager.OpenPage(UIPageManager.MessageBoxPage(), false);
+		GameObject gameObject = mn.bax(mn.zt(), false);
 		if (gameObject)
 		{
-			gameObject.GetComponent<UIMessageBoxPage>().ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, "Please wait", bodyStr, onInfoCallBack);
+			gameObject.GetComponent<UIMessageBoxPage>().ShowMessage(MessageBoxType.enMessageBoxType_OK, "Please wait", bodyStr, onInfoCallBack);
 		}
 		return false;
 	}
@@ -783,8 +783,8 @@ public class UIBankPage : MonoBehaviour
 		mInsertAccountName.onValidateInput -= InputAccountName;
 		mBackButton = null;
 		mBankTapArray = null;
-		RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(20, handQueryBankEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(21, handInsertBankEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(20, handQueryBankEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(21, handInsertBankEvent);
 	}
 
 	private void OnEnable()
@@ -848,8 +848,8 @@ public class UIBankPage : MonoBehaviour
 		}
 		// The global event listeners are added on each OpenBankPage call and removed only in
 		// OnDestroy.
-		RenteZo<GlobalEventNotify>.GetInstance().addEventListener(20, handQueryBankEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().addEventListener(21, handInsertBankEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(20, handQueryBankEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(21, handInsertBankEvent);
 	}
 
 	private void onHistoryRefBtnOnClick()

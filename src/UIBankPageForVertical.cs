@@ -181,7 +181,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     /// </summary>
     private void HandQueryBankEvent(int eventId, object data)
     {
-        UIManager.CloseUI(UIManager.UI_NET_WAIT);
+        mn.bas(mn.sn);
         QueryBankEventArgs _Result = (QueryBankEventArgs)data;
         Debug.LogError("handQueryBankEvent" + (_Result.bonus != null) + ":" + (_Result.deposit != null) + ":" + (_Result.withdraw != null) + ":" + (_Result.history != null) + ":" + (_Result.bank != null));
         if (_Result.bonus != null)
@@ -216,7 +216,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     /// </summary>
     private void HandInsertBankEvent(int eventId, object data)
     {
-        UIManager.CloseUI(UIManager.UI_NET_WAIT);
+        mn.bas(mn.sn);
         InsertBankEventArgs _Result = (InsertBankEventArgs)data;
         string _Msg = string.Empty;
         Debug.LogError("insertBack:" + _Result.insertBank + ":" + _Result.deposit + ":" + _Result.withdraw);
@@ -227,7 +227,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             if (_Result.insertBank.body.result)
             {
                 _IsInsert = true;
-                _Msg = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_INSERT_BANK_OK);
+                _Msg = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_INSERT_BANK_OK);
             }
             else
             {
@@ -239,7 +239,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         {
             if (_Result.deposit.body.result)
             {
-                _Msg = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_DOING_DEPOSIT_OK);
+                _Msg = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_DOING_DEPOSIT_OK);
                 // Reselects tab 2 on both layouts. Each call sends ReqTakeCoinPageInfo(3, ...), so
                 // this requests the history twice.
                 SelectTapButton(m_BankTapArrayH[2].gameObject, null);
@@ -255,7 +255,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         {
             if (_Result.withdraw.body.result)
             {
-                _Msg = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_DOING_WITHDRAW_OK);
+                _Msg = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
                 SelectTapButton(m_BankTapArrayH[2].gameObject, null);
                 SelectTapButton(m_BankTapArrayV[2].gameObject, null);
             }
@@ -267,22 +267,22 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         }
         if (!string.IsNullOrEmpty(_Msg))
         {
-            GameObject go = UIManager.OpenUI(UIManager.GetMessageBoxPath(), false);
+            GameObject go = mn.bax(mn.zt(), false);
             if (go != null)
             {
                 UIMessageBoxPage _PageCmp = go.GetComponent<UIMessageBoxPage>();
                 if (_PageCmp != null)
                 {
-                    string title = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_NOTICE_TITLE);
+                    string title = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_NOTICE_TITLE);
                     // After a successful bank insert, TipCallBack also hides the insert page and
                     // asks again for page info; the other results only close the box.
                     if (_IsInsert)
                     {
-                        _PageCmp.ShowMessageBox(UiMessageBoxType.enMessageBoxType_OK, title, _Msg, TipCallBack);
+                        _PageCmp.ShowMessage(MessageBoxType.enMessageBoxType_OK, title, _Msg, TipCallBack);
                     }
                     else
                     {
-                        _PageCmp.ShowMessageBox(UiMessageBoxType.enMessageBoxType_OK, title, _Msg, CloseMessageBoxCallBack);
+                        _PageCmp.ShowMessage(MessageBoxType.enMessageBoxType_OK, title, _Msg, CloseMessageBoxCallBack);
                     }
                 }
             }
@@ -311,7 +311,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             }
             if (string.IsNullOrEmpty(_Result.rule.body.content))
             {
-                RenteZo<LobbyManager>.GetInstance().ReqTakeCoinPageInfo(1, isLobby, tbcode);
+                RenteZo<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
             }
             else
             {
@@ -334,12 +334,12 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     private void ShowBankPageBack(SC_CMD_QUERY_BANK_NAME_LENGTH bNameInfo)
     {
         if (!bNameInfo.body.result) {
-            UIManager.CloseUI(UIManager.GetBankPath());
+            mn.bas(mn.uyb());
             GameManager.DisplayMessage(bNameInfo.body.errmsg, GameManager.DisplayType.enType_Box, string.Empty);
         } else {
-            UIManager.CloseUI(UIManager.UI_NET_WAIT);
+            mn.bas(mn.sn);
             if (bNameInfo.body.bank == null) {
-                UIManager.CloseUI(UIManager.GetBankPath());
+                mn.bas(mn.uyb());
                 GameManager.DisplayMessage("Something Error", GameManager.DisplayType.enType_Box, string.Empty);
             } else {
                 _bankNameAndLengthInfo = bNameInfo.body.bank;
@@ -357,7 +357,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     private void ShowTakeCoinBack(SC_CMD_QUERY_BANK status)
     {
         if (!status.body.result) {
-            UIManager.CloseUI(UIManager.UI_NET_WAIT);
+            mn.bas(mn.sn);
             GameManager.DisplayMessage(status.body.errmsg, GameManager.DisplayType.enType_Box, string.Empty);
         } else {
             // Opens the insert page when the server says no bank account is registered yet, and
@@ -365,7 +365,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             if (status.body.isShowInsertBank) {
                 m_InsertBankPageH.gameObject.SetActive(true);
                 m_InsertBankPageV.gameObject.SetActive(true);
-                RenteZo<LobbyManager>.GetInstance().ReqInsertBankName();
+                RenteZo<LobbyManager>.GetInstance().QueryBankNameLength();
             }
         }
     }
@@ -498,18 +498,18 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     /// Runs when the insert-success box is closed. It hides the insert page and sends the page-info
     /// request again, so the screen reloads with the newly registered account.
     /// </summary>
-    private void TipCallBack(UiMessageBoxResult result)
+    private void TipCallBack(MessageBoxResult result)
     {
         Debug.LogError("inserBanskcallBack:");
         m_InsertBankPageH.gameObject.SetActive(false);
         m_InsertBankPageV.gameObject.SetActive(false);
-        UIManager.CloseUI(UIManager.GetMessageBoxPath());
-        RenteZo<LobbyManager>.GetInstance().ReqTakeCoinPageInfo(1, isLobby, tbcode);
+        mn.bas(mn.zt());
+        RenteZo<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
     }
 
-    private void CloseMessageBoxCallBack(UiMessageBoxResult result)
+    private void CloseMessageBoxCallBack(MessageBoxResult result)
     {
-        UIManager.CloseUI(UIManager.GetMessageBoxPath());
+        mn.bas(mn.zt());
     }
 
     /// <summary>
@@ -614,24 +614,24 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         // labels with the same text, so either would do.
         if (!StringNotNull(m_DepositAmountH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) +
-                RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_CHECK_STRING_NOT_NULL);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) +
+                RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (GetInputLong(m_DepositAmountH.text) < 0)
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) +
-                RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_CHECK_STRING_MUST_NUMBER);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) +
+                RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
         if (_ErrStr == null)
         {
             // The date is read from the horizontal picker only; the two pickers are set together
             // when the page is filled, but a date changed on the vertical picker is not copied
             // across here.
-            RenteZo<LobbyManager>.GetInstance().ReqDepositSubmit(GetInputLong(m_DepositAmountH.text), mDepositDateH.GetTime().ToString("yyyy-MM-dd"));
+            RenteZo<LobbyManager>.GetInstance().SendBankDeposit(GetInputLong(m_DepositAmountH.text), mDepositDateH.GetTime().ToString("yyyy-MM-dd"));
         }
         else
         {
-            GameObject go = UIManager.OpenUI(UIManager.GetTipsPath(), false);
+            GameObject go = mn.bax(mn.zx(), false);
             if (go != null)
             {
                 UITipsPage _PageCmp = go.GetComponent<UITipsPage>();
@@ -648,23 +648,23 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         string _ErrStr = null;
         if (!StringNotNull(m_InsertAccountNameH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_NEW_ACCOUNT_NAME) + " "
-                + RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_CHECK_STRING_NOT_NULL);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " "
+                + RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (!IsStringCharacter(m_InsertAccountNameH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_NEW_ACCOUNT_NAME) + " "
-                + RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_CHECK_STRING_MUST_CHARACTER);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " "
+                + RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_MUST_CHARACTER);
         }
         else if (!StringNotNull(m_InsertAccountNumberH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_NEW_ACCOUNT_NUMBER) + " "
-                + RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_CHECK_STRING_NOT_NULL);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " "
+                + RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (!IsStringNumber(m_InsertAccountNumberH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_NEW_ACCOUNT_NUMBER) + " "
-                + RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_CHECK_STRING_MUST_NUMBER);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " "
+                + RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
         else
         {
@@ -697,7 +697,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             // bank; the check uses the untrimmed text, while the request sends the trimmed text.
             if (!IsStringLengthRight(m_InsertAccountNumberH.text, _Length))
             {
-                _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
+                _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
                 // The localized template carries {BANKNAME} and {LENGTH} placeholders, e.g. a bank
                 // whose account number has 10 digits gives "... 10 ...".
                 _ErrStr = _ErrStr.Replace("{BANKNAME}", _BankName);
@@ -710,11 +710,11 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             info.bankName = m_InsertBankNameH.mCurText.text;
             info.accNumber = m_InsertAccountNumberH.text.Trim();
             info.accName = m_InsertAccountNameH.text;
-            RenteZo<LobbyManager>.GetInstance().ReqInsertBank(info);
+            RenteZo<LobbyManager>.GetInstance().SendInsertBank(info);
         }
         else
         {
-            GameObject go = UIManager.OpenUI(UIManager.GetTipsPath(), false);
+            GameObject go = mn.bax(mn.zx(), false);
             if (go != null)
             {
                 UITipsPage _PageCmp = go.GetComponent<UITipsPage>();
@@ -735,13 +735,13 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         string _ErrStr = null;
         if (!StringNotNull(m_WithdrawAmountH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
-                    RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_CHECK_STRING_NOT_NULL);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
+                    RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (GetInputLong(m_WithdrawAmountH.text) < 0)
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
-                    RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_CHECK_STRING_MUST_NUMBER);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
+                    RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
         if (_ErrStr == null)
         {
@@ -750,17 +750,17 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             // withdraw page has been shown yet, that cache is null and this line throws.
             if (_Num > mQueryWithdrawCache.body.balance)
             {
-                _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT)
-                + " > " + RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_BANK_WITHDRAW_BALANCE);
+                _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT)
+                + " > " + RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
-                RenteZo<LobbyManager>.GetInstance().ReqWithdrawSubmit(_Num);
+                RenteZo<LobbyManager>.GetInstance().SendBankWithdraw(_Num);
             }
         }
         if (_ErrStr != null)
         {
-            GameObject go = UIManager.OpenUI(UIManager.GetTipsPath(), false);
+            GameObject go = mn.bax(mn.zx(), false);
             if (go != null)
             {
                 UITipsPage _PageCmp = go.GetComponent<UITipsPage>();
@@ -788,7 +788,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     void OnBackButtonClick()
     {
         RenteZo<SoundManager>.GetInstance().PlaySound(SOUND_TYPE.SOUND_BUTTON_CLOSE);
-        UIManager.CloseUI(UIManager.GetBankPath());
+        mn.bas(mn.uyb());
         UIManager.CloseUI(UIManager.UI_SMALL_TAB);
         RenteZo<LobbyManager>.GetInstance().ClearLobbyUIFrom();
     }
@@ -805,9 +805,9 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         m_BackButtonV = null;
         m_BankTapArrayH = null;
         m_BankTapArrayV = null;
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(20, HandQueryBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(21, HandInsertBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(28, HandBankRuleEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(20, HandQueryBankEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(21, HandInsertBankEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(28, HandBankRuleEvent);
     }
 
     #endregion
@@ -904,14 +904,14 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         else
         {
             string _HintInfo = "The interval between two clicks of the button is one minute.";
-            GameObject go = UIManager.OpenUI(UIManager.GetMessageBoxPath(), false);
+            GameObject go = mn.bax(mn.zt(), false);
             if (go)
             {
                 // Any click inside the interval opens a "Please wait" box and returns false
                 // without touching the stored time, so repeated early clicks do not push the
                 // window forward.
                 UIMessageBoxPage _PageCmp = go.GetComponent<UIMessageBoxPage>();
-                _PageCmp.ShowMessageBox(UiMessageBoxType.enMessageBoxType_OK, "Please wait", _HintInfo, result => UIManager.CloseUI(UIManager.GetMessageBoxPath()));
+                _PageCmp.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Please wait", _HintInfo, result => mn.bas(mn.zt()));
             }
         }
         return false;
@@ -1024,9 +1024,9 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             m_WithdrawSubmitV.gameObject.SetActive(false);
         }
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddListener(20, HandQueryBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddListener(21, HandInsertBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddListener(28, HandBankRuleEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(20, HandQueryBankEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(21, HandInsertBankEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(28, HandBankRuleEvent);
         // UIWhirlScp is enabled for vertical mode, and a forced vertical layout overrides it to
         // on.
         GetComponent<UIWhirlScp>().enabled = LoginManager.IsVerticalMode;
@@ -1130,14 +1130,14 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
 
     private void ShowNoticeTips(string msg)
     {
-        string title = RenteZo<LocManager>.GetInstance().GetLocalizedText(KEY.KEY_NOTICE_TITLE);
-        GameObject go = UIManager.OpenUI(UIManager.GetMessageBoxPath(), false);
+        string title = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_NOTICE_TITLE);
+        GameObject go = mn.bax(mn.zt(), false);
         if (go != null)
         {
             UIMessageBoxPage _PageCmp = go.GetComponent<UIMessageBoxPage>();
             if (_PageCmp != null)
             {
-                _PageCmp.ShowMessageBox(UiMessageBoxType.enMessageBoxType_OK, title, msg, CloseMessageBoxCallBack);
+                _PageCmp.ShowMessage(MessageBoxType.enMessageBoxType_OK, title, msg, CloseMessageBoxCallBack);
             }
         }
 
@@ -1157,7 +1157,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         m_AccounceScrollRectV.onValueChanged.RemoveAllListeners();
         if (isBack) {
             // 请求个人账户信息获取历史记录
-            RenteZo<LobbyManager>.GetInstance().ReqTakeCoinPageInfo(1, isLobby, tbcode);
+            RenteZo<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
         }
     }
     #endregion
@@ -1231,7 +1231,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
                 _TextComponent.color = Color.white;
             }
         }
-        RenteZo<LobbyManager>.GetInstance().ReqTakeCoinPageInfo(1 + _SelectTabNumber, isLobby, tbcode);
+        RenteZo<LobbyManager>.GetInstance().QueryBank(1 + _SelectTabNumber, isLobby, tbcode);
     }
     #endregion
 }

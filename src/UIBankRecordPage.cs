@@ -97,8 +97,8 @@ public class UIBankRecordPage : MonoBehaviour
 	private void ClickBackButton() {
 		MonoBehaviour.print ("关闭银行记录");
 		SoundManager.GetInstance ().PlaySound (audio.TONGYONG_DIAN);
-		UIManager.GetInstance ().CloseUI (EGUIWindow.UI_BANK_RECORD);
-		UIManager.GetInstance ().CloseUI (EGUIWindow.UI_BANK_PAGE);
+		mn.bas(mn.bag());
+		mn.bas(mn.uyb());
 	}
 
 	private string queryDate = "";
@@ -108,7 +108,7 @@ public class UIBankRecordPage : MonoBehaviour
 	{
 		// The loading window opened by a request is closed on any reply, even one that carries
 		// neither payload.
-		UIManager.GetInstance ().CloseUI (EGUIWindow.UI_LOADING);
+		mn.bas(mn.sn);
 		GameEvent gameEvent = (GameEvent)param;
 		print ("handQueryTransEvent" + (gameEvent.SC_CMD_QUERY_TRANS_ALL != null) + ":" + (gameEvent.SC_CMD_QUERY_TRANS_WINLOSE != null));
 		// Only one payload is handled per event: the daily list is checked first, and the win/lose
@@ -140,7 +140,7 @@ public class UIBankRecordPage : MonoBehaviour
             // Game 17 has two record windows; GMDefine.IS_SLOT picks which one is opened.
             if (GMDefine.IS_SLOT)
             {
-                GameObject UIGameFiveDragonRecord = OnLineAppManager.GetInstance().OpenGameWindow(GMDefine.GameType.FiveDragonNew, OnLineAppManager.WindowType.RecordPage, 0);
+                GameObject UIGameFiveDragonRecord = mn.bap(1017, mn.UIPageID.RecordPage, 0);
                 if (UIGameFiveDragonRecord != null)
                 {
                     CyroZo.UICyroZoRecordPage com = UIGameFiveDragonRecord.GetComponent<CyroZo.UICyroZoRecordPage>();
@@ -152,7 +152,7 @@ public class UIBankRecordPage : MonoBehaviour
             }
             else
             {
-                GameObject FiveDragonWheelRecord = OnLineAppManager.GetInstance().OpenWindwow((int)EGUIWindow.UI_EVROLIA_RECORD, GMDefine.EVROLIA_NAME);
+                GameObject FiveDragonWheelRecord = mn.baw(mn.ve, GMDefine.EVROLIA_NAME);
                 if (FiveDragonWheelRecord != null)
                 {
                     Evrolia.UIGame17RecordPage com = FiveDragonWheelRecord.GetComponent<Evrolia.UIGame17RecordPage>();
@@ -165,7 +165,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
         else if (swj == "18")
 		{
-            GameObject UIGameCasinocoveRecord = OnLineAppManager.GetInstance().OpenWindwow((int)EGUIWindow.UI_CASINOCOVE_RECORD, GMDefine.GameType.CashCove.ToString());
+            GameObject UIGameCasinocoveRecord = mn.baw(mn.vh, GMDefine.GameType.CashCove.ToString());
 			if (UIGameCasinocoveRecord != null)
 			{
 				Lorvivio.UIGame18RecordPage com = UIGameCasinocoveRecord.GetComponent<Lorvivio.UIGame18RecordPage>();
@@ -177,7 +177,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
         else if (swj == "19")
 		{
-            GameObject aasd = OnLineAppManager.GetInstance().OpenWindwow((int)EGUIWindow.UI_GAME19_RECORDPAGE, GMDefine.GameType.SuperDragon.ToString());
+            GameObject aasd = mn.baw(mn.vk, GMDefine.GameType.SuperDragon.ToString());
             if (aasd != null)
             {
                 Game19.UIGame19RecordPage OldGame19 = aasd.GetComponent<Game19.UIGame19RecordPage>();
@@ -190,7 +190,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
 		else if (swj == "20")
 		{
-            GameObject OldGame20 = OnLineAppManager.GetInstance().OpenWindwow((int)EGUIWindow.UI_GAME20_RECORDPAGE, GMDefine.GameType.SuperDragonDeluxe.ToString());
+            GameObject OldGame20 = mn.baw(mn.vn, GMDefine.GameType.SuperDragonDeluxe.ToString());
             if (OldGame20 != null)
             {
                 Game20.UIGame20RecordPage con = OldGame20.GetComponent<Game20.UIGame20RecordPage>();
@@ -202,7 +202,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
 		else if (swj == "21")
 		{
-            GameObject UIGamePhoenixRecord = OnLineAppManager.GetInstance().OpenWindwow((int)EGUIWindow.UI_GAME21_RECORDPAGE, GMDefine.GameType.BirdsParty.ToString());
+            GameObject UIGamePhoenixRecord = mn.baw(mn.vq, GMDefine.GameType.BirdsParty.ToString());
             if (UIGamePhoenixRecord != null)
 			{
 				Game21.UIGame21RecordPage com = UIGamePhoenixRecord.GetComponent<Game21.UIGame21RecordPage>();
@@ -214,7 +214,7 @@ public class UIBankRecordPage : MonoBehaviour
         //越南跑得快
         else if (swj == "25")
         {
-            GameObject UIGameRunFasterRecord = OnLineAppManager.GetInstance().OpenWindwow((int)EGUIWindow.UI_GAME25_RECORDPAGE, GMDefine.GAME25_NAME);
+            GameObject UIGameRunFasterRecord = mn.baw(mn.vt, GMDefine.GAME25_NAME);
 			if (UIGameRunFasterRecord != null)
 			{
 				UIGame25RecordPage com = UIGameRunFasterRecord.GetComponent<UIGame25RecordPage>();
@@ -226,7 +226,7 @@ public class UIBankRecordPage : MonoBehaviour
         //印尼跑得快
         else if (swj == "30")
         {
-            GameObject UIGameIndonesiaRunRecord = OnLineAppManager.GetInstance().OpenWindwow((int)EGUIWindow.UI_GAME30_RECORDPAGE, GMDefine.GAME30_NAME);
+            GameObject UIGameIndonesiaRunRecord = mn.baw(mn.vx, GMDefine.GAME30_NAME);
             if (UIGameIndonesiaRunRecord != null)
 			{
                 UIGame30RecordPage com = UIGameIndonesiaRunRecord.GetComponent<UIGame30RecordPage>();
@@ -239,7 +239,7 @@ public class UIBankRecordPage : MonoBehaviour
 		{
 			// Lottery details come from the server instead of a local window, so a loading screen
 			// is shown until the reply closes it.
-			UIManager.GetInstance().OpenUI(EGUIWindow.UI_LOADING, false);
+			mn.bax(mn.sn, false);
 			string jsonStr = JsonUtility.ToJson(new CS_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL {
 				cmd = 111,
 				refStr = swl
@@ -409,36 +409,36 @@ public class UIBankRecordPage : MonoBehaviour
 			} else if (swf.body.info [i].refStr.StartsWith ("SA")) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(GameLocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				// roomId and periode are copied into locals inside the loop so each lambda keeps
 				// this row's values when tapped later, not the last row's.
 				ChatItem_2.GetComponent<Button>().onClick.AddListener(() => { this.JumpGame("17", roomId, periode); });
 			} else if (swf.body.info [i].refStr.StartsWith ("SB")) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(GameLocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				ChatItem_2.GetComponent<Button>().onClick.AddListener(() => { this.JumpGame("18", roomId, periode); });
 			} else if (swf.body.info [i].refStr.StartsWith ("SC") == true) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(GameLocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				ChatItem_2.GetComponent<Button>().onClick.AddListener(() => { this.JumpGame("19", roomId, periode); });
 			} else if (swf.body.info [i].refStr.StartsWith ("SD") == true) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(GameLocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
                 ChatItem_2.GetComponent<Button>().onClick.AddListener(() => { this.JumpGame("20", roomId, periode); });
 			} else if (swf.body.info [i].refStr.StartsWith ("HR") == true) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(GameLocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				ChatItem_2.GetComponent<Button> ().onClick.AddListener (() => {
 					this.JumpGame ("30", roomId, periode);
 				});
 			} else if (swf.body.info [i].refStr.StartsWith ("GL")) {
 				string roomId = swf.body.info [i].table;
 				string ced = swf.body.info [i].refStr;
-				strTempMsg = LocManager.GetInstance().GetGameString(GameLocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+				strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				ChatItem_2.GetComponent<Button> ().onClick.AddListener (() => {
 					// Lottery entries pass the full reference string rather than the period;
 					// JumpGame sends it as refStr in the detail request.
@@ -447,12 +447,12 @@ public class UIBankRecordPage : MonoBehaviour
 			} else if (swf.body.info [i].refStr.StartsWith ("SE") == true) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(GameLocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
                 ChatItem_2.GetComponent<Button>().onClick.AddListener(() => { this.JumpGame("21", roomId, periode); });
 			} else if (swf.body.info [i].refStr.StartsWith ("SH") == true) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(GameLocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
                 string typeString = swf.body.info[i].refStr;
                 ChatItem_2.GetComponent<Button>().onClick.AddListener(() => { this.JumpGame("25", roomId, periode); });
 			}
@@ -610,8 +610,8 @@ public class UIBankRecordPage : MonoBehaviour
 		// already gone, for example during shutdown.
 		if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
 		{
-			GlobalEventNotify.GetInstance().RemoveEventListener(22, this.handQueryTransEvent);
-			GlobalEventNotify.GetInstance().RemoveEventListener(23, this.handQueryTransEvent);
+			GlobalEventNotify.GetInstance().Unsubscribe(22, this.handQueryTransEvent);
+			GlobalEventNotify.GetInstance().Unsubscribe(23, this.handQueryTransEvent);
 		}
 
 	}
@@ -642,11 +642,11 @@ public class UIBankRecordPage : MonoBehaviour
 	void OnEnable()
 	{
         string titleStr = LocManager.GetInstance().GetString(LocKey.KEY_TRANSACTION_TRANSACTION_FOR);
-        titleStr = titleStr.Replace("{NAME}", LoginManager.GetInstance().GetLocalUser().name);
+        titleStr = titleStr.Replace("{NAME}", LoginManager.GetInstance().GetAccountBaseInfo().name);
         mTransforTitleText.text = titleStr;
 
-        GlobalEventNotify.GetInstance().AddEventListener(22, this.handQueryTransEvent);
-		GlobalEventNotify.GetInstance().AddEventListener(23, this.handQueryTransEvent);
+        GlobalEventNotify.GetInstance().Subscribe(22, this.handQueryTransEvent);
+		GlobalEventNotify.GetInstance().Subscribe(23, this.handQueryTransEvent);
 		// The old-package objects show only for the live app id on non-Windows platforms;
 		// everywhere else the other set shows instead.
 		if(Application.identifier == LoginManager.NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.WindowsPlayer)

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Common;
+using ClientProto;
 
 /// <summary>
 /// Chip amount picker for sitting down as banker or adding chips later, mirrored across landscape
@@ -336,14 +337,14 @@ public class UIBdADQBuyPage : MonoBehaviour
         // The page is hidden before the checks, so a rejected request still closes it.
         LobbyScene.HideByName(LobbyScene.UIBDADQBUY);
 
-        if (UIGame10Root.GetInstance().IsChairOccupy(mChairId))
+        if (UIGame10Root.GetInstance().CheckChairHasPlayer(mChairId))
         {
             UIGame10Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetLocalString(Consts.KEY_SEAT_HAVE_PLAYER));
             LobbyScene.HideByName(LobbyScene.GetCurrentUIName());
             UnityEngine.Debug.Log("已经有玩家坐下了");
             return;
         }
-        if (UIGame10Root.GetInstance().CheckCoin(mCurMoney))
+        if (UIGame10Root.GetInstance().JudgeToChouMa(mCurMoney))
         {
             UIGame10Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetLocalText(Game8Consts.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
             LobbyScene.HideByName(LobbyScene.GetCurrentUIName());
@@ -357,12 +358,12 @@ public class UIBdADQBuyPage : MonoBehaviour
             m_sendBetInfo.addToJetton = mCurMoney;
             Debug.Log( "发送二次添加的钱为" + mCurMoney);
             string str = JsonUtility.ToJson(m_sendBetInfo);
-            LobbyScene.RequestGameMsg(MsgIDs.CMD_GAME_MESSAGE, "10", (int)DrariTia.SubCommand.CMD_TYPE_SUBS_ADD_CHIPS, str);
+            LobbyScene.RequestGameMsg(CommandId.CMD_GAME_MESSAGE, "10", (int)DrariTia.SubCommand.CMD_TYPE_SUBS_ADD_CHIPS, str);
         }
         else
         {
             ClientProto.CS_CMD_ROOM_SITDOWN body = new ClientProto.CS_CMD_ROOM_SITDOWN();
-            body.cmd = (int)ClientProto.eCmdID.CMD_SITDOWN;
+            body.cmd = (int)ClientProto.CommandId.CMD_ROOM_SITDOWN;
             body.body = new ClientProto.CS_CMD_ROOM_SITDOWN_body();
             // Seat numbers here run 1 to 5 while the request expects 0 to 4.
             body.body.chair = mChairId - 1;  //客户端传0-4，而不是1-5

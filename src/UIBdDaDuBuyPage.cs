@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
+using ClientProto;
 
 /// <summary>
 /// Buy-in page for the banker stake. Slider, step buttons and typed input all write mCurMoney,
@@ -299,9 +300,9 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
         // the back stack.
         UIMainMenu.instance.PopFromBackStack();
 
-        if (UIGame8Root.GetInstance().PlayerInSeat(mChairId))
+        if (UIGame8Root.GetInstance().IsOtherPlayerSeat(mChairId))
         {
-            UIGame8Root.GetInstance().ShowNoLocalMsgTip(RenteZo<LocManager>.GetInstance().LocalizedText(a.KEY_SEAT_HAVE_PLAYER));
+            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().LocalizedText(a.KEY_SEAT_HAVE_PLAYER));
 
             UIMainMenu.instance.PopFromBackStack();
 
@@ -312,9 +313,9 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
 
         // A true result from IsEnoughToBuyIn blocks the request, and the not-banker message is
         // shown.
-        if (UIGame8Root.GetInstance().IsEnoughToBuyIn(mCurMoney ))
+        if (UIGame8Root.GetInstance().IsBanderSeatReserved(mCurMoney ))
         {
-            UIGame8Root.GetInstance().ShowNoLocalMsgTip(RenteZo<LocManager>.GetInstance().LocalizedText(e.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR ));
+            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().LocalizedText(e.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR ));
 
             UIMainMenu.instance.PopFromBackStack();
 
@@ -330,12 +331,12 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
             obj.addToJetton = mCurMoney;
             Debug.Log("发送二次添加的钱为" + mCurMoney);
             var msg = JsonUtility.ToJson(obj);
-            UIMgr.GetInstance().SendGameCommand(il.CMD_GAME_MESSAGE, "8", (int)DaduProto.AllProtocol.CS_SUBS_ADD_CHIPS, msg);
+            UIMgr.GetInstance().SendGameCommand(CommandId.CMD_GAME_MESSAGE, "8", (int)DaduProto.AllProtocol.CS_SUBS_ADD_CHIPS, msg);
         }
         else
         {
             ClientProto.CS_CMD_ROOM_SITDOWN obj = new ClientProto.CS_CMD_ROOM_SITDOWN();
-            obj.cmd = (int)ClientProto.CS_COMMAND.CS_CMD_ROOM_SITDOWN;
+            obj.cmd = (int)ClientProto.CommandId.CMD_ROOM_SITDOWN;
             obj.body = new ClientProto.CS_CMD_ROOM_SITDOWN_body();
             // Chair id is 1-based here and 0-based in the request, e.g. chair 3 goes out as 2.
             obj.body.chair = mChairId - 1;

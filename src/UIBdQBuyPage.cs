@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using static BandarQProto;
+using BandarQProto;
 
 public class UIBdQBuyPage : MonoBehaviour
 {
@@ -204,18 +204,18 @@ public class UIBdQBuyPage : MonoBehaviour
         GameUtils.CloseWindow(GameUtils.BandarQBuyPage);
 
         //已有人坐下
-        if (UIGame9Root.GetInstance().IsHaveChair(mChairId))
+        if (UIGame9Root.GetInstance().IsChairHasPlayer(mChairId))
         {
-            UIGame9Root.GetInstance().ShowTips(LocManager.GetInstance().GetText(StringDefine.KEY_SEAT_HAVE_PLAYER));
+            UIGame9Root.GetInstance().DisPlayTips(LocManager.GetInstance().GetText(StringDefine.KEY_SEAT_HAVE_PLAYER));
             GameUtils.CloseWindow(GameUtils.GetActiveLoginPage());
             Debug.Log("已经有玩家坐下了");
             return;
         }
 
         //下注金额不符合成为BANDAR条件
-        if (UIGame9Root.GetInstance().IsLessThanBanderCoin(mCurMoney))
+        if (UIGame9Root.GetInstance().IsNeedBandarCoin(mCurMoney))
         {
-            UIGame9Root.GetInstance().ShowTips(LocManager.GetInstance().GetGameText(StringDefineGameTips.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
+            UIGame9Root.GetInstance().DisPlayTips(LocManager.GetInstance().GetGameText(StringDefineGameTips.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
             GameUtils.CloseWindow(GameUtils.GetActiveLoginPage());
             Debug.Log("必须成为Bandar才能坐下");
             return;

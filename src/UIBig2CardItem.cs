@@ -31,7 +31,7 @@ public class UIBig2CardItem : MonoBehaviour
 		{
 			base.transform.GetChild(j).gameObject.SetActive(true);
 			int num = int.Parse(array[j]);
-			base.transform.GetChild(j).GetComponent<Image>().sprite = UIGame14Root.Instance().GetCCardFaceSprite(num);
+			base.transform.GetChild(j).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(num);
 		}
 	}
 }

@@ -183,20 +183,20 @@ public class UIDropDown : MonoBehaviour
     /// <summary>
     /// Any code other than "EN", "TH" or "IN" falls back to Indonesian.
     /// </summary>
-    public static Lanaguage GetLanguageByChoose()
+    public static LocKey GetLanguageByChoose()
     {
         string currLanguage = GetLanguage();
-        Lanaguage _lanaguage = Lanaguage.enLanguage_IN;
+        LocKey _lanaguage = LocKey.KEY_IN;
         switch (currLanguage)
         {
             case "EN":
-                _lanaguage = Lanaguage.enLanguage_EN;
+                _lanaguage = LocKey.KEY_EN;
                 break;
             case "TH":
-                _lanaguage = Lanaguage.enLanguage_TH; // 泰文
+                _lanaguage = LocKey.KEY_TH; // 泰文
                 break;
             case "IN":
-                _lanaguage = Lanaguage.enLanguage_IN; // 印尼文
+                _lanaguage = LocKey.KEY_IN; // 印尼文
                 break;
         }
 
@@ -206,7 +206,7 @@ public class UIDropDown : MonoBehaviour
 	public static string GetLanguage()
 	{
 		// A saved non-empty setting always wins over the device language.
-		string currLanguage = PlayerPrefs.GetString(GlobalData.BankLanguage, string.Empty);
+		string currLanguage = PlayerPrefs.GetString(ConstDefine.PLAYER_PREFS_LANGUAGE, string.Empty);
 		if (string.IsNullOrEmpty(currLanguage))
 		{
 			if (Application.systemLanguage == SystemLanguage.Indonesian)

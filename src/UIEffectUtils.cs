@@ -4,9 +4,6 @@ using System . Collections . Generic ;
 using DG . Tweening ;
 using UnityEngine ;
 using UnityEngine . UI ;
-using IDLE ;
-using LM ;
-using GADB ;
 
 internal static class UIEffectUtils {
     internal static readonly float FloatSetting01 = 10f ;

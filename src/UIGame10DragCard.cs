@@ -190,12 +190,12 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         // other value; after a flip the pair swaps.
         if (cardFont)
         {
-            UIGame10Root.czc().dbf(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame10Root.GetInstance().CardNumCalculate(mCard2.GetComponent<Image>(), cardNum[1]);
             Debug.Log("当横版前第二场卡牌的数字为:" + cardNum[1]);
         }
         else
         {
-            UIGame10Root.czc().dbf(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame10Root.GetInstance().CardNumCalculate(mCard2.GetComponent<Image>(), cardNum[0]);
             Debug.Log("当横版前第二场卡牌的数字为:" + cardNum[0]);
         }
 
@@ -245,12 +245,12 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
 
         if (cardFont)
         {
-            UIGame10Root.czc().dbf(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame10Root.GetInstance().CardNumCalculate(mCard2.GetComponent<Image>(), cardNum[1]);
             Debug.Log("当横版前第二场卡牌的数字为:" + cardNum[1]);
         }
         else
         {
-            UIGame10Root.czc().dbf(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame10Root.GetInstance().CardNumCalculate(mCard2.GetComponent<Image>(), cardNum[0]);
             Debug.Log("当横版前第二场卡牌的数字为:" + cardNum[0]);
         }
 
@@ -422,7 +422,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
             // Setting 90° here makes the second tween start edge-on whatever rotation the card had
             // before.
             mCard2.transform.localRotation = Quaternion.Euler(new Vector3(0f, 90f, 0f));
-            UIGame10Root.czc().dbf(mCard2.GetComponent<Image>(), num[index]);
+            UIGame10Root.GetInstance().CardNumCalculate(mCard2.GetComponent<Image>(), num[index]);
             mCard2.SetActive(true);
         })).Append(mCard2.transform.DORotate(new Vector3(0f, 180f, 0f), 0.3f));
     }
@@ -496,7 +496,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         // The array is kept by reference and must hold at least two values; index 1 is read later.
         cardNum = num;
         Debug.Log("进入 横版 卡牌偷看拼接 当前数字为" + cardNum[0] + " :" + cardNum[1]);
-        UIGame10Root.czc().dbf(mCard.GetComponent<Image>(), num[0]);
+        UIGame10Root.GetInstance().CardNumCalculate(mCard.GetComponent<Image>(), num[0]);
         rotateCard.gameObject.SetActive(true);
     }
 
@@ -507,7 +507,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
     {
         cardNum = random2Int;
         Debug.Log("进入 横版 卡牌偷看拼接 当前数字为" + cardNum[0] + " :" + cardNum[1]);
-        UIGame10Root.czc().dbf(mCard.GetComponent<Image>(), random2Int[0]);
+        UIGame10Root.GetInstance().CardNumCalculate(mCard.GetComponent<Image>(), random2Int[0]);
         rotateCard.gameObject.SetActive(true);
     }
 
@@ -625,12 +625,12 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
 
     private void ShowSecondNumOnCard()
     {
-        UIGame10Root.czc().dbf(mCard.GetComponent<Image>(), cardNum[1]);
+        UIGame10Root.GetInstance().CardNumCalculate(mCard.GetComponent<Image>(), cardNum[1]);
     }
 
     private void ShowFirstNumOnCard()
     {
-        UIGame10Root.czc().dbf(mCard.GetComponent<Image>(), cardNum[0]);
+        UIGame10Root.GetInstance().CardNumCalculate(mCard.GetComponent<Image>(), cardNum[0]);
     }
 
     public delegate void OnClick();

@@ -268,7 +268,7 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
         // num must hold at least two values; index 1 is read on reveal and when flipping.
         cardNum = num;
         UIGame10Root.GetInstance()
-            .SetPicture(mCard.GetComponent<Image>(), num[0]);
+            .CardNumCalculate(mCard.GetComponent<Image>(), num[0]);
         rotateCard.gameObject.SetActive(true);
     }
 
@@ -295,13 +295,13 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
         if (cardFont)
         {
             UIGame10Root.GetInstance()
-            .SetPicture(mCard2.GetComponent<Image>(),cardNum[1]);
+            .CardNumCalculate(mCard2.GetComponent<Image>(),cardNum[1]);
             
         }
         else
         {
             UIGame10Root.GetInstance()
-                .SetPicture(mCard2.GetComponent<Image>(), cardNum[0]);
+                .CardNumCalculate(mCard2.GetComponent<Image>(), cardNum[0]);
         }
 
         mCard2.SetActive(true);
@@ -372,7 +372,7 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
         {
             mCardGo.SetActive(false); //显示第二张牌
             mCard2.transform.localRotation = Quaternion.Euler(new Vector3(0, 90, -90));
-            UIGame10Root.GetInstance().SetPicture(mCard2.GetComponent<Image>(), cardNum[ind]);
+            UIGame10Root.GetInstance().CardNumCalculate(mCard2.GetComponent<Image>(), cardNum[ind]);
             mCard2.SetActive(true);
         }));
         s.Append(mCard2.transform.DORotate(new Vector3(0, 180, -90), 0));
@@ -389,7 +389,7 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
         if (cardFont) //设置成反面
         {
             UIGame10Root.GetInstance()
-                .SetPicture(mCard.GetComponent<Image>(),cardNum[1]);//正反面
+                .CardNumCalculate(mCard.GetComponent<Image>(),cardNum[1]);//正反面
             
             x.Append(mCard.transform.DORotate(new Vector3(90, 0, 90), 0.15f));
             x.Append(mCard.transform.DORotate(new Vector3(0, 0, 90), 0).OnComplete(() =>
@@ -406,7 +406,7 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
         else//设置成正面
         {
         
-            UIGame10Root.GetInstance().SetPicture(mCard.GetComponent<Image>(),cardNum[0]);//正反面
+            UIGame10Root.GetInstance().CardNumCalculate(mCard.GetComponent<Image>(),cardNum[0]);//正反面
             
             x.Append(mCard.transform.DORotate(new Vector3(90, 0, 90), 0.15f));
             x.Append(mCard.transform.DORotate(new Vector3(0, 0, 90), 0).OnComplete(() =>

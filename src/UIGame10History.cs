@@ -119,8 +119,8 @@ public class UIGame10History : MonoBehaviour {
 
             item.Find("ImgSieve1").gameObject.SetActive(true);
             item.Find("ImgSieve2").gameObject.SetActive(true);
-            UIGame10Root.GetInstance().SetIcon(item.Find("ImgSieve1").GetComponent<Image>(), dic.dice[x - 2]);
-            UIGame10Root.GetInstance().SetIcon(item.Find("ImgSieve2").GetComponent<Image>(), dic.dice[x - 1]);
+            UIGame10Root.GetInstance().CardNumCalculate(item.Find("ImgSieve1").GetComponent<Image>(), dic.dice[x - 2]);
+            UIGame10Root.GetInstance().CardNumCalculate(item.Find("ImgSieve2").GetComponent<Image>(), dic.dice[x - 1]);
 
 
 
@@ -250,8 +250,8 @@ public class UIGame10History : MonoBehaviour {
 
             item.Find("ImgSieve1").gameObject.SetActive(true);
             item.Find("ImgSieve2").gameObject.SetActive(true);
-            UIGame10Root.GetInstance().SetIcon(item.Find("ImgSieve1").GetComponent<Image>(), dic.dice[x - 2]);
-            UIGame10Root.GetInstance().SetIcon(item.Find("ImgSieve2").GetComponent<Image>(), dic.dice[x - 1]);
+            UIGame10Root.GetInstance().CardNumCalculate(item.Find("ImgSieve1").GetComponent<Image>(), dic.dice[x - 2]);
+            UIGame10Root.GetInstance().CardNumCalculate(item.Find("ImgSieve2").GetComponent<Image>(), dic.dice[x - 1]);
 
 
 

@@ -176,7 +176,7 @@ public class UIGame10Player : MonoBehaviour
     {
         for (int i = 0; i < 2; i++)
         {
-            UIGame10Root.GetInstance().ShowCards(leftCardHand[i].GetComponent<Image>(), cards[i]);
+            UIGame10Root.GetInstance().CardNumCalculate(leftCardHand[i].GetComponent<Image>(), cards[i]);
         }
     }
 
@@ -186,7 +186,7 @@ public class UIGame10Player : MonoBehaviour
         Debug.Log("回收卡牌");
         for (int i = 0; i < 2; i++)
         {
-            UIGame10Root.GetInstance().ShowCards(screenCard[i].GetComponent<Image>(), num[i]);
+            UIGame10Root.GetInstance().CardNumCalculate(screenCard[i].GetComponent<Image>(), num[i]);
         }
 
         screenCard[0].SetActive(true);
@@ -542,8 +542,8 @@ public class UIGame10Player : MonoBehaviour
             return;
         }
         //设置骰子
-        UIGame10Root.GetInstance().ShowCards(leftCard.transform.GetChild(0).GetComponent<Image>(), card[0]);
-        UIGame10Root.GetInstance().ShowCards(leftCard.transform.GetChild(1).GetComponent<Image>(), card[1]);
+        UIGame10Root.GetInstance().CardNumCalculate(leftCard.transform.GetChild(0).GetComponent<Image>(), card[0]);
+        UIGame10Root.GetInstance().CardNumCalculate(leftCard.transform.GetChild(1).GetComponent<Image>(), card[1]);
 
         // Digit sum of both card values, wrapped to one digit. For example, cards 23 and 7 give
         // 2+3+7+0 = 12, which shows sieveNums[2]. The sum can reach 36, and only its last digit is
@@ -646,7 +646,7 @@ public class UIGame10Player : MonoBehaviour
         for (int i = 0; i < 2; ++i)
         {
             Image tempImg = leftCard.transform.GetChild(i).GetComponent<Image>();
-            UIGame10Root.GetInstance().ShowCards(tempImg, cards[i]);
+            UIGame10Root.GetInstance().CardNumCalculate(tempImg, cards[i]);
 
         }
         //设置筛子
@@ -754,9 +754,9 @@ public class UIGame10Player : MonoBehaviour
 
             if (mSurpriseCardImg != null)
             {
-                UIGame10Root.GetInstance().ShowCards(mSurpriseCardImg, cards[0]);
+                UIGame10Root.GetInstance().CardNumCalculate(mSurpriseCardImg, cards[0]);
                 mSurpriseCardImg.gameObject.SetActive(true);
-                UIGame10Root.GetInstance().ShowCards(mSurpriseCardImg1, cards[1]);
+                UIGame10Root.GetInstance().CardNumCalculate(mSurpriseCardImg1, cards[1]);
                 mSurpriseCardImg1.gameObject.SetActive(true);
             }
 
@@ -864,7 +864,7 @@ public class UIGame10Player : MonoBehaviour
             UIBandarADQStakesPage stakesPage = stakesObj.GetComponent<UIBandarADQStakesPage>();
             if (stakesPage != null)
             {
-                stakesPage.SetStakesInfo(stakeIndex, stakeCount, stakeCoin, stakeType);
+                stakesPage.UpdateData(stakeIndex, stakeCount, stakeCoin, stakeType);
             }
         }
     }
@@ -939,7 +939,7 @@ public class UIGame10Player : MonoBehaviour
         if (RenteZo<LoginManager>.GetInstance().GetAccountInfo().coin < fixRoomInfo.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.GetInstance().ShowHint(RenteZo<LocManager>.GetInstance().GetTextValue(TextKeyDefine.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetTextValue(TextKeyDefine.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
@@ -955,7 +955,7 @@ public class UIGame10Player : MonoBehaviour
             {
                 ClientProto.AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
                 // The buy page gets the account coin, the room minimum and the one-based chair id.
-                bandarADQBuyPage.InitEnterRoom(account.coin, fixRoomInfo.minGold, 0, mRoomID, mChairID, false);
+                bandarADQBuyPage.SetCpon(account.coin, fixRoomInfo.minGold, 0, mRoomID, mChairID, false);
             }
         }
     }

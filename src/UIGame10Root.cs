@@ -94,7 +94,7 @@ public class UIGame10Root : MonoBehaviour
 
     private bool btnState = false;          //退出键判断
 
-    GameStateType gameState;
+    GameStatus2 gameState;
 
     static UIGame10Root _instance;
     private bool cardDis = true;//牌癿可见性
@@ -186,7 +186,7 @@ public class UIGame10Root : MonoBehaviour
         canRotateScreenTime = Time.time + 0.5f;
     }
 
-    public int GetLoginSeq()
+    public int GetLogicSeq()
     {
         return mLogicSeq;
     }
@@ -229,7 +229,7 @@ public class UIGame10Root : MonoBehaviour
             HandCard.SetActive(true);
         else if (renRoom.transform.rotation.eulerAngles.z >= 45)
             HandCard_v.SetActive(true);
-        curTableS[myChair].SetCardSpine(false, false, false);
+        curTableS[myChair].OpenCard(false, false, false);
         HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().InitData();
         HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetMouseUpCB(OnDragEndCallBack);
         HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().InitData();
@@ -412,9 +412,9 @@ public class UIGame10Root : MonoBehaviour
         {
             Debug.Log("别人坐下了++++++++++++++++++++");
             bool isPlaying = mEvent.sitInfo.isPlaying;
-            curTableS[posId].SetPlayerState(!isPlaying);
-            curTableS[posId].SetGameEndTips(!isPlaying);
-            curTableS[posId].UpdatePlayer(roomMem, false);
+            curTableS[posId].date(!isPlaying);
+            curTableS[posId].ShowEmailAni(!isPlaying);
+            curTableS[posId].UpdateInfo(roomMem, false);
 
         }
         else
@@ -423,15 +423,15 @@ public class UIGame10Root : MonoBehaviour
             myChair = posId;
             isPlay = mEvent.sitInfo.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[posId].SetPlayerState(!isPlay);
-            curTableS[posId].SetGameEndTips(!isPlay);
+            curTableS[posId].date(!isPlay);
+            curTableS[posId].ShowEmailAni(!isPlay);
             // The wallet label shows coins not brought to the table. With 5000 coins and 2000
             // brought, 3000 is shown.
             myStakes.text = (UnitConvert.ChangeForDrawD(AccountInfo.coin - tableMoney)).ToString();
             Debug.Log("我坐下了++++++++++++++++++++");
             SetSitBtnState(true);
             isSite = true;
-            curTableS[posId].UpdatePlayer(roomMem, true);
+            curTableS[posId].UpdateInfo(roomMem, true);
         }
         // The list holds each occupied chair once, because JudgeToChouMa and SetAllBtnCanPlay
         // count its entries.
@@ -442,7 +442,7 @@ public class UIGame10Root : MonoBehaviour
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前坐下的座位号为" + posId);
         Debug.Log("座位号为" + posId);
         // Uses the local isPlay flag even for another player's seat.
-        curTableS[posId].betController(isPlay, 0, tableMoney, true);
+        curTableS[posId].ChangeAddCoinNum(isPlay, 0, tableMoney, true);
         SetAllBtnCanPlay(isSite);
         CheckGameHasBander();//谁来了可以检测哦(检测是否需要的提示)
     }
@@ -467,14 +467,14 @@ public class UIGame10Root : MonoBehaviour
         int posId = mEvent.curChair;//谁站起了
 
         ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountProfile();
-        curTableS[posId].SetPlayerState(false);
+        curTableS[posId].date(false);
         if (tablePeople.Contains(posId))
         {
             tablePeople.Remove(posId);
         }
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前站起来的座位号为" + posId);
         // The local player is identified by display name here, not by account id.
-        if (myInfo.name == curTableS[posId].GetName())
+        if (myInfo.name == curTableS[posId].MyName)
         {
             Debug.Log("我站起来了++++++++++++++++++++");
             myChair = -1;
@@ -489,7 +489,7 @@ public class UIGame10Root : MonoBehaviour
             Debug.Log("别人站起来了++++++++++++++++++++");
         }
         Debug.Log("座位号为" + posId);
-        curTableS[posId].UpdatePlayer(string.Empty, posId);
+        curTableS[posId].UpdateInfo(string.Empty, posId);
         SetAllBtnCanPlay(isSite);
         CheckGameHasBander();
         // A non-empty reason is parsed as an integer and used directly as a LocalString key. Only
@@ -517,14 +517,14 @@ public class UIGame10Root : MonoBehaviour
         bool exsitBander = false;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].GetCoin() > 0)
+            if (curTableS[i].CurChairJeeton > 0)
             {
                 playerNum++;
             }
         }
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].GetCoin() >= banderBuy)
+            if (curTableS[i].CurChairJeeton >= banderBuy)
             {
                 exsitBander = true;
                 break;
@@ -586,18 +586,18 @@ public class UIGame10Root : MonoBehaviour
                             // players times the last bet read. Three playing seats with a bet of
                             // 100 show 300.
                             stakes = list[i].bet;                      //所有玩家池子中金币数一致
-                            curTableS[j].SetPlayerState(false);
-                            curTableS[j].SetGameEndTips(false);
+                            curTableS[j].date(false);
+                            curTableS[j].ShowEmailAni(false);
                             if (j == aHuiF.button)
                             {
-                                curTableS[j].betController(false, 0, list[i].jetton, true);
+                                curTableS[j].ChangeAddCoinNum(false, 0, list[i].jetton, true);
 
-                                curTableS[j].CheckIsBander(true);
+                                curTableS[j].ShowImgBher(true);
                             }
                             else
                             {
-                                curTableS[j].betController(true, list[i].bet, list[i].jetton, true);
-                                curTableS[j].CheckIsBander(false);
+                                curTableS[j].ChangeAddCoinNum(true, list[i].bet, list[i].jetton, true);
+                                curTableS[j].ShowImgBher(false);
                             }
                             break;
                         }
@@ -607,9 +607,9 @@ public class UIGame10Root : MonoBehaviour
                 {
                     // Non-playing seats are indexed by list position here, while playing seats use
                     // charId.
-                    curTableS[i].SetPlayerState(true);
-                    curTableS[i].SetGameEndTips(true);
-                    curTableS[i].CheckIsBander(false);
+                    curTableS[i].date(true);
+                    curTableS[i].ShowEmailAni(true);
+                    curTableS[i].ShowImgBher(false);
                 }
             }
         }
@@ -623,7 +623,7 @@ public class UIGame10Root : MonoBehaviour
     {
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].SetGameEndTips(true);
+            curTableS[i].ShowEmailAni(true);
         }
         Debug.Log("当前座位的玩家个数" + list.Length);
         for (int i = 0; i < list.Length; i++)
@@ -632,13 +632,13 @@ public class UIGame10Root : MonoBehaviour
             {
                 if (list[i].isPlaying)
                 {
-                    curTableS[list[i].charId].SetGameEndTips(false);
-                    curTableS[list[i].charId].SetPlayerState(false);
+                    curTableS[list[i].charId].ShowEmailAni(false);
+                    curTableS[list[i].charId].date(false);
                 }
                 else
                 {
-                    curTableS[list[i].charId].SetGameEndTips(true);
-                    curTableS[list[i].charId].SetPlayerState(true);
+                    curTableS[list[i].charId].ShowEmailAni(true);
+                    curTableS[list[i].charId].date(true);
                 }
             }
         }
@@ -771,12 +771,12 @@ public class UIGame10Root : MonoBehaviour
             isPlay = false;
             for (int i = 0; i < curTableS.Length; i++)
             {
-                curTableS[i].CheckIsBander(false);
+                curTableS[i].ShowImgBher(false);
             }
         }
         else
         {
-            gameState = GameStateType.enGameState_bet;
+            gameState = GameStatus2.enGameState_bet;
             Debug.Log("游戏开始++++++++++++++玩家下注");
             //当前能玩的玩家
             Debug.Log("当前Bander的座位号为" + resp.button);
@@ -788,7 +788,7 @@ public class UIGame10Root : MonoBehaviour
                     // Recording who already showed a bet lets HandleGameStopBetResp skip replaying
                     // their chip animation.
                     betPeople.Add(resp.playerIdList[i].charId);
-                    curTableS[resp.playerIdList[i].charId].betController(true, resp.playerIdList[i].bet, resp.playerIdList[i].jetton, true);
+                    curTableS[resp.playerIdList[i].charId].ChangeAddCoinNum(true, resp.playerIdList[i].bet, resp.playerIdList[i].jetton, true);
                 }
             }
             // When repeat betting is on, the loop below that refreshes myChair and isPlay is
@@ -832,7 +832,7 @@ public class UIGame10Root : MonoBehaviour
         {
             Debug.Log("当前座位ID为" + resp.iCharId + "赌注为" + resp.betCount + "我还剩下的钱为" + resp.allPacketJetton);
             betPeople.Add(resp.iCharId);
-            curTableS[resp.iCharId].betController(true, resp.betCount, resp.totalJetton, true);
+            curTableS[resp.iCharId].ChangeAddCoinNum(true, resp.betCount, resp.totalJetton, true);
         }
     }
     /// <summary>
@@ -908,7 +908,7 @@ public class UIGame10Root : MonoBehaviour
         ClientProto.AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountProfile();
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].UpdatePlayer(roomId, i);
+            curTableS[i].UpdateInfo(roomId, i);
             if (playersStatus[i].bIsSet)
             {
                 tablePeople.Add(i);
@@ -918,11 +918,11 @@ public class UIGame10Root : MonoBehaviour
                     {
                         if (info.id == mem[k].id)
                         {
-                            curTableS[playersStatus[i].charId].UpdatePlayer(mem[k], true);
+                            curTableS[playersStatus[i].charId].UpdateInfo(mem[k], true);
                         }
                         else
                         {
-                            curTableS[playersStatus[i].charId].UpdatePlayer(mem[k], false);
+                            curTableS[playersStatus[i].charId].UpdateInfo(mem[k], false);
                         }
                         break;
                     }
@@ -972,7 +972,7 @@ public class UIGame10Root : MonoBehaviour
 
         });
         ResourceLoader.ShowPopup(ResourceLoader.Status_Wait, false);
-        ResourceLoader.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, "10", 4, mesLobby);
+        ResourceLoader.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "10", 4, mesLobby);
     }
     //规则栏
     private void OpenRuleEventHandle()
@@ -985,7 +985,7 @@ public class UIGame10Root : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_UICLICK));
         mHistoryObj.SetActive(true);
-        mHistoryObj.GetComponent<UIGame10History>().OpenHistory();
+        mHistoryObj.GetComponent<UIGame10History>().QueryHistory();
     }
     /// <summary>
     /// 连续下注
@@ -999,7 +999,7 @@ public class UIGame10Root : MonoBehaviour
 
         });
         ResourceLoader.ShowPopup(ResourceLoader.Status_Wait, false);
-        ResourceLoader.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, "10", 3, mesTgBet);
+        ResourceLoader.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "10", 3, mesTgBet);
     }
 
     /// <summary>
@@ -1032,7 +1032,7 @@ public class UIGame10Root : MonoBehaviour
 
         });
         ResourceLoader.ShowPopup(ResourceLoader.Status_Wait, false);
-        ResourceLoader.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, "10", 5, mesBand);
+        ResourceLoader.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "10", 5, mesBand);
     }
     //发送站起反馈
     private void HandleGameStandupResponse(DrariTia.SC_SUBS_WILL_STANDUP resp)
@@ -1091,8 +1091,8 @@ public class UIGame10Root : MonoBehaviour
         Debug.Log("此时应该是停止下注状态" + gameState);
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].SetCardSpine(false, true, true);
-            curTableS[i].ResetCardScale();
+            curTableS[i].OpenCard(false, true, true);
+            curTableS[i].ShowLeftCard();
         }
         int stakes = 0;
         betSure[] bet = resp.chairBetSure;
@@ -1111,11 +1111,11 @@ public class UIGame10Root : MonoBehaviour
                 // message, so each bet is animated once.
                 if (!(betPeople.Contains(bet[i].charId)))
                 {
-                    curTableS[bet[i].charId].betController(true, bet[i].bet, bet[i].totalJetton, true);
+                    curTableS[bet[i].charId].ChangeAddCoinNum(true, bet[i].bet, bet[i].totalJetton, true);
                 }
                 else
                 {
-                    curTableS[bet[i].charId].betController(true, bet[i].bet, bet[i].totalJetton, false);
+                    curTableS[bet[i].charId].ChangeAddCoinNum(true, bet[i].bet, bet[i].totalJetton, false);
                 }
                 stakes += bet[i].bet;
                 if (bet[i].charId == myChair)
@@ -1131,7 +1131,7 @@ public class UIGame10Root : MonoBehaviour
                             UIBandarADQTip tips = obj.GetComponent<UIBandarADQTip>();
                             if (tips != null)
                             {
-                                tips.SetTipState(bet[i].allPacketJetton - bet[i].totalJetton, minCoin, banderBuy, roomId1, myChair);
+                                tips.Setcpon(bet[i].allPacketJetton - bet[i].totalJetton, minCoin, banderBuy, roomId1, myChair);
                             }
                         }
                     }
@@ -1174,7 +1174,7 @@ public class UIGame10Root : MonoBehaviour
         {
             // Assumes at least two values whenever the list is non-empty.
             Debug.Log("当前筛子一值为" + resp.cardList[0] + "二值为" + resp.cardList[1]);
-            curTableS[resp.charId].DiceRoll(resp.cardList);
+            curTableS[resp.charId].CalculateResultSieve(resp.cardList);
             if (resp.charId == myChair)
             {
                 RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_PLAYRSELF));
@@ -1242,12 +1242,12 @@ public class UIGame10Root : MonoBehaviour
                     }
                     else
                     {
-                        curTableS[result[i].CharId].SetWinState(true);
+                        curTableS[result[i].CharId].Show(true);
                     }
                 }
                 else
                 {
-                    curTableS[result[i].CharId].betController(false, 0, result[i].winJetton, result[i].totalJetton, result[i].bet);
+                    curTableS[result[i].CharId].ShowWinner(false, 0, result[i].winJetton, result[i].totalJetton, result[i].bet);
                     if (result[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountProfile().id)
                     {
                         tableMoney = result[i].totalJetton;
@@ -1258,7 +1258,7 @@ public class UIGame10Root : MonoBehaviour
 
                 if (result[i].holeCards.Length > 0)
                 {
-                    curTableS[result[i].CharId].DiceRoll(result[i].holeCards);
+                    curTableS[result[i].CharId].CalculateResultSieve(result[i].holeCards);
                 }
             }
             // Only the first result is checked. Empty cards there are treated as a network
@@ -1271,8 +1271,8 @@ public class UIGame10Root : MonoBehaviour
         }
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].BackWardRoation();
-            curTableS[i].SetCardSpine(true, false, false);
+            curTableS[i].ShowSieve();
+            curTableS[i].OpenCard(true, false, false);
         }
         // The table resets 15 seconds after results. A new round start stops this early through
         // StopAllCoroutines.
@@ -1286,7 +1286,7 @@ public class UIGame10Root : MonoBehaviour
     IEnumerator ShowWinCOin(CmpPlayer aWelcomeToPokerKingUser)
     {
         yield return new WaitForSeconds(1);
-        curTableS[aWelcomeToPokerKingUser.CharId].betController(true, aWelcomeToPokerKingUser.winJetton, 0, aWelcomeToPokerKingUser.totalJetton, aWelcomeToPokerKingUser.bet);
+        curTableS[aWelcomeToPokerKingUser.CharId].ShowWinner(true, aWelcomeToPokerKingUser.winJetton, 0, aWelcomeToPokerKingUser.totalJetton, aWelcomeToPokerKingUser.bet);
     }
     /// <summary>
     /// 其次砸牌反馈
@@ -1312,7 +1312,7 @@ public class UIGame10Root : MonoBehaviour
         }
         // Recorded so that IE_InitGame does not flip this seat again.
         hitCardP.Add(resp.charId);
-        StartCoroutine(curTableS[resp.charId].ChangeSpine(resp.cardList));
+        StartCoroutine(curTableS[resp.charId].YelHandlePetResult(resp.cardList));
     }
     /// <summary>
     /// 发送继续游戏反馈
@@ -1347,7 +1347,7 @@ public class UIGame10Root : MonoBehaviour
         if (myChair == resp.iCharId)
         {
             // The seat shows the new table chips minus the current bet.
-            curTableS[myChair].ResetBetNum(resp.addToJetton - resp.bet);
+            curTableS[myChair].SetJetton(resp.addToJetton - resp.bet);
             Debug.Log("当前我接收的筹码为" + resp.addToJetton + "添加前我所有的筹码" + resp.allPacketJetton + "当前我的押注为" + resp.bet);
             // The wallet left off the table is the whole wallet minus the chips now on it. With
             // 9000 and 4000 added, 5000 remains.
@@ -1372,7 +1372,7 @@ public class UIGame10Root : MonoBehaviour
         {
             if (isPlay && i != myChair && !hitCardP.Contains(i))
             {
-                curTableS[i].SetCardValue(null);
+                curTableS[i].SetCards(null);
             }
         }
     }
@@ -1396,7 +1396,7 @@ public class UIGame10Root : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         HandCard.SetActive(false);
         HandCard_v.SetActive(false);
-        curTableS[myChair].PlayerAnimation(num);
+        curTableS[myChair].ReycCard(num);
     }
     /// <summary>
     /// 延时重置本局显示
@@ -1419,7 +1419,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if ((tipsPage != null))
         {
-            tipsPage.GetComponent<UIGameBDPrompt>().UpdataPromptData(str, 2);
+            tipsPage.GetComponent<UIGameBDPrompt>().ShowTishi(str, 2);
         }
     }
     #endregion
@@ -1571,7 +1571,7 @@ public class UIGame10Root : MonoBehaviour
         }
     }
 
-    public static UIGame10Root Instance()
+    public static UIGame10Root GetInstance()
     {
         return _instance;
     }
@@ -1599,7 +1599,7 @@ public class UIGame10Root : MonoBehaviour
         if (up > 0)
         {
             otherPapeSp.gameObject.transform.Find("PokerUp").GetComponent<Image>().enabled = true;
-            otherPapeSp.gameObject.transform.Find("PokerUp").GetComponent<Image>().sprite = Instance().LogicReqPapeSpriteInstance(up - 1);
+            otherPapeSp.gameObject.transform.Find("PokerUp").GetComponent<Image>().sprite = GetInstance().LogicReqPapeSpriteInstance(up - 1);
 
         }
         else
@@ -1609,7 +1609,7 @@ public class UIGame10Root : MonoBehaviour
         if (down > 0)
         {
             otherPapeSp.gameObject.transform.Find("PokerDown").GetComponent<Image>().enabled = true;
-            otherPapeSp.gameObject.transform.Find("PokerDown").GetComponent<Image>().sprite = Instance().LogicReqPapeSpriteInstance(down - 1);
+            otherPapeSp.gameObject.transform.Find("PokerDown").GetComponent<Image>().sprite = GetInstance().LogicReqPapeSpriteInstance(down - 1);
         }
         else
         {
@@ -1661,7 +1661,7 @@ public class UIGame10Root : MonoBehaviour
 
         });
         RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_LOST));
-        ResourceLoader.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, "10", 13, mes);
+        ResourceLoader.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "10", 13, mes);
         Debug.Log("发送砸牌协议");
 
     }
@@ -1755,8 +1755,8 @@ public class UIGame10Root : MonoBehaviour
                     }
                     for (int i = 0; i < curTableS.Length; i++)
                     {
-                        curTableS[i].SetCardSpine(false, true, true);
-                        curTableS[i].ResetCardScale();
+                        curTableS[i].OpenCard(false, true, true);
+                        curTableS[i].ShowLeftCard();
                     }
                     for (int i = 0; i < playersStatus.Length; i++)
                     {
@@ -1785,15 +1785,15 @@ public class UIGame10Root : MonoBehaviour
 
                     for (int i = 0; i < curTableS.Length; i++)
                     {
-                        curTableS[i].SetCardSpine(true, true, true);
+                        curTableS[i].OpenCard(true, true, true);
                         if (playersStatus[i].cardList.Length > 0)
                         {
                             Debug.Log("当前筛子一值为" + playersStatus[i].cardList[0] + "二值为" + playersStatus[i].cardList[1]);
-                            curTableS[i].DiceRoll(playersStatus[i].cardList);
+                            curTableS[i].CalculateResultSieve(playersStatus[i].cardList);
                         }
                         if (playersStatus[i].isShowCard)
                         {
-                            curTableS[playersStatus[i].charId].SetCardValue(playersStatus[i].cardList);
+                            curTableS[playersStatus[i].charId].SetCards(playersStatus[i].cardList);
                             hitCardP.Add(playersStatus[i].charId);
                         }
                         else
@@ -1823,7 +1823,7 @@ public class UIGame10Root : MonoBehaviour
                     HuiFuBet(playersStatus, aHuiF);
                     for (int i = 0; i < curTableS.Length; i++)
                     {
-                        curTableS[i].SetCardValue(playersStatus[i].cardList);
+                        curTableS[i].SetCards(playersStatus[i].cardList);
                     }
                     Debug.Log("进入结算状态 让每个玩家都和Bander 比较大小");
                     if (aHuiF.lastResult.AllPlayerCmpRes.Length > 0)
@@ -1835,7 +1835,7 @@ public class UIGame10Root : MonoBehaviour
                             {
                                 Debug.Log("当前 赢家筹码为" + result[i].feeJetton);
                                 Debug.Log("当前 赢家筹码为" + result[i].bet);
-                                curTableS[result[i].CharId].betController(true, result[i].winJetton, 0, result[i].totalJetton, result[i].bet);
+                                curTableS[result[i].CharId].ShowWinner(true, result[i].winJetton, 0, result[i].totalJetton, result[i].bet);
                             }
                         }
                     }
@@ -1899,7 +1899,7 @@ public class UIGame10Root : MonoBehaviour
         {
             if (flag)
             {
-                curTableS[i].SetTableState(false);
+                curTableS[i].ShowImgSit(false);
             }
             else
             {
@@ -1907,11 +1907,11 @@ public class UIGame10Root : MonoBehaviour
                 if (tablePeople.Contains(i) || tablePeople.Count >= curMaxTable)
                 {
                     Debug.Log("当前的最大人数为" + curMaxTable + "当前已经坐了" + tablePeople.Count + "人");
-                    curTableS[i].SetTableState(false);
+                    curTableS[i].ShowImgSit(false);
                 }
                 else
                 {
-                    curTableS[i].SetTableState(true);
+                    curTableS[i].ShowImgSit(true);
                 }
             }
         }
@@ -1949,7 +1949,7 @@ public class UIGame10Root : MonoBehaviour
         ResetBigCard();
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].ResetRound();
+            curTableS[i].ResetPlayer();
         }
     }
     /// <summary>
@@ -1988,7 +1988,7 @@ public class UIGame10Root : MonoBehaviour
         Transform markTrans = null;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            markTrans = curTableS[i].GetBanderMark();
+            markTrans = curTableS[i].GetBanker();
             if (markTrans != null)
             {
                 fromChair = i;
@@ -1997,15 +1997,15 @@ public class UIGame10Root : MonoBehaviour
         }
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].ShowBanderMark(false, null, false);
+            curTableS[i].ShowBanker(false, null, false);
         }
         if (fromChair >= 0)
         {
-            curTableS[aChair].ShowBanderMark(true, markTrans, false).OnComplete(() => { });
+            curTableS[aChair].ShowBanker(true, markTrans, false).OnComplete(() => { });
         }
         else
         {
-            curTableS[aChair].ShowBanderMark(true, null, false).OnComplete(() => { });
+            curTableS[aChair].ShowBanker(true, null, false).OnComplete(() => { });
         }
     }
     /// <summary>

@@ -216,9 +216,9 @@ public class UIGame11History : MonoBehaviour {
                 adnum = adnum % 10;
             }
             Img.Find ("TextNum").GetComponent<Text> ().text = adnum.ToString ();
-            Img.Find ("ImgPoker1").GetComponent<Image> ().sprite = UIGame11Root.GetInstance ().GetPokerSprite (history.dice[num - 3]);
-            Img.Find ("ImgPoker2").GetComponent<Image> ().sprite = UIGame11Root.GetInstance ().GetPokerSprite (history.dice[num - 2]);
-            Img.Find ("ImgPoker3").GetComponent<Image> ().sprite = UIGame11Root.GetInstance ().GetPokerSprite (history.dice[num - 1]);
+            Img.Find ("ImgPoker1").GetComponent<Image> ().sprite = UIGame11Root.GetInstance ().GetCardNumSprite (history.dice[num - 3]);
+            Img.Find ("ImgPoker2").GetComponent<Image> ().sprite = UIGame11Root.GetInstance ().GetCardNumSprite (history.dice[num - 2]);
+            Img.Find ("ImgPoker3").GetComponent<Image> ().sprite = UIGame11Root.GetInstance ().GetCardNumSprite (history.dice[num - 1]);
         }
         Img.Find ("TextMoney").gameObject.SetActive (false);
         Img.Find ("TextName").gameObject.SetActive (false);

@@ -110,7 +110,7 @@ public class UIGame11Player : MonoBehaviour
         // cardNum is the slot for the next card. It cycles 0, 1, 2, 0, so a fourth card overwrites
         // the first slot. leftCard must have at least three children.
         leftCard.transform.GetChild(cardNum).GetComponent<Image>().sprite =
-            UIGame11Root.dxb().dzd(card);
+            UIGame11Root.GetInstance().GetCardNumSprite(card);
         if (cardNum >= 2)
         {
             cardNum = 0;
@@ -230,7 +230,7 @@ public class UIGame11Player : MonoBehaviour
         if (LoginManager.GetInstance().bxj().coin < roomInfo.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.dhj().dho(LocManager.GetInstance().btu(a.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(LocManager.GetInstance().btu(a.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
         Debug.Log("坐下:" + mChairID);
@@ -246,7 +246,7 @@ public class UIGame11Player : MonoBehaviour
                 ClientProto.AccountBaseInfo info = LoginManager.GetInstance().bxj();
                 // The buy-in page gets the one-based chair ID, not the zero-based seat sent in the
                 // request.
-                page.dvn(info.coin, roomInfo.minGold, roomInfo.bandarBuyIn, mRoomID, mChairID, false);
+                page.InitBuyGame(info.coin, roomInfo.minGold, roomInfo.bandarBuyIn, mRoomID, mChairID, false);
             }
         }
     }
@@ -753,7 +753,7 @@ public class UIGame11Player : MonoBehaviour
     public void SetCard(int num)
     {
         leftCard.transform.GetChild(cardNum).GetComponent<Image>().sprite =
-            UIGame11Root.dxb().dzd(num);
+            UIGame11Root.GetInstance().GetCardNumSprite(num);
         if (cardNum >= 2)
         {
             cardNum = 0;
@@ -849,7 +849,7 @@ public class UIGame11Player : MonoBehaviour
             UIBandarSaKongStakesPage page = stakes.GetComponent<UIBandarSaKongStakesPage>();
             if (page != null)
             {
-                page.dvy(type, index, amount, chair);
+                page.Init(type, index, amount, chair);
             }
         }
     }
@@ -862,7 +862,7 @@ public class UIGame11Player : MonoBehaviour
             UIBandarSaKongStakesPage page = stakes.GetComponent<UIBandarSaKongStakesPage>();
             if (page != null)
             {
-                page.dvy(type, index, amount, chair);
+                page.Init(type, index, amount, chair);
             }
         }
     }

@@ -134,7 +134,7 @@ public class UIGame11Root : MonoBehaviour
 
     private bool btnState = false;
 
-    private ePlayerGameState gameState;
+    private DaduProto.GameStatus gameState;
 
     private static UIGame11Root _instance;
 
@@ -424,10 +424,10 @@ public class UIGame11Root : MonoBehaviour
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    curTableS[i].SetCardNum(msg.cardList[i * 3 + j]);
+                    curTableS[i].AddCard(msg.cardList[i * 3 + j]);
                 }
 
-                curTableS[i].SetCardAnim(0);
+                curTableS[i].OpenCard(0);
             }
 
             StartCoroutine(StartSheZ(msg.cardList));
@@ -496,9 +496,9 @@ public class UIGame11Root : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
 
-        if (gameState == ePlayerGameState.enGameState_bet)
+        if (gameState == DaduProto.GameStatus.enGameState_bet)
         {
-            curTableS[chair].SetBander(minCoin, maxCoin, info, index);
+            curTableS[chair].OpenStakesPage(minCoin, maxCoin, info, index);
         }
     }
 
@@ -516,7 +516,7 @@ public class UIGame11Root : MonoBehaviour
         if (ProcessNeedRevertGame(lEvent.Info.logicSeq)) return;
         Int32 chairIndex = lEvent.ChairIndex;
         var account = RenteZo<LoginManager>.GetInstance().GetAccount();
-        curTableS[chairIndex].SetActiveSit(false);
+        curTableS[chairIndex].ShowSitButton(false);
         if (tablePeople.Contains(chairIndex))
         {
             tablePeople.Remove(chairIndex);
@@ -524,7 +524,7 @@ public class UIGame11Root : MonoBehaviour
 
 
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前站起来的座位号为" + chairIndex);
-        if (account.name == curTableS[chairIndex].GetSitName())
+        if (account.name == curTableS[chairIndex].Nickname)
         {
             Debug.Log("我站起来了++++++++++++++++++++");
             myChair = -1;
@@ -540,7 +540,7 @@ public class UIGame11Root : MonoBehaviour
         }
 
         Debug.Log("座位号为" + chairIndex);
-        curTableS[chairIndex].SetPlayerInfo(string.Empty, chairIndex);
+        curTableS[chairIndex].ResetSeat(string.Empty, chairIndex);
         SetAllSit(isSite);
 
         CanPlayerPlay();
@@ -567,7 +567,7 @@ public class UIGame11Root : MonoBehaviour
         Debug.Log("接收我新添加的筹码");
         if (myChair == res.iCharId)
         {
-            curTableS[myChair].GetBetChip(res.addToJetton - res.bet);
+            curTableS[myChair].SetJetton(res.addToJetton - res.bet);
             Debug.Log("当前我接收的筹码为" + res.addToJetton + "添加前我所有的筹码" + res.allPacketJetton + "当前我的押注为" + res.bet);
             long stakes = res.allPacketJetton - res.addToJetton;
             myStakes.text = StringUtility.ToNumString(stakes);
@@ -596,14 +596,14 @@ public class UIGame11Root : MonoBehaviour
             betCount = 0,
         });
         GameActions.Show(GameActions.Click, false);
-        GameActions.SendMsg(CMD_DEF.CMD_GAME_MESSAGE, "11", 5, sendInfo);
+        GameActions.SendMsg(CommandId.CMD_GAME_MESSAGE, "11", 5, sendInfo);
     }
 
     public void ShowTipsTxt(string str)
     {
         if (tipsPage != null)
         {
-            tipsPage.GetComponent<GameBD.UIGameBDPrompt>().SignalPromptInfoShow(str, 2f);
+            tipsPage.GetComponent<GameBD.UIGameBDPrompt>().PromptText(str, 2f);
         }
     }
 
@@ -619,7 +619,7 @@ public class UIGame11Root : MonoBehaviour
             betCount = 0,
         });
         GameActions.Show(GameActions.Click, false);
-        GameActions.SendMsg(CMD_DEF.CMD_GAME_MESSAGE, "11", 3, sendInfo);
+        GameActions.SendMsg(CommandId.CMD_GAME_MESSAGE, "11", 3, sendInfo);
     }
 
     //重设玩家信息
@@ -635,7 +635,7 @@ public class UIGame11Root : MonoBehaviour
         var account = RenteZo<LoginManager>.GetInstance().GetAccount();
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].SetPlayerInfo(gamePrivate, i);
+            curTableS[i].ResetSeat(gamePrivate, i);
             Debug.Log("i  " + i);
 
             if (chairList[i].bIsSet)
@@ -647,11 +647,11 @@ public class UIGame11Root : MonoBehaviour
                     {
                         if (account.id == roomMemberList[j].id)
                         {
-                            curTableS[chairList[i].charId].UpdatePlayerInfo(roomMemberList[j], true);
+                            curTableS[chairList[i].charId].SitDown(roomMemberList[j], true);
                         }
                         else
                         {
-                            curTableS[chairList[i].charId].UpdatePlayerInfo(roomMemberList[j], false);
+                            curTableS[chairList[i].charId].SitDown(roomMemberList[j], false);
                         }
 
                         break;
@@ -703,7 +703,7 @@ public class UIGame11Root : MonoBehaviour
         {
             Debug.Log("当前座位ID为" + res.iCharId + "赌注为" + res.betCount + "我还剩下的钱为" + res.allPacketJetton);
             betPeople.Add(res.iCharId);
-            curTableS[res.iCharId].PlayerBet(true, res.betCount, res.totalJetton, true, false);
+            curTableS[res.iCharId].ShowBet(true, res.betCount, res.totalJetton, true, false);
         }
     }
 
@@ -723,7 +723,7 @@ public class UIGame11Root : MonoBehaviour
         Debug.Log("此时应该是停止下注状态" + gameState);
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].ShowOrHide();
+            curTableS[i].ResetRound();
         }
 
         SAKONGProto.betSure[] listbet = res.chairBetSure;
@@ -739,11 +739,11 @@ public class UIGame11Root : MonoBehaviour
 
             if (!betPeople.Contains(listbet[i].charId))
             {
-                curTableS[listbet[i].charId].PlayerBet(true, listbet[i].bet, listbet[i].totalJetton, true, false);
+                curTableS[listbet[i].charId].ShowBet(true, listbet[i].bet, listbet[i].totalJetton, true, false);
             }
             else
             {
-                curTableS[listbet[i].charId].PlayerBet(true, listbet[i].bet, listbet[i].totalJetton, false, false);
+                curTableS[listbet[i].charId].ShowBet(true, listbet[i].bet, listbet[i].totalJetton, false, false);
             }
 
             //如果筛子转之前钱不够继续游戏弹出提示框
@@ -757,7 +757,7 @@ public class UIGame11Root : MonoBehaviour
                         UIBandarSaKongTip messageBoxRoot = messageBoxTemp.GetComponent<UIBandarSaKongTip>();
                         if (messageBoxRoot != null)
                         {
-                            messageBoxRoot.InitUI(listbet[i].allPacketJetton - listbet[i].totalJetton, minCoin, banderBuy, roomId1,
+                            messageBoxRoot.SetInfo(listbet[i].allPacketJetton - listbet[i].totalJetton, minCoin, banderBuy, roomId1,
                                 myChair);
                         }
                     }
@@ -776,7 +776,7 @@ public class UIGame11Root : MonoBehaviour
     /// Shows at most the nine most recent results. Older slots that are not overwritten keep
     /// whatever they showed before.
     /// </summary>
-    void ReceiveHistory(ePlayerWinResult[] respondHis)
+    void ReceiveHistory(DaduProto.HistoryEntry[] respondHis)
     {
         int showNum = 0;
         if (respondHis.Length >= 9)
@@ -794,19 +794,19 @@ public class UIGame11Root : MonoBehaviour
             contentHis_v.transform.GetChild(i).gameObject.SetActive(true);
             switch (respondHis[i])
             {
-                case ePlayerWinResult.enWinShort_bandarWin:
+                case DaduProto.HistoryEntry.enWinShort_bandarWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     break;
-                case ePlayerWinResult.enWinShort_bandarPlayerWin:
+                case DaduProto.HistoryEntry.enWinShort_bandarPlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     break;
-                case ePlayerWinResult.enWinShort_PlayerWin:
+                case DaduProto.HistoryEntry.enWinShort_PlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     break;
-                case ePlayerWinResult.enWinShort_notPlay:
+                case DaduProto.HistoryEntry.enWinShort_notPlay:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     break;
@@ -842,13 +842,13 @@ public class UIGame11Root : MonoBehaviour
             SAKONGProto.CmpPlayer[] showPlayer = comRes.AllPlayerCmpRes;
             for (i = 0; i < showPlayer.Length; i++)
             {
-                curTableS[i].SetCardAnim(2);
+                curTableS[i].OpenCard(2);
                 Debug.Log("座位号为" + showPlayer[i].CharId + "得的人当前下了多少注" + showPlayer[i].bet + "当前赢得钱" + showPlayer[i].winJetton
                           + "当前输的钱?" + showPlayer[i].feeJetton + "当前拿上桌子的筹码" + showPlayer[i].totalJetton);
                 if (showPlayer[i].winJetton > 0) //当前玩家赢啦
 
                 {
-                    curTableS[showPlayer[i].CharId].PlayerYing(true, showPlayer[i].winJetton, 0, showPlayer[i].totalJetton,
+                    curTableS[showPlayer[i].CharId].ShowResult(true, showPlayer[i].winJetton, 0, showPlayer[i].totalJetton,
                         showPlayer[i].bet);
                     if (showPlayer[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccount().id)
                     {
@@ -863,13 +863,13 @@ public class UIGame11Root : MonoBehaviour
                     }
                     else
                     {
-                        curTableS[showPlayer[i].CharId].ShowWinIMG(true);
+                        curTableS[showPlayer[i].CharId].ShowWin(true);
                     }
                 }
                 else
                 {
-                    curTableS[showPlayer[i].CharId].ShowWinIMG(false);
-                    curTableS[showPlayer[i].CharId].PlayerYing(false, 0, showPlayer[i].winJetton,
+                    curTableS[showPlayer[i].CharId].ShowWin(false);
+                    curTableS[showPlayer[i].CharId].ShowResult(false, 0, showPlayer[i].winJetton,
                         showPlayer[i].totalJetton, showPlayer[i].bet);
                     if (showPlayer[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccount().id)
                     {
@@ -882,7 +882,7 @@ public class UIGame11Root : MonoBehaviour
 
                 if (showPlayer[i].holeCards.Length > 0)
                 {
-                    curTableS[showPlayer[i].CharId].SetCard(showPlayer[i].holeCards);
+                    curTableS[showPlayer[i].CharId].ShowPoint(showPlayer[i].holeCards);
                 }
             }
 
@@ -1005,8 +1005,8 @@ public class UIGame11Root : MonoBehaviour
     {
         if (myChair != -1)
         {
-            curTableS[myChair].SetCardAnim(2);
-            curTableS[myChair].SetCard(myNum);
+            curTableS[myChair].OpenCard(2);
+            curTableS[myChair].ShowPoint(myNum);
         }
     }
 
@@ -1132,15 +1132,15 @@ public class UIGame11Root : MonoBehaviour
         for (int i = 0; i < 6; i++)
         {
             Debug.Log("当前我的座位号为" + myChair + "出现偷看界面当前座位总数为" + sheZ.Length);
-            curTableS[i].SetCardAnim(1);
+            curTableS[i].OpenCard(1);
 
             if (myChair != -1 && isPlay && cardDis)
             {
                 TipsTime.SetActive(true);
                 CuoPai.transform.Find("Canvas/CuoPaiShowPuKe").GetComponent<PuKeCuoManager>()
-                    .SetPuKe(sheZ[myChair * 3 + 2]);
+                    .ShowCard(sheZ[myChair * 3 + 2]);
                 CuoPai_v.transform.Find("Canvas/CuoPaiShowPuKe").GetComponent<PuKeCuoManagerv>()
-                    .SetPuKe(sheZ[myChair * 3 + 2]);
+                    .ShowCard(sheZ[myChair * 3 + 2]);
                 RenteZo<SoundManager>.GetInstance()
                     .PlayEffect(RenteZo<LocManager>.GetInstance()
                         .GetAudio(AUDIO_ID.BANDERSK_PLAYRSELF));
@@ -1170,7 +1170,7 @@ public class UIGame11Root : MonoBehaviour
         mask.SetActive(false);
         for (int i = 0; i < 6; i++)
         {
-            curTableS[i].SetCardAnim(2);
+            curTableS[i].OpenCard(2);
         }
 
         StartCoroutine(BandSitDown(sheZ));
@@ -1189,7 +1189,7 @@ public class UIGame11Root : MonoBehaviour
             mS.Add(card[i * 3]);
             mS.Add(card[i * 3 + 1]);
             mS.Add(card[i * 3 + 2]);
-            curTableS[i].SetCard(mS.ToArray());
+            curTableS[i].ShowPoint(mS.ToArray());
             yield return new WaitForSeconds(1f);
             mS.Clear();
         }
@@ -1273,7 +1273,7 @@ public class UIGame11Root : MonoBehaviour
         bool hasBandar = false;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].GetPlayerStakeNumber() > 0)
+            if (curTableS[i].Jetton > 0)
             {
                 available_bankrupt_chairs++;
             }
@@ -1281,7 +1281,7 @@ public class UIGame11Root : MonoBehaviour
 
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].GetPlayerStakeNumber() >= banderBuy)
+            if (curTableS[i].Jetton >= banderBuy)
             {
                 hasBandar = true;
                 break;
@@ -1353,7 +1353,7 @@ public class UIGame11Root : MonoBehaviour
                 if (myChair > -1 && chairList[myChair].bet == 0 && myChair != bandarId)
                 {
                     //加入游戏倒计时
-                    curTableS[myChair].SetBander(minCoin, maxCoin, chairList[myChair].jetton, index);
+                    curTableS[myChair].OpenStakesPage(minCoin, maxCoin, chairList[myChair].jetton, index);
                 }
 
                 PlayerSitType(chairList);
@@ -1369,7 +1369,7 @@ public class UIGame11Root : MonoBehaviour
 
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].ShowOrHide();
+                    curTableS[i].ResetRound();
                 }
 
                 break;
@@ -1377,7 +1377,7 @@ public class UIGame11Root : MonoBehaviour
             case 3:
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].ShowOrHide();
+                    curTableS[i].ResetRound();
                 }
 
                 PlayerSitType(chairList);
@@ -1392,18 +1392,18 @@ public class UIGame11Root : MonoBehaviour
 
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].ShowOrHide();
+                    curTableS[i].ResetRound();
                 }
 
                 for (int i = 0; i < curTableS.Length; i++)
                 {
                     for (int j = 0; j < 3; j++)
                     {
-                        curTableS[i].SetCardNum(chairList[i].cardList[j]);
+                        curTableS[i].AddCard(chairList[i].cardList[j]);
                     }
 
-                    curTableS[i].SetCardAnim(0);
-                    curTableS[i].SetCardAnim(1);
+                    curTableS[i].OpenCard(0);
+                    curTableS[i].OpenCard(1);
                 }
 
                 // curOpAllSce minus curOpRemainSec is the time already spent in this phase. Once
@@ -1414,8 +1414,8 @@ public class UIGame11Root : MonoBehaviour
                 {
                     for (int i = 0; i < 6; i++)
                     {
-                        curTableS[i].SetCard(chairList[i].cardList);
-                        curTableS[i].SetCardAnim(2);
+                        curTableS[i].ShowPoint(chairList[i].cardList);
+                        curTableS[i].OpenCard(2);
                     }
                 }
                 else if ((param.curOpAllSce - param.curOpRemainSec) < 8)
@@ -1446,11 +1446,11 @@ public class UIGame11Root : MonoBehaviour
             case 5:
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].ShowOrHide();
+                    curTableS[i].ResetRound();
                     for (int j = 0; j < 3; j++)
                     {
-                        curTableS[i].SetCardNum(chairList[i].cardList[j]);
-                        curTableS[i].SetCardAnim(j);
+                        curTableS[i].AddCard(chairList[i].cardList[j]);
+                        curTableS[i].OpenCard(j);
                     }
                 }
 
@@ -1469,20 +1469,20 @@ public class UIGame11Root : MonoBehaviour
                         {
                             UnityEngine.Debug.Log("当前 赢家筹码为" + cmpPlayers[i].feeJetton);
                             UnityEngine.Debug.Log("当前 赢家筹码为" + cmpPlayers[i].bet);
-                            curTableS[cmpPlayers[i].CharId].PlayerYing(true, cmpPlayers[i].winJetton, 0,
+                            curTableS[cmpPlayers[i].CharId].ShowResult(true, cmpPlayers[i].winJetton, 0,
                                 cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
                         }
                         else
                         {
                             UnityEngine.Debug.Log("当前输家筹码为" + cmpPlayers[i].feeJetton);
                             UnityEngine.Debug.Log("当前输家筹码为" + cmpPlayers[i].bet);
-                            curTableS[cmpPlayers[i].CharId].PlayerYing(false, 0, cmpPlayers[i].winJetton,
+                            curTableS[cmpPlayers[i].CharId].ShowResult(false, 0, cmpPlayers[i].winJetton,
                                 cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
                         }
 
                         // Cards are shown on seat i, not on cmpPlayers[i].CharId, so this assumes
                         // result order matches chair order.
-                        curTableS[i].SetCard(chairList[i].cardList);
+                        curTableS[i].ShowPoint(chairList[i].cardList);
                     }
                 }
 
@@ -1514,18 +1514,18 @@ public class UIGame11Root : MonoBehaviour
                 }
 
                 UIGame11Player seat = curTableS[chair];
-                seat.SetActiveSit(false);
-                seat.SetCardBGActive(false);
+                seat.ShowSitButton(false);
+                seat.ShowWait(false);
                 Debug.Log("Bander为" + status.button);
                 if (chair == status.button)
                 {
                     Debug.Log("当前座位" + chair + "是Bander");
-                    seat.PlayerBet(false, 0, chairList[i].jetton, true, isSettle);
+                    seat.ShowBet(false, 0, chairList[i].jetton, true, isSettle);
                     seat.ShowBanderIcon(true);
                 }
                 else
                 {
-                    seat.PlayerBet(true, chairList[i].bet, chairList[i].jetton, true, isSettle);
+                    seat.ShowBet(true, chairList[i].bet, chairList[i].jetton, true, isSettle);
                     seat.ShowBanderIcon(false);
                 }
             }
@@ -1533,8 +1533,8 @@ public class UIGame11Root : MonoBehaviour
             {
                 // Non-playing chairs are indexed by loop position, not by charId, so this assumes
                 // chairList is in chair order.
-                curTableS[i].SetActiveSit(true);
-                curTableS[i].SetCardBGActive(true);
+                curTableS[i].ShowSitButton(true);
+                curTableS[i].ShowWait(true);
                 curTableS[i].ShowBanderIcon(false);
             }
         }
@@ -1549,7 +1549,7 @@ public class UIGame11Root : MonoBehaviour
         mask.SetActive(false);
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].InitValue();
+            curTableS[i].ClearRound();
         }
     }
 
@@ -1589,7 +1589,7 @@ public class UIGame11Root : MonoBehaviour
         }
         else
         {
-            gameState = ePlayerGameState.enGameState_bet;
+            gameState = DaduProto.GameStatus.enGameState_bet;
 
             UnityEngine.Debug.Log("游戏开始++++++++++++++玩家下注");
             UnityEngine.Debug.Log("当前Bander的座位号为" + res.button);
@@ -1600,7 +1600,7 @@ public class UIGame11Root : MonoBehaviour
                 if (res.playerIdList[i].bet > 0)
                 {
                     betPeople.Add(res.playerIdList[i].charId);
-                    curTableS[res.playerIdList[i].charId].PlayerBet(true, res.playerIdList[i].bet,
+                    curTableS[res.playerIdList[i].charId].ShowBet(true, res.playerIdList[i].bet,
                         res.playerIdList[i].jetton, true, false);
                 }
             }
@@ -1653,17 +1653,17 @@ public class UIGame11Root : MonoBehaviour
 
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].CreateAnimation(false, null, false);
+            curTableS[i].ShowBander(false, null, false);
         }
 
         if (currentChair >= 0)
         {
-            Tween tween = curTableS[banderChairNum].CreateAnimation(true, banderTrans, false);
+            Tween tween = curTableS[banderChairNum].ShowBander(true, banderTrans, false);
             tween.OnComplete(TweenCallback1);
         }
         else
         {
-            Tween tween = curTableS[banderChairNum].CreateAnimation(true, null, false);
+            Tween tween = curTableS[banderChairNum].ShowBander(true, null, false);
             tween.OnComplete(TweenCallback2);
         }
     }
@@ -1676,7 +1676,7 @@ public class UIGame11Root : MonoBehaviour
     {
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].SetCardBGActive(true);
+            curTableS[i].ShowWait(true);
         }
 
         UnityEngine.Debug.Log("当前座位的玩家个数" + chairList.Length);
@@ -1686,13 +1686,13 @@ public class UIGame11Root : MonoBehaviour
             {
                 if (chairList[i].isPlaying)
                 {
-                    curTableS[chairList[i].charId].SetCardBGActive(false);
-                    curTableS[chairList[i].charId].SetActiveSit(false);
+                    curTableS[chairList[i].charId].ShowWait(false);
+                    curTableS[chairList[i].charId].ShowSitButton(false);
                 }
                 else
                 {
-                    curTableS[chairList[i].charId].SetCardBGActive(true);
-                    curTableS[chairList[i].charId].SetActiveSit(true);
+                    curTableS[chairList[i].charId].ShowWait(true);
+                    curTableS[chairList[i].charId].ShowSitButton(true);
                 }
             }
         }
@@ -1731,7 +1731,7 @@ public class UIGame11Root : MonoBehaviour
             betCount = 0,
         });
         GameActions.Show(GameActions.Click, false);
-        GameActions.SendMsg(CMD_DEF.CMD_GAME_MESSAGE, "11", 4, sendInfo);
+        GameActions.SendMsg(CommandId.CMD_GAME_MESSAGE, "11", 4, sendInfo);
     }
 
 
@@ -1803,9 +1803,9 @@ public class UIGame11Root : MonoBehaviour
         {
             UnityEngine.Debug.Log("别人坐下了++++++++++++++++++++");
             bool isPlaying = enterRoomData.Info.isPlaying;
-            curTableS[enterRoomData.ChairIndex].SetActiveSit(!isPlaying);
-            curTableS[enterRoomData.ChairIndex].SetCardBGActive(!isPlaying);
-            curTableS[enterRoomData.ChairIndex].UpdatePlayerInfo(roomMember, false);
+            curTableS[enterRoomData.ChairIndex].ShowSitButton(!isPlaying);
+            curTableS[enterRoomData.ChairIndex].ShowWait(!isPlaying);
+            curTableS[enterRoomData.ChairIndex].SitDown(roomMember, false);
         }
         else
         {
@@ -1813,17 +1813,17 @@ public class UIGame11Root : MonoBehaviour
             myChair = chairIndex;
             isPlay = enterRoomData.Info.isPlaying;
             UnityEngine.Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[enterRoomData.ChairIndex].SetActiveSit(!isPlay);
-            curTableS[enterRoomData.ChairIndex].SetCardBGActive(!isPlay);
+            curTableS[enterRoomData.ChairIndex].ShowSitButton(!isPlay);
+            curTableS[enterRoomData.ChairIndex].ShowWait(!isPlay);
             myStakes.text = StringUtility.ToNumString(pAccount.coin - tableMoney);
             UnityEngine.Debug.Log("我坐下了++++++++++++++++++++");
             SetBtnActive(true);
             isSite = true;
-            curTableS[enterRoomData.ChairIndex].UpdatePlayerInfo(roomMember, true);
+            curTableS[enterRoomData.ChairIndex].SitDown(roomMember, true);
 
             if (isPlay)
             {
-                gameState = ePlayerGameState.enGameState_bet;
+                gameState = DaduProto.GameStatus.enGameState_bet;
                 StartCoroutine(BandSiteDown(enterRoomData.ChairIndex, roomMember.jetton));
             }
         }
@@ -1835,7 +1835,7 @@ public class UIGame11Root : MonoBehaviour
 
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前坐下的座位号为" + chairIndex);
         UnityEngine.Debug.Log("座位号为" + chairIndex);
-        curTableS[enterRoomData.ChairIndex].PlayerBet(isPlay, 0, tableMoney, true, false);
+        curTableS[enterRoomData.ChairIndex].ShowBet(isPlay, 0, tableMoney, true, false);
         SetAllSit(isSite);
 
 
@@ -1875,7 +1875,7 @@ public class UIGame11Root : MonoBehaviour
         RenteZo<SoundManager>.GetInstance()
             .PlayEffect(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_ID.BANDERSK_UICLICK));
         mHistoryObj.SetActive(true);
-        mHistoryObj.GetComponent<UIGame11History>().ResetHistory();
+        mHistoryObj.GetComponent<UIGame11History>().ShowPanel();
     }
 
     /// <summary>
@@ -2025,7 +2025,7 @@ public class UIGame11Root : MonoBehaviour
 
         for (int i = 0; i < 6; i++)
         {
-            curTableS[i].SetCard(myPlayers[i].holeCards);
+            curTableS[i].ShowPoint(myPlayers[i].holeCards);
             yield return new WaitForSeconds(1f);
         }
     }

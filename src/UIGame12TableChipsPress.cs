@@ -35,9 +35,9 @@ public class UIGame12TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoin
         }
 
         // The root may already be gone, so chip dragging is stopped only when an instance exists.
-        if(UIGame12Root.instance != null)
+        if(UIGame12Root.GetInstance() != null)
         {
-            UIGame12Root.instance.StopChipsMove();
+            UIGame12Root.GetInstance().StopChipsMove();
         }
     }
 
@@ -54,14 +54,14 @@ public class UIGame12TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoin
         }
         
         // Dragging restarts on every pointer down, even when the press callback was suppressed.
-        if (UIGame12Root.instance != null)
+        if (UIGame12Root.GetInstance() != null)
         {
             var canvasLocalPosition = new Vector3();
             // The point is projected onto the parent's rectangle; if the ray misses it, no drag
             // starts.
             if (RectTransformUtility.ScreenPointToWorldPointInRectangle(transform.parent.gameObject.GetComponent<RectTransform>(), eventData.position, eventData.enterEventCamera, out canvasLocalPosition))
             {
-                UIGame12Root.instance.StartChipsMove(cIndex, false, mIsBet, canvasLocalPosition);
+                UIGame12Root.GetInstance().StartChipsMove(cIndex, false, mIsBet, canvasLocalPosition);
             }
         }
     }

@@ -1,4 +1,4 @@
-using System;using System.Collections.Generic;using System.Reflection;using UnityEngine;using System.Linq;using LM;using DG.Tweening;using LMMsg;using FenbeNex.Config;using FenbeNex;using LMMainBig;using UnityEngine.SceneManagement;using UnityEngine.UI;using FunGame;using Config;using UnityEngine.AI;using pbm;using Game;using Net;using System.Text;using System.IO;using m;using NetLMMsg;
+using System;using System.Collections.Generic;using System.Reflection;using UnityEngine;using System.Linq;using LM;using DG.Tweening;using LMMsg;using FenbeNex.Config;using FenbeNex;using LMMainBig;using UnityEngine.SceneManagement;using UnityEngine.UI;using FunGame;using Config;using pbm;using Game;using Net;using System.Text;using System.IO;using m;using NetLMMsg;
 
 public class UIGame14ChatPage : UnityEngine.MonoBehaviour
 {
@@ -302,7 +302,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
     {
         // This passes the chatBtn field rather than the parameter. Both callers set the field to
         // the same value first.
-        UIGame14Root.ehq().eht(chatBtn);
+        UIGame14Root.GetInstance().SetChatSelected(chatBtn);
         mTapBarChat.transform.Find("Checkmark").gameObject.SetActive(chatSelected);
         mTapBarChatS.transform.Find("Checkmark").gameObject.SetActive(chatSelected);
         mTapBarGameMove.transform.Find("Checkmark").gameObject.SetActive(!chatSelected);

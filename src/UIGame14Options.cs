@@ -85,9 +85,9 @@ public class UIGame14Options : MonoBehaviour {
             //起立提交请求  本地不刷新UI
             Big2Proto.CS_SUBS_SEND_BET data10 = new Big2Proto.CS_SUBS_SEND_BET();
             //下注类型
-            data10.betType = BetState.enTPBetState_WAIT;
+            data10.betType = Big2Proto.enTPBetState.enTPBetState_WAIT;
             //出牌类型,下注默认为CT_INVALID
-            data10.playCardType = CardType.CT_INVALID;
+            data10.playCardType = Big2Proto.enCTCardType.CT_INVALID;
             // A stand-up carries no cards.
             data10.cardList = null;
             //转成Json
@@ -198,8 +198,8 @@ public class UIGame14Options : MonoBehaviour {
         string data10 = JsonUtility.ToJson(new Big2Proto.CS_SUBS_SEND_BET()
         {
             cardList = null,
-            betType = BetState.enTPBetState_PASS,
-            playCardType = CardType.CT_SINGLE,
+            betType = Big2Proto.enTPBetState.enTPBetState_PASS,
+            playCardType = Big2Proto.enCTCardType.CT_SINGLE,
         });
         PageManager.ShowUIForms(PageManager.UIReconnecting, false);
 

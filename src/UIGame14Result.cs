@@ -107,7 +107,7 @@ public class UIGame14Result : MonoBehaviour
 		{
 			people[i].transform.Find("ImageAr").gameObject.SetActive(true);
 			people[i].transform.Find("Coin").gameObject.SetActive(true);
-			UIGame14Root.getInstance().numberChangeVersion2(tempLs[i].winJetton,
+			UIGame14Root.GetInstance().RollNumber(tempLs[i].winJetton,
 				people[i].transform.Find("Coin/Text").GetComponent<Text>(), false, true, null, 0, false, .5f);
 		}
 
@@ -148,7 +148,7 @@ public class UIGame14Result : MonoBehaviour
 		// The local player's count comes from cardNum. Other seats read myCardNum from the entry
 		// whose mCurPosition matches.
 		for (var i = 0; i < 4; i++)
-			if (tempPlayer.CharId == UIGame14Root.getInstance().mCurSitNum)
+			if (tempPlayer.CharId == UIGame14Root.GetInstance().mCurSitNum)
 			{
 				// Counts 10 and up use the ImageD layout with cardN[count - 10], e.g. 13 shows
 				// cardN[3]. A count of 0 hides the card area.
@@ -170,11 +170,11 @@ public class UIGame14Result : MonoBehaviour
 					people[id].transform.Find("ImageCard/Image").GetComponent<Image>().sprite = cardN[cardNum];
 				}
 			}
-			else if (tempPlayer.CharId == UIGame14Root.getInstance().mGame14PlayerArray[i].mCurPosition)
+			else if (tempPlayer.CharId == UIGame14Root.GetInstance().mGame14PlayerArray[i].mCurPosition)
 			{
 				people[id].transform.Find("ImageCard").gameObject.SetActive(true);
-				Debug.Log("当前的剩余卡牌数为+++++++++++++" + UIGame14Root.getInstance().mGame14PlayerArray[i].myCardNum);
-				var mycardNum = UIGame14Root.getInstance().mGame14PlayerArray[i].myCardNum;
+				Debug.Log("当前的剩余卡牌数为+++++++++++++" + UIGame14Root.GetInstance().mGame14PlayerArray[i].myCardNum);
+				var mycardNum = UIGame14Root.GetInstance().mGame14PlayerArray[i].myCardNum;
 				Debug.Log("当前的座位号是" + tempPlayer.CharId + "   剩余牌数为" + mycardNum);
 
 				if (mycardNum > 9)

@@ -78,7 +78,7 @@ public class UIGame25RecordPage : MonoBehaviour {
            // for game "25".
            ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG gs = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG
            {
-               cmd = ClientProto.ClientCommand.CS_CMD_SINGLG_GAME_GLOBAL_MSG,
+               cmd = (int)ClientProto.CommandId.CMD_SINGLG_GAME_GLOBAL_MSG,
                body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body
                {
                    gameId = "25",
@@ -126,7 +126,7 @@ public class UIGame25RecordPage : MonoBehaviour {
            string bk = UnityEngine.JsonUtility.ToJson(gr);
            ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG gs = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG
            {
-               cmd = ClientProto.ClientCommand.CS_CMD_SINGLG_GAME_GLOBAL_MSG,
+               cmd = (int)ClientProto.CommandId.CMD_SINGLG_GAME_GLOBAL_MSG,
                body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body
                {
                    gameId = "25",
@@ -197,10 +197,10 @@ public class UIGame25RecordPage : MonoBehaviour {
 
             m_TimeTextV.text = timeStr;
             
-            for (int i = 0; i < bn.lb.Length; i++)
+            for (int i = 0; i < bn.LineBets.Length; i++)
             {
-                string[] l = bn.lb[i].Split('-');
-                // lb entries are "a-b-c" strings of one-based symbol ids. Row i fills allImage
+                string[] l = bn.LineBets[i].Split('-');
+                // LineBets entries are "a-b-c" strings of one-based symbol ids. Row i fills allImage
                 // slots i*3 to i*3+2, so row 1 with "4-1-7" sets slots 3, 4 and 5.
                 allImg.Add(i, l);
                 for (int j = 0; j < l.Length; j++)
@@ -210,14 +210,14 @@ public class UIGame25RecordPage : MonoBehaviour {
                 }
             }
 
-            // te is matched against this list to pick a sprite index in m_Multiple and
-            // m_MultipleBkg, so both arrays follow the same order. A te not in the list leaves
+            // Multiple is matched against this list to pick a sprite index in m_Multiple and
+            // m_MultipleBkg, so both arrays follow the same order. A Multiple not in the list leaves
             // index 0.
             int[] res = { 1, 2, 3, 5, 10, 15 };
             int mulIndex = 0;
             for (int i = 0; i < res.Length; i++)
             {
-                if (res[i] == bn.te)
+                if (res[i] == bn.Multiple)
                 {
                     mulIndex = i;
                     break;
@@ -230,7 +230,7 @@ public class UIGame25RecordPage : MonoBehaviour {
             mulBkgImageV[1].sprite = m_MultipleBkg[mulIndex];
 
             // The centre slot shows the chosen multiplier and the side slots show its neighbours,
-            // wrapping both ways: for te 1 the left is 15; for te 15 the right is 1.
+            // wrapping both ways: for Multiple 1 the left is 15; for Multiple 15 the right is 1.
             int index = mulIndex - 1;
             index = index < 0 ? res.Length - 1 : index;
 
@@ -245,7 +245,7 @@ public class UIGame25RecordPage : MonoBehaviour {
             mulImageV[2].sprite = m_Multiple[index2];
             mulBkgImageV[2].sprite = m_MultipleBkg[index2];
 
-            LormelixProto.PayLineData[] pl = bn.wo;
+            LormelixProto.PayLineData[] pl = bn.WinLines;
             // Every line marker is hidden first so that only the lines in this record show.
             for (int i = 0; i < 5; i++)
             {
@@ -254,7 +254,7 @@ public class UIGame25RecordPage : MonoBehaviour {
             }
             // Diagonals read one symbol per row: h2 takes column 0 of row 0, column 1 of row 1 and
             // column 2 of row 2; h3 runs the other way. This needs at least three rows of at least
-            // three symbols in lb.
+            // three symbols in LineBets.
             string[] h2 = { allImg[0][0], allImg[1][1], allImg[2][2] };
             string[] h3 = { allImg[0][2], allImg[1][1], allImg[2][0] };
             // Dictionary.Add throws on an existing key, so winRect and allImg must be empty on
@@ -284,10 +284,10 @@ public class UIGame25RecordPage : MonoBehaviour {
                 // num1 is 4. Integer division drops remainders, and a bet below 10 gives a zero
                 // divisor and throws.
                 long num1 = pl[i].winScore / 100 / (bn.bet / 10);
-                // num2 is the line payout times the multiplier: winScore 2000 with te 3 gives 60.
-                long num2 = pl[i].winScore / 100 * bn.te;
-                lineData[i].transform.Find("Text").GetComponent<Text>().text = "LINE " + pl[i].iLineNum + " PAYS $" + (bn.bet / 10) + "*" + num1 + "*" + bn.te + " =$" + num2;
-                lineDataS[i].transform.Find("Text").GetComponent<Text>().text = "LINE " + pl[i].iLineNum + " PAYS $" + (bn.bet / 10) + "*" + num1 + "*" + bn.te + " =$" + num2;
+                // num2 is the line payout times the multiplier: winScore 2000 with Multiple 3 gives 60.
+                long num2 = pl[i].winScore / 100 * bn.Multiple;
+                lineData[i].transform.Find("Text").GetComponent<Text>().text = "LINE " + pl[i].iLineNum + " PAYS $" + (bn.bet / 10) + "*" + num1 + "*" + bn.Multiple + " =$" + num2;
+                lineDataS[i].transform.Find("Text").GetComponent<Text>().text = "LINE " + pl[i].iLineNum + " PAYS $" + (bn.bet / 10) + "*" + num1 + "*" + bn.Multiple + " =$" + num2;
                 lineData[i].SetActive(true);
                 lineDataS[i].SetActive(true);
 

@@ -5,6 +5,7 @@ using DG.Tweening;
 using LormelixProto;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 public class UIGame25Root : MonoBehaviour
 {
@@ -501,7 +502,7 @@ public class UIGame25Root : MonoBehaviour
         {
             reel = 0
         });
-        ClientProto.CSGameMessage(FacadeCommands.CMD_GAME_MESSAGE, "25", 19, strReq);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "25", 19, strReq);
     }
     /// <summary>
     /// 左上角退出系统
@@ -802,7 +803,7 @@ public class UIGame25Root : MonoBehaviour
         // it.
         tempInfo.iBet = (int)totelBetN;
         string strReq = JsonUtility.ToJson(tempInfo);
-        ClientProto.CSGameMessage(FacadeCommands.CMD_GAME_MESSAGE, mGameId, 1, strReq);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, mGameId, 1, strReq);
         // The sequence is raised locally right away so the server's reply falls inside the
         // accepted window.
         mLogicSeq ++;
@@ -833,7 +834,7 @@ public class UIGame25Root : MonoBehaviour
             {
                 cmd = 32
             });
-            ClientProto.CSRoomMessage(strReq, false);
+            NetWorkManager.Send(strReq, false);
 
         }
     }
@@ -895,8 +896,8 @@ public class UIGame25Root : MonoBehaviour
         if (mLogicSeq != seq && mLogicSeq != seq - 1 && mLogicSeq != seq - 2)
         {
             mLogicSeq = -1;
-            ClientProto.SetReconnectTime(Time.realtimeSinceStartup + 2f);
-            ClientProto.Reconnect();
+            NetWorkManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
+            NetWorkManager.Reconnect();
             return true;
         }
         // Accepting adopts the server's sequence, so gaps of one or two are absorbed.
@@ -1099,7 +1100,7 @@ public class UIGame25Root : MonoBehaviour
         imgMulty.SetStrightStop(validAutoHandler, _cycleStopIndex);
         imgMultyS.SetStrightStop(validAutoHandler, _cycleStopIndex);
     }
-    public void SetWinRecord(SymbolList[] mWinSmallImg, MultipleType multipleType)
+    public void SetWinRecord(SymbolList[] mWinSmallImg, LormelixMultipleType multipleType)
     {
         winRecord.Clear();
         int[] winrec1 = new int[3];
@@ -1141,22 +1142,22 @@ public class UIGame25Root : MonoBehaviour
         // An unknown type leaves mulNnm at the previous round's value.
         switch (multipleType)
         {
-            case MultipleType.enMultiple_1:
+            case LormelixMultipleType.enMultiple_1:
                 mulNnm = 0;
                 break;
-            case MultipleType.enMultiple_2:
+            case LormelixMultipleType.enMultiple_2:
                 mulNnm = 1;
                 break;
-            case MultipleType.enMultiple_3:
+            case LormelixMultipleType.enMultiple_3:
                 mulNnm = 2;
                 break;
-            case MultipleType.enMultiple_5:
+            case LormelixMultipleType.enMultiple_5:
                 mulNnm = 3;
                 break;
-            case MultipleType.enMultiple_10:
+            case LormelixMultipleType.enMultiple_10:
                 mulNnm = 4;
                 break;
-            case MultipleType.enMultiple_15:
+            case LormelixMultipleType.enMultiple_15:
                 mulNnm = 5;
                 break;
             default:

@@ -268,7 +268,7 @@ public partial class UIGame30Root : MonoBehaviour {
         string retJson = JsonUtility.ToJson(new CS_SUBS_GAME_START() {
             iBet = 0  //随便填一个就行了
         });
-        UIWindowMgr.SendGameMessage(CMD.CMD_GAME_MESSAGE, "30", 19, retJson);
+        UIWindowMgr.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "30", 19, retJson);
     }
 
     void ShowMoney(string[] path, Text text, string content) {
@@ -298,11 +298,11 @@ public partial class UIGame30Root : MonoBehaviour {
     }
 
     //进入游戏的时候 判断当前游戏的状态
-    void ReciveInfo(TableInfo gameSceneInfo, TableState state) {
+    void ReciveInfo(TableInfo gameSceneInfo, gameStatus state) {
         SC_SUBS_HOLD_CARD recive = new SC_SUBS_HOLD_CARD();
         SC_SUBS_HOLD_CARD nextDeal = new SC_SUBS_HOLD_CARD();
         switch (state) {
-            case TableState.enGameState_Init:
+            case gameStatus.enGameState_Init:
                 //初始化桌子信息
                 Debug.Log("此时游戏应该是在初始状态");
                 // An empty mLastHoldMsg means no hand has been stored, so the initial card
@@ -361,7 +361,7 @@ public partial class UIGame30Root : MonoBehaviour {
                 }
 
                 break;
-            case TableState.enGameState_In_DRAW:  //重连之后应该是发牌阶段 可以发送卡牌或者兑换互动
+            case gameStatus.enGameState_In_DRAW:  //重连之后应该是发牌阶段 可以发送卡牌或者兑换互动
                 mGameState = GameState.Gaming;
 
                 SC_SUBS_GAME_START GameStart = new SC_SUBS_GAME_START();
@@ -393,7 +393,7 @@ public partial class UIGame30Root : MonoBehaviour {
                 SetGambleCloseS(true);
                 UIGame30SitchFruits.GetInstance().RoleCardBackWithCardList(card1);
                 break;
-            case TableState.enGameState_In_RESULT:
+            case gameStatus.enGameState_In_RESULT:
                 if (gameSceneInfo.lastSubMessage != string.Empty) {
                     SC_CMD_GAME_MESSAGE jsonToBean = JsonUtility.FromJson<SC_CMD_GAME_MESSAGE>(gameSceneInfo.lastSubMessage);
                     // In the result state, mLastHoldMsg gives the shown hand, while lastSubMessage
@@ -476,7 +476,7 @@ public partial class UIGame30Root : MonoBehaviour {
                     }
                 }
                 break;
-            case TableState.enGameState_In_GAMBOL:
+            case gameStatus.enGameState_In_GAMBOL:
                 // The gamble page is pushed only once and then reused, so a repeated reconnect
                 // into this state refreshes the existing page.
                 if (mGamble == null) {

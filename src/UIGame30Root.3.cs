@@ -3,6 +3,7 @@ using System.Diagnostics;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
+using ClientProto;
 using Debug = UnityEngine.Debug;
 
 public partial class UIGame30Root : MonoBehaviour
@@ -321,7 +322,7 @@ private void RefreshCardList(int removeIndex)
             string json = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START() { iBet = myOdds });
             // Message 1 starts a game with the chosen bet, and message 2 below sends the held card
             // indexes.
-            mn.SendGameMessage(CmdType.CMD_GAME_MESSAGE, "30", 1, json);
+            mn.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "30", 1, json);
         }
         else
         {
@@ -336,7 +337,7 @@ private void RefreshCardList(int removeIndex)
 
             Debug.Log("一共Hold了" + myCard.Count);
             string json = JsonUtility.ToJson(holdCard);
-            mn.SendGameMessage(CmdType.CMD_GAME_MESSAGE, "30", 2, json);
+            mn.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "30", 2, json);
         }
     }
 
@@ -415,7 +416,7 @@ private void RefreshCardList(int removeIndex)
         ResetHoldView();
 
 
-        if (state == State.mePlayer)
+        if (state == SeatRole.mePlayer)
         {
             SoundManager.GetInstance()
                     .PlaySEOnce(LocManager.GetInstance().GetAudioClipByKey(
@@ -606,11 +607,11 @@ private void RefreshCardList(int removeIndex)
             dealOrDrw.gameObject.SetActive(false);
             refreshCoin.gameObject.SetActive(false);
             viewMode.gameObject.SetActive(true);
-            state = State.meAudience;
+            state = SeatRole.meAudience;
         }
         else
         {
-            state = State.mePlayer;
+            state = SeatRole.mePlayer;
             mGameState = GameState.GameEnd;
             viewMode.gameObject.SetActive(false);
             Debug.Log("我是玩家");
@@ -690,7 +691,7 @@ private void RefreshCardList(int removeIndex)
             // Listeners are only added on enable, never removed first, so enabling twice without
             // disabling in between attaches each handler twice. Audience members always have them
             // removed.
-            if (enable && state == State.mePlayer)
+            if (enable && state == SeatRole.mePlayer)
             {
                 int index = i;
                 fiveHold[i].onClick.AddListener(() =>

@@ -2,7 +2,6 @@ using System;
 using ClientProto;
 using DG.Tweening;
 using JokerPokerProto;
-using LMProtoHinge;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,7 +12,7 @@ public partial class UIGame30Root : MonoBehaviour
         var com = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
         var roomInfo = com.roomInfo;
         var tableInfo = JsonUtility.FromJson<TableInfo>(roomInfo.fixRoomPrivate);
-        JokerGameStatus gameStat = tableInfo.gameStatus;
+        gameStatus gameStat = tableInfo.gameStatus;
         // Gamble count is restored only when the table carries scene data.
         if (tableInfo.sceneInfo != string.Empty)
         {
@@ -85,7 +84,7 @@ public partial class UIGame30Root : MonoBehaviour
         if (!isAnimScend)
         {
             Debug.Log("第一次点击SAVE 保存钱数");
-            if (state == BtnState.player)
+            if (state == SeatRole.mePlayer)
             {
                 RenteZo<SoundManager>.GetInstance().PlayReplayLoopSound(
                     RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_CHIPS_FLY));
@@ -121,7 +120,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
 
         // The masks follow isAnimScend only for the player; spectators never get the mask.
-        if (state == BtnState.player)
+        if (state == SeatRole.mePlayer)
         {
             animMask.SetActive(isAnimScend);
             animMaskS.SetActive(isAnimScend);
@@ -194,7 +193,7 @@ public partial class UIGame30Root : MonoBehaviour
             iBet = 0
         };
         var stringToSend = JsonUtility.ToJson(param);
-        ResourceMgr.SendRoomAction(CMD.CMD_GAME_MESSAGE, "30", 19, stringToSend);
+        ResourceMgr.SendRoomAction(CommandId.CMD_GAME_MESSAGE, "30", 19, stringToSend);
     }
 
 
@@ -399,7 +398,7 @@ public partial class UIGame30Root : MonoBehaviour
         ShowIdleCardImg();
         BtnshowS(true);
         ShowSIdleCardImg();
-        if (state == BtnState.player)
+        if (state == SeatRole.mePlayer)
         {
             RenteZo<SoundManager>.GetInstance().PlayReplayLoopSound(
                 RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_CHIPS_FLY));
@@ -547,7 +546,7 @@ public partial class UIGame30Root : MonoBehaviour
         param.iBet = (int) myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         var stringToSend = JsonUtility.ToJson(param);
-        ResourceMgr.SendRoomAction(CMD.CMD_GAME_MESSAGE, "30", 14, stringToSend);
+        ResourceMgr.SendRoomAction(CommandId.CMD_GAME_MESSAGE, "30", 14, stringToSend);
     }
 
     private void HideOddsScroll()
@@ -571,7 +570,7 @@ public partial class UIGame30Root : MonoBehaviour
         param.iBet = (int) myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         var stringToSend = JsonUtility.ToJson(param);
-        ResourceMgr.SendRoomAction(CMD.CMD_GAME_MESSAGE, "30", 12, stringToSend);
+        ResourceMgr.SendRoomAction(CommandId.CMD_GAME_MESSAGE, "30", 12, stringToSend);
     }
 
     private void HandleGameGambleSelect(SC_SUBS_GAMBLE_SELECT obj)
@@ -621,7 +620,7 @@ public partial class UIGame30Root : MonoBehaviour
         if (!isAnimScend)
         {
             Debug.Log("第一次点击SAVE 保存钱数");
-            if (state == BtnState.player)
+            if (state == SeatRole.mePlayer)
             {
                 RenteZo<SoundManager>.GetInstance().PlayReplayLoopSound(
                     RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_CHIPS_FLY));
@@ -655,7 +654,7 @@ public partial class UIGame30Root : MonoBehaviour
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
         }
 
-        if (state == BtnState.player)
+        if (state == SeatRole.mePlayer)
         {
             animMask.SetActive(isAnimScend);
             animMaskS.SetActive(isAnimScend);

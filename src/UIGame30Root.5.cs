@@ -356,7 +356,7 @@ private void RefreshJackpotStart()
             JokerPokerProto.CS_SUBS_GAME_START msg = new JokerPokerProto.CS_SUBS_GAME_START();
             msg.iBet = myOdds;
             string sendString = UnityEngine.JsonUtility.ToJson(msg);
-            mn.bbb(il.CMD_GAME_MESSAGE,"30",1,sendString);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE,"30",1,sendString);
         }
         else
         {
@@ -370,7 +370,7 @@ private void RefreshJackpotStart()
             }
             Debug.Log("一共Hold了" + myCard.Count);
             string sendString = UnityEngine.JsonUtility.ToJson(body);
-            mn.bbb(il.CMD_GAME_MESSAGE,"30",2,sendString);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE,"30",2,sendString);
 
         }
     }
@@ -443,7 +443,7 @@ private void RefreshJackpotStart()
         body.iBet = (int)myWinCoin;
         Debug.Log("发送保存钱币的消息:" + myWinCoin);
         string sendString = UnityEngine.JsonUtility.ToJson(body);
-        mn.bbb(il.CMD_GAME_MESSAGE,"30",17,sendString);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE,"30",17,sendString);
         
     }
     public float JumpScore(long showScore, Text scoreText, bool tweenShow, bool showWin, float delayStart, float duration = -1)
@@ -785,7 +785,7 @@ private void RefreshJackpotStart()
         body.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string sendString = UnityEngine.JsonUtility.ToJson(body);
-        mn.bbb(il.CMD_GAME_MESSAGE,"30",14,sendString);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE,"30",14,sendString);
     }
     private void RefreshScore()
     {
@@ -797,7 +797,7 @@ mn.bax(mn.sm, false);
         body.iBet =(int) myWinCoin;
         Debug.Log("发送刷新钱币的消息");
         string sendString = UnityEngine.JsonUtility.ToJson(body);
-        mn.bbb(il.CMD_GAME_MESSAGE,"30",18,sendString);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE,"30",18,sendString);
     }
 
     private void Update()

@@ -138,7 +138,7 @@ public partial class UIGame30Root : MonoBehaviour {
 						winCardTypeS.SetActive (true);
 						// The gamble and save buttons are shown only to the seated player; a
 						// spectator sees the win but cannot act on it.
-						if (state == PlayerState.mePlayer) {
+						if (state == SeatRole.mePlayer) {
 							btnGmableS.gameObject.SetActive (true);
 							saveBtnS.gameObject.SetActive (true);
 						} else {
@@ -240,7 +240,7 @@ public partial class UIGame30Root : MonoBehaviour {
 	void AccessPlayerSelfControlView (bool isAccess) {
 		// Listeners are added only for the seated player, and each call with true adds them again;
 		// any other call removes them.
-		if (isAccess && state == PlayerState.mePlayer) {
+		if (isAccess && state == SeatRole.mePlayer) {
 			changeOdds.onClick.AddListener (OnClickChangeOdds);
 			maxOdds.onClick.AddListener (OnClickMaxOdds);
 		} else {
@@ -333,10 +333,10 @@ public partial class UIGame30Root : MonoBehaviour {
 
 			// state is read later by ControlFullELse, AccessPlayerSelfControlView and the result
 			// restore, so it must be set before HandleBrocastRsetEvent runs.
-			state = PlayerState.meAudience;
+			state = SeatRole.meAudience;
 			
 		} else {
-			state = PlayerState.mePlayer;
+			state = SeatRole.mePlayer;
 			mGameState = UIGame30Root.GameState.GameEnd;
 			viewMode.gameObject.SetActive (false);
 
@@ -673,7 +673,7 @@ public partial class UIGame30Root : MonoBehaviour {
 		for (int i = 0; i < fiveHoldS.Length; i++) {
 			// Hold listeners are added only for the seated player. Calling this with true twice
 			// registers each click twice, so a call with false in between clears them.
-			if (a && state == PlayerState.mePlayer) {
+			if (a && state == SeatRole.mePlayer) {
 				int param = i;
 				// param is copied per slot so each card selects its own index.
 				fiveHoldS[i].onClick.AddListener (() => {

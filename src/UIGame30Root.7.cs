@@ -97,7 +97,7 @@ public partial class UIGame30Root : MonoBehaviour
             UnityEngine.Debug.Log("等待写入卡牌数字");
             yield return new WaitForSeconds(1f);
             UnityEngine.Debug.Log("写入卡牌数字");
-            UIGame30SitchFruits.cmx().cmz(num);
+            UIGame30SitchFruits.GetInstance().cmz(num);
             // The second pass gets null for num, which it never reads because needsCardWrite is
             // false.
             this.StartCoroutine(this.CardRevealRoutine(false, null));

@@ -5,6 +5,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 using JokerPokerProto;
+using ClientProto;
 
 public partial class UIGame30Root : MonoBehaviour
 {
@@ -177,7 +178,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// The odds buttons only react while this is State 0.
     /// </summary>
-    public State state = State.None;
+    public SeatRole state = SeatRole.None;
     private bool isDeal = false;//标记是否进入deal流程
     private bool isAnimScend = false;//标记第二次进入deal流程
 
@@ -331,7 +332,7 @@ public partial class UIGame30Root : MonoBehaviour
         // The wanted cards are sent in the order they were picked.
         mGMPlayer.wantCardList = sendCard.ToArray();
         string jsonGMPlayer = JsonUtility.ToJson(mGMPlayer);
-        mn.bbb(il.CMD_GAME_MESSAGE, "30", 16, jsonGMPlayer);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "30", 16, jsonGMPlayer);
     }
 
     /// <summary>
@@ -346,7 +347,7 @@ public partial class UIGame30Root : MonoBehaviour
         mGamblePlayer.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string jsonGamble = JsonUtility.ToJson(mGamblePlayer);
-        mn.bbb(il.CMD_GAME_MESSAGE, "30", 12, jsonGamble);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "30", 12, jsonGamble);
     }
 
     /// <summary>
@@ -420,7 +421,7 @@ public partial class UIGame30Root : MonoBehaviour
         mPlayerRef.iBet = (int)myWinCoin;
         Debug.Log("发送刷新钱币的消息");
         string jsonPlayerRef = JsonUtility.ToJson(mPlayerRef);
-        mn.bbb(il.CMD_GAME_MESSAGE, "30", 18, jsonPlayerRef);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "30", 18, jsonPlayerRef);
     }
 
     /// <summary>

@@ -4,10 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ClientProto;
 using JokerPokerProto;
-using AppProto;
-using ZendaNor.GameData;
-using ZendaNor.GameSocketNet;
-using ZendaNor.GameSound;
 using DG.Tweening;
 
 public partial class UIGame30Root : MonoBehaviour
@@ -17,7 +13,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     /// <param name="resultInfo">Result info.</param>
     /// <param name="state">State.</param>
-    void on_SC_SUBS_HOLD_CARD(JokerPokerProto.TableInfo resultInfo, EJokerPokerState state)
+    void on_SC_SUBS_HOLD_CARD(JokerPokerProto.TableInfo resultInfo, gameStatus state)
     {
         JokerPokerProto.SC_SUBS_HOLD_CARD holdCards = new JokerPokerProto.SC_SUBS_HOLD_CARD();
         // Each case rebuilds the table from the server's saved messages after a reconnect; it
@@ -25,7 +21,7 @@ public partial class UIGame30Root : MonoBehaviour
         switch (state)
         {
             //场景恢复--init
-            case EJokerPokerState.enGameState_Init:
+            case gameStatus.enGameState_Init:
 
                 // An empty mLastHoldMsg means no hand was held in the last round, so the table
                 // just shows the starting card layout.
@@ -41,7 +37,7 @@ public partial class UIGame30Root : MonoBehaviour
                     if (holdCards.cardList == null || holdCards.cardList.Length == 0)//当收到的卡牌数组长度为0或者null
                     {
                         Debug.Log("当前断线重连没有 收到卡牌信息 显示初始卡牌动画");
-                        UIGame30SitchFruits.Get().SetCardListPos();
+                        UIGame30SitchFruits.GetInstance().SetCardListPos();
                         return;
                     }
 
@@ -71,7 +67,7 @@ public partial class UIGame30Root : MonoBehaviour
                     on_ChangeOddsAnim(false);
                     on_oddsSetStyleS(false);
                     on_HoldStyleS(false);
-                    UIGame30SitchFruits.Get().SetCardListOther(mCard);
+                    UIGame30SitchFruits.GetInstance().SetCardListOther(mCard);
                     // A non-empty gambleButton list is the only sign the hand won; a loss comes
                     // back with it null or empty.
                     if (holdCards.gambleButton != null && holdCards.gambleButton.Length > 0)
@@ -97,10 +93,10 @@ public partial class UIGame30Root : MonoBehaviour
                 }
                 else
                 {
-                    UIGame30SitchFruits.Get().SetCardListPos();
+                    UIGame30SitchFruits.GetInstance().SetCardListPos();
                 }
                 break;
-            case EJokerPokerState.enGameState_In_DRAW:
+            case gameStatus.enGameState_In_DRAW:
 
                 // If lastSubMessage is empty, this stays a default instance, and its cardList may
                 // be null when the loop below reads it.
@@ -132,13 +128,13 @@ public partial class UIGame30Root : MonoBehaviour
                     mCardd[z] = drawStart.cardList[z];
 
                 }
-                UIGame30SitchFruits.Get().SetCardListOther(mCardd);
+                UIGame30SitchFruits.GetInstance().SetCardListOther(mCardd);
                 // Index 1 of dealOrDraw is the sprite the button shows during the draw stage, as
                 // set here for both sets of widgets.
                 dealOrDrwS.transform.Find("Image").GetComponent<Image>().sprite = dealOrDraw[1];
 
                 break;
-            case EJokerPokerState.enGameState_In_RESULT:
+            case gameStatus.enGameState_In_RESULT:
 
                 // The result stage reads two messages: lastSubMessage is the most recent step, and
                 // mLastHoldMsg holds the cards and winnings.
@@ -181,7 +177,7 @@ public partial class UIGame30Root : MonoBehaviour
                         winCardTypeS.SetActive(true);
                         // this.state is the field and not the parameter, so the double-up and save
                         // buttons only come back if the live state is still the result stage.
-                        if (this.state == EJokerPokerState.enGameState_In_RESULT) {
+                        if (this.state == gameStatus.enGameState_In_RESULT) {
 
                             btnGmableS.gameObject.SetActive(true);
                             saveBtnS.gameObject.SetActive(true);
@@ -222,7 +218,7 @@ public partial class UIGame30Root : MonoBehaviour
 
             // The double-up stage always counts as a win, so the win display runs with no check on
             // gambleButton.
-            case EJokerPokerState.enGameState_In_GAMBOL:
+            case gameStatus.enGameState_In_GAMBOL:
 
 
                 ClientProto.SC_CMD_GAME_MESSAGE holdInfoS;
@@ -277,7 +273,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         // Leaving the room is blocked while a finished hand is waiting in the result stage; the
         // player gets a tip instead, so the winnings are not left undecided.
-        if (mGameState == EGameState.Gaming && state == EJokerPokerState.enGameState_In_RESULT)
+        if (mGameState == GameState.Gaming && state == gameStatus.enGameState_In_RESULT)
         {
             GameObject tipsObj = MGUIManager.ClickView(MGUIManager.GetTipsViewName(), false);
             if (tipsObj != null)
@@ -309,7 +305,7 @@ public partial class UIGame30Root : MonoBehaviour
         string reqContent = JsonUtility.ToJson(saveMsg);
         // Subcommand 17 asks the server to save winnings, and the result stage restore above
         // checks for the same value.
-        MGUIManager.SendMsg(CommandID.CMD_GAME_MESSAGE, "30", 17, reqContent);
+        MGUIManager.SendMsg(CommandId.CMD_GAME_MESSAGE, "30", 17, reqContent);
     }
 
     void on_SC_REFLASH_BALANCE(JokerPokerProto.SC_SUBS_REFRESH_BALANCE resultInfo)
@@ -330,7 +326,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         string reqContent = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GM_MESSAGE() { wantCardList = sendCard.ToArray() });
         // Subcommand 16 sends the chosen test-deal cards; on_SC_SUBS_GM_MESSAGE handles the reply.
-        MGUIManager.SendMsg(CommandID.CMD_GAME_MESSAGE, "30", 16, reqContent);
+        MGUIManager.SendMsg(CommandId.CMD_GAME_MESSAGE, "30", 16, reqContent);
     }
 
     void OnBigBounsMsg(int TriggerType, long bonusScore, long myTotalCoins, long othersRan)
@@ -407,7 +403,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             // The listeners added here are empty, so turning isShow on does nothing but pile up
             // no-op listeners, while turning it off clears every listener.
-            if (isShow && state == EJokerPokerState.enGameState_In_RESULT)
+            if (isShow && state == gameStatus.enGameState_In_RESULT)
             {
                 int num = k;
                 fiveHold[k].onClick.AddListener(() =>
@@ -464,7 +460,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     }
 
-    void OnSCTableInfo(JokerPokerProto.TableInfo resultInfo, EJokerPokerState state)
+    void OnSCTableInfo(JokerPokerProto.TableInfo resultInfo, gameStatus state)
     {
         // This is the main set of widgets for reconnect restore; unlike on_SC_SUBS_HOLD_CARD, it
         // also updates the jackpot and the odds table.
@@ -473,7 +469,7 @@ public partial class UIGame30Root : MonoBehaviour
         switch (state)
         {
             //场景恢复--init
-            case EJokerPokerState.enGameState_Init:
+            case gameStatus.enGameState_Init:
                 Debug.Log("此时游戏应该是在初始状态");
                 if (resultInfo.mLastHoldMsg != string.Empty)
                 {
@@ -484,7 +480,7 @@ public partial class UIGame30Root : MonoBehaviour
                     {
 
                         Debug.Log("当前断线重连没有 收到卡牌信息 显示初始卡牌动画");
-                        UIGame30SitchFruits.Get().SetCardListPos();
+                        UIGame30SitchFruits.GetInstance().SetCardListPos();
 
                         return;
                     }
@@ -511,7 +507,7 @@ public partial class UIGame30Root : MonoBehaviour
                     // around.
                     UpdateAllJackpot((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
                     UpdateChangeAllJackpot((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
-                    UIGame30SitchFruits.Get().SetCardListOther(mCard);
+                    UIGame30SitchFruits.GetInstance().SetCardListOther(mCard);
                     // mCardR is reset before the win or loss branch, so the loss coroutine always
                     // begins with it false.
                     mCardR = false;
@@ -539,13 +535,13 @@ public partial class UIGame30Root : MonoBehaviour
                 }
                 else
                 {
-                    UIGame30SitchFruits.Get().SetCardListPos();
+                    UIGame30SitchFruits.GetInstance().SetCardListPos();
                 }
                 break;
-            case EJokerPokerState.enGameState_In_DRAW:
+            case gameStatus.enGameState_In_DRAW:
                 // Only the draw stage puts mGameState into Gaming here, and that state is what
                 // OnBackBtnClick checks together with state.
-                mGameState = EGameState.Gaming;
+                mGameState = GameState.Gaming;
                 JokerPokerProto.SC_SUBS_GAME_START drawStart = new JokerPokerProto.SC_SUBS_GAME_START();
 
                 if (resultInfo.lastSubMessage != string.Empty)
@@ -585,10 +581,10 @@ public partial class UIGame30Root : MonoBehaviour
                 on_oddsSetStyle(false);
                 on_DrawStyle(false);
                 on_HoldStyle(true);
-                UIGame30SitchFruits.Get().SetCardListOther(mCardd);
+                UIGame30SitchFruits.GetInstance().SetCardListOther(mCardd);
 
                 break;
-            case EJokerPokerState.enGameState_In_RESULT:
+            case gameStatus.enGameState_In_RESULT:
 
                 if (resultInfo.lastSubMessage != string.Empty)
                 {
@@ -604,7 +600,7 @@ public partial class UIGame30Root : MonoBehaviour
                     {
 
                         Debug.Log("当前断线重连没有 收到卡牌信息 显示初始卡牌动画");
-                        UIGame30SitchFruits.Get().SetCardListPos();
+                        UIGame30SitchFruits.GetInstance().SetCardListPos();
 
                         return;
                     }
@@ -630,11 +626,11 @@ public partial class UIGame30Root : MonoBehaviour
                     on_HoldStyle(false);
                     UpdateAllJackpot((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
                     UpdateChangeAllJackpot((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
-                    UIGame30SitchFruits.Get().SetCardListOther(mCard);
+                    UIGame30SitchFruits.GetInstance().SetCardListOther(mCard);
                     mCardR = false;
                     // The animation mask is shown only while the live state is still the result
                     // stage; a losing or already saved hand turns it off again below.
-                    if (this.state == EJokerPokerState.enGameState_In_RESULT)
+                    if (this.state == gameStatus.enGameState_In_RESULT)
                     {
                         animMask.SetActive(true);
 
@@ -648,7 +644,7 @@ public partial class UIGame30Root : MonoBehaviour
                         on_EndGameGetMyCardNum();
                         on_flicker(holdCards.cardList, holdCards.winCardList);
                         winCardType.SetActive(true);
-                        if (this.state == EJokerPokerState.enGameState_In_RESULT)
+                        if (this.state == gameStatus.enGameState_In_RESULT)
                         {
                             btnGmable.gameObject.SetActive(true);
                             saveBtn.gameObject.SetActive(true);
@@ -695,7 +691,7 @@ public partial class UIGame30Root : MonoBehaviour
                 }
                 break;
 
-            case EJokerPokerState.enGameState_In_GAMBOL:
+            case gameStatus.enGameState_In_GAMBOL:
                 // The double-up dialog is opened only if it is not already open, and then restored
                 // from sceneInfo before the hand underneath is rebuilt.
                 if (mGamble == null)
@@ -715,7 +711,7 @@ public partial class UIGame30Root : MonoBehaviour
                 {
 
                     Debug.Log("当前断线重连没有 收到卡牌信息 显示初始卡牌动画");
-                    UIGame30SitchFruits.Get().SetCardListPos();
+                    UIGame30SitchFruits.GetInstance().SetCardListPos();
 
                     return;
                 }
@@ -740,7 +736,7 @@ public partial class UIGame30Root : MonoBehaviour
                 on_HoldStyle(false);
                 UpdateAllJackpot((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
                 UpdateChangeAllJackpot((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
-                UIGame30SitchFruits.Get().SetCardListOther(mCardS);
+                UIGame30SitchFruits.GetInstance().SetCardListOther(mCardS);
                 mCardR = false;
                 if (holdCards.gambleButton != null && holdCards.gambleButton.Length > 0)
                 {

@@ -169,7 +169,7 @@ public class UIGame30SitchFruits : MonoBehaviour
         cardGameS.SetActive(false);
     }
 
-    public static UIGame30SitchFruits getInstance()
+    public static UIGame30SitchFruits GetInstance()
     {
         return _instance;
     }
@@ -318,10 +318,10 @@ public class UIGame30SitchFruits : MonoBehaviour
                 animCardH[i].transform.Find("ImageA").gameObject.SetActive(false);
                 // bigCard comes from UIGame30Root, so that root must already exist when this runs,
                 // including during Start.
-                animCardH[i].transform.Find("poker").GetComponent<Image>().sprite = UIGame30Root.getInstance().bigCard[53];
+                animCardH[i].transform.Find("poker").GetComponent<Image>().sprite = UIGame30Root.GetInstance().bigCard[53];
 
                 animCardS[i].transform.Find("ImageA").gameObject.SetActive(false);
-                animCardS[i].transform.Find("poker").GetComponent<Image>().sprite = UIGame30Root.getInstance().bigCard[53];
+                animCardS[i].transform.Find("poker").GetComponent<Image>().sprite = UIGame30Root.GetInstance().bigCard[53];
             }
             Debug.Log("进入卡牌  模式+++++++++++++++++++++++++++++");
 
@@ -458,15 +458,15 @@ public class UIGame30SitchFruits : MonoBehaviour
                 // one.
                 if (myCardNum[i] == 66)
                 {
-                    gameCardH[i].transform.Find("poker").GetComponent<Image>().sprite = UIGame30Root.getInstance().bigCard[53];
-                    gameCardS[i].transform.Find("poker").GetComponent<Image>().sprite = UIGame30Root.getInstance().bigCard[53];
+                    gameCardH[i].transform.Find("poker").GetComponent<Image>().sprite = UIGame30Root.GetInstance().bigCard[53];
+                    gameCardS[i].transform.Find("poker").GetComponent<Image>().sprite = UIGame30Root.GetInstance().bigCard[53];
                 }
                 else {
                     // The card code packs two fields in base 16, and the index maps them onto rows
                     // of 13 sprites. Example: 35 gives 35 / 16 = 2 and 35 % 16 = 3, so index 2 *
                     // 13 + 3 = 29. A low nibble above 12 would run into the next row.
-                    gameCardH[i].transform.Find("poker").GetComponent<Image>().sprite = UIGame30Root.getInstance().bigCard[myCardNum[i] / 16 * 13 + myCardNum[i] % 16];
-                    gameCardS[i].transform.Find("poker").GetComponent<Image>().sprite = UIGame30Root.getInstance().bigCard[myCardNum[i] / 16 * 13 + myCardNum[i] % 16];
+                    gameCardH[i].transform.Find("poker").GetComponent<Image>().sprite = UIGame30Root.GetInstance().bigCard[myCardNum[i] / 16 * 13 + myCardNum[i] % 16];
+                    gameCardS[i].transform.Find("poker").GetComponent<Image>().sprite = UIGame30Root.GetInstance().bigCard[myCardNum[i] / 16 * 13 + myCardNum[i] % 16];
                 }
 
                 gameCardH[i].transform.Find("Card_back").GetComponent<Image>().sprite = backGlx[0];

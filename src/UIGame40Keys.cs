@@ -97,13 +97,13 @@ public class UIGame40Keys : MonoBehaviour
         clickD = false;
         // For game 14 a key release first puts the root into bet mode before the number is passed
         // on.
-        if (UIGame40Root.Instance.curGameId == 14)
+        if (UIGame40Root.GetInstance().curGameId == 14)
         {
-            UIGame40Root.Instance.btnData = UIGame40Root.ButtonClickData.bet;
+            UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         }
         // The key's GameObject name is parsed as its number, so number keys must be named with
         // plain integers.
-        UIGame40Root.Instance.OnBetBtnClick(int.Parse(uObj.pointerPress.name));
+        UIGame40Root.GetInstance().OnBetBtnClick(int.Parse(uObj.pointerPress.name));
         if (curImage != null)
         {
             curImage.SetActive(false);
@@ -115,11 +115,11 @@ public class UIGame40Keys : MonoBehaviour
 
     public void RefreshLuckly()
     {
-        Debug.Log("当前游戏的ID为：" + UIGame40Root.Instance.curGameId + "当前的DrowRowpID为：" + UIGame40Root.Instance.currentItem);
+        Debug.Log("当前游戏的ID为：" + UIGame40Root.GetInstance().curGameId + "当前的DrowRowpID为：" + UIGame40Root.GetInstance().currentItem);
         // Lucky pick is enabled only in bet mode and when currentItem is neither 2 nor 3.
-        if (UIGame40Root.Instance.btnData == UIGame40Root.ButtonClickData.bet
-            && UIGame40Root.Instance.currentItem != 2
-            && UIGame40Root.Instance.currentItem != 3)
+        if (UIGame40Root.GetInstance().btnData == UIGame40Root.b.bet
+            && UIGame40Root.GetInstance().currentItem != 2
+            && UIGame40Root.GetInstance().currentItem != 3)
         {
             // Enabled and disabled states differ only by alpha, 1 versus 0.2, on the button image
             // and its child "Text". Turning off the Button component blocks clicks while keeping
@@ -139,7 +139,7 @@ public class UIGame40Keys : MonoBehaviour
     public void RefreshAmount(bool data)
     {
         // Last-bet is enabled only when the caller allows it and the root is in bet mode.
-        if (UIGame40Root.Instance.btnData == UIGame40Root.ButtonClickData.bet && data)//上期投注功能
+        if (UIGame40Root.GetInstance().btnData == UIGame40Root.b.bet && data)//上期投注功能
         {
             LastAmount.GetComponent<Image>().color = new Color(1, 1, 1, 1);
             LastAmount.transform.Find("Text").GetComponent<Text>().color = new Color(1, 1, 1, 1);
@@ -175,29 +175,29 @@ public class UIGame40Keys : MonoBehaviour
 
     private void OnConfirmBtn()
     {
-        UIGame40Root.Instance.OnConfirmBtnClick();
+        UIGame40Root.GetInstance().OnConfirmBtnClick();
     }
 
     private void OnAddBtn()
     {
-        UIGame40Root.Instance.OnAddBetClick();
+        UIGame40Root.GetInstance().OnAddBetClick();
     }
 
     private void OnLuckyBtn()
     {
-        UIGame40Root.Instance.OnLuckyBtnClick();
+        UIGame40Root.GetInstance().OnLuckyBtnClick();
 
     }
 
     private void OnLastAmount()
     {
-        UIGame40Root.Instance.OnLastAmountClick();
+        UIGame40Root.GetInstance().OnLastAmountClick();
     }
 
     private void OnDeleteBtn()
     {
         // -1 is passed as the key value for delete.
-        UIGame40Root.Instance.OnBetBtnClick(-1);
+        UIGame40Root.GetInstance().OnBetBtnClick(-1);
     }
 
     public void RefreshPayStateTwo(bool data)

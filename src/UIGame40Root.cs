@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 
 public class UIGame40Root : MonoBehaviour
@@ -177,7 +178,7 @@ public class UIGame40Root : MonoBehaviour
 
     private static UIGame40Root _instance;
 
-    public static UIGame40Root hjm()
+    public static UIGame40Root GetInstance()
     {
         return _instance;
     }
@@ -191,7 +192,7 @@ public class UIGame40Root : MonoBehaviour
     {
         imageMask.SetActive(false);
         imageMaskS.SetActive(false);
-        allGame[currentItem].GetComponent<GameIDManager>().gko();
+        allGame[currentItem].GetComponent<GameIDManager>().HideMask();
     }
 
     //开始逻辑
@@ -263,7 +264,7 @@ public class UIGame40Root : MonoBehaviour
     public void bern(bool isOn)
     {
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gkm(isOn);
+            .ChangeOportunity(isOn);
     }
 
     private void PlayClickSound()
@@ -303,7 +304,7 @@ public class UIGame40Root : MonoBehaviour
             {
                 // Instances of the 4D family are tagged with speace4D, which is the same value
                 // stored in record for them.
-                gameItem.GetComponent<GameIDManager>().gku(record[i] <= 2 ? speace4D : record[i]);
+                gameItem.GetComponent<GameIDManager>().SetCowboyBeginDataInit(record[i] <= 2 ? speace4D : record[i]);
             }
         }
     }
@@ -336,7 +337,7 @@ public class UIGame40Root : MonoBehaviour
             if (gameItem.GetComponent<GameIDManager>() !=
                 null)
             {
-                gameItem.GetComponent<GameIDManager>().gku(record[i] <= 2 ? speace4D : record[i]);
+                gameItem.GetComponent<GameIDManager>().SetCowboyBeginDataInit(record[i] <= 2 ? speace4D : record[i]);
             }
         }
     }
@@ -491,13 +492,13 @@ public class UIGame40Root : MonoBehaviour
         if (btnData == b.num)
         {
             allGame[currentItem].GetComponent<GameIDManager>()
-                .gkj(value);
+                .CheangeDetailsColorNum(value);
         }
 
         else
         {
             allGame[currentItem].GetComponent<GameIDManager>()
-                .gkk(value);
+                .CheangeDetailsColorBet(value);
         }
     }
 
@@ -541,13 +542,13 @@ public class UIGame40Root : MonoBehaviour
 
         iSeed = r.Next(0, 9);
         allGame[currentItem].GetComponent<GameIDManager>()
-                .gkn(iSeed);
+                .BetMask(iSeed);
     }
 
     public void berr()
     {
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gkv();
+            .StopLastAmountAni();
     }
 
     public void berq()
@@ -555,7 +556,7 @@ public class UIGame40Root : MonoBehaviour
         PlayClickSound();
         Debug.Log("提交 所有押注：" + Time.realtimeSinceStartup);
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gkq();
+            .SendMsgBuyOld();
     }
 
     public void hjy(bool isShow)
@@ -634,13 +635,13 @@ public class UIGame40Root : MonoBehaviour
         if (btnData == b.num)
         {
             allGame[currentItem].GetComponent<GameIDManager>()
-                .gko();
+                .HideMask();
         }
 
         else
         {
             allGame[currentItem].GetComponent<GameIDManager>()
-                .gkp();
+                .AddBetData();
         }
     }
 
@@ -658,7 +659,7 @@ public class UIGame40Root : MonoBehaviour
 
         iSeed = r.Next(0, 9);
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gkn(iSeed);
+            .BetMask(iSeed);
     }
 
     /// <summary>
@@ -850,7 +851,7 @@ public class UIGame40Root : MonoBehaviour
                 if (PlayerPrefs.GetInt("Screen") == 1)
                 {
                     allGame[j].GetComponent<GameIDManager>()
-                        .gkx(gameStatus.countryType,
+                        .SetMiniGameBeginDataShow(gameStatus.countryType,
                             gameStatus.gameUniqueId,
                             gameStatus.dateStr);
                 }
@@ -866,7 +867,7 @@ public class UIGame40Root : MonoBehaviour
                         gameStatus.roomLists[i].roomType)
                     {
                         allGame[j].GetComponent<GameIDManager>()
-                            .gkt(gameStatus.roomLists[i]);
+                            .InitGameDate(gameStatus.roomLists[i]);
                         // Room types 8 to 12 are also loaded into the quick-bet page at index 0
                         // and listed there.
                         if (gameStatus
@@ -887,7 +888,7 @@ public class UIGame40Root : MonoBehaviour
                         {
                             allGame[0]
                                 .GetComponent<GameIDManager>()
-                                .gkt(gameStatus.roomLists[i]);
+                                .InitGameDate(gameStatus.roomLists[i]);
                             quickBet.Add(
                                 gameStatus.roomLists[i]
                                     .roomType);
@@ -932,13 +933,13 @@ public class UIGame40Root : MonoBehaviour
         if (btnData == b.num)
         {
             allGame[currentItem].GetComponent<GameIDManager>()
-                .gko();
+                .HideMask();
         }
 
         else
         {
             allGame[currentItem].GetComponent<GameIDManager>()
-                .gkp();
+                .AddBetData();
         }
     }
 
@@ -1060,7 +1061,7 @@ public class UIGame40Root : MonoBehaviour
             new LotteryProto.SC_SUBS_REFRESH_BALANCE();
         string
             reqMsg = JsonUtility.ToJson(proto);
-        mn.bbb(il.CMD_GAME_MESSAGE, "40",
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40",
             14, reqMsg);
     }
 
@@ -1117,13 +1118,13 @@ public class UIGame40Root : MonoBehaviour
         if (btnData == b.num)
         {
             allGame[currentItem].GetComponent<GameIDManager>()
-                .gkj(value);
+                .CheangeDetailsColorNum(value);
         }
 
         else
         {
             allGame[currentItem].GetComponent<GameIDManager>()
-                .gkk(value);
+                .CheangeDetailsColorBet(value);
         }
     }
 
@@ -1131,7 +1132,7 @@ public class UIGame40Root : MonoBehaviour
     {
         PlayClickSound();
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gkl(mode);
+            .SelectItem(mode);
     }
 
     public void besj(
@@ -1338,7 +1339,7 @@ public class UIGame40Root : MonoBehaviour
             new LotteryProto.SC_SUBS_REFRESH_BALANCE();
         string
             reqMsg = JsonUtility.ToJson(proto);
-        mn.bbb(il.CMD_GAME_MESSAGE, "40",
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40",
             14, reqMsg);
     }
 
@@ -1358,7 +1359,7 @@ public class UIGame40Root : MonoBehaviour
         rotaryS.GetComponent<UISpriteAnimation>().Stop();
 
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gks();
+            .BackOld();
         
         //结算单
         GameObject tmpDetail =
@@ -1378,7 +1379,7 @@ public class UIGame40Root : MonoBehaviour
     public void hjw()
     {
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gkv();
+            .StopLastAmountAni();
     }
 
     //押注回来
@@ -1426,11 +1427,11 @@ public class UIGame40Root : MonoBehaviour
     {
         PlayClickSound();
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gkl(mode);
+            .SelectItem(mode);
     }
 
     /// <summary>
-    /// The instance is set in Awake, so hjm and berb return null before this object wakes.
+    /// The instance is set in Awake, so GetInstance and berb return null before this object wakes.
     /// </summary>
     private void Awake()
     {
@@ -1517,7 +1518,7 @@ public class UIGame40Root : MonoBehaviour
     public void hjs(bool isOn)
     {
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gkm(isOn);
+            .ChangeOportunity(isOn);
     }
 
     private void OnEnable()
@@ -1566,7 +1567,7 @@ public class UIGame40Root : MonoBehaviour
                     allGame[currentItem].SetActive(false);
                     allGame[currentItem]
                         .GetComponent<GameIDManager>()
-                        .gks();
+                        .BackOld();
                     hjp();
                 }
 
@@ -1612,7 +1613,7 @@ public class UIGame40Root : MonoBehaviour
                     allGame[currentItem].SetActive(false);
                     allGame[currentItem]
                         .GetComponent<GameIDManager>()
-                        .gks();
+                        .BackOld();
                     hjp();
                 }
 
@@ -1859,7 +1860,7 @@ public class UIGame40Root : MonoBehaviour
         PlayClickSound();
         Debug.Log("提交 所有押注：" + Time.realtimeSinceStartup);
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gkq();
+            .SendMsgBuyOld();
     }
 
     /// <summary>
@@ -2055,7 +2056,7 @@ public class UIGame40Root : MonoBehaviour
         imageMask.SetActive(false);
         imageMaskS.SetActive(false);
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gko();
+            .HideMask();
     }
 
     public void beru(bool isShow)
@@ -2078,7 +2079,7 @@ public class UIGame40Root : MonoBehaviour
     {
         imageMaskS.gameObject.SetActive(true);
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gkw();
+            .SetAmountAni();
     }
 
     private void OnGameMessage(int eventId, object data)
@@ -2131,7 +2132,7 @@ public class UIGame40Root : MonoBehaviour
 
         allGame[currentItem].SetActive(false);
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gks();
+            .BackOld();
         // keyData is reset together with the positions so the next raise call is not skipped.
         keyData = a.down;
         keysObj.GetComponent<RectTransform>().anchoredPosition =
@@ -2154,6 +2155,6 @@ public class UIGame40Root : MonoBehaviour
     {
         imageMaskS.gameObject.SetActive(true);
         allGame[currentItem].GetComponent<GameIDManager>()
-            .gkw();
+            .SetAmountAni();
     }
 }

@@ -424,7 +424,7 @@ public class UIGame40RootV : MonoBehaviour
 
     public void InputNum(int num)
     {
-        allGame[currentItem].GetComponent<GameIDManager>().InputNum(num);
+        allGame[currentItem].GetComponent<GameIDManager>().SelectItem(num);
     }
 
     public void ResetInput()
@@ -546,7 +546,7 @@ public class UIGame40RootV : MonoBehaviour
 
             for (int i = 0; i < allGame.Count; i++)
             {
-                allGame[i].GetComponent<GameIDManager>().InitTwo(gameStatus.countryType, gameStatus.gameUniqueId, gameStatus.dateStr);
+                allGame[i].GetComponent<GameIDManager>().SetMiniGameBeginDataShow(gameStatus.countryType, gameStatus.gameUniqueId, gameStatus.dateStr);
                 for (int j = 0; j < gameStatus.roomLists.Length; j++)
                 {
                     if (allGame[i].GetComponent<GameIDManager>().curRoomType == gameStatus.roomLists[j].roomType)
@@ -588,7 +588,7 @@ public class UIGame40RootV : MonoBehaviour
             gameItem.SetActive(false);
             if (gameItem.GetComponent<GameIDManager>() != null)
             {
-                gameItem.GetComponent<GameIDManager>().GetRoomID(record[i]);
+                gameItem.GetComponent<GameIDManager>().SetCowboyBeginDataInit(record[i]);
             }
         }
     }

@@ -68,13 +68,13 @@ public class UIGame4BackPage : MonoBehaviour
         {
             mStandOprUpImage.gameObject.SetActive(true);
             mStandOprDownImage.gameObject.SetActive(false);
-            mStandOprText.text = RenteZo<LocManager>.GetInstance().btu(LocalString.KEY_GAME4_STAND_UP);
+            mStandOprText.text = RenteZo<LocManager>.GetInstance().btu(LocKey.KEY_GAME4_STAND_UP);
         }
         else
         {
             mStandOprUpImage.gameObject.SetActive(false);
             mStandOprDownImage.gameObject.SetActive(true);
-            mStandOprText.text = RenteZo<LocManager>.GetInstance().btu(LocalString.KEY_GAME4_SIT_DOWN);
+            mStandOprText.text = RenteZo<LocManager>.GetInstance().btu(LocKey.KEY_GAME4_SIT_DOWN);
         }
 
         //where to stop
@@ -184,7 +184,7 @@ public class UIGame4BackPage : MonoBehaviour
                     UITipsPage tipspage = tipsObj.GetComponent<UITipsPage>();
                     if (tipspage != null)
                     {
-                        string strContent = RenteZo<LocManager>.GetInstance().btu(LocalString.KEY_GAME4_SITDOWN_FAIL_FULL);
+                        string strContent = RenteZo<LocManager>.GetInstance().btu(LocKey.KEY_GAME4_SITDOWN_FAIL_FULL);
                         tipspage.ceo(strContent, 1.0f);
                     }
                 }
@@ -197,7 +197,7 @@ public class UIGame4BackPage : MonoBehaviour
                 // minimum only gets a message and the menu stays open.
                 if (RenteZo<LoginManager>.GetInstance().bxj().coin < ftInfo.minGold)
                 {
-                    UIGame4Root.lpp().lsh(RenteZo<LocManager>.GetInstance().btu(LocalString.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+                    UIGame4Root.GetInstance().ShowTipsText(RenteZo<LocManager>.GetInstance().btu(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
                 }
                 else
                 {
@@ -254,8 +254,8 @@ public class UIGame4BackPage : MonoBehaviour
         if (msgBoxPage != null)
         {
             msgBoxPage.ccp(MessageBoxType.enMessageBoxType_OK_CACNEL,
-                RenteZo<LocManager>.GetInstance().btu(LocalString.KEY_NOTICE_TITLE),
-                RenteZo<LocManager>.GetInstance().btu(LocalString.KEY_BACKPAGE_BACK_MAKESURE),
+                RenteZo<LocManager>.GetInstance().btu(LocKey.KEY_NOTICE_TITLE),
+                RenteZo<LocManager>.GetInstance().btu(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
                 new HandleMessageBoxBtnClick(OnBackMessageBoxClick));
         }
     }
@@ -298,13 +298,13 @@ public class UIGame4BackPage : MonoBehaviour
         {
             mStandOprUpImage.gameObject.SetActive(true);
             mStandOprDownImage.gameObject.SetActive(false);
-            mStandOprText.text = RenteZo<LocManager>.GetInstance().btu(LocalString.KEY_GAME4_STAND_UP);
+            mStandOprText.text = RenteZo<LocManager>.GetInstance().btu(LocKey.KEY_GAME4_STAND_UP);
         }
         else
         {
             mStandOprUpImage.gameObject.SetActive(false);
             mStandOprDownImage.gameObject.SetActive(true);
-            mStandOprText.text = RenteZo<LocManager>.GetInstance().btu(LocalString.KEY_GAME4_SIT_DOWN);
+            mStandOprText.text = RenteZo<LocManager>.GetInstance().btu(LocKey.KEY_GAME4_SIT_DOWN);
         }
         
         //where to stop

@@ -102,11 +102,11 @@ public class UIGame4BuyJackpot : MonoBehaviour
                 // different tip is used and SetButton clears every option.
                 if (data.jackpotVal == 0)
                 {
-                    tip = RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME4_BUY_JACKPOT_TIPS_4);
+                    tip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_4);
                 }
                 else
                 {
-                    tip = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME4_BUY_JACKPOT_TIPS_1), data.jackpotVal);
+                    tip = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_1), data.jackpotVal);
                 }
                 SetButton(data.jackpotVal);
                 if (mSyncAnotherBuyScript != null)
@@ -116,7 +116,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             }
             else
             {
-                tip = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME4_BUY_JACKPOT_TIPS_2), data.jackpotVal);
+                tip = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_2), data.jackpotVal);
             }
             OpenTip(tip);
         }
@@ -134,7 +134,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             // coins can still send the current amount again.
             if(myselfMoney < mBuyJackpotMoney1 && !m500CheckImg.gameObject.activeSelf)
             {
-                OpenTip(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                OpenTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_0));
             }
             else
             {
@@ -155,7 +155,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
 			var myselfMoney = selfPlayer.coin;
             if(myselfMoney < mBuyJackpotMoney2 && !m1000CheckImg.gameObject.activeSelf)
             {
-                OpenTip(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                OpenTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_0));
             }
             else
             {
@@ -176,7 +176,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
 			var myselfMoney = selfPlayer.coin;
             if(myselfMoney < mBuyJackpotMoney3 && !m2000CheckImg.gameObject.activeSelf)
             {
-                OpenTip(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                OpenTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_0));
             }
             else
             {

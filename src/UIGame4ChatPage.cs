@@ -205,12 +205,12 @@ public class UIGame4ChatPage : MonoBehaviour {
         if (mTapBarChat.isOn == true) {
             // The chat tab passes true and the history tab passes false to the root's red-point
             // setter.
-            UIGame4Root.Single().SetChatRedPoint(true);
+            UIGame4Root.GetInstance().SetChatRedPoint(true);
             mChatTransFather.gameObject.SetActive(true);
             mGameMoveTransFather.gameObject.SetActive(false);
         }
         else {
-            UIGame4Root.Single().SetChatRedPoint(false);
+            UIGame4Root.GetInstance().SetChatRedPoint(false);
             mChatTransFather.gameObject.SetActive(false);
             mGameMoveTransFather.gameObject.SetActive(true);
             // A value of 0 scrolls to the bottom, so the newest history line is in view when the

@@ -258,21 +258,21 @@ public class UIGame4ConfirmPage : MonoBehaviour
         mNoticeBet = ob;
         mMyJetton = ob.iMyJetton;
         mTurnBet = ob.iTurnJetton;
-        mSmallBlind = UIGame4Root.GetInstance().getSmallBlind();
+        mSmallBlind = UIGame4Root.GetInstance().GetSmallBlind();
         
         // When the cap covers the whole stack, the maximum is the player's own chips and the
         // button shows all-in. Otherwise the cap limits the raise and the button shows the max
         // label.
         if (ob.iAllInMost>= ob.iMyJetton)
         {
-            mAllInButton.transform.Find("Text").GetComponent<UGUILocText>().setKey(KEY.KEY_GAME4_SLIDER_ALLIN_BTN);
-            mSliderTitle.setKey(KEY.KEY_GAME4_SLIDER_ALLIN_TITLE);
+            mAllInButton.transform.Find("Text").GetComponent<UGUILocText>().setKey(LocKey.KEY_GAME4_SLIDER_ALLIN_BTN);
+            mSliderTitle.setKey(LocKey.KEY_GAME4_SLIDER_ALLIN_TITLE);
             mMaxRaiseValue = ob.iMyJetton;
         }
         else
         {
-            mAllInButton.transform.Find("Text").GetComponent<UGUILocText>().setKey(KEY.KEY_GAME4_SLIDER_ALLIN_MAX_BTN);
-            mSliderTitle.setKey(KEY.KEY_GAME4_SLIDER_ALLIN_MAX);
+            mAllInButton.transform.Find("Text").GetComponent<UGUILocText>().setKey(LocKey.KEY_GAME4_SLIDER_ALLIN_MAX_BTN);
+            mSliderTitle.setKey(LocKey.KEY_GAME4_SLIDER_ALLIN_MAX);
             mMaxRaiseValue = ob.iAllInMost;
         }
 

@@ -1,7 +1,6 @@
 using UnityEngine.UI;
 using UnityEngine;
 using DG.Tweening;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// One seat on the table. It drives either the game panel or the watch panel, chosen by mMode, and
@@ -128,7 +127,7 @@ public class UIGame4Player : MonoBehaviour
         // gets a tip and returns before any sound or page opens.
         if (RenteZo<LoginManager>.GetInstance().GetLoginInfo().coin < texasInfo.minGold)
         {
-            UIGame4Root.GetInstance().PopTip(RenteZo<LocManager>.GetInstance().GetText(_KeyConst.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame4Root.GetInstance().ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
 
             return;
         }
@@ -806,7 +805,7 @@ public class UIGame4Player : MonoBehaviour
             // The arrow hint depends on coins compared with twice the current bet. For example,
             // with a bet of 50, 100 coins shows the arrow and 99 hides it. The button stays
             // enabled in both cases; the minGold check happens on click.
-            if(RenteZo<LoginManager>.GetInstance().GetLoginInfo().coin < (UIGame4Root.GetInstance().GetCurBet() *2))
+            if(RenteZo<LoginManager>.GetInstance().GetLoginInfo().coin < (UIGame4Root.GetInstance().GetSmallBlind() *2))
             {
                 mSitdownButton.enabled = true;
                 // The child is looked up by name, so the prefab must keep a child called "jiantou"

@@ -122,7 +122,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             // is turned on. HideAllinIcon or ResetForNextRoun turns it off again.
             if (allin && value == 0)
             {
-                mChipsText.text = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME4_USER_GOLD_ALLIN);
+                mChipsText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_USER_GOLD_ALLIN);
                 ResizeNickPos();
                 mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
             }
@@ -225,7 +225,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             SetChipsText(value);
             if (allin && value == 0)
             {
-                mChipsText.text = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME4_USER_GOLD_ALLIN);
+                mChipsText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_USER_GOLD_ALLIN);
                 ResizeNickPos();
                 mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
             }
@@ -277,7 +277,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         ShowLoseGray();
     }
 
-    public void PlayerBet2(TPBetState state, long score)
+    public void PlayerBet2(enTPBetState state, long score)
     {
         PlayerBet(state, score);
     }
@@ -703,42 +703,42 @@ public class UIGame4PlayerPoker : MonoBehaviour
         // The fee appears 1.5 s later through the deferred path, after the chip animation has had
         // time to start. The {MONEY} placeholder in the localized string is replaced with the raw
         // fee number.
-        this.SetCardType(RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME4_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
+        this.SetCardType(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
     }
 
     /// <summary>
     /// 玩家下注
     /// </summary>
-    public void PlayerBet(TPBetState state, long score)
+    public void PlayerBet(enTPBetState state, long score)
     {
         // States not listed in the switch fall back to the big-blind look. All-in, bet and raise
         // share the raise visual, and a new player's forced big blind looks like a normal big
         // blind.
-        UIGame4PlayerChipState chipState = UIGame4PlayerChipState.BIG_BLIND;
+        JetType chipState = JetType.BIG_BLIND;
         switch (state)
         {
-            case TPBetState.enTPBetState_ALLIN:
-            case TPBetState.enTPBetState_BET:
-            case TPBetState.enTPBetState_RAISE:
-                chipState = UIGame4PlayerChipState.RIASE;
+            case enTPBetState.enTPBetState_ALLIN:
+            case enTPBetState.enTPBetState_BET:
+            case enTPBetState.enTPBetState_RAISE:
+                chipState = JetType.RIASE;
                 break;
-            case TPBetState.enTPBetState_BIGBLIND:
-                chipState = UIGame4PlayerChipState.BIG_BLIND;
+            case enTPBetState.enTPBetState_BIGBLIND:
+                chipState = JetType.BIG_BLIND;
                 break;
-            case TPBetState.enTPBetState_SMALLBLIND:
-                chipState = UIGame4PlayerChipState.MIN_BLIND;
+            case enTPBetState.enTPBetState_SMALLBLIND:
+                chipState = JetType.MIN_BLIND;
                 break;
-            case TPBetState.enTPBetState_CHECK:
-                chipState = UIGame4PlayerChipState.CHECK;
+            case enTPBetState.enTPBetState_CHECK:
+                chipState = JetType.CHECK;
                 break;
-            case TPBetState.enTPBetState_CALL:
-                chipState = UIGame4PlayerChipState.CALL;
+            case enTPBetState.enTPBetState_CALL:
+                chipState = JetType.CALL;
                 break;
-            case TPBetState.enTPBetState_FOLD:
-                chipState = UIGame4PlayerChipState.FOLD;
+            case enTPBetState.enTPBetState_FOLD:
+                chipState = JetType.FOLD;
                 break;
-            case TPBetState.enTPBetState_BIGBLIND_NEWPLAYER:
-                chipState = UIGame4PlayerChipState.BIG_BLIND;
+            case enTPBetState.enTPBetState_BIGBLIND_NEWPLAYER:
+                chipState = JetType.BIG_BLIND;
                 break;
 
         }
@@ -857,7 +857,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
         if (mZhangJiaImage != null)
         {
-            bool isZhang = UIGame4Root.Instance().IsZhuangPlayer(mRoomMember.chair);
+            bool isZhang = UIGame4Root.GetInstance().IsZhuangPlayer(mRoomMember.chair);
         }
         //设置扑克为 牌背
         Sprite backSprite = (Sprite)Resources.Load("Poker/card_back", typeof(Sprite));
@@ -914,7 +914,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             SetCardType(string.Empty, -1);
             if (memberInfo.feeJetton > 0)
             {
-                SetCardType(RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME4_FEE).Replace("{MONEY}", memberInfo.feeJetton.ToString()), -1);
+                SetCardType(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", memberInfo.feeJetton.ToString()), -1);
             }
             mPlayerResult.ShowHistoryResult(winJetton > 0);
             int icon = 0;
@@ -952,7 +952,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                 ShowHeadImageGray(true);
                 if (mPlayerChip != null)
                 {
-                    mPlayerChip.SetState(UIGame4PlayerChipState.FOLD);
+                    mPlayerChip.SetState(JetType.FOLD);
                 }
             }
             else if (isPlay)

@@ -155,7 +155,7 @@ public class UIGame4UserBar : MonoBehaviour
                 Debug.Log("UnSelcet:"+selectIndex);
                 mUserBarItemArray[selectIndex].Unhighlight();
                 //将选择的结果 发送出
-                UIGame4Root.Get().SendPreAllySelResult(0);
+                UIGame4Root.GetInstance().SendPreAllySelResult(0);
                 //预约结果再UserBar之间同步
                 if(mSyncAnotherUserBar != null)
                 {
@@ -169,7 +169,7 @@ public class UIGame4UserBar : MonoBehaviour
                 mUserBarItemArray[selectIndex].MarkSelected();
                 Debug.Log("Select:"+selectIndex);
                 //将选择的结果 发送出
-                UIGame4Root.Get().SendPreAllySelResult(selectIndex);
+                UIGame4Root.GetInstance().SendPreAllySelResult(selectIndex);
                 //预约结果再UserBar之间同步
                 if (mSyncAnotherUserBar != null)
                 {
@@ -190,7 +190,7 @@ public class UIGame4UserBar : MonoBehaviour
     {
         //当加注 跟注将选择按钮取消
         //跟注变加注
-        int selectIndex = UIGame4Root.Get().GetPreAllySelectIndex();
+        int selectIndex = UIGame4Root.GetInstance().GetPreAllySelectIndex();
      
         // Eight visibility flags indexed 0 to 7. The loop below reads mUserBarItemArray at the
         // same indices, so the array needs at least eight slots.
@@ -213,12 +213,12 @@ public class UIGame4UserBar : MonoBehaviour
             // Facing a call, check/fold (2) becomes fold (1) and a plain check (3) is cleared.
             if (selectIndex == 2)
             {
-                UIGame4Root.Get().SendPreAllySelResult(1);
+                UIGame4Root.GetInstance().SendPreAllySelResult(1);
             }
 
             if (selectIndex == 3)
             {
-                UIGame4Root.Get().SendPreAllySelResult(0);
+                UIGame4Root.GetInstance().SendPreAllySelResult(0);
             }
             
         }else if(openType == TYPE_OPEN_ALLIN)
@@ -231,21 +231,21 @@ public class UIGame4UserBar : MonoBehaviour
             if(selectIndex == 2)
             {
                 // Facing an all-in, check/fold (2) also becomes fold (1).
-                UIGame4Root.Get().SendPreAllySelResult(1);
+                UIGame4Root.GetInstance().SendPreAllySelResult(1);
             }
             if(selectIndex == 3)
             {
-                UIGame4Root.Get().SendPreAllySelResult(0);
+                UIGame4Root.GetInstance().SendPreAllySelResult(0);
             }
             //call变成allin fold
             if(selectIndex == 4)
             {
                 // Call any (4) becomes all-in (6), while a plain call (5) is cleared below.
-                UIGame4Root.Get().SendPreAllySelResult(6);
+                UIGame4Root.GetInstance().SendPreAllySelResult(6);
             }
             if(selectIndex == 5)
             {
-                UIGame4Root.Get().SendPreAllySelResult(0);
+                UIGame4Root.GetInstance().SendPreAllySelResult(0);
             }
         }
 
@@ -273,9 +273,9 @@ public class UIGame4UserBar : MonoBehaviour
 
         // The root is asked again instead of reusing selectIndex, so a pick changed by the sends
         // above is what gets highlighted.
-        if(UIGame4Root.Get().GetPreAllySelectIndex() > 0)
+        if(UIGame4Root.GetInstance().GetPreAllySelectIndex() > 0)
         {
-            mUserBarItemArray[UIGame4Root.Get().GetPreAllySelectIndex()].MarkSelected();
+            mUserBarItemArray[UIGame4Root.GetInstance().GetPreAllySelectIndex()].MarkSelected();
         }
 
         // Slides the bar up to Y 0 over 0.4 s after 0.1 s. The tween is stored so SnapRootHidden

@@ -209,7 +209,7 @@ public partial class UIGame5Root : MonoBehaviour
 		{
 			if (mSetOpenSet[mMaxPlayer, i] == 1)
 			{
-				mGame4PlayerArray[i].SetPlayerMode(PlayerMode.enPlayerMode_Default, false);
+				mGame4PlayerArray[i].SetPlayerMode(enPlayerMode.enPlayerMode_Default, false);
 			}
 		}
 
@@ -429,19 +429,19 @@ public partial class UIGame5Root : MonoBehaviour
 		switch (rt)
 		{
 		case room_type.enRoomType_Smallest:
-			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LobbyLocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
 			break;
 		case room_type.enRoomType_Small:
-			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LobbyLocKey.KEY_ROOMLIST_TAP_SAMLL);
+			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
 			break;
 		case room_type.enRoomType_Medium:
-			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LobbyLocKey.KEY_ROOMLIST_TAP_MEDIUM);
+			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
 			break;
 		case room_type.enRoomType_Large:
-			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LobbyLocKey.KEY_ROOMLIST_TAP_LARGE);
+			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LocKey.KEY_ROOMLIST_TAP_LARGE);
 			break;
 		case room_type.enRoomType_VIP:
-			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LobbyLocKey.KEY_ROOMLIST_TAP_VIP);
+			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LocKey.KEY_ROOMLIST_TAP_VIP);
 			break;
 		}
 
@@ -545,7 +545,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 		mGrilAni.AnimationState.ClearTracks();
 		Spine.AnimationState animationState = mGrilAni.AnimationState;
-		animationState.Complete += OnGrilAniComp;
+		animationState.Complete += HandlerGrilAniEvent;
 
 		mNextQueryJeackPotTime = -1;
 
@@ -563,7 +563,7 @@ public partial class UIGame5Root : MonoBehaviour
 		for (int index = 0; index < status.chairStatusList.Length; ++index)
 		{
 
-			if (status.chairStatusList[index].charId != myChairId && status.chairStatusList[index].isPlaying && status.chairStatusList[index].betType != (int)EBetType.BET_TYPE_FOLD)
+			if (status.chairStatusList[index].charId != myChairId && status.chairStatusList[index].isPlaying && status.chairStatusList[index].betType != (int)PLAYER_BETTYPE.Fold)
 			{
 				if (status.gamePlayingStatus == (int)EGameStage.STAGE_START)
 				{
@@ -645,7 +645,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 		mGrilAni.AnimationState.ClearTracks();
 		Spine.AnimationState animationState = mGrilAni.AnimationState;
-		animationState.Complete += OnGrilAniComp;
+		animationState.Complete += HandlerGrilAniEvent;
 
 		mNextQueryJeackPotTime = -1;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using Game5;
 using ClientProto;
@@ -56,8 +55,8 @@ public partial class UIGame5Root : MonoBehaviour
                 UIMessageBoxPage msg = msgPf.GetComponent<UIMessageBoxPage>();
                 if (msg != null)
                 {
-                    msg.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.Instance.GetText(LocTextKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                    LocManager.Instance.GetText(LocTextKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitdownFailBoxClosed);
+                    msg.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.Instance.GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                    LocManager.Instance.GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitdownFailBoxClosed);
                 }
             }
 
@@ -337,8 +336,8 @@ public partial class UIGame5Root : MonoBehaviour
                 UIMessageBoxPage msg = msgPf.GetComponent<UIMessageBoxPage>();
                 if (msg != null)
                 {
-                    msg.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.Instance.GetText(LocTextKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                    LocManager.Instance.GetText(LocTextKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitdownFailBoxClosed);
+                    msg.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.Instance.GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                    LocManager.Instance.GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitdownFailBoxClosed);
                 }
             }
 
@@ -441,7 +440,7 @@ public partial class UIGame5Root : MonoBehaviour
                 mGamePlayerList[j].HideReady();
             }
         }
-        mRoomUniqueId.text = LocManager.Instance.GetText(LocTextKey.KEY_GAME5_ROOMID_PRE) + obj.gameUniqueId; //房间唯一ID
+        mRoomUniqueId.text = LocManager.Instance.GetText(LocKey.KEY_GAME5_ROOMID_PRE) + obj.gameUniqueId; //房间唯一ID
         if (obj.gameUniqueId<=0)
         {
             mRoomUniqueId.gameObject.SetActive(false);
@@ -599,7 +598,7 @@ public partial class UIGame5Root : MonoBehaviour
                         // local account.
                         if (mGamePlayerList[i].GetmasterPlaying()==false)
                         {
-                            if (mGamePlayerList[i].GetplayerId() == UserInfo.id)
+                            if (mGamePlayerList[i].GetID() == UserInfo.id)
                             {
                                 mGamePlayerList[i].SetmIsMyTurn(true);
                             }
@@ -660,7 +659,7 @@ public partial class UIGame5Root : MonoBehaviour
                         if (obj.chairStatusList[HIndex].lastTurnBuyJackpot > 0)
                         {
                             mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                            mLastTurnBuyJackPotValue.text = LocManager.Instance.GetText(LocTextKey.KEY_GAME5_BOUGHT_JACKPOT) + obj.chairStatusList[HIndex].lastTurnBuyJackpot;
+                            mLastTurnBuyJackPotValue.text = LocManager.Instance.GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + obj.chairStatusList[HIndex].lastTurnBuyJackpot;
                         }
                         else
                         {
@@ -868,10 +867,10 @@ public partial class UIGame5Root : MonoBehaviour
         {
             if (mGamePlayerList[i].gameObject.activeSelf)
             {
-                if (mGamePlayerList[i].GetplayerId()==body.body.playerId)
+                if (mGamePlayerList[i].GetID()==body.body.playerId)
                 {
                     bool  handCardShow = body.body.content.type == 3 ? true : false;
-                    mGamePlayerList[i].HandleChatMessage(handCardShow, body.body.content.tent, mEmojAllSpriteLists);
+                    mGamePlayerList[i].ShowWords(handCardShow, body.body.content.tent, mEmojAllSpriteLists);
                 }
             }
         }

@@ -729,7 +729,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         int playerIdIndex = temp.playerIndex;
 
-        ChangeGame4StatusBarMessageText(mGamePlayerList[playerIdIndex].GetUserName());
+        ChangeGame4StatusBarMessageText(mGamePlayerList[playerIdIndex].GetName());
 
         // The chip count is read before the seat switches to watch mode, then written back as the
         // money shown.
@@ -737,7 +737,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mGamePlayerList[playerIdIndex].IsSeatedPlayer())
         {
-            mGamePlayerList[playerIdIndex].ShowPlayerMode(PlayerMode.enPlayerMode_Watch, true);
+            mGamePlayerList[playerIdIndex].ShowPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
             EnableTexasTableAddChipsBtn();
             mAddChipsButton.gameObject.SetActive(false);
         }
@@ -802,7 +802,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     void HandleBuyJackpotResSucc(int did, object obj)
     {
-        ShowConfirm(RenteZo<LocManager>.GetInstance().GetTextValue(TipKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+        ShowConfirm(RenteZo<LocManager>.GetInstance().GetTextValue(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
 
     #region -------------MJ服务器下发处理------
@@ -821,7 +821,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (isAddToBetStr)
         {
             // A total of zero or less is logged as all-in, whatever betType the server sent.
-            ShowPlayerMessages(mGamePlayerList[m_CharId].GetUserName(), res.totalJetton <= 0 ? (int)BetType.BT_ALLIN : res.betType, res.betCount);
+            ShowPlayerMessages(mGamePlayerList[m_CharId].GetName(), res.totalJetton <= 0 ? (int)PLAYER_BETTYPE.AllIn : res.betType, res.betCount);
         }
 
         mGamePlayerList[m_CharId].HidePlayerBubble();
@@ -837,7 +837,7 @@ public partial class UIGame5Root : MonoBehaviour
 
             // After the local player folds, adding chips is offered again only while their total
             // is below the room's maxGold.
-            if (type == (int)BetType.BT_GIVEUP)
+            if (type == (int)PLAYER_BETTYPE.Fold)
             {
                 //更新可加注的上限
                 FixRoomTexasInfo fixRoomTexasInfo3 = JsonUtility.FromJson<FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetRoomInfo().roomInfo.fixRoomPrivate);
@@ -848,7 +848,7 @@ public partial class UIGame5Root : MonoBehaviour
             }
         }
 
-        if (type == (int)BetType.BT_GIVEUP)
+        if (type == (int)PLAYER_BETTYPE.Fold)
         {
             RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_FOLD));
             mGamePlayerList[m_CharId].ShowGiveupModel();
@@ -864,27 +864,27 @@ public partial class UIGame5Root : MonoBehaviour
             }
         }
 
-        if (type == (int)BetType.BT_CHECK)
+        if (type == (int)PLAYER_BETTYPE.Check)
         {
             RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_CHECK));
         }
-        else if (type == (int)BetType.BT_FOLLOW)
+        else if (type == (int)PLAYER_BETTYPE.Call)
         {
             RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_ADD_CHIPS));
         }
-        else if (type == (int)BetType.BT_ADD)
+        else if (type == (int)PLAYER_BETTYPE.Raise)
         {
             RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_ADD_CHIPS));
         }
-        else if (type == (int)BetType.BT_THREE_TIMES_BIG_BLIND)
+        else if (type == (int)PLAYER_BETTYPE.Bet)
         {
             RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_ADD_CHIPS));
         }
-        else if (type == (int)BetType.BT_FIVE_TIMES_BIG_BLIND)
+        else if (type == (int)PLAYER_BETTYPE.Bring)
         {
             RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_ADD_CHIPS));
         }
-        else if (type == (int)BetType.BT_SMALL_BLIND)
+        else if (type == (int)PLAYER_BETTYPE.Blind)
         {
             RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_ADD_CHIPS));
         }
@@ -902,13 +902,13 @@ public partial class UIGame5Root : MonoBehaviour
         mGamePlayerList[m_CharId].SetBetState((BetType)type, Gold, false);
 
         //自动操作
-        if (res.betType != (int)BetType.BT_SMALL_BLIND && userid >= 0 && mGamePlayerList[userid].IsPlaying() && (int)mGamePlayerList[userid].GetCurBetState() != (int)BetType.BT_GIVEUP)
+        if (res.betType != (int)PLAYER_BETTYPE.Blind && userid >= 0 && mGamePlayerList[userid].IsPlaying() && (int)mGamePlayerList[userid].GetCurBetState() != (int)PLAYER_BETTYPE.Fold)
         {
             ShowMyOpretionUI();
         }
 
         // After a raise, the call button is hidden from the bar.
-        if (mGamePlayerList[m_CharId].IsPlaying() && type == (int)BetType.BT_ADD)
+        if (mGamePlayerList[m_CharId].IsPlaying() && type == (int)PLAYER_BETTYPE.Raise)
         {
             mUserBar.HideCallBtn();
         }

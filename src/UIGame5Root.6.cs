@@ -24,7 +24,7 @@ public partial class UIGame5Root : MonoBehaviour
         int firstIndex = 0;
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].IsPlayingMode () && CheckIsHavePlayer (i))
+            if (mGamePlayerList[i].IsPlayingMode () && CheckIsHavePlayerInSeat (i))
             {
                 firstIndex = i;
                 break;
@@ -322,7 +322,7 @@ public partial class UIGame5Root : MonoBehaviour
             if (mCheckCardEndTime > Time.realtimeSinceStartup
                 && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
             {
-                string text = RenteZo<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAME5_CHECK_CARD_TIME);
+                string text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
                 mCheckCardTimeText.text = text.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
             }
             else
@@ -453,7 +453,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         for (int i = 0; i < mGamePlayerList.Count; i ++)
         {
-            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetPlayerVoIp() == mPlayerID)
+            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetID() == mPlayerID)
             {
                 return mGamePlayerList[i];
             }
@@ -618,15 +618,15 @@ public partial class UIGame5Root : MonoBehaviour
         string returnStr = string.Empty;
         if (bShowCheck)
         {
-            returnStr = RenteZo<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAME5_TIPS_NOTE_2);
+            returnStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_2);
         }
         if (callValue > 0)
         {
-            returnStr = string.Format(RenteZo<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAME5_TIPS_NOTE_1), callValue);
+            returnStr = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_1), callValue);
         }
         if (allInValue > 0)
         {
-            returnStr = string.Format(RenteZo<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAME5_TIPS_NOTE_0), allInValue);
+            returnStr = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_0), allInValue);
         }
         return returnStr;
     }
@@ -855,7 +855,7 @@ public partial class UIGame5Root : MonoBehaviour
         UIMessageBoxPage uiMessageBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (uiMessageBoxPage != null)
         {
-            uiMessageBoxPage.InitPage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(CommonTextKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(CommonTextKey.KEY_ESCAPE_TABLE), HandleNoticeCallback);
+            uiMessageBoxPage.InitPage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE), HandleNoticeCallback);
         }
     }
 
@@ -867,15 +867,15 @@ public partial class UIGame5Root : MonoBehaviour
         return cardFornt[cardId] ?? cardFornt[0];
     }
 
-    public void HandlerPlayerChatEvent(ClientProto.SC_CMD_CHAT a)
+    public void ReceiveChat(ClientProto.SC_CMD_CHAT a)
     {
         for (int i = 0; i < mGamePlayerList.Count; i ++)
         {
             if (mGamePlayerList[i].gameObject.activeSelf)
             {
-                if (mGamePlayerList[i].GetPlayerVoIp() == a.body.playerId)
+                if (mGamePlayerList[i].GetID() == a.body.playerId)
                 {
-                    mGamePlayerList[i].ShowPlayerChat
+                    mGamePlayerList[i].ShowWords
                        (a.body.content.type == 3 ? true : false
                         , a.body.content.tent, mEmojAllSpriteLists);
                 }
@@ -886,7 +886,7 @@ public partial class UIGame5Root : MonoBehaviour
         // passes it back if its own name also ends with "h".
         if (gameObject.name.ToLower().EndsWith("h") && mAnotherGame5Root != null)
         {
-            mAnotherGame5Root.HandlerPlayerChatEvent(a);
+            mAnotherGame5Root.ReceiveChat(a);
         }
 
     }

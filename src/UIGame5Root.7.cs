@@ -728,7 +728,7 @@ public partial class UIGame5Root : MonoBehaviour
 
                 for (int i = 0; i < mGamePlayerList.Count; i++)
                 {
-                    if (mGamePlayerList[i].IsSitDown() && !mGamePlayerList[i].IsMaster() && mGamePlayerList[i].GetUUID() == selfInfo.id)
+                    if (mGamePlayerList[i].IsSitDown() && !mGamePlayerList[i].IsMaster() && mGamePlayerList[i].GetID() == selfInfo.id)
                     {
                         mGamePlayerList[i].SetIsPressBet(true);
                     }
@@ -913,7 +913,7 @@ public partial class UIGame5Root : MonoBehaviour
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             if (mGamePlayerList[i].gameObject.activeSelf
-                && mGamePlayerList[i].GetUUID() == uuid)
+                && mGamePlayerList[i].GetID() == uuid)
             {
                 return mGamePlayerList[i];
             }

@@ -176,34 +176,34 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void ProcessMoveHistory(string name, int betType, long forceJetton)
     {
-        LangKey langConfigID;
-        if (betType == (int)GameProto.BETTYPE.BT_FOLD)
+        LocKey langConfigID;
+        if (betType == (int)PLAYER_BETTYPE.Fold)
         {
-            langConfigID = LangKey.KEY_GAME5_MOVEHISTORY_FORD;
+            langConfigID = LocKey.KEY_GAME5_MOVEHISTORY_FORD;
         }
-        else if (betType == (int)GameProto.BETTYPE.BT_CHECK)
+        else if (betType == (int)PLAYER_BETTYPE.Check)
         {
-            langConfigID = LangKey.KEY_GAME5_MOVEHISTORY_CHECK;
+            langConfigID = LocKey.KEY_GAME5_MOVEHISTORY_CHECK;
         }
-        else if (betType == (int)GameProto.BETTYPE.BT_ALL_IN)
+        else if (betType == (int)PLAYER_BETTYPE.AllIn)
         {
-            langConfigID = LangKey.KEY_GAME5_MOVEHISTORY_ALLIN;
+            langConfigID = LocKey.KEY_GAME5_MOVEHISTORY_ALLIN;
         }
-        else if (betType == (int)GameProto.BETTYPE.BT_CALL)
+        else if (betType == (int)PLAYER_BETTYPE.Call)
         {
-            langConfigID = LangKey.KEY_GAME5_MOVEHISTORY_CALL;
+            langConfigID = LocKey.KEY_GAME5_MOVEHISTORY_CALL;
         }
-        else if (betType == (int)GameProto.BETTYPE.BT_RAISE)
+        else if (betType == (int)PLAYER_BETTYPE.Raise)
         {
-            langConfigID = LangKey.KEY_GAME5_MOVEHISTORY_RAISE;
+            langConfigID = LocKey.KEY_GAME5_MOVEHISTORY_RAISE;
         }
-        else if (betType == (int)GameProto.BETTYPE.BT_BET)
+        else if (betType == (int)PLAYER_BETTYPE.Bet)
         {
-            langConfigID = LangKey.KEY_GAME5_MOVEHISTORY_BET;
+            langConfigID = LocKey.KEY_GAME5_MOVEHISTORY_BET;
         }
-        else if (betType == (int)GameProto.BETTYPE.BT_BLIND)
+        else if (betType == (int)PLAYER_BETTYPE.Blind)
         {
-            langConfigID = LangKey.KEY_GAME5_MOVEHISTORY_BLIND;
+            langConfigID = LocKey.KEY_GAME5_MOVEHISTORY_BLIND;
         }
         else
         {
@@ -338,7 +338,7 @@ public partial class UIGame5Root : MonoBehaviour {
     {
         // betType is cast directly to a LangKey here, so callers pass a localisation key rather
         // than a BETTYPE value.
-        LangKey langConfigID = (LangKey)betType;
+        LocKey langConfigID = (LocKey)betType;
 
         string jsonStr = RenteZo<LocManager>.GetInstance().GetTextValue(langConfigID);
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_NAME, name);
@@ -417,16 +417,16 @@ public partial class UIGame5Root : MonoBehaviour {
             switch (cardType)
             {
                 case (int)GameProto.HANDCARD_VALUE.HCV_SIXGOD:
-                    jsonStr += RenteZo<LocManager>.GetInstance().GetTextValue(LangKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    jsonStr += RenteZo<LocManager>.GetInstance().GetTextValue(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
                 case (int)GameProto.HANDCARD_VALUE.HCV_BIG_SEQ:
-                    jsonStr += RenteZo<LocManager>.GetInstance().GetTextValue(LangKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    jsonStr += RenteZo<LocManager>.GetInstance().GetTextValue(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case (int)GameProto.HANDCARD_VALUE.HCV_SMALL_SEQ:
-                    jsonStr += RenteZo<LocManager>.GetInstance().GetTextValue(LangKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    jsonStr += RenteZo<LocManager>.GetInstance().GetTextValue(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case (int)GameProto.HANDCARD_VALUE.HCV_2_SEQ:
-                    jsonStr += RenteZo<LocManager>.GetInstance().GetTextValue(LangKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    jsonStr += RenteZo<LocManager>.GetInstance().GetTextValue(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }
 
@@ -705,7 +705,7 @@ public partial class UIGame5Root : MonoBehaviour {
         ShowPotResult(potRes, 4f, isSidePot);
         // The winner is always taken as the first entry of CmpPlayerList, so that list must not be
         // empty.
-        int langConfigID = !isSidePot ? (int)LangKey.KEY_GAME5_MOVEHISTORY_WIN : (int)LangKey.KEY_GAME5_MOVEHISTORY_WIN_SIDE;
+        int langConfigID = !isSidePot ? (int)LocKey.KEY_GAME5_MOVEHISTORY_WIN : (int)LocKey.KEY_GAME5_MOVEHISTORY_WIN_SIDE;
         ShowComputerValue(potRes.CmpPlayerList[0].nickName, langConfigID, potRes.CmpPlayerList[0].winJetton, potRes.CmpPlayerList[0].feeJetton, potRes.CmpPlayerList[0].cardType, potRes.CmpPlayerList[0].cardList);
     }
 

@@ -291,20 +291,20 @@ public partial class UIGame5Root : MonoBehaviour
     /// <param name="chip">jetton值</param>
     private void TextMove (string name, int type, long chip) {
         string zh = string.Empty;
-        if (type == (int)ACTION_TYPE.enActionTypeGlod) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_MOVEHISTORY_FORD);
-        } else if (type == (int)ACTION_TYPE.enActionTypeCheck) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_MOVEHISTORY_CHECK);
-        } else if (type == (int)ACTION_TYPE.enActionTypeAllIn) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_MOVEHISTORY_ALLIN);
-        } else if (type == (int)ACTION_TYPE.enActionTypeCall) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_MOVEHISTORY_CALL);
-        } else if (type == (int)ACTION_TYPE.enActionTypeRaise) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_MOVEHISTORY_RAISE);
-        } else if (type == (int)ACTION_TYPE.enActionTypeBet) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_MOVEHISTORY_BET);
-        } else if (type == (int)ACTION_TYPE.enActionTypeBlind) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_MOVEHISTORY_BLIND);
+        if (type == (int)PLAYER_BETTYPE.Fold) {
+            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_FORD);
+        } else if (type == (int)PLAYER_BETTYPE.Check) {
+            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_CHECK);
+        } else if (type == (int)PLAYER_BETTYPE.AllIn) {
+            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ALLIN);
+        } else if (type == (int)PLAYER_BETTYPE.Call) {
+            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_CALL);
+        } else if (type == (int)PLAYER_BETTYPE.Raise) {
+            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_RAISE);
+        } else if (type == (int)PLAYER_BETTYPE.Bet) {
+            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_BET);
+        } else if (type == (int)PLAYER_BETTYPE.Blind) {
+            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_BLIND);
         } else {
             // Unknown action types only log an error; nothing is added to the history.
             Debug.LogError("Wrong!!! no BetType:" + type);
@@ -413,7 +413,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// <summary>
     /// 指定座位上是否有玩家
     /// </summary>
-    public bool IsSeatOccupied (int seatId) {
+    public bool CheckIsHavePlayerInSeat (int seatId) {
         if (seatId < 0) {
             return false;
         }
@@ -423,7 +423,7 @@ public partial class UIGame5Root : MonoBehaviour
         for (int i = 0; i < mGamePlayerList.Count; i++) {
             // A seat counts as taken only when a player entry has this seat id and a non-empty
             // user id; an entry with a blank id is treated as a free seat.
-            if (mGamePlayerList[i].GetSeatId() == seatId && !string.IsNullOrEmpty(mGamePlayerList[i].GetUserId())) {
+            if (mGamePlayerList[i].ChairID == seatId && !string.IsNullOrEmpty(mGamePlayerList[i].GetID())) {
                 return true;
             }
         }
@@ -511,7 +511,7 @@ public partial class UIGame5Root : MonoBehaviour
             var state = mGrilAni.AnimationState;
             state.ClearTracks();
             // Tracks are cleared before the Complete handler is removed.
-            state.Complete -= OnSpineComplete;
+            state.Complete -= HandlerGrilAniEvent;
         }
 
         mPlayerFivePtn = null;
@@ -566,7 +566,7 @@ public partial class UIGame5Root : MonoBehaviour
         long beginValue = 0;
         // The all-in label is not a number, so in that case counting starts from 0; any other text
         // is parsed after removing thousands commas, e.g. "12,500" -> 12500.
-        if (toText.text != RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_USER_GOLD_ALLIN)) {
+        if (toText.text != RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN)) {
             beginValue = long.Parse(toText.text.Replace(",", string.Empty));
         }
 
@@ -601,7 +601,7 @@ public partial class UIGame5Root : MonoBehaviour
     }
 
     private void SetSelfDirectOver (string nickname) {
-        string zh = RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_MOVEHISTORY_STANDUP);
+        string zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
         zh = zh.Replace(MOVEHIS_KEY_NAME, nickname);
         AddHistoryInfo(zh);
     }
@@ -617,8 +617,8 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (bp != null) {
             bp.OnOpen(MessageBoxType.enMessageBoxType_OK_CACNEL,
-                RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_NOTICE_TITLE),
-                RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_ESCAPE_TABLE), OnEscapeMessageBoxResult);
+                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE), OnEscapeMessageBoxResult);
         }
     }
        
@@ -656,7 +656,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// 抢按钮事件
     /// </summary>
     private void ChoiceBuyBtnClick (int seatId, object data) {
-        ShowModPrompt(RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+        ShowModPrompt(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
 
     /// <summary>
@@ -716,19 +716,19 @@ public partial class UIGame5Root : MonoBehaviour
         string name = string.Empty;
         switch (type) {
             case RoomType.enRoomType_Smallest:
-                name = RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                name = RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_ROOMLIST_TAP_SAMLL);
+                name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                name = RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_ROOMLIST_TAP_MEDIUM);
+                name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                name = RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_ROOMLIST_TAP_LARGE);
+                name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                name = RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_ROOMLIST_TAP_VIP);
+                name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
 

@@ -648,7 +648,7 @@ public class UIGame6Root : MonoBehaviour
         {
             CS_SUBS_SET_FULL body = new CS_SUBS_SET_FULL();
             string sendString = JsonUtility.ToJson(body);
-            UIHelper.SendGameMessage(CMD.CMD_GAME_MESSAGE, GameId, 14, sendString);
+            UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 14, sendString);
 
         }
     }
@@ -832,7 +832,7 @@ public class UIGame6Root : MonoBehaviour
         mGameChips.SetTFBetValue(CoinToCash.ToString());
         mUserBar.Init(mCurGameState, true);
 
-        if (tempRoomInfo.gameStatus.gameStatus == SevenPokerGameState.enGameState_0)
+        if (tempRoomInfo.gameStatus.gameStatus == SevenPokerGameState.enGameState_noStart)
         { // 等待開始
 
             IsStart = false;
@@ -981,7 +981,7 @@ public class UIGame6Root : MonoBehaviour
         CS_SUBS_SET_FULL pokertype = new CS_SUBS_SET_FULL();
         pokertype.card = a;
         string p = JsonUtility.ToJson(pokertype);
-        UIHelper.SendGameMessage(CMD.CMD_GAME_MESSAGE, GameId, 3, p);
+        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 3, p);
     }
 
     public bool SendBet(int betType)
@@ -995,7 +995,7 @@ public class UIGame6Root : MonoBehaviour
         CS_SUBS_SEND_BET body = new CS_SUBS_SEND_BET();
         body.betType = betType;
         string sendString = JsonUtility.ToJson(body);
-        UIHelper.SendGameMessage(CMD.CMD_GAME_MESSAGE, GameId, 4, sendString);
+        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 4, sendString);
         AfterSendBet();
         return true;
     }
@@ -1005,7 +1005,7 @@ public class UIGame6Root : MonoBehaviour
         CS_SUBS_SEND_BET body = new CS_SUBS_SEND_BET();
         body.betType = betType;
         string sendString = JsonUtility.ToJson(body);
-        UIHelper.SendGameMessage(CMD.CMD_GAME_MESSAGE, GameId, 4, sendString);
+        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 4, sendString);
         AfterSendBet();
         return true;
     }
@@ -1015,7 +1015,7 @@ public class UIGame6Root : MonoBehaviour
         print("----------------------------send save-----------------------------");
         CS_SUBS_SEND_BET body = new CS_SUBS_SEND_BET();
         string sendString = JsonUtility.ToJson(body);
-        UIHelper.SendGameMessage(CMD.CMD_GAME_MESSAGE, GameId, 8, sendString);
+        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 8, sendString);
     }
 
     public void CallIn(int count)
@@ -1024,7 +1024,7 @@ public class UIGame6Root : MonoBehaviour
         body.nowCoin = CurTotalJetton;
         body.callCoinCount = count;
         string sendString = JsonUtility.ToJson(body);
-        UIHelper.SendGameMessage(CMD.CMD_GAME_MESSAGE, GameId, 1, sendString);
+        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 1, sendString);
         print("call in + " + sendString);
     }
 
@@ -1034,7 +1034,7 @@ public class UIGame6Root : MonoBehaviour
         body.nowCoin = CurTotalJetton;
         body.callCoinCount = count;
         string sendString = JsonUtility.ToJson(body);
-        UIHelper.SendGameMessage(CMD.CMD_GAME_MESSAGE, GameId, 2, sendString);
+        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 2, sendString);
         print("call out + " + sendString);
     }
 
@@ -1067,7 +1067,7 @@ public class UIGame6Root : MonoBehaviour
         UIHelper.OutHideShowGameObject(UIHelper.URL_REFRESH_PAGE, false);
         SC_SUBS_REFRESH_BALANCE body = new SC_SUBS_REFRESH_BALANCE();
         string sendString = JsonUtility.ToJson(body);
-        UIHelper.SendGameMessage(CMD.CMD_GAME_MESSAGE, GameId, 15, sendString);
+        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 15, sendString);
     }
 
     private void AfterSendBet()
@@ -1241,7 +1241,7 @@ public class UIGame6Root : MonoBehaviour
         GameUniqueId = a.gameUniqueId;
         mGameChips.SetChipsPrize(a.murniWinGet);
 
-        if (a.gameStatus == SevenPokerGameState.enGameState_0)
+        if (a.gameStatus == SevenPokerGameState.enGameState_noStart)
         { // 等待開始
             UpdateDefaultPoker();
 

@@ -81,12 +81,12 @@ public class UIGame7LiveStream : MonoBehaviour
         {
             // The notice is hidden while playing or while the wait texture is up;
             // IsShowLiveOffText makes each branch run once per change rather than every frame.
-            if ((m_UMPPlayer.IsPlaying() && IsShowLiveOffText) || (IsShowLiveOffText && IsShowWaiteTexture))//播放状态
+            if ((m_UMPPlayer.IsPlaying && IsShowLiveOffText) || (IsShowLiveOffText && IsShowWaiteTexture))//播放状态
             {
                 m_LiveOffInfoGo.SetActive(false);
                 IsShowLiveOffText = false;
             }
-            else if (!m_UMPPlayer.IsPlaying() && !IsShowLiveOffText && !IsShowWaiteTexture)
+            else if (!m_UMPPlayer.IsPlaying && !IsShowLiveOffText && !IsShowWaiteTexture)
             {
                 m_LiveOffInfoGo.SetActive(true);
                 IsShowLiveOffText = true;
@@ -115,7 +115,7 @@ public class UIGame7LiveStream : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundClip(SoundKey.ROULETTE_CLICK2));
 
-        if (m_UMPPlayer.IsPlaying())
+        if (m_UMPPlayer.IsPlaying)
         {
             // After a manual stop the texture is cleared and the wait flag dropped, so Update
             // shows the offline notice.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
+using ClientProto;
 public class UIGame8History : MonoBehaviour
 {
     [SerializeField]
@@ -29,7 +30,7 @@ public class UIGame8History : MonoBehaviour
         NetCtrl.Instance.OnWaitCover(NetCtrl.Instance.hintMsg, false);
         string data = JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY
         {
-            cmd = (int)ClientCmd.CS_CMD_QUERY_GAMEHISTORY,
+            cmd = (int)CommandId.CMD_QUERY_GAMEHISTORY,
             gameid = "8"
         });
         SDKManager.Instance.sendMessage(data, false);

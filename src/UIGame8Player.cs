@@ -105,7 +105,7 @@ public class UIGame8Player : MonoBehaviour
             var ui = mgetDown.GetComponent<UIBandarStakesPage>();
             if (ui != null)
             {
-                ui.MoveChipToChairId(playerId, tochairId, betNum,type);
+                ui.RefreshIndex(playerId, tochairId, betNum,type);
             }
         }
     }
@@ -419,7 +419,7 @@ public class UIGame8Player : MonoBehaviour
         if (RenteZo<LoginManager>.GetInstance().GetAccountInfo().coin < fixTable.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.Instance.OnShowCenterMsg(RenteZo<LocManager>.GetInstance()
+            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance()
                 .GetStrByParams(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using DaduProto;
 using ClientProto;
 using DG.Tweening;
+using FixRoomTexasInfo = DaduProto.FixRoomTexasInfo;
 
 public class UIGame8Root : MonoBehaviour
 {
@@ -49,7 +50,7 @@ public class UIGame8Root : MonoBehaviour
 
     private List<int> betPeople = new List<int>();
     private int myChair = -1, bandarId = -1;
-    private gs gameState;
+    private DaduProto.GameStatus gameState;
     private static UIGame8Root _instance;
 
     public int GetLogicSeq()
@@ -80,7 +81,7 @@ public class UIGame8Root : MonoBehaviour
     /// At most nine results are shown, both the horizontal and vertical lists taking the same
     /// sprites.
     /// </summary>
-    private void SetShortHistory(gt[] shortHistory)
+    private void SetShortHistory(HistoryEntry[] shortHistory)
     {
         int count = 0;
         if (shortHistory.Length >= 9)
@@ -98,19 +99,19 @@ public class UIGame8Root : MonoBehaviour
             contentHis_v.transform.GetChild(i).gameObject.SetActive(true);
             switch (shortHistory[i])
             {
-                case gt.enWinShort_bandarWin:
+                case HistoryEntry.enWinShort_bandarWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     break;
-                case gt.enWinShort_bandarPlayerWin:
+                case HistoryEntry.enWinShort_bandarPlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     break;
-                case gt.enWinShort_PlayerWin:
+                case HistoryEntry.enWinShort_PlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     break;
-                case gt.enWinShort_notPlay:
+                case HistoryEntry.enWinShort_notPlay:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     break;
@@ -303,7 +304,7 @@ public class UIGame8Root : MonoBehaviour
             bxj();
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].dlv(roomId, i);
+            curTableS[i].SetSitMember(roomId, i);
             if (ChairStatus[i].bIsSet)
             {
                 tablePeople.Add(i);
@@ -313,11 +314,11 @@ public class UIGame8Root : MonoBehaviour
                     {
                         if (myInfo.id == members[j].id)
                         {
-                            curTableS[ChairStatus[i].charId].dlr(members[j], true, ChairStatus[i].isBandarSit);
+                            curTableS[ChairStatus[i].charId].SetPlayerMember(members[j], true, ChairStatus[i].isBandarSit);
                         }
                         else
                         {
-                            curTableS[ChairStatus[i].charId].dlr(members[j], false, ChairStatus[i].isBandarSit);
+                            curTableS[ChairStatus[i].charId].SetPlayerMember(members[j], false, ChairStatus[i].isBandarSit);
                         }
 
                         break;
@@ -535,7 +536,7 @@ public class UIGame8Root : MonoBehaviour
         tableSieveAni.transform.Find("Anima").gameObject.SetActive(false);
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].dmi();
+            curTableS[i].ResetPlayerState();
         }
     }
 
@@ -549,7 +550,7 @@ public class UIGame8Root : MonoBehaviour
         bool isBander = false;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].dlq() > 0)
+            if (curTableS[i].jetton > 0)
             {
                 peopleNum++;
             }
@@ -660,9 +661,9 @@ public class UIGame8Root : MonoBehaviour
     private IEnumerator DelayShowBet(int chair, long jetton)
     {
         yield return new WaitForSeconds(1f);
-        if (gameState == gs.enGameState_bet)
+        if (gameState == DaduProto.GameStatus.enGameState_bet)
         {
-            curTableS[chair].dmh(minCoin, maxCoin, jetton, index);
+            curTableS[chair].SetMoveChipToChairId(minCoin, maxCoin, jetton, index);
         }
     }
 
@@ -694,11 +695,11 @@ public class UIGame8Root : MonoBehaviour
                 Debug.Log("当前下注的人数为" + betPeople.Count);
                 if (!betPeople.Contains(beters[i].charId))
                 {
-                    curTableS[beters[i].charId].dlw(true, beters[i].bet, beters[i].totalJetton, true, false);
+                    curTableS[beters[i].charId].SetSitCoinNum(true, beters[i].bet, beters[i].totalJetton, true, false);
                 }
                 else
                 {
-                    curTableS[beters[i].charId].dlw(true, beters[i].bet, beters[i].totalJetton, false, false);
+                    curTableS[beters[i].charId].SetSitCoinNum(true, beters[i].bet, beters[i].totalJetton, false, false);
                 }
 
                 if (beters[i].charId == myChair)
@@ -714,7 +715,7 @@ public class UIGame8Root : MonoBehaviour
                             UIBandarTip banderTip = gameObject.GetComponent<UIBandarTip>();
                             if (banderTip != null)
                             {
-                                banderTip.dgl(beters[i].allPacketJetton - beters[i].totalJetton, minCoin, banderBuy,roomId1, myChair);
+                                banderTip.Init(beters[i].allPacketJetton - beters[i].totalJetton, minCoin, banderBuy,roomId1, myChair);
                             }
                         }
                     }
@@ -813,12 +814,12 @@ public class UIGame8Root : MonoBehaviour
             isPlay = false;
             for (int i = 0; i < 8; i++)
             {
-                curTableS[i].dlx(false);
+                curTableS[i].ShowBander(false);
             }
         }
         else
         {
-            gameState = gs.enGameState_bet;
+            gameState = DaduProto.GameStatus.enGameState_bet;
             Debug.Log("游戏开始++++++++++++++玩家下注");
             Debug.Log("当前Bander的座位号为" + gameStart.button);
             ShowBander(gameStart.button);
@@ -828,7 +829,7 @@ public class UIGame8Root : MonoBehaviour
                 if (gameStart.playerIdList[i].bet > 0)
                 {
                     betPeople.Add(gameStart.playerIdList[i].charId);
-                    curTableS[gameStart.playerIdList[i].charId].dlw(true, gameStart.playerIdList[i].bet, gameStart.playerIdList[i].jetton,
+                    curTableS[gameStart.playerIdList[i].charId].SetSitCoinNum(true, gameStart.playerIdList[i].bet, gameStart.playerIdList[i].jetton,
                         true, false);
                 }
             }
@@ -873,7 +874,7 @@ public class UIGame8Root : MonoBehaviour
         Transform from = null;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            from = curTableS[i].dly();
+            from = curTableS[i].GetReallyPos();
             if (from != null)
             {
                 fromIndex = i;
@@ -883,16 +884,16 @@ public class UIGame8Root : MonoBehaviour
 
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].dlz(false, null, false);
+            curTableS[i].SetBnder(false, null, false);
         }
 
         if (fromIndex >= 0)
         {
-            curTableS[banderChair].dlz(true, from, false).OnComplete(() => { });
+            curTableS[banderChair].SetBnder(true, from, false).OnComplete(() => { });
         }
         else
         {
-            curTableS[banderChair].dlz(true, null, false).OnComplete(() => { });
+            curTableS[banderChair].SetBnder(true, null, false).OnComplete(() => { });
         }
     }
 
@@ -900,12 +901,12 @@ public class UIGame8Root : MonoBehaviour
     /// Chips remaining after adding are the wallet minus the new table amount; e.g. wallet 8000,
     /// table 3000 leaves 5000 shown.
     /// </summary>
-    private void AddChips(SC_SUBS_ADD_CHIPS addChips)
+    private void AddChips(DaduProto.SC_SUBS_ADD_CHIPS addChips)
     {
         Debug.Log("接收我新添加的筹码");
         if (myChair == addChips.iCharId)
         {
-            curTableS[myChair].dls(addChips.addToJetton - addChips.bet);
+            curTableS[myChair].SetPlayerJeetton(addChips.addToJetton - addChips.bet);
             Debug.Log("当前我接收的筹码为" + addChips.addToJetton + "添加前我所有的筹码" + addChips.allPacketJetton +
                       "当前我的押注为" + addChips.bet);
             long leftMoney = addChips.allPacketJetton - addChips.addToJetton;
@@ -929,7 +930,7 @@ public class UIGame8Root : MonoBehaviour
             Debug.Log("当前座位ID为" + sendBet.iCharId + "赌注为" + sendBet.betCount + "我还剩下的钱为" +
                       sendBet.allPacketJetton);
             betPeople.Add(sendBet.iCharId);
-            curTableS[sendBet.iCharId].dlw(true, sendBet.betCount, sendBet.totalJetton, true, false);
+            curTableS[sendBet.iCharId].SetSitCoinNum(true, sendBet.betCount, sendBet.totalJetton, true, false);
         }
     }
 
@@ -944,7 +945,7 @@ public class UIGame8Root : MonoBehaviour
         tipsCD = true;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].dmb(true, 0, 0);
+            curTableS[i].SetSieveDice(true, 0, 0);
         }
 
         Debug.Log("当前我的座位为" + myChair + "当前我在游戏中的状态为" + isPlay);
@@ -975,7 +976,7 @@ public class UIGame8Root : MonoBehaviour
         {
             Debug.Log("当前座椅位置为" + handCard.charId + "当前筛子一值为" + handCard.cardList[0] + "二值为" +
                       handCard.cardList[1]);
-            curTableS[handCard.charId].dmb(true, handCard.cardList[0], handCard.cardList[1]);
+            curTableS[handCard.charId].SetSieveDice(true, handCard.cardList[0], handCard.cardList[1]);
             if (handCard.charId == myChair)
             {
                 RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().
@@ -1019,7 +1020,7 @@ public class UIGame8Root : MonoBehaviour
                           cmpPlayers[i].totalJetton);
                 if (cmpPlayers[i].winJetton > 0)
                 {
-                    curTableS[cmpPlayers[i].CharId].dmd(true, cmpPlayers[i].winJetton, 0, cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
+                    curTableS[cmpPlayers[i].CharId].ForwardPokerCards(true, cmpPlayers[i].winJetton, 0, cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
                     if (cmpPlayers[i].playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
                     {
                         ImgWin.SetActive(true);
@@ -1031,12 +1032,12 @@ public class UIGame8Root : MonoBehaviour
                         continue;
                     }
 
-                    curTableS[cmpPlayers[i].CharId].dmf(true);
+                    curTableS[cmpPlayers[i].CharId].SetPlayerIsShowSet(true);
                 }
                 else
                 {
-                    curTableS[cmpPlayers[i].CharId].dmf(false);
-                    curTableS[cmpPlayers[i].CharId].dmd(false, 0, cmpPlayers[i].winJetton, cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
+                    curTableS[cmpPlayers[i].CharId].SetPlayerIsShowSet(false);
+                    curTableS[cmpPlayers[i].CharId].ForwardPokerCards(false, 0, cmpPlayers[i].winJetton, cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
                     if (cmpPlayers[i].playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
                     {
                         tableMoney = cmpPlayers[i].totalJetton;
@@ -1047,7 +1048,7 @@ public class UIGame8Root : MonoBehaviour
 
                 if (cmpPlayers[i].holeCards.Length > 0)
                 {
-                    curTableS[cmpPlayers[i].CharId].dmb(false, cmpPlayers[i].holeCards[0], cmpPlayers[i].holeCards[1]);
+                    curTableS[cmpPlayers[i].CharId].SetSieveDice(false, cmpPlayers[i].holeCards[0], cmpPlayers[i].holeCards[1]);
                 }
             }
 
@@ -1161,11 +1162,11 @@ public class UIGame8Root : MonoBehaviour
         if (member.id != myInfo.id)
         {
             Debug.Log("别人坐下了++++++++++++++++++++");
-            curTableS[sitMsg.mv].dlr(member, false, isBander);
+            curTableS[sitMsg.mv].SetPlayerMember(member, false, isBander);
             bool otherPlaying = sitMsg.mx.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + otherPlaying);
-            curTableS[sitMsg.mv].dma(!otherPlaying);
-            curTableS[sitMsg.mv].dmj(!otherPlaying);
+            curTableS[sitMsg.mv].ShowPlayerRdy(!otherPlaying);
+            curTableS[sitMsg.mv].MaskActive(!otherPlaying);
         }
         else
         {
@@ -1176,16 +1177,16 @@ public class UIGame8Root : MonoBehaviour
             isPlay = sitMsg.mx.isPlaying;
             SetSitButtons(true);
             isSite = true;
-            curTableS[sitMsg.mv].dlr(member, true, isBander);
+            curTableS[sitMsg.mv].SetPlayerMember(member, true, isBander);
             if (isPlay)
             {
-                gameState = gs.enGameState_bet;
+                gameState = DaduProto.GameStatus.enGameState_bet;
                 StartCoroutine(DelayShowBet(sitMsg.mv, member.jetton));
             }
 
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[sitMsg.mv].dma(!isPlay);
-            curTableS[sitMsg.mv].dmj(!isPlay);
+            curTableS[sitMsg.mv].ShowPlayerRdy(!isPlay);
+            curTableS[sitMsg.mv].MaskActive(!isPlay);
         }
 
         // The chair is added once, so repeated sit messages do not inflate the seat count.
@@ -1196,7 +1197,7 @@ public class UIGame8Root : MonoBehaviour
 
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前坐下的座位号为" + chair);
         Debug.Log("座位号为" + chair);
-        curTableS[sitMsg.mv].dlw(isPlay, 0, tableMoney, true, false);
+        curTableS[sitMsg.mv].SetSitCoinNum(isPlay, 0, tableMoney, true, false);
         SetSitDownState(isSite);
         SetTableTip();
     }
@@ -1217,14 +1218,14 @@ public class UIGame8Root : MonoBehaviour
 
         int chair = standMsg.mv;
         AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().bxj();
-        curTableS[chair].dma(false);
+        curTableS[chair].ShowPlayerRdy(false);
         if (tablePeople.Contains(chair))
         {
             tablePeople.Remove(chair);
         }
 
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前站起来的座位号为" + chair);
-        if (myInfo.name == curTableS[chair].dlo())
+        if (myInfo.name == curTableS[chair].GetPlayerName())
         {
             Debug.Log("我站起来了++++++++++++++++++++");
             myChair = -1;
@@ -1242,7 +1243,7 @@ public class UIGame8Root : MonoBehaviour
         Debug.Log("座位号为" + chair);
         // The seat is cleared after the name compare, since the compare reads the seat's current
         // occupant.
-        curTableS[chair].dlv(string.Empty, chair);
+        curTableS[chair].SetSitMember(string.Empty, chair);
         SetSitDownState(isSite);
         SetTableTip();
         // A positive numeric reason for the lobby's chair is shown as a localized tip. A reason
@@ -1267,7 +1268,7 @@ public class UIGame8Root : MonoBehaviour
             if (sit)
             {
                 Debug.Log("我是坐下的");
-                curTableS[i].dlu(false);
+                curTableS[i].IsSitButton(false);
             }
             else
             {
@@ -1275,11 +1276,11 @@ public class UIGame8Root : MonoBehaviour
                 if (tablePeople.Contains(i) || tablePeople.Count >= curMaxTable)
                 {
                     Debug.Log("当前的最大人数为" + curMaxTable + "当前已经坐了" + tablePeople.Count + "人");
-                    curTableS[i].dlu(false);
+                    curTableS[i].IsSitButton(false);
                 }
                 else
                 {
-                    curTableS[i].dlu(true);
+                    curTableS[i].IsSitButton(true);
                 }
             }
         }
@@ -1293,7 +1294,7 @@ public class UIGame8Root : MonoBehaviour
     {
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].dmj(true);
+            curTableS[i].MaskActive(true);
         }
 
         Debug.Log("当前座位的玩家个数" + chairStatus.Length);
@@ -1303,13 +1304,13 @@ public class UIGame8Root : MonoBehaviour
             {
                 if (chairStatus[i].isPlaying)
                 {
-                    curTableS[chairStatus[i].charId].dmj(false);
-                    curTableS[chairStatus[i].charId].dma(false);
+                    curTableS[chairStatus[i].charId].MaskActive(false);
+                    curTableS[chairStatus[i].charId].ShowPlayerRdy(false);
                 }
                 else
                 {
-                    curTableS[chairStatus[i].charId].dmj(true);
-                    curTableS[chairStatus[i].charId].dma(true);
+                    curTableS[chairStatus[i].charId].MaskActive(true);
+                    curTableS[chairStatus[i].charId].ShowPlayerRdy(true);
                 }
             }
         }
@@ -1333,19 +1334,19 @@ public class UIGame8Root : MonoBehaviour
                     {
                         if (j == chairStatus[i].charId)
                         {
-                            curTableS[j].dma(false);
-                            curTableS[j].dmj(false);
+                            curTableS[j].ShowPlayerRdy(false);
+                            curTableS[j].MaskActive(false);
                             Debug.Log("Bander为" + gameStatus.button);
                             if (j == gameStatus.button)
                             {
                                 Debug.Log("当前座位" + j + "是Bander");
-                                curTableS[j].dlw(false, 0, chairStatus[i].jetton, true, isResult);
-                                curTableS[j].dlx(true);
+                                curTableS[j].SetSitCoinNum(false, 0, chairStatus[i].jetton, true, isResult);
+                                curTableS[j].ShowBander(true);
                             }
                             else
                             {
-                                curTableS[j].dlw(true, chairStatus[i].bet, chairStatus[i].jetton, true, isResult);
-                                curTableS[j].dlx(false);
+                                curTableS[j].SetSitCoinNum(true, chairStatus[i].bet, chairStatus[i].jetton, true, isResult);
+                                curTableS[j].ShowBander(false);
                             }
 
                             break;
@@ -1356,9 +1357,9 @@ public class UIGame8Root : MonoBehaviour
                 {
                     // Seats not in the round are indexed by the chair list's position here, not by
                     // its chair id.
-                    curTableS[i].dma(true);
-                    curTableS[i].dmj(true);
-                    curTableS[i].dlx(false);
+                    curTableS[i].ShowPlayerRdy(true);
+                    curTableS[i].MaskActive(true);
+                    curTableS[i].ShowBander(false);
                 }
             }
         }
@@ -1668,7 +1669,7 @@ public class UIGame8Root : MonoBehaviour
     /// </summary>
     private void ReconnectInitGameStatus(SC_SUBS_GAME_STATUS gameStatus, bool isCountDownStart)
     {
-        gt[] hisotry = gameStatus.shortHistory;
+        HistoryEntry[] hisotry = gameStatus.shortHistory;
         SetShortHistory(hisotry);
 
         ChairStatus[] chairStatus = gameStatus.chairStatusList;
@@ -1694,7 +1695,7 @@ public class UIGame8Root : MonoBehaviour
                     // round.
                     if (chairStatus[myChair].bet == 0 && myChair != bandarId)
                     {
-                        curTableS[myChair].dmh(minCoin, maxCoin, chairStatus[myChair].jetton, index);
+                        curTableS[myChair].SetMoveChipToChairId(minCoin, maxCoin, chairStatus[myChair].jetton, index);
                     }
                 }
 
@@ -1724,12 +1725,12 @@ public class UIGame8Root : MonoBehaviour
                     {
                         Debug.Log("当前筛子一值为" + chairStatus[i].cardList[0] + "二值为" +
                                   chairStatus[i].cardList[1]);
-                        curTableS[i].dmb(false, chairStatus[i].cardList[0], chairStatus[i].cardList[1]);
+                        curTableS[i].SetSieveDice(false, chairStatus[i].cardList[0], chairStatus[i].cardList[1]);
                     }
                     else
                     {
                         Debug.Log("筛子一直转动 但是目前还没有值");
-                        curTableS[i].dmb(true, 0, 0);
+                        curTableS[i].SetSieveDice(true, 0, 0);
                     }
                 }
 
@@ -1755,12 +1756,12 @@ public class UIGame8Root : MonoBehaviour
                     {
                         Debug.Log("当前筛子一值为" + chairStatus[i].cardList[0] + "二值为" +
                                   chairStatus[i].cardList[1]);
-                        curTableS[i].dmb(false, chairStatus[i].cardList[0], chairStatus[i].cardList[1]);
+                        curTableS[i].SetSieveDice(false, chairStatus[i].cardList[0], chairStatus[i].cardList[1]);
                     }
                     else
                     {
                         Debug.Log("筛子一直转动 但是目前还没有值");
-                        curTableS[i].dmb(true, 0, 0);
+                        curTableS[i].SetSieveDice(true, 0, 0);
                     }
                 }
 
@@ -1775,7 +1776,7 @@ public class UIGame8Root : MonoBehaviour
                     {
                         Debug.Log("当前筛子一值为" + chairStatus[i].cardList[0] + "二值为" +
                                   chairStatus[i].cardList[1]);
-                        curTableS[i].dmb(false, chairStatus[i].cardList[0], chairStatus[i].cardList[1]);
+                        curTableS[i].SetSieveDice(false, chairStatus[i].cardList[0], chairStatus[i].cardList[1]);
                     }
                     else
                     {
@@ -1793,13 +1794,13 @@ public class UIGame8Root : MonoBehaviour
                         {
                             Debug.Log("当前 赢了为" + cmpPlayers[i].winJetton + "桌子上的钱为" + cmpPlayers[i].totalJetton);
                             Debug.Log("当前 赢家筹码为" + cmpPlayers[i].bet);
-                            curTableS[cmpPlayers[i].CharId].dmd(true, cmpPlayers[i].winJetton, 0, cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
+                            curTableS[cmpPlayers[i].CharId].ForwardPokerCards(true, cmpPlayers[i].winJetton, 0, cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
                         }
                         else
                         {
                             Debug.Log("当前输了为" + cmpPlayers[i].winJetton + "桌子上的钱为" + cmpPlayers[i].totalJetton);
                             Debug.Log("当前输家筹码为" + cmpPlayers[i].bet);
-                            curTableS[cmpPlayers[i].CharId].dmd(false, 0, cmpPlayers[i].winJetton, cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
+                            curTableS[cmpPlayers[i].CharId].ForwardPokerCards(false, 0, cmpPlayers[i].winJetton, cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
                         }
                     }
                 }
@@ -1815,7 +1816,7 @@ public class UIGame8Root : MonoBehaviour
             bus(bj.BANDERDADU_UICLICK));
 
         mHistoryObj.SetActive(true);
-        mHistoryObj.GetComponent<UIGame8History>().dgy();
+        mHistoryObj.GetComponent<UIGame8History>().LoadHistory();
     }
 
     private void OnRuleMgrBtnClicked()
@@ -1853,7 +1854,7 @@ public class UIGame8Root : MonoBehaviour
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
         mn.baw(mn.sm, mr.xg);
-        mn.bbb(il.CMD_GAME_MESSAGE, "8", 5, json);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 5, json);
     }
 
     private void SwitchSame()
@@ -1863,7 +1864,7 @@ public class UIGame8Root : MonoBehaviour
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
         mn.baw(mn.sm, mr.xg);
-        mn.bbb(il.CMD_GAME_MESSAGE, "8", 3, json);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 3, json);
     }
 
     private void BackLobby()
@@ -1886,14 +1887,14 @@ public class UIGame8Root : MonoBehaviour
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
         mn.baw(mn.sm, mr.xg);
-        mn.bbb(il.CMD_GAME_MESSAGE, "8", 4, json);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 4, json);
     }
 
     private void BackDice()
     {
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
-        mn.bbb(il.CMD_GAME_MESSAGE, "8", 13, json);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 13, json);
         Debug.Log("发送筛子暂停协议");
     }
 

@@ -90,8 +90,8 @@ public class UIGame9DragCard: MonoBehaviour, IDragHandler, IEndDragHandler, IBeg
         // Expects at least two entries. Index 0 goes to mCard and index 1 to mCard2.
         cardNum = num;
         Debug.Log("当前我的卡牌为" + num[0] + " :" + num[1]);
-        UIGame9Root.Instance.ReceiveCard(mCard.GetComponent<Image>(),cardNum[0]);
-        UIGame9Root.Instance.ReceiveCard(mCard2.GetComponent<Image>(), cardNum[1]);
+        UIGame9Root.GetInstance().SetCardPointImage(mCard.GetComponent<Image>(),cardNum[0]);
+        UIGame9Root.GetInstance().SetCardPointImage(mCard2.GetComponent<Image>(), cardNum[1]);
         
 
         rotateCard.gameObject.SetActive(true);
@@ -120,11 +120,11 @@ public class UIGame9DragCard: MonoBehaviour, IDragHandler, IEndDragHandler, IBeg
         // value 1.
         if (cardFont)
         {
-            UIGame9Root.Instance.ReceiveCard(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame9Root.GetInstance().SetCardPointImage(mCard2.GetComponent<Image>(), cardNum[1]);
         }
         else
         {
-            UIGame9Root.Instance.ReceiveCard(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame9Root.GetInstance().SetCardPointImage(mCard2.GetComponent<Image>(), cardNum[0]);
         }
         
         mCard2.SetActive(true);
@@ -404,7 +404,7 @@ public class UIGame9DragCard: MonoBehaviour, IDragHandler, IEndDragHandler, IBeg
             t.mCardGo.SetActive(false);
             // Start mCard2 edge-on at 90 so its turn continues seamlessly from mCard's.
             t.mCard2.transform.localRotation = Quaternion.Euler(new Vector3(0, 90, 0));
-            UIGame9Root.Instance.ReceiveCard(t.mCard2.GetComponent<Image>(), num[i]);
+            UIGame9Root.GetInstance().SetCardPointImage(t.mCard2.GetComponent<Image>(), num[i]);
             t.mCard2.SetActive(true);
         }
     }
@@ -432,7 +432,7 @@ public class UIGame9DragCard: MonoBehaviour, IDragHandler, IEndDragHandler, IBeg
             // Turn edge-on, then back. The new value is set only when the second half ends, so the
             // old face shows until then.
             seq.Append(mCard.transform.DORotate(new Vector3(0f, 90, 0f), 0.15f)).Append(mCard.transform.DORotate(new Vector3(0, 0, 0), 0.15f).OnComplete(() => {
-                UIGame9Root.Instance.ReceiveCard(mCard.GetComponent<Image>(), cardNum[1]);
+                UIGame9Root.GetInstance().SetCardPointImage(mCard.GetComponent<Image>(), cardNum[1]);
 
 
             }));
@@ -442,7 +442,7 @@ public class UIGame9DragCard: MonoBehaviour, IDragHandler, IEndDragHandler, IBeg
         }
         else {
             seq.Append(mCard.transform.DORotate(new Vector3(0f, 90, 0f), 0.15f)).Append(mCard.transform.DORotate(new Vector3(0, 0, 0), 0.15f).OnComplete(() => {
-                UIGame9Root.Instance.ReceiveCard(mCard.GetComponent<Image>(), cardNum[0]);
+                UIGame9Root.GetInstance().SetCardPointImage(mCard.GetComponent<Image>(), cardNum[0]);
 
 
             }));

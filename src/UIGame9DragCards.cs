@@ -234,8 +234,8 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         cardNum = a;
 
     
-        UIGame9Root.Instance.SetMainCardSprite(mCard.GetComponent<Image>(), a[0]);
-        UIGame9Root.Instance.SetMainCardSprite(mCard2.GetComponent<Image>(), a[1]);
+        UIGame9Root.GetInstance().SetCardPointImage(mCard.GetComponent<Image>(), a[0]);
+        UIGame9Root.GetInstance().SetCardPointImage(mCard2.GetComponent<Image>(), a[1]);
 
         rotateCard.gameObject.SetActive(true);
     }
@@ -342,7 +342,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         quence.Append(mCardGo.transform.DORotate(new Vector3(0, 90, -90), 0).OnComplete(() => {
             mCardGo.SetActive(false);
             mCard2.transform.localRotation = Quaternion.Euler(new Vector3(0, 90, -90));
-            UIGame9Root.Instance.SetMainCardSprite(mCard2.GetComponent<Image>(), num[Star]);
+            UIGame9Root.GetInstance().SetCardPointImage(mCard2.GetComponent<Image>(), num[Star]);
             mCard2.SetActive(true);
            
         })).Append(mCard2.transform.DORotate(new Vector3(0, 180, -90), 0));
@@ -355,7 +355,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         // cardFont true means index 1 is shown next. The flag is toggled after every press.
         if(cardFont)
         {
-            UIGame9Root.Instance.SetMainCardSprite(mCard.GetComponent<Image>(), cardNum[1]);
+            UIGame9Root.GetInstance().SetCardPointImage(mCard.GetComponent<Image>(), cardNum[1]);
 
             // Two 0.15 s turns rotate through the edge-on pose and back. The sprite is already
             // swapped before the turn starts.
@@ -366,7 +366,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         }
         else
         {
-            UIGame9Root.Instance.SetMainCardSprite(mCard.GetComponent<Image>(), cardNum[0]);
+            UIGame9Root.GetInstance().SetCardPointImage(mCard.GetComponent<Image>(), cardNum[0]);
 
 
             rotatequence.Append(mCard.transform.DORotate(new Vector3(90, 0, 90), .15f)).Append(mCard.transform.DORotate(new Vector3(0, 0, 90), .15f).OnComplete(OnFadeComplet2));
@@ -397,11 +397,11 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         // decides the index.
         if (cardFont)
         {
-            UIGame9Root.Instance.SetMainCardSprite(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame9Root.GetInstance().SetCardPointImage(mCard2.GetComponent<Image>(), cardNum[1]);
         }
         else
         {
-            UIGame9Root.Instance.SetMainCardSprite(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame9Root.GetInstance().SetCardPointImage(mCard2.GetComponent<Image>(), cardNum[0]);
         }
         mCard2.SetActive(true);
     }

@@ -172,8 +172,8 @@ public class UIGame9History : MonoBehaviour {
             PageItem.Find("TextNum").GetComponent<Text>().text = num2.ToString();
             PageItem.Find("ImgSieve1").gameObject.SetActive(true);
             PageItem.Find("ImgSieve2").gameObject.SetActive(true);
-            UIGame9Root.GetInstance().SetSeiveBg(PageItem.Find("ImgSieve1").GetComponent<Image>(), history.dice[num - 2]);
-            UIGame9Root.GetInstance().SetSeiveBg(PageItem.Find("ImgSieve2").GetComponent<Image>(), history.dice[num - 1]);
+            UIGame9Root.GetInstance().SetCardPointImage(PageItem.Find("ImgSieve1").GetComponent<Image>(), history.dice[num - 2]);
+            UIGame9Root.GetInstance().SetCardPointImage(PageItem.Find("ImgSieve2").GetComponent<Image>(), history.dice[num - 1]);
         }
         // Name, money and dealer mark start hidden and are shown only when a member sits in this
         // seat, so empty seats show no leftover text from an earlier round.

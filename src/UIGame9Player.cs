@@ -373,8 +373,8 @@ public class UIGame9Player : MonoBehaviour
             return;
         }
         // Both arrays need at least two entries; null is ignored here, but a shorter array throws.
-        UIGame9Root.GetInstance().UpdateHandCard(leftCard.transform.GetChild(0).GetComponent<Image>(), num[0]);
-        UIGame9Root.GetInstance().UpdateHandCard(leftCard.transform.GetChild(1).GetComponent<Image>(), num[1]);
+        UIGame9Root.GetInstance().SetCardPointImage(leftCard.transform.GetChild(0).GetComponent<Image>(), num[0]);
+        UIGame9Root.GetInstance().SetCardPointImage(leftCard.transform.GetChild(1).GetComponent<Image>(), num[1]);
         // The point value is the sum of both digits of each card, kept to one digit. For example,
         // cards 46 and 28 give 4+6+2+8 = 20, so sieveNums[0] is shown.
         int num2 = num[0] % 10 + num[0] / 10 % 10 + (num[1] % 10 + num[1] / 10 % 10);
@@ -395,7 +395,7 @@ public class UIGame9Player : MonoBehaviour
         // cards must hold at least two values.
         for (int i = 0; i < 2; i++)
         {
-            UIGame9Root.GetInstance().UpdateHandCard(leftCardHand[i].GetComponent<Image>(), cards[i]);
+            UIGame9Root.GetInstance().SetCardPointImage(leftCardHand[i].GetComponent<Image>(), cards[i]);
         }
     }
 
@@ -493,7 +493,7 @@ public class UIGame9Player : MonoBehaviour
             UIBandarQStakesPage uibandar = dialogObj.GetComponent<UIBandarQStakesPage>();
             if (uibandar != null)
             {
-                uibandar.UpdateChNum(myid, schar, userget, betType);
+                uibandar.SetMsg(myid, schar, userget, betType);
             }
         }
     }
@@ -610,7 +610,7 @@ public class UIGame9Player : MonoBehaviour
         for (int i = 0; i < 2; i++)
         {
             Image image = leftCard.transform.GetChild(i).GetComponent<Image>();
-            UIGame9Root.GetInstance().UpdateHandCard(image, nop[i]);
+            UIGame9Root.GetInstance().SetCardPointImage(image, nop[i]);
         }
         // Same digit-sum rule as UpdateCardNumberNopNum: cards 19 and 35 give 1+9+3+5 = 18, shown
         // as sieveNums[8]. The sprite is set now while leftCard is hidden, so it is already
@@ -709,9 +709,9 @@ public class UIGame9Player : MonoBehaviour
 
             if (mSurpriseCardImg != null)
             {
-                UIGame9Root.GetInstance().UpdateHandCard(mSurpriseCardImg, nop[0]);
+                UIGame9Root.GetInstance().SetCardPointImage(mSurpriseCardImg, nop[0]);
                 mSurpriseCardImg.gameObject.SetActive(true);
-                UIGame9Root.GetInstance().UpdateHandCard(mSurpriseCardImg1, nop[1]);
+                UIGame9Root.GetInstance().SetCardPointImage(mSurpriseCardImg1, nop[1]);
                 mSurpriseCardImg1.gameObject.SetActive(true);
             }
             yield return new WaitForSeconds(0.3f);
@@ -772,7 +772,7 @@ public class UIGame9Player : MonoBehaviour
         {
             //没钱不允许坐下去
             UnityEngine.Debug.Log("钱数太少坐不下去");
-            UIGame9Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetTextValue(Localization.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame9Root.GetInstance().DisPlayTips(RenteZo<LocManager>.GetInstance().GetTextValue(Localization.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
         // The buy dialog receives the offset chair number, not the zero-based index.
@@ -786,7 +786,7 @@ public class UIGame9Player : MonoBehaviour
             if (uibdq != null)
             {
                 ClientProto.AccountBaseInfo selfdata = RenteZo<LoginManager>.GetInstance().GetSelfBaseData();
-                uibdq.UpdateBuy(selfdata.coin, roomRule.minGold, roomRule.bandarBuyIn, mRoomID, mChairID, false);
+                uibdq.SetMinBandarCoin(selfdata.coin, roomRule.minGold, roomRule.bandarBuyIn, mRoomID, mChairID, false);
             }
         }
     }
@@ -855,7 +855,7 @@ public class UIGame9Player : MonoBehaviour
     {
         for (int i = 0; i < 2; i++)
         {
-            UIGame9Root.GetInstance().UpdateHandCard(screenCard[i].GetComponent<Image>(), num[i]);
+            UIGame9Root.GetInstance().SetCardPointImage(screenCard[i].GetComponent<Image>(), num[i]);
         }
         screenCard[0].SetActive(true);
         screenCard[1].SetActive(true);

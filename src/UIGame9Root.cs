@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
+using ClientProto;
 
 public class UIGame9Root : MonoBehaviour
 {
@@ -153,7 +154,7 @@ public class UIGame9Root : MonoBehaviour
     //是否回大厅
     private bool breakRoom;
 
-    private gameState gameState;
+    private DaduProto.GameStatus gameState;
 
     private static UIGame9Root _instance;
     #endregion
@@ -347,7 +348,7 @@ public class UIGame9Root : MonoBehaviour
         // seated chair is matched to its member by chair id.
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].InitMotherItem(roomId, i);
+            curTableS[i].UpdateStandUp(roomId, i);
             Debug.Log("i  " + i);
             if (chairsInfo[i].bIsSet)
             {
@@ -356,7 +357,7 @@ public class UIGame9Root : MonoBehaviour
                 {
                     if (chairsInfo[i].charId == members[j].chair)
                     {
-                        curTableS[chairsInfo[i].charId].InitMotherItem(members[j], info.id == members[j].id);
+                        curTableS[chairsInfo[i].charId].UpdateBaseInfo(members[j], info.id == members[j].id);
                         break;
                     }
                 }
@@ -438,14 +439,14 @@ public class UIGame9Root : MonoBehaviour
         {
             // Counts seats with chips on the table. The loop below treats any seat holding at
             // least the banker buy-in as a possible banker.
-            if (curTableS[i].GetTableJetton() > 0)
+            if (curTableS[i].M_CurChairJeeton > 0)
             {
                 playerCount++;
             }
         }
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].GetTableJetton() >= banderBuy)
+            if (curTableS[i].M_CurChairJeeton >= banderBuy)
             {
                 hasBandar = true;
                 break;
@@ -522,7 +523,7 @@ public class UIGame9Root : MonoBehaviour
     /// <summary>
     /// 短的历史记录
     /// </summary>
-    void setHistory(WinShortType[] records)
+    void setHistory(DaduProto.HistoryEntry[] records)
     {
         int count = 0;
         // At most nine history cells are filled, taken from the front of the record array. Cells
@@ -541,19 +542,19 @@ public class UIGame9Root : MonoBehaviour
             contentHis_v.transform.GetChild(i).gameObject.SetActive(true);
             switch (records[i])
             {
-                case WinShortType.enWinShort_bandarWin:
+                case DaduProto.HistoryEntry.enWinShort_bandarWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     break;
-                case WinShortType.enWinShort_bandarPlayerWin:
+                case DaduProto.HistoryEntry.enWinShort_bandarPlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     break;
-                case WinShortType.enWinShort_PlayerWin:
+                case DaduProto.HistoryEntry.enWinShort_PlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     break;
-                case WinShortType.enWinShort_notPlay:
+                case DaduProto.HistoryEntry.enWinShort_notPlay:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     break;
@@ -600,7 +601,7 @@ public class UIGame9Root : MonoBehaviour
         //砸牌的时候隐藏桌子上牌的东西
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].HideCardWithNotImage();
+            curTableS[i].ResetGame();
         }
     }
     /// <summary>
@@ -633,7 +634,7 @@ public class UIGame9Root : MonoBehaviour
     /// </summary>
     void DealGameThemeTypeLogOn(BandarQProto.SC_SUBS_GAME_STATUS data1, bool OnIsCountDown)
     {
-        WinShortType[] hisRecord1 = data1.shortHistory;
+        DaduProto.HistoryEntry[] hisRecord1 = data1.shortHistory;
         setHistory(hisRecord1);
         BandarQProto.ChairStatus[] chairsInfo = data1.chairStatusList;
         // Server status codes: 0 waiting, 1 betting, 2 dice rolling, 3 dice shown, 4 settlement.
@@ -659,7 +660,7 @@ public class UIGame9Root : MonoBehaviour
                 // banker.
                 if (myChair > -1 && chairsInfo[myChair].bet == 0 && myChair != bandarId)
                 {
-                    curTableS[myChair].ShowBetSet(minCoin, maxCoin, chairsInfo[myChair].jetton, index);
+                    curTableS[myChair].UpdateBandarQDK(minCoin, maxCoin, chairsInfo[myChair].jetton, index);
                 }
                 //当前的座位信息处理
                 DisPlayPlayerSitInChairInfo(chairsInfo);
@@ -678,8 +679,8 @@ public class UIGame9Root : MonoBehaviour
                 }
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].SetTheChangCardID(false, true);
-                    curTableS[i].PlayRotating();
+                    curTableS[i].ShowAnimCardState(false, true);
+                    curTableS[i].AnimCard1();
                 }
                 break;
             case 3:
@@ -697,15 +698,15 @@ public class UIGame9Root : MonoBehaviour
                     if (chairsInfo[i].cardList.Length > 0)
                     {
                         Debug.Log("当前筛子一值为" + chairsInfo[i].cardList[0] + "二值为" + chairsInfo[i].cardList[1]);
-                        curTableS[i].ShowCardAtTableByIdx(chairsInfo[i].cardList);
+                        curTableS[i].UpdateCardNopNum(chairsInfo[i].cardList);
                     }
                     //显示点数
-                    curTableS[i].SetTheChangCardID(true, true);
+                    curTableS[i].ShowAnimCardState(true, true);
                     if (chairsInfo[i].isShowCard)
                     {
                         // A revealed hand shows face up. For this player's own unrevealed hand,
                         // the drag-to-reveal view reopens instead.
-                        curTableS[chairsInfo[i].charId].ShowCardAtTableCard(chairsInfo[i].cardList);
+                        curTableS[chairsInfo[i].charId].UpdateCardNumberNopNum(chairsInfo[i].cardList);
                     }
                     else
                     {
@@ -722,7 +723,7 @@ public class UIGame9Root : MonoBehaviour
                 for (int i = 0; i < curTableS.Length; i++)
                 {
                     //翻牌在上面
-                    curTableS[i].ShowCardAtTableCard(chairsInfo[i].cardList);
+                    curTableS[i].UpdateCardNumberNopNum(chairsInfo[i].cardList);
                 }
                 Debug.Log("进入结算状态 让每个玩家都和Bander 比较大小");
                 // On a settlement rebuild, a positive winJetton marks a winner. Any other value is
@@ -736,13 +737,13 @@ public class UIGame9Root : MonoBehaviour
                         {
                             Debug.Log("当前 赢家筹码为" + temp[i].feeJetton);
                             Debug.Log("当前 赢家筹码为" + temp[i].bet);
-                            curTableS[temp[i].CharId].ShowFx(true, temp[i].winJetton, 0, temp[i].totalJetton, temp[i].bet);
+                            curTableS[temp[i].CharId].ShowWinOrLossStatus(true, temp[i].winJetton, 0, temp[i].totalJetton, temp[i].bet);
                         }
                         else
                         {
                             Debug.Log("当前输家筹码为" + temp[i].feeJetton);
                             Debug.Log("当前输家筹码为" + temp[i].bet);
-                            curTableS[temp[i].CharId].ShowFx(false, 0, temp[i].winJetton, temp[i].totalJetton, temp[i].bet);
+                            curTableS[temp[i].CharId].ShowWinOrLossStatus(false, 0, temp[i].winJetton, temp[i].totalJetton, temp[i].bet);
                         }
                     }
                 }
@@ -781,12 +782,12 @@ public class UIGame9Root : MonoBehaviour
             // entries.
             for (int i = 0; i < 9; i++)
             {
-                curTableS[i].ShowTurnBandar(false);
+                curTableS[i].ShowBanderIcon(false);
             }
         }
         else
         {
-            gameState = gameState.enGameState_bet;
+            gameState = DaduProto.GameStatus.enGameState_bet;
             Debug.Log("游戏开始++++++++++++++玩家下注");
             Debug.Log("当前Bander的座位号为" + data.button);
             SetBandarInGame(data.button);
@@ -796,7 +797,7 @@ public class UIGame9Root : MonoBehaviour
                 if (data.playerIdList[i].bet > 0)
                 {
                     betPeople.Add(data.playerIdList[i].charId);
-                    curTableS[data.playerIdList[i].charId].ShowCoinNumInChair(
+                    curTableS[data.playerIdList[i].charId].UpdateAddCoinState(
                     true, data.playerIdList[i].bet, data.playerIdList[i].jetton, true, false
                     );
                 }
@@ -833,9 +834,9 @@ public class UIGame9Root : MonoBehaviour
         // The one-second delay lets the round-start display settle. The panel opens only if
         // betting is still the state when the wait ends.
         yield return new WaitForSeconds(1f);
-        if (gameState == gameState.enGameState_bet)
+        if (gameState == DaduProto.GameStatus.enGameState_bet)
         {
-            curTableS[chairId].ShowBetSet(minCoin, maxCoin, jetton, index);
+            curTableS[chairId].UpdateBandarQDK(minCoin, maxCoin, jetton, index);
         }
     }
 
@@ -854,8 +855,8 @@ public class UIGame9Root : MonoBehaviour
         Debug.Log("此时应该是停止下注状态" + gameState);
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].SetTheChangCardID(false, true);
-            curTableS[i].PlayRotating();
+            curTableS[i].ShowAnimCardState(false, true);
+            curTableS[i].AnimCard1();
         }
         BandarQProto.betSure[] temp = data.chairBetSure;
         for (int i = 0; i < temp.Length; i++)
@@ -870,11 +871,11 @@ public class UIGame9Root : MonoBehaviour
             // animation that other seats get. The list is cleared once stop-bet has been handled.
             if (!betPeople.Contains(temp[i].charId))
             {
-                curTableS[temp[i].charId].ShowCoinNumInChair(true, temp[i].bet, temp[i].totalJetton, true, false);
+                curTableS[temp[i].charId].UpdateAddCoinState(true, temp[i].bet, temp[i].totalJetton, true, false);
             }
             else
             {
-                curTableS[temp[i].charId].ShowCoinNumInChair(true, temp[i].bet, temp[i].totalJetton, false, false);
+                curTableS[temp[i].charId].UpdateAddCoinState(true, temp[i].bet, temp[i].totalJetton, false, false);
             }
             if (temp[i].charId == myChair)
             {
@@ -887,7 +888,7 @@ public class UIGame9Root : MonoBehaviour
                         UIBandarQTip msgScp = msgBox.GetComponent<UIBandarQTip>();
                         if (msgScp != null)
                         {
-                            msgScp.InitMotherItem(temp[i].allPacketJetton - temp[i].totalJetton, minCoin, banderBuy, roomId1, myChair);
+                            msgScp.SetData(temp[i].allPacketJetton - temp[i].totalJetton, minCoin, banderBuy, roomId1, myChair);
                         }
                     }
                 }
@@ -914,7 +915,7 @@ public class UIGame9Root : MonoBehaviour
         {
             Debug.Log("当前座位ID为" + msg.iCharId + "赌注为" + msg.betCount + "我还剩下的钱为" + msg.allPacketJetton);
             betPeople.Add(msg.iCharId);
-            curTableS[msg.iCharId].ShowCoinNumInChair(true, msg.betCount, msg.totalJetton, true, false);
+            curTableS[msg.iCharId].UpdateAddCoinState(true, msg.betCount, msg.totalJetton, true, false);
         }
     }
 
@@ -928,7 +929,7 @@ public class UIGame9Root : MonoBehaviour
         // sub-command number differs: 3, 4 and 5 here, and 13 for reveal.
         string json = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET { betCount = 0 });
         GameHelper.OpenUITipsMessage(GameHelper.UINetWatingPage, false);
-        GameHelper.SendMessage(CommandID.CMD_GAME_MESSAGE, "9", 3, json);
+        GameHelper.SendMessage(CommandId.CMD_GAME_MESSAGE, "9", 3, json);
     }
     /// <summary>
     /// 发送是不是同一把下注的结果
@@ -1004,7 +1005,7 @@ public class UIGame9Root : MonoBehaviour
         SoundManager.GetInstance().StopAndPlay(SoundIdx.SOUND_BANDER_LEAVEROOM);
         string json = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET { betCount = 0 });
         GameHelper.OpenUITipsMessage(GameHelper.UINetWatingPage, false);
-        GameHelper.SendMessage(CommandID.CMD_GAME_MESSAGE, "9", 4, json);
+        GameHelper.SendMessage(CommandId.CMD_GAME_MESSAGE, "9", 4, json);
     }
 
     /// <summary>
@@ -1058,7 +1059,7 @@ public class UIGame9Root : MonoBehaviour
         {
             // Finds the seat that currently holds the banker marker, so the move to the new banker
             // can start from that seat. All markers are cleared first.
-            trans = curTableS[i].GetBandarImage();
+            trans = curTableS[i].GetBanderTransform();
             if (trans != null)
             {
                 chairId = i;
@@ -1067,15 +1068,15 @@ public class UIGame9Root : MonoBehaviour
         }
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].SetBandarAtTable(false, null, false);
+            curTableS[i].OnBanderMove(false, null, false);
         }
         if (chairId >= 0)
         {
-            curTableS[id].SetBandarAtTable(true, trans, false).OnComplete(() => { });
+            curTableS[id].OnBanderMove(true, trans, false).OnComplete(() => { });
         }
         else
         {
-            curTableS[id].SetBandarAtTable(true, null, false).OnComplete(() => { });
+            curTableS[id].OnBanderMove(true, null, false).OnComplete(() => { });
         }
     }
 
@@ -1097,7 +1098,7 @@ public class UIGame9Root : MonoBehaviour
         if (myChair == msg.iCharId)
         {
             //显示传出去是多少
-            curTableS[myChair].AddATableOutCoinNum(msg.addToJetton - msg.bet);
+            curTableS[myChair].SetChairJetton(msg.addToJetton - msg.bet);
             Debug.Log("当前我接收的筹码为" + msg.addToJetton + "添加前我所有的筹码" + msg.allPacketJetton + "当前我的押注为" + msg.bet);
             // The wallet is shown as the total minus what is now on the table, and that figure is
             // also written back as the account money.
@@ -1134,7 +1135,7 @@ public class UIGame9Root : MonoBehaviour
     {
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].DisPlayEmptyChair(true);
+            curTableS[i].ShowScreenCardBack(true);
         }
         Debug.Log("当前座位的玩家个数" + chairsInfo.Length);
         for (int i = 0; i < chairsInfo.Length; i++)
@@ -1145,13 +1146,13 @@ public class UIGame9Root : MonoBehaviour
                 {
                     // Seats marked as playing show as occupied. Seated players who are not in this
                     // round keep the empty-chair look with the sit button shown.
-                    curTableS[chairsInfo[i].charId].DisPlayEmptyChair(false);
-                    curTableS[chairsInfo[i].charId].ButtonSitDown(false);
+                    curTableS[chairsInfo[i].charId].ShowScreenCardBack(false);
+                    curTableS[chairsInfo[i].charId].UpdateGreyMaskStatus(false);
                 }
                 else
                 {
-                    curTableS[chairsInfo[i].charId].DisPlayEmptyChair(true);
-                    curTableS[chairsInfo[i].charId].ButtonSitDown(true);
+                    curTableS[chairsInfo[i].charId].ShowScreenCardBack(true);
+                    curTableS[chairsInfo[i].charId].UpdateGreyMaskStatus(true);
                 }
             }
         }
@@ -1271,7 +1272,7 @@ public class UIGame9Root : MonoBehaviour
             {
                 Debug.Log("当前筛子一值为" + msg.cardList[0] + "二值为" + msg.cardList[1] + "我的座位是" + msg.charId);
             }
-            curTableS[msg.charId].ShowCardAtTableByIdx(msg.cardList);
+            curTableS[msg.charId].UpdateCardNopNum(msg.cardList);
             if (msg.charId == myChair)
             {
                 SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_PLAYRSELF));
@@ -1355,7 +1356,7 @@ public class UIGame9Root : MonoBehaviour
         SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_UICLICK));
         string json = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET { betCount = 0 });
         GameHelper.OpenUITipsMessage(GameHelper.UINetWatingPage, false);
-        GameHelper.SendMessage(CommandID.CMD_GAME_MESSAGE, "9", 5, json);
+        GameHelper.SendMessage(CommandId.CMD_GAME_MESSAGE, "9", 5, json);
     }
 
     /// <summary>
@@ -1365,7 +1366,7 @@ public class UIGame9Root : MonoBehaviour
     {
         SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_UICLICK));
         mHistoryObj.SetActive(true);
-        mHistoryObj.GetComponent<UIGame9History>().SetHistory9();
+        mHistoryObj.GetComponent<UIGame9History>().NetRequestData();
     }
 
 
@@ -1387,19 +1388,19 @@ public class UIGame9Root : MonoBehaviour
                     {
                         if (j == chairsInfo[i].charId)
                         {
-                            curTableS[j].ButtonSitDown(false);
-                            curTableS[j].DisPlayEmptyChair(false);
+                            curTableS[j].UpdateGreyMaskStatus(false);
+                            curTableS[j].ShowScreenCardBack(false);
                             Debug.Log("Bander为" + msg.button);
                             if (j == msg.button)
                             {
                                 Debug.Log("当前座位" + j + "是Bander");
-                                curTableS[j].ShowCoinNumInChair(false, 0, chairsInfo[i].jetton, true, isLastResult);
-                                curTableS[j].ShowTurnBandar(true);
+                                curTableS[j].UpdateAddCoinState(false, 0, chairsInfo[i].jetton, true, isLastResult);
+                                curTableS[j].ShowBanderIcon(true);
                             }
                             else
                             {
-                                curTableS[j].ShowCoinNumInChair(true, chairsInfo[i].bet, chairsInfo[i].jetton, true, isLastResult);
-                                curTableS[j].ShowTurnBandar(false);
+                                curTableS[j].UpdateAddCoinState(true, chairsInfo[i].bet, chairsInfo[i].jetton, true, isLastResult);
+                                curTableS[j].ShowBanderIcon(false);
                             }
                             break;
                         }
@@ -1407,9 +1408,9 @@ public class UIGame9Root : MonoBehaviour
                 }
                 else
                 {
-                    curTableS[i].ButtonSitDown(true);
-                    curTableS[i].DisPlayEmptyChair(true);
-                    curTableS[i].ShowTurnBandar(false);
+                    curTableS[i].UpdateGreyMaskStatus(true);
+                    curTableS[i].ShowScreenCardBack(true);
+                    curTableS[i].ShowBanderIcon(false);
                 }
             }
         }
@@ -1434,13 +1435,13 @@ public class UIGame9Root : MonoBehaviour
         // The seat taken by a stand-up is matched to this account by user name, not id.
         int mChairID = updataSitBean.chairId;
         ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountInfo();
-        curTableS[mChairID].ButtonSitDown(false);
+        curTableS[mChairID].UpdateGreyMaskStatus(false);
         if (tablePeople.Contains(mChairID))
         {
             tablePeople.Remove(mChairID);
         }
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前站起来的座位号为" + mChairID);
-        if (info.name == curTableS[mChairID].GetPlayerUserName())
+        if (info.name == curTableS[mChairID].M_myName)
         {
             Debug.Log("我站起来了++++++++++++++++++++");
             myChair = -1;
@@ -1456,7 +1457,7 @@ public class UIGame9Root : MonoBehaviour
             Debug.Log("别人站起来了++++++++++++++++++++");
         }
         Debug.Log("座位号为" + mChairID);
-        curTableS[mChairID].InitMotherItem(string.Empty, mChairID);
+        curTableS[mChairID].UpdateStandUp(string.Empty, mChairID);
         SetCanSiteBool(isSite);
         RefreshWaitBandarTips();
         // reason carries a localisation key number. It is shown only for this client's own chair
@@ -1508,7 +1509,7 @@ public class UIGame9Root : MonoBehaviour
             }
         }
         hitCardP.Add(msg.charId);
-        StartCoroutine(curTableS[msg.charId].ShowBlackCard(msg.cardList));
+        StartCoroutine(curTableS[msg.charId].ShowSurpriseCard(msg.cardList));
     }
     #region Function 点数图片
     /// <summary>
@@ -1566,7 +1567,7 @@ public class UIGame9Root : MonoBehaviour
         {
             HandCard_v.SetActive(true);
         }
-        curTableS[myChair].SetTheChangCardID(false, false);
+        curTableS[myChair].ShowAnimCardState(false, false);
         HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().SetBigDragCardInit();
         HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().SetBigDragCardThrow(ShowTheWinOrLose);
         HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().SetBigDragCardInit();
@@ -1633,7 +1634,7 @@ public class UIGame9Root : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         HandCard.SetActive(false);
         HandCard_v.SetActive(false);
-        curTableS[myChair].RevertCardsToCardOther(cardArray);
+        curTableS[myChair].ShowNopNumberToRegion(cardArray);
     }
     /// <summary>
     /// 发送砸牌消息
@@ -1642,7 +1643,7 @@ public class UIGame9Root : MonoBehaviour
     {
         string json = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET { betCount = 0 });
         SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_LOST));
-        GameHelper.SendMessage(CommandID.CMD_GAME_MESSAGE, "9", 13, json);
+        GameHelper.SendMessage(CommandId.CMD_GAME_MESSAGE, "9", 13, json);
         Debug.Log("发送砸牌协议");
     }
     #endregion
@@ -1655,7 +1656,7 @@ public class UIGame9Root : MonoBehaviour
     {
         if (tipsPage != null)
         {
-            tipsPage.GetComponent<UIGameBDPrompt>().getIstance(str1, 2f);
+            tipsPage.GetComponent<UIGameBDPrompt>().PromptText(str1, 2f);
         }
     }
 
@@ -1676,12 +1677,12 @@ public class UIGame9Root : MonoBehaviour
             // switch back to the table display.
             if (i != myChair && !hitCardP.Contains(i))
             {
-                curTableS[i].ShowCardAtTableCard(null);
+                curTableS[i].UpdateCardNumberNopNum(null);
             }
             if (i == myChair)
             {
-                curTableS[i].ReverSetResetCardImageToNull();
-                curTableS[i].SetTheChangCardID(true, false);
+                curTableS[i].ShowSieveNum();
+                curTableS[i].ShowAnimCardState(true, false);
             }
         }
         Debug.Log("当前砸牌的人数为" + hitCardP.Count);
@@ -1697,7 +1698,7 @@ public class UIGame9Root : MonoBehaviour
 
                 if (temp[i].winJetton > 0)
                 {
-                    curTableS[temp[i].CharId].ShowFx(true, temp[i].winJetton, 0, temp[i].totalJetton, temp[i].bet);
+                    curTableS[temp[i].CharId].ShowWinOrLossStatus(true, temp[i].winJetton, 0, temp[i].totalJetton, temp[i].bet);
                     if(temp[i].playerid == LoginManager.GetInstance().GetAccountInfo().id)
                     {
                         ImgWin.SetActive(true);
@@ -1709,13 +1710,13 @@ public class UIGame9Root : MonoBehaviour
                     }
                     else
                     {
-                        curTableS[temp[i].CharId].ShowWinAnim(true);
+                        curTableS[temp[i].CharId].ShowWinStatus(true);
                     }
                 }
                 else
                 {
-                    curTableS[temp[i].CharId].ShowWinAnim(false);
-                    curTableS[temp[i].CharId].ShowFx(false, 0, temp[i].winJetton, temp[i].totalJetton, temp[i].bet);
+                    curTableS[temp[i].CharId].ShowWinStatus(false);
+                    curTableS[temp[i].CharId].ShowWinOrLossStatus(false, 0, temp[i].winJetton, temp[i].totalJetton, temp[i].bet);
                     if (temp[i].playerid == LoginManager.GetInstance().GetAccountInfo().id)
                     {
                         tableMoney = temp[i].totalJetton;
@@ -1725,7 +1726,7 @@ public class UIGame9Root : MonoBehaviour
                 }
                 if (temp[i].holeCards.Length > 0)
                 {
-                    curTableS[temp[i].CharId].ShowCardAtTableByIdx(temp[i].holeCards);
+                    curTableS[temp[i].CharId].UpdateCardNopNum(temp[i].holeCards);
                 }
             }
             // Only the first result is checked for missing dice, as a sign of a network problem.
@@ -1921,7 +1922,7 @@ public class UIGame9Root : MonoBehaviour
             {
                 //如果ta是坐下的状态 所有的坐桌都不能坐下
                 Debug.Log("我是坐下的");
-                curTableS[i].SetCanSitDown(false);
+                curTableS[i].ShowSitButton(false);
             }
             else
             {
@@ -1931,11 +1932,11 @@ public class UIGame9Root : MonoBehaviour
                 if (tablePeople.Contains(i) || tablePeople.Count >= curMaxTable)
                 {
                     Debug.Log("当前的最大人数为" + curMaxTable + "当前已经坐了" + tablePeople.Count + "人");
-                    curTableS[i].SetCanSitDown(false);
+                    curTableS[i].ShowSitButton(false);
                 }
                 else
                 {
-                    curTableS[i].SetCanSitDown(true);
+                    curTableS[i].ShowSitButton(true);
                 }
             }
         }
@@ -2021,8 +2022,8 @@ public class UIGame9Root : MonoBehaviour
         {
             Debug.Log("别人坐下了++++++++++++++++++++");
             bool isplay = ((SitDownEvent)obj).sitInfo.isPlaying;
-            curTableS[((SitDownEvent)obj).chairId].ButtonSitDown(!isplay);
-            curTableS[((SitDownEvent)obj).chairId].DisPlayEmptyChair(!isplay);
+            curTableS[((SitDownEvent)obj).chairId].UpdateGreyMaskStatus(!isplay);
+            curTableS[((SitDownEvent)obj).chairId].ShowScreenCardBack(!isplay);
             curTableS[((SitDownEvent)obj).chairId].InitMotherItem(mPlayInfo, false);
         }
         else
@@ -2031,8 +2032,8 @@ public class UIGame9Root : MonoBehaviour
             myChair = mChairID;
             isPlay = ((SitDownEvent)obj).sitInfo.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[((SitDownEvent)obj).chairId].ButtonSitDown(!isPlay);
-            curTableS[((SitDownEvent)obj).chairId].DisPlayEmptyChair(!isPlay);
+            curTableS[((SitDownEvent)obj).chairId].UpdateGreyMaskStatus(!isPlay);
+            curTableS[((SitDownEvent)obj).chairId].ShowScreenCardBack(!isPlay);
             myStakes.text = TextHelper.GetMoneyString(info.coin - tableMoney);
             myStakes_v.text = TextHelper.GetMoneyString(info.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
@@ -2041,7 +2042,7 @@ public class UIGame9Root : MonoBehaviour
             curTableS[((SitDownEvent)obj).chairId].InitMotherItem(mPlayInfo, true);
             if (isPlay)
             {
-                gameState = gameState.enGameState_bet;
+                gameState = DaduProto.GameStatus.enGameState_bet;
                 StartCoroutine(PlayerAddCoin(((SitDownEvent)obj).chairId, mPlayInfo.jetton));
             }
         }
@@ -2052,7 +2053,7 @@ public class UIGame9Root : MonoBehaviour
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前坐下的座位号为" + mChairID);
         Debug.Log("座位号为" + mChairID);
         // Seats not in play show chips without the bet flag.
-        curTableS[((SitDownEvent)obj).chairId].ShowCoinNumInChair(isPlay, 0, tableMoney, true, false);
+        curTableS[((SitDownEvent)obj).chairId].UpdateAddCoinState(isPlay, 0, tableMoney, true, false);
         SetCanSiteBool(isSite);
         RefreshWaitBandarTips();
     }

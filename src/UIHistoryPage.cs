@@ -98,8 +98,8 @@ public class UIHistoryPage : MonoBehaviour
 		mRightRoot.SetActive(false);
 		// Unregistering first means calling OnOpenHistory again never leaves two handlers, so each
 		// reply is handled once.
-		RenteZo<GlobalEventNotify>.GetInstance().UnRegisterEventNotify(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().RegisterEventNotify(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
 
 		UIEventManager.UIOpen(UISort.srHistory,false);
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY m=new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
@@ -120,7 +120,7 @@ public class UIHistoryPage : MonoBehaviour
 	{
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterEventNotify(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
+			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
 		}
 
 		mBackButton = null;
@@ -209,19 +209,19 @@ public class UIHistoryPage : MonoBehaviour
 		string localName = string.Empty;
 		switch (roomType) {
 		case enRoomType.enRoomType_Smallest:
-			localName = RenteZo<LocManager>.GetInstance().GetString (MKEY.KEY_ROOMLIST_TAP_SAMLLEST);
+			localName = RenteZo<LocManager>.GetInstance().GetString (LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
 			break;
 		case enRoomType.enRoomType_Small:
-			localName = RenteZo<LocManager>.GetInstance().GetString (MKEY.KEY_ROOMLIST_TAP_SAMLL);
+			localName = RenteZo<LocManager>.GetInstance().GetString (LocKey.KEY_ROOMLIST_TAP_SAMLL);
 			break;
 		case enRoomType.enRoomType_Medium:
-			localName = RenteZo<LocManager>.GetInstance().GetString (MKEY.KEY_ROOMLIST_TAP_MEDIUM);
+			localName = RenteZo<LocManager>.GetInstance().GetString (LocKey.KEY_ROOMLIST_TAP_MEDIUM);
 			break;
 		case enRoomType.enRoomType_Large:
-			localName = RenteZo<LocManager>.GetInstance().GetString (MKEY.KEY_ROOMLIST_TAP_LARGE);
+			localName = RenteZo<LocManager>.GetInstance().GetString (LocKey.KEY_ROOMLIST_TAP_LARGE);
 			break;
 		case enRoomType.enRoomType_VIP:
-			localName = RenteZo<LocManager>.GetInstance().GetString (MKEY.KEY_ROOMLIST_TAP_VIP);
+			localName = RenteZo<LocManager>.GetInstance().GetString (LocKey.KEY_ROOMLIST_TAP_VIP);
 			break;
 
 		}
@@ -356,7 +356,7 @@ public class UIHistoryPage : MonoBehaviour
 		
 	private void DisplayHistory(GameHistory recordInfo)
 	{
-		mGameUniqueId.text = RenteZo<LocManager>.GetInstance().GetString(MKEY.KEY_GAME4_HISTORY_ROOMID_PRE) + recordInfo.uniqueId;
+		mGameUniqueId.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_HISTORY_ROOMID_PRE) + recordInfo.uniqueId;
 		int iLevelId = recordInfo.roomId;
 		int iLevelType = recordInfo.roomType;
 		int iMaxPlayer = recordInfo.mxPlayer;
@@ -373,7 +373,7 @@ public class UIHistoryPage : MonoBehaviour
 		} else {
 			vStr = v.ToString ();
 		}
-		mRoomInfoIDText.text = RenteZo<LocManager>.GetInstance().GetString(MKEY.KEY_GAME4_TABLE) + GetRoomName ((enRoomType)iLevelType) + " " + vStr;
+		mRoomInfoIDText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_TABLE) + GetRoomName ((enRoomType)iLevelType) + " " + vStr;
 		mRoomInfoValueText.text = FormatNumericMore(recordInfo.smallBlindCount) + "/" + FormatNumericMore(recordInfo.bigBlindCount);
 
 		if (recordInfo.JackPot > 0) {

@@ -28,7 +28,7 @@ public class UIInputNamePage : MonoBehaviour
         mHeadImage = null;
         mNameInputField = null;
 
-        RenteZo<GlobalEventNotify>.GetInstance().removeEventListener((uint)GEventID.LOGIN_INFO_GET_OK, OnPlayerLoginInfoCallBack);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((uint)GEventID.LOGIN_INFO_GET_OK, OnPlayerLoginInfoCallBack);
     }
 
     /// <summary>
@@ -73,7 +73,7 @@ public class UIInputNamePage : MonoBehaviour
         {
             // GetInstanceWithoutCreate avoids creating the notifier just to unsubscribe while a
             // scene is changing.
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().removeEventListener((uint)GEventID.LOGIN_INFO_GET_OK, OnPlayerLoginInfoCallBack);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((uint)GEventID.LOGIN_INFO_GET_OK, OnPlayerLoginInfoCallBack);
         }
         if (!RenteZo<LoginManager>.GetInstance().IsOfflineLogin())
         {
@@ -82,14 +82,14 @@ public class UIInputNamePage : MonoBehaviour
             string json = JsonUtility.ToJson(queryMsg);
             NetworkManager.SendJsonMessage(json, false);
         }
-        UIManager.ChangeScene(UIManager.LobbySceneName);
+        StateMachine.ChangeState("CStateHome", false);
     }
 
     //< 刷新界面
     public void Refresh()
     {
         // Refresh adds the listener on every call; OnDestroy and EnterLobby each remove it once.
-        RenteZo<GlobalEventNotify>.GetInstance().addEventListener((uint)GEventID.LOGIN_INFO_GET_OK, OnPlayerLoginInfoCallBack);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((uint)GEventID.LOGIN_INFO_GET_OK, OnPlayerLoginInfoCallBack);
 
         // Each call instantiates a full set of icon items under mRootObject without clearing
         // earlier ones.
@@ -136,26 +136,26 @@ public class UIInputNamePage : MonoBehaviour
             {
                 // A valid name only goes to the server here; no tip is shown and no scene change
                 // happens in this method.
-                RenteZo<LobbyManager>.GetInstance().sendProfileNameChange(mNameInputField.text);
+                RenteZo<LobbyManager>.GetInstance().ChangeNickname(mNameInputField.text);
                 return;
             }
             else
             {
                 if (mNameInputField.text.Length >= 13)
                 {
-                    noticeMsg = RenteZo<LocManager>.GetInstance().GetString(LocalizationKeyDefine.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
+                    noticeMsg = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
                 }
                 else
                 {
-                    noticeMsg = RenteZo<LocManager>.GetInstance().GetString(LocalizationKeyDefine.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
+                    noticeMsg = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
                 }
             }
         }
         else
         {
-            noticeMsg = RenteZo<LocManager>.GetInstance().GetString(LocalizationKeyDefine.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
+            noticeMsg = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
         }
-        GameObject tipsObject = UIManager.ShowTipsUI(SceneTipPage.ConstTipSign, false);
+        GameObject tipsObject = mn.bax(mn.zx(), false);
         if (tipsObject != null)
         {
             UITipsPage uITips = tipsObject.GetComponent<UITipsPage>();
@@ -205,7 +205,7 @@ public class UIInputNamePage : MonoBehaviour
 
         // The icon index is sent as its decimal string, the same form that InitHeadList parses
         // back.
-        RenteZo<LobbyManager>.GetInstance().sendProfileIconChange(obj.GetProfileID().ToString());
+        RenteZo<LobbyManager>.GetInstance().ChangeHeadIcon(obj.GetProfileID().ToString());
     }
 
     private void InitHeadList()

@@ -40,11 +40,11 @@ public class UIJackpotPage : MonoBehaviour
 	}
 	private void Awake()
 	{
-		this.mTexasItemButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(Game4Text.KEY_TITLE);
-		this.mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(Game5Text.KEY_TITLE);
+		this.mTexasItemButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TITLE);
+		this.mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TITLE);
 		// Event 15 carries the win list reply; it is registered in Awake and removed in OnDestroy,
 		// so replies are handled even while the page is disabled.
-		RenteZo<GlobalEventNotify>.GetInstance().RegistEvent(15, new EventFun(this.HandleQueryJackpotWinList));
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(15, new EventFun(this.HandleQueryJackpotWinList));
 		this.mTapBar[0].GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnTap0Click));
 		this.mTapBar[1].GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnTap1Click));
 		this.mTapBar[2].GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnTap2Click));
@@ -58,7 +58,7 @@ public class UIJackpotPage : MonoBehaviour
 	private void OnDestroy()
 	{
 		this.mBackButton = null;
-		RenteZo<GlobalEventNotify>.GetInstance().UnRegistEvent(15, new EventFun(this.HandleQueryJackpotWinList));
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(15, new EventFun(this.HandleQueryJackpotWinList));
 	}
 	private void OnTap0Click()
 	{
@@ -100,7 +100,7 @@ public class UIJackpotPage : MonoBehaviour
 		this.mENCurGame = UIJackpotPage.EnunGame.TEXAS;
 		// "4" and "5" are the ids sent for the two games; they pair with the Game4Text and
 		// Game5Text keys.
-		RenteZo<LobbyManager>.GetInstance().SendQueryJackpot("4");
+		RenteZo<LobbyManager>.GetInstance().QueryJackpotWinList("4");
 	}
 	private void SelectDominoGame(GameObject goItem)
 	{
@@ -108,7 +108,7 @@ public class UIJackpotPage : MonoBehaviour
 		this.ChooseGame(goItem);
 		this.mWaitCircle.gameObject.SetActive(true);
 		this.mENCurGame = UIJackpotPage.EnunGame.DOMINO;
-		RenteZo<LobbyManager>.GetInstance().SendQueryJackpot("5");
+		RenteZo<LobbyManager>.GetInstance().QueryJackpotWinList("5");
 	}
 	private void initUI()
 	{
@@ -146,22 +146,22 @@ public class UIJackpotPage : MonoBehaviour
 		switch (this.mENCurGame)
 		{
 		case UIJackpotPage.EnunGame.TEXAS:
-			this.mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(Game4Text.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
-			this.mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(Game4Text.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
-			this.mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(Game4Text.KEY_GAME4_CARDTYPE_4KIND);
-			this.mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(Game4Text.KEY_GAME4_CARDTYPE_FULL_HOUSE);
+			this.mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
+			this.mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
+			this.mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_4KIND);
+			this.mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_FULL_HOUSE);
 			return;
 		case UIJackpotPage.EnunGame.DOMINO:
-			this.mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(Game5Text.KEY_GAME5_WIN_TYPE_SIX_GOD);
-			this.mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(Game5Text.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
-			this.mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(Game5Text.KEY_GAME5_WIN_TYPE_BIG_SERIES);
-			this.mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(Game5Text.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+			this.mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+			this.mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+			this.mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+			this.mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
 			return;
 		default:
-			this.mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(Game4Text.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
-			this.mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(Game4Text.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
-			this.mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(Game4Text.KEY_GAME4_CARDTYPE_4KIND);
-			this.mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(Game4Text.KEY_GAME4_CARDTYPE_FULL_HOUSE);
+			this.mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
+			this.mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
+			this.mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_4KIND);
+			this.mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_FULL_HOUSE);
 			return;
 		}
 	}
@@ -281,7 +281,7 @@ public class UIJackpotPage : MonoBehaviour
 	public void OnShow()
 	{
 		this.initUI();
-		RenteZo<LobbyManager>.GetInstance().SendQueryJackpot("4");
+		RenteZo<LobbyManager>.GetInstance().QueryJackpotWinList("4");
 	}
 	private enum EnunGame
 	{

@@ -110,8 +110,8 @@ public partial class UILobby : MonoBehaviour
     private static string oldApkPackageName = "example.legacygame";
     public bool showJoinInGame(int index)
     {
-        mRoomPage = UINodesManager.ShowPage(UINodesManager.UIPageType.TexasroomPage, false);
-        mRoomPage.GetComponent<UIRoomPage>().RoomResetEnter("4", index);
+        mRoomPage = mn.bax(mn.bam(), false);
+        mRoomPage.GetComponent<UIRoomPage>().SetRoomByGameIDForOtherGame("4", index);
         return true;
     }
 
@@ -122,7 +122,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
         Debug.Log("教程");
-        GameObject go = UINodesManager.ShowPage(UINodesManager.UIPageType.TutorialPage, false);
+        GameObject go = mn.bax(mn.so, false);
         if (go != null)
         {
             UITutorialPage tutorialPage = go.GetComponent<UITutorialPage>();
@@ -178,7 +178,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     public void OpenNextPanel()
     {
-        ClientProto.SC_CMD_GAMELIST_body list = LoginManager.GetInstance().GetGameList();
+        ClientProto.SC_CMD_GAMELIST_body list = LoginManager.GetInstance().GetGameInfo();
         string appurl = string.Empty;
         if (list != null)
         {
@@ -203,7 +203,7 @@ public partial class UILobby : MonoBehaviour
 
         }
         Debug.LogError("appId:" + oldApkPackageName + ":LINK:" + appurl);
-        GameObject messagebox = UINodesManager.ShowPage(UINodesManager.UIPageType.MessageBox, false);
+        GameObject messagebox = mn.bax(mn.zt(), false);
         UIMessageBoxPage messageBoxPage = messagebox.GetComponent<UIMessageBoxPage>();
         // Only checks whether a launch intent exists for the package; nothing is started here. The
         // second argument is not read by openNextApp.
@@ -213,8 +213,8 @@ public partial class UILobby : MonoBehaviour
             // Assumes the single OK button has a child named "Text" carrying a UGUILocText;
             // otherwise Find or GetComponent yields null and this line throws.
             UGUILocText textChange = messageBoxPage.mSingleOkButton.transform.Find("Text").GetComponent<UGUILocText>();
-            textChange.SetTxtContentWithKey(isLived ? global::Key.KEY_LOBBY_OLD_GAME_RUNNING : global::Key.KEY_LOBBY_OLD_GAME_INSTALL);
-            string result = LocManager.GetInstance().GetLocalizationText(isLived ? global::Key.KEY_LOBBY_OLD_GAME : global::Key.KEY_LOBBY_OLD_GAME_NOT_HAVE_INSTALL);
+            textChange.SetTxtContentWithKey(isLived ? LocKey.KEY_LOBBY_OLD_GAME_RUNNING : LocKey.KEY_LOBBY_OLD_GAME_INSTALL);
+            string result = LocManager.GetInstance().GetLocalizationText(isLived ? LocKey.KEY_LOBBY_OLD_GAME : LocKey.KEY_LOBBY_OLD_GAME_NOT_HAVE_INSTALL);
             // The {LINK} placeholder is filled only in the not-installed text, since the running
             // text gives no link.
             if (!isLived)
@@ -223,11 +223,11 @@ public partial class UILobby : MonoBehaviour
             }
             if (isLived)
             {
-                messageBoxPage.Show(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetLocalizationText(global::Key.KEY_NOTICE_TITLE), result, OnWesterGameMessageBoxShow);
+                messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetLocalizationText(LocKey.KEY_NOTICE_TITLE), result, OnWesterGameMessageBoxShow);
             }
             else
             {
-                messageBoxPage.Show(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetLocalizationText(global::Key.KEY_NOTICE_TITLE), result, messageBoxDown);
+                messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetLocalizationText(LocKey.KEY_NOTICE_TITLE), result, messageBoxDown);
             }
         }
     }
@@ -315,7 +315,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
         Debug.Log("历史回放");
-        GameObject go = UINodesManager.ShowPage(UINodesManager.UIPageType.HistoryPage, false);
+        GameObject go = mn.bax(mn.sr, false);
         if (go != null)
         {
             UIHistoryPage historyPage = go.GetComponent<UIHistoryPage>();
@@ -334,9 +334,9 @@ public partial class UILobby : MonoBehaviour
         {
             mBroadcast.SetActive(false);
         }
-        UINodesManager.HidePage(UINodesManager.UIPageType.TexasroomPage);
-        UINodesManager.HidePage(UINodesManager.UIPageType.DuominoroomPage);
-        UINodesManager.HidePage(UINodesManager.UIPageType.SevenCardPage);
+        mn.bas(mn.bam());
+        mn.bas(mn.uyg());
+        mn.bas(mn.bal());
         mRoomPage = null;
         mDuononoRoomPage = null;
         mSevenRoomPage = null;
@@ -353,14 +353,14 @@ public partial class UILobby : MonoBehaviour
         {
             mBroadcast.SetActive(false);
         }
-        UINodesManager.HidePage(UINodesManager.UIPageType.TexasroomPage);
-        UINodesManager.HidePage(UINodesManager.UIPageType.DuominoroomPage);
-        UINodesManager.HidePage(UINodesManager.UIPageType.SevenCardPage);
-        UINodesManager.HidePage(UINodesManager.UIPageType.NumberGamePage);
-        UINodesManager.HidePage(UINodesManager.UIPageType.BandarDaDu);
-        UINodesManager.HidePage(UINodesManager.UIPageType.BandarQiqIUniuNiu);
-        UINodesManager.HidePage(UINodesManager.UIPageType.GameRoomPage10);
-        UINodesManager.HidePage(UINodesManager.UIPageType.GameRoomPage11);
+        mn.bas(mn.bam());
+        mn.bas(mn.uyg());
+        mn.bas(mn.bal());
+        mn.bas(mn.tl);
+        mn.bas(mn.tn);
+        mn.bas(mn.tv);
+        mn.bas(mn.uc);
+        mn.bas(mn.uj);
         UINodesManager.HidePage(UINodesManager.UIPageType.GameRoomPage12);
         UINodesManager.HidePage(UINodesManager.UIPageType.GameRoomPage13);
         mRoomPage = null;
@@ -393,9 +393,39 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        mDuononoRoomPage = UINodesManager.ShowPage(UINodesManager.UIPageType.DuominoroomPage, false);
-        mDuononoRoomPage.GetComponent<UIRoomDuominoPage>().ShowPage("5");
+        mDuononoRoomPage = mn.bax(mn.uyg(), false);
+        mDuononoRoomPage.GetComponent<UIRoomDuominoPage>().InitPage("5");
         return true;
+    }
+
+    public bool showJoinInSeven(int data)
+    {
+        if (IsShowSeven == false)
+        {
+            return false;
+        }
+        mSevenRoomPage = mn.bax(mn.bal(), false);
+        if (mSevenRoomPage != null)
+        {
+            mSevenRoomPage.GetComponentInChildren<UIRoomSevenPage>().EnterRoomPage("6");
+            return true;
+        }
+        return false;
+    }
+
+    public bool showJoinInNumberGamt(int data)
+    {
+        if (IsShowNumberGame == false)
+        {
+            return false;
+        }
+        mNumberGamePage = mn.bax(mn.tl, false);
+        if (mNumberGamePage != null)
+        {
+            mNumberGamePage.GetComponent<UIRoomCasinoRoulettePage>().OpenPage("7");
+            return true;
+        }
+        return false;
     }
 
     public bool showNumberGameRoom(int data)
@@ -404,7 +434,7 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        string promptContent = LocManager.GetInstance().GetLocalizationText(DownloadKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
+        string promptContent = LocManager.GetInstance().GetLocalizationText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
         // CheckHaveRoom returns false on every path, so the room page is always shown after it;
         // the call only starts a confirmed download when one is needed.
         if (CheckHaveRoom(HotUpdateGameId.Bandar, promptContent, mBandarDaDuSelectGo))
@@ -414,12 +444,12 @@ public partial class UILobby : MonoBehaviour
 
         // The second argument passes the hot-update game id so the page comes from that game's
         // package.
-        mBandarDaDuPage = UINodesManager.ShowPage(UINodesManager.UIPageType.BandarDaDu, HotUpdateGameId.Bandar);
+        mBandarDaDuPage = mn.bax(mn.tn, false);
         if (mBandarDaDuPage != null)
         {
             // "8" and "9" are the room ids passed to the Bandar pages; showNumberGameRoom,
             // showJoinInBandarDaDu and showJoinInQiqiuNiunuiRoom all open the same "8" page.
-            mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().ShowPage("8");
+            mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().Show("8");
             return true;
         }
         return false;
@@ -431,16 +461,16 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        string promptContent = LocManager.GetInstance().GetLocalizationText(DownloadKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
+        string promptContent = LocManager.GetInstance().GetLocalizationText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
         if (CheckHaveRoom(HotUpdateGameId.Bandar, promptContent, mBandarDaDuSelectGo))
         {
             return false;
         }
 
-        mBandarDaDuPage = UINodesManager.ShowPage(UINodesManager.UIPageType.BandarQiqIUniuNiu, HotUpdateGameId.Bandar);
+        mBandarDaDuPage = mn.bax(mn.tv, false);
         if (mBandarDaDuPage != null)
         {
-            mBandarDaDuPage.GetComponent<UIRoomBanderQPage>().ShowPage("9");
+            mBandarDaDuPage.GetComponent<UIRoomBanderQPage>().initRoomBanderQ("9");
             return true;
         }
         return false;
@@ -452,16 +482,16 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        string promptContent = LocManager.GetInstance().GetLocalizationText(DownloadKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
+        string promptContent = LocManager.GetInstance().GetLocalizationText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
         if (CheckHaveRoom(HotUpdateGameId.Bandar, promptContent, mBandarDaDuSelectGo))
         {
             return false;
         }
 
-        mBandarDaDuPage = UINodesManager.ShowPage(UINodesManager.UIPageType.BandarDaDu, HotUpdateGameId.Bandar);
+        mBandarDaDuPage = mn.bax(mn.tn, false);
         if (mBandarDaDuPage != null)
         {
-            mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().ShowPage("8");
+            mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().Show("8");
             return true;
         }
         return false;
@@ -573,7 +603,7 @@ public partial class UILobby : MonoBehaviour
         {
             mCachierFather.gameObject.SetActive(true);
         }
-        ClientProto.SC_CMD_GAMELIST_body list = LoginManager.GetInstance().GetGameList();
+        ClientProto.SC_CMD_GAMELIST_body list = LoginManager.GetInstance().GetGameInfo();
         if (list != null)
         {
             bool have = false;
@@ -596,14 +626,14 @@ public partial class UILobby : MonoBehaviour
             }
         }
 
-        ClientProto.AccountBaseInfo userInfo = LoginManager.GetInstance().GetUserInfo();
-        GlobalEventNotify.GetInstance().AddNotifyHandler(4, OnReceviedMsgCallBack);
-        GlobalEventNotify.GetInstance().AddNotifyHandler(25, OnSystemMessageHandler);
+        ClientProto.AccountBaseInfo userInfo = LoginManager.GetInstance().GetAccountBaseInfo();
+        GlobalEventNotify.GetInstance().Subscribe(4, OnReceviedMsgCallBack);
+        GlobalEventNotify.GetInstance().Subscribe(25, OnSystemMessageHandler);
         // Timers are staggered by one second (10 s jackpot, 11 s balance) so both requests rarely
         // go out on the same frame.
         mNextQueryJeackPotTime = Time.time + 10;
         mNextCheckBalanceTime = Time.time + 11;
-        LobbyManager.GetInstance().QueryJackPot();
+        LobbyManager.GetInstance().QueryJackpot();
         Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().GetIsStore() + "</color>");
 
         if (LoginManager.GetInstance().GetIsStore())
@@ -621,7 +651,7 @@ public partial class UILobby : MonoBehaviour
             if (userInfo.name == null || userInfo.name.Equals(string.Empty))
             {
                 Debug.LogError("startPage");
-                GameObject pageObj = UINodesManager.ShowPage(UINodesManager.UIPageType.StartPage, false);
+                GameObject pageObj = mn.bax(mn.sl, false);
                 if (pageObj != null)
                 {
                     UIInputNamePage inputNamePage = pageObj.GetComponent<UIInputNamePage>();
@@ -661,7 +691,7 @@ public partial class UILobby : MonoBehaviour
         // it.
         if (LobbyManager.GetInstance().GetBackReasonTips() != null && string.Empty != LobbyManager.GetInstance().GetBackReasonTips())
         {
-            GameObject go = UINodesManager.ShowPage(UINodesManager.UIPageType.EnterRoom, false);
+            GameObject go = mn.bax(mn.zx(), false);
             if (go != null)
             {
                 UITipsPage tipsPage = go.GetComponent<UITipsPage>();
@@ -682,7 +712,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
         Debug.Log("邮件");
-        GameObject go = UINodesManager.ShowPage(UINodesManager.UIPageType.MailPage, false);
+        GameObject go = mn.bax(mn.uxv(), false);
         if (go != null)
         {
             if (LoginManager.IsVerticalMode)
@@ -714,27 +744,27 @@ public partial class UILobby : MonoBehaviour
             // from them asks to leave the lobby.
             if (mRoomPage)
             {
-                UINodesManager.HidePage(UINodesManager.UIPageType.GameTipsPage);
-                UINodesManager.HidePage(UINodesManager.UIPageType.GameRulePage);
-                UINodesManager.HidePage(UINodesManager.UIPageType.BankPage);
-                UINodesManager.HidePage(UINodesManager.UIPageType.BankGartaroPage);
+                mn.bas(mn.zx());
+                mn.bas(mn.baj());
+                mn.bas(mn.uyb());
+                mn.bas(mn.bae());
 
                 BackToLobbyPage();
             }
             else if (mDuononoRoomPage)
             {
-                UINodesManager.HidePage(UINodesManager.UIPageType.GameTipsPage);
-                UINodesManager.HidePage(UINodesManager.UIPageType.GameRulePage);
-                UINodesManager.HidePage(UINodesManager.UIPageType.BankPage);
-                UINodesManager.HidePage(UINodesManager.UIPageType.BankGartaroPage);
+                mn.bas(mn.zx());
+                mn.bas(mn.baj());
+                mn.bas(mn.uyb());
+                mn.bas(mn.bae());
                 BackToLobbyPage();
             }
             else if (mSevenRoomPage)
             {
-                UINodesManager.HidePage(UINodesManager.UIPageType.GameTipsPage);
-                UINodesManager.HidePage(UINodesManager.UIPageType.GameRulePage);
-                UINodesManager.HidePage(UINodesManager.UIPageType.BankPage);
-                UINodesManager.HidePage(UINodesManager.UIPageType.BankGartaroPage);
+                mn.bas(mn.zx());
+                mn.bas(mn.baj());
+                mn.bas(mn.uyb());
+                mn.bas(mn.bae());
                 BackToLobbyPage();
             }
             else if (mEscapeMessageBox == null)
@@ -746,7 +776,7 @@ public partial class UILobby : MonoBehaviour
         if (Time.time > mNextCheckBalanceTime)
         {
             mNextCheckBalanceTime = Time.time + 11;
-            LobbyManager.GetInstance().CheckBalanceFromServer();
+            LobbyManager.GetInstance().SendCheckBalance();
         }
 
         // Jackpot polling pauses while the Texas or domino room is open; balance polling continues
@@ -754,7 +784,7 @@ public partial class UILobby : MonoBehaviour
         if (Time.time > mNextQueryJeackPotTime && !mRoomPage && !mDuononoRoomPage)
         {
             mNextQueryJeackPotTime = Time.time + 10;
-            LobbyManager.GetInstance().QueryJackPot();
+            LobbyManager.GetInstance().QueryJackpot();
         }
     }
     public bool showJoinInQiqiuNiunuiRoom(int data)
@@ -763,16 +793,16 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        string promptContent = LocManager.GetInstance().GetLocalizationText(DownloadKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
+        string promptContent = LocManager.GetInstance().GetLocalizationText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
         if (CheckHaveRoom(HotUpdateGameId.Bandar, promptContent, mBandarDaDuSelectGo))
         {
             return false;
         }
 
-        mBandarDaDuPage = UINodesManager.ShowPage(UINodesManager.UIPageType.BandarDaDu, HotUpdateGameId.Bandar);
+        mBandarDaDuPage = mn.bax(mn.tn, false);
         if (mBandarDaDuPage != null)
         {
-            mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().ShowPage("8");
+            mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().Show("8");
             return true;
         }
         return false;
@@ -801,7 +831,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
         Debug.Log("银行存取记录");
-        GameObject go = UINodesManager.ShowPage(UINodesManager.UIPageType.BankRecordPage, false);
+        GameObject go = mn.bax(mn.bag(), false);
         if (go != null)
         {
             UIBankRecordPage bankRecordPage = go.GetComponent<UIBankRecordPage>();
@@ -845,28 +875,28 @@ public partial class UILobby : MonoBehaviour
         SystemMessagePush message = (SystemMessagePush)param;
         if (message.msg.isHaveUnreadMail)
         {
-            GameObject go = UINodesManager.ShowPage(UINodesManager.UIPageType.MessageBox, false);
+            GameObject go = mn.bax(mn.zt(), false);
             if (go)
             {
                 UIMessageBoxPage messageBox = go.GetComponent<UIMessageBoxPage>();
-                messageBox.Show(
-                    MessageBoxType.enMessageBoxType_READ_CLOSE, LocManager.GetInstance().GetLocalizationText(global::Key.KEY_UNREAD_MESSAGE_TITLE),
-                    string.Format(LocManager.GetInstance().GetLocalizationText(global::Key.KEY_UNREAD_MESSAGE_CONTENT), message.msg.unreadMailCount), RealOnMessageBoxShow);
+                messageBox.ShowMessage(
+                    MessageBoxType.enMessageBoxType_READ_CLOSE, LocManager.GetInstance().GetLocalizationText(LocKey.KEY_UNREAD_MESSAGE_TITLE),
+                    string.Format(LocManager.GetInstance().GetLocalizationText(LocKey.KEY_UNREAD_MESSAGE_CONTENT), message.msg.unreadMailCount), RealOnMessageBoxShow);
             }
         }
     }
 
 
-    private void RealOnMessageBoxShow(MessageBoxRet result)
+    private void RealOnMessageBoxShow(MessageBoxResult result)
     {
         switch (result)
         {
-            case MessageBoxRet.OK:
+            case MessageBoxResult.OK:
                 OnMailButtonClicked();
-                UINodesManager.HidePage(UINodesManager.UIPageType.MessageBox);
+                mn.bas(mn.zt());
                 break;
-            case MessageBoxRet.CANCEL:
-                UINodesManager.HidePage(UINodesManager.UIPageType.MessageBox);
+            case MessageBoxResult.CANCEL:
+                mn.bas(mn.zt());
                 break;
             default:
                 break;
@@ -905,7 +935,7 @@ public partial class UILobby : MonoBehaviour
         // uses the Gartaro bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject go = UINodesManager.ShowPage(UINodesManager.UIPageType.BankPage, false);
+            GameObject go = mn.bax(mn.uyb(), false);
             if (go != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -928,7 +958,7 @@ public partial class UILobby : MonoBehaviour
         }
         else
         {
-            GameObject go = UINodesManager.ShowPage(UINodesManager.UIPageType.BankGartaroPage, false);
+            GameObject go = mn.bax(mn.bae(), false);
             if (go != null)
             {
                 UIBankGartaroPage bankPage = go.GetComponent<UIBankGartaroPage>();
@@ -981,9 +1011,9 @@ public partial class UILobby : MonoBehaviour
     /// 打开已安装的旧版应用
     /// </summary>
     /// <param name="result"></param>
-    private void OnWesterGameMessageBoxShow(MessageBoxRet result)
+    private void OnWesterGameMessageBoxShow(MessageBoxResult result)
     {
-        if (result == MessageBoxRet.OK)
+        if (result == MessageBoxResult.OK)
         {
             OpenOtherOldApp(oldApkPackageName);
         }
@@ -993,14 +1023,14 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void ShowEscapeLobbyMessageBox()
     {
-        mEscapeMessageBox = UINodesManager.ShowPage(UINodesManager.UIPageType.MessageBox, false);
+        mEscapeMessageBox = mn.bax(mn.zt(), false);
         UIMessageBoxPage messageBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messageBoxPage != null)
         {
-            messageBoxPage.Show(MessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetLocalizationText(global::Key.KEY_NOTICE_TITLE), LocManager.GetInstance().GetLocalizationText(global::Key.KEY_ESCAPE_LOBBY), (MessageBoxRet result) =>
+            messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetLocalizationText(LocKey.KEY_NOTICE_TITLE), LocManager.GetInstance().GetLocalizationText(LocKey.KEY_ESCAPE_LOBBY), (MessageBoxResult result) =>
             {
-                UINodesManager.HidePage(UINodesManager.UIPageType.MessageBox);
-                if (result == MessageBoxRet.OK)
+                mn.bas(mn.zt());
+                if (result == MessageBoxResult.OK)
                 {
                     GameStateMachine.ChangeState("CStateLogin", false);
                 }
@@ -1175,17 +1205,17 @@ public partial class UILobby : MonoBehaviour
                 // The icon object's name is the game id used to pick the localized title.
                 if (item.name == "5")
                 {
-                    item.GetComponentInChildren<UGUILocText>().locType = global::Key.KEY_GAME5_GAME_NAME_UP;
+                    item.GetComponentInChildren<UGUILocText>().locType = LocKey.KEY_GAME5_GAME_NAME_UP;
                 }
                 else if (item.name == "6")
                 {
-                    item.GetComponentInChildren<UGUILocText>().locType = global::Key.KEY_GAME6_GAMENAME;
+                    item.GetComponentInChildren<UGUILocText>().locType = LocKey.KEY_GAME6_GAMENAME;
                     ts[1].enabled = true;
-                    ts[1].GetComponent<UGUILocText>().locType = global::Key.KEY_GAME6_GAMENAME_DOWN;
+                    ts[1].GetComponent<UGUILocText>().locType = LocKey.KEY_GAME6_GAMENAME_DOWN;
                 }
                 else if (item.name == "7")
                 {
-                    item.GetComponentInChildren<UGUILocText>().locType = global::Key.KEY_OBSATO_GAME_NAME;
+                    item.GetComponentInChildren<UGUILocText>().locType = LocKey.KEY_OBSATO_GAME_NAME;
                 }
             }
             else
@@ -1193,9 +1223,9 @@ public partial class UILobby : MonoBehaviour
                 // The normal path expects a "Title" child that has a text child of its own. Any
                 // missing node throws, and the catch below only logs it.
                 Text t1 = item.transform.Find("Title").GetComponent<Text>();
-                t1.GetComponent<UGUILocText>().locType = global::Key.KEY_LOBBY_COME_SOON_UP;
+                t1.GetComponent<UGUILocText>().locType = LocKey.KEY_LOBBY_COME_SOON_UP;
                 t1.transform.GetChild(0).GetComponent<Text>().enabled = true;
-                t1.transform.GetChild(0).GetComponent<UGUILocText>().locType = global::Key.KEY_LOBBY_COME_SOON_DOWN;
+                t1.transform.GetChild(0).GetComponent<UGUILocText>().locType = LocKey.KEY_LOBBY_COME_SOON_DOWN;
             }
             // Needs at least two UGUILocText under "Title"; otherwise the index throws and is
             // logged.
@@ -1212,7 +1242,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
         Debug.Log("分享邀请码");
-        GameObject go = UINodesManager.ShowPage(UINodesManager.UIPageType.BonusPage, false);
+        GameObject go = mn.bax(mn.sp, false);
         if (go != null)
         {
             UIBonusPage bonusPage = go.GetComponent<UIBonusPage>();
@@ -1275,11 +1305,11 @@ public partial class UILobby : MonoBehaviour
         UpdateImageTextColor(mSevenSelectGo, show);
     }
 
-    void messageBoxDown(MessageBoxRet ret)
+    void messageBoxDown(MessageBoxResult ret)
     {
-        if (ret == MessageBoxRet.OK)
+        if (ret == MessageBoxResult.OK)
         {
-            ClientProto.SC_CMD_GAMELIST_body list = LoginManager.GetInstance().GetGameList();
+            ClientProto.SC_CMD_GAMELIST_body list = LoginManager.GetInstance().GetGameInfo();
             string appurl = string.Empty;
             if (list != null)
             {
@@ -1307,7 +1337,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
         Debug.Log("设置");
-        GameObject go = UINodesManager.ShowPage(UINodesManager.UIPageType.SettingPage, false);
+        GameObject go = mn.bax(mn.zy(), false);
         if (go != null)
         {
             UISettingPage settingPage = go.GetComponent<UISettingPage>();
@@ -1324,7 +1354,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
         Debug.Log("Jackpot");
-        GameObject go = UINodesManager.ShowPage(UINodesManager.UIPageType.Page_Jackpot_Instance, false);
+        GameObject go = mn.bax(mn.ss, false);
         if (go != null)
         {
             UIJackpotPage jackpotPage = go.GetComponent<UIJackpotPage>();

@@ -209,7 +209,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             if (mCachierFatherV != null)
                 mCachierFatherV.gameObject.SetActive(true);
         }
-        SC_CMD_GAMELIST_body gameList = LoginManager.GetInstance().mGameListInfo;
+        SC_CMD_GAMELIST_body gameList = LoginManager.GetInstance().mGameListBody;
         if (gameList != null)
         {
             bool have = false;
@@ -231,14 +231,14 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
                     Destroy(mLiveStreamGameBtnV);
             }
         }
-        AccountBaseInfo userInfo = LoginManager.GetInstance().m_AccountInfo;
-        RenteZo<GlobalEventNotify>.GetInstance().AddListener(4, JECKPOT_CHANGED);
-        RenteZo<GlobalEventNotify>.GetInstance().AddListener(25, CheckMailRead);
+        AccountBaseInfo userInfo = LoginManager.GetInstance().mAccountBaseInfo;
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, JECKPOT_CHANGED);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(25, CheckMailRead);
         // The jackpot is queried every 10 s and the balance every 11 s. Update pushes both
         // deadlines forward each time it fires.
         mNextQueryJeackPotTime = Time.time + 10;
         mNextCheckBalanceTime = Time.time + 11; 
-        LobbyManager.GetInstance().GetJeckPotInfo();
+        LobbyManager.GetInstance().QueryJackpot();
         Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().mIsCloseStore + "</color>");
         if (LoginManager.GetInstance().mIsCloseStore)
         {
@@ -254,7 +254,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         if (userInfo != null && (userInfo.name == null || userInfo.name.Equals(string.Empty)))
         {
             Debug.LogError("startPage");
-            GameObject setUserNamePage = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.SetUserNamePage, false);
+            GameObject setUserNamePage = mn.bax(mn.sl, false);
             if (setUserNamePage != null)
             {
                 UIInputNamePage page = setUserNamePage.GetComponent<UIInputNamePage>();
@@ -281,7 +281,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         }
         else if (GameManager.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_NumbergamePage)
         {
-            ClickNumberGame(GameManager.GetInstance().GetEnterTypeIndex() - 2);
+            OpenNumberGameRoom(GameManager.GetInstance().GetEnterTypeIndex() - 2);
         }
         else if (GameManager.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_BanderDaDu)
         {
@@ -329,7 +329,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         Debug.LogError("backReason:" + LobbyManager.GetInstance().mBackReason);
         if (LobbyManager.GetInstance().mBackReason != null && (string.Empty != LobbyManager.GetInstance().mBackReason))
         {
-            GameObject tipsGO = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.TipsDialog, false);
+            GameObject tipsGO = mn.bax(mn.zx(), false);
             if (tipsGO != null)
             {
                 UITipsPage tipsPage = tipsGO.GetComponent<UITipsPage>();
@@ -388,11 +388,11 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
         if (gc_CheckMail.mailState.isHaveUnreadMail)
         {
-            GameObject messageBoxGO = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.MessageBoxUI, false);
+            GameObject messageBoxGO = mn.bax(mn.zt(), false);
             if (messageBoxGO)
             {
                 UIMessageBoxPage mmb = messageBoxGO.GetComponent<UIMessageBoxPage>();
-                mmb.ShowPage(global::MessageBoxType.enMessageBoxType_READ_CLOSE,
+                mmb.ShowMessage(global::MessageBoxType.enMessageBoxType_READ_CLOSE,
                     RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_UNREAD_MESSAGE_TITLE),
                     string.Format(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_UNREAD_MESSAGE_CONTENT), gc_CheckMail.mailState.unreadMailCount), OnNeedUpdateResCallback);
             }
@@ -574,15 +574,15 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             return false;
         }
-        mDuononoRoomPage = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.DoininorRoom, false);
-        mDuononoRoomPage.GetComponentInChildren<UIRoomDuominoPage>().SetGame("5");
+        mDuononoRoomPage = mn.bax(mn.uyg(), false);
+        mDuononoRoomPage.GetComponentInChildren<UIRoomDuominoPage>().InitPage("5");
         return true;
     }
 
     public bool ClickDouniruClubGame(int curIndex)
     {
-        mRoomPage = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.HomeRoomPage, false);
-        mRoomPage.GetComponentInChildren<UIRoomPage>().SetGame("4", curIndex);
+        mRoomPage = mn.bax(mn.bam(), false);
+        mRoomPage.GetComponentInChildren<UIRoomPage>().SetRoomByGameIDForOtherGame("4", curIndex);
         return true;
     }
 
@@ -597,10 +597,10 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             return false;
         }
-        mNumberGamePage = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.NumberGame, GameResNames.res_Number_name);
+        mNumberGamePage = mn.bax(mn.tl, false);
         if (mNumberGamePage != null)
         {
-            mNumberGamePage.GetComponent<UIRoomCasinoRoulettePage>().SetGame("7");
+            mNumberGamePage.GetComponent<UIRoomCasinoRoulettePage>().OpenPage("7");
             if (LoginManager.IsVerticalMode)
             {
                 // Both layout roots are activated before InitWhirl receives their first children.
@@ -617,18 +617,31 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         return true;
     }
 
+    public bool ClickSevenGame(int curIndex)
+    {
+        if (!isShowSeven) return false;
+        if (IsSevenPokerLoading) return false;
+        mSevenRoomPage = mn.bax(mn.bal(), false);
+        if (mSevenRoomPage != null)
+        {
+            mSevenRoomPage.GetComponentInChildren<UIRoomSevenPage>().EnterRoomPage("6");
+            return true;
+        }
+        return false;
+    }
+
     public bool ClickBandarDaDuGame(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKeyBandar.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
+        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
         if (CheckNeedDownload(GameResNames.res_Bandar_name, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
             return false;
         }
-        mBandarDaDuPage = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.BanderDaDu, GameResNames.res_Bandar_name);
+        mBandarDaDuPage = mn.bax(mn.tn, false);
         if (mBandarDaDuPage != null)
         {
-            mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().SetGame("8");
+            mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().OpenPage("8");
             return true;
         }
         return false;
@@ -636,16 +649,16 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBandarQ(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKeyBandar.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
+        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
         if (CheckNeedDownload(GameResNames.res_Bandar_name, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
             return false;
         }
-        mBandarQPage = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.BanderQ, GameResNames.res_Bandar_name);
+        mBandarQPage = mn.bax(mn.tv, false);
         if (mBandarQPage != null)
         {
-            mBandarQPage.GetComponent<UIRoomBanderQPage>().SetGame("9");
+            mBandarQPage.GetComponent<UIRoomBanderQPage>().initRoomBanderQ_v("9");
             return true;
         }
         return false;
@@ -653,16 +666,16 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBandarADuQ(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKeyBandar.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARADUQ);
+        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARADUQ);
         if (CheckNeedDownload(GameResNames.res_Bandar_name, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
             return false;
         }
-        mBandarADuQPage = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.VelviRo, GameResNames.res_Bandar_name);
+        mBandarADuQPage = mn.bax(mn.uc, false);
         if (mBandarADuQPage != null)
         {
-            mBandarADuQPage.GetComponent<UIRoomBanderADQPage>().SetGame("10");
+            mBandarADuQPage.GetComponent<UIRoomBanderADQPage>().MakeRoomList("10");
             return true;
         }
         return false;
@@ -670,16 +683,16 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBandarSK(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKeyBandar.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARSK);
+        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARSK);
         if (CheckNeedDownload(GameResNames.res_Bandar_name, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
             return false;
         }
-        mBandarSKPage = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.BanderSK, GameResNames.res_Bandar_name);
+        mBandarSKPage = mn.bax(mn.uj, false);
         if (mBandarSKPage != null)
         {
-            mBandarSKPage.GetComponent<UIRoomBanderSaKongPage>().SetGame("11");
+            mBandarSKPage.GetComponent<UIRoomBanderSaKongPage>().OpenPage("11");
             return true;
         }
         return false;
@@ -687,15 +700,15 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBig2Game(int serverIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKeyGame14.KEY_GAME14_DOWNLOAD_CONTENT_BIG2);
+        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME14_DOWNLOAD_CONTENT_BIG2);
         if (CheckNeedDownload(GameResNames.res_Big2_name, content, mBig2SelectGo, mBig2SelectGoV))
         {
             return false;
         }
-        mBig2Page = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.Big2, GameResNames.res_Big2_name);
+        mBig2Page = mn.bax(mn.uq, false);
         if (mBig2Page != null)
         {
-            mBig2Page.GetComponent<UIBig2RoomPage>().SetGame("14", serverIndex, false);
+            mBig2Page.GetComponent<UIBig2RoomPage>().OpenRoomPage("14", serverIndex, false);
             return true;
         }
         return false;
@@ -703,10 +716,10 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickSlotMachine(int curIndex)
     {
-        mSlotRoomPage = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.SlotRoomPage, false);
+        mSlotRoomPage = mn.bax(mn.uz, false);
         if (mSlotRoomPage != null)
         {
-            mSlotRoomPage.GetComponent<UIRoomSlotMachine>().SetGame();
+            mSlotRoomPage.GetComponent<UIRoomSlotMachine>().InitAndAutoOpenPage();
             return true;
         }
         return false;
@@ -714,15 +727,15 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool Click5Juoker(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKeyGame30.KEY_GAME30_DOWNLOAD_CONTENT_FiveJoker);
+        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME30_DOWNLOAD_CONTENT_FiveJoker);
         if (CheckNeedDownload(GameResNames.res_30_name, content, mFiveJokerSelectGo, mFiveJokerSelectGoV))
         {
             return false;
         }
-        mFiveJoker = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.FiveJoker, GameResNames.res_30_name);
+        mFiveJoker = mn.bax(mn.vu, false);
         if (mFiveJoker != null)
         {
-            mFiveJoker.GetComponent<UIRoomFivePage>().SetGame("30");
+            mFiveJoker.GetComponent<UIRoomFivePage>().JoinExtraRoom("30");
             return true;
         }
         return false;
@@ -730,15 +743,15 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickLotteryGame(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKeyLottery.KEY_GAMELOTTORY_DOWNLOAD);
+        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAMELOTTORY_DOWNLOAD);
         if (CheckNeedDownload(GameResNames.res_40_name, content, mLotterySelectGo, mLotterySelectGoV))
         {
             return false;
         }
-        mLottery = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.Lottery, GameResNames.res_40_name);
+        mLottery = mn.bax(mn.vz, false);
         if (mLottery != null)
         {
-            mLottery.GetComponent<UILotteryPage>().SetGame("40");
+            mLottery.GetComponent<UILotteryPage>().dsGetGameResultBtnClicked("40");
             return true;
         }
         return false;
@@ -804,7 +817,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         }
         else if (gameType == "7")
         {
-            result = ClickNumberGame(-10);
+            result = OpenNumberGameRoom(-10);
         }
         else if (gameType == "8")
         {
@@ -950,7 +963,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
         Debug.Log("邮件");
-        GameObject page = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.MailPage, false);
+        GameObject page = mn.bax(mn.uxv(), false);
         if (page != null)
         {
             if (LoginManager.IsVerticalMode)
@@ -972,7 +985,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
         Debug.Log("教程");
-        GameObject page = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.TutorialPage, false);
+        GameObject page = mn.bax(mn.so, false);
         if (page != null)
         {
             UITutorialPage tutorialPagePage = page.GetComponent<UITutorialPage>();
@@ -985,7 +998,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
         Debug.Log("Jackpot");
-        GameObject jackpotGO = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.JackpotPage, false);
+        GameObject jackpotGO = mn.bax(mn.ss, false);
         if (jackpotGO != null)
         {
             UIJackpotPage jackpotPage = jackpotGO.GetComponent<UIJackpotPage>();
@@ -1001,7 +1014,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
         Debug.Log("历史回放");
-        GameObject info = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.HistoryPage, false);
+        GameObject info = mn.bax(mn.sr, false);
         if (info != null)
         {
             UIHistoryPage uIHistoryPage = info.GetComponent<UIHistoryPage>();
@@ -1014,7 +1027,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
         Debug.Log("设置");
-        GameObject page = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.SettingPage, false);
+        GameObject page = mn.bax(mn.zy(), false);
         if (page != null)
         {
             UISettingPage settingPanel = page.GetComponent<UISettingPage>();
@@ -1034,7 +1047,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         // chooses between the vertical and horizontal bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject bankGo = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.BankPage, false);
+            GameObject bankGo = mn.bax(mn.uyb(), false);
             if (bankGo != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -1054,7 +1067,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         }
         else
         {
-            GameObject info = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.BankPageForGARTARO, false);
+            GameObject info = mn.bax(mn.bae(), false);
             if (info != null)
             {
                 UIBankGartaroPage uIBankPage = info.GetComponent<UIBankGartaroPage>();
@@ -1071,7 +1084,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
         Debug.Log("银行存取记录");
-        GameObject info = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.BackTransactionRecordPage, false);
+        GameObject info = mn.bax(mn.bag(), false);
         if (info != null)
         {
             UIBankRecordPage uIBankRecordPage = info.GetComponent<UIBankRecordPage>();
@@ -1087,7 +1100,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
         Debug.Log("分享邀请码");
-        GameObject info = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.addmoneyPage, false);
+        GameObject info = mn.bax(mn.sp, false);
         if (info != null)
         {
             UIBonusPage uIBonusPage = info.GetComponent<UIBonusPage>();
@@ -1123,26 +1136,26 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             // and the exit prompt is not shown in that case.
             if (mRoomPage)
             {
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.BoardDlgUI);
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.ClubListDlgUI);
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.BankPage);
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.BankPageForGARTARO);
+                mn.bas(mn.zx());
+                mn.bas(mn.baj());
+                mn.bas(mn.uyb());
+                mn.bas(mn.bae());
                 OnRoomEscape();
             }
             else if (mDuononoRoomPage)
             {
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.BoardDlgUI);
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.ClubListDlgUI);
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.BankPage);
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.BankPageForGARTARO);
+                mn.bas(mn.zx());
+                mn.bas(mn.baj());
+                mn.bas(mn.uyb());
+                mn.bas(mn.bae());
                 OnRoomEscape();
             }
             else if (mSevenRoomPage)
             {
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.BoardDlgUI);
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.ClubListDlgUI);
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.BankPage);
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.BankPageForGARTARO);
+                mn.bas(mn.zx());
+                mn.bas(mn.baj());
+                mn.bas(mn.uyb());
+                mn.bas(mn.bae());
                 OnRoomEscape();
             }
             else if (mEscapeMessageBox == null)
@@ -1153,35 +1166,35 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         if (Time.time > mNextCheckBalanceTime)
         {
             mNextCheckBalanceTime = Time.time + 11;
-            RenteZo<LobbyManager>.GetInstance().CheckBalance();
+            RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
         }
         // Jackpot polling pauses while a bull or domino room page exists. Unity's bool conversion
         // treats a destroyed page as false, so polling resumes once the page is gone.
         if (Time.time > mNextQueryJeackPotTime && !mRoomPage && !mDuononoRoomPage)
         {
             mNextQueryJeackPotTime = Time.time + 10;
-            LobbyManager.GetInstance().GetJeckPotInfo();
+            LobbyManager.GetInstance().QueryJackpot();
         }
     }
 
     private void OnEscapeMsgBox()
     {
-        mEscapeMessageBox = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.MessageBoxUI, false);
+        mEscapeMessageBox = mn.bax(mn.zt(), false);
         UIMessageBoxPage middleBox = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (middleBox != null)
         {
-            middleBox.ShowPage(global::MessageBoxType.enMessageBoxType_OK_CACNEL,
+            middleBox.ShowMessage(global::MessageBoxType.enMessageBoxType_OK_CACNEL,
                 RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE),
                 RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_ESCAPE_LOBBY),
                 OnOk);
         }
     }
 
-    private void OnOk(ButtonType buttonType)
+    private void OnOk(MessageBoxResult buttonType)
     {
         // The box is hidden before the state changes, so it isn't left open into the login state.
-        MonoBehaviourHelp.HidePage(MonoBehaviourHelp.MessageBoxUI);
-        if (buttonType == ButtonType.OK)
+        mn.bas(mn.zt());
+        if (buttonType == MessageBoxResult.OK)
         {
             GameStateHelper.ChangeState("CStateLogin", false);
         }
@@ -1227,7 +1240,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public void Click2DownLoadGame()
     {
-        SC_CMD_GAMELIST_body gameList = LoginManager.GetInstance().mGameListInfo;
+        SC_CMD_GAMELIST_body gameList = LoginManager.GetInstance().mGameListBody;
         string link = string.Empty;
         if (gameList != null)
         {
@@ -1254,7 +1267,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         }
         Debug.LogError("appId:" + oldApkPackageName + ":LINK:" + link);
 
-        GameObject messageBox = MonoBehaviourHelp.ShowPage(MonoBehaviourHelp.MessageBoxUI, false);
+        GameObject messageBox = mn.bax(mn.zt(), false);
         UIMessageBoxPage mmb = messageBox.GetComponent<UIMessageBoxPage>();
 
         // The installed check uses only the package id parsed above, or the static default when
@@ -1272,39 +1285,39 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             // The button label and content switch on installation: when installed, OK launches the
             // app; otherwise OK opens the link from the game list.
             if (havebuying)
-                mmb.ShowPage(MessageBoxType.enMessageBoxType_OK,
+                mmb.ShowMessage(MessageBoxType.enMessageBoxType_OK,
                     RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE)
                     , content, StartOldApk);
             else
-                mmb.ShowPage(MessageBoxType.enMessageBoxType_OK,
+                mmb.ShowMessage(MessageBoxType.enMessageBoxType_OK,
                     RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE)
                     , content, OpenOldApkGoNew);
         }
 
     }
 
-    private void OnNeedUpdateResCallback(ButtonType buttonType)
+    private void OnNeedUpdateResCallback(MessageBoxResult buttonType)
     {
         switch (buttonType)
         {
-            case ButtonType.OK:
+            case MessageBoxResult.OK:
                 // The mail page is opened first, and then the message box is hidden.
                 OnMailClick();
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.MessageBoxUI);
+                mn.bas(mn.zt());
                 break;
-            case ButtonType.CANCEL:
-                MonoBehaviourHelp.HidePage(MonoBehaviourHelp.MessageBoxUI);
+            case MessageBoxResult.CANCEL:
+                mn.bas(mn.zt());
                 break;
             default:
                 break;
         }
     }
 
-    private void OpenOldApkGoNew(ButtonType buttonType)
+    private void OpenOldApkGoNew(MessageBoxResult buttonType)
     {
-        if (buttonType == ButtonType.OK)
+        if (buttonType == MessageBoxResult.OK)
         {
-            SC_CMD_GAMELIST_body gameList = LoginManager.GetInstance().mGameListInfo;
+            SC_CMD_GAMELIST_body gameList = LoginManager.GetInstance().mGameListBody;
             if (gameList != null)
             {
                 for (int i = 0; i < gameList.gamelist.Length; i++)
@@ -1322,9 +1335,9 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         }
     }
 
-    private void StartOldApk(ButtonType buttonType)
+    private void StartOldApk(MessageBoxResult buttonType)
     {
-        if (buttonType == ButtonType.OK)
+        if (buttonType == MessageBoxResult.OK)
         {
             OpenApp(oldApkPackageName);
         }

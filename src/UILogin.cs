@@ -12,7 +12,7 @@ public class UILogin : MonoBehaviour
     private AudioClip mGameBGMClip;
     private void TestIP()
     {
-        JosnConfigData jcd = GameManager.GetInstance().GetJosnConfigData();
+        JosnConfigData jcd = GameManager.GetInstance().JsonConfig;
         // With no config or no entries, neither the label nor any connection step runs.
         if (jcd != null)
         {
@@ -39,7 +39,7 @@ public class UILogin : MonoBehaviour
                 }
                 else
                 {
-                    Boot.GetInstance().RestPost(ipData.ip, ipData.port);
+                    Boot.GetInstance().BeginConnect(ipData.ip, ipData.port);
                 }
             }
         }
@@ -47,7 +47,7 @@ public class UILogin : MonoBehaviour
 
     private void Start()
     {
-        LoginManager.GetInstance().InitData(mLobbyBGMClip, mGameBGMClip);
+        LoginManager.GetInstance().SetAudioClips(mLobbyBGMClip, mGameBGMClip);
         // Zero, also the default when the preference is unset, preloads the settings sound.
         var a = PlayerPrefs.GetInt(GoPreferenceName.ENABLE_PASSWORD, 0);
         if (a == 0)

@@ -31,18 +31,18 @@ public class UILoginPage : MonoBehaviour
         mUserNameInputField.onValueChanged.AddListener(LowerCaseWithoutValueChangeCheckUpdate);
         if(mRemembermeToggle.isOn)
         {
-            mUserNameInputField.text = PlayerPrefs.GetString(PlayerPrefsString.USERNAME, string.Empty);
-            mPasswordInputField.text = PlayerPrefs.GetString(PlayerPrefsString.PASSWORD, string.Empty);
+            mUserNameInputField.text = PlayerPrefs.GetString(ConstDefine.USERNAME, string.Empty);
+            mPasswordInputField.text = PlayerPrefs.GetString(ConstDefine.PASSWORD, string.Empty);
         }
         if (LoginManager.GetInstance().mBackLoginReason != string.Empty && LoginManager.GetInstance().mBackLoginReason != null) 
         {
-            GameObject dialogBoxObj = GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.GetDialogBoxName(), false);
+            GameObject dialogBoxObj = mn.bax(mn.zt(), false);
             if(dialogBoxObj != null)
             {
                 UIMessageBoxPage messageboxpage = dialogBoxObj.GetComponent<UIMessageBoxPage>();
                 if(messageboxpage != null)
                 {
-                    messageboxpage.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK,LocManager.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE), LoginManager.GetInstance().mBackLoginReason, OKButtonClicked);
+                    messageboxpage.ShowMessage(MessageBoxType.enMessageBoxType_OK,LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), LoginManager.GetInstance().mBackLoginReason, OKButtonClicked);
                 }
                 LoginManager.GetInstance().mBackLoginReason = string.Empty;
             }
@@ -59,9 +59,9 @@ public class UILoginPage : MonoBehaviour
     {
         LowerCaseWithoutValueChangeCheck();
 
-        if (NetworkHandler.GetCurConnectStatus() != NetworkHandler.enConnectStatus.enConnectStatus_Connected)
+        if (NetWorkManager.GetConnectStatus() != NetWorkManager.enConnectStatus.enConnectStatus_Connected)
         {
-            GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.sSERVERERROR, false);
+            mn.bax(mn.sm, false);
             NetworkHandler.DisplayWithoutInternet();
             return;
         }
@@ -73,19 +73,19 @@ public class UILoginPage : MonoBehaviour
         if (null == mUserNameInputField || null == mPasswordInputField)
             szMsg = "App is Error !!!";
         if ((0 >= mUserNameInputField.text.Length) || (0 >= mPasswordInputField.text.Length))
-            szMsg = LocManager.GetInstance().GetString(LocKeys.KEY_LOGIN_USENAMENULL);
+            szMsg = LocManager.GetInstance().GetText(LocKey.KEY_LOGIN_USENAMENULL);
         if (null != szMsg && 1 < szMsg.Length)
         {
-            ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, szTitle, szMsg, OKButtonClicked);
+            ShowMessageBox(MessageBoxType.enMessageBoxType_OK, szTitle, szMsg, OKButtonClicked);
             return;
         }
 
         if (mRemembermeToggle.isOn)
         {
-            PlayerPrefs.SetString(PlayerPrefsString.USERNAME, mUserNameInputField.text);
-            PlayerPrefs.SetString(PlayerPrefsString.PASSWORD, mPasswordInputField.text);
+            PlayerPrefs.SetString(ConstDefine.USERNAME, mUserNameInputField.text);
+            PlayerPrefs.SetString(ConstDefine.PASSWORD, mPasswordInputField.text);
         }
-        RenteZo<LoginManager>.GetInstance().LoginAccount(mUserNameInputField.text, mPasswordInputField.text, false);
+        RenteZo<LoginManager>.GetInstance().ReqLogin(mUserNameInputField.text, mPasswordInputField.text, false);
     }
 
     private IEnumerator GetLogo()
@@ -142,28 +142,28 @@ public class UILoginPage : MonoBehaviour
 
     private void OnBackKeyClicked() 
     {
-        mEscapeMessageBox = GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.GetDialogBoxName(), false);
+        mEscapeMessageBox = mn.bax(mn.zt(), false);
         UIMessageBoxPage messageBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messageBoxPage != null)
         {
-            messageBoxPage.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL,
-            LocManager.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE),
-            LocManager.GetInstance().GetString(LocKeys.KEY_ESCAPE_GAME), (ButtonLogicFunction) =>
+            messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
+            LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+            LocManager.GetInstance().GetText(LocKey.KEY_ESCAPE_GAME), (ButtonLogicFunction) =>
             {
                 OKClicked(ButtonLogicFunction);
             });
         }
     }
 
-    private void OKClicked(enConfirmButtonType buttonType) 
+    private void OKClicked(MessageBoxResult buttonType) 
     {
-        if (buttonType == enConfirmButtonType.OK)
+        if (buttonType == MessageBoxResult.OK)
         {
             Application.Quit();
         }
-        if (buttonType == enConfirmButtonType.CANCEL)
+        if (buttonType == MessageBoxResult.CANCEL)
         {
-            GameObjectUtility.DestroyDialogboxWrap(GameObjectUtility.GetDialogBoxName());
+            mn.bas(mn.zt());
         }   
     }
 
@@ -216,7 +216,7 @@ public class UILoginPage : MonoBehaviour
     private void OnSettingDropdownItemClicked(int index)
     {
         string newLanguage = LocManager.GetInstance().GetSuppertLanguages()[index].mLanguage;
-        PlayerPrefs.SetString(PlayerPrefsString.LANGUAGE, newLanguage);
+        PlayerPrefs.SetString(ConstDefine.LANGUAGE, newLanguage);
         GlobalEventNotify.GetInstance().AddEvent(enEvent.UpdateLanguage, null);
 
         UGUILocText[] allGameObjLocText = FindObjectsOfType<UGUILocText>();
@@ -247,7 +247,7 @@ public class UILoginPage : MonoBehaviour
     {
         mUserNameInputField.text = uname;
         mPasswordInputField.text = pwd;
-        GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.sLOADINGPANEL, false);
+        mn.bax(mn.sn, false);
         StartCoroutine(CusLoginForDelayTime(0));
     }
 
@@ -279,22 +279,22 @@ public class UILoginPage : MonoBehaviour
     {
         mUserNameInputField.text = unameRegister;
         mPasswordInputField.text = pwdRegister;
-        GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.sLOADINGPANEL, false);
+        mn.bax(mn.sn, false);
         StartCoroutine(CusLoginForDelayTime(0));
     }
 
     private IEnumerator CusLoginForDelayTime(float time)
     {
         yield return new WaitForSeconds(time);
-        GameObjectUtility.DestroyDialogboxWrap(GameObjectUtility.sLOADINGPANEL);
-        LoginManager.GetInstance().LoginAccount(mUserNameInputField.text, mPasswordInputField.text, true);
+        mn.bas(mn.sn);
+        LoginManager.GetInstance().ReqLogin(mUserNameInputField.text, mPasswordInputField.text, true);
     }
 
     private void OnRegisterClicked()
     {
-        if (NetworkHandler.GetCurConnectStatus() != NetworkHandler.enConnectStatus.enConnectStatus_Connected)
+        if (NetWorkManager.GetConnectStatus() != NetWorkManager.enConnectStatus.enConnectStatus_Connected)
         {
-            GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.sSERVERERROR, false);
+            mn.bax(mn.sm, false);
             NetworkHandler.DisplayWithoutInternet();
             return;
         }
@@ -303,7 +303,7 @@ public class UILoginPage : MonoBehaviour
 
         if (mRegisterPage == null)
         {
-            GameObject registroPage = GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.sGUESTPANEL, false);
+            GameObject registroPage = mn.bax(mn.si, false);
             if (registroPage != null)
             {
                 UIRegisterPage registerPage = registroPage.GetComponent<UIRegisterPage>();
@@ -340,19 +340,19 @@ public class UILoginPage : MonoBehaviour
         }
     }
 
-    private void OKButtonClicked(enConfirmButtonType buttonType)
+    private void OKButtonClicked(MessageBoxResult buttonType)
     {
-        GameObjectUtility.DestroyDialogboxWrap(GameObjectUtility.GetDialogBoxName());
+        mn.bas(mn.zt());
     }
 
-    private void ShowMessageBox(enMessageBoxType boxType, string title, string message, UIMessageBoxPage.OnButtonClick onButtonClick)
+    private void ShowMessageBox(MessageBoxType boxType, string title, string message, OnSelected onButtonClick)
     {
-        GameObject messageBoxObj = GameObjectUtility.GetCanvasDialogBox(GameObjectUtility.GetDialogBoxName(), false);
+        GameObject messageBoxObj = mn.bax(mn.zt(), false);
         if (messageBoxObj != null)
         {
             UIMessageBoxPage messageboxpage = messageBoxObj.GetComponent<UIMessageBoxPage>();
             if (messageboxpage != null)
-                messageboxpage.ShowMessageBox(boxType, title, message, onButtonClick);
+                messageboxpage.ShowMessage(boxType, title, message, onButtonClick);
         }
     }
 
@@ -368,7 +368,7 @@ public class UILoginPage : MonoBehaviour
         {
             if (mEscapeMessageBox != null)
             {
-                OKClicked(enConfirmButtonType.OK);
+                OKClicked(MessageBoxResult.OK);
             }
             else {
                 OnBackKeyClicked();

@@ -72,7 +72,7 @@ public class UILogo : MonoBehaviour
             // would make Count throw.
             if (tempvestData != null && tempvestData.ip_data.Count > 0)
             {
-                GameManager.GetInstance().Set_JosnConfigData(tempvestData);
+                GameManager.GetInstance().JsonConfig = tempvestData;
                 // Only a valid config moves on to the download state.
                 StateMachine.ChangeState("CStateDownload", false);
             }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 
 /// <summary>
@@ -614,7 +613,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     private void checkscreenpage()
     {
         GameObject rootPage = GameObject.Find("DyUIRoot");
-        if (rootPage.transform.Find("LotteryPage") != null || UIGame40Root.Instance() != null)
+        if (rootPage.transform.Find("LotteryPage") != null || UIGame40Root.GetInstance() != null)
         {
             isGame40Page = true;
 
@@ -971,7 +970,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     private void Start()
     {
         GameObject rootPage = GameObject.Find("DyUIRoot");
-        if (rootPage.transform.Find("LotteryPage") != null|| UIGame40Root.Instance() != null)
+        if (rootPage.transform.Find("LotteryPage") != null|| UIGame40Root.GetInstance() != null)
         {
             isGame40Page = true;
             gameObject.transform.GetComponent<UIWhirlScp>().enabled = false;

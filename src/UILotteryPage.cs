@@ -877,7 +877,7 @@ public class UILotteryPage : MonoBehaviour
     {
         Debug.Log("发送盒子信息");
         ClientProto.CS_CMD_LOBBY_WORD_GAME request = new ClientProto.CS_CMD_LOBBY_WORD_GAME();
-        request.cmd = (int)CMD.LOBBY_WORD_GAME;
+        request.cmd = (int)CommandId.CMD_LOBBY_WORD_GAME;
         request.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
         request.body.gameId = "40";
 

@@ -93,9 +93,9 @@ public class UIMailPage : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
-        NetManager.RemoveRespEventHandler(ClientProto.Proto.CMD_QUERY_MAILBOX, OnResp_QueryMailBox);
-        NetManager.RemoveRespEventHandler(ClientProto.Proto.CMD_READ_MAIL, OnResp_ReadMail);
-        NetManager.RemoveRespEventHandler(ClientProto.Proto.CMD_SEND_MAIL, OnResp_SendMail);
+        NetManager.RemoveRespEventHandler(ClientProto.CommandId.CMD_QUERY_MAILBOX, OnResp_QueryMailBox);
+        NetManager.RemoveRespEventHandler(ClientProto.CommandId.CMD_READ_MAIL, OnResp_ReadMail);
+        NetManager.RemoveRespEventHandler(ClientProto.CommandId.CMD_SEND_MAIL, OnResp_SendMail);
         this.mBackButton.onClick.RemoveListener(OnBackButton);
         this.mInboxButton.onClick.RemoveListener(OnInboxButton);
         this.mOutboxButton.onClick.RemoveListener(OnOutboxButton);
@@ -135,7 +135,7 @@ public class UIMailPage : MonoBehaviour
         SoundManager.Instance().PlayEffect(SoundManager.SoundType.CLICK_NORMAL);
         Debug.Log("发送");
 
-        GameObject sendMail = UIManager.Instance().CreateOrFind(UIManager.PagePath.SendMail, false);
+        GameObject sendMail = mn.bax(mn.baa(), false);
         if (sendMail != null)
         {
             var sendPage =  sendMail.GetComponent<UISendMailPage>();
@@ -158,7 +158,7 @@ public class UIMailPage : MonoBehaviour
     {
         Debug.LogError("sendMail");
         
-        UIManager.Instance().CloseLayer(UIManager.PagePath.Tnterscreen);
+        mn.bas(mn.sn);
 
         if (msg != null)
         {
@@ -167,9 +167,9 @@ public class UIMailPage : MonoBehaviour
             // shows in the sent list.
             if (resp.body.result == true)
             {
-                UIManager.Instance().CloseLayer(UIManager.PagePath.SendMail);
-                string strHint = LocManager.Instance.GetLocalStr(KeyStr.KEY_BANK_SEND_MAIL_OK);
-                GameObject hintObj = UIManager.Instance().CreateOrFind(UIManager.PagePath.Tips, false);
+                mn.bas(mn.baa());
+                string strHint = LocManager.Instance.GetLocalStr(LocKey.KEY_BANK_SEND_MAIL_OK);
+                GameObject hintObj = mn.bax(mn.zx(), false);
                 if (hintObj != null)
                 {
                     UITipsPage tips = hintObj.GetComponent<UITipsPage>();
@@ -215,7 +215,7 @@ public class UIMailPage : MonoBehaviour
     /// </summary>
     private void OnResp_ReadMail(NetProtoPackage msg)
     {
-        UIManager.Instance().CloseLayer(UIManager.PagePath.Tnterscreen);
+        mn.bas(mn.sn);
         if (msg != null)
         {
             var resp = msg.Parse<ClientProto.SC_CMD_READ_MAIL>();
@@ -253,8 +253,8 @@ public class UIMailPage : MonoBehaviour
                         }
                     }
 
-                    string content = LocManager.Instance.GetLocalStr(KeyStr.KEY_BANK_READ_DELETE_OK);
-                    GameObject hintObj = UIManager.Instance().CreateOrFind(UIManager.PagePath.Tips, false);
+                    string content = LocManager.Instance.GetLocalStr(LocKey.KEY_BANK_READ_DELETE_OK);
+                    GameObject hintObj = mn.bax(mn.zx(), false);
                     if (hintObj != null)
                     {
                         UITipsPage tips = hintObj.GetComponent<UITipsPage>();
@@ -270,11 +270,11 @@ public class UIMailPage : MonoBehaviour
             {
                 if (resp.body.isRead == true)
                 {
-                   GameManager.ShowErrCodeMsg(resp.body.errmsg, GameManager.enShowErrType.enType_Box, LocManager.Instance.GetLocalStr(KeyStr.KEY_BANK_READ_MAIL_FAIL));
+                   GameManager.ShowErrCodeMsg(resp.body.errmsg, GameManager.enShowErrType.enType_Box, LocManager.Instance.GetLocalStr(LocKey.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.ShowErrCodeMsg(resp.body.errmsg, GameManager.enShowErrType.enType_Box, LocManager.Instance.GetLocalStr(KeyStr.KEY_BANK_READ_DELETE_FAIL));
+                    GameManager.ShowErrCodeMsg(resp.body.errmsg, GameManager.enShowErrType.enType_Box, LocManager.Instance.GetLocalStr(LocKey.KEY_BANK_READ_DELETE_FAIL));
                 }
                 
             }
@@ -285,7 +285,7 @@ public class UIMailPage : MonoBehaviour
     {
         Debug.Log("关闭邮件");
         SoundManager.Instance().PlayEffect(SoundManager.SoundType.CLOSEWINDOW);
-        UIManager.Instance().CloseLayer(UIManager.PagePath.MailPage);
+        mn.bas(mn.uxv());
     }
 
     /// <summary>
@@ -295,7 +295,7 @@ public class UIMailPage : MonoBehaviour
     {
         mReadPage.gameObject.SetActive(false);
         SetMailOver(mNowReadMail.mailid, false);
-        UIManager.Instance().CreateOrFind(UIManager.PagePath.Tnterscreen, false);
+        mn.bax(mn.sn, false);
     }
 
     /// <summary>
@@ -304,7 +304,7 @@ public class UIMailPage : MonoBehaviour
     /// </summary>
     private void OnResp_QueryMailBox(NetProtoPackage msg)
     {
-        UIManager.Instance().CloseLayer(UIManager.PagePath.Tnterscreen);
+        mn.bas(mn.sn);
 
         if (msg != null)
         {
@@ -336,10 +336,10 @@ public class UIMailPage : MonoBehaviour
     private void QueryMailList(bool isMailBox)
     {
         // 从服务器获取数据
-        UIManager.Instance().CreateOrFind(UIManager.PagePath.Tnterscreen, false);
+        mn.bax(mn.sn, false);
 
         ClientProto.CS_CMD_QUERY_MAILBOX queryMailBoxMsg = new ClientProto.CS_CMD_QUERY_MAILBOX();
-        queryMailBoxMsg.cmd = (uint)ClientProto.Proto.CMD_QUERY_MAILBOX;
+        queryMailBoxMsg.cmd = (uint)ClientProto.CommandId.CMD_QUERY_MAILBOX;
         queryMailBoxMsg.body = new ClientProto.CS_CMD_QUERY_MAILBOX_body();
         queryMailBoxMsg.body.isInBox = isMailBox;
 
@@ -363,9 +363,9 @@ public class UIMailPage : MonoBehaviour
 
     private void OnEnable()
     {
-        NetManager.AddRespEventHandler(ClientProto.Proto.CMD_QUERY_MAILBOX, OnResp_QueryMailBox);
-        NetManager.AddRespEventHandler(ClientProto.Proto.CMD_READ_MAIL, OnResp_ReadMail);
-        NetManager.AddRespEventHandler(ClientProto.Proto.CMD_SEND_MAIL, OnResp_SendMail);
+        NetManager.AddRespEventHandler(ClientProto.CommandId.CMD_QUERY_MAILBOX, OnResp_QueryMailBox);
+        NetManager.AddRespEventHandler(ClientProto.CommandId.CMD_READ_MAIL, OnResp_ReadMail);
+        NetManager.AddRespEventHandler(ClientProto.CommandId.CMD_SEND_MAIL, OnResp_SendMail);
         this.mBackButton.onClick.AddListener(OnBackButton);
         this.mInboxButton.onClick.AddListener(OnInboxButton);
         this.mOutboxButton.onClick.AddListener(OnOutboxButton);
@@ -382,7 +382,7 @@ public class UIMailPage : MonoBehaviour
     private void SetMailOver(string sendId, bool b)
     {
         ClientProto.CS_CMD_READ_MAIL readMailMsg = new ClientProto.CS_CMD_READ_MAIL();
-        readMailMsg.cmd = (uint)ClientProto.Proto.CMD_READ_MAIL;
+        readMailMsg.cmd = (uint)ClientProto.CommandId.CMD_READ_MAIL;
         readMailMsg.body = new ClientProto.CS_CMD_READ_MAIL_body();
         readMailMsg.body.isRead = b;
         readMailMsg.body.mailId = sendId;

@@ -138,7 +138,7 @@ public class UIMailPageForVertical:MonoBehaviour
         //该邮件已读，发送删除请求
         ReqReadMail(mNowReadMail.mailid, false);
         // The waiting page is opened after the request is sent, and OnReadMail closes it.
-        UtilityUI.OpenPage(UtilityUI.WaitingPage, false);
+        mn.bax(mn.sn, false);
     }
 
     /// <summary>
@@ -148,7 +148,7 @@ public class UIMailPageForVertical:MonoBehaviour
     {
         Debug.Log("关闭邮件");
         SoundManager.GetInstance().PlaySE(SE_TYPE.SE_TOCLOSE);
-        UtilityUI.ClosePage(UtilityUI.GetMailPage());
+        mn.bas(mn.uxv());
 
     }
 
@@ -205,7 +205,7 @@ public class UIMailPageForVertical:MonoBehaviour
     {
         // The waiting page is closed even if the reply is null. In that case the list stays empty,
         // because ReqQueryMails already cleared it.
-        UtilityUI.ClosePage(UtilityUI.WaitingPage);
+        mn.bas(mn.sn);
         if (a != null)
         {
             // For every mail, one H item and one V item are created in the same order. ClearData
@@ -259,7 +259,7 @@ public class UIMailPageForVertical:MonoBehaviour
     {
         // The waiting page is closed before the null check, so it also goes away when no data
         // arrives.
-        UtilityUI.ClosePage(UtilityUI.WaitingPage);
+        mn.bas(mn.sn);
         if (a != null)
         {
             SC_CMD_READ_MAIL data = a.Parse<SC_CMD_READ_MAIL>();
@@ -313,9 +313,9 @@ public class UIMailPageForVertical:MonoBehaviour
                             break;
                         }
                     }
-                    string net_ok_1 = LocManager.GetInstance().GetString(language.KEY_BANK_READ_DELETE_OK);
+                    string net_ok_1 = LocManager.GetInstance().GetString(LocKey.KEY_BANK_READ_DELETE_OK);
 
-                    GameObject obj = UtilityUI.OpenPage(UtilityUI.GetTipsPage(), false);
+                    GameObject obj = mn.bax(mn.zx(), false);
                     if (obj != null)
                     {
                         UITipsPage UITipsPage = obj.GetComponent<UITipsPage>();
@@ -328,11 +328,11 @@ public class UIMailPageForVertical:MonoBehaviour
             {
                 if (data.body.isRead)
                 {
-                    GameManager.ShowRetTips(data.body.errmsg, GameManager.DataType.enType_Box, LocManager.GetInstance().GetString(language.KEY_BANK_READ_MAIL_FAIL));
+                    GameManager.ShowRetTips(data.body.errmsg, GameManager.DataType.enType_Box, LocManager.GetInstance().GetString(LocKey.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.ShowRetTips(data.body.errmsg, GameManager.DataType.enType_Box, LocManager.GetInstance().GetString(language.KEY_BANK_READ_DELETE_FAIL));
+                    GameManager.ShowRetTips(data.body.errmsg, GameManager.DataType.enType_Box, LocManager.GetInstance().GetString(LocKey.KEY_BANK_READ_DELETE_FAIL));
                 }
             }
         }
@@ -345,7 +345,7 @@ public class UIMailPageForVertical:MonoBehaviour
     private void ReqQueryMails(bool isInbox)
     {
         // The waiting page stays open until OnQueryMails or sendMail closes it.
-        UtilityUI.OpenPage(UtilityUI.WaitingPage, false);
+        mn.bax(mn.sn, false);
         
         CS_CMD_QUERY_MAILBOX mailboxData = new CS_CMD_QUERY_MAILBOX();
         // This command id must match the id the server expects for a mailbox query.
@@ -385,7 +385,7 @@ public class UIMailPageForVertical:MonoBehaviour
     private void sendMail(MsgDATA a)
     {
         Debug.LogError("sendMail");
-        UtilityUI.ClosePage(UtilityUI.WaitingPage);
+        mn.bas(mn.sn);
         
         if (a != null)
         {
@@ -394,10 +394,10 @@ public class UIMailPageForVertical:MonoBehaviour
             {
                 // On success, the compose page is closed and the current box is queried again, so
                 // new mail shows up in the list.
-                UtilityUI.ClosePage(UtilityUI.GetSendMailPage());
-                string net_ok_1 = LocManager.GetInstance().GetString(language.KEY_BANK_SEND_MAIL_OK);
+                mn.bas(mn.baa());
+                string net_ok_1 = LocManager.GetInstance().GetString(LocKey.KEY_BANK_SEND_MAIL_OK);
                 
-                GameObject obj = UtilityUI.OpenPage(UtilityUI.GetTipsPage(), false);
+                GameObject obj = mn.bax(mn.zx(), false);
                 if (obj != null)
                 {
                     UITipsPage UITipsPage = obj.GetComponent<UITipsPage>();
@@ -419,9 +419,9 @@ public class UIMailPageForVertical:MonoBehaviour
     {
         // Every listener added here is removed in OnDisable. Keep the two lists matched, or
         // handlers will pile up each time the page is re-enabled.
-        NetWorkSocket.AddListener(EProtoIDClient.CMD_QUERY_MAILBOX, OnQueryMails);
-        NetWorkSocket.AddListener(EProtoIDClient.CMD_READ_MAIL, OnReadMail);
-        NetWorkSocket.AddListener(EProtoIDClient.CMD_SEND_MAIL, sendMail);
+        NetWorkSocket.AddListener(CommandId.CMD_QUERY_MAILBOX, OnQueryMails);
+        NetWorkSocket.AddListener(CommandId.CMD_READ_MAIL, OnReadMail);
+        NetWorkSocket.AddListener(CommandId.CMD_SEND_MAIL, sendMail);
         
         m_BackButtonH.onClick.AddListener(this.OnBack);
         m_BackButtonV.onClick.AddListener(this.OnBack);
@@ -453,7 +453,7 @@ public class UIMailPageForVertical:MonoBehaviour
         SoundManager.GetInstance().PlaySE(SE_TYPE.SE_CLICK);
         Debug.Log("发送");
         
-        GameObject obj = UtilityUI.OpenPage(UtilityUI.GetSendMailPage(), false);
+        GameObject obj = mn.bax(mn.baa(), false);
         if (obj != null)
         {
             UISendMailPage mailPage = obj.GetComponent<UISendMailPage>();
@@ -515,9 +515,9 @@ public class UIMailPageForVertical:MonoBehaviour
     {
         // The network listeners are removed while the page is hidden, so replies no longer reach
         // this page.
-        NetWorkSocket.RemoveListener(EProtoIDClient.CMD_QUERY_MAILBOX, OnQueryMails);
-        NetWorkSocket.RemoveListener(EProtoIDClient.CMD_READ_MAIL, OnReadMail);
-        NetWorkSocket.RemoveListener(EProtoIDClient.CMD_SEND_MAIL, sendMail);
+        NetWorkSocket.RemoveListener(CommandId.CMD_QUERY_MAILBOX, OnQueryMails);
+        NetWorkSocket.RemoveListener(CommandId.CMD_READ_MAIL, OnReadMail);
+        NetWorkSocket.RemoveListener(CommandId.CMD_SEND_MAIL, sendMail);
 
         m_BackButtonH.onClick.RemoveListener(this.OnBack);
         m_BackButtonV.onClick.RemoveListener(this.OnBack);

@@ -30,10 +30,10 @@ public class UIMailPageItem : MonoBehaviour
     /// </summary>
     private void OnClickDelButton()
     {
-        UIManager.Instance().CreateOrFind(UIManager.PagePath.Tnterscreen, false);
+        mn.bax(mn.sn, false);
         // 删除邮件
         ClientProto.CS_CMD_READ_MAIL readMailMsg = new ClientProto.CS_CMD_READ_MAIL();
-        readMailMsg.cmd = (uint)ClientProto.Proto.CMD_READ_MAIL;
+        readMailMsg.cmd = (uint)ClientProto.CommandId.CMD_READ_MAIL;
         readMailMsg.body = new ClientProto.CS_CMD_READ_MAIL_body();
         readMailMsg.body.isRead = false;
         readMailMsg.body.mailId = mMail.mailid;
@@ -109,9 +109,9 @@ public class UIMailPageItem : MonoBehaviour
 
     private void OnClickReadButton()
     {
-        UIManager.Instance().CreateOrFind(UIManager.PagePath.Tnterscreen, false);
+        mn.bax(mn.sn, false);
         ClientProto.CS_CMD_READ_MAIL readMailMsg = new ClientProto.CS_CMD_READ_MAIL();
-        readMailMsg.cmd = (uint)ClientProto.Proto.CMD_READ_MAIL;
+        readMailMsg.cmd = (uint)ClientProto.CommandId.CMD_READ_MAIL;
         readMailMsg.body = new ClientProto.CS_CMD_READ_MAIL_body();
         readMailMsg.body.isRead = true;
         readMailMsg.body.mailId = mMail.mailid;

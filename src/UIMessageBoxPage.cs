@@ -31,7 +31,7 @@ public class UIMessageBoxPage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.ButtonClick);
         // Closes whatever window is on top, which is assumed to be this box.
-        UIWindowManager.CloseWindow(UIWindowManager.GetTopWindow());
+        mn.bas(mn.bau());
     }
 
     void OnOkClick()

@@ -24,13 +24,13 @@ public class UIPlayerInfo : MonoBehaviour {
     void OnEnable () {
         // Subscriptions made here are removed in OnDisable, so each enable adds exactly one set
         // and toggling does not duplicate handlers.
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)AccountAttr.icon, RefreshIcon);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)AccountAttr.coin, RefreshCoin);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.icon, RefreshIcon);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.coin, RefreshCoin);
         mHeadButton.onClick.AddListener(OnShowMyHead);
     }
     void AddListeners () {
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)AccountAttr.icon, RefreshIcon);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)AccountAttr.coin, RefreshCoin);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.icon, RefreshIcon);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.coin, RefreshCoin);
         mHeadButton.onClick.AddListener(OnShowMyHead);
     }
     void RefreshIcon(int id ,object obj)
@@ -143,8 +143,8 @@ public class UIPlayerInfo : MonoBehaviour {
         // bring up a new singleton.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)AccountAttr.icon, RefreshIcon);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)AccountAttr.coin, RefreshCoin);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.icon, RefreshIcon);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.coin, RefreshCoin);
         }
         // mHeadButton must still be assigned here; OnDestroy clears it only after OnDisable has
         // run.
@@ -154,8 +154,8 @@ public class UIPlayerInfo : MonoBehaviour {
     {
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)AccountAttr.icon, RefreshIcon);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)AccountAttr.coin, RefreshCoin);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.icon, RefreshIcon);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.coin, RefreshCoin);
         }
         mHeadButton.onClick.RemoveListener(OnShowMyHead);
     }

@@ -90,7 +90,7 @@ public class UIProfilePage : MonoBehaviour
         // GetInstanceWithoutCreate is used so that closing the page does not create the notifier
         // just to unsubscribe; the listener added in Init is removed only here.
         if(GlobalEventNotify.GetInstanceWithoutCreate() != null)//移除全局事件通知
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(EventTypes.MY_BASE_INFO_CHANGE, OnUpdateBaseInfoChange);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(EventTypes.MY_BASE_INFO_CHANGE, OnUpdateBaseInfoChange);
         CommonTools.HideUIPage(CommonTools.GetMyBaseInfoPage());
     }
 
@@ -102,7 +102,7 @@ public class UIProfilePage : MonoBehaviour
     {
         mNameInputField.interactable = false;
         mNameInputField.readOnly = true;
-        RenteZo<LobbyManager>.GetInstance().UpdateBaseInfo(mNameInputField.text);
+        RenteZo<LobbyManager>.GetInstance().ChangeNickname(mNameInputField.text);
     }
 
     void OnEditButtonClickListener()
@@ -128,7 +128,7 @@ public class UIProfilePage : MonoBehaviour
         node.Lock();//打开遮罩
 
         //更新服务器上的头像
-        RenteZo<LobbyManager>.GetInstance().UpdateHeadIcon(node.getID().ToString());
+        RenteZo<LobbyManager>.GetInstance().ChangeHeadIcon(node.getID().ToString());
     }
 
     void OnSubmitButtonClickListener()
@@ -149,27 +149,27 @@ public class UIProfilePage : MonoBehaviour
                      // mismatch.
                      if(mConfirmPasswordInputField.text.Equals(mNewPasswordInputField.text))
                      {
-                        RenteZo<LobbyManager>.GetInstance().UpdatePassword(mOldPasswordInputField.text, mNewPasswordInputField.text);
+                        RenteZo<LobbyManager>.GetInstance().ChangePassword(mOldPasswordInputField.text, mNewPasswordInputField.text);
                         return;
                      }
                      else
                      {
-                         errorTips = RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_PROFILE_CHECK_OLD_AND_NEW); 
+                         errorTips = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_PROFILE_CHECK_OLD_AND_NEW); 
                      }
                 }
                 else
                 {
-                   errorTips = RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_PROFILE_CHECK_CONFIRMPASS);
+                   errorTips = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_PROFILE_CHECK_CONFIRMPASS);
                 }
             }
             else
             {
-                errorTips = RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_PROFILE_CHECK_NEWPASS); 
+                errorTips = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_PROFILE_CHECK_NEWPASS); 
             }
         }
         else
         {
-            errorTips = RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_PROFILE_CHECK_OLDPASS); 
+            errorTips = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_PROFILE_CHECK_OLDPASS); 
         }
         GameObject uiPage = CommonTools.ShowUIPage(CommonTools.GetGenericTipsPage(), false) as GameObject;
         if (uiPage != null)
@@ -186,11 +186,11 @@ public class UIProfilePage : MonoBehaviour
     public void Init()
     {
         //事件监听:监听用户基础信息变化，及时更新该界面
-        GlobalEventNotify.GetInstance().AddListener(EventTypes.MY_BASE_INFO_CHANGE, OnUpdateBaseInfoChange);
+        GlobalEventNotify.GetInstance().Subscribe(EventTypes.MY_BASE_INFO_CHANGE, OnUpdateBaseInfoChange);
         // InitData instantiates a new set of icon items every time it runs, so calling Init again
         // adds another full set under the root.
         InitData();
-        ClientProto.AccountBaseInfo user = RenteZo<LoginManager>.GetInstance().getAccountInfo();
+        ClientProto.AccountBaseInfo user = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if(user != null)
         {
             mNameInputField.text = user.name;
@@ -206,7 +206,7 @@ public class UIProfilePage : MonoBehaviour
     {
 
         int headID = 0;
-        ClientProto.AccountBaseInfo user = RenteZo<LoginManager>.GetInstance().getAccountInfo();
+        ClientProto.AccountBaseInfo user = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (user != null)
         {
             string head = user.icon;
@@ -235,7 +235,7 @@ public class UIProfilePage : MonoBehaviour
     {
         // Same icon parsing as OnUpdateBaseInfoChange: empty or null means index 0.
         int headID = 0;
-        ClientProto.AccountBaseInfo user = RenteZo<LoginManager>.GetInstance().getAccountInfo();
+        ClientProto.AccountBaseInfo user = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (user != null)
         {
             string head = user.icon;

@@ -66,7 +66,7 @@ public class UIQuickSeatPage : MonoBehaviour
 		RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUNDTYPE.TAP_BUTTON, false);
 		// The server takes stake and seat count as index + 2, the reverse of the mapping in
 		// refreshStatus. Speed is sent as the raw index.
-		RenteZo<LobbyManager>.GetInstance().reqQuickSeat(this.mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
+		RenteZo<LobbyManager>.GetInstance().SendAutoSitdown(this.mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
 	}
 
 	private void refreshStatus()
@@ -176,7 +176,7 @@ public class UIQuickSeatPage : MonoBehaviour
 		this.mGameId = gameId;
 		// Event 19 refreshes the panel once seat info is available. This listener is removed in
 		// OnDestroy.
-		RenteZo<GlobalEventNotify>.GetInstance().addListener(19, new OnEventNotify(this.onSelfHpEndEvent));
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(19, new OnEventNotify(this.onSelfHpEndEvent));
 		for (int i = 0; i < this.mTableLimitTapBar.Length; i++)
 		{
 			Button tableButton = this.mTableLimitTapBar[i];
@@ -216,7 +216,7 @@ public class UIQuickSeatPage : MonoBehaviour
 		if (RenteZo<LobbyManager>.GetInstance().getQuickSeatInfo() == null || RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
 		{
 			RenteZo<LobbyManager>.GetInstance().setQuickSeatReqGameId(gameId);
-			RenteZo<LobbyManager>.GetInstance().reqQuickSeatInfo(this.mGameId);
+			RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(this.mGameId);
 		}
 		else
 		{
@@ -289,7 +289,7 @@ public class UIQuickSeatPage : MonoBehaviour
 		{
 			// The removal uses a new delegate over the same method, which compares equal to the
 			// one that was added.
-			RenteZo<GlobalEventNotify>.GetInstance().removeListener(19, new OnEventNotify(this.onSelfHpEndEvent));
+			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(19, new OnEventNotify(this.onSelfHpEndEvent));
 		}
 	}
 
@@ -313,7 +313,7 @@ public class UIQuickSeatPage : MonoBehaviour
 	private void closeBtn()
 	{
 		RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUNDTYPE.BACK_BUTTON, false);
-		UIManager.PopPanel(typeof(UIQuickSeat));
+		mn.bas(mn.sx);
 	}
 
 	private void onSelfHpEndEvent(int evtID, object param)

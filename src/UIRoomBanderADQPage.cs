@@ -391,7 +391,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         {
             if (mItemCache[i].gameObject.activeSelf == true)
             {
-                mItemCache[i].RefreshResource();
+                mItemCache[i].UpdateMemberCount();
             }
         }
 
@@ -399,7 +399,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         {
             if (mItemCache_v[i].gameObject.activeSelf == true)
             {
-                mItemCache_v[i].RefreshResource();
+                mItemCache_v[i].UpdateMemberCount();
             }
         }
     }
@@ -500,7 +500,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
                 // Rows are stacked downward from the base position by row index. For example, row
                 // 3 with a height of 50 and a base Y of -25 sits at Y = -25 - 150 = -175.
                 lFree.transform.localPosition = new Vector3(vPosX, vPosY - vItemHeight * i);
-                lFree.SetRoomInfo(mGameID, lInfo, i);
+                lFree.UpdateItem(mGameID, lInfo, i);
             }
         }
     }

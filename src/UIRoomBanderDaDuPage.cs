@@ -176,12 +176,12 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         for (int i = 0; i < mItemCache.Length; i++) {
             // Only active items are refreshed, because inactive pooled items hold stale rooms.
             if (mItemCache[i].gameObject.activeSelf) {
-                mItemCache[i].dkw();
+                mItemCache[i].SetTableMemberCount();
             }
         }
         for (int i = 0; i < mItemCache_v.Length; i++) {
             if (mItemCache_v[i].gameObject.activeSelf) {
-                mItemCache_v[i].dkw();
+                mItemCache_v[i].SetTableMemberCount();
             }
         }
     }
@@ -569,7 +569,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
                     freeItem.gameObject.name = room.roomId;
                     freeItem.gameObject.SetActive(true);
                     freeItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * index);
-                    freeItem.dkv(mGameID, room);
+                    freeItem.SetInfo(mGameID, room);
                 }
             }
         }
@@ -604,7 +604,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
                     // The portrait list uses a fixed row step of 64 rather than the measured item
                     // height used for the landscape rows.
                     freeItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS - 64 * index);
-                    freeItem.dkv(mGameID, room);
+                    freeItem.SetInfo(mGameID, room);
                 }
             }
         }
@@ -1071,7 +1071,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
                 idle.gameObject.name = info.roomId;
                 idle.gameObject.SetActive(true);
                 idle.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * row);
-                idle.dkv(mGameID, info);
+                idle.SetInfo(mGameID, info);
             }
         }
         foreach (UIRoomBanderDaDuPageItem item in mItemCache_v) {
@@ -1090,7 +1090,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
                 idle.gameObject.name = info.roomId;
                 idle.gameObject.SetActive(true);
                 idle.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS - 64 * row);
-                idle.dkv(mGameID, info);
+                idle.SetInfo(mGameID, info);
             }
         }
     }

@@ -446,14 +446,14 @@ public class UIRoomBanderQPage : MonoBehaviour
 		{
 			if(mItemCache[x].gameObject.activeSelf)
 			{
-				mItemCache[x].RefreshPlayerCount();
+				mItemCache[x].RefreshMemberCount();
 			}
 		}
 		for(int x = 0; x < mItemCache_v.Length; x ++)
 		{
 			if(mItemCache_v[x].gameObject.activeSelf)
 			{
-				mItemCache_v[x].RefreshPlayerCount();
+				mItemCache_v[x].RefreshMemberCount();
 			}
 		}
 	}
@@ -855,7 +855,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 					item.gameObject.SetActive(true);
 					//设置位置
 					item.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * x, 0);
-					item.RefreshUI(mGameID,model, x);
+					item.initItem(mGameID,model, x);
 				}
 			}
 		}
@@ -907,7 +907,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 					item.gameObject.SetActive(true);
 					//设置位置
 					item.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS- 64 * x, 0);
-					item.RefreshUI(mGameID,model, x);
+					item.initItem(mGameID,model, x);
 				}
 			}
 		}
@@ -1169,7 +1169,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 					item.gameObject.SetActive (true);
 					//设置位置
 					item.transform.localPosition = new Vector3 (ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * x, 0);
-					item.RefreshUI (mGameID, model, x);
+					item.initItem(mGameID, model, x);
 				}
 			}
 		}
@@ -1210,7 +1210,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 					item.gameObject.SetActive (true);
 					//设置位置
 					item.transform.localPosition = new Vector3 (ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS - 64 * x, 0);
-					item.RefreshUI (mGameID, model, x);
+					item.initItem(mGameID, model, x);
 				}
 			}
 		}

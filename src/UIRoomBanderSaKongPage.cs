@@ -951,7 +951,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
                     // Landscape rows are placed at y = −25 − rowHeight × index. For example, with
                     // height 50, index 3 sits at −175.
                     tItemObj.transform.localPosition = new Vector3 (ITEM_POSITION_LOCAL_X, (ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * tCount));
-                    tItemObj.FillData(mGameID, tRoomInfoObj, tCount);
+                    tItemObj.UpdateWithData(mGameID, tRoomInfoObj, tCount);
                 }
             }
         }
@@ -1002,7 +1002,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
                     // Portrait rows use a fixed 64 step, not the prefab height. For example, index
                     // 3 sits at −35 − 192 = −227.
                     tItemObj.transform.localPosition = new Vector3 (ITEM_POSITION_LOCAL_XS, (ITEM_POSITION_LOCAL_YS - (64 * tCount)));
-                    tItemObj.FillData(mGameID, tRoomInfoObj, tCount);
+                    tItemObj.UpdateWithData(mGameID, tRoomInfoObj, tCount);
                 }
             }
         }
@@ -1018,7 +1018,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         {
             if (mItemCache[tCount].gameObject.activeSelf == true)
             {
-                mItemCache[tCount].RefreshInfo();
+                mItemCache[tCount].Refresh();
             }
         }
 
@@ -1026,7 +1026,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         {
             if (mItemCache_v[tCount].gameObject.activeSelf == true)
             {
-                mItemCache_v[tCount].RefreshInfo();
+                mItemCache_v[tCount].Refresh();
             }
         }
     }

@@ -584,7 +584,7 @@ public class UIRoomDuominoPage : MonoBehaviour
             // A numeric message is treated as a localization key, any other text is shown as is.
             if (Int32.TryParse(response.body.willShowMessage, out key))
             {
-                test = LocManager.GetInstance().GetString((KEYS)key);
+                test = LocManager.GetInstance().GetString((LocKey)key);
             }
             else
             {
@@ -599,7 +599,7 @@ public class UIRoomDuominoPage : MonoBehaviour
                     UIMessageBoxPage script = setNickName.GetComponent<UIMessageBoxPage>();
                     if (script != null)
                     {
-                        script.InitMessageBox(MessageBoxPage.enMessageBoxType_OK, LocManager.GetInstance().GetString(KEYS.KEY_NOTICE_TITLE), test, this.CloseMsgBox);
+                        script.InitMessageBox(MessageBoxPage.enMessageBoxType_OK, LocManager.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), test, this.CloseMsgBox);
                     }
                 }
             }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 public class UIRoomFivePage : MonoBehaviour
 {
@@ -300,7 +301,7 @@ public class UIRoomFivePage : MonoBehaviour
 	{
 		Debug.Log("发送查询jokerpot的消息");
 		string str = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = 0 });
-		GameUtil.SendGameMessage(CmdType.CMD_GAME_MESSAGE, "30", 19, str);
+		GameUtil.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "30", 19, str);
 	}
 
 	private void RefreshGameBox()

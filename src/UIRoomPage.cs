@@ -185,7 +185,7 @@ public class UIRoomPage : MonoBehaviour
             string message = string.Empty;
             if (int.TryParse(respBody.body.willShowMessage, out number))
             {
-                message = RenteZo<LocManager>.GetInstance().getString((GameLangKey)number);
+                message = RenteZo<LocManager>.GetInstance().getString((LocKey)number);
             }
             else
             {
@@ -200,7 +200,7 @@ public class UIRoomPage : MonoBehaviour
                     UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
                     if (page != null)
                     {
-                        page.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().getString(GameLangKey.KEY_NOTICE_TITLE), message, msgBoxResponse);
+                        page.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().getString(LocKey.KEY_NOTICE_TITLE), message, msgBoxResponse);
                     }
                 }
             }

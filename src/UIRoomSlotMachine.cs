@@ -157,7 +157,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     private void OnEnable()
     {
-        GUIManager.CloseGUI(GUIManager.BND_VALUE_PAGE_LEADERBOARD);
+        mn.bas(GUIManager.BND_VALUE_PAGE_LEADERBOARD);
         // Drops stale status so items show free counts until fresh data comes in.
         _slotGameList.Clear();
         RefreshGameView();
@@ -276,38 +276,38 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     {
         if (_dragonPageGo != null)
         {
-            GUIManager.CloseGUI(GUIManager.BND_VALUE_PAGE_FIVEDRAGON);
+            mn.bas(mn.va);
             _dragonPageGo = null;
         }
         if (_cashcovePageGo != null)
         {
-            GUIManager.CloseGUI(GUIManager.BND_VALUE_PAGE_CASHCOVE);
+            mn.bas(mn.vf);
             _cashcovePageGo = null;
         }
         if (_sdDeluxePageGo != null)
         {
-            GUIManager.CloseGUI(GUIManager.BND_VALUE_PAGE_SUPERDRAGON_DELUXE);
+            mn.bas(mn.vl);
             _sdDeluxePageGo = null;
         }
         if (_superDragonPageGo != null)
         {
-            GUIManager.CloseGUI(GUIManager.BND_VALUE_PAGE_SUPERDRAGON);
+            mn.bas(mn.vi);
             _superDragonPageGo = null;
         }
         if (_birdpartyPageGo != null)
         {
-            GUIManager.CloseGUI(GUIManager.BND_VALUE_PAGE_BIRDPARTY);
+            mn.bas(mn.vo);
             _birdpartyPageGo = null;
         }
         if (_LormelixGemsPageGo != null)
         {
-            GUIManager.CloseGUI(GUIManager.BND_VALUE_PAGE_LORMELIX_GEMS);
+            mn.bas(mn.vr);
             _LormelixGemsPageGo = null;
         }
 
         if (this._pageOpenByGameIDStr != null)
         {
-            GUIManager.CloseGUI(_pageOpenByGameIDStr);
+            mn.bas(_pageOpenByGameIDStr);
             _pageOpenByGameIDStr = null;
         }
     }
@@ -406,7 +406,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            GameObject tipsPageObj = GUIManager.OpenGUI(GUIManager.GetTipsPage(), false);
+            GameObject tipsPageObj = mn.bax(mn.zx(), false);
             if (tipsPageObj != null)
             {
                 UITipsPage tipsPage = tipsPageObj.GetComponent<UITipsPage>();
@@ -666,7 +666,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _dragonPageGo = GUIManager.OpenGUI(GUIManager.BND_VALUE_PAGE_FIVEDRAGON, GameDefine.FiveDragonName);
+            _dragonPageGo = mn.baw(mn.va, GameDefine.FiveDragonName);
         }
         return _dragonPageGo != null && _dragonPageGo.activeSelf == boolMust;
     }
@@ -680,7 +680,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         int i = 0;
         if (int.TryParse(_id, out i))
         {
-            string pageType = GUIManager.GetStringForPagetype(i, GUIManager.PageType.RoomPage, 0);
+            string pageType = mn.bao(i, mn.UIPageID.RoomPage, 0);
             if (_pageOpenByGameIDStr == pageType)
             {
                 return true;
@@ -689,14 +689,14 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             // game page open.
             if (!string.IsNullOrEmpty(_pageOpenByGameIDStr))
             {
-                GUIManager.CloseGUI(_pageOpenByGameIDStr);
+                mn.bas(_pageOpenByGameIDStr);
             }
 
             if (CheckToDownload(((GameDefine.GameId)i).ToString(), RenteZo<LocManager>.GetInstance().GetString(LocKeyEvrolia.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(_id)))
             {
                 return false;
             }
-            GameObject go = GUIManager.OpenGUI(pageType, ((GameDefine.GameId)i).ToString());
+            GameObject go = mn.baw(pageType, ((GameDefine.GameId)i).ToString());
             if (go != null && go.activeSelf)
             {
                 // Recorded only when the page is active, so a failed open is not tracked.
@@ -720,7 +720,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _cashcovePageGo = GUIManager.OpenGUI(GUIManager.BND_VALUE_PAGE_CASHCOVE, GameDefine.GameId.CashCove.ToString());
+            _cashcovePageGo = mn.baw(mn.vf, GameDefine.GameId.CashCove.ToString());
         }
         return _cashcovePageGo != null && _cashcovePageGo.activeSelf == boolMust;
     }
@@ -731,7 +731,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     internal void OpenCashPage()
     {
         RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetTextValue(BundleFileDefine.FIVEDRAGON_CLICK));
-        GameObject resultPageObj = GUIManager.OpenGUI(GUIManager.GetBankBlitzRecordPage(), false);
+        GameObject resultPageObj = mn.bax(mn.bag(), false);
         if (resultPageObj != null)
         {
             UIBankRecordPage resultBankRecordpage = resultPageObj.GetComponent<UIBankRecordPage>();
@@ -755,7 +755,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _superDragonPageGo = GUIManager.OpenGUI(GUIManager.BND_VALUE_PAGE_SUPERDRAGON, GameDefine.GameId.SuperDragon.ToString());
+            _superDragonPageGo = mn.baw(mn.vi, GameDefine.GameId.SuperDragon.ToString());
         }
         return _superDragonPageGo != null && _superDragonPageGo.activeSelf == boolMust;
     }
@@ -773,7 +773,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _sdDeluxePageGo = GUIManager.OpenGUI(GUIManager.BND_VALUE_PAGE_SUPERDRAGON_DELUXE, GameDefine.GameId.SuperDragonDeluxe.ToString());
+            _sdDeluxePageGo = mn.baw(mn.vl, GameDefine.GameId.SuperDragonDeluxe.ToString());
         }
         return _sdDeluxePageGo != null && _sdDeluxePageGo.activeSelf == boolMust;
     }
@@ -791,7 +791,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _birdpartyPageGo = GUIManager.OpenGUI(GUIManager.BND_VALUE_PAGE_BIRDPARTY
+            _birdpartyPageGo = mn.baw(mn.vo
                 , GameDefine.GameId.BirdsParty.ToString());
         }
         return _birdpartyPageGo != null && _birdpartyPageGo.activeSelf == boolMust;
@@ -810,7 +810,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _LormelixGemsPageGo = GUIManager.OpenGUI(GUIManager.BND_VALUE_PAGE_LORMELIX_GEMS, GameDefine.GameId.LormelixGems.ToString());
+            _LormelixGemsPageGo = mn.baw(mn.vr, GameDefine.GameId.LormelixGems.ToString());
         }
         return _LormelixGemsPageGo != null && _LormelixGemsPageGo.activeSelf == boolMust;
     }

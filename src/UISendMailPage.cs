@@ -76,18 +76,18 @@ public class UISendMailPage : MonoBehaviour
         string tip = null;
         if (CheckInputString(mTitleInputField.text) == false)
         {
-            tip = RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_MAIL_INSERT_MESSAGE_TITLE_NOT_NULL);
+            tip = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_MAIL_INSERT_MESSAGE_TITLE_NOT_NULL);
 
         }
         else if (CheckInputString(mContentField.text) == false)
         {
-            tip = RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_MAIL_INSERT_MESSAGE_MESSAGE_NOT_NULL);
+            tip = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_MAIL_INSERT_MESSAGE_MESSAGE_NOT_NULL);
         }
         if (tip == null)
         {
             // Sends the trimmed texts, so the same trimming used by the check is what leaves the
             // page.
-            RenteZo<LobbyManager>.GetInstance().m_reqEmailSend(mTitleInputField.text.Trim(), mContentField.text.Trim());
+            RenteZo<LobbyManager>.GetInstance().SendMail(mTitleInputField.text.Trim(), mContentField.text.Trim());
         }
         else
         {

@@ -59,11 +59,11 @@ public class UISettingPage : MonoBehaviour
     /// Callback for the logout confirm box. Logout is requested and the saved login flag cleared
     /// only on OK. The message box closes for any button.
     /// </summary>
-    void BackLoginClick(MessageBoxEvent evt)
+    void BackLoginClick(MessageBoxResult evt)
     {
-        if (evt == MessageBoxEvent.enEvent_OK)
+        if (evt == MessageBoxResult.OK)
         {
-            RenteZo<LobbyManager>.GetInstance().m_reqLogout();
+            RenteZo<LobbyManager>.GetInstance().RequestLogout();
 
             // Clearing this flag after the logout request marks the stored login state as ended.
             StateMachine.ChangeState("CStateLogin", false);
@@ -84,7 +84,7 @@ public class UISettingPage : MonoBehaviour
             UIMessageBoxPage _page = obj.GetComponent<UIMessageBoxPage>();
             if (_page != null)
             {
-                _page.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_9), BackLoginClick);
+                _page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_REGISTER_LOCAL_TIPS_9), BackLoginClick);
             }
         }
     }
@@ -100,7 +100,7 @@ public class UISettingPage : MonoBehaviour
         // Saves the choice before dispatching, so handlers reading the language preference see the
         // new value.
         PlayerPrefs.SetString(BaseConfig.PLAYER_PREFS_LANGUAGE, _language);
-        RenteZo<GlobalEventNotify>.GetInstance().Dispatch(LMMessageDef_Lobby.Language_Always, null);
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(LMMessageDef_Lobby.Language_Always, null);
         // Refreshes every active localized text in the scene as well as this page's own labels,
         // which listen for Language_Always.
         UGUILocText[] _locTexts = FindObjectsOfType<UGUILocText>();
@@ -117,11 +117,11 @@ public class UISettingPage : MonoBehaviour
     /// </summary>
     private void RefreshAllPageText(int eventId, object netData)
     {
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_SETTING_TITLE);
-        mMusicText.text = RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_SETTING_MUSIC);
-        mSoundText.text = RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_SETTING_SOUND);
-        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_SETTING_LANGUAGE);
-        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetValue(LocalizationKey.KEY_SETTING_LOG_OUT);
+        mTitleText.text = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_SETTING_TITLE);
+        mMusicText.text = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_SETTING_MUSIC);
+        mSoundText.text = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_SETTING_SOUND);
+        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_SETTING_LANGUAGE);
+        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_SETTING_LOG_OUT);
     }
 
 
@@ -140,7 +140,7 @@ public class UISettingPage : MonoBehaviour
 
         _item.SetItemMaskState(true);
         PlayerPrefs.SetString(BaseConfig.PLAYER_PREFS_LANGUAGE, _item.GetTag());
-        RenteZo<GlobalEventNotify>.GetInstance().Dispatch(LMMessageDef_Lobby.Language_Always, null);
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(LMMessageDef_Lobby.Language_Always, null);
     }
 
 
@@ -253,7 +253,7 @@ public class UISettingPage : MonoBehaviour
     public void OnSettingPageOpen()
     {
         RenteZo<GlobalEventNotify>.GetInstance().Remove(LMMessageDef_Lobby.Language_Always, RefreshAllPageText);
-        RenteZo<GlobalEventNotify>.GetInstance().Add(LMMessageDef_Lobby.Language_Always, RefreshAllPageText);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(LMMessageDef_Lobby.Language_Always, RefreshAllPageText);
         InitSettingPageLanguageList();
         int _sound = PlayerPrefs.GetInt(BaseConfig.PLAYER_PREFS_SOUND_OFF, 0);
         if (_sound > 0)

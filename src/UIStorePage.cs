@@ -252,7 +252,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
     {
         _realProductNamesForShow = null;
         m_Controller = null;
-        GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(EventEnum.PayCallback, OnPayCallback);
+        GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(EventEnum.PayCallback, OnPayCallback);
     }
 
     /// <summary>
@@ -333,11 +333,11 @@ public class UIStorePage : MonoBehaviour, IStoreListener
             }
         }
 
-        ShowMessageBox(EnumMessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.", _response.payAmount.ToMoneyString()), (result) =>
+        ShowMessageBox(MessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.", _response.payAmount.ToMoneyString()), (result) =>
         {
             // Refreshes the hall gold only after the player closes the success dialog.
-            GlobalEventNotify.GetInstance().Notify(EventEnum.RefreshHallGold, null);
-            UIHelper.ClosePage(UIHelper.GetMessageBoxPagePath());
+            GlobalEventNotify.GetInstance().Fire(EventEnum.RefreshHallGold, null);
+            mn.bas(mn.zt());
         });
         m_Controller.ConfirmPendingPurchase(m_ProductWaitServer);
         m_ProductWaitServer = null;
@@ -364,9 +364,9 @@ public class UIStorePage : MonoBehaviour, IStoreListener
             Debug.Log("Purchase failure description message: " +
                 m_TransactionHistoryExtensions.GetLastPurchaseFailureDescription().message);
         }
-        ShowMessageBox(EnumMessageBoxType.enMessageBoxType_OK, "Purchase Failed", string.Format("Purchase failed"), (result) =>
+        ShowMessageBox(MessageBoxType.enMessageBoxType_OK, "Purchase Failed", string.Format("Purchase failed"), (result) =>
         {
-            UIHelper.ClosePage(UIHelper.GetMessageBoxPagePath());
+            mn.bas(mn.zt());
         });
         m_PurchaseInProgress = false;
         m_ProductWaitServer = null;
@@ -422,16 +422,16 @@ public class UIStorePage : MonoBehaviour, IStoreListener
         m_ProductItemsDic.Clear();
     }
 
-    private void ShowMessageBox(EnumMessageBoxType messBoxType,
-    string caption, string msg, MessageBoxCallback callback)
+    private void ShowMessageBox(MessageBoxType messBoxType,
+    string caption, string msg, OnSelected callback)
     {
-        GameObject mb = UIHelper.LoadPage(UIHelper.GetMessageBoxPagePath(), false);
+        GameObject mb = mn.bax(mn.zt(), false);
         if (mb)
         {
             UIMessageBoxPage uiMessagePage = mb.GetComponent<UIMessageBoxPage>();
             if (uiMessagePage != null)
             {
-                uiMessagePage.Init(messBoxType, caption, msg, callback);
+                uiMessagePage.ShowMessage(messBoxType, caption, msg, callback);
             }
         }
     }
@@ -446,9 +446,9 @@ public class UIStorePage : MonoBehaviour, IStoreListener
     {
         if (m_ProductWaitServer != null)
         {
-            ShowMessageBox(EnumMessageBoxType.enMessageBoxType_OK, "Purchasing", string.Format("Please wait. Purchasing is in progress."), (result) =>
+            ShowMessageBox(MessageBoxType.enMessageBoxType_OK, "Purchasing", string.Format("Please wait. Purchasing is in progress."), (result) =>
             {
-                UIHelper.ClosePage(UIHelper.GetMessageBoxPagePath());
+                mn.bas(mn.zt());
             });
             return;
         }
@@ -478,10 +478,10 @@ public class UIStorePage : MonoBehaviour, IStoreListener
                 productNameToshow = _realProductNamesForShow[i];
             }
         }
-        ShowMessageBox(EnumMessageBoxType.enMessageBoxType_OK_CACNEL, "BUY"
+        ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "BUY"
          , string.Format("Do you want to buy {0} chips ?", productNameToshow), (result) =>
          {
-             UIHelper.ClosePage(UIHelper.GetMessageBoxPagePath());
+             mn.bas(mn.zt());
              switch (result)
              {
                  case MessageBoxOperation.OK:
@@ -500,7 +500,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 
     void ShowTipsPage(string content)
     {
-        GameObject gam = UIHelper.LoadPage(UIHelper.GetTipsPagePath(), false);
+        GameObject gam = mn.bax(mn.zx(), false);
         if (gam)
         {
             UITipsPage page = gam.GetComponent<UITipsPage>();

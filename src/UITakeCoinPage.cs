@@ -252,11 +252,11 @@ public class UITakeCoinPage : MonoBehaviour
 					":",
 					DateTime.Now.Millisecond
 				}));
-				RenteZo<LobbyManager>.GetInstance().SendRoomEnter(this.mGameId, this.mRoomId, this.mTakeMoney);
+				RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(this.mGameId, this.mRoomId, this.mTakeMoney);
 			}
 			else if (this.mOpenType == 2)
 			{
-				RenteZo<LobbyManager>.GetInstance().SendAddChips(this.mGameId, this.mTakeMoney);
+				RenteZo<LobbyManager>.GetInstance().AddChips(this.mGameId, this.mTakeMoney);
 			}
 			// For openType 0, 1 and 2 the page closes right after the request is sent, without
 			// waiting for a reply.

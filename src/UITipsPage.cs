@@ -36,7 +36,7 @@ public class UITipsPage : MonoBehaviour
 		// Push is called every frame after the delay until the page is closed.
 		if (Time.time - this.mStartPlayTime > this.mCloseCD)
 		{
-			Mod.EventHandler.Push(Mod.Event.OpenTipsPage);
+			mn.bas(mn.zx());
 		}
 	}
 

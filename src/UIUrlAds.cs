@@ -36,7 +36,7 @@ public class UIUrlAds : MonoBehaviour
 
     private void CloseAds()
     {
-        UIManager.GetInstance().Pop(UIFormId.UIUrlAds);
+        mn.bas(mn.sy);
     }
 
     private void Update()

@@ -26,7 +26,7 @@ public class UIWaitTipsPage : MonoBehaviour
 	{
 		if (Time.time - this.needCloseTime > 8f)
 		{
-			Mod.EventHandler.Push(Mod.Event.CloseNetWaitPage);
+			mn.bas(mn.sn);
 		}
 	}
 

@@ -41,6 +41,10 @@ internal partial class mk : ml
 	{
 	}
 
+	private void yi(Scene scene)
+	{
+	}
+
 	public void uva()
 	{
 		Resources.UnloadUnusedAssets();

@@ -317,6 +317,33 @@ public partial class mn{
 		return result;
 	}
 
+	/// <summary>
+	/// Opens the page prefab at a Resources path through uyu. Unless isForceCreate is set, a page
+	/// already open under that path (matched as bas matches) is returned instead of a second copy.
+	/// </summary>
+	public static UnityEngine.GameObject bax(string pagePath, bool isForceCreate = false)
+	{
+		if (!isForceCreate)
+		{
+			for (int i = 0; i < mn.openedPages.Count; i++)
+			{
+				if (mn.openedPages[i] != null && (mn.openedPages[i].name.Equals(pagePath) || pagePath.EndsWith(mn.openedPages[i].name)))
+				{
+					return mn.openedPages[i];
+				}
+			}
+		}
+		return mn.uyu(Resources.Load<GameObject>(pagePath));
+	}
+
+	/// <summary>
+	/// Opens a page of one game: the prefab pageName from that game's resources folder gameName.
+	/// </summary>
+	public static UnityEngine.GameObject baw(string pageName, string gameName)
+	{
+		return mn.uyu(Resources.Load<GameObject>(gameName + "/" + pageName));
+	}
+
 	[System.Runtime.CompilerServices.SpecialName]
 	public static string zw()
 	{
@@ -750,10 +777,10 @@ public partial class mn{
 
 	/// <summary>
 	/// Wraps a game command and its private data in CS_CMD_GAME_MESSAGE, serialises it to JSON with
-	/// JsonUtility, and passes the text to mz.byu. JsonUtility only writes serialisable fields, so
+	/// JsonUtility, and passes the text to NetWorkManager.Send. JsonUtility only writes serialisable fields, so
 	/// the message classes must keep their fields public or marked serialisable.
 	/// </summary>
-	public static void bbb(il command, string gameID, int subCommand, string privateData)
+	public static void bbb(ClientProto.CommandId command, string gameID, int subCommand, string privateData)
 	{
 		ClientProto.CS_CMD_GAME_MESSAGE message = new ClientProto.CS_CMD_GAME_MESSAGE();
 		message.cmd = (int)command;
@@ -762,7 +789,7 @@ public partial class mn{
 		message.body = new ClientProto.CS_CMD_GAME_MESSAGE_body();
 		message.body.privatedata = privateData;
 		string data = JsonUtility.ToJson(message);
-		mz.byu(data, false);
+		NetWorkManager.Send(data, false);
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -1177,7 +1204,7 @@ public partial class mn{
 	/// <summary>
 	/// Same as bbb: builds the game message and sends it as JSON.
 	/// </summary>
-	public static void uyx(il command, string gameID, int subCommand, string privateData)
+	public static void uyx(ClientProto.CommandId command, string gameID, int subCommand, string privateData)
 	{
 		ClientProto.CS_CMD_GAME_MESSAGE message = new ClientProto.CS_CMD_GAME_MESSAGE();
 		message.cmd = (int)command;
@@ -1186,6 +1213,6 @@ public partial class mn{
 		message.body = new ClientProto.CS_CMD_GAME_MESSAGE_body();
 		message.body.privatedata = privateData;
 		string data = JsonUtility.ToJson(message);
-		mz.byu(data, false);
+		NetWorkManager.Send(data, false);
 	}
 }

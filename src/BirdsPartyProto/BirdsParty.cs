@@ -1,4 +1,5 @@
 using System;
+using GameState = Evrolia.GameState;
 
 namespace BirdsPartyProto
 {

@@ -1,4 +1,5 @@
 using System;
+using GameState = Evrolia.GameState;
 
 namespace CashCoveProto
 {
@@ -155,7 +156,7 @@ namespace CashCoveProto
     public class TableInfo
     {
         public Int64 gameUniqueId;//游戏唯一ID
-        public UIGame18GameStatus gameStatus;//当前游戏状态
+        public GameState gameStatus;//当前游戏状态
         public Int32 logicSeq;
         public Int32 playerState;
         public String lastSubMessage;//服务器上次发的消息

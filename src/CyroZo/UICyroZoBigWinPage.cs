@@ -170,13 +170,13 @@ namespace CyroZo
 				textTw[0].Kill(false);
 			}
 			m_WinValTextH.text = "0";
-			textTw[0] = og.isj(m_WinValTextH, 0L, winValue, 12f);
+			textTw[0] = OgUtils.SimpleCountUpGameScore(m_WinValTextH, 0L, winValue, 12f);
 			if (textTw[1] != null)
 			{
 				textTw[1].Kill(false);
 			}
 			m_WinValTextV.text = "0";
-			textTw[1] = og.isj(m_WinValTextV, 0L, winValue, 12f);
+			textTw[1] = OgUtils.SimpleCountUpGameScore(m_WinValTextV, 0L, winValue, 12f);
 			yield return new WaitForSeconds(12f);
 			textTw[0] = null;
 			textTw[1] = null;

@@ -267,7 +267,7 @@ namespace CyroZo
         {
             RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
             OnShowMenu(false);
-            og.OpenBankPage(true);
+            DragonNewUtility.OpenBankPage(true);
         }
 
         void OnRuleClick()
@@ -672,14 +672,14 @@ namespace CyroZo
                 // The tween goes from _menuHide to _menuShow, which have y scale 0 and 1, over 0.1
                 // seconds. The menu roots are left active after closing, and only their y scale is
                 // 0.
-                _menuTw[0] = og.iso(targetH, _menuHide, _menuShow, 0.1f).OnComplete(() => _menuTw[0] = null);
+                _menuTw[0] = OgUtils.SpinAndPopUp(targetH, _menuHide, _menuShow, 0.1f).OnComplete(() => _menuTw[0] = null);
 
                 if (_menuTw[1] != null)
                     _menuTw[1].Kill();
 
                 RectTransform targetV = m_MenuRootGoV.transform as RectTransform; // 垂直時選項位置
 
-                _menuTw[1] = og.iso(targetV, _menuHide, _menuShow, 0.1f).OnComplete(() => _menuTw[1] = null);
+                _menuTw[1] = OgUtils.SpinAndPopUp(targetV, _menuHide, _menuShow, 0.1f).OnComplete(() => _menuTw[1] = null);
             }
             else
             {
@@ -693,14 +693,14 @@ namespace CyroZo
                     _menuTw[0].Kill();
 
                 RectTransform targetH = m_MenuRootGoH.transform as RectTransform;
-                _menuTw[0] = og.iso(targetH, _menuShow, _menuHide, 0.1f).OnComplete(() => _menuTw[0] = null);
+                _menuTw[0] = OgUtils.SpinAndPopUp(targetH, _menuShow, _menuHide, 0.1f).OnComplete(() => _menuTw[0] = null);
 
                 if (_menuTw[1] != null)
                     _menuTw[1].Kill();
 
                 RectTransform targetV = m_MenuRootGoV.transform as RectTransform;
 
-                _menuTw[1] = og.iso(targetV, _menuShow, _menuHide, 0.1f).OnComplete(() => _menuTw[1] = null);
+                _menuTw[1] = OgUtils.SpinAndPopUp(targetV, _menuShow, _menuHide, 0.1f).OnComplete(() => _menuTw[1] = null);
             }
         }
 
@@ -802,8 +802,8 @@ namespace CyroZo
                 // Only the stop icon rotates, and only when both rotate and auto are set.
                 if (isRotate && isAuto)
                 {
-                    _spinTurnTW[0] = og.isn(m_SpinImgGoLstH[spinBtnIndex].transform.Find("icon_stop") as RectTransform, null);
-                    _spinTurnTW[1] = og.isn(m_SpinImgGoLstV[spinBtnIndex].transform.Find("icon_stop") as RectTransform, null);
+                    _spinTurnTW[0] = oj.bhsv(m_SpinImgGoLstH[spinBtnIndex].transform.Find("icon_stop") as RectTransform, null);
+                    _spinTurnTW[1] = oj.bhsv(m_SpinImgGoLstV[spinBtnIndex].transform.Find("icon_stop") as RectTransform, null);
                 }
             }
             catch (Exception ex)

@@ -446,7 +446,7 @@ namespace CyroZo
                 Tweener tweener = null;
                 // The local starts as null and is captured by the completion callback, so the
                 // callback can remove this exact tweener from the tracking list.
-                tweener = Me2UITools.NumberTween(m_GambleAmountText, startAmount, amount, false)
+                tweener = oj.bhsr(m_GambleAmountText, startAmount, amount, false)
                     .OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
@@ -454,7 +454,7 @@ namespace CyroZo
                         tweener = null;
                         // The final text is set explicitly on completion, so the label ends on the
                         // exact formatted amount whatever the tween's last frame showed.
-                        m_GambleAmountText.text = UITools.FormatDigit(amount);
+                        m_GambleAmountText.text = mp.bds(amount);
                     })
                     .SetDelay(Me2UITools.NumberTweenDelay);
                 // Tweens are tracked so that ClearAni can kill them if the panel resets
@@ -466,13 +466,13 @@ namespace CyroZo
                 long startAmount = 0;
                 long.TryParse(m_GambleAmountTextV.text.Replace(",", string.Empty), out startAmount);
                 Tweener tweener = null;
-                tweener = Me2UITools.NumberTween(m_GambleAmountTextV, startAmount, amount, false)
+                tweener = oj.bhsr(m_GambleAmountTextV, startAmount, amount, false)
                     .OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
                             _tweenerLst.Remove(tweener);
                         tweener = null;
-                        m_GambleAmountTextV.text = UITools.FormatDigit(amount);
+                        m_GambleAmountTextV.text = mp.bds(amount);
                     })
                     .SetDelay(Me2UITools.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
@@ -484,11 +484,11 @@ namespace CyroZo
         {
             if (m_GambleAmountText != null)
             {
-                m_GambleAmountText.text = UITools.FormatDigit(amount);
+                m_GambleAmountText.text = mp.bds(amount);
             }
             if (m_GambleAmountTextV != null)
             {
-                m_GambleAmountTextV.text = UITools.FormatDigit(amount);
+                m_GambleAmountTextV.text = mp.bds(amount);
             }
         }
 
@@ -500,13 +500,13 @@ namespace CyroZo
                 long startNum = 0;
                 long.TryParse(m_GambleSuitToWinText.text.Replace(",", string.Empty), out startNum);
                 Tweener tweener = null;
-                tweener = Me2UITools.NumberTween(m_GambleSuitToWinText, startNum, num, false)
+                tweener = oj.bhsr(m_GambleSuitToWinText, startNum, num, false)
                     .OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
                             _tweenerLst.Remove(tweener);
                         tweener = null;
-                        m_GambleSuitToWinText.text = UITools.FormatDigit(num);
+                        m_GambleSuitToWinText.text = mp.bds(num);
                     })
                     .SetDelay(Me2UITools.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
@@ -516,13 +516,13 @@ namespace CyroZo
                 long startNum = 0;
                 long.TryParse(m_GambleSuitToWinTextV.text.Replace(",", string.Empty), out startNum);
                 Tweener tweener = null;
-                tweener = Me2UITools.NumberTween(m_GambleSuitToWinTextV, startNum, num, false)
+                tweener = oj.bhsr(m_GambleSuitToWinTextV, startNum, num, false)
                     .OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
                             _tweenerLst.Remove(tweener);
                         tweener = null;
-                        m_GambleSuitToWinTextV.text = UITools.FormatDigit(num);
+                        m_GambleSuitToWinTextV.text = mp.bds(num);
                     })
                     .SetDelay(Me2UITools.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
@@ -534,11 +534,11 @@ namespace CyroZo
         {
             if (m_GambleSuitToWinText != null)
             {
-                m_GambleSuitToWinText.text = UITools.FormatDigit(winCoin);
+                m_GambleSuitToWinText.text = mp.bds(winCoin);
             }
             if (m_GambleSuitToWinTextV != null)
             {
-                m_GambleSuitToWinTextV.text = UITools.FormatDigit(winCoin);
+                m_GambleSuitToWinTextV.text = mp.bds(winCoin);
             }
         }
 
@@ -550,13 +550,13 @@ namespace CyroZo
                 long startNum = 0;
                 long.TryParse(m_GambleColorToWinText.text.Replace(",", string.Empty), out startNum);
                 Tweener tweener = null;
-                tweener = Me2UITools.NumberTween(m_GambleColorToWinText, startNum, num, false)
+                tweener = oj.bhsr(m_GambleColorToWinText, startNum, num, false)
                     .OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
                             _tweenerLst.Remove(tweener);
                         tweener = null;
-                        m_GambleColorToWinText.text = UITools.FormatDigit(num);
+                        m_GambleColorToWinText.text = mp.bds(num);
                     })
                     .SetDelay(Me2UITools.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
@@ -566,13 +566,13 @@ namespace CyroZo
                 long startNum = 0;
                 long.TryParse(m_GambleColorToWinTextV.text.Replace(",", string.Empty), out startNum);
                 Tweener tweener = null;
-                tweener = Me2UITools.NumberTween(m_GambleColorToWinTextV, startNum, num, false)
+                tweener = oj.bhsr(m_GambleColorToWinTextV, startNum, num, false)
                     .OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
                             _tweenerLst.Remove(tweener);
                         tweener = null;
-                        m_GambleColorToWinTextV.text = UITools.FormatDigit(num);
+                        m_GambleColorToWinTextV.text = mp.bds(num);
                     })
                     .SetDelay(Me2UITools.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
@@ -584,11 +584,11 @@ namespace CyroZo
         {
             if (m_GambleColorToWinText != null)
             {
-                m_GambleColorToWinText.text = UITools.FormatDigit(num);
+                m_GambleColorToWinText.text = mp.bds(num);
             }
             if (m_GambleColorToWinTextV != null)
             {
-                m_GambleColorToWinTextV.text = UITools.FormatDigit(num);
+                m_GambleColorToWinTextV.text = mp.bds(num);
             }
         }
 
@@ -597,19 +597,19 @@ namespace CyroZo
         {
             // The stored win value is what the number tween counts to. The tween always restarts
             // from 0, unlike the stake texts.
-            long winVal = Me2UITools.GetWinCoinNumber(gambleLeaveWin);
+            long winVal = oj.bhsx(gambleLeaveWin);
             _curWinVal = winVal;
             if (m_GambleLeaveWinText != null)
             {
                 Tweener numTweener = null;
                 Tweener scaleTweener = null;
-                numTweener = Me2UITools.WinNumberTween(m_GambleLeaveWinText, 0L, winVal)
+                numTweener = oj.bhst(m_GambleLeaveWinText, 0L, winVal)
                     .OnComplete(() =>
                     {
-                        m_GambleLeaveWinText.text = UITools.FormatDigit(winVal);
+                        m_GambleLeaveWinText.text = mp.bds(winVal);
                         // The scale pulse is created only after the number roll finishes. At the
                         // point where both are added to the list, scaleTweener is still null.
-                        scaleTweener = Me2UITools.ScaleTween(m_GambleLeaveWinText, 1.5f)
+                        scaleTweener = oj.bhsu(m_GambleLeaveWinText, 1.5f)
                             .OnComplete(() =>
                             {
                                 if (_tweenerLst.Contains(numTweener))
@@ -631,11 +631,11 @@ namespace CyroZo
             {
                 Tweener numTweener = null;
                 Tweener scaleTweener = null;
-                numTweener = Me2UITools.WinNumberTween(m_GambleLeaveWinTextV, 0L, winVal)
+                numTweener = oj.bhst(m_GambleLeaveWinTextV, 0L, winVal)
                     .OnComplete(() =>
                     {
-                        m_GambleLeaveWinTextV.text = UITools.FormatDigit(winVal);
-                        scaleTweener = Me2UITools.ScaleTween(m_GambleLeaveWinTextV, 1.5f)
+                        m_GambleLeaveWinTextV.text = mp.bds(winVal);
+                        scaleTweener = oj.bhsu(m_GambleLeaveWinTextV, 1.5f)
                             .OnComplete(() =>
                             {
                                 if (_tweenerLst.Contains(numTweener))
@@ -659,11 +659,11 @@ namespace CyroZo
             _curWinVal = amount;
             if (m_GambleLeaveWinText != null)
             {
-                m_GambleLeaveWinText.text = UITools.FormatDigit(amount);
+                m_GambleLeaveWinText.text = mp.bds(amount);
             }
             if (m_GambleLeaveWinTextV != null)
             {
-                m_GambleLeaveWinTextV.text = UITools.FormatDigit(amount);
+                m_GambleLeaveWinTextV.text = mp.bds(amount);
             }
         }
 

@@ -238,7 +238,7 @@ namespace CyroZo
                 return;
             }
 
-            Color color = og.bzu[dragon];
+            Color color = OgUtils.ParticleColors[dragon];
             ParticleSystem.MainModule mainH = m_SelectPSH[index].main;
             mainH.startColor = color;
             mainH.playOnAwake = true;

@@ -72,7 +72,7 @@ namespace CyroZo
       }
       // Kills both tweens first so a new jump never races an older one; a killed tween does not
       // fire OnComplete, so the old callback never overwrites the text with a stale target.
-      _chipsCountForShow = og.isp(_curChipsCount / UICyroZoRoot.ixp().ixm());
+      _chipsCountForShow = oj.bhsx(_curChipsCount / UICyroZoRoot.ixp().ixm());
       long outputAsLong = 0L;
       // The jump starts from what the horizontal label shows now, with thousands separators
       // stripped. If the text does not parse, TryParse leaves 0 and the count runs up from zero.
@@ -81,11 +81,11 @@ namespace CyroZo
       {
         // Both labels run from the same start value to the same target, so the vertical label
         // follows the horizontal one's current text rather than its own.
-        _textJumpTweener = TweenSettingsExtensions.OnComplete(og.isk(m_PlayerChipsText, outputAsLong, _chipsCountForShow, false), OnChipsJumpComplete);
+        _textJumpTweener = TweenSettingsExtensions.OnComplete(oj.bhsr(m_PlayerChipsText, outputAsLong, _chipsCountForShow, false), OnChipsJumpComplete);
       }
       if(m_PlayerChipsTextV)
       {
-        _textJumpTweenerV = TweenSettingsExtensions.OnComplete(og.isk(m_PlayerChipsTextV, outputAsLong, _chipsCountForShow, false), OnChipsJumpCompleteV);
+        _textJumpTweenerV = TweenSettingsExtensions.OnComplete(oj.bhsr(m_PlayerChipsTextV, outputAsLong, _chipsCountForShow, false), OnChipsJumpCompleteV);
       }
     }
 
@@ -129,7 +129,7 @@ namespace CyroZo
 
     private void RefreshChipsTextImmediately()
     {
-      _chipsCountForShow = og.isp(_curChipsCount / UICyroZoRoot.ixp().ixm());
+      _chipsCountForShow = oj.bhsx(_curChipsCount / UICyroZoRoot.ixp().ixm());
       if(_textJumpTweener != null)
       {
         TweenExtensions.Kill(_textJumpTweener);

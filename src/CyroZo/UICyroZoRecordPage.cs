@@ -176,7 +176,7 @@ namespace CyroZo
                 }
             };
             string json = JsonUtility.ToJson(msg);
-            ClientHelper.SendGameMessage(json, false);
+            NetWorkManager.Send(json, false);
         }
         void ShowJackpotWin(JackPotWinRecord record)
         {
@@ -257,7 +257,7 @@ namespace CyroZo
         }
         private void WhenCloseButtonClick()
         {
-            PageManager.ClosePage(GameConfig.GameType.FiveDragonNew, PageManager.PageType.RecordPage, 0);
+            mn.bar(mr.a.FiveDragonNew, mn.UIPageID.RecordPage, 0);
         }
 
         private void OnDestroy()

@@ -6,7 +6,6 @@ namespace CyroZo
     using System.Collections.Generic;
     using System.Text;
     using UnityEngine;
-    using UnityEngine.Assertions;
     using UnityEngine.EventSystems;
     using UnityEngine.UI;
     /// <summary>
@@ -39,11 +38,11 @@ namespace CyroZo
         private float _betCnt;
         internal void ShowJackpotWin(long amount)
         {
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WIN)), NumberText.TransCoin(amount)));
+            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WIN)), mp.bds(amount)));
         }
         internal void ShowGambleWin(long amount)
         {
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), NumberText.TransCoin(amount)));
+            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(amount)));
         }
         internal long ShowFreeGameRecord(float betCount, FreeGameRecord record, Dictionary<string, Sprite> symbolSprites)
         {
@@ -164,8 +163,8 @@ namespace CyroZo
         }
         internal void ShowFreeSpinBonus(long bonus, long freeGameCount)
         {
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS)), NumberText.TransCoin(bonus)));
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT)), NumberText.TransCoin(freeGameCount)));
+            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS)), mp.bds(bonus)));
+            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT)), mp.bds(freeGameCount)));
         }
         internal void ShowGambleRecord(GambolRecord record, Sprite icon)
         {
@@ -180,7 +179,7 @@ namespace CyroZo
                 var _icon = icon;
                 // A gamble page uses only the first icon image, so at least one must be assigned.
                 m_ScrollIconImgs[0].sprite = _icon;
-                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), NumberText.TransCoin(record.Win)));
+                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(record.Win)));
             }
             else
             {
@@ -283,8 +282,8 @@ namespace CyroZo
         }
         internal void ShowFreeSpinResult(long bonus, long freeGameCount)
         {
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS)), NumberText.TransCoin(bonus)));
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT)), NumberText.TransCoin(freeGameCount)));
+            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS)), mp.bds(bonus)));
+            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT)), mp.bds(freeGameCount)));
         }
         
         internal void HidePanel()
@@ -293,12 +292,12 @@ namespace CyroZo
         }
         internal void ShowGambleWinAmount(long amount)
         {
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), NumberText.TransCoin(amount)));
+            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(amount)));
         }
         private void HighlightPayLine(PayLineData payline, Color color, SymbolList[] rows)
         {
             int[] lines = default(int[]);
-            lines = ScoreFormatter.buz[payline.iLineNum];
+            lines = OgUtils.PowerHexMap[payline.iLineNum];
             for (int i = 0; i < lines.Length; ++i)
             {
                 int id;
@@ -375,7 +374,7 @@ namespace CyroZo
                     {
                         // The i-th winning line takes the i-th colour, wrapping around when there
                         // are more lines than colours.
-                        var color = ScoreFormatter.bwx[i % ScoreFormatter.bwx.Length];
+                        var color = oj.bwx[i % oj.bwx.Length];
                         if (paylineDatas[i] != null)
                         {
                             HighlightPayLine(paylineDatas[i], color, arrSymbols);
@@ -410,7 +409,7 @@ namespace CyroZo
                 ShowRecordPanel();
                 var _icon = icon;
                 m_ScrollIconImgs[0].sprite = _icon;
-                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), NumberText.TransCoin(record.Win)));
+                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(record.Win)));
             }
             else
             {
@@ -450,7 +449,7 @@ namespace CyroZo
                 }
                 // DragonIndex is 1-based: 1 picks key value 34, 2 picks 35, and so on.
                 AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE)), RenteZo<LocManager>.GetInstance().GetText((LocKeys3)(34 + record.DragonIndex - 1))));
-                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT)), NumberText.TransCoin(record.WinScore)));
+                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT)), mp.bds(record.WinScore)));
             }
             else
             {
@@ -460,7 +459,7 @@ namespace CyroZo
         
         internal void ShowJackpotAmount(long amount)
         {
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WIN)), NumberText.TransCoin(amount)));
+            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WIN)), mp.bds(amount)));
         }
         internal void ShowJackpotPage(JackPotWinRecord record, Sprite[] icons, Color[] boxColors, bool[] selected)
         {
@@ -479,7 +478,7 @@ namespace CyroZo
                     m_SpecialSelectGoAry[i].SetActive(selected[i]);
                 }
                 AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE)), RenteZo<LocManager>.GetInstance().GetText((LocKeys3)(34 + record.DragonIndex - 1))));
-                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT)), NumberText.TransCoin(record.WinScore)));
+                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT)), mp.bds(record.WinScore)));
             }
             else
             {

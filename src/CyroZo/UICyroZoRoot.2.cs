@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using Evrolia;
 
 
 namespace CyroZo
@@ -20,7 +21,7 @@ namespace CyroZo
             var getGambleAmount = gambleAmount;
             // The win is divided by ixm() before formatting; the gamble panels are scaled by the
             // same divisor.
-            m_GameTextScp.jfb(ScoreFormatter.isp(getScore / ixm()), 0.0f, false);
+            m_GameTextScp.jfb(oj.bhsx(getScore / ixm()), 0.0f, false);
             _bIsWhirlingNow = false;
             // Inside the common game a pending free game takes precedence over a pending jackpot.
             // In both cases the win is credited before the hand-over, and only wins above zero are
@@ -87,7 +88,7 @@ namespace CyroZo
             else if (_curGameStatus == GameState.enGameState_In_TURNOVER_DRAGON)
             {
                 // Marks the pool refresh time as now, where UpdateJackpotPools pushes it
-                // ScoreFormatter.bva seconds ahead.
+                // oj.bva seconds ahead.
                 _fUpdateJackpotPoolTime = Time.time;
                 StartJackpotWin(getScore, getGambleAmount);
             }
@@ -114,7 +115,7 @@ namespace CyroZo
         {
             if (m_GambleRoot != null)
             {
-                PageManager.bar(mr.GameKind.FiveDragonNew, PageManager.PageKind.ExtraPage, 1);
+                mn.bar(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 1);
                 m_GambleRoot = null;
                 m_GambleScp = null;
             }
@@ -144,7 +145,7 @@ namespace CyroZo
             };
             var msg = JsonUtility.ToJson(req);
             var cmd = 13;
-            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
             // Every request in this file is followed by AdvanceCommandIndex; keep the two
             // together.
             AdvanceCommandIndex();
@@ -154,7 +155,7 @@ namespace CyroZo
         {
             if (m_RuleRoot != null)
             {
-                PageManager.bar(mr.GameKind.FiveDragonNew, PageManager.PageKind.RulePage, 0);
+                mn.bar(mr.a.FiveDragonNew, mn.UIPageID.RulePage, 0);
                 m_RuleRoot = null;
             }
         }
@@ -197,7 +198,7 @@ namespace CyroZo
         {
             if (m_GambleRoot != null)
             {
-                PageManager.bar(mr.GameKind.FiveDragonNew, PageManager.PageKind.ExtraPage, 1);
+                mn.bar(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 1);
                 m_GambleRoot = null;
                 m_GambleScp = null;
             }
@@ -227,7 +228,7 @@ namespace CyroZo
             };
             var msg = JsonUtility.ToJson(req);
             var cmd = 5;
-            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
             AdvanceCommandIndex();
             return true;
         }
@@ -247,7 +248,7 @@ namespace CyroZo
             };
             var msg = JsonUtility.ToJson(req);
             var cmd = 6;
-            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
             AdvanceCommandIndex();
         }
         /// <summary>
@@ -319,11 +320,11 @@ namespace CyroZo
             };
             var msg = JsonUtility.ToJson(req);
             var cmd = 1;
-            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
             AdvanceCommandIndex();
             // Deadline on the unscaled clock for the server's answer. OnSmallGameStart sets it
             // back to -1 when its response arrives.
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + ScoreFormatter.bvc;
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + oj.bvc;
 
             return true;
         }
@@ -358,9 +359,9 @@ namespace CyroZo
                 }
                 else
                 {
-                    // The delayed step waits ScoreFormatter.bvv seconds of real time, so
+                    // The delayed step waits oj.bvv seconds of real time, so
                     // Time.timeScale does not stretch it.
-                    _fAutoNextTime = Time.realtimeSinceStartup + ScoreFormatter.bvv;
+                    _fAutoNextTime = Time.realtimeSinceStartup + oj.bvv;
                 }
             }
             else
@@ -608,7 +609,7 @@ namespace CyroZo
             if (m_GambleScp != null)
             {
                 // Panel tiers are the stake ×1, ×2 and ×4, so a stake of 50 shows 50, 100 and 200.
-                var tempValue = ScoreFormatter.isp(response.GambleAmount / ixm());
+                var tempValue = oj.bhsx(response.GambleAmount / ixm());
                 m_GambleScp.iui(tempValue);
                 m_GambleScp.iuk(tempValue * 2);
                 m_GambleScp.ium(tempValue * 4);
@@ -631,7 +632,7 @@ namespace CyroZo
             }
             var getScore = winScore;
             var getGambleAmount = gambleAmount;
-            m_GameTextScp.jfb(ScoreFormatter.isp(getScore / ixm()), 0.0f, false);
+            m_GameTextScp.jfb(oj.bhsx(getScore / ixm()), 0.0f, false);
             _bIsWhirlingNow = false;
             if (_curGameStatus == GameState.enGameState_In_CommonGame)
             {
@@ -762,9 +763,9 @@ namespace CyroZo
 
         private IEnumerator FreeGameWinRoutine()
         {
-            // Waits ScoreFormatter.bvu seconds of scaled game time, so a lower Time.timeScale
+            // Waits oj.bvu seconds of scaled game time, so a lower Time.timeScale
             // delays the switch.
-            var getTime = Time.time + ScoreFormatter.bvu;
+            var getTime = Time.time + oj.bvu;
 
             while (Time.time < getTime)
             {
@@ -788,12 +789,12 @@ namespace CyroZo
 
         private IEnumerator WaitForSettlementRoutine()
         {
-            var currenttime = Time.time - ScoreFormatter.bvb;
-            while (Time.time - currenttime < ScoreFormatter.bvb)
+            var currenttime = Time.time - oj.bvb;
+            while (Time.time - currenttime < oj.bvb)
             {
                 yield return null;
             }
-            _lLastServerTimestamp = _lLastServerTimestamp + ScoreFormatter.bvb * 2;
+            _lLastServerTimestamp = _lLastServerTimestamp + oj.bvb * 2;
             _bIsWhirlingNow = false;
             m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes);
             // The kick is honoured only after the buttons have been refreshed.
@@ -816,12 +817,12 @@ namespace CyroZo
             }
             if (_gTuichuBox != null)
             {
-                PageManager.bas(PageManager.zt());
+                mn.bas(mn.zt());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = PageManager.bax(PageManager.zt(), false);
+                _gTuichuBox = mn.bax(mn.zt(), false);
                 var comp = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (comp != null)
                 {
@@ -841,10 +842,10 @@ namespace CyroZo
             GameId(17.ToString());
             // Localization is set up before anything below looks up a text.
             RenteZo<LocManager>.GetInstance().Init<LocTable>();
-            SequenceController.byz(ixq);
+            NetWorkManager.AddLogicSeqGetter(ixq);
             RenteZo<GameManager>.GetInstance().bfo(FunctionType.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().caq(mr.GameKind.FiveDragonNew, (typeof(SoundId)));
+            RenteZo<SoundManager>.GetInstance().caq(mr.a.FiveDragonNew, (typeof(SoundId)));
             RenteZo<SoundManager>.GetInstance().cat(SoundId.FIVEDRAGON_BG_DRAGON, true);
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
@@ -897,7 +898,7 @@ namespace CyroZo
             if (m_GambleScp != null)
             {
                 // Panel tiers are the stake ×1, ×2 and ×4.
-                var tempValue = ScoreFormatter.isp(response.GambleAmount / ixm());
+                var tempValue = oj.bhsx(response.GambleAmount / ixm());
                 m_GambleScp.iui(tempValue);
                 m_GambleScp.iuk(tempValue * 2);
                 m_GambleScp.ium(tempValue * 4);
@@ -911,11 +912,11 @@ namespace CyroZo
         }
 
         /// <summary>
-        /// Pushes the next pool refresh ScoreFormatter.bva seconds ahead.
+        /// Pushes the next pool refresh oj.bva seconds ahead.
         /// </summary>
         private void UpdateJackpotPools(long grand, long major, long minor, long mini, bool immediate = false)
         {
-            _fUpdateJackpotPoolTime = Time.time + ScoreFormatter.bva;
+            _fUpdateJackpotPoolTime = Time.time + oj.bva;
             m_GameTextScp.jer(grand, major, minor, mini);
             m_GameTextScp.jes(grand, major, minor, mini);
         }
@@ -973,11 +974,11 @@ namespace CyroZo
             var req = new Dragons5Proto.CS_SUBS_GAME_START();
             var msg = JsonUtility.ToJson(req);
             var cmd = 2;
-            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
             AdvanceCommandIndex();
 
             m_GameButtonScp.iqn(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes);
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + ScoreFormatter.bvc;
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + oj.bvc;
         }
         private void OnGambleScene(string json)
         {
@@ -986,7 +987,7 @@ namespace CyroZo
             {
                 m_GambleScp.iuc(response.cardColorHistory);
                 m_GambleScp.iue(response.haveShowCard);
-                var getTemp = ScoreFormatter.isp(response.GambleAmount / ixm());
+                var getTemp = oj.bhsx(response.GambleAmount / ixm());
                 m_GambleScp.iui(getTemp);
                 m_GambleScp.iuk(getTemp * 4);
                 m_GambleScp.ium(getTemp * 2);

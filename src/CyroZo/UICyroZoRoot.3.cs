@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using Dragons5Proto;
+using Evrolia;
 
 namespace CyroZo
 {
@@ -36,7 +37,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 2;
-            GameCommon.DoCSMessage(COMMAND.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
 
             // Controls are disabled right after sending, so the same request cannot be sent twice
             // while the reply is pending.
@@ -148,7 +149,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 14;
-            GameCommon.DoCSMessage(COMMAND.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
         }
 
 
@@ -264,7 +265,7 @@ namespace CyroZo
             ReverceLastCommand(respv.lastSubMessage);
 
             //打开房间提示 
-            GameObject objTips = GameCommon.GetMessageObj(GameCommon.GetNumLangIndex(), false);
+            GameObject objTips = mn.bax(mn.zx(), false);
             if (objTips != null)
             {
                 UITipsPage mUITipsPage = objTips.GetComponent<UITipsPage>();
@@ -287,7 +288,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 3;
-            GameCommon.DoCSMessage(COMMAND.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
 
             DisableAllUIControl();
         }
@@ -364,7 +365,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 19;
-            GameCommon.DoCSMessage(COMMAND.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
         }
 
         /// <summary>
@@ -393,7 +394,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 3;
-            GameCommon.DoCSMessage(COMMAND.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
 
             DisableAllUIControl();
         }
@@ -603,7 +604,7 @@ namespace CyroZo
             {
                 // The rule page is closed and the reference is cleared, so a second call does
                 // nothing.
-                GameCommon.CloseGameUiPageDrama(LobbyDefine.Scene.FiveDragonNew, GameCommon.GamePage.RulePage, 0);
+                mn.bar(mr.a.FiveDragonNew, mn.UIPageID.RulePage, 0);
                 m_RuleRoot = null;
             }
         }
@@ -840,7 +841,7 @@ namespace CyroZo
                 bool isDoing = true;
                 switch ((CMD_NEWGAME)rsp.subcmd)
                 {
-                    case CMD_NEWGAME.SUBS_GAME_START:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_START:
                         mNeCommandD.gameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(rsp.body.privatedata);
                         // For a replayed spin without a jackpot or a small game, the win lines are
                         // cleared, so the handler does not redraw them. Spins that have a jackpot
@@ -861,7 +862,7 @@ namespace CyroZo
                         m_PlayerInfoScp.UpdateMyEndWin(mNeCommandD.gameStart.iTotalWinScore);
                         m_PlayerInfoScp.UpdateMyBalance(mNeCommandD.gameStart.curJetton);
                         break;
-                    case CMD_NEWGAME.SUBS_GAME_SMALLGAME_START:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                         mNeCommandD.smallGameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(rsp.body.privatedata);
                         mNeCommandD.smallGameStart.winPayLineInfo = null;
                         m_GameTextScp.UpdateMainFreeWin(GameUtils.Floor(mNeCommandD.smallGameStart.iTotalWinScore / RoomType));
@@ -880,13 +881,13 @@ namespace CyroZo
                             m_PlayerInfoScp.UpdateMyEndWin(mNeCommandD.smallGameStart.iTotalWinScore);
                         }
                         break;
-                    case CMD_NEWGAME.SUBS_UPDATE_JACKPOT_POOL:
+                    case Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL:
                         mNeCommandD.jackpotPool = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL>(rsp.body.privatedata);
                         break;
-                    case CMD_NEWGAME.SUBS_GAME_START_JACKPOT:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT:
                         mNeCommandD.startJackpot = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(rsp.body.privatedata);
                         break;
-                    case CMD_NEWGAME.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
                         // A turnover-dragon message is replayed only while the player state is
                         // TurnOver_Dragon. Otherwise the method returns before anything is
                         // dispatched.
@@ -894,7 +895,7 @@ namespace CyroZo
                             return;
                         mNeCommandD.turnoverDragon = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(rsp.body.privatedata);
                         break;
-                    case CMD_NEWGAME.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                         mNeCommandD.selectDragon = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(rsp.body.privatedata);
                         if (mNeCommandD.selectDragon.rmaindSelectDragonTimes > 0)
                         {
@@ -904,23 +905,23 @@ namespace CyroZo
                             mNeCommandD.selectDragon.rmaindSelectDragonTimes += 1;
                         }
                         break;
-                    case CMD_NEWGAME.SUBS_LEAVE:
+                    case Dragons5Proto.SubCmd.SUBS_LEAVE:
                         mNeCommandD.leave = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(rsp.body.privatedata);
                         break;
-                    case CMD_NEWGAME.SUBS_BROAD_CHANGE_BET:
+                    case Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET:
                         mNeCommandD.changeBet = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(rsp.body.privatedata);
                         break;
-                    case CMD_NEWGAME.SUBS_BROAD_CHANGE_LINE:
+                    case Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_LINE:
                         isDoing = false;
                         break;
-                    case CMD_NEWGAME.SUBS_GAMBLE_SELECT_START:
+                    case Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_START:
                     // Gamble start and gamble select messages are never replayed. The method
                     // returns without dispatching them.
-                    case CMD_NEWGAME.SUBS_GAMBLE_SELECT: return;
-                    case CMD_NEWGAME.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
+                    case Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT: return;
+                    case Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
                         isDoing = false;
                         break;
-                    case CMD_NEWGAME.SUBS_SET_AUTO_TIMES:
+                    case Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES:
                         mNeCommandD.autoTimes = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(rsp.body.privatedata);
                         break;
                     default:
@@ -1037,7 +1038,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 18;
-            GameCommon.DoCSMessage(COMMAND.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
         }
 
 
@@ -1066,7 +1067,7 @@ namespace CyroZo
                 return;
             }
 
-            m_GambleRoot = GameCommon.GetExtraPageObj(LobbyDefine.Scene.FiveDragonNew, GameCommon.GamePage.ExtraPage, 1);
+            m_GambleRoot = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 1);
             if (m_GambleRoot != null)
             {
                 m_GambleScp = m_GambleRoot.GetComponent<UICyroZoGamble>();
@@ -1180,7 +1181,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 6;
-            GameCommon.DoCSMessage(COMMAND.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
             // Controls stay disabled until the server answers the dragon pick.
             DisableAllUIControl();
         }
@@ -1230,11 +1231,11 @@ namespace CyroZo
                 return;
             }
             //直接隐藏
-            GameCommon.ClosePage(GameCommon.GetTuichuPageId());
+            mn.bas(mn.zt());
             // The cached quit box is cleared together with its page.
             _gTuichuBox = null;
             //关闭规则界面
-            GameCommon.ClosePage(GameCommon.RulePageId);
+            mn.bar(mr.a.FiveDragonNew, mn.UIPageID.RulePage, 0);
 
             if (a.result)
             {

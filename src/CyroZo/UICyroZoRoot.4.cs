@@ -3,6 +3,7 @@ using System.Collections;
 using System;
 using ClientProto;
 using Dragons5Proto;
+using Evrolia;
 
 namespace CyroZo
 {
@@ -14,7 +15,7 @@ namespace CyroZo
     {
         internal string GetRoomKey() { return aso; }
 
-        internal jj GetGameStatus() { return _curGameStatus; }
+        internal GameState GetGameStatus() { return _curGameStatus; }
 
         internal string GetRoomCode() { return aso; }
 
@@ -41,7 +42,7 @@ namespace CyroZo
         /// This method has the same body as ApplyPlayerState. Changes to one need to be made in
         /// both.
         /// </summary>
-        void OnPlayerStateChanged(jk state, string sceneInfo)
+        void OnPlayerStateChanged(PlayerState state, string sceneInfo)
         {
             if (!m_PlayerInfoScp)
             {
@@ -50,56 +51,56 @@ namespace CyroZo
             _curPlayerStatus = state;
             switch (state)
             {
-                case jk.enPlayerState_Init_Undefine:
-                case jk.enPlayerState_Init:
+                case PlayerState.enPlayerState_Init_Undefine:
+                case PlayerState.enPlayerState_Init:
                     {
                         this.m_PlayerInfoScp.iwd();
                         // Both initial states reset the player panel fully and go back to the base
                         // game.
-                        this.iyy(jj.enGameState_In_CommonGame);
+                        this.iyy(GameState.enGameState_In_CommonGame);
                         break;
                     }
-                case jk.enPlayerState_Sit:
+                case PlayerState.enPlayerState_Sit:
                     {
                         this.m_PlayerInfoScp.iwi(false);
-                        this.iyy(jj.enGameState_In_CommonGame);
+                        this.iyy(GameState.enGameState_In_CommonGame);
                         break;
                     }
-                case jk.enPlayerState_Playing_CommonGame_Show:
+                case PlayerState.enPlayerState_Playing_CommonGame_Show:
                     {
                         m_PlayerInfoScp.iwi(false);
-                        iyy(jj.enGameState_In_CommonGame);
+                        iyy(GameState.enGameState_In_CommonGame);
                         iyo(sceneInfo);
                         break;
                     }
 
-                case jk.enPlayerState_Playing_Small_Game_Show:
+                case PlayerState.enPlayerState_Playing_Small_Game_Show:
                     {
                         m_PlayerInfoScp.iwi(false);
 
-                        iyy(jj.enGameState_In_SmallGame);
+                        iyy(GameState.enGameState_In_SmallGame);
                         iyq(sceneInfo);
                         break;
                     }
-                case jk.enPlayerState_TurnOver_Dragon:
+                case PlayerState.enPlayerState_TurnOver_Dragon:
                     {
                         m_PlayerInfoScp.iwi(false);
 
-                        iyy(jj.enGameState_In_TURNOVER_DRAGON);
+                        iyy(GameState.enGameState_In_TURNOVER_DRAGON);
                         iyr(sceneInfo);
 
 
                         break;
                     }
-                case jk.enPlayerState_Gamble:
+                case PlayerState.enPlayerState_Gamble:
                     {
                         m_PlayerInfoScp.iwi(false);
-                        iyy(jj.enGameState_In_GAMBLE);
+                        iyy(GameState.enGameState_In_GAMBLE);
                         iyp(sceneInfo);
                         break;
                     }
                 // Offline only resets the player panel; the game status is left as it was.
-                case jk.enPlayerState_OffLine:
+                case PlayerState.enPlayerState_OffLine:
                     {
                         m_PlayerInfoScp.iwd();
 
@@ -198,7 +199,7 @@ namespace CyroZo
         /// </summary>
         private void ReleaseRoom ()
         {
-            mz.bza(ixq);
+            NetWorkManager.RemoveLogicSeqGetter(ixq);
             if (RenteZo<LocManager>.HasInstance())
             {
                 RenteZo<LocManager>.GetInstance().bvq<oh>();
@@ -305,8 +306,8 @@ namespace CyroZo
                 ixb(-1);
                 // The next step is scheduled two seconds of real time ahead, measured on the
                 // unscaled clock so a changed time scale does not shift it.
-                mz.byr(Time.realtimeSinceStartup + 2f);
-                mz.bzi();
+                NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+                NetWorkManager.SendRevertGame();
                 // Returning true tells the caller the message was not applied and a resync is
                 // under way.
                 return true;
@@ -325,7 +326,7 @@ namespace CyroZo
         {
             // A new spin starts only when the reels are idle and the base game is active. The
             // button panel is refreshed only if the spin request succeeded.
-            if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.Idle && ixh() == jj.enGameState_In_CommonGame)
+            if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.Idle && ixh() == GameState.enGameState_In_CommonGame)
             {
                 if (izt())
                 {
@@ -395,7 +396,7 @@ namespace CyroZo
             _gambleLeaveCor = StartCoroutine(izk());
         }
 
-        private void ApplyPlayerState(jk state, string sceneInfo)
+        private void ApplyPlayerState(PlayerState state, string sceneInfo)
         {
             if (!m_PlayerInfoScp)
             {
@@ -405,53 +406,53 @@ namespace CyroZo
             _curPlayerStatus = state;
             switch (state)
             {
-                case jk.enPlayerState_Init_Undefine:
-                case jk.enPlayerState_Init:
+                case PlayerState.enPlayerState_Init_Undefine:
+                case PlayerState.enPlayerState_Init:
                 {
                     m_PlayerInfoScp.iwd();
-                    iyy(jj.enGameState_In_CommonGame);
+                    iyy(GameState.enGameState_In_CommonGame);
                     break;
                 }
-                case jk.enPlayerState_Sit:
+                case PlayerState.enPlayerState_Sit:
                 {
                     m_PlayerInfoScp.iwi(false);
-                    iyy(jj.enGameState_In_CommonGame);
+                    iyy(GameState.enGameState_In_CommonGame);
                     break;
                 }
-                case jk.enPlayerState_Playing_CommonGame_Show:
+                case PlayerState.enPlayerState_Playing_CommonGame_Show:
                 {
                     m_PlayerInfoScp.iwi(false);
-                    iyy(jj.enGameState_In_CommonGame);
+                    iyy(GameState.enGameState_In_CommonGame);
                     iyo(sceneInfo);
                     break;
                 }
-                case jk.enPlayerState_Playing_Small_Game_Show:
+                case PlayerState.enPlayerState_Playing_Small_Game_Show:
                 {
                     m_PlayerInfoScp.iwi(false);
 
-                    iyy(jj.enGameState_In_SmallGame);
+                    iyy(GameState.enGameState_In_SmallGame);
                     iyq(sceneInfo);
                     break;
                 }
-                case jk.enPlayerState_TurnOver_Dragon:
+                case PlayerState.enPlayerState_TurnOver_Dragon:
                 {
                     m_PlayerInfoScp.iwi(false);
 
-                    iyy(jj.enGameState_In_TURNOVER_DRAGON);
+                    iyy(GameState.enGameState_In_TURNOVER_DRAGON);
                     iyr(sceneInfo);
 
 
                     break;
                 }
-                case jk.enPlayerState_Gamble:
+                case PlayerState.enPlayerState_Gamble:
                 {
                     m_PlayerInfoScp.iwi(false);
 
-                    iyy(jj.enGameState_In_GAMBLE);
+                    iyy(GameState.enGameState_In_GAMBLE);
                     iyp(sceneInfo);
                     break;
                 }
-                case jk.enPlayerState_OffLine:
+                case PlayerState.enPlayerState_OffLine:
                 {
                     m_PlayerInfoScp.iwd();
 
@@ -470,7 +471,7 @@ namespace CyroZo
         private void OnSelectDragon(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON a)
         {
             izn();
-            iyy(jj.enGameState_In_Select_Dragons);
+            iyy(GameState.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
                 m_SelectDragonPage.iry(a.SelectWildName, OnDragonSelected);
@@ -481,7 +482,7 @@ namespace CyroZo
             m_GameTextScp.jfk(a.iBet / 10f, _iLineCount);
             izp(a.GrandScore, a.MajorScore, a.MinorScore, a.MiniScore, false);
             m_GameTextScp.jfg(a.curFreeTimes, a.curTotalFreeTimes);
-            m_GameTextScp.jfa(og.isp(_lFreeGameTotalWin / ixm()));
+            m_GameTextScp.jfa(oj.bhsx(_lFreeGameTotalWin / ixm()));
             ixf(a.SelectWildName);
             _iFreeGameAllowTimes = a.rmaindSelectDragonTimes;
             _bOpenGamble = a.bOpenGamble;
@@ -502,7 +503,7 @@ namespace CyroZo
             {
                 return res;
             }
-            if (ixh() == jj.enGameState_Init || ixh() == jj.enGameState_In_CommonGame)
+            if (ixh() == GameState.enGameState_Init || ixh() == GameState.enGameState_In_CommonGame)
             {
                 if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.Idle)
                 {
@@ -604,7 +605,7 @@ namespace CyroZo
             m_JackpotScp.ivr();
             // Player state is applied after game status and texts are set, because the scene
             // restore it triggers reads the fields set above.
-            ApplyPlayerState((jk)vt.playerState, vt.sceneInfo);
+            ApplyPlayerState((PlayerState)vt.playerState, vt.sceneInfo);
             // The last sub-message is replayed after the state restore, so it lands on a screen
             // that already matches the server state.
             iza(vt.lastSubMessage);
@@ -634,7 +635,7 @@ namespace CyroZo
             // running, and no resend wait is pending (-1 means unset).
             if (_fAutoNextTime != -1 && _fAutoNextTime < Time.realtimeSinceStartup && !_bIsWhirlingNow && _fLocalResendOrRecetStartTime == -1)
             {
-                if (_curGameStatus == jj.enGameState_In_CommonGame || _curGameStatus == jj.enGameState_Init)
+                if (_curGameStatus == GameState.enGameState_In_CommonGame || _curGameStatus == GameState.enGameState_Init)
                 {
                     if (_bIsAuto)
                     {
@@ -644,7 +645,7 @@ namespace CyroZo
                         izt();
                     }
                 }
-                else if (_curGameStatus == jj.enGameState_In_SmallGame)
+                else if (_curGameStatus == GameState.enGameState_In_SmallGame)
                 {
                     // During free games the next free spin starts on its own only while free spins
                     // remain.
@@ -662,18 +663,18 @@ namespace CyroZo
             {
                 jae();
                 // The jackpot pool is refreshed on a fixed period rather than every frame.
-                _fUpdateJackpotPoolTime = Time.time + og.bvc;
+                _fUpdateJackpotPoolTime = Time.time + oj.bvc;
             }
 
             // Once the resend deadline passes, any pending auto step is cancelled, so auto play
             // does not continue over an unresolved request.
             if (_fLocalResendOrRecetStartTime != -1 && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
             {
-                if (_curGameStatus == jj.enGameState_In_CommonGame || _curGameStatus == jj.enGameState_Init)
+                if (_curGameStatus == GameState.enGameState_In_CommonGame || _curGameStatus == GameState.enGameState_Init)
                 {
                     _fAutoNextTime = -1;
                 }
-                else if (_curGameStatus == jj.enGameState_In_SmallGame)
+                else if (_curGameStatus == GameState.enGameState_In_SmallGame)
                 {
                     if (_iFreeTimes > 0)
                     {
@@ -698,7 +699,7 @@ namespace CyroZo
                 return res;
             }
 
-            if (ixh() == jj.enGameState_Init || ixh() == jj.enGameState_In_CommonGame)
+            if (ixh() == GameState.enGameState_Init || ixh() == GameState.enGameState_In_CommonGame)
             {
                 res = true;
             }
@@ -717,7 +718,7 @@ namespace CyroZo
             }
             // Bet changes are refused during free games. The button panel is refreshed so it goes
             // back to the current bet.
-            if (_curGameStatus == jj.enGameState_In_SmallGame)
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
                 m_GameButtonScp.iqq();
                 return;
@@ -737,7 +738,7 @@ namespace CyroZo
             // 10 is the sub-command value sent with the change-bet message; the jackpot pick below
             // uses 4.
             Int32 vt = 10;
-            mn.bbb(il.CMD_GAME_MESSAGE, GetRoomKey(), vt, text);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetRoomKey(), vt, text);
             izs();
         }
         private int GetCurrentSequence() { return GetSequence(); }
@@ -774,7 +775,7 @@ namespace CyroZo
             this._iLineCount = msg.iLineCnt;
             this._lCurTotalWin = msg.iTotalWinScore;
             m_GameTextScp.jfa(0);
-            this.iyy(jj.enGameState_In_CommonGame);
+            this.iyy(GameState.enGameState_In_CommonGame);
             this.izp(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
             m_GameTextScp.jey (Convert.ToInt64(_iBetCount * _iLineCount));
             // The amount passed here is the total bet multiplied by the value of ixm(), which is
@@ -835,7 +836,7 @@ namespace CyroZo
         void OnSelectDragonMessage(SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON msg)
         {
             izn();
-            iyy(jj.enGameState_In_Select_Dragons);
+            iyy(GameState.enGameState_In_Select_Dragons);
 
             if (m_SelectDragonPage != null)
             {
@@ -847,7 +848,7 @@ namespace CyroZo
             m_GameTextScp.jfk(msg.iBet / 10f, _iLineCount);
             izp(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore,false);
             m_GameTextScp.jfg(msg.curFreeTimes, msg.curTotalFreeTimes);
-            m_GameTextScp.jfa(og.isp(_lFreeGameTotalWin / ixm()));
+            m_GameTextScp.jfa(oj.bhsx(_lFreeGameTotalWin / ixm()));
             ixf(msg.SelectWildName);
             _iFreeGameAllowTimes = msg.rmaindSelectDragonTimes;
 
@@ -860,7 +861,7 @@ namespace CyroZo
         /// </summary>
         void OnDragonSelected()
         {
-            iyy(jj.enGameState_In_SmallGame);
+            iyy(GameState.enGameState_In_SmallGame);
             izd(false);
         }
 
@@ -897,7 +898,7 @@ namespace CyroZo
           
             string text = JsonUtility.ToJson(a);
             Int32 vt = 4;
-            mn.bbb(il.CMD_GAME_MESSAGE, GetRoomKey(), vt, text);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetRoomKey(), vt, text);
             izs();
         }
 
@@ -920,7 +921,7 @@ namespace CyroZo
                 // The gamble amount is divided by ixm() for display. Example: if ixm() returns
                 // 100, an amount of 5000 shows as 50. The two options show four and two times that
                 // amount.
-                long amount = og.isp((a.GambleAmount / ixm()));
+                long amount = oj.bhsx((a.GambleAmount / ixm()));
                 m_GambleScp.iui(amount);
                 m_GambleScp.iuk(amount * 4);
                 m_GambleScp.ium(amount * 2);
@@ -964,7 +965,7 @@ namespace CyroZo
             // takes over play.
             if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
             {
-                ApplyPlayerState(jk.enPlayerState_Init, string.Empty);
+                ApplyPlayerState(PlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.jfa(0);
                 m_GameTextScp.jey (0);
                 
@@ -992,7 +993,7 @@ namespace CyroZo
                   // the scroll finishes so the result can play out.
                   if (m_ScrollWhirlScp.jcj() != UICyroZoScrollWhirlScp.a.Idle)
                   {
-                      if (ixh() == jj.enGameState_In_CommonGame || ixh() == jj.enGameState_In_SmallGame )
+                      if (ixh() == GameState.enGameState_In_CommonGame || ixh() == GameState.enGameState_In_SmallGame )
                       {
                           _bKnickFromServerForGetoutAfterScroll = true;
                       }

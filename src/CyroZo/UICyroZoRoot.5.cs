@@ -1,3 +1,4 @@
+using Evrolia;
 namespace CyroZo
 {
     using System;
@@ -13,8 +14,8 @@ namespace CyroZo
         private int _iLineCount = 30;
         private float _roomType = 1f;
         private static UICyroZoRoot _instance = null;
-        private jj _curGameStatus = jj.enGameState_Init;
-        private jk _curPlayerStatus = jk.enPlayerState_Init;
+        private GameState _curGameStatus = GameState.enGameState_Init;
+        private PlayerState _curPlayerStatus = PlayerState.enPlayerState_Init;
         private float _fLocalResendOrRecetStartTime = -1f;
         private int lineNume = 1;
 
@@ -23,24 +24,24 @@ namespace CyroZo
         /// 设置游戏引擎状态
         /// </summary>
         /// <param name="status"></param>
-        private void SetGameStatus(jj status)
+        private void SetGameStatus(GameState status)
         {
             #region => 离开该状态所做处理
             // Leaving any state other than dragon selection runs jaz(); entering the selection
             // state skips it, so selection is torn down only when the screen moves elsewhere.
-            if (status != jj.enGameState_In_Select_Dragons)
+            if (status != GameState.enGameState_In_Select_Dragons)
             {
                 jaz();
             }
             // The double-up view is closed on every change except into the double-up state itself,
             // so re-entering that state does not close and reopen it.
-            if (status != jj.enGameState_In_GAMBLE)
+            if (status != GameState.enGameState_In_GAMBLE)
             {
                 jbb(); //关闭赌大小
             }
             // The free-spin overlay roots are hidden whenever the target is not the free-spin
             // state; entering free spins keeps them as they are.
-            if (status != jj.enGameState_In_SmallGame)
+            if (status != GameState.enGameState_In_SmallGame)
             {
                 if (m_FreeLianhuaRoot != null) { m_FreeLianhuaRoot.SetActive(false); }
                 if (m_FreeLianhuaRootV != null) { m_FreeLianhuaRootV.SetActive(false); }
@@ -69,8 +70,8 @@ namespace CyroZo
             {
                 // Init shares the common-game branch, so the first call shows the main spin view
                 // with the main background music.
-                case jj.enGameState_Init:
-                case jj.enGameState_In_CommonGame: //正常旋转游戏界面显示
+                case GameState.enGameState_Init:
+                case GameState.enGameState_In_CommonGame: //正常旋转游戏界面显示
                     // 切换背景
                     RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_DRAGON);
                     m_MainGameRoot.SetActive(true);
@@ -84,7 +85,7 @@ namespace CyroZo
                     }
                     m_GameButtonScp.iqs(true);
                     break;
-                case jj.enGameState_In_SmallGame://免费旋转显示
+                case GameState.enGameState_In_SmallGame://免费旋转显示
                     RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_FREEGAME);
                     m_FreeGameRoot.SetActive(true);
                     m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
@@ -95,7 +96,7 @@ namespace CyroZo
                     }
                     m_GameButtonScp.iqs(false);
                     break;
-                case jj.enGameState_In_Select_Dragons:
+                case GameState.enGameState_In_Select_Dragons:
                     m_MainGameRoot.SetActive(true);
                     m_MainGameRoot.transform.parent.gameObject.SetActive(true);
                     if (m_MainGameRootV != null)
@@ -107,14 +108,14 @@ namespace CyroZo
                     // background track keeps playing.
                     if (jay()) { RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_CHOOSEDRAGON); }
                     break;
-                case jj.enGameState_In_TURNOVER_DRAGON:
+                case GameState.enGameState_In_TURNOVER_DRAGON:
                     RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_GAMBLE);
                     // The jackpot view has no vertical counterpart, so only one root is switched
                     // on here.
                     m_JackpotRoot.SetActive(true);
                     m_JackpotScp.ivq();
                     break;
-                case jj.enGameState_In_GAMBLE: // 玩赌大小的示界面
+                case GameState.enGameState_In_GAMBLE: // 玩赌大小的示界面
                     RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_DRAGON);
                     jba();
                     break;
@@ -134,7 +135,7 @@ namespace CyroZo
             // Sub-command 19 selects the set-auto-times message; the request body is an empty
             // CS_SUBS_SET_AUTO_TIMES object.
             ushort subCmd = 19;
-            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
         }
 
         private void OnGambleSelect(SC_SUBS_GAMBLE_SELECT result)
@@ -143,10 +144,10 @@ namespace CyroZo
             {
                 m_GambleScp.iuc(result.cardHistory);
                 m_GambleScp.iud((jh)result.selectNextCardSuit, result.cardValue);
-                // The gamble amount from the server is divided by ixm() before og.isp() formats
+                // The gamble amount from the server is divided by ixm() before oj.bhsx() formats
                 // it. The two buttons show double and four times that value; for example 5 gives
                 // 10 and 20.
-                long num = og.isp(result.GambleAmount / this.ixm());
+                long num = oj.bhsx(result.GambleAmount / this.ixm());
                 m_GambleScp.iuj(num);
                 m_GambleScp.iul(num * 2L);
                 m_GambleScp.iun(num * 4L);
@@ -170,7 +171,7 @@ namespace CyroZo
             {
                 cmd = 0x20
             });
-            mz.byu(str, false);
+            NetWorkManager.Send(str, false);
         }
 
         private void SetSessionValue(int value)
@@ -184,7 +185,7 @@ namespace CyroZo
             // or the remaining auto count. Outside free spins the pause flag wins over a nonzero
             // auto count.
             bool flag = false;
-            if (_curGameStatus == jj.enGameState_In_SmallGame)
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
                 flag = true;
             }
@@ -205,13 +206,13 @@ namespace CyroZo
                 if (immediately)
                 {
                     // With immediately set, the next auto spin is due at once. Otherwise it is due
-                    // og.bvv seconds later on the real-time clock, which keeps running when
+                    // oj.bvv seconds later on the real-time clock, which keeps running when
                     // Time.timeScale is changed.
                     this._fAutoNextTime = Time.realtimeSinceStartup;
                 }
                 else
                 {
-                    this._fAutoNextTime = Time.realtimeSinceStartup + og.bvv;
+                    this._fAutoNextTime = Time.realtimeSinceStartup + oj.bvv;
                 }
             }
             else
@@ -251,7 +252,7 @@ namespace CyroZo
         {
             // Leaving is refused during free spins whenever ixa() holds; a tip is shown instead of
             // the confirm box.
-            if (ixa() && GetGameStatus() == jj.enGameState_In_SmallGame)
+            if (ixa() && GetGameStatus() == GameState.enGameState_In_SmallGame)
             {
                 jam(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
@@ -279,7 +280,7 @@ namespace CyroZo
             {
                 return;
             }
-            if (_curGameStatus == jj.enGameState_In_SmallGame)
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
                 m_GameButtonScp.iqq();
                 return;
@@ -320,7 +321,7 @@ namespace CyroZo
             // Sub-command 10 is the broadcast change-bet request. The displayed bet is not changed
             // here; it follows the server reply.
             ushort subCmd = 10;
-            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
             // izs() runs after every request sent in this class.
             izs();
         }
@@ -348,7 +349,7 @@ namespace CyroZo
         {
             // This unregisters the sequence provider handed to mz, so the destroyed object is no
             // longer queried.
-            mz.bza(new Func<int>(this.GetLogicSeq));
+            NetWorkManager.RemoveLogicSeqGetter(new Func<int>(this.GetLogicSeq));
             if (RenteZo<LocManager>.HasInstance())
             {
                 // HasInstance is checked so that shutdown does not create a LocManager.
@@ -394,7 +395,7 @@ namespace CyroZo
         {
             // The state is switched before the schedule is updated, so UpdateAutoNextTime sees the
             // free-spin state and always books a delayed spin.
-            iyy(jj.enGameState_In_SmallGame);
+            iyy(GameState.enGameState_In_SmallGame);
             UpdateAutoNextTime(false);
         }
 
@@ -405,7 +406,7 @@ namespace CyroZo
             {
                 cmd = 0x20
             });
-            mz.byu(str, false);
+            NetWorkManager.Send(str, false);
         }
 
         internal void OnPlayLianhua(bool show)
@@ -555,7 +556,7 @@ namespace CyroZo
             {
                 return;
             }
-            if (_curGameStatus == jj.enGameState_In_SmallGame)
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
                 this.m_GameButtonScp.iqq();
                 return;
@@ -587,7 +588,7 @@ namespace CyroZo
             };
             string str = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
             ushort subCmd = 10;
-            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
             izs();
         }
         private int GetLogicSeq()
@@ -611,7 +612,7 @@ namespace CyroZo
             // Sub-command 12 stops auto-play with an empty body, unlike sub-command 19, which
             // sends the same empty type.
             ushort subCmd = 12;
-            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
             izs();
         }
 
@@ -703,7 +704,7 @@ namespace CyroZo
             };
             string str = JsonUtility.ToJson(cs_SUBS_SET_AUTO_TIMES);
             ushort subCmd = 12;
-            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
             izs();
         }
 
@@ -723,20 +724,20 @@ namespace CyroZo
             // Sub-command 5 is the jackpot dragon pick. The return value is true only when the
             // request was actually sent.
             ushort subCmd = 5;
-            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
             izs();
             return true;
         }
         internal void ReturnToCommonGame()
         {
             this.izn();
-            iyy(jj.enGameState_In_CommonGame);
+            iyy(GameState.enGameState_In_CommonGame);
         }
         internal static UICyroZoRoot GetInstance()
         {
             return _instance;
         }
-        internal jk GetPlayerStatus()
+        internal PlayerState GetPlayerStatus()
         {
             return _curPlayerStatus;
         }
@@ -750,7 +751,7 @@ namespace CyroZo
             this.izn();
             // Auto-play is paused before the switch, so no automatic spin fires during the pick.
             PauseAuto();
-            iyy(jj.enGameState_In_TURNOVER_DRAGON);
+            iyy(GameState.enGameState_In_TURNOVER_DRAGON);
             m_JackpotScp.ivs(msg.showDragonSeq);
         }
         #endregion
@@ -774,7 +775,7 @@ namespace CyroZo
             {
                 return;
             }
-            if (_curGameStatus == jj.enGameState_In_SmallGame)
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
                 this.m_GameButtonScp.iqq();
                 return;
@@ -790,7 +791,7 @@ namespace CyroZo
             };
             string str = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
             ushort subCmd = 10;
-            mn.bbb(il.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
             izs();
         }
         internal void ShowRulePage()
@@ -805,7 +806,7 @@ namespace CyroZo
         internal void BackToCommonGame()
         {
             this.izn();
-            iyy(jj.enGameState_In_CommonGame);
+            iyy(GameState.enGameState_In_CommonGame);
         }
         #endregion
 
@@ -869,7 +870,7 @@ namespace CyroZo
             this._lCurTotalWin = msg.iTotalWinScore;
             // The state is switched before the reels are fed, so the free-spin views are active
             // when the scroll scripts receive data.
-            iyy(jj.enGameState_In_SmallGame);
+            iyy(GameState.enGameState_In_SmallGame);
             this.izp(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
             // The shown total bet is the per-line bet times the line count. For example 0.5 times
             // 30 gives 15.
@@ -923,9 +924,9 @@ namespace CyroZo
         }
         private void UpdateJackpotPool(long grand, long major, long minor, long mini, bool immediately = false)
         {
-            // The next pool refresh is due og.bva seconds from now on scaled game time. The
+            // The next pool refresh is due oj.bva seconds from now on scaled game time. The
             // immediately parameter is not read.
-            this._fUpdateJackpotPoolTime = Time.time + og.bva;
+            this._fUpdateJackpotPoolTime = Time.time + oj.bva;
             this.m_GameTextScp.jer(grand, major, minor, mini, false);
             this.m_GameTextScp.jes(grand, major, minor, mini, false);
         }

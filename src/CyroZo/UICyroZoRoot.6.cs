@@ -1,6 +1,7 @@
 using Dragons5Proto;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 
 namespace CyroZo
@@ -20,7 +21,7 @@ namespace CyroZo
                 string jsonString = JsonUtility.ToJson(cSubsGambleSelect);
                 int iProtocalNumber;
                 iProtocalNumber = 14;
-                NetManager.SendGameMsg(GSDefine.CMD_GAME_MESSAGE, GetGameId(), iProtocalNumber, jsonString);
+                mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameId(), iProtocalNumber, jsonString);
             }
         }
         #endregion
@@ -104,7 +105,7 @@ namespace CyroZo
             string jsonString = JsonUtility.ToJson(gsGambleStart);
             int iProtocalNumber;
             iProtocalNumber = 4;
-            NetManager.SendGameMsg(GSDefine.CMD_GAME_MESSAGE, GetGameId(), iProtocalNumber, jsonString);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameId(), iProtocalNumber, jsonString);
 
             DisableAllButtons();
         }
@@ -187,7 +188,7 @@ namespace CyroZo
             int iProtocalNumber;
             iProtocalNumber = 1;
 
-            NetManager.SendGameMsg(GSDefine.CMD_GAME_MESSAGE, GetGameId(), iProtocalNumber, jsonString);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameId(), iProtocalNumber, jsonString);
 
             DisableAllButtons();
 
@@ -258,7 +259,7 @@ namespace CyroZo
             {
                 // On cancel, the wait overlay is hidden and the stored box is cleared so the
                 // dialog can be opened again.
-                NetManager.HideGameWaitting(NetManager.GetGameWaitting());
+                mn.bas(mn.sn);
                 _gTuichuBox = null;
             }
         }

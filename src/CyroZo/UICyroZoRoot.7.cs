@@ -89,7 +89,7 @@ namespace CyroZo
 			{
 				t.m_GambleScp.OnShowResult();
 				t.OnAfterCalcGamble();
-				t.ChangeToNewState(enGameState.enGameState_In_CommonGame);
+				t.ChangeToNewState(GameState.enGameState_In_CommonGame);
 				t.m_GameTextScp.SetGambleGetText(CyroZoConst.GetGambleGradeText(t._lGambleAmount / t.InverseUnitPrice()));
 				t.ResetMethodFinish_GameState2();
 			}

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using Evrolia;
 
 namespace CyroZo
 {
@@ -138,7 +139,7 @@ namespace CyroZo
             }
             // If the page loads without its component, the root stays assigned. The next call then
             // just reactivates it and returns true.
-            m_SelectDragonRoot = PageManager.baq(mr.GameKind.FiveDragonNew, PageManager.PageKind.ExtraPage, 0);
+            m_SelectDragonRoot = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 0);
             if (null != m_SelectDragonRoot)
             {
                 m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UICyroZoChoiceDragonPage>();
@@ -283,7 +284,7 @@ namespace CyroZo
         {
             if (null != m_SelectDragonRoot)
             {
-                PageManager.bar(mr.GameKind.FiveDragonNew, PageManager.PageKind.ExtraPage, 0);
+                mn.bar(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 0);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }
@@ -305,7 +306,7 @@ namespace CyroZo
                 bool be = true;
                 switch ((SubCommand)msg.subcmd)
                 {
-                    case SubCommand.SUBS_GAME_START:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_START:
                         uec.nv = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(msg.body.privatedata);
                         // When the spin triggers neither a jackpot nor the small game, its
                         // pay-line info is cleared before the packet is dispatched.
@@ -319,11 +320,11 @@ namespace CyroZo
                         m_PlayerInfoScp.iwm(uec.nv.iTotalWinScore);
                         m_PlayerInfoScp.iwg(uec.nv.curJetton);
                         break;
-                    case SubCommand.SUBS_GAME_SMALLGAME_START:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                         uec.pc = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(msg.body.privatedata);
                         uec.pc.winPayLineInfo = null;
 
-                        m_GameTextScp.jfa(ScoreFormatter.isp(uec.pc.iTotalWinScore / GetBetRate()));
+                        m_GameTextScp.jfa(oj.bhsx(uec.pc.iTotalWinScore / GetBetRate()));
                         // When no free spins remain and fewer than one dragon selection is left,
                         // the packet is discarded and the state goes back to the common game.
                         // Nothing is dispatched in that case.
@@ -339,19 +340,19 @@ namespace CyroZo
                         }
 
                         break;
-                    case SubCommand.SUBS_UPDATE_JACKPOT_POOL:
+                    case Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL:
                         uec.pd = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL>(msg.body.privatedata);
                         break;
-                    case SubCommand.SUBS_GAME_START_JACKPOT:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT:
                         uec.pe = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(msg.body.privatedata);
                         break;
-                    case SubCommand.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
                         // Turn-over results are discarded unless the player is currently in the
                         // turn-over state.
                         if (_curPlayerStatus != PlayerState.enPlayerState_TurnOver_Dragon) return;
                         uec.pf = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(msg.body.privatedata);
                         break;
-                    case SubCommand.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                         uec.pg = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(msg.body.privatedata);
                         // A positive remaining-selection count is raised by one before dispatch,
                         // so 2 becomes 3. A count of 0 stays 0.
@@ -360,26 +361,26 @@ namespace CyroZo
                             uec.pg.rmaindSelectDragonTimes++;
                         }
                         break;
-                    case SubCommand.SUBS_LEAVE:
+                    case Dragons5Proto.SubCmd.SUBS_LEAVE:
                         uec.ot = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(msg.body.privatedata);
                         break;
-                    case SubCommand.SUBS_BROAD_CHANGE_BET:
+                    case Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET:
                         uec.ph = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(msg.body.privatedata);
                         break;
-                    case SubCommand.SUBS_BROAD_CHANGE_LINE:
+                    case Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_LINE:
                         be = false;
                         break;
                     // Gamble start and select leave here without dispatch. They reach
                     // DispatchCommand only through OnGlobalCommand.
-                    case SubCommand.SUBS_GAMBLE_SELECT_START:
-                    case SubCommand.SUBS_GAMBLE_SELECT:
+                    case Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_START:
+                    case Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT:
                         return;
                     // The close-window command is parsed here but never executed from this path.
                     // Line changes and unknown sub-commands are handled the same way.
-                    case SubCommand.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
+                    case Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
                         be = false;
                         break;
-                    case SubCommand.SUBS_SET_AUTO_TIMES:
+                    case Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES:
                         uec.pk = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(msg.body.privatedata);
                         break;
                     default:
@@ -456,10 +457,10 @@ namespace CyroZo
         {
             GameId = 17.ToString();
             RenteZo<LocManager>.GetInstance().Init<LocTable>();
-            SequenceController.byz(DoGetOut);
+            NetWorkManager.AddLogicSeqGetter(DoGetOut);
             RenteZo<GameManager>.GetInstance().bfo(FunctionType.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().caq(mr.GameKind.FiveDragonNew, typeof(SoundId));
+            RenteZo<SoundManager>.GetInstance().caq(mr.a.FiveDragonNew, typeof(SoundId));
             RenteZo<SoundManager>.GetInstance().cat<SoundId>(SoundId.FIVEDRAGON_BG_DRAGON, true);
 
             _bKnickFromServerForGetoutAfterScroll = false;
@@ -537,7 +538,7 @@ namespace CyroZo
 
         internal void ShowTip(string content)
         {
-            GameObject go = PageManager.bax(PageManager.zx(), false);
+            GameObject go = mn.bax(mn.zx(), false);
             if (null != go)
             {
                 UITipsPage script = go.GetComponent<UITipsPage>();
@@ -564,7 +565,7 @@ namespace CyroZo
                 m_SelectDragonRoot.SetActive(true);
                 return true;
             }
-            m_SelectDragonRoot = PageManager.baq(mr.GameKind.FiveDragonNew, PageManager.PageKind.ExtraPage, 0);
+            m_SelectDragonRoot = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 0);
             if (null == m_SelectDragonRoot)
             {
                 return false;
@@ -587,7 +588,7 @@ namespace CyroZo
             Dragons5Proto.SC_SUBS_REFRESH_BALANCE request = new Dragons5Proto.SC_SUBS_REFRESH_BALANCE();
             string body = JsonUtility.ToJson(request);
             int subCmd = 18;
-            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, body);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, body);
         }
 
         /// <summary>
@@ -707,8 +708,8 @@ namespace CyroZo
                         // two real-time seconds from now. The method returns true so the caller
                         // drops the command.
                         CommandIndex = -1;
-                        SequenceController.byr(Time.realtimeSinceStartup + 2f);
-                        SequenceController.bzi();
+                        NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+                        NetWorkManager.SendRevertGame();
                         return true;
                     }
                 }
@@ -807,43 +808,43 @@ namespace CyroZo
             // Sub-commands with no case are ignored.
             switch (msg.nc)
             {
-                case (int)SubCommand.SUBS_GAME_START:
+                case (int)Dragons5Proto.SubCmd.SUBS_GAME_START:
                     ApplyGameStart(msg.nv, isRestoreState);
                     break;
-                case (int)SubCommand.SUBS_GAME_SMALLGAME_START:
+                case (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                     FreeGameExcute_Defaultmode_ScFreeGameStart(msg.pc, isRestoreState);
                     break;
-                case (int)SubCommand.SUBS_UPDATE_JACKPOT_POOL:
+                case (int)Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL:
                     GameExcute_Defaultmode_ScUpdateJackpotPool(msg.pd);
                     break;
-                case (int)SubCommand.SUBS_GAME_START_JACKPOT:
+                case (int)Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT:
                     GameExcute_Defaultmode_ScStartJackpot(msg.pe);
                     break;
-                case (int)SubCommand.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
+                case (int)Dragons5Proto.SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
                     GameExcute_Defaultmode_ScTurnOverDragon(msg.pf);
                     break;
-                case (int)SubCommand.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
+                case (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                     GameExcute_Defaultmode_ScFreeGameSelect(msg.pg);
                     break;
-                case (int)SubCommand.SUBS_LEAVE:
+                case (int)Dragons5Proto.SubCmd.SUBS_LEAVE:
                     GameExcute_Defaultmode_ScLeave(msg.ot);
                     break;
-                case (int)SubCommand.SUBS_BROAD_CHANGE_BET:
+                case (int)Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET:
                     GameExcute_Defaultmode_ScBroadChangeBet(msg.ph);
                     break;
-                case (int)SubCommand.SUBS_GAMBLE_SELECT_START:
+                case (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_START:
                     HandleGambleStart(msg.pi);
                     break;
-                case (int)SubCommand.SUBS_GAMBLE_SELECT:
+                case (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT:
                     GameExcute_Defaultmode_ScSelectedGamble(msg.pj);
                     break;
-                case (int)SubCommand.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
+                case (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
                     GameExcute_Defaultmode_ScCloseGamble();
                     break;
-                case (int)SubCommand.SUBS_SET_AUTO_TIMES:
+                case (int)Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES:
                     GameExcute_Defaultmode_ScSetAutoTimes(msg.pk);
                     break;
-                case (int)SubCommand.SUBS_REFRESH_BALANCE:
+                case (int)Dragons5Proto.SubCmd.SUBS_REFRESH_BALANCE:
                     ApplyBalanceRefresh(msg.nt);
                     break;
                 // Sub-command 19 has no named enum case here and only tries to proceed to the next
@@ -861,7 +862,7 @@ namespace CyroZo
         {
             if (null != m_SelectDragonRoot)
             {
-                PageManager.bar(mr.GameKind.FiveDragonNew, PageManager.PageKind.ExtraPage, 0);
+                mn.bar(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 0);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }

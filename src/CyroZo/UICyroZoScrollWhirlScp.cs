@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using Dragons5Proto;
 using FenbeNex;
 using KSA_file;
+using Evrolia;
 
 namespace CyroZo {
 
@@ -718,7 +719,7 @@ namespace CyroZo {
         {
             if (target == m_ScrollOne && fDownTime >= 0f && onPlaySound != null)
             {
-                if (UICyroZoRoot.GetInstance().GetGameState() == Enum_GameState.enGameState_In_SmallGame)
+                if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
                 {
                     onPlaySound(Enum_GameSound.WHIRL_END_FREE, false);
                 }
@@ -950,14 +951,14 @@ namespace CyroZo {
                         sSymbol = _symbolSortName[iSymbolIndex];
                         if (_symbolPoolDataDic.ContainsKey(sSymbol))
                         {
-                            if (UICyroZoRoot.GetInstance().GetGameState() == Enum_GameState.enGameState_In_CommonGame)
+                            if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_CommonGame)
                             {
                                 // The count for the current game mode is read here. Any other
                                 // state sets -1 and the inner loop keeps drawing, so filler can
                                 // only be built in the common game or the small game.
                                 iPoolCount = _symbolPoolDataDic[sSymbol].mMainReelCount[(int)enReel];
                             }
-                            else if (UICyroZoRoot.GetInstance().GetGameState() == Enum_GameState.enGameState_In_SmallGame)
+                            else if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
                             {
                                 iPoolCount = _symbolPoolDataDic[sSymbol].mFreeReelCount[(int)enReel];
                             }
@@ -1001,13 +1002,13 @@ namespace CyroZo {
 
                 if (_symbolPoolDataDic.ContainsKey(sSymbol))
                 {
-                    if (UICyroZoRoot.GetInstance().GetGameState() == Enum_GameState.enGameState_In_CommonGame)
+                    if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_CommonGame)
                     {
                         // Every cell placed is taken from the pool, so counts can reach zero and
                         // that symbol stops being drawn on this reel for this spin.
                         _symbolPoolDataDic[sSymbol].mMainReelCount[(int)enReel] -= iUseCount;
                     }
-                    else if (UICyroZoRoot.GetInstance().GetGameState() == Enum_GameState.enGameState_In_SmallGame)
+                    else if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
                     {
                         _symbolPoolDataDic[sSymbol].mFreeReelCount[(int)enReel] -= iUseCount;
                     }
@@ -1202,7 +1203,7 @@ namespace CyroZo {
                 if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.enType.Dragon))
                 {
                     HideSpcialCount(iIndex, iHitIndex);
-                    if (UICyroZoRoot.GetInstance().GetGameState() == Enum_GameState.enGameState_In_SmallGame)
+                    if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
                     {
                         mResult = enPlayScrollAni.Dragon;
                     }
@@ -1247,7 +1248,7 @@ namespace CyroZo {
                 lRollTime = Mathf.Clamp(lRollTime, 0, fLimteTime);
                 if (onPlaySound != null)
                 {
-                    if (UICyroZoRoot.GetInstance().GetGameState() == Enum_GameState.enGameState_In_SmallGame)
+                    if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
                     {
                         onPlaySound(Enum_GameSound.WHIRL_START_FREE, true);
                     }
@@ -1703,11 +1704,11 @@ namespace CyroZo {
             {
                 switch (UICyroZoRoot.GetInstance().GetGameState())
                 {
-                    case Enum_GameState.enGameState_Init:
-                    case Enum_GameState.enGameState_In_CommonGame:
+                    case GameState.enGameState_Init:
+                    case GameState.enGameState_In_CommonGame:
                         sptName = _symbolToIconDataDic[symbol].mMainReel;
                         break;
-                    case Enum_GameState.enGameState_In_SmallGame:
+                    case GameState.enGameState_In_SmallGame:
                         if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(CyroZoConst.gameGroupId[0]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mWolfExtra;
@@ -1733,7 +1734,7 @@ namespace CyroZo {
                             Debug.LogError("load dragon symbol icon error !!!!");
                         }
                         break;
-                    case Enum_GameState.enGameState_In_TURNOVER_DRAGON:
+                    case GameState.enGameState_In_TURNOVER_DRAGON:
                         sptName = _symbolToIconDataDic[symbol].mBonusReel;
                         break;
                     default:

@@ -171,35 +171,35 @@ namespace CyroZo
             {
                 if (m_GameGrandImageText)
                 {
-                    m_GameGrandImageText.text = Game17Tools.FormatMoneyString(grand);
+                    m_GameGrandImageText.text = mp.bds(grand);
                 }
                 if (m_GameMajorImageText)
                 {
-                    m_GameMajorImageText.text = Game17Tools.FormatMoneyString(major);
+                    m_GameMajorImageText.text = mp.bds(major);
                 }
                 if (m_GameMinorImageText)
                 {
-                    m_GameMinorImageText.text = Game17Tools.FormatMoneyString(minor);
+                    m_GameMinorImageText.text = mp.bds(minor);
                 }
                 if (m_GameMiniImageText)
                 {
-                    m_GameMiniImageText.text = Game17Tools.FormatMoneyString(mini);
+                    m_GameMiniImageText.text = mp.bds(mini);
                 }
                 if (m_GameGrandImageTextV)
                 {
-                    m_GameGrandImageTextV.text = Game17Tools.FormatMoneyString(grand);
+                    m_GameGrandImageTextV.text = mp.bds(grand);
                 }
                 if (m_GameMajorImageTextV)
                 {
-                    m_GameMajorImageTextV.text = Game17Tools.FormatMoneyString(major);
+                    m_GameMajorImageTextV.text = mp.bds(major);
                 }
                 if (m_GameMinorImageTextV)
                 {
-                    m_GameMinorImageTextV.text = Game17Tools.FormatMoneyString(minor);
+                    m_GameMinorImageTextV.text = mp.bds(minor);
                 }
                 if (m_GameMiniImageTextV)
                 {
-                    m_GameMiniImageTextV.text = Game17Tools.FormatMoneyString(mini);
+                    m_GameMiniImageTextV.text = mp.bds(mini);
                 }
                 return;
             }
@@ -335,7 +335,7 @@ namespace CyroZo
         {
             if (m_JackpotTotalBetText)
             {
-                m_JackpotTotalBetText.text = Game17Tools.FormatMoneyString(jackpotBet);
+                m_JackpotTotalBetText.text = mp.bds(jackpotBet);
             }
             if (m_JackpotTotalBetTextV)
             {
@@ -430,7 +430,7 @@ namespace CyroZo
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = Game17Tools.FormatMoneyString(totalBetCent);
+                m_GameTotalBetText.text = mp.bds(totalBetCent);
             }
             if (m_GameTotalBetTextV)
             {
@@ -464,35 +464,35 @@ namespace CyroZo
             {
                 if (m_JackpotGrandImageText)
                 {
-                    m_JackpotGrandImageText.text = Game17Tools.FormatMoneyString(jackpotGrand);
+                    m_JackpotGrandImageText.text = mp.bds(jackpotGrand);
                 }
                 if (m_JackpotMajorImageText)
                 {
-                    m_JackpotMajorImageText.text = Game17Tools.FormatMoneyString(jackpotMajor);
+                    m_JackpotMajorImageText.text = mp.bds(jackpotMajor);
                 }
                 if (m_JackpotMinorImageText)
                 {
-                    m_JackpotMinorImageText.text = Game17Tools.FormatMoneyString(jackpotMinor);
+                    m_JackpotMinorImageText.text = mp.bds(jackpotMinor);
                 }
                 if (m_JackpotMiniImageText)
                 {
-                    m_JackpotMiniImageText.text = Game17Tools.FormatMoneyString(jackpotMini);
+                    m_JackpotMiniImageText.text = mp.bds(jackpotMini);
                 }
                 if (m_JackpotGrandImageTextV)
                 {
-                    m_JackpotGrandImageTextV.text = Game17Tools.FormatMoneyString(jackpotGrand);
+                    m_JackpotGrandImageTextV.text = mp.bds(jackpotGrand);
                 }
                 if (m_JackpotMajorImageTextV)
                 {
-                    m_JackpotMajorImageTextV.text = Game17Tools.FormatMoneyString(jackpotMajor);
+                    m_JackpotMajorImageTextV.text = mp.bds(jackpotMajor);
                 }
                 if (m_JackpotMinorImageTextV)
                 {
-                    m_JackpotMinorImageTextV.text = Game17Tools.FormatMoneyString(jackpotMinor);
+                    m_JackpotMinorImageTextV.text = mp.bds(jackpotMinor);
                 }
                 if (m_JackpotMiniImageTextV)
                 {
-                    m_JackpotMiniImageTextV.text = Game17Tools.FormatMoneyString(jackpotMini);
+                    m_JackpotMiniImageTextV.text = mp.bds(jackpotMini);
                 }
             }
         }
@@ -517,35 +517,35 @@ namespace CyroZo
             {
                 if (m_JackpotGrandImageText)
                 {
-                    m_JackpotGrandImageText.text = Game17Tools.FormatMoneyString(jackpotGrand);
+                    m_JackpotGrandImageText.text = mp.bds(jackpotGrand);
                 }
                 if (m_JackpotMajorImageText)
                 {
-                    m_JackpotMajorImageText.text = Game17Tools.FormatMoneyString(jackpotMajor);
+                    m_JackpotMajorImageText.text = mp.bds(jackpotMajor);
                 }
                 if (m_JackpotMinorImageText)
                 {
-                    m_JackpotMinorImageText.text = Game17Tools.FormatMoneyString(jackpotMinor);
+                    m_JackpotMinorImageText.text = mp.bds(jackpotMinor);
                 }
                 if (m_JackpotMiniImageText)
                 {
-                    m_JackpotMiniImageText.text = Game17Tools.FormatMoneyString(jackpotMini);
+                    m_JackpotMiniImageText.text = mp.bds(jackpotMini);
                 }
                 if (m_JackpotGrandImageTextV)
                 {
-                    m_JackpotGrandImageTextV.text = Game17Tools.FormatMoneyString(jackpotGrand);
+                    m_JackpotGrandImageTextV.text = mp.bds(jackpotGrand);
                 }
                 if (m_JackpotMajorImageTextV)
                 {
-                    m_JackpotMajorImageTextV.text = Game17Tools.FormatMoneyString(jackpotMajor);
+                    m_JackpotMajorImageTextV.text = mp.bds(jackpotMajor);
                 }
                 if (m_JackpotMinorImageTextV)
                 {
-                    m_JackpotMinorImageTextV.text = Game17Tools.FormatMoneyString(jackpotMinor);
+                    m_JackpotMinorImageTextV.text = mp.bds(jackpotMinor);
                 }
                 if (m_JackpotMiniImageTextV)
                 {
-                    m_JackpotMiniImageTextV.text = Game17Tools.FormatMoneyString(jackpotMini);
+                    m_JackpotMiniImageTextV.text = mp.bds(jackpotMini);
                 }
             }
         }
@@ -561,14 +561,14 @@ namespace CyroZo
                 // Commas are removed before parsing so a grouped display such as "1,234" resumes
                 // from 1234 instead of falling back to 0.
                 long.TryParse(m_JackpotTotalWinText.text.Replace(",", string.Empty), out oldValue);
-                long allValue = Game17TweenTools.CalcDistance(newValue);
+                long allValue = oj.bhsx(newValue);
                 Tweener jackpotTotalWinTweener=null;
                 // The completion handler writes the exact formatted final value, so the last frame
                 // of the count shows the precise amount. It then drops the tween from the list
                 // because it has already finished.
                 jackpotTotalWinTweener = m_JackpotTotalWinText.ChangeValue(oldValue, allValue, true).OnComplete(() =>
                 {
-                    m_JackpotTotalWinText.text = Game17Tools.FormatMoneyString(allValue);
+                    m_JackpotTotalWinText.text = mp.bds(allValue);
                     if (_tweenerLst.Contains(jackpotTotalWinTweener))
                         _tweenerLst.Remove(jackpotTotalWinTweener);
                 });
@@ -581,11 +581,11 @@ namespace CyroZo
                 long.TryParse(m_JackpotTotalWinTextV.text.Replace(",", string.Empty), out oldValue);
                 // Computed separately from the landscape branch, but from the same newValue, so
                 // both layouts end on the same number.
-                long allValue = Game17TweenTools.CalcDistance(newValue);
+                long allValue = oj.bhsx(newValue);
                 Tweener jackpotTotalWinTweenerV = null;
                 jackpotTotalWinTweenerV = m_JackpotTotalWinTextV.ChangeValue(oldValue, allValue, true).OnComplete(() =>
                 {
-                    m_JackpotTotalWinTextV.text = Game17Tools.FormatMoneyString(allValue);
+                    m_JackpotTotalWinTextV.text = mp.bds(allValue);
                     if (_tweenerLst.Contains(jackpotTotalWinTweenerV))
                         _tweenerLst.Remove(jackpotTotalWinTweenerV);
                 });
@@ -599,7 +599,7 @@ namespace CyroZo
         internal void SetBonusForMoneyText(double newValue, float delaySec=0.0f,bool forceUpdate=false)
         {
             // The target is computed once and shared by both layouts.
-            long allValue = Game17TweenTools.CalcDistance(newValue);
+            long allValue = oj.bhsx(newValue);
 
             if (m_GameTotalWinText)
             {
@@ -615,7 +615,7 @@ namespace CyroZo
                 Tweener totalWinTweener = null;
                 totalWinTweener = m_GameTotalWinText.ChangeValue(oldValue, allValue, false).OnComplete(() =>
                 {
-                    m_GameTotalWinText.text = Game17Tools.FormatMoneyString(allValue);
+                    m_GameTotalWinText.text = mp.bds(allValue);
                     _tweenerLst.Remove(totalWinTweener);
                 }).SetDelay(delaySec);
                 _tweenerLst.Add(totalWinTweener);
@@ -625,7 +625,7 @@ namespace CyroZo
                 // layouts animate the same range.
                 totalWinTweenerV = m_GameTotalWinTextV.ChangeValue(oldValue, allValue, false).OnComplete(() =>
                 {
-                    m_GameTotalWinTextV.text = Game17Tools.FormatMoneyString(allValue);
+                    m_GameTotalWinTextV.text = mp.bds(allValue);
                     _tweenerLst.Remove(totalWinTweenerV);
                 }).SetDelay(delaySec);
                 _tweenerLst.Add(totalWinTweenerV);
@@ -637,7 +637,7 @@ namespace CyroZo
         /// </summary>
         internal void SetBonusForTotalWinText(double newValue, float delaySec = 0.0f, bool forceUpdate = false)
         {
-            long finalValue = Game17TweenTools.CalcDistance(newValue);
+            long finalValue = oj.bhsx(newValue);
 
             if (m_GameTotalWinText)
             {
@@ -652,7 +652,7 @@ namespace CyroZo
                 Tweener winTweener = null;
                 winTweener = m_GameTotalWinText.ChangeValue(startValue, finalValue, false).OnComplete(() =>
                 {
-                    m_GameTotalWinText.text = Game17Tools.FormatMoneyString(finalValue);
+                    m_GameTotalWinText.text = mp.bds(finalValue);
                     _tweenerLst.Remove(winTweener);
                 }).SetDelay(delaySec);
                 _tweenerLst.Add(winTweener);
@@ -660,7 +660,7 @@ namespace CyroZo
                 Tweener winTweenerV = null;
                 winTweenerV = m_GameTotalWinTextV.ChangeValue(startValue, finalValue, false).OnComplete(() =>
                 {
-                    m_GameTotalWinTextV.text = Game17Tools.FormatMoneyString(finalValue);
+                    m_GameTotalWinTextV.text = mp.bds(finalValue);
                     _tweenerLst.Remove(winTweenerV);
                 }).SetDelay(delaySec);
                 _tweenerLst.Add(winTweenerV);
@@ -675,7 +675,7 @@ namespace CyroZo
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = Game17Tools.FormatMoneyString(totalWinCent);
+                m_GameTotalWinText.text = mp.bds(totalWinCent);
             }
             if (m_GameTotalWinTextV)
             {
@@ -714,41 +714,41 @@ namespace CyroZo
             {
                 if (m_GameGrandImageText)
                 {
-                    m_GameGrandImageText.text = Game17Tools.FormatMoneyString(jackpotGrand);
+                    m_GameGrandImageText.text = mp.bds(jackpotGrand);
                 }
 
                 if (m_GameMajorImageText)
                 {
-                    m_GameMajorImageText.text = Game17Tools.FormatMoneyString(jackpotMajor);
+                    m_GameMajorImageText.text = mp.bds(jackpotMajor);
                 }
 
                 if (m_GameMinorImageText)
                 {
-                    m_GameMinorImageText.text = Game17Tools.FormatMoneyString(jackpotMinor);
+                    m_GameMinorImageText.text = mp.bds(jackpotMinor);
                 }
 
                 if (m_GameMiniImageText)
                 {
-                    m_GameMiniImageText.text = Game17Tools.FormatMoneyString(jackpotMini);
+                    m_GameMiniImageText.text = mp.bds(jackpotMini);
                 }
                 if (m_GameGrandImageTextV)
                 {
-                    m_GameGrandImageTextV.text = Game17Tools.FormatMoneyString(jackpotGrand);
+                    m_GameGrandImageTextV.text = mp.bds(jackpotGrand);
                 }
 
                 if (m_GameMajorImageTextV)
                 {
-                    m_GameMajorImageTextV.text = Game17Tools.FormatMoneyString(jackpotMajor);
+                    m_GameMajorImageTextV.text = mp.bds(jackpotMajor);
                 }
 
                 if (m_GameMinorImageTextV)
                 {
-                    m_GameMinorImageTextV.text = Game17Tools.FormatMoneyString(jackpotMinor);
+                    m_GameMinorImageTextV.text = mp.bds(jackpotMinor);
                 }
 
                 if (m_GameMiniImageTextV)
                 {
-                    m_GameMiniImageTextV.text = Game17Tools.FormatMoneyString(jackpotMini);
+                    m_GameMiniImageTextV.text = mp.bds(jackpotMini);
                 }
             }
             else
@@ -787,7 +787,7 @@ namespace CyroZo
         {
             if (m_JackpotTotalWinText)
             {
-                m_JackpotTotalWinText.text = Game17Tools.FormatMoneyString(freeWinCent);
+                m_JackpotTotalWinText.text = mp.bds(freeWinCent);
             }
             if (m_JackpotTotalWinTextV)
             {
@@ -865,7 +865,7 @@ namespace CyroZo
         {
             if (m_JackpotTotalBetText)
             {
-                m_JackpotTotalBetText.text = Game17Tools.FormatMoneyString(totalBetCent);
+                m_JackpotTotalBetText.text = mp.bds(totalBetCent);
             }
             if (m_JackpotTotalBetTextV)
             {
@@ -880,7 +880,7 @@ namespace CyroZo
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = Game17Tools.FormatMoneyString(totalWinCent);
+                m_GameTotalWinText.text = mp.bds(totalWinCent);
             }
             if (m_GameTotalWinTextV)
             {
@@ -895,7 +895,7 @@ namespace CyroZo
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = Game17Tools.FormatMoneyString(totalBetCent);
+                m_GameTotalBetText.text = mp.bds(totalBetCent);
             }
             if (m_GameTotalBetTextV)
             {
@@ -912,11 +912,11 @@ namespace CyroZo
             {
                 long oldValue = 0;
                 long.TryParse(m_JackpotTotalWinText.text.Replace(",", string.Empty), out oldValue);
-                long allValue = Game17TweenTools.CalcDistance(newValue);
+                long allValue = oj.bhsx(newValue);
                 Tweener jackpotTotalWinTweener = null;
                 jackpotTotalWinTweener = m_JackpotTotalWinText.ChangeValue(oldValue, allValue, true).OnComplete(() =>
                 {
-                    m_JackpotTotalWinText.text = Game17Tools.FormatMoneyString(allValue);
+                    m_JackpotTotalWinText.text = mp.bds(allValue);
                     if (_tweenerLst.Contains(jackpotTotalWinTweener))
                         _tweenerLst.Remove(jackpotTotalWinTweener);
                 });
@@ -927,11 +927,11 @@ namespace CyroZo
             {
                 long oldValue = 0;
                 long.TryParse(m_JackpotTotalWinTextV.text.Replace(",", string.Empty), out oldValue);
-                long allValue = Game17TweenTools.CalcDistance(newValue);
+                long allValue = oj.bhsx(newValue);
                 Tweener jackpotTotalWinTweenerV = null;
                 jackpotTotalWinTweenerV = m_JackpotTotalWinTextV.ChangeValue(oldValue, allValue, true).OnComplete(() =>
                 {
-                    m_JackpotTotalWinTextV.text = Game17Tools.FormatMoneyString(allValue);
+                    m_JackpotTotalWinTextV.text = mp.bds(allValue);
                     if (_tweenerLst.Contains(jackpotTotalWinTweenerV))
                         _tweenerLst.Remove(jackpotTotalWinTweenerV);
                 });
@@ -984,7 +984,7 @@ namespace CyroZo
                 // The start value is always 0 here, whatever the widget currently shows.
                 totalWinTweener = m_FreeGameTotalWinText.ChangeValue(0, allValue).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = Game17Tools.FormatMoneyString(allValue);
+                    m_FreeGameTotalWinText.text = mp.bds(allValue);
                     // The punch is created only after the count finishes, so it always plays on
                     // the final value.
                     totalWinPunchTweener = m_FreeGameTotalWinText.DoPunch(1.5f).OnComplete(() =>
@@ -1010,7 +1010,7 @@ namespace CyroZo
                 Tweener totalWinPunchTweenerV = null;
                 totalWinTweenerV = m_FreeGameTotalWinTextV.ChangeValue(0, allValue).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = Game17Tools.FormatMoneyString(allValue);
+                    m_FreeGameTotalWinTextV.text = mp.bds(allValue);
                     totalWinPunchTweenerV = m_FreeGameTotalWinTextV.DoPunch(1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(totalWinTweenerV))
@@ -1038,10 +1038,10 @@ namespace CyroZo
             {
                 Tweener bonusWinTweener = null;
                 Tweener bonusPunchTweener = null;
-                long allValue = Game17TweenTools.CalcDistance(bonusValue);
+                long allValue = oj.bhsx(bonusValue);
                 bonusWinTweener = m_JackpotWinValueText.ChangeValue(0, allValue).OnComplete(() =>
                 {
-                    m_JackpotWinValueText.text = Game17Tools.FormatMoneyString(allValue);
+                    m_JackpotWinValueText.text = mp.bds(allValue);
                     bonusPunchTweener = m_JackpotWinValueText.DoPunch(1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(bonusWinTweener))
@@ -1061,10 +1061,10 @@ namespace CyroZo
             {
                 Tweener bonusWinTweenerV = null;
                 Tweener bonusPunchTweenerV = null;
-                long allValue = Game17TweenTools.CalcDistance(bonusValue);
+                long allValue = oj.bhsx(bonusValue);
                 bonusWinTweenerV = m_JackpotWinValueTextV.ChangeValue(0, allValue).OnComplete(() =>
                 {
-                    m_JackpotWinValueTextV.text = Game17Tools.FormatMoneyString(allValue);
+                    m_JackpotWinValueTextV.text = mp.bds(allValue);
                     bonusPunchTweenerV = m_JackpotWinValueTextV.DoPunch(1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(bonusWinTweenerV))
@@ -1088,7 +1088,7 @@ namespace CyroZo
         {
             if (m_JackpotWinValueText)
             {
-                m_JackpotWinValueText.text = Game17Tools.FormatMoneyString(totalWinCent);
+                m_JackpotWinValueText.text = mp.bds(totalWinCent);
                 try
                 {
                     // The sibling "image_text_bkg" is resized to the text's preferred size plus
@@ -1104,7 +1104,7 @@ namespace CyroZo
             }
             if (m_JackpotWinValueTextV)
             {
-                m_JackpotWinValueTextV.text = Game17Tools.FormatMoneyString(totalWinCent);
+                m_JackpotWinValueTextV.text = mp.bds(totalWinCent);
                 try
                 {
                     // Same background sizing for the portrait widget. A missing background is
@@ -1122,7 +1122,7 @@ namespace CyroZo
         {
             if (m_JackpotWinValueText)
             {
-                m_JackpotWinValueText.text = Game17Tools.FormatMoneyString(freeWinCent);
+                m_JackpotWinValueText.text = mp.bds(freeWinCent);
                 try
                 {
                     // Background width follows the new text width plus 100. A missing
@@ -1137,7 +1137,7 @@ namespace CyroZo
 
             if (m_JackpotWinValueTextV)
             {
-                m_JackpotWinValueTextV.text = Game17Tools.FormatMoneyString(freeWinCent);
+                m_JackpotWinValueTextV.text = mp.bds(freeWinCent);
                 try
                 {
                     m_JackpotWinValueTextV.transform.parent.Find("image_text_bkg").GetComponent<RectTransform>().sizeDelta = new UnityEngine.Vector2(m_JackpotWinValueTextV.preferredWidth + 100.0f, m_JackpotWinValueTextV.preferredHeight);
@@ -1174,7 +1174,7 @@ namespace CyroZo
                 // double-based overloads.
                 totalWinTweener = m_FreeGameTotalWinText.ChangeValue(0, totalFreeWinCent).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = Game17Tools.FormatMoneyString(totalFreeWinCent);
+                    m_FreeGameTotalWinText.text = mp.bds(totalFreeWinCent);
                     totalWinPunchTweener = m_FreeGameTotalWinText.DoPunch(1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(totalWinTweener))
@@ -1196,7 +1196,7 @@ namespace CyroZo
                 Tweener totalWinPunchTweenerV = null;
                 totalWinTweenerV = m_FreeGameTotalWinTextV.ChangeValue(0, totalFreeWinCent).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = Game17Tools.FormatMoneyString(totalFreeWinCent);
+                    m_FreeGameTotalWinTextV.text = mp.bds(totalFreeWinCent);
                     totalWinPunchTweenerV = m_FreeGameTotalWinTextV.DoPunch(1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(totalWinTweenerV))
@@ -1225,10 +1225,10 @@ namespace CyroZo
                 Tweener bonusPunchTweener = null;
                 // The double input goes through CalcDistance to get the long target, which is then
                 // counted from 0 and punched.
-                long allValue = Game17TweenTools.CalcDistance(newValue);
+                long allValue = oj.bhsx(newValue);
                 bonusWinTweener = m_JackpotWinValueText.ChangeValue(0, allValue).OnComplete(() =>
                 {
-                    m_JackpotWinValueText.text = Game17Tools.FormatMoneyString(allValue);
+                    m_JackpotWinValueText.text = mp.bds(allValue);
                     bonusPunchTweener = m_JackpotWinValueText.DoPunch(1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(bonusWinTweener))
@@ -1248,10 +1248,10 @@ namespace CyroZo
             {
                 Tweener bonusWinTweenerV = null;
                 Tweener bonusPunchTweenerV = null;
-                long allValue = Game17TweenTools.CalcDistance(newValue);
+                long allValue = oj.bhsx(newValue);
                 bonusWinTweenerV = m_JackpotWinValueTextV.ChangeValue(0, allValue).OnComplete(() =>
                 {
-                    m_JackpotWinValueTextV.text = Game17Tools.FormatMoneyString(allValue);
+                    m_JackpotWinValueTextV.text = mp.bds(allValue);
                     bonusPunchTweenerV = m_JackpotWinValueTextV.DoPunch(1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(bonusWinTweenerV))
@@ -1276,7 +1276,7 @@ namespace CyroZo
         {
             if (m_JackpotTotalWinText)
             {
-                m_JackpotTotalWinText.text = Game17Tools.FormatMoneyString(jackpotBet);
+                m_JackpotTotalWinText.text = mp.bds(jackpotBet);
 
             }
             if (m_JackpotTotalWinTextV)

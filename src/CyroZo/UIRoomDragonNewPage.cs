@@ -293,7 +293,7 @@ namespace CyroZo
             _majorTextJumpTw = DOTween.To(UpdateMajorScore,
                 curScore,
                 score,
-                GlobalConstV.JUMP_TIME
+                DragonNewUtility.JumpTime
             ).OnComplete(EndMajorTextJump);
         }
 
@@ -305,18 +305,18 @@ namespace CyroZo
             ClientProto.CS_SUBS_LOBBY_WORD_7POKER cs = new ClientProto.CS_SUBS_LOBBY_WORD_7POKER();
             cs.cmd = 104;
             string cs2 = JsonUtility.ToJson(cs);
-            NetHelper.SendCommonCommand(cs2, false);
+            NetWorkManager.Send(cs2, false);
         }
 
         /// <summary>
         /// A value of -1 turns polling off. Once OnEnable arms it, the room list is re-queried
-        /// every TIMER_DURATION seconds.
+        /// every RoomListQueryInterval seconds.
         /// </summary>
         void Update()
         {
             if (_nextQueryRoomList < Time.time && _nextQueryRoomList != -1f)
             {
-                _nextQueryRoomList = Time.time + GlobalConstV.TIMER_DURATION;
+                _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
                 QueryRoomList();
             }
         }
@@ -549,7 +549,7 @@ namespace CyroZo
             GlobalEventNotify.GetInstance().AddEvent(37, OnEvent_UpdateRoomListSuccess);
 
             // 初始
-            _nextQueryRoomList = Time.time + GlobalConstV.TIMER_DURATION;
+            _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
             // The login coin value is divided by 100 for display until the server reply supplies
             // showJetton.
             m_PlayerChipsText.text = StringHelper.ToString(LoginManager.GetInstance().GetUserInfo().coin / 100L);
@@ -709,7 +709,7 @@ namespace CyroZo
             _grandTextJumpTw = DOTween.To(UpdateGrandScore,
                 curScore,
                 (float)score,
-                GlobalConstV.JUMP_TIME
+                DragonNewUtility.JumpTime
             ).OnComplete(EndGrandTextJump);
         }
 
@@ -1160,7 +1160,7 @@ namespace CyroZo
         void ClickBtn_Bank()
         {
             SoundManager.GetInstance().PlaySfx<UIGameDragon.GameSfxId>(UIGameDragon.GameSfxId.FIVEDRAGON_CLICK);
-            GlobalConstV.OpenBankPage(false);
+            DragonNewUtility.OpenBankPage(false);
         }
 
         void EndMajorTextJump()

@@ -455,7 +455,7 @@ namespace Evrolia
                 this.m_SpinButton.enabled = !a;
                 if (c)
                 {
-                    this._spinTurnTW = of.hyb(this.m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
+                    this._spinTurnTW = oj.bhsv(this.m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
                 }
             }
             catch (Exception exception)

@@ -119,7 +119,7 @@ namespace Evrolia
 				return;
 			}
 
-			UIGame17Root.GetInstance().DragonSelect(UserTypeFiveDragon.dragon[id]);
+			UIGame17Root.instance.DragonSelect(UserTypeFiveDragon.dragon[id]);
 		}
 
 		void ChangeParticleSystemOrderLayer()

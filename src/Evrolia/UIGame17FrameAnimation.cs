@@ -198,31 +198,31 @@ namespace Evrolia
                             bgImage = m_SlotBgicSpt[0];
                             rt.anchoredPosition = _dragonAnchorPostion;
                         }
-                        else if (String.Compare(UIGame17Root.idm().idc(), of.bvb[0]) == 0)
+                        else if (String.Compare(UIGame17Root.idm().idc(), oj.bvb[0]) == 0)
                         {
                             sprites = m_DragonIconWhiteSpt;
                             bgImage = m_SlotBgicSpt[0];
                             rt.anchoredPosition = _dragonAnchorPostion;
                         }
-                        else if (String.Compare(UIGame17Root.idm().idc(), of.bvb[1]) == 0)
+                        else if (String.Compare(UIGame17Root.idm().idc(), oj.bvb[1]) == 0)
                         {
                             sprites = m_DragonIconRedSpt;
                             bgImage = m_SlotBgicSpt[0];
                             rt.anchoredPosition = _dragonAnchorPostion;
                         }
-                        else if (String.Compare(UIGame17Root.idm().idc(), of.bvb[2]) == 0)
+                        else if (String.Compare(UIGame17Root.idm().idc(), oj.bvb[2]) == 0)
                         {
                             sprites = m_DragonIconBlackSpt;
                             bgImage = m_SlotBgicSpt[0];
                             rt.anchoredPosition = _dragonAnchorPostion;
                         }
-                        else if (String.Compare(UIGame17Root.idm().idc(), of.bvb[3]) == 0)
+                        else if (String.Compare(UIGame17Root.idm().idc(), oj.bvb[3]) == 0)
                         {
                             sprites = m_DragonIconBlueSpt;
                             bgImage = m_SlotBgicSpt[0];
                             rt.anchoredPosition = _dragonAnchorPostion;
                         }
-                        else if (String.Compare(UIGame17Root.idm().idc(), of.bvb[4]) == 0)
+                        else if (String.Compare(UIGame17Root.idm().idc(), oj.bvb[4]) == 0)
                         {
                             sprites = m_DragonIconYellowSpt;
                             bgImage = m_SlotBgicSpt[0];
@@ -274,13 +274,13 @@ namespace Evrolia
             if (ani != null)
             {
                 ani.cdf(true);
-                yield return new WaitForSeconds(of.bwt);
+                yield return new WaitForSeconds(oj.bwt);
 
                 if (ps != null)
                 {
                     ps.gameObject.SetActive(true);
                     ps.Play();
-                    yield return new WaitForSeconds(of.bwu);
+                    yield return new WaitForSeconds(oj.bwu);
                     if (callback != null)
                     {
                         callback();
@@ -355,37 +355,37 @@ namespace Evrolia
             // The trail is switched off while the coin jumps to its start point, so no streak is
             // drawn from its old position. It is switched back on after the delay.
             m_Fly3DCoinGO.GetComponentInChildren<TrailRenderer>().enabled = false;
-            yield return new WaitForSeconds(of.bvf);
+            yield return new WaitForSeconds(oj.bvf);
             m_Fly3DCoinGO.GetComponentInChildren<TrailRenderer>().enabled = true;
             m_Fly3DCoinGO.gameObject.SetActive(true);
             Vector3 worldPos = m_IngostGO[x].transform.position;
-            _freegameCoinMoveTw = m_Fly3DCoinGO.transform.DOMove(worldPos, of.bvg).OnComplete(() =>
+            _freegameCoinMoveTw = m_Fly3DCoinGO.transform.DOMove(worldPos, oj.bvg).OnComplete(() =>
             {
                 m_Fly3DCoinGO.gameObject.SetActive(false);
                 _freegameCoinMoveTw = null;
             });
             // The angle runs from -90 to 270, one full 360-degree turn about X, and repeats 5
             // times. This runs alongside the move tween, which hides the coin when it finishes.
-            _freegameCoinTurnTw = DOTween.To(angle => m_Fly3DCoinGO.transform.rotation = Quaternion.Euler(new Vector3(angle, 0, 0)), -90, 270, of.bvh).OnComplete(() => _freegameCoinTurnTw = null).SetLoops(5);
-            yield return new WaitForSeconds(of.bvg);
+            _freegameCoinTurnTw = DOTween.To(angle => m_Fly3DCoinGO.transform.rotation = Quaternion.Euler(new Vector3(angle, 0, 0)), -90, 270, oj.bvh).OnComplete(() => _freegameCoinTurnTw = null).SetLoops(5);
+            yield return new WaitForSeconds(oj.bvg);
             // During the spin the ingot is scaled by the per-column factor bwi. The end of the
             // sequence and StopAll put it back to bwh, so any early exit has to restore bwh as
             // well.
-            m_IngostGO[x].transform.localScale = Vector3.one * of.bwi[x];
+            m_IngostGO[x].transform.localScale = Vector3.one * oj.bwi[x];
             // The ingot spins about Z while held at the -110 X tilt. Each loop's completion snaps
             // it back to that rest rotation.
-            _freegameIngostTw = DOTween.To(angle => m_IngostGO[x].transform.rotation = Quaternion.Euler(new Vector3(-110, 0, angle)), 0, 360, of.bvi).OnComplete(() =>
+            _freegameIngostTw = DOTween.To(angle => m_IngostGO[x].transform.rotation = Quaternion.Euler(new Vector3(-110, 0, angle)), 0, 360, oj.bvi).OnComplete(() =>
             {
                 m_IngostGO[x].transform.rotation = Quaternion.Euler(new Vector3(-110, 0, 0));
                 _freegameIngostTw = null;
-            }).SetLoops(of.bvk);
-            yield return new WaitForSeconds(of.bvi);
+            }).SetLoops(oj.bvk);
+            yield return new WaitForSeconds(oj.bvi);
             if (x < m_FreegameIngostPS.Length && m_FreegameIngostPS[x] != null)
             {
                 m_FreegameIngostPS[x].gameObject.SetActive(true);
                 m_FreegameIngostPS[x].Play();
             }
-            yield return new WaitForSeconds(of.bvo);
+            yield return new WaitForSeconds(oj.bvo);
             // The bag starts at the ingot's position with zero scale, so it looks like it pops out
             // of the ingot.
             m_BigBagGO.transform.position = m_IngostGO[x].transform.position;
@@ -393,38 +393,38 @@ namespace Evrolia
             m_BigBagGO.transform.localScale = Vector3.zero;
             m_BigBagGO.SetActive(true);
             Vector3 bigbagwordpos = new Vector3(0, 1, 27);
-            _freegameBBMoveTw = m_BigBagGO.transform.DOMove(bigbagwordpos, of.bvl).SetEase(Ease.InBack).OnComplete(() =>
+            _freegameBBMoveTw = m_BigBagGO.transform.DOMove(bigbagwordpos, oj.bvl).SetEase(Ease.InBack).OnComplete(() =>
             {
                 m_BigBagGO.transform.position = bigbagwordpos;
                 _freegameBBMoveTw = null;
             });
             // The scale-up takes one fifth of the move time. The bag reaches full size early and
             // then travels at that size.
-            _freegameBBScaleTw = m_BigBagGO.transform.DOScale(1, of.bvl / 5f).OnComplete(() =>
+            _freegameBBScaleTw = m_BigBagGO.transform.DOScale(1, oj.bvl / 5f).OnComplete(() =>
             {
                 m_BigBagGO.transform.localScale = Vector3.one;
                 _freegameBBScaleTw = null;
             });
-            yield return new WaitForSeconds(of.bvl);
-            yield return new WaitForSeconds(of.bvj);
+            yield return new WaitForSeconds(oj.bvl);
+            yield return new WaitForSeconds(oj.bvj);
             // The bag turns once about Y and keeps its -11 X tilt. On completion it returns to the
             // same rest rotation it was placed with.
-            _freegameBBTurnTw = DOTween.To(angle => m_BigBagGO.transform.rotation = Quaternion.Euler(new Vector3(-11, angle, 0)), 0, 360, of.bvm).OnComplete(() =>
+            _freegameBBTurnTw = DOTween.To(angle => m_BigBagGO.transform.rotation = Quaternion.Euler(new Vector3(-11, angle, 0)), 0, 360, oj.bvm).OnComplete(() =>
             {
                 m_BigBagGO.transform.rotation = Quaternion.Euler(new Vector3(-11, 0, 0));
                 _freegameBBTurnTw = null;
             });
-            yield return new WaitForSeconds(of.bvm);
+            yield return new WaitForSeconds(oj.bvm);
             // This reuses the scale tween field, so StopAll and PlayFreeGameWin can kill the
             // shrink as well as the earlier grow.
-            _freegameBBScaleTw = m_BigBagGO.transform.DOScale(0, of.bvn).OnComplete(() =>
+            _freegameBBScaleTw = m_BigBagGO.transform.DOScale(0, oj.bvn).OnComplete(() =>
             {
                 m_BigBagGO.transform.localScale = Vector3.zero;
                 m_BigBagGO.SetActive(false);
                 _freegameBBScaleTw = null;
             });
-            yield return new WaitForSeconds(of.bvn);
-            m_IngostGO[x].transform.localScale = Vector3.one * of.bwh[x];
+            yield return new WaitForSeconds(oj.bvn);
+            m_IngostGO[x].transform.localScale = Vector3.one * oj.bwh[x];
             // The handle is cleared only when the sequence runs to the end. Stopping it from
             // outside clears it at the call site instead.
             _freeGameAniCor = null;
@@ -440,13 +440,13 @@ namespace Evrolia
             coin.gameObject.SetActive(false);
             coin.GetComponent<TrailRenderer>().enabled = false;
             coin.transform.position = startPos;
-            yield return new WaitForSeconds(of.bvr);
+            yield return new WaitForSeconds(oj.bvr);
             coin.gameObject.SetActive(true);
             coin.GetComponent<TrailRenderer>().enabled = true;
-            yield return new WaitForSeconds(of.bvq);
+            yield return new WaitForSeconds(oj.bvq);
             // The coin travels for bvs seconds, and the coroutine waits the same time. The
             // explicit Kill below covers a tween that is still running when the wait ends.
-            var _reMoveTw = coin.transform.DOMove(endPos, of.bvs);
+            var _reMoveTw = coin.transform.DOMove(endPos, oj.bvs);
             if (isRecharge)
             {
                 _rechargeCoinMoveTw = _reMoveTw;
@@ -455,7 +455,7 @@ namespace Evrolia
             {
                 _redEnvelopeMoveTw.Add(_reMoveTw);
             }
-            yield return new WaitForSeconds(of.bvs);
+            yield return new WaitForSeconds(oj.bvs);
             coin.SetActive(false);
             DOTween.Kill(_reMoveTw);
            
@@ -701,7 +701,7 @@ namespace Evrolia
                     if (m_IngostGO[i] != null)
                     {
                         m_IngostGO[i].transform.rotation = Quaternion.Euler(new Vector3(-110, 0, 0));
-                        m_IngostGO[i].transform.localScale = Vector3.one * of.bwh[i];
+                        m_IngostGO[i].transform.localScale = Vector3.one * oj.bwh[i];
                     }
                 }
             }
@@ -824,7 +824,7 @@ namespace Evrolia
                     if (m_IngostGO[i] != null)
                     {
                         m_IngostGO[i].transform.rotation = Quaternion.Euler(new Vector3(-110, 0, 0));
-                        m_IngostGO[i].transform.localScale = Vector3.one * of.bwh[i];
+                        m_IngostGO[i].transform.localScale = Vector3.one * oj.bwh[i];
                     }
                 }
             }

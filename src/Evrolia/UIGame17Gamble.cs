@@ -135,11 +135,11 @@ namespace Evrolia
         {
             if (m_GambleColorToWinText != null)
             {
-                m_GambleColorToWinText.text = CTools.formatCoin(id);
+                m_GambleColorToWinText.text = mp.bds(id);
             }
             if (m_GambleColorToWinTextV != null)
             {
-                m_GambleColorToWinTextV.text = CTools.formatCoin(id);
+                m_GambleColorToWinTextV.text = mp.bds(id);
             }
         }
         /// <summary>
@@ -159,14 +159,14 @@ namespace Evrolia
                 // t is captured by the completion callback so the finished tween can remove itself
                 // from _tweenerLst. The final text is then written from the exact amount, not from
                 // the last animated frame.
-                t = CTools.changeValueToText(m_GambleColorToWinText, nFrom, id, false).OnComplete(() =>
+                t = oj.bhsr(m_GambleColorToWinText, nFrom, id, false).OnComplete(() =>
                 {
                     if (_tweenerLst.Contains(t))
                     {
                         _tweenerLst.Remove(t);
                     }
                     t = null;
-                    m_GambleColorToWinText.text = CTools.formatCoin(id);
+                    m_GambleColorToWinText.text = mp.bds(id);
                 }).SetDelay(CTools.GambleDurtion);
                 // The tween is tracked so clearEffect can kill it if the screen resets before the
                 // delayed roll has finished.
@@ -177,14 +177,14 @@ namespace Evrolia
                 long nFrom = 0;
                 long.TryParse(m_GambleColorToWinTextV.text.Replace(",", string.Empty), out nFrom);
                 Tweener t = null;
-                t = CTools.changeValueToText(m_GambleColorToWinTextV, nFrom, id, false).OnComplete(() =>
+                t = oj.bhsr(m_GambleColorToWinTextV, nFrom, id, false).OnComplete(() =>
                 {
                     if (_tweenerLst.Contains(t))
                     {
                         _tweenerLst.Remove(t);
                     }
                     t = null;
-                    m_GambleColorToWinTextV.text = CTools.formatCoin(id);
+                    m_GambleColorToWinTextV.text = mp.bds(id);
                 }).SetDelay(CTools.GambleDurtion);
                 _tweenerLst.Add(t);
             }
@@ -225,11 +225,11 @@ namespace Evrolia
         {
             if (m_GambleAmountText != null)
             {
-                m_GambleAmountText.text = CTools.formatCoin(id);
+                m_GambleAmountText.text = mp.bds(id);
             }
             if (m_GambleAmountTextV != null)
             {
-                m_GambleAmountTextV.text = CTools.formatCoin(id);
+                m_GambleAmountTextV.text = mp.bds(id);
             }
         }
         /// <summary>
@@ -243,14 +243,14 @@ namespace Evrolia
                 long nFrom = 0;
                 long.TryParse(m_GambleAmountText.text.Replace(",", string.Empty), out nFrom);
                 Tweener t = null;
-                t = CTools.changeValueToText(m_GambleAmountText, nFrom, amount, false).OnComplete(() =>
+                t = oj.bhsr(m_GambleAmountText, nFrom, amount, false).OnComplete(() =>
                 {
                     if (_tweenerLst.Contains(t))
                     {
                         _tweenerLst.Remove(t);
                     }
                     t = null;
-                    m_GambleAmountText.text = CTools.formatCoin(amount);
+                    m_GambleAmountText.text = mp.bds(amount);
                 }).SetDelay(CTools.GambleDurtion);
                 _tweenerLst.Add(t);
             }
@@ -259,14 +259,14 @@ namespace Evrolia
                 long nFrom = 0;
                 long.TryParse(m_GambleAmountTextV.text.Replace(",", string.Empty), out nFrom);
                 Tweener t = null;
-                t = CTools.changeValueToText(m_GambleAmountTextV, nFrom, amount, false).OnComplete(() =>
+                t = oj.bhsr(m_GambleAmountTextV, nFrom, amount, false).OnComplete(() =>
                 {
                     if (_tweenerLst.Contains(t))
                     {
                         _tweenerLst.Remove(t);
                     }
                     t = null;
-                    m_GambleAmountTextV.text = CTools.formatCoin(amount);
+                    m_GambleAmountTextV.text = mp.bds(amount);
                 }).SetDelay(CTools.GambleDurtion);
                 _tweenerLst.Add(t);
             }
@@ -393,11 +393,11 @@ namespace Evrolia
         {
             if (m_GambleSuitToWinText != null)
             {
-                m_GambleSuitToWinText.text = CTools.formatCoin(id);
+                m_GambleSuitToWinText.text = mp.bds(id);
             }
             if (m_GambleSuitToWinTextV != null)
             {
-                m_GambleSuitToWinTextV.text = CTools.formatCoin(id);
+                m_GambleSuitToWinTextV.text = mp.bds(id);
             }
         }
         /// <summary>
@@ -411,14 +411,14 @@ namespace Evrolia
                 long nFrom = 0;
                 long.TryParse(m_GambleSuitToWinText.text.Replace(",", string.Empty), out nFrom);
                 Tweener t = null;
-                t = CTools.changeValueToText(m_GambleSuitToWinText, nFrom, id, false).OnComplete(() =>
+                t = oj.bhsr(m_GambleSuitToWinText, nFrom, id, false).OnComplete(() =>
                 {
                     if (_tweenerLst.Contains(t))
                     {
                         _tweenerLst.Remove(t);
                     }
                     t = null;
-                    m_GambleSuitToWinText.text = CTools.formatCoin(id);
+                    m_GambleSuitToWinText.text = mp.bds(id);
                 }).SetDelay(CTools.GambleDurtion);
                 _tweenerLst.Add(t);
             }
@@ -427,14 +427,14 @@ namespace Evrolia
                 long nFrom = 0;
                 long.TryParse(m_GambleSuitToWinTextV.text.Replace(",", string.Empty), out nFrom);
                 Tweener t = null;
-                t = CTools.changeValueToText(m_GambleSuitToWinTextV, nFrom, id, false).OnComplete(() =>
+                t = oj.bhsr(m_GambleSuitToWinTextV, nFrom, id, false).OnComplete(() =>
                 {
                     if (_tweenerLst.Contains(t))
                     {
                         _tweenerLst.Remove(t);
                     }
                     t = null;
-                    m_GambleSuitToWinTextV.text = CTools.formatCoin(id);
+                    m_GambleSuitToWinTextV.text = mp.bds(id);
                 }).SetDelay(CTools.GambleDurtion);
                 _tweenerLst.Add(t);
             }
@@ -449,17 +449,17 @@ namespace Evrolia
             float delaytime = 1.5f;
             // The double amount is turned into the long coin unit before being formatted or
             // rolled.
-            long nTo = CTools.toCoinLong(id);
+            long nTo = oj.bhsx(id);
             if (m_GambleLeaveWinText != null)
             {
                 Tweener t = null;
                 Tweener t2 = null;
                 // The leave amount always rolls up from 0, not from the current text. The
                 // punch-scale only starts once the roll has finished.
-                t = CTools.rollValueToText(m_GambleLeaveWinText, 0, nTo).OnComplete(() =>
+                t = oj.bhst(m_GambleLeaveWinText, 0, nTo).OnComplete(() =>
                 {
-                    m_GambleLeaveWinText.text = CTools.formatCoin(nTo);
-                    t2 = CTools.punchScaleText(m_GambleLeaveWinText, delaytime).OnComplete(() =>
+                    m_GambleLeaveWinText.text = mp.bds(nTo);
+                    t2 = oj.bhsu(m_GambleLeaveWinText, delaytime).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(t))
                         {
@@ -481,10 +481,10 @@ namespace Evrolia
             {
                 Tweener t = null;
                 Tweener t2 = null;
-                t = CTools.rollValueToText(m_GambleLeaveWinTextV, 0, nTo).OnComplete(() =>
+                t = oj.bhst(m_GambleLeaveWinTextV, 0, nTo).OnComplete(() =>
                 {
-                    m_GambleLeaveWinTextV.text = CTools.formatCoin(nTo);
-                    t2 = CTools.punchScaleText(m_GambleLeaveWinTextV, delaytime).OnComplete(() =>
+                    m_GambleLeaveWinTextV.text = mp.bds(nTo);
+                    t2 = oj.bhsu(m_GambleLeaveWinTextV, delaytime).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(t))
                         {
@@ -509,11 +509,11 @@ namespace Evrolia
         {
             if (m_GambleLeaveWinText != null)
             {
-                m_GambleLeaveWinText.text = CTools.formatCoin(id);
+                m_GambleLeaveWinText.text = mp.bds(id);
             }
             if (m_GambleLeaveWinTextV != null)
             {
-                m_GambleLeaveWinTextV.text = CTools.formatCoin(id);
+                m_GambleLeaveWinTextV.text = mp.bds(id);
             }
         }
         /// <summary>
@@ -618,7 +618,7 @@ namespace Evrolia
             // A click sound plays before the guess is forwarded to the root. Both layouts' buttons
             // share this path.
             SoundManager.GetInstance().playFXAsync(LocManager.GetInstance().getLocalStringByKey(SoundKeyDefine.FIVEDRAGON_CLICK));
-            UIGame17Root.instance().guess(sel);
+            UIGame17Root.instance.guess(sel);
         }
         #endregion
         #region response
@@ -694,13 +694,13 @@ namespace Evrolia
             SoundManager.GetInstance().playFXAsync(LocManager.GetInstance().getLocalStringByKey(SoundKeyDefine.FIVEDRAGON_CLICK));
             // The leave button sends a different request depending on whether the root currently
             // allows an automatic leave.
-            if(UIGame17Root.instance().isAllowAutoLeave())
+            if(UIGame17Root.instance.isAllowAutoLeave())
             {
-                UIGame17Root.instance().guessLeave();
+                UIGame17Root.instance.guessLeave();
             }
             else
             {
-                UIGame17Root.instance().guessNoAutoLeave();
+                UIGame17Root.instance.guessNoAutoLeave();
             }
         }
 
@@ -867,7 +867,7 @@ namespace Evrolia
             if (_fLastPlayerDoTime != -1 && _fLastPlayerDoTime < Time.realtimeSinceStartup)
             {
                 // The player has been idle past the deadline, so the round is left for them.
-                UIGame17Root.instance().guessLeave();
+                UIGame17Root.instance.guessLeave();
                 // The timer is re-armed 20 seconds ahead instead of being turned off, so the leave
                 // request repeats every 20 seconds until the screen is disabled.
                 _fLastPlayerDoTime = Time.realtimeSinceStartup + 20.0f;

@@ -62,7 +62,7 @@ namespace Evrolia
         }
         internal void SubChips(long _chipsCountForSub)
         {
-            Debug.Log(DebugHelper.FormatLog(1, "before reduce chips count is " + _chipsCountForSub.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before reduce chips count is " + _chipsCountForSub.ToString() + " total is " + this._curChipsCount.ToString()));
             // Zero or negative amounts do nothing, with no sound and no redraw. A decrease larger
             // than the balance clamps it at 0 instead of letting it go negative.
             if (_chipsCountForSub > 0L)
@@ -75,7 +75,7 @@ namespace Evrolia
                 }
                 this.jumpToCurChipsCount();
             }
-            Debug.Log(DebugHelper.FormatLog(2, "after reduce chips count is " + _chipsCountForSub.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after reduce chips count is " + _chipsCountForSub.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         /// <summary>
         /// An empty or null id falls back to id 0. A non-numeric id makes int.Parse throw. The
@@ -112,14 +112,14 @@ namespace Evrolia
         /// </summary>
         internal void AddChipsQuietly(long _plusScore)
         {
-            Debug.Log(DebugHelper.FormatLog(1, "before add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
             // Only positive amounts count. There is no overflow check on the sum.
             if (_plusScore > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioName.FIVEDRAGON_CREDIT_WIN));
                 this._curChipsCount += _plusScore;
             }
-            Debug.Log(DebugHelper.FormatLog(2, "after add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         /// <summary>
         /// This behaves exactly like AddChipsQuietly: the balance changes now and the text catches
@@ -127,13 +127,13 @@ namespace Evrolia
         /// </summary>
         internal void AddChipsWithoutJump(long _plusScore)
         {
-            Debug.Log(DebugHelper.FormatLog(1, "before add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
             if (_plusScore > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioName.FIVEDRAGON_CREDIT_WIN));
                 this._curChipsCount += _plusScore;
             }
-            Debug.Log(DebugHelper.FormatLog(2, "after add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         internal void ShowRoots()
         {
@@ -277,14 +277,14 @@ namespace Evrolia
         /// </summary>
         internal void ScoreChangeWithCheck(long _plusScore)
         {
-            Debug.Log(DebugHelper.FormatLog(1, "before add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
             if (_plusScore > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioName.FIVEDRAGON_CREDIT_WIN));
                 this._curChipsCount += _plusScore;
                 this.jumpToCurChipsCount();
             }
-            Debug.Log(DebugHelper.FormatLog(2, "after add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         internal void UIShow()
         {
@@ -346,14 +346,14 @@ namespace Evrolia
         /// </summary>
         internal void AddChips(long _plusScore)
         {
-            Debug.Log(DebugHelper.FormatLog(1, "before add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
             if (_plusScore > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioName.FIVEDRAGON_CREDIT_WIN));
                 this._curChipsCount += _plusScore;
                 this.jumpToCurChipsCount();
             }
-            Debug.Log(DebugHelper.FormatLog(2, "after add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         /// <summary>
         /// This subtracts a positive amount, clamps the balance at 0, plays the change sound and
@@ -361,7 +361,7 @@ namespace Evrolia
         /// </summary>
         internal void ReduceChips(long _chipsCountForSub)
         {
-            Debug.Log(DebugHelper.FormatLog(1, "before reduce chips count is " + _chipsCountForSub.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before reduce chips count is " + _chipsCountForSub.ToString() + " total is " + this._curChipsCount.ToString()));
             if (_chipsCountForSub > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioName.FIVEDRAGON_CREDIT_CHANGE));
@@ -372,7 +372,7 @@ namespace Evrolia
                 }
                 this.jumpToCurChipsCount();
             }
-            Debug.Log(DebugHelper.FormatLog(2, "after reduce chips count is " + _chipsCountForSub.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after reduce chips count is " + _chipsCountForSub.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         private void jumpToCurChipsCount()
         {
@@ -390,7 +390,7 @@ namespace Evrolia
             // The stored balance is in raw units and the text shows it divided by the VIP
             // multiplier from UIGame17Root, so every place that fills the chips text must use the
             // same division or the two readings disagree.
-            this._chipsCountForShow = BigNumFuncs.ConvertToLong(this._curChipsCount / UIGame17Root.GetInstance().vipMultiplier());
+            this._chipsCountForShow = oj.bhsx(this._curChipsCount / UIGame17Root.instance.vipMultiplier());
             long result = 0L;
             // The tween starts from whatever number the text shows now, with thousands separators
             // stripped. If the text can't be parsed, for example on first use, result stays 0 and
@@ -400,11 +400,11 @@ namespace Evrolia
             {
                 // Both layouts start from the value parsed from the horizontal text, so the
                 // vertical counter jumps from that value even if it showed something else.
-                this._textJumpTweener = TweenSettingsExtensions.OnComplete<Tweener>(BigNumFuncs.NumJump(this.m_PlayerChipsText, result, this._chipsCountForShow, false), new TweenCallback(this.onTextJumpComplete));
+                this._textJumpTweener = TweenSettingsExtensions.OnComplete<Tweener>(oj.bhsr(this.m_PlayerChipsText, result, this._chipsCountForShow, false), new TweenCallback(this.onTextJumpComplete));
             }
             if (this.m_PlayerChipsTextV != null)
             {
-                this._textJumpTweenerV = TweenSettingsExtensions.OnComplete<Tweener>(BigNumFuncs.NumJump(this.m_PlayerChipsTextV, result, this._chipsCountForShow, false), new TweenCallback(this.onTextJumpCompleteV));
+                this._textJumpTweenerV = TweenSettingsExtensions.OnComplete<Tweener>(oj.bhsr(this.m_PlayerChipsTextV, result, this._chipsCountForShow, false), new TweenCallback(this.onTextJumpCompleteV));
             }
         }
         private void playChipsJump()
@@ -417,17 +417,17 @@ namespace Evrolia
             {
                 this._textJumpTweenerV.Kill(false);
             }
-            this._chipsCountForShow = BigNumFuncs.ConvertToLong(this._curChipsCount / UIGame17Root.GetInstance().vipMultiplier());
+            this._chipsCountForShow = oj.bhsx(this._curChipsCount / UIGame17Root.instance.vipMultiplier());
             long shownCount = 0L;
             long.TryParse(this.m_PlayerChipsText.text.Replace(",", string.Empty), out shownCount);
             if (this.m_PlayerChipsText != null)
             {
-                Tweener tweener = BigNumFuncs.NumJump(this.m_PlayerChipsText, shownCount, this._chipsCountForShow, false);
+                Tweener tweener = oj.bhsr(this.m_PlayerChipsText, shownCount, this._chipsCountForShow, false);
                 this._textJumpTweener = TweenSettingsExtensions.OnComplete<Tweener>(tweener, new TweenCallback(this.onTextJumpComplete));
             }
             if (this.m_PlayerChipsTextV != null)
             {
-                Tweener tweenerV = BigNumFuncs.NumJump(this.m_PlayerChipsTextV, shownCount, this._chipsCountForShow, false);
+                Tweener tweenerV = oj.bhsr(this.m_PlayerChipsTextV, shownCount, this._chipsCountForShow, false);
                 this._textJumpTweenerV = TweenSettingsExtensions.OnComplete<Tweener>(tweenerV, new TweenCallback(this.onTextJumpCompleteV));
             }
         }
@@ -436,28 +436,28 @@ namespace Evrolia
             this._textJumpTweener = null;
             // On completion the text is set to the formatted final value, so it ends on the exact
             // figure whatever the tween showed last.
-            this.m_PlayerChipsText.text = BigNumFuncs.ToResultValueStr(this._chipsCountForShow);
+            this.m_PlayerChipsText.text = mp.bds(this._chipsCountForShow);
         }
         private void onTextJumpFinished()
         {
             this._textJumpTweener = null;
-            this.m_PlayerChipsText.text = BigNumFuncs.ToResultValueStr(this._chipsCountForShow);
+            this.m_PlayerChipsText.text = mp.bds(this._chipsCountForShow);
         }
         private void onTextJumpCompleteV()
         {
             this._textJumpTweenerV = null;
-            this.m_PlayerChipsTextV.text = BigNumFuncs.ToResultValueStr(this._chipsCountForShow);
+            this.m_PlayerChipsTextV.text = mp.bds(this._chipsCountForShow);
         }
         private void onTextJumpFinishedV()
         {
             this._textJumpTweenerV = null;
-            this.m_PlayerChipsTextV.text = BigNumFuncs.ToResultValueStr(this._chipsCountForShow);
+            this.m_PlayerChipsTextV.text = mp.bds(this._chipsCountForShow);
         }
         private void renewChipsUIImmediately()
         {
             // This writes the final value straight away and kills any running jump so a late tween
             // frame cannot overwrite it.
-            this._chipsCountForShow = BigNumFuncs.ConvertToLong(this._curChipsCount / UIGame17Root.GetInstance().vipMultiplier());
+            this._chipsCountForShow = oj.bhsx(this._curChipsCount / UIGame17Root.instance.vipMultiplier());
             if (this._textJumpTweener != null)
             {
                 this._textJumpTweener.Kill(false);
@@ -468,16 +468,16 @@ namespace Evrolia
             }
             if (this.m_PlayerChipsText != null)
             {
-                this.m_PlayerChipsText.text = BigNumFuncs.ToResultValueStr(this._chipsCountForShow);
+                this.m_PlayerChipsText.text = mp.bds(this._chipsCountForShow);
             }
             if (this.m_PlayerChipsTextV != null)
             {
-                this.m_PlayerChipsTextV.text = BigNumFuncs.ToResultValueStr(this._chipsCountForShow);
+                this.m_PlayerChipsTextV.text = mp.bds(this._chipsCountForShow);
             }
         }
         private void refreshChipsText()
         {
-            this._chipsCountForShow = BigNumFuncs.ConvertToLong(this._curChipsCount / UIGame17Root.GetInstance().vipMultiplier());
+            this._chipsCountForShow = oj.bhsx(this._curChipsCount / UIGame17Root.instance.vipMultiplier());
             if (this._textJumpTweener != null)
             {
                 this._textJumpTweener.Kill(false);
@@ -488,11 +488,11 @@ namespace Evrolia
             }
             if (this.m_PlayerChipsText != null)
             {
-                this.m_PlayerChipsText.text = BigNumFuncs.ToResultValueStr(this._chipsCountForShow);
+                this.m_PlayerChipsText.text = mp.bds(this._chipsCountForShow);
             }
             if (this.m_PlayerChipsTextV != null)
             {
-                this.m_PlayerChipsTextV.text = BigNumFuncs.ToResultValueStr(this._chipsCountForShow);
+                this.m_PlayerChipsTextV.text = mp.bds(this._chipsCountForShow);
             }
         }
         /// <summary>

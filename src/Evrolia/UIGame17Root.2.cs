@@ -23,7 +23,7 @@ namespace Evrolia
         /// scene for the playing states and only clears the player when offline, leaving the game
         /// state unchanged.
         /// </summary>
-        private void OnPlayerStateChanged(EnumPlayerState state, string sceneInfo)
+        private void OnPlayerStateChanged(PlayerState state, string sceneInfo)
         {
             if (!m_PlayerInfoScp)
             {
@@ -32,36 +32,36 @@ namespace Evrolia
             _curPlayerStatus = state;
             switch (state)
             {
-                case default(EnumPlayerState):
-                case EnumPlayerState.enPlayerState_Init:
+                case default(PlayerState):
+                case PlayerState.enPlayerState_Init:
                     m_PlayerInfoScp.ClearPlayer();
-                    SetGameState(EnumGameState.enGameState_In_CommonGame);
+                    SetGameState(GameState.enGameState_In_CommonGame);
                     break;
-                case EnumPlayerState.enPlayerState_Sit:
+                case PlayerState.enPlayerState_Sit:
                     m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(EnumGameState.enGameState_In_CommonGame);
+                    SetGameState(GameState.enGameState_In_CommonGame);
                     break;
-                case EnumPlayerState.enPlayerState_Playing_CommonGame_Show:
+                case PlayerState.enPlayerState_Playing_CommonGame_Show:
                     m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(EnumGameState.enGameState_In_CommonGame);
+                    SetGameState(GameState.enGameState_In_CommonGame);
                     RestoreCommonGameScene(sceneInfo);
                     break;
-                case EnumPlayerState.enPlayerState_Playing_Small_Game_Show:
+                case PlayerState.enPlayerState_Playing_Small_Game_Show:
                     m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(EnumGameState.enGameState_In_SmallGame);
+                    SetGameState(GameState.enGameState_In_SmallGame);
                     RestoreSmallGameScene(sceneInfo);
                     break;
-                case EnumPlayerState.enPlayerState_TurnOver_Dragon:
+                case PlayerState.enPlayerState_TurnOver_Dragon:
                     m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(EnumGameState.enGameState_In_TURNOVER_DRAGON);
+                    SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
                     RestoreTurnOverDragonScene(sceneInfo);
                     break;
-                case EnumPlayerState.enPlayerState_Gamble:
+                case PlayerState.enPlayerState_Gamble:
                     m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(EnumGameState.enGameState_In_GAMBLE);
+                    SetGameState(GameState.enGameState_In_GAMBLE);
                     RestoreGambleScene(sceneInfo);
                     break;
-                case EnumPlayerState.enPlayerState_OffLine:
+                case PlayerState.enPlayerState_OffLine:
                     m_PlayerInfoScp.ClearPlayer();
                     break;
                 default:
@@ -149,7 +149,7 @@ namespace Evrolia
         /// Same mapping as OnPlayerStateChanged; the current player state is stored before any
         /// scene is restored.
         /// </summary>
-        private void SetPlayerState(EnumPlayerState state, string sceneInfo)
+        private void SetPlayerState(PlayerState state, string sceneInfo)
         {
             if (!m_PlayerInfoScp)
             {
@@ -158,36 +158,36 @@ namespace Evrolia
             _curPlayerStatus = state;
             switch (state)
             {
-                case default(EnumPlayerState):
-                case EnumPlayerState.enPlayerState_Init:
+                case default(PlayerState):
+                case PlayerState.enPlayerState_Init:
                     m_PlayerInfoScp.ClearPlayer();
-                    SetGameState(EnumGameState.enGameState_In_CommonGame);
+                    SetGameState(GameState.enGameState_In_CommonGame);
                     break;
-                case EnumPlayerState.enPlayerState_Sit:
+                case PlayerState.enPlayerState_Sit:
                     m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(EnumGameState.enGameState_In_CommonGame);
+                    SetGameState(GameState.enGameState_In_CommonGame);
                     break;
-                case EnumPlayerState.enPlayerState_Playing_CommonGame_Show:
+                case PlayerState.enPlayerState_Playing_CommonGame_Show:
                     m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(EnumGameState.enGameState_In_CommonGame);
+                    SetGameState(GameState.enGameState_In_CommonGame);
                     RestoreCommonGameScene(sceneInfo);
                     break;
-                case EnumPlayerState.enPlayerState_Playing_Small_Game_Show:
+                case PlayerState.enPlayerState_Playing_Small_Game_Show:
                     m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(EnumGameState.enGameState_In_SmallGame);
+                    SetGameState(GameState.enGameState_In_SmallGame);
                     RestoreSmallGameScene(sceneInfo);
                     break;
-                case EnumPlayerState.enPlayerState_TurnOver_Dragon:
+                case PlayerState.enPlayerState_TurnOver_Dragon:
                     m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(EnumGameState.enGameState_In_TURNOVER_DRAGON);
+                    SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
                     RestoreTurnOverDragonScene(sceneInfo);
                     break;
-                case EnumPlayerState.enPlayerState_Gamble:
+                case PlayerState.enPlayerState_Gamble:
                     m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(EnumGameState.enGameState_In_GAMBLE);
+                    SetGameState(GameState.enGameState_In_GAMBLE);
                     RestoreGambleScene(sceneInfo);
                     break;
-                case EnumPlayerState.enPlayerState_OffLine:
+                case PlayerState.enPlayerState_OffLine:
                     m_PlayerInfoScp.ClearPlayer();
                     break;
                 default:
@@ -203,7 +203,7 @@ namespace Evrolia
             }
             // The rule page is created once and reused afterwards; the 3D coin roots are hidden
             // only when it is first created.
-            m_RuleRoot = GameFacade.OpenUI(GameFacade.RulePageName, UINodesManager.PopRoot);
+            m_RuleRoot = mn.baw(mn.vb, mr.xi);
             if (m_RuleRoot != null)
             {
                 if (m_CoinAndIngost3DRoot)
@@ -227,7 +227,7 @@ namespace Evrolia
             // spin result or auto spin overlaps it.
             ResetShowState();
             PauseAuto();
-            SetGameState(EnumGameState.enGameState_In_TURNOVER_DRAGON);
+            SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
             m_JackpotScp.ShowDragonSequence(jackpot.showDragonSeq);
             if (m_JackpotScpV != null)
             {
@@ -287,7 +287,7 @@ namespace Evrolia
                         {
                             data.smallGameStart = null;
                             dispatch = false;
-                            SetGameState(EnumGameState.enGameState_In_CommonGame);
+                            SetGameState(GameState.enGameState_In_CommonGame);
                         }
                         else
                         {
@@ -307,7 +307,7 @@ namespace Evrolia
                         // The turn-over message is only replayed when the restored player state is
                         // the dragon turn-over state, which is why InitRoom must set the player
                         // state before calling this method.
-                        if (_curPlayerStatus == EnumPlayerState.enPlayerState_TurnOver_Dragon)
+                        if (_curPlayerStatus == PlayerState.enPlayerState_TurnOver_Dragon)
                         {
                             data.turnOverDragon = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(message.body.privatedata);
                         }
@@ -439,7 +439,7 @@ namespace Evrolia
             };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_START;
-            GameFacade.SendGameMessage(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
             IncreaseLogicSeq();
             // Only manual spins lock the spin button; auto spins leave it as it is.
             if (!_bIsAuto)
@@ -577,7 +577,7 @@ namespace Evrolia
             }
             // The player state must be restored first: ReplayLastCommand reads the current player
             // state to decide whether a dragon turn-over message may be replayed.
-            SetPlayerState((EnumPlayerState)tableInfo.playerState, tableInfo.sceneInfo);
+            SetPlayerState((PlayerState)tableInfo.playerState, tableInfo.sceneInfo);
             // Replaying the last server message after the scene restore brings reels, wins and
             // counters back to what the server last sent.
             ReplayLastCommand(tableInfo.lastSubMessage);
@@ -601,7 +601,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES { autoTimes = autoTimes };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES;
-            GameFacade.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
             IncreaseLogicSeq();
         }
         private void ParseGambleScene(string sceneInfo)
@@ -631,7 +631,7 @@ namespace Evrolia
                 m_SelectDragonRoot.SetActive(true);
                 return true;
             }
-            m_SelectDragonRoot = GameFacade.OpenUI(GameFacade.ChoiceDragonPageName, UINodesManager.PopRoot);
+            m_SelectDragonRoot = mn.baw(mn.vc, mr.xi);
             if (m_SelectDragonRoot != null)
             {
                 m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UIGame17ChoiceDragonPage>();
@@ -661,7 +661,7 @@ namespace Evrolia
             _iLineCount = ret.iLineCnt;
             _lCurTotalWin = ret.iTotalWinScore;
             m_GameTextScp.SetWin(0);
-            SetGameState(EnumGameState.enGameState_In_CommonGame);
+            SetGameState(GameState.enGameState_In_CommonGame);
             UpdateJackpotPool(ret.GrandScore, ret.MajorScore, ret.MinorScore, ret.MiniScore, true);
             m_GameTextScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
             // The player panel win score is set to the total bet including the score rate here.
@@ -747,7 +747,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_GAME_START request = new Dragons5Proto.CS_SUBS_GAME_START();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START;
-            GameFacade.SendGameMessage(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
             IncreaseLogicSeq();
             _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + Game17Constant.SEND_SUCCESS_TIMEOUT;
         }
@@ -756,7 +756,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL;
-            GameFacade.SendGameMessage(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
             IncreaseLogicSeq();
         }
 
@@ -812,7 +812,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_GAME_START request = new Dragons5Proto.CS_SUBS_GAME_START();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START;
-            GameFacade.SendGameMessage(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
             IncreaseLogicSeq();
             _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + Game17Constant.SEND_SUCCESS_TIMEOUT;
         }
@@ -825,7 +825,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON request = new Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT;
-            GameFacade.SendGameMessage(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
             IncreaseLogicSeq();
         }
 
@@ -890,7 +890,7 @@ namespace Evrolia
                 return;
             }
             //进行中的不可切换龙的下注
-            if (_curGameStatus == EnumGameState.enGameState_In_SmallGame)
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
                 m_GameButtonScp.RefreshButtons();
                 if (m_GameButtonScpV != null)
@@ -933,7 +933,7 @@ namespace Evrolia
             };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET;
-            GameFacade.SendGameMessage(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
             IncreaseLogicSeq();
         }
         internal bool IsGambleOpen
@@ -983,7 +983,7 @@ namespace Evrolia
 
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT;
-            GameFacade.SendGameMessage(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
             IncreaseLogicSeq();
         }
         //走得下分
@@ -994,7 +994,7 @@ namespace Evrolia
                 Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
                 string json = UnityEngine.JsonUtility.ToJson(request);
                 int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_START_OVER;
-                GameFacade.SendGameMessage(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+                mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
             }
         }
 
@@ -1007,7 +1007,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES { autoTimes = autoTimes };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES;
-            GameFacade.SendGameMessage(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
             IncreaseLogicSeq(); 
         }
 

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using ClientProto;
 
 namespace Evrolia
 {
@@ -114,7 +115,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES req = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string exchange = JsonUtility.ToJson(req);
             int subCmd = 19;
-            UIPageUtil.SendGameMsg(CMD_GAME.CMD_GAME_MESSAGE, m_getGameCmdId(), subCmd, exchange);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, m_getGameCmdId(), subCmd, exchange);
         }
 
         /// <summary>
@@ -228,7 +229,7 @@ namespace Evrolia
             // and switches from spectator to player.
             if (psm.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetUserInfo().id) != 0)
             {
-                m_SetGamePlayerStatus(Dragons_Player_Status.enPlayerState_Init, string.Empty);
+                m_SetGamePlayerStatus(PlayerState.enPlayerState_Init, string.Empty);
 
                 m_GameTextScp.m_updateGameSocreText(0L);
                 m_GameTextScp.m_updateBaetScoreText(0L);
@@ -236,9 +237,9 @@ namespace Evrolia
             }
             else
             {
-                UIPageUtil.RemoveFromCache(UIPageUtil.GetExitBoxPage());
+                mn.bas(mn.zt());
                 _gTuichuBox = null;
-                UIPageUtil.RemoveFromCache(UIPageUtil.ConnectPage);
+                mn.bas(mn.sm);
 
                 if (psm.result)
                 {
@@ -254,7 +255,7 @@ namespace Evrolia
                     // until the scroll ends.
                     if (m_ScrollWhirlScp.m_getWhirlStatus() != UIGame17ScrollWhirlScp.enumStatus_UIGan17ScrollWhirlScp.Stop)
                     {
-                        if (m_getCurGameStatus() == Dragons_In_Game_Status.enGameState_In_CommonGame || m_getCurGameStatus() == Dragons_In_Game_Status.enGameState_In_SmallGame)
+                        if (CurGameStatus == GameState.enGameState_In_CommonGame || CurGameStatus == GameState.enGameState_In_SmallGame)
                         {
                             _bKnickFromServerForGetoutAfterScroll = true;
                             return;
@@ -286,7 +287,7 @@ namespace Evrolia
             string exchange = JsonUtility.ToJson(dragon);
 
             int subCmd = 6;
-            UIPageUtil.SendGameMsg(CMD_GAME.CMD_GAME_MESSAGE, m_getGameCmdId(), subCmd, exchange);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, m_getGameCmdId(), subCmd, exchange);
             m_showCloseShowRootUi();
         }
 
@@ -341,14 +342,14 @@ namespace Evrolia
 
             if ((Scene.curFreeTimes - Scene.TotalFreeTimes) <= 0)
             {
-                m_UpdateGameStatus(Dragons_In_Game_Status.enGameState_In_CommonGame);
+                m_UpdateGameStatus(GameState.enGameState_In_CommonGame);
             }
         }
 
         internal void m_resetFreeGameIntroduction()
         {
             m_initFreeGameState();
-            m_UpdateGameStatus(Dragons_In_Game_Status.enGameState_In_CommonGame);
+            m_UpdateGameStatus(GameState.enGameState_In_CommonGame);
         }
 
         /// <summary>
@@ -359,7 +360,7 @@ namespace Evrolia
         {
             if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.enumStatus_UIGan17ScrollWhirlScp.Stop)
             {
-                if (m_getCurGameStatus() == Dragons_In_Game_Status.enGameState_In_CommonGame)
+                if (CurGameStatus == GameState.enGameState_In_CommonGame)
                 {
                     // The button is locked right after a successful spin request so a second press
                     // cannot send another spin.
@@ -474,7 +475,7 @@ namespace Evrolia
             this._lCurTotalWin = body.iTotalWinScore;
 
             //服务器发送的小游戏时记录免费次数
-            this.m_UpdateGameStatus(Dragons_In_Game_Status.enGameState_In_SmallGame);
+            this.m_UpdateGameStatus(GameState.enGameState_In_SmallGame);
 
             this.m_updateHitJackpot(body.GrandScore, body.MajorScore, body.MinorScore, body.MiniScore, true);
 
@@ -566,13 +567,13 @@ namespace Evrolia
                 Dragons5Proto.CS_SUBS_GAMBLE_SELECT GambleMsgNow = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
                 string Exchange = JsonUtility.ToJson(GambleMsgNow);
                 int subCmd = 14;
-                UIPageUtil.SendGameMsg(CMD_GAME.CMD_GAME_MESSAGE, m_getGameCmdId(), subCmd, Exchange);
+                mn.bbb(CommandId.CMD_GAME_MESSAGE, m_getGameCmdId(), subCmd, Exchange);
             }
         }
 
         void m_enterFreeGame()
         {
-            m_UpdateGameStatus(Dragons_In_Game_Status.enGameState_In_SmallGame);
+            m_UpdateGameStatus(GameState.enGameState_In_SmallGame);
             // Entering free rounds ends long-press auto.
             m_setLongPressAuto(false);
         }
@@ -596,7 +597,7 @@ namespace Evrolia
             // and no resend timer is running. The value -1 means nothing is scheduled.
             if (_fAutoNextTime != -1f && _fAutoNextTime < Time.realtimeSinceStartup && !m_isWaitMessageNow() && _fLocalResendOrRecetStartTime == -1f)
             {
-                if (_curGameStatus == Dragons_In_Game_Status.enGameState_In_CommonGame || _curGameStatus == Dragons_In_Game_Status.enGameState_Init)
+                if (_curGameStatus == GameState.enGameState_In_CommonGame || _curGameStatus == GameState.enGameState_Init)
                 {
                     if (_bIsAuto)
                     {
@@ -612,7 +613,7 @@ namespace Evrolia
                         this.m_onClickOnceSpinButton();
                     }
                 }
-                else if (_curGameStatus == Dragons_In_Game_Status.enGameState_In_SmallGame && _iFreeTimes > 0)
+                else if (_curGameStatus == GameState.enGameState_In_SmallGame && _iFreeTimes > 0)
                 {
                     _fAutoNextTime = -1f;
                     this.m_freeButtonPress();
@@ -632,11 +633,11 @@ namespace Evrolia
             // fired.
             if (_fLocalResendOrRecetStartTime != -1f && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
             {
-                if (_curGameStatus == Dragons_In_Game_Status.enGameState_In_CommonGame || _curGameStatus == Dragons_In_Game_Status.enGameState_Init)
+                if (_curGameStatus == GameState.enGameState_In_CommonGame || _curGameStatus == GameState.enGameState_Init)
                 {
                     _fAutoNextTime = -1f;
                 }
-                else if (_curGameStatus == Dragons_In_Game_Status.enGameState_In_SmallGame && _iFreeTimes > 0)
+                else if (_curGameStatus == GameState.enGameState_In_SmallGame && _iFreeTimes > 0)
                 {
                     _fAutoNextTime = -1f;
                 }
@@ -726,7 +727,7 @@ namespace Evrolia
             m_GameTextScp.m_updateWinScoreText(0L);
             // The game status comes from the table info, so a reconnect resumes the state the
             // server reports.
-            this.m_UpdateGameStatus((Dragons_In_Game_Status)tabInfo.gameStatus);
+            this.m_UpdateGameStatus((GameState)tabInfo.gameStatus);
 
             //初始下拉盤口
             m_GameButtonScp.m_initDisableAutoButton(false);
@@ -761,11 +762,11 @@ namespace Evrolia
 
             // The player state is set after the buttons and the jackpot lock, together with the
             // scene info used to restore a round.
-            this.m_SetGamePlayerStatus((Dragons_Player_Status)tabInfo.playerState, tabInfo.sceneInfo);
+            this.m_SetGamePlayerStatus((PlayerState)tabInfo.playerState, tabInfo.sceneInfo);
 
             this.m_setSubMsgTips(tabInfo.lastSubMessage);
 
-            GameObject exchange = UIPageUtil.GetSpecPage(UIPageUtil.GetTipsPage(), false);
+            GameObject exchange = mn.bax(mn.zx(), false);
             if (exchange != null)
             {
                 UITipsPage tipsPager = exchange.GetComponent<UITipsPage>();
@@ -902,7 +903,7 @@ namespace Evrolia
             // builds a new one.
             if (m_SelectDragonRoot)
             {
-                UIPageUtil.RemoveFromCache(UIPageUtil.SelectDragonPage);
+                mn.bas(mn.vc);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }
@@ -928,7 +929,7 @@ namespace Evrolia
         {
             if (m_SelectDragonRoot)
             {
-                UIPageUtil.RemoveFromCache(UIPageUtil.SelectDragonPage);
+                mn.bas(mn.vc);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }

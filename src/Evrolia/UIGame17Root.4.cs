@@ -11,7 +11,7 @@ namespace Evrolia
     /// <summary>
     /// 游戏情况
     /// </summary>
-    enum GameState
+    public enum GameState
     {
         /// <summary>
         /// 初始状态
@@ -70,6 +70,14 @@ namespace Evrolia
         /// 玩家选龙
         /// </summary>
         enPlayerState_Select_Dragon,
+
+        enPlayerState_Init_Undefine,
+        enPlayerState_Init,
+        enPlayerState_Sit,
+        enPlayerState_Playing_CommonGame_Show,
+        enPlayerState_Playing_Small_Game_Show,
+        enPlayerState_Gamble,
+        enPlayerState_OffLine,
     };
 
     #endregion
@@ -232,7 +240,7 @@ namespace Evrolia
             String ReqParseString = JsonUtility.ToJson(gameStartRequest);
 
             int iCardType = 1;
-            CommonHelper.Dragons5GameCmdToGateWay(MainProto.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
 
             // Proto_func_resend is called right after each send, and the success handlers call
             // Proto_func_remove, so they are meant to be paired.
@@ -402,7 +410,7 @@ namespace Evrolia
                 // state here.
                 switch ((_5_Dragons_SubCmd)csgameResponse.subcmd)
                 {
-                    case _5_Dragons_SubCmd.SUBS_GAME_START:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_START:
                         {
                             newEvent.SC_ggame_Start = JsonUtility.FromJson<SC_SUBS_GAME_START>(csgameResponse.body.privatedata);
                             if ((newEvent.SC_ggame_Start.bHaveJackPot == false)
@@ -419,7 +427,7 @@ namespace Evrolia
                             m_PlayerInfoScp.SetMoney(newEvent.SC_ggame_Start.curJetton);
                         }
                         break;
-                    case _5_Dragons_SubCmd.SUBS_GAME_SMALLGAME_START:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                         {
                             newEvent.SC_ggame_Small_Start = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(csgameResponse.body.privatedata);
                             newEvent.SC_ggame_Small_Start.winPayLineInfo = null;
@@ -442,14 +450,14 @@ namespace Evrolia
 
                         }
                         break;
-                    case _5_Dragons_SubCmd.SUBS_UPDATE_JACKPOT_POOL:
+                    case Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL:
 
                         newEvent.SC_jackpot_Pool = JsonUtility.FromJson<SC_SUBS_UPDATE_JACKPOT_POOL>(csgameResponse.body.privatedata);
                         break;
-                    case _5_Dragons_SubCmd.SUBS_GAME_START_JACKPOT:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT:
                         newEvent.SC_ting_Start = JsonUtility.FromJson<SC_SUBS_GAME_START_JACKPOT>(csgameResponse.body.privatedata);
                         break;
-                    case _5_Dragons_SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
                         {
                             // The turnover replay only applies if the player is still in the
                             // turnover state. Otherwise the method returns without replaying.
@@ -461,7 +469,7 @@ namespace Evrolia
                             newEvent.SC_jackpot_select = JsonUtility.FromJson<SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(csgameResponse.body.privatedata);
                         }
                         break;
-                    case _5_Dragons_SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
+                    case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                         {
                             newEvent.SC_small_select = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(csgameResponse.body.privatedata);
 
@@ -475,26 +483,26 @@ namespace Evrolia
                             
                         }
                         break;
-                    case _5_Dragons_SubCmd.SUBS_LEAVE:
+                    case Dragons5Proto.SubCmd.SUBS_LEAVE:
                         newEvent.SC_Logout = JsonUtility.FromJson<SC_SUBS_LEAVE>(csgameResponse.body.privatedata);
                         break;
-                    case _5_Dragons_SubCmd.SUBS_BROAD_CHANGE_BET:
+                    case Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET:
                         newEvent.SC_inner_changeBet = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(csgameResponse.body.privatedata);
                         break;
-                    case _5_Dragons_SubCmd.SUBS_BROAD_CHANGE_LINE:
+                    case Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_LINE:
                         bNeedResetScrollData = false;
                         break;
                     // Gamble card messages are never replayed. The gamble round is left out of
                     // reconnect restore.
-                    case _5_Dragons_SubCmd.SUBS_GAMBLE_SELECT_START:
-                    case _5_Dragons_SubCmd.SUBS_GAMBLE_SELECT:
+                    case Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_START:
+                    case Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT:
                         return;
-                    case _5_Dragons_SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
+                    case Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
                         {
                             bNeedResetScrollData = false;
                         }
                         break;
-                    case _5_Dragons_SubCmd.SUBS_SET_AUTO_TIMES:
+                    case Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES:
                         newEvent.payload_set_auto_round_count = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(csgameResponse.body.privatedata);
                         break;
                     default:
@@ -631,7 +639,7 @@ namespace Evrolia
             }
             else
             {
-                CommonHelper.CloseConfirmBox(CommonHelper.GetCurConfirmBoxID());
+                mn.bas(mn.zt());
                 _gTuichuBox = null;
             }
         }
@@ -743,7 +751,7 @@ namespace Evrolia
             String ReqParseString = JsonUtility.ToJson(reqestChangeBat);
 
             int iCardType = 10;
-            CommonHelper.Dragons5GameCmdToGateWay(MainProto.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
 
             Proto_func_resend();
         }
@@ -790,7 +798,7 @@ namespace Evrolia
             String ReqParseString = JsonUtility.ToJson(gambleRequest);
 
             int iCardType = 13;
-            CommonHelper.Dragons5GameCmdToGateWay(MainProto.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
 
             Proto_func_resend();
         }

@@ -86,7 +86,7 @@ namespace Evrolia
 
         internal void ShowTip(string text)
         {
-            GameObject tipsRoot = PageManager.bax(PageManager.zx(), false);
+            GameObject tipsRoot = mn.bax(mn.zx(), false);
             if (null != tipsRoot)
             {
                 UITipsPage tipsPage = tipsRoot.GetComponent<UITipsPage>();
@@ -107,12 +107,12 @@ namespace Evrolia
             // so it must be cleared whenever page zt is closed, as OnPlayerLeave also does.
             if (null != _gTuichuBox)
             {
-                PageManager.bas(PageManager.zt());
+                mn.bas(mn.zt());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = PageManager.bax(PageManager.zt(), false);
+                _gTuichuBox = mn.bax(mn.zt(), false);
                 UIMessageBoxPage messageBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (null != messageBox)
                 {
@@ -191,7 +191,7 @@ namespace Evrolia
             // Message type 12 carries an empty CS_SUBS_SET_AUTO_TIMES. SendSetAutoTimesDefault
             // sends the same empty payload as type 3, without the _bIsMyPlayNow check.
             int messageType = 12;
-            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, ida(), messageType, json);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ida(), messageType, json);
             ifr();
         }
 
@@ -262,7 +262,7 @@ namespace Evrolia
         internal void ReturnToLobby()
         {
             RenteZo<GameManager>.GetInstance().bfo(FunctionType.enFunc_FiveDragon);
-            PageManager.bax(PageManager.sm, false);
+            mn.bax(mn.sm, false);
 
             // The room command id travels inside the JSON body as cmd 32.
             ClientProto.CS_CMD_ROOM_BACKLOBBY pb = new ClientProto.CS_CMD_ROOM_BACKLOBBY
@@ -270,7 +270,7 @@ namespace Evrolia
                 cmd = 32
             };
             string json = UnityEngine.JsonUtility.ToJson(pb);
-            SequenceController.byu(json, false);
+            NetWorkManager.Send(json, false);
         }
 
         /// <summary>
@@ -482,7 +482,7 @@ namespace Evrolia
         {
             if (null != m_RuleRoot)
             {
-                PageManager.bas(PageManager.vb);
+                mn.bas(mn.vb);
                 m_RuleRoot = null;
             }
         }
@@ -723,10 +723,10 @@ namespace Evrolia
                 return;
             }
             //自己请求离开游戏 被拒绝了 或者服务器主动踢人
-            PageManager.bas(PageManager.zt());
+            mn.bas(mn.zt());
             _gTuichuBox = null;
 
-            PageManager.bas(PageManager.sm);
+            mn.bas(mn.sm);
 
             if (leave.result)
             {
@@ -782,7 +782,7 @@ namespace Evrolia
         {
             if (null != m_GambleRoot)
             {
-                PageManager.bas(PageManager.vd);
+                mn.bas(mn.vd);
                 m_GambleRoot = null;
                 m_GambleScp = null;
             }
@@ -800,7 +800,7 @@ namespace Evrolia
             }
             else
             {
-                m_GambleRoot = PageManager.baw(PageManager.vd, GameNameLookup.xi);
+                m_GambleRoot = mn.baw(mn.vd, mr.xi);
                 if (null != m_GambleRoot)
                 {
                     m_GambleScp = m_GambleRoot.GetComponent<UIGame17Gamble>();
@@ -837,7 +837,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int messageType = 3;
-            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, ida(), messageType, json);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ida(), messageType, json);
             ifr();
         }
 
@@ -851,7 +851,7 @@ namespace Evrolia
             {
                 // Opening the rules hides the coin and ingot roots. ClearRuleBox nulls m_RuleRoot,
                 // and that lets SwitchGameState show them again.
-                m_RuleRoot = PageManager.baw(PageManager.vb, GameNameLookup.xi);//规则界面target用
+                m_RuleRoot = mn.baw(mn.vb, mr.xi);//规则界面target用
                 if (null != m_RuleRoot)
                 {
                     if (m_CoinAndIngost3DRoot) m_CoinAndIngost3DRoot.SetActive(false);
@@ -874,7 +874,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON request = new Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON { };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int messageType = 4;
-            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, ida(), messageType, json);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, ida(), messageType, json);
             ifr();
         }
 

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
 
 namespace Evrolia
 {
@@ -18,7 +19,7 @@ namespace Evrolia
 			Dragons5Proto.SC_SUBS_REFRESH_BALANCE balanceRequest = new Dragons5Proto.SC_SUBS_REFRESH_BALANCE();
 			string json = JsonUtility.ToJson(balanceRequest);
 			int subCommand = 18;
-			mn.bbb(il.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
 		}
 
 		internal void igj()
@@ -167,7 +168,7 @@ namespace Evrolia
 		/// </summary>
 		internal void bfxx()
 		{
-			if (this.icw() && this.idd() == jj.enGameState_In_SmallGame)
+			if (this.icw() && this.idd() == GameState.enGameState_In_SmallGame)
 			{
 				this.ign(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
 				return;
@@ -230,9 +231,9 @@ namespace Evrolia
 			}
 			long win = winAmount;
 			long extra = extraAmount;
-			this.m_GameTextScp.ilf(of.hyc(win / this.idk()), 0f, false);
+			this.m_GameTextScp.ilf(oj.bhsx(win / this.idk()), 0f, false);
 			this.idf(false);
-			if (this._curGameStatus == jj.enGameState_In_CommonGame)
+			if (this._curGameStatus == GameState.enGameState_In_CommonGame)
 			{
 				// A pending free-game trigger or jackpot trigger takes over from the normal
 				// end-of-spin button refresh.
@@ -275,7 +276,7 @@ namespace Evrolia
 					return;
 				}
 			}
-			else if (this._curGameStatus == jj.enGameState_In_SmallGame)
+			else if (this._curGameStatus == GameState.enGameState_In_SmallGame)
 			{
 				this.m_GameTextScp.ill(this._iFreeGameAllowTimes);
 				// The last free game ends the free-game mode instead of continuing.
@@ -291,14 +292,14 @@ namespace Evrolia
 					return;
 				}
 			}
-			else if (this._curGameStatus == jj.enGameState_In_TURNOVER_DRAGON)
+			else if (this._curGameStatus == GameState.enGameState_In_TURNOVER_DRAGON)
 			{
 				// Resetting the timer forces a jackpot pool refresh on the next Update.
 				this._fUpdateJackpotPoolTime = Time.time;
 				this.ier(win, extra);
 				return;
 			}
-			else if (this._curGameStatus == jj.enGameState_In_GAMBLE)
+			else if (this._curGameStatus == GameState.enGameState_In_GAMBLE)
 			{
 				if (this.m_PlayerInfoScp != null && extra > 0L)
 				{
@@ -409,7 +410,7 @@ namespace Evrolia
 		/// </summary>
 		internal void bfyd()
 		{
-			if (this.m_ScrollWhirlScp.iif() == 0 && this.idd() == jj.enGameState_In_CommonGame && this.m_SpinButton.ijw() != UIGame17SpinButton.a.CanNotClick)
+			if (this.m_ScrollWhirlScp.iif() == 0 && this.idd() == GameState.enGameState_In_CommonGame && this.m_SpinButton.ijw() != UIGame17SpinButton.a.CanNotClick)
 			{
 				// The button is locked only when the spin request was actually sent.
 				if (this.ifs())
@@ -474,7 +475,7 @@ namespace Evrolia
 
 		internal void bfye(UIGame17SpinButton.b state)
 		{
-			if (this._curGameStatus == jj.enGameState_In_CommonGame)
+			if (this._curGameStatus == GameState.enGameState_In_CommonGame)
 			{
 				if (this.m_SpinButton != null)
 				{
@@ -512,7 +513,7 @@ namespace Evrolia
 			{
 				return false;
 			}
-			if (this.idd() == jj.enGameState_Init || this.idd() == jj.enGameState_In_CommonGame)
+			if (this.idd() == GameState.enGameState_Init || this.idd() == GameState.enGameState_In_CommonGame)
 			{
 				if (this.m_ScrollWhirlScp.iif() == 0)
 				{
@@ -545,7 +546,7 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(turnoverRequest);
 			int subCommand = 5;
-			mn.bbb(il.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
 			this.ifr();
 			return true;
 		}
@@ -594,7 +595,7 @@ namespace Evrolia
 			{
 				return;
 			}
-			if (this._curGameStatus == jj.enGameState_In_SmallGame)
+			if (this._curGameStatus == GameState.enGameState_In_SmallGame)
 			{
 				this.m_GameButtonScp.hwv();
 				if (this.m_GameButtonScpV != null)
@@ -609,7 +610,7 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(changeBetRequest);
 			int subCommand = 10;
-			mn.bbb(il.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
 			this.ifr();
 		}
 
@@ -645,7 +646,7 @@ namespace Evrolia
 			{
 				return;
 			}
-			if (this._curGameStatus == jj.enGameState_In_SmallGame)
+			if (this._curGameStatus == GameState.enGameState_In_SmallGame)
 			{
 				this.m_GameButtonScp.hwv();
 				if (this.m_GameButtonScpV != null)
@@ -685,7 +686,7 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(changeBetRequest);
 			int subCommand = 10;
-			mn.bbb(il.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
 			this.ifr();
 		}
 
@@ -744,13 +745,13 @@ namespace Evrolia
 		{
 			this.ifm();
 			this.m_PlayerInfoScp.ici(message.GambleAmount);
-			this.iex(jj.enGameState_In_GAMBLE);
+			this.iex(GameState.enGameState_In_GAMBLE);
 			this.ifd();
 			if (this.m_GambleScp != null)
 			{
 				// The stake is shown at 1x, 2x and 4x. For example, a shown amount of 100 gives
 				// 200 and 400.
-				long amount = of.hyc(message.GambleAmount / this.idk());
+				long amount = oj.bhsx(message.GambleAmount / this.idk());
 				this.m_GambleScp.iad(amount);
 				this.m_GambleScp.iaf(amount * 2L);
 				this.m_GambleScp.iah(amount * 4L);
@@ -833,7 +834,7 @@ namespace Evrolia
 			Dragons5Proto.SC_SUBS_REFRESH_BALANCE balanceRequest = new Dragons5Proto.SC_SUBS_REFRESH_BALANCE();
 			string json = JsonUtility.ToJson(balanceRequest);
 			int subCommand = 18;
-			mn.bbb(il.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
 		}
 
 		/// <summary>

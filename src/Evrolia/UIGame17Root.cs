@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 using Dragons5Proto;
+using ClientProto;
 
 namespace Evrolia
 {
@@ -124,7 +125,7 @@ namespace Evrolia
             }
         }
 
-        internal Game17Mgr.enPlayerState curPlayerStatus
+        internal PlayerState curPlayerStatus
         {
             get
             {
@@ -147,7 +148,7 @@ namespace Evrolia
         private void OnSelectDragonResponse(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON rsp)
         {
             RefreshGameBoard();
-            SetGameStatus(Game17Mgr.enGameState.enGameState_In_Select_Dragons);
+            SetGameStatus(GameState.enGameState_In_Select_Dragons);
 
             #region SubInterface
             if (m_SelectDragonPage != null)
@@ -181,7 +182,7 @@ namespace Evrolia
         private void OnSelectDragonResult(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON rsp)
         {
             RefreshGameBoard();
-            SetGameStatus(Game17Mgr.enGameState.enGameState_In_Select_Dragons);
+            SetGameStatus(GameState.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
                 m_SelectDragonPage.SelectDragonResult(rsp.SelectWildName, OnSelectDragonFinish);
@@ -210,7 +211,7 @@ namespace Evrolia
             // Sub-command values must match the server's numbering. The same number is used for
             // the matching response in DispatchGameMessage.
             int sub = 6;//CMD_GAME_MESSAGE subcmd
-            ClientHelper.SendRequest(CommonData.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
             MyStopWaiting();
 
         }
@@ -275,7 +276,7 @@ namespace Evrolia
             string jsonStr = JsonUtility.ToJson(req);
             // Auto-times requests go out as 12, but the server answers them as sub-command 15.
             int sub = 12;//CMD_GAME_MESSAGE subcmd
-            ClientHelper.SendRequest(CommonData.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
             MyStopWaiting();
 
             return;
@@ -290,7 +291,7 @@ namespace Evrolia
             CS_SUBS_SET_AUTO_TIMES req = new CS_SUBS_SET_AUTO_TIMES();
             string jsonStr = JsonUtility.ToJson(req);
             int sub = 19;//CMD_GAME_MESSAGE subcmd
-            ClientHelper.SendRequest(CommonData.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
         }
 
         /// <summary>
@@ -301,7 +302,7 @@ namespace Evrolia
         {
             if (m_GambleRoot != null)
             {
-                ClientHelper.ClosePanel(ClientHelper.GamblePanel);
+                mn.bas(mn.vd);
                 m_GambleRoot = null;
                 m_GambleScp = null;
             }
@@ -338,7 +339,7 @@ namespace Evrolia
                 return;
             }
 
-            m_GambleRoot = ClientHelper.OpenPanel(ClientHelper.GamblePanel, ClientCommonFunction.s_strPanelParent);
+            m_GambleRoot = mn.baw(mn.vd, mr.xi);
             if (m_GambleRoot != null)
             {
                 m_GambleScp = m_GambleRoot.GetComponent<UIGame17Gamble>();
@@ -354,7 +355,7 @@ namespace Evrolia
         /// </summary>
         internal void OnSpinButtonStatus(UIGame17SpinButton.enPressStatus status)
         {
-            if (_curGameStatus == Game17Mgr.enGameState.enGameState_In_CommonGame)
+            if (_curGameStatus == GameState.enGameState_In_CommonGame)
             {
                 if (m_SpinButton != null)
                 {
@@ -380,7 +381,7 @@ namespace Evrolia
             bool bCanSpin = false;
             if (!curPlayNow) return false;
 
-            if (curGameStatus == Game17Mgr.enGameState.enGameState_Init || curGameStatus == Game17Mgr.enGameState.enGameState_In_CommonGame)
+            if (curGameStatus == GameState.enGameState_Init || curGameStatus == GameState.enGameState_In_CommonGame)
             {
                 if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17ScrollWhirlScp.enScrollStatus.Normal)
                 {
@@ -505,8 +506,8 @@ namespace Evrolia
         Coroutine _jackpotWinCor;
         #endregion
 
-        Game17Mgr.enGameState _curGameStatus = Game17Mgr.enGameState.enGameState_Init;
-        Game17Mgr.enPlayerState _curPlayerStatus = Game17Mgr.enPlayerState.enPlayerState_Init;
+        GameState _curGameStatus = GameState.enGameState_Init;
+        PlayerState _curPlayerStatus = PlayerState.enPlayerState_Init;
 
         private static UIGame17Root _instance = null;
 
@@ -550,7 +551,7 @@ namespace Evrolia
         internal void SwitchToCommonGame()
         {
             RefreshGameBoard();
-            SetGameStatus(Game17Mgr.enGameState.enGameState_In_CommonGame);
+            SetGameStatus(GameState.enGameState_In_CommonGame);
         }
 
         /// <summary>
@@ -562,7 +563,7 @@ namespace Evrolia
             if (rsp.showDragonSeq == null) return;
             RefreshGameBoard();
             PauseAuto();
-            SetGameStatus(Game17Mgr.enGameState.enGameState_In_TURNOVER_DRAGON);
+            SetGameStatus(GameState.enGameState_In_TURNOVER_DRAGON);
 
             m_JackpotScp.FreeGameConfirm(rsp.showDragonSeq);
 
@@ -585,7 +586,7 @@ namespace Evrolia
             req.posY = 0;
             string jsonStr = JsonUtility.ToJson(req);
             int sub = 5;//CMD_GAME_MESSAGE subcmd
-            ClientHelper.SendRequest(CommonData.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
             MyStopWaiting();
 
             return true;
@@ -628,7 +629,7 @@ namespace Evrolia
 
         internal void ShowTips(string tips)
         {
-            GameObject tipsGo = ClientHelper.GetPanel(ClientHelper.GetTipsPanelType(), false);
+            GameObject tipsGo = mn.bax(mn.zx(), false);
             if (tipsGo != null)
             {
                 UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
@@ -660,7 +661,7 @@ namespace Evrolia
             _iLineCount = rsp.iLineCnt;
             _lCurTotalWin = rsp.iTotalWinScore;
             m_GameTextScp.FreeGameWin(0L);
-            SetGameStatus(Game17Mgr.enGameState.enGameState_In_CommonGame);
+            SetGameStatus(GameState.enGameState_In_CommonGame);
             UpdateJackpot(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, true);
             // The board text shows total bet in game units, while the player panel multiplies the
             // same total by m_iGoldRatio.
@@ -931,7 +932,7 @@ namespace Evrolia
         {
             if (m_RuleRoot != null)
             {
-                ClientHelper.ClosePanel(ClientHelper.RulePanel);
+                mn.bas(mn.vb);
                 m_RuleRoot = null;
             }
         }
@@ -952,7 +953,7 @@ namespace Evrolia
             }
             else
             {
-                ClientHelper.ClosePanel(ClientHelper.GetExitPanelType());
+                mn.bas(mn.zt());
                 _gTuichuBox = null;
             }
         }

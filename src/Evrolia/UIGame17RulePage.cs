@@ -19,7 +19,7 @@ namespace Evrolia
 			}
 			// When gamble is off the gamble pages are destroyed at once and the fields cleared, so
 			// later enables skip them through the null checks.
-			if (!UIGame17Root.GetInstance().IsGambleOpen())
+			if (!UIGame17Root.instance.IsGambleOpen())
 			{
 				if (this.m_GamblePage != null)
 				{
@@ -81,7 +81,7 @@ namespace Evrolia
 		private void OnClickRuleBack()
 		{
 			SoundManager.GetInstance().SoundPlay(LocManager.GetInstance().GetAudioLocalizeValue(eSoundEnum.FIVEDRAGON_CLICK));
-			UIGame17Root.GetInstance().CloseRulePage();
+			UIGame17Root.instance.CloseRulePage();
 		}
 
 		[Header("Horizontal")]

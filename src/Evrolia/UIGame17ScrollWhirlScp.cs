@@ -396,11 +396,11 @@ namespace Evrolia
                         symbolName = _symbolSortName[symbolIndex];
                         if (_symbolPoolDataDic.ContainsKey(symbolName))
                         {
-                            if (UIGame17Root.idm().idd() == jj.enGameState_In_CommonGame)
+                            if (UIGame17Root.idm().CurGameStatus == GameState.enGameState_In_CommonGame)
                             {
                                 poolCount = _symbolPoolDataDic[symbolName].mainReelCounts[(int)reelKey];
                             }
-                            else if (UIGame17Root.idm().idd() == jj.enGameState_In_SmallGame)
+                            else if (UIGame17Root.idm().CurGameStatus == GameState.enGameState_In_SmallGame)
                             {
                                 poolCount = _symbolPoolDataDic[symbolName].freeReelCounts[(int)reelKey];
                             }
@@ -442,11 +442,11 @@ namespace Evrolia
                 // why LoadSymbolPool must reload the counts before every spin.
                 if (_symbolPoolDataDic.ContainsKey(symbolName))
                 {
-                    if (UIGame17Root.idm().idd() == jj.enGameState_In_CommonGame)
+                    if (UIGame17Root.idm().CurGameStatus == GameState.enGameState_In_CommonGame)
                     {
                         _symbolPoolDataDic[symbolName].mainReelCounts[(int)reelKey] -= usedCount;
                     }
-                    else if (UIGame17Root.idm().idd() == jj.enGameState_In_SmallGame)
+                    else if (UIGame17Root.idm().CurGameStatus == GameState.enGameState_In_SmallGame)
                     {
                         _symbolPoolDataDic[symbolName].freeReelCounts[(int)reelKey] -= usedCount;
                     }
@@ -804,7 +804,7 @@ namespace Evrolia
                     {
                         if (_curWinPayLineInfo[lineIndex].WinSymbol.Equals(_coinSymbolNameStr))
                         {
-                            int[] lineIndexArray = of.buz[_curWinPayLineInfo[lineIndex].iLineNum];
+                            int[] lineIndexArray = OgUtils.PowerHexMap[_curWinPayLineInfo[lineIndex].iLineNum];
                             int coinResultCol = 0;
                             for (int col = 0; col < lineIndexArray.Length; col++)
                             {
@@ -933,9 +933,9 @@ namespace Evrolia
             {
                 yield return new WaitForSeconds(0.5f);
             }
-            // The number of animated lines is capped at of.bvd. WinSymbolIndex uses one row per
+            // The number of animated lines is capped at oj.bvd. WinSymbolIndex uses one row per
             // line and one cell per column, and -1 marks a cell that is not lit.
-            int winLineCount = Mathf.Min(_curWinPayLineInfo.Length, of.bvd);
+            int winLineCount = Mathf.Min(_curWinPayLineInfo.Length, oj.bvd);
             //保存中奖的组位置信息
             int[,] WinSymbolIndex = new int[winLineCount, 5];
 
@@ -952,9 +952,9 @@ namespace Evrolia
             WinAniType _newMainScatterWinLine = WinAniType.None;
             // The loop stops at the first line number outside 1 to buz.Length-1, so later lines
             // are skipped as well.
-            for (int i = 0; i < winLineCount && 0 < _curWinPayLineInfo[i].iLineNum && _curWinPayLineInfo[i].iLineNum < of.buz.Length; i++)
+            for (int i = 0; i < winLineCount && 0 < _curWinPayLineInfo[i].iLineNum && _curWinPayLineInfo[i].iLineNum < OgUtils.PowerHexMap.Length; i++)
             {
-                int[] lineIndexArray = of.buz[_curWinPayLineInfo[i].iLineNum];
+                int[] lineIndexArray = OgUtils.PowerHexMap[_curWinPayLineInfo[i].iLineNum];
                 // A line matches only from the leftmost column. After the first cell that is
                 // neither the win symbol nor a wild, all later cells are marked -1.
                 bool _isWildStart = true;
@@ -1045,7 +1045,7 @@ namespace Evrolia
                 {
                     onPlayLianhuaEvent(false);
                 }
-                yield return new WaitForSeconds(of.bwa);
+                yield return new WaitForSeconds(oj.bwa);
             }
 
             _doForLineCor = StartCoroutine(LoopWinLines());
@@ -1062,14 +1062,14 @@ namespace Evrolia
             {
                 int colorIndex = 0;
                 bool isLineShown = false;
-                // Line colors rotate through of.bwx. Each line is shown for 0.7 seconds, followed
+                // Line colors rotate through oj.bwx. Each line is shown for 0.7 seconds, followed
                 // by a 0.3-second gap.
-                for (int i = 0; i < _curWinPayLineInfo.Length && (0 < _curWinPayLineInfo[i].iLineNum && _curWinPayLineInfo[i].iLineNum < of.buz.Length) && i < of.bvd; i++)
+                for (int i = 0; i < _curWinPayLineInfo.Length && (0 < _curWinPayLineInfo[i].iLineNum && _curWinPayLineInfo[i].iLineNum < OgUtils.PowerHexMap.Length) && i < oj.bvd; i++)
                 {
                     isLineShown = true;
                     //判断位置&判断显示时的颜色
-                    int[] lineIndexArray = of.buz[_curWinPayLineInfo[i].iLineNum];
-                    Color lineColor = of.bwx[colorIndex];
+                    int[] lineIndexArray = OgUtils.PowerHexMap[_curWinPayLineInfo[i].iLineNum];
+                    Color lineColor = oj.bwx[colorIndex];
                     if (_curWinPayLineInfo[i] != null && m_WinValueText != null && 0 <= i && i < m_WinValueText.Length)
                     {
                         // The amount text is placed at the row where the line enters column 0.
@@ -1087,7 +1087,7 @@ namespace Evrolia
                     yield return new WaitForSeconds(0.7f);
                     m_WinValueText[lineIndexArray[0]].text = string.Empty;
                     ClearWinLines();
-                    colorIndex = (colorIndex + 1) >= of.bwx.Length ? 0 : colorIndex + 1;
+                    colorIndex = (colorIndex + 1) >= oj.bwx.Length ? 0 : colorIndex + 1;
                     yield return new WaitForSeconds(0.3f);
                 }
                 // If the first entry is invalid, no line is shown and the loop exits. Otherwise it
@@ -1106,7 +1106,7 @@ namespace Evrolia
             iil();
             for (int i = 0; i < _cubeFlickerTimes; i++)
             {
-                for (int lineIndex = 0; lineIndex < _curWinPayLineInfo.Length && (0 < _curWinPayLineInfo[lineIndex].iLineNum && _curWinPayLineInfo[lineIndex].iLineNum < of.buz.Length && lineIndex < of.bvd); lineIndex++)
+                for (int lineIndex = 0; lineIndex < _curWinPayLineInfo.Length && (0 < _curWinPayLineInfo[lineIndex].iLineNum && _curWinPayLineInfo[lineIndex].iLineNum < OgUtils.PowerHexMap.Length && lineIndex < oj.bvd); lineIndex++)
                 {
                     if (_curWinPayLineInfo[lineIndex].WildCnt > 0 && _curWinPayLineInfo[lineIndex].SelectMultiplier > 1)
                     {
@@ -1197,7 +1197,7 @@ namespace Evrolia
                     HideSpecialSymbol(col, row);
                     // A wild counts as a Dragon win only during the small game. In the common game
                     // it adds no animation type.
-                    if (UIGame17Root.idm().idd() == jj.enGameState_In_SmallGame)
+                    if (UIGame17Root.idm().CurGameStatus == GameState.enGameState_In_SmallGame)
                     {
                         aniType = WinAniType.Dragon;
                     }
@@ -1256,7 +1256,7 @@ namespace Evrolia
                         m_WinLineItem[itemIndex].ilq();
                     }
                 }
-                int[] lineIndexArray = of.buz[payLine.iLineNum];
+                int[] lineIndexArray = OgUtils.PowerHexMap[payLine.iLineNum];
                 bool firstIsWild = true;
                 // Cell items are laid out three per column, indexed col*3+row, with rows counted
                 // from the bottom. The first column's segment always starts from the left edge.
@@ -1329,32 +1329,32 @@ namespace Evrolia
             string _spriteName = string.Empty;
             if (_symbolToIconDataDic.ContainsKey(symbol))
             {
-                switch (UIGame17Root.idm().idd())
+                switch (UIGame17Root.idm().CurGameStatus)
                 {
-                    case jj.enGameState_Init:
-                    case jj.enGameState_In_CommonGame:
+                    case GameState.enGameState_Init:
+                    case GameState.enGameState_In_CommonGame:
                         _spriteName = _symbolToIconDataDic[symbol].normalIcon;
                         break;
-                    case jj.enGameState_In_SmallGame:
+                    case GameState.enGameState_In_SmallGame:
                         // In the small game, the icon set is chosen by matching the current value
-                        // against the five entries of of.bvb.
-                        if (UIGame17Root.idm().idc().Equals(of.bvb[0]))
+                        // against the five entries of oj.bvb.
+                        if (UIGame17Root.idm().idc().Equals(oj.bvb[0]))
                         {
                             _spriteName = _symbolToIconDataDic[symbol].freeIcon1;
                         }
-                        else if (UIGame17Root.idm().idc().Equals(of.bvb[1]))
+                        else if (UIGame17Root.idm().idc().Equals(oj.bvb[1]))
                         {
                             _spriteName = _symbolToIconDataDic[symbol].freeIcon2;
                         }
-                        else if (UIGame17Root.idm().idc().Equals(of.bvb[2]))
+                        else if (UIGame17Root.idm().idc().Equals(oj.bvb[2]))
                         {
                             _spriteName = _symbolToIconDataDic[symbol].freeIcon3;
                         }
-                        else if (UIGame17Root.idm().idc().Equals(of.bvb[3]))
+                        else if (UIGame17Root.idm().idc().Equals(oj.bvb[3]))
                         {
                             _spriteName = _symbolToIconDataDic[symbol].freeIcon4;
                         }
-                        else if (UIGame17Root.idm().idc().Equals(of.bvb[4]))
+                        else if (UIGame17Root.idm().idc().Equals(oj.bvb[4]))
                         {
                             _spriteName = _symbolToIconDataDic[symbol].freeIcon5;
                         }
@@ -1363,7 +1363,7 @@ namespace Evrolia
                             Debug.LogError("load dragon symbol icon error !!!!");
                         }
                         break;
-                    case jj.enGameState_In_TURNOVER_DRAGON:
+                    case GameState.enGameState_In_TURNOVER_DRAGON:
                         _spriteName = _symbolToIconDataDic[symbol].turnoverIcon;
                         break;
                     default:

@@ -117,10 +117,10 @@ namespace Evrolia
                 // A two-stage animation. First it counts from 0 up to totalWin; when that finishes
                 // it writes the exact formatted value, then starts a 1.5-second effect. The
                 // counter always restarts at 0, whatever was shown before.
-                tweener = of.hxz(m_FreeGameTotalWinText, 0L, totalWin).OnComplete(delegate
+                tweener = oj.bhst(m_FreeGameTotalWinText, 0L, totalWin).OnComplete(delegate
                 {
                     this.m_FreeGameTotalWinText.text = mp.bds(totalWin);
-                    tweener2 = of.hya(this.m_FreeGameTotalWinText, 1.5f).OnComplete(delegate
+                    tweener2 = oj.bhsu(this.m_FreeGameTotalWinText, 1.5f).OnComplete(delegate
                     {
                         this._tweenerLst.Remove(tweener);
                         this._tweenerLst.Remove(tweener2);
@@ -138,10 +138,10 @@ namespace Evrolia
             {
                 Tweener tweener = null;
                 Tweener tweener2 = null;
-                tweener = of.hxz(m_FreeGameTotalWinTextV, 0L, totalWin).OnComplete(delegate
+                tweener = oj.bhst(m_FreeGameTotalWinTextV, 0L, totalWin).OnComplete(delegate
                 {
                     this.m_FreeGameTotalWinTextV.text = mp.bds(totalWin);
-                    tweener2 = of.hya(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(delegate
+                    tweener2 = oj.bhsu(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(delegate
                     {
                         this._tweenerLst.Remove(tweener);
                         this._tweenerLst.Remove(tweener2);
@@ -182,7 +182,7 @@ namespace Evrolia
 
         /// <summary>
         /// Counts an image-number display from whatever it currently shows up to value, over the
-        /// shared duration of.bwp. It returns null when target is unassigned, and callers add that
+        /// shared duration oj.bwp. It returns null when target is unassigned, and callers add that
         /// null to the list as it is.
         /// </summary>
         private Tweener TweenImageNumberText(UIGame17ImageNumberText target, long value)
@@ -205,7 +205,7 @@ namespace Evrolia
             {
                 long num2 = (long)Mathf.Floor(v);
                 target.text = num2.ToString();
-            }, (float)num, (float)value, of.bwp).OnComplete(delegate ()
+            }, (float)num, (float)value, oj.bwp).OnComplete(delegate ()
             {
                 if (this._tweenerLst.Contains(tweener))
                 {
@@ -369,7 +369,7 @@ namespace Evrolia
         /// </summary>
         internal void SetGameTotalWinAnimated(double totalWin, float delay = 0f, bool accumulate = false)
         {
-            long num2 = of.hyc(totalWin);
+            long num2 = oj.bhsx(totalWin);
             if (m_GameTotalWinText)
             {
                 long num = 0L;
@@ -378,14 +378,14 @@ namespace Evrolia
                 long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out num);
                 // In the common game the count restarts from 0 unless accumulate is set. In any
                 // other state, or when accumulating, it continues from the displayed amount.
-                if (UIGame17Root.idm().idd() == enGameState.enGameState_In_CommonGame && !accumulate)
+                if (UIGame17Root.idm().CurGameStatus == GameState.enGameState_In_CommonGame && !accumulate)
                 {
                     num = 0L;
                 }
                 Tweener tweener = null;
                 // The start value is read from the landscape text only, and the portrait tween
                 // reuses it.
-                tweener = of.hxy(m_GameTotalWinText, num, num2, false).OnComplete(delegate
+                tweener = oj.bhsr(m_GameTotalWinText, num, num2, false).OnComplete(delegate
                 {
                     // The exact formatted target is written on completion, so the final text does
                     // not depend on the last animated frame.
@@ -394,7 +394,7 @@ namespace Evrolia
                 }).SetDelay(delay);
                 this._tweenerLst.Add(tweener);
                 Tweener tweener2 = null;
-                tweener2 = of.hxy(m_GameTotalWinTextV, num, num2, false).OnComplete(delegate
+                tweener2 = oj.bhsr(m_GameTotalWinTextV, num, num2, false).OnComplete(delegate
                 {
                     m_GameTotalWinTextV.text = mp.bds(num2);
                     _tweenerLst.Remove(tweener2);
@@ -413,9 +413,9 @@ namespace Evrolia
             {
                 long num = 0L;
                 long.TryParse(m_JackpotTotalWinText.text.Replace(",", string.Empty), out num);
-                long num2 = of.hyc(totalWin);
+                long num2 = oj.bhsx(totalWin);
                 Tweener tweener = null;
-                tweener = of.hxy(m_JackpotTotalWinText, num, num2, true).OnComplete(delegate
+                tweener = oj.bhsr(m_JackpotTotalWinText, num, num2, true).OnComplete(delegate
                 {
                     this.m_JackpotTotalWinText.text = mp.bds(num2);
                     // The Contains check leaves the list unchanged when KillAllTweens has already
@@ -431,9 +431,9 @@ namespace Evrolia
             {
                 long num = 0L;
                 long.TryParse(m_JackpotTotalWinTextV.text.Replace(",", string.Empty), out num);
-                long num2 = of.hyc(totalWin);
+                long num2 = oj.bhsx(totalWin);
                 Tweener tweener = null;
-                tweener = of.hxy(m_JackpotTotalWinTextV, num, num2, true).OnComplete(delegate
+                tweener = oj.bhsr(m_JackpotTotalWinTextV, num, num2, true).OnComplete(delegate
                 {
                     this.m_JackpotTotalWinTextV.text = mp.bds(num2);
                     if (this._tweenerLst.Contains(tweener))
@@ -597,9 +597,9 @@ namespace Evrolia
             {
                 long num = 0L;
                 long.TryParse(m_JackpotTotalWinText.text.Replace(",", string.Empty), out num);
-                long num2 = of.hyc(totalWin);
+                long num2 = oj.bhsx(totalWin);
                 Tweener tweener = null;
-                tweener = of.hxy(m_JackpotTotalWinText, num, num2, true).OnComplete(delegate
+                tweener = oj.bhsr(m_JackpotTotalWinText, num, num2, true).OnComplete(delegate
                 {
                     this.m_JackpotTotalWinText.text = mp.bds(num2);
                     if (this._tweenerLst.Contains(tweener))
@@ -613,9 +613,9 @@ namespace Evrolia
             {
                 long num = 0L;
                 long.TryParse(m_JackpotTotalWinTextV.text.Replace(",", string.Empty), out num);
-                long num2 = of.hyc(totalWin);
+                long num2 = oj.bhsx(totalWin);
                 Tweener tweener = null;
-                tweener = of.hxy(m_JackpotTotalWinTextV, num, num2, true).OnComplete(delegate
+                tweener = oj.bhsr(m_JackpotTotalWinTextV, num, num2, true).OnComplete(delegate
                 {
                     this.m_JackpotTotalWinTextV.text = mp.bds(num2);
                     if (this._tweenerLst.Contains(tweener))
@@ -717,24 +717,24 @@ namespace Evrolia
         /// </summary>
         internal void ShowGameTotalWinAnimated(double totalWin, float delay = 0f, bool accumulate = false)
         {
-            long num2 = of.hyc(totalWin);
+            long num2 = oj.bhsx(totalWin);
             if (m_GameTotalWinText)
             {
                 long num = 0L;
                 long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out num);
-                if (UIGame17Root.idm().idd() == enGameState.enGameState_In_CommonGame && !accumulate)
+                if (UIGame17Root.idm().CurGameStatus == GameState.enGameState_In_CommonGame && !accumulate)
                 {
                     num = 0L;
                 }
                 Tweener tweener = null;
-                tweener = of.hxy(m_GameTotalWinText, num, num2, false).OnComplete(delegate
+                tweener = oj.bhsr(m_GameTotalWinText, num, num2, false).OnComplete(delegate
                 {
                     m_GameTotalWinText.text = mp.bds(num2);
                     _tweenerLst.Remove(tweener);
                 }).SetDelay(delay);
                 this._tweenerLst.Add(tweener);
                 Tweener tweener2 = null;
-                tweener2 = of.hxy(m_GameTotalWinTextV, num, num2, false).OnComplete(delegate
+                tweener2 = oj.bhsr(m_GameTotalWinTextV, num, num2, false).OnComplete(delegate
                 {
                     m_GameTotalWinTextV.text = mp.bds(num2);
                     _tweenerLst.Remove(tweener2);
@@ -752,15 +752,15 @@ namespace Evrolia
         {
             if (m_JackpotWinValueText)
             {
-                long value = of.hyc(winValue);
+                long value = oj.bhsx(winValue);
                 Tweener tweener = null;
                 Tweener tweener2 = null;
-                tweener = of.hxz(m_JackpotWinValueText, 0L, value).OnComplete(delegate
+                tweener = oj.bhst(m_JackpotWinValueText, 0L, value).OnComplete(delegate
                 {
                     m_JackpotWinValueText.text = mp.bds(value);
                     // Created inside the first completion callback, so this tween is only tracked
                     // once counting has finished.
-                    tweener2 = of.hya(m_JackpotWinValueText, 1.5f).OnComplete(delegate
+                    tweener2 = oj.bhsu(m_JackpotWinValueText, 1.5f).OnComplete(delegate
                     {
                         if (this._tweenerLst.Contains(tweener))
                         {
@@ -778,13 +778,13 @@ namespace Evrolia
             }
             if (m_JackpotWinValueTextV)
             {
-                long value = of.hyc(winValue);
+                long value = oj.bhsx(winValue);
                 Tweener tweener = null;
                 Tweener tweener2 = null;
-                tweener = of.hxz(m_JackpotWinValueTextV, 0L, value).OnComplete(delegate
+                tweener = oj.bhst(m_JackpotWinValueTextV, 0L, value).OnComplete(delegate
                 {
                     m_JackpotWinValueTextV.text = mp.bds(value);
-                    tweener2 = of.hya(m_JackpotWinValueTextV, 1.5f).OnComplete(delegate
+                    tweener2 = oj.bhsu(m_JackpotWinValueTextV, 1.5f).OnComplete(delegate
                     {
                         if (this._tweenerLst.Contains(tweener))
                         {
@@ -920,10 +920,10 @@ namespace Evrolia
             {
                 Tweener tweener = null;
                 Tweener tweener2 = null;
-                tweener = of.hxz(m_FreeGameTotalWinText, 0L, totalWin).OnComplete(delegate
+                tweener = oj.bhst(m_FreeGameTotalWinText, 0L, totalWin).OnComplete(delegate
                 {
                     this.m_FreeGameTotalWinText.text = mp.bds(totalWin);
-                    tweener2 = of.hya(this.m_FreeGameTotalWinText, 1.5f).OnComplete(delegate
+                    tweener2 = oj.bhsu(this.m_FreeGameTotalWinText, 1.5f).OnComplete(delegate
                     {
                         this._tweenerLst.Remove(tweener);
                         this._tweenerLst.Remove(tweener2);
@@ -937,10 +937,10 @@ namespace Evrolia
             {
                 Tweener tweener = null;
                 Tweener tweener2 = null;
-                tweener = of.hxz(m_FreeGameTotalWinTextV, 0L, totalWin).OnComplete(delegate
+                tweener = oj.bhst(m_FreeGameTotalWinTextV, 0L, totalWin).OnComplete(delegate
                 {
                     this.m_FreeGameTotalWinTextV.text = mp.bds(totalWin);
-                    tweener2 = of.hya(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(delegate
+                    tweener2 = oj.bhsu(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(delegate
                     {
                         this._tweenerLst.Remove(tweener);
                         this._tweenerLst.Remove(tweener2);
@@ -1004,13 +1004,13 @@ namespace Evrolia
         {
             if (m_JackpotWinValueText)
             {
-                long value = of.hyc(winValue);
+                long value = oj.bhsx(winValue);
                 Tweener tweener = null;
                 Tweener tweener2 = null;
-                tweener = of.hxz(m_JackpotWinValueText, 0L, value).OnComplete(delegate
+                tweener = oj.bhst(m_JackpotWinValueText, 0L, value).OnComplete(delegate
                 {
                     m_JackpotWinValueText.text = mp.bds(value);
-                    tweener2 = of.hya(m_JackpotWinValueText, 1.5f).OnComplete(delegate
+                    tweener2 = oj.bhsu(m_JackpotWinValueText, 1.5f).OnComplete(delegate
                     {
                         if (this._tweenerLst.Contains(tweener))
                         {
@@ -1028,13 +1028,13 @@ namespace Evrolia
             }
             if (m_JackpotWinValueTextV)
             {
-                long value = of.hyc(winValue);
+                long value = oj.bhsx(winValue);
                 Tweener tweener = null;
                 Tweener tweener2 = null;
-                tweener = of.hxz(m_JackpotWinValueTextV, 0L, value).OnComplete(delegate
+                tweener = oj.bhst(m_JackpotWinValueTextV, 0L, value).OnComplete(delegate
                 {
                     m_JackpotWinValueTextV.text = mp.bds(value);
-                    tweener2 = of.hya(m_JackpotWinValueTextV, 1.5f).OnComplete(delegate
+                    tweener2 = oj.bhsu(m_JackpotWinValueTextV, 1.5f).OnComplete(delegate
                     {
                         if (this._tweenerLst.Contains(tweener))
                         {

@@ -4,23 +4,10 @@ using DG.Tweening;
 using System;
 using System.Collections.Generic;
 using ClientProto;
-using static Dragons5Proto;
-using static Evrolia.mn;
-using static Evrolia.UIWhirlScp;
-using static Evrolia.mp;
-using static Evrolia.of;
-using static Evrolia.fz;
-using static Evrolia.UIRoomDragonPage;
-using static Evrolia.bf;
-using static Evrolia.LocManager;
-using static Evrolia.SoundManager;
-using static Evrolia.GlobalEventNotify;
-using static Evrolia.LoginManager;
-using static Evrolia.LobbyManager;
-using static Evrolia.mz;
-using static Evrolia.gc;
-using static Evrolia.UIRoomSlotMachine;
-using ED;
+using Dragons5Proto;
+using static mn;
+using static mp;
+using static DragonNewUtility;
 namespace Evrolia
 {
     /// <summary>
@@ -545,7 +532,7 @@ namespace Evrolia
             {
                 return null;
             }
-            string strNumber = FormatNumberWithCommas(_number);
+            string strNumber = bds(_number);
             if (!string.IsNullOrEmpty(strNumber))
             {
                 Sprite[] Sprts = new Sprite[strNumber.Length];
@@ -858,16 +845,16 @@ namespace Evrolia
             }
 
             _RefreshPageData(jsonWelfareData.roomList);
-            m_PlayerChipsText.text = FormatNumberWithCommas(msg.pq.showJetton);
+            m_PlayerChipsText.text = bds(msg.pq.showJetton);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = FormatNumberWithCommas(msg.pq.showJetton);
+                m_PlayerChipsTextV.text = bds(msg.pq.showJetton);
             }
             // Lets other screens pick up the chip total shown here.
             RenteZo<GlobalEventNotify>.GetInstance().Fire((int)GLOBAL_USER_EVENT.UPDATE_LOGIN_INFO_COINS, null);
             if (!string.IsNullOrEmpty(jsonWelfareData.willShowMessage))
             {
-                GameObject dialogGo = ShowPublicTipPage(GetTipsPageName(), false);
+                GameObject dialogGo = bax(zx(), false);
 
                 if (dialogGo != null)
                 {
@@ -1129,7 +1116,7 @@ namespace Evrolia
             {
                 long.TryParse(m_MajorTextV.text, out num);
             }
-            // jumpTime comes from a static import and sets the count-up duration.
+            // JumpTime comes from a static import and sets the count-up duration.
             _majorTextJumpTw = DOTween.To(delegate (float x)
             {
                 long temp = (long)Mathf.Floor(x);
@@ -1138,7 +1125,7 @@ namespace Evrolia
                 {
                     m_MajorTextV.text = temp.ToString();
                 }
-            }, (float)num, (float)newValue, jumpTime).OnComplete(delegate
+            }, (float)num, (float)newValue, JumpTime).OnComplete(delegate
             {
                 _majorTextJumpTw = null;
             });
@@ -1164,7 +1151,7 @@ namespace Evrolia
                 {
                     m_GrandTextV.text = temp.ToString();
                 }
-            }, (float)num, (float)newValue, jumpTime).OnComplete(delegate
+            }, (float)num, (float)newValue, JumpTime).OnComplete(delegate
             {
                 _grandTextJumpTw = null;
             });
@@ -1246,15 +1233,15 @@ namespace Evrolia
             _ClearRoomList();
             _RefreshJackpotIndexButtonSpriteBg();
             _ChangeExistRoomList();
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GLOBAL_USER_EVENT.REFRESH_7POKER_ROOM_LST, OnRefreshButton);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(37, OnRefreshButton);
 
-            _nextQueryRoomList = Time.time + AutoQueryForSeconds;
+            _nextQueryRoomList = Time.time + RoomListQueryInterval;
             // Login coins are divided by 100 before display, so 12345 shows as 123. Integer
             // division drops the remainder.
-            m_PlayerChipsText.text = FormatNumberWithCommas(RenteZo<LoginManager>.GetInstance().GetLoginInfo().coin / 100);
+            m_PlayerChipsText.text = bds(RenteZo<LoginManager>.GetInstance().GetLoginInfo().coin / 100);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = FormatNumberWithCommas(RenteZo<LoginManager>.GetInstance().GetLoginInfo().coin / 100);
+                m_PlayerChipsTextV.text = bds(RenteZo<LoginManager>.GetInstance().GetLoginInfo().coin / 100);
             }
             _QueryRoomListLobbyManager();
         }
@@ -1263,7 +1250,7 @@ namespace Evrolia
         {
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener((int)GLOBAL_USER_EVENT.REFRESH_7POKER_ROOM_LST, OnRefreshButton);
+                RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(37, OnRefreshButton);
             }
             _removeEventListener();
         }
@@ -1274,20 +1261,20 @@ namespace Evrolia
         private void _QueryRoomListLobbyManager()
         {
             ClientProto.CS_SUBS_LOBBY_WORD_7POKER tmp = new ClientProto.CS_SUBS_LOBBY_WORD_7POKER();
-            tmp.cmd = (int)ClientProto.CS_SUBS_LOBBY_WORD_7POKER.CMD.QUERY_ROOMLIST;
+            tmp.cmd = (int)ClientProto.CommandId.CMD_QUERY_ROOMLIST;
             string json = UnityEngine.JsonUtility.ToJson(tmp);
-            mz.OnLobbySendWord(json, false);
+            NetWorkManager.Send(json, false);
         }
 
         /// <summary>
-        /// Re-requests the current tier and level every AutoQueryForSeconds while the page is
+        /// Re-requests the current tier and level every RoomListQueryInterval seconds while the page is
         /// enabled.
         /// </summary>
         private void Update()
         {
             if (_nextQueryRoomList < Time.time && _nextQueryRoomList != -1)
             {
-                _nextQueryRoomList = Time.time + AutoQueryForSeconds;
+                _nextQueryRoomList = Time.time + RoomListQueryInterval;
                 _ChangeExistRoomList();
             }
         }

@@ -47,7 +47,7 @@ namespace Evrolia
                 // between frames; the final displayed value is the floored float end value.
                 long lTotalNum = (long)Mathf.Floor(val);
                 target.text = lTotalNum.ToString();
-            }, oldValue, value, of.bwp).OnComplete(delegate ()
+            }, oldValue, value, oj.bwp).OnComplete(delegate ()
             {
                 targetTweener = null;
             });
@@ -161,7 +161,7 @@ namespace Evrolia
             jumpTween = DOTween.To(delegate (float val)
             {
                 target.text = Mathf.RoundToInt(val).ToString();
-            }, oldValue, destNumber, of.bwp).SetEase(Ease.Linear).SetDelay(randomSpeed).OnComplete(delegate ()
+            }, oldValue, destNumber, oj.bwp).SetEase(Ease.Linear).SetDelay(randomSpeed).OnComplete(delegate ()
             {
                 // Sets the exact end value, since the float tween may stop a little short.
                 target.text = Mathf.RoundToInt(destNumber).ToString();

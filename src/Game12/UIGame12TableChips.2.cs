@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using UnityEngine.UI.Extensions;
 using gametable;
 using wdata;
 
@@ -165,7 +164,7 @@ namespace Game12
             }
             else
             {
-                UIGame12Root.Inst.PlayerBetAreaClick(index);
+                UIGame12Root.GetInstance().PlayerBetAreaClick(index);
             }
         }
 
@@ -218,7 +217,7 @@ namespace Game12
             }
 
             var index = -1;
-            if (UIGame12Root.Inst.BetDiamonds == null)
+            if (UIGame12Root.GetInstance().BetDiamonds == null)
             {
                 return mChipsSprite[0];
             }
@@ -238,33 +237,33 @@ namespace Game12
 
             // Values under the smallest BetDiamonds entry use the last sprite; BetDiamonds must
             // hold at least one entry here.
-            if (showValue < UIGame12Root.Inst.BetDiamonds[0])
+            if (showValue < UIGame12Root.GetInstance().BetDiamonds[0])
             {
                 return mChipsSprite[mChipsSprite.Length - 1];
             }
 
             var preIndexEnable = true;
 
-            if (UIGame12Root.Inst.BetDiamonds != null)
+            if (UIGame12Root.GetInstance().BetDiamonds != null)
             {
                 // Stops at Length - 2, so the last two BetDiamonds entries never get a range of
                 // their own in this loop.
-                for (int i = 0; i < UIGame12Root.Inst.BetDiamonds.Length - 2; i++)
+                for (int i = 0; i < UIGame12Root.GetInstance().BetDiamonds.Length - 2; i++)
                 {
-                    if (UIGame12Root.Inst.BetDiamonds[i] <= showValue && showValue < UIGame12Root.Inst.BetDiamonds[i + 1])
+                    if (UIGame12Root.GetInstance().BetDiamonds[i] <= showValue && showValue < UIGame12Root.GetInstance().BetDiamonds[i + 1])
                     {
                         index = i;
                     }
 
-                    if (UIGame12Root.Inst.CurTableBetDiamond == UIGame12Root.Inst.BetDiamonds[i])
+                    if (UIGame12Root.GetInstance().CurTableBetDiamond == UIGame12Root.GetInstance().BetDiamonds[i])
                     {
                         preIndexEnable = false;
                     }
                 }
 
                 // A value above every tested range falls back to index Length - 2.
-                index = index == -1 ? UIGame12Root.Inst.BetDiamonds.Length - 2 : index;
-                if (UIGame12Root.Inst.CurTableBetDiamond == UIGame12Root.Inst.BetDiamonds[UIGame12Root.Inst.BetDiamonds.Length - 2])
+                index = index == -1 ? UIGame12Root.GetInstance().BetDiamonds.Length - 2 : index;
+                if (UIGame12Root.GetInstance().CurTableBetDiamond == UIGame12Root.GetInstance().BetDiamonds[UIGame12Root.GetInstance().BetDiamonds.Length - 2])
                 {
                     preIndexEnable = false;
                 }

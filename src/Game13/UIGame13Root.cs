@@ -3,6 +3,8 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
+using ClientProto;
+using SICBOProto;
 
 namespace Game13
 {
@@ -185,7 +187,7 @@ namespace Game13
 
             SICBOProto.SC_SUBS_QUERY_BALL_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY();
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, GameId, 16, cmd);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 16, cmd);
             RenteZo<LobbyManager>.GetInstance().GetBetRecordList().Clear();
             m_DataRecordScp.Init();
         }
@@ -289,7 +291,7 @@ namespace Game13
             }
             // Pending bets only survive while betting is open. In any other state they are
             // ignored.
-            if (infoMsg.gameStatus.gameStatus == GameState.enGameState_bet)
+            if (infoMsg.gameStatus.gameStatus == RouletteProto.GameState.enGameState_bet)
             {
                 foreach (var item in CurPlayerInfo.notSureBetList)
                 {
@@ -304,13 +306,13 @@ namespace Game13
             MyTotalChips = MyTotalChips - UnConfirmBetChips;
             UpdateAllInfo(false, 0f);
 
-            GameState state = infoMsg.gameStatus.gameStatus;
+            RouletteProto.GameState state = infoMsg.gameStatus.gameStatus;
             bool showResult = false;
-            if (infoMsg.gameStatus.gameStatus == GameState.enGameState_result)
+            if (infoMsg.gameStatus.gameStatus == RouletteProto.GameState.enGameState_result)
             {
                 if (infoMsg.gameStatus.lastResult == null || infoMsg.gameStatus.lastResult.nowPlayer == null)
                 {
-                    state = GameState.enGameState_dealing;
+                    state = RouletteProto.GameState.enGameState_dealing;
                 }
                 else
                 {
@@ -475,32 +477,32 @@ namespace Game13
         /// <summary>
         /// 处理状态切换
         /// </summary>
-        private void GameStateChange(GameState state, int allTime = 0, int remainTime = 0, bool hasAnim = true)
+        private void GameStateChange(RouletteProto.GameState state, int allTime = 0, int remainTime = 0, bool hasAnim = true)
         {
             switch (state)
             {
-                case GameState.enGameState_noStart:
+                case RouletteProto.GameState.enGameState_noStart:
                     mTableChipsScp.SetTableLocked(false, hasAnim);
                     mTableButtonsScp.EnableButtons(false);
                     mTextInfoScp.ShowNoStartTime(allTime / 1000, remainTime / 1000);
                     SetBetEnable(false);
                     mResultScp.ClearCards();
                     break;
-                case GameState.enGameState_bet:
+                case RouletteProto.GameState.enGameState_bet:
                     mTableChipsScp.SetTableLocked(false, hasAnim);
                     mTableButtonsScp.EnableButtons(hasAnim);
                     mTextInfoScp.ShowBetTime(allTime / 1000, remainTime / 1000);
                     SetBetEnable(true);
                     mResultScp.ClearCards();
                     break;
-                case GameState.enGameState_waitDealing:
+                case RouletteProto.GameState.enGameState_waitDealing:
                     mTableChipsScp.SetTableLocked(true, hasAnim);
                     mTableButtonsScp.DisableButtons(hasAnim);
                     mTextInfoScp.ShowWaitDealing();
                     SetBetEnable(false);
                     mResultScp.ClearCards();
                     break;
-                case GameState.enGameState_dealing:
+                case RouletteProto.GameState.enGameState_dealing:
                     // Dealing always locks the table without animation, whatever hasAnim is.
                     mTableChipsScp.SetTableLocked(true, false);
                     mTableButtonsScp.DisableButtons(false);
@@ -510,7 +512,7 @@ namespace Game13
                     PromptMgr(mArtFontStartdealingSpt, 2f);
                     RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioValue(RouletteSound.ROULETTE_STARTDEALING));
                     break;
-                case GameState.enGameState_result:
+                case RouletteProto.GameState.enGameState_result:
                     mTableChipsScp.SetTableLocked(true, hasAnim);
                     mTableButtonsScp.DisableButtons(hasAnim);
                     mTextInfoScp.ShowResult();
@@ -759,7 +761,7 @@ namespace Game13
                 historyUniqueId = napl
             };
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, GameId, 15, cmd);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 15, cmd);
         }
 
         /// <summary>
@@ -804,7 +806,7 @@ namespace Game13
             }
             SICBOProto.CS_SUBS_SEND_BET tempMsg = new SICBOProto.CS_SUBS_SEND_BET() { betType = betType, betStart = betStart, betCount = CurChipValue };
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, GameId, 1, cmd);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 1, cmd);
         }
 
         /// <summary>
@@ -849,7 +851,7 @@ namespace Game13
             {
                 SICBOProto.SC_SUBS_SEND_BET_CONFIRM tempMsg = new SICBOProto.SC_SUBS_SEND_BET_CONFIRM();
                 string cmd = JsonUtility.ToJson(tempMsg);
-                GameHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, GameId, 2, cmd);
+                GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 2, cmd);
             }
             else
             {
@@ -863,21 +865,21 @@ namespace Game13
         {
             SICBOProto.SC_SUBS_SEND_BET_CLEAR tempMsg = new SICBOProto.SC_SUBS_SEND_BET_CLEAR();
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, GameId, 4, cmd);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 4, cmd);
         }
 
         internal void MySendUndo()
         {
             SICBOProto.SC_SUBS_SEND_BET_UNDO tempMsg = new SICBOProto.SC_SUBS_SEND_BET_UNDO();
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, GameId, 3, cmd);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 3, cmd);
         }
 
         internal void MySendSameGame()
         {
             SICBOProto.SC_SUBS_SEND_SAME_GAME tempMsg = new SICBOProto.SC_SUBS_SEND_SAME_GAME();
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, GameId, 5, cmd);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 5, cmd);
         }
 
         /// <summary>
@@ -899,7 +901,7 @@ namespace Game13
             }
             SICBOProto.SC_SUBS_SEND_BET_2X tempMsg = new SICBOProto.SC_SUBS_SEND_BET_2X();
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, GameId, 6, cmd);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 6, cmd);
         }
 
         /// <summary>
@@ -962,19 +964,19 @@ namespace Game13
             {
                 SICBOProto.SC_SUBS_QUERY_BALL_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY();
                 string cmd = JsonUtility.ToJson(tempMsg);
-                GameHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, GameId, 16, cmd);
+                GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 16, cmd);
             }
             else if (type == PanelType.Record)
             {
                 SICBOProto.SC_SUBS_QUERY_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_HISTORY();
                 string cmd = JsonUtility.ToJson(tempMsg);
-                GameHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, GameId, 13, cmd);
+                GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 13, cmd);
             }
             if (type == PanelType.Payment)
             {
                 SICBOProto.SC_SUBS_QUERY_ROW_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_ROW_HISTORY();
                 string cmd = JsonUtility.ToJson(tempMsg);
-                GameHelper.SendGameMessage(MainCmd.CMD_GAME_MESSAGE, GameId, 14, cmd);
+                GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 14, cmd);
             }
         }
 
@@ -1552,7 +1554,7 @@ namespace Game13
             MyTotalChips = napj.nowPlayer.totalJetton;
             WinLoseChips = napj.nowPlayer.winLose;
 
-            GameStateChange(GameState.enGameState_result, 0, 0, false);
+            GameStateChange(RouletteProto.GameState.enGameState_result, 0, 0, false);
             mResultScp.SetResultInfo((napj.nowPlayer.winLose >= 0), napj.ball, napj.nowPlayer.winLose, napj.nowPlayer.confirmBet != 0);
             mResultScp.ShowResultCards(napj.nowPlayer.confirmBet != 0 && napj.winBet != null && napj.winBet.Length > 0);
 
@@ -1837,7 +1839,7 @@ namespace Game13
             mTextInfoScp.ChangeAroundNumber(GameUniqueId);
 
             print("cur waite time is " + napj.waitTime);
-            GameStateChange(GameState.enGameState_bet, napj.waitTime, napj.waitTime, true);
+            GameStateChange(RouletteProto.GameState.enGameState_bet, napj.waitTime, napj.waitTime, true);
             PromptMgr(mArtFontPlaceBetsSpt, 2.0f);
             RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioValue(RouletteSound.ROULETTE_PLACEYOURBETS));
             if (!string.IsNullOrEmpty(napj.vedioAddress))

@@ -151,7 +151,7 @@ public class UIGame14Player : MonoBehaviour {
 		// children.
 		if (imgCard != null) {
 			for(int i = 0;i < imgCard.Length;i++){
-				fiveCard.transform.GetChild (i).GetComponent<Image> ().sprite = UIGame14Root.GetInstance ().GetCardSpriteFrame (imgCard [i]);
+				fiveCard.transform.GetChild (i).GetComponent<Image> ().sprite = UIGame14Root.GetInstance ().GetCardSprite(imgCard [i]);
 				fiveCard.transform.GetChild (i).gameObject.SetActive(v);
 			}
 
@@ -252,7 +252,7 @@ public class UIGame14Player : MonoBehaviour {
 			// The server is told the buy-in panel opened for this seat only when the panel window
 			// was created.
 			ClientProto.CS_OPEN_INPUT_MONEY body = new ClientProto.CS_OPEN_INPUT_MONEY ();
-			body.cmd = (int)ClientProto.EPacketCmdType.CMD_OPEN_INPUT_MONEY;
+			body.cmd = (int)ClientProto.CommandId.CMD_OPEN_INPUT_MONEY;
 			body.gameid = "14";
 			body.sitNum = mCurPosition;
 			string bodyData = JsonUtility.ToJson (body);
@@ -347,7 +347,7 @@ public class UIGame14Player : MonoBehaviour {
 			}
 			for(int i = 0;i<imgCard.Length;i++){
 				UnityEngine.Debug.Log("玩家出的牌："+imgCard[i]);
-				fiveCard.transform.GetChild (4-i).GetComponent <Image> ().sprite = UIGame14Root.GetInstance ().GetCardSpriteFrame (imgCard [i]);
+				fiveCard.transform.GetChild (4-i).GetComponent <Image> ().sprite = UIGame14Root.GetInstance ().GetCardSprite(imgCard [i]);
 			}
 		}else{
 			//别人出牌方式
@@ -356,7 +356,7 @@ public class UIGame14Player : MonoBehaviour {
 			}	
 			for(int i = 0;i < imgCard.Length;i++){
 				UnityEngine.Debug.Log("玩家出的牌："+imgCard[i]);
-				fiveCard.transform.GetChild (i).GetComponent <Image> ().sprite = UIGame14Root.GetInstance ().GetCardSpriteFrame (imgCard [i]);
+				fiveCard.transform.GetChild (i).GetComponent <Image> ().sprite = UIGame14Root.GetInstance ().GetCardSprite(imgCard [i]);
 			}		
 		}
 		//出牌动画
@@ -397,7 +397,7 @@ public class UIGame14Player : MonoBehaviour {
 			}
 			for(int i = 0;i<imgCard.Length;i++){
 				UnityEngine.Debug.Log("玩家出的牌："+imgCard[i]);
-				fiveCard.transform.GetChild (4-i).GetComponent <Image> ().sprite = UIGame14Root.GetInstance ().GetCardSpriteFrame (imgCard [i]);
+				fiveCard.transform.GetChild (4-i).GetComponent <Image> ().sprite = UIGame14Root.GetInstance ().GetCardSprite(imgCard [i]);
 			}
 		}else{
 			//别人出牌方式
@@ -406,7 +406,7 @@ public class UIGame14Player : MonoBehaviour {
 			}
 			for(int i = 0;i < imgCard.Length;i++){
 				UnityEngine.Debug.Log("玩家出的牌："+imgCard[i]);
-				fiveCard.transform.GetChild (i).GetComponent <Image> ().sprite = UIGame14Root.GetInstance ().GetCardSpriteFrame (imgCard [i]);
+				fiveCard.transform.GetChild (i).GetComponent <Image> ().sprite = UIGame14Root.GetInstance ().GetCardSprite(imgCard [i]);
 			}		
 		}
 		//出牌动画
@@ -913,7 +913,7 @@ public class UIGame14Player : MonoBehaviour {
 		ImgCoin.transform.Find ("Image").localPosition = new Vector3 (-(temp/2-4), 0, 0);
 		ImgCoin.transform.Find ("ImgArrow").localPosition = new Vector3 (-(temp/2+20), 0, 0);
 		ImgCoin.transform.DOLocalMoveY (40, 1.0f).OnComplete (delegate {
-			UIGame14Root.GetInstance().change2Gold(OtherCoinNum,coin,false,true, null, amount, false, 0.5f);
+			UIGame14Root.GetInstance().RollNumber(OtherCoinNum,coin,false,true, null, amount, false, 0.5f);
 		});
 	}
 	private IEnumerator ReciveGoldS(bool showGold,long coinNum,long OtherCoinNum,long amount = 0){
@@ -949,7 +949,7 @@ public class UIGame14Player : MonoBehaviour {
 				uIGameBuyIn.OpenTransferIn (mCurMoney, fixPrivate.smallStake, mRoomId.ToString (), mCurPosition);
 			}
 			ClientProto.CS_OPEN_INPUT_MONEY body = new ClientProto.CS_OPEN_INPUT_MONEY ();
-			body.cmd = (int)ClientProto.EPacketCmdType.CMD_OPEN_INPUT_MONEY;
+			body.cmd = (int)ClientProto.CommandId.CMD_OPEN_INPUT_MONEY;
 			body.gameid = "14";
 			body.sitNum = mCurPosition;
 			string bodyData = JsonUtility.ToJson (body);

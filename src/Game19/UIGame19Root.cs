@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using UnityEngine;
 using SuperDragonProto;
+using ClientProto;
 
 namespace Game19
 {
@@ -634,7 +635,7 @@ namespace Game19
 
             int subcmd = SubcmdGameStart;
 
-            GameHelper.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, GameId, subcmd, json);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, json);
             FreshLogicSeq();
             if (!_bIsAuto)
             {
@@ -1080,7 +1081,7 @@ namespace Game19
 
             int subcmd = SubcmdChangeBet;
 
-            GameHelper.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
             FreshLogicSeq();
             r = true;
             return r;
@@ -1397,7 +1398,7 @@ namespace Game19
 
             int subcmd = SubcmdHoldReel;
 
-            GameHelper.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
 
             r = true;
 
@@ -1591,7 +1592,7 @@ namespace Game19
 
             int subcmd = SubcmdSetAutoTimes;
 
-            GameHelper.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
             FreshLogicSeq();
         }
 
@@ -1844,7 +1845,7 @@ namespace Game19
 
             int subcmd = SubcmdChangeBet;
 
-            GameHelper.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
             FreshLogicSeq();
         }
 
@@ -1937,7 +1938,7 @@ namespace Game19
 
             int subcmd = SubcmdRefreshBalance;
 
-            GameHelper.SendGameMessage(GameCmd.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
         }
 
         internal void ShowTuichuMg()

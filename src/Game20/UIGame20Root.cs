@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using DG.Tweening;
 using UnityEngine;
+using ClientProto;
 
 namespace Game20
 {
@@ -277,7 +278,7 @@ namespace Game20
 			tempPlay.bet = _iBetAray [tempIdx];
 			string s = JsonUtility.ToJson (tempPlay);
 			int subcmd = (int)lp.SUBS_BROAD_CHANGE_BET;
-			mn.bbb (il.CMD_GAME_MESSAGE, GameId, subcmd, s);
+			mn.bbb (CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			// Every request that the server answers with a sequenced reply raises LogicSeq, so the
 			// reply can be matched in CheckLogicSeq.
 			IncreaseLogicSeq ();
@@ -301,7 +302,7 @@ namespace Game20
 			tempPlay.bet = _iBetAray[index];
 			string s = JsonUtility.ToJson(tempPlay);
 			int subcmd = (int)lp.SUBS_BROAD_CHANGE_BET;
-			mn.bbb(il.CMD_GAME_MESSAGE, GameId, subcmd, s);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			IncreaseLogicSeq ();
 		}
 
@@ -320,7 +321,7 @@ namespace Game20
 			string s = JsonUtility.ToJson (tempPlay);
 			int subcmd = (int)lp.SUBS_SET_AUTO_TIMES;
 
-			mn.bbb (il.CMD_GAME_MESSAGE, GameId, subcmd, s);
+			mn.bbb (CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			IncreaseLogicSeq ();
 		}
 			
@@ -361,7 +362,7 @@ namespace Game20
 			string s = JsonUtility.ToJson(tempPlay);
 			
 			int subcmd = (int)lp.SUBS_GAME_START;
-			mn.bbb(il.CMD_GAME_MESSAGE, GameId, subcmd, s);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			IncreaseLogicSeq ();
 
 			// Buttons are locked only for manual spins. During auto-spin they stay usable so auto
@@ -390,7 +391,7 @@ namespace Game20
 			string s = JsonUtility.ToJson(tempPlay);
 			int subcmd = (int)lp.SUBS_REFRESH_BALANCE;
 
-			mn.bbb(il.CMD_GAME_MESSAGE, GameId, subcmd, s);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 		}
 
 		internal void DisableButtons(){
@@ -1135,7 +1136,7 @@ namespace Game20
 			temP.reel = reel;
 			string s = JsonUtility.ToJson (temP);
 			int subcmd = (int)lp.SUBS_HOLD_REEL;
-			mn.bbb (il.CMD_GAME_MESSAGE, GameId, subcmd, s);
+			mn.bbb (CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			to = true;
 			return to;
 		}

@@ -490,7 +490,7 @@ namespace Game20
         {
             ClientProto.CS_CMD_LOBBY_WORD_GAME d = new ClientProto.CS_CMD_LOBBY_WORD_GAME()
             {
-                cmd = (int)ClientProto.CMD.CS_CMD_LOBBY_WORD_GAME,
+                cmd = (int)ClientProto.CommandId.CMD_LOBBY_WORD_GAME,
                 body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body()
                 {
                     gameId = (int)UIRoomSlotMachine.GameSuperDragonDeluxeId

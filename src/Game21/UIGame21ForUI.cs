@@ -5,6 +5,7 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using Lorvivio;
+using GameState = Evrolia.GameState;
 namespace Game21
 {
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BirdsPartyProto;
+using GameState = Evrolia.GameState;
 using ClientProto;
 using UnityEngine;
 using UnityEngine.UI;
@@ -507,7 +508,7 @@ namespace Game21
 			string bodyInfo = JsonUtility.ToJson(req);
 			var subCmd = kSubCmdChangeBet;
 
-			UIModuleHelper.SendGameMessage(LobbyCmd.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
+			UIModuleHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
 			RecordNextLogicSequce(); //增加一个
 		}
 
@@ -1483,7 +1484,7 @@ namespace Game21
 			var subCmd = kSubCmdGameStart;
 			string bodyInfo = JsonUtility.ToJson(req);
 
-			UIModuleHelper.SendGameMessage(LobbyCmd.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
+			UIModuleHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
 			RecordNextLogicSequce(); //增加一个
 			this._fAutoNextTime = -1;
 			return true;
@@ -1504,7 +1505,7 @@ namespace Game21
 			var subCmd = kSubCmdSmallGameStart;
 			string bodyInfo = JsonUtility.ToJson(req);
 
-			UIModuleHelper.SendGameMessage(LobbyCmd.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
+			UIModuleHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
 			RecordNextLogicSequce(); //增加一个
 		}
 		

@@ -143,7 +143,7 @@ namespace Game5
                 if (money < mBuyJackpotMoney2 && !m1000CheckImg.gameObject.activeSelf)
                 {
                     //提示金币不足
-                    UITipsManager(RenteZo<LocManager>.GetInstance().GetString(LanguageKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    UITipsManager(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {
@@ -169,7 +169,7 @@ namespace Game5
                 if (money < mBuyJackpotMoney1 && !m500CheckImg.gameObject.activeSelf)
                 {
                     //提示金币不足
-                     UITipsManager(RenteZo<LocManager>.GetInstance().GetString(LanguageKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                     UITipsManager(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {
@@ -224,7 +224,7 @@ namespace Game5
             packet.jackpotVal = jackpot;
 
             string packetStr = JsonUtility.ToJson(packet);
-            GameHelper.SendPrivateMessage(GameNetMessage.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 6, packetStr);
+            GameHelper.SendPrivateMessage(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 6, packetStr);
         }
 
         void OnDestroy()
@@ -257,11 +257,11 @@ namespace Game5
                         //取消投注
                         if (msg.jackpotVal == 0)
                         {
-                            shortOfCoinStr = RenteZo<LocManager>.GetInstance().GetString(LanguageKey.KEY_GAME5_BUY_JACKPOT_TIPS_4);
+                            shortOfCoinStr = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_4);
                         }
                         else
                         {
-                            shortOfCoinStr = string.Format(RenteZo<LocManager>.GetInstance().GetString(LanguageKey.KEY_GAME5_BUY_JACKPOT_TIPS_1), msg.jackpotVal);
+                            shortOfCoinStr = string.Format(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_1), msg.jackpotVal);
                         }
 
                     SetTempBuyJackpot(msg.jackpotVal);
@@ -277,7 +277,7 @@ namespace Game5
                 }
                 else
                 {
-                    shortOfCoinStr = string.Format(RenteZo<LocManager>.GetInstance().GetString(LanguageKey.KEY_GAME5_BUY_JACKPOT_TIPS_2), msg.jackpotVal);
+                    shortOfCoinStr = string.Format(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_2), msg.jackpotVal);
                 }
 
                 // Every parsed reply shows exactly one tip, whether it succeeded, cancelled or
@@ -302,7 +302,7 @@ namespace Game5
                 if (money < mBuyJackpotMoney3 && !m2000CheckImg.gameObject.activeSelf)
                 {
                     //提示金币不足
-                    UITipsManager(RenteZo<LocManager>.GetInstance().GetString(LanguageKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    UITipsManager(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {

@@ -311,7 +311,7 @@ namespace Game5
         {
             if (mTapBarChat.isOn)
             {
-                UIGame5Root.Instance.SetChatLogTips(true);
+                UIGame5Root.GetInstance().SetChatLogTips(true);
                 mChatTransFather.gameObject.SetActive(true);
                 mGameMoveTransFather.gameObject.SetActive(false);
                 // The select lines are only toggled when both tabs are available. In the chat-only
@@ -323,7 +323,7 @@ namespace Game5
             }
             else
             {
-                UIGame5Root.Instance.SetChatLogTips(false);
+                UIGame5Root.GetInstance().SetChatLogTips(false);
                 mChatTransFather.gameObject.SetActive(false);
                 mGameMoveTransFather.gameObject.SetActive(true);
                 // A vertical position of 0 is the bottom, so opening the move tab shows the latest

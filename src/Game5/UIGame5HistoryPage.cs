@@ -106,7 +106,7 @@ namespace Game5
             int mxPlayer = gameHistory.mxPlayer;
             int selfChair = gameHistory.selfChair;
             mUniqueIdText.text =
-                (RenteZo<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_HISTORY_ROOMID_PRE)) +
+                (RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_HISTORY_ROOMID_PRE)) +
                 gameHistory.uniqueId;
             mTableType.text = GetRoomTypeText((RoomType) gameHistory.roomType) + " " + gameHistory.roomId;
             mTableChips.text = NumberText.Format(gameHistory.smallBlindCount);
@@ -201,19 +201,19 @@ namespace Game5
             switch (type)
             {
                 case RoomType.enRoomType_Smallest:
-                    result = RenteZo<LocManager>.GetInstance().GetText(a.KEY_ROOMLIST_TAP_SAMLLEST);
+                    result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                     break;
                 case RoomType.enRoomType_Small:
-                    result = RenteZo<LocManager>.GetInstance().GetText(a.KEY_ROOMLIST_TAP_SAMLL);
+                    result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                     break;
                 case RoomType.enRoomType_Medium:
-                    result = RenteZo<LocManager>.GetInstance().GetText(a.KEY_ROOMLIST_TAP_MEDIUM);
+                    result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                     break;
                 case RoomType.enRoomType_Large:
-                    result = RenteZo<LocManager>.GetInstance().GetText(a.KEY_ROOMLIST_TAP_LARGE);
+                    result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                     break;
                 case RoomType.enRoomType_VIP:
-                    result = RenteZo<LocManager>.GetInstance().GetText(a.KEY_ROOMLIST_TAP_VIP);
+                    result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                     break;
             }
 

@@ -45,7 +45,7 @@ namespace Game5
         private UIGame5PlayerChip mPlayerStartUpChip; //下注筹码后出现的筹码ICon
 
         [SerializeField]
-        private UIGame5PlayerMode mMode; //该角色的类型
+        private enPlayerMode mMode; //该角色的类型
 
         private string mID = string.Empty; //玩家的ID
 
@@ -93,7 +93,7 @@ namespace Game5
             // Only the game-mode seat whose object is named exactly "PlayerInfo_0 (0)" counts as
             // the local player, so renaming that object in the scene changes which seat is treated
             // as the local player.
-            get { return mMode == UIGame5PlayerMode.enPlayerMode_Game && gameObject.name == "PlayerInfo_0 (0)"; }
+            get { return mMode == enPlayerMode.enPlayerMode_Game && gameObject.name == "PlayerInfo_0 (0)"; }
         }
 
         #region Event
@@ -162,7 +162,7 @@ namespace Game5
                     mInviteRootObj.gameObject.SetActive(false);
                 if (mSitdownRootObj != null)
                     mSitdownRootObj.gameObject.SetActive(false);
-                if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+                if (mMode == enPlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -177,7 +177,7 @@ namespace Game5
                         IsPlayerFold = false;
                     }
                 }
-                else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+                else if (mMode == enPlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
@@ -198,14 +198,14 @@ namespace Game5
                     mUIGame4PlayerPokerGame.gameObject.SetActive(false);
                 if (mUIGame4PlayerPokerWatch != null)
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
-                if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+                if (mMode == enPlayerMode.enPlayerMode_Game)
                 {
                     if (mInviteRootObj != null)
                         mInviteRootObj.gameObject.SetActive(true);
                     if (mSitdownRootObj != null)
                         mSitdownRootObj.gameObject.SetActive(false);
                 }
-                else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+                else if (mMode == enPlayerMode.enPlayerMode_Watch)
                 {
                     if (mInviteRootObj != null)
                         mInviteRootObj.gameObject.SetActive(false);
@@ -219,14 +219,14 @@ namespace Game5
         {
             if (deal)
             {
-                if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+                if (mMode == enPlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         return mUIGame4PlayerPokerGame.Sendcard(true, targetPoint, isMyCard);
                     }
                 }
-                else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+                else if (mMode == enPlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -277,14 +277,14 @@ namespace Game5
             // total, not with the single bet. ClearTurnAllChip and Clean set it back to 0.
             mTurnAllChip += chip;
             mBetState = (int)betState;
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.RefreshBetChip(betState, mTurnAllChip, isAnim);
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -339,7 +339,7 @@ namespace Game5
 
             if (RenteZo<LoginManager>.GetInstance().LocalUser.coin < tmpPrivatePar.minGold)
             {
-                UIGame5Root.Ins().AddAutoClosePanelIntervalTime(RenteZo<LocManager>.GetInstance().GetLocString(l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.GetInstance().AddAutoClosePanelIntervalTime(RenteZo<LocManager>.GetInstance().GetLocString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
@@ -360,9 +360,9 @@ namespace Game5
             // The seat number is read from the object name: with "PlayerInfo_0 (3)" the second
             // space-separated token "(3)" loses its brackets and parses to 3. A name with no space
             // throws here, and a non-numeric token leaves mCurSitNum at 0 with the log skipped.
-            if (int.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out UIGame5Root.Ins().mCurSitNum))
+            if (int.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out UIGame5Root.GetInstance().mCurSitNum))
             {
-                print("cur Click is " + UIGame5Root.Ins().mCurSitNum);
+                print("cur Click is " + UIGame5Root.GetInstance().mCurSitNum);
             }
         }
 
@@ -377,14 +377,14 @@ namespace Game5
 
         public UIGame5SendCardAnimation GetUIGame5SendCardAnimation()
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.GetUIGame5SendCardAnimation();
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -400,14 +400,14 @@ namespace Game5
 
         public void UpdatePlayerMainUI()
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.UpdateMianUI();
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -441,14 +441,14 @@ namespace Game5
 
         public void RefreshComparePokerOptimization(CmpPlayer msg, int[] maxIndex)
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.RefreshComparePokerOptimization(msg, maxIndex);
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -459,14 +459,14 @@ namespace Game5
 
         public void RefreshPotCompare(PotCmpRes msg)
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.RefreshPotCompare(msg);
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -477,14 +477,14 @@ namespace Game5
 
         public void RefreshCancelCompare()
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.RefreshCancelCompare();
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -520,7 +520,7 @@ namespace Game5
         /// Clears the identity and round chips before the mode changes, so stale bets never appear
         /// in the new mode.
         /// </summary>
-        public void SetPlayerMode(UIGame5PlayerMode mode, bool active)
+        public void SetPlayerMode(enPlayerMode mode, bool active)
         {
             Clean();
             mMode = mode;
@@ -529,14 +529,14 @@ namespace Game5
 
         public long GetTotalWinChip()
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.GetTotalWinChip();
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -598,14 +598,14 @@ namespace Game5
 
         public void RefreshDealCard(bool mVagueAnim)
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.RefreshDealCard(mVagueAnim);
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -629,14 +629,14 @@ namespace Game5
                 }
                 return;
             }
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.HideAllChip(move, animation);
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -655,7 +655,7 @@ namespace Game5
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if (RenteZo<LoginManager>.GetInstance().LocalUser.coin < UIGame5Root.Ins().GetCurrentMinGlod() * 2)
+                if (RenteZo<LoginManager>.GetInstance().LocalUser.coin < UIGame5Root.GetInstance().GetCurrentMinGlod() * 2)
                 {
                     mSitdownButton.enabled = true;
                     // The "jiantou" child must exist under the sit-down root, because Find returns
@@ -705,13 +705,13 @@ namespace Game5
             {
                 return; //弃牌的玩家不能搓牌
             }
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 // These branches do not check the panel for null, unlike most of the forwarding
                 // methods.
                 mUIGame4PlayerPokerGame.PreLookCardRefreshHaveType(array, mIsPeepAnim, v, mMeFlag);
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 mUIGame4PlayerPokerWatch.PreLookCardRefreshHaveType(array, mIsPeepAnim, v, mMeFlag);
             }
@@ -762,7 +762,7 @@ namespace Game5
             // mCurPosition 3 and home at slot 1, the path is 3, 4, 0, 1.
             for (int i = mCurPosition; i < mCurRoomCount && !isEnd; i++)
             {
-                listMove.Add(mCurRoomCount == 5 ? UIGame5Root.Ins().GetPlayerFive(i).transform : UIGame5Root.Ins().GetPlayerSeven(i).transform);
+                listMove.Add(mCurRoomCount == 5 ? UIGame5Root.GetInstance().GetPlayerFive(i).transform : UIGame5Root.GetInstance().GetPlayerSeven(i).transform);
                 if (listMove[listMove.Count - 1].position == (mCurRoomCount == 5 ? playerFivePosition.position : playerSevenPosition.position))
                 {
                     isEnd = true;
@@ -773,7 +773,7 @@ namespace Game5
             // between mCurPosition and the last slot.
             for (int i = 0; i < mCurPosition && !isEnd; i++)
             {
-                listMove.Add(mCurRoomCount == 5 ? UIGame5Root.Ins().GetPlayerFive(i).transform : UIGame5Root.Ins().GetPlayerSeven(i).transform);
+                listMove.Add(mCurRoomCount == 5 ? UIGame5Root.GetInstance().GetPlayerFive(i).transform : UIGame5Root.GetInstance().GetPlayerSeven(i).transform);
                 if (listMove[listMove.Count - 1].position == (mCurRoomCount == 5 ? playerFivePosition.position : playerSevenPosition.position))
                 {
                     isEnd = true;
@@ -849,14 +849,14 @@ namespace Game5
 
         public Transform GetPokerPos()
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.GetPokerPos();
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -874,7 +874,7 @@ namespace Game5
         /// </summary>
         public void ResetPlayerPos(int target = -1, int positionCount = -1)
         {
-            mCurRoomCount = (positionCount == -1 ? UIGame5Root.Ins().GetSeatCount() : positionCount);
+            mCurRoomCount = (positionCount == -1 ? UIGame5Root.GetInstance().GetSeatCount() : positionCount);
             mCurPosition = target;
             switch (mCurRoomCount)
             {
@@ -885,7 +885,7 @@ namespace Game5
                     }
                     else
                     {
-                        transform.position = target == -1 ? playerFivePosition.position : UIGame5Root.Ins().GetPlayerFive(target).transform.position;
+                        transform.position = target == -1 ? playerFivePosition.position : UIGame5Root.GetInstance().GetPlayerFive(target).transform.position;
                     }
                     break;
 
@@ -896,7 +896,7 @@ namespace Game5
                     }
                     else
                     {
-                        transform.position = target == -1 ? playerSevenPosition.position : UIGame5Root.Ins().GetPlayerSeven(target).transform.position;
+                        transform.position = target == -1 ? playerSevenPosition.position : UIGame5Root.GetInstance().GetPlayerSeven(target).transform.position;
                     }
                     break;
 
@@ -973,14 +973,14 @@ namespace Game5
 
         public void SetCurrentHoldValue(long holdValue, bool isAnim = false)
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.SetCurrentHoldValue(holdValue, mIsPlaying, isAnim);
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -991,14 +991,14 @@ namespace Game5
 
         public void ShowWinChip(long winChip)
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.ShowWinChip(winChip, true);
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1009,14 +1009,14 @@ namespace Game5
 
         public void RefreshResultChip(long winChip, long betChip, long holdChip)
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.RefreshResultChip(winChip, betChip, holdChip);
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1027,14 +1027,14 @@ namespace Game5
 
         public void RefreshCardValue(int cardValue, int cardIndex)
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.RefreshCardValue(cardValue, cardIndex);
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1058,14 +1058,14 @@ namespace Game5
 
         public void ForceOpenCard()
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.ForceOpenCard();
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1091,14 +1091,14 @@ namespace Game5
             {
                 Debug.LogError("该Player是0的玩家:" + mChairID + ":" + mID + ":");
             }
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.RefreshWatchDealCard(array, mVagueAnim);
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1112,7 +1112,7 @@ namespace Game5
         /// </summary>
         public void RefreshWatchIndex(int index)
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 mUIGame4PlayerPokerWatch.RefreshWatchIndex(index);
             }
@@ -1132,7 +1132,7 @@ namespace Game5
 
         public void ReadyPlayerState()
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
@@ -1140,7 +1140,7 @@ namespace Game5
                     IsPlayerFold = true;
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1160,14 +1160,14 @@ namespace Game5
 
             if (mPokerRootObj != null)
                 mPokerRootObj.gameObject.SetActive(false);
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mInviteRootObj != null)
                     mInviteRootObj.gameObject.SetActive(true);
                 if (mSitdownRootObj != null)
                     mSitdownRootObj.gameObject.SetActive(false);
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mInviteRootObj != null)
                     mInviteRootObj.gameObject.SetActive(false);
@@ -1200,7 +1200,7 @@ namespace Game5
 
         public void StartRoundTimer()
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
@@ -1208,7 +1208,7 @@ namespace Game5
                     IsPlayerFold = true;
                 }
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1228,11 +1228,11 @@ namespace Game5
         /// </summary>
         public void SetPlayerFold(float time = 0, int changeType =0)
         {
-            if (mMode == UIGame5PlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 mUIGame4PlayerPokerGame.RefreshHideCard(time, changeType, true, true);
             }
-            else if (mMode == UIGame5PlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 mUIGame4PlayerPokerWatch.RefreshHideCard(time, changeType, true, false);
             }
@@ -1244,7 +1244,7 @@ namespace Game5
             // seat whose slots share one panel shows no timer.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                if (mMode != UIGame5PlayerMode.enPlayerMode_Game)
+                if (mMode != enPlayerMode.enPlayerMode_Game)
                 {
 
                     return;

@@ -280,12 +280,12 @@ namespace Game5
 				// is shown instead.
 				if (chip != 0)
 				{
-					UIGame5Root.Instance.PlayerIncreaseAnimation(chip, mChipsText, false, true, changePokerCallBack, 0.5f);
+					UIGame5Root.GetInstance().PlayerIncreaseAnimation(chip, mChipsText, false, true, changePokerCallBack, 0.5f);
 				}
 				else
 				{
 					mChipsText.text =
-						RenteZo<LocManager>.GetInstance().GetText(Loc.KEY_GAME5_USER_GOLD_ALLIN);
+						RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN);
 				}
 			}
 		}
@@ -509,7 +509,7 @@ namespace Game5
 				// avatar overlay.
 				if (isResults && jetton == 0)
 				{
-					mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(Loc.KEY_GAME5_USER_GOLD_ALLIN);
+					mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN);
 
 					CreateChipsEffect();
 					mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
@@ -634,7 +634,7 @@ namespace Game5
 					UnityEngine.Debug.Log("send message :" + a);
 					// Sub-command 16 carries the request to reveal the last card, serialized as
 					// JSON.
-					NetworkHandle.Send(cmd.CMD_GAME_MESSAGE, UIGame5Root.Instance.mGameID, 16, a);
+					NetworkHandle.Send(cmd.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, a);
 				}
 			}
 			else if (enCurHandleType == CuoPaiType.paizhuozi)
@@ -645,7 +645,7 @@ namespace Game5
 				CS_SUBS_SHOW_LAST_CARD info = new CS_SUBS_SHOW_LAST_CARD();
 				string a = JsonUtility.ToJson(info);
 				UnityEngine.Debug.Log("send message :" + a);
-				NetworkHandle.Send(cmd.CMD_GAME_MESSAGE, UIGame5Root.Instance.mGameID, 16, a);
+				NetworkHandle.Send(cmd.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, a);
 			}
 
 			// The timestamp is updated after every click, so a double click is always measured
@@ -904,7 +904,7 @@ namespace Game5
 				// the card back, which is sprite index 0.
 				if (mOpenPokerArray.Length == 4 && mOpenPokerArray[3] != null &&
 				    mOpenPokerArray[3].sprite !=
-				    UIGame5Root.Instance.GetCardPorker(0))
+				    UIGame5Root.GetInstance().GetCardPorker(0))
 				{
 					mOpenPokerArray[3].gameObject.SetActive(true);
 				}
@@ -958,28 +958,28 @@ namespace Game5
 		/// </summary>
 		public void SetPlayerBetState(enTPBetState betState, long jetton, bool isAnimation = false)
 		{
-			ChipActionType chipType = ChipActionType.BIG_BLIND;
+			JetType chipType = JetType.BIG_BLIND;
 			switch (betState)
 			{
 				case enTPBetState.enTPBetState_ALLIN:
 				case enTPBetState.enTPBetState_BET:
 				case enTPBetState.enTPBetState_RAISE:
-					chipType = ChipActionType.RIASE;
+					chipType = JetType.RIASE;
 					break;
 				case enTPBetState.enTPBetState_BIGBLIND:
-					chipType = ChipActionType.BIG_BLIND;
+					chipType = JetType.BIG_BLIND;
 					break;
 				case enTPBetState.enTPBetState_SMALLBLIND:
-					chipType = ChipActionType.MIN_BLIND;
+					chipType = JetType.MIN_BLIND;
 					break;
 				case enTPBetState.enTPBetState_CHECK:
-					chipType = ChipActionType.CHECK;
+					chipType = JetType.CHECK;
 					break;
 				case enTPBetState.enTPBetState_CALL:
-					chipType = ChipActionType.CALL;
+					chipType = JetType.CALL;
 					break;
 				case enTPBetState.enTPBetState_FOLD:
-					chipType = ChipActionType.FOLD;
+					chipType = JetType.FOLD;
 					break;
 			}
 
@@ -1011,10 +1011,10 @@ namespace Game5
 			mHeadImage.sprite = NetworkHandle.GetHeadSprite(icon);
 			if (mZhangJiaImage != null)
 			{
-				UIGame5Root.Instance.IsZhuangJia(mRoomMember.chair);
+				UIGame5Root.GetInstance().IsZhuangJia(mRoomMember.chair);
 			}
 
-			Sprite porker = UIGame5Root.Instance.GetCardPorker(0);
+			Sprite porker = UIGame5Root.GetInstance().GetCardPorker(0);
 			for (int i = 0; i < mOpenPokerArray.Length; i++)
 			{
 				mOpenPokerArray[i].sprite = porker;
@@ -1092,7 +1092,7 @@ namespace Game5
 				if (memberInfo.feeJetton > 0)
 				{
 					SetCardTypeAndFeeShow(
-						RenteZo<LocManager>.GetInstance().GetText(Loc.KEY_GAME5_FEE).Replace("{MONEY}",
+						RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}",
 							memberInfo.feeJetton.ToString()), -1f);
 				}
 
@@ -1135,7 +1135,7 @@ namespace Game5
 					IsPlayerOverState(true);
 					if (mPlayerChip != null)
 					{
-						mPlayerChip.SetChipType(ChipActionType.FOLD);
+						mPlayerChip.SetChipType(JetType.FOLD);
 					}
 				}
 				else if (isPlay)
@@ -1534,12 +1534,12 @@ namespace Game5
 			// index 0 is the card back and index 1 is the card face.
 			int a = paizhuozi % 10;
 			int b = paizhuozi / 10 % 10;
-			pokerImage.sprite = UIGame5Root.Instance.GetCardPorker(1);
+			pokerImage.sprite = UIGame5Root.GetInstance().GetCardPorker(1);
 			if (b > 0)
 			{
 				pokerImage.gameObject.transform.Find("PokerUp").GetComponent<Image>().enabled = true;
 				pokerImage.gameObject.transform.Find("PokerUp").GetComponent<Image>().sprite =
-					UIGame5Root.Instance.GetCardPorker(b + 1);
+					UIGame5Root.GetInstance().GetCardPorker(b + 1);
 			}
 			else
 			{
@@ -1550,7 +1550,7 @@ namespace Game5
 			{
 				pokerImage.gameObject.transform.Find("PokerDown").GetComponent<Image>().enabled = true;
 				pokerImage.gameObject.transform.Find("PokerDown").GetComponent<Image>().sprite =
-					UIGame5Root.Instance.GetCardPorker(a + 1);
+					UIGame5Root.GetInstance().GetCardPorker(a + 1);
 			}
 			else
 			{
@@ -1716,7 +1716,7 @@ namespace Game5
 			}
 
 			SetCardTypeAndFeeShow(
-				RenteZo<LocManager>.GetInstance().GetText(Loc.KEY_GAME5_FEE).Replace("{MONEY}",
+				RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}",
 				                                                                             feeCurrency.ToString()),
 				1.5f); //显示台费
 		}
@@ -1917,7 +1917,7 @@ namespace Game5
 
 			mFourthCardCount = -1;
 
-			Sprite porker = UIGame5Root.Instance.GetCardPorker(0);
+			Sprite porker = UIGame5Root.GetInstance().GetCardPorker(0);
 			for (int i = 0; i < mOpenPokerArray.Length; i++)
 			{
 				mOpenPokerArray[i].sprite = porker;

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DominoProto;
 using DG.Tweening;
+using ClientProto;
 
 namespace Game5
 {
@@ -279,7 +280,7 @@ namespace Game5
                     Debug.LogError("send CS_SUBS_OPEN_RAISE");
                     CS_SUBS_OPEN_RAISE request = new CS_SUBS_OPEN_RAISE();
                     string json = JsonUtility.ToJson(request);
-                    UIGame5Management.SendGameMessage(MESSAGE_ID.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, (int)CS_SUBS_CMD.CS_SUBS_OPEN_RAISE, json);
+                    UIGame5Management.SendGameMessage(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, (int)CS_SUBS_CMD.CS_SUBS_OPEN_RAISE, json);
                 }
             }
         }

@@ -33,7 +33,7 @@ namespace Game5
         {
             // Read before any remapping below, so every branch tests the pick made before this
             // round type was applied.
-            int mSelectType = UIGame5Root.Instance().GetPlayerState();
+            int mSelectType = UIGame5Root.GetInstance().GetPlayerState();
                                       //0-6,1-fold,2-checkFold,3-Check,4-CallAny，5-Call, 6-AllIn
                                       //open bet type ,remove Call,Allin
                                       //open call type,remove check,AllIn,CheckFold
@@ -60,11 +60,11 @@ namespace Game5
                 // check-fold becomes fold, check becomes no pick.
                 if (mSelectType == 2)
                 {
-                    UIGame5Root.Instance().SetPlayerState(1);
+                    UIGame5Root.GetInstance().SetPlayerState(1);
                 }
                 if (mSelectType == 3)
                 {
-                    UIGame5Root.Instance().SetPlayerState(0);
+                    UIGame5Root.GetInstance().SetPlayerState(0);
                 }
             }
             else if (type == TYPE_OPEN_ALLIN)
@@ -74,21 +74,21 @@ namespace Game5
 
                 if (mSelectType == 2)
                 {
-                    UIGame5Root.Instance().SetPlayerState(1);
+                    UIGame5Root.GetInstance().SetPlayerState(1);
                 }
                 if (mSelectType == 3)
                 {
-                    UIGame5Root.Instance().SetPlayerState(0);
+                    UIGame5Root.GetInstance().SetPlayerState(0);
                 }
                 // Call-any becomes all-in, since all-in is the only call-like item left; a plain
                 // call pick is cleared.
                 if (mSelectType == 4)
                 {
-                    UIGame5Root.Instance().SetPlayerState(6);
+                    UIGame5Root.GetInstance().SetPlayerState(6);
                 }
                 if (mSelectType == 5)
                 {
-                    UIGame5Root.Instance().SetPlayerState(0);
+                    UIGame5Root.GetInstance().SetPlayerState(0);
                 }
             }
 
@@ -119,9 +119,9 @@ namespace Game5
             }
             // Read again because the branches above may have changed it; the state is used as an
             // index, so it must be below the array length.
-            if (UIGame5Root.Instance().GetPlayerState()>0)
+            if (UIGame5Root.GetInstance().GetPlayerState()>0)
             {
-                mUserBarItemArray[UIGame5Root.Instance().GetPlayerState()].SetSelected();
+                mUserBarItemArray[UIGame5Root.GetInstance().GetPlayerState()].SetSelected();
             }
             // Slides the bar up to y 0 over 0.4s after a 0.1s delay.
             mCloseTween = mRootImage.rectTransform.DOLocalMoveY(0, 0.4f).SetDelay(0.1f)
@@ -146,9 +146,9 @@ namespace Game5
         /// </summary>
         public void ClearCallSelection()
         {
-            if (UIGame5Root.Instance().GetPlayerState() == 5)
+            if (UIGame5Root.GetInstance().GetPlayerState() == 5)
             {
-                UIGame5Root.Instance().SetPlayerState(0);
+                UIGame5Root.GetInstance().SetPlayerState(0);
                 mUserBarItemArray[5].SetUnselected();
             }
         }
@@ -212,13 +212,13 @@ namespace Game5
                 {
                     Debug.Log("UnSelcet:" + selectType);
                     mUserBarItemArray[selectType].SetUnselected();
-                    UIGame5Root.Instance().SetPlayerState(0);
+                    UIGame5Root.GetInstance().SetPlayerState(0);
                 }
                 else
                 {
                     mUserBarItemArray[selectType].SetSelected();
                     Debug.Log("Select:" + selectType);
-                    UIGame5Root.Instance().SetPlayerState(selectType);  
+                    UIGame5Root.GetInstance().SetPlayerState(selectType);  
                 }
 
             }

@@ -66,7 +66,7 @@ namespace Game6
         }
 
         //設定Jackpot式的下注額度
-        public void SetChipsCount(ku gameStatus, bool hasAni, int[] chips)
+        public void SetChipsCount(SevenPokerGameState gameStatus, bool hasAni, int[] chips)
         {
             int count = 0;
             int tempValue = 0;
@@ -84,28 +84,28 @@ namespace Game6
             count *= 10;
             switch (gameStatus)
             {
-                case ku.enGameState_sendCard_1:
-                case ku.enGameState_waitBet_2: // 暗注
+                case SevenPokerGameState.enGameState_sendCard_1:
+                case SevenPokerGameState.enGameState_waitBet_2: // 暗注
                     SetChipsShow(chips, mChipsValueTexts);
                     SetBonus(count, hasAni, 0);
                     // chips.Length is the number of bets placed so far and multiplies the blind.
                     // These cases dereference chips, so chips must not be null here.
                     SetJappyValue(chips.Length, enJoppyType.FourOfKind, hasAni, tempValue);
                     break;
-                case ku.enGameState_sendCard_2:
-                case ku.enGameState_waitBet_3:
+                case SevenPokerGameState.enGameState_sendCard_2:
+                case SevenPokerGameState.enGameState_waitBet_3:
                     SetChipsShow(chips, mChipsValueTexts);
                     SetBonus(count, hasAni, 0);
                     SetJappyValue(chips.Length, enJoppyType.FullHouse, hasAni, tempValue);
                     break;
-                case ku.enGameState_sendCard_3:
-                case ku.enGameState_waitBet_4:
+                case SevenPokerGameState.enGameState_sendCard_3:
+                case SevenPokerGameState.enGameState_waitBet_4:
                     SetChipsShow(chips, mChipsValueTexts);
                     SetBonus(count, hasAni, 0);
                     SetJappyValue(chips.Length, enJoppyType.FullHouse, hasAni, tempValue);
                     break;
-                case ku.enGameState_sendCard_4:
-                case ku.enGameState_waitCompareCard:
+                case SevenPokerGameState.enGameState_sendCard_4:
+                case SevenPokerGameState.enGameState_waitCompareCard:
                     SetChipsShow(chips, mChipsValueTexts);
                     SetBonus(count, hasAni, 0);
                     SetJappyValue(chips.Length, enJoppyType.FullHouse, hasAni, tempValue);
@@ -929,7 +929,7 @@ namespace Game6
             mJappyPointText.color = new Color(mJappyPointText.color.r, mJappyPointText.color.g, mJappyPointText.color.b, 0);
             if (isShowChipsValue)
             {
-                SetChipsCount(ku.enGameState_noStart, false, null);
+                SetChipsCount(SevenPokerGameState.enGameState_noStart, false, null);
             }
 
             ResetColor();

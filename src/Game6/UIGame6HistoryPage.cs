@@ -116,7 +116,7 @@ namespace Game6
             RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(PlayerSetting.UI_EVENT_CMD_HISTORY_POKER7, HandleQueryHistoryEvent);
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(PlayerSetting.UI_EVENT_CMD_HISTORY_POKER7, HandleQueryHistoryEvent);
             ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7 a1 = new ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7();
-            a1.cmd = ClientProto.ClinetMsgProto.CMD_QUERY_GAMEHISTORY_POKER7;
+            a1.cmd = ClientProto.CommandId.CMD_QUERY_GAMEHISTORY_POKER7;
             a1.gameid = a.ToString();
             a1.roomid = b;
             string json = JsonUtility.ToJson(a1);

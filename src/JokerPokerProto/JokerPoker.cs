@@ -315,7 +315,7 @@ namespace JokerPokerProto
         public Int32 gameUniqueId;//游戏唯一ID
         public long onlineJackpotScore; //在线的JACKPOT
         public long localJackpotScore; // 局域的JACKPOT
-        public JokerGameStatus gameStatus;//当前游戏状态,进入房间做校验站位用
+        public gameStatus gameStatus;//当前游戏状态,进入房间做校验站位用
         public Int32 logicSeq; // 用不到
         public Int32 playerState;  //玩家状态
         public String lastSubMessage;//服务器上次发的消息， 用不到

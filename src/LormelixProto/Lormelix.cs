@@ -4,6 +4,23 @@ using LormelixProto;
 
 namespace LormelixProto
 {
+    #region 枚举
+
+    /// <summary>
+    /// Multiplier of the round; each value is the multiplier itself, so callers cast it to int.
+    /// </summary>
+    public enum LormelixMultipleType
+    {
+        enMultiple_1 = 1,
+        enMultiple_2 = 2,
+        enMultiple_3 = 3,
+        enMultiple_5 = 5,
+        enMultiple_10 = 10,
+        enMultiple_15 = 15,
+    }
+
+    #endregion
+
     #region 结构
 
     [Serializable]
@@ -211,7 +228,7 @@ namespace LormelixProto
     public class TableInfo
     {
         public Int32 gameUniqueId;//游戏唯一ID
-        public LormelixGameStatus gameStatus;//当前游戏状态
+        public Evrolia.GameState gameStatus;//当前游戏状态
         public Int32 logicSeq;
         public Int32 playerState;
         public String lastSubMessage;//服务器上次发的消息
@@ -255,6 +272,7 @@ namespace LormelixProto
         /// </summary>
         public Int32 Time;//完成时间
         public Int32 bet;
+        public Int32 Multiple;//本局倍数 1 2 3 5 10 15
     }
 
     #endregion

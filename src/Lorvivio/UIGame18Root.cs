@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using ClientProto;
 using CashCoveProto;
+using GameState = Evrolia.GameState;
 
 
 namespace Lorvivio
@@ -174,7 +175,7 @@ namespace Lorvivio
 
         private float _roomType = 1f;
 
-        private UIGame18GameStatus _curGameStatus = UIGame18GameStatus.enGameState_Init;
+        private GameState _curGameStatus = GameState.enGameState_Init;
         private UIGame18PlayerStatus _curPlayerStatus = UIGame18PlayerStatus.enPlayerState_Init;
 
         private float _fLocalResendOrRecetStartTime = -1f;
@@ -227,7 +228,7 @@ namespace Lorvivio
             }
         }
 
-        internal UIGame18GameStatus curGameStatus
+        internal GameState curGameStatus
         {
             get
             {
@@ -387,7 +388,7 @@ namespace Lorvivio
             bool bNeedNext = false;
             // In a free game the next step is always scheduled, even when auto is paused, so free
             // spins keep running on their own.
-            if (_curGameStatus == UIGame18GameStatus.enGameState_In_SmallGame)
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
                 bNeedNext = true;
             }
@@ -559,7 +560,7 @@ namespace Lorvivio
                 }
                 _freeGameLst.Clear();
 
-                ConvertGameStatus(UIGame18GameStatus.enGameState_In_SmallGame);
+                ConvertGameStatus(GameState.enGameState_In_SmallGame);
                 m_PlayerInfoScp.SetActivePlayerTotalWinScore(true);
 
                 m_GameTextScp.UpdateLastWinScoreAni(0d, 0f, true);
@@ -611,7 +612,7 @@ namespace Lorvivio
                 if (bIsTestMode)
                 {
                     StopAndClearAllTweenerByList();
-                    ConvertGameStatus(UIGame18GameStatus.enGameState_In_SmallGame);
+                    ConvertGameStatus(GameState.enGameState_In_SmallGame);
                     m_GameTextScp.UpdateFreeGameCountInfo(1, 12);
                     _iFreeTimes = 1;
                 }
@@ -729,7 +730,7 @@ namespace Lorvivio
                     _lFreeGameTotalWin = 0;
                     m_GameTextScp.UpdateLastWinScoreText(ConstDefine.GetShowNumberByUserFLoat(_lCurTotalWin / roomType));
 
-                    ConvertGameStatus(UIGame18GameStatus.enGameState_In_CommonGame);
+                    ConvertGameStatus(GameState.enGameState_In_CommonGame);
 
                     UpdateLastAutoTimes();
                     if (m_ScrollWhirlScp != null)
@@ -747,7 +748,7 @@ namespace Lorvivio
                 }
                 else
                 {
-                    ConvertGameStatus(UIGame18GameStatus.enGameState_In_SmallGame);
+                    ConvertGameStatus(GameState.enGameState_In_SmallGame);
 
                     _iFreeTimes = 1;
                 }
@@ -871,8 +872,8 @@ namespace Lorvivio
                 // sent, so requests never overlap.
                 if (_fLocalResendOrRecetStartTime == -1)
                 {
-                    if (_curGameStatus == UIGame18GameStatus.enGameState_In_CommonGame ||
-                                        _curGameStatus == UIGame18GameStatus.enGameState_Init)
+                    if (_curGameStatus == GameState.enGameState_In_CommonGame ||
+                                        _curGameStatus == GameState.enGameState_Init)
                     {
                         //如果是自动局就拉回自动局的次数 小于0的时候只能是按了一次杠杆
                         if (_bIsAuto)
@@ -890,7 +891,7 @@ namespace Lorvivio
                             SpinWheel();
                         }
                     }
-                    else if (_curGameStatus == UIGame18GameStatus.enGameState_In_SmallGame)
+                    else if (_curGameStatus == GameState.enGameState_In_SmallGame)
                     {
                         if (_iFreeTimes > 0)
                         {
@@ -905,15 +906,15 @@ namespace Lorvivio
             if (_fLocalResendOrRecetStartTime != -1 &&
                 _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
             {
-                if (_curGameStatus == UIGame18GameStatus.enGameState_In_CommonGame ||
-                                        _curGameStatus == UIGame18GameStatus.enGameState_Init)
+                if (_curGameStatus == GameState.enGameState_In_CommonGame ||
+                                        _curGameStatus == GameState.enGameState_Init)
                 {
                     //这里没有考虑连续停机的问题
                     //客户端这边什么都不用做 等服务器通知我们 重新 开始 新一局
                     _fAutoNextTime = -1;
 
                 }
-                else if (_curGameStatus == UIGame18GameStatus.enGameState_In_SmallGame)
+                else if (_curGameStatus == GameState.enGameState_In_SmallGame)
                 {
                     if (_iFreeTimes > 0)
                     {
@@ -1054,7 +1055,7 @@ namespace Lorvivio
             tempInfo.iBet = System.Convert.ToInt32(_iBetCount * 10f);
             tempInfo.bIsAuto = _bIsAuto;
             var tempJson = JsonUtility.ToJson(tempInfo);
-            LobbyLogic.SendGameMessage(ComProto.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_GAME_START, tempJson);
+            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_GAME_START, tempJson);
 
             // Every request that changes server state moves the local sequence forward by one, so
             // the reply is expected one ahead of it.
@@ -1092,7 +1093,7 @@ namespace Lorvivio
 
             CS_SUBS_GAME_START tempInfo = new CS_SUBS_GAME_START();
             var tempJson = JsonUtility.ToJson(tempInfo);
-            LobbyLogic.SendGameMessage(ComProto.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_GAME_SMALLGAME_START, tempJson);
+            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_GAME_SMALLGAME_START, tempJson);
             IncreaseLogicSeq();
             _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + ConstDefine.LORVIVIO_RESENTGOWENET_TIME;
         }
@@ -1140,7 +1141,7 @@ namespace Lorvivio
         /// Every root is hidden and every background made transparent before the chosen mode is
         /// shown, so the two modes never show at once.
         /// </summary>
-        void ConvertGameStatus(UIGame18GameStatus status)
+        void ConvertGameStatus(GameState status)
         {
             m_MainGameRoot.SetActive(false);
             // The parent is toggled along with the root, because the two layouts share their
@@ -1215,8 +1216,8 @@ namespace Lorvivio
             _curGameStatus = status;
             switch (status)
             {
-                case UIGame18GameStatus.enGameState_Init:
-                case UIGame18GameStatus.enGameState_In_CommonGame:
+                case GameState.enGameState_Init:
+                case GameState.enGameState_In_CommonGame:
                     RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetSoundName(SoundDefine.CASHCOVE_BG_DRAGON));
                     m_MainGameRoot.SetActive(true);
                     m_MainGameRoot.transform.parent.gameObject.SetActive(true);
@@ -1260,7 +1261,7 @@ namespace Lorvivio
                         m_MainGameBGImgV.color = _showColor;
                     }
                     break;
-                case UIGame18GameStatus.enGameState_In_SmallGame:
+                case GameState.enGameState_In_SmallGame:
 
                     RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetSoundName(SoundDefine.CASHCOVE_BG_FREEGAME));
                     m_FreeGameRoot.SetActive(true);
@@ -1325,20 +1326,20 @@ namespace Lorvivio
                 case UIGame18PlayerStatus.enPlayerState_None:
                 case UIGame18PlayerStatus.enPlayerState_Init:
                     m_PlayerInfoScp.ResetPlayerInfo();
-                    ConvertGameStatus(UIGame18GameStatus.enGameState_In_CommonGame);
+                    ConvertGameStatus(GameState.enGameState_In_CommonGame);
                     break;
                 case UIGame18PlayerStatus.enPlayerState_Sit:
                     m_PlayerInfoScp.SetActivePlayerOffLine(false);
-                    ConvertGameStatus(UIGame18GameStatus.enGameState_In_CommonGame);
+                    ConvertGameStatus(GameState.enGameState_In_CommonGame);
                     break;
                 case UIGame18PlayerStatus.enPlayerState_Playing_CommonGame_Show:
                     m_PlayerInfoScp.SetActivePlayerOffLine(false);
-                    ConvertGameStatus(UIGame18GameStatus.enGameState_In_CommonGame);
+                    ConvertGameStatus(GameState.enGameState_In_CommonGame);
                     ProcessCommonGameShowScene(sceneInfo);
                     break;
                 case UIGame18PlayerStatus.enPlayerState_Playing_Small_Game_Show:
                     m_PlayerInfoScp.SetActivePlayerOffLine(false);
-                    ConvertGameStatus(UIGame18GameStatus.enGameState_In_SmallGame);
+                    ConvertGameStatus(GameState.enGameState_In_SmallGame);
                     ProcessFreeGameScene(sceneInfo);
                     break;
                 case UIGame18PlayerStatus.enPlayerState_OffLine:
@@ -1373,7 +1374,7 @@ namespace Lorvivio
             _iFreeGameAllowTimes = 0;
             if (scene.curFreeTimes - scene.TotalFreeTimes <= 0)
             {
-                ConvertGameStatus(UIGame18GameStatus.enGameState_In_CommonGame);
+                ConvertGameStatus(GameState.enGameState_In_CommonGame);
             }
         }
 
@@ -1552,7 +1553,7 @@ namespace Lorvivio
             _iFreeTimes = betResult.curTotalFreeTimes - betResult.curUseFreeTimes;
             _lCurTotalWin =  betResult.iTotalWinScore;
 
-            ConvertGameStatus(UIGame18GameStatus.enGameState_In_SmallGame);
+            ConvertGameStatus(GameState.enGameState_In_SmallGame);
 
             m_GameTextScp.UpdateJettonCountText(System.Convert.ToInt64(_iBetCount * _iLineCount));
             m_GameTextScp.UpdateLineCountText(1);
@@ -1617,7 +1618,7 @@ namespace Lorvivio
             {
                 return false;
             }
-            if (curGameStatus == UIGame18GameStatus.enGameState_Init || curGameStatus == UIGame18GameStatus.enGameState_In_CommonGame)
+            if (curGameStatus == GameState.enGameState_Init || curGameStatus == GameState.enGameState_In_CommonGame)
             {
                 if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.ScrollStatus.Idel)
                 {
@@ -1636,7 +1637,7 @@ namespace Lorvivio
             }
 
             //Smallgame不能按加注
-            if (_curGameStatus == UIGame18GameStatus.enGameState_In_SmallGame)
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
                 m_GameButtonScp.UpdateBetButtonShowStatus();
                 if (m_GameButtonScpV != null)
@@ -1676,7 +1677,7 @@ namespace Lorvivio
             CS_SUBS_BROAD_CHANGE_BET info = new CS_SUBS_BROAD_CHANGE_BET();
             info.bet = _iBetAray[tempIndex];
             string tempJson = JsonUtility.ToJson(info);
-            LobbyLogic.SendGameMessage(ComProto.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, tempJson);
+            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, tempJson);
             IncreaseLogicSeq();
         }
 
@@ -1691,7 +1692,7 @@ namespace Lorvivio
                 return;
             }
 
-            if (_curGameStatus == UIGame18GameStatus.enGameState_In_SmallGame)
+            if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
                 m_GameButtonScp.UpdateBetButtonShowStatus();
                 if (m_GameButtonScpV != null)
@@ -1705,7 +1706,7 @@ namespace Lorvivio
             // The index is not range checked. Callers must pass a valid index into the bet list.
             info.bet = _iBetAray[index];
             string tempJson = JsonUtility.ToJson(info);
-            LobbyLogic.SendGameMessage(ComProto.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, tempJson);
+            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, tempJson);
             IncreaseLogicSeq();
         }
 
@@ -1730,7 +1731,7 @@ namespace Lorvivio
             SC_SUBS_REFRESH_BALANCE info = new SC_SUBS_REFRESH_BALANCE();
 
             string tempJson = JsonUtility.ToJson(info);
-            LobbyLogic.SendGameMessage(ComProto.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_REFRESH_BALANCE, tempJson);
+            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_REFRESH_BALANCE, tempJson);
 
         }
 
@@ -1739,7 +1740,7 @@ namespace Lorvivio
             CS_SUBS_SET_AUTO_TIMES info = new CS_SUBS_SET_AUTO_TIMES();
 
             string tempJson = JsonUtility.ToJson(info);
-            LobbyLogic.SendGameMessage(ComProto.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_STOP_SCROLL, tempJson);
+            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_STOP_SCROLL, tempJson);
         }
 
 
@@ -1768,14 +1769,14 @@ namespace Lorvivio
             CS_SUBS_SET_AUTO_TIMES info = new CS_SUBS_SET_AUTO_TIMES();
             info.autoTimes = times;
             string tempJson = JsonUtility.ToJson(info);
-            LobbyLogic.SendGameMessage(ComProto.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_SET_AUTO_TIMES, tempJson);
+            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_SET_AUTO_TIMES, tempJson);
             IncreaseLogicSeq();
         }
 
         internal void ResetToCommonGame()
         {
             StopAndClearAllTweenerByList();
-            ConvertGameStatus(UIGame18GameStatus.enGameState_In_CommonGame);
+            ConvertGameStatus(GameState.enGameState_In_CommonGame);
         }
 
         internal void ShowTips(string tips)
@@ -2023,7 +2024,7 @@ namespace Lorvivio
                         {
                             msg.smallGameStart = null;
                             bNeedProcess = false;
-                            ConvertGameStatus(UIGame18GameStatus.enGameState_In_CommonGame);
+                            ConvertGameStatus(GameState.enGameState_In_CommonGame);
                         }
                         else
                         {
@@ -2082,7 +2083,7 @@ namespace Lorvivio
 
             m_GameTextScp.UpdateLastWinScoreText(0);
 
-            ConvertGameStatus(UIGame18GameStatus.enGameState_In_CommonGame);
+            ConvertGameStatus(GameState.enGameState_In_CommonGame);
             m_GameTextScp.UpdateJettonCountText(System.Convert.ToInt64(_iBetCount * _iLineCount));
             m_PlayerInfoScp.UpdatePlayerCurWinScoreTxt(System.Convert.ToInt64(_iBetCount * _iLineCount * roomType));
 
@@ -2211,8 +2212,8 @@ namespace Lorvivio
                 // the free-win coroutine then returns to the lobby.
                 if (m_ScrollWhirlScp.GetCurST() != UIGame18ScrollWhirlScp.ScrollStatus.Idel)
                 {
-                    if (curGameStatus == UIGame18GameStatus.enGameState_In_CommonGame ||
-                        curGameStatus == UIGame18GameStatus.enGameState_In_SmallGame)
+                    if (curGameStatus == GameState.enGameState_In_CommonGame ||
+                        curGameStatus == GameState.enGameState_In_SmallGame)
                     {
                         _bKnickFromServerForGetoutAfterScroll = true;
                         return;
@@ -2323,7 +2324,7 @@ namespace Lorvivio
         internal void OnBackBuutonClick()
         {
             // Leaving during the free game is refused for the active player only.
-            if (isMyPlayNow && curGameStatus == UIGame18GameStatus.enGameState_In_SmallGame)
+            if (isMyPlayNow && curGameStatus == GameState.enGameState_In_SmallGame)
             {
                 ShowTips(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
@@ -2357,7 +2358,7 @@ namespace Lorvivio
         internal void OnSpinButtonClick()
         {
             if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.ScrollStatus.Idel &&
-                curGameStatus == UIGame18GameStatus.enGameState_In_CommonGame &&
+                curGameStatus == GameState.enGameState_In_CommonGame &&
                 m_SpinButton.GetSpinButtonState() != UIGame18SpinButton.SpinButtonState.CanNotClick)
             {
                 if (SpinWheel())
@@ -2381,7 +2382,7 @@ namespace Lorvivio
                 {
                     SendStopScroll();
                 }
-                if (curGameStatus == UIGame18GameStatus.enGameState_In_SmallGame)
+                if (curGameStatus == GameState.enGameState_In_SmallGame)
                 {
                     if (m_TextForMultiplierScp != null)
                     {
@@ -2419,7 +2420,7 @@ namespace Lorvivio
 
         internal void _SpinButtonChangeStatus(UIGame18SpinButton.SpinButtonLongStatus curstatus)
         {
-            if (_curGameStatus == UIGame18GameStatus.enGameState_In_CommonGame)
+            if (_curGameStatus == GameState.enGameState_In_CommonGame)
             {
 
                 if (m_SpinButton != null)
@@ -2485,7 +2486,7 @@ namespace Lorvivio
             IsOnGameing = false;
             // Common game: either start the bonus trigger, or schedule the next auto spin. A
             // pending kick is acted on after that.
-            if (_curGameStatus == UIGame18GameStatus.enGameState_In_CommonGame)
+            if (_curGameStatus == GameState.enGameState_In_CommonGame)
             {
                 if (_bIsFreeGameWill)
                 {
@@ -2524,7 +2525,7 @@ namespace Lorvivio
                 }
 
             }
-            else if (_curGameStatus == UIGame18GameStatus.enGameState_In_SmallGame)
+            else if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
                 // With no free spins left, the end animation plays and the bonus is wound down.
                 // Otherwise the next free spin is scheduled.

@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using ClientProto;
+using RouletteProto;
 
 namespace Obsato
 {
@@ -346,7 +348,7 @@ namespace Obsato
 				historyUniqueId = c
 			};
 			var str = JsonUtility.ToJson(history);
-			NetManager.SendPackageLua(NewCmdId.CMD_GAME_MESSAGE, CurGameId,
+			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_QUERY_HISTORY_Detail, str);
 		}
 
@@ -469,7 +471,7 @@ namespace Obsato
 				betCount = CurOneChips
 			};
 			var dataS = JsonUtility.ToJson(data);
-			NetManager.SendPackageLua(NewCmdId.CMD_GAME_MESSAGE, CurGameId,
+			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET, dataS);
 		}
 
@@ -525,7 +527,7 @@ namespace Obsato
 				betCount = CurOneChips
 			};
 			var dataS = JsonUtility.ToJson(data);
-			NetManager.SendPackageLua(NewCmdId.CMD_GAME_MESSAGE, CurGameId,
+			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET, dataS);
 		}
 
@@ -552,7 +554,7 @@ namespace Obsato
 		{
 			var data = new RouletteProto.SC_SUBS_SEND_BET_UNDO();
 			var dataS = JsonUtility.ToJson(data);
-			NetManager.SendPackageLua(NewCmdId.CMD_GAME_MESSAGE, CurGameId,
+			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET_UNDO, dataS);
 		}
 
@@ -560,7 +562,7 @@ namespace Obsato
 		{
 			var data = new RouletteProto.SC_SUBS_SEND_BET_CLEAR();
 			var dataS = JsonUtility.ToJson(data);
-			NetManager.SendPackageLua(NewCmdId.CMD_GAME_MESSAGE, CurGameId,
+			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET_CLEAR, dataS);
 		}
 
@@ -568,7 +570,7 @@ namespace Obsato
 		{
 			var data = new RouletteProto.SC_SUBS_SEND_SAME_GAME();
 			var dataS = JsonUtility.ToJson(data);
-			NetManager.SendPackageLua(NewCmdId.CMD_GAME_MESSAGE, CurGameId,
+			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET_SAME, dataS);
 		}
 
@@ -590,7 +592,7 @@ namespace Obsato
 
 			var info = new RouletteProto.SC_SUBS_SEND_BET_2X();
 			var infoS = JsonUtility.ToJson(info);
-			NetManager.SendPackageLua(NewCmdId.CMD_GAME_MESSAGE, CurGameId,
+			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET_2X, infoS);
 		}
 
@@ -600,7 +602,7 @@ namespace Obsato
 			{
 				var data = new RouletteProto.SC_SUBS_SEND_BET_CONFIRM();
 				var dataS = JsonUtility.ToJson(data);
-				NetManager.SendPackageLua(NewCmdId.CMD_GAME_MESSAGE, CurGameId,
+				NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
 					(int) RouletteProto.MsgCode.CODE_BET_CONFIRM, dataS);
 			}
 			else
@@ -628,7 +630,7 @@ namespace Obsato
 				case "历史":
 					var his = new RouletteProto.SC_SUBS_QUERY_ROW_HISTORY();
 					var strr = JsonUtility.ToJson(his); //历史记录
-					NetManager.SendPackageLua(NewCmdId.CMD_GAME_MESSAGE, CurGameId,
+					NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
 						(int) RouletteProto.MsgCode.CODE_QUERY_ROW_HISTORY, strr);
 					break;
 			}
@@ -1774,7 +1776,7 @@ namespace Obsato
 			var data = JsonUtility.ToJson(
 				new ClientProto.CS_CMD_ROOM_BACKLOBBY
 				{
-					cmd = (int) ClientProto.TagCmd.CMD_LEAVEROOM
+					cmd = (int) ClientProto.CommandId.CMD_ROOM_BACKLOBBY
 				});
 			NetConnectManager.SendBackLobby(data, false);
 		}

@@ -422,29 +422,29 @@ namespace PointGame
         /// All raising states (all-in, bet, raise) share one chip style. Any state not listed falls
         /// back to BIG_BLIND.
         /// </summary>
-        private JetType ToJetType(BetState state)
+        private JetType ToJetType(enTPBetState state)
         {
             JetType jet = JetType.BIG_BLIND;
             switch (state)
             {
-                case BetState.enTPBetState_ALLIN:
-                case BetState.enTPBetState_BET:
-                case BetState.enTPBetState_RAISE:
+                case enTPBetState.enTPBetState_ALLIN:
+                case enTPBetState.enTPBetState_BET:
+                case enTPBetState.enTPBetState_RAISE:
                     jet = JetType.RIASE;
                     break;
-                case BetState.enTPBetState_BIGBLIND:
+                case enTPBetState.enTPBetState_BIGBLIND:
                     jet = JetType.BIG_BLIND;
                     break;
-                case BetState.enTPBetState_SMALLBLIND:
+                case enTPBetState.enTPBetState_SMALLBLIND:
                     jet = JetType.MIN_BLIND;
                     break;
-                case BetState.enTPBetState_CHECK:
+                case enTPBetState.enTPBetState_CHECK:
                     jet = JetType.CHECK;
                     break;
-                case BetState.enTPBetState_CALL:
+                case enTPBetState.enTPBetState_CALL:
                     jet = JetType.CALL;
                     break;
-                case BetState.enTPBetState_FOLD:
+                case enTPBetState.enTPBetState_FOLD:
                     jet = JetType.FOLD;
                     break;
             }
@@ -476,12 +476,12 @@ namespace PointGame
             SendStartPos(userChairId, money);
         }
 
-        internal void SendFlySelfChips(BetState jetton, int userChairId, long money)
+        internal void SendFlySelfChips(enTPBetState jetton, int userChairId, long money)
         {
             SendJettonToSendZone(ToJetType(jetton), userChairId, money);
         }
 
-        internal void SyncBetJetton(BetState jetton, int userChairId, long money)
+        internal void SyncBetJetton(enTPBetState jetton, int userChairId, long money)
         {
             SendFlySelfChips(jetton, userChairId, money);
         }
@@ -1103,7 +1103,7 @@ namespace PointGame
         /// A positive bet flies from the player stack to the send zone, and the gold sync waits for
         /// arrival. A zero or negative bet is stacked at once with the bet state's chip style.
         /// </summary>
-        internal void PlayerBet(BetState state, int chair, long gold, long betGold, bool isFly)
+        internal void PlayerBet(enTPBetState state, int chair, long gold, long betGold, bool isFly)
         {
             if (!IsSetValidChairId(ref chair))
             {
@@ -1125,7 +1125,7 @@ namespace PointGame
             }
         }
 
-        internal void HandlePlayerBet(BetState state, int chair, long gold, long betGold, bool isFly)
+        internal void HandlePlayerBet(enTPBetState state, int chair, long gold, long betGold, bool isFly)
         {
             PlayerBet(state, chair, gold, betGold, isFly);
         }

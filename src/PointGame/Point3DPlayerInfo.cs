@@ -36,7 +36,7 @@ namespace PointGame
     private int _chairId = -1;
     [SerializeField]
     private UIPointPlayerResult m_SpecialForHisResult;
-    private PlayerMode _playerMode;
+    private enPlayerMode _playerMode;
 
     private ClientProto.RoomMember _playerInfo;
 
@@ -64,14 +64,14 @@ namespace PointGame
         // Chair ids are zero-based, and the label shows them one-based.
         m_ChairText.text = (chairId + 1).ToString();
       }
-      if (_playerMode == PlayerMode.enPlayerMode_Game)
+      if (_playerMode == enPlayerMode.enPlayerMode_Game)
       {
         if (m_InviteGo != null)
         {
           m_InviteGo.SetActive(true);
         }
       }
-      else if (_playerMode == PlayerMode.enPlayerMode_Watch && m_SitdownGo != null)
+      else if (_playerMode == enPlayerMode.enPlayerMode_Watch && m_SitdownGo != null)
       {
         m_SitdownGo.SetActive(true);
       }
@@ -80,7 +80,7 @@ namespace PointGame
     /// <summary>
     /// Re-renders with the current occupant so the empty-seat prompt matches the new mode.
     /// </summary>
-    internal void SetPlayerMode(PlayerMode mode)
+    internal void SetPlayerMode(enPlayerMode mode)
     {
       _playerMode = mode;
       SetPlayer(_playerInfo);
@@ -115,14 +115,14 @@ namespace PointGame
       }
       else
       {
-        if (_playerMode == PlayerMode.enPlayerMode_Game)
+        if (_playerMode == enPlayerMode.enPlayerMode_Game)
         {
           if (m_InviteGo != null)
           {
             m_InviteGo.SetActive(true);
           }
         }
-        else if (_playerMode == PlayerMode.enPlayerMode_Watch)
+        else if (_playerMode == enPlayerMode.enPlayerMode_Watch)
         {
           if (m_SitdownGo != null)
           {
@@ -190,7 +190,7 @@ namespace PointGame
         if (info.feeJetton > 0L)
         {
           stringBuilder.Append("\n");
-          stringBuilder.Append(RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME5_FEE).Replace("{MONEY}", info.feeJetton.ToString()));
+          stringBuilder.Append(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", info.feeJetton.ToString()));
         }
         m_ChipText.text = stringBuilder.ToString();
       }
@@ -271,7 +271,7 @@ namespace PointGame
         stringBuilder.Append(MoneyFormatter.Format(win));
         stringBuilder.Append("\n");
         string feeText = MoneyFormatter.Format(fee);
-        stringBuilder.Append(RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME5_FEE).Replace("{MONEY}", feeText));
+        stringBuilder.Append(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", feeText));
         m_ChipText.text = stringBuilder.ToString();
       }
     }
@@ -340,7 +340,7 @@ namespace PointGame
       {
         ShowPlayerDetail();
       }
-      else if (_playerMode == PlayerMode.enPlayerMode_Game)
+      else if (_playerMode == enPlayerMode.enPlayerMode_Game)
       {
         OnInviteClick();
       }
@@ -405,7 +405,7 @@ namespace PointGame
       DominoProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enterInfo.roomInfo.fixRoomPrivate);
       if (RenteZo<LoginManager>.GetInstance().GetUserInfo().coin < roomInfo.minGold)
       {
-        RootForPointGame.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+        RootForPointGame.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
         return;
       }
       Debug.Log("坐下:" + _chairId);

@@ -59,7 +59,7 @@ namespace PointGame
                 // can no longer afford it can still resend the same stake.
                 if (moneyTemp < mBuyJackpotMoney2 && m1000CheckImg.gameObject.activeSelf == false)
                 {
-                    ShowBuyJackpotInfo(LocManager.GetInstance().GetLocValue(LocTextType.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowBuyJackpotInfo(LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                     return;
                 }
                 // The middle button sends tier 2's amount, so the button order must match the
@@ -119,7 +119,7 @@ namespace PointGame
                 long moneyTemp = temp.coin;
                 if (moneyTemp < mBuyJackpotMoney1 && m500CheckImg.gameObject.activeSelf == false)
                 {
-                    ShowBuyJackpotInfo(LocManager.GetInstance().GetLocValue(LocTextType.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowBuyJackpotInfo(LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                     return;
                 }
                 SendBuyMessage(mBuyJackpotMoney1);
@@ -162,7 +162,7 @@ namespace PointGame
                 long moneyTemp = temp.coin;
                 if (moneyTemp < mBuyJackpotMoney3 && m2000CheckImg.gameObject.activeSelf == false)
                 {
-                    ShowBuyJackpotInfo(LocManager.GetInstance().GetLocValue(LocTextType.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowBuyJackpotInfo(LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                     return;
                 }
                 SendBuyMessage(mBuyJackpotMoney3);
@@ -201,11 +201,11 @@ namespace PointGame
                     // then removes every mark.
                     if (info.jackpotVal == 0)
                     {
-                        gString = LocManager.GetInstance().GetLocValue(LocTextType.KEY_GAME5_BUY_JACKPOT_TIPS_4);
+                        gString = LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_4);
                     }
                     else
                     {
-                        gString = string.Format(LocManager.GetInstance().GetLocValue(LocTextType.KEY_GAME5_BUY_JACKPOT_TIPS_1), info.jackpotVal);
+                        gString = string.Format(LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_1), info.jackpotVal);
                     }
                     
                     SetChoiceBtn(info.jackpotVal);
@@ -219,7 +219,7 @@ namespace PointGame
                 }
                 else
                 {
-                    gString = string.Format(LocManager.GetInstance().GetLocValue(LocTextType.KEY_GAME5_BUY_JACKPOT_TIPS_2), info.jackpotVal);
+                    gString = string.Format(LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_2), info.jackpotVal);
                 }
                 ShowBuyJackpotInfo(gString);
             }
@@ -235,7 +235,7 @@ namespace PointGame
             string testStr = JsonUtility.ToJson(test);
             // The 6 here pairs with listener id 6 in OnEnable; the request and its reply share
             // that code.
-            NetManager.SendMessageToGameServer(MessageHeadCode.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 6, testStr);
+            NetManager.SendMessageToGameServer(CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 6, testStr);
         }
 
         private void ShowBuyJackpotInfo(string aString)

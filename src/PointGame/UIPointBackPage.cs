@@ -65,8 +65,8 @@ namespace PointGame
             if (page != null)
             {
                 page.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL,
-                    LocManager.GetInstance().GetTextValue(GameID.KEY_GAME5_NOTICE_TITLE),
-                    LocManager.GetInstance().GetTextValue(GameID.KEY_GAME5_BACKPAGE_BACK_MAKESURE),
+                    LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_NOTICE_TITLE),
+                    LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE),
                     onMsgConfirmReturn);
             }
         }
@@ -205,7 +205,7 @@ namespace PointGame
                         UITipsPage page = _object.GetComponent<UITipsPage>();
                         if (page != null)
                         {
-                            string _tipsText = LocManager.GetInstance().GetTextValue(GameID.KEY_GAME5_SITDOWN_FAIL_FULL);
+                            string _tipsText = LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
                             // The full-room tip is shown with a duration of 1.
                             page.SetTips(_tipsText, 1f);
                         }
@@ -221,7 +221,7 @@ namespace PointGame
                     // count of 1000 passes and 999 shows the alert and stops.
                     if (LoginManager.GetInstance().GetLocalUser().coin < mainOptions.minGold)
                     {
-                        RootForPointGame.GetInstance().ShowAlertTips(LocManager.GetInstance().GetTextValue(GameID.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                        RootForPointGame.GetInstance().ShowAlertTips(LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                         return;
                     }
                     // The coin count is read after the check and passed to the coin page together
@@ -325,13 +325,13 @@ namespace PointGame
             {
                 mStandOprUpImage.gameObject.SetActive(true);
                 mStandOprDownImage.gameObject.SetActive(false);
-                mStandOprText.text = LocManager.GetInstance().GetTextValue(GameID.KEY_GAME5_STAND_UP);
+                mStandOprText.text = LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_STAND_UP);
             }
             else
             {
                 mStandOprUpImage.gameObject.SetActive(false);
                 mStandOprDownImage.gameObject.SetActive(true);
-                mStandOprText.text = LocManager.GetInstance().GetTextValue(GameID.KEY_GAME5_SIT_DOWN);
+                mStandOprText.text = LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_SIT_DOWN);
             }
             // A case-insensitive "v" suffix on the object name picks a vertical slide on Y. Any
             // other name slides on X. For example "BackPageV" slides vertically and "BackPage"
@@ -461,7 +461,7 @@ namespace PointGame
                         UITipsPage page = _object.GetComponent<UITipsPage>();
                         if (page != null)
                         {
-                             string _tipsText =  LocManager.GetInstance().GetTextValue(GameID.KEY_GAME5_SITDOWN_FAIL_FULL);
+                             string _tipsText =  LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
                             page.SetTips(_tipsText, 1f);
                         }
                     }
@@ -472,7 +472,7 @@ namespace PointGame
                     var mainOptions = JsonUtility.FromJson<FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate);
                     if (LoginManager.GetInstance().GetLocalUser().coin < mainOptions.minGold)
                     {
-                        RootForPointGame.GetInstance().ShowAlertTips(LocManager.GetInstance().GetTextValue(GameID.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                        RootForPointGame.GetInstance().ShowAlertTips(LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                         return;
                     }
                     var localCoinCnt = LoginManager.GetInstance().GetLocalUser().coin;

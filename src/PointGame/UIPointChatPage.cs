@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Collections.Generic;
 using DG.Tweening;
-using UnityEngine.SocialPlatforms;
 using Firebase.Messaging;
 using UnityEngine.Events;
 using UnityEngine;

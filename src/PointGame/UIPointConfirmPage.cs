@@ -202,18 +202,18 @@ namespace PointGame
             mNoticeBet = data;
             mMyJetton = (long)data.iMyJetton;
             mTurnBet = (long)data.iTurnJetton;
-            mSmallBlind = (int)RootForPointGame.Instance().GetBb();
+            mSmallBlind = (int)RootForPointGame.GetInstance().GetBb();
             //最大押注值
             if (data.iAllInMost >= data.iMyJetton)
             {
-                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ResetLocKey(LocalizationKey.KEY_GAME5_SLIDER_ALLIN_BTN);
-                this.mSliderTitle.ResetLocKey(LocalizationKey.KEY_GAME5_SLIDER_ALLIN_TITLE);
+                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_BTN);
+                this.mSliderTitle.ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_TITLE);
                 mMaxRaiseValue = (long)data.iMyJetton;
             }
             else
             {
-                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ResetLocKey(LocalizationKey.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
-                this.mSliderTitle.ResetLocKey(LocalizationKey.KEY_GAME5_SLIDER_ALLIN_MAX);
+                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
+                this.mSliderTitle.ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX);
                 mMaxRaiseValue = (long)data.iAllInMost;
             }
 
@@ -276,19 +276,19 @@ namespace PointGame
             mNoticeBet = data;
             mMyJetton = (long)data.iMyJetton;
             mTurnBet = (long)data.iTurnJetton;
-            mSmallBlind = (int)RootForPointGame.Instance().GetBb();
+            mSmallBlind = (int)RootForPointGame.GetInstance().GetBb();
 
             //最大押注值
             if(data.iAllInMost >= data.iMyJetton)
             {
-                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ResetLocKey(LocalizationKey.KEY_GAME5_SLIDER_ALLIN_BTN);
-                this.mSliderTitle.ResetLocKey(LocalizationKey.KEY_GAME5_SLIDER_ALLIN_TITLE);
+                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_BTN);
+                this.mSliderTitle.ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_TITLE);
                 mMaxRaiseValue = (long)data.iMyJetton;
             }
             else
             {
-                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ResetLocKey(LocalizationKey.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
-                this.mSliderTitle.ResetLocKey(LocalizationKey.KEY_GAME5_SLIDER_ALLIN_MAX);
+                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
+                this.mSliderTitle.ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX);
                 mMaxRaiseValue = (long)data.iAllInMost;
             }
 

@@ -133,19 +133,19 @@ namespace PointGame
             switch (roomType)
             {
                 case E_ROOMTYPE.enRoomType_Smallest:
-                    key = LocManager.GetInstance().getLocalValue(Global.KEY_ROOMLIST_TAP_SAMLLEST);
+                    key = LocManager.GetInstance().getLocalValue(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                     break;
                 case E_ROOMTYPE.enRoomType_Small:
-                    key = LocManager.GetInstance().getLocalValue(Global.KEY_ROOMLIST_TAP_SAMLL);
+                    key = LocManager.GetInstance().getLocalValue(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                     break;
                 case E_ROOMTYPE.enRoomType_Medium:
-                    key = LocManager.GetInstance().getLocalValue(Global.KEY_ROOMLIST_TAP_MEDIUM);
+                    key = LocManager.GetInstance().getLocalValue(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                     break;
                 case E_ROOMTYPE.enRoomType_Large:
-                    key = LocManager.GetInstance().getLocalValue(Global.KEY_ROOMLIST_TAP_LARGE);
+                    key = LocManager.GetInstance().getLocalValue(LocKey.KEY_ROOMLIST_TAP_LARGE);
                     break;
                 case E_ROOMTYPE.enRoomType_VIP:
-                    key = LocManager.GetInstance().getLocalValue(Global.KEY_ROOMLIST_TAP_VIP);
+                    key = LocManager.GetInstance().getLocalValue(LocKey.KEY_ROOMLIST_TAP_VIP);
                     break;
             }
             return key;
@@ -175,7 +175,7 @@ namespace PointGame
             int selfChair = gameHistory.selfChair;
 
             //表ID
-            mUniqueIdText.text = LocManager.GetInstance().getLocalValue(E_LOC_KEY.KEY_GAME5_HISTORY_ROOMID_PRE) + gameHistory.uniqueId;
+            mUniqueIdText.text = LocManager.GetInstance().getLocalValue(LocKey.KEY_GAME5_HISTORY_ROOMID_PRE) + gameHistory.uniqueId;
 
             mTableType.text = GetRoomTypeKey((E_ROOMTYPE)gameHistory.roomType)+" "+ gameHistory.roomId;
 

@@ -58,7 +58,7 @@ namespace PointGame
         private Transform playerSevenPosition;
 
         [SerializeField]
-        private EPlayerMode mMode;
+        private enPlayerMode mMode;
 
         private Coroutine mPlayerMoveCor;
         private float PLAYER_MOVE_TIME = 0.5f;
@@ -117,7 +117,7 @@ namespace PointGame
         {
             // Chat bubbles are shown only when the game and watch views are separate components
             // and the seat is in game mode. A single shared component gets no bubble here.
-            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == EPlayerMode.enPlayerMode_Game)
+            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == enPlayerMode.enPlayerMode_Game)
             {
                 mUIGame4PlayerPokerGame.ShowTalkText(words, showtime);
             }
@@ -130,7 +130,7 @@ namespace PointGame
         {
             // Self-detection depends on the GameObject name "PlayerInfo_0 (0)" as well as game
             // mode. Renaming that seat in the scene makes IsSelf false everywhere.
-            get { return mMode == EPlayerMode.enPlayerMode_Game && gameObject.name == "PlayerInfo_0 (0)"; }
+            get { return mMode == enPlayerMode.enPlayerMode_Game && gameObject.name == "PlayerInfo_0 (0)"; }
         }
 
         /// <summary>
@@ -171,14 +171,14 @@ namespace PointGame
         /// <param name="cardIncludeLabel"></param>
         public void SendCards(DominoProto.CmpPlayer pCard, int[] cardIncludeLabel)
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.SendCards(pCard, cardIncludeLabel);
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -193,14 +193,14 @@ namespace PointGame
         /// <returns></returns>
         public Transform GetSendCardsPos()
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.GetCardPoint();
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -251,14 +251,14 @@ namespace PointGame
         /// <param name="cardIncludeLabel"></param>
         public void ShowPlayerCards(DominoProto.CmpPlayer pCard, int[] cardIncludeLabel)
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.SendCards(pCard, cardIncludeLabel);
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -313,14 +313,14 @@ namespace PointGame
             // frame on both components and returns null.
             if (b)
             {
-                if (mMode == EPlayerMode.enPlayerMode_Game)
+                if (mMode == enPlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         return mUIGame4PlayerPokerGame.ShowFrame(true, t, force);
                     }
                 }
-                else if (mMode == EPlayerMode.enPlayerMode_Watch)
+                else if (mMode == enPlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -355,7 +355,7 @@ namespace PointGame
             {
                 mPokerRootObj.gameObject.SetActive(false);
             }
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 //邀请
                 if (mInviteRootObj != null)
@@ -368,7 +368,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 //邀请
                 if (mInviteRootObj != null)
@@ -420,7 +420,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
                 // The balance is compared against twice the current bet, and both branches enable
                 // the button.
-                if (LoginManager.Instance.GetLocalPlayer().coin < RootForPointGame.Instance.GetCurrentBet() * 2)
+                if (LoginManager.Instance.GetLocalPlayer().coin < RootForPointGame.GetInstance().GetCurrentBet() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -452,7 +452,7 @@ namespace PointGame
             //金币不足
             if (LoginManager.Instance.GetLocalPlayer().coin < roomInfo.minGold)
             {
-                RootForPointGame.Instance.ShowToast(LocManager.Instance.GetString(LanguageKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowToast(LocManager.Instance.GetString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
@@ -472,13 +472,13 @@ namespace PointGame
             }
 
             //for 4 person room Debug Challenge
-            if(int.TryParse(this.gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.Instance.mCurSitNum))
+            if(int.TryParse(this.gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.GetInstance().mCurSitNum))
             {
                 // The TryParse above reads the seat number from the GameObject name. In
                 // "PlayerInfo_0 (3)" the second space-separated token "(3)" loses its brackets and
                 // parses to 3. A name without a space would throw before this line. If parsing
                 // fails, mCurSitNum is still overwritten with 0.
-                print("cur Click is " + RootForPointGame.Instance.mCurSitNum);
+                print("cur Click is " + RootForPointGame.GetInstance().mCurSitNum);
             }
         }
 
@@ -586,14 +586,14 @@ namespace PointGame
         /// </summary>
         public void SetFoldCard(bool value)
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.SetFoldCard(value);
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -688,14 +688,14 @@ namespace PointGame
         // RankJackpotResult
         public void RankJackpotResult(DominoProto.PotCmpRes vbj)
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.ShowRankRes(vbj);
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -709,14 +709,14 @@ namespace PointGame
         /// </summary>
         public void ClearEndInfo()
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.ClearEndInfo();
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -778,14 +778,14 @@ namespace PointGame
 
         public void ClearCards()
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.ClearCard();
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -866,7 +866,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                if (mMode == EPlayerMode.enPlayerMode_Game)
+                if (mMode == enPlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -882,7 +882,7 @@ namespace PointGame
                         IsPlayerFold = false;
                     }
                 }
-                else if (mMode == EPlayerMode.enPlayerMode_Watch)
+                else if (mMode == enPlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
@@ -915,7 +915,7 @@ namespace PointGame
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
                 }
 
-                if (mMode == EPlayerMode.enPlayerMode_Game)
+                if (mMode == enPlayerMode.enPlayerMode_Game)
                 {
                     //邀请
                     if (mInviteRootObj != null)
@@ -928,7 +928,7 @@ namespace PointGame
                         mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (mMode == EPlayerMode.enPlayerMode_Watch)
+                else if (mMode == enPlayerMode.enPlayerMode_Watch)
                 {
                     //邀请
                     if (mInviteRootObj != null)
@@ -1038,7 +1038,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                if (mMode == EPlayerMode.enPlayerMode_Game)
+                if (mMode == enPlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -1052,7 +1052,7 @@ namespace PointGame
                         IsPlayerFold = false;
                     }
                 }
-                else if (mMode == EPlayerMode.enPlayerMode_Watch)
+                else if (mMode == enPlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
@@ -1083,7 +1083,7 @@ namespace PointGame
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
                 }
 
-                if (mMode == EPlayerMode.enPlayerMode_Game)
+                if (mMode == enPlayerMode.enPlayerMode_Game)
                 {
                     //邀请
                     if (mInviteRootObj != null)
@@ -1096,7 +1096,7 @@ namespace PointGame
                         mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (mMode == EPlayerMode.enPlayerMode_Watch)
+                else if (mMode == enPlayerMode.enPlayerMode_Watch)
                 {
                     //邀请
                     if (mInviteRootObj != null)
@@ -1128,14 +1128,14 @@ namespace PointGame
             // The stored state is the enum's integer value, and GetBetState returns it unchanged.
             mBetState = (int)betStatus;
 
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.ShowBetState(betStatus, mTurnAllChip, isAllIn);
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1149,7 +1149,7 @@ namespace PointGame
         /// </summary>
         public void PlayerFold()
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
@@ -1159,7 +1159,7 @@ namespace PointGame
                     IsPlayerFold = true;
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1198,14 +1198,14 @@ namespace PointGame
         /// </summary>
         public UIPointSendCardAnimation GetSendAni()
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.GetSendAnimation();
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1220,14 +1220,14 @@ namespace PointGame
         /// </summary>
         public Transform GetSendCardPoint()
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.GetCardPoint();
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1247,14 +1247,14 @@ namespace PointGame
         /// </summary>
         public void ShowTimerAni(long timeout)
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.UpdateFrameTimer(timeout, true);
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1278,7 +1278,7 @@ namespace PointGame
 
         public void OnClickSendChallengeBegin()
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
@@ -1286,7 +1286,7 @@ namespace PointGame
                     IsPlayerFold = true;
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1304,7 +1304,7 @@ namespace PointGame
             yield return new WaitForSeconds(1f);
         }
 
-        public void SetMpPlayer(EPlayerMode mode, bool active)
+        public void SetMpPlayer(enPlayerMode mode, bool active)
         {
             // Identity, turn chips and the playing flag are reset before the mode changes. The
             // chair ID is kept.
@@ -1318,7 +1318,7 @@ namespace PointGame
         /// </summary>
         /// <param name="mode"></param>
         /// <param name="active"></param>
-        public void SetPlayerMode(EPlayerMode mode, bool active)
+        public void SetPlayerMode(enPlayerMode mode, bool active)
         {
             // This is identical to SetMpPlayer: it resets the player info, sets the mode, then
             // sets active.
@@ -1355,7 +1355,7 @@ namespace PointGame
             // A roomCout of -1 means the table's current maximum from RootForPointGame is used. A
             // position of -1 means the seat goes to its own serialized anchor rather than a dealer
             // node.
-            mCurRoomCount = roomCout == -1 ? RootForPointGame.Instance.GetCurrentMaxRoomCount() : roomCout;
+            mCurRoomCount = roomCout == -1 ? RootForPointGame.GetInstance().GetCurrentMaxRoomCount() : roomCout;
             mCurPosition = position;
             switch (mCurRoomCount)
             {
@@ -1372,7 +1372,7 @@ namespace PointGame
                             if (position == -1)
                                 this.transform.position = playerFivePosition.position;
                             else
-                                this.transform.position = RootForPointGame.Instance.GetShow4PlayerNodeDealer(position).transform.position;
+                                this.transform.position = RootForPointGame.GetInstance().GetShow4PlayerNodeDealer(position).transform.position;
                         }
                     }
                     break;
@@ -1387,7 +1387,7 @@ namespace PointGame
                             if (position == -1)
                                 this.transform.position = playerSevenPosition.position;
                             else
-                                this.transform.position = RootForPointGame.Instance.GetShow7PlayerNodeDealer(position).transform.position;
+                                this.transform.position = RootForPointGame.GetInstance().GetShow7PlayerNodeDealer(position).transform.position;
                         }
                     }
                     break;
@@ -1422,14 +1422,14 @@ namespace PointGame
         /// </summary>
         public void SetCurrentChips(long fChipSum, bool bIsTimerKick = false)
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.SetChipShowNum(fChipSum, mIsPlaying, bIsTimerKick);
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1443,14 +1443,14 @@ namespace PointGame
         /// </summary>
         public long GetChipShowNum()
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.GetChipShowNum();
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1478,14 +1478,14 @@ namespace PointGame
         /// <param name="pointB"></param>
         public void ShowPoints(int pointA, int pointB)
         {
-            if (mMode == EPlayerMode.enPlayerMode_Game)
+            if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.ShowPoints(pointA, pointB);
                 }
             }
-            else if (mMode == EPlayerMode.enPlayerMode_Watch)
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {

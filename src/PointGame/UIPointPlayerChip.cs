@@ -24,7 +24,7 @@ namespace PointGame
         private Tween chipTween;
 
         /// <summary>
-        /// Indexed by (int)CHIP_TYPE in DoChipsImage and InitCachePos, so it needs an entry for
+        /// Indexed by (int)JetType in DoChipsImage and InitCachePos, so it needs an entry for
         /// every type value used. Six entries cover values 0 to 5.
         /// </summary>
         private Color[] mTypeColor = {new Color(29 / 255f, 199 / 255f, 189 / 255f),
@@ -45,7 +45,7 @@ namespace PointGame
         private List<Tweener> mTweeners = new List<Tweener>();
         int textInt = -1;
         Vector3 mCachePos = Vector3.zero;
-        CHIP_TYPE mChipType;
+        JetType mChipType;
         long mChipCount;
 
         [SerializeField]
@@ -159,7 +159,7 @@ namespace PointGame
 
             FlyingChips(valueText.transform.parent.position, false, chipCount, () =>
                 {
-                    RootForPointGame.Instance.DoChipView(chipCount, valueText);
+                    RootForPointGame.GetInstance().DoChipView(chipCount, valueText);
                 }, true);
         }
 
@@ -181,8 +181,8 @@ namespace PointGame
         {
             var flyImage = flyObj.GetComponent<UnityEngine.UI.Image>();
             long value = valueFlyNumber;
-            int index = RootForPointGame.Instance.GetValueIndex(value);
-            flyImage.sprite = RootForPointGame.Instance.GetSpriteByIndex(index);
+            int index = RootForPointGame.GetInstance().GetValueIndex(value);
+            flyImage.sprite = RootForPointGame.GetInstance().GetSpriteByIndex(index);
             flyObj.SetActive(true);
             
             var tweeTemp = flyObj.transform.DOMove(dropPosition, dotweenTime).SetEase(Ease.OutQuad);
@@ -203,10 +203,10 @@ namespace PointGame
             mValueText.text = "0";
         }
 
-        void DoChipsImage(CHIP_TYPE playType, long value, bool isFrontAll = false)
+        void DoChipsImage(JetType playType, long value, bool isFrontAll = false)
         {
             // A zero amount for type 0 or BIG_BLIND leaves the current display untouched.
-            if (playType == CHIP_TYPE.BIG_BLIND || (int)playType == 0)
+            if (playType == JetType.BIG_BLIND || (int)playType == 0)
             {
                 if (value == 0)
                 {
@@ -302,7 +302,7 @@ namespace PointGame
             DoChipsFlying(mFlyingChips[j], jettonValue, destination[j], totalTime, flyingChipsComplate);
         }
 
-        public void UpChip(CHIP_TYPE type)
+        public void UpChip(JetType type)
         {
             mTypeArray[((int)type)].gameObject.SetActive(true);
             mPlayerChipRootImage.transform.localScale = new Vector3(1, 1, 1);
@@ -310,7 +310,7 @@ namespace PointGame
             mPlayerChipRootImage.enabled = false;
         }
 
-        public void DoPlayerToTableChip(CHIP_TYPE type, long chipCount, bool isFrontAll = false)
+        public void DoPlayerToTableChip(JetType type, long chipCount, bool isFrontAll = false)
         {
             mChipType = type;
             mChipCount = chipCount;
@@ -330,12 +330,12 @@ namespace PointGame
             {
                 // FOLD, CHECK and zero amounts skip the flight and update the text and icon
                 // immediately.
-                if (mChipType != CHIP_TYPE.FOLD && mChipType != CHIP_TYPE.CHECK && chipCount != 0 )
+                if (mChipType != JetType.FOLD && mChipType != JetType.CHECK && chipCount != 0 )
                 {
                     FlyingChips(transform.position, false,chipCount, ()=>
                     {
                         DoChipsImage(type, chipCount, false);
-                        RootForPointGame.Instance.DoChipView(chipCount, mValueText, false, true, ()=>
+                        RootForPointGame.GetInstance().DoChipView(chipCount, mValueText, false, true, ()=>
                         {
                             SetChipsValue();
                         }, 0.5f);
@@ -371,7 +371,7 @@ namespace PointGame
             }
             // CHECK, ALLIN, and FOLD with nothing bet skip the flight, but only when the chip view
             // is requested.
-            if ((mChipType == CHIP_TYPE.CHECK || (mChipCount == 0 && mChipType == CHIP_TYPE.FOLD || mChipType == CHIP_TYPE.ALLIN)) && !isFrontAll && !isSkipChipView)
+            if ((mChipType == JetType.CHECK || (mChipCount == 0 && mChipType == JetType.FOLD || mChipType == JetType.ALLIN)) && !isFrontAll && !isSkipChipView)
             {
                 return;
             }
@@ -388,7 +388,7 @@ namespace PointGame
                 }
                 else
                 {
-                    toPosition = RootForPointGame.Instance.GetTableChipText(false).transform.parent.position;
+                    toPosition = RootForPointGame.GetInstance().GetTableChipText(false).transform.parent.position;
                 }
                 // A chipValue of 0 means fly the amount last set by DoPlayerToTableChip.
                 FlyingChips(toPosition, isFrontAll, chipValue == 0 ? mChipCount : chipValue, () =>
@@ -400,7 +400,7 @@ namespace PointGame
                     HideChip();
                     if (!isSkipChipView)
                     {
-                        RootForPointGame.Instance.DoChipView(0, mValueText, false, true, () =>
+                        RootForPointGame.GetInstance().DoChipView(0, mValueText, false, true, () =>
                         {
                             SetChipsValue();
                         }, 0.5f);
@@ -416,7 +416,7 @@ namespace PointGame
                 }
                 else
                 {
-                    tableText = RootForPointGame.Instance.GetTableChipText(false);
+                    tableText = RootForPointGame.GetInstance().GetTableChipText(false);
                 }
                 if (tableText != null)
                 {
@@ -431,7 +431,7 @@ namespace PointGame
                         }
                         if (!isSkipChipView)
                         {
-                            RootForPointGame.Instance.DoChipView(0, mValueText, false, true, () =>
+                            RootForPointGame.GetInstance().DoChipView(0, mValueText, false, true, () =>
                             {
                                 SetChipsValue();
                             }, 0.5f);

@@ -140,13 +140,13 @@ namespace PointGame
                 {
                     Debug.Log("UnSelcet:" + index);
                     mUserBarItemArray[index].Unselect();
-                    RootForPointGame.getInstance().mPointGameOpenType = 0;
+                    RootForPointGame.GetInstance().mPointGameOpenType = 0;
                 }
                 else
                 {
                     mUserBarItemArray[index].Select();
                     Debug.Log("Select:" + index);
-                    RootForPointGame.getInstance().mPointGameOpenType = index;
+                    RootForPointGame.GetInstance().mPointGameOpenType = index;
                 }
             }
         }
@@ -160,7 +160,7 @@ namespace PointGame
             #region 自动识别状态，视觉的表现
 
             //当前玩家自己的状态
-            int myStatus = RootForPointGame.getInstance().mPointGameOpenType;
+            int myStatus = RootForPointGame.GetInstance().mPointGameOpenType;
 
             //任何可以操作的状态
             bool[] actionCanMap = new bool[8];
@@ -183,12 +183,12 @@ namespace PointGame
                 // offered once a call is required.
                 if (myStatus == 2)
                 {
-                    RootForPointGame.getInstance().mPointGameOpenType = 1;
+                    RootForPointGame.GetInstance().mPointGameOpenType = 1;
                 }
 
                 if (myStatus == 3)
                 {
-                    RootForPointGame.getInstance().mPointGameOpenType = 0;
+                    RootForPointGame.GetInstance().mPointGameOpenType = 0;
                 }
             }
             //ALLIN  FOLD,ALLIN
@@ -200,22 +200,22 @@ namespace PointGame
                 // any (4) becomes all-in (6), and check or call are cleared.
                 if (myStatus == 2)
                 {
-                    RootForPointGame.getInstance().mPointGameOpenType = 1;
+                    RootForPointGame.GetInstance().mPointGameOpenType = 1;
                 }
 
                 if (myStatus == 3)
                 {
-                    RootForPointGame.getInstance().mPointGameOpenType = 0;
+                    RootForPointGame.GetInstance().mPointGameOpenType = 0;
                 }
 
                 if (myStatus == 4)
                 {
-                    RootForPointGame.getInstance().mPointGameOpenType = 6;
+                    RootForPointGame.GetInstance().mPointGameOpenType = 6;
                 }
 
                 if (myStatus == 5)
                 {
-                    RootForPointGame.getInstance().mPointGameOpenType = 0;
+                    RootForPointGame.GetInstance().mPointGameOpenType = 0;
                 }
             }
 
@@ -248,9 +248,9 @@ namespace PointGame
 
             // Uses the adjusted choice, so a remapped choice such as 4 to 6 is highlighted on its
             // new button.
-            if (RootForPointGame.getInstance().mPointGameOpenType > 0)
+            if (RootForPointGame.GetInstance().mPointGameOpenType > 0)
             {
-                mUserBarItemArray[RootForPointGame.getInstance().mPointGameOpenType].Select();
+                mUserBarItemArray[RootForPointGame.GetInstance().mPointGameOpenType].Select();
             }
 
             #endregion
@@ -297,9 +297,9 @@ namespace PointGame
         {
             // A plain call (5) is only kept while it is still this player's turn; when another
             // player acts it is cleared.
-            if (RootForPointGame.getInstance().mPointGameOpenType == 5)
+            if (RootForPointGame.GetInstance().mPointGameOpenType == 5)
             {
-                RootForPointGame.getInstance().mPointGameOpenType = 0;
+                RootForPointGame.GetInstance().mPointGameOpenType = 0;
                 mUserBarItemArray[5].Unselect();
             }
         }

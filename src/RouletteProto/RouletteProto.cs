@@ -182,6 +182,9 @@ namespace RouletteProto
         public GameState gameStatus;
         public string gameUniqueId;
         public int logicSeq;
+        public int curOpAllSce;
+        public int curOpRemainSec;
+        public string vedioAddress;
         public ChairStatus nowPlayer;
         /// <summary>
         /// Every player's confirmed bets on the table.

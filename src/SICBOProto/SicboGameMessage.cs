@@ -82,14 +82,14 @@ namespace SICBOProto
     [Serializable]
     public class SC_SUBS_GAME_STOP_BET
     {
-        public GameState gameStatus;
+        public RouletteProto.GameState gameStatus;
         public string gameUniqueId;
     }
 
     [Serializable]
     public class SC_SUBS_GAME_DEALING
     {
-        public GameState gameStatus;
+        public RouletteProto.GameState gameStatus;
         public string gameUniqueId;
     }
 
@@ -135,7 +135,7 @@ namespace SICBOProto
     [Serializable]
     public class SC_SUBS_GAME_STATUS
     {
-        public GameState gameStatus;
+        public RouletteProto.GameState gameStatus;
         public string gameUniqueId;
         public int logicSeq;
         public int curOpAllSce;

@@ -10,7 +10,7 @@ namespace SuperDragonDeluxeProto
     {
         public int gameUniqueId;
 
-        public ls gameStatus;
+        public Evrolia.GameState gameStatus;
 
         public int logicSeq;
 

@@ -7,7 +7,7 @@ namespace SuperDragonProto
     {
         public int gameUniqueId;
 
-        public ma gameStatus;
+        public Evrolia.GameState gameStatus;
 
         public int logicSeq;
 

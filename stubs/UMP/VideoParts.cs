@@ -124,3 +124,19 @@ namespace UMP
         }
     }
 }
+
+namespace UMP
+{
+    // The platform players; src only tests whether an event listener belongs to one.
+    public class DesktopPlayer
+    {
+    }
+
+    public class MobilePlayer
+    {
+    }
+
+    public class WebPlayer
+    {
+    }
+}

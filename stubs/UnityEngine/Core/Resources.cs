@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Resources and TextAsset. Files are read from the "Resources" folder next to the
 // running assembly (the build copies src/Resources there): a TextAsset is the first of PATH.txt, .json,
 // .bytes, .csv or PATH itself. A GameObject is the template the view table (Views.cs) names for PATH.
-// Any other asset type (Sprite, Texture, AudioClip, SpriteAtlas...) is a blank placeholder named after PATH.
+// Any other asset type (Sprite, Texture, AudioClip, SpriteAtlas...) is a blank placeholder named after PATH;
+// untyped, the path's first folder names that type.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,10 +19,21 @@ namespace UnityEngine
             get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
         }
 
-        // Untyped: a text file, else a view template, else null.
+        // Untyped: a text file, else a view template, else a placeholder of the asset type that names
+        // the path's first folder ("SpriteAtlas/headAtlas" is a SpriteAtlas), else null.
         public static Object Load(string path)
         {
-            return Load(path, typeof(TextAsset)) ?? Load(path, typeof(GameObject));
+            Object asset = Load(path, typeof(TextAsset)) ?? Load(path, typeof(GameObject));
+            int slash = path.IndexOf('/');
+            if (asset != null || slash < 0)
+                return asset;
+            string folder = path.Substring(0, slash);
+            foreach (Type type in typeof(Object).Assembly.GetTypes())
+            {
+                if (type.Name == folder && typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type))
+                    return Load(path, type);
+            }
+            return null;
         }
 
         public static T Load<T>(string path) where T : Object

@@ -4,17 +4,11 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float s_TimeScale = 1f;
-
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
 
-        public static float timeScale
-        {
-            get { return s_TimeScale; }
-            set { s_TimeScale = value; }
-        }
+        public static float timeScale { get; set; } = 1f;
     }
 }

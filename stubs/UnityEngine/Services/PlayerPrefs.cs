@@ -62,33 +62,7 @@ namespace UnityEngine
             Set(key, value ?? "");
         }
 
-        public static bool HasKey(string key)
-        {
-            lock (s_Lock)
-            {
-                return Values.ContainsKey(key);
-            }
-        }
-
-        public static void DeleteKey(string key)
-        {
-            lock (s_Lock)
-            {
-                Values.Remove(key);
-                Save();
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            lock (s_Lock)
-            {
-                Values.Clear();
-                Save();
-            }
-        }
-
-        public static void Save()
+        static void Save()
         {
             lock (s_Lock)
             {

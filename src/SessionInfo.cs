@@ -1,0 +1,6 @@
+/// <summary>
+/// The session GameManager.Session holds.
+/// </summary>
+public class SessionInfo
+{
+}

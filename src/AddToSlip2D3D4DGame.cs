@@ -337,15 +337,15 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// </summary>
     public override void SendMsgBuyOld()
     {
-        SoundManager.GetInstance().playEffectMusic(LocManager.GetInstance().GetValue(SoundType.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string betsStr = JsonUtility.ToJson(new CS_SUBS_SEND_BET()
         {
             betLists = bets.ToArray()
         });
-        NormalNetManager.RequestChangeScene(NormalNetManager.selfScene, false);
+        mn.bax(mn.sm, false);
         // All bets on the slip go to the server in one JSON message built from the list as it is
         // now.
-        NormalNetManager.GameRequest(CommandId.CMD_GAME_MESSAGE, "40", 1, betsStr);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, betsStr);
 
 
     }
@@ -406,17 +406,17 @@ public class AddToSlip2D3D4DGame : GameIDManager
 		}
 		else if (numBet[3] != -1 && numBet[2] != -1 && numBet[1] == -1 && numBet[0] == -1)
 		{
-			name = LocManager.GetInstance().GetValue(KEY.KEY_GAMETYPE_2DREAR);
+			name = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
 			numType = 5;
 		}
 		else if (numBet[3] == -1 && numBet[2] != -1 && numBet[1] != -1 && numBet[0] == -1)
 		{
-			name = LocManager.GetInstance().GetValue(KEY.KEY_GAMETYPE_2DMIDDLE);
+			name = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
 			numType = 4;
 		}
 		else if (numBet[3] == -1 && numBet[2] == -1 && numBet[1] != -1 && numBet[0] != -1)
 		{
-			name = LocManager.GetInstance().GetValue(KEY.KEY_GAMETYPE_2DFRONT);
+			name = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
 			numType = 3;
 		}
         else

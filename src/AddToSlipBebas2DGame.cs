@@ -46,14 +46,14 @@ public class AddToSlipBebas2DGame : GameIDManager
 
     public override void SendMsgBuyOld()
     {
-        RenteZo<SoundManager>.GetInstance().playButtonAudio(RenteZo<LocManager>.GetInstance().getAudioClip(audioName.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The whole slip is sent at once as JSON. An empty slip still sends an empty betLists.
         string strBet = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
         {
             betLists = bets.ToArray()
         });
-        NetMB.ShowReconnect(NetMB.instance, false);
-        NetMB.SendMessageschat(CommandId.CMD_GAME_MESSAGE, "40", 1, strBet);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, strBet);
     }
 
     /// <summary>
@@ -254,7 +254,7 @@ public class AddToSlipBebas2DGame : GameIDManager
             odds[2].text = "4D " + (float)odds4D.odds / 10000 + "x";
             double disCoin = UIGame40Root.GetInstance().CalculateDisCoin(numType, num);
             if (disCoin != 0)
-                WriteAllCoinData.SpawnCoin(odds[0], (int)(disCoin * 10000));
+                WriteAllCoinData.WritedibetOdds(odds[0], (int)(disCoin * 10000));
             ActiveDisc(true);
             // disc_normal is divided as an integer by 100, so the shown percent is truncated. For
             // example, 1250 shows "12%".
@@ -280,7 +280,7 @@ public class AddToSlipBebas2DGame : GameIDManager
             odds[2].text = "4D " + (float)odds4D.odds / 10000 + "x";
             double coin = UIGame40Root.GetInstance().CalculateDisCoin(numType, num);
             if (coin != 0)
-                WriteAllCoinData.SpawnCoin(odds[0], (int)(coin * 10000));
+                WriteAllCoinData.WritedibetOdds(odds[0], (int)(coin * 10000));
             ActiveDisc(true);
             disc.text = discT.disc_normal / 100 + "%";
             UIGame40Root.GetInstance().SetOpenNumber(true);
@@ -382,13 +382,13 @@ public class AddToSlipBebas2DGame : GameIDManager
 
     public void MyAddMask()
     {
-        RenteZo<SoundManager>.GetInstance().playButtonAudio(RenteZo<LocManager>.GetInstance().getAudioClip(audioName.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string strBet = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
         {
             betLists = bets.ToArray()
         });
-        NetMB.ShowReconnect(NetMB.instance, false);
-        NetMB.SendMessageschat(CommandId.CMD_GAME_MESSAGE, "40", 1, strBet);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, strBet);
     }
 
     public override void StopLastAmountAni()

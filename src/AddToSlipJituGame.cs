@@ -158,11 +158,11 @@ public class AddToSlipJituGame : GameIDManager
             // The default odds for this type are written first and replaced only when a
             // number-specific value is nonzero; that value is scaled by 10000 for writeCoinNoSign,
             // so 9.5 becomes 95000.
-            WriteAllCoinData.writeCoinNoSign(odds[0], _oddItem.odds);
+            WriteAllCoinData.WritedibetOdds(odds[0], _oddItem.odds);
             double _odds = UIGame40Root.GetInstance().getNumTypeByNum(numType, _numbList);
             if (_odds != 0)
             {
-                WriteAllCoinData.writeCoinNoSign(odds[0], (int)(_odds * 10000));
+                WriteAllCoinData.WritedibetOdds(odds[0], (int)(_odds * 10000));
             }
 
             odds[0].fontSize = 60;
@@ -434,12 +434,12 @@ public class AddToSlipJituGame : GameIDManager
         }
         else if (numBet[2] != -1)
         {
-            _all = RenteZo<LocManager>.GetInstance().getTransLationByKey(GameType.KEY_GAMETYPE_Head);
+            _all = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
             numType = 103;
         }
         else if (numBet[3] != -1)
         {
-            _all = RenteZo<LocManager>.GetInstance().getTransLationByKey(GameType.KEY_GAMETYPE_Tail);
+            _all = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
             numType = 104;
         }
 
@@ -468,25 +468,25 @@ public class AddToSlipJituGame : GameIDManager
 
     public override void SendMsgBuyOld()
     {
-        RenteZo<SoundManager>.GetInstance().playSound(RenteZo<LocManager>.GetInstance().getSoundSource(SoundSourceTable.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET _send = new LotteryProto.CS_SUBS_SEND_BET();
         // The whole slip is sent in one JSON message; bets is not cleared here.
         _send.betLists = bets.ToArray();
         string _ss = JsonUtility.ToJson(_send);
 
-        SpSceneMgr.saveSelfSceneLastSceneHand(SpSceneMgr.sm, false);
-        SpSceneMgr.sendSelfSoketHand(CommandId.CMD_GAME_MESSAGE, "40", 1, _ss);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, _ss);
     }
 
     public void submitSlipBets()
     {
-        RenteZo<SoundManager>.GetInstance().playSound(RenteZo<LocManager>.GetInstance().getSoundSource(SoundSourceTable.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET _send = new LotteryProto.CS_SUBS_SEND_BET();
         _send.betLists = bets.ToArray();
         string _ss = JsonUtility.ToJson(_send);
 
-        SpSceneMgr.saveSelfSceneLastSceneHand(SpSceneMgr.sm, false);
-        SpSceneMgr.sendSelfSoketHand(CommandId.CMD_GAME_MESSAGE, "40", 1, _ss);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, _ss);
     }
 
     void _reomoveSlipItem(int _index)

@@ -335,7 +335,7 @@ public class AddToSlipKombinasiGame : GameIDManager
         if ((numType > 0) && (numType2 > 0) && curBet != string.Empty)
         {
             LotteryProto.roomOdds roomOdds = UIGame40Root.GetInstance().GetCurRoomOdds(numType, 13);
-            WriteAllCoinData.SwitchOdds(odds[0], roomOdds.odds);
+            WriteAllCoinData.WritedibetOdds(odds[0], roomOdds.odds);
             disc.text = discT.disc_normal / 100 + "%";
             SetType(true);
             UIGame40Root.GetInstance().HintSwitch(true);
@@ -464,10 +464,10 @@ public class AddToSlipKombinasiGame : GameIDManager
     //发送下注信息
     public override void SendMsgBuyOld()
     {
-        SoundManager.GetInstance().PlayUIEffect(LocManager.GetInstance().GetEffectSoundByPath(EffectSoundId.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string bet = UnityEngine.JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() { betLists = bets.ToArray() });
-        GameWebSocketManager.StartConnect(GameWebSocketManager.webHttp, false);
-        GameWebSocketManager.SendMessage(LotteryProto.CMD_ID.CMD_GAME_MESSAGE, "40", 1, bet);
+        mn.bax(mn.sm, false);
+        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, bet);
     }
     //删除一注
     void DeleteSlip(int a)
@@ -502,8 +502,8 @@ public class AddToSlipKombinasiGame : GameIDManager
             // and the rest read their text from two different key ranges.
             for (int j = 0; j < typeObj[i].options.Count - 1; j++)
             {
-                typeObj[i].options[j].text = LocManager.GetInstance().GetTextValue((TextForKey)(j >= 2 ? j + 56 : j + 60));
-                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = LocManager.GetInstance().GetTextValue(TextForKey.KEY_GAMETYPE_GUESS);
+                typeObj[i].options[j].text = LocManager.GetInstance().GetText((LocKey)(j >= 2 ? j + 56 : j + 60));
+                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_GUESS);
             }
         }
     }

@@ -390,7 +390,7 @@ public class AddToSlipNagaGame : GameIDManager
             double odd = UIGame40Root.GetInstance().GetOdd(numType, type);
             if (odd != 0)
             {
-                WriteAllCoinData.WriteAllCoin(odds[0], (int)(odd * 10000));
+                WriteAllCoinData.WritedibetOdds(odds[0], (int)(odd * 10000));
             }
             SetTextStatus(true);
             // disc_normal is divided by 100 to give a percent; if it is an integer type the
@@ -524,15 +524,15 @@ public class AddToSlipNagaGame : GameIDManager
 
     public override void SendMsgBuyOld()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetStringByID(LocKeys.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         string value = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
         {
             betLists = bets.ToArray()
         });
 
-        NetMsg.CreateMsg(NetMsg.LotteryEvent, false);
-        NetMsg.OnOpCmdReq(CommandId.CMD_GAME_MESSAGE, "40", 1, value);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, value);
     }
 
     private void BtnStateReset()

@@ -116,12 +116,12 @@ public class AddToSlipShioGame : GameIDManager
     /// </summary>
     public override void SendMsgBuyOld()
     {
-        RenteZo<SoundManager>.GetInstance().audioSource_Others_Volume(RenteZo<LocManager>.GetInstance().getValueByString(mClientText.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The whole slip is serialized and sent as a single message, and the loader is shown while
         // it is in flight.
         string sin = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = bets.ToArray() });
         LotteryGlobal.ShowLoaderView(LotteryGlobal.showLoader, false);
-        LotteryGlobal.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "40", 1, sin);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, sin);
 
     }
 
@@ -144,7 +144,7 @@ public class AddToSlipShioGame : GameIDManager
         if (numType > 0 && a != string.Empty)
         {
             LotteryProto.roomOdds od = UIGame40Root.GetInstance().GetOddsByType(numType, 7);
-            WriteAllCoinData.WriteCoinData(odds[0], od.odds);
+            WriteAllCoinData.WritedibetOdds(odds[0], od.odds);
             // disc_normal is divided by 100 before display; for an integer field that division
             // drops any fraction.
             disc.text = (discT.disc_normal / 100) + "%";
@@ -329,7 +329,7 @@ public class AddToSlipShioGame : GameIDManager
             // up.
             index++;
 
-            type.options[index].text = RenteZo<LocManager>.GetInstance().getValueByString(mClientText.VelviRo_BANBAN + t);
+            type.options[index].text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(43 + t));
             type.options[index].image = UIGame40Root.GetInstance().shioName[t];
 
             // shioBt[k] holds the bet type for dropdown option k + 1; Update reads it back that

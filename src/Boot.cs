@@ -113,6 +113,22 @@ public partial class Boot : RenteZo<Boot>
         StateMachine.ChangeState(w.CStateLaunch.rw, false);
     }
 
+    /// <summary>
+    /// 初始化游戏内资源 once the download has finished.
+    /// </summary>
+    public void InitFightRes()
+    {
+        GameRes.Init();
+    }
+
+    /// <summary>
+    /// Boot's own event handlers. The client raises no app-quit event yet, so OnEvent_APP_QUIT (a
+    /// SlotEventHandler) has no event id to subscribe to.
+    /// </summary>
+    void InitEventHandlers()
+    {
+    }
+
     void Awake()
     {
         _install = this;
@@ -182,7 +198,7 @@ public partial class Boot : RenteZo<Boot>
         if (announcementObj != null)
         {
             UIAnnouncementPage ui = announcementObj.GetComponent<UIAnnouncementPage>();
-            if (ui != null) { ui.SetInfo(s); }
+            if (ui != null) { ui.SetText(s); }
         }
     }
 
@@ -233,7 +249,7 @@ public partial class Boot : RenteZo<Boot>
                 mn.bax(mn.zt(), false);
             }
 
-            CClient.SetConnected(true);
+            NetWorkManager.IsReconnecting = true;
         }
     }
 
@@ -241,7 +257,7 @@ public partial class Boot : RenteZo<Boot>
     /// 关闭应用程序
     /// </summary>
     /// <param name="ev"></param>
-    void OnEvent_APP_QUIT(CEvent ev)
+    void OnEvent_APP_QUIT(int event_id, object param)
     {
         Debug.Log("关闭应用程序");
 

@@ -203,11 +203,11 @@ public class CardDataManager : MonoBehaviour
             case Type.normal:
                 NormalGroup(cardNormal.gameObject, cardIndex);
                 ShowGroupCard(groupCard);
-                SoundManager.GetInstance().Play(LocManager.GetInstance().GetAudioClipByKey(EMusic.BigTwo_Group));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Group));
                 break;
             case Type.group:
                 UnGroup();
-                SoundManager.GetInstance().Play(LocManager.GetInstance().GetAudioClipByKey(EMusic.BigTwo_UnGroup));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_UnGroup));
                 break;
         }
     }

@@ -120,8 +120,8 @@ public class CardManager : MonoBehaviour
 	private float originalTime;
 	private float time;
 	private bool gameStar;
-	private CardDataManager.CT type;
-	private CardDataManager.CT copyType;
+	private NC_CardType type;
+	private NC_CardType copyType;
 	private long myStakes;
 	private int myAllStakes;
 	private bool mySendCard;
@@ -148,9 +148,9 @@ public class CardManager : MonoBehaviour
 		{
 			myCard.Add(chairStatus.holeCards[i]);
 		}
-		CardDataManager.getInstance().SetHandCards(myCard);
-		CardDataManager.getInstance().SetOutCards(null);
-		CardDataManager.getInstance().ShowAllCard();
+		CardDataManager.GetInstance().SetHandCards(myCard);
+		CardDataManager.GetInstance().SetOutCards(null);
+		CardDataManager.GetInstance().ShowAllCard();
 		if (chairStatus.isPlaying)
 		{
 			// A non-zero playerAction means this player has already acted this round: if cards are
@@ -185,9 +185,9 @@ public class CardManager : MonoBehaviour
 		{
 			myCard.Add(holeCard);
 		}
-		CardDataManager.getInstance().SetHandCards(myCard);
-		CardDataManager.getInstance().SetOutCards(null);
-		CardDataManager.getInstance().ShowAllCard();
+		CardDataManager.GetInstance().SetHandCards(myCard);
+		CardDataManager.GetInstance().SetOutCards(null);
+		CardDataManager.GetInstance().ShowAllCard();
 		if (chairStatus.isPlaying)
 		{
 			if ((int)chairStatus.playerAction == 0)
@@ -211,13 +211,13 @@ public class CardManager : MonoBehaviour
 		arrowImgS.SetActive(false);
 		arrowImg.SetActive(false);
 		UpCard.Clear();
-		CardDataManager.getInstance().CancelUp();
+		CardDataManager.GetInstance().CancelUp();
 		gameStar = false;
 		// The ring returns to its green start colour so the next countdown starts fresh.
 		headCDS.GetComponent<Image>().color = new Color(0.16f, 1f, 0.01f);
 		countD = 0f;
 		mySendCard = false;
-		CardDataManager.getInstance().RemoveOutCards(leftCards);
+		CardDataManager.GetInstance().RemoveOutCards(leftCards);
 		passTitle.SetActive(false);
 		mMustCardTitle.SetActive(false);
 		FivCard.SetActive(true);
@@ -247,7 +247,7 @@ public class CardManager : MonoBehaviour
 		SetHintBtn(false);
 		SetPassBtn(false);
 		SetPlayBtn(false);
-		CardDataManager.getInstance().CountBigger();
+		CardDataManager.GetInstance().CountBigger();
 		UsingNowCardsAreNotInteractable();
 		UpAllBtnAreNotInteractable();
 		// When this player wins, cardMult replaces the remaining count shown. Otherwise the shown
@@ -269,12 +269,12 @@ public class CardManager : MonoBehaviour
 		arrowImgS.SetActive(false);
 		arrowImg.SetActive(false);
 		UpCard.Clear();
-		CardDataManager.getInstance().CancelUp();
+		CardDataManager.GetInstance().CancelUp();
 		gameStar = false;
 		headCDS.GetComponent<Image>().color = new Color(0.16f, 1f, 0.01f);
 		countD = 0f;
 		mySendCard = false;
-		CardDataManager.getInstance().RemoveOutCards(outCards);
+		CardDataManager.GetInstance().RemoveOutCards(outCards);
 		passTitle.SetActive(false);
 		mMustCardTitle.SetActive(false);
 		FivCard.SetActive(true);
@@ -303,7 +303,7 @@ public class CardManager : MonoBehaviour
 		SetHintBtn(false);
 		SetPassBtn(false);
 		SetPlayBtn(false);
-		CardDataManager.getInstance().CountBigger();
+		CardDataManager.GetInstance().CountBigger();
 		UsingNowCardsAreNotInteractable();
 		UpAllBtnAreNotInteractable();
 		// On recovery the server count is trusted. Otherwise the local count is decreased by the
@@ -393,11 +393,11 @@ public class CardManager : MonoBehaviour
 	}
 	private void Start()
 	{
-		strPassTitle = RenteZo<LocManager>.GetInstance().GetTextValue(Localization.KEY_GAME14_PassTitle);
+		strPassTitle = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_PassTitle);
 	}
 	private void InitPassTitle()
 	{
-		strPassTitle = RenteZo<LocManager>.GetInstance().GetTextValue(Localization.KEY_GAME14_PassTitle);
+		strPassTitle = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_PassTitle);
 	}
 	private IEnumerator dealCard()
 	{
@@ -409,8 +409,8 @@ public class CardManager : MonoBehaviour
 		if (dealCardNum == 13)
 		{
 			yield return new WaitForSeconds(1f);
-			RenteZo<SoundManager>.GetInstance().playClickSound(RenteZo<LocManager>.GetInstance().GetAudioByName(Audio.BigTwo_SortCard));
-			CardDataManager.getInstance().ShowAllCard();
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_SortCard));
+			CardDataManager.GetInstance().ShowAllCard();
 			SetBtnFalse();
 			UsingNowCardsAreNotInteractable();
 			// Resets for the next hand. If this is skipped, the next deal indexes past the 13
@@ -433,8 +433,8 @@ public class CardManager : MonoBehaviour
 			yield break;
 		}
 		yield return new WaitForSeconds(1f);
-		RenteZo<SoundManager>.GetInstance().playClickSound(RenteZo<LocManager>.GetInstance().GetAudioByName(Audio.BigTwo_SortCard));
-		CardDataManager.getInstance().ShowAllCard();
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_SortCard));
+		CardDataManager.GetInstance().ShowAllCard();
 		SetBtnFalse();
 		UsingNowCardsAreNotInteractable();
 		dealCardNum = 0;
@@ -454,15 +454,15 @@ public class CardManager : MonoBehaviour
 	private void OnClickGroupImage(GameObject objLbtn, UnityEngine.EventSystems.PointerEventData pei)
 	{
 		Debug.Log("点击组合卡组111111111111111111111");
-		RenteZo<SoundManager>.GetInstance().playClickSound(RenteZo<LocManager>.GetInstance().GetAudioByName(Audio.BigTwo_HandUpCard));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_HandUpCard));
 		UpCard.Clear();
-		CardDataManager.getInstance().CancelUp();
+		CardDataManager.GetInstance().CancelUp();
 		string parentName = objLbtn.transform.parent.name;
 		Debug.Log("name:" + parentName + "父物体" + objLbtn.transform.parent.parent.name);
 		// The parent's name must be numeric. It is parsed below to select that group.
-		CardDataManager.getInstance().AddAndRemoveCard(groupCard.Find(parentName).gameObject);
-		CardDataManager.getInstance().ShowCardWithIndex(int.Parse(parentName));
-		CardDataManager.getInstance().CountSelectCard();
+		CardDataManager.GetInstance().AddAndRemoveCard(groupCard.Find(parentName).gameObject);
+		CardDataManager.GetInstance().ShowCardWithIndex(int.Parse(parentName));
+		CardDataManager.GetInstance().CountSelectCard();
 		UpAllBtnAreNotInteractable();
 		PlayJudgment();
 	}
@@ -505,7 +505,7 @@ public class CardManager : MonoBehaviour
 		groupS.gameObject.SetActive(false);
 		// isOutOfLastCard is cleared before sending, so play stays disabled until PlayJudgment
 		// rates a new selection.
-		CardDataManager.getInstance().isOutOfLastCard = false;
+		CardDataManager.GetInstance().isOutOfLastCard = false;
 		UIGame14Root.GetInstance().BackToNull(true);
 		SetPlayBtn(false);
 		PlayManager();
@@ -516,7 +516,7 @@ public class CardManager : MonoBehaviour
 		Debug.Log("点击出牌+++++++++++++++++++++++");
 		group.gameObject.SetActive(false);
 		groupS.gameObject.SetActive(false);
-		CardDataManager.getInstance().isOutOfLastCard = false;
+		CardDataManager.GetInstance().isOutOfLastCard = false;
 		UIGame14Root.GetInstance().BackToNull(true);
 		SetPlayBtn(false);
 		PlayManager();
@@ -524,7 +524,7 @@ public class CardManager : MonoBehaviour
 	}
 	private void sendBetToServer()
 	{
-		card = CardDataManager.getInstance().ResultCard();
+		card = CardDataManager.GetInstance().ResultCard();
 		// A null result means nothing was selected, so nothing is sent. An empty non-null list
 		// would fail on card[0] below.
 		if (card == null)
@@ -543,10 +543,10 @@ public class CardManager : MonoBehaviour
 			// suit 3, so 1 + 2*16 = 33; 310 gives 10 + 1*16 = 26; 105 gives 5.
 			sendcard[j] = (((card[j] % 100) > 13) ? card[j] % 100 - 13 : card[j] % 100) + (((card[j] / 100) == 2 ? 3 : (card[j] / 100) == 3 ? 2 : (card[j] / 100)) - 1) * 16;
 		}
-		tsb.playCardType = (Big2Proto.enCTCardType)CardDataManager.getInstance().handCType;
+		tsb.playCardType = (Big2Proto.enCTCardType)CardDataManager.GetInstance().handCType;
 		tsb.cardList = sendcard;
 		string json = JsonUtility.ToJson(tsb);
-		UtilTools.sendMessage(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
+		mn.bbb(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
 		if (card != null)
 		{
 			foreach (int i in sendcard)
@@ -628,11 +628,11 @@ public class CardManager : MonoBehaviour
 		// betType.
 		p.cardList = null;
 		string json = JsonUtility.ToJson(p);
-		UtilTools.sendMessage(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
+		mn.bbb(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
 	}
 	private void PlayManager()
 	{
-		card = CardDataManager.getInstance().ResultCard();
+		card = CardDataManager.GetInstance().ResultCard();
 		// Returns without sending when nothing is selected.
 		if (card == null)
 		{
@@ -650,10 +650,10 @@ public class CardManager : MonoBehaviour
 			// points send different cards.
 			sendcard[j] = (((card[j] % 100) > 13) ? card[j] % 100 - 13 : card[j] % 100) + (((card[j] / 100) == 2 ? 3 : (card[j] / 100) == 3 ? 2 : (card[j] / 100)) - 1) * 16;
 		}
-		tsb.playCardType = (Big2Proto.enCTCardType)CardDataManager.getInstance().handCType;
+		tsb.playCardType = (Big2Proto.enCTCardType)CardDataManager.GetInstance().handCType;
 		tsb.cardList = sendcard;
 		string json = JsonUtility.ToJson(tsb);
-		UtilTools.sendMessage(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
+		mn.bbb(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
 		if (card != null)
 		{
 			foreach (int i in sendcard)
@@ -676,8 +676,8 @@ public class CardManager : MonoBehaviour
 	}
 	private void OnHeadClick()
 	{
-		RenteZo<SoundManager>.GetInstance().playClickSound(SoundConfig.ClickSound);
-		GameObject panel = UtilTools.OpenPanel(UtilTools.UIRoot, PanelName.Game14ProfilePage);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		GameObject panel = mn.baw(mn.ut, mr.xh);
 		if (panel != null)
 		{
 			Game14ProfilePage profilePage = panel.GetComponent<Game14ProfilePage>();
@@ -689,8 +689,8 @@ public class CardManager : MonoBehaviour
 	}
 	private void OnClickStakes()
 	{
-		RenteZo<SoundManager>.GetInstance().playClickSound(SoundConfig.ClickSound);
-		GameObject panel = UtilTools.OpenPanel(UtilTools.UIRoot, PanelName.Game14ProfilePage);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		GameObject panel = mn.baw(mn.ut, mr.xh);
 		if (panel == null)
 		{
 			return;
@@ -727,7 +727,7 @@ public class CardManager : MonoBehaviour
 		SetCardNumSprite(13);
 		ResetCardAll(false, 13);
 		dealCardNum = 0;
-		CardDataManager.getInstance().ShowAllCard();
+		CardDataManager.GetInstance().ShowAllCard();
 		SetBtnFalse();
 		UsingNowCardsAreNotInteractable();
 	}
@@ -740,7 +740,7 @@ public class CardManager : MonoBehaviour
 		SetCardNumSprite(13);
 		ResetCardAll(false, 13);
 		dealCardNum = 0;
-		CardDataManager.getInstance().ShowAllCard();
+		CardDataManager.GetInstance().ShowAllCard();
 		SetBtnFalse();
 		UsingNowCardsAreNotInteractable();
 	}
@@ -748,16 +748,16 @@ public class CardManager : MonoBehaviour
 	{
 		Debug.Log("当前点击的类型为" + (int)copyType);
 		UpCard.Clear();
-		CardDataManager.getInstance().CloseHightLight();
+		CardDataManager.GetInstance().CloseHightLight();
 		// A required card takes priority over everything else. Otherwise, with nothing to beat
 		// (type zero), the smallest single is suggested, but only if cards remain.
 		if (mustHaveCard == 0)
 		{
-			if (copyType == CardDataManager.CT.zero)
+			if (copyType == NC_CardType.zero)
 			{
-				if (CardDataManager.getInstance().showmyCardCound() > 0)
+				if (CardDataManager.GetInstance().showmyCardCound() > 0)
 				{
-					CardDataManager.getInstance().GetHint(CardDataManager.CT.single, arrayT, type, false);
+					CardDataManager.GetInstance().GetHint(NC_CardType.single, arrayT, type, false);
 				}
 			}
 			else
@@ -767,7 +767,7 @@ public class CardManager : MonoBehaviour
 		}
 		else
 		{
-			CardDataManager.getInstance().ClickTheTopPai(mustHaveCard);
+			CardDataManager.GetInstance().ClickTheTopPai(mustHaveCard);
 		}
 		PlayJudgment();
 		UpAllBtnAreNotInteractable();
@@ -776,20 +776,20 @@ public class CardManager : MonoBehaviour
 	{
 		Debug.Log("当前点击的类型为" + (int)copyType);
 		UpCard.Clear();
-		CardDataManager.getInstance().CloseHightLight();
+		CardDataManager.GetInstance().CloseHightLight();
 		// The required-card rule comes first, then the beat-the-last-play search, and finally a
 		// lead hint on a free turn.
 		if (mustHaveCard != 0)
 		{
-			CardDataManager.getInstance().ClickTheTopPai(mustHaveCard);
+			CardDataManager.GetInstance().ClickTheTopPai(mustHaveCard);
 		}
-		else if (copyType != CardDataManager.CT.zero)
+		else if (copyType != NC_CardType.zero)
 		{
 			UsingClickHint(false);
 		}
-		else if (CardDataManager.getInstance().showmyCardCound() > 0)
+		else if (CardDataManager.GetInstance().showmyCardCound() > 0)
 		{
-			CardDataManager.getInstance().GetHint(CardDataManager.CT.single, arrayT, type, false);
+			CardDataManager.GetInstance().GetHint(NC_CardType.single, arrayT, type, false);
 		}
 		PlayJudgment();
 		UpAllBtnAreNotInteractable();
@@ -800,7 +800,7 @@ public class CardManager : MonoBehaviour
 		// exactly one OnBurdAreClick handler per button, so repeated calls never stack handlers.
 		CloseAllGroupBtn();
 		List<int> list = new List<int>();
-		list = CardDataManager.getInstance().GetCanUse();
+		list = CardDataManager.GetInstance().GetCanUse();
 		for (int i = 0; i < list.Count; i++)
 		{
 			switch (list[i])
@@ -811,80 +811,80 @@ public class CardManager : MonoBehaviour
 				objButton[0].transform.Find("Text (1)").gameObject.SetActive(false);
 				// A handler is added only when the list is empty. Without CloseAllGroupBtn first,
 				// a button keeping its old handler would never be resubscribed twice.
-				if (EventTriggerListener.Get(objButton[0]).onClick == null)
+				if (EventTriggerListener.GetOrCreate(objButton[0]).onClick == null)
 				{
-					EventTriggerListener.Get(objButton[0]).onClick += OnBurdAreClick;
+					EventTriggerListener.GetOrCreate(objButton[0]).onClick += OnBurdAreClick;
 				}
 				objButtonS[0].transform.Find("Text").gameObject.SetActive(true);
 				objButtonS[0].transform.Find("ImgBtn").gameObject.SetActive(true);
 				objButtonS[0].transform.Find("Text (1)").gameObject.SetActive(false);
-				if (EventTriggerListener.Get(objButtonS[0]).onClick == null)
+				if (EventTriggerListener.GetOrCreate(objButtonS[0]).onClick == null)
 				{
-					EventTriggerListener.Get(objButtonS[0]).onClick += OnBurdAreClick;
+					EventTriggerListener.GetOrCreate(objButtonS[0]).onClick += OnBurdAreClick;
 				}
 				break;
 			case 1:
 				objButton[1].transform.Find("Text").gameObject.SetActive(true);
 				objButton[1].transform.Find("ImgBtn").gameObject.SetActive(true);
 				objButton[1].transform.Find("Text (1)").gameObject.SetActive(false);
-				if (EventTriggerListener.Get(objButton[1]).onClick == null)
+				if (EventTriggerListener.GetOrCreate(objButton[1]).onClick == null)
 				{
-					EventTriggerListener.Get(objButton[1]).onClick += OnBurdAreClick;
+					EventTriggerListener.GetOrCreate(objButton[1]).onClick += OnBurdAreClick;
 				}
 				objButtonS[1].transform.Find("Text").gameObject.SetActive(true);
 				objButtonS[1].transform.Find("ImgBtn").gameObject.SetActive(true);
 				objButtonS[1].transform.Find("Text (1)").gameObject.SetActive(false);
-				if (EventTriggerListener.Get(objButtonS[1]).onClick == null)
+				if (EventTriggerListener.GetOrCreate(objButtonS[1]).onClick == null)
 				{
-					EventTriggerListener.Get(objButtonS[1]).onClick += OnBurdAreClick;
+					EventTriggerListener.GetOrCreate(objButtonS[1]).onClick += OnBurdAreClick;
 				}
 				break;
 			case 2:
 				objButton[2].transform.Find("Text").gameObject.SetActive(true);
 				objButton[2].transform.Find("ImgBtn").gameObject.SetActive(true);
 				objButton[2].transform.Find("Text (1)").gameObject.SetActive(false);
-				if (EventTriggerListener.Get(objButton[2]).onClick == null)
+				if (EventTriggerListener.GetOrCreate(objButton[2]).onClick == null)
 				{
-					EventTriggerListener.Get(objButton[2]).onClick += OnBurdAreClick;
+					EventTriggerListener.GetOrCreate(objButton[2]).onClick += OnBurdAreClick;
 				}
 				objButtonS[2].transform.Find("Text").gameObject.SetActive(true);
 				objButtonS[2].transform.Find("ImgBtn").gameObject.SetActive(true);
 				objButtonS[2].transform.Find("Text (1)").gameObject.SetActive(false);
-				if (EventTriggerListener.Get(objButtonS[2]).onClick == null)
+				if (EventTriggerListener.GetOrCreate(objButtonS[2]).onClick == null)
 				{
-					EventTriggerListener.Get(objButtonS[2]).onClick += OnBurdAreClick;
+					EventTriggerListener.GetOrCreate(objButtonS[2]).onClick += OnBurdAreClick;
 				}
 				break;
 			case 3:
 				objButton[3].transform.Find("Text").gameObject.SetActive(true);
 				objButton[3].transform.Find("ImgBtn").gameObject.SetActive(true);
 				objButton[3].transform.Find("Text (1)").gameObject.SetActive(false);
-				if (EventTriggerListener.Get(objButton[3]).onClick == null)
+				if (EventTriggerListener.GetOrCreate(objButton[3]).onClick == null)
 				{
-					EventTriggerListener.Get(objButton[3]).onClick += OnBurdAreClick;
+					EventTriggerListener.GetOrCreate(objButton[3]).onClick += OnBurdAreClick;
 				}
 				objButtonS[3].transform.Find("Text").gameObject.SetActive(true);
 				objButtonS[3].transform.Find("ImgBtn").gameObject.SetActive(true);
 				objButtonS[3].transform.Find("Text (1)").gameObject.SetActive(false);
-				if (EventTriggerListener.Get(objButtonS[3]).onClick == null)
+				if (EventTriggerListener.GetOrCreate(objButtonS[3]).onClick == null)
 				{
-					EventTriggerListener.Get(objButtonS[3]).onClick += OnBurdAreClick;
+					EventTriggerListener.GetOrCreate(objButtonS[3]).onClick += OnBurdAreClick;
 				}
 				break;
 			case 4:
 				objButton[4].transform.Find("Text").gameObject.SetActive(true);
 				objButton[4].transform.Find("ImgBtn").gameObject.SetActive(true);
 				objButton[4].transform.Find("Text (1)").gameObject.SetActive(false);
-				if (EventTriggerListener.Get(objButton[4]).onClick == null)
+				if (EventTriggerListener.GetOrCreate(objButton[4]).onClick == null)
 				{
-					EventTriggerListener.Get(objButton[4]).onClick += OnBurdAreClick;
+					EventTriggerListener.GetOrCreate(objButton[4]).onClick += OnBurdAreClick;
 				}
 				objButtonS[4].transform.Find("Text").gameObject.SetActive(true);
 				objButtonS[4].transform.Find("ImgBtn").gameObject.SetActive(true);
 				objButtonS[4].transform.Find("Text (1)").gameObject.SetActive(false);
-				if (EventTriggerListener.Get(objButtonS[4]).onClick == null)
+				if (EventTriggerListener.GetOrCreate(objButtonS[4]).onClick == null)
 				{
-					EventTriggerListener.Get(objButtonS[4]).onClick += OnBurdAreClick;
+					EventTriggerListener.GetOrCreate(objButtonS[4]).onClick += OnBurdAreClick;
 				}
 				break;
 			case -1:
@@ -892,29 +892,29 @@ public class CardManager : MonoBehaviour
 				break;
 			}
 		}
-		foreach (int value in Enum.GetValues(typeof(CardDataManager.CT)))
+		foreach (int value in Enum.GetValues(typeof(NC_CardType)))
 		{
 			// CT values 4 to 8 are the five-card types. Button slot value - 4 maps them onto
 			// objButton[0..4], from straight to straight flush, matching the order used in
 			// OnBurdAreClick.
-			if (value >= 4 && CardDataManager.getInstance().DisplayCondition(value))
+			if (value >= 4 && CardDataManager.GetInstance().DisplayCondition(value))
 			{
 				Debug.Log("当前a为" + value + "这个状态存在");
 				objButton[value - 4].transform.Find("Text").gameObject.SetActive(true);
 				objButton[value - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
 				objButton[value - 4].transform.Find("Text (1)").gameObject.SetActive(false);
-				if (EventTriggerListener.Get(objButton[value - 4]).onClick == null)
+				if (EventTriggerListener.GetOrCreate(objButton[value - 4]).onClick == null)
 				{
 					Debug.Log("当前按钮已经绑定点击事件了" + objButton[value - 4].name);
-					EventTriggerListener.Get(objButton[value - 4]).onClick += OnBurdAreClick;
+					EventTriggerListener.GetOrCreate(objButton[value - 4]).onClick += OnBurdAreClick;
 				}
 				objButtonS[value - 4].transform.Find("Text").gameObject.SetActive(true);
 				objButtonS[value - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
 				objButtonS[value - 4].transform.Find("Text (1)").gameObject.SetActive(false);
-				if (EventTriggerListener.Get(objButtonS[value - 4]).onClick == null)
+				if (EventTriggerListener.GetOrCreate(objButtonS[value - 4]).onClick == null)
 				{
 					Debug.Log("当前按钮已经绑定点击事件了" + objButton[value - 4].name);
-					EventTriggerListener.Get(objButtonS[value - 4]).onClick += OnBurdAreClick;
+					EventTriggerListener.GetOrCreate(objButtonS[value - 4]).onClick += OnBurdAreClick;
 				}
 			}
 		}
@@ -922,7 +922,7 @@ public class CardManager : MonoBehaviour
 	public void RefreshGroupButtons()
 	{
 		CloseAllGroupBtn();
-		List<int> canUse = CardDataManager.getInstance().GetCanUse();
+		List<int> canUse = CardDataManager.GetInstance().GetCanUse();
 		for (int i = 0; i < canUse.Count; i++)
 		{
 			int index = canUse[i];
@@ -936,9 +936,9 @@ public class CardManager : MonoBehaviour
 				OpenGroupButton(objButtonS[index], null);
 			}
 		}
-		foreach (int value in Enum.GetValues(typeof(CardDataManager.CT)))
+		foreach (int value in Enum.GetValues(typeof(NC_CardType)))
 		{
-			if (value < 4 || !CardDataManager.getInstance().DisplayCondition(value))
+			if (value < 4 || !CardDataManager.GetInstance().DisplayCondition(value))
 			{
 				continue;
 			}
@@ -954,13 +954,13 @@ public class CardManager : MonoBehaviour
 		button.transform.Find("ImgBtn").gameObject.SetActive(true);
 		button.transform.Find("Text (1)").gameObject.SetActive(false);
 		// Subscribes only when no handler is present, keeping a single OnBurdAreClick per button.
-		if (EventTriggerListener.Get(button).onClick == null)
+		if (EventTriggerListener.GetOrCreate(button).onClick == null)
 		{
 			if (logName != null)
 			{
 				Debug.Log("当前按钮已经绑定点击事件了" + logName);
 			}
-			EventTriggerListener.Get(button).onClick += OnBurdAreClick;
+			EventTriggerListener.GetOrCreate(button).onClick += OnBurdAreClick;
 		}
 	}
 	public void ImInTheGame(bool JudgeMentTrue)
@@ -1051,16 +1051,16 @@ public class CardManager : MonoBehaviour
 		if (UpCard.Count == 0)
 		{
 			Debug.Log("取消牌之后 手或者鼠标滑到了牌的外面  把所有抬起的卡牌都放下了");
-			CardDataManager.getInstance().cardIndex.Clear();
+			CardDataManager.GetInstance().cardIndex.Clear();
 			group.gameObject.SetActive(false);
 			PlayJudgment();
 			return;
 		}
 		// Drops every card in data before re-applying the full UpCard list. The selection is
 		// rebuilt from UpCard rather than patched.
-		CardDataManager.getInstance().ResetAllCardDown();
-		CardDataManager.getInstance().SetCardIndex(UpCard);
-		CardDataManager.getInstance().CountSelectCard();
+		CardDataManager.GetInstance().ResetAllCardDown();
+		CardDataManager.GetInstance().SetCardIndex(UpCard);
+		CardDataManager.GetInstance().CountSelectCard();
 		UpAllBtnAreNotInteractable();
 		PlayJudgment();
 	}
@@ -1093,14 +1093,14 @@ public class CardManager : MonoBehaviour
 		if (UpCard.Count == 0)
 		{
 			Debug.Log("取消牌之后 手或者鼠标滑到了牌的外面  把所有抬起的卡牌都放下了");
-			CardDataManager.getInstance().cardIndex.Clear();
+			CardDataManager.GetInstance().cardIndex.Clear();
 			group.gameObject.SetActive(false);
 			PlayJudgment();
 			return;
 		}
-		CardDataManager.getInstance().ResetAllCardDown();
-		CardDataManager.getInstance().SetCardIndex(UpCard);
-		CardDataManager.getInstance().CountSelectCard();
+		CardDataManager.GetInstance().ResetAllCardDown();
+		CardDataManager.GetInstance().SetCardIndex(UpCard);
+		CardDataManager.GetInstance().CountSelectCard();
 		UpAllBtnAreNotInteractable();
 		PlayJudgment();
 	}
@@ -1120,7 +1120,7 @@ public class CardManager : MonoBehaviour
 		{
 			for (int i = 1; i <= 5; i++)
 			{
-				EventTriggerListener.Get(groupCard.Find(j.ToString()).Find("Image" + i).gameObject).onClick -= OnClickGroupCard;
+				EventTriggerListener.GetOrCreate(groupCard.Find(j.ToString()).Find("Image" + i).gameObject).onClick -= OnClickGroupCard;
 			}
 		}
 		play.onClick.RemoveListener(buttonPlay);
@@ -1135,7 +1135,7 @@ public class CardManager : MonoBehaviour
 		{
 			for (int i2 = 1; i2 <= 5; i2++)
 			{
-				EventTriggerListener.Get(groupCardS.Find(k.ToString()).Find("Image" + i2).gameObject).onClick -= OnClickGroupCard;
+				EventTriggerListener.GetOrCreate(groupCardS.Find(k.ToString()).Find("Image" + i2).gameObject).onClick -= OnClickGroupCard;
 			}
 		}
 		playS.onClick.RemoveListener(buttonPlay);
@@ -1155,7 +1155,7 @@ public class CardManager : MonoBehaviour
 			{
 				for (int i = 1; i <= 5; i++)
 				{
-					EventTriggerListener.Get(groupRoot.Find(j.ToString()).Find("Image" + i).gameObject).onClick -= OnClickGroupCard;
+					EventTriggerListener.GetOrCreate(groupRoot.Find(j.ToString()).Find("Image" + i).gameObject).onClick -= OnClickGroupCard;
 				}
 			}
 			if (groupRoot == groupCard)
@@ -1229,17 +1229,17 @@ public class CardManager : MonoBehaviour
 	private void OnClickGroupCard(GameObject a, UnityEngine.EventSystems.PointerEventData c)
 	{
 		Debug.Log("点击组合卡组111111111111111111111");
-		RenteZo<SoundManager>.GetInstance().playClickSound(RenteZo<LocManager>.GetInstance().GetAudioByName(Audio.BigTwo_HandUpCard));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_HandUpCard));
 		UpCard.Clear();
-		CardDataManager.getInstance().CancelUp();
+		CardDataManager.GetInstance().CancelUp();
 		string name = a.transform.parent.name;
 		Debug.Log("name:" + name + "父物体" + a.transform.parent.parent.name);
 		// The lookup always goes through groupCard, even for clicks from groupCardS, so the S tree
 		// relies on identical group names.
-		CardDataManager.getInstance().AddAndRemoveCard(groupCard.Find(name).gameObject);
+		CardDataManager.GetInstance().AddAndRemoveCard(groupCard.Find(name).gameObject);
 		// The group's object name is parsed as an int, so names must stay numeric.
-		CardDataManager.getInstance().ShowCardWithIndex(int.Parse(name));
-		CardDataManager.getInstance().CountSelectCard();
+		CardDataManager.GetInstance().ShowCardWithIndex(int.Parse(name));
+		CardDataManager.GetInstance().CountSelectCard();
 		UpAllBtnAreNotInteractable();
 		PlayJudgment();
 	}
@@ -1303,33 +1303,33 @@ public class CardManager : MonoBehaviour
 	private void buttonBeBig()
 	{
 		UpCard.Clear();
-		CardDataManager.getInstance().ClearIndex();
+		CardDataManager.GetInstance().ClearIndex();
 		UpAllBtnAreNotInteractable();
 		SetPlayBtn(false);
 		// MThanL is cleared so that CountBigger alone decides whether a stronger play exists.
-		CardDataManager.getInstance().MThanL = false;
+		CardDataManager.GetInstance().MThanL = false;
 		UsingClickHint(true);
-		CardDataManager.getInstance().CountBigger();
+		CardDataManager.GetInstance().CountBigger();
 		// The hint button is refreshed only during this player's turn, so pressing group outside
 		// the turn does not enable it.
 		if (mySendCard == true)
 		{
-			SetHintBtn(CardDataManager.getInstance().MThanL);
+			SetHintBtn(CardDataManager.GetInstance().MThanL);
 		}
 		UsingNowCardsAreNotInteractable();
 	}
 	private void OnGetTipButtonClick()
 	{
 		UpCard.Clear();
-		CardDataManager.getInstance().ClearIndex();
+		CardDataManager.GetInstance().ClearIndex();
 		UpAllBtnAreNotInteractable();
 		SetPlayBtn(false);
-		CardDataManager.getInstance().MThanL = false;
+		CardDataManager.GetInstance().MThanL = false;
 		UsingClickHint(true);
-		CardDataManager.getInstance().CountBigger();
+		CardDataManager.GetInstance().CountBigger();
 		if (mySendCard == true)
 		{
-			SetHintBtn(CardDataManager.getInstance().MThanL);
+			SetHintBtn(CardDataManager.GetInstance().MThanL);
 		}
 		UsingNowCardsAreNotInteractable();
 	}
@@ -1345,7 +1345,7 @@ public class CardManager : MonoBehaviour
 				arrayT.Add(leftCards[i]);
 			}
 		}
-		type = (CardDataManager.CT)leftType;
+		type = (NC_CardType)leftType;
 		copyType = type;
 		// A negative mustCard means no required card. Any value of 0 or more, including 0, shows
 		// the must-have title.
@@ -1355,9 +1355,9 @@ public class CardManager : MonoBehaviour
 			mMustCardTitleS.SetActive(true);
 			mustHaveCard = mustCard;
 			Debug.Log("上家发下来的牌是" + mustHaveCard);
-			mustHaveCard = CardDataManager.getInstance().getIndexOfCard(mustHaveCard);
+			mustHaveCard = CardDataManager.GetInstance().getIndexOfCard(mustHaveCard);
 			Debug.Log("转换后的mustHaveCard" + mustHaveCard);
-			str = RenteZo<LocManager>.GetInstance().GetTextValue(Localization.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
+			str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
 			// CARD_TYPE_SHOW is indexed with suits 2 and 3 swapped and shifted to zero-based,
 			// matching the swap used when cards are sent. A converted card of 312 shows rank 12
 			// with name index 1.
@@ -1380,22 +1380,22 @@ public class CardManager : MonoBehaviour
 		// starts false and CountBigger decides whether a beating play exists.
 		if ((int)leftType == 0)
 		{
-			CardDataManager.getInstance().MThanL = true;
+			CardDataManager.GetInstance().MThanL = true;
 			leftCardCanGetHint = false;
 		}
 		else
 		{
-			CardDataManager.getInstance().MThanL = false;
+			CardDataManager.GetInstance().MThanL = false;
 			leftCardCanGetHint = true;
 		}
 		if (leftCardCanGetHint)
 		{
 			Debug.Log("进入Hit按钮判断 是否有牌能大于上家");
 			UsingClickHint(true);
-			CardDataManager.getInstance().CountBigger();
+			CardDataManager.GetInstance().CountBigger();
 		}
-		SetHintBtn(CardDataManager.getInstance().MThanL);
-		if (CardDataManager.getInstance().MThanL)
+		SetHintBtn(CardDataManager.GetInstance().MThanL);
+		if (CardDataManager.GetInstance().MThanL)
 		{
 			Debug.Log("当前牌的状态下 有能大于上家的牌");
 		}
@@ -1404,7 +1404,7 @@ public class CardManager : MonoBehaviour
 			Debug.Log("没有能大于上家的牌");
 		}
 		HideFivCard();
-		RenteZo<SoundManager>.GetInstance().playClickSound(RenteZo<LocManager>.GetInstance().GetAudioByName(Audio.BigTwo_TIMES));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMES));
 	}
 	public void MyHandCardIsNotPass(bool canPass, int[] leftCards, Big2Proto.enCTCardType leftType, int mustCard)
 	{
@@ -1415,7 +1415,7 @@ public class CardManager : MonoBehaviour
 		{
 			arrayT.AddRange(leftCards);
 		}
-		type = (CardDataManager.CT)leftType;
+		type = (NC_CardType)leftType;
 		copyType = type;
 		// 0 means no card is required. The hint and play checks rely on this, so it is reset on
 		// every turn before the optional required card is read.
@@ -1427,14 +1427,14 @@ public class CardManager : MonoBehaviour
 			Debug.Log("上家发下来的牌是" + mustCard);
 			// mustCard arrives in the server's form and is converted to the hand's hundreds-suit
 			// form. Both the hint (ClickTheTopPai) and PlayJudgment use the converted value.
-			mustHaveCard = CardDataManager.getInstance().getIndexOfCard(mustCard);
+			mustHaveCard = CardDataManager.GetInstance().getIndexOfCard(mustCard);
 			Debug.Log("转换后的mustHaveCard" + mustHaveCard);
 			int suit = mustHaveCard / 100;
 			// Suits 2 and 3 trade places before the name lookup. This keeps the text consistent
 			// with the server encoding: suit 1 maps to index 0, suit 3 to index 1, and suit 2 to
 			// index 2.
 			int suitIndex = (suit == 3) ? 2 : (suit == 2) ? 3 : suit;
-			str = RenteZo<LocManager>.GetInstance().GetTextValue(Localization.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
+			str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
 			str = str.Replace("{CARDTYPE}", UIGame14Root.CARD_TYPE_SHOW[suitIndex - 1]);
 			mMustCardTitle.GetComponent<Text>().text = str;
 			mMustCardTitleS.GetComponent<Text>().text = str;
@@ -1448,19 +1448,19 @@ public class CardManager : MonoBehaviour
 		// Free lead (type 0): any play is allowed. Against a previous play, the hint search sets
 		// up copyType and CountBigger sets MThanL.
 		bool isFreePlay = (int)leftType == 0;
-		CardDataManager.getInstance().MThanL = isFreePlay;
+		CardDataManager.GetInstance().MThanL = isFreePlay;
 		if (!isFreePlay)
 		{
 			Debug.Log("进入Hit按钮判断 是否有牌能大于上家");
 			UsingClickHint(true);
-			CardDataManager.getInstance().CountBigger();
+			CardDataManager.GetInstance().CountBigger();
 		}
 		// Hint is enabled only when a play is possible, either on a free lead or when something
 		// beats the last play.
-		SetHintBtn(CardDataManager.getInstance().MThanL);
-		Debug.Log(CardDataManager.getInstance().MThanL ? "当前牌的状态下 有能大于上家的牌" : "没有能大于上家的牌");
+		SetHintBtn(CardDataManager.GetInstance().MThanL);
+		Debug.Log(CardDataManager.GetInstance().MThanL ? "当前牌的状态下 有能大于上家的牌" : "没有能大于上家的牌");
 		HideFivCard();
-		RenteZo<SoundManager>.GetInstance().playClickSound(RenteZo<LocManager>.GetInstance().GetAudioByName(Audio.BigTwo_TIMES));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMES));
 	}
 	public void MyHandCardIfIsPassWithTrue(bool isPassOne, int num = 13)
 	{
@@ -1488,20 +1488,20 @@ public class CardManager : MonoBehaviour
 	}
 	private void increasingManager()
 	{
-		if (CardDataManager.getInstance().isClickBth)
+		if (CardDataManager.GetInstance().isClickBth)
 		{
 			UpAllBtnAreNotInteractable();
 		}
 		// The flag is always cleared, whether or not the buttons were dimmed.
-		CardDataManager.getInstance().isClickBth = false;
+		CardDataManager.GetInstance().isClickBth = false;
 	}
 	private void ResetClickBth()
 	{
-		if (CardDataManager.getInstance().isClickBth)
+		if (CardDataManager.GetInstance().isClickBth)
 		{
 			UpAllBtnAreNotInteractable();
 		}
-		CardDataManager.getInstance().isClickBth = false;
+		CardDataManager.GetInstance().isClickBth = false;
 	}
 	public void UpAllBtnAreNotInteractable()
 	{
@@ -1578,8 +1578,8 @@ public class CardManager : MonoBehaviour
 				cardNormalS.GetChild(i).gameObject.SetActive(true);
 			}
 			Debug.Log("每局开始时第一次收到该谁出牌的消息 则要重置一下 牌组状态  当前手牌为" + num);
-			CardDataManager.getInstance().cardIndex.Clear();
-			CardDataManager.getInstance().ResetAllCardDown();
+			CardDataManager.GetInstance().cardIndex.Clear();
+			CardDataManager.GetInstance().ResetAllCardDown();
 			group.gameObject.SetActive(false);
 		}
 	}
@@ -1602,8 +1602,8 @@ public class CardManager : MonoBehaviour
 				childS.gameObject.SetActive(true);
 			}
 			Debug.Log("每局开始时第一次收到该谁出牌的消息 则要重置一下 牌组状态  当前手牌为" + num);
-			CardDataManager.getInstance().cardIndex.Clear();
-			CardDataManager.getInstance().ResetAllCardDown();
+			CardDataManager.GetInstance().cardIndex.Clear();
+			CardDataManager.GetInstance().ResetAllCardDown();
 			group.gameObject.SetActive(false);
 			return;
 		}
@@ -1634,11 +1634,11 @@ public class CardManager : MonoBehaviour
 		for (int i = 0; i < 5; i++)
 		{
 			// Unsubscribing before hiding lets later opens add the handler once again.
-			EventTriggerListener.Get(objButton[i]).onClick -= OnBurdAreClick;
+			EventTriggerListener.GetOrCreate(objButton[i]).onClick -= OnBurdAreClick;
 			objButton[i].transform.Find("Text").gameObject.SetActive(false);
 			objButton[i].transform.Find("ImgBtn").gameObject.SetActive(false);
 			objButton[i].transform.Find("Text (1)").gameObject.SetActive(true);
-			EventTriggerListener.Get(objButtonS[i]).onClick -= OnBurdAreClick;
+			EventTriggerListener.GetOrCreate(objButtonS[i]).onClick -= OnBurdAreClick;
 			objButtonS[i].transform.Find("Text").gameObject.SetActive(false);
 			objButtonS[i].transform.Find("ImgBtn").gameObject.SetActive(false);
 			objButtonS[i].transform.Find("Text (1)").gameObject.SetActive(true);
@@ -1650,7 +1650,7 @@ public class CardManager : MonoBehaviour
 		{
 			foreach (GameObject button in new GameObject[] { objButton[i], objButtonS[i] })
 			{
-				EventTriggerListener.Get(button).onClick -= OnBurdAreClick;
+				EventTriggerListener.GetOrCreate(button).onClick -= OnBurdAreClick;
 				button.transform.Find("Text").gameObject.SetActive(false);
 				button.transform.Find("ImgBtn").gameObject.SetActive(false);
 				button.transform.Find("Text (1)").gameObject.SetActive(true);
@@ -1728,13 +1728,13 @@ public class CardManager : MonoBehaviour
 		// only through the breaks.
 		while (t < 9)
 		{
-			CardDataManager.getInstance().GetHint(copyType, arrayT, type, isClickHint);
-			if (CardDataManager.getInstance().isClickBth && (int)copyType >= 4 && (int)copyType <= 8)
+			CardDataManager.GetInstance().GetHint(copyType, arrayT, type, isClickHint);
+			if (CardDataManager.GetInstance().isClickBth && (int)copyType >= 4 && (int)copyType <= 8)
 			{
 				// Moves on to the next stronger five-card type. isClickBth is cleared so the next
 				// GetHint decides afresh.
-				copyType = (CardDataManager.CT)((int)copyType + 1);
-				CardDataManager.getInstance().isClickBth = false;
+				copyType = (NC_CardType)((int)copyType + 1);
+				CardDataManager.GetInstance().isClickBth = false;
 				// Past type 8 there is nothing stronger to try, so copyType goes back to the
 				// opponent's type.
 				if ((int)copyType > 8)
@@ -1757,11 +1757,11 @@ public class CardManager : MonoBehaviour
 		// breaks.
 		while (t < 9)
 		{
-			CardDataManager.getInstance().GetHint(copyType, arrayT, type, isClickHint);
-			if (CardDataManager.getInstance().isClickBth && (int)copyType >= 4 && (int)copyType <= 8)
+			CardDataManager.GetInstance().GetHint(copyType, arrayT, type, isClickHint);
+			if (CardDataManager.GetInstance().isClickBth && (int)copyType >= 4 && (int)copyType <= 8)
 			{
-				copyType = (CardDataManager.CT)((int)copyType + 1);
-				CardDataManager.getInstance().isClickBth = false;
+				copyType = (NC_CardType)((int)copyType + 1);
+				CardDataManager.GetInstance().isClickBth = false;
 				if ((int)copyType > 8)
 				{
 					copyType = type;
@@ -1798,14 +1798,14 @@ public class CardManager : MonoBehaviour
 			{
 				timeD--;
 				time = 0f;
-				strPassTitle = RenteZo<LocManager>.GetInstance().GetTextValue(Localization.KEY_GAME14_PassTitle);
+				strPassTitle = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_PassTitle);
 				// Thresholds are checked from the smallest up, so only the tightest band applies.
 				// At 3 s or less the tick sound plays every second and the ring turns red; at 5 s
 				// or less it turns orange; at 7 s or less, yellow-green. Only headCDS changes
 				// colour.
 				if (countD <= 3f)
 				{
-					RenteZo<SoundManager>.GetInstance().playClickSound(RenteZo<LocManager>.GetInstance().GetAudioByName(Audio.BigTwo_TIMEOne));
+					RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMEOne));
 					headCDS.GetComponent<Image>().color = Color.red;
 				}
 				else if (countD <= 5f)
@@ -1850,12 +1850,12 @@ public class CardManager : MonoBehaviour
 		{
 			timeD--;
 			time = 0f;
-			strPassTitle = RenteZo<LocManager>.GetInstance().GetTextValue(Localization.KEY_GAME14_PassTitle);
+			strPassTitle = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_PassTitle);
 			// Smallest threshold first: 3 s or less is red with a sound, 5 s or less is orange, 7
 			// s or less is yellow-green.
 			if (countD <= 3f)
 			{
-				RenteZo<SoundManager>.GetInstance().playClickSound(RenteZo<LocManager>.GetInstance().GetAudioByName(Audio.BigTwo_TIMEOne));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMEOne));
 				headCDSImage.color = Color.red;
 			}
 			else if (countD <= 5f)
@@ -1884,7 +1884,7 @@ public class CardManager : MonoBehaviour
 		// When the player can only pass, the pass title shows and only Pass is enabled.
 		passTitle.SetActive(true);
 		passTitleS.SetActive(true);
-		RenteZo<SoundManager>.GetInstance().playClickSound(RenteZo<LocManager>.GetInstance().GetAudioByName(Audio.BigTwo_TIMES));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMES));
 		SetPlayBtn(false);
 		SetHintBtn(false);
 		SetPassBtn(true);
@@ -1897,7 +1897,7 @@ public class CardManager : MonoBehaviour
 		mySendCard = false;
 		passTitle.SetActive(true);
 		passTitleS.SetActive(true);
-		RenteZo<SoundManager>.GetInstance().playClickSound(RenteZo<LocManager>.GetInstance().GetAudioByName(Audio.BigTwo_TIMES));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMES));
 		SetPlayBtn(false);
 		SetHintBtn(false);
 		SetPassBtn(true);
@@ -1905,10 +1905,10 @@ public class CardManager : MonoBehaviour
 	}
 	public void PlayJudgment()
 	{
-		CardDataManager.getInstance().PlayJudgment(type, arrayT, mustHaveCard);
+		CardDataManager.GetInstance().PlayJudgment(type, arrayT, mustHaveCard);
 		// Play is enabled only while it is this player's turn (mySendCard) and the current
 		// selection is judged legal.
-		if (CardDataManager.getInstance().isOutOfLastCard && mySendCard)
+		if (CardDataManager.GetInstance().isOutOfLastCard && mySendCard)
 		{
 			SetPlayBtn(true);
 		}
@@ -1919,9 +1919,9 @@ public class CardManager : MonoBehaviour
 	}
 	public void RefreshPlayBtn()
 	{
-		CardDataManager.getInstance().PlayJudgment(type, arrayT, mustHaveCard);
+		CardDataManager.GetInstance().PlayJudgment(type, arrayT, mustHaveCard);
 		// Same rule as PlayJudgment: play requires both a legal selection and this player's turn.
-		SetPlayBtn(CardDataManager.getInstance().isOutOfLastCard && mySendCard);
+		SetPlayBtn(CardDataManager.GetInstance().isOutOfLastCard && mySendCard);
 	}
 	public void SetBtnFalse()
 	{
@@ -1943,7 +1943,7 @@ public class CardManager : MonoBehaviour
 		p.playCardType = Big2Proto.enCTCardType.CT_INVALID;
 		p.cardList = null;
 		string json = JsonUtility.ToJson(p);
-		UtilTools.sendMessage(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
+		mn.bbb(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
 	}
 	public void ReSetData()
 	{
@@ -1998,38 +1998,38 @@ public class CardManager : MonoBehaviour
 		UpCard.Clear();
 		List<int> typeNum = new List<int>();
 		// All five highlights are cleared first, so only the pressed group stays lit. Passing an
-		// empty typeNum with CT.zero asks for the combination with nothing to beat.
+		// empty typeNum with NC_CardType.zero asks for the combination with nothing to beat.
 		for (int i = 0; i < 5; i++)
 		{
 			objButton[i].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(0f, 0f, 0f, 1f);
 			objButtonS[i].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(0f, 0f, 0f, 1f);
 		}
-		CardDataManager.getInstance().CloseHightLight();
+		CardDataManager.GetInstance().CloseHightLight();
 		switch (objLbtn.name)
 		{
 		case "SFlush":
-			CardDataManager.getInstance().GetHint(CardDataManager.CT.SFlush, typeNum, CardDataManager.CT.zero, false);
+			CardDataManager.GetInstance().GetHint(NC_CardType.SFlush, typeNum, NC_CardType.zero, false);
 			// Color takes 0 to 1 components, so 255 ends up as full white at full alpha.
 			objButton[4].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[4].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "4kind":
-			CardDataManager.getInstance().GetHint(CardDataManager.CT.fourKind, typeNum, CardDataManager.CT.zero, false);
+			CardDataManager.GetInstance().GetHint(NC_CardType.fourKind, typeNum, NC_CardType.zero, false);
 			objButton[3].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[3].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "FullHouse":
-			CardDataManager.getInstance().GetHint(CardDataManager.CT.fullHouse, typeNum, CardDataManager.CT.zero, false);
+			CardDataManager.GetInstance().GetHint(NC_CardType.fullHouse, typeNum, NC_CardType.zero, false);
 			objButton[2].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[2].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "Flush":
-			CardDataManager.getInstance().GetHint(CardDataManager.CT.flush, typeNum, CardDataManager.CT.zero, false);
+			CardDataManager.GetInstance().GetHint(NC_CardType.flush, typeNum, NC_CardType.zero, false);
 			objButton[1].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[1].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "Straight":
-			CardDataManager.getInstance().GetHint(CardDataManager.CT.straight, typeNum, CardDataManager.CT.zero, false);
+			CardDataManager.GetInstance().GetHint(NC_CardType.straight, typeNum, NC_CardType.zero, false);
 			objButton[0].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[0].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
@@ -2070,31 +2070,31 @@ public class CardManager : MonoBehaviour
 			objButton[i].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(0f, 0f, 0f, 1f);
 			objButtonS[i].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(0f, 0f, 0f, 1f);
 		}
-		CardDataManager.getInstance().CloseHightLight();
+		CardDataManager.GetInstance().CloseHightLight();
 		switch (a.name)
 		{
 		case "SFlush":
-			CardDataManager.getInstance().GetHint(CardDataManager.CT.SFlush, typeNum, CardDataManager.CT.zero, false);
+			CardDataManager.GetInstance().GetHint(NC_CardType.SFlush, typeNum, NC_CardType.zero, false);
 			objButton[4].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[4].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "4kind":
-			CardDataManager.getInstance().GetHint(CardDataManager.CT.fourKind, typeNum, CardDataManager.CT.zero, false);
+			CardDataManager.GetInstance().GetHint(NC_CardType.fourKind, typeNum, NC_CardType.zero, false);
 			objButton[3].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[3].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "FullHouse":
-			CardDataManager.getInstance().GetHint(CardDataManager.CT.fullHouse, typeNum, CardDataManager.CT.zero, false);
+			CardDataManager.GetInstance().GetHint(NC_CardType.fullHouse, typeNum, NC_CardType.zero, false);
 			objButton[2].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[2].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "Flush":
-			CardDataManager.getInstance().GetHint(CardDataManager.CT.flush, typeNum, CardDataManager.CT.zero, false);
+			CardDataManager.GetInstance().GetHint(NC_CardType.flush, typeNum, NC_CardType.zero, false);
 			objButton[1].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[1].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "Straight":
-			CardDataManager.getInstance().GetHint(CardDataManager.CT.straight, typeNum, CardDataManager.CT.zero, false);
+			CardDataManager.GetInstance().GetHint(NC_CardType.straight, typeNum, NC_CardType.zero, false);
 			objButton[0].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[0].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
@@ -2114,7 +2114,7 @@ public class CardManager : MonoBehaviour
 				// Both the groupCard and groupCardS images call OnClickGroupCard, which always
 				// looks the group up under groupCard by name. The two trees must keep matching
 				// child names.
-				EventTriggerListener.Get(groupCard.Find(j.ToString()).Find("Image" + i).gameObject).onClick += OnClickGroupCard;
+				EventTriggerListener.GetOrCreate(groupCard.Find(j.ToString()).Find("Image" + i).gameObject).onClick += OnClickGroupCard;
 			}
 		}
 		play.onClick.AddListener(buttonPlay);
@@ -2129,7 +2129,7 @@ public class CardManager : MonoBehaviour
 		{
 			for (int i2 = 1; i2 <= 5; i2++)
 			{
-				EventTriggerListener.Get(groupCardS.Find(k.ToString()).Find("Image" + i2).gameObject).onClick += OnClickGroupCard;
+				EventTriggerListener.GetOrCreate(groupCardS.Find(k.ToString()).Find("Image" + i2).gameObject).onClick += OnClickGroupCard;
 			}
 		}
 		playS.onClick.AddListener(buttonPlay);
@@ -2150,7 +2150,7 @@ public class CardManager : MonoBehaviour
 			{
 				for (int i = 1; i <= 5; i++)
 				{
-					EventTriggerListener.Get(groupRoot.Find(j.ToString()).Find("Image" + i).gameObject).onClick += OnClickGroupCard;
+					EventTriggerListener.GetOrCreate(groupRoot.Find(j.ToString()).Find("Image" + i).gameObject).onClick += OnClickGroupCard;
 				}
 			}
 			if (groupRoot == groupCard)
@@ -2213,8 +2213,8 @@ public class CardManager : MonoBehaviour
 			{
 				myName.text = info.name;
 				Debug.Log("11111111111111111111111111111111111");
-				stakes.text = StringUtil.FormatNum(r.chairStatusList[i].totalJetton);
-				head.sprite = UtilTools.GetHeadSprite(int.Parse(info.icon));
+				stakes.text = mp.bds(r.chairStatusList[i].totalJetton);
+				head.sprite = mn.baz(int.Parse(info.icon));
 				// charId is zero-based, and SitNum is read one place higher.
 				imgSit.sprite = UIGame14Root.GetInstance().SitNum[r.chairStatusList[i].charId + 1];
 				mMustCardTitle.SetActive(false);
@@ -2223,8 +2223,8 @@ public class CardManager : MonoBehaviour
 				// int. A difference beyond the int range wraps.
 				myAllStakes = (int)(info.coin - myStakes);
 				myNameS.text = info.name;
-				stakesS.text = StringUtil.FormatNum(r.chairStatusList[i].totalJetton);
-				headS.sprite = UtilTools.GetHeadSprite(int.Parse(info.icon));
+				stakesS.text = mp.bds(r.chairStatusList[i].totalJetton);
+				headS.sprite = mn.baz(int.Parse(info.icon));
 				imgSitS.sprite = UIGame14Root.GetInstance().SitNum[r.chairStatusList[i].charId + 1];
 				mMustCardTitleS.SetActive(false);
 				Big2Proto.ChairStatus chair = r.chairStatusList[i];
@@ -2244,19 +2244,19 @@ public class CardManager : MonoBehaviour
 			{
 				continue;
 			}
-			Sprite headSprite = UtilTools.GetHeadSprite(int.Parse(info.icon));
+			Sprite headSprite = mn.baz(int.Parse(info.icon));
 			Sprite sitSprite = UIGame14Root.GetInstance().SitNum[chair.charId + 1];
 			myName.text = info.name;
 			Debug.Log("11111111111111111111111111111111111");
-			stakes.text = StringUtil.FormatNum(chair.totalJetton);
+			stakes.text = mp.bds(chair.totalJetton);
 			head.sprite = headSprite;
 			imgSit.sprite = sitSprite;
 			mMustCardTitle.SetActive(false);
 			myStakes = chair.totalJetton;
 			myAllStakes = (int)(info.coin - myStakes);
 			myNameS.text = info.name;
-			stakesS.text = StringUtil.FormatNum(chair.totalJetton);
-			headS.sprite = UtilTools.GetHeadSprite(int.Parse(info.icon));
+			stakesS.text = mp.bds(chair.totalJetton);
+			headS.sprite = mn.baz(int.Parse(info.icon));
 			imgSitS.sprite = sitSprite;
 			mMustCardTitleS.SetActive(false);
 			myCardNum = chair.cardCount;
@@ -2299,7 +2299,7 @@ public class CardManager : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 		ImgCoin.SetActive(jugement);
 		myBet.transform.localPosition = new Vector3(0f, 0f, 0f);
-		myBet.text = StringUtil.FormatNum(bet);
+		myBet.text = mp.bds(bet);
 		// The badge is sized from the text's preferred width. For a width of 80, the badge is 140
 		// wide, the coin sits at -36 and the arrow at -60.
 		float width = myBet.preferredWidth;
@@ -2315,7 +2315,7 @@ public class CardManager : MonoBehaviour
 		});
 		ImgCoinS.SetActive(jugement);
 		myBetS.transform.localPosition = new Vector3(0f, 0f, 0f);
-		myBetS.text = StringUtil.FormatNum(bet);
+		myBetS.text = mp.bds(bet);
 		float widthS = myBetS.preferredWidth;
 		myBetS.transform.localPosition = new Vector3(myBetS.transform.localPosition.x + 20f, myBetS.transform.localPosition.y, 0f);
 		ImgCoinS.GetComponent<RectTransform>().sizeDelta = new Vector2(widthS + 60f, 25f);
@@ -2331,7 +2331,7 @@ public class CardManager : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 		ImgCoin.SetActive(jugement);
 		myBet.transform.localPosition = Vector3.zero;
-		myBet.text = StringUtil.FormatNum(bet);
+		myBet.text = mp.bds(bet);
 		// Same badge layout as myBetNumberM: width 80 gives size 140, coin -36, arrow -60.
 		float width = myBet.preferredWidth;
 		Vector3 betPos = myBet.transform.localPosition;
@@ -2343,7 +2343,7 @@ public class CardManager : MonoBehaviour
 		ImgCoin.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.GetInstance().RollNumber(addJetton, stakes, false, true, null, restDetton, false, 0.5f));
 		ImgCoinS.SetActive(jugement);
 		myBetS.transform.localPosition = Vector3.zero;
-		myBetS.text = StringUtil.FormatNum(bet);
+		myBetS.text = mp.bds(bet);
 		float widthS = myBetS.preferredWidth;
 		Vector3 betPosS = myBetS.transform.localPosition;
 		myBetS.transform.localPosition = new Vector3(betPosS.x + 20f, betPosS.y, 0f);

@@ -20,12 +20,12 @@ public class CardMove : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler
     /// </summary>
     public void OnPointerDown(PointerEventData eventData)
     {
-        UIGame14Root.GetInstance().cardManager.PlayWhiteCard(transform);
+        UIGame14Root.GetInstance().cardManager.OnPointerDown(transform);
     }
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        UIGame14Root.GetInstance().cardManager.PlayCard(transform);
+        UIGame14Root.GetInstance().cardManager.OnPointerEnter(transform);
     }
 
     /// <summary>
@@ -43,12 +43,12 @@ public class CardMove : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler
 
     public void OnCardPointerDown(PointerEventData eventData)
     {
-        UIGame14Root.GetInstance().cardManager.PlayWhiteCard(transform);
+        UIGame14Root.GetInstance().cardManager.OnPointerDown(transform);
     }
 
     public void OnCardPointerEnter(PointerEventData eventData)
     {
-        UIGame14Root.GetInstance().cardManager.PlayCard(transform);
+        UIGame14Root.GetInstance().cardManager.OnPointerEnter(transform);
     }
 
     private void Start()
@@ -56,7 +56,7 @@ public class CardMove : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler
         select = transform.GetChild(0);
     }
 
-    public void Isselect(bool isSelect)
+    public void ChangeBetColor(bool isSelect)
     {
         if (select == null)
         {

@@ -34,4 +34,28 @@ public static class ConstDefine
     /// PlayerPrefs key of the chosen language code ("EN", "TH" or "IN").
     /// </summary>
     public const string PLAYER_PREFS_LANGUAGE = "Language";
+
+    /// <summary>
+    /// CashCove (Lorvivio) timings in seconds: the wait before the next auto spin and before a request is
+    /// sent again, and the steps of the free-game entry and exit.
+    /// </summary>
+    public const float LORVIVIO_AUTONEXT_TIME = 1f;
+
+    public const float LORVIVIO_RESENTGOWENET_TIME = 2f;
+
+    public const float LORVIVIO_FREEGAMEFREEGAMEFREE_TIME = 0.5f;
+
+    public const float LORVIVIO_FREEGAME_FREETRIGLE_TIME = 2f;
+
+    public const float LORVIVIO_FREEGAMEPLAY_TIME = 1f;
+
+    public const float LORVIVIO_FREEGAMEPLAYOVER_TIME = 2f;
+
+    /// <summary>
+    /// A win amount in display units, rounded to a whole number.
+    /// </summary>
+    public static long GetShowNumberByUserFLoat(float value)
+    {
+        return (long)System.Math.Round(value);
+    }
 }

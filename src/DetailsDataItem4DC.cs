@@ -36,14 +36,14 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
 	/// Renders a settled history entry. The int selects the slot reset and odds layout above, and
 	/// the first bool suppresses the result text.
 	/// </summary>
-	public void ShowBetHistory(oneBetHistory_Lottery oiz, int oja, bool ojb, bool ojc)
+	public void OnDataUpdate(oneBetHistory_Lottery oiz, int oja, bool ojb, bool ojc)
     {
         base.gameObject.SetActive(value: true);
         // The type label starts hidden. Types 1 to 25 set its text but never show it; only 101 to
         // 104 make it visible.
         typeText.gameObject.SetActive(value: false);
 
-        betText.text = NumberText.bds(oiz.betJetton);
+        betText.text = mp.bds(oiz.betJetton);
         // betText's parent must have an Image. Otherwise GetComponent returns null and this line
         // throws.
         betText.transform.parent.GetComponent<Image>().enabled = false;
@@ -76,8 +76,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
         }
 
         // The cast truncates toward zero, so 299.9 is shown as 299.
-        disCountText.text = NumberText.bdr((int)num);
-        subText.text = NumberText.bds(oiz.actualBetJetton);
+        disCountText.text = mp.bds((int)num);
+        subText.text = mp.bds(oiz.actualBetJetton);
         // When this flag is set, the result text and its color stay as they were from the row's
         // previous use.
         if (ojb) {
@@ -93,7 +93,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             }
             else if (oiz.win > 0) {
                 // win is held in ten-thousandths, so win 50000 is shown as "+5".
-                textWl.text = "+" + NumberText.bds(oiz.win / 10000);
+                textWl.text = "+" + mp.bds(oiz.win / 10000);
             }
             else {
                 textWl.text = "LOSE";
@@ -101,7 +101,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             }
         }
 
-        WriteAllCoinData.gmc(oddsText[0], oiz.odds);
+        WriteAllCoinData.WritedibetOdds(oddsText[0], oiz.odds);
         // Only for values up to 2 are all digit slots hidden first, so the switch below shows just
         // the slots its type turns on. For larger values, slots keep whatever state the previous
         // bet left.
@@ -116,8 +116,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             // 29 show one odds centered at y 0. Types above 29 leave the extra odds and the
             // position unchanged.
             if (oiz.betType == 22 || oiz.betType == 21) {
-                WriteAllCoinData.gmc(oddsText[1], oiz.odds_1);
-                WriteAllCoinData.gmc(oddsText[2], oiz.odds_2);
+                WriteAllCoinData.WritedibetOdds(oddsText[1], oiz.odds_1);
+                WriteAllCoinData.WritedibetOdds(oddsText[2], oiz.odds_2);
                 oddsText[1].gameObject.SetActive(value: true);
                 oddsText[2].gameObject.SetActive(value: true);
                 oddsText[0].transform.localPosition = new Vector3(oddsText[0].transform.localPosition.x, 24.4f, 0f);
@@ -152,7 +152,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 3:
         case 23:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_2DFRONT);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
             typeText.fontSize = 25;
             // Uses slots 0 and 1 for betNumber[0] and [1].
             for (int l = 0; l < 2; l++) {
@@ -162,7 +162,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 4:
         case 24:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_2DMIDDLE);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
             typeText.fontSize = 25;
             // Uses slots 1 and 2 for betNumber[0] and [1].
             for (int m = 1; m < 3; m++) {
@@ -172,7 +172,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 5:
         case 25:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_2DREAR);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
             typeText.fontSize = 25;
 
             // Uses slots 2 and 3 for betNumber[0] and [1]. A bet of "37" puts 3 in slot 2 and 7 in
@@ -197,13 +197,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oiz.betNumber;
             break;
         case 103:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_Head);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oiz.betNumber;
             break;
         case 104:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_Tail);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oiz.betNumber;
@@ -216,33 +216,33 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
         case 301:
             // Writes three odds without changing their visibility. That visibility comes from the
             // layout step above or from an earlier bet on this row.
-            WriteAllCoinData.gmc(oddsText[0], oiz.odds);
-            WriteAllCoinData.gmc(oddsText[1], oiz.odds_1);
-            WriteAllCoinData.gmc(oddsText[2], oiz.odds_2);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], oiz.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], oiz.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[2], oiz.odds_2);
             ShowHistoryNumbers(oiz);
             break;
         case 302:
-            WriteAllCoinData.gmc(oddsText[0], oiz.odds);
-            WriteAllCoinData.gmc(oddsText[1], oiz.odds_1);
-            WriteAllCoinData.gmc(oddsText[2], oiz.odds_2);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], oiz.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], oiz.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[2], oiz.odds_2);
             ShowHistoryNumbers(oiz);
             break;
         case 303:
-            WriteAllCoinData.gmc(oddsText[0], oiz.odds);
-            WriteAllCoinData.gmc(oddsText[1], oiz.odds_1);
-            WriteAllCoinData.gmc(oddsText[2], oiz.odds_2);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], oiz.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], oiz.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[2], oiz.odds_2);
             ShowHistoryNumbers(oiz);
             break;
         case 401:
             // Writes two odds only, so oddsText[2] keeps its earlier text.
-            WriteAllCoinData.gmc(oddsText[0], oiz.odds);
-            WriteAllCoinData.gmc(oddsText[1], oiz.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], oiz.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], oiz.odds_1);
             ShowHistoryNumbers(oiz);
             typeText.gameObject.SetActive(value: false);
             break;
         case 402:
-            WriteAllCoinData.gmc(oddsText[0], oiz.odds);
-            WriteAllCoinData.gmc(oddsText[1], oiz.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], oiz.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], oiz.odds_1);
             ShowHistoryNumbers(oiz);
             typeText.gameObject.SetActive(value: false);
             break;
@@ -250,14 +250,14 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
     }
 
     /// <summary>
-    /// Renders a history entry exactly as ShowBetHistory does.
+    /// Renders a history entry exactly as the history OnDataUpdate does.
     /// </summary>
     public void RefreshBetHistory(oneBetHistory_Lottery a, int b, bool c, bool d)
     {
         base.gameObject.SetActive(value: true);
         typeText.gameObject.SetActive(value: false);
 
-        betText.text = NumberText.bds(a.betJetton);
+        betText.text = mp.bds(a.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
         // 1500 is shown as "1k". This only applies when "Screen" is not 1.
         if (PlayerPrefs.GetInt("Screen") != 1 && a.betJetton >= 1000) {
@@ -272,15 +272,15 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
 
         var num = 0.0;
         if (a.odds < 0) {
-            // Same discount rule as ShowBetHistory, in ten-thousandths.
+            // Same discount rule as the history OnDataUpdate, in ten-thousandths.
             num = a.betJetton * (1f - (float)a.odds / 10000f) * ((float)a.disc / 10000f);
         }
         else {
             num = a.betJetton * ((float)a.disc / 10000f);
         }
 
-        disCountText.text = NumberText.bdr((int)num);
-        subText.text = NumberText.bds(a.actualBetJetton);
+        disCountText.text = mp.bds((int)num);
+        subText.text = mp.bds(a.actualBetJetton);
         if (c) {
         }
         else {
@@ -291,7 +291,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             }
             else if (a.win > 0) {
                 // win is in ten-thousandths: 50000 shows as "+5".
-                textWl.text = "+" + NumberText.bds(a.win / 10000);
+                textWl.text = "+" + mp.bds(a.win / 10000);
             }
             else {
                 textWl.text = "LOSE";
@@ -299,7 +299,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             }
         }
 
-        WriteAllCoinData.gmc(oddsText[0], a.odds);
+        WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
         // Slots are hidden first only for values up to 2.
         if (b <= 2) {
             for (int i = 0; i < itemNum.Length; i++) {
@@ -308,8 +308,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
 
             // Three odds for 21 and 22. Types above 29 leave the extra odds unchanged.
             if (a.betType == 22 || a.betType == 21) {
-                WriteAllCoinData.gmc(oddsText[1], a.odds_1);
-                WriteAllCoinData.gmc(oddsText[2], a.odds_2);
+                WriteAllCoinData.WritedibetOdds(oddsText[1], a.odds_1);
+                WriteAllCoinData.WritedibetOdds(oddsText[2], a.odds_2);
                 oddsText[1].gameObject.SetActive(value: true);
                 oddsText[2].gameObject.SetActive(value: true);
                 oddsText[0].transform.localPosition = new Vector3(oddsText[0].transform.localPosition.x, 24.4f, 0f);
@@ -341,7 +341,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 3:
         case 23:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_2DFRONT);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
             typeText.fontSize = 25;
             for (int l = 0; l < 2; l++) {
                 itemNum[l].transform.Find("TextNum").gameObject.SetActive(value: true);
@@ -350,7 +350,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 4:
         case 24:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_2DMIDDLE);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
             typeText.fontSize = 25;
             for (int m = 1; m < 3; m++) {
                 itemNum[m].transform.Find("TextNum").gameObject.SetActive(value: true);
@@ -359,7 +359,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 5:
         case 25:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_2DREAR);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
             typeText.fontSize = 25;
 
             for (int n = 2; n < 4; n++) {
@@ -380,13 +380,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
             break;
         case 103:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_Head);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
             break;
         case 104:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_Tail);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
@@ -396,32 +396,32 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
             break;
         case 301:
-            WriteAllCoinData.gmc(oddsText[0], a.odds);
-            WriteAllCoinData.gmc(oddsText[1], a.odds_1);
-            WriteAllCoinData.gmc(oddsText[2], a.odds_2);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], a.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[2], a.odds_2);
             ShowHistoryNumbers(a);
             break;
         case 302:
-            WriteAllCoinData.gmc(oddsText[0], a.odds);
-            WriteAllCoinData.gmc(oddsText[1], a.odds_1);
-            WriteAllCoinData.gmc(oddsText[2], a.odds_2);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], a.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[2], a.odds_2);
             ShowHistoryNumbers(a);
             break;
         case 303:
-            WriteAllCoinData.gmc(oddsText[0], a.odds);
-            WriteAllCoinData.gmc(oddsText[1], a.odds_1);
-            WriteAllCoinData.gmc(oddsText[2], a.odds_2);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], a.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[2], a.odds_2);
             ShowHistoryNumbers(a);
             break;
         case 401:
-            WriteAllCoinData.gmc(oddsText[0], a.odds);
-            WriteAllCoinData.gmc(oddsText[1], a.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], a.odds_1);
             ShowHistoryNumbers(a);
             typeText.gameObject.SetActive(value: false);
             break;
         case 402:
-            WriteAllCoinData.gmc(oddsText[0], a.odds);
-            WriteAllCoinData.gmc(oddsText[1], a.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], a.odds_1);
             ShowHistoryNumbers(a);
             typeText.gameObject.SetActive(value: false);
             break;
@@ -448,12 +448,12 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
     /// Renders a live bet. The given string becomes the result text, always in green, and the slot
     /// reset is keyed on the bet's roomType.
     /// </summary>
-    public void ShowBetWithStatus(oneBet a, string b)
+    public void OnDataUpdate(oneBet a, string b)
     {
         typeText.gameObject.SetActive(value: false);
         base.gameObject.SetActive(value: true);
 
-        betText.text = NumberText.bds(a.betJetton);
+        betText.text = mp.bds(a.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
         // With "Screen" at 1 the sizes are 30 and 40; otherwise they are the smaller 20 and 30.
         // Unlike the history methods, the stake is never abbreviated to "k" here.
@@ -472,7 +472,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             betText.fontSize = 30;
         }
 
-        subText.text = NumberText.bds(a.betActualJetton);
+        subText.text = mp.bds(a.betActualJetton);
         var num = 0.0;
         // Same discount rule, in ten-thousandths. For example, stake 1000, odds -5000 and disc
         // 2000 give 300.
@@ -483,8 +483,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             num = a.betJetton * ((float)a.disc / 10000f);
         }
 
-        disCountText.text = NumberText.bdr((int)num);
-        WriteAllCoinData.gmc(oddsText[0], a.odds);
+        disCountText.text = mp.bds((int)num);
+        WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
         if (a.roomType <= 2) {
             for (int i = 0; i < itemNum.Length; i++) {
                 itemNum[i].transform.Find("TextNum").gameObject.SetActive(value: false);
@@ -493,8 +493,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             // Unlike the history methods, the else branch here covers every other type, including
             // those above 29.
             if (a.betType == 22 || a.betType == 21) {
-                WriteAllCoinData.gmc(oddsText[1], a.odds_1);
-                WriteAllCoinData.gmc(oddsText[2], a.odds_2);
+                WriteAllCoinData.WritedibetOdds(oddsText[1], a.odds_1);
+                WriteAllCoinData.WritedibetOdds(oddsText[2], a.odds_2);
                 oddsText[1].gameObject.SetActive(value: true);
                 oddsText[2].gameObject.SetActive(value: true);
                 oddsText[0].transform.localPosition = new Vector3(oddsText[0].transform.localPosition.x, 24.4f, 0f);
@@ -530,7 +530,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 3:
         case 23:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_2DFRONT);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
             typeText.fontSize = 25;
             for (int l = 0; l < 2; l++) {
                 itemNum[l].transform.Find("TextNum").gameObject.SetActive(value: true);
@@ -539,7 +539,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 4:
         case 24:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_2DMIDDLE);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
             typeText.fontSize = 25;
             for (int m = 1; m < 3; m++) {
                 itemNum[m].transform.Find("TextNum").gameObject.SetActive(value: true);
@@ -548,7 +548,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 5:
         case 25:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_2DREAR);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
             typeText.fontSize = 25;
 
             for (int n = 2; n < 4; n++) {
@@ -569,13 +569,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
             break;
         case 103:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_Head);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
             break;
         case 104:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_Tail);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
@@ -585,44 +585,44 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
             break;
         case 301:
-            WriteAllCoinData.gmc(oddsText[0], a.odds);
-            WriteAllCoinData.gmc(oddsText[1], a.odds_1);
-            WriteAllCoinData.gmc(oddsText[2], a.odds_2);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], a.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[2], a.odds_2);
             ShowBetNumbers(a);
             break;
         case 302:
-            WriteAllCoinData.gmc(oddsText[0], a.odds);
-            WriteAllCoinData.gmc(oddsText[1], a.odds_1);
-            WriteAllCoinData.gmc(oddsText[2], a.odds_2);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], a.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[2], a.odds_2);
             ShowBetNumbers(a);
             break;
         case 303:
-            WriteAllCoinData.gmc(oddsText[0], a.odds);
-            WriteAllCoinData.gmc(oddsText[1], a.odds_1);
-            WriteAllCoinData.gmc(oddsText[2], a.odds_2);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], a.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[2], a.odds_2);
             ShowBetNumbers(a);
             break;
         case 401:
-            WriteAllCoinData.gmc(oddsText[0], a.odds);
-            WriteAllCoinData.gmc(oddsText[1], a.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], a.odds_1);
             ShowBetNumbers(a);
             break;
         case 402:
-            WriteAllCoinData.gmc(oddsText[0], a.odds);
-            WriteAllCoinData.gmc(oddsText[1], a.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], a.odds_1);
             ShowBetNumbers(a);
             break;
         }
     }
 
     /// <summary>
-    /// Renders a live bet exactly as ShowBetWithStatus does.
+    /// Renders a live bet exactly as the live-bet OnDataUpdate does.
     /// </summary>
     public void ShowBetWithMessage(oneBet oix, string oiy)
     {
         typeText.gameObject.SetActive(value: false);
         base.gameObject.SetActive(value: true);
-        betText.text = NumberText.bds(oix.betJetton);
+        betText.text = mp.bds(oix.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
         // Sizes are 30/40 with "Screen" at 1 and 20/30 otherwise. The stake is never abbreviated
         // here.
@@ -641,7 +641,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             betText.fontSize = 30;
         }
 
-        subText.text = NumberText.bds(oix.betActualJetton);
+        subText.text = mp.bds(oix.betActualJetton);
         var num = 0.0;
         // Same discount rule, in ten-thousandths.
         if (oix.odds < 0) {
@@ -651,8 +651,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             num = oix.betJetton * ((float)oix.disc / 10000f);
         }
 
-        disCountText.text = NumberText.bdr((int)num);
-        WriteAllCoinData.gmc(oddsText[0], oix.odds);
+        disCountText.text = mp.bds((int)num);
+        WriteAllCoinData.WritedibetOdds(oddsText[0], oix.odds);
         // Slots are hidden first only when roomType is at most 2.
         if (oix.roomType <= 2) {
             for (int i = 0; i < itemNum.Length; i++) {
@@ -660,8 +660,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             }
 
             if (oix.betType == 22 || oix.betType == 21) {
-                WriteAllCoinData.gmc(oddsText[1], oix.odds_1);
-                WriteAllCoinData.gmc(oddsText[2], oix.odds_2);
+                WriteAllCoinData.WritedibetOdds(oddsText[1], oix.odds_1);
+                WriteAllCoinData.WritedibetOdds(oddsText[2], oix.odds_2);
                 oddsText[1].gameObject.SetActive(value: true);
                 oddsText[2].gameObject.SetActive(value: true);
                 oddsText[0].transform.localPosition = new Vector3(oddsText[0].transform.localPosition.x, 24.4f, 0f);
@@ -697,7 +697,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 3:
         case 23:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_2DFRONT);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
             typeText.fontSize = 25;
             for (int l = 0; l < 2; l++) {
                 itemNum[l].transform.Find("TextNum").gameObject.SetActive(value: true);
@@ -706,7 +706,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 4:
         case 24:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_2DMIDDLE);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
             typeText.fontSize = 25;
             for (int m = 1; m < 3; m++) {
                 itemNum[m].transform.Find("TextNum").gameObject.SetActive(value: true);
@@ -715,7 +715,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 5:
         case 25:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_2DREAR);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
             typeText.fontSize = 25;
 
             for (int n = 2; n < 4; n++) {
@@ -736,13 +736,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oix.betNumber;
             break;
         case 103:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_Head);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oix.betNumber;
             break;
         case 104:
-            typeText.text = RenteZo<LocManager>.GetInstance().bum(GameTypeKeys.KEY_GAMETYPE_Tail);
+            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oix.betNumber;
@@ -752,31 +752,31 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oix.betNumber;
             break;
         case 301:
-            WriteAllCoinData.gmc(oddsText[0], oix.odds);
-            WriteAllCoinData.gmc(oddsText[1], oix.odds_1);
-            WriteAllCoinData.gmc(oddsText[2], oix.odds_2);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], oix.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], oix.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[2], oix.odds_2);
             ShowBetNumbers(oix);
             break;
         case 302:
-            WriteAllCoinData.gmc(oddsText[0], oix.odds);
-            WriteAllCoinData.gmc(oddsText[1], oix.odds_1);
-            WriteAllCoinData.gmc(oddsText[2], oix.odds_2);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], oix.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], oix.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[2], oix.odds_2);
             ShowBetNumbers(oix);
             break;
         case 303:
-            WriteAllCoinData.gmc(oddsText[0], oix.odds);
-            WriteAllCoinData.gmc(oddsText[1], oix.odds_1);
-            WriteAllCoinData.gmc(oddsText[2], oix.odds_2);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], oix.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], oix.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[2], oix.odds_2);
             ShowBetNumbers(oix);
             break;
         case 401:
-            WriteAllCoinData.gmc(oddsText[0], oix.odds);
-            WriteAllCoinData.gmc(oddsText[1], oix.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], oix.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], oix.odds_1);
             ShowBetNumbers(oix);
             break;
         case 402:
-            WriteAllCoinData.gmc(oddsText[0], oix.odds);
-            WriteAllCoinData.gmc(oddsText[1], oix.odds_1);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], oix.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[1], oix.odds_1);
             ShowBetNumbers(oix);
             break;
         }

@@ -62,16 +62,16 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
         switch (index)
         {
             case 0:
-                result = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Big);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                result = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Small);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                result = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_ODD);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                result = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Even);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
                 break;
         }
         return result;
@@ -81,7 +81,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
     /// Fills the row from a history record. Here gameType is checked where open bets check
     /// roomType.
     /// </summary>
-    public void ShowHistoryBet(oneBetHistory_Lottery itemInfo, int gameType, bool isWin, bool isCanceled)
+    public void OnDataUpdate(oneBetHistory_Lottery itemInfo, int gameType, bool isWin, bool isCanceled)
     {
         // AS and KOP are shown as raw text; only HEAD and TAIL go through localization.
         switch (typeA[(itemInfo.betType - 801) / 4])
@@ -91,10 +91,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
                 typeT.text = typeA[(itemInfo.betType - 801) / 4].ToString();
                 break;
             case "HEAD":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Head);
+                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case "TAIL":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Tail);
+                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
 
@@ -116,14 +116,14 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
         // Rooms 8 through 12 format odds through the special-room path.
         if (gameType == 8 || gameType == 9 || gameType == 10 || gameType == 11 || gameType == 12)
         {
-            WriteAllCoinData.ShowOddsForSpecialRoom(oddsText[0].GetComponent<Text>(), itemInfo.odds);
+            WriteAllCoinData.WriteBottomNote(oddsText[0].GetComponent<Text>(), itemInfo.odds);
         }
         else
         {
-            WriteAllCoinData.ShowOdds(oddsText[0].GetComponent<Text>(), itemInfo.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[0].GetComponent<Text>(), itemInfo.odds);
         }
 
-        betText.text = NumberText.FormatAmount(itemInfo.betJetton);
+        betText.text = mp.bds(itemInfo.betJetton);
 
         // PlayerPrefs.GetInt returns 0 for an unset key, so the short form applies unless Screen
         // is exactly 1. Integer division truncates: 1500 becomes "1k", while 999 stays in full.
@@ -158,8 +158,8 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             time3 = itemInfo.betJetton * (itemInfo.disc / 10000f);
         }
 
-        disText.text = NumberText.FormatIntAmount((int)time3);
-        subText.text = NumberText.FormatAmount(itemInfo.actualBetJetton);
+        disText.text = mp.bds((int)time3);
+        subText.text = mp.bds(itemInfo.actualBetJetton);
 
         // When isWin is true, the result text and colour are not set here, so they keep whatever
         // the row last held.
@@ -175,7 +175,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             else if (itemInfo.win > 0L)
             {
                 // win is divided by 10000 with integer division, so 25000 shows as +2.
-                textWl.text = "+" + NumberText.FormatAmount(itemInfo.win / 10000L);
+                textWl.text = "+" + mp.bds(itemInfo.win / 10000L);
             }
             else
             {
@@ -192,7 +192,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
     /// Fills the row for an open bet. The caller supplies the result text, which is always drawn
     /// green.
     /// </summary>
-    public void ShowBetWithResult(LotteryProto.oneBet _itemInfo, string itemText)
+    public void OnDataUpdate(LotteryProto.oneBet _itemInfo, string itemText)
     {
         typeT.horizontalOverflow = HorizontalWrapMode.Overflow;
 
@@ -203,10 +203,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
                 typeT.text = typeA[(_itemInfo.betType - 801) / 4].ToString();
                 break;
             case "HEAD":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Head);
+                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case "TAIL":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Tail);
+                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
 
@@ -221,14 +221,14 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
 
         if (_itemInfo.roomType == 8 || _itemInfo.roomType == 9 || _itemInfo.roomType == 10 || _itemInfo.roomType == 11 || _itemInfo.roomType == 12)
         {
-            WriteAllCoinData.ShowOddsForSpecialRoom(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
+            WriteAllCoinData.WriteBottomNote(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
         }
         else
         {
-            WriteAllCoinData.ShowOdds(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
         }
 
-        betText.text = NumberText.FormatAmount(_itemInfo.betJetton);
+        betText.text = mp.bds(_itemInfo.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
 
         // Open bets use a smaller font when Screen is not 1, and they never abbreviate to "k".
@@ -262,15 +262,15 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             time3 = _itemInfo.betJetton * (_itemInfo.disc / 10000f);
         }
 
-        disText.text = NumberText.FormatIntAmount((int)time3);
-        subText.text = NumberText.FormatAmount(_itemInfo.betActualJetton);
+        disText.text = mp.bds((int)time3);
+        subText.text = mp.bds(_itemInfo.betActualJetton);
         gameObject.SetActive(true);
         textWl.color = new Color(0.24f, 0.6f, 0, 1);
         textWl.text = itemText;
     }
 
     /// <summary>
-    /// Produces the same output as ShowBetWithResult.
+    /// Produces the same output as the live-bet OnDataUpdate.
     /// </summary>
     public void ShowBetOutcome(LotteryProto.oneBet _itemInfo, string itemText)
     {
@@ -282,10 +282,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
                 typeT.text = typeA[(_itemInfo.betType - 801) / 4].ToString();
                 break;
             case "HEAD":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Head);
+                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case "TAIL":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Tail);
+                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
 
@@ -300,14 +300,14 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
 
         if (_itemInfo.roomType == 8 || _itemInfo.roomType == 9 || _itemInfo.roomType == 10 || _itemInfo.roomType == 11 || _itemInfo.roomType == 12)
         {
-            WriteAllCoinData.ShowOddsForSpecialRoom(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
+            WriteAllCoinData.WriteBottomNote(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
         }
         else
         {
-            WriteAllCoinData.ShowOdds(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
         }
 
-        betText.text = NumberText.FormatAmount(_itemInfo.betJetton);
+        betText.text = mp.bds(_itemInfo.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
 
         if (PlayerPrefs.GetInt("Screen") == 1)
@@ -340,8 +340,8 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             time3 = _itemInfo.betJetton * (_itemInfo.disc / 10000f);
         }
 
-        disText.text = NumberText.FormatIntAmount((int)time3);
-        subText.text = NumberText.FormatAmount(_itemInfo.betActualJetton);
+        disText.text = mp.bds((int)time3);
+        subText.text = mp.bds(_itemInfo.betActualJetton);
         gameObject.SetActive(true);
         textWl.color = new Color(0.24f, 0.6f, 0, 1);
         textWl.text = itemText;
@@ -356,7 +356,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
     }
 
     /// <summary>
-    /// Produces the same output as ShowHistoryBet.
+    /// Produces the same output as the history OnDataUpdate.
     /// </summary>
     public void ShowHistoryBetDetails(oneBetHistory_Lottery _itemInfo, int gameType, bool isWin, bool isCanceled)
     {
@@ -367,10 +367,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
                 typeT.text = typeA[(_itemInfo.betType - 801) / 4].ToString();
                 break;
             case "HEAD":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Head);
+                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case "TAIL":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Tail);
+                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
 
@@ -386,14 +386,14 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
 
         if (gameType == 8 || gameType == 9 || gameType == 10 || gameType == 11 || gameType == 12)
         {
-            WriteAllCoinData.ShowOddsForSpecialRoom(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
+            WriteAllCoinData.WriteBottomNote(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
         }
         else
         {
-            WriteAllCoinData.ShowOdds(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
         }
 
-        betText.text = NumberText.FormatAmount(_itemInfo.betJetton);
+        betText.text = mp.bds(_itemInfo.betJetton);
 
         if (PlayerPrefs.GetInt("Screen") != 1 && _itemInfo.betJetton >= 1000L)
         {
@@ -421,8 +421,8 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             time3 = _itemInfo.betJetton * (_itemInfo.disc / 10000f);
         }
 
-        disText.text = NumberText.FormatIntAmount((int)time3);
-        subText.text = NumberText.FormatAmount(_itemInfo.actualBetJetton);
+        disText.text = mp.bds((int)time3);
+        subText.text = mp.bds(_itemInfo.actualBetJetton);
 
         if (!isWin)
         {
@@ -433,7 +433,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             }
             else if (_itemInfo.win > 0L)
             {
-                textWl.text = "+" + NumberText.FormatAmount(_itemInfo.win / 10000L);
+                textWl.text = "+" + mp.bds(_itemInfo.win / 10000L);
             }
             else
             {

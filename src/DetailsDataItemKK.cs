@@ -49,7 +49,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
     /// typeObj must hold four entries, each with a child named Text. They take the first pick's two
     /// parts, then the second pick's.
     /// </summary>
-    public void ShowKkBet(LotteryProto.oneBet _itemInfo, string itemText)
+    public void OnDataUpdate(LotteryProto.oneBet _itemInfo, string itemText)
     {
         gameObject.SetActive(true);
         typeObj[0].transform.Find("Text").GetComponent<Text>().text = ConvertKB((_itemInfo.betType - 2001) / 4);
@@ -60,14 +60,14 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
         // Rooms 8 through 12 format odds through the special-room path.
         if (_itemInfo.roomType == 8 || _itemInfo.roomType == 9 || _itemInfo.roomType == 10 || _itemInfo.roomType == 11 || _itemInfo.roomType == 12)
         {
-            WriteAllCoinData.ShowOddsForSpecialRoom(oddsText, _itemInfo.odds);
+            WriteAllCoinData.WriteBottomNote(oddsText, _itemInfo.odds);
         }
         else
         {
-            WriteAllCoinData.ShowOdds(oddsText, _itemInfo.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText, _itemInfo.odds);
         }
 
-        betText.text = NumberText.FormatAmount(_itemInfo.betJetton);
+        betText.text = mp.bds(_itemInfo.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
 
         // Open bets use a smaller font when Screen is not 1, and they never abbreviate to "k".
@@ -104,8 +104,8 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             time3 = _itemInfo.betJetton * (_itemInfo.disc / 10000f);
         }
 
-        disText.text = NumberText.FormatIntAmount((int)time3);
-        subText.text = NumberText.FormatAmount(_itemInfo.betActualJetton);
+        disText.text = mp.bds((int)time3);
+        subText.text = mp.bds(_itemInfo.betActualJetton);
         textWl.color = new Color(0.24f, 0.6f, 0, 1);
         textWl.text = itemText;
     }
@@ -120,16 +120,16 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
         switch (index)
         {
             case 0:
-                result = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Big);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                result = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Small);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                result = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_ODD);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                result = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Even);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
                 break;
         }
         return result;
@@ -151,10 +151,10 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
                 result = "Kop";
                 break;
             case 2:
-                result = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Head);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case 3:
-                result = RenteZo<LocManager>.GetInstance().GetStr(GameTypeKeys.KEY_GAMETYPE_Tail);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
         return result;
@@ -169,7 +169,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
     }
 
     /// <summary>
-    /// Produces the same output as ShowKkBet.
+    /// Produces the same output as the live-bet OnDataUpdate.
     /// </summary>
     public void ShowKkBetOutcome(LotteryProto.oneBet _itemInfo, string itemText)
     {
@@ -182,14 +182,14 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
         bool specialRoom = _itemInfo.roomType >= 8 && _itemInfo.roomType <= 12;
         if (specialRoom)
         {
-            WriteAllCoinData.ShowOddsForSpecialRoom(oddsText, _itemInfo.odds);
+            WriteAllCoinData.WriteBottomNote(oddsText, _itemInfo.odds);
         }
         else
         {
-            WriteAllCoinData.ShowOdds(oddsText, _itemInfo.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText, _itemInfo.odds);
         }
 
-        betText.text = NumberText.FormatAmount(_itemInfo.betJetton);
+        betText.text = mp.bds(_itemInfo.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
 
         bool bigBet = _itemInfo.betJetton >= 1000000L;
@@ -206,8 +206,8 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             ? _itemInfo.betJetton * (1f - _itemInfo.odds / 10000f) * (_itemInfo.disc / 10000f)
             : _itemInfo.betJetton * (_itemInfo.disc / 10000f);
 
-        disText.text = NumberText.FormatIntAmount((int)discount);
-        subText.text = NumberText.FormatAmount(_itemInfo.betActualJetton);
+        disText.text = mp.bds((int)discount);
+        subText.text = mp.bds(_itemInfo.betActualJetton);
         textWl.color = new Color(0.24f, 0.6f, 0, 1);
         textWl.text = itemText;
     }
@@ -215,7 +215,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
     /// <summary>
     /// Fills the row from a history record; the second pick comes from betType2.
     /// </summary>
-    public void ShowKkHistory(oneBetHistory_Lottery _itemInfo, int gameType, bool isWin, bool isCanceled)
+    public void OnDataUpdate(oneBetHistory_Lottery _itemInfo, int gameType, bool isWin, bool isCanceled)
     {
         gameObject.SetActive(true);
         typeObj[0].transform.Find("Text").GetComponent<Text>().text = ConvertKB((_itemInfo.betType - 2001) / 4);
@@ -225,14 +225,14 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
 
         if (gameType == 8 || gameType == 9 || gameType == 10 || gameType == 11 || gameType == 12)
         {
-            WriteAllCoinData.ShowOddsForSpecialRoom(oddsText, _itemInfo.odds);
+            WriteAllCoinData.WriteBottomNote(oddsText, _itemInfo.odds);
         }
         else
         {
-            WriteAllCoinData.ShowOdds(oddsText, _itemInfo.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText, _itemInfo.odds);
         }
 
-        betText.text = NumberText.FormatAmount(_itemInfo.betJetton);
+        betText.text = mp.bds(_itemInfo.betJetton);
 
         // PlayerPrefs.GetInt returns 0 for an unset key, so the short form applies unless Screen
         // is exactly 1. Integer division truncates: 1500 becomes "1k".
@@ -252,10 +252,10 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             betText.fontSize = 40;
         }
 
-        subText.text = NumberText.FormatAmount(_itemInfo.actualBetJetton);
+        subText.text = mp.bds(_itemInfo.actualBetJetton);
         // This discount leaves odds out: a stake of 1000 with disc 200 shows 20 even when odds are
         // negative.
-        disText.text = NumberText.FormatAmount((long)(_itemInfo.betJetton * (_itemInfo.disc / 10000f)));
+        disText.text = mp.bds((long)(_itemInfo.betJetton * (_itemInfo.disc / 10000f)));
 
         // When isWin is true, the result text and colour are not set here, so they keep whatever
         // the row last held.
@@ -270,7 +270,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             else if (_itemInfo.win > 0L)
             {
                 // Integer division by 10000, so a win of 25000 shows as +2.
-                textWl.text = "+" + NumberText.FormatAmount(_itemInfo.win / 10000L);
+                textWl.text = "+" + mp.bds(_itemInfo.win / 10000L);
             }
             else
             {
@@ -282,7 +282,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
     }
 
     /// <summary>
-    /// Produces the same output as ShowKkHistory.
+    /// Produces the same output as the history OnDataUpdate.
     /// </summary>
     public void ShowKkHistoryEntry(oneBetHistory_Lottery _itemInfo, int gameType, bool isWin, bool isCanceled)
     {
@@ -294,14 +294,14 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
 
         if (gameType == 8 || gameType == 9 || gameType == 10 || gameType == 11 || gameType == 12)
         {
-            WriteAllCoinData.ShowOddsForSpecialRoom(oddsText, _itemInfo.odds);
+            WriteAllCoinData.WriteBottomNote(oddsText, _itemInfo.odds);
         }
         else
         {
-            WriteAllCoinData.ShowOdds(oddsText, _itemInfo.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText, _itemInfo.odds);
         }
 
-        betText.text = NumberText.FormatAmount(_itemInfo.betJetton);
+        betText.text = mp.bds(_itemInfo.betJetton);
 
         if (PlayerPrefs.GetInt("Screen") != 1 && _itemInfo.betJetton >= 1000L)
         {
@@ -319,8 +319,8 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             betText.fontSize = 40;
         }
 
-        subText.text = NumberText.FormatAmount(_itemInfo.actualBetJetton);
-        disText.text = NumberText.FormatAmount((long)(_itemInfo.betJetton * (_itemInfo.disc / 10000f)));
+        subText.text = mp.bds(_itemInfo.actualBetJetton);
+        disText.text = mp.bds((long)(_itemInfo.betJetton * (_itemInfo.disc / 10000f)));
 
         if (!isWin)
         {
@@ -331,7 +331,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             }
             else if (_itemInfo.win > 0L)
             {
-                textWl.text = "+" + NumberText.FormatAmount(_itemInfo.win / 10000L);
+                textWl.text = "+" + mp.bds(_itemInfo.win / 10000L);
             }
             else
             {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// One row of the lottery bet history for zodiac bets. Each OnDataUpdate overload refills every
 /// field it touches, so a pooled row can be reused.
 /// </summary>
-public class DetailsDataItemSHIO : MonoBehaviour, DetailsItemBase {
+public class DetailsDataItemSHIO : MonoBehaviour, IBetDetailsItem {
 
     [SerializeField]
     private GameObject guessZ; //竞猜属性（如3BR、5M等）限生肖
@@ -29,17 +29,17 @@ public class DetailsDataItemSHIO : MonoBehaviour, DetailsItemBase {
     {
         //ui
         guessZ.GetComponent<Image>().sprite = shio[itemData.betType - 501];
-        guessZ.transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText((LocalizationKeyId)(itemData.betType - 501 + 43));
+        guessZ.transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText((LocKey)(itemData.betType - 501 + 43));
         gameObject.SetActive(true);
-        WriteAllCoinData.SetOddsNumber(oddsText, itemData.odds); //注券倍率
-        betText.text = LanguageLogicFilter.GetValue(itemData.betJetton); //总注下注
+        WriteAllCoinData.WritedibetOdds(oddsText, itemData.odds); //注券倍率
+        betText.text = mp.bds(itemData.betJetton); //总注下注
         // In every screen mode except 1, stakes of 1000 or more are shortened with integer
         // division, so 2500 shows as "2k".
         if (PlayerPrefs.GetInt("Screen") !=1 && itemData.betJetton >= 1000)
         {
             betText.text = ( itemData.betJetton / 1000)+ "k"; //总注下注
         }
-        subText.text = LanguageLogicFilter.GetValue(itemData.actualBetJetton);  //瓜分
+        subText.text = mp.bds(itemData.actualBetJetton);  //瓜分
         betText.transform.parent.GetComponent<Image>().enabled = false;
 
         if (itemData.betJetton >= 1000000)
@@ -64,11 +64,11 @@ public class DetailsDataItemSHIO : MonoBehaviour, DetailsItemBase {
             disCountValue = itemData.betJetton * (itemData.disc / 10000f);
         }
         // The int cast truncates, so 299.9 shows as 299.
-        disText.text = LanguageLogicFilter.GetValue((int)disCountValue); //主区折扣
+        disText.text = mp.bds((int)disCountValue); //主区折扣
 
         if (isBet) //已经进入瓜分阶段，显示瓜分数
         {
-            subText.text = LanguageLogicFilter.GetValue(itemData.actualBetJetton);
+            subText.text = mp.bds(itemData.actualBetJetton);
         }
         else
         {
@@ -79,7 +79,7 @@ public class DetailsDataItemSHIO : MonoBehaviour, DetailsItemBase {
                 textWl.text = itemData.wlShow;
             }else if(itemData.win > 0)
             {
-                textWl.text = "+" + LanguageLogicFilter.GetValue(itemData.win / 10000);
+                textWl.text = "+" + mp.bds(itemData.win / 10000);
             }
             else
             {
@@ -98,11 +98,11 @@ public class DetailsDataItemSHIO : MonoBehaviour, DetailsItemBase {
     {
         //UI
         guessZ.GetComponent<Image>().sprite = shio[itemData.betType - 501];
-        guessZ.transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText((LocalizationKeyId)(itemData.betType - 501 + 43));
+        guessZ.transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText((LocKey)(itemData.betType - 501 + 43));
         gameObject.SetActive(true);
-        WriteAllCoinData.SetOddsNumber(oddsText, itemData.odds); //注券倍率
-        betText.text = LanguageLogicFilter.GetValue(itemData.betJetton);
-        subText.text = LanguageLogicFilter.GetValue(itemData.betActualJetton);
+        WriteAllCoinData.WritedibetOdds(oddsText, itemData.odds); //注券倍率
+        betText.text = mp.bds(itemData.betJetton);
+        subText.text = mp.bds(itemData.betActualJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
@@ -136,7 +136,7 @@ public class DetailsDataItemSHIO : MonoBehaviour, DetailsItemBase {
         {
             disCountValue = itemData.betJetton * (itemData.disc / 10000f);
         }
-        disText.text = LanguageLogicFilter.GetValue((int)disCountValue);
+        disText.text = mp.bds((int)disCountValue);
 
         textWl.color = new Color(0.24f, 0.6f, 0f, 1f);
         textWl.text = huiText;

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// One row of the lottery bet history for the digit games. The bet description in guessM and guessE
 /// depends on roomType.
 /// </summary>
-public class DetailsDataItemTT : MonoBehaviour, DetailsItemBase {
+public class DetailsDataItemTT : MonoBehaviour, IBetDetailsItem {
 
     [SerializeField]
     private GameObject guessM; //描述竞猜
@@ -34,14 +34,14 @@ public class DetailsDataItemTT : MonoBehaviour, DetailsItemBase {
         // Rooms 8 to 12 show the odds field with SetBetNumber. All other rooms use SetOddsNumber.
         if(itemData.roomType==8||itemData.roomType==9||itemData.roomType==10 || itemData.roomType == 11 || itemData.roomType == 12)
         {
-            WriteAllCoinData.SetBetNumber(oddsText[0], itemData.odds);
+            WriteAllCoinData.WriteBottomNote(oddsText[0], itemData.odds);
         }
         else
         {
-            WriteAllCoinData.SetOddsNumber (oddsText[0], itemData.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], itemData.odds);
         }
         
-        betText.text = LanguageLogicFilter.GetValue(itemData.betJetton);
+        betText.text = mp.bds(itemData.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
 
         if (PlayerPrefs.GetInt("Screen") == 1)
@@ -79,8 +79,8 @@ public class DetailsDataItemTT : MonoBehaviour, DetailsItemBase {
             disCountValue = itemData.betJetton * (itemData.disc / 10000f);
         }
         // The long cast truncates the fractional part of the discount.
-        disCountText.text = LanguageLogicFilter.GetValue((long)disCountValue);
-        subText.text = LanguageLogicFilter.GetValue(itemData.betActualJetton);
+        disCountText.text = mp.bds((long)disCountValue);
+        subText.text = mp.bds(itemData.betActualJetton);
         // Room 10 and any other room leave guessM and guessE as they were before this call.
         switch (itemData.roomType)
         {
@@ -90,10 +90,10 @@ public class DetailsDataItemTT : MonoBehaviour, DetailsItemBase {
                 {
                     // Room 8 bets start at 601, and the key is betType - 545. For example, 602
                     // gives key 57. Both branches of the ternary give the same key.
-                    guessM.transform.Find("Label").GetComponent<Text>().text = itemData.betType == 601 ? LocManager.GetInstance().GetText((LocalizationKeyId)(itemData.betType - 601 + 56)) : LocManager.GetInstance().GetText((LocalizationKeyId)(itemData.betType - 601 + 56));
+                    guessM.transform.Find("Label").GetComponent<Text>().text = itemData.betType == 601 ? LocManager.GetInstance().GetText((LocKey)(itemData.betType - 601 + 56)) : LocManager.GetInstance().GetText((LocKey)(itemData.betType - 601 + 56));
                 } else
                 {
-                    guessM.GetComponent<Text>().text = itemData.betType == 601 ? LocManager.GetInstance().GetText((LocalizationKeyId)(itemData.betType - 601 + 56)) : LocManager.GetInstance().GetText((LocalizationKeyId)(itemData.betType - 601 + 56));
+                    guessM.GetComponent<Text>().text = itemData.betType == 601 ? LocManager.GetInstance().GetText((LocKey)(itemData.betType - 601 + 56)) : LocManager.GetInstance().GetText((LocKey)(itemData.betType - 601 + 56));
                 }             
                 break;
             case 9:
@@ -101,10 +101,10 @@ public class DetailsDataItemTT : MonoBehaviour, DetailsItemBase {
                 {
                     // Room 9 bets start at 701, and dasar maps them to keys in a fixed order. For
                     // example, 702 gives key 61. betType must be between 701 and 704.
-                    guessM.transform.Find("Label").GetComponent<Text>().text = LocManager.GetInstance().GetText((LocalizationKeyId)dasar[itemData.betType - 701]);
+                    guessM.transform.Find("Label").GetComponent<Text>().text = LocManager.GetInstance().GetText((LocKey)dasar[itemData.betType - 701]);
                 }else
                 {
-                    guessM.GetComponent<Text>().text = LocManager.GetInstance().GetText((LocalizationKeyId)dasar[itemData.betType - 701]);
+                    guessM.GetComponent<Text>().text = LocManager.GetInstance().GetText((LocKey)dasar[itemData.betType - 701]);
                 }
                 
                 break;
@@ -145,14 +145,14 @@ public class DetailsDataItemTT : MonoBehaviour, DetailsItemBase {
 
         if (roomType == 8 || roomType == 9 || roomType == 10 || roomType == 11 || roomType == 12)
         {
-            WriteAllCoinData.SetBetNumber(oddsText[0], itemData.odds);
+            WriteAllCoinData.WriteBottomNote(oddsText[0], itemData.odds);
         }
         else
         {
-            WriteAllCoinData.SetOddsNumber(oddsText[0], itemData.odds);
+            WriteAllCoinData.WritedibetOdds(oddsText[0], itemData.odds);
         }
         
-        betText.text = LanguageLogicFilter.GetValue(itemData.betJetton);
+        betText.text = mp.bds(itemData.betJetton);
         // In every screen mode except 1, stakes of 1000 or more are shortened with integer
         // division, so 1999 shows as "1k".
         if (PlayerPrefs.GetInt("Screen") != 1 && itemData.betJetton>=1000)
@@ -179,8 +179,8 @@ public class DetailsDataItemTT : MonoBehaviour, DetailsItemBase {
         {
             disCountValue = itemData.betJetton * (itemData.disc / 10000f);
         }
-        disCountText.text = LanguageLogicFilter.GetValue((long)disCountValue);
-        subText.text = LanguageLogicFilter.GetValue(itemData.actualBetJetton);
+        disCountText.text = mp.bds((long)disCountValue);
+        subText.text = mp.bds(itemData.actualBetJetton);
         // The result is shown only before the bet reaches the distribution phase. After that
         // textWl keeps its previous text and color.
         if (!isBet) //未进入瓜分阶段时显示输赢
@@ -193,7 +193,7 @@ public class DetailsDataItemTT : MonoBehaviour, DetailsItemBase {
             else if (itemData.win > 0)
             {
                 // win is scaled by 10000, and the integer division drops the remainder.
-                textWl.text = "+" + LanguageLogicFilter.GetValue(itemData.win / 10000);
+                textWl.text = "+" + mp.bds(itemData.win / 10000);
             }
             else
             {
@@ -207,23 +207,23 @@ public class DetailsDataItemTT : MonoBehaviour, DetailsItemBase {
             case 8:
                 if (guessM.transform.Find("Label") != null)
                 {
-                    guessM.transform.Find("Label").GetComponent<Text>().text = itemData.betType == 601 ? LocManager.GetInstance().GetText((LocalizationKeyId)(itemData.betType - 601 + 56)) : LocManager.GetInstance().GetText((LocalizationKeyId)(itemData.betType - 601 + 56));
+                    guessM.transform.Find("Label").GetComponent<Text>().text = itemData.betType == 601 ? LocManager.GetInstance().GetText((LocKey)(itemData.betType - 601 + 56)) : LocManager.GetInstance().GetText((LocKey)(itemData.betType - 601 + 56));
                 }
                 else
                 {
-                    guessM.GetComponent<Text>().text = itemData.betType == 601 ? LocManager.GetInstance().GetText((LocalizationKeyId)(itemData.betType - 601 + 56)) : LocManager.GetInstance().GetText((LocalizationKeyId)(itemData.betType - 601 + 56));
+                    guessM.GetComponent<Text>().text = itemData.betType == 601 ? LocManager.GetInstance().GetText((LocKey)(itemData.betType - 601 + 56)) : LocManager.GetInstance().GetText((LocKey)(itemData.betType - 601 + 56));
                 }
                       
                 break;
             case 9:
                 if (guessM.transform.Find("Label") != null)
                 {
-                    guessM.transform.Find("Label").GetComponent<Text>().text = LocManager.GetInstance().GetText((LocalizationKeyId)dasar[itemData.betType - 701]);
+                    guessM.transform.Find("Label").GetComponent<Text>().text = LocManager.GetInstance().GetText((LocKey)dasar[itemData.betType - 701]);
                 }
                 else
                 {
                     Debug.Log("在游戏类型9下面押注为："+ itemData.betType);
-                    guessM.GetComponent<Text>().text = LocManager.GetInstance().GetText((LocalizationKeyId)dasar[itemData.betType - 701]);
+                    guessM.GetComponent<Text>().text = LocManager.GetInstance().GetText((LocKey)dasar[itemData.betType - 701]);
                 }
                 
                 break;
@@ -246,7 +246,7 @@ public class DetailsDataItemTT : MonoBehaviour, DetailsItemBase {
     /// </summary>
     string GetFZ(int index)
     {
-        string str = LocManager.GetInstance().GetText((LocalizationKeyId)(index + 65));
+        string str = LocManager.GetInstance().GetText((LocKey)(index + 65));
 
         return str;
     }

@@ -15,16 +15,16 @@ internal class FiveDragonNewLoc : LocManagerBase
     /// </summary>
     internal override void Init()
     {
-        RenteZo<GameRes>.GetInstance().tg<FenbeNex.Language_FIVEDRAGONNEW, FenbeNex.Language_FIVEDRAGONNEWItem>("Language_fivedragonnew", false, false);
-        this.languageItems = RenteZo<GameRes>.GetInstance().th<FenbeNex.Language_FIVEDRAGONNEWItem>();
-        RenteZo<GameRes>.GetInstance().tg<FenbeNex.Sound_FiveDragonNew, FenbeNex.Sound_FiveDragonNewItem>("5DragonNewSound", false, false);
-        this.soundItems = RenteZo<GameRes>.GetInstance().th<FenbeNex.Sound_FiveDragonNewItem>();
-        RenteZo<GameRes>.GetInstance().tg<FenbeNex.Dragon_SymbolNew, FenbeNex.Dragon_SymbolNewItem>("DragonNewSymbols", false, false);
-        this.symbolItems = RenteZo<GameRes>.GetInstance().th<FenbeNex.Dragon_SymbolNewItem>();
-        RenteZo<GameRes>.GetInstance().tg<FenbeNex.Dragon_SymbolPoolNew, FenbeNex.Dragon_SymbolPoolNewItem>("DragonNewSymbolPool", false, false);
-        this.symbolPoolItems = RenteZo<GameRes>.GetInstance().th<FenbeNex.Dragon_SymbolPoolNewItem>();
-        RenteZo<GameRes>.GetInstance().tg<FenbeNex.Dragon_ReelProbabilityNew, FenbeNex.Dragon_ReelProbabilityNewItem>("DragonNewReelProbability", false, false);
-        this.reelProbabilityItems = RenteZo<GameRes>.GetInstance().th<FenbeNex.Dragon_ReelProbabilityNewItem>();
+        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_FIVEDRAGONNEW, FenbeNex.Language_FIVEDRAGONNEWItem>("Language_fivedragonnew", false, false);
+        this.languageItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_FIVEDRAGONNEWItem>();
+        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_FiveDragonNew, FenbeNex.Sound_FiveDragonNewItem>("5DragonNewSound", false, false);
+        this.soundItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_FiveDragonNewItem>();
+        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Dragon_SymbolNew, FenbeNex.Dragon_SymbolNewItem>("DragonNewSymbols", false, false);
+        this.symbolItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Dragon_SymbolNewItem>();
+        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Dragon_SymbolPoolNew, FenbeNex.Dragon_SymbolPoolNewItem>("DragonNewSymbolPool", false, false);
+        this.symbolPoolItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Dragon_SymbolPoolNewItem>();
+        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Dragon_ReelProbabilityNew, FenbeNex.Dragon_ReelProbabilityNewItem>("DragonNewReelProbability", false, false);
+        this.reelProbabilityItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Dragon_ReelProbabilityNewItem>();
     }
     /// <summary>
     /// An index past the end of the sound table yields "xx" instead of throwing; a negative index
@@ -42,7 +42,7 @@ internal class FiveDragonNewLoc : LocManagerBase
     /// Unknown ids and languages other than English, Thai and the IN key return an empty string,
     /// which callers treat as no text.
     /// </summary>
-    internal override string GetText(int id, t language)
+    internal override string GetText(int id, LocKey language)
     {
         int type = id;
         // FindIndex returns the first match, so a duplicate id in the table hides every later row
@@ -52,11 +52,11 @@ internal class FiveDragonNewLoc : LocManagerBase
         {
             switch (language)
             {
-                case t.KEY_EN:
+                case LocKey.KEY_EN:
                     return this.languageItems[num].enValue;
-                case t.KEY_TH:
+                case LocKey.KEY_TH:
                     return this.languageItems[num].thValue;
-                case t.KEY_IN:
+                case LocKey.KEY_IN:
                     return this.languageItems[num].inValue;
             }
         }
@@ -71,7 +71,7 @@ internal class FiveDragonNewLoc : LocManagerBase
     /// symbols); callers read them by position, so the order must not change. Null when the symbol
     /// is past the table end.
     /// </summary>
-    public string[] GetSymbolData(z symbol)
+    public string[] GetSymbolData(DragonType symbol)
     {
         int num = (int)symbol;
         if (num < this.symbolItems.Count)
@@ -107,7 +107,7 @@ internal class FiveDragonNewLoc : LocManagerBase
     /// <summary>
     /// Null when the reel number is past the table end.
     /// </summary>
-    public FenbeNex.Dragon_ReelProbabilityNewItem GetReelProbability(x reel)
+    public FenbeNex.Dragon_ReelProbabilityNewItem GetReelProbability(DragonReel reel)
     {
         if ((int)reel < this.reelProbabilityItems.Count)
         {

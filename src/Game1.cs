@@ -85,10 +85,10 @@ public class Game1 : GameIDManager {
 		objItem [ItemId].GetComponent<Game1Item> ().UnOnClick ();
 	}
 	
-	static void BtnSMain_FX( LMMsgIdDefine os){
+	static void BtnSMain_FX( MessageBoxResult os){
 		// Only code 0 closes the dialog.
 		if ((int)os == 0) {
-			UIManager.instance.HideModelLessUI (UIManager.instance.UIGameBegin);
+			mn.bas(mn.zt());
 		}
 	}
 
@@ -139,7 +139,7 @@ public class Game1 : GameIDManager {
         }
         // The message box is created before the empty check, so both the confirm and the error
         // path reuse this one object.
-        GameObject obj = UIManager.instance.CreateSysModelUI(UIManager.instance.UIGameBegin, false);
+        GameObject obj = mn.bax(mn.zt(), false);
         // Reaching here with rows in bets means every row with content passed, because any bad row
         // returns early.
         if (bets.Count != 0)
@@ -149,7 +149,7 @@ public class Game1 : GameIDManager {
             if (obj)
             {
                 UIMessageBoxPage uiMessageBox = obj.GetComponent<UIMessageBoxPage>();
-                if (uiMessageBox) uiMessageBox.UpdateContentOKCacel(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, SendOrder);
+                if (uiMessageBox) uiMessageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, SendOrder);
                
             }
             
@@ -169,7 +169,7 @@ public class Game1 : GameIDManager {
             if (obj)
             {
                 UIMessageBoxPage uiMessageBox = obj.GetComponent<UIMessageBoxPage>();
-                if (uiMessageBox) uiMessageBox.UpdateContentOKCacel(enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", SendOrderOne);
+                if (uiMessageBox) uiMessageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", SendOrderOne);
             }
             Debug.Log("不合法的押注为：" + illegalText);
 
@@ -348,19 +348,19 @@ public class Game1 : GameIDManager {
 
 
 
-    static void SendOrderOne(LMMsgIdDefine Os){
+    static void SendOrderOne(MessageBoxResult Os){
         if ((int)Os == 0)
         {
-            UIManager.instance.HideModelLessUI(UIManager.instance.UIGameBegin);
+            mn.bas(mn.zt());
         }
      }
     /// <summary>
     /// 确定发送押注信息
     /// </summary>
     /// <param name="Os">Os.</param>
-    void SendOrder(LMMsgIdDefine Os){
+    void SendOrder(MessageBoxResult Os){
         // The dialog is hidden on any button, but bets are sent only when the code is 0.
-        UIManager.instance.HideModelLessUI(UIManager.instance.UIGameBegin);
+        mn.bas(mn.zt());
         if ((int)Os == 0)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -369,7 +369,7 @@ public class Game1 : GameIDManager {
     }
 
     void SendBetsData(){
-    RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundType.VelviRo_UICLICK));
+    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
     // Only the rows gathered by the last SendMsgBuyOld call are sent, so SendMsgBuyOld must run first.
     LotteryProto.CS_SUBS_SEND_BET Message = new LotteryProto.CS_SUBS_SEND_BET ();
 	for (int i = 0; i < bets.Count; ++i)
@@ -378,9 +378,9 @@ public class Game1 : GameIDManager {
 	}
 	string jsonData = JsonUtility.ToJson(Message);
 	// The loading overlay is shown before the request goes out, while the reply is awaited.
-	UIManager.instance.CreateSysModelUI(UIManager.instance.UISysModelLoading, false);
+	mn.bax(mn.sm, false);
 	// Sent as JSON under game id "40".
-	NetManager.instance.SendCustomCMD(CommandId.CMD_GAME_MESSAGE,"40", 1, jsonData);
+	mn.bbb(CommandId.CMD_GAME_MESSAGE,"40", 1, jsonData);
 	
       
     }
@@ -454,7 +454,7 @@ public class Game1 : GameIDManager {
         SendBetsData();
     }
 
-    void ConfirmOrder(LMMsgIdDefine Os)
+    void ConfirmOrder(MessageBoxResult Os)
     {
         SendOrder(Os);
     }

@@ -50,7 +50,7 @@ public class Game10ColokTengaHtepi : GameIDManager
 
     private void SendBets()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buu(bi.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The whole bets list built by the last check is sent in one message, so it must be filled
         // by bdhx or SendMsgBuyOld before this runs.
         string text = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
@@ -61,19 +61,19 @@ public class Game10ColokTengaHtepi : GameIDManager
         mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, text);
     }
 
-    private static void OnInvalidBetsClosed(ng result)
+    private static void OnInvalidBetsClosed(MessageBoxResult result)
     {
-        if (result == ng.enMsgBoxResult_OK)
+        if (result == MessageBoxResult.OK)
         {
             mn.bas(mn.zt());
         }
     }
 
-    private void OnConfirmBets(ng result)
+    private void OnConfirmBets(MessageBoxResult result)
     {
         // The message box is closed before sending, whether the player chose OK or cancel.
         mn.bas(mn.zt());
-        if (result == ng.enMsgBoxResult_OK)
+        if (result == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
             SendBets();
@@ -101,7 +101,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         // are not written from their sums.
         if (num > 0)
         {
-            this.objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bdr(num);
+            this.objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(num);
         }
         else
         {
@@ -206,7 +206,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
                 if (component != null)
                 {
-                    component.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new nh(this.OnConfirmBets));
+                    component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new OnSelected(this.OnConfirmBets));
                 }
             }
         }
@@ -218,7 +218,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 UIMessageBoxPage component2 = gameObject.GetComponent<UIMessageBoxPage>();
                 if (component2 != null)
                 {
-                    component2.ccp(nf.enMessageBoxType_OK, "Title", "Please check again the detail ", new nh(Game10ColokTengaHtepi.OnInvalidBetsClosed));
+                    component2.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", new OnSelected(Game10ColokTengaHtepi.OnInvalidBetsClosed));
                 }
             }
 
@@ -346,7 +346,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
                 if (component != null)
                 {
-                    component.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new nh(this.OnConfirmBets));
+                    component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new OnSelected(this.OnConfirmBets));
                 }
             }
         }
@@ -358,7 +358,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 UIMessageBoxPage component2 = gameObject.GetComponent<UIMessageBoxPage>();
                 if (component2 != null)
                 {
-                    component2.ccp(nf.enMessageBoxType_OK, "Title", "Please check again the detail ", new nh(Game10ColokTengaHtepi.OnInvalidBetsClosed));
+                    component2.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", new OnSelected(Game10ColokTengaHtepi.OnInvalidBetsClosed));
                 }
             }
 

@@ -69,15 +69,15 @@ public class Game10Item : MonoBehaviour
             int oo = 0;
             if (numType == 601)
             {
-                transform.Find("TextType").GetComponent<Text>().text = LocManager.GetInstance().GetTextByKey(o.KEY_GAMETYPE_MIDDLE);
+                transform.Find("TextType").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_MIDDLE);
                 oo = (int)(oddsN * 10000);
-                WriteAllCoinData.setL(txtOdds[0], oo);
+                WriteAllCoinData.WritedibetOdds(txtOdds[0], oo);
             }
             else
             {
-                transform.Find("TextType").GetComponent<Text>().text = LocManager.GetInstance().GetTextByKey(o.KEY_GAMETYPE_Edge);
+                transform.Find("TextType").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Edge);
                 oo = (int)(oddsO * 10000);
-                WriteAllCoinData.setL(txtOdds[0], oo);
+                WriteAllCoinData.WritedibetOdds(txtOdds[0], oo);
             }
         }
     }
@@ -317,16 +317,16 @@ public class Game10Item : MonoBehaviour
             int odds = 0;
             if (numType == 601)
             {
-                transform.Find("TextType").GetComponent<Text>().text = LocManager.GetInstance().GetTextByKey(o.KEY_GAMETYPE_MIDDLE);
+                transform.Find("TextType").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_MIDDLE);
                 // numType 601 shows oddsN; any other value, including -1, shows oddsO.
                 odds = (int)(oddsN * 10000);
-                WriteAllCoinData.setL(txtOdds[0], odds);
+                WriteAllCoinData.WritedibetOdds(txtOdds[0], odds);
             }
             else
             {
-                transform.Find("TextType").GetComponent<Text>().text = LocManager.GetInstance().GetTextByKey(o.KEY_GAMETYPE_Edge);
+                transform.Find("TextType").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Edge);
                 odds = (int)(oddsO * 10000);
-                WriteAllCoinData.setL(txtOdds[0], odds);
+                WriteAllCoinData.WritedibetOdds(txtOdds[0], odds);
             }
         }
     }
@@ -523,12 +523,12 @@ public class Game10Item : MonoBehaviour
                 // Server odds arrive scaled by 10000; they are stored as a ratio here and scaled
                 // back up for display in func_HideImage.
                 oddsN = odds[i].odds / 10000f;
-                WriteAllCoinData.setL(txtOdds[0], odds[i].odds);
+                WriteAllCoinData.WritedibetOdds(txtOdds[0], odds[i].odds);
             }
             else
             {
                 oddsO = odds[i].odds / 10000f;
-                WriteAllCoinData.setL(txtOdds[1], odds[i].odds);
+                WriteAllCoinData.WritedibetOdds(txtOdds[1], odds[i].odds);
             }
         }
     }

@@ -85,11 +85,11 @@ public class Game11Dasar : GameIDManager
     {
     }
 
-    static private void gotomain(NDialog.enMessageBoxButton button)
+    static private void gotomain(MessageBoxResult button)
     {
-        if (button == NDialog.enMessageBoxButton.BTN_OK)
+        if (button == MessageBoxResult.OK)
         {
-            ZNet.closepanel(ZNet.msgboxpanel());
+            mn.bas(mn.zt());
         }
     }
 
@@ -121,16 +121,16 @@ public class Game11Dasar : GameIDManager
 
 
 
-        RenteZo<SoundManager>.GetInstance().enterGrounp(RenteZo<LocManager>.GetInstance().getByID(LOCALTEXT.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         //变换一下结构
         string Key = JsonUtility.ToJson(new CS_SUBS_SEND_BET { betLists = bets.ToArray() });
 
         // The wait panel is shown before the request goes out, so the player cannot act while the
         // server replies.
-        ZNet.showpanel(ZNet.waitpanel, false);
+        mn.bax(mn.sm, false);
 
-        ZNet.c2sSend(CommandId.CMD_GAME_MESSAGE, "40", 1, Key);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, Key);
 
     }
     #endregion
@@ -187,7 +187,7 @@ public class Game11Dasar : GameIDManager
         if (Num > 0)
         {
             //输入的押注数
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = StringHelper.ChangeMoneyType(Num);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(Num);
             
         }
         else
@@ -198,9 +198,9 @@ public class Game11Dasar : GameIDManager
             return;
         }
         //总 折扣数
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = StringHelper.ChangeMoneyType(DisMoney);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(DisMoney);
         //总 赔率金额
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = StringHelper.ChangeMoneyType(sumOfMoney);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(sumOfMoney);
     }
 
     public override void SendMsgBuyOld()
@@ -243,7 +243,7 @@ public class Game11Dasar : GameIDManager
 
 
         //这里弹出对话框	
-        GameObject pBox = ZNet.showpanel(ZNet.msgboxpanel(), false);
+        GameObject pBox = mn.bax(mn.zt(), false);
         // The confirm box sends nothing by itself. Only changeDate, called with OK, sends the
         // bets.
         if (bets.Count != 0)
@@ -254,7 +254,7 @@ public class Game11Dasar : GameIDManager
                 UIMessageBoxPage pboxPage = pBox.GetComponent<UIMessageBoxPage>();
                 if (pboxPage != null)
                 {
-                    pboxPage.Init(NDialog.enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new NDialog.BoxButtonEvent(changeDate));
+                    pboxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new OnSelected(changeDate));
                 }
             }
         }
@@ -266,7 +266,7 @@ public class Game11Dasar : GameIDManager
                 UIMessageBoxPage pboxPage = pBox.GetComponent<UIMessageBoxPage>();
                 if (pboxPage != null)
                 {
-                    pboxPage.Init(NDialog.enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", gotomain);
+                    pboxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", gotomain);
                 }
             }
 
@@ -327,7 +327,7 @@ public class Game11Dasar : GameIDManager
 
 
         //这里弹出对话框	
-        GameObject pBox = ZNet.showpanel(ZNet.msgboxpanel(), false);
+        GameObject pBox = mn.bax(mn.zt(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
@@ -336,7 +336,7 @@ public class Game11Dasar : GameIDManager
                 UIMessageBoxPage pboxPage = pBox.GetComponent<UIMessageBoxPage>();
                 if (pboxPage != null)
                 {
-                    pboxPage.Init(NDialog.enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new NDialog.BoxButtonEvent(changeDate));
+                    pboxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new OnSelected(changeDate));
                 }
             }
         }
@@ -348,7 +348,7 @@ public class Game11Dasar : GameIDManager
                 UIMessageBoxPage pboxPage = pBox.GetComponent<UIMessageBoxPage>();
                 if (pboxPage != null)
                 {
-                    pboxPage.Init(NDialog.enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", gotomain);
+                    pboxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", gotomain);
                 }
             }
 
@@ -402,14 +402,14 @@ public class Game11Dasar : GameIDManager
     }
     void SendbetInfo()
     {
-        RenteZo<SoundManager>.GetInstance().enterGrounp(RenteZo<LocManager>.GetInstance().getByID(LOCALTEXT.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         //变换一下结构
         string Key = JsonUtility.ToJson(new CS_SUBS_SEND_BET { betLists = bets.ToArray() });
 
-        ZNet.showpanel(ZNet.waitpanel, false);
+        mn.bax(mn.sm, false);
 
-        ZNet.c2sSend(CommandId.CMD_GAME_MESSAGE, "40", 1, Key);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, Key);
 
     }
 
@@ -430,7 +430,7 @@ public class Game11Dasar : GameIDManager
         if (Num > 0)
         {
             //输入的押注数
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = StringHelper.ChangeMoneyType(Num);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(Num);
             
         }
         else
@@ -441,9 +441,9 @@ public class Game11Dasar : GameIDManager
             return;
         }
         //总 折扣数
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = StringHelper.ChangeMoneyType(DisMoney);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(DisMoney);
         //总 赔率金额
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = StringHelper.ChangeMoneyType(sumOfMoney);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(sumOfMoney);
     }
     public void OnNumberClick(int index)
     {
@@ -553,10 +553,10 @@ public class Game11Dasar : GameIDManager
     /// <summary>
     /// The message box is closed on either button, and the bets are sent only on OK.
     /// </summary>
-    void changeDate(NDialog.enMessageBoxButton button)
+    void changeDate(MessageBoxResult button)
     {
-        ZNet.closepanel(ZNet.msgboxpanel());
-        if(button== NDialog.enMessageBoxButton.BTN_OK)
+        mn.bas(mn.zt());
+        if(button== MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
            
@@ -615,10 +615,10 @@ public class Game11Dasar : GameIDManager
     {
        
     }
-    private void changeDate003(NDialog.enMessageBoxButton button)
+    private void changeDate003(MessageBoxResult button)
     {
-        ZNet.closepanel(ZNet.msgboxpanel());
-        if (button == NDialog.enMessageBoxButton.BTN_OK)
+        mn.bas(mn.zt());
+        if (button == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
 
@@ -626,11 +626,11 @@ public class Game11Dasar : GameIDManager
         }
     }
 
-    private static void gotomain002(NDialog.enMessageBoxButton button)
+    private static void gotomain002(MessageBoxResult button)
     {
-        if (button == NDialog.enMessageBoxButton.BTN_OK)
+        if (button == MessageBoxResult.OK)
         {
-            ZNet.closepanel(ZNet.msgboxpanel());
+            mn.bas(mn.zt());
         }
     }
 }

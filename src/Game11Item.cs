@@ -32,16 +32,16 @@ public class Game11Item : MonoBehaviour
         switch (type)
         {
             case 0:
-                str = LocManager.GetInstance().getTxt(ProceduralOutHelps.KEY_GAMETYPE_Big);
+                str = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                str = LocManager.GetInstance().getTxt(ProceduralOutHelps.KEY_GAMETYPE_Small);
+                str = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                str = LocManager.GetInstance().getTxt(ProceduralOutHelps.KEY_GAMETYPE_ODD);
+                str = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                str = LocManager.GetInstance().getTxt(ProceduralOutHelps.KEY_GAMETYPE_Even);
+                str = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
                 break;
         }
 
@@ -237,12 +237,12 @@ public class Game11Item : MonoBehaviour
                 if (assetdata[i].betType == 703)
                 {
                     oddsN = assetdata[i].odds / 10000f;
-                    WriteAllCoinData.WriteAllText(txtOdds[0], assetdata[i].odds);
+                    WriteAllCoinData.WritedibetOdds(txtOdds[0], assetdata[i].odds);
                 }
                 else if (assetdata[i].betType == 704)
                 {
                     oddsO = assetdata[i].odds / 10000f;
-                    WriteAllCoinData.WriteAllText(txtOdds[1], assetdata[i].odds);
+                    WriteAllCoinData.WritedibetOdds(txtOdds[1], assetdata[i].odds);
                 }
             }
         }
@@ -253,12 +253,12 @@ public class Game11Item : MonoBehaviour
                 if (assetdata[i].betType == 701)
                 {
                     oddsN = assetdata[i].odds / 10000f;
-                    WriteAllCoinData.WriteAllText(txtOdds[0], assetdata[i].odds);
+                    WriteAllCoinData.WritedibetOdds(txtOdds[0], assetdata[i].odds);
                 }
                 else if (assetdata[i].betType == 702)
                 {
                     oddsO = assetdata[i].odds / 10000f;
-                    WriteAllCoinData.WriteAllText(txtOdds[1], assetdata[i].odds);
+                    WriteAllCoinData.WritedibetOdds(txtOdds[1], assetdata[i].odds);
                 }
             }
         }
@@ -404,11 +404,11 @@ public class Game11Item : MonoBehaviour
             // up. Truncation can turn 1.95 into 19499 when the float falls just below.
             if (GetBetType() == 701 || GetBetType() == 703)
             {
-                WriteAllCoinData.WriteAllText(txtOdds[0].transform.parent.GetComponent<Text>(), (int) (oddsN * 10000f));
+                WriteAllCoinData.WritedibetOdds(txtOdds[0].transform.parent.GetComponent<Text>(), (int) (oddsN * 10000f));
             }
             else
             {
-                WriteAllCoinData.WriteAllText(txtOdds[0].transform.parent.GetComponent<Text>(), (int) (oddsO * 10000f));
+                WriteAllCoinData.WritedibetOdds(txtOdds[0].transform.parent.GetComponent<Text>(), (int) (oddsO * 10000f));
             }
 
             // Subtracting 701 maps types 701–704 onto cases 0–3 of BetTypeString. With no
@@ -531,8 +531,8 @@ public class Game11Item : MonoBehaviour
             }
         }
 
-        txtSubtotal.text = ToolsHelper.GetCurrency((int) subtoN);
-        txtDiscount.text = ToolsHelper.GetCurrency((int) discN);
+        txtSubtotal.text = mp.bds((int) subtoN);
+        txtDiscount.text = mp.bds((int) discN);
 
         if (typeLast < 0 || subtotal == 0)
         {
@@ -625,16 +625,16 @@ public class Game11Item : MonoBehaviour
         switch (type)
         {
             case 0:
-                str = LocManager.GetInstance().getTxt(ProceduralOutHelps.KEY_GAMETYPE_Big);
+                str = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                str = LocManager.GetInstance().getTxt(ProceduralOutHelps.KEY_GAMETYPE_Small);
+                str = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                str = LocManager.GetInstance().getTxt(ProceduralOutHelps.KEY_GAMETYPE_ODD);
+                str = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                str = LocManager.GetInstance().getTxt(ProceduralOutHelps.KEY_GAMETYPE_Even);
+                str = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
                 break;
         }
 
@@ -751,11 +751,11 @@ public class Game11Item : MonoBehaviour
             transform.Find("TextType").gameObject.SetActive(state);
             if (GetBetType() == 701 || GetBetType() == 703)
             {
-                WriteAllCoinData.WriteAllText(txtOdds[0].transform.parent.GetComponent<Text>(), (int) (oddsN * 10000f));
+                WriteAllCoinData.WritedibetOdds(txtOdds[0].transform.parent.GetComponent<Text>(), (int) (oddsN * 10000f));
             }
             else
             {
-                WriteAllCoinData.WriteAllText(txtOdds[0].transform.parent.GetComponent<Text>(), (int) (oddsO * 10000f));
+                WriteAllCoinData.WritedibetOdds(txtOdds[0].transform.parent.GetComponent<Text>(), (int) (oddsO * 10000f));
             }
 
             int num = GetBetType() > 0 ? GetBetType() : 0;
@@ -850,8 +850,8 @@ public class Game11Item : MonoBehaviour
         }
 
         // The casts to int truncate toward zero before formatting, so 970.6 shows as 970.
-        txtSubtotal.text = ToolsHelper.GetCurrency((int) subtoN);
-        txtDiscount.text = ToolsHelper.GetCurrency((int) discN);
+        txtSubtotal.text = mp.bds((int) subtoN);
+        txtDiscount.text = mp.bds((int) discN);
 
         // The totals stay hidden behind the placeholder children until an option is picked and a
         // non-zero stake is typed.
@@ -923,12 +923,12 @@ public class Game11Item : MonoBehaviour
                 if (assetdata[i].betType == 703)
                 {
                     oddsN = assetdata[i].odds / 10000f;
-                    WriteAllCoinData.WriteAllText(txtOdds[0], assetdata[i].odds);
+                    WriteAllCoinData.WritedibetOdds(txtOdds[0], assetdata[i].odds);
                 }
                 else if (assetdata[i].betType == 704)
                 {
                     oddsO = assetdata[i].odds / 10000f;
-                    WriteAllCoinData.WriteAllText(txtOdds[1], assetdata[i].odds);
+                    WriteAllCoinData.WritedibetOdds(txtOdds[1], assetdata[i].odds);
                 }
             }
         }
@@ -939,12 +939,12 @@ public class Game11Item : MonoBehaviour
                 if (assetdata[i].betType == 701)
                 {
                     oddsN = assetdata[i].odds / 10000f;
-                    WriteAllCoinData.WriteAllText(txtOdds[0], assetdata[i].odds);
+                    WriteAllCoinData.WritedibetOdds(txtOdds[0], assetdata[i].odds);
                 }
                 else if (assetdata[i].betType == 702)
                 {
                     oddsO = assetdata[i].odds / 10000f;
-                    WriteAllCoinData.WriteAllText(txtOdds[1], assetdata[i].odds);
+                    WriteAllCoinData.WritedibetOdds(txtOdds[1], assetdata[i].odds);
                 }
             }
         }

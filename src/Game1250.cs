@@ -162,7 +162,7 @@ public class Game1250 : GameIDManager
               
             }
         }  
-        GameObject obj = PopupStackManager.GetInstance().PushUI(PopupStackManager.UITransform);//得到父节点弹弹窗
+        GameObject obj = mn.bax(mn.zt(), false);//得到父节点弹弹窗
         // No rows were collected, either because every row was empty or nothing passed, so only an
         // OK notice is shown.
         if(bets.Count != 0)
@@ -173,7 +173,7 @@ public class Game1250 : GameIDManager
                 UIMessageBoxPage Page = obj.GetComponent<UIMessageBoxPage>();
                 if (Page != null)
                 {
-                    Page.OpenMessageBox(UIMessageBoxPage.MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (result) =>
+                    Page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (result) =>
                    {
                        PopupStackManager.GetInstance().HideUI(PopupStackManager.UITransform);
                        if (result == UIMessageBoxPage.Result.enOK)
@@ -195,7 +195,7 @@ public class Game1250 : GameIDManager
                 UIMessageBoxPage Page = obj.GetComponent<UIMessageBoxPage>();
                 if (Page != null)
                 {
-                    Page.OpenMessageBox(UIMessageBoxPage.MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (result) =>
+                    Page.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (result) =>
                     {
                         PopupStackManager.GetInstance().HideUI(PopupStackManager.UITransform);
                     });
@@ -213,7 +213,7 @@ public class Game1250 : GameIDManager
     }
     void SendMSGType()
     {
-        SoundManager.GetInstance().ReplayClickSound(LocManager.GetInstance().GetText(LocManager.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         // bets is read here, when the dialog is answered, not when it opened; a later confirm that
         // clears bets changes what is sent.
@@ -222,8 +222,8 @@ public class Game1250 : GameIDManager
             betLists = bets.ToArray()
         });
 
-        PopupStackManager.GetInstance().PushUI(PopupStackManager.UICountRoot, false);
-        SendMessageMgr.GetInstance().SendGameMessage(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     /// <summary>

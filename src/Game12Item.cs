@@ -246,16 +246,16 @@ public class Game12Item : MonoBehaviour
 		switch (index)
 		{
 		case 0:
-			result = RenteZo<LocManager>.GetInstance().bum(o.KEY_GAMETYPE_Big);
+			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
 			break;
 		case 1:
-			result = RenteZo<LocManager>.GetInstance().bum(o.KEY_GAMETYPE_Small);
+			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
 			break;
 		case 2:
-			result = RenteZo<LocManager>.GetInstance().bum(o.KEY_GAMETYPE_ODD);
+			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
 			break;
 		case 3:
-			result = RenteZo<LocManager>.GetInstance().bum(o.KEY_GAMETYPE_Even);
+			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
 			break;
 		}
 		return result;
@@ -439,12 +439,12 @@ public class Game12Item : MonoBehaviour
 					if (oddsList[i].betType == 803)
 					{
 						oddsN = oddsList[i].odds / 10000f;
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 					}
 					else if (oddsList[i].betType == 804)
 					{
 						oddsO = oddsList[i].odds / 10000f;
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 					}
 				}
 			}
@@ -455,12 +455,12 @@ public class Game12Item : MonoBehaviour
 					if (oddsList[i].betType == 801)
 					{
 						oddsN = oddsList[i].odds / 10000f;
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 					}
 					else if (oddsList[i].betType == 802)
 					{
 						oddsO = oddsList[i].odds / 10000f;
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 					}
 				}
 			}
@@ -472,12 +472,12 @@ public class Game12Item : MonoBehaviour
 				{
 					if (oddsList[i].betType == 807)
 					{
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 						oddsN = oddsList[i].odds / 10000f;
 					}
 					else if (oddsList[i].betType == 808)
 					{
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 						oddsO = oddsList[i].odds / 10000f;
 					}
 				}
@@ -488,12 +488,12 @@ public class Game12Item : MonoBehaviour
 				{
 					if (oddsList[i].betType == 805)
 					{
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 						oddsN = oddsList[i].odds / 10000f;
 					}
 					else if (oddsList[i].betType == 806)
 					{
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 						oddsO = oddsList[i].odds / 10000f;
 					}
 				}
@@ -506,12 +506,12 @@ public class Game12Item : MonoBehaviour
 				{
 					if (oddsList[i].betType == 811)
 					{
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 						oddsN = oddsList[i].odds / 10000f;
 					}
 					else if (oddsList[i].betType == 812)
 					{
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 						oddsO = oddsList[i].odds / 10000f;
 					}
 				}
@@ -522,12 +522,12 @@ public class Game12Item : MonoBehaviour
 				{
 					if (oddsList[i].betType == 809)
 					{
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 						oddsN = oddsList[i].odds / 10000f;
 					}
 					else if (oddsList[i].betType == 810)
 					{
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 						oddsO = oddsList[i].odds / 10000f;
 					}
 				}
@@ -540,12 +540,12 @@ public class Game12Item : MonoBehaviour
 				{
 					if (oddsList[i].betType == 815)
 					{
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 						oddsN = oddsList[i].odds / 10000f;
 					}
 					else if (oddsList[i].betType == 816)
 					{
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 						oddsO = oddsList[i].odds / 10000f;
 					}
 				}
@@ -556,12 +556,12 @@ public class Game12Item : MonoBehaviour
 				{
 					if (oddsList[i].betType == 813)
 					{
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 						oddsN = oddsList[i].odds / 10000f;
 					}
 					else if (oddsList[i].betType == 814)
 					{
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 						oddsO = oddsList[i].odds / 10000f;
 					}
 				}
@@ -591,12 +591,12 @@ public class Game12Item : MonoBehaviour
 					if (oddsList[i].betType == 803)
 					{
 						oddsN = oddsList[i].odds / 10000f;
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 					}
 					else if (oddsList[i].betType == 804)
 					{
 						oddsO = oddsList[i].odds / 10000f;
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 					}
 				}
 			}
@@ -607,12 +607,12 @@ public class Game12Item : MonoBehaviour
 					if (oddsList[i].betType == 801)
 					{
 						oddsN = oddsList[i].odds / 10000f;
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 					}
 					else if (oddsList[i].betType == 802)
 					{
 						oddsO = oddsList[i].odds / 10000f;
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 					}
 				}
 			}
@@ -624,12 +624,12 @@ public class Game12Item : MonoBehaviour
 				{
 					if (oddsList[i].betType == 807)
 					{
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 						oddsN = oddsList[i].odds / 10000f;
 					}
 					else if (oddsList[i].betType == 808)
 					{
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 						oddsO = oddsList[i].odds / 10000f;
 					}
 				}
@@ -640,12 +640,12 @@ public class Game12Item : MonoBehaviour
 				{
 					if (oddsList[i].betType == 805)
 					{
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 						oddsN = oddsList[i].odds / 10000f;
 					}
 					else if (oddsList[i].betType == 806)
 					{
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 						oddsO = oddsList[i].odds / 10000f;
 					}
 				}
@@ -658,12 +658,12 @@ public class Game12Item : MonoBehaviour
 				{
 					if (oddsList[i].betType == 811)
 					{
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 						oddsN = oddsList[i].odds / 10000f;
 					}
 					else if (oddsList[i].betType == 812)
 					{
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 						oddsO = oddsList[i].odds / 10000f;
 					}
 				}
@@ -674,12 +674,12 @@ public class Game12Item : MonoBehaviour
 				{
 					if (oddsList[i].betType == 809)
 					{
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 						oddsN = oddsList[i].odds / 10000f;
 					}
 					else if (oddsList[i].betType == 810)
 					{
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 						oddsO = oddsList[i].odds / 10000f;
 					}
 				}
@@ -692,12 +692,12 @@ public class Game12Item : MonoBehaviour
 				{
 					if (oddsList[i].betType == 815)
 					{
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 						oddsN = oddsList[i].odds / 10000f;
 					}
 					else if (oddsList[i].betType == 816)
 					{
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 						oddsO = oddsList[i].odds / 10000f;
 					}
 				}
@@ -708,12 +708,12 @@ public class Game12Item : MonoBehaviour
 				{
 					if (oddsList[i].betType == 813)
 					{
-						WriteAllCoinData.gmd(txtOdds[0], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsList[i].odds);
 						oddsN = oddsList[i].odds / 10000f;
 					}
 					else if (oddsList[i].betType == 814)
 					{
-						WriteAllCoinData.gmd(txtOdds[1], oddsList[i].odds);
+						WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsList[i].odds);
 						oddsO = oddsList[i].odds / 10000f;
 					}
 				}
@@ -741,7 +741,7 @@ public class Game12Item : MonoBehaviour
 			base.transform.Find("TextType").gameObject.SetActive(show);
 			txtDiscount.text = discountPercent + "%";
 			int odds = UIGame40Root.GetInstance().hku(gtw()).odds;
-			WriteAllCoinData.gmd(txtOdds[0], odds);
+			WriteAllCoinData.WritedibetOdds(txtOdds[0], odds);
 			// The offset from 801 is floored at 0, so an unset typeNum of 0 reads as index 0. Then
 			// % 4 picks the name, so 806 gives 5 % 4 = 1, the Small key.
 			int typeIndex = (typeNum - 801 > 0) ? (typeNum - 801) : 0;

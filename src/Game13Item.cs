@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Nirvana.LCTools;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -101,7 +100,7 @@ public class Game13Item : MonoBehaviour
 		// odds arrive scaled by 10000, so 12500 becomes 1.25. A negative value switches
 		// SetDiscount to its other formula.
 		this.oddsN = (float)odds / 10000f;
-		WriteAllCoinData.wPer(this.txtOdds, odds);
+		WriteAllCoinData.WritedibetOdds(this.txtOdds, odds);
 	}
 
 	public long GetDiscount()

@@ -196,7 +196,7 @@ public class Game13SilangHomo : GameIDManager
                 UIMessageBoxPage bCom = bb.GetComponent<UIMessageBoxPage>();
                 if (bCom != null)
                 {
-                    bCom.ccp(nf.enMessageBoxType_OK, "Title", UIGame40Root.GetInstance().sendText, OnNoBetClosed);
+                    bCom.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", UIGame40Root.GetInstance().sendText, OnNoBetClosed);
                 }
             }
 
@@ -212,7 +212,7 @@ public class Game13SilangHomo : GameIDManager
                 {
                     // OnConfirmBet closes the dialog and sends the bets only on OK, so cancelling
                     // leaves the table as entered.
-                    bCom.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, OnConfirmBet);
+                    bCom.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, OnConfirmBet);
                 }
             }
         }
@@ -257,7 +257,7 @@ public class Game13SilangHomo : GameIDManager
         // shown, even if some row reports a nonzero value.
         if (curCount > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bdr(curCount);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(curCount);
         }
         else
         {
@@ -354,7 +354,7 @@ public class Game13SilangHomo : GameIDManager
                 UIMessageBoxPage bCom = bb.GetComponent<UIMessageBoxPage>();
                 if (bCom != null)
                 {
-                    bCom.ccp(nf.enMessageBoxType_OK, "Title", UIGame40Root.GetInstance().sendText, OnNoBetClosed);
+                    bCom.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", UIGame40Root.GetInstance().sendText, OnNoBetClosed);
                 }
             }
 
@@ -368,7 +368,7 @@ public class Game13SilangHomo : GameIDManager
                 UIMessageBoxPage bCom = bb.GetComponent<UIMessageBoxPage>();
                 if (bCom != null)
                 {
-                    bCom.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, OnConfirmBet);
+                    bCom.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, OnConfirmBet);
                 }
             }
         }
@@ -377,7 +377,7 @@ public class Game13SilangHomo : GameIDManager
     private void SendBets()
     {
 
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buu(bi.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         // The bets list is serialized as it stands when the player confirms, so it must not change
         // between the dialog and this call.
@@ -459,21 +459,21 @@ public class Game13SilangHomo : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    private void OnConfirmBet(ng a)
+    private void OnConfirmBet(MessageBoxResult a)
     {
         // The dialog is closed whatever the player picks; bets are sent only on OK.
         mn.bas(mn.zt());
-        if (a == ng.enMessageBoxResult_OK)
+        if (a == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
             SendBets();
         }
     }
 
-    private static void OnNoBetClosed(ng a)
+    private static void OnNoBetClosed(MessageBoxResult a)
     {
         // The no-bet dialog has only an OK button, so only that result closes it.
-        if (a == ng.enMessageBoxResult_OK)
+        if (a == MessageBoxResult.OK)
         {
             mn.bas(mn.zt());
         }

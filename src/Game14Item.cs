@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Socket;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -417,7 +416,7 @@ public class Game14Item : MonoBehaviour
         // The server sends odds scaled by 10000, so 9500 becomes 0.95. ChangeDiscountOdds only
         // checks the sign of oddsN.
         oddsN = odds / 10000f;
-        WriteAllCoinData.SimpleDeal(txtOdds, odds);
+        WriteAllCoinData.WritedibetOdds(txtOdds, odds);
     }
     /// <summary>
     /// 设置倍率

@@ -278,7 +278,7 @@ public class Game14KembangKempis : GameIDManager
         }
 
         // The message box is spawned before the branch, so either outcome reuses the same page.
-        GameObject obj = NrTinyTownPoolMgr.SpawnMessageBoxPage(NrTinyTownPoolMgr.SpawnRoot(), false);
+        GameObject obj = mn.bax(mn.zt(), false);
 
         // An empty list here means every row was zero. All out-of-range rows have already returned
         // above.
@@ -291,7 +291,7 @@ public class Game14KembangKempis : GameIDManager
                 UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
                 if (page != null)
                 {
-                    page.InitMessageBoxPage(ENUM_MESSAGE_BOX_TYPE.enMessageBoxType_OK_CACNEL,
+                    page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
                         "Confirm", UIGame40Root.GetInstance().sendText, BetEventListener);
                 }
             }
@@ -305,7 +305,7 @@ public class Game14KembangKempis : GameIDManager
                 UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
                 if (page != null)
                 {
-                    page.InitMessageBoxPage(ENUM_MESSAGE_BOX_TYPE.enMessageBoxType_OK,
+                    page.ShowMessage(MessageBoxType.enMessageBoxType_OK,
                         "Title",
                         "Please check again the detail", CloseEventListener);
                 }
@@ -321,24 +321,24 @@ public class Game14KembangKempis : GameIDManager
         SendMsgBuyOld();
     }
 
-    void BetEventListener(ENUM_MESSAGE_BOX_EVENT type)
+    void BetEventListener(MessageBoxResult type)
     {
         // The page is despawned on any button, so cancelling also closes it. Bets go out only on
         // OK.
-        NrTinyTownPoolMgr.DespawnMessageBoxPage(NrTinyTownPoolMgr.SpawnRoot());
+        mn.bas(mn.zt());
 
-        if (type == ENUM_MESSAGE_BOX_EVENT.enMessageBox_Event_OK)
+        if (type == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
             SendConfirmReq();
         }
     }
 
-    static void CloseEventListener(ENUM_MESSAGE_BOX_EVENT type)
+    static void CloseEventListener(MessageBoxResult type)
     {
-        if (type == ENUM_MESSAGE_BOX_EVENT.enMessageBox_Event_OK)
+        if (type == MessageBoxResult.OK)
         {
-            NrTinyTownPoolMgr.DespawnMessageBoxPage(NrTinyTownPoolMgr.SpawnRoot());
+            mn.bas(mn.zt());
         }
     }
 
@@ -348,14 +348,14 @@ public class Game14KembangKempis : GameIDManager
     /// </summary>
     void SendConfirmReq()
     {
-        SoundManager.GetInstance().ClickSound(LocManager.GetInstance().GetSound(Consts.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The bets list is serialized as it stands after the latest confirm check.
         string jsonString =
             JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() {betLists = bets.ToArray()});
         // This page is spawned under a different root from the confirm page and is not despawned
         // here.
-        NrTinyTownPoolMgr.SpawnMessageBoxPage(NrTinyTownPoolMgr.streamingMediaRoot, false);
-        NrTinyTownPoolMgr.SendMessage(CommandId.CMD_GAME_MESSAGE, "40", 1, jsonString); //非http请求动作
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, jsonString); //非http请求动作
     }
 
     // Update is called once per frame
@@ -407,7 +407,7 @@ public class Game14KembangKempis : GameIDManager
         // This keeps a stale discount or subtotal from showing.
         if (totalBetCoin > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = ShowTextNum.GetCoinTextNum(totalBetCoin);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(totalBetCoin);
         }
         else
         {
@@ -418,9 +418,9 @@ public class Game14KembangKempis : GameIDManager
         }
 
 
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = ShowTextNum.GetCoinTextNum(totalDis);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(totalDis);
 
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = ShowTextNum.GetCoinTextNum(Subtotal);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(Subtotal);
     }
 
     public void ClearBetData()

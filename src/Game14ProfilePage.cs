@@ -58,10 +58,10 @@ public class Game14ProfilePage : MonoBehaviour
 
 	private void RemoverPlayInfoPanel()
 	{
-		SoundManager.GetInstance().PlayClickSound(LocManager.GetInstance().GetAudio(Sound.BigTwo_Close));
+		SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
 		// Slides the panel out to x 718 over 0.3s and only closes the window once the tween
 		// finishes.
-		this.mRootImage.rectTransform.DOLocalMoveX(718f, 0.3f, false).SetEase(Ease.OutQuad).OnComplete(() => Game14Util.CloseWindow(Game14Util.ProfileWindow));
+		this.mRootImage.rectTransform.DOLocalMoveX(718f, 0.3f, false).SetEase(Ease.OutQuad).OnComplete(() => mn.bas(mn.ut));
 	}
 
 	private void Update()
@@ -82,8 +82,8 @@ public class Game14ProfilePage : MonoBehaviour
 
 	public void ClosePlayInfoPanel()
 	{
-		SoundManager.GetInstance().PlayClickSound(LocManager.GetInstance().GetAudio(Sound.BigTwo_Close));
-		Game14Util.CloseWindow(Game14Util.ProfileWindow);
+		SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
+		mn.bas(mn.ut);
 	}
 
 	private void OnEnable()
@@ -124,25 +124,25 @@ public class Game14ProfilePage : MonoBehaviour
 		{
 			num = int.Parse(member.icon);
 		}
-		this.mHeadIconImage.sprite = Game14Util.GetHeadSpriteByVal(num);
-		this.mHeadIconImageS.sprite = Game14Util.GetHeadSpriteByVal(num);
+		this.mHeadIconImage.sprite = mn.baz(num);
+		this.mHeadIconImageS.sprite = mn.baz(num);
 		// The total-money line is shown only for the local player, in both layouts.
 		if (member.id == LoginManager.GetInstance().GetMyInfo().id)
 		{
 			this.mChipsAll.transform.parent.gameObject.SetActive(true);
-			this.mChipsAll.transform.parent.GetComponent<Text>().text = LocManager.GetInstance().GetText(LocManager.Key.KEY_GAME4_PROFILE_ALLMONEY_PRE);
-			this.mChipsAll.text = MathE.DecomposeCurrency(allMoney);
+			this.mChipsAll.transform.parent.GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE);
+			this.mChipsAll.text = mp.bds(allMoney);
 			this.mChipsAllS.transform.parent.gameObject.SetActive(true);
-			this.mChipsAllS.transform.parent.GetComponent<Text>().text = LocManager.GetInstance().GetText(LocManager.Key.KEY_GAME4_PROFILE_ALLMONEY_PRE);
-			this.mChipsAllS.text = MathE.DecomposeCurrency(allMoney);
+			this.mChipsAllS.transform.parent.GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE);
+			this.mChipsAllS.text = mp.bds(allMoney);
 		}
 		else
 		{
 			this.mChipsAll.transform.parent.gameObject.SetActive(false);
 			this.mChipsAllS.transform.parent.gameObject.SetActive(false);
 		}
-		this.mChips.text = MathE.DecomposeCurrency(member.jetton);
-		this.mChipsS.text = MathE.DecomposeCurrency(member.jetton);
+		this.mChips.text = mp.bds(member.jetton);
+		this.mChipsS.text = mp.bds(member.jetton);
 		Debug.Log(string.Concat(new object[]
 		{
 			"当前我拿上桌子的钱为",

@@ -108,7 +108,7 @@ public class Game15Item : MonoBehaviour
 
     public void SetOdds(int a)
     {
-        WriteAllCoinData.gmc(txtOdds, a);
+        WriteAllCoinData.WritedibetOdds(txtOdds, a);
         txtOdds.fontSize = 25;
     }
 
@@ -135,7 +135,7 @@ public class Game15Item : MonoBehaviour
 
     public void ShowOdds(int odds)
     {
-        WriteAllCoinData.gmc(txtOdds, odds);
+        WriteAllCoinData.WritedibetOdds(txtOdds, odds);
         txtOdds.fontSize = 25;
     }
 
@@ -490,8 +490,8 @@ public class Game15Item : MonoBehaviour
         // The display scales the stake by 1000 and takes off dis in hundredths of a percent. A bet
         // of 5 with dis 250 shows a discount of 5000*0.025 = 125 and a subtotal of 4875. The
         // products are in int, so a large stake can overflow.
-        txtSubtotal.text = mp.bdr((int)((bet * 1000) - ((bet * 1000) * (dis / 10000.0f))));
-        txtDiscount.text = mp.bdr((int)((bet * 1000 * (dis / 10000.0f))));
+        txtSubtotal.text = mp.bds((int)((bet * 1000) - ((bet * 1000) * (dis / 10000.0f))));
+        txtDiscount.text = mp.bds((int)((bet * 1000 * (dis / 10000.0f))));
 
         // Zero stake or zero discount hides both values and shows the Texth placeholders instead.
         if (bet == 0 || dis == 0)
@@ -770,8 +770,8 @@ public class Game15Item : MonoBehaviour
             // keys and 2–3 use the K keys, each offset by j.
             for (int j = 0; j < typeObj[i].options.Count - 1; j++)
             {
-                typeObj[i].options[j].text = RenteZo<LocManager>.GetInstance().bum(j >= 2 ? LocManager.KeyType.KEY_GAMETYPE_K + j : LocManager.KeyType.KEY_GAMETYPE_A + j);
-                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().bum(LocManager.KeyType.KEY_GAMETYPE_GUESS);
+                typeObj[i].options[j].text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(j >= 2 ? j + 56 : j + 60));
+                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_GUESS);
             }
         }
         txtOdds.verticalOverflow = VerticalWrapMode.Overflow;
@@ -872,8 +872,8 @@ public class Game15Item : MonoBehaviour
 
     private void RefreshTotal(float dis, int bet)
     {
-        txtSubtotal.text = mp.bdr((int)((bet * 1000) - ((bet * 1000) * (dis / 10000.0f))));
-        txtDiscount.text = mp.bdr((int)((bet * 1000 * (dis / 10000.0f))));
+        txtSubtotal.text = mp.bds((int)((bet * 1000) - ((bet * 1000) * (dis / 10000.0f))));
+        txtDiscount.text = mp.bds((int)((bet * 1000 * (dis / 10000.0f))));
 
         if (bet == 0 || dis == 0)
         {
@@ -929,8 +929,8 @@ public class Game15Item : MonoBehaviour
         {
             for (int j = 0; j < typeObj[i].options.Count - 1; j++)
             {
-                typeObj[i].options[j].text = RenteZo<LocManager>.GetInstance().bum(j >= 2 ? LocManager.KeyType.KEY_GAMETYPE_K + j : LocManager.KeyType.KEY_GAMETYPE_A + j);
-                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().bum(LocManager.KeyType.KEY_GAMETYPE_GUESS);
+                typeObj[i].options[j].text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(j >= 2 ? j + 56 : j + 60));
+                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_GUESS);
             }
         }
         txtOdds.verticalOverflow = VerticalWrapMode.Overflow;

@@ -122,7 +122,7 @@ public class Game15Kombinasi : GameIDManager
     /// <param name="result"></param>
     private void sendMessage(MessageBoxResult result)
     {
-        CommonHelper.HidePanel(CommonHelper.GetMessageBoxPanel());
+        mn.bas(mn.zt());
         if (result == MessageBoxResult.OK)
         {
             UnityEngine.Debug.Log("向服务器发送 赌注信息");
@@ -137,7 +137,7 @@ public class Game15Kombinasi : GameIDManager
     /// <param name="result"></param>
     private void sendMessage2(MessageBoxResult result)
     {
-        CommonHelper.HidePanel(CommonHelper.GetMessageBoxPanel());
+        mn.bas(mn.zt());
         if (result != MessageBoxResult.OK)
         {
             return;
@@ -252,16 +252,16 @@ public class Game15Kombinasi : GameIDManager
     /// </summary>
     private void sendMessage()
     {
-        RenteZo<SoundManager>.GetInstance().PlayPopText(RenteZo<LocManager>.GetInstance().GetText(LocalConstant.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string cmd_ChampionRace = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
         {
             betLists = bets.ToArray()
         });
 
         // The loading panel is shown right before the bet message goes out.
-        CommonHelper.ShowPanel(CommonHelper.CircleAniPanel, false);
+        mn.bax(mn.sm, false);
         // Game id "40" with sub-command 1 carries the JSON bet list.
-        CommonHelper.SendGameMessage(protocal.CMD_GAME_MESSAGE, "40", 1, cmd_ChampionRace);
+        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, cmd_ChampionRace);
     }
 
     /// <summary>
@@ -269,13 +269,13 @@ public class Game15Kombinasi : GameIDManager
     /// </summary>
     private void sendMessage2()
     {
-        string sound = RenteZo<LocManager>.GetInstance().GetText(LocalConstant.VelviRo_UICLICK);
-        RenteZo<SoundManager>.GetInstance().PlayPopText(sound);
+        string sound = RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(sound);
         LotteryProto.CS_SUBS_SEND_BET sendBet = new LotteryProto.CS_SUBS_SEND_BET();
         sendBet.betLists = bets.ToArray();
         string json = JsonUtility.ToJson(sendBet);
-        CommonHelper.ShowPanel(CommonHelper.CircleAniPanel, false);
-        CommonHelper.SendGameMessage(protocal.CMD_GAME_MESSAGE, "40", 1, json);
+        mn.bax(mn.sm, false);
+        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     /// <summary>
@@ -391,7 +391,7 @@ public class Game15Kombinasi : GameIDManager
 
         // The message box panel is shown before the branch, so it appears both for a confirm and
         // for the "check again" notice.
-        var msgBox = CommonHelper.ShowPanel(CommonHelper.GetMessageBoxPanel(), false);
+        var msgBox = mn.bax(mn.zt(), false);
         // No line had a type-2 stake. That path shows only an OK notice, and nothing is sent.
         if (bets.Count != 0)
         {
@@ -418,7 +418,7 @@ public class Game15Kombinasi : GameIDManager
                     {
                         if (result == MessageBoxResult.OK)
                         {
-                            CommonHelper.HidePanel(CommonHelper.GetMessageBoxPanel());
+                            mn.bas(mn.zt());
                         }
                     });
                 }
@@ -604,7 +604,7 @@ public class Game15Kombinasi : GameIDManager
             }
         }
 
-        var msgBox = CommonHelper.ShowPanel(CommonHelper.GetMessageBoxPanel(), false);
+        var msgBox = mn.bax(mn.zt(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
@@ -629,7 +629,7 @@ public class Game15Kombinasi : GameIDManager
                     {
                         if (result == MessageBoxResult.OK)
                         {
-                            CommonHelper.HidePanel(CommonHelper.GetMessageBoxPanel());
+                            mn.bas(mn.zt());
                         }
                     });
                 }

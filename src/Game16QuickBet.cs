@@ -349,7 +349,7 @@ public class Game16QuickBet : GameIDManager
             UIGame40Root.GetInstance().ShowMessage(value);
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetVoice(Sound.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET data = new LotteryProto.CS_SUBS_SEND_BET();
         LotteryProto.oneBet m_bets = new LotteryProto.oneBet();
         m_bets.countryType = UIGame40Root.GetInstance().curCountryId;
@@ -362,8 +362,8 @@ public class Game16QuickBet : GameIDManager
         bets.Add(m_bets);
         data.betLists = bets.ToArray(); ;
         string json = JsonUtility.ToJson(data);
-        NetService.ShowNetLoadMessage(NetService.loadParent, false);
-        NetService.SendRequest(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     public void BetSuccess(int a)

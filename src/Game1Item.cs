@@ -140,7 +140,7 @@ public class Game1Item : MonoBehaviour
 
     public void gzo(int odds)
     {
-        WriteAllCoinData.gmc(this.txtOdds, odds);
+        WriteAllCoinData.WritedibetOdds(this.txtOdds, odds);
         ((Text)((Component)this.txtOdds).GetComponent<Text>()).enabled = true;
         ((Component)((Component)this.txtOdds).transform.Find("Texth")).gameObject.SetActive(false);
     }
@@ -457,7 +457,7 @@ public class Game1Item : MonoBehaviour
 
     public void bdyp(int odds)
     {
-        WriteAllCoinData.gmc(this.txtOdds, odds);
+        WriteAllCoinData.WritedibetOdds(this.txtOdds, odds);
         ((Text)((Component)this.txtOdds).GetComponent<Text>()).enabled = true;
         ((Component)((Component)this.txtOdds).transform.Find("Texth")).gameObject.SetActive(false);
     }

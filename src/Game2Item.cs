@@ -184,7 +184,7 @@ public class Game2Item : MonoBehaviour {
         }
         else if (numBet[3] != -1 && numBet[2] != -1 && numBet[1] == -1 && numBet[0] == -1)
         {
-            numT = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DREAR);
+            numT = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
             numType = 5;
             curDisNum = discT.disc_2d;
             
@@ -192,14 +192,14 @@ public class Game2Item : MonoBehaviour {
         }
         else if (numBet[3] == -1 && numBet[2] != -1 && numBet[1] != -1 && numBet[0] == -1)
         {
-            numT = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DMIDDLE);
+            numT = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
             numType = 4;
             curDisNum = discT.disc_2d;
             
         }
         else if (numBet[3] == -1 && numBet[2] == -1 && numBet[1] != -1 && numBet[0] != -1)
         {
-            numT = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DFRONT);
+            numT = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
             numType = 3;
             curDisNum = discT.disc_2d;
         }
@@ -340,13 +340,13 @@ public class Game2Item : MonoBehaviour {
         switch (type)
         {
             case 1:
-                WriteAllCoinData.MyWriteCoinData(txtOdds, normalNum);
+                WriteAllCoinData.WritedibetOdds(txtOdds, normalNum);
                 break;
             case 2:
-                WriteAllCoinData.MyWriteCoinData(txtOdds.transform.Find("TextOdds2").GetComponent<Text>(), normalNum);
+                WriteAllCoinData.WritedibetOdds(txtOdds.transform.Find("TextOdds2").GetComponent<Text>(), normalNum);
                 break;
             case 3:
-                WriteAllCoinData.MyWriteCoinData(txtOdds.transform.Find("TextOdds3").GetComponent<Text>(), normalNum);
+                WriteAllCoinData.WritedibetOdds(txtOdds.transform.Find("TextOdds3").GetComponent<Text>(), normalNum);
                 break;   
         }
     }
@@ -355,7 +355,7 @@ public class Game2Item : MonoBehaviour {
     {
         isBlock = false;
         txtOdds.GetComponent<Text>().enabled = true;
-        WriteAllCoinData.MyWriteCoinData(txtOdds, roomOdds.odds);
+        WriteAllCoinData.WritedibetOdds(txtOdds, roomOdds.odds);
         txtOdds.transform.Find("Texth").gameObject.SetActive(false);
         int typeOffset = UIGame40Root.GetInstance().speace4D != 2 ? 0 : 20;
         // The two extra odds lines appear only in mode 2, and only for bet types 21 and 22.
@@ -365,8 +365,8 @@ public class Game2Item : MonoBehaviour {
             txtOdds.transform.Find("Texth").localPosition = new Vector3(0f, -3f, 0f);
             txtOdds.transform.Find("TextOdds2").gameObject.SetActive(true);
             txtOdds.transform.Find("TextOdds3").gameObject.SetActive(true);
-            WriteAllCoinData.MyWriteCoinData(txtOdds.transform.Find("TextOdds2").GetComponent<Text>(), roomOdds.odds_1);
-            WriteAllCoinData.MyWriteCoinData(txtOdds.transform.Find("TextOdds3").GetComponent<Text>(), roomOdds.odds_2);
+            WriteAllCoinData.WritedibetOdds(txtOdds.transform.Find("TextOdds2").GetComponent<Text>(), roomOdds.odds_1);
+            WriteAllCoinData.WritedibetOdds(txtOdds.transform.Find("TextOdds3").GetComponent<Text>(), roomOdds.odds_2);
         }
         else
         {

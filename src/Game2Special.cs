@@ -51,16 +51,15 @@ public class Game2Special : GameIDManager
     /// </summary>
     void SendMessage()
     {
-        RenteZo<SoundManager>.GetInstance().PlayOneShotAudioClip(
-                RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioName.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // Every entry in bets goes into one request, serialised with JsonUtility.
         string json = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
         {
             betLists = bets.ToArray()
         });
         // A wait box is shown before the request goes out.
-        MyUITool.LoadMessageBox(MyUITool.waitBoxName, false);
-        MyUITool.WriteSSRequest(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
     void InitGame()
     {
@@ -172,7 +171,7 @@ public class Game2Special : GameIDManager
             }
         }
 
-        GameObject messageBox = MyUITool.LoadMessageBox(MyUITool.GetMessageBoxName(), false);
+        GameObject messageBox = mn.bax(mn.zt(), false);
         // An empty bets list means every row was skipped, so the user is told to check the details
         // instead of being asked to confirm.
         if (bets.Count != 0)
@@ -184,12 +183,12 @@ public class Game2Special : GameIDManager
                 if (a != null)
                 {
 
-                    a.Init(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (evt) =>
+                    a.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (evt) =>
                     {
                         // The box is unloaded before acting, so both OK and Cancel close it.
-                        MyUITool.UnLoadMessageBox(MyUITool.GetMessageBoxName());
+                        mn.bas(mn.zt());
 
-                        if (evt == UIMessageBoxPage.enMessageBoxEvent.enMessageBoxEvent_OK)
+                        if (evt == MessageBoxResult.OK)
                         {
                             {
                                 Debug.Log("向服务器发送 赌注信息");
@@ -218,11 +217,11 @@ public class Game2Special : GameIDManager
                 if (a != null)
                 {
 
-                    a.Init(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (evt) =>
+                    a.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (evt) =>
                     {
-                        if (evt == UIMessageBoxPage.enMessageBoxEvent.enMessageBoxEvent_OK)
+                        if (evt == MessageBoxResult.OK)
                         {
-                            MyUITool.UnLoadMessageBox(MyUITool.GetMessageBoxName());
+                            mn.bas(mn.zt());
                         }
                     });
                 }

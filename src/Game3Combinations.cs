@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using static KnowledgeParentBean;
 using System;
 using System.Linq;
 using LotteryProto;
@@ -168,7 +167,7 @@ public class Game3Combinations : GameIDManager
             aa.betJetton = (long.Parse(curBetNum) * multiple);
             oneBet.Add(aa);
         }
-        GameObject messageBox = CommonTools.ShowMessageBox(CommonTools.GetConfirmID(), false);
+        GameObject messageBox = mn.bax(mn.zt(), false);
 
         // The confirm box is shown before this check, so with an empty list it is left open with
         // no handler attached.
@@ -178,7 +177,7 @@ public class Game3Combinations : GameIDManager
             if (messageBoxPage != null)
             {
                 //给弹窗传入信息
-                messageBoxPage.InitWindow(enMessageBoxType.enMessageBoxType_OK_CACNEL,
+                messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
                     "Confirm",
                     UIGame40Root.GetInstance().sendText,
                     this.DealMessageBox);
@@ -186,11 +185,11 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    private void DealMessageBox(enMessageBoxRet ret)
+    private void DealMessageBox(MessageBoxResult ret)
     {
 
-        CommonTools.HideMessageBox(CommonTools.GetConfirmID());
-        if (ret == enMessageBoxRet.OK)
+        mn.bas(mn.zt());
+        if (ret == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
             SendBetMsg();
@@ -581,13 +580,13 @@ public class Game3Combinations : GameIDManager
 
     private void SendBetMsg() //投注按钮发送给后台
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetText(TextForKey.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET sendBetMsg = new LotteryProto.CS_SUBS_SEND_BET();
         sendBetMsg.betLists = oneBet.ToArray(); //发送的阵列
         string sendString = JsonUtility.ToJson(sendBetMsg);
 
-        CommonTools.ShowMessageBox(CommonTools.DisMessageID, false);
-        CommonTools.SetLotteryMessage(PB.Command.CMD_GAME_MESSAGE, "40", 1, sendString);
+        mn.bax(mn.sm, false);
+        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, sendString);
     }
 
     private void btnConrT(bool yv)
@@ -809,7 +808,7 @@ public class Game3Combinations : GameIDManager
 
         if (illegalNO != IllegalNotes.KEY_NONE)
         {
-            GameObject objTips = CommonTools.ShowMessageBox(CommonTools.GetWarningID(), false);
+            GameObject objTips = mn.bax(mn.zx(), false);
             if (objTips != null)
             {
                 UITipsPage tipsPage = objTips.GetComponent<UITipsPage>();

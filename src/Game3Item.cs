@@ -98,13 +98,13 @@ public class Game3Item : MonoBehaviour
             }
             txtType.transform.Find("TYPEM").gameObject.SetActive(true);
                 txtType.text = "2D";
-                txtDiscount.text = Mytool.bds((long)(long.Parse(bet) * multiple * (oneProto.disc.disc_2d / 10000f)));
-                txtSubtotal.text =Mytool.bds((long.Parse(bet) * multiple - (long)(long.Parse(bet) * multiple * oneProto.disc.disc_2d / 10000f)));
+                txtDiscount.text = mp.bds((long)(long.Parse(bet) * multiple * (oneProto.disc.disc_2d / 10000f)));
+                txtSubtotal.text =mp.bds((long.Parse(bet) * multiple - (long)(long.Parse(bet) * multiple * oneProto.disc.disc_2d / 10000f)));
 
                 switch (num.Substring(num.Length - 1, 1))
                 {
                     case "F":
-                        txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().Get(LocalKey.KEY_GAMETYPE_FRONT);
+                        txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_FRONT);
                         numsBtn[0].transform.Find("TextNum").GetComponent<Text>().text = num[0].ToString();
                         numsBtn[1].transform.Find("TextNum").GetComponent<Text>().text  =num[ 1].ToString();
                         numsBtn[2].transform.Find("TextNum").gameObject.SetActive(false);
@@ -112,7 +112,7 @@ public class Game3Item : MonoBehaviour
                         numType = 3;
                         break;
                     case "M":
-                        txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().Get(LocalKey.KEY_GAMETYPE_MIDDLE1);
+                        txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_MIDDLE1);
                         numsBtn[1].transform.Find("TextNum").GetComponent<Text>().text = num[0].ToString();
                         numsBtn[2].transform.Find("TextNum").GetComponent<Text>().text = num[1].ToString();
                         numsBtn[0].transform.Find("TextNum").gameObject.SetActive(false);
@@ -120,7 +120,7 @@ public class Game3Item : MonoBehaviour
                         numType = 4;
                         break;
                     case "R":
-                        txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().Get(LocalKey.KEY_GAMETYPE_REAR);
+                        txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_REAR);
                         numsBtn[2].transform.Find("TextNum").GetComponent<Text>().text = num[0].ToString();
                         numsBtn[3].transform.Find("TextNum").GetComponent<Text>().text = num[1].ToString();
                         numsBtn[0].transform.Find("TextNum").gameObject.SetActive(false);
@@ -134,8 +134,8 @@ public class Game3Item : MonoBehaviour
             txtType.text = "3D";
             numsBtn[0].transform.Find("TextNum").gameObject.SetActive(false);
             numType = 2;
-            txtDiscount.text = Mytool.bds((long)(long.Parse(bet) * multiple * oneProto.disc.disc_3d / 10000f));
-            txtSubtotal.text = Mytool.bds((long.Parse(bet) * multiple - (long)(long.Parse(bet) * multiple * oneProto.disc.disc_3d / 10000f)));
+            txtDiscount.text = mp.bds((long)(long.Parse(bet) * multiple * oneProto.disc.disc_3d / 10000f));
+            txtSubtotal.text = mp.bds((long.Parse(bet) * multiple - (long)(long.Parse(bet) * multiple * oneProto.disc.disc_3d / 10000f)));
         }
         else
         {
@@ -145,8 +145,8 @@ public class Game3Item : MonoBehaviour
             // multiple 2 gives a discount of (long)(200 * 0.05) = 10 and a subtotal of 190. The
             // cast truncates the fraction.
             long disCount = (long)(long.Parse(bet) *multiple* (oneProto.disc.disc_4d / 10000f));
-            txtDiscount.text = Mytool.bds(disCount);
-            txtSubtotal.text = Mytool.bds((long.Parse(bet) * multiple - disCount));
+            txtDiscount.text = mp.bds(disCount);
+            txtSubtotal.text = mp.bds((long.Parse(bet) * multiple - disCount));
         }
 
         // When speace4D is 2, 20 is added to every type code (1 becomes 21, 2 becomes 22), and the
@@ -199,11 +199,11 @@ public class Game3Item : MonoBehaviour
                 }
                 else if (numType > 22)
                 {
-                    WriteAllCoinData.WriteCoin(txtOdds, oneProto.odds[i].odds);
+                    WriteAllCoinData.WritedibetOdds(txtOdds, oneProto.odds[i].odds);
                 }
                 else
                 {
-                    WriteAllCoinData.WriteCoin(txtOdds, oneProto.odds[i].odds);
+                    WriteAllCoinData.WritedibetOdds(txtOdds, oneProto.odds[i].odds);
                     txtOdds.transform.localPosition = new Vector3(txtOdds.transform.localPosition.x, 0, 0);
                 }
                 break;
@@ -264,7 +264,7 @@ public class Game3Item : MonoBehaviour
                 {
                     if (data.specailOdds[i].detail[j].specalNum == num)
                     {
-                        WriteAllCoinData.WriteCoin(odds, data.specailOdds[i].detail[j].odds);
+                        WriteAllCoinData.WritedibetOdds(odds, data.specailOdds[i].detail[j].odds);
                         break;
                     }
                 }

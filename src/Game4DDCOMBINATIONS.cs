@@ -142,7 +142,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
         {
             UIMessageBoxPage box = page.GetComponent<UIMessageBoxPage>();
             if (box != null)
-                box.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new nh(MsgCallBack));
+                box.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new OnSelected(MsgCallBack));
         }
     }
 
@@ -683,10 +683,10 @@ public class Game4DDCOMBINATIONS : GameIDManager
             }
         }
     }
-    private void MsgCallBack(ng flags)
+    private void MsgCallBack(MessageBoxResult flags)
     {
         mn.bas(mn.zt());
-        if (flags == ng.enMessageBoxResult_OK)
+        if (flags == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
             sendToService();
@@ -694,7 +694,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
     }
     private void sendToService()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buu(bi.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET sendBet = new LotteryProto.CS_SUBS_SEND_BET();
         onebtes.Clear();
         for (int i = 0; i < myNumsBet.Count; i++)

@@ -57,9 +57,9 @@ public class Game4Item : MonoBehaviour
             if (infoHead.odds[i].betType == type)
             {
 				Debug.Log("当前我的钱为 ：" + curBet+ " 当前的DISC ：" + infoHead.disc.disc_2d);
-                WriteAllCoinData.ws(txtOdds, infoHead.odds[i].odds);
-                txtDiscount.text = NumberText.ReplaceName((long)((long.Parse(curBet) * infoHead.multiple) * (infoHead.disc.disc_2d / 10000f)));
-                txtSubtotal.text = NumberText.ReplaceName((long)((long.Parse(curBet) * infoHead.multiple) * (1f - infoHead.disc.disc_2d / 10000f))); 
+                WriteAllCoinData.WritedibetOdds(txtOdds, infoHead.odds[i].odds);
+                txtDiscount.text = mp.bds((long)((long.Parse(curBet) * infoHead.multiple) * (infoHead.disc.disc_2d / 10000f)));
+                txtSubtotal.text = mp.bds((long)((long.Parse(curBet) * infoHead.multiple) * (1f - infoHead.disc.disc_2d / 10000f))); 
                 break;
             }
         }
@@ -107,15 +107,15 @@ public class Game4Item : MonoBehaviour
         switch (nowType)
         {
             case 0:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetTextValue(GameTypeKeys.KEY_GAMETYPE_FRONT);
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_FRONT);
                 curNeedType += 3;
                 break;
             case 1:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetTextValue(GameTypeKeys.KEY_GAMETYPE_MIDDLE1);
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_MIDDLE1);
                 curNeedType += 4;
                 break;
             case 2:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetTextValue(GameTypeKeys.KEY_GAMETYPE_REAR);
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_REAR);
                 curNeedType += 5;
                 break;
             default:
@@ -134,7 +134,7 @@ public class Game4Item : MonoBehaviour
                 {
                     if (info.specailOdds[i].detail[k].specalNum == type)
                     {
-                        WriteAllCoinData.ws(txtOdds, info.specailOdds[i].detail[k].odds);
+                        WriteAllCoinData.WritedibetOdds(txtOdds, info.specailOdds[i].detail[k].odds);
                         break;
                     }
                 }
@@ -184,7 +184,7 @@ public class Game4Item : MonoBehaviour
                 {
                     if (infoHead.specailOdds[i].detail[k].specalNum == num)
                     {
-                        WriteAllCoinData.ws(txt, infoHead.specailOdds[i].detail[k].odds);
+                        WriteAllCoinData.WritedibetOdds(txt, infoHead.specailOdds[i].detail[k].odds);
                         break;
                     }
                 }
@@ -238,7 +238,7 @@ public class Game4Item : MonoBehaviour
                 {
                     if (infoHead.specailOdds[i].detail[k].specalNum == num)
                     {
-                        WriteAllCoinData.ws(txt, infoHead.specailOdds[i].detail[k].odds);
+                        WriteAllCoinData.WritedibetOdds(txt, infoHead.specailOdds[i].detail[k].odds);
                         break;
                     }
                 }
@@ -256,9 +256,9 @@ public class Game4Item : MonoBehaviour
             if (infoHead.odds[i].betType == type)
             {
                 Debug.Log("当前我的钱为 ：" + curBet + " 当前的DISC ：" + infoHead.disc.disc_2d);
-                WriteAllCoinData.ws(txtOdds, infoHead.odds[i].odds);
-                txtDiscount.text = NumberText.ReplaceName((long)((long.Parse(curBet) * infoHead.multiple) * (infoHead.disc.disc_2d / 10000f)));
-                txtSubtotal.text = NumberText.ReplaceName((long)((long.Parse(curBet) * infoHead.multiple) * (1f - infoHead.disc.disc_2d / 10000f)));
+                WriteAllCoinData.WritedibetOdds(txtOdds, infoHead.odds[i].odds);
+                txtDiscount.text = mp.bds((long)((long.Parse(curBet) * infoHead.multiple) * (infoHead.disc.disc_2d / 10000f)));
+                txtSubtotal.text = mp.bds((long)((long.Parse(curBet) * infoHead.multiple) * (1f - infoHead.disc.disc_2d / 10000f)));
                 break;
             }
         }
@@ -289,15 +289,15 @@ public class Game4Item : MonoBehaviour
         switch (nowType)
         {
             case 0:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetTextValue(GameTypeKeys.KEY_GAMETYPE_FRONT);
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_FRONT);
                 curNeedType += 3;
                 break;
             case 1:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetTextValue(GameTypeKeys.KEY_GAMETYPE_MIDDLE1);
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_MIDDLE1);
                 curNeedType += 4;
                 break;
             case 2:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetTextValue(GameTypeKeys.KEY_GAMETYPE_REAR);
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_REAR);
                 curNeedType += 5;
                 break;
             default:
@@ -316,7 +316,7 @@ public class Game4Item : MonoBehaviour
                 {
                     if (info.specailOdds[i].detail[k].specalNum == type)
                     {
-                        WriteAllCoinData.ws(txtOdds, info.specailOdds[i].detail[k].odds);
+                        WriteAllCoinData.WritedibetOdds(txtOdds, info.specailOdds[i].detail[k].odds);
                         break;
                     }
                 }

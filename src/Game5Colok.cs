@@ -120,7 +120,7 @@ public class Game5Colok : GameIDManager
 		// With no stake, all three totals show "-" instead of zero.
 		if (num > 0)
 		{
-			objAllMoney.Find("TextNum").GetComponent<Text>().text = StringManager.FormatToAlgorismString(num);
+			objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(num);
 		}
 		else
 		{
@@ -129,8 +129,8 @@ public class Game5Colok : GameIDManager
 			objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
 			return;
 		}
-		objAllMoney.Find("TextDis").GetComponent<Text>().text = StringManager.FormatToAlgorismString(num2);
-		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = StringManager.FormatToAlgorismString(num3);
+		objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(num2);
+		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(num3);
 	}
 
 	public override void HideMask()
@@ -182,7 +182,7 @@ public class Game5Colok : GameIDManager
 				}
 			}
 		}
-		GameObject gameObject = UISystem.ShowWindow(UISystem.MESSAGE_BOX_WINDOW_NAME, isHide: false);
+		GameObject gameObject = mn.bax(mn.zt(), false);
 		if (bets.Count != 0)
 		{
 			UnityEngine.Debug.Log("没有不合法的 押注");
@@ -191,7 +191,7 @@ public class Game5Colok : GameIDManager
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.ShowMessage(UIMessageBoxPage.enMessageBoxType.OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, Send_Bet);
+					component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, Send_Bet);
 				}
 			}
 		}
@@ -203,7 +203,7 @@ public class Game5Colok : GameIDManager
 				UIMessageBoxPage component2 = gameObject.GetComponent<UIMessageBoxPage>();
 				if (component2 != null)
 				{
-					component2.ShowMessage(UIMessageBoxPage.enMessageBoxType.OK, "Title", "Please check again the detail", CloseMessageBox);
+					component2.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail", CloseMessageBox);
 				}
 			}
 			UnityEngine.Debug.Log("不合法的押注为：" + text);
@@ -283,11 +283,11 @@ public class Game5Colok : GameIDManager
 	{
 	}
 
-	private static void CloseMessageBox(UIMessageBoxPage.enMessageBoxResult result)
+	private static void CloseMessageBox(MessageBoxResult result)
 	{
-		if (result == UIMessageBoxPage.enMessageBoxResult.OK)
+		if (result == MessageBoxResult.OK)
 		{
-			UISystem.CloseWnd(UISystem.MESSAGE_BOX_WINDOW_NAME);
+			mn.bas(mn.zt());
 		}
 	}
 
@@ -299,11 +299,11 @@ public class Game5Colok : GameIDManager
 		contentAll.GetComponent<RectTransform>().DOAnchorPosY(435f, 0.2f);
 	}
 
-	private void Send_Bet(UIMessageBoxPage.enMessageBoxResult mes)
+	private void Send_Bet(MessageBoxResult mes)
 	{
 		// The box closes whatever the answer; bets go out only on OK.
-		UISystem.CloseWnd(UISystem.MESSAGE_BOX_WINDOW_NAME);
-		if (mes == UIMessageBoxPage.enMessageBoxResult.OK)
+		mn.bas(mn.zt());
+		if (mes == MessageBoxResult.OK)
 		{
 			UnityEngine.Debug.Log("向服务器发送 赌注信息");
 			Send_Bet();
@@ -312,14 +312,14 @@ public class Game5Colok : GameIDManager
 
 	private void Send_Bet()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySoundByID(RenteZo<LocManager>.GetInstance().GetSoundID(AudioIDs.VelviRo_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 		string json = JsonUtility.ToJson(new CS_SUBS_SEND_BET
 		{
 			betLists = bets.ToArray()
 		});
 		// The blocking window is shown before sending so no input reaches the panel while the
 		// server replies.
-		UISystem.ShowWindow(UISystem.UIBLOCK_WINDOW_NAME, isHide: false);
-		UISystem.SendMsg(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
+		mn.bax(mn.sm, false);
+		mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
 	}
 }

@@ -119,7 +119,7 @@ public class Game5ColokItem : MonoBehaviour
     //获取赔率
     public void GetOdds(int b)
     {
-        WriteAllCoinData.SetText(txtOdds, b);
+        WriteAllCoinData.WritedibetOdds(txtOdds, b);
         txtOdds.GetComponent<Text>().enabled = true;
         txtOdds.transform.Find("Texth").gameObject.SetActive(false);
     }
@@ -539,14 +539,14 @@ public class Game5ColokItem : MonoBehaviour
         }
         else if (numBet[2] != -1)
         {
-            type = RenteZo<LocManager>.GetInstance().GetString(Localization.KEY_GAMETYPE_Head);
+            type = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
             txtType.fontSize = 25;
             numType = 103;
             curDisNum = discT.disc_normal;
         }
         else if (numBet[3] != -1)
         {
-            type = RenteZo<LocManager>.GetInstance().GetString(Localization.KEY_GAMETYPE_Tail);
+            type = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
             numType = 104;
             curDisNum = discT.disc_normal;
         }

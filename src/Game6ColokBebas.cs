@@ -35,7 +35,7 @@ public class Game6ColokBebas : GameIDManager
 
 	private int ItemId;
 
-	private static nh checkAgainHandler;
+	private static OnSelected checkAgainHandler;
 
 	private IEnumerator InsSrollBar()
 	{
@@ -210,7 +210,7 @@ public class Game6ColokBebas : GameIDManager
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new nh(OnConfirmBet));
+					component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new OnSelected(OnConfirmBet));
 				}
 			}
 			return;
@@ -225,9 +225,9 @@ public class Game6ColokBebas : GameIDManager
 				// shares the same delegate.
 				if (checkAgainHandler == null)
 				{
-					checkAgainHandler = new nh(OnCheckAgainClosed);
+					checkAgainHandler = new OnSelected(OnCheckAgainClosed);
 				}
-				component2.ccp(nf.enMessageBoxType_OK, "Title", "Please check again the detail?", checkAgainHandler);
+				component2.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail?", checkAgainHandler);
 			}
 		}
 		Debug.Log("不合法的押注为：" + text2);
@@ -292,7 +292,7 @@ public class Game6ColokBebas : GameIDManager
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new nh(OnConfirmBet));
+					component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new OnSelected(OnConfirmBet));
 				}
 			}
 			return;
@@ -305,9 +305,9 @@ public class Game6ColokBebas : GameIDManager
 			{
 				if (checkAgainHandler == null)
 				{
-					checkAgainHandler = new nh(OnCheckAgainClosed);
+					checkAgainHandler = new OnSelected(OnCheckAgainClosed);
 				}
-				component2.ccp(nf.enMessageBoxType_OK, "Title", "Please check again the detail?", checkAgainHandler);
+				component2.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail?", checkAgainHandler);
 			}
 		}
 		Debug.Log("不合法的押注为：" + text2);
@@ -374,18 +374,18 @@ public class Game6ColokBebas : GameIDManager
 
 	private void SendBets()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buu(bi.VelviRo_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 		string json = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = bets.ToArray() });
 		// The same open call is made with mn.sm before the bet message is sent with game id "40".
 		mn.bax(mn.sm, false);
 		mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
 	}
 
-	private void OnConfirmBet(ng result)
+	private void OnConfirmBet(MessageBoxResult result)
 	{
 		// The message box is closed before acting on the result, for both OK and cancel.
 		mn.bas(mn.zt());
-		if (result == ng.enMessageBoxResult_OK)
+		if (result == MessageBoxResult.OK)
 		{
 			Debug.Log("向服务器发送 赌注信息");
 			SendBets();
@@ -411,7 +411,7 @@ public class Game6ColokBebas : GameIDManager
 		// With no positive stake, all three totals show "-" instead of zero.
 		if (num > 0)
 		{
-			objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bdr(num);
+			objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(num);
 		}
 		else
 		{
@@ -424,10 +424,10 @@ public class Game6ColokBebas : GameIDManager
 		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(num3);
 	}
 
-	private static void OnCheckAgainClosed(ng a)
+	private static void OnCheckAgainClosed(MessageBoxResult a)
 	{
 		// The box is only closed on OK; other results leave it open.
-		if (a == ng.enMessageBoxResult_OK)
+		if (a == MessageBoxResult.OK)
 		{
 			mn.bas(mn.zt());
 		}

@@ -63,8 +63,8 @@ public class Game6Item : MonoBehaviour {
 	void UpdateAmountDisplay (float discount ,int betBalance) {
 		// Same formula as RefreshAmount: the subtotal is the gross minus the discount share, each
 		// truncated to int before formatting.
-		txtSubtotal.text = mp.bdr((int)(betBalance * multiple - betBalance * multiple * (discount / 10000f)));
-		txtDiscount.text = mp.bdr((int)(betBalance * multiple * (discount / 10000f)));
+		txtSubtotal.text = mp.bds((int)(betBalance * multiple - betBalance * multiple * (discount / 10000f)));
+		txtDiscount.text = mp.bds((int)(betBalance * multiple * (discount / 10000f)));
 		// A zero stake hides the amount texts and shows the placeholder "Texth" children in their
 		// place.
 		if (betBalance == 0) {
@@ -174,7 +174,7 @@ public class Game6Item : MonoBehaviour {
 		payBet.onClick.RemoveListener(OnPayBetClick);
 	}
 	public void hfk(int a) {
-		WriteAllCoinData.gmc(txtOdds, a);
+		WriteAllCoinData.WritedibetOdds(txtOdds, a);
 		txtOdds.GetComponent<Text>().enabled = true;
 		txtOdds.transform.Find("Texth").gameObject.SetActive(false);
 	}
@@ -240,8 +240,8 @@ public class Game6Item : MonoBehaviour {
 		numType = string.Empty;
 	}
 	private void RefreshAmount(float discount, int betBalance) {
-		txtSubtotal.text = mp.bdr((int)(betBalance * multiple - betBalance * multiple * (discount / 10000f)));
-		txtDiscount.text = mp.bdr((int)(betBalance * multiple * (discount / 10000f)));
+		txtSubtotal.text = mp.bds((int)(betBalance * multiple - betBalance * multiple * (discount / 10000f)));
+		txtDiscount.text = mp.bds((int)(betBalance * multiple * (discount / 10000f)));
 		if (betBalance == 0) {
 			transform.Find ("TextDis").GetComponent<Text> ().enabled = false;
 			transform.Find ("TextSubtotal").GetComponent<Text> ().enabled = false;
@@ -293,7 +293,7 @@ public class Game6Item : MonoBehaviour {
 		return curItemId;
 	}
 	public void bejm(int ozy) {
-		WriteAllCoinData.gmc(txtOdds, ozy);
+		WriteAllCoinData.WritedibetOdds(txtOdds, ozy);
 		txtOdds.GetComponent<Text>().enabled = true;
 		txtOdds.transform.Find("Texth").gameObject.SetActive(false);
 	}

@@ -344,13 +344,13 @@ public class Game7Item : MonoBehaviour
         switch (a.betType)
         {
             case 301:
-                WriteAllCoinData.WriteCoinTextNoCheck(txtOdds[0], a.odds);
+                WriteAllCoinData.WritedibetOdds(txtOdds[0], a.odds);
                 break;
             case 302:
-                WriteAllCoinData.WriteCoinTextNoCheck(txtOdds[1], a.odds);
+                WriteAllCoinData.WritedibetOdds(txtOdds[1], a.odds);
                 break;
             case 303:
-                WriteAllCoinData.WriteCoinTextNoCheck(txtOdds[2], a.odds);
+                WriteAllCoinData.WritedibetOdds(txtOdds[2], a.odds);
                 break;
         }
 
@@ -368,13 +368,13 @@ public class Game7Item : MonoBehaviour
         switch (a)
         {
             case 301:
-                WriteAllCoinData.WriteCoinTextNoCheck(txtOdds[0], b);
+                WriteAllCoinData.WritedibetOdds(txtOdds[0], b);
                 break;
             case 302:
-                WriteAllCoinData.WriteCoinTextNoCheck(txtOdds[1], b);
+                WriteAllCoinData.WritedibetOdds(txtOdds[1], b);
                 break;
             case 303:
-                WriteAllCoinData.WriteCoinTextNoCheck(txtOdds[2], b);
+                WriteAllCoinData.WritedibetOdds(txtOdds[2], b);
                 break;
         }
 
@@ -462,8 +462,8 @@ public class Game7Item : MonoBehaviour
     {
         // Same formula as GetNetBetAmount. The int cast truncates, so subtotal plus discount can
         // be one less than the gross amount.
-        txtSubtotal.text = NumberText.Thousandsingle((int) ((perbet * multiple) - (perbet * multiple * (par / 10000f))));
-        txtDiscount.text = NumberText.Thousandsingle((int) (perbet * multiple * (par / 10000f)));
+        txtSubtotal.text = mp.bds((int) ((perbet * multiple) - (perbet * multiple * (par / 10000f))));
+        txtDiscount.text = mp.bds((int) (perbet * multiple * (par / 10000f)));
         // Incomplete digits reset the odds to dashes. Complete digits with a zero stake hide the
         // totals but keep the odds shown.
         if (numType <= 0)

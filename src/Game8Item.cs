@@ -110,10 +110,10 @@ public class Game8Item : MonoBehaviour
         switch (state)
         {
             case 401:
-                WriteAllCoinData.write(txtOdds[0], num);
+                WriteAllCoinData.WritedibetOdds(txtOdds[0], num);
                 break;
             case 402:
-                WriteAllCoinData.write(txtOdds[1], num);
+                WriteAllCoinData.WritedibetOdds(txtOdds[1], num);
                 break;
         }
 
@@ -289,10 +289,10 @@ public class Game8Item : MonoBehaviour
         switch (type)
         {
             case 401:
-                WriteAllCoinData.write(txtOdds[0], roomOdds);
+                WriteAllCoinData.WritedibetOdds(txtOdds[0], roomOdds);
                 break;
             case 402:
-                WriteAllCoinData.write(txtOdds[1], roomOdds);
+                WriteAllCoinData.WritedibetOdds(txtOdds[1], roomOdds);
                 break;
         }
 
@@ -670,10 +670,10 @@ public class Game8Item : MonoBehaviour
         switch (oddsData.betType)
         {
             case 401:
-                WriteAllCoinData.write(txtOdds[0], oddsData.odds);
+                WriteAllCoinData.WritedibetOdds(txtOdds[0], oddsData.odds);
                 break;
             case 402:
-                WriteAllCoinData.write(txtOdds[1], oddsData.odds);
+                WriteAllCoinData.WritedibetOdds(txtOdds[1], oddsData.odds);
                 break;
 
         }

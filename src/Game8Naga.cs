@@ -132,11 +132,11 @@ public class Game8Naga : GameIDManager
         TotalBet();
     }
 
-    private void OnLineBetObjEvent(NetMessageBoxButton netMessageBoxButton)
+    private void OnLineBetObjEvent(MessageBoxResult netMessageBoxButton)
     {
         // The box is closed for both buttons; only the confirm button sends.
-        NetManager.CloseMessageBox(NetManager.ShowMessageBox());
-        if (netMessageBoxButton == NetMessageBoxButton.EnterIn)
+        mn.bas(mn.zt());
+        if (netMessageBoxButton == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
             SendBetCmd();
@@ -151,16 +151,16 @@ public class Game8Naga : GameIDManager
 
     private void SendBetCmd()
     {
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetText(LocKeys.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The rows checked in SendMsgBuyOld or OnBetAll are serialized here; clicking confirm sends
         // whatever bets held at that moment.
         string data = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET()
         {
             betLists = bets.ToArray()
         });
-        NetManager.ShowHideLoading(NetManager.loadingObj, false);
+        mn.bax(mn.sm, false);
         // The game id "40" and the sub-command 1 go to the server together with the bet list.
-        NetManager.SendCmdPHP(CommandId.CMD_GAME_MESSAGE, "40", 1, data);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, data);
     }
 
     public void OnMultipleCoinResult(int num)
@@ -231,7 +231,7 @@ public class Game8Naga : GameIDManager
 
         // The confirm box is opened before the count is checked, so both branches reuse the same
         // box root.
-        GameObject msgBoxRoot = NetManager.ShowHideLoading(NetManager.ShowMessageBox(), false);
+        GameObject msgBoxRoot = mn.bax(mn.zt(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
@@ -240,9 +240,9 @@ public class Game8Naga : GameIDManager
             {
                 UIMessageBoxPage msgBoxPage = msgBoxRoot.GetComponent<UIMessageBoxPage>();
                 if (msgBoxPage != null)
-                    msgBoxPage.ShowUIMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
+                    msgBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
                         UIGame40Root.GetInstance().sendText,
-                        new NetMessageBoxCall(OnLineBetObjEvent));
+                        new OnSelected(OnLineBetObjEvent));
 
             }
 
@@ -261,8 +261,8 @@ public class Game8Naga : GameIDManager
             {
                 UIMessageBoxPage msgBoxPage = msgBoxRoot.GetComponent<UIMessageBoxPage>();
                 if (msgBoxPage != null)
-                    msgBoxPage.ShowUIMessageBox(enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail",
-                        new NetMessageBoxCall(OnMyMessageBoxError));
+                    msgBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail",
+                        new OnSelected(OnMyMessageBoxError));
 
             }
             Debug.Log("不合法的押注为：" + indxStr);
@@ -319,11 +319,11 @@ public class Game8Naga : GameIDManager
         mask.onClick.RemoveListener(ResetInput);
     }
 
-    private static void OnMyMessageBoxError(NetMessageBoxButton netMessageBoxButton)
+    private static void OnMyMessageBoxError(MessageBoxResult netMessageBoxButton)
     {
-        if (netMessageBoxButton == NetMessageBoxButton.EnterIn)
+        if (netMessageBoxButton == MessageBoxResult.OK)
         {
-            NetManager.CloseMessageBox(NetManager.ShowMessageBox());
+            mn.bas(mn.zt());
         }
     }
 
@@ -384,7 +384,7 @@ public class Game8Naga : GameIDManager
 
         Debug.Log("当前合法的项目有" + bets.Count);
 
-        GameObject msgBoxRoot = NetManager.ShowHideLoading(NetManager.ShowMessageBox(), false);
+        GameObject msgBoxRoot = mn.bax(mn.zt(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
@@ -393,9 +393,9 @@ public class Game8Naga : GameIDManager
             {
                 UIMessageBoxPage msgBoxPage = msgBoxRoot.GetComponent<UIMessageBoxPage>();
                 if (msgBoxPage != null)
-                    msgBoxPage.ShowUIMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
+                    msgBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
                         UIGame40Root.GetInstance().sendText,
-                        new NetMessageBoxCall(OnLineBetObjEvent));
+                        new OnSelected(OnLineBetObjEvent));
 
             }
 
@@ -412,8 +412,8 @@ public class Game8Naga : GameIDManager
             {
                 UIMessageBoxPage msgBoxPage = msgBoxRoot.GetComponent<UIMessageBoxPage>();
                 if (msgBoxPage != null)
-                    msgBoxPage.ShowUIMessageBox(enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail",
-                        new NetMessageBoxCall(OnMyMessageBoxError));
+                    msgBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail",
+                        new OnSelected(OnMyMessageBoxError));
             }
             Debug.Log("不合法的押注为：" + indxStr);
         }

@@ -152,7 +152,7 @@ public class Game9ColokShio : GameIDManager
            
         }
 
-        UnityEngine.GameObject obj = RenteZo<UIManager>.GetInstance().OpenNetWorkConnect(false);
+        UnityEngine.GameObject obj = mn.bax(mn.zt(), false);
         // Reaching this point means every touched row passed, so an empty list only means no row
         // was touched at all.
         if (bets.Count != 0)
@@ -163,7 +163,7 @@ public class Game9ColokShio : GameIDManager
                 UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
                 if (page != null)
                 {
-                    page.Show(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
+                    page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
                         UIGame40Root.GetInstance().sendText, SendMessageToServer);
                 }
             }
@@ -176,10 +176,10 @@ public class Game9ColokShio : GameIDManager
                 UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
                 if (page != null)
                 {
-                    page.Show(enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail",
-                        delegate(enMessageBoxResult result)
+                    page.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail",
+                        delegate(MessageBoxResult result)
                         {
-                            if (result == enMessageBoxResult.enMessageBoxResult_OK)
+                            if (result == MessageBoxResult.OK)
                             {
                                 RenteZo<UIManager>.GetInstance()
                                     .CloseUIForms(RenteZo<UIManager>.MSG_BTN_CLOSEWIDGES);
@@ -270,8 +270,7 @@ public class Game9ColokShio : GameIDManager
         if (totalBet > 0)
         {
             objAllMoney.Find("TextNum").GetComponent<Text>().text =
-                LocManager.GetInstance()
-                    .GetNumberByLocal(totalBet);
+                mp.bds(totalBet);
         }
         else
         {
@@ -283,9 +282,9 @@ public class Game9ColokShio : GameIDManager
         }
 
         objAllMoney.Find("TextDis").GetComponent<Text>().text =
-            LocManager.GetInstance().GetNumberByLocal(totalDisc);
+            mp.bds(totalDisc);
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text =
-            LocManager.GetInstance().GetNumberByLocal(totalOdds);
+            mp.bds(totalOdds);
 
     }
     /// <summary>
@@ -343,11 +342,11 @@ public class Game9ColokShio : GameIDManager
     }
 
     //发送Message的回调
-    private void SendMessageToServer(enMessageBoxResult result)
+    private void SendMessageToServer(MessageBoxResult result)
     {
         // The confirm box is closed before the result is checked, so Cancel also closes it.
-        RenteZo<UIManager>.GetInstance().CloseUIForms(RenteZo<UIManager>.MSG_BTN_CLOSEWIDGES);
-        if (result == enMessageBoxResult.enMessageBoxResult_OK)
+        mn.bas(mn.zt());
+        if (result == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
             SendBetRequest();
@@ -356,14 +355,13 @@ public class Game9ColokShio : GameIDManager
 
     private void SendBetRequest()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(
-            RenteZo<LocManager>.GetInstance().GetSoundClip(SoundID.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The bet list is serialized with JsonUtility, so oneBet's fields must be serializable for
         // Unity.
         string s = JsonUtility.ToJson(new CS_SUBS_SEND_BET{betLists =bets.ToArray()});
         // This opens the network connection view again, this time for the request itself.
         RenteZo<UIManager>.GetInstance().OpenNetWorkConnect(false);
-        NetworkMan.Instance().sendRequest(CommandId.CMD_GAME_MESSAGE, "40", 1, s);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, s);
     }
 
     #endregion

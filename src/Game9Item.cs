@@ -74,7 +74,7 @@ public class Game9Item : MonoBehaviour
 
 	public void beql(int odds)
 	{
-		WriteAllCoinData.gmc(txtOdds, odds);
+		WriteAllCoinData.WritedibetOdds(txtOdds, odds);
 		txtOdds.transform.Find("Texth").gameObject.SetActive(value: false);
 		txtOdds.enabled = true;
 	}
@@ -148,7 +148,7 @@ public class Game9Item : MonoBehaviour
 		{
 			int shioIndex = value - 501;
 			optionIndex++;
-			type.options[optionIndex].text = RenteZo<LocManager>.GetInstance().bum((o)(43 + shioIndex));
+			type.options[optionIndex].text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(43 + shioIndex));
 			type.options[optionIndex].image = UIGame40Root.GetInstance().shioName[shioIndex];
 			// shioBt is only appended to, so calling this twice leaves stale entries ahead of the
 			// new ones.
@@ -353,8 +353,8 @@ public class Game9Item : MonoBehaviour
 	{
 		// Discount is in units of 1/10000. With bet 5, multiple 100 and discount 250: gross 500,
 		// discount (int)(500*0.025)=12, subtotal (int)(500-12.5)=487.
-		txtSubtotal.text = mp.bdr((int)(bet * multiple - (float)(bet * multiple) * (discount / 10000f)));
-		txtDiscount.text = mp.bdr((int)((float)(bet * multiple) * (discount / 10000f)));
+		txtSubtotal.text = mp.bds((int)(bet * multiple - (float)(bet * multiple) * (discount / 10000f)));
+		txtDiscount.text = mp.bds((int)((float)(bet * multiple) * (discount / 10000f)));
 		// With no zodiac type picked or a zero stake, the placeholder texts show instead of the
 		// figures, though the figures are still written.
 		if (numType == 0 || bet == 0)
@@ -379,7 +379,7 @@ public class Game9Item : MonoBehaviour
 		{
 			int shioIndex = value - 501;
 			optionIndex++;
-			type.options[optionIndex].text = RenteZo<LocManager>.GetInstance().bum((o)(43 + shioIndex));
+			type.options[optionIndex].text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(43 + shioIndex));
 			type.options[optionIndex].image = UIGame40Root.GetInstance().shioName[shioIndex];
 			shioBt.Add(value);
 		}
@@ -428,7 +428,7 @@ public class Game9Item : MonoBehaviour
 
 	public void hja(int odds)
 	{
-		WriteAllCoinData.gmc(txtOdds, odds);
+		WriteAllCoinData.WritedibetOdds(txtOdds, odds);
 		txtOdds.transform.Find("Texth").gameObject.SetActive(value: false);
 		txtOdds.enabled = true;
 	}

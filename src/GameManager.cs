@@ -26,6 +26,14 @@ public partial class GameManager : RenteZo<GameManager>
 
 	private string[] mOtherGameNames;
 
+	private eFuncEnterNames mGoBackName = eFuncEnterNames.enFunc_Default;
+
+	private int mEnterTypeIndex;
+
+	private string mAutoOpenGameId = string.Empty;
+
+	private string[] mMusicNoList = new string[0];
+
 	public bool FirstLogin
 	{
 		get
@@ -210,6 +218,53 @@ public partial class GameManager : RenteZo<GameManager>
 		}
 		Debug.Log("----------------have game --------" + result);
 		return result;
+	}
+
+	/// <summary>
+	/// The lobby function the player goes back to when the current game is left.
+	/// </summary>
+	public void bfo(eFuncEnterNames func)
+	{
+		this.mGoBackName = func;
+	}
+
+	public eFuncEnterNames GetGoBackName()
+	{
+		return this.mGoBackName;
+	}
+
+	/// <summary>
+	/// The room type of the room being left; the lobby reopens the room page at GetEnterTypeIndex() - 2.
+	/// </summary>
+	public void bfq(int roomType)
+	{
+		this.mEnterTypeIndex = roomType;
+	}
+
+	public int GetEnterTypeIndex()
+	{
+		return this.mEnterTypeIndex;
+	}
+
+	/// <summary>
+	/// The game id the slot room page opens at once when the player comes back from that game.
+	/// </summary>
+	public void bfm(string gameId)
+	{
+		this.mAutoOpenGameId = gameId;
+	}
+
+	public string GetAutoOpenGameId()
+	{
+		return this.mAutoOpenGameId;
+	}
+
+	/// <summary>
+	/// Names of the music tracks that are not played; none by default.
+	/// </summary>
+	public string[] GetMusicNoList()
+	{
+		return this.mMusicNoList;
 	}
 
 	public static void ShowMessage(string message, GameManager.MessageType type, string prefix = "")

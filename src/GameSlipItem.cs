@@ -93,7 +93,7 @@ public class GameSlipItem : MonoBehaviour
         base.gameObject.SetActive(true);
         // The stake is shown in thousands with integer division, so 2,500,000 shows as 2500 and
         // 999 shows as 0.
-        betText.text = CommonTools.LongAddSymbolForData(_info.betJetton / 1000);
+        betText.text = mp.bds(_info.betJetton / 1000);
         // From 1,000,000 upward the stake shows four or more digits in thousands, so a smaller
         // font is used to fit it.
         if (_info.betJetton >= 1000000)
@@ -104,11 +104,11 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = CommonTools.LongAddSymbolForData(_info.betActualJetton);
+        subText.text = mp.bds(_info.betActualJetton);
         LotteryProto.roomOdds item = UIGame40Root.GetInstance().getOddsInfoByTypeNLevel(402, 6);
         // The discount is the gap between stake and amount paid, so it is 0 when nothing was
         // discounted.
-        disCountText.text = CommonTools.LongAddSymbolForData(_info.betJetton - _info.betActualJetton);
+        disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
         oddsText[0].text = "3D " + _info.odds / 10000f + "x";
         oddsText[1].text = "4D " + item.odds / 10000f + "x";
         oddsText[1].gameObject.SetActive(true);
@@ -174,7 +174,7 @@ public class GameSlipItem : MonoBehaviour
     {
         typeText.gameObject.SetActive(false);
         base.gameObject.SetActive(true);
-        betText.text = CommonTools.LongAddSymbolForData(_info.betJetton / 1000);
+        betText.text = mp.bds(_info.betJetton / 1000);
         if (_info.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -183,20 +183,20 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = CommonTools.LongAddSymbolForData(_info.betActualJetton);
-        disCountText.text = CommonTools.LongAddSymbolForData(_info.betJetton - _info.betActualJetton);
-        WriteAllCoinData.WriteA(oddsText[0], _info.odds);
+        subText.text = mp.bds(_info.betActualJetton);
+        disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
+        WriteAllCoinData.WritedibetOdds(oddsText[0], _info.odds);
         // Bet types start at 501, so type 501 takes sprite 0 and localisation key 43, and each
         // following type moves one step along both.
         itemNum[0].GetComponent<Image>().sprite = UIGame40Root.GetInstance().animalSprite[_info.betType - 501];
-        itemNum[0].transform.Find("TextName").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetDefineTxt((o)(_info.betType - 501 + 43));
+        itemNum[0].transform.Find("TextName").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(_info.betType - 501 + 43));
     }
 
     private void InitItem40413(LotteryProto.oneBet _info)
     {
         typeText.gameObject.SetActive(false);
         base.gameObject.SetActive(true);
-        betText.text = CommonTools.LongAddSymbolForData(_info.betJetton / 1000);
+        betText.text = mp.bds(_info.betJetton / 1000);
         if (_info.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -205,9 +205,9 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = CommonTools.LongAddSymbolForData(_info.betActualJetton);
-        disCountText.text = CommonTools.LongAddSymbolForData(_info.betJetton - _info.betActualJetton);
-        WriteAllCoinData.WriteA(oddsText[0], _info.odds);
+        subText.text = mp.bds(_info.betActualJetton);
+        disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
+        WriteAllCoinData.WritedibetOdds(oddsText[0], _info.odds);
         // betType minus 2001 packs two choices: divided by 4 gives the position word and the
         // remainder gives the size or parity word. For example, 2011 gives 10, which is position 2
         // and class 2.
@@ -221,7 +221,7 @@ public class GameSlipItem : MonoBehaviour
     {
         typeText.gameObject.SetActive(false);
         base.gameObject.SetActive(true);
-        betText.text = CommonTools.LongAddSymbolForData(_info.betJetton / 1000);
+        betText.text = mp.bds(_info.betJetton / 1000);
         if (_info.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -230,8 +230,8 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = CommonTools.LongAddSymbolForData(_info.betActualJetton);
-        disCountText.text = CommonTools.LongAddSymbolForData(_info.betJetton - _info.betActualJetton);
+        subText.text = mp.bds(_info.betActualJetton);
+        disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
         // The first odds line is the bet's own 2D odds. The 3D and 4D lines come from the level-5
         // odds of types 302 and 303.
         oddsText[0].text = "2D " + _info.odds / 10000f + "x";
@@ -266,10 +266,10 @@ public class GameSlipItem : MonoBehaviour
                 result = "Kop";
                 break;
             case 2:
-                result = RenteZo<LocManager>.GetInstance().GetDefineTxt(o.KEY_GAMETYPE_Head);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case 3:
-                result = RenteZo<LocManager>.GetInstance().GetDefineTxt(o.KEY_GAMETYPE_Tail);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
         return result;
@@ -284,16 +284,16 @@ public class GameSlipItem : MonoBehaviour
         switch (_i)
         {
             case 0:
-                result = RenteZo<LocManager>.GetInstance().GetDefineTxt(o.KEY_GAMETYPE_Big);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                result = RenteZo<LocManager>.GetInstance().GetDefineTxt(o.KEY_GAMETYPE_Small);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                result = RenteZo<LocManager>.GetInstance().GetDefineTxt(o.KEY_GAMETYPE_ODD);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                result = RenteZo<LocManager>.GetInstance().GetDefineTxt(o.KEY_GAMETYPE_Even);
+                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
                 break;
         }
         return result;
@@ -307,7 +307,7 @@ public class GameSlipItem : MonoBehaviour
         }
         typeText.gameObject.SetActive(false);
         base.gameObject.SetActive(true);
-        betText.text = CommonTools.LongAddSymbolForData(_info.betJetton / 1000);
+        betText.text = mp.bds(_info.betJetton / 1000);
         if (_info.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -316,9 +316,9 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = CommonTools.LongAddSymbolForData(_info.betActualJetton);
-        disCountText.text = CommonTools.LongAddSymbolForData(_info.betJetton - _info.betActualJetton);
-        WriteAllCoinData.WriteA(oddsText[0], _info.odds);
+        subText.text = mp.bds(_info.betActualJetton);
+        disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
+        WriteAllCoinData.WritedibetOdds(oddsText[0], _info.odds);
         // The kind label is hidden above and shown again here, once the shared fields are written.
         typeText.gameObject.SetActive(true);
         typeText.fontSize = 40;
@@ -335,10 +335,10 @@ public class GameSlipItem : MonoBehaviour
                 typeText.text = "Kop";
                 break;
             case 103:
-                typeText.text = RenteZo<LocManager>.GetInstance().GetDefineTxt(o.KEY_GAMETYPE_Head);
+                typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case 104:
-                typeText.text = RenteZo<LocManager>.GetInstance().GetDefineTxt(o.KEY_GAMETYPE_Tail);
+                typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
     }
@@ -376,7 +376,7 @@ public class GameSlipItem : MonoBehaviour
         }
         typeText.gameObject.SetActive(false);
         base.gameObject.SetActive(true);
-        betText.text = CommonTools.LongAddSymbolForData(_info.betJetton / 1000);
+        betText.text = mp.bds(_info.betJetton / 1000);
         if (_info.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -385,9 +385,9 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = CommonTools.LongAddSymbolForData(_info.betActualJetton);
-        disCountText.text = CommonTools.LongAddSymbolForData(_info.betJetton - _info.betActualJetton);
-        WriteAllCoinData.WriteA(oddsText[0], _info.odds);
+        subText.text = mp.bds(_info.betActualJetton);
+        disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
+        WriteAllCoinData.WritedibetOdds(oddsText[0], _info.odds);
         // Types from 20 upward hide every digit cell first, so only the cells set in the switch
         // below reappear.
         if (_info.betType >= 20)
@@ -401,8 +401,8 @@ public class GameSlipItem : MonoBehaviour
             }
             if (_info.betType == 21 || _info.betType == 22)
             {
-                WriteAllCoinData.WriteA(oddsText[1], _info.odds_1);
-                WriteAllCoinData.WriteA(oddsText[2], _info.odds_2);
+                WriteAllCoinData.WritedibetOdds(oddsText[1], _info.odds_1);
+                WriteAllCoinData.WritedibetOdds(oddsText[2], _info.odds_2);
                 oddsText[1].gameObject.SetActive(true);
                 oddsText[2].gameObject.SetActive(true);
             }
@@ -449,7 +449,7 @@ public class GameSlipItem : MonoBehaviour
                 break;
             case 3:
             case 23:
-                typeText.text = RenteZo<LocManager>.GetInstance().GetDefineTxt(o.KEY_GAMETYPE_2DFRONT);
+                typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
                 typeText.fontSize = 35;
                 for (int m = 0; m < 2; m++)
                 {
@@ -459,7 +459,7 @@ public class GameSlipItem : MonoBehaviour
                 break;
             case 4:
             case 24:
-                typeText.text = RenteZo<LocManager>.GetInstance().GetDefineTxt(o.KEY_GAMETYPE_2DMIDDLE);
+                typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
                 typeText.fontSize = 35;
                 for (int n = 1; n < 3; n++)
                 {
@@ -469,7 +469,7 @@ public class GameSlipItem : MonoBehaviour
                 break;
             case 5:
             case 25:
-                typeText.text = RenteZo<LocManager>.GetInstance().GetDefineTxt(o.KEY_GAMETYPE_2DREAR);
+                typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
                 typeText.fontSize = 35;
                 for (int i2 = 2; i2 < 4; i2++)
                 {

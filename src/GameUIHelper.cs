@@ -183,7 +183,7 @@ internal static class GameUIHelper
 	{
 		int value = muted ? 1 : 0;
 		PlayerPrefs.SetInt(mr.wu, value);
-		RenteZo<SoundManager>.GetInstance().cas();
+		RenteZo<SoundManager>.GetInstance().refreshBgMute();
 	}
 
 	/// <summary>
@@ -193,7 +193,7 @@ internal static class GameUIHelper
 	{
 		int value = muted ? 1 : 0;
 		PlayerPrefs.SetInt(mr.wt, value);
-		RenteZo<SoundManager>.GetInstance().cbg();
+		RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
 	}
 
 	/// <summary>
@@ -249,7 +249,7 @@ internal static class GameUIHelper
 	{
 		int value = muted ? 1 : 0;
 		PlayerPrefs.SetInt(mr.wu, value);
-		RenteZo<SoundManager>.GetInstance().cas();
+		RenteZo<SoundManager>.GetInstance().refreshBgMute();
 	}
 
 	/// <summary>
@@ -294,7 +294,7 @@ internal static class GameUIHelper
 	{
 		int value = muted ? 1 : 0;
 		PlayerPrefs.SetInt(mr.wt, value);
-		RenteZo<SoundManager>.GetInstance().cbg();
+		RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
 	}
 
 	internal static bool CheckSoundEnabled()

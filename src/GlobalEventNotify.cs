@@ -8,6 +8,11 @@ public class GlobalEventNotify : RenteZo<GlobalEventNotify>
     /// </summary>
     EventSlot[] eventList = new EventSlot[45];
 
+    /// <summary>
+    /// Fired after the player picks another language; pages showing texts refresh them.
+    /// </summary>
+    public const int LanguageChanged = 0;
+
     public GlobalEventNotify Subscribe(int event_id, SlotEventHandler event_del)
     {
         // EventSlot is a struct, so it is changed in place through the array element; a local copy

@@ -716,10 +716,10 @@ class InfiniteLoopView : MonoBehaviour {
         var bgo = true;
         // When a different game is still marked as current, a box naming it is shown and the
         // launch is refused. The same game, or no game, lets it go through.
-        if (!string.IsNullOrEmpty(RenteZo<LobbyManager>.GetInstance().curGameName) && _strGameName.CompareTo(RenteZo<LobbyManager>.GetInstance().curGameName) != 0)
+        if (!string.IsNullOrEmpty(RenteZo<LobbyManager>.GetInstance().GetCurrentGameId()) && _strGameName.CompareTo(RenteZo<LobbyManager>.GetInstance().GetCurrentGameId()) != 0)
         {
             var strTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_STILL_AT_GAME);
-            strTips = strTips.Replace("{GAMENAME}", toolkit.GetGameNameCn(RenteZo<LobbyManager>.GetInstance().curGameName));
+            strTips = strTips.Replace("{GAMENAME}", toolkit.GetGameNameCn(RenteZo<LobbyManager>.GetInstance().GetCurrentGameId()));
             GameManager.ShowWin(strTips, GameManager.WinType.enType_Box, string.Empty);
             bgo = false;
         }

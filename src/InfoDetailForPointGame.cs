@@ -54,11 +54,11 @@ public class InfoDetailForPointGame : MonoBehaviour
 
         // Only the local user sees the second total. It is their account coin minus the chips at
         // the table, for example 5000 coin with 1200 jetton gives 3800.
-        if (info.id == LoginManager.GetInstance().GetLocalUser().id)
+        if (info.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
         {
             mChipsAll.gameObject.SetActive(true);
 
-            mChipsAll.text = LocManager.GetInstance().GetLocalizedString(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + PlayerCoinUtility.GetFormatPlayerCoin(LoginManager.GetInstance().GetLocalUser().coin - info.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + PlayerCoinUtility.GetFormatPlayerCoin(LoginManager.GetInstance().GetAccountBaseInfo().coin - info.jetton);
         }
         else
         {
@@ -138,11 +138,11 @@ public class InfoDetailForPointGame : MonoBehaviour
 
         mHeadIconImage.sprite = SpriteUtility.GetHeadSprite(_headIconIndex);
 
-        if (info.id == LoginManager.GetInstance().GetLocalUser().id)
+        if (info.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
         {
             mChipsAll.gameObject.SetActive(true);
 
-            mChipsAll.text = LocManager.GetInstance().GetLocalizedString(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + PlayerCoinUtility.GetFormatPlayerCoin(LoginManager.GetInstance().GetLocalUser().coin - info.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + PlayerCoinUtility.GetFormatPlayerCoin(LoginManager.GetInstance().GetAccountBaseInfo().coin - info.jetton);
         }
         else
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using ClientProto;
 
 public partial class LobbyManager : RenteZo<LobbyManager>
 {
@@ -25,7 +26,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				{
 					if (gameMessage.body.gameid != "6" && gameMessage.body.gameid != "30")
 					{
-						text = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_MARQUEE_MSG_JACKPOT);
+						text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -74,7 +75,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetString((KEY)keyIndex));
+								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetText((LocKey)keyIndex));
 							}
 						}
 					}
@@ -194,7 +195,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			{
 				if (gameMessage.body.szParamList.Length > 2)
 				{
-					text = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_MARQUEE_MSG_WINBIG);
+					text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_WINBIG);
 					text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 					text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 					text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -227,7 +228,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetString((KEY)keyIndex));
+								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetText((LocKey)keyIndex));
 							}
 						}
 						else
@@ -567,7 +568,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				{
 					if (gameMessage.body.gameid != "6" && gameMessage.body.gameid != "30")
 					{
-						text = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_MARQUEE_MSG_JACKPOT);
+						text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -611,7 +612,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetString((KEY)keyIndex));
+								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetText((LocKey)keyIndex));
 							}
 						}
 					}
@@ -717,7 +718,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			{
 				if (gameMessage.body.szParamList.Length > 2)
 				{
-					text = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_MARQUEE_MSG_WINBIG);
+					text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_WINBIG);
 					text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 					text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 					text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -748,7 +749,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetString((KEY)keyIndex));
+								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetText((LocKey)keyIndex));
 							}
 						}
 						else
@@ -1041,7 +1042,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					UITipsPage tipsPage = gameObject.GetComponent<UITipsPage>();
 					if (tipsPage != null)
 					{
-						tipsPage.ShowTips(RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_NICKNAME_ALREADY_EXIST), 1f);
+						tipsPage.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NICKNAME_ALREADY_EXIST), 1f);
 					}
 				}
 			}

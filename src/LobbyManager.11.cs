@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using ClientProto;
 
 /// <summary>
 /// Unity客户端消息收发管理器
@@ -103,9 +104,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         }
     }
 
-    public string RoomCode
+    public string GetBackReason()
     {
-        get { return lobbyTag; }
+        return mBackReason;
     }
 
 

@@ -599,6 +599,16 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         quickSeatInfo = info;
     }
 
+    public string getQuickSeatReqGameId()
+    {
+        return quickSeatReqGameId;
+    }
+
+    public void setQuickSeatReqGameId(string gameId)
+    {
+        quickSeatReqGameId = gameId;
+    }
+
 
     /// <summary>
     /// The loading overlay is hidden first, so it clears even when the packet or its parse is null.

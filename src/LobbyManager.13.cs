@@ -424,7 +424,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     // The box has only a confirm button; OnLobbyReturn is passed as its callback.
                     comNode.UpdateComNodeByTipType(
                     MessageBoxType.OnlyConfirmBtn
-                    , RenteZo<LocManager>.GetInstance().GetText(Loc.KEY_NOTICE_TITLE)
+                    , RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE)
                     , message.word
                     , OnLobbyReturn);
                 }
@@ -470,6 +470,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // Null unless the last successful room-enter reply named a game that is owned but not in
         // the supported list.
         return pendingGameId;
+    }
+
+    /// <summary>
+    /// Sets the game to enter; null stops the next game list from going straight into a game.
+    /// </summary>
+    public void SetCurrentGameId(string gameId)
+    {
+        pendingGameId = gameId;
     }
 
     #region 超级龙
@@ -561,10 +569,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 if (!RenteZo<GameManager>.GetInstance().IsGameInSelfGames(gameid))
                 {
                     mn.bas(mn.sn);
-                    string tip = RenteZo<LocManager>.GetInstance().GetText(Loc.KEY_LOAD_SCENE_ERROR);
+                    string tip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
                     // The localized template carries {GAMENAME} and {HC} placeholders. The game
                     // name from GameNameLookup goes into the first, and {HC} becomes a line break.
-                    tip = tip.Replace("{GAMENAME}", GameNameLookup.GameIdToName(gameid));
+                    tip = tip.Replace("{GAMENAME}", mr.bee(gameid));
                     tip = tip.Replace("{HC}", "\n");
 
                     string str = StateMachine.GetCurrentStateName();
@@ -610,7 +618,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     // reply for a supported game resets it to null.
                     pendingGameId = received_msg.body.gameid;
                     StateMachine.ChangeState("CStateHome", false);
-                    RenteZo<LobbyManager>.GetInstance().PendingMessage(RenteZo<LocManager>.GetInstance().GetText(Loc.KEY_STILL_AT_GAME).Replace("{GAMENAME}", GameNameLookup.GameIdToName(pendingGameId)));
+                    RenteZo<LobbyManager>.GetInstance().PendingMessage(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_STILL_AT_GAME).Replace("{GAMENAME}", mr.bee(pendingGameId)));
                 }
                 else
                 {

@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using ClientProto;
 
 public partial class LobbyManager : RenteZo<LobbyManager>
 {
 	private string SessionToken = string.Empty;
 
-	private string lobbyTag = string.Empty;
+	public string mBackReason = string.Empty;
 
 	private Dictionary<int, FenbeNex.ChatCommonItem> chatCommonItems = new Dictionary<int, FenbeNex.ChatCommonItem>();
 
@@ -24,12 +25,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	}
 
 	/// <summary>
-	/// Overwrites lobbyTag. Only the most recent message is kept; earlier ones are lost, not
+	/// Overwrites mBackReason. Only the most recent message is kept; earlier ones are lost, not
 	/// queued.
 	/// </summary>
 	public void PendingMessage(string message)
 	{
-		this.lobbyTag = message;
+		this.mBackReason = message;
 	}
 
 	public int CurrentRoomType()
@@ -552,8 +553,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				if (!RenteZo<GameManager>.GetInstance().bgb(text))
 				{
 					mn.bas(mn.sn);
-					string text2 = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_LOAD_SCENE_ERROR);
-					text2 = text2.Replace("{GAMENAME}", GameNameLookup.bee(text));
+					string text2 = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
+					text2 = text2.Replace("{GAMENAME}", mr.bee(text));
 					// {HC} in the localized text becomes a line break. {GAMENAME} is filled from
 					// GameNameLookup using the raw game id.
 					text2 = text2.Replace("{HC}", "\n");
@@ -592,11 +593,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				{
 					global::UnityEngine.Debug.Log("have no game !");
 					// When the id is missing, pendingGameId keeps it and the client goes to
-					// CStateHome. A still-at-game notice is left in lobbyTag through
+					// CStateHome. A still-at-game notice is left in mBackReason through
 					// PendingMessage.
 					this.pendingGameId = sC_CMD_ROOM_ENTER.body.gameid;
 					StateMachine.ChangeState("CStateHome", false);
-					RenteZo<LobbyManager>.GetInstance().PendingMessage(RenteZo<LocManager>.GetInstance().btu(global::a.KEY_STILL_AT_GAME).Replace("{GAMENAME}", GameNameLookup.bee(this.pendingGameId)));
+					RenteZo<LobbyManager>.GetInstance().PendingMessage(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_STILL_AT_GAME).Replace("{GAMENAME}", mr.bee(this.pendingGameId)));
 				}
 				else
 				{
@@ -634,7 +635,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 						int num = 0;
 						if (int.TryParse(sC_CMD_ROOM_ENTER.body.errmsg, out num))
 						{
-							component.ceo(RenteZo<LocManager>.GetInstance().btu((global::a)num), 1f);
+							component.ceo(RenteZo<LocManager>.GetInstance().GetText((LocKey)num), 1f);
 						}
 						else
 						{

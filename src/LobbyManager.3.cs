@@ -858,11 +858,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             {
                 // The server errmsg is appended right after the localized fail text with no
                 // separator.
-                tips = LocManager.GetInstance().GetValue(LangKeys.KEY_PROFILE_CHANGE_PASSWORD_FAIL) + info.body.errmsg;
+                tips = LocManager.GetInstance().GetText(LocKey.KEY_PROFILE_CHANGE_PASSWORD_FAIL) + info.body.errmsg;
             }
             else
             {
-                tips = LocManager.GetInstance().GetValue(LangKeys.KEY_PROFILE_CHANGE_PASSWORD_OK);
+                tips = LocManager.GetInstance().GetText(LocKey.KEY_PROFILE_CHANGE_PASSWORD_OK);
             }
 
             GameObject itemPrefab = mn.bax(mn.zx(), false);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using ClientProto;
 
 /// <summary>
 /// 大厅逻辑 处理大厅内信息的拿取交互等
@@ -289,9 +290,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         pendingGameId = null;
     }
 
-    public void SetLobbyTag(string _tag)
+    public void SetBackReason(string _tag)
     {
-        lobbyTag = _tag;
+        mBackReason = _tag;
     }
 
 
@@ -357,7 +358,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var recvData = packData.Parse<ClientProto.SC_CMD_CHECK_BALANCE>();
             // The stored money is updated before event 18 fires. The event carries no payload, so
             // listeners read the balance from LoginManager.
-            LoginManager.GetInstance().SetMoney(recvData.body.balance);
+            LoginManager.GetInstance().SetAllCoin(recvData.body.balance);
             Debug.LogError("balanceGet:"+recvData.body.balance);
 
             GlobalEventNotify.GetInstance().Fire(18, null);
@@ -528,7 +529,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var recvData = packData.Parse<ClientProto.SC_SUBS_ADD_CHIPS>();
             // The money is set before the box opens, so the balance is updated even if the message
             // box cannot be shown.
-            LoginManager.GetInstance().SetMoney(recvData.balance);
+            LoginManager.GetInstance().SetAllCoin(recvData.balance);
             GameObject temp = mn.bax(mn.zt(), false);
             if (temp)
             {
@@ -863,7 +864,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var chipsData = packData.Parse<ClientProto.SC_SUBS_ADD_CHIPS>();
             // These are the same steps as HandlePurchaseSuccess: balance first, then the box, then
             // the wait page closed only if the box opened.
-            LoginManager.GetInstance().SetMoney(chipsData.balance);
+            LoginManager.GetInstance().SetAllCoin(chipsData.balance);
             GameObject boxObj = mn.bax(mn.zt(), false);
             if (boxObj)
             {

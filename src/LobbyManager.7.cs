@@ -279,7 +279,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				// value replaces it, including zero or a small negative. For example, -5 is set,
 				// but -999999999 is not.
 				if (msg.body.jetton > -999999999) {
-					RenteZo<LoginManager>.GetInstance().SetMoney(msg.body.jetton);
+					RenteZo<LoginManager>.GetInstance().SetAllCoin(msg.body.jetton);
 				
 				}
 
@@ -293,7 +293,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					RenteZo<LobbyManager>.GetInstance().PendingMessage( GameManager.GetReasonText(msg.body.reason));
 
 
-					UnityEngine.Debug.LogError ("backReason444:"+RenteZo<LobbyManager>.GetInstance().GetPendingMessage()+":");
+					UnityEngine.Debug.LogError ("backReason444:"+RenteZo<LobbyManager>.GetInstance().GetBackReason()+":");
 				}
 			}
 		}

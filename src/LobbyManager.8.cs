@@ -24,7 +24,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// save completed.
 			fh resultObj = new fh ();
 			resultObj.nc = 17;
-			RenteZo<GlobalEventNotify>.GetInstance().te (9, resultObj);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, resultObj);
         }
     }
 
@@ -60,7 +60,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			gj resultObj = new gj ();
 			resultObj.qb = returnResultObj;
 			// Withdraw win/lose results use event 22, not the shared event 9 channel.
-			RenteZo<GlobalEventNotify>.GetInstance().te (22, resultObj);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(22, resultObj);
 
         }
     }
@@ -91,12 +91,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     resultObj = new fh();
                     resultObj.nc = 20;	//游戏交易记录
                     resultObj.ox = subData;
-                    RenteZo<GlobalEventNotify>.GetInstance().te(9, resultObj);
+                    RenteZo<GlobalEventNotify>.GetInstance().Fire(9, resultObj);
                 }
                 else
                 {
                     JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL subData = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(retBody.body.subMsg);
-                    RenteZo<GlobalEventNotify>.GetInstance().te(11, subData);
+                    RenteZo<GlobalEventNotify>.GetInstance().Fire(11, subData);
                 }
             }
             else
@@ -121,10 +121,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj = new ey();
 			resultObj.nc = 2;
 			resultObj.nr = broadCast; 
-            // The logic sequence is passed to bqv before the event is raised. Listeners of event 9
+            // The logic sequence is passed to CheckLogicSeq before the event is raised. Listeners of event 9
             // therefore see it already recorded.
-            bqv(broadCast.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            CheckLogicSeq(broadCast.logicSeq);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -143,7 +143,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			broadCast.nc = 16;
 			broadCast.oh = subData;
 
-			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)broadCast);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
         }
     }
 
@@ -158,7 +158,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		fk broadCast = new fk();
 		broadCast.nc = 14;
 		broadCast.pj = null;
-		RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)broadCast);
+		RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
     }
 
     /// <summary>
@@ -186,7 +186,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 {
                     resultObj.nb.Add(returnResultObj.body.hisList[i]);
                 }
-				RenteZo<GlobalEventNotify>.GetInstance().te(11, (object)resultObj);
+				RenteZo<GlobalEventNotify>.GetInstance().Fire(11, (object)resultObj);
             }
             else
             {
@@ -211,7 +211,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			fi resultObj = new fi ();
 			resultObj.nc = 12;
 			resultObj.ns = broadCast; 
-			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -229,7 +229,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ex resultObj = new ex ();
 			resultObj.nc = 9;
 			resultObj.nk = broadCast; 
-			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -245,7 +245,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			gg resultObj = new gg();
 			resultObj.ps = returnResultObj.body.soltList;
 
-			RenteZo<GlobalEventNotify>.GetInstance().te(35, (object)resultObj);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(35, (object)resultObj);
         }
     }
 
@@ -262,7 +262,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             if (returnResultBody != null)
             {
 				// The parsed object itself is the payload of event 43, with no wrapper.
-				RenteZo<GlobalEventNotify>.GetInstance().te(43, (object)returnResultBody);
+				RenteZo<GlobalEventNotify>.GetInstance().Fire(43, (object)returnResultBody);
             }
             else
             {
@@ -311,8 +311,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new fa();
             resultObj.nc = 11;
             resultObj.nn = broadCast;
-            bqv(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            CheckLogicSeq(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -332,8 +332,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new fa();
             resultObj.nc = 3;
             resultObj.ok = broadCast;
-            bqv(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            CheckLogicSeq(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
         }
     }
@@ -352,8 +352,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new ew();
             resultObj.nc = 2;
             resultObj.ne = broadCast;
-            bqv(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            CheckLogicSeq(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
         }
 
@@ -376,7 +376,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new fb();
             resultObj.nc = 8;
             resultObj.nj = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -392,7 +392,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_SUBS_LOBBY_WORD_7POKER retobj = a.Parse<ClientProto.SC_SUBS_LOBBY_WORD_7POKER>();
             string noticeMsg = retobj.word;
             // Only the word text is sent on event 26, not the wrapper object.
-            RenteZo<GlobalEventNotify>.GetInstance().te(26, noticeMsg);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(26, noticeMsg);
         }
     }
 
@@ -419,7 +419,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new fm();
             resultObj.nc = 8;
             resultObj.ot = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
         }
     }
@@ -438,7 +438,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new fm();
             resultObj.nc = 15;
             resultObj.pk = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -456,7 +456,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj = new gl();
 			resultObj.qd = broadCast;
 			// Mail read state goes out on event 25, wrapped in gl.qd.
-			RenteZo<GlobalEventNotify>.GetInstance().te(25, (object)resultObj);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(25, (object)resultObj);
         }
 
     }
@@ -477,7 +477,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // nc 8 is reused across games. The wrapper type (fk, fm, fb) is what tells listeners
             // apart on event 9.
             resultObj.ot = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -496,8 +496,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new ex();
             resultObj.nc = 14;
             resultObj.nn = broadCast;
-            bqv(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            CheckLogicSeq(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -519,7 +519,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			broadCast.nc = 16;
 			broadCast.oh = subData;
 
-			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)broadCast);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
         }
 
     }
@@ -538,7 +538,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			fl resultObj = new fl ();
 			resultObj.nc = 10;
 			resultObj.ph = broadCast;
-			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -570,8 +570,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj.nm = broadCast;
             // The sequence is recorded before the pot update is raised, the same as other
             // sequenced pushes.
-            bqv(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            CheckLogicSeq(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -605,7 +605,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new ez();
             resultObj.nc = 4;
             resultObj.od = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -643,7 +643,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new fk();
             resultObj.nc = 1;
             resultObj.nv = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -725,7 +725,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new fb();
             resultObj.nc = 8;
             resultObj.nj = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
         }
 
@@ -755,7 +755,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 {
                     resultObj.nb.Add(returnResultObj.body.hisList[i]);
                 }
-				RenteZo<GlobalEventNotify>.GetInstance().te(11, (object)resultObj);
+				RenteZo<GlobalEventNotify>.GetInstance().Fire(11, (object)resultObj);
             }
             else
             {
@@ -786,7 +786,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj.nc = 18;
 			resultObj.ov = broadCast;
 
-			RenteZo<GlobalEventNotify>.GetInstance().te( 9, resultObj );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire( 9, resultObj );
 		}
 	}
 
@@ -804,8 +804,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new ey();
             resultObj.nc = 5;
             resultObj.ng = broadCast;
-            bqv(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            CheckLogicSeq(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
         }
 
@@ -825,7 +825,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			fe broadCast = new fe ();
 			broadCast.nc = 13;
 			broadCast.ob = subData;
-			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)broadCast);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
         }
 
     }
@@ -970,7 +970,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new fo();
             resultObj.nc = 18;
             resultObj.nt = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -1065,7 +1065,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         }
         bch.memberlist = members.ToArray();
         // Event 6 carries no payload. Listeners must read the updated memberlist themselves.
-        RenteZo<GlobalEventNotify>.GetInstance().te(6, null);
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(6, null);
     }
 
     /// <summary>
@@ -1082,8 +1082,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new ey();
             resultObj.nc = 8;
             resultObj.np = broadCast;
-            bqv(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            CheckLogicSeq(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -1102,8 +1102,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj.nc = 9;
             resultObj.oa = broadCast;
             // The stop-bet sequence is recorded through bqv before listeners react.
-            bqv(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+            CheckLogicSeq(broadCast.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -1113,7 +1113,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private static void HandleNetNotify(MessageBoxResult netEvent)
     {
-        RenteZo<GlobalEventNotify>.GetInstance().te(18, null);
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
         mn.bas(mn.zt());
     }
 
@@ -1136,7 +1136,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj.nc = 14;
 			resultObj.oh = subData;
 
-			RenteZo<GlobalEventNotify>.GetInstance().te(9, (object)resultObj);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 		}
 
 	}
@@ -1157,7 +1157,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
 			// Deposit and withdraw queries both use event 20. Listeners check whether pu or pv is
 			// set to know which one arrived.
-			RenteZo<GlobalEventNotify>.GetInstance().te( 20, (object)resultObj );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire( 20, (object)resultObj );
 		}
 
 	}
@@ -1176,7 +1176,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// Shares event 20 with the deposit query. pv is set here and pu is left empty.
 			resultObj.pv = returnResultObj;
 
-			RenteZo<GlobalEventNotify>.GetInstance().te( 20, (object)resultObj );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire( 20, (object)resultObj );
 		}
 	}
 
@@ -1190,7 +1190,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj.pz = returnResultObj;
 
 			// Bank insert results go out on event 21, apart from the event 20 queries.
-			RenteZo<GlobalEventNotify>.GetInstance().te( 21, (object)resultObj );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire( 21, (object)resultObj );
 		}
 	}
 	/// <summary>
@@ -1214,7 +1214,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// event id alone.
 			resultObj.pq = broadCast;
 
-			RenteZo<GlobalEventNotify>.GetInstance().te ( 32, (object)resultObj );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire( 32, (object)resultObj );
 		}
 	}
 
@@ -1227,7 +1227,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj.qe =  returnResultObj;
 			 
 			// The bank rule is passed whole on event 28 inside gm.qe.
-			RenteZo<GlobalEventNotify>.GetInstance().te( 28, resultObj );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire( 28, resultObj );
 		}
 	}
 	#endregion

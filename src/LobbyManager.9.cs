@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using ClientProto;
 
 public partial class LobbyManager : RenteZo<LobbyManager>
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using ClientProto;
 
 public partial class LobbyManager : RenteZo<LobbyManager>
 {
@@ -19,6 +20,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// Stays null until a quick-seat reply is stored, so readers must handle null.
     /// </summary>
     private ClientProto.SC_CMD_QUICKSEAT_INFO_body quickSeatInfo = null;
+
+    /// <summary>
+    /// The game whose quick-seat info was last asked for, so a page can tell whether the stored
+    /// info belongs to its game.
+    /// </summary>
+    private string quickSeatReqGameId = string.Empty;
 
     private ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody;
 
@@ -182,7 +189,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL>();
             if (msg != null)
             {
-                var go = PageManager.FindPage(PageManager.UiRoot, GameNameLookup.LotteryHistoryDetail);
+                var go = PageManager.FindPage(PageManager.UiRoot, mr.xm);
                 if (go != null)
                 {
                     var item = go.GetComponent<UILotteryDetailsPage>();
@@ -472,6 +479,37 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         mn.bax(mn.sn, false);
         ClientProto.CS_CMD_QUERY_TRANS_ALL body = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
         body.cmd = 67;
+        string msg = JsonUtility.ToJson(body);
+        NetWorkManager.Send(msg, false);
+    }
+
+    /// <summary>
+    /// Asks for one page of the lobby transactions of one day (cmd 67). As with RequestTransAll,
+    /// the loading page stays up until something closes it.
+    /// </summary>
+    public void ReqBankTransactionRecord(int cmd, string queryDate, int page)
+    {
+        mn.bax(mn.sn, false);
+        ClientProto.CS_CMD_QUERY_TRANS_ALL body = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
+        body.cmd = cmd;
+        body.body = new ClientProto.CS_CMD_QUERY_TRANS_ALL_body();
+        body.body.queryDate = queryDate;
+        body.body.hal = page;
+        string msg = JsonUtility.ToJson(body);
+        NetWorkManager.Send(msg, false);
+    }
+
+    /// <summary>
+    /// The number-game twin of ReqBankTransactionRecord (cmd 88): one page of one day.
+    /// </summary>
+    public void ReqGameTransactionRecord(int cmd, string queryDate, int page)
+    {
+        mn.bax(mn.sn, false);
+        ClientProto.CS_CMD_QUERY_TRANS_ALL body = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
+        body.cmd = cmd;
+        body.body = new ClientProto.CS_CMD_QUERY_TRANS_ALL_body();
+        body.body.queryDate = queryDate;
+        body.body.hal = page;
         string msg = JsonUtility.ToJson(body);
         NetWorkManager.Send(msg, false);
     }

@@ -271,6 +271,23 @@ public sealed class LoginManager : RenteZo<LoginManager>
         SubClip = subClip;
     }
 
+    /// <summary>
+    /// One of the two background tracks of the login scene, chosen at random.
+    /// </summary>
+    public AudioClip GetRandBgm()
+    {
+        return UnityEngine.Random.Range(0, 2) == 0 ? MainClip : SubClip;
+    }
+
+    /// <summary>
+    /// Whether this package plays the login scene's own tracks (GetRandBgm) instead of named clips. No
+    /// package id the client knows is marked for that.
+    /// </summary>
+    public bool isOppoId()
+    {
+        return false;
+    }
+
     public void Init()
     {
         mAccount = null;
@@ -338,7 +355,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         actorLogin.body.appid = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
         actorLogin.body.version = version;
         actorLogin.body.media = "android";
-        actorLogin.body.language = UIDropDown.GetLanguageSetting();
+        actorLogin.body.language = UIDropDown.GetLanguage();
         string msgStr = UnityEngine.JsonUtility.ToJson(actorLogin);
 
         NetWorkManager.Send(msgStr, false);
@@ -369,7 +386,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
         actorLogin.body.website = isDownLoadFromWebSite;
         actorLogin.body.media = "android";
-        actorLogin.body.language = UIDropDown.GetLanguageSetting();
+        actorLogin.body.language = UIDropDown.GetLanguage();
 
         Debug.LogError("loginReq.body.deviceToken:" + actorLogin.body.deviceToken);
 
@@ -383,7 +400,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
     {
         mn.bax(mn.sn, false);
 
-        RenteZo<GameManager>.GetInstance().CurrentScence = GameFunc.enFunc_Default;
+        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
 
         StateMachine.ChangeState("CStateHome", false);
 
@@ -465,8 +482,8 @@ public sealed class LoginManager : RenteZo<LoginManager>
             mn.bas(mn.si);
             PlayerPrefs.SetString(ConstDefine.USERNAME, mAccount);
             PlayerPrefs.SetString(ConstDefine.PASSWORD, mPassword);
-            UILoginPage.GetInstance().SetAccount(mAccount, mPassword);
-            UILoginPage.GetInstance().Show();
+            UILoginPage.GetInstance().RegisterAccount(mAccount, mPassword);
+            UILoginPage.GetInstance().gameObject.SetActive(true);
         }
         else
         {
@@ -641,7 +658,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
     {
         ClientProto.CS_LANGUAGE_CHOOSE req = new ClientProto.CS_LANGUAGE_CHOOSE();
         req.cmd = 102;
-        req.language = UIDropDown.GetLanguageSetting();
+        req.language = UIDropDown.GetLanguage();
         string msgStr = UnityEngine.JsonUtility.ToJson(req);
         NetWorkManager.Send(msgStr, false);
     }
@@ -685,7 +702,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
             GameObject go = mn.bax(mn.sy, false);
             if (go != null)
             {
-                go.GetComponent<UIUrlAds>().SetUrl(res.url);
+                go.GetComponent<UIUrlAds>().ShowAds(res.url);
             }
         }
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PelrirenSocialApi;
 public class LogoChange : MonoBehaviour
 {
     /// <summary>

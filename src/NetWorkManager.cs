@@ -135,7 +135,7 @@ public static partial class NetWorkManager
                 UITipsPage component = gameObject.GetComponent<UITipsPage>();
                 if (component != null)
                 {
-                    component.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
+                    component.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
                 }
             }
         }
@@ -195,7 +195,7 @@ public static partial class NetWorkManager
                 UITipsPage component = gameObject.GetComponent<UITipsPage>();
                 if (component != null)
                 {
-                    component.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
+                    component.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
                 }
             }
         }
@@ -208,8 +208,8 @@ public static partial class NetWorkManager
         cs_CMD_RECONNECT_LOGIN.cmd = 52;
         cs_CMD_RECONNECT_LOGIN.body = new CS_CMD_RECONNECT_LOGIN_body();
         cs_CMD_RECONNECT_LOGIN.body.gameid = "4";
-        cs_CMD_RECONNECT_LOGIN.body.playerId = RenteZo<LoginManager>.GetInstance().GetPlayerInfo().id;
-        cs_CMD_RECONNECT_LOGIN.body.token = RenteZo<LoginManager>.GetInstance().GetPlayerInfo().token;
+        cs_CMD_RECONNECT_LOGIN.body.playerId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+        cs_CMD_RECONNECT_LOGIN.body.token = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().token;
         string text = JsonUtility.ToJson(cs_CMD_RECONNECT_LOGIN);
         // Setting this flag makes OnUpdate hold off retries and heartbeats until
         // ClearReconnectLoginWait is called or the three second deadline passes.
@@ -375,7 +375,7 @@ public static partial class NetWorkManager
             {
                 // The top-page check stops the tip page from being pushed again while it is
                 // already showing.
-                if (mn.bau() != mn.sm)
+                if (mn.bau() != System.IO.Path.GetFileName(mn.sm))
                 {
                     mn.bax(mn.sm, false);
                 }

@@ -137,7 +137,7 @@ public class NumberDataItem : MonoBehaviour
                 if (twnDNum > 500)
                 {
                     // Values above 500 map to language keys from 43 upward, so 501 gives key 43.
-                    numberTxt[1].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText((Game40Language)(twnDNum - 500 + 42));
+                    numberTxt[1].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText((LocKey)(twnDNum - 500 + 42));
                 }
                 else
                 {
@@ -150,11 +150,11 @@ public class NumberDataItem : MonoBehaviour
                 // The last two digits 25 to 74 count as middle, everything else as edge.
                 if (xx > 24 && xx < 75)
                 {
-                    numberTxt[1].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_MIDDLE);
+                    numberTxt[1].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_MIDDLE);
                 }
                 else
                 {
-                    numberTxt[1].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_Edge);
+                    numberTxt[1].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Edge);
                 }
 
                 break;
@@ -173,20 +173,20 @@ public class NumberDataItem : MonoBehaviour
                 numberTxt[1].transform.Find("Text").GetComponent<Text>().text = bb;
                 if ((aa % 2) == 0)
                 {
-                    numberTxt[2].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_Even);
+                    numberTxt[2].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
                 }
                 else
                 {
-                    numberTxt[2].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_ODD);
+                    numberTxt[2].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
                 }
                 // The reduced digit 5 to 9 is big, 0 to 4 small.
                 if (aa > 4)
                 {
-                    numberTxt[3].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_Big);
+                    numberTxt[3].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
                 }
                 else
                 {
-                    numberTxt[3].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_Small);
+                    numberTxt[3].transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
                 }
                 break;
             case 9:
@@ -196,19 +196,19 @@ public class NumberDataItem : MonoBehaviour
                     // int.Parse throws if a character is not a digit.
                     if (int.Parse(saveD[i].ToString()) > 4)
                     {
-                        showTxt += LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_Big) + "/";
+                        showTxt += LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big) + "/";
                     }
                     else
                     {
-                        showTxt += LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_Small) + "/";
+                        showTxt += LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small) + "/";
                     }
                     if ((int.Parse(saveD[i].ToString()) % 2) == 0)
                     {
-                        showTxt += LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_Even);
+                        showTxt += LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
                     }
                     else
                     {
-                        showTxt += LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_ODD);
+                        showTxt += LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
                     }
                     numberTxt[i].transform.Find("Text").GetComponent<Text>().text = showTxt;
                 }
@@ -270,19 +270,19 @@ public class NumberDataItem : MonoBehaviour
                     string showTxt = string.Empty;
                     if (int.Parse(saveD[i].ToString()) > 4)
                     {
-                        showTxt += LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_Big) + "/";
+                        showTxt += LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big) + "/";
                     }
                     else
                     {
-                        showTxt += LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_Small) + "/";
+                        showTxt += LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small) + "/";
                     }
                     if ((int.Parse(saveD[i].ToString()) % 2) == 0)
                     {
-                        showTxt += LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_Even);
+                        showTxt += LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
                     }
                     else
                     {
-                        showTxt += LocManager.GetInstance().GetText(Game40Language.KEY_GAMETYPE_ODD);
+                        showTxt += LocManager.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
                     }
                     numberTxt[i].transform.Find("Text").GetComponent<Text>().text = showTxt;
                 }

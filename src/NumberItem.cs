@@ -23,7 +23,7 @@ public class NumberItem : MonoBehaviour
 
     void OnClickGetRealNum()
     {
-        RenteZo<SoundManager>.GetInstance().PlayAudio(RenteZo<LocManager>.GetInstance().GetAudioClip(SOUND.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         UIPageBase uIPageBase = UIManager.GetInstance().GetPage(PanelType.UIGame40LotteryNumberData, LayerType.UIOnly);
         if(null!=uIPageBase)
         {
@@ -34,7 +34,7 @@ public class NumberItem : MonoBehaviour
 
     void OnClickDetails()
     {
-        RenteZo<SoundManager>.GetInstance().PlayAudio(RenteZo<LocManager>.GetInstance().GetAudioClip(SOUND.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         UIPageBase uIPageBase = UIManager.GetInstance().GetPage(PanelType.UIGame40LotteryNumberDetails, LayerType.UIOnly);
         if (null != uIPageBase)
         {

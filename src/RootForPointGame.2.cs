@@ -131,20 +131,16 @@ public partial class RootForPointGame : MonoBehaviour
             switch (winType)
             {
                 case 2:
-                    message += RenteZo<LocManager>.GetInstance()
-                        .btv(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    message += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case 5:
-                    message += RenteZo<LocManager>.GetInstance()
-                        .btv(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    message += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
                 case 3:
-                    message += RenteZo<LocManager>.GetInstance()
-                        .btv(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    message += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case 4:
-                    message += RenteZo<LocManager>.GetInstance()
-                        .btv(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    message += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }
 
@@ -161,7 +157,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         //构造列表
         int mySeat = RenteZo<LobbyManager>.GetInstance()
-            .bkl();
+            .GetMySeatIndex();
         // The seat list is rotated so that index 0 is the local player's seat. Seats from
         // startIndex up to mMaxPlayer come first, then seats 0 to startIndex-1 wrap around. With
         // mMaxPlayer 6 and startIndex 4 the order is 4,5,0,1,2,3.
@@ -192,7 +188,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         //加入房间初始化
         SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance()
-            .bjy();
+            .RoomEnterBody();
         RoomMember[] members = enterBody.memberlist;
         for (int i = 0; i < members.Length; i++)
         {
@@ -240,8 +236,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
 
         m_3DController.orz(true);
-        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance()
-                .btv(LocKey.KEY_GAME5_ROOMID_PRE)
+        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE)
             + gameStatus.gameUniqueId;
         // A game id of 0 or below hides the label. The text is still written first.
         if (gameStatus.gameUniqueId <= 0)
@@ -348,7 +343,7 @@ public partial class RootForPointGame : MonoBehaviour
         mAllGameChip = potTotal;
         Debug.LogError("allGameChip:" + mAllGameChip);
         int myChair = RenteZo<LobbyManager>.GetInstance()
-            .bkk();
+            .GetMySeatIndex();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             mGamePlayerList[i]
@@ -441,7 +436,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 //是否轮到自己下注
                 AccountBaseInfo account = RenteZo<LoginManager>.GetInstance()
-                    .bxj();
+                    .GetAccountBaseInfo();
                 for (int i = 0; i < mGamePlayerList.Count; i++)
                 {
                     // Only the seat holding the logged-in account's id gets ofs(true), and only
@@ -494,9 +489,9 @@ public partial class RootForPointGame : MonoBehaviour
                     {
                         if (gameStatus.chairStatusList[i].betType == 1)
                         {
-                            FixRoomTexasInfo texasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(
+                            DominoProto.FixRoomTexasInfo texasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(
                                 RenteZo<LobbyManager>.GetInstance()
-                                    .bjy()
+                                    .RoomEnterBody()
                                     .roomInfo.fixRoomPrivate);
                             if (texasInfo.maxGold > gameStatus.chairStatusList[i].totalJetton)
                             {
@@ -511,8 +506,7 @@ public partial class RootForPointGame : MonoBehaviour
                         if (gameStatus.chairStatusList[i].lastTurnBuyJackpot > 0)
                         {
                             mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                            mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance()
-                                    .btv(LocKey.KEY_GAME5_BOUGHT_JACKPOT)
+                            mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT)
                                 + gameStatus.chairStatusList[i].lastTurnBuyJackpot;
                         }
                         else
@@ -586,7 +580,7 @@ public partial class RootForPointGame : MonoBehaviour
 
             //显示下注按钮呀，如果我还没下注的话
             int currentChair = RenteZo<LobbyManager>.GetInstance()
-                .bkk();
+                .GetMySeatIndex();
             // The bet buttons appear only when the server is waiting on this client's chair and
             // sent a bet notice.
             if (gameStatus.noticeBet != null && currentChair == gameStatus.curOpChair)
@@ -646,7 +640,7 @@ public partial class RootForPointGame : MonoBehaviour
                               .allPacketJetton);
 
                 RenteZo<LoginManager>.GetInstance()
-                    .bxk(gameStatus.chairStatusList[i]
+                    .SetAllCoin(gameStatus.chairStatusList[i]
                         .allPacketJetton);
                 break;
             }
@@ -658,7 +652,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             Debug.Log("---set coin " + myChair + "  total is " + gameStatus.myAllPackageMoney);
             RenteZo<LoginManager>.GetInstance()
-                .bxk(gameStatus.myAllPackageMoney);
+                .SetAllCoin(gameStatus.myAllPackageMoney);
         }
 
         // The list of public cards is cleared last, after every step that reads the rebuilt state.
@@ -674,28 +668,28 @@ public partial class RootForPointGame : MonoBehaviour
         switch (gameEvent.nc)
         {
             case t.ENGameSelectEvent:
-                isOutdated = omt(gameEvent.nn.logicSeq);
+                isOutdated = ProcessNeedRevertGame(gameEvent.nn.logicSeq);
                 break;
             case t.ENGameNoticeAction:
-                isOutdated = omt(gameEvent.ni.logicSeq);
+                isOutdated = ProcessNeedRevertGame(gameEvent.ni.logicSeq);
                 break;
             case t.ENGameUserActionEvent:
-                isOutdated = omt(gameEvent.nd.logicSeq);
+                isOutdated = ProcessNeedRevertGame(gameEvent.nd.logicSeq);
                 break;
             case t.ENGamePlayerBetSelectEvent:
-                isOutdated = omt(gameEvent.ne.logicSeq);
+                isOutdated = ProcessNeedRevertGame(gameEvent.ne.logicSeq);
                 break;
             case t.ENGameBetEvent:
-                isOutdated = omt(gameEvent.nf.logicSeq);
+                isOutdated = ProcessNeedRevertGame(gameEvent.nf.logicSeq);
                 break;
             case t.ENGameFaiPaiEvent:
-                isOutdated = omt(gameEvent.ng.logicSeq);
+                isOutdated = ProcessNeedRevertGame(gameEvent.ng.logicSeq);
                 break;
             case t.ENGamePublicPokerEvent:
-                isOutdated = omt(gameEvent.nh.logicSeq);
+                isOutdated = ProcessNeedRevertGame(gameEvent.nh.logicSeq);
                 break;
             case t.ENGameJackpot:
-                isOutdated = omt(gameEvent.nm.logicSeq);
+                isOutdated = ProcessNeedRevertGame(gameEvent.nm.logicSeq);
                 break;
         }
 
@@ -784,9 +778,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void oot()
     {
-        RenteZo<SoundManager>.GetInstance()
-            .cbb(RenteZo<LocManager>.GetInstance()
-                .bun(bp.DOMINO_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         // The click sound plays even when room info is not yet cached. The jackpot page opens only
         // after the room has loaded.
         if (mFixRoomTexasInfoCache == null)
@@ -814,7 +806,7 @@ public partial class RootForPointGame : MonoBehaviour
     private void omd()
     {
         SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance()
-            .bjy();
+            .RoomEnterBody();
         if (enterBody != null)
         {
             //公告连赢的时候，显示聊天
@@ -945,8 +937,7 @@ public partial class RootForPointGame : MonoBehaviour
             if (enterBody.isReconnect)
             {
                 //恢复完成
-                ooj(RenteZo<LocManager>.GetInstance()
-                    .btv(LocKey.KEY_GAME5_REVERT_OVER));
+                ooj(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER));
             }
 
             FixRoomInfo roomInfo = enterBody.roomInfo;
@@ -963,7 +954,7 @@ public partial class RootForPointGame : MonoBehaviour
 
             // The parsed room info is cached before the null check. The maxGold read on the next
             // line runs first.
-            FixRoomTexasInfo texasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(privateJson);
+            DominoProto.FixRoomTexasInfo texasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(privateJson);
             mFixRoomTexasInfoCache = texasInfo;
             mMaxGold               = texasInfo.maxGold;
             if (texasInfo == null)
@@ -1099,9 +1090,9 @@ public partial class RootForPointGame : MonoBehaviour
         {
             messageBox.ccp(nf.enMessageBoxType_OK_CACNEL,
                 RenteZo<LocManager>.GetInstance()
-                    .btu(global::LocKey.KEY_NOTICE_TITLE),
+                    .GetText(LocKey.KEY_NOTICE_TITLE),
                 RenteZo<LocManager>.GetInstance()
-                    .btu(global::LocKey.KEY_ESCAPE_TABLE), new nh(olv));
+                    .GetText(LocKey.KEY_ESCAPE_TABLE), new nh(olv));
         }
     }
 }

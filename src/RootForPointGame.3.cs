@@ -20,7 +20,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	void OnOpenHistoryClick()
 	{
-		RenteZo<SoundManager>.GetInstance ().PlayUIButtonSound (RenteZo<LocManager>.GetInstance ().GetAudio (AudioKey.DOMINO_CLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
 		if (mHisdtoryAnimator != null) {
 			mHisdtoryAnimator.Play ("ui_quan", 0,0);
@@ -69,7 +69,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void MessageReceived(int eventtype, object arg)
 	{
-		UpdateChatText(RenteZo<LocManager>.GetInstance().GetUIString(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+		UpdateChatText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
 	}
 
 	/// <summary>
@@ -99,7 +99,7 @@ public partial class RootForPointGame : MonoBehaviour
 		// Public cards are destroyed before the pots are replayed, so chips added to the centre
 		// below land on an empty table.
 		m_3DController.ForceDestoryCurrentPublicCards (true);
-		mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_ROOMID_PRE) + gameStatus.gameUniqueId;
+		mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + gameStatus.gameUniqueId;
 
 		// A zero unique id means no room number is shown, though the text was already built above.
 		if (gameStatus.gameUniqueId <= 0) {
@@ -225,7 +225,7 @@ public partial class RootForPointGame : MonoBehaviour
 			// Marks the local account's seat as playing-image when it is seated but sitting out
 			// this hand.
 			if(mIsGameStart) {
-				AccountBaseInfo accountInfo = RenteZo<LoginManager> .GetInstance().GetAccountInfo();
+				AccountBaseInfo accountInfo = RenteZo<LoginManager> .GetInstance().GetAccountBaseInfo();
 				for (int i = 0; i < mGamePlayerList.Count; i++) {
 					if (mGamePlayerList [i].HasSeatedPlayer () && !mGamePlayerList [i].IsPlaying () && mGamePlayerList [i].GetUserID () == accountInfo.id) {
 						mGamePlayerList [i].SetPlayingImageVisable (true);
@@ -265,7 +265,7 @@ public partial class RootForPointGame : MonoBehaviour
 						if (gameStatus.chairStatusList [i].betType == 1) {
 							// For the local player's betType 1, the all-in button is offered only
 							// when the room's max gold exceeds the chips already put in.
-							FixRoomTexasInfo currInfo = JsonUtility.FromJson<FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetCurrentRoomInfoData().roomInfo.fixRoomPrivate);
+							DominoProto.FixRoomTexasInfo currInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
 							if (currInfo.maxGold > gameStatus.chairStatusList [i].totalJetton) {
 								SetAllInButton (mAddChipsButton, true);
 							}
@@ -275,7 +275,7 @@ public partial class RootForPointGame : MonoBehaviour
 						if(gameStatus.chairStatusList[i].lastTurnBuyJackpot > 0)
 						{
 							mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-							mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BOUGHT_JACKPOT) +  gameStatus.chairStatusList[i].lastTurnBuyJackpot;
+							mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) +  gameStatus.chairStatusList[i].lastTurnBuyJackpot;
 						} else {
 							mLastTurnBuyJackPotValue.gameObject.SetActive(false);
 						}
@@ -319,7 +319,7 @@ public partial class RootForPointGame : MonoBehaviour
 				ShowDaiFaPaiing (null, gameStatus.leftSendCardTime, gameStatus.gamePlayingStatus < 4);
 			}
 			//设置上次操作
-			int myId =RenteZo<LobbyManager>.GetInstance().GetMyChairNum();
+			int myId =RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 			if (gameStatus.noticeBet != null && myId == gameStatus.curOpChair) {
 				SetButton (gameStatus.noticeBet);
 			}
@@ -355,13 +355,13 @@ public partial class RootForPointGame : MonoBehaviour
 			if (gameStatus.chairStatusList [i].charId == charId) {
 				haveSelf = true;
 				Debug.Log ("---set coin " + i + "  total is " + gameStatus.chairStatusList [i].allPacketJetton);
-				RenteZo<LoginManager>.GetInstance().SetAccountCoin (gameStatus.chairStatusList [i].allPacketJetton);
+				RenteZo<LoginManager>.GetInstance().SetAllCoin(gameStatus.chairStatusList [i].allPacketJetton);
 				break;
 			}
 		}
 		if (!haveSelf && gameStatus.myAllPackageMoney >=0) {
 			Debug.Log ("---set coin " + charId + "  total is " + gameStatus.myAllPackageMoney);
-			RenteZo<LoginManager>.GetInstance().SetAccountCoin (gameStatus.myAllPackageMoney);
+			RenteZo<LoginManager>.GetInstance().SetAllCoin(gameStatus.myAllPackageMoney);
 		}
 		// Cleared last, after the public cards have been rebuilt from the snapshot.
 		mPublicPokerList.Clear ();
@@ -390,7 +390,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void OnAddChipsMoveHistory(string playerName,long addValue)
 	{
-		string history = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
+		string history = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
 		history = history.Replace(MOVEHIS_KEY_NAME,playerName);
 		history = history.Replace(MOVEHIS_KEY_MONEY,addValue.ToString());
 		AppendMoveHistory(history);
@@ -420,7 +420,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void OnGameStart(int gameId)
 	{
-		string history = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
+		string history = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
 		history = history.Replace(MOVEHIS_KEY_GAMENUM, gameId.ToString());
 		history += "\n";
 		AppendMoveHistory(history);
@@ -504,7 +504,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void OnChatReceive(string content)
 	{
-		string sitdown = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
+		string sitdown = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
 		sitdown = sitdown.Replace(MOVEHIS_KEY_NAME, content);
 		AppendMoveHistory (sitdown);
 	}
@@ -584,16 +584,16 @@ public partial class RootForPointGame : MonoBehaviour
 				UIMessageBoxPage script = box.GetComponent<UIMessageBoxPage> ();
 				if(script != null)
 				{
-					script.InitMessageBox(MessageBoxWindow.MessageBoxAttribute.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),new MessageBoxCallback(ButtonClickCall));
+					script.InitMessageBox(MessageBoxWindow.MessageBoxAttribute.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),new MessageBoxCallback(ButtonClickCall));
 				}
 			}
 
 			//error
 			return;
 		}
-		RenteZo<SoundManager>.GetInstance().PlayUIButtonSound(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_PLAYER_SIT));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PLAYER_SIT));
 		ClientProto.RoomMember kkMv = kk.sitdownInfo.member;
-		ClientProto.SC_CMD_ROOM_ENTER_body cg = RenteZo<LobbyManager>.GetInstance().GetCurrentRoomInfoData();
+		ClientProto.SC_CMD_ROOM_ENTER_body cg = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 		ClientProto.RoomMember[] rms = cg.memberlist;
 		bool isExist = false;
 		// Updates the room's member entry in place, or grows the array by one to append a new
@@ -617,14 +617,14 @@ public partial class RootForPointGame : MonoBehaviour
 		// A full layout rebuild happens with no players yet or when the local account sat down;
 		// otherwise only that seat is filled.
 		if (mGamePlayerList.Count < 1) {
-			RefreshPlayerLayout (RenteZo<LobbyManager>.GetInstance().GetCurrentRoomInfoData());
+			RefreshPlayerLayout (RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
 			if (mIsGameStart) {
 				mGamePlayerList [SitdownId].HideCards ();
 			}
 		} else {
-			AccountBaseInfo accountInfo = RenteZo<LoginManager> .GetInstance().GetAccountInfo();
+			AccountBaseInfo accountInfo = RenteZo<LoginManager> .GetInstance().GetAccountBaseInfo();
 			if (accountInfo.id == kkMv.id) {
-				RefreshPlayerLayout (RenteZo<LobbyManager>.GetInstance().GetCurrentRoomInfoData());
+				RefreshPlayerLayout (RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
 				if(mIsGameStart) {
 					mGamePlayerList [SitdownId].HideCards ();
 				}
@@ -707,7 +707,7 @@ public partial class RootForPointGame : MonoBehaviour
 					mAllGameChip = 0;
 				}
 				DoUpdateNumJump(mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
-				RenteZo<SoundManager>.GetInstance().PlayUIButtonSound(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_GET_CHIPS));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));
 				m_3DController.BackAllChipRecord (pl.GetCharID(), winValue, betValue ,cmpPlayerList[i].feeJetton,true);
 			}
 		}

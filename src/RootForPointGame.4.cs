@@ -14,9 +14,9 @@ public partial class RootForPointGame : MonoBehaviour
     private void onu(int eventId, object eventData)
     {
         Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
-        int iChairId = RenteZo<LobbyManager>.GetInstance().bkk();
+        int iChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         er standUpEvent = (er)eventData;
-        if (omt(standUpEvent.mw.logicSeq)) return;
+        if (ProcessNeedRevertGame(standUpEvent.mw.logicSeq)) return;
         int chair = standUpEvent.mv;
         ony(mGamePlayerList[chair].ogw());
         // Reads the jetton before the watch-mode switch, so the value handed to ofg and otk
@@ -29,7 +29,7 @@ public partial class RootForPointGame : MonoBehaviour
             omb();
             opc(mAddChipsButton, false);
         }
-        SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().bjy();
+        SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] memberList = roomBody.memberlist;
         for (int i = 0; i < memberList.Length; i++)
         {
@@ -73,7 +73,7 @@ public partial class RootForPointGame : MonoBehaviour
         int betType = bet.betType;
         int iCharId = bet.iCharId;
         long totalJetton = bet.totalJetton;
-        int myChairId = RenteZo<LobbyManager>.GetInstance().bkk();
+        int myChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         if (writeHistory)
         {
             // An empty stack (totalJetton <= 0) is logged as history type 3, which is all-in,
@@ -87,10 +87,10 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 mTurnBar.odp();
             }
-            RenteZo<LoginManager>.GetInstance().bxk(bet.allPacketJetton);
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
             if (betType == 1)
             {
-                DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.fixRoomPrivate);
+                DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
                 // After a fold the add-chips button turns back on only while the stack is below
                 // the room's maxGold.
                 if (fixRoomInfo.maxGold > bet.totalJetton)
@@ -101,39 +101,39 @@ public partial class RootForPointGame : MonoBehaviour
         }
         if (betType == 1)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_FOLD));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
             m_3DController.osl(iCharId, true);
             mGamePlayerList[iCharId].ogh();
         }
         if (betType == 2)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CHECK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CHECK));
         }
         else if (betType == 4)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_ADD_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (betType == 8)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_ADD_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (betType == 5)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_ADD_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (betType == 7)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_ADD_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (betType == 6)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_ADD_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         // A stack of exactly zero also plays the all-in sound, on top of the sound for the bet
         // type.
         if (totalJetton == 0)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_ALL_IN));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
         }
         mGamePlayerList[iCharId].oga(totalJetton, true);
         mGamePlayerList[iCharId].ogi((enTPBetState)betType, betCount, false);
@@ -165,7 +165,7 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void bocz()
     {
-        int iMyChairId = RenteZo<LobbyManager>.GetInstance().bkk();
+        int iMyChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         if (iMyChairId >= 0)
         {
             mn.bas(mn.bac());
@@ -189,20 +189,20 @@ public partial class RootForPointGame : MonoBehaviour
     private void bods(DominoProto.SC_SUBS_ADD_CHIPS addChips)
     {
         int i = addChips.iCharId;
-        int iMyChairId = RenteZo<LobbyManager>.GetInstance().bkk();
+        int iMyChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         onv(mGamePlayerList[i].ogw(), addChips.addToJetton);
         ooz(false);
         m_3DController.otj(i);
         if (iMyChairId == i)
         {
-            DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.fixRoomPrivate);
+            DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
             // Once the stack reaches maxGold, the button is switched off and the page is closed.
             if (fixRoomTexasInfo.maxGold <= addChips.addToJetton)
             {
                 opc(mAddChipsButton, false);
                 mn.bas(mn.bac());
             }
-            RenteZo<LoginManager>.GetInstance().bxk(addChips.allPacketJetton);
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(addChips.allPacketJetton);
         }
         mGamePlayerList[i].oga(addChips.addToJetton, false);
         m_3DController.ost(i, addChips.allPacketJetton);
@@ -228,7 +228,7 @@ public partial class RootForPointGame : MonoBehaviour
     public void ono(DominoProto.SC_SUBS_COMP_CARDS_RES compareResult)
     {
         DominoProto.CmpPlayer[] curCmpResArray = compareResult.AllPlayerCmpRes;
-        int iMyChairId = RenteZo<LobbyManager>.GetInstance().bkk();
+        int iMyChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         for (int j = 0; j < mGamePlayerList.Count; j++)
         {
             mGamePlayerList[j].ogo();
@@ -267,14 +267,14 @@ public partial class RootForPointGame : MonoBehaviour
     {
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(6, ons);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, ont);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(10, ooq);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(12, oog);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(13, onu);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, oop);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(4, ook);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(16, ook);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(6, ons);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, ont);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(10, ooq);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(12, oog);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(13, onu);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, oop);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(4, ook);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(16, ook);
         }
         if (mGameResultControl != null)
         {
@@ -378,7 +378,7 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void bofs()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mFixRoomTexasInfoCache == null) return;
         GameObject curPage = PointGame.UGUIHelper.pam(RenteZo<PointGame.UGUIHelper>.GetInstance().pai());
         if (curPage != null)
@@ -392,11 +392,11 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void oou()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
-        long coin = RenteZo<LoginManager>.GetInstance().bxj().coin;
-        SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().bjy();
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+        SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomBody.roomInfo.fixRoomPrivate);
-        int curChairID = RenteZo<LobbyManager>.GetInstance().bkk();
+        int curChairID = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         // Players with no seat get no take-coin page.
         if (curChairID < 0) return;
         long jettons = mGamePlayerList[curChairID].ogg();
@@ -430,7 +430,7 @@ public partial class RootForPointGame : MonoBehaviour
         if (Time.time > mNextQueryJeackPotTime && !gameObject.name.ToLower().EndsWith("v"))
         {
             mNextQueryJeackPotTime = Time.time + 10f;
-            RenteZo<LobbyManager>.GetInstance().bps();
+            RenteZo<LobbyManager>.GetInstance().QueryJackpot();
         }
         if (mCheckCardEndTime > 0)
         {
@@ -439,7 +439,7 @@ public partial class RootForPointGame : MonoBehaviour
             // cleared.
             if (mCheckCardEndTime > Time.realtimeSinceStartup && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
             {
-                string str = RenteZo<LocManager>.GetInstance().btv(LocKey.KEY_GAME5_CHECK_CARD_TIME);
+                string str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
                 // The seconds are rounded up, so 2.1 seconds left reads as 3.
                 mCheckCardTimeText.text = str.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
             }
@@ -513,19 +513,19 @@ public partial class RootForPointGame : MonoBehaviour
         Screen.autorotateToLandscapeLeft = true;
         Screen.autorotateToLandscapeRight = true;
         Screen.autorotateToPortraitUpsideDown = false;
-        RenteZo<SoundManager>.GetInstance().cau(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_BACKGROUND), true);
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_GAME_IN));
+        RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_IN));
         mSendHandCard = null;
         mGamePlayerList.Clear();
         mPublicPokerList.Clear();
-        RenteZo<GlobalEventNotify>.GetInstance().tc(6, ons);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(9, ont);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(10, ooq);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(12, oog);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(13, onu);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(14, oop);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(4, ook);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(16, ook);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, ons);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, ont);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(10, ooq);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, oog);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, onu);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, oop);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, ook);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(16, ook);
         mGameResultControl.OnShowPlayerCard += new PointGame.UIPointResultControl.a(ono);
         mGameResultControl.OnShowPot += new PointGame.UIPointResultControl.b(onp);
         mGameResultControl.OnEnd += new PointGame.UIPointResultControl.e(onq);
@@ -534,7 +534,7 @@ public partial class RootForPointGame : MonoBehaviour
         // A query time of -1 makes the first Update fire a jackpot query at once, then every 10
         // seconds.
         mNextQueryJeackPotTime = -1;
-        RenteZo<LobbyManager>.GetInstance().bjt(-1);
+        RenteZo<LobbyManager>.GetInstance().SetState(-1);
         omd();
         RenteZo<LobbyManager>.GetInstance().bkh().Clear();
     }
@@ -593,7 +593,7 @@ public partial class RootForPointGame : MonoBehaviour
             Debug.LogError("Wrong!!! no BetType:" + betType);
             return;
         }
-        string curStr = RenteZo<LocManager>.GetInstance().btv(curMoveHistroyType);
+        string curStr = RenteZo<LocManager>.GetInstance().GetText(curMoveHistroyType);
         curStr = curStr.Replace(MOVEHIS_KEY_NAME, playerName);
         curStr = curStr.Replace(MOVEHIS_KEY_MONEY, amount.ToString());
         ooc(curStr);
@@ -623,7 +623,7 @@ public partial class RootForPointGame : MonoBehaviour
     private void oog(int eventId, object eventData)
     {
         es sitDownEvent = (es)eventData;
-        int curChaid = RenteZo<LobbyManager>.GetInstance().bkk();
+        int curChaid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         // The local player's own sit-down only records the name. It returns before the sequence
         // check, so it does not move mLogicSeq.
         if (curChaid == sitDownEvent.mv)
@@ -631,7 +631,7 @@ public partial class RootForPointGame : MonoBehaviour
             onx(sitDownEvent.mx.member.name);
             return;
         }
-        if (omt(sitDownEvent.mx.logicSeq)) return;
+        if (ProcessNeedRevertGame(sitDownEvent.mx.logicSeq)) return;
         Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" + sitDownEvent.mx.chair + " " + sitDownEvent.mx.member.jetton);
         onx(sitDownEvent.mx.member.name);
         int chair = sitDownEvent.mv;
@@ -645,14 +645,14 @@ public partial class RootForPointGame : MonoBehaviour
                 UIMessageBoxPage messageBox = curMsgBox.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btv(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().btv(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), oof);
+                    messageBox.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), oof);
                 }
             }
             return;
         }
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_PLAYER_SIT));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PLAYER_SIT));
         RoomMember newmember = sitDownEvent.mx.member;
-        SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().bjy();
+        SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] memberList = roomBody.memberlist;
         bool isNewOne = false;
         for (int i = 0; i < memberList.Length; i++)
@@ -681,16 +681,16 @@ public partial class RootForPointGame : MonoBehaviour
         // rebuilt from the room body. Other seats update only their own view.
         if (mGamePlayerList.Count < 1)
         {
-            ome(RenteZo<LobbyManager>.GetInstance().bjy());
+            ome(RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
             if (mIsGameStart)
                 mGamePlayerList[chair].ofq();
         }
         else
         {
-            AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
+            AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (account.id == newmember.id)
             {
-                ome(RenteZo<LobbyManager>.GetInstance().bjy());
+                ome(RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
                 if (mIsGameStart)
                     mGamePlayerList[chair].ofq();
             }
@@ -787,7 +787,7 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void boez(string playerName, int historyKey, long money, long fee, int unused, int[] cards)
     {
-        string curStr = RenteZo<LocManager>.GetInstance().btv((LocKey)historyKey);
+        string curStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)historyKey);
         curStr = curStr.Replace(MOVEHIS_KEY_NAME, playerName);
         curStr = curStr.Replace(MOVEHIS_KEY_MONEY, mp.bds(money));
         string cardStr = string.Empty;

@@ -164,7 +164,7 @@ public partial class RootForPointGame : MonoBehaviour
     private bool IsLookOn()
     {
         bool isLook = true;
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetBaseInfo();
+        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().joinRoomResp;
 
         if (account != null && data != null)
@@ -264,7 +264,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     void ShowLastCard(SC_SUBS_SHOW_LAST_CARD data)
     {
-        int myChair = RenteZo<LobbyManager>.GetInstance().GetChairID();
+        int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         // Only the local player's hand refreshes its card count. Other seats only get their cards
         // shown.
         bool isMe = (myChair == data.iCharId);
@@ -287,8 +287,8 @@ public partial class RootForPointGame : MonoBehaviour
         if (data.isReconnect)
         {
             FixRoomInfo roomInfo = data.roomInfo;
-            FixRoomTexasInfo fixRoomTexasInfo =
-                JsonUtility.FromJson<FixRoomTexasInfo>(roomInfo.fixRoomPrivate);
+            DominoProto.FixRoomTexasInfo fixRoomTexasInfo =
+                JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo.fixRoomPrivate);
             if (fixRoomTexasInfo.gameStatus.logicSeq != 0 && 
                 fixRoomTexasInfo.gameStatus.logicSeq == mLogicSeq)
             {
@@ -324,8 +324,8 @@ public partial class RootForPointGame : MonoBehaviour
         Screen.autorotateToLandscapeRight = true;
         Screen.autorotateToPortraitUpsideDown = false;
 
-        RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetSound(SoundNameId.DOMINO_BACKGROUND), true);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSound(SoundNameId.DOMINO_GAME_IN));
+        RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_IN));
 
         mSendHandCard = null;
         mGamePlayerList.Clear();
@@ -334,21 +334,21 @@ public partial class RootForPointGame : MonoBehaviour
 
 
         // These listeners are added in Start and are not removed in this file.
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
             (int)BBEventID.BBID_EVT_ROOM_ENTERROOM_PUSH, this.ProcessEnter);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
             (int)BBEventID.BBID_EVT_ROOM_LEAVEROOM_PUSH, this.ProcessLeave);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
             (int)BBEventID.BBID_EVT_ROOM_SC_JIESUAN, this.ProcessJieSuan);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
             (int)BBEventID.BBID_EVT_GAME_FIRST_COME, this.ProcessFirstCome);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
             (int)BBEventID.BBID_EVT_GAME_RECONNECT, this.ProcessReconnect);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
             (int)BBEventID.BBID_EVT_GAME_SELF_CHAIR_CHANGE, this.ProcessSelfChairChange);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
             (int)BBEventID.BBID_EVT_ITEM_GOLD_UPDATE, this.ProcessUpdateFund);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
             (int)BBEventID.BBID_EVT_GAME_JETON_RET, this.ProcessUpdateFund);
 
         mGameResultControl.OnShowPlayerCard += OnPlayerCmp;
@@ -388,7 +388,7 @@ public partial class RootForPointGame : MonoBehaviour
             UIPointWinJackpotPage page = jpPage.GetComponent<UIPointWinJackpotPage>();
             if (page != null)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSound(SoundNameId.DOMINO_JACKPOT));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_JACKPOT));
                 page.ShowJackpot(data.winJetton, 3f);
             }
         }
@@ -516,7 +516,7 @@ public partial class RootForPointGame : MonoBehaviour
     /// </summary>
     private void ShowTurnFlag()
     {
-        int myChair = RenteZo<LobbyManager>.GetInstance().GetChairID();
+        int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
         if (myChair < 0)
         {
@@ -560,7 +560,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void UpdateTimeBankFlag()
     {
-        int myChair = RenteZo<LobbyManager>.GetInstance().GetChairID();
+        int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         if (myChair < 0)
         {
             return;
@@ -703,7 +703,7 @@ public partial class RootForPointGame : MonoBehaviour
         SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().joinRoomResp;
         RoomMember[] members = data.memberlist;
         bool isSitDown = false;
-        string myId = RenteZo<LoginManager>.GetInstance().GetBaseInfo().id;
+        string myId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
         for (int i = 0; i < members.Length; i++)
         {
             if (members[i].id == myId)
@@ -724,7 +724,7 @@ public partial class RootForPointGame : MonoBehaviour
         SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().joinRoomResp;
         RoomMember[] members = data.memberlist;
         bool isSitDown = false;
-        string myId = RenteZo<LoginManager>.GetInstance().GetBaseInfo().id;
+        string myId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
         for (int i = 0; i < members.Length; i++)
         {
             if (members[i].id == myId)
@@ -742,7 +742,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void CloseEscapeMessageBox()
     {
-        int myChair = RenteZo<LobbyManager>.GetInstance().GetChairID();
+        int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         if (myChair >= 0)
         {
             UITool.ClosePrefab(UITool.GetMessageBoxPrefab());
@@ -758,7 +758,7 @@ public partial class RootForPointGame : MonoBehaviour
         mGame4PlayerArray[0].CloseTimeBarEffect();
         int newturn = bt.iCharId;
         int remindSec = bt.remaindSec;
-        int selfChair = RenteZo<LobbyManager>.GetInstance().GetChairID();
+        int selfChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         Debug.LogError("MyChairId:" + selfChair + ":" + bt.iCharId);
         // Moves the end-check reference to one second ago, which restarts the idle timeout that
         // ShowActiveTimeCorountine watches.
@@ -786,7 +786,7 @@ public partial class RootForPointGame : MonoBehaviour
                 // which RefreshPlayerSeat orders starting from the local seat.
                 long singleTime = mGamePlayerList[newturn].GetRemainTimeBank();
                 long allTime = mGamePlayerList[newturn].GetClockTimeBank();
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSound(SoundNameId.DOMINO_TRUN_ON));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
                 mTurnBar.EnableButton(bt, singleTime, allTime);
             }
         }
@@ -831,7 +831,7 @@ public partial class RootForPointGame : MonoBehaviour
     public void ShowHoleCards(SC_SUBS_COMP_CARDS_RES cmpData)
     {
         CmpPlayer[] players = cmpData.AllPlayerCmpRes;
-        int mychair = RenteZo<LobbyManager>.GetInstance().GetChairID();
+        int mychair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
@@ -849,7 +849,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void ShowOtherPlayerCardBack(SC_SUBS_GAME_STATUS status)
     {
-        int myChair = RenteZo<LobbyManager>.GetInstance().GetChairID();
+        int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         for (int i = 0; i < status.chairStatusList.Length; i++)
         {
             var chairStatus = status.chairStatusList[i];
@@ -939,7 +939,7 @@ public partial class RootForPointGame : MonoBehaviour
         if (isChipAni)
         {
             if(isPlaySound)
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSound(SoundNameId.DOMINO_ADD_CHIPS));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
             GameObject copyChips = GameObject.Instantiate(mGame4ChipsCoin, MuIconRoot);
             copyChips.SetActive(true);
             copyChips.transform.Find("Chips").GetComponent<Image>().sprite = mChipsImage[chipsLevel - 1] ?? mChipsImage[0];
@@ -968,7 +968,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             //定时播放音效
             if(isPlaySound)
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSound(SoundNameId.DOMINO_ADD_CHIPS));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
             SetAllGameChip(chip);
         }
 
@@ -1007,7 +1007,7 @@ public partial class RootForPointGame : MonoBehaviour
     #region 游戏中的信息UI
     void RefreshPlayerSeat()
     {
-        int serverChair = RenteZo<LobbyManager>.GetInstance().GetServerChairID();
+        int serverChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         int replaceIndex = GetMsgPlayerChair(serverChair);
 
         m_3DController.SetSelfChairReversed(replaceIndex);

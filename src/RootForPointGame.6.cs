@@ -200,7 +200,7 @@ public partial class RootForPointGame : MonoBehaviour
             mGamePlayerList[gameStart.playerIdList[i].charId].ChangeSeated(true);
             if (seat == gameStart.playerIdList[i].charId)
             {
-                RenteZo<LoginManager>.GetInstance().SetUserGold(gameStart.playerIdList[i].allPacketJetton);
+                RenteZo<LoginManager>.GetInstance().SetAllCoin(gameStart.playerIdList[i].allPacketJetton);
                 Debug.LogError("myJackPot:" + gameStart.playerIdList[i].lastTurnBuyJackpot + ":" + gameStart.playerIdList[i].thisTurnBuyJackpot);
                 if (gameStart.playerIdList[i].lastTurnBuyJackpot > 0)
                 {
@@ -287,7 +287,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
 
         m_3DController.TweenPukeBtn(gameStart.button, true);
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClip(BgType.DOMINO_GAME_START));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
     }
 
     private void _ProcessGameStatus(DominoProto.SC_SUBS_GAME_STATUS gameStatus)
@@ -453,7 +453,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void HandleClickReadmeButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClip(BgType.DOMINO_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mBackAnimator != null)
         {
             mBackAnimator.Play("ui_quan", 0, 0);
@@ -676,7 +676,7 @@ public partial class RootForPointGame : MonoBehaviour
                 }
 
                 TweenNumberText(mAllGameChip, mTableJackPotText, true, false);
-                RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClip(BgType.DOMINO_GET_CHIPS));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));
                 m_3DController.ShowWinBalanceEffect(firstWinPlayerUI.GetCharId(), winChip, chip, cmpPlayerList[i].feeJetton, true);
             }
         }
@@ -775,7 +775,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void HandleClickChat()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClip(BgType.DOMINO_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mChatAnimator != null)
         {
             mChatAnimator.Play("ui_quan", 0, 0);
@@ -848,7 +848,7 @@ public partial class RootForPointGame : MonoBehaviour
         midText = GetEmptyChouMa(oriChips != 0);
         if (oriChips != 0)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetAudioClip(BgType.DOMINO_ADD_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
@@ -899,8 +899,8 @@ public partial class RootForPointGame : MonoBehaviour
         // The result stays true when the account or room info is missing, or when the account id
         // is not in the member list.
         bool isNeedBack = true;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetPlayerBaseInfo();
-        ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (accountInfo != null && body != null)
         {
             string roleId = accountInfo.id;

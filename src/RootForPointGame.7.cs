@@ -139,7 +139,7 @@ public partial class RootForPointGame : MonoBehaviour
   private int GetPointMaxLocationCount()
   {
     int locationMaxCount = 0;
-    ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().GetLastEnterRoomBody();
+    ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
     // Returns the first open seat, by seat order, that no member sits on; it stays 0 when there is
     // no room body or every open seat is taken.
     if (roomBody != null)
@@ -291,7 +291,7 @@ public partial class RootForPointGame : MonoBehaviour
     m_3DController.ChangeToChips(chair);
     if (myChair == chair)
     {
-      DominoProto.FixRoomTexasInfo mFixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetLastEnterRoomBody().roomInfo.fixRoomPrivate);
+      DominoProto.FixRoomTexasInfo mFixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
       // When the new stack reaches the room maximum, adding chips is disabled and the take-coin
       // panel is closed.
       if (mFixRoomTexasInfo.maxGold <= recv.addToJetton)
@@ -299,7 +299,7 @@ public partial class RootForPointGame : MonoBehaviour
         SetButtonState(mAddChipsButton, false);
         UGUIHelper.CloseUI(UGUIHelper.GetTakeCoinPanelName());
       }
-      RenteZo<LoginManager>.GetInstance().SetCoinNum(recv.allPacketJetton);
+      RenteZo<LoginManager>.GetInstance().SetAllCoin(recv.allPacketJetton);
     }
     mGamePlayerList[chair].SetGoldValueTo(recv.addToJetton, false);
 
@@ -365,7 +365,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     // A stand-up already applied for this logic sequence is ignored, so a replayed message does
     // not remove a member twice.
-    if (IsProcessed(ERMsg.data.logicSeq)) return;
+    if (ProcessNeedRevertGame(ERMsg.data.logicSeq)) return;
 
     int chair = ERMsg.chair;
 
@@ -386,7 +386,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     }
 
-    ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetLastEnterRoomBody();
+    ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
     ClientProto.RoomMember[] members = body.memberlist;
 
     for (int i = 0; i < members.Length; i++)
@@ -554,11 +554,11 @@ public partial class RootForPointGame : MonoBehaviour
       {
         mTurnBar.DoActionIdle();
       }
-      RenteZo<LoginManager>.GetInstance().SetCoinNum(recv.allPacketJetton);
+      RenteZo<LoginManager>.GetInstance().SetAllCoin(recv.allPacketJetton);
 
       if (betType == (int)PLAYER_BETTYPE.Fold)
       {
-        DominoProto.FixRoomTexasInfo mFixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetLastEnterRoomBody().roomInfo.fixRoomPrivate);
+        DominoProto.FixRoomTexasInfo mFixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
         // After a fold, taking more chips is allowed again while the stack is below the room
         // maximum.
         if (mFixRoomTexasInfo.maxGold > recv.totalJetton)
@@ -570,34 +570,34 @@ public partial class RootForPointGame : MonoBehaviour
 
     if (betType == (int)PLAYER_BETTYPE.Fold) //下注类型:0(默认无效)，1(弃牌)；2(过牌)；3(ALL IN)，4(Call)，8(Raise)，5(Bet),7(大小盲注)
     {
-      RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudio(GameGlobal.AudioType.DOMINO_FOLD));
+      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
       m_3DController.ShowCardBack(chair, true);
       mGamePlayerList[chair].HideCardSprite();
     }
 
     if (betType == (int)PLAYER_BETTYPE.Check)
     {
-      RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudio(GameGlobal.AudioType.DOMINO_CHECK));
+      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CHECK));
     }
     else if (betType == (int)PLAYER_BETTYPE.Call)
     {
-      RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudio(GameGlobal.AudioType.DOMINO_ADD_CHIPS));
+      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
     }
     else if (betType == (int)PLAYER_BETTYPE.Raise)
     {
-      RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudio(GameGlobal.AudioType.DOMINO_ADD_CHIPS));
+      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
     }
     else if (betType == (int)PLAYER_BETTYPE.Bet)
     {
-      RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudio(GameGlobal.AudioType.DOMINO_ADD_CHIPS));
+      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
     }
     else if (betType == (int)PLAYER_BETTYPE.Blind)
     {
-      RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudio(GameGlobal.AudioType.DOMINO_ADD_CHIPS));
+      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
     }
     else if (betType == (int)PLAYER_BETTYPE.Bring)
     {
-      RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudio(GameGlobal.AudioType.DOMINO_ADD_CHIPS));
+      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
     }
 
 
@@ -605,7 +605,7 @@ public partial class RootForPointGame : MonoBehaviour
     // all-in sound.
     if (tatolJetton == 0)//是allin
     {
-      RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudio(GameGlobal.AudioType.DOMINO_ALL_IN));
+      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
     }
 
     mGamePlayerList[chair].SetGoldValueTo(tatolJetton, true);
@@ -626,7 +626,7 @@ public partial class RootForPointGame : MonoBehaviour
   // 重连时清理桌面筹码
   private void OnReconnectClearChips(int msgType, object msg)
   {
-    ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetLastEnterRoomBody();
+    ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
     if (body == null)
     {
       return;
@@ -685,9 +685,9 @@ public partial class RootForPointGame : MonoBehaviour
   // 带回筹码
   private void OnTakeCoinBackClick()
   {
-    RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudio(GameGlobal.AudioType.DOMINO_CLICK));
-    long maxGold = RenteZo<LoginManager>.GetInstance().GetUserData().coin;//自己所拥有金额
-    ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetLastEnterRoomBody();
+    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+    long maxGold = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;//自己所拥有金额
+    ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
     DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
     int self = RenteZo<LobbyManager>.GetInstance().GetMyPoint();
     // A negative seat means the local player is not seated, so there is nothing to take back.
@@ -710,7 +710,7 @@ public partial class RootForPointGame : MonoBehaviour
   // 详情
   private void OpenHistoryPage()
   {
-    RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudio(GameGlobal.AudioType.DOMINO_CLICK));
+    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
     if (mHisdtoryAnimator != null)
     {
       mHisdtoryAnimator.Play("ui_quan", 0, 0f);
@@ -746,28 +746,28 @@ public partial class RootForPointGame : MonoBehaviour
     switch (subsMsg.subType)
     {
       case 14:
-        processed = IsProcessed(subsMsg.addChips.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.addChips.logicSeq);
         break;
       case 7:
-        processed = IsProcessed(subsMsg.roundEnd.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.roundEnd.logicSeq);
         break;
       case 1:
-        processed = IsProcessed(subsMsg.gameStart.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.gameStart.logicSeq);
         break;
       case 2:
-        processed = IsProcessed(subsMsg.roundStart.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.roundStart.logicSeq);
         break;
       case 3:
-        processed = IsProcessed(subsMsg.dealCards.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.dealCards.logicSeq);
         break;
       case 4:
-        processed = IsProcessed(subsMsg.sendBet.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.sendBet.logicSeq);
         break;
       case 5:
-        processed = IsProcessed(subsMsg.turn.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.turn.logicSeq);
         break;
       case 12:
-        processed = IsProcessed(subsMsg.showdown.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.showdown.logicSeq);
         break;
     }
     if (processed)

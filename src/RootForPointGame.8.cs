@@ -13,7 +13,7 @@ public partial class RootForPointGame : MonoBehaviour
     /// </summary>
     void openChatPage()
     {
-        RenteZo<SoundManager>.GetInstance().playAudioByCNInfo(RenteZo<LocManager>.GetInstance().getDesc(LocKey.DOMINO_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mChatAnimator != null)
         {
             mChatAnimator.Play("ui_quan", 0, 0);
@@ -49,7 +49,7 @@ public partial class RootForPointGame : MonoBehaviour
             mTurnBar.StartTurnOfTimeEx();
         // Only the entry whose CharId matches this id updates the local chip balance; other
         // players' totals are not stored here.
-        int roomCharId = RenteZo<LobbyManager>.GetInstance().getGameCharId();//自己的id
+        int roomCharId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();//自己的id
         DominoProto.PotCmpRes[] potCmpRes = msg.GameResult;
         if (potCmpRes == null)
             Debug.LogError("2.后台数据错误！！！");
@@ -59,7 +59,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 if (msg.AllPlayerCmpRes[i].CharId == roomCharId)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetJetton(msg.AllPlayerCmpRes[i].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(msg.AllPlayerCmpRes[i].allPacketJetton);
                 }
             }
         }

@@ -387,7 +387,7 @@ public partial class RootForPointGame : MonoBehaviour
             //7 重连处理
             if (result.isReconnect)
             {
-                ShowNoticeBetMessage(RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_GAME5_REVERT_OVER));
+                ShowNoticeBetMessage(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER));
             }
             // table info
             ClientProto.FixRoomInfo roomInfo = result.roomInfo;
@@ -517,7 +517,7 @@ public partial class RootForPointGame : MonoBehaviour
         ChangeButtonDesc(0);
         ResetActionState();
         mIsGameStart = true;
-        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_GAME5_ROOMID_PRE) + data.gameUniqueId.ToString();
+        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + data.gameUniqueId.ToString();
         // A non-positive game unique id hides the label, although its text is still set first.
         if (data.gameUniqueId <= 0)
         {
@@ -580,7 +580,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         _UpdateTableInfo(data.gameUniqueId);
 
-        int mychairId = RenteZo<LobbyManager>.GetInstance().getChairID();
+        int mychairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         bool IsSelfPlay = false;
 
         if (mGame4BuyJackpot != null)
@@ -596,14 +596,14 @@ public partial class RootForPointGame : MonoBehaviour
             if (mychairId == data.playerIdList[i].charId)
             {
                 IsSelfPlay = true;
-                RenteZo<LoginManager>.GetInstance().UpdateLocalChipValue(data.playerIdList[i].allPacketJetton);
+                RenteZo<LoginManager>.GetInstance().SetAllCoin(data.playerIdList[i].allPacketJetton);
                 Debug.LogError("myJackPot:" + data.playerIdList[i].lastTurnBuyJackpot + ":" + data.playerIdList[i].thisTurnBuyJackpot);
 
                 if (data.playerIdList[i].lastTurnBuyJackpot > 0)
                 {
 
                     mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                    mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + data.playerIdList[i].lastTurnBuyJackpot.ToString();
+                    mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + data.playerIdList[i].lastTurnBuyJackpot.ToString();
                 }
                 else
                 {
@@ -701,13 +701,13 @@ public partial class RootForPointGame : MonoBehaviour
         }
 
         m_3DController.SetDealer(data.button, true);
-        RenteZo<SoundManager>.GetInstance().playSound(RenteZo<LocManager>.GetInstance().GetAudioText(BundleCore.DOMINO_GAME_START));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
     }
 
     private void OnSendButtonClick()
     {
 
-        RenteZo<SoundManager>.GetInstance().playSound(RenteZo<LocManager>.GetInstance().GetAudioText(BundleCore.DOMINO_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
         if (mBackAnimator != null)
         {
@@ -798,7 +798,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void OnScGameAsk_Model(DominoProto.SC_SUBS_SHOW_LAST_CARD data)
     {
-        int iMyCard = RenteZo<LobbyManager>.GetInstance().getChairID();
+        int iMyCard = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         bool bMySelf = iMyCard == data.iCharId;
         m_3DController.SetOpenHandCard(data.iCharId, data.card, true, true, bMySelf);
 
@@ -881,7 +881,7 @@ public partial class RootForPointGame : MonoBehaviour
         int remaindTime = a.remaindSec;
 
 
-        int myChairID = RenteZo<LobbyManager>.GetInstance().getChairID();
+        int myChairID = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         Debug.LogError("MyChairId:" + myChairID + ":" + a.iCharId);
         // Setting the end time one second in the past makes any check-card countdown treat itself
         // as already expired when the turn changes.
@@ -910,7 +910,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 long allPacketValue = mGamePlayerList[iChairID].GetAllPacketValue();
                 long curBringValue = mGamePlayerList[iChairID].GetBringValue();
-                RenteZo<SoundManager>.GetInstance().playSound(RenteZo<LocManager>.GetInstance().GetAudioText(BundleCore.DOMINO_TRUN_ON));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
                 mTurnBar.SetTurnBarPlayIndex(a, allPacketValue, curBringValue);
             }
         }

@@ -198,8 +198,8 @@ public class TextAnimation : MonoBehaviour
             yield return new WaitForSeconds(mJumpTime);
         }
 
-        if (UIGame30Root.Instance != null)
-            UIGame30Root.Instance.ShowWindowBottom(true);
+        if (UIGame30Root.GetInstance() != null)
+            UIGame30Root.GetInstance().ShowWindowBottom(true);
 
         mCurJumpValue = mToJumpValue;
     }
@@ -229,8 +229,8 @@ public class TextAnimation : MonoBehaviour
             mOtherText[i].rectTransform.anchoredPosition = new Vector2(mCenterText[i].rectTransform.anchoredPosition.x, (mJumpSpeed > 0 ? 1 : -1) * textHeigh);
         }
         ChangeText(value, false);
-        if (UIGame30Root.Instance != null)
-            UIGame30Root.Instance.ShowWindowBottom(true);
+        if (UIGame30Root.GetInstance() != null)
+            UIGame30Root.GetInstance().ShowWindowBottom(true);
     }
 
     public void ShowValueAlternate(int toValue = 0)

@@ -7,7 +7,7 @@ using DG.Tweening;
 public class UGUIGame17LocText : MonoBehaviour
 {
     public int locID = 0;
-    public m locType = 0;
+    public LocKey locType = 0;
 
     public void UpdateLocID(int _id)
     {
@@ -30,11 +30,11 @@ public class UGUIGame17LocText : MonoBehaviour
         string _text = string.Empty;
         if (locID > 0)
         {
-            _text = RenteZo<LocManager>.GetInstance().buf((m)locID);
+            _text = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
         }
         else
         {
-            _text = RenteZo<LocManager>.GetInstance().buf(locType);
+            _text = RenteZo<LocManager>.GetInstance().GetText(locType);
         }
 
         // A null or empty lookup clears the label. This branch calls GetComponent<Text>() without

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class UGUIGame30LocText : MonoBehaviour
 {
     public int locID;
-    public b locType;
+    public LocKey locType;
 
     void Start()
     {
@@ -34,7 +34,7 @@ public class UGUIGame30LocText : MonoBehaviour
         SetLocStr();
     }
 
-    public void SetLocStr(b curType)
+    public void SetLocStr(LocKey curType)
 	{
         locID = (int)curType;
 		SetLocStr();
@@ -48,9 +48,9 @@ public class UGUIGame30LocText : MonoBehaviour
     public void SetLocStr() {
         string strLoc = string.Empty;
         if (locID > 0) {
-            strLoc = RenteZo<LocManager>.GetInstance().bul((b)locID);
+            strLoc = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
         } else {
-            strLoc = RenteZo<LocManager>.GetInstance().bul(locType);
+            strLoc = RenteZo<LocManager>.GetInstance().GetText(locType);
         }
         if (strLoc != null && strLoc.Length > 0) {
             base.GetComponent<UnityEngine.UI.Text>().text = strLoc.Replace("<br>", "\n");

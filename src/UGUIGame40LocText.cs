@@ -9,7 +9,7 @@ public class UGUIGame40LocText : MonoBehaviour
     /// A positive locID takes priority over locType.
     /// </summary>
     public int locID = 0;
-    public Game40Language locType;
+    public LocKey locType;
 
     void OnLanguageChanged()
     {
@@ -21,7 +21,7 @@ public class UGUIGame40LocText : MonoBehaviour
         string text = string.Empty;
         if (locID > 0)
         {
-            text = LocManager.GetInstance().GetText((Game40Language)locID);
+            text = LocManager.GetInstance().GetText((LocKey)locID);
         }
         else
         {
@@ -50,7 +50,7 @@ public class UGUIGame40LocText : MonoBehaviour
         string text = string.Empty;
         if (locID > 0)
         {
-            text = LocManager.GetInstance().GetText((Game40Language)locID);
+            text = LocManager.GetInstance().GetText((LocKey)locID);
         }
         else
         {
@@ -74,7 +74,7 @@ public class UGUIGame40LocText : MonoBehaviour
         RefreshShow();
     }
 
-    public void SetLocType(Game40Language type)
+    public void SetLocType(LocKey type)
     {
         // Stores the type as locID, so a type with value 0 or below falls back to locType instead.
         locID = (int)type;

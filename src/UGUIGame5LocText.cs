@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class UGUIGame5LocText : MonoBehaviour
 {
 	public int locID;
-    public LocText locType;
+    public LocKey locType;
 
     void OnEnable()
     {
@@ -23,11 +23,11 @@ public class UGUIGame5LocText : MonoBehaviour
         // inspector's locType to be used.
         if (locID > 0)
         {
-            displayStr = RenteZo<LocManager>.GetInstance().FindLocTextIndex((LocText)locID);
+            displayStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
         }
         else
         {
-            displayStr = RenteZo<LocManager>.GetInstance().FindLocTextIndex(locType);
+            displayStr = RenteZo<LocManager>.GetInstance().GetText(locType);
         }
 		
         // A null or empty lookup clears the text rather than leaving stale content. Each "<br>" in
@@ -48,7 +48,7 @@ public class UGUIGame5LocText : MonoBehaviour
 		Display();
 	}
 
-    public void SetLocType(LocText useLocID)
+    public void SetLocType(LocKey useLocID)
     {
         locID = (int)useLocID;
         Display();
@@ -64,7 +64,7 @@ public class UGUIGame5LocText : MonoBehaviour
         Display();
 	}
 
-    public void ChangeLocType(LocText useLocID)
+    public void ChangeLocType(LocKey useLocID)
     {
         locID = (int)useLocID;
         Display();
@@ -78,11 +78,11 @@ public class UGUIGame5LocText : MonoBehaviour
         string displayStr = string.Empty;
         if (locID > 0)
         {
-            displayStr = RenteZo<LocManager>.GetInstance().FindLocTextIndex((LocText)locID);
+            displayStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
         }
         else
         {
-            displayStr = RenteZo<LocManager>.GetInstance().FindLocTextIndex(locType);
+            displayStr = RenteZo<LocManager>.GetInstance().GetText(locType);
         }
 
         if (displayStr != null && displayStr.Length > 0)

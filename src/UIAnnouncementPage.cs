@@ -119,7 +119,7 @@ private void OnDisable()
        
             // An existing room-create body means the player returns to a game; otherwise login
             // proceeds to the lobby.
-            if (LobbyManager.GetInstance().GetSC_CMD_ROOM_CREATE_body() != null)
+            if (LobbyManager.GetInstance().RoomEnterBody() != null)
             {
                 StateMachine.ChangeState("CStateGame", false);
             }

@@ -112,7 +112,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
         // step grid.
         mAddSubFormCount = Time.frameCount;
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetString(ConstString.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         long curMoney = long.Parse(go.name);
 
         curCoin += curMoney;
@@ -134,8 +134,8 @@ public class UIBandarADQStakesPage : MonoBehaviour
         float value = curCoin*1.0f / maxMoney ;
         mScrollbar.value = value;
         mScrollbar_v.value = value;
-        curStakes.text = HallHelper.FormatGold(curCoin);
-        curStakes_v.text = HallHelper.FormatGold(curCoin);
+        curStakes.text = mp.Kmb2(curCoin);
+        curStakes_v.text = mp.Kmb2(curCoin);
     }
 
     /// <summary>
@@ -189,17 +189,17 @@ public class UIBandarADQStakesPage : MonoBehaviour
         mStepMinMoney = curLimit / 200;
         Debug.Log("mStepMinMoney" + mStepMinMoney);
        
-        minStakes.text = HallHelper.FormatGold(minCoin);
-        myMoney.text = HallHelper.FormatGold(myCoin);
-        maxStakes.text = HallHelper.FormatGold(maxCoin);
+        minStakes.text = mp.Kmb2(minCoin);
+        myMoney.text = mp.Kmb2(myCoin);
+        maxStakes.text = mp.Kmb2(maxCoin);
 
-        minStakes_v.text = HallHelper.FormatGold(minCoin);
-        myMoney_v.text = HallHelper.FormatGold(myCoin);
-        maxStakes_v.text = HallHelper.FormatGold(maxCoin);
+        minStakes_v.text = mp.Kmb2(minCoin);
+        myMoney_v.text = mp.Kmb2(myCoin);
+        maxStakes_v.text = mp.Kmb2(maxCoin);
 
         //初始化当前下注为最小值
-        curStakes.text = HallHelper.FormatGold(minCoin);
-        curStakes_v.text = HallHelper.FormatGold(minCoin);
+        curStakes.text = mp.Kmb2(minCoin);
+        curStakes_v.text = mp.Kmb2(minCoin);
     }
 
     /// <summary>
@@ -239,8 +239,8 @@ public class UIBandarADQStakesPage : MonoBehaviour
     }
     void ClickCloseButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetString(ConstString.VelviRo_UICLOSE));
-        UIManager.PopPanel(UIManager.CurrentPanel);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
+        mn.bas(mn.uh);
     }
     /// <summary>
     /// min and max arrive as int, while the stake is held as long. i seeds the countdown digit.
@@ -286,8 +286,8 @@ public class UIBandarADQStakesPage : MonoBehaviour
                 // 0.5*19900=9950, which becomes 99 steps of 100 = 9900, plus 100 gives 10000.
                 curCoin = ((long)(value * (maxCoinTest - minCoin)) / (mStepMinMoney)) * (mStepMinMoney) + minCoin;
             }
-            curStakes.text = HallHelper.FormatGold(curCoin);
-            curStakes_v.text = HallHelper.FormatGold(curCoin);
+            curStakes.text = mp.Kmb2(curCoin);
+            curStakes_v.text = mp.Kmb2(curCoin);
         }
         
     }
@@ -306,7 +306,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
             return;
         }
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetString(ConstString.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         mInputNumPage.OpenPage();
         mInputNumPage_v.OpenPage();
         // A room rotation under 45 degrees counts as landscape, and 45 or more counts as portrait.
@@ -325,15 +325,15 @@ public class UIBandarADQStakesPage : MonoBehaviour
 
     void HandleSubEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetString(ConstString.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // Stepping down never goes below the table minimum.
         curCoin -= mStepMinMoney;
         if (curCoin <= minCoin)
         {
             curCoin = minCoin;
         }
-        curStakes.text = HallHelper.FormatGold(curCoin);
-        curStakes_v.text = HallHelper.FormatGold(curCoin);
+        curStakes.text = mp.Kmb2(curCoin);
+        curStakes_v.text = mp.Kmb2(curCoin);
     }
 
     /// <summary>
@@ -342,7 +342,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
     /// </summary>
     public void OnDragImage(PointerEventData data)
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetString(ConstString.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         mScrollbar.OnDrag(data);
         mScrollbar_v.OnDrag(data);
     }
@@ -351,12 +351,12 @@ public class UIBandarADQStakesPage : MonoBehaviour
     /// </summary>
     void ClickMaxButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetString(ConstString.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         mScrollbar.GetComponent<Scrollbar>().value = 0;
         mScrollbar_v.GetComponent<Scrollbar>().value = 0;
         curCoin = minCoin;
-        curStakes.text = HallHelper.FormatGold(curCoin);
-        curStakes_v.text = HallHelper.FormatGold(curCoin);
+        curStakes.text = mp.Kmb2(curCoin);
+        curStakes_v.text = mp.Kmb2(curCoin);
     }
 
 
@@ -369,9 +369,9 @@ public class UIBandarADQStakesPage : MonoBehaviour
         bet.betCount = (int)curCoin;
         Debug.Log("向服务器发送的钱数为"+curCoin);
         string value = JsonUtility.ToJson(bet);
-        UIManager.SendMessage(CommandId.CMD_GAME_MESSAGE, "10", 2, value);
-        UIManager.PopPanel(UIManager.CurrentPanel);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetString(ConstString.VelviRo_UICLICK));
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", 2, value);
+        mn.bas(mn.uh);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
     }
 
     /// <summary>
@@ -395,8 +395,8 @@ public class UIBandarADQStakesPage : MonoBehaviour
         float progress = (coinNew * 1.0f) / curLimit;
         
         curCoin = coinNew;
-        curStakes.text = HallHelper.FormatGold(coinNew);
-        curStakes_v.text = HallHelper.FormatGold(coinNew);
+        curStakes.text = mp.Kmb2(coinNew);
+        curStakes_v.text = mp.Kmb2(coinNew);
         mScrollbar.value = progress;
         mScrollbar_v.value = progress;
     }
@@ -507,15 +507,15 @@ public class UIBandarADQStakesPage : MonoBehaviour
 
     void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetString(ConstString.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // Stepping up is capped at the table maximum only, not at the balance.
         curCoin += mStepMinMoney;
         if (curCoin >= maxCoin)
         {
             curCoin = maxCoin;
         }
-        curStakes.text = HallHelper.FormatGold(curCoin);
-        curStakes_v.text = HallHelper.FormatGold(curCoin);
+        curStakes.text = mp.Kmb2(curCoin);
+        curStakes_v.text = mp.Kmb2(curCoin);
     }
 
     private void Update()

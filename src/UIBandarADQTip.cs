@@ -108,17 +108,17 @@ public class UIBandarADQTip : MonoBehaviour
 
     void OnClose()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetLocalSound(LocIds.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
-        LobbyScene.HideByName(LobbyScene.uiName);
+        mn.bas(mn.ui);
     }
 
     void OnBuy()
     {
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetLocalSound(LocIds.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // Opens the buy page in top-up mode (last argument true), then closes this prompt.
-        var obj = LobbyScene.ShowByName(LobbyScene.UIBDADQBUY, false);
+        var obj = mn.baw(mn.ue, mr.xg);
         if(obj != null)
         {
             var buyPage = obj.GetComponent<UIBdADQBuyPage>();
@@ -128,7 +128,7 @@ public class UIBandarADQTip : MonoBehaviour
             }
 				
         }
-        LobbyScene.HideByName(LobbyScene.uiName);
+        mn.bas(mn.ui);
     }
 
 }

@@ -91,15 +91,15 @@ public class UIBandarLiveStream : UnityEngine.MonoBehaviour
 
         if (this.m_UMPPlayer != null && this.m_LiveOffInfoGo != null)
         {
-            // The off notice hides when njh() is true, or while the wait texture is up. It
-            // reappears only when njh() is false and the wait texture has been cleared.
+            // The off notice hides when IsPlaying is true, or while the wait texture is up. It
+            // reappears only when IsPlaying is false and the wait texture has been cleared.
             // IsShowLiveOffText stops SetActive from being called every frame.
-            if (this.m_UMPPlayer.njh() && this.IsShowLiveOffText || this.IsShowLiveOffText && this.IsShowWaiteTexture)
+            if (this.m_UMPPlayer.IsPlaying && this.IsShowLiveOffText || this.IsShowLiveOffText && this.IsShowWaiteTexture)
             {
                 this.m_LiveOffInfoGo.SetActive(false);
                 this.IsShowLiveOffText = false;
             }
-            else if (!this.m_UMPPlayer.njh() && !this.IsShowLiveOffText && !this.IsShowWaiteTexture)
+            else if (!this.m_UMPPlayer.IsPlaying && !this.IsShowLiveOffText && !this.IsShowWaiteTexture)
             {
                 this.m_LiveOffInfoGo.SetActive(true);
                 this.IsShowLiveOffText = true;
@@ -138,10 +138,10 @@ public class UIBandarLiveStream : UnityEngine.MonoBehaviour
 
     private void NotifyRootLiveOff()
     {
-        // Skipped when dhj() returns null.
+        // Skipped when GetInstance() returns null.
         if (UIGame8Root.GetInstance() != null)
         {
-            UIGame8Root.GetInstance().dhl();
+            UIGame8Root.GetInstance().RefreshTimePg();
         }
     }
 
@@ -176,11 +176,11 @@ public class UIBandarLiveStream : UnityEngine.MonoBehaviour
 
     internal void SetVideoPath(string path, bool flag)
     {
-        // mqt is only called when the path differs from nir(), so passing the current path again
+        // SetVideoPath is only called when the path differs from Path, so passing the current path again
         // does nothing.
-        if (this.m_UMPPlayer.nir().CompareTo(path) != 0)
+        if (this.m_UMPPlayer.Path.CompareTo(path) != 0)
         {
-            this.m_UMPPlayer.mqt(path, flag);
+            this.m_UMPPlayer.SetVideoPath(path, flag);
         }
     }
 
@@ -201,7 +201,7 @@ public class UIBandarLiveStream : UnityEngine.MonoBehaviour
 
     private void OnPlayButtonClick()
     {
-        if (this.m_UMPPlayer.njh())
+        if (this.m_UMPPlayer.IsPlaying)
         {
             this.m_UMPPlayer.Stop();
             // Dropping the wait texture and clearing IsShowWaiteTexture lets Update show the off
@@ -268,9 +268,9 @@ public class UIBandarLiveStream : UnityEngine.MonoBehaviour
 
     internal void ChangeVideoPath(string path, bool flag)
     {
-        if (this.m_UMPPlayer.nir().CompareTo(path) != 0)
+        if (this.m_UMPPlayer.Path.CompareTo(path) != 0)
         {
-            this.m_UMPPlayer.mqt(path, flag);
+            this.m_UMPPlayer.SetVideoPath(path, flag);
         }
     }
 }

@@ -144,8 +144,8 @@ public class UIBandarQStakesPage:MonoBehaviour
                 // = 3663, then 3650, then a stake of 3750.
                 curCoin = ((long)(value * (maxLimit - minCoin))) / mStepMinMoney * mStepMinMoney + minCoin;
             }
-            curStakes.text = curCoin.BesinessChangeMoney();
-            curStakes_v.text = curCoin.BesinessChangeMoney();
+            curStakes.text = mp.Kmb2(curCoin);
+            curStakes_v.text = mp.Kmb2(curCoin);
         }
     }
     /// <summary>
@@ -156,7 +156,7 @@ public class UIBandarQStakesPage:MonoBehaviour
     private void OnAddSubListen(GameObject go, PointerEventData eventData)
     {
         mAddSubFormCount = Time.frameCount;
-        RenteZo<SoundManager>.GetInstance().PlayClickAudio(RenteZo<LocManager>.GetInstance().GetClipByID(UIAudioEnum.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // Each chip's GameObject name is its amount, so every child of the chip lists must be
         // named with an integer.
         long number = long.Parse(go.name);
@@ -174,8 +174,8 @@ public class UIBandarQStakesPage:MonoBehaviour
         float curValue = curCoin / (float)maxLimit;
         mScrollbar.value = curValue;
         mScrollbar_v.value = curValue;
-        curStakes.text = curCoin.BesinessChangeMoney();
-        curStakes_v.text = curCoin.BesinessChangeMoney();
+        curStakes.text = mp.Kmb2(curCoin);
+        curStakes_v.text = mp.Kmb2(curCoin);
     }
 
     // Use this for initialization
@@ -217,7 +217,7 @@ public class UIBandarQStakesPage:MonoBehaviour
 
     public void OnPointDown(PointerEventData e)
     {
-        RenteZo<SoundManager>.GetInstance().PlayClickAudio(RenteZo<LocManager>.GetInstance().GetClipByID(UIAudioEnum.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // Forwarding the press as a drag makes a click jump the handle, on both bars so the
         // layouts agree.
         mScrollbar.OnDrag(e);
@@ -280,14 +280,14 @@ public class UIBandarQStakesPage:MonoBehaviour
         // 50.
         mStepMinMoney = ((long)curLimit / 200);
         Debug.Log("mStepMinMoney" + mStepMinMoney);
-        minStakes.text = minCoin.BesinessChangeMoney();
-        myMoney.text = myCoin.BesinessChangeMoney();
-        maxStakes.text = maxCoin.BesinessChangeMoney();
-        minStakes_v.text = minCoin.BesinessChangeMoney();
-        myMoney_v.text = myCoin.BesinessChangeMoney();
-        maxStakes_v.text = maxCoin.BesinessChangeMoney();
-        curStakes.text = minCoin.BesinessChangeMoney();
-        curStakes_v.text = minCoin.BesinessChangeMoney();
+        minStakes.text = mp.Kmb2(minCoin);
+        myMoney.text = mp.Kmb2(myCoin);
+        maxStakes.text = mp.Kmb2(maxCoin);
+        minStakes_v.text = mp.Kmb2(minCoin);
+        myMoney_v.text = mp.Kmb2(myCoin);
+        maxStakes_v.text = mp.Kmb2(maxCoin);
+        curStakes.text = mp.Kmb2(minCoin);
+        curStakes_v.text = mp.Kmb2(minCoin);
     }
     private void Update()
     {
@@ -348,8 +348,8 @@ public class UIBandarQStakesPage:MonoBehaviour
         // The bar position is a fraction of curLimit. For example, 4000 out of 10000 gives 0.4.
         float value = (float)curMoney / (float)curLimit;
         curCoin = curMoney;
-        curStakes.text = curMoney.BesinessChangeMoney();
-        curStakes_v.text = curMoney.BesinessChangeMoney();
+        curStakes.text = mp.Kmb2(curMoney);
+        curStakes_v.text = mp.Kmb2(curMoney);
         mScrollbar.value = value;
         mScrollbar_v.value = value;
     }
@@ -365,7 +365,7 @@ public class UIBandarQStakesPage:MonoBehaviour
         {
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlayClickAudio(RenteZo<LocManager>.GetInstance().GetClipByID(UIAudioEnum.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         mInputNumPage.UpdatePageInfo();
         mInputNumPage_v.UpdatePageInfo();
         if (RenRoom.transform.rotation.eulerAngles.z < 45)
@@ -385,7 +385,7 @@ public class UIBandarQStakesPage:MonoBehaviour
     /// <param name="e"></param>
     public void OnScrollClickDown(PointerEventData e)
     {
-        RenteZo<SoundManager>.GetInstance().PlayClickAudio(RenteZo<LocManager>.GetInstance().GetClipByID(UIAudioEnum.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         mScrollbar.OnDrag(e);
         mScrollbar_v.OnDrag(e);
     }
@@ -394,22 +394,22 @@ public class UIBandarQStakesPage:MonoBehaviour
     /// </summary>
     private void OnClickClose()
     {
-        RenteZo<SoundManager>.GetInstance().PlayClickAudio(RenteZo<LocManager>.GetInstance().GetClipByID(UIAudioEnum.BANDERQ_UICLOSE));
-        MessageHelper.SendCloseUIMessage(EnumInfo.UIType.NONE);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLOSE));
+        mn.bas(mn.ua);
     }
     /// <summary>
     /// 清除
     /// </summary>
     private void ClickClear()
     {
-        RenteZo<SoundManager>.GetInstance().PlayClickAudio(RenteZo<LocManager>.GetInstance().GetClipByID(UIAudioEnum.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // Setting the bars to 0 raises their change event, which itself yields minCoin. curCoin is
         // then set to minCoin explicitly as well.
         mScrollbar.GetComponent<Scrollbar>().value = 0f;
         mScrollbar_v.GetComponent<Scrollbar>().value = 0f;
         curCoin = minCoin;
-        curStakes.text = curCoin.BesinessChangeMoney();
-        curStakes_v.text = curCoin.BesinessChangeMoney();
+        curStakes.text = mp.Kmb2(curCoin);
+        curStakes_v.text = mp.Kmb2(curCoin);
     }
     /// <summary>
     /// 确认
@@ -424,25 +424,25 @@ public class UIBandarQStakesPage:MonoBehaviour
         tmpJson.betCount = (int)curCoin;
         Debug.Log("向服务器发送的钱数为" + curCoin);
         string json = UnityEngine.JsonUtility.ToJson(tmpJson);
-        MessageHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "9", 2, json);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "9", 2, json);
 
         // The panel closes right after the bet is sent.
-        MessageHelper.SendCloseUIMessage(EnumInfo.UIType.NONE);
-        RenteZo<SoundManager>.GetInstance().PlayClickAudio(RenteZo<LocManager>.GetInstance().GetClipByID(UIAudioEnum.BANDERQ_UICLICK));
+        mn.bas(mn.ua);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
     }
     /// <summary>
     /// 增加押注金额
     /// </summary>
     private void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayClickAudio(RenteZo<LocManager>.GetInstance().GetClipByID(UIAudioEnum.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // The step added here comes from SetTextInfo. The cap is maxCoin alone, and the bars are
         // not moved.
         curCoin += mStepMinMoney;
         if (curCoin >= maxCoin)
             curCoin = maxCoin;
-        curStakes.text = curCoin.BesinessChangeMoney();
-        curStakes_v.text = curCoin.BesinessChangeMoney();
+        curStakes.text = mp.Kmb2(curCoin);
+        curStakes_v.text = mp.Kmb2(curCoin);
     }
     #endregion
 
@@ -543,13 +543,13 @@ public class UIBandarQStakesPage:MonoBehaviour
     /// </summary>
     private void OnBtnClickSub()
     {
-        RenteZo<SoundManager>.GetInstance().PlayClickAudio(RenteZo<LocManager>.GetInstance().GetClipByID(UIAudioEnum.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         curCoin -= mStepMinMoney;
         // The stake never goes below minCoin. The bars are not moved here.
         if (curCoin <= minCoin)
             curCoin = minCoin;
-        curStakes.text = curCoin.BesinessChangeMoney();
-        curStakes_v.text = curCoin.BesinessChangeMoney();
+        curStakes.text = mp.Kmb2(curCoin);
+        curStakes_v.text = mp.Kmb2(curCoin);
     }
     #endregion
 
@@ -590,8 +590,8 @@ public class UIBandarQStakesPage:MonoBehaviour
         mAddSubFormCount = Time.frameCount;
         float valuePer = curMoney / (float)curLimit;
         curCoin = curMoney;
-        curStakes.text = curMoney.BesinessChangeMoney();
-        curStakes_v.text = curMoney.BesinessChangeMoney();
+        curStakes.text = mp.Kmb2(curMoney);
+        curStakes_v.text = mp.Kmb2(curMoney);
         mScrollbar.value = valuePer;
         mScrollbar_v.value = valuePer;
     }

@@ -35,11 +35,11 @@ public class UIBandarQTip : MonoBehaviour
     private void HandleBandarBtn()
     {
         // 帮buyin音效
-        SoundManager.GetInstance().PlayOneShot(LocManager.GetInstance().GetSoundClip(StringDefineGame.BANDERQ_UICLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
 
         // The buy page opens before this tip closes. Its values are handed over in add-chips mode
         // (isTow true), so confirming sends an add-chips request, not a sit-down.
-        var uiBandarTips = GameUtils.OpenWindow(GameUtils.BandarQBuyPage, UILayer.Popup);
+        var uiBandarTips = mn.baw(mn.tx, mr.xg);
 
         if (uiBandarTips != null)
         {
@@ -51,7 +51,7 @@ public class UIBandarQTip : MonoBehaviour
             }
         }
 
-        GameUtils.CloseWindow(GameUtils.BandarQTipPage);
+        mn.bas(mn.ub);
     }
 
     //设置玩家数据
@@ -81,9 +81,9 @@ public class UIBandarQTip : MonoBehaviour
     {
    
         // 取消buyin音效
-        SoundManager.GetInstance().PlayOneShot(LocManager.GetInstance().GetSoundClip(StringDefineGame.BANDERQ_UICLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
 
-        GameUtils.CloseWindow(GameUtils.BandarQTipPage);
+        mn.bas(mn.ub);
     }
 
     private void Start()

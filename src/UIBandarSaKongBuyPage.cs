@@ -142,24 +142,24 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
         // yields 0, so the +/- buttons do nothing.
         mStepMinMoney = myCoin / 2000;
 
-        minStakes.text = ClientTools.ToNumer(minCoin);
+        minStakes.text = mp.bds(minCoin);
 
-        mBandarStakes.text = ClientTools.ToNumer(bandarCoin);
+        mBandarStakes.text = mp.bds(bandarCoin);
 
-        minStakes_v.text = ClientTools.ToNumer(minCoin);
+        minStakes_v.text = mp.bds(minCoin);
 
-        mBandarStakes_v.text = ClientTools.ToNumer(bandarCoin);
+        mBandarStakes_v.text = mp.bds(bandarCoin);
 
-        curMoney.text = ClientTools.ToNumer(myCoin);
+        curMoney.text = mp.bds(myCoin);
 
-        curMoney_v.text = ClientTools.ToNumer(myCoin);
+        curMoney_v.text = mp.bds(myCoin);
     }
 
     //点击关闭按钮
     void HandleCloseEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectClip(RenteZo<LocManager>.GetInstance().GetAudioLocID(Loc_Audio_Link_Game_11_BanDerSK_cn.BANDERSK_UICLOSE));
-        GameBDManager.OpenPageGroup(GameBDManager.DefaultGroup);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
+        mn.bas(mn.ul);
     }
 
     //滑动条值改变
@@ -186,8 +186,8 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
                 // + 1000 = 34300.
                 curMoney = ((long)(_value * (myCoin - minCoin))) / step * step + minCoin;
             }
-            this.curMoney.text = ClientTools.ToNumer(curMoney);
-            curMoney_v.text = ClientTools.ToNumer(curMoney);
+            this.curMoney.text = mp.bds(curMoney);
+            curMoney_v.text = mp.bds(curMoney);
             mCurMoney = curMoney;
             Debug.Log(curMoney + "!!!");
         }
@@ -198,7 +198,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
         if (myCoin < minCoin)//当前金额不足最小入场金额就不显示输入框
             return;
 
-        RenteZo<SoundManager>.GetInstance().PlayEffectClip(RenteZo<LocManager>.GetInstance().GetAudioLocID(Loc_Audio_Link_Game_8_BanDerQ_cn.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         mInputNumPage.ShowInputMoneyNumber();
         mInputNumPage_v.ShowInputMoneyNumber();
         // A z rotation below 45 degrees counts as landscape, and 45 or above counts as portrait.
@@ -260,28 +260,28 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
     //点击加按钮
     void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectClip(RenteZo<LocManager>.GetInstance().GetAudioLocID(Loc_Audio_Link_Game_8_BanDerQ_cn.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         mCurMoney += mStepMinMoney;
         // Clamped to the wallet so stepping up can never exceed the balance.
         if (mCurMoney >= myCoin)
         {
             mCurMoney = myCoin;
         }
-        curMoney.text = ClientTools.ToNumer(mCurMoney);
-        curMoney_v.text = ClientTools.ToNumer(mCurMoney);
+        curMoney.text = mp.bds(mCurMoney);
+        curMoney_v.text = mp.bds(mCurMoney);
     }
     //点击减按钮
     void HandleSubEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectClip(RenteZo<LocManager>.GetInstance().GetAudioLocID(Loc_Audio_Link_Game_11_BanDerSK_cn.BANDERSK_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         mCurMoney -= mStepMinMoney;
         // Clamped to the table minimum so stepping down can never go below it.
         if (mCurMoney <= minCoin)
         {
             mCurMoney = minCoin;
         }
-        curMoney.text = ClientTools.ToNumer(mCurMoney);
-        curMoney_v.text = ClientTools.ToNumer(mCurMoney);
+        curMoney.text = mp.bds(mCurMoney);
+        curMoney_v.text = mp.bds(mCurMoney);
     }
 
     /// <summary>
@@ -289,10 +289,10 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
     /// </summary>
     void HandleBuyEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectClip(RenteZo<LocManager>.GetInstance().GetAudioLocID(Loc_Audio_Link_Game_11_BanDerSK_cn.BANDERSK_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         // The page closes first, so every branch below, including the early returns, leaves it
         // closed.
-        GameBDManager.OpenPageGroup(GameBDManager.DefaultGroup);//关闭本界面
+        mn.bas(mn.ul);//关闭本界面
 
 
         // Occupied seat: show a notice and open the room group so the prompt is visible, then
@@ -301,8 +301,8 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
 
 
         {
-            UIGame11Root.GetInstance().ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(LocTabCommon.KEY_SEAT_HAVE_PLAYER));
-            GameBDManager.OpenPageGroup(GameBDManager.GetROOMGroup());//这个暂时只是用于打开prompt界面
+            UIGame11Root.GetInstance().ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+            mn.bas(mn.bau());//这个暂时只是用于打开prompt界面
             Debug.Log("已经有玩家坐下了");
             return;
         }
@@ -312,8 +312,8 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
 
 
         {
-            UIGame11Root.GetInstance().ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(LocTabGame8.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
-            GameBDManager.OpenPageGroup(GameBDManager.GetROOMGroup());//这个暂时只是用于打开prompt界面
+            UIGame11Root.GetInstance().ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
+            mn.bas(mn.bau());//这个暂时只是用于打开prompt界面
             Debug.Log("必须成为Bandar才能坐下");
             return;
         }
@@ -330,7 +330,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
             subscend.addToJetton = mCurMoney;
             Debug.Log("发送二次添加的钱为" + mCurMoney);
             string jsoncon = JsonUtility.ToJson(subscend);
-            GameBDManager.SendGameMsg(CommandId.CMD_GAME_MESSAGE, "11", 11, jsoncon);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, "11", 11, jsoncon);
         }
         else
         {
@@ -343,7 +343,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
             sendPro.body.takeInJetton = mCurMoney;
             string con = JsonUtility.ToJson(sendPro);
             Debug.Log("发送的赌注为" + mCurMoney);
-            TCPRequest.SendMsg(con, false);
+            NetWorkManager.Send(con, false);
         }
     }
     /// <summary>
@@ -389,9 +389,9 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
 
         mCurMoney = curMoney;
 
-        this.curMoney.text = ClientTools.ToNumer(curMoney);
+        this.curMoney.text = mp.bds(curMoney);
         Debug.Log(curMoney);
-        curMoney_v.text = ClientTools.ToNumer(curMoney);
+        curMoney_v.text = mp.bds(curMoney);
     }
 
     public void HandleInputOk0(long _money)
@@ -412,9 +412,9 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
 
         mCurMoney = curMoney;
 
-        this.curMoney.text = ClientTools.ToNumer(curMoney);
+        this.curMoney.text = mp.bds(curMoney);
         Debug.Log(curMoney);
-        curMoney_v.text = ClientTools.ToNumer(curMoney);
+        curMoney_v.text = mp.bds(curMoney);
     }
 
     public void InitBuyGame0(long _myCoin, long _minCoin, long _bandarCoin, string _roomId, int _chairId, bool _isScend = false)

@@ -37,9 +37,9 @@ public class UIBandarSaKongTip : MonoBehaviour {
 
     #region //BUYIN
     void OnClickBuyIn () {
-        RenteZo<SoundManager>.GetInstance ().PlayEffectDefault (RenteZo<LocManager>.GetInstance ().GetSoundName (SoundRes.BANDERSK_UICLICK));
+        RenteZo<SoundManager>.GetInstance ().playSoundBasedOnVolume (RenteZo<LocManager>.GetInstance ().GetGrabsaSFX (SFXGrabsa.BANDERSK_UICLICK));
 
-        GameObject _Buy = PageManager.GetPrefab (PageManager.UIBandarSaKongBuyPage, false);
+        GameObject _Buy = mn.baw(mn.ul, mr.xg);
         if (_Buy != null) {
             UIBandarSaKongBuyPage uIBanderSaKongBuy = _Buy.GetComponent<UIBandarSaKongBuyPage> ();
             if (uIBanderSaKongBuy != null) {
@@ -51,14 +51,14 @@ public class UIBandarSaKongTip : MonoBehaviour {
 
         // The tip hides itself after opening the buy-in page, so only one of the two is left on
         // screen.
-        PageManager.HidePage (PageManager.UIBandarSaKongTip);
+        mn.bas(mn.up);
     }
     #endregion
 
     #region //取消
     void OnClickNo () {
-        RenteZo<SoundManager>.GetInstance ().PlayEffectDefault (RenteZo<LocManager>.GetInstance ().GetSoundName (SoundRes.BANDERSK_UICLICK));
-        PageManager.HidePage (PageManager.UIBandarSaKongTip);
+        RenteZo<SoundManager>.GetInstance ().playSoundBasedOnVolume (RenteZo<LocManager>.GetInstance ().GetGrabsaSFX (SFXGrabsa.BANDERSK_UICLICK));
+        mn.bas(mn.up);
 
     }
     #endregion

@@ -129,14 +129,14 @@ public class UIBandarStakesPage : MonoBehaviour
 
 	private void AddCoin()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		curCoin += mStepMinMoney;
 		if (curCoin >= maxCoin)
 		{
 			curCoin = maxCoin;
 		}
-		curStakes.text = StringTools.ConvertMoney3(curCoin);
-		curStakes_v.text = StringTools.ConvertMoney3(curCoin);
+		curStakes.text = mp.Kmb2(curCoin);
+		curStakes_v.text = mp.Kmb2(curCoin);
 	}
 
 	/// <summary>
@@ -185,7 +185,7 @@ public class UIBandarStakesPage : MonoBehaviour
 		{
 			return;
 		}
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		mInputNumPage.OnClickControl();
 		mInputNumPages_v.OnClickControl();
 		if (RenRoom.transform.rotation.eulerAngles.z < 45f)
@@ -269,7 +269,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	/// </summary>
 	public void PointerDown(PointerEventData data)
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		mScrollbar.OnDrag(data);
 		mScrollbar_v.OnDrag(data);
 	}
@@ -353,9 +353,9 @@ public class UIBandarStakesPage : MonoBehaviour
 		cS_SUBS_SEND_BET.betCount = (int)curCoin;
 		Debug.Log("向服务器发送的钱数为" + curCoin);
 		string jsonStr = JsonUtility.ToJson(cS_SUBS_SEND_BET);
-		UISystem.SendMsg(CommandId.CMD_GAME_MESSAGE, "8", 2, jsonStr);
-		UISystem.CloseUI(UISystem.mBandarStakesPage);
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 2, jsonStr);
+		mn.bas(mn.ts);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 	}
 
 	private void ClickGridCoin1()
@@ -364,7 +364,7 @@ public class UIBandarStakesPage : MonoBehaviour
 		{
 			return;
 		}
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		mInputNumPage.OnClickControl();
 		mInputNumPages_v.OnClickControl();
 		if (RenRoom.transform.rotation.eulerAngles.z < 45f)
@@ -381,8 +381,8 @@ public class UIBandarStakesPage : MonoBehaviour
 
 	private void ClickClose()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLOSE));
-		UISystem.CloseUI(UISystem.mBandarStakesPage);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+		mn.bas(mn.ts);
 	}
 
 	/// <summary>
@@ -424,8 +424,8 @@ public class UIBandarStakesPage : MonoBehaviour
 				// = 2550.
 				curCoin = (long)(rate * (float)(num - minCoin)) / step * step + minCoin;
 			}
-			curStakes.text = StringTools.ConvertMoney3(curCoin);
-			curStakes_v.text = StringTools.ConvertMoney3(curCoin);
+			curStakes.text = mp.Kmb2(curCoin);
+			curStakes_v.text = mp.Kmb2(curCoin);
 		}
 	}
 
@@ -434,12 +434,12 @@ public class UIBandarStakesPage : MonoBehaviour
 	/// </summary>
 	private void ClickClear()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		mScrollbar.GetComponent<Scrollbar>().value = 0f;
 		mScrollbar_v.GetComponent<Scrollbar>().value = 0f;
 		curCoin = minCoin;
-		curStakes.text = StringTools.ConvertMoney3(curCoin);
-		curStakes_v.text = StringTools.ConvertMoney3(curCoin);
+		curStakes.text = mp.Kmb2(curCoin);
+		curStakes_v.text = mp.Kmb2(curCoin);
 	}
 
 	/// <summary>
@@ -463,8 +463,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		curCoin = num;
 		mScrollbar.value = num2;
 		mScrollbar_v.value = num2;
-		curStakes.text = StringTools.ConvertMoney3(num);
-		curStakes_v.text = StringTools.ConvertMoney3(num);
+		curStakes.text = mp.Kmb2(num);
+		curStakes_v.text = mp.Kmb2(num);
 	}
 
 	/// <summary>
@@ -472,14 +472,14 @@ public class UIBandarStakesPage : MonoBehaviour
 	/// </summary>
 	private void SubCoin()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		curCoin -= mStepMinMoney;
 		if (curCoin <= minCoin)
 		{
 			curCoin = minCoin;
 		}
-		curStakes.text = StringTools.ConvertMoney3(curCoin);
-		curStakes_v.text = StringTools.ConvertMoney3(curCoin);
+		curStakes.text = mp.Kmb2(curCoin);
+		curStakes_v.text = mp.Kmb2(curCoin);
 	}
 
 	/// <summary>
@@ -490,7 +490,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	private void AddStake(GameObject gameObject, PointerEventData eventData)
 	{
 		mAddSubFormCount = Time.frameCount;
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		long num = long.Parse(gameObject.name);
 		curCoin += num;
 		long num2 = 0L;
@@ -509,8 +509,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		float num3 = (float)curCoin / (float)num2;
 		mScrollbar.value = num3;
 		mScrollbar_v.value = num3;
-		curStakes.text = StringTools.ConvertMoney3(curCoin);
-		curStakes_v.text = StringTools.ConvertMoney3(curCoin);
+		curStakes.text = mp.Kmb2(curCoin);
+		curStakes_v.text = mp.Kmb2(curCoin);
 	}
 
 	private void SetBtnState()
@@ -520,14 +520,14 @@ public class UIBandarStakesPage : MonoBehaviour
 		// curLimit. For example, a curLimit of 5000 gives 25.
 		mStepMinMoney = curLimit / 200;
 		Debug.Log("mStepMinMoney" + mStepMinMoney);
-		minStakes.text = StringTools.ConvertMoney3(minCoin);
-		myMoney.text = StringTools.ConvertMoney3(myCoin);
-		maxStakes.text = StringTools.ConvertMoney3(maxCoin);
-		curStakes.text = StringTools.ConvertMoney3(minCoin);
-		minStakes_v.text = StringTools.ConvertMoney3(minCoin);
-		myMoney_v.text = StringTools.ConvertMoney3(myCoin);
-		maxStakes_v.text = StringTools.ConvertMoney3(maxCoin);
-		curStakes_v.text = StringTools.ConvertMoney3(minCoin);
+		minStakes.text = mp.Kmb2(minCoin);
+		myMoney.text = mp.Kmb2(myCoin);
+		maxStakes.text = mp.Kmb2(maxCoin);
+		curStakes.text = mp.Kmb2(minCoin);
+		minStakes_v.text = mp.Kmb2(minCoin);
+		myMoney_v.text = mp.Kmb2(myCoin);
+		maxStakes_v.text = mp.Kmb2(maxCoin);
+		curStakes_v.text = mp.Kmb2(minCoin);
 	}
 
 	private void AddAllListeners()
@@ -550,19 +550,19 @@ public class UIBandarStakesPage : MonoBehaviour
 
 	private void SubCoin1()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		curCoin -= mStepMinMoney;
 		if (curCoin <= minCoin)
 		{
 			curCoin = minCoin;
 		}
-		curStakes.text = StringTools.ConvertMoney3(curCoin);
-		curStakes_v.text = StringTools.ConvertMoney3(curCoin);
+		curStakes.text = mp.Kmb2(curCoin);
+		curStakes_v.text = mp.Kmb2(curCoin);
 	}
 
 	public void OnScrollPointerDown(PointerEventData data)
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		mScrollbar.OnDrag(data);
 		mScrollbar_v.OnDrag(data);
 	}
@@ -583,8 +583,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		curCoin = num;
 		mScrollbar.value = num2;
 		mScrollbar_v.value = num2;
-		curStakes.text = StringTools.ConvertMoney3(num);
-		curStakes_v.text = StringTools.ConvertMoney3(num);
+		curStakes.text = mp.Kmb2(num);
+		curStakes_v.text = mp.Kmb2(num);
 	}
 
 	/// <summary>
@@ -604,14 +604,14 @@ public class UIBandarStakesPage : MonoBehaviour
 		Debug.Log("当前我的最大钱数为" + curLimit + "当前我的钱为" + myCoin);
 		mStepMinMoney = curLimit / 200;
 		Debug.Log("mStepMinMoney" + mStepMinMoney);
-		minStakes.text = StringTools.ConvertMoney3(minCoin);
-		myMoney.text = StringTools.ConvertMoney3(myCoin);
-		maxStakes.text = StringTools.ConvertMoney3(maxCoin);
-		curStakes.text = StringTools.ConvertMoney3(minCoin);
-		minStakes_v.text = StringTools.ConvertMoney3(minCoin);
-		myMoney_v.text = StringTools.ConvertMoney3(myCoin);
-		maxStakes_v.text = StringTools.ConvertMoney3(maxCoin);
-		curStakes_v.text = StringTools.ConvertMoney3(minCoin);
+		minStakes.text = mp.Kmb2(minCoin);
+		myMoney.text = mp.Kmb2(myCoin);
+		maxStakes.text = mp.Kmb2(maxCoin);
+		curStakes.text = mp.Kmb2(minCoin);
+		minStakes_v.text = mp.Kmb2(minCoin);
+		myMoney_v.text = mp.Kmb2(myCoin);
+		maxStakes_v.text = mp.Kmb2(maxCoin);
+		curStakes_v.text = mp.Kmb2(minCoin);
 	}
 
 	/// <summary>
@@ -657,7 +657,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	private void SubStake(GameObject gameObject, PointerEventData eventData)
 	{
 		mAddSubFormCount = Time.frameCount;
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		long num = long.Parse(gameObject.name);
 		curCoin += num;
 		long num2 = 0L;
@@ -676,24 +676,24 @@ public class UIBandarStakesPage : MonoBehaviour
 		float num3 = (float)curCoin / (float)num2;
 		mScrollbar.value = num3;
 		mScrollbar_v.value = num3;
-		curStakes.text = StringTools.ConvertMoney3(curCoin);
-		curStakes_v.text = StringTools.ConvertMoney3(curCoin);
+		curStakes.text = mp.Kmb2(curCoin);
+		curStakes_v.text = mp.Kmb2(curCoin);
 	}
 
 	private void ClickClose1()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLOSE));
-		UISystem.CloseUI(UISystem.mBandarStakesPage);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+		mn.bas(mn.ts);
 	}
 
 	private void ClickClear1()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		mScrollbar.GetComponent<Scrollbar>().value = 0f;
 		mScrollbar_v.GetComponent<Scrollbar>().value = 0f;
 		curCoin = minCoin;
-		curStakes.text = StringTools.ConvertMoney3(curCoin);
-		curStakes_v.text = StringTools.ConvertMoney3(curCoin);
+		curStakes.text = mp.Kmb2(curCoin);
+		curStakes_v.text = mp.Kmb2(curCoin);
 	}
 
 	/// <summary>
@@ -701,14 +701,14 @@ public class UIBandarStakesPage : MonoBehaviour
 	/// </summary>
 	private void HandleAddEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		curCoin += mStepMinMoney;
 		if (curCoin >= maxCoin)
 		{
 			curCoin = maxCoin;
 		}
-		curStakes.text = StringTools.ConvertMoney3(curCoin);
-		curStakes_v.text = StringTools.ConvertMoney3(curCoin);
+		curStakes.text = mp.Kmb2(curCoin);
+		curStakes_v.text = mp.Kmb2(curCoin);
 	}
 
 	private void ChangeScrollbar1(float rate)
@@ -735,8 +735,8 @@ public class UIBandarStakesPage : MonoBehaviour
 				long step = mStepMinMoney > 0 ? mStepMinMoney : 1;
 				curCoin = (long)(rate * (float)(num - minCoin)) / step * step + minCoin;
 			}
-			curStakes.text = StringTools.ConvertMoney3(curCoin);
-			curStakes_v.text = StringTools.ConvertMoney3(curCoin);
+			curStakes.text = mp.Kmb2(curCoin);
+			curStakes_v.text = mp.Kmb2(curCoin);
 		}
 	}
 
@@ -826,8 +826,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new CS_SUBS_SEND_BET();
 		cS_SUBS_SEND_BET.betCount = (int)curCoin;
 		Debug.Log("向服务器发送的钱数为" + curCoin);
-		UISystem.SendMsg(CommandId.CMD_GAME_MESSAGE, "8", 2, JsonUtility.ToJson(cS_SUBS_SEND_BET));
-		UISystem.CloseUI(UISystem.mBandarStakesPage);
-		RenteZo<SoundManager>.GetInstance().PlayButton1(RenteZo<LocManager>.GetInstance().GetLocConstant(LOCBANDERDADU.BANDERDADU_UICLICK));
+		mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 2, JsonUtility.ToJson(cS_SUBS_SEND_BET));
+		mn.bas(mn.ts);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 	}
 }

@@ -72,9 +72,9 @@ public class UIBandarTip : MonoBehaviour
 
     private void OnClickClose()
     {
-        RenteZo<SoundManager>.GetInstance().PlayButtonSFX(RenteZo<LocManager>.GetInstance().LocalizedText(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
-        UIMainMenu.instance.PopFromBackStack();
+        mn.bas(mn.tt);
     }
 
     public void OnClickBdBossBuyIn(long mycoin, long minCoin, long bander , int roomID , int chairID) {
@@ -101,11 +101,11 @@ public class UIBandarTip : MonoBehaviour
 
     private void OnBuyIn()
     {
-        RenteZo<SoundManager>.GetInstance().PlayButtonSFX(RenteZo<LocManager>.GetInstance().LocalizedText(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         // The buy page opens before this prompt is popped off the back stack, so the prompt's
         // values are handed over while it still holds them.
-        var obj = UIMainMenu.instance.ShowPopupWindow(EUIPrefabPath.UI_BANDER_BUYPAGE, false);
+        var obj = mn.baw(mn.tp, mr.xg);
         if (obj != null)
         {
             var uiBd = obj.GetComponent<UIBdDaDuBuyPage>();
@@ -117,7 +117,7 @@ public class UIBandarTip : MonoBehaviour
             }
         }
 
-        UIMainMenu.instance.PopFromBackStack();
+        mn.bas(mn.tt);
     }
 
 

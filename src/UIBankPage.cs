@@ -192,7 +192,7 @@ public class UIBankPage : MonoBehaviour
 			if (data.ValueCB_INSERT_BANK.body.result)
 			{
 				flag = true;
-				empty = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_INSERT_BANK_OK);
+				empty = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_OK);
 			}
 			else
 			{
@@ -204,7 +204,7 @@ public class UIBankPage : MonoBehaviour
 		{
 			if (data.ValueCB_DEPOSIT.body.result)
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_DOING_DEPOSIT_OK);
+				empty = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_DEPOSIT_OK);
 				// After a successful deposit, the same tab that the history refresh button uses is
 				// reselected, which re-highlights it and sends a new query.
 				OnBankTabClickBack(mBankTapArray[2].gameObject, null);
@@ -219,7 +219,7 @@ public class UIBankPage : MonoBehaviour
 		{
 			if (data.ValueCB_WITHDRAW.body.result)
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
+				empty = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
 				OnBankTabClickBack(mBankTapArray[2].gameObject, null);
 			}
 			else
@@ -242,11 +242,11 @@ public class UIBankPage : MonoBehaviour
 					// page and queries type 1 again. Deposit and withdraw notices just close.
 					if (flag)
 					{
-						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_NOTICE_TITLE), empty, onInsertBankCB);
+						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), empty, onInsertBankCB);
 					}
 					else
 					{
-						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_NOTICE_TITLE), empty, onErrorMsgCB);
+						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), empty, onErrorMsgCB);
 					}
 				}
 			}
@@ -280,7 +280,7 @@ public class UIBankPage : MonoBehaviour
 
 	private void ShowUIBankNoticePage(string bodyStr)
 	{
-		string localValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_NOTICE_TITLE);
+		string localValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
 		GameObject gameObject = mn.bax(mn.zt(), false);
 		if (gameObject != null)
 		{
@@ -439,11 +439,11 @@ public class UIBankPage : MonoBehaviour
 		string newValue = null;
 		if (!checkStringNotNull(mDepositAmount.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_NOT_NULL);
+			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
 		}
 		else if (GetInputMoney(mDepositAmount.text) < 0)
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
 		}
 		if (newValue == null)
 		{
@@ -579,11 +579,11 @@ public class UIBankPage : MonoBehaviour
 		string newValue = null;
 		if (!checkStringNotNull(mWithdrawAmount.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_NOT_NULL);
+			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
 		}
 		else if (GetInputMoney(mWithdrawAmount.text) < 0)
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
 		}
 		if (newValue == null)
 		{
@@ -592,7 +592,7 @@ public class UIBankPage : MonoBehaviour
 			// must have arrived before this can run.
 			if (inputMoney > mQueryWithdrawCache.body.balance)
 			{
-				newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_WITHDRAW_BALANCE);
+				newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
 			}
 			else
 			{
@@ -639,22 +639,22 @@ public class UIBankPage : MonoBehaviour
 		// digits only, then the bank and its length. Only the first failure is reported.
 		if (!checkStringNotNull(mInsertAccountName.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_NOT_NULL);
+			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
 			UnityEngine.Debug.Log("aaab");
 		}
 		else if (!CheckAllLetter(mInsertAccountName.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_MUST_CHARACTER);
+			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_CHARACTER);
 			UnityEngine.Debug.Log("aaab2");
 		}
 		else if (!checkStringNotNull(mInsertAccountNumber.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_NOT_NULL);
+			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
 			UnityEngine.Debug.Log("aaab2");
 		}
 		else if (!IsAllNumber(mInsertAccountNumber.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
 			UnityEngine.Debug.Log("aaa3b");
 		}
 		else
@@ -685,7 +685,7 @@ public class UIBankPage : MonoBehaviour
 			// shorter nor longer.
 			if (!bankAccNumberLengthValidation(mInsertAccountNumber.text, accNumberLength))
 			{
-				newValue = RenteZo<LocManager>.GetInstance().GetLocalValue(LocKey.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
+				newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
 				// {BANKNAME} and {LENGTH} are placeholders in the localized text and are filled
 				// with the chosen bank and its required length.
 				newValue = newValue.Replace("{BANKNAME}", text);

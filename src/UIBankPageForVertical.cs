@@ -227,7 +227,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             if (_Result.insertBank.body.result)
             {
                 _IsInsert = true;
-                _Msg = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_INSERT_BANK_OK);
+                _Msg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_OK);
             }
             else
             {
@@ -239,7 +239,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         {
             if (_Result.deposit.body.result)
             {
-                _Msg = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_DOING_DEPOSIT_OK);
+                _Msg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_DEPOSIT_OK);
                 // Reselects tab 2 on both layouts. Each call sends ReqTakeCoinPageInfo(3, ...), so
                 // this requests the history twice.
                 SelectTapButton(m_BankTapArrayH[2].gameObject, null);
@@ -255,7 +255,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         {
             if (_Result.withdraw.body.result)
             {
-                _Msg = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
+                _Msg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
                 SelectTapButton(m_BankTapArrayH[2].gameObject, null);
                 SelectTapButton(m_BankTapArrayV[2].gameObject, null);
             }
@@ -273,7 +273,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
                 UIMessageBoxPage _PageCmp = go.GetComponent<UIMessageBoxPage>();
                 if (_PageCmp != null)
                 {
-                    string title = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_NOTICE_TITLE);
+                    string title = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
                     // After a successful bank insert, TipCallBack also hides the insert page and
                     // asks again for page info; the other results only close the box.
                     if (_IsInsert)
@@ -614,13 +614,13 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         // labels with the same text, so either would do.
         if (!StringNotNull(m_DepositAmountH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) +
-                RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) +
+                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (GetInputLong(m_DepositAmountH.text) < 0)
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) +
-                RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) +
+                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
         if (_ErrStr == null)
         {
@@ -648,23 +648,23 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         string _ErrStr = null;
         if (!StringNotNull(m_InsertAccountNameH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " "
-                + RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " "
+                + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (!IsStringCharacter(m_InsertAccountNameH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " "
-                + RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_MUST_CHARACTER);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " "
+                + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_CHARACTER);
         }
         else if (!StringNotNull(m_InsertAccountNumberH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " "
-                + RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " "
+                + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (!IsStringNumber(m_InsertAccountNumberH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " "
-                + RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " "
+                + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
         else
         {
@@ -697,7 +697,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             // bank; the check uses the untrimmed text, while the request sends the trimmed text.
             if (!IsStringLengthRight(m_InsertAccountNumberH.text, _Length))
             {
-                _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
+                _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
                 // The localized template carries {BANKNAME} and {LENGTH} placeholders, e.g. a bank
                 // whose account number has 10 digits gives "... 10 ...".
                 _ErrStr = _ErrStr.Replace("{BANKNAME}", _BankName);
@@ -735,13 +735,13 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         string _ErrStr = null;
         if (!StringNotNull(m_WithdrawAmountH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
-                    RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
+                    RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (GetInputLong(m_WithdrawAmountH.text) < 0)
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
-                    RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
+                    RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
         if (_ErrStr == null)
         {
@@ -750,8 +750,8 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             // withdraw page has been shown yet, that cache is null and this line throws.
             if (_Num > mQueryWithdrawCache.body.balance)
             {
-                _ErrStr = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT)
-                + " > " + RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
+                _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT)
+                + " > " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
@@ -1130,7 +1130,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
 
     private void ShowNoticeTips(string msg)
     {
-        string title = RenteZo<LocManager>.GetInstance().GetLocalizedText(LocKey.KEY_NOTICE_TITLE);
+        string title = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
         GameObject go = mn.bax(mn.zt(), false);
         if (go != null)
         {

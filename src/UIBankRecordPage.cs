@@ -80,10 +80,10 @@ public class UIBankRecordPage : MonoBehaviour
 		CurPageType = ePageType;
 		switch (CurPageType) {
 		case UIBankRecordPageWlClick.ePageType.Lobby:
-			LobbyManager.GetInstance ().ReqBankTransactionRecord (67);
+			LobbyManager.GetInstance ().RequestTransAll (0);
 			break;
 		case UIBankRecordPageWlClick.ePageType.NumberGame:
-			LobbyManager.GetInstance ().ReqGameTransactionRecord (88);
+			LobbyManager.GetInstance ().RequestAllTransactions (0);
 			break;
 		default:
 			break;
@@ -409,36 +409,36 @@ public class UIBankRecordPage : MonoBehaviour
 			} else if (swf.body.info [i].refStr.StartsWith ("SA")) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				// roomId and periode are copied into locals inside the loop so each lambda keeps
 				// this row's values when tapped later, not the last row's.
 				ChatItem_2.GetComponent<Button>().onClick.AddListener(() => { this.JumpGame("17", roomId, periode); });
 			} else if (swf.body.info [i].refStr.StartsWith ("SB")) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				ChatItem_2.GetComponent<Button>().onClick.AddListener(() => { this.JumpGame("18", roomId, periode); });
 			} else if (swf.body.info [i].refStr.StartsWith ("SC") == true) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				ChatItem_2.GetComponent<Button>().onClick.AddListener(() => { this.JumpGame("19", roomId, periode); });
 			} else if (swf.body.info [i].refStr.StartsWith ("SD") == true) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
                 ChatItem_2.GetComponent<Button>().onClick.AddListener(() => { this.JumpGame("20", roomId, periode); });
 			} else if (swf.body.info [i].refStr.StartsWith ("HR") == true) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				ChatItem_2.GetComponent<Button> ().onClick.AddListener (() => {
 					this.JumpGame ("30", roomId, periode);
 				});
 			} else if (swf.body.info [i].refStr.StartsWith ("GL")) {
 				string roomId = swf.body.info [i].table;
 				string ced = swf.body.info [i].refStr;
-				strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+				strTempMsg = LocManager.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
 				ChatItem_2.GetComponent<Button> ().onClick.AddListener (() => {
 					// Lottery entries pass the full reference string rather than the period;
 					// JumpGame sends it as refStr in the detail request.
@@ -447,12 +447,12 @@ public class UIBankRecordPage : MonoBehaviour
 			} else if (swf.body.info [i].refStr.StartsWith ("SE") == true) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
                 ChatItem_2.GetComponent<Button>().onClick.AddListener(() => { this.JumpGame("21", roomId, periode); });
 			} else if (swf.body.info [i].refStr.StartsWith ("SH") == true) {
                 string roomId = swf.body.info[i].table;
                 string periode = swf.body.info[i].periode;
-                strTempMsg = LocManager.GetInstance().GetGameString(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
+                strTempMsg = LocManager.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_CLICK_FOR_DETAILS);
                 string typeString = swf.body.info[i].refStr;
                 ChatItem_2.GetComponent<Button>().onClick.AddListener(() => { this.JumpGame("25", roomId, periode); });
 			}
@@ -485,7 +485,7 @@ public class UIBankRecordPage : MonoBehaviour
 			preBtn.gameObject.SetActive(false);
 		}
 
-		pageShowText.text = LocManager.GetInstance().GetString (LocKey.KEY_TRANSACTION_INPAGE_PAGE_TEXT_PRE) + nowPage + "/" + totalPage;
+		pageShowText.text = LocManager.GetInstance().GetText(LocKey.KEY_TRANSACTION_INPAGE_PAGE_TEXT_PRE) + nowPage + "/" + totalPage;
 	}
 
 	
@@ -641,7 +641,7 @@ public class UIBankRecordPage : MonoBehaviour
 	//生命周期.
 	void OnEnable()
 	{
-        string titleStr = LocManager.GetInstance().GetString(LocKey.KEY_TRANSACTION_TRANSACTION_FOR);
+        string titleStr = LocManager.GetInstance().GetText(LocKey.KEY_TRANSACTION_TRANSACTION_FOR);
         titleStr = titleStr.Replace("{NAME}", LoginManager.GetInstance().GetAccountBaseInfo().name);
         mTransforTitleText.text = titleStr;
 

@@ -211,8 +211,8 @@ public class UIBdADQBuyPage : MonoBehaviour
                 currentValue = myCoin;
             }
 
-            curMoney.text = Utils.FormatCurrency(currentValue);
-            curMoney_v.text = Utils.FormatCurrency(currentValue);
+            curMoney.text = mp.bds(currentValue);
+            curMoney_v.text = mp.bds(currentValue);
             mCurMoney = currentValue;
         }
         // The suppression lasts for one callback only.
@@ -228,7 +228,7 @@ public class UIBdADQBuyPage : MonoBehaviour
         {
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetLocalSound(LocIds.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         mInputNumPage.Appear();
         mInputNumPage_v.Appear();
@@ -272,8 +272,8 @@ public class UIBdADQBuyPage : MonoBehaviour
         mScrollbar.value = dist;
         mScrollbar_v.value = dist;
         mCurMoney = curCoin;
-        curMoney.text = Utils.FormatCurrency(curCoin);
-        curMoney_v.text = Utils.FormatCurrency(curCoin);
+        curMoney.text = mp.bds(curCoin);
+        curMoney_v.text = mp.bds(curCoin);
 
     }
     /// <summary>
@@ -292,7 +292,7 @@ public class UIBdADQBuyPage : MonoBehaviour
 
     void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetLocalSound(LocIds.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         // Steps are mStepMinMoney, a 1/2000 share of the balance; a balance under 2000 gives a
         // zero step and the buttons have no effect.
@@ -301,12 +301,12 @@ public class UIBdADQBuyPage : MonoBehaviour
         {
             mCurMoney = myCoin;
         }
-        curMoney.text = Utils.FormatCurrency(mCurMoney);
-        curMoney_v.text = Utils.FormatCurrency(mCurMoney);
+        curMoney.text = mp.bds(mCurMoney);
+        curMoney_v.text = mp.bds(mCurMoney);
     }
     void HandleSubEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetLocalSound(LocIds.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         mCurMoney -= mStepMinMoney;
         // Clamped at minCoin, mirroring the myCoin ceiling in HandleAddEvent.
@@ -314,14 +314,14 @@ public class UIBdADQBuyPage : MonoBehaviour
         {
             mCurMoney = minCoin;
         }
-        curMoney.text = Utils.FormatCurrency(mCurMoney);
-        curMoney_v.text = Utils.FormatCurrency(mCurMoney);
+        curMoney.text = mp.bds(mCurMoney);
+        curMoney_v.text = mp.bds(mCurMoney);
     }
     void HandCloseEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetLocalSound(LocIds.VelviRo_UICLOSE));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
 
-        LobbyScene.HideByName(LobbyScene.UIBDADQBUY);
+        mn.bas(mn.ue);
     }
 
     public void OnScrollbarClick(PointerEventData data)
@@ -333,21 +333,21 @@ public class UIBdADQBuyPage : MonoBehaviour
 
     {
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetLocalSound(LocIds.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The page is hidden before the checks, so a rejected request still closes it.
-        LobbyScene.HideByName(LobbyScene.UIBDADQBUY);
+        mn.bas(mn.ue);
 
         if (UIGame10Root.GetInstance().CheckChairHasPlayer(mChairId))
         {
-            UIGame10Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetLocalString(Consts.KEY_SEAT_HAVE_PLAYER));
-            LobbyScene.HideByName(LobbyScene.GetCurrentUIName());
+            UIGame10Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+            mn.bas(mn.bau());
             UnityEngine.Debug.Log("已经有玩家坐下了");
             return;
         }
         if (UIGame10Root.GetInstance().JudgeToChouMa(mCurMoney))
         {
-            UIGame10Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetLocalText(Game8Consts.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
-            LobbyScene.HideByName(LobbyScene.GetCurrentUIName());
+            UIGame10Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
+            mn.bas(mn.bau());
             UnityEngine.Debug.Log("必须成为Bandar才能坐下");
 
             return;
@@ -358,7 +358,7 @@ public class UIBdADQBuyPage : MonoBehaviour
             m_sendBetInfo.addToJetton = mCurMoney;
             Debug.Log( "发送二次添加的钱为" + mCurMoney);
             string str = JsonUtility.ToJson(m_sendBetInfo);
-            LobbyScene.RequestGameMsg(CommandId.CMD_GAME_MESSAGE, "10", (int)DrariTia.SubCommand.CMD_TYPE_SUBS_ADD_CHIPS, str);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", (int)DrariTia.SubCommand.CMD_TYPE_SUBS_ADD_CHIPS, str);
         }
         else
         {
@@ -371,21 +371,21 @@ public class UIBdADQBuyPage : MonoBehaviour
             body.body.takeInJetton = mCurMoney;
             var json = JsonUtility.ToJson(body);
             Debug.Log("发送的赌注为" + mCurMoney);
-            HttpClient.RequestSitDowwn(json, false);
+            NetWorkManager.Send(json, false);
         }
     }
     void SetMonery()
     {
         // Example: a balance of 10000 gives a step of 5.
         mStepMinMoney = (long)myCoin / 2000;
-        minStakes.text = Utils.FormatCurrency(minCoin);
-        mBandarStakes.text = Utils.FormatCurrency(bandarCoin);
+        minStakes.text = mp.bds(minCoin);
+        mBandarStakes.text = mp.bds(bandarCoin);
 
-        minStakes_v.text = Utils.FormatCurrency(minCoin);
-        mBandarStakes_v.text = Utils.FormatCurrency(bandarCoin);
+        minStakes_v.text = mp.bds(minCoin);
+        mBandarStakes_v.text = mp.bds(bandarCoin);
 
-        curMoney.text = Utils.FormatCurrency(myCoin);
-        curMoney_v.text = Utils.FormatCurrency(myCoin);
+        curMoney.text = mp.bds(myCoin);
+        curMoney_v.text = mp.bds(myCoin);
     }
 
 

@@ -67,8 +67,8 @@ public class UIBdADQSeatPage : MonoBehaviour
     private void OnClickTableLimitIndex(int index)
     {
         Debug.LogError("onClick:" + index);
-        RenteZo<SoundManager>.GetInstance().PlayUISound(
-              RenteZo<LocManager>.GetInstance().GetString(Index.VelviRo_UICLICK)
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+              RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK)
               );
         sTableLimitIndex = index;
         initTableLimit();
@@ -96,8 +96,8 @@ public class UIBdADQSeatPage : MonoBehaviour
     private void OnClickPlayerLimitIndex(int index)
     {
         Debug.LogError("onClick:" + index);
-        RenteZo<SoundManager>.GetInstance().PlayUISound(
-              RenteZo<LocManager>.GetInstance().GetString(Index.VelviRo_UICLICK)
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+              RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK)
               );
         sPlayerLimitIndex = index;
         initPlayerLimit();
@@ -138,20 +138,20 @@ public class UIBdADQSeatPage : MonoBehaviour
         mSearchBtn_v.enabled = false;
         this.mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
 
-        RenteZo<SoundManager>.GetInstance().PlayUISound(
-                RenteZo<LocManager>.GetInstance().GetString(Index.VelviRo_UICLICK)
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+                RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK)
                 );
 
         // The server-side table tier is the selected index plus two, so tab 0 asks for tier 2;
         // people is 5 or 9 from initPlayerLimit.
-        RenteZo<LobbyManager>.GetInstance().GetFixRoom(mGameId, sTableLimitIndex + 2, people, -1);
+        RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown(mGameId, sTableLimitIndex + 2, people, -1);
     }
     private void OnCloseBtnHandle()
     {
-       RenteZo<SoundManager>.GetInstance().PlayUISound(
-                    RenteZo<LocManager>.GetInstance().GetString(Index.VelviRo_UICLOSE)
+       RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+                    RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE)
                     );
-        UILogicUtils.CloseCurrentPageSimply(UILogicUtils.GetCurrentPageType());
+        mn.bas(mn.ud);
     }
 
     public void OpenQuickSeatPage(string gameId)
@@ -199,11 +199,11 @@ public class UIBdADQSeatPage : MonoBehaviour
         initPlayerLimit();
         // The game and its room list are entered only when no game is current or a different game
         // is current, so reopening for the same game does not reload it.
-        if (RenteZo<LobbyManager>.GetInstance().GetCurPlayGameInfo() == null ||
-           RenteZo<LobbyManager>.GetInstance().GetCurGameID().CompareTo(gameId) != 0)
+        if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null ||
+           RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
         {
-            RenteZo<LobbyManager>.GetInstance().EnterGame(gameId);
-            RenteZo<LobbyManager>.GetInstance().EnterGameRoomList(mGameId);
+            RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameId);
+            RenteZo<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
         }
     }
 

@@ -147,7 +147,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
         {
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlayButtonSFX(RenteZo<LocManager>.GetInstance().LocalizedText(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         // Both input pages are hidden first so only the one for the current orientation ends up
         // open.
@@ -214,7 +214,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
 
     private void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayButtonSFX(RenteZo<LocManager>.GetInstance().LocalizedText(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         // Add does not snap to step multiples, so after a typed value the stake can sit between
         // slider positions.
@@ -225,8 +225,8 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
             mCurMoney = myCoin;
         }
 
-        curMoney.text = LMTool.CoinToStr(mCurMoney);
-        curMoney_v.text = LMTool.CoinToStr(mCurMoney);
+        curMoney.text = mp.bds(mCurMoney);
+        curMoney_v.text = mp.bds(mCurMoney);
     }
 
     public void OnTakeNumInputOk(long takeNumMoney)
@@ -250,8 +250,8 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
         mScrollbar.value = val;
         mScrollbar_v.value = val;
         mCurMoney = curMon;
-        curMoney.text = LMTool.CoinToStr(curMon);
-        curMoney_v.text = LMTool.CoinToStr(curMon);
+        curMoney.text = mp.bds(curMon);
+        curMoney_v.text = mp.bds(curMon);
     }
 
     private void InitLabel()
@@ -260,21 +260,21 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
         // 2000 gives 0, which makes the slider division in OnTxtValueChanged fail.
         mStepMinMoney = myCoin / 2000;
 
-        minStakes.text = LMTool.CoinToStr(minCoin);
-        mBandarStakes.text = LMTool.CoinToStr(bandarCoin);
+        minStakes.text = mp.bds(minCoin);
+        mBandarStakes.text = mp.bds(bandarCoin);
 
-        minStakes_v.text = LMTool.CoinToStr(minCoin);
-        mBandarStakes_v.text = LMTool.CoinToStr(bandarCoin);
+        minStakes_v.text = mp.bds(minCoin);
+        mBandarStakes_v.text = mp.bds(bandarCoin);
 
-        curMoney.text = LMTool.CoinToStr(myCoin);
-        curMoney_v.text = LMTool.CoinToStr(myCoin);
+        curMoney.text = mp.bds(myCoin);
+        curMoney_v.text = mp.bds(myCoin);
     }
 
     private void HandleCloseEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayButtonSFX(RenteZo<LocManager>.GetInstance().LocalizedText(bj.BANDERDADU_UICLOSE));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
 
-        UIMainMenu.instance.PopFromBackStack();
+        mn.bas(mn.tp);
     }
 
     public void OnClickBuy(long mycoin, long mincoin, long bandCoin, string roomId, int chairId, bool isScend1 = false)
@@ -294,17 +294,17 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
 
     private void HandleSitDown()
     {
-        RenteZo<SoundManager>.GetInstance().PlayButtonSFX(RenteZo<LocManager>.GetInstance().LocalizedText(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         // The page is popped before the checks, and each failing check pops one more entry from
         // the back stack.
-        UIMainMenu.instance.PopFromBackStack();
+        mn.bas(mn.tp);
 
         if (UIGame8Root.GetInstance().IsOtherPlayerSeat(mChairId))
         {
-            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().LocalizedText(a.KEY_SEAT_HAVE_PLAYER));
+            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
 
-            UIMainMenu.instance.PopFromBackStack();
+            mn.bas(mn.bau());
 
             Debug.Log("已经有玩家坐下了");
             return;
@@ -315,9 +315,9 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
         // shown.
         if (UIGame8Root.GetInstance().IsBanderSeatReserved(mCurMoney ))
         {
-            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().LocalizedText(e.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR ));
+            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR ));
 
-            UIMainMenu.instance.PopFromBackStack();
+            mn.bas(mn.bau());
 
             Debug.Log("必须成为Bandar才能坐下");
             return;
@@ -331,7 +331,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
             obj.addToJetton = mCurMoney;
             Debug.Log("发送二次添加的钱为" + mCurMoney);
             var msg = JsonUtility.ToJson(obj);
-            UIMgr.GetInstance().SendGameCommand(CommandId.CMD_GAME_MESSAGE, "8", (int)DaduProto.AllProtocol.CS_SUBS_ADD_CHIPS, msg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", (int)DaduProto.AllProtocol.CS_SUBS_ADD_CHIPS, msg);
         }
         else
         {
@@ -345,7 +345,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
             var text = JsonUtility.ToJson(obj);
 
             Debug.Log("发送的赌注为" + mCurMoney);
-            CSRequestRoom.SendMessage(text, false);
+            NetWorkManager.Send(text, false);
         }
 
     }
@@ -387,8 +387,8 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
                 // rounded to 450,000, plus the minimum makes 550,000.
                 curMoney = (long)(changeValue * (myCoin  - minCoin)) / mStepMinMoney * mStepMinMoney + minCoin;
             }
-            this.curMoney.text = LMTool.CoinToStr(curMoney);
-            curMoney_v.text = LMTool.CoinToStr(curMoney);
+            this.curMoney.text = mp.bds(curMoney);
+            curMoney_v.text = mp.bds(curMoney);
             mCurMoney = curMoney;
         }
         // isTrue is reset on every call, so it skips only one update after a typed entry.
@@ -415,8 +415,8 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
         mScrollbar.value = val;
         mScrollbar_v.value = val;
         mCurMoney = curMon;
-        curMoney.text = LMTool.CoinToStr(curMon);
-        curMoney_v.text = LMTool.CoinToStr(curMon);
+        curMoney.text = mp.bds(curMon);
+        curMoney_v.text = mp.bds(curMon);
     }
 
     public void OnPointDown(PointerEventData eventData)
@@ -429,7 +429,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
 
     private void HandleSubEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayButtonSFX(RenteZo<LocManager>.GetInstance().LocalizedText(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         mCurMoney -= mStepMinMoney;
 
@@ -438,8 +438,8 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
             mCurMoney = minCoin;
         }
 
-        curMoney.text = LMTool.CoinToStr(mCurMoney);
-        curMoney_v.text = LMTool.CoinToStr(mCurMoney);
+        curMoney.text = mp.bds(mCurMoney);
+        curMoney_v.text = mp.bds(mCurMoney);
     }
 
 }

@@ -64,7 +64,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void onTableLimitTapBarClick2(int idx)
     {
         Debug.LogError("onClick:" + idx);
-        RenteZo<SoundManager>.GetInstance().PlayButtonClickSound(RenteZo<LocManager>.GetInstance().GetLoclizationSound(ResLoadPathManager.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         sTableLimitIndex = idx;
         refrateTableLimit();
     }
@@ -114,12 +114,12 @@ public class UIBdDaDuSeatPage : MonoBehaviour
 
         // The room list is requested only when none is cached or the cached one belongs to another
         // game; CompareTo on a null current game id would throw.
-        if (RenteZo<LobbyManager>.GetInstance().getCurRoomList() == null || RenteZo<LobbyManager>.GetInstance().getCurGameID().CompareTo(gameID) != 0)
+        if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null || RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameID) != 0)
         {
-            RenteZo<LobbyManager>.GetInstance().processCMD_RequestRoomList(gameID);
+            RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameID);
             // The current game id is set after the request is sent, so the next open for the same
             // game reuses the cached list.
-            RenteZo<LobbyManager>.GetInstance().setCurGameID(mGameId);
+            RenteZo<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
         }
     }
 
@@ -159,10 +159,10 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         refrateTableLimit();
         refrateplayrLimitConfig();
 
-        if (RenteZo<LobbyManager>.GetInstance().getCurRoomList() == null || RenteZo<LobbyManager>.GetInstance().getCurGameID().CompareTo(gameID) != 0)
+        if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null || RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameID) != 0)
         {
-            RenteZo<LobbyManager>.GetInstance().processCMD_RequestRoomList(gameID);
-            RenteZo<LobbyManager>.GetInstance().setCurGameID(mGameId);
+            RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameID);
+            RenteZo<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
         }
     }
 
@@ -177,7 +177,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void onTableLimitTapBarClick(int idx)
     {
         Debug.LogError("onClick:" + idx);
-        RenteZo<SoundManager>.GetInstance().PlayButtonClickSound(RenteZo<LocManager>.GetInstance().GetLoclizationSound(ResLoadPathManager.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         sTableLimitIndex = idx;
         refrateTableLimit();
     }
@@ -231,7 +231,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void onPlayerLimitTapBarClick2(int idx)
     {
         Debug.LogError("onClick:" + idx);
-        RenteZo<SoundManager>.GetInstance().PlayButtonClickSound(RenteZo<LocManager>.GetInstance().GetLoclizationSound(ResLoadPathManager.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         sPlayerLimitIndex = idx;
         refrateplayrLimitConfig();
     }
@@ -241,8 +241,8 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     /// </summary>
     void OnCloseButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayButtonClickSound(RenteZo<LocManager>.GetInstance().GetLoclizationSound(ResLoadPathManager.BANDERDADU_UICLOSE));
-        UIFormDefine.CloseUIForms(UIFormDefine.UIRoomList);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+        mn.bas(mn.to);
     }
 
     void refrateTableLimit()
@@ -264,16 +264,16 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         mSearchBtn.enabled = false;
         mSearchBtn_v.enabled = false;
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
-        RenteZo<SoundManager>.GetInstance().PlayButtonClickSound(RenteZo<LocManager>.GetInstance().GetLoclizationSound(ResLoadPathManager.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         // The stake levels shown from index 0 are sent as 2 and up, so the first tab requests
         // level 2.
-        RenteZo<LobbyManager>.GetInstance().ProcessCMD_QuickStart(mGameId, (sTableLimitIndex + 2), people, -1);
+        RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown(mGameId, (sTableLimitIndex + 2), people, -1);
     }
 
     private void onPlayerLimitTapBarClick(int idx)
     {
         Debug.LogError("onClick:" + idx);
-        RenteZo<SoundManager>.GetInstance().PlayButtonClickSound(RenteZo<LocManager>.GetInstance().GetLoclizationSound(ResLoadPathManager.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         sPlayerLimitIndex = idx;
         refrateplayrLimitConfig();
     }
@@ -320,8 +320,8 @@ public class UIBdDaDuSeatPage : MonoBehaviour
 
     private void onCloseButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayButtonClickSound(RenteZo<LocManager>.GetInstance().GetLoclizationSound(ResLoadPathManager.BANDERDADU_UICLOSE));
-        UIFormDefine.CloseUIForms(UIFormDefine.UIRoomList);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+        mn.bas(mn.to);
     }
 
     private void onSearchBtnClick()
@@ -331,10 +331,10 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         // Both search buttons are turned off for one second of real time to stop repeated
         // quick-start requests; Update turns them back on.
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
-        RenteZo<SoundManager>.GetInstance().PlayButtonClickSound(RenteZo<LocManager>.GetInstance().GetLoclizationSound(ResLoadPathManager.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         // Quick start uses the static stake index and the seat count taken from the player-size
         // choice.
-        RenteZo<LobbyManager>.GetInstance().ProcessCMD_QuickStart(mGameId, (sTableLimitIndex + 2), people, -1);
+        RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown(mGameId, (sTableLimitIndex + 2), people, -1);
     }
 
     void refrateTableLimit2()

@@ -97,7 +97,7 @@ public class UIBdQBuyPage : MonoBehaviour
         // The keypad does not open when the balance cannot cover the minimum stake.
         if (myCoin < minCoin) { return; }//判断余额是否大于最低下注
 
-        SoundManager.GetInstance().PlayOneShot(LocManager.GetInstance().GetSoundClip(StringDefineGame.BANDERQ_UICLICK));//播放横竖屏点开buyin按钮音效
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));//播放横竖屏点开buyin按钮音效
 
         mInputNumPage.RefreshNum();
         mInputNumPage_v.RefreshNum();
@@ -144,8 +144,8 @@ public class UIBdQBuyPage : MonoBehaviour
         mScrollbar.value = valueSet;
         mScrollbar_v.value = valueSet;
         this.mCurMoney = curChangedMoney;
-        this.curMoney.text = curChangedMoney.ToCurrency();
-        this.curMoney_v.text = curChangedMoney.ToCurrency();
+        this.curMoney.text = mp.bds(curChangedMoney);
+        this.curMoney_v.text = mp.bds(curChangedMoney);
     }
 
     //独有监听
@@ -197,17 +197,17 @@ public class UIBdQBuyPage : MonoBehaviour
     {
       
         // BUYIN按钮音效
-        SoundManager.GetInstance().PlayOneShot(LocManager.GetInstance().GetSoundClip(StringDefineGame.BANDERQ_UICLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
 
         // The page closes before the checks, so a rejected request needs the dialog to be opened
         // again.
-        GameUtils.CloseWindow(GameUtils.BandarQBuyPage);
+        mn.bas(mn.tx);
 
         //已有人坐下
         if (UIGame9Root.GetInstance().IsChairHasPlayer(mChairId))
         {
-            UIGame9Root.GetInstance().DisPlayTips(LocManager.GetInstance().GetText(StringDefine.KEY_SEAT_HAVE_PLAYER));
-            GameUtils.CloseWindow(GameUtils.GetActiveLoginPage());
+            UIGame9Root.GetInstance().DisPlayTips(LocManager.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+            mn.bas(mn.bau());
             Debug.Log("已经有玩家坐下了");
             return;
         }
@@ -215,8 +215,8 @@ public class UIBdQBuyPage : MonoBehaviour
         //下注金额不符合成为BANDAR条件
         if (UIGame9Root.GetInstance().IsNeedBandarCoin(mCurMoney))
         {
-            UIGame9Root.GetInstance().DisPlayTips(LocManager.GetInstance().GetGameText(StringDefineGameTips.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
-            GameUtils.CloseWindow(GameUtils.GetActiveLoginPage());
+            UIGame9Root.GetInstance().DisPlayTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
+            mn.bas(mn.bau());
             Debug.Log("必须成为Bandar才能坐下");
             return;
         }
@@ -230,7 +230,7 @@ public class UIBdQBuyPage : MonoBehaviour
             addMoney.addToJetton = mCurMoney;
             Debug.Log("发送二次添加的钱为" + mCurMoney);
             string strMsg = JsonUtility.ToJson(addMoney);
-            GameUtils.SendProtoMsg(PB.cmd.CMD_GAME_MESSAGE, "9", 11, strMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, "9", 11, strMsg);
         }
         else 
         {
@@ -243,7 +243,7 @@ public class UIBdQBuyPage : MonoBehaviour
             itemCS.body.takeInJetton = mCurMoney;
             var itemStr = JsonUtility.ToJson(itemCS);
             Debug.Log("发送的赌注为" + mCurMoney);
-            NetworkHelper.SendToGS(itemStr, false);
+            NetWorkManager.Send(itemStr, false);
         }
     }
     #endregion
@@ -251,22 +251,22 @@ public class UIBdQBuyPage : MonoBehaviour
     //自身函数
     private void HandleCloseEvent()//退出方法
     {
-        SoundManager.GetInstance().PlayOneShot(LocManager.GetInstance().GetSoundClip(StringDefineGame.BANDERQ_UICLOSE));//播放横竖屏点开退出
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLOSE));//播放横竖屏点开退出
 
-        GameUtils.CloseWindow(GameUtils.BandarQBuyPage);
+        mn.bas(mn.tx);
     }
     //自身函数
     private void HandleSubEvent()
     {
-        SoundManager.GetInstance().PlayOneShot(LocManager.GetInstance().GetSoundClip(StringDefineGame.BANDERQ_UICLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // Stepping down stops at minCoin, not at zero.
         mCurMoney -= mStepMinMoney;
         if (mCurMoney <= minCoin)
         {
             mCurMoney = minCoin;
         }
-        this.curMoney.text = mCurMoney.ToCurrency();
-        this.curMoney_v.text = mCurMoney.ToCurrency();
+        this.curMoney.text = mp.bds(mCurMoney);
+        this.curMoney_v.text = mp.bds(mCurMoney);
     }
     //自身函数
     private void SetInitMinMoney()
@@ -274,25 +274,25 @@ public class UIBdQBuyPage : MonoBehaviour
         // Each +/- press moves by one two-thousandth of the balance, rounded down. For example,
         // 10000 gives a step of 5.
         mStepMinMoney = myCoin / 2000;
-        this.minStakes.text = minCoin.ToCurrency();
-        this.mBandarStakes.text = bandarCoin.ToCurrency();
+        this.minStakes.text = mp.bds(minCoin);
+        this.mBandarStakes.text = mp.bds(bandarCoin);
 
-        this.minStakes_v.text = minCoin.ToCurrency();
-        this.mBandarStakes_v.text = bandarCoin.ToCurrency();
-        this.curMoney_v.text = myCoin.ToCurrency();
+        this.minStakes_v.text = mp.bds(minCoin);
+        this.mBandarStakes_v.text = mp.bds(bandarCoin);
+        this.curMoney_v.text = mp.bds(myCoin);
     }
     //自身函数
     private void HandleAddEvent()
     {
-        SoundManager.GetInstance().PlayOneShot(LocManager.GetInstance().GetSoundClip(StringDefineGame.BANDERQ_UICLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // Stepping up stops at the full balance.
         mCurMoney += mStepMinMoney;
         if (mCurMoney >= myCoin)
         {
             mCurMoney = myCoin;
         }
-        this.curMoney.text = mCurMoney.ToCurrency();
-        this.curMoney_v.text = mCurMoney.ToCurrency();
+        this.curMoney.text = mp.bds(mCurMoney);
+        this.curMoney_v.text = mp.bds(mCurMoney);
     }
     //自身函数
     private void HandleScrollValueChange(float value)
@@ -322,8 +322,8 @@ public class UIBdQBuyPage : MonoBehaviour
                 realSet = (long)(value * (myCoin - minCoin)) / mStepMinMoney * mStepMinMoney + minCoin;// 取minCoin加步长的整数倍
             }
 
-            curMoney.text = realSet.ToCurrency();
-            curMoney_v.text = realSet.ToCurrency();
+            curMoney.text = mp.bds(realSet);
+            curMoney_v.text = mp.bds(realSet);
             mCurMoney = realSet;
         }
         isTrue = false;
@@ -348,8 +348,8 @@ public class UIBdQBuyPage : MonoBehaviour
         this.mRoomId = mRoomId;
         this.mChairId = mChairId;
         this.isScend = isTow;
-        this.curMoney.text = myCoin.ToCurrency();
-        this.curMoney_v.text = myCoin.ToCurrency();
+        this.curMoney.text = mp.bds(myCoin);
+        this.curMoney_v.text = mp.bds(myCoin);
     }
 
 

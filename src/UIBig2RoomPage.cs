@@ -186,7 +186,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void HandleIDSortEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		int sortType = GetNextSortType(1);
 		if (mRoomList != null)
 		{
@@ -197,7 +197,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void HandleChipsSortEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		int sortType = GetNextSortType(3);
 		if (mRoomList != null)
 		{
@@ -208,7 +208,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void HandleHumanCountSortEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		int sortType = GetNextSortType(5);
 		if (mRoomList != null)
 		{
@@ -241,14 +241,14 @@ public class UIBig2RoomPage : MonoBehaviour
 		roomType = type;
 		// Each handler is removed before it is added so that opening the page again does not
 		// register it twice.
-		RenteZo<GlobalEventNotify>.GetInstance().td(34, OnRoomList);
-		RenteZo<GlobalEventNotify>.GetInstance().tc(34, OnRoomList);
-		RenteZo<GlobalEventNotify>.GetInstance().td(33, OnRoomDetail);
-		RenteZo<GlobalEventNotify>.GetInstance().tc(33, OnRoomDetail);
-		RenteZo<GlobalEventNotify>.GetInstance().td(17, OnLobbyEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().tc(17, OnLobbyEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().td(26, OnLobbyMessage);
-		RenteZo<GlobalEventNotify>.GetInstance().tc(26, OnLobbyMessage);
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(34, OnRoomList);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(34, OnRoomList);
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(33, OnRoomDetail);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(33, OnRoomDetail);
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(17, OnLobbyEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(17, OnLobbyEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnLobbyMessage);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(26, OnLobbyMessage);
 	}
 
 	private void SubscribeLobbyWord()
@@ -366,7 +366,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void HandleCashierEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		Debug.Log("现金兑换");
 		// Builds other than the live app id, and all Windows players, open UIBankPage; otherwise
 		// UIBankGartaroPage opens.
@@ -422,19 +422,19 @@ public class UIBig2RoomPage : MonoBehaviour
 	private void HandleHomeEvent()
 	{
 		Debug.Log("返回主界面");
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(1, OnRoomList);
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(33, OnRoomDetail);
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(17, OnLobbyEvent);
+			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(1, OnRoomList);
+			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(33, OnRoomDetail);
+			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyEvent);
 		}
 		UILobbyForVerticalReal.mjw().mkh();
 	}
 
 	private void HandleQuickStartEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		Debug.Log("快速开始");
 		GameObject gameObject = mn.baw(mn.ur, mr.xh);
 		if (gameObject != null)
@@ -449,7 +449,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void HandleRoomTabClick(GameObject tab, PointerEventData eventData)
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// Tab objects must be named with their index, because the name is parsed as the tab
 		// number; a non-numeric name throws.
 		int num = int.Parse(tab.name);
@@ -473,15 +473,15 @@ public class UIBig2RoomPage : MonoBehaviour
 			UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_LOBBY_BOX_TITLE), text, OnLobbyMessageClosed);
+				component.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), text, OnLobbyMessageClosed);
 			}
 		}
 	}
 
-	private static void OnLobbyMessageClosed(ng result)
+	private static void OnLobbyMessageClosed(MessageBoxResult result)
 	{
 		// The page is closed only when the box returns the default result value.
-		if (result == default(ng))
+		if (result == default(MessageBoxResult))
 		{
 			mn.bas(mn.zt());
 		}
@@ -1051,7 +1051,7 @@ public class UIBig2RoomPage : MonoBehaviour
 	{
 	}
 
-	private void OnNoticeClosed(ng result)
+	private void OnNoticeClosed(MessageBoxResult result)
 	{
 		mn.bas(mn.zt());
 	}
@@ -1099,7 +1099,7 @@ public class UIBig2RoomPage : MonoBehaviour
 					UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 					if (component != null)
 					{
-						component.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), message, OnNoticeClosed);
+						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, OnNoticeClosed);
 					}
 				}
 			}
@@ -1126,10 +1126,10 @@ public class UIBig2RoomPage : MonoBehaviour
 	{
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().td(34, OnRoomList);
-			RenteZo<GlobalEventNotify>.GetInstance().td(33, OnRoomDetail);
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(17, OnLobbyEvent);
-			RenteZo<GlobalEventNotify>.GetInstance().td(26, OnLobbyMessage);
+			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(34, OnRoomList);
+			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(33, OnRoomDetail);
+			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyEvent);
+			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnLobbyMessage);
 		}
 		mHomeButton = null;
 		mQuickStartButton = null;

@@ -45,7 +45,7 @@ public class UIBig2RoomPageItem : MonoBehaviour
     }
     private void OnClickBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(SOUND.SYSTEM_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // -1L is passed as the third argument on every tap from this list.
         RenteZo<LobbyManager>.GetInstance().OnReqEnTerRoom(mGameID, mRoomID, -1L);
     }
@@ -111,7 +111,7 @@ public class UIBig2RoomPageItem : MonoBehaviour
         else {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[1];
         }
-        mBlindText.text = GameTools.glodFormatString(fixRoom.nBirdCoin,1);
+        mBlindText.text = mp.bds(fixRoom.nBirdCoin,1);
         mFastImg.gameObject.SetActive(fixRoom.nIsFast);
 
     }
@@ -143,7 +143,7 @@ public class UIBig2RoomPageItem : MonoBehaviour
     }
     private void OnBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(SOUND.SYSTEM_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         RenteZo<LobbyManager>.GetInstance().OnReqEnTerRoom(mGameID, mRoomID, -1L);
     }
     /// <summary>
@@ -196,7 +196,7 @@ public class UIBig2RoomPageItem : MonoBehaviour
         {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[1];
         }
-        mBlindText.text = GameTools.glodFormatString(fixRoom.nBirdCoin, 1);
+        mBlindText.text = mp.bds(fixRoom.nBirdCoin, 1);
         mFastImg.gameObject.SetActive(fixRoom.nIsFast);
     }
     private void MEB_OnEnable()

@@ -35,8 +35,8 @@ public class UIBig2RulePage : MonoBehaviour
     }
     private void BtnCloseClickCallBack()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(RenteZo<LocManager>.GetInstance().CheckGame(GAME.BigTwo_Close));
-        LottoHelper.CloseUI(LottoHelper.UIBig2RulePage);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
+        mn.bas(mn.uu);
     }
 
     // Update is called once per frame
@@ -89,7 +89,7 @@ public class UIBig2RulePage : MonoBehaviour
 
     private void MEB_OnCloseBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(RenteZo<LocManager>.GetInstance().CheckGame(GAME.BigTwo_Close));
-        LottoHelper.CloseUI(LottoHelper.UIBig2RulePage);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
+        mn.bas(mn.uu);
     }
 }

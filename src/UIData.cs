@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GarvovelTool;
 using DG.Tweening;
 using ClientProto;
-using Logic;
 using LotteryProto;
 
 /// <summary>
@@ -15,7 +13,7 @@ public class UIData
     public float y;
     public float length;
     public GameObject ob;
-    public UIGame40HisBetList.SelfBetInfoItem SelfItemInfo;
+    public UIGame40HisBetList.b SelfItemInfo;
     public UILotteryDetailsPage.LotteryBetinfoItem LotteryItemInfo;
     public oneBetHistory_Lottery oneItemInfo;
     public oneBet SelfItem;
@@ -24,7 +22,7 @@ public class UIData
     public long start;
     public long end;
 
-    public LotteryItemPool.ItemType ItemType = LotteryItemPool.ItemType.Money;
+    public LotteryItemPool.PoolType ItemType = LotteryItemPool.PoolType.Money;
 
     /// <summary>
     /// loObj游戏中下注记录
@@ -45,7 +43,7 @@ public class UIData
     /// </summary>
     public float GetBottom()
     {
-        if (SelfItemInfo.kind > 0)
+        if (SelfItemInfo.bld > 0)
         {
             return y - 116;
         }
@@ -84,7 +82,7 @@ public class UIData
     /// <param name="y"></param>
     /// <param name="oneItemInfo"></param>
     ///  lotteryItemType 只可以是 Content,Title
-    public UIData(float y, oneBetHistory_Lottery oneItemInfo,int kind,LotteryItemPool.ItemType lotteryItemType)
+    public UIData(float y, oneBetHistory_Lottery oneItemInfo,int kind,LotteryItemPool.PoolType lotteryItemType)
     {
         this.oneItemInfo = oneItemInfo;
         ItemType = lotteryItemType;
@@ -104,7 +102,7 @@ public class UIData
 
     public float GetGetBoomTextTop()
     {
-        if (SelfItemInfo.kind > 0)
+        if (SelfItemInfo.bld > 0)
         {
             return y - 116;
         }else
@@ -156,7 +154,7 @@ public class UIData
     /// </summary>
     /// <param name="y"></param>
     /// <param name="oneItem"></param>
-    public UIData(float y, oneBet oneItem,LotteryItemPool.ItemType lotteryItemType)
+    public UIData(float y, oneBet oneItem,LotteryItemPool.PoolType lotteryItemType)
     {
         SelfItem = oneItem;
         ItemType = lotteryItemType;
@@ -164,7 +162,7 @@ public class UIData
         length = 116;
         // Money rows get kind -1; any other type maps to its enum value plus one, so kind is never
         // 0 here.
-        if (lotteryItemType == LotteryItemPool.ItemType.Money)
+        if (lotteryItemType == LotteryItemPool.PoolType.Money)
         {
             kind = -1;
         }else
@@ -175,7 +173,7 @@ public class UIData
     /// ItemType is not assigned here, so the row keeps the Money default whatever lotteryItemType
     /// is passed.
     /// </summary>
-    public UIData(float y, long start, long end, long money,int kind = -1, LotteryItemPool.ItemType lotteryItemType = LotteryItemPool.ItemType.Money)
+    public UIData(float y, long start, long end, long money,int kind = -1, LotteryItemPool.PoolType lotteryItemType = LotteryItemPool.PoolType.Money)
     {
         this.start = start;
         this.end = end;
@@ -191,13 +189,13 @@ public class UIData
     }
 
     //最后赔率中使用的方式, lotteryItemType 只可以是 Content,Title
-    public UIData(float y, UIGame40HisBetList.SelfBetInfoItem SelfItemInfo, LotteryItemPool.ItemType lotteryItemType = LotteryItemPool.ItemType.Title)
+    public UIData(float y, UIGame40HisBetList.b SelfItemInfo, LotteryItemPool.PoolType lotteryItemType = LotteryItemPool.PoolType.Title)
     {
         this.SelfItemInfo = SelfItemInfo;
         ItemType = lotteryItemType;
         this.y = y * -1;
         length = 116;
-        kind = SelfItemInfo.kind;
+        kind = SelfItemInfo.bld;
     }
 
     public bool IsContentInMiddle(float top,float bottom)

@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Spine.Unity;
-using DG.Tweening;
-using System.Security.Cryptography;
 
 
 /// <summary>
@@ -95,7 +92,7 @@ internal sealed partial class UIDownload : MonoBehaviour
         }
         Debug.Log("down load page ");
         _setProcess(0);
-        if(LoginManager.GetInstance().ForceUpdate)
+        if(LoginManager.GetInstance().IsUpdateForce)
         StartCoroutine(CoForceUpdateVersion());
         else
         {
@@ -106,7 +103,7 @@ internal sealed partial class UIDownload : MonoBehaviour
         }
     }
 
-    static void OnDownloadErrorConfirm(UIMessageBoxPage.MessageBoxBtnType type)
+    static void OnDownloadErrorConfirm(MessageBoxResult type)
     {
         Application.Quit();
     }
@@ -163,26 +160,26 @@ internal sealed partial class UIDownload : MonoBehaviour
         }
         catch (Exception e)
         {
-            GameObject go = UIManager.GetInstance().OpenUIPage(EUIPageID.UIMessageBoxPage, false);
+            GameObject go = mn.bax(mn.zt(), false);
             if (go)
             {
                 UIMessageBoxPage page = go.GetComponent<UIMessageBoxPage>();
-                page.Show(UIMessageBoxPage.MessageBoxType.OkCancel, "DOWNLOAD ERROR", e.Message, OnDownloadErrorConfirm);
+                page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "DOWNLOAD ERROR", e.Message, OnDownloadErrorConfirm);
             }
         }
     }
 
-    void NewVersionCheckComfirm(UIMessageBoxPage.MessageBoxBtnType type)
+    void NewVersionCheckComfirm(MessageBoxResult type)
     {
-        UIManager.GetInstance().CloseUIPage(EUIPageID.UIMessageBoxPage);
+        mn.bas(mn.zt());
         switch(type)
         {
-            case  UIMessageBoxPage.MessageBoxBtnType.OK:
+            case  MessageBoxResult.OK:
             {
                 StartCoroutine(CoForceUpdateVersion());
                 break;
             }
-            case UIMessageBoxPage.MessageBoxBtnType.CANCEL:
+            case MessageBoxResult.CANCEL:
             {
                 Application.Quit();
                 break;
@@ -220,6 +217,67 @@ internal sealed partial class UIDownload : MonoBehaviour
         }
     }
     List<string> s_gameNameFormZipLst;
+
+    /// <summary>
+    /// 检查子游戏资源: assetbundle_url of the config serves the sub-game bundle list; an empty url means
+    /// the games ship with the client, so the check succeeds at once.
+    /// </summary>
+    IEnumerator CoChecking()
+    {
+        IsLoading = true;
+        JosnConfigData config = GameManager.GetInstance().JsonConfig;
+        if (config == null || string.IsNullOrEmpty(config.assetbundle_url))
+        {
+            yield return null;
+            GameLoadEvent(true, string.Empty);
+            yield break;
+        }
+        WWW www = new WWW(config.assetbundle_url);
+        yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            GameLoadEvent(false, www.error);
+            yield break;
+        }
+        GameManager.GetInstance().AssetBundleConfig = JsonUtility.FromJson<AssetBundleJson>(www.text);
+        GameLoadEvent(true, string.Empty);
+    }
+
+    /// <summary>
+    /// 强制更新: downloads the new package from the login's download url to newVersion.apk and installs it.
+    /// </summary>
+    IEnumerator CoForceUpdateVersion()
+    {
+        IsLoading = true;
+        _setProcess(0);
+        WWW www = new WWW(LoginManager.GetInstance().GameDownloadUrl);
+        yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            Debug.Log("download new version failed : " + www.error);
+            _openMessageBox();
+            yield break;
+        }
+        System.IO.File.WriteAllBytes(Application.persistentDataPath + "/newVersion.apk", www.bytes);
+        _setProcess(1);
+        DownloadNewVersion();
+    }
+
+    /// <summary>
+    /// Asks whether to update: OK downloads the new version, CANCEL quits (NewVersionCheckComfirm).
+    /// </summary>
+    void _openMessageBox()
+    {
+        GameObject go = mn.bax(mn.zt(), false);
+        if (go)
+        {
+            UIMessageBoxPage page = go.GetComponent<UIMessageBoxPage>();
+            page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
+                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_VERSION_IS_OLD),
+                NewVersionCheckComfirm);
+        }
+    }
 
     IEnumerator CoDownloadFinish()
     {

@@ -22,7 +22,7 @@ public partial class UIDownloadTest : MonoBehaviour
     private int CurGameIndex;
     private float m_fProgressWidth;
     private float m_fProgressWidthV;
-    private mv DownloadProgress;
+    private ProgressLogic DownloadProgress;
     private List<string> s_gameNameFormZipLst;
     private int GameCount = 2;
 
@@ -262,28 +262,28 @@ public partial class UIDownloadTest : MonoBehaviour
             {
                 var page = messageBox.GetComponent<UIMessageBoxPage>();
                 // Closing the error box always quits the game.
-                page.ccp(nf.OK, "DOWNLOAD ERROR", e.Message, OnDownloadErrorClosed);
+                page.ShowMessage(MessageBoxType.enMessageBoxType_OK, "DOWNLOAD ERROR", e.Message, OnDownloadErrorClosed);
             }
         }
     }
 
-    private void OnUpdateMessageBoxResult(ng result)
+    private void OnUpdateMessageBoxResult(MessageBoxResult result)
     {
         // The box is closed first. OK starts the download and CANCEL quits. Any other result only
         // closes the box.
         mn.bas(mn.zt());
         switch (result)
         {
-            case ng.OK:
+            case MessageBoxResult.OK:
                 StartCoroutine(DownloadNewVersion());
                 break;
-            case ng.CANCEL:
+            case MessageBoxResult.CANCEL:
                 Application.Quit();
                 break;
         }
     }
 
-    private static void OnDownloadErrorClosed(ng result)
+    private static void OnDownloadErrorClosed(MessageBoxResult result)
     {
         Application.Quit();
     }
@@ -580,6 +580,24 @@ public partial class UIDownloadTest : MonoBehaviour
         }
         
         return a;
+    }
+
+    /// <summary>
+    /// Downloads the new package to newVersion.apk, then installs it.
+    /// </summary>
+    private IEnumerator DownloadNewVersion()
+    {
+        SetProgress(0, true);
+        WWW www = new WWW(LoginManager.GetInstance().GameDownloadUrl);
+        yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            Debug.Log("download new version failed : " + www.error);
+            yield break;
+        }
+        System.IO.File.WriteAllBytes(Application.persistentDataPath + "/newVersion.apk", www.bytes);
+        SetProgress(1, true);
+        InstallApk();
     }
 
     private bool IsLoading = false;

@@ -92,7 +92,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         mIsBackStart = true;
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
 
-        SoundManager.GetInstance().cbb(LocManager.GetInstance().buu(bi.VelviRo_SEE));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_SEE));
     }
 
     /// <summary>
@@ -304,7 +304,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         mIsBackStart = true;
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
 
-        SoundManager.GetInstance().cbb(LocManager.GetInstance().buu(bi.VelviRo_SEE));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_SEE));
     }
 
     // Start is called before the first frame update

@@ -329,7 +329,7 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
         mIsBackStart = true;
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
         RenteZo<SoundManager>.GetInstance()
-            .PlaySound(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKey.VelviRo_SEE));
+            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_SEE));
     }
 
     /// <summary>

@@ -42,7 +42,7 @@ public class UIGame10History : MonoBehaviour {
     {
         // Closing hides every row in both layouts, so the next response starts from hidden rows
         // before the root object is hidden.
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundName.VelviRo_UICLOSE));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
         for (int i = 0; i < mHistoryPageItemArray.Length; i++)
         {
             mHistoryPageItemArray[i].gameObject.SetActive(false);
@@ -178,7 +178,7 @@ public class UIGame10History : MonoBehaviour {
                     if (dic.memList[j].winJetton > 0)
                     {
 
-                        item.Find("TextMoney").GetComponent<Text>().text = "+" + dic.memList[j].winJetton.get_showmoney();
+                        item.Find("TextMoney").GetComponent<Text>().text = "+" + mp.bds(dic.memList[j].winJetton);
                         //绿
                         item.Find("TextMoney").GetComponent<Text>().color = new Color(0, 1, 12f / 255f, 1);
                     }
@@ -186,7 +186,7 @@ public class UIGame10History : MonoBehaviour {
                     {
                         //红
                         item.Find("TextMoney").GetComponent<Text>().color = Color.red;
-                        item.Find("TextMoney").GetComponent<Text>().text = dic.memList[j].winJetton.get_showmoney();
+                        item.Find("TextMoney").GetComponent<Text>().text = mp.bds(dic.memList[j].winJetton);
                     }
                     // The dealer mark shows when this chair matches the round's Button chair.
                     if (dic.memList[j].iChairId == dic.Button)
@@ -214,7 +214,7 @@ public class UIGame10History : MonoBehaviour {
     {
         // Unregisters the history response so the event no longer calls into this object after it
         // is destroyed.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener((int)GlobalEventNotifyType.QueryHistoryResp, OnQueryHistoryResp);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)GlobalEventNotifyType.QueryHistoryResp, OnQueryHistoryResp);
         closrBtn = null;
 
     }
@@ -307,7 +307,7 @@ public class UIGame10History : MonoBehaviour {
                     if (dic.memList[j].winJetton > 0)
                     {
 
-                        item.Find("TextMoney").GetComponent<Text>().text = "+" + dic.memList[j].winJetton.get_showmoney();
+                        item.Find("TextMoney").GetComponent<Text>().text = "+" + mp.bds(dic.memList[j].winJetton);
                         //绿
                         item.Find("TextMoney").GetComponent<Text>().color = new Color(0, 1, 12f / 255f, 1);
                     }
@@ -315,7 +315,7 @@ public class UIGame10History : MonoBehaviour {
                     {
                         //红
                         item.Find("TextMoney").GetComponent<Text>().color = Color.red;
-                        item.Find("TextMoney").GetComponent<Text>().text = dic.memList[j].winJetton.get_showmoney();
+                        item.Find("TextMoney").GetComponent<Text>().text = mp.bds(dic.memList[j].winJetton);
                     }
                     // The dealer mark shows when this chair matches the round's Button chair.
                     if (dic.memList[j].iChairId == dic.Button)
@@ -472,7 +472,7 @@ public class UIGame10History : MonoBehaviour {
     {
 
         //ui show需要一次html
-        ClientHTML.Instance.QueryCurrentURL(false);
+        mn.bax(mn.sm, false);
         // The game id is sent as the string "10".
         string jsonStr = JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY
         {
@@ -481,12 +481,12 @@ public class UIGame10History : MonoBehaviour {
         });
 
         //与服务器请求
-        ClientNetwork.SendMsgCppOrCs2(jsonStr, false);
+        NetWorkManager.Send(jsonStr, false);
 
         // Removing before adding means that opening the panel several times registers only one
         // response handler.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener((int)GlobalEventNotifyType.QueryHistoryResp, OnQueryHistoryResp);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotifyType.QueryHistoryResp, OnQueryHistoryResp);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)GlobalEventNotifyType.QueryHistoryResp, OnQueryHistoryResp);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)GlobalEventNotifyType.QueryHistoryResp, OnQueryHistoryResp);
     }
 
     void OnRemoveListener()

@@ -17,6 +17,7 @@ using System.Collections.Generic;
 using System;
 using ClientProto;
 using DrariTia;
+using static Game6.UIGame6PositionChange;
 
 public class UIGame10Player : MonoBehaviour
 {
@@ -66,7 +67,7 @@ public class UIGame10Player : MonoBehaviour
     Vector3 mCurTbCardR;
     Vector3 mCurTbCardL_v;
     Vector3 mCurTbCardR_v;
-    SceneStatus CurSceneStaus;
+    enPositionType CurSceneStaus;
     string myName;
     long curChairJeeton;
     Vector3 mInitPos = Vector3.zero;//锚点
@@ -289,7 +290,7 @@ public class UIGame10Player : MonoBehaviour
         {
             iconIndex = Int32.Parse(iconString);
         }
-        grey.GetComponent<Image>().sprite = UIManager.GetBundlesIcon(iconIndex);
+        grey.GetComponent<Image>().sprite = mn.baz(iconIndex);
 
         //設置玩家座位上用户名
         playerName.text = roomMember.name;
@@ -299,7 +300,7 @@ public class UIGame10Player : MonoBehaviour
         ShowOrHide();
 
         curChairJeeton = roomMember.jetton;
-        playerJetton.text = ToCurrency.StringFormatWithThousand(roomMember.jetton);
+        playerJetton.text = mp.bds(roomMember.jetton);
 
         //头像光圈        
         if (isMaster)
@@ -383,7 +384,7 @@ public class UIGame10Player : MonoBehaviour
     public void SetJetton(long jetton)
     {
         curChairJeeton = jetton;
-        playerJetton.text = ToCurrency.StringFormatWithThousand(jetton);
+        playerJetton.text = mp.bds(jetton);
     }
 
     //进入游戏时候发的消息，更新视图
@@ -400,8 +401,8 @@ public class UIGame10Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = ToCurrency.StringFormatWithThousand(oldChairJetton);
-            addCoinNum.text = ToCurrency.StringFormatWithThousand(iAddCoinNum);
+            playerJetton.text = mp.bds(oldChairJetton);
+            addCoinNum.text = mp.bds(iAddCoinNum);
         }
 
 
@@ -456,7 +457,7 @@ public class UIGame10Player : MonoBehaviour
             else if (isYuanBaoCoin)
             {
                 //格式化元宝
-                formatStr = ToCurrency.StringFormatWithThousand(longValue);
+                formatStr = mp.bds(longValue);
             }
 
             tText.text = formatStr;
@@ -484,11 +485,11 @@ public class UIGame10Player : MonoBehaviour
                 {
                     // A "+" is only added when isTag is set and the amount is above zero. Zero and
                     // negative amounts show without a sign.
-                    tText.text = "+" + ToCurrency.StringFormatWithThousand(iNewMoney);
+                    tText.text = "+" + mp.bds(iNewMoney);
                 }
                 else
                 {
-                    tText.text = ToCurrency.StringFormatWithThousand(iNewMoney);
+                    tText.text = mp.bds(iNewMoney);
                 }
 
             }
@@ -576,7 +577,7 @@ public class UIGame10Player : MonoBehaviour
 
         winOrLoss.SetActive(isPetWin);//protect
 
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = ToCurrency.StringFormatWithThousand(iRes);//protect
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = mp.bds(iRes);//protect
 
         // Same sizing rule as DoResizeAddCoin: background = text width + 50, and the icon sits 5
         // inside the left edge.
@@ -831,7 +832,7 @@ public class UIGame10Player : MonoBehaviour
         StopAllCoroutines();
         // The shown balance is put back to the last stored curChairJeeton. This drops any count-up
         // that was stopped part-way.
-        playerJetton.text = ToCurrency.StringFormatWithThousand(curChairJeeton);
+        playerJetton.text = mp.bds(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);
@@ -858,7 +859,7 @@ public class UIGame10Player : MonoBehaviour
 
     public void ShowStakesPage(int stakeIndex, int stakeCount, long stakeCoin, int stakeType)
     {
-        GameObject stakesObj = UIManager.GetUI(UIManager.BANDAR_ADQ_STAKES_PAGE, UILayer.Popup);
+        GameObject stakesObj = mn.baw(mn.uh, mr.xg);
         if (stakesObj != null)
         {
             UIBandarADQStakesPage stakesPage = stakesObj.GetComponent<UIBandarADQStakesPage>();
@@ -918,7 +919,7 @@ public class UIGame10Player : MonoBehaviour
 
     void OnClickMySit()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         ClientProto.CS_OPEN_INPUT_MONEY inputMoney = new ClientProto.CS_OPEN_INPUT_MONEY
         {
             cmd = 87,
@@ -926,34 +927,34 @@ public class UIGame10Player : MonoBehaviour
             sitNum = mChairID - 1
         };
         string inputMoneyJstr = JsonUtility.ToJson(inputMoney);
-        DataManager.SendJsonData(inputMoneyJstr, false);
+        NetWorkManager.Send(inputMoneyJstr, false);
 
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioByKey
-            (KeyDefine.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX
+            (SFXTungkrabog8.VelviRo_UICLICK));
 
         // fixRoomPrivate is JSON parsed into the room rules. minGold is the smallest account coin
         // total allowed to sit.
         DrariTia.FixRoomTexasInfo fixRoomInfo = UnityEngine.JsonUtility.FromJson<DrariTia.FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
         // When coin is below minGold, a hint is shown and the method returns before mSelf is set
         // and before the buy page opens.
-        if (RenteZo<LoginManager>.GetInstance().GetAccountInfo().coin < fixRoomInfo.minGold)
+        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomInfo.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetTextValue(TextKeyDefine.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
         mSelf = mChairID;
         Debug.Log("坐下:" + mChairID);
 
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundKeyDefine.SitDown);
-        GameObject mObj11 = UIManager.GetUI(UIManager.BANDAR_ADQ_BUY_PAGE, UILayer.Popup);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        GameObject mObj11 = mn.baw(mn.ue, mr.xg);
         if (mObj11 != null)
         {
             UIBdADQBuyPage bandarADQBuyPage = mObj11.GetComponent<UIBdADQBuyPage>();
             if (bandarADQBuyPage != null)
             {
-                ClientProto.AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+                ClientProto.AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
                 // The buy page gets the account coin, the room minimum and the one-based chair id.
                 bandarADQBuyPage.SetCpon(account.coin, fixRoomInfo.minGold, 0, mRoomID, mChairID, false);
             }

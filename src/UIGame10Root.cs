@@ -8,7 +8,7 @@ using DG.Tweening;
 using ClientProto;
 using DrariTia;
 using GameBD;
-using AduQ;
+using static Game6.UIGame6PositionChange;
 
 /// <summary>
 /// Root controller for the card table screen. It owns seat state, the betting countdown, the
@@ -120,11 +120,11 @@ public class UIGame10Root : MonoBehaviour
         // remove listeners from it.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(6, OnGameConnected);
-            RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(9, OnGameSocketRecvMessage);
-            RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(12, SitPlayers);
-            RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(13, ComeOutPlayers);
-            RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(14, EnterRoomEventHandle);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(6, OnGameConnected);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnGameSocketRecvMessage);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(12, SitPlayers);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(13, ComeOutPlayers);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(14, EnterRoomEventHandle);
         }
     }
 
@@ -165,16 +165,16 @@ public class UIGame10Root : MonoBehaviour
     public void MyStart()
     {
         AllStakes.text = " ";
-        RenteZo<SoundManager>.GetInstance().CrossFadeBGM(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_BG), true);
+        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_BG), true);
 
         RenteZo<GameManager>.GetInstance().SetCurFunc(GameModule.enFunc_VelviRo);
 
         //添加网络和房间消息监听
-        RenteZo<GlobalEventNotify>.GetInstance().addEventListener(6, OnGameConnected);
-        RenteZo<GlobalEventNotify>.GetInstance().addEventListener(9, OnGameSocketRecvMessage);
-        RenteZo<GlobalEventNotify>.GetInstance().addEventListener(12, SitPlayers);
-        RenteZo<GlobalEventNotify>.GetInstance().addEventListener(13, ComeOutPlayers);
-        RenteZo<GlobalEventNotify>.GetInstance().addEventListener(14, EnterRoomEventHandle);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, OnGameConnected);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGameSocketRecvMessage);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, SitPlayers);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, ComeOutPlayers);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, EnterRoomEventHandle);
         m_LiveStream.MyStart();
         HandleGameFirstEnterRoom();
         renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
@@ -257,7 +257,7 @@ public class UIGame10Root : MonoBehaviour
     /// <param name="aEvent"></param>
     void EnterRoomEventHandle(int aEvetType, object aEvent)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetRoomEnterData();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (roomEnter == null)
             return;
 
@@ -281,14 +281,14 @@ public class UIGame10Root : MonoBehaviour
         StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetRoomEnterData();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 
         if (roomEnter != null)
         {
-            ResourceLoader.ClosePopup(ResourceLoader.Status_Loading);
+            mn.bas(mn.ue);
             if (roomEnter.isReconnect)
             {
-                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_GAME4_REVERT_OVER));
+                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER));
             }
             
 
@@ -316,10 +316,10 @@ public class UIGame10Root : MonoBehaviour
 
             roomNum.text = "<color=#FFDE00>" + LocRoomType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
             roomNum_v.text = "<color=#FFDE00>" + LocRoomType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-            minStakes.text = UnitConvert.ChangeForCoin(fixRoomTexasInfo.minGold);
-            minStakes_v.text = UnitConvert.ChangeForCoin(fixRoomTexasInfo.minGold);
+            minStakes.text = mp.bds(fixRoomTexasInfo.minGold);
+            minStakes_v.text = mp.bds(fixRoomTexasInfo.minGold);
             minCoin = fixRoomTexasInfo.minGold;
-            maxStakes.text = UnitConvert.ChangeForCoin(fixRoomTexasInfo.maxGold);
+            maxStakes.text = mp.bds(fixRoomTexasInfo.maxGold);
             maxCoin = fixRoomTexasInfo.maxGold;
             banderBuy = fixRoomTexasInfo.minGold;
             // The round id is shown after a colon prefix. HandleGameStart updates it the same way.
@@ -332,7 +332,7 @@ public class UIGame10Root : MonoBehaviour
             gameStar = roomEnter.isCountDownStart;
 
 
-            m_LiveStream.RefreshLiveStreamData(fixRoomTexasInfo.gameStatus.vedioAddress, true);
+            m_LiveStream.SetVideoPath(fixRoomTexasInfo.gameStatus.vedioAddress, true);
 
             // This assigns curTableS and fills the seats. It has to run before Colse, which loops
             // over curTableS.
@@ -355,19 +355,19 @@ public class UIGame10Root : MonoBehaviour
         switch (aRoomType)
         {
             case RoomType.enRoomType_Smallest:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_ROOMLIST_TAP_SAMLLEST);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_ROOMLIST_TAP_SAMLL);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_ROOMLIST_TAP_MEDIUM);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_ROOMLIST_TAP_LARGE);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_ROOMLIST_TAP_VIP);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return typeName;
@@ -388,13 +388,13 @@ public class UIGame10Root : MonoBehaviour
         // changes.
         if (posId < 0)
         {
-            GameObject tipPageObj = ResourceLoader.ShowPopup(ResourceLoader.MsgBox_OK(), false);
+            GameObject tipPageObj = mn.bax(mn.zt(), false);
             if (tipPageObj != null)
             {
                 UIMessageBoxPage pTip = tipPageObj.GetComponent<UIMessageBoxPage>();
                 if (pTip != null)
                 {
-                    pTip.SetMessageBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocalStringGame5.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocalStringGame5.KEY_GAME5_SITDOWN_FAIL_CONTENT), MessageCallBackUnSucceedSit);
+                    pTip.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), MessageCallBackUnSucceedSit);
                 }
             }
 
@@ -419,7 +419,7 @@ public class UIGame10Root : MonoBehaviour
         }
         else
         {
-            ResourceLoader.ClosePopup(ResourceLoader.Status_Loading);  // 坐下成功才能会回退
+            mn.bas(mn.ue);  // 坐下成功才能会回退
             myChair = posId;
             isPlay = mEvent.sitInfo.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
@@ -427,7 +427,7 @@ public class UIGame10Root : MonoBehaviour
             curTableS[posId].ShowEmailAni(!isPlay);
             // The wallet label shows coins not brought to the table. With 5000 coins and 2000
             // brought, 3000 is shown.
-            myStakes.text = (UnitConvert.ChangeForDrawD(AccountInfo.coin - tableMoney)).ToString();
+            myStakes.text = (mp.bds(AccountInfo.coin - tableMoney)).ToString();
             Debug.Log("我坐下了++++++++++++++++++++");
             SetSitBtnState(true);
             isSite = true;
@@ -450,9 +450,9 @@ public class UIGame10Root : MonoBehaviour
     /// 坐下失败提示框的回调
     /// </summary>
     /// <param name="aResult"></param>
-    private void MessageCallBackUnSucceedSit(enMessageBoxResult aResult)
+    private void MessageCallBackUnSucceedSit(MessageBoxResult aResult)
     {
-        ResourceLoader.ClosePopup(ResourceLoader.MsgBox_OK());
+        mn.bas(mn.zt());
     }
     //谁站起来了
     void ComeOutPlayers(int aEvettype, object aEvent)
@@ -480,7 +480,7 @@ public class UIGame10Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + myInfo.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = UnitConvert.ChangeForDrawD(myInfo.coin);
+            myStakes.text = mp.bds(myInfo.coin);
             SetSitBtnState(false);
             isSite = false;
         }
@@ -613,7 +613,7 @@ public class UIGame10Root : MonoBehaviour
                 }
             }
         }
-        AllStakes.text = ((UnitConvert.ChangeForCoin(curPeople * stakes))).ToString();
+        AllStakes.text = ((mp.bds(curPeople * stakes))).ToString();
     }
     /// <summary>
     /// 所有玩家状态检查
@@ -653,14 +653,14 @@ public class UIGame10Root : MonoBehaviour
     {
 
         Debug.Log(aEvent.ToString());
-        EventData mEvent = (EventData)aEvent;
+        AduQEvent mEvent = (AduQEvent)aEvent;
         Debug.Log(mEvent);
         bool needRevert = false;
-        Debug.Log("显示当前的CMD" + mEvent.sendType);
+        Debug.Log("显示当前的CMD" + mEvent.subCmd);
 
         // The first switch only validates the sequence, so no handler runs for a packet that has
         // triggered a restore. Type 13 has no case here and is never sequence-checked.
-        switch (mEvent.sendType)
+        switch (mEvent.subCmd)
         {
             case 11:
                 needRevert = CheckSeqAvailable(mEvent.addChips.logicSeq);
@@ -672,7 +672,7 @@ public class UIGame10Root : MonoBehaviour
                 needRevert = CheckSeqAvailable(mEvent.sendHandCard.logicSeq);
                 break;
             case 6:
-                needRevert = CheckSeqAvailable(mEvent.compareCardsResp.logicSeq);
+                needRevert = CheckSeqAvailable(mEvent.compCardsRes.logicSeq);
                 break;
             case 4:
                 needRevert = CheckSeqAvailable(mEvent.willLobby.logicSeq);
@@ -681,17 +681,17 @@ public class UIGame10Root : MonoBehaviour
                 needRevert = CheckSeqAvailable(mEvent.willSameGame.logicSeq);
                 break;
             case 5:
-                needRevert = CheckSeqAvailable(mEvent.willStandUp.logicSeq);
+                needRevert = CheckSeqAvailable(mEvent.willStandup.logicSeq);
                 break;
             case 2:
                 needRevert = CheckSeqAvailable(mEvent.sendBet.logicSeq);
                 Debug.Log("发送赌注后接收赌注" + needRevert);
                 break;
             case 9:
-                needRevert = CheckSeqAvailable(mEvent.gameStopBet.logicSeq);
+                needRevert = CheckSeqAvailable(mEvent.stopBet.logicSeq);
                 break;
             case 10:
-                needRevert = CheckSeqAvailable(mEvent.game_deal.logicSeq);
+                needRevert = CheckSeqAvailable(mEvent.gameDealing.logicSeq);
                 break;
         }
 
@@ -702,7 +702,7 @@ public class UIGame10Root : MonoBehaviour
 
         // Each case number must match the same payload field that was checked in the first switch.
         // Type 13 appears only in this switch.
-        switch (mEvent.sendType)
+        switch (mEvent.subCmd)
         {
             case 11:
                 HandleGameAddChipsResp(mEvent.addChips);//继续玩游戏提示金币足够可以呆下去了
@@ -714,10 +714,10 @@ public class UIGame10Root : MonoBehaviour
                 HandleGameSendHandCard_Req(mEvent.sendHandCard);//游戏开始给出筛子状态
                 break;
             case 10:
-                HandleGameWaitingForDeal_Req(mEvent.game_deal);
+                HandleGameWaitingForDeal_Req(mEvent.gameDealing);
                 break;
             case 6:
-                HandleGameCompCards_Req(mEvent.compareCardsResp);
+                HandleGameCompCards_Req(mEvent.compCardsRes);
                 break;
             case 4:
                 HandleGameLobbyResp(mEvent.willLobby);//返回大厅反馈
@@ -726,13 +726,13 @@ public class UIGame10Root : MonoBehaviour
                 HandleGameSameGameResp(mEvent.willSameGame);//持续玩游戏
                 break;
             case 5:
-                HandleGameStandupResponse(mEvent.willStandUp);//站起反馈
+                HandleGameStandupResponse(mEvent.willStandup);//站起反馈
                 break;
             case 2:
                 HandleGameBetResp(mEvent.sendBet);//接收玩家的赌注反馈
                 break;
             case 9:
-                HandleGameStopBetResp(mEvent.gameStopBet);//下完注等待下发筛子
+                HandleGameStopBetResp(mEvent.stopBet);//下完注等待下发筛子
                 break;
             case 13:
                 HandleGameShowCardReq(mEvent.showCard);//首先砸牌反馈
@@ -751,7 +751,7 @@ public class UIGame10Root : MonoBehaviour
         StopAllCoroutines();
         Colse();
         pGameNum.text = ":" + resp.gameUniqueId;
-        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_START));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_START));
         ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountProfile();
         // waitTime is in milliseconds; 15000 gives a 15 second countdown.
         index = resp.waitTime / 1000;
@@ -845,7 +845,7 @@ public class UIGame10Root : MonoBehaviour
     {
         bool needSetFalse = true;
         ClientProto.AccountBaseInfo AccountInfo = RenteZo<LoginManager>.GetInstance().GetAccountProfile();
-        ClientProto.SC_CMD_ROOM_ENTER_body enterResp = RenteZo<LobbyManager>.GetInstance().GetRoomEnterData();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterResp = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         ClientProto.FixRoomInfo roomInfo = enterResp.roomInfo;
 
         DrariTia.FixRoomTexasInfo fixRoomPrivate = JsonUtility.FromJson<DrariTia.FixRoomTexasInfo>(roomInfo.fixRoomPrivate);
@@ -868,9 +868,9 @@ public class UIGame10Root : MonoBehaviour
                     Debug.Log("当前我钱包的钱为" + playersStatus[member.chair].allPacketJetton);
                     // The wallet label is the whole wallet minus the chips on the table. With 8000
                     // in the wallet and 3000 on the table, 5000 is shown.
-                    myStakes.text = (UnitConvert.ChangeForDrawD(playersStatus[member.chair].allPacketJetton - member.jetton)).ToString();
+                    myStakes.text = (mp.bds(playersStatus[member.chair].allPacketJetton - member.jetton)).ToString();
                     tableMoney = member.jetton;
-                    RenteZo<LoginManager>.GetInstance().SetMoney(playersStatus[member.chair].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(playersStatus[member.chair].allPacketJetton);
 
                     bool willStandUp = playersStatus[member.chair].willStandUp;
 
@@ -899,7 +899,7 @@ public class UIGame10Root : MonoBehaviour
     /// <param name="roomId"></param>
     private void UpdataPlayerInfor(int aTableSize, RoomMember[] mem, string roomId)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterResp = RenteZo<LobbyManager>.GetInstance().GetRoomEnterData();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterResp = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 
         DrariTia.FixRoomTexasInfo fixRoomPrivate = JsonUtility.FromJson<DrariTia.FixRoomTexasInfo>(enterResp.roomInfo.fixRoomPrivate);
         ChairStatus[] playersStatus = fixRoomPrivate.gameStatus.chairStatusList;
@@ -932,7 +932,7 @@ public class UIGame10Root : MonoBehaviour
         }
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         CheckGameHasBander();
-        myStakes.text = UnitConvert.ChangeForDrawD(info.coin);
+        myStakes.text = mp.bds(info.coin);
         // The seat and stand buttons follow whether the player was found seated in the room-enter
         // data.
         if (CheckStandBtnState())
@@ -950,12 +950,12 @@ public class UIGame10Root : MonoBehaviour
     //返回大厅
     private void BackLobbyEvenHandle()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
         RenteZo<SoundManager>.GetInstance().PlaySFX(Constants.SOUND_BACK_ROOM);
         // A string-named StopCoroutine only stops coroutines started by that same name.
         StopCoroutine("BackLobby");
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetRoomEnterData();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (roomEnter != null)
         {
             RenteZo<GameManager>.GetInstance().SetLastRoomType(roomEnter.roomInfo.roomtype);
@@ -971,19 +971,19 @@ public class UIGame10Root : MonoBehaviour
             betCount = 0,//押注金币数
 
         });
-        ResourceLoader.ShowPopup(ResourceLoader.Status_Wait, false);
-        ResourceLoader.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "10", 4, mesLobby);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", 4, mesLobby);
     }
     //规则栏
     private void OpenRuleEventHandle()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_UICLICK));
-        ResourceLoader.ShowPopup(ResourceLoader.Page_Rule, PopupLayer.Normal);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        mn.baw(mn.uf, mr.xg);
     }
     //历史记录栏
     private void OpenForeseeEventHandle()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         mHistoryObj.SetActive(true);
         mHistoryObj.GetComponent<UIGame10History>().QueryHistory();
     }
@@ -992,14 +992,14 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void SameGameBet()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string mesTgBet = JsonUtility.ToJson(new CS_SUBS_SEND_BET()
         {
             betCount = 0,//押注金币数
 
         });
-        ResourceLoader.ShowPopup(ResourceLoader.Status_Wait, false);
-        ResourceLoader.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "10", 3, mesTgBet);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", 3, mesTgBet);
     }
 
     /// <summary>
@@ -1025,14 +1025,14 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void ComeOutEvenHandle()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string mesBand = JsonUtility.ToJson(new CS_SUBS_SEND_BET()
         {
             betCount = 0,//押注金币数
 
         });
-        ResourceLoader.ShowPopup(ResourceLoader.Status_Wait, false);
-        ResourceLoader.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "10", 5, mesBand);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", 5, mesBand);
     }
     //发送站起反馈
     private void HandleGameStandupResponse(DrariTia.SC_SUBS_WILL_STANDUP resp)
@@ -1040,12 +1040,12 @@ public class UIGame10Root : MonoBehaviour
         // Only the local player's answer clears the wait popup and updates the button.
         if (resp.iCharId == myChair)
         {
-            ResourceLoader.ClosePopup(ResourceLoader.Status_Wait);
+            mn.bas(mn.sm);
             if (resp.willStandUp)
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
-                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocalStringBD.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 // A pending stand-up replaces a pending return to the lobby on the button display.
                 SetBackIsLobby(false);
             }
@@ -1061,12 +1061,12 @@ public class UIGame10Root : MonoBehaviour
     {
         if (resp.iCharId == myChair)
         {
-            ResourceLoader.ClosePopup(ResourceLoader.Status_Wait);
+            mn.bas(mn.sm);
             if (resp.willLobby)
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
-                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocalStringBD.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 // A pending return to the lobby replaces a pending stand-up on the button display.
                 SetStandBtnState(false);
             }
@@ -1081,7 +1081,7 @@ public class UIGame10Root : MonoBehaviour
     private void HandleGameStopBetResp(DrariTia.SC_SUBS_GAME_STOP_BET resp)
     {
         Debug.Log("接收所有人的赌注成功");
-        ResourceLoader.ClosePopup(ResourceLoader.Status_BetWait);
+        mn.bas(mn.uh);
         // The betting-over tip is shown only when a banker exists.
         if (bandarId != -1)
         {
@@ -1125,7 +1125,7 @@ public class UIGame10Root : MonoBehaviour
                     // remains and the tip appears.
                     if (bet[i].totalJetton - bet[i].bet < minCoin)
                     {
-                        GameObject obj = ResourceLoader.ShowPopup(ResourceLoader.Tip_VerticalNoBtn, PopupLayer.Normal);
+                        GameObject obj = mn.baw(mn.ui, mr.xg);
                         if (obj != null)
                         {
                             UIBandarADQTip tips = obj.GetComponent<UIBandarADQTip>();
@@ -1137,11 +1137,11 @@ public class UIGame10Root : MonoBehaviour
                     }
                     Debug.Log("我的座位是" + myChair + "当前下发的座位是" + bet[i].charId + "我拿上桌子的赌注" + bet[i].totalJetton + "我的押注" + bet[i].bet);
                     Debug.Log("接收自己的赌注成功");
-                    RenteZo<LoginManager>.GetInstance().SetMoney(bet[i].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(bet[i].allPacketJetton);
                 }
             }
         }
-        AllStakes.text = ((UnitConvert.ChangeForCoin(stakes))).ToString();
+        AllStakes.text = ((mp.bds(stakes))).ToString();
         // Cleared here so the next round starts with no recorded bettors.
         betPeople.Clear();
     }
@@ -1177,7 +1177,7 @@ public class UIGame10Root : MonoBehaviour
             curTableS[resp.charId].CalculateResultSieve(resp.cardList);
             if (resp.charId == myChair)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_PLAYRSELF));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_PLAYRSELF));
             }
         }
         else
@@ -1232,9 +1232,9 @@ public class UIGame10Root : MonoBehaviour
                     if (result[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountProfile().id)
                     {
                         ImgWin.SetActive(true);
-                        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_WIN));
+                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_WIN));
                         tableMoney = result[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetMoney(result[i].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAllCoin(result[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + result[i].allPacketJetton);
                         // For the local winner, the seat's win state is not set, because ImgWin is
                         // shown instead.
@@ -1251,7 +1251,7 @@ public class UIGame10Root : MonoBehaviour
                     if (result[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountProfile().id)
                     {
                         tableMoney = result[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetMoney(result[i].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAllCoin(result[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + result[i].allPacketJetton);
                     }
                 }
@@ -1266,7 +1266,7 @@ public class UIGame10Root : MonoBehaviour
             if (result[0].holeCards.Length <= 0)
             {
                 Debug.Log("没收到筛子的值");
-                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocalStringBD.KEY_GAME8BDDADU_NETPROBLEM));
+                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
         for (int i = 0; i < curTableS.Length; i++)
@@ -1322,7 +1322,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if (resp.iCharId == myChair)
         {
-            ResourceLoader.ClosePopup(ResourceLoader.Status_Wait);
+            mn.bas(mn.sm);
             if (resp.willSameGame)
             {
                 sameGame.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -1352,10 +1352,10 @@ public class UIGame10Root : MonoBehaviour
             // The wallet left off the table is the whole wallet minus the chips now on it. With
             // 9000 and 4000 added, 5000 remains.
             int stakes = resp.allPacketJetton - resp.addToJetton;
-            myStakes.text = (UnitConvert.ChangeForCoin(stakes));
-            RenteZo<LoginManager>.GetInstance().SetMoney(stakes);
+            myStakes.text = (mp.bds(stakes));
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(stakes);
         }
-        ResourceLoader.ClosePopup(ResourceLoader.Status_Loading);
+        mn.bas(mn.ue);
     }
     #endregion
     #region 隔代加载
@@ -1545,12 +1545,12 @@ public class UIGame10Root : MonoBehaviour
         // horizontally.
         if (Input.GetKeyDown(KeyCode.Q))
         {
-            mWhirlMgScp.SetRotateMode(Rotate_Mode.VerticalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.VerticalScreen);
             ImgChip.GetComponent<Image>().enabled = false;
         }
         if (Input.GetKeyDown(KeyCode.W))
         {
-            mWhirlMgScp.SetRotateMode(Rotate_Mode.HorizontalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.HorizontalScreen);
             ImgChip.GetComponent<Image>().enabled = true;
         }
 
@@ -1637,7 +1637,7 @@ public class UIGame10Root : MonoBehaviour
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_SEE));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_SEE));
             }
         }
         else if (enCurHandleType == EN_CurHandleType.PaiZhuoZi)
@@ -1660,8 +1660,8 @@ public class UIGame10Root : MonoBehaviour
             betCount = 0,//押注金币数
 
         });
-        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_LOST));
-        ResourceLoader.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "10", 13, mes);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_LOST));
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", 13, mes);
         Debug.Log("发送砸牌协议");
 
     }
@@ -2046,7 +2046,7 @@ public class UIGame10Root : MonoBehaviour
                 #region  倒计时最后几秒播放音效
                 if (index <= 3 && index >= 0)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(LocalSound.VelviRo_TIME));
+                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_TIME));
                 }
                 #endregion
             }
@@ -2093,12 +2093,12 @@ public class UIGame10Root : MonoBehaviour
         if (isShu)
         {
             isShu = false;
-            mWhirlMgScp.SetRotateMode(Rotate_Mode.HorizontalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.HorizontalScreen);
         }
         else
         {
             isShu = true;
-            mWhirlMgScp.SetRotateMode(Rotate_Mode.VerticalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.VerticalScreen);
         }
     }
 

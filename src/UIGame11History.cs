@@ -82,12 +82,12 @@ public class UIGame11History : MonoBehaviour {
     /// so repeated opens never register it twice.
     /// </summary>
     public void ShowPanel () {
-        PageManager.GetPrefab (PageManager.UIWaitLock, false);
+        mn.bax(mn.sm, false);
         ClientProto.CS_CMD_QUERY_GAMEHISTORY query = new ClientProto.CS_CMD_QUERY_GAMEHISTORY ();
         query.cmd = 99;
         query.gameid = "11";
         string data = JsonUtility.ToJson (query);
-        HttpCallProxy.SendHTTPComeOn (data, false);
+        NetWorkManager.Send(data, false);
         RenteZo<GlobalEventNotify>.GetInstance ().Unsubscribe (11, HistoryResult);
         RenteZo<GlobalEventNotify>.GetInstance ().Subscribe (11, HistoryResult);
     }
@@ -121,7 +121,7 @@ public class UIGame11History : MonoBehaviour {
     }
 
     void OnCloseBtnClicked () {
-        RenteZo<SoundManager>.GetInstance ().PlayEffectDefault (RenteZo<LocManager>.GetInstance ().GetSoundName (SoundRes.BANDERSK_UICLOSE));
+        RenteZo<SoundManager>.GetInstance ().playSoundBasedOnVolume (RenteZo<LocManager>.GetInstance ().GetGrabsaSFX (SFXGrabsa.BANDERSK_UICLOSE));
         for (int i = 0; i < mHistoryPageItemArray.Length; i++) {
             mHistoryPageItemArray[i].gameObject.SetActive (false);
         }
@@ -248,11 +248,11 @@ public class UIGame11History : MonoBehaviour {
                     }
                     // Winnings of zero take the red branch and get no plus sign.
                     if (history.memList[k].winJetton > 0) {
-                        Img.Find ("TextMoney").GetComponent<Text> ().text = "+" + Utils.GetShowNum (history.memList[k].winJetton);
+                        Img.Find ("TextMoney").GetComponent<Text> ().text = "+" + mp.bds(history.memList[k].winJetton);
                         Img.Find ("TextMoney").GetComponent<Text> ().color = new Color (0, 1, 12f / 255f, 1);
                     } else {
                         Img.Find ("TextMoney").GetComponent<Text> ().color = Color.red;
-                        Img.Find ("TextMoney").GetComponent<Text> ().text = Utils.GetShowNum (history.memList[k].winJetton);
+                        Img.Find ("TextMoney").GetComponent<Text> ().text = mp.bds(history.memList[k].winJetton);
                     }
                     // The dealer mark appears when the seat matches history.Button.
                     if (history.memList[k].iChairId == history.Button) {

@@ -213,7 +213,7 @@ public class UIGame11Player : MonoBehaviour
     {
         // The server gets a seat request (cmd 87) with the zero-based seat number before the
         // balance check. The request goes out even when the player cannot afford to sit.
-        ClientProto.SC_CMD_ROOM_ENTER_body body = LobbyManager.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body body = LobbyManager.GetInstance().RoomEnterBody();
         ClientProto.CS_OPEN_INPUT_MONEY req = new ClientProto.CS_OPEN_INPUT_MONEY()
         {
             cmd = 87,
@@ -222,19 +222,19 @@ public class UIGame11Player : MonoBehaviour
         };
 
         string jsonAskInfo = JsonUtility.ToJson(req);
-        mz.byu(jsonAskInfo, false);
-        SoundManager.GetInstance().cbb(LocManager.GetInstance().but(bk.BANDERQ_UICLICK));//音效
+        NetWorkManager.Send(jsonAskInfo, false);
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));//音效
         DaduProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<DaduProto.FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
 
         //如果钱不足了就弹到对话框首页充值
-        if (LoginManager.GetInstance().bxj().coin < roomInfo.minGold)
+        if (LoginManager.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.GetInstance().ShowTips(LocManager.GetInstance().btu(a.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
         Debug.Log("坐下:" + mChairID);
-        SoundManager.GetInstance().cbb(mt.xs);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         GameObject buyin = mn.baw(mn.ul, mr.xg);
 
@@ -243,7 +243,7 @@ public class UIGame11Player : MonoBehaviour
             UIBandarSaKongBuyPage page = buyin.GetComponent<UIBandarSaKongBuyPage>();
             if (page != null)
             {
-                ClientProto.AccountBaseInfo info = LoginManager.GetInstance().bxj();
+                ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountBaseInfo();
                 // The buy-in page gets the one-based chair ID, not the zero-based seat sent in the
                 // request.
                 page.InitBuyGame(info.coin, roomInfo.minGold, roomInfo.bandarBuyIn, mRoomID, mChairID, false);

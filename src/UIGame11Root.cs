@@ -5,6 +5,7 @@ using ClientProto;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using static Game6.UIGame6PositionChange;
 
 public class UIGame11Root : MonoBehaviour
 {
@@ -221,8 +222,8 @@ public class UIGame11Root : MonoBehaviour
     private void OpenBandarRule()
     {
         RenteZo<SoundManager>.GetInstance()
-            .PlayEffect(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_ID.BANDERSK_UICLICK));
-        GameActions.Open(GameActions.Rule, DialogOpenStyle.UIWindow);
+            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        mn.baw(mn.um, mr.xg);
     }
 
 
@@ -304,7 +305,7 @@ public class UIGame11Root : MonoBehaviour
             if (index <= 3 && index >= 0)
             {
                 RenteZo<SoundManager>.GetInstance()
-                    .PlayEffect(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_ID_BANDAR.VelviRo_TIME));
+                    .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_TIME));
             }
         }
 
@@ -339,17 +340,17 @@ public class UIGame11Root : MonoBehaviour
         StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        SC_CMD_ROOM_ENTER_body enterRoomData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+        SC_CMD_ROOM_ENTER_body enterRoomData = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (enterRoomData == null)
         {
             return;
         }
 
-        GameActions.Play(GameActions.Chips);
+        mn.bas(mn.ul);
         if (enterRoomData.isReconnect)
         {
             Debug.Log("显示断线重连++++");
-            ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME4_REVERT_OVER));
+            ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER));
         }
 
         ClientProto.FixRoomInfo fixRoomInfo = enterRoomData.roomInfo;
@@ -371,19 +372,19 @@ public class UIGame11Root : MonoBehaviour
             Debug.LogError("fixRoomTexasInfo is null !!");
         }
 
-        string roomTitle = "<color=#FFDE00>" + GetRoomTypeName((eRoomType) fixRoomInfo.roomtype) + "</color>    " +
+        string roomTitle = "<color=#FFDE00>" + GetRoomTypeName((RoomType) fixRoomInfo.roomtype) + "</color>    " +
                            fixRoomInfo.roomId;
         roomNum.text = roomTitle;
         roomNum_v.text = roomTitle;
 
-        string minText = StringUtility.ToNumString(gameRoomInfo.minGold);
+        string minText = mp.bds(gameRoomInfo.minGold);
         minStakes.text = minText;
         minStakes_v.text = minText;
         // Room limits are cast down to int, and the bet panel and the low-funds check use these
         // copies.
         minCoin = (int) gameRoomInfo.minGold;
 
-        string maxText = StringUtility.ToNumString(gameRoomInfo.maxGold);
+        string maxText = mp.bds(gameRoomInfo.maxGold);
         maxStakes.text = maxText;
         maxStakes_v.text = maxText;
         maxCoin = (int) gameRoomInfo.maxGold;
@@ -395,7 +396,7 @@ public class UIGame11Root : MonoBehaviour
         Debug.Log("当前赋值 的数字为" + mLogicSeq);
         index = enterRoomData.countDownTime;
         gameStar = enterRoomData.isCountDownStart;
-        m_LiveStream.PlayLive(gameRoomInfo.gameStatus.vedioAddress, true);
+        m_LiveStream.SetVideoPath(gameRoomInfo.gameStatus.vedioAddress, true);
         // Seats have to be filled in before HideRedandent and SyncGameStatus, because both work
         // through curTableS, which is assigned inside this call.
         EnterRoom(enterRoomData);
@@ -446,8 +447,8 @@ public class UIGame11Root : MonoBehaviour
     private bool IsSitInGame()
     {
         bool rs = true;
-        var account = RenteZo<LoginManager>.GetInstance().GetAccount();
-        var enterRoomData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+        var account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        var enterRoomData = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         SAKONGProto.FixRoomTexasInfo gameRoomInfo =
             JsonUtility.FromJson<SAKONGProto.FixRoomTexasInfo>(enterRoomData.roomInfo.fixRoomPrivate);
         SAKONGProto.ChairStatus[] chairList = gameRoomInfo.gameStatus.chairStatusList;
@@ -468,10 +469,10 @@ public class UIGame11Root : MonoBehaviour
                     Debug.Log("当前我钱包的钱为" + chairList[item.chair].allPacketJetton);
                     // The displayed wallet is the whole packet minus the chips already on the
                     // table.
-                    myStakes.text = StringUtility.ToNumString(chairList[item.chair].allPacketJetton - item.jetton);
+                    myStakes.text = mp.bds(chairList[item.chair].allPacketJetton - item.jetton);
                     tableMoney = item.jetton;
                     RenteZo<LoginManager>.GetInstance()
-                        .SetAccountCoin(chairList[item.chair].allPacketJetton);
+                        .SetAllCoin(chairList[item.chair].allPacketJetton);
                     sameGameBet = chairList[item.chair].willSameGame;
                     bool isBackL = chairList[item.chair].willStandUp;
                     breakRoom = chairList[item.chair].willLobby;
@@ -515,7 +516,7 @@ public class UIGame11Root : MonoBehaviour
         StandUpEvent lEvent = (StandUpEvent) param;
         if (ProcessNeedRevertGame(lEvent.Info.logicSeq)) return;
         Int32 chairIndex = lEvent.ChairIndex;
-        var account = RenteZo<LoginManager>.GetInstance().GetAccount();
+        var account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[chairIndex].ShowSitButton(false);
         if (tablePeople.Contains(chairIndex))
         {
@@ -530,7 +531,7 @@ public class UIGame11Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + account.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = StringUtility.ToNumString(account.coin);
+            myStakes.text = mp.bds(account.coin);
             SetBtnActive(false);
             isSite = false;
         }
@@ -570,11 +571,11 @@ public class UIGame11Root : MonoBehaviour
             curTableS[myChair].SetJetton(res.addToJetton - res.bet);
             Debug.Log("当前我接收的筹码为" + res.addToJetton + "添加前我所有的筹码" + res.allPacketJetton + "当前我的押注为" + res.bet);
             long stakes = res.allPacketJetton - res.addToJetton;
-            myStakes.text = StringUtility.ToNumString(stakes);
-            RenteZo<LoginManager>.GetInstance().SetAccountCoin(stakes);
+            myStakes.text = mp.bds(stakes);
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(stakes);
         }
 
-        GameActions.Play(GameActions.Chips);
+        mn.bas(mn.ul);
     }
 
     void OnAccountAddCoinNtf(int notifyId, object param)
@@ -590,13 +591,13 @@ public class UIGame11Root : MonoBehaviour
     private void ClickStartBander()
     {
         RenteZo<SoundManager>.GetInstance()
-            .PlayEffect(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_ID.BANDERSK_UICLICK));
+            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         string sendInfo = JsonUtility.ToJson(new SAKONGProto.CS_SUBS_SEND_BET()
         {
             betCount = 0,
         });
-        GameActions.Show(GameActions.Click, false);
-        GameActions.SendMsg(CommandId.CMD_GAME_MESSAGE, "11", 5, sendInfo);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "11", 5, sendInfo);
     }
 
     public void ShowTipsTxt(string str)
@@ -613,26 +614,26 @@ public class UIGame11Root : MonoBehaviour
     private void SameGameBet()
     {
         RenteZo<SoundManager>.GetInstance()
-            .PlayEffect(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_ID.BANDERSK_UICLICK));
+            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         string sendInfo = JsonUtility.ToJson(new SAKONGProto.CS_SUBS_SEND_BET()
         {
             betCount = 0,
         });
-        GameActions.Show(GameActions.Click, false);
-        GameActions.SendMsg(CommandId.CMD_GAME_MESSAGE, "11", 3, sendInfo);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "11", 3, sendInfo);
     }
 
     //重设玩家信息
     void ReUpPlayerInfo(Int32 roomNumber,
         ClientProto.RoomMember[] roomMemberList, string gamePrivate)
     {
-        SC_CMD_ROOM_ENTER_body enterRoomData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+        SC_CMD_ROOM_ENTER_body enterRoomData = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         SAKONGProto.FixRoomTexasInfo gameRoomInfo =
             JsonUtility.FromJson<SAKONGProto.FixRoomTexasInfo>(enterRoomData.roomInfo.fixRoomPrivate);
         SAKONGProto.ChairStatus[] chairList = gameRoomInfo.gameStatus.chairStatusList;
         tablePeople.Clear();
         Debug.Log("当前的椅子数为" + chairList.Length);
-        var account = RenteZo<LoginManager>.GetInstance().GetAccount();
+        var account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
             curTableS[i].ResetSeat(gamePrivate, i);
@@ -662,7 +663,7 @@ public class UIGame11Root : MonoBehaviour
 
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         CanPlayerPlay();
-        myStakes.text = StringUtility.ToNumString(account.coin);
+        myStakes.text = mp.bds(account.coin);
 
 
         // IsSitInGame returns true when the account is not in the member list. The stand and
@@ -712,7 +713,7 @@ public class UIGame11Root : MonoBehaviour
     void StopBet(SAKONGProto.SC_SUBS_GAME_STOP_BET res)
     {
         Debug.Log("接收所有人的赌注成功");
-        GameActions.Play(GameActions.CountDown);
+        mn.bas(mn.uo);
 
         if (bandarId != -1)
         {
@@ -751,7 +752,7 @@ public class UIGame11Root : MonoBehaviour
             {
                 if (listbet[i].totalJetton - listbet[i].bet < minCoin)
                 {
-                    GameObject messageBoxTemp = GameActions.Open(GameActions.StakeTip, DialogOpenStyle.UIWindow);
+                    GameObject messageBoxTemp = mn.baw(mn.up, mr.xg);
                     if (messageBoxTemp != null)
                     {
                         UIBandarSaKongTip messageBoxRoot = messageBoxTemp.GetComponent<UIBandarSaKongTip>();
@@ -765,7 +766,7 @@ public class UIGame11Root : MonoBehaviour
 
                 Debug.Log("我的座位是" + myChair + "当前下发的座位是" + listbet[i].charId + "我拿上桌子的赌注" + listbet[i].totalJetton + "我的押注" + listbet[i].bet);
                 Debug.Log("接收自己的赌注成功");
-                RenteZo<LoginManager>.GetInstance().SetAccountCoin(listbet[i].allPacketJetton);
+                RenteZo<LoginManager>.GetInstance().SetAllCoin(listbet[i].allPacketJetton);
             }
         }
 
@@ -850,14 +851,14 @@ public class UIGame11Root : MonoBehaviour
                 {
                     curTableS[showPlayer[i].CharId].ShowResult(true, showPlayer[i].winJetton, 0, showPlayer[i].totalJetton,
                         showPlayer[i].bet);
-                    if (showPlayer[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccount().id)
+                    if (showPlayer[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);
                         RenteZo<SoundManager>.GetInstance()
-                            .PlayEffect(RenteZo<LocManager>.GetInstance()
-                                .GetAudio(AUDIO_ID.BANDERSK_WIN));
+                            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance()
+                                .GetGrabsaSFX(SFXGrabsa.BANDERSK_WIN));
                         tableMoney = showPlayer[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(showPlayer[i].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAllCoin(showPlayer[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + showPlayer[i].allPacketJetton);
                         continue;
                     }
@@ -871,10 +872,10 @@ public class UIGame11Root : MonoBehaviour
                     curTableS[showPlayer[i].CharId].ShowWin(false);
                     curTableS[showPlayer[i].CharId].ShowResult(false, 0, showPlayer[i].winJetton,
                         showPlayer[i].totalJetton, showPlayer[i].bet);
-                    if (showPlayer[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccount().id)
+                    if (showPlayer[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = showPlayer[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(showPlayer[i].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAllCoin(showPlayer[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + showPlayer[i].allPacketJetton);
                     }
                 }
@@ -888,7 +889,7 @@ public class UIGame11Root : MonoBehaviour
 
             if (showPlayer[0].holeCards.Length <= 0)
             {
-                ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(BandarTextKey.KEY_GAME8BDDADU_NETPROBLEM));
+                ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
 
@@ -911,50 +912,50 @@ public class UIGame11Root : MonoBehaviour
     void OnSvrNtf(int notifyId, object param)
     {
         Debug.Log(param.ToString());
-        InGameMessageSendAndRecv mesg = (InGameMessageSendAndRecv) param;
+        SakongEvent mesg = (SakongEvent) param;
         Debug.Log(mesg);
         bool product = false;
 
-        Debug.Log("显示当前的CMD" + mesg.CmdID);
+        Debug.Log("显示当前的CMD" + mesg.subCmd);
 
 
         // The first pass only checks sequences, so a message that fails the check is never
         // dispatched. Command 8 carries no sequence and is neither checked nor handled. Command 10
         // is checked here, and it also has a dispatch case in the second switch.
-        switch (mesg.CmdID)
+        switch (mesg.subCmd)
         {
             case 11:
-                product = ProcessNeedRevertGame(mesg.AddChipsData.logicSeq);
+                product = ProcessNeedRevertGame(mesg.addChips.logicSeq);
                 break;
             case 7:
-                product = ProcessNeedRevertGame(mesg.GameStartData.logicSeq);
+                product = ProcessNeedRevertGame(mesg.gameStart.logicSeq);
                 break;
             case 1:
-                product = ProcessNeedRevertGame(mesg.HandCardData.logicSeq);
+                product = ProcessNeedRevertGame(mesg.sendHandCard.logicSeq);
                 break;
             case 8:
                 break;
             case 6:
-                product = ProcessNeedRevertGame(mesg.CompareData.logicSeq);
+                product = ProcessNeedRevertGame(mesg.compCardsRes.logicSeq);
                 break;
             case 4:
-                product = ProcessNeedRevertGame(mesg.WillLobbyData.logicSeq);
+                product = ProcessNeedRevertGame(mesg.willLobby.logicSeq);
                 break;
             case 3:
-                product = ProcessNeedRevertGame(mesg.WillSameGameData.logicSeq);
+                product = ProcessNeedRevertGame(mesg.willSameGame.logicSeq);
                 break;
             case 5:
-                product = ProcessNeedRevertGame(mesg.WillStandUpData.logicSeq);
+                product = ProcessNeedRevertGame(mesg.willStandup.logicSeq);
                 break;
             case 2:
-                product = ProcessNeedRevertGame(mesg.SendBetData.logicSeq);
+                product = ProcessNeedRevertGame(mesg.sendBet.logicSeq);
                 Debug.Log("发送赌注后接收赌注" + product);
                 break;
             case 9:
-                product = ProcessNeedRevertGame(mesg.StopBetData.logicSeq);
+                product = ProcessNeedRevertGame(mesg.stopBet.logicSeq);
                 break;
             case 10:
-                product = ProcessNeedRevertGame(mesg.DealingData.logicSeq);
+                product = ProcessNeedRevertGame(mesg.gameDealing.logicSeq);
                 break;
         }
 
@@ -964,39 +965,39 @@ public class UIGame11Root : MonoBehaviour
         }
 
 
-        switch (mesg.CmdID)
+        switch (mesg.subCmd)
         {
             case 11:
-                AllIn(mesg.AddChipsData);
+                AllIn(mesg.addChips);
                 break;
             case 7:
-                OnUserGameStart(mesg.GameStartData);
+                OnUserGameStart(mesg.gameStart);
                 break;
             case 1:
-                ResHandCard(mesg.HandCardData);
+                ResHandCard(mesg.sendHandCard);
                 break;
             case 10:
-                AllInGame(mesg.DealingData);
+                AllInGame(mesg.gameDealing);
                 break;
             case 6:
-                CardCompareReq(mesg.CompareData);
+                CardCompareReq(mesg.compCardsRes);
                 break;
             case 8:
                 break;
             case 4:
-                AllInWillLobby(mesg.WillLobbyData);
+                AllInWillLobby(mesg.willLobby);
                 break;
             case 3:
-                AllInWillSameGame(mesg.WillSameGameData);
+                AllInWillSameGame(mesg.willSameGame);
                 break;
             case 5:
-                AllInStandUp(mesg.WillStandUpData);
+                AllInStandUp(mesg.willStandup);
                 break;
             case 2:
-                AllBet(mesg.SendBetData);
+                AllBet(mesg.sendBet);
                 break;
             case 9:
-                StopBet(mesg.StopBetData);
+                StopBet(mesg.stopBet);
                 break;
         }
     }
@@ -1015,13 +1016,13 @@ public class UIGame11Root : MonoBehaviour
     {
         if (res.iCharId == myChair)
         {
-            GameActions.Play(GameActions.Click);
+            mn.bas(mn.sm);
             if (res.willStandUp)
             {
                 standUp.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
                 ShowTipsTxt(RenteZo<LocManager>.GetInstance()
-                    .GetText(BandarTextKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                    .GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 SetBackRoom(false);
             }
             else
@@ -1036,13 +1037,13 @@ public class UIGame11Root : MonoBehaviour
     {
         if (res.iCharId == myChair)
         {
-            GameActions.Play(GameActions.Click);
+            mn.bas(mn.sm);
             if (res.willLobby)
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
                 ShowTipsTxt(RenteZo<LocManager>.GetInstance()
-                    .GetText(BandarTextKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                    .GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 SetStandUp(false);
             }
             else
@@ -1057,7 +1058,7 @@ public class UIGame11Root : MonoBehaviour
     {
         if (res.iCharId == myChair)
         {
-            GameActions.Play(GameActions.Click);
+            mn.bas(mn.sm);
             if (res.willSameGame)
             {
                 sameGame.GetComponent<Image>().sprite = btnDelay[2];
@@ -1142,8 +1143,8 @@ public class UIGame11Root : MonoBehaviour
                 CuoPai_v.transform.Find("Canvas/CuoPaiShowPuKe").GetComponent<PuKeCuoManagerv>()
                     .ShowCard(sheZ[myChair * 3 + 2]);
                 RenteZo<SoundManager>.GetInstance()
-                    .PlayEffect(RenteZo<LocManager>.GetInstance()
-                        .GetAudio(AUDIO_ID.BANDERSK_PLAYRSELF));
+                    .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance()
+                        .GetGrabsaSFX(SFXGrabsa.BANDERSK_PLAYRSELF));
                 // A z rotation under 45 degrees on renRoom is treated as the horizontal layout, so
                 // CuoPai is used there and CuoPai_v otherwise. Update repeats this check every
                 // frame while either panel is open, so the panel follows a screen turn.
@@ -1229,12 +1230,12 @@ public class UIGame11Root : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Q))
         {
-            mWhirlMgScp.SetScreenManually(enScreenOrientation.VerticalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.VerticalScreen);
         }
 
         if (Input.GetKeyDown(KeyCode.W))
         {
-            mWhirlMgScp.SetScreenManually(enScreenOrientation.HorizontalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.HorizontalScreen);
         }
 
         TipsTimeDown();
@@ -1566,8 +1567,8 @@ public class UIGame11Root : MonoBehaviour
         pGameNum.text = ":" + res.gameUniqueId;
         //游戏开始音效
         RenteZo<SoundManager>.GetInstance()
-            .PlayEffect(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_ID.BANDERSK_START));
-        var account = RenteZo<LoginManager>.GetInstance().GetAccount();
+            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_START));
+        var account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         index = res.waitTime / 1000;
         UnityEngine.Debug.Log("当前倒计时从" + index + "开始");
@@ -1713,11 +1714,11 @@ public class UIGame11Root : MonoBehaviour
     private void BackLobby()
     {
         RenteZo<SoundManager>.GetInstance()
-            .PlayEffect(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_ID.BANDERSK_UICLICK));
+            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         UnityEngine.Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(GameSounds.CountDown);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         base.StopCoroutine("BackLobby");
-        SC_CMD_ROOM_ENTER_body enterRoomData_ms = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+        SC_CMD_ROOM_ENTER_body enterRoomData_ms = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (enterRoomData_ms != null)
         {
             RenteZo<GameManager>.GetInstance().SetCurShowFuncByRoomType(enterRoomData_ms.roomInfo.roomtype);
@@ -1725,13 +1726,13 @@ public class UIGame11Root : MonoBehaviour
 
         breakRoom = true;
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(GameSounds.Back);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         string sendInfo = JsonUtility.ToJson(new SAKONGProto.CS_SUBS_SEND_BET()
         {
             betCount = 0,
         });
-        GameActions.Show(GameActions.Click, false);
-        GameActions.SendMsg(CommandId.CMD_GAME_MESSAGE, "11", 4, sendInfo);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "11", 4, sendInfo);
     }
 
 
@@ -1747,14 +1748,14 @@ public class UIGame11Root : MonoBehaviour
     public void MyStart()
     {
         RenteZo<SoundManager>.GetInstance()
-            .PlayBG(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_ID.BANDERSK_BG),
+            .playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_BG),
                 true); //bg
         RenteZo<GameManager>.GetInstance().SetCurShowFunc(FunctionID.enFunc_BanderSK);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnAccountAddCoinNtf);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnSvrNtf);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, PlayerSitDown);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, DelMemberPosition);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, RevertGameNtfHandle);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, OnAccountAddCoinNtf);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnSvrNtf);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, PlayerSitDown);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, DelMemberPosition);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, RevertGameNtfHandle);
         m_LiveStream.MyStart();
         EnterRoom();
         renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
@@ -1775,15 +1776,15 @@ public class UIGame11Root : MonoBehaviour
         Int32 chairIndex = enterRoomData.ChairIndex;
         if (chairIndex < 0)
         {
-            GameObject pGameObject = GameActions.Show(GameActions.MessageBox(), false);
+            GameObject pGameObject = mn.bax(mn.zt(), false);
             if (pGameObject != null)
             {
                 UIMessageBoxPage pUI = pGameObject.GetComponent<UIMessageBoxPage>();
                 if (pUI != null)
                 {
-                    pUI.ShowMessage(enMessageBoxType.enMessageBoxType_OK,
-                        RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                        RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),
+                    pUI.ShowMessage(MessageBoxType.enMessageBoxType_OK,
+                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                         ReUpPlayerInfo2);
                 }
             }
@@ -1794,7 +1795,7 @@ public class UIGame11Root : MonoBehaviour
 
 
         ClientProto.RoomMember roomMember = enterRoomData.Info.member;
-        ClientProto.AccountBaseInfo pAccount = RenteZo<LoginManager>.GetInstance().GetAccount();
+        ClientProto.AccountBaseInfo pAccount = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         // tableMoney is set for any seat, so another player's sit-down overwrites this player's
         // value too.
@@ -1809,13 +1810,13 @@ public class UIGame11Root : MonoBehaviour
         }
         else
         {
-            GameActions.Play(GameActions.Chips);
+            mn.bas(mn.ul);
             myChair = chairIndex;
             isPlay = enterRoomData.Info.isPlaying;
             UnityEngine.Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
             curTableS[enterRoomData.ChairIndex].ShowSitButton(!isPlay);
             curTableS[enterRoomData.ChairIndex].ShowWait(!isPlay);
-            myStakes.text = StringUtility.ToNumString(pAccount.coin - tableMoney);
+            myStakes.text = mp.bds(pAccount.coin - tableMoney);
             UnityEngine.Debug.Log("我坐下了++++++++++++++++++++");
             SetBtnActive(true);
             isSite = true;
@@ -1866,14 +1867,14 @@ public class UIGame11Root : MonoBehaviour
 
     void ReUpPlayerInfo2(enMessageBoxEvent retEvent)
     {
-        GameActions.Play(GameActions.MessageBox());
+        mn.bas(mn.zt());
     }
 
     private void ClickOpenHistory()
     {
         UnityEngine.Debug.LogError("ClickOpenHistory:" + Time.realtimeSinceStartup);
         RenteZo<SoundManager>.GetInstance()
-            .PlayEffect(RenteZo<LocManager>.GetInstance().GetAudio(AUDIO_ID.BANDERSK_UICLICK));
+            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         mHistoryObj.SetActive(true);
         mHistoryObj.GetComponent<UIGame11History>().ShowPanel();
     }
@@ -1906,7 +1907,7 @@ public class UIGame11Root : MonoBehaviour
 
     private void RevertGameNtfHandle(int notifyId, object param)
     {
-        SC_CMD_ROOM_ENTER_body enterRoomData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+        SC_CMD_ROOM_ENTER_body enterRoomData = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (enterRoomData == null)
         {
             return;
@@ -1974,34 +1975,34 @@ public class UIGame11Root : MonoBehaviour
         if (isShu)
         {
             isShu = false;
-            mWhirlMgScp.SetScreenManually(enScreenOrientation.HorizontalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.HorizontalScreen);
         }
         else
         {
             isShu = true;
-            mWhirlMgScp.SetScreenManually(enScreenOrientation.VerticalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.VerticalScreen);
         }
     }
 
-    private string GetRoomTypeName(eRoomType roomtype)
+    private string GetRoomTypeName(RoomType roomtype)
     {
         string rs = string.Empty;
         switch (roomtype)
         {
-            case eRoomType.enRoomType_Smallest:
-                rs = RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_ROOMLIST_TAP_SAMLLEST);
+            case RoomType.enRoomType_Smallest:
+                rs = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
-            case eRoomType.enRoomType_Small:
-                rs = RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_ROOMLIST_TAP_SAMLL);
+            case RoomType.enRoomType_Small:
+                rs = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
-            case eRoomType.enRoomType_Medium:
-                rs = RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_ROOMLIST_TAP_MEDIUM);
+            case RoomType.enRoomType_Medium:
+                rs = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
-            case eRoomType.enRoomType_Large:
-                rs = RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_ROOMLIST_TAP_LARGE);
+            case RoomType.enRoomType_Large:
+                rs = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
-            case eRoomType.enRoomType_VIP:
-                rs = RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_ROOMLIST_TAP_VIP);
+            case RoomType.enRoomType_VIP:
+                rs = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
 
@@ -2069,11 +2070,11 @@ public class UIGame11Root : MonoBehaviour
         m_LiveStream = null;
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(6, OnAccountAddCoinNtf);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnSvrNtf);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(12, PlayerSitDown);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(13, DelMemberPosition);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(14, RevertGameNtfHandle);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(6, OnAccountAddCoinNtf);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnSvrNtf);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(12, PlayerSitDown);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(13, DelMemberPosition);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(14, RevertGameNtfHandle);
         }
     }
 

@@ -43,14 +43,14 @@ public class UIGame13TableChipsPress : MonoBehaviour, IPointerDownHandler,IPoint
             }
             isSendPress = true;
         }
-        if (UIGame13Root.instance)
+        if (UIGame13Root.GetInstance())
         {
             Vector3 mul = new Vector3();
             // Projects the touch onto the parent rect's plane; if that fails, no chip view is
             // shown.
             if (RectTransformUtility.ScreenPointToWorldPointInRectangle(transform.parent.gameObject.GetComponent<RectTransform>(), aData.position, aData.enterEventCamera, out mul))
             {
-                UIGame13Root.instance.ShowTableChipsView(this.GetChipIndex(), false, this.IsSelected(), mul);
+                UIGame13Root.GetInstance().ShowTableChipsView(this.GetChipIndex(), false, this.IsSelected(), mul);
             }
         }
     }
@@ -63,7 +63,7 @@ public class UIGame13TableChipsPress : MonoBehaviour, IPointerDownHandler,IPoint
 
 		}
 
-        if (UIGame13Root.instance)
-            UIGame13Root.instance.HideTableChipsView();
+        if (UIGame13Root.GetInstance())
+            UIGame13Root.GetInstance().HideTableChipsView();
     }
 }

@@ -111,19 +111,19 @@ public class UIGame14BuyIn : MonoBehaviour {
         {
             this.minCoin = coin;
         }
-        string strMinCoin = RenteZo<LocManager>.GetInstance().CheckGame14(LANG_GAME14.KEY_GAME14_MinBuyIn);
+        string strMinCoin = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MinBuyIn);
         // The localized text must contain the {FEE} placeholder. Otherwise the amount does not
         // appear.
-        strMinCoin = strMinCoin.Replace("{FEE}", GameTools.glodFormatString(this.minCoin));
+        strMinCoin = strMinCoin.Replace("{FEE}", mp.bds(this.minCoin));
         Debug.Log(strMinCoin);
         curMinCoin.GetComponent<Text>().text = strMinCoin;
 
         mRoomId = roomid;
         mChairId = posIndex;
         isScend = isSecend;
-        curMoney.text = GameTools.glodFormatString(coin);
+        curMoney.text = mp.bds(coin);
 
-        curMyMoney.text = GameTools.glodFormatString(coin);
+        curMyMoney.text = mp.bds(coin);
     }
 
     /// <summary>
@@ -149,46 +149,46 @@ public class UIGame14BuyIn : MonoBehaviour {
         float temp = (float)tempCurMoney / (float)myCoin;
         mCurMoney = tempCurMoney;
         mScrollbar.value = temp;
-        curMoney.text = GameTools.glodFormatString(tempCurMoney);
+        curMoney.text = mp.bds(tempCurMoney);
     }
     /// <summary>
     /// 对应ui的增加操作
     /// </summary>
     private void MEB_OnAddBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(RenteZo<LocManager>.GetInstance().CheckGame(GAME.BigTwo_Click));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
         mCurMoney += mStepMinMoney;
         if (mCurMoney >= myCoin)
         {
             mCurMoney = myCoin;
         }
-        curMoney.text = GameTools.glodFormatString(mCurMoney);
+        curMoney.text = mp.bds(mCurMoney);
     }
     /// <summary>
     /// 对应ui的增加操作
     /// </summary>
     private void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(RenteZo<LocManager>.GetInstance().CheckGame(GAME.BigTwo_Click));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
         mCurMoney += mStepMinMoney;
         if (mCurMoney >= myCoin)
         {
             mCurMoney = myCoin;
         }
-        curMoney.text = GameTools.glodFormatString(mCurMoney);
+        curMoney.text = mp.bds(mCurMoney);
     }
     /// <summary>
     /// 对应ui关闭的操作
     /// </summary>
     private void MEB_OnCloseBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(RenteZo<LocManager>.GetInstance().CheckBander(BANDER.BANDERDADU_UICLOSE));
-        LottoHelper.CloseUI(LottoHelper.UIGame14BuyIn);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+        mn.bas(mn.ux);
     }
     private void OnCloseBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(RenteZo<LocManager>.GetInstance().CheckBander(BANDER.BANDERDADU_UICLOSE));
-        LottoHelper.CloseUI(LottoHelper.UIGame14BuyIn);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+        mn.bas(mn.ux);
     }
     /// <summary>
     /// Callback from the typed-number page. It uses the same clamping and slider sync as
@@ -210,20 +210,20 @@ public class UIGame14BuyIn : MonoBehaviour {
         float temp = (float)tempCurMoney / (float)myCoin;
         mCurMoney = tempCurMoney;
         mScrollbar.value = temp;
-        curMoney.text = GameTools.glodFormatString(tempCurMoney);
+        curMoney.text = mp.bds(tempCurMoney);
     }
     /// <summary>
     /// 对应ui的购买操作
     /// </summary>
     private void MEB_OnBuyBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(RenteZo<LocManager>.GetInstance().CheckGame(GAME.BigTwo_Click));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
         // The popup closes before the seat check, so it stays closed even when the seat is taken.
-        LottoHelper.CloseUI(LottoHelper.UIGame14BuyIn);
+        mn.bas(mn.ux);
         if (UIGame14Root.GetInstance().CheckSeatDownPlayer(mChairId))
         {
-            UIGame14Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().CheckLang(LANG.KEY_SEAT_HAVE_PLAYER));
-            LottoHelper.CloseUI(LottoHelper.GetAlertUIName());
+            UIGame14Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+            mn.bas(mn.zt());
             Debug.Log("已经有玩家坐下了");
             return;
         }
@@ -249,13 +249,13 @@ public class UIGame14BuyIn : MonoBehaviour {
     /// </summary>
     private void OnBuyBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(RenteZo<LocManager>.GetInstance().CheckGame(GAME.BigTwo_Click));
-        LottoHelper.CloseUI(LottoHelper.UIGame14BuyIn);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
+        mn.bas(mn.ux);
         UIGame14Root root = UIGame14Root.GetInstance();
         if (root.CheckSeatDownPlayer(mChairId))
         {
-            root.ShowTips(RenteZo<LocManager>.GetInstance().CheckLang(LANG.KEY_SEAT_HAVE_PLAYER));
-            LottoHelper.CloseUI(LottoHelper.GetAlertUIName());
+            root.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+            mn.bas(mn.zt());
             Debug.Log("已经有玩家坐下了");
             return;
         }
@@ -279,13 +279,13 @@ public class UIGame14BuyIn : MonoBehaviour {
     private void MEB_OnSubBtnFunc()
     {
 
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(RenteZo<LocManager>.GetInstance().CheckGame(GAME.BigTwo_Click));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
         mCurMoney -= mStepMinMoney;
         if (mCurMoney <= minCoin)
         {
             mCurMoney = minCoin;
         }
-        curMoney.text = GameTools.glodFormatString(mCurMoney);
+        curMoney.text = mp.bds(mCurMoney);
 
     }
     private void MEB_OnSlideValueChanged(float value)
@@ -314,7 +314,7 @@ public class UIGame14BuyIn : MonoBehaviour {
                 tempMoney = (long)(value * (myCoin - minCoin))/ step * step + minCoin;
             }
             
-            curMoney.text = GameTools.glodFormatString(tempMoney);
+            curMoney.text = mp.bds(tempMoney);
             mCurMoney = tempMoney;
         }
         isTrue = false;
@@ -339,7 +339,7 @@ public class UIGame14BuyIn : MonoBehaviour {
                 tempMoney = (long)(value * (myCoin - minCoin)) / step * step + minCoin;
             }
 
-            curMoney.text = GameTools.glodFormatString(tempMoney);
+            curMoney.text = mp.bds(tempMoney);
             mCurMoney = tempMoney;
         }
         isTrue = false;
@@ -371,13 +371,13 @@ public class UIGame14BuyIn : MonoBehaviour {
     }
     private void OnSubBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(RenteZo<LocManager>.GetInstance().CheckGame(GAME.BigTwo_Click));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
         mCurMoney -= mStepMinMoney;
         if (mCurMoney <= minCoin)
         {
             mCurMoney = minCoin;
         }
-        curMoney.text = GameTools.glodFormatString(mCurMoney);
+        curMoney.text = mp.bds(mCurMoney);
     }
 
     private void MEB_OnInputBtnClick()
@@ -387,7 +387,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         {
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(RenteZo<LocManager>.GetInstance().CheckGame(GAME.BigTwo_Click));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
 
         mInputNumPage.InitData();
         mInputNumPage.gameObject.SetActive(true);
@@ -399,7 +399,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         {
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlaySoundClick(RenteZo<LocManager>.GetInstance().CheckGame(GAME.BigTwo_Click));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
 
         mInputNumPage.InitData();
         mInputNumPage.gameObject.SetActive(true);
@@ -457,12 +457,12 @@ public class UIGame14BuyIn : MonoBehaviour {
         // One step is 1/2000 of the balance, using integer division. 10000 coins gives 5, and
         // fewer than 2000 coins gives 0.
         mStepMinMoney = myCoin / 2000L;
-        curMoney.text = GameTools.glodFormatString(myCoin);
+        curMoney.text = mp.bds(myCoin);
     }
     private void updata()
     {
         mStepMinMoney = myCoin / 2000L;
-        curMoney.text = GameTools.glodFormatString(myCoin);
+        curMoney.text = mp.bds(myCoin);
     }
     public void MEB_VisbleSelf(long coin, long bscCoin, string roomid, int posIndex, bool isSecend = false)
     {
@@ -476,8 +476,8 @@ public class UIGame14BuyIn : MonoBehaviour {
         {
             this.minCoin = coin;
         }
-        string strMinCoin = RenteZo<LocManager>.GetInstance().CheckGame14(LANG_GAME14.KEY_GAME14_MinBuyIn);
-        strMinCoin = strMinCoin.Replace("{FEE}", GameTools.glodFormatString(this.minCoin));
+        string strMinCoin = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MinBuyIn);
+        strMinCoin = strMinCoin.Replace("{FEE}", mp.bds(this.minCoin));
 
         Debug.Log(strMinCoin);
 
@@ -485,8 +485,8 @@ public class UIGame14BuyIn : MonoBehaviour {
         mRoomId = roomid;
         mChairId = posIndex;
         isScend = isSecend;
-        curMoney.text = GameTools.glodFormatString(coin);
+        curMoney.text = mp.bds(coin);
 
-        curMyMoney.text = GameTools.glodFormatString(coin);
+        curMyMoney.text = mp.bds(coin);
     }
 }

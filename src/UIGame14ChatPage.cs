@@ -267,7 +267,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
 
     private void OnCloseClicked()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buw(bm.BigTwo_Close));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
         // Each of the two close tweens calls mn.bas(mn.uv) when it finishes, so the call runs once
         // per tween.
         mRootImage.rectTransform.DOLocalMoveX(-800f, 0.25f).SetEase(DG.Tweening.Ease.OutQuad).OnComplete(() => mn.bas(mn.uv));
@@ -311,7 +311,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
 
     public void SendEmotion(UnityEngine.GameObject item, string content)
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buw(bm.BigTwo_Close));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
         mn.bas(mn.uv);
         RenteZo<LobbyManager>.GetInstance().bpr(true, content);
     }

@@ -194,12 +194,12 @@ public class UIGame14HistoryPage : MonoBehaviour {
 		mRightRootS.SetActive (false);
 
 		// Unregistering first keeps repeated opens from adding the handler twice.
-		GlobalEventNotify.GetInstance ().unregLobbyEvent ((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
-		GlobalEventNotify.GetInstance ().regLobbyEvent ((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
+		GlobalEventNotify.GetInstance ().Unsubscribe ((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
+		GlobalEventNotify.GetInstance ().Subscribe ((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
 
 		// The wait window stays open until a non-empty reply arrives; an empty history leaves it
 		// open and the panes hidden.
-		UIManager.GetInstance ().openWindow (UIWindowType.ROOM_WAIT);
+		mn.bax(mn.sn);
 
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY aa = new ClientProto.CS_CMD_QUERY_GAMEHISTORY ();
 		aa.cmd = (int)ClientProto.LobbyEvent.CLIENT_QUERYGAMEHISTORY_REQ;
@@ -287,10 +287,10 @@ public class UIGame14HistoryPage : MonoBehaviour {
 		mLeftRootS.SetActive (false);
 		mRightRootS.SetActive (false);
 
-		GlobalEventNotify.GetInstance ().unregLobbyEvent ((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
-		GlobalEventNotify.GetInstance ().regLobbyEvent ((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
+		GlobalEventNotify.GetInstance ().Unsubscribe ((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
+		GlobalEventNotify.GetInstance ().Subscribe ((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
 
-		UIManager.GetInstance ().openWindow (UIWindowType.ROOM_WAIT);
+		mn.bax(mn.sn);
 
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY aa = new ClientProto.CS_CMD_QUERY_GAMEHISTORY ();
 		aa.cmd = (int)ClientProto.LobbyEvent.CLIENT_QUERYGAMEHISTORY_REQ;
@@ -347,7 +347,7 @@ public class UIGame14HistoryPage : MonoBehaviour {
 			mLeftRootS.SetActive (true);
 			mRightRootS.SetActive (true);
 
-			UIManager.GetInstance ().closeWindow (UIWindowType.ROOM_WAIT);
+			mn.bas(mn.sn);
 		}
 
 		Debug.Log ("history page open over time : " + Time.realtimeSinceStartup);
@@ -355,13 +355,13 @@ public class UIGame14HistoryPage : MonoBehaviour {
 
 	private void onClickCloseButton()
 	{
-		SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetAudioByKey(AudioKey.BigTwo_Close));
-		UIManager.GetInstance ().closeWindow (UIWindowType.PAGE_GAME_HISTORY);
+		SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
+		mn.bas(mn.uw);
 	}
 		
 	private void historyItemClick(GameObject ss)
 	{
-		SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetCommonAudioByKey(CommonAudioKey.DOMINO_CLICK));
+		SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 		// The item's GameObject name must be its numeric index, otherwise int.Parse throws.
 		int index = int.Parse (ss.name);
 
@@ -380,7 +380,7 @@ public class UIGame14HistoryPage : MonoBehaviour {
 	{
 		// Uses the non-creating accessor so teardown does not build a new notifier.
 		if (GlobalEventNotify.GetInstanceWithoutCreate() != null) {
-			GlobalEventNotify.GetInstanceWithoutCreate().unregLobbyEvent((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
 		}
 	}
 		

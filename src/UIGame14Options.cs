@@ -38,7 +38,7 @@ public class UIGame14Options : MonoBehaviour {
     /// </summary>
     void OnClickStandOpr()
     {
-        RenteZo<SoundManager>.GetInstance().PlayBtnSureOrNot(SoundEffect.UICLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         //是否已坐下
         bool isSitDown = false;
         //是否房间已满
@@ -77,7 +77,7 @@ public class UIGame14Options : MonoBehaviour {
         }
         // The options page is closed before any request, notice or buy-in page is shown, whichever
         // branch runs.
-        PageManager.ClosePage(PageManager.UIGame14Options);
+        mn.bas(mn.us);
         string data = string.Empty;
         //已经坐下则起立
         if(isSitDown )
@@ -95,8 +95,8 @@ public class UIGame14Options : MonoBehaviour {
 
             // The reconnecting overlay goes up before the stand-up request is sent. The seat UI is
             // then left to change on the server's reply.
-            PageManager.ShowUIForms(PageManager.UIReconnecting, false);
-            PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "14", 8, data);
+            mn.bax(mn.sm, false);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, "14", 8, data);
         }
         else
         {
@@ -104,14 +104,14 @@ public class UIGame14Options : MonoBehaviour {
             if(isRoomFull)
             {
                 // The full-table notice replaces the buy-in page; no request is sent.
-                GameObject fullTipsGo = PageManager.ShowUIForms(PageManager.GetTipsPage(), false);
+                GameObject fullTipsGo = mn.bax(mn.zx(), false);
                 if(null!= fullTipsGo)
                 {
                     UITipsPage uITipsPage = fullTipsGo.GetComponent<UITipsPage>();
                     if(null!= uITipsPage)
                     {
-                        string temp = RenteZo<LocManager>.GetInstance().GetTextValue(Define.KEY_GAME4_SITDOWN_FAIL_FULL);
-                        uITipsPage.SetInitData(temp, 1f);
+                        string temp = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_FAIL_FULL);
+                        uITipsPage.SetContent(temp, 1f);
                     }
                 }
                 //Tips字体提示 Room is full
@@ -126,7 +126,7 @@ public class UIGame14Options : MonoBehaviour {
                 long coin = RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.coin;
                 Debug.Log("当前我的钱为++++++++++++++" + coin);
 
-                GameObject go = PageManager.ShowGameUIForms(PageManager.UIGame14BuyInPage, GameNameLookup.BigTwo);
+                GameObject go = mn.baw(mn.ux, mr.xh);
                 if( null != go )
                 {
                     UIGame14BuyIn uIGame14BuyIn = go.GetComponent<UIGame14BuyIn>();
@@ -146,9 +146,9 @@ public class UIGame14Options : MonoBehaviour {
     void OnClickRuleBtn()
     {
         // Options are closed before the rules page opens, so the two never overlap.
-        PageManager.ClosePage(PageManager.UIGame14Options);
-        RenteZo<SoundManager>.GetInstance().PlayBtnSureOrNot(SoundEffect.UICLICK);
-        PageManager.ShowGameUIForms(PageManager.UIGame14Info, GameNameLookup.BigTwo);
+        mn.bas(mn.us);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        mn.baw(PageManager.UIGame14Info, mr.xh);
     }
     /// <summary>
     /// 返回房间回调
@@ -156,7 +156,7 @@ public class UIGame14Options : MonoBehaviour {
     void OnClickBackRoomBtn()
     {
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().PlayBtnSureOrNot(SoundEffect.UICLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         ClientProto.SC_CMD_ROOM_ENTER_body enterbody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if( null != enterbody )
         {
@@ -170,11 +170,11 @@ public class UIGame14Options : MonoBehaviour {
     }
     void OnShowBack()
     {
-        GameObject messageBoxGo = PageManager.ShowUIForms(PageManager.GetMessageBoxPage(), false);
+        GameObject messageBoxGo = mn.bax(mn.zt(), false);
         UIMessageBoxPage messageBoxPage = messageBoxGo.GetComponent<UIMessageBoxPage>();
         if( null != messageBoxPage )
         {
-            messageBoxPage.SetInitData(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetTextValue(Define.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetTextValue(Define.KEY_BACKPAGE_BACK_MAKESURE), new ConfirmAction(OnTrue));
+            messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnTrue);
         }
     }
     /// <summary>
@@ -182,7 +182,7 @@ public class UIGame14Options : MonoBehaviour {
     /// </summary>
     void OnTrue(MessageBoxResult result)
     {
-        PageManager.ClosePage(PageManager.GetMessageBoxPage());
+        mn.bas(mn.zt());
         if(result == MessageBoxResult.OK)
         {
             ccOK();
@@ -194,16 +194,16 @@ public class UIGame14Options : MonoBehaviour {
     /// </summary>
     void ccOK()
     {
-        PageManager.ShowUIForms(PageManager.UIReconnecting, false);
+        mn.bax(mn.sm, false);
         string data10 = JsonUtility.ToJson(new Big2Proto.CS_SUBS_SEND_BET()
         {
             cardList = null,
             betType = Big2Proto.enTPBetState.enTPBetState_PASS,
             playCardType = Big2Proto.enCTCardType.CT_SINGLE,
         });
-        PageManager.ShowUIForms(PageManager.UIReconnecting, false);
+        mn.bax(mn.sm, false);
 
-        PageManager.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "14", 7, data10);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "14", 7, data10);
 
     }
     /// <summary>
@@ -211,13 +211,13 @@ public class UIGame14Options : MonoBehaviour {
     /// </summary>
     void OnClickCloseBtn()
     {
-        RenteZo<SoundManager>.GetInstance().PlayBtnSureOrNot(RenteZo<LocManager>.GetInstance().GetLoadDataValue(CloseEffectKeys.BigTwo_Close));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
 
         // The page is closed only once the slide-out finishes, so the animation stays visible.
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveX(-718f, 0.3f).SetEase(Ease.OutQuad);
         tweener.OnComplete(() =>
         {
-            PageManager.ClosePage(PageManager.UIGame14Options);
+            mn.bas(mn.us);
         });
     }
     /// <summary>
@@ -256,21 +256,21 @@ public class UIGame14Options : MonoBehaviour {
             // Both layouts are updated because both stay active; only their scale differs.
             mStandOprUpImage.gameObject.SetActive(true);
             mStandOprDownImage.gameObject.SetActive(false);
-            mStandOprText.text = RenteZo<LocManager>.GetInstance().GetTextValue(Define.KEY_GAME4_STAND_UP);
+            mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_STAND_UP);
 
             mStandOprUpImageS.gameObject.SetActive(true);
             mStandOprDownImageS.gameObject.SetActive(false);
-            mStandOprTextS.text = RenteZo<LocManager>.GetInstance().GetTextValue(Define.KEY_GAME4_STAND_UP);
+            mStandOprTextS.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_STAND_UP);
         }
         else
         {
             mStandOprUpImage.gameObject.SetActive(false);
             mStandOprDownImage.gameObject.SetActive(true);
-            mStandOprText.text = RenteZo<LocManager>.GetInstance().GetTextValue(Define.KEY_GAME4_SIT_DOWN);
+            mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SIT_DOWN);
 
             mStandOprUpImageS.gameObject.SetActive(false);
             mStandOprDownImageS.gameObject.SetActive(true);
-            mStandOprTextS.text = RenteZo<LocManager>.GetInstance().GetTextValue(Define.KEY_GAME4_SIT_DOWN);
+            mStandOprTextS.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SIT_DOWN);
         }
 
         // Slides the panel in to x = -418 over 0.4 s after a 0.1 s delay. The close paths move it
@@ -370,8 +370,8 @@ public class UIGame14Options : MonoBehaviour {
     /// </summary>
     void OnCloseButtonS()
     {
-        RenteZo<SoundManager>.GetInstance().PlayBtnSureOrNot(RenteZo<LocManager>.GetInstance().GetLoadDataValue(CloseEffectKeys.BigTwo_Close));
-        PageManager.ClosePage(PageManager.UIGame14Options);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
+        mn.bas(mn.us);
     }
     int GetIdleChair()
     {
@@ -421,7 +421,7 @@ public class UIGame14Options : MonoBehaviour {
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveX(-718f, 0.25f).SetEase(Ease.OutQuad);
         tweener.OnComplete(() =>
         {
-            PageManager.ClosePage(PageManager.UIGame14Options);
+            mn.bas(mn.us);
         });
     }
 

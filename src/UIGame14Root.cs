@@ -20,7 +20,7 @@ public class UIGame14Root : MonoBehaviour
     /// <summary>
     /// The seated players; mCurPosition of each is its chair.
     /// </summary>
-    public UIGame14Player[] mGame14PlayerArray;
+    public Game14.UIGame14Player[] mGame14PlayerArray;
 
     /// <summary>
     /// Seat number images, indexed by chair + 1 (index 0 is the empty seat).

@@ -29,7 +29,7 @@ public class UIGame14SeatPage : MonoBehaviour {
         // that window send no request.
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
 
-        SoundManager.GetInstance().playEffect(SND_DEFINE.SYSTEM_CLICK);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         // Indices are zero-based while the server counts stakes and seats from 2, so both get +2;
         // speed is sent as is (0 normal, 1 fast). The click handlers and filters read and write
         // UIQuickSeatPage's static indices, not the static fields declared on this class.
@@ -56,7 +56,7 @@ public class UIGame14SeatPage : MonoBehaviour {
     {
         Debug.LogError("onClick:" + SpeedIndex);
         
-        SoundManager.GetInstance().playEffect(SND_DEFINE.SYSTEM_CLICK);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         UIQuickSeatPage.sTableLimitIndex = SpeedIndex;
         updateAllTableTopTapState();
         updateQuickSeatInfo();
@@ -66,7 +66,7 @@ public class UIGame14SeatPage : MonoBehaviour {
     {
         Debug.LogError("onClick:" + SpeedIndex);
 
-        SoundManager.GetInstance().playEffect(SND_DEFINE.SYSTEM_CLICK);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         UIQuickSeatPage.sSpeedLimitIndex = SpeedIndex;
         // Changing speed does not rerun updateQuickSeatInfo, because the speed filter depends only
         // on stake and player count.
@@ -241,7 +241,7 @@ public class UIGame14SeatPage : MonoBehaviour {
         {
             // GetInstanceWithoutCreate avoids creating the notifier during teardown just to
             // unsubscribe.
-            GlobalEventNotify.GetInstance().removeListener((int)e_GlobalEvent.SEATTABLE_INFO_UPDATE, onQuickSeatInfoUpdate);
+            GlobalEventNotify.GetInstance().Unsubscribe((int)e_GlobalEvent.SEATTABLE_INFO_UPDATE, onQuickSeatInfoUpdate);
         }
     }
 
@@ -252,7 +252,7 @@ public class UIGame14SeatPage : MonoBehaviour {
 
         // Listeners are added on every call, so opening the page twice on one instance duplicates
         // the click and event handlers.
-        GlobalEventNotify.GetInstance().addListener((int)e_GlobalEvent.SEATTABLE_INFO_UPDATE, onQuickSeatInfoUpdate);
+        GlobalEventNotify.GetInstance().Subscribe((int)e_GlobalEvent.SEATTABLE_INFO_UPDATE, onQuickSeatInfoUpdate);
 
         for (int i = 0; i < mTableLimitTapBar.Length; i++)
         {
@@ -287,7 +287,7 @@ public class UIGame14SeatPage : MonoBehaviour {
     //------------------
     void OnClickCloseBtn()
     {
-        SoundManager.GetInstance().playEffect(SND_DEFINE.SYSTEM_CANCEL);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
         UIPageManager.HidePage(UIPageManager.GAME_LIST_PAGE);
     }
     #endregion

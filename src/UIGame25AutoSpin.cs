@@ -45,16 +45,16 @@ public	class		UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler, IPointerUpH
         {
             if(base.name == "ButtonSpin")
             {
-                UIGame25Root.self.ClickSpin();
-                RenteZo<SoundManager>.GetInstance().PlayMutiSE(RenteZo<LocManager>.GetInstance().GetLocItem(LocKeys.LormelixGems_GAME_AUTOSTART));
+                UIGame25Root.GetInstance().ClickSpin();
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_AUTOSTART));
             }
-            if(UIGame25Root.self.IsAutoSpin())
+            if(UIGame25Root.GetInstance().IsAutoSpin())
             {
-                UIGame25Root.self.SetAutoSpin(false);
+                UIGame25Root.GetInstance().SetAutoSpin(false);
             }
             else
             {
-                UIGame25Root.self.SetAutoSpin(true);
+                UIGame25Root.GetInstance().SetAutoSpin(true);
             }
             pushTime = -1;
         }
@@ -63,23 +63,23 @@ public	class		UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler, IPointerUpH
             if(base.name == "ButtonSpin")
             {
 
-                UIGame25Root.self.ClickSpin();
-                RenteZo<SoundManager>.GetInstance().PlayMutiSE(RenteZo<LocManager>.GetInstance().GetLocItem(LocKeys.LormelixGems_GAME_START));
+                UIGame25Root.GetInstance().ClickSpin();
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_START));
             }
             else
             {
-                if(UIGame25Root.self.stop == UIGame25Root.StopState.tweenAndLeft)
+                if(UIGame25Root.GetInstance().stop == UIGame25Root.StopState.tweenAndLeft)
                 {
                     if(Time.time - downTime <= 3)
                     {
                         // The state becomes noClick before stopping, so later taps do nothing
                         // until the state is tweenAndLeft again.
-                        UIGame25Root.self.stop = UIGame25Root.StopState.noClick;
-                        UIGame25Root.self.OnStop_Clicked();
+                        UIGame25Root.GetInstance().stop = UIGame25Root.StopState.noClick;
+                        UIGame25Root.GetInstance().OnStop_Clicked();
                     }
                 }
             }
         }
-        UIGame25Root.self.ButtonRestore();
+        UIGame25Root.GetInstance().ButtonRestore();
 	}
 }

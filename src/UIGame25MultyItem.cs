@@ -49,8 +49,8 @@ public	class		UIGame25MultyItem : MonoBehaviour
 	{
 		for(int i=0; i<item.Length; i++)
 		{
-			item[i].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.self.m_Gem[rangeImg[i]];
-			item[i].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.self.m_Multiple[rangeImg[i]];
+			item[i].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Gem[rangeImg[i]];
+			item[i].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Multiple[rangeImg[i]];
 		}
 	}
 	
@@ -130,12 +130,12 @@ public	class		UIGame25MultyItem : MonoBehaviour
 					if(jiluNum == quanshu*7)
 					{
 						jiluNum = 0;
-						item[6].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.self.m_Gem[resultImg[0]];
-						item[6].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.self.m_Multiple[resultImg[0]];
-						item[0].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.self.m_Gem[resultImg[1]];
-						item[0].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.self.m_Multiple[resultImg[1]];
-						item[1].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.self.m_Gem[resultImg[2]];
-						item[1].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.self.m_Multiple[resultImg[2]];
+						item[6].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Gem[resultImg[0]];
+						item[6].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Multiple[resultImg[0]];
+						item[0].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Gem[resultImg[1]];
+						item[0].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Multiple[resultImg[1]];
+						item[1].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Gem[resultImg[2]];
+						item[1].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Multiple[resultImg[2]];
 						DoNewLiner2();
 					}
 					else
@@ -143,8 +143,8 @@ public	class		UIGame25MultyItem : MonoBehaviour
 						// Past the 40 pending symbols, a recycled row keeps its old sprite.
 						if(jiluNum < rangeImg.Length)
 						{
-							item[index].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.self.m_Gem[rangeImg[jiluNum]];
-							item[index].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.self.m_Multiple[rangeImg[jiluNum]];
+							item[index].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Gem[rangeImg[jiluNum]];
+							item[index].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Multiple[rangeImg[jiluNum]];
 						}
 						
 						if(SkipA)
@@ -152,12 +152,12 @@ public	class		UIGame25MultyItem : MonoBehaviour
 							if(jiluNum == pauseNum)
 							{
 								jiluNum = 0;
-								item[6].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.self.m_Gem[resultImg[0]];
-								item[6].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.self.m_Multiple[resultImg[0]];
-								item[0].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.self.m_Gem[resultImg[1]];
-								item[0].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.self.m_Multiple[resultImg[1]];
-								item[1].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.self.m_Gem[resultImg[2]];
-								item[1].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.self.m_Multiple[resultImg[2]];
+								item[6].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Gem[resultImg[0]];
+								item[6].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Multiple[resultImg[0]];
+								item[0].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Gem[resultImg[1]];
+								item[0].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Multiple[resultImg[1]];
+								item[1].Find("ImageBk").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Gem[resultImg[2]];
+								item[1].Find("ImageBk/Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_Multiple[resultImg[2]];
 
 								DoNewLiner2();
 								return;
@@ -231,7 +231,7 @@ public	class		UIGame25MultyItem : MonoBehaviour
 		{
 			t1 = content.DOLocalMoveY(-30f, 0.3f).SetLoops(2, LoopType.Yoyo).OnComplete(()=>
 			{
-				UIGame25Root.self.RollupdateMultyValue(name);
+				UIGame25Root.GetInstance().RollupdateMultyValue(name);
 			});
 		}
 		_curTweenerList.Add(t1);

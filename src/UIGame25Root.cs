@@ -320,7 +320,7 @@ public class UIGame25Root : MonoBehaviour
                 // The exact target is written on completion, because the per-frame values are
                 // truncated to whole numbers.
                 DisPlay_Money(targetNum, text, addComma, padZero, null);
-                SoundManager.GetInstance().stopNumberPass();
+                SoundManager.GetInstance().harmonious();
                 if (delayTime != null)
                 {
                     delayTime();
@@ -495,7 +495,7 @@ public class UIGame25Root : MonoBehaviour
 	/// </summary>
 	public void StopGameOper()
 	{
-        SoundManager.GetInstance().PlayOnShotByLocKey(LocManager.GetInstance().GetTidText(LocalTidConst.LormelixGems_GAME_BTN));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         //停轮
         
         string strReq = JsonUtility.ToJson(new LormelixProto.CS_SUBS_HOLD_REEL
@@ -509,15 +509,15 @@ public class UIGame25Root : MonoBehaviour
     /// </summary>
     void OnClickQuitGame()
     {
-        SoundManager.GetInstance().PlayOnShotByLocKey(LocManager.GetInstance().GetTidText(LocalTidConst.LormelixGems_GAME_BTN));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         GameObject quitGameMsgBoxGo = UIManager.GetInstance().OpenWindow(UIWindowNameDefine.MessageBox);
         UIMessageBoxPage msgbox = quitGameMsgBoxGo.GetComponent<UIMessageBoxPage>();
         if (msgbox != null)
         {
             msgbox.InitMB(
                 MessageBoxType.enMessageBoxType_OK_CACNEL,
-                LocManager.GetInstance().GetText(LocalizationKey.KEY_NOTICE_TITLE),
-                LocManager.GetInstance().GetText(LocalizationKey.KEY_BACKPAGE_BACK_MAKESURE),
+                LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                LocManager.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
                 OnQuitGameMBOpCallback);
         }
     }
@@ -557,7 +557,7 @@ public class UIGame25Root : MonoBehaviour
         totalBetS.text = NumFormat.CoinDivideHundred(int.Parse(go.name) / 10);
         totelBetN = int.Parse(go.name);
         Arrow ();
-        SoundManager.GetInstance().PlayOnShotByLocKey(LocManager.GetInstance().GetTidText(LocalTidConst.LormelixGems_GAME_BET));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BET));
     }
 
 	#region 自己的方法
@@ -613,8 +613,8 @@ public class UIGame25Root : MonoBehaviour
 
 	public void MyStart()
 	{
-		SoundManager.GetInstance().Stop();
-		SoundManager.GetInstance().PlayBg(LocManager.GetInstance().GetTidText(LocalTidConst.LormelixGems_BG), true);
+		SoundManager.GetInstance().stopHarmonyAudio();
+		SoundManager.GetInstance().playLoopBackgroundingEffectSound(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_BG), true);
         // Events 6, 9 and 14 are room enter, game messages and reconnect; OnDestroy removes all
         // three.
         GlobalEventNotify.GetInstance().Subscribe(6, OnRoomEnterCallback);
@@ -942,7 +942,7 @@ public class UIGame25Root : MonoBehaviour
                 // This call overwrites any tip set just above with the generic leave reason text.
                 LobbyManager.GetInstance().SetBackLobbyTips(GameManager.GetLeaveReasonText(pkg.reason));
             }
-            SoundManager.GetInstance().PlayOnShotByLocKey(LocManager.GetInstance().GetTidText(LocalTidConst.LormelixGems_GAME_BTN));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         }
     }
 
@@ -1054,7 +1054,7 @@ public class UIGame25Root : MonoBehaviour
 		}
 		totalBet.text = NumFormat.CoinToString(totelBetN/10);
         totalBetS.text = NumFormat.CoinToString(totelBetN / 10);
-        SoundManager.GetInstance().PlayOnShotByLocKey(LocManager.GetInstance().GetTidText(LocalTidConst.LormelixGems_GAME_BTN));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
     }
     /// <summary>
     /// 下注金额减少
@@ -1079,7 +1079,7 @@ public class UIGame25Root : MonoBehaviour
 		}
 		totalBet.text = NumFormat.CoinToString(totelBetN/10);
         totalBetS.text = NumFormat.CoinToString(totelBetN / 10);
-        SoundManager.GetInstance().PlayOnShotByLocKey(LocManager.GetInstance().GetTidText(LocalTidConst.LormelixGems_GAME_BTN));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
     }
     //处理游戏结束
     public void _onceHandleGameOver()
@@ -1352,20 +1352,20 @@ public class UIGame25Root : MonoBehaviour
 			case 1:
 			case 2:
 			case 3:
-                SoundManager.GetInstance().PlayOnShotByLocKey(LocManager.GetInstance().GetTidText(LocalTidConst.LormelixGems_CARD_TOTALWIN));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_CARD_TOTALWIN));
                 winText.Find("ImageTitle").GetComponent<Image>().sprite = winImg[0];
                 winTextS.Find("ImageTitle").GetComponent<Image>().sprite = winImg[0];
                 winText.gameObject.SetActive(false);
                 winTextS.gameObject.SetActive(false);
                 break;
 			case 5:
-                SoundManager.GetInstance().PlayOnShotByLocKey(LocManager.GetInstance().GetTidText(LocalTidConst.LormelixGems_CARD_MEGAWIN));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_CARD_MEGAWIN));
                 winText.Find("ImageTitle").GetComponent<Image>().sprite = winImg[1];
                 winTextS.Find("ImageTitle").GetComponent<Image>().sprite = winImg[1];
                 break;
 			case 10:
 			case 15:
-                SoundManager.GetInstance().PlayOnShotByLocKey(LocManager.GetInstance().GetTidText(LocalTidConst.LormelixGems_CARD_NICEWIN));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_CARD_NICEWIN));
                 winText.Find("ImageTitle").GetComponent<Image>().sprite = winImg[2];
 				winTextS.Find("ImageTitle").GetComponent<Image>().sprite = winImg[2];
 				break;
@@ -1489,7 +1489,7 @@ public class UIGame25Root : MonoBehaviour
             coinListS.transform.DOLocalMoveY(betArryintS, 0.5f);
             arrowS.transform.localRotation = Quaternion.Euler(0, 0, 180);
         }
-        SoundManager.GetInstance().PlayOnShotByLocKey(LocManager.GetInstance().GetTidText(LocalTidConst.LormelixGems_GAME_BTN));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
     }
 
 

@@ -92,9 +92,9 @@ public class UIGame25Rule : MonoBehaviour
 	{
 		for(int i=0;i<odds.Length;i++)
 		{
-			imgAll[i].sprite = UIGame25Root.Instance.m_BothScrollIcon[odds[i].type - 1];
+			imgAll[i].sprite = UIGame25Root.GetInstance().m_BothScrollIcon[odds[i].type - 1];
 			imgAll[i].transform.Find("TextCoin").GetComponent<Text>().text = odds[i].odds.ToString();
-			imgAllS[i].sprite = UIGame25Root.Instance.m_BothScrollIcon[odds[i].type - 1];
+			imgAllS[i].sprite = UIGame25Root.GetInstance().m_BothScrollIcon[odds[i].type - 1];
 			imgAllS[i].transform.Find("TextCoin").GetComponent<Text>().text = odds[i].odds.ToString();
 		}
 	}

@@ -93,9 +93,9 @@ public class UIGame25ScrollItem : MonoBehaviour
                     if (jiluNum == quanshu * 7)
 					{
 						jiluNum = 0;
-                        item[6].transform.Find("Image").GetComponent<Image>().sprite = UIGame25Root.Instance.m_BothScrollIcon[resultImg[0]];
-                        item[0].transform.Find("Image").GetComponent<Image>().sprite = UIGame25Root.Instance.m_BothScrollIcon[resultImg[1]];
-                        item[1].transform.Find("Image").GetComponent<Image>().sprite = UIGame25Root.Instance.m_BothScrollIcon[resultImg[2]];
+                        item[6].transform.Find("Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_BothScrollIcon[resultImg[0]];
+                        item[0].transform.Find("Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_BothScrollIcon[resultImg[1]];
+                        item[1].transform.Find("Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_BothScrollIcon[resultImg[2]];
                         Continue();
                         return;
 					}
@@ -104,7 +104,7 @@ public class UIGame25ScrollItem : MonoBehaviour
                     // the previous sprite.
                     if (jiluNum < rangeImg.Length)
                     {
-                        item[index].Find("Image").GetComponent<Image>().sprite = UIGame25Root.Instance.m_BothScrollIcon[rangeImg[jiluNum]];
+                        item[index].Find("Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_BothScrollIcon[rangeImg[jiluNum]];
                     }
 
                     if (SkipA)
@@ -114,9 +114,9 @@ public class UIGame25ScrollItem : MonoBehaviour
 						if (jiluNum==pauseNum)
 						{
                             jiluNum = 0;
-                            item[6].transform.Find("Image").GetComponent<Image>().sprite = UIGame25Root.Instance.m_BothScrollIcon[resultImg[0]];
-                            item[0].transform.Find("Image").GetComponent<Image>().sprite = UIGame25Root.Instance.m_BothScrollIcon[resultImg[1]];
-                            item[1].transform.Find("Image").GetComponent<Image>().sprite = UIGame25Root.Instance.m_BothScrollIcon[resultImg[2]];
+                            item[6].transform.Find("Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_BothScrollIcon[resultImg[0]];
+                            item[0].transform.Find("Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_BothScrollIcon[resultImg[1]];
+                            item[1].transform.Find("Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_BothScrollIcon[resultImg[2]];
 
                             Continue();
 						}
@@ -254,7 +254,7 @@ public class UIGame25ScrollItem : MonoBehaviour
 	{
         for (int i = 0; i < item.Length; i++)
         {
-			item[i].Find("Image").GetComponent<Image>().sprite = UIGame25Root.Instance.m_BothScrollIcon[rangeImg[i]];
+			item[i].Find("Image").GetComponent<Image>().sprite = UIGame25Root.GetInstance().m_BothScrollIcon[rangeImg[i]];
 		}
 	}
 

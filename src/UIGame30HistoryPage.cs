@@ -211,7 +211,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     public void GetHistoryRoomById(int roomId)
     { 
        
-        UIPanelManager.OpenPanel(UIPanelManager.RequestLoadingPanel, false);
+        mn.bax(mn.sn, false);
         var csReq = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG();
         csReq.cmd = 302;
         csReq.body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
@@ -227,8 +227,8 @@ public class UIGame30HistoryPage : MonoBehaviour
 
         // The handler is cleared before it is set again so that repeated requests do not register
         // it twice. Event 11 carries the room history reply.
-        GlobalEventNotify.GetInstance().ClearHandleBy(11, OnRecRoomHistroyDetail);
-        GlobalEventNotify.GetInstance().SetHandle(11, OnRecRoomHistroyDetail);
+        GlobalEventNotify.GetInstance().Unsubscribe(11, OnRecRoomHistroyDetail);
+        GlobalEventNotify.GetInstance().Subscribe(11, OnRecRoomHistroyDetail);
     }
             
 
@@ -315,7 +315,7 @@ public class UIGame30HistoryPage : MonoBehaviour
 
     public void ReqRoomHistroyDetail(int roomId)
     {
-        UIPanelManager.OpenPanel(UIPanelManager.RequestLoadingPanel, false);
+        mn.bax(mn.sn, false);
         var csReq = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG();
         csReq.cmd = 302;
         csReq.body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
@@ -329,13 +329,13 @@ public class UIGame30HistoryPage : MonoBehaviour
         string subMsg = JsonUtility.ToJson(csReq);
         NetSender.Send(subMsg, false);
 
-        GlobalEventNotify.GetInstance().ClearHandleBy(11, OnRecRoomHistroyDetail);
-        GlobalEventNotify.GetInstance().SetHandle(11, OnRecRoomHistroyDetail);
+        GlobalEventNotify.GetInstance().Unsubscribe(11, OnRecRoomHistroyDetail);
+        GlobalEventNotify.GetInstance().Subscribe(11, OnRecRoomHistroyDetail);
     }
 
     void OnDestroy()
     {
-        GlobalEventNotify.GetInstance().ClearHandleBy(11, OnRecRoomHistroyDetail);
+        GlobalEventNotify.GetInstance().Unsubscribe(11, OnRecRoomHistroyDetail);
     }
 
 }

@@ -71,7 +71,7 @@ public partial class UIGame30Root : MonoBehaviour {
             return;
         }
         Debug.Log("断线重连");
-        RenteZo<SoundManager>.GetInstance().PlayGameBackGroundAudio();
+        RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
         InitTableInfo();
         ShowAutoOpenUI();
     }
@@ -86,12 +86,12 @@ public partial class UIGame30Root : MonoBehaviour {
         // Other types only log.
         switch (iWinType) {
             case 1:
-                RenteZo<SoundManager>.GetInstance().PlayAudioEffect(RenteZo<LocManager>.GetInstance().GetAudioByKey(Game30SoundKey.FivePoker_Fulsh));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Fulsh));
                 StartCoroutine(winBigBouns.DoMove(score.ToString()));
                 StartCoroutine(winBigBounsS.DoMove(score.ToString()));
                 break;
             case 2:
-                RenteZo<SoundManager>.GetInstance().PlayAudioEffect(RenteZo<LocManager>.GetInstance().GetAudioByKey(Game30SoundKey.FivePoker_Bouns));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Bouns));
                 StartCoroutine(winBigBouns.DoMove(score.ToString()));
                 StartCoroutine(winBigBounsS.DoMove(score.ToString()));
                 break;
@@ -103,7 +103,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     private void BounsPlayEnd() {
         //开启竞猜
-        RenteZo<SoundManager>.GetInstance().PlayAudioEffect(RenteZo<LocManager>.GetInstance().GetAudioByKey(Game30SoundKey.FivePoker_GAME_coinend));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         // This uses betArry.Count - 1 as the index, so betArry must be non-empty when the bonus
         // ends.
         ShowCardTypeNum(betArry.Count - 1);
@@ -115,10 +115,10 @@ public partial class UIGame30Root : MonoBehaviour {
     }
 
     void OnClickExchange() {
-        GameObject pageObj = UIWindowMgr.ShowPageUI(UIWindowMgr.GetMessageBoxPage(), false);
+        GameObject pageObj = mn.bax(mn.zt(), false);
         UIMessageBoxPage messageBox = pageObj.GetComponent<UIMessageBoxPage>();
         if (messageBox != null) {
-            messageBox.Show(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocalizationKeys.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocalizationKeys.KEY_BACKPAGE_BACK_MAKESURE), OnReturnGame);
+            messageBox.Show(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnReturnGame);
         }
 
     }
@@ -268,7 +268,7 @@ public partial class UIGame30Root : MonoBehaviour {
         string retJson = JsonUtility.ToJson(new CS_SUBS_GAME_START() {
             iBet = 0  //随便填一个就行了
         });
-        UIWindowMgr.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "30", 19, retJson);
+        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 19, retJson);
     }
 
     void ShowMoney(string[] path, Text text, string content) {
@@ -291,7 +291,7 @@ public partial class UIGame30Root : MonoBehaviour {
     void IsPlayAudio(AudioClip audio) {
         Debug.Log("当前音乐名称： " + audio.name);
         if (IsPlayBGEffectSound == true) {
-            RenteZo<SoundManager>.GetInstance().PlayBackGroundSound();
+            RenteZo<SoundManager>.GetInstance().SetPause();
         }
         mEffectAudioSource.clip = audio;
         mEffectAudioSource.Play();
@@ -539,14 +539,14 @@ public partial class UIGame30Root : MonoBehaviour {
     }
 
     void OnClickCashExchange() {
-        RenteZo<SoundManager>.GetInstance().PlayAudioEffect(CommonSounds.SystemClick);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("现金兑换");
         // The regular bank page is used off the live app ID or on the Windows player.
         // IsBankRequireRule chooses the vertical variant. The live app on other platforms uses the
         // Gartaro bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID ||
             Application.platform == RuntimePlatform.WindowsPlayer) {
-            GameObject go = UIWindowMgr.ShowPageUI(UIWindowMgr.GetBankPage(), false);
+            GameObject go = mn.bax(mn.baf(), false);
             if (go != null) {
                 if (LoginManager.IsBankRequireRule)  // 判断银行弹框是否按照新的配置
                 {
@@ -562,7 +562,7 @@ public partial class UIGame30Root : MonoBehaviour {
                 }
             }
         } else {
-            GameObject go = UIWindowMgr.ShowPageUI(UIWindowMgr.GetBankGartaroPage(), false);
+            GameObject go = mn.bax(mn.bae(), false);
             if (go != null) {
                 UIBankGartaroPage script = go.GetComponent<UIBankGartaroPage>();
                 if (script != null) {
@@ -590,15 +590,15 @@ public partial class UIGame30Root : MonoBehaviour {
         // is used, so nothing is registered otherwise.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null) {
 
-            GlobalEventNotify.GetInstanceWithoutCreate().RegisterEventHandler(
+            GlobalEventNotify.GetInstanceWithoutCreate().Subscribe(
                 6
                 , new Call(OnDisConnect));
 
-            GlobalEventNotify.GetInstanceWithoutCreate().RegisterEventHandler(
+            GlobalEventNotify.GetInstanceWithoutCreate().Subscribe(
                 9
                 , new Call(OnCallBack));
 
-            GlobalEventNotify.GetInstanceWithoutCreate().RegisterEventHandler(
+            GlobalEventNotify.GetInstanceWithoutCreate().Subscribe(
                 14
                 , new Call(OnGambleClose));
 
@@ -724,19 +724,19 @@ public partial class UIGame30Root : MonoBehaviour {
         //游戏中的话  客户端返回大厅视为游戏逃跑
         if (mGameState == GameState.Gaming && (int)state == 0) {
 
-            GameObject go = UIWindowMgr.ShowPageUI(UIWindowMgr.GetTipsPage(), false);
+            GameObject go = mn.bax(mn.zx(), false);
             if (go != null) {
                 UITipsPage messageBox = go.GetComponent<UITipsPage>();
                 if (messageBox != null) {
 
-                    string backTip = RenteZo<LocManager>.GetInstance().GetGameText(GameLocalizationKeys.KEY_GAME5POKER_BACKTITLE);
+                    string backTip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_BACKTITLE);
                     messageBox.InitTithPage(backTip, 1f);
                 }
             }
             return;
         }
 
-        RenteZo<SoundManager>.GetInstance().PlayAudioEffect(RenteZo<LocManager>.GetInstance().GetAudioByKey(Game30SoundKey.FivePoker_GAME_OUT));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_OUT));
         // The lobby page is popped before OnExitGame runs.
         UIWindowMgr.PopPageUI(UIWindowMgr.LobbyPage);
 

@@ -14,14 +14,14 @@ public partial class UIGame30Root : MonoBehaviour
         {
             // A null check using the non-creating getter, so teardown never creates the notifier
             // just to unregister.
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveCallback(6, OnLMUIMonoBaseReLogin);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(6, OnLMUIMonoBaseReLogin);
             GlobalEventNotify
                     .GetInstanceWithoutCreate()
-                    .RemoveCallback(
+                    .Unsubscribe(
                         9,
                         OnGlobalOpenMainRoomEvent
                     );
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveCallback(14, OnLMAppEnterBackGround);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(14, OnLMAppEnterBackGround);
         }
     }
 
@@ -140,8 +140,8 @@ private void RefreshCardList(int removeIndex)
 
     private void OnClickOdds()
     {
-        SoundManager.GetInstance().PlaySE(LocManager.GetInstance().GetAudioClipByKey(
-                SoundKey.FivePoker_CLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(
+                SFXPoker.FivePoker_CLICK));
         if (!openOdd)
         {
             oddsScrollS.SetActive(true);
@@ -257,8 +257,8 @@ private void RefreshCardList(int removeIndex)
 
     private void OverChangeOdds(int index)
     {
-        SoundManager.GetInstance().PlaySE(LocManager.GetInstance().GetAudioClipByKey(
-                SoundKey.FivePoker_GAME_coinend));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(
+                SFXPoker.FivePoker_GAME_coinend));
 
         myOdds = betArry[index];
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -280,8 +280,8 @@ private void RefreshCardList(int removeIndex)
 
     private void StartChangeOdds(int index)
     {
-        SoundManager.GetInstance().PlaySE(LocManager.GetInstance().GetAudioClipByKey(
-                SoundKey.FivePoker_GAME_coinend));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(
+                SFXPoker.FivePoker_GAME_coinend));
 
         myOdds = betArry[index];
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -296,7 +296,7 @@ private void RefreshCardList(int removeIndex)
         // further balance check.
         if (!isDeal && myMoney < myOdds)
         {
-            string tip = LocManager.GetInstance().GetString(LocKey.KEY_GAME5POKER_BALANCENT);
+            string tip = LocManager.GetInstance().GetText(LocKey.KEY_GAME5POKER_BALANCENT);
             ShowTips(tip);
             return;
         }
@@ -315,10 +315,10 @@ private void RefreshCardList(int removeIndex)
                 openOdd = false;
             }
 
-            SoundManager.GetInstance().PlaySE(LocManager.GetInstance().GetAudioClipByKey(
-                    SoundKey.FivePoker_GAME_START));
-            SoundManager.GetInstance().PlaySE(LocManager.GetInstance().GetAudioClipByKey(
-                    SoundKey.FivePoker_GAME_BET));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(
+                    SFXPoker.FivePoker_GAME_START));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(
+                    SFXPoker.FivePoker_GAME_BET));
             string json = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START() { iBet = myOdds });
             // Message 1 starts a game with the chosen bet, and message 2 below sends the held card
             // indexes.
@@ -326,8 +326,8 @@ private void RefreshCardList(int removeIndex)
         }
         else
         {
-            SoundManager.GetInstance().PlaySE(LocManager.GetInstance().GetAudioClipByKey(
-                    SoundKey.FivePoker_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(
+                    SFXPoker.FivePoker_CLICK));
             JokerPokerProto.CS_SUBS_HOLD_CARD holdCard = new JokerPokerProto.CS_SUBS_HOLD_CARD();
             holdCard.holdCardIndexList = myCard.ToArray();
             for (int i = 0; i < myCard.Count; i++)
@@ -351,8 +351,8 @@ private void RefreshCardList(int removeIndex)
 
     private void OnClickChangeOddsS()
     {
-        SoundManager.GetInstance().PlaySE(LocManager.GetInstance().GetAudioClipByKey(
-                SoundKey.FivePoker_CLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(
+                SFXPoker.FivePoker_CLICK));
         if (openOdd)
         {
             (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200, 0), 0.2f).OnComplete(OddsScollEndS);
@@ -419,8 +419,8 @@ private void RefreshCardList(int removeIndex)
         if (state == SeatRole.mePlayer)
         {
             SoundManager.GetInstance()
-                    .PlaySEOnce(LocManager.GetInstance().GetAudioClipByKey(
-                            SoundKey.FivePoker_CHIPS_FLY));
+                    .playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(
+                            SFXPoker.FivePoker_CHIPS_FLY));
         }
 
         RefreshMoneyJump(myMoney, textMoney, true, false, 0f, -1f);

@@ -86,8 +86,8 @@ public partial class UIGame30Root : MonoBehaviour
             Debug.Log("第一次点击SAVE 保存钱数");
             if (state == SeatRole.mePlayer)
             {
-                RenteZo<SoundManager>.GetInstance().PlayReplayLoopSound(
-                    RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_CHIPS_FLY));
+                RenteZo<SoundManager>.GetInstance().playHarmonyAudio(
+                    RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CHIPS_FLY));
             }
 
             // cardWinType is used as a one-based index, so it must be at least 1 here.
@@ -109,7 +109,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             Debug.Log("第二次点击SAVE 杀掉动画");
             StopCoroutine("StopTextJump"); // 取消金钱动画
-            RenteZo<SoundManager>.GetInstance().Stop();
+            RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
             isAnimScend = false;
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
@@ -193,7 +193,7 @@ public partial class UIGame30Root : MonoBehaviour
             iBet = 0
         };
         var stringToSend = JsonUtility.ToJson(param);
-        ResourceMgr.SendRoomAction(CommandId.CMD_GAME_MESSAGE, "30", 19, stringToSend);
+        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 19, stringToSend);
     }
 
 
@@ -258,14 +258,14 @@ public partial class UIGame30Root : MonoBehaviour
                 Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().strClientBack + ":");
             }
 
-            RenteZo<SoundManager>.GetInstance().PlaySingle(RenteZo<LocManager>.GetInstance().GetAudioClipByName(bh.SevenPoker_GAME_OUT));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_OUT));
         }
     }
 
     private void OnClickChangeOdds()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySingle(
-            RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         if (!openOdd)
         {
             oddsScroll.SetActive(true);
@@ -349,8 +349,8 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnClickMaxBet()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySingle(
-            RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_GAME_coinend));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         // The last betArry entry is taken as the highest bet; an empty betArry gives index -1.
         SwitchOdds(betArry.Count - 1);
         SelectOddsBtns(betArry.Count - 1);
@@ -400,8 +400,8 @@ public partial class UIGame30Root : MonoBehaviour
         ShowSIdleCardImg();
         if (state == SeatRole.mePlayer)
         {
-            RenteZo<SoundManager>.GetInstance().PlayReplayLoopSound(
-                RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_CHIPS_FLY));
+            RenteZo<SoundManager>.GetInstance().playHarmonyAudio(
+                RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CHIPS_FLY));
         }
 
         CountJumpText(myMoney, textMoney);
@@ -490,14 +490,14 @@ public partial class UIGame30Root : MonoBehaviour
         //设置音效
         IsPlayBGEffectSound = true;
         //播放背景的音乐
-        RenteZo<SoundManager>.GetInstance().playBGMusic(
-            RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_BG), true);
-        RenteZo<SoundManager>.GetInstance().PlaySingle(
-            RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_GAME_IN));
+        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(
+            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_BG), true);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_IN));
         // Handlers for events 6, 9 and 14 are registered here.
-        RenteZo<GlobalEventNotify>.GetInstance().RegObserver(6, HandleUpdateRoomDataEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().RegObserver(9, HandleJokerJackpot);
-        RenteZo<GlobalEventNotify>.GetInstance().RegObserver(14, HandleJokerGameGamble);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, HandleUpdateRoomDataEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleJokerJackpot);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, HandleJokerGameGamble);
         OnGameStatus();
         GetCurOdds();
         // Sends the jackpot query every 10 seconds, first after a 10 second delay, until
@@ -531,22 +531,22 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnClickMaxOdds()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySingle(
-            RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_GAME_coinend));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         SwitchOdds(betArry.Count - 1);
         SelectOddsBtns(betArry.Count - 1);
     }
 
     private void OnClickSendWinCoin()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySingle(
-            RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         var param = new CS_SUBS_GAME_START();
         //是赢的钱兑换筹码到gamble界面使用
         param.iBet = (int) myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         var stringToSend = JsonUtility.ToJson(param);
-        ResourceMgr.SendRoomAction(CommandId.CMD_GAME_MESSAGE, "30", 14, stringToSend);
+        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 14, stringToSend);
     }
 
     private void HideOddsScroll()
@@ -564,13 +564,13 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnClickSendDouble()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySingle(
-            RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         var param = new CS_SUBS_GAME_START();
         param.iBet = (int) myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         var stringToSend = JsonUtility.ToJson(param);
-        ResourceMgr.SendRoomAction(CommandId.CMD_GAME_MESSAGE, "30", 12, stringToSend);
+        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 12, stringToSend);
     }
 
     private void HandleGameGambleSelect(SC_SUBS_GAMBLE_SELECT obj)
@@ -622,8 +622,8 @@ public partial class UIGame30Root : MonoBehaviour
             Debug.Log("第一次点击SAVE 保存钱数");
             if (state == SeatRole.mePlayer)
             {
-                RenteZo<SoundManager>.GetInstance().PlayReplayLoopSound(
-                    RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_CHIPS_FLY));
+                RenteZo<SoundManager>.GetInstance().playHarmonyAudio(
+                    RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CHIPS_FLY));
             }
 
             CountJumpText(0,
@@ -644,7 +644,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             Debug.Log("第二次点击SAVE 杀掉动画");
             StopCoroutine("StopTextJump");
-            RenteZo<SoundManager>.GetInstance().Stop();
+            RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
             isAnimScend = false;
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
@@ -666,8 +666,8 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void OnSelectOdds(int index)
     {
-        RenteZo<SoundManager>.GetInstance().PlaySingle(
-            RenteZo<LocManager>.GetInstance().GetAudioClipByName(bg.FivePoker_GAME_coinend));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         myOdds = betArry[index];
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();

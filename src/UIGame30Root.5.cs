@@ -69,7 +69,7 @@ public partial class UIGame30Root : MonoBehaviour
     }//音效开关设置
     private void OpenCashier()
     {
-        SoundManager.GetInstance().cbb(mt.xs);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("现金兑换");
         // Every build except the live app id, and every Windows player, opens the bank27 page.
         // Only the live app on other platforms opens the UIBankGartaroPage.
@@ -179,13 +179,13 @@ public partial class UIGame30Root : MonoBehaviour
     {
 
         IsPlayBGEffectSound = true;
-        SoundManager.GetInstance().cau(LocManager.GetInstance().bvb(bg.FivePoker_BG), true);
-        SoundManager.GetInstance().cbb(LocManager.GetInstance().bvb(bg.FivePoker_GAME_IN));
+        SoundManager.GetInstance().playLoopBackgroundingEffectSound(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_BG), true);
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_IN));
 #region 服务器监听
         // These handlers are registered on every MyStart call.
-        GlobalEventNotify.GetInstance().tc(6, cjm);
-        GlobalEventNotify.GetInstance().tc(9, cjp);
-        GlobalEventNotify.GetInstance().tc(14, OnReconnect);
+        GlobalEventNotify.GetInstance().Subscribe(6, cjm);
+        GlobalEventNotify.GetInstance().Subscribe(9, cjp);
+        GlobalEventNotify.GetInstance().Subscribe(14, OnReconnect);
 #endregion
         cje();
         clo();
@@ -299,24 +299,24 @@ private void RefreshJackpotStart()
         {
             if (mEffectAudioSource.isPlaying)
             {
-                if (SoundManager.GetInstance().cax())
+                if (SoundManager.GetInstance().IsBgPlaying())
                 {
-                    SoundManager.GetInstance().caw();
+                    SoundManager.GetInstance().SetPause();
                 }
             }
             else
             {
-                if (!SoundManager.GetInstance().cax())
+                if (!SoundManager.GetInstance().IsBgPlaying())
                 {
-                    SoundManager.GetInstance().cay();
+                    SoundManager.GetInstance().SetResume();
                 }
             }
         }
         else
         {
-            if (!SoundManager.GetInstance().cax())
+            if (!SoundManager.GetInstance().IsBgPlaying())
             {
-                SoundManager.GetInstance().cay();
+                SoundManager.GetInstance().SetResume();
             }
         }
 
@@ -331,7 +331,7 @@ private void RefreshJackpotStart()
         // this check.
         if (!isDeal && myMoney < myOdds)
         {
-            var lackmsg = LocManager.GetInstance().bul(global::b.KEY_GAME5POKER_BALANCENT);
+            var lackmsg = LocManager.GetInstance().GetText(LocKey.KEY_GAME5POKER_BALANCENT);
             clm(lackmsg);
             return;
         }
@@ -351,8 +351,8 @@ private void RefreshJackpotStart()
                 (oddsScroll.transform as RectTransform).DOSizeDelta(new Vector2(143, 0), 0.2f);
                 openOdd = false;
             }
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().bvb(bg.FivePoker_GAME_START));
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().bvb(bg.FivePoker_GAME_BET));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_START));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_BET));
             JokerPokerProto.CS_SUBS_GAME_START msg = new JokerPokerProto.CS_SUBS_GAME_START();
             msg.iBet = myOdds;
             string sendString = UnityEngine.JsonUtility.ToJson(msg);
@@ -360,7 +360,7 @@ private void RefreshJackpotStart()
         }
         else
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().bvb(bg.FivePoker_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
             JokerPokerProto.CS_SUBS_HOLD_CARD body = new JokerPokerProto.CS_SUBS_HOLD_CARD();
             // Held positions are zero-based card slots in the order they were toggled.
             body.holdCardIndexList = myCard.ToArray();
@@ -436,7 +436,7 @@ private void RefreshJackpotStart()
     /// </summary>
     private void SaveScore()
     {
-        SoundManager.GetInstance().cbb(LocManager.GetInstance().bvb(bg.FivePoker_CLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START body = new JokerPokerProto.CS_SUBS_GAME_START();
 
         // The win is cast to int, so values above int range would wrap.
@@ -495,7 +495,7 @@ private void RefreshJackpotStart()
             // target and zero is returned as the duration.
             if (timeArr.Count <= 0)
             {
-                SoundManager.GetInstance().cbh();
+                SoundManager.GetInstance().harmonious();
                 cle(showScore, scoreText, tweenShow, showWin, null);
                 return 0;
             }
@@ -541,19 +541,19 @@ private void RefreshJackpotStart()
                                     var str = showWin ? "Win : " + j : j.ToString();
                                     var lastIndex = showScore > lastScore ? trueNum : lastScore;
 
-                                    if (mEffectAudioSource != null && SoundManager.GetInstance().IsPlayingEffectSound(mEffectAudioSource))
+                                    if (mEffectAudioSource != null && mEffectAudioSource.isPlaying)
                                     {
                                         // While the effect source is playing, the tick sound fires
                                         // only every fifth step or every second update, which
                                         // keeps the sound from stacking on each frame.
                                         if (calcRollingTicketDataNum(lastIndex, j) % 5 == 0 || count % 2 == 0)
                                         {
-                                            SoundManager.GetInstance().cbg(LocManager.GetInstance().bvb(bg.FivePoker_BG));
+                                            SoundManager.GetInstance().playBackgroundMusicVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_BG));
                                         }
                                     }
                                     else
                                     {
-                                        SoundManager.GetInstance().cbg(LocManager.GetInstance().bvb(bg.FivePoker_BG));
+                                        SoundManager.GetInstance().playBackgroundMusicVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_BG));
                                     }
 
                                     // With tweenShow on, the label text before the last ':' is
@@ -584,7 +584,7 @@ private void RefreshJackpotStart()
    /// <param name="a"></param>
     private void SelectOdds(int a)
     {
-        SoundManager.GetInstance().cbb(LocManager.GetInstance().bvb(bg.FivePoker_GAME_coinend));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         // The index must fall within betArry. Choosing a bet also marks the odds list as open.
         myOdds = betArry[a];
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -651,7 +651,7 @@ private void RefreshJackpotStart()
             }
             if (timeArr.Count <= 0)
             {
-                SoundManager.GetInstance().cbh();
+                SoundManager.GetInstance().harmonious();
                 cle(show, text, tween, win, null);
                 return 0;
             }
@@ -689,17 +689,17 @@ private void RefreshJackpotStart()
                                     var str = win ? "Win : " + scores : scores.ToString();
                                     var lastIndex = show > last ? trueNum : last;
 
-                                    if (mEffectAudioSource != null && SoundManager.GetInstance().IsPlayingEffectSound(mEffectAudioSource))
+                                    if (mEffectAudioSource != null && mEffectAudioSource.isPlaying)
                                     {
                                         if (calcRollingTicketDataNum(lastIndex, scores) % 5 == 0 || count % 2 == 0)
                                         {
-                                            SoundManager.GetInstance().cbg(LocManager.GetInstance().bvb(bg.FivePoker_BG));
+                                            SoundManager.GetInstance().playBackgroundMusicVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_BG));
 
                                         }
                                     }
                                     else
                                     {
-                                        SoundManager.GetInstance().cbg(LocManager.GetInstance().bvb(bg.FivePoker_BG));
+                                        SoundManager.GetInstance().playBackgroundMusicVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_BG));
                                     }
 
                                     text.text = tween ? string.Format("{0}: <color=#FFE491FF>{1:N0}</color>", keysj[keysj.Length - 2], str) : str;
@@ -735,24 +735,24 @@ private void RefreshJackpotStart()
         {
             if (mEffectAudioSource.isPlaying)
             {
-                if (SoundManager.GetInstance().cax())
+                if (SoundManager.GetInstance().IsBgPlaying())
                 {
-                    SoundManager.GetInstance().caw();
+                    SoundManager.GetInstance().SetPause();
                 }
             }
             else
             {
-                if (!SoundManager.GetInstance().cax())
+                if (!SoundManager.GetInstance().IsBgPlaying())
                 {
-                    SoundManager.GetInstance().cay();
+                    SoundManager.GetInstance().SetResume();
                 }
             }
         }
         else
         {
-            if (!SoundManager.GetInstance().cax())
+            if (!SoundManager.GetInstance().IsBgPlaying())
             {
-                SoundManager.GetInstance().cay();
+                SoundManager.GetInstance().SetResume();
             }
         }
     }
@@ -780,7 +780,7 @@ private void RefreshJackpotStart()
     }
     private void Gamble()
     {
-        SoundManager.GetInstance().cbb(LocManager.GetInstance().bvb(bg.FivePoker_CLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START body = new JokerPokerProto.CS_SUBS_GAME_START();
         body.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
@@ -789,7 +789,7 @@ private void RefreshJackpotStart()
     }
     private void RefreshScore()
     {
-        SoundManager.GetInstance().cbb(LocManager.GetInstance().bvb(bg.FivePoker_CLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
 
 
 mn.bax(mn.sm, false);
@@ -847,7 +847,7 @@ mn.bax(mn.sm, false);
             return;
         }
         Debug.Log("断线重连");
-        SoundManager.GetInstance().cbg();
+        SoundManager.GetInstance().stopHarmonyAudio();
         cje();
         clo();
     }

@@ -635,7 +635,7 @@ public partial class UIGame30Root : MonoBehaviour {
 		}
 	}
 	void ToggleOddsScroll () {
-		SoundManager.GetInstance ().PlayerEffect (LocManager.GetInstance ().GetText (msgTxt.FivePoker_CLICK));
+		SoundManager.GetInstance ().playSoundBasedOnVolume (LocManager.GetInstance ().GetPokerSFX (SFXPoker.FivePoker_CLICK));
 		if (openOdd == false) {
 			oddsScroll.SetActive (true);
 			// The height is 60 per bet, capped at 300; 3 bets give 180 and 8 bets give 300.

@@ -83,8 +83,8 @@ public partial class UIGame30Root : MonoBehaviour
                                 fiveHold[index].transform.localRotation =
                                     Quaternion.Euler(0f, 0f, 0f);
                             });
-                        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance()
-                            .bvb(bg.FivePoker_CARD_FLIPPING));
+                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance()
+                            .GetPokerSFX(SFXPoker.FivePoker_CARD_FLIPPING));
                     }
                 );
                 yield return new WaitForSeconds(0.2f);
@@ -151,7 +151,7 @@ public partial class UIGame30Root : MonoBehaviour
         this.winCardType.SetActive(true);
         this.cju(prizeResult.cardList, prizeResult.winCardList);
         RenteZo<SoundManager>.GetInstance()
-            .cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_WIN));
+            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_WIN));
 
         // A winJackPotType of 0 means no jackpot. Otherwise it is a 1-based index into bounsRew.
         if (prizeResult.winJackPotType != 0)

@@ -340,7 +340,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void SendEnterGamble()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         CS_SUBS_GAME_START mGamblePlayer = new CS_SUBS_GAME_START();
         // The win is a long but the request field is int, so the cast truncates any value outside
         // the int range.
@@ -381,8 +381,8 @@ public partial class UIGame30Root : MonoBehaviour
         if (mCutToastP != null)
         {
             mCutToastP.ccp(nf.enMessageBoxType_OK_CACNEL,
-                RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE),
-                RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE),
+                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
                 fagasd
                 );
         }
@@ -395,7 +395,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void SelectLastBet()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_coinend));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         // The last bet index is Count-1, so betArry must not be empty here or the index becomes
         // -1.
         cme(betArry.Count - 1);
@@ -412,7 +412,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void RefreshCoin()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         mn.bax(mn.sm, false);
 
         CS_SUBS_GAME_START mPlayerRef = new CS_SUBS_GAME_START();

@@ -275,28 +275,28 @@ public partial class UIGame30Root : MonoBehaviour
         // player gets a tip instead, so the winnings are not left undecided.
         if (mGameState == GameState.Gaming && state == gameStatus.enGameState_In_RESULT)
         {
-            GameObject tipsObj = MGUIManager.ClickView(MGUIManager.GetTipsViewName(), false);
+            GameObject tipsObj = mn.bax(mn.zx(), false);
             if (tipsObj != null)
             {
                 UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string tips = RenteZo<LocManager>.GetInstance().getLocString(LocKeyEnum.KEY_GAME5POKER_BACKTITLE);
+                    string tips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_BACKTITLE);
                     tipsPage.ShowTips(tips, 1f);
                 }
             }
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlaySouds(RenteZo<LocManager>.GetInstance().GetSoundLocString(SoundNameEnum.FivePoker_GAME_OUT));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_OUT));
         // The loading screen is shown before the leave request goes out; on_SC_LEAVE hides it
         // again when the reply comes back.
-        MGUIManager.PickView(MGUIManager.GameLoadingScreen);
+        MGUIManager.PickView(mn.sn);
         SendLeaveRoom();
     }
 
     void OnSaveBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySouds(RenteZo<LocManager>.GetInstance().GetSoundLocString(SoundNameEnum.FivePoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START saveMsg = new JokerPokerProto.CS_SUBS_GAME_START();
         // The winnings go in the iBet field of a game start message; the cast to int overflows if
         // myWinCoin is more than int.MaxValue.
@@ -305,7 +305,7 @@ public partial class UIGame30Root : MonoBehaviour
         string reqContent = JsonUtility.ToJson(saveMsg);
         // Subcommand 17 asks the server to save winnings, and the result stage restore above
         // checks for the same value.
-        MGUIManager.SendMsg(CommandId.CMD_GAME_MESSAGE, "30", 17, reqContent);
+        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 17, reqContent);
     }
 
     void on_SC_REFLASH_BALANCE(JokerPokerProto.SC_SUBS_REFRESH_BALANCE resultInfo)
@@ -326,7 +326,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         string reqContent = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GM_MESSAGE() { wantCardList = sendCard.ToArray() });
         // Subcommand 16 sends the chosen test-deal cards; on_SC_SUBS_GM_MESSAGE handles the reply.
-        MGUIManager.SendMsg(CommandId.CMD_GAME_MESSAGE, "30", 16, reqContent);
+        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 16, reqContent);
     }
 
     void OnBigBounsMsg(int TriggerType, long bonusScore, long myTotalCoins, long othersRan)
@@ -342,12 +342,12 @@ public partial class UIGame30Root : MonoBehaviour
         switch (TriggerType)
         {
             case 1:
-                RenteZo<SoundManager>.GetInstance().PlaySouds(RenteZo<LocManager>.GetInstance().GetSoundLocString(SoundNameEnum.FivePoker_Fulsh));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Fulsh));
                 StartCoroutine(winBigBouns.ShowBonus(bonusScore.ToString()));
                 StartCoroutine(winBigBounsS.ShowBonus(bonusScore.ToString()));
                 break;
             case 2:
-                RenteZo<SoundManager>.GetInstance().PlaySouds(RenteZo<LocManager>.GetInstance().GetSoundLocString(SoundNameEnum.FivePoker_Bouns));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Bouns));
                 StartCoroutine(winBigBouns.ShowBonus(bonusScore.ToString()));
                 StartCoroutine(winBigBounsS.ShowBonus(bonusScore.ToString()));
                 break;
@@ -365,7 +365,7 @@ public partial class UIGame30Root : MonoBehaviour
         // can play on its own.
         if (IsPlayBGEffectSound)
         {
-            RenteZo<SoundManager>.GetInstance().PauseBGMusic();
+            RenteZo<SoundManager>.GetInstance().SetPause();
         }
         mEffectAudioSource.clip = audio;
         mEffectAudioSource.Play();
@@ -813,7 +813,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         Debug.Log("收到返回房间的消息");
         // The loading screen is hidden whether the leave succeeded or failed.
-        MGUIManager.ClickView(MGUIManager.GameLoadingScreen, false);
+        mn.bax(mn.sn, false);
         if (resultInfo.result == false)
         {
             return;
@@ -854,7 +854,7 @@ public partial class UIGame30Root : MonoBehaviour
                     }
                     Debug.LogError("backReason444:" + LobbyManager.GetInstance().GetBackReason() + ":");
                 }
-                SoundManager.GetInstance().PlaySouds(LocManager.GetInstance().GetSevenPokerSoundLocString(SevenPokerSoundNameEnum.SevenPoker_GAME_OUT));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_OUT));
             }
         }
     }

@@ -46,7 +46,7 @@ public class UIGame30Rule : MonoBehaviour
             objS[i].SetActive(i == 0 ? true : false);
             // Each page must have children named "1" and "2"; Find returns null otherwise and the
             // call throws. "2" shows for t.KEY_IN, "1" for any other language.
-            if (LocManager.GetInstance().buk() == t.KEY_IN)
+            if (LocManager.GetInstance().GetLanguageKey() == LocKey.KEY_IN)
             {
                 obj[i].transform.Find("2").gameObject.SetActive(true);
                 obj[i].transform.Find("1").gameObject.SetActive(false);

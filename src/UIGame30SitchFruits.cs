@@ -265,9 +265,9 @@ public class UIGame30SitchFruits : MonoBehaviour
                     animCardH[i].transform.localRotation = Quaternion.Euler(0, 0, 0);
                 });
                 //翻牌音效
-                SoundManager.GetInstance().PlayEffectSound(
-                        LocManager.GetInstance().GetGameAssets
-                        (AUTOENUM_GameAssets.FivePoker_CARD_FLIPPING)
+                SoundManager.GetInstance().playSoundBasedOnVolume(
+                        LocManager.GetInstance().GetPokerSFX
+                        (SFXPoker.FivePoker_CARD_FLIPPING)
                     );
             });
             animCardS[i].GetComponent<RectTransform>().DOLocalRotate(new Vector3(0, num * -1, 0), 0.25f).SetEase(Ease.Linear).OnComplete(delegate ()
@@ -412,9 +412,9 @@ public class UIGame30SitchFruits : MonoBehaviour
                     animCardH[index].transform.localRotation = Quaternion.Euler(0, 0, 0);
                 });
                 //翻牌音效
-                SoundManager.GetInstance().PlayEffectSound(
-                        LocManager.GetInstance().GetGameAssets
-                        (AUTOENUM_GameAssets.FivePoker_CARD_FLIPPING)
+                SoundManager.GetInstance().playSoundBasedOnVolume(
+                        LocManager.GetInstance().GetPokerSFX
+                        (SFXPoker.FivePoker_CARD_FLIPPING)
                     );
             });
             animCardS[index].GetComponent<RectTransform>().DOLocalRotate(new Vector3(0, dis * -1, 0), 0.25f).SetEase(Ease.Linear).OnComplete(delegate ()

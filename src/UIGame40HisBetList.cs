@@ -22,7 +22,7 @@ public class UIGame40HisBetList : MonoBehaviour
     private List<GameObject> gameObjList = new List<GameObject>();
 
     private fj his = new fj();
-    private List<ob> itemBetList = new List<ob>();
+    private List<UIData> itemBetList = new List<UIData>();
 
     private GameObject perableobj;
 
@@ -73,7 +73,7 @@ public class UIGame40HisBetList : MonoBehaviour
         public long btq;
     };
 
-    ob betListOneCell;
+    UIData betListOneCell;
 
     private void OnDestroy()
     {
@@ -95,17 +95,17 @@ public class UIGame40HisBetList : MonoBehaviour
 
         for (int i = 0; i < itemBetList.Count; i++)
         {
-            if (itemBetList[i].y < showTop && !itemBetList[i].btd)
+            if (itemBetList[i].y < showTop && !itemBetList[i].ob)
             {
                 inRange = false;
                 // A row counts as wanted if either check passes against the add band, which runs
                 // from 600 above to 1000 below the parent's offset.
-                if (itemBetList[i].gjo(parentY + addTopLength, parentY + addBottomLength))
+                if (itemBetList[i].IsContentInPageMiddle(parentY + addTopLength, parentY + addBottomLength))
                 {
                     inRange = true;
                 }
 
-                if (itemBetList[i].gjp(parentY + addTopLength, parentY + addBottomLength))
+                if (itemBetList[i].IsContentInMiddle(parentY + addTopLength, parentY + addBottomLength))
                 {
                     inRange = true;
                 }
@@ -114,35 +114,35 @@ public class UIGame40HisBetList : MonoBehaviour
                 {
                     // A bld of -1 marks a totals row, because OnHistoryReceived builds totals
                     // cells with -1.
-                    if (itemBetList[i].bld == -1)
+                    if (itemBetList[i].kind == -1)
                     {
-                        perableobj = itemPool.glb(LotteryItemPool.a.Money);
+                        perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Money);
 
                         if (perableobj == null)
                         {
                             // A new row is put into the pool and then taken out again, so new and
                             // reused rows leave by the same path.
                             perableobj = Instantiate(allJettonS, setParentS.transform);
-                            itemPool.gkz(perableobj, LotteryItemPool.a.Money);
-                            perableobj = itemPool.glb(LotteryItemPool.a.Money);
+                            itemPool.DelItemPool(perableobj, LotteryItemPool.PoolType.Money);
+                            perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Money);
                         }
 
                         perableobj.transform.Find("TextBet").GetComponent<Text>().text =
-                            mp.bds(itemBetList[i].bla);
+                            mp.bds(itemBetList[i].start);
                         perableobj.transform.Find("TextDis").GetComponent<Text>().text =
-                            mp.bds(itemBetList[i].btj);
+                            mp.bds(itemBetList[i].end);
                         perableobj.transform.Find("TextSub").GetComponent<Text>().text =
-                            mp.bds(itemBetList[i].btk);
+                            mp.bds(itemBetList[i].money);
                     }
-                    else if (itemBetList[i].bte.bld > 0)
+                    else if (itemBetList[i].SelfItemInfo.bld > 0)
                     {
-                        perableobj = itemPool.glb(LotteryItemPool.a.Title);
+                        perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Title);
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItemS[0], setParentS.transform);
-                            itemPool.gkz(perableobj, LotteryItemPool.a.Title);
-                            perableobj = itemPool.glb(LotteryItemPool.a.Title);
+                            itemPool.DelItemPool(perableobj, LotteryItemPool.PoolType.Title);
+                            perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Title);
                         }
 
                         // Every icon child is hidden first, so a reused title row keeps no icon
@@ -152,35 +152,35 @@ public class UIGame40HisBetList : MonoBehaviour
                             perableobj.transform.GetChild(child).gameObject.SetActive(false);
                         }
 
-                        perableobj.transform.GetChild(GetTitleIconIndex(itemBetList[i].bte.bld)).gameObject.SetActive(true);
+                        perableobj.transform.GetChild(GetTitleIconIndex(itemBetList[i].SelfItemInfo.bld)).gameObject.SetActive(true);
 
-                        FillTitle(perableobj, itemBetList[i].bte, 18);
+                        FillTitle(perableobj, itemBetList[i].SelfItemInfo, 18);
                     }
                     else
                     {
                         // Room types 1 and 2 share prefab slot 1, and higher types shift down by
                         // one: 3 uses slot 2, 5 uses slot 4. This must match the slot used for the
                         // cell in OnHistoryReceived, or rows go back to the wrong pool.
-                        roomType = itemBetList[i].bld <= 2 ? 1 : itemBetList[i].bld - 1;
-                        perableobj = itemPool.glb((LotteryItemPool.a) roomType);
+                        roomType = itemBetList[i].kind <= 2 ? 1 : itemBetList[i].kind - 1;
+                        perableobj = itemPool.GetItem((LotteryItemPool.PoolType) roomType);
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItemS[roomType], setParentS.transform);
-                            itemPool.gkz(perableobj, (LotteryItemPool.a) roomType);
-                            perableobj = itemPool.glb((LotteryItemPool.a) roomType);
+                            itemPool.DelItemPool(perableobj, (LotteryItemPool.PoolType) roomType);
+                            perableobj = itemPool.GetItem((LotteryItemPool.PoolType) roomType);
                         }
 
                         // This maps the slot back to the room type for types 3 and up, since slot
                         // + 1 equals bld. Types 1 and 2 both pass 1.
-                        perableobj.GetComponent<oc>().gmn(itemBetList[i].btg,
+                        perableobj.GetComponent<IBetDetailsItem>().OnDataUpdate(itemBetList[i].oneItemInfo,
                             roomType == 1 ? roomType : roomType + 1, true);
                     }
 
 
                     // Storing the row marks the cell as shown, so the !btd test above skips it
                     // next frame.
-                    itemBetList[i].btd = perableobj;
+                    itemBetList[i].ob = perableobj;
                     // Position comes from itemY, not from the cell's own y. For the same row,
                     // itemY sits 62 lower, e.g. a title at cell y 0 is drawn at -62.
                     perableobj.GetComponent<RectTransform>().anchoredPosition = new Vector2(298, itemY[i]);
@@ -203,28 +203,28 @@ public class UIGame40HisBetList : MonoBehaviour
         // an edge from toggling every frame.
         for (int i = 0; i < itemBetList.Count; i++)
         {
-            if (itemBetList[i].btd != null)
+            if (itemBetList[i].ob != null)
             {
                 foundShown = true;
                 outOfRange = true;
-                if (itemBetList[i].gjo(parentY + deleteTopLenght, parentY + deleteBottomLenght))
+                if (itemBetList[i].IsContentInPageMiddle(parentY + deleteTopLenght, parentY + deleteBottomLenght))
                 {
                     outOfRange = false;
                 }
 
-                if (itemBetList[i].gjp(parentY + deleteTopLenght, parentY + deleteBottomLenght))
+                if (itemBetList[i].IsContentInMiddle(parentY + deleteTopLenght, parentY + deleteBottomLenght))
                 {
                     outOfRange = false;
                 }
 
                 if (outOfRange)
                 {
-                    itemBetList[i].btd.SetActive(false);
+                    itemBetList[i].ob.SetActive(false);
                     // The row goes back under the kind it was built as (bti), so the pool hands it
                     // out again only for the same row type.
-                    itemPool.gkz(itemBetList[i].btd, itemBetList[i].bti);
+                    itemPool.DelItemPool(itemBetList[i].ob, itemBetList[i].ItemType);
 
-                    itemBetList[i].btd = null;
+                    itemBetList[i].ob = null;
                 }
             }
             else if (foundShown)
@@ -245,7 +245,7 @@ public class UIGame40HisBetList : MonoBehaviour
     public void bdbh(int okx = 0, bool oky = false)
     {
         Debug.Log("查询BETLIST 信息");
-        itemPool.gky();
+        itemPool.Init();
 
         // The handler is removed before it is added, so repeated queries leave a single
         // subscription.
@@ -276,7 +276,7 @@ public class UIGame40HisBetList : MonoBehaviour
 
             // This runs after the destroys, so pooled entries that refer to those rows are dropped
             // as well.
-            itemPool.glc();
+            itemPool.Clear();
         }
 
         ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY historyLotteryData =
@@ -304,7 +304,7 @@ public class UIGame40HisBetList : MonoBehaviour
     public void gng(int a = 0, bool b = false)
     {
         Debug.Log("查询BETLIST 信息");
-        itemPool.gky();
+        itemPool.Init();
 
         RenteZo<GlobalEventNotify>.GetInstance().td(11, OnHistoryReceived);
         RenteZo<GlobalEventNotify>.GetInstance().tc(11, OnHistoryReceived);
@@ -329,7 +329,7 @@ public class UIGame40HisBetList : MonoBehaviour
                 }
             }
 
-            itemPool.glc();
+            itemPool.Clear();
         }
 
         ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY
@@ -389,7 +389,7 @@ public class UIGame40HisBetList : MonoBehaviour
         float cellY = 0;
         for (int i = his.nb.Count - 1; i >= 0; i--)
         {
-            betListOneCell = new ob(cellY, BuildTitle(his.nb[i]), LotteryItemPool.a.Title);
+            betListOneCell = new UIData(cellY, BuildTitle(his.nb[i]), LotteryItemPool.PoolType.Title);
             cellY -= 116;
             itemBetList.Add(betListOneCell);
             long betTotal = 0;
@@ -397,8 +397,8 @@ public class UIGame40HisBetList : MonoBehaviour
             long actualTotal = 0;
             for (int j = 0; j < his.nb[i].betDetail.Length; j++)
             {
-                betListOneCell = new ob(cellY, his.nb[i].betDetail[j], his.nb[i].roomType,
-                    (LotteryItemPool.a) (his.nb[i].roomType <= 2 ? 1 : his.nb[i].roomType - 1));
+                betListOneCell = new UIData(cellY, his.nb[i].betDetail[j], his.nb[i].roomType,
+                    (LotteryItemPool.PoolType) (his.nb[i].roomType <= 2 ? 1 : his.nb[i].roomType - 1));
                 betTotal += his.nb[i].betDetail[j].betJetton;
                 actualTotal += his.nb[i].betDetail[j].actualBetJetton;
                 itemBetList.Add(betListOneCell);
@@ -408,7 +408,7 @@ public class UIGame40HisBetList : MonoBehaviour
             // Discount is the gap between stated and actual bets: 1000 bet with 900 actual gives
             // 100. Abs keeps it positive whichever total is larger.
             discount = Mathf.Abs(betTotal - actualTotal);
-            betListOneCell = new ob(cellY, betTotal, (long) discount, actualTotal, -1, LotteryItemPool.a.Money);
+            betListOneCell = new UIData(cellY, betTotal, (long) discount, actualTotal, -1, LotteryItemPool.PoolType.Money);
             itemBetList.Add(betListOneCell);
             cellY -= 100;
         }
@@ -428,8 +428,8 @@ public class UIGame40HisBetList : MonoBehaviour
     {
         item.transform.Find("TextRef").GetComponent<Text>().text = "Ref: " + data.btv;
         item.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + mp.bds(data.btq);
-        item.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.gml(data.pa) + " " +
-                                                                     WriteAllCoinData.gmk(data.bld) + "-" +
+        item.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetRangeTieleName(data.pa) + " " +
+                                                                     WriteAllCoinData.GetbetTypeTieleName(data.bld) + "-" +
                                                                      data.periode + " " + data.date;
         item.transform.Find("TextTitle").GetComponent<Text>().fontSize = fontSize;
     }
@@ -485,48 +485,48 @@ public class UIGame40HisBetList : MonoBehaviour
 
         for (int i = 0; i < itemBetList.Count; i++)
         {
-            if (itemBetList[i].y < showTop && !itemBetList[i].btd)
+            if (itemBetList[i].y < showTop && !itemBetList[i].ob)
             {
                 inRange = false;
-                if (itemBetList[i].gjo(parentY + addTopLength, parentY + addBottomLength))
+                if (itemBetList[i].IsContentInPageMiddle(parentY + addTopLength, parentY + addBottomLength))
                 {
                     inRange = true;
                 }
 
-                if (itemBetList[i].gjp(parentY + addTopLength, parentY + addBottomLength))
+                if (itemBetList[i].IsContentInMiddle(parentY + addTopLength, parentY + addBottomLength))
                 {
                     inRange = true;
                 }
 
                 if (inRange)
                 {
-                    if (itemBetList[i].bld == -1)
+                    if (itemBetList[i].kind == -1)
                     {
-                        perableobj = itemPool.glb(LotteryItemPool.a.Money);
+                        perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Money);
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(allJetton, setParent.transform);
-                            itemPool.gkz(perableobj, LotteryItemPool.a.Money);
-                            perableobj = itemPool.glb(LotteryItemPool.a.Money);
+                            itemPool.DelItemPool(perableobj, LotteryItemPool.PoolType.Money);
+                            perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Money);
                         }
 
                         perableobj.transform.Find("TextBet").GetComponent<Text>().text =
-                            mp.bds(itemBetList[i].bla);
+                            mp.bds(itemBetList[i].start);
                         perableobj.transform.Find("TextDis").GetComponent<Text>().text =
-                            mp.bds(itemBetList[i].btj);
+                            mp.bds(itemBetList[i].end);
                         perableobj.transform.Find("TextSub").GetComponent<Text>().text =
-                            mp.bds(itemBetList[i].btk);
+                            mp.bds(itemBetList[i].money);
                     }
-                    else if (itemBetList[i].bte.bld > 0)
+                    else if (itemBetList[i].SelfItemInfo.bld > 0)
                     {
-                        perableobj = itemPool.glb(LotteryItemPool.a.Title);
+                        perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Title);
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItem[0], setParent.transform);
-                            itemPool.gkz(perableobj, LotteryItemPool.a.Title);
-                            perableobj = itemPool.glb(LotteryItemPool.a.Title);
+                            itemPool.DelItemPool(perableobj, LotteryItemPool.PoolType.Title);
+                            perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Title);
                         }
 
                         for (int child = 0; child < 4; child++)
@@ -534,28 +534,28 @@ public class UIGame40HisBetList : MonoBehaviour
                             perableobj.transform.GetChild(child).gameObject.SetActive(false);
                         }
 
-                        perableobj.transform.GetChild(GetTitleIconIndex(itemBetList[i].bte.bld)).gameObject.SetActive(true);
+                        perableobj.transform.GetChild(GetTitleIconIndex(itemBetList[i].SelfItemInfo.bld)).gameObject.SetActive(true);
 
-                        FillTitle(perableobj, itemBetList[i].bte, 25);
+                        FillTitle(perableobj, itemBetList[i].SelfItemInfo, 25);
                     }
                     else
                     {
-                        roomType = itemBetList[i].bld <= 2 ? 1 : itemBetList[i].bld - 1;
-                        perableobj = itemPool.glb((LotteryItemPool.a) roomType);
+                        roomType = itemBetList[i].kind <= 2 ? 1 : itemBetList[i].kind - 1;
+                        perableobj = itemPool.GetItem((LotteryItemPool.PoolType) roomType);
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItem[roomType], setParent.transform);
-                            itemPool.gkz(perableobj, (LotteryItemPool.a) roomType);
-                            perableobj = itemPool.glb((LotteryItemPool.a) roomType);
+                            itemPool.DelItemPool(perableobj, (LotteryItemPool.PoolType) roomType);
+                            perableobj = itemPool.GetItem((LotteryItemPool.PoolType) roomType);
                         }
 
-                        perableobj.GetComponent<oc>().gmn(itemBetList[i].btg,
+                        perableobj.GetComponent<IBetDetailsItem>().OnDataUpdate(itemBetList[i].oneItemInfo,
                             roomType == 1 ? roomType : roomType + 1, true);
                     }
 
 
-                    itemBetList[i].btd = perableobj;
+                    itemBetList[i].ob = perableobj;
                     perableobj.GetComponent<RectTransform>().anchoredPosition = new Vector2(495, itemY[i]);
                     perableobj.transform.localScale = new Vector3(1, 1, 1);
                     perableobj.gameObject.SetActive(true);
@@ -573,25 +573,25 @@ public class UIGame40HisBetList : MonoBehaviour
 
         for (int i = 0; i < itemBetList.Count; i++)
         {
-            if (itemBetList[i].btd != null)
+            if (itemBetList[i].ob != null)
             {
                 foundShown = true;
                 outOfRange = true;
-                if (itemBetList[i].gjo(parentY + deleteTopLenght, parentY + deleteBottomLenght))
+                if (itemBetList[i].IsContentInPageMiddle(parentY + deleteTopLenght, parentY + deleteBottomLenght))
                 {
                     outOfRange = false;
                 }
 
-                if (itemBetList[i].gjp(parentY + deleteTopLenght, parentY + deleteBottomLenght))
+                if (itemBetList[i].IsContentInMiddle(parentY + deleteTopLenght, parentY + deleteBottomLenght))
                 {
                     outOfRange = false;
                 }
 
                 if (outOfRange)
                 {
-                    itemBetList[i].btd.SetActive(false);
-                    itemPool.gkz(itemBetList[i].btd, itemBetList[i].bti);
-                    itemBetList[i].btd = null;
+                    itemBetList[i].ob.SetActive(false);
+                    itemPool.DelItemPool(itemBetList[i].ob, itemBetList[i].ItemType);
+                    itemBetList[i].ob = null;
                 }
             }
             else if (foundShown)

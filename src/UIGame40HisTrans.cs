@@ -1,5 +1,4 @@
 using System;
-using GlobalEvent;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -97,7 +96,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     private void OnLastBtn()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetAudioClipByType(E_Sound.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // The page number stops at 1. The label and items are still redrawn even when it doesn't
         // change.
         if (curTab > 1)
@@ -112,7 +111,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     private void OnNextBtn()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetAudioClipByType(E_Sound.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // allTab is a double from Math.Ceiling, so curTab is compared to it directly.
         if (curTab < allTab)
         {
@@ -159,7 +158,7 @@ public class UIGame40HisTrans : MonoBehaviour
     
     private void OnCloseBtn()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetAudioClipByType(E_Sound.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         UIManager.Instance.CloseWindow(kFenbeNexLogic.UIWindowType.LotteryIndex);
     }
 

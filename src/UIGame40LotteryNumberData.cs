@@ -107,7 +107,7 @@ public class UIGame40LotteryNumberData : MonoBehaviour
     void OnClose()
     {
         // The click sound plays before the panel closes.
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(SoundEffectId.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         PageManager.ClosePanel(PageManager.NumberDataPanel);
     }
 }

@@ -109,18 +109,18 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
                 switch (obj.detail[i].gameShow)
                 {
                     case "2D_FRONT":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetTextValue(GameTypeKeys.KEY_GAMETYPE_2DFRONT);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetTextValue(GameTypeKeys.KEY_GAMETYPE_2DFRONT);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
 
                         break;
                     case "2D_MIDDLE":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetTextValue(GameTypeKeys.KEY_GAMETYPE_2DMIDDLE);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetTextValue(GameTypeKeys.KEY_GAMETYPE_2DMIDDLE);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
 
                         break;
                     case "2D_REAR":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetTextValue(GameTypeKeys.KEY_GAMETYPE_2DREAR);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetTextValue(GameTypeKeys.KEY_GAMETYPE_2DREAR);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
 
                         break;
                 }

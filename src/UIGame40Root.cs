@@ -199,12 +199,10 @@ public class UIGame40Root : MonoBehaviour
     public void MyStart()
     {
         string tips =
-            RenteZo<LocManager>.GetInstance().bum(o.KEY_SENDBETTITLE_);
+            RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SENDBETTITLE_);
         sendText = tips.Replace("{CM}", ",");
         //开始播放背景音乐
-        RenteZo<SoundManager>.GetInstance().cau(
-            RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_LOST_BG),
-            true);
+        RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_LOST_BG));
 
         imageMask.GetComponent<Button>().onClick.AddListener(hka);
         imageMaskS.GetComponent<Button>().onClick.AddListener(hkb);
@@ -226,12 +224,10 @@ public class UIGame40Root : MonoBehaviour
     public void berd()
     {
         string tips =
-            RenteZo<LocManager>.GetInstance().bum(o.KEY_SENDBETTITLE_);
+            RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SENDBETTITLE_);
         sendText = tips.Replace("{CM}", ",");
         //开始播放背景音乐
-        RenteZo<SoundManager>.GetInstance().cau(
-            RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_LOST_BG),
-            true);
+        RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_LOST_BG));
 
         imageMask.GetComponent<Button>().onClick.AddListener(hka);
         imageMaskS.GetComponent<Button>().onClick.AddListener(hkb);
@@ -269,8 +265,7 @@ public class UIGame40Root : MonoBehaviour
 
     private void PlayClickSound()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(
-            RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
     }
 
     private void CreateHorizontalGames()
@@ -827,7 +822,7 @@ public class UIGame40Root : MonoBehaviour
                 gamePageS.transform
                         .Find("GameM/TitleData/TextPool")
                         .GetComponent<Text>().text =
-                    WriteAllCoinData.gml(gameStatus
+                    WriteAllCoinData.GetRangeTieleName(gameStatus
                         .countryType);
                 gamePageS.transform
                         .Find("GameM/TitleData/TextDate")

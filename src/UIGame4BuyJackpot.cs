@@ -126,7 +126,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     {
         // 播放按键音效
         RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.Key);
-        var selfPlayer = RenteZo<LoginManager>.GetInstance().GetLocalPlayerInfo();
+        var selfPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (selfPlayer != null)
 		{
 			var myselfMoney = selfPlayer.coin;
@@ -149,7 +149,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     {
         // 播放按键音效
         RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.Key);
-        var selfPlayer = RenteZo<LoginManager>.GetInstance().GetLocalPlayerInfo();
+        var selfPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (selfPlayer != null)
 		{
 			var myselfMoney = selfPlayer.coin;
@@ -170,7 +170,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     {
         // 播放按键音效
         RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.Key);
-        var selfPlayer = RenteZo<LoginManager>.GetInstance().GetLocalPlayerInfo();
+        var selfPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (selfPlayer != null)
 		{
 			var myselfMoney = selfPlayer.coin;

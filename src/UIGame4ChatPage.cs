@@ -96,7 +96,7 @@ public class UIGame4ChatPage : MonoBehaviour {
 
     public void UpdateGameMoveData(List<string> list, bool bShowChatFirst) {
         // Guests cannot chat. They are forced onto the history tab, and the chat tab is hidden.
-        if (RenteZo<LoginManager>.GetInstance().IsVistorUser() == true) {
+        if (RenteZo<LoginManager>.GetInstance().GetShowChat() == false) {
             bShowChatFirst = false;
             mTapBarChat.gameObject.SetActive(false);
         }
@@ -138,7 +138,7 @@ public class UIGame4ChatPage : MonoBehaviour {
             }
         }
 
-        List<ChatCommonItem> commonItemList = RenteZo<LobbyManager>.GetInstance().GetChatCommonItem("4");
+        List<ChatCommonItem> commonItemList = RenteZo<LobbyManager>.GetInstance().GetChatCommonItemsByGame("4");
         for (int i = 0; i < commonItemList.Count; i++) {
             GameObject tempGameObj = GameObject.Instantiate(mShorMsgPrefabObj);
             if (tempGameObj == null) {
@@ -182,7 +182,7 @@ public class UIGame4ChatPage : MonoBehaviour {
     public void OnClickShortMsgBtn(GameObject go, string str) {
         RenteZo<SoundManager>.GetInstance().Play(SoundType.UI_CLICK);
         AudioManager.PlaySound(AudioManager.GetSendChatMsgSound());
-        RenteZo<LobbyManager>.GetInstance().SendShortMsg(true, str);
+        RenteZo<LobbyManager>.GetInstance().SendChatMessage(true, str);
     }
 
     /// <summary>
@@ -194,7 +194,7 @@ public class UIGame4ChatPage : MonoBehaviour {
         AudioManager.PlaySound(AudioManager.GetSendChatMsgSound());
         // false sends this as an emoji, while the quick-phrase handler passes true for text
         // phrases.
-        RenteZo<LobbyManager>.GetInstance().SendShortMsg(false, str);
+        RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, str);
     }
 
     void Start() {

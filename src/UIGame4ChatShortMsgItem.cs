@@ -29,7 +29,7 @@ public class UIGame4ChatShortMsgItem : MonoBehaviour
     public void SetText(ChatCommonItem item)
     {
         mChatCommonItem = item;
-        string text = LocManager.GetInstance().GetText((LocData.Key)mChatCommonItem.mLocID);
+        string text = LocManager.GetInstance().GetText((LocKey)mChatCommonItem.mLocID);
         mItemText.text = text;
     }
 
@@ -76,7 +76,7 @@ public class UIGame4ChatShortMsgItem : MonoBehaviour
     public void SetContent(ChatCommonItem item)
     {
         mChatCommonItem = item;
-        string text = LocManager.GetInstance().GetText((LocData.Key)mChatCommonItem.mLocID);
+        string text = LocManager.GetInstance().GetText((LocKey)mChatCommonItem.mLocID);
         mItemText.text = text;
     }
 

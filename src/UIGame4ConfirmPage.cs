@@ -211,7 +211,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
 		SoundManager.GetInstance().playSound(SoundName.CLICK);
         if (mConfirmValue != mNoticeBet.iFullPot)
         {
-            SoundManager.GetInstance().playSound("Texas_chips_change");
+            SoundManager.GetInstance().playSoundBasedOnVolume("Texas_chips_change");
         }
 		setRaiseValue(mNoticeBet.iFullPot);
 	}
@@ -220,7 +220,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
 		SoundManager.GetInstance().playSound(SoundName.CLICK);
         if (mConfirmValue != mNoticeBet.iHalfPot)
         {
-            SoundManager.GetInstance().playSound("Texas_chips_change");
+            SoundManager.GetInstance().playSoundBasedOnVolume("Texas_chips_change");
         }
 		setRaiseValue(mNoticeBet.iHalfPot);
 	}
@@ -230,7 +230,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
         Debug.LogError("HandleAddEvent");
         if (mConfirmValue < mMaxRaiseValue)
         {
-            SoundManager.GetInstance().playSound("Texas_chips_change");
+            SoundManager.GetInstance().playSoundBasedOnVolume("Texas_chips_change");
         }
         // This may step past either limit. setRaiseValue clamps it back, and the chip sound only
         // plays when there was room to move.
@@ -243,7 +243,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
         SoundManager.GetInstance().playSound(SoundName.CLICK);
         if (mConfirmValue > mLessRaiseValue)
         {
-            SoundManager.GetInstance().playSound("Texas_chips_change");
+            SoundManager.GetInstance().playSoundBasedOnVolume("Texas_chips_change");
         }
         // Same as add: the value may drop below the minimum here, and setRaiseValue pulls it back
         // up.
@@ -265,14 +265,14 @@ public class UIGame4ConfirmPage : MonoBehaviour
         // label.
         if (ob.iAllInMost>= ob.iMyJetton)
         {
-            mAllInButton.transform.Find("Text").GetComponent<UGUILocText>().setKey(LocKey.KEY_GAME4_SLIDER_ALLIN_BTN);
-            mSliderTitle.setKey(LocKey.KEY_GAME4_SLIDER_ALLIN_TITLE);
+            mAllInButton.transform.Find("Text").GetComponent<UGUILocText>().SetLocType(LocKey.KEY_GAME4_SLIDER_ALLIN_BTN);
+            mSliderTitle.SetLocType(LocKey.KEY_GAME4_SLIDER_ALLIN_TITLE);
             mMaxRaiseValue = ob.iMyJetton;
         }
         else
         {
-            mAllInButton.transform.Find("Text").GetComponent<UGUILocText>().setKey(LocKey.KEY_GAME4_SLIDER_ALLIN_MAX_BTN);
-            mSliderTitle.setKey(LocKey.KEY_GAME4_SLIDER_ALLIN_MAX);
+            mAllInButton.transform.Find("Text").GetComponent<UGUILocText>().SetLocType(LocKey.KEY_GAME4_SLIDER_ALLIN_MAX_BTN);
+            mSliderTitle.SetLocType(LocKey.KEY_GAME4_SLIDER_ALLIN_MAX);
             mMaxRaiseValue = ob.iAllInMost;
         }
 
@@ -357,21 +357,21 @@ public class UIGame4ConfirmPage : MonoBehaviour
 	{
 		SoundManager.GetInstance().playSound(SoundName.CLICK);
 		LobbyManager mLobbyManager = LobbyManager.GetInstance();
-		mLobbyManager.SendUserClickButtonRequest(4, mCallValue);
+		mLobbyManager.SendTexasPokerBet(4, mCallValue);
 		close();
     }
     private void handleFoldEvent()
 	{
 		SoundManager.GetInstance().playSound(SoundName.CLICK);
 		LobbyManager mLobbyManager = LobbyManager.GetInstance();
-		mLobbyManager.SendUserClickButtonRequest(1, 0);
+		mLobbyManager.SendTexasPokerBet(1, 0);
 		close();
 	}
 	private void handleCheckEvent()
 	{
 		SoundManager.GetInstance().playSound(SoundName.CLICK);
 		LobbyManager mLobbyManager = LobbyManager.GetInstance();
-		mLobbyManager.SendUserClickButtonRequest(2, 0);
+		mLobbyManager.SendTexasPokerBet(2, 0);
 		close();
 	}
 	private void handleConfirmEvent()
@@ -392,7 +392,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
 		LobbyManager mLobbyManager = LobbyManager.GetInstance();
 		// The server gets only the extra chips for this action, so chips already put in this turn
 		// are subtracted from the total.
-		mLobbyManager.SendUserClickButtonRequest(type, mConfirmValue - mTurnBet);
+		mLobbyManager.SendTexasPokerBet(type, mConfirmValue - mTurnBet);
 		close();
 	}
 
@@ -449,7 +449,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
         // stays quiet.
         if (mConfirmValue != value2)
         {
-            SoundManager.GetInstance().playSound("Texas_chips_change");
+            SoundManager.GetInstance().playSoundBasedOnVolume("Texas_chips_change");
         }
             mConfirmValue = value2;
 			setButtonStatus(!(value2 == mLessRaiseValue), mCutButton);

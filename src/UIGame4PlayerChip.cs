@@ -16,7 +16,7 @@ public class UIGame4PlayerChip : MonoBehaviour
     /// Shows the chip for chipType with chipCount. chipType is cast to an index into mTypeArray, so
     /// every chip type value needs an entry there or this throws.
     /// </summary>
-    public void bjuo(oo chipType, long chipCount, bool instant = false)
+    public void bjuo(JetType chipType, long chipCount, bool instant = false)
     {
         this.mChipType = chipType;
         this.mChipCount = chipCount;
@@ -124,7 +124,7 @@ public class UIGame4PlayerChip : MonoBehaviour
         }
     }
 
-    public void lkr(oo chipType, long chipCount, bool instant = false)
+    public void lkr(JetType chipType, long chipCount, bool instant = false)
     {
         this.mChipType = chipType;
         this.mChipCount = chipCount;
@@ -192,7 +192,7 @@ public class UIGame4PlayerChip : MonoBehaviour
             this.mCachePos = this.mPlayerChipRootImage.rectTransform.anchoredPosition3D;
         }
         // A check, or a fold with nothing staked, has no chip to move, so it is hidden at once.
-        if (this.mChipType == oo.CHECK || (this.mChipCount == 0L && this.mChipType == oo.FOLD))
+        if (this.mChipType == JetType.CHECK || (this.mChipCount == 0L && this.mChipType == JetType.FOLD))
         {
             this.mPlayerChipRootImage.gameObject.SetActive(false);
             this.mPlayerChipRootImage.rectTransform.anchoredPosition3D = this.mCachePos;
@@ -228,7 +228,7 @@ public class UIGame4PlayerChip : MonoBehaviour
         {
             this.mCachePos = this.mPlayerChipRootImage.rectTransform.anchoredPosition3D;
         }
-        if (this.mChipType == oo.CHECK || (this.mChipCount == 0L && this.mChipType == oo.FOLD))
+        if (this.mChipType == JetType.CHECK || (this.mChipCount == 0L && this.mChipType == JetType.FOLD))
         {
             this.mPlayerChipRootImage.gameObject.SetActive(false);
             this.mPlayerChipRootImage.rectTransform.anchoredPosition3D = this.mCachePos;
@@ -261,12 +261,12 @@ public class UIGame4PlayerChip : MonoBehaviour
     /// <summary>
     /// Only turns the icon on. It does not hide the other type icons.
     /// </summary>
-    public void bjun(oo chipType)
+    public void bjun(JetType chipType)
     {
         this.mTypeArray[(int)chipType].gameObject.SetActive(true);
     }
 
-    public void lkq(oo chipType)
+    public void lkq(JetType chipType)
     {
         this.mTypeArray[(int)chipType].gameObject.SetActive(true);
     }
@@ -299,7 +299,7 @@ public class UIGame4PlayerChip : MonoBehaviour
 
     private Tween chipTween;
 
-    private oo mChipType;
+    private JetType mChipType;
 
     private long mChipCount;
 }

@@ -146,10 +146,10 @@ public class UIGame4ProfilePage : MonoBehaviour
         mHeadIconImage.sprite = UIGame4HallPage.GetIconSprite(iconValue);
         // Only the local user sees a total. It is coin minus the chips at this table; for example,
         // coin 5000 with jetton 1200 shows 3800.
-        if (member.id == LoginManager.GetInstance().GetLocalUser().id)
+        if (member.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
         {
             mChipsAll.gameObject.SetActive(true);
-            mChipsAll.text = LocManager.GetInstance().GetText(LocData.Key.KEY_GAME4_PROFILE_ALLMONEY_PRE) +  Game4GameManager.FormatGold(LoginManager.GetInstance().GetLocalUser().coin - member.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) +  Game4GameManager.FormatGold(LoginManager.GetInstance().GetAccountBaseInfo().coin - member.jetton);
         }
         else
         {
@@ -230,10 +230,10 @@ public class UIGame4ProfilePage : MonoBehaviour
             iconValue = int.Parse(member.icon);
         }
         mHeadIconImage.sprite = UIGame4HallPage.GetIconSprite(iconValue);
-        if(member.id == LoginManager.GetInstance().GetLocalUser().id)
+        if(member.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
     {
             mChipsAll.gameObject.SetActive(true);
-            mChipsAll.text = LocManager.GetInstance().GetText(LocData.Key.KEY_GAME4_PROFILE_ALLMONEY_PRE) + Game4GameManager.FormatGold(LoginManager.GetInstance().GetLocalUser().coin - member.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + Game4GameManager.FormatGold(LoginManager.GetInstance().GetAccountBaseInfo().coin - member.jetton);
         }
         else
     {

@@ -36,19 +36,19 @@ public class UIGame4ResultPage : MonoBehaviour
 		}
 		if (cmpPlayerList[0].cardType == 10)
 		{
-			SoundManager.GetInstance().PlayClips("Texas_cardtype_royalflush");
+			SoundManager.GetInstance().playSoundBasedOnVolume("Texas_cardtype_royalflush");
 		}
 		else if (cmpPlayerList[0].cardType == 9)
 		{
-			SoundManager.GetInstance().PlayClips(string.Empty);
+			SoundManager.GetInstance().playSoundBasedOnVolume(string.Empty);
 		}
 		else if (cmpPlayerList[0].cardType == 8)
 		{
-			SoundManager.GetInstance().PlayClips("Texas_cardtype_fourofakind");
+			SoundManager.GetInstance().playSoundBasedOnVolume("Texas_cardtype_fourofakind");
 		}
 		else if (cmpPlayerList[0].cardType == 7)
 		{
-			SoundManager.GetInstance().PlayClips("Texas_cardtype_fullhouse");
+			SoundManager.GetInstance().playSoundBasedOnVolume("Texas_cardtype_fullhouse");
 		}
 		if (cmpPlayerList[0].cardType - 1 >= 0 && cmpPlayerList[0].cardType - 1 < this.mResultItemArray.Length)
 		{

@@ -127,8 +127,8 @@ public class UIGame4TopTipsPage : MonoBehaviour
     /// </summary>
     private static void onNewBtnDisappearOverCallBack()
     {
-        RenteZo<LobbyManager>.GetInstance().RequestTable(-1);
-        RenteZo<LobbyManager>.GetInstance().SendGameEnter("4", RenteZo<LobbyManager>.GetInstance().GetMeInfo().roomInfo.roomtype, -1, -1);
+        RenteZo<LobbyManager>.GetInstance().SetState(-1);
+        RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown("4", RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
         ApplicationBase.PushUI(ApplicationBase.DefaultUI);
     }
 

@@ -12,7 +12,7 @@ public partial class UIGame5Root : MonoBehaviour
 {
 	void LoadRoomInfo()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body tSC_CMD_ROOM_ENTER_body = LobbyManager.GetInstance().userCache;
+		ClientProto.SC_CMD_ROOM_ENTER_body tSC_CMD_ROOM_ENTER_body = LobbyManager.GetInstance().RoomEnterBody();
 
 		if(tSC_CMD_ROOM_ENTER_body == null)
 		{
@@ -272,7 +272,7 @@ public partial class UIGame5Root : MonoBehaviour
 	void HandleChips(SC_SUBS_ADD_CHIPS msg)
 	{
 		int iChairId = msg.iCharId;
-		int selfID = LobbyManager.GetInstance().GetMyChairId();
+		int selfID = LobbyManager.GetInstance().GetMySeatIndex();
 
 		AllinChip(mGamePlayerList[iChairId].GetChipsImageIndex(),msg.addToJetton);
 
@@ -281,7 +281,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 		if (selfID == iChairId)
 		{
-			FixRoomTexasInfo fixRoomPrivateInfo = JsonUtility.FromJson<FixRoomTexasInfo>(LobbyManager.GetInstance().userCache.roomInfo.fixRoomPrivate);
+			FixRoomTexasInfo fixRoomPrivateInfo = JsonUtility.FromJson<FixRoomTexasInfo>(LobbyManager.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
 
 			// When the new stack reaches the room's maxGold, the add-chips button and any open
 			// add-chips dialog are removed, since no more can be added.
@@ -293,7 +293,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 			// Only the local player's packet balance is debited, using the total the server
 			// reports for this add.
-			LoginManager.GetInstance().OutGold(msg.allPacketJetton);
+			LoginManager.GetInstance().SetAllCoin(msg.allPacketJetton);
 		}
 
 		mGamePlayerList[iChairId].SetUserChip(msg.addToJetton, false);		
@@ -318,7 +318,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 		int iCharId = msg.iCharId;
 		int countDown = msg.remaindSec;
-		int selfID = LobbyManager.GetInstance().GetMyChairId();
+		int selfID = LobbyManager.GetInstance().GetMySeatIndex();
 
 		Debug.LogError("MyChairId:" + selfID +":"+msg.iCharId);
 
@@ -359,7 +359,7 @@ public partial class UIGame5Root : MonoBehaviour
 				// long, so it can size its options for this turn.
 				long startbet = (long)mGamePlayerList[iCharId].GetStartBetChip();
 				long curBet = (long)mGamePlayerList[iCharId].GetCurBetChip();
-				RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioInfoData(EDominoAudioTpped.DOMINO_TRUN_ON));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
 				mTurnBar.Show(msg, startbet, curBet);
 			}
 		}
@@ -429,19 +429,19 @@ public partial class UIGame5Root : MonoBehaviour
 		switch (rt)
 		{
 		case room_type.enRoomType_Smallest:
-			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
 			break;
 		case room_type.enRoomType_Small:
-			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
 			break;
 		case room_type.enRoomType_Medium:
-			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
 			break;
 		case room_type.enRoomType_Large:
-			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LocKey.KEY_ROOMLIST_TAP_LARGE);
+			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
 			break;
 		case room_type.enRoomType_VIP:
-			text = RenteZo<LocManager>.GetInstance().GetLobbyText(LocKey.KEY_ROOMLIST_TAP_VIP);
+			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
 			break;
 		}
 
@@ -472,7 +472,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 	void HandleClosePanle(int command , object data)
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body body = LobbyManager.GetInstance().userCache;
+		ClientProto.SC_CMD_ROOM_ENTER_body body = LobbyManager.GetInstance().RoomEnterBody();
 		if (body == null)
 		{
 			return;
@@ -521,21 +521,21 @@ public partial class UIGame5Root : MonoBehaviour
 		mIsRoomPositionChange = true;
 		// Start and InitRoom register the same listeners and delegates. Running both would
 		// subscribe every handler twice.
-		RenteZo<SoundManager>.GetInstance().PlayBG(RenteZo<LocManager>.GetInstance().GetAudioInfoData(EDominoAudioTpped.DOMINO_BACKGROUND),true);
-		RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioInfoData(EDominoAudioTpped.DOMINO_GAME_IN));
+		RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_IN));
 
 		mSendHandCard = null;
 		mGamePlayerList.Clear();
 		mPublicPokerList.Clear();
 
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.S_COUNTDOWNSTART, HandleCountDownStart);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.S_GAME_LOGIC, HandleTexasLogic);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.S_EXIT_ROOM, ExitRoom);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.S_CANCEL_COUNTDOWN, CancelGame);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.S_GAME_END, HandleGameEnd);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.S_ROOM_EVT_CLOSE, HandleClosePanle);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.BACK_TO_HOME, HandleJoingame);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.LEAVE_GAME, HandleJoingame);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_COUNTDOWNSTART, HandleCountDownStart);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_GAME_LOGIC, HandleTexasLogic);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_EXIT_ROOM, ExitRoom);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_CANCEL_COUNTDOWN, CancelGame);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_GAME_END, HandleGameEnd);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_ROOM_EVT_CLOSE, HandleClosePanle);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.BACK_TO_HOME, HandleJoingame);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.LEAVE_GAME, HandleJoingame);
 
 		mGameResultControl.OnShowPlayerCard += OnShowPlayerSendCard;
 		mGameResultControl.OnShowPot += OnShowPot;
@@ -558,7 +558,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 	void SetGameStatus(SC_SUBS_GAME_STATUS status)
 	{
-        int myChairId = LobbyManager.GetInstance().GetMyChairId();
+        int myChairId = LobbyManager.GetInstance().GetMySeatIndex();
 
 		for (int index = 0; index < status.chairStatusList.Length; ++index)
 		{
@@ -591,8 +591,8 @@ public partial class UIGame5Root : MonoBehaviour
 	{
 		bool result = true;
 
-		ClientProto.AccountBaseInfo user = LoginManager.GetInstance().userCache;
-		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LobbyManager.GetInstance().userCache;
+		ClientProto.AccountBaseInfo user = LoginManager.GetInstance().GetAccountBaseInfo();
+		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LobbyManager.GetInstance().RoomEnterBody();
 
 		if(user != null && enterBody != null)
 		{
@@ -621,21 +621,21 @@ public partial class UIGame5Root : MonoBehaviour
 	void InitRoom()
 	{
 		mIsRoomPositionChange = true;
-		RenteZo<SoundManager>.GetInstance().PlayBG(RenteZo<LocManager>.GetInstance().GetAudioInfoData(EDominoAudioTpped.DOMINO_BACKGROUND),true);
-		RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioInfoData(EDominoAudioTpped.DOMINO_GAME_IN));
+		RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_IN));
 
 		mSendHandCard = null;
 		mGamePlayerList.Clear();
 		mPublicPokerList.Clear();
 
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.S_COUNTDOWNSTART, HandleCountDownStart);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.S_GAME_LOGIC, HandleTexasLogic);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.S_EXIT_ROOM, ExitRoom);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.S_CANCEL_COUNTDOWN, CancelGame);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.S_GAME_END, HandleGameEnd);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.S_ROOM_EVT_CLOSE, HandleClosePanle);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.BACK_TO_HOME, HandleJoingame);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)MsgCMD.LEAVE_GAME, HandleJoingame);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_COUNTDOWNSTART, HandleCountDownStart);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_GAME_LOGIC, HandleTexasLogic);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_EXIT_ROOM, ExitRoom);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_CANCEL_COUNTDOWN, CancelGame);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_GAME_END, HandleGameEnd);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_ROOM_EVT_CLOSE, HandleClosePanle);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.BACK_TO_HOME, HandleJoingame);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.LEAVE_GAME, HandleJoingame);
 
 		mGameResultControl.OnShowPlayerCard += OnShowPlayerSendCard;
 		mGameResultControl.OnShowPot += OnShowPot;
@@ -692,7 +692,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 	void OnClickBackBtn()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioInfoData(EDominoAudioTpped.DOMINO_CLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
 		if (mBackAnimator != null)
 		{
@@ -722,28 +722,28 @@ public partial class UIGame5Root : MonoBehaviour
 		switch ((MsgCMD)gameMsg.nc)
 		{
 			case MsgCMD.S_NOTICE_SHOWDOWN:
-				handleLogicSeq = IsSameLogicSeq(gameMsg.nn.logicSeq);
+				handleLogicSeq = ProcessNeedRevertGame(gameMsg.nn.logicSeq);
 				break;
 			case MsgCMD.S_NOTICE_CHECKCARD:
-				handleLogicSeq = IsSameLogicSeq(gameMsg.ni.logicSeq);
+				handleLogicSeq = ProcessNeedRevertGame(gameMsg.ni.logicSeq);
 				break;
 			case MsgCMD.S_PUBLIC_CARD:
-				handleLogicSeq = IsSameLogicSeq(gameMsg.nd.logicSeq);
+				handleLogicSeq = ProcessNeedRevertGame(gameMsg.nd.logicSeq);
 				break;
 			case MsgCMD.S_SHOW_CARD:
-				handleLogicSeq = IsSameLogicSeq(gameMsg.ne.logicSeq);
+				handleLogicSeq = ProcessNeedRevertGame(gameMsg.ne.logicSeq);
 				break;
 			case MsgCMD.S_NOTICE_BET:
-				handleLogicSeq = IsSameLogicSeq(gameMsg.nf.logicSeq);
+				handleLogicSeq = ProcessNeedRevertGame(gameMsg.nf.logicSeq);
 				break;
 			case MsgCMD.S_ADD_CHIPS:
-				handleLogicSeq = IsSameLogicSeq(gameMsg.ng.logicSeq);
+				handleLogicSeq = ProcessNeedRevertGame(gameMsg.ng.logicSeq);
 				break;
 			case MsgCMD.S_SEND_HAND_CARD:
-				handleLogicSeq = IsSameLogicSeq(gameMsg.nh.logicSeq);
+				handleLogicSeq = ProcessNeedRevertGame(gameMsg.nh.logicSeq);
 				break;
 			case MsgCMD.S_ROOM_CHAIR_CHIP:
-				handleLogicSeq = IsSameLogicSeq(gameMsg.nm.logicSeq);
+				handleLogicSeq = ProcessNeedRevertGame(gameMsg.nm.logicSeq);
 				break;
 		}
 

@@ -22,7 +22,7 @@ public partial class UIGame5Root : MonoBehaviour
     void OnSitdown(int eventId, object body)
     {
         ES_DOMINO_UPDATE_SITDOWN_STATE esDominoUpdateSitdownState = (ES_DOMINO_UPDATE_SITDOWN_STATE)body;
-        int myChair = LobbyManager.Instance.myChair;
+        int myChair = LobbyManager.GetInstance().GetMySeatIndex();
 
         //----------------------------------------------------
         {
@@ -36,7 +36,7 @@ public partial class UIGame5Root : MonoBehaviour
 
             // A stale event from a game that has already ended is dropped. This check must come
             // before any state is changed.
-            if (IsGameEnd(esDominoUpdateSitdownState.st_body.logicSeq))
+            if (ProcessNeedRevertGame(esDominoUpdateSitdownState.st_body.logicSeq))
                 return;
         }
 
@@ -55,18 +55,18 @@ public partial class UIGame5Root : MonoBehaviour
                 UIMessageBoxPage msg = msgPf.GetComponent<UIMessageBoxPage>();
                 if (msg != null)
                 {
-                    msg.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.Instance.GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                    LocManager.Instance.GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitdownFailBoxClosed);
+                    msg.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                    LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitdownFailBoxClosed);
                 }
             }
 
             return;
         }
 
-        SoundManager.Instance.PlayGameSfx(LocManager.Instance.GetSoundPath(UltimatePokerSoundGame5.DOMINO_PLAYER_SIT));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PLAYER_SIT));
 
         RoomMember addMenber = esDominoUpdateSitdownState.st_body.member;
-        SC_CMD_ROOM_ENTER_body room = LobbyManager.Instance.EnterRoomInfo;
+        SC_CMD_ROOM_ENTER_body room = LobbyManager.GetInstance().RoomEnterBody();
         RoomMember[] oldMembers = room.memberlist;
 
         // 如果已经存在该玩家
@@ -101,7 +101,7 @@ public partial class UIGame5Root : MonoBehaviour
         // list, which now includes this player.
         if (mGamePlayerList.Count < 1)
         {
-            ProcessRoomUpdateInfo(LobbyManager.Instance.EnterRoomInfo);
+            ProcessRoomUpdateInfo(LobbyManager.GetInstance().RoomEnterBody());
             if (mIsGameStart)
             {
                 mGamePlayerList[inEvtChair].ShowCacheCardHand();
@@ -109,12 +109,12 @@ public partial class UIGame5Root : MonoBehaviour
         }
         else
         {
-            AccountBaseInfo UserInfo = LoginManager.Instance.LocalAccountInfo;
+            AccountBaseInfo UserInfo = LoginManager.GetInstance().GetAccountBaseInfo();
             if (UserInfo.id == addMenber.id)
             {
                 // Our own sit-down rebuilds the whole table, because the seats are laid out around
                 // the local player.
-                ProcessRoomUpdateInfo(LobbyManager.Instance.EnterRoomInfo);
+                ProcessRoomUpdateInfo(LobbyManager.GetInstance().RoomEnterBody());
                 if (mIsGameStart)
                 {
                     mGamePlayerList[inEvtChair].ShowCacheCardHand();
@@ -212,13 +212,13 @@ public partial class UIGame5Root : MonoBehaviour
     }
     void OnUpDataRoot()
     {
-        if (LobbyManager.Instance.EnterRoomLeaveIndex < 0)
+        if (LobbyManager.GetInstance().GetCurrentChair() < 0)
         {//EnterRoomLeaveIndex
-            int maxPlayer = LobbyManager.Instance.EnterRoomInfo.roomInfo.maxmember;
+            int maxPlayer = LobbyManager.GetInstance().RoomEnterBody().roomInfo.maxmember;
             int mymaxIndex = 0;
             // This is set to 0 first, so the method runs at most once per room entry, even when no
             // open slot reaches the split index.
-            LobbyManager.Instance.EnterRoomLeaveIndex = 0;
+            LobbyManager.GetInstance().SetState(0);
             // This walks the open slots of the current room size in order. It counts how many open
             // slots come before the first open slot at or past the split index, which is 3 for a
             // 5-seat table and 4 otherwise.
@@ -230,7 +230,7 @@ public partial class UIGame5Root : MonoBehaviour
                     {
                         // For example, with maxPlayer = 6 and two open slots before the split, the
                         // index becomes 4.
-                        LobbyManager.Instance.EnterRoomLeaveIndex = maxPlayer- mymaxIndex;
+                        LobbyManager.GetInstance().SetState(maxPlayer- mymaxIndex);
                         return;
                     }
                     else
@@ -307,7 +307,7 @@ public partial class UIGame5Root : MonoBehaviour
     void OnSitdownLockland(int eventId, object body)
     {
         ES_DOMINO_UPDATE_SITDOWN_STATE esDominoUpdateSitdownState = (ES_DOMINO_UPDATE_SITDOWN_STATE)body;
-        int myChair = LobbyManager.Instance.myChair;
+        int myChair = LobbyManager.GetInstance().GetMySeatIndex();
 
         //----------------------------------------------------
         {
@@ -317,7 +317,7 @@ public partial class UIGame5Root : MonoBehaviour
                 return;
             }
 
-            if (IsGameEnd(esDominoUpdateSitdownState.st_body.logicSeq))
+            if (ProcessNeedRevertGame(esDominoUpdateSitdownState.st_body.logicSeq))
                 return;
         }
 
@@ -336,18 +336,18 @@ public partial class UIGame5Root : MonoBehaviour
                 UIMessageBoxPage msg = msgPf.GetComponent<UIMessageBoxPage>();
                 if (msg != null)
                 {
-                    msg.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.Instance.GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                    LocManager.Instance.GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitdownFailBoxClosed);
+                    msg.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                    LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitdownFailBoxClosed);
                 }
             }
 
             return;
         }
 
-        SoundManager.Instance.PlayGameSfx(LocManager.Instance.GetSoundPath(UltimatePokerSoundGame5.DOMINO_PLAYER_SIT));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PLAYER_SIT));
 
         RoomMember addMenber = esDominoUpdateSitdownState.st_body.member;
-        SC_CMD_ROOM_ENTER_body room = LobbyManager.Instance.EnterRoomInfo;
+        SC_CMD_ROOM_ENTER_body room = LobbyManager.GetInstance().RoomEnterBody();
         RoomMember[] oldMembers = room.memberlist;
 
         // 如果已经存在该玩家
@@ -376,7 +376,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mGamePlayerList.Count < 1)
         {
-            ProcessRoomUpdateInfo(LobbyManager.Instance.EnterRoomInfo);
+            ProcessRoomUpdateInfo(LobbyManager.GetInstance().RoomEnterBody());
             if (mIsGameStart)
             {
                 mGamePlayerList[inEvtChair].ShowCacheCardHand();
@@ -384,10 +384,10 @@ public partial class UIGame5Root : MonoBehaviour
         }
         else
         {
-            AccountBaseInfo UserInfo = LoginManager.Instance.LocalAccountInfo;
+            AccountBaseInfo UserInfo = LoginManager.GetInstance().GetAccountBaseInfo();
             if (UserInfo.id == addMenber.id)
             {
-                ProcessRoomUpdateInfo(LobbyManager.Instance.EnterRoomInfo);
+                ProcessRoomUpdateInfo(LobbyManager.GetInstance().RoomEnterBody());
                 if (mIsGameStart)
                 {
                     mGamePlayerList[inEvtChair].ShowCacheCardHand();
@@ -440,7 +440,7 @@ public partial class UIGame5Root : MonoBehaviour
                 mGamePlayerList[j].HideReady();
             }
         }
-        mRoomUniqueId.text = LocManager.Instance.GetText(LocKey.KEY_GAME5_ROOMID_PRE) + obj.gameUniqueId; //房间唯一ID
+        mRoomUniqueId.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + obj.gameUniqueId; //房间唯一ID
         if (obj.gameUniqueId<=0)
         {
             mRoomUniqueId.gameObject.SetActive(false);
@@ -513,7 +513,7 @@ public partial class UIGame5Root : MonoBehaviour
         mAllGameChip = allGameChip;
         Debug.LogError("allGameChip:" + mAllGameChip);
         //新回合，隐藏坐标信息
-        int myChair = LobbyManager.Instance.myChair;
+        int myChair = LobbyManager.GetInstance().GetMySeatIndex();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             mGamePlayerList[i].ShowCoordinateInfo(false, null);
@@ -587,7 +587,7 @@ public partial class UIGame5Root : MonoBehaviour
 
             if (mIsGameStart)
             {
-                AccountBaseInfo UserInfo = LoginManager.Instance.LocalAccountInfo;
+                AccountBaseInfo UserInfo = LoginManager.GetInstance().GetAccountBaseInfo();
                 for (int i = 0; i < mGamePlayerList.Count; i++)
                 {
                     //   20171120新处理逻辑，通过Playing 来确定是否处理下面筹码和能否下注
@@ -647,7 +647,7 @@ public partial class UIGame5Root : MonoBehaviour
                         // room's maxGold limit.
                         if (obj.chairStatusList[HIndex].betType == 1)//弃牌,可以补码
                         {
-                            FixRoomTexasInfo texasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(LobbyManager.Instance.EnterRoomInfo.roomInfo.fixRoomPrivate);
+                            DominoProto.FixRoomTexasInfo texasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(LobbyManager.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
                             if (texasInfo.maxGold > obj.chairStatusList[HIndex].totalJetton)
                             {
                                 mAddChipsButton.gameObject.SetActive(true);
@@ -659,7 +659,7 @@ public partial class UIGame5Root : MonoBehaviour
                         if (obj.chairStatusList[HIndex].lastTurnBuyJackpot > 0)
                         {
                             mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                            mLastTurnBuyJackPotValue.text = LocManager.Instance.GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + obj.chairStatusList[HIndex].lastTurnBuyJackpot;
+                            mLastTurnBuyJackPotValue.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + obj.chairStatusList[HIndex].lastTurnBuyJackpot;
                         }
                         else
                         {
@@ -711,7 +711,7 @@ public partial class UIGame5Root : MonoBehaviour
                 ShowMyAllHandCards(null, obj.leftSendCardTime, !(obj.gamePlayingStatus >= 4));
             }
             
-            int myChairId = LobbyManager.Instance.myChair;
+            int myChairId = LobbyManager.GetInstance().GetMySeatIndex();
             // It is our turn in the snapshot, so betting is started right away instead of waiting
             // for a new notice.
             if (obj.noticeBet != null && myChairId == obj.curOpChair)
@@ -756,7 +756,7 @@ public partial class UIGame5Root : MonoBehaviour
             if (obj.chairStatusList[HIndex].charId==myChair)
             {
                 isExit = true;
-                LoginManager.Instance.UpdateLocalAllPacketJetton(obj.chairStatusList[HIndex].allPacketJetton);
+                LoginManager.GetInstance().SetAllCoin(obj.chairStatusList[HIndex].allPacketJetton);
                 break;
             }
         }
@@ -764,7 +764,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             if (obj.myAllPackageMoney >= 0)
             {
-                LoginManager.Instance.UpdateLocalAllPacketJetton(obj.myAllPackageMoney);
+                LoginManager.GetInstance().SetAllCoin(obj.myAllPackageMoney);
             }
         }
         mPublicPokerList.Clear();
@@ -796,28 +796,28 @@ public partial class UIGame5Root : MonoBehaviour
         switch (evtData.iType)
         {
             case (int)EnSubEvtType.EN_SUBS_NOTICE_START:
-                isGameEnd = IsGameEnd(evtData.startGame.logicSeq);
+                isGameEnd = ProcessNeedRevertGame(evtData.startGame.logicSeq);
                 break;
             case (int)EnSubEvtType.EN_SUBS_NOTICE_PRE_SEL:
-                isGameEnd = IsGameEnd(evtData.preSelect.logicSeq);
+                isGameEnd = ProcessNeedRevertGame(evtData.preSelect.logicSeq);
                 break;
             case (int)EnSubEvtType.EN_SUBS_SEND_HAND_CARD:
-                isGameEnd = IsGameEnd(evtData.sendHandCard.logicSeq);
+                isGameEnd = ProcessNeedRevertGame(evtData.sendHandCard.logicSeq);
                 break;
             case (int)EnSubEvtType.EN_SUBS_GAME_END:
-                isGameEnd = IsGameEnd(evtData.game_end.logicSeq);
+                isGameEnd = ProcessNeedRevertGame(evtData.game_end.logicSeq);
                 break;
             case (int)EnSubEvtType.EN_SUBS_NOTICE_BET:
-                isGameEnd = IsGameEnd(evtData.noticeBet.logicSeq);
+                isGameEnd = ProcessNeedRevertGame(evtData.noticeBet.logicSeq);
                 break;
             case (int)EnSubEvtType.EN_SUBS_PLAYER_BET:
-                isGameEnd = IsGameEnd(evtData.playerBet.logicSeq);
+                isGameEnd = ProcessNeedRevertGame(evtData.playerBet.logicSeq);
                 break;
             case (int)EnSubEvtType.EN_SUBS_PLAYER_ADD:
-                isGameEnd = IsGameEnd(evtData.playerAdd.logicSeq);
+                isGameEnd = ProcessNeedRevertGame(evtData.playerAdd.logicSeq);
                 break;
             case (int)EnSubEvtType.EN_SUBS_BONUS_CHANGE:
-                isGameEnd = IsGameEnd(evtData.bonusJeton.logicSeq);
+                isGameEnd = ProcessNeedRevertGame(evtData.bonusJeton.logicSeq);
                 break;
         }
         if (isGameEnd)
@@ -965,7 +965,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// <param name="obj"></param>
     void RestoreOtherPlayersCards(DominoProto.SC_SUBS_GAME_STATUS obj)
     {
-        int myChair = LobbyManager.Instance.myChair;
+        int myChair = LobbyManager.GetInstance().GetMySeatIndex();
         for (int i = 0; i < obj.chairStatusList.Length; i++)
         {
             // Only other players who are still playing and have not folded get their cards

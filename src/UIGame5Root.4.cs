@@ -51,7 +51,7 @@ public partial class UIGame5Root : MonoBehaviour
         HideAllCountdown();
 
         mIsGameStart = true;
-        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetTextByKey(LocKey.KEY_GAME5_ROOMID_PRE) + res.gameUniqueId;
+        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + res.gameUniqueId;
         if (res.gameUniqueId <= 0)
         {
             mRoomUniqueId.gameObject.SetActive(false);
@@ -119,7 +119,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         OnPotRecv(res.gameUniqueId);
 
-        int userid = RenteZo<LobbyManager>.GetInstance().GetPlayerCharID();
+        int userid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
         bool findLocalPlayer = false;
 
@@ -136,14 +136,14 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 findLocalPlayer = true;
                 // The local player's wallet is refreshed from the server value at round start.
-                RenteZo<LoginManager>.GetInstance().OnPropUpdate(res.playerIdList[i].allPacketJetton);
+                RenteZo<LoginManager>.GetInstance().SetAllCoin(res.playerIdList[i].allPacketJetton);
                 Debug.LogError("myJackPot:" + res.playerIdList[i].lastTurnBuyJackpot + ":" + res.playerIdList[i].thisTurnBuyJackpot);
                 // The "bought jackpot" label shows only for a positive amount. Zero or negative
                 // hides it.
                 if (res.playerIdList[i].lastTurnBuyJackpot > 0)
                 {
                     mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                    mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetTextByKey(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + res.playerIdList[i].lastTurnBuyJackpot;
+                    mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + res.playerIdList[i].lastTurnBuyJackpot;
                 }
                 else
                 {
@@ -240,7 +240,7 @@ public partial class UIGame5Root : MonoBehaviour
             });
         }
         
-        RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_GAME_START));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
     }
 
     /// <summary>
@@ -276,7 +276,7 @@ public partial class UIGame5Root : MonoBehaviour
         HideAllCountdown();
 
         mIsGameStart = true;
-        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetTextByKey(LocKey.KEY_GAME5_ROOMID_PRE) + res.gameUniqueId;
+        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + res.gameUniqueId;
         if (res.gameUniqueId <= 0)
         {
             mRoomUniqueId.gameObject.SetActive(false);
@@ -340,7 +340,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         OnPotRecv(res.gameUniqueId);
 
-        int userid = RenteZo<LobbyManager>.GetInstance().GetPlayerCharID();
+        int userid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
         bool findLocalPlayer = false;
 
@@ -356,12 +356,12 @@ public partial class UIGame5Root : MonoBehaviour
             if (userid == res.playerIdList[i].charId)
             {
                 findLocalPlayer = true;
-                RenteZo<LoginManager>.GetInstance().OnPropUpdate(res.playerIdList[i].allPacketJetton);
+                RenteZo<LoginManager>.GetInstance().SetAllCoin(res.playerIdList[i].allPacketJetton);
                 Debug.LogError("myJackPot:" + res.playerIdList[i].lastTurnBuyJackpot + ":" + res.playerIdList[i].thisTurnBuyJackpot);
                 if (res.playerIdList[i].lastTurnBuyJackpot > 0)
                 {
                     mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                    mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetTextByKey(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + res.playerIdList[i].lastTurnBuyJackpot;
+                    mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + res.playerIdList[i].lastTurnBuyJackpot;
                 }
                 else
                 {
@@ -446,7 +446,7 @@ public partial class UIGame5Root : MonoBehaviour
             });
         }
 
-        RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_GAME_START));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
     }
 
     /// <summary>
@@ -499,7 +499,7 @@ public partial class UIGame5Root : MonoBehaviour
             mTurnBar.HideAllOperationBtnGo();
         }
 
-        int myId = RenteZo<LobbyManager>.GetInstance().GetPlayerCharID();
+        int myId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
         PotCmpRes[] PotresArray = res.GameResult;
         if (PotresArray == null)
@@ -515,7 +515,7 @@ public partial class UIGame5Root : MonoBehaviour
                 // the pk coroutine.
                 if(res.AllPlayerCmpRes[i].CharId == myId)
                 {
-                    RenteZo<LoginManager>.GetInstance().OnPropUpdate(res.AllPlayerCmpRes[i].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(res.AllPlayerCmpRes[i].allPacketJetton);
                 }
             }
         }             
@@ -549,7 +549,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         // historyId is cast straight to LocKey, so it must match a localisation key. The
         // template's placeholders are then replaced one by one.
-        string needAddStr = RenteZo<LocManager>.GetInstance().GetTextByKey((LocKey)historyId);
+        string needAddStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)historyId);
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_NAME, userName);
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_MONEY, ChipFormat.FormatChipNumberLong(otherVal));
 
@@ -602,7 +602,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     void AddHistoryStrAddChip(string name, long val)
     {
-        string needAddStr = RenteZo<LocManager>.GetInstance().GetTextByKey(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
+        string needAddStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_NAME, name);
         // The add-chips line shows the raw number. Other history lines use ChipFormat.
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_MONEY, val.ToString());
@@ -652,7 +652,7 @@ public partial class UIGame5Root : MonoBehaviour
         // that apart from chair 0 being free.
         int ret = 0;
 
-        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 
         if (roomInfo != null)
         {
@@ -717,7 +717,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         UnityEngine.Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
 
-        int myChair = RenteZo<LobbyManager>.GetInstance().GetPlayerCharID();
+        int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
         StandUpEventData temp = (StandUpEventData)cbObject;
 
@@ -743,7 +743,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
 
 
-        ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         ClientProto.RoomMember[] players = roomBody.memberlist;
 
         mGamePlayerList[playerIdIndex].SetMoneyCount(chip);
@@ -802,7 +802,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     void HandleBuyJackpotResSucc(int did, object obj)
     {
-        ShowConfirm(RenteZo<LocManager>.GetInstance().GetTextValue(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+        ShowConfirm(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
 
     #region -------------MJ服务器下发处理------
@@ -816,7 +816,7 @@ public partial class UIGame5Root : MonoBehaviour
         int type = res.betType;
         int m_CharId = res.iCharId;
         long totleBet = res.totalJetton;
-        int userid = RenteZo<LobbyManager>.GetInstance().GetPlayerCharID();
+        int userid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
         if (isAddToBetStr)
         {
@@ -833,14 +833,14 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 mTurnBar.HideAllOperationBtnGo();
             }
-            RenteZo<LoginManager>.GetInstance().OnPropUpdate(res.allPacketJetton);
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(res.allPacketJetton);
 
             // After the local player folds, adding chips is offered again only while their total
             // is below the room's maxGold.
             if (type == (int)PLAYER_BETTYPE.Fold)
             {
                 //更新可加注的上限
-                FixRoomTexasInfo fixRoomTexasInfo3 = JsonUtility.FromJson<FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetRoomInfo().roomInfo.fixRoomPrivate);
+                FixRoomTexasInfo fixRoomTexasInfo3 = JsonUtility.FromJson<FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
                 if (fixRoomTexasInfo3.maxGold > res.totalJetton)
                 {
                     mAddChipsButton.gameObject.SetActive(true);
@@ -850,7 +850,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (type == (int)PLAYER_BETTYPE.Fold)
         {
-            RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_FOLD));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
             mGamePlayerList[m_CharId].ShowGiveupModel();
 
             // The local player keeps their countdown after folding. Other seats lose theirs.
@@ -866,34 +866,34 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (type == (int)PLAYER_BETTYPE.Check)
         {
-            RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_CHECK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CHECK));
         }
         else if (type == (int)PLAYER_BETTYPE.Call)
         {
-            RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_ADD_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (type == (int)PLAYER_BETTYPE.Raise)
         {
-            RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_ADD_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (type == (int)PLAYER_BETTYPE.Bet)
         {
-            RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_ADD_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (type == (int)PLAYER_BETTYPE.Bring)
         {
-            RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_ADD_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (type == (int)PLAYER_BETTYPE.Blind)
         {
-            RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_ADD_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
 
 
         // A zero total plays the all-in voice in addition to the bet-type voice above.
         if (totleBet == 0)
         {
-            RenteZo<SoundManager>.GetInstance().PlayVoices(RenteZo<LocManager>.GetInstance().GetTextValue(VoiceKey.DOMINO_ALL_IN));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
         }
 
         // The seat total animates here. The blind replay at round start relies on this before the

@@ -120,7 +120,7 @@ public partial class UIGame5Root : MonoBehaviour
 						}
                     }
                 }
-                SoundManager.Instance.PlayFx(LocManager.Instance.GetAudioClip(AudioKeyType.DOMINO_GET_CHIPS));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));
                 pPlayer.ShowGetResult(curGetChips, curTotalChips, cmpPlayerList[i].feeJetton);
             }
         }
@@ -177,7 +177,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void RefreshUserBarMode()
     {
-        int chairNum = LobbyManager.Instance.GetMySelfChairNum();
+        int chairNum = LobbyManager.GetInstance().GetMySeatIndex();
         if (chairNum < 0)
             return;
         long maxBetCoin = 0;
@@ -247,12 +247,12 @@ public partial class UIGame5Root : MonoBehaviour
 
     void OnEscapeGesture(Gesture gesture)
     {
-        LobbyManager.Instance.SendEvent((int)LobbyEvent.CMD_OPEN_MENU);
+        LobbyManager.GetInstance().SendEvent((int)LobbyEvent.CMD_OPEN_MENU);
     }
 
     void OnEscapeGestureEnd(Gesture gesture)
     {
-        LobbyManager.Instance.SendEvent((int)LobbyEvent.CMD_OPEN_MENU);
+        LobbyManager.GetInstance().SendEvent((int)LobbyEvent.CMD_OPEN_MENU);
     }
 
     void HandleUpdateOtherRoomPlayerDataEvent(int nEventID, object oEventArgs)
@@ -269,7 +269,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void StartGame(int nEventID, object oEventArgs)
     {
-        SC_CMD_ROOM_ENTER_body pRoomEnter = LobbyManager.Instance.GetRoomEnterTable();
+        SC_CMD_ROOM_ENTER_body pRoomEnter = LobbyManager.GetInstance().RoomEnterBody();
         if (pRoomEnter == null)
             return;
         // On reconnect, a nonzero logicSeq equal to the one already held means this round is
@@ -277,7 +277,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (pRoomEnter.isReconnect)
         {
             FixRoomInfo roomInfo = pRoomEnter.roomInfo;
-            FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<FixRoomTexasInfo>(roomInfo.fixRoomPrivate);
+            DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo.fixRoomPrivate);
             if (fixRoomInfo.gameStatus.logicSeq != 0 && fixRoomInfo.gameStatus.logicSeq == mLogicSeq)
                 return;
         }
@@ -299,13 +299,13 @@ public partial class UIGame5Root : MonoBehaviour
 
     void BuyCoinEvent()
     {
-        SoundManager.Instance.PlayFx(LocManager.Instance.GetAudioClip(AudioKeyType.DOMINO_CLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
-        long playerCoin = LoginManager.Instance.GetLocalPlayer().coin;
-        SC_CMD_ROOM_ENTER_body pRoomEnter = LobbyManager.Instance.GetRoomEnterTable();
+        long playerCoin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
+        SC_CMD_ROOM_ENTER_body pRoomEnter = LobbyManager.GetInstance().RoomEnterBody();
         DominoProto.FixRoomTexasInfo pFixRoomTexasInfo =
             JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(pRoomEnter.roomInfo.fixRoomPrivate);
-        int chairNum = LobbyManager.Instance.GetMySelfChairNum();
+        int chairNum = LobbyManager.GetInstance().GetMySeatIndex();
         if (chairNum < 0)
             return;
         long curExistCoin = mGamePlayerList[chairNum].GetCurTableCoin();
@@ -340,7 +340,7 @@ public partial class UIGame5Root : MonoBehaviour
             UIGame5Player player = mGamePlayerList[giveUpChair];
             player.ShowChip(returnChip);
             player.TweenFlyGold(giveUpChips, 0.5f);
-            SoundManager.Instance.PlayFx(LocManager.Instance.GetAudioClip(AudioKeyType.DOMINO_MOVE_CHIPS));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_MOVE_CHIPS));
         }
         else
         {
@@ -350,7 +350,7 @@ public partial class UIGame5Root : MonoBehaviour
             t = new WaitForSeconds(0.1f);
             yield return t;
             chip.transform.DOLocalMove(Vector3.zero, 0.5f);
-            SoundManager.Instance.PlayFx(LocManager.Instance.GetAudioClip(AudioKeyType.DOMINO_MOVE_CHIPS));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_MOVE_CHIPS));
         }
     }
 
@@ -359,7 +359,7 @@ public partial class UIGame5Root : MonoBehaviour
         long startNum = 0;
         // The label may show the all-in text in place of a number, so the count starts from zero
         // in that case; any other text without commas must parse as a long, or long.Parse throws.
-        if (numText.text != LocManager.Instance.GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN))
+        if (numText.text != LocManager.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN))
         {
             startNum = long.Parse(numText.text.Replace(",", string.Empty));
         }
@@ -380,11 +380,11 @@ public partial class UIGame5Root : MonoBehaviour
     {
         // The local index is worked out only while it is unset (negative); it starts at 0 and is
         // moved only when an open slot is found at or past the threshold.
-        if (LobbyManager.Instance.GetLocalIndex() < 0)
+        if (LobbyManager.GetInstance().GetCurrentChair() < 0)
         {
-            int maxmember = LobbyManager.Instance.GetRoomEnterTable().roomInfo.maxmember;
+            int maxmember = LobbyManager.GetInstance().RoomEnterBody().roomInfo.maxmember;
             int curTableNumCount = 0;
-            LobbyManager.Instance.SetLocalIndex(0);
+            LobbyManager.GetInstance().SetState(0);
             for (int i = 0; i < mSetOpenSet.GetLength(1); i++)
             {
                 if (mSetOpenSet[maxmember, i] > 0)
@@ -393,7 +393,7 @@ public partial class UIGame5Root : MonoBehaviour
                     // index becomes maxmember minus the number of open slots counted before it.
                     if (i >= (mMaxTableNum == 5 ? 3 : 4))
                     {
-                        LobbyManager.Instance.SetLocalIndex(maxmember - curTableNumCount);
+                        LobbyManager.GetInstance().SetState(maxmember - curTableNumCount);
                         return;
                     }
                     curTableNumCount++;
@@ -481,7 +481,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     void PlayDealCardAnim()
     {
-        SC_CMD_ROOM_ENTER_body pRoomEnter = LobbyManager.Instance.GetRoomEnterTable();
+        SC_CMD_ROOM_ENTER_body pRoomEnter = LobbyManager.GetInstance().RoomEnterBody();
         if (pRoomEnter != null)
         {
             if (!string.IsNullOrEmpty(PlayerWinHisStr))
@@ -571,9 +571,9 @@ public partial class UIGame5Root : MonoBehaviour
                     }
                 }
             }
-            LobbyManager.Instance.SendEvent((int)LobbyEvent.CMD_SCREEN_ESCAPE);
-            LobbyManager.Instance.SendEvent((int)LobbyEvent.CMD_UPDATE_WRAPSCORE_DATA);
-            LobbyManager.Instance.SendEvent((int)LobbyEvent.CMD_CLOSE_WRAPSCOREPAGE);
+            LobbyManager.GetInstance().SendEvent((int)LobbyEvent.CMD_SCREEN_ESCAPE);
+            LobbyManager.GetInstance().SendEvent((int)LobbyEvent.CMD_UPDATE_WRAPSCORE_DATA);
+            LobbyManager.GetInstance().SendEvent((int)LobbyEvent.CMD_CLOSE_WRAPSCOREPAGE);
 
             if (pRoomEnter.isReconnect == true)
             {
@@ -583,7 +583,7 @@ public partial class UIGame5Root : MonoBehaviour
                     UITipsPage tips = uiTips.GetComponent<UITipsPage>();
                     if (tips != null)
                     {
-                        tips.Show(LocManager.Instance.GetText(LocKey.KEY_GAME5_REVERT_OVER), 1f);
+                        tips.Show(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER), 1f);
                     }
                 }
             }
@@ -598,8 +598,8 @@ public partial class UIGame5Root : MonoBehaviour
                 Debug.LogError("fixRoomPrivate is null !!");
             }
             // The room's private settings arrive as a JSON string and are parsed with JsonUtility
-            // into FixRoomTexasInfo.
-            FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(roomInfoPrivateStr);
+            // into DominoProto.FixRoomTexasInfo.
+            DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfoPrivateStr);
 
             mFixRoomTexasInfoCache = fixRoomTexasInfo;
 
@@ -691,7 +691,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void RefreshBuyJackpotAndChat()
     {
-        int chairNum = LobbyManager.Instance.GetMySelfChairNum();
+        int chairNum = LobbyManager.GetInstance().GetMySeatIndex();
         if (chairNum < 0)
         {
             mGame4BuyJackpot.gameObject.SetActive(false);
@@ -726,7 +726,7 @@ public partial class UIGame5Root : MonoBehaviour
     private int GetFirstEmptyChair()
     {
         int emptyChair = 0;
-        SC_CMD_ROOM_ENTER_body pRoomEnter = LobbyManager.Instance.GetRoomEnterTable();
+        SC_CMD_ROOM_ENTER_body pRoomEnter = LobbyManager.GetInstance().RoomEnterBody();
         if (pRoomEnter != null)
         {
             int memberCount = pRoomEnter.memberlist.Length;
@@ -819,7 +819,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (Time.time > mNextQueryJeackPotTime && !gameObject.name.ToLower().EndsWith("v"))
         {
             mNextQueryJeackPotTime = Time.time + 10f;
-            LobbyManager.Instance.QueryJackpot();
+            LobbyManager.GetInstance().QueryJackpot();
         }
         if (mCheckCardEndTime > 0f)
         {
@@ -828,7 +828,7 @@ public partial class UIGame5Root : MonoBehaviour
             // seconds left shows as 3.
             if (mCheckCardEndTime > Time.realtimeSinceStartup && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
             {
-                string checkCardTimeStr = LocManager.Instance.GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
+                string checkCardTimeStr = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
                 mCheckCardTimeText.text = checkCardTimeStr.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
             }
             else
@@ -857,7 +857,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         // Players are listed in seat order starting from the local player's index and wrapping
         // around, so entry 0 is the local player's seat.
-        int i = LobbyManager.Instance.GetMySelfSeatIndex();
+        int i = LobbyManager.GetInstance().GetMySeatIndex();
         int cur = HandlePlayerIndexEvent(i);
 
         RefreshOpenSeats();
@@ -901,7 +901,7 @@ public partial class UIGame5Root : MonoBehaviour
             }
         }
 
-        SC_CMD_ROOM_ENTER_body pRoomEnter = LobbyManager.Instance.GetRoomEnterTable();
+        SC_CMD_ROOM_ENTER_body pRoomEnter = LobbyManager.GetInstance().RoomEnterBody();
 
         RoomMember[] listTemp = pRoomEnter.memberlist;
         // Each member is bound through its chair number as the index into the rotated list, so
@@ -914,7 +914,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     void AddGameStartHistory(int gameNum)
     {
-        string historyMsg = LocManager.Instance.GetText(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
+        string historyMsg = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
         historyMsg = historyMsg.Replace(MOVEHIS_KEY_GAMENUM, gameNum.ToString());
         historyMsg += "\n";
         AddHistoryMsg(historyMsg);

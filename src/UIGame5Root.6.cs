@@ -30,7 +30,7 @@ public partial class UIGame5Root : MonoBehaviour
                 break;
             }
         }
-        int chiarId = RenteZo<LobbyManager>.GetInstance().GetMyChairId();
+        int chiarId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         bool isWatch = IsLooker();
 
         // Builds the deal order as firstIndex+1..end, then 0..firstIndex, keeping only playing
@@ -159,7 +159,7 @@ public partial class UIGame5Root : MonoBehaviour
         track.TimeScale = 3.2f;
         track.SetAnimation(0, mGrilFaPaiAniName, true);
         mNowIsFaPaiAni = true;
-        SoundManager.GetInstance ().PlayEffect (LocManager.GetInstance ().GetAudioClip (AudioEnum.DOMINO_SEND_CARD));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SEND_CARD));
         // Ends after a quarter second per card, plus 0.5 s, plus table time. For example, 8 cards
         // and 10 s of table time end 12.5 s from now.
         mCheckCardEndTime = sendCardCount / 4f + 0.5f + mCountTableTime + Time.realtimeSinceStartup;
@@ -312,7 +312,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (Time.time > mNextQueryJeackPotTime && !gameObject.name.ToLower().EndsWith("v"))
         {
             mNextQueryJeackPotTime = Time.time + 10f;
-            RenteZo<LobbyManager>.GetInstance().QueryRoomJetPot();
+            RenteZo<LobbyManager>.GetInstance().QueryJackpot();
         }
 
         if (mCheckCardEndTime > 0f)
@@ -367,7 +367,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             if (mNowIsFaPaiAni)
             {
-                SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_SEND_CARD));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SEND_CARD));
             }
         }
     }
@@ -393,7 +393,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     void OnClickChat()
     {
-        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mChatAnimator != null)
         {
             mChatAnimator.Play("ui_quan", 0, 0f);
@@ -529,7 +529,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             if (mNowIsFaPaiAni)
             {
-                SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_SEND_CARD));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SEND_CARD));
             }
 
         }
@@ -560,7 +560,7 @@ public partial class UIGame5Root : MonoBehaviour
         // no cards counted as pre-dealt.
         StartSendPlayerCard(a.cardList, 5000000, a.isFirstTurn);
         
-        int cid = RenteZo<LobbyManager>.GetInstance().GetMyChairId();
+        int cid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         // Chair -1 (not seated) and hands of fewer than two cards skip showing the player's own
         // cards.
         if (cid >= 0 && a.cardList != null && a.cardList.Length > 1)
@@ -588,7 +588,7 @@ public partial class UIGame5Root : MonoBehaviour
         // one, playing a flip sound for each.
         DominoProto.CmpPlayer []tempCp = a.AllPlayerCmpRes;
 
-        int chiarId = RenteZo<LobbyManager>.GetInstance().GetMyChairId();
+        int chiarId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         for (int i = 0; i < mGamePlayerList.Count; i ++)
         {
             mGamePlayerList[i].ResetCardCompareResult ();
@@ -597,8 +597,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             if (chiarId != tempCp[i].CharId)
             {
-                SoundManager.GetInstance().PlayEffect(
-                    LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_FLIPPING_CARDS));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FLIPPING_CARDS));
 
                 mGamePlayerList[tempCp[i].CharId].SetCardCompareResult(tempCp[i].holeCards, tempCp[i].directOver);
             }
@@ -642,7 +641,7 @@ public partial class UIGame5Root : MonoBehaviour
         int id = a.iCharId;
         long total = a.totalJetton;
         
-        int mine = RenteZo<LobbyManager>.GetInstance().GetMyChairId();
+        int mine = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
         if (mbCanPlaySe)
         {
@@ -660,14 +659,14 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 mTurnBar.RefreshBtnBySendSC ();
             }
-            RenteZo<LoginManager>.GetInstance().UpdateUserGold(a.allPacketJetton);//更新玩家携带的金币
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(a.allPacketJetton);//更新玩家携带的金币
             
             // Type 1 is treated as a fold here. The add-chips button appears when the room maximum
             // is above the remaining stack.
             if (type == 1)
             {
-                FixRoomTexasInfo mUiTexasRoomInfo = JsonUtility.FromJson<FixRoomTexasInfo>(
-                    RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.fixRoomPrivate);
+                DominoProto.FixRoomTexasInfo mUiTexasRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(
+                    RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
 
                 if (mUiTexasRoomInfo.maxGold > a.totalJetton)
                 {
@@ -678,7 +677,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (type == 1)
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_FOLD));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
             mGamePlayerList[id].StopRandomDo ();
             if (id != mine)
             {
@@ -692,33 +691,33 @@ public partial class UIGame5Root : MonoBehaviour
         }
         if (type == 2)
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_CHECK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CHECK));
         }
         else if (type == 4)
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_ADD_CHIPS));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (type == 8)
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_ADD_CHIPS));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (type == 5)
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_ADD_CHIPS));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (type == 7)
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_ADD_CHIPS));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (type == 6)
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_ADD_CHIPS));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
 
         // Zero chips left after the bet also plays the all-in sound.
         if (total == 0)
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_ALL_IN));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
         }
         mGamePlayerList[id].SetPlayerChips(total, true);
 
@@ -750,7 +749,7 @@ public partial class UIGame5Root : MonoBehaviour
         int chairId = a.iCharId;
         int leftTime = a.remaindSec;
 
-        int mChairId = RenteZo<LobbyManager>.GetInstance().GetMyChairId();
+        int mChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         Debug.LogError("MyChairId:" + mChairId + ":" + a.iCharId);
         //重新开始check计时
         mCheckCardEndTime = Time.realtimeSinceStartup - 1;
@@ -785,7 +784,7 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 long curBet = mGamePlayerList[chairId].GetChips();
                 long turnType = mGamePlayerList[chairId].GetMaxIndexBigBid();
-                RenteZo<SoundManager>.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_TRUN_ON));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
                 mTurnBar.InitTurnData(a, curBet, turnType);
             }
         }
@@ -839,7 +838,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void QueryPlayerList()
     {
-        int mChairId = RenteZo<LobbyManager>.GetInstance().GetMyChairId();
+        int mChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
         if (mChairId >= 0)
         {
@@ -894,7 +893,7 @@ public partial class UIGame5Root : MonoBehaviour
     void UpdateStandUpEvent(int message, object data)
     {
         Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
-        int mChairId = RenteZo<LobbyManager>.GetInstance().GetMyChairId();
+        int mChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
         NotifyLeaveEventParams eventParam = (NotifyLeaveEventParams)data;
         // Notices older than the current logic sequence are dropped.
@@ -917,7 +916,7 @@ public partial class UIGame5Root : MonoBehaviour
             mAddChipsButton.gameObject.SetActive(false);
         }
 
-        SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] memberlist = enterBody.memberlist;
         mGamePlayerList[cid].RefreshChangeSeatPlayerChipString(chips);
 

@@ -76,21 +76,21 @@ public partial class UIGame5Root : MonoBehaviour
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
             //玩家加入
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener((int)NotifyEntityEnum.PlayerEnterEvent, OnPlayerEnterEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.PlayerEnterEvent, OnPlayerEnterEvent);
             //玩家离开
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener((int)NotifyEntityEnum.PlayerLeaveEvent, OnPlayerLeaveEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.PlayerLeaveEvent, OnPlayerLeaveEvent);
             //发牌结果
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener((int)NotifyEntityEnum.UISendResult, OnUISendResult);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.UISendResult, OnUISendResult);
             //房间数据刷新
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener((int)NotifyEntityEnum.RoomDataUpdateEvent, OnRoomDataUpdateEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.RoomDataUpdateEvent, OnRoomDataUpdateEvent);
             //游戏开始
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener((int)NotifyEntityEnum.StartGameSitDownEvent, OnStartGameSitDownEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.StartGameSitDownEvent, OnStartGameSitDownEvent);
             //游戏结束
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener((int)NotifyEntityEnum.GameEndEvent, OnGameEndEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.GameEndEvent, OnGameEndEvent);
             //游戏预选牌
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener((int)NotifyEntityEnum.PreSelection, OnPreSelection);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.PreSelection, OnPreSelection);
             //广播池子
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener((int)NotifyEntityEnum.UpdatePotList, OnPreSelection);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.UpdatePotList, OnPreSelection);
         }
 
         //SenReceiveData结果
@@ -157,14 +157,14 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void InsertRoomHistiry(string playerName)
     {
-        string s = LocManager.GetInstance().GetString(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
+        string s = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
         s = s.Replace(MOVEHIS_KEY_NAME, playerName);
         AddIntoMoveHistory(s);
     }
 
     private void AddStartGameHistory(int gameNum)
     {
-        string s = LocManager.GetInstance().GetString(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
+        string s = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
         s = s.Replace(MOVEHIS_KEY_GAMENUM, gameNum.ToString());
         // The start line gets an extra newline to set it apart from the move lines that follow.
         s += "\n";
@@ -174,7 +174,7 @@ public partial class UIGame5Root : MonoBehaviour
     //操作提示
     private void ProcessTipOpText()
     {
-        int iLocalChair = LobbyManager.GetInstance().GetLocalChair();
+        int iLocalChair = LobbyManager.GetInstance().GetMySeatIndex();
 
         // A non-negative local chair means the player is seated, so the tip page is closed.
         if (iLocalChair >= 0)
@@ -254,19 +254,19 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (bShowCheck)
         {
-            tipContent = LocManager.GetInstance().GetString(LocKey.KEY_GAME5_TIPS_NOTE_2);
+            tipContent = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_2);
         }
 
         // Later checks overwrite earlier ones, so all-in takes priority over call, and call over
         // check. If none applies, the result is empty.
         if (callValue > 0)
         {
-            tipContent = string.Format(LocManager.GetInstance().GetString(LocKey.KEY_GAME5_TIPS_NOTE_1), callValue);
+            tipContent = string.Format(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_1), callValue);
         }
 
         if (allInValue > 0)
         {
-            tipContent = string.Format(LocManager.GetInstance().GetString(LocKey.KEY_GAME5_TIPS_NOTE_0), allInValue);
+            tipContent = string.Format(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_0), allInValue);
         }
 
         return tipContent;
@@ -355,7 +355,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// </summary>
     private void ProcessPlayerJoin()
     {
-        int localChar = LobbyManager.GetInstance().GetSelfChair();
+        int localChar = LobbyManager.GetInstance().GetMySeatIndex();
         int startChar = GetAdapztaionStartCharId(localChar);
         InitMemberRadio();
 
@@ -411,7 +411,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 
 
-        ClientProto.SC_CMD_ROOM_ENTER_body enterRoomInfo = LobbyManager.GetInstance().GetRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterRoomInfo = LobbyManager.GetInstance().RoomEnterBody();
         ClientProto.RoomMember[] members = enterRoomInfo.memberlist;
         for (int i = 0; i < members.Length; i++)
         {
@@ -431,7 +431,7 @@ public partial class UIGame5Root : MonoBehaviour
             UIGame5WinJackpotPage page = obj.GetComponent<UIGame5WinJackpotPage>();
             if (page != null)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFXAudio(RenteZo<LocManager>.GetInstance().GetKeyByValue(Sound.DOMINO_JACKPOT));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_JACKPOT));
                 // The win amount is shown through the page's SetWinMoney call, with 3 passed as
                 // its second argument.
                 page.SetWinMoney(res.winJetton, 3);
@@ -441,14 +441,14 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void InsertBuyInHistiry(string playerName)
     {
-        string s = LocManager.GetInstance().GetString(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
+        string s = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
         s = s.Replace(MOVEHIS_KEY_NAME, playerName);
         AddIntoMoveHistory(s);
     }
 
     private void InsertAddBuyInHistiry(string playerName, long num)
     {
-        string s = LocManager.GetInstance().GetString(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
+        string s = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
         s = s.Replace(MOVEHIS_KEY_NAME, playerName);
         s = s.Replace(MOVEHIS_KEY_MONEY, num.ToString());
         AddIntoMoveHistory(s);
@@ -509,7 +509,7 @@ public partial class UIGame5Root : MonoBehaviour
         jumpFinish = GetPotText(sumDiff != 0);
         if (sumDiff != 0)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySFXAudio(RenteZo<LocManager>.GetInstance().GetKeyByValue(Sound.DOMINO_ADD_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
@@ -576,7 +576,7 @@ public partial class UIGame5Root : MonoBehaviour
                 mGamePlayerList[i].PlayerClear();
             }
         }
-        mRoomUniqueId.text = LocManager.GetInstance().GetString(LocKey.KEY_GAME5_ROOMID_PRE) + info.gameUniqueId;
+        mRoomUniqueId.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + info.gameUniqueId;
         // A game id of zero or less hides the room-id label, even though its text was already
         // written above.
         if (info.gameUniqueId <= 0)
@@ -654,7 +654,7 @@ public partial class UIGame5Root : MonoBehaviour
         mAllGameChip = sumNum;
         Debug.LogError("allGameChip:" + mAllGameChip);
         //显示庄家的Hide状态
-        int selfChairId = LobbyManager.GetInstance().GetLocalChair();
+        int selfChairId = LobbyManager.GetInstance().GetMySeatIndex();
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
@@ -724,7 +724,7 @@ public partial class UIGame5Root : MonoBehaviour
             //房间状态为发牌中  强制压牌小于下注
             if (mIsGameStart)
             {
-                ClientProto.AccountBaseInfo selfInfo = LoginManager.GetInstance().GetAccountInfo();
+                ClientProto.AccountBaseInfo selfInfo = LoginManager.GetInstance().GetAccountBaseInfo();
 
                 for (int i = 0; i < mGamePlayerList.Count; i++)
                 {
@@ -779,7 +779,7 @@ public partial class UIGame5Root : MonoBehaviour
                         if (info.chairStatusList[i].betType == (int)enTPBetState.enTPBetState_FOLD)
                         {
                             FixRoomTexasInfo fixedRoomInfo =
-                                JsonUtility.FromJson<FixRoomTexasInfo>(LobbyManager.GetInstance().GetRoomInfo().roomInfo.fixRoomPrivate);
+                                JsonUtility.FromJson<FixRoomTexasInfo>(LobbyManager.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
                             // After a fold, the add-chips button only appears while the room's
                             // maxGold is above the player's current total.
                             if (fixedRoomInfo.maxGold > info.chairStatusList[i].totalJetton)
@@ -793,7 +793,7 @@ public partial class UIGame5Root : MonoBehaviour
                         if (info.chairStatusList[i].lastTurnBuyJackpot > 0)
                         {
                             mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                            mLastTurnBuyJackPotValue.text = LocManager.GetInstance().GetString(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + info.chairStatusList[i].lastTurnBuyJackpot;
+                            mLastTurnBuyJackPotValue.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + info.chairStatusList[i].lastTurnBuyJackpot;
                         }
                         else
                         {
@@ -842,7 +842,7 @@ public partial class UIGame5Root : MonoBehaviour
                 ShowRealPoker(null, info.leftSendCardTime, info.gamePlayingStatus < (int)DominoProto.enTPBoardVisualState.enTPBoardVisualState_END);
             }
 
-            int localChar = LobbyManager.GetInstance().GetLocalChair();
+            int localChar = LobbyManager.GetInstance().GetMySeatIndex();
             if (info.noticeBet != null && localChar == info.curOpChair)
             {
                 ShowPlayerTurnBar(info.noticeBet);
@@ -892,7 +892,7 @@ public partial class UIGame5Root : MonoBehaviour
             if (info.chairStatusList[i].charId == selfChairId)
             {
                 isFindSelfChip = true;
-                LoginManager.GetInstance().SetGlodNum(info.chairStatusList[i].allPacketJetton);
+                LoginManager.GetInstance().SetAllCoin(info.chairStatusList[i].allPacketJetton);
                 break;
             }
         }
@@ -900,7 +900,7 @@ public partial class UIGame5Root : MonoBehaviour
         // the local chair is not found.
         if (isFindSelfChip == false && info.myAllPackageMoney >= 0)
         {
-            LoginManager.GetInstance().SetGlodNum(info.myAllPackageMoney);
+            LoginManager.GetInstance().SetAllCoin(info.myAllPackageMoney);
         }
 
 

@@ -132,7 +132,7 @@ public partial class UIGame5Root : MonoBehaviour {
             }
             #endregion
 
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundID(ResourcesID.DOMINO_GET_CHIPS));//收筹码
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));//收筹码
             player.DrawBacktheWinner(chipsOnce, getTurn, cmp[i].feeJetton);
         }
 
@@ -200,7 +200,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             yield return null;
             mCheckCardCor = null;
-            int index = RenteZo<LobbyManager>.GetInstance().MySeatID();
+            int index = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
             if (index >= 0 && !mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsMyTurn()
                 && mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsPlaying())
             {
@@ -215,7 +215,7 @@ public partial class UIGame5Root : MonoBehaviour {
                 // zero.
                 yield return new WaitForSeconds(checkCardTime / paiType.Length);
                 mCheckCardCor = null;
-                int index = RenteZo<LobbyManager>.GetInstance().MySeatID();
+                int index = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
                 if (index >= 0 && !mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsMyTurn()
                     && mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsPlaying())
                 {
@@ -229,7 +229,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void BackBtnHandler()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundID(ResourcesID.DOMINO_CLICK));//按钮点击音效
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));//按钮点击音效
         if (mBackAnimator != null)
             mBackAnimator.Play("ui_quan", 0, 0);
 
@@ -251,7 +251,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void OpenGame5HistoryHandler()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundID(ResourcesID.DOMINO_CLICK));//按钮点击音效
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));//按钮点击音效
         if (mHisdtoryAnimator != null)
             mHisdtoryAnimator.Play("ui_quan", 0, 0);
         print("history page open start time : " + Time.realtimeSinceStartup);
@@ -300,13 +300,13 @@ public partial class UIGame5Root : MonoBehaviour {
     /// </summary>
     private void RefreshOtherInfo()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body req = RenteZo<LobbyManager>.GetInstance().curRoomInfo;
+        ClientProto.SC_CMD_ROOM_ENTER_body req = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 
         ClientProto.RoomMember[] members = req.memberlist;
 
         bool inRoomOrNot = false;
 
-        string curMyid = RenteZo<LoginManager>.GetInstance().LocalAccountInfo.id;
+        string curMyid = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
 
         for (int t = 0; t < members.Length; t++)
         {
@@ -332,9 +332,9 @@ public partial class UIGame5Root : MonoBehaviour {
     private bool GetMyInRoomorNot()
     {
         bool isMe = true;
-        ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().LocalAccountInfo;
+        ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
-        ClientProto.SC_CMD_ROOM_ENTER_body req = RenteZo<LobbyManager>.GetInstance().curRoomInfo;
+        ClientProto.SC_CMD_ROOM_ENTER_body req = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 
         if (myInfo != null && req != null)
         {
@@ -379,14 +379,14 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void BackTakeCoinPageHandler()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundID(ResourcesID.DOMINO_CLICK));//按钮点击音效
-        long my_money = RenteZo<LoginManager>.GetInstance().LocalAccountInfo.coin;
-        ClientProto.SC_CMD_ROOM_ENTER_body req = RenteZo<LobbyManager>.GetInstance().curRoomInfo;
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));//按钮点击音效
+        long my_money = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+        ClientProto.SC_CMD_ROOM_ENTER_body req = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(req.roomInfo.fixRoomPrivate);
 
 
         // 获取当前玩家带入的金币
-        var seatID = RenteZo<LobbyManager>.GetInstance().MySeatID();
+        var seatID = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         // A negative seat id means the local player is not seated, so there are no brought-in
         // coins to show and the page is not opened.
         if (seatID < 0)
@@ -485,7 +485,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void BackJackpotPageHandler()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundID(ResourcesID.DOMINO_CLICK));//按钮点击音效
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));//按钮点击音效
         // The jackpot page needs the cached room info, so nothing opens until it is set.
         if (mFixRoomTexasInfoCache == null)
         {

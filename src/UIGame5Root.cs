@@ -461,7 +461,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// 打开历史记录界面
     /// </summary>
     private void BetInteractiveBtn () {
-        RenteZo<SoundManager>.GetInstance().PlayUISoundEffect(RenteZo<LocManager>.GetInstance().GetSoundClipName(SE.DOMINO_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mHisdtoryAnimator != null) {
             mHisdtoryAnimator.Play("ui_quan", 0, 0);
         }
@@ -488,15 +488,15 @@ public partial class UIGame5Root : MonoBehaviour
         // GetInstanceWithoutCreate is used so that tearing down the scene does not create the
         // notifier again just to unsubscribe.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(6, OnEmojiEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, OnSceneChangedEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(10, OnNetConnectEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(12, OnNetDisconnectEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(13, OnRoomUpdateEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, OnUserInfoUpdateEvent);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(6, OnEmojiEvent);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnSceneChangedEvent);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(10, OnNetConnectEvent);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(12, OnNetDisconnectEvent);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(13, OnRoomUpdateEvent);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, OnUserInfoUpdateEvent);
             // Events 4 and 16 both go to OnGoldUpdateEvent, so both registrations must be removed.
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(4, OnGoldUpdateEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(16, OnGoldUpdateEvent);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(4, OnGoldUpdateEvent);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(16, OnGoldUpdateEvent);
         }
 
         if (mGameResultControl != null) {
@@ -626,12 +626,12 @@ public partial class UIGame5Root : MonoBehaviour
     /// 根据是否开启旁观更改房间所有玩家椅子显示
     /// </summary>
     private void ChangeNormalPlayerChairShow () {
-        ClientProto.SC_CMD_ROOM_ENTER_body roomBodyCache = RenteZo<LobbyManager>.GetInstance().GetRoomBodyCache();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomBodyCache = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         ClientProto.RoomMember[] roomMembers = roomBodyCache.memberlist;
         // If the local user is missing from the cached room member list, empty seats are shown in
         // their faded look for every seat.
         bool selfIsHere = false;
-        string selfId = RenteZo<LoginManager>.GetInstance().GetUserInfo().id;
+        string selfId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
         for (int i = 0; i < roomMembers.Length; i++) {
             if (roomMembers[i].id == selfId) {
                 selfIsHere = true;
@@ -665,7 +665,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// <param name="data"></param>
     public void SendHandCardsAni (SC_SUBS_COMP_CARDS_RES data) {
         CmpPlayer[] allPlayerCmpRes = data.AllPlayerCmpRes;
-        int mycharid = RenteZo<LobbyManager>.GetInstance().GetLocalPlayerId();
+        int mycharid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
         for (int i = 0; i < mGamePlayerList.Count; i++) {
             // All players are reset first, so cards from the previous reveal do not remain.
@@ -676,7 +676,7 @@ public partial class UIGame5Root : MonoBehaviour
             // The local player's cards are skipped here. CharId is used directly as an index into
             // mGamePlayerList, so it must be a valid list position.
             if (mycharid != allPlayerCmpRes[i].CharId) {
-                RenteZo<SoundManager>.GetInstance().PlayUISoundEffect(RenteZo<LocManager>.GetInstance().GetSoundClipName(SE.DOMINO_FLIPPING_CARDS));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FLIPPING_CARDS));
                 mGamePlayerList[allPlayerCmpRes[i].CharId].ShowUserCards(allPlayerCmpRes[i].holeCards, allPlayerCmpRes[i].directOver);
             }
         }

@@ -349,15 +349,15 @@ public class UIGame6Root : MonoBehaviour
         Screen.autorotateToPortraitUpsideDown = false;
 
 
-        SoundManager.GetInstance().PlayBackgroundSound(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_BG), true);
-        SoundManager.GetInstance().PlaySoundHaveKey(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_GAME_IN));
+        SoundManager.GetInstance().playLoopBackgroundingEffectSound(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_BG), true);
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_IN));
 
 
         // Listens for room data (6), game events (9) and reconnects (14); OnDestroy removes the
         // same three.
-        GlobalEventNotify.GetInstance().AddListener(6, HandleUpdateRoomData);
-        GlobalEventNotify.GetInstance().AddListener(9, HandleOtherDataEvent);
-        GlobalEventNotify.GetInstance().AddListener(14, HandleGameReconnectEvent);
+        GlobalEventNotify.GetInstance().Subscribe(6, HandleUpdateRoomData);
+        GlobalEventNotify.GetInstance().Subscribe(9, HandleOtherDataEvent);
+        GlobalEventNotify.GetInstance().Subscribe(14, HandleGameReconnectEvent);
         AddButtonEvent();
 
         // The result control calls back into these methods to drive the win display, so they must
@@ -377,7 +377,7 @@ public class UIGame6Root : MonoBehaviour
         HandleGameReconnect();
         LobbyManager.GetInstance().GetCellChatMgr().Clear();
         // The tips text has {CASH} replaced by the cash rate and {CHIPS} by 1.
-        ShowTips(LocManager.GetInstance().GetTextValue(Localization.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CoinToCash.ToString()).Replace(INFO_CHIPS, "1"));
+        ShowTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CoinToCash.ToString()).Replace(INFO_CHIPS, "1"));
 
         // The type starts as SPROT so the toggle call below switches to the card view.
         CurGameType = PokerType.SPROT;
@@ -416,13 +416,13 @@ public class UIGame6Root : MonoBehaviour
         // ones.
         if (SoundManager.GetInstanceWithoutCreate() != null)
         {
-            SoundManager.GetInstance().CancelPauseBackgroundSound();
+            SoundManager.GetInstance().SetResume();
         }
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveListener(6, HandleUpdateRoomData);
-            GlobalEventNotify.GetInstance().RemoveListener(9, HandleOtherDataEvent);
-            GlobalEventNotify.GetInstance().RemoveListener(14, HandleGameReconnectEvent);
+            GlobalEventNotify.GetInstance().Unsubscribe(6, HandleUpdateRoomData);
+            GlobalEventNotify.GetInstance().Unsubscribe(9, HandleOtherDataEvent);
+            GlobalEventNotify.GetInstance().Unsubscribe(14, HandleGameReconnectEvent);
         }
         RemoveButtonEvent();
         ClearTexts();
@@ -501,7 +501,7 @@ public class UIGame6Root : MonoBehaviour
     //遊戲規則
     private void OnRulerButtonClick()
     {
-        UIHelper.OutHideShowGameObject(Game6.UIGame6Config.S_GAME6_RULERPAGE, false);
+        mn.bax(Game6.UIGame6Config.S_GAME6_RULERPAGE, false);
     }
     void ShowPokerType()
     {
@@ -537,7 +537,7 @@ public class UIGame6Root : MonoBehaviour
             mEffectAudioSource.mute = true;
             if (mEffectAudioSource.isPlaying)
             {
-                SoundManager.GetInstance().CancelPauseBackgroundSound();
+                SoundManager.GetInstance().SetResume();
             }
         }
         else
@@ -548,7 +548,7 @@ public class UIGame6Root : MonoBehaviour
             mEffectAudioSource.mute = false;
             if (mEffectAudioSource.isPlaying)
             {
-                SoundManager.GetInstance().PauseBackgroundSound();
+                SoundManager.GetInstance().SetPause();
             }
         }
     }
@@ -558,19 +558,19 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     void OnExitButtonClick()
     {
-        SoundManager.GetInstance().PlaySoundHaveKey(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_CLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
         GameManager.GetInstance().PushPage(FuncID.enFunc_SevenPage);
         GameManager.GetInstance().SetNeedBackGameGroup(GameId);
         MessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
-          LocManager.GetInstance().GetNoticeTextValue(LocalizationNoticeID.KEY_NOTICE_TITLE),
-          LocManager.GetInstance().GetNoticeTextValue(LocalizationNoticeID.KEY_ESCAPE_TABLE),
+          LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+          LocManager.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE),
           new MessageBoxCallback(OnCancelForExitGame));
 
     }
 
     private void MessageBox(MessageBoxType type, string title, string content, MessageBoxCallback callback)
     {
-        GameObject page = UIHelper.OutHideShowGameObject(Game6.UIGame6Config.S_GAME6_TISHIPAGE, false);
+        GameObject page = mn.bax(Game6.UIGame6Config.S_GAME6_TISHIPAGE, false);
         Game6.UIGame6TishiPage tishiPage = page.GetComponent<Game6.UIGame6TishiPage>();
         if (tishiPage != null)
         {
@@ -581,12 +581,12 @@ public class UIGame6Root : MonoBehaviour
     //tips
     void OnCancelForExitGame(MessageBoxEvent ButtonID)
     {
-        UIHelper.DestoryImmediately(Game6.UIGame6Config.S_GAME6_TISHIPAGE);
-        if (ButtonID == MessageBoxEvent.enMessageBoxEvent_OK)
+        mn.bas(Game6.UIGame6Config.S_GAME6_TISHIPAGE);
+        if (ButtonID == MessageBoxResult.OK)
         {
             GameManager.GetInstance().PushPage(FuncID.enFunc_SevenPage);
             GameManager.GetInstance().SetNeedBackGameGroup(GameId);
-            UIHelper.OutHideShowGameObject(UIHelper.URL_WAITING_PAGE, false);
+            mn.bax(mn.sn, false);
 
             CS_CMD_ROOM_BACKLOBBY tmpBackLobby = new CS_CMD_ROOM_BACKLOBBY();
             tmpBackLobby.cmd = 32;
@@ -599,12 +599,12 @@ public class UIGame6Root : MonoBehaviour
 
     private void OnCashierButtonClick()
     {
-        SoundManager.GetInstance().PlaySoundHaveKey(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_CLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
         print("cashier button click");
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID
             || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject page = UIHelper.OutHideShowGameObject(UIHelper.GetBankPageUrl(), false);
+            GameObject page = mn.bax(mn.uyb(), false);
             if (page != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -627,7 +627,7 @@ public class UIGame6Root : MonoBehaviour
         }
         else
         {
-            GameObject page = UIHelper.OutHideShowGameObject(UIHelper.GetBankGartaroPageUrl(), false);
+            GameObject page = mn.bax(mn.bae(), false);
             if (page != null)
             {
                 UIBankGartaroPage bankPage = page.GetComponent<UIBankGartaroPage>();
@@ -648,7 +648,7 @@ public class UIGame6Root : MonoBehaviour
         {
             CS_SUBS_SET_FULL body = new CS_SUBS_SET_FULL();
             string sendString = JsonUtility.ToJson(body);
-            UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 14, sendString);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 14, sendString);
 
         }
     }
@@ -702,10 +702,10 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void DestoryWin()
     {
-        UIHelper.DestoryImmediately(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
-        UIHelper.DestoryImmediately(Game6.UIGame6Config.S_GAME6_EDITFULPAGE);
-        UIHelper.DestoryImmediately(Game6.UIGame6Config.S_GAME6_CHIPSPAGE);
-        UIHelper.DestoryImmediately(UIHelper.URL_WAITING_PAGE);
+        mn.bas(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
+        mn.bas(Game6.UIGame6Config.S_GAME6_EDITFULPAGE);
+        mn.bas(Game6.UIGame6Config.S_GAME6_CHIPSPAGE);
+        mn.bas(mn.sn);
     }
 
     private void ReloadGame()
@@ -797,7 +797,7 @@ public class UIGame6Root : MonoBehaviour
         mViewModeText.gameObject.SetActive(false);
 
         // 設置房號
-        mRoomIdText.text = LocManager.GetInstance().GetTextValue(Localization.KEY_GAME6_INFO_ROOM) + " " + RoomId;
+        mRoomIdText.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME6_INFO_ROOM) + " " + RoomId;
         // 設置玩家名稱
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
         // 設置場次
@@ -823,7 +823,7 @@ public class UIGame6Root : MonoBehaviour
             mGameChips.HideCash(  );
             mCurGameState = PlayerState.Watcher;
             mViewModeText.gameObject.SetActive( true );
-            ShowTips(LocManager.GetInstance().GetTextValue(Localization.KEY_GAME6_INFO_PALYING));
+            ShowTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME6_INFO_PALYING));
         }
         mCardPoker.Init(CurPlayerInfo.holeCards, false);
         mSprotPoker.Init(CurPlayerInfo.holeCards, false);
@@ -900,7 +900,7 @@ public class UIGame6Root : MonoBehaviour
         // 斷線重連切中顯示
         if (roomData.isReconnect == true)
         {
-            ShowTips(LocManager.GetInstance().GetTextValue(Localization.KEY_GAME6_REVERT_OVER));
+            ShowTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME6_REVERT_OVER));
             roomData.isReconnect = false;
         }
 
@@ -926,7 +926,7 @@ public class UIGame6Root : MonoBehaviour
         IsCountWin = false;
         mTishiText.gameObject.SetActive(false);
         CurCard = CurPlayerInfo.holeCards;
-        mRoomIdText.text = LocManager.GetInstance().GetTextValue(Localization.KEY_GAME6_INFO_ROOM) + " " + RoomId;
+        mRoomIdText.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME6_INFO_ROOM) + " " + RoomId;
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
         mUniqueIdText.text = Game6.UIGame6Config.GetPeriodeStr(GameUniqueId);
         if (CurPlayerInfo.playerid != null && CurPlayerInfo.playerid.CompareTo(LoginManager.GetInstance().mAccountBaseInfo.id) == 0)
@@ -981,7 +981,7 @@ public class UIGame6Root : MonoBehaviour
         CS_SUBS_SET_FULL pokertype = new CS_SUBS_SET_FULL();
         pokertype.card = a;
         string p = JsonUtility.ToJson(pokertype);
-        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 3, p);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 3, p);
     }
 
     public bool SendBet(int betType)
@@ -995,7 +995,7 @@ public class UIGame6Root : MonoBehaviour
         CS_SUBS_SEND_BET body = new CS_SUBS_SEND_BET();
         body.betType = betType;
         string sendString = JsonUtility.ToJson(body);
-        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 4, sendString);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 4, sendString);
         AfterSendBet();
         return true;
     }
@@ -1005,7 +1005,7 @@ public class UIGame6Root : MonoBehaviour
         CS_SUBS_SEND_BET body = new CS_SUBS_SEND_BET();
         body.betType = betType;
         string sendString = JsonUtility.ToJson(body);
-        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 4, sendString);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 4, sendString);
         AfterSendBet();
         return true;
     }
@@ -1015,7 +1015,7 @@ public class UIGame6Root : MonoBehaviour
         print("----------------------------send save-----------------------------");
         CS_SUBS_SEND_BET body = new CS_SUBS_SEND_BET();
         string sendString = JsonUtility.ToJson(body);
-        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 8, sendString);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 8, sendString);
     }
 
     public void CallIn(int count)
@@ -1024,7 +1024,7 @@ public class UIGame6Root : MonoBehaviour
         body.nowCoin = CurTotalJetton;
         body.callCoinCount = count;
         string sendString = JsonUtility.ToJson(body);
-        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 1, sendString);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 1, sendString);
         print("call in + " + sendString);
     }
 
@@ -1034,7 +1034,7 @@ public class UIGame6Root : MonoBehaviour
         body.nowCoin = CurTotalJetton;
         body.callCoinCount = count;
         string sendString = JsonUtility.ToJson(body);
-        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 2, sendString);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 2, sendString);
         print("call out + " + sendString);
     }
 
@@ -1064,10 +1064,10 @@ public class UIGame6Root : MonoBehaviour
 
     public void RefreshBalance()
     {
-        UIHelper.OutHideShowGameObject(UIHelper.URL_REFRESH_PAGE, false);
+        mn.bax(UIHelper.URL_REFRESH_PAGE, false);
         SC_SUBS_REFRESH_BALANCE body = new SC_SUBS_REFRESH_BALANCE();
         string sendString = JsonUtility.ToJson(body);
-        UIHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 15, sendString);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 15, sendString);
     }
 
     private void AfterSendBet()
@@ -1093,7 +1093,7 @@ public class UIGame6Root : MonoBehaviour
 
     void OpenFulPageEvent()
     {
-        GameObject tempPageInfo = UIHelper.OutHideShowGameObject(Game6.UIGame6Config.S_GAME6_EDITFULPAGE, false);
+        GameObject tempPageInfo = mn.bax(Game6.UIGame6Config.S_GAME6_EDITFULPAGE, false);
 
         if (tempPageInfo != null)
         {
@@ -1112,8 +1112,8 @@ public class UIGame6Root : MonoBehaviour
     public void ShowTips(string tips)
     {
         // Removes any open tips page first so only one is shown at a time.
-        UIHelper.DestoryImmediately(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
-        GameObject page = UIHelper.OutHideShowGameObject(Game6.UIGame6Config.S_GAME6_TIPSPAGE, false);
+        mn.bas(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
+        GameObject page = mn.bax(Game6.UIGame6Config.S_GAME6_TIPSPAGE, false);
         if (page != null)
         {
             Game6.UIGame6TipsPage tipsPage = page.GetComponent<Game6.UIGame6TipsPage>();
@@ -1215,8 +1215,8 @@ public class UIGame6Root : MonoBehaviour
     #region Update Set Full SC_SUBS_SET_FULL
     void UpdateSetFull(SC_SUBS_SET_FULL b)
     {
-        UIHelper.DestoryImmediately(UIHelper.URL_WAITING_PAGE);
-        UIHelper.DestoryImmediately(Game6.UIGame6Config.S_GAME6_EDITFULPAGE);
+        mn.bas(mn.sn);
+        mn.bas(Game6.UIGame6Config.S_GAME6_EDITFULPAGE);
         ShowFulVal(b.card);
     }
 
@@ -1280,7 +1280,7 @@ public class UIGame6Root : MonoBehaviour
 
         mGameChips.Init(false);
         IsStart = false;
-        UIHelper.DestoryImmediately(UIHelper.URL_WAITING_PAGE);
+        mn.bas(mn.sn);
         // Only bet type 5 carries balances and chip counts to apply; other bet types only reset
         // the view.
         if (a.betType == 5)
@@ -1370,7 +1370,7 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void UpdateToStart()
     {
-        SoundManager.GetInstance().StopAllSound();
+        SoundManager.GetInstance().stopHarmonyAudio();
         ResetGameView();
         mGameChips.SetTFCrditValue(CurTotalJetton, false, true, false, 0f, -1f, false);
 
@@ -1392,7 +1392,7 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void UpdateDefaultPoker()
     {
-        SoundManager.GetInstance().StopAllSound();
+        SoundManager.GetInstance().stopHarmonyAudio();
         ResetGameView();
         ShowDefaultPoker(new int[0]);
 
@@ -1476,24 +1476,24 @@ public class UIGame6Root : MonoBehaviour
         {
             if (mEffectAudioSource.isPlaying)
             {
-                if (SoundManager.GetInstance().IsPlayBackgroundSound())
+                if (SoundManager.GetInstance().IsBgPlaying())
                 {
-                    SoundManager.GetInstance().PauseBackgroundSound();
+                    SoundManager.GetInstance().SetPause();
                 }
             }
             else
             {
-                if (!SoundManager.GetInstance().IsPlayBackgroundSound())
+                if (!SoundManager.GetInstance().IsBgPlaying())
                 {
-                    SoundManager.GetInstance().CancelPauseBackgroundSound();
+                    SoundManager.GetInstance().SetResume();
                 }
             }
         }
         else
         {
-            if (!SoundManager.GetInstance().IsPlayBackgroundSound())
+            if (!SoundManager.GetInstance().IsBgPlaying())
             {
-                SoundManager.GetInstance().CancelPauseBackgroundSound();
+                SoundManager.GetInstance().SetResume();
             }
         }
     }
@@ -1576,7 +1576,7 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void ShowFullWin(long allval)
     {
-        SoundManager.GetInstance().PlaySoundHaveKey(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_FUL_GOLD));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_FUL_GOLD));
         
         mCardPoker.ShowFulWin();
         mSprotPoker.ShowFulWin();
@@ -1691,19 +1691,19 @@ public class UIGame6Root : MonoBehaviour
         // four of a kind; other types play no card-type voice.
         if (10 - type == 0)
         {
-            SoundManager.GetInstance().PlaySoundHaveKey(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_CARDTYPE_ROYALFLUSH));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CARDTYPE_ROYALFLUSH));
         }
         else if (10 - type == 1)
         {
-            SoundManager.GetInstance().PlaySoundHaveKey(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_CARDTYPE_5OFKIND));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CARDTYPE_5OFKIND));
         }
         else if (10 - type == 2)
         {
-            SoundManager.GetInstance().PlaySoundHaveKey(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
         }
         else if (10 - type == 3)
         {
-            SoundManager.GetInstance().PlaySoundHaveKey(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_CARDTYPE_4OFKIND));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CARDTYPE_4OFKIND));
         }
         PlayScoreAudioClip((Game6.UIGame6Chips.enJoppyType)(10 - type));
         mGameChips.SetOnlyWin(a, type);
@@ -1720,7 +1720,7 @@ public class UIGame6Root : MonoBehaviour
         }
         resetPoker();
         DestoryWin();
-        SoundManager.GetInstance().StopAllSound();
+        SoundManager.GetInstance().stopHarmonyAudio();
 
 
         mUserBar.ShowFulButton(false);
@@ -1763,7 +1763,7 @@ public class UIGame6Root : MonoBehaviour
         { // 一般中獎
             mGameChips.SetValueRed(10 - a.cardType, a.nowPlayer.winJetton);
         }
-        SoundManager.GetInstance().StopAllSound();
+        SoundManager.GetInstance().stopHarmonyAudio();
 
         PlayWinSound(tempWinJetton);
 
@@ -1778,11 +1778,11 @@ public class UIGame6Root : MonoBehaviour
         if (isBigWin)
         {
             //大於十萬以上
-            SoundManager.GetInstance().PlaySoundHaveKey(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_GAME_WIN_BIG));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_WIN_BIG));
         }
         else
         {
-            SoundManager.GetInstance().PlaySoundHaveKey(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_GAME_WIN));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_WIN));
         }
     }
     #endregion
@@ -1800,13 +1800,13 @@ public class UIGame6Root : MonoBehaviour
         // back only while a round is running.
         if (a.nowCoin == 0)
         {
-            SoundManager.GetInstance().PlaySoundHaveKey(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_CHIPS_TAKEOUT));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CHIPS_TAKEOUT));
         }
         else if (IsStart)
         { // 遊戲開始中
             mUserBar.ShowBFButton();
         }
-        UIHelper.DestoryImmediately(UIHelper.URL_WAITING_PAGE);
+        mn.bas(mn.sn);
         CurTotalJetton = a.nowCoin;
         PacketJetton = (a.allPacketJetton);
 
@@ -1816,7 +1816,7 @@ public class UIGame6Root : MonoBehaviour
 
     void UpdateRefreshBalance(SC_SUBS_REFRESH_BALANCE a)
     {
-        UIHelper.DestoryImmediately(UIHelper.URL_REFRESH_PAGE);
+        mn.bas(UIHelper.URL_REFRESH_PAGE);
         PacketJetton = a.allPacketJetton;
         mGameChips.SetCash(a.allPacketJetton, false);
     }
@@ -1847,7 +1847,7 @@ public class UIGame6Root : MonoBehaviour
         // it.
         if (IsPlayBGEffectSound)
         {
-            SoundManager.GetInstance().PauseBackgroundSound();
+            SoundManager.GetInstance().SetPause();
         }
         mEffectAudioSource.clip = clip;
         mEffectAudioSource.Play();
@@ -1866,7 +1866,7 @@ public class UIGame6Root : MonoBehaviour
 
         if (a.result == false)
         {
-            UIHelper.DestoryImmediately(UIHelper.URL_WAITING_PAGE);
+            mn.bas(mn.sn);
             GameManager.ErrorTip(a.reason, GameManager.enErrorTipType.enType_Tip, "");
         }
         else
@@ -1919,7 +1919,7 @@ public class UIGame6Root : MonoBehaviour
 
 
             }
-            SoundManager.GetInstance().PlaySoundHaveKey(LocManager.GetInstance().GetSoundStrByKey(SoundKeyID.SevenPoker_GAME_OUT));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_OUT));
 
 
         }

@@ -27,16 +27,16 @@ public class UIGame8History : MonoBehaviour
     List<string> mHistoryList = new List<string>();
     public void LoadHistory()
     {
-        NetCtrl.Instance.OnWaitCover(NetCtrl.Instance.hintMsg, false);
+        mn.bax(mn.sm, false);
         string data = JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY
         {
             cmd = (int)CommandId.CMD_QUERY_GAMEHISTORY,
             gameid = "8"
         });
-        SDKManager.Instance.sendMessage(data, false);
+        NetWorkManager.Send(data, false);
         // The listener is removed before it is added again, so repeated loads leave one handler,
         // and it fires once per request.
-        GlobalEventNotify.GetInstance().RemoveListener((int)LocalLogicMessageDefine.MessageID.UPDATE_HISTORYLIST, UpdateHistoryList);
+        GlobalEventNotify.GetInstance().Unsubscribe((int)LocalLogicMessageDefine.MessageID.UPDATE_HISTORYLIST, UpdateHistoryList);
         GlobalEventNotify.GetInstance().AddListenerOnceEvent((int)LocalLogicMessageDefine.MessageID.UPDATE_HISTORYLIST, UpdateHistoryList);
     }
 
@@ -160,13 +160,13 @@ public class UIGame8History : MonoBehaviour
                     // A zero amount takes the loss colour and gets no plus sign.
                     if (data.memList[i].winJetton > 0)
                     {
-                        t.Find("TextMoney").GetComponent<Text>().text = "+" + Tools.GetInstance().FormatBaseMoneyStr(data.memList[i].winJetton);
+                        t.Find("TextMoney").GetComponent<Text>().text = "+" + mp.bds(data.memList[i].winJetton);
                         t.Find("TextMoney").GetComponent<Text>().color = new Color(0, 1f, 0.04706f, 1);
                     }
                     else
                     {
                         t.Find("TextMoney").GetComponent<Text>().color = new Color(1, 0.4353f, 0, 1);
-                        t.Find("TextMoney").GetComponent<Text>().text = Tools.GetInstance().FormatBaseMoneyStr(data.memList[i].winJetton);
+                        t.Find("TextMoney").GetComponent<Text>().text = mp.bds(data.memList[i].winJetton);
                     }
                     // Button holds the dealer's chair id, so only that seat shows the house
                     // marker.
@@ -249,7 +249,7 @@ public class UIGame8History : MonoBehaviour
 
     private void CloseBtnDown()
     {
-        SoundManager.GetInstance().PlayCueSheet(LocManager.GetInstance().GetCueByKey(LocalReadDefine.CueRefgerence.BANDERDADU_UICLOSE));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
         // All rows are hidden on close, so only rows from the next load show up.
         for (int i = 0; i < mHistoryPageItemArray.Length; i++)
         {
@@ -269,7 +269,7 @@ public class UIGame8History : MonoBehaviour
 
     private void OnDestroy()
     {
-        GlobalEventNotify.GetInstance().RemoveListener((int)LocalLogicMessageDefine.MessageID.UPDATE_HISTORYLIST, UpdateHistoryList);
+        GlobalEventNotify.GetInstance().Unsubscribe((int)LocalLogicMessageDefine.MessageID.UPDATE_HISTORYLIST, UpdateHistoryList);
         closrBtn = null;
     }
 }

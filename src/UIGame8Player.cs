@@ -85,8 +85,8 @@ public class UIGame8Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = tempChairJeettonNum.toBetNumberFormatString(false);
-            addCoinNum.text = player.toBetNumberFormatString(false);
+            playerJetton.text = mp.bds(tempChairJeettonNum);
+            addCoinNum.text = mp.bds(player);
         }
     }
 
@@ -99,7 +99,7 @@ public class UIGame8Player : MonoBehaviour
     /// <param name="type">归集飞碟大小面额类型</param>
     public void SetMoveChipToChairId(int playerId, int tochairId, long betNum, int type)
     {
-        var mgetDown = UIHelper.GetLayerNode(UIHelper.UI_NODE, UIGame8Layer.DIALOG_BUYINGAME);
+        var mgetDown = mn.baw(mn.ts, mr.xg);
         if (mgetDown != null)
         {
             var ui = mgetDown.GetComponent<UIBandarStakesPage>();
@@ -297,7 +297,7 @@ public class UIGame8Player : MonoBehaviour
             icons = int.Parse(icon);
         }
 
-        grey.GetComponent<Image>().sprite = UIHelper.GetAvatarIcon(icons);
+        grey.GetComponent<Image>().sprite = mn.baz(icons);
         isBander = isBankers;
         playerName.text = info.name;
         playName = info.name;
@@ -305,7 +305,7 @@ public class UIGame8Player : MonoBehaviour
         // The mark has to be turned on separately, through ShowBander or SetBnder.
         ResetPlayer();
         curChairJeeton = info.jetton;
-        playerJetton.text = (info.jetton).toBetNumberFormatString(false);
+        playerJetton.text = mp.bds(info.jetton);
 
         //显示对应的值
         if (type)
@@ -402,7 +402,7 @@ public class UIGame8Player : MonoBehaviour
     /// </summary>
     private void OnClickSit()
     {
-        var room = RenteZo<LobbyManager>.GetInstance().GetMyRoomInfo();
+        var room = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         var data = new ClientProto.CS_OPEN_INPUT_MONEY
         {
             cmd = 87,
@@ -410,30 +410,30 @@ public class UIGame8Player : MonoBehaviour
             sitNum = mChairID - 1
         };
         string sendStr = JsonUtility.ToJson(data);
-        NetWorkMgr.GetInstance().SendPackage(sendStr);
+        NetWorkManager.Send(sendStr, false);
         RenteZo<SoundManager>.GetInstance()
-            .PlayEffects(RenteZo<LocManager>.GetInstance().GetStrByParams(ST.BANDERDADU_UICLICK));
+            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         // The room's fixRoomPrivate JSON holds the table's minGold and bandarBuyIn.
         DaduProto.FixRoomTexasInfo fixTable = JsonUtility.FromJson<DaduProto.FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate);
         //玩家金钱数小于门口金额
-        if (RenteZo<LoginManager>.GetInstance().GetAccountInfo().coin < fixTable.minGold)
+        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixTable.minGold)
         {
             Debug.Log("钱数太少坐不下去");
             UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance()
-                .GetStrByParams(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+                .GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
         mSelf = mChairID;
         Debug.Log("坐下:" + mChairID);
-        RenteZo<SoundManager>.GetInstance().PlayEffects(SoundName.SitDown);
-        var mgetDown = UIHelper.GetLayerNode(UIHelper.UI_UAFONT, UIGame8Layer.DIALOG_BUYINGAME);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        var mgetDown = mn.baw(mn.tp, mr.xg);
         if (mgetDown != null)
         {
             var ui = mgetDown.GetComponent<UIBdDaDuBuyPage>();
             if (ui != null)
             {
-                ClientProto.AccountBaseInfo playerInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+                ClientProto.AccountBaseInfo playerInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
                 ui.ShowUIGameValue(playerInfo.coin, fixTable.minGold, fixTable.bandarBuyIn, mRoomID, mChairID);
             }
         }
@@ -474,7 +474,7 @@ public class UIGame8Player : MonoBehaviour
             }
             else if (isAnim)
             {
-                str = bbb.toBetNumberFormatString(false);
+                str = mp.bds(bbb);
             }
 
             showText.text = str;
@@ -495,11 +495,11 @@ public class UIGame8Player : MonoBehaviour
             {
                 if (polarity && target > 0)
                 {
-                    showText.text = "+" + target.toBetNumberFormatString(false);
+                    showText.text = "+" + mp.bds(target);
                 }
                 else
                 {
-                    showText.text = target.toBetNumberFormatString(false);
+                    showText.text = mp.bds(target);
                 }
             }
             else
@@ -658,7 +658,7 @@ public class UIGame8Player : MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(isSitDown);
         winOrLoss1.SetActive(isSitDown);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = showNum.toBetNumberFormatString(false);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = mp.bds(showNum);
         float textWidth = winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
         // Sizes the badge background to the text width plus 50, and puts the arrow 5 units inside
         // its left edge. For a 100-wide text that gives a width of 150, with the arrow at x -70.
@@ -699,7 +699,7 @@ public class UIGame8Player : MonoBehaviour
     public void ResetPlayerState()
     {
         StopAllCoroutines();
-        playerJetton.text = curChairJeeton.toBetNumberFormatString(false);
+        playerJetton.text = mp.bds(curChairJeeton);
         greyMask.SetActive(false);
         win.SetActive(false);
         mCoin.SetActive(false);
@@ -719,7 +719,7 @@ public class UIGame8Player : MonoBehaviour
     public void SetPlayerJeetton(long newJeetton)
     {
         curChairJeeton = newJeetton;
-        playerJetton.text = newJeetton.toBetNumberFormatString(false);
+        playerJetton.text = mp.bds(newJeetton);
     }
 
     #endregion
@@ -744,13 +744,13 @@ public class UIGame8Player : MonoBehaviour
             icons = int.Parse(icon);
         }
 
-        grey.GetComponent<Image>().sprite = UIHelper.GetAvatarIcon(icons);
+        grey.GetComponent<Image>().sprite = mn.baz(icons);
         isBander = isBankers;
         playerName.text = info.name;
         playName = info.name;
         ResetPlayer();
         curChairJeeton = info.jetton;
-        playerJetton.text = (info.jetton).toBetNumberFormatString(false);
+        playerJetton.text = mp.bds(info.jetton);
 
         //显示对应的值
         if (type)

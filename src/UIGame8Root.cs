@@ -6,6 +6,7 @@ using DaduProto;
 using ClientProto;
 using DG.Tweening;
 using FixRoomTexasInfo = DaduProto.FixRoomTexasInfo;
+using static Game6.UIGame6PositionChange;
 
 public class UIGame8Root : MonoBehaviour
 {
@@ -123,13 +124,13 @@ public class UIGame8Root : MonoBehaviour
     {
         m_LiveStream.MyStart();
         RenteZo<SoundManager>.GetInstance().
-            cau(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_BG), true);
+            playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_BG), true);
         RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_BanderDaDu);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(6, StatusCB);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(9, HandleTexasPokerSubGameCMD);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(12, OnSitDown);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(13, OnStandUpEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(14, HandleReconnect);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, StatusCB);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasPokerSubGameCMD);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitDown);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, OnStandUpEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, HandleReconnect);
         
         renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
         renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.651f, 0.651f, 0.651f, 1);
@@ -175,12 +176,12 @@ public class UIGame8Root : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Q))
         {
-            mWhirlMgScp.ccm(ne.VerticalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.VerticalScreen);
         }
 
         if (Input.GetKeyDown(KeyCode.W))
         {
-            mWhirlMgScp.ccm(ne.HorizontalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.HorizontalScreen);
         }
 
         // Escape first asks to stand up when seated, and a second press leaves for the lobby.
@@ -219,11 +220,11 @@ public class UIGame8Root : MonoBehaviour
         m_LiveStream = null;
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().td(6, StatusCB);
-            RenteZo<GlobalEventNotify>.GetInstance().td(9, HandleTexasPokerSubGameCMD);
-            RenteZo<GlobalEventNotify>.GetInstance().td(12, OnSitDown);
-            RenteZo<GlobalEventNotify>.GetInstance().td(13, OnStandUpEvent);   
-            RenteZo<GlobalEventNotify>.GetInstance().td(14, HandleReconnect);   
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(6, StatusCB);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, HandleTexasPokerSubGameCMD);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(12, OnSitDown);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(13, OnStandUpEvent);   
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(14, HandleReconnect);   
         }
     }
 
@@ -381,7 +382,7 @@ public class UIGame8Root : MonoBehaviour
                 {
                     Debug.Log("显示断线重连++++");
                     textTips.ceo(RenteZo<LocManager>.GetInstance().
-                        btu(a.KEY_GAME4_REVERT_OVER), 1f);
+                        GetText(LocKey.KEY_GAME4_REVERT_OVER), 1f);
                 }
             }
         }
@@ -404,13 +405,13 @@ public class UIGame8Root : MonoBehaviour
             Debug.LogError("fixRoomTexasInfo is null !!");
         }
 
-        tableNum.text = "<color=#FFDE00>" + GetRoomTypeName((iq) roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-        tableNum_v.text = "<color=#FFDE00>" + GetRoomTypeName((iq) roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-        minStakes.text = mp.bdr(fixRoomTexasInfo.minGold);
-        minStakes_v.text = mp.bdr(fixRoomTexasInfo.minGold);
+        tableNum.text = "<color=#FFDE00>" + GetRoomTypeName((RoomType) roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
+        tableNum_v.text = "<color=#FFDE00>" + GetRoomTypeName((RoomType) roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
+        minStakes.text = mp.bds(fixRoomTexasInfo.minGold);
+        minStakes_v.text = mp.bds(fixRoomTexasInfo.minGold);
         minCoin = fixRoomTexasInfo.minGold;
-        maxStakes.text = mp.bdr(fixRoomTexasInfo.maxGold);
-        maxStakes_v.text = mp.bdr(fixRoomTexasInfo.maxGold);
+        maxStakes.text = mp.bds(fixRoomTexasInfo.maxGold);
+        maxStakes_v.text = mp.bds(fixRoomTexasInfo.maxGold);
         maxCoin = fixRoomTexasInfo.maxGold;
         banderBuy = fixRoomTexasInfo.bandarBuyIn;
         timePg.SetActive(false);
@@ -431,7 +432,7 @@ public class UIGame8Root : MonoBehaviour
         // The state is restored after the table has been cleared, so the result shown matches the
         // server's current phase.
         ReconnectInitGameStatus(fixRoomTexasInfo.gameStatus, enterRoomBody.isCountDownStart);
-        m_LiveStream.dmr(fixRoomTexasInfo.gameStatus.vedioAddress, true);
+        m_LiveStream.SetVideoPath(fixRoomTexasInfo.gameStatus.vedioAddress, true);
     }
 
     private void StatusCB(int eventId, object body)
@@ -442,45 +443,45 @@ public class UIGame8Root : MonoBehaviour
     private void HandleTexasPokerSubGameCMD(int eventId, object body)
     {
         Debug.Log(body.ToString());
-        fa subOPBody = (fa) body;
+        DaduEvent subOPBody = (DaduEvent) body;
         bool isProcessRevert = false;
-        Debug.Log("显示当前的CMD" + subOPBody.nc);
+        Debug.Log("显示当前的CMD" + subOPBody.subCmd);
         // The first switch only validates sequence numbers; nothing is applied unless every check
         // passes. Command 8 has no sequence and is never rejected or acted on.
-        switch (subOPBody.nc)
+        switch (subOPBody.subCmd)
         {
             case 11:
-                isProcessRevert = CheckLogicSeq(subOPBody.nn.logicSeq);
+                isProcessRevert = CheckLogicSeq(subOPBody.addChips.logicSeq);
                 break;
             case 7:
-                isProcessRevert = CheckLogicSeq(subOPBody.ni.logicSeq);
+                isProcessRevert = CheckLogicSeq(subOPBody.gameStart.logicSeq);
                 break;
             case 1:
-                isProcessRevert = CheckLogicSeq(subOPBody.nd.logicSeq);
+                isProcessRevert = CheckLogicSeq(subOPBody.sendHandCard.logicSeq);
                 break;
             case 8:
                 break;
             case 6:
-                isProcessRevert = CheckLogicSeq(subOPBody.nh.logicSeq);
+                isProcessRevert = CheckLogicSeq(subOPBody.compCardsRes.logicSeq);
                 break;
             case 4:
-                isProcessRevert = CheckLogicSeq(subOPBody.ns.logicSeq);
+                isProcessRevert = CheckLogicSeq(subOPBody.willLobby.logicSeq);
                 break;
             case 3:
-                isProcessRevert = CheckLogicSeq(subOPBody.ok.logicSeq);
+                isProcessRevert = CheckLogicSeq(subOPBody.willSameGame.logicSeq);
                 break;
             case 5:
-                isProcessRevert = CheckLogicSeq(subOPBody.ol.logicSeq);
+                isProcessRevert = CheckLogicSeq(subOPBody.willStandup.logicSeq);
                 break;
             case 2:
-                isProcessRevert = CheckLogicSeq(subOPBody.ng.logicSeq);
+                isProcessRevert = CheckLogicSeq(subOPBody.sendBet.logicSeq);
                 Debug.Log("发送赌注后接收赌注" + isProcessRevert);
                 break;
             case 9:
-                isProcessRevert = CheckLogicSeq(subOPBody.oa.logicSeq);
+                isProcessRevert = CheckLogicSeq(subOPBody.stopBet.logicSeq);
                 break;
             case 10:
-                isProcessRevert = CheckLogicSeq(subOPBody.nz.logicSeq);
+                isProcessRevert = CheckLogicSeq(subOPBody.gameDealing.logicSeq);
                 break;
         }
 
@@ -492,39 +493,39 @@ public class UIGame8Root : MonoBehaviour
 
         // The second switch applies the message only after the sequence check, so handlers never
         // see out-of-order data.
-        switch (subOPBody.nc)
+        switch (subOPBody.subCmd)
         {
             case 11:
-                AddChips(subOPBody.nn);
+                AddChips(subOPBody.addChips);
                 break;
             case 7:
-                GameStart(subOPBody.ni);
+                GameStart(subOPBody.gameStart);
                 break;
             case 1:
-                SendHandCard(subOPBody.nd);
+                SendHandCard(subOPBody.sendHandCard);
                 break;
             case 10:
-                DiceRolling(subOPBody.nz);
+                DiceRolling(subOPBody.gameDealing);
                 break;
             case 6:
-                CompareResult(subOPBody.nh);
+                CompareResult(subOPBody.compCardsRes);
                 break;
             case 8:
                 break;
             case 4:
-                WillLobby(subOPBody.ns);
+                WillLobby(subOPBody.willLobby);
                 break;
             case 3:
-                SameGame(subOPBody.ok);
+                SameGame(subOPBody.willSameGame);
                 break;
             case 5:
-                WillStandUp(subOPBody.ol);
+                WillStandUp(subOPBody.willStandup);
                 break;
             case 2:
-                Jetton(subOPBody.ng);
+                Jetton(subOPBody.sendBet);
                 break;
             case 9:
-                StopToJetton(subOPBody.oa);
+                StopToJetton(subOPBody.stopBet);
                 break;
         }
     }
@@ -632,7 +633,7 @@ public class UIGame8Root : MonoBehaviour
     private void HandleReconnect(int eventId, object body)
     {
         SC_CMD_ROOM_ENTER_body enterRoomBody =
-            RenteZo<LobbyManager>.GetInstance().bjy();
+            RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (enterRoomBody == null)
         {
             return;
@@ -723,7 +724,7 @@ public class UIGame8Root : MonoBehaviour
                     Debug.Log("我的座位是" + myChair + "当前下发的座位是" + beters[i].charId + "我拿上桌子的赌注" +
                               beters[i].totalJetton + "我的押注" + beters[i].bet);
                     Debug.Log("接收自己的赌注成功");
-                    RenteZo<LoginManager>.GetInstance().bxk(beters[i].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(beters[i].allPacketJetton);
                 }
             }
         }
@@ -794,7 +795,7 @@ public class UIGame8Root : MonoBehaviour
         HideTable();
         pGameNum.text = ":" + gameStart.gameUniqueId;
         RenteZo<SoundManager>.GetInstance().
-            cbb(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_START));
+            playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_START));
         AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().
             bxj();
         // The wait time comes in milliseconds and is capped at 9 seconds; e.g. 15000 shows 9.
@@ -911,7 +912,7 @@ public class UIGame8Root : MonoBehaviour
                       "当前我的押注为" + addChips.bet);
             long leftMoney = addChips.allPacketJetton - addChips.addToJetton;
             myStakes.text = mp.bds(leftMoney);
-            RenteZo<LoginManager>.GetInstance().bxk(leftMoney);
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(leftMoney);
         }
 
         mn.bas(mn.tp);
@@ -979,8 +980,8 @@ public class UIGame8Root : MonoBehaviour
             curTableS[handCard.charId].SetSieveDice(true, handCard.cardList[0], handCard.cardList[1]);
             if (handCard.charId == myChair)
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().
-                    bus(bj.BANDERDADU_PLAYRSELF));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+                    GetPungtngSFX(SFXPungtng.BANDERDADU_PLAYRSELF));
             }
         }
         else
@@ -1021,13 +1022,13 @@ public class UIGame8Root : MonoBehaviour
                 if (cmpPlayers[i].winJetton > 0)
                 {
                     curTableS[cmpPlayers[i].CharId].ForwardPokerCards(true, cmpPlayers[i].winJetton, 0, cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
-                    if (cmpPlayers[i].playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
+                    if (cmpPlayers[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);
-                        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().
-                            bus(bj.BANDERDADU_WIN));
+                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+                            GetPungtngSFX(SFXPungtng.BANDERDADU_WIN));
                         tableMoney = cmpPlayers[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().bxk(cmpPlayers[i].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAllCoin(cmpPlayers[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + cmpPlayers[i].allPacketJetton);
                         continue;
                     }
@@ -1038,10 +1039,10 @@ public class UIGame8Root : MonoBehaviour
                 {
                     curTableS[cmpPlayers[i].CharId].SetPlayerIsShowSet(false);
                     curTableS[cmpPlayers[i].CharId].ForwardPokerCards(false, 0, cmpPlayers[i].winJetton, cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
-                    if (cmpPlayers[i].playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
+                    if (cmpPlayers[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = cmpPlayers[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().bxk(cmpPlayers[i].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAllCoin(cmpPlayers[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + cmpPlayers[i].allPacketJetton);
                     }
                 }
@@ -1057,7 +1058,7 @@ public class UIGame8Root : MonoBehaviour
             if (cmpPlayers[0].holeCards.Length <= 0)
             {
                 Debug.Log("没收到筛子的值");
-                ShowTips(RenteZo<LocManager>.GetInstance().bua(e.KEY_GAME8BDDADU_NETPROBLEM));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
 
@@ -1074,7 +1075,7 @@ public class UIGame8Root : MonoBehaviour
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1);
-                ShowTips(RenteZo<LocManager>.GetInstance().bua(e.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 CheckBreakState(false);
             }
             else
@@ -1094,7 +1095,7 @@ public class UIGame8Root : MonoBehaviour
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1);
-                ShowTips(RenteZo<LocManager>.GetInstance().bua(e.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 ReadyBreakState(false);
             }
             else
@@ -1139,9 +1140,9 @@ public class UIGame8Root : MonoBehaviour
                 UIMessageBoxPage messageBox = gameObject.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ccp(nf.enMessageBoxType_OK,
-                        RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                        RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_SITDOWN_FAIL_CONTENT),
+                    messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK,
+                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                         OnSitFailConfirm);
                 }
             }
@@ -1150,7 +1151,7 @@ public class UIGame8Root : MonoBehaviour
         }
 
         RoomMember member = sitMsg.mx.member;
-        AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         tableMoney = member.jetton;
         bool isBander = false;
         // A seat counts as banker only when its chips are strictly above the banker buy-in.
@@ -1209,7 +1210,7 @@ public class UIGame8Root : MonoBehaviour
     private void OnStandUpEvent(int eventId, object body)
     {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
-        int lobbyChair = RenteZo<LobbyManager>.GetInstance().bkk();
+        int lobbyChair = RenteZo<LobbyManager>.GetInstance().GetCurrentChair();
         er standMsg = (er) body;
         if (CheckLogicSeq(standMsg.mw.logicSeq))
         {
@@ -1217,7 +1218,7 @@ public class UIGame8Root : MonoBehaviour
         }
 
         int chair = standMsg.mv;
-        AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[chair].ShowPlayerRdy(false);
         if (tablePeople.Contains(chair))
         {
@@ -1370,12 +1371,12 @@ public class UIGame8Root : MonoBehaviour
         if (isShu)
         {
             isShu = false;
-            mWhirlMgScp.ccm(ne.HorizontalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.HorizontalScreen);
         }
         else
         {
             isShu = true;
-            mWhirlMgScp.ccm(ne.VerticalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.VerticalScreen);
         }
     }
 
@@ -1403,8 +1404,8 @@ public class UIGame8Root : MonoBehaviour
                 index--;
                 if (index <= 3 && index >= 0)
                 {
-                    RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().
-                        bus(bj.BANDERDADU_TIME));
+                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+                        GetPungtngSFX(SFXPungtng.BANDERDADU_TIME));
                 }
             }
 
@@ -1524,8 +1525,8 @@ public class UIGame8Root : MonoBehaviour
     private bool LoadMySeat()
     {
         bool changeTable = true;
-        AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().bxj();
-        SC_CMD_ROOM_ENTER_body enterRoomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+        AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        SC_CMD_ROOM_ENTER_body enterRoomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         FixRoomTexasInfo fixRoomInfo =
             JsonUtility.FromJson<FixRoomTexasInfo>(enterRoomInfo.roomInfo.fixRoomPrivate);
         ChairStatus[] allChairInfo = fixRoomInfo.gameStatus.chairStatusList;
@@ -1552,7 +1553,7 @@ public class UIGame8Root : MonoBehaviour
                     // 5000 total with 1200 at the table shows 3800.
                     myStakes.text = mp.bds(allChairInfo[roomMember.chair].allPacketJetton - roomMember.jetton);
                     tableMoney = roomMember.jetton;
-                    RenteZo<LoginManager>.GetInstance().bxk(allChairInfo[roomMember.chair].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(allChairInfo[roomMember.chair].allPacketJetton);
                     sameGameBet = allChairInfo[roomMember.chair].willSameGame;
                     bool standUp = allChairInfo[roomMember.chair].willStandUp;
                     breakRoom = allChairInfo[roomMember.chair].willLobby;
@@ -1638,25 +1639,25 @@ public class UIGame8Root : MonoBehaviour
         timePg.SetActive(gameStar);
     }
 
-    private string GetRoomTypeName(iq roomType)
+    private string GetRoomTypeName(RoomType roomType)
     {
         string str = string.Empty;
         switch (roomType)
         {
-            case iq.enRoomType_Smallest:
-                str = RenteZo<LocManager>.GetInstance().btu(a.KEY_ROOMLIST_TAP_SAMLLEST);
+            case RoomType.enRoomType_Smallest:
+                str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
-            case iq.enRoomType_Small:
-                str = RenteZo<LocManager>.GetInstance().btu(a.KEY_ROOMLIST_TAP_SAMLL);
+            case RoomType.enRoomType_Small:
+                str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
-            case iq.enRoomType_Medium:
-                str = RenteZo<LocManager>.GetInstance().btu(a.KEY_ROOMLIST_TAP_MEDIUM);
+            case RoomType.enRoomType_Medium:
+                str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
-            case iq.enRoomType_Large:
-                str = RenteZo<LocManager>.GetInstance().btu(a.KEY_ROOMLIST_TAP_LARGE);
+            case RoomType.enRoomType_Large:
+                str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
-            case iq.enRoomType_VIP:
-                str = RenteZo<LocManager>.GetInstance().btu(a.KEY_ROOMLIST_TAP_VIP);
+            case RoomType.enRoomType_VIP:
+                str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
 
@@ -1812,8 +1813,8 @@ public class UIGame8Root : MonoBehaviour
 
     private void HisSwitch()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().
-            bus(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+            GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         mHistoryObj.SetActive(true);
         mHistoryObj.GetComponent<UIGame8History>().LoadHistory();
@@ -1821,12 +1822,12 @@ public class UIGame8Root : MonoBehaviour
 
     private void OnRuleMgrBtnClicked()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().
-            bus(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+            GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         mn.baw(mn.tq, mr.xg);
     }
 
-    private void OnSitFailConfirm(ng result)
+    private void OnSitFailConfirm(MessageBoxResult result)
     {
         mn.bas(mn.zt());
     }
@@ -1849,8 +1850,8 @@ public class UIGame8Root : MonoBehaviour
     /// </summary>
     private void OnStandUpbtn()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().
-            bus(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+            GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
         mn.baw(mn.sm, mr.xg);
@@ -1859,8 +1860,8 @@ public class UIGame8Root : MonoBehaviour
 
     private void SwitchSame()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().
-            bus(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+            GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
         mn.baw(mn.sm, mr.xg);
@@ -1869,12 +1870,12 @@ public class UIGame8Root : MonoBehaviour
 
     private void BackLobby()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().
-            bus(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+            GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         StopCoroutine("BackLobby");
-        SC_CMD_ROOM_ENTER_body enterRoomBody = RenteZo<LobbyManager>.GetInstance().bjy();
+        SC_CMD_ROOM_ENTER_body enterRoomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (enterRoomBody != null)
         {
             RenteZo<GameManager>.GetInstance().bfq(enterRoomBody.roomInfo.roomtype);
@@ -1883,7 +1884,7 @@ public class UIGame8Root : MonoBehaviour
         // The lobby request is sent to the server after the return room type is stored, and
         // leaving completes once the server replies.
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
         mn.baw(mn.sm, mr.xg);

@@ -35,17 +35,17 @@ public class UIGame9History : MonoBehaviour {
 
     public void NetRequestData()
     {
-        GameProcessor.SendToGameServer(GameProcessor.Instance, false);
+        mn.bax(mn.sm, false);
         string text = JsonUtility.ToJson(new CS_CMD_QUERY_GAMEHISTORY
         {
             cmd = 94,
             gameid = "9"
         });
-        HttpProtocol.TryPostJsonToGameServer(text, false);
+        NetWorkManager.Send(text, false);
         // Unregistering before registering keeps repeated requests from stacking several handlers
         // for event 11.
-        GlobalEventNotify.GetInstance().UnregisterEventHandler(11, new GlobalEventNotify.on_notify(this.OnCSCMDUpdateGameHistory));
-        GlobalEventNotify.GetInstance().RegisterEventHandlerNoSafeNotify(11, new GlobalEventNotify.on_notify(this.OnCSCMDUpdateGameHistory));
+        GlobalEventNotify.GetInstance().Unsubscribe(11, this.OnCSCMDUpdateGameHistory);
+        GlobalEventNotify.GetInstance().Subscribe(11, this.OnCSCMDUpdateGameHistory);
     }
 
     private void OnEnable()
@@ -57,7 +57,7 @@ public class UIGame9History : MonoBehaviour {
 
     private void OnClick_Close()
     {
-        SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetString(StringDefine.BANDERQ_UICLOSE));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLOSE));
         // Hiding the rows on close keeps stale rounds from showing before the next response fills
         // them in.
         for (int i = 0; i < this.mHistoryPageItemArray.Length; i++)
@@ -75,7 +75,7 @@ public class UIGame9History : MonoBehaviour {
     {
         // The handler is registered in NetRequestData and has to be removed here so a destroyed
         // panel gets no more events.
-        GlobalEventNotify.GetInstance().UnregisterEventHandler(11, new GlobalEventNotify.on_notify(this.OnCSCMDUpdateGameHistory));
+        GlobalEventNotify.GetInstance().Unsubscribe(11, this.OnCSCMDUpdateGameHistory);
         this.closrBtn = null;
     }
 
@@ -215,13 +215,13 @@ public class UIGame9History : MonoBehaviour {
                     // like a loss.
                     if (history.memList[i].winJetton > 0L)
                     {
-                        PageItem.Find("TextMoney").GetComponent<Text>().text = "+" + MoneyFormatHelper.ParseMoneyWithUnit(history.memList[i].winJetton);
+                        PageItem.Find("TextMoney").GetComponent<Text>().text = "+" + mp.bds(history.memList[i].winJetton);
                         PageItem.Find("TextMoney").GetComponent<Text>().color = new Color(0f, 1f, 0.04706f, 1f);
                     }
                     else
                     {
                         PageItem.Find("TextMoney").GetComponent<Text>().color = Color.red;
-                        PageItem.Find("TextMoney").GetComponent<Text>().text = MoneyFormatHelper.ParseMoneyWithUnit(history.memList[i].winJetton);
+                        PageItem.Find("TextMoney").GetComponent<Text>().text = mp.bds(history.memList[i].winJetton);
                     }
                     // The dealer mark compares the zero-based chair id against Button.
                     if (history.memList[i].iChairId == history.Button)

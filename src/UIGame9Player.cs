@@ -159,7 +159,7 @@ public class UIGame9Player : MonoBehaviour
     public void SetChairJetton(long jetton)
     {
         curChairJeeton = jetton;
-        playerJetton.text = GameUtils.Double2StringKB(jetton);
+        playerJetton.text = mp.Kmb2(jetton);
     }
 
     public void ShowSitButton(bool status)
@@ -236,12 +236,12 @@ public class UIGame9Player : MonoBehaviour
         {
             iconId = int.Parse(icon);
         }
-        grey.GetComponent<Image>().sprite = AssetManager.GetIconSprite(iconId);
+        grey.GetComponent<Image>().sprite = mn.baz(iconId);
         playerName.text = roomMember.name;
         myName = roomMember.name;
         DefualtStatus();
         curChairJeeton = roomMember.jetton;
-        playerJetton.text = GameUtils.Double2StringKB(roomMember.jetton);
+        playerJetton.text = mp.Kmb2(roomMember.jetton);
         if (isSelf)
         {
             // coinBg layout: index 1 is the own background and 0 another player's background; 2
@@ -280,8 +280,8 @@ public class UIGame9Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = GameUtils.Double2StringKB(num);
-            addCoinNum.text = GameUtils.Double2StringKB(addNum);
+            playerJetton.text = mp.Kmb2(num);
+            addCoinNum.text = mp.Kmb2(addNum);
         }
     }
 
@@ -338,7 +338,7 @@ public class UIGame9Player : MonoBehaviour
         // Stopping all coroutines cancels pending HideWinLater, UpdateWinStatusAnim and
         // ShowSurpriseCard steps. DOTween tweens are not stopped here.
         this.StopAllCoroutines();
-        playerJetton.text = GameUtils.Double2StringKB(curChairJeeton);
+        playerJetton.text = mp.Kmb2(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);
@@ -447,7 +447,7 @@ public class UIGame9Player : MonoBehaviour
             {
                 if (formatKB)
                 {
-                    text = GameUtils.Double2StringKB(num);
+                    text = mp.Kmb2(num);
                 }
             }
             label.text = text;
@@ -470,11 +470,11 @@ public class UIGame9Player : MonoBehaviour
                     // show it.
                     if (showPlus && value > 0)
                     {
-                        label.text = "+" + GameUtils.Double2StringKB(value);
+                        label.text = "+" + mp.Kmb2(value);
                     }
                     else
                     {
-                        label.text = GameUtils.Double2StringKB(value);
+                        label.text = mp.Kmb2(value);
                     }
                 }
                 else
@@ -487,7 +487,7 @@ public class UIGame9Player : MonoBehaviour
 
     public void UpdateBandarQDK(int myid, int schar, long userget, int betType)
     {
-        GameObject dialogObj = AssetManager.GetUI(AssetManager.UIBandarQStakesPage, UILayer.Dialog);
+        GameObject dialogObj = mn.baw(mn.ua, mr.xg);
         if (dialogObj != null)
         {
             UIBandarQStakesPage uibandar = dialogObj.GetComponent<UIBandarQStakesPage>();
@@ -514,7 +514,7 @@ public class UIGame9Player : MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(status);
         winOrLoss1.SetActive(status);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = GameUtils.Double2StringKB(changeCoin);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = mp.Kmb2(changeCoin);
         // Same sizing rule as ResizeAddCoinBg, applied to the win/loss label.
         float width = (winOrLoss.transform.Find("Text").GetComponent<Text>()).preferredWidth;
         winOrLoss.transform.Find("ImageBg").GetComponent<RectTransform>().sizeDelta = new Vector2(width + 50f, 26f);
@@ -755,7 +755,7 @@ public class UIGame9Player : MonoBehaviour
     {
         // The seat request is sent before the minimum-gold check, so it goes out even when the tip
         // below is then shown.
-        ClientProto.SC_CMD_ROOM_ENTER_body lobbyData = RenteZo<LobbyManager>.GetInstance().GetRoomInfoDatas();
+        ClientProto.SC_CMD_ROOM_ENTER_body lobbyData = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         CS_OPEN_INPUT_MONEY cs = new CS_OPEN_INPUT_MONEY
         {
             cmd = 87,
@@ -763,29 +763,29 @@ public class UIGame9Player : MonoBehaviour
             sitNum = mChairID - 1
         };
         string senddata = JsonUtility.ToJson(cs);
-        NetWorkManager.AddSSHZMessage(senddata, false);
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetAudioByKey(LocalAudioDatas.BANDERQ_UICLICK));
+        NetWorkManager.Send(senddata, false);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // fixRoomPrivate is JSON for the room rule. It supplies minGold for the check and
         // bandarBuyIn for the buy dialog.
         BandarQProto.FixRoomTexasInfo roomRule = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(lobbyData.roomInfo.fixRoomPrivate);
-        if (RenteZo<LoginManager>.GetInstance().GetSelfBaseData().coin < roomRule.minGold)
+        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomRule.minGold)
         {
             //没钱不允许坐下去
             UnityEngine.Debug.Log("钱数太少坐不下去");
-            UIGame9Root.GetInstance().DisPlayTips(RenteZo<LocManager>.GetInstance().GetTextValue(Localization.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame9Root.GetInstance().DisPlayTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
         // The buy dialog receives the offset chair number, not the zero-based index.
         mSelf = mChairID;
         UnityEngine.Debug.Log("坐下:" + mChairID);
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(SoundConfig.CLICK);
-        GameObject dialogObj = AssetManager.GetUI(AssetManager.UIBandarQBuyPage, UILayer.Dialog);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        GameObject dialogObj = mn.baw(mn.tx, mr.xg);
         if (dialogObj != null)
         {
             UIBdQBuyPage uibdq = dialogObj.GetComponent<UIBdQBuyPage>();
             if (uibdq != null)
             {
-                ClientProto.AccountBaseInfo selfdata = RenteZo<LoginManager>.GetInstance().GetSelfBaseData();
+                ClientProto.AccountBaseInfo selfdata = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
                 uibdq.SetMinBandarCoin(selfdata.coin, roomRule.minGold, roomRule.bandarBuyIn, mRoomID, mChairID, false);
             }
         }

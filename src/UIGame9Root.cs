@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using ClientProto;
+using static Game6.UIGame6PositionChange;
 
 public class UIGame9Root : MonoBehaviour
 {
@@ -196,11 +197,11 @@ public class UIGame9Root : MonoBehaviour
         history_v = null;
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveEventHandler(6, OnRoomEnterHandle);
-            GlobalEventNotify.GetInstance().RemoveEventHandler(9, OnGetPlayerAddingCmd);
-            GlobalEventNotify.GetInstance().RemoveEventHandler(12, OnPlayerSitHandle);
-            GlobalEventNotify.GetInstance().RemoveEventHandler(13, OnUpdataSitHandle);
-            GlobalEventNotify.GetInstance().RemoveEventHandler(14, OnRefreshRoomList);
+            GlobalEventNotify.GetInstance().Unsubscribe(6, OnRoomEnterHandle);
+            GlobalEventNotify.GetInstance().Unsubscribe(9, OnGetPlayerAddingCmd);
+            GlobalEventNotify.GetInstance().Unsubscribe(12, OnPlayerSitHandle);
+            GlobalEventNotify.GetInstance().Unsubscribe(13, OnUpdataSitHandle);
+            GlobalEventNotify.GetInstance().Unsubscribe(14, OnRefreshRoomList);
         }
     }
 
@@ -220,14 +221,14 @@ public class UIGame9Root : MonoBehaviour
     public void MyStart()
     {
         //播放音效
-        SoundManager.GetInstance().PlayLoop(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_BG), true);
+        SoundManager.GetInstance().playLoopBackgroundingEffectSound(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_BG), true);
         //执行进入某个 游戏类型的消息
         GameManager.GetInstance().EnterGameByFunc(IGFunc.enFunc_BanderQ);
-        GlobalEventNotify.GetInstance().AddEventHandler(6, OnRoomEnterHandle);
-        GlobalEventNotify.GetInstance().AddEventHandler(9, OnGetPlayerAddingCmd);
-        GlobalEventNotify.GetInstance().AddEventHandler(12, OnPlayerSitHandle);
-        GlobalEventNotify.GetInstance().AddEventHandler(13, OnUpdataSitHandle);
-        GlobalEventNotify.GetInstance().AddEventHandler(14, OnRefreshRoomList);
+        GlobalEventNotify.GetInstance().Subscribe(6, OnRoomEnterHandle);
+        GlobalEventNotify.GetInstance().Subscribe(9, OnGetPlayerAddingCmd);
+        GlobalEventNotify.GetInstance().Subscribe(12, OnPlayerSitHandle);
+        GlobalEventNotify.GetInstance().Subscribe(13, OnUpdataSitHandle);
+        GlobalEventNotify.GetInstance().Subscribe(14, OnRefreshRoomList);
         ///视频训连
         m_LiveStream.MyStart();
         dealReconnectUIDisplay();
@@ -252,11 +253,11 @@ public class UIGame9Root : MonoBehaviour
         TipsTime.SetActive(false);
         tipsCD = false;
         //房间数据
-        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().RoomEnterBody();
         if (roomInfo != null)
         {
 
-            GameHelper.HideUITipsMessage(GameHelper.UIBandarBuyIn);
+            mn.bas(mn.tx);
             if (roomInfo.isReconnect)
             {
                 Debug.Log("显示断线重连++++");
@@ -285,11 +286,11 @@ public class UIGame9Root : MonoBehaviour
             }
             roomNum.text = "<color=#FFDE00>" + GetTypeName((RoomType)fixRoomInfo.roomtype) + "</color>" + "    " + fixRoomInfo.roomId;
             roomNum_v.text = "<color=#FFDE00>" + GetTypeName((RoomType)fixRoomInfo.roomtype) + "</color>" + "    " + fixRoomInfo.roomId;
-            minStakes.text = TextHelper.GetMoneyToString(fixRoomTexasInfo.minGold);
-            minStakes_v.text = TextHelper.GetMoneyToString(fixRoomTexasInfo.minGold);
+            minStakes.text = mp.bds(fixRoomTexasInfo.minGold);
+            minStakes_v.text = mp.bds(fixRoomTexasInfo.minGold);
             minCoin = fixRoomTexasInfo.minGold;
-            maxStakes.text = TextHelper.GetMoneyToString(fixRoomTexasInfo.maxGold);
-            maxStakes_v.text = TextHelper.GetMoneyToString(fixRoomTexasInfo.maxGold);
+            maxStakes.text = mp.bds(fixRoomTexasInfo.maxGold);
+            maxStakes_v.text = mp.bds(fixRoomTexasInfo.maxGold);
             maxCoin = fixRoomTexasInfo.maxGold;
             banderBuy = fixRoomTexasInfo.bandarBuyIn;
             pGameNum.text = ":" + fixRoomTexasInfo.gameStatus.gameUniqueId;
@@ -299,7 +300,7 @@ public class UIGame9Root : MonoBehaviour
             //倒计时
             index = roomInfo.countDownTime;
             gameStar = roomInfo.isCountDownStart;
-            m_LiveStream.SetVideoParaInfoWithNotPop(fixRoomTexasInfo.gameStatus.vedioAddress, true);
+            m_LiveStream.SetVideoPath(fixRoomTexasInfo.gameStatus.vedioAddress, true);
             DealPlayerSitInfo(roomInfo);
             hideUselessComponentByReconnect();
             Debug.LogError("isContDownStart:" + roomInfo.isCountDownStart);
@@ -338,12 +339,12 @@ public class UIGame9Root : MonoBehaviour
     /// </summary>
     void InitTableChairs(int count, ClientProto.RoomMember[] members, string roomId)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().RoomEnterBody();
         BandarQProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
         BandarQProto.ChairStatus[] chairsInfo = fixRoomTexasInfo.gameStatus.chairStatusList;
         tablePeople.Clear();
         Debug.Log("当前的椅子数为" + chairsInfo.Length);
-        ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountInfo();
+        ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountBaseInfo();
         // chairStatusList is indexed by slot, so it must hold at least as many entries as tab9. A
         // seated chair is matched to its member by chair id.
         for (int i = 0; i < curTableS.Length; i++)
@@ -365,8 +366,8 @@ public class UIGame9Root : MonoBehaviour
         }
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         RefreshWaitBandarTips();
-        myStakes.text = TextHelper.GetMoneyString(info.coin);
-        myStakes_v.text = TextHelper.GetMoneyString(info.coin);
+        myStakes.text = mp.bds(info.coin);
+        myStakes_v.text = mp.bds(info.coin);
         if (IsNotSitDown())
         {
             OnSitJedge(false);
@@ -387,8 +388,8 @@ public class UIGame9Root : MonoBehaviour
         // A fresh account-and-room lookup happens here. myChair is reset to -1 before the search,
         // so it stays -1 when the account is not in the member list.
         bool notSit = true;
-        ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountInfo();
-        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomInfo();
+        ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountBaseInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().RoomEnterBody();
         BandarQProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
         BandarQProto.ChairStatus[] chairsInfo = fixRoomTexasInfo.gameStatus.chairStatusList;
         if (info != null && roomInfo != null)
@@ -409,10 +410,10 @@ public class UIGame9Root : MonoBehaviour
                     Debug.Log("当前我钱包的钱为" + myStatus.allPacketJetton);
                     // Money shown off the table is the whole wallet minus the chips brought to the
                     // table. Example: a 5000 wallet with 1200 on the table shows 3800.
-                    myStakes.text = TextHelper.GetMoneyString(myStatus.allPacketJetton - member.jetton);
-                    myStakes_v.text = TextHelper.GetMoneyString(myStatus.allPacketJetton - member.jetton);
+                    myStakes.text = mp.bds(myStatus.allPacketJetton - member.jetton);
+                    myStakes_v.text = mp.bds(myStatus.allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
-                    LoginManager.GetInstance().SetAccountMoney(myStatus.allPacketJetton);
+                    LoginManager.GetInstance().SetAllCoin(myStatus.allPacketJetton);
                     sameGameBet = myStatus.willSameGame;
                     bool willStandUp = myStatus.willStandUp;
                     breakRoom = myStatus.willLobby;
@@ -762,8 +763,8 @@ public class UIGame9Root : MonoBehaviour
         hideUselessComponentByReconnect();
         pGameNum.text = ":" + data.gameUniqueId;
         pGameNum_v.text = ":" + data.gameUniqueId;
-        SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_START));
-        ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountInfo();
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_START));
+        ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountBaseInfo();
         index = data.waitTime / 1000;
         Debug.Log("当前倒计时从" + index + "开始");
         timePg.SetActive(true);
@@ -846,7 +847,7 @@ public class UIGame9Root : MonoBehaviour
     void OnGetChairBetHander(BandarQProto.SC_SUBS_GAME_STOP_BET data)
     {
         Debug.Log("接收所有人的赌注成功");
-        GameHelper.HideUITipsMessage(GameHelper.UIBandarBet);
+        mn.bas(mn.ua);
         if (bandarId != -1)
         {
             SetBuyBanderState(true, 2);
@@ -882,7 +883,7 @@ public class UIGame9Root : MonoBehaviour
                 //当前玩家的筹码不够上桌子的携带的资金
                 if (temp[i].totalJetton - temp[i].bet < minCoin)
                 {
-                    GameObject msgBox = GameHelper.OpenUI(GameHelper.UIBandarAddJetton, UILayer.UILAYER_TOP);
+                    GameObject msgBox = mn.baw(mn.ub, mr.xg);
                     if (msgBox != null)
                     {
                         UIBandarQTip msgScp = msgBox.GetComponent<UIBandarQTip>();
@@ -894,7 +895,7 @@ public class UIGame9Root : MonoBehaviour
                 }
                 Debug.Log("我的座位是" + myChair + "当前下发的座位是" + temp[i].charId + "我拿上桌子的赌注" + temp[i].totalJetton + "我的押注" + temp[i].bet);
                 Debug.Log("接收自己的赌注成功");
-                LoginManager.GetInstance().SetAccountMoney((long)temp[i].allPacketJetton);
+                LoginManager.GetInstance().SetAllCoin((long)temp[i].allPacketJetton);
             }
         }
         betPeople.Clear();
@@ -924,12 +925,12 @@ public class UIGame9Root : MonoBehaviour
     /// </summary>
     void BetSameGame()
     {
-        SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_UICLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // The repeat-bet, leave and stand-up requests all send an empty bet body. Only the
         // sub-command number differs: 3, 4 and 5 here, and 13 for reveal.
         string json = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET { betCount = 0 });
-        GameHelper.OpenUITipsMessage(GameHelper.UINetWatingPage, false);
-        GameHelper.SendMessage(CommandId.CMD_GAME_MESSAGE, "9", 3, json);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "9", 3, json);
     }
     /// <summary>
     /// 发送是不是同一把下注的结果
@@ -938,7 +939,7 @@ public class UIGame9Root : MonoBehaviour
     {
         if (msg.iCharId == myChair)
         {
-            GameHelper.HideUITipsMessage(GameHelper.UINetWatingPage);
+            mn.bas(mn.sm);
             if (msg.willSameGame)
             {
                 ((Image)sameGame.transform.GetComponent<Image>()).sprite = btnDelay[2];
@@ -990,22 +991,22 @@ public class UIGame9Root : MonoBehaviour
     /// </summary>
     void BackLobby()
     {
-        SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_UICLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        SoundManager.GetInstance().StopAndPlay(SoundIdx.SOUND_BANDER_BACKROOM);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The string overload only stops coroutines started by that name. This method is not
         // started as a coroutine here.
         StopCoroutine("BackLobby");
-        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().RoomEnterBody();
         if (roomInfo != null)
         {
             GameManager.GetInstance().UpdateUserGameType(roomInfo.roomInfo.roomtype);
         }
         breakRoom = true;
-        SoundManager.GetInstance().StopAndPlay(SoundIdx.SOUND_BANDER_LEAVEROOM);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
         string json = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET { betCount = 0 });
-        GameHelper.OpenUITipsMessage(GameHelper.UINetWatingPage, false);
-        GameHelper.SendMessage(CommandId.CMD_GAME_MESSAGE, "9", 4, json);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "9", 4, json);
     }
 
     /// <summary>
@@ -1015,12 +1016,12 @@ public class UIGame9Root : MonoBehaviour
     {
         if (msg.iCharId == myChair)
         {
-            GameHelper.HideUITipsMessage(GameHelper.UINetWatingPage);
+            mn.bas(mn.sm);
             if (msg.willLobby)
             {
                 ((Image)renRoom.gameObject.GetComponent<Image>()).sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
-                DisPlayTips(LocManager.GetInstance().GetText(GameLocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                DisPlayTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 SetStandUpBntStates(false);
             }
             else
@@ -1103,16 +1104,16 @@ public class UIGame9Root : MonoBehaviour
             // The wallet is shown as the total minus what is now on the table, and that figure is
             // also written back as the account money.
             long temp = msg.allPacketJetton - msg.addToJetton;
-            myStakes.text = TextHelper.GetMoneyString(temp);
-            myStakes_v.text = TextHelper.GetMoneyString(temp);
-            LoginManager.GetInstance().SetAccountMoney((long)temp);
+            myStakes.text = mp.bds(temp);
+            myStakes_v.text = mp.bds(temp);
+            LoginManager.GetInstance().SetAllCoin((long)temp);
         }
-        GameHelper.HideUITipsMessage(GameHelper.UIBandarBuyIn);
+        mn.bas(mn.tx);
     }
 
     void OnRefreshRoomList(int a, object obj)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().RoomEnterBody();
         if (roomInfo == null)
         {
             return;
@@ -1164,18 +1165,18 @@ public class UIGame9Root : MonoBehaviour
     void OnGetPlayerAddingCmd(int a, object obj)
     {
         UnityEngine.Debug.Log(obj.ToString());
-        GameMessageEvent msg = (GameMessageEvent)obj;
+        BandarQEvent msg = (BandarQEvent)obj;
         bool ret = false;
-        switch (msg.Param)
+        switch (msg.subCmd)
         {
             case 11:
-                ret = ProcessNeedRevertGame(msg.SC_SUBS_ADD_CHIPS.logicSeq);
+                ret = ProcessNeedRevertGame(msg.addChips.logicSeq);
                 break;
             case 7:
-                ret = ProcessNeedRevertGame(msg.SC_SUBS_GAME_START.logicSeq);
+                ret = ProcessNeedRevertGame(msg.gameStart.logicSeq);
                 break;
             case 1:
-                ret = ProcessNeedRevertGame(msg.SC_SUBS_SEND_HAND_CARD.logicSeq);
+                ret = ProcessNeedRevertGame(msg.sendHandCard.logicSeq);
                 break;
             // The sequence still does not advance here, so a later message may be up to two ahead
             // of the last one handled.
@@ -1183,29 +1184,29 @@ public class UIGame9Root : MonoBehaviour
                 //玩家下注大于最低赌注返回数据先不处理--防卡顿不主动刷新
                 break;
             case 6:
-                ret = ProcessNeedRevertGame(msg.SC_SUBS_COMP_CARDS_RES.logicSeq);
+                ret = ProcessNeedRevertGame(msg.compCardsRes.logicSeq);
                 break;
 
             case 4:
-                ret = ProcessNeedRevertGame(msg.SC_SUBS_WILL_LOBBY.logicSeq);
+                ret = ProcessNeedRevertGame(msg.willLobby.logicSeq);
                 break;
             case 3:
-                ret = ProcessNeedRevertGame(msg.SC_SUBS_WILL_SAME_GAME.logicSeq);
+                ret = ProcessNeedRevertGame(msg.willSameGame.logicSeq);
                 break;
             case 5:
-                ret = ProcessNeedRevertGame(msg.SC_SUBS_WILL_STANDUP.logicSeq);
+                ret = ProcessNeedRevertGame(msg.willStandup.logicSeq);
                 break;
             case 2:
-                ret = ProcessNeedRevertGame(msg.SC_SUBS_SEND_BET.logicSeq);
+                ret = ProcessNeedRevertGame(msg.sendBet.logicSeq);
                 UnityEngine.Debug.Log("发送赌注后接收赌注" + ret);
                 break;
             //服务器发送所有玩家押注筹码和Bander筹码后停止发送赌注
             case 9:
-                ret = ProcessNeedRevertGame(msg.SC_SUBS_GAME_STOP_BET.logicSeq);
+                ret = ProcessNeedRevertGame(msg.stopBet.logicSeq);
                 break;
             //服务器发送倒计时开始时间和结束时间用于倒计时
             case 10:
-                ret = ProcessNeedRevertGame(msg.SC_SUBS_GAME_DEALING.logicSeq);
+                ret = ProcessNeedRevertGame(msg.gameDealing.logicSeq);
                 break;
         }
 
@@ -1217,42 +1218,42 @@ public class UIGame9Root : MonoBehaviour
         // The sequence check in the switch above runs first, so no handler sees a message that
         // triggered a resync. Param 13 has no sequence check, and param 8 is ignored in both
         // switches.
-        switch (msg.Param)
+        switch (msg.subCmd)
         {
             case 11:
-                OnGetNewBettingCmd(msg.SC_SUBS_ADD_CHIPS);
+                OnGetNewBettingCmd(msg.addChips);
                 break;
             case 7:
-                OnGetGameThemeTypeHander(msg.SC_SUBS_GAME_START);
+                OnGetGameThemeTypeHander(msg.gameStart);
                 break;
             case 1:
-                ShowHandCard(msg.SC_SUBS_SEND_HAND_CARD);
+                ShowHandCard(msg.sendHandCard);
                 break;
             case 10:
-                GameDealingHandle(msg.SC_SUBS_GAME_DEALING);
+                GameDealingHandle(msg.gameDealing);
                 break;
             case 6:
-                GameTableToStartCmp(msg.SC_SUBS_COMP_CARDS_RES);
+                GameTableToStartCmp(msg.compCardsRes);
                 break;
             case 8:
                 break;
             case 4:
-                OnGetIsBackLobbyCmd(msg.SC_SUBS_WILL_LOBBY);
+                OnGetIsBackLobbyCmd(msg.willLobby);
                 break;
             case 3:
-                OnGetBetSameGame(msg.SC_SUBS_WILL_SAME_GAME);
+                OnGetBetSameGame(msg.willSameGame);
                 break;
             case 5:
-                OnGetIsStandUpCmd(msg.SC_SUBS_WILL_STANDUP);
+                OnGetIsStandUpCmd(msg.willStandup);
                 break;
             case 2:
-                OnGetCoinOfOtherPlayer(msg.SC_SUBS_SEND_BET);
+                OnGetCoinOfOtherPlayer(msg.sendBet);
                 break;
             case 9:
-                OnGetChairBetHander(msg.SC_SUBS_GAME_STOP_BET);
+                OnGetChairBetHander(msg.stopBet);
                 break;
             case 13:
-                OnGetShowCurOtherCard(msg.SC_SUBS_SHOW_CARD);
+                OnGetShowCurOtherCard(msg.showCard);
                 break;
         }
     }
@@ -1275,7 +1276,7 @@ public class UIGame9Root : MonoBehaviour
             curTableS[msg.charId].UpdateCardNopNum(msg.cardList);
             if (msg.charId == myChair)
             {
-                SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_PLAYRSELF));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_PLAYRSELF));
             }
         }
         else
@@ -1309,12 +1310,12 @@ public class UIGame9Root : MonoBehaviour
         {
             //突变到横屏幕
             isShu = false;
-            mWhirlMgScp.ForceScreenRotate(ForceScreenType.HorizontalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.HorizontalScreen);
         }
         else
         {
             isShu = true;
-            mWhirlMgScp.ForceScreenRotate(ForceScreenType.VerticalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.VerticalScreen);
         }
     }
 
@@ -1340,8 +1341,8 @@ public class UIGame9Root : MonoBehaviour
     /// </summary>
     void LookRule()
     {
-        SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_UICLICK));
-        GameHelper.OpenUI(GameHelper.UIBandar8RuleB, UILayer.UILAYER_TOP);
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+        mn.baw(mn.ty, mr.xg);
     }
 
 
@@ -1353,10 +1354,10 @@ public class UIGame9Root : MonoBehaviour
     /// </summary>
     void OnClickEvent()
     {
-        SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_UICLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         string json = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET { betCount = 0 });
-        GameHelper.OpenUITipsMessage(GameHelper.UINetWatingPage, false);
-        GameHelper.SendMessage(CommandId.CMD_GAME_MESSAGE, "9", 5, json);
+        mn.bax(mn.sm, false);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "9", 5, json);
     }
 
     /// <summary>
@@ -1364,7 +1365,7 @@ public class UIGame9Root : MonoBehaviour
     /// </summary>
     void History()
     {
-        SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_UICLICK));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         mHistoryObj.SetActive(true);
         mHistoryObj.GetComponent<UIGame9History>().NetRequestData();
     }
@@ -1418,12 +1419,12 @@ public class UIGame9Root : MonoBehaviour
     #region 用户站起消息
     void SitDownFail(MessageBoxResult _ng)
     {
-        GameHelper.HideUITipsMessage(GameHelper.GetMessageBoxName());
+        mn.bas(mn.zt());
     }
     void OnUpdataSitHandle(int a, object obj)
     {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
-        int chairId = LobbyManager.GetInstance().GetSelfChairID();
+        int chairId = LobbyManager.GetInstance().GetCurrentChair();
         StandUpEvent updataSitBean = (StandUpEvent)obj;
         // A stand-up that fails the sequence check returns before any seat state changes, so the
         // resync rebuilds the seats from the server instead.
@@ -1434,7 +1435,7 @@ public class UIGame9Root : MonoBehaviour
 
         // The seat taken by a stand-up is matched to this account by user name, not id.
         int mChairID = updataSitBean.chairId;
-        ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountInfo();
+        ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountBaseInfo();
         curTableS[mChairID].UpdateGreyMaskStatus(false);
         if (tablePeople.Contains(mChairID))
         {
@@ -1447,8 +1448,8 @@ public class UIGame9Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + info.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = TextHelper.GetMoneyString(info.coin);
-            myStakes_v.text = TextHelper.GetMoneyString(info.coin);
+            myStakes.text = mp.bds(info.coin);
+            myStakes_v.text = mp.bds(info.coin);
             OnSitJedge(false);
             isSite = false;
         }
@@ -1476,12 +1477,12 @@ public class UIGame9Root : MonoBehaviour
     {
         if (msg.iCharId == myChair)
         {
-            GameHelper.HideUITipsMessage(GameHelper.UINetWatingPage);
+            mn.bas(mn.sm);
             if (msg.willStandUp)
             {
                 ((Image)standUp.transform.GetComponent<Image>()).sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
-                DisPlayTips(LocManager.GetInstance().GetText(GameLocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                DisPlayTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 SetBackRoomState(false);
             }
             else
@@ -1596,7 +1597,7 @@ public class UIGame9Root : MonoBehaviour
             }
             else
             {
-                SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_SEE));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_SEE));
             }
         }
         else if (enCurHandleType == eHandleType.paizhuozi)
@@ -1642,8 +1643,8 @@ public class UIGame9Root : MonoBehaviour
     void SendThrowCardsEventHandle()
     {
         string json = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET { betCount = 0 });
-        SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_LOST));
-        GameHelper.SendMessage(CommandId.CMD_GAME_MESSAGE, "9", 13, json);
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_LOST));
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "9", 13, json);
         Debug.Log("发送砸牌协议");
     }
     #endregion
@@ -1699,12 +1700,12 @@ public class UIGame9Root : MonoBehaviour
                 if (temp[i].winJetton > 0)
                 {
                     curTableS[temp[i].CharId].ShowWinOrLossStatus(true, temp[i].winJetton, 0, temp[i].totalJetton, temp[i].bet);
-                    if(temp[i].playerid == LoginManager.GetInstance().GetAccountInfo().id)
+                    if(temp[i].playerid == LoginManager.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);
-                        SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_WIN));
+                        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_WIN));
                         tableMoney = temp[i].totalJetton;
-                        LoginManager.GetInstance().SetAccountMoney((long)temp[i].allPacketJetton);
+                        LoginManager.GetInstance().SetAllCoin((long)temp[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + temp[i].allPacketJetton);
                         continue;
                     }
@@ -1717,10 +1718,10 @@ public class UIGame9Root : MonoBehaviour
                 {
                     curTableS[temp[i].CharId].ShowWinStatus(false);
                     curTableS[temp[i].CharId].ShowWinOrLossStatus(false, 0, temp[i].winJetton, temp[i].totalJetton, temp[i].bet);
-                    if (temp[i].playerid == LoginManager.GetInstance().GetAccountInfo().id)
+                    if (temp[i].playerid == LoginManager.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = temp[i].totalJetton;
-                        LoginManager.GetInstance().SetAccountMoney((long)temp[i].allPacketJetton);
+                        LoginManager.GetInstance().SetAllCoin((long)temp[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + temp[i].allPacketJetton);
                     }
                 }
@@ -1733,7 +1734,7 @@ public class UIGame9Root : MonoBehaviour
             if (temp[0].holeCards.Length <= 0)
             {
                 Debug.Log("没收到筛子的值");
-                DisPlayTips(LocManager.GetInstance().GetText(GameLocKey.KEY_GAME8BDDADU_NETPROBLEM));
+                DisPlayTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
         StartCoroutine(FourToHide(5.5f));
@@ -1792,11 +1793,11 @@ public class UIGame9Root : MonoBehaviour
         //横竖屏切换
         if (Input.GetKeyDown(KeyCode.Q))
         {
-            mWhirlMgScp.ForceScreenRotate(ForceScreenType.VerticalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.VerticalScreen);
         }
         if (Input.GetKeyDown(KeyCode.W))
         {
-            mWhirlMgScp.ForceScreenRotate(ForceScreenType.HorizontalScreen);
+            mWhirlMgScp.SetScreenStatus(enPositionType.HorizontalScreen);
         }
 
         // While a reveal view is open, it keeps following the screen rotation.
@@ -1855,7 +1856,7 @@ public class UIGame9Root : MonoBehaviour
                 index--;
                 if (index <= 3 && index >= 0)
                 {
-                    SoundManager.GetInstance().StopAndPlay(LocManager.GetInstance().GetMusicByIdx(GetMusicKey.BANDERQ_TIME));
+                    SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_TIME));
                 }
             }
             if (index < 0)
@@ -2003,19 +2004,19 @@ public class UIGame9Root : MonoBehaviour
         int mChairID = ((SitDownEvent)obj).chairId;
         if (mChairID < 0)
         {
-            GameObject msgBox = GameHelper.OpenUITipsMessage(GameHelper.GetMessageBoxName(), false);
+            GameObject msgBox = mn.bax(mn.zt(), false);
             if (msgBox != null)
             {
                 UIMessageBoxPage msgScp = msgBox.GetComponent<UIMessageBoxPage>();
                 if (msgScp != null)
                 {
-                    msgScp.InitMessageBox(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetLocalText(KEY.KEY_GAME5_SITDOWN_FAIL_TITLE), LocManager.GetInstance().GetLocalText(KEY.KEY_GAME5_SITDOWN_FAIL_CONTENT), SitDownFail);
+                    msgScp.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), SitDownFail);
                 }
             }
             return;
         }
         ClientProto.RoomMember mPlayInfo = ((SitDownEvent)obj).sitInfo.member;
-        ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountInfo();
+        ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountBaseInfo();
         //把我的筹码传出去
         tableMoney = mPlayInfo.jetton;
         if (mPlayInfo.id != info.id)
@@ -2028,14 +2029,14 @@ public class UIGame9Root : MonoBehaviour
         }
         else
         {
-            GameHelper.HideUITipsMessage(GameHelper.UIBandarBuyIn);
+            mn.bas(mn.tx);
             myChair = mChairID;
             isPlay = ((SitDownEvent)obj).sitInfo.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
             curTableS[((SitDownEvent)obj).chairId].UpdateGreyMaskStatus(!isPlay);
             curTableS[((SitDownEvent)obj).chairId].ShowScreenCardBack(!isPlay);
-            myStakes.text = TextHelper.GetMoneyString(info.coin - tableMoney);
-            myStakes_v.text = TextHelper.GetMoneyString(info.coin - tableMoney);
+            myStakes.text = mp.bds(info.coin - tableMoney);
+            myStakes_v.text = mp.bds(info.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             OnSitJedge(true);
             isSite = true;

@@ -25,17 +25,17 @@ public class UIGame9Rule : MonoBehaviour
     bool isIn = true;
     void OnClickBtnClose()
     {
-        SoundManager.GetInstance().StopSE(LocManager.GetInstance().GetSE(Bundle_SE.BANDERQ_UICLOSE));
-        UIManager.CloseUI(UIManager.UI_MINI_GAME_BANDEROLE_RULE);
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLOSE));
+        mn.bas(mn.ty);
     }
 
     void Start()
     {
         // This overwrites whatever was assigned to RenRoom in the Inspector.
         RenRoom = GameObject.Find("ButtonHoom");
-        string t2 = LocManager.GetInstance().GetText(TextHKItem.KEY_GAME9BDQ_RULE_TITLE2);
-        string t3 = LocManager.GetInstance().GetText(TextHKItem.KEY_GAME9BDQ_RULE_TITLE3);
-        string t = LocManager.GetInstance().GetText(TextHKItem.KEY_GAME9BDQ_RULE_TITLE1);
+        string t2 = LocManager.GetInstance().GetText(LocKey.KEY_GAME9BDQ_RULE_TITLE2);
+        string t3 = LocManager.GetInstance().GetText(LocKey.KEY_GAME9BDQ_RULE_TITLE3);
+        string t = LocManager.GetInstance().GetText(LocKey.KEY_GAME9BDQ_RULE_TITLE1);
         // Each localized title has "{CM}" replaced with a comma before display.
         title1.text = t2.Replace("{CM}", ",");
         title2.text = t3.Replace("{CM}", ",");

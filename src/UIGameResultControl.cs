@@ -45,7 +45,7 @@ public class UIGameResultControl : MonoBehaviour
         UnityEngine.Debug.LogError(("processJactPotWin:" + (this.m_Result.AllJackpotWinRes != null ? this.m_Result.AllJackpotWinRes.Length : 0)));
         if (this.m_Result.AllJackpotWinRes != null)
         {
-            int num = LobbyManager.GetInstance().GetRoleCharId();
+            int num = LobbyManager.GetInstance().GetMySeatIndex();
             for (int i = 0; i < this.m_Result.AllJackpotWinRes.Length; i++)
             {
                 if (num == this.m_Result.AllJackpotWinRes[i].CharId)
@@ -89,7 +89,7 @@ public class UIGameResultControl : MonoBehaviour
                     if (this.m_StepIndex - 1 == 0)
                     {
                         UnityEngine.Debug.LogError("playWin:Texas_game_win");
-                        SoundManager.GetInstance().PlayEffectAudio("Texas_game_win");
+                        SoundManager.GetInstance().playSoundBasedOnVolume("Texas_game_win");
                     }
                     this.OnShowPot(this.m_Result.GameResult[this.m_StepIndex - 1], this.m_StepIndex - 1 == this.m_Result.GameResult.Length - 1);
                 }
@@ -167,7 +167,7 @@ public class UIGameResultControl : MonoBehaviour
         UnityEngine.Debug.LogError(("processJactPotWin:" + (this.m_Result.AllJackpotWinRes != null ? this.m_Result.AllJackpotWinRes.Length : 0)));
         if (this.m_Result.AllJackpotWinRes != null)
         {
-            int num = LobbyManager.GetInstance().GetRoleCharId();
+            int num = LobbyManager.GetInstance().GetMySeatIndex();
             for (int i = 0; i < this.m_Result.AllJackpotWinRes.Length; i++)
             {
                 if (num == this.m_Result.AllJackpotWinRes[i].CharId)
@@ -203,7 +203,7 @@ public class UIGameResultControl : MonoBehaviour
                     if (this.m_StepIndex - 1 == 0)
                     {
                         UnityEngine.Debug.LogError("playWin:Texas_game_win");
-                        SoundManager.GetInstance().PlayEffectAudio("Texas_game_win");
+                        SoundManager.GetInstance().playSoundBasedOnVolume("Texas_game_win");
                     }
                     this.OnShowPot(this.m_Result.GameResult[this.m_StepIndex - 1], this.m_StepIndex - 1 == this.m_Result.GameResult.Length - 1);
                 }

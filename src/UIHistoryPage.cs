@@ -209,19 +209,19 @@ public class UIHistoryPage : MonoBehaviour
 		string localName = string.Empty;
 		switch (roomType) {
 		case enRoomType.enRoomType_Smallest:
-			localName = RenteZo<LocManager>.GetInstance().GetString (LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
 			break;
 		case enRoomType.enRoomType_Small:
-			localName = RenteZo<LocManager>.GetInstance().GetString (LocKey.KEY_ROOMLIST_TAP_SAMLL);
+			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
 			break;
 		case enRoomType.enRoomType_Medium:
-			localName = RenteZo<LocManager>.GetInstance().GetString (LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
 			break;
 		case enRoomType.enRoomType_Large:
-			localName = RenteZo<LocManager>.GetInstance().GetString (LocKey.KEY_ROOMLIST_TAP_LARGE);
+			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
 			break;
 		case enRoomType.enRoomType_VIP:
-			localName = RenteZo<LocManager>.GetInstance().GetString (LocKey.KEY_ROOMLIST_TAP_VIP);
+			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
 			break;
 
 		}
@@ -356,7 +356,7 @@ public class UIHistoryPage : MonoBehaviour
 		
 	private void DisplayHistory(GameHistory recordInfo)
 	{
-		mGameUniqueId.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_HISTORY_ROOMID_PRE) + recordInfo.uniqueId;
+		mGameUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_HISTORY_ROOMID_PRE) + recordInfo.uniqueId;
 		int iLevelId = recordInfo.roomId;
 		int iLevelType = recordInfo.roomType;
 		int iMaxPlayer = recordInfo.mxPlayer;
@@ -373,7 +373,7 @@ public class UIHistoryPage : MonoBehaviour
 		} else {
 			vStr = v.ToString ();
 		}
-		mRoomInfoIDText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_TABLE) + GetRoomName ((enRoomType)iLevelType) + " " + vStr;
+		mRoomInfoIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_TABLE) + GetRoomName ((enRoomType)iLevelType) + " " + vStr;
 		mRoomInfoValueText.text = FormatNumericMore(recordInfo.smallBlindCount) + "/" + FormatNumericMore(recordInfo.bigBlindCount);
 
 		if (recordInfo.JackPot > 0) {

@@ -143,17 +143,17 @@ public class UIInputNamePage : MonoBehaviour
             {
                 if (mNameInputField.text.Length >= 13)
                 {
-                    noticeMsg = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
+                    noticeMsg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
                 }
                 else
                 {
-                    noticeMsg = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
+                    noticeMsg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
                 }
             }
         }
         else
         {
-            noticeMsg = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
+            noticeMsg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
         }
         GameObject tipsObject = mn.bax(mn.zx(), false);
         if (tipsObject != null)

@@ -214,7 +214,7 @@ public partial class UILobby : MonoBehaviour
             // otherwise Find or GetComponent yields null and this line throws.
             UGUILocText textChange = messageBoxPage.mSingleOkButton.transform.Find("Text").GetComponent<UGUILocText>();
             textChange.SetTxtContentWithKey(isLived ? LocKey.KEY_LOBBY_OLD_GAME_RUNNING : LocKey.KEY_LOBBY_OLD_GAME_INSTALL);
-            string result = LocManager.GetInstance().GetLocalizationText(isLived ? LocKey.KEY_LOBBY_OLD_GAME : LocKey.KEY_LOBBY_OLD_GAME_NOT_HAVE_INSTALL);
+            string result = LocManager.GetInstance().GetText(isLived ? LocKey.KEY_LOBBY_OLD_GAME : LocKey.KEY_LOBBY_OLD_GAME_NOT_HAVE_INSTALL);
             // The {LINK} placeholder is filled only in the not-installed text, since the running
             // text gives no link.
             if (!isLived)
@@ -223,11 +223,11 @@ public partial class UILobby : MonoBehaviour
             }
             if (isLived)
             {
-                messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetLocalizationText(LocKey.KEY_NOTICE_TITLE), result, OnWesterGameMessageBoxShow);
+                messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), result, OnWesterGameMessageBoxShow);
             }
             else
             {
-                messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetLocalizationText(LocKey.KEY_NOTICE_TITLE), result, messageBoxDown);
+                messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), result, messageBoxDown);
             }
         }
     }
@@ -434,7 +434,7 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        string promptContent = LocManager.GetInstance().GetLocalizationText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
+        string promptContent = LocManager.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
         // CheckHaveRoom returns false on every path, so the room page is always shown after it;
         // the call only starts a confirmed download when one is needed.
         if (CheckHaveRoom(HotUpdateGameId.Bandar, promptContent, mBandarDaDuSelectGo))
@@ -461,7 +461,7 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        string promptContent = LocManager.GetInstance().GetLocalizationText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
+        string promptContent = LocManager.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
         if (CheckHaveRoom(HotUpdateGameId.Bandar, promptContent, mBandarDaDuSelectGo))
         {
             return false;
@@ -482,7 +482,7 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        string promptContent = LocManager.GetInstance().GetLocalizationText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
+        string promptContent = LocManager.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
         if (CheckHaveRoom(HotUpdateGameId.Bandar, promptContent, mBandarDaDuSelectGo))
         {
             return false;
@@ -686,10 +686,10 @@ public partial class UILobby : MonoBehaviour
         {
             NotifyLobbyToRefreshBalance();
         }
-        Debug.LogError("backReason:" + LobbyManager.GetInstance().GetBackReasonTips());
+        Debug.LogError("backReason:" + LobbyManager.GetInstance().GetBackReason());
         // The back-reason tip shows once, then is cleared so reopening the lobby does not repeat
         // it.
-        if (LobbyManager.GetInstance().GetBackReasonTips() != null && string.Empty != LobbyManager.GetInstance().GetBackReasonTips())
+        if (LobbyManager.GetInstance().GetBackReason() != null && string.Empty != LobbyManager.GetInstance().GetBackReason())
         {
             GameObject go = mn.bax(mn.zx(), false);
             if (go != null)
@@ -697,13 +697,13 @@ public partial class UILobby : MonoBehaviour
                 UITipsPage tipsPage = go.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    Debug.LogError("backReason222:" + LobbyManager.GetInstance().GetBackReasonTips());
-                    tipsPage.ShowTipsPage(LobbyManager.GetInstance().GetBackReasonTips(), 1f);
+                    Debug.LogError("backReason222:" + LobbyManager.GetInstance().GetBackReason());
+                    tipsPage.ShowTipsPage(LobbyManager.GetInstance().GetBackReason(), 1f);
                 }
             }
-            LobbyManager.GetInstance().SetBackReasonTips(string.Empty);
+            LobbyManager.GetInstance().SetBackReason(string.Empty);
         }
-        LobbyManager.GetInstance().GetTipsMails().Clear();
+        LobbyManager.GetInstance().GetPendingMessages().Clear();
     }
     /// <summary>
     /// 邮件
@@ -793,7 +793,7 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        string promptContent = LocManager.GetInstance().GetLocalizationText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
+        string promptContent = LocManager.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
         if (CheckHaveRoom(HotUpdateGameId.Bandar, promptContent, mBandarDaDuSelectGo))
         {
             return false;
@@ -880,8 +880,8 @@ public partial class UILobby : MonoBehaviour
             {
                 UIMessageBoxPage messageBox = go.GetComponent<UIMessageBoxPage>();
                 messageBox.ShowMessage(
-                    MessageBoxType.enMessageBoxType_READ_CLOSE, LocManager.GetInstance().GetLocalizationText(LocKey.KEY_UNREAD_MESSAGE_TITLE),
-                    string.Format(LocManager.GetInstance().GetLocalizationText(LocKey.KEY_UNREAD_MESSAGE_CONTENT), message.msg.unreadMailCount), RealOnMessageBoxShow);
+                    MessageBoxType.enMessageBoxType_READ_CLOSE, LocManager.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_TITLE),
+                    string.Format(LocManager.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_CONTENT), message.msg.unreadMailCount), RealOnMessageBoxShow);
             }
         }
     }
@@ -1027,7 +1027,7 @@ public partial class UILobby : MonoBehaviour
         UIMessageBoxPage messageBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messageBoxPage != null)
         {
-            messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetLocalizationText(LocKey.KEY_NOTICE_TITLE), LocManager.GetInstance().GetLocalizationText(LocKey.KEY_ESCAPE_LOBBY), (MessageBoxResult result) =>
+            messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(LocKey.KEY_ESCAPE_LOBBY), (MessageBoxResult result) =>
             {
                 mn.bas(mn.zt());
                 if (result == MessageBoxResult.OK)

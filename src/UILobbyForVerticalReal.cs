@@ -345,7 +345,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         }
         // Pending confirm callbacks from the previous screen are dropped each time the lobby
         // starts.
-        LobbyManager.GetInstance().mConfirmCallbacks.Clear();
+        LobbyManager.GetInstance().GetPendingMessages().Clear();
     }
 
     private void TakeExtraGiftCoin()
@@ -393,8 +393,8 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             {
                 UIMessageBoxPage mmb = messageBoxGO.GetComponent<UIMessageBoxPage>();
                 mmb.ShowMessage(global::MessageBoxType.enMessageBoxType_READ_CLOSE,
-                    RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_UNREAD_MESSAGE_TITLE),
-                    string.Format(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_UNREAD_MESSAGE_CONTENT), gc_CheckMail.mailState.unreadMailCount), OnNeedUpdateResCallback);
+                    RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_TITLE),
+                    string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_CONTENT), gc_CheckMail.mailState.unreadMailCount), OnNeedUpdateResCallback);
             }
         }
     }
@@ -590,7 +590,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         if (!isShowNumberGame) return false;
         if (IsNumberGameLoading) return false;
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_NUMBERGAME);
+        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_NUMBERGAME);
         // The seven-poker icons are passed along with the number-game icons, so all four icons
         // receive the download-state sync.
         if (CheckNeedDownload(GameResNames.res_Number_name, content, mNumberSelectGO, mNumberSelectGOV, mSevenSelectGo, mSevenSelectGoV))
@@ -632,7 +632,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBandarDaDuGame(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
+        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
         if (CheckNeedDownload(GameResNames.res_Bandar_name, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
@@ -649,7 +649,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBandarQ(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
+        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
         if (CheckNeedDownload(GameResNames.res_Bandar_name, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
@@ -666,7 +666,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBandarADuQ(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARADUQ);
+        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARADUQ);
         if (CheckNeedDownload(GameResNames.res_Bandar_name, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
@@ -683,7 +683,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBandarSK(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARSK);
+        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARSK);
         if (CheckNeedDownload(GameResNames.res_Bandar_name, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
@@ -700,7 +700,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBig2Game(int serverIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME14_DOWNLOAD_CONTENT_BIG2);
+        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_DOWNLOAD_CONTENT_BIG2);
         if (CheckNeedDownload(GameResNames.res_Big2_name, content, mBig2SelectGo, mBig2SelectGoV))
         {
             return false;
@@ -727,7 +727,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool Click5Juoker(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME30_DOWNLOAD_CONTENT_FiveJoker);
+        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME30_DOWNLOAD_CONTENT_FiveJoker);
         if (CheckNeedDownload(GameResNames.res_30_name, content, mFiveJokerSelectGo, mFiveJokerSelectGoV))
         {
             return false;
@@ -743,7 +743,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickLotteryGame(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAMELOTTORY_DOWNLOAD);
+        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMELOTTORY_DOWNLOAD);
         if (CheckNeedDownload(GameResNames.res_40_name, content, mLotterySelectGo, mLotterySelectGoV))
         {
             return false;
@@ -1184,8 +1184,8 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         if (middleBox != null)
         {
             middleBox.ShowMessage(global::MessageBoxType.enMessageBoxType_OK_CACNEL,
-                RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE),
-                RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_ESCAPE_LOBBY),
+                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_LOBBY),
                 OnOk);
         }
     }
@@ -1277,7 +1277,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             UGUILocText uILocText = mmb.mSingleOkButton.transform.Find("Text").GetComponent<UGUILocText>();
             uILocText.SetLocalizationKey(havebuying ? LocKey.KEY_OPEN_OLD_GAME_PLAYER_LOBBY_GAME : LocKey.KEY_GOTO_OTHER_PAY_GAME_N);
-            string content = RenteZo<LocManager>.GetInstance().GetString(havebuying ? LocKey.KEY_OPEN_OLD_GAME_PLAYER_LOBBY_GAME_N : LocKey.KEY_GOTO_OTHER_PAY_GAME);
+            string content = RenteZo<LocManager>.GetInstance().GetText(havebuying ? LocKey.KEY_OPEN_OLD_GAME_PLAYER_LOBBY_GAME_N : LocKey.KEY_GOTO_OTHER_PAY_GAME);
             if(!havebuying)
             {
                 content = content.Replace("{LINK}", link);
@@ -1286,11 +1286,11 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             // app; otherwise OK opens the link from the game list.
             if (havebuying)
                 mmb.ShowMessage(MessageBoxType.enMessageBoxType_OK,
-                    RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE)
+                    RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE)
                     , content, StartOldApk);
             else
                 mmb.ShowMessage(MessageBoxType.enMessageBoxType_OK,
-                    RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE)
+                    RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE)
                     , content, OpenOldApkGoNew);
         }
 

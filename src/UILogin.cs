@@ -35,7 +35,7 @@ public class UILogin : MonoBehaviour
                 PostNotice.AddNotice(PostNoticeType.UpdateVersion, false);
                 if (ipData.ip == null || ipData.ip == string.Empty)
                 {
-                    NetHttpClient.RequestIpPort();
+                    NetWorkManager.Connect(ipData.ip, ipData.port);
                 }
                 else
                 {

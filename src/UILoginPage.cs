@@ -62,11 +62,11 @@ public class UILoginPage : MonoBehaviour
         if (NetWorkManager.GetConnectStatus() != NetWorkManager.enConnectStatus.enConnectStatus_Connected)
         {
             mn.bax(mn.sm, false);
-            NetworkHandler.DisplayWithoutInternet();
+            NetWorkManager.Reconnect();
             return;
         }
 
-        RenteZo<SoundManager>.GetInstance().AddPlayOnceSoundInQueue(SoundDefine.UIBTN_Normal);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         string szTitle = "NOTICE";
         string szMsg = string.Empty;
@@ -90,13 +90,13 @@ public class UILoginPage : MonoBehaviour
 
     private IEnumerator GetLogo()
     {
-        string url = GetCustomLogoUrl.url;
+        string url = PlayerPrefs.GetString(ConstDefine.GAMELOGOURL, string.Empty);
         using (WWW www = new WWW(url))
         {
             yield return www;
             if (www.error != null)
             {
-                UtilityTools.Log("获取自定义logo失败:" + www.error);
+                Debug.Log("获取自定义logo失败:" + www.error);
                 yield break;
             }
             m_URLLogo.GetComponent<Image>().sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
@@ -170,11 +170,11 @@ public class UILoginPage : MonoBehaviour
     public void ClickClearMailPanel() 
     {
         if (mRegisterPage != null) {
-            mRegisterPage.ClearMailVertifyPanel();
+            mRegisterPage.ClearData();
         }
         if (mRegisterPageOtherFace != null)
         {
-            mRegisterPageOtherFace.ClearMailVertifyPanel();
+            mRegisterPageOtherFace.ClearData();
         }
     }
 
@@ -196,15 +196,15 @@ public class UILoginPage : MonoBehaviour
 
     public void InitSettingDropdown() 
     {
-        string defaultLanguage = UIDropDown.GetDefaultLanguage();
+        string defaultLanguage = UIDropDown.GetLanguage();
 
-        List<LocalizationItem> list = LocManager.GetInstance().GetSuppertLanguages();
+        List<LocalizationItem> list = LocManager.GetInstance().GetAllLocalizationItem();
         //initialize the popup delegate
         mSettingDropdown.onItemEvent = OnSettingDropdownItemClicked;
         //add data
         for (int i = 0; i < list.Count; i++)
         {
-            mSettingDropdown.AddData(list[i].mLanguageDes);
+            mSettingDropdown.AddValueList(list[i].mLanguageDes);
 
             if (defaultLanguage.Equals(list[i].mLanguage))
             {
@@ -215,22 +215,22 @@ public class UILoginPage : MonoBehaviour
 
     private void OnSettingDropdownItemClicked(int index)
     {
-        string newLanguage = LocManager.GetInstance().GetSuppertLanguages()[index].mLanguage;
-        PlayerPrefs.SetString(ConstDefine.LANGUAGE, newLanguage);
-        GlobalEventNotify.GetInstance().AddEvent(enEvent.UpdateLanguage, null);
+        string newLanguage = LocManager.GetInstance().GetAllLocalizationItem()[index].mLanguage;
+        PlayerPrefs.SetString(ConstDefine.PLAYER_PREFS_LANGUAGE, newLanguage);
+        GlobalEventNotify.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
 
         UGUILocText[] allGameObjLocText = FindObjectsOfType<UGUILocText>();
         foreach (UGUILocText uguiComout in allGameObjLocText)
         {
-            uguiComout.UpdateText();
+            uguiComout.RefreshText();
         }
 
-        LoginManager.GetInstance().UpdateLocalAnnouncement();
+        LoginManager.GetInstance().ReqLanguageChoose();
     }
 
     private void OnEnable()
     {
-        string defaultLanguage = UIDropDown.GetDefaultLanguage();
+        string defaultLanguage = UIDropDown.GetLanguage();
         mSettingDropdown.mCurText.text = defaultLanguage;
 
         if (mRegisterButton != null)
@@ -295,11 +295,11 @@ public class UILoginPage : MonoBehaviour
         if (NetWorkManager.GetConnectStatus() != NetWorkManager.enConnectStatus.enConnectStatus_Connected)
         {
             mn.bax(mn.sm, false);
-            NetworkHandler.DisplayWithoutInternet();
+            NetWorkManager.Reconnect();
             return;
         }
 
-        RenteZo<SoundManager>.GetInstance().AddPlayOnceSoundInQueue(SoundDefine.UIBTN_Normal);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         if (mRegisterPage == null)
         {
@@ -309,7 +309,7 @@ public class UILoginPage : MonoBehaviour
                 UIRegisterPage registerPage = registroPage.GetComponent<UIRegisterPage>();
                 if (registerPage != null)
                 {
-                    registerPage.ShowRegisterPage(null);
+                    registerPage.Init(null);
                 }
             }
         }
@@ -318,13 +318,13 @@ public class UILoginPage : MonoBehaviour
             mRegisterPage.gameObject.SetActive(true);
             mRegisterPage.GetComponentInChildren<Animator>().Play("BoxShow", 0, 0f);
 
-            mRegisterPage.ShowRegisterPage(OnRegisterClickedCallBack);
+            mRegisterPage.Init(OnRegisterClickedCallBack);
 
             if (mRegisterPageOtherFace != null) 
             {
                 mRegisterPageOtherFace.gameObject.SetActive(true);
                 mRegisterPageOtherFace.GetComponentInChildren<Animator>().Play("BoxShow", 0, 0f);
-                mRegisterPageOtherFace.ShowRegisterPage(OnRegisterClickedCallBack);
+                mRegisterPageOtherFace.Init(OnRegisterClickedCallBack);
             }
         }
     }
@@ -332,11 +332,11 @@ public class UILoginPage : MonoBehaviour
     public void OnRegisterClickedCallBack() 
     {
         if (mRegisterPage != null) {
-            mRegisterPage.ClearMailVertifyPanel();
+            mRegisterPage.ClearData();
         }
         if (mRegisterPageOtherFace != null)
         {
-            mRegisterPageOtherFace.ClearMailVertifyPanel();
+            mRegisterPageOtherFace.ClearData();
         }
     }
 

@@ -39,12 +39,12 @@ public class UILotteryDetailsPage : MonoBehaviour
     /// Entry 0 is the header row, entries 1..n are the bets, and the last entry is the summary row.
     /// This order must match itemY index for index, because row i is placed at itemY[i].
     /// </summary>
-    private List<ItemBetList> itemBetList = new List<ItemBetList>();
+    private List<UIData> itemBetList = new List<UIData>();
     /// <summary>
     /// Built with the same values as itemBetList so the second layout gets its own itemObj slots
     /// and can be recycled on its own.
     /// </summary>
-    private List<ItemBetList> itemBetListV = new List<ItemBetList>();
+    private List<UIData> itemBetListV = new List<UIData>();
 
     private long myTotalBet = 0;
 
@@ -87,8 +87,8 @@ public class UILotteryDetailsPage : MonoBehaviour
     private bool isBet;
     private bool isGamef;
     private long total;
-    private ItemBetList betListOneCell;
-    private ItemBetList betListOneCellV;
+    private UIData betListOneCell;
+    private UIData betListOneCellV;
     private bool isGame40Page;
 
     /// <summary>
@@ -102,7 +102,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         isBet = true;
         titleTxt.text = "Transaction Details";
         titleTxtS.text = "Transaction Details";
-        itemPool.ResetPool();
+        itemPool.Init();
 
         gameMsgS = recvInfo;
 
@@ -117,8 +117,8 @@ public class UILotteryDetailsPage : MonoBehaviour
 
         // The header row reuses the first bet only as its data carrier. The x passed here is the
         // position tested by CanShow; it sits 62 above the row's anchored y.
-        betListOneCell = new ItemBetList(x, recvInfo.betLists[0], LotteryItemPool.enumItemType.Title);
-        betListOneCellV = new ItemBetList(x, recvInfo.betLists[0], LotteryItemPool.enumItemType.Title);
+        betListOneCell = new UIData(x, recvInfo.betLists[0], LotteryItemPool.PoolType.Title);
+        betListOneCellV = new UIData(x, recvInfo.betLists[0], LotteryItemPool.PoolType.Title);
 
         x -= 116;
         itemBetList.Add(betListOneCell);
@@ -135,8 +135,8 @@ public class UILotteryDetailsPage : MonoBehaviour
             // The pool type comes from the first bet's roomType for every row. Room types 1 and 2
             // share type 1, and higher types map to roomType - 1. The same number indexes
             // objItem/objItemS, so those arrays need an entry for every mapped value.
-            betListOneCell = new ItemBetList(x, recvInfo.betLists[i], (LotteryItemPool.enumItemType)(recvInfo.betLists[0].roomType <= 2 ? 1 : recvInfo.betLists[0].roomType - 1));
-            betListOneCellV = new ItemBetList(x, recvInfo.betLists[i], (LotteryItemPool.enumItemType)(recvInfo.betLists[0].roomType <= 2 ? 1 : recvInfo.betLists[0].roomType - 1));
+            betListOneCell = new UIData(x, recvInfo.betLists[i], (LotteryItemPool.PoolType)(recvInfo.betLists[0].roomType <= 2 ? 1 : recvInfo.betLists[0].roomType - 1));
+            betListOneCellV = new UIData(x, recvInfo.betLists[i], (LotteryItemPool.PoolType)(recvInfo.betLists[0].roomType <= 2 ? 1 : recvInfo.betLists[0].roomType - 1));
 
             totalBet += recvInfo.betLists[i].betJetton;
             totalActualBet += recvInfo.betLists[i].betActualJetton;
@@ -152,8 +152,8 @@ public class UILotteryDetailsPage : MonoBehaviour
         myTotalBet = totalActualBet;
         // columnIndex -1 marks this as the summary row; the refresh methods test for -1 rather
         // than for itemType Money.
-        betListOneCell = new ItemBetList(x, totalBet, totalDis, totalActualBet, -1, LotteryItemPool.enumItemType.Money);
-        betListOneCellV = new ItemBetList(x, totalBet, totalDis, totalActualBet, -1, LotteryItemPool.enumItemType.Money);
+        betListOneCell = new UIData(x, totalBet, totalDis, totalActualBet, -1, LotteryItemPool.PoolType.Money);
+        betListOneCellV = new UIData(x, totalBet, totalDis, totalActualBet, -1, LotteryItemPool.PoolType.Money);
         itemBetList.Add(betListOneCell);
         itemBetListV.Add(betListOneCellV);
         x -= 100;
@@ -178,12 +178,20 @@ public class UILotteryDetailsPage : MonoBehaviour
     /// </summary>
     private void SetTextItem(GameObject obj, LotteryProto.oneBet betPl, int fosize)
     {
-        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + NumberShowFormat.PointTrans(myTotalBet);
-        obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.CoinTypeString(betPl.countryType) + " " + WriteAllCoinData.RoomTypeString(betPl.roomType) + "-" + betPl.periode + " " + betPl.bet_time;
+        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + mp.bds(myTotalBet);
+        obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetRangeTieleName(betPl.countryType) + " " + WriteAllCoinData.GetbetTypeTieleName(betPl.roomType) + "-" + betPl.periode + " " + betPl.bet_time;
         obj.transform.Find("TextRef").GetComponent<Text>().text = strf;
         obj.transform.Find("TextTitle").GetComponent<Text>().fontSize = fosize;
 
     }
+    /// <summary>
+    /// One row of the in-game bet list; kind above 0 makes the row 116 high instead of 100 (UIData).
+    /// </summary>
+    public struct LotteryBetinfoItem
+    {
+        public int kind;
+    }
+
     public struct BetRecord
     {
         public int ruoomType;
@@ -260,7 +268,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     {
         close.onClick.RemoveListener(closeGameCallback);
         closeS.onClick.RemoveListener(closeGameCallback);
-        itemPool.ClearPool();
+        itemPool.Clear();
     }
     private void SetBetTextItem(GameObject obj, LotteryProto.oneBet betPl, int fosize)
     {
@@ -281,37 +289,37 @@ public class UILotteryDetailsPage : MonoBehaviour
         // window.
         for (int i = 0; i < itemBetListV.Count; i++)
         {
-            if (itemBetListV[i].y < phuNum && itemBetListV[i].itemObj == null)
+            if (itemBetListV[i].y < phuNum && itemBetListV[i].ob == null)
             {
                 canCreate = false;
-                if (itemBetListV[i].CanShow(yNum + addTopLength, yNum + addBottomLength))
+                if (itemBetListV[i].IsInsideVision(yNum + addTopLength, yNum + addBottomLength))
                 {
                     canCreate = true;
                 }
-                if (itemBetListV[i].CanShowBottom(yNum + addTopLength, yNum + addBottomLength))
+                if (itemBetListV[i].IsTopBottomInMiddle(yNum + addTopLength, yNum + addBottomLength))
                 {
                     canCreate = true;
                 }
 
                 if (canCreate)
                 {
-                    if (itemBetListV[i].columnIndex == -1)
+                    if (itemBetListV[i].kind == -1)
                     {
                         // The summary row comes from the Money pool. A new instance is added to
                         // the pool and then taken back out, so fresh and recycled objects go
                         // through the same bookkeeping.
-                        perableobj = itemPool.GetItem(LotteryItemPool.enumItemType.Money);
+                        perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(totalTextS, setParentS.transform);
-                            itemPool.AddItem(perableobj, LotteryItemPool.enumItemType.Money);
-                            perableobj = itemPool.GetItem(LotteryItemPool.enumItemType.Money);
+                            itemPool.DelItemPool(perableobj, LotteryItemPool.PoolType.Money);
+                            perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Money);
                         }
 
 
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = NumberShowFormat.PointTrans(itemBetListV[i].betJetton);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = NumberShowFormat.PointTrans(itemBetListV[i].disc);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = NumberShowFormat.PointTrans(itemBetListV[i].betActualJetton);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(itemBetListV[i].start);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(itemBetListV[i].end);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(itemBetListV[i].money);
 
                         // The extra "Total :" row is instantiated only once, because the flag is
                         // cleared here. It is not pooled, sits 100 below the summary row, and is
@@ -322,7 +330,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                             GameObject pobj = Instantiate(totalTextS, setParentS.transform);
                             pobj.transform.Find("TextBet").gameObject.SetActive(false);
                             pobj.transform.Find("TextDis").GetComponent<Text>().text = "Total :";
-                            pobj.transform.Find("TextSub").GetComponent<Text>().text = NumberShowFormat.PointTrans(total);
+                            pobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(total);
 
                             // A total of zero falls into the red branch; only a positive total is
                             // shown green.
@@ -338,14 +346,14 @@ public class UILotteryDetailsPage : MonoBehaviour
                             pobj.SetActive(true);
                         }
                     }
-                    else if (itemBetListV[i].itemType == LotteryItemPool.enumItemType.Title)
+                    else if (itemBetListV[i].ItemType == LotteryItemPool.PoolType.Title)
                     {
-                        perableobj = itemPool.GetItem(LotteryItemPool.enumItemType.Title);
+                        perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Title);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItemS[0], setParentS.transform);
-                            itemPool.AddItem(perableobj, LotteryItemPool.enumItemType.Title);
-                            perableobj = itemPool.GetItem(LotteryItemPool.enumItemType.Title);
+                            itemPool.DelItemPool(perableobj, LotteryItemPool.PoolType.Title);
+                            perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Title);
                         }
 
                         // The header prefab has four room-type variants as its first children. All
@@ -358,8 +366,8 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                         if (isBet)
                         {
-                            SetTextItem(perableobj, itemBetListV[i].betObj, 17);
-                            perableobj.transform.GetChild(ShowRoomType(itemBetListV[i].betObj.roomType)).gameObject.SetActive(true);
+                            SetTextItem(perableobj, itemBetListV[i].SelfItem, 17);
+                            perableobj.transform.GetChild(ShowRoomType(itemBetListV[i].SelfItem.roomType)).gameObject.SetActive(true);
                         }
                         else
                         {
@@ -372,28 +380,28 @@ public class UILotteryDetailsPage : MonoBehaviour
                     {
                         // Uses the same mapping as the pool type chosen when the row was built, so
                         // an object returns to the pool it came from.
-                        roomType = itemBetListV[i].columnIndex <= 2 ? 1 : itemBetListV[i].columnIndex - 1;
+                        roomType = itemBetListV[i].kind <= 2 ? 1 : itemBetListV[i].kind - 1;
 
-                        perableobj = itemPool.GetItem((LotteryItemPool.enumItemType)roomType);
+                        perableobj = itemPool.GetItem((LotteryItemPool.PoolType)roomType);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItemS[roomType], setParentS.transform);
-                            itemPool.AddItem(perableobj, (LotteryItemPool.enumItemType)roomType);
-                            perableobj = itemPool.GetItem((LotteryItemPool.enumItemType)roomType);
+                            itemPool.DelItemPool(perableobj, (LotteryItemPool.PoolType)roomType);
+                            perableobj = itemPool.GetItem((LotteryItemPool.PoolType)roomType);
                         }
 
 
                         if (isBet)
                         {
-                            perableobj.GetComponent<IsLotteryDetailShow>().isLotteryDetail(itemBetListV[i].betObj, betStatusWord);
+                            perableobj.GetComponent<IBetDetailsItem>().OnDataUpdate(itemBetListV[i].SelfItem, betStatusWord);
                         }
                         else
                         {
-                            perableobj.GetComponent<IsLotteryDetailShow>().isLotteryDetailTrends(itemBetListV[i].betTrend, titleObj.roomType, false, isGamef);
+                            perableobj.GetComponent<IBetDetailsItem>().OnDataUpdate(itemBetListV[i].oneItemInfo, titleObj.roomType, false, isGamef);
                         }
                     }
 
-                    itemBetListV[i].itemObj = perableobj;
+                    itemBetListV[i].ob = perableobj;
                     // Position and scale are set again on every reuse because pooled objects keep
                     // whatever transform they last had.
                     perableobj.GetComponent<RectTransform>().anchoredPosition = new Vector2(298f, itemY[i]);
@@ -416,26 +424,26 @@ public class UILotteryDetailsPage : MonoBehaviour
         bool isCreate = false;
         for (int i = 0; i < itemBetListV.Count; i++)
         {
-            if (itemBetListV[i].itemObj != null)
+            if (itemBetListV[i].ob != null)
             {
                 isCreate = true;
                 isOk = true;
-                if (itemBetListV[i].CanShow(yNum + deleteTopLenght, yNum + deleteBottomLenght))
+                if (itemBetListV[i].IsInsideVision(yNum + deleteTopLenght, yNum + deleteBottomLenght))
                 {
                     isOk = false;
                 }
-                if (itemBetListV[i].CanShowBottom(yNum + deleteTopLenght, yNum + deleteBottomLenght))
+                if (itemBetListV[i].IsTopBottomInMiddle(yNum + deleteTopLenght, yNum + deleteBottomLenght))
                 {
                     isOk = false;
                 }
 
                 if (isOk)
                 {
-                    itemBetListV[i].itemObj.SetActive(false);
+                    itemBetListV[i].ob.SetActive(false);
                     // Released under the row's own itemType, matching the pool the object was
                     // taken from.
-                    itemPool.AddItem(itemBetListV[i].itemObj, itemBetListV[i].itemType);
-                    itemBetListV[i].itemObj = null;
+                    itemPool.DelItemPool(itemBetListV[i].ob, itemBetListV[i].ItemType);
+                    itemBetListV[i].ob = null;
                 }
             }
             else if (isCreate)
@@ -458,40 +466,40 @@ public class UILotteryDetailsPage : MonoBehaviour
 
         for (int i = 0; i < itemBetList.Count; i++)
         {
-            if (itemBetList[i].y < phuNum && itemBetList[i].itemObj == null)
+            if (itemBetList[i].y < phuNum && itemBetList[i].ob == null)
             {
                 canCreate = false;
-                if (itemBetList[i].CanShow(yNum + addTopLength, yNum + addBottomLength))
+                if (itemBetList[i].IsInsideVision(yNum + addTopLength, yNum + addBottomLength))
                 {
                     canCreate = true;
                 }
-                if (itemBetList[i].CanShowBottom(yNum + addTopLength, yNum + addBottomLength))
+                if (itemBetList[i].IsTopBottomInMiddle(yNum + addTopLength, yNum + addBottomLength))
                 {
                     canCreate = true;
                 }
 
                 if (canCreate)
                 {
-                    if (itemBetList[i].columnIndex == -1)
+                    if (itemBetList[i].kind == -1)
                     {
-                        perableobj = itemPool.GetItem(LotteryItemPool.enumItemType.Money);
+                        perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(totalText, setParent.transform);
-                            itemPool.AddItem(perableobj, LotteryItemPool.enumItemType.Money);
-                            perableobj = itemPool.GetItem(LotteryItemPool.enumItemType.Money);
+                            itemPool.DelItemPool(perableobj, LotteryItemPool.PoolType.Money);
+                            perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Money);
                         }
 
 
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = NumberShowFormat.PointTrans(itemBetList[i].betJetton);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = NumberShowFormat.PointTrans(itemBetList[i].disc);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = NumberShowFormat.PointTrans(itemBetList[i].betActualJetton);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(itemBetList[i].start);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(itemBetList[i].end);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(itemBetList[i].money);
 
                         // All three summary texts are sized from betJetton, so they share one font
                         // size.
-                        verticalShowTheNum(perableobj.transform.Find("TextBet").GetComponent<Text>(), itemBetList[i].betJetton);
-                        verticalShowTheNum(perableobj.transform.Find("TextDis").GetComponent<Text>(), itemBetList[i].betJetton);
-                        verticalShowTheNum(perableobj.transform.Find("TextSub").GetComponent<Text>(), itemBetList[i].betJetton);
+                        verticalShowTheNum(perableobj.transform.Find("TextBet").GetComponent<Text>(), itemBetList[i].start);
+                        verticalShowTheNum(perableobj.transform.Find("TextDis").GetComponent<Text>(), itemBetList[i].start);
+                        verticalShowTheNum(perableobj.transform.Find("TextSub").GetComponent<Text>(), itemBetList[i].start);
 
 
                         if (isGamef)
@@ -500,7 +508,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                             GameObject pobj = Instantiate(totalText, setParent.transform);
                             pobj.transform.Find("TextBet").gameObject.SetActive(false);
                             pobj.transform.Find("TextDis").GetComponent<Text>().text = "Total :";
-                            pobj.transform.Find("TextSub").GetComponent<Text>().text = NumberShowFormat.PointTrans(total);
+                            pobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(total);
                         
                             if (total > 0)
                             {
@@ -514,14 +522,14 @@ public class UILotteryDetailsPage : MonoBehaviour
                             pobj.SetActive(true);
                         }
                     }
-                    else if (itemBetList[i].itemType == LotteryItemPool.enumItemType.Title)
+                    else if (itemBetList[i].ItemType == LotteryItemPool.PoolType.Title)
                     {
-                        perableobj = itemPool.GetItem(LotteryItemPool.enumItemType.Title);
+                        perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Title);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItem[0], setParent.transform);
-                            itemPool.AddItem(perableobj, LotteryItemPool.enumItemType.Title);
-                            perableobj = itemPool.GetItem(LotteryItemPool.enumItemType.Title);
+                            itemPool.DelItemPool(perableobj, LotteryItemPool.PoolType.Title);
+                            perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Title);
                         }
 
                         for (int j = 0; j < 4; j++)
@@ -531,8 +539,8 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                         if (isBet)
                         {
-                            SetTextItem(perableobj, itemBetList[i].betObj, 25);
-                            perableobj.transform.GetChild(ShowRoomType(itemBetList[i].betObj.roomType)).gameObject.SetActive(true);
+                            SetTextItem(perableobj, itemBetList[i].SelfItem, 25);
+                            perableobj.transform.GetChild(ShowRoomType(itemBetList[i].SelfItem.roomType)).gameObject.SetActive(true);
                         }
                         else
                         {
@@ -543,27 +551,27 @@ public class UILotteryDetailsPage : MonoBehaviour
                     }
                     else
                     {
-                        roomType = itemBetList[i].columnIndex <= 2 ? 1 : itemBetList[i].columnIndex - 1;
-                        perableobj = itemPool.GetItem((LotteryItemPool.enumItemType)roomType);
+                        roomType = itemBetList[i].kind <= 2 ? 1 : itemBetList[i].kind - 1;
+                        perableobj = itemPool.GetItem((LotteryItemPool.PoolType)roomType);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItem[roomType], setParent.transform);
-                            itemPool.AddItem(perableobj, (LotteryItemPool.enumItemType)roomType);
-                            perableobj = itemPool.GetItem((LotteryItemPool.enumItemType)roomType);
+                            itemPool.DelItemPool(perableobj, (LotteryItemPool.PoolType)roomType);
+                            perableobj = itemPool.GetItem((LotteryItemPool.PoolType)roomType);
                         }
 
 
                         if (isBet)
                         {
-                            perableobj.GetComponent<IsLotteryDetailShow>().isLotteryDetail(itemBetList[i].betObj, betStatusWord);
+                            perableobj.GetComponent<IBetDetailsItem>().OnDataUpdate(itemBetList[i].SelfItem, betStatusWord);
                         }
                         else
                         {
-                            perableobj.GetComponent<IsLotteryDetailShow>().isLotteryDetailTrends(itemBetList[i].betTrend, titleObj.roomType, false, isGamef);
+                            perableobj.GetComponent<IBetDetailsItem>().OnDataUpdate(itemBetList[i].oneItemInfo, titleObj.roomType, false, isGamef);
                         }
                     }
 
-                    itemBetList[i].itemObj = perableobj;
+                    itemBetList[i].ob = perableobj;
                     perableobj.GetComponent<RectTransform>().anchoredPosition = new Vector2(486f, itemY[i]);
                     perableobj.transform.localScale = new Vector3(1, 1, 1);
                     perableobj.gameObject.SetActive(true);
@@ -580,24 +588,24 @@ public class UILotteryDetailsPage : MonoBehaviour
         bool isCreate = false;
         for (int i = 0; i < itemBetList.Count; i++)
         {
-            if (itemBetList[i].itemObj != null)
+            if (itemBetList[i].ob != null)
             {
                 isCreate = true;
                 isOk = true;
-                if (itemBetList[i].CanShow(yNum + deleteTopLenght, yNum + deleteBottomLenght))
+                if (itemBetList[i].IsInsideVision(yNum + deleteTopLenght, yNum + deleteBottomLenght))
                 {
                     isOk = false;
                 }
-                if (itemBetList[i].CanShowBottom(yNum + deleteTopLenght, yNum + deleteBottomLenght))
+                if (itemBetList[i].IsTopBottomInMiddle(yNum + deleteTopLenght, yNum + deleteBottomLenght))
                 {
                     isOk = false;
                 }
 
                 if (isOk)
                 {
-                    itemBetList[i].itemObj.SetActive(false);
-                    itemPool.AddItem(itemBetList[i].itemObj, itemBetList[i].itemType);
-                    itemBetList[i].itemObj = null;
+                    itemBetList[i].ob.SetActive(false);
+                    itemPool.DelItemPool(itemBetList[i].ob, itemBetList[i].ItemType);
+                    itemBetList[i].ob = null;
                 }
             }
             else if (isCreate)
@@ -682,38 +690,38 @@ public class UILotteryDetailsPage : MonoBehaviour
 
         for (int i = 0; i < itemBetList.Count; i++)
         {
-            if (itemBetList[i].y < phuNum && itemBetList[i].itemObj == null)
+            if (itemBetList[i].y < phuNum && itemBetList[i].ob == null)
             {
                 canCreate = false;
-                if (itemBetList[i].CanShow(yNum + addTopLength, yNum + addBottomLength))
+                if (itemBetList[i].IsInsideVision(yNum + addTopLength, yNum + addBottomLength))
                 {
                     canCreate = true;
                 }
-                if (itemBetList[i].CanShowBottom(yNum + addTopLength, yNum + addBottomLength))
+                if (itemBetList[i].IsTopBottomInMiddle(yNum + addTopLength, yNum + addBottomLength))
                 {
                     canCreate = true;
                 }
 
                 if (canCreate)
                 {
-                    if (itemBetList[i].columnIndex == -1)
+                    if (itemBetList[i].kind == -1)
                     {
-                        perableobj = itemPool.GetItem(LotteryItemPool.enumItemType.Money);
+                        perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(totalText, setParent.transform);
-                            itemPool.AddItem(perableobj, LotteryItemPool.enumItemType.Money);
-                            perableobj = itemPool.GetItem(LotteryItemPool.enumItemType.Money);
+                            itemPool.DelItemPool(perableobj, LotteryItemPool.PoolType.Money);
+                            perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Money);
                         }
 
 
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = NumberShowFormat.PointTrans(itemBetList[i].betJetton);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = NumberShowFormat.PointTrans(itemBetList[i].disc);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = NumberShowFormat.PointTrans(itemBetList[i].betActualJetton);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(itemBetList[i].start);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(itemBetList[i].end);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(itemBetList[i].money);
 
-                        verticalShowTheNum(perableobj.transform.Find("TextBet").GetComponent<Text>(),itemBetList[i].betJetton);
-                        verticalShowTheNum(perableobj.transform.Find("TextDis").GetComponent<Text>(), itemBetList[i].betJetton);
-                        verticalShowTheNum(perableobj.transform.Find("TextSub").GetComponent<Text>(), itemBetList[i].betJetton);
+                        verticalShowTheNum(perableobj.transform.Find("TextBet").GetComponent<Text>(),itemBetList[i].start);
+                        verticalShowTheNum(perableobj.transform.Find("TextDis").GetComponent<Text>(), itemBetList[i].start);
+                        verticalShowTheNum(perableobj.transform.Find("TextSub").GetComponent<Text>(), itemBetList[i].start);
 
 
                         if (isGamef)
@@ -724,7 +732,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                             pobj.transform.Find("TextDis").GetComponent<Text>().text = "Total :";
 
                             
-                            pobj.transform.Find("TextSub").GetComponent<Text>().text = NumberShowFormat.PointTrans(total);
+                            pobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(total);
 
 
                             if (total > 0)
@@ -739,14 +747,14 @@ public class UILotteryDetailsPage : MonoBehaviour
                             pobj.SetActive(true);
                         }
                     }
-                    else if (itemBetList[i].itemType == LotteryItemPool.enumItemType.Title)
+                    else if (itemBetList[i].ItemType == LotteryItemPool.PoolType.Title)
                     {
-                        perableobj = itemPool.GetItem(LotteryItemPool.enumItemType.Title);
+                        perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Title);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItem[0], setParent.transform);
-                            itemPool.AddItem(perableobj, LotteryItemPool.enumItemType.Title);
-                            perableobj = itemPool.GetItem(LotteryItemPool.enumItemType.Title);
+                            itemPool.DelItemPool(perableobj, LotteryItemPool.PoolType.Title);
+                            perableobj = itemPool.GetItem(LotteryItemPool.PoolType.Title);
                         }
 
                         for (int j = 0; j < 4; j++)
@@ -756,8 +764,8 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                         if (isBet)
                         {
-                            SetTextItem(perableobj, itemBetList[i].betObj, 25);
-                            perableobj.transform.GetChild(ShowRoomType(itemBetList[i].betObj.roomType)).gameObject.SetActive(true);
+                            SetTextItem(perableobj, itemBetList[i].SelfItem, 25);
+                            perableobj.transform.GetChild(ShowRoomType(itemBetList[i].SelfItem.roomType)).gameObject.SetActive(true);
                         }
                         else
                         {
@@ -768,27 +776,27 @@ public class UILotteryDetailsPage : MonoBehaviour
                     }
                     else
                     {
-                        roomType = itemBetList[i].columnIndex <= 2 ? 1 : itemBetList[i].columnIndex - 1;
-                        perableobj = itemPool.GetItem((LotteryItemPool.enumItemType)roomType);
+                        roomType = itemBetList[i].kind <= 2 ? 1 : itemBetList[i].kind - 1;
+                        perableobj = itemPool.GetItem((LotteryItemPool.PoolType)roomType);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItem[roomType], setParent.transform);
-                            itemPool.AddItem(perableobj, (LotteryItemPool.enumItemType)roomType);
-                            perableobj = itemPool.GetItem((LotteryItemPool.enumItemType)roomType);
+                            itemPool.DelItemPool(perableobj, (LotteryItemPool.PoolType)roomType);
+                            perableobj = itemPool.GetItem((LotteryItemPool.PoolType)roomType);
                         }
 
 
                         if (isBet)
                         {
-                            perableobj.GetComponent<IsLotteryDetailShow>().isLotteryDetail(itemBetList[i].betObj, betStatusWord);
+                            perableobj.GetComponent<IBetDetailsItem>().OnDataUpdate(itemBetList[i].SelfItem, betStatusWord);
                         }
                         else
                         {
-                            perableobj.GetComponent<IsLotteryDetailShow>().isLotteryDetailTrends(itemBetList[i].betTrend, titleObj.roomType, false, isGamef);
+                            perableobj.GetComponent<IBetDetailsItem>().OnDataUpdate(itemBetList[i].oneItemInfo, titleObj.roomType, false, isGamef);
                         }
                     }
 
-                    itemBetList[i].itemObj = perableobj;
+                    itemBetList[i].ob = perableobj;
                     perableobj.GetComponent<RectTransform>().anchoredPosition = new Vector2(486f, itemY[i]);
                     perableobj.transform.localScale = new Vector3(1, 1, 1);
                     perableobj.gameObject.SetActive(true);
@@ -805,24 +813,24 @@ public class UILotteryDetailsPage : MonoBehaviour
         bool isCreate = false;
         for (int i = 0; i < itemBetList.Count; i++)
         {
-            if (itemBetList[i].itemObj != null)
+            if (itemBetList[i].ob != null)
             {
                 isCreate = true;
                 isOk = true;
-                if (itemBetList[i].CanShow(yNum + deleteTopLenght, yNum + deleteBottomLenght))
+                if (itemBetList[i].IsInsideVision(yNum + deleteTopLenght, yNum + deleteBottomLenght))
                 {
                     isOk = false;
                 }
-                if (itemBetList[i].CanShowBottom(yNum + deleteTopLenght, yNum + deleteBottomLenght))
+                if (itemBetList[i].IsTopBottomInMiddle(yNum + deleteTopLenght, yNum + deleteBottomLenght))
                 {
                     isOk = false;
                 }
 
                 if (isOk)
                 {
-                    itemBetList[i].itemObj.SetActive(false);
-                    itemPool.AddItem(itemBetList[i].itemObj, itemBetList[i].itemType);
-                    itemBetList[i].itemObj = null;
+                    itemBetList[i].ob.SetActive(false);
+                    itemPool.DelItemPool(itemBetList[i].ob, itemBetList[i].ItemType);
+                    itemBetList[i].ob = null;
                 }
             }
             else if (isCreate)
@@ -842,7 +850,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         titleTxt.text = "Details of Bet";
         titleTxtS.text = "Details of Bet";
         isBet = false;
-        itemPool.ResetPool();
+        itemPool.Init();
 
         strf = recvInfo.strRef;
         // Assigned to the field before the loop so the win total below is only accumulated when
@@ -855,8 +863,8 @@ public class UILotteryDetailsPage : MonoBehaviour
 
         titleObj = changeHstT(recvInfo);
 
-        betListOneCell = new ItemBetList(x, recvInfo.betDetail[0], recvInfo.roomType, LotteryItemPool.enumItemType.Title);
-        betListOneCellV = new ItemBetList(x, recvInfo.betDetail[0], recvInfo.roomType, LotteryItemPool.enumItemType.Title);
+        betListOneCell = new UIData(x, recvInfo.betDetail[0], recvInfo.roomType, LotteryItemPool.PoolType.Title);
+        betListOneCellV = new UIData(x, recvInfo.betDetail[0], recvInfo.roomType, LotteryItemPool.PoolType.Title);
         
         x -= 116;
         itemBetList.Add(betListOneCell);
@@ -872,8 +880,8 @@ public class UILotteryDetailsPage : MonoBehaviour
 
             // All rows use the round's roomType, with the same mapping as the bet page: 1 and 2
             // give 1, and higher values give roomType - 1.
-            betListOneCell = new ItemBetList(x, recvInfo.betDetail[i], recvInfo.roomType, (LotteryItemPool.enumItemType)(recvInfo.roomType <= 2 ? 1 : recvInfo.roomType - 1));
-            betListOneCellV = new ItemBetList(x, recvInfo.betDetail[i], recvInfo.roomType, (LotteryItemPool.enumItemType)(recvInfo.roomType <= 2 ? 1 : recvInfo.roomType - 1));
+            betListOneCell = new UIData(x, recvInfo.betDetail[i], recvInfo.roomType, (LotteryItemPool.PoolType)(recvInfo.roomType <= 2 ? 1 : recvInfo.roomType - 1));
+            betListOneCellV = new UIData(x, recvInfo.betDetail[i], recvInfo.roomType, (LotteryItemPool.PoolType)(recvInfo.roomType <= 2 ? 1 : recvInfo.roomType - 1));
 
             totalBet += recvInfo.betDetail[i].betJetton;
             totalActualBet += recvInfo.betDetail[i].actualBetJetton;
@@ -892,8 +900,8 @@ public class UILotteryDetailsPage : MonoBehaviour
             }
         }
         myTotalBet = totalActualBet;
-        betListOneCell = new ItemBetList(x, totalBet, totalDis, totalActualBet, -1, LotteryItemPool.enumItemType.Money);
-        betListOneCellV = new ItemBetList(x, totalBet, totalDis, totalActualBet, -1, LotteryItemPool.enumItemType.Money);
+        betListOneCell = new UIData(x, totalBet, totalDis, totalActualBet, -1, LotteryItemPool.PoolType.Money);
+        betListOneCellV = new UIData(x, totalBet, totalDis, totalActualBet, -1, LotteryItemPool.PoolType.Money);
         itemBetList.Add(betListOneCell);
         itemBetListV.Add(betListOneCellV);
         x -= 100;
@@ -906,7 +914,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     }
     private void closeGameCallback()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySeByTypeInGame(RenteZo<LocManager>.GetInstance().GetEnumByType(SOUND_STRING.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         Holder.hideLottery(Holder.instance);
     }
     /// <summary>
@@ -942,7 +950,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     {
         close.onClick.RemoveListener(closeGameCallback);
         closeS.onClick.RemoveListener(closeGameCallback);
-        itemPool.ClearPool();
+        itemPool.Clear();
     }
     /// <summary>
     /// Copies only country, room, periode and date; the header text uses nothing else.
@@ -958,8 +966,8 @@ public class UILotteryDetailsPage : MonoBehaviour
     }
     private void SetTextItem(GameObject obj, Title betPl, int fosize)
     {
-        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + NumberShowFormat.PointTrans(myTotalBet);
-        obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.CoinTypeString(betPl.countryType) + " " + WriteAllCoinData.RoomTypeString(betPl.roomType) + "-" + betPl.periode + " " + betPl.date;
+        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + mp.bds(myTotalBet);
+        obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetRangeTieleName(betPl.countryType) + " " + WriteAllCoinData.GetbetTypeTieleName(betPl.roomType) + "-" + betPl.periode + " " + betPl.date;
         obj.transform.Find("TextRef").GetComponent<Text>().text = strf;
         obj.transform.Find("TextTitle").GetComponent<Text>().fontSize = fosize;
     }
@@ -1012,7 +1020,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
     private void closeLotteryPage()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySeByTypeInGame(RenteZo<LocManager>.GetInstance().GetEnumByType(SOUND_STRING.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         Holder.hideLottery(Holder.instance);
     }
 

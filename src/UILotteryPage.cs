@@ -1,6 +1,5 @@
 using ClientProto;
 using LotteryProto;
-using ENUM_DEFINE;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -270,7 +269,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void onCloseChooseClicked()
     {
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         choosePage.SetActive(false);
         choosePageS.SetActive(false);
     }
@@ -300,7 +299,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void OnBtnMailClicked()
     {
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         GameObject target = UIWindowMgr.GetInstance().showWindow((int)WindowIndex.WI_MailPage);
         if (target != null)
         {
@@ -322,7 +321,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void onPrizeNumClicked()
     {
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         GameObject pObj = UIWindowMgr.GetInstance().showSecondWindow((int)WindowIndex.WI_Game40LotteryNumber, (int)WindowSecondIndex.WSI_Game40);
         if (pObj != null)
         {
@@ -333,13 +332,13 @@ public class UILotteryPage : MonoBehaviour
 
     private void onRulesClicked()
     {
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         UIWindowMgr.GetInstance().showSecondWindow((int)WindowIndex.WI_Game40Rule, (int)WindowSecondIndex.WSI_Game40);
     }
 
     private void OnTransactionClicked()
     {
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         Debug.Log("银行存取记录");
         GameObject target = UIWindowMgr.GetInstance().showWindow((int)WindowIndex.WI_BankRecord);
         if (target != null)
@@ -494,7 +493,7 @@ public class UILotteryPage : MonoBehaviour
         int nSErverError = 0;
         if (countyrInside.result == false)
         {
-            GameObject obj = UIWindowMgr.GetInstance().showWindow((int)WindowIndex.WI_TipsPage);
+            GameObject obj = mn.bax(mn.zx(), false);
             if (obj != null)
             {
                 UITipsPage comp = obj.GetComponent<UITipsPage>();
@@ -504,7 +503,7 @@ public class UILotteryPage : MonoBehaviour
                     // message. Any other reason text is shown as it was received.
                     if (int.TryParse(countyrInside.reason, out nSErverError))
                     {
-                        comp.UpdateInfo(RenteZo<LocManager>.GetInstance().getLocalMessage((ERROR_CODE)int.Parse(countyrInside.reason)), 1f);
+                        comp.UpdateInfo(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(countyrInside.reason)), 1f);
                     }
                     else
                     {
@@ -630,7 +629,7 @@ public class UILotteryPage : MonoBehaviour
     {
         mCountyrID = index;
 
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         // The index must be a countryType added to gameList by the last UpdateJackPot, because the
         // Dictionary indexer throws for a missing key. If the room list is empty, the code goes
@@ -647,7 +646,7 @@ public class UILotteryPage : MonoBehaviour
             // the player taps typeA or typeB.
             if ((list.Contains((int)ID_ENUM.GOT_4D) && list.Contains((int)ID_ENUM.ET_4D)))
             {
-                string showStr1 = LocManager.GetInstance().getLocalQuickView(QuickView.KEY_CNTYPETYPEB);
+                string showStr1 = LocManager.GetInstance().GetText(LocKey.KEY_CNTYPETYPEB);
                 showStr1 = showStr1.Replace("{CM}", ",");
                 typeB.transform.Find("Text").GetComponent<Text>().text = showStr1;
                 typeBS.transform.Find("Text").GetComponent<Text>().text = showStr1;
@@ -687,7 +686,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void Start()
     {
-        SoundManager.GetInstance().playBGMusic(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_LOST_BG), true);
+        RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_LOST_BG));
     }
 
     private void onClickOpenVideo()
@@ -704,7 +703,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void onTypeBClicked()
     {
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // This sends the change immediately. The choose page stays open until closeChoose is
         // tapped.
         speace4D = (int)ENUM_DEFINE.ID_ENUM.ET_4D;
@@ -714,7 +713,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void onTypeAClicked()
     {
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         speace4D = (int)ENUM_DEFINE.ID_ENUM.GOT_4D;
         PlayerPrefs.SetInt("Special4D", speace4D);
         RenteZo<LobbyManager>.GetInstance().send4DSubChangeCountry(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
@@ -794,7 +793,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void OnSettingClick()
     {
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         // This toggles Screen between 1 and 2 and tells UIWhirlSet, which must be on this same
         // object, which side to use.
@@ -815,16 +814,16 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     private void clickReturnMain()
     {
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         Debug.Log("返回主界面");
-        SoundManager.GetInstance().playEffect(SOUND_DEFINE.QUIT_TO_LOBBY);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         UILobbyForVerticalReal.GetInstance().QuitGameAction();
     }
 
     private void onCashierClicked()
     {
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         // Builds other than the live app id, and Windows players, open the MyPage bank window.
         // Only the live app on other platforms opens the Wlunx bank window.
@@ -857,7 +856,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void onBetListClicked()
     {
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().getLocalAudioClip(AUDIO_DEFINE.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // The parent history window is shown first, then the bet list is opened as its
         // second-level window.
         UIWindowMgr.GetInstance().showWindow((int)WindowIndex.WI_Game40SecondHisBetList);
@@ -904,7 +903,7 @@ public class UILotteryPage : MonoBehaviour
             return;
         }
 
-        GameObject pObj = UIWindowMgr.GetInstance().showWindow((int)WindowIndex.WI_MessageBoxPage);
+        GameObject pObj = mn.bax(mn.zt(), false);
         if (pObj)
         {
             UIMessageBoxPage pPage = pObj.GetComponent<UIMessageBoxPage>();
@@ -913,12 +912,12 @@ public class UILotteryPage : MonoBehaviour
                 // Overflow lets long notices extend past the box vertically instead of being
                 // clipped.
                 pPage.SetWrap(VerticalWrapMode.Overflow);
-                pPage.InitMessagePage(UIMessageBoxPage.MessageType.Warn, RenteZo<LocManager>.GetInstance().getLocalToast(TOAST_DEFINE.KEY_GAME6_LOBBY_BOX_TITLE), str, (UIMessageBoxPage.MessageResult result) =>
+                pPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), str, (MessageBoxResult result) =>
                 {
                     // Only OK hides the box. Other results leave it to the message box itself.
-                    if (result == UIMessageBoxPage.MessageResult.OK)
+                    if (result == MessageBoxResult.OK)
                     {
-                        UIWindowMgr.GetInstance().hideWindow((int)WindowIndex.WI_MessageBoxPage);
+                        mn.bas(mn.zt());
                     }
                 });
             }

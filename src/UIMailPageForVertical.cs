@@ -313,7 +313,7 @@ public class UIMailPageForVertical:MonoBehaviour
                             break;
                         }
                     }
-                    string net_ok_1 = LocManager.GetInstance().GetString(LocKey.KEY_BANK_READ_DELETE_OK);
+                    string net_ok_1 = LocManager.GetInstance().GetText(LocKey.KEY_BANK_READ_DELETE_OK);
 
                     GameObject obj = mn.bax(mn.zx(), false);
                     if (obj != null)
@@ -328,11 +328,11 @@ public class UIMailPageForVertical:MonoBehaviour
             {
                 if (data.body.isRead)
                 {
-                    GameManager.ShowRetTips(data.body.errmsg, GameManager.DataType.enType_Box, LocManager.GetInstance().GetString(LocKey.KEY_BANK_READ_MAIL_FAIL));
+                    GameManager.ShowRetTips(data.body.errmsg, GameManager.DataType.enType_Box, LocManager.GetInstance().GetText(LocKey.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.ShowRetTips(data.body.errmsg, GameManager.DataType.enType_Box, LocManager.GetInstance().GetString(LocKey.KEY_BANK_READ_DELETE_FAIL));
+                    GameManager.ShowRetTips(data.body.errmsg, GameManager.DataType.enType_Box, LocManager.GetInstance().GetText(LocKey.KEY_BANK_READ_DELETE_FAIL));
                 }
             }
         }
@@ -395,7 +395,7 @@ public class UIMailPageForVertical:MonoBehaviour
                 // On success, the compose page is closed and the current box is queried again, so
                 // new mail shows up in the list.
                 mn.bas(mn.baa());
-                string net_ok_1 = LocManager.GetInstance().GetString(LocKey.KEY_BANK_SEND_MAIL_OK);
+                string net_ok_1 = LocManager.GetInstance().GetText(LocKey.KEY_BANK_SEND_MAIL_OK);
                 
                 GameObject obj = mn.bax(mn.zx(), false);
                 if (obj != null)

@@ -29,14 +29,14 @@ public class UIMessageBoxPage : MonoBehaviour
 
     void OnCloseClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.ButtonClick);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // Closes whatever window is on top, which is assumed to be this box.
         mn.bas(mn.bau());
     }
 
     void OnOkClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.ButtonClick);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (mCallback != null)
         {
             mCallback.Invoke(MessageBoxResult.OK);
@@ -45,7 +45,7 @@ public class UIMessageBoxPage : MonoBehaviour
 
     void OnSingleOkClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.ButtonClick);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (mCallback != null)
         {
             mCallback.Invoke(MessageBoxResult.OK);
@@ -54,7 +54,7 @@ public class UIMessageBoxPage : MonoBehaviour
 
     void OnCancelClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.ButtonClick);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (mCallback != null)
         {
             mCallback.Invoke(MessageBoxResult.CANCEL);

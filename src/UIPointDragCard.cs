@@ -85,7 +85,7 @@ public class UIPointDragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
         mCardGo.transform.localPosition = m_CardStartTf.localPosition;
         
         //播放选择音乐
-        SoundManager.GetInstance().Play(LocManager.GetInstance().GetLocAudioSource(LocManager.LocAudioSource.DOMINO_PEEP_CARD));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PEEP_CARD));
 
     }
 

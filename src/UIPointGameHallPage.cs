@@ -79,11 +79,11 @@ public class UIPointGameHallPage : MonoBehaviour
         Screen.autorotateToPortraitUpsideDown = false;
         // Removing the listener before adding it keeps a repeated Start from registering the
         // handler twice.
-        GlobalEventNotify.GetInstance().removeEventListener( (int)GlobalEventNotify.EnType.NT_ROOM_LIST , OnEventProcRoomList );
-        GlobalEventNotify.GetInstance().addEventListener( (int)GlobalEventNotify.EnType.NT_ROOM_LIST , OnEventProcRoomList );
-		GlobalEventNotify.GetInstance().removeEventListener( (int)GlobalEventNotify.EnType.NT_REFRESH_JETTON_IN_ROOM_LIST , HandleRefreshJettonMessage );
-		GlobalEventNotify.GetInstance().addEventListener( (int)GlobalEventNotify.EnType.NT_REFRESH_JETTON_IN_ROOM_LIST , HandleRefreshJettonMessage );
-		if(LoginManager.GetInstance().GetShowCashierDoorway())
+        GlobalEventNotify.GetInstance().Unsubscribe( (int)GlobalEventNotify.EnType.NT_ROOM_LIST , OnEventProcRoomList );
+        GlobalEventNotify.GetInstance().Subscribe( (int)GlobalEventNotify.EnType.NT_ROOM_LIST , OnEventProcRoomList );
+		GlobalEventNotify.GetInstance().Unsubscribe( (int)GlobalEventNotify.EnType.NT_REFRESH_JETTON_IN_ROOM_LIST , HandleRefreshJettonMessage );
+		GlobalEventNotify.GetInstance().Subscribe( (int)GlobalEventNotify.EnType.NT_REFRESH_JETTON_IN_ROOM_LIST , HandleRefreshJettonMessage );
+		if(LoginManager.GetInstance().OnGetIsShowCashier())
 		{
 			mCashierButton.gameObject.SetActive(true);
 		}else
@@ -145,7 +145,7 @@ public class UIPointGameHallPage : MonoBehaviour
             string showStr = string.Empty;
 			if( int.TryParse( cmd.body.willShowMessage , out implidID ) == true )
 			{
-				showStr = LocManager.GetInstance().GetLocText( (LocKey) implidID );
+				showStr = LocManager.GetInstance().GetText((LocKey) implidID );
 			}else
 			{
 				showStr = cmd.body.willShowMessage;
@@ -159,7 +159,7 @@ public class UIPointGameHallPage : MonoBehaviour
 					UIMessageBoxPage uiPageScrip = uimsgbox.GetComponent<UIMessageBoxPage>();
 					if( uiPageScrip != null )
 					{
-                        uiPageScrip.ShowMessegeBox(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetLocText(LocKey.KEY_NOTICE_TITLE), showStr, (ok) =>
+                        uiPageScrip.ShowMessegeBox(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), showStr, (ok) =>
                         {
                             UIManager.closePage(UIManager.MessageBoxPageWithoutCreate());
                         });
@@ -192,8 +192,8 @@ public class UIPointGameHallPage : MonoBehaviour
             }
             // Scrolls the list back to the start, because the rows have just been rebuilt.
             mTableScroll.horizontalNormalizedPosition = 0;
-			LoginManager.GetInstance().SetVipCoin(cmd.body.allCoin);
-			GlobalEventNotify.GetInstance().dispatchEvent((int)GlobalEventNotify.EnType.NT_UPDATE_VIP,null);
+			LoginManager.GetInstance().SetAllCoin(cmd.body.allCoin);
+			GlobalEventNotify.GetInstance().Fire((int)GlobalEventNotify.EnType.NT_UPDATE_VIP,null);
         }else
         {
             Debug.LogError("ClientProto.SC_CMD_QUERY_ROOMLIST is null !!!!");
@@ -287,8 +287,8 @@ public class UIPointGameHallPage : MonoBehaviour
     {
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().removeEventListener((int)GlobalEventNotify.EnType.NT_ROOM_LIST, OnEventProcRoomList);
-            GlobalEventNotify.GetInstanceWithoutCreate().removeEventListener((int)GlobalEventNotify.EnType.NT_REFRESH_JETTON_IN_ROOM_LIST, HandleRefreshJettonMessage);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)GlobalEventNotify.EnType.NT_ROOM_LIST, OnEventProcRoomList);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)GlobalEventNotify.EnType.NT_REFRESH_JETTON_IN_ROOM_LIST, HandleRefreshJettonMessage);
         }
         mHomeButton = null;
         mQuickStartButton = null;
@@ -352,8 +352,8 @@ public class UIPointGameHallPage : MonoBehaviour
 		// going away.
 		if( GlobalEventNotify.GetInstanceWithoutCreate() != null )
 		{
-			GlobalEventNotify.GetInstanceWithoutCreate().removeEventListener( (int)GlobalEventNotify.EnType.NT_ROOM_LIST , OnEventProcRoomList );
-			GlobalEventNotify.GetInstanceWithoutCreate().removeEventListener( (int)GlobalEventNotify.EnType.NT_REFRESH_JETTON_IN_ROOM_LIST , HandleRefreshJettonMessage );
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe( (int)GlobalEventNotify.EnType.NT_ROOM_LIST , OnEventProcRoomList );
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe( (int)GlobalEventNotify.EnType.NT_REFRESH_JETTON_IN_ROOM_LIST , HandleRefreshJettonMessage );
 		}
 		if( UILobbyForVerticalReal.getSingleton() != null )
 		{

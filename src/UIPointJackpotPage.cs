@@ -33,7 +33,7 @@ public class UIPointJackpotPage : MonoBehaviour
 
     private void OnClickClose()
     {
-        SoundManager.GetInstance().playEffect(LocManager.GetInstance().GetAudioValue(BOY_VOICE.DOMINO_CLOSE));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
         UGUIHelper.CloseUI(ConstDefine.UIPointJackpotPage);
     }
 

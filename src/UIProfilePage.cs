@@ -154,22 +154,22 @@ public class UIProfilePage : MonoBehaviour
                      }
                      else
                      {
-                         errorTips = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_PROFILE_CHECK_OLD_AND_NEW); 
+                         errorTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLD_AND_NEW); 
                      }
                 }
                 else
                 {
-                   errorTips = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_PROFILE_CHECK_CONFIRMPASS);
+                   errorTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_CONFIRMPASS);
                 }
             }
             else
             {
-                errorTips = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_PROFILE_CHECK_NEWPASS); 
+                errorTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_NEWPASS); 
             }
         }
         else
         {
-            errorTips = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_PROFILE_CHECK_OLDPASS); 
+            errorTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLDPASS); 
         }
         GameObject uiPage = CommonTools.ShowUIPage(CommonTools.GetGenericTipsPage(), false) as GameObject;
         if (uiPage != null)

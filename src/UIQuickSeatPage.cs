@@ -71,7 +71,7 @@ public class UIQuickSeatPage : MonoBehaviour
 
 	private void refreshStatus()
 	{
-		SC_CMD_QUICKSEAT_INFO_body sC_CMD_QUICKSEAT_INFO_body = RenteZo<LobbyManager>.GetInstance().getQuickSeatInfo();
+		SC_CMD_QUICKSEAT_INFO_body sC_CMD_QUICKSEAT_INFO_body = RenteZo<LobbyManager>.GetInstance().QuickSeatInfo;
 		if (sC_CMD_QUICKSEAT_INFO_body != null)
 		{
 			bool flag = false;
@@ -213,7 +213,7 @@ public class UIQuickSeatPage : MonoBehaviour
 		this.updateSpeedLimitTableLimit();
 		// Fetch seat info when none is cached or the cached info was requested for a different
 		// game. Otherwise reuse it.
-		if (RenteZo<LobbyManager>.GetInstance().getQuickSeatInfo() == null || RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
+		if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null || RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
 		{
 			RenteZo<LobbyManager>.GetInstance().setQuickSeatReqGameId(gameId);
 			RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(this.mGameId);
@@ -318,7 +318,7 @@ public class UIQuickSeatPage : MonoBehaviour
 
 	private void onSelfHpEndEvent(int evtID, object param)
 	{
-		SC_CMD_QUICKSEAT_INFO_body sC_CMD_QUICKSEAT_INFO_body = RenteZo<LobbyManager>.GetInstance().getQuickSeatInfo();
+		SC_CMD_QUICKSEAT_INFO_body sC_CMD_QUICKSEAT_INFO_body = RenteZo<LobbyManager>.GetInstance().QuickSeatInfo;
 		if (sC_CMD_QUICKSEAT_INFO_body != null)
 		{
 			this.refreshStatus();

@@ -54,7 +54,7 @@ public class UIRegisterPage : MonoBehaviour
         this.mConfirmPasswordInputField.text = string.Empty;
         this.mEnterTheCodeShowInputField.text = string.Empty;
         this.gameObject.SetActive(false);
-        UIManager.Instance.Pop(UIFormId.UIRegisterPage);
+        mn.bas(mn.si);
     }
 
     private void Start()
@@ -67,73 +67,73 @@ public class UIRegisterPage : MonoBehaviour
         // Lower-case the name first so the length check and the request both use the normalised
         // text.
         this.Input_OnEndEdit();
-        SoundManager.GetInstance().PlayAudio(AudioID.Click);
-        string title = LocManager.GetInstance().GetString(Localization.KEY_NOTICE_TITLE);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
+        string title = LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
         string text = string.Empty;
         // This message is not returned on; the checks below still run, and a later tip overwrites
         // it.
         if (this.mUserNameInputField == null || this.mPasswordInputField == null || this.mEmailInputField == null || this.mPhoneInputField == null || this.mConfirmPasswordInputField == null || this.mEnterTheCodeShowInputField == null)
         {
-            text = LocManager.GetInstance().GetString(Localization.KEY_REGISTER_LOCAL_TIPS_0);
+            text = LocManager.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_0);
         }
         // Only the first failing check sets the tip, in this order: empty fields, password
         // mismatch, wrong code, then a user name shorter than 5 characters.
         if (this.mUserNameInputField.text.Length <= 0)
         {
-            text = LocManager.GetInstance().GetString(Localization.KEY_REGISTER_LOCAL_TIPS_1);
+            text = LocManager.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_1);
         }
         else if (this.mPasswordInputField.text.Length <= 0)
         {
-            text = LocManager.GetInstance().GetString(Localization.KEY_REGISTER_LOCAL_TIPS_2);
+            text = LocManager.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_2);
         }
         else if (this.mEmailInputField.text.Length <= 0)
         {
-            text = LocManager.GetInstance().GetString(Localization.KEY_REGISTER_LOCAL_TIPS_3);
+            text = LocManager.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_3);
         }
         else if (this.mPhoneInputField.text.Length <= 0)
         {
-            text = LocManager.GetInstance().GetString(Localization.KEY_REGISTER_LOCAL_TIPS_4);
+            text = LocManager.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_4);
         }
         else if (this.mConfirmPasswordInputField.text.Length <= 0)
         {
-            text = LocManager.GetInstance().GetString(Localization.KEY_REGISTER_LOCAL_TIPS_5);
+            text = LocManager.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_5);
         }
         else if (this.mEnterTheCodeShowInputField.text.Length <= 0)
         {
-            text = LocManager.GetInstance().GetString(Localization.KEY_REGISTER_LOCAL_TIPS_6);
+            text = LocManager.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_6);
         }
         else if (this.mConfirmPasswordInputField.text != this.mPasswordInputField.text)
         {
-            text = LocManager.GetInstance().GetString(Localization.KEY_REGISTER_LOCAL_TIPS_10);
+            text = LocManager.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_10);
         }
         else if (this.mEnterTheCodeShowInputField.text.Length > 0 && !this.mEnterTheCodeShowInputField.text.Equals(this.mCodeText.text))
         {
-            text = LocManager.GetInstance().GetString(Localization.KEY_REGISTER_LOCAL_TIPS_8);
+            text = LocManager.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_8);
         }
         else if (this.mUserNameInputField.text.Length < 5)
         {
-            text = LocManager.GetInstance().GetString(Localization.KEY_REGISTER_LOCAL_TIPS_11);
+            text = LocManager.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_11);
         }
         // Any non-empty tip blocks the request; a tip of one character would be treated as no
         // error.
         if (text != null && text.Length > 1)
         {
-            this.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, title, text, new CallBack(this.MessageBoxOkBtn));
+            this.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, title, text, new OnSelected(this.MessageBoxOkBtn));
             return;
         }
         // The confirm field and the code are checked locally only and are not sent.
-        LoginManager.GetInstance().RegisterReq(this.mUserNameInputField.text, this.mPasswordInputField.text, this.mEmailInputField.text, this.mPhoneInputField.text);
+        LoginManager.GetInstance().ReqRegister(this.mUserNameInputField.text, this.mPasswordInputField.text, this.mEmailInputField.text, this.mPhoneInputField.text);
     }
 
     private void CancelButton_ClickHandler()
     {
-        SoundManager.GetInstance().PlayAudio(AudioID.Cancel);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
         this.ClearData();
     }
 
     private void CloseButton_ClickHandler()
     {
-        SoundManager.GetInstance().PlayAudio(AudioID.Cancel);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
         this.ClearData();
         if (this.eventClose != null)
         {
@@ -157,12 +157,12 @@ public class UIRegisterPage : MonoBehaviour
         this.mConfirmPasswordInputField.text = string.Empty;
         this.mEnterTheCodeShowInputField.text = string.Empty;
         this.gameObject.SetActive(false);
-        UIManager.Instance.Pop(UIFormId.UIRegisterPage);
+        mn.bas(mn.si);
     }
 
-    private void MessageBoxOkBtn(msgBoxResult result)
+    private void MessageBoxOkBtn(MessageBoxResult result)
     {
-        UIManager.Instance.Pop(UIManager.GetInstance().GetCurrentId());
+        mn.bas(mn.bau());
     }
 
     private void Input_OnEndEdit()
@@ -193,17 +193,17 @@ public class UIRegisterPage : MonoBehaviour
         this.Input_OnEndEdit();
     }
 
-    private void ShowMessageBox(enMessageBoxType type, string title, string strText, CallBack cb)
+    private void ShowMessageBox(MessageBoxType type, string title, string strText, OnSelected cb)
     {
-        // The message box is drawn on the current top form, which must carry a UIMessageBoxPage;
-        // otherwise nothing is shown.
-        GameObject uIObject = UIManager.GetInstance().GetUIObject(UIManager.GetInstance().GetCurrentId(), false);
+        // The message box page is opened over the form; without a UIMessageBoxPage on it nothing is
+        // shown.
+        GameObject uIObject = mn.bax(mn.zt(), false);
         if (uIObject != null)
         {
             UIMessageBoxPage component = uIObject.GetComponent<UIMessageBoxPage>();
             if (component != null)
             {
-                component.ShowMessageBox(type, title, strText, cb);
+                component.ShowMessage(type, title, strText, cb);
             }
         }
     }

@@ -212,7 +212,7 @@ public class UIRoom25Page : MonoBehaviour
     {
         CurRoomIndex = _roomType;
         // The sound is looked up through the localisation text table by key, then played.
-        RenteZo<SoundManager>.GetInstance().PlayCommonEffect(RenteZo<LocManager>.GetInstance().GetText(SoundKey.LormelixGems_GAME_BTN));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         UpdateRoomTypeBtnBackgroundImage(_self.name);
         // Only the request is sent here; the list is rebuilt when the reply arrives through
         // OnReceiveRoomList.
@@ -261,12 +261,12 @@ public class UIRoom25Page : MonoBehaviour
     #region 要求打開銀行頁面
     private void OpenBankPage()
     {
-        RenteZo<SoundManager>.GetInstance().PlayCommonEffect(RenteZo<LocManager>.GetInstance().GetText(SoundKey.LormelixGems_GAME_BTN));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         // The live app on non-Windows platforms opens a separate bank canvas and never falls
         // through to the generic bank page below.
         if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.WindowsPlayer)
         {
-            var gartaRoBankCanvas = General.GetGameObject(General.GetGartaRoBankCanvasPath(), false);
+            var gartaRoBankCanvas = mn.bax(mn.bae(), false);
             if (gartaRoBankCanvas != null)
             {
                 var gartaRoBankPage = gartaRoBankCanvas.GetComponent<UIBankGartaroPage>();
@@ -278,7 +278,7 @@ public class UIRoom25Page : MonoBehaviour
             return;
         }
 
-        var bankFiled = General.GetGameObject(General.GetBankFiledCanvasPath(), false);
+        var bankFiled = mn.bax(General.GetBankFiledCanvasPath(), false);
         if (bankFiled != null)
         {
             // IsBankRequireRule chooses the vertical bank page over the standard one. Only one of
@@ -307,8 +307,8 @@ public class UIRoom25Page : MonoBehaviour
     #region 歷史紀錄與回大廳
     void OpenHistoryPage()
     {
-        RenteZo<SoundManager>.GetInstance().PlayCommonEffect(SoundPath.CommonButton);
-        GameObject recordObj = General.GetGameObject(General.GetBankRecordCanvasPath(), false);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        GameObject recordObj = mn.bax(mn.bag(), false);
         if (recordObj != null)
         {
             UIBankRecordPage recordPage = recordObj.GetComponent<UIBankRecordPage>();
@@ -324,7 +324,7 @@ public class UIRoom25Page : MonoBehaviour
         // Nothing happens, not even the click sound, when no UIRoomSlotMachine instance exists.
         if (UIRoomSlotMachine.GetInstance())
         {
-            RenteZo<SoundManager>.GetInstance().PlayCommonEffect(RenteZo<LocManager>.GetInstance().GetText(SoundKey.LormelixGems_GAME_BTN));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
             UIRoomSlotMachine.GetInstance().BackToHall();
         }
     }
@@ -590,10 +590,10 @@ public class UIRoom25Page : MonoBehaviour
 
         // The listener is removed before it is added, so each OnEnable leaves exactly one handler
         // registered for events 41 and 26.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(41, OnReceiveRoomList);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(41, OnReceiveRoomList);
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(26, OnReceiveLobbyWord);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(26, OnReceiveLobbyWord);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(41, OnReceiveRoomList);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(41, OnReceiveRoomList);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnReceiveLobbyWord);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(26, OnReceiveLobbyWord);
 
         if (isCleanSearch)
         {
@@ -602,13 +602,13 @@ public class UIRoom25Page : MonoBehaviour
             AskRoomList(_mGameId, -10);
         }
 
-        GameObject _messageBoxCanvas = General.GetGameObject(General.GetTipsCanvasPath(), false);
+        GameObject _messageBoxCanvas = mn.bax(mn.zx(), false);
         if (_messageBoxCanvas != null)
         {
             var tips = _messageBoxCanvas.GetComponent<UITipsPage>();
             if (tips != null)
             {
-                tips.ShowTextDirectly(RenteZo<LocManager>.GetInstance().GetText(GameLocKey.KEY_GAME6_ENTER_LOBBY), 2f);
+                tips.ShowTextDirectly(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
             }
         }
     }
@@ -636,7 +636,7 @@ public class UIRoom25Page : MonoBehaviour
     void OnReceiveRoomList(int _eventId, object _data)
     {
         LormelixProto.SC_SUBS_QUERY_ROOMLIST roomListData = ((SubsQueryRoomListEvent)_data).message;
-        General.HideGameObject(General.LoadingCanvasPath);
+        mn.bas(mn.sn);
 
         if (roomListData.willShowMessage != null && roomListData.willShowMessage.Length > 0)
         {
@@ -654,7 +654,7 @@ public class UIRoom25Page : MonoBehaviour
 
             if (showMessage != null && showMessage != string.Empty)
             {
-                GameObject messageBoxObj = General.GetGameObject(General.GetMessageBoxCanvasPath(), false);
+                GameObject messageBoxObj = mn.bax(mn.zt(), false);
                 if (messageBoxObj != null)
                 {
                     UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
@@ -671,12 +671,12 @@ public class UIRoom25Page : MonoBehaviour
         UpdateRoomTypeBtn(roomListData);
         ResetSortBtnBackgroundImage();
         // Event 18 is dispatched only after the list and sort are in place.
-        RenteZo<GlobalEventNotify>.GetInstance().DispatchEvent(18, null);
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
     }
 
     void OnNoticeClose(MessageBoxResult _result)
     {
-        General.HideGameObject(General.GetMessageBoxCanvasPath());
+        mn.bas(mn.zt());
     }
 
     /// <summary>
@@ -697,18 +697,18 @@ public class UIRoom25Page : MonoBehaviour
             return;
         }
 
-        GameObject messageBoxObj = General.GetGameObject(General.GetMessageBoxCanvasPath(), false);
+        GameObject messageBoxObj = mn.bax(mn.zt(), false);
         if (messageBoxObj)
         {
             UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
             if (messageBox != null)
             {
-                messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CANCEL, RenteZo<LocManager>.GetInstance().GetText(GameLocKey.KEY_GAME6_LOBBY_BOX_TITLE), word, result =>
+                messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CANCEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), word, result =>
                 {
                     // Only OK hides the box; Cancel leaves hiding to the message box page.
                     if (result == MessageBoxResult.OK)
                     {
-                        General.HideGameObject(General.GetMessageBoxCanvasPath());
+                        mn.bas(mn.zt());
                     }
                 });
             }
@@ -724,8 +724,8 @@ public class UIRoom25Page : MonoBehaviour
         // unregister.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(41, OnReceiveRoomList);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(26, OnReceiveLobbyWord);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(41, OnReceiveRoomList);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnReceiveLobbyWord);
         }
     }
 
@@ -762,7 +762,7 @@ public class UIRoom25Page : MonoBehaviour
     void RefreashBtnOnClick()
     {
 
-        RenteZo<SoundManager>.GetInstance().PlayCommonEffect(RenteZo<LocManager>.GetInstance().GetText(SoundKey.LormelixGems_GAME_BTN));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         AskRoomList(mGameId.ToString(), CurRoomIndex);
     }
 
@@ -812,21 +812,21 @@ public class UIRoom25Page : MonoBehaviour
         LocManager locManager = RenteZo<LocManager>.GetInstance();
         historyStrLst = new List<string>()
         {
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_MROYAL),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_MROYALF),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_ROYAL),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_ROYALF),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_5K),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_5Kf),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_mSTR),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_mSTRF),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_STR),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_STRf),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_m4K),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_m4Kf),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_4K),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_4Kf),
-            locManager.GetText(GameLocKey.KEY_GAME6_HISTORY_FUL)
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_MROYAL),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_MROYALF),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_ROYAL),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_ROYALF),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_5K),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_5Kf),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_mSTR),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_mSTRF),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_STR),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_STRf),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_m4K),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_m4Kf),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_4K),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_4Kf),
+            locManager.GetText(LocKey.KEY_GAME6_HISTORY_FUL)
         };
     }
 
@@ -1092,7 +1092,7 @@ public class UIRoom25Page : MonoBehaviour
     private void SortBtnOnClick(Button _self)
     {
 
-        RenteZo<SoundManager>.GetInstance().PlayCommonEffect(RenteZo<LocManager>.GetInstance().GetText(SoundKey.LormelixGems_GAME_BTN));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         ResetSortBtnBackgroundImage(_self.name);
     }
 

@@ -50,7 +50,7 @@ public class UIRoom25PageItem : MonoBehaviour
     #region :: Protocol ::
     void BtnEvent()
     {
-        SoundManager.GetInstance().PlayButtonClick(LocManager.GetInstance().LocData(LocKey.LormelixGems_GAME_BTN));
+        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         // Both join and watch send the same enter request with the stored ids as strings; the last
         // argument is always -1 here.
         LobbyManager.GetInstance().SendEnterNewRoom(mGameId.ToString(), mRoomId.ToString(), -1);

@@ -127,13 +127,13 @@ public class UIRoomBanderADQPage : MonoBehaviour
             
             if (willshow != null && willshow != string.Empty)
             {
-                GameObject gobj = UIPageManager.Create(UIPageManager.GetMessageBoxPage(), false);
+                GameObject gobj = mn.bax(mn.zt(), false);
                 if (gobj != null)
                 {
                     UIMessageBoxPage page = gobj.GetComponent<UIMessageBoxPage>();
                     if (page != null)
                     {
-                        page.ShowConfirm(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), willshow, HandleMessageBoxClickEvent);
+                        page.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), willshow, HandleMessageBoxClickEvent);
                     }
                 }
             }
@@ -158,10 +158,10 @@ public class UIRoomBanderADQPage : MonoBehaviour
             mTableScroll_v.verticalNormalizedPosition = 1;
 
             // 设置当前的金币
-            RenteZo<LoginManager>.GetInstance().SetMyGold(lresp.body.allCoin);
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(lresp.body.allCoin);
 
             // 刷新房间界面显示
-            RenteZo<GlobalEventNotify>.GetInstance().RegObserver_Notify(18, null);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(18, null);
         }
         else
         {
@@ -185,7 +185,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         {
 			nJack = 99999999;
         }
-		string strJackPot = CommonTools.formatCoinForGame(nJack);
+		string strJackPot = mp.bds(nJack);
         string strJackPotName = lresp.body.jackpotName;
 
         // 设置房间人数
@@ -203,11 +203,11 @@ public class UIRoomBanderADQPage : MonoBehaviour
     {
         mGameID = vGameID;
         // 【1】注册房间信息（房间列表）
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveObserver(1, OnLobbyProc_QueryRoomList);
-        RenteZo<GlobalEventNotify>.GetInstance().RegObserver_Notification(1, OnLobbyProc_QueryRoomList);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(1, OnLobbyProc_QueryRoomList);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(1, OnLobbyProc_QueryRoomList);
         // 【2】注册房间玩家数量（客户端）
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveObserver(17, OnLobbyProc_QueryRoomPlayerCount);
-        RenteZo<GlobalEventNotify>.GetInstance().RegObserver_Notification(17, OnLobbyProc_QueryRoomPlayerCount);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(17, OnLobbyProc_QueryRoomPlayerCount);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(17, OnLobbyProc_QueryRoomPlayerCount);
 
         // 发送协议
         HandleRoomTap(mGameID, -10);
@@ -520,7 +520,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         if (Time.time > mNextQueryJeackPotTime && mNowRoomType >= 0)
         {
             mNextQueryJeackPotTime = Time.time + 10;
-            RenteZo<LobbyManager>.GetInstance().SendReqQueryRoomPlayerCount(mGameID, (GameRoomType)mNowRoomType);
+            RenteZo<LobbyManager>.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
         }
 
         // This runs every frame, so scrolling updates which rows have items without any scroll
@@ -533,7 +533,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     private void HandleRoomTap(GameObject vGameObj, PointerEventData vPointerEvent)
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().PlayButtonSound(SoundManager.Sound_type.Button_Media);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         // Each tab GameObject must be named with its own tab index as an integer. The server room
         // type is that index plus 2.
@@ -549,7 +549,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         mNowRoomType = nowtype + 2;
 
         // 发送刷新房间列表协议
-        RenteZo<LobbyManager>.GetInstance().SendReqQueryRoomList(mGameID, nowtype + 2);
+        RenteZo<LobbyManager>.GetInstance().RequestRoomList(mGameID, nowtype + 2);
     }
     /// <summary>
     /// 点击事件：房间类型
@@ -570,7 +570,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         mNowRoomType = vNowType + 2;
 
         // 发送刷新房间列表协议
-        RenteZo<LobbyManager>.GetInstance().SendReqQueryRoomList(vGameID, vNowType + 2);
+        RenteZo<LobbyManager>.GetInstance().RequestRoomList(vGameID, vNowType + 2);
 
         //横屏
         if (vNowType > mRoomTapArray_v.Length)
@@ -584,7 +584,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         mNowRoomType = vNowType + 2;
 
         // 发送刷新房间列表协议
-        RenteZo<LobbyManager>.GetInstance().SendReqQueryRoomList(vGameID, vNowType + 2);
+        RenteZo<LobbyManager>.GetInstance().RequestRoomList(vGameID, vNowType + 2);
     }
     /// <summary>
     /// 处理事件，点击快速开始按钮
@@ -593,9 +593,9 @@ public class UIRoomBanderADQPage : MonoBehaviour
     private void HandleQuickStartEvent()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().PlayButtonSound(SoundManager.Sound_type.Button_Media);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
-        GameObject gobj = UIPageManager.Create(UIPageManager.ADQQuickSeatPage, false);
+        GameObject gobj = mn.baw(mn.ud, mr.xg);
         if (gobj != null)
         {
             UIBdADQSeatPage page = gobj.GetComponent<UIBdADQSeatPage>();
@@ -612,7 +612,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     private void HandleBankEvent()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().PlayButtonSound(SoundManager.Sound_type.Button_Media);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("现金兑换");
         Debug.Log("现金兑换");
         // The Gartaro bank page is used only on the live app identifier when not running as a
@@ -620,7 +620,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         // IsBankRequireRule.
         if(Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject inst = UIPageManager.Create(UIPageManager.GetBankRulePage(), false);
+            GameObject inst = mn.bax(mn.baf(), false);
             if (inst != null)
             {
 				if(LoginManager.IsBankRequireRule)
@@ -643,7 +643,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         }
         else
         {
-            GameObject inst = UIPageManager.Create(UIPageManager.GetBankRuleGartaroPage(), false);
+            GameObject inst = mn.bax(mn.bae(), false);
             if (inst != null)
             {
                 UIBankGartaroPage page = inst.GetComponent<UIBankGartaroPage>();
@@ -662,14 +662,14 @@ public class UIRoomBanderADQPage : MonoBehaviour
     {
         Debug.Log("返回主界面");
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().PlayButtonSound(SoundManager.Sound_type.Button_Media);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         // GetInstanceWithoutCreate is used so that leaving the page does not create a notifier
         // just to unregister from it.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveObserver(1, OnLobbyProc_QueryRoomList);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveObserver(17, OnLobbyProc_QueryRoomPlayerCount);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(1, OnLobbyProc_QueryRoomList);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyProc_QueryRoomPlayerCount);
         }
 
         if (UILobby.Instance != null)
@@ -829,8 +829,8 @@ public class UIRoomBanderADQPage : MonoBehaviour
         // calling into a destroyed object.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveObserver(1, OnLobbyProc_QueryRoomList);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveObserver(17, OnLobbyProc_QueryRoomPlayerCount);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(1, OnLobbyProc_QueryRoomList);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyProc_QueryRoomPlayerCount);
         }
     }
     /// <summary>
@@ -1037,7 +1037,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     private void HandleIDSortEvent()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().PlayButtonSound(SoundManager.Sound_type.Button_Media);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The sort type is computed even when no list is loaded, so the arrow icons still toggle.
         int lNowSelectType = GetNowSortType(TYPE_SORT_ID_UP);
         if (mRoomList != null)
@@ -1053,7 +1053,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     private void HandleChipsSortEvent()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().PlayButtonSound(SoundManager.Sound_type.Button_Media);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         int lNowSelectType = GetNowSortType(TYPE_SORT_JETTON_UP);
         if (mRoomList != null)
@@ -1069,7 +1069,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     private void HandleHumanCountSortEvent()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().PlayButtonSound(SoundManager.Sound_type.Button_Media);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         int lNowSelectType = GetNowSortType(TYPE_SORT_PLAYER_UP);
         if (mRoomList != null)
@@ -1135,7 +1135,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     /// </summary>
     private void HandleMessageBoxClickEvent(MessageBoxResult vResult)
     {
-        UIPageManager.ClosePage(UIPageManager.GetMessageBoxPage());
+        mn.bas(mn.zt());
     }
     /// <summary>
     /// 判断当前砝码类型过来，将状态图片设置正确

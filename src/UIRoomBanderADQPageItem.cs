@@ -30,7 +30,7 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
    
     private string mRoomID = string.Empty;
     
-    private CFG_ROOMTYPE mRoomtype = CFG_ROOMTYPE.enRoomType_Smallest;
+    private RoomType mRoomtype = RoomType.enRoomType_Smallest;
 
     /// <summary>
     /// Refreshes only the seat count from the cached room info; does nothing until UpdateItem has
@@ -47,7 +47,7 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
         mFixRoomInfo = fixInfo;
         mGameID = gameID;
         mRoomID = fixInfo.roomId;
-        mRoomtype =(CFG_ROOMTYPE) fixInfo.costType;
+        mRoomtype =(RoomType) fixInfo.costType;
         // Throws if the room ID is shorter than two characters or its tail is not all digits, so a
         // malformed ID from the server stops the whole item update; the parsed value itself is
         // never read.
@@ -66,9 +66,9 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
         }
         
 
-            mBounderText.text = MoneyHelper.FormatOneMoneyAbbrValue(fixInfo.baseCoef);
-            mMinText.text = MoneyHelper.FormatOneMoneyAbbrValue(fixInfo.baseCoef);
-            mMaxText.text = MoneyHelper.FormatOneMoneyAbbrValue(fixInfo.baseCoef);
+            mBounderText.text = mp.Kmb2(fixInfo.baseCoef);
+            mMinText.text = mp.Kmb2(fixInfo.baseCoef);
+            mMaxText.text = mp.Kmb2(fixInfo.baseCoef);
         //设置金额字体大小
         if (fixInfo.baseCoef > 10000000)
         {
@@ -117,10 +117,10 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
     }
 
     private void OnJion() {
-        RenteZo<SoundManager>.GetInstance().PlayUISound(UISoundConfig.UI_TAP);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The -1L argument is passed as given; the room ID stored by the last UpdateItem decides
         // which room is entered.
-        RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameID, mRoomID, -1L);
+        RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(mGameID, mRoomID, -1L);
     }
 
     void Start()

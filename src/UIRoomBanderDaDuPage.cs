@@ -164,10 +164,10 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         mRoomStakesSortButton_v.onClick.AddListener(HandleChipsSortEvent);
         mRoomHumanCountSortButton_v.onClick.AddListener(HandleHumanCountSortEvent);
         for (int i = 0; i < mRoomTapArray.Length; i++) {
-            EventTriggerListener.sx(mRoomTapArray[i].gameObject).onClick += HandleRoomTabClick;
+            EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick += HandleRoomTabClick;
         }
         for (int i = 0; i < mRoomTapArray_v.Length; i++) {
-            EventTriggerListener.sx(mRoomTapArray_v[i].gameObject).onClick += HandleRoomTabClick;
+            EventTriggerListener.Get(mRoomTapArray_v[i].gameObject).onClick += HandleRoomTabClick;
         }
     }
 
@@ -273,7 +273,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         // mNowRoomType must be 0 or greater for the query to run.
         if (Time.time > mNextQueryJeackPotTime && mNowRoomType >= 0) {
             mNextQueryJeackPotTime = Time.time + 10f;
-            RenteZo<LobbyManager>.GetInstance().bpt(mGameID, (iq)mNowRoomType);
+            RenteZo<LobbyManager>.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
         }
         UpdateVisibleItems();
     }
@@ -341,12 +341,12 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
     private void HandleHomeEvent()
     {
         Debug.Log("返回主界面");
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null) {
             // The list and player-count handlers are unregistered before leaving, so a late
             // response cannot update this page once it is hidden.
-            GlobalEventNotify.GetInstanceWithoutCreate().td(1, OnRoomListReceived);
-            GlobalEventNotify.GetInstanceWithoutCreate().td(17, OnRoomPlayerCountReceived);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(1, OnRoomListReceived);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(17, OnRoomPlayerCountReceived);
         }
         if (UILobby.lya() != null) {
             UILobby.lya().lyl();
@@ -357,7 +357,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void HandleCashierEvent()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("现金兑换");
         // The first bank page opens for builds other than the live app id and for Windows players.
         // Which component is looked for inside it depends on IsBankRequireRule.
@@ -389,7 +389,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void HandleQuickStartEvent()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         GameObject seatObj = mn.baw(mn.to, mr.xg);
         if (seatObj != null) {
             UIBdDaDuSeatPage seatPage = seatObj.GetComponent<UIBdDaDuSeatPage>();
@@ -401,7 +401,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void HandleChipsSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         int sortType = GetNextSortType(3);
         if (mRoomList != null) {
             ApplySortAndFilter(sortType);
@@ -456,7 +456,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void HandleRoomTabClick(GameObject tab, PointerEventData eventData)
     {
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The tab's GameObject name must be its index as a number, or int.Parse throws.
         int tabIndex = int.Parse(tab.name);
         SelectRoomTab(tabIndex);
@@ -465,7 +465,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         // Tab indices are offset by 2 to give the room type. Clearing mRoomList blocks the sort
         // buttons and the search until the new list arrives.
         mNowRoomType = tabIndex + 2;
-        RenteZo<LobbyManager>.GetInstance().box(mGameID, tabIndex + 2);
+        RenteZo<LobbyManager>.GetInstance().RequestRoomList(mGameID, tabIndex + 2);
     }
 
     private void UpdateSortButtons()
@@ -709,7 +709,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void HandleHumanCountSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         int sortType = GetNextSortType(5);
         if (mRoomList != null) {
             ApplySortAndFilter(sortType);
@@ -732,14 +732,14 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         mRoomStakesSortButton_v.onClick.RemoveListener(HandleChipsSortEvent);
         mRoomHumanCountSortButton_v.onClick.RemoveListener(HandleHumanCountSortEvent);
         for (int i = 0; i < mRoomTapArray.Length; i++) {
-            EventTriggerListener.sx(mRoomTapArray[i].gameObject).onClick -= HandleRoomTabClick;
+            EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick -= HandleRoomTabClick;
         }
         for (int i = 0; i < mRoomTapArray_v.Length; i++) {
-            EventTriggerListener.sx(mRoomTapArray_v[i].gameObject).onClick -= HandleRoomTabClick;
+            EventTriggerListener.Get(mRoomTapArray_v[i].gameObject).onClick -= HandleRoomTabClick;
         }
     }
 
-    private void OnMessageBoxClosed(ng result)
+    private void OnMessageBoxClosed(MessageBoxResult result)
     {
         mn.bas(mn.zt());
     }
@@ -887,7 +887,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
                 if (boxObj != null) {
                     UIMessageBoxPage messageBox = boxObj.GetComponent<UIMessageBoxPage>();
                     if (messageBox != null) {
-                        messageBox.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), messageText, OnMessageBoxClosed);
+                        messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), messageText, OnMessageBoxClosed);
                     }
                 }
             }
@@ -901,8 +901,8 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
             ApplySortAndFilter(6);
             mTableScroll.verticalNormalizedPosition = 1f;
             mTableScroll_v.verticalNormalizedPosition = 0f;
-            RenteZo<LoginManager>.GetInstance().bxk(response.body.allCoin);
-            RenteZo<GlobalEventNotify>.GetInstance().te(18, null);
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(response.body.allCoin);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
         } else {
             Debug.LogError("ClientProto.SC_CMD_QUERY_ROOMLIST is null !!!!");
         }
@@ -919,7 +919,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void HandleIDSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         int sortType = GetNextSortType(1);
         if (mRoomList != null) {
             ApplySortAndFilter(sortType);
@@ -968,8 +968,8 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         mSearchInputField = null;
         mSearchInputField_v = null;
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null) {
-            GlobalEventNotify.GetInstanceWithoutCreate().td(1, OnRoomListReceived);
-            GlobalEventNotify.GetInstanceWithoutCreate().td(17, OnRoomPlayerCountReceived);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(1, OnRoomListReceived);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(17, OnRoomPlayerCountReceived);
         }
     }
 
@@ -986,10 +986,10 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         mGameID = gameId;
         // Removing the handler before adding it keeps repeated OpenPage or Show calls from
         // registering it twice.
-        GlobalEventNotify.GetInstance().td(1, OnRoomListReceived);
-        GlobalEventNotify.GetInstance().tc(1, OnRoomListReceived);
-        GlobalEventNotify.GetInstance().td(17, OnRoomPlayerCountReceived);
-        GlobalEventNotify.GetInstance().tc(17, OnRoomPlayerCountReceived);
+        GlobalEventNotify.GetInstance().Unsubscribe(1, OnRoomListReceived);
+        GlobalEventNotify.GetInstance().Subscribe(1, OnRoomListReceived);
+        GlobalEventNotify.GetInstance().Unsubscribe(17, OnRoomPlayerCountReceived);
+        GlobalEventNotify.GetInstance().Subscribe(17, OnRoomPlayerCountReceived);
         // The initial request passes -10, so the room type sent is -8. The tab shown and the list
         // sorting are then set from the response's roomType.
         RequestRoomList(mGameID, -10);
@@ -998,10 +998,10 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
     public void Show(string gameId)
     {
         mGameID = gameId;
-        GlobalEventNotify.GetInstance().td(1, OnRoomListReceived);
-        GlobalEventNotify.GetInstance().tc(1, OnRoomListReceived);
-        GlobalEventNotify.GetInstance().td(17, OnRoomPlayerCountReceived);
-        GlobalEventNotify.GetInstance().tc(17, OnRoomPlayerCountReceived);
+        GlobalEventNotify.GetInstance().Unsubscribe(1, OnRoomListReceived);
+        GlobalEventNotify.GetInstance().Subscribe(1, OnRoomListReceived);
+        GlobalEventNotify.GetInstance().Unsubscribe(17, OnRoomPlayerCountReceived);
+        GlobalEventNotify.GetInstance().Subscribe(17, OnRoomPlayerCountReceived);
         RequestRoomList(mGameID, -10);
     }
 
@@ -1027,13 +1027,13 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         }
         SelectRoomTab(tabIndex);
         mNowRoomType = tabIndex + 2;
-        RenteZo<LobbyManager>.GetInstance().box(gameId, tabIndex + 2);
+        RenteZo<LobbyManager>.GetInstance().RequestRoomList(gameId, tabIndex + 2);
         if (tabIndex > mRoomTapArray_v.Length) {
             return;
         }
         SelectRoomTab(tabIndex);
         mNowRoomType = tabIndex + 2;
-        RenteZo<LobbyManager>.GetInstance().box(gameId, tabIndex + 2);
+        RenteZo<LobbyManager>.GetInstance().RequestRoomList(gameId, tabIndex + 2);
     }
 
     public void RefreshVisibleItems()

@@ -64,9 +64,9 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
     /// </summary>
     void ProcessPlayItemButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlayButtonClickSound(SoundConst.ButtonClick);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The -1 passed as the last argument is the same value used by the click handler below.
-        RenteZo<LobbyManager>.GetInstance().requestJoinRoom(mGameID, mRoomID, -1L);
+        RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(mGameID, mRoomID, -1L);
     }
 
     private void ClearUIReference()
@@ -94,8 +94,8 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
     /// </summary>
     void OnPlayItemButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayButtonClickSound(SoundConst.ButtonClick);
-        RenteZo<LobbyManager>.GetInstance().requestJoinRoom(mGameID, mRoomID, -1L);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(mGameID, mRoomID, -1L);
     }
 
     /// <summary>
@@ -128,9 +128,9 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
 
         mTableText.text = table;
         mTableMemberCountText.text = _fixRoomInfo.playerTotal + "/" + _fixRoomInfo.playerMax;
-        mBounderText.text = BanderDaDuUtil.ToUI_YuanBaoStr(_fixRoomInfo.boundScore);
-        mMinText.text = BanderDaDuUtil.ToUI_Integer(_fixRoomInfo.minScore);
-        mMaxText.text = BanderDaDuUtil.ToUI_Integer(_fixRoomInfo.maxScore);
+        mBounderText.text = mp.Kmb2(_fixRoomInfo.boundScore);
+        mMinText.text = mp.Kmb2(_fixRoomInfo.minScore);
+        mMaxText.text = mp.Kmb2(_fixRoomInfo.maxScore);
 
         // Any of the three values above 1000000 shrinks all three labels together to 18 so the row
         // stays aligned; otherwise they reset to 20, which matters because pooled items are
@@ -183,9 +183,9 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
 
         mTableText.text = table;
         mTableMemberCountText.text = _fixRoomInfo.playerTotal + "/" + _fixRoomInfo.playerMax;
-        mBounderText.text = BanderDaDuUtil.ToUI_YuanBaoStr(_fixRoomInfo.boundScore);
-        mMinText.text = BanderDaDuUtil.ToUI_Integer(_fixRoomInfo.minScore);
-        mMaxText.text = BanderDaDuUtil.ToUI_Integer(_fixRoomInfo.maxScore);
+        mBounderText.text = mp.Kmb2(_fixRoomInfo.boundScore);
+        mMinText.text = mp.Kmb2(_fixRoomInfo.minScore);
+        mMaxText.text = mp.Kmb2(_fixRoomInfo.maxScore);
 
         if (_fixRoomInfo.minScore > 1000000 || _fixRoomInfo.maxScore > 1000000 || _fixRoomInfo.boundScore > 1000000)
         {

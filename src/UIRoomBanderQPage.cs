@@ -135,7 +135,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	/// </summary>
 	void HandleHumanCountSortEvent()
 	{
-		SoundManager.GetInstance().PlayEffectSound(SoundTab.BUTTON_CLICK);
+		SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 		
 		// ResetSortTag returns either the ascending or the descending type, depending on whether
 		// this column was already active.
@@ -150,7 +150,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	
 	void HandleChipsSortEvent()
 	{
-		SoundManager.GetInstance().PlayEffectSound(SoundTab.BUTTON_CLICK);
+		SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 		
 		int nNowSortType = ResetSortTag(3);
 
@@ -163,7 +163,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	
 	void HandleIDSortEvent()
 	{
-		SoundManager.GetInstance().PlayEffectSound(SoundTab.BUTTON_CLICK);
+		SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 		
 		int nNowSortType = ResetSortTag(1);
 
@@ -182,10 +182,10 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{		
 		mGameID = gameID;
 
-		GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
-		GlobalEventNotify.GetInstance().AddEventListener(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
-		GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT, REQ_QUERY_ROOM_PLAYER_COUNT);
-		GlobalEventNotify.GetInstance().AddEventListener(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT,REQ_QUERY_ROOM_PLAYER_COUNT);
+		GlobalEventNotify.GetInstance().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
+		GlobalEventNotify.GetInstance().Subscribe(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
+		GlobalEventNotify.GetInstance().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT, REQ_QUERY_ROOM_PLAYER_COUNT);
+		GlobalEventNotify.GetInstance().Subscribe(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT,REQ_QUERY_ROOM_PLAYER_COUNT);
 		
 		//标签页.分为快速区与竞技区		
 		clickRoomTab(mGameID,-10);
@@ -195,10 +195,10 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{		
 		mGameID = gameID;
 
-		GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
-		GlobalEventNotify.GetInstance().AddEventListener(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
-		GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT, REQ_QUERY_ROOM_PLAYER_COUNT);
-		GlobalEventNotify.GetInstance().AddEventListener(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT,REQ_QUERY_ROOM_PLAYER_COUNT);
+		GlobalEventNotify.GetInstance().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
+		GlobalEventNotify.GetInstance().Subscribe(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
+		GlobalEventNotify.GetInstance().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT, REQ_QUERY_ROOM_PLAYER_COUNT);
+		GlobalEventNotify.GetInstance().Subscribe(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT,REQ_QUERY_ROOM_PLAYER_COUNT);
 		
 		//标签页.分为快速区与竞技区		
 		clickRoomTab(mGameID,-10);
@@ -211,7 +211,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	/// <param name="eventData">Event data.</param>
 	void HandleRoomTapClickEvent (GameObject Button, PointerEventData eventData)
 	{
-		SoundManager.GetInstance().PlayEffectSound(SoundTab.BUTTON_CLICK);
+		SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 		
 		//取得標籤的索引值
 		int Index = int.Parse (Button.name);
@@ -224,7 +224,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 		mRoomList = null;
 		
 		mNowRoomType = Index + 2;
-		LobbyManager.GetInstance().lobbyQueryRoomList(mGameID, Index + 2);
+		LobbyManager.GetInstance().RequestRoomList(mGameID, Index + 2);
 	}
 	/// <summary>
 	/// 选择房间类型
@@ -241,7 +241,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 		
 		UpdateRoomTapButtonSprite (tab);
 		mNowRoomType = tab + 2;
-		LobbyManager.GetInstance().lobbyQueryRoomList(gameid, tab + 2);
+		LobbyManager.GetInstance().RequestRoomList(gameid, tab + 2);
 	}
 	/// <summary>
 	/// 砝碼人數商品化點擊選事件.
@@ -379,7 +379,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 					UIMessageBoxPage messagebox = obj.GetComponent<UIMessageBoxPage>();
 					if(messagebox != null)
 					{
-						messagebox.initMsgBox(enMessageBoxType.enMessageBoxType_OK,LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),strMsg,OnMessageBoxCallback);
+						messagebox.ShowMessage(MessageBoxType.enMessageBoxType_OK,LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),strMsg,OnMessageBoxCallback);
 					}
 				}
 			}
@@ -402,7 +402,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 			mTableScroll.verticalNormalizedPosition = 1;
 			mTableScroll_v.verticalNormalizedPosition = 1;
 			LoginManager.GetInstance().lobbyLoginSetAllCoin(info.body.allCoin);
-			GlobalEventNotify.GetInstance().ExecEvent(GlobalEvent.LOBBY_BANDERQ_REFRESH_MONEY,null);
+			GlobalEventNotify.GetInstance().Fire(GlobalEvent.LOBBY_BANDERQ_REFRESH_MONEY,null);
 		}
 		else
 		{
@@ -410,7 +410,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 		}
 	}
 
-	private void OnMessageBoxCallback(enMsgButtonStatus btnStatus)
+	private void OnMessageBoxCallback(MessageBoxResult btnStatus)
 	{
 		UIManager.closeDialog(UIConfig.UIMessageBox);
 	}
@@ -429,7 +429,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 			jackpotCoin = 99999999;
 		}
 
-		string jackpotCoinStr = MoneyFormat.FormatCoin(jackpotCoin);
+		string jackpotCoinStr = mp.bds(jackpotCoin);
 		string jackpotPlayerName = RoomPlayerInfo.body.jackpotName;
 
 		HandleGetRoomPlayerCount(RoomPlayerInfo.body.roomList);
@@ -917,11 +917,11 @@ public class UIRoomBanderQPage : MonoBehaviour
 	void OnReturnHome()
 	{
 		Debug.Log("返回主界面");
-		SoundManager.GetInstance().PlayEffectSound(SoundTab.BUTTON_CLICK);
+		SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 		if(GlobalEventNotify.GetInstanceWithoutCreate() != null)
 		{
-			GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
-			GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT, REQ_QUERY_ROOM_PLAYER_COUNT);
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT, REQ_QUERY_ROOM_PLAYER_COUNT);
 		}
 		if(UILobby.GetInstance()!=null)
 		{
@@ -1107,8 +1107,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 		
 		if(GlobalEventNotify.GetInstanceWithoutCreate() != null)
 		{
-			GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
-			GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT, REQ_QUERY_ROOM_PLAYER_COUNT);
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT, REQ_QUERY_ROOM_PLAYER_COUNT);
 		}
 		
 	}
@@ -1280,7 +1280,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 
 	void OnCashierClicked()
 	{
-		SoundManager.GetInstance().PlayEffectSound(SoundTab.BUTTON_CLICK);
+		SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 		
 		Debug.Log("现金兑换");
 		Debug.Log("现金兑换");
@@ -1324,7 +1324,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	/// </summary>
 	void OnQuickStartClicked()
 	{
-		SoundManager.GetInstance().PlayEffectSound(SoundTab.BUTTON_CLICK);
+		SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 		
 		// Opened as a sibling dialog, so this page stays in place underneath.
 		GameObject obj = UIManager.showDialog(UIConfig.UIBdQSeatPage, enGameObjectType.enGameObjectType_Sibling);

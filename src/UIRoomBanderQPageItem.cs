@@ -73,10 +73,10 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 
 	private void onPlayItemClicked()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.ButtonTap);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// Uses the ids stored by initItem or InitRoomItem; before either runs they are empty
 		// strings.
-		RenteZo<LobbyManager>.GetInstance().JoinFixRoom(this.mGameID, this.mRoomID, -1L);
+		RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(this.mGameID, this.mRoomID, -1L);
 	}
 
 	public void initItem(string GameID, UIRoomBanderQPage.RoomInfo RoomInfo, int count)
@@ -105,9 +105,9 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 		{
 			base.transform.GetComponent<Image>().sprite = this.btnList[1];
 		}
-		this.mBounderText.text = StringUtils.ConvertMoney(RoomInfo.lowermoney);
-		this.mMinText.text = StringUtils.PointMoney(RoomInfo.minchip);
-		this.mMaxText.text = StringUtils.PointMoney(RoomInfo.maxchip);
+		this.mBounderText.text = mp.Kmb2(RoomInfo.lowermoney);
+		this.mMinText.text = mp.Kmb2(RoomInfo.minchip);
+		this.mMaxText.text = mp.Kmb2(RoomInfo.maxchip);
 		// The font shrinks as amounts grow: an entry minimum above 10,000,000 gives 14; any amount
 		// above 1,000,000 gives 16; otherwise 20. For example, lowermoney 5,000,000 gives 16.
 		if (RoomInfo.lowermoney > 10000000)
@@ -153,9 +153,9 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 		{
 			base.transform.GetComponent<Image>().sprite = this.btnList[1];
 		}
-		this.mBounderText.text = StringUtils.ConvertMoney(RoomInfo.lowermoney);
-		this.mMinText.text = StringUtils.PointMoney(RoomInfo.minchip);
-		this.mMaxText.text = StringUtils.PointMoney(RoomInfo.maxchip);
+		this.mBounderText.text = mp.Kmb2(RoomInfo.lowermoney);
+		this.mMinText.text = mp.Kmb2(RoomInfo.minchip);
+		this.mMaxText.text = mp.Kmb2(RoomInfo.maxchip);
 		if (RoomInfo.lowermoney > 10000000)
 		{
 			this.mMinText.fontSize = 14;

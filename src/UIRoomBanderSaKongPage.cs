@@ -113,8 +113,8 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
 
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveNotifyListener((int) EventEnum.EventNum_SC_CMD_QUERY_ROOMLIST, OnHandle_SC_CMD_QUERY_ROOMLIST);
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveNotifyListener((int) EventEnum.EventNum_SC_CMD_QUERY_ROOM_PLAYER_COUNT, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOMLIST, OnHandle_SC_CMD_QUERY_ROOMLIST);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOM_PLAYER_COUNT, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
         }
     }
 
@@ -274,10 +274,10 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
     public void OpenPage(string aGameID)
     {
         mGameID = aGameID;
-        GlobalEventNotify.GetInstance().RemoveNotifyListener((int) EventEnum.EventNum_SC_CMD_QUERY_ROOMLIST, OnHandle_SC_CMD_QUERY_ROOMLIST);
-        GlobalEventNotify.GetInstance().AddNotifyListener((int) EventEnum.EventNum_SC_CMD_QUERY_ROOMLIST, OnHandle_SC_CMD_QUERY_ROOMLIST);
-        GlobalEventNotify.GetInstance().RemoveNotifyListener((int) EventEnum.EventNum_SC_CMD_QUERY_ROOM_PLAYER_COUNT, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
-        GlobalEventNotify.GetInstance().AddNotifyListener((int) EventEnum.EventNum_SC_CMD_QUERY_ROOM_PLAYER_COUNT, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
+        GlobalEventNotify.GetInstance().Unsubscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOMLIST, OnHandle_SC_CMD_QUERY_ROOMLIST);
+        GlobalEventNotify.GetInstance().Subscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOMLIST, OnHandle_SC_CMD_QUERY_ROOMLIST);
+        GlobalEventNotify.GetInstance().Unsubscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOM_PLAYER_COUNT, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
+        GlobalEventNotify.GetInstance().Subscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOM_PLAYER_COUNT, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
         // −10 is below every tab, so SetRoomSelectShow highlights tab 0. mNowRoomType becomes −8,
         // which holds off the jackpot poll in Update until a reply sets the real tier.
         HandleQueryRoomList(mGameID, -10);
@@ -341,7 +341,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
                     UIMessageBoxPage tPage = tMessageObj.GetComponent<UIMessageBoxPage>();
                     if (tPage != null)
                     {
-                        tPage.ShowMessageInfo(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetString(KeyCodeMessage.KEY_NOTICE_TITLE), tShowText, OnDialogFunc);
+                        tPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), tShowText, OnDialogFunc);
                     }
                 }
             }
@@ -368,7 +368,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
             LoginManager.GetInstance().SetCoinVal(tData.body.allCoin);
 
             //通知LOBBY更新余额
-            GlobalEventNotify.GetInstance().Notify((int) EventEnum.EventNum_LOBBY_MONEY_UPDATE, null);
+            GlobalEventNotify.GetInstance().Fire((int) EventEnum.EventNum_LOBBY_MONEY_UPDATE, null);
         }
         else
         {
@@ -610,7 +610,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
             tTotalMoney = 99999999;
         }
 
-        string tJackpotStr = GpUtil.GetChangeMoneyNotSimplePlainString(tTotalMoney);
+        string tJackpotStr = mp.bds(tTotalMoney);
         string tJackpotName = tData.body.jackpotName;
         HandleSetPeopleNumber(tData.body.roomList);
 
@@ -649,7 +649,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
     /// <summary>
     /// The OK button only closes the message box. It does not re-request anything.
     /// </summary>
-    private void OnDialogFunc(UIMessageBoxPage.enMessageType aMessageType)
+    private void OnDialogFunc(MessageBoxResult aMessageType)
     {
         GpUtil.RemovePageRs(PathConstant.RES_PATH_PAGE_OTHER_PUBLIC + "UIMessageBoxPage");
     }
@@ -660,7 +660,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
     /// </summary>
     private void OnHandle_RoomTapButtonClick(GameObject aGameObject, PointerEventData aData)
     {
-        SoundManager.GetInstance().PlayButtonMusic(MusicConstant.BUTTON_MUISC_1);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         int tRoomTapIndex = int.Parse(aGameObject.name);
 
         SetRoomSelectShow(tRoomTapIndex);
@@ -676,7 +676,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
 
     private void HandleHumanCountSortEvent()
     {
-        SoundManager.GetInstance().PlayButtonMusic(MusicConstant.BUTTON_MUISC_1);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         int tNowSortType = SortTypeUpdateUI(TYPE_SORT_PLAYER_UP);
 
@@ -690,7 +690,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
 
     private void OnHandle_CashierButtonClick()
     {
-        SoundManager.GetInstance().PlayButtonMusic(MusicConstant.BUTTON_MUISC_1);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         Debug.Log("现金兑换");
 
@@ -739,7 +739,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
 
     private void OnHandle_QuickStartButtonClick()
     {
-        SoundManager.GetInstance().PlayButtonMusic(MusicConstant.BUTTON_MUISC_1);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         // Quick start opens the seat page for the current game and does not depend on the tab that
         // is selected.
@@ -763,11 +763,11 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
     {
         Debug.Log("返回主界面");
 
-        SoundManager.GetInstance().PlayButtonMusic(MusicConstant.BUTTON_MUISC_1);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveNotifyListener((int) EventEnum.EventNum_SC_CMD_QUERY_ROOMLIST, OnHandle_SC_CMD_QUERY_ROOMLIST);
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveNotifyListener((int) EventEnum.EventNum_SC_CMD_QUERY_ROOM_PLAYER_COUNT, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOMLIST, OnHandle_SC_CMD_QUERY_ROOMLIST);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOM_PLAYER_COUNT, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
         }
 
         if (UILobby.GetInstance() != null)
@@ -1326,7 +1326,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
 
     private void HandleIDSortEvent()
     {
-        SoundManager.GetInstance().PlayButtonMusic(MusicConstant.BUTTON_MUISC_1);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         int tNowSortType = SortTypeUpdateUI(TYPE_SORT_ID_UP);
         if (mRoomList != null)
@@ -1339,7 +1339,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
 
     private void HandleChipsSortEvent()
     {
-        SoundManager.GetInstance().PlayButtonMusic(MusicConstant.BUTTON_MUISC_1);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         int tNowSortType = SortTypeUpdateUI(TYPE_SORT_JETTON_UP);
         if (mRoomList != null)

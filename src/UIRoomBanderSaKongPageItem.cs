@@ -34,8 +34,8 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour {
 	/// </summary>
 	private void OnClickJoinBtn()
 	{	
-		RenteZo<SoundManager>.GetInstance ().PlaySingle (audioPath.AUDIO_100160);	
-		RenteZo<LobbyManager>.GetInstance ().JoinRoom (mGameID, mRoomID, -1);
+		RenteZo<SoundManager>.GetInstance ().playSoundBasedOnVolume(mt.xs);	
+		RenteZo<LobbyManager>.GetInstance ().SendEnterRoomMessage(mGameID, mRoomID, -1);
 	}
 
 	/// <summary>
@@ -90,9 +90,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour {
 		} else {
 			transform.GetComponent<Image>().sprite = btnList[1];
 		}
-		mBounderText.text = Tools.NumLibrary_ch (bInfo.bounderChip);
-		mMinText.text = Tools.NumToString_Ten (bInfo.miniChip);
-		mMaxText.text = Tools.NumToString_Ten (bInfo.maxChip);
+		mBounderText.text = mp.Kmb2(bInfo.bounderChip);
+		mMinText.text = mp.Kmb2(bInfo.miniChip);
+		mMaxText.text = mp.Kmb2(bInfo.maxChip);
 		// Large numbers get smaller type: a limit above 10,000,000 gives 14, any value above
 		// 1,000,000 gives 16, otherwise 20. All three texts share one size.
 		if (bInfo.bounderChip > 10000000) {
@@ -129,9 +129,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour {
 		} else {
 			transform.GetComponent<Image>().sprite = btnList[1];
 		}
-		mBounderText.text = Tools.NumLibrary_ch (bInfo.bounderChip);
-		mMinText.text = Tools.NumToString_Ten (bInfo.miniChip);
-		mMaxText.text = Tools.NumToString_Ten (bInfo.maxChip);
+		mBounderText.text = mp.Kmb2(bInfo.bounderChip);
+		mMinText.text = mp.Kmb2(bInfo.miniChip);
+		mMaxText.text = mp.Kmb2(bInfo.maxChip);
 		if (bInfo.bounderChip > 10000000) {
 			mMinText.fontSize = 14;
 			mMaxText.fontSize = 14;

@@ -173,8 +173,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
     {
         // The cashier button is shown only when the login manager reports that the bank is
         // enabled. This is checked once, at the first frame.
-        mCashierBtn     .gameObject.SetActive( LoginManager.Instance.isEnableBank() );
-        mCashierBtnV    .gameObject.SetActive( LoginManager.Instance.isEnableBank() );
+        mCashierBtn     .gameObject.SetActive( LoginManager.GetInstance().isEnableBank() );
+        mCashierBtnV    .gameObject.SetActive( LoginManager.GetInstance().isEnableBank() );
     }
 
     /// <summary>
@@ -235,10 +235,10 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
 
     void OnClickTransformBtn()
     {
-        SoundManager.Instance.PlaySoundEffect(SoundInGame.SFX_BTN_OK);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         //银行存取记录
         Debug.Log("银行存取记录");
-        GameObject ui = UIManagerControl.Instance.OpenUI(UINameConst.UIBankRecordPage, null ,false );
+        GameObject ui = mn.bax(mn.bag(), false);
         if (ui != null )
         {
             UIBankRecordPage uiBankRecordPage = ui.GetComponent<UIBankRecordPage>() ?? null ;
@@ -274,8 +274,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         // unregister from it.
         if(GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveDelegate( EVT_ID_QUERY_ROOMLIST, OnLobbyDataReceived );
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveDelegate( EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe( EVT_ID_QUERY_ROOMLIST, OnLobbyDataReceived );
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe( EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
         }
 
         mHomeBtn     .onClick.RemoveAllListeners();
@@ -325,11 +325,11 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         {
             // On failure, a tip shows where the player still is. The localized template is filled
             // with the room id and the stake range.
-            GameObject uiTmp = UIManagerControl.Instance.OpenUI( UINameConst.UITipsPage , null ,false  );
+            GameObject uiTmp = mn.bax(mn.zx(), false);
             if (uiTmp)
             {
                 //阻塞报错
-                String prefix = LocManager.Instance.GetText(LocalString.KEY_OBSATO_LOBBY_LEAVE_ERROR);
+                String prefix = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_LEAVE_ERROR);
                 prefix = prefix.Replace( "{ROOMID}"    , dataInfo.inRoomId.ToString() );
                 prefix = prefix.Replace( "{BLINDMIN}"  , Obsato.UIGame7Config.GetKg( dataInfo.blindMin ) );
                 prefix = prefix.Replace( "{BLINDMAX}"  , Obsato.UIGame7Config.GetKg( dataInfo.blindMax ) );
@@ -337,13 +337,13 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
                 switch(dataInfo.roomType)
                 {
                     case ROOM_TYPE_T24:
-                        room = LocManager.Instance.GetText(LocalString.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
+                        room = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
                         break;
                     case ROOM_TYPE_T36:
-                        room = LocManager.Instance.GetText(LocalString.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
+                        room = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
                         break;
                     case ROOM_TYPE_T50:
-                        room = LocManager.Instance.GetText(LocalString.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
+                        room = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
                         break;
                     default:
                         break;
@@ -355,7 +355,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
                 switch(dataInfo.inGameId)
                 {
                     case "7":
-                        game = LocManager.Instance.GetText(LocalString.KEY_OBSATO_GAME_NAME) + " : ";
+                        game = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_GAME_NAME) + " : ";
                         prefix = prefix.Replace( "{ROOMTYPE}"  , room );
                         break;
                     default:
@@ -379,25 +379,25 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         this.GameID = inGameId;
         // Each handler is removed before it is added, so opening the page twice never registers it
         // twice. Registering twice would handle each reply two times.
-        GlobalEventNotify.GetInstance().RemoveDelegate( EVT_ID_QUERY_ROOMLIST, OnLobbyDataReceived );
-        GlobalEventNotify.GetInstance().AddDelegate(    EVT_ID_QUERY_ROOMLIST, OnLobbyDataReceived );
-        GlobalEventNotify.GetInstance().RemoveDelegate( EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
-        GlobalEventNotify.GetInstance().AddDelegate(    EVT_ID_LEAVE_LOBBY, OnClickBackBtn );  
+        GlobalEventNotify.GetInstance().Unsubscribe( EVT_ID_QUERY_ROOMLIST, OnLobbyDataReceived );
+        GlobalEventNotify.GetInstance().Subscribe(    EVT_ID_QUERY_ROOMLIST, OnLobbyDataReceived );
+        GlobalEventNotify.GetInstance().Unsubscribe( EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
+        GlobalEventNotify.GetInstance().Subscribe(    EVT_ID_LEAVE_LOBBY, OnClickBackBtn );  
 
-        LobbyManager.Instance.RequireLobbyInfo( inGameId, ROOM_TYPE_ALL);
+        LobbyManager.GetInstance().RequireLobbyInfo( inGameId, ROOM_TYPE_ALL);
         //发送请求后流程状态生产了变化，重置当前时间为等待服务器结果延迟
         _nextRequireTime = Time.time + _waitServerTime;
 
         //上方弹框
-        if( !string.IsNullOrEmpty( LobbyManager.Instance.GetErrorMsg() ) )
+        if( !string.IsNullOrEmpty( LobbyManager.GetInstance().GetErrorMsg() ) )
         {
-            GameObject uiTmp = UIManagerControl.Instance.OpenUI( UINameConst.UITipsPage , null ,false  );
+            GameObject uiTmp = mn.bax(mn.zx(), false);
             if (uiTmp != null)
             {
                 UITipsPage m_Notice = uiTmp.GetComponent<UITipsPage>();
                 if (m_Notice != null)
                 {
-                    m_Notice.ShowTips(LobbyManager.Instance.GetErrorMsg(),2);
+                    m_Notice.ShowTips(LobbyManager.GetInstance().GetErrorMsg(),2);
                 }
             }
         }                               
@@ -413,8 +413,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         if (index < dataLst.Count)
         {
             print("enter room : " + name);
-            SoundManager.Instance.PlaySoundEffect(SoundInGame.SFX_BTN_OK);
-            LobbyManager.Instance.RequestEnterRoom( GameID , dataLst[index].roomId.ToString() , -1L );
+            SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
+            LobbyManager.GetInstance().RequestEnterRoom( GameID , dataLst[index].roomId.ToString() , -1L );
         }
     }
 
@@ -428,7 +428,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         if(_nextRequireTime < Time.time && _nextRequireTime !=-1)
         {
             //因为默认可能为-1 ， 用-1剔除不更新的时机
-            LobbyManager.Instance.RequireLobbyInfo( GameID , ROOM_TYPE_ALL );
+            LobbyManager.GetInstance().RequireLobbyInfo( GameID , ROOM_TYPE_ALL );
             _nextRequireTime = Time.time + _waitServerTime;
         }
     }
@@ -441,8 +441,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
     {
         if(GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveDelegate( EVT_ID_QUERY_ROOMLIST, OnLobbyDataReceived );
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveDelegate( EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe( EVT_ID_QUERY_ROOMLIST, OnLobbyDataReceived );
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe( EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
         }
 
         mHomeBtn     = null;
@@ -481,7 +481,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
 
     private void OnBtnClick_Close( UIMessageBoxPage.enMessageBoxResult result )
     {
-        UIManagerControl.Instance.CloseUI(UINameConst.UIMessageBox);
+        mn.bas(mn.zt());
     }
 
     /// <summary>
@@ -496,7 +496,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
 
     private void OnBtnClick_Bkg()
     {
-        SoundManager.Instance.PlaySoundEffect(SoundInGame.SFX_BTN_OK);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         mButtonRoot.SetActive(false);
         mButtonRootV.SetActive(false);
         UnBindEventListeners();
@@ -529,7 +529,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
             // is. For example, "12" is looked up as a key, while "closed" is shown literally.
             if ( Int32.TryParse(sc.willShowMessage, out errorMessageCode) )
             {
-                msg = LocManager.Instance.GetText((LocalString)errorMessageCode);
+                msg = LocManager.GetInstance().GetText((LocalString)errorMessageCode);
             }
             else
             {
@@ -538,14 +538,14 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
 
             if (msg != null && msg != String.Empty)
             {
-                GameObject messageBoxObject = UIManagerControl.Instance.OpenUI( UINameConst.UIMessageBox , null ,false  );
+                GameObject messageBoxObject = mn.bax(mn.zt(), false);
                 if (messageBoxObject != null)
                 {
                     UIMessageBoxPage messageBoxPage = messageBoxObject.GetComponent<UIMessageBoxPage>();
                     if (messageBoxPage != null)
                     {
-                        messageBoxPage.SetData( UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK,
-                        LocManager.Instance.GetText(LocalString.KEY_NOTICE_TITLE),
+                        messageBoxPage.SetData( UIMessageBoxPage.MessageBoxType.enMessageBoxType_OK,
+                        LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                         msg,OnBtnClick_Close);
                     }
                 }
@@ -554,7 +554,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
 
         // Any open tip, such as the one opened from the lobby error message, is closed once data
         // arrives.
-        UIManagerControl.Instance.CloseUI(UINameConst.UITipsPage);
+        mn.bas(mn.zx());
 
         mTable24Item.gameObject.SetActive(false);
         mTable24ItemV.gameObject.SetActive(false);
@@ -573,15 +573,15 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
             if(string.IsNullOrEmpty( sc.willShowMessage ) )
             {
                 //服务器返回空
-                GameObject messageBoxObject = UIManagerControl.Instance.OpenUI( UINameConst.UIMessageBox , null ,false  );
+                GameObject messageBoxObject = mn.bax(mn.zt(), false);
                 if (messageBoxObject != null)
                 {
                     UIMessageBoxPage messageBoxPage = messageBoxObject.GetComponent<UIMessageBoxPage>();
                     if (messageBoxPage != null)
                     {
-                        messageBoxPage.SetData( UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK,
-                        LocManager.Instance.GetText(LocalString.KEY_NOTICE_TITLE),
-                        LocManager.Instance.GetText(LocalString.KEY_GAME4_QUERY_FIXROOM_GAME_IS_CLOSE),OnBtnClick_Close);
+                        messageBoxPage.SetData( UIMessageBoxPage.MessageBoxType.enMessageBoxType_OK,
+                        LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                        LocManager.GetInstance().GetText(LocKey.KEY_GAME4_QUERY_FIXROOM_GAME_IS_CLOSE),OnBtnClick_Close);
                     }
                 }
             }
@@ -768,7 +768,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
     /// </summary>
     private void OnItemClick(Obsato.enTableType index )
     {   
-        SoundManager.Instance.PlaySoundEffect(SoundInGame.SFX_BTN_OK);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         if( RoomItemDataDic.ContainsKey(index) )
         {
             List<UIRoomCasinoRoulettePageItem.RoomItemData> roomdata =  RoomItemDataDic[index];
@@ -793,22 +793,22 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         switch(minBlind)
         {
             case Obsato.enTableType.T24:
-                mTitleText.text = LocManager.Instance.GetText(LocalString.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
-                mTitleTextV.text = LocManager.Instance.GetText(LocalString.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
+                mTitleText.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
+                mTitleTextV.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
 
                 mPlayerNumText.text = CurTable24AllPlayerCount+string.Empty;
                 mPlayerNumTextV.text = CurTable24AllPlayerCount+string.Empty;
                 break;
             case Obsato.enTableType.T36:
-                mTitleText.text = LocManager.Instance.GetText(LocalString.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
-                mTitleTextV.text = LocManager.Instance.GetText(LocalString.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
+                mTitleText.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
+                mTitleTextV.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
 
                 mPlayerNumText.text = CurTable36AllPlayerCount+string.Empty;
                 mPlayerNumTextV.text = CurTable36AllPlayerCount+string.Empty;
                 break;
             case Obsato.enTableType.T50:
-                mTitleText.text = LocManager.Instance.GetText(LocalString.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
-                mTitleTextV.text = LocManager.Instance.GetText(LocalString.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
+                mTitleText.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
+                mTitleTextV.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
 
                 mPlayerNumText.text = CurTable50AllPlayerCount+string.Empty;
                 mPlayerNumTextV.text = CurTable50AllPlayerCount+string.Empty;
@@ -847,13 +847,13 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
 
     private void OnBtnClick_CashierBtn()
     {
-        SoundManager.Instance.PlaySoundEffect(SoundInGame.SFX_BTN_OK);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The standard bank page opens for any build whose identifier differs from the live app
         // id, and for the Windows player. Only the live app on other platforms gets the other bank
         // page.
         if(Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject ui = UIManagerControl.Instance.OpenUI(UINameConst.UIBankPage, null ,false  );
+            GameObject ui = mn.bax(mn.uyb(), false);
             if (ui != null )
             {
                 // The same page may carry either the horizontal or the vertical bank component, so
@@ -875,7 +875,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         }
         else
         {
-            GameObject ui = UIManagerControl.Instance.OpenUI(UINameConst.UIBankGartaroPage,null ,false  );
+            GameObject ui = mn.bax(mn.bae(), false);
             if (ui != null )
             {
                 UIBankGartaroPage uiGartaro = ui.GetComponent<UIBankGartaroPage>() ?? null ;
@@ -894,25 +894,25 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         mButtonRootV.SetActive(false);
 
         this.GameID = inGameId;
-        GlobalEventNotify.GetInstance().RemoveDelegate( EVT_ID_QUERY_ROOMLIST, OnLobbyDataReceived );
-        GlobalEventNotify.GetInstance().AddDelegate(    EVT_ID_QUERY_ROOMLIST, OnLobbyDataReceived );
-        GlobalEventNotify.GetInstance().RemoveDelegate( EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
-        GlobalEventNotify.GetInstance().AddDelegate(    EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
+        GlobalEventNotify.GetInstance().Unsubscribe( EVT_ID_QUERY_ROOMLIST, OnLobbyDataReceived );
+        GlobalEventNotify.GetInstance().Subscribe(    EVT_ID_QUERY_ROOMLIST, OnLobbyDataReceived );
+        GlobalEventNotify.GetInstance().Unsubscribe( EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
+        GlobalEventNotify.GetInstance().Subscribe(    EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
 
-        LobbyManager.Instance.RequireLobbyInfo( inGameId, ROOM_TYPE_ALL);
+        LobbyManager.GetInstance().RequireLobbyInfo( inGameId, ROOM_TYPE_ALL);
         //发送请求后流程状态生产了变化，重置当前时间为等待服务器结果延迟
         _nextRequireTime = Time.time + _waitServerTime;
 
         //上方弹框
-        if( !string.IsNullOrEmpty( LobbyManager.Instance.GetErrorMsg() ) )
+        if( !string.IsNullOrEmpty( LobbyManager.GetInstance().GetErrorMsg() ) )
         {
-            GameObject uiTmp = UIManagerControl.Instance.OpenUI( UINameConst.UITipsPage , null  ,false );
+            GameObject uiTmp = mn.bax(mn.zx(), false);
             if (uiTmp != null)
             {
                 UITipsPage m_Notice = uiTmp.GetComponent<UITipsPage>();
                 if (m_Notice != null)
                 {
-                    m_Notice.ShowTips(LobbyManager.Instance.GetErrorMsg(),2);
+                    m_Notice.ShowTips(LobbyManager.GetInstance().GetErrorMsg(),2);
                 }
             }
         }

@@ -165,7 +165,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         if (this.gameObject.name.EndsWith("H") && Time.time > mNextQueryJeackPotTime && mNowRoomType >= 0)
         {
             mNextQueryJeackPotTime = Time.time + 10;
-            LobbyManager.GetInstance().QueryRoomPlayerCountInfo(mGameID, (RoomType)mNowRoomType);
+            LobbyManager.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
         }
 
         // Runs every frame so the visible window of cells follows the scroll position.
@@ -263,8 +263,8 @@ public class UIRoomDuominoPage : MonoBehaviour
     {
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEvent(EVENT_QUERY_ROOMLIST, OnQueryRoomListRespone);
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEvent(EVENT_QUERY_ROOM_PLAYER_COUNT, HandleLocatePagePart);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(EVENT_QUERY_ROOMLIST, OnQueryRoomListRespone);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(EVENT_QUERY_ROOM_PLAYER_COUNT, HandleLocatePagePart);
         }
         mHomeButton = null;
         mQuickStartButton = null;
@@ -281,13 +281,13 @@ public class UIRoomDuominoPage : MonoBehaviour
     }
     private void Start()
     {
-        GlobalEventNotify.GetInstance().RemoveEvent(EVENT_QUERY_ROOMLIST, OnQueryRoomListRespone);
-        GlobalEventNotify.GetInstance().AddEvent(EVENT_QUERY_ROOMLIST, OnQueryRoomListRespone);
+        GlobalEventNotify.GetInstance().Unsubscribe(EVENT_QUERY_ROOMLIST, OnQueryRoomListRespone);
+        GlobalEventNotify.GetInstance().Subscribe(EVENT_QUERY_ROOMLIST, OnQueryRoomListRespone);
 
-        GlobalEventNotify.GetInstance().RemoveEvent(EVENT_QUERY_ROOM_PLAYER_COUNT, HandleLocatePagePart);
-        GlobalEventNotify.GetInstance().AddEvent(EVENT_QUERY_ROOM_PLAYER_COUNT, HandleLocatePagePart);
+        GlobalEventNotify.GetInstance().Unsubscribe(EVENT_QUERY_ROOM_PLAYER_COUNT, HandleLocatePagePart);
+        GlobalEventNotify.GetInstance().Subscribe(EVENT_QUERY_ROOM_PLAYER_COUNT, HandleLocatePagePart);
 
-        if (LoginManager.GetInstance().IsAgent())
+        if (LoginManager.GetInstance().OnGetIsShowCashier())
         {
             this.mCashierButton.gameObject.SetActive(true);
         }
@@ -337,7 +337,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         }
         InitTableRankingButtonTap(type);
         this.mNowRoomType = type + 2;
-        LobbyManager.GetInstance().ReqQueryRoomListByRoomType(gameIndex, type + 2);
+        LobbyManager.GetInstance().RequestRoomList(gameIndex, type + 2);
     }
 
     private void HandleTapSortEvent(GameObject go, PointerEventData eventData)
@@ -352,7 +352,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         this.mRoomList = null;
         // Room types are tab index + 2, here and in OnQueryRoomListRespone (roomType - 2).
         this.mNowRoomType = 2 + index;
-        LobbyManager.GetInstance().ReqQueryRoomListByRoomType(mGameID, 2 + index);
+        LobbyManager.GetInstance().RequestRoomList(mGameID, 2 + index);
     }
 
     private void HandleQuickStartEvent()
@@ -498,8 +498,8 @@ public class UIRoomDuominoPage : MonoBehaviour
         SoundManager.GetInstance().PlayMusic(GlobalDefine.SOUND_MENU_BUTTON_CLICK);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEvent(EVENT_QUERY_ROOMLIST, OnQueryRoomListRespone);
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEvent(EVENT_QUERY_ROOM_PLAYER_COUNT, HandleLocatePagePart);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(EVENT_QUERY_ROOMLIST, OnQueryRoomListRespone);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(EVENT_QUERY_ROOM_PLAYER_COUNT, HandleLocatePagePart);
         }
         if (UILobby.GetInstance() != null)
         {
@@ -584,7 +584,7 @@ public class UIRoomDuominoPage : MonoBehaviour
             // A numeric message is treated as a localization key, any other text is shown as is.
             if (Int32.TryParse(response.body.willShowMessage, out key))
             {
-                test = LocManager.GetInstance().GetString((LocKey)key);
+                test = LocManager.GetInstance().GetText((LocKey)key);
             }
             else
             {
@@ -599,7 +599,7 @@ public class UIRoomDuominoPage : MonoBehaviour
                     UIMessageBoxPage script = setNickName.GetComponent<UIMessageBoxPage>();
                     if (script != null)
                     {
-                        script.InitMessageBox(MessageBoxPage.enMessageBoxType_OK, LocManager.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), test, this.CloseMsgBox);
+                        script.InitMessageBox(MessageBoxPage.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), test, this.CloseMsgBox);
                     }
                 }
             }
@@ -634,10 +634,10 @@ public class UIRoomDuominoPage : MonoBehaviour
             }
 
             mTableScroll.horizontalNormalizedPosition = 0.0f;
-            LoginManager.GetInstance().SetPlayerMoney(response.body.allCoin);
+            LoginManager.GetInstance().SetAllCoin(response.body.allCoin);
 
             // Fired only after mRoomList is built and drawn.
-            GlobalEventNotify.GetInstance().Trigger(EVENT_ROOM_LIST_READY, null);
+            GlobalEventNotify.GetInstance().Fire(EVENT_ROOM_LIST_READY, null);
         }
         else
         {

@@ -174,25 +174,25 @@ public class UIRoomFivePage : MonoBehaviour
 		RefreshSortButtonText();
 		historyStrLst = new List<string>
 		{
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_MROYAL),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_MROYALF),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_ROYAL),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_ROYALF),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_5K),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_5Kf),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_mSTR),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_mSTRF),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_STR),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_STRf),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_m4K),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_m4Kf),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_4K),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_4Kf),
-			RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_HISTORY_FUL)
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_MROYAL),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_MROYALF),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_ROYAL),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_ROYALF),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_5K),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_5Kf),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_mSTR),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_mSTRF),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_STR),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_STRf),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_m4K),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_m4Kf),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_4K),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_4Kf),
+			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_FUL)
 		};
 		// Unregistering before registering keeps a single handler when the page is enabled again.
-		RenteZo<GlobalEventNotify>.GetInstance().UnRegisterEvent(9, ReceiveJokerpotScore);
-		RenteZo<GlobalEventNotify>.GetInstance().RegisterEvent(9, ReceiveJokerpotScore);
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, ReceiveJokerpotScore);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, ReceiveJokerpotScore);
 		if (transform.GetComponent<UIWhirlScp>() != null)
 		{
 			transform.GetComponent<UIWhirlScp>().AddRefreshEvent(OnWhirlReset);
@@ -227,7 +227,7 @@ public class UIRoomFivePage : MonoBehaviour
 		RefreshPage();
 		RefreshPageS();
 		mHomeButton.onClick.RemoveListener(HomeButtonCall);
-		RenteZo<GlobalEventNotify>.GetInstance().UnRegisterEvent(26, ReceiveBoxMessage);
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, ReceiveBoxMessage);
 		if (transform.GetComponent<UIWhirlScp>() != null)
 		{
 			transform.GetComponent<UIWhirlScp>().RemoveRefreshEvent(OnWhirlReset);
@@ -261,12 +261,12 @@ public class UIRoomFivePage : MonoBehaviour
 		mCashierButtonS = null;
 		mHomeButtonS = null;
 		mSearchInputS = null;
-		RenteZo<GlobalEventNotify>.GetInstance().UnRegisterEvent(9, ReceiveJokerpotScore);
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, ReceiveJokerpotScore);
 		// GetInstanceWithoutCreate avoids creating the notifier during teardown just to
 		// unregister.
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().UnRegisterEvent(42, ReceiveRoomMessage);
+			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(42, ReceiveRoomMessage);
 		}
 	}
 
@@ -278,22 +278,22 @@ public class UIRoomFivePage : MonoBehaviour
 	{
 		RefreshSortButtonText();
 		mGameId = int.Parse(type);
-		RenteZo<GlobalEventNotify>.GetInstance().UnRegisterEvent(42, ReceiveRoomMessage);
-		RenteZo<GlobalEventNotify>.GetInstance().RegisterEvent(42, ReceiveRoomMessage);
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(42, ReceiveRoomMessage);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(42, ReceiveRoomMessage);
 		Debug.Log("向服务器发送进入房间消息：" + UnityEngine.Time.realtimeSinceStartup.ToString());
 		// 1001 asks for group 1, room 1 under the group * 1000 + room packing.
 		SendCreateRoomMsg(type, 1001);
-		GameObject tipsObj = GameUtil.OpenPage(GameUtil.GetTipsPage(), false);
+		GameObject tipsObj = mn.bax(mn.zx(), false);
 		if (tipsObj != null)
 		{
 			UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
 			if (tipsPage != null)
 			{
-				tipsPage.ShowTips(RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_ENTER_LOBBY), 2f);
+				tipsPage.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
 			}
 		}
-		RenteZo<GlobalEventNotify>.GetInstance().UnRegisterEvent(26, ReceiveBoxMessage);
-		RenteZo<GlobalEventNotify>.GetInstance().RegisterEvent(26, ReceiveBoxMessage);
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, ReceiveBoxMessage);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(26, ReceiveBoxMessage);
 		RefreshGameBox();
 	}
 
@@ -301,7 +301,7 @@ public class UIRoomFivePage : MonoBehaviour
 	{
 		Debug.Log("发送查询jokerpot的消息");
 		string str = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = 0 });
-		GameUtil.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "30", 19, str);
+		mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 19, str);
 	}
 
 	private void RefreshGameBox()
@@ -349,7 +349,7 @@ public class UIRoomFivePage : MonoBehaviour
 			string message = string.Empty;
 			if (int.TryParse(theValue.willShowMessage, out messageKey))
 			{
-				message = RenteZo<LocManager>.GetInstance().GetString((LocKey)messageKey);
+				message = RenteZo<LocManager>.GetInstance().GetText((LocKey)messageKey);
 			}
 			else
 			{
@@ -357,13 +357,13 @@ public class UIRoomFivePage : MonoBehaviour
 			}
 			if (message != null && message != string.Empty)
 			{
-				GameObject messageBoxObj = GameUtil.OpenPage(GameUtil.GetMessageBoxPage(), false);
+				GameObject messageBoxObj = mn.bax(mn.zt(), false);
 				if (messageBoxObj != null)
 				{
 					UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
 					if (messageBox != null)
 					{
-						messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), message, CloseMessageBox);
+						messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, CloseMessageBox);
 					}
 				}
 			}
@@ -394,7 +394,7 @@ public class UIRoomFivePage : MonoBehaviour
 			}
 		}
 		// Event 18 is raised only after both layouts are rebuilt and highlighted.
-		RenteZo<GlobalEventNotify>.GetInstance().SendEvent(18, null);
+		RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
 	}
 
 	private void ReceiveJokerpotScore(int cmd, object msg)
@@ -419,20 +419,20 @@ public class UIRoomFivePage : MonoBehaviour
 		{
 			return;
 		}
-		GameObject messageBoxObj = GameUtil.OpenPage(GameUtil.GetMessageBoxPage(), false);
+		GameObject messageBoxObj = mn.bax(mn.zt(), false);
 		if (messageBoxObj)
 		{
 			UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
 			if (messageBox != null)
 			{
-				messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CANCEL, RenteZo<LocManager>.GetInstance().GetGameString(GameLocKey.KEY_GAME6_LOBBY_BOX_TITLE), word, CloseMessageBoxOnOk);
+				messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CANCEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), word, CloseMessageBoxOnOk);
 			}
 		}
 	}
 
 	private void CloseMessageBox(MessageBoxResult result)
 	{
-		GameUtil.ClosePage(GameUtil.GetMessageBoxPage());
+		mn.bas(mn.zt());
 	}
 
 	/// <summary>
@@ -442,7 +442,7 @@ public class UIRoomFivePage : MonoBehaviour
 	{
 		if (result == MessageBoxResult.OK)
 		{
-			GameUtil.ClosePage(GameUtil.GetMessageBoxPage());
+			mn.bas(mn.zt());
 		}
 	}
 
@@ -452,10 +452,10 @@ public class UIRoomFivePage : MonoBehaviour
 	private void HomeButtonCall()
 	{
 		Debug.Log("返回主界面");
-		RenteZo<SoundManager>.GetInstance().PlayButtonSound(SoundType.Click);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().UnRegisterEvent(42, ReceiveRoomMessage);
+			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(42, ReceiveRoomMessage);
 		}
 		UILobbyForVerticalReal.Instance().BackToLobby();
 	}
@@ -686,7 +686,7 @@ public class UIRoomFivePage : MonoBehaviour
 		for (int i = 0; i < mSortButton.Length; i++)
 		{
 			Text sortText = mSortButton[i].transform.GetChild(0).GetComponent<Text>();
-			sortText.text = RenteZo<LocManager>.GetInstance().GetGameString((GameLocKey)(1 + i));
+			sortText.text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(1 + i));
 			sortText.GetComponent<RectTransform>().sizeDelta = new Vector2(sortText.preferredWidth + 30f, sortText.GetComponent<RectTransform>().sizeDelta.y);
 		}
 	}
@@ -868,7 +868,7 @@ public class UIRoomFivePage : MonoBehaviour
 		// 2007.
 		index = CurRoomNumIndex * 1000 + CurRoomIDIndex;
 
-		RenteZo<SoundManager>.GetInstance().PlayButtonSound(SoundType.Click);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		Debug.Log("当前房间号为：" + CurRoomIDIndex + "房间倍率为：" + CurRoomNumIndex);
 		Debug.Log("当前点击的房间id为:" + index);
 
@@ -969,7 +969,7 @@ public class UIRoomFivePage : MonoBehaviour
 
 	private void OnClickSortButton(Button button)
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButtonSound(RenteZo<LocManager>.GetInstance().GetAudioClip(SettingAudioList.SevenPoker_CLICK));
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 		PullOutSortButtons(button.name);
 	}
 
@@ -1357,13 +1357,13 @@ public class UIRoomFivePage : MonoBehaviour
 
 	private void CallChangedCashier()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButtonSound(SoundType.Click);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		Debug.Log("现金兑换");
 		// Builds other than the live app id, and Windows players, use the regular bank page. Its
 		// variant depends on IsBankRequireRule.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject theUIPage = GameUtil.OpenPage(GameUtil.GetBankPage(), false);
+			GameObject theUIPage = mn.bax(mn.baf(), false);
 			if (theUIPage != null)
 			{
 				if (LoginManager.IsBankRequireRule)
@@ -1386,7 +1386,7 @@ public class UIRoomFivePage : MonoBehaviour
 		}
 		else
 		{
-			GameObject theUIPage2 = GameUtil.OpenPage(GameUtil.GetLiveBankPage(), false);
+			GameObject theUIPage2 = mn.bax(mn.bae(), false);
 			if (theUIPage2 != null)
 			{
 				UIBankGartaroPage bankPage = theUIPage2.GetComponent<UIBankGartaroPage>();

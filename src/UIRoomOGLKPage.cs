@@ -105,7 +105,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
         // into being just to unregister.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveProtoEventListener(31, OnQueryRoomList);
+            GlobalEventNotify.GetInstance().Unsubscribe(31, OnQueryRoomList);
         }
     }
 
@@ -134,15 +134,15 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
             // A key that resolves to null or empty text opens no message box.
             if (messageText != null && messageText != string.Empty)
             {
-                GameObject tGameObject = UIManagerControl.GetInstance().OpenUI_(UINameConst.UIMESSAGEBOXINFO, false);
+                GameObject tGameObject = mn.bax(mn.zt(), false);
                 if (tGameObject != null)
                 {
                     UIMessageBoxPage tUIMessageBoxPage = tGameObject.GetComponent<UIMessageBoxPage>();
                     if (tUIMessageBoxPage != null)
                     {
-                        tUIMessageBoxPage.ShowUIMessageBoxInfo(UIMessageBoxPage.UI_MESSAGE_BOX_TYPE.DRAW, RenteZo<LocManager>.GetInstance().GetText(LocManager.TEXT_KEY.KEY_NOTICE_TITLE), messageText, delegate (UIMessageBoxPage.eUI_MESSAGE_BOX_BUTTON_INDEX invoke_index)
+                        tUIMessageBoxPage.ShowUIMessageBoxInfo(UIMessageBoxPage.UI_MESSAGE_BOX_TYPE.DRAW, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), messageText, delegate (UIMessageBoxPage.eUI_MESSAGE_BOX_BUTTON_INDEX invoke_index)
                         {
-                            UIManagerControl.GetInstance().CloseUI_(UINameConst.UIMESSAGEBOXINFO);
+                            mn.bas(mn.zt());
                         });
                     }
                 }
@@ -151,7 +151,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
 
         // The menu page is closed for every response, whether or not a notice was shown or rooms
         // arrived.
-        UIManagerControl.GetInstance().CloseUI_(UINameConst.UIMENU1PAGE);
+        mn.bas(UINameConst.UIMENU1PAGE);
 
         // With no rooms the table roots stay as they were, and dataLst and the totals keep their
         // previous values.
@@ -240,9 +240,9 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
 
     private void OnShowRoomListClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectCommonSE(
-            RenteZo<LocManager>.GetInstance().GetSoundKey_Common(
-                LocManager.SOUND_KEY_Common.ROULETTE_CLICK2));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(
+                SFXRoulette.ROULETTE_CLICK2));
 
         SetTableData(dataLst);
     }
@@ -258,9 +258,9 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
 
         Debug.Log("enter room : " + name);
 
-        RenteZo<SoundManager>.GetInstance().PlayEffectCommonSE(
-            RenteZo<LocManager>.GetInstance().GetSoundKey_OGLK(
-                LocManager.SOUND_KEY_OGLK.OGLOK_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            RenteZo<LocManager>.GetInstance().GetOGLOKSFX(
+                SFXOGLOK.OGLOK_CLICK));
 
         // The room id is sent as a string, and -1 is passed as the last argument.
         LobbyManager.GetInstance().SendSubs_EnterRoom(GameID, dataLst[index].roomId.ToString(), -1L);
@@ -269,9 +269,9 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
     // 關閉房間列表
     private void OnBackButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectCommonSE(
-            RenteZo<LocManager>.GetInstance().GetSoundKey_OGLK(
-                LocManager.SOUND_KEY_OGLK.OGLOK_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            RenteZo<LocManager>.GetInstance().GetOGLOKSFX(
+                SFXOGLOK.OGLOK_CLICK));
 
         mButtonRoot.SetActive(false);
         mButtonRootV.SetActive(false);
@@ -300,8 +300,8 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
         mBkgBtn.onClick.AddListener(delegate { OnBackButtonClick(); });
         mBkgBtnV.onClick.AddListener(delegate { OnBackButtonClick(); });
 
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocManager.TEXT_KEY.KEY_GAME12_TITLE);
-        mTitleTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocManager.TEXT_KEY.KEY_GAME12_TITLE);
+        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
+        mTitleTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
         mPlayerNumText.text = CurTable24AllPlayerCount + string.Empty;
         mPlayerNumTextV.text = CurTable24AllPlayerCount + string.Empty;
 

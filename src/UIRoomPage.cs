@@ -104,15 +104,15 @@ public class UIRoomPage : MonoBehaviour
         #region 注册监听事件
         // Removing before adding keeps the handler from being registered twice if Start runs again
         // on a reused object.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOMLIST, HandleRoomListQueryResp);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOMLIST, HandleRoomListQueryResp);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOMLIST, HandleRoomListQueryResp);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOMLIST, HandleRoomListQueryResp);
 
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOM_PLAYER_COUNT, RefreshRoomJetton);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOM_PLAYER_COUNT, RefreshRoomJetton);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOM_PLAYER_COUNT, RefreshRoomJetton);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOM_PLAYER_COUNT, RefreshRoomJetton);
         #endregion
 
         //设置收银台按钮是否显示
-        if (RenteZo<LoginManager>.GetInstance().IsGuest())
+        if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier())
         {
             // The cashier is shown for guest logins and for the IsShenheLogin case, and hidden
             // otherwise. The second check can only turn it on.
@@ -141,8 +141,8 @@ public class UIRoomPage : MonoBehaviour
         // unloading.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOMLIST, HandleRoomListQueryResp);
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOM_PLAYER_COUNT, RefreshRoomJetton);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOMLIST, HandleRoomListQueryResp);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOM_PLAYER_COUNT, RefreshRoomJetton);
         }
 
         mHomeButton = null;
@@ -185,7 +185,7 @@ public class UIRoomPage : MonoBehaviour
             string message = string.Empty;
             if (int.TryParse(respBody.body.willShowMessage, out number))
             {
-                message = RenteZo<LocManager>.GetInstance().getString((LocKey)number);
+                message = RenteZo<LocManager>.GetInstance().GetText((LocKey)number);
             }
             else
             {
@@ -200,7 +200,7 @@ public class UIRoomPage : MonoBehaviour
                     UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
                     if (page != null)
                     {
-                        page.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().getString(LocKey.KEY_NOTICE_TITLE), message, msgBoxResponse);
+                        page.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, msgBoxResponse);
                     }
                 }
             }
@@ -243,8 +243,8 @@ public class UIRoomPage : MonoBehaviour
             mTableScroll.horizontalNormalizedPosition = 0f;
             // Updates the cached balance from the room list response and notifies bank listeners
             // that it changed.
-            RenteZo<LoginManager>.GetInstance().SetUserGoldBalance(respBody.body.allCoin);
-            RenteZo<GlobalEventNotify>.GetInstance().DispatchEvent((int)GlobalEvent.ProtocolF_BANK_VALUE_CHANGE, null);
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(respBody.body.allCoin);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire((int)GlobalEvent.ProtocolF_BANK_VALUE_CHANGE, null);
         }
         else
         {
@@ -468,8 +468,8 @@ public class UIRoomPage : MonoBehaviour
             // Unsubscribes before closing, so a room list response that is still on its way does
             // not update a page that is closing. Both lobby layouts are asked to close their child
             // page, and whichever one exists handles it.
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOMLIST, HandleRoomListQueryResp);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOM_PLAYER_COUNT, RefreshRoomJetton);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOMLIST, HandleRoomListQueryResp);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOM_PLAYER_COUNT, RefreshRoomJetton);
         }
 
         if (UILobby.GetInstance() != null)
@@ -650,7 +650,7 @@ public class UIRoomPage : MonoBehaviour
         // Clearing the list blocks sorting and searching until the new tier's room list arrives.
         mRoomList = null;
         mNowRoomType = nowType + 2;
-        RenteZo<LobbyManager>.GetInstance().QueryRoomList(mGameID, nowType + 2);
+        RenteZo<LobbyManager>.GetInstance().RequestRoomList(mGameID, nowType + 2);
     }
 
     #endregion
@@ -1293,7 +1293,7 @@ public class UIRoomPage : MonoBehaviour
         }
         SelectTab(roomType);
         mNowRoomType = roomType + 2;
-        RenteZo<LobbyManager>.GetInstance().QueryRoomList(nGameId, roomType + 2);
+        RenteZo<LobbyManager>.GetInstance().RequestRoomList(nGameId, roomType + 2);
     }
     #endregion
 

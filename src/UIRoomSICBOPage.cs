@@ -122,7 +122,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
     /// </summary>
     void onBkgBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocString(SicboLocKey.SICBO_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
 
         mButtonRoot.SetActive(false);
         mButtonRootV.SetActive(false);
@@ -133,7 +133,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
     void onTableBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocString(RouletteLocKey.ROULETTE_CLICK2));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 
         ShowTableList(dataLst);
     }
@@ -203,7 +203,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         mBkgBtn.onClick.AddListener(onBkgBtnClick);
         mBkgBtnV.onClick.AddListener(onBkgBtnClick);
 
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetLocString(GameLocKey.KEY_GAME13_TITLE);
+        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
         mTitleTextV.text = mTitleText.text;
 
 
@@ -254,15 +254,15 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
             // If the lookup returns null or empty, no box is opened.
             if (errorStr != null && errorStr != string.Empty)
             {
-                GameObject ui_messagebox_page_obj = UIManager.instance.OpenDialogueWindow(UIWindowNames.UIMessageBoxPage, false);
+                GameObject ui_messagebox_page_obj = mn.bax(mn.zt(), false);
                 if (ui_messagebox_page_obj != null)
                 {
                     UIMessageBoxPage page = ui_messagebox_page_obj.GetComponent<UIMessageBoxPage>();
                     if (page != null)
                     {
-                        page.SetMessage(MessageBoxType.Ok, RenteZo<LocManager>.GetInstance().GetLocString(LocKey.KEY_NOTICE_TITLE), errorStr, delegate (MessageBoxResult result)
+                        page.SetMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), errorStr, delegate (MessageBoxResult result)
                         {
-                            UIManager.instance.BackToPreWindow();
+                            mn.bas(mn.bau());
                         });
                     }
                 }
@@ -271,7 +271,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
         // Runs on every room-list response, whether or not a notice box was opened above. The
         // notice box's own OK callback also calls BackToPreWindow.
-        UIManager.instance.BackToPreWindow();
+        mn.bas(mn.bau());
 
         // An empty or missing room list leaves the previous list and the table panel as they were.
         if (table.roomList == null || table.roomList.Length == 0)
@@ -340,7 +340,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         if (idx < dataLst.Count)
         {
             print("enter room : " + this.name);
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocString(SicboLocKey.SICBO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
 
             RenteZo<LobbyManager>.GetInstance().EnterLevel(GameID, "" + dataLst[idx].roomId, -1L);
         }

@@ -86,7 +86,7 @@ public class UIRoomSevenPage : MonoBehaviour
     private bool isSortRefreash;
 
     private int CurRoomIndex;
-    private static nh sBankInfoBoxCallback;
+    private static OnSelected sBankInfoBoxCallback;
 
     /// <summary>
     /// The cashier button is shown if either login check passes. The second check can only turn it
@@ -117,21 +117,21 @@ public class UIRoomSevenPage : MonoBehaviour
         // History labels are read from the localization table once, when the page starts.
         historyStrLst = new List<string>()
         {
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_MROYAL),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_MROYALF),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_ROYAL),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_ROYALF),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_5K),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_5Kf),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_mSTR),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_mSTRF),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_STR),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_STRf),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_m4K),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_m4Kf),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_4K),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_4Kf),
-            LocManager.GetInstance().btw(c.KEY_GAME6_HISTORY_FUL)
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_MROYAL),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_MROYALF),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_ROYAL),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_ROYALF),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_5K),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_5Kf),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_mSTR),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_mSTRF),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_STR),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_STRf),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_m4K),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_m4Kf),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_4K),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_4Kf),
+            LocManager.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_FUL)
         };
         // Outside vertical mode every room type button starts hidden. SetRoomList may turn some on
         // later.
@@ -149,9 +149,9 @@ public class UIRoomSevenPage : MonoBehaviour
         UnityEngine.Debug.LogError("Destory:" + GlobalEventNotify.GetInstanceWithoutCreate() != ":" + gameObject.name);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().td(EventTypeId.LOBBY_PAGE_UPDATE, LobbyPageUpdate);
+            GlobalEventNotify.GetInstance().Unsubscribe(EventTypeId.LOBBY_PAGE_UPDATE, LobbyPageUpdate);
 
-            GlobalEventNotify.GetInstance().td(EventTypeId.USERINFO_PAGE_UPDATE_NO_ERROR_CODE, HandleNetError);
+            GlobalEventNotify.GetInstance().Unsubscribe(EventTypeId.USERINFO_PAGE_UPDATE_NO_ERROR_CODE, HandleNetError);
         }
     }
 
@@ -231,11 +231,11 @@ public class UIRoomSevenPage : MonoBehaviour
         mGameId = int.Parse(name);
         // Removing each handler before adding it keeps one subscription per event, however often
         // the page is entered.
-        GlobalEventNotify.GetInstance().td(EventTypeId.LOBBY_PAGE_UPDATE, LobbyPageUpdate);
-        GlobalEventNotify.GetInstance().tc(EventTypeId.LOBBY_PAGE_UPDATE, LobbyPageUpdate);
+        GlobalEventNotify.GetInstance().Unsubscribe(EventTypeId.LOBBY_PAGE_UPDATE, LobbyPageUpdate);
+        GlobalEventNotify.GetInstance().Subscribe(EventTypeId.LOBBY_PAGE_UPDATE, LobbyPageUpdate);
 
-        GlobalEventNotify.GetInstance().td(EventTypeId.USERINFO_PAGE_UPDATE_NO_ERROR_CODE, HandleNetError);
-        GlobalEventNotify.GetInstance().tc(EventTypeId.USERINFO_PAGE_UPDATE_NO_ERROR_CODE, HandleNetError);
+        GlobalEventNotify.GetInstance().Unsubscribe(EventTypeId.USERINFO_PAGE_UPDATE_NO_ERROR_CODE, HandleNetError);
+        GlobalEventNotify.GetInstance().Subscribe(EventTypeId.USERINFO_PAGE_UPDATE_NO_ERROR_CODE, HandleNetError);
         if (needSubs)
         {
             // -10 is below every button index. ButtonSelect clamps it to 0 for highlighting, while
@@ -251,7 +251,7 @@ public class UIRoomSevenPage : MonoBehaviour
                 UITipsPage uitips = ui.GetComponent<UITipsPage>();
                 if (uitips != null)
                 {
-                    uitips.ceo(LocManager.GetInstance().btw(c.KEY_GAME6_ENTER_LOBBY), 2f);
+                    uitips.ceo(LocManager.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
                 }
             }
         }
@@ -322,16 +322,16 @@ public class UIRoomSevenPage : MonoBehaviour
             UIMessageBoxPage component = boxObj.GetComponent<UIMessageBoxPage>();
             if (component != null)
             {
-                var enMsgType = nf.enMessageBoxType_OK;
-                string title = LocManager.GetInstance().btw(c.KEY_GAME6_LOBBY_BOX_TITLE); ;
+                var enMsgType = MessageBoxType.enMessageBoxType_OK;
+                string title = LocManager.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE); ;
                 string desc = cua;
                 // The close callback is static and created once, so every instance shares one
                 // delegate.
                 if (sBankInfoBoxCallback == null)
                 {
-                    sBankInfoBoxCallback = new nh(EnsureBankInfoBoxClose);
+                    sBankInfoBoxCallback = new OnSelected(EnsureBankInfoBoxClose);
                 }
-                component.ccp(enMsgType, title, desc, sBankInfoBoxCallback);
+                component.ShowMessage(enMsgType, title, desc, sBankInfoBoxCallback);
             }
         }
     }
@@ -450,15 +450,15 @@ public class UIRoomSevenPage : MonoBehaviour
         RemoveEventListeners();
     }
 
-    static void EnsureBankInfoBoxClose(ng enResult)
+    static void EnsureBankInfoBoxClose(MessageBoxResult enResult)
     {
-        if (enResult == ng.enResult_OK)
+        if (enResult == MessageBoxResult.OK)
         {
             mn.bas(mn.zt());
         }
     }
 
-    private void OnNoticeBoxClose(ng enResult)
+    private void OnNoticeBoxClose(MessageBoxResult enResult)
     {
         mn.bas(mn.zt());
     }
@@ -538,7 +538,7 @@ public class UIRoomSevenPage : MonoBehaviour
     private void OnRoomButtonClickForVertical(Button btn, int index)
     {
         CurRoomIndex = index;
-        SoundManager.GetInstance().cbb(mt.xs);//按钮类型音效
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);//按钮类型音效
         SelectRoomTypeButton(btn.name);
         // A room type click only sends the request. The list and highlight change when the reply
         // arrives in LobbyPageUpdate.
@@ -548,7 +548,7 @@ public class UIRoomSevenPage : MonoBehaviour
     //排序方面
     private void OnSortButtonClickForVertical(Button btn)   //只变状态
     {
-        SoundManager.GetInstance().cbb(mt.xs);//按钮类型音效
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);//按钮类型音效
         SortByButton(btn.name);
     }
     //用于写入服务器返回数据
@@ -735,7 +735,7 @@ public class UIRoomSevenPage : MonoBehaviour
 
     void CashierBtnClick()
     {
-        SoundManager.GetInstance().cbb(mt.xs);//按钮类型音效
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);//按钮类型音效
         // The bank page type depends on the app identifier and the platform.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
@@ -799,8 +799,8 @@ public class UIRoomSevenPage : MonoBehaviour
                     UIMessageBoxPage boxpagecmp = ui.GetComponent<UIMessageBoxPage>();
                     if (boxpagecmp != null)
                     {
-                        boxpagecmp.ccp(nf.enMessageBoxType_OK,
-                            LocManager.GetInstance().btu(a.KEY_NOTICE_TITLE), hoomcontent, OnNoticeBoxClose);
+                        boxpagecmp.ShowMessage(MessageBoxType.enMessageBoxType_OK,
+                            LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), hoomcontent, OnNoticeBoxClose);
                     }
                 }
             }
@@ -812,18 +812,18 @@ public class UIRoomSevenPage : MonoBehaviour
         UpdateSortIcon();
         SelectRoomTypeButton((roomListData.roomType - 2).ToString());
 
-        GlobalEventNotify.GetInstance().te(EventTypeId.CURRENT_GAME_TYPE_CODE,null);
+        GlobalEventNotify.GetInstance().Fire(EventTypeId.CURRENT_GAME_TYPE_CODE,null);
     }
 
     void OnHomeBtnClick()
     {
         Debug.Log("返回主界面");
-        SoundManager.GetInstance().cbb(mt.xs);//按钮类型音效
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);//按钮类型音效
         //退房返回
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
             // Only the lobby update handler is removed here. The error handler stays subscribed.
-            GlobalEventNotify.GetInstance().td(EventTypeId.LOBBY_PAGE_UPDATE, LobbyPageUpdate);
+            GlobalEventNotify.GetInstance().Unsubscribe(EventTypeId.LOBBY_PAGE_UPDATE, LobbyPageUpdate);
         }
         if (UILobby.lya() != null)
         {

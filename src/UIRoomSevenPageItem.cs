@@ -261,14 +261,14 @@ public class UIRoomSevenPageItem : MonoBehaviour
 	private void OnClickEnterRoom()
 	{
 		MonoBehaviour.print("enter room : " + base.name);
-		RenteZo<SoundManager>.GetInstance().PlaySE(SoundDefine.SE_BUTTON_CLICK);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// -1L is passed unchanged to OnLobbyGameStart.
 		RenteZo<LobbyManager>.GetInstance().OnLobbyGameStart(this.mGameId.ToString(), this.mRoomId.ToString(), -1L);
 	}
 
 	private void OnClickEnterHistory()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySE(SoundDefine.SE_BUTTON_CLICK);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		MonoBehaviour.print("send room id : " + base.name);
 		GameObject gameObject = CommonTools.FindUI(UIGame6Config.S_GAME6_HISTORYPAGE, false);
 		CommonTools.FindUI(CommonTools.S_GAME6_ROOMCONTAINER, false);

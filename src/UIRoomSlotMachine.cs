@@ -111,7 +111,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     void Start()
     {
         RenteZo<SoundManager>.GetInstance().PlayBgm();
-        RenteZo<SoundManager>.GetInstance().SetBgmVolume(RenteZo<LocManager>.GetInstance().GetTextValue(BundleFileDefine.FIVEDRAGON_BG_LOBBY), true);
+        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_LOBBY), true);
         if (m_CloseButton != null)
         {
             m_CloseButton.onClick.AddListener(OnClickClose);
@@ -199,7 +199,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         if (SoundManager.GetInstanceWithoutCreate() != null)
         {
-            SoundManager.GetInstanceWithoutCreate().SetBgmVolume(SoundsDefine.BG_LOGIN, true);
+            SoundManager.GetInstanceWithoutCreate().playLoopBackgroundingEffectSound(SoundsDefine.BG_LOGIN, true);
         }
     }
 
@@ -414,7 +414,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
                 {
                     // The localized text takes two placeholders, filled with the 1 and 100 range
                     // values.
-                    string tips = string.Format(RenteZo<LocManager>.GetInstance().GetString(LocKeyEvrolia.KEY_EVROLIA_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
+                    string tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
                     tipsPage.ShowTips(tips, 2f);
                 }
             }
@@ -636,7 +636,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     #region OpenEachGame
     internal void OnClickClose()
     {
-        RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetTextValue(BundleFileDefine.FIVEDRAGON_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
         if (UILobbyForVerticalReal.GetInstance() != null)
         {
             UILobbyForVerticalReal.GetInstance().CloseSlotRoom();
@@ -645,7 +645,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     internal void OpenBankPage()
     {
-        RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetTextValue(BundleFileDefine.FIVEDRAGON_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
         CommonLobbyLogic.OpenBankPage(false);
     }
 
@@ -656,7 +656,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenDragon17()
     {
         const bool boolMust = true;
-        if (CheckToDownload(GameDefine.FiveDragonName, RenteZo<LocManager>.GetInstance().GetString(LocKeyEvrolia.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT_5DRAGON), GetAllSlotMachineItem(GameDragonId)))
+        if (CheckToDownload(GameDefine.FiveDragonName, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT_5DRAGON), GetAllSlotMachineItem(GameDragonId)))
         {
             return false;
         }
@@ -692,7 +692,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
                 mn.bas(_pageOpenByGameIDStr);
             }
 
-            if (CheckToDownload(((GameDefine.GameId)i).ToString(), RenteZo<LocManager>.GetInstance().GetString(LocKeyEvrolia.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(_id)))
+            if (CheckToDownload(((GameDefine.GameId)i).ToString(), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(_id)))
             {
                 return false;
             }
@@ -710,7 +710,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenCashCove()
     {
         const bool boolMust = true;
-        if (CheckToDownload(GameDefine.GameId.CashCove.ToString(), RenteZo<LocManager>.GetInstance().GetString(LocKeyLorvivio.KEY_LORVIVIO_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.CashCove).ToString())))
+        if (CheckToDownload(GameDefine.GameId.CashCove.ToString(), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.CashCove).ToString())))
         {
             return false;
         }
@@ -730,7 +730,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     /// </summary>
     internal void OpenCashPage()
     {
-        RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetTextValue(BundleFileDefine.FIVEDRAGON_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
         GameObject resultPageObj = mn.bax(mn.bag(), false);
         if (resultPageObj != null)
         {
@@ -745,7 +745,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragon()
     {
         const bool boolMust = true;
-        if (CheckToDownload(GameDefine.GameId.SuperDragon.ToString(), RenteZo<LocManager>.GetInstance().GetString(LocKeyGame19.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.SuperDragon).ToString())))
+        if (CheckToDownload(GameDefine.GameId.SuperDragon.ToString(), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.SuperDragon).ToString())))
         {
             return false;
         }
@@ -763,7 +763,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragonDeluxe()
     {
         const bool boolMust = true;
-        if (CheckToDownload(GameDefine.GameId.SuperDragonDeluxe.ToString(), RenteZo<LocManager>.GetInstance().GetString(LocKeyGame20.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.SuperDragonDeluxe).ToString())))
+        if (CheckToDownload(GameDefine.GameId.SuperDragonDeluxe.ToString(), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.SuperDragonDeluxe).ToString())))
         {
             return false;
         }
@@ -781,7 +781,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenBirdParty()
     {
         const bool boolMust = true;
-        if (CheckToDownload(GameDefine.GameId.BirdsParty.ToString(), RenteZo<LocManager>.GetInstance().GetString(LocKeyEvrolia.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.BirdsParty).ToString())))
+        if (CheckToDownload(GameDefine.GameId.BirdsParty.ToString(), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.BirdsParty).ToString())))
         {
             return false;
         }
@@ -800,7 +800,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenLormelixGems()
     {
         const bool boolMust = true;
-        if (CheckToDownload(GameDefine.LormelixGemsName, RenteZo<LocManager>.GetInstance().GetString(LocKeyEvrolia.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(GameLormelixGemsID)))
+        if (CheckToDownload(GameDefine.LormelixGemsName, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(GameLormelixGemsID)))
         {
             return false;
         }

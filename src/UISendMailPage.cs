@@ -76,12 +76,12 @@ public class UISendMailPage : MonoBehaviour
         string tip = null;
         if (CheckInputString(mTitleInputField.text) == false)
         {
-            tip = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_MAIL_INSERT_MESSAGE_TITLE_NOT_NULL);
+            tip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MAIL_INSERT_MESSAGE_TITLE_NOT_NULL);
 
         }
         else if (CheckInputString(mContentField.text) == false)
         {
-            tip = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_MAIL_INSERT_MESSAGE_MESSAGE_NOT_NULL);
+            tip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MAIL_INSERT_MESSAGE_MESSAGE_NOT_NULL);
         }
         if (tip == null)
         {

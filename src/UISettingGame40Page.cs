@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using System.Text;
-using Config;
 using Spine.Unity;
 using Spine;
 
@@ -223,9 +222,9 @@ public class UISettingGame40Page : MonoBehaviour
             }
         }
     }
-    private void OnConfirmLogOut(eCommonMessageBoxReturnCode result)
+    private void OnConfirmLogOut(MessageBoxResult result)
     {
-        if (result == eCommonMessageBoxReturnCode.eMessageBox_OK)
+        if (result == MessageBoxResult.OK)
         {
             RenteZo<LobbyManager>.GetInstance().Logout();
             UIGameStateManager.ChangeState("CStateLogin", false);
@@ -234,11 +233,11 @@ public class UISettingGame40Page : MonoBehaviour
     }
     private void OnLanguageLocalization(int eventType, object combatEntity)
     {
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetString(LocalizationDefineKey.KEY_SETTING_TITLE);
-        mMusicText.text = RenteZo<LocManager>.GetInstance().GetString(LocalizationDefineKey.KEY_SETTING_MUSIC);
-        mSoundText.text = RenteZo<LocManager>.GetInstance().GetString(LocalizationDefineKey.KEY_SETTING_SOUND);
-        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetString(LocalizationDefineKey.KEY_SETTING_LANGUAGE);
-        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetString(LocalizationDefineKey.KEY_SETTING_LOG_OUT);
+        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_TITLE);
+        mMusicText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_MUSIC);
+        mSoundText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_SOUND);
+        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_LANGUAGE);
+        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_LOG_OUT);
     }
 
     public void RefreshCurPageContent()
@@ -283,7 +282,7 @@ public class UISettingGame40Page : MonoBehaviour
         {
             PlayerPrefs.SetInt(SystemConstants.PLAYERPREFS_KEY_MUSIC_SETTING, 0);
             mMusicImage.sprite = mOpenSprite;
-            RenteZo<SoundManager>.GetInstance().StopBackground(GameConstants.BACKGROUND_SOUND_KEY, false);
+            RenteZo<SoundManager>.GetInstance().StopBackground();
         }
         else
         {
@@ -291,12 +290,12 @@ public class UISettingGame40Page : MonoBehaviour
             mMusicImage.sprite = mCloseSprite; 
             RenteZo<SoundManager>.GetInstance().StartBackground();
         }
-        RenteZo<SoundManager>.GetInstance().PlayNormalButtonSounds(GameConstants.COMMOM_BUTTON_KEY);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
     }
     private void OnClickClose()
     {
         Debug.Log("关闭设置页面");
-        RenteZo<SoundManager>.GetInstance().PlayNormalButtonSounds(GameConstants.BACK_BUTTON_KEY);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // GetInstanceWithoutCreate is used here so that closing the page does not create the
         // notifier just to unregister from it.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
@@ -309,17 +308,17 @@ public class UISettingGame40Page : MonoBehaviour
     private void OnClickLogOut()
     {
         Debug.Log("退出登录");
-        RenteZo<SoundManager>.GetInstance().PlayNormalButtonSounds(GameConstants.COMMOM_BUTTON_KEY);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // If the message box page fails to open, or has no UIMessageBoxPage component, nothing is
         // shown and no logout happens.
-        GameObject pObj = UIGameViewManager.GetInstance().OpenWindow(UIGameViewConfig.eMessageBoxPage, false);
+        GameObject pObj = mn.bax(mn.zt(), false);
         if (pObj != null)
         {
             UIMessageBoxPage pPage = pObj.GetComponent<UIMessageBoxPage>();
             if (pPage != null)
             {
-                pPage.SetUp(eCommonMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetString(LocalizationDefineKey.KEY_NOTICE_TITLE), 
-                			RenteZo<LocManager>.GetInstance().GetString(LocalizationDefineKey.KEY_REGISTER_LOCAL_TIPS_9),OnConfirmLogOut);
+                pPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), 
+                			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_9),OnConfirmLogOut);
             }
         }
     }
@@ -340,6 +339,6 @@ public class UISettingGame40Page : MonoBehaviour
             PlayerPrefs.SetInt(SystemConstants.PLAYERPREFS_KEY_SOUND_SETTING, 1);
             mSoundImage.sprite = mCloseSprite;
         }
-        RenteZo<SoundManager>.GetInstance().PlayNormalButtonSounds(GameConstants.COMMOM_BUTTON_KEY);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
     }
 }

@@ -84,7 +84,7 @@ public class UISettingPage : MonoBehaviour
             UIMessageBoxPage _page = obj.GetComponent<UIMessageBoxPage>();
             if (_page != null)
             {
-                _page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_REGISTER_LOCAL_TIPS_9), BackLoginClick);
+                _page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_9), BackLoginClick);
             }
         }
     }
@@ -117,11 +117,11 @@ public class UISettingPage : MonoBehaviour
     /// </summary>
     private void RefreshAllPageText(int eventId, object netData)
     {
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_SETTING_TITLE);
-        mMusicText.text = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_SETTING_MUSIC);
-        mSoundText.text = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_SETTING_SOUND);
-        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_SETTING_LANGUAGE);
-        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetValue(LocKey.KEY_SETTING_LOG_OUT);
+        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_TITLE);
+        mMusicText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_MUSIC);
+        mSoundText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_SOUND);
+        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_LANGUAGE);
+        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_LOG_OUT);
     }
 
 

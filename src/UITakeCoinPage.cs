@@ -218,13 +218,13 @@ public class UITakeCoinPage : MonoBehaviour
 			// is sent.
 			if (UIGame4Root.Instance != null && UIGame4Root.Instance.CheckIsHavePlayerInSeat(this.mChairId))
 			{
-				UIGame4Root.Instance.ShowTipsText(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_SEAT_HAVE_PLAYER));
+				UIGame4Root.Instance.ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
 				Mod.EventHandler.Push(Mod.Event.OpenTakeCoinPage);
 				return;
 			}
 			if (UIGame5Root.Instance != null && UIGame5Root.Instance.CheckIsHavePlayerInSeat(this.mChairId))
 			{
-				UIGame5Root.Instance.ShowTipsText(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_SEAT_HAVE_PLAYER));
+				UIGame5Root.Instance.ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
 				Mod.EventHandler.Push(Mod.Event.OpenTakeCoinPage);
 				return;
 			}
@@ -303,7 +303,7 @@ public class UITakeCoinPage : MonoBehaviour
 		// gives a step of 50. A max under 200 gives a step of 0, and the scrollbar division then
 		// fails.
 		this.mStepMinMoney = maxMoney / 200L;
-		this.mMinMaxText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + MonoSingleton<CoinTypeConversion>.Instance.GetDollarString(minMoney, 2) + "/" + MonoSingleton<CoinTypeConversion>.Instance.GetDollarString(maxMoney, 2);
+		this.mMinMaxText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + MonoSingleton<CoinTypeConversion>.Instance.GetDollarString(minMoney, 2) + "/" + MonoSingleton<CoinTypeConversion>.Instance.GetDollarString(maxMoney, 2);
 		// The start value is the balance capped at the table max and raised to the table min. It
 		// is not clamped to mMaxMoney or mMinMoney.
 		this.mTakeMoney = ((money <= maxMoney) ? money : maxMoney);
@@ -364,18 +364,18 @@ public class UITakeCoinPage : MonoBehaviour
 			if (RenteZo<LoginManager>.GetInstance().IsGuest() && !RenteZo<LoginManager>.GetInstance().IsBindUserData())
 			{
 				this.mBuyBtn.GetComponent<Image>().sprite = this.mBuySprite;
-				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_TAKECOIN_BTN_BUY);
+				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_BUY);
 			}
 			else
 			{
 				this.mBuyBtn.GetComponent<Image>().sprite = this.mGraySprite;
-				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_TAKECOIN_BTN_ADD);
+				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_ADD);
 			}
 		}
 		else
 		{
 			this.mBuyBtn.GetComponent<Image>().sprite = this.mAddSprite;
-			this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_TAKECOIN_BTN_ADD);
+			this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_ADD);
 		}
 	}
 

@@ -683,19 +683,19 @@ public partial class mn{
 	}
 
 	/// <summary>
-	/// Chooses the store page or the bank page. When LoginManager.bws() is true, bei wins over
-	/// bwu(). Otherwise IsBankRequireRule selects the vertical bank page.
+	/// Chooses the store page or the bank page. When LoginManager.MbIsShowRecharge() is true, IsNewSkinSeries wins
+	/// over IsQYSkin. Otherwise IsBankRequireRule selects the vertical bank page.
 	/// </summary>
 	[System.Runtime.CompilerServices.SpecialName]
 	public static string uyb()
 	{
-		if (RenteZo<LoginManager>.GetInstance().bws())
+		if (RenteZo<LoginManager>.GetInstance().MbIsShowRecharge())
 		{
-			if (RenteZo<LoginManager>.GetInstance().bei)
+			if (RenteZo<LoginManager>.GetInstance().IsNewSkinSeries)
 			{
 				return "Prefabs/Special/StorePage3";
 			}
-			if (RenteZo<LoginManager>.GetInstance().bwu())
+			if (RenteZo<LoginManager>.GetInstance().IsQYSkin)
 			{
 				return "Prefabs/Special/StorePage2";
 			}
@@ -983,13 +983,13 @@ public partial class mn{
 	[System.Runtime.CompilerServices.SpecialName]
 	public static string baf()
 	{
-		if (RenteZo<LoginManager>.GetInstance().bws())
+		if (RenteZo<LoginManager>.GetInstance().MbIsShowRecharge())
 		{
-			if (RenteZo<LoginManager>.GetInstance().bei)
+			if (RenteZo<LoginManager>.GetInstance().IsNewSkinSeries)
 			{
 				return "Prefabs/Special/StorePage3";
 			}
-			if (RenteZo<LoginManager>.GetInstance().bwu())
+			if (RenteZo<LoginManager>.GetInstance().IsQYSkin)
 			{
 				return "Prefabs/Special/StorePage2";
 			}

@@ -134,6 +134,16 @@ namespace ClientProto
     public class CS_CMD_QUERY_TRANS_ALL
     {
         public int cmd;
+
+        public CS_CMD_QUERY_TRANS_ALL_body body;
+    }
+
+    [Serializable]
+    public class CS_CMD_QUERY_TRANS_ALL_body
+    {
+        public int hal;
+
+        public string queryDate;
     }
 
     [Serializable]

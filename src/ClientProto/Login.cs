@@ -12,6 +12,8 @@ namespace ClientProto
         public string id;
 
         public string name;
+
+        public string token;
     }
 
     [Serializable]

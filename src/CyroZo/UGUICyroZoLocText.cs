@@ -26,7 +26,7 @@ namespace CyroZo
             string text = string.Empty;
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().bvs<FiveDragonNewLoc>(this.locID);
+                text = RenteZo<LocManager>.GetInstance().GetForLocManager<FiveDragonNewLoc>(this.locID);
             }
             if (text != null && text.Length > 0)
             {
@@ -61,7 +61,7 @@ namespace CyroZo
             this.setLoc();
         }
 
-        public void SetLocID(m id)
+        public void SetLocID(LocKey id)
         {
             this.locID = (int)id;
             this.setLoc();

@@ -192,7 +192,7 @@ namespace CyroZo
             m_MenuBtnV.onClick.AddListener(OnMenuClick);
             m_LeaveButtonH.onClick.AddListener(OnLeaveClick);
             m_LeaveButtonV.onClick.AddListener(OnLeaveClick);
-            SetSoundImage(!RenteZo<SoundManager>.GetInstance().cax());
+            SetSoundImage(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
             m_MusicButtonH.onClick.AddListener(OnMusicClick);
             m_MusicButtonV.onClick.AddListener(OnMusicClick);
             RefreshBankButton();
@@ -234,7 +234,7 @@ namespace CyroZo
 
         void OnMenuClick()
         {
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             // The H mask's current state decides the toggle, so the V layout always follows the H
             // one.
             OnShowMenu(!m_MenuBtnMaskGoH.activeSelf);
@@ -242,47 +242,47 @@ namespace CyroZo
 
         void OnLeaveClick()
         {
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             OnShowMenu(false);
-            UICyroZoRoot.ixp().jal();
+            UICyroZoRoot.GetInstance().jal();
         }
 
         void OnMusicClick()
         {
             // The sound state is read before it is changed. The icon is then set to match the new
             // state.
-            if (RenteZo<SoundManager>.GetInstance().cax())
+            if (RenteZo<SoundManager>.GetInstance().IsBgPlaying())
             {
-                RenteZo<SoundManager>.GetInstance().caw();
+                RenteZo<SoundManager>.GetInstance().SetPause();
                 SetSoundImage(true);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().cay();
+                RenteZo<SoundManager>.GetInstance().SetResume();
                 SetSoundImage(false);
             }
         }
 
         void OnBankClick()
         {
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             OnShowMenu(false);
             DragonNewUtility.OpenBankPage(true);
         }
 
         void OnRuleClick()
         {
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             OnShowMenu(false);
-            UICyroZoRoot.ixp().jaw();
+            UICyroZoRoot.GetInstance().jaw();
         }
 
         void OnGambleClick()
         {
-            if (UICyroZoRoot.ixp().ixa())
+            if (UICyroZoRoot.GetInstance().ixa())
             {
-                RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
-                UICyroZoRoot.ixp().jad();
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+                UICyroZoRoot.GetInstance().jad();
             }
         }
 
@@ -291,7 +291,7 @@ namespace CyroZo
         // 下注選項表單
         void OnBetMenuClick()
         {
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             OnShowBetSelect(false);
         }
 
@@ -312,12 +312,12 @@ namespace CyroZo
             else
             {
                 // Opening is refused when the root's check fails, and the menu stays closed.
-                if (!UICyroZoRoot.ixp().jat())
+                if (!UICyroZoRoot.GetInstance().jat())
                     return;
 
                 m_BetMenuRootH.SetActive(true);
 
-                string selectBet = SetBetString(UICyroZoRoot.ixp().ixo());
+                string selectBet = SetBetString(UICyroZoRoot.GetInstance().ixo());
 
                 for (int i = 0; i < _BetMenuButtonsH.Length; i++)
                 {
@@ -353,14 +353,14 @@ namespace CyroZo
         // 增減下注金額
         void OnBetChange(int val)
         {
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
-            UICyroZoRoot.ixp().izz(val);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            UICyroZoRoot.GetInstance().izz(val);
         }
 
         // 點下注選項的選擇
         void OnBetSelect(int index)
         {
-            UICyroZoRoot.ixp().jaa(index);
+            UICyroZoRoot.GetInstance().jaa(index);
         }
 
         // 刷新下注按紐 text
@@ -491,10 +491,10 @@ namespace CyroZo
 
         void OnAutoClick()
         {
-            if (!UICyroZoRoot.ixp().jau())
+            if (!UICyroZoRoot.GetInstance().jau())
                 return;
 
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
 
             // With no check assigned, a click only plays the sound and does nothing else. A failed
             // check opens or closes the count list. A passed check hands off to the root and hides
@@ -508,7 +508,7 @@ namespace CyroZo
                     return;
                 }
 
-                UICyroZoRoot.ixp().jai();
+                UICyroZoRoot.GetInstance().jai();
                 SetAuto(false); // 關閉自動次數顯示
             }
         }
@@ -516,7 +516,7 @@ namespace CyroZo
         // 點自動選項 event
         void OnAutoSelectClick(int cnt)
         {
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             m_AutoSelectRootGoH.SetActive(false);
             m_AutoSelectRootGoV.SetActive(false);
 
@@ -592,15 +592,15 @@ namespace CyroZo
 
         void OnSpinClick()
         {
-            UICyroZoRoot.ixp().jar();
+            UICyroZoRoot.GetInstance().jar();
         }
 
         void OnTurboClick()
         {
-            if (!UICyroZoRoot.ixp().jav())
+            if (!UICyroZoRoot.GetInstance().jav())
                 return;
 
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             if (onTurboClick != null)
                 onTurboClick();
         }
@@ -623,16 +623,16 @@ namespace CyroZo
 
         void OnRefreshClick()
         {
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
-            UICyroZoRoot.ixp().jaf();
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            UICyroZoRoot.GetInstance().jaf();
         }
 
         void OnFreeGameClick()
         {
-            if (UICyroZoRoot.ixp().ixa())
+            if (UICyroZoRoot.GetInstance().ixa())
             {
-                RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
-                UICyroZoRoot.ixp().jas();
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+                UICyroZoRoot.GetInstance().jas();
             }
         }
 
@@ -640,10 +640,10 @@ namespace CyroZo
         {
             // Passes through the same root action as the spin button, but only when the ixa check
             // allows it.
-            if (UICyroZoRoot.ixp().ixa())
+            if (UICyroZoRoot.GetInstance().ixa())
             {
-                RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CLICK);
-                UICyroZoRoot.ixp().jar();
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+                UICyroZoRoot.GetInstance().jar();
             }
         }
 
@@ -859,7 +859,7 @@ namespace CyroZo
         {
             // Gamble stays hidden whenever the root exists and its ixk check fails, whatever the
             // caller asks for.
-            if (UICyroZoRoot.ixp() != null && !UICyroZoRoot.ixp().ixk())
+            if (UICyroZoRoot.GetInstance() != null && !UICyroZoRoot.GetInstance().ixk())
             {
                 isShow = false;
             }

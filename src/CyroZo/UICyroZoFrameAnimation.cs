@@ -352,31 +352,31 @@ namespace CyroZo
                             bgSprite = m_SlotBgicSpt[0];
                             yoyo = true;
                         }
-                        else if (dragonColor.CompareTo(FiveDragonConst.DragonColorNames[0]) == 0)
+                        else if (dragonColor.CompareTo(oj.bvb[0]) == 0)
                         {
                             frames = m_DragonIconWhiteSpt;
                             bgSprite = m_SlotBgicSpt[0];
                             yoyo = true;
                         }
-                        else if (dragonColor.CompareTo(FiveDragonConst.DragonColorNames[1]) == 0)
+                        else if (dragonColor.CompareTo(oj.bvb[1]) == 0)
                         {
                             frames = m_DragonIconRedSpt;
                             bgSprite = m_SlotBgicSpt[0];
                             yoyo = true;
                         }
-                        else if (dragonColor.CompareTo(FiveDragonConst.DragonColorNames[2]) == 0)
+                        else if (dragonColor.CompareTo(oj.bvb[2]) == 0)
                         {
                             frames = m_DragonIconBlackSpt;
                             bgSprite = m_SlotBgicSpt[0];
                             yoyo = true;
                         }
-                        else if (dragonColor.CompareTo(FiveDragonConst.DragonColorNames[3]) == 0)
+                        else if (dragonColor.CompareTo(oj.bvb[3]) == 0)
                         {
                             frames = m_DragonIconBlueSpt;
                             bgSprite = m_SlotBgicSpt[0];
                             yoyo = true;
                         }
-                        else if (dragonColor.CompareTo(FiveDragonConst.DragonColorNames[4]) == 0)
+                        else if (dragonColor.CompareTo(oj.bvb[4]) == 0)
                         {
                             frames = m_DragonIconYellowSpt;
                             bgSprite = m_SlotBgicSpt[0];
@@ -445,13 +445,13 @@ namespace CyroZo
             if (spriteAni != null)
             {
                 spriteAni.Play(true);
-                yield return new WaitForSeconds(FiveDragonConst.SpriteAniWaitTime);
+                yield return new WaitForSeconds(oj.bwt);
 
                 if (ps != null)
                 {
                     ps.gameObject.SetActive(true);
                     ps.Play();
-                    yield return new WaitForSeconds(FiveDragonConst.ParticleWaitTime);
+                    yield return new WaitForSeconds(oj.bwu);
                     // The callback runs once the particle wait is over, not when the particles
                     // finish; it is cleared so that the final call below cannot run it twice.
                     if (completedFunc != null)
@@ -582,7 +582,7 @@ namespace CyroZo
             }
 
             // The sound only plays for a valid cell.
-            SoundManager.GetInstance().PlayEffect<BLSOUNDNAME.FIVEDRAGON>(BLSOUNDNAME.FIVEDRAGON.FIVEDRAGON_GAMBLE_FLOCK);
+            SoundManager.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_FLOCK);
 
             // Slot index is column * 3 + row, so the grid is 5 columns of 3 rows; the checks above
             // keep it within 0..14, e.g. (2,1) gives slot 7. The z offset of -150 puts the coin in
@@ -629,14 +629,14 @@ namespace CyroZo
             coinGo.gameObject.SetActive(false);
             coinGo.GetComponent<TrailRenderer>().enabled = false;
             coinGo.transform.position = startV;
-            yield return new WaitForSeconds(FiveDragonConst.CoinFlyDelayTime);
+            yield return new WaitForSeconds(oj.bvr);
 
             coinGo.gameObject.SetActive(true);
             coinGo.GetComponent<TrailRenderer>().enabled = true;
-            yield return new WaitForSeconds(FiveDragonConst.CoinFlyShowTime);
+            yield return new WaitForSeconds(oj.bvq);
 
             // The tween is stored so EndTween or a new play can kill it during the flight.
-            Tweener moveTw = coinGo.transform.DOMove(endV, FiveDragonConst.CoinFlyMoveTime, false);
+            Tweener moveTw = coinGo.transform.DOMove(endV, oj.bvs, false);
             if (isRecharge)
             {
                 _rechargeCoinMoveTw = moveTw;
@@ -647,7 +647,7 @@ namespace CyroZo
             }
             // The wait equals the tween length, so the move has normally finished before the
             // object is hidden and the tween killed.
-            yield return new WaitForSeconds(FiveDragonConst.CoinFlyMoveTime);
+            yield return new WaitForSeconds(oj.bvs);
 
             coinGo.SetActive(false);
             moveTw.Kill(false);
@@ -880,14 +880,14 @@ namespace CyroZo
             // The trail is off while the coin is moved to the start, so no trail is drawn from its
             // last position.
             m_Fly3DCoinGO.GetComponentInChildren<TrailRenderer>().enabled = false;
-            yield return new WaitForSeconds(FiveDragonConst.FreeGameCoinDelayTime);
+            yield return new WaitForSeconds(oj.bvf);
 
             m_Fly3DCoinGO.GetComponentInChildren<TrailRenderer>().enabled = true;
             m_Fly3DCoinGO.gameObject.SetActive(true);
             Vector3 endV = m_IngostGO[x].transform.position + new Vector3(0f, 0f, -150f);
             // OnComplete hides the coin and clears the handle; a kill with complete = false skips
             // it.
-            _freegameCoinMoveTw = m_Fly3DCoinGO.transform.DOMove(endV, FiveDragonConst.FreeGameCoinFlyTime, false).OnComplete(() =>
+            _freegameCoinMoveTw = m_Fly3DCoinGO.transform.DOMove(endV, oj.bvg, false).OnComplete(() =>
             {
                 m_Fly3DCoinGO.gameObject.SetActive(false);
                 _freegameCoinMoveTw = null;
@@ -897,27 +897,27 @@ namespace CyroZo
             _freegameCoinTurnTw = DOTween.To(angle =>
             {
                 m_Fly3DCoinGO.transform.rotation = Quaternion.Euler(new Vector3(angle, 0f, 0f));
-            }, -90f, 270f, FiveDragonConst.FreeGameCoinTurnTime).OnComplete(() =>
+            }, -90f, 270f, oj.bvh).OnComplete(() =>
             {
                 _freegameCoinTurnTw = null;
             }).SetLoops(5);
             m_Fly3DCoinGO.transform.localScale = new Vector3(1f, 1f, 1f);
             // Scale is reset to 1 first so that each flight shrinks from full size to 0.3 over the
             // same time as the move.
-            _freegameCoinScaleTw = m_Fly3DCoinGO.transform.DOScale(0.3f, FiveDragonConst.FreeGameCoinFlyTime);
-            yield return new WaitForSeconds(FiveDragonConst.FreeGameCoinFlyTime);
+            _freegameCoinScaleTw = m_Fly3DCoinGO.transform.DOScale(0.3f, oj.bvg);
+            yield return new WaitForSeconds(oj.bvg);
 
             // Ingot playback is set to 60 fps each time before it plays.
             m_IngostGO[x].FPS = 60f;
             m_IngostGO[x].Play(true);
-            yield return new WaitForSeconds(FiveDragonConst.FreeGameIngotPlayTime);
+            yield return new WaitForSeconds(oj.bvi);
             // These waits run one after another, so the ingot keeps playing for the sum of
             // FreeGameIngotPlayTime and the five wait times before Stop.
-            yield return new WaitForSeconds(FiveDragonConst.FreeGameWaitTime6);
-            yield return new WaitForSeconds(FiveDragonConst.FreeGameWaitTime3);
-            yield return new WaitForSeconds(FiveDragonConst.FreeGameWaitTime2);
-            yield return new WaitForSeconds(FiveDragonConst.FreeGameWaitTime4);
-            yield return new WaitForSeconds(FiveDragonConst.FreeGameWaitTime5);
+            yield return new WaitForSeconds(oj.bvo);
+            yield return new WaitForSeconds(oj.bvl);
+            yield return new WaitForSeconds(oj.bvj);
+            yield return new WaitForSeconds(oj.bvm);
+            yield return new WaitForSeconds(oj.bvn);
 
             m_IngostGO[x].Stop();
             // Reached only when the coroutine runs to the end; stopping it early leaves the handle

@@ -183,8 +183,8 @@ namespace CyroZo
             // Turning a card lifts both click locks so the next pick can be made.
             _bCurIsWinAndCanNotClick = false;
             
-            RenteZo<SoundManager>.GetInstance().cbf<be>(be.FIVEDRAGON_GAMBLE_TURN);
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_GAMBLE_TURN);
+            RenteZo<SoundManager>.GetInstance().StopSound<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN);
             
             _bIsClickAndWait = false;
             _iCurHaveBeenTurnedCard = Mathf.Clamp(_iCurHaveBeenTurnedCard + 1, 0, 12);
@@ -323,7 +323,7 @@ namespace CyroZo
 
             // The click lock is only set when the call returns true; a false result leaves the
             // card clickable.
-            if (UICyroZoRoot.ixp().izw(_iCurHaveBeenTurnedCard + 1, index))
+            if (UICyroZoRoot.GetInstance().izw(_iCurHaveBeenTurnedCard + 1, index))
             {
                 _bIsClickAndWait = true;
             }

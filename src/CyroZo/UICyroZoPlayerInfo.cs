@@ -72,7 +72,7 @@ namespace CyroZo
       }
       // Kills both tweens first so a new jump never races an older one; a killed tween does not
       // fire OnComplete, so the old callback never overwrites the text with a stale target.
-      _chipsCountForShow = oj.bhsx(_curChipsCount / UICyroZoRoot.ixp().ixm());
+      _chipsCountForShow = oj.bhsx(_curChipsCount / UICyroZoRoot.GetInstance().ixm());
       long outputAsLong = 0L;
       // The jump starts from what the horizontal label shows now, with thousands separators
       // stripped. If the text does not parse, TryParse leaves 0 and the count runs up from zero.
@@ -129,7 +129,7 @@ namespace CyroZo
 
     private void RefreshChipsTextImmediately()
     {
-      _chipsCountForShow = oj.bhsx(_curChipsCount / UICyroZoRoot.ixp().ixm());
+      _chipsCountForShow = oj.bhsx(_curChipsCount / UICyroZoRoot.GetInstance().ixm());
       if(_textJumpTweener != null)
       {
         TweenExtensions.Kill(_textJumpTweener);
@@ -157,7 +157,7 @@ namespace CyroZo
       Debug.Log(mr.bed(1, "before add chips count is " + chips + " total is " + _curChipsCount));
       if(chips > 0L)
       {
-        RenteZo<SoundManager>.GetInstance().caz(be.FIVEDRAGON_CREDIT_WIN);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN);
         _curChipsCount += chips;
         PlayChipsJumpAnimation();
       }
@@ -179,7 +179,7 @@ namespace CyroZo
       Debug.Log(mr.bed(1, "before add chips count is " + chips + " total is " + _curChipsCount));
       if(chips > 0L)
       {
-        RenteZo<SoundManager>.GetInstance().caz(be.FIVEDRAGON_CREDIT_WIN);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN);
         _curChipsCount += chips;
       }
       Debug.Log(mr.bed(2, "after add chips count is " + chips + " total is " + _curChipsCount));
@@ -190,7 +190,7 @@ namespace CyroZo
       Debug.Log(mr.bed(1, "before add chips count is " + chips + " total is " + _curChipsCount));
       if(chips > 0L)
       {
-        RenteZo<SoundManager>.GetInstance().caz(be.FIVEDRAGON_CREDIT_WIN);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN);
         _curChipsCount += chips;
         PlayChipsJumpAnimation();
       }
@@ -205,7 +205,7 @@ namespace CyroZo
       Debug.Log(mr.bed(1, "before reduce chips count is " + chips + " total is " + _curChipsCount));
       if(chips > 0L)
       {
-        RenteZo<SoundManager>.GetInstance().caz(be.FIVEDRAGON_CREDIT_CHANGE);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
         _curChipsCount -= chips;
         if(_curChipsCount < 0)
         {
@@ -351,7 +351,7 @@ namespace CyroZo
       Debug.Log(mr.bed(1, "before reduce chips count is " + chips + " total is " + _curChipsCount));
       if(chips > 0L)
       {
-        RenteZo<SoundManager>.GetInstance().caz(be.FIVEDRAGON_CREDIT_CHANGE);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
         _curChipsCount -= chips;
         if(_curChipsCount < 0)
         {
@@ -379,7 +379,7 @@ namespace CyroZo
       Debug.Log(mr.bed(1, "before add chips count is " + chips + " total is " + _curChipsCount));
       if(chips > 0L)
       {
-        RenteZo<SoundManager>.GetInstance().caz(be.FIVEDRAGON_CREDIT_WIN);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN);
         _curChipsCount += chips;
       }
       Debug.Log(mr.bed(2, "after add chips count is " + chips + " total is " + _curChipsCount));

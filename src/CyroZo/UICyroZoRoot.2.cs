@@ -49,7 +49,7 @@ namespace CyroZo
                     {
                         izd(false);
                     }
-                    m_GameButtonScp.ipr(getScore > 0);
+                    m_GameButtonScp.ShowGambleButton(getScore > 0);
 
                     if (m_PlayerInfoScp != null && getScore > 0)
                     {
@@ -125,7 +125,7 @@ namespace CyroZo
         /// The suit goes out as its integer value under command 13. Nothing is sent without a
         /// positive gamble stake.
         /// </summary>
-        internal void SendGambleSelect(jh suit)
+        internal void SendGambleSelect(enCardSelect suit)
         {
             if (!_bIsMyPlayNow)
             {
@@ -134,7 +134,7 @@ namespace CyroZo
 
             if (_lGambleAmount <= 0)
             {
-                ShowTip(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
 
@@ -288,11 +288,11 @@ namespace CyroZo
                 {
                     jai();
                 }
-                ShowTip(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return false;
             }
 
-            m_GameButtonScp.iqn(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes);
+            m_GameButtonScp.SetSpin(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes);
 
 
             // The counter is spent before the request is built, so the spin that uses the last
@@ -386,7 +386,7 @@ namespace CyroZo
         private void ToggleTurbo()
         {
             _bIsTurbo = !_bIsTurbo;
-            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes);
         }
 
         private void OnFreeGameScene(string json)
@@ -442,7 +442,7 @@ namespace CyroZo
             }
             if (ixh() == GameState.enGameState_Init || ixh() == GameState.enGameState_In_CommonGame)
             {
-                if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.ScrollState.None) getIsNone = true;
+                if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.None) getIsNone = true;
             }
             return getIsNone;
         }
@@ -496,14 +496,14 @@ namespace CyroZo
 
             // Main and vertical reel views get identical data in the same order: layout, then
             // wins, then the timestamp and turbo flag.
-            m_ScrollWhirlScp.jcm(izb(response.iLineBolck), response.RedEnvelopeTimes > 1);
-            m_ScrollWhirlScp.jcn(response.winPayLineInfo, _lCurTotalWin, addWin);
-            m_ScrollWhirlScp.jcl(response.timestamp, _bIsTurbo);
+            m_ScrollWhirlScp.MyNetShowLine(izb(response.iLineBolck), response.RedEnvelopeTimes > 1);
+            m_ScrollWhirlScp.MySetPayLineInfo(response.winPayLineInfo, _lCurTotalWin, addWin);
+            m_ScrollWhirlScp.MyUseAniWhirlMain(response.timestamp, _bIsTurbo);
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.jcm(izb(response.iLineBolck), response.RedEnvelopeTimes > 1);
-                m_ScrollWhirlScpV.jcn(response.winPayLineInfo, _lCurTotalWin, addWin);
-                m_ScrollWhirlScpV.jcl(response.timestamp, _bIsTurbo);
+                m_ScrollWhirlScpV.MyNetShowLine(izb(response.iLineBolck), response.RedEnvelopeTimes > 1);
+                m_ScrollWhirlScpV.MySetPayLineInfo(response.winPayLineInfo, _lCurTotalWin, addWin);
+                m_ScrollWhirlScpV.MyUseAniWhirlMain(response.timestamp, _bIsTurbo);
             }
             _bIsFreeGameAdd = response.bAddSmallGame;
             if (response.bHaveJackPot == 0)
@@ -534,7 +534,7 @@ namespace CyroZo
             }
         }
 
-        internal bool TryPlayFrameAniMain(int index, UICyroZoFrameAnimation.a aniType)
+        internal bool TryPlayFrameAniMain(int index, UICyroZoFrameAnimation.AniType aniType)
         {
             var getIsPlaying = false;
 
@@ -545,7 +545,7 @@ namespace CyroZo
             return getIsPlaying;
         }
 
-        internal bool TryPlayFrameAniVertical(int index, UICyroZoFrameAnimation.a aniType)
+        internal bool TryPlayFrameAniVertical(int index, UICyroZoFrameAnimation.AniType aniType)
         {
             var getIsPlaying = false;
 
@@ -575,7 +575,7 @@ namespace CyroZo
         {
             izc(times);
             izd(true);
-            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes);
         }
         private bool IsAutoPlaying()
         {
@@ -657,7 +657,7 @@ namespace CyroZo
                     {
                         izd(false);
                     }
-                    m_GameButtonScp.ipr(getScore > 0);
+                    m_GameButtonScp.ShowGambleButton(getScore > 0);
 
                     if (m_PlayerInfoScp != null && getScore > 0)
                     {
@@ -726,7 +726,7 @@ namespace CyroZo
             if (!_bIsAutoPasume && _iAutoTimes != 0)
             {
                 ize();
-                m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes);
+                m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes);
             }
             else
             {
@@ -741,23 +741,23 @@ namespace CyroZo
         /// </summary>
         internal void UpdateScrollStatus()
         {
-            if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.ScrollState.Scrolling)
+            if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Scrolling)
             {
-                if (m_ScrollWhirlScp != null) m_ScrollWhirlScp.jcq();
-                if (m_ScrollWhirlScpV != null) m_ScrollWhirlScpV.jcq();
+                if (m_ScrollWhirlScp != null) m_ScrollWhirlScp.MyShowScrollWin();
+                if (m_ScrollWhirlScpV != null) m_ScrollWhirlScpV.MyShowScrollWin();
             }
-            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.ScrollState.ScrollEnd)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.ScrollEnd)
             {
                 if (m_ScrollWhirlScp != null) m_ScrollWhirlScp.jcr();
                 if (m_ScrollWhirlScpV != null) m_ScrollWhirlScpV.jcr();
             }
-            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.ScrollState.Settlement)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Settlement)
             {
                 // Frame animations are stopped before the reels settle.
                 if (m_FrameAniScp != null) m_FrameAniScp.itk();
                 if (m_FrameAniScpV != null) m_FrameAniScpV.itk();
-                if (m_ScrollWhirlScp != null) m_ScrollWhirlScp.jcs();
-                if (m_ScrollWhirlScpV != null) m_ScrollWhirlScpV.jcs();
+                if (m_ScrollWhirlScp != null) m_ScrollWhirlScp.MySkipScrollAni();
+                if (m_ScrollWhirlScpV != null) m_ScrollWhirlScpV.MySkipScrollAni();
             }
         }
 
@@ -782,21 +782,21 @@ namespace CyroZo
         private void OnSetAutoTimes(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES response)
         {
             izc(response.autoTimes);
-            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
             m_GameButtonScp.iqo(true);
             ResumeAutoPlay(true);
         }
 
         private IEnumerator WaitForSettlementRoutine()
         {
-            var currenttime = Time.time - oj.bvb;
-            while (Time.time - currenttime < oj.bvb)
+            var currenttime = Time.time - ScoreFormatter.bvb;
+            while (Time.time - currenttime < ScoreFormatter.bvb)
             {
                 yield return null;
             }
-            _lLastServerTimestamp = _lLastServerTimestamp + oj.bvb * 2;
+            _lLastServerTimestamp = _lLastServerTimestamp + ScoreFormatter.bvb * 2;
             _bIsWhirlingNow = false;
-            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes);
             // The kick is honoured only after the buttons have been refreshed.
             if (_bKnickFromServerForGetoutAfterScroll)
             {
@@ -812,7 +812,7 @@ namespace CyroZo
         {
             if (IsMyPlayNow() && ixh() == GameState.enGameState_In_SmallGame)
             {
-                ShowTip(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             if (_gTuichuBox != null)
@@ -826,7 +826,7 @@ namespace CyroZo
                 var comp = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (comp != null)
                 {
-                    comp.ccp(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), new nh(jbm));
+                    comp.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(jbm));
                 }
             }
         }
@@ -841,12 +841,12 @@ namespace CyroZo
         {
             GameId(17.ToString());
             // Localization is set up before anything below looks up a text.
-            RenteZo<LocManager>.GetInstance().Init<LocTable>();
+            RenteZo<LocManager>.GetInstance().Init<FiveDragonNewLoc>();
             NetWorkManager.AddLogicSeqGetter(ixq);
             RenteZo<GameManager>.GetInstance().bfo(FunctionType.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().caq(mr.a.FiveDragonNew, (typeof(SoundId)));
-            RenteZo<SoundManager>.GetInstance().cat(SoundId.FIVEDRAGON_BG_DRAGON, true);
+            RenteZo<SoundManager>.GetInstance().addDicSound(mr.a.FiveDragonNew, (typeof(SFXFiveDragon)));
+            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON, true);
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
             m_GameButtonScp.onAutoClickCheck = jbj;
@@ -977,7 +977,7 @@ namespace CyroZo
             mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
             AdvanceCommandIndex();
 
-            m_GameButtonScp.iqn(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes);
+            m_GameButtonScp.SetSpin(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes);
             _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + oj.bvc;
         }
         private void OnGambleScene(string json)
@@ -1017,7 +1017,7 @@ namespace CyroZo
                     m_FreeLianhuaRootV.SetActive(false);
                 }
             }
-            m_GameButtonScp.ipr(false);
+            m_GameButtonScp.ShowGambleButton(false);
             m_MainGameRoot.SetActive(false);
             if (m_MainGameRootV != null)
             {
@@ -1042,7 +1042,7 @@ namespace CyroZo
             {
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame:
-                    RenteZo<SoundManager>.GetInstance().cbi(SoundId.FIVEDRAGON_BG_DRAGON);
+                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
                     m_MainGameRoot.SetActive(true);
                     // A child only shows when its parent is active too, so the parent is switched
                     // on with it.
@@ -1055,7 +1055,7 @@ namespace CyroZo
                     m_GameButtonScp.iqs(true);
                     break;
                 case GameState.enGameState_In_SmallGame:
-                    RenteZo<SoundManager>.GetInstance().cbi(SoundId.FIVEDRAGON_BG_FREEGAME);
+                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME);
                     m_FreeGameRoot.SetActive(true);
                     m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                     if (m_FreeGameRootV != null)
@@ -1077,16 +1077,16 @@ namespace CyroZo
                     // The dragon-select music starts only if the select page actually opened.
                     if (TryOpenDragonSelect())
                     {
-                        RenteZo<SoundManager>.GetInstance().cbi(SoundId.FIVEDRAGON_BG_CHOOSEDRAGON);
+                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON);
                     }
                     break;
                 case GameState.enGameState_In_TURNOVER_DRAGON:
-                    RenteZo<SoundManager>.GetInstance().cbi(SoundId.FIVEDRAGON_BG_GAMBLE);
+                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE);
                     m_JackpotRoot.SetActive(true);
                     m_JackpotScp.ivq();
                     break;
                 case GameState.enGameState_In_GAMBLE:
-                    RenteZo<SoundManager>.GetInstance().cbi(SoundId.FIVEDRAGON_BG_DRAGON);
+                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
                     jba();
                     break;
                 default:

@@ -42,7 +42,7 @@ namespace CyroZo
             // Controls are disabled right after sending, so the same request cannot be sent twice
             // while the reply is pending.
             DisableAllUIControl();
-            m_GameButtonScp.ShowUIState(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetSpin(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 
             // This sets the deadline for a resend or reset: the current real time plus the
             // timeout. EnterRoom sets it to -1.
@@ -73,15 +73,15 @@ namespace CyroZo
         /// </summary>
         /// <param name="t"></param>
         /// <param name="ib"></param>
-        internal void PlaySound(FiveDragonSound t, bool ib)
+        internal void PlaySound(SFXFiveDragon t, bool ib)
         {
             if (ib)
             {
-                RenteZo<SoundManager>.GetInstance().StartLoopSound<FiveDragonSound>(t);
+                RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound<SFXFiveDragon>(t);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlayAudio<FiveDragonSound>(t);
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(t);
             }
         }
        
@@ -96,21 +96,21 @@ namespace CyroZo
         /// <summary>
         /// 转盘状态改变
         /// </summary>
-        private void OnScrollWhirlStateChange(UICyroZoScrollWhirlScp.ScrollState nv)
+        private void OnScrollWhirlStateChange(UICyroZoScrollWhirlScp.enScrollStatus nv)
         {
             // Only Init counts as not spinning. ScrollEnd and Settlement still block new requests.
             switch (nv)
             {
-                case UICyroZoScrollWhirlScp.ScrollState.Init:
+                case UICyroZoScrollWhirlScp.enScrollStatus.None:
                     _bIsWhirlingNow = false;
                     break;
-                case UICyroZoScrollWhirlScp.ScrollState.Scrolling:
+                case UICyroZoScrollWhirlScp.enScrollStatus.Scrolling:
                     _bIsWhirlingNow = true;
                     break;
-                case UICyroZoScrollWhirlScp.ScrollState.ScrollEnd:
+                case UICyroZoScrollWhirlScp.enScrollStatus.ScrollEnd:
                     _bIsWhirlingNow = true;
                     break;
-                case UICyroZoScrollWhirlScp.ScrollState.Settlement:
+                case UICyroZoScrollWhirlScp.enScrollStatus.Settlement:
                     _bIsWhirlingNow = true;
                     break;
             }
@@ -123,7 +123,7 @@ namespace CyroZo
             {
                 m_GameButtonScp.HideStopBtn();
             }
-            m_GameButtonScp.ShowUIState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
 
         /// <summary>
@@ -240,7 +240,7 @@ namespace CyroZo
             //更新UI状态
             m_GameButtonScp.SetSprinkBtnActive(false);
             m_GameButtonScp.SetGameStopBtnOP(true);
-            m_GameButtonScp.ShowUIState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             m_GameButtonScp.UpdateBtnChangeBet();
             int[] newBet = new int[respv.betArry.Length];
             for (int i = 0; i < respv.betArry.Length; i++)
@@ -272,7 +272,7 @@ namespace CyroZo
                 if (mUITipsPage != null)
                 {
                     // The tip text is formatted with 1 and the room type as its two arguments.
-                    string stips = string.Format(RenteZo<LocManager>.GetInstance().GetTextValue(LocalizationKey.KEY_EVROLIA_OPEN_ROOM_TIPS),1, RoomType);
+                    string stips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS),1, RoomType);
                     mUITipsPage.OpenTipsUI(stips, 2f);
                     
                 }
@@ -408,7 +408,7 @@ namespace CyroZo
             if (m_GambleScp != null)
             {
                 m_GambleScp.SetCardHistory(a.cardHistory);
-                m_GambleScp.SetCurType((SuitType)a.selectNextCardSuit, a.cardValue);
+                m_GambleScp.SetCurType((enCardSelect)a.selectNextCardSuit, a.cardValue);
                 // The gamble amount is divided by RoomType and floored, and the three options show
                 // 1×, 2× and 4× of it. For example, 505 with room type 10 gives 50, 100 and 200.
                 long betLong = GameUtils.Floor(a.GambleAmount / RoomType);
@@ -615,18 +615,18 @@ namespace CyroZo
         internal void StartOrEndSpriteImage()
         {
             // The horizontal reels decide the action, and the V reels follow the same step.
-            if (m_ScrollWhirlScp.GetPlayerState() == UICyroZoScrollWhirlScp.ScrollState.Scrolling)
+            if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Scrolling)
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.ScrollRun();
+                    m_ScrollWhirlScp.MyShowScrollWin();
                 }
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.ScrollRun();
+                    m_ScrollWhirlScpV.MyShowScrollWin();
                 }
             }
-            else if (m_ScrollWhirlScp.GetPlayerState() == UICyroZoScrollWhirlScp.ScrollState.ScrollEnd)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.ScrollEnd)
             {
                 if (m_ScrollWhirlScp != null)
                 {
@@ -637,7 +637,7 @@ namespace CyroZo
                     m_ScrollWhirlScpV.ScrollStop();
                 }
             }
-            else if (m_ScrollWhirlScp.GetPlayerState() == UICyroZoScrollWhirlScp.ScrollState.Settlement)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Settlement)
             {
                 // Settlement stops the icon animations first, then settles both reel sets.
                 if (m_FrameAniScp != null)
@@ -651,11 +651,11 @@ namespace CyroZo
 
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.Settlement();
+                    m_ScrollWhirlScp.MySkipScrollAni();
                 }
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.Settlement();
+                    m_ScrollWhirlScpV.MySkipScrollAni();
                 }
             }
         }
@@ -805,7 +805,7 @@ namespace CyroZo
             if (!_bIsAutoPasume && _iAutoTimes != 0)
             {
                 CancelAuto();
-                m_GameButtonScp.ShowUIState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+                m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             }
             else
             {
@@ -983,7 +983,7 @@ namespace CyroZo
         /// <param name="a"></param>
         private void OnSC_SUBS_BROAD_CHANGE_BET(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET a)
         {
-            RenteZo<SoundManager>.GetInstance().PlayAudio<FiveDragonSound>(FiveDragonSound.FIVEDRAGON_CREDIT_CHANGE);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
             // The same tenths scaling as on room entry applies, so 40 becomes 4.0.
             _iBetCount = a.bet / 10.0f;
             m_GameTextScp.UpdateBtnBetState(_iBetCount, _iLineCount);
@@ -1016,15 +1016,15 @@ namespace CyroZo
         /// </summary>
         /// <param name="rcbd_7"></param>
         /// <param name="rcec_3"></param>
-        internal void PlayGlobalSound(FiveDragonSound rcbd_7, bool rcec_3)
+        internal void PlayGlobalSound(SFXFiveDragon rcbd_7, bool rcec_3)
         {
             if (rcec_3)
             {
-                RenteZo<SoundManager>.GetInstance().StartLoopSound<FiveDragonSound>(rcbd_7);
+                RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound<SFXFiveDragon>(rcbd_7);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlayAudio<FiveDragonSound>(rcbd_7);
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(rcbd_7);
             }
         }
 
@@ -1053,7 +1053,7 @@ namespace CyroZo
             bool isAddBetClickAsed = IsAddBetClickAsed();
             // The first UI flag here is whether bets may change, not just whether this client is
             // the player.
-            m_GameButtonScp.ShowUIState(isAddBetClickAsed, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetSpin(isAddBetClickAsed, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
        
         /// <summary>
@@ -1084,7 +1084,7 @@ namespace CyroZo
         internal void ShowAutoButton()
         {
             m_GameButtonScp.SetGameStopBtnOP(true);
-            m_GameButtonScp.ShowUIState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             // While auto spins remain, the next free-game start is sent straight away.
             if (_iAutoTimes > 0)
             {
@@ -1118,20 +1118,20 @@ namespace CyroZo
         /// <summary>
         /// 状态改变
         /// </summary>
-        private void OnScrollWhirlStateChange2(UICyroZoScrollWhirlScp.ScrollState a)
+        private void OnScrollWhirlStateChange2(UICyroZoScrollWhirlScp.enScrollStatus a)
         {
             switch (a)
             {
-                case UICyroZoScrollWhirlScp.ScrollState.Init:
+                case UICyroZoScrollWhirlScp.enScrollStatus.None:
                     _bIsWhirlingNow = false;
                     break;
-                case UICyroZoScrollWhirlScp.ScrollState.Scrolling:
+                case UICyroZoScrollWhirlScp.enScrollStatus.Scrolling:
                     _bIsWhirlingNow = true;
                     break;
-                case UICyroZoScrollWhirlScp.ScrollState.ScrollEnd:
+                case UICyroZoScrollWhirlScp.enScrollStatus.ScrollEnd:
                     _bIsWhirlingNow = true;
                     break;
-                case UICyroZoScrollWhirlScp.ScrollState.Settlement:
+                case UICyroZoScrollWhirlScp.enScrollStatus.Settlement:
                     _bIsWhirlingNow = true;
                     break;
             }
@@ -1145,7 +1145,7 @@ namespace CyroZo
             {
                 m_GameButtonScp.HideStopBtn();
             }
-            m_GameButtonScp.ShowUIState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
 
         /// <summary>
@@ -1249,7 +1249,7 @@ namespace CyroZo
                 _sKnickReason = a.reason;
                 // While the reels are not in Init during a common or small game, leaving is
                 // deferred through a flag so the spin can finish first.
-                if (m_ScrollWhirlScp.GetPlayerState() != UICyroZoScrollWhirlScp.ScrollState.Init
+                if (m_ScrollWhirlScp.CurWhirlStatus != UICyroZoScrollWhirlScp.enScrollStatus.None
                     && (CurGameState == GameState.enGameState_In_CommonGame
                             || CurGameState == GameState.enGameState_In_SmallGame))
                 {

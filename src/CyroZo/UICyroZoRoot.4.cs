@@ -202,7 +202,7 @@ namespace CyroZo
             NetWorkManager.RemoveLogicSeqGetter(ixq);
             if (RenteZo<LocManager>.HasInstance())
             {
-                RenteZo<LocManager>.GetInstance().bvq<oh>();
+                RenteZo<LocManager>.GetInstance().Remove<FiveDragonNewLoc>();
             }
 
             if (m_WhrilScp != null)
@@ -243,7 +243,7 @@ namespace CyroZo
             _sKnickReason = null;
         }
 
-        internal bool TryPlayFrameAnimation (int index, UICyroZoFrameAnimation.a mode)
+        internal bool TryPlayFrameAnimation (int index, UICyroZoFrameAnimation.AniType mode)
         {
             bool res = false;
             if (m_FrameAniScp != null)
@@ -253,7 +253,7 @@ namespace CyroZo
             return res;
         }
 
-        internal bool PlayScrollFrameAnimation(int index, UICyroZoFrameAnimation.a mode)
+        internal bool PlayScrollFrameAnimation(int index, UICyroZoFrameAnimation.AniType mode)
         {
             return TryPlayFrameAnimation(index, mode);
         }
@@ -269,7 +269,7 @@ namespace CyroZo
             {
                 m_FrameAniScpV.ite(lines);
             }
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_WIN_REDBAG_FREEGAME);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }
         
 
@@ -326,23 +326,23 @@ namespace CyroZo
         {
             // A new spin starts only when the reels are idle and the base game is active. The
             // button panel is refreshed only if the spin request succeeded.
-            if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.Idle && ixh() == GameState.enGameState_In_CommonGame)
+            if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.None && ixh() == GameState.enGameState_In_CommonGame)
             {
                 if (izt())
                 {
-                    this.m_GameButtonScp.iqn(false, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+                    this.m_GameButtonScp.SetSpin(false, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
                 }
             }
-            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.Scrolling)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Scrolling)
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.jcq();
+                    m_ScrollWhirlScp.MyShowScrollWin();
                 }
 
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.jcq();
+                    m_ScrollWhirlScpV.MyShowScrollWin();
                 }
 
                 // The follow-up step after stopping runs only when the check returns true.
@@ -351,7 +351,7 @@ namespace CyroZo
                     jag();
                 }
             }
-            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.ScrollEnd)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.ScrollEnd)
             {
                 if (m_ScrollWhirlScp != null)
                 {
@@ -363,7 +363,7 @@ namespace CyroZo
                     m_ScrollWhirlScpV.jcr();
                 }
             }
-            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.Settlement)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
@@ -377,12 +377,12 @@ namespace CyroZo
 
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.jcs();
+                    m_ScrollWhirlScp.MySkipScrollAni();
                 }
 
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.jcs();
+                    m_ScrollWhirlScpV.MySkipScrollAni();
                 }
             }
         }
@@ -505,7 +505,7 @@ namespace CyroZo
             }
             if (ixh() == GameState.enGameState_Init || ixh() == GameState.enGameState_In_CommonGame)
             {
-                if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.a.Idle)
+                if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.None)
                 {
                     res = true;
                 }
@@ -587,9 +587,9 @@ namespace CyroZo
 
             iyy(vt.gameStatus);
 
-            m_GameButtonScp.ipr(false);
+            m_GameButtonScp.ShowGambleButton(false);
             m_GameButtonScp.iqo(true);
-            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             m_GameButtonScp.iqq();
             // The bet choices offered to the button panel are totals across all lines. Example: a
             // bet of 3 across 50 lines is offered as 150.
@@ -598,7 +598,7 @@ namespace CyroZo
             {
                 t[i] = vt.betArry[i] * _iLineCount;
             }
-            m_GameButtonScp.ips(t);
+            m_GameButtonScp.RefreshBetMenuText(t);
 
             m_GameTextScp.jex(vt.lineCnt);
             m_GameTextScp.jfk(_iBetCount, _iLineCount);
@@ -618,7 +618,7 @@ namespace CyroZo
                 UITipsPage t_Tips = go.GetComponent<UITipsPage>();
                 if (t_Tips != null)
                 {
-                    var content = string.Format(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, ixm());
+                    var content = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, ixm());
                     t_Tips.ceo(content, 2f);
                 }
             }
@@ -752,7 +752,7 @@ namespace CyroZo
             this.izc(0);
             this.m_GameButtonScp.iqo(true);
             bool bIsAuto = this.jau();
-            this.m_GameButtonScp.iqn(bIsAuto , this._bIsWhirlingNow , this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
+            this.m_GameButtonScp.SetSpin(bIsAuto , this._bIsWhirlingNow , this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
         }
 
         private void OnGameStart( Dragons5Proto.SC_SUBS_GAME_START msg, bool isReconnect)
@@ -785,15 +785,15 @@ namespace CyroZo
             // Both reel sets get the same layout, win lines and timestamp, so the second set stays
             // in step. The second set is optional.
             var arr = izb(msg.iLineBolck);
-            m_ScrollWhirlScp.jcm(arr , false);
-            m_ScrollWhirlScp.jcn(msg.winPayLineInfo , this._lCurTotalWin , this._lCurTotalWin);
-            m_ScrollWhirlScp.jcl(msg.timestamp, _bIsTurbo);
+            m_ScrollWhirlScp.MyNetShowLine(arr , false);
+            m_ScrollWhirlScp.MySetPayLineInfo(msg.winPayLineInfo , this._lCurTotalWin , this._lCurTotalWin);
+            m_ScrollWhirlScp.MyUseAniWhirlMain(msg.timestamp, _bIsTurbo);
 
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.jcm(arr, false);
-                m_ScrollWhirlScpV.jcn(msg.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
-                m_ScrollWhirlScpV.jcl(msg.timestamp, _bIsTurbo);
+                m_ScrollWhirlScpV.MyNetShowLine(arr, false);
+                m_ScrollWhirlScpV.MySetPayLineInfo(msg.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
+                m_ScrollWhirlScpV.MyUseAniWhirlMain(msg.timestamp, _bIsTurbo);
             }
 
             _bIsJackpotWIll = msg.bHaveJackPot;
@@ -805,7 +805,7 @@ namespace CyroZo
                 ize();
             }
 
-            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow , _bIsTurbo, _bIsAuto, _iAutoTimes, true);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow , _bIsTurbo, _bIsAuto, _iAutoTimes, true);
             m_GameTextScp.jeu(msg.periode.ToString());
             m_GameTextScp.jew(msg.periode.ToString());
 
@@ -880,7 +880,7 @@ namespace CyroZo
 
         void OnBetChanged(SC_SUBS_BROAD_CHANGE_BET msg)
         {
-            RenteZo<SoundManager>.GetInstance().caz<be>(be.FIVEDRAGON_CREDIT_CHANGE);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
             // The broadcast bet is in tenths per line; the displayed total multiplies by line
             // count.
             this._iBetCount = (float)msg.bet / 10f;
@@ -991,7 +991,7 @@ namespace CyroZo
 
                   // If reels are still moving in the base or free game, leaving is deferred until
                   // the scroll finishes so the result can play out.
-                  if (m_ScrollWhirlScp.jcj() != UICyroZoScrollWhirlScp.a.Idle)
+                  if (m_ScrollWhirlScp.CurWhirlStatus != UICyroZoScrollWhirlScp.enScrollStatus.None)
                   {
                       if (ixh() == GameState.enGameState_In_CommonGame || ixh() == GameState.enGameState_In_SmallGame )
                       {

@@ -49,7 +49,7 @@ namespace CyroZo
 
             // Button input is switched off before any view changes; each branch below turns it
             // back on as needed.
-            m_GameButtonScp.ipr(false);
+            m_GameButtonScp.ShowGambleButton(false);
 
             // 横竖屏显示开关
             m_MainGameRoot.SetActive(false);
@@ -73,7 +73,7 @@ namespace CyroZo
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame: //正常旋转游戏界面显示
                     // 切换背景
-                    RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_DRAGON);
+                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
                     m_MainGameRoot.SetActive(true);
                     // The parent object is activated as well, because a root stays invisible while
                     // its parent is inactive even with its own flag set.
@@ -86,7 +86,7 @@ namespace CyroZo
                     m_GameButtonScp.iqs(true);
                     break;
                 case GameState.enGameState_In_SmallGame://免费旋转显示
-                    RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_FREEGAME);
+                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME);
                     m_FreeGameRoot.SetActive(true);
                     m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                     if (m_FreeGameRootV != null)
@@ -106,17 +106,17 @@ namespace CyroZo
                     }
                     // The selection music plays only when jay() is true; otherwise the current
                     // background track keeps playing.
-                    if (jay()) { RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_CHOOSEDRAGON); }
+                    if (jay()) { RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON); }
                     break;
                 case GameState.enGameState_In_TURNOVER_DRAGON:
-                    RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_GAMBLE);
+                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE);
                     // The jackpot view has no vertical counterpart, so only one root is switched
                     // on here.
                     m_JackpotRoot.SetActive(true);
                     m_JackpotScp.ivq();
                     break;
                 case GameState.enGameState_In_GAMBLE: // 玩赌大小的示界面
-                    RenteZo<SoundManager>.GetInstance().cbi(be.FIVEDRAGON_BG_DRAGON);
+                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
                     jba();
                     break;
                 default:
@@ -143,7 +143,7 @@ namespace CyroZo
             if (m_GambleScp != null)
             {
                 m_GambleScp.iuc(result.cardHistory);
-                m_GambleScp.iud((jh)result.selectNextCardSuit, result.cardValue);
+                m_GambleScp.iud((enCardSelect)result.selectNextCardSuit, result.cardValue);
                 // The gamble amount from the server is divided by ixm() before oj.bhsx() formats
                 // it. The two buttons show double and four times that value; for example 5 gives
                 // 10 and 20.
@@ -254,7 +254,7 @@ namespace CyroZo
             // the confirm box.
             if (ixa() && GetGameStatus() == GameState.enGameState_In_SmallGame)
             {
-                jam(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                jam(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             // A second click while the confirm box is open closes it instead of stacking another
@@ -270,7 +270,7 @@ namespace CyroZo
                 UIMessageBoxPage component = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (component != null)
                 {
-                    component.ccp(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), new nh(jbm));
+                    component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(jbm));
                 }
             }
         }
@@ -353,7 +353,7 @@ namespace CyroZo
             if (RenteZo<LocManager>.HasInstance())
             {
                 // HasInstance is checked so that shutdown does not create a LocManager.
-                RenteZo<LocManager>.GetInstance().bvq<oh>();
+                RenteZo<LocManager>.GetInstance().Remove<FiveDragonNewLoc>();
             }
             if (m_WhrilScp != null)
             {
@@ -374,19 +374,19 @@ namespace CyroZo
             {
                 // Every scroll event is unsubscribed with the same method it was subscribed with.
                 // Any handler left attached would keep this destroyed object reachable.
-                m_ScrollWhirlScp.onScrollStatusChangeEvent -= new UICyroZoScrollWhirlScp.e(this.izo);
-                m_ScrollWhirlScp.onScrollWinEvent -= new UICyroZoScrollWhirlScp.f(this.jan);
-                m_ScrollWhirlScp.onRedBagFlyEvent -= new UICyroZoScrollWhirlScp.g(this.jbg);
-                m_ScrollWhirlScp.onPlayRechargedEvent -= new UICyroZoScrollWhirlScp.h(this.jbh);
-                m_ScrollWhirlScp.onPlayScrollAniEvent -= new UICyroZoScrollWhirlScp.i(this.jbe);
-                m_ScrollWhirlScp.onPlaySound -= new UICyroZoScrollWhirlScp.j(this.jbi);
+                m_ScrollWhirlScp.onScrollStatusChangeEvent -= new UICyroZoScrollWhirlScp.OnScrollStatusChangeEvent(this.izo);
+                m_ScrollWhirlScp.onScrollWinEvent -= new UICyroZoScrollWhirlScp.OnScrollWinEvent(this.jan);
+                m_ScrollWhirlScp.onRedBagFlyEvent -= new UICyroZoScrollWhirlScp.OnRedBagFlyEvent(this.jbg);
+                m_ScrollWhirlScp.onPlayRechargedEvent -= new UICyroZoScrollWhirlScp.OnPlayRechargedEvent(this.jbh);
+                m_ScrollWhirlScp.onPlayScrollAniEvent -= new UICyroZoScrollWhirlScp.OnPlayScrollAniEvent(this.jbe);
+                m_ScrollWhirlScp.onPlaySound -= new UICyroZoScrollWhirlScp.OnPlaySound(this.jbi);
                 m_ScrollWhirlScp.onPlayLianhuaEvent -= new Action<bool>(this.OnPlayLianhua);
                 m_ScrollWhirlScp.onSetLianhuaValueEvent -= new Action<int, char>(this.OnSetLianhuaValue);
                 m_ScrollWhirlScp.onStopFrameAniEvent -= new Action(this.izm);
             }
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.onPlayScrollAniEvent -= new UICyroZoScrollWhirlScp.i(this.jbf);
+                m_ScrollWhirlScpV.onPlayScrollAniEvent -= new UICyroZoScrollWhirlScp.OnPlayScrollAniEvent(this.jbf);
             }
             _sKnickReason = null;
         }
@@ -663,11 +663,11 @@ namespace CyroZo
             this.m_JackpotScp.ivo();
             if (this.m_ScrollWhirlScp != null)
             {
-                this.m_ScrollWhirlScp.jcp();
+                this.m_ScrollWhirlScp.MyStopAni();
             }
             if (this.m_ScrollWhirlScpV != null)
             {
-                this.m_ScrollWhirlScpV.jcp();
+                this.m_ScrollWhirlScpV.MyStopAni();
             }
             if (this.m_SelectDragonPage != null)
             {
@@ -886,14 +886,14 @@ namespace CyroZo
             }
             if (m_FreeLianhuaRoot != null) { this.m_FreeLianhuaRoot.SetActive(false); }
             if (m_FreeLianhuaRootV != null) { this.m_FreeLianhuaRootV.SetActive(false); }
-            this.m_ScrollWhirlScp.jcm(izb(msg.iLineBolck), (msg.RedEnvelopeTimes > 1));
-            this.m_ScrollWhirlScp.jcn(msg.winPayLineInfo, this._lCurTotalWin, num);
-            this.m_ScrollWhirlScp.jcl(msg.timestamp, _bIsTurbo);
+            this.m_ScrollWhirlScp.MyNetShowLine(izb(msg.iLineBolck), (msg.RedEnvelopeTimes > 1));
+            this.m_ScrollWhirlScp.MySetPayLineInfo(msg.winPayLineInfo, this._lCurTotalWin, num);
+            this.m_ScrollWhirlScp.MyUseAniWhirlMain(msg.timestamp, _bIsTurbo);
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.jcm(izb(msg.iLineBolck), (msg.RedEnvelopeTimes > 1));
-                m_ScrollWhirlScpV.jcn(msg.winPayLineInfo, this._lCurTotalWin, num);
-                m_ScrollWhirlScpV.jcl(msg.timestamp, _bIsTurbo);
+                m_ScrollWhirlScpV.MyNetShowLine(izb(msg.iLineBolck), (msg.RedEnvelopeTimes > 1));
+                m_ScrollWhirlScpV.MySetPayLineInfo(msg.winPayLineInfo, this._lCurTotalWin, num);
+                m_ScrollWhirlScpV.MyUseAniWhirlMain(msg.timestamp, _bIsTurbo);
             }
             this._bIsFreeGameAdd = msg.bAddSmallGame;
             if (msg.bHaveJackPot == 0)

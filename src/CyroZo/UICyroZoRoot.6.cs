@@ -34,7 +34,7 @@ namespace CyroZo
         private void OnGetSetAmuoTimes(SC_SUBS_SET_AUTO_TIMES data)
         {
             SetAutoTimes(data.autoTimes);
-            m_GameButtonScp.SetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes,true);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes,true);
             m_GameButtonScp.BeginAutoScrollClickLogic(true);
             RefreshMySelfStatus(true);
         }
@@ -43,7 +43,7 @@ namespace CyroZo
         {
             SetAutoTimes(autoTime);
             SetButtonState(true);
-            m_GameButtonScp.SetState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
 
         #region Animation Sence
@@ -75,7 +75,7 @@ namespace CyroZo
             }
 
 			// The free-game sound plays even when neither animator exists.
-			RenteZo<SoundManager>.GetInstance().PlayAudio2D(FIVEDRAGONCONST.emAudioKey.FIVEDRAGON_WIN_REDBAG_FREEGAME);
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }
 
         internal void OnFreeGameBgViewAll(int bgIndex,int fgIndex)
@@ -152,13 +152,13 @@ namespace CyroZo
                 {
                     StopAutoAndShowbutton_Auto();
                 }
-                OnError(RenteZo<LocManager>.GetInstance().GetText(LocalString.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                OnError(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return false;
             }
 
             // The buttons switch to the spinning state before the request is sent, so the player
             // cannot start a second spin.
-            m_GameButtonScp.SetState(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetSpin(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 
             // Each accepted auto spin uses up one count. When the count is already zero or below,
             // it is clamped to zero and auto-play ends, but this spin still goes out with bIsAuto

@@ -90,7 +90,7 @@ namespace CyroZo
 				t.m_GambleScp.OnShowResult();
 				t.OnAfterCalcGamble();
 				t.ChangeToNewState(GameState.enGameState_In_CommonGame);
-				t.m_GameTextScp.SetGambleGetText(CyroZoConst.GetGambleGradeText(t._lGambleAmount / t.InverseUnitPrice()));
+				t.m_GameTextScp.SetGambleGetText(oj.bhsx(t._lGambleAmount / t.InverseUnitPrice()));
 				t.ResetMethodFinish_GameState2();
 			}
 		}

@@ -174,22 +174,22 @@ namespace CyroZo
         {
             // The spin button is refreshed only while the reel waits to start during the common
             // game.
-            if (UICyroZoScrollWhirlScp.ScrollState.ScrollWaitingStart == m_ScrollWhirlScp.jcj() && GameState.enGameState_In_CommonGame == GetCurGameState())
+            if (UICyroZoScrollWhirlScp.enScrollStatus.None == m_ScrollWhirlScp.CurWhirlStatus && GameState.enGameState_In_CommonGame == GetCurGameState())
             {
                 if (CanStartScroll())
                 {
-                    m_GameButtonScp.iqn(false, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+                    m_GameButtonScp.SetSpin(false, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
                 }
             }
-            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.ScrollState.Scrolling)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Scrolling)
             {
                 if (null != m_ScrollWhirlScp)
                 {
-                    m_ScrollWhirlScp.jcq();
+                    m_ScrollWhirlScp.MyShowScrollWin();
                 }
                 if (null != m_ScrollWhirlScpV)
                 {
-                    m_ScrollWhirlScpV.jcq();
+                    m_ScrollWhirlScpV.MyShowScrollWin();
                 }
                 // Both reels are stopped locally, but the stop request goes to the server only for
                 // the player's own spin.
@@ -198,7 +198,7 @@ namespace CyroZo
                     SendStopScroll();
                 }
             }
-            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.ScrollState.ScrollEnd)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.ScrollEnd)
             {
                 if (null != m_ScrollWhirlScp)
                 {
@@ -209,7 +209,7 @@ namespace CyroZo
                     m_ScrollWhirlScpV.jcr();
                 }
             }
-            else if (m_ScrollWhirlScp.jcj() == UICyroZoScrollWhirlScp.ScrollState.Settlement)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Settlement)
             {
                 // Settlement halts the frame animations on both orientations before the reels
                 // settle.
@@ -223,11 +223,11 @@ namespace CyroZo
                 }
                 if (null != m_ScrollWhirlScp)
                 {
-                    m_ScrollWhirlScp.jcs();
+                    m_ScrollWhirlScp.MySkipScrollAni();
                 }
                 if (null != m_ScrollWhirlScpV)
                 {
-                    m_ScrollWhirlScpV.jcs();
+                    m_ScrollWhirlScpV.MySkipScrollAni();
                 }
             }
         }
@@ -456,12 +456,12 @@ namespace CyroZo
         internal void MyStart()
         {
             GameId = 17.ToString();
-            RenteZo<LocManager>.GetInstance().Init<LocTable>();
+            RenteZo<LocManager>.GetInstance().Init<FiveDragonNewLoc>();
             NetWorkManager.AddLogicSeqGetter(DoGetOut);
             RenteZo<GameManager>.GetInstance().bfo(FunctionType.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().caq(mr.a.FiveDragonNew, typeof(SoundId));
-            RenteZo<SoundManager>.GetInstance().cat<SoundId>(SoundId.FIVEDRAGON_BG_DRAGON, true);
+            RenteZo<SoundManager>.GetInstance().addDicSound(mr.a.FiveDragonNew, typeof(SFXFiveDragon));
+            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_BG_DRAGON, true);
 
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
@@ -508,7 +508,7 @@ namespace CyroZo
         internal void RefreshButtons()
         {
             m_GameButtonScp.iqo(true);
-            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             // Auto play resumes only while auto spins remain.
             if (_iAutoTimes > 0)
             {
@@ -636,11 +636,11 @@ namespace CyroZo
             m_JackpotScp.ivo();
             if (null != m_ScrollWhirlScp)
             {
-                m_ScrollWhirlScp.jcp();
+                m_ScrollWhirlScp.MyStopAni();
             }
             if (null != m_ScrollWhirlScpV)
             {
-                m_ScrollWhirlScpV.jcp();
+                m_ScrollWhirlScpV.MyStopAni();
             }
             if (null != m_SelectDragonPage)
             {
@@ -683,7 +683,7 @@ namespace CyroZo
                 // name is silent.
                 if (0 <= data && data <= 4)
                 {
-                    RenteZo<SoundManager>.GetInstance().caz<SoundId>(SoundId.FIVEDRAGON_GAMBLE_WIN);
+                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN);
                 }
             }
         }
@@ -752,17 +752,17 @@ namespace CyroZo
             m_GameTextScp.jey(System.Convert.ToInt64(_iBetCount * _iLineCount));
             m_PlayerInfoScp.iwm(System.Convert.ToInt64(_iBetCount * _iLineCount * GetBetRate()));
             string[,] bit = TransferBoardData(data.iLineBolck);
-            m_ScrollWhirlScp.jcm(bit, false);
-            m_ScrollWhirlScp.jcn(data.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
-            m_ScrollWhirlScp.jcl(data.timestamp, _bIsTurbo);
+            m_ScrollWhirlScp.MyNetShowLine(bit, false);
+            m_ScrollWhirlScp.MySetPayLineInfo(data.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
+            m_ScrollWhirlScp.MyUseAniWhirlMain(data.timestamp, _bIsTurbo);
 
             // The vertical reel is optional and mirrors the horizontal reel's board, pay lines and
             // timing.
             if (null != m_ScrollWhirlScpV)
             {
-                m_ScrollWhirlScpV.jcm(bit, false);
-                m_ScrollWhirlScpV.jcn(data.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
-                m_ScrollWhirlScpV.jcl(data.timestamp, _bIsTurbo);
+                m_ScrollWhirlScpV.MyNetShowLine(bit, false);
+                m_ScrollWhirlScpV.MySetPayLineInfo(data.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
+                m_ScrollWhirlScpV.MyUseAniWhirlMain(data.timestamp, _bIsTurbo);
             }
 
             _bIsJackpotWIll = data.bHaveJackPot;
@@ -773,7 +773,7 @@ namespace CyroZo
                 PreEnterFreeGame();
             }
 
-            m_GameButtonScp.iqn(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
+            m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
             m_GameTextScp.jeu(data.periode.ToString());
             m_GameTextScp.jew(data.periode.ToString());
 

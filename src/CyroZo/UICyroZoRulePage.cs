@@ -45,7 +45,7 @@ namespace CyroZo
 			}
 			// The gamble pages only exist for the dragon game type. They are destroyed at once and
 			// the fields are nulled, so later enables skip them.
-			if (!UICyroZoRoot.Get().IsCurrentGameTypeForDragon())
+			if (!UICyroZoRoot.GetInstance().IsCurrentGameTypeForDragon())
 			{
 				if ((UnityEngine.Object)m_GamblePage != (UnityEngine.Object)null)
 				{
@@ -90,8 +90,8 @@ namespace CyroZo
 
 		private void _OnClickRuleCloseButton()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayClickSound(enSoundType.FIVEDRAGON_CLICK);
-			UICyroZoRoot.Get().DoExitRule();
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CLICK);
+			UICyroZoRoot.GetInstance().DoExitRule();
 		}
 
 		private void _onWaittingFroWhirlScpDone(UIWhirlScp.DRAG_WHIRL_TYPE ctype)

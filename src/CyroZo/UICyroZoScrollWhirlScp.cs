@@ -59,14 +59,14 @@ namespace CyroZo {
         /// <param name="iIndex"></param>
         /// <param name="enSelect"></param>
         /// <returns></returns>
-        internal delegate bool OnPlayScrollAniEvent(int iIndex, UICyroZoFrameAnimation.enType enSelect);
+        internal delegate bool OnPlayScrollAniEvent(int iIndex, UICyroZoFrameAnimation.AniType enSelect);
         internal OnPlayScrollAniEvent onPlayScrollAniEvent = null;
 
         /// <summary>
         /// 委派，當該轉軸播放遊戲音效時。
         /// </summary>
         /// <param name="enGameSound"></param>
-        internal delegate void OnPlaySound(Enum_GameSound enGameSound, bool bIsPlayByWhirl = false);
+        internal delegate void OnPlaySound(SFXFiveDragon enGameSound, bool bIsPlayByWhirl = false);
         internal OnPlaySound onPlaySound = null;
 
         /// <summary>
@@ -429,7 +429,7 @@ namespace CyroZo {
                     mWinText.gameObject.SetActive(true);
                     mWinText.text = StringTools.SplitWithCommaFormatting(MyCalCurAllWinScore(_curWinPayLineInfo[iNowIndex]));
 
-                    Color mColor = CyroZoConst.winlineColor[iNowIndex % CyroZoConst.winlineColor.Length];
+                    Color mColor = oj.bwx[iNowIndex % oj.bwx.Length];
                     for (int i = 0; i < mScrolls.Length; i++)
                     {
                         if (iWinOneSet[iNowIndex, i] != -1)
@@ -520,7 +520,7 @@ namespace CyroZo {
                 yield return new WaitForSeconds(0.5f);
             }
 
-            int iWinLineSetNum = Mathf.Min(_curWinPayLineInfo.Length, CyroZoConst.maxLineCount);
+            int iWinLineSetNum = Mathf.Min(_curWinPayLineInfo.Length, oj.bvd);
             int[,] iWinOneSet = new int[iWinLineSetNum, 5];
 
             string sWildStr = _sWildStr;
@@ -532,9 +532,9 @@ namespace CyroZo {
 
             enPlayScrollAni enNowPlayAni = enPlayScrollAni.None;
             for (int iNowIndex = 0; iNowIndex < iWinLineSetNum
-                && 0 < _curWinPayLineInfo[iNowIndex].iLineNum && _curWinPayLineInfo[iNowIndex].iLineNum < CyroZoConst.winlineInfo.Length; iNowIndex++)
+                && 0 < _curWinPayLineInfo[iNowIndex].iLineNum && _curWinPayLineInfo[iNowIndex].iLineNum < OgUtils.PowerHexMap.Length; iNowIndex++)
             {
-                int[] lineInfo = CyroZoConst.winlineInfo[_curWinPayLineInfo[iNowIndex].iLineNum];
+                int[] lineInfo = OgUtils.PowerHexMap[_curWinPayLineInfo[iNowIndex].iLineNum];
                 bool mPreIsMatch = true;
 
                 // 連線中斷後的圖示不再演出
@@ -618,21 +618,21 @@ namespace CyroZo {
         /// <param name="enPlayAni"></param>
         private void MyPlayScrollSound(enPlayScrollAni enPlayAni)
         {
-            Enum_GameSound enSound = Enum_GameSound.FIVEDRAGON_NONE;
+            Enum_GameSound enSound = SFXFiveDragon.FIVEDRAGON_NONE;
             switch (enPlayAni)
             {
                 case enPlayScrollAni.None:
                 case enPlayScrollAni.Flicker:
-                    enSound = Enum_GameSound.FIVEDRAGON_WIN_LINE;
+                    enSound = SFXFiveDragon.FIVEDRAGON_WIN_LINE;
                     break;
                 case enPlayScrollAni.Frame:
-                    enSound = Enum_GameSound.FIVEDRAGON_WIN_MEDIUM;
+                    enSound = SFXFiveDragon.FIVEDRAGON_WIN_MEDIUM;
                     break;
                 case enPlayScrollAni.Dragon:
-                    enSound = Enum_GameSound.FIVEDRAGON_WIN_WILD_FREEGAME;
+                    enSound = SFXFiveDragon.FIVEDRAGON_WIN_WILD_FREEGAME;
                     break;
                 case enPlayScrollAni.Coin:
-                    enSound = Enum_GameSound.FIVEDRAGON_SCATTER_HAVE;
+                    enSound = SFXFiveDragon.FIVEDRAGON_SCATTER_HAVE;
                     break;
                 default:
                     break;
@@ -721,11 +721,11 @@ namespace CyroZo {
             {
                 if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
                 {
-                    onPlaySound(Enum_GameSound.WHIRL_END_FREE, false);
+                    onPlaySound(SFXFiveDragon.WHIRL_END_FREE, false);
                 }
                 else
                 {
-                    onPlaySound(Enum_GameSound.FIVEDRAGON_WHIRL_END, false);
+                    onPlaySound(SFXFiveDragon.FIVEDRAGON_WHIRL_END, false);
                 }
             }
 
@@ -825,11 +825,11 @@ namespace CyroZo {
             // the counts while it fills the reels.
             MySetSymbolPool();
             //設定轉軸
-            MyUseScrollSetInfo(m_ScrollOne, Enum_ReelKinds.KEY_REEL1);
-            MyUseScrollSetInfo(m_ScrollTwo, Enum_ReelKinds.KEY_REEL2);
-            MyUseScrollSetInfo(m_ScrollThree, Enum_ReelKinds.KEY_REEL3);
-            MyUseScrollSetInfo(m_ScrollFour, Enum_ReelKinds.KEY_REEL4);
-            MyUseScrollSetInfo(m_ScrollFive, Enum_ReelKinds.KEY_REEL5);
+            MyUseScrollSetInfo(m_ScrollOne, DragonReel.KEY_REEL1);
+            MyUseScrollSetInfo(m_ScrollTwo, DragonReel.KEY_REEL2);
+            MyUseScrollSetInfo(m_ScrollThree, DragonReel.KEY_REEL3);
+            MyUseScrollSetInfo(m_ScrollFour, DragonReel.KEY_REEL4);
+            MyUseScrollSetInfo(m_ScrollFive, DragonReel.KEY_REEL5);
             MyUseScrollWinBoxHide();
         }
 
@@ -842,7 +842,7 @@ namespace CyroZo {
             // When the pool array is missing, the dictionary stays empty. The filler loop in
             // MyUseScrollSetInfo then never finds a symbol with a positive count and keeps
             // looping.
-            Dragon_SymbolPoolNewItem[] cPoolItems = RenteZo<LocManager>.GetInstance().GetGame<LocManager_Gmg>().GetSymbolPoolArrary();
+            Dragon_SymbolPoolNewItem[] cPoolItems = RenteZo<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetSymbolPool();
             if (cPoolItems == null)
             {
                 Debug.LogError("Get symbol pool error !!!!!");
@@ -863,9 +863,9 @@ namespace CyroZo {
         /// </summary>
         /// <param name="target"></param>
         /// <param name="enReel"></param>
-        private void MyUseScrollSetInfo(ScrollRect target, Enum_ReelKinds enReel)
+        private void MyUseScrollSetInfo(ScrollRect target, DragonReel enReel)
         {
-            Dragon_ReelProbabilityNewItem cReelData = RenteZo<LocManager>.GetInstance().GetGame<LocManager_Gmg>().GetReelProbability(enReel);
+            Dragon_ReelProbabilityNewItem cReelData = RenteZo<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetReelProbability(enReel);
             if (cReelData == null)
             {
                 return;
@@ -947,7 +947,7 @@ namespace CyroZo {
                     {
                         // The random index covers GetSymbolIconCount, but it reads
                         // _symbolSortName, so that array must be at least that long.
-                        int iSymbolIndex = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetGame<LocManager_Gmg>().GetSymbolIconCount());
+                        int iSymbolIndex = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetSymbolCount());
                         sSymbol = _symbolSortName[iSymbolIndex];
                         if (_symbolPoolDataDic.ContainsKey(sSymbol))
                         {
@@ -1039,15 +1039,15 @@ namespace CyroZo {
             // different filler sequence.
             int seed = BitConverter.ToInt32(System.Guid.NewGuid().ToByteArray(), 0);
             _rdmNum = new System.Random(seed);
-            LocManager_Gmg cLoc_Manager_Gmg = RenteZo<LocManager>.GetInstance().GetGame<LocManager_Gmg>();
-            _symbolSortName = cLoc_Manager_Gmg.GetSymbolIconNameArrary();
+            FiveDragonNewLoc cLoc_Manager_Gmg = RenteZo<LocManager>.GetInstance().Get<FiveDragonNewLoc>();
+            _symbolSortName = cLoc_Manager_Gmg.GetSymbolShorthands();
             _symbolToIconDataDic = new Dictionary<string, SymbolIconItem>();
             _symbolPoolDataDic = new Dictionary<string, SymbolPoolData>();
             _scrollIconDic = new Dictionary<string, Sprite>();
             _curTweenerList = new List<Tweener>();
             //滾動圖示資料------------------------------------------------------------------------------
-            Enum_SlotKinds enFirst = Enum_SlotKinds.KEY_Phoenix;
-            int iRows = cLoc_Manager_Gmg.GetSymbolIconCount();
+            DragonType enFirst = DragonType.KEY_Phoenix;
+            int iRows = cLoc_Manager_Gmg.GetSymbolCount();
             for (int i = 0; i < iRows; i++)
             {
                 try
@@ -1056,7 +1056,7 @@ namespace CyroZo {
                     // The enum values from KEY_Phoenix onward are assumed to be contiguous for
                     // GetSymbolIconCount entries. A bad row is logged and skipped, so that symbol
                     // later has no sprite.
-                    string[] spriteListInfo = cLoc_Manager_Gmg.GetSymbolIconArrary((enFirst + i));
+                    string[] spriteListInfo = cLoc_Manager_Gmg.GetSymbolData((enFirst + i));
                     //ID、MainReel、BonusReel、WolfExtra、WolfRed、TigerExtra、TigerBlue、TigerYellow、HexSymbolCode
                     mSymbolProData.mMainReel = spriteListInfo[1];
                     mSymbolProData.mBonusReel = spriteListInfo[2];
@@ -1108,13 +1108,13 @@ namespace CyroZo {
             }
 
             //取得固定圖示
-            _sPhoenix = cLoc_Manager_Gmg.GetSymbolIconArrary(Enum_SlotKinds.KEY_Phoenix)[0];
-            _sFish = cLoc_Manager_Gmg.GetSymbolIconArrary(Enum_SlotKinds.KEY_Fish)[0];
-            _sKirin = cLoc_Manager_Gmg.GetSymbolIconArrary(Enum_SlotKinds.KEY_Kirin)[0];
-            _sTurtle = cLoc_Manager_Gmg.GetSymbolIconArrary(Enum_SlotKinds.KEY_Turtle)[0];
-            _sScatter = cLoc_Manager_Gmg.GetSymbolIconArrary(Enum_SlotKinds.KEY_Scatter)[0];
-            _sRedEnvelope = cLoc_Manager_Gmg.GetSymbolIconArrary(Enum_SlotKinds.KEY_RedEnvelope)[0];
-            _sWildStr = cLoc_Manager_Gmg.GetSymbolIconArrary(Enum_SlotKinds.KEY_Wild)[0];
+            _sPhoenix = cLoc_Manager_Gmg.GetSymbolData(DragonType.KEY_Phoenix)[0];
+            _sFish = cLoc_Manager_Gmg.GetSymbolData(DragonType.KEY_Fish)[0];
+            _sKirin = cLoc_Manager_Gmg.GetSymbolData(DragonType.KEY_Kirin)[0];
+            _sTurtle = cLoc_Manager_Gmg.GetSymbolData(DragonType.KEY_Turtle)[0];
+            _sScatter = cLoc_Manager_Gmg.GetSymbolData(DragonType.KEY_Scatter)[0];
+            _sRedEnvelope = cLoc_Manager_Gmg.GetSymbolData(DragonType.KEY_RedEnvelope)[0];
+            _sWildStr = cLoc_Manager_Gmg.GetSymbolData(DragonType.KEY_Wild)[0];
         }
 
 
@@ -1135,7 +1135,7 @@ namespace CyroZo {
 
             if (_curWinSymbol[iIndex, iHitIndex] == _sPhoenix)
             {
-                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.enType.Bird))
+                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.AniType.Bird))
                 {
                     HideSpcialCount(iIndex, iHitIndex);
                     mResult = enPlayScrollAni.Frame;
@@ -1143,7 +1143,7 @@ namespace CyroZo {
             }
             else if (_curWinSymbol[iIndex, iHitIndex] == _sFish)
             {
-                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.enType.Fish))
+                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.AniType.Fish))
                 {
                     HideSpcialCount(iIndex, iHitIndex);
                     mResult = enPlayScrollAni.Frame;
@@ -1151,7 +1151,7 @@ namespace CyroZo {
             }
             else if (_curWinSymbol[iIndex, iHitIndex] == _sKirin)
             {
-                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.enType.Lion))
+                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.AniType.Lion))
                 {
                     HideSpcialCount(iIndex, iHitIndex);
                     mResult = enPlayScrollAni.Frame;
@@ -1159,7 +1159,7 @@ namespace CyroZo {
             }
             else if (_curWinSymbol[iIndex, iHitIndex] == _sRedEnvelope)
             {
-                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.enType.RedBag))
+                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.AniType.RedBag))
                 {
                     HideSpcialCount(iIndex, iHitIndex);
                 }
@@ -1169,7 +1169,7 @@ namespace CyroZo {
             }
             else if (_curWinSymbol[iIndex, iHitIndex] == _sTurtle)
             {
-                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.enType.Tortoise))
+                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.AniType.Tortoise))
                 {
                     HideSpcialCount(iIndex, iHitIndex);
                     mResult = enPlayScrollAni.Frame;
@@ -1177,7 +1177,7 @@ namespace CyroZo {
             }
             else if (_curWinSymbol[iIndex, iHitIndex] == _sScatter)
             {
-                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.enType.Coin))
+                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.AniType.Coin))
                 {
                     HideSpcialCount(iIndex, iHitIndex);
                     // 中間三個轉軸才有充值效果
@@ -1200,7 +1200,7 @@ namespace CyroZo {
             }
             else if (_curWinSymbol[iIndex, iHitIndex] == _sWildStr)
             {
-                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.enType.Dragon))
+                if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.AniType.Dragon))
                 {
                     HideSpcialCount(iIndex, iHitIndex);
                     if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
@@ -1250,11 +1250,11 @@ namespace CyroZo {
                 {
                     if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
                     {
-                        onPlaySound(Enum_GameSound.WHIRL_START_FREE, true);
+                        onPlaySound(SFXFiveDragon.WHIRL_START_FREE, true);
                     }
                     else
                     {
-                        onPlaySound(Enum_GameSound.FIVEDRAGON_WHIRL_START, true);
+                        onPlaySound(SFXFiveDragon.FIVEDRAGON_WHIRL_START, true);
                     }
                 }
 
@@ -1406,13 +1406,13 @@ namespace CyroZo {
             {
                 iPLineListIndex = 0;
                 for (int iLinIndex = 0; iLinIndex < _curWinPayLineInfo.Length
-                    && 0 < _curWinPayLineInfo[iLinIndex].iLineNum && _curWinPayLineInfo[iLinIndex].iLineNum < CyroZoConst.winlineInfo.Length
-                    && iLinIndex < CyroZoConst.maxLineCount; iLinIndex++)
+                    && 0 < _curWinPayLineInfo[iLinIndex].iLineNum && _curWinPayLineInfo[iLinIndex].iLineNum < OgUtils.PowerHexMap.Length
+                    && iLinIndex < oj.bvd; iLinIndex++)
                 {
-                    int[] lineInfo = CyroZoConst.winlineInfo[_curWinPayLineInfo[iLinIndex].iLineNum];
+                    int[] lineInfo = OgUtils.PowerHexMap[_curWinPayLineInfo[iLinIndex].iLineNum];
                     // The color index resets on every full pass and moves forward in step with
                     // each shown line, wrapping around at the end of the color table.
-                    Color mResColor = CyroZoConst.winlineColor[iPLineListIndex];
+                    Color mResColor = oj.bwx[iPLineListIndex];
                     if (_curWinPayLineInfo[iLinIndex] != null && m_WinValueText != null && 0 <= iLinIndex && iLinIndex < m_WinValueText.Length)
                     {
                         // The score text slot is picked by the line's row on the first reel, but
@@ -1434,7 +1434,7 @@ namespace CyroZo {
 
                     m_WinValueText[lineInfo[0]].text = string.Empty;
                     HideWinLine();
-                    iPLineListIndex = (iPLineListIndex + 1) >= CyroZoConst.winlineColor.Length ? 0 : iPLineListIndex + 1;
+                    iPLineListIndex = (iPLineListIndex + 1) >= oj.bwx.Length ? 0 : iPLineListIndex + 1;
                     yield return new WaitForSeconds(0.3f);
                 }
             }
@@ -1457,14 +1457,14 @@ namespace CyroZo {
                     }
                 }
                 //顯示中獎線
-                int[] lineInfo = CyroZoConst.winlineInfo[cPayLineData.iLineNum];
+                int[] lineInfo = OgUtils.PowerHexMap[cPayLineData.iLineNum];
                 bool bIsPreMatch = true;
                 /******** init (Won head of winning sequence) *******/
-                m_WinLineItem[lineInfo[0]].MyStart(color, UIGame17WinLineItem.enWinLinePosition.LongLine, UIGame17WinLineItem.enWinLineScrollDirect.LeftMid, -1);
+                m_WinLineItem[lineInfo[0]].MyStart(color, UIGame17WinLineItem.EnWinLineType.LongLine, UIGame17WinLineItem.WinNumType.LeftMid, -1);
                 /******** mid (Middle of winning sequence)  *******/
-                UIGame17WinLineItem.enWinLineScrollDirect enOldDirect = UIGame17WinLineItem.enWinLineScrollDirect.None;
-                UIGame17WinLineItem.enWinLinePosition enLinePosType = UIGame17WinLineItem.enWinLinePosition.None;
-                UIGame17WinLineItem.enWinLinePosition enNowPosition = UIGame17WinLineItem.enWinLinePosition.None;
+                UIGame17WinLineItem.WinNumType enOldDirect = UIGame17WinLineItem.WinNumType.None;
+                UIGame17WinLineItem.EnWinLineType enLinePosType = UIGame17WinLineItem.EnWinLineType.None;
+                UIGame17WinLineItem.EnWinLineType enNowPosition = UIGame17WinLineItem.EnWinLineType.None;
                 for (int i = 1; i < lineInfo.Length; i++)
                 {
                     // A win line item exists for each cell: reel * 3 + row in line-table order, up
@@ -1475,7 +1475,7 @@ namespace CyroZo {
                     // A row difference from -1 to 1 maps to direction values 2 to 4 for the
                     // current cell, and 8 minus the difference gives the matching exit direction 7
                     // to 9 on the previous cell.
-                    enOldDirect = (UIGame17WinLineItem.enWinLineScrollDirect)(3 + iScrollDirect);
+                    enOldDirect = (UIGame17WinLineItem.WinNumType)(3 + iScrollDirect);
 
                     bool mSpecialWildWinBox = false;
 
@@ -1496,22 +1496,22 @@ namespace CyroZo {
 
                     if (mSpecialWildWinBox)
                     {
-                        enLinePosType = UIGame17WinLineItem.enWinLinePosition.LongLine;
+                        enLinePosType = UIGame17WinLineItem.EnWinLineType.LongLine;
                         m_WinLineItem[iNowIndex].MyStart(color, enLinePosType, enOldDirect, -1);
                         enNowPosition = m_WinLineItem[iForIndex].GetPosition();
-                        m_WinLineItem[iForIndex].MyStart(color, enNowPosition, (UIGame17WinLineItem.enWinLineScrollDirect)(8 - iScrollDirect), -1);
+                        m_WinLineItem[iForIndex].MyStart(color, enNowPosition, (UIGame17WinLineItem.WinNumType)(8 - iScrollDirect), -1);
                         m_WinLineItem[iForIndex].MyEnd();
                     }
                     else
                     {
-                        m_WinLineItem[iForIndex].MyStart(color, enLinePosType, UIGame17WinLineItem.enWinLineScrollDirect.RightMid, cPayLineData.iLineNum);
+                        m_WinLineItem[iForIndex].MyStart(color, enLinePosType, UIGame17WinLineItem.WinNumType.RightMid, cPayLineData.iLineNum);
                         // The line is closed at the last matching cell and the method returns, so
                         // the final end cap below is only drawn when all five reels match.
                         return;
                     }
                 }
 
-                m_WinLineItem[lineInfo[4] + (4 * 3)].MyStart(color, enLinePosType, UIGame17WinLineItem.enWinLineScrollDirect.RightMid, cPayLineData.iLineNum);
+                m_WinLineItem[lineInfo[4] + (4 * 3)].MyStart(color, enLinePosType, UIGame17WinLineItem.WinNumType.RightMid, cPayLineData.iLineNum);
             }
             catch (Exception e)
             {
@@ -1667,7 +1667,7 @@ namespace CyroZo {
                     if (target == m_ScrollOne)
                     {
                         // The spin-start sound is stopped here, just as the first reel settles.
-                        RenteZo<SoundManager>.GetInstance().StopSoundEffect(Enum_GameSound.FIVEDRAGON_WHIRL_START);
+                        RenteZo<SoundManager>.GetInstance().StopSound(SFXFiveDragon.FIVEDRAGON_WHIRL_START);
                         MyApplyWinSymbol();
                     }
                     target.verticalNormalizedPosition = 0f;
@@ -1709,23 +1709,23 @@ namespace CyroZo {
                         sptName = _symbolToIconDataDic[symbol].mMainReel;
                         break;
                     case GameState.enGameState_In_SmallGame:
-                        if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(CyroZoConst.gameGroupId[0]))
+                        if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(oj.bvb[0]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mWolfExtra;
                         }
-                        else if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(CyroZoConst.gameGroupId[1]))
+                        else if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(oj.bvb[1]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mWolfRed;
                         }
-                        else if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(CyroZoConst.gameGroupId[2]))
+                        else if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(oj.bvb[2]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mTigerExtra;
                         }
-                        else if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(CyroZoConst.gameGroupId[3]))
+                        else if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(oj.bvb[3]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mTigerBlue;
                         }
-                        else if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(CyroZoConst.gameGroupId[4]))
+                        else if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(oj.bvb[4]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mTigerYellow;
                         }
@@ -1897,11 +1897,11 @@ namespace CyroZo {
         /// </summary>
         internal void MyStopAni()
         {
-            RenteZo<SoundManager>.GetInstance().StopSoundEffect(Enum_GameSound.FIVEDRAGON_WHIRL_START);
-            RenteZo<SoundManager>.GetInstance().StopSoundEffect(Enum_GameSound.FIVEDRAGON_WHIRL_END);
-            RenteZo<SoundManager>.GetInstance().StopSoundEffect(Enum_GameSound.WHIRL_START_FREE);
-            RenteZo<SoundManager>.GetInstance().StopSoundEffect(Enum_GameSound.WHIRL_END_FREE);
-            RenteZo<SoundManager>.GetInstance().StopFiveDragonAndTurnOverLoopEffect();
+            RenteZo<SoundManager>.GetInstance().StopSound(SFXFiveDragon.FIVEDRAGON_WHIRL_START);
+            RenteZo<SoundManager>.GetInstance().StopSound(SFXFiveDragon.FIVEDRAGON_WHIRL_END);
+            RenteZo<SoundManager>.GetInstance().StopSound(SFXFiveDragon.WHIRL_START_FREE);
+            RenteZo<SoundManager>.GetInstance().StopSound(SFXFiveDragon.WHIRL_END_FREE);
+            RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
 
             if (_doForWinCor != null) { StopCoroutine(_doForWinCor); }
             if (_doForLineCor != null) { StopCoroutine(_doForLineCor); }
@@ -1981,10 +1981,10 @@ namespace CyroZo {
             for (int iTimes = 0; iTimes < _cubeFlickerTimes; iTimes++)
             {
                 for (int i = 0; i < _curWinPayLineInfo.Length
-                    && 0 < _curWinPayLineInfo[i].iLineNum && _curWinPayLineInfo[i].iLineNum < CyroZoConst.winlineInfo.Length
-                    && i < CyroZoConst.maxLineCount; i++)
+                    && 0 < _curWinPayLineInfo[i].iLineNum && _curWinPayLineInfo[i].iLineNum < OgUtils.PowerHexMap.Length
+                    && i < oj.bvd; i++)
                 {
-                    int[] lineInfo = CyroZoConst.winlineInfo[_curWinPayLineInfo[i].iLineNum];
+                    int[] lineInfo = OgUtils.PowerHexMap[_curWinPayLineInfo[i].iLineNum];
                     for (int j = 0; j < lineInfo.Length; j++)
                     {
                         mbWinMask[j, 2 - lineInfo[j]] = true;
@@ -2026,7 +2026,7 @@ namespace CyroZo {
                         // in an unbroken run from the first reel, given in server row order.
                         if (_curWinPayLineInfo[i].WinSymbol.Equals((sScatter)))
                         {
-                            int[] lineInfo = CyroZoConst.winlineInfo[_curWinPayLineInfo[i].iLineNum];
+                            int[] lineInfo = OgUtils.PowerHexMap[_curWinPayLineInfo[i].iLineNum];
                             int SymbolWinNumber = 0;
                             for (int j = 0; j < lineInfo.Length; j++)
                             {

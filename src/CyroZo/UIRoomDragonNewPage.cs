@@ -362,7 +362,7 @@ namespace CyroZo
         /// </summary>
         void ClickBtn_Sort_Jackpot(int index)
         {
-            SoundManager.GetInstance().PlaySfx<UIGameDragon.GameSfxId>(UIGameDragon.GameSfxId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             _iJackpotIndex = index;
             UpdateRoomTypeBtn();
             FlushDisplayData();
@@ -396,7 +396,7 @@ namespace CyroZo
         /// </summary>
         void Btn_Sort_Numb__Straight()
         {
-            SoundManager.GetInstance().PlaySfx<UIGameDragon.GameSfxId>(UIGameDragon.GameSfxId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             Transform _trfm = m_SortNoButton.transform.GetChild(0).GetChild(0);
             // Euler(180,0,0) gives the quaternion (1,0,0,0), so comparing x against 1 detects the
             // flipped state set below.
@@ -422,7 +422,7 @@ namespace CyroZo
         {
             if (UIRoomSlotMachine.GetInstance())
             {
-                SoundManager.GetInstance().PlaySfx<UIGameDragon.GameSfxId>(UIGameDragon.GameSfxId.FIVEDRAGON_CLICK);
+                SoundManager.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
                 UIRoomSlotMachine.GetInstance().Action_GoHome();
             }
         }
@@ -433,7 +433,7 @@ namespace CyroZo
         /// </summary>
         void Btn_Sort_Player__Ascending()
         {
-            SoundManager.GetInstance().PlaySfx<UIGameDragon.GameSfxId>(UIGameDragon.GameSfxId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             Transform _trfm = m_SortNameButton.transform.GetChild(0).GetChild(0);
             if (_trfm.localRotation.x != 1f)
             {
@@ -578,7 +578,7 @@ namespace CyroZo
         /// </summary>
         void ClickBtn_Refresh()
         {
-            SoundManager.GetInstance().PlaySfx<UIGameDragon.GameSfxId>(UIGameDragon.GameSfxId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             FlushDisplayData();
             if (m_TableIdSearchInputField != null)
                 m_TableIdSearchInputField.text = string.Empty;
@@ -594,7 +594,7 @@ namespace CyroZo
         /// </summary>
         void ClickBtn_Filter_RoomType(int index)
         {
-            SoundManager.GetInstance().PlaySfx<UIGameDragon.GameSfxId>(UIGameDragon.GameSfxId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             _iRoomTypeIndex = index;
             _iJackpotIndex = -1;
             UpdateRoomTypeBtn();
@@ -1116,7 +1116,7 @@ namespace CyroZo
         /// </summary>
         void Btn_Sort_Minor__Descending()
         {
-            SoundManager.GetInstance().PlaySfx<UIGameDragon.GameSfxId>(UIGameDragon.GameSfxId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             Transform _trfm = m_SortMinorButton.transform.GetChild(0).GetChild(0);
             if (_trfm.localRotation.x != 1f)
             {
@@ -1139,7 +1139,7 @@ namespace CyroZo
         /// </summary>
         void Btn_Sort_Mini__Ascending()
         {
-            SoundManager.GetInstance().PlaySfx<UIGameDragon.GameSfxId>(UIGameDragon.GameSfxId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             Transform _trfm = m_SortMiniButton.transform.GetChild(0).GetChild(0);
             if (_trfm.localRotation.x != 1f)
             {
@@ -1159,7 +1159,7 @@ namespace CyroZo
 
         void ClickBtn_Bank()
         {
-            SoundManager.GetInstance().PlaySfx<UIGameDragon.GameSfxId>(UIGameDragon.GameSfxId.FIVEDRAGON_CLICK);
+            SoundManager.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             DragonNewUtility.OpenBankPage(false);
         }
 

@@ -89,7 +89,7 @@ namespace CyroZo
         private void OnPlayButtonClick()
         {
             MonoBehaviour.print("enter room : " + base.name);
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buo(bh.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
             // Enters the dragon game with this row's room id as text; the button works in both
             // PLAY and VIEW states.
             RenteZo<LobbyManager>.GetInstance().bpm(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);

@@ -142,7 +142,7 @@ namespace Evrolia
             }
             if (this.m_MusicButton != null)
             {
-                this.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().cax());
+                this.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
                 this.m_MusicButton.onClick.AddListener(new UnityAction(this.OnButtonMusicOffOn));
             }
             if (this.m_BankButton != null)
@@ -223,7 +223,7 @@ namespace Evrolia
 
         private void OnButtonLeave()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().igm();
         }
 
@@ -233,26 +233,26 @@ namespace Evrolia
         /// </summary>
         private void OnButtonMusicOffOn()
         {
-            if (RenteZo<SoundManager>.GetInstance().cax())
+            if (RenteZo<SoundManager>.GetInstance().IsBgPlaying())
             {
-                RenteZo<SoundManager>.GetInstance().caw();
+                RenteZo<SoundManager>.GetInstance().SetPause();
                 this.SetMusicButtonIcon(true);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().cay();
+                RenteZo<SoundManager>.GetInstance().SetResume();
                 this.SetMusicButtonIcon(false);
             }
         }
 
         private void OnButtonBankPage()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             of.OpenBankPage(true);
         }
         private void OnButtonRefresh()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().igf();
         }
 
@@ -264,7 +264,7 @@ namespace Evrolia
         {
             if (UIGame17Root.idm().icw())
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
                 UIGame17Root.idm().igd();
             }
         }
@@ -280,7 +280,7 @@ namespace Evrolia
 
         private void OnButtonBetMenu(int a)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().ify(a);
         }
 
@@ -305,7 +305,7 @@ namespace Evrolia
                     this.m_BetRootGo.SetActive(false);
                     return;
                 }
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
                 if (this.m_BetRootGo.activeSelf)
                 {
                     this.m_BetRootGo.SetActive(false);
@@ -324,7 +324,7 @@ namespace Evrolia
         {
             if (UIGame17Root.idm().ifs())
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK_SPIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK_SPIN));
             }
         }
 
@@ -332,14 +332,14 @@ namespace Evrolia
         {
             if (UIGame17Root.idm().icw())
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
                 UIGame17Root.idm().igu();
             }
         }
 
         private void OnButtonAutoMenuOpen()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().igk();
         }
 
@@ -365,25 +365,25 @@ namespace Evrolia
 
         private void OnButtonAutoMenu(int a)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().igc(a);
         }
 
         private void OnButtonAutoStart()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().igi();
         }
 
         private void OnButtonAutoStop()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().igj();
         }
 
         private void OnButtonRuleOpen()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().igw();
         }
 
@@ -391,7 +391,7 @@ namespace Evrolia
         {
             if (UIGame17Root.idm().icw())
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<global::LocManager>.GetInstance().bux(bf.FIVEDRAGON_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
                 UIGame17Root.idm().igs();
             }
         }
@@ -475,7 +475,7 @@ namespace Evrolia
                 this.m_AutoStopButton.gameObject.SetActive(b > 0);
                 this.m_AutoStartButton.gameObject.SetActive(b > 0);
                 this.m_AutoStartButton.transform.Find("text_unknow").GetComponent<Text>().text = "(" + b.ToString() + ")";
-                this.m_AutoButton.GetComponentInChildren<Text>().text = a ? RenteZo<global::LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_STOP) : RenteZo<global::LocManager>.GetInstance().buf(m.KEY_EVROLIA_BUTTON_AUTO);
+                this.m_AutoButton.GetComponentInChildren<Text>().text = a ? RenteZo<global::LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP) : RenteZo<global::LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_AUTO);
             }
             catch (Exception exception)
             {

@@ -114,12 +114,12 @@ namespace Evrolia
 		{
 			// Clicks from buttons beyond the dragon list are ignored, so the button array may be
 			// longer than the list.
-			if (id < 0 || id >= UserTypeFiveDragon.dragon.Length)
+			if (id < 0 || id >= oj.bvb.Length)
 			{
 				return;
 			}
 
-			UIGame17Root.instance.DragonSelect(UserTypeFiveDragon.dragon[id]);
+			UIGame17Root.instance.DragonSelect(oj.bvb[id]);
 		}
 
 		void ChangeParticleSystemOrderLayer()
@@ -133,52 +133,52 @@ namespace Evrolia
 			
 			if (m_DragonFireWhitePS != null)
 			{
-				UserTypeFiveDragon.Set2DParticleLayer(m_DragonFireWhitePS, m_DragonCanvas);
+				oj.bhsy(m_DragonFireWhitePS, m_DragonCanvas);
 			}
 
 			if (m_DragonFireWhitePSV != null)
 			{
-				UserTypeFiveDragon.Set2DParticleLayer(m_DragonFireWhitePSV, m_DragonCanvasV);
+				oj.bhsy(m_DragonFireWhitePSV, m_DragonCanvasV);
 			}
 
 			if (m_DragonFireRedPS != null)
 			{
-				UserTypeFiveDragon.Set2DParticleLayer(m_DragonFireRedPS, m_DragonCanvas);
+				oj.bhsy(m_DragonFireRedPS, m_DragonCanvas);
 			}
 
 			if (m_DragonFireRedPSV != null)
 			{
-				UserTypeFiveDragon.Set2DParticleLayer(m_DragonFireRedPSV, m_DragonCanvasV);
+				oj.bhsy(m_DragonFireRedPSV, m_DragonCanvasV);
 			}
 
 			if (m_DragonFireBlackPS != null)
 			{
-				UserTypeFiveDragon.Set2DParticleLayer(m_DragonFireBlackPS, m_DragonCanvas);
+				oj.bhsy(m_DragonFireBlackPS, m_DragonCanvas);
 			}
 
 			if (m_DragonFireBlackPSV != null)
 			{
-				UserTypeFiveDragon.Set2DParticleLayer(m_DragonFireBlackPSV, m_DragonCanvasV);
+				oj.bhsy(m_DragonFireBlackPSV, m_DragonCanvasV);
 			}
 			
 			if (m_DragonFireBluePS != null)
 			{
-				UserTypeFiveDragon.Set2DParticleLayer(m_DragonFireBluePS, m_DragonCanvas);
+				oj.bhsy(m_DragonFireBluePS, m_DragonCanvas);
 			}
 
 			if (m_DragonFireBluePSV != null)
 			{
-				UserTypeFiveDragon.Set2DParticleLayer(m_DragonFireBluePSV, m_DragonCanvasV);
+				oj.bhsy(m_DragonFireBluePSV, m_DragonCanvasV);
 			}
 			
 			if (m_DragonFireYellowPS != null)
 			{
-				UserTypeFiveDragon.Set2DParticleLayer(m_DragonFireYellowPS, m_DragonCanvas);
+				oj.bhsy(m_DragonFireYellowPS, m_DragonCanvas);
 			}
 
 			if (m_DragonFireYellowPSV != null)
 			{
-				UserTypeFiveDragon.Set2DParticleLayer(m_DragonFireYellowPSV, m_DragonCanvasV);
+				oj.bhsy(m_DragonFireYellowPSV, m_DragonCanvasV);
 			}
 		}
 
@@ -200,7 +200,7 @@ namespace Evrolia
 			ParticleSystem        psV  = null;
 			// If spinType matches no dragon, all four locals stay null. Both coroutines then
 			// finish at once, and cb runs immediately without any animation.
-			if (spinType.CompareTo(UserTypeFiveDragon.dragon[0]) == 0)
+			if (spinType.CompareTo(oj.bvb[0]) == 0)
 			{
 				ani = m_DragonWhiteAni;
 				ps  = m_DragonFireWhitePS;
@@ -208,7 +208,7 @@ namespace Evrolia
 				aniV = m_DragonWhiteAniV;
 				psV  = m_DragonFireWhitePSV;
 			}
-			else if (spinType.CompareTo(UserTypeFiveDragon.dragon[1]) == 0)
+			else if (spinType.CompareTo(oj.bvb[1]) == 0)
 			{
 				ani = m_DragonRedAni;
 				ps  = m_DragonFireRedPS;
@@ -216,7 +216,7 @@ namespace Evrolia
 				aniV = m_DragonRedAniV;
 				psV  = m_DragonFireRedPSV;
 			}
-			else if (spinType.CompareTo(UserTypeFiveDragon.dragon[2]) == 0)
+			else if (spinType.CompareTo(oj.bvb[2]) == 0)
 			{
 				ani = m_DragonBlackAni;
 				ps  = m_DragonFireBlackPS;
@@ -224,7 +224,7 @@ namespace Evrolia
 				aniV = m_DragonBlackAniV;
 				psV  = m_DragonFireBlackPSV;
 			}
-			else if (spinType.CompareTo(UserTypeFiveDragon.dragon[4]) == 0)
+			else if (spinType.CompareTo(oj.bvb[4]) == 0)
 			{
 				ani = m_DragonYellowAni;
 				ps  = m_DragonFireYellowPS;
@@ -232,7 +232,7 @@ namespace Evrolia
 				aniV = m_DragonYellowAniV;
 				psV  = m_DragonFireYellowPSV;
 			}
-			else if (spinType.CompareTo(UserTypeFiveDragon.dragon[3]) == 0)
+			else if (spinType.CompareTo(oj.bvb[3]) == 0)
 			{
 				ani = m_DragonBlueAni;
 				ps  = m_DragonFireBluePS;
@@ -265,19 +265,19 @@ namespace Evrolia
 				// for psShowTime, then both canvases hidden, then another psShowTime before the
 				// particles are turned off. cb therefore fires after aniEnterTime + 2 ×
 				// psShowTime. For example, 1 s + 2 × 0.5 s = 2 s.
-				yield return new WaitForSeconds(UserTypeFiveDragon.aniEnterTime);
+				yield return new WaitForSeconds(GameDelays.aniEnterTime);
 
 				if (ps != null)
 				{
 					if (isplayaudio)
 					{
-						RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().GetString(LocString.FIVEDRAGON_FREEGAME_FIRE));
+						RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_FREEGAME_FIRE));
 					}
 					
 					ps.gameObject.SetActive(true);
 					ps.Play();
 
-					yield return new WaitForSeconds(UserTypeFiveDragon.psShowTime);
+					yield return new WaitForSeconds(GameDelays.psShowTime);
 
 					// Both canvases are hidden here regardless of which layout's coroutine is
 					// running, so whichever coroutine gets here first hides both.
@@ -289,7 +289,7 @@ namespace Evrolia
 					{
 						m_DragonCanvasV.gameObject.SetActive(false);
 					}
-					yield return new WaitForSeconds(UserTypeFiveDragon.psShowTime);
+					yield return new WaitForSeconds(GameDelays.psShowTime);
 					
 					ps.gameObject.SetActive(false);
 				}

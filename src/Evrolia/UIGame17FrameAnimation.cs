@@ -192,37 +192,37 @@ namespace Evrolia
                         // the bvb entries in order. An empty or null value uses the yellow set. A
                         // value matching none of them leaves sprites null, so the slot is hidden
                         // and false is returned.
-                        if (string.IsNullOrEmpty(UIGame17Root.idm().idc()))
+                        if (string.IsNullOrEmpty(UIGame17Root.idm().bfui()))
                         {
                             sprites = m_DragonIconYellowSpt;
                             bgImage = m_SlotBgicSpt[0];
                             rt.anchoredPosition = _dragonAnchorPostion;
                         }
-                        else if (String.Compare(UIGame17Root.idm().idc(), oj.bvb[0]) == 0)
+                        else if (String.Compare(UIGame17Root.idm().bfui(), oj.bvb[0]) == 0)
                         {
                             sprites = m_DragonIconWhiteSpt;
                             bgImage = m_SlotBgicSpt[0];
                             rt.anchoredPosition = _dragonAnchorPostion;
                         }
-                        else if (String.Compare(UIGame17Root.idm().idc(), oj.bvb[1]) == 0)
+                        else if (String.Compare(UIGame17Root.idm().bfui(), oj.bvb[1]) == 0)
                         {
                             sprites = m_DragonIconRedSpt;
                             bgImage = m_SlotBgicSpt[0];
                             rt.anchoredPosition = _dragonAnchorPostion;
                         }
-                        else if (String.Compare(UIGame17Root.idm().idc(), oj.bvb[2]) == 0)
+                        else if (String.Compare(UIGame17Root.idm().bfui(), oj.bvb[2]) == 0)
                         {
                             sprites = m_DragonIconBlackSpt;
                             bgImage = m_SlotBgicSpt[0];
                             rt.anchoredPosition = _dragonAnchorPostion;
                         }
-                        else if (String.Compare(UIGame17Root.idm().idc(), oj.bvb[3]) == 0)
+                        else if (String.Compare(UIGame17Root.idm().bfui(), oj.bvb[3]) == 0)
                         {
                             sprites = m_DragonIconBlueSpt;
                             bgImage = m_SlotBgicSpt[0];
                             rt.anchoredPosition = _dragonAnchorPostion;
                         }
-                        else if (String.Compare(UIGame17Root.idm().idc(), oj.bvb[4]) == 0)
+                        else if (String.Compare(UIGame17Root.idm().bfui(), oj.bvb[4]) == 0)
                         {
                             sprites = m_DragonIconYellowSpt;
                             bgImage = m_SlotBgicSpt[0];
@@ -511,7 +511,7 @@ namespace Evrolia
             {
                 return;
             }
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().bux(bf.FIVEDRAGON_GAMBLE_FLOCK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_FLOCK));
             Vector3 startpos = m_Coin3DAni[column * 3 + row].transform.position;
             Vector3 endpos = m_IngostGO[column].transform.position;
             // The completion callback clears the coroutine handle, so a finished flight is not

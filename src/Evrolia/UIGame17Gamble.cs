@@ -563,7 +563,7 @@ namespace Evrolia
             _fLastPlayerDoTime = Time.realtimeSinceStartup + CTools.delayTime;
             _curShowIndex--;
             //震动翻牌音效
-            SoundManager.GetInstance ().playFXAsync (LocManager.GetInstance ().getLocalStringByKey (SoundKeyDefine.FIVEDRAGON_GAMBLE_TURN));
+            SoundManager.GetInstance ().playSoundBasedOnVolume (LocManager.GetInstance ().GetFiveDragonSFX (SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN));
         }
         internal void clearEffect()
         {
@@ -617,7 +617,7 @@ namespace Evrolia
         {
             // A click sound plays before the guess is forwarded to the root. Both layouts' buttons
             // share this path.
-            SoundManager.GetInstance().playFXAsync(LocManager.GetInstance().getLocalStringByKey(SoundKeyDefine.FIVEDRAGON_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.instance.guess(sel);
         }
         #endregion
@@ -691,7 +691,7 @@ namespace Evrolia
         /// </summary>
         void _onLeaveClick()
         {
-            SoundManager.GetInstance().playFXAsync(LocManager.GetInstance().getLocalStringByKey(SoundKeyDefine.FIVEDRAGON_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             // The leave button sends a different request depending on whether the root currently
             // allows an automatic leave.
             if(UIGame17Root.instance.isAllowAutoLeave())

@@ -302,7 +302,7 @@ namespace Evrolia
         {
             if (m_ScorllIconSprites != null)
             {
-                string[] strKeys = LocManager.GetInstance().getSymbolNameKeys();
+                string[] strKeys = LocManager.GetInstance().GetDragonReelSignShorthand();
                 if (strKeys!=null)
                 {
                     _scrollIconDic = new Dictionary<string, Sprite>();

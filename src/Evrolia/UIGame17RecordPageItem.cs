@@ -54,8 +54,8 @@ namespace Evrolia
         /// <param name="totalFreeGameTimes"></param>
         internal void ShowFreeSpinBonusAndCountValues(long baseGameFreeSpinBonusTimes, long totalFreeGameTimes)
         {
-            ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), mp.bds(baseGameFreeSpinBonusTimes)));
-            ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), mp.bds(totalFreeGameTimes)));
+            ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), mp.bds(baseGameFreeSpinBonusTimes)));
+            ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), mp.bds(totalFreeGameTimes)));
         }
 
         internal void ShowGambleRecord(GambolRecord gambleRecord, Sprite iconSprite)
@@ -63,7 +63,7 @@ namespace Evrolia
             ClearWinInfoTexts();
             if(m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_GAMBLE_TITLE);
+                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_TITLE);
             }
 
             if(m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0)
@@ -71,7 +71,7 @@ namespace Evrolia
                 ShowPage();
                 // A gamble record uses only the first icon slot.
                 m_ScrollIconImgs[0].sprite = iconSprite;
-                ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_GAMBLE_WIN), mp.bds(gambleRecord.Win)));
+                ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), mp.bds(gambleRecord.Win)));
             }
             else
             {
@@ -100,7 +100,7 @@ namespace Evrolia
 
         internal void ShowJackpotWin(long jackPotWin)
         {
-            ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WIN), mp.bds(jackPotWin)));
+            ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN), mp.bds(jackPotWin)));
         }
 
         internal void ClearWinInfoTexts()
@@ -123,7 +123,7 @@ namespace Evrolia
         {
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
+                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
             }
             // Does not clear the texts first. The result text is added after whatever is already
             // shown.
@@ -136,13 +136,13 @@ namespace Evrolia
                 int[] winLine = null;
                 long total_win = Show_ScrollIcons_WinLine(baseGameRecord.LineBets, baseGameRecord.WinOdds, iconSpriteDict, out winLine);
                 System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-                stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_BASEGAME_WIN), baseGameRecord.Time));
+                stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), baseGameRecord.Time));
                 // winLine is never null here because both paths of Show_ScrollIcons_WinLine assign
                 // it.
                 for (int i = 0; i < winLine.Length; i++)
                 {
                     stringBuilder.Append(", ");
-                    stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), winLine[i]));
+                    stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), winLine[i]));
                 }
                 ShowSingleText(stringBuilder.ToString());
             }
@@ -216,8 +216,8 @@ namespace Evrolia
                     for (int i = 0; i < wins.Length; ++i)
                     {
                         iWinlines = 0;
-                        int[] lineData = GameDelays.PayLines[wins[i].iLineNum];
-                        Color baseColor = GameDelays.LineColors[iWinlines];
+                        int[] lineData = OgUtils.PowerHexMap[wins[i].iLineNum];
+                        Color baseColor = oj.bwx[iWinlines];
 
                         if (wins[i] != null)
                         {
@@ -231,7 +231,7 @@ namespace Evrolia
                         }
 
                         iWinlines++;
-                        if (iWinlines >= GameDelays.LineColors.Length)
+                        if (iWinlines >= oj.bwx.Length)
                         {
                             iWinlines = 0;
                         }
@@ -298,12 +298,12 @@ namespace Evrolia
 
         void WinLineShow_BaseGame(PayLineData wl, Color cLineColor, SymbolList[] symbols)
         {
-            int[] lineData = GameDelays.PayLines[wl.iLineNum];
+            int[] lineData = OgUtils.PowerHexMap[wl.iLineNum];
             bool isFind = true;
             // The first column is always drawn from the left edge, whatever its symbol.
-            m_WinLineItem[lineData[0]].ilt(cLineColor, UIGame17WinLineItem.LineStyle.LongLine, UIGame17WinLineItem.LineAnchor.LeftMid, -1);
-            UIGame17WinLineItem.LineAnchor ll = UIGame17WinLineItem.LineAnchor.None;
-            UIGame17WinLineItem.LineStyle lt = UIGame17WinLineItem.LineStyle.None, lt1 = UIGame17WinLineItem.LineStyle.None;
+            m_WinLineItem[lineData[0]].ilt(cLineColor, UIGame17WinLineItem.EnWinLineType.LongLine, UIGame17WinLineItem.WinNumType.LeftMid, -1);
+            UIGame17WinLineItem.WinNumType ll = UIGame17WinLineItem.WinNumType.None;
+            UIGame17WinLineItem.EnWinLineType lt = UIGame17WinLineItem.EnWinLineType.None, lt1 = UIGame17WinLineItem.EnWinLineType.None;
             for (int i = 1; i < lineData.Length; ++i)
             {
                 // Line items are laid out column by column, three per column, so column 2 at row 1
@@ -313,7 +313,7 @@ namespace Evrolia
                 int loc = (int)lineData[i] - (int)lineData[i - 1];
                 // loc is the row step between neighbouring columns, so the anchor depends on
                 // whether the line goes up, goes down or stays level.
-                ll = (UIGame17WinLineItem.LineAnchor)(3 + (int)loc);
+                ll = (UIGame17WinLineItem.WinNumType)(3 + (int)loc);
                 bool shouldSpecial = false;
                 if (isFind)
                 {
@@ -322,7 +322,7 @@ namespace Evrolia
                     shouldSpecial = symbols[2 - lineData[i]].Symbol[i].Equals(wl.WinSymbol);
                     // The wild symbol is compared against the first localized string under
                     // KEY_Wild.
-                    string wild = RenteZo<LocManager>.GetInstance().bvg(CommonTextKey.KEY_Wild)[0];
+                    string wild = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Wild)[0];
                     if (symbols[2 - lineData[i]].Symbol[i].Equals(wild))
                     {
                         shouldSpecial = true;
@@ -336,19 +336,19 @@ namespace Evrolia
                 if (shouldSpecial)
                 {
 
-                    lt = UIGame17WinLineItem.LineStyle.LongLine;
+                    lt = UIGame17WinLineItem.EnWinLineType.LongLine;
                     m_WinLineItem[cur].ilt(cLineColor, lt, ll, -1);
                     lt1 = m_WinLineItem[pre].ilr();
 
                     // The previous item gets the anchor for the opposite step (8 - loc), so both
                     // segments meet at the same point.
-                    m_WinLineItem[pre].ilt(cLineColor, lt1, (UIGame17WinLineItem.LineAnchor)(8 - loc), -1);
+                    m_WinLineItem[pre].ilt(cLineColor, lt1, (UIGame17WinLineItem.WinNumType)(8 - loc), -1);
                     m_WinLineItem[pre].ils();
                 }
                 else
                 {
                     //没找到
-                    m_WinLineItem[pre].ilt(cLineColor, lt, UIGame17WinLineItem.LineAnchor.RightMid, wl.iLineNum);
+                    m_WinLineItem[pre].ilt(cLineColor, lt, UIGame17WinLineItem.WinNumType.RightMid, wl.iLineNum);
                     // The line stops at the first column whose symbol is neither the winning
                     // symbol nor the wild, and it ends on the last matching item.
                     return;
@@ -356,7 +356,7 @@ namespace Evrolia
             }
             // Reached only when all five columns match. Item 12 + row is the fifth column, so
             // every pay line needs five entries.
-            m_WinLineItem[(int)lineData[4] + 12].ilt(cLineColor, lt, UIGame17WinLineItem.LineAnchor.RightMid, wl.iLineNum);
+            m_WinLineItem[(int)lineData[4] + 12].ilt(cLineColor, lt, UIGame17WinLineItem.WinNumType.RightMid, wl.iLineNum);
         }
 
         /// <summary>
@@ -383,7 +383,7 @@ namespace Evrolia
             ClearWinInfoTexts();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_TITLE);
+                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_TITLE);
             }
 
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0 && iconSprites != null && showSpecial != null && iconSprites.Length == showSpecial.Length)
@@ -399,8 +399,8 @@ namespace Evrolia
 
                 // DragonIndex is 1-based and counts forward from KEY_EVROLIA_DRAGONHARDGAME: 1
                 // gives that key and 2 gives the key after it.
-                ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE), RenteZo<LocManager>.GetInstance().buf((LocKeys3)((int)LocKeys3.KEY_EVROLIA_DRAGONHARDGAME + jackPot.DragonIndex - 1))));
-                ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT), mp.bds(jackPot.WinScore)));
+                ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE), RenteZo<LocManager>.GetInstance().GetText((LocKey)((int)LocKey.KEY_EVROLIA_DRAGONHARDGAME + jackPot.DragonIndex - 1))));
+                ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT), mp.bds(jackPot.WinScore)));
 
             }
             else
@@ -413,7 +413,7 @@ namespace Evrolia
 
         internal void ShowGambleWin(long winScore)
         {
-            ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_GAMBLE_WIN), mp.bds(winScore)));
+            ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), mp.bds(winScore)));
         }
 
         internal long ShowFreeGameRecord(float betCnt, FreeGameRecord freeGameRecord, Dictionary<string, Sprite> iconSpriteDict)
@@ -422,7 +422,7 @@ namespace Evrolia
 
             if (m_TitleText != null)
             {
-                m_TitleText.text = string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), freeGameRecord.CurFreeSpins, freeGameRecord.TotalCurFreeSpins);
+                m_TitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), freeGameRecord.CurFreeSpins, freeGameRecord.TotalCurFreeSpins);
             }
 
 
@@ -437,26 +437,26 @@ namespace Evrolia
                 // The computed line total is ignored. The amount returned comes from the record's
                 // TotalWin.
                 Show_ScrollIcons_WinLine(freeGameRecord.LineBets, freeGameRecord.WinOdds, iconSpriteDict, out winLines);
-                ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_FREEGAME_ROUND), freeGameRecord.CurFreeSpins));
+                ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND), freeGameRecord.CurFreeSpins));
                 total_win = freeGameRecord.TotalWin;
                 System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-                stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_FREEGAME_WIN), freeGameRecord.TotalWin));
+                stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_WIN), freeGameRecord.TotalWin));
                 for (int i = 0; i < winLines.Length; i++)
                 {
                     stringBuilder.Append(", ");
-                    stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), winLines[i]));
+                    stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), winLines[i]));
                 }
                 ShowSingleText(stringBuilder.ToString());
                 // The count is shown only above 1.
                 if (freeGameRecord.RedEnvelopeTimes > 1)
                 {
-                    ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_FREEGAME_REDENVELOPETIMES), freeGameRecord.RedEnvelopeTimes));
+                    ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_REDENVELOPETIMES), freeGameRecord.RedEnvelopeTimes));
                 }
 
                 if (freeGameRecord.AddSmallGame)
                 {
                     // The record holds only a flag, so the count shown is always 1.
-                    ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES), 1));
+                    ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES), 1));
                 }
             }
             else

@@ -14,7 +14,7 @@ namespace Evrolia
         private void UpdateJackpotPool(long grand, long major, long minor, long mini, bool animate = false)
         {
             // Schedules the next jackpot pool refresh one interval from now in game time.
-            _fUpdateJackpotPoolTime = UnityEngine.Time.time + Game17Constant.JACKPOT_POOL_UPDATE_INTERVAL;
+            _fUpdateJackpotPoolTime = UnityEngine.Time.time + oj.bva;
             m_GameTextScp.ShowJackpotPool(grand, major, minor, mini, false);
             m_GameTextScp.ShowJackpotPoolV(grand, major, minor, mini, false);
         }
@@ -280,7 +280,7 @@ namespace Evrolia
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                         data.smallGameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(message.body.privatedata);
                         data.smallGameStart.winPayLineInfo = null;
-                        m_GameTextScp.SetWin(Game17Constant.ToScore(data.smallGameStart.iTotalWinScore / GetScoreRate()));
+                        m_GameTextScp.SetWin(oj.bhsx(data.smallGameStart.iTotalWinScore / GetScoreRate()));
                         //服务器扣了已获得免费游戏次数 所以我们每次都要判断 最后一次的情况
                         if (data.smallGameStart.curUseFreeTimes - data.smallGameStart.curTotalFreeTimes == 0
                             && data.smallGameStart.rmaindSelectDragonTimes < 1)
@@ -427,7 +427,7 @@ namespace Evrolia
                 }
                 else
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LMTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 }
                 return false;
             }
@@ -452,7 +452,7 @@ namespace Evrolia
             }
             // Real time since startup is used so the timeout still advances when the game time
             // scale is changed.
-            _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + Game17Constant.SEND_SUCCESS_TIMEOUT;
+            _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + oj.bvc;
             return true;
         }
 
@@ -587,7 +587,7 @@ namespace Evrolia
                 var tipsPage = current.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(LMTextId.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetScoreRate());
+                    string msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetScoreRate());
                     tipsPage.ShowTips(msg, 2f);
                 }
             }
@@ -613,7 +613,7 @@ namespace Evrolia
                 m_GambleScp.SetShownCards(scene.haveShowCard);
                 // The gamble stake is shown in score units and the card buttons show four times
                 // and twice that stake, for example 50 shows 200 and 100.
-                long amount = Game17Constant.ToScore(scene.GambleAmount / GetScoreRate());
+                long amount = oj.bhsx(scene.GambleAmount / GetScoreRate());
                 m_GambleScp.SetGambleAmount(amount);
                 m_GambleScp.SetFourTimesWin(amount * 4);
                 m_GambleScp.SetDoubleWin(amount * 2);
@@ -749,7 +749,7 @@ namespace Evrolia
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START;
             mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
             IncreaseLogicSeq();
-            _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + Game17Constant.SEND_SUCCESS_TIMEOUT;
+            _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + oj.bvc;
         }
         internal void RequestJackpotPool()
         {
@@ -814,7 +814,7 @@ namespace Evrolia
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START;
             mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
             IncreaseLogicSeq();
-            _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + Game17Constant.SEND_SUCCESS_TIMEOUT;
+            _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + oj.bvc;
         }
         internal void SendTurnOverDragon()
         {
@@ -973,7 +973,7 @@ namespace Evrolia
             if (_lGambleAmount <= 0)
             {
                 ShowTips(RenteZo<LocManager>.GetInstance().
-                    GetText(LMTextId.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
             Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT

@@ -19,7 +19,7 @@ namespace Evrolia
         /// </summary>
         internal void m_showGamblePageWithoutScroll()
         {
-            if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.enumStatus_UIGan17ScrollWhirlScp.Scrolling)
+            if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.Scrolling)
             {
                 if (m_ScrollWhirlScp)
                 {
@@ -31,7 +31,7 @@ namespace Evrolia
                     m_ScrollWhirlScpV.is_scrollEndImmediateForce();
                 }
             }
-            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.enumStatus_UIGan17ScrollWhirlScp.ScrollEnd)
+            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.ScrollEnd)
             {
                 if (m_ScrollWhirlScp)
                 {
@@ -43,7 +43,7 @@ namespace Evrolia
                     m_ScrollWhirlScpV.is_gotoShowResultScorePage();
                 }
             }
-            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.enumStatus_UIGan17ScrollWhirlScp.Settlement)
+            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.Settlement)
             {
                 //雞蛋焦急动画强制停止
                 if (m_FrameAniScp)
@@ -138,7 +138,7 @@ namespace Evrolia
                 m_setIsAuto(false);
             }
 
-            if (m_SpinButton && m_SpinButton.m_checkIfLongPress() == UIGame17SpinButton.enumGame17butSpinLong.LongStatus)
+            if (m_SpinButton && m_SpinButton.m_checkIfLongPress() == UIGame17SpinButton.ClickStatus.LongStatus)
             {
                 m_setLongPressAuto(false);
             }
@@ -253,7 +253,7 @@ namespace Evrolia
 
                     // While the reels are still moving in a common or free game, the exit waits
                     // until the scroll ends.
-                    if (m_ScrollWhirlScp.m_getWhirlStatus() != UIGame17ScrollWhirlScp.enumStatus_UIGan17ScrollWhirlScp.Stop)
+                    if (m_ScrollWhirlScp.m_getWhirlStatus() != UIGame17ScrollWhirlScp.a.None)
                     {
                         if (CurGameStatus == GameState.enGameState_In_CommonGame || CurGameStatus == GameState.enGameState_In_SmallGame)
                         {
@@ -358,26 +358,26 @@ namespace Evrolia
         /// </summary>
         internal void UIEvent_Game_BtnUp()
         {
-            if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.enumStatus_UIGan17ScrollWhirlScp.Stop)
+            if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.None)
             {
                 if (CurGameStatus == GameState.enGameState_In_CommonGame)
                 {
                     // The button is locked right after a successful spin request so a second press
                     // cannot send another spin.
-                    if (m_SpinButton.m_GetCurSpinStatus() != UIGame17SpinButton.enumGame17SpinStatus.CanNotClick)
+                    if (m_SpinButton.m_GetCurSpinStatus() != UIGame17SpinButton.ButtonStatus.CanNotClick)
                     {
                         if (this.m_onClickOnceSpinButton())
                         {
-                            m_SpinButton.m_updateSpinButton(UIGame17SpinButton.enumGame17SpinStatus.CanNotClick);
+                            m_SpinButton.m_updateSpinButton(UIGame17SpinButton.ButtonStatus.CanNotClick);
                             if (m_SpinButtonV)
                             {
-                                m_SpinButtonV.m_updateSpinButton(UIGame17SpinButton.enumGame17SpinStatus.CanNotClick);
+                                m_SpinButtonV.m_updateSpinButton(UIGame17SpinButton.ButtonStatus.CanNotClick);
                             }
                         }
                     }
                 }
             }
-            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.enumStatus_UIGan17ScrollWhirlScp.Scrolling)
+            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.Scrolling)
             {
                 if (m_ScrollWhirlScp)
                 {
@@ -397,7 +397,7 @@ namespace Evrolia
                     this.m_sendSpinStopReq();
                 }
             }
-            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.enumStatus_UIGan17ScrollWhirlScp.ScrollEnd)
+            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.ScrollEnd)
             {
                 if (m_ScrollWhirlScp)
                 {
@@ -409,7 +409,7 @@ namespace Evrolia
                     m_ScrollWhirlScpV.is_gotoShowResultScorePage();
                 }
             }
-            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.enumStatus_UIGan17ScrollWhirlScp.Settlement)
+            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.Settlement)
             {
                 //雞蛋焦急动画强制停止
                 if (m_FrameAniScp)
@@ -442,14 +442,14 @@ namespace Evrolia
                 if (m_JackpotScp) m_JackpotScp.m_initJackpotDropAction();
 
                 if (m_GameButtonScp)
-                    m_GameButtonScp.m_scrollEndChance(!RenteZo<SoundManager>.GetInstance().getEffectMute());
+                    m_GameButtonScp.m_scrollEndChance(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
             }
             else if (EitherStatus == UIWhirlScp.enumScreenDir.Vertical)
             {
                 if (m_JackpotScpV) m_JackpotScpV.m_initJackpotDropAction();
 
                 if (m_GameButtonScpV)
-                    m_GameButtonScpV.m_scrollEndChance(!RenteZo<SoundManager>.GetInstance().getEffectMute());
+                    m_GameButtonScpV.m_scrollEndChance(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
             }
 
             // The balance is refreshed after every scroll end, whichever layout ended.
@@ -556,7 +556,7 @@ namespace Evrolia
                 m_FrameAniScpV.is_initSetAnimationHaveWhirlStop(ifail);
             }
 
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSound(Define_Loc.FIVEDRAGON_WIN_REDBAG_FREEGAME));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME));
         }
 
         internal void m_sendGambleSelect()
@@ -607,7 +607,7 @@ namespace Evrolia
                         this.m_setAutoTimes(_iAutoTimes);
                         this.m_onClickOnceSpinButton();
                     }
-                    else if (m_SpinButton && m_SpinButton.m_checkIfLongPress() == UIGame17SpinButton.enumGame17butSpinLong.LongStatus)
+                    else if (m_SpinButton && m_SpinButton.m_checkIfLongPress() == UIGame17SpinButton.ClickStatus.LongStatus)
                     {
                         _fAutoNextTime = -1f;
                         this.m_onClickOnceSpinButton();
@@ -626,7 +626,7 @@ namespace Evrolia
             {
                 this.m_randDisplayJackpot();
 
-                _fUpdateJackpotPoolTime = Time.time + UIGame17EnumCons._fJackpotRandomInterval;
+                _fUpdateJackpotPoolTime = Time.time + oj.bvc;
             }
 
             // When the resend timer has passed, the pending auto step is dropped instead of being
@@ -774,7 +774,7 @@ namespace Evrolia
                 if (tipsPager != null)
                 {
                     // Shows the room-open tip for two seconds if the tips page is already loaded.
-                    string s = string.Format(RenteZo<LocManager>.GetInstance().Get(STR_Define.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, m_getFiveBetString());
+                    string s = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, m_getFiveBetString());
                     tipsPager.m_showNewTipString(s, 2.0f);
                 }
             }
@@ -795,7 +795,7 @@ namespace Evrolia
         {
             // Holds off the random pool display so the values just received from the server stay
             // visible for the hold time.
-            _fUpdateJackpotPoolTime = Time.time + UIGame17EnumCons._fJackpotServerHoldTime;
+            _fUpdateJackpotPoolTime = Time.time + oj.bva;
             m_GameTextScp.m_updateJackpotText(a, b, j, q, false);
             m_GameTextScp.m_updateJackpotText2(a, b, j, q, false);
         }
@@ -834,7 +834,7 @@ namespace Evrolia
                 m_setIsAuto(false);
             }
 
-            if (m_SpinButton && m_SpinButton.m_checkIfLongPress() == UIGame17SpinButton.enumGame17butSpinLong.LongStatus)
+            if (m_SpinButton && m_SpinButton.m_checkIfLongPress() == UIGame17SpinButton.ClickStatus.LongStatus)
             {
                 m_setLongPressAuto(false);
             }
@@ -852,7 +852,7 @@ namespace Evrolia
                 m_FrameAniScpV.is_initSetAnimationHaveWhirlStop(json);
             }
 
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSound(Define_Loc.FIVEDRAGON_WIN_REDBAG_FREEGAME));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME));
         }
 
         bool m_checkNeedRevertGame(int iSeq)

@@ -119,7 +119,7 @@ namespace Evrolia
         internal void MyStart()
         {
             //back ground music
-            RenteZo<SoundManager>.GetInstance().Stop17Audios(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_BG_DRAGON), true);
+            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON), true);
 
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
@@ -223,7 +223,7 @@ namespace Evrolia
                 }
                 else
                 {
-                    YouShowLog(RenteZo<LocManager>.GetInstance().GetTxt(TextID.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    YouShowLog(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 }
                 return false;
             }
@@ -260,7 +260,7 @@ namespace Evrolia
             // Sets the deadline for the local resend or reset check to now plus
             // Dragons5Const.LocalResendTime. The small-game start handler sets it back to -1 once
             // a reply lands.
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + Dragons5Const.LocalResendTime;
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + oj.bvc;
 
             return true;
         }
@@ -579,7 +579,7 @@ namespace Evrolia
             {
                 if (status == false)
                 {
-                    _fAutoNextTime = Time.realtimeSinceStartup + Dragons5Const.SpinDelay;
+                    _fAutoNextTime = Time.realtimeSinceStartup + oj.bvv;
                 }
                 else
                 {
@@ -650,7 +650,7 @@ namespace Evrolia
             // The win voice plays only for levels 0 to 4. Other or unparsable values stay silent.
             if (int.TryParse(v, out tmpi) && tmpi >= 0 && tmpi <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().PlayVocie(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_GAMBLE_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN));
             }
         }
 
@@ -666,7 +666,7 @@ namespace Evrolia
                 {
                     // The sound button is restored to match whether the background music is
                     // running, for the layout now shown.
-                    m_GameButtonScp.RestoreSound(!RenteZo<SoundManager>.GetInstance().Is17BGMStart());
+                    m_GameButtonScp.RestoreSound(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
                 }
             }
             else if (state == UIWhirlScp.OrientationState.Vertical)
@@ -677,7 +677,7 @@ namespace Evrolia
                 }
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.RestoreSound(!RenteZo<SoundManager>.GetInstance().Is17BGMStart());
+                    m_GameButtonScpV.RestoreSound(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
                 }
             }
 
@@ -761,7 +761,7 @@ namespace Evrolia
         /// <param name="reciveBet"></param>
         private void ChangeBetNumAtBoard(SC_SUBS_BROAD_CHANGE_BET reciveBet)
         {
-            RenteZo<SoundManager>.GetInstance().PlayVocie(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_CREDIT_CHANGE));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
 
             // The server bet is in tenths, so 15 becomes 1.5.
             _iBetCount = (float)reciveBet.bet / 10;
@@ -777,7 +777,7 @@ namespace Evrolia
         /// <summary>
         /// game gamble select
         /// </summary>
-        internal void ClickGambleSelect(GambleCardSuitType cardSuit)
+        internal void ClickGambleSelect(enCardSelect cardSuit)
         {
             if (_bIsMyPlayNow == false)
             {
@@ -786,7 +786,7 @@ namespace Evrolia
 
             if (_lGambleAmount <= 0)
             {
-                YouShowLog(RenteZo<LocManager>.GetInstance().GetTxt(TextID.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                YouShowLog(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
 
@@ -803,15 +803,15 @@ namespace Evrolia
             Proto_func_resend();
         }
 
-        internal void PlayEffectAudio(LanguageID soundID, bool isEffect)
+        internal void PlayEffectAudio(SFXFiveDragon soundID, bool isEffect)
         {
             if (isEffect)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSnd(soundID));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(soundID));
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlayVocie(RenteZo<LocManager>.GetInstance().GetSnd(soundID));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(soundID));
             }
         }
 
@@ -987,7 +987,7 @@ namespace Evrolia
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame:
                     {
-                        RenteZo<SoundManager>.GetInstance().Play17BGM(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_BG_DRAGON));
+                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
                         m_MainGameRoot.SetActive(true);
                         m_MainGameRoot.transform.parent.gameObject.SetActive(true);
                         if (m_MainGameRootV != null)
@@ -1021,7 +1021,7 @@ namespace Evrolia
                     break;
                 case GameState.enGameState_In_SmallGame:
                     {
-                        RenteZo<SoundManager>.GetInstance().Play17BGM(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_BG_FREEGAME));
+                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME));
                         m_FreeGameRoot.SetActive(true);
                         m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                         if (m_FreeGameRootV != null)
@@ -1060,13 +1060,13 @@ namespace Evrolia
                         // it. Otherwise the current music goes on.
                         if (CanPlayChooseDragonBGM())
                         {
-                            RenteZo<SoundManager>.GetInstance().Play17BGM(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_BG_CHOOSEDRAGON));
+                            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON));
                         }
                     }
                     break;
                 case GameState.enGameState_In_TURNOVER_DRAGON:
                     {
-                        RenteZo<SoundManager>.GetInstance().Play17BGM(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_BG_GAMBLE));
+                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE));
                         m_JackpotRoot.SetActive(true);
                         if (m_JackpotRootV != null)
                         {
@@ -1085,7 +1085,7 @@ namespace Evrolia
                     break;
                 case GameState.enGameState_In_GAMBLE:
                     {
-                        RenteZo<SoundManager>.GetInstance().Play17BGM(RenteZo<LocManager>.GetInstance().GetSnd(LanguageID.FIVEDRAGON_BG_DRAGON));
+                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
                         ShowGambleUI();
                     }
                     break;

@@ -14,7 +14,7 @@ namespace Evrolia
         {
             m_GameTextScp.iku();
             if (null != m_GambleScp) m_GambleScp.hzw();
-            m_GameTextScp.ilf(GameDelays.hyc(winAmount / GetRoomTypeValue()), 0f, false);
+            m_GameTextScp.ilf(oj.bhsx(winAmount / GetRoomTypeValue()), 0f, false);
             idf(false);
             if (_curGameStatus == GameState.enGameState_In_CommonGame)
             {
@@ -100,7 +100,7 @@ namespace Evrolia
             // opens.
             if (icw() && idd() == GameState.enGameState_In_SmallGame)
             {
-                ign(RenteZo<LocManager>.GetInstance().buf(LocKeys3.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ign(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             // Toggles the exit dialog. _gTuichuBox is non-null only while the dialog page is open,
@@ -116,7 +116,7 @@ namespace Evrolia
                 UIMessageBoxPage messageBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (null != messageBox)
                 {
-                    messageBox.ccp(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), new ConfirmAction(ihj));
+                    messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(ihj));
                 }
             }
         }
@@ -172,7 +172,7 @@ namespace Evrolia
                 else
                 {
                     //当前需要自动发送消息
-                    _fAutoNextTime = Time.realtimeSinceStartup + GameDelays.bvv;
+                    _fAutoNextTime = Time.realtimeSinceStartup + oj.bvv;
                 }
             }
             else
@@ -206,11 +206,11 @@ namespace Evrolia
             if (null != m_GambleScp)
             {
                 m_GambleScp.hzx(select.cardHistory);
-                m_GambleScp.hzy((CardSuit)select.selectNextCardSuit, select.cardValue);
+                m_GambleScp.hzy((enCardSelect)select.selectNextCardSuit, select.cardValue);
 
                 // The three gamble buttons show the base value, double and quadruple. If hyc
                 // yields 20 for an amount of 2000 in a room of 100, they show 20, 40 and 80.
-                long gambleValue = GameDelays.hyc(select.GambleAmount / GetRoomTypeValue());
+                long gambleValue = oj.bhsx(select.GambleAmount / GetRoomTypeValue());
                 m_GambleScp.iae(gambleValue);
                 m_GambleScp.iag(gambleValue * 2);
                 m_GambleScp.iai(gambleValue * 4);
@@ -390,7 +390,7 @@ namespace Evrolia
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame:
                     {
-                        RenteZo<SoundManager>.GetInstance().cbj(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_BG_DRAGON));
+                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
                         m_MainGameRoot.SetActive(true);
                         m_MainGameRoot.transform.parent.gameObject.SetActive(true);
                         //主游戏界面
@@ -419,7 +419,7 @@ namespace Evrolia
                     break;
                 case GameState.enGameState_In_SmallGame:
                     {
-                        RenteZo<SoundManager>.GetInstance().cbj(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_BG_FREEGAME));
+                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME));
                         m_FreeGameRoot.SetActive(true);
                         m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                         if (null != m_FreeGameRootV)
@@ -451,12 +451,12 @@ namespace Evrolia
                         }
                         if (igy())
                         {
-                            RenteZo<SoundManager>.GetInstance().cbj(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_BG_CHOOSEDRAGON));
+                            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON));
                         }
                     }
                     break;
                 case GameState.enGameState_In_TURNOVER_DRAGON:
-                    RenteZo<SoundManager>.GetInstance().cbj(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_BG_GAMBLE));
+                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE));
                     m_JackpotRoot.SetActive(true);
                     if (null != m_JackpotRootV)
                     {
@@ -466,7 +466,7 @@ namespace Evrolia
                     if (null != m_JackpotScpV) m_JackpotScpV.ibl();
                     break;
                 case GameState.enGameState_In_GAMBLE:
-                    RenteZo<SoundManager>.GetInstance().cbj(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_BG_DRAGON));
+                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
                     ShowGamble();
                     break;
                 default:
@@ -491,25 +491,25 @@ namespace Evrolia
         /// The spin button mode follows the reel state. States other than the three listed leave
         /// the button unchanged.
         /// </summary>
-        private void OnScrollStatusChanged(UIGame17ScrollWhirlScp.ScrollState state)
+        private void OnScrollStatusChanged(UIGame17ScrollWhirlScp.a state)
         {
-            if (UIGame17ScrollWhirlScp.ScrollState.Init == state)
+            if (UIGame17ScrollWhirlScp.a.None == state)
             {
                 idf(false);
-                if (null != m_SpinButton) m_SpinButton.ijz(UIGame17SpinButton.SpinButtonMode.Defalut);
-                if (null != m_SpinButtonV) m_SpinButtonV.ijz(UIGame17SpinButton.SpinButtonMode.Defalut);
+                if (null != m_SpinButton) m_SpinButton.ijz(UIGame17SpinButton.ButtonStatus.Defalut);
+                if (null != m_SpinButtonV) m_SpinButtonV.ijz(UIGame17SpinButton.ButtonStatus.Defalut);
             }
-            else if (UIGame17ScrollWhirlScp.ScrollState.Scrolling == state)
+            else if (UIGame17ScrollWhirlScp.a.Scrolling == state)
             {
                 idf(true);
-                if (null != m_SpinButton) m_SpinButton.ijz(UIGame17SpinButton.SpinButtonMode.StopScroll);
-                if (null != m_SpinButtonV) m_SpinButtonV.ijz(UIGame17SpinButton.SpinButtonMode.StopScroll);
+                if (null != m_SpinButton) m_SpinButton.ijz(UIGame17SpinButton.ButtonStatus.StopScroll);
+                if (null != m_SpinButtonV) m_SpinButtonV.ijz(UIGame17SpinButton.ButtonStatus.StopScroll);
             }
-            else if (UIGame17ScrollWhirlScp.ScrollState.Settlement == state)
+            else if (UIGame17ScrollWhirlScp.a.Settlement == state)
             {
                 idf(true);
-                if (null != m_SpinButton) m_SpinButton.ijz(UIGame17SpinButton.SpinButtonMode.StopSettlement);
-                if (null != m_SpinButtonV) m_SpinButtonV.ijz(UIGame17SpinButton.SpinButtonMode.StopSettlement);
+                if (null != m_SpinButton) m_SpinButton.ijz(UIGame17SpinButton.ButtonStatus.StopSettlement);
+                if (null != m_SpinButtonV) m_SpinButtonV.ijz(UIGame17SpinButton.ButtonStatus.StopSettlement);
             }
         }
 
@@ -522,7 +522,7 @@ namespace Evrolia
         /// </summary>
         internal void InitializeGame()
         {
-            RenteZo<SoundManager>.GetInstance().cau(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_BG_DRAGON), true);
+            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON), true);
             // Clears any deferred kick left over from earlier play.
             _bKnickFromServerForGetoutAfterScroll = false;
 
@@ -601,7 +601,7 @@ namespace Evrolia
 
         private void OnBetChanged(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET change)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(BgSoundKey.FIVEDRAGON_CREDIT_CHANGE));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
             // The server bet is in tenths. A bet of 50 shows 5.0, and with 25 lines the total
             // stake is 125. Convert.ToInt64 rounds to nearest with halves to even, so 2.5 becomes
             // 2.
@@ -660,17 +660,17 @@ namespace Evrolia
         {
             // The main reels' state decides the action, and the V reels are driven the same way
             // without a state check of their own.
-            if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.ScrollState.Scrolling)
+            if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.a.Scrolling)
             {
                 if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.iim();
                 if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.iim();
             }
-            else if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.ScrollState.ScrollEnd)
+            else if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.a.ScrollEnd)
             {
                 if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.iin();
                 if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.iin();
             }
-            else if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.ScrollState.Settlement)
+            else if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.a.Settlement)
             {
                 if (null != m_FrameAniScp) m_FrameAniScp.hzf();
                 if (null != m_FrameAniScpV) m_FrameAniScpV.hzf();
@@ -822,9 +822,9 @@ namespace Evrolia
             if (null != m_GambleScp)
             {
                 m_GambleScp.hzx(select.cardHistory);
-                m_GambleScp.hzy((CardSuit)select.selectNextCardSuit, select.cardValue);
+                m_GambleScp.hzy((enCardSelect)select.selectNextCardSuit, select.cardValue);
 
-                long gambleValue = GameDelays.hyc(select.GambleAmount / GetRoomTypeValue());
+                long gambleValue = oj.bhsx(select.GambleAmount / GetRoomTypeValue());
                 m_GambleScp.iae(gambleValue);
                 m_GambleScp.iag(gambleValue * 2);
                 m_GambleScp.iai(gambleValue * 4);
@@ -887,7 +887,7 @@ namespace Evrolia
             {
                 m_GambleScp.hzx(scene.cardColorHistory);
                 m_GambleScp.hzz(scene.haveShowCard);
-                long gambleValue = GameDelays.hyc(scene.GambleAmount / GetRoomTypeValue());
+                long gambleValue = oj.bhsx(scene.GambleAmount / GetRoomTypeValue());
                 m_GambleScp.iad(gambleValue);
 
                 m_GambleScp.iaf(gambleValue * 4);

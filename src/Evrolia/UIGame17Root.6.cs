@@ -9,6 +9,8 @@ namespace Evrolia
 {
 	internal sealed partial class UIGame17Root : MonoBehaviour
 	{
+		private string asg;
+
 		internal string bfui()
 		{
 			return this.asg;
@@ -170,7 +172,7 @@ namespace Evrolia
 		{
 			if (this.icw() && this.idd() == GameState.enGameState_In_SmallGame)
 			{
-				this.ign(RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+				this.ign(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
 				return;
 			}
 			if (this._gTuichuBox != null)
@@ -183,7 +185,7 @@ namespace Evrolia
 			UIMessageBoxPage component = this._gTuichuBox.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.ccp(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), new nh(this.ihj));
+				component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(this.ihj));
 			}
 		}
 
@@ -192,14 +194,14 @@ namespace Evrolia
 			this.asg = value;
 		}
 
-		internal void ihi(bf soundKey, bool alternate)
+		internal void ihi(SFXFiveDragon soundKey, bool alternate)
 		{
 			if (alternate)
 			{
-				RenteZo<SoundManager>.GetInstance().cbe(RenteZo<LocManager>.GetInstance().bux(soundKey));
+				RenteZo<SoundManager>.GetInstance().playSoundHarmony(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(soundKey));
 				return;
 			}
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bux(soundKey));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(soundKey));
 		}
 
 		/// <summary>
@@ -410,15 +412,15 @@ namespace Evrolia
 		/// </summary>
 		internal void bfyd()
 		{
-			if (this.m_ScrollWhirlScp.iif() == 0 && this.idd() == GameState.enGameState_In_CommonGame && this.m_SpinButton.ijw() != UIGame17SpinButton.a.CanNotClick)
+			if (this.m_ScrollWhirlScp.iif() == 0 && this.idd() == GameState.enGameState_In_CommonGame && this.m_SpinButton.ijw() != UIGame17SpinButton.ButtonStatus.CanNotClick)
 			{
 				// The button is locked only when the spin request was actually sent.
 				if (this.ifs())
 				{
-					this.m_SpinButton.ijz(UIGame17SpinButton.a.CanNotClick);
+					this.m_SpinButton.ijz(UIGame17SpinButton.ButtonStatus.CanNotClick);
 					if (this.m_SpinButtonV != null)
 					{
-						this.m_SpinButtonV.ijz(UIGame17SpinButton.a.CanNotClick);
+						this.m_SpinButtonV.ijz(UIGame17SpinButton.ButtonStatus.CanNotClick);
 					}
 				}
 				return;

@@ -20,8 +20,8 @@ namespace Evrolia
             {
                 // Spin is locked before the pause so no new spin can start while the animation
                 // plays.
-                m_SpinButton.SetBtnStatus(UIGame17SpinButton.SpinButtonMode.CanNotClick);
-                m_SpinButtonV.SetBtnStatus(UIGame17SpinButton.SpinButtonMode.CanNotClick);
+                m_SpinButton.SetBtnStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
+                m_SpinButtonV.SetBtnStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
                 m_BigBagRoot.SetActive(false);
                 if (m_BigBagRootV != null)
                 {
@@ -36,7 +36,7 @@ namespace Evrolia
                 yield return new WaitForSeconds(GameDelays.FreeExcitingActionTime);
 
                 //播放Bonunsflyballoon调整倍率后，抽中界面
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(BgSoundKey.FIVEDRAGON_CHOOSE_TRIGGER));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CHOOSE_TRIGGER));
                 // At least two stop positions are needed. Both frame scripts get the same pair, so
                 // the landscape and vertical frames animate alike.
                 int[] ScrollResult = m_ScrollWhirlScp.GetFreeReelStopPos();
@@ -70,7 +70,7 @@ namespace Evrolia
                     // _iFreeTimes restarts at 1 for the dragon selection.
                     m_GameTextScp.SetPlayerInfoText_FreeGameLeaveTime(1);
                     _iFreeTimes = 1;
-                    RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(BgSoundKey.FIVEDRAGON_CHOOSE_OVER));
+                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CHOOSE_OVER));
                 }
                 // The pending flag is cleared only after every wait above has finished. It is
                 // cleared only inside this block.
@@ -97,8 +97,8 @@ namespace Evrolia
                     }
                     // The win is divided by the room type value before ReadAccuracy formats it;
                     // for example, a total of 5000 with a room value of 100 shows 50.
-                    m_GameTextScp.SetFreeTotalWinValue_Text(GameDelays.ReadAccuracy(_lFreeGameTotalWin / GetRoomTypeValue()));
-                    RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(BgSoundKey.FIVEDRAGON_FREEGAME_OVER));
+                    m_GameTextScp.SetFreeTotalWinValue_Text(oj.bhsx(_lFreeGameTotalWin / GetRoomTypeValue()));
+                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_FREEGAME_OVER));
                     yield return new WaitForSeconds(GameDelays.DragonWinWaitReadExitTime);
                     // The exit delay starts only after the client has finished reading the total.
                     yield return WaitClientRead();
@@ -119,7 +119,7 @@ namespace Evrolia
                     //这里老虎机不用等待，所以直接进入公共游戏
                     m_PlayerInfoScp.Hide_UserInfo(true);
                     _lFreeGameTotalWin = 0;
-                    m_GameTextScp.SetPlayerInfoText_TotalWin_Value(GameDelays.ReadAccuracy(_lCurTotalWin / GetRoomTypeValue()));
+                    m_GameTextScp.SetPlayerInfoText_TotalWin_Value(oj.bhsx(_lCurTotalWin / GetRoomTypeValue()));
                     SwitchGameState(GameState.enGameState_In_CommonGame);
                     m_GameButtonScp.ButtonPanel_WinAnimation(_lCurTotalWin > 0);
                     if (m_GameButtonScpV != null)
@@ -164,8 +164,8 @@ namespace Evrolia
                 // frame animation start at once.
                 if (IsJackpotHit)
                 {
-                    m_SpinButton.SetBtnStatus(UIGame17SpinButton.SpinButtonMode.CanNotClick);
-                    m_SpinButtonV.SetBtnStatus(UIGame17SpinButton.SpinButtonMode.CanNotClick);
+                    m_SpinButton.SetBtnStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
+                    m_SpinButtonV.SetBtnStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
 
                     yield return new WaitForSeconds(1.5f);//先让玩家停下来，从视觉上弱化
 
@@ -176,7 +176,7 @@ namespace Evrolia
                     yield return new WaitForSeconds(GameDelays.GambleExcitingActionTime);
                 }
 
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(BgSoundKey.FIVEDRAGON_GAMBLE_TRIGGER));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_TRIGGER));
                 //播放Bonunsflyballoon的奖池中奖界面
                 int[] ScrollResult = m_ScrollWhirlScp.GetJackpotReelStopPos();
                 if (m_FrameAniScp != null)
@@ -234,7 +234,7 @@ namespace Evrolia
                 }
 
                 yield return new WaitForSeconds(GameDelays.DelayShowJackpotTime);
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetString(BgSoundKey.FIVEDRAGON_GAMBLE_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN));
                 m_JackpotScp.ShowJackpotWardAnimation();
                 if (m_JackpotScpV != null)
                 {

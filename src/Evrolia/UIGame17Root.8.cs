@@ -26,9 +26,9 @@ namespace Evrolia
 					// before display; e.g. 5000 at a limit of 100 shows as 50.
 					this.m_GambleScp.SetGambleAmount(this._lGambleAmount / this.GetLevelLimitBet());
 					yield return this.PlayGamble();
-					yield return new WaitForSeconds(Game17Define.StayTime);
+					yield return new WaitForSeconds(GameDelays.StayTime);
 					this.PlayGambleOut();
-					yield return new WaitForSeconds(Game17Define.xOutTime);
+					yield return new WaitForSeconds(GameDelays.xOutTime);
 				}
 				// Runs whether or not the animation played, so the gamble screen is always paused
 				// before the state changes.
@@ -87,7 +87,7 @@ namespace Evrolia
 			}
 			// The multiplier roots stay hidden for the opening animation and reappear after
 			// PlayBeginTime.
-			yield return new WaitForSeconds(Game17Define.PlayBeginTime);
+			yield return new WaitForSeconds(GameDelays.PlayBeginTime);
 			this.m_FreeMuliteRoot.SetActive(true);
 			if (this.m_FreeMuliteRootV != null)
 			{
@@ -98,7 +98,7 @@ namespace Evrolia
 
 		private IEnumerator DelayForPlayRollingCoins()
 		{
-			SoundManager.GetInstance().SoundPlay(LocManager.GetInstance().GetAudioLocalizeValue(eSoundEnum.FIVEDRAGON_COINS_RAINING));
+			SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_COINS_RAINING));
 			// The frame lights start half a second after the coin sound.
 			yield return new WaitForSeconds(0.5f);
 			if (this.m_FrameAniScp != null)

@@ -223,42 +223,42 @@ namespace Evrolia
         /// The spin buttons follow the reel state. At rest the button is in its default mode, while
         /// scrolling it stops the reels, and during settlement it skips the settlement.
         /// </summary>
-        private void OnScrollStatusChange(UIGame17ScrollWhirlScp.enScrollStatus status)
+        private void OnScrollStatusChange(UIGame17ScrollWhirlScp.a status)
         {
-            if (status == UIGame17ScrollWhirlScp.enScrollStatus.Normal)
+            if (status == UIGame17ScrollWhirlScp.a.None)
             {
                 SetScrollBusy(false);
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetScrollStatus(UIGame17SpinButton.enForBtnStatus.Defalut);
+                    m_SpinButton.SetScrollStatus(UIGame17SpinButton.ButtonStatus.Defalut);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetScrollStatus(UIGame17SpinButton.enForBtnStatus.Defalut);
+                    m_SpinButtonV.SetScrollStatus(UIGame17SpinButton.ButtonStatus.Defalut);
                 }
             }
-            else if (status == UIGame17ScrollWhirlScp.enScrollStatus.Scrolling)
+            else if (status == UIGame17ScrollWhirlScp.a.Scrolling)
             {// 正在滚动
                 SetScrollBusy(true);
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetScrollStatus(UIGame17SpinButton.enForBtnStatus.StopScroll);
+                    m_SpinButton.SetScrollStatus(UIGame17SpinButton.ButtonStatus.StopScroll);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetScrollStatus(UIGame17SpinButton.enForBtnStatus.StopScroll);
+                    m_SpinButtonV.SetScrollStatus(UIGame17SpinButton.ButtonStatus.StopScroll);
                 }
             }
-            else if (status == UIGame17ScrollWhirlScp.enScrollStatus.Settlement)
+            else if (status == UIGame17ScrollWhirlScp.a.Settlement)
             {//结算
                 SetScrollBusy(true);
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetScrollStatus(UIGame17SpinButton.enForBtnStatus.StopSettlement);
+                    m_SpinButton.SetScrollStatus(UIGame17SpinButton.ButtonStatus.StopSettlement);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetScrollStatus(UIGame17SpinButton.enForBtnStatus.StopSettlement);
+                    m_SpinButtonV.SetScrollStatus(UIGame17SpinButton.ButtonStatus.StopSettlement);
                 }
             }
         }
@@ -383,7 +383,7 @@ namespace Evrolia
 
             if (curGameStatus == GameState.enGameState_Init || curGameStatus == GameState.enGameState_In_CommonGame)
             {
-                if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17ScrollWhirlScp.enScrollStatus.Normal)
+                if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17ScrollWhirlScp.a.None)
                 {
                     bCanSpin = true;
                 }
@@ -813,7 +813,7 @@ namespace Evrolia
 
         private void PlayCoinsRaining()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LocKey.FIVEDRAGON_COINS_RAINING));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_COINS_RAINING));
             if (m_FrameAniScp != null)
             {
                 m_FrameAniScp.PlayCoinsRain();
@@ -826,7 +826,7 @@ namespace Evrolia
 
         private void PlayCoinsRainingAni()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LocKey.FIVEDRAGON_COINS_RAINING));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_COINS_RAINING));
             if (m_FrameAniScp != null)
             {
                 m_FrameAniScp.PlayCoinsRain();
@@ -922,7 +922,7 @@ namespace Evrolia
             int index = -1;
             if (int.TryParse(result, out index) && 0 <= index && index <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundName(LocKey.FIVEDRAGON_GAMBLE_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN));
             }
         }
 

@@ -80,7 +80,7 @@ namespace Evrolia
 
 		private void OnClickRuleBack()
 		{
-			SoundManager.GetInstance().SoundPlay(LocManager.GetInstance().GetAudioLocalizeValue(eSoundEnum.FIVEDRAGON_CLICK));
+			SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
 			UIGame17Root.instance.CloseRulePage();
 		}
 

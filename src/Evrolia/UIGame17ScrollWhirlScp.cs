@@ -136,9 +136,9 @@ namespace Evrolia
 
         internal void iik()
         {
-            RenteZo<SoundManager>.GetInstance().cbc((RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_WHIRL_START)));
-            RenteZo<SoundManager>.GetInstance().cbc((RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_WHIRL_END)));
-            RenteZo<SoundManager>.GetInstance().cbg();
+            RenteZo<SoundManager>.GetInstance().StopSound((RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WHIRL_START)));
+            RenteZo<SoundManager>.GetInstance().StopSound((RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WHIRL_END)));
+            RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
             if (_doForWinCor != null)
             {
                 StopCoroutine(_doForWinCor);
@@ -211,7 +211,7 @@ namespace Evrolia
             passTime = Mathf.Clamp(passTime, 0f, maxTime);
             if (onPlaySound != null)
             {
-                onPlaySound(bf.FIVEDRAGON_WHIRL_START, true);
+                onPlaySound(SFXFiveDragon.FIVEDRAGON_WHIRL_START, true);
             }
             _coinSymbolCount = 0;
             // Each reel starts timeClip later than the one before, so the reels stop left to
@@ -272,7 +272,7 @@ namespace Evrolia
         void LoadSymbolPool()
         {
             _symbolPoolDataDic.Clear();
-            FenbeNex.Dragon_SymbolPoolItem[] arrayGet = RenteZo<LocManager>.GetInstance().bvo();
+            FenbeNex.Dragon_SymbolPoolItem[] arrayGet = RenteZo<LocManager>.GetInstance().GetDragonSymbolPool();
             if (arrayGet != null)
             {
                 for (int i = 0; i < arrayGet.Length; i++)
@@ -295,17 +295,17 @@ namespace Evrolia
         void PrepareReels()
         {
             LoadSymbolPool();
-            FillReel(m_ScrollOne, ba.KEY_REEL1);
-            FillReel(m_ScrollTwo, ba.KEY_REEL2);
-            FillReel(m_ScrollThree, ba.KEY_REEL3);
-            FillReel(m_ScrollFour, ba.KEY_REEL4);
-            FillReel(m_ScrollFive, ba.KEY_REEL5);
+            FillReel(m_ScrollOne, DragonReel.KEY_REEL1);
+            FillReel(m_ScrollTwo, DragonReel.KEY_REEL2);
+            FillReel(m_ScrollThree, DragonReel.KEY_REEL3);
+            FillReel(m_ScrollFour, DragonReel.KEY_REEL4);
+            FillReel(m_ScrollFive, DragonReel.KEY_REEL5);
             ResetReels();
         }
 
         void FillReel(ScrollRect scroll, ba reelKey)
         {
-            FenbeNex.Dragon_ReelProbabilityItem probability = RenteZo<LocManager>.GetInstance().bvn(reelKey);
+            FenbeNex.Dragon_ReelProbabilityItem probability = RenteZo<LocManager>.GetInstance().GetDragonReelProbability(reelKey);
             if (probability == null)
             {
                 return;
@@ -392,7 +392,7 @@ namespace Evrolia
                     // in the common game or the small game. Outside them this loop never exits.
                     while (poolCount <= 0)
                     {
-                        int symbolIndex = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().bvi());
+                        int symbolIndex = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetDragonReelSignAmount());
                         symbolName = _symbolSortName[symbolIndex];
                         if (_symbolPoolDataDic.ContainsKey(symbolName))
                         {
@@ -480,7 +480,7 @@ namespace Evrolia
                 {
                     if (onPlaySound != null)
                     {
-                        onPlaySound(bf.FIVEDRAGON_WHIRL_END, false);
+                        onPlaySound(SFXFiveDragon.FIVEDRAGON_WHIRL_END, false);
                     }
                 }
             }
@@ -588,7 +588,7 @@ namespace Evrolia
             // still get different sequences.
             int guid = BitConverter.ToInt32(System.Guid.NewGuid().ToByteArray(), 0);
             _rdmNum = new System.Random(guid);
-            _symbolSortName = RenteZo<LocManager>.GetInstance().bvh();
+            _symbolSortName = RenteZo<LocManager>.GetInstance().GetDragonReelSignShorthand();
 
             _symbolToIconDataDic = new Dictionary<string, SymbolToIconData>();
             _symbolPoolDataDic = new Dictionary<string, SymbolPoolData>();
@@ -600,8 +600,8 @@ namespace Evrolia
 
 
             //*** add other symbol
-            bc _indexHeader = bc.KEY_Phoenix;
-            int dataCount = RenteZo<LocManager>.GetInstance().bvi();
+            DragonType _indexHeader = DragonType.KEY_Phoenix;
+            int dataCount = RenteZo<LocManager>.GetInstance().GetDragonReelSignAmount();
             for (int i = 0; i < dataCount; i++)
             {
                 try
@@ -610,7 +610,7 @@ namespace Evrolia
                     // Symbol rows are read as consecutive keys starting at KEY_Phoenix. A row
                     // whose field count falls short is logged and skipped instead of stopping the
                     // load.
-                    var _dataGet = RenteZo<LocManager>.GetInstance().bvg((bc)(_indexHeader + i));
+                    var _dataGet = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo((bc)(_indexHeader + i));
                     std.normalIcon = _dataGet[1];
                     std.turnoverIcon = _dataGet[2];
                     std.freeIcon1 = _dataGet[3];
@@ -657,7 +657,7 @@ namespace Evrolia
                 m_SkipButton.gameObject.SetActive(false);
             }
 
-            _coinSymbolStr = RenteZo<LocManager>.GetInstance().bvg(bc.KEY_Scatter)[0];
+            _coinSymbolStr = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Scatter)[0];
         }
 
         internal void bgae()
@@ -738,7 +738,7 @@ namespace Evrolia
                     // hidden.
                     if (scroll == m_ScrollOne)
                     {
-                        RenteZo<SoundManager>.GetInstance().cbc((RenteZo<LocManager>.GetInstance().bux(bf.FIVEDRAGON_WHIRL_START)));
+                        RenteZo<SoundManager>.GetInstance().StopSound((RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WHIRL_START)));
                         ShowResultSymbols();
                     }
                     scroll.verticalNormalizedPosition = 0;
@@ -754,7 +754,7 @@ namespace Evrolia
             _coinHavePS = new int[] { -1, -1 };
             try
             {
-                var _coinSymbolNameStr = RenteZo<LocManager>.GetInstance().bvg(bc.KEY_Scatter)[0];
+                var _coinSymbolNameStr = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Scatter)[0];
                 List<int[]> _findCoinPSList = new List<int[]>();
                 // Only the three middle columns, 1 to 3, are searched. When several scatters
                 // appear there, one is chosen at random. The fallback {-1,-1} means none was
@@ -799,7 +799,7 @@ namespace Evrolia
             {
                 if (_curWinPayLineInfo != null)
                 {
-                    var _coinSymbolNameStr = RenteZo<LocManager>.GetInstance().bvg(bc.KEY_Scatter)[0];
+                    var _coinSymbolNameStr = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Scatter)[0];
                     for (int lineIndex = 0; lineIndex < _curWinPayLineInfo.Length; lineIndex++)
                     {
                         if (_curWinPayLineInfo[lineIndex].WinSymbol.Equals(_coinSymbolNameStr))
@@ -905,7 +905,7 @@ namespace Evrolia
         void PlayRedBagFly()
         {
             //获取红包符号出现的列数和个数
-            string redenvelopeSymbolNameStr = RenteZo<LocManager>.GetInstance().bvg(bc.KEY_RedEnvelope)[0];
+            string redenvelopeSymbolNameStr = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_RedEnvelope)[0];
             List<int[]> _redenvelopePSList = new List<int[]>();
             for (int col = 0; col < 5; col++)
             {
@@ -940,7 +940,7 @@ namespace Evrolia
             int[,] WinSymbolIndex = new int[winLineCount, 5];
 
 
-            var wildSymbolName = RenteZo<LocManager>.GetInstance().bvg(bc.KEY_Wild)[0];
+            var wildSymbolName = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Wild)[0];
             //定义动画ID,在执行前杀死同名DoTween动画
             var _whirlTweenID = this.gameObject.name;
             DOTween.Kill(_whirlTweenID);
@@ -1134,49 +1134,49 @@ namespace Evrolia
             }
             // The flat index is column-major with three rows per column. Column 2, row 1 gives 7.
             var indexPoxy = 3 * col + row;
-            if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().bvg(bc.KEY_Phoenix)[0]))
+            if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Phoenix)[0]))
             {
-                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.a.Bird))
+                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.Bird))
                 {
                     HideSpecialSymbol(col, row);
                     aniType = WinAniType.Frame;
                 }
             }
-            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().bvg(bc.KEY_Fish)[0]))
+            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Fish)[0]))
             {
-                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.a.Fish))
+                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.Fish))
                 {
                     HideSpecialSymbol(col, row);
                     aniType = WinAniType.Frame;
                 }
             }
-            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().bvg(bc.KEY_Kirin)[0]))
+            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Kirin)[0]))
             {
-                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.a.Lion))
+                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.Lion))
                 {
                     HideSpecialSymbol(col, row);
                     aniType = WinAniType.Frame;
                 }
             }
-            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().bvg(bc.KEY_RedEnvelope)[0]))
+            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_RedEnvelope)[0]))
             {
-                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.a.RedBag))
+                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.RedBag))
                 {
                     HideSpecialSymbol(col, row);
                 }
                 aniType = WinAniType.Flicker;
             }
-            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().bvg(bc.KEY_Turtle)[0]))
+            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Turtle)[0]))
             {
-                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.a.Tortoise))
+                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.Tortoise))
                 {
                     HideSpecialSymbol(col, row);
                     aniType = WinAniType.Frame;
                 }
             }
-            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().bvg(bc.KEY_Scatter)[0]))
+            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Scatter)[0]))
             {
-                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.a.Coin))
+                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.Coin))
                 {
                     HideSpecialSymbol(col, row);
                     // The recharge event fires only for scatters in the middle columns.
@@ -1190,9 +1190,9 @@ namespace Evrolia
                     aniType = WinAniType.Coin;
                 }
             }
-            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().bvg(bc.KEY_Wild)[0]))//Dragon&Wild
+            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Wild)[0]))//Dragon&Wild
             {
-                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.a.Dragon))
+                if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.Dragon))
                 {
                     HideSpecialSymbol(col, row);
                     // A wild counts as a Dragon win only during the small game. In the common game
@@ -1212,21 +1212,21 @@ namespace Evrolia
 
         private void PlayWinSound(WinAniType aniType)
         {
-            bf sound = bf.FIVEDRAGON_NONE;
+            bf sound = SFXFiveDragon.FIVEDRAGON_NONE;
             switch (aniType)
             {
                 case WinAniType.None:
                 case WinAniType.Flicker:
-                    sound = bf.FIVEDRAGON_WIN_LINE;
+                    sound = SFXFiveDragon.FIVEDRAGON_WIN_LINE;
                     break;
                 case WinAniType.Frame:
-                    sound = bf.FIVEDRAGON_WIN_MEDIUM;
+                    sound = SFXFiveDragon.FIVEDRAGON_WIN_MEDIUM;
                     break;
                 case WinAniType.Dragon:
-                    sound = bf.FIVEDRAGON_WIN_WILD_FREEGAME;
+                    sound = SFXFiveDragon.FIVEDRAGON_WIN_WILD_FREEGAME;
                     break;
                 case WinAniType.Coin:
-                    sound = bf.FIVEDRAGON_SCATTER_HAVE;
+                    sound = SFXFiveDragon.FIVEDRAGON_SCATTER_HAVE;
                     break;
                 default:
                     break;
@@ -1260,10 +1260,10 @@ namespace Evrolia
                 bool firstIsWild = true;
                 // Cell items are laid out three per column, indexed col*3+row, with rows counted
                 // from the bottom. The first column's segment always starts from the left edge.
-                m_WinLineItem[lineIndexArray[0]].ilt(lineColor, UIGame17WinLineItem.b.LongLine, UIGame17WinLineItem.a.LeftMid, -1);
-                UIGame17WinLineItem.a prevTargetLeftRightDir = UIGame17WinLineItem.a.None;
-                UIGame17WinLineItem.b curTargetShowLongPS = UIGame17WinLineItem.b.None;
-                UIGame17WinLineItem.b prevTargetShowLongPS = UIGame17WinLineItem.b.None;
+                m_WinLineItem[lineIndexArray[0]].ilt(lineColor, UIGame17WinLineItem.EnWinLineType.LongLine, UIGame17WinLineItem.WinNumType.LeftMid, -1);
+                UIGame17WinLineItem.WinNumType prevTargetLeftRightDir = UIGame17WinLineItem.WinNumType.None;
+                UIGame17WinLineItem.EnWinLineType curTargetShowLongPS = UIGame17WinLineItem.EnWinLineType.None;
+                UIGame17WinLineItem.EnWinLineType prevTargetShowLongPS = UIGame17WinLineItem.EnWinLineType.None;
                 for (int col = 1; col < lineIndexArray.Length; col++)
                 {
                     int curColColIndex = col * 3 + lineIndexArray[col];
@@ -1271,12 +1271,12 @@ namespace Evrolia
                     int curLeftRightPs = lineIndexArray[col] - lineIndexArray[col - 1];
                     // The direction is taken from the row step between columns. The value 3 plus a
                     // step of -1, 0 or +1 gives enum values 2 to 4.
-                    prevTargetLeftRightDir = (UIGame17WinLineItem.a)(3 + curLeftRightPs);
+                    prevTargetLeftRightDir = (UIGame17WinLineItem.WinNumType)(3 + curLeftRightPs);
                     bool isCurEquals = false;
                     if (firstIsWild)
                     {
                         isCurEquals = _curWinSymbol[col, 2 - lineIndexArray[col]].Equals(payLine.WinSymbol);
-                        var wildName = RenteZo<LocManager>.GetInstance().bvg(bc.KEY_Wild)[0];
+                        var wildName = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Wild)[0];
                         if (_curWinSymbol[col, 2 - lineIndexArray[col]].Equals(wildName))
                         {
                             isCurEquals = true;
@@ -1289,25 +1289,25 @@ namespace Evrolia
                     }
                     if (isCurEquals)
                     {
-                        curTargetShowLongPS = UIGame17WinLineItem.b.LongLine;
+                        curTargetShowLongPS = UIGame17WinLineItem.EnWinLineType.LongLine;
                         m_WinLineItem[curColColIndex].ilt(lineColor, curTargetShowLongPS, prevTargetLeftRightDir, -1);
                         prevTargetShowLongPS = m_WinLineItem[prevColIndex].ilr();
                         // The previous cell is redrawn with the mirrored exit direction, 8 minus
                         // the step.
-                        m_WinLineItem[prevColIndex].ilt(lineColor, prevTargetShowLongPS, (UIGame17WinLineItem.a)(8 - curLeftRightPs), -1);
+                        m_WinLineItem[prevColIndex].ilt(lineColor, prevTargetShowLongPS, (UIGame17WinLineItem.WinNumType)(8 - curLeftRightPs), -1);
                         m_WinLineItem[prevColIndex].ils();
                     }
                     else
                     {
                         // At the first non-matching column, the line ends on the previous cell
                         // with the line number label, and the method returns.
-                        m_WinLineItem[prevColIndex].ilt(lineColor, curTargetShowLongPS, UIGame17WinLineItem.a.RightMid, payLine.iLineNum);
+                        m_WinLineItem[prevColIndex].ilt(lineColor, curTargetShowLongPS, UIGame17WinLineItem.WinNumType.RightMid, payLine.iLineNum);
                         return;
                     }
                 }
                 // If all five columns match, the line ends on the last column. Its cells start at
                 // index 12.
-                m_WinLineItem[lineIndexArray[4] + 12].ilt(lineColor, curTargetShowLongPS, UIGame17WinLineItem.a.RightMid, payLine.iLineNum);
+                m_WinLineItem[lineIndexArray[4] + 12].ilt(lineColor, curTargetShowLongPS, UIGame17WinLineItem.WinNumType.RightMid, payLine.iLineNum);
             }
             catch (Exception ex)
             {
@@ -1338,23 +1338,23 @@ namespace Evrolia
                     case GameState.enGameState_In_SmallGame:
                         // In the small game, the icon set is chosen by matching the current value
                         // against the five entries of oj.bvb.
-                        if (UIGame17Root.idm().idc().Equals(oj.bvb[0]))
+                        if (UIGame17Root.idm().bfui().Equals(oj.bvb[0]))
                         {
                             _spriteName = _symbolToIconDataDic[symbol].freeIcon1;
                         }
-                        else if (UIGame17Root.idm().idc().Equals(oj.bvb[1]))
+                        else if (UIGame17Root.idm().bfui().Equals(oj.bvb[1]))
                         {
                             _spriteName = _symbolToIconDataDic[symbol].freeIcon2;
                         }
-                        else if (UIGame17Root.idm().idc().Equals(oj.bvb[2]))
+                        else if (UIGame17Root.idm().bfui().Equals(oj.bvb[2]))
                         {
                             _spriteName = _symbolToIconDataDic[symbol].freeIcon3;
                         }
-                        else if (UIGame17Root.idm().idc().Equals(oj.bvb[3]))
+                        else if (UIGame17Root.idm().bfui().Equals(oj.bvb[3]))
                         {
                             _spriteName = _symbolToIconDataDic[symbol].freeIcon4;
                         }
-                        else if (UIGame17Root.idm().idc().Equals(oj.bvb[4]))
+                        else if (UIGame17Root.idm().bfui().Equals(oj.bvb[4]))
                         {
                             _spriteName = _symbolToIconDataDic[symbol].freeIcon5;
                         }
@@ -1585,7 +1585,7 @@ namespace Evrolia
         internal delegate void f(long winValue, long totalValue);
         internal delegate void g(int[][] positions);
         internal delegate void h(int column, int row);
-        internal delegate bool i(int index, UIGame17FrameAnimation.a aniType);
-        internal delegate void j(bf sound, bool playFlag = false);
+        internal delegate bool i(int index, UIGame17FrameAnimation.IconType aniType);
+        internal delegate void j(SFXFiveDragon sound, bool playFlag = false);
     }
 }

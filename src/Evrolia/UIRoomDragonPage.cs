@@ -914,7 +914,7 @@ namespace Evrolia
         /// </summary>
         private void _onClickedSortNoNumButton()
         {
-            SoundManager.GetInstance().PlayEffectClip(LocManager.GetInstance().GetString(LocaleString.FIVEDRAGON_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             Transform arrowTransform = m_SortNoButton.transform.GetChild(0).GetChild(0);
             if (arrowTransform.localRotation.x != 1)
             {
@@ -935,7 +935,7 @@ namespace Evrolia
 
         private void _onClickedSortNameButton()
         {
-            SoundManager.GetInstance().PlayEffectClip(LocManager.GetInstance().GetString(LocaleString.FIVEDRAGON_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             Transform arrowTransform = m_SortNameButton.transform.GetChild(0).GetChild(0);
             if (arrowTransform.localRotation.x != 1)
             {
@@ -956,7 +956,7 @@ namespace Evrolia
 
         private void _onClickedSortMinorButton()
         {
-            SoundManager.GetInstance().PlayEffectClip(LocManager.GetInstance().GetString(LocaleString.FIVEDRAGON_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             Transform arrowTransform = m_SortMinorButton.transform.GetChild(0).GetChild(0);
             if (arrowTransform.localRotation.x != 1)
             {
@@ -977,7 +977,7 @@ namespace Evrolia
 
         private void _onClickedSortMiniButton()
         {
-            SoundManager.GetInstance().PlayEffectClip(LocManager.GetInstance().GetString(LocaleString.FIVEDRAGON_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             Transform arrowTransform = m_SortMiniButton.transform.GetChild(0).GetChild(0);
             if (arrowTransform.localRotation.x != 1)
             {
@@ -1002,7 +1002,7 @@ namespace Evrolia
         /// </summary>
         private void _onClickedRefreshListButton()
         {
-            SoundManager.GetInstance().PlayEffectClip(LocManager.GetInstance().GetString(LocaleString.FIVEDRAGON_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             _ClearRoomList();
             if (m_TableIdSearchInputField != null)
             {
@@ -1060,7 +1060,7 @@ namespace Evrolia
 
         private void _onClickedBankButton()
         {
-            SoundManager.GetInstance().PlayEffectClip(LocManager.GetInstance().GetString(LocaleString.FIVEDRAGON_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             OpenBankPage(false);
         }
 
@@ -1068,7 +1068,7 @@ namespace Evrolia
         {
             if (UIRoomSlotMachine.GetInstance())
             {
-                SoundManager.GetInstance().PlayEffectClip(LocManager.GetInstance().GetString(LocaleString.FIVEDRAGON_CLICK));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
                 UIRoomSlotMachine.GetInstance().GoBackToPlatform();
             }
         }
@@ -1079,7 +1079,7 @@ namespace Evrolia
         /// </summary>
         private void _onClickedRoomTypeButton(int index)
         {
-            SoundManager.GetInstance().PlayEffectClip(LocManager.GetInstance().GetString(LocaleString.FIVEDRAGON_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             _iRoomTypeIndex = index;
             _iJackpotIndex = -1;
             _RefreshJackpotIndexButtonSpriteBg();
@@ -1089,7 +1089,7 @@ namespace Evrolia
 
         private void _onClickedJackpotButton(int index)
         {
-            SoundManager.GetInstance().PlayEffectClip(LocManager.GetInstance().GetString(LocaleString.FIVEDRAGON_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             _iJackpotIndex = index;
             _RefreshJackpotIndexButtonSpriteBg();
             _ClearRoomList();

@@ -125,7 +125,7 @@ namespace Evrolia
 		private void OnPlayButtonClick()
 		{
 			UnityEngine.MonoBehaviour.print("enter room : " + base.name);
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buo(bh.SevenPoker_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 			// The room id is passed as a string, and the room is entered with the value -1.
 			RenteZo<LobbyManager>.GetInstance().bpm(global::UIRoomSlotMachine.GameDragonId, _roomId.ToString(), -1L);
 		}

@@ -103,7 +103,7 @@ namespace Game12
             mBkgClick.onClick.AddListener(() =>
             {
 
-                SoundManager.GetInstance().PlaySFX(LocManager.GetInstance().GetAudioClip(AudioIndexType.OGLOK_CLICK));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
                 this.gameObject.SetActive(false);
             });
 
@@ -120,7 +120,7 @@ namespace Game12
                     // again with new content.
                     mButtonOk.onClick.AddListener(() =>
                     {
-                        SoundManager.GetInstance().PlaySFX(LocManager.GetInstance().GetAudioClip(AudioIndexType.OGLOK_CLICK));
+                        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
                         this.gameObject.SetActive(false);
                         // A null actionOk is allowed: the button still plays the sound and closes
                         // the dialog.
@@ -128,12 +128,12 @@ namespace Game12
                     });
                     mBuutonCancle.onClick.AddListener(() =>
                     {
-                        SoundManager.GetInstance().PlaySFX(LocManager.GetInstance().GetAudioClip(AudioIndexType.OGLOK_CLICK));
+                        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
                         this.gameObject.SetActive(false);
                     });
                     mButtonClose.onClick.AddListener(() =>
                     {
-                        SoundManager.GetInstance().PlaySFX(LocManager.GetInstance().GetAudioClip(AudioIndexType.OGLOK_CLICK));
+                        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
                         this.gameObject.SetActive(false);
 
                     });
@@ -146,7 +146,7 @@ namespace Game12
                     mButtonClose.gameObject.SetActive(false);
                     m_ButtonSingle.onClick.AddListener(() =>
                     {
-                        SoundManager.GetInstance().PlaySFX(LocManager.GetInstance().GetAudioClip(AudioIndexType.OGLOK_CLICK));
+                        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
                         this.gameObject.SetActive(false);
                         actionOk?.Invoke();
                     });
@@ -180,7 +180,7 @@ namespace Game12
 
             mBkgClick.onClick.AddListener(() =>
             {
-                SoundManager.GetInstance().PlaySFX(LocManager.GetInstance().GetAudioClip(AudioIndexType.OGLOK_CLICK));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
                 this.gameObject.SetActive(false);
             });
 
@@ -193,7 +193,7 @@ namespace Game12
                     mButtonClose.gameObject.SetActive(true);
                     mButtonOk.onClick.AddListener(() =>
                     {
-                        SoundManager.GetInstance().PlaySFX(LocManager.GetInstance().GetAudioClip(AudioIndexType.OGLOK_CLICK));
+                        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
                         this.gameObject.SetActive(false);
                         if (actionOk != null)
                         {
@@ -202,12 +202,12 @@ namespace Game12
                     });
                     mBuutonCancle.onClick.AddListener(() =>
                     {
-                        SoundManager.GetInstance().PlaySFX(LocManager.GetInstance().GetAudioClip(AudioIndexType.OGLOK_CLICK));
+                        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
                         this.gameObject.SetActive(false);
                     });
                     mButtonClose.onClick.AddListener(() =>
                     {
-                        SoundManager.GetInstance().PlaySFX(LocManager.GetInstance().GetAudioClip(AudioIndexType.OGLOK_CLICK));
+                        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
                         this.gameObject.SetActive(false);
                     });
                     break;
@@ -218,7 +218,7 @@ namespace Game12
                     mButtonClose.gameObject.SetActive(false);
                     m_ButtonSingle.onClick.AddListener(() =>
                     {
-                        SoundManager.GetInstance().PlaySFX(LocManager.GetInstance().GetAudioClip(AudioIndexType.OGLOK_CLICK));
+                        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
                         this.gameObject.SetActive(false);
                         if (actionOk != null)
                         {

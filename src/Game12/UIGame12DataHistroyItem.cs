@@ -104,14 +104,14 @@ namespace Game12
             {
                 // The {WIN} placeholder takes the formatted amount. The coloured ({NUM}) fragment
                 // is removed only when it matches this literal text exactly.
-                win_lose_obj = RenteZo<LocManager>.GetInstance().GetText(LocKeysObsato.KEY_OBSATO_HISTORY_STR_LOSE)
-                    .Replace("{WIN}", NumberText.GetPriceString(num))
+                win_lose_obj = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE)
+                    .Replace("{WIN}", mp.bds(num))
                     .Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             }
             else
             {
-                win_lose_obj = RenteZo<LocManager>.GetInstance().GetText(LocKeysObsato.KEY_OBSATO_HISTORY_STR_WIN)
-                    .Replace("{WIN}", NumberText.GetPriceString(num))
+                win_lose_obj = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN)
+                    .Replace("{WIN}", mp.bds(num))
                     .Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             }
             return win_lose_obj;
@@ -148,7 +148,7 @@ namespace Game12
                 SetText(obj.transform.Find("text_time").GetComponent<Text>(), new DateTime(1970, 1, 1).AddSeconds(resultTime / 1000).AddHours(7.0).ToString("dd/MM/yyyy  HH:mm:ss"));
                 SetText(obj.transform.Find("text_periode").GetComponent<Text>(), CurProide + string.Empty);
                 SetText(obj.transform.Find("text_odds").GetComponent<Text>(), data.odds + string.Empty);
-                SetText(obj.transform.Find("text_amount").GetComponent<Text>(), NumberText.GetPriceString(data.bet.betCount));
+                SetText(obj.transform.Find("text_amount").GetComponent<Text>(), mp.bds(data.bet.betCount));
                 // The name picks the bet renderer: "12" cards, "7" roulette, "13" dice. Any other
                 // name leaves text_bet as the prefab has it.
                 if (ContienrName.Equals("12"))
@@ -302,7 +302,7 @@ namespace Game12
                     // ShowWithPeriod cleared it.
                     if (mContienrName.Equals("7") && (Results.Length == 1))//游戏7
                      {
-                        mTitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKeysObsato.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), Results[0]);
+                        mTitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), Results[0]);
 
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[0].enabled = false;
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[1].enabled = false;
@@ -310,7 +310,7 @@ namespace Game12
                     }
                     else if (mContienrName.Equals("12") && (Results.Length == 3))//游戏12
                      {
-                        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKeysGame12.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
+                        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[0].sprite = GetCardTypeSpriteAt(Results[0]);
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[1].sprite = GetCardTypeSpriteAt(Results[1]);
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[2].sprite = GetCardTypeSpriteAt(Results[2]);
@@ -321,7 +321,7 @@ namespace Game12
                     }
                     else if (mContienrName.Equals("13") && (Results.Length == 3))//骰子
                      {
-                        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKeysGame12.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
+                        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
                         // Dice faces are 1-based, so 1 is subtracted to get the sprite index.
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[0].sprite = GetSicboSpriteAt(Results[0] - 1);
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[1].sprite = GetSicboSpriteAt(Results[1] - 1);
@@ -334,7 +334,7 @@ namespace Game12
                 }
                 else
                 {   //下注
-                    mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKeysObsato.KEY_OBSATO_HISTORY_DETAIL_BETTITLE);
+                    mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BETTITLE);
                     mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[0].enabled = false;
                     mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[1].enabled = false;
                     mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[2].enabled = false;

@@ -65,11 +65,11 @@ public class UIGame12DataRule : MonoBehaviour
             gameObject.SetActive(true);
             // All three buttons raise the same Rule event that reaches this toggle.
             m_BkgButton.onClick.AddListener(
-                delegate { UIGame12Root.GetInstance().OnGame12UIControllor(Game12UIEvent.Rule); });
+                delegate { UIGame12Root.GetInstance().ShowOrHideWindow(NnWindowType.Rule, false); });
             m_CloseButtonH.onClick.AddListener(
-                delegate { UIGame12Root.GetInstance().OnGame12UIControllor(Game12UIEvent.Rule); });
+                delegate { UIGame12Root.GetInstance().ShowOrHideWindow(NnWindowType.Rule, false); });
             m_CloseButtonV.onClick.AddListener(
-                delegate { UIGame12Root.GetInstance().OnGame12UIControllor(Game12UIEvent.Rule); });
+                delegate { UIGame12Root.GetInstance().ShowOrHideWindow(NnWindowType.Rule, false); });
             // Both layouts scroll back to the start each time the panel opens.
             m_CustomizeSlideH.InitializeToReset(1);
             m_CustomizeSlideV.InitializeToReset(1);

@@ -158,9 +158,9 @@ public class UIGame12DataTableHistory : MonoBehaviour {
             mContentV.transform.parent.parent.GetComponent<UIGame12CustomizeSlide>()
                 .InitializeToReset(1);
             m_HorizontalCloseButton.onClick.AddListener(
-                delegate { UIGame12Root.GetInstance().OnGame12UIControllor(Game12UIEvent.CloseAll); });
+                delegate { UIGame12Root.GetInstance().ShowOrHideWindow(NnWindowType.CloseAll, false); });
             m_HorizontalCloseBkgBtn.onClick.AddListener(
-                delegate { UIGame12Root.GetInstance().OnGame12UIControllor(Game12UIEvent.CloseAll); });
+                delegate { UIGame12Root.GetInstance().ShowOrHideWindow(NnWindowType.CloseAll, false); });
             return true;
         }
     }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using ClientProto;
 using UnityEngine;
 using UnityEngine.UI;
+using static Game6.UIGame6PositionChange;
 
 namespace Game12
 {
@@ -31,7 +32,7 @@ namespace Game12
         [SerializeField] UIGame12Prompt mTableTipsScp = null;
         [SerializeField] UIGame12Box mBoxInfoScp = null;
         [SerializeField] Obsato.UIGame7FloatingBox m_FloatingBox = null;
-        [SerializeField] Obsato.UIGame7DataHistroyItem mHistoryDetail = null;
+        [SerializeField] UIGame12DataHistroyItem mHistoryDetail = null;
 
         /// <summary>
         /// Ball sprites by the ball's config id.
@@ -89,7 +90,7 @@ namespace Game12
             return mBallSprites[configId];
         }
 
-        public nn GetScreenMode()
+        public enPositionType GetScreenMode()
         {
             return mWhirlMgScp.GetCurSceneStaus();
         }
@@ -99,7 +100,7 @@ namespace Game12
         /// </summary>
         public void ShowOrHideWindow(NnWindowType type, bool show)
         {
-            bool isVertical = GetScreenMode() == nn.shuping;
+            bool isVertical = GetScreenMode() == enPositionType.VerticalScreen;
             mDataHistoryScp.HideHistory();
             mDataPaymentScp.Hide();
             mDataRuleScp.ResetAndHide();

@@ -1,6 +1,7 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using static Game6.UIGame6PositionChange;
 
 namespace Game12
 {
@@ -465,7 +466,7 @@ namespace Game12
                 }
             }
             // The chip sound plays on both click and programmatic selection.
-            RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetString(AssetsStrKey.OGLOK_CHIPS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CHIPS));
         }
 
         #region BtnTween
@@ -650,32 +651,32 @@ namespace Game12
         private void OnClickStats()
         {
             UIGame12Root.GetInstance().ShowOrHideWindow(NnWindowType.History, true);
-            RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetString(AssetsStrKey.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         private void OnClickRule()
         {
             UIGame12Root.GetInstance().ShowOrHideWindow(NnWindowType.Rule, true);
-            RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetString(AssetsStrKey.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
 
         }
         private void OnClickPayment()
         {
             UIGame12Root.GetInstance().ShowOrHideWindow(NnWindowType.Payment, true);
-            RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetString(AssetsStrKey.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
 
         //視窗按鈕切換
         internal void ChangeButtonBgByWindowType(NnWindowType _type)
         {
             // In landscape, a Rule window leaves the tab highlights as they were.
-            if (UIGame12Root.GetInstance().GetScreenMode() == ScreenMode.LandscapeMode && _type == NnWindowType.Rule)
+            if (UIGame12Root.GetInstance().GetScreenMode() == enPositionType.HorizontalScreen && _type == NnWindowType.Rule)
             {
                 return;
             }
             Sprite onClick = mOnClickSprite;
             Sprite noClick = mNoClickSprite;
             // Vertical screens use their own pair of tab sprites.
-            if (UIGame12Root.GetInstance().GetScreenMode() == ScreenMode.VerticalScreen)
+            if (UIGame12Root.GetInstance().GetScreenMode() == enPositionType.VerticalScreen)
             {
                 onClick = m_OnClickSpriteV;
                 noClick = m_NoClickSpriteV;
@@ -704,32 +705,32 @@ namespace Game12
         private void OnSlotOK()
         {
             UIGame12Root.GetInstance().ConfirmAction();
-            RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetString(AssetsStrKey.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         private void OnSlotClear()
         {
             UIGame12Root.GetInstance().ClearAction();
-            RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetString(AssetsStrKey.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         private void OnClickUndo()
         {
             UIGame12Root.GetInstance().UndoAction();
-            RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetString(AssetsStrKey.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         private void OnClick2x()
         {
             UIGame12Root.GetInstance().Double();
-            RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetString(AssetsStrKey.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         private void OnSameClick()
         {
             UIGame12Root.GetInstance().BetAgain();
-            RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetString(AssetsStrKey.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         private void OnClickExitBtn()
         {
             UIGame12Root.GetInstance().OnExitClick();
-            RenteZo<SoundManager>.GetInstance().PlaySE(RenteZo<LocManager>.GetInstance().GetString(AssetsStrKey.OGLOK_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         /// <summary>
         /// 改變是否能Same

@@ -126,11 +126,11 @@ namespace Game12
         {
             if (mLimitInfoTextH)
             {
-                mLimitInfoTextH.text = NumericHelper.FormatValue(a) + "-" + NumericHelper.FormatValue(b);
+                mLimitInfoTextH.text = mp.bds(a) + "-" + mp.bds(b);
             }
             if (mLimitInfoTextV)
             {
-                mLimitInfoTextV.text = NumericHelper.FormatValue(a) + "-" + NumericHelper.FormatValue(b);
+                mLimitInfoTextV.text = mp.bds(a) + "-" + mp.bds(b);
 
             }
 
@@ -156,7 +156,7 @@ namespace Game12
                     // only for values from 11 down to 1.
                     if (1 <= CurTimeCount && CurTimeCount <= 11 && IsTick)
                     {
-                        RenteZo<SoundManager>.GetInstance().PlaySoundOneShot(RenteZo<LocManager>.GetInstance().GetFilePath(SoundType.OGLOK_TICK));
+                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_TICK));
                     }
                     else
                     {
@@ -265,11 +265,11 @@ namespace Game12
                 {
                     long val = (long)x;
                     long showValue = val;
-                    target.text = GameUtility.FormatGold(showValue);
+                    target.text = mp.bds(showValue);
 
                 }, currentValue, destPrice, d).SetDelay(c).OnComplete(delegate ()
                 {
-                    target.text = GameUtility.FormatGold(destPrice);
+                    target.text = mp.bds(destPrice);
                 });
 
                 // Tweens stay in this list until StopTween clears it, even after they finish.
@@ -317,10 +317,10 @@ namespace Game12
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -332,8 +332,8 @@ namespace Game12
         /// </summary>
         public void WaitingToStartGameText(int delayTime, int maxTime)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_START);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
             StartTimerAction(delayTime, maxTime);
         }
 
@@ -391,7 +391,7 @@ namespace Game12
                     }
                     else
                     {
-                        mPlayerNumbTextH.text = GameUtility.FormatGold(value);
+                        mPlayerNumbTextH.text = mp.bds(value);
                     }
                 }
             }
@@ -406,7 +406,7 @@ namespace Game12
                     }
                     else
                     {
-                        mPlayerNumbTextV.text = GameUtility.FormatGold(value);
+                        mPlayerNumbTextV.text = mp.bds(value);
                     }
                 }
             }
@@ -440,7 +440,7 @@ namespace Game12
                     }
                     else
                     {
-                        mPlayerNumbTextH.text = GameUtility.FormatGold(value);
+                        mPlayerNumbTextH.text = mp.bds(value);
                     }
                 }
             }
@@ -455,7 +455,7 @@ namespace Game12
                     }
                     else
                     {
-                        mPlayerNumbTextV.text = GameUtility.FormatGold(value);
+                        mPlayerNumbTextV.text = mp.bds(value);
                     }
                 }
             }
@@ -472,8 +472,8 @@ namespace Game12
                 }
                 else
                 {
-                    mConfirmBetTextH.text = GameUtility.FormatGold(value);
-                    mConfirmBetTextV.text = GameUtility.FormatGold(value);
+                    mConfirmBetTextH.text = mp.bds(value);
+                    mConfirmBetTextV.text = mp.bds(value);
                 }
             }
         }
@@ -481,11 +481,11 @@ namespace Game12
         {
             if (mLimitInfoTextH)
             {
-                mLimitInfoTextH.text = NumericHelper.FormatValue(a) + "-" + NumericHelper.FormatValue(b);
+                mLimitInfoTextH.text = mp.bds(a) + "-" + mp.bds(b);
             }
             if (mLimitInfoTextV)
             {
-                mLimitInfoTextV.text = NumericHelper.FormatValue(a) + "-" + NumericHelper.FormatValue(b);
+                mLimitInfoTextV.text = mp.bds(a) + "-" + mp.bds(b);
 
             }
 
@@ -522,8 +522,8 @@ namespace Game12
                 }
                 else
                 {
-                    mConfirmBetTextH.text = GameUtility.FormatGold(value);
-                    mConfirmBetTextV.text = GameUtility.FormatGold(value);
+                    mConfirmBetTextH.text = mp.bds(value);
+                    mConfirmBetTextV.text = mp.bds(value);
                 }
             }
         }
@@ -566,10 +566,10 @@ namespace Game12
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -616,7 +616,7 @@ namespace Game12
         /// </summary>
         public void SetPlayerWinLose(Int64 winlose = 0)
         {
-            mWinLoseText.text = GameUtility.FormatGold(winlose);
+            mWinLoseText.text = mp.bds(winlose);
             if (winlose >= 0)
             {
                 mWinLoseText.color = Color.green;
@@ -629,14 +629,14 @@ namespace Game12
 
         public void WaitingToStartGameTextX(int delayTime, int maxTime)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_START);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
             StartTimerActionX(delayTime, maxTime);
         }
 
         public void SetPlayerWinLoseX(Int64 winlose = 0)
         {
-            mWinLoseText.text = GameUtility.FormatGold(winlose);
+            mWinLoseText.text = mp.bds(winlose);
             if (winlose >= 0)
             {
                 mWinLoseText.color = Color.green;
@@ -682,10 +682,10 @@ namespace Game12
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -695,8 +695,8 @@ namespace Game12
 
         public void ShowWaitingTimerTextX(int delayTime, int maxTime)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_WAITE);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
             StartTimerActionX(delayTime, maxTime);
         }
 
@@ -725,10 +725,10 @@ namespace Game12
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -740,8 +740,8 @@ namespace Game12
         /// </summary>
         public void ShowWaitingTimerText(int delayTime, int maxTime)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_WAITE);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetString(Db.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
             StartTimerActionX(delayTime, maxTime);
         }
     }

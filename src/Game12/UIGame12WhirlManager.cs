@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
+using static Game6.UIGame6PositionChange;
 
 namespace Game12
 {
@@ -26,7 +27,7 @@ namespace Game12
 
         List<Tweener> TweenerLst = new List<Tweener>();
 
-        nn CurSceneStaus;
+        enPositionType CurSceneStaus;
         void SetPosition(float TimeValue = -1)
         {
             // Passing -1 (the default) means "use WhirlTime". The value is resolved here, but the
@@ -38,8 +39,8 @@ namespace Game12
             // half-finished one.
             SetStop();
             // Slot 0 of hengShuTf and hengShuImg holds the landscape layout and slot 1 the
-            // portrait one. Any value other than nn.Hengping selects slot 1.
-            var index = CurSceneStaus == nn.Hengping ? 0 : 1;
+            // portrait one. Any value other than enPositionType.HorizontalScreen selects slot 1.
+            var index = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf)
@@ -111,7 +112,7 @@ namespace Game12
         /// Returns true only when the state changed and an animated switch started. Passing the
         /// current state does nothing and returns false.
         /// </summary>
-        public bool SetSceneStatusDirect(nn a)
+        public bool SetSceneStatusDirect(enPositionType a)
         {
             if (a != CurSceneStaus)
             {
@@ -121,7 +122,7 @@ namespace Game12
             }
             return false;
         }
-        public bool SetSceneStatus(nn mmh)
+        public bool SetSceneStatus(enPositionType mmh)
         {
             if (mmh != CurSceneStaus)
             {
@@ -154,7 +155,7 @@ namespace Game12
             return WhirlTime;
         }
 
-        public nn GetSceneStaus()
+        public enPositionType GetSceneStaus()
         {
             return CurSceneStaus;
         }
@@ -163,10 +164,10 @@ namespace Game12
         /// Applies the layout for the given state instantly, with no tweens and no change check.
         /// Tweens already running are not stopped, so they can keep moving targets afterwards.
         /// </summary>
-        public void SetSceneStatusOutSide(nn mmi)
+        public void SetSceneStatusOutSide(enPositionType mmi)
         {
             CurSceneStaus = mmi;
-            var index = CurSceneStaus == nn.Hengping ? 0 : 1;
+            var index = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf)
@@ -202,12 +203,12 @@ namespace Game12
         /// </summary>
         void OnScreen()
         {
-            this.CurSceneStaus = this.CurSceneStaus == nn.Hengping ? nn.shuping : nn.Hengping;
+            this.CurSceneStaus = this.CurSceneStaus == enPositionType.HorizontalScreen ? enPositionType.VerticalScreen : enPositionType.HorizontalScreen;
             SetPosition();
         }
 
 
-        public nn GetCurSceneStaus()
+        public enPositionType GetCurSceneStaus()
         {
             return CurSceneStaus;
         }
@@ -215,10 +216,10 @@ namespace Game12
         /// <summary>
         /// Same instant layout switch as SetSceneStatusOutSide.
         /// </summary>
-        public void SetCurSceneStaus(nn a)
+        public void SetCurSceneStaus(enPositionType a)
         {
             CurSceneStaus = a;
-            var index = CurSceneStaus == nn.Hengping ? 0 : 1;
+            var index = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf)

@@ -99,8 +99,8 @@ namespace Game13
         /// </summary>
         internal void UpdataDataLimit(long minBankerAmount, long maxBankerAmount, long minPlayerAmount, long maxPlayerAmount)
         {
-            m_MinLimitH.text = GameUtils.FormatScore(minBankerAmount);
-            m_MaxLimitH.text = GameUtils.FormatScore(maxBankerAmount);
+            m_MinLimitH.text = mp.bds(minBankerAmount);
+            m_MaxLimitH.text = mp.bds(maxBankerAmount);
         }
 
         /// <summary>
@@ -161,8 +161,8 @@ namespace Game13
 
         internal void UpdataDataLimit1(long minBankerAmount, long maxBankerAmount, long minPlayerAmount, long maxPlayerAmount)
         {
-            m_MinLimitH.text = GameUtils.FormatScore(minBankerAmount);
-            m_MaxLimitH.text = GameUtils.FormatScore(maxBankerAmount);
+            m_MinLimitH.text = mp.bds(minBankerAmount);
+            m_MaxLimitH.text = mp.bds(maxBankerAmount);
         }
 
         internal void ScenarioCloseHorizontal()
@@ -339,7 +339,7 @@ namespace Game13
                     item.GetComponentsInChildren<Text>()[1].text = "6ball";
                     item.GetComponentsInChildren<Text>()[2].text = nkResults[i].amount.ChangeScoreToLocalString();
                     item.GetComponentsInChildren<Text>()[3].text = nkResults[i].finalJetton.ChangeScoreToLocalString();
-                    item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetString(LocalizeKey.KEY_GAME13_TITLE);
+                    item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                         // The row's name carries historyUniqueId, and the click handler parses it
                         // back as an int index. An id outside the int range makes the click do
                         // nothing.
@@ -454,7 +454,7 @@ namespace Game13
                         item.GetComponentsInChildren<Text>()[1].text = "6ball";
                         item.GetComponentsInChildren<Text>()[2].text = nkResults[i].amount.ChangeScoreToLocalString();
                         item.GetComponentsInChildren<Text>()[3].text = nkResults[i].finalJetton.ChangeScoreToLocalString();
-                        item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetString(LocalizeKey.KEY_GAME13_TITLE);
+                        item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                         item.name = nkResults[i].historyUniqueId.ToString();
 
                         mRootHorizontal.transform.parent.parent.GetComponent<ScrollRect>().verticalNormalizedPosition = 1f;

@@ -846,7 +846,7 @@ namespace Game13
         /// </summary>
         private static void OnCloseClick()
         {
-            UIGame13Root.Instance().CloseWindow(E_UIWindow.CloseAll);
+            UIGame13Root.GetInstance()().CloseWindow(E_UIWindow.CloseAll);
         }
 
         /// <summary>

@@ -91,12 +91,12 @@ namespace Game13
             // Release makes each click play the sound once more per extra call.
             m_HorizontalCloseButton.onClick.AddListener(() =>
             {
-                UIGame13Root.Instance.PlaySound(EAudio.CloseAll);
+                UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
             });
 
             m_HorizontalCloseBkgBtn.onClick.AddListener(() =>
             {
-                UIGame13Root.Instance.PlaySound(EAudio.CloseAll);
+                UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
             });
 
             return true;
@@ -144,13 +144,13 @@ namespace Game13
                     switch (one.roomType)
                     {
                         case 2:
-                            item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
+                            item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
                             break;
                         case 3:
-                            item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
+                            item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
                             break;
                         case 4:
-                            item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
+                            item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
                             break;
                         default:
                             item.GetComponentsInChildren<Text>()[4].text = string.Empty;
@@ -159,11 +159,11 @@ namespace Game13
                 }
                 else if (one.gameId.Equals("12"))
                 {
-                    item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME12_TITLE);
+                    item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
                 }
                 else if (one.gameId.Equals("13"))
                 {
-                    item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME13_TITLE);
+                    item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                 }
 
                 // The row name holds the history id so the click handler can parse it back as an
@@ -193,14 +193,14 @@ namespace Game13
                 }
                 // Called after the type text is set, since it is handed the same Text that holds
                 // the bet type.
-                UIGame13Root.Instance.UpdateButtonType(item.GetComponentsInChildren<Text>()[1]);
+                UIGame13Root.GetInstance().UpdateButtonType(item.GetComponentsInChildren<Text>()[1]);
             }
 
         }
 
         private static void _InitView()
         {
-            UIGame13Root.Instance.PlaySound(EAudio.CloseAll);
+            UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
         }
         private void _Clear()
         {
@@ -230,12 +230,12 @@ namespace Game13
             gameObject.SetActive(true);
             m_HorizontalCloseButton.onClick.AddListener(() =>
             {
-                UIGame13Root.Instance.PlaySound(EAudio.CloseAll);
+                UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
             });
 
             m_HorizontalCloseBkgBtn.onClick.AddListener(() =>
             {
-                UIGame13Root.Instance.PlaySound(EAudio.CloseAll);
+                UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
             });
 
             return true;
@@ -243,7 +243,7 @@ namespace Game13
 
         private static void _InitView_A()
         {
-            UIGame13Root.Instance.PlaySound(EAudio.CloseAll);
+            UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
         }
 
         /// <summary>
@@ -261,7 +261,7 @@ namespace Game13
                     int histroyid = 0;
                     if (int.TryParse(itemObject.transform.name, out histroyid))
                     {
-                        UIGame13Root.Instance.RequestRoundDetail(periode, type, histroyid);
+                        UIGame13Root.GetInstance().RequestRoundDetail(periode, type, histroyid);
                     }
                 }
             }
@@ -329,13 +329,13 @@ namespace Game13
                     switch (one.roomType)
                     {
                         case 2:
-                            item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
+                            item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
                             break;
                         case 3:
-                            item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
+                            item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
                             break;
                         case 4:
-                            item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
+                            item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
                             break;
                         default:
                             item.GetComponentsInChildren<Text>()[4].text = string.Empty;
@@ -344,11 +344,11 @@ namespace Game13
                 }
                 else if (one.gameId.Equals("12"))
                 {
-                    item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME12_TITLE);
+                    item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
                 }
                 else if (one.gameId.Equals("13"))
                 {
-                    item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME13_TITLE);
+                    item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                 }
 
                 item.name = one.historyUniqueId.ToString();
@@ -370,7 +370,7 @@ namespace Game13
                         winLoseClick(item.gameObject);
                     });
                 }
-                UIGame13Root.Instance.UpdateButtonType(item.GetComponentsInChildren<Text>()[1]);
+                UIGame13Root.GetInstance().UpdateButtonType(item.GetComponentsInChildren<Text>()[1]);
             }
 
         }
@@ -411,7 +411,7 @@ namespace Game13
                     // request.
                     if (int.TryParse(itemObject.transform.name, out historyId))
                     {
-                        UIGame13Root.Instance.RequestRoundDetail(periode, type, historyId);
+                        UIGame13Root.GetInstance().RequestRoundDetail(periode, type, historyId);
                     }
                 }
             }

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using ClientProto;
 using SICBOProto;
+using static Game6.UIGame6PositionChange;
 
 namespace Game13
 {
@@ -73,9 +74,9 @@ namespace Game13
 
         public LeopardType leoprardType;
 
-        public static UIGame13Root Instance
+        public static UIGame13Root GetInstance()
         {
-            get { return _instances; }
+            return _instances;
         }
 
         // 玩家自己的筹码数量
@@ -134,7 +135,7 @@ namespace Game13
                 }
                 else
                 {
-                    mBoxInfoScp.Show(RenteZo<LocManager>.GetInstance().GetValue(Game13LangKey.KEY_GAME13_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetValue(Game13LangKey.KEY_GAME13_BOX_CONTENT_LEAVE),
+                    mBoxInfoScp.Show(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_BOX_CONTENT_LEAVE),
                     OnLeaveGame, UIGame13Box.WindowType.Button_Ok_Close);
                 }
             }
@@ -143,7 +144,7 @@ namespace Game13
             {
                 if (Input.acceleration.x >= 0.8f || Input.acceleration.x <= -0.8f)
                 {
-                    if (mWhirlMgScp.TurnScreen(ScreenDirection.VerticalScreen))
+                    if (mWhirlMgScp.TurnScreen(enPositionType.VerticalScreen))
                     {
                         if(m_FloatingBox)
                             m_FloatingBox.Close();
@@ -156,7 +157,7 @@ namespace Game13
 
                 if (Input.acceleration.y >= 0.8f || Input.acceleration.y <= -0.8f)
                 {
-                    if (mWhirlMgScp.TurnScreen(ScreenDirection.HorizontalScreen))
+                    if (mWhirlMgScp.TurnScreen(enPositionType.HorizontalScreen))
                     {
                         if(m_FloatingBox)
                             m_FloatingBox.Close();
@@ -175,11 +176,11 @@ namespace Game13
         {
             mTableButtonsScp.MyStart();
             m_LiveStreamScp.MyStart();
-            RenteZo<SoundManager>.GetInstance().PlayBgm(RenteZo<LocManager>.GetInstance().GetAudioValue(SicboSound.SICBO_BG), true);
+            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_BG), true);
 
             ShowDefaultHistory();
-            RenteZo<GlobalEventNotify>.GetInstance().Register(9, _OnGameStateChange);
-            RenteZo<GlobalEventNotify>.GetInstance().Register(14, OnReconnected);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, _OnGameStateChange);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnReconnected);
 
             InvalidBetType = -1;
             IsFirst = true;
@@ -187,7 +188,7 @@ namespace Game13
 
             SICBOProto.SC_SUBS_QUERY_BALL_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY();
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 16, cmd);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 16, cmd);
             RenteZo<LobbyManager>.GetInstance().GetBetRecordList().Clear();
             m_DataRecordScp.Init();
         }
@@ -216,8 +217,8 @@ namespace Game13
             if (IsFirst)
             {
                 IsFirst = false;
-                mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetValue(Game13LangKey.KEY_GAME13_TITLE));
-                mWhirlMgScp.InitScreen(ScreenDirection.HorizontalScreen);
+                mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE));
+                mWhirlMgScp.InitScreen(enPositionType.HorizontalScreen);
                 mTableChipsScp.Init();
             }
             if ((int)infoMsg.gameStatus.gameStatus == 0)
@@ -510,7 +511,7 @@ namespace Game13
                     SetBetEnable(false);
                     mResultScp.ClearCards();
                     PromptMgr(mArtFontStartdealingSpt, 2f);
-                    RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioValue(RouletteSound.ROULETTE_STARTDEALING));
+                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_STARTDEALING));
                     break;
                 case RouletteProto.GameState.enGameState_result:
                     mTableChipsScp.SetTableLocked(true, hasAnim);
@@ -761,7 +762,7 @@ namespace Game13
                 historyUniqueId = napl
             };
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 15, cmd);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 15, cmd);
         }
 
         /// <summary>
@@ -783,7 +784,7 @@ namespace Game13
         {
             if (MyTotalChips - UnConfirmBetChips - CurChipValue < 0L)
             {
-                PromptMgr(RenteZo<LocManager>.GetInstance().GetValue(Game13LangKey.KEY_GAME13_PROMPT_CHIPS_NOTENOUGT), 2f);
+                PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CHIPS_NOTENOUGT), 2f);
                 return;
             }
             OddsType betType = OddsType.enOdds_1In6;
@@ -806,7 +807,7 @@ namespace Game13
             }
             SICBOProto.CS_SUBS_SEND_BET tempMsg = new SICBOProto.CS_SUBS_SEND_BET() { betType = betType, betStart = betStart, betCount = CurChipValue };
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 1, cmd);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 1, cmd);
         }
 
         /// <summary>
@@ -851,12 +852,12 @@ namespace Game13
             {
                 SICBOProto.SC_SUBS_SEND_BET_CONFIRM tempMsg = new SICBOProto.SC_SUBS_SEND_BET_CONFIRM();
                 string cmd = JsonUtility.ToJson(tempMsg);
-                GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 2, cmd);
+                mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 2, cmd);
             }
             else
             {
-                var _content = RenteZo<LocManager>.GetInstance().GetValue(Game13LangKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
-                _content = string.Format(_content, GameUtil.FormatChips(MinBetLimits[InvalidBetType]), GameUtil.FormatChips(MaxBetLimits[InvalidBetType]));
+                var _content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+                _content = string.Format(_content, mp.bds(MinBetLimits[InvalidBetType]), mp.bds(MaxBetLimits[InvalidBetType]));
                 PromptMgr(_content, 2.0f);
             }
         }
@@ -865,21 +866,21 @@ namespace Game13
         {
             SICBOProto.SC_SUBS_SEND_BET_CLEAR tempMsg = new SICBOProto.SC_SUBS_SEND_BET_CLEAR();
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 4, cmd);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 4, cmd);
         }
 
         internal void MySendUndo()
         {
             SICBOProto.SC_SUBS_SEND_BET_UNDO tempMsg = new SICBOProto.SC_SUBS_SEND_BET_UNDO();
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 3, cmd);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 3, cmd);
         }
 
         internal void MySendSameGame()
         {
             SICBOProto.SC_SUBS_SEND_SAME_GAME tempMsg = new SICBOProto.SC_SUBS_SEND_SAME_GAME();
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 5, cmd);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 5, cmd);
         }
 
         /// <summary>
@@ -901,7 +902,7 @@ namespace Game13
             }
             SICBOProto.SC_SUBS_SEND_BET_2X tempMsg = new SICBOProto.SC_SUBS_SEND_BET_2X();
             string cmd = JsonUtility.ToJson(tempMsg);
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 6, cmd);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 6, cmd);
         }
 
         /// <summary>
@@ -910,7 +911,7 @@ namespace Game13
         internal bool TogglePanel(PanelType type)
         {
             bool ret = false;
-            bool isVertical = mWhirlMgScp.GetCurDirection() == ScreenDirection.VerticalScreen;
+            bool isVertical = mWhirlMgScp.GetCurDirection() == enPositionType.VerticalScreen;
             if (type == PanelType.Rule)
             {
                 ret = m_DataRuleScp.Open(isVertical);
@@ -964,30 +965,30 @@ namespace Game13
             {
                 SICBOProto.SC_SUBS_QUERY_BALL_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY();
                 string cmd = JsonUtility.ToJson(tempMsg);
-                GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 16, cmd);
+                mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 16, cmd);
             }
             else if (type == PanelType.Record)
             {
                 SICBOProto.SC_SUBS_QUERY_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_HISTORY();
                 string cmd = JsonUtility.ToJson(tempMsg);
-                GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 13, cmd);
+                mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 13, cmd);
             }
             if (type == PanelType.Payment)
             {
                 SICBOProto.SC_SUBS_QUERY_ROW_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_ROW_HISTORY();
                 string cmd = JsonUtility.ToJson(tempMsg);
-                GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, 14, cmd);
+                mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 14, cmd);
             }
         }
 
-        internal ScreenDirection GetScreenDirection()
+        internal enPositionType GetScreenDirection()
         {
             return mWhirlMgScp.GetCurDirection();
         }
 
         internal void ShowLeaveBox()
         {
-            mBoxInfoScp.Show(RenteZo<LocManager>.GetInstance().GetValue(Game7LangKey.KEY_OBSATO_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetValue(Game7LangKey.KEY_OBSATO_BOX_CONTENT_LEAVE),
+            mBoxInfoScp.Show(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE),
                 OnLeaveGame, UIGame13Box.WindowType.Button_Ok_Close);
         }
 
@@ -1004,15 +1005,15 @@ namespace Game13
         internal void ShowChipsNotEnough()
         {
             mTableTipsScp.ShowPrompt(mArtFontChipsBugouSpt, 2f);
-            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioValue(RouletteSound.ROULETTE_NOMOREBET));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_NOMOREBET));
         }
 
         private void _PopMinMaxDisplay(int index)
         {
             OddsType type;
             GetTypeAndStartByIndex(out type, index);
-            var _content = RenteZo<LocManager>.GetInstance().GetValue(Game13LangKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
-            _content = string.Format(_content, GameUtil.FormatChips(MinBetLimits[(int)type]), GameUtil.FormatChips(MaxBetLimits[(int)type]));
+            var _content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+            _content = string.Format(_content, mp.bds(MinBetLimits[(int)type]), mp.bds(MaxBetLimits[(int)type]));
             PromptMgr(_content, 2f);
         }
 
@@ -1101,14 +1102,14 @@ namespace Game13
             mTextInfoScp.ChangeTotalChipsSpot(CurPlayerInfo.playerNickName, MyTotalChips, true, 0f);
             mTableButtonsScp.Show();
 
-            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioValue(SicboSound.SICBO_CHIPS_ADD));            
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));            
 
             // A prompt is shown whenever this bet leaves its area outside the limits. Confirming
             // stays blocked until the area returns to its range.
             if (InvalidBetType != -1)
             {
-                var _content = RenteZo<LocManager>.GetInstance().GetValue(Game13LangKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
-                _content = string.Format(_content, GameUtil.FormatChips(MinBetLimits[InvalidBetType]), GameUtil.FormatChips(MaxBetLimits[InvalidBetType]));
+                var _content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+                _content = string.Format(_content, mp.bds(MinBetLimits[InvalidBetType]), mp.bds(MaxBetLimits[InvalidBetType]));
                 PromptMgr(_content, 2.0f);
             }
             
@@ -1130,7 +1131,7 @@ namespace Game13
             }
             else if(napj.newBetLists == null || napj.newBetLists.Length == 0)
             {
-                PromptMgr(RenteZo<LocManager>.GetInstance().GetValue(Game13LangKey.KEY_GAME13_PROMPT_BET_2XBET), 2.0f);
+                PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_BET_2XBET), 2.0f);
             }
             else
             {
@@ -1146,7 +1147,7 @@ namespace Game13
                 }
             }
 
-            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioValue(SicboSound.SICBO_CHIPS_ADD));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));
         }
 
         /// <summary>
@@ -1167,7 +1168,7 @@ namespace Game13
 
             if(napj.newBetLists == null || napj.newBetLists.Length == 0)
             {
-                PromptMgr(RenteZo<LocManager>.GetInstance().GetValue(Game13LangKey.KEY_GAME13_PROMPT_BET_SAME), 2.0f);
+                PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_BET_SAME), 2.0f);
                 return;
             }
             
@@ -1181,7 +1182,7 @@ namespace Game13
                 _OnConfirmReceive(true, napj.newBetLists[i]);
             }
 
-            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioValue(SicboSound.SICBO_CHIPS_ADD));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));
             mTableButtonsScp.Show();
         }
 
@@ -1198,7 +1199,7 @@ namespace Game13
             // An empty pending map means there is nothing to clear, so only a prompt is shown.
             if (mUnConfirmNumberDic.Count == 0)
             {
-                PromptMgr(RenteZo<LocManager>.GetInstance().GetValue(Game13LangKey.KEY_GAME13_PROMPT_BET_CLEAR), 2.0f);
+                PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_BET_CLEAR), 2.0f);
                 return;
             }
             _pulishErrorChip();
@@ -1246,7 +1247,7 @@ namespace Game13
             CurPlayerInfo.jetton = MyTotalChips;
             UpdateAllInfo(true, 0f);
 
-            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioValue(RouletteSound.ROULETTE_BETCONFIRM));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BETCONFIRM));
         }
 
         /// <summary>
@@ -1443,7 +1444,7 @@ namespace Game13
             }
             if (mUnConfirmNumberDic.Count == 0)
             {
-                PromptMgr(RenteZo<LocManager>.GetInstance().GetValue(Game13LangKey.KEY_GAME13_PROMPT_BET_UNDO), 2.0f);
+                PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_BET_UNDO), 2.0f);
                 return;
             }
 
@@ -1457,7 +1458,7 @@ namespace Game13
 
             }
 
-            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioValue(SicboSound.SICBO_CHIPS_ADD));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));
 
             // The button state follows what is left after the undo: nothing at all, only confirmed
             // bets, or pending bets, which keep the current buttons.
@@ -1544,7 +1545,7 @@ namespace Game13
 
             if (napj.ball[0] == 0)
             {
-                PromptMgr(RenteZo<LocManager>.GetInstance().GetValue(Game7LangKey.KEY_OBSATO_RESULT_LATER), 2.0f);
+                PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_RESULT_LATER), 2.0f);
                 return;
             }
             CurPlayerInfo.playerNickName = napj.nowPlayer.nickName;
@@ -1582,12 +1583,12 @@ namespace Game13
                     {
                         if(CurTenWinType.Contains(napj.winBet[i].betType))
                         {
-                            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioValue(SicboSound.SICBO_WIN_LUCK));
+                            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_WIN_LUCK));
                             bl = true;
                             break;
                         }
                     }
-                    if(!bl) RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioValue(SicboSound.SICBO_WIN));
+                    if(!bl) RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_WIN));
                 }
             }
             else
@@ -1841,7 +1842,7 @@ namespace Game13
             print("cur waite time is " + napj.waitTime);
             GameStateChange(RouletteProto.GameState.enGameState_bet, napj.waitTime, napj.waitTime, true);
             PromptMgr(mArtFontPlaceBetsSpt, 2.0f);
-            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioValue(RouletteSound.ROULETTE_PLACEYOURBETS));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_PLACEYOURBETS));
             if (!string.IsNullOrEmpty(napj.vedioAddress))
             {
                 m_LiveStreamScp.Open(napj.vedioAddress, true);
@@ -1956,8 +1957,8 @@ namespace Game13
         {
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegister(9, _OnGameStateChange);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegister(14, OnReconnected);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, _OnGameStateChange);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, OnReconnected);
             }
             _instances = null;
             mTextInfoScp = null;

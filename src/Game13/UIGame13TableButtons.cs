@@ -181,7 +181,7 @@ namespace Game13
                     UIGame13Root.GetInstance().OnClickAddBtn(this.OneChips[nIndex]);
                 }
             }
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPathBy(SoundName.SICBO_CHIPS));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS));
         }
 
         private void BtnCancelAllButtonTween()
@@ -383,61 +383,61 @@ namespace Game13
         private void OnClickBet2xBtn()
         {
             UIGame13Root.GetInstance().OnClickBet2xBtn();
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPathBy(SoundName.SICBO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickBetConfirmBtn()
         {
             UIGame13Root.GetInstance().OnClickBetConfirm();
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPathBy(SoundName.SICBO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickClearBetBtn()
         {
             UIGame13Root.GetInstance().OnClickClearBetBtn();
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPathBy(SoundName.SICBO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickCloseButtonBtn()
         {
             UIGame13Root.GetInstance().OnClickCloseButton();
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPathBy(SoundName.SICBO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickDoCircleBtn()
         {
             UIGame13Root.GetInstance().OnClickDoCircleBtn();
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPathBy(SoundName.SICBO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickHistoryButtonBtn()
         {
             UIGame13Root.GetInstance().OnShowTableUI(GameState.History, true);
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPathBy(SoundName.SICBO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickPaymentButtonBtn()
         {
             UIGame13Root.GetInstance().OnShowTableUI(GameState.Payment, true);
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPathBy(SoundName.SICBO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickRecordBtn()
         {
             UIGame13Root.GetInstance().OnShowTableUI(GameState.Record, true);
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPathBy(SoundName.SICBO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickRuleBtn()
         {
             UIGame13Root.GetInstance().OnShowTableUI(GameState.Rule, true);
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPathBy(SoundName.SICBO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickUndoBtn()
         {
             UIGame13Root.GetInstance().OnClickUndo();
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPathBy(SoundName.SICBO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnCloseInput(long inputCoins)

@@ -149,8 +149,8 @@ namespace Game13
         /// <param name="inTimeCount"></param>
         public void SetAllShowInfo(int inPeriod, int inTimeCount)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_START);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
             SetStartStatus(inPeriod, inTimeCount);
         }
 
@@ -188,8 +188,8 @@ namespace Game13
                     IsRecetCount = false;
                     if (CurTimeCount <= 11 && CurTimeCount >= 1 && IsTick)
                     {
-                        RenteZo<SoundManager>.GetInstance().Play_torroria_sound_tick(RenteZo<LocManager>.GetInstance().
-                            GetStringByKey(KeyConstant.SICBO_TICK));
+                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+                            GetSicboSFX(SFXSicbo.SICBO_TICK));
                     }
                     else
                     {
@@ -394,8 +394,8 @@ namespace Game13
                     // therefore stays silent for its first second.
                     if (CurTimeCount <= 11 && CurTimeCount >= 1 && IsTick)
                     {
-                        RenteZo<SoundManager>.GetInstance().Play_torroria_sound_tick(RenteZo<LocManager>.GetInstance().
-                            GetStringByKey(KeyConstant.SICBO_TICK));
+                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+                            GetSicboSFX(SFXSicbo.SICBO_TICK));
                     }
                     else
                     {
@@ -493,10 +493,10 @@ namespace Game13
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text =  RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextV.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -627,8 +627,8 @@ namespace Game13
         /// <param name="inTimeCount"></param>
         public void SetWaitingStageInfo(int inPeriod, int inTimeCount)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_WAITE);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
             SetStartStatus(inPeriod, inTimeCount);
         }
 
@@ -641,11 +641,11 @@ namespace Game13
         {
             if (mLimitInfoTextH)
             {
-                mLimitInfoTextH.text = Tools.ParseMoneyWithComma2Symbol(inMinNumb) + "-" + Tools.ParseMoneyWithComma2Symbol(inMaxNumb);
+                mLimitInfoTextH.text = mp.bds(inMinNumb) + "-" + mp.bds(inMaxNumb);
             }
             if (mLimitInfoTextV)
             {
-                mLimitInfoTextV.text = Tools.ParseMoneyWithComma2Symbol(inMinNumb) + "-" + Tools.ParseMoneyWithComma2Symbol(inMaxNumb);
+                mLimitInfoTextV.text = mp.bds(inMinNumb) + "-" + mp.bds(inMaxNumb);
             }
         }
         #endregion
@@ -735,10 +735,10 @@ namespace Game13
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text =  RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextV.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -777,10 +777,10 @@ namespace Game13
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text =  RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextH.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text =  RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextV.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -835,10 +835,10 @@ namespace Game13
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text =  RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextV.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -852,8 +852,8 @@ namespace Game13
         /// <param name="inTimeCount"></param>
         public void SetStartStatusVo(int inPeriod, int inTimeCount)
         {
-            mDaojishiInfoTextH.text =  RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_START);
-            mDaojishiInfoTextV.text =  RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextH.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextV.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
             SetStartStatus(inPeriod, inTimeCount);
         }
 
@@ -864,8 +864,8 @@ namespace Game13
         /// <param name="inTimeCount"></param>
         public void SetWaitingStageInfoVo(int inPeriod, int inTimeCount)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_WAITE);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetFinalString(LocalizeKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
             SetStartStatus(inPeriod, inTimeCount);
         }
 
@@ -1043,11 +1043,11 @@ namespace Game13
         {
             if (mLimitInfoTextH)
             {
-                mLimitInfoTextH.text = Tools.ParseMoneyWithComma2Symbol(inMinNumb) + "-" + Tools.ParseMoneyWithComma2Symbol(inMaxNumb);
+                mLimitInfoTextH.text = mp.bds(inMinNumb) + "-" + mp.bds(inMaxNumb);
             }
             if (mLimitInfoTextV)
             {
-                mLimitInfoTextV.text = Tools.ParseMoneyWithComma2Symbol(inMinNumb) + "-" + Tools.ParseMoneyWithComma2Symbol(inMaxNumb);
+                mLimitInfoTextV.text = mp.bds(inMinNumb) + "-" + mp.bds(inMaxNumb);
             }
         }
 

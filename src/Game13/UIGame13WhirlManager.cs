@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using torromex;
+using static Game6.UIGame6PositionChange;
 
 namespace Game13
 {
@@ -30,7 +31,7 @@ namespace Game13
         /// <summary>
         /// 当前横竖屏状态字段
         /// </summary>
-        private EMBBControllerType CurSceneStaus;
+        private enPositionType CurSceneStaus;
 
         /// <summary>
         /// 旋转时间
@@ -43,7 +44,7 @@ namespace Game13
         private void ChangeTranStaus()
         {
             // Flips between H and V; any other state value also becomes H.
-            CurSceneStaus = CurSceneStaus == EMBBControllerType.H ? EMBBControllerType.V : EMBBControllerType.H;
+            CurSceneStaus = CurSceneStaus == enPositionType.HorizontalScreen ? enPositionType.VerticalScreen : enPositionType.HorizontalScreen;
             WhirlAction(-1);
         }
 
@@ -51,7 +52,7 @@ namespace Game13
         /// 获取横竖屏状态
         /// </summary>
         /// <returns></returns>
-        public EMBBControllerType GetSceneStaus()
+        public enPositionType GetSceneStaus()
         {
             return CurSceneStaus;
         }
@@ -94,7 +95,7 @@ namespace Game13
         /// 当场景发生变化 更改状态到状态的对应位置
         /// </summary>
         /// <param name="status">状态枚举</param>
-        public void ChangeStatusTar(EMBBControllerType status)
+        public void ChangeStatusTar(enPositionType status)
         {
             // Sets the state and applies the template at once with no animation; running tweens
             // are not killed and can still move the element afterwards.
@@ -102,7 +103,7 @@ namespace Game13
             // Index 0 is the landscape (H) slot and 1 the portrait slot of hengShuTf and
             // hengShuImg; any state other than H uses slot 1, so both arrays need at least two
             // entries.
-            int index = CurSceneStaus == EMBBControllerType.H ? 0 : 1;
+            int index = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf)
@@ -134,7 +135,7 @@ namespace Game13
                 mTextButton.onClick.AddListener(ChangeTranStaus);
             }
         }
-        public bool ChangeSceneAndRotate(EMBBControllerType status)
+        public bool ChangeSceneAndRotate(enPositionType status)
         {
             // Returns false and does nothing when the state is unchanged, so repeated calls with
             // the same state do not restart the animation.
@@ -159,7 +160,7 @@ namespace Game13
             // snaps every element to its last target before the new tweens start from there.
             DestoryTween();
 
-            int index = CurSceneStaus == EMBBControllerType.H ? 0 : 1;
+            int index = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
 
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
@@ -204,12 +205,12 @@ namespace Game13
             }
 
         }
-        public void ChangeStatus(EMBBControllerType status)
+        public void ChangeStatus(enPositionType status)
         {
             // Applies the template at once, the same as ChangeStatusTar; running tweens are not
             // killed.
             CurSceneStaus = status;
-            int index = CurSceneStaus == EMBBControllerType.H ? 0 : 1;
+            int index = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf)

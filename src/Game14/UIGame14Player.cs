@@ -131,8 +131,8 @@ public class UIGame14Player : MonoBehaviour {
 		SetCountDonw ();
 	}
 	void ProfilePageCallback() {
-		RenteZo<SoundManager>.GetInstance ().PlayBtnAudio (ConstResourceData.SoundResourceID.ButtonSoundID);
-		GameObject go = Game14PanelManager.WindowOpen (PanelType.Profile, CacheType.None);
+		RenteZo<SoundManager>.GetInstance ().playSoundBasedOnVolume (mt.xs);
+		GameObject go = mn.baw(mn.ut, mr.xh);
 		if (go != null) {
 			Game14ProfilePage p = go.GetComponent<Game14ProfilePage> ();
 			if (p != null) {
@@ -243,7 +243,7 @@ public class UIGame14Player : MonoBehaviour {
 
 		mCurMoney = RenteZo<LoginManager>.GetInstance ().mAccountBaseInfo.coin;
 		Debug.Log("当前我的钱为++++++++++++++"+mCurMoney);
-		GameObject go = Game14PanelManager.WindowOpen (PanelType.BuyIn, CacheType.None);
+		GameObject go = mn.baw(mn.ux, mr.xh);
 		if (go != null) {
 			UIGame14BuyIn uIGameBuyIn = go.GetComponent<UIGame14BuyIn> ();
 			if (uIGameBuyIn != null) {
@@ -279,7 +279,7 @@ public class UIGame14Player : MonoBehaviour {
 		mHead = roomMember.icon;
 		// The icon string must parse as an int, otherwise int.Parse throws and the rest of the
 		// sit-down setup is skipped.
-		head.sprite = Game14PanelManager.GetHeadSpriteFrame (int.Parse(roomMember.icon));
+		head.sprite = mn.baz(int.Parse(roomMember.icon));
 		sit.gameObject.SetActive (false);
 		seatParent.SetActive (true);
 		isHavePop = true;
@@ -476,7 +476,7 @@ public class UIGame14Player : MonoBehaviour {
 	//游戏中的显示
 	public void UpdatePlayerInfoMyselfGame(long _myGame2Bet,long _amount,string _name,int icon = 0){
 		playerName.text = _name;
-		head.sprite = Game14PanelManager.GetHeadSpriteFrame (icon);
+		head.sprite = mn.baz(icon);
 		myBet.text = NumberUtility.ToPriceNum (_myGame2Bet);
 		ImgCoin.transform.localPosition = new Vector3 (0, 35, 0);
 		ImgCoin.SetActive (true);
@@ -942,7 +942,7 @@ public class UIGame14Player : MonoBehaviour {
 
 		mCurMoney = RenteZo<LoginManager>.GetInstance ().mAccountBaseInfo.coin;
 		Debug.Log("当前我的钱为++++++++++++++"+mCurMoney);
-		GameObject go = Game14PanelManager.WindowOpen (PanelType.BuyIn, CacheType.None);
+		GameObject go = mn.baw(mn.ux, mr.xh);
 		if (go != null) {
 			UIGame14BuyIn uIGameBuyIn = go.GetComponent<UIGame14BuyIn> ();
 			if (uIGameBuyIn != null) {

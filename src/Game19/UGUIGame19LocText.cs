@@ -11,7 +11,7 @@ namespace Game19
     public class UGUIGame19LocText : MonoBehaviour
     {
         public int locID;
-        public s locType;
+        public LocKey locType;
         void Awake()
         {
         }
@@ -29,7 +29,7 @@ namespace Game19
         }
 
         //根据 LocType 来更新
-        public void SetText(s newType)
+        public void SetText(LocKey newType)
         {
             // The entry is stored as its integer value, so a value of zero or below makes later
             // updates fall back to locType.
@@ -50,11 +50,11 @@ namespace Game19
             // Any positive locID overrides locType; zero or negative means "use locType".
             if (locID > 0)
             {
-                locStr = RenteZo<LocManager>.GetInstance().bui((s)locID);
+                locStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
             }
             else
             {
-                locStr = RenteZo<LocManager>.GetInstance().bui(locType);
+                locStr = RenteZo<LocManager>.GetInstance().GetText(locType);
             }
 
             // Null or empty text leaves the label blank rather than keeping a stale value.
@@ -79,7 +79,7 @@ namespace Game19
             UpdateLoc();
         }
 
-        public void SetID(s newID)
+        public void SetID(LocKey newID)
         {
             locID = (int)newID;
             UpdateLoc();
@@ -90,11 +90,11 @@ namespace Game19
             string locStr = string.Empty;
             if (locID > 0)
             {
-                locStr = RenteZo<LocManager>.GetInstance().bui((s)locID);
+                locStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
             }
             else
             {
-                locStr = RenteZo<LocManager>.GetInstance().bui(locType);
+                locStr = RenteZo<LocManager>.GetInstance().GetText(locType);
             }
 
             if (locStr != null && locStr.Length > 0)

@@ -192,9 +192,9 @@ namespace Game19
         /// </summary>
         private void OnLeaveButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bva(bw.SUPERDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
 
-            UIGame19Root.kiy().kla();
+            UIGame19Root.GetInstance().kla();
         }
 
 
@@ -211,7 +211,7 @@ namespace Game19
         /// </summary>
         private void OnBankButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bva(bw.SUPERDRAGON_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
             ok.OpenBankPage(true);
         }
 
@@ -220,8 +220,8 @@ namespace Game19
         /// </summary>
         private void OnRefreshButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bva(bw.SUPERDRAGON_CLICK));
-            UIGame19Root.kiy().kks();
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
+            UIGame19Root.GetInstance().kks();
         }
         #endregion 遊戲界面的功能按鈕（退出、銀行、刷新）
 
@@ -234,9 +234,9 @@ namespace Game19
         {
             // The click sound plays only when the controller accepts the change, so presses at a
             // limit or during a spin stay silent. The same pattern applies to hold, spin and skip.
-            if (UIGame19Root.kiy().kkp(index))
+            if (UIGame19Root.GetInstance().kkp(index))
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bva(bw.SUPERDRAGON_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
             }
         }
         private void OnBetAddButtonClick()
@@ -248,9 +248,9 @@ namespace Game19
         /// </summary>
         private void OnHoldButtonClick(int index)
         {
-            if (UIGame19Root.kiy().kkt(index, false))
+            if (UIGame19Root.GetInstance().kkt(index, false))
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bva(bw.SUPERDRAGON_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
             }
         }
         /// <summary>
@@ -266,10 +266,10 @@ namespace Game19
         /// <param name="holdBtnIndex"></param>
         private void OnHoldReelButtonClick(int holdBtnIndex)
         {
-            if (UIGame19Root.kiy().kku(holdBtnIndex))
+            if (UIGame19Root.GetInstance().kku(holdBtnIndex))
             {
                 // The reel-area hold uses a different click sound from the hold buttons below it.
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buz(bu.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -279,7 +279,7 @@ namespace Game19
         /// <param name="index"></param>
         private void OnBetMenuItemClick(int index)
         {
-            UIGame19Root.kiy().kkq(index);
+            UIGame19Root.GetInstance().kkq(index);
         }
 
         /// <summary>
@@ -287,9 +287,9 @@ namespace Game19
         /// </summary>
         private void OnSpinButtonClick()
         {
-            if (UIGame19Root.kiy().kkm())
+            if (UIGame19Root.GetInstance().kkm())
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bva(bw.SUPERDRAGON_SPINCLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_SPINCLICK));
             }
 
         }
@@ -303,12 +303,12 @@ namespace Game19
             {
                 // When the controller refuses, the panel is always closed and no click sound
                 // plays.
-                if (!UIGame19Root.kiy().klh())
+                if (!UIGame19Root.GetInstance().klh())
                 {
                     m_BetRootGo.SetActive(false);
                     return;
                 }
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bva(bw.SUPERDRAGON_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
                 if (m_BetRootGo.activeSelf)
                 {
                     m_BetRootGo.SetActive(false);
@@ -324,8 +324,8 @@ namespace Game19
         /// </summary>
         private void OnRuleButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bva(bw.SUPERDRAGON_CLICK));
-            UIGame19Root.kiy().kli();
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
+            UIGame19Root.GetInstance().kli();
         }
         /// <summary>
         /// 快轉版點擊事件
@@ -333,10 +333,10 @@ namespace Game19
         private void OnSkipAnimationButtonClick()
         {
             // The skip action runs only when kil() returns true.
-            if (UIGame19Root.kiy().kil())
+            if (UIGame19Root.GetInstance().kil())
             {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bva(bw.SUPERDRAGON_CLICK));
-                UIGame19Root.kiy().kle();
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
+                UIGame19Root.GetInstance().kle();
             }
         }
         #endregion  IngameGame的player控制事件
@@ -488,7 +488,7 @@ namespace Game19
 
                 // The spin button is also greyed when the controller's kit() returns true, even if
                 // not blocked; the two conditions are independent.
-                if (isBlocked || UIGame19Root.kiy().kit())
+                if (isBlocked || UIGame19Root.GetInstance().kit())
                 {
                     this.DisableSpinButton();
                 }

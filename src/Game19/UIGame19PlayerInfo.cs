@@ -142,7 +142,7 @@ namespace Game19
             Debug.Log(DebugUtil.FormatLog(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_CHANGE));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_CHANGE));
                 _curChipsCount -= count;
                 if (_curChipsCount < 0)
                 {
@@ -157,7 +157,7 @@ namespace Game19
             Debug.Log(DebugUtil.FormatLog(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
                 // No upper bound is checked on the addition.
                 _curChipsCount += count;
                 PlayChipsCountAnimation();
@@ -190,7 +190,7 @@ namespace Game19
             Debug.Log(DebugUtil.FormatLog(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_CHANGE));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_CHANGE));
                 _curChipsCount -= count;
                 if (_curChipsCount < 0)
                 {
@@ -254,7 +254,7 @@ namespace Game19
             Debug.Log(DebugUtil.FormatLog(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
                 _curChipsCount += count;
             }
             Debug.Log(DebugUtil.FormatLog(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
@@ -323,7 +323,7 @@ namespace Game19
             Debug.Log(DebugUtil.FormatLog(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
                 _curChipsCount += count;
             }
             Debug.Log(DebugUtil.FormatLog(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
@@ -454,7 +454,7 @@ namespace Game19
             Debug.Log(DebugUtil.FormatLog(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
                 _curChipsCount += count;
                 PlayChipsCountAnimation();
             }

@@ -368,13 +368,13 @@ namespace Game19
                     // The multiple is integer division of the winnings by the shown ante. An ante
                     // of 0 (bet below 10) with positive winnings throws here.
                     var multiple = baseRecord.te / ante;                    
-                    statistics.Append(string.Format(RenteZo<LocManager>.GetInstance().bui(s.KEY_GAME19_RECORDS_BASEGAME_WIN),
+                    statistics.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME19_RECORDS_BASEGAME_WIN),
                         ante, multiple, baseRecord.te));
                 }
                 else
                 {
                     // A round with no winnings uses the loss text, filled with 0.
-                    statistics.Append(string.Format(RenteZo<LocManager>.GetInstance().bug(j.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));                    
+                    statistics.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));                    
                 }
                 gametype = statistics.ToString();
                 if (m_GameWinText != null)
@@ -406,7 +406,7 @@ namespace Game19
 
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(ONET.NOTIFY_CODE.GATE_GATE_CONN, OnGateMessage);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(ONET.NOTIFY_CODE.GATE_GATE_CONN, OnGateMessage);
             }
         }
 
@@ -515,7 +515,7 @@ namespace Game19
             // The grid is hidden before the request goes out, so old symbols do not show while the
             // reply is pending.
             ResetDragons();
-            RenteZo<GlobalEventNotify>.GetInstance().tc(ONET.NOTIFY_CODE.GATE_GATE_CONN, OnGateMessage);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(ONET.NOTIFY_CODE.GATE_GATE_CONN, OnGateMessage);
 
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL hisDetail = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
             hisDetail.cmd = 17;
@@ -557,7 +557,7 @@ namespace Game19
                 m_CloseButtonV.onClick.AddListener(CloseOnClicked);
             }
             ResetDragons();
-            RenteZo<GlobalEventNotify>.GetInstance().tc(ONET.NOTIFY_CODE.GATE_GATE_CONN, OnGateMessage);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(ONET.NOTIFY_CODE.GATE_GATE_CONN, OnGateMessage);
 
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detailRequest = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
             detailRequest.cmd = 17;

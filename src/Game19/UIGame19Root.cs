@@ -144,9 +144,9 @@ namespace Game19
 
         private string _sKnickReason = null;
 
-        internal static UIGame19Root Instance
+        internal static UIGame19Root GetInstance()
         {
-            get { return _instance; }
+            return _instance;
         }
 
         internal bool IsMyPlayNow
@@ -206,7 +206,7 @@ namespace Game19
 
         internal void MyStart()
         {
-            RenteZo<SoundManager>.GetInstance().StartBgSound(RenteZo<LocManager>.GetInstance().GetTxtByKey(SoundKey.SUPERDRAGON_BGINGAME), true);
+            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BGINGAME), true);
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
             if (m_GameButtonScpV != null)
@@ -242,8 +242,8 @@ namespace Game19
 
             GameId = "19";
             RenteZo<LobbyManager>.GetInstance().GetGameRuleTypes().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventSelfBroadCast, OnRecMsg);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventEnterGameSucceed, OnEnterGameSucceed);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(EventSelfBroadCast, OnRecMsg);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(EventEnterGameSucceed, OnEnterGameSucceed);
             CloseRule();
             InitCreateRoomInfo();
 
@@ -263,8 +263,8 @@ namespace Game19
                 m_WhrilScp.RemoveThreeSChanged(OnWhirlLayoutChanged);
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventSelfBroadCast, OnRecMsg);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventEnterGameSucceed, OnEnterGameSucceed);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EventSelfBroadCast, OnRecMsg);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EventEnterGameSucceed, OnEnterGameSucceed);
             }
             _gTuichuBox = null;
             _instance = null;
@@ -301,7 +301,7 @@ namespace Game19
                         ChangeAutoTimes(_iAutoTimes);
                         TryStartRequest();
                     }
-                    else if (m_SpinButton != null && m_SpinButton.GetPressStatu() == UIGame19SpinButton.enPressStatu.LongStatus)
+                    else if (m_SpinButton != null && m_SpinButton.GetPressStatu() == UIGame19SpinButton.EnClickStatus.LongStatus)
                     {
                         _fAutoNextTime = -1;
                         TryStartRequest();
@@ -528,21 +528,21 @@ namespace Game19
         {
             // The state read here runs before the null check below, so m_ScrollWhirlScp must be
             // assigned.
-            if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Scrolling)
+            if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 if (m_ScrollWhirlScp != null)
                 {
                     m_ScrollWhirlScp.SetHaveHoldReel(new int[] { 0, 1, 2 });
                 }
             }
-            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.ScrollEnd)
+            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.ScrollEnd)
             {
                 if (m_ScrollWhirlScp != null)
                 {
                     m_ScrollWhirlScp.SetInfiniteSpeedSpin();
                 }
             }
-            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Settlement)
+            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
@@ -568,7 +568,7 @@ namespace Game19
         {
             if (m_RuleRoot != null)
             {
-                GameHelper.CloseUI(GameHelper.UI_NAME_RULEUI);
+                mn.bas(mn.vj);
                 m_RuleRoot = null;
             }
         }
@@ -584,7 +584,7 @@ namespace Game19
                 return;
             }
 
-            m_RuleRoot = GameHelper.OpenUI(GameHelper.UI_NAME_RULEUI, SuperDragonUtils.EnGameType.SuperDragon.ToString());
+            m_RuleRoot = mn.baw(mn.vj, SuperDragonUtils.EnGameType.SuperDragon.ToString());
             if (m_RuleRoot != null)
             {
                 var t = m_RuleRoot.GetComponent<UIGame19RulePage>();
@@ -635,7 +635,7 @@ namespace Game19
 
             int subcmd = SubcmdGameStart;
 
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, json);
             FreshLogicSeq();
             if (!_bIsAuto)
             {
@@ -896,7 +896,7 @@ namespace Game19
             // The last server message is replayed only after bet, odds and seat state are set,
             // because replay uses _iBetCount, OddsMul and _oddsCache.
             LoadGameMessage(bl.lastSubMessage);
-            GameObject tiaipage = GameHelper.CreateUI(GameHelper.GetTipsUIName(), false);
+            GameObject tiaipage = mn.bax(mn.zx(), false);
             if (tiaipage != null)
             {
                 UITipsPage tisp = tiaipage.GetComponent<UITipsPage>();
@@ -1081,7 +1081,7 @@ namespace Game19
 
             int subcmd = SubcmdChangeBet;
 
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
             FreshLogicSeq();
             r = true;
             return r;
@@ -1094,7 +1094,7 @@ namespace Game19
         internal void BackToMainLobby()
         {
             RenteZo<GameManager>.GetInstance().SetBGMStatus(EnumFunc.enFunc_SuperDragon);
-            GameHelper.CreateUI(GameHelper.UI_NAME_BACKPAGE, false);
+            mn.bax(GameHelper.UI_NAME_BACKPAGE, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY
             {
                 cmd = 32
@@ -1105,7 +1105,7 @@ namespace Game19
 
         private void ChangeSugarer(SC_SUBS_BROAD_CHANGE_BET t)
         {
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetTxtByKey(SoundKey.SUPERDRAGON_BETCHANGE));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BETCHANGE));
             _iBetCount = t.bet / 10f;
             m_GameTextScp.SetBetLineValue(_iBetCount, _iLineCount);
             m_GameTextScp.SetShowCurBetScore(Convert.ToInt64(_iBetCount * _iLineCount));
@@ -1250,7 +1250,7 @@ namespace Game19
 
             if (showGold > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetTxtByKey(SoundKey.SUPERDRAGON_WINCHANGE));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
             }
 
             m_GameTextScp.PlayCurTotalWinAni(GameCache.ToShowCoin(tempWinType / OddsMul), 0f, false);
@@ -1302,7 +1302,7 @@ namespace Game19
                 other = true;
             }
 
-            if (m_SpinButton != null && m_SpinButton.GetPressStatu() == UIGame19SpinButton.enPressStatu.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.GetPressStatu() == UIGame19SpinButton.EnClickStatus.LongStatus)
             {
                 other = true;
             }
@@ -1352,18 +1352,18 @@ namespace Game19
         internal bool SpinOrHoldReel(int intHold)
         {
             bool r = false;
-            if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Idle)
+            if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 if (TryStartRequest())
                 {
                     r = true;
                     if (m_SpinButton != null)
                     {
-                        m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.CanNotClick);
+                        m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.CanNotClick);
                     }
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.CanNotClick);
+                        m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.CanNotClick);
                     }
                 }
             }
@@ -1398,7 +1398,7 @@ namespace Game19
 
             int subcmd = SubcmdHoldReel;
 
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
 
             r = true;
 
@@ -1427,7 +1427,7 @@ namespace Game19
             {
                 StartNetAutoStartCorotine(false);
             }
-            if (m_SpinButton != null && m_SpinButton.GetPressStatu() == UIGame19SpinButton.enPressStatu.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.GetPressStatu() == UIGame19SpinButton.EnClickStatus.LongStatus)
             {
                 StartOrStopAuto(false);
             }
@@ -1463,24 +1463,24 @@ namespace Game19
         /// </summary>
         internal void OnClickSpin()
         {
-            if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Idle && CurGameStatus == MyEnum.enGameState.enGameState_In_CommonGame && m_SpinButton.GetSpinBtnStatu() != UIGame19SpinButton.enSpinBtnStatu.CanNotClick)
+            if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None && CurGameStatus == MyEnum.enGameState.enGameState_In_CommonGame && m_SpinButton.GetSpinBtnStatu() != UIGame19SpinButton.EnButtonStatus.CanNotClick)
             {
                 if (TryStartRequest())
                 {
-                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.CanNotClick);
+                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.CanNotClick);
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.CanNotClick);
+                        m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.CanNotClick);
                     }
                 }
             }
-            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Scrolling)
+            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 RequestHoldReel(0, false);
                 RequestHoldReel(1, false);
                 RequestHoldReel(2, false);
             }
-            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Settlement)
+            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
@@ -1501,40 +1501,40 @@ namespace Game19
 
         private void OnScrollStatusChange(UIGame19ScrollWhirlScp.EWorldStatus state)
         {
-            if (state == UIGame19ScrollWhirlScp.EWorldStatus.Idle)
+            if (state == UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 IsLocked = false;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.Defalut);
+                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.Defalut);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.Defalut);
+                    m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.Defalut);
                 }
             }
-            else if (state == UIGame19ScrollWhirlScp.EWorldStatus.Scrolling)
+            else if (state == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 IsLocked = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.StopScroll);
+                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.StopScroll);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.StopScroll);
+                    m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.StopScroll);
                 }
             }
-            else if (state == UIGame19ScrollWhirlScp.EWorldStatus.Settlement)
+            else if (state == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
             {
                 IsLocked = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.StopSettlement);
+                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.StopSettlement);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.enSpinBtnStatu.StopSettlement);
+                    m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.StopSettlement);
                 }
             }
         }
@@ -1592,7 +1592,7 @@ namespace Game19
 
             int subcmd = SubcmdSetAutoTimes;
 
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
             FreshLogicSeq();
         }
 
@@ -1605,7 +1605,7 @@ namespace Game19
                 // ignored.
                 if (count >= 0 && count <= 4)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetTxtByKey(SoundKey.SUPERDRAGON_WINBIG));
+                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINBIG));
                 }
             }
         }
@@ -1636,20 +1636,20 @@ namespace Game19
             return r;
         }
 
-        internal void StopAnySound(SoundKey key, bool loop)
+        internal void StopAnySound(SFXSuperDragon key, bool loop)
         {
-            RenteZo<SoundManager>.GetInstance().StopUISound(RenteZo<LocManager>.GetInstance().GetTxtByKey(key));
+            RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(key));
         }
 
-        internal void PlayAnySound(SoundKey key, bool loop)
+        internal void PlayAnySound(SFXSuperDragon key, bool loop)
         {
             if (loop)
             {
-                RenteZo<SoundManager>.GetInstance().PlayLoopSound(RenteZo<LocManager>.GetInstance().GetTxtByKey(key));
+                RenteZo<SoundManager>.GetInstance().playHarmonyAudio(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(key));
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetTxtByKey(key));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(key));
             }
         }
 
@@ -1681,7 +1681,7 @@ namespace Game19
 
         internal void ShowErrorMsg(string content)
         {
-            GameObject tb = GameHelper.CreateUI(GameHelper.GetTipsUIName(), false);
+            GameObject tb = mn.bax(mn.zx(), false);
             if (tb != null)
             {
                 UITipsPage tib = tb.GetComponent<UITipsPage>();
@@ -1717,9 +1717,9 @@ namespace Game19
                 return;
             }
 
-            GameHelper.CloseUI(GameHelper.GetMessageBoxUIName());
+            mn.bas(mn.zt());
             _gTuichuBox = null;
-            GameHelper.CloseUI(GameHelper.UI_NAME_BACKPAGE);
+            mn.bas(GameHelper.UI_NAME_BACKPAGE);
             // For a leave that is not this player's, the seat is reset and this client takes the
             // seat view. For this player's own leave, a spectator exits at once. A seated player
             // in the middle of a spin defers the exit until settlement. When the reels are idle,
@@ -1737,7 +1737,7 @@ namespace Game19
                 {
                     ToExitFromNotic();
                 }
-                else if (m_ScrollWhirlScp.GetWhirlStatus() != UIGame19ScrollWhirlScp.EWorldStatus.Idle && CurGameStatus == MyEnum.enGameState.enGameState_In_CommonGame)
+                else if (m_ScrollWhirlScp.GetWhirlStatus() != UIGame19ScrollWhirlScp.WhirlStatus.None && CurGameStatus == MyEnum.enGameState.enGameState_In_CommonGame)
                 {
                     _bKnickFromServerForGetoutAfterScroll = true;
                 }
@@ -1790,7 +1790,7 @@ namespace Game19
         /// 长按状态变化
         /// </summary>
         /// <param name="statu"></param>
-        internal void ChangeSpinPressStatu(UIGame19SpinButton.enPressStatu statu)
+        internal void ChangeSpinPressStatu(UIGame19SpinButton.EnClickStatus statu)
         {
             if (_curGameStatus == MyEnum.enGameState.enGameState_In_CommonGame)
             {
@@ -1804,7 +1804,7 @@ namespace Game19
                 }
                 // Entering a long press starts a spin at once. Later spins come from Update while
                 // the press lasts.
-                if (statu == UIGame19SpinButton.enPressStatu.LongStatus)
+                if (statu == UIGame19SpinButton.EnClickStatus.LongStatus)
                 {
                     TryStartRequest();
                 }
@@ -1845,7 +1845,7 @@ namespace Game19
 
             int subcmd = SubcmdChangeBet;
 
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
             FreshLogicSeq();
         }
 
@@ -1866,7 +1866,7 @@ namespace Game19
             }
             else
             {
-                GameHelper.CloseUI(GameHelper.GetMessageBoxUIName());
+                mn.bas(mn.zt());
                 _gTuichuBox = null;
             }
         }
@@ -1928,7 +1928,7 @@ namespace Game19
         internal void RequestRefreshJetton()
         {
             // A balance refresh is only sent while the reels are idle.
-            if (m_ScrollWhirlScp.GetWhirlStatus() != UIGame19ScrollWhirlScp.EWorldStatus.Idle)
+            if (m_ScrollWhirlScp.GetWhirlStatus() != UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 return;
             }
@@ -1938,7 +1938,7 @@ namespace Game19
 
             int subcmd = SubcmdRefreshBalance;
 
-            GameHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
         }
 
         internal void ShowTuichuMg()
@@ -1946,17 +1946,17 @@ namespace Game19
             // The same call toggles the exit confirmation, so pressing Escape twice closes it.
             if (_gTuichuBox != null)
             {
-                GameHelper.CloseUI(GameHelper.GetMessageBoxUIName());
+                mn.bas(mn.zt());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = GameHelper.CreateUI(GameHelper.GetMessageBoxUIName(), false);
+                _gTuichuBox = mn.bax(mn.zt(), false);
                 UIMessageBoxPage count = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (count != null)
                 {
-                    count.SetMessageBoxShowData(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(CommonLocKey.KEY_NOTICE_TITLE),
-                        RenteZo<LocManager>.GetInstance().GetText(CommonLocKey.KEY_BACKPAGE_BACK_MAKESURE), OnClickConfirmBox);
+                    count.SetMessageBoxShowData(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnClickConfirmBox);
                 }
             }
         }
@@ -1976,7 +1976,7 @@ namespace Game19
             // with the reels idle.
             if (CurGameStatus == MyEnum.enGameState.enGameState_Init || CurGameStatus == MyEnum.enGameState.enGameState_In_CommonGame)
             {
-                if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.EWorldStatus.Idle)
+                if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None)
                 {
                     r = true;
                 }

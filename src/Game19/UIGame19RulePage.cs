@@ -145,8 +145,8 @@ namespace Game19
         /// </summary>
         private void OnRuleCloseButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSE(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKey.SUPERDRAGON_CLICK));
-            UIGame19Root.instance.ShowGameLayer();
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
+            UIGame19Root.GetInstance().ShowGameLayer();
         }
 
         private void whilrStopListener(UIWhirlScp.enDirectionType type)

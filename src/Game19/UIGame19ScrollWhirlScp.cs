@@ -171,11 +171,11 @@ namespace Game19
                     // ended.
                     if (onPlaySound != null)
                     {
-                        onPlaySound(SoundType.SUPERDRAGON_REELSTOP, false);
+                        onPlaySound(SFXSuperDragon.SUPERDRAGON_REELSTOP, false);
                     }
                     if (_curStopScrollCount >= 2 && onStopSound != null)
                     {
-                        onStopSound(SoundType.SUPERDRAGON_REELSTART, false);
+                        onStopSound(SFXSuperDragon.SUPERDRAGON_REELSTART, false);
                     }
                     break;
                 // Each finished reel adds one to the stop count. The third one triggers
@@ -334,11 +334,11 @@ namespace Game19
         {
             if (onStopSound != null)
             {
-                onStopSound(SoundType.SUPERDRAGON_REELSTART, false);
-                onStopSound(SoundType.SUPERDRAGON_REELSTOP, false);
-                onStopSound(SoundType.SUPERDRAGON_WIN, false);
-                onStopSound(SoundType.SUPERDRAGON_WINBIG, false);
-                onStopSound(SoundType.SUPERDRAGON_COINFLY, false);
+                onStopSound(SFXSuperDragon.SUPERDRAGON_REELSTART, false);
+                onStopSound(SFXSuperDragon.SUPERDRAGON_REELSTOP, false);
+                onStopSound(SFXSuperDragon.SUPERDRAGON_WIN, false);
+                onStopSound(SFXSuperDragon.SUPERDRAGON_WINBIG, false);
+                onStopSound(SFXSuperDragon.SUPERDRAGON_COINFLY, false);
             }
             if (_tweenerForScrollLst != null)
             {
@@ -392,8 +392,8 @@ namespace Game19
         /// </summary>
         private void FinishWhirl()
         {
-            onStopSound(SoundType.SUPERDRAGON_REELSTART, false);
-            onStopSound(SoundType.SUPERDRAGON_REELSTOP, false);
+            onStopSound(SFXSuperDragon.SUPERDRAGON_REELSTART, false);
+            onStopSound(SFXSuperDragon.SUPERDRAGON_REELSTOP, false);
             ClearScrollState();
             for (int i = 0; i < _enCurWhirlStatus.Length; i++)
             {
@@ -547,12 +547,12 @@ namespace Game19
                 }
                 if (onPlaySound != null)
                 {
-                    onPlaySound(SoundType.SUPERDRAGON_WINBIG, false);
+                    onPlaySound(SFXSuperDragon.SUPERDRAGON_WINBIG, false);
                 }
             }
             else if (onPlaySound != null)
             {
-                onPlaySound(SoundType.SUPERDRAGON_WIN, false);
+                onPlaySound(SFXSuperDragon.SUPERDRAGON_WIN, false);
             }
 
             if (m_WinRoot != null)
@@ -652,13 +652,13 @@ namespace Game19
         {
             if (onPlaySound != null)
             {
-                onPlaySound(SoundType.SUPERDRAGON_REELSTOP, false);
+                onPlaySound(SFXSuperDragon.SUPERDRAGON_REELSTOP, false);
             }
             // When two reels have already stopped, this is the last reel, so the looping start
             // sound ends.
             if (_curStopScrollCount >= 2 && downTime >= 0f && onStopSound != null)
             {
-                onStopSound(SoundType.SUPERDRAGON_REELSTART, false);
+                onStopSound(SFXSuperDragon.SUPERDRAGON_REELSTART, false);
             }
             _enCurWhirlStatus[scrollIndex] = WhirlStatus.ScrollEnd;
             scroll.verticalNormalizedPosition = down0;
@@ -746,7 +746,7 @@ namespace Game19
             float remainCoin = curCoin - cost;
             if (onPlaySound != null)
             {
-                onPlaySound(SoundType.SUPERDRAGON_REELSTART, true);
+                onPlaySound(SFXSuperDragon.SUPERDRAGON_REELSTART, true);
             }
             PrepareWhirl();
             _iWindCount = 0;
@@ -1102,6 +1102,6 @@ namespace Game19
 
         internal delegate bool PlayScrollAniHandler(int index, UIGame19FrameAnimation.AniType aniType);
 
-        internal delegate void SoundHandler(SoundType sound, bool loop = false);
+        internal delegate void SoundHandler(SFXSuperDragon sound, bool loop = false);
     }
 }

@@ -113,7 +113,7 @@ namespace Game19
             ldw(packet.pq.showJetton);
 
             //刷新老虎机房间自动补位倒计时
-            RenteZo<GlobalEventNotify>.GetInstance().te(NOTIFY_CODE.SUPERDRAGON_ROOM_FRESH, null);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(NOTIFY_CODE.SUPERDRAGON_ROOM_FRESH, null);
             // A server notice is shown as a tip for 2 seconds when the message is not empty.
             if (!string.IsNullOrEmpty(roomData.willShowMessage))
             {
@@ -154,7 +154,7 @@ namespace Game19
             ldw(packet.pq.showJetton);
 
             //刷新老虎机房间自动补位倒计时
-            RenteZo<GlobalEventNotify>.GetInstance().te(NOTIFY_CODE.SUPERDRAGON_ROOM_FRESH, null);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(NOTIFY_CODE.SUPERDRAGON_ROOM_FRESH, null);
             if (!string.IsNullOrEmpty(roomData.willShowMessage))
             {
                 var NoticeTips = mn.bax(mn.zx(), false);

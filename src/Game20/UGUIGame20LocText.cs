@@ -8,7 +8,7 @@ namespace Game20
     {
 
         public int locID;
-        public Q locType;
+        public LocKey locType;
 
         void Start()
         {
@@ -25,12 +25,12 @@ namespace Game20
             // locType.
             if (locID > 0)
             {
-                locStr = RenteZo<LocManager>.GetInstance().GetNewStringByID((Q)locID);
+                locStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
             }
             else
             {
                 
-                locStr = RenteZo<LocManager>.GetInstance().GetNewStringByID(locType);
+                locStr = RenteZo<LocManager>.GetInstance().GetText(locType);
             }
 
             if (locStr != null && locStr.Length > 0)
@@ -56,7 +56,7 @@ namespace Game20
 
         }
 
-        public void SetLocID(Q a)
+        public void SetLocID(LocKey a)
         {
             locID = (int)a;
             UpdateText();

@@ -166,14 +166,14 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().IsDelayCompleted())
             {
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIGame20Root.GetInstance().PressSpinButton();
             }
         }
 
         private void OnBetMenuButtonClick(int index)
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().SelectBetIndex(index);
         }
 
@@ -244,7 +244,7 @@ namespace Game20
 
         private void OnRefreshButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().OnRefreshButton();
         }
 
@@ -278,7 +278,7 @@ namespace Game20
                     return;
                 }
 
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
 
                 if (m_BetRootGo.activeSelf)
                 {
@@ -321,7 +321,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().OnHoldButtonClick(index, false))
             {
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -398,7 +398,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().IsDelayCompleted())
             {
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIGame20Root.GetInstance().PressSpinButton();
             }
         }
@@ -427,7 +427,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().SetBetAdd(add))
             {
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -438,7 +438,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().OnSpinClick())
             {
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK_SPIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK_SPIN));
             }
         }
 
@@ -476,25 +476,25 @@ namespace Game20
 
         private void OnBankBtnClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             Utility.OpenBankPage(true);
         }
 
         private void OnMenuOpenButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().OnMenuOpenButtonClick();
         }
 
         private void OnMenuCloseBtnClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().OnMenuCloseButtonClick();
         }
 
         private void OnPuzzleButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().OnPuzzleButtonClick();
         }
 
@@ -572,7 +572,7 @@ namespace Game20
 
         private void OnRuleOpenButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().OnRuleOpenButtonClick();
         }
 
@@ -650,7 +650,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().OnSpinClick())
             {
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK_SPIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK_SPIN));
             }
         }
 
@@ -658,7 +658,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().OnHoldButtonClick(index, false))
             {
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -675,7 +675,7 @@ namespace Game20
 
         private void OnLeaveBtnClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().OnLeaveButtonClick();
         }
 
@@ -757,7 +757,7 @@ namespace Game20
 
         private void OnPuzzleBtnClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().OnPuzzleButtonClick();
         }
 
@@ -768,7 +768,7 @@ namespace Game20
 
         private void OnMenuOpenBtnClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().OnMenuOpenButtonClick();
         }
 
@@ -884,7 +884,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().OnHoldReelButtonClick(index))
             {
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -920,7 +920,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().IsDelayCompleted())
             {
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIGame20Root.GetInstance().OnSpecialButtonClick();
             }
         }
@@ -999,7 +999,7 @@ namespace Game20
                     return;
                 }
 
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
 
                 if (m_BetRootGo.activeSelf)
                 {
@@ -1014,7 +1014,7 @@ namespace Game20
 
         private void OnRuleOpenBtnClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().OnRuleOpenButtonClick();
         }
 
@@ -1045,7 +1045,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().OnHoldReelButtonClick(index))
             {
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -1124,7 +1124,7 @@ namespace Game20
         {
             if(UIGame20Root.GetInstance().SetBetAdd(add))
             {
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -1166,7 +1166,7 @@ namespace Game20
 
         private void OnBankButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             Utility.OpenBankPage(true);
         }
 
@@ -1206,7 +1206,7 @@ namespace Game20
 
         private void OnBetMenuBtnClick(int index)
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().SelectBetIndex(index);
         }
 
@@ -1265,13 +1265,13 @@ namespace Game20
 
         private void OnMenuCloseButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().OnMenuCloseButtonClick();
         }
 
         private void OnRefreshBtnClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().OnRefreshButton();
         }
 
@@ -1362,7 +1362,7 @@ namespace Game20
 
         private void OnLeaveButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().OnLeaveButtonClick();
         }
 
@@ -1391,7 +1391,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().IsDelayCompleted())
             {
-                RenteZo<SoundManager>.GetInstance().playSeClick(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleAssetName.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIGame20Root.GetInstance().OnSpecialButtonClick();
             }
         }

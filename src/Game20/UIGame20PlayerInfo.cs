@@ -93,7 +93,7 @@ namespace Game20
             // The balance is stored in raw units and shown divided by the table's chips ratio,
             // then passed through NormalizeChips. For example, with a ratio of 100, a stored
             // 250000 shows as 2500 before normalizing. Integer division drops any remainder.
-            _chipsCountForShow = Utils.NormalizeChips(_curChipsCount / UIGame20Root.Instance().GetChipsRatio());
+            _chipsCountForShow = Utils.NormalizeChips(_curChipsCount / UIGame20Root.GetInstance().GetChipsRatio());
 
             long preChips = 0;
             // The tween starts from whatever the landscape label shows now. The separators are
@@ -131,7 +131,7 @@ namespace Game20
             // balance, the sound and the display unchanged.
             if (count > 0)
             {
-               RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocalizedSound(BigInt.FIVEDRAGON_CREDIT_WIN));
+               RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
             }
 
             if (count > 0)
@@ -147,7 +147,7 @@ namespace Game20
             Debug.Log(TbsString.Format(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocalizedSound(BigInt.FIVEDRAGON_CREDIT_CHANGE));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
             }
 
             if (count > 0)
@@ -181,7 +181,7 @@ namespace Game20
             Debug.Log(TbsString.Format(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocalizedSound(BigInt.FIVEDRAGON_CREDIT_CHANGE));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
             }
 
             if (count > 0)
@@ -205,7 +205,7 @@ namespace Game20
             Debug.Log(TbsString.Format(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocalizedSound(BigInt.FIVEDRAGON_CREDIT_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
             }
 
             if (count > 0)
@@ -371,7 +371,7 @@ namespace Game20
         {
             // The display value is computed first so it is ready before the tweens are killed and
             // the labels are set.
-            _chipsCountForShow = Utils.NormalizeChips(_curChipsCount / UIGame20Root.Instance().GetChipsRatio());
+            _chipsCountForShow = Utils.NormalizeChips(_curChipsCount / UIGame20Root.GetInstance().GetChipsRatio());
 
             if (_textJumpTweener != null)
             {
@@ -470,7 +470,7 @@ namespace Game20
             Debug.Log(TbsString.Format(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocalizedSound(BigInt.FIVEDRAGON_CREDIT_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
             }
 
             if (count > 0)
@@ -486,7 +486,7 @@ namespace Game20
             Debug.Log(TbsString.Format(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocalizedSound(BigInt.FIVEDRAGON_CREDIT_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
             }
 
             if (count > 0)

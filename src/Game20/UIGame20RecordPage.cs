@@ -148,7 +148,7 @@ namespace Game20
             SetScrollState();
 
             // 添加事件侦听
-            RenteZo<GlobalEventNotify>.GetInstance().AddListener(
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
                 (int)GlobalEventNotify.GlobalEventsE.NetEvent_2,
                 Event_Response);
 
@@ -318,14 +318,14 @@ namespace Game20
                     // Multiplier shown in the win line. For example, te 500 with rate 5 gives 100.
                     int returnOfRateNum = tempBaseGameRecord.te / rate;
                     executeResultStr.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(
-                        Game20LocKey.KEY_GAME20_RECORDS_BASEGAME_WIN),
+                        LocKey.KEY_GAME20_RECORDS_BASEGAME_WIN),
                         rate, returnOfRateNum, tempBaseGameRecord.te));
                 }
                 else
                 {
                     // Any te of zero or below counts as a loss and uses the loss text with 0.
                     executeResultStr.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(
-                        Game18LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
+                        LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
                 }
                 valueStr = executeResultStr.ToString();
 

@@ -96,8 +96,9 @@ namespace Game20
 		internal double RoomType {
 			get { return _roomType; }
 		}
-		internal static UIGame20Root Instance {
-			get { return _instance; }
+		internal static UIGame20Root GetInstance()
+		{
+			return _instance;
 		}
 
 		private long _lLastServerTimestamp;
@@ -156,7 +157,7 @@ namespace Game20
 		/// here.
 		/// </summary>
 		internal void MyStart(){
-			RenteZo<SoundManager>.GetInstance().cau(RenteZo<LocManager>.GetInstance().buz(bu.SDDELUXE_BG_GAME), true);
+			RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_BG_GAME), true);
 
 			_bKnickFromServerForGetoutAfterScroll = false;
 
@@ -188,8 +189,8 @@ namespace Game20
 
 			GameId = "20";
 			RenteZo<LobbyManager>.GetInstance().bkh().Clear();
-			RenteZo<GlobalEventNotify>.GetInstance().tc(9, new go(OnGameMessage));
-			RenteZo<GlobalEventNotify>.GetInstance().tc(14,new go(OnRoomInfoUpdate));
+			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, new SlotEventHandler(OnGameMessage));
+			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14,new SlotEventHandler(OnRoomInfoUpdate));
 
 			HideRule();
 			EnterRoom();
@@ -350,7 +351,7 @@ namespace Game20
 				if (_bIsAuto)
 					StopAuto ();
 				else
-					ShowTips (RenteZo<LocManager>.GetInstance ().buf (m.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+					ShowTips (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
 
 				return false;
 			}
@@ -634,7 +635,7 @@ namespace Game20
 				UITipsPage script = tipsPage.GetComponent<UITipsPage>();
 				if (script != null)
 				{
-					string hintStr = string.Format (RenteZo<LocManager>.GetInstance ().buf (m.KEY_EVROLIA_OPEN_ROOM_TIPS)
+					string hintStr = string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS)
 						, 1, RoomType);
 					script.ceo(hintStr, 2.0f);
 				}
@@ -775,7 +776,7 @@ namespace Game20
 			ResumeAuto (true);
 		}
 		void OnChangeBet(SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET msg){
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buz(bu.SDDELUXE_BET_CHANGE));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_BET_CHANGE));
 			// The server bet is in tenths. For example, 30 becomes 3.0.
 			_iBetCount = msg.bet/10.0f;
 			m_GameTextScp.lch (_iBetCount, _iLineCount);
@@ -1051,7 +1052,7 @@ namespace Game20
 
 			//中奖飘数字
 			if (winScore > 0)
-				RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buz(bu.SDDELUXE_BET_WIN));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_BET_WIN));
 			
 			// The floating win is shown divided by RoomType, matching the result text.
 			m_GameTextScp.lcc (ol.ksy(tempWinScore/RoomType), 0f, false);
@@ -1290,8 +1291,8 @@ namespace Game20
 			// Removal with a new delegate works because C# delegates compare equal by target and
 			// method.
 			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate ()) {
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate ().td (9, new go(OnGameMessage));
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate ().td (14, new go(OnRoomInfoUpdate));
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate ().Unsubscribe (9, new SlotEventHandler(OnGameMessage));
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate ().Unsubscribe (14, new SlotEventHandler(OnRoomInfoUpdate));
 			}
 
 
@@ -1454,8 +1455,8 @@ namespace Game20
 				// The wild sound plays only for parsed values from 0 to 4. Anything that does not
 				// parse is ignored.
 				if (0 <= tempNum && tempNum <= 4)
-					RenteZo<SoundManager>.GetInstance ().cbb (
-						RenteZo<LocManager>.GetInstance ().buz (bu.SDDELUXE_WIN_WILD)
+					RenteZo<SoundManager>.GetInstance ().playSoundBasedOnVolume (
+						RenteZo<LocManager>.GetInstance ().GetSDDeluxeSound (SFXSDDeluxe.SDDELUXE_WIN_WILD)
 					);
 			}
 		}
@@ -1495,16 +1496,16 @@ namespace Game20
 			return false;
 		}
 
-		internal void PlaySound(bu sound, bool loop) {
+		internal void PlaySound(SFXSDDeluxe sound, bool loop) {
 
 			if (loop)
-				RenteZo<SoundManager>.GetInstance().cbe(RenteZo<LocManager>.GetInstance().buz(sound));
+				RenteZo<SoundManager>.GetInstance().playHarmonyAudio(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(sound));
 			else
-				RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buz(sound));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(sound));
 		}
 
-		internal void StopSound(bu sound, bool loop) {
-			RenteZo<SoundManager>.GetInstance().cbc(RenteZo<LocManager>.GetInstance().buz(sound));
+		internal void StopSound(SFXSDDeluxe sound, bool loop) {
+			RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(sound));
 		}
 
 		internal bool CanChangeBet() {
@@ -1727,8 +1728,8 @@ namespace Game20
 
 				UIMessageBoxPage script = _gTuichuBox.GetComponent<UIMessageBoxPage> ();
 				if (script != null) {
-					script.ccp (nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance ().btu (global::a.KEY_NOTICE_TITLE), 
-						RenteZo<LocManager>.GetInstance ().btu (global::a.KEY_BACKPAGE_BACK_MAKESURE), new nh(OnQuitBoxResult));
+					script.ccp (nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_NOTICE_TITLE), 
+						RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_BACKPAGE_BACK_MAKESURE), new nh(OnQuitBoxResult));
 				}
 			}
 		}

@@ -66,7 +66,7 @@ namespace Game20
 		{
 			try
 			{
-				string format = RenteZo<LocManager>.GetInstance().buh(q.KEY_GAME20_RULE_ODDS);
+				string format = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME20_RULE_ODDS);
 				// With an empty array nothing changes, and the labels keep whatever text they had
 				// before.
 				for (int i = 0; i < oddsUnits.Length; i++)
@@ -120,8 +120,8 @@ namespace Game20
 		/// </summary>
 		private void OnRuleCloseClicked()
 		{
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buz(bu.SDDELUXE_CLICK));
-			UIGame20Root.kuw().kxh();
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+			UIGame20Root.GetInstance().kxh();
 		}
 
 		/// <summary>
@@ -150,15 +150,15 @@ namespace Game20
 
 		private void OnRuleCloseClickedAlt()
 		{
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buz(bu.SDDELUXE_CLICK));
-			UIGame20Root.kuw().kxh();
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+			UIGame20Root.GetInstance().kxh();
 		}
 
 		internal void kxu(SuperDragonDeluxeProto.GameOddsUnit[] oddsUnits)
 		{
 			try
 			{
-				string format = RenteZo<LocManager>.GetInstance().buh(q.KEY_GAME20_RULE_ODDS);
+				string format = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME20_RULE_ODDS);
 				for (int i = 0; i < oddsUnits.Length; i++)
 				{
 					if (this.m_OddsText[oddsUnits[i].type] != null)

@@ -23,7 +23,7 @@ namespace Game20
 
         internal OnPlayScrollAni onPlayScrollAniEvent;
 
-        internal delegate void OnPlaySound(Game20AudioController.AudioClipEnum clip, bool isLoop = false);
+        internal delegate void OnPlaySound(SFXSDDeluxe clip, bool isLoop = false);
 
         internal OnPlaySound onPlaySound;
         internal OnPlaySound onStopSound;
@@ -369,7 +369,7 @@ namespace Game20
 
         internal void StartWhirl(long startTime)
         {
-            long curTime = UIGame20Root.Instance.GetServerTime();
+            long curTime = UIGame20Root.GetInstance().GetServerTime();
             // The server-time difference is passed to the reel animator, so a spin that started
             // earlier (for example when rejoining) can pick up partway through instead of starting
             // from rest.
@@ -377,7 +377,7 @@ namespace Game20
 
             if (onPlaySound != null)
             {
-                onPlaySound(Game20AudioController.AudioClipEnum.SDDELUXE_WHIRL_START, true);
+                onPlaySound(SFXSDDeluxe.SDDELUXE_WHIRL_START, true);
             }
 
             ResetWhirlInfo();
@@ -599,11 +599,11 @@ namespace Game20
         {
             if (onStopSound != null)
             {
-                onStopSound(Game20AudioController.AudioClipEnum.SDDELUXE_WHIRL_START);
-                onStopSound(Game20AudioController.AudioClipEnum.SDDELUXE_WHIRL_END);
-                onStopSound(Game20AudioController.AudioClipEnum.SDDELUXE_WIN_WILD);
-                onStopSound(Game20AudioController.AudioClipEnum.SDDELUXE_WIN_LINE);
-                onStopSound(Game20AudioController.AudioClipEnum.SDDELUXE_WIN_COIN_FLY);
+                onStopSound(SFXSDDeluxe.SDDELUXE_WHIRL_START);
+                onStopSound(SFXSDDeluxe.SDDELUXE_WHIRL_END);
+                onStopSound(SFXSDDeluxe.SDDELUXE_WIN_WILD);
+                onStopSound(SFXSDDeluxe.SDDELUXE_WIN_LINE);
+                onStopSound(SFXSDDeluxe.SDDELUXE_WIN_COIN_FLY);
             }
 
             if (_tweenerForScrollLst != null)
@@ -696,7 +696,7 @@ namespace Game20
                 case UIGame20ScrollReal.ScrollStatus.StartSlowdown:
                     if (onPlaySound != null)
                     {
-                        onPlaySound(Game20AudioController.AudioClipEnum.SDDELUXE_WHIRL_END);
+                        onPlaySound(SFXSDDeluxe.SDDELUXE_WHIRL_END);
                     }
 
                     // By the time the third reel starts slowing down, two reels have already
@@ -704,7 +704,7 @@ namespace Game20
                     // end sound carries on.
                     if (_curStopScrollCount >= 2 && onStopSound != null)
                     {
-                        onStopSound(Game20AudioController.AudioClipEnum.SDDELUXE_WHIRL_START);
+                        onStopSound(SFXSDDeluxe.SDDELUXE_WHIRL_START);
                     }
                     break;
                 case UIGame20ScrollReal.ScrollStatus.ScrollEnd:
@@ -870,8 +870,8 @@ namespace Game20
         {
             // onStopSound is called without a null check here, so it must be assigned before any
             // result is shown.
-            onStopSound(Game20AudioController.AudioClipEnum.SDDELUXE_WHIRL_START);
-            onStopSound(Game20AudioController.AudioClipEnum.SDDELUXE_WHIRL_END);
+            onStopSound(SFXSDDeluxe.SDDELUXE_WHIRL_START);
+            onStopSound(SFXSDDeluxe.SDDELUXE_WHIRL_END);
             ResetBoardState();
 
             // All reels go back to None, so listeners see the overall status drop to None, and
@@ -916,7 +916,7 @@ namespace Game20
             {
                 if (_enCurWhirlStatus[i] == ScrollWhirlStatus.Scrolling)
                 {
-                    UIGame20Root.Instance.ClickScroll(i, false);
+                    UIGame20Root.GetInstance().ClickScroll(i, false);
                     break;
                 }
             }
@@ -995,12 +995,12 @@ namespace Game20
         {
             if (onPlaySound != null)
             {
-                onPlaySound(Game20AudioController.AudioClipEnum.SDDELUXE_WHIRL_END);
+                onPlaySound(SFXSDDeluxe.SDDELUXE_WHIRL_END);
             }
 
             if (_curStopScrollCount >= 2 && curEndPos >= 0 && onStopSound != null)
             {
-                onStopSound(Game20AudioController.AudioClipEnum.SDDELUXE_WHIRL_START);
+                onStopSound(SFXSDDeluxe.SDDELUXE_WHIRL_START);
             }
 
             _enCurWhirlStatus[point] = ScrollWhirlStatus.ScrollEnd;//老虎机状态
@@ -1125,14 +1125,14 @@ namespace Game20
 
                 if (onPlaySound != null)
                 {
-                    onPlaySound(Game20AudioController.AudioClipEnum.SDDELUXE_WIN_WILD);
+                    onPlaySound(SFXSDDeluxe.SDDELUXE_WIN_WILD);
                 }
             }
             else
             {
                 if (onPlaySound != null)
                 {
-                    onPlaySound(Game20AudioController.AudioClipEnum.SDDELUXE_WIN_LINE);
+                    onPlaySound(SFXSDDeluxe.SDDELUXE_WIN_LINE);
                 }
             }
 
@@ -1167,7 +1167,7 @@ namespace Game20
             {
                 // The coin total is divided by the current coin value and passed through
                 // ToolKitUI._8To6 before counting up, so the label shows coins, not raw amounts.
-                long finalWinCount = ToolKitUI._8To6(_lCurTotalWin / UIGame20Root.Instance.GetCurrCoinValue());
+                long finalWinCount = ToolKitUI._8To6(_lCurTotalWin / UIGame20Root.GetInstance().GetCurrCoinValue());
 
                 _curTweenerList.Add(ToolKitUI.NumberChangeAni(m_WinText, 0, finalWinCount, ToolKitUI.aa3fAniTime));
                 if (m_WinTextV != null)

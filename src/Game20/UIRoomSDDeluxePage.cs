@@ -162,8 +162,8 @@ namespace Game20
             ClearRoomList();
             UpdateRoomTypeButtons();
             CS_QUERY_ROOMLIST();//go server req
-            GlobalEventNotify.GetInstance().AddListener((int)RefreshEventType.N_SuperDragonDeluxe_GAME_Broadcast, OnGameBroadcast);
-            GlobalEventNotify.GetInstance().AddListener((int)RefreshEventType.N_CMD_LOBBY_WORD_GAME_TAG, OnGameBroadcastTag);
+            GlobalEventNotify.GetInstance().Subscribe((int)RefreshEventType.N_SuperDragonDeluxe_GAME_Broadcast, OnGameBroadcast);
+            GlobalEventNotify.GetInstance().Subscribe((int)RefreshEventType.N_CMD_LOBBY_WORD_GAME_TAG, OnGameBroadcastTag);
             // Starts periodic polling. Update repeats the query every interval while the page
             // stays enabled.
             _nextQueryRoomList = Time.time + ConstantData.ROOM_LIST_QUERY_INTERVAL;
@@ -184,7 +184,7 @@ namespace Game20
         {
             if (UIRoomSlotMachine.ui != null)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioMusic(AUDIO.SDDELUXE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIRoomSlotMachine.ui.backToHallPanel();
             }
         }
@@ -459,7 +459,7 @@ namespace Game20
         /// </summary>
         void SortName()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioMusic(AUDIO.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             var TransInfo = m_SortNameButton.transform.GetChild(0).GetChild(0);
 
             // For Euler(180,0,0) the quaternion x component is 1. So x == 1 means the arrow is
@@ -493,12 +493,12 @@ namespace Game20
                 cmd = (int)ClientProto.CommandId.CMD_LOBBY_WORD_GAME,
                 body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body()
                 {
-                    gameId = (int)UIRoomSlotMachine.GameSuperDragonDeluxeId
+                    gameId = UIRoomSlotMachine.GameSuperDragonDeluxeId
                 }
             };
 
             string json = UnityEngine.JsonUtility.ToJson(d);
-            WebSocketClient.sendMsg(json, false);
+            NetWorkManager.Send(json, false);
         }
 
         /// <summary>
@@ -528,7 +528,7 @@ namespace Game20
         /// </summary>
         void SortNum()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioMusic(AUDIO.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             var TransInfo = m_SortNoButton.transform.GetChild(0).GetChild(0);
             if (TransInfo.localRotation.x != 1)
             {
@@ -659,7 +659,7 @@ namespace Game20
         /// </summary>
         void OnRoomTypeButtonClicked(int value)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioMusic(AUDIO.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             _iRoomTypeIndex = value;
             UpdateRoomTypeButtons();
             ClearRoomList();
@@ -837,7 +837,7 @@ namespace Game20
         /// </summary>
         void OnRefreshBtnClicked()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioMusic(AUDIO.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             ClearRoomList();
             if (m_TableIdSearchInputField != null)
             {
@@ -1200,7 +1200,7 @@ namespace Game20
                 m_PlayerChipsTextV.text = StringHelper.ToShortNumber(((SceneMsgEventArgs)param).msg.showJetton);
             }
 
-            RenteZo<GlobalEventNotify>.GetInstance().DispatchEvent((int)RefreshEventType.N_UNLOCKED, null);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire((int)RefreshEventType.N_UNLOCKED, null);
 
             if (!string.IsNullOrEmpty(serverInfo.willShowMessage))
             {
@@ -1251,15 +1251,15 @@ namespace Game20
             // unregister.
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstance().RemoveListener((int)RefreshEventType.N_SuperDragonDeluxe_GAME_Broadcast, OnGameBroadcast);
-                GlobalEventNotify.GetInstance().RemoveListener((int)RefreshEventType.N_CMD_LOBBY_WORD_GAME_TAG, OnGameBroadcastTag);
+                GlobalEventNotify.GetInstance().Unsubscribe((int)RefreshEventType.N_SuperDragonDeluxe_GAME_Broadcast, OnGameBroadcast);
+                GlobalEventNotify.GetInstance().Unsubscribe((int)RefreshEventType.N_CMD_LOBBY_WORD_GAME_TAG, OnGameBroadcastTag);
             }
             CloseButtonEvent();
         }
 
         void OnBankButtonClicked()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetAudioMusic(AUDIO.SDDELUXE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             ConstantData.OpenBankPage(false);
         }
 

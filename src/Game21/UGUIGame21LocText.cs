@@ -10,7 +10,7 @@ namespace Game21
     public class UGUIGame21LocText : MonoBehaviour
     {
         public int locID;
-        public LocType locType;
+        public LocKey locType;
 
         /// <summary>
         /// A positive locID wins over locType; zero or negative falls back to locType.
@@ -20,11 +20,11 @@ namespace Game21
             string text = string.Empty;
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().GetString((LocType)locID);
+                text = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
             }
             else
             {
-                text = RenteZo<LocManager>.GetInstance().GetString(locType);
+                text = RenteZo<LocManager>.GetInstance().GetText(locType);
             }
             // "<br>" becomes a line break and "{CM}" a comma, so table text can hold line breaks
             // and commas. Example: "A{CM}B<br>C" shows "A,B" then "C".
@@ -59,11 +59,11 @@ namespace Game21
             string text = string.Empty;
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().GetString((LocType)locID);
+                text = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
             }
             else
             {
-                text = RenteZo<LocManager>.GetInstance().GetString(locType);
+                text = RenteZo<LocManager>.GetInstance().GetText(locType);
             }
             if (text != null && text.Length > 0)
             {
@@ -84,7 +84,7 @@ namespace Game21
             }
         }
 
-        public void SetLocType(LocType type)
+        public void SetLocType(LocKey type)
         {
             // Stores the type as locID, so it then overrides the locType field.
             locID = (int)type;
@@ -101,7 +101,7 @@ namespace Game21
         {
         }
 
-        public void ChangeLocType(LocType type)
+        public void ChangeLocType(LocKey type)
         {
             locID = (int)type;
             SetCurTextStr();

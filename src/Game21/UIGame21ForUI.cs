@@ -207,7 +207,7 @@ namespace Game21
         }
         void RuleBtn()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioID.BIRDSPARTY_BUTTON_CLICL));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BUTTON_CLICL));
             PanelManager.OpenPanel(PanelManager.GameRulePanel, GameList.GameName.BirdsParty.ToString());
         }
         void BetMenuBtnAction()

@@ -84,9 +84,9 @@ namespace Game21
 
 			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 			{
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().unRegister(kEventLogicMessage,
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(kEventLogicMessage,
 						OnGetGameMessage);
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().unRegister(kEventRoomEnter,
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(kEventRoomEnter,
 						OnRoomEnter);
 			}
 
@@ -105,13 +105,13 @@ namespace Game21
 		/// </summary>
 		private IEnumerator LevelChangeAnim()
 		{
-			m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.ButtonStatus.CanNotClick);
-			m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.ButtonStatus.CanNotClick);
+			m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.CanNotClick);
+			m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.CanNotClick);
 
 			yield return new WaitForSeconds(GameConfig.kGameOverRiseDelayTime);
-			RenteZo<SoundManager>.GetInstance().PlayEffect(
-				RenteZo<LocManager>.GetInstance().GetAudioStringByKey(
-					AudioKey.BIRDSPARTY_LEVEL_CHANGE));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+				RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
+					SFXBirdsparty.BIRDSPARTY_LEVEL_CHANGE));
 
 			var fEndTime = m_MidSpriteScp.GetExplosionOverTime();
 			fEndTime = GameConfig.GetColumnCount(_curGameLevel) * fEndTime;
@@ -144,9 +144,9 @@ namespace Game21
 			(m_SpinButtonScp).gameObject.SetActive(false);
 			(m_SpinButtonScpV).gameObject.SetActive(false);
 			yield return new WaitForSeconds(GameConfig.kGameOverRiseDelayTime);
-			RenteZo<SoundManager>.GetInstance().PlayEffect(
-				RenteZo<LocManager>.GetInstance().GetAudioStringByKey(
-					AudioKey.BIRDSPARTY_WIN_FREE));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+				RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
+					SFXBirdsparty.BIRDSPARTY_WIN_FREE));
 
 			var headBodyConfigDatas =
 				m_MidSpriteScp.GetFreeGameStartHeadAndBodySpineData();
@@ -171,9 +171,9 @@ namespace Game21
 		private IEnumerator FreeGameOverAndRedrawBonusAnim()
 		{
 			yield return new WaitForSeconds(GameConfig.kGameOverRiseDelayTime);
-			RenteZo<SoundManager>.GetInstance().PlayEffect(
-				RenteZo<LocManager>.GetInstance().GetAudioStringByKey(
-					AudioKey.BIRDSPARTY_COIN_RAINING));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+				RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
+					SFXBirdsparty.BIRDSPARTY_COIN_RAINING));
 
 			yield return m_UIScp.PlaySmallGameOverAndAddTime(this._curTotalWin);
 
@@ -186,9 +186,9 @@ namespace Game21
 			m_PlayerInfoScp.Refresh(true);
 			if (_curTotalWin > 0)
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect(
-					RenteZo<LocManager>.GetInstance().GetAudioStringByKey(
-						AudioKey.BIRDSPARTY_BET_ADD));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+					RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
+						SFXBirdsparty.BIRDSPARTY_BET_ADD));
 			}
 
 			CalLevelChangeData(ref this._willGameLevel, ref this._willGameSymbolCount, this._willGameSymbolTotal);
@@ -213,7 +213,7 @@ namespace Game21
 			RenteZo<GameManager>.GetInstance().ExitGame(FuncType.enFunc_BirdParty);
 
 			//显示房间页面
-			UIModuleHelper.ShowModuleByPath(UIModuleHelper.RoomPagePath, false);
+			mn.bax(mn.vo, false);
 
 			ClientProto.CS_CMD_ROOM_BACKLOBBY cmd = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
 			cmd.cmd = kCmdRoomBackLobby;
@@ -227,14 +227,14 @@ namespace Game21
 		{
 			if (m_MidSpriteScp.GetDropStatus() == UIGame21MidSprite.DropStatus.Default &&
 				this._curGameStatus != GameState.enGameState_In_SmallGame &&
-				this.m_SpinButtonScp.GetSpinButtonStatus() != UIGame21SpinButton.ButtonStatus.CanNotClick)
+				this.m_SpinButtonScp.GetSpinButtonStatus() != UIGame21SpinButton.EnButtonStatus.CanNotClick)
 			{
 				if (SendGameStartReq())
 				{
-					RenteZo<SoundManager>.GetInstance().PlayEffect(
-						RenteZo<LocManager>.GetInstance().GetAudioStringByKey(AudioKey.BIRDSPARTY_BUTTON_SPIN));
-					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.ButtonStatus.CanNotClick);
-					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.ButtonStatus.CanNotClick);
+					RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+						RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BUTTON_SPIN));
+					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.CanNotClick);
+					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.CanNotClick);
 				}
 			}
 		}
@@ -354,9 +354,9 @@ namespace Game21
 			SetMgID("21");
 
 			RenteZo<LobbyManager>.GetInstance().GetMemberInfoList().Clear();
-			RenteZo<GlobalEventNotify>.GetInstance().register(kEventLogicMessage,
+			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(kEventLogicMessage,
 					OnGetGameMessage);
-			RenteZo<GlobalEventNotify>.GetInstance().register(kEventRoomEnter,
+			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(kEventRoomEnter,
 					OnRoomEnter);
 
 			InitGameData();
@@ -430,22 +430,22 @@ namespace Game21
 		{
 			if (this._bIsPlayByMyself && this._curGameStatus == GameState.enGameState_In_SmallGame)
 			{
-				this.ShowTips(RenteZo<LocManager>.GetInstance().GetStringByKey(Game17LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+				this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
 				return;
 			}
 
 			if (this._gTuichuBox != null)
 			{
-				UIModuleHelper.HideModuleByPath(UIModuleHelper.GetMessageBoxPath());
+				mn.bas(mn.zt());
 				this._gTuichuBox = null;
 			}
 			else
 			{
-				this._gTuichuBox = UIModuleHelper.ShowModuleByPath(UIModuleHelper.GetMessageBoxPath(), false);
+				this._gTuichuBox = mn.bax(mn.zt(), false);
 				UIMessageBoxPage sc = this._gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if (sc != null)
 				{
-					sc.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetStringByKey(CommonLocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetStringByKey(CommonLocKey.KEY_BACKPAGE_BACK_MAKESURE), this.OnMessageBoxButton);
+					sc.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), this.OnMessageBoxButton);
 				}
 			}
 		}
@@ -459,14 +459,14 @@ namespace Game21
 			}
 			else
 			{
-				UIModuleHelper.HideModuleByPath(UIModuleHelper.GetMessageBoxPath());
+				mn.bas(mn.zt());
 				this._gTuichuBox = null;
 			}
 		}
 
 		internal void ShowTips(string sMsg)
 		{
-			var rfADiyong = UIModuleHelper.ShowModuleByPath(UIModuleHelper.GetTipsPath(), false);
+			var rfADiyong = mn.bax(mn.zx(), false);
 			if (rfADiyong != null)
 			{
 				UITipsPage rfTipsScp = rfADiyong.GetComponent<UITipsPage>();
@@ -508,7 +508,7 @@ namespace Game21
 			string bodyInfo = JsonUtility.ToJson(req);
 			var subCmd = kSubCmdChangeBet;
 
-			UIModuleHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
+			mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
 			RecordNextLogicSequce(); //增加一个
 		}
 
@@ -604,9 +604,9 @@ namespace Game21
 				m_PlayerInfoScp.Refresh(true);
 				if (this._curTotalWin > 0)
 				{
-					RenteZo<SoundManager>.GetInstance().PlayEffect(
-						RenteZo<LocManager>.GetInstance().GetAudioStringByKey(
-							AudioKey.BIRDSPARTY_BET_ADD));
+					RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+						RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
+							SFXBirdsparty.BIRDSPARTY_BET_ADD));
 				}
 
 				if (this._bKnickFromServerForGetoutAfterScroll)
@@ -652,21 +652,21 @@ namespace Game21
 			switch (statusa)
 			{
 				case UIGame21MidSprite.DropStatus.Default:
-					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.ButtonStatus.Defalut);
-					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.ButtonStatus.Defalut);
+					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.Defalut);
+					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.Defalut);
 					break;
 				case UIGame21MidSprite.DropStatus.Drop:
 				case UIGame21MidSprite.DropStatus.Explosion:
-					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.ButtonStatus.StopScroll);
-					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.ButtonStatus.StopScroll);
+					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.StopScroll);
+					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.StopScroll);
 					break;
 				case UIGame21MidSprite.DropStatus.Settlement:
-					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.ButtonStatus.StopSettlement);
-					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.ButtonStatus.StopSettlement);
+					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.StopSettlement);
+					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.StopSettlement);
 					break;
 				default:
-					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.ButtonStatus.Defalut);
-					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.ButtonStatus.Defalut);
+					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.Defalut);
+					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.Defalut);
 					break;
 			}
 		}
@@ -786,21 +786,21 @@ namespace Game21
 
 			//set button and status
 			this.OnPlayerEnter((PlayerState)pkTableInfo.playerState, pkTableInfo.sceneInfo);
-			this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.ButtonStatus.Defalut);
-			this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.ButtonStatus.Defalut);
+			this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.Defalut);
+			this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.Defalut);
 
 			this.OnRollBackLastGame(pkTableInfo.lastSubMessage);
 
 			//display symbol
 			this.RefreshScatterAminEffect(this._curGameLevel, this._curGameSymbolCount, this._curGameSymbolTotal);
 
-			var rfADiyong = UIModuleHelper.ShowModuleByPath(UIModuleHelper.GetTipsPath(), false);
+			var rfADiyong = mn.bax(mn.zx(), false);
 			if (rfADiyong != null)
 			{
 				UITipsPage rfTipsScp = rfADiyong.GetComponent<UITipsPage>();
 				if (rfTipsScp != null)
 				{
-					string sMsg = String.Format(RenteZo<LocManager>.GetInstance().GetStringByKey(Game17LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS),
+					string sMsg = String.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS),
 						1, GetMpId());
 					rfTipsScp.ChangeTitleNoticAndAutoHide(sMsg, 2f);
 				}
@@ -895,9 +895,9 @@ namespace Game21
 				return;
 			}
 
-			UIModuleHelper.HideModuleByPath(UIModuleHelper.GetMessageBoxPath());
+			mn.bas(mn.zt());
 			this._gTuichuBox = null;
-			UIModuleHelper.HideModuleByPath(UIModuleHelper.RoomPagePath);
+			mn.bas(mn.vo);
 			if (a.result)
 			{
 				// The jetton value is applied only when it is above -999999999.
@@ -933,8 +933,8 @@ namespace Game21
 
 		private void OnBroadChangeBet(BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET a)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(
-				RenteZo<LocManager>.GetInstance().GetAudioStringByKey(AudioKey.BIRDSPARTY_BET));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
+				RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BET));
 			this._curBetCount = a.bet;
 			m_UIScp.SetBetCount(this._curBetCount);
 			m_UIScp.InitTongJinRand();
@@ -965,24 +965,24 @@ namespace Game21
 
 		private void DispatchGameMessage(GSubsGameMessage pkSubGameMessage)
 		{
-			switch ((ClientProto.SubGameCmd) pkSubGameMessage.subcmd)
+			switch ((BirdsPartySubCmd) pkSubGameMessage.subcmd)
 			{
-				case ClientProto.SubGameCmd.SUBS_GAME_START:
+				case BirdsPartySubCmd.SUBS_GAME_START:
 					this.OnGameStart(pkSubGameMessage.gGameStart);
 					break;
-				case ClientProto.SubGameCmd.SUBS_GAME_SMALLGAME_START:
+				case BirdsPartySubCmd.SUBS_GAME_SMALLGAME_START:
 					this.OnSmallGameStart(pkSubGameMessage.gGameSmallStart);
 					break;
-				case ClientProto.SubGameCmd.SUBS_LEAVE:
+				case BirdsPartySubCmd.SUBS_LEAVE:
 					this.OnPlayerLeave(pkSubGameMessage.lLeave);
 					break;
-				case ClientProto.SubGameCmd.SUBS_BROAD_CHANGE_BET:
+				case BirdsPartySubCmd.SUBS_BROAD_CHANGE_BET:
 					this.OnBroadChangeBet(pkSubGameMessage.pBroadChanggeBet);
 					break;
-				case ClientProto.SubGameCmd.SUBS_REFRESH_BALANCE:
+				case BirdsPartySubCmd.SUBS_REFRESH_BALANCE:
 					this.OnRefreshBalance(pkSubGameMessage.rRefreshBanlance);
 					break;
-				case ClientProto.SubGameCmd.SUBS_STOP_SHOWRESULT:
+				case BirdsPartySubCmd.SUBS_STOP_SHOWRESULT:
 					break;
 				default:
 					break;
@@ -1021,13 +1021,13 @@ namespace Game21
 			{
 				if (this.m_SpinButtonScp.GetButtonStatus() == UIGame21SpinButton.PressStatus.LongStatus)
 				{
-					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.ButtonStatus.CanNotClick);
-					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.ButtonStatus.CanNotClick);
+					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.CanNotClick);
+					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.CanNotClick);
 				}
 				else
 				{
-					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.ButtonStatus.Defalut);
-					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.ButtonStatus.Defalut);
+					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.Defalut);
+					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.Defalut);
 					return;
 				}
 			}
@@ -1100,31 +1100,31 @@ namespace Game21
 		private bool ProcessNeedRevertGame(GSubsGameMessage gMes)
 		{
 			bool bAccept = false;
-			switch ((ClientProto.SubGameCmd) gMes.subcmd)
+			switch ((BirdsPartySubCmd) gMes.subcmd)
 			{
-				case ClientProto.SubGameCmd.SUBS_GAME_START:
+				case BirdsPartySubCmd.SUBS_GAME_START:
 					bAccept = this.isNewSEqNow(gMes.gGameStart.logicSeq);
 					break;
-				case ClientProto.SubGameCmd.SUBS_GAME_SMALLGAME_START:
+				case BirdsPartySubCmd.SUBS_GAME_SMALLGAME_START:
 					bAccept = this.isNewSEqNow(gMes.gGameSmallStart.logicSeq);
 					break;
-				case ClientProto.SubGameCmd.SUBS_LEAVE:
+				case BirdsPartySubCmd.SUBS_LEAVE:
 					break;
-				case ClientProto.SubGameCmd.SUBS_IS_ONLINE:
+				case BirdsPartySubCmd.SUBS_IS_ONLINE:
 					break;
-				case ClientProto.SubGameCmd.SUBS_BROAD_CHANGE_BET:
+				case BirdsPartySubCmd.SUBS_BROAD_CHANGE_BET:
 					bAccept = this.isNewSEqNow(gMes.pBroadChanggeBet.logicSeq);
 					break;
-				case ClientProto.SubGameCmd.SUBS_SET_AUTO_TIMES:
+				case BirdsPartySubCmd.SUBS_SET_AUTO_TIMES:
 					break;
-				case ClientProto.SubGameCmd.SUBS_GM_MESSAGE:
+				case BirdsPartySubCmd.SUBS_GM_MESSAGE:
 					break;
-				case ClientProto.SubGameCmd.SUBS_QUERY_ROOM_HISTROY_DETAIL:
+				case BirdsPartySubCmd.SUBS_QUERY_ROOM_HISTROY_DETAIL:
 					break;
-				case ClientProto.SubGameCmd.SUBS_REFRESH_BALANCE:
+				case BirdsPartySubCmd.SUBS_REFRESH_BALANCE:
 					bAccept = this.isNewSEqNow(gMes.rRefreshBanlance.logicSeq);
 					break;
-				case ClientProto.SubGameCmd.SUBS_STOP_SHOWRESULT:
+				case BirdsPartySubCmd.SUBS_STOP_SHOWRESULT:
 					break;
 				default:
 					break;
@@ -1183,9 +1183,9 @@ namespace Game21
 					pkSubGameMessage = new GSubsGameMessage();
 					pkSubGameMessage.subcmd = pkGameMessage.subcmd;
 					bool bSup = true;
-					switch ((ClientProto.SubGameCmd) pkGameMessage.subcmd)
+					switch ((BirdsPartySubCmd) pkGameMessage.subcmd)
 					{
-						case ClientProto.SubGameCmd.SUBS_GAME_START:
+						case BirdsPartySubCmd.SUBS_GAME_START:
 							pkSubGameMessage.gGameStart =
 								JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(pkGameMessage.body
 									.privatedata);
@@ -1202,7 +1202,7 @@ namespace Game21
 							}
 
 							break;
-						case ClientProto.SubGameCmd.SUBS_GAME_SMALLGAME_START:
+						case BirdsPartySubCmd.SUBS_GAME_SMALLGAME_START:
 							pkSubGameMessage.gGameSmallStart =
 								JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(pkGameMessage.body
 									.privatedata);
@@ -1234,12 +1234,12 @@ namespace Game21
 							}
 
 							break;
-						case ClientProto.SubGameCmd.SUBS_LEAVE:
+						case BirdsPartySubCmd.SUBS_LEAVE:
 							pkSubGameMessage.lLeave =
 								JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(pkGameMessage.body
 									.privatedata);
 							break;
-						case ClientProto.SubGameCmd.SUBS_BROAD_CHANGE_BET:
+						case BirdsPartySubCmd.SUBS_BROAD_CHANGE_BET:
 							pkSubGameMessage.pBroadChanggeBet =
 								JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(pkGameMessage.body
 									.privatedata);
@@ -1307,16 +1307,16 @@ namespace Game21
 			{
 				(m_SpinButtonScp).gameObject.SetActive(false);
 				(m_SpinButtonScpV).gameObject.SetActive(false);
-				RenteZo<SoundManager>.GetInstance().PlayBgMusic(
-					RenteZo<LocManager>.GetInstance().GetAudioStringByKey(AudioKey.BIRDSPARTY_BG_FREE), true);
+				RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(
+					RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BG_FREE), true);
 			}
 			else
 			{
 				(m_SpinButtonScp).gameObject.SetActive(this._bIsPlayByMyself);
 				(m_SpinButtonScpV).gameObject.SetActive(this._bIsPlayByMyself);
-				RenteZo<SoundManager>.GetInstance().PlayBgMusic(
-					RenteZo<LocManager>.GetInstance().GetAudioStringByKey(
-						(AudioKey)_curGameLevel), true);
+				RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(
+					RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
+						(SFXBirdsparty)_curGameLevel), true);
 			}
 		}
 
@@ -1484,7 +1484,7 @@ namespace Game21
 			var subCmd = kSubCmdGameStart;
 			string bodyInfo = JsonUtility.ToJson(req);
 
-			UIModuleHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
+			mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
 			RecordNextLogicSequce(); //增加一个
 			this._fAutoNextTime = -1;
 			return true;
@@ -1505,7 +1505,7 @@ namespace Game21
 			var subCmd = kSubCmdSmallGameStart;
 			string bodyInfo = JsonUtility.ToJson(req);
 
-			UIModuleHelper.SendGameMessage(CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
+			mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
 			RecordNextLogicSequce(); //增加一个
 		}
 		

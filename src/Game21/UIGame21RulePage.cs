@@ -55,7 +55,7 @@ namespace Game21
         {
             // Both close buttons use this handler, so the click sound and close request are the
             // same in either orientation.
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetEnumData<EnSoundEFFECTES>(EnControlKEYS.BIRDSPARTY_BUTTON_CLICL));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BUTTON_CLICL));
             UIGame21.Get().IsClickCloseBtn();
         }
 

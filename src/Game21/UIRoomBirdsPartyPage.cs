@@ -108,7 +108,7 @@ namespace Game21
 			InitSideTypeGroup(string.Empty);
 			_setRoomInfo(pq.roomList);
 			RenewChangeJetton(sC_RcvNetData.pq.showJetton);
-			RenteZo<GlobalEventNotify>.GetInstance().Notify(18, null);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
 			// A non-empty server message shows in the tips page, which closes itself after 2
 			// seconds; no tips page means no notice.
 			if (!string.IsNullOrEmpty(pq.willShowMessage))
@@ -178,7 +178,7 @@ namespace Game21
 			InitSideTypeGroup(string.Empty);
 			_setRoomInfo(pq.roomList);
 			RenewChangeJetton(sC_RcvNetData.pq.showJetton);
-			RenteZo<GlobalEventNotify>.GetInstance().Notify(18, null);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
 			if (!string.IsNullOrEmpty(pq.willShowMessage))
 			{
 				GameObject preTipsPage = CanvasManager.GetPreTipsPage(CanvasManager.GetCurCanvas(), false);

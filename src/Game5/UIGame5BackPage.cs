@@ -43,11 +43,11 @@ namespace Game5
 			// A player counts as seated whenever their id is in the member list; chair numbers are
 			// not checked. With no player info or no room info the button shows "sit down".
 			bool isSeated = false;
-			AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetMyInfo();
+			AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 			if (myInfo != null)
 			{
 				string id = myInfo.id;
-				SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfoBodyParam();
+				SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 				if (roomInfo != null)
 				{
 					int num = roomInfo.memberlist.Length;
@@ -66,13 +66,13 @@ namespace Game5
 			{
 				mStandOprUpImage.gameObject.SetActive(true);
 				mStandOprDownImage.gameObject.SetActive(false);
-				mStandOprText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_STAND_UP);
+				mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_STAND_UP);
 			}
 			else
 			{
 				mStandOprUpImage.gameObject.SetActive(false);
 				mStandOprDownImage.gameObject.SetActive(true);
-				mStandOprText.text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SIT_DOWN);
+				mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SIT_DOWN);
 			}
 		}
 
@@ -100,8 +100,8 @@ namespace Game5
 		{
 			// Global events 7 and 8 are bound for the lifetime of the object, not the enabled
 			// period, so they are removed in OnDestroy rather than OnDisable.
-			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(7, UIGame5BackPageCloseEvent);
-			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(8, CloseFinishedHandle);
+			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(7, UIGame5BackPageCloseEvent);
+			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(8, CloseFinishedHandle);
 		}
 
 		/// <summary>
@@ -132,8 +132,8 @@ namespace Game5
 			// again during shutdown.
 			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 			{
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(7, UIGame5BackPageCloseEvent);
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(8, CloseFinishedHandle);
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(7, UIGame5BackPageCloseEvent);
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(8, CloseFinishedHandle);
 			}
 			mCloseMask = null;
 			mRootImage = null;
@@ -157,14 +157,14 @@ namespace Game5
 
 		private void UIGame5BackPageCloseEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetValue(SoundKey.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 			PlayCloseAnim();
 		}
 
 		private int GetEmptySeatId()
 		{
 			int result = 0;
-			SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfoBodyParam();
+			SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 			if (roomInfo != null)
 			{
 				int num = roomInfo.memberlist.Length;
@@ -199,7 +199,7 @@ namespace Game5
 			// Before asking for confirmation, the domino page and the current game id are stored
 			// so the game manager knows where to return after leaving the room.
 			Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetValue(SoundKey.DOMINO_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			RenteZo<GameManager>.GetInstance().SetBeforeEnterFunctionID(enFunc_ID.enFunc_DominoPage);
 			RenteZo<GameManager>.GetInstance().SetIntoGameID(UIGame5Root.GetInstance().mGameID);
 			ShowPopUp();
@@ -207,22 +207,22 @@ namespace Game5
 
 		private void UIGame5BackPageStandOprEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetValue(SoundKey.DOMINO_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			bool isSeated = false;
 			bool isFull = false;
 			string roomId = string.Empty;
-			AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetMyInfo();
+			AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 			if (myInfo != null)
 			{
 				string id = myInfo.id;
-				SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfoBodyParam();
+				SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 				if (roomInfo != null)
 				{
 					roomId = roomInfo.roomid;
 					int num = roomInfo.memberlist.Length;
 					// Full means the member count equals maxmember exactly; a count above
 					// maxmember does not set the flag.
-					if (num == RenteZo<LobbyManager>.GetInstance().GetRoomInfoBodyParam().roomInfo.maxmember)
+					if (num == RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember)
 					{
 						isFull = true;
 					}
@@ -258,27 +258,27 @@ namespace Game5
 					UITipsPage page = topChild.GetComponent<UITipsPage>();
 					if (page != null)
 					{
-						string msg = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
+						string msg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
 						page.SetContentText(msg, 1f);
 					}
 				}
 			}
 			else
 			{
-				SC_CMD_ROOM_ENTER_body roomInfo2 = RenteZo<LobbyManager>.GetInstance().GetRoomInfoBodyParam();
+				SC_CMD_ROOM_ENTER_body roomInfo2 = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 				// The buy-in limits come from fixRoomPrivate, a JSON string inside the room info,
-				// parsed as FixRoomTexasInfo. Unlike the checks above, this branch reads room info
+				// parsed as DominoProto.FixRoomTexasInfo. Unlike the checks above, this branch reads room info
 				// and the player's info without a null test.
-				FixRoomTexasInfo serverData = JsonUtility.FromJson<FixRoomTexasInfo>(roomInfo2.roomInfo.fixRoomPrivate);
+				DominoProto.FixRoomTexasInfo serverData = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo2.roomInfo.fixRoomPrivate);
 				// A coin balance strictly below minGold is refused; a balance equal to minGold may
 				// sit down.
-				if (RenteZo<LoginManager>.GetInstance().GetMyInfo().coin < serverData.minGold)
+				if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < serverData.minGold)
 				{
-					UIGame5Root.GetInstance().ShowNotEnoughCoinErrorTips(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+					UIGame5Root.GetInstance().ShowNotEnoughCoinErrorTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
 				}
 				else
 				{
-					long coin = RenteZo<LoginManager>.GetInstance().GetMyInfo().coin;
+					long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
 					// The menu starts sliding out before the take-coin page opens, so the two
 					// animate together.
 					PlayCloseAnim();
@@ -297,7 +297,7 @@ namespace Game5
 
 		private void UIGame5BackPageRulesEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetValue(SoundKey.DOMINO_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			UIManager.instance.OpenUI(UINAME.UI_Page_Rule, false, enUIEventID.None, enUIEventID.None);
 		}
 
@@ -323,7 +323,7 @@ namespace Game5
 			UIMessageBoxPage component = obj.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.ChangeAnchor(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE), BackAnimFinishedHandle);
+				component.ChangeAnchor(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE), BackAnimFinishedHandle);
 			}
 		}
 
@@ -334,7 +334,7 @@ namespace Game5
 		private void BackLobbyEvent()
 		{
 			Debug.LogError("BackLobbyEvent");
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetValue(SoundKey.DOMINO_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			RenteZo<GameManager>.GetInstance().SetBeforeEnterFunctionID(enFunc_ID.enFunc_Default);
 			RenteZo<GameManager>.GetInstance().SetIntoGameID(string.Empty);
 			ShowPopUp();
@@ -342,7 +342,7 @@ namespace Game5
 
 		private void UIGame5BackPageCloseEvent(int eventId, object parameter)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetValue(SoundKey.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 			PlayCloseAnim();
 		}
 
@@ -372,7 +372,7 @@ namespace Game5
 
 		private void RulesCloseEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetValue(SoundKey.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 			// The rules panel is found as the "Root" sibling of the second close button and slides
 			// to local X -777 in 0.3s before the rules page closes.
 			TweenSettingsExtensions.SetEase<Tweener>(ShortcutExtensions.DOLocalMoveX(mRulesColseButton2.transform.parent.Find("Root").GetComponent<Image>().rectTransform, -777f, 0.3f, false), Ease.OutQuad).OnComplete(delegate
@@ -391,8 +391,8 @@ namespace Game5
 		{
 			// A match room id of -1 is passed before asking to join game "5" again with the
 			// current room type.
-			RenteZo<LobbyManager>.GetInstance().SetMatchRoomID(-1);
-			RenteZo<LobbyManager>.GetInstance().ReqJoinGame("5", RenteZo<LobbyManager>.GetInstance().GetRoomInfoBodyParam().roomInfo.roomtype, -1, -1);
+			RenteZo<LobbyManager>.GetInstance().SetState(-1);
+			RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown("5", RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
 		}
 	}
 }

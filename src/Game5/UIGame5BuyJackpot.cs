@@ -129,10 +129,10 @@ namespace Game5
         //1000
         private void UIGame5BuyJackpot_Button1000()
         {
-            RenteZo<SoundManager>.GetInstance().PlayAudio(RenteZo<LocManager>.GetInstance().GetAudioClip(SoundKey.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
             //金币不足（还没选中）
-            AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+            AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
             // With no account info, the click plays its sound but sends nothing.
             if (accountInfo != null)
@@ -143,7 +143,7 @@ namespace Game5
                 if (money < mBuyJackpotMoney2 && !m1000CheckImg.gameObject.activeSelf)
                 {
                     //提示金币不足
-                    UITipsManager(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    UITipsManager(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {
@@ -156,10 +156,10 @@ namespace Game5
         //500
         private void UIGame5BuyJackpot_Button500()
         {
-            RenteZo<SoundManager>.GetInstance().PlayAudio(RenteZo<LocManager>.GetInstance().GetAudioClip(SoundKey.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
             //金币不足（还没选中）
-            AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+            AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
             if (accountInfo != null)
             {
@@ -169,7 +169,7 @@ namespace Game5
                 if (money < mBuyJackpotMoney1 && !m500CheckImg.gameObject.activeSelf)
                 {
                     //提示金币不足
-                     UITipsManager(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                     UITipsManager(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {
@@ -257,11 +257,11 @@ namespace Game5
                         //取消投注
                         if (msg.jackpotVal == 0)
                         {
-                            shortOfCoinStr = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_4);
+                            shortOfCoinStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_4);
                         }
                         else
                         {
-                            shortOfCoinStr = string.Format(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_1), msg.jackpotVal);
+                            shortOfCoinStr = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_1), msg.jackpotVal);
                         }
 
                     SetTempBuyJackpot(msg.jackpotVal);
@@ -277,7 +277,7 @@ namespace Game5
                 }
                 else
                 {
-                    shortOfCoinStr = string.Format(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_2), msg.jackpotVal);
+                    shortOfCoinStr = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_2), msg.jackpotVal);
                 }
 
                 // Every parsed reply shows exactly one tip, whether it succeeded, cancelled or
@@ -290,9 +290,9 @@ namespace Game5
         //2000
         void UIGame5BuyJackpot_Button2000()
         {
-            RenteZo<SoundManager>.GetInstance().PlayAudio(RenteZo<LocManager>.GetInstance().GetAudioClip(SoundKey.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             //金币不足（还没选中）
-            AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+            AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
             if (accountInfo != null)
             {
@@ -302,7 +302,7 @@ namespace Game5
                 if (money < mBuyJackpotMoney3 && !m2000CheckImg.gameObject.activeSelf)
                 {
                     //提示金币不足
-                    UITipsManager(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    UITipsManager(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {

@@ -81,7 +81,7 @@ namespace Game5
         {
             // A player who is not logged in gets only the move-history tab. The chat tab and its
             // toggle are hidden, and IsOn is forced to false.
-            if (!LoginManager.GetInstance().IsMainPlayerLoginGame())
+            if (!LoginManager.GetInstance().GetShowChat_game5())
             {
                 IsOn = false;
                 mTapBarChat.gameObject.SetActive(false);
@@ -111,7 +111,7 @@ namespace Game5
             // polls the flag every frame, so this list must be set before the first Update runs.
             mOriginalGameMoveList = listInfo;
             RefreshGameMovetText(false);
-            var tChatEmotionList = LobbyManager.GetInstance().GetChatEmojItemList("4");
+            var tChatEmotionList = LobbyManager.GetInstance().GetEmojisByGame("4");
             for (var i = 0; i < tChatEmotionList.Count; i++)
             {
                 var tEmotionItem = Instantiate(mEmotionPrefabObj);
@@ -128,7 +128,7 @@ namespace Game5
                     }
                 }
             }
-            var tChatCommonList = LobbyManager.GetInstance().GetChatCommonItemList("4");
+            var tChatCommonList = LobbyManager.GetInstance().GetChatCommonItemsByGame("4");
             for (var i = 0; i < tChatCommonList.Count; i++)
             {
                 var tShortMsgItem = Instantiate(mShorMsgPrefabObj);
@@ -254,7 +254,7 @@ namespace Game5
         public void TapCloseRealBtn(GameObject button, string _worldPos)
         {
             //make close sound
-            SoundManager.GetInstance().PlayEffectSoundWithPath(LocManager.GetInstance().GetAudioClip(AudioName.DOMINO_CLOSE));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             ChatBtnFingerBlinkImg();
             // Passing true here, and false in TapRealCloseBtn, is the only difference between the
             // two handlers besides the sound.
@@ -276,7 +276,7 @@ namespace Game5
         private void OnClickCloseView()
         {
             //make close sound
-            SoundManager.GetInstance().PlayEffectSoundWithPath(LocManager.GetInstance().GetAudioClip(AudioName.DOMINO_CLOSE));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             if (gameObject.name.ToLower().EndsWith("v"))
             {
                 mRootImage.rectTransform.DOAnchorPosY(-244f, 0.4f).SetEase(Ease.OutQuad)

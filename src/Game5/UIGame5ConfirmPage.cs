@@ -131,22 +131,22 @@ namespace Game5
 
         void HandleFold()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_CLICK)));
-            RenteZo<LobbyManager>.GetInstance().SetTableNumberChoose((int)DominoDefine.DominoNumberChooseType.FOLD, 0);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            RenteZo<LobbyManager>.GetInstance().SendDominoBet((int)DominoDefine.DominoNumberChooseType.FOLD, 0);
             Hide();
         }
 
         void HandleCheck()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_CLICK)));
-            RenteZo<LobbyManager>.GetInstance().SetTableNumberChoose((int)DominoDefine.DominoNumberChooseType.CHECK, 0);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            RenteZo<LobbyManager>.GetInstance().SendDominoBet((int)DominoDefine.DominoNumberChooseType.CHECK, 0);
             Hide();
         }
 
         void HandleCall()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_CLICK)));
-            RenteZo<LobbyManager>.GetInstance().SetTableNumberChoose((int)DominoDefine.DominoNumberChooseType.CALL, mCallValue);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            RenteZo<LobbyManager>.GetInstance().SendDominoBet((int)DominoDefine.DominoNumberChooseType.CALL, mCallValue);
             Hide();
         }
 
@@ -207,17 +207,17 @@ namespace Game5
 
         void HandleAllIn()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_CLICK)));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             SetValue(mMaxRaiseValue);
         }
 
         void HandleAddEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_CLICK)));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             Debug.LogError("HandleAddEvent");
             if (mConfirmValue < mMaxRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_DRAGE_CHIPS)));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             // Steps up by one big blind. The chip sound plays only while below the maximum,
             // because SetValue clamps anything beyond it.
@@ -255,12 +255,12 @@ namespace Game5
 
         void HandleSubAdd()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_CLICK)));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Steps down by one big blind. The chip sound plays only while above the floor,
             // because SetValue clamps back up to the floor.
             if (mConfirmValue > mLessRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_DRAGE_CHIPS)));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue = mConfirmValue - (mSmallBlind * 2);
             SetValue(mConfirmValue);
@@ -268,7 +268,7 @@ namespace Game5
 
         void HandleConfirm()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_CLICK)));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             int type = 0;
             if (mNoticeBet.bShowBet)
             {
@@ -281,7 +281,7 @@ namespace Game5
             // A bet sends the full amount. A raise sends only what is added on top of this
             // player's bet already made this turn. Example: target 400 with mTurnBet 100 sends
             // 300.
-            RenteZo<LobbyManager>.GetInstance().SetTableNumberChoose(type, mIsBet ? mConfirmValue : mConfirmValue - mTurnBet);
+            RenteZo<LobbyManager>.GetInstance().SendDominoBet(type, mIsBet ? mConfirmValue : mConfirmValue - mTurnBet);
             Hide();
         }
 
@@ -340,14 +340,14 @@ namespace Game5
             // the "max" wording.
             if (notice_data.iAllInMost >= notice_data.iMyJetton)
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetKey(LocKey.KEY_GAME5_SLIDER_ALLIN_BTN);
-                mSliderTitle.SetKey(LocKey.KEY_GAME5_SLIDER_ALLIN_TITLE);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ChangeLocType(LocKey.KEY_GAME5_SLIDER_ALLIN_BTN);
+                mSliderTitle.ChangeLocType(LocKey.KEY_GAME5_SLIDER_ALLIN_TITLE);
                 mMaxRaiseValue = notice_data.iMyJetton;
             }
             else
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetKey(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
-                mSliderTitle.SetKey(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ChangeLocType(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
+                mSliderTitle.ChangeLocType(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX);
                 mMaxRaiseValue = notice_data.iAllInMost;
             }
 
@@ -472,7 +472,7 @@ namespace Game5
             // big-blind step stays quiet.
             if (mConfirmValue != thisValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_DRAGE_CHIPS)));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue = thisValue;
             CalTotalText(thisValue);
@@ -480,10 +480,10 @@ namespace Game5
 
         void HandleOnePot()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_CLICK)));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_DRAGE_CHIPS)));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             SetValue(mNoticeBet.iPot);
         }
@@ -492,20 +492,20 @@ namespace Game5
         {
             // The target is three times the current pot, clamped by SetValue. The chip sound plays
             // only when the amount changes.
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_CLICK)));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             if (mConfirmValue != (mNoticeBet.iPot * 3))
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_DRAGE_CHIPS)));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             SetValue(mNoticeBet.iPot * 3);
         }
 
         void HandleFivePot()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_CLICK)));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             if (mConfirmValue != (mNoticeBet.iPot * 5))
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffectSound2D(RenteZo<LocManager>.GetInstance().GetEffectSound((EffectSoundType.DOMINO_DRAGE_CHIPS)));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             SetValue(mNoticeBet.iPot * 5);
         }

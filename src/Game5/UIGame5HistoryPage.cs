@@ -70,8 +70,7 @@ namespace Game5
         /// </summary>
         private void OnClickHistoryPageItem(GameObject ab)
         {
-            RenteZo<SoundManager>.GetInstance()
-                .PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetSoundKey(SoundKeys2.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // The row's GameObject name must be its index in mHistoryPageItemArray as a plain
             // integer, or int.Parse throws.
             int index = int.Parse(ab.name);
@@ -173,8 +172,7 @@ namespace Game5
         private void OnCloseClick()
         {
             Debug.Log("关闭历史");
-            RenteZo<SoundManager>.GetInstance()
-                .PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetSoundKey(SoundKeys2.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             PageManager.ClosePanel(PageManager.tj);
         }
 

@@ -56,8 +56,7 @@ namespace Game5
 
         private void OnCloseClick()
         {
-            RenteZo<SoundManager>.GetInstance()
-                .PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetSoundKey(SoundKeys2.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             PageManager.ClosePanel(PageManager.tf);
         }
 

@@ -323,7 +323,7 @@ namespace Game5
 
         private void OnClickInvite()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocString(stGameSound.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
@@ -334,17 +334,17 @@ namespace Game5
         {
             // The buy-in limits come from the room-enter reply's private-room JSON. A coin balance
             // below minGold shows a notice and opens no buy-in panel.
-            ClientProto.SC_CMD_ROOM_ENTER_body tmpBody = RenteZo<LobbyManager>.GetInstance().joinRoomParam;
+            ClientProto.SC_CMD_ROOM_ENTER_body tmpBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             FixRoomTexasInfo tmpPrivatePar = JsonUtility.FromJson<FixRoomTexasInfo>(tmpBody.roomInfo.fixRoomPrivate);
 
-            if (RenteZo<LoginManager>.GetInstance().LocalUser.coin < tmpPrivatePar.minGold)
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < tmpPrivatePar.minGold)
             {
-                UIGame5Root.GetInstance().AddAutoClosePanelIntervalTime(RenteZo<LocManager>.GetInstance().GetLocString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.GetInstance().AddAutoClosePanelIntervalTime(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocString(stGameSound.DOMINO_CLICK));
-            long holdValue = RenteZo<LoginManager>.GetInstance().LocalUser.coin;
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            long holdValue = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             GameObject buyPanel = kPoolActiveID.Domino_TakeCoin.GetActiveInstantiateObj();
             if (buyPanel != null)
             {
@@ -655,7 +655,7 @@ namespace Game5
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if (RenteZo<LoginManager>.GetInstance().LocalUser.coin < UIGame5Root.GetInstance().GetCurrentMinGlod() * 2)
+                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame5Root.GetInstance().GetCurrentMinGlod() * 2)
                 {
                     mSitdownButton.enabled = true;
                     // The "jiantou" child must exist under the sit-down root, because Find returns

@@ -24,7 +24,7 @@ namespace Game5
 
         int textInt = -1;
         /// <summary>
-        /// Indexed by (int)nz like mTypeArray, so the six entries must follow the order of the nz
+        /// Indexed by (int)JetType like mTypeArray, so the six entries must follow the order of the JetType
         /// values.
         /// </summary>
         Color[] mTypeColor = new Color[] {
@@ -39,7 +39,7 @@ namespace Game5
              new Vector3(), new Vector3(), new Vector3()
         };
         Tween chipTween;
-        nz mChipType;
+        JetType mChipType;
         long mChipCount;
         List<Tweener> mTweeners = new List<Tweener>();
         /// <summary>
@@ -160,7 +160,7 @@ namespace Game5
             }
             // This branch is empty on purpose. With neither autoUpdate nor hideSmallChipsCount
             // set, a check, a fold with no chips or an all-in sends nothing to the pot.
-            if ((mChipType == nz.CHECK || ((mChipCount == 0 && mChipType == nz.FOLD) || mChipType == nz.ALLIN)) && (!autoUpdate && !hideSmallChipsCount))
+            if ((mChipType == JetType.CHECK || ((mChipCount == 0 && mChipType == JetType.FOLD) || mChipType == JetType.ALLIN)) && (!autoUpdate && !hideSmallChipsCount))
             {//当玩家操作为过牌或弃牌或allin都没有筹码总数时，不执行赢了曾筹码
             }
             else if (!autoUpdate)//正常显示筹码添加动画
@@ -306,9 +306,9 @@ namespace Game5
         /// 显示玩家其他人筹码操作
         /// </summary>
         /// <param name="type"></param>
-        public void ShowModeByType(nz type)
+        public void ShowModeByType(JetType type)
         {//非本人操作
-            // Indexes by the enum value, so mTypeArray must hold one tag per nz value in enum
+            // Indexes by the enum value, so mTypeArray must hold one tag per JetType value in enum
             // order.
             mTypeArray[(int)type].gameObject.SetActive(true);
             mPlayerChipRootImage.transform.localScale = new Vector3(1, 1, 1);
@@ -320,7 +320,7 @@ namespace Game5
         /// </summary>
         /// <param name="type"></param>
         /// <param name="chips"></param>
-        public void UpdateModeByType(nz type, long chips, bool fast = false)
+        public void UpdateModeByType(JetType type, long chips, bool fast = false)
         {
             mChipType = type;
             mChipCount = chips;
@@ -340,7 +340,7 @@ namespace Game5
             {
                 // Folds, checks and zero bets have nothing to fly. They update the text and tag
                 // straight away.
-                if (mChipType != nz.FOLD && mChipType != nz.CHECK && chips != 0)//不是弃牌或check
+                if (mChipType != JetType.FOLD && mChipType != JetType.CHECK && chips != 0)//不是弃牌或check
                 {//添加筹码移动动画
                     fly(transform.position, false, chips, () =>
                    {
@@ -503,11 +503,11 @@ namespace Game5
         }
 
         Tween mChipsImgTween;
-        void UpdateModeImg(nz type, long chip, bool fast = false)
+        void UpdateModeImg(JetType type, long chip, bool fast = false)
         {
             // A blind with zero chips returns early, so the previous tag and amount stay on
             // screen.
-            if (type == nz.BIG_BLIND || type == nz.SMALL_BLIND)//盲注的时候筹码为0显示到界面让下注
+            if (type == JetType.BIG_BLIND || type == JetType.MIN_BLIND)//盲注的时候筹码为0显示到界面让下注
             {
                 if (chip == 0)
                 {

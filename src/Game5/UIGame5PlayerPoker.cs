@@ -1607,7 +1607,7 @@ namespace Game5
 		/// </summary>
 		private void OnClickPlayerHeadButton()
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudio(Audio.DOMINO_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			if(NetworkHandle.GetSelfGuid().Equals(NetworkHandle.GetPlayerID()))
 			{
 				GameObject btn = NetworkHandle.GetSelfButton();

@@ -43,8 +43,8 @@ namespace Game5
                     }
                 }
             }
-            if (big) RenteZo<SoundManager>.GetInstance().PlayByKey(RenteZo<LocManager>.GetInstance().GetText(SoundKeys2.DOMINO_BIG_WIN));
-            else RenteZo<SoundManager>.GetInstance().PlayByKey(RenteZo<LocManager>.GetInstance().GetText(SoundKeys2.DOMINO_WIN));
+            if (big) RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BIG_WIN));
+            else RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_WIN));
         }
 
         /// <summary>

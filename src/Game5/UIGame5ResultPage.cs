@@ -31,19 +31,19 @@ namespace Game5
 
       if (cmpPlayer[0].cardType == 2)
       {
-        RenteZo<SoundManager>.GetInstance().PlayByKey(RenteZo<LocManager>.GetInstance().GetText(SoundKeys2.DOMINO_BI_SERIES));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BI_SERIES));
       }
       else if (cmpPlayer[0].cardType == 3)
       {
-        RenteZo<SoundManager>.GetInstance().PlayByKey(RenteZo<LocManager>.GetInstance().GetText(SoundKeys2.DOMINO_SMALL_SERIES));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SMALL_SERIES));
       }
       else if (cmpPlayer[0].cardType == 4)
       {
-        RenteZo<SoundManager>.GetInstance().PlayByKey(RenteZo<LocManager>.GetInstance().GetText(SoundKeys2.DOMINO_TWIN_SERIES));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TWIN_SERIES));
       }
       else if (cmpPlayer[0].cardType == 5)
       {
-        RenteZo<SoundManager>.GetInstance().PlayByKey(RenteZo<LocManager>.GetInstance().GetText(SoundKeys2.DOMINO_SIX_GOD));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SIX_GOD));
       }
       // Item index is cardType-1, so type 1 uses item 0. Types past the array are logged and not
       // shown.

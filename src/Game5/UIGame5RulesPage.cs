@@ -60,8 +60,7 @@ namespace Game5
         /// </summary>
         private void OnPage1RightClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound2D(
-                RenteZo<LocManager>.GetInstance().GetClip(p_audio_clip.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Change this page before the paired copy; both take the same flags, so switching
             // orientation shows the same page.
             SetMessageBox(false, true, false, false);
@@ -78,8 +77,7 @@ namespace Game5
         /// </summary>
         private void OnPage2LeftClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound2D(
-                RenteZo<LocManager>.GetInstance().GetClip(p_audio_clip.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             SetMessageBox(true, false, false, false);
 
             //设定另一边规则界面
@@ -94,8 +92,7 @@ namespace Game5
         /// </summary>
         private void OnPage2RightClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound2D(
-                RenteZo<LocManager>.GetInstance().GetClip(p_audio_clip.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             SetMessageBox(false, false, true, false);
 
             //设定另一边规则界面
@@ -110,8 +107,7 @@ namespace Game5
         /// </summary>
         private void OnPage3LeftClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound2D(
-                RenteZo<LocManager>.GetInstance().GetClip(p_audio_clip.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             SetMessageBox(false, true, false, false);
 
             //设定另一边规则界面
@@ -126,8 +122,7 @@ namespace Game5
         /// </summary>
         private void OnPage3RightClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound2D(
-                RenteZo<LocManager>.GetInstance().GetClip(p_audio_clip.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             SetMessageBox(false, false, false, true);
 
             //设定另一边规则界面
@@ -142,8 +137,7 @@ namespace Game5
         /// </summary>
         private void OnPage4LeftClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound2D(
-                RenteZo<LocManager>.GetInstance().GetClip(p_audio_clip.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             SetMessageBox(false, false, true, false);
 
             //设定另一边规则界面
@@ -155,8 +149,7 @@ namespace Game5
 
         private void OnCloseClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound2D(
-                RenteZo<LocManager>.GetInstance().GetClip(p_audio_clip.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Closes whatever window is current, not a fixed window name.
             UIWindowMgr.CloseWindow(UIWindowMgr.GetCurrentWindowName());
         }

@@ -214,20 +214,20 @@ namespace Game5
             {
                 if (name.Equals("CheckButton"))
                 {
-                    LobbyManager.GetInstance().SendBetMessage((byte)SUBS_STATE_BET.STATE_BET_CHECK, 0);
+                    LobbyManager.GetInstance().SendDominoBet((byte)SUBS_STATE_BET.STATE_BET_CHECK, 0);
                 }
                 else if (name.Equals("CallButton"))
                 {
                     // A call goes out as a raise of exactly callValue.
-                    LobbyManager.GetInstance().SendBetMessage((byte)SUBS_STATE_BET.STATE_BET_RAISE, mNoticeBet.callValue);
+                    LobbyManager.GetInstance().SendDominoBet((byte)SUBS_STATE_BET.STATE_BET_RAISE, mNoticeBet.callValue);
                 }
                 else if (name.Equals("FoldButton"))
                 {
-                    LobbyManager.GetInstance().SendBetMessage((byte)SUBS_STATE_BET.STATE_BET_FOLD, 0);
+                    LobbyManager.GetInstance().SendDominoBet((byte)SUBS_STATE_BET.STATE_BET_FOLD, 0);
                 }
                 else if (name.Equals("AllInButton"))
                 {
-                    LobbyManager.GetInstance().SendBetMessage((byte)SUBS_STATE_BET.STATE_BET_ALLIN, 0);
+                    LobbyManager.GetInstance().SendDominoBet((byte)SUBS_STATE_BET.STATE_BET_ALLIN, 0);
                 }
                 else if (name.Equals("BetButton") || name.Equals("RaiseButton"))
                 {

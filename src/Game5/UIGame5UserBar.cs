@@ -155,7 +155,7 @@ namespace Game5
 
         private void OnClickItem(GameObject go, PointerEventData eventData)
         {
-           RenteZo<SoundManager>.GetInstance().cbb((RenteZo<LocManager>.GetInstance().bun(SoundKeys2.DOMINO_CLICK)));
+           RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             //音效
 
             UIGame5UserBarItem uIGame5UserBarItem = go.GetComponent<UIGame5UserBarItem>();

@@ -104,7 +104,7 @@ namespace Game6
         {
             UIManager.OpenOrClose(UIGame6Config.S_GAME6_CHIPSPAGE);
             SoundManager instance2 = RenteZo<SoundManager>.GetInstance();
-            instance2.PlaySFX(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioKey.SevenPoker_CLOSE));
+            instance2.PlaySFX(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLOSE));
         }
 
         private void HandleConfirmEvent()
@@ -244,20 +244,20 @@ namespace Game6
 
             if (enCurType == ENCurType.CoinOut)
             {
-                mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_BUYCHIPS_TITLE_COINOUT);
-                countText = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_BUYCHIPS_COIN);
+                mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_TITLE_COINOUT);
+                countText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_COIN);
             }
             else
             {
-                mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_BUYCHIPS_TITLE_COININ);
-                countText = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_BUYCHIPS_CASH);
+                mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_TITLE_COININ);
+                countText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_CASH);
             }
 
             SetCashText(coreValue);
             mBuyCountText.text = string.Empty + 0;
             // Shows the rate as "bili : 1", the same value later used as the multiplier for every
             // step.
-            mRatioText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_BUYCHIPS_COIN) + " = " + bili + ": 1";
+            mRatioText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_COIN) + " = " + bili + ": 1";
             mCurChips = 0;
             mAllChips = coreValue;
             // Kept unchanged so an underflowing step can restore the balance shown when the dialog

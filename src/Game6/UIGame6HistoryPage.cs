@@ -113,8 +113,8 @@ namespace Game6
             // The id is padded to three digits: 7 shows as "007".
             mHistoryIdText.text = b.ToString().PadLeft(3, '0');
             // Removing before adding keeps reopening the page from registering the handler twice.
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(PlayerSetting.UI_EVENT_CMD_HISTORY_POKER7, HandleQueryHistoryEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(PlayerSetting.UI_EVENT_CMD_HISTORY_POKER7, HandleQueryHistoryEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(PlayerSetting.UI_EVENT_CMD_HISTORY_POKER7, HandleQueryHistoryEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(PlayerSetting.UI_EVENT_CMD_HISTORY_POKER7, HandleQueryHistoryEvent);
             ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7 a1 = new ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7();
             a1.cmd = ClientProto.CommandId.CMD_QUERY_GAMEHISTORY_POKER7;
             a1.gameid = a.ToString();
@@ -130,9 +130,9 @@ namespace Game6
 				mPeriodeText.text = UIGame6Config.GetPeriodeStr(a.Periode);
 			}
 			mPlayerText.text = a.PlayerName;
-			mBetText.text = RenteZo<LocManager>.GetInstance().GetText(KeyWord.KEY_GAME6_HISTORYPAGE_BET) + NumberE.Num2String(a.Bet);
-			mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(KeyWord.KEY_GAME6_HISTORYPAGE_SCORE) + NumberE.Num2String(a.Score);
-			mDateText.text = RenteZo<LocManager>.GetInstance().GetText(KeyWord.KEY_GAME6_HISTORYPAGE_DATE) + a.Date;
+			mBetText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_BET) + NumberE.Num2String(a.Bet);
+			mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_SCORE) + NumberE.Num2String(a.Score);
+			mDateText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_DATE) + a.Date;
 			mPlayerText.GetComponent<RectTransform>().sizeDelta = new Vector2(mPlayerText.preferredWidth, mPlayerText.GetComponent<RectTransform>().sizeDelta.y);
 			// Any type outside this list is drawn in red; the listed types use the default color.
 			if (a.Tipe.CompareTo("m4K") != 0 &&
@@ -144,11 +144,11 @@ namespace Game6
 				a.Tipe.CompareTo("JP4Kf") != 0
 				)
 			{
-				mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(KeyWord.KEY_GAME6_HISTORYPAGE_TIPE) + "<color=#FF0000FF>" + a.Tipe + "</color>";
+				mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_TIPE) + "<color=#FF0000FF>" + a.Tipe + "</color>";
 			}
 			else
 			{
-				mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(KeyWord.KEY_GAME6_HISTORYPAGE_TIPE) + a.Tipe;
+				mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_TIPE) + a.Tipe;
 			}
 			// KeyCard is sorted in place because SelectIndex needs ascending order.
 			System.Array.Sort(a.KeyCard);
@@ -180,9 +180,9 @@ namespace Game6
 
 		private void HandleCloseEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySound(PlayerSetting.SevenPoker_CLOSE);
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFX7poker.SevenPoker_CLOSE);
 
-            UIManager.ClosePage(UIGame6Config.S_GAME6_HISTORYPAGE);
+            mn.bas(UIGame6Config.S_GAME6_HISTORYPAGE);
 		}
 
 		// Start is called before the first frame update
@@ -229,7 +229,7 @@ namespace Game6
 		/// </summary>
 		private void HandleQueryHistoryEvent(int a, object b)
 		{
-			UIManager.ClosePage(UIManager.S_LOADINGPAGE);
+			mn.bas(mn.sn);
 			ClientProto.SC_CMD_QUERY_GAMEHISTORY_POKER7 c = (ClientProto.SC_CMD_QUERY_GAMEHISTORY_POKER7)b;
 			// The list is reset before the null check, so an empty reply leaves no old records
 			// behind.
@@ -293,7 +293,7 @@ namespace Game6
 			// create it again.
 			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 			{
-				RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(PlayerSetting.UI_EVENT_CMD_HISTORY_POKER7, HandleQueryHistoryEvent);
+				RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(PlayerSetting.UI_EVENT_CMD_HISTORY_POKER7, HandleQueryHistoryEvent);
 			}
 		}
 

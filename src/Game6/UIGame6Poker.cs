@@ -147,7 +147,7 @@ namespace Game6
                 // 加个tweenLst,管理下
                 mTweenLst.Add(animator);
                 
-                SoundManager.GetInstance().PlayOverrideAudio(LocManager.GetInstance().GetString(bh.SevenPoker_CARD_FLIPPING));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CARD_FLIPPING));
                 
                 // At speed 2, this wait lets the flip finish before the animator is turned off.
                 yield return new WaitForSeconds(.6f);
@@ -328,7 +328,7 @@ namespace Game6
                 if (pokers[i] == 0)
                 {
                     mPokerMaskImg[i].gameObject.SetActive(true);
-                    SoundManager.GetInstance().PlayOverrideAudio(LocManager.GetInstance().GetString(bh.SevenPoker_CARD_DEALER));
+                    SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CARD_DEALER));
                     // The wait is 1/speed seconds: speed 2 gives 0.5 s. A speed of 0 gives an
                     // infinite wait, so speed must be positive.
                     yield return new WaitForSeconds(1f / speed);
@@ -350,7 +350,7 @@ namespace Game6
                         {
                             mPokerMaskImg[i].gameObject.SetActive(false);
                         }
-                        SoundManager.GetInstance().PlayOverrideAudio(LocManager.GetInstance().GetString(bh.SevenPoker_CARD_DEALER));
+                        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CARD_DEALER));
                     }
                 }
                 else if (mCurGameType == UIGame6Root.GameType.SPROT)
@@ -386,7 +386,7 @@ namespace Game6
                         {
                             mPokerMaskImg[i].gameObject.SetActive(false);
                         }
-                        SoundManager.GetInstance().PlayOverrideAudio(LocManager.GetInstance().GetString(bh.SevenPoker_CARD_DEALER));
+                        SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CARD_DEALER));
                     }
                 }
  

@@ -211,7 +211,7 @@ namespace Game6
                             }
                             else
                             {
-                                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_GAME_LOSE));
+                                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_LOSE));
                             }
                             
                             Debug.Log("not win");

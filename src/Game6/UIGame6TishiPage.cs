@@ -24,16 +24,16 @@ namespace Game6
         /// <summary>
         /// May be null. Every handler checks it before invoking.
         /// </summary>
-        public nh mCallback;
+        public OnSelected mCallback;
         /// <summary>
         /// Reports OK but does not close the box. Closing is left to the callback's owner.
         /// </summary>
         private void HandleSingleOkEvent()
         {
-        	RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        	RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         	if (mCallback != null)
         	{
-        		mCallback.Invoke(ng.OK);
+        		mCallback.Invoke(MessageBoxResult.OK);
         	}
         }
         private void OnDestroy()
@@ -49,10 +49,10 @@ namespace Game6
         }
         private void HandleOkEvent()
         {
-        	RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        	RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         	if (mCallback != null)
         	{
-        		mCallback.Invoke(ng.OK);
+        		mCallback.Invoke(MessageBoxResult.OK);
         	}
         }
         /// <summary>
@@ -77,24 +77,24 @@ namespace Game6
         /// Only OK_NO_CLOSE touches the close button. The other layouts leave it in whatever state
         /// it already has. Any other type value changes only the texts and the callback.
         /// </summary>
-        public void ShowMessageBox(nf type, string title, string content, nh callback)
+        public void ShowMessageBox(MessageBoxType type, string title, string content, OnSelected callback)
         {
             mCallback = callback;
             mTitleText.text = title;
             mContentText.text = content;
-            if (type == nf.enMessageBoxType_OK)
+            if (type == MessageBoxType.enMessageBoxType_OK)
             {
                 mOkButton.gameObject.SetActive(false);
                 mCancelButton.gameObject.SetActive(false);
                 mSingleOkButton.gameObject.SetActive(true);
             }
-            else if (type == nf.enMessageBoxType_OK_OR_CANCEL)
+            else if (type == MessageBoxType.enMessageBoxType_OK_CACNEL)
             {
                 mOkButton.gameObject.SetActive(true);
                 mCancelButton.gameObject.SetActive(true);
                 mSingleOkButton.gameObject.SetActive(false);
             }
-            else if (type == nf.enMessageBoxType_OK_NO_CLOSE)
+            else if (type == MessageBoxType.enMessageBoxType_OK_NO_CLOSE)
             {
                 mOkButton.gameObject.SetActive(false);
                 mCancelButton.gameObject.SetActive(false);
@@ -111,31 +111,31 @@ namespace Game6
         /// </summary>
         private void HandleCloseEvent()
         {
-        	RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        	RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         	mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
         }
         /// <summary>
         /// Does the same as ShowMessageBox. The callback is replaced on each call, so only the
         /// latest caller is notified.
         /// </summary>
-        public void OpenMessageBox(nf type, string title, string content, nh callback)
+        public void OpenMessageBox(MessageBoxType type, string title, string content, OnSelected callback)
         {
 			mCallback = callback;
         	mTitleText.text = title;
         	mContentText.text = content;
-        	if (type == nf.enMessageBoxType_OK)
+        	if (type == MessageBoxType.enMessageBoxType_OK)
         	{
         		mOkButton.gameObject.SetActive(false);
         		mCancelButton.gameObject.SetActive(false);
         		mSingleOkButton.gameObject.SetActive(true);
         	}
-        	else if (type == nf.enMessageBoxType_OK_OR_CANCEL)
+        	else if (type == MessageBoxType.enMessageBoxType_OK_CACNEL)
         	{
         		mOkButton.gameObject.SetActive(true);
         		mCancelButton.gameObject.SetActive(true);
         		mSingleOkButton.gameObject.SetActive(false);
         	}
-        	else if (type == nf.enMessageBoxType_OK_NO_CLOSE)
+        	else if (type == MessageBoxType.enMessageBoxType_OK_NO_CLOSE)
         	{
         		mOkButton.gameObject.SetActive(false);
         		mCancelButton.gameObject.SetActive(false);
@@ -148,10 +148,10 @@ namespace Game6
         /// </summary>
         private void HandleCancelEvent()
         {
-        	RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        	RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         	if (mCallback != null)
         	{
-        		mCallback.Invoke(ng.CANCEL);
+        		mCallback.Invoke(MessageBoxResult.CANCEL);
         	}
         }
 	}

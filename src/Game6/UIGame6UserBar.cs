@@ -90,7 +90,7 @@ namespace Game6
 			{
 				mCashText.gameObject.SetActive(roomRole != UIGame6Root.RoomRole.Watcher);
 			}
-			mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME6_BUTTON_BET);
+			mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUTTON_BET);
 		}
 
 		private void OnDestroy()
@@ -136,7 +136,7 @@ namespace Game6
 
 		private void HandleSaveEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetString(BundleName.SevenPoker_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 			UIGame6Root.GetInstance().RequestChangeBetStatus();
 		}
 
@@ -145,37 +145,37 @@ namespace Game6
 			// On a false result the no-chips tip is shown and the bet sound does not play.
 			if (UIGame6Root.GetInstance().ClickBet(5))
 			{
-				RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetString(BundleName.SevenPoker_GAME_BET));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_BET));
 				return;
 			}
-			UIGame6Root.GetInstance().ShowInfoTip(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME6_INFO_NOCHIPS));
+			UIGame6Root.GetInstance().ShowInfoTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_INFO_NOCHIPS));
 		}
 
 		private void HandleFlodEvent()
 		{
 			if (UIGame6Root.GetInstance().ClickFlod(1))
 			{
-				RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetString(BundleName.SevenPoker_GAME_FOLD));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_FOLD));
 				return;
 			}
-			UIGame6Root.GetInstance().ShowInfoTip(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME6_INFO_NOCHIPS));
+			UIGame6Root.GetInstance().ShowInfoTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_INFO_NOCHIPS));
 		}
 
 		private void HandleFullHouseOpenEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetString(BundleName.SevenPoker_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 			UIGame6Root.GetInstance().ClickFulHouse();
 		}
 
 		private void HandleConvertEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetString(BundleName.SevenPoker_CHIPS_REDEEM));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CHIPS_REDEEM));
 			UIGame6Root.GetInstance().WealthyTransform(1);
 		}
 
 		private void HandleCoinOutEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetString(BundleName.SevenPoker_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 			UIGame6Root.GetInstance().WealthyTransform(2);
 		}
 
@@ -197,7 +197,7 @@ namespace Game6
 
 		public void ShowBFButton()
 		{
-			mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME6_BUTTON_BET);
+			mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUTTON_BET);
 			ShowBetFoldButton(false, true, true, IsShowFold);
 			ChangeBetButtonEvent(true);
 		}
@@ -309,7 +309,7 @@ namespace Game6
 
 		public void ShowSaveButton()
 		{
-			mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME6_BUTTON_SAVE);
+			mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUTTON_SAVE);
 			ShowBetFoldButton(false, false, true, false);
 			// Runs after ShowBetFoldButton, which wires HandleBetEvent, so the save handler
 			// replaces it on the bet button and on every card button.

@@ -7,9 +7,9 @@ namespace Lorvivio
     public class UGUIGame18LocText : MonoBehaviour
     {
         public int locID;
-        public LocalizationData locType;
+        public LocKey locType;
 
-        public void SetLocKey(LocalizationData type)
+        public void SetLocKey(LocKey type)
         {
             locID = (int)type;
             RefreshView();
@@ -22,7 +22,7 @@ namespace Lorvivio
             // falls back to locType.
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().GetText((LocalizationData)locID);
+                text = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
             }
             else
             {

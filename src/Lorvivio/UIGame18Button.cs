@@ -70,7 +70,7 @@ namespace Lorvivio
 			{
 				// The argument means muted, so it is the opposite of IsOpenMusic. True shows child
 				// 1 and hides child 0.
-				set_music_button_image(!RenteZo<SoundManager>.GetInstance().IsOpenMusic());
+				set_music_button_image(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
 				m_MusicButton.onClick.AddListener(OnMusicClick);
 			}
 			if (m_BankButton != null)
@@ -134,7 +134,7 @@ namespace Lorvivio
 			}
 			if (m_MusicButton != null)
 			{
-				set_music_button_image(!RenteZo<SoundManager>.GetInstance().IsOpenMusic());
+				set_music_button_image(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
 				m_MusicButton.onClick.AddListener(OnMusicClick);
 			}
 			if (m_BankButton != null)
@@ -239,31 +239,31 @@ namespace Lorvivio
 
 		private void OnMusicClick()
 		{
-			if (RenteZo<SoundManager>.GetInstance().IsOpenMusic())
+			if (RenteZo<SoundManager>.GetInstance().IsBgPlaying())
 			{
-				RenteZo<SoundManager>.GetInstance().CloseMusic();
+				RenteZo<SoundManager>.GetInstance().SetPause();
 				set_music_button_image(true);
 			}
 			else
 			{
-				RenteZo<SoundManager>.GetInstance().OpenMusic();
+				RenteZo<SoundManager>.GetInstance().SetResume();
 				set_music_button_image(false);
 			}
 		}
 		private void OnBankClick()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetAudioClip((int)AudioManager.CASHCOVE_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 			UITool.OpenBankPage(true);
 		}
 		private void OnRefreshClick()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetAudioClip((int)AudioManager.CASHCOVE_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 			UIGame18Root.GetInstance().Click_refresh_money();
 		}
 
 		private void OnLeaveClick()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetAudioClip((int)AudioManager.CASHCOVE_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 			UIGame18Root.GetInstance().OnGameCancel();
 		}
 
@@ -280,7 +280,7 @@ namespace Lorvivio
 
 		private void On_betValuechange_click(int a)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetAudioClip((int)AudioManager.CASHCOVE_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 			UIGame18Root.GetInstance().bet_value_change(a);
 		}
 
@@ -300,7 +300,7 @@ namespace Lorvivio
 					m_BetRootGo.SetActive(false);
 					return;
 				}
-				RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetAudioClip((int)AudioManager.CASHCOVE_CLICK));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 				m_BetRootGo.SetActive(!m_BetRootGo.activeSelf);
 			}
 		}
@@ -311,7 +311,7 @@ namespace Lorvivio
 			// not started from this handler.
 			if (UIGame18Root.GetInstance().is_main_game_reel_wheel_state())
 			{
-				RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetAudioClip((int)AudioManager.CASHCOVE_CLICK_SPIN));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK_SPIN));
 			}
 		}
 
@@ -321,14 +321,14 @@ namespace Lorvivio
 			// is silent and ignored.
 			if (UIGame18Root.GetInstance().is_button_can_click())
 			{
-				RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetAudioClip((int)AudioManager.CASHCOVE_CLICK));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 				UIGame18Root.GetInstance().OnFreeGameClick();
 			}
 		}
 
 		private void On_rule_open()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetAudioClip((int)AudioManager.CASHCOVE_CLICK));
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 			UIGame18Root.GetInstance().OnRuleInfoShowClick();
 		}
 
@@ -341,7 +341,7 @@ namespace Lorvivio
 		{
 			if (UIGame18Root.GetInstance().is_button_can_click())
 			{
-				RenteZo<SoundManager>.GetInstance().PlayAudioClip(RenteZo<LocManager>.GetInstance().GetAudioClip((int)AudioManager.CASHCOVE_CLICK));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 				UIGame18Root.GetInstance().OnSkipAni();
 			}
 

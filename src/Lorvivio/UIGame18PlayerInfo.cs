@@ -110,7 +110,7 @@ namespace Lorvivio
 			// The shown value is the stored balance integer-divided by a divisor from
 			// UIGame18Root, with any fraction dropped before oj.jtd runs. A zero divisor throws
 			// DivideByZeroException.
-			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.jvi().jvf());
+			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.GetInstance().jvf());
 			long num = 0L;
 			// The start value is read back from the horizontal text with commas removed.
 			// Unparseable text makes TryParse yield 0, and the count then starts from 0. The
@@ -131,7 +131,7 @@ namespace Lorvivio
 
 		private void ShowChipsInstantly()
 		{
-			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.jvi().jvf());
+			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.GetInstance().jvf());
 			if (_textJumpTweener != null)
 			{
 				_textJumpTweener.Kill(false);
@@ -177,7 +177,7 @@ namespace Lorvivio
 			UnityEngine.Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
 			if (amount > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buy(bo.CASHCOVE_BET_WIN));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_WIN));
 				_curChipsCount += amount;
 			}
 			UnityEngine.Debug.Log(mr.bed(2, "after add chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
@@ -278,7 +278,7 @@ namespace Lorvivio
 			UnityEngine.Debug.Log(mr.bed(1, "before reduce chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
 			if (amount > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buy(bo.CASHCOVE_BET_CHANGE));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_CHANGE));
 				_curChipsCount -= amount;
 				if (_curChipsCount < 0L)
 				{
@@ -329,7 +329,7 @@ namespace Lorvivio
 			UnityEngine.Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
 			if (amount > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buy(bo.CASHCOVE_BET_WIN));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_WIN));
 				_curChipsCount += amount;
 				AnimateChips();
 			}
@@ -406,7 +406,7 @@ namespace Lorvivio
 			{
 				_textJumpTweenerV.Kill(false);
 			}
-			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.jvi().jvf());
+			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.GetInstance().jvf());
 			long num = 0L;
 			long.TryParse(m_PlayerChipsText.text.Replace(",", string.Empty), out num);
 			if (m_PlayerChipsText)
@@ -430,7 +430,7 @@ namespace Lorvivio
 			UnityEngine.Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
 			if (amount > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buy(bo.CASHCOVE_BET_WIN));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_WIN));
 				_curChipsCount += amount;
 				AnimateChips();
 			}
@@ -444,7 +444,7 @@ namespace Lorvivio
 
 		private void UpdateChipsImmediately()
 		{
-			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.jvi().jvf());
+			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.GetInstance().jvf());
 			if (_textJumpTweener != null)
 			{
 				_textJumpTweener.Kill(false);
@@ -468,7 +468,7 @@ namespace Lorvivio
 			UnityEngine.Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
 			if (amount > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buy(bo.CASHCOVE_BET_WIN));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_WIN));
 				_curChipsCount += amount;
 			}
 			UnityEngine.Debug.Log(mr.bed(2, "after add chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
@@ -491,7 +491,7 @@ namespace Lorvivio
 			UnityEngine.Debug.Log(mr.bed(1, "before reduce chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
 			if (amount > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buy(bo.CASHCOVE_BET_CHANGE));
+				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_CHANGE));
 				_curChipsCount -= amount;
 				if (_curChipsCount < 0L)
 				{

@@ -145,7 +145,7 @@ namespace Lorvivio {
         /// </summary>
         internal void ShowSingleRound (float betCnt, CashCoveProto.BaseGameRecord oneRecord, System.Collections.Generic.Dictionary<string, Sprite> iconSprites) {
             if (m_TitleText != null) {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance ().GetText (LocKeys.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
+                m_TitleText.text = RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
             }
             if (m_ScrollIconImgs != null) {
                 ShowThis ();
@@ -159,7 +159,7 @@ namespace Lorvivio {
                     // zero.
                     var betCntInt = (int) (betCnt / 25f);
                     var singleWinCostCnt = oneRecord.te / betCntInt;
-                    sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetGameText (Game18LocKeys.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), singleWinCostCnt, betCntInt, oneRecord.te));
+                    sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), singleWinCostCnt, betCntInt, oneRecord.te));
                     // scrollStrs is null when _ScrollShowInfo failed, so this throws after the
                     // item was already hidden.
                     for (int i = 0; i < scrollStrs.Length; ++i) {
@@ -167,7 +167,7 @@ namespace Lorvivio {
                         sb.Append (scrollStrs[i]);
                     }
                 } else {
-                    sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetGameText (Game18LocKeys.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
+                    sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
                 }
                 _ShowWinInfoText (sb.ToString (), true);
             } else {
@@ -179,15 +179,15 @@ namespace Lorvivio {
         /// Adds two lines after the round's texts, so call it after ShowSingleRound.
         /// </summary>
         internal void ShowBonusFreegame (long freespinBonus, long totalFreegames) {
-            _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKeys.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), NumberUtils.FormatNumber (freespinBonus)));
-            _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKeys.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), NumberUtils.FormatNumber (totalFreegames)));
+            _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), NumberUtils.FormatNumber (freespinBonus)));
+            _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), NumberUtils.FormatNumber (totalFreegames)));
         }
 
         internal long ShowFeeGameSingleRound (float betCnt, CashCoveProto.FreeGameRecord oneRecord, System.Collections.Generic.Dictionary<string, Sprite> iconSprites) {
             // A free-game item always starts with empty text slots, unlike ShowSingleRound.
             _ResetAtCreate ();
             if (m_TitleText != null) {
-                m_TitleText.text = string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKeys.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), oneRecord.cfs, oneRecord.tcfs);
+                m_TitleText.text = string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), oneRecord.cfs, oneRecord.tcfs);
             }
             long freeGameWin = 0;
             if (m_ScrollIconImgs != null) {
@@ -196,7 +196,7 @@ namespace Lorvivio {
 
                 string[] scrollStrs;
                 _ScrollShowInfo (oneRecord.lb, oneRecord.wo, iconSprites, out scrollStrs);
-                _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKeys.KEY_EVROLIA_RECORDS_FREEGAME_ROUND), oneRecord.cfs));
+                _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND), oneRecord.cfs));
                 // win info
                 System.Text.StringBuilder sb = new System.Text.StringBuilder ();
                 if (oneRecord.tw > 0) {
@@ -204,19 +204,19 @@ namespace Lorvivio {
                     // before multiplying. rts of 0 divides by zero.
                     var roundWinCnt = oneRecord.tw / oneRecord.rts;
                     freeGameWin = oneRecord.tw;
-                    sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetGameText (Game18LocKeys.KEY_LORVIVIO_RECORDS_FREEGAME_WIN), roundWinCnt, oneRecord.rts, oneRecord.tw));
+                    sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_FREEGAME_WIN), roundWinCnt, oneRecord.rts, oneRecord.tw));
                     for (int i = 0; i < scrollStrs.Length; ++i) {
                         sb.Append (", ");
                         sb.Append (scrollStrs[i]);
                     }
                 } else {
-                    sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetGameText (Game18LocKeys.KEY_LORVIVIO_RECORDS_FREEGAME_LOSS), oneRecord.tw));
+                    sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_FREEGAME_LOSS), oneRecord.tw));
                 }
                 _ShowWinInfoText (sb.ToString (), true);
 
                 // A retrigger is recorded as a flag, so the shown count is always 1.
                 if (oneRecord.bsg) {
-                    _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKeys.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES), 1));
+                    _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES), 1));
                 }
 
                 // multiplier

@@ -300,7 +300,7 @@ namespace Lorvivio
             }
             else
             {
-                LobbyLogic.ClosePanel(LobbyLogic.GetSecondConfirmPanel());
+                mn.bas(mn.zt());
                 _gTuichuBox = null;
             }
         }
@@ -365,7 +365,7 @@ namespace Lorvivio
                 ContinueAuto(false);
             }
             // Reschedules after the auto count is restored so a held spin button keeps spinning.
-            if (m_SpinButton != null && m_SpinButton.GetSpinButtonLongStatus() == UIGame18SpinButton.SpinButtonLongStatus.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.GetSpinButtonLongStatus() == UIGame18SpinButton.enClickStatus.LongStatus)
             {
                 ScheduleNextAuto(false);
             }
@@ -402,7 +402,7 @@ namespace Lorvivio
             }
 
             // A held spin button overrides the pause.
-            if (m_SpinButton != null && m_SpinButton.GetSpinButtonLongStatus() == UIGame18SpinButton.SpinButtonLongStatus.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.GetSpinButtonLongStatus() == UIGame18SpinButton.enClickStatus.LongStatus)
             {
                 bNeedNext = true;
             }
@@ -456,7 +456,7 @@ namespace Lorvivio
         {
             if (m_FreeGameTriggerRoot != null)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundName(SoundDefine.CASHCOVE_FREE_TRIGER));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_FREE_TRIGER));
                 if (m_FreeGameTriggerRoot != null)
                 {
                     m_FreeGameTriggerRoot.SetActive(true);
@@ -497,8 +497,8 @@ namespace Lorvivio
                 }
                 _freeGameLst.Clear();
 
-                m_SpinButton.SetSpinButtonState(UIGame18SpinButton.SpinButtonState.CanNotClick);
-                m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.SpinButtonState.CanNotClick);
+                m_SpinButton.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.CanNotClick);
+                m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.CanNotClick);
 
                 //播放动画
                 if(m_FreeGamesquare!=null)
@@ -648,7 +648,7 @@ namespace Lorvivio
                 {
                     m_ScrollWhirlScp.PlayScrollAni_FreeOver();
                 }
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundName(SoundDefine.CASHCOVE_FREE_OVER));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_FREE_OVER));
 
                 if (_freeGameLst == null)
                 {
@@ -790,7 +790,7 @@ namespace Lorvivio
         {
             if (m_RuleRoot != null)
             {
-                LobbyLogic.ClosePanel(LobbyLogic.pnlDlgContainer);
+                mn.bas(LobbyLogic.pnlDlgContainer);
                 m_RuleRoot = null;
             }
         }
@@ -813,7 +813,7 @@ namespace Lorvivio
 
         internal void MyStart()
         {
-            RenteZo<SoundManager>.GetInstance().PlayBGM(RenteZo<LocManager>.GetInstance().GetSoundName(SoundDefine.CASHCOVE_BG_DRAGON), true);
+            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BG_DRAGON), true);
             _bKnickFromServerForGetoutAfterScroll = false;
 
             if (m_GameButtonScp != null)
@@ -849,8 +849,8 @@ namespace Lorvivio
 
             gameId = "18";
             RenteZo<LobbyManager>.GetInstance().GetCacheMessageList().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().Listen(GAME_MESSAGE_EVENT, OnGameMessageEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().Listen(ROOM_INFO_UPDATE_EVENT, UIGame18Handler);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(GAME_MESSAGE_EVENT, OnGameMessageEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(ROOM_INFO_UPDATE_EVENT, UIGame18Handler);
 
             CloseRulePanel();
             OnUIGame18BeginInit();
@@ -885,7 +885,7 @@ namespace Lorvivio
                             SpinWheel();
 
                         }
-                        else if (m_SpinButton != null && m_SpinButton.GetSpinButtonLongStatus() == UIGame18SpinButton.SpinButtonLongStatus.LongStatus)
+                        else if (m_SpinButton != null && m_SpinButton.GetSpinButtonLongStatus() == UIGame18SpinButton.enClickStatus.LongStatus)
                         {
                             _fAutoNextTime = -1;
                             SpinWheel();
@@ -937,8 +937,8 @@ namespace Lorvivio
             }
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().unListen(GAME_MESSAGE_EVENT, OnGameMessageEvent);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().unListen(ROOM_INFO_UPDATE_EVENT, UIGame18Handler);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GAME_MESSAGE_EVENT, OnGameMessageEvent);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(ROOM_INFO_UPDATE_EVENT, UIGame18Handler);
             }
 
             _gTuichuBox = null;
@@ -960,60 +960,60 @@ namespace Lorvivio
 
         private void OnScrollStatusChange(UIGame18ScrollWhirlScp.ScrollStatus s)
         {
-            if (s == UIGame18ScrollWhirlScp.ScrollStatus.Idel)
+            if (s == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.None)
             {
                 IsOnGameing = false;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetSpinButtonState(UIGame18SpinButton.SpinButtonState.Defalut);
+                    m_SpinButton.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.Defalut);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.SpinButtonState.Defalut);
+                    m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.Defalut);
                 }
             }
-            else if (s == UIGame18ScrollWhirlScp.ScrollStatus.Scrolling)
+            else if (s == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.Scrolling)
             {
                 IsOnGameing = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetSpinButtonState(UIGame18SpinButton.SpinButtonState.StopScroll);
+                    m_SpinButton.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.StopScroll);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.SpinButtonState.StopScroll);
+                    m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.StopScroll);
                 }
             }
-            else if (s == UIGame18ScrollWhirlScp.ScrollStatus.Settlement)
+            else if (s == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.Settlement)
             {
                 IsOnGameing = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetSpinButtonState(UIGame18SpinButton.SpinButtonState.StopSettlement);
+                    m_SpinButton.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.StopSettlement);
                 }
 
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.SpinButtonState.StopSettlement);
+                    m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.StopSettlement);
                 }
             }
         }
 
-        internal void OnPlaySound(SoundDefine sound, bool bIsClip)
+        internal void OnPlaySound(SFXClipType sound, bool bIsClip)
         {
             if (bIsClip)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySoundClip(RenteZo<LocManager>.GetInstance().GetSoundName(sound));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(sound));
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundName(sound));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(sound));
             }
         }
 
-        internal void OnStopSound(SoundDefine sound, bool bIsClip)
+        internal void OnStopSound(SFXClipType sound, bool bIsClip)
         {
-            RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSoundName(sound));
+            RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(sound));
         }
 
         #endregion
@@ -1044,7 +1044,7 @@ namespace Lorvivio
                 }
                 else
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 }
                 return false;
             }
@@ -1055,7 +1055,7 @@ namespace Lorvivio
             tempInfo.iBet = System.Convert.ToInt32(_iBetCount * 10f);
             tempInfo.bIsAuto = _bIsAuto;
             var tempJson = JsonUtility.ToJson(tempInfo);
-            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_GAME_START, tempJson);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_GAME_START, tempJson);
 
             // Every request that changes server state moves the local sequence forward by one, so
             // the reply is expected one ahead of it.
@@ -1093,7 +1093,7 @@ namespace Lorvivio
 
             CS_SUBS_GAME_START tempInfo = new CS_SUBS_GAME_START();
             var tempJson = JsonUtility.ToJson(tempInfo);
-            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_GAME_SMALLGAME_START, tempJson);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_GAME_SMALLGAME_START, tempJson);
             IncreaseLogicSeq();
             _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + ConstDefine.LORVIVIO_RESENTGOWENET_TIME;
         }
@@ -1125,13 +1125,13 @@ namespace Lorvivio
             {
                 if (m_GameButtonScp != null)
                 {
-                    m_GameButtonScp.SetBGMOnOrOff(!RenteZo<SoundManager>.GetInstance().IsMusicPlaying());
+                    m_GameButtonScp.SetBGMOnOrOff(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
                 }
             }else if(status == UIWhirlScp.BGMStatus.Vertical)
             {
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.SetBGMOnOrOff(!RenteZo<SoundManager>.GetInstance().IsMusicPlaying());
+                    m_GameButtonScpV.SetBGMOnOrOff(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
                 }
 
             }
@@ -1218,7 +1218,7 @@ namespace Lorvivio
             {
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame:
-                    RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetSoundName(SoundDefine.CASHCOVE_BG_DRAGON));
+                    RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BG_DRAGON));
                     m_MainGameRoot.SetActive(true);
                     m_MainGameRoot.transform.parent.gameObject.SetActive(true);
                     if(m_MainGameRootV!= null)
@@ -1263,7 +1263,7 @@ namespace Lorvivio
                     break;
                 case GameState.enGameState_In_SmallGame:
 
-                    RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetSoundName(SoundDefine.CASHCOVE_BG_FREEGAME));
+                    RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BG_FREEGAME));
                     m_FreeGameRoot.SetActive(true);
                     m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                     if(m_FreeGameRootV != null)
@@ -1411,7 +1411,7 @@ namespace Lorvivio
             }
         }
 
-        internal bool PlayFrameAni(int a, UIGame18FrameAnimation.FrameAnimationResetTimeType b)
+        internal bool PlayFrameAni(int a, UIGame18FrameAnimation.ScrollType b)
         {
             bool isShow = false;
             if (m_FrameAniScp != null)
@@ -1426,7 +1426,7 @@ namespace Lorvivio
             return isShow;
         }
 
-        internal bool PlayFrameAniV(int a, UIGame18FrameAnimation.FrameAnimationResetTimeType b)
+        internal bool PlayFrameAniV(int a, UIGame18FrameAnimation.ScrollType b)
         {
             bool isShow = false;
             if (m_FrameAniScpV != null)
@@ -1620,7 +1620,7 @@ namespace Lorvivio
             }
             if (curGameStatus == GameState.enGameState_Init || curGameStatus == GameState.enGameState_In_CommonGame)
             {
-                if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.ScrollStatus.Idel)
+                if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.None)
                 {
                     bCanOperate = true;
                 }
@@ -1677,7 +1677,7 @@ namespace Lorvivio
             CS_SUBS_BROAD_CHANGE_BET info = new CS_SUBS_BROAD_CHANGE_BET();
             info.bet = _iBetAray[tempIndex];
             string tempJson = JsonUtility.ToJson(info);
-            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, tempJson);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, tempJson);
             IncreaseLogicSeq();
         }
 
@@ -1706,13 +1706,13 @@ namespace Lorvivio
             // The index is not range checked. Callers must pass a valid index into the bet list.
             info.bet = _iBetAray[index];
             string tempJson = JsonUtility.ToJson(info);
-            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, tempJson);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, tempJson);
             IncreaseLogicSeq();
         }
 
         private void _ProcessCS_SUBS_BROAD_CHANGE_BET(SC_SUBS_BROAD_CHANGE_BET info)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundName(SoundDefine.CASHCOVE_BET_CHANGE));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_CHANGE));
             _iBetCount = info.bet / 10f;
             m_GameTextScp.UpdateCoinsCount(_iBetCount, _iLineCount);
             m_GameTextScp.UpdateJettonCountText(System.Convert.ToInt64(_iBetCount * _iLineCount));
@@ -1731,7 +1731,7 @@ namespace Lorvivio
             SC_SUBS_REFRESH_BALANCE info = new SC_SUBS_REFRESH_BALANCE();
 
             string tempJson = JsonUtility.ToJson(info);
-            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_REFRESH_BALANCE, tempJson);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_REFRESH_BALANCE, tempJson);
 
         }
 
@@ -1740,7 +1740,7 @@ namespace Lorvivio
             CS_SUBS_SET_AUTO_TIMES info = new CS_SUBS_SET_AUTO_TIMES();
 
             string tempJson = JsonUtility.ToJson(info);
-            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_STOP_SCROLL, tempJson);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_STOP_SCROLL, tempJson);
         }
 
 
@@ -1769,7 +1769,7 @@ namespace Lorvivio
             CS_SUBS_SET_AUTO_TIMES info = new CS_SUBS_SET_AUTO_TIMES();
             info.autoTimes = times;
             string tempJson = JsonUtility.ToJson(info);
-            LobbyLogic.SendGameMessage(CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_SET_AUTO_TIMES, tempJson);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_SET_AUTO_TIMES, tempJson);
             IncreaseLogicSeq();
         }
 
@@ -1781,7 +1781,7 @@ namespace Lorvivio
 
         internal void ShowTips(string tips)
         {
-            GameObject tipsGo = LobbyLogic.ShowPanel(LobbyLogic.GetTipsPanel(), false);
+            GameObject tipsGo = mn.bax(mn.zx(), false);
             if (tipsGo != null)
             {
                 UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
@@ -1905,13 +1905,13 @@ namespace Lorvivio
             // top of it.
             ProcessLastSubMessage(tableInfo.lastSubMessage);
 
-            GameObject tipsGo = LobbyLogic.ShowPanel(LobbyLogic.GetTipsPanel(), false);
+            GameObject tipsGo = mn.bax(mn.zx(), false);
             if (tipsGo != null)
             {
                 UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string tips = string.Format(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, roomType);
+                    string tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, roomType);
                     tipsPage.ShowTips(tips, 2f);
                 }
             }
@@ -2196,9 +2196,9 @@ namespace Lorvivio
                 SetShowSlotGameForMe(true);
                 return;
             }
-            LobbyLogic.ClosePanel(LobbyLogic.GetSecondConfirmPanel());
+            mn.bas(mn.zt());
             _gTuichuBox = null;
-            LobbyLogic.ClosePanel(LobbyLogic.pnlLoadingPanel);
+            mn.bas(mn.sn);
             if (info.result == true)
             {
                 // Jetton is only written when it is above the sentinel lower bound.
@@ -2210,7 +2210,7 @@ namespace Lorvivio
 
                 // A kick that arrives mid-spin is held until the spin settles. FreeGameReward or
                 // the free-win coroutine then returns to the lobby.
-                if (m_ScrollWhirlScp.GetCurST() != UIGame18ScrollWhirlScp.ScrollStatus.Idel)
+                if (m_ScrollWhirlScp.GetCurST() != UIGame18ScrollWhirlScp.enScrollWhirlingStatus.None)
                 {
                     if (curGameStatus == GameState.enGameState_In_CommonGame ||
                         curGameStatus == GameState.enGameState_In_SmallGame)
@@ -2312,7 +2312,7 @@ namespace Lorvivio
         {
             RenteZo<GameManager>.GetInstance().MarkEnterGameClass(FunctionClassId.enFunc_CashCove);
 
-            LobbyLogic.ShowPanel(LobbyLogic.pnlLoadingPanel, false);
+            mn.bax(mn.sn, false);
 
             CS_CMD_ROOM_BACKLOBBY info = new CS_CMD_ROOM_BACKLOBBY();
             // The lobby command id is set by hand on this message.
@@ -2326,25 +2326,25 @@ namespace Lorvivio
             // Leaving during the free game is refused for the active player only.
             if (isMyPlayNow && curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
 
             // Pressing back a second time closes the confirmation box.
             if (_gTuichuBox != null)
             {
-                LobbyLogic.ClosePanel(LobbyLogic.GetSecondConfirmPanel());
+                mn.bas(mn.zt());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = LobbyLogic.ShowPanel(LobbyLogic.GetSecondConfirmPanel(), false);
+                _gTuichuBox = mn.bax(mn.zt(), false);
                 UIMessageBoxPage quitPageScript = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (quitPageScript != null)
                 {
                     quitPageScript.InitInfo(MessageBoxType.enMessageBoxType_OK_CACNEL,
-                        RenteZo<LocManager>.GetInstance().GetLocalString(LocDefine.KEY_NOTICE_TITLE),
-                        RenteZo<LocManager>.GetInstance().GetLocalString(LocDefine.KEY_BACKPAGE_BACK_MAKESURE),
+                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
                         OnOfflineOk);
                 }
             }
@@ -2357,20 +2357,20 @@ namespace Lorvivio
 
         internal void OnSpinButtonClick()
         {
-            if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.ScrollStatus.Idel &&
+            if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.None &&
                 curGameStatus == GameState.enGameState_In_CommonGame &&
-                m_SpinButton.GetSpinButtonState() != UIGame18SpinButton.SpinButtonState.CanNotClick)
+                m_SpinButton.GetSpinButtonState() != UIGame18SpinButton.enButtonStatus.CanNotClick)
             {
                 if (SpinWheel())
                 {
-                    m_SpinButton.SetSpinButtonState(UIGame18SpinButton.SpinButtonState.CanNotClick);
+                    m_SpinButton.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.CanNotClick);
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.SpinButtonState.CanNotClick);
+                        m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.CanNotClick);
                     }
                 }
             }
-            else if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.ScrollStatus.Scrolling)
+            else if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.Scrolling)
             {
                 if (m_ScrollWhirlScp != null)
                 {
@@ -2394,14 +2394,14 @@ namespace Lorvivio
                     }
                 }
             }
-            else if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.ScrollStatus.ScrollEnd)
+            else if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.ScrollEnd)
             {
                 if (m_ScrollWhirlScp != null)
                 {
                     m_ScrollWhirlScp.SkipScrollEnd();
                 }
             }
-            else if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.ScrollStatus.Settlement)
+            else if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
@@ -2418,7 +2418,7 @@ namespace Lorvivio
             }
         }
 
-        internal void _SpinButtonChangeStatus(UIGame18SpinButton.SpinButtonLongStatus curstatus)
+        internal void _SpinButtonChangeStatus(UIGame18SpinButton.enClickStatus curstatus)
         {
             if (_curGameStatus == GameState.enGameState_In_CommonGame)
             {
@@ -2432,7 +2432,7 @@ namespace Lorvivio
                     m_SpinButtonV.SetSpinButtonLongStatus(curstatus);
                 }
 
-                if (curstatus == UIGame18SpinButton.SpinButtonLongStatus.LongStatus)
+                if (curstatus == UIGame18SpinButton.enClickStatus.LongStatus)
                 {
                     SpinWheel();
                 }
@@ -2444,12 +2444,9 @@ namespace Lorvivio
 
         private static UIGame18Root _instance = null;
 
-        internal static UIGame18Root instance
+        internal static UIGame18Root GetInstance()
         {
-            get
-            {
-                return _instance;
-            }
+            return _instance;
         }
 
         #region WLL
@@ -2570,7 +2567,7 @@ namespace Lorvivio
                 // ignored.
                 if (0 <= tempLeval && tempLeval <= 4)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundName(SoundDefine.CASHCOVE_WIN_MASSIVE));
+                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_WIN_MASSIVE));
                 }
             }
             

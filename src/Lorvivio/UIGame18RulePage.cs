@@ -71,8 +71,8 @@ namespace Lorvivio
 
 		private void OnCloseClick()
 		{
-			RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().GetSFX(SoundType.CASHCOVE_CLICK));
-			UIGame18Root.Instance().HideRulePage();
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+			UIGame18Root.GetInstance().HideRulePage();
 		}
 
 		private void OnOrientationChanged(UIWhirlScp.Orientation orientation)

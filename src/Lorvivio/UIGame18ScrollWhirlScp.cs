@@ -10,8 +10,8 @@ namespace Lorvivio
     {
         internal delegate void OnScrollStatusChangeHandler(enScrollWhirlingStatus status);
         internal delegate void OnScrollWinHandler(long totalWin, long roundWin);
-        internal delegate bool OnPlayScrollAniHandler(int index, UIGame18FrameAnimation.enItemChildWitch aniType);
-        internal delegate void OnPlaySoundHandler(SoundKey sound, bool loop = false);
+        internal delegate bool OnPlayScrollAniHandler(int index, UIGame18FrameAnimation.ScrollType aniType);
+        internal delegate void OnPlaySoundHandler(SFXClipType sound, bool loop = false);
 
         internal OnScrollStatusChangeHandler onScrollStatusChangeEvent;
         internal OnScrollWinHandler onScrollWinEvent;
@@ -136,7 +136,7 @@ namespace Lorvivio
             //initial val
             int seed = System.BitConverter.ToInt32(System.Guid.NewGuid().ToByteArray(), 0);
             _rdmNum = new System.Random(seed);
-            _symbolSortName = RenteZo<LocManager>.GetInstance().GetSymbolSortNames();
+            _symbolSortName = RenteZo<LocManager>.GetInstance().GetCashcoveReelSignShorthand();
             _symbolToIconDataDic = new Dictionary<string, symbolIcon>();
             _symbolPoolDataDic = new Dictionary<string, symbolPool>();
             _scrollIconDic = new Dictionary<string, Sprite>();
@@ -144,8 +144,8 @@ namespace Lorvivio
             _massiveWinTwLst = new List<Tweener>();
 
             //load data
-            SymbolKey gameVals1StartNum = SymbolKey.KEY_GOLDENFISH;
-            int gameVals1Cnt = RenteZo<LocManager>.GetInstance().GetSymbolCount();
+            CashcoveReelSign gameVals1StartNum = CashcoveReelSign.KEY_GOLDENFISH;
+            int gameVals1Cnt = RenteZo<LocManager>.GetInstance().GetCashcoveReelSignAmount();
             for (int i = 0; i < gameVals1Cnt; i++)
             {
                 try
@@ -154,7 +154,7 @@ namespace Lorvivio
                     // Symbol keys are read one after another from KEY_GOLDENFISH onward, so the
                     // enum has to list the symbols without gaps. A row that fails to load is
                     // logged and skipped.
-                    string[] tmpInfo = RenteZo<LocManager>.GetInstance().GetSymbolInfo((SymbolKey)((int)gameVals1StartNum + i));
+                    string[] tmpInfo = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo((CashcoveReelSign)((int)gameVals1StartNum + i));
                     tmpSymbolIcon.mainWheelIconName = tmpInfo[1];
                     tmpSymbolIcon.bitmapAliasName = tmpInfo[2];
                     _symbolToIconDataDic.Add(tmpInfo[0], tmpSymbolIcon);
@@ -191,12 +191,12 @@ namespace Lorvivio
             SetScrollBothIcon(m_ScrollV[3], GetScrollIconByScatter(_symbolSortName[tmpStr[9]]), GetScrollIconByScatter(_symbolSortName[tmpStr[10]]), GetScrollIconByScatter(_symbolSortName[tmpStr[11]]), false);
             SetScrollBothIcon(m_ScrollV[4], GetScrollIconByScatter(_symbolSortName[tmpStr[12]]), GetScrollIconByScatter(_symbolSortName[tmpStr[13]]), GetScrollIconByScatter(_symbolSortName[tmpStr[14]]), false);
 
-            _sGoldenFish = RenteZo<LocManager>.GetInstance().GetSymbolInfo(SymbolKey.KEY_GOLDENFISH)[0];
-            _sGreenFish = RenteZo<LocManager>.GetInstance().GetSymbolInfo(SymbolKey.KEY_GREENFISH)[0];
-            _sBlueFish = RenteZo<LocManager>.GetInstance().GetSymbolInfo(SymbolKey.KEY_BLUEFISH)[0];
-            _sPurpleFish = RenteZo<LocManager>.GetInstance().GetSymbolInfo(SymbolKey.KEY_PURPLEFISH)[0];
-            _sScatter = RenteZo<LocManager>.GetInstance().GetSymbolInfo(SymbolKey.KEY_SCATTER)[0];
-            _sWind = RenteZo<LocManager>.GetInstance().GetSymbolInfo(SymbolKey.KEY_WIND)[0];
+            _sGoldenFish = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_GOLDENFISH)[0];
+            _sGreenFish = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_GREENFISH)[0];
+            _sBlueFish = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_BLUEFISH)[0];
+            _sPurpleFish = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_PURPLEFISH)[0];
+            _sScatter = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_SCATTER)[0];
+            _sWind = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_WIND)[0];
 
             if (m_MassiveOverButton != null)
             {
@@ -208,14 +208,14 @@ namespace Lorvivio
             }
 
             // load langs.
-            _whrilingStatusText = RenteZo<LocManager>.GetInstance().GetLangText(LangKey.KEY_LORVIVIO_TEXT_WHIRL_STATUS);
-            _whrilingOverText = RenteZo<LocManager>.GetInstance().GetLangText(LangKey.KEY_LORVIVIO_TEXT_WHIRL_OVER);
-            _whrilingLuckText = RenteZo<LocManager>.GetInstance().GetLangText(LangKey.KEY_LORVIVIO_TEXT_WHIRL_LUCK);
-            _whrilingSymbolThreeText = RenteZo<LocManager>.GetInstance().GetLangText(LangKey.KEY_LORVIVIO_TEXT_WHIRL_SYMBOL_THREE);
-            _whrilingSymbolTwoText = RenteZo<LocManager>.GetInstance().GetLangText(LangKey.KEY_LORVIVIO_TEXT_WHIRL_SYMBOL_TWO);
-            _whrilingSpinText = RenteZo<LocManager>.GetInstance().GetLangText(LangKey.KEY_LORVIVIO_TEXT_WHIRL_SPINE);
-            _whrilingStartText = RenteZo<LocManager>.GetInstance().GetLangText(LangKey.KEY_LORVIVIO_TEXT_WHIRL_START);
-            _whrilingStartFreeText = RenteZo<LocManager>.GetInstance().GetLangText(LangKey.KEY_LORVIVIO_TEXT_WHIRL_START_FREE);
+            _whrilingStatusText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_STATUS);
+            _whrilingOverText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_OVER);
+            _whrilingLuckText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_LUCK);
+            _whrilingSymbolThreeText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_SYMBOL_THREE);
+            _whrilingSymbolTwoText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_SYMBOL_TWO);
+            _whrilingSpinText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_SPINE);
+            _whrilingStartText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_START);
+            _whrilingStartFreeText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_START_FREE);
         }
 
         private void OnEnable()
@@ -292,7 +292,7 @@ namespace Lorvivio
             tDifference = Mathf.Clamp(tDifference, 0, waittime);
             if (onPlaySound != null)
             {
-                onPlaySound(SoundKey.CASHCOVE_WHIRL_START, true);
+                onPlaySound(SFXClipType.CASHCOVE_WHIRL_START, true);
             }
             ShowDefeatTex();
             _iWindCount = 0;
@@ -314,11 +314,11 @@ namespace Lorvivio
         private void ClearScrollOldData()
         {
             InitialSymbolPool();
-            FillScrollByProbability(0, ReelKey.KEY_REEL1);
-            FillScrollByProbability(1, ReelKey.KEY_REEL2);
-            FillScrollByProbability(2, ReelKey.KEY_REEL3);
-            FillScrollByProbability(3, ReelKey.KEY_REEL4);
-            FillScrollByProbability(4, ReelKey.KEY_REEL5);
+            FillScrollByProbability(0, ReelType.KEY_REEL1);
+            FillScrollByProbability(1, ReelType.KEY_REEL2);
+            FillScrollByProbability(2, ReelType.KEY_REEL3);
+            FillScrollByProbability(3, ReelType.KEY_REEL4);
+            FillScrollByProbability(4, ReelType.KEY_REEL5);
             ScaleBackScrollItem();
         }
 
@@ -344,7 +344,7 @@ namespace Lorvivio
             {
                 if (onPlaySound != null)
                 {
-                    onPlaySound(SoundKey.CASHCOVE_WHIRL_END, false);
+                    onPlaySound(SFXClipType.CASHCOVE_WHIRL_END, false);
                 }
             }
 
@@ -390,11 +390,11 @@ namespace Lorvivio
         {
             if (onStopSound != null)
             {
-                onStopSound(SoundKey.CASHCOVE_WHIRL_START, false);
-                onStopSound(SoundKey.CASHCOVE_WHIRL_END, false);
-                onStopSound(SoundKey.CASHCOVE_WIN_MASSIVE, false);
-                onStopSound(SoundKey.CASHCOVE_WIN_FISH, false);
-                onStopSound(SoundKey.CASHCOVE_WIN_LINE, false);
+                onStopSound(SFXClipType.CASHCOVE_WHIRL_START, false);
+                onStopSound(SFXClipType.CASHCOVE_WHIRL_END, false);
+                onStopSound(SFXClipType.CASHCOVE_WIN_MASSIVE, false);
+                onStopSound(SFXClipType.CASHCOVE_WIN_FISH, false);
+                onStopSound(SFXClipType.CASHCOVE_WIN_LINE, false);
             }
             // The win coroutine is stopped before the tweens are killed, so it cannot add new
             // flicker tweens afterwards.
@@ -756,7 +756,7 @@ namespace Lorvivio
                 {
                     if (onPlayScrollAniEvent != null)
                     {
-                        onPlayScrollAniEvent(symbolInfo.posX * 3 + symbolInfo.posY, UIGame18FrameAnimation.enItemChildWitch.Television);
+                        onPlayScrollAniEvent(symbolInfo.posX * 3 + symbolInfo.posY, UIGame18FrameAnimation.ScrollType.Television);
                     }
                 }
             }
@@ -768,7 +768,7 @@ namespace Lorvivio
             {
                 if (onPlaySound != null)
                 {
-                    onPlaySound(SoundKey.CASHCOVE_WIN_MASSIVE, false);
+                    onPlaySound(SFXClipType.CASHCOVE_WIN_MASSIVE, false);
                 }
                 FixSpeRoot(_lCurRoundWin);
                 defDelay = AlgorithmManager.m_DefDelayForWinMassive;
@@ -777,12 +777,12 @@ namespace Lorvivio
             {
                 if (onPlaySound != null)
                 {
-                    onPlaySound(SoundKey.CASHCOVE_WIN_FISH, false);
+                    onPlaySound(SFXClipType.CASHCOVE_WIN_FISH, false);
                 }
             }
             else if (onPlaySound != null)
             {
-                onPlaySound(SoundKey.CASHCOVE_WIN_LINE, false);
+                onPlaySound(SFXClipType.CASHCOVE_WIN_LINE, false);
             }
             if (_curWinPayLineInfo != null && _curWinPayLineInfo.Length > 0)
             {
@@ -904,7 +904,7 @@ namespace Lorvivio
         private void InitialSymbolPool()
         {
             _symbolPoolDataDic.Clear();
-            FenbeNex.Dragon_SymbolPoolItem[] poolItems = RenteZo<LocManager>.GetInstance().GetSymbolPool();
+            FenbeNex.Dragon_SymbolPoolItem[] poolItems = RenteZo<LocManager>.GetInstance().GetDragonSymbolPool();
             if (poolItems != null)
             {
                 for (int i = 0; i < poolItems.Length; i++)
@@ -964,9 +964,9 @@ namespace Lorvivio
         }
 
         #region fill Icon event.
-        private void FillScrollByProbability(int scrollIndex, ReelKey _iKey)
+        private void FillScrollByProbability(int scrollIndex, ReelType _iKey)
         {
-            FenbeNex.CashCove_ReelProbabilityItem tIt = RenteZo<LocManager>.GetInstance().GetReelProbability(_iKey);
+            FenbeNex.CashCove_ReelProbabilityItem tIt = RenteZo<LocManager>.GetInstance().GetCashcoveReelProbability(_iKey);
             if (tIt != null)
             {
                 UIGame18ScrollWhirlItem[] tItems = m_Scroll[scrollIndex].content.GetComponentsInChildren<UIGame18ScrollWhirlItem>(true);
@@ -1263,46 +1263,46 @@ namespace Lorvivio
         {
             int aniIndex = 3 * indexOfScroll + indexOfIcon;
             string curSymbol = _curWinSymbol[indexOfScroll, indexOfIcon];
-            if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().GetSymbolInfo(SymbolKey.KEY_GOLDENFISH)[0]))
+            if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_GOLDENFISH)[0]))
             {
                 // onPlayScrollAniEvent is called without a null check; when it returns true, the
                 // item's texture state also changes.
-                if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.enItemChildWitch.GoldnFish))
+                if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.ScrollType.GoldnFish))
                 {
                     PlayRockFishAni(indexOfScroll, indexOfIcon);
                 }
             }
-            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().GetSymbolInfo(SymbolKey.KEY_PURPLEFISH)[0]))
+            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_PURPLEFISH)[0]))
             {
                 // The purple fish symbol plays the GreenFish animation and the green fish symbol
                 // plays PurpleFish.
-                if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.enItemChildWitch.GreenFish))
+                if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.ScrollType.GreenFish))
                 {
                     PlayRockFishAni(indexOfScroll, indexOfIcon);
                 }
             }
-            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().GetSymbolInfo(SymbolKey.KEY_BLUEFISH)[0]))
+            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_BLUEFISH)[0]))
             {
-                if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.enItemChildWitch.BlueFish))
+                if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.ScrollType.BlueFish))
                 {
                     PlayRockFishAni(indexOfScroll, indexOfIcon);
                 }
             }
-            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().GetSymbolInfo(SymbolKey.KEY_GREENFISH)[0]))
+            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_GREENFISH)[0]))
             {
-                if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.enItemChildWitch.PurpleFish))
+                if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.ScrollType.PurpleFish))
                 {
                     PlayRockFishAni(indexOfScroll, indexOfIcon);
                 }
             }
-            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().GetSymbolInfo(SymbolKey.KEY_SCATTER)[0]))
+            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_SCATTER)[0]))
             {
-                if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.enItemChildWitch.Television))
+                if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.ScrollType.Television))
                 {
                     PlayRockFishAni(indexOfScroll, indexOfIcon);
                 }
             }
-            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().GetSymbolInfo(SymbolKey.KEY_WIND)[0]) && onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.enItemChildWitch.MoveText))
+            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_WIND)[0]) && onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.ScrollType.MoveText))
             {
                 PlayRockFishAni(indexOfScroll, indexOfIcon);
             }
@@ -1396,7 +1396,7 @@ namespace Lorvivio
                     {
                         if (onStopSound != null)
                         {
-                            onStopSound(SoundKey.CASHCOVE_WHIRL_START, false);
+                            onStopSound(SFXClipType.CASHCOVE_WHIRL_START, false);
                         }
                         // Only the first reel fills in the final symbols, but FillLastSymbol
                         // writes them to every reel in both layouts. It runs before any reel
@@ -1496,8 +1496,8 @@ namespace Lorvivio
         {
             // onStopSound is called without a null check, so a stop-sound handler has to be set
             // before a spin ends.
-            onStopSound(SoundKey.CASHCOVE_WHIRL_START, false);
-            onStopSound(SoundKey.CASHCOVE_WHIRL_END, false);
+            onStopSound(SFXClipType.CASHCOVE_WHIRL_START, false);
+            onStopSound(SFXClipType.CASHCOVE_WHIRL_END, false);
             ShowDefeatTexPay();
             _enCurWhirlStatus = enScrollWhirlingStatus.None;
             if (onScrollStatusChangeEvent != null)
@@ -1511,7 +1511,7 @@ namespace Lorvivio
             }
         }
 
-        private void FillScrollItems(UIGame18ScrollWhirlItem[] tItems, UIGame18ScrollWhirlItem[] tItemsV, int itemCnt, FenbeNex.CashCove_ReelProbabilityItem tIt, ReelKey _iKey)
+        private void FillScrollItems(UIGame18ScrollWhirlItem[] tItems, UIGame18ScrollWhirlItem[] tItemsV, int itemCnt, FenbeNex.CashCove_ReelProbabilityItem tIt, ReelType _iKey)
         {
             for (int i = 3; i < itemCnt; i++)
             {
@@ -1528,13 +1528,13 @@ namespace Lorvivio
                     {
                         // Draws a random symbol until one still has budget left in the pool for
                         // this reel and game mode. A budget of zero or less counts as used up.
-                        int ranK = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetSymbolCount());
+                        int ranK = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetCashcoveReelSignAmount());
                         tmpStr = _symbolSortName[ranK];
                         if (_symbolPoolDataDic.ContainsKey(tmpStr))
                         {
                             if (UIGame18Root.GetInstance().GetGameStatus() == enGameState.enGameState_In_CommonGame)
                             {
-                                // The ReelKey value is cast straight to an array index, so
+                                // The ReelType value is cast straight to an array index, so
                                 // KEY_REEL1..KEY_REEL5 are expected to map to 0..4.
                                 maxLen = _symbolPoolDataDic[tmpStr].mainReel[(int)_iKey];
                             }

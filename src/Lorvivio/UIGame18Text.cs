@@ -94,7 +94,7 @@ namespace Lorvivio
             if (m_GameRoomIDText != null)
             {
                 // The room ID label is the localized room-ID prefix, a space, and then the ID.
-                m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
+                m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
             }
 
             if (m_GameRoomIDTextV != null)
@@ -172,7 +172,7 @@ namespace Lorvivio
         {
             if (m_GameRoomIDText != null)
             {
-                m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().buf(m.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
+                m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
             }
             if (m_GameRoomIDTextV != null)
             {
@@ -350,7 +350,7 @@ namespace Lorvivio
                 // In the common game the roll restarts from 0 unless the caller asks to continue
                 // from the shown value. In other states it always continues from the current
                 // amount.
-                if (UIGame18Root.jvi().juz() == ii.enGameState_In_CommonGame && !fromCurrent)
+                if (UIGame18Root.GetInstance().juz() == ii.enGameState_In_CommonGame && !fromCurrent)
                 {
                     num2 = 0L;
                 }
@@ -398,7 +398,7 @@ namespace Lorvivio
             {
                 long num2 = 0L;
                 long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out num2);
-                if (UIGame18Root.jvi().juz() == ii.enGameState_In_CommonGame && !fromCurrent)
+                if (UIGame18Root.GetInstance().juz() == ii.enGameState_In_CommonGame && !fromCurrent)
                 {
                     num2 = 0L;
                 }

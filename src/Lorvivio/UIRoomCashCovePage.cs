@@ -185,8 +185,8 @@ namespace Lorvivio
             // 请求房间列表
             QueryRoom();
 
-            RenteZo<GlobalEventNotify>.GetInstance().Watch((int)EGlobalEvent.RefreshCashCove, OnRequestRoomListRsp);
-            RenteZo<GlobalEventNotify>.GetInstance().Watch((int)EGlobalEvent.WordGame, OnCashCoveWordGame);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)EGlobalEvent.RefreshCashCove, OnRequestRoomListRsp);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)EGlobalEvent.WordGame, OnCashCoveWordGame);
 
             _nextQueryRoomList = Time.time + MiscUtils.REFRESH_ROOM_LIST_CD;
             // The local coin is divided by 100 using integer division, so fractions are dropped.
@@ -206,8 +206,8 @@ namespace Lorvivio
             // the notifier again.
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstance().UnWatch((int)EGlobalEvent.RefreshCashCove, OnRequestRoomListRsp);
-                RenteZo<GlobalEventNotify>.GetInstance().UnWatch((int)EGlobalEvent.WordGame, OnCashCoveWordGame);
+                RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)EGlobalEvent.RefreshCashCove, OnRequestRoomListRsp);
+                RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)EGlobalEvent.WordGame, OnCashCoveWordGame);
             }
             RemoveButtonsListeners();
         }
@@ -362,7 +362,7 @@ namespace Lorvivio
 
         private void SwitchRoom(int type)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundConst.CASHCOVE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
             _iRoomTypeIndex = type;
             UpdateBtnType();
@@ -373,7 +373,7 @@ namespace Lorvivio
 
         private void OnClickRefresh()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundConst.CASHCOVE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
             ClearShowRooms();
             if (m_TableIdSearchInputField != null)
@@ -396,14 +396,14 @@ namespace Lorvivio
         {
             if (UIRoomSlotMachine.Instance != null)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundConst.CASHCOVE_CLICK));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
                 UIRoomSlotMachine.Instance.OnClickBack();
             }
         }
         private void OnClickNumberSort()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundConst.CASHCOVE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
             Transform arrow = m_SortNoButton.transform.GetChild(0).GetChild(0);
             // The arrow counts as flipped when the quaternion x component is exactly 1, which
@@ -432,7 +432,7 @@ namespace Lorvivio
 
         private void OnClickNameSort()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundConst.CASHCOVE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
             Transform arrow = m_SortNameButton.transform.GetChild(0).GetChild(0);
             if (arrow.localRotation.x != 1)
@@ -456,7 +456,7 @@ namespace Lorvivio
 
         private void OnClickBank()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundConst.CASHCOVE_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
             MiscUtils.OpenBankPage(false);
         }
@@ -579,7 +579,7 @@ namespace Lorvivio
             }
 
             //通知金币变化
-            RenteZo<GlobalEventNotify>.GetInstance().ExecuteEvent((int)EGlobalEvent.OnLoginCoinChanged, null);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire((int)EGlobalEvent.OnLoginCoinChanged, null);
 
             //显示服务器返回的提示
             if (!string.IsNullOrEmpty(roomList.willShowMessage))

@@ -138,7 +138,7 @@ namespace Lorvivio
         {
             print("enter room : " + name);
             // click sound
-            RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetAudioClip(AudioData.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
             // Joins using the room id stored by the last Init that refreshed the row.
             RenteZo<LobbyManager>.GetInstance().JoinGame(UIRoomSlotMachine.GameCashCoveId, _roomId.ToString(), -1L);
         }

@@ -122,7 +122,7 @@ namespace Obsato
             this.mButtonClose.onClick.RemoveAllListeners();
             this.mButtonOk.onClick.AddListener(delegate
             {
-                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetAudioByID(AudioID.ROULETTE_CLICK2));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 
                 // The box is hidden before okEvent runs, so the callback may safely reopen this
                 // same box with new content.
@@ -138,14 +138,14 @@ namespace Obsato
             // callback.
             this.mBuutonCancle.onClick.AddListener(delegate
             {
-                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetAudioByID(AudioID.ROULETTE_CLICK2));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 
                 this.gameObject.SetActive(false);
             });
 
             this.mBkgClick.onClick.AddListener(delegate
             {
-                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetAudioByID(AudioID.ROULETTE_CLICK2));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 
                 this.gameObject.SetActive(false);
             });
@@ -153,7 +153,7 @@ namespace Obsato
             // 添加按钮事件
             this.mButtonClose.onClick.AddListener(delegate
             {
-                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetAudioByID(AudioID.ROULETTE_CLICK2));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 
 
                 this.gameObject.SetActive(false);
@@ -207,7 +207,7 @@ namespace Obsato
             this.mButtonClose.onClick.RemoveAllListeners();
             this.mButtonOk.onClick.AddListener(delegate
             {
-                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetAudioByID(AudioID.ROULETTE_CLICK2));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 
                 this.gameObject.SetActive(false);
                 // 事件回调
@@ -218,7 +218,7 @@ namespace Obsato
             // 添加按钮事件
             this.mBuutonCancle.onClick.AddListener(delegate
             {
-                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetAudioByID(AudioID.ROULETTE_CLICK2));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 
                 this.gameObject.SetActive(false);
             });
@@ -226,7 +226,7 @@ namespace Obsato
             // 添加按钮事件
             this.mBkgClick.onClick.AddListener(delegate
             {
-                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetAudioByID(AudioID.ROULETTE_CLICK2));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 
                 this.gameObject.SetActive(false);
             });
@@ -234,7 +234,7 @@ namespace Obsato
             // 添加按钮事件
             this.mButtonClose.onClick.AddListener(delegate
             {
-                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetAudioByID(AudioID.ROULETTE_CLICK2));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 
                 this.gameObject.SetActive(false);
             });

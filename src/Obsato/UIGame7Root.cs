@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using ClientProto;
 using RouletteProto;
+using static Game6.UIGame6PositionChange;
 
 namespace Obsato
 {
@@ -205,8 +206,8 @@ namespace Obsato
 				}
 				else
 				{
-					mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_BOX_TITLE_LEAVE),
-						RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_BOX_CONTENT_LEAVE),
+					mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE),
+						RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE),
 						HandleLeaveRequest);
 				}
 			}
@@ -216,7 +217,7 @@ namespace Obsato
 			{
 				if (Input.GetKeyDown(KeyCode.Q))
 				{
-					if (mWhirlMgScp.ChangeWhirl(enSceneStatus.VerticalScreen))
+					if (mWhirlMgScp.ChangeWhirl(enPositionType.VerticalScreen))
 					{
 						if (m_FloatingBox)
 						{
@@ -229,7 +230,7 @@ namespace Obsato
 				}
 				else if (Input.GetKeyDown(KeyCode.W))
 				{
-					if (mWhirlMgScp.ChangeWhirl(enSceneStatus.HorizontalScreen))
+					if (mWhirlMgScp.ChangeWhirl(enPositionType.HorizontalScreen))
 					{
 						if (m_FloatingBox)
 						{
@@ -247,7 +248,7 @@ namespace Obsato
 				// change, so pages are not reset every frame.
 				if (Input.acceleration.x >= 0.8f || Input.acceleration.x <= -0.8f)
 				{
-					if (mWhirlMgScp.ChangeWhirl(enSceneStatus.VerticalScreen))
+					if (mWhirlMgScp.ChangeWhirl(enPositionType.VerticalScreen))
 					{
 						if (m_FloatingBox)
 						{
@@ -262,7 +263,7 @@ namespace Obsato
 
 				if (Input.acceleration.y >= 0.8f || Input.acceleration.y <= -0.8f)
 				{
-					if (mWhirlMgScp.ChangeWhirl(enSceneStatus.HorizontalScreen))
+					if (mWhirlMgScp.ChangeWhirl(enPositionType.HorizontalScreen))
 					{
 						if (m_FloatingBox)
 						{
@@ -283,8 +284,8 @@ namespace Obsato
 			{
 				// Listener ids 9 and 14 must match those added in MyStart. Otherwise the destroyed
 				// screen would still receive events.
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, HandleGameMessageEvent);
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, HandleRoomRevertEvent);
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, HandleGameMessageEvent);
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, HandleRoomRevertEvent);
 			}
 
 			_instance = null;
@@ -321,15 +322,15 @@ namespace Obsato
 			
 			//声音
 			RenteZo<SoundManager>.GetInstance()
-				.PlayBackgroudAudio(
-					RenteZo<LocManager>.GetInstance().GetAudioClip(AudioKey.ROULETTE_BG),
+				.playLoopBackgroundingEffectSound(
+					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BG),
 					true);
 		
 			if(RenteZo<GameManager>.GetInstance().GetGameOrientation())
 				HandleSpecialOpen();
 			
-			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, HandleGameMessageEvent);
-			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, HandleRoomRevertEvent);
+			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleGameMessageEvent);
+			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, HandleRoomRevertEvent);
 			CurErrorOddsIndex = -1;
 			IsFirst = true;
 			UpdateRoom();
@@ -348,7 +349,7 @@ namespace Obsato
 				historyUniqueId = c
 			};
 			var str = JsonUtility.ToJson(history);
-			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_QUERY_HISTORY_Detail, str);
 		}
 
@@ -361,7 +362,7 @@ namespace Obsato
 			print("send data request about limit");
 			show = mDataBaseScp.ShowDataPage(UIGame7DataBase.enDataPageType.Limit,
 				 mWhirlMgScp.GetCurScenceStatus() ==
-				enSceneStatus.VerticalScreen);
+				enPositionType.VerticalScreen);
 			mTableButtonsScp.ShowDataClickImg(show ? "限制" : string.Empty);
 		}
 		
@@ -371,7 +372,7 @@ namespace Obsato
 			print("send data request about payout");
 			show = mDataBaseScp.ShowDataPage(UIGame7DataBase.enDataPageType.Payout,
 				 mWhirlMgScp.GetCurScenceStatus() ==
-				enSceneStatus.VerticalScreen);
+				enPositionType.VerticalScreen);
 			mTableButtonsScp.ShowDataClickImg(show ? "赔率" : string.Empty);
 		}
 
@@ -383,7 +384,7 @@ namespace Obsato
 			}
 		}
 		
-		public enSceneStatus GetCurScenceStatus()
+		public enPositionType GetCurScenceStatus()
 		{
 			return mWhirlMgScp.GetCurScenceStatus();
 		}
@@ -437,7 +438,7 @@ namespace Obsato
 			// with 9500 pending and a 1000 chip gives -500, so the bet is refused locally.
 			if (CurTotalJotten - CurUnConfirmChips - CurOneChips < 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_PROMPT_CHIPS_NOTENOUGT), 2);
+				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_CHIPS_NOTENOUGT), 2);
 				return;
 			}
 
@@ -471,7 +472,7 @@ namespace Obsato
 				betCount = CurOneChips
 			};
 			var dataS = JsonUtility.ToJson(data);
-			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET, dataS);
 		}
 
@@ -481,7 +482,7 @@ namespace Obsato
 			// 从数字的按钮发过来的是编号。0到50.50尾赔率0的编号
 			if (CurTotalJotten - CurUnConfirmChips - CurOneChips < 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_PROMPT_CHIPS_NOTENOUGT), 2);
+				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_CHIPS_NOTENOUGT), 2);
 				return;
 			}
 
@@ -527,7 +528,7 @@ namespace Obsato
 				betCount = CurOneChips
 			};
 			var dataS = JsonUtility.ToJson(data);
-			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET, dataS);
 		}
 
@@ -535,7 +536,7 @@ namespace Obsato
 		{
 			OddsType type;
 			TransformTypeFromIndexType(out type, a);
-			var show = RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_CONFIRM_ERROR);
+			var show = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_CONFIRM_ERROR);
 			show = string.Format(show, UIGame7Config.GetKg(CurAllMinBlind[(int) type]),
 				UIGame7Config.GetKg(CurAllMaxBlind[(int) type]));
 			ShowTips(show);
@@ -554,7 +555,7 @@ namespace Obsato
 		{
 			var data = new RouletteProto.SC_SUBS_SEND_BET_UNDO();
 			var dataS = JsonUtility.ToJson(data);
-			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET_UNDO, dataS);
 		}
 
@@ -562,7 +563,7 @@ namespace Obsato
 		{
 			var data = new RouletteProto.SC_SUBS_SEND_BET_CLEAR();
 			var dataS = JsonUtility.ToJson(data);
-			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET_CLEAR, dataS);
 		}
 
@@ -570,7 +571,7 @@ namespace Obsato
 		{
 			var data = new RouletteProto.SC_SUBS_SEND_SAME_GAME();
 			var dataS = JsonUtility.ToJson(data);
-			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET_SAME, dataS);
 		}
 
@@ -592,7 +593,7 @@ namespace Obsato
 
 			var info = new RouletteProto.SC_SUBS_SEND_BET_2X();
 			var infoS = JsonUtility.ToJson(info);
-			NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET_2X, infoS);
 		}
 
@@ -602,12 +603,12 @@ namespace Obsato
 			{
 				var data = new RouletteProto.SC_SUBS_SEND_BET_CONFIRM();
 				var dataS = JsonUtility.ToJson(data);
-				NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
+				mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 					(int) RouletteProto.MsgCode.CODE_BET_CONFIRM, dataS);
 			}
 			else
 			{
-				var show = RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_CONFIRM_ERROR);
+				var show = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_CONFIRM_ERROR);
 				show = string.Format(show, UIGame7Config.GetKg(CurAllMinBlind[CurErrorOddsIndex]),
 					UIGame7Config.GetKg(CurAllMaxBlind[CurErrorOddsIndex]));
 				ShowTips(show);
@@ -616,8 +617,8 @@ namespace Obsato
 
 		public void SendLeaveRequest()
 		{
-			mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_BOX_TITLE_LEAVE),
-				RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_BOX_CONTENT_LEAVE), HandleLeaveRequest);
+			mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE),
+				RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE), HandleLeaveRequest);
 		}
 
 		/// <summary>
@@ -630,7 +631,7 @@ namespace Obsato
 				case "历史":
 					var his = new RouletteProto.SC_SUBS_QUERY_ROW_HISTORY();
 					var strr = JsonUtility.ToJson(his); //历史记录
-					NetManager.SendPackageLua(CommandId.CMD_GAME_MESSAGE, CurGameId,
+					mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 						(int) RouletteProto.MsgCode.CODE_QUERY_ROW_HISTORY, strr);
 					break;
 			}
@@ -643,8 +644,8 @@ namespace Obsato
 		{
 			mTableTipsScp.Show(mArtFontChipsBugouSpt, 2f);
 			RenteZo<SoundManager>.GetInstance()
-				.PlayEffectAudio(
-					RenteZo<LocManager>.GetInstance().GetAudioClip(AudioKey.ROULETTE_NOMOREBET));
+				.playSoundBasedOnVolume(
+					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_NOMOREBET));
 		}
 
 		public void AddXiahuaxian(Text a)
@@ -865,24 +866,24 @@ namespace Obsato
 			{
 				IsFirst = false;
 				var sceneStatus = RenteZo<GameManager>.GetInstance().GetGameOrientation()
-					? enSceneStatus.HorizontalScreen
-					: enSceneStatus.VerticalScreen;
+					? enPositionType.HorizontalScreen
+					: enPositionType.VerticalScreen;
 				switch (roomInfo.roomtype)
 				{
 					case 2:
-						mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24));
+						mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24));
 						mWhirlMgScp.InitWhirl(enTableType.T24, sceneStatus);
 						mTableChipsScp.Init(enTableType.T24);
 						CurTableType = enTableType.T24;
 						break;
 					case 3:
-						mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36));
+						mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36));
 						mWhirlMgScp.InitWhirl(enTableType.T36, sceneStatus);
 						mTableChipsScp.Init(enTableType.T36);
 						CurTableType = enTableType.T36;
 						break;
 					case 4:
-						mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50));
+						mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50));
 						mWhirlMgScp.InitWhirl(enTableType.T50, sceneStatus);
 						mTableChipsScp.Init(enTableType.T50);
 						CurTableType = enTableType.T50;
@@ -1108,8 +1109,8 @@ namespace Obsato
 					mTableChipsScp.HideTableMask();
 					ShowTips(mArtFontStartdealingSpt);
 					RenteZo<SoundManager>.GetInstance()
-						.PlayEffectAudio(
-							RenteZo<LocManager>.GetInstance().GetAudioClip(AudioKey.ROULETTE_STARTDEALING));
+						.playSoundBasedOnVolume(
+							RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_STARTDEALING));
 					break;
 				case GameState.enGameState_result:
 					mTableChipsScp.TableTo3D(true, nTween);
@@ -1302,7 +1303,7 @@ namespace Obsato
 		{
 			var show = false;
 
-			var tempWhirl = mWhirlMgScp.GetCurScenceStatus() == enSceneStatus.VerticalScreen ? true : false;
+			var tempWhirl = mWhirlMgScp.GetCurScenceStatus() == enPositionType.VerticalScreen ? true : false;
 			switch (data)
 			{
 				case "历史":
@@ -1371,7 +1372,7 @@ namespace Obsato
 			}
 			else if (a.newBetLists == null || a.newBetLists.Length == 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_PROMPT_BET_SAME));
+				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_BET_SAME));
 			}
 			else
 			{
@@ -1385,8 +1386,8 @@ namespace Obsato
 				}
 
 				RenteZo<SoundManager>.GetInstance()
-					.PlayEffectAudio(
-						RenteZo<LocManager>.GetInstance().GetAudioClip(AudioKey.ROULETTE_CHIPADDON));
+					.playSoundBasedOnVolume(
+						RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CHIPADDON));
 				mTableButtonsScp.SetMidBetButtonShow();
 			}
 
@@ -1414,7 +1415,7 @@ namespace Obsato
 			}
 			else if (a.newBetLists == null || a.newBetLists.Length == 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_PROMPT_BET_2XBET));
+				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_BET_2XBET));
 			}
 			else
 			{
@@ -1430,8 +1431,8 @@ namespace Obsato
 			}
 
 			RenteZo<SoundManager>.GetInstance()
-				.PlayEffectAudio(
-					RenteZo<LocManager>.GetInstance().GetAudioClip(AudioKey.ROULETTE_CHIPADDON));
+				.playSoundBasedOnVolume(
+					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CHIPADDON));
 		}
 
 		private void ProcessBet(RouletteProto.SC_SUBS_SEND_BET a)
@@ -1452,11 +1453,11 @@ namespace Obsato
 			mTableButtonsScp.SetMidBetButtonShow();
 
 			RenteZo<SoundManager>.GetInstance()
-				.PlayEffectAudio(
-					RenteZo<LocManager>.GetInstance().GetAudioClip(AudioKey.ROULETTE_CHIPADDON));
+				.playSoundBasedOnVolume(
+					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CHIPADDON));
 			if (CurErrorOddsIndex != -1)
 			{
-				var show = RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_CONFIRM_ERROR);
+				var show = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_CONFIRM_ERROR);
 				show = string.Format(show, UIGame7Config.GetKg(CurAllMinBlind[CurErrorOddsIndex]),
 					UIGame7Config.GetKg(CurAllMaxBlind[CurErrorOddsIndex]));
 				ShowTips(show);
@@ -1474,7 +1475,7 @@ namespace Obsato
 			// list is ignored.
 			if (mUnConfirmNumberDic.Count == 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_PROMPT_BET_UNDO));
+				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_BET_UNDO));
 			}
 			else
 			{
@@ -1491,8 +1492,8 @@ namespace Obsato
 				mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
 
 				RenteZo<SoundManager>.GetInstance()
-					.PlayEffectAudio(
-						RenteZo<LocManager>.GetInstance().GetAudioClip(AudioKey.ROULETTE_CHIPADDON));
+					.playSoundBasedOnVolume(
+						RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CHIPADDON));
 				// 最后确定按钮是什么样子
 				if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0)
 				{
@@ -1526,7 +1527,7 @@ namespace Obsato
 
 			if (mUnConfirmNumberDic.Count == 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_PROMPT_BET_CLEAR));
+				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_BET_CLEAR));
 			}
 			else
 			{
@@ -1580,8 +1581,8 @@ namespace Obsato
 				ShowTips(mArtFontBetConfirmSpt);
 
 				RenteZo<SoundManager>.GetInstance()
-					.PlayEffectAudio(
-						RenteZo<LocManager>.GetInstance().GetAudioClip(AudioKey.ROULETTE_BETCONFIRM));
+					.playSoundBasedOnVolume(
+						RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BETCONFIRM));
 				
 				if (mDataBaseScp.CurPageIsHistory)
 				{
@@ -1603,8 +1604,8 @@ namespace Obsato
         	ShowTips(mArtFontPlaceBetsSpt);
         	
 			RenteZo<SoundManager>.GetInstance()
-				.PlayEffectAudio(
-					RenteZo<LocManager>.GetInstance().GetAudioClip(AudioKey.ROULETTE_PLACEYOURBETS));
+				.playSoundBasedOnVolume(
+					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_PLACEYOURBETS));
 			m_LiveStream.HandleAddress(a.vedioAddress, true);
 		}
 
@@ -1640,7 +1641,7 @@ namespace Obsato
 			// state is left unchanged.
 			if (a.ball == 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_RESULT_LATER));
+				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_RESULT_LATER));
 				return;
 			}
 
@@ -1667,7 +1668,7 @@ namespace Obsato
 			// Example: ball 7 plays key 17, and ball 0 would use the ball-50 clip.
 			var cbri = cbra + (a.ball == 0 ? 50 : a.ball) - 1;
 			RenteZo<SoundManager>.GetInstance()
-				.PlayEffectAudio(
+				.playSoundBasedOnVolume(
 					RenteZo<LocManager>.GetInstance().GetAudioClip((AudioKey) cbri));
 			// 当前有投注
 			if (a.nowPlayer.confirmBet != 0)
@@ -1697,8 +1698,8 @@ namespace Obsato
 						if (CurTenWinType.Contains(a.winBet[i].betType))
 						{
 							RenteZo<SoundManager>.GetInstance()
-								.PlayEffectAudio(
-									RenteZo<LocManager>.GetInstance().GetAudioClip(AudioKey.ROULETTE_LUCKYWIN));
+								.playSoundBasedOnVolume(
+									RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_LUCKYWIN));
 							hasPlayWhat = true;
 							break;
 						}
@@ -1707,8 +1708,8 @@ namespace Obsato
 					if (!hasPlayWhat)
 					{
 						RenteZo<SoundManager>.GetInstance()
-							.PlayEffectAudio(
-								RenteZo<LocManager>.GetInstance().GetAudioClip(AudioKey.ROULETTE_BETWIN));
+							.playSoundBasedOnVolume(
+								RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BETWIN));
 					}
 				}
 			}
@@ -1753,11 +1754,11 @@ namespace Obsato
 					}
 					else if (a.his[i].gameId.Equals("12"))
 					{
-						data.game = RenteZo<LocManager>.GetInstance().GetGame12Text(Game12TextKey.KEY_GAME12_TITLE);
+						data.game = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
 					}
 					else if (a.his[i].gameId.Equals("13"))
 					{
-						data.game = RenteZo<LocManager>.GetInstance().GetGame13Text(Game13TextKey.KEY_GAME13_TITLE);
+						data.game = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
 					}
 					
 					mDataBaseScp.SetData(UIGame7DataBase.enDataPageType.History, data);
@@ -1820,7 +1821,7 @@ namespace Obsato
 					// 添加横竖屏判断
 					if (LoginManager.IsVerticalMode)
 					{
-						if (mWhirlMgScp.GetCurScenceStatus() == enSceneStatus.HorizontalScreen)
+						if (mWhirlMgScp.GetCurScenceStatus() == enPositionType.HorizontalScreen)
 						{
 							RenteZo<GameManager>.GetInstance().SetOrientationToVertical(true);
 							if (Input.deviceOrientation != DeviceOrientation.Portrait ||
@@ -1925,13 +1926,13 @@ namespace Obsato
 			switch (a)
 			{
 				case RoomType.enRoomType_24ball:
-					name = RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
+					name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
 					break;
 				case RoomType.enRoomType_36ball:
-					name = RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
+					name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
 					break;
 				case RoomType.enRoomType_50ball:
-					name = RenteZo<LocManager>.GetInstance().GetGame7Text(Game7TextKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
+					name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
 					break;
 			}
 

@@ -136,7 +136,7 @@ namespace Obsato
                 // IsTick must also be set, which the else branch arms on an earlier pass.
                 if (1f <= this.CurTimeCount && this.CurTimeCount <= 11f && this.IsTick)
                 {
-                    SoundManager.GetInstance().PlayFX(LocManager.GetInstance().GetAudioClip(EAUDIOCLIP.ROULETTE_TICK));
+                    SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_TICK));
                 }
                 else
                 {
@@ -289,10 +289,10 @@ namespace Obsato
             this.mDaojishiNumTextH.enabled = false;
             this.mDaojishiNumTextV.enabled = false;
             this.mDaojishiStopTextH.enabled = true;
-            this.mDaojishiStopTextH.text = LocManager.GetInstance().GetUiString(KeyCode.KEY_OBSATO_TIME_STOP);
+            this.mDaojishiStopTextH.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             this.mDaojishiStopTextH.color = Color.black;
             this.mDaojishiStopTextV.enabled = true;
-            this.mDaojishiStopTextV.text = LocManager.GetInstance().GetUiString(KeyCode.KEY_OBSATO_TIME_STOP);
+            this.mDaojishiStopTextV.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             this.mDaojishiStopTextV.color = Color.black;
             this.mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             this.mBuzhidaoshishaRoot.gameObject.SetActive(true);
@@ -329,15 +329,15 @@ namespace Obsato
 
         public void CountForStart(int a, int b)
         {
-            this.mDaojishiInfoTextH.text = LocManager.GetInstance().GetUiString(KeyCode.KEY_OBSATO_TIME_START);
-            this.mDaojishiInfoTextV.text = LocManager.GetInstance().GetUiString(KeyCode.KEY_OBSATO_TIME_START);
+            this.mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            this.mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
             this.StartCount(a, b);
         }
 
         public void CountForWaite(int a, int b)
         {
-            this.mDaojishiInfoTextH.text = LocManager.GetInstance().GetUiString(KeyCode.KEY_OBSATO_TIME_WAITE);
-            this.mDaojishiInfoTextV.text = LocManager.GetInstance().GetUiString(KeyCode.KEY_OBSATO_TIME_WAITE);
+            this.mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            this.mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
             this.StartCount(a, b);
         }
 
@@ -385,7 +385,7 @@ namespace Obsato
 
             if (this.mPeriodeLiveText)
             {
-                this.mPeriodeLiveText.text = LocManager.GetInstance().GetUiString(KeyCode.KEY_OBSATO_TEXT_PERIODE) + str;
+                this.mPeriodeLiveText.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_TEXT_PERIODE) + str;
             }
         }
 
@@ -406,10 +406,10 @@ namespace Obsato
             this.mDaojishiNumTextH.enabled = false;
             this.mDaojishiNumTextV.enabled = false;
             this.mDaojishiStopTextH.enabled = true;
-            this.mDaojishiStopTextH.text = LocManager.GetInstance().GetUiString(KeyCode.KEY_OBSATO_TIME_DEALING);
+            this.mDaojishiStopTextH.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             this.mDaojishiStopTextH.color = Color.black;
             this.mDaojishiStopTextV.enabled = true;
-            this.mDaojishiStopTextV.text = LocManager.GetInstance().GetUiString(KeyCode.KEY_OBSATO_TIME_DEALING);
+            this.mDaojishiStopTextV.text = LocManager.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             this.mDaojishiStopTextV.color = Color.black;
             this.mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             this.mBuzhidaoshishaRoot.gameObject.SetActive(true);

@@ -2,6 +2,7 @@ using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using static Game6.UIGame6PositionChange;
 namespace Obsato
 {
     public class UIGame7WhirlManager : MonoBehaviour
@@ -17,9 +18,9 @@ namespace Obsato
         [SerializeField]
         Sprite[] mTableImg;
         List<Tweener> TweenerLst = new List<Tweener>();
-        enSceneStatus CurSceneStaus;
+        enPositionType CurSceneStaus;
         float WhirlTime = 0.5F;
-        public enSceneStatus GetCurScenceStatus()
+        public enPositionType GetCurScenceStatus()
         {
             return this.CurSceneStaus;
         }
@@ -27,7 +28,7 @@ namespace Obsato
         /// Animates only when the status changes; returns false and does nothing when the same
         /// status is passed again.
         /// </summary>
-        public bool SwitchWhirl(enSceneStatus status)
+        public bool SwitchWhirl(enPositionType status)
         {
             if (status != CurSceneStaus)
             {
@@ -41,7 +42,7 @@ namespace Obsato
         /// <summary>
         /// Behaves exactly like SwitchWhirl.
         /// </summary>
-        public bool ChangeWhirl(enSceneStatus status)//切换场景
+        public bool ChangeWhirl(enPositionType status)//切换场景
         {
             if (status != CurSceneStaus)
             {
@@ -94,9 +95,9 @@ namespace Obsato
         void TestClick()
         {
             // Anything other than HengScreen, including the starting default, flips to HengScreen.
-            CurSceneStaus = CurSceneStaus == enSceneStatus.HengScreen
-                ? enSceneStatus.ShuScreen
-                : enSceneStatus.HengScreen;
+            CurSceneStaus = CurSceneStaus == enPositionType.HorizontalScreen
+                ? enPositionType.VerticalScreen
+                : enPositionType.HorizontalScreen;
 
             DoWhirl();
         }
@@ -113,7 +114,7 @@ namespace Obsato
             StopAllTween();
             // Index 0 is landscape and index 1 is portrait, matching the order in TFData.hengShuTf
             // and hengShuImg; any status other than HengScreen picks portrait.
-            int nIndex = CurSceneStaus == enSceneStatus.HengScreen ? 0 : 1;
+            int nIndex = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf)
@@ -167,7 +168,7 @@ namespace Obsato
                 }
             }
         }
-        public void InitWhirl(enTableType mTa, enSceneStatus mS)//初始化
+        public void InitWhirl(enTableType mTa, enPositionType mS)//初始化
         {
             // Entries 2 and 11 must exist, and mTableImg needs at least (int)mTa + 2 sprites: for
             // table type 3 this reads sprites 3 and 4.
@@ -176,7 +177,7 @@ namespace Obsato
             // The status is set directly, with no equality check, so this always applies the
             // layout even when it is unchanged.
             CurSceneStaus = mS;
-            int nIndex = CurSceneStaus == enSceneStatus.HengScreen ? 0 : 1;
+            int nIndex = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
             // Same per-element rules as DoWhirl, but applied at once with no tweens, and running
             // tweens are not stopped first.
             for (int i = 0; i < mTargetWhirl.Count; i++)
@@ -206,14 +207,14 @@ namespace Obsato
                 }
             }
         }
-        public void InitWhirl1(enTableType tableType, enSceneStatus sceneStatus)//初始化——横竖切换
+        public void InitWhirl1(enTableType tableType, enPositionType sceneStatus)//初始化——横竖切换
         {
             // Same table-sprite rule as InitWhirl: entries 2 and 11 must exist, and sprites
             // tableType and tableType + 1 are read.
             mTargetWhirl[2].hengShuImg[0] = mTableImg[(int)tableType];
             mTargetWhirl[11].hengShuImg[1] = mTableImg[(int)tableType + 1];
             CurSceneStaus = sceneStatus;
-            int nIndex = CurSceneStaus == enSceneStatus.HengScreen ? 0 : 1;
+            int nIndex = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf)
@@ -241,7 +242,7 @@ namespace Obsato
                 }
             }
         }
-        public enSceneStatus GetCurSceneStatus()
+        public enPositionType GetCurSceneStatus()
         {
             return CurSceneStaus;
         }

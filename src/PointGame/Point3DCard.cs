@@ -596,7 +596,7 @@ namespace PointGame
                 // sequence.
                 if (pos == 0 || !bIsXipai)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetTextValue(DOMINOS.DOMINO_FLIPPING_CARDS));
+                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FLIPPING_CARDS));
 
 
                     Tweener t2w = null;
@@ -780,7 +780,7 @@ namespace PointGame
                     // flyDelay.
                     float delay = flyCenterDelay * cd + flyDelay;
                     _3Dctr.SetCardsSendedTo(1);
-                    t2w = SingleCard(i, true, midp3, _cardOriginPosition[i], m_CardClosRotation, _CARD_TURN_TIME_, delay, DOMINOS.DOMINO_SEND_CARD);
+                    t2w = SingleCard(i, true, midp3, _cardOriginPosition[i], m_CardClosRotation, _CARD_TURN_TIME_, delay, SFXDomino.DOMINO_SEND_CARD);
                     cd++;
                 }
 
@@ -832,7 +832,7 @@ namespace PointGame
         /// callers can chain OnComplete on it. Example: time .25 and delay .4 give a rotation from
         /// .4 to .65s, a rise from .4 to .525s and a settle from .525 to .65s.
         /// </summary>
-        Tweener SingleCard(int order, bool h2f, Vector3 v3MP, Vector3 v3EP, Vector3 v3EI, float time, float delay = 0f, DOMINOS domino_key = DOMINOS.DOMINO_NONE)
+        Tweener SingleCard(int order, bool h2f, Vector3 v3MP, Vector3 v3EP, Vector3 v3EI, float time, float delay = 0f, SFXDomino domino_key = SFXDomino.DOMINO_NONE)
         {
             m_Cards[order].SetActive(true);
 
@@ -844,9 +844,9 @@ namespace PointGame
             {
                 if (h2f && gameObject.name.EndsWith("0"))
                     m_Cards[order].transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
-                if (domino_key != DOMINOS.DOMINO_NONE)
+                if (domino_key != SFXDomino.DOMINO_NONE)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetTextValue(domino_key));
+                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(domino_key));
                 }
             });
 
@@ -903,7 +903,7 @@ namespace PointGame
         IEnumerator _DisappearWaitToChangeCards()
         {
             yield return new WaitForSeconds(_CARD_FOURTH_CLICK_FLY_TO_TABLE_TIME_);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetTextValue(DOMINOS.DOMINO_THROW_CARD));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_THROW_CARD));
 
             Vector3 midp3 = (m_CardFourthFlyBackTf.localPosition + m_Cards[3].transform.localPosition) / 2f;
             SingleCard(3, true, midp3, m_CardFourthFlyBackTf.localPosition, m_CardFourthFlyBackTf.localRotation.eulerAngles, _CARD_FOURTH_CLICK_FLY_TO_TABLE_TIME_);

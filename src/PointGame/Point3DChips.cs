@@ -142,7 +142,7 @@ namespace PointGame
 		{
 			if (_curTotalChipsCount <= 0L)
 			{
-				ShowActionText(vq.NONE);
+				ShowActionText(JetType.NONE);
 				ResetChips();
 				if (callback != null)
 				{
@@ -590,7 +590,7 @@ namespace PointGame
 			{
 				_curTotalChipsCount += count;
 				RefreshChips(_curTotalChipsCount);
-				ShowActionText(vq.NONE);
+				ShowActionText(JetType.NONE);
 			}
 		}
 
@@ -651,7 +651,7 @@ namespace PointGame
 			{
 				_curTotalChipsCount += count;
 				RefreshChips(_curTotalChipsCount);
-				ShowActionText(vq.NONE);
+				ShowActionText(JetType.NONE);
 			}
 		}
 		
@@ -662,7 +662,7 @@ namespace PointGame
 		{
 			if (_curTotalChipsCount <= 0L)
 			{
-				ShowActionText(vq.NONE);
+				ShowActionText(JetType.NONE);
 				ResetChips();
 				if (callback != null)
 				{
@@ -731,28 +731,28 @@ namespace PointGame
 		/// <summary>
 		/// Only FOLD and CHECK show text. Every other action clears the label.
 		/// </summary>
-		private void SetActionText(vq action)
+		private void SetActionText(JetType action)
 		{
 			if (m_CheckAndFoldShowText != null)
 			{
 				switch (action)
 				{
-				case vq.MIN_BLIND:
-				case vq.BIG_BLIND:
+				case JetType.MIN_BLIND:
+				case JetType.BIG_BLIND:
 					m_CheckAndFoldShowText.text = string.Empty;
 					break;
-				case vq.CALL:
+				case JetType.CALL:
 					m_CheckAndFoldShowText.text = string.Empty;
 					break;
-				case vq.FOLD:
+				case JetType.FOLD:
 					m_CheckAndFoldShowText.text = "FOLD";
 					break;
-				case vq.CHECK:
+				case JetType.CHECK:
 					m_CheckAndFoldShowText.text = "CHECK";
 					break;
-				case vq.NONE:
-				case vq.RIASE:
-				case vq.ALLIN:
+				case JetType.NONE:
+				case JetType.RIASE:
+				case JetType.ALLIN:
 				default:
 					m_CheckAndFoldShowText.text = string.Empty;
 					break;
@@ -817,7 +817,7 @@ namespace PointGame
 		/// <summary>
 		/// Replaces the total rather than adding to it.
 		/// </summary>
-		internal void SetChips(vq action, long count)
+		internal void SetChips(JetType action, long count)
 		{
 			ShowActionText(action);
 			_curTotalChipsCount = count;
@@ -1021,7 +1021,7 @@ namespace PointGame
 		/// <summary>
 		/// Same as SetChips.
 		/// </summary>
-		internal void UpdateChips(vq action, long count)
+		internal void UpdateChips(JetType action, long count)
 		{
 			ShowActionText(action);
 			_curTotalChipsCount = count;
@@ -1031,28 +1031,28 @@ namespace PointGame
 		/// <summary>
 		/// Same as SetActionText.
 		/// </summary>
-		private void ShowActionText(vq action)
+		private void ShowActionText(JetType action)
 		{
 			if (m_CheckAndFoldShowText != null)
 			{
 				switch (action)
 				{
-				case vq.MIN_BLIND:
-				case vq.BIG_BLIND:
+				case JetType.MIN_BLIND:
+				case JetType.BIG_BLIND:
 					m_CheckAndFoldShowText.text = string.Empty;
 					break;
-				case vq.CALL:
+				case JetType.CALL:
 					m_CheckAndFoldShowText.text = string.Empty;
 					break;
-				case vq.FOLD:
+				case JetType.FOLD:
 					m_CheckAndFoldShowText.text = "FOLD";
 					break;
-				case vq.CHECK:
+				case JetType.CHECK:
 					m_CheckAndFoldShowText.text = "CHECK";
 					break;
-				case vq.NONE:
-				case vq.RIASE:
-				case vq.ALLIN:
+				case JetType.NONE:
+				case JetType.RIASE:
+				case JetType.ALLIN:
 				default:
 					m_CheckAndFoldShowText.text = string.Empty;
 					break;

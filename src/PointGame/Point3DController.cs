@@ -631,7 +631,7 @@ namespace PointGame
                 {
                     // Compared before remapping, because GetSelfChairId is matched against
                     // unmapped seat numbers.
-                    hasSelf = chairs[i] == RenteZo<LobbyManager>.GetInstance().GetSelfChairId();
+                    hasSelf = chairs[i] == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
                 }
                 if (!IsSetValidChairId(ref chairs[i]))
                 {

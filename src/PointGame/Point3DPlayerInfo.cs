@@ -356,7 +356,7 @@ namespace PointGame
     /// </summary>
     private void ShowPlayerDetail()
     {
-      RenteZo<SoundManager>.GetInstance().PlayUIClip(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKeys.DOMINO_CLICK));
+      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
       if (UIPageConfig.GetInfoDetailPageName().Equals(((Object) RenteZo<UGUIHelper>.GetInstance().GetTopPage()).name))
       {
         GameObject pageGo = UIPageConfig.GetInfoDetailPage();
@@ -391,7 +391,7 @@ namespace PointGame
 
     private void OnInviteClick()
     {
-      RenteZo<SoundManager>.GetInstance().PlayUIClip(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKeys.DOMINO_CLICK));
+      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
       Debug.Log("邀请好友");
     }
 
@@ -401,16 +401,16 @@ namespace PointGame
     /// </summary>
     private void OnSitDownClick()
     {
-      ClientProto.SC_CMD_ROOM_ENTER_body enterInfo = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+      ClientProto.SC_CMD_ROOM_ENTER_body enterInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
       DominoProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enterInfo.roomInfo.fixRoomPrivate);
-      if (RenteZo<LoginManager>.GetInstance().GetUserInfo().coin < roomInfo.minGold)
+      if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
       {
         RootForPointGame.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
         return;
       }
       Debug.Log("坐下:" + _chairId);
-      RenteZo<SoundManager>.GetInstance().PlayUIClip(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKeys.DOMINO_CLICK));
-      long coin = RenteZo<LoginManager>.GetInstance().GetUserInfo().coin;
+      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+      long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
       GameObject pageGo = UIPageConfig.OpenPage(UIPageConfig.GetTakeCoinPageName(), false);
       if (pageGo != null)
       {

@@ -49,9 +49,9 @@ namespace PointGame
         /// </summary>
         private void OnSureBtn()
         {
-            SoundManager.GetInstance().Play(LocManager.GetInstance().GetLocAudioSource(LocManager.LocAudioSource.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             
-            AccountBaseInfo temp = LoginManager.GetInstance().GetAccountInfo();
+            AccountBaseInfo temp = LoginManager.GetInstance().GetAccountBaseInfo();
             if (temp != null)
             {
                 long moneyTemp = temp.coin;
@@ -59,7 +59,7 @@ namespace PointGame
                 // can no longer afford it can still resend the same stake.
                 if (moneyTemp < mBuyJackpotMoney2 && m1000CheckImg.gameObject.activeSelf == false)
                 {
-                    ShowBuyJackpotInfo(LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowBuyJackpotInfo(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                     return;
                 }
                 // The middle button sends tier 2's amount, so the button order must match the
@@ -111,15 +111,15 @@ namespace PointGame
         /// </summary>
         private void OnSmallBtn()
         {
-            SoundManager.GetInstance().Play(LocManager.GetInstance().GetLocAudioSource(LocManager.LocAudioSource.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             
-            AccountBaseInfo temp = LoginManager.GetInstance().GetAccountInfo();
+            AccountBaseInfo temp = LoginManager.GetInstance().GetAccountBaseInfo();
             if (temp != null)
             {
                 long moneyTemp = temp.coin;
                 if (moneyTemp < mBuyJackpotMoney1 && m500CheckImg.gameObject.activeSelf == false)
                 {
-                    ShowBuyJackpotInfo(LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowBuyJackpotInfo(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                     return;
                 }
                 SendBuyMessage(mBuyJackpotMoney1);
@@ -154,15 +154,15 @@ namespace PointGame
         /// </summary>
         private void OnBigBtn()
         {
-            SoundManager.GetInstance().Play(LocManager.GetInstance().GetLocAudioSource(LocManager.LocAudioSource.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             
-            AccountBaseInfo temp = LoginManager.GetInstance().GetAccountInfo();
+            AccountBaseInfo temp = LoginManager.GetInstance().GetAccountBaseInfo();
             if (temp != null)
             {
                 long moneyTemp = temp.coin;
                 if (moneyTemp < mBuyJackpotMoney3 && m2000CheckImg.gameObject.activeSelf == false)
                 {
-                    ShowBuyJackpotInfo(LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowBuyJackpotInfo(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                     return;
                 }
                 SendBuyMessage(mBuyJackpotMoney3);
@@ -201,11 +201,11 @@ namespace PointGame
                     // then removes every mark.
                     if (info.jackpotVal == 0)
                     {
-                        gString = LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_4);
+                        gString = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_4);
                     }
                     else
                     {
-                        gString = string.Format(LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_1), info.jackpotVal);
+                        gString = string.Format(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_1), info.jackpotVal);
                     }
                     
                     SetChoiceBtn(info.jackpotVal);
@@ -219,7 +219,7 @@ namespace PointGame
                 }
                 else
                 {
-                    gString = string.Format(LocManager.GetInstance().GetLocValue(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_2), info.jackpotVal);
+                    gString = string.Format(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_2), info.jackpotVal);
                 }
                 ShowBuyJackpotInfo(gString);
             }

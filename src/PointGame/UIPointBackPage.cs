@@ -46,7 +46,7 @@ namespace PointGame
         void OnBackLobbyEventHandleBackRoomEvent()
         {
             Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-            SoundManager.GetInstance().PlayPropClickAudio(LocManager.GetInstance().GetAudioByKey(Audio_Client.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             GameManager.GetInstance().EnterScene(FunctionID.enFunc_DominoPage);
             GameManager.GetInstance().SetCurFor2ClientParam(RootForPointGame.GetInstance().mGameID);
             ShowConfirmBack();
@@ -65,8 +65,8 @@ namespace PointGame
             if (page != null)
             {
                 page.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL,
-                    LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_NOTICE_TITLE),
-                    LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE),
+                    LocManager.GetInstance().GetText(LocKey.KEY_GAME5_NOTICE_TITLE),
+                    LocManager.GetInstance().GetText(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE),
                     onMsgConfirmReturn);
             }
         }
@@ -100,8 +100,8 @@ namespace PointGame
             // check is also false once the notifier has been destroyed.
             if (GlobalEventNotify.GetInstanceWithoutCreate())
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().UnregisterEvent((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKROOM, OnDelegateShowMyBackRoom);
-                GlobalEventNotify.GetInstanceWithoutCreate().UnregisterEvent((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKLOBBY, OnDelegateShowMyBackLobby);
+                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKROOM, OnDelegateShowMyBackRoom);
+                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKLOBBY, OnDelegateShowMyBackLobby);
             }
             // Clearing the serialized references on destroy drops links to UI objects. Any later
             // call into Set or the hide methods would throw.
@@ -132,8 +132,8 @@ namespace PointGame
         {
             if (GlobalEventNotify.GetInstanceWithoutCreate())
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().UnregisterEvent((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKROOM, OnDelegateShowMyBackRoom);
-                GlobalEventNotify.GetInstanceWithoutCreate().UnregisterEvent((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKLOBBY, OnDelegateShowMyBackLobby);
+                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKROOM, OnDelegateShowMyBackRoom);
+                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKLOBBY, OnDelegateShowMyBackLobby);
             }
             mCloseMask = null;
             mRootImage = null;
@@ -156,22 +156,22 @@ namespace PointGame
 
         private void OnStandOprButtonClick()
         {
-            SoundManager.GetInstance().PlayPropClickAudio(LocManager.GetInstance().GetAudioByKey(Audio_Client.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             bool _hasSelfInRoom = false;
             bool _isRoomFull = false;
             string _roomIDDelegate = string.Empty;
-            AccountBaseInfo _userInfo = LoginManager.GetInstance().GetLocalUser();
+            AccountBaseInfo _userInfo = LoginManager.GetInstance().GetAccountBaseInfo();
             if (_userInfo != null)
             {
                 string _userID = _userInfo.id;
-                SC_CMD_ROOM_ENTER_body myRoomBody = LobbyManager.GetInstance().GetMyRoomInfo();
+                SC_CMD_ROOM_ENTER_body myRoomBody = LobbyManager.GetInstance().RoomEnterBody();
                 if (myRoomBody != null)
                 {
                     _roomIDDelegate = myRoomBody.roomid;
                     int len = myRoomBody.memberlist.Length;
                     // "Full" means the member count exactly equals maxmember. The full check only
                     // matters when sitting, because standing is decided first below.
-                    if (len == LobbyManager.GetInstance().GetMyRoomInfo().roomInfo.maxmember)  //人数已满
+                    if (len == LobbyManager.GetInstance().RoomEnterBody().roomInfo.maxmember)  //人数已满
                     {
                         _isRoomFull = true;
                     }
@@ -205,7 +205,7 @@ namespace PointGame
                         UITipsPage page = _object.GetComponent<UITipsPage>();
                         if (page != null)
                         {
-                            string _tipsText = LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
+                            string _tipsText = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
                             // The full-room tip is shown with a duration of 1.
                             page.SetTips(_tipsText, 1f);
                         }
@@ -213,21 +213,21 @@ namespace PointGame
                 }
                 else
                 {
-                    var room = LobbyManager.GetInstance().GetMyRoomInfo();
+                    var room = LobbyManager.GetInstance().RoomEnterBody();
                     // The room's private settings are a JSON string that supplies minGold and
                     // maxGold for the coin page.
-                    var mainOptions = JsonUtility.FromJson<FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate);
+                    var mainOptions = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate);
                     // Sitting needs at least minGold. Equal is allowed: with minGold 1000, a coin
                     // count of 1000 passes and 999 shows the alert and stops.
-                    if (LoginManager.GetInstance().GetLocalUser().coin < mainOptions.minGold)
+                    if (LoginManager.GetInstance().GetAccountBaseInfo().coin < mainOptions.minGold)
                     {
-                        RootForPointGame.GetInstance().ShowAlertTips(LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                        RootForPointGame.GetInstance().ShowAlertTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                         return;
                     }
                     // The coin count is read after the check and passed to the coin page together
                     // with the room's limits. The menu starts sliding away before the coin page
                     // opens.
-                    var localCoinCnt = LoginManager.GetInstance().GetLocalUser().coin;
+                    var localCoinCnt = LoginManager.GetInstance().GetAccountBaseInfo().coin;
                     ShowStandUpPage();
 
                     GameObject _obj = NrTSingletonFactory<UISystem>.GetInstance().OpenUI(UIDefine.UITakeCoinPage);
@@ -246,7 +246,7 @@ namespace PointGame
 
         private void OnCloseButtonClick()
         {
-            SoundManager.GetInstance().PlayPropClickAudio(LocManager.GetInstance().GetAudioByKey(Audio_Client.DOMINO_CLOSE));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             ShowStandUpPage();
         }
 
@@ -258,7 +258,7 @@ namespace PointGame
         private int GetMyOpid()
         {
             int opid = 0;
-            SC_CMD_ROOM_ENTER_body myRoomBody = LobbyManager.GetInstance().GetMyRoomInfo();
+            SC_CMD_ROOM_ENTER_body myRoomBody = LobbyManager.GetInstance().RoomEnterBody();
             if (myRoomBody != null)
             {
                 int len = myRoomBody.memberlist.Length;
@@ -302,11 +302,11 @@ namespace PointGame
         public void Set()
         {
             bool _hasSelfInRoom = false;
-            AccountBaseInfo _userInfo = LoginManager.GetInstance().GetLocalUser();
+            AccountBaseInfo _userInfo = LoginManager.GetInstance().GetAccountBaseInfo();
             if (_userInfo != null)
             {
                 string _userID = _userInfo.id;
-                SC_CMD_ROOM_ENTER_body myRoomBody = LobbyManager.GetInstance().GetMyRoomInfo();
+                SC_CMD_ROOM_ENTER_body myRoomBody = LobbyManager.GetInstance().RoomEnterBody();
                 if (myRoomBody != null)
                 {
                     int len = myRoomBody.memberlist.Length;
@@ -325,13 +325,13 @@ namespace PointGame
             {
                 mStandOprUpImage.gameObject.SetActive(true);
                 mStandOprDownImage.gameObject.SetActive(false);
-                mStandOprText.text = LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_STAND_UP);
+                mStandOprText.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_STAND_UP);
             }
             else
             {
                 mStandOprUpImage.gameObject.SetActive(false);
                 mStandOprDownImage.gameObject.SetActive(true);
-                mStandOprText.text = LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_SIT_DOWN);
+                mStandOprText.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SIT_DOWN);
             }
             // A case-insensitive "v" suffix on the object name picks a vertical slide on Y. Any
             // other name slides on X. For example "BackPageV" slides vertically and "BackPage"
@@ -355,8 +355,8 @@ namespace PointGame
         {
             // Registered once in Start and removed in OnDestroy. Calling Start again through
             // RegisterEvents adds a second registration.
-            GlobalEventNotify.GetInstance().RegisterEvent((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKROOM, OnDelegateShowMyBackRoom);
-            GlobalEventNotify.GetInstance().RegisterEvent((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKLOBBY, OnDelegateShowMyBackLobby);
+            GlobalEventNotify.GetInstance().Subscribe((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKROOM, OnDelegateShowMyBackRoom);
+            GlobalEventNotify.GetInstance().Subscribe((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKLOBBY, OnDelegateShowMyBackLobby);
         }
         void RegisterEvents()
         {
@@ -382,7 +382,7 @@ namespace PointGame
 
         void OnRulesClosePrssed()
         {
-            SoundManager.GetInstance().PlayPropClickAudio(LocManager.GetInstance().GetAudioByKey(Audio_Client.DOMINO_CLOSE));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             // The rules panel is found as the "Root" sibling of the close button's parent. It
             // slides to local X -777, and the combine page is shown again only after that slide
             // ends.
@@ -405,7 +405,7 @@ namespace PointGame
 
         void GameRuleButtonClick()
         {
-            SoundManager.GetInstance().PlayPropClickAudio(LocManager.GetInstance().GetAudioByKey(Audio_Client.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Opening the rules hides the combine page. Closing the rules makes it visible again.
             UGUIHelper.SetInvisible(RenteZo<UGUIHelper>.GetInstance().GetCombineImage2Page());
         }
@@ -416,20 +416,20 @@ namespace PointGame
 
         void OnRulesComfrimClick()
         {
-            SoundManager.GetInstance().PlayPropClickAudio(LocManager.GetInstance().GetAudioByKey(Audio_Client.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             bool _hasSelfInRoom = false;
             bool _isRoomFull = false;
             string _roomIDDelegate = string.Empty;
-            AccountBaseInfo _userInfo = LoginManager.GetInstance().GetLocalUser();
+            AccountBaseInfo _userInfo = LoginManager.GetInstance().GetAccountBaseInfo();
             if (_userInfo != null)
             {
                 string _userID = _userInfo.id;
-                SC_CMD_ROOM_ENTER_body myRoomBody = LobbyManager.GetInstance().GetMyRoomInfo();
+                SC_CMD_ROOM_ENTER_body myRoomBody = LobbyManager.GetInstance().RoomEnterBody();
                 if (myRoomBody != null)
                 {
                     _roomIDDelegate = myRoomBody.roomid;
                     int len = myRoomBody.memberlist.Length;
-                    if (len == LobbyManager.GetInstance().GetMyRoomInfo().roomInfo.maxmember)  //人数已满
+                    if (len == LobbyManager.GetInstance().RoomEnterBody().roomInfo.maxmember)  //人数已满
                     {
                         _isRoomFull = true;
                     }
@@ -461,21 +461,21 @@ namespace PointGame
                         UITipsPage page = _object.GetComponent<UITipsPage>();
                         if (page != null)
                         {
-                             string _tipsText =  LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
+                             string _tipsText =  LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
                             page.SetTips(_tipsText, 1f);
                         }
                     }
                 }
                 else
                 {
-                    var room = LobbyManager.GetInstance().GetMyRoomInfo();
-                    var mainOptions = JsonUtility.FromJson<FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate);
-                    if (LoginManager.GetInstance().GetLocalUser().coin < mainOptions.minGold)
+                    var room = LobbyManager.GetInstance().RoomEnterBody();
+                    var mainOptions = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate);
+                    if (LoginManager.GetInstance().GetAccountBaseInfo().coin < mainOptions.minGold)
                     {
-                        RootForPointGame.GetInstance().ShowAlertTips(LocManager.GetInstance().GetTextValue(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                        RootForPointGame.GetInstance().ShowAlertTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                         return;
                     }
-                    var localCoinCnt = LoginManager.GetInstance().GetLocalUser().coin;
+                    var localCoinCnt = LoginManager.GetInstance().GetAccountBaseInfo().coin;
                     ShowStandUpPage();
 
                     GameObject obj = NrTSingletonFactory<UISystem>.GetInstance().OpenUI(UIDefine.UITakeCoinPage);
@@ -494,7 +494,7 @@ namespace PointGame
 
         void OnCloseMessageButtonClick(int iButtonIndex, object objButtonParam)
         {
-            SoundManager.GetInstance().PlayPropClickAudio(LocManager.GetInstance().GetAudioByKey(Audio_Client.DOMINO_CLOSE));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             ShowStandUpPage();
         }
 
@@ -503,7 +503,7 @@ namespace PointGame
             // The quick-play order is reset to -1 before the request is sent. The request uses the
             // current room's type, so room info must exist here or this throws.
             LobbyManager.GetInstance().SetTgaAccountQuickPlayRoomOrder(-1);
-            LobbyManager.GetInstance().DoTgaClientQuickPlayRoom("5", LobbyManager.GetInstance().GetMyRoomInfo().roomInfo.roomtype, -1, -1);
+            LobbyManager.GetInstance().RequestAutoSitDown("5", LobbyManager.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
         }
         void QuickPlayRoom()
         {
@@ -513,7 +513,7 @@ namespace PointGame
         void OnBackLobbyEvent()
         {
             Debug.LogError("BackLobbyEvent");
-            SoundManager.GetInstance().PlayPropClickAudio(LocManager.GetInstance().GetAudioByKey(Audio_Client.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Same order as the room variant, but with the default scene and an empty client
             // parameter.
             GameManager.GetInstance().EnterScene(FunctionID.enFunc_Default);
@@ -536,7 +536,7 @@ namespace PointGame
         }
         void OnDelegateShowMyBackRoom(int handler, object param)
         {
-            SoundManager.GetInstance().PlayPropClickAudio(LocManager.GetInstance().GetAudioByKey(Audio_Client.DOMINO_CLOSE));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             ShowStandUpPage();
         }
         void ShowStandUpPage()
@@ -583,7 +583,7 @@ namespace PointGame
 
         void Clo()//隐藏界面的关闭方法
         {
-            SoundManager.GetInstance().PlayPropClickAudio(LocManager.GetInstance().GetAudioByKey(Audio_Client.DOMINO_CLOSE));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             ShowStandUpPage();
         }
 

@@ -191,15 +191,15 @@ namespace PointGame
 
         private void OnClickClosePage()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             this.UpdateRootImageOutScreenPosition();
         }
 
         public void OnShortMessageClick(GameObject targetButton, string text)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             UGUIHelper.pan(RenteZo<UGUIHelper>.GetInstance().paf());
-            RenteZo<LobbyManager>.GetInstance().bpr(true, text);
+            RenteZo<LobbyManager>.GetInstance().SendChatMessage(true, text);
         }
 
         /// <summary>
@@ -208,21 +208,21 @@ namespace PointGame
         /// </summary>
         public void OnEmotionButtonClick(GameObject targetButton, string emotionId)
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             UGUIHelper.pan(RenteZo<UGUIHelper>.GetInstance().paf());
-            RenteZo<LobbyManager>.GetInstance().bpr(true, emotionId);
+            RenteZo<LobbyManager>.GetInstance().SendChatMessage(true, emotionId);
         }
 
         public void OnMessageClick(GameObject targetButton, string text)
         {
             UGUIHelper.pan(RenteZo<UGUIHelper>.GetInstance().paf());
-            RenteZo<LobbyManager>.GetInstance().bpr(false, text);
+            RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, text);
         }
 
         public void OnEmotionClick(GameObject targetButton, string emotionId)
         {
             UGUIHelper.pan(RenteZo<UGUIHelper>.GetInstance().paf());
-            RenteZo<LobbyManager>.GetInstance().bpr(false, emotionId);
+            RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, emotionId);
         }
 
         /// <summary>
@@ -267,7 +267,7 @@ namespace PointGame
         {
             // When this check fails, the chat tab is hidden and the page shows only the game-move
             // log, whatever showChat says.
-            if (!RenteZo<LoginManager>.GetInstance().bwy())
+            if (!RenteZo<LoginManager>.GetInstance().GetShowChat_game5())
             {
                 showChat = false;
                 this.mTapBarChat.gameObject.SetActive(false);
@@ -299,7 +299,7 @@ namespace PointGame
             this.UpdateGameMoveMsg(false);
             // Items are added on every call and never cleared, so calling this again duplicates
             // them.
-            List<FenbeNex.ChatEmojItem> list = RenteZo<LobbyManager>.GetInstance().bko("4");
+            List<FenbeNex.ChatEmojItem> list = RenteZo<LobbyManager>.GetInstance().GetEmojisByGame("4");
             for (int i = 0; i < list.Count; i++)
             {
                 GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mEmotionPrefabObj);
@@ -318,7 +318,7 @@ namespace PointGame
                     }
                 }
             }
-            List<FenbeNex.ChatCommonItem> list2 = RenteZo<LobbyManager>.GetInstance().bkm("4");
+            List<FenbeNex.ChatCommonItem> list2 = RenteZo<LobbyManager>.GetInstance().GetChatCommonItemsByGame("4");
             for (int j = 0; j < list2.Count; j++)
             {
                 GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.mShorMsgPrefabObj);

@@ -27,7 +27,7 @@ namespace PointGame
 
             // mLocID is cast straight to LocKey, so the ids in the chat data must match LocKey
             // values.
-            string _tempChat = LocManager.GetInstance().GetLocalizedString((LocKey)mChatCommonItem.mLocID);
+            string _tempChat = LocManager.GetInstance().GetText((LocKey)mChatCommonItem.mLocID);
 
             mItemText.text = _tempChat;
         }
@@ -58,7 +58,7 @@ namespace PointGame
         {
             mChatCommonItem = item;
 
-            string _tempChat = LocManager.GetInstance().GetLocalizedString((LocKey)mChatCommonItem.mLocID);
+            string _tempChat = LocManager.GetInstance().GetText((LocKey)mChatCommonItem.mLocID);
 
             mItemText.text = _tempChat;
         }

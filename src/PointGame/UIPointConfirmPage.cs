@@ -118,25 +118,25 @@ namespace PointGame
         //按钮事件从这里开始
         void OnFoldButton()
         {
-            SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             LobbyManager.GetInstance().SendBet(1, 0);
             this.HidePointPage();
         }
         void OnCheckButton()
         {
-            SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             LobbyManager.GetInstance().SendBet(2, 0);
             this.HidePointPage();
         }
         void OnCallButton()
         {
-            SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             LobbyManager.GetInstance().SendBet(4, mCallValue);
             this.HidePointPage();
         }
         void OnConfirmButton()
         {
-            SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             int pointType = 0;
             // The action code depends on the server flag: 5 when bShowBet is set, otherwise 8.
             // Fold, check and call use the fixed codes 1, 2 and 4.
@@ -158,35 +158,35 @@ namespace PointGame
         }
         void OnAllInButton()
         {
-            SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             ShowSlidbarValue(mMaxRaiseValue);
         }
         void OnThreePotButton()
         {
-            SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // The chip sound plays only if the pot multiple differs from the current amount. The
             // target may still be clamped afterwards.
             if (mConfirmValue != mNoticeBet.iPot * 3)
             {
-                SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_DRAGE_CHIPS));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             ShowSlidbarValue(mNoticeBet.iPot * 3);
         }
         void OnFivePotButton()
         {
-            SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 5)
             {
-                SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_DRAGE_CHIPS));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             ShowSlidbarValue(mNoticeBet.iPot * 5);
         }
         void OnOnePotButton()
         {
-            SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot)
             {
-                SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_DRAGE_CHIPS));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             ShowSlidbarValue(mNoticeBet.iPot);
         }
@@ -206,14 +206,14 @@ namespace PointGame
             //最大押注值
             if (data.iAllInMost >= data.iMyJetton)
             {
-                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_BTN);
-                this.mSliderTitle.ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_TITLE);
+                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ChangeLocType(LocKey.KEY_GAME5_SLIDER_ALLIN_BTN);
+                this.mSliderTitle.ChangeLocType(LocKey.KEY_GAME5_SLIDER_ALLIN_TITLE);
                 mMaxRaiseValue = (long)data.iMyJetton;
             }
             else
             {
-                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
-                this.mSliderTitle.ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX);
+                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ChangeLocType(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
+                this.mSliderTitle.ChangeLocType(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX);
                 mMaxRaiseValue = (long)data.iAllInMost;
             }
 
@@ -281,14 +281,14 @@ namespace PointGame
             //最大押注值
             if(data.iAllInMost >= data.iMyJetton)
             {
-                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_BTN);
-                this.mSliderTitle.ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_TITLE);
+                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ChangeLocType(LocKey.KEY_GAME5_SLIDER_ALLIN_BTN);
+                this.mSliderTitle.ChangeLocType(LocKey.KEY_GAME5_SLIDER_ALLIN_TITLE);
                 mMaxRaiseValue = (long)data.iMyJetton;
             }
             else
             {
-                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
-                this.mSliderTitle.ResetLocKey(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX);
+                this.mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ChangeLocType(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
+                this.mSliderTitle.ChangeLocType(LocKey.KEY_GAME5_SLIDER_ALLIN_MAX);
                 mMaxRaiseValue = (long)data.iAllInMost;
             }
 
@@ -337,11 +337,11 @@ namespace PointGame
 
         void HandleAddEvent()
         {
-            SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             Debug.LogError("HandleAddEvent");
             if (mConfirmValue < mMaxRaiseValue)
             {
-                SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_DRAGE_CHIPS));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             // Adds one big-blind step. ShowSlidbarValue clamps the result, so the sound can play
             // while the amount does not move.
@@ -352,10 +352,10 @@ namespace PointGame
 
         void HandleSubEvent()
         {
-            SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             if (mConfirmValue > mLessRaiseValue)
             {
-                SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_DRAGE_CHIPS));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             this.mConfirmValue -= this.mSmallBlind * 2;
             ShowSlidbarValue(mConfirmValue);
@@ -572,7 +572,7 @@ namespace PointGame
             // at the same step.
             if (mConfirmValue != betValue)
             {
-                SoundManager.GetInstance().PlayUiEffectInLobby(LocManager.GetInstance().GetLocEffectType(LocalSave.EffectType.DOMINO_DRAGE_CHIPS));
+                SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue = betValue;
             SetAllInEffectByValue(betValue);

@@ -108,8 +108,8 @@ namespace PointGame
             mRightRoot.SetActive(false);
             // Removing before adding keeps a page that is refreshed several times from collecting
             // duplicate handlers, assuming DelObserver matches delegates by target and method.
-            GlobalEventNotify.GetInstance().DelObserver((int)NotifyTypes.MessageType.GET_GAME_HISTORY, new OnReceiveServerData(OnDefaultHistory));
-            GlobalEventNotify.GetInstance().AddObserver((int)NotifyTypes.MessageType.GET_GAME_HISTORY, OnDefaultHistory);
+            GlobalEventNotify.GetInstance().Unsubscribe((int)NotifyTypes.MessageType.GET_GAME_HISTORY, new OnReceiveServerData(OnDefaultHistory));
+            GlobalEventNotify.GetInstance().Subscribe((int)NotifyTypes.MessageType.GET_GAME_HISTORY, OnDefaultHistory);
 
             MaskWindow.UnlockUI(MaskWindow.UIMASK_DEALY);
 
@@ -133,19 +133,19 @@ namespace PointGame
             switch (roomType)
             {
                 case E_ROOMTYPE.enRoomType_Smallest:
-                    key = LocManager.GetInstance().getLocalValue(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                    key = LocManager.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                     break;
                 case E_ROOMTYPE.enRoomType_Small:
-                    key = LocManager.GetInstance().getLocalValue(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+                    key = LocManager.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                     break;
                 case E_ROOMTYPE.enRoomType_Medium:
-                    key = LocManager.GetInstance().getLocalValue(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+                    key = LocManager.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                     break;
                 case E_ROOMTYPE.enRoomType_Large:
-                    key = LocManager.GetInstance().getLocalValue(LocKey.KEY_ROOMLIST_TAP_LARGE);
+                    key = LocManager.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                     break;
                 case E_ROOMTYPE.enRoomType_VIP:
-                    key = LocManager.GetInstance().getLocalValue(LocKey.KEY_ROOMLIST_TAP_VIP);
+                    key = LocManager.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                     break;
             }
             return key;
@@ -175,7 +175,7 @@ namespace PointGame
             int selfChair = gameHistory.selfChair;
 
             //表ID
-            mUniqueIdText.text = LocManager.GetInstance().getLocalValue(LocKey.KEY_GAME5_HISTORY_ROOMID_PRE) + gameHistory.uniqueId;
+            mUniqueIdText.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_HISTORY_ROOMID_PRE) + gameHistory.uniqueId;
 
             mTableType.text = GetRoomTypeKey((E_ROOMTYPE)gameHistory.roomType)+" "+ gameHistory.roomId;
 
@@ -237,7 +237,7 @@ namespace PointGame
         private void OnClickClose()
         {
             Debug.Log("关闭历史");
-            SoundManager.GetInstance().playEffect(LocManager.GetInstance().GetAudioValue(BOY_VOICE.DOMINO_CLOSE));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             UGUIHelper.CloseUI(ConstDefine.UIPointHistoryPage);
         }
 
@@ -274,7 +274,7 @@ namespace PointGame
 
         private void ClickItem(GameObject sender)
         {
-            SoundManager.GetInstance().playEffect(LocManager.GetInstance().GetAudioValue(BOY_VOICE.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Each item GameObject must be named by its array position as a plain integer,
             // otherwise int.Parse throws or the wrong row is selected.
             int index = int.Parse(sender.name);
@@ -374,7 +374,7 @@ namespace PointGame
             mRightRoot = null;
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().DelObserver((int)NotifyTypes.MessageType.GET_GAME_HISTORY, new OnReceiveServerData(OnDefaultHistory));
+                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyTypes.MessageType.GET_GAME_HISTORY, new OnReceiveServerData(OnDefaultHistory));
             }
             mHistoryPageItemArray = null;
             mGame5PlayerArray = null;

@@ -420,7 +420,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
                 // The balance is compared against twice the current bet, and both branches enable
                 // the button.
-                if (LoginManager.Instance.GetLocalPlayer().coin < RootForPointGame.GetInstance().GetCurrentBet() * 2)
+                if (LoginManager.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().GetCurrentBet() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -444,21 +444,21 @@ namespace PointGame
         /// </summary>
         void OnClickSitdownBegin()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body cmdBody = LobbyManager.Instance.GetRoomCmd();
+            ClientProto.SC_CMD_ROOM_ENTER_body cmdBody = LobbyManager.GetInstance().GetRoomCmd();
             // Room limits come from a JSON string inside the room-enter command. They are parsed
             // again on every click.
             DominoProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(cmdBody.roomInfo.fixRoomPrivate);
 
             //金币不足
-            if (LoginManager.Instance.GetLocalPlayer().coin < roomInfo.minGold)
+            if (LoginManager.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
             {
-                RootForPointGame.GetInstance().ShowToast(LocManager.Instance.GetString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowToast(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
             UnityEngine.Debug.Log("坐下:" + mChairID);
-            SoundManager.Instance.PlayMusicEffect(LocManager.Instance.GetMusicClip((ESoundCfgKey.DOMINO_CLICK)));
-            long LocalPlayerCoin = LoginManager.Instance.GetLocalPlayer().coin;
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            long LocalPlayerCoin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
             GameObject pPageObj = UIWindowManager.GetUI(UIWindowManager.GetIndexTakeCoinPage(), false);
             if (pPageObj != null)
             {
@@ -727,7 +727,7 @@ namespace PointGame
 
         void OnClickInviteFriend()
         {
-            SoundManager.Instance.PlayMusicEffect(LocManager.Instance.GetMusicClip((ESoundCfgKey.DOMINO_CLICK)));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             UnityEngine.Debug.Log("邀请好友");
         }
 

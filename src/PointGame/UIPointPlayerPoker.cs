@@ -1374,7 +1374,7 @@ namespace PointGame
 
         void OnClickHead()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySFXSounds(RenteZo<LocManager>.GetInstance().GetSFXName(ResourceName.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             if (MainNet.GetTablesName().Equals(RenteZo<UGUIHelper>.GetInstance().GetTopCanvas().name))
             {
                 GameObject tables = MainNet.GetTablesGO();
@@ -1521,7 +1521,7 @@ namespace PointGame
         /// </summary>
         IEnumerator PaizhuoziRoutine(bool flyToOpen, int card = 0)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySFXSounds(RenteZo<LocManager>.GetInstance().GetSFXName(ResourceName.DOMINO_THROW_CARD));
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_THROW_CARD));
             if (mPsRootGo != null)
             {
                 mPsRootGo.SetActive(false);

@@ -48,12 +48,12 @@ namespace PointGame
             }
             // The total-chips row appears only for the logged-in player, because only that
             // player's coin balance is known here.
-            if (member.id == LoginManager.GetInstance().mPlayer.id)
+            if (member.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
             {
                 mChipsAll.transform.parent.gameObject.SetActive(true);
                 // The shown total is the coin balance minus the chips already in the room, e.g.
                 // coin 5000 and jetton 1200 show 3800.
-                mChipsAll.text = StringHelper.GetScoreWanStr(LoginManager.GetInstance().mPlayer.coin - member.jetton);
+                mChipsAll.text = StringHelper.GetScoreWanStr(LoginManager.GetInstance().GetAccountBaseInfo().coin - member.jetton);
                 OnReSizeTransform(mChipsAll);
             }
             else
@@ -99,7 +99,7 @@ namespace PointGame
 
         private void OnCloseButtonClick()
         {
-            SoundManager.GetInstance().PlayClip(LocManager.GetInstance().GetAudioClip(ResourcePath.DOMINO_CLOSE));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 
             Hide();
         }

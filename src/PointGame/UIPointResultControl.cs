@@ -47,11 +47,9 @@ namespace PointGame
             }
 
             if (isBigWin)
-                RenteZo<SoundManager>.GetInstance()
-                    .PlayCust(RenteZo<LocManager>.GetInstance().GetLocalized(LocKey.DOMINO_BIG_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BIG_WIN));
             else
-                RenteZo<SoundManager>.GetInstance()
-                    .PlayCust(RenteZo<LocManager>.GetInstance().GetLocalized(LocKey.DOMINO_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_WIN));
         }
 
         /// <summary>

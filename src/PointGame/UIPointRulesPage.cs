@@ -64,7 +64,7 @@ namespace PointGame
 		{
 			// Every navigation and close click plays the same click sound before the page state
 			// changes.
-			SoundManager.GetInstance().PlayOnceAudioEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+			SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			SetPagesActive(true, false, false, false);
 			// The linked panel is optional; when it is assigned, every page change here also
 			// switches its visible page.
@@ -76,7 +76,7 @@ namespace PointGame
 
 		private void _OnGoToPage2BtnClicked()
 		{
-			SoundManager.GetInstance().PlayOnceAudioEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+			SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			SetPagesActive(false, true, false, false);
 			if (mAnotherRulePageForVertical != null)
 			{
@@ -86,7 +86,7 @@ namespace PointGame
 
 		private void _OnGoToPage2Clicked()
 		{
-			SoundManager.GetInstance().PlayOnceAudioEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+			SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			SetPagesActive(false, true, false, false);
 			if (mAnotherRulePageForVertical != null)
 			{
@@ -96,7 +96,7 @@ namespace PointGame
 
 		private void _OnGoToPage3Clicked()
 		{
-			SoundManager.GetInstance().PlayOnceAudioEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+			SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			SetPagesActive(false, false, true, false);
 			if (mAnotherRulePageForVertical != null)
 			{
@@ -106,7 +106,7 @@ namespace PointGame
 
 		private void _OnGoToPage4Clicked()
 		{
-			SoundManager.GetInstance().PlayOnceAudioEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+			SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			SetPagesActive(false, false, false, true);
 			if (mAnotherRulePageForVertical != null)
 			{
@@ -116,7 +116,7 @@ namespace PointGame
 
 		private void _OnCloseBtnClicked()
 		{
-			SoundManager.GetInstance().PlayOnceAudioEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+			SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			// Close destroys the currently active view held by UGUIHelper, not necessarily this
 			// panel's own GameObject.
 			UGUIHelper.DestroyUI(UGUIHelper.GetInstance().mCurActView);
@@ -124,7 +124,7 @@ namespace PointGame
 
 		private void _OnGoToPage3BtnClicked()
 		{
-			SoundManager.GetInstance().PlayOnceAudioEffect(LocManager.GetInstance().GetAudioClip(AudioEnum.DOMINO_CLICK));
+			SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			SetPagesActive(false, false, true, false);
 			if (mAnotherRulePageForVertical != null)
 			{

@@ -15,7 +15,7 @@ namespace PointGame
 
 		private void OnCloseButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().playSE(RenteZo<LocManager>.GetInstance().getSoundName(bp.DOMINO_CLOSE), false);
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 			// Slides the page up to y 368 after 0.1 s, and then closes the active page.
 			TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(this.mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f, false), 0.1f), Ease.OutQuad).OnComplete(delegate()
 			{
@@ -50,11 +50,11 @@ namespace PointGame
 
 		private void OnNewTableButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().playSE(RenteZo<LocManager>.GetInstance().getSoundName(bp.DOMINO_CLOSE), false);
+			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 			TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(this.mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f, false), 0.1f), Ease.OutQuad).OnComplete(delegate()
 			{
 				RenteZo<LobbyManager>.GetInstance().autoMach = -1;
-				RenteZo<LobbyManager>.GetInstance().gameRequestmatch("5", RenteZo<LobbyManager>.GetInstance().roomReferenceData.roomInfo.roomtype, -1, -1);
+				RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown("5", RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
 				UGUIHelper.closeUIPage(RenteZo<UGUIHelper>.GetInstance().getActivePage());
 			});
 		}

@@ -83,7 +83,7 @@ namespace PointGame
 
         private void OnClick(GameObject go, PointerEventData eventDataass)
         {
-            SoundManager.GetInstance().PlaySFX(LocManager.GetInstance().GetSound(SoundPath.DOMINO_CLICK));
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
             UIPointUserBarItem item = go.GetComponent<UIPointUserBarItem>();
             if (item != null)

@@ -11,7 +11,7 @@ namespace SICBOProto
     {
         public int periode;
 
-        public ll roomType;
+        public RoomType roomType;
 
         public int[] ball;
     }

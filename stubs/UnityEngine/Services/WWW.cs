@@ -44,6 +44,8 @@ namespace UnityEngine
 
         public string error => m_Done ? m_Error : null;
 
+        public byte[] bytes => m_Done ? m_Bytes : new byte[0];
+
         public string text => m_Done ? System.Text.Encoding.UTF8.GetString(m_Bytes) : "";
 
         public Texture2D texture => m_Texture ?? (m_Texture = new Texture2D());

@@ -115,7 +115,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
             // The typed stake is cleared after being handed to the animation, so the next entry
             // starts empty.
             curBet = string.Empty;
-            lastAmountAni.GetComponent<LastAmountManager>().SetAmountAni(lastAmount.ToString().Length, inputAmount, (int)lastAmount);
+            lastAmountAni.GetComponent<LastAmountManager>().CountDown(lastAmount.ToString().Length, inputAmount, (int)lastAmount);
         }
     }
     /// <summary>
@@ -146,7 +146,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
             else { num = num + 1; }
         }
 
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().SetNum(currentNum, num);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(currentNum, num);
     }
 
     /// <summary>
@@ -154,7 +154,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// </summary>
     public override void HideMask()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().ResetAni();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
 
 	/// <summary>
@@ -163,7 +163,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
 	public override void ResetInput()
 	{
 		Debug.Log("退出按钮状态");
-		UIGame40Root.GetInstance().ChangeToSlip();
+		UIGame40Root.GetInstance().hjp();
         ClearState();
     }
 
@@ -248,15 +248,15 @@ public class AddToSlip2D3D4DGame : GameIDManager
 	{
 		// Stopping any blink first keeps two blink loops from running on different buttons.
 		StopCoroutine("LoopFlash");
-		UIGame40Root.GetInstance().ResetNumState();
-		UIGame40Root.GetInstance().ResetBetState();
+		UIGame40Root.GetInstance().hjo();
+		UIGame40Root.GetInstance().hjx();
 		if (bets.Count > 0)
 		{
-			UIGame40Root.GetInstance().ShowLastAmount(true);
+			UIGame40Root.GetInstance().hjz(true);
 		}
 		else
 		{
-			UIGame40Root.GetInstance().ShowLastAmount(false);
+			UIGame40Root.GetInstance().hjz(false);
 		}
 
 		g.Find("ImageBg").gameObject.SetActive(true);
@@ -322,9 +322,9 @@ public class AddToSlip2D3D4DGame : GameIDManager
             // removal.
             for (int i = 0; i < bets.Count; i++)
             {
-                objSlip[i].GetComponent<GameSlipItem>().Show(bets[i], 1);
+                objSlip[i].GetComponent<GameSlipItem>().Init(bets[i], 1);
             }
-            UIGame40Root.GetInstance().SetSlipNum(allJetton,bets);
+            UIGame40Root.GetInstance().hla(allJetton,bets);
         }
         else
         {
@@ -377,8 +377,8 @@ public class AddToSlip2D3D4DGame : GameIDManager
 
         curBtn = null;
 		index = -1;
-        UIGame40Root.GetInstance().ShowLastAmount(false);
-        UIGame40Root.GetInstance().ShowNextButton(false);
+        UIGame40Root.GetInstance().hjz(false);
+        UIGame40Root.GetInstance().hjy(false);
     }
 
 	/// <summary>
@@ -390,7 +390,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
         string name = "N/A";
         betNum = string.Empty;
 		numType = 0;
-        UIGame40Root.GetInstance().SpecalState(true);
+        UIGame40Root.GetInstance().hjs(true);
         // Positions 0..3 are the four digits left to right; only contiguous patterns are valid:
         // all four (4D), last three (3D), last two (2D rear), middle two (2D middle), first two
         // (2D front).
@@ -430,7 +430,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
             {
                 // Any other gap pattern is invalid and falls through with name "N/A", which sets
                 // numType to -1.
-                UIGame40Root.GetInstance().SpecalState(false);
+                UIGame40Root.GetInstance().hjs(false);
             }
            
         }
@@ -469,12 +469,12 @@ public class AddToSlip2D3D4DGame : GameIDManager
 		// Odds are shown only when both a valid number type and a stake exist.
 		if (numType > 0 && str != string.Empty)
 		{
-            roomOdds ods = UIGame40Root.GetInstance().GetRoomOdds(numType, UIGame40Root.GetInstance().speace4D);
+            roomOdds ods = UIGame40Root.GetInstance().hku(numType, UIGame40Root.GetInstance().speace4D);
 
             odds[0].WriteNumbers(ods.odds);
             odds[1].WriteNumbers(ods.odds_1);
             odds[2].WriteNumbers(ods.odds_2);
-            double rate = UIGame40Root.GetInstance().GetSpecialRate(numType, betStr);
+            double rate = UIGame40Root.GetInstance().hkt(numType, betStr);
             // A special rate for this number overrides the first odds value; it is scaled by
             // 10000, so 1.5 is written as 15000.
             if (rate != 0)
@@ -530,13 +530,13 @@ public class AddToSlip2D3D4DGame : GameIDManager
                     disc.text = discT.disc_2d / 100 + "%";
                     break;
 			}
-			UIGame40Root.GetInstance().ShowNextButton(true);
+			UIGame40Root.GetInstance().hjy(true);
 		}
 		else
 		{
 
 			SwitchSymbolPanel(false);
-			UIGame40Root.GetInstance().ShowNextButton(false);
+			UIGame40Root.GetInstance().hjy(false);
 
 		}
 
@@ -548,7 +548,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// </summary>
     public override void StopLastAmountAni()
     {
-        lastAmountAni.GetComponent<LastAmountManager>().LastAmountAni();
+        lastAmountAni.GetComponent<LastAmountManager>().StartGameAni();
     }
 
     // Update is called once per frame
@@ -568,10 +568,10 @@ public class AddToSlip2D3D4DGame : GameIDManager
         payBet.onClick.AddListener(() => SelectBet(payBet.transform));
         for (int i = 0; i < objSlip.Length; i++)
         {
-            objSlip[i].GetComponent<GameSlipItem>().SetPosition(i);
+            objSlip[i].GetComponent<GameSlipItem>().SetUpPosId(i);
             // The delete handler is added on every enable and removed in OnDisable, so it stays
             // single per slip item.
-            objSlip[i].GetComponent<GameSlipItem>().onDelete += OnDelete;
+            objSlip[i].GetComponent<GameSlipItem>().ClearItem += OnDelete;
         }
         //添加退出按钮状态
         mask.onClick.AddListener(ResetInput);
@@ -587,7 +587,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
         payBet.onClick.RemoveAllListeners();
         for (int i = 0; i < objSlip.Length; i++)
         {
-            objSlip[i].GetComponent<GameSlipItem>().onDelete -= OnDelete;
+            objSlip[i].GetComponent<GameSlipItem>().ClearItem -= OnDelete;
         }
         mask.onClick.RemoveListener(ResetInput);
     }
@@ -641,7 +641,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
                     {
                         //禁止下注
                         string tips = betNum + " is block";
-                        UIGame40Root.GetInstance().ShowTipsPanel(tips);
+                        UIGame40Root.GetInstance().hko(tips);
                         return;
                     }
                 }
@@ -661,18 +661,18 @@ public class AddToSlip2D3D4DGame : GameIDManager
                 if (long.Parse(curBet) * multiple < minCoin||long.Parse(curBet) * multiple> maxCoin)
                 {                
                     string tips = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
-                    UIGame40Root.GetInstance().ShowTipsPanel(tips);
+                    UIGame40Root.GetInstance().hko(tips);
                     return;
                 }
-                bets.Add(UIGame40Root.GetInstance().SetDataGame(roomDatas, betNum, curBet, numType,0));
+                bets.Add(UIGame40Root.GetInstance().hkx(roomDatas, betNum, curBet, numType,0));
                 // A separate object from the one stored in bets is built for display.
-                objSlip[i].GetComponent<GameSlipItem>().Show(UIGame40Root.GetInstance().SetDataGame(roomDatas, betNum, curBet, numType,0), UIGame40Root.GetInstance().speace4D);
+                objSlip[i].GetComponent<GameSlipItem>().Init(UIGame40Root.GetInstance().hkx(roomDatas, betNum, curBet, numType,0), UIGame40Root.GetInstance().speace4D);
                 break;
             }
         }
-		UIGame40Root.GetInstance().ChangeToSlip();
+		UIGame40Root.GetInstance().hjp();
 		ResetBetState();
-        UIGame40Root.GetInstance().SetSlipNum(allJetton, bets);
+        UIGame40Root.GetInstance().hla(allJetton, bets);
 
     }
 

@@ -114,7 +114,7 @@ public class AddToSlipBebas2DGame : GameIDManager
 
     public override void HideMask()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().gridUp();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
     void OnDisable()
     {
@@ -125,7 +125,7 @@ public class AddToSlipBebas2DGame : GameIDManager
         payBet.onClick.RemoveAllListeners();
         for (int i = 0; i < objSlip.Length; i++)
         {
-            objSlip[i].GetComponent<GameSlipItem>().removeChipsItem(MyDestoryOnClick);
+            objSlip[i].GetComponent<GameSlipItem>().ClearItem -= MyDestoryOnClick;
         }
         mask.onClick.RemoveListener(ResetInput);
     }
@@ -171,16 +171,16 @@ public class AddToSlipBebas2DGame : GameIDManager
     void ChangeButton(Transform trans)
     {
         base.StopCoroutine("LoopFlash");
-        UIGame40Root.GetInstance().ResetClickChips();
-        UIGame40Root.GetInstance().IsShow();
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
         // The all-bets control is shown only while the slip holds entries.
         if (bets.Count > 0)
         {
-            UIGame40Root.GetInstance().AllJettonActive(true);
+            UIGame40Root.GetInstance().hjz(true);
         }
         else
         {
-            UIGame40Root.GetInstance().AllJettonActive(false);
+            UIGame40Root.GetInstance().hjz(false);
         }
 
         trans.Find("ImageBg").gameObject.SetActive(true);
@@ -244,27 +244,27 @@ public class AddToSlipBebas2DGame : GameIDManager
         // Otherwise the odds and discount labels are hidden.
         if (numType > 0 && bet != string.Empty)
         {
-            LotteryProto.roomOdds odds2D = UIGame40Root.GetInstance().FindOdds(numType, 5);
-            LotteryProto.roomOdds odds3D = UIGame40Root.GetInstance().FindOdds(302, 5);
-            LotteryProto.roomOdds odds4D = UIGame40Root.GetInstance().FindOdds(303, 5);
+            LotteryProto.roomOdds odds2D = UIGame40Root.GetInstance().hku(numType, 5);
+            LotteryProto.roomOdds odds3D = UIGame40Root.GetInstance().hku(302, 5);
+            LotteryProto.roomOdds odds4D = UIGame40Root.GetInstance().hku(303, 5);
             // Server odds are integers scaled by 10000. For example, 955000 displays as "2D
             // 95.5x".
             odds[0].text = "2D " + (float)odds2D.odds / 10000 + "x";
             odds[1].text = "3D " + (float)odds3D.odds / 10000 + "x";
             odds[2].text = "4D " + (float)odds4D.odds / 10000 + "x";
-            double disCoin = UIGame40Root.GetInstance().CalculateDisCoin(numType, num);
+            double disCoin = UIGame40Root.GetInstance().hkt(numType, num);
             if (disCoin != 0)
                 WriteAllCoinData.WritedibetOdds(odds[0], (int)(disCoin * 10000));
             ActiveDisc(true);
             // disc_normal is divided as an integer by 100, so the shown percent is truncated. For
             // example, 1250 shows "12%".
             disc.text = discT.disc_normal / 100 + "%";
-            UIGame40Root.GetInstance().SetOpenNumber(true);
+            UIGame40Root.GetInstance().hjy(true);
         }
         else
         {
             ActiveDisc(false);
-            UIGame40Root.GetInstance().SetOpenNumber(false);
+            UIGame40Root.GetInstance().hjy(false);
         }
     }
 
@@ -272,23 +272,23 @@ public class AddToSlipBebas2DGame : GameIDManager
     {
         if (numType > 0 && bet != string.Empty)
         {
-            LotteryProto.roomOdds odds2D = UIGame40Root.GetInstance().FindOdds(numType, 5);
-            LotteryProto.roomOdds odds3D = UIGame40Root.GetInstance().FindOdds(302, 5);
-            LotteryProto.roomOdds odds4D = UIGame40Root.GetInstance().FindOdds(303, 5);
+            LotteryProto.roomOdds odds2D = UIGame40Root.GetInstance().hku(numType, 5);
+            LotteryProto.roomOdds odds3D = UIGame40Root.GetInstance().hku(302, 5);
+            LotteryProto.roomOdds odds4D = UIGame40Root.GetInstance().hku(303, 5);
             odds[0].text = "2D " + (float)odds2D.odds / 10000 + "x";
             odds[1].text = "3D " + (float)odds3D.odds / 10000 + "x";
             odds[2].text = "4D " + (float)odds4D.odds / 10000 + "x";
-            double coin = UIGame40Root.GetInstance().CalculateDisCoin(numType, num);
+            double coin = UIGame40Root.GetInstance().hkt(numType, num);
             if (coin != 0)
                 WriteAllCoinData.WritedibetOdds(odds[0], (int)(coin * 10000));
             ActiveDisc(true);
             disc.text = discT.disc_normal / 100 + "%";
-            UIGame40Root.GetInstance().SetOpenNumber(true);
+            UIGame40Root.GetInstance().hjy(true);
         }
         else
         {
             ActiveDisc(false);
-            UIGame40Root.GetInstance().SetOpenNumber(false);
+            UIGame40Root.GetInstance().hjy(false);
         }
     }
 
@@ -317,7 +317,7 @@ public class AddToSlipBebas2DGame : GameIDManager
                 }
             }
             curBet = string.Empty;
-            lastAmountAni.GetComponent<LastAmountManager>().SetAnimation(temp.ToString().Length, num, (int)temp);
+            lastAmountAni.GetComponent<LastAmountManager>().CountDown(temp.ToString().Length, num, (int)temp);
         }
     }
 
@@ -338,7 +338,7 @@ public class AddToSlipBebas2DGame : GameIDManager
                     num = int.Parse(curBet.Remove(0, curBet.Length - length));
             }
             curBet = string.Empty;
-            lastAmountAni.GetComponent<LastAmountManager>().SetAnimation(lastAmount.ToString().Length, num, (int)lastAmount);
+            lastAmountAni.GetComponent<LastAmountManager>().CountDown(lastAmount.ToString().Length, num, (int)lastAmount);
         }
     }
 
@@ -393,7 +393,7 @@ public class AddToSlipBebas2DGame : GameIDManager
 
     public override void StopLastAmountAni()
     {
-        lastAmountAni.GetComponent<LastAmountManager>().SetDefault();
+        lastAmountAni.GetComponent<LastAmountManager>().StartGameAni();
     }
 
     void OnEnable()
@@ -414,8 +414,8 @@ public class AddToSlipBebas2DGame : GameIDManager
         {
             // Each row is told its own position so its delete callback reports the index that
             // MyDestoryOnClick removes from bets.
-            objSlip[i].GetComponent<GameSlipItem>().ActiveDes(i);
-            objSlip[i].GetComponent<GameSlipItem>().setChipsItem(MyDestoryOnClick);
+            objSlip[i].GetComponent<GameSlipItem>().SetUpPosId(i);
+            objSlip[i].GetComponent<GameSlipItem>().ClearItem += MyDestoryOnClick;
         }
         mask.onClick.AddListener(ResetInput);
     }
@@ -447,13 +447,13 @@ public class AddToSlipBebas2DGame : GameIDManager
         allJetton.SetActive(false);
         curBtn = null;
         index = -1;
-        UIGame40Root.GetInstance().AllJettonActive(false);
-        UIGame40Root.GetInstance().SetOpenNumber(false);
+        UIGame40Root.GetInstance().hjz(false);
+        UIGame40Root.GetInstance().hjy(false);
     }
 
     public void MyRemoveChip()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().gridUp();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
 
     public override void InitGameDate(LotteryProto.oneRoom roomData)
@@ -492,7 +492,7 @@ public class AddToSlipBebas2DGame : GameIDManager
 
     public void MyCloseSlipListener()
     {
-        lastAmountAni.GetComponent<LastAmountManager>().SetDefault();
+        lastAmountAni.GetComponent<LastAmountManager>().StartGameAni();
     }
 
     public void ChipNumSetting(int num)
@@ -536,22 +536,22 @@ public class AddToSlipBebas2DGame : GameIDManager
     public override void ResetInput()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.GetInstance().ClosePayCheck();
+        UIGame40Root.GetInstance().hjp();
         DestroyChip1();
     }
 
     void ChangeButton1(Transform trans)
     {
         base.StopCoroutine("LoopFlash");
-        UIGame40Root.GetInstance().ResetClickChips();
-        UIGame40Root.GetInstance().IsShow();
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
         if (bets.Count > 0)
         {
-            UIGame40Root.GetInstance().AllJettonActive(true);
+            UIGame40Root.GetInstance().hjz(true);
         }
         else
         {
-            UIGame40Root.GetInstance().AllJettonActive(false);
+            UIGame40Root.GetInstance().hjz(false);
         }
 
         trans.Find("ImageBg").gameObject.SetActive(true);
@@ -583,7 +583,7 @@ public class AddToSlipBebas2DGame : GameIDManager
         payBet.onClick.RemoveAllListeners();
         for (int i = 0; i < objSlip.Length; i++)
         {
-            objSlip[i].GetComponent<GameSlipItem>().removeChipsItem(MyDestoryOnClick);
+            objSlip[i].GetComponent<GameSlipItem>().ClearItem -= MyDestoryOnClick;
         }
         mask.onClick.RemoveListener(ResetInput);
     }
@@ -603,9 +603,9 @@ public class AddToSlipBebas2DGame : GameIDManager
             }
             for (int i = 0; i < bets.Count; i++)
             {
-                objSlip[i].GetComponent<GameSlipItem>().getChipsNum(bets[i], 5);
+                objSlip[i].GetComponent<GameSlipItem>().Init(bets[i], 5);
             }
-            UIGame40Root.GetInstance().IsActiveAllData(allJetton, bets);
+            UIGame40Root.GetInstance().hla(allJetton, bets);
         }
         else
             allJetton.SetActive(false);
@@ -622,9 +622,9 @@ public class AddToSlipBebas2DGame : GameIDManager
             }
             for (int i = 0; i < bets.Count; i++)
             {
-                objSlip[i].GetComponent<GameSlipItem>().getChipsNum(bets[i], 5);
+                objSlip[i].GetComponent<GameSlipItem>().Init(bets[i], 5);
             }
-            UIGame40Root.GetInstance().IsActiveAllData(allJetton, bets);
+            UIGame40Root.GetInstance().hla(allJetton, bets);
         }
         else
             allJetton.SetActive(false);
@@ -698,8 +698,8 @@ public class AddToSlipBebas2DGame : GameIDManager
         allJetton.SetActive(false);
         curBtn = null;
         index = -1;
-        UIGame40Root.GetInstance().AllJettonActive(false);
-        UIGame40Root.GetInstance().SetOpenNumber(false);
+        UIGame40Root.GetInstance().hjz(false);
+        UIGame40Root.GetInstance().hjy(false);
     }
 
     void Init()
@@ -715,8 +715,8 @@ public class AddToSlipBebas2DGame : GameIDManager
         payBet.onClick.AddListener(MyChangeButton);
         for (int i = 0; i < objSlip.Length; i++)
         {
-            objSlip[i].GetComponent<GameSlipItem>().ActiveDes(i);
-            objSlip[i].GetComponent<GameSlipItem>().setChipsItem(MyDestoryOnClick);
+            objSlip[i].GetComponent<GameSlipItem>().SetUpPosId(i);
+            objSlip[i].GetComponent<GameSlipItem>().ClearItem += MyDestoryOnClick;
         }
         mask.onClick.AddListener(ResetInput);
     }
@@ -754,7 +754,7 @@ public class AddToSlipBebas2DGame : GameIDManager
             else
                 a++;
         }
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().gridChange(num, a);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(num, a);
     }
 
     public void SetButtonState(int target)
@@ -769,7 +769,7 @@ public class AddToSlipBebas2DGame : GameIDManager
             else
                 target++;
         }
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().gridChange(current, target);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(current, target);
     }
 
     void MyChange()
@@ -825,21 +825,21 @@ public class AddToSlipBebas2DGame : GameIDManager
                 if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * (long)multiple > maxCoin)
                 {
                     string msg = string.Format("The bet Number must be >= {0} and <= {1}", minCoin, maxCoin);
-                    UIGame40Root.GetInstance().MiniScreenPrompt(msg);
+                    UIGame40Root.GetInstance().hko(msg);
                     return;
                 }
 
                 // GetOneBetData is called twice, so the slip row shows a separate object from the
                 // one stored in bets, built from the same inputs.
-                bets.Add(UIGame40Root.GetInstance().GetOneBetData(roomDatas, betNum, curBet, numType, 0));
+                bets.Add(UIGame40Root.GetInstance().hkx(roomDatas, betNum, curBet, numType, 0));
 
-                objSlip[i].GetComponent<GameSlipItem>().getChipsNum(UIGame40Root.GetInstance().GetOneBetData(roomDatas, betNum, curBet, numType, 0), 5);
+                objSlip[i].GetComponent<GameSlipItem>().Init(UIGame40Root.GetInstance().hkx(roomDatas, betNum, curBet, numType, 0), 5);
                 break;
             }
         }
-        UIGame40Root.GetInstance().ClosePayCheck();
+        UIGame40Root.GetInstance().hjp();
         Init1();
-        UIGame40Root.GetInstance().IsActiveAllData(allJetton, bets);
+        UIGame40Root.GetInstance().hla(allJetton, bets);
     }
 
     public void SendChip()
@@ -854,17 +854,17 @@ public class AddToSlipBebas2DGame : GameIDManager
                 if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
                 {
                     string msg = string.Format("The bet Number must be >= {0} and <= {1}", minCoin, maxCoin);
-                    UIGame40Root.GetInstance().MiniScreenPrompt(msg);
+                    UIGame40Root.GetInstance().hko(msg);
                     return;
                 }
-                bets.Add(UIGame40Root.GetInstance().GetOneBetData(roomDatas, betNum, curBet, numType, 0));
-                objSlip[i].GetComponent<GameSlipItem>().getChipsNum(UIGame40Root.GetInstance().GetOneBetData(roomDatas, betNum, curBet, numType, 0), 5);
+                bets.Add(UIGame40Root.GetInstance().hkx(roomDatas, betNum, curBet, numType, 0));
+                objSlip[i].GetComponent<GameSlipItem>().Init(UIGame40Root.GetInstance().hkx(roomDatas, betNum, curBet, numType, 0), 5);
                 break;
             }
         }
-        UIGame40Root.GetInstance().ClosePayCheck();
+        UIGame40Root.GetInstance().hjp();
         Init1();
-        UIGame40Root.GetInstance().IsActiveAllData(allJetton, bets);
+        UIGame40Root.GetInstance().hla(allJetton, bets);
     }
 
     void DestroyChip1()
@@ -896,7 +896,7 @@ public class AddToSlipBebas2DGame : GameIDManager
     public void MyCancel()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.GetInstance().ClosePayCheck();
+        UIGame40Root.GetInstance().hjp();
         DestroyChip1();
     }
 

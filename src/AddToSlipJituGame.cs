@@ -61,7 +61,7 @@ public class AddToSlipJituGame : GameIDManager
             }
         }
         curBtn.transform.Find("GameObject").
-        GetComponent<CalendarAni>().hd3_slide(_i,_index);
+        GetComponent<CalendarAni>().StartCalendar(_i,_index);
     }
     void bindBtnItem(Transform _trf)
     {
@@ -84,16 +84,16 @@ public class AddToSlipJituGame : GameIDManager
     void CoinBlur(Transform _trf)
     {
         StopCoroutine("LoopFlash");
-        UIGame40Root.GetInstance().cancelGetOddsDisData();
-        UIGame40Root.GetInstance().cancelGetTotaltBetCoins();
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
 
         if (bets.Count > 0)
         {
-            UIGame40Root.GetInstance().UpdateKeypadStata(true);
+            UIGame40Root.GetInstance().hjz(true);
         }
         else
         {
-            UIGame40Root.GetInstance().UpdateKeypadStata(false);
+            UIGame40Root.GetInstance().hjz(false);
         }
 
         _trf.Find("ImageBg").gameObject.SetActive(true);
@@ -141,12 +141,12 @@ public class AddToSlipJituGame : GameIDManager
 
     public override void HideMask()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().stopSlide();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
 
     public void finishKeypadSlide()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().stopSlide();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
 
     void refreshUIPanelRightShowOddsDiscription(string _numbList, string _numBet)
@@ -154,12 +154,12 @@ public class AddToSlipJituGame : GameIDManager
         // Odds and discount are shown only when a position is chosen and a stake has been typed.
         if (numType > 0 && _numBet != string.Empty)
         {
-            LotteryProto.roomOdds _oddItem = UIGame40Root.GetInstance().getOddDisDataByNumType(numType, 3);
+            LotteryProto.roomOdds _oddItem = UIGame40Root.GetInstance().hku(numType, 3);
             // The default odds for this type are written first and replaced only when a
             // number-specific value is nonzero; that value is scaled by 10000 for writeCoinNoSign,
             // so 9.5 becomes 95000.
             WriteAllCoinData.WritedibetOdds(odds[0], _oddItem.odds);
-            double _odds = UIGame40Root.GetInstance().getNumTypeByNum(numType, _numbList);
+            double _odds = UIGame40Root.GetInstance().hkt(numType, _numbList);
             if (_odds != 0)
             {
                 WriteAllCoinData.WritedibetOdds(odds[0], (int)(_odds * 10000));
@@ -170,12 +170,12 @@ public class AddToSlipJituGame : GameIDManager
             // disc_normal is kept in hundredths of a percent and divided with integer division, so
             // 1250 shows as 12%.
             disc.text = discT.disc_normal / 100 + "%";
-            UIGame40Root.GetInstance().UpdateSetMaxWinVAlue(true);
+            UIGame40Root.GetInstance().hjy(true);
         }
         else
         {
             updateEveryCoinData(false);
-            UIGame40Root.GetInstance().UpdateSetMaxWinVAlue(false);
+            UIGame40Root.GetInstance().hjy(false);
         }
     }
 
@@ -192,22 +192,22 @@ public class AddToSlipJituGame : GameIDManager
                 if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
                 {
                     string _str = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
-                    UIGame40Root.GetInstance().getTips(_str);
+                    UIGame40Root.GetInstance().hko(_str);
                     return;
                 }
                 // Only the first hidden slip slot is filled; if every slot is already visible the
                 // loop adds nothing, yet the keypad still closes and the input is reset below.
-                bets.Add(UIGame40Root.GetInstance().getOnebetData(roomDatas, betNum, curBet, numType, 0));
-                objSlip[i].GetComponent<GameSlipItem>().onWriteUIData(UIGame40Root.GetInstance().getOnebetData(roomDatas, betNum, curBet, numType, 0), 3);
+                bets.Add(UIGame40Root.GetInstance().hkx(roomDatas, betNum, curBet, numType, 0));
+                objSlip[i].GetComponent<GameSlipItem>().Init(UIGame40Root.GetInstance().hkx(roomDatas, betNum, curBet, numType, 0), 3);
                 break;
             }
         }
-        UIGame40Root.GetInstance().closeKeypadPanel();
+        UIGame40Root.GetInstance().hjp();
         // initState clears curBet, betNum and numType, so the total is written after the slip list
         // has taken the new bet.
         initState();
 
-        UIGame40Root.GetInstance().wirteAllBetCoin(allJetton, bets);
+        UIGame40Root.GetInstance().hla(allJetton, bets);
     }
 
     private void OnEnable()
@@ -223,8 +223,8 @@ public class AddToSlipJituGame : GameIDManager
         for (int num = 0; num < objSlip.Length; num++)
         {
             // Each slip item is given its slot number so a delete sends back the index into bets.
-            objSlip[num].GetComponent<GameSlipItem>().registerGetSlipitemToReSet(num);
-            objSlip[num].GetComponent<GameSlipItem>().WipeOneItemListen(_reomoveSlipItem);
+            objSlip[num].GetComponent<GameSlipItem>().SetUpPosId(num);
+            objSlip[num].GetComponent<GameSlipItem>().ClearItem += _reomoveSlipItem;
         }
         // Listeners added here are removed in OnDisable, so enabling twice does not stack
         // handlers.
@@ -264,7 +264,7 @@ public class AddToSlipJituGame : GameIDManager
             }
             curBet = string.Empty;
             // The cast to int assumes the last bet divided by the multiple fits in an int.
-            lastAmountAni.GetComponent<LastAmountManager>().playAni(_int.ToString().Length, _lastCoin, (int)_int);
+            lastAmountAni.GetComponent<LastAmountManager>().CountDown(_int.ToString().Length, _lastCoin, (int)_int);
         }
     }
 
@@ -410,7 +410,7 @@ public class AddToSlipJituGame : GameIDManager
         payBet.onClick.RemoveAllListeners();
         for (int num = 0; num < objSlip.Length; num++)
         {
-            objSlip[num].GetComponent<GameSlipItem>().removewipeOneItemListen(_reomoveSlipItem);
+            objSlip[num].GetComponent<GameSlipItem>().ClearItem -= _reomoveSlipItem;
         }
         mask.onClick.RemoveListener(ResetInput);
     }
@@ -419,7 +419,7 @@ public class AddToSlipJituGame : GameIDManager
         string _all = "N/A";
         betNum = string.Empty;
         numType = 0;
-        UIGame40Root.GetInstance().UpdateShowTotalBetCoins(true);
+        UIGame40Root.GetInstance().hjs(true);
         // The type comes from the first filled position only; positions map to types 101 to 104 in
         // order, and since only one position can be filled, betNum is then that single digit.
         if (numBet[0] != -1)
@@ -504,9 +504,9 @@ public class AddToSlipJituGame : GameIDManager
             }
             for (int j = 0; j < bets.Count; j++)
             {
-                objSlip[j].GetComponent<GameSlipItem>().onWriteUIData(bets[j], 3);
+                objSlip[j].GetComponent<GameSlipItem>().Init(bets[j], 3);
             }
-            UIGame40Root.GetInstance().wirteAllBetCoin(allJetton, bets);
+            UIGame40Root.GetInstance().hla(allJetton, bets);
         }
         else
         {
@@ -516,7 +516,7 @@ public class AddToSlipJituGame : GameIDManager
 
     public override void StopLastAmountAni()
     {
-        lastAmountAni.GetComponent<LastAmountManager>().hideLine();
+        lastAmountAni.GetComponent<LastAmountManager>().StartGameAni();
     }
 
     /**
@@ -561,7 +561,7 @@ public class AddToSlipJituGame : GameIDManager
                 }
             }
             curBet = string.Empty;
-            lastAmountAni.GetComponent<LastAmountManager>().playAni(_int.ToString().Length, _lastCoin, (int)_int);
+            lastAmountAni.GetComponent<LastAmountManager>().CountDown(_int.ToString().Length, _lastCoin, (int)_int);
         }
     }
 
@@ -582,7 +582,7 @@ public class AddToSlipJituGame : GameIDManager
     public override void ResetInput()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.GetInstance().closeKeypadPanel();
+        UIGame40Root.GetInstance().hjp();
         UnMaskItem();
     }
 
@@ -618,18 +618,18 @@ public class AddToSlipJituGame : GameIDManager
                 if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
                 {
                     string _str = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
-                    UIGame40Root.GetInstance().getTips(_str);
+                    UIGame40Root.GetInstance().hko(_str);
                     return;
                 }
-                bets.Add(UIGame40Root.GetInstance().getOnebetData(roomDatas, betNum, curBet, numType, 0));
-                objSlip[i].GetComponent<GameSlipItem>().onWriteUIData(UIGame40Root.GetInstance().getOnebetData(roomDatas, betNum, curBet, numType, 0), 3);
+                bets.Add(UIGame40Root.GetInstance().hkx(roomDatas, betNum, curBet, numType, 0));
+                objSlip[i].GetComponent<GameSlipItem>().Init(UIGame40Root.GetInstance().hkx(roomDatas, betNum, curBet, numType, 0), 3);
                 break;
             }
         }
-        UIGame40Root.GetInstance().closeKeypadPanel();
+        UIGame40Root.GetInstance().hjp();
         initState();
 
-        UIGame40Root.GetInstance().wirteAllBetCoin(allJetton, bets);
+        UIGame40Root.GetInstance().hla(allJetton, bets);
     }
     /**
      *  清除数据
@@ -667,8 +667,8 @@ public class AddToSlipJituGame : GameIDManager
         allJetton.SetActive(false);
         curBtn = null;
         index = -1;
-        UIGame40Root.GetInstance().UpdateKeypadStata(false);
-        UIGame40Root.GetInstance().UpdateSetMaxWinVAlue(false);
+        UIGame40Root.GetInstance().hjz(false);
+        UIGame40Root.GetInstance().hjy(false);
 
         // Only odds[0] is used by this screen; the other two odds fields stay hidden.
         odds[1].gameObject.SetActive(false);
@@ -776,13 +776,13 @@ public class AddToSlipJituGame : GameIDManager
     public void exitButtonState()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.GetInstance().closeKeypadPanel();
+        UIGame40Root.GetInstance().hjp();
         UnMaskItem();
     }
 
     public void hideLastAmountLine()
     {
-        lastAmountAni.GetComponent<LastAmountManager>().hideLine();
+        lastAmountAni.GetComponent<LastAmountManager>().StartGameAni();
     }
 
     public void slideKeypadNum(int pressIndex)
@@ -808,7 +808,7 @@ public class AddToSlipJituGame : GameIDManager
             }
         }
         curBtn.transform.Find("GameObject").
-        GetComponent<CalendarAni>().hd3_slide(_i, pressIndex);
+        GetComponent<CalendarAni>().StartCalendar(_i, pressIndex);
     }
 
     public override void SetCowboyBeginDataInit(int _num)

@@ -69,19 +69,19 @@ public class AddToSlipKombinasiGame : GameIDManager
                 if ((long.Parse(curBet) * multiple < minCoin) || (long.Parse(curBet) * multiple > maxCoin))
                 {
                     string hintText = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
-                    UIGame40Root.GetInstance().ShowHint(hintText);
+                    UIGame40Root.GetInstance().hko(hintText);
                     return;
                 }
                 // The bet is stored in bets and shown in the slip in the same order, so slip i
                 // always displays bets[i].
-                bets.Add(UIGame40Root.GetInstance().SetBetData(roomDatas, "0", curBet, numType, numType2));
-                objList[i].GetComponent<GameSlipItem>().OnState(UIGame40Root.GetInstance().SetBetData(roomDatas, "0", curBet, numType, numType2), 13);
+                bets.Add(UIGame40Root.GetInstance().hkx(roomDatas, "0", curBet, numType, numType2));
+                objList[i].GetComponent<GameSlipItem>().Init(UIGame40Root.GetInstance().hkx(roomDatas, "0", curBet, numType, numType2), 13);
                 break;
             }
         }
-        UIGame40Root.GetInstance().SetHintState();
+        UIGame40Root.GetInstance().hjp();
         Reset();
-        UIGame40Root.GetInstance().ShowJetton(allJetton, bets);
+        UIGame40Root.GetInstance().hla(allJetton, bets);
     }
     //OnEnable()
     private void OnEnable()
@@ -92,12 +92,12 @@ public class AddToSlipKombinasiGame : GameIDManager
             // A copy of i is captured so each listener reports its own dropdown index, not the
             // final loop value.
             int j = i;
-            typeObj[i].onValueChanged.AddListener((a) => { TypeNum(a,j); UIGame40Root.GetInstance().SetHintState(); }); 
+            typeObj[i].onValueChanged.AddListener((a) => { TypeNum(a,j); UIGame40Root.GetInstance().hjp(); }); 
         }
         for(int i = 0;i<objList.Length;i++)
         {
-            objList[i].GetComponent<GameSlipItem>().SetSlipNum(i);
-            objList[i].GetComponent<GameSlipItem>().SetSlpDelete(DeleteSlip);
+            objList[i].GetComponent<GameSlipItem>().SetUpPosId(i);
+            objList[i].GetComponent<GameSlipItem>().ClearItem += DeleteSlip;
         }
         mask.onClick.AddListener(ResetInput);
     }
@@ -114,7 +114,7 @@ public class AddToSlipKombinasiGame : GameIDManager
         mask.onClick.RemoveListener(ResetInput);
         for (int i = 0; i < objList.Length; i++)
         {
-            objList[i].GetComponent<GameSlipItem>().DeleteSlpDelete(DeleteSlip);
+            objList[i].GetComponent<GameSlipItem>().ClearItem -= DeleteSlip;
         }
     }
     private void ResetText( bool tpe)
@@ -157,8 +157,8 @@ public class AddToSlipKombinasiGame : GameIDManager
         payBet.transform.Find("TextS").gameObject.SetActive(false);
         curBtn = null;
         allJetton.SetActive(false);
-        UIGame40Root.GetInstance().OnSetButton(false);
-        UIGame40Root.GetInstance().HintSwitch(false);
+        UIGame40Root.GetInstance().hjz(false);
+        UIGame40Root.GetInstance().hjy(false);
     }
 
     //清空所有注单
@@ -176,7 +176,7 @@ public class AddToSlipKombinasiGame : GameIDManager
     public override void ResetInput()
     {
         UnityEngine.Debug.Log("退出按钮状态");
-        UIGame40Root.GetInstance().SetHintState();
+        UIGame40Root.GetInstance().hjp();
         RetButton();
     }
 
@@ -247,8 +247,8 @@ public class AddToSlipKombinasiGame : GameIDManager
     //设置按钮状态
     void ResetOnBtn(Transform a)
     {
-        UIGame40Root.GetInstance().ResetHint();
-        UIGame40Root.GetInstance().SetHintUsual();
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
         a.Find("ImageBg").gameObject.SetActive(true);
         a.Find("Texth").gameObject.SetActive(false);
         StopCoroutine("LoopFlash");
@@ -334,16 +334,16 @@ public class AddToSlipKombinasiGame : GameIDManager
         // pair and a non-empty stake.
         if ((numType > 0) && (numType2 > 0) && curBet != string.Empty)
         {
-            LotteryProto.roomOdds roomOdds = UIGame40Root.GetInstance().GetCurRoomOdds(numType, 13);
+            LotteryProto.roomOdds roomOdds = UIGame40Root.GetInstance().hku(numType, 13);
             WriteAllCoinData.WritedibetOdds(odds[0], roomOdds.odds);
             disc.text = discT.disc_normal / 100 + "%";
             SetType(true);
-            UIGame40Root.GetInstance().HintSwitch(true);
+            UIGame40Root.GetInstance().hjy(true);
         }
         else
         {
             SetType(false);
-            UIGame40Root.GetInstance().HintSwitch(false);
+            UIGame40Root.GetInstance().hjy(false);
         }
     }
 
@@ -453,13 +453,13 @@ public class AddToSlipKombinasiGame : GameIDManager
             }
             // The entry is cleared here; the animation fills the new amount.
             curBet = string.Empty;
-            lastAmountAni.GetComponent<LastAmountManager>().StartAni(bet.ToString().Length, betStart, (int)bet);
+            lastAmountAni.GetComponent<LastAmountManager>().CountDown(bet.ToString().Length, betStart, (int)bet);
         }
     }
     //取消上一注
     public override void StopLastAmountAni()
     {
-        lastAmountAni.GetComponent<LastAmountManager>().OffAni();
+        lastAmountAni.GetComponent<LastAmountManager>().StartGameAni();
     }
     //发送下注信息
     public override void SendMsgBuyOld()
@@ -483,9 +483,9 @@ public class AddToSlipKombinasiGame : GameIDManager
             }
             for (int i = 0; i < bets.Count; ++i)
             {
-                objList[i].GetComponent<GameSlipItem>().OnState(bets[i], 13);
+                objList[i].GetComponent<GameSlipItem>().Init(bets[i], 13);
             }
-            UIGame40Root.GetInstance().ShowJetton(allJetton, bets);
+            UIGame40Root.GetInstance().hla(allJetton, bets);
         }
         else
         {

@@ -64,8 +64,8 @@ public class AddToSlipNagaGame : GameIDManager
         // position in bets.
         for (int i = 0; i < objSlip.Length; i++)
         {
-            objSlip[i].GetComponent<GameSlipItem>().index = i;
-            objSlip[i].GetComponent<GameSlipItem>().deleteaction += DeleteSlip;
+            objSlip[i].GetComponent<GameSlipItem>().curItemId = i;
+            objSlip[i].GetComponent<GameSlipItem>().ClearItem += DeleteSlip;
         }
         mask.onClick.AddListener(ResetInput);
     }
@@ -80,7 +80,7 @@ public class AddToSlipNagaGame : GameIDManager
 
         for (int i = 0; i < objSlip.Length; i++)
         {
-            objSlip[i].GetComponent<GameSlipItem>().deleteaction -= DeleteSlip;
+            objSlip[i].GetComponent<GameSlipItem>().ClearItem -= DeleteSlip;
         }
         mask.onClick.RemoveListener(ResetInput);
     }
@@ -97,15 +97,15 @@ public class AddToSlipNagaGame : GameIDManager
         // LoopFlash is started by name, so it can only be stopped by name; stopping it before any
         // new start keeps one flash loop running at most.
         StopCoroutine("LoopFlash");
-        UIGame40Root.GetInstance().AwardInReset();
-        UIGame40Root.GetInstance().BjgjOff();
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
         if (bets.Count > 0)
         {
-            UIGame40Root.GetInstance().LastStatus(true);
+            UIGame40Root.GetInstance().hjz(true);
         }
         else
         {
-            UIGame40Root.GetInstance().LastStatus(false);
+            UIGame40Root.GetInstance().hjz(false);
         }
 
         obj.Find("ImageBg").gameObject.SetActive(true);
@@ -148,15 +148,15 @@ public class AddToSlipNagaGame : GameIDManager
     {
         UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         StopCoroutine("LoopFlash");
-        UIGame40Root.GetInstance().AwardInReset();
-        UIGame40Root.GetInstance().BjgjOff();
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
         if (bets.Count > 0)
         {
-            UIGame40Root.GetInstance().LastStatus(true);
+            UIGame40Root.GetInstance().hjz(true);
         }
         else
         {
-            UIGame40Root.GetInstance().LastStatus(false);
+            UIGame40Root.GetInstance().hjz(false);
         }
 
         obj.Find("ImageBg").gameObject.SetActive(true);
@@ -294,7 +294,7 @@ public class AddToSlipNagaGame : GameIDManager
                 index = index + 1;
             }
         }
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().RoundMoveInFromRight(num, index);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(num, index);
     }
 
     /// <summary>
@@ -338,7 +338,7 @@ public class AddToSlipNagaGame : GameIDManager
 
     public override void HideMask()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().RoundMoveInFromDefault();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
 
     private void SetBetNum()
@@ -382,12 +382,12 @@ public class AddToSlipNagaGame : GameIDManager
         // Odds and discount show only when a full number and a non-empty stake both exist.
         if (numType > 0 && value != string.Empty)
         {
-            var item = UIGame40Root.GetInstance().GetOneOdds(numType, 6);
-            var item2 = UIGame40Root.GetInstance().GetOneOdds(402, 6);
+            var item = UIGame40Root.GetInstance().hku(numType, 6);
+            var item2 = UIGame40Root.GetInstance().hku(402, 6);
             // Odds are stored scaled by 10000, so 9500000 shows as "950x".
             odds[0].text = "3D " + item.odds / 10000f + "x";
             odds[1].text = "4D " + item2.odds / 10000f + "x";
-            double odd = UIGame40Root.GetInstance().GetOdd(numType, type);
+            double odd = UIGame40Root.GetInstance().hkt(numType, type);
             if (odd != 0)
             {
                 WriteAllCoinData.WritedibetOdds(odds[0], (int)(odd * 10000));
@@ -396,12 +396,12 @@ public class AddToSlipNagaGame : GameIDManager
             // disc_normal is divided by 100 to give a percent; if it is an integer type the
             // division drops the fraction, e.g. 1250 shows as "12%".
             disc.text = discT.disc_normal / 100 + "%";
-            UIGame40Root.GetInstance().AwardInShow(true);
+            UIGame40Root.GetInstance().hjy(true);
         }
         else
         {
             SetTextStatus(false);
-            UIGame40Root.GetInstance().AwardInShow(false);
+            UIGame40Root.GetInstance().hjy(false);
         }
     }
 
@@ -433,7 +433,7 @@ public class AddToSlipNagaGame : GameIDManager
     #region lastAmount
     public override void StopLastAmountAni()
     {
-        lastAmountAni.GetComponent<LastAmountManager>().ParticlePlay();
+        lastAmountAni.GetComponent<LastAmountManager>().StartGameAni();
     }
 
     public override void SetAmountAni()
@@ -459,14 +459,14 @@ public class AddToSlipNagaGame : GameIDManager
                 }
             }
             curBet = string.Empty;
-            lastAmountAni.GetComponent<LastAmountManager>().SetNum(str.ToString().Length, num, (int)str);
+            lastAmountAni.GetComponent<LastAmountManager>().CountDown(str.ToString().Length, num, (int)str);
         }
     }
     #endregion
     public override void ResetInput()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.GetInstance().AwardInClose();
+        UIGame40Root.GetInstance().hjp();
         NameBjgj();
     }
 
@@ -507,19 +507,19 @@ public class AddToSlipNagaGame : GameIDManager
                 if (System.Int64.Parse(curBet) * multiple < minCoin || System.Int64.Parse(curBet) * multiple > maxCoin)
                 {
                     string str = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
-                    UIGame40Root.GetInstance().ToastString(str);
+                    UIGame40Root.GetInstance().hko(str);
                     return;
                 }
                 // GetOneBet is called twice, so the bets list and the slot each hold their own
                 // object built from the same inputs.
-                bets.Add(UIGame40Root.GetInstance().GetOneBet(roomDatas, betNum, curBet, numType, 0));
-                objSlip[i].GetComponent<GameSlipItem>().SetInfo(UIGame40Root.GetInstance().GetOneBet(roomDatas, betNum, curBet, numType, 0), 6);
+                bets.Add(UIGame40Root.GetInstance().hkx(roomDatas, betNum, curBet, numType, 0));
+                objSlip[i].GetComponent<GameSlipItem>().Init(UIGame40Root.GetInstance().hkx(roomDatas, betNum, curBet, numType, 0), 6);
                 break;
             }
         }
-        UIGame40Root.GetInstance().AwardInClose();
+        UIGame40Root.GetInstance().hjp();
         BtnStateReset();
-        UIGame40Root.GetInstance().AllBetSet(allJetton, bets);
+        UIGame40Root.GetInstance().hla(allJetton, bets);
     }
 
     public override void SendMsgBuyOld()
@@ -561,8 +561,8 @@ public class AddToSlipNagaGame : GameIDManager
         allJetton.SetActive(false);
         curBtn = null;
         index = -1;
-        UIGame40Root.GetInstance().LastStatus(false);
-        UIGame40Root.GetInstance().AwardInShow(false);
+        UIGame40Root.GetInstance().hjz(false);
+        UIGame40Root.GetInstance().hjy(false);
     }
 
     /// <summary>
@@ -583,9 +583,9 @@ public class AddToSlipNagaGame : GameIDManager
             // positions in step.
             for (int i = 0; i < bets.Count; i++)
             {
-                objSlip[i].GetComponent<GameSlipItem>().SetInfo(bets[i], 6);
+                objSlip[i].GetComponent<GameSlipItem>().Init(bets[i], 6);
             }
-            UIGame40Root.GetInstance().AllBetSet(allJetton, bets);
+            UIGame40Root.GetInstance().hla(allJetton, bets);
         }
         else
         {

@@ -86,8 +86,8 @@ public class AddToSlipShioGame : GameIDManager
         payBet.transform.Find("TextS").gameObject.SetActive(false);
         curBtn = null;
         allJetton.SetActive(false);
-        UIGame40Root.GetInstance().SetDanBetState(false);
-        UIGame40Root.GetInstance().SetPayState(false);
+        UIGame40Root.GetInstance().hjz(false);
+        UIGame40Root.GetInstance().hjy(false);
     }
 
     void Start()
@@ -106,7 +106,7 @@ public class AddToSlipShioGame : GameIDManager
         mask.onClick.RemoveListener(ResetInput);
         for (int i = 0; i < objSlip.Length; i++)
         {
-            objSlip[i].GetComponent<GameSlipItem>().RemoveListenerDelete(OnDeleteClick);
+            objSlip[i].GetComponent<GameSlipItem>().ClearItem -= OnDeleteClick;
             
         }
     }
@@ -132,8 +132,8 @@ public class AddToSlipShioGame : GameIDManager
         mask.onClick.AddListener(ResetInput);
         for (int i = 0; i < objSlip.Length; i++)
         {
-            objSlip[i].GetComponent<GameSlipItem>().SetTxt(i);
-            objSlip[i].GetComponent<GameSlipItem>().SetCallBack(OnDeleteClick);
+            objSlip[i].GetComponent<GameSlipItem>().SetUpPosId(i);
+            objSlip[i].GetComponent<GameSlipItem>().ClearItem += OnDeleteClick;
         }
     }
 
@@ -143,7 +143,7 @@ public class AddToSlipShioGame : GameIDManager
         // sign and an amount are needed to show odds and allow paying.
         if (numType > 0 && a != string.Empty)
         {
-            LotteryProto.roomOdds od = UIGame40Root.GetInstance().GetOddsByType(numType, 7);
+            LotteryProto.roomOdds od = UIGame40Root.GetInstance().hku(numType, 7);
             WriteAllCoinData.WritedibetOdds(odds[0], od.odds);
             // disc_normal is divided by 100 before display; for an integer field that division
             // drops any fraction.
@@ -151,12 +151,12 @@ public class AddToSlipShioGame : GameIDManager
             txtType.text = type.captionText.text;
 
             SetOddsAndDisc(true);
-            UIGame40Root.GetInstance().SetPayState(true);
+            UIGame40Root.GetInstance().hjy(true);
         }
         else
         {
             SetOddsAndDisc(false);
-            UIGame40Root.GetInstance().SetPayState(false);
+            UIGame40Root.GetInstance().hjy(false);
         }
     }
 
@@ -166,15 +166,15 @@ public class AddToSlipShioGame : GameIDManager
     private void SetPayOnClick()
     {
         UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
-        UIGame40Root.GetInstance().PayStatus();
-        UIGame40Root.GetInstance().LastAmountAniIsStop();
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
         if (bets.Count > 0)
         {
-            UIGame40Root.GetInstance().SetDanBetState(true);
+            UIGame40Root.GetInstance().hjz(true);
         }
         else
         {
-            UIGame40Root.GetInstance().SetDanBetState(false);
+            UIGame40Root.GetInstance().hjz(false);
         }
 
         curBtn = payBet.gameObject;
@@ -227,7 +227,7 @@ public class AddToSlipShioGame : GameIDManager
             // curNum was.
             curBet = string.Empty;
 
-            lastAmountAni.GetComponent<LastAmountManager>().InitNum(lastAni.ToString().Length, curNum, (int)lastAni);
+            lastAmountAni.GetComponent<LastAmountManager>().CountDown(lastAni.ToString().Length, curNum, (int)lastAni);
 
 
         }
@@ -238,7 +238,7 @@ public class AddToSlipShioGame : GameIDManager
     /// </summary>
     public override void StopLastAmountAni()
     {
-        lastAmountAni.GetComponent<LastAmountManager>().StopAni();
+        lastAmountAni.GetComponent<LastAmountManager>().StartGameAni();
     }
 
     /// <summary>
@@ -259,21 +259,21 @@ public class AddToSlipShioGame : GameIDManager
                 if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
                 {
                     string tips = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
-                    UIGame40Root.GetInstance().ShowTips(tips);
+                    UIGame40Root.GetInstance().hko(tips);
                     return;
                 }
 
                 // The bet list and the slip row each get their own CreateBet result from the same
                 // arguments.
-                bets.Add(UIGame40Root.GetInstance().CreateBet(roomDatas, "0", curBet, numType, 0));
-                objSlip[i].GetComponent<GameSlipItem>().SetSlipValue(UIGame40Root.GetInstance().CreateBet(roomDatas, "0", curBet, numType, 0), 7);
+                bets.Add(UIGame40Root.GetInstance().hkx(roomDatas, "0", curBet, numType, 0));
+                objSlip[i].GetComponent<GameSlipItem>().Init(UIGame40Root.GetInstance().hkx(roomDatas, "0", curBet, numType, 0), 7);
                 break;
             }
         }
 
-        UIGame40Root.GetInstance().InitNoBetData();
+        UIGame40Root.GetInstance().hjp();
         InitBetData();
-        UIGame40Root.GetInstance().JettonAllGo(allJetton, bets);
+        UIGame40Root.GetInstance().hla(allJetton, bets);
     }
 
     /// <summary>
@@ -369,10 +369,10 @@ public class AddToSlipShioGame : GameIDManager
 
             for (int i = 0; i < bets.Count; i++)
             {
-                objSlip[i].GetComponent<GameSlipItem>().SetSlipValue(bets[i], 7);
+                objSlip[i].GetComponent<GameSlipItem>().Init(bets[i], 7);
             }
 
-            UIGame40Root.GetInstance().JettonAllGo(allJetton, bets);
+            UIGame40Root.GetInstance().hla(allJetton, bets);
         }
         else
         {
@@ -413,7 +413,7 @@ public class AddToSlipShioGame : GameIDManager
 
             }
 
-            UIGame40Root.GetInstance().InitNoBetData();
+            UIGame40Root.GetInstance().hjp();
         }
     }
 
@@ -421,7 +421,7 @@ public class AddToSlipShioGame : GameIDManager
     public override void ResetInput()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.GetInstance().InitNoBetData();
+        UIGame40Root.GetInstance().hjp();
         SetActive();
     }
 

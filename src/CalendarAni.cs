@@ -103,7 +103,7 @@ public class CalendarAni : MonoBehaviour
         calendarAni.Stop();
         state = aniState.stop;
         this.gameObject.SetActive(false);
-        UIGame40Root.GetInstance().SetTargetValue(myTarget);
+        UIGame40Root.GetInstance().hjq(myTarget);
     }
 
     void Update()
@@ -127,7 +127,7 @@ public class CalendarAni : MonoBehaviour
         // mask are restored instead of playing another frame.
         if (curValue == targetValue)
         {
-            UIGame40Root.GetInstance().SwitchStart();
+            UIGame40Root.GetInstance().hjx();
             iamgeUp.gameObject.SetActive(true);
 
             imageMid.gameObject.SetActive(false);
@@ -177,6 +177,6 @@ public class CalendarAni : MonoBehaviour
         calendarAni.Stop();
         state = aniState.stop;
         this.gameObject.SetActive(false);
-        UIGame40Root.GetInstance().SetTargetValue(myTarget);
+        UIGame40Root.GetInstance().hjq(myTarget);
     }
 }

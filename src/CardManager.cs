@@ -757,7 +757,7 @@ public class CardManager : MonoBehaviour
 			{
 				if (CardDataManager.GetInstance().showmyCardCound() > 0)
 				{
-					CardDataManager.GetInstance().GetHint(NC_CardType.single, arrayT, type, false);
+					CardDataManager.GetInstance().PromptCard(NC_CardType.single, arrayT, type, false);
 				}
 			}
 			else
@@ -789,7 +789,7 @@ public class CardManager : MonoBehaviour
 		}
 		else if (CardDataManager.GetInstance().showmyCardCound() > 0)
 		{
-			CardDataManager.GetInstance().GetHint(NC_CardType.single, arrayT, type, false);
+			CardDataManager.GetInstance().PromptCard(NC_CardType.single, arrayT, type, false);
 		}
 		PlayJudgment();
 		UpAllBtnAreNotInteractable();
@@ -1728,7 +1728,7 @@ public class CardManager : MonoBehaviour
 		// only through the breaks.
 		while (t < 9)
 		{
-			CardDataManager.GetInstance().GetHint(copyType, arrayT, type, isClickHint);
+			CardDataManager.GetInstance().PromptCard(copyType, arrayT, type, isClickHint);
 			if (CardDataManager.GetInstance().isClickBth && (int)copyType >= 4 && (int)copyType <= 8)
 			{
 				// Moves on to the next stronger five-card type. isClickBth is cleared so the next
@@ -1757,7 +1757,7 @@ public class CardManager : MonoBehaviour
 		// breaks.
 		while (t < 9)
 		{
-			CardDataManager.GetInstance().GetHint(copyType, arrayT, type, isClickHint);
+			CardDataManager.GetInstance().PromptCard(copyType, arrayT, type, isClickHint);
 			if (CardDataManager.GetInstance().isClickBth && (int)copyType >= 4 && (int)copyType <= 8)
 			{
 				copyType = (NC_CardType)((int)copyType + 1);
@@ -2008,28 +2008,28 @@ public class CardManager : MonoBehaviour
 		switch (objLbtn.name)
 		{
 		case "SFlush":
-			CardDataManager.GetInstance().GetHint(NC_CardType.SFlush, typeNum, NC_CardType.zero, false);
+			CardDataManager.GetInstance().PromptCard(NC_CardType.SFlush, typeNum, NC_CardType.zero, false);
 			// Color takes 0 to 1 components, so 255 ends up as full white at full alpha.
 			objButton[4].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[4].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "4kind":
-			CardDataManager.GetInstance().GetHint(NC_CardType.fourKind, typeNum, NC_CardType.zero, false);
+			CardDataManager.GetInstance().PromptCard(NC_CardType.fourKind, typeNum, NC_CardType.zero, false);
 			objButton[3].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[3].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "FullHouse":
-			CardDataManager.GetInstance().GetHint(NC_CardType.fullHouse, typeNum, NC_CardType.zero, false);
+			CardDataManager.GetInstance().PromptCard(NC_CardType.fullHouse, typeNum, NC_CardType.zero, false);
 			objButton[2].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[2].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "Flush":
-			CardDataManager.GetInstance().GetHint(NC_CardType.flush, typeNum, NC_CardType.zero, false);
+			CardDataManager.GetInstance().PromptCard(NC_CardType.flush, typeNum, NC_CardType.zero, false);
 			objButton[1].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[1].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "Straight":
-			CardDataManager.GetInstance().GetHint(NC_CardType.straight, typeNum, NC_CardType.zero, false);
+			CardDataManager.GetInstance().PromptCard(NC_CardType.straight, typeNum, NC_CardType.zero, false);
 			objButton[0].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[0].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
@@ -2074,27 +2074,27 @@ public class CardManager : MonoBehaviour
 		switch (a.name)
 		{
 		case "SFlush":
-			CardDataManager.GetInstance().GetHint(NC_CardType.SFlush, typeNum, NC_CardType.zero, false);
+			CardDataManager.GetInstance().PromptCard(NC_CardType.SFlush, typeNum, NC_CardType.zero, false);
 			objButton[4].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[4].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "4kind":
-			CardDataManager.GetInstance().GetHint(NC_CardType.fourKind, typeNum, NC_CardType.zero, false);
+			CardDataManager.GetInstance().PromptCard(NC_CardType.fourKind, typeNum, NC_CardType.zero, false);
 			objButton[3].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[3].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "FullHouse":
-			CardDataManager.GetInstance().GetHint(NC_CardType.fullHouse, typeNum, NC_CardType.zero, false);
+			CardDataManager.GetInstance().PromptCard(NC_CardType.fullHouse, typeNum, NC_CardType.zero, false);
 			objButton[2].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[2].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "Flush":
-			CardDataManager.GetInstance().GetHint(NC_CardType.flush, typeNum, NC_CardType.zero, false);
+			CardDataManager.GetInstance().PromptCard(NC_CardType.flush, typeNum, NC_CardType.zero, false);
 			objButton[1].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[1].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;
 		case "Straight":
-			CardDataManager.GetInstance().GetHint(NC_CardType.straight, typeNum, NC_CardType.zero, false);
+			CardDataManager.GetInstance().PromptCard(NC_CardType.straight, typeNum, NC_CardType.zero, false);
 			objButton[0].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			objButtonS[0].transform.Find("ImgBtn").GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
 			break;

@@ -39,7 +39,7 @@ public class Game1 : GameIDManager {
 		// Only the previously selected row is deselected. Picking the same row again leaves it as
 		// it is.
 		if (ItemId != id) {
-			objItem [ItemId].GetComponent<Game1Item> ().UnOnClick ();
+			objItem [ItemId].GetComponent<Game1Item> ().haa ();
 			ItemId = id;
 		}
 		Debug.Log ("当前点击的item为" + id);
@@ -69,20 +69,20 @@ public class Game1 : GameIDManager {
 	/// 监听 当前点击的item 的  “下一个数” 键被点击事件
 	/// </summary>
 	public override void BetMask(int num){
-		objItem [ItemId].GetComponent <Game1Item> ().GetNumber (num);
+		objItem [ItemId].GetComponent <Game1Item> ().gzx (num);
 	}
 
 	public override void HideMask ()
 	{
-		objItem [ItemId].GetComponent <Game1Item> ().RightClick ();
+		objItem [ItemId].GetComponent <Game1Item> ().bdze ();
 	}
 
 	/// <summary>
 	/// 退出 showgame40ItemKeyboard 界面
 	/// </summary>
 	public override void ResetInput(){
-		UIGame40Root.GetInstance().ExistKeyBoard ();
-		objItem [ItemId].GetComponent<Game1Item> ().UnOnClick ();
+		UIGame40Root.GetInstance().hjp ();
+		objItem [ItemId].GetComponent<Game1Item> ().haa ();
 	}
 	
 	static void BtnSMain_FX( MessageBoxResult os){
@@ -111,27 +111,27 @@ public class Game1 : GameIDManager {
 		{
             // A row takes part if it has an amount or a bet type. A row with neither is skipped,
             // and an all-empty screen leaves bets empty.
-            if (objItem[i].GetComponent<Game1Item>().GetTotalNum() > 0 || objItem[i].GetComponent<Game1Item>().GetBetType()>0)
+            if (objItem[i].GetComponent<Game1Item>().had() > 0 || objItem[i].GetComponent<Game1Item>().hae()>0)
             {
                 // A row with an amount but no bet type stops the whole send, and bets keeps the
                 // rows added before it.
-                if (objItem[i].GetComponent<Game1Item>().GetBetType() <= 0)
+                if (objItem[i].GetComponent<Game1Item>().hae() <= 0)
                 {
                     string message = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.GetInstance().InfoText(message);
+                    UIGame40Root.GetInstance().hko(message);
                     return;
                 }
                 // 只能发送 allRoomList[0]里 规定的范围内的金额
-                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game1Item>().GetTotalNum());
+                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game1Item>().had());
                 // Both bounds are inclusive and come from the last room received. Before any room
                 // arrives both are 0, so only an amount of exactly 0 passes.
-                if (objItem[i].GetComponent<Game1Item>().GetTotalNum() >= minCoin && objItem[i].GetComponent<Game1Item>().GetTotalNum() <= maxCoin)
+                if (objItem[i].GetComponent<Game1Item>().had() >= minCoin && objItem[i].GetComponent<Game1Item>().had() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game1Item>().GetBetInfo());
+                    bets.Add(objItem[i].GetComponent<Game1Item>().hag());
                 }
                 else {
                     string message = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.GetInstance().InfoText(message);
+                    UIGame40Root.GetInstance().hko(message);
                     return;
                 }
             }
@@ -161,7 +161,7 @@ public class Game1 : GameIDManager {
             // illegalItem holds indexes, and one is added so rows show as counted from 1.
             for (int i = 0; i < illegalItem.Count; i++)
             {
-                if (objItem[illegalItem[i]].GetComponent<Game1Item>().GetTotalNum() > 0)
+                if (objItem[illegalItem[i]].GetComponent<Game1Item>().had() > 0)
                 {
                     illegalText += illegalItem[i] + 1;
                 }
@@ -202,7 +202,7 @@ public class Game1 : GameIDManager {
     {
         if (ItemId != id)
         {
-            objItem[ItemId].GetComponent<Game1Item>().UnOnClick();
+            objItem[ItemId].GetComponent<Game1Item>().haa();
             ItemId = id;
         }
         Debug.Log("当前点击的item为" + id);
@@ -213,7 +213,7 @@ public class Game1 : GameIDManager {
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game1Item>().InitItemNumber(i);
+            objItem[i].GetComponent<Game1Item>().gzn(i);
         }
     }
     /// <summary>
@@ -221,16 +221,16 @@ public class Game1 : GameIDManager {
     /// </summary>
     public override void CheangeDetailsColorBet(int num){
         // The row applies the chosen number before the totals of all rows are added up.
-        objItem[ItemId].GetComponent<Game1Item>().Proce(num); 
+        objItem[ItemId].GetComponent<Game1Item>().gzy(num); 
         long money = 0;
         int sub = 0;
         int type = 0;
         for (int i = 0; i < objItem.Length; ++i)
         {
             // Only rows with an amount above zero count toward the total.
-            if (objItem[i].GetComponent<Game1Item>().GetTotalNum() > 0)
+            if (objItem[i].GetComponent<Game1Item>().had() > 0)
             {
-                money += objItem[i].GetComponent<Game1Item>().GetTotalNum();
+                money += objItem[i].GetComponent<Game1Item>().had();
            }
         }
     }
@@ -240,31 +240,31 @@ public class Game1 : GameIDManager {
 	/// 监听游戏界面上 mask 被 点击事件
 	/// </summary>
     public void MaskClick(){
-        UIGame40Root.GetInstance().ExistKeyBoard();
-       objItem[ItemId].GetComponent<Game1Item>().UnOnClick();
+        UIGame40Root.GetInstance().hjp();
+       objItem[ItemId].GetComponent<Game1Item>().haa();
     }
 
     public override void AddBetData( )
     {
-        objItem[ItemId].GetComponent<Game1Item>().EnterClick();
+        objItem[ItemId].GetComponent<Game1Item>().hac();
     }
     public void GetRight( )
     {
-        objItem[ItemId].GetComponent<Game1Item>().RightClick();
+        objItem[ItemId].GetComponent<Game1Item>().bdze();
     }
     public override void CheangeDetailsColorNum( int num)
     {
-        objItem[ItemId].GetComponent<Game1Item>().SetNumbers(num);
+        objItem[ItemId].GetComponent<Game1Item>().gzw(num);
 
-        int type = objItem[ItemId].GetComponent<Game1Item>().GetBetType();
+        int type = objItem[ItemId].GetComponent<Game1Item>().hae();
         
-        int[] contentArr = objItem[ItemId].GetComponent<Game1Item>().GetCurtentPoint();
+        int[] contentArr = objItem[ItemId].GetComponent<Game1Item>().haf();
         string contentNum = string.Empty;
         // Type 0 means no bet type is chosen yet, so the first panel is shown and no odds are
         // looked up.
         if (type == 0)
         {
-            objItem[ItemId].GetComponent<Game1Item>().ShowFirstPanel();
+            objItem[ItemId].GetComponent<Game1Item>().gzr();
             return;
         }
         // Slots holding -1 are unpicked and are left out of the joined number.
@@ -277,7 +277,7 @@ public class Game1 : GameIDManager {
             
         }
         Debug.Log("当前的押注数字为: " + contentNum);
-        objItem[ItemId].GetComponent<Game1Item>().ShowInfoPanel(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game1Item>().gzp(curRoomList.disc);
         
         for (int i = 0; i < curRoomList.odds.Length; i++ )
         {
@@ -285,7 +285,7 @@ public class Game1 : GameIDManager {
             {
                 // Integer division by 10000, so a stored odds of 25000 shows as 2 and anything
                 // below 10000 shows as 0.
-                objItem[ItemId].GetComponent<Game1Item>().ShowCoins(curRoomList.odds[i].odds / 10000);
+                objItem[ItemId].GetComponent<Game1Item>().gzo(curRoomList.odds[i].odds / 10000);
                 break;
             }
         }
@@ -303,7 +303,7 @@ public class Game1 : GameIDManager {
                     // so the picks 1, 2, 3 match a specalNum of "123".
                     if (curRoomList.specailOdds[i].detail[j].specalNum == contentNum)
                     {
-                        objItem[ItemId].GetComponent<Game1Item>().ShowCoins(curRoomList.specailOdds[i].detail[j].odds);
+                        objItem[ItemId].GetComponent<Game1Item>().gzo(curRoomList.specailOdds[i].detail[j].odds);
                         return;
                     }
                 }
@@ -315,7 +315,7 @@ public class Game1 : GameIDManager {
     void InitRoom(){
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game1Item>().InitItemNumber(i);
+            objItem[i].GetComponent<Game1Item>().gzn(i);
         }
 
     }
@@ -333,7 +333,7 @@ public class Game1 : GameIDManager {
         maxCoin = (int)room.maxBet;
         for (int i = 0; i < objItem.Length; ++i)
 		{
-			objItem[i].GetComponent<Game1Item>().SetMultiple(room.multiple);
+			objItem[i].GetComponent<Game1Item>().gzm(room.multiple);
 		}
 
     }

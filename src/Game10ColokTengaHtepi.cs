@@ -89,11 +89,11 @@ public class Game10ColokTengaHtepi : GameIDManager
         {
             // Only rows with both an amount and a type go into the totals, unlike the check in
             // bdhx which looks at rows with either.
-            if (this.objItem[i].GetComponent<Game10Item>().grv() > 0 && this.objItem[i].GetComponent<Game10Item>().gro() > 0)
+            if (this.objItem[i].GetComponent<Game10Item>().GetBetMoney() > 0 && this.objItem[i].GetComponent<Game10Item>().GetnumType() > 0)
             {
-                num += this.objItem[i].GetComponent<Game10Item>().grv();
-                num2 += this.objItem[i].GetComponent<Game10Item>().grx();
-                num3 += this.objItem[i].GetComponent<Game10Item>().grw();
+                num += this.objItem[i].GetComponent<Game10Item>().GetBetMoney();
+                num2 += this.objItem[i].GetComponent<Game10Item>().GetDis();
+                num3 += this.objItem[i].GetComponent<Game10Item>().Getsubtotal();
             }
         }
 
@@ -123,8 +123,8 @@ public class Game10ColokTengaHtepi : GameIDManager
     {
         // The room discount is given to the row before the amount, so the row can work out its
         // discounted values from the new amount.
-        this.objItem[this.ItemId].GetComponent<Game10Item>().grq(this.curRoomList.disc);
-        this.objItem[this.ItemId].GetComponent<Game10Item>().grm(amount);
+        this.objItem[this.ItemId].GetComponent<Game10Item>().SetDis(this.curRoomList.disc);
+        this.objItem[this.ItemId].GetComponent<Game10Item>().InputBetNum(amount);
         this.RefreshTotals();
     }
 
@@ -134,7 +134,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         // leaves it as it is.
         if (this.ItemId != itemId)
         {
-            this.objItem[this.ItemId].GetComponent<Game10Item>().grn();
+            this.objItem[this.ItemId].GetComponent<Game10Item>().BtnClickReSet();
             this.ItemId = itemId;
         }
 
@@ -162,11 +162,11 @@ public class Game10ColokTengaHtepi : GameIDManager
         {
             // A row counts as filled if it has either an amount or a type; a row with neither is
             // skipped, so all-empty rows leave bets empty.
-            if (this.objItem[i].GetComponent<Game10Item>().grv() > 0 || this.objItem[i].GetComponent<Game10Item>().gro() > 0)
+            if (this.objItem[i].GetComponent<Game10Item>().GetBetMoney() > 0 || this.objItem[i].GetComponent<Game10Item>().GetnumType() > 0)
             {
                 // A row with an amount but no type stops the whole check at the first such row,
                 // and no bets are sent.
-                if (this.objItem[i].GetComponent<Game10Item>().gro() <= 0)
+                if (this.objItem[i].GetComponent<Game10Item>().GetnumType() <= 0)
                 {
                     string msg = "Line " + (i + 1) + " has the wrong type";
                     UIGame40Root.GetInstance().hko(msg);
@@ -178,13 +178,13 @@ public class Game10ColokTengaHtepi : GameIDManager
                     "当前为第 ：",
                     i + 1,
                     "行  钱数为",
-                    this.objItem[i].GetComponent<Game10Item>().grv()
+                    this.objItem[i].GetComponent<Game10Item>().GetBetMoney()
                 }));
                 // Bounds are inclusive: with minCoin 100 and maxCoin 5000, amounts 100 and 5000
                 // pass, 99 and 5001 stop the check at this row.
-                if (this.objItem[i].GetComponent<Game10Item>().grv() >= this.minCoin && this.objItem[i].GetComponent<Game10Item>().grv() <= this.maxCoin)
+                if (this.objItem[i].GetComponent<Game10Item>().GetBetMoney() >= this.minCoin && this.objItem[i].GetComponent<Game10Item>().GetBetMoney() <= this.maxCoin)
                 {
-                    this.bets.Add(this.objItem[i].GetComponent<Game10Item>().gry());
+                    this.bets.Add(this.objItem[i].GetComponent<Game10Item>().getoneBet());
                 }
                 else
                 {
@@ -229,12 +229,12 @@ public class Game10ColokTengaHtepi : GameIDManager
     public void bdhy()
     {
         UIGame40Root.GetInstance().hjp();
-        this.objItem[this.ItemId].GetComponent<Game10Item>().grn();
+        this.objItem[this.ItemId].GetComponent<Game10Item>().BtnClickReSet();
     }
 
     public void bdhz()
     {
-        this.objItem[this.ItemId].GetComponent<Game10Item>().grz();
+        this.objItem[this.ItemId].GetComponent<Game10Item>().ClearAllGameEnd();
         this.objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         this.objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
         this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
@@ -258,8 +258,8 @@ public class Game10ColokTengaHtepi : GameIDManager
 
     public override void CheangeDetailsColorBet(int amount)
     {
-        this.objItem[this.ItemId].GetComponent<Game10Item>().grq(this.curRoomList.disc);
-        this.objItem[this.ItemId].GetComponent<Game10Item>().grm(amount);
+        this.objItem[this.ItemId].GetComponent<Game10Item>().SetDis(this.curRoomList.disc);
+        this.objItem[this.ItemId].GetComponent<Game10Item>().InputBetNum(amount);
         this.RefreshTotals();
     }
 
@@ -267,7 +267,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     {
         if (this.ItemId != itemId)
         {
-            this.objItem[this.ItemId].GetComponent<Game10Item>().grn();
+            this.objItem[this.ItemId].GetComponent<Game10Item>().BtnClickReSet();
             this.ItemId = itemId;
         }
 
@@ -290,12 +290,12 @@ public class Game10ColokTengaHtepi : GameIDManager
     public override void ResetInput()
     {
         UIGame40Root.GetInstance().hjp();
-        this.objItem[this.ItemId].GetComponent<Game10Item>().grn();
+        this.objItem[this.ItemId].GetComponent<Game10Item>().BtnClickReSet();
     }
 
     public override void BackOld()
     {
-        this.objItem[this.ItemId].GetComponent<Game10Item>().grz();
+        this.objItem[this.ItemId].GetComponent<Game10Item>().ClearAllGameEnd();
         this.objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         this.objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
         this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
@@ -308,9 +308,9 @@ public class Game10ColokTengaHtepi : GameIDManager
         {
             // Same rules as bdhx: a row counts if it has an amount or a type, and the first bad
             // row ends the check with nothing sent.
-            if (this.objItem[i].GetComponent<Game10Item>().grv() > 0 || this.objItem[i].GetComponent<Game10Item>().gro() > 0)
+            if (this.objItem[i].GetComponent<Game10Item>().GetBetMoney() > 0 || this.objItem[i].GetComponent<Game10Item>().GetnumType() > 0)
             {
-                if (this.objItem[i].GetComponent<Game10Item>().gro() <= 0)
+                if (this.objItem[i].GetComponent<Game10Item>().GetnumType() <= 0)
                 {
                     string msg = "Line " + (i + 1) + " has the wrong type";
                     UIGame40Root.GetInstance().hko(msg);
@@ -322,11 +322,11 @@ public class Game10ColokTengaHtepi : GameIDManager
                     "当前为第 ：",
                     i + 1,
                     "行  钱数为",
-                    this.objItem[i].GetComponent<Game10Item>().grv()
+                    this.objItem[i].GetComponent<Game10Item>().GetBetMoney()
                 }));
-                if (this.objItem[i].GetComponent<Game10Item>().grv() >= this.minCoin && this.objItem[i].GetComponent<Game10Item>().grv() <= this.maxCoin)
+                if (this.objItem[i].GetComponent<Game10Item>().GetBetMoney() >= this.minCoin && this.objItem[i].GetComponent<Game10Item>().GetBetMoney() <= this.maxCoin)
                 {
-                    this.bets.Add(this.objItem[i].GetComponent<Game10Item>().gry());
+                    this.bets.Add(this.objItem[i].GetComponent<Game10Item>().getoneBet());
                 }
                 else
                 {
@@ -381,8 +381,8 @@ public class Game10ColokTengaHtepi : GameIDManager
         this.maxCoin = room.maxBet;
         for (int i = 0; i < this.objItem.Length; i++)
         {
-            this.objItem[i].GetComponent<Game10Item>().grr(room.multiple);
-            this.objItem[i].GetComponent<Game10Item>().grp(this.curRoomList.odds);
+            this.objItem[i].GetComponent<Game10Item>().SetMultiple(room.multiple);
+            this.objItem[i].GetComponent<Game10Item>().SetRoomOdds(this.curRoomList.odds);
         }
     }
 
@@ -395,8 +395,8 @@ public class Game10ColokTengaHtepi : GameIDManager
         this.maxCoin = room.maxBet;
         for (int i = 0; i < this.objItem.Length; i++)
         {
-            this.objItem[i].GetComponent<Game10Item>().grr(room.multiple);
-            this.objItem[i].GetComponent<Game10Item>().grp(this.curRoomList.odds);
+            this.objItem[i].GetComponent<Game10Item>().SetMultiple(room.multiple);
+            this.objItem[i].GetComponent<Game10Item>().SetRoomOdds(this.curRoomList.odds);
         }
     }
 
@@ -407,8 +407,8 @@ public class Game10ColokTengaHtepi : GameIDManager
     {
         for (int i = 0; i < this.objItem.Length; i++)
         {
-            this.objItem[i].GetComponent<Game10Item>().grh(i);
-            this.objItem[i].GetComponent<Game10Item>().writeOdds += new Game10Item.a(this.OnWriteOdds);
+            this.objItem[i].GetComponent<Game10Item>().SetItemId(i);
+            this.objItem[i].GetComponent<Game10Item>().writeOdds += new Game10Item.WriteOddsHandler(this.OnWriteOdds);
         }
 
         this.objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
@@ -420,9 +420,9 @@ public class Game10ColokTengaHtepi : GameIDManager
     {
         // A type of -1 makes gru run on the selected row; any other type runs gri only if the
         // room's odds list has a matching betType.
-        if (this.objItem[this.ItemId].GetComponent<Game10Item>().gro() == -1)
+        if (this.objItem[this.ItemId].GetComponent<Game10Item>().GetnumType() == -1)
         {
-            this.objItem[this.ItemId].GetComponent<Game10Item>().gru();
+            this.objItem[this.ItemId].GetComponent<Game10Item>().Clear4Balls();
             this.RefreshTotals();
         }
         else
@@ -431,9 +431,9 @@ public class Game10ColokTengaHtepi : GameIDManager
             // betTypes repeat.
             for (int i = 0; i < this.curRoomList.odds.Length; i++)
             {
-                if (this.curRoomList.odds[i].betType == this.objItem[this.ItemId].GetComponent<Game10Item>().gro())
+                if (this.curRoomList.odds[i].betType == this.objItem[this.ItemId].GetComponent<Game10Item>().GetnumType())
                 {
-                    this.objItem[this.ItemId].GetComponent<Game10Item>().gri();
+                    this.objItem[this.ItemId].GetComponent<Game10Item>().RefreshSubDis();
                     break;
                 }
             }

@@ -64,8 +64,8 @@ public class Game10Item : MonoBehaviour
             transform.Find("TextType").gameObject.SetActive(aa);
 
             txtDiscount.text = disc + "%";
-            txtSubtotal.text = "Subtotal: " + mp.Formatf2((int)subtoN);
-            txtDiscountS.text = "Discount: " + mp.Formatf2((int)discN);
+            txtSubtotal.text = "Subtotal: " + mp.bds((int)subtoN);
+            txtDiscountS.text = "Discount: " + mp.bds((int)discN);
             int oo = 0;
             if (numType == 601)
             {
@@ -114,8 +114,8 @@ public class Game10Item : MonoBehaviour
             }
         }
 
-        txtSubtotal.text = mp.Formatf1((long)subtoN);
-        txtDiscount.text = mp.Formatf1((long)discN);
+        txtSubtotal.text = mp.bds((long)subtoN);
+        txtDiscount.text = mp.bds((long)discN);
 
         if (numType <= 0 || lotteryNum == 0)
         {
@@ -174,17 +174,17 @@ public class Game10Item : MonoBehaviour
         // once.
         StopCoroutine("LoopFlash");
         payBet.transform.Find("TextS").gameObject.SetActive(false);
-        UIGame40Root.GetInstance().changeItem();
-        UIGame40Root.GetInstance().curItemid(curItemId);
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(curItemId);
         if (btn != null && btn.name=="ButtonBet")
         {
-            UIGame40Root.GetInstance().item4Select();
+            UIGame40Root.GetInstance().hjo();
             btn.Find("ImageBg").gameObject.SetActive(true);
             btn.Find("Texth").gameObject.SetActive(false);
         }
         else
         {
-            UIGame40Root.GetInstance().itemNoSelect();
+            UIGame40Root.GetInstance().hjp();
             payBet.transform.Find("ImageBg").gameObject.SetActive(false);
             // The placeholder reappears only when no stake has been typed.
             if (curBet == string.Empty)
@@ -312,8 +312,8 @@ public class Game10Item : MonoBehaviour
 
             // Double_Discount is already a percentage, such as 5 for a 5% rate.
             txtDiscount.text = Double_Discount + "%";
-            txtSubtotal.text = "Subtotal: " + mp.Formatf2((int)subtoN);
-            txtDiscountS.text = "Discount: " + mp.Formatf2((int)discN);
+            txtSubtotal.text = "Subtotal: " + mp.bds((int)subtoN);
+            txtDiscountS.text = "Discount: " + mp.bds((int)discN);
             int odds = 0;
             if (numType == 601)
             {
@@ -578,8 +578,8 @@ public class Game10Item : MonoBehaviour
             }
         }
 
-        txtSubtotal.text = mp.Formatf1((long)subtoN);
-        txtDiscount.text = mp.Formatf1((long)discN);
+        txtSubtotal.text = mp.bds((long)subtoN);
+        txtDiscount.text = mp.bds((long)discN);
 
         // With no type chosen or a zero stake the detail labels are swapped for their placeholder
         // "Texth" children, even though the totals above were already written.

@@ -53,8 +53,8 @@ public class Game11Dasar : GameIDManager
 
     public override void ResetInput()
     {
-        UIGame40Root.GetInstance().hideAllBtn();
-        objItem[ItemId].GetComponent<Game11Item>().settingIsBackground();
+        UIGame40Root.GetInstance().hjp();
+        objItem[ItemId].GetComponent<Game11Item>().RemoveBet();
 
     }
 
@@ -68,7 +68,7 @@ public class Game11Dasar : GameIDManager
 
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game11Item>().setMoneyForDefuat();
+            objItem[i].GetComponent<Game11Item>().RePutButton();
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -99,8 +99,8 @@ public class Game11Dasar : GameIDManager
     /// </summary>
     public void OnCloseWindow()
     {
-        UIGame40Root.GetInstance().hideAllBtn();
-        objItem[ItemId].GetComponent<Game11Item>().settingIsBackground();
+        UIGame40Root.GetInstance().hjp();
+        objItem[ItemId].GetComponent<Game11Item>().RemoveBet();
 
 
     }
@@ -139,7 +139,7 @@ public class Game11Dasar : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game11Item>().setMoneyForDefuat();
+            objItem[i].GetComponent<Game11Item>().RePutButton();
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -153,7 +153,7 @@ public class Game11Dasar : GameIDManager
         // looks selected. Clicking the current row again changes nothing.
         if (ItemId != index)
         {
-            objItem[ItemId].GetComponent<Game11Item>().settingIsBackground();
+            objItem[ItemId].GetComponent<Game11Item>().RemoveBet();
             ItemId = index;
 
         }
@@ -172,14 +172,14 @@ public class Game11Dasar : GameIDManager
         long DisMoney = 0;
         for (int i = 0; i < objItem.Length; i++)
         {
-            if (objItem[i].GetComponent<Game11Item>().getNumOfMoney() > 0 && objItem[i].GetComponent<Game11Item>().getTypeForRaport() > 0)
+            if (objItem[i].GetComponent<Game11Item>().GetBetNumber() > 0 && objItem[i].GetComponent<Game11Item>().GetBetType() > 0)
             {
                 // The stake count is an int, while the discount and subtotal are long. For
                 // example, stakes of 100 and 50 give 150, and their per-row discounts and payouts
                 // are added alongside.
-                Num = Num + objItem[i].GetComponent<Game11Item>().getNumOfMoney();
-                DisMoney = DisMoney + objItem[i].GetComponent<Game11Item>().getDiscountForMoney();
-                sumOfMoney = sumOfMoney + objItem[i].GetComponent<Game11Item>().getOriginalMoney();
+                Num = Num + objItem[i].GetComponent<Game11Item>().GetBetNumber();
+                DisMoney = DisMoney + objItem[i].GetComponent<Game11Item>().GetSubtractAll();
+                sumOfMoney = sumOfMoney + objItem[i].GetComponent<Game11Item>().GetAfterDiscount();
             }
         }
         // When no row qualifies, all three fields show "-" rather than 0, and the method returns
@@ -213,29 +213,29 @@ public class Game11Dasar : GameIDManager
         {
             // A row is checked if it has either a stake or a type. Rows with neither are skipped,
             // so untouched rows never block the send.
-            if (objItem[i].GetComponent<Game11Item>().getNumOfMoney() > 0 || objItem[i].GetComponent<Game11Item>().getTypeForRaport() > 0)
+            if (objItem[i].GetComponent<Game11Item>().GetBetNumber() > 0 || objItem[i].GetComponent<Game11Item>().GetBetType() > 0)
             {
 
                 // A stake with no type cannot be sent. The first bad row stops the whole check,
                 // and none of the rows are sent.
-                if (objItem[i].GetComponent<Game11Item>().getTypeForRaport() <= 0)
+                if (objItem[i].GetComponent<Game11Item>().GetBetType() <= 0)
                 {
                     string strE = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.GetInstance().OnShowPanelText(strE);
+                    UIGame40Root.GetInstance().hko(strE);
                     return;
                 }
-                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game11Item>().getNumOfMoney());
+                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game11Item>().GetBetNumber());
 
                 // The room limits are inclusive. For example, with minBet 10 and maxBet 500, both
                 // 10 and 500 pass, but 9 and 501 stop the check at that row.
-                if (objItem[i].GetComponent<Game11Item>().getNumOfMoney() >= minCoin && objItem[i].GetComponent<Game11Item>().getNumOfMoney() <= maxCoin)
+                if (objItem[i].GetComponent<Game11Item>().GetBetNumber() >= minCoin && objItem[i].GetComponent<Game11Item>().GetBetNumber() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game11Item>().getBetInfo());
+                    bets.Add(objItem[i].GetComponent<Game11Item>().GetLosBet());
                 }
                 else
                 {
                     string strE = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.GetInstance().OnShowPanelText(strE);
+                    UIGame40Root.GetInstance().hko(strE);
                     return;
                 }
             }
@@ -301,25 +301,25 @@ public class Game11Dasar : GameIDManager
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
         {
-            if (objItem[i].GetComponent<Game11Item>().getNumOfMoney() > 0 || objItem[i].GetComponent<Game11Item>().getTypeForRaport() > 0)
+            if (objItem[i].GetComponent<Game11Item>().GetBetNumber() > 0 || objItem[i].GetComponent<Game11Item>().GetBetType() > 0)
             {
 
-                if (objItem[i].GetComponent<Game11Item>().getTypeForRaport() <= 0)
+                if (objItem[i].GetComponent<Game11Item>().GetBetType() <= 0)
                 {
                     string strE = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.GetInstance().OnShowPanelText(strE);
+                    UIGame40Root.GetInstance().hko(strE);
                     return;
                 }
-                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game11Item>().getNumOfMoney());
+                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game11Item>().GetBetNumber());
 
-                if (objItem[i].GetComponent<Game11Item>().getNumOfMoney() >= minCoin && objItem[i].GetComponent<Game11Item>().getNumOfMoney() <= maxCoin)
+                if (objItem[i].GetComponent<Game11Item>().GetBetNumber() >= minCoin && objItem[i].GetComponent<Game11Item>().GetBetNumber() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game11Item>().getBetInfo());
+                    bets.Add(objItem[i].GetComponent<Game11Item>().GetLosBet());
                 }
                 else
                 {
                     string strE = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.GetInstance().OnShowPanelText(strE);
+                    UIGame40Root.GetInstance().hko(strE);
                     return;
                 }
             }
@@ -375,9 +375,9 @@ public class Game11Dasar : GameIDManager
         
         // A type of -1 means the type was cleared, so the multiplier view is emptied. The totals
         // still refresh so the row stops counting.
-        if (objItem[ItemId].GetComponent<Game11Item>().getTypeForRaport() == -1)
+        if (objItem[ItemId].GetComponent<Game11Item>().GetBetType() == -1)
         {
-            objItem[ItemId].GetComponent<Game11Item>().clearMultipleView();
+            objItem[ItemId].GetComponent<Game11Item>().HideDetail();
             myBetInfo();
             return;
         }
@@ -386,10 +386,10 @@ public class Game11Dasar : GameIDManager
         // bet type. A type missing from that list leaves the view untouched.
         for (int i=0;i< curRoomList.odds.Length; i++)
         {
-            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game11Item>().getTypeForRaport())
+            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game11Item>().GetBetType())
             {
                
-                objItem[ItemId].GetComponent<Game11Item>().setMultipleView();
+                objItem[ItemId].GetComponent<Game11Item>().RefreshBetDetail();
                 break;
             }
         }
@@ -420,11 +420,11 @@ public class Game11Dasar : GameIDManager
         long DisMoney = 0;
         for (int i = 0; i < objItem.Length; i++)
         {
-            if (objItem[i].GetComponent<Game11Item>().getNumOfMoney() > 0 && objItem[i].GetComponent<Game11Item>().getTypeForRaport() > 0)
+            if (objItem[i].GetComponent<Game11Item>().GetBetNumber() > 0 && objItem[i].GetComponent<Game11Item>().GetBetType() > 0)
             {
-                Num = Num + objItem[i].GetComponent<Game11Item>().getNumOfMoney();
-                DisMoney = DisMoney + objItem[i].GetComponent<Game11Item>().getDiscountForMoney();
-                sumOfMoney = sumOfMoney + objItem[i].GetComponent<Game11Item>().getOriginalMoney();
+                Num = Num + objItem[i].GetComponent<Game11Item>().GetBetNumber();
+                DisMoney = DisMoney + objItem[i].GetComponent<Game11Item>().GetSubtractAll();
+                sumOfMoney = sumOfMoney + objItem[i].GetComponent<Game11Item>().GetAfterDiscount();
             }
         }
         if (Num > 0)
@@ -450,7 +450,7 @@ public class Game11Dasar : GameIDManager
         // Same selection switch as SelectItem.
         if (ItemId != index)
         {
-            objItem[ItemId].GetComponent<Game11Item>().settingIsBackground();
+            objItem[ItemId].GetComponent<Game11Item>().RemoveBet();
             ItemId = index;
            
         }
@@ -487,8 +487,8 @@ public class Game11Dasar : GameIDManager
         {
             // Every row gets the room multiplier and odds, not just the selected one, so switching
             // rows needs no further setup.
-            objItem[i].GetComponent<Game11Item>().setMoneyType(room.multiple);
-            objItem[i].GetComponent<Game11Item>().setOdds(curRoomList.odds);
+            objItem[i].GetComponent<Game11Item>().WriteMultiple(room.multiple);
+            objItem[i].GetComponent<Game11Item>().WriteOdds(curRoomList.odds);
         }
 
        
@@ -505,8 +505,8 @@ public class Game11Dasar : GameIDManager
     {
         // The room discount is set before the stake, so the row can compute its discount when the
         // stake arrives. Then the totals are refreshed.
-        objItem[ItemId].GetComponent<Game11Item>().setDiscount(curRoomList.disc);
-        objItem[ItemId].GetComponent<Game11Item>().setNumOfMoney(money);
+        objItem[ItemId].GetComponent<Game11Item>().WriteDisNum(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game11Item>().SetBetData(money);
         myBetInfo();
     }
 
@@ -523,8 +523,8 @@ public class Game11Dasar : GameIDManager
         maxCoin = room.maxBet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game11Item>().setMoneyType(room.multiple);
-            objItem[i].GetComponent<Game11Item>().setOdds(curRoomList.odds);
+            objItem[i].GetComponent<Game11Item>().WriteMultiple(room.multiple);
+            objItem[i].GetComponent<Game11Item>().WriteOdds(curRoomList.odds);
         }
     }
 
@@ -533,8 +533,8 @@ public class Game11Dasar : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             // Each row is told its own index so it can report which line it is.
-            objItem[i].GetComponent<Game11Item>().setItemIdNum(i);
-            objItem[i].GetComponent<Game11Item>().writeOdds += new Game11Item.myOddsInfo(setingCount);
+            objItem[i].GetComponent<Game11Item>().InitItemNo(i);
+            objItem[i].GetComponent<Game11Item>().writeOdds += new Game11Item.WriteOddsHandler(setingCount);
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -569,18 +569,18 @@ public class Game11Dasar : GameIDManager
     /// </summary>
     void refreshItemCount()
     {
-        if (objItem[ItemId].GetComponent<Game11Item>().getTypeForRaport() == -1)
+        if (objItem[ItemId].GetComponent<Game11Item>().GetBetType() == -1)
         {
-            objItem[ItemId].GetComponent<Game11Item>().clearMultipleView();
+            objItem[ItemId].GetComponent<Game11Item>().HideDetail();
             myBetInfo();
             return;
         }
 
         for (int i = 0; i < curRoomList.odds.Length; i++)
         {
-            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game11Item>().getTypeForRaport())
+            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game11Item>().GetBetType())
             {
-                objItem[ItemId].GetComponent<Game11Item>().setMultipleView();
+                objItem[ItemId].GetComponent<Game11Item>().RefreshBetDetail();
                 break;
             }
         }
@@ -590,8 +590,8 @@ public class Game11Dasar : GameIDManager
     public void OnInputMoney(int money)
     {
         // Same order as CheangeDetailsColorBet: discount first, then stake, then totals.
-        objItem[ItemId].GetComponent<Game11Item>().setDiscount(curRoomList.disc);
-        objItem[ItemId].GetComponent<Game11Item>().setNumOfMoney(money);
+        objItem[ItemId].GetComponent<Game11Item>().WriteDisNum(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game11Item>().SetBetData(money);
         myBetInfo();
     }
 
@@ -599,8 +599,8 @@ public class Game11Dasar : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game11Item>().setItemIdNum(i);
-            objItem[i].GetComponent<Game11Item>().writeOdds += new Game11Item.myOddsInfo(setingCount);
+            objItem[i].GetComponent<Game11Item>().InitItemNo(i);
+            objItem[i].GetComponent<Game11Item>().writeOdds += new Game11Item.WriteOddsHandler(setingCount);
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";

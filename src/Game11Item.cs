@@ -79,17 +79,17 @@ public class Game11Item : MonoBehaviour
     {
         StopCoroutine("LoopFlash");
         payBet.transform.Find("TextS").gameObject.SetActive(false);
-        UIGame40Root.GetInstance().ReBetNum();
-        UIGame40Root.GetInstance().SetOneItemSelect(curItemId);
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(curItemId);
         if (targetTrans != null && targetTrans.name == "ButtonBet")
         {
-            UIGame40Root.GetInstance().ReBetNumButton();
+            UIGame40Root.GetInstance().hjo();
             targetTrans.Find("ImageBg").gameObject.SetActive(true);
             targetTrans.Find("Texth").gameObject.SetActive(false);
         }
         else
         {
-            UIGame40Root.GetInstance().ReBetButton();
+            UIGame40Root.GetInstance().hjp();
             payBet.transform.Find("ImageBg").gameObject.SetActive(false);
             if (curBet == string.Empty)
             {
@@ -881,17 +881,17 @@ public class Game11Item : MonoBehaviour
     {
         StopCoroutine("LoopFlash");
         payBet.transform.Find("TextS").gameObject.SetActive(false);
-        UIGame40Root.GetInstance().ReBetNum();
-        UIGame40Root.GetInstance().SetOneItemSelect(curItemId);
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(curItemId);
         if (targetTrans != null && targetTrans.name == "ButtonBet")
         {
-            UIGame40Root.GetInstance().ReBetNumButton();
+            UIGame40Root.GetInstance().hjo();
             targetTrans.Find("ImageBg").gameObject.SetActive(true);
             targetTrans.Find("Texth").gameObject.SetActive(false);
         }
         else
         {
-            UIGame40Root.GetInstance().ReBetButton();
+            UIGame40Root.GetInstance().hjp();
             payBet.transform.Find("ImageBg").gameObject.SetActive(false);
             if (curBet == string.Empty)
             {

@@ -44,7 +44,7 @@ public class Game1250 : GameIDManager
         //给记录的索引对应的物体清空,并且只执行一次
         if (ItemId != a)
         {
-            objItem[ItemId].GetComponent<Game12Item>().Reset();
+            objItem[ItemId].GetComponent<Game12Item>().gts();
             ItemId = a;
         }
         Debug.Log("当前点击的item为"+ a);
@@ -67,8 +67,8 @@ public class Game1250 : GameIDManager
         maxCoin = a.maxBet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game12Item>().RefreshMultiple(a.multiple);
-            objItem[i].GetComponent<Game12Item>().RefreshInfo(curRoomList.odds);
+            objItem[i].GetComponent<Game12Item>().gtv(a.multiple);
+            objItem[i].GetComponent<Game12Item>().gtt(curRoomList.odds);
 
         }
     }
@@ -77,7 +77,7 @@ public class Game1250 : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game12Item>().Init(i);
+            objItem[i].GetComponent<Game12Item>().gtn(i);
             objItem[i].GetComponent<Game12Item>().writeOdds += writeOdds;
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
@@ -91,7 +91,7 @@ public class Game1250 : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game12Item>().Clear();
+            objItem[i].GetComponent<Game12Item>().gui();
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -102,18 +102,18 @@ public class Game1250 : GameIDManager
     {
         // A row with no valid type (<= 0) is refreshed as is; otherwise its number is reset when
         // the type matches one of the room's odds.
-        if (objItem[ItemId].GetComponent<Game12Item>().GetGamblekind() <= 0)
+        if (objItem[ItemId].GetComponent<Game12Item>().gtw() <= 0)
         {
-            objItem[ItemId].GetComponent<Game12Item>().UpdateItem();
+            objItem[ItemId].GetComponent<Game12Item>().guc();
 
             spendCount();
             return;
         }
         for (int i = 0; i < curRoomList.odds.Length; i++)
         {
-            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game12Item>().GetGamblekind())
+            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game12Item>().gtw())
             {
-                objItem[ItemId].GetComponent<Game12Item>().ResetItemNum();
+                objItem[ItemId].GetComponent<Game12Item>().gty();
                 break;
             }
         }
@@ -132,31 +132,31 @@ public class Game1250 : GameIDManager
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
         {
-            Debug.Log("当前第" + (i+1) + "行：钱数为" + objItem[i].GetComponent<Game12Item>().GetGamble() + " 类型为："+objItem[i].GetComponent<Game12Item>().GetGamblekind());
+            Debug.Log("当前第" + (i+1) + "行：钱数为" + objItem[i].GetComponent<Game12Item>().gue() + " 类型为："+objItem[i].GetComponent<Game12Item>().gtw());
             // A row counts only if it has an amount or a type. Fully empty rows are skipped, but a
             // row with just one of the two is checked below.
-            if (objItem[i].GetComponent<Game12Item>().GetGamble() > 0 || objItem[i].GetComponent<Game12Item>().GetGamblekind() > 0)
+            if (objItem[i].GetComponent<Game12Item>().gue() > 0 || objItem[i].GetComponent<Game12Item>().gtw() > 0)
             {
-                if(objItem[i].GetComponent<Game12Item>().GetGamblekind() <= 0)
+                if(objItem[i].GetComponent<Game12Item>().gtw() <= 0)
                 {
                     string msg = "Line "+ (i+1) + " has the wrong type";
-                    UIGame40Root.GetInstance().ShowTip(msg);
+                    UIGame40Root.GetInstance().hko(msg);
                     // The first bad row stops the whole confirm, and nothing is sent. Rows already
                     // added stay in bets until the next Clear at the top of this method.
                     return;
                 }
-                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game12Item>().GetGamble());
+                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game12Item>().gue());
                 // Both limits are inclusive and come from the last InitGameDate; before that
                 // both are 0, so any positive amount is rejected.
-                if (objItem[i].GetComponent<Game12Item>().GetGamble() >= minCoin && objItem[i].GetComponent<Game12Item>().GetGamble() <= maxCoin)
+                if (objItem[i].GetComponent<Game12Item>().gue() >= minCoin && objItem[i].GetComponent<Game12Item>().gue() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game12Item>().GetoneBet());
+                    bets.Add(objItem[i].GetComponent<Game12Item>().guh());
                 }
                 else
                 {
                     int lines = i+1;
                     string msg = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + " in row" + lines;
-                    UIGame40Root.GetInstance().ShowTip(msg);
+                    UIGame40Root.GetInstance().hko(msg);
                     return;
                 }
               
@@ -175,8 +175,8 @@ public class Game1250 : GameIDManager
                 {
                     Page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (result) =>
                    {
-                       PopupStackManager.GetInstance().HideUI(PopupStackManager.UITransform);
-                       if (result == UIMessageBoxPage.Result.enOK)
+                       mn.bas(mn.zt());
+                       if (result == MessageBoxResult.OK)
                        {
                            Debug.Log("向服务器发送 赌注信息");
                            // Sending happens only after the player presses OK. A cancel just
@@ -197,7 +197,7 @@ public class Game1250 : GameIDManager
                 {
                     Page.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (result) =>
                     {
-                        PopupStackManager.GetInstance().HideUI(PopupStackManager.UITransform);
+                        mn.bas(mn.zt());
                     });
                 }
             }
@@ -208,8 +208,8 @@ public class Game1250 : GameIDManager
     }
     public override void ResetInput()
     {
-        UIGame40Root.GetInstance().ShowArrowBtn();
-        objItem[ItemId].GetComponent<Game12Item>().Reset();
+        UIGame40Root.GetInstance().hjp();
+        objItem[ItemId].GetComponent<Game12Item>().gts();
     }
     void SendMSGType()
     {
@@ -238,11 +238,11 @@ public class Game1250 : GameIDManager
         {
             // Only rows with both an amount and a type count toward the totals. Money sums in int,
             // while count and subtotal use long.
-            if (objItem[i].GetComponent<Game12Item>().GetGamble() > 0 && objItem[i].GetComponent<Game12Item>().GetGamblekind() > 0)
+            if (objItem[i].GetComponent<Game12Item>().gue() > 0 && objItem[i].GetComponent<Game12Item>().gtw() > 0)
             {
-                TotalMoey += objItem[i].GetComponent<Game12Item>().GetGamble();
-                TotalCount += objItem[i].GetComponent<Game12Item>().GetGambleCount();
-                TotalSub += objItem[i].GetComponent<Game12Item>().GetSubNum();
+                TotalMoey += objItem[i].GetComponent<Game12Item>().gue();
+                TotalCount += objItem[i].GetComponent<Game12Item>().gug();
+                TotalSub += objItem[i].GetComponent<Game12Item>().guf();
             }
         }
 
@@ -250,7 +250,7 @@ public class Game1250 : GameIDManager
         // non-zero.
         if (TotalMoey > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyFormatTool.GetChipDollarString(TotalMoey);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(TotalMoey);
         }
         else
         {
@@ -260,16 +260,16 @@ public class Game1250 : GameIDManager
             return;
         }
 
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = MoneyFormatTool.GetChipDollarString(TotalCount);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MoneyFormatTool.GetChipDollarString(TotalSub);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(TotalCount);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(TotalSub);
     }
 
     public override void CheangeDetailsColorBet(int a)
     {
         // The room discount is pushed to the row before the number, so the row can use it when the
         // new amount is applied.
-        objItem[ItemId].GetComponent<Game12Item>().SetDisc(curRoomList.disc);
-        objItem[ItemId].GetComponent<Game12Item>().SetNum(a);
+        objItem[ItemId].GetComponent<Game12Item>().gtu(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game12Item>().gtr(a);
         spendCount();
     }
 

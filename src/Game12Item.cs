@@ -740,7 +740,7 @@ public class Game12Item : MonoBehaviour
 			txtOdds[0].gameObject.SetActive(show);
 			base.transform.Find("TextType").gameObject.SetActive(show);
 			txtDiscount.text = discountPercent + "%";
-			int odds = UIGame40Root.GetInstance().hku(gtw()).odds;
+			int odds = UIGame40Root.GetInstance().hku(gtw(), UIGame40Root.GetInstance().curGameId).odds;
 			WriteAllCoinData.WritedibetOdds(txtOdds[0], odds);
 			// The offset from 801 is floored at 0, so an unset typeNum of 0 reads as index 0. Then
 			// % 4 picks the name, so 806 gives 5 % 4 = 1, the Small key.

@@ -164,7 +164,7 @@ public class Game13Item : MonoBehaviour
 			}
 		}
 		this.stopLucklyNum = type;
-		this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Lucky(num, type);
+		this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(num, type);
 	}
 
 	public int GetNum()
@@ -174,12 +174,12 @@ public class Game13Item : MonoBehaviour
 
 	public void LuckType()
 	{
-		this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartRun();
+		this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
 	}
 
 	public void GetNowStop()
 	{
-		this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartRun();
+		this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
 	}
 
 	public void SetItemId(int id)
@@ -395,9 +395,9 @@ public class Game13Item : MonoBehaviour
 		base.StopCoroutine("LoopFlash");
 		// The number pad is reset, reopened and moved to this row before the new button is
 		// highlighted.
-		UIGame40Root.GetInstance().OpenNumRootClear();
-		UIGame40Root.GetInstance().OpenNumRoot();
-		UIGame40Root.GetInstance().SetNumRootPosition(this.curItemId);
+		UIGame40Root.GetInstance().hjo();
+		UIGame40Root.GetInstance().hjx();
+		UIGame40Root.GetInstance().hjr(this.curItemId);
 		btn.Find("ImageBg").gameObject.SetActive(true);
 		btn.Find("Texth").gameObject.SetActive(false);
 		// On a switch of buttons, the old one loses its highlight and gets its placeholder back if
@@ -471,10 +471,10 @@ public class Game13Item : MonoBehaviour
 	{
 		if (this.numBet[0] == -1 || this.numBet[1] == -1)
 		{
-			UIGame40Root.GetInstance().NumRootFlash(false);
+			UIGame40Root.GetInstance().hjs(false);
 			return;
 		}
-		UIGame40Root.GetInstance().NumRootFlash(true);
+		UIGame40Root.GetInstance().hjs(true);
 	}
 
 	public void SetDiscount(LotteryProto.roomDisc discount)
@@ -492,8 +492,8 @@ public class Game13Item : MonoBehaviour
 			// Non-negative odds: the discount is stake times curDisNum/10000 and the subtotal is
 			// the rest. With a stake of 100, multiple 2 and curDisNum 1500: num2 = 200, discount
 			// 30, subtotal 170.
-			this.txtDiscount.text = mp.Convert((long)((float)num2 * (num / 10000f)));
-			this.txtSubtotal.text = mp.Convert((long)((float)num2 - (float)num2 * (num / 10000f)));
+			this.txtDiscount.text = mp.bds((long)((float)num2 * (num / 10000f)));
+			this.txtSubtotal.text = mp.bds((long)((float)num2 - (float)num2 * (num / 10000f)));
 			// discN and subtoN keep the unrounded float values; GetDiscount and GetSubTotal
 			// truncate them to long when read.
 			this.discN = (float)num2 * (num / 10000f);
@@ -504,8 +504,8 @@ public class Game13Item : MonoBehaviour
 			// Negative odds: the base becomes num2 plus num2 times |oddsN|, and the discount
 			// applies to that. With num2 = 200, oddsN = -0.5 and curDisNum 1500: base 300,
 			// discount 45, subtotal 255.
-			this.txtDiscount.text = mp.Convert((long)(((float)num2 * this.oddsN * -1f + (float)num2) * (num / 10000f)));
-			this.txtSubtotal.text = mp.Convert((long)((float)num2 * this.oddsN * -1f + (float)num2 - ((float)num2 * this.oddsN * -1f + (float)num2) * (num / 10000f)));
+			this.txtDiscount.text = mp.bds((long)(((float)num2 * this.oddsN * -1f + (float)num2) * (num / 10000f)));
+			this.txtSubtotal.text = mp.bds((long)((float)num2 * this.oddsN * -1f + (float)num2 - ((float)num2 * this.oddsN * -1f + (float)num2) * (num / 10000f)));
 			Debug.Log(string.Concat(new object[]
 			{
 				"当前的ODDS: ",

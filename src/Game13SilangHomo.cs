@@ -66,7 +66,7 @@ public class Game13SilangHomo : GameIDManager
         // active at a time; clicking the same row again leaves it selected.
         if (ItemId != a)
         {
-            objItem[ItemId].GetComponent<Game13Item>().guu();
+            objItem[ItemId].GetComponent<Game13Item>().SetStart();
             ItemId = a;
         }
 
@@ -75,15 +75,15 @@ public class Game13SilangHomo : GameIDManager
 
     public override void BetMask(int a)
     {
-        objItem[ItemId].GetComponent<Game13Item>().gur(a);
+        objItem[ItemId].GetComponent<Game13Item>().LuckType(a);
     }
 
     public override void CheangeDetailsColorBet(int a)
     {
         // The room discount is passed to the item before the new stake so gus works with the
         // current rate; totals are recomputed afterwards from every row.
-        objItem[ItemId].GetComponent<Game13Item>().guy(curRoomList.disc);
-        objItem[ItemId].GetComponent<Game13Item>().gus(a);
+        objItem[ItemId].GetComponent<Game13Item>().SetDiscount(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game13Item>().SetAddBetting(a);
         RefreshTotals();
     }
 
@@ -114,7 +114,7 @@ public class Game13SilangHomo : GameIDManager
     public override void HideMask()
     {
 
-        objItem[ItemId].GetComponent<Game13Item>().guw();
+        objItem[ItemId].GetComponent<Game13Item>().GetNowStop();
     }
 
     /// <summary>
@@ -124,7 +124,7 @@ public class Game13SilangHomo : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game13Item>().gvh();
+            objItem[i].GetComponent<Game13Item>().ButtonClearAll();
         }
 
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
@@ -143,14 +143,14 @@ public class Game13SilangHomo : GameIDManager
         maxCoin = a.maxBet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game13Item>().guz(a.multiple);
+            objItem[i].GetComponent<Game13Item>().SetMultiple(a.multiple);
 
             //  handle foreach each case ，find item betType 
             for (int j = 0; j < a.odds.Length; j++)
             {
-                if (a.odds[j].betType == objItem[i].GetComponent<Game13Item>().gvf())
+                if (a.odds[j].betType == objItem[i].GetComponent<Game13Item>().GetBetType())
                 {
-                    objItem[i].GetComponent<Game13Item>().gux(curRoomList.odds[j].odds);
+                    objItem[i].GetComponent<Game13Item>().SetOddsPer(curRoomList.odds[j].odds);
                     break;
                 }
             }
@@ -164,15 +164,15 @@ public class Game13SilangHomo : GameIDManager
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
         {
-            if (objItem[i].GetComponent<Game13Item>().gvc() > 0)
+            if (objItem[i].GetComponent<Game13Item>().CheckBetNum() > 0)
             {
                 // A stake outside [minCoin, maxCoin] aborts the whole submission at the first such
                 // row; rows already added stay in bets until the next Clear. Rows with a zero
                 // stake are skipped, not rejected.
-                if (objItem[i].GetComponent<Game13Item>().gvc() >= minCoin &&
-                    objItem[i].GetComponent<Game13Item>().gvc() <= maxCoin)
+                if (objItem[i].GetComponent<Game13Item>().CheckBetNum() >= minCoin &&
+                    objItem[i].GetComponent<Game13Item>().CheckBetNum() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game13Item>().gvg());
+                    bets.Add(objItem[i].GetComponent<Game13Item>().GetBet());
                 }
                 else
                 {
@@ -221,7 +221,7 @@ public class Game13SilangHomo : GameIDManager
     public override void ResetInput()
     {
         UIGame40Root.GetInstance().hjp();
-        objItem[ItemId].GetComponent<Game13Item>().guu();
+        objItem[ItemId].GetComponent<Game13Item>().SetStart();
     }
 
     public override void SetCowboyBeginDataInit(int a)
@@ -243,13 +243,13 @@ public class Game13SilangHomo : GameIDManager
             // Only rows with a positive stake and a positive gvf value are counted, so rows with
             // gvf of 0 or less never reach the totals.
             if (
-                objItem[i].GetComponent<Game13Item>().gvc() > 0
-                && objItem[i].GetComponent<Game13Item>().gvf() > 0
+                objItem[i].GetComponent<Game13Item>().CheckBetNum() > 0
+                && objItem[i].GetComponent<Game13Item>().GetBetType() > 0
             )
             {
-                curCount += objItem[i].GetComponent<Game13Item>().gvc();
-                lastDis += objItem[i].GetComponent<Game13Item>().gve();
-                lastMoney += objItem[i].GetComponent<Game13Item>().gvd();
+                curCount += objItem[i].GetComponent<Game13Item>().CheckBetNum();
+                lastDis += objItem[i].GetComponent<Game13Item>().GetDiscount();
+                lastMoney += objItem[i].GetComponent<Game13Item>().GetSubTotal();
             }
         }
 
@@ -287,8 +287,8 @@ public class Game13SilangHomo : GameIDManager
 
     public void bdpm(int ord)
     {
-        objItem[ItemId].GetComponent<Game13Item>().guy(curRoomList.disc);
-        objItem[ItemId].GetComponent<Game13Item>().gus(ord);
+        objItem[ItemId].GetComponent<Game13Item>().SetDiscount(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game13Item>().SetAddBetting(ord);
         RefreshTotals();
     }
 
@@ -301,7 +301,7 @@ public class Game13SilangHomo : GameIDManager
 
         if (ItemId != ore)
         {
-            objItem[ItemId].GetComponent<Game13Item>().guu();
+            objItem[ItemId].GetComponent<Game13Item>().SetStart();
             ItemId = ore;
         }
 
@@ -327,12 +327,12 @@ public class Game13SilangHomo : GameIDManager
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
         {
-            if (objItem[i].GetComponent<Game13Item>().gvc() > 0)
+            if (objItem[i].GetComponent<Game13Item>().CheckBetNum() > 0)
             {
-                if (objItem[i].GetComponent<Game13Item>().gvc() >= minCoin &&
-                    objItem[i].GetComponent<Game13Item>().gvc() <= maxCoin)
+                if (objItem[i].GetComponent<Game13Item>().CheckBetNum() >= minCoin &&
+                    objItem[i].GetComponent<Game13Item>().CheckBetNum() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game13Item>().gvg());
+                    bets.Add(objItem[i].GetComponent<Game13Item>().GetBet());
                 }
                 else
                 {
@@ -393,25 +393,25 @@ public class Game13SilangHomo : GameIDManager
 
     public void bdpr()
     {
-        objItem[ItemId].GetComponent<Game13Item>().guw();
+        objItem[ItemId].GetComponent<Game13Item>().GetNowStop();
     }
 
     public void bdps(int org)
     {
-        objItem[ItemId].GetComponent<Game13Item>().gur(org);
+        objItem[ItemId].GetComponent<Game13Item>().LuckType(org);
     }
 
     public void bdpt()
     {
         UIGame40Root.GetInstance().hjp();
-        objItem[ItemId].GetComponent<Game13Item>().guu();
+        objItem[ItemId].GetComponent<Game13Item>().SetStart();
     }
 
     public void bdpu()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game13Item>().gvh();
+            objItem[i].GetComponent<Game13Item>().ButtonClearAll();
         }
 
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
@@ -428,14 +428,14 @@ public class Game13SilangHomo : GameIDManager
         maxCoin = orh.maxBet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game13Item>().guz(orh.multiple);
+            objItem[i].GetComponent<Game13Item>().SetMultiple(orh.multiple);
 
             //  handle foreach each case ，find item betType 
             for (int j = 0; j < orh.odds.Length; j++)
             {
-                if (orh.odds[j].betType == objItem[i].GetComponent<Game13Item>().gvf())
+                if (orh.odds[j].betType == objItem[i].GetComponent<Game13Item>().GetBetType())
                 {
-                    objItem[i].GetComponent<Game13Item>().gux(curRoomList.odds[j].odds);
+                    objItem[i].GetComponent<Game13Item>().SetOddsPer(curRoomList.odds[j].odds);
                     break;
                 }
             }
@@ -448,7 +448,7 @@ public class Game13SilangHomo : GameIDManager
         {
             // Each item is given its array index, the same index that ItemId and the click
             // handlers use.
-            objItem[i].GetComponent<Game13Item>().gul(i);
+            objItem[i].GetComponent<Game13Item>().SetItemId(i);
             // The handler is added on every room update without being removed, so after n updates
             // OnWriteOdds runs n times per writeOdds event.
             objItem[i].GetComponent<Game13Item>().writeOdds += OnWriteOdds;

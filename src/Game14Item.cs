@@ -163,11 +163,11 @@ public class Game14Item : MonoBehaviour
             }
         }
         stopLucklyNum = num;
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().playCalendar(flashNum, num);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(flashNum, num);
     }
     public void NoCloseFlash()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StopCalendar();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
     /// <summary>
     /// 最开始的幸运值
@@ -206,11 +206,11 @@ public class Game14Item : MonoBehaviour
         // Betting is enabled only when both digit slots hold a value other than -1.
         if (numBet[0] == -1 || numBet[1] == -1)
         {
-            UIGame40Root.GetInstance().CloseBet(false);
+            UIGame40Root.GetInstance().hjs(false);
         }
         else
         {
-            UIGame40Root.GetInstance().CloseBet(true);
+            UIGame40Root.GetInstance().hjs(true);
         }
     }
 
@@ -504,9 +504,9 @@ public class Game14Item : MonoBehaviour
     private void currentBtn(Transform trans)
     {
         StopCoroutine("LoopFlash");
-        UIGame40Root.GetInstance().StopFlash();
-        UIGame40Root.GetInstance().CloseBet();
-        UIGame40Root.GetInstance().ChangeItemNum(curItemId);
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(curItemId);
         trans.Find("ImageBg").gameObject.SetActive(true);
         trans.Find("Texth").gameObject.SetActive(false);
         // Only a different, previously selected button is restored. The button name decides
@@ -592,15 +592,15 @@ public class Game14Item : MonoBehaviour
         UnityEngine.Debug.Log("当前的Odds为" + oddsN);
         if (oddsN >= 0)
         {
-            txtDiscount.text = Game40Manager.GiveMoney((long)((curBet) * (dis / 10000)));
-            txtSubtotal.text = Game40Manager.GiveMoney((long)(curBet - (curBet) * (dis / 10000)));
+            txtDiscount.text = mp.bds((long)((curBet) * (dis / 10000)));
+            txtSubtotal.text = mp.bds((long)(curBet - (curBet) * (dis / 10000)));
             discN = (curBet) * (dis / 10000);
             subtoN = curBet - (curBet) * (dis / 10000);
         }
         else
         {
-            txtDiscount.text = Game40Manager.GiveMoney((long)((curBet * oddsN * -1 + curBet) * (dis / 10000f)));
-            txtSubtotal.text = Game40Manager.GiveMoney((long)(curBet * oddsN * -1 + curBet - (curBet * oddsN * -1 + curBet) * (dis / 10000)));
+            txtDiscount.text = mp.bds((long)((curBet * oddsN * -1 + curBet) * (dis / 10000f)));
+            txtSubtotal.text = mp.bds((long)(curBet * oddsN * -1 + curBet - (curBet * oddsN * -1 + curBet) * (dis / 10000)));
             discN = (curBet * oddsN * -1 + curBet) * (dis / 10000f);
             subtoN = curBet * oddsN * -1 + curBet - (curBet * oddsN * -1 + curBet) * (dis / 10000f);
         }

@@ -58,16 +58,16 @@ public class Game14KembangKempis : GameIDManager
         {
 
             // Each row's odds come from its own bet count under lottery type 12.
-            objItem[i].GetComponent<Game14Item>().InitMultiple(dataList.multiple);
-            objItem[i].GetComponent<Game14Item>().InitOdd(UIGame40Root.GetInstance()
-                .GetCurLotteryType(objItem[i].GetComponent<Game14Item>().GetItemBetCount(), 12).odds);
+            objItem[i].GetComponent<Game14Item>().SetMultiple(dataList.multiple);
+            objItem[i].GetComponent<Game14Item>().SetOdds(UIGame40Root.GetInstance()
+                .hku(objItem[i].GetComponent<Game14Item>().GetBetType(), 12).odds);
         }
     }
     void Initialize()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game14Item>().InitItemId(i);
+            objItem[i].GetComponent<Game14Item>().SetCurItem(i);
             // The handler is attached every time the panel is set up for a room.
             objItem[i].GetComponent<Game14Item>().writeOdds += IsSameTypeNums;
         }
@@ -100,9 +100,9 @@ public class Game14KembangKempis : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
 
-            objItem[i].GetComponent<Game14Item>().InitMultiple(dataList.multiple);
-            objItem[i].GetComponent<Game14Item>().InitOdd(UIGame40Root.GetInstance()
-                .GetCurLotteryType(objItem[i].GetComponent<Game14Item>().GetItemBetCount(), 12).odds);
+            objItem[i].GetComponent<Game14Item>().SetMultiple(dataList.multiple);
+            objItem[i].GetComponent<Game14Item>().SetOdds(UIGame40Root.GetInstance()
+                .hku(objItem[i].GetComponent<Game14Item>().GetBetType(), 12).odds);
         }
     }
 
@@ -130,8 +130,8 @@ public class Game14KembangKempis : GameIDManager
     {
         // The room discount is applied to the row before its total is set, so the row's figures
         // use the current room's rate.
-        objItem[ItemId].GetComponent<Game14Item>().InitDis(curRoomList.disc);
-        objItem[ItemId].GetComponent<Game14Item>().InitTextTotalMoney(num);
+        objItem[ItemId].GetComponent<Game14Item>().SetDiscount(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game14Item>().ChangeMoney1(num);
         // The totals are recounted across all rows, not just the row that changed.
         CoinAmount();
     }
@@ -182,7 +182,7 @@ public class Game14KembangKempis : GameIDManager
         // Reselecting the same row leaves it open.
         if (ItemId != itemid)
         {
-            objItem[ItemId].GetComponent<Game14Item>().BalanceDown();
+            objItem[ItemId].GetComponent<Game14Item>().StopFlash();
             ItemId = itemid;
         }
 
@@ -203,12 +203,12 @@ public class Game14KembangKempis : GameIDManager
     /// <param name="type"></param>
     public override void CheangeDetailsColorNum(int type)
     {
-        objItem[ItemId].GetComponent<Game14Item>().SetBetNum(type);
+        objItem[ItemId].GetComponent<Game14Item>().ChangeNum1(type);
     }
 
     public void ChangeItemValue(int num)
     {
-        objItem[ItemId].GetComponent<Game14Item>().SetBetNum(num);
+        objItem[ItemId].GetComponent<Game14Item>().ChangeNum1(num);
     }
 
     /// <summary>
@@ -216,8 +216,8 @@ public class Game14KembangKempis : GameIDManager
     /// </summary>
     public void LegalityChange(int num)
     {
-        objItem[ItemId].GetComponent<Game14Item>().InitDis(curRoomList.disc);
-        objItem[ItemId].GetComponent<Game14Item>().InitTextTotalMoney(num);
+        objItem[ItemId].GetComponent<Game14Item>().SetDiscount(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game14Item>().ChangeMoney1(num);
         CoinAmount();
     }
 
@@ -254,22 +254,22 @@ public class Game14KembangKempis : GameIDManager
         {
             // Rows with no stake are skipped without a message, so a blank row never blocks a
             // submission.
-            if (objItem[i].GetComponent<Game14Item>().GetItemBetCoin() > 0)
+            if (objItem[i].GetComponent<Game14Item>().GetBetMoney() > 0)
             {
                 // A row is sent only when its stake lies within the room's limits, both ends
                 // inclusive. With minBet 10 and maxBet 500, a stake of 10 or 500 passes and 501 is
                 // rejected.
-                if (objItem[i].GetComponent<Game14Item>().GetItemBetCoin() >= minCoin
-                    && objItem[i].GetComponent<Game14Item>().GetItemBetCoin() <= maxCoin)
+                if (objItem[i].GetComponent<Game14Item>().GetBetMoney() >= minCoin
+                    && objItem[i].GetComponent<Game14Item>().GetBetMoney() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game14Item>().GetBet());
+                    bets.Add(objItem[i].GetComponent<Game14Item>().GetPlayerBet());
                 }
                 else
                 {
                     string str = ("Line " + (i + 1) + " The bet must be >=" +
                                   minCoin + "and less than <=" + maxCoin + "in row" + (i + 1));
 
-                    UIGame40Root.GetInstance().NoWarpMessageBoxPage(str);
+                    UIGame40Root.GetInstance().hko(str);
                     // One out-of-range row stops the whole confirmation. Rows that passed earlier
                     // are not sent, and the player sees a message naming the first bad row.
                     return;
@@ -370,7 +370,7 @@ public class Game14KembangKempis : GameIDManager
     /// </summary>
     public override void HideMask()
     {
-        objItem[ItemId].GetComponent<Game14Item>().ClearBet();
+        objItem[ItemId].GetComponent<Game14Item>().NoCloseFlash();
     }
 
     
@@ -390,15 +390,15 @@ public class Game14KembangKempis : GameIDManager
         long Subtotal = 0; //小计值
         for (int i = 0; i < objItem.Length; i++)
         {
-            if (objItem[i].GetComponent<Game14Item>().GetItemBetCoin() > 0)
+            if (objItem[i].GetComponent<Game14Item>().GetBetMoney() > 0)
             {
                 // A row counts toward the totals only when both its stake and its bet count are
                 // positive.
-                if (objItem[i].GetComponent<Game14Item>().GetItemBetCount() > 0)
+                if (objItem[i].GetComponent<Game14Item>().GetBetType() > 0)
                 {
-                    totalBetCoin += objItem[i].GetComponent<Game14Item>().GetItemBetCoin();
-                    totalDis += objItem[i].GetComponent<Game14Item>().GetDis();
-                    Subtotal += objItem[i].GetComponent<Game14Item>().GetItemTotalMoney();
+                    totalBetCoin += objItem[i].GetComponent<Game14Item>().GetBetMoney();
+                    totalDis += objItem[i].GetComponent<Game14Item>().GetDiscN();
+                    Subtotal += objItem[i].GetComponent<Game14Item>().GetSubtoN();
                 }
             }
         }
@@ -425,7 +425,7 @@ public class Game14KembangKempis : GameIDManager
 
     public void ClearBetData()
     {
-        objItem[ItemId].GetComponent<Game14Item>().ClearBet();
+        objItem[ItemId].GetComponent<Game14Item>().NoCloseFlash();
     }
     /// <summary>
     /// 切换行 0步长
@@ -443,7 +443,7 @@ public class Game14KembangKempis : GameIDManager
 
         if (ItemId != itemid)
         {
-            objItem[ItemId].GetComponent<Game14Item>().BalanceDown();
+            objItem[ItemId].GetComponent<Game14Item>().StopFlash();
             ItemId = itemid;
         }
 
@@ -457,7 +457,7 @@ public class Game14KembangKempis : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game14Item>().ClearContent();
+            objItem[i].GetComponent<Game14Item>().Init();
         }
 
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-"; //押注总金额
@@ -469,7 +469,7 @@ public class Game14KembangKempis : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game14Item>().ClearContent();
+            objItem[i].GetComponent<Game14Item>().Init();
         }
 
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-"; //押注总金额
@@ -490,16 +490,16 @@ public class Game14KembangKempis : GameIDManager
     /// </summary>
     public override void ResetInput()
     {
-        UIGame40Root.GetInstance().PoolMoveToParent();
+        UIGame40Root.GetInstance().hjp();
 
-        objItem[ItemId].GetComponent<Game14Item>().BalanceDown();
+        objItem[ItemId].GetComponent<Game14Item>().StopFlash();
     }
 
     public void HideBalanceObj()
     {
-        UIGame40Root.GetInstance().PoolMoveToParent();
+        UIGame40Root.GetInstance().hjp();
 
-        objItem[ItemId].GetComponent<Game14Item>().BalanceDown();
+        objItem[ItemId].GetComponent<Game14Item>().StopFlash();
     }
 
     public void UpdateCurType(int num)

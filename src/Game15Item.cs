@@ -85,8 +85,8 @@ public class Game15Item : MonoBehaviour
                 {
                     // The shared root is told which row is active before this row's selection is
                     // processed.
-                    UIGame40Root.GetInstance().SetMulitpleIdKey(curItemId);
-                    UIGame40Root.GetInstance().CanTouch();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjx();
                     OnValueChanged(a, j);
                 });
 
@@ -291,8 +291,8 @@ public class Game15Item : MonoBehaviour
             typeObj[i].onValueChanged.AddListener(
                 (a) =>
                 {
-                    UIGame40Root.GetInstance().SetMulitpleIdKey(curItemId);
-                    UIGame40Root.GetInstance().CanTouch();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjx();
                     OnValueChanged(a, j);
                 });
         }
@@ -353,9 +353,9 @@ public class Game15Item : MonoBehaviour
 
     private void JudgeNumBg(Transform tr)
     {
-        UIGame40Root.GetInstance().ReduceBetNum();
-        UIGame40Root.GetInstance().IsTouch();
-        UIGame40Root.GetInstance().SetMulitpleIdKey(curItemId);
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(curItemId);
         tr.Find("ImageBg").gameObject.SetActive(true);
         tr.Find("Texth").gameObject.SetActive(false);
         // The blink is stopped before curBtn is switched, so the old copy is not left driving the
@@ -615,9 +615,9 @@ public class Game15Item : MonoBehaviour
 
     private void CheckNumBg(Transform tr)
     {
-        UIGame40Root.GetInstance().ReduceBetNum();
-        UIGame40Root.GetInstance().IsTouch();
-        UIGame40Root.GetInstance().SetMulitpleIdKey(curItemId);
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(curItemId);
         tr.Find("ImageBg").gameObject.SetActive(true);
         tr.Find("Texth").gameObject.SetActive(false);
         StopCoroutine("LoopFlash");

@@ -60,11 +60,11 @@ public class Game15Kombinasi : GameIDManager
         long subRate = 0;
         for (int i = 0; i < objItem.Length; i++)
         {
-            if (objItem[i].GetComponent<Game15Item>().InputNumber > 0 && objItem[i].GetComponent<Game15Item>().GetItemType() == 2)
+            if (objItem[i].GetComponent<Game15Item>().GetCurBetCoin() > 0 && objItem[i].GetComponent<Game15Item>().GetTypeOnCount() == 2)
             {
-                disMoney = disMoney + objItem[i].GetComponent<Game15Item>().InputNumber;
-                disRate = disRate + objItem[i].GetComponent<Game15Item>().CountDis;
-                subRate = subRate + objItem[i].GetComponent<Game15Item>().CountSub;
+                disMoney = disMoney + objItem[i].GetComponent<Game15Item>().GetCurBetCoin();
+                disRate = disRate + objItem[i].GetComponent<Game15Item>().GetDiscount();
+                subRate = subRate + objItem[i].GetComponent<Game15Item>().GetAllBet();
             }
 
         }
@@ -72,7 +72,7 @@ public class Game15Kombinasi : GameIDManager
         // discount and subtotal figures from staying visible.
         if (disMoney > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.Separate(disMoney);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(disMoney);
         }
         else
         {
@@ -81,8 +81,8 @@ public class Game15Kombinasi : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.Separate(disRate);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.Separate(subRate);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(disRate);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(subRate);
     }
 
     // 更新底部计算金额
@@ -94,11 +94,11 @@ public class Game15Kombinasi : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             Game15Item item = objItem[i].GetComponent<Game15Item>();
-            if (item.InputNumber > 0 && item.GetItemType() == 2)
+            if (item.GetCurBetCoin() > 0 && item.GetTypeOnCount() == 2)
             {
-                totalMoney += item.InputNumber;
-                totalDis += item.CountDis;
-                totalSub += item.CountSub;
+                totalMoney += item.GetCurBetCoin();
+                totalDis += item.GetDiscount();
+                totalSub += item.GetAllBet();
             }
         }
         // Example: stakes 500 and 300 on two type-2 lines show 800. A type-2 line with stake 0
@@ -110,9 +110,9 @@ public class Game15Kombinasi : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.Separate(totalMoney);
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.Separate(totalDis);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.Separate(totalSub);
+        objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(totalMoney);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(totalDis);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(totalSub);
     }
 
 
@@ -165,7 +165,7 @@ public class Game15Kombinasi : GameIDManager
         // change.
         if (ItemId != id)
         {
-            objItem[ItemId].GetComponent<Game15Item>().CancleState();
+            objItem[ItemId].GetComponent<Game15Item>().ResetClickState();
             ItemId = id;
         }
 
@@ -222,14 +222,14 @@ public class Game15Kombinasi : GameIDManager
     /// </summary>
     public override void CheangeDetailsColorBet(int value)
     {
-        objItem[ItemId].GetComponent<Game15Item>().NumberButton(value);
+        objItem[ItemId].GetComponent<Game15Item>().InputBetNum(value);
         updateAllMoney();
     }
 
     public void GetPanNumAll(int value)
     {
         Game15Item item = objItem[ItemId].GetComponent<Game15Item>();
-        item.NumberButton(value);
+        item.InputBetNum(value);
         updateAllMoney();
     }
 
@@ -238,13 +238,13 @@ public class Game15Kombinasi : GameIDManager
     /// </summary>
     public override void CheangeDetailsColorNum(int value)
     {
-        objItem[ItemId].GetComponent<Game15Item>().ChipButton(value);
+        objItem[ItemId].GetComponent<Game15Item>().SetBetCoin(value);
     }
 
     public void GetChipNumAll(int value)
     {
         Game15Item item = objItem[ItemId].GetComponent<Game15Item>();
-        item.ChipButton(value);
+        item.SetBetCoin(value);
     }
 
     /// <summary>
@@ -324,10 +324,10 @@ public class Game15Kombinasi : GameIDManager
     public override void ResetInput()
     {
         // 取消各种时间 
-        UIGame40Root.GetInstance().CancleInvoke();
+        UIGame40Root.GetInstance().hjp();
 
         // A mask tap cancels pending UI timers, then the focused line's state.
-        objItem[ItemId].GetComponent<Game15Item>().CancleState();
+        objItem[ItemId].GetComponent<Game15Item>().ResetClickState();
     }
 
     public void GetIllegalClick(bool ison)
@@ -361,29 +361,29 @@ public class Game15Kombinasi : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             // A stake on a line that is not type 2 is rejected outright.
-            if (objItem[i].GetComponent<Game15Item>().InputNumber > 0 && objItem[i].GetComponent<Game15Item>().GetItemType() != 2)
+            if (objItem[i].GetComponent<Game15Item>().GetCurBetCoin() > 0 && objItem[i].GetComponent<Game15Item>().GetTypeOnCount() != 2)
             {
                 string caption = "Line " + (i + 1) + " has the wrong type";  // 不合法的类型 
-                UIGame40Root.GetInstance().openKindTips(caption);
+                UIGame40Root.GetInstance().hko(caption);
                 return;
             }
-            else if (objItem[i].GetComponent<Game15Item>().InputNumber == 0 && objItem[i].GetComponent<Game15Item>().GetItemType() == 2)
+            else if (objItem[i].GetComponent<Game15Item>().GetCurBetCoin() == 0 && objItem[i].GetComponent<Game15Item>().GetTypeOnCount() == 2)
             {
                 string caption = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin + "in row" + (i + 1);  // 不合法的类型 
-                UIGame40Root.GetInstance().openKindTips(caption);
+                UIGame40Root.GetInstance().hko(caption);
                 return;
             }
-            else if (objItem[i].GetComponent<Game15Item>().InputNumber > 0 && objItem[i].GetComponent<Game15Item>().GetItemType() == 2)
+            else if (objItem[i].GetComponent<Game15Item>().GetCurBetCoin() > 0 && objItem[i].GetComponent<Game15Item>().GetTypeOnCount() == 2)
             {
                 // 范围内合法押注
-                if (objItem[i].GetComponent<Game15Item>().InputNumber >= minCoin && objItem[i].GetComponent<Game15Item>().InputNumber <= maxCoin)
+                if (objItem[i].GetComponent<Game15Item>().GetCurBetCoin() >= minCoin && objItem[i].GetComponent<Game15Item>().GetCurBetCoin() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game15Item>().GetBetItem());
+                    bets.Add(objItem[i].GetComponent<Game15Item>().GetOneBet());
                 }
                 else // 范围外不合法押注
                 {
                     string caption = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin + "in row" + (i + 1);  // 不合法的类型 
-                    UIGame40Root.GetInstance().openKindTips(caption);
+                    UIGame40Root.GetInstance().hko(caption);
                     return;
                 }
             }
@@ -401,7 +401,7 @@ public class Game15Kombinasi : GameIDManager
                 var cmp = msgBox.GetComponent<UIMessageBoxPage>();
                 if (cmp != null)
                 {
-                    cmp.MessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, sendMessage);
+                    cmp.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, sendMessage);
                 }
             }
         }
@@ -414,7 +414,7 @@ public class Game15Kombinasi : GameIDManager
                 var cmp = msgBox.GetComponent<UIMessageBoxPage>();
                 if (cmp != null)
                 {
-                    cmp.MessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (MessageBoxResult result) =>
+                    cmp.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (MessageBoxResult result) =>
                     {
                         if (result == MessageBoxResult.OK)
                         {
@@ -437,7 +437,7 @@ public class Game15Kombinasi : GameIDManager
         updateOdds();
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game15Item>().ClearCurValue();
+            objItem[i].GetComponent<Game15Item>().ClearItemState();
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -449,7 +449,7 @@ public class Game15Kombinasi : GameIDManager
         updateOdds();
         foreach (GameObject item in objItem)
         {
-            item.GetComponent<Game15Item>().ClearCurValue();
+            item.GetComponent<Game15Item>().ClearItemState();
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -476,11 +476,11 @@ public class Game15Kombinasi : GameIDManager
     {
         // Only a type-2 line takes the room's discount, the first odds entry and the special odds.
         // curRoomList.odds must then hold at least one entry.
-        if (objItem[ItemId].GetComponent<Game15Item>().GetItemType() == 2)//第一次赔率值、折扣为0
+        if (objItem[ItemId].GetComponent<Game15Item>().GetTypeOnCount() == 2)//第一次赔率值、折扣为0
         {
-            objItem[ItemId].GetComponent<Game15Item>().Discount = curRoomList.disc;
-            objItem[ItemId].GetComponent<Game15Item>().Odds = curRoomList.odds[0].odds;
-            objItem[ItemId].GetComponent<Game15Item>().sSpecialOdds = curRoomList.specailOdds;
+            objItem[ItemId].GetComponent<Game15Item>().SetDiscount(curRoomList.disc);
+            objItem[ItemId].GetComponent<Game15Item>().SetOdds(curRoomList.odds[0].odds);
+            objItem[ItemId].GetComponent<Game15Item>().SetSpecialOdds(curRoomList.specailOdds);
         }
         updateAllMoney();
     }
@@ -488,11 +488,11 @@ public class Game15Kombinasi : GameIDManager
     private void updateOdds2()
     {
         Game15Item item = objItem[ItemId].GetComponent<Game15Item>();
-        if (item.GetItemType() == 2)
+        if (item.GetTypeOnCount() == 2)
         {
-            item.Discount = curRoomList.disc;
-            item.Odds = curRoomList.odds[0].odds;
-            item.sSpecialOdds = curRoomList.specailOdds;
+            item.SetDiscount(curRoomList.disc);
+            item.SetOdds(curRoomList.odds[0].odds);
+            item.SetSpecialOdds(curRoomList.specailOdds);
         }
         updateAllMoney();
     }
@@ -504,7 +504,7 @@ public class Game15Kombinasi : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game15Item>().setItemID(i);
+            objItem[i].GetComponent<Game15Item>().SetItemId(i);
             objItem[i].GetComponent<Game15Item>().writeOdds += updateOdds;
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
@@ -521,7 +521,7 @@ public class Game15Kombinasi : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game15Item>().setItemID(i);
+            objItem[i].GetComponent<Game15Item>().SetItemId(i);
             objItem[i].GetComponent<Game15Item>().writeOdds += updateOdds;
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
@@ -543,7 +543,7 @@ public class Game15Kombinasi : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             // Every line gets the room's multiple, whatever its type.
-            objItem[i].GetComponent<Game15Item>().setMultiple(ods.multiple);
+            objItem[i].GetComponent<Game15Item>().SetMultiple(ods.multiple);
         }
         OnwriteOdds2();
     }
@@ -561,7 +561,7 @@ public class Game15Kombinasi : GameIDManager
         }
         if (ItemId != id)
         {
-            objItem[ItemId].GetComponent<Game15Item>().CancleState();
+            objItem[ItemId].GetComponent<Game15Item>().ResetClickState();
             ItemId = id;
         }
 
@@ -576,29 +576,29 @@ public class Game15Kombinasi : GameIDManager
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
         {
-            if (objItem[i].GetComponent<Game15Item>().InputNumber > 0 && objItem[i].GetComponent<Game15Item>().GetItemType() != 2)
+            if (objItem[i].GetComponent<Game15Item>().GetCurBetCoin() > 0 && objItem[i].GetComponent<Game15Item>().GetTypeOnCount() != 2)
             {
                 string caption = "Line " + (i + 1) + " has the wrong type";  // 不合法的类型 
-                UIGame40Root.GetInstance().openKindTips(caption);
+                UIGame40Root.GetInstance().hko(caption);
                 return;
             }
-            else if (objItem[i].GetComponent<Game15Item>().InputNumber == 0 && objItem[i].GetComponent<Game15Item>().GetItemType() == 2)
+            else if (objItem[i].GetComponent<Game15Item>().GetCurBetCoin() == 0 && objItem[i].GetComponent<Game15Item>().GetTypeOnCount() == 2)
             {
                 string caption = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin + "in row" + (i + 1);  // 不合法的类型 
-                UIGame40Root.GetInstance().openKindTips(caption);
+                UIGame40Root.GetInstance().hko(caption);
                 return;
             }
-            else if (objItem[i].GetComponent<Game15Item>().InputNumber > 0 && objItem[i].GetComponent<Game15Item>().GetItemType() == 2)
+            else if (objItem[i].GetComponent<Game15Item>().GetCurBetCoin() > 0 && objItem[i].GetComponent<Game15Item>().GetTypeOnCount() == 2)
             {
                 // 范围内合法押注
-                if (objItem[i].GetComponent<Game15Item>().InputNumber >= minCoin && objItem[i].GetComponent<Game15Item>().InputNumber <= maxCoin)
+                if (objItem[i].GetComponent<Game15Item>().GetCurBetCoin() >= minCoin && objItem[i].GetComponent<Game15Item>().GetCurBetCoin() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game15Item>().GetBetItem());
+                    bets.Add(objItem[i].GetComponent<Game15Item>().GetOneBet());
                 }
                 else // 范围外不合法押注
                 {
                     string caption = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin + "in row" + (i + 1);  // 不合法的类型 
-                    UIGame40Root.GetInstance().openKindTips(caption);
+                    UIGame40Root.GetInstance().hko(caption);
                     return;
                 }
             }
@@ -613,7 +613,7 @@ public class Game15Kombinasi : GameIDManager
                 var cmp = msgBox.GetComponent<UIMessageBoxPage>();
                 if (cmp != null)
                 {
-                    cmp.MessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, sendMessage);
+                    cmp.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, sendMessage);
                 }
             }
         }
@@ -625,7 +625,7 @@ public class Game15Kombinasi : GameIDManager
                 var cmp = msgBox.GetComponent<UIMessageBoxPage>();
                 if (cmp != null)
                 {
-                    cmp.MessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (MessageBoxResult result) =>
+                    cmp.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (MessageBoxResult result) =>
                     {
                         if (result == MessageBoxResult.OK)
                         {
@@ -662,7 +662,7 @@ public class Game15Kombinasi : GameIDManager
 
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game15Item>().setMultiple(roomlist.multiple);
+            objItem[i].GetComponent<Game15Item>().SetMultiple(roomlist.multiple);
         }
         OnwriteOdds2();
     }
@@ -670,8 +670,8 @@ public class Game15Kombinasi : GameIDManager
     public void PanClickAll()
     {
         // 取消各种时间 
-        UIGame40Root.GetInstance().CancleInvoke();
+        UIGame40Root.GetInstance().hjp();
 
-        objItem[ItemId].GetComponent<Game15Item>().CancleState();
+        objItem[ItemId].GetComponent<Game15Item>().ResetClickState();
     }
 }

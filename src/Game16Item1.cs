@@ -46,23 +46,23 @@ public class Game16Item1 : MonoBehaviour, IGameItemResetable
         this.itemId = itemId;
         oddList.Clear();
         int tempOdds = 0;
-        tempOdds = UIGame40Root.GetInstance().getOddsByTypeId((itemId) * 4 + 801, 10).odds;
+        tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 801, 10).odds;
         WriteAllCoinData.WritedibetOdds(oddsT[2], tempOdds);
         // tempOdds / 10000 is integer division before the float conversion. Example: 15000 stores
         // 1, not 1.5.
         oddList.Add(2, tempOdds / 10000);
 
-        tempOdds = UIGame40Root.GetInstance().getOddsByTypeId((itemId) * 4 + 802, 10).odds;
+        tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 802, 10).odds;
         WriteAllCoinData.WritedibetOdds(oddsT[3], tempOdds);
         oddList.Add(3, tempOdds / 10000);
 
-        tempOdds = UIGame40Root.GetInstance().getOddsByTypeId((itemId) * 4 + 803, 10).odds;
+        tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 803, 10).odds;
         // Type +803 belongs to button 0 and +804 to button 1. This matches the switch in
         // OnButtonClick.
         WriteAllCoinData.WritedibetOdds(oddsT[0], tempOdds);
         oddList.Add(0, tempOdds / 10000);
 
-        tempOdds = UIGame40Root.GetInstance().getOddsByTypeId((itemId) * 4 + 804, 10).odds;
+        tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 804, 10).odds;
         WriteAllCoinData.WritedibetOdds(oddsT[1], tempOdds);
         oddList.Add(1, tempOdds / 10000);
 
@@ -82,16 +82,16 @@ public class Game16Item1 : MonoBehaviour, IGameItemResetable
                 {
                     typeLast = -1;
                     toogleType[i].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.GetInstance().CancleInvoke();
+                    UIGame40Root.GetInstance().hjp();
                     betType = 0;
                     odds = 0;
                 }
                 else
                 {
-                    UIGame40Root.GetInstance().CancleAllItemState();
-                    UIGame40Root.GetInstance().CancleLastItemTimer(curItemId);
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
 
-                    UIGame40Root.GetInstance().DestroyControl();
+                    UIGame40Root.GetInstance().hjp();
                     switch (i)
                     {
                         // Maps button to code: 0→3, 1→4, 2→1, 3→2. Example: item 2 with button 0
@@ -151,7 +151,7 @@ public class Game16Item1 : MonoBehaviour, IGameItemResetable
     /// </summary>
     public void cancelState()
     {
-        UIGame40Root.GetInstance().CancleInvoke();
+        UIGame40Root.GetInstance().hjp();
         betType = 0;
         odds = 0;
         resetItemState();
@@ -167,17 +167,17 @@ public class Game16Item1 : MonoBehaviour, IGameItemResetable
                 {
                     typeLast = -1;
                     toogleType[i].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.GetInstance().CancleInvoke();
+                    UIGame40Root.GetInstance().hjp();
                     betType = 0;
                     odds = 0;
                 }
                 else
                 {
 
-                    UIGame40Root.GetInstance().CancleAllItemState();
-                    UIGame40Root.GetInstance().CancleLastItemTimer(curItemId);
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
 
-                    UIGame40Root.GetInstance().DestroyControl();
+                    UIGame40Root.GetInstance().hjp();
                     switch (i)
                     {
                         case 0:
@@ -250,7 +250,7 @@ public class Game16Item1 : MonoBehaviour, IGameItemResetable
 
     public void ResetData()
     {
-        UIGame40Root.GetInstance().CancleInvoke();
+        UIGame40Root.GetInstance().hjp();
         betType = 0;
         odds = 0;
         resetItemState();
@@ -301,19 +301,19 @@ public class Game16Item1 : MonoBehaviour, IGameItemResetable
         this.itemId = itemId;
         oddList.Clear();
         int tempOdds = 0;
-        tempOdds = UIGame40Root.GetInstance().getOddsByTypeId((itemId) * 4 + 801, 10).odds;
+        tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 801, 10).odds;
         WriteAllCoinData.WritedibetOdds(oddsT[2], tempOdds);
         oddList.Add(2, tempOdds / 10000);
 
-        tempOdds = UIGame40Root.GetInstance().getOddsByTypeId((itemId) * 4 + 802, 10).odds;
+        tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 802, 10).odds;
         WriteAllCoinData.WritedibetOdds(oddsT[3], tempOdds);
         oddList.Add(3, tempOdds / 10000);
 
-        tempOdds = UIGame40Root.GetInstance().getOddsByTypeId((itemId) * 4 + 803, 10).odds;
+        tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 803, 10).odds;
         WriteAllCoinData.WritedibetOdds(oddsT[0], tempOdds);
         oddList.Add(0, tempOdds / 10000);
 
-        tempOdds = UIGame40Root.GetInstance().getOddsByTypeId((itemId) * 4 + 804, 10).odds;
+        tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 804, 10).odds;
         WriteAllCoinData.WritedibetOdds(oddsT[1], tempOdds);
         oddList.Add(1, tempOdds / 10000);
 

@@ -80,10 +80,10 @@ public class Game16Item2 : MonoBehaviour,BaseItem {
     {
         // Odds are cast to int before display, so any fraction in the configured odds is dropped
         // from the label and from the later parse.
-        WriteAllCoinData.WritedibetOdds(oddsT[2],(int) UIGame40Root.GetInstance().GetConfigData(701,9).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[3], (int)UIGame40Root.GetInstance().GetConfigData(702, 9).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[0], (int)UIGame40Root.GetInstance().GetConfigData(703, 9).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[1], (int)UIGame40Root.GetInstance().GetConfigData(704, 9).odds);
+        WriteAllCoinData.WritedibetOdds(oddsT[2],(int) UIGame40Root.GetInstance().hku(701,9).odds);
+        WriteAllCoinData.WritedibetOdds(oddsT[3], (int)UIGame40Root.GetInstance().hku(702, 9).odds);
+        WriteAllCoinData.WritedibetOdds(oddsT[0], (int)UIGame40Root.GetInstance().hku(703, 9).odds);
+        WriteAllCoinData.WritedibetOdds(oddsT[1], (int)UIGame40Root.GetInstance().hku(704, 9).odds);
     }
 
     public float GetOdds()
@@ -126,7 +126,7 @@ public class Game16Item2 : MonoBehaviour,BaseItem {
                 {
                     typeLast = -1;
                    toogleType[a].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.GetInstance().HidTip();
+                    UIGame40Root.GetInstance().hjp();
                     betType = 0;
                     odds = 0;
                 }
@@ -137,9 +137,9 @@ public class Game16Item2 : MonoBehaviour,BaseItem {
                     // The Substring covers the whole text, so this is a plain float.Parse of the
                     // label and throws if the label is empty or not a number.
                     odds = float.Parse(oddsT[a].text.Substring(0, oddsT[a].text.Length));
-                    UIGame40Root.GetInstance().SetTitleState();
-                    UIGame40Root.GetInstance().SetTotleAmount(curItemId);
-                    UIGame40Root.GetInstance().ClearInput();
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjo();
                     switch (a)
                     {
                         case 0:
@@ -175,7 +175,7 @@ public class Game16Item2 : MonoBehaviour,BaseItem {
 
     public void ResetMsg()
     {
-        UIGame40Root.GetInstance().HidTip();
+        UIGame40Root.GetInstance().hjp();
         betType = 0;
         // ResetBetType sets betType to 0 again, so the line above only matters if that changes.
         ResetBetType();
@@ -184,7 +184,7 @@ public class Game16Item2 : MonoBehaviour,BaseItem {
 
     public void CleanAll()
     {
-        UIGame40Root.GetInstance().HidTip();
+        UIGame40Root.GetInstance().hjp();
         betType = 0;
         ResetBetType();
     }
@@ -202,7 +202,7 @@ public class Game16Item2 : MonoBehaviour,BaseItem {
                 {
                     typeLast = -1;
                     toogleType[a].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.GetInstance().HidTip();
+                    UIGame40Root.GetInstance().hjp();
                     betType = 0;
                     odds = 0;
                 }
@@ -211,9 +211,9 @@ public class Game16Item2 : MonoBehaviour,BaseItem {
                     toogleType[a].transform.Find("Image").gameObject.SetActive(true);
                     curBtn = toogleType[a].gameObject;
                     odds = float.Parse(oddsT[a].text.Substring(0, oddsT[a].text.Length));
-                    UIGame40Root.GetInstance().SetTitleState();
-                    UIGame40Root.GetInstance().SetTotleAmount(curItemId);
-                    UIGame40Root.GetInstance().ClearInput();
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjo();
                     switch (a)
                     {
                         case 0:
@@ -246,10 +246,10 @@ public class Game16Item2 : MonoBehaviour,BaseItem {
 
     public void UpdateOdds(LotteryProto.oneRoom Rooms)
     {
-        WriteAllCoinData.WritedibetOdds(oddsT[2], (int)UIGame40Root.GetInstance().GetConfigData(701, 9).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[3], (int)UIGame40Root.GetInstance().GetConfigData(702, 9).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[0], (int)UIGame40Root.GetInstance().GetConfigData(703, 9).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[1], (int)UIGame40Root.GetInstance().GetConfigData(704, 9).odds);
+        WriteAllCoinData.WritedibetOdds(oddsT[2], (int)UIGame40Root.GetInstance().hku(701, 9).odds);
+        WriteAllCoinData.WritedibetOdds(oddsT[3], (int)UIGame40Root.GetInstance().hku(702, 9).odds);
+        WriteAllCoinData.WritedibetOdds(oddsT[0], (int)UIGame40Root.GetInstance().hku(703, 9).odds);
+        WriteAllCoinData.WritedibetOdds(oddsT[1], (int)UIGame40Root.GetInstance().hku(704, 9).odds);
     }
 
     void Update()

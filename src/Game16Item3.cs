@@ -36,15 +36,15 @@ public class Game16Item3 : MonoBehaviour,BaseItem {
     public void UpdateOdds(LotteryProto.oneRoom Rooms)
     {
         // oddsT[0] gets the odds for code 601 and oddsT[1] for 602, so button order must match.
-        int od = ((int)UIGame40Root.GetInstance().GetConfigData(601, 8).odds);
+        int od = ((int)UIGame40Root.GetInstance().hku(601, 8).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[0], od);
-        od = ((int)UIGame40Root.GetInstance().GetConfigData(602, 8).odds);
+        od = ((int)UIGame40Root.GetInstance().hku(602, 8).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[1], od);
     }
 
     public void CleanAll()
     {
-        UIGame40Root.GetInstance().HidTip();
+        UIGame40Root.GetInstance().hjp();
         betType = 0;
         ResetBetType();//数据全是0
     }
@@ -56,9 +56,9 @@ public class Game16Item3 : MonoBehaviour,BaseItem {
 
     public void UpdateMsg(LotteryProto.oneRoom t)
     {
-        int od = ((int)UIGame40Root.GetInstance().GetConfigData(601, 8).odds);
+        int od = ((int)UIGame40Root.GetInstance().hku(601, 8).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[0], od);
-        od = ((int)UIGame40Root.GetInstance().GetConfigData(602, 8).odds);
+        od = ((int)UIGame40Root.GetInstance().hku(602, 8).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[1], od);
     }
 
@@ -123,7 +123,7 @@ public class Game16Item3 : MonoBehaviour,BaseItem {
                 {
                     typeLast = -1;
                     toogleType[a].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.GetInstance().HidTip();
+                    UIGame40Root.GetInstance().hjp();
                     betType = 0;
                     odds = 0;
                 }
@@ -139,9 +139,9 @@ public class Game16Item3 : MonoBehaviour,BaseItem {
                     // Throws if the odds label is empty or not a number, so UpdateOdds or
                     // UpdateMsg must have filled it first.
                     odds = float.Parse(oddsT[a].text.Substring(0, oddsT[a].text.Length));
-                    UIGame40Root.GetInstance().SetTitleState();
-                    UIGame40Root.GetInstance().SetTotleAmount(curItemId);
-                    UIGame40Root.GetInstance().ClearInput();
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjo();
                 }
             }
             else
@@ -161,7 +161,7 @@ public class Game16Item3 : MonoBehaviour,BaseItem {
                 {
                     typeLast = -1;
                     toogleType[a].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.GetInstance().HidTip();
+                    UIGame40Root.GetInstance().hjp();
                     betType = 0;
                     odds = 0;
                 }
@@ -173,9 +173,9 @@ public class Game16Item3 : MonoBehaviour,BaseItem {
                     betType = 601 + typeLast;
                     
                     odds = float.Parse(oddsT[a].text.Substring(0, oddsT[a].text.Length));
-                    UIGame40Root.GetInstance().SetTitleState();
-                    UIGame40Root.GetInstance().SetTotleAmount(curItemId);
-                    UIGame40Root.GetInstance().ClearInput();
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjo();
                 }
             }
             else
@@ -214,7 +214,7 @@ public class Game16Item3 : MonoBehaviour,BaseItem {
 
     public void CleanAllBetData()
     {
-        UIGame40Root.GetInstance().HidTip();
+        UIGame40Root.GetInstance().hjp();
         betType = 0;
         ResetBetType();
     }

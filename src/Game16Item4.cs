@@ -62,7 +62,7 @@ public class Game16Item4 : MonoBehaviour,BaseItem {
 
     public void ResetBetType()
     {
-        UIGame40Root.GetInstance().HidTip();
+        UIGame40Root.GetInstance().hjp();
         betType = 0;
         // Clears the tip and betType, then ResetMsg unlights the button.
         ResetMsg();
@@ -89,7 +89,7 @@ public class Game16Item4 : MonoBehaviour,BaseItem {
 
     public void CleanAll()
     {
-        UIGame40Root.GetInstance().HidTip();
+        UIGame40Root.GetInstance().hjp();
         betType = 0;
         ResetMsg();
     }
@@ -101,9 +101,9 @@ public class Game16Item4 : MonoBehaviour,BaseItem {
     public void UpdateOdds(List<LotteryProto.roomOdds> data, int id)
     {
         itemId = id;
-        int od = ((int)UIGame40Root.GetInstance().GetConfigData(id * 2 + 901, 11).odds);
+        int od = ((int)UIGame40Root.GetInstance().hku(id * 2 + 901, 11).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[0], od);
-        od = ((int)UIGame40Root.GetInstance().GetConfigData(id * 2 + 902, 11).odds);
+        od = ((int)UIGame40Root.GetInstance().hku(id * 2 + 902, 11).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[1], od);
     }
 
@@ -119,7 +119,7 @@ public class Game16Item4 : MonoBehaviour,BaseItem {
                     toogleType[a].transform.Find("Image").gameObject.SetActive(false);
                     betType = 0;
                     odds = 0;
-                    UIGame40Root.GetInstance().HidTip();
+                    UIGame40Root.GetInstance().hjp();
                 }
                 else//开启一个关闭另一个
                 {
@@ -131,9 +131,9 @@ public class Game16Item4 : MonoBehaviour,BaseItem {
                     // codes start at 901.
                     betType = itemId * 2 + (901 + typeLast);
                     odds = float.Parse(oddsT[a].text.Substring(0, oddsT[a].text.Length));
-                    UIGame40Root.GetInstance().SetTitleState();
-                    UIGame40Root.GetInstance().SetTotleAmount(curItemId);
-                    UIGame40Root.GetInstance().ClearInput();
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjo();
                 }
             }
             else
@@ -172,9 +172,9 @@ public class Game16Item4 : MonoBehaviour,BaseItem {
     public void UpdateMsg(List<LotteryProto.roomOdds> Rooms, int id)
     {
         itemId = id;
-        int od = ((int)UIGame40Root.GetInstance().GetConfigData(id * 2 + 901, 11).odds);
+        int od = ((int)UIGame40Root.GetInstance().hku(id * 2 + 901, 11).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[0], od);
-        od = ((int)UIGame40Root.GetInstance().GetConfigData(id * 2 + 902, 11).odds);
+        od = ((int)UIGame40Root.GetInstance().hku(id * 2 + 902, 11).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[1], od);
     }
 
@@ -190,7 +190,7 @@ public class Game16Item4 : MonoBehaviour,BaseItem {
                     toogleType[a].transform.Find("Image").gameObject.SetActive(false);
                     betType = 0;
                     odds = 0;
-                    UIGame40Root.GetInstance().HidTip();
+                    UIGame40Root.GetInstance().hjp();
                 }
                 else//开启一个关闭另一个
                 {
@@ -199,9 +199,9 @@ public class Game16Item4 : MonoBehaviour,BaseItem {
                     curBtn = toogleType[a].gameObject;
                     betType = itemId * 2 + (901 + typeLast);
                     odds = float.Parse(oddsT[a].text.Substring(0, oddsT[a].text.Length));
-                    UIGame40Root.GetInstance().SetTitleState();
-                    UIGame40Root.GetInstance().SetTotleAmount(curItemId);
-                    UIGame40Root.GetInstance().ClearInput();
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjo();
                 }
             }
             else

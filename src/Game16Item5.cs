@@ -41,7 +41,7 @@ public class Game16Item5 : MonoBehaviour,BaseItem {
                     toogleType[a].transform.Find("Image").gameObject.SetActive(false);
                     betType = 0;
                     odds = 0;
-                    UIGame40Root.GetInstance().HidTip();
+                    UIGame40Root.GetInstance().hjp();
                 }
                 else//开启一个关闭另一个
                 {
@@ -54,9 +54,9 @@ public class Game16Item5 : MonoBehaviour,BaseItem {
                     betType = itemId * 3 + (1001 + typeLast);
                     // Throws if the odds label is empty or not a number.
                     odds = float.Parse(oddsT[a].text.Substring(0, oddsT[a].text.Length));
-                    UIGame40Root.GetInstance().SetTitleState();
-                    UIGame40Root.GetInstance().SetTotleAmount(curItemId);
-                    UIGame40Root.GetInstance().ClearInput();
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjo();
                 }
             }
             else
@@ -103,17 +103,17 @@ public class Game16Item5 : MonoBehaviour,BaseItem {
     public void UpdateMsg(List<LotteryProto.roomOdds> Rooms, int id)
     {
         itemId = id;
-        int od = ((int)UIGame40Root.GetInstance().GetConfigData(id * 3 + 1001, 12).odds);
+        int od = ((int)UIGame40Root.GetInstance().hku(id * 3 + 1001, 12).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[0], od);
-        od = ((int)UIGame40Root.GetInstance().GetConfigData(id * 3 + 1002, 12).odds);
+        od = ((int)UIGame40Root.GetInstance().hku(id * 3 + 1002, 12).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[1], od);
-        od = ((int)UIGame40Root.GetInstance().GetConfigData(id * 3 + 1003, 12).odds);
+        od = ((int)UIGame40Root.GetInstance().hku(id * 3 + 1003, 12).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[2], od);
     }
 
     public void CleanAll()
     {
-        UIGame40Root.GetInstance().HidTip();
+        UIGame40Root.GetInstance().hjp();
         betType = 0;
         // ResetBetType also sets betType to 0; this call unlights the chosen button.
         ResetBetType();
@@ -121,7 +121,7 @@ public class Game16Item5 : MonoBehaviour,BaseItem {
 
     public void CleanAllBetData()
     {
-        UIGame40Root.GetInstance().HidTip();
+        UIGame40Root.GetInstance().hjp();
         betType = 0;
         ResetBetType();
     }
@@ -160,11 +160,11 @@ public class Game16Item5 : MonoBehaviour,BaseItem {
     public void UpdateOdds(List<LotteryProto.roomOdds> Rooms, int id)
     {
         itemId = id;
-        int od = ((int)UIGame40Root.GetInstance().GetConfigData(id * 3 + 1001, 12).odds);
+        int od = ((int)UIGame40Root.GetInstance().hku(id * 3 + 1001, 12).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[0], od);
-        od = ((int)UIGame40Root.GetInstance().GetConfigData(id * 3 + 1002, 12).odds);
+        od = ((int)UIGame40Root.GetInstance().hku(id * 3 + 1002, 12).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[1], od);
-        od = ((int)UIGame40Root.GetInstance().GetConfigData(id * 3 + 1003, 12).odds);
+        od = ((int)UIGame40Root.GetInstance().hku(id * 3 + 1003, 12).odds);
         WriteAllCoinData.WritedibetOdds(oddsT[2], od);
     }
 
@@ -198,7 +198,7 @@ public class Game16Item5 : MonoBehaviour,BaseItem {
                     toogleType[a].transform.Find("Image").gameObject.SetActive(false);
                     betType = 0;
                     odds = 0;
-                    UIGame40Root.GetInstance().HidTip();
+                    UIGame40Root.GetInstance().hjp();
                 }
                 else//开启一个关闭另一个
                 {
@@ -207,9 +207,9 @@ public class Game16Item5 : MonoBehaviour,BaseItem {
                     curBtn = toogleType[a].gameObject;
                     betType = itemId * 3 + (1001 + typeLast);
                     odds = float.Parse(oddsT[a].text.Substring(0, oddsT[a].text.Length));
-                    UIGame40Root.GetInstance().SetTitleState();
-                    UIGame40Root.GetInstance().SetTotleAmount(curItemId);
-                    UIGame40Root.GetInstance().ClearInput();
+                    UIGame40Root.GetInstance().hjx();
+                    UIGame40Root.GetInstance().hjr(curItemId);
+                    UIGame40Root.GetInstance().hjo();
                 }
             }
             else

@@ -86,7 +86,7 @@ public class Game16QuickBet : GameIDManager
         // list.
         for (int i = 0; i < 4; i++)
         {
-            objItem[i].GetComponent<Game16Item1>().Init50(listRoomOdds, i);
+            objItem[i].GetComponent<Game16Item1>().initItemOdds(listRoomOdds, i);
         }
         // disc_normal / 100 is integer division, so the label drops fractions. For example, 550 is
         // shown as 5%.
@@ -138,13 +138,13 @@ public class Game16QuickBet : GameIDManager
             // disc_normal is in hundredths of a percent. For example, amount 5, multiple 1000 and
             // disc_normal 500 give 5000 × 0.95 = 4750.
             long a1 = (long)((int.Parse(curBet) * money) * (1 - curRoomOne.disc.disc_normal / 10000f));
-            pay.text = Tools.MakeFenGeFu(a1);
+            pay.text = mp.bds(a1);
             // The winnings part is the undiscounted stake times the selected item's rate. For
             // example, 5 × 1000 × 1.9 gives "9500".
             string a2 = (int.Parse(curBet) * money * observerRate).ToString();
             // The shown payout is those winnings plus the discounted cost from above. With the
             // figures above that is 9500 + 4750 = 14250.
-            payOut.text = Tools.MakeFenGeFu((int.Parse(a2) + a1));
+            payOut.text = mp.bds((int.Parse(a2) + a1));
         }
         else
         {
@@ -168,7 +168,7 @@ public class Game16QuickBet : GameIDManager
         // Items 6 to 8 form the SILANG HOMO group and are passed indexes 0 to 2.
         for (int i = 6; i < 9; i++)
         {
-            objItem[i].GetComponent<Game16Item4>().InitSH(listRoomOdds, i - 6);
+            objItem[i].GetComponent<Game16Item4>().UpdateOdds(listRoomOdds, i - 6);
         }
         objSH.transform.Find("ImageNmaeSH/TextSubtotal").GetComponent<Text>().text = "SILANG HOMO(Disc " + a.disc.disc_normal / 100 + "%)";
     }
@@ -185,7 +185,7 @@ public class Game16QuickBet : GameIDManager
         // Items 9 to 11 form the KEMBANG KEMPIS group and are passed indexes 0 to 2.
         for (int i = 9; i < 12; i++)
         {
-            objItem[i].GetComponent<Game16Item5>().InitKK(listRoomOdds, i - 9);
+            objItem[i].GetComponent<Game16Item5>().UpdateOdds(listRoomOdds, i - 9);
         }
         objKK.transform.Find("ImageNmaeKK/TextSubtotal").GetComponent<Text>().text = "KEMBANG KEMPIS(Disc " + a.disc.disc_normal / 100 + "%)";
     }
@@ -194,7 +194,7 @@ public class Game16QuickBet : GameIDManager
     /// </summary>
     void InitTT(LotteryProto.oneRoom a)
     {
-        objItem[5].GetComponent<Game16Item3>().Init(a);
+        objItem[5].GetComponent<Game16Item3>().UpdateOdds(a);
         objTT.transform.Find("ImageNmaeTT/TextSubtotal").GetComponent<Text>().text = "TENGAH TEPI(Disc " + a.disc.disc_normal / 100 + "%)";
     }
     /// <summary>
@@ -346,7 +346,7 @@ public class Game16QuickBet : GameIDManager
         if (curBet == string.Empty || int.Parse(curBet) * curRoomOne.multiple < curRoomOne.minBet || int.Parse(curBet) * curRoomOne.multiple > curRoomOne.maxBet)
         {
             string value = "The bet Number must be >= " + curRoomOne.minBet + " and <= " + curRoomOne.maxBet;
-            UIGame40Root.GetInstance().ShowMessage(value);
+            UIGame40Root.GetInstance().hko(value);
             return;
         }
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
@@ -390,7 +390,7 @@ public class Game16QuickBet : GameIDManager
     /// </summary>
     void Init9(LotteryProto.oneRoom a)
     {
-        objItem[4].GetComponent<Game16Item2>().Init(a);
+        objItem[4].GetComponent<Game16Item2>().UpdateOdds(a);
         objDasar.transform.Find("ImageNmaeDasar/TextSubtotal").GetComponent<Text>().text = "Dasar(Disc " + a.disc.disc_normal / 100 + "%)";
     }
     /// <summary>

@@ -308,7 +308,7 @@ public class Game1Item : MonoBehaviour
 
     public void bdze()
     {
-        this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().gjr();
+        this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
 
     private void OnDisable()
@@ -350,7 +350,7 @@ public class Game1Item : MonoBehaviour
             }
         }
         this.stopLucklyNum = stopNum;
-        this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().gjs(num, stopNum);
+        this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(num, stopNum);
     }
 
     /// <summary>
@@ -407,7 +407,7 @@ public class Game1Item : MonoBehaviour
 
     public void hac()
     {
-        this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().gjr();
+        this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
 
     public int[] haf()
@@ -631,7 +631,7 @@ public class Game1Item : MonoBehaviour
             }
         }
         this.stopLucklyNum = stopNum;
-        this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().gjs(num, stopNum);
+        this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(num, stopNum);
     }
 
     public void hah()

@@ -98,9 +98,9 @@ public class Game2Item : MonoBehaviour {
     {
         // Any running reel animation is stopped before the highlight moves to another button.
         StopCoroutine("LoopFlash");
-        UIGame40Root.GetInstance().OffAllNumBtn();
-        UIGame40Root.GetInstance().OffBetBtn();
-        UIGame40Root.GetInstance().OffLuckyBtn(curItemId);
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(curItemId);
         nowBtn.Find("ImageBg").gameObject.SetActive(true);
         nowBtn.Find("Texth").gameObject.SetActive(false);
         // The previously focused button gets its placeholder back if it was left empty. The bet
@@ -163,7 +163,7 @@ public class Game2Item : MonoBehaviour {
         string numT = "N/A";
         numType = 0;
         curDisNum = 0;
-        UIGame40Root.GetInstance().ChangeDisCountState(true);
+        UIGame40Root.GetInstance().hjs(true);
         // Only contiguous patterns count: all four slots give 4D, slots 1-3 give 3D, and each
         // adjacent pair gives a 2D type. Anything else, such as slots 0 and 2 only, falls through
         // to "N/A".
@@ -217,7 +217,7 @@ public class Game2Item : MonoBehaviour {
             {
                 // A partial, non-contiguous pick switches the discount display off. numT stays
                 // "N/A", so numType becomes -1 just below.
-                UIGame40Root.GetInstance().ChangeDisCountState(false);
+                UIGame40Root.GetInstance().hjs(false);
             }
         }
         // -1 marks an invalid digit pattern. It is separate from 0, which means nothing has been
@@ -478,8 +478,8 @@ public class Game2Item : MonoBehaviour {
         // The discount is in units of 1/10000, and the display scales the stake by 1000. For
         // example, a bet of 5 with num 1500 shows a subtotal of 5000 - 750 = 4250 and a discount
         // of 750.
-        txtSubtotal.text =mp.FromatNetNum((long) (betCount*1000-betCount * 1000 *(num/10000)));
-        txtDiscount.text = mp.FromatNetNum((long)(betCount *1000*(num / 10000)));
+        txtSubtotal.text =mp.bds((long) (betCount*1000-betCount * 1000 *(num/10000)));
+        txtDiscount.text = mp.bds((long)(betCount *1000*(num / 10000)));
         // A zero stake hides both figures and shows their placeholders instead.
         if(betCount<=0)
         {
@@ -663,7 +663,7 @@ public class Game2Item : MonoBehaviour {
     {
 
 
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StopFlash();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
 
     public void StopLuckyNum(int target)
@@ -693,7 +693,7 @@ public class Game2Item : MonoBehaviour {
             }
             
         }
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StopFlash(startN, target);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(startN, target);
         stopLucklyNum = target;
 
     }

@@ -120,43 +120,43 @@ public class Game2Special : GameIDManager
 
             // A blocked number anywhere aborts the whole submission on the first hit; later rows
             // are not checked and bets stays partly filled.
-            if (objItem[i].GetComponent<Game2Item>().IsBlockNum())
+            if (objItem[i].GetComponent<Game2Item>().GetBlockState())
             {
 
-                string txt = objItem[i].GetComponent<Game2Item>().GetNumList() + " is block";
-                UIGame40Root.GetInstance().ShowTextAndHideLater(txt);
+                string txt = objItem[i].GetComponent<Game2Item>().SaveBets() + " is block";
+                UIGame40Root.GetInstance().hko(txt);
                 return;
             }
             else
             {
-                if (objItem[i].GetComponent<Game2Item>().GetCoin() <= 0)
+                if (objItem[i].GetComponent<Game2Item>().GetBetJetton() <= 0)
                 {
                     // A row with no stake is skipped only when its type is at or below the cutoff:
                     // 0 when speace4D is 1, otherwise 20. A zero-stake row with a higher type
                     // falls through and then fails the min/max check.
-                    if (objItem[i].GetComponent<Game2Item>().GetTypeID() <= (UIGame40Root.GetInstance().speace4D == 1? 0:20))
+                    if (objItem[i].GetComponent<Game2Item>().GetNumType() <= (UIGame40Root.GetInstance().speace4D == 1? 0:20))
                     {
                         continue;
                     }
 
                 }
 
-                if (objItem[i].GetComponent<Game2Item>().GetTypeID() <= 0)
+                if (objItem[i].GetComponent<Game2Item>().GetNumType() <= 0)
                 {
 
                     string txt = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.GetInstance().ShowTextAndHideLater(txt);
+                    UIGame40Root.GetInstance().hko(txt);
                     return;
                 }
 
 
-                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game2Item>().GetCoin());
+                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game2Item>().GetBetJetton());
                 // Both bounds are inclusive and come from the room in InitGameDate; before a room
                 // arrives both are 0, so only a zero stake would pass.
-                if (objItem[i].GetComponent<Game2Item>().GetCoin() >= minCoin && objItem[i].GetComponent<Game2Item>().GetCoin() <= maxCoin)
+                if (objItem[i].GetComponent<Game2Item>().GetBetJetton() >= minCoin && objItem[i].GetComponent<Game2Item>().GetBetJetton() <= maxCoin)
                 {
 
-                    bets.Add(objItem[i].GetComponent<Game2Item>().GetBetInfo());
+                    bets.Add(objItem[i].GetComponent<Game2Item>().SendToServer());
 
 
 
@@ -165,7 +165,7 @@ public class Game2Special : GameIDManager
                 {
 
                     string txt = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + " in row" + (i + 1);
-                    UIGame40Root.GetInstance().ShowTextAndHideLater(txt);
+                    UIGame40Root.GetInstance().hko(txt);
                     return;
                 }
             }
@@ -206,7 +206,7 @@ public class Game2Special : GameIDManager
             string txt = ",";
             for (int i = 0; i < illegalItem.Count; i++)
             {
-                if (objItem[illegalItem[i]].GetComponent<Game2Item>().GetCoin() > 0)
+                if (objItem[illegalItem[i]].GetComponent<Game2Item>().GetBetJetton() > 0)
                 {
                     txt += (illegalItem[i] + 1);
                 }
@@ -240,7 +240,7 @@ public class Game2Special : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game2Item>().Clear();
+            objItem[i].GetComponent<Game2Item>().ResetItem();
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -258,17 +258,17 @@ public class Game2Special : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             // Only rows with a positive stake and a chosen type count toward the totals.
-            if (objItem[i].GetComponent<Game2Item>().GetCoin() > 0 && objItem[i].GetComponent<Game2Item>().GetTypeID() > 0)
+            if (objItem[i].GetComponent<Game2Item>().GetBetJetton() > 0 && objItem[i].GetComponent<Game2Item>().GetNumType() > 0)
             {
-                num += objItem[i].GetComponent<Game2Item>().GetCoin();
-                dis += objItem[i].GetComponent<Game2Item>().GetDisAmount();
-                subtotal += objItem[i].GetComponent<Game2Item>().GetSubtotal();
+                num += objItem[i].GetComponent<Game2Item>().GetBetJetton();
+                dis += objItem[i].GetComponent<Game2Item>().GetDiscountJetton();
+                subtotal += objItem[i].GetComponent<Game2Item>().GetActualJetton();
             }
         }
         // With no stake at all, discount and subtotal are reset to "-" rather than shown as zero.
         if (num > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = MyTool.FormatMoney(num);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(num);
         }
         else
         {
@@ -277,8 +277,8 @@ public class Game2Special : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = MyTool.FormatMoney(dis);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MyTool.FormatMoney(subtotal);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(dis);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(subtotal);
     }
 
     /// <summary>
@@ -296,7 +296,7 @@ public class Game2Special : GameIDManager
                 {
                     if (curRoomList.specailOdds[i].detail[j].specalNum == str)
                     {
-                        objItem[ItemId].GetComponent<Game2Item>().SetOddsPan(curRoomList.specailOdds[i].detail[j].odds, place);
+                        objItem[ItemId].GetComponent<Game2Item>().ShowTextNum(curRoomList.specailOdds[i].detail[j].odds, place);
                         return;
                     }
                 }
@@ -308,8 +308,8 @@ public class Game2Special : GameIDManager
     public override void ResetInput()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.GetInstance().CloseAllPan();
-        objItem[ItemId].GetComponent<Game2Item>().CloseTypePan();
+        UIGame40Root.GetInstance().hjp();
+        objItem[ItemId].GetComponent<Game2Item>().OnRecord();
     }
 
     public override void InitGameDate(LotteryProto.oneRoom room)
@@ -320,8 +320,8 @@ public class Game2Special : GameIDManager
         maxCoin = room.maxBet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game2Item>().SetMultiple(room.multiple);
-            objItem[i].GetComponent<Game2Item>().SetDisc(curRoomList.disc);
+            objItem[i].GetComponent<Game2Item>().ShowMultiple(room.multiple);
+            objItem[i].GetComponent<Game2Item>().CacheDiscount(curRoomList.disc);
         }
     }
 
@@ -332,18 +332,18 @@ public class Game2Special : GameIDManager
 
     public override void CheangeDetailsColorNum(int num)
     {
-        objItem[ItemId].GetComponent<Game2Item>().OnPressNum(num);
+        objItem[ItemId].GetComponent<Game2Item>().ChangeNum(num);
     }
 
     public override void CheangeDetailsColorBet(int coin)
     {
-        objItem[ItemId].GetComponent<Game2Item>().OnChangeCoin(coin);
+        objItem[ItemId].GetComponent<Game2Item>().ChangeBet(coin);
         OnChangeTotal();
     }
 
     public override void HideMask()
     {
-        objItem[ItemId].GetComponent<Game2Item>().DelectNum();
+        objItem[ItemId].GetComponent<Game2Item>().pennyKong();
     }
     public override void SelectItem(int id)
     {
@@ -351,21 +351,21 @@ public class Game2Special : GameIDManager
         // row can have one open.
         if (ItemId != id)
         {
-            objItem[ItemId].GetComponent<Game2Item>().CloseTypePan();
+            objItem[ItemId].GetComponent<Game2Item>().OnRecord();
             ItemId = id;
         }
         Debug.Log("当前点击的item为" + id);
     }
     public override void BetMask(int typeId)
     {
-        objItem[ItemId].GetComponent<Game2Item>().OnPressLable(typeId);
-        int typeID = objItem[ItemId].GetComponent<Game2Item>().GetTypeID();
-        string str = objItem[ItemId].GetComponent<Game2Item>().GetNumList();
+        objItem[ItemId].GetComponent<Game2Item>().StopLuckyNum(typeId);
+        int typeID = objItem[ItemId].GetComponent<Game2Item>().GetNumType();
+        string str = objItem[ItemId].GetComponent<Game2Item>().SaveBets();
         Debug.Log("当前类型为：" + typeID);
         // Type 0 means no type is chosen, so the odds panel is hidden and no lookup is done.
         if (typeID == 0)
         {
-            objItem[ItemId].GetComponent<Game2Item>().HidePan();
+            objItem[ItemId].GetComponent<Game2Item>().TextHT();
             return;
         }
         for (int i = 0; i < curRoomList.odds.Length; i++)
@@ -373,7 +373,7 @@ public class Game2Special : GameIDManager
             if (typeID == curRoomList.odds[i].betType)
             {
                 Debug.Log("写入ODDS");
-                objItem[ItemId].GetComponent<Game2Item>().SetOddsPan(curRoomList.odds[i]);
+                objItem[ItemId].GetComponent<Game2Item>().ShowOdds(curRoomList.odds[i]);
                 break;
             }
         }
@@ -388,7 +388,7 @@ public class Game2Special : GameIDManager
                 {
                     if (curRoomList.blockNum[i].detail[j].specalNum == str)
                     {
-                        objItem[ItemId].GetComponent<Game2Item>().SetBlock();
+                        objItem[ItemId].GetComponent<Game2Item>().OnBlockT();
                         return;
                     }
                 }

@@ -149,7 +149,7 @@ public class Game3Combinations : GameIDManager
                         if (aa.betNumber == curRoomList.blockNum[a].detail[j].specalNum)
                         {
                             string bbb = aa.betNumber + " is block";
-                            UIGame40Root.GetInstance().OpenTips(bbb);
+                            UIGame40Root.GetInstance().hko(bbb);
                             // One blocked number stops the whole send with no confirm box. oneBet
                             // keeps the entries built so far until the next SendMsgBuyOld clears it.
                             return;
@@ -233,14 +233,14 @@ public class Game3Combinations : GameIDManager
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(529, -allTNums1.Count * 80 - 60);
         // Total stake = stake * multiple * row count. Example: 10 * 2 * 6 = 120.
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = (long.Parse(curBetNum) * multiple * allTNums1.Count).GetMoneyFormat();
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
         // disc_2d is in units of 1/10000, so 500 means 5%. The rebate is worked out per bet,
         // truncated, then multiplied by the row count: 10 * 2 * 0.05 = 1, times 6 = 6.
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = (((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f))) * allTNums1.Count).GetMoneyFormat();
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f))) * allTNums1.Count);
         // The net amount is truncated once on the total rather than per bet, so it need not equal
         // total minus rebate when fractions are involved.
         allMoney.transform.Find("TextSub").GetComponent<Text>().text = 
-            ((long)(int.Parse(curBetNum) * multiple * (1 - (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count)).GetMoneyFormat();
+            mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count));
     }
 
     private void SetCurBet()
@@ -265,8 +265,8 @@ public class Game3Combinations : GameIDManager
         // Stops any blink first so that only one LoopFlash runs as the focus moves between the two
         // input buttons.
         StopCoroutine("LoopFlash");
-        UIGame40Root.GetInstance().RescoverCopy();
-        UIGame40Root.GetInstance().Recover2Fin();
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
 
         twoo.Find("ImageBg").gameObject.SetActive(true);
         twoo.Find("Texth").gameObject.SetActive(false);
@@ -574,7 +574,7 @@ public class Game3Combinations : GameIDManager
 
     public override void ResetInput()
     {
-        UIGame40Root.GetInstance().HideKeyboard();
+        UIGame40Root.GetInstance().hjp();
         maskObj.gameObject.SetActive(false);
     }
 
@@ -683,9 +683,9 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.SetParent(mContent.transform);
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(571.5f, -allTNums1.Count * 163 - 80);
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = (long.Parse(curBetNum) * multiple * allTNums1.Count).GetMoneyFormat();
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = (((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f))) * allTNums1.Count).GetMoneyFormat();
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = ((long)(int.Parse(curBetNum) * multiple * (1 - (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count)).GetMoneyFormat();
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f))) * allTNums1.Count);
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count));
     }
 
 
@@ -738,7 +738,7 @@ public class Game3Combinations : GameIDManager
 
         if (illegalItem.Count <= 0 || curBetNum == string.Empty)
         {
-            UIGame40Root.GetInstance().OpenTips(bbbb);
+            UIGame40Root.GetInstance().hko(bbbb);
             return;
         }
 
@@ -750,7 +750,7 @@ public class Game3Combinations : GameIDManager
         if (int.Parse(curBetNum) * multiple < minCoin
             || int.Parse(curBetNum) * multiple > maxCoin)
         {
-            UIGame40Root.GetInstance().OpenTips(bbbb);
+            UIGame40Root.GetInstance().hko(bbbb);
             return;
         }
 
@@ -762,10 +762,10 @@ public class Game3Combinations : GameIDManager
         // skip repeated leading digits.
         char[] charUp = curFiveNums.ToCharArray();
         Array.Sort(charUp);
-        IllegalNotes illegalNO;
-        illegalNO = IllegalNotes.KEY_NONE;
+        LocKey illegalNO;
+        illegalNO = LocKey.KEY_NONE;
 
-        illegalNO = IllegalNotes.KEY_NONE;
+        illegalNO = LocKey.KEY_NONE;
         // Sorting the toggle indices fixes the order in which the F, M and R groups are appended.
         illegalItem.Sort();
 
@@ -780,7 +780,7 @@ public class Game3Combinations : GameIDManager
             }
             else
             {
-                illegalNO = IllegalNotes.KEY_GAMENAME_DONT4D;
+                illegalNO = LocKey.KEY_GAMENAME_DONT4D;
             }
         }
         else if (charUp.Length == 3)
@@ -793,7 +793,7 @@ public class Game3Combinations : GameIDManager
             else
             {
                 Debug.Log("数字错误");
-                illegalNO = IllegalNotes.KEY_GAMENAME_DONT3D;
+                illegalNO = LocKey.KEY_GAMENAME_DONT3D;
             }
         }
         else if (charUp.Length >= 4)
@@ -803,10 +803,10 @@ public class Game3Combinations : GameIDManager
         else
         {
             // Reached for zero or one digit, since no arrangement needs fewer than two positions.
-            illegalNO = IllegalNotes.KEY_GAMENAME_DONTNumber;
+            illegalNO = LocKey.KEY_GAMENAME_DONTNumber;
         }
 
-        if (illegalNO != IllegalNotes.KEY_NONE)
+        if (illegalNO != LocKey.KEY_NONE)
         {
             GameObject objTips = mn.bax(mn.zx(), false);
             if (objTips != null)
@@ -815,7 +815,7 @@ public class Game3Combinations : GameIDManager
                 if (tipsPage != null)
                 {
                     string sendText = RenteZo<LocManager>.GetInstance().GetText(illegalNO);
-                    tipsPage.SetText(sendText, 1.0f);
+                    tipsPage.SetContent(sendText, 1.0f);
                 }
             }
             return;
@@ -905,7 +905,7 @@ public class Game3Combinations : GameIDManager
                     {
                         posy = moveCnt * -163 - 82;
                     }
-                    shopItem.GetComponent<Game3Item>().ThreeOne(moveCnt, curBetNum, allTNums1[moveCnt], curRoomList);
+                    shopItem.GetComponent<Game3Item>().ChangeBet(moveCnt, curBetNum, allTNums1[moveCnt], curRoomList);
                     if (isLand)
                     {
                         shopItem.GetComponent<RectTransform>().anchoredPosition

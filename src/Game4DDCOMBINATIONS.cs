@@ -482,7 +482,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
                     powLimits = curId * -80 - 40;
                 else
                     powLimits = curId * -163 - 82;
-                game4Item.GetComponent<Game4Item>().hdn(curId, curBetNum, text, typeLast, curRoomList);
+                game4Item.GetComponent<Game4Item>().SetupBet(curId, curBetNum, text, typeLast, curRoomList);
                 game4Item.GetComponent<RectTransform>().anchoredPosition = new Vector2(xdot, powLimits);
             }
         }

@@ -46,7 +46,7 @@ public class Game5Colok : GameIDManager
 		// The row being left has its input field shortened before ItemId moves to the new row.
 		if (ItemId != oldStatus)
 		{
-			objItem[ItemId].GetComponent<Game5ColokItem>().ShortInputField();
+			objItem[ItemId].GetComponent<Game5ColokItem>().SetOpenFalse();
 			ItemId = oldStatus;
 		}
 		UnityEngine.Debug.Log("当前点击的item为" + oldStatus);
@@ -64,14 +64,14 @@ public class Game5Colok : GameIDManager
 		{
 			// Every row gets the room's multiple and discount so its own win and discount figures
 			// match the room.
-			objItem[i].GetComponent<Game5ColokItem>().SetMaxWinMultiple(_oneRoom.multiple);
-			objItem[i].GetComponent<Game5ColokItem>().SetDisc(curRoomList.disc);
+			objItem[i].GetComponent<Game5ColokItem>().AddMulitple(_oneRoom.multiple);
+			objItem[i].GetComponent<Game5ColokItem>().SetDiscounntInfo(curRoomList.disc);
 		}
 	}
 
 	public override void BetMask(int i)
 	{
-		objItem[ItemId].GetComponent<Game5ColokItem>().ChangeCurCoin(i);
+		objItem[ItemId].GetComponent<Game5ColokItem>().SetLuckNum(i);
 	}
 
 	private void OnEnable()
@@ -82,8 +82,8 @@ public class Game5Colok : GameIDManager
 
 	public override void ResetInput()
 	{
-		UIGame40Root.GetInstance().CloseKeyboard();
-		objItem[ItemId].GetComponent<Game5ColokItem>().ShortInputField();
+		UIGame40Root.GetInstance().hjp();
+		objItem[ItemId].GetComponent<Game5ColokItem>().SetOpenFalse();
 	}
 
 	private void Start()
@@ -95,7 +95,7 @@ public class Game5Colok : GameIDManager
 	{
 		for (int i = 0; i < objItem.Length; i++)
 		{
-			objItem[i].GetComponent<Game5ColokItem>().Init(i);
+			objItem[i].GetComponent<Game5ColokItem>().SetUp(i);
 		}
 		objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
 		objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -110,11 +110,11 @@ public class Game5Colok : GameIDManager
 		for (int i = 0; i < objItem.Length; i++)
 		{
 			// Only rows with both a stake and a bet type count toward the totals.
-			if (objItem[i].GetComponent<Game5ColokItem>().GetCurCoin() > 0 && objItem[i].GetComponent<Game5ColokItem>().getCurChecked() > 0)
+			if (objItem[i].GetComponent<Game5ColokItem>().GetCurBetdCost() > 0 && objItem[i].GetComponent<Game5ColokItem>().GetCountType() > 0)
 			{
-				num += objItem[i].GetComponent<Game5ColokItem>().GetCurCoin();
-				num2 += objItem[i].GetComponent<Game5ColokItem>().GetCurDis();
-				num3 += objItem[i].GetComponent<Game5ColokItem>().GetMaxWinCoin();
+				num += objItem[i].GetComponent<Game5ColokItem>().GetCurBetdCost();
+				num2 += objItem[i].GetComponent<Game5ColokItem>().GetDiscountCost();
+				num3 += objItem[i].GetComponent<Game5ColokItem>().GetSubtotalCost();
 			}
 		}
 		// With no stake, all three totals show "-" instead of zero.
@@ -135,7 +135,7 @@ public class Game5Colok : GameIDManager
 
 	public override void HideMask()
 	{
-		objItem[ItemId].GetComponent<Game5ColokItem>().DClearCurBet();
+		objItem[ItemId].GetComponent<Game5ColokItem>().StopLuckNum();
 	}
 
 	public override void ChangeOportunity(bool red)
@@ -146,7 +146,7 @@ public class Game5Colok : GameIDManager
 	{
 		for (int i = 0; i < objItem.Length; i++)
 		{
-			objItem[i].GetComponent<Game5ColokItem>().DClearCurBetUi();
+			objItem[i].GetComponent<Game5ColokItem>().ReSetThisClass();
 		}
 		objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
 		objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -160,24 +160,24 @@ public class Game5Colok : GameIDManager
 		// Only the first ten rows are checked, whatever the length of objItem.
 		for (int i = 0; i < 10; i++)
 		{
-			if (objItem[i].GetComponent<Game5ColokItem>().GetCurCoin() > 0 || objItem[i].GetComponent<Game5ColokItem>().getCurChecked() > 0)
+			if (objItem[i].GetComponent<Game5ColokItem>().GetCurBetdCost() > 0 || objItem[i].GetComponent<Game5ColokItem>().GetCountType() > 0)
 			{
-				if (objItem[i].GetComponent<Game5ColokItem>().getCurChecked() <= 0)
+				if (objItem[i].GetComponent<Game5ColokItem>().GetCountType() <= 0)
 				{
 					string msg = "Line " + (i + 1) + " has the wrong type";
-					UIGame40Root.GetInstance().Other_Errors(msg);
+					UIGame40Root.GetInstance().hko(msg);
 					return;
 				}
 				// Bounds are inclusive and come from the room's minBet and maxBet; one
 				// out-of-range row aborts the send, so no partial list goes out.
-				if (objItem[i].GetComponent<Game5ColokItem>().GetCurCoin() >= minCoin && objItem[i].GetComponent<Game5ColokItem>().GetCurCoin() <= maxCoin)
+				if (objItem[i].GetComponent<Game5ColokItem>().GetCurBetdCost() >= minCoin && objItem[i].GetComponent<Game5ColokItem>().GetCurBetdCost() <= maxCoin)
 				{
-					bets.Add(objItem[i].GetComponent<Game5ColokItem>().GetOneBet());
+					bets.Add(objItem[i].GetComponent<Game5ColokItem>().GetThisClass());
 				}
 				else
 				{
 					string msg2 = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-					UIGame40Root.GetInstance().Other_Errors(msg2);
+					UIGame40Root.GetInstance().hko(msg2);
 					return;
 				}
 			}
@@ -212,7 +212,7 @@ public class Game5Colok : GameIDManager
 
 	public override void CheangeDetailsColorBet(int type)
 	{
-		objItem[ItemId].GetComponent<Game5ColokItem>().changeBetType(type);
+		objItem[ItemId].GetComponent<Game5ColokItem>().Num(type);
 		updateAllMoneyDown();
 	}
 
@@ -228,14 +228,14 @@ public class Game5Colok : GameIDManager
 
 	public override void CheangeDetailsColorNum(int index)
 	{
-		objItem[ItemId].GetComponent<Game5ColokItem>().changeCurChecked(index);
-		int curChecked = objItem[ItemId].GetComponent<Game5ColokItem>().getCurChecked();
-		int[] betNums = objItem[ItemId].GetComponent<Game5ColokItem>().GetBetNums();
+		objItem[ItemId].GetComponent<Game5ColokItem>().SetNumber(index);
+		int curChecked = objItem[ItemId].GetComponent<Game5ColokItem>().GetCountType();
+		int[] betNums = objItem[ItemId].GetComponent<Game5ColokItem>().GetnumBet();
 		string betNum = string.Empty;
 		// A cleared type drops the row's odds and returns without refreshing the totals.
 		if (curChecked == 0)
 		{
-			objItem[ItemId].GetComponent<Game5ColokItem>().ClearOdds();
+			objItem[ItemId].GetComponent<Game5ColokItem>().PayValueNoBet();
 			return;
 		}
 		for (int i = 0; i < betNums.Length; i++)
@@ -251,7 +251,7 @@ public class Game5Colok : GameIDManager
 		{
 			if (curChecked == curRoomList.odds[j].betType)
 			{
-				objItem[ItemId].GetComponent<Game5ColokItem>().SetOdds(curRoomList.odds[j].odds);
+				objItem[ItemId].GetComponent<Game5ColokItem>().GetOdds(curRoomList.odds[j].odds);
 				break;
 			}
 		}
@@ -268,7 +268,7 @@ public class Game5Colok : GameIDManager
 					// {1,-1,7} gives "17", which must equal specalNum exactly.
 					if (curRoomList.specailOdds[k].detail[l].specalNum == betNum)
 					{
-						objItem[ItemId].GetComponent<Game5ColokItem>().SetOdds(curRoomList.specailOdds[k].detail[l].odds);
+						objItem[ItemId].GetComponent<Game5ColokItem>().GetOdds(curRoomList.specailOdds[k].detail[l].odds);
 						return;
 					}
 				}

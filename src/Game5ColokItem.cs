@@ -135,10 +135,10 @@ public class Game5ColokItem : MonoBehaviour
             return;
         }
         //写入小计和折扣
-        txtSubtotal.text = ((int)((1000 * curBetNum) - (1000 * curBetNum * (dixcountNum / 10000f)))).ToPrice();
+        txtSubtotal.text = mp.bds((int)((1000 * curBetNum) - (1000 * curBetNum * (dixcountNum / 10000f))));
         // This uses the same scale as the subtotal. With a stake of 5 and a discount of 250, it
         // shows 125, and discount plus subtotal equals 5000 before truncation.
-        txtDiscount.text = ((int)((1000 * curBetNum) * (dixcountNum / 10000f))).ToPrice();
+        txtDiscount.text = mp.bds((int)((1000 * curBetNum) * (dixcountNum / 10000f)));
         // A zero stake hides the values and shows the placeholder text instead.
         if (curBetNum == 0)
         {
@@ -391,13 +391,13 @@ public class Game5ColokItem : MonoBehaviour
             }
         }
         stopLucklyNum = target;
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartRoll(curNum, target);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(curNum, target);
     }
 
     //停止猜数字动画
     public void StopLuckNum()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StopRoll();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
 
     public void SetOpenFalse()
@@ -467,9 +467,9 @@ public class Game5ColokItem : MonoBehaviour
         // Any blink is stopped first, and every other row's selection is closed, so only one
         // button in the whole form is active.
         StopCoroutine("LoopFlash");
-        UIGame40Root.GetInstance().CloseAllItemSelect();
-        UIGame40Root.GetInstance().OpenNumKeyboard();
-        UIGame40Root.GetInstance().SetCurItem(curItemId);
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(curItemId);
         aa.Find("ImageBg").gameObject.SetActive(true);
         aa.Find("Texth").gameObject.SetActive(false);
         // The previous button is restored only when the focus really moves to another button.

@@ -211,9 +211,9 @@ public class Game7Item : MonoBehaviour
         // Stop blinking before the selection moves, so the old box does not keep flashing.
         StopCoroutine("LoopFlash");
         //点击的时候先答应是哪个项目选中
-        UIGame40Root.GetInstance().ShowCurSelect();
-        UIGame40Root.GetInstance().ResetItemSelect();
-        UIGame40Root.GetInstance().SetCurSelect(curItemId);
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(curItemId);
         //关闭sign框  选中框的开启
         targetTrans.Find("ImageBg").gameObject.SetActive(true);
         //下划线关闭
@@ -615,12 +615,12 @@ public class Game7Item : MonoBehaviour
 
         // The spin runs on the selected box's "GameObject" child, from the current value to the
         // target value.
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().GetLuckyNum(a, pas);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(a, pas);
     }
 
     public void RestartCalendarAnimation()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().SetFinish();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
 
     private int stopLucklyNum = 0; //固定结束的数值

@@ -64,7 +64,7 @@ public class Game8Item : MonoBehaviour
 
         // Throws if curBtn is null or index is -1, so this may only be called after a slot has
         // been selected.
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartStop(curNum, num);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(curNum, num);
     }
 
     /// <summary>
@@ -153,7 +153,7 @@ public class Game8Item : MonoBehaviour
         }
         stopLucklyNum = num;
 
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartStop(curNum, num);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendar(curNum, num);
     }
 
     //按钮事件&&每个数字按钮更新下一个btn
@@ -200,9 +200,9 @@ public class Game8Item : MonoBehaviour
         // TextS on the old button.
         StopCoroutine("LoopFlash");
 
-        UIGame40Root.GetInstance().NoBtnColor();
-        UIGame40Root.GetInstance().BtnEnable();
-        UIGame40Root.GetInstance().BetNumberState(curItemId);
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(curItemId);
 
         t.Find("ImageBg").gameObject.SetActive(true);
         t.Find("Texth").gameObject.SetActive(false);
@@ -460,7 +460,7 @@ public class Game8Item : MonoBehaviour
     //播放开奖动画
     public void ShowRes()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartRotate();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
     }
 
     //播放开奖动画
@@ -543,8 +543,8 @@ public class Game8Item : MonoBehaviour
     {
         // disNum is a float, so the division keeps fractions here. Stake 100, multiple 2 and
         // disNum 500 give a discount of 10 and a subtotal of 190, both truncated by the int cast.
-        txtSubtotal.text = NumUtil.BigNumSwitchToStr((int)(betNum * multiple - betNum * multiple * (disNum / 10000)));
-        txtDiscount.text = NumUtil.BigNumSwitchToStr((int)(betNum * multiple * (disNum / 10000)));
+        txtSubtotal.text = mp.bds((int)(betNum * multiple - betNum * multiple * (disNum / 10000)));
+        txtDiscount.text = mp.bds((int)(betNum * multiple * (disNum / 10000)));
 
         float tmp = betNum * multiple - betNum * multiple * (disNum / 10000);
         Debug.Log("押注后 实际钱数为：" + tmp);

@@ -54,16 +54,16 @@ public class Game8Naga : GameIDManager
         {
             // A row adds to the totals only when it has both chips and a bet type, so a row with
             // chips but no type shows nothing here.
-            if (objItem[i].GetComponent<Game8Item>().GetCurChipCount() > 0 && objItem[i].GetComponent<Game8Item>().GetBetType() > 0)
+            if (objItem[i].GetComponent<Game8Item>().GetTotalBet() > 0 && objItem[i].GetComponent<Game8Item>().GetNumType() > 0)
             {
-                totalBet += objItem[i].GetComponent<Game8Item>().GetCurChipCount();
-                totalDicBet += objItem[i].GetComponent<Game8Item>().GetDigBet();
-                totalTransBet += objItem[i].GetComponent<Game8Item>().GetTransGold();
+                totalBet += objItem[i].GetComponent<Game8Item>().GetTotalBet();
+                totalDicBet += objItem[i].GetComponent<Game8Item>().GetDisPri();
+                totalTransBet += objItem[i].GetComponent<Game8Item>().GetActuBet();
             }
         }
         // When nothing is bet, all three fields show "-" instead of 0.
         if (totalBet > 0)
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = DataFixer.SplitNumeric(totalBet);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(totalBet);
         else
         {
             objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
@@ -71,8 +71,8 @@ public class Game8Naga : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = DataFixer.SplitNumeric(totalDicBet);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = DataFixer.SplitNumeric(totalTransBet);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(totalDicBet);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(totalTransBet);
     }
 
     public override void SelectItem(int num)
@@ -88,7 +88,7 @@ public class Game8Naga : GameIDManager
         // it lit.
         if (ItemId != num)
         {
-            objItem[ItemId].GetComponent<Game8Item>().ResetLight();
+            objItem[ItemId].GetComponent<Game8Item>().IsReserveItem();
             ItemId = num;
         }
         Debug.Log("当前点击的item为" + num);
@@ -106,15 +106,15 @@ public class Game8Naga : GameIDManager
 
     public override void ResetInput()
     {
-        UIGame40Root.GetInstance().updateBetSum();
-        objItem[ItemId].GetComponent<Game8Item>().ResetLight();
+        UIGame40Root.GetInstance().hjp();
+        objItem[ItemId].GetComponent<Game8Item>().IsReserveItem();
     }
 
     public override void BackOld()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game8Item>().ResettextSum();
+            objItem[i].GetComponent<Game8Item>().InitGame();
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -128,7 +128,7 @@ public class Game8Naga : GameIDManager
 
     public override void CheangeDetailsColorBet(int num)
     {
-        objItem[ItemId].GetComponent<Game8Item>().SetHalfCoin(num);
+        objItem[ItemId].GetComponent<Game8Item>().AddTotalBet(num);
         TotalBet();
     }
 
@@ -146,7 +146,7 @@ public class Game8Naga : GameIDManager
     public override void BetMask(int num)
     {
         // Sets the multiple coin, the same call OnMultipleCoinResult makes.
-        objItem[ItemId].GetComponent<Game8Item>().SetMultipleCoin(num);
+        objItem[ItemId].GetComponent<Game8Item>().StopRotate(num);
     }
 
     private void SendBetCmd()
@@ -165,7 +165,7 @@ public class Game8Naga : GameIDManager
 
     public void OnMultipleCoinResult(int num)
     {
-        objItem[ItemId].GetComponent<Game8Item>().SetMultipleCoin(num);
+        objItem[ItemId].GetComponent<Game8Item>().StopRotate(num);
     }
 
     private void InitObject()
@@ -173,7 +173,7 @@ public class Game8Naga : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             // Each row gets its own index so it can report back which row it is.
-            objItem[i].GetComponent<Game8Item>().Setbalance(i);
+            objItem[i].GetComponent<Game8Item>().BetNumberState(i);
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -184,7 +184,7 @@ public class Game8Naga : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game8Item>().ResettextSum();
+            objItem[i].GetComponent<Game8Item>().InitGame();
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -200,28 +200,28 @@ public class Game8Naga : GameIDManager
         {
             // A row counts as filled when it has chips or a bet type; a row with neither is
             // skipped silently, so an all-empty screen falls through to the zero-bets message.
-            if (objItem[i].GetComponent<Game8Item>().GetCurChipCount() > 0 || objItem[i].GetComponent<Game8Item>().GetBetType() > 0)
+            if (objItem[i].GetComponent<Game8Item>().GetTotalBet() > 0 || objItem[i].GetComponent<Game8Item>().GetNumType() > 0)
             {
-                if (objItem[i].GetComponent<Game8Item>().GetBetType() <= 0)
+                if (objItem[i].GetComponent<Game8Item>().GetNumType() <= 0)
                 {
                     string msg = ("Line " + (i + 1) + " has the wrong type");
-                    UIGame40Root.GetInstance().showMsData(msg);
+                    UIGame40Root.GetInstance().hko(msg);
                     return;
                 }
-                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game8Item>().GetCurChipCount());
+                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game8Item>().GetTotalBet());
                 // The room limits apply to each row on its own, not to the total; both bounds are
                 // inclusive, so with minBet 10 and maxBet 500 a row of 10 or 500 passes and 9
                 // fails.
-                if (objItem[i].GetComponent<Game8Item>().GetCurChipCount() >= minCoin && objItem[i].GetComponent<Game8Item>().GetCurChipCount() <= maxCoin)
+                if (objItem[i].GetComponent<Game8Item>().GetTotalBet() >= minCoin && objItem[i].GetComponent<Game8Item>().GetTotalBet() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game8Item>().GetBets());
+                    bets.Add(objItem[i].GetComponent<Game8Item>().GetOneBet());
                 }
                 else
                 {
                     // The first bad row stops the whole send, and bets keeps the rows added before
                     // it, so it must be cleared again before the next attempt.
                     string msg = ("The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1));
-                    UIGame40Root.GetInstance().showMsData(msg);
+                    UIGame40Root.GetInstance().hko(msg);
                     return;
                 }
             }
@@ -254,7 +254,7 @@ public class Game8Naga : GameIDManager
             string indxStr = ",";
             for (int i = 0; i < illegalItem.Count; i++)
             {
-                if (objItem[illegalItem[i]].GetComponent<Game8Item>().GetCurChipCount() > 0)
+                if (objItem[illegalItem[i]].GetComponent<Game8Item>().GetTotalBet() > 0)
                     indxStr = indxStr + (illegalItem[i] + 1);
             }
             if (msgBoxRoot != null)
@@ -272,13 +272,13 @@ public class Game8Naga : GameIDManager
 
     public override void HideMask()
     {
-        objItem[ItemId].GetComponent<Game8Item>().OnBackEgg();
+        objItem[ItemId].GetComponent<Game8Item>().ShowRes();
     }
 
     public void OnMaskObjEvent()
     {
-        UIGame40Root.GetInstance().updateBetSum();
-        objItem[ItemId].GetComponent<Game8Item>().ResetLight();
+        UIGame40Root.GetInstance().hjp();
+        objItem[ItemId].GetComponent<Game8Item>().IsReserveItem();
     }
 
     public override void ChangeOportunity(bool val)
@@ -287,7 +287,7 @@ public class Game8Naga : GameIDManager
 
     public void OnChipMultipleClick(int a)
     {
-        objItem[ItemId].GetComponent<Game8Item>().SetHalfCoin(a);
+        objItem[ItemId].GetComponent<Game8Item>().AddTotalBet(a);
         TotalBet();
     }
 
@@ -306,7 +306,7 @@ public class Game8Naga : GameIDManager
         {
             objItem[i].GetComponent<Game8Item>().SetMultiple(curList.multiple);
             // Each row stores the room discount, which feeds the discount total shown by TotalBet.
-            objItem[i].GetComponent<Game8Item>().SetCurNumDis(curRoomList.disc);
+            objItem[i].GetComponent<Game8Item>().UpdateDisNum(curRoomList.disc);
         }
     }
 
@@ -340,7 +340,7 @@ public class Game8Naga : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             objItem[i].GetComponent<Game8Item>().SetMultiple(oldList.multiple);
-            objItem[i].GetComponent<Game8Item>().SetCurNumDis(curRoomList.disc);
+            objItem[i].GetComponent<Game8Item>().UpdateDisNum(curRoomList.disc);
         }
     }
 
@@ -360,23 +360,23 @@ public class Game8Naga : GameIDManager
         {
             // Same row rules as SendMsgBuyOld; any change to the checks there has to be made here as
             // well.
-            if (objItem[i].GetComponent<Game8Item>().GetCurChipCount() > 0 || objItem[i].GetComponent<Game8Item>().GetBetType() > 0)
+            if (objItem[i].GetComponent<Game8Item>().GetTotalBet() > 0 || objItem[i].GetComponent<Game8Item>().GetNumType() > 0)
             {
-                if (objItem[i].GetComponent<Game8Item>().GetBetType() <= 0)
+                if (objItem[i].GetComponent<Game8Item>().GetNumType() <= 0)
                 {
                     string msg = ("Line " + (i + 1) + " has the wrong type");
-                    UIGame40Root.GetInstance().showMsData(msg);
+                    UIGame40Root.GetInstance().hko(msg);
                     return;
                 }
-                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game8Item>().GetCurChipCount());
-                if (objItem[i].GetComponent<Game8Item>().GetCurChipCount() >= minCoin && objItem[i].GetComponent<Game8Item>().GetCurChipCount() <= maxCoin)
+                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game8Item>().GetTotalBet());
+                if (objItem[i].GetComponent<Game8Item>().GetTotalBet() >= minCoin && objItem[i].GetComponent<Game8Item>().GetTotalBet() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game8Item>().GetBets());
+                    bets.Add(objItem[i].GetComponent<Game8Item>().GetOneBet());
                 }
                 else
                 {
                     string msg = ("The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1));
-                    UIGame40Root.GetInstance().showMsData(msg);
+                    UIGame40Root.GetInstance().hko(msg);
                     return;
                 }
             }
@@ -405,7 +405,7 @@ public class Game8Naga : GameIDManager
             string indxStr = ",";
             for (int i = 0; i < illegalItem.Count; i++)
             {
-                if (objItem[illegalItem[i]].GetComponent<Game8Item>().GetCurChipCount() > 0)
+                if (objItem[illegalItem[i]].GetComponent<Game8Item>().GetTotalBet() > 0)
                     indxStr = indxStr + (illegalItem[i] + 1);
             }
             if (msgBoxRoot != null)
@@ -422,14 +422,14 @@ public class Game8Naga : GameIDManager
     public override void CheangeDetailsColorNum(int num)
     {
         Game8Item curItem = objItem[ItemId].GetComponent<Game8Item>();
-        curItem.SetBetNum(num);
-        int betType = curItem.GetBetType();
-        int[] betNums = curItem.GetBetNums();
+        curItem.SetNumBet(num);
+        int betType = curItem.GetNumType();
+        int[] betNums = curItem.GetNumBet();
         string curNum = string.Empty;
         // With no bet type the odds reset to zero and the totals are not refreshed.
         if (betType <= 0)
         {
-            curItem.SetCurOdds(0f, 0);
+            curItem.UpdateSubt(0f, 0);
             return;
         }
         // Slots holding -1 are empty and are left out, so the picks 1, -1, 3 give the key "13".
@@ -443,7 +443,7 @@ public class Game8Naga : GameIDManager
         // Every base odds entry is passed to the row; the row keeps the one that fits its type.
         foreach (var odds in curRoomList.odds)
         {
-            curItem.SetOdds(odds);
+            curItem.UpdateOdds(odds);
         }
         foreach (var special in curRoomList.specailOdds)
         {
@@ -452,7 +452,7 @@ public class Game8Naga : GameIDManager
                 // Special odds apply only when the joined digits match exactly, so digit order
                 // counts.
                 if (detail.specalNum == curNum)
-                    curItem.SetSpecialOdds(special.betType, detail.odds);
+                    curItem.UpdateOdds(special.betType, detail.odds);
             }
         }
     }
@@ -464,6 +464,6 @@ public class Game8Naga : GameIDManager
 
     public void OnBackCoin()
     {
-        objItem[ItemId].GetComponent<Game8Item>().OnBackEgg();
+        objItem[ItemId].GetComponent<Game8Item>().ShowRes();
     }
 }

@@ -73,7 +73,7 @@ public class Game9ColokShio : GameIDManager
         // background at a time.
         if (ItemId != chooseNums)
         {
-            objItem[ItemId].GetComponent<Game9Item>().HideImageBg();
+            objItem[ItemId].GetComponent<Game9Item>().hix();
             ItemId = chooseNums;
         }
      
@@ -101,14 +101,14 @@ public class Game9ColokShio : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             
-            objItem[i].GetComponent<Game9Item>().SetMultiODdsAndSpecailOdds(data.multiple,lineOdds);
+            objItem[i].GetComponent<Game9Item>().hjd(data.multiple,lineOdds);
         }
         SetAllEventHang();
     }
     public override  void CheangeDetailsColorBet(int type)
     {
-        objItem[ItemId].GetComponent<Game9Item>().WriteOddsDipW(curRoomList.disc);
-        objItem[ItemId].GetComponent<Game9Item>().WriteWrongBetW(type);
+        objItem[ItemId].GetComponent<Game9Item>().hjc(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game9Item>().hiw(type);
         SumAll();
     }
     public override  void SendMsgBuyOld()
@@ -120,32 +120,32 @@ public class Game9ColokShio : GameIDManager
         {
             // A row counts as touched if it has either a stake or a type; rows with neither are
             // skipped, so clearing a row removes it from the bets.
-            if (objItem[i].GetComponent<Game9Item>().nBetNumber > 0 ||
-                objItem[i].GetComponent<Game9Item>().nBetType > 0)
+            if (objItem[i].GetComponent<Game9Item>().hjg() > 0 ||
+                objItem[i].GetComponent<Game9Item>().hiz() > 0)
             {
                 // A stake without a type is rejected before the range check, so a missing type is
                 // reported ahead of a bad stake.
-                if (objItem[i].GetComponent<Game9Item>().nBetType <= 0)
+                if (objItem[i].GetComponent<Game9Item>().hiz() <= 0)
                 {
                     string msg = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.GetInstance().ServerRemoteInfo(msg);
+                    UIGame40Root.GetInstance().hko(msg);
                     return;
                 }
 
-                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game9Item>().nBetNumber);
+                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game9Item>().hjg());
                 // Both limits are inclusive: with minBet 1000 and maxBet 50000, stakes of 1000 and
                 // 50000 pass and 999 fails. The first failing row stops the whole submit, and rows
                 // added to bets before it stay in the list until the next call clears it.
-                if (objItem[i].GetComponent<Game9Item>().nBetNumber >= minCoin &&
-                    objItem[i].GetComponent<Game9Item>().nBetNumber <= maxCoin)
+                if (objItem[i].GetComponent<Game9Item>().hjg() >= minCoin &&
+                    objItem[i].GetComponent<Game9Item>().hjg() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game9Item>().GetBetMessage());
+                    bets.Add(objItem[i].GetComponent<Game9Item>().hjj());
                 }
 
                 else
                 {
                     string msg = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.GetInstance().ServerRemoteInfo(msg);
+                    UIGame40Root.GetInstance().hko(msg);
                     return;
                 }
             }
@@ -181,8 +181,7 @@ public class Game9ColokShio : GameIDManager
                         {
                             if (result == MessageBoxResult.OK)
                             {
-                                RenteZo<UIManager>.GetInstance()
-                                    .CloseUIForms(RenteZo<UIManager>.MSG_BTN_CLOSEWIDGES);
+                                mn.bas(mn.zt());
                             }
                         });
                 }
@@ -206,8 +205,8 @@ public class Game9ColokShio : GameIDManager
 
     public override  void ResetInput()
     {
-        UIGame40Root.GetInstance().MakeAllClear();
-        objItem[ItemId].GetComponent<Game9Item>().HideImageBg();
+        UIGame40Root.GetInstance().hjp();
+        objItem[ItemId].GetComponent<Game9Item>().hix();
         
     }
 
@@ -228,7 +227,7 @@ public class Game9ColokShio : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-           objItem[i].GetComponent<Game9Item>().CleraItemData();
+           objItem[i].GetComponent<Game9Item>().hjk();
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -255,12 +254,12 @@ public class Game9ColokShio : GameIDManager
         {
             // A row is totalled only when it has both a stake and a type, which is stricter than
             // the submit check in SendMsgBuyOld.
-            if (objItem[i].GetComponent<Game9Item>().nBetNumber > 0 &&
-                objItem[i].GetComponent<Game9Item>().nBetType > 0)
+            if (objItem[i].GetComponent<Game9Item>().hjg() > 0 &&
+                objItem[i].GetComponent<Game9Item>().hiz() > 0)
             {
-                totalBet += objItem[i].GetComponent<Game9Item>().nBetNumber;
-                totalDisc += objItem[i].GetComponent<Game9Item>().totalDisc;
-                totalOdds += objItem[i].GetComponent<Game9Item>().totalOdds;
+                totalBet += objItem[i].GetComponent<Game9Item>().hjg();
+                totalDisc += objItem[i].GetComponent<Game9Item>().hji();
+                totalOdds += objItem[i].GetComponent<Game9Item>().hjh();
             }
            
         }
@@ -296,7 +295,7 @@ public class Game9ColokShio : GameIDManager
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game9Item>().SetFirstLoadPeiData(i);
+            objItem[i].GetComponent<Game9Item>().hiy(i);
             // Each call adds the handler again, so loading room data twice makes ShowOddsDisc run
             // more than once per write.
             objItem[i].GetComponent<Game9Item>().writeOdds += ShowOddsDisc;
@@ -315,9 +314,9 @@ public class Game9ColokShio : GameIDManager
         SumAll();
         
         // Type 0 means no type is chosen, so the odds box is hidden instead of being looked up.
-        if (objItem[ItemId].GetComponent<Game9Item>().nBetType == 0)
+        if (objItem[ItemId].GetComponent<Game9Item>().hiz() == 0)
         {
-            objItem[ItemId].GetComponent<Game9Item>().NextHideSetOdds(false);
+            objItem[ItemId].GetComponent<Game9Item>().hjb(false);
            
         }
         else
@@ -328,13 +327,13 @@ public class Game9ColokShio : GameIDManager
             {
                 //寻找对应的赔率写入当前的Item赔率框
                 if (curRoomList.odds[j].betType == 
-                    objItem[ItemId].GetComponent<Game9Item>().nBetType)
+                    objItem[ItemId].GetComponent<Game9Item>().hiz())
                 {
                     
-                    Debug.Log("当前的动物为："+ objItem[ItemId].GetComponent<Game9Item>().nBetType+
+                    Debug.Log("当前的动物为："+ objItem[ItemId].GetComponent<Game9Item>().hiz()+
                                " 当前的ODDS："+ curRoomList.odds[j].odds);
                     
-                    objItem[ItemId].GetComponent<Game9Item>().ShowOddsDisc(curRoomList.odds[j].odds);
+                    objItem[ItemId].GetComponent<Game9Item>().hja(curRoomList.odds[j].odds);
                     break;
                 }
             }
@@ -360,7 +359,7 @@ public class Game9ColokShio : GameIDManager
         // Unity.
         string s = JsonUtility.ToJson(new CS_SUBS_SEND_BET{betLists =bets.ToArray()});
         // This opens the network connection view again, this time for the request itself.
-        RenteZo<UIManager>.GetInstance().OpenNetWorkConnect(false);
+        mn.bax(mn.sm, false);
         mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, s);
     }
 

@@ -34,6 +34,8 @@ public partial class GameManager : RenteZo<GameManager>
 
 	private string[] mMusicNoList = new string[0];
 
+	private bool mIsLandscape;
+
 	public bool FirstLogin
 	{
 		get
@@ -265,6 +267,20 @@ public partial class GameManager : RenteZo<GameManager>
 	public string[] GetMusicNoList()
 	{
 		return this.mMusicNoList;
+	}
+
+	/// <summary>
+	/// The layout the player last tilted a game to: true landscape, false portrait (the default, as the
+	/// client runs in vertical mode). Games and their loading screen open in it.
+	/// </summary>
+	public void ChangeLPUIDisplayInGame(bool isLandscape)
+	{
+		this.mIsLandscape = isLandscape;
+	}
+
+	public bool IsLandscape()
+	{
+		return this.mIsLandscape;
 	}
 
 	public static void ShowMessage(string message, GameManager.MessageType type, string prefix = "")

@@ -105,7 +105,7 @@ public class GameSlipItem : MonoBehaviour
             betText.fontSize = 40;
         }
         subText.text = mp.bds(_info.betActualJetton);
-        LotteryProto.roomOdds item = UIGame40Root.GetInstance().getOddsInfoByTypeNLevel(402, 6);
+        LotteryProto.roomOdds item = UIGame40Root.GetInstance().hku(402, 6);
         // The discount is the gap between stake and amount paid, so it is 0 when nothing was
         // discounted.
         disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
@@ -235,8 +235,8 @@ public class GameSlipItem : MonoBehaviour
         // The first odds line is the bet's own 2D odds. The 3D and 4D lines come from the level-5
         // odds of types 302 and 303.
         oddsText[0].text = "2D " + _info.odds / 10000f + "x";
-        LotteryProto.roomOdds item = UIGame40Root.GetInstance().getOddsInfoByTypeNLevel(302, 5);
-        LotteryProto.roomOdds item2 = UIGame40Root.GetInstance().getOddsInfoByTypeNLevel(303, 5);
+        LotteryProto.roomOdds item = UIGame40Root.GetInstance().hku(302, 5);
+        LotteryProto.roomOdds item2 = UIGame40Root.GetInstance().hku(303, 5);
         oddsText[1].text = "3D " + item.odds / 10000f + "x";
         oddsText[2].text = "4D " + item2.odds / 10000f + "x";
         oddsText[1].gameObject.SetActive(true);
@@ -496,7 +496,7 @@ public class GameSlipItem : MonoBehaviour
 
     private void OnClearItem()
     {
-        UIGame40Root.GetInstance().ClickFalse();
+        UIGame40Root.GetInstance().hjp();
         // DClear is called without a null check, so at least one handler must be added to
         // ClearItem or ItemCleared before the button is pressed.
         DClear(curItemId);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine;
-using DeviceLib;
 
 /// <summary>
 /// 此list滑动用的。  经常用到。
@@ -702,7 +701,7 @@ class InfiniteLoopView : MonoBehaviour {
         // still moving.
         if (m_bIsTweenNow) return;  //动画过程屏蔽点击响应。
 
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(SoundGame.Btn_Common_Click);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (!involveGame(_strName)) return;
 
         //此操作只针对大厅场景
@@ -719,8 +718,8 @@ class InfiniteLoopView : MonoBehaviour {
         if (!string.IsNullOrEmpty(RenteZo<LobbyManager>.GetInstance().GetCurrentGameId()) && _strGameName.CompareTo(RenteZo<LobbyManager>.GetInstance().GetCurrentGameId()) != 0)
         {
             var strTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_STILL_AT_GAME);
-            strTips = strTips.Replace("{GAMENAME}", toolkit.GetGameNameCn(RenteZo<LobbyManager>.GetInstance().GetCurrentGameId()));
-            GameManager.ShowWin(strTips, GameManager.WinType.enType_Box, string.Empty);
+            strTips = strTips.Replace("{GAMENAME}", mr.bee(RenteZo<LobbyManager>.GetInstance().GetCurrentGameId()));
+            GameManager.ShowMessage(strTips, GameManager.MessageType.enType_Box, string.Empty);
             bgo = false;
         }
         return bgo;

@@ -145,6 +145,23 @@ public class LastAmountAni : MonoBehaviour
         return jumpTweener;
     }
 
+    /// <summary>
+    /// Shows the counter with a scale-up tween and calls onEnd when it has finished.
+    /// </summary>
+    public void playTweenAni(GameLastDelegate onEnd)
+    {
+        transform.localScale = Vector3.zero;
+        transform.DOScale(Vector3.one, delaying).OnComplete(() => onEnd());
+    }
+
+    /// <summary>
+    /// Hides the counter with a scale-down tween and calls onEnd when it has finished.
+    /// </summary>
+    public void playInverseTweenAni(GameLastDelegate onEnd)
+    {
+        transform.DOScale(Vector3.zero, delaying).OnComplete(() => onEnd());
+    }
+
     public void SwitchActive(bool isActive)
     {
         mCurText.gameObject.SetActive(isActive);

@@ -50,7 +50,7 @@ public class LastAmountManager : MonoBehaviour
         // Every counter is marked not done before any roll starts, including counters beyond num.
         for (int q = 0; q < localBouns.Length; q++)
         {
-            localBouns[q].SetCountDataAni(false);
+            localBouns[q].SwitchActive(false);
         }
 
         // Places the used counters at x offsets centred for the digit count. A num outside 1 to 4
@@ -58,22 +58,22 @@ public class LastAmountManager : MonoBehaviour
         switch (num)
         {
             case 1:
-                localBouns[0].SetCountStartPosAni(pos1);
+                localBouns[0].SetPosition(pos1);
                 break;
             case 2:
-                localBouns[0].SetCountStartPosAni(pos2[0]);
-                localBouns[1].SetCountStartPosAni(pos2[1]);
+                localBouns[0].SetPosition(pos2[0]);
+                localBouns[1].SetPosition(pos2[1]);
                 break;
             case 3:
-                localBouns[0].SetCountStartPosAni(pos3[0]);
-                localBouns[1].SetCountStartPosAni(pos3[1]);
-                localBouns[2].SetCountStartPosAni(pos3[2]);
+                localBouns[0].SetPosition(pos3[0]);
+                localBouns[1].SetPosition(pos3[1]);
+                localBouns[2].SetPosition(pos3[2]);
                 break;
             case 4:
-                localBouns[0].SetCountStartPosAni(pos4[0]);
-                localBouns[1].SetCountStartPosAni(pos4[1]);
-                localBouns[2].SetCountStartPosAni(pos4[2]);
-                localBouns[3].SetCountStartPosAni(pos4[3]);
+                localBouns[0].SetPosition(pos4[0]);
+                localBouns[1].SetPosition(pos4[1]);
+                localBouns[2].SetPosition(pos4[2]);
+                localBouns[3].SetPosition(pos4[3]);
                 break;
         }
 
@@ -85,11 +85,11 @@ public class LastAmountManager : MonoBehaviour
             {
                 // A char digit is turned into its value through its one-character string, so '7'
                 // gives 7.
-                localBouns[i].PlayCountAni(int.Parse(bb[i].ToString()), int.Parse(aa[i].ToString()));
+                localBouns[i].StartNumUpdates(int.Parse(bb[i].ToString()), int.Parse(aa[i].ToString()));
             }
             else
             {
-                localBouns[i].SetCountDataAni(true);
+                localBouns[i].SwitchActive(true);
             }
         }
 
@@ -109,12 +109,12 @@ public class LastAmountManager : MonoBehaviour
         // Assumes at least four counters are assigned; fewer throws IndexOutOfRange here.
         for (int i = 0; i < 4; i++)
         {
-            localBouns[i].Recovery();
+            localBouns[i].StopCorution();
         }
 
         // The target is handed over before deactivating, because SetActive(false) triggers
         // OnDisable and its hide tween.
-        UIGame40Root.GetInstance().SetForceIdAni(target);
+        UIGame40Root.GetInstance().hjq(target);
         gameObject.SetActive(false);
     }
 
@@ -124,7 +124,7 @@ public class LastAmountManager : MonoBehaviour
     int[] pos4 = { -113, -40, 35,110 };
     void OnLisnterAni()
     {
-        UIGame40Root.GetInstance().StartState();
+        UIGame40Root.GetInstance().hjx();
     }
 
     void PlayShowAni()
@@ -146,28 +146,28 @@ public class LastAmountManager : MonoBehaviour
 
         for (int q = 0; q < localBouns.Length; q++)
         {
-            localBouns[q].SetCountDataAni(false);
+            localBouns[q].SwitchActive(false);
         }
 
         switch (num)
         {
             case 1:
-                localBouns[0].SetCountStartPosAni(pos1);
+                localBouns[0].SetPosition(pos1);
                 break;
             case 2:
-                localBouns[0].SetCountStartPosAni(pos2[0]);
-                localBouns[1].SetCountStartPosAni(pos2[1]);
+                localBouns[0].SetPosition(pos2[0]);
+                localBouns[1].SetPosition(pos2[1]);
                 break;
             case 3:
-                localBouns[0].SetCountStartPosAni(pos3[0]);
-                localBouns[1].SetCountStartPosAni(pos3[1]);
-                localBouns[2].SetCountStartPosAni(pos3[2]);
+                localBouns[0].SetPosition(pos3[0]);
+                localBouns[1].SetPosition(pos3[1]);
+                localBouns[2].SetPosition(pos3[2]);
                 break;
             case 4:
-                localBouns[0].SetCountStartPosAni(pos4[0]);
-                localBouns[1].SetCountStartPosAni(pos4[1]);
-                localBouns[2].SetCountStartPosAni(pos4[2]);
-                localBouns[3].SetCountStartPosAni(pos4[3]);
+                localBouns[0].SetPosition(pos4[0]);
+                localBouns[1].SetPosition(pos4[1]);
+                localBouns[2].SetPosition(pos4[2]);
+                localBouns[3].SetPosition(pos4[3]);
                 break;
         }
 
@@ -175,11 +175,11 @@ public class LastAmountManager : MonoBehaviour
         {
             if (bb[i] != aa[i])
             {
-                localBouns[i].PlayCountAni(int.Parse(bb[i].ToString()), int.Parse(aa[i].ToString()));
+                localBouns[i].StartNumUpdates(int.Parse(bb[i].ToString()), int.Parse(aa[i].ToString()));
             }
             else
             {
-                localBouns[i].SetCountDataAni(true);
+                localBouns[i].SwitchActive(true);
             }
         }
 
@@ -195,10 +195,10 @@ public class LastAmountManager : MonoBehaviour
     {
         for (int i = 0; i < 4; i++)
         {
-            localBouns[i].Recovery();
+            localBouns[i].StopCorution();
         }
 
-        UIGame40Root.GetInstance().SetForceIdAni(target);
+        UIGame40Root.GetInstance().hjq(target);
         gameObject.SetActive(false);
     }
 
@@ -214,6 +214,6 @@ public class LastAmountManager : MonoBehaviour
 
     void OnStartState()
     {
-        UIGame40Root.GetInstance().StartState();
+        UIGame40Root.GetInstance().hjx();
     }
 }

@@ -51,20 +51,20 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_DOING_BANK_WTIHDRAW, new NetWorkManager.msghandler(OnDoingBankWithdraw));//提款中
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_PASSWD, new NetWorkManager.msghandler(HandleChangePasswordResult2));//修改密码
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL, new NetWorkManager.msghandler(OnQueryTransAll));//获取所有游戏下注金额
-        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, new NetWorkManager.msghandler(HandleQueryTransAllNumberGame));//获取lobby号码游戏所有游戏下注金额
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, new NetWorkManager.msghandler(OnQueryTransAll2));//获取lobby号码游戏所有游戏下注金额
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE, new NetWorkManager.msghandler(HandleQueryTransWinLose));//获取游戏输赢分
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, new NetWorkManager.msghandler(HandleTransWinLoseQuery));//获取lobby号码游戏游戏输赢分
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHECK_BALANCE, new NetWorkManager.msghandler(HandleCheckBalance));//查询额度
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_POKER7, new NetWorkManager.msghandler(HandleGameHistoryRefresh));//请求历史投注记录
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_7POKER, new NetWorkManager.msghandler(HandleLobbyWord));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_QUERY_MAIL_ISREAD, new NetWorkManager.msghandler(HandleMailReadStatus));
-        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_RULES, new NetWorkManager.msghandler(HandleBankRules));//获取银行卡规则
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_RULES, new NetWorkManager.msghandler(OnBankRuleReceived));//获取银行卡规则
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_ADD_CHIPS, new NetWorkManager.msghandler(HandlePurchaseSuccess));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarDadu, new NetWorkManager.msghandler(OnQueryGameHistory));//请求历史投注记录
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarQ, new NetWorkManager.msghandler(OnGameHistory));//通用历史 bandarQ
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_ADUQ, new NetWorkManager.msghandler(OnGameHistoryItems));//通用历史 ADUQ
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_SAKONG, new NetWorkManager.msghandler(OnGameHistoryRecords));//通用历史 SAKONG
-        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_BIG2, new NetWorkManager.msghandler(HandleBig2LobbyWord));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_BIG2, new NetWorkManager.msghandler(HandleLobbyWordPoker7));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_GAME, new NetWorkManager.msghandler(OnLobbyWordGame));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY, new NetWorkManager.msghandler(HandleLotteryHistory));//通用历史 LOTTERY
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_WINNUMBER_LOTTERY, new NetWorkManager.msghandler(HandleLotteryNumber));
@@ -94,7 +94,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(g4, g4_8, new NetWorkManager.msghandler(OnTexasGameStatus));
         NetWorkManager.RegisterGroupMsgHandler(g4, g4_9, new NetWorkManager.msghandler(HandleTexasPreSelection));
         NetWorkManager.RegisterGroupMsgHandler(g4, g4_10, new NetWorkManager.msghandler(HandleTexasPreselection));
-        NetWorkManager.RegisterGroupMsgHandler(g4, g4_12, new NetWorkManager.msghandler(HandleTexasPotList));
+        NetWorkManager.RegisterGroupMsgHandler(g4, g4_12, new NetWorkManager.msghandler(OnTexasUpdatePotList));
         // This literal works the same as a named local would.
         NetWorkManager.RegisterGroupMsgHandler(g4, 14, new NetWorkManager.msghandler(HandleTexasAddChips));
         NetWorkManager.RegisterGroupMsgHandler(g4, g4_15, new NetWorkManager.msghandler(OnTexasIsOnline));
@@ -136,7 +136,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g6_13 = 13;
         NetWorkManager.RegisterGroupMsgHandler(g6, g6_12, new NetWorkManager.msghandler(OnPoker7RoomList));
         NetWorkManager.RegisterGroupMsgHandler(g6, g6_1, new NetWorkManager.msghandler(OnCallInReceived));
-        NetWorkManager.RegisterGroupMsgHandler(g6, g6_2, new NetWorkManager.msghandler(HandlePoker7NoticeBet));
+        NetWorkManager.RegisterGroupMsgHandler(g6, g6_2, new NetWorkManager.msghandler(HandlePoker7CallIn));
         NetWorkManager.RegisterGroupMsgHandler(g6, g6_3, new NetWorkManager.msghandler(HandlePoker7SetFull));
         NetWorkManager.RegisterGroupMsgHandler(g6, g6_4, new NetWorkManager.msghandler(HandlePoker7SendBet));
         NetWorkManager.RegisterGroupMsgHandler(g6, g6_5, new NetWorkManager.msghandler(OnPoker7SendBet));
@@ -144,7 +144,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(g6, g6_7, new NetWorkManager.msghandler(HandlePoker7CompCards));
         NetWorkManager.RegisterGroupMsgHandler(g6, g6_9, new NetWorkManager.msghandler(HandlePoker7GameStart));
         NetWorkManager.RegisterGroupMsgHandler(g6, g6_13, new NetWorkManager.msghandler(HandlePoker7RoomBackLobby));
-        NetWorkManager.RegisterGroupMsgHandler(g6, 8, new NetWorkManager.msghandler(HandlePoker7GameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(g6, 8, new NetWorkManager.msghandler(HandlePoker7CompCardsEnd));
         NetWorkManager.RegisterGroupMsgHandler(g6, 15, new NetWorkManager.msghandler(HandlePoker7RefreshBalance));
         var g7 = "7";
         var g7_1 = 1;
@@ -177,7 +177,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(g7, g7_13, new NetWorkManager.msghandler(OnRouletteQueryHistory));
         NetWorkManager.RegisterGroupMsgHandler(g7, g7_11, new NetWorkManager.msghandler(OnRouletteRoomListQueried));
         NetWorkManager.RegisterGroupMsgHandler(g7, g7_14, new NetWorkManager.msghandler(OnRouletteRowHistory));
-        NetWorkManager.RegisterGroupMsgHandler(g7, g7_15, new NetWorkManager.msghandler(HandleRouletteHistoryList));
+        NetWorkManager.RegisterGroupMsgHandler(g7, g7_15, new NetWorkManager.msghandler(HandleRouletteHistoryDetail));
         NetWorkManager.RegisterGroupMsgHandler(g7, g7_16, new NetWorkManager.msghandler(HandleRouletteBetError));
         // A lobby command registered among the game blocks. It uses CommandId, not a game string
         // and sub id.
@@ -223,7 +223,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(g9, g9_5, new NetWorkManager.msghandler(HandleBandarQWillStandup));
         NetWorkManager.RegisterGroupMsgHandler(g9, g9_6, new NetWorkManager.msghandler(HandleBandarQCompCards));
         NetWorkManager.RegisterGroupMsgHandler(g9, g9_7, new NetWorkManager.msghandler(OnBandarQGameStartReceived));
-        NetWorkManager.RegisterGroupMsgHandler(g9, g9_8, new NetWorkManager.msghandler(HandleBandarQGameStatus));
+        NetWorkManager.RegisterGroupMsgHandler(g9, g9_8, new NetWorkManager.msghandler(HandJokerPokerAllInAndResultNotify));
         NetWorkManager.RegisterGroupMsgHandler(g9, g9_9, new NetWorkManager.msghandler(HandleBandarQStopBet));
         NetWorkManager.RegisterGroupMsgHandler(g9, 10, new NetWorkManager.msghandler(OnBandarQGameDealing));
         NetWorkManager.RegisterGroupMsgHandler(g9, 11, new NetWorkManager.msghandler(OnBandarQChipsAdded));
@@ -344,7 +344,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(g13, g13_13, new NetWorkManager.msghandler(HandleSicboHistory));
         NetWorkManager.RegisterGroupMsgHandler(g13, g13_7, new NetWorkManager.msghandler(HandleSicboGameResult));
         NetWorkManager.RegisterGroupMsgHandler(g13, g13_11, new NetWorkManager.msghandler(HandleSicboRoomList));
-        NetWorkManager.RegisterGroupMsgHandler(g13, g13_16, new NetWorkManager.msghandler(HandleSicboResultList));
+        NetWorkManager.RegisterGroupMsgHandler(g13, g13_16, new NetWorkManager.msghandler(HandSICBOAnimalHistoryResult));
         NetWorkManager.RegisterGroupMsgHandler(g13, g13_14, new NetWorkManager.msghandler(HandleRowHistory));
         NetWorkManager.RegisterGroupMsgHandler(g13, g13_15, new NetWorkManager.msghandler(OnQueryHistoryReceived));
         NetWorkManager.RegisterGroupMsgHandler(g13, g13_17, new NetWorkManager.msghandler(HandleSicboBetError));
@@ -362,9 +362,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g14_7 = 7;
         var g14_8 = 8;
         var g14_11 = 11;
-        // HandleBig2LobbyWord is also reached through CMD_LOBBY_WORD_BIG2 above. It is entered
+        // HandleLobbyWordPoker7 is also reached through CMD_LOBBY_WORD_BIG2 above. It is entered
         // from both routes, so it must accept both packets.
-        NetWorkManager.RegisterGroupMsgHandler(g14, g14_12, new NetWorkManager.msghandler(HandleBig2LobbyWord));//BIG2
+        NetWorkManager.RegisterGroupMsgHandler(g14, g14_12, new NetWorkManager.msghandler(HandleLobbyWordPoker7));//BIG2
         NetWorkManager.RegisterGroupMsgHandler(g14, g14_9, new NetWorkManager.msghandler(HandleBig2RoomList));//BIG2
         NetWorkManager.RegisterGroupMsgHandler(g14, g14_10, new NetWorkManager.msghandler(HandleBig2RoomDetail));//BIG2
         NetWorkManager.RegisterGroupMsgHandler(g14, g14_1, new NetWorkManager.msghandler(OnBig2SendHandCard));//BIG2
@@ -402,7 +402,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(g30, g30_17, new NetWorkManager.msghandler(HandleSaveBalanceMessage));
         NetWorkManager.RegisterGroupMsgHandler(g30, g30_16, new NetWorkManager.msghandler(OnJokerPokerGmMessage));
         NetWorkManager.RegisterGroupMsgHandler(g30, g30_8, new NetWorkManager.msghandler(OnJokerPokerLeave));
-        NetWorkManager.RegisterGroupMsgHandler(g30, g30_18, new NetWorkManager.msghandler(HandleJokerPokerHistory));
+        NetWorkManager.RegisterGroupMsgHandler(g30, g30_18, new NetWorkManager.msghandler(HandleBalanceRefresh));
         NetWorkManager.RegisterGroupMsgHandler(g30, g30_19, new NetWorkManager.msghandler(OnJackpotQueried));
         NetWorkManager.RegisterGroupMsgHandler(g30, g30_20, new NetWorkManager.msghandler(OnRoomGameLogReceived));
         var g40 = "40";
@@ -411,7 +411,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var g40_11 = 11;
         var g40_14 = 14;
         NetWorkManager.RegisterGroupMsgHandler(g40, g40_1, new NetWorkManager.msghandler(OnLotterySendBetReceived));
-        NetWorkManager.RegisterGroupMsgHandler(g40, g40_12, new NetWorkManager.msghandler(HandleLotteryRoomBackLobby));
+        NetWorkManager.RegisterGroupMsgHandler(g40, g40_12, new NetWorkManager.msghandler(HandleRoomBackLobby));
         NetWorkManager.RegisterGroupMsgHandler(g40, g40_11, new NetWorkManager.msghandler(HandleLotteryCountryList));
         NetWorkManager.RegisterGroupMsgHandler(g40, g40_14, new NetWorkManager.msghandler(HandleLotteryBalanceRefresh));
     }

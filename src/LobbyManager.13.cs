@@ -50,7 +50,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // handler runs depends on how RegisterMsgEvent treats a repeated command id.
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_PASSWD, HandleChangePasswordResult2);
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL, OnQueryTransAll);
-        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, HandleQueryTransAllNumberGame);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, OnQueryTransAll2);
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE, HandleQueryTransWinLose);
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, HandleTransWinLoseQuery);
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHECK_BALANCE, HandleCheckBalance);
@@ -62,7 +62,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_SAKONG, OnGameHistoryRecords);
 
         #region big2
-        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_BIG2, HandleBig2LobbyWord);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_BIG2, HandleLobbyWordPoker7);
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_GAME, OnLobbyWordGame);
         #endregion
 
@@ -70,7 +70,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_QUERY_MAIL_ISREAD, HandleMailReadStatus);
         #endregion
         #region 银行优惠
-        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_RULES, HandleBankRules);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_RULES, OnBankRuleReceived);
         #endregion
 
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_ADD_CHIPS, HandlePurchaseSuccess);
@@ -98,7 +98,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(texasGameId, 8, OnTexasGameStatus);
         NetWorkManager.RegisterGroupMsgHandler(texasGameId, 9, HandleTexasPreSelection);
         NetWorkManager.RegisterGroupMsgHandler(texasGameId, 10, HandleTexasPreselection);
-        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 12, HandleTexasPotList);
+        NetWorkManager.RegisterGroupMsgHandler(texasGameId, 12, OnTexasUpdatePotList);
         NetWorkManager.RegisterGroupMsgHandler(texasGameId, 14, HandleTexasAddChips);
         NetWorkManager.RegisterGroupMsgHandler(texasGameId, 15, OnTexasIsOnline);
 
@@ -110,7 +110,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 5, HandleDominoCompCards);
         NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 7, OnDominoGameStartReceived);
         NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 8, HandleDominoGameStatus);
-        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 9, HandleDominoPreSelectionNotice);
+        NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 9, HandleDominoPreSelection);
         NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 10, HandleDominoPreselection);
         NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 12, HandleDominoPotList);
         NetWorkManager.RegisterGroupMsgHandler(dominoGameId, 14, OnDominoAddChips);
@@ -120,7 +120,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         string poker7GameId = "6";
         NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 12, OnPoker7RoomList);
         NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 1, OnCallInReceived);
-        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 2, HandlePoker7NoticeBet);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 2, HandlePoker7CallIn);
         NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 3, HandlePoker7SetFull);
         NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 4, HandlePoker7SendBet);
         NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 5, OnPoker7SendBet);
@@ -128,7 +128,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 7, HandlePoker7CompCards);
         NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 9, HandlePoker7GameStart);
         NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 13, HandlePoker7RoomBackLobby);
-        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 8, HandlePoker7GameStatus);
+        NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 8, HandlePoker7CompCardsEnd);
         NetWorkManager.RegisterGroupMsgHandler(poker7GameId, 15, HandlePoker7RefreshBalance);
 
         string rouletteGameId = "7";
@@ -146,7 +146,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 13, OnRouletteQueryHistory);
         NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 11, OnRouletteRoomListQueried);
         NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 14, OnRouletteRowHistory);
-        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 15, HandleRouletteHistoryList);
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 15, HandleRouletteHistoryDetail);
         NetWorkManager.RegisterGroupMsgHandler(rouletteGameId, 16, HandleRouletteBetError);
 
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_LEAVE_NUMBERGAME_LOBBY, HandleNumberGameLeave);
@@ -154,7 +154,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         string daduGameId = "8";
         NetWorkManager.RegisterGroupMsgHandler(daduGameId, 1, HandleDaduHandCards);
         NetWorkManager.RegisterGroupMsgHandler(daduGameId, 2, OnDaduSendBetReceived);
-        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 3, HandleDaduSameGame);
+        NetWorkManager.RegisterGroupMsgHandler(daduGameId, 3, HandleDaduWillSameGame);
         NetWorkManager.RegisterGroupMsgHandler(daduGameId, 4, OnDaduWillLobby);
         NetWorkManager.RegisterGroupMsgHandler(daduGameId, 5, HandleWillStandup);
         NetWorkManager.RegisterGroupMsgHandler(daduGameId, 6, HandleDaduCompCards);
@@ -173,7 +173,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 5, HandleBandarQWillStandup);
         NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 6, HandleBandarQCompCards);
         NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 7, OnBandarQGameStartReceived);
-        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 8, HandleBandarQGameStatus);
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 8, HandJokerPokerAllInAndResultNotify);
         NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 9, HandleBandarQStopBet);
         NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 10, OnBandarQGameDealing);
         NetWorkManager.RegisterGroupMsgHandler(bandarQGameId, 11, OnBandarQChipsAdded);
@@ -241,15 +241,15 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 13, HandleSicboHistory);
         NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 7, HandleSicboGameResult);
         NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 11, HandleSicboRoomList);
-        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 16, HandleSicboResultList);
+        NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 16, HandSICBOAnimalHistoryResult);
         NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 14, HandleRowHistory);
         NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 15, OnQueryHistoryReceived);
         NetWorkManager.RegisterGroupMsgHandler(sicboGameId, 17, HandleSicboBetError);
 
         string big2GameId = "14";
-        // HandleBig2LobbyWord is also bound to CMD_LOBBY_WORD_BIG2 above, so it receives packets
+        // HandleLobbyWordPoker7 is also bound to CMD_LOBBY_WORD_BIG2 above, so it receives packets
         // arriving by both routes.
-        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 12, HandleBig2LobbyWord);
+        NetWorkManager.RegisterGroupMsgHandler(big2GameId, 12, HandleLobbyWordPoker7);
         NetWorkManager.RegisterGroupMsgHandler(big2GameId, 9, HandleBig2RoomList);
         NetWorkManager.RegisterGroupMsgHandler(big2GameId, 10, HandleBig2RoomDetail);
         NetWorkManager.RegisterGroupMsgHandler(big2GameId, 1, OnBig2SendHandCard);
@@ -276,13 +276,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 17, HandleSaveBalanceMessage);
         NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 16, OnJokerPokerGmMessage);
         NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 8, OnJokerPokerLeave);
-        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 18, HandleJokerPokerJackpotPush);
+        NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 18, HandleBalanceRefresh);
         NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 19, OnJackpotQueried);
         NetWorkManager.RegisterGroupMsgHandler(jokerGameId, 20, OnRoomGameLogReceived);
 
         string lotteryGameId = "40";
         NetWorkManager.RegisterGroupMsgHandler(lotteryGameId, 1, OnLotterySendBetReceived);
-        NetWorkManager.RegisterGroupMsgHandler(lotteryGameId, 12, HandleLotteryBackLobby);
+        NetWorkManager.RegisterGroupMsgHandler(lotteryGameId, 12, HandleRoomBackLobby);
         NetWorkManager.RegisterGroupMsgHandler(lotteryGameId, 11, HandleLotteryCountryList);
         NetWorkManager.RegisterGroupMsgHandler(lotteryGameId, 14, HandleLotteryBalanceRefresh);
     }

@@ -229,7 +229,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
 
         gameNo = "18";
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 7, HandleCashCoveRoomList);
-        NetWorkManager.RegisterGroupMsgHandler(gameNo, 1, HandleCashCoveGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 1, OnCashCoveGameStart);
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 2, HandleCashCoveSmallGameStart);
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 8, HandleSubsLeave);
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 10, OnBroadcastBetChanged);
@@ -242,7 +242,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 1, OnSuperDragonGameStart);
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 8, OnSuperDragonLeave);
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 10, HandleSuperDragonChangeBet);
-        NetWorkManager.RegisterGroupMsgHandler(gameNo, 15, HandleSuperDragonAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 15, OnSuperDragonSetAutoTimes);
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 18, OnSuperDragonBalanceRefreshed);
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 19, HandleSuperDragonHoldReel);
 
@@ -262,7 +262,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 8, HandleBirdsPartyLeave);
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 10, OnBirdsPartyChangeBet);
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 15, HandleBirdsAutoTimes);
-        NetWorkManager.RegisterGroupMsgHandler(gameNo, 18, HandleBirdsPartyRefreshBalance);
+        NetWorkManager.RegisterGroupMsgHandler(gameNo, 18, HandBirdsPartyRefreshBalance);
         NetWorkManager.RegisterGroupMsgHandler(gameNo, 19, HandleBirdsPartyReset);
 
         gameNo = "25";

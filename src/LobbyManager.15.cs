@@ -31,7 +31,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // value is updated by the time handlers react to the cards.
             Seq(dealCard.logicSeq);
             //发送stage事件和handMessage事件
-            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_Gameplay, eventMes);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
 
@@ -44,7 +44,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // Roulette history and roulette game start share one event type and differ only by
             // value: 15 for history, 8 for start.
             ManageCenterEvent.Roulette_Event eventMes = new ManageCenterEvent.Roulette_Event() { value = 15, history = dealCard };
-            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_Gameplay, eventMes);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
 
@@ -85,7 +85,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 value = 1,
                 msg = gameStart
             };
-            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_Gameplay, eventMes);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
 
@@ -100,7 +100,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
          
             ManageCenterEvent.QueryBank eventMes = new ManageCenterEvent.QueryBank();
             eventMes.bankInfo = body;
-            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_QueryBank, eventMes);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(20, eventMes);
         }
     }
 
@@ -124,7 +124,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Seq(sendBet.logicSeq);
 
     //发送stage事件和handMessage事件
-    RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_Gameplay, eventMes);
+    RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
 
@@ -140,7 +140,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET_CLEAR betClear = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_CLEAR>(gameBody.body.privatedata);
             // Bet clearing is tagged 4 on the shared gameplay channel.
             ManageCenterEvent.OGLOK_BetClear eventMes = new ManageCenterEvent.OGLOK_BetClear() { value = 4, betClear = betClear };
-            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_Gameplay, eventMes);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
 
@@ -196,7 +196,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_QUERY_ROOMLIST queryRoomConfig = JsonUtility.FromJson<OGLOKProto.SC_SUBS_QUERY_ROOMLIST>(gameBody.body.privatedata);
             ManageCenterEvent.OGLOK_RoomList eventMes = new ManageCenterEvent.OGLOK_RoomList() { roomList = queryRoomConfig };
-            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_QueryRoomList, eventMes);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(31, eventMes);
         }
     }
 
@@ -215,7 +215,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 value = 8,
                 msg = gameStart
             };
-            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_Gameplay, eventMes);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
 
@@ -228,7 +228,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_QUERY_TRANS_ALL logList = body as ClientProto.SC_CMD_QUERY_TRANS_ALL;
             ManageCenterEvent.QueryTransAll eventMes = new ManageCenterEvent.QueryTransAll();
             eventMes.transList = logList;
-            RenteZo<GlobalEventNotify>.GetInstance().Notify(GlobalEventType.Event_QueryTransAll, eventMes);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(22, eventMes);
         }
     }
 

@@ -47,7 +47,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 // The info is stored before firing because the event carries no payload. Listeners
                 // read the new data through QuickSeatInfo.
                 SetQuickSeatInfo(info.body);
-                GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_BROAD_MSG_QUICK_SEAT_INFO_FLUSH, null);
+                GlobalEventNotify.GetInstance().Fire(19, null);
             }
         }
     }
@@ -156,10 +156,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // info.body must be non-null for this line to run.
             LotteryProto.SC_SUBS_QUERY_COUNTRYLIST payload = JsonUtility.FromJson<LotteryProto.SC_SUBS_QUERY_COUNTRYLIST>(info.body.privatedata);
             LotteryEvent msgevent = new LotteryEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Lottery_CountryList;
+            msgevent.nType = 11;
             // No sequence check is made for this payload; it is dispatched as parsed.
             msgevent.countryList = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -174,9 +174,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_SEND_BET_UNDO payload = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_UNDO>(info.body.privatedata);
             SicboEvent msgevent = new SicboEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response3;
+            msgevent.nType = 3;
             msgevent.betUndo = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -189,9 +189,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // notification reach listeners as the same event.
             SICBOProto.SC_SUBS_SEND_BET_UNDO payload = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_UNDO>(info.body.privatedata);
             SicboEvent msgevent = new SicboEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response3;
+            msgevent.nType = 3;
             msgevent.betUndo = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     #endregion
@@ -204,12 +204,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_SEND_BET_CONFIRM payload = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CONFIRM>(info.body.privatedata);
             RouletteEvent msgevent = new RouletteEvent();
-            // Response numbers repeat across games: Response2 is also Sakong's bet and Texas's
+            // nType numbers repeat across games: 2 is also Sakong's bet and Texas's
             // public cards. Listeners need the event class as well as nType to tell messages
             // apart.
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response2;
+            msgevent.nType = 2;
             msgevent.betConfirm = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     void HandleRouletteBetUndo(NetPacket packet)
@@ -219,9 +219,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_SEND_BET_UNDO payload = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_UNDO>(info.body.privatedata);
             RouletteEvent msgevent = new RouletteEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response3;
+            msgevent.nType = 3;
             msgevent.betUndo = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     #endregion
@@ -234,12 +234,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_SEND_BET payload = JsonUtility.FromJson<SAKONGProto.SC_SUBS_SEND_BET>(info.body.privatedata);
             SakongEvent msgevent = new SakongEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response2;
+            msgevent.nType = 2;
             msgevent.sendBet = payload;
             // Same parse and event as HandleSakongSendBet, so listeners cannot tell which handler
             // produced it.
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -250,9 +250,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_SEND_BET_UNDO payload = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_UNDO>(info.body.privatedata);
             OglokEvent msgevent = new OglokEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response3;
+            msgevent.nType = 3;
             msgevent.betUndo = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -263,9 +263,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_GAME_RESULET payload = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_RESULET>(info.body.privatedata);
             OglokEvent msgevent = new OglokEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response7;
+            msgevent.nType = 7;
             msgevent.gameResult = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     #endregion
@@ -277,12 +277,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_SEND_BET payload = JsonUtility.FromJson<SAKONGProto.SC_SUBS_SEND_BET>(info.body.privatedata);
             SakongEvent msgevent = new SakongEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response2;
+            msgevent.nType = 2;
             msgevent.sendBet = payload;
             // The sequence check sees the payload before any listener does. A null payload throws
             // on logicSeq here, before anything is dispatched.
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     void HandleSakongWillLobby(NetPacket packet)
@@ -293,10 +293,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SAKONGProto.SC_SUBS_WILL_LOBBY payload = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_LOBBY>(info.body.privatedata);
 
             SakongEvent msgevent = new SakongEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response4;
+            msgevent.nType = 4;
             msgevent.willLobby = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
 
         }
     }
@@ -307,10 +307,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_GAME_STOP_BET payload = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_STOP_BET>(info.body.privatedata);
             SakongEvent msgevent = new SakongEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response9;
+            msgevent.nType = 9;
             msgevent.stopBet = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     #endregion
@@ -325,9 +325,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START payload = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(info.body.privatedata);
             // The Dragons5 event is a CommandPacket, not a per-game event class.
             CommandPacket msgevent = new CommandPacket();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response2;
+            msgevent.nType = 2;
             msgevent.smallGameStart = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -341,10 +341,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             DaduProto.SC_SUBS_SEND_HAND_CARD payload = JsonUtility.FromJson<DaduProto.SC_SUBS_SEND_HAND_CARD>(info.body.privatedata);
             DaduEvent msgevent = new DaduEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response1;
+            msgevent.nType = 1;
             msgevent.sendHandCard = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -353,13 +353,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         if (packet != null)
         {
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
-            // Identical to HandleDaduHandCards; both deliver Response1 with sendHandCard.
+            // Identical to HandleDaduHandCards; both deliver nType 1 with sendHandCard.
             DaduProto.SC_SUBS_SEND_HAND_CARD payload = JsonUtility.FromJson<DaduProto.SC_SUBS_SEND_HAND_CARD>(info.body.privatedata);
             DaduEvent msgevent = new DaduEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response1;
+            msgevent.nType = 1;
             msgevent.sendHandCard = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -370,10 +370,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             DaduProto.SC_SUBS_COMP_CARDS_RES payload = JsonUtility.FromJson<DaduProto.SC_SUBS_COMP_CARDS_RES>(info.body.privatedata);
             DaduEvent msgevent = new DaduEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response6;
+            msgevent.nType = 6;
             msgevent.compCardsRes = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -388,9 +388,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             BirdsPartyProto.SC_SUBS_GAME_START payload = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(info.body.privatedata);
             BirdsPartyEvent msgevent = new BirdsPartyEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response1;
+            msgevent.nType = 1;
             msgevent.gameStart = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     #endregion
@@ -402,9 +402,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             LormelixProto.SC_SUBS_GAME_START payload = JsonUtility.FromJson<LormelixProto.SC_SUBS_GAME_START>(info.body.privatedata);
             LormelixEvent msgevent = new LormelixEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response1;
+            msgevent.nType = 1;
             msgevent.gameStart = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -416,9 +416,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             LormelixProto.SC_SUBS_QUERY_ROOMLIST payload = JsonUtility.FromJson<LormelixProto.SC_SUBS_QUERY_ROOMLIST>(info.body.privatedata);
             LormelixRoomListEventArgs msgevent = new LormelixRoomListEventArgs();
             msgevent.roomlist = payload;
-            // Goes to its own room list event type instead of EVENT_TYPE_GAME_LOGIC and carries no
+            // Goes to its own room list event type instead of event 9 and carries no
             // nType.
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_LORMELIX_ROOMLIST_FLUSH, msgevent);
+            GlobalEventNotify.GetInstance().Fire(41, msgevent);
         }
 
     }
@@ -432,7 +432,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             LormelixProto.SC_SUBS_QUERY_ROOMLIST payload = JsonUtility.FromJson<LormelixProto.SC_SUBS_QUERY_ROOMLIST>(info.body.privatedata);
             LormelixRoomListEventArgs msgevent = new LormelixRoomListEventArgs();
             msgevent.roomlist = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_LORMELIX_ROOMLIST_FLUSH, msgevent);
+            GlobalEventNotify.GetInstance().Fire(41, msgevent);
         }
     }
 
@@ -443,9 +443,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             LormelixProto.SC_SUBS_HOLD_REEL payload = JsonUtility.FromJson<LormelixProto.SC_SUBS_HOLD_REEL>(info.body.privatedata);
             LormelixEvent msgevent = new LormelixEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_noSotrum_HoldReel;
+            msgevent.nType = 19;
             msgevent.holdReel = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
 
     }
@@ -458,10 +458,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             DrariTia.SC_SUBS_WILL_LOBBY payload = JsonUtility.FromJson<DrariTia.SC_SUBS_WILL_LOBBY>(info.body.privatedata);
             AduQEvent msgevent = new AduQEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response4;
+            msgevent.nType = 4;
             msgevent.willLobby = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     void HandleAduQCompCards2(NetPacket packet)
@@ -471,10 +471,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             DrariTia.SC_SUBS_COMP_CARDS_RES payload = JsonUtility.FromJson<DrariTia.SC_SUBS_COMP_CARDS_RES>(info.body.privatedata);
             AduQEvent msgevent = new AduQEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response6;
+            msgevent.nType = 6;
             msgevent.compCardsRes = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     void HandleAduQShowCard(NetPacket packet)
@@ -484,10 +484,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             DrariTia.SC_SUBS_SHOW_CARD payload = JsonUtility.FromJson<DrariTia.SC_SUBS_SHOW_CARD>(info.body.privatedata);
             AduQEvent msgevent = new AduQEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response13;
+            msgevent.nType = 13;
             // Show-card events skip CheckLogicSeq, unlike the AduQ result and lobby handlers.
             msgevent.showCard = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     #endregion
@@ -499,10 +499,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS payload = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS>(info.body.privatedata);
             TexasEvent msgevent = new TexasEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response2;
+            msgevent.nType = 2;
             msgevent.publicCards = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
    
@@ -513,11 +513,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
 
             TexasEvent msgevent = new TexasEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response7;
+            msgevent.nType = 7;
             // Parsed straight into the event; CheckLogicSeq then reads logicSeq from there.
             msgevent.startGame = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(info.body.privatedata);
             CheckLogicSeq(msgevent.startGame.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
 
         }
 
@@ -529,11 +529,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION payload = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION>(info.body.privatedata);
             TexasEvent msgevent = new TexasEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response10;
+            msgevent.nType = 10;
             // Preselection updates skip CheckLogicSeq, unlike the other Texas handlers in this
             // region except the online check.
             msgevent.preselection = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     void HandleTexasAddChips(NetPacket packet)
@@ -543,10 +543,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_ADD_CHIPS payload = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(info.body.privatedata);
             TexasEvent msgevent = new TexasEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response14;
+            msgevent.nType = 14;
             msgevent.addChips = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     void HandleTexasCompCards(NetPacket packet)
@@ -556,10 +556,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_COMP_CARDS_RES payload = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_COMP_CARDS_RES>(info.body.privatedata);
             TexasEvent msgevent = new TexasEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response5;
+            msgevent.nType = 5;
             msgevent.compCardsRes = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -589,10 +589,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             DominoProto.SC_SUBS_SEND_PUBLIC_CARDS payload = JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_PUBLIC_CARDS>(info.body.privatedata);
             DominoEvent msgevent = new DominoEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response2;
+            msgevent.nType = 2;
             msgevent.publicCards = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -606,10 +606,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_WILL_STANDUP payload = JsonUtility.FromJson<BandarQProto.SC_SUBS_WILL_STANDUP>(info.body.privatedata);
             BandarQEvent msgevent = new BandarQEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response5;
+            msgevent.nType = 5;
             msgevent.willStandup = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -620,9 +620,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_SHOW_CARD payload = JsonUtility.FromJson<BandarQProto.SC_SUBS_SHOW_CARD>(info.body.privatedata);
             BandarQEvent msgevent = new BandarQEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response13;
+            msgevent.nType = 13;
             msgevent.showCard = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     #endregion
@@ -635,10 +635,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_SEND_BET payload = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(info.body.privatedata);
             Poker7Event msgevent = new Poker7Event();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response4;
+            msgevent.nType = 4;
             msgevent.sendBet = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     void HandlePoker7HandCards(NetPacket packet)
@@ -648,10 +648,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_SEND_HAND_CARD payload = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_HAND_CARD>(info.body.privatedata);
             Poker7Event msgevent = new Poker7Event();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response6;
+            msgevent.nType = 6;
             msgevent.sendHandCard = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -662,10 +662,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_COMP_CARDS_RES payload = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(info.body.privatedata);
             Poker7Event msgevent = new Poker7Event();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response7;
+            msgevent.nType = 7;
             msgevent.compCardsRes = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -676,12 +676,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_COMP_CARDS_RES payload = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(info.body.privatedata);
             Poker7Event msgevent = new Poker7Event();
-            // Same payload type as HandlePoker7CompCards, but tagged Response8 and stored in
+            // Same payload type as HandlePoker7CompCards, but tagged 8 and stored in
             // compCards8, so the two arrive as different events.
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response8;
+            msgevent.nType = 8;
             msgevent.compCards8 = payload;
             CheckLogicSeq(payload.logicSeq);
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     #endregion
@@ -697,9 +697,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             JokerPokerProto.SC_SUBS_REFRESH_BALANCE payload = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_REFRESH_BALANCE>(info.body.privatedata);
             JokerPokerEvent msgevent = new JokerPokerEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response18;
+            msgevent.nType = 18;
             msgevent.refreshBalance = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     void HandleSaveBalanceMessage(NetPacket packet)
@@ -707,10 +707,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         Debug.Log("接收到 保存钱币的消息");
         if (packet != null)
         {
-            // The packet body is not read; the event carries only nType Response17.
+            // The packet body is not read; the event carries only nType 17.
             JokerPokerEvent msgevent = new JokerPokerEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response17;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            msgevent.nType = 17;
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
 
@@ -725,14 +725,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_QUERY_JACKPOT info = packet.Parse<SC_CMD_QUERY_JACKPOT>();
             JackpotEventArgs msgevent = new JackpotEventArgs();
             // Reshapes the query reply into a jackpot push message, with jackpot copied to coin
-            // and name carried over. This way EVENT_TYPE_JACKPOT_MSG listeners handle a single
+            // and name carried over. This way event 4 listeners handle a single
             // message type.
             msgevent.jackpotMsg = new SC_CMD_JACKPOT_PUSH();
             msgevent.jackpotMsg.cmd = 44;
             msgevent.jackpotMsg.body = new SC_CMD_JACKPOT_PUSH_body();
             msgevent.jackpotMsg.body.coin = info.body.jackpot;
             msgevent.jackpotMsg.body.name = info.body.name;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_JACKPOT_MSG, msgevent);
+            GlobalEventNotify.GetInstance().Fire(4, msgevent);
         }
     }
 
@@ -760,7 +760,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_QUERY_TRANS_WINLOSE info = packet.Parse<SC_CMD_QUERY_TRANS_WINLOSE>();
             TransAllEvent msgevent = new TransAllEvent();
             msgevent.transWinLose = info;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_FTW_TRANS_WIN_FLUSH, msgevent);
+            GlobalEventNotify.GetInstance().Fire(22, msgevent);
         }
     }
 
@@ -775,7 +775,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // field. Listeners must check which field is filled.
             BankNameLengthEvent msgevent = new BankNameLengthEvent();
             msgevent.bankQueryResult = info;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_BANK_QUERY_BANK, msgevent);
+            GlobalEventNotify.GetInstance().Fire(20, msgevent);
         }
     }
 
@@ -786,7 +786,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_QUERY_BANK_STATUS info = packet.Parse<SC_CMD_QUERY_BANK_STATUS>();
             BankNameLengthEvent msgevent = new BankNameLengthEvent();
             msgevent.statusQueryResult = info;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_BANK_QUERY_BANK, msgevent);
+            GlobalEventNotify.GetInstance().Fire(20, msgevent);
         }
     }
 
@@ -797,7 +797,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_QUERY_BANK_BONUS info = packet.Parse<SC_CMD_QUERY_BANK_BONUS>();
             BankNameLengthEvent msgevent = new BankNameLengthEvent();
             msgevent.bankBonusResult = info;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_BANK_QUERY_BANK, msgevent);
+            GlobalEventNotify.GetInstance().Fire(20, msgevent);
 
         }
     }
@@ -812,9 +812,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             CashCoveProto.SC_SUBS_SET_AUTO_TIMES payload = JsonUtility.FromJson<CashCoveProto.SC_SUBS_SET_AUTO_TIMES>(info.body.privatedata);
             CashCoveEvent msgevent = new CashCoveEvent();
-            msgevent.nType = ResponseParamSubGameEvent.SubGameEvent_Response15;
+            msgevent.nType = 15;
             msgevent.setAutoTimes = payload;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_GAME_LOGIC, msgevent);
+            GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
     #endregion
@@ -895,7 +895,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_QUERY_ROOMLIST info = packet.Parse<SC_CMD_QUERY_ROOMLIST>();
             QueryRoomListEvent msgevent = new QueryRoomListEvent();
             msgevent.roomlist = info;
-            GlobalEventNotify.GetInstance().Fire((int)EventTypeEnum.EVENT_TYPE_QUERY_ROOMLIST, msgevent);
+            GlobalEventNotify.GetInstance().Fire(1, msgevent);
         }
 
     }

@@ -602,7 +602,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         string CashCoveCurGameID = "18";
         NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 7, HandleCashCoveRoomList);
-        NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 1, HandleCashCoveGameStart);
+        NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 1, OnCashCoveGameStart);
         NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 2, HandleCashCoveSmallGameStart);
         NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 8, HandleSubsLeave);
         NetWorkManager.UnregisterGroupMsgHandler(CashCoveCurGameID, 10, OnBroadcastBetChanged);
@@ -616,7 +616,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 1, OnSuperDragonGameStart);
         NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 8, OnSuperDragonLeave);
         NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 10, HandleSuperDragonChangeBet);
-        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 15, HandleSuperDragonAutoTimes);
+        NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 15, OnSuperDragonSetAutoTimes);
         NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 18, OnSuperDragonBalanceRefreshed);
         NetWorkManager.UnregisterGroupMsgHandler(SpecialProCurGameID, 19, HandleSuperDragonHoldReel);
 
@@ -636,7 +636,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 8, HandleBirdsPartyLeave);
         NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 10, OnBirdsPartyChangeBet);
         NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 15, HandleBirdsAutoTimes);
-        NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 18, HandleBirdsPartyRefreshBalance);
+        NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 18, HandBirdsPartyRefreshBalance);
         NetWorkManager.UnregisterGroupMsgHandler(BirdPatyCurGameID, 19, HandleBirdsPartyReset);
 
         string NostarmCurGameID = "25";

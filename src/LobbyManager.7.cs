@@ -43,7 +43,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		leaveEvent.eventType = 14;
 		leaveEvent.message = null;
 
-		RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, leaveEvent );
+		RenteZo<GlobalEventNotify>.GetInstance().Fire (9, leaveEvent );
 	}
 
 	/// <summary>
@@ -57,7 +57,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			TransAllEvent winLoseEvent = new TransAllEvent();
 			winLoseEvent.m_winloseData =msg;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.ShowWinLose, winLoseEvent );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (22, winLoseEvent );
 		}
 	}
 
@@ -71,7 +71,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BankRuleEvent ruleEvent = new BankRuleEvent ();
 			ruleEvent.m_Msg = msg;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.ShowBankRule, ruleEvent);
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (28, ruleEvent);
 		}
 	}
 	#region 修改密码
@@ -152,7 +152,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
 		}
 		// On leave, only the first member whose chair equals type is removed. If no chair matches,
-		// the list is unchanged but ShowUserInfo still fires. On join, the member is appended
+		// the list is unchanged but event 6 still fires. On join, the member is appended
 		// without checking whether that chair is already taken, so a repeated join leaves two
 		// entries.
 		if (isOut) {
@@ -175,7 +175,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		roomEnterBody.memberlist=  ls.ToArray ();
 
 		// The event carries null; the updated list lives only in roomEnterBody.memberlist.
-		RenteZo<GlobalEventNotify>.GetInstance().Fire((int)GlobaleventEnum.ShowUserInfo, null );
+		RenteZo<GlobalEventNotify>.GetInstance().Fire(6, null );
 	}
 	void OnGameHistoryReceived(NetPacket mcb)
 	{
@@ -190,21 +190,21 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				evv.m_list = new List<string>();
 				evv.m_list.Clear();
 
-				// Entries are copied in server order. An empty hisList still fires ShowHall with
+				// Entries are copied in server order. An empty hisList still fires event 11 with
 				// an empty list.
 				for (int i = 0; i < msg.body.hisList.Length; i++) {
 
 					evv.m_list.Add (msg.body.hisList [i]);
 				}
 
-				RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.ShowHall, evv );
+				RenteZo<GlobalEventNotify>.GetInstance().Fire (11, evv );
 			
 			}
 		}
 	}
 	void OnGameHistoryRefreshed(NetPacket mcb)
 	{
-		// Handled the same way as OnGameHistoryReceived and fired on the same ShowHall event, so
+		// Handled the same way as OnGameHistoryReceived and fired on the same event 11, so
 		// listeners see no difference between the two.
 		mn.bas (mn.sn);
 		if (mcb != null) {
@@ -220,7 +220,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					evv.m_list.Add (msg.body.hisList [i]);
 				}
 
-				RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.ShowHall, evv );
+				RenteZo<GlobalEventNotify>.GetInstance().Fire (11, evv );
 
 			}
 		}
@@ -228,7 +228,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	void OnRoomListReceived(NetPacket mcb)
 	{
 		// The loading panel closes even when the packet is null. The room list is decoded as the
-		// Roulette type and fired on SendRequest.
+		// Roulette type and fired on event 29.
 		mn.bas (mn.sn);
 		if (mcb != null) {
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
@@ -239,7 +239,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RoomListEvent m_msg = new RoomListEvent () ;
 			m_msg.m_Msg = ssq;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.SendRequest, m_msg );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (29, m_msg );
 		}
 	}
 
@@ -307,9 +307,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BankNameLengthEvent lengthEvent = new BankNameLengthEvent ();
 			lengthEvent.m_Msg = msg;
 
-			// The bank name length reply is delivered on BankFAILSCUUS, so listeners for that
+			// The bank name length reply is delivered on event 20, so listeners for that
 			// event receive this message.
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.BankFAILSCUUS, lengthEvent );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (20, lengthEvent );
 		}
 	}
 
@@ -321,7 +321,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BankDepositEvent m_msg = new BankDepositEvent () ;
 			m_msg.m_Msg = msg;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.BankZAIJIN, m_msg );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (21, m_msg );
 		}
 	}
 
@@ -343,7 +343,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// SuperDragon, SuperDragonDeluxe, Sicbo, BirdsParty and Roulette handlers and
 			// OnBig2GameStatus never call it.
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -356,7 +356,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 9;
 			evt.stopBet = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -369,7 +369,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 11;
 			evt.addChips = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -384,7 +384,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 11;
 			evt.addChips = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -397,7 +397,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 3;
 			evt.willSameGame = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -412,7 +412,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 3;
 			evt.willSameGame = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -425,7 +425,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 10;
 			evt.gameDealing = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -438,7 +438,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 9;
 			evt.stopBet = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -451,7 +451,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 4;
 			evt.willLobby = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -465,7 +465,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 5;
 			evt.willStandup = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -477,7 +477,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			OglokEvent evt = new OglokEvent ();
 			evt.eventType = 10;
 			evt.gameDealing = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -489,7 +489,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			OglokEvent evt = new OglokEvent ();
 			evt.eventType = 4;
 			evt.betClear = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -501,7 +501,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			OglokEvent evt = new OglokEvent ();
 			evt.eventType = 9;
 			evt.stopBet = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -513,7 +513,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			OglokEvent evt = new OglokEvent ();
 			evt.eventType = 5;
 			evt.sameGame = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -525,7 +525,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			JokerPokerEvent evt = new JokerPokerEvent ();
 			evt.eventType = 19;
 			evt.jackpot = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -539,7 +539,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.gameStart = ssq;
 			// logicSeq is read through evt.gameStart, which is the same object as ssq.
 			CheckLogicSeq (evt.gameStart.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -551,7 +551,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// The payload is never parsed and the event carries only type 14. Nothing fires when
 			// the packet is null.
 			evt.eventType = 14;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -563,7 +563,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			CommandPacket evt = new CommandPacket ();
 			evt.eventType = 10;
 			evt.changeBet = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -576,7 +576,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 7;
 			evt.gameStart = ssq;
 			CheckLogicSeq (evt.gameStart.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -589,7 +589,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 1;
 			evt.sendHandCard = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -602,7 +602,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 3;
 			evt.willSameGame = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -616,7 +616,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 5;
 			evt.willStandup = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -629,7 +629,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 3;
 			evt.willSameGame = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -642,7 +642,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 4;
 			evt.willLobby = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -656,7 +656,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 5;
 			evt.willStandup = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -669,7 +669,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 10;
 			evt.gameDealing = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -681,7 +681,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SuperDragonEvent evt = new SuperDragonEvent ();
 			evt.eventType = 19;
 			evt.holdReel = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -693,7 +693,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SuperDragonEvent evt = new SuperDragonEvent ();
 			evt.eventType = 15;
 			evt.autoTimes = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -705,7 +705,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SuperDragonDeluxeEvent evt = new SuperDragonDeluxeEvent ();
 			evt.eventType = 18;
 			evt.refreshBalance = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -718,7 +718,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 4;
 			evt.sendBet = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -730,7 +730,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SicboEvent evt = new SicboEvent ();
 			evt.eventType = 1;
 			evt.sendBet = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -742,7 +742,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BirdsPartyEvent evt = new BirdsPartyEvent ();
 			evt.eventType = 2;
 			evt.smallGameStart = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -754,7 +754,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Big2Event evt = new Big2Event ();
 			evt.eventType = 6;
 			evt.gameStatus = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -767,7 +767,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.eventType = 3;
 			evt.sendBet = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -779,7 +779,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RouletteEvent evt = new RouletteEvent ();
 			evt.eventType = 14;
 			evt.rowHistory = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -791,7 +791,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RouletteEvent evt = new RouletteEvent ();
 			evt.eventType = 7;
 			evt.gameResult = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -803,7 +803,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			OglokEvent evt = new OglokEvent ();
 			evt.eventType = 15;
 			evt.historyDetail = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -815,7 +815,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RouletteEvent evt = new RouletteEvent ();
 			evt.eventType = 12;
 			evt.backLobby = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire ((int)GlobaleventEnum.GameMESSAGE, evt );
+			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 }

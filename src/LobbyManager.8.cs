@@ -875,73 +875,73 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // Registers every push handler. Lobby-wide commands go through byv by command id; per-game
         // pushes go through byx keyed by the game id string plus a sub-message number. One game id
         // and sub number pair maps to one handler here, so give a new push its own pair.
-        NetWorkManager.RegisterMsgHandler(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, bqz);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, HandleGlobalMessage);
         // gameId is reused for each block below. Every byx call after a reassignment belongs to
         // that game until the next reassignment, so keep a new registration inside the block for
         // its game.
         string gameId = "17";
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, bra);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, OnDragons5QueryRoomList);
         NetWorkManager.RegisterGroupMsgHandler(gameId, 1, HandleGameStartResult);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 2, brc);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 3, brd);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 4, bre);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 5, brf);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 6, brg);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, brh);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, bri);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 12, brj);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 13, brk);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 14, brl);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, brm);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, brn);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, bro);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 2, HandleDragons5SmallGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 3, HandleDragonsJackpotPool);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 4, OnDragons5GameStartJackpot);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 5, OnDragonJackpotTurnoverReceived);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 6, OnDragonSmallGameSelectReceived);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, HandleDragons5Leave);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, OnDragons5ChangeBet);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 12, HandleDragons5GambleSelectStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 13, HandleDragons5GambleSelect);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 14, NotifyLeaveGame);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, OnDragons5SetAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, HandleDragons5BalanceRefresh);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, OnEventNineteen);
         // These two byv calls sit in the middle of the game "17" block but are not tied to any
         // game id.
-        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_QUERY_SOLTINFO, bsy);  //获取彩金购仓信息
-        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_DRAGONS5, brp);   //获取公告
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_QUERY_SOLTINFO, HandleSlotInfoQuery);  //获取彩金购仓信息
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_DRAGONS5, ShowLobbyWordDialog);   //获取公告
         gameId = "18";
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, brq);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, brr);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 2, brs);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, brt);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, bru);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, brv);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 17, brw);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, brx);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, HandleCashCoveRoomList);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, OnCashCoveGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 2, HandleCashCoveSmallGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, HandleSubsLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, OnBroadcastBetChanged);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, HandleCashCoveSetAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 17, HandleCashCoveRefreshBalance);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, OnGameSignal);
 
         gameId = "19";
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, bry);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, brz);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, bsa);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, bsb);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, HandleSuperDragonRoomList);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, OnSuperDragonGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, OnSuperDragonLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, HandleSuperDragonChangeBet);
         NetWorkManager.RegisterGroupMsgHandler(gameId, 15, HandSuperDragonSetAutoTimes);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, bsd);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, bse);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, OnSuperDragonBalanceRefreshed);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, HandleSuperDragonHoldReel);
 
         gameId = "20";
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, bsf);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, bsg);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, bsh);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, bsi);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, bsj);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, bsk);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, bsl);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, HandleSuperDragonRoomList2);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, HandleSuperDragonGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, OnSuperDragonDeluxeLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, HandleSuperDragonDeluxeChangeBet);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, HandleSuperDragonSetAutoTimes);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, OnSuperDragonDeluxeRefreshBalance);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, HandleSuperDragonDeluxeHoldReel);
 
         gameId = "21";
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, bsm);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, bsn);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 2, bso);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, bsp);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, bsq);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, bsr);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, HandleRoomListQuery2);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, HandleBirdsPartyGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 2, OnBirdsPartySmallGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, HandleBirdsPartyLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 10, OnBirdsPartyChangeBet);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 15, HandleBirdsAutoTimes);
         NetWorkManager.RegisterGroupMsgHandler(gameId, 18, HandBirdsPartyRefreshBalance);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, bst);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, HandleBirdsPartyReset);
 
         gameId = "25";
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, bsu);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, bsv);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, bsw);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, bsx);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, HandleLormelixGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 8, OnLormelixLeave);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 7, HandleLormelixRoomListPush);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 19, HandleHoldReel);
     }
 
 

@@ -492,7 +492,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_DOING_BANK_WTIHDRAW, new NetWorkManager.msghandler(OnDoingBankWithdraw));
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_CHANGE_PASSWD, new NetWorkManager.msghandler(HandleChangePasswordResult2));
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL, new NetWorkManager.msghandler(OnQueryTransAll));
-        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, new NetWorkManager.msghandler(blg));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, new NetWorkManager.msghandler(OnQueryTransAll2));
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE, new NetWorkManager.msghandler(HandleQueryTransWinLose));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, new NetWorkManager.msghandler(HandleTransWinLoseQuery));
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_CHECK_BALANCE, new NetWorkManager.msghandler(HandleCheckBalance));
@@ -501,10 +501,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarDadu, new NetWorkManager.msghandler(OnQueryGameHistory));
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarQ, new NetWorkManager.msghandler(OnGameHistory));
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_SAKONG, new NetWorkManager.msghandler(OnGameHistoryRecords));
-        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_LOBBY_WORD_BIG2, new NetWorkManager.msghandler(bqg));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_LOBBY_WORD_BIG2, new NetWorkManager.msghandler(HandleLobbyWordPoker7));
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_LOBBY_WORD_GAME, new NetWorkManager.msghandler(OnLobbyWordGame));
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_LOBBY_QUERY_MAIL_ISREAD, new NetWorkManager.msghandler(HandleMailReadStatus));
-        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_BANK_RULES, new NetWorkManager.msghandler(bll));
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_BANK_RULES, new NetWorkManager.msghandler(OnBankRuleReceived));
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_ADD_CHIPS, new NetWorkManager.msghandler(HandlePurchaseSuccess));
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY, new NetWorkManager.msghandler(HandleLotteryHistory));
         NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_WINNUMBER_LOTTERY, new NetWorkManager.msghandler(HandleLotteryNumber));
@@ -515,7 +515,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // Game "4". The key is the game number written as a string, while sub-commands are ints.
         // The same sub numbers stand for other messages under other game keys.
         NetWorkManager.UnregisterGroupMsgHandler(gameType4, 1, new NetWorkManager.msghandler(HandleTexasHandCard));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 2, new NetWorkManager.msghandler(bln));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 2, new NetWorkManager.msghandler(HandleTexasPublicCards));
         NetWorkManager.UnregisterGroupMsgHandler(gameType4, 3, new NetWorkManager.msghandler(OnTexasNoticeBetReceived));
         NetWorkManager.UnregisterGroupMsgHandler(gameType4, 4, new NetWorkManager.msghandler(HandleTexasSendBet));
         NetWorkManager.UnregisterGroupMsgHandler(gameType4, 5, new NetWorkManager.msghandler(HandleTexasCompCards));
@@ -525,7 +525,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.UnregisterGroupMsgHandler(gameType4, 8, new NetWorkManager.msghandler(OnTexasGameStatus));
         NetWorkManager.UnregisterGroupMsgHandler(gameType4, 9, new NetWorkManager.msghandler(HandleTexasPreSelection));
         NetWorkManager.UnregisterGroupMsgHandler(gameType4, 10, new NetWorkManager.msghandler(HandleTexasPreselection));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 12, new NetWorkManager.msghandler(blv));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType4, 12, new NetWorkManager.msghandler(OnTexasUpdatePotList));
         NetWorkManager.UnregisterGroupMsgHandler(gameType4, 14, new NetWorkManager.msghandler(HandleTexasAddChips));
         NetWorkManager.UnregisterGroupMsgHandler(gameType4, 15, new NetWorkManager.msghandler(OnTexasIsOnline));
 
@@ -538,7 +538,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.UnregisterGroupMsgHandler(gameType5, 5, new NetWorkManager.msghandler(HandleDominoCompCards));
         NetWorkManager.UnregisterGroupMsgHandler(gameType5, 7, new NetWorkManager.msghandler(OnDominoGameStartReceived));
         NetWorkManager.UnregisterGroupMsgHandler(gameType5, 8, new NetWorkManager.msghandler(HandleDominoGameStatus));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 9, new NetWorkManager.msghandler(bmf));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType5, 9, new NetWorkManager.msghandler(HandleDominoPreSelection));
         NetWorkManager.UnregisterGroupMsgHandler(gameType5, 10, new NetWorkManager.msghandler(HandleDominoPreselection));
         NetWorkManager.UnregisterGroupMsgHandler(gameType5, 12, new NetWorkManager.msghandler(HandleDominoPotList));
         NetWorkManager.UnregisterGroupMsgHandler(gameType5, 14, new NetWorkManager.msghandler(OnDominoAddChips));
@@ -550,7 +550,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // event 9.
         NetWorkManager.UnregisterGroupMsgHandler(gameType6, 12, new NetWorkManager.msghandler(OnPoker7RoomList));
         NetWorkManager.UnregisterGroupMsgHandler(gameType6, 1, new NetWorkManager.msghandler(OnCallInReceived));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 2, new NetWorkManager.msghandler(bml));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 2, new NetWorkManager.msghandler(HandlePoker7CallIn));
         NetWorkManager.UnregisterGroupMsgHandler(gameType6, 3, new NetWorkManager.msghandler(HandlePoker7SetFull));
         NetWorkManager.UnregisterGroupMsgHandler(gameType6, 4, new NetWorkManager.msghandler(HandlePoker7SendBet));
         NetWorkManager.UnregisterGroupMsgHandler(gameType6, 5, new NetWorkManager.msghandler(OnPoker7SendBet));
@@ -558,7 +558,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.UnregisterGroupMsgHandler(gameType6, 7, new NetWorkManager.msghandler(HandlePoker7CompCards));
         NetWorkManager.UnregisterGroupMsgHandler(gameType6, 9, new NetWorkManager.msghandler(HandlePoker7GameStart));
         NetWorkManager.UnregisterGroupMsgHandler(gameType6, 13, new NetWorkManager.msghandler(HandlePoker7RoomBackLobby));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 8, new NetWorkManager.msghandler(bmr));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType6, 8, new NetWorkManager.msghandler(HandlePoker7CompCardsEnd));
         NetWorkManager.UnregisterGroupMsgHandler(gameType6, 15, new NetWorkManager.msghandler(HandlePoker7RefreshBalance));
         /*Game 7 处理消息*/
         string gameType7 = "7";
@@ -568,7 +568,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.UnregisterGroupMsgHandler(gameType7, 3, new NetWorkManager.msghandler(HandleRouletteSendBetUndo));
         NetWorkManager.UnregisterGroupMsgHandler(gameType7, 5, new NetWorkManager.msghandler(HandleRouletteSameGame));
         NetWorkManager.UnregisterGroupMsgHandler(gameType7, 4, new NetWorkManager.msghandler(HandleRouletteBetClear));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 8, new NetWorkManager.msghandler(bnb));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 8, new NetWorkManager.msghandler(HandleRouletteGameStart));
         NetWorkManager.UnregisterGroupMsgHandler(gameType7, 2, new NetWorkManager.msghandler(HandleRouletteBetConfirm));
         NetWorkManager.UnregisterGroupMsgHandler(gameType7, 7, new NetWorkManager.msghandler(OnRouletteGameResult));
         NetWorkManager.UnregisterGroupMsgHandler(gameType7, 10, new NetWorkManager.msghandler(OnRouletteDealing));
@@ -576,7 +576,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.UnregisterGroupMsgHandler(gameType7, 13, new NetWorkManager.msghandler(OnRouletteQueryHistory));
         NetWorkManager.UnregisterGroupMsgHandler(gameType7, 11, new NetWorkManager.msghandler(OnRouletteRoomListQueried));
         NetWorkManager.UnregisterGroupMsgHandler(gameType7, 14, new NetWorkManager.msghandler(OnRouletteRowHistory));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 15, new NetWorkManager.msghandler(bnj));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType7, 15, new NetWorkManager.msghandler(HandleRouletteHistoryDetail));
         NetWorkManager.UnregisterGroupMsgHandler(gameType7, 16, new NetWorkManager.msghandler(HandleRouletteBetError));
         // This is a command-level binding keyed by CommandId, not by game "7", although it sits
         // among the game 7 entries.
@@ -585,7 +585,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         string gameType8 = "8";
         NetWorkManager.UnregisterGroupMsgHandler(gameType8, 1, new NetWorkManager.msghandler(HandleDaduHandCards));
         NetWorkManager.UnregisterGroupMsgHandler(gameType8, 2, new NetWorkManager.msghandler(OnDaduSendBetReceived));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 3, new NetWorkManager.msghandler(bgp));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType8, 3, new NetWorkManager.msghandler(HandleDaduWillSameGame));
         NetWorkManager.UnregisterGroupMsgHandler(gameType8, 4, new NetWorkManager.msghandler(OnDaduWillLobby));
         NetWorkManager.UnregisterGroupMsgHandler(gameType8, 5, new NetWorkManager.msghandler(HandleWillStandup));
         NetWorkManager.UnregisterGroupMsgHandler(gameType8, 6, new NetWorkManager.msghandler(HandleDaduCompCards));
@@ -604,7 +604,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.UnregisterGroupMsgHandler(gameType9, 5, new NetWorkManager.msghandler(HandleBandarQWillStandup));
         NetWorkManager.UnregisterGroupMsgHandler(gameType9, 6, new NetWorkManager.msghandler(HandleBandarQCompCards));
         NetWorkManager.UnregisterGroupMsgHandler(gameType9, 7, new NetWorkManager.msghandler(OnBandarQGameStartReceived));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 8, new NetWorkManager.msghandler(bgz));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType9, 8, new NetWorkManager.msghandler(HandJokerPokerAllInAndResultNotify));
         NetWorkManager.UnregisterGroupMsgHandler(gameType9, 9, new NetWorkManager.msghandler(HandleBandarQStopBet));
         NetWorkManager.UnregisterGroupMsgHandler(gameType9, 10, new NetWorkManager.msghandler(OnBandarQGameDealing));
         NetWorkManager.UnregisterGroupMsgHandler(gameType9, 11, new NetWorkManager.msghandler(OnBandarQChipsAdded));
@@ -678,8 +678,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.UnregisterGroupMsgHandler(gameType13, 9, new NetWorkManager.msghandler(OnSicboGameStopBet));
         NetWorkManager.UnregisterGroupMsgHandler(gameType13, 13, new NetWorkManager.msghandler(HandleSicboHistory));
         NetWorkManager.UnregisterGroupMsgHandler(gameType13, 7, new NetWorkManager.msghandler(HandleSicboGameResult));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 11, new NetWorkManager.msghandler(bnm));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 16, new NetWorkManager.msghandler(bop));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 11, new NetWorkManager.msghandler(HandleSicboRoomList));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType13, 16, new NetWorkManager.msghandler(HandSICBOAnimalHistoryResult));
         NetWorkManager.UnregisterGroupMsgHandler(gameType13, 14, new NetWorkManager.msghandler(HandleRowHistory));
         NetWorkManager.UnregisterGroupMsgHandler(gameType13, 15, new NetWorkManager.msghandler(OnQueryHistoryReceived));
         NetWorkManager.UnregisterGroupMsgHandler(gameType13, 17, new NetWorkManager.msghandler(HandleSicboBetError));
@@ -688,7 +688,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         string gameType14 = "14";
         // The same handler is also bound to CMD_LOBBY_WORD_BIG2 above, so both the command route
         // and game 14 sub 12 reach it.
-        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 12, new NetWorkManager.msghandler(bqg));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType14, 12, new NetWorkManager.msghandler(HandleLobbyWordPoker7));
         NetWorkManager.UnregisterGroupMsgHandler(gameType14, 9, new NetWorkManager.msghandler(HandleBig2RoomList));
         NetWorkManager.UnregisterGroupMsgHandler(gameType14, 10, new NetWorkManager.msghandler(HandleBig2RoomDetail));
         NetWorkManager.UnregisterGroupMsgHandler(gameType14, 1, new NetWorkManager.msghandler(OnBig2SendHandCard));
@@ -719,14 +719,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.UnregisterGroupMsgHandler(gameType30, 16, new NetWorkManager.msghandler(OnJokerPokerGmMessage));
         // This is bound to the Joker Poker leave handler above, with nc 8 for sub 8.
         NetWorkManager.UnregisterGroupMsgHandler(gameType30, 8, new NetWorkManager.msghandler(OnJokerPokerLeave));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 18, new NetWorkManager.msghandler(bjh));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType30, 18, new NetWorkManager.msghandler(HandleBalanceRefresh));
         NetWorkManager.UnregisterGroupMsgHandler(gameType30, 19, new NetWorkManager.msghandler(OnJackpotQueried));
         NetWorkManager.UnregisterGroupMsgHandler(gameType30, 20, new NetWorkManager.msghandler(OnRoomGameLogReceived));
 
         /*Game 40处理消息*/
         string gameType40 = "40";
         NetWorkManager.UnregisterGroupMsgHandler(gameType40, 1, new NetWorkManager.msghandler(OnLotterySendBetReceived));
-        NetWorkManager.UnregisterGroupMsgHandler(gameType40, 12, new NetWorkManager.msghandler(bjk));
+        NetWorkManager.UnregisterGroupMsgHandler(gameType40, 12, new NetWorkManager.msghandler(HandleRoomBackLobby));
         NetWorkManager.UnregisterGroupMsgHandler(gameType40, 11, new NetWorkManager.msghandler(HandleLotteryCountryList));
         NetWorkManager.UnregisterGroupMsgHandler(gameType40, 14, new NetWorkManager.msghandler(HandleLotteryBalanceRefresh));
     }

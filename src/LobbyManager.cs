@@ -298,7 +298,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_DRAGONS5, ShowLobbyWordDialog);
         gameId = "18";
         NetWorkManager.RegisterGroupMsgHandler(gameId, 7, HandleCashCoveRoomList);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, HandleCashCoveGameStart);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 1, OnCashCoveGameStart);
         NetWorkManager.RegisterGroupMsgHandler(gameId, 2, HandleCashCoveSmallGameStart);
         NetWorkManager.RegisterGroupMsgHandler(gameId, 8, HandleSubsLeave);
         NetWorkManager.RegisterGroupMsgHandler(gameId, 10, OnBroadcastBetChanged);
@@ -330,7 +330,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(gameId, 8, HandleBirdsPartyLeave);
         NetWorkManager.RegisterGroupMsgHandler(gameId, 10, OnBirdsPartyChangeBet);
         NetWorkManager.RegisterGroupMsgHandler(gameId, 15, HandleBirdsAutoTimes);
-        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, HandleBirdsPartyRefreshBalance);
+        NetWorkManager.RegisterGroupMsgHandler(gameId, 18, HandBirdsPartyRefreshBalance);
         NetWorkManager.RegisterGroupMsgHandler(gameId, 19, HandleBirdsPartyReset);
         gameId = "25";
         NetWorkManager.RegisterGroupMsgHandler(gameId, 1, HandleLormelixGameStart);

@@ -279,8 +279,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// <summary>
     /// Maps top-level commands through byv, and per-game sub-commands through byx, to their
     /// handlers. byx is keyed by a game id string and a sub-command number. Some handlers serve
-    /// more than one entry: bqg is registered both for CMD_LOBBY_WORD_BIG2 and for sub-command 12
-    /// of game "14".
+    /// more than one entry: HandleLobbyWordPoker7 is registered both for CMD_LOBBY_WORD_BIG2 and for
+    /// sub-command 12 of game "14".
     /// </summary>
     private void RegisterHandlers()
     {
@@ -316,20 +316,20 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_DOING_BANK_WTIHDRAW, new NetWorkManager.msghandler(OnDoingBankWithdraw));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHANGE_PASSWD, new NetWorkManager.msghandler(HandleChangePasswordResult2));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL, new NetWorkManager.msghandler(OnQueryTransAll));
-        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, new NetWorkManager.msghandler(blg));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_ALL_NUMBERGAME, new NetWorkManager.msghandler(OnQueryTransAll2));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE, new NetWorkManager.msghandler(HandleQueryTransWinLose));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, new NetWorkManager.msghandler(HandleTransWinLoseQuery));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_CHECK_BALANCE, new NetWorkManager.msghandler(HandleCheckBalance));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_POKER7, new NetWorkManager.msghandler(HandleGameHistoryRefresh));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_7POKER, new NetWorkManager.msghandler(HandleLobbyWord));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_QUERY_MAIL_ISREAD, new NetWorkManager.msghandler(HandleMailReadStatus));
-        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_RULES, new NetWorkManager.msghandler(bll));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_BANK_RULES, new NetWorkManager.msghandler(OnBankRuleReceived));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_ADD_CHIPS, new NetWorkManager.msghandler(HandlePurchaseSuccess));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarDadu, new NetWorkManager.msghandler(OnQueryGameHistory));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_BandarQ, new NetWorkManager.msghandler(OnGameHistory));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_ADUQ, new NetWorkManager.msghandler(OnGameHistoryItems));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_SAKONG, new NetWorkManager.msghandler(OnGameHistoryRecords));
-        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_BIG2, new NetWorkManager.msghandler(bqg));
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_BIG2, new NetWorkManager.msghandler(HandleLobbyWordPoker7));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_LOBBY_WORD_GAME, new NetWorkManager.msghandler(OnLobbyWordGame));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY, new NetWorkManager.msghandler(HandleLotteryHistory));
         NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_WINNUMBER_LOTTERY, new NetWorkManager.msghandler(HandleLotteryNumber));
@@ -340,7 +340,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // within a game, so sub-command 12 means a different message in each block.
         string texasGame = "4";
         NetWorkManager.RegisterGroupMsgHandler(texasGame, 1, new NetWorkManager.msghandler(HandleTexasHandCard));
-        NetWorkManager.RegisterGroupMsgHandler(texasGame, 2, new NetWorkManager.msghandler(bln));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 2, new NetWorkManager.msghandler(HandleTexasPublicCards));
         NetWorkManager.RegisterGroupMsgHandler(texasGame, 3, new NetWorkManager.msghandler(OnTexasNoticeBetReceived));
         NetWorkManager.RegisterGroupMsgHandler(texasGame, 4, new NetWorkManager.msghandler(HandleTexasSendBet));
         NetWorkManager.RegisterGroupMsgHandler(texasGame, 5, new NetWorkManager.msghandler(HandleTexasCompCards));
@@ -348,7 +348,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(texasGame, 8, new NetWorkManager.msghandler(OnTexasGameStatus));
         NetWorkManager.RegisterGroupMsgHandler(texasGame, 9, new NetWorkManager.msghandler(HandleTexasPreSelection));
         NetWorkManager.RegisterGroupMsgHandler(texasGame, 10, new NetWorkManager.msghandler(HandleTexasPreselection));
-        NetWorkManager.RegisterGroupMsgHandler(texasGame, 12, new NetWorkManager.msghandler(blv));
+        NetWorkManager.RegisterGroupMsgHandler(texasGame, 12, new NetWorkManager.msghandler(OnTexasUpdatePotList));
         NetWorkManager.RegisterGroupMsgHandler(texasGame, 14, new NetWorkManager.msghandler(HandleTexasAddChips));
         NetWorkManager.RegisterGroupMsgHandler(texasGame, 15, new NetWorkManager.msghandler(OnTexasIsOnline));
 
@@ -360,7 +360,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(dominoGame, 5, new NetWorkManager.msghandler(HandleDominoCompCards));
         NetWorkManager.RegisterGroupMsgHandler(dominoGame, 7, new NetWorkManager.msghandler(OnDominoGameStartReceived));
         NetWorkManager.RegisterGroupMsgHandler(dominoGame, 8, new NetWorkManager.msghandler(HandleDominoGameStatus));
-        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 9, new NetWorkManager.msghandler(bmf));
+        NetWorkManager.RegisterGroupMsgHandler(dominoGame, 9, new NetWorkManager.msghandler(HandleDominoPreSelection));
         NetWorkManager.RegisterGroupMsgHandler(dominoGame, 10, new NetWorkManager.msghandler(HandleDominoPreselection));
         NetWorkManager.RegisterGroupMsgHandler(dominoGame, 12, new NetWorkManager.msghandler(HandleDominoPotList));
         NetWorkManager.RegisterGroupMsgHandler(dominoGame, 14, new NetWorkManager.msghandler(OnDominoAddChips));
@@ -370,7 +370,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         string poker7Game = "6";
         NetWorkManager.RegisterGroupMsgHandler(poker7Game, 12, new NetWorkManager.msghandler(OnPoker7RoomList));
         NetWorkManager.RegisterGroupMsgHandler(poker7Game, 1, new NetWorkManager.msghandler(OnCallInReceived));
-        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 2, new NetWorkManager.msghandler(bml));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 2, new NetWorkManager.msghandler(HandlePoker7CallIn));
         NetWorkManager.RegisterGroupMsgHandler(poker7Game, 3, new NetWorkManager.msghandler(HandlePoker7SetFull));
         NetWorkManager.RegisterGroupMsgHandler(poker7Game, 4, new NetWorkManager.msghandler(HandlePoker7SendBet));
         NetWorkManager.RegisterGroupMsgHandler(poker7Game, 5, new NetWorkManager.msghandler(OnPoker7SendBet));
@@ -378,7 +378,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(poker7Game, 7, new NetWorkManager.msghandler(HandlePoker7CompCards));
         NetWorkManager.RegisterGroupMsgHandler(poker7Game, 9, new NetWorkManager.msghandler(HandlePoker7GameStart));
         NetWorkManager.RegisterGroupMsgHandler(poker7Game, 13, new NetWorkManager.msghandler(HandlePoker7RoomBackLobby));
-        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 8, new NetWorkManager.msghandler(bmr));
+        NetWorkManager.RegisterGroupMsgHandler(poker7Game, 8, new NetWorkManager.msghandler(HandlePoker7CompCardsEnd));
         NetWorkManager.RegisterGroupMsgHandler(poker7Game, 15, new NetWorkManager.msghandler(HandlePoker7RefreshBalance));
 
         string rouletteGame = "7";
@@ -388,7 +388,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 3, new NetWorkManager.msghandler(HandleRouletteSendBetUndo));
         NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 5, new NetWorkManager.msghandler(HandleRouletteSameGame));
         NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 4, new NetWorkManager.msghandler(HandleRouletteBetClear));
-        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 8, new NetWorkManager.msghandler(bnb));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 8, new NetWorkManager.msghandler(HandleRouletteGameStart));
         NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 2, new NetWorkManager.msghandler(HandleRouletteBetConfirm));
         NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 7, new NetWorkManager.msghandler(OnRouletteGameResult));
         NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 10, new NetWorkManager.msghandler(OnRouletteDealing));
@@ -396,7 +396,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 13, new NetWorkManager.msghandler(OnRouletteQueryHistory));
         NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 11, new NetWorkManager.msghandler(OnRouletteRoomListQueried));
         NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 14, new NetWorkManager.msghandler(OnRouletteRowHistory));
-        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 15, new NetWorkManager.msghandler(bnj));
+        NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 15, new NetWorkManager.msghandler(HandleRouletteHistoryDetail));
         NetWorkManager.RegisterGroupMsgHandler(rouletteGame, 16, new NetWorkManager.msghandler(HandleRouletteBetError));
         // This is a top-level command registered through byv. It sits inside the roulette block
         // but is not keyed to game "7".
@@ -405,7 +405,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         string daduGame = "8";
         NetWorkManager.RegisterGroupMsgHandler(daduGame, 1, new NetWorkManager.msghandler(HandleDaduHandCards));
         NetWorkManager.RegisterGroupMsgHandler(daduGame, 2, new NetWorkManager.msghandler(OnDaduSendBetReceived));
-        NetWorkManager.RegisterGroupMsgHandler(daduGame, 3, new NetWorkManager.msghandler(bgp));
+        NetWorkManager.RegisterGroupMsgHandler(daduGame, 3, new NetWorkManager.msghandler(HandleDaduWillSameGame));
         NetWorkManager.RegisterGroupMsgHandler(daduGame, 4, new NetWorkManager.msghandler(OnDaduWillLobby));
         NetWorkManager.RegisterGroupMsgHandler(daduGame, 5, new NetWorkManager.msghandler(HandleWillStandup));
         NetWorkManager.RegisterGroupMsgHandler(daduGame, 6, new NetWorkManager.msghandler(HandleDaduCompCards));
@@ -424,7 +424,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 5, new NetWorkManager.msghandler(HandleBandarQWillStandup));
         NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 6, new NetWorkManager.msghandler(HandleBandarQCompCards));
         NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 7, new NetWorkManager.msghandler(OnBandarQGameStartReceived));
-        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 8, new NetWorkManager.msghandler(bgz));
+        NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 8, new NetWorkManager.msghandler(HandJokerPokerAllInAndResultNotify));
         NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 9, new NetWorkManager.msghandler(HandleBandarQStopBet));
         NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 10, new NetWorkManager.msghandler(OnBandarQGameDealing));
         NetWorkManager.RegisterGroupMsgHandler(bandarQGame, 11, new NetWorkManager.msghandler(OnBandarQChipsAdded));
@@ -492,8 +492,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(sicboGame, 9, new NetWorkManager.msghandler(OnSicboGameStopBet));
         NetWorkManager.RegisterGroupMsgHandler(sicboGame, 13, new NetWorkManager.msghandler(HandleSicboHistory));
         NetWorkManager.RegisterGroupMsgHandler(sicboGame, 7, new NetWorkManager.msghandler(HandleSicboGameResult));
-        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 11, new NetWorkManager.msghandler(bnm));
-        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 16, new NetWorkManager.msghandler(bop));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 11, new NetWorkManager.msghandler(HandleSicboRoomList));
+        NetWorkManager.RegisterGroupMsgHandler(sicboGame, 16, new NetWorkManager.msghandler(HandSICBOAnimalHistoryResult));
         // Sub-command 14 of game "13" goes to HandleRowHistory, which reads roulette row history
         // data rather than a SICBOProto type.
         NetWorkManager.RegisterGroupMsgHandler(sicboGame, 14, new NetWorkManager.msghandler(HandleRowHistory));
@@ -501,7 +501,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(sicboGame, 17, new NetWorkManager.msghandler(HandleSicboBetError));
 
         string big2Game = "14";
-        NetWorkManager.RegisterGroupMsgHandler(big2Game, 12, new NetWorkManager.msghandler(bqg));
+        NetWorkManager.RegisterGroupMsgHandler(big2Game, 12, new NetWorkManager.msghandler(HandleLobbyWordPoker7));
         NetWorkManager.RegisterGroupMsgHandler(big2Game, 9, new NetWorkManager.msghandler(HandleBig2RoomList));
         NetWorkManager.RegisterGroupMsgHandler(big2Game, 10, new NetWorkManager.msghandler(HandleBig2RoomDetail));
         NetWorkManager.RegisterGroupMsgHandler(big2Game, 1, new NetWorkManager.msghandler(OnBig2SendHandCard));
@@ -529,13 +529,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 17, new NetWorkManager.msghandler(HandleSaveBalanceMessage));
         NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 16, new NetWorkManager.msghandler(OnJokerPokerGmMessage));
         NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 8, new NetWorkManager.msghandler(OnJokerPokerLeave));
-        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 18, new NetWorkManager.msghandler(bjh));
+        NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 18, new NetWorkManager.msghandler(HandleBalanceRefresh));
         NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 19, new NetWorkManager.msghandler(OnJackpotQueried));
         NetWorkManager.RegisterGroupMsgHandler(jokerPokerGame, 20, new NetWorkManager.msghandler(OnRoomGameLogReceived));
 
         string lotteryGame = "40";
         NetWorkManager.RegisterGroupMsgHandler(lotteryGame, 1, new NetWorkManager.msghandler(OnLotterySendBetReceived));
-        NetWorkManager.RegisterGroupMsgHandler(lotteryGame, 12, new NetWorkManager.msghandler(bjk));
+        NetWorkManager.RegisterGroupMsgHandler(lotteryGame, 12, new NetWorkManager.msghandler(HandleRoomBackLobby));
         NetWorkManager.RegisterGroupMsgHandler(lotteryGame, 11, new NetWorkManager.msghandler(HandleLotteryCountryList));
         NetWorkManager.RegisterGroupMsgHandler(lotteryGame, 14, new NetWorkManager.msghandler(HandleLotteryBalanceRefresh));
     }

@@ -78,10 +78,21 @@ public enum DragonReel
 
 public enum ReelType
 {
+    KEY_REEL1,
+    KEY_REEL2,
+    KEY_REEL3,
+    KEY_REEL4,
+    KEY_REEL5,
 }
 
 public enum CashcoveReelSign
 {
+    KEY_GOLDENFISH,
+    KEY_PURPLEFISH,
+    KEY_BLUEFISH,
+    KEY_GREENFISH,
+    KEY_SCATTER,
+    KEY_WIND,
 }
 
 public enum SFXDomino
@@ -285,6 +296,9 @@ public enum SFXFiveDragon
     FIVEDRAGON_FREEGAME_OVER,
     FIVEDRAGON_GAMBLE_TRIGGER,
     FIVEDRAGON_COINS_RAINING,
+    WHIRL_START_FREE,
+    WHIRL_END_FREE,
+    BIGWIN,
 }
 
 public enum SFXClipType

@@ -152,6 +152,11 @@ public sealed class LoginManager : RenteZo<LoginManager>
         return Huanpi.Huanpi_22 == GetCurrenHuanpi;
     }
 
+    public static bool IsSkin3OrSkin7()
+    {
+        return Huanpi.Huanpi_3 == GetCurrenHuanpi || Huanpi.Huanpi_7 == GetCurrenHuanpi;
+    }
+
     /// <summary>
     /// 获取玩家当前所在链接Id。
     /// </summary>
@@ -288,6 +293,58 @@ public sealed class LoginManager : RenteZo<LoginManager>
         return false;
     }
 
+    /// <summary>
+    /// Whether this package is a portal build, whose accounts are made elsewhere (the login page then
+    /// hides its register button). No package id the client knows is one.
+    /// </summary>
+    public bool AppIdIsPortalFunc()
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// Whether the player is on a trial (guest) account. The client logs in only with account and
+    /// password (ReqLogin), so it never is.
+    /// </summary>
+    public bool IsGuest()
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// Whether the account is bound to registered user data, i.e. not a trial account.
+    /// </summary>
+    public bool IsBindUserData()
+    {
+        return !IsGuest();
+    }
+
+    /// <summary>
+    /// Whether the player plays without a server login. Every login goes through the socket.
+    /// </summary>
+    public bool IsOfflineLogin()
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// Whether the store shows its packs in the one-hundredth amounts of skins 3, 6 and 7. No login
+    /// field turns it on.
+    /// </summary>
+    public bool IsPuffOn()
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// The store channel that prefixes the product ids; the login reply names none, so the store
+    /// uses its base ids.
+    /// </summary>
+    public string ChannelId
+    {
+        get { return string.Empty; }
+    }
+
     public void Init()
     {
         mAccount = null;
@@ -367,7 +424,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
     public void ReqLogin(string username, string password, bool isLoginTwice = false)
     {
         Debug.LogError("APPiD:" + Application.identifier);
-        RenteZo<LobbyManager>.GetInstance().SetCurPlayingGameID(null);     //避免连续登录，自动连接对局。
+        RenteZo<LobbyManager>.GetInstance().SetCurrentGameId(null);     //避免连续登录，自动连接对局。
 
         mn.bax(mn.sn, false);
 
@@ -613,7 +670,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
                 if (!MbIsShowRecharge())
                 {
-                    if (RenteZo<LobbyManager>.GetInstance().GetCurPlayingGameID() != null)
+                    if (RenteZo<LobbyManager>.GetInstance().GetCurrentGameId() != null)
                     {
                         StateMachine.ChangeState("CStateGame", false);
                     }
@@ -627,7 +684,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
                     if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID &&
                     Application.platform != RuntimePlatform.WindowsPlayer)
                     {
-                        if (RenteZo<LobbyManager>.GetInstance().GetCurPlayingGameID() != null)
+                        if (RenteZo<LobbyManager>.GetInstance().GetCurrentGameId() != null)
                         {
                             StateMachine.ChangeState("CStateGame", false);
                         }
@@ -671,7 +728,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
     /// </summary>
     public void ReqGetUrlAD()
     {
-        RenteZo<LobbyManager>.GetInstance().SetCurPlayingGameID(null);     //避免连续登录，自动连接对局。
+        RenteZo<LobbyManager>.GetInstance().SetCurrentGameId(null);     //避免连续登录，自动连接对局。
 
         mn.bax(mn.sn, false);
 

@@ -446,8 +446,8 @@ public class PuKeCuoManager : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
-        EventTriggerListener.Get(buttonL).onDown -= this.oblueD;
-        EventTriggerListener.Get(buttonR).onDown -= this.oblueD;
+        EventTriggerListener.GetOrCreate(buttonL).onDown -= this.oblueD;
+        EventTriggerListener.GetOrCreate(buttonR).onDown -= this.oblueD;
     }
 
     /// <summary>
@@ -1005,8 +1005,8 @@ public class PuKeCuoManager : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        EventTriggerListener.Get(buttonL).onDown += this.oblueD;
-        EventTriggerListener.Get(buttonR).onDown += this.oblueD;
+        EventTriggerListener.GetOrCreate(buttonL).onDown += this.oblueD;
+        EventTriggerListener.GetOrCreate(buttonR).onDown += this.oblueD;
     }
 
     /// <summary>

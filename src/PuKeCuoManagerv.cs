@@ -98,8 +98,8 @@ public class PuKeCuoManagerv : MonoBehaviour
 	{
 		// Registered on enable and removed on disable so the corner buttons stop reporting while
 		// the view is hidden.
-		EventTriggerListener.Get(buttonL).onDown += new EventTriggerListener.PointerEventHandler(OnCornerButtonDown);
-		EventTriggerListener.Get(buttonR).onDown += new EventTriggerListener.PointerEventHandler(OnCornerButtonDown);
+		EventTriggerListener.GetOrCreate(buttonL).onDown += new EventTriggerListener.PointerEventHandler(OnCornerButtonDown);
+		EventTriggerListener.GetOrCreate(buttonR).onDown += new EventTriggerListener.PointerEventHandler(OnCornerButtonDown);
 	}
 
 	private void Start()
@@ -428,8 +428,8 @@ public class PuKeCuoManagerv : MonoBehaviour
 
 	private void OnDisable()
 	{
-		EventTriggerListener.Get(buttonL).onDown -= new EventTriggerListener.PointerEventHandler(OnCornerButtonDown);
-		EventTriggerListener.Get(buttonR).onDown -= new EventTriggerListener.PointerEventHandler(OnCornerButtonDown);
+		EventTriggerListener.GetOrCreate(buttonL).onDown -= new EventTriggerListener.PointerEventHandler(OnCornerButtonDown);
+		EventTriggerListener.GetOrCreate(buttonR).onDown -= new EventTriggerListener.PointerEventHandler(OnCornerButtonDown);
 	}
 
 	/// <summary>

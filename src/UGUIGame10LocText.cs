@@ -5,18 +5,18 @@ public class UGUIGame10LocText : MonoBehaviour
 {
 	public int locID;
 
-	public LocID locType;
+	public LocKey locType;
 
 	public void RefreshText()
 	{
 		string text = string.Empty;
 		if (this.locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().buc((LocID)this.locID);
+			text = RenteZo<LocManager>.GetInstance().GetText((LocKey)this.locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().buc(this.locType);
+			text = RenteZo<LocManager>.GetInstance().GetText(this.locType);
 		}
 		if (text != null && text.Length > 0)
 		{
@@ -55,13 +55,13 @@ public class UGUIGame10LocText : MonoBehaviour
 		this.Refresh();
 	}
 
-	public void SetLocTypeID(LocID id)
+	public void SetLocTypeID(LocKey id)
 	{
 		this.locID = (int)id;
 		this.Refresh();
 	}
 
-	public void SetLocType(LocID id)
+	public void SetLocType(LocKey id)
 	{
 		this.locID = (int)id;
 		this.Refresh();
@@ -80,11 +80,11 @@ public class UGUIGame10LocText : MonoBehaviour
 		// to zero or below.
 		if (this.locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().buc((LocID)this.locID);
+			text = RenteZo<LocManager>.GetInstance().GetText((LocKey)this.locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().buc(this.locType);
+			text = RenteZo<LocManager>.GetInstance().GetText(this.locType);
 		}
 		// A null or empty lookup clears the label rather than leaving the previous language's
 		// text.

@@ -5,7 +5,7 @@ public class UGUIGame11LocText : MonoBehaviour
 {
 	public int locID;
 
-	public LocManager.Key locType;
+	public LocKey locType;
 
 	public void SetText(int id)
 	{
@@ -23,7 +23,7 @@ public class UGUIGame11LocText : MonoBehaviour
 		this.RefreshUI();
 	}
 
-	public void SetText(LocManager.Key id)
+	public void SetText(LocKey id)
 	{
 		this.locID = (int)id;
 		this.RefreshUI();
@@ -36,7 +36,7 @@ public class UGUIGame11LocText : MonoBehaviour
 		// back to the serialized key.
 		if (this.locID > 0)
 		{
-			text = LocManager.GetInstance().GetText((LocManager.Key)this.locID);
+			text = LocManager.GetInstance().GetText((LocKey)this.locID);
 		}
 		else
 		{

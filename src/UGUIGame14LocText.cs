@@ -17,12 +17,12 @@ public class UGUIGame14LocText : MonoBehaviour {
     /**
      * LocTypeString
      **/
-    public LocTextType locType;
+    public LocKey locType;
     
     /**
      * 设置本地化ID
      **/
-    public void SetLocID(LocTextType newID)
+    public void SetLocID(LocKey newID)
     {
         // A nonzero locID overrides locType on every refresh, so the enum's integer value is
         // stored here rather than in locType.
@@ -78,9 +78,9 @@ public class UGUIGame14LocText : MonoBehaviour {
         // Zero or negative locID falls back to the serialized locType; only positive IDs take
         // priority.
         if (locID > 0)
-            changeStr = LocManager.GetInstance().GetStringById((LocTextType)locID);
+            changeStr = LocManager.GetInstance().GetText((LocKey)locID);
         else
-            changeStr = LocManager.GetInstance().GetStringById(locType);
+            changeStr = LocManager.GetInstance().GetText(locType);
 
         // 刷新
         if (changeStr != null && changeStr.Length > 0)
@@ -104,9 +104,9 @@ public class UGUIGame14LocText : MonoBehaviour {
     {
         string changeStr = string.Empty;
         if (locID > 0)
-            changeStr = LocManager.GetInstance().GetStringById((LocTextType)locID);
+            changeStr = LocManager.GetInstance().GetText((LocKey)locID);
         else
-            changeStr = LocManager.GetInstance().GetStringById(locType);
+            changeStr = LocManager.GetInstance().GetText(locType);
 
         // 刷新
         if (changeStr != null && changeStr.Length > 0)
@@ -119,7 +119,7 @@ public class UGUIGame14LocText : MonoBehaviour {
         }
     }
 
-    public void SetLocIDActiveByOrder(LocTextType newid)
+    public void SetLocIDActiveByOrder(LocKey newid)
     {
         locID = (int)newid;
 

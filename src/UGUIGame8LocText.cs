@@ -2,7 +2,7 @@ public class UGUIGame8LocText : UnityEngine.MonoBehaviour
 {
     public int locID;
 
-    public e locType;
+    public LocKey locType;
 
     public void RefreshText()
     {
@@ -10,8 +10,8 @@ public class UGUIGame8LocText : UnityEngine.MonoBehaviour
         // A locID above zero overrides the serialized locType. Zero or a negative value falls back
         // to locType, so set locID to 0 or less to use locType again.
         localizedText = this.locID <= 0
-            ? RenteZo<LocManager>.GetInstance().bua(this.locType)
-            : RenteZo<LocManager>.GetInstance().bua((e)this.locID);
+            ? RenteZo<LocManager>.GetInstance().GetText(this.locType)
+            : RenteZo<LocManager>.GetInstance().GetText((LocKey)this.locID);
         // A null or empty lookup blanks the label instead of leaving the previous text on screen.
         if (localizedText == null || localizedText.Length <= 0)
         {
@@ -47,7 +47,7 @@ public class UGUIGame8LocText : UnityEngine.MonoBehaviour
         this.UpdateText();
     }
 
-    public void SetLocKey(e key)
+    public void SetLocKey(LocKey key)
     {
         this.locID = (int)key;
         this.UpdateText();
@@ -57,8 +57,8 @@ public class UGUIGame8LocText : UnityEngine.MonoBehaviour
     {
         string localizedText = string.Empty;
         localizedText = this.locID <= 0
-            ? RenteZo<LocManager>.GetInstance().bua(this.locType)
-            : RenteZo<LocManager>.GetInstance().bua((e)this.locID);
+            ? RenteZo<LocManager>.GetInstance().GetText(this.locType)
+            : RenteZo<LocManager>.GetInstance().GetText((LocKey)this.locID);
         if (localizedText == null || localizedText.Length <= 0)
         {
             this.GetComponent<UnityEngine.UI.Text>().text = string.Empty;
@@ -69,7 +69,7 @@ public class UGUIGame8LocText : UnityEngine.MonoBehaviour
         }
     }
 
-    public void ApplyLocKey(e key)
+    public void ApplyLocKey(LocKey key)
     {
         this.locID = (int)key;
         this.UpdateText();

@@ -12,12 +12,12 @@ public class UGUIGame9LocText : MonoBehaviour
     /// locType.
     /// </summary>
     public int locID;
-    public LocTab locType ;
+    public LocKey locType ;
     private void Start()
     {
         RefreshText();
     }
-    public void InitText(LocTab Type)
+    public void InitText(LocKey Type)
     {
         locID = (int)Type;
         RefreshText();
@@ -25,7 +25,7 @@ public class UGUIGame9LocText : MonoBehaviour
     /// <summary>
     /// 初始化界面UI显示文本
     /// </summary>
-    public void Initialization(LocTab loo)
+    public void Initialization(LocKey loo)
     {
         locID = (int)loo;
         RefreshText();
@@ -50,7 +50,7 @@ public class UGUIGame9LocText : MonoBehaviour
         // locType in charge.
         if (locID > 0)
         {
-            strLocText = RenteZo<LocManager>.GetInstance().GetText((LocTab)locID);
+            strLocText = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
         }
         else
         {
@@ -76,7 +76,7 @@ public class UGUIGame9LocText : MonoBehaviour
         string strLocText = string.Empty;
         if (locID > 0)
         {
-            strLocText = RenteZo<LocManager>.GetInstance().GetText((LocTab)locID);
+            strLocText = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
         }
         else
         {

@@ -69,7 +69,7 @@ private void OnDisable()
     /// </summary>
     public void SetRules()
     {
-        PostNotice.AddNotice(PostNoticeType.CloseLoading, false);
+        mn.bas(mn.sn);
         CS_CMD_RULES_NEWS csData = new CS_CMD_RULES_NEWS();
         csData.cmd = 66;
         csData.body = new CS_CMD_RULES_NEWS_body();
@@ -86,7 +86,7 @@ private void OnDisable()
     {
             // A null reply leaves both buttons hidden, and only the five-second timer can then
             // offer Close.
-            PostNotice.AddNotice(PostNoticeType.CloseLoading);
+            mn.bas(mn.sn);
             if (data != null)
             {
                 SC_CMD_RULES_NEWS scData = data.Parse<SC_CMD_RULES_NEWS>();
@@ -111,10 +111,10 @@ private void OnDisable()
     {
         Debug.Log("关闭公告");
 
-        SoundManager.GetInstance().PlayFx(LocalSound.CLICK_CLOSE);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
 
-        PostNotice.AddNotice(PostNoticeType.CloseAnnouncement);
-        PostNotice.AddNotice(PostNoticeType.CloseLoading, false);
+        mn.bas(mn.sq);
+        mn.bas(mn.sn);
 
        
             // An existing room-create body means the player returns to a game; otherwise login
@@ -134,8 +134,8 @@ private void OnDisable()
     {
         Debug.Log("关闭公告");
 
-        SoundManager.GetInstance().PlayFx(LocalSound.CLICK_CLOSE);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
 
-        PostNotice.AddNotice(PostNoticeType.CloseAnnouncement);
+        mn.bas(mn.sq);
     }
 }

@@ -157,11 +157,11 @@ public class UIBandarADQStakesPage : MonoBehaviour
         // same stake.
         for (int i = 0; i < btnList.childCount; i++)
         {
-            EventTriggerListener.Get(btnList.GetChild(i).gameObject).onClick += OnbtnClickItem;
+            EventTriggerListener.GetOrCreate(btnList.GetChild(i).gameObject).onClick += OnbtnClickItem;
         }
         for (int i = 0; i < btnList_v.childCount; i++)
         {
-            EventTriggerListener.Get(btnList_v.GetChild(i).gameObject).onClick += OnbtnClickItem;
+            EventTriggerListener.GetOrCreate(btnList_v.GetChild(i).gameObject).onClick += OnbtnClickItem;
         }
         // Button states depend on curLimit, so they are refreshed only after curLimit has been set
         // above.

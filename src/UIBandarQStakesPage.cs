@@ -192,11 +192,11 @@ public class UIBandarQStakesPage:MonoBehaviour
 
         for (int i = 0; i < btnList.childCount; i++)
         {
-            EventTriggerListener.Get(btnList.GetChild(i).gameObject).onClick += OnAddSubListen;
+            EventTriggerListener.GetOrCreate(btnList.GetChild(i).gameObject).onClick += OnAddSubListen;
         }
         for (int i = 0; i < btnList_v.childCount; i++)
         {
-            EventTriggerListener.Get(btnList_v.GetChild(i).gameObject).onClick += OnAddSubListen;
+            EventTriggerListener.GetOrCreate(btnList_v.GetChild(i).gameObject).onClick += OnAddSubListen;
         }
         // This runs after the listeners are attached above. Removing a chip's EventTriggerListener
         // here drops the subscription for chips the player cannot afford.

@@ -106,10 +106,10 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         for (int i = 0; i < btnList.childCount; i++) {
             // Listeners are attached before InitChip runs, so chips greyed out there lose theirs
             // when the component is destroyed.
-            EventTriggerListener.Get(btnList.GetChild(i).gameObject).onClick += BetBtnEvent;
+            EventTriggerListener.GetOrCreate(btnList.GetChild(i).gameObject).onClick += BetBtnEvent;
         }
         for (int i = 0; i < btnList_v.childCount; i++) {
-            EventTriggerListener.Get(btnList_v.GetChild(i).gameObject).onClick += BetBtnEvent;
+            EventTriggerListener.GetOrCreate(btnList_v.GetChild(i).gameObject).onClick += BetBtnEvent;
         }
         InitChip();
         InitData();

@@ -224,11 +224,11 @@ public class UIBandarStakesPage : MonoBehaviour
 		// takes AddStake off them. That is why this loop comes first.
 		for (int i = 0; i < btnList.childCount; i++)
 		{
-			EventTriggerListener.Get(btnList.GetChild(i).gameObject).onClick += AddStake;
+			EventTriggerListener.GetOrCreate(btnList.GetChild(i).gameObject).onClick += AddStake;
 		}
 		for (int j = 0; j < btnList_v.childCount; j++)
 		{
-			EventTriggerListener.Get(btnList_v.GetChild(j).gameObject).onClick += AddStake;
+			EventTriggerListener.GetOrCreate(btnList_v.GetChild(j).gameObject).onClick += AddStake;
 		}
 		RefreshCoinBtns();
 		SetBtnState();
@@ -805,11 +805,11 @@ public class UIBandarStakesPage : MonoBehaviour
 		}
 		for (int i = 0; i < btnList.childCount; i++)
 		{
-			EventTriggerListener.Get(btnList.GetChild(i).gameObject).onClick += AddStake;
+			EventTriggerListener.GetOrCreate(btnList.GetChild(i).gameObject).onClick += AddStake;
 		}
 		for (int j = 0; j < btnList_v.childCount; j++)
 		{
-			EventTriggerListener.Get(btnList_v.GetChild(j).gameObject).onClick += AddStake;
+			EventTriggerListener.GetOrCreate(btnList_v.GetChild(j).gameObject).onClick += AddStake;
 		}
 		RefreshCoinBtns();
 		SetBtnState();

@@ -135,7 +135,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         for (int i = 0; i < mBankTapArray.Length; ++i)
         {
-            EventTriggerListener.Get(mBankTapArray[i].gameObject).onClick -= _OnUpTop;
+            EventTriggerListener.GetOrCreate(mBankTapArray[i].gameObject).onClick -= _OnUpTop;
         }
     }
 
@@ -154,7 +154,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         for (int i = 0; i < mBankTapArray.Length; ++i)
         {
-            EventTriggerListener.Get(mBankTapArray[i].gameObject).onClick += _OnUpTop;
+            EventTriggerListener.GetOrCreate(mBankTapArray[i].gameObject).onClick += _OnUpTop;
         }
     }
 
@@ -164,7 +164,7 @@ public class UIBankGartaroPage : MonoBehaviour {
         if (!response.body.result)
         {
             mn.bas(mn.sn);
-            GameManager.BoxTips(response.body.errmsg, GameManager.TipsType.enType_Box);
+            GameManager.ShowMessage(response.body.errmsg, GameManager.MessageType.enType_Box);
         }
     }
 
@@ -175,26 +175,26 @@ public class UIBankGartaroPage : MonoBehaviour {
     protected void handQueryBankEvent(int key, object message)
     {
         mn.bas(mn.sn);
-        var bankEvent = message as HandQueryBankEvent;
-        Debug.LogError("handQueryBankEvent"+(bankEvent.u2sQueryBank!=null)+":"+
-                (bankEvent.s2cDepositToken!=null)+":"+
-                (bankEvent.s2cQueryBankWithdraw!=null) + ":" +
-                (bankEvent.s2cQueryBankStatus!=null) + ":" +
-                (bankEvent.s2cQueryBank!=null));
+        var bankEvent = message as BankNameLengthEvent;
+        Debug.LogError("handQueryBankEvent"+(bankEvent.bonus!=null)+":"+
+                (bankEvent.deposit!=null)+":"+
+                (bankEvent.withdraw!=null) + ":" +
+                (bankEvent.history!=null) + ":" +
+                (bankEvent.bank!=null));
 
         // Each reply type swaps which of the withdraw and history panels is visible, so the panel
         // shown follows the last reply received.
-        if (bankEvent.s2cQueryBankWithdraw != null)
+        if (bankEvent.withdraw != null)
         {
-            onQueryBankWithdrawBack(bankEvent.s2cQueryBankWithdraw);
+            onQueryBankWithdrawBack(bankEvent.withdraw);
         }
-        else if (bankEvent.s2cQueryBankStatus != null)
+        else if (bankEvent.history != null)
         {
-            onQueryBankStatusBack(bankEvent.s2cQueryBankStatus);
+            onQueryBankStatusBack(bankEvent.history);
         }
-        else if (bankEvent.s2cQueryBank != null)
+        else if (bankEvent.bank != null)
         {
-            onHandQueryBank(bankEvent.s2cQueryBank);
+            onHandQueryBank(bankEvent.bank);
         }
     }
 
@@ -204,7 +204,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         mQueryWithdrawCache = withdrawObj;//取款信息缓存
 
-        mWithdrawBalance.text = TextFormat.GetMoneyFormatAddDot(withdrawObj.body.balance);
+        mWithdrawBalance.text = mp.bds(withdrawObj.body.balance);
 
         mWithdrawPassword.text = string.Empty;
 
@@ -222,7 +222,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         for (int i = 0; i < mBankTapArray.Length; ++i)
         {
-            EventTriggerListener.Get(mBankTapArray[i].gameObject).onClick -= _OnUpTop;
+            EventTriggerListener.GetOrCreate(mBankTapArray[i].gameObject).onClick -= _OnUpTop;
         }
     }
 
@@ -306,13 +306,13 @@ public class UIBankGartaroPage : MonoBehaviour {
     private void _OnClickWithdrawInput()
     {
         mInputNumPage.onInputOk = _OnWithdrawInputOk;
-        mInputNumPage.Show();
+        mInputNumPage.Reset();
         mInputNumPage.gameObject.SetActive(true);
     }
 
     private void _OnWithdrawInputOk(long money)
     {
-        mWithdrawAmount.text = TextFormat.GetMoneyFormatAddDot(money);
+        mWithdrawAmount.text = mp.bds(money);
     }
 
     private void _OnClickWithdrawSubmit()
@@ -359,7 +359,7 @@ public class UIBankGartaroPage : MonoBehaviour {
                 UITipsPage tips = tipsPage.GetComponent<UITipsPage>();
                 if (tips != null)
                 {
-                    tips.ShowUI(showMessage, 1f);
+                    tips.SetContent(showMessage, 1f);
                 }
             }
         }
@@ -423,13 +423,13 @@ public class UIBankGartaroPage : MonoBehaviour {
     protected virtual void handInsertBankCallBack(int key, object message)
     {
         mn.bas(mn.sn);
-        HandInsertBankCallBack callBack = message as HandInsertBankCallBack;
+        BankDepositEvent callBack = message as BankDepositEvent;
         string noticeStr = string.Empty;
-        Debug.LogError("insertBack:" + callBack.content +":"+ callBack.response_0
-            + ":" + callBack.response_1);
-        if (callBack.response_1 != null)
+        Debug.LogError("insertBack:" + callBack.insertBank +":"+ callBack.deposit
+            + ":" + callBack.withdraw);
+        if (callBack.withdraw != null)
         {
-            if (callBack.response_1.body.result)
+            if (callBack.withdraw.body.result)
             {
                 noticeStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
                 // After a successful withdrawal, reselects tab 1 so its query reloads the view
@@ -439,7 +439,7 @@ public class UIBankGartaroPage : MonoBehaviour {
             else
             {
                 noticeStr = string.Empty;
-                GameManager.BoxTips(callBack.response_1.body.errmsg, GameManager.TipsType.enType_Box);
+                GameManager.ShowMessage(callBack.withdraw.body.errmsg, GameManager.MessageType.enType_Box);
             }
         }
 
@@ -486,7 +486,7 @@ public class UIBankGartaroPage : MonoBehaviour {
     private void OnClickThisPage()//关闭该页面
     {
         Debug.Log("关闭银行");
-        RenteZo<SoundManager>.GetInstance().PlayAudioEffect(AudioConfig.S_CLICK_BACK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         mn.bas(mn.bau());
         RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
     }

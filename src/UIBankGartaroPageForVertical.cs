@@ -42,8 +42,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         {
             // Subscriptions added here are removed in OnDisable with the same delegate, so each
             // enable/disable pair leaves exactly one handler per tab.
-            EventTriggerListener.Get(mBankTapArray[i].gameObject).onClick += _OnChangeBankTap;
-            EventTriggerListener.Get(mBankTapArrayV[i].gameObject).onClick += _OnChangeBankTap; // Add listener for vertical mode
+            EventTriggerListener.GetOrCreate(mBankTapArray[i].gameObject).onClick += _OnChangeBankTap;
+            EventTriggerListener.GetOrCreate(mBankTapArrayV[i].gameObject).onClick += _OnChangeBankTap; // Add listener for vertical mode
         }
     }
 
@@ -180,7 +180,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         mBankTapArray = null;
         mBankTapArrayV = null;
         RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(20, _handQueryBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(21, _handWithdrawEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(21, handInsertBankCallBack);
     }
 
     private void _handQueryBank(ClientProto.SC_CMD_QUERY_BANK signal)
@@ -188,7 +188,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         if (!signal.body.result)
         {
             mn.bas(mn.sn);
-            GameManager.OpenTipsPanel(signal.body.errmsg, GameManager.enMessageType.enType_Box, string.Empty);
+            GameManager.ShowMessage(signal.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
         }
         else
         {
@@ -262,8 +262,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     {
         _clearWithdrawInputFields();
         mQueryWithdrawCache = signal;
-        mWithdrawBalance.text = ScoreUtility.ScoreOffsetToShow(signal.body.balance);
-        mWithdrawBalanceV.text = ScoreUtility.ScoreOffsetToShow(signal.body.balance);
+        mWithdrawBalance.text = mp.bds(signal.body.balance);
+        mWithdrawBalanceV.text = mp.bds(signal.body.balance);
         mWithdrawPassword.text = string.Empty;
         mWithdrawPasswordV.text = string.Empty;
         mWithdrawAmount.text = string.Empty;
@@ -277,7 +277,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     private void _OnBtnInputAmount()
     {
         mInputNumPage.onInputOk = _onInputOk;
-        mInputNumPage.Refresh();
+        mInputNumPage.Reset();
         mInputNumPage.gameObject.SetActive(true);
     }
 
@@ -349,8 +349,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         mBackButtonV.onClick.RemoveListener(_OnBtnBackClick);
         for (int i = 0; i < mBankTapArray.Length; i++)
         {
-            EventTriggerListener.Get(mBankTapArray[i].gameObject).onClick -= _OnChangeBankTap;
-            EventTriggerListener.Get(mBankTapArrayV[i].gameObject).onClick -= _OnChangeBankTap;
+            EventTriggerListener.GetOrCreate(mBankTapArray[i].gameObject).onClick -= _OnChangeBankTap;
+            EventTriggerListener.GetOrCreate(mBankTapArrayV[i].gameObject).onClick -= _OnChangeBankTap;
         }
     }
 
@@ -418,13 +418,13 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         }
     }
 
-    protected override void _handWithdrawEvent(int eventId, object data)
+    protected override void handInsertBankCallBack(int eventId, object data)
     {
         // After a successful withdrawal, the page reloads the history tab so the new transaction
         // shows up.
-        base._handWithdrawEvent(eventId, data);
-        BankWithdrawEventData ev = (BankWithdrawEventData)data;
-        if (ev.Receive_Bank_Withdraw_Result != null && ev.Receive_Bank_Withdraw_Result.body.result)
+        base.handInsertBankCallBack(eventId, data);
+        BankDepositEvent ev = (BankDepositEvent)data;
+        if (ev.withdraw != null && ev.withdraw.body.result)
         {
             _OnChangeBankTap(mBankTapArrayV[1].gameObject, null);
         }
@@ -450,7 +450,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         // Listeners are registered here rather than in OnEnable, and removed only in OnDestroy.
         // Calling OpenBankPage more than once adds them again.
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(20, _handQueryBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(21, _handWithdrawEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(21, handInsertBankCallBack);
         if (isFromMini == true)
         {
             mBankTapArrayV[0].gameObject.SetActive(false);
@@ -464,7 +464,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     private void _OnBtnBackClick()
     {
         Debug.Log("关闭银行");
-        RenteZo<SoundManager>.GetInstance().PlayButtonClick(SoundKey.ASSETS_BUTTON);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         mn.bas(mn.bae());
         RenteZo<LobbyManager>.GetInstance().SignalCloseBankPanel();
     }
@@ -483,19 +483,19 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     protected void _handQueryBankEvent(int eventId, object data)
     {
         mn.bas(mn.sn);
-        BankQueryEventData ev = (BankQueryEventData)data;
-        Debug.LogError("handQueryBankEvent" + (ev.Receive_Query_Bank_N != null) + ":" + (ev.Receive_Query_Bank_Withdraw_Result != null) + ":" + (ev.Receive_Query_Bank_Withdraw != null) + ":" + (ev.Receive_Query_Bank_Status != null) + ":" + (ev.Receive_Query_Bank != null));
-        if (ev.Receive_Query_Bank_Withdraw != null)
+        BankNameLengthEvent ev = (BankNameLengthEvent)data;
+        Debug.LogError("handQueryBankEvent" + (ev.bonus != null) + ":" + (ev.deposit != null) + ":" + (ev.withdraw != null) + ":" + (ev.history != null) + ":" + (ev.bank != null));
+        if (ev.withdraw != null)
         {
-            _handWithdrawSignal(ev.Receive_Query_Bank_Withdraw);
+            _handWithdrawSignal(ev.withdraw);
         }
-        else if (ev.Receive_Query_Bank_Status != null)
+        else if (ev.history != null)
         {
-            _handHistories(ev.Receive_Query_Bank_Status);
+            _handHistories(ev.history);
         }
-        else if (ev.Receive_Query_Bank != null)
+        else if (ev.bank != null)
         {
-            _handQueryBank(ev.Receive_Query_Bank);
+            _handQueryBank(ev.bank);
         }
     }
 
@@ -545,7 +545,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
                 UITipsPage tipsPage = objMessage.GetComponent<UITipsPage>();
                 if(tipsPage != null)
                 {
-                    tipsPage.ShowMessageTips(strError, 1f);
+                    tipsPage.SetContent(strError, 1f);
                 }
             }
         }
@@ -553,7 +553,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
 
     private void _onInputOk(long value)
     {
-        mWithdrawAmount.text = ScoreUtility.ScoreOffsetToShow(value);
-        mWithdrawAmountV.text = ScoreUtility.ScoreOffsetToShow(value);
+        mWithdrawAmount.text = mp.bds(value);
+        mWithdrawAmountV.text = mp.bds(value);
     }
 }

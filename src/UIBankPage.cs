@@ -137,7 +137,7 @@ public class UIBankPage : MonoBehaviour
 		if (!bank_obj.body.result)
 		{
 			mn.bas(mn.sn);
-			GameManager.SystemPopup(bank_obj.body.errmsg, GameManager.enType.enType_Box, string.Empty);
+			GameManager.ShowMessage(bank_obj.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
 		}
 		else if (bank_obj.body.isShowInsertBank)
 		{
@@ -149,47 +149,47 @@ public class UIBankPage : MonoBehaviour
 	private void handQueryBankEvent(int eventType, object param)
 	{
 		mn.bas(mn.sn);
-		QueryBankEventData data = (QueryBankEventData)param;
-		Debug.LogError("handQueryBankEvent" + (data.ValueCB_QUERY_BANK_BONUS != null) + ":" + (data.ValueCB_QUERY_BANK_DEPOSIT != null) + ":" + (data.ValueCB_QUERY_BANK_WITHDRAW != null) + ":" + (data.ValueCB_QUERY_BANK_STATUS != null) + ":" + (data.ValueCB_QUERY_BANK != null));
+		BankNameLengthEvent data = (BankNameLengthEvent)param;
+		Debug.LogError("handQueryBankEvent" + (data.bonus != null) + ":" + (data.deposit != null) + ":" + (data.withdraw != null) + ":" + (data.history != null) + ":" + (data.bank != null));
 		// A reply is handled for only the first non-null field in this order, so if one event
 		// carried several replies, the later ones would be ignored.
-		if (data.ValueCB_QUERY_BANK_BONUS != null)
+		if (data.bonus != null)
 		{
-			onQueryBankBonus(data.ValueCB_QUERY_BANK_BONUS);
+			onQueryBankBonus(data.bonus);
 		}
-		else if (data.ValueCB_QUERY_BANK_DEPOSIT != null)
+		else if (data.deposit != null)
 		{
-			onQueryBankDeposit(data.ValueCB_QUERY_BANK_DEPOSIT);
+			onQueryBankDeposit(data.deposit);
 		}
-		else if (data.ValueCB_QUERY_BANK_WITHDRAW != null)
+		else if (data.withdraw != null)
 		{
-			onWithdrawQuery(data.ValueCB_QUERY_BANK_WITHDRAW);
+			onWithdrawQuery(data.withdraw);
 		}
-		else if (data.ValueCB_QUERY_BANK_STATUS != null)
+		else if (data.history != null)
 		{
-			onHistoryQuery(data.ValueCB_QUERY_BANK_STATUS);
+			onHistoryQuery(data.history);
 		}
-		else if (data.ValueCB_QUERY_BANK != null)
+		else if (data.bank != null)
 		{
-			OnQueryBank_Cmd(data.ValueCB_QUERY_BANK);
+			OnQueryBank_Cmd(data.bank);
 		}
-		else if (data.ValueCB_QUERY_BANK_NAME_LENGTH != null)
+		else if (data.bankNameLength != null)
 		{
-			onQueryBankName_Cmd(data.ValueCB_QUERY_BANK_NAME_LENGTH);
+			onQueryBankName_Cmd(data.bankNameLength);
 		}
 	}
 
 	private void handInsertBankEvent(int eventType, object param)
 	{
 		mn.bas(mn.sn);
-		InsertBankEventData data = (InsertBankEventData)param;
+		BankDepositEvent data = (BankDepositEvent)param;
 		string empty = string.Empty;
-		UnityEngine.Debug.LogError("insertBack:" + data.ValueCB_INSERT_BANK + ":" + data.ValueCB_DEPOSIT + ":" + data.ValueCB_WITHDRAW);
+		UnityEngine.Debug.LogError("insertBack:" + data.insertBank + ":" + data.deposit + ":" + data.withdraw);
 		bool flag = false;
-		if (data.ValueCB_INSERT_BANK != null)
+		if (data.insertBank != null)
 		{
-			UnityEngine.Debug.LogError("inserBansk:" + data.ValueCB_INSERT_BANK.body.result);
-			if (data.ValueCB_INSERT_BANK.body.result)
+			UnityEngine.Debug.LogError("inserBansk:" + data.insertBank.body.result);
+			if (data.insertBank.body.result)
 			{
 				flag = true;
 				empty = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_OK);
@@ -197,12 +197,12 @@ public class UIBankPage : MonoBehaviour
 			else
 			{
 				empty = string.Empty;
-				GameManager.SystemPopup(data.ValueCB_INSERT_BANK.body.errmsg, GameManager.enType.enType_Box, string.Empty);
+				GameManager.ShowMessage(data.insertBank.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
 			}
 		}
-		else if (data.ValueCB_DEPOSIT != null)
+		else if (data.deposit != null)
 		{
-			if (data.ValueCB_DEPOSIT.body.result)
+			if (data.deposit.body.result)
 			{
 				empty = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_DEPOSIT_OK);
 				// After a successful deposit, the same tab that the history refresh button uses is
@@ -212,12 +212,12 @@ public class UIBankPage : MonoBehaviour
 			else
 			{
 				empty = string.Empty;
-				GameManager.SystemPopup(data.ValueCB_DEPOSIT.body.errmsg, GameManager.enType.enType_Box, string.Empty);
+				GameManager.ShowMessage(data.deposit.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
 			}
 		}
-		else if (data.ValueCB_WITHDRAW != null)
+		else if (data.withdraw != null)
 		{
-			if (data.ValueCB_WITHDRAW.body.result)
+			if (data.withdraw.body.result)
 			{
 				empty = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
 				OnBankTabClickBack(mBankTapArray[2].gameObject, null);
@@ -225,7 +225,7 @@ public class UIBankPage : MonoBehaviour
 			else
 			{
 				empty = string.Empty;
-				GameManager.SystemPopup(data.ValueCB_WITHDRAW.body.errmsg, GameManager.enType.enType_Box, string.Empty);
+				GameManager.ShowMessage(data.withdraw.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
 			}
 		}
 		// Failures have already shown a system popup and left the message empty, so only success
@@ -304,7 +304,7 @@ public class UIBankPage : MonoBehaviour
 		mWithdrawBankName.text = withdrawQuery_obj.body.bank.bankName;
 		mWithdrawAccountNumber.text = withdrawQuery_obj.body.bank.accNumber;
 		mWithdrawAccountName.text = withdrawQuery_obj.body.bank.accName;
-		mWithdrawBalance.text = JiffyNumberFormat.AddCommaToMoney(withdrawQuery_obj.body.balance);
+		mWithdrawBalance.text = mp.bds(withdrawQuery_obj.body.balance);
 		mWithdrawPassword.text = string.Empty;
 		mWithdrawAmount.text = string.Empty;
 		mWithdrawPage.gameObject.SetActive(value: true);
@@ -393,7 +393,7 @@ public class UIBankPage : MonoBehaviour
 	private void OnClickback()
 	{
 		UnityEngine.Debug.Log("关闭银行");
-		RenteZo<SoundManager>.GetInstance().PlaySfx(enGameOnlineSFXType.SFX_Button);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		mn.bas(mn.bau());
 		RenteZo<LobbyManager>.GetInstance().QueueNextEvent();
 	}
@@ -412,7 +412,7 @@ public class UIBankPage : MonoBehaviour
 	private void onDepositAmountPopInput()
 	{
 		mInputNumPage.onInputOk = onDepositAmountInputCB;
-		mInputNumPage.ResetInputNumPage();
+		mInputNumPage.Reset();
 		mInputNumPage.gameObject.SetActive(value: true);
 	}
 
@@ -458,7 +458,7 @@ public class UIBankPage : MonoBehaviour
 			UITipsPage component = gameObject.GetComponent<UITipsPage>();
 			if (component != null)
 			{
-				component.AddMsg(newValue, 1f);
+				component.SetContent(newValue, 1f);
 			}
 		}
 	}
@@ -558,13 +558,13 @@ public class UIBankPage : MonoBehaviour
 
 	private void onWithdrawAmountInputCB(long inputAmount)
 	{
-		mWithdrawAmount.text = JiffyNumberFormat.AddCommaToMoney(inputAmount);
+		mWithdrawAmount.text = mp.bds(inputAmount);
 	}
 
 	private void onWithdrawPopUpOnclick()
 	{
 		mInputNumPage.onInputOk = onWithdrawAmountInputCB;
-		mInputNumPage.ResetInputNumPage();
+		mInputNumPage.Reset();
 		mInputNumPage.gameObject.SetActive(value: true);
 	}
 
@@ -607,7 +607,7 @@ public class UIBankPage : MonoBehaviour
 				UITipsPage component = gameObject.GetComponent<UITipsPage>();
 				if (component != null)
 				{
-					component.AddMsg(newValue, 1f);
+					component.SetContent(newValue, 1f);
 				}
 			}
 		}
@@ -615,7 +615,7 @@ public class UIBankPage : MonoBehaviour
 
 	private void onDepositAmountInputCB(long inputAmount)
 	{
-		mDepositAmount.text = JiffyNumberFormat.AddCommaToMoney(inputAmount);
+		mDepositAmount.text = mp.bds(inputAmount);
 	}
 
 	private bool checkStringNotNull(string input)
@@ -708,7 +708,7 @@ public class UIBankPage : MonoBehaviour
 			UITipsPage component = gameObject.GetComponent<UITipsPage>();
 			if (component != null)
 			{
-				component.AddMsg(newValue, 1f);
+				component.SetContent(newValue, 1f);
 			}
 		}
 	}
@@ -728,25 +728,25 @@ public class UIBankPage : MonoBehaviour
 			// On failure the current page is closed, not the loading page, before the error is
 			// shown.
 			mn.bas(mn.bau());
-			GameManager.SystemPopup(bank_obj.body.errmsg, GameManager.enType.enType_Box, string.Empty);
+			GameManager.ShowMessage(bank_obj.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
 			return;
 		}
 		mn.bas(mn.sn);
 		if (bank_obj.body.bank == null)
 		{
 			mn.bas(mn.bau());
-			GameManager.SystemPopup("Something Error", GameManager.enType.enType_Box, string.Empty);
+			GameManager.ShowMessage("Something Error", GameManager.MessageType.enType_Box, string.Empty);
 			return;
 		}
 		// The full array is kept even though empty names are left out of the dropdown. The submit
 		// search matches by name, so the skipped entries are never picked.
 		_bankNameAndLengthInfo = bank_obj.body.bank;
-		mInsertBankName.initDropDown();
+		mInsertBankName.ClearAllList();
 		for (int i = 0; i < _bankNameAndLengthInfo.Length; i++)
 		{
 			if (!string.IsNullOrEmpty(_bankNameAndLengthInfo[i].bankName))
 			{
-				mInsertBankName.addOption(_bankNameAndLengthInfo[i].bankName);
+				mInsertBankName.AddValueList(_bankNameAndLengthInfo[i].bankName);
 			}
 		}
 	}
@@ -800,7 +800,7 @@ public class UIBankPage : MonoBehaviour
 		UnityEngine.Debug.LogError("addClick");
 		for (int i = 0; i < mBankTapArray.Length; i++)
 		{
-			EventTriggerListener.Get(mBankTapArray[i].gameObject).onClick += OnBankTabClickBack;
+			EventTriggerListener.GetOrCreate(mBankTapArray[i].gameObject).onClick += OnBankTabClickBack;
 		}
 	}
 
@@ -827,7 +827,7 @@ public class UIBankPage : MonoBehaviour
 		mBackButton.onClick.RemoveListener(OnClickback);
 		for (int i = 0; i < mBankTapArray.Length; i++)
 		{
-			EventTriggerListener.Get(mBankTapArray[i].gameObject).onClick -= OnBankTabClickBack;
+			EventTriggerListener.GetOrCreate(mBankTapArray[i].gameObject).onClick -= OnBankTabClickBack;
 		}
 	}
 

@@ -182,7 +182,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     private void HandQueryBankEvent(int eventId, object data)
     {
         mn.bas(mn.sn);
-        QueryBankEventArgs _Result = (QueryBankEventArgs)data;
+        BankNameLengthEvent _Result = (BankNameLengthEvent)data;
         Debug.LogError("handQueryBankEvent" + (_Result.bonus != null) + ":" + (_Result.deposit != null) + ":" + (_Result.withdraw != null) + ":" + (_Result.history != null) + ":" + (_Result.bank != null));
         if (_Result.bonus != null)
         {
@@ -217,7 +217,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     private void HandInsertBankEvent(int eventId, object data)
     {
         mn.bas(mn.sn);
-        InsertBankEventArgs _Result = (InsertBankEventArgs)data;
+        BankDepositEvent _Result = (BankDepositEvent)data;
         string _Msg = string.Empty;
         Debug.LogError("insertBack:" + _Result.insertBank + ":" + _Result.deposit + ":" + _Result.withdraw);
         bool _IsInsert = false;
@@ -232,7 +232,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             else
             {
                 _Msg = string.Empty;
-                GameManager.DisplayMessage(_Result.insertBank.body.errmsg, GameManager.DisplayType.enType_Box, string.Empty);
+                GameManager.ShowMessage(_Result.insertBank.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
             }
         }
         else if (_Result.deposit != null)
@@ -248,7 +248,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             else
             {
                 _Msg = string.Empty;
-                GameManager.DisplayMessage(_Result.deposit.body.errmsg, GameManager.DisplayType.enType_Box, string.Empty);
+                GameManager.ShowMessage(_Result.deposit.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
             }
         }
         else if (_Result.withdraw != null)
@@ -262,7 +262,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             else
             {
                 _Msg = string.Empty;
-                GameManager.DisplayMessage(_Result.withdraw.body.errmsg, GameManager.DisplayType.enType_Box, string.Empty);
+                GameManager.ShowMessage(_Result.withdraw.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
             }
         }
         if (!string.IsNullOrEmpty(_Msg))
@@ -297,7 +297,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     /// </summary>
     private void HandBankRuleEvent(int eventId, object data)
     {
-        BankRuleEventArgs _Result = (BankRuleEventArgs)data;
+        BankRuleEvent _Result = (BankRuleEvent)data;
         if (_Result.rule.body.result)
         {
             m_BankRootH.SetActive(true);
@@ -320,7 +320,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         }
         else
         {
-            GameManager.DisplayMessage(_Result.rule.body.errmsg, GameManager.DisplayType.enType_Box, string.Empty);
+            GameManager.ShowMessage(_Result.rule.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
         }
     }
     #endregion
@@ -335,20 +335,20 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     {
         if (!bNameInfo.body.result) {
             mn.bas(mn.uyb());
-            GameManager.DisplayMessage(bNameInfo.body.errmsg, GameManager.DisplayType.enType_Box, string.Empty);
+            GameManager.ShowMessage(bNameInfo.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
         } else {
             mn.bas(mn.sn);
             if (bNameInfo.body.bank == null) {
                 mn.bas(mn.uyb());
-                GameManager.DisplayMessage("Something Error", GameManager.DisplayType.enType_Box, string.Empty);
+                GameManager.ShowMessage("Something Error", GameManager.MessageType.enType_Box, string.Empty);
             } else {
                 _bankNameAndLengthInfo = bNameInfo.body.bank;
-                m_InsertBankNameH.ClearOptions();
-                m_InsertBankNameV.ClearOptions();
+                m_InsertBankNameH.ClearAllList();
+                m_InsertBankNameV.ClearAllList();
                 for (int i = 0; i < _bankNameAndLengthInfo.Length; i++) {
                     if (!string.IsNullOrEmpty(_bankNameAndLengthInfo[i].bankName)) {
-                        m_InsertBankNameH.AddOption(_bankNameAndLengthInfo[i].bankName);
-                        m_InsertBankNameV.AddOption(_bankNameAndLengthInfo[i].bankName);
+                        m_InsertBankNameH.AddValueList(_bankNameAndLengthInfo[i].bankName);
+                        m_InsertBankNameV.AddValueList(_bankNameAndLengthInfo[i].bankName);
                     }
                 }
             }
@@ -358,7 +358,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     {
         if (!status.body.result) {
             mn.bas(mn.sn);
-            GameManager.DisplayMessage(status.body.errmsg, GameManager.DisplayType.enType_Box, string.Empty);
+            GameManager.ShowMessage(status.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
         } else {
             // Opens the insert page when the server says no bank account is registered yet, and
             // requests the list of bank names for the dropdowns.
@@ -384,8 +384,8 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         m_WithdrawAccountNumberV.text = status.body.bank.accNumber;
         m_WithdrawAccountNameH.text = status.body.bank.accName;
         m_WithdrawAccountNameV.text = status.body.bank.accName;
-        m_WithdrawBalanceH.text = StringHelper.LongToString(status.body.balance);
-        m_WithdrawBalanceV.text = StringHelper.LongToString(status.body.balance);
+        m_WithdrawBalanceH.text = mp.bds(status.body.balance);
+        m_WithdrawBalanceV.text = mp.bds(status.body.balance);
         m_WithdrawPasswordH.text = string.Empty;
         m_WithdrawPasswordV.text = string.Empty;
         m_WithdrawAmountH.text = string.Empty;
@@ -584,24 +584,24 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         // The same number input page serves both amounts, so its callback is swapped each time it
         // opens, and the last button that opened it decides which labels get the result.
         mInputNumPage.onInputOk = OnInputDepositAmountCallBack;
-        mInputNumPage.ResetNum();
+        mInputNumPage.Reset();
         mInputNumPage.gameObject.SetActive(true);
     }
     private void OnInputDepositAmountCallBack(long num)
     {
-        m_DepositAmountH.text = StringHelper.LongToString(num);
-        m_DepositAmountV.text = StringHelper.LongToString(num);
+        m_DepositAmountH.text = mp.bds(num);
+        m_DepositAmountV.text = mp.bds(num);
     }
     private void OnInputWithdrawAmountButtonClick()
     {
         mInputNumPage.onInputOk = OnInputWithdrawAmountCallBack;
-        mInputNumPage.ResetNum();
+        mInputNumPage.Reset();
         mInputNumPage.gameObject.SetActive(true);
     }
     private void OnInputWithdrawAmountCallBack(long num)
     {
-        m_WithdrawAmountH.text = StringHelper.LongToString(num);
-        m_WithdrawAmountV.text = StringHelper.LongToString(num);
+        m_WithdrawAmountH.text = mp.bds(num);
+        m_WithdrawAmountV.text = mp.bds(num);
     }
     private void OnDepositSubmitButtonClick()
     {
@@ -637,7 +637,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
                 UITipsPage _PageCmp = go.GetComponent<UITipsPage>();
                 if (_PageCmp != null)
                 {
-                    _PageCmp.ShowMessage(_ErrStr, 1);
+                    _PageCmp.SetContent(_ErrStr, 1);
                 }
             }
         }
@@ -720,7 +720,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
                 UITipsPage _PageCmp = go.GetComponent<UITipsPage>();
                 if (_PageCmp != null)
                 {
-                    _PageCmp.ShowMessage(_ErrStr, 1);
+                    _PageCmp.SetContent(_ErrStr, 1);
                 }
             }
         }
@@ -766,7 +766,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
                 UITipsPage _PageCmp = go.GetComponent<UITipsPage>();
                 if (_PageCmp != null)
                 {
-                    _PageCmp.ShowMessage(_ErrStr, 1);
+                    _PageCmp.SetContent(_ErrStr, 1);
                 }
             }
         }
@@ -787,7 +787,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
 
     void OnBackButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(SOUND_TYPE.SOUND_BUTTON_CLOSE);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         mn.bas(mn.uyb());
         UIManager.CloseUI(UIManager.UI_SMALL_TAB);
         RenteZo<LobbyManager>.GetInstance().ClearLobbyUIFrom();
@@ -1046,7 +1046,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             }
         };
         string _tempJsonRequest = JsonUtility.ToJson(_tempRuleRequest);
-        NetWorkManager.SendSocketMessage(_tempJsonRequest, false);
+        NetWorkManager.Send(_tempJsonRequest, false);
     }
 
     /// <summary>
@@ -1066,7 +1066,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             Screen.autorotateToLandscapeRight = true;
             Screen.autorotateToPortraitUpsideDown = true;
         }
-        for (System.Transform t = transform.parent; t != null; t = t.parent)
+        for (Transform t = transform.parent; t != null; t = t.parent)
         {
             Debug.LogError("parent:" + t.name);
         }
@@ -1075,8 +1075,8 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         Debug.LogError("addClick");
         for (int i = 0; i < m_BankTapArrayH.Length; i++)
         {
-            EventTriggerListener.Get(m_BankTapArrayH[i].gameObject).onClick += SelectTapButton;
-            EventTriggerListener.Get(m_BankTapArrayV[i].gameObject).onClick += SelectTapButton;
+            EventTriggerListener.GetOrCreate(m_BankTapArrayH[i].gameObject).onClick += SelectTapButton;
+            EventTriggerListener.GetOrCreate(m_BankTapArrayV[i].gameObject).onClick += SelectTapButton;
         }
     }
 
@@ -1099,8 +1099,8 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         m_BackButtonV.onClick.RemoveListener(OnBackButtonClick);
         for (int i = 0; i < m_BankTapArrayH.Length; i++)
         {
-            EventTriggerListener.Get(m_BankTapArrayH[i].gameObject).onClick -= SelectTapButton;
-            EventTriggerListener.Get(m_BankTapArrayV[i].gameObject).onClick -= SelectTapButton;
+            EventTriggerListener.GetOrCreate(m_BankTapArrayH[i].gameObject).onClick -= SelectTapButton;
+            EventTriggerListener.GetOrCreate(m_BankTapArrayV[i].gameObject).onClick -= SelectTapButton;
         }
     }
 

@@ -63,7 +63,7 @@ public class UIBankRecordPage : MonoBehaviour
 
 	private int nowPage = 0;
 
-	private UIBankRecordPageWlClick.ePageType CurPageType;
+	private UIBankRecordPageWlClick.RecordSource CurPageType;
 
 
     [UnityEngine.SerializeField]
@@ -74,15 +74,15 @@ public class UIBankRecordPage : MonoBehaviour
 
 	//通过Button组件调用.
 	// 场记录
-	internal void CallClickWlButton(UIBankRecordPageWlClick.ePageType ePageType = UIBankRecordPageWlClick.ePageType.Lobby) {
+	internal void CallClickWlButton(UIBankRecordPageWlClick.RecordSource ePageType = UIBankRecordPageWlClick.RecordSource.Lobby) {
 		// The page type is stored before the request goes out, because the reply and the paging
 		// buttons read CurPageType to choose the request and set up the cells.
 		CurPageType = ePageType;
 		switch (CurPageType) {
-		case UIBankRecordPageWlClick.ePageType.Lobby:
+		case UIBankRecordPageWlClick.RecordSource.Lobby:
 			LobbyManager.GetInstance ().RequestTransAll (0);
 			break;
-		case UIBankRecordPageWlClick.ePageType.NumberGame:
+		case UIBankRecordPageWlClick.RecordSource.NumberGame:
 			LobbyManager.GetInstance ().RequestAllTransactions (0);
 			break;
 		default:
@@ -96,7 +96,7 @@ public class UIBankRecordPage : MonoBehaviour
 	// 返回按钮
 	private void ClickBackButton() {
 		MonoBehaviour.print ("关闭银行记录");
-		SoundManager.GetInstance ().PlaySound (audio.TONGYONG_DIAN);
+		SoundManager.GetInstance ().playSoundBasedOnVolume(mt.xs);
 		mn.bas(mn.bag());
 		mn.bas(mn.uyb());
 	}
@@ -109,14 +109,14 @@ public class UIBankRecordPage : MonoBehaviour
 		// The loading window opened by a request is closed on any reply, even one that carries
 		// neither payload.
 		mn.bas(mn.sn);
-		GameEvent gameEvent = (GameEvent)param;
-		print ("handQueryTransEvent" + (gameEvent.SC_CMD_QUERY_TRANS_ALL != null) + ":" + (gameEvent.SC_CMD_QUERY_TRANS_WINLOSE != null));
+		TransAllEvent gameEvent = (TransAllEvent)param;
+		print ("handQueryTransEvent" + (gameEvent.transAll != null) + ":" + (gameEvent.transWinLose != null));
 		// Only one payload is handled per event: the daily list is checked first, and the win/lose
 		// list is used only when that one is null.
-		if (gameEvent.SC_CMD_QUERY_TRANS_ALL != null) {
-			ProcessQueryBankTrans (gameEvent.SC_CMD_QUERY_TRANS_ALL);
-		} else if (gameEvent.SC_CMD_QUERY_TRANS_WINLOSE != null) {
-			ProcessQueryBank (gameEvent.SC_CMD_QUERY_TRANS_WINLOSE); 
+		if (gameEvent.transAll != null) {
+			ProcessQueryBankTrans (gameEvent.transAll);
+		} else if (gameEvent.transWinLose != null) {
+			ProcessQueryBank (gameEvent.transWinLose); 
 		}
 	}
 
@@ -131,14 +131,14 @@ public class UIBankRecordPage : MonoBehaviour
 	private void JumpGame(string swj, string swk, string swl)
 	{
 		// If the game id is not accepted, no detail window is opened and no request is sent.
-		if (GameManager.GetInstance().SetGameId(swj) == false)
+		if (GameManager.GetInstance().HasGame(swj) == false)
 		{
 			return;
 		}
         if (swj == "17")
         {
-            // Game 17 has two record windows; GMDefine.IS_SLOT picks which one is opened.
-            if (GMDefine.IS_SLOT)
+            // Game 17 has two record windows; GameDefine.IsNewFiveDragonOpen picks which one is opened.
+            if (GameDefine.IsNewFiveDragonOpen)
             {
                 GameObject UIGameFiveDragonRecord = mn.bap(1017, mn.UIPageID.RecordPage, 0);
                 if (UIGameFiveDragonRecord != null)
@@ -146,26 +146,26 @@ public class UIBankRecordPage : MonoBehaviour
                     CyroZo.UICyroZoRecordPage com = UIGameFiveDragonRecord.GetComponent<CyroZo.UICyroZoRecordPage>();
                     if (com != null)
                     {
-                        com.InitDetail(swk,swl);
+                        com.Init(swk,swl);
                     }
                 }
             }
             else
             {
-                GameObject FiveDragonWheelRecord = mn.baw(mn.ve, GMDefine.EVROLIA_NAME);
+                GameObject FiveDragonWheelRecord = mn.baw(mn.ve, mr.xi);
                 if (FiveDragonWheelRecord != null)
                 {
                     Evrolia.UIGame17RecordPage com = FiveDragonWheelRecord.GetComponent<Evrolia.UIGame17RecordPage>();
                     if (com != null)
                     {
-                        com.InitDetail(swk,swl);
+                        com.Init(swk,swl);
                     }
                 }
             }
 		}
         else if (swj == "18")
 		{
-            GameObject UIGameCasinocoveRecord = mn.baw(mn.vh, GMDefine.GameType.CashCove.ToString());
+            GameObject UIGameCasinocoveRecord = mn.baw(mn.vh, GameDefine.GameId.CashCove.ToString());
 			if (UIGameCasinocoveRecord != null)
 			{
 				Lorvivio.UIGame18RecordPage com = UIGameCasinocoveRecord.GetComponent<Lorvivio.UIGame18RecordPage>();
@@ -177,61 +177,61 @@ public class UIBankRecordPage : MonoBehaviour
 		}
         else if (swj == "19")
 		{
-            GameObject aasd = mn.baw(mn.vk, GMDefine.GameType.SuperDragon.ToString());
+            GameObject aasd = mn.baw(mn.vk, GameDefine.GameId.SuperDragon.ToString());
             if (aasd != null)
             {
                 Game19.UIGame19RecordPage OldGame19 = aasd.GetComponent<Game19.UIGame19RecordPage>();
                 if (OldGame19 != null)
                 {
-                    OldGame19.InitDetail(swk, swl);
+                    OldGame19.ShowRecordDetail(swk, swl);
                 }
             }
 			
 		}
 		else if (swj == "20")
 		{
-            GameObject OldGame20 = mn.baw(mn.vn, GMDefine.GameType.SuperDragonDeluxe.ToString());
+            GameObject OldGame20 = mn.baw(mn.vn, GameDefine.GameId.SuperDragonDeluxe.ToString());
             if (OldGame20 != null)
             {
                 Game20.UIGame20RecordPage con = OldGame20.GetComponent<Game20.UIGame20RecordPage>();
                 if (con != null)
                 {
-                    con.InitDetail(swk, swl);
+                    con.Setup(swk, swl);
                 }
             }
 		}
 		else if (swj == "21")
 		{
-            GameObject UIGamePhoenixRecord = mn.baw(mn.vq, GMDefine.GameType.BirdsParty.ToString());
+            GameObject UIGamePhoenixRecord = mn.baw(mn.vq, GameDefine.GameId.BirdsParty.ToString());
             if (UIGamePhoenixRecord != null)
 			{
 				Game21.UIGame21RecordPage com = UIGamePhoenixRecord.GetComponent<Game21.UIGame21RecordPage>();
 				if (com != null) {
-					com.InitDetail (swk, swl);
+					com.Init(swk, swl);
 				}
 			}
 		}
         //越南跑得快
         else if (swj == "25")
         {
-            GameObject UIGameRunFasterRecord = mn.baw(mn.vt, GMDefine.GAME25_NAME);
+            GameObject UIGameRunFasterRecord = mn.baw(mn.vt, GameDefine.LormelixGemsName);
 			if (UIGameRunFasterRecord != null)
 			{
 				UIGame25RecordPage com = UIGameRunFasterRecord.GetComponent<UIGame25RecordPage>();
 				if (com != null) {
-					com.InitDetail (swk, swl);
+					com.DoInit(swk, swl);
 				}
 			}
         }
         //印尼跑得快
         else if (swj == "30")
         {
-            GameObject UIGameIndonesiaRunRecord = mn.baw(mn.vx, GMDefine.GAME30_NAME);
+            GameObject UIGameIndonesiaRunRecord = mn.baw(mn.vx, mr.xk);
             if (UIGameIndonesiaRunRecord != null)
 			{
                 UIGame30RecordPage com = UIGameIndonesiaRunRecord.GetComponent<UIGame30RecordPage>();
 				if (com != null) {
-                    com.InitDetail (swk, swl);
+                    com.SetGameRecord(swk, swl);
 				}
 			}
         }
@@ -244,7 +244,7 @@ public class UIBankRecordPage : MonoBehaviour
 				cmd = 111,
 				refStr = swl
 			});
-			NetworkManager.GetInstance().SendMessageToCenterserver(jsonStr, false);
+			NetWorkManager.Send(jsonStr, false);
 		}
 	}
 
@@ -273,7 +273,7 @@ public class UIBankRecordPage : MonoBehaviour
 			time.GetComponent<Text> ().text = swm.body.info [i].transdate;
             // Each time and win/lose cell is told the current page type so a tap on it opens the
             // matching history.
-            time.GetComponent<UIBankRecordPageWlClick>().ClickButton(CurPageType);
+            time.GetComponent<UIBankRecordPageWlClick>().SetRecordSource(CurPageType);
 
             // Sizes the underline image to the width of the date text so it matches the text
             // length.
@@ -281,7 +281,7 @@ public class UIBankRecordPage : MonoBehaviour
 
 			Transform winlose = ChatItem_2.transform.Find ("winlose");
 			winlose.GetComponent<Text> ().text = swm.body.info [i].wl;
-			winlose.GetComponent<UIBankRecordPageWlClick> ().ClickButton (CurPageType);
+			winlose.GetComponent<UIBankRecordPageWlClick>().SetRecordSource(CurPageType);
 			
 			// Totals are parsed as Double and truncated to long per row, so fractions are dropped
 			// before summing: "1.9" and "2.9" add up to 3, not 4. A value that does not parse
@@ -493,9 +493,9 @@ public class UIBankRecordPage : MonoBehaviour
 	//显示金额.
 	private void ShowWinLoseAll(long swa, long swb, long swc)
 	{
-		((Text)mBottleTotal.transform.Find("deposit").GetComponent<Text>()).text = Tools.GetShortNumberStr(swa);
-		((Text)mBottleTotal.transform.Find("withdraw").GetComponent<Text>()).text = Tools.GetShortNumberStr(swb);
-		((Text)mBottleTotal.transform.Find("winlose").GetComponent<Text>()).text = Tools.GetShortNumberStr(swc);
+		((Text)mBottleTotal.transform.Find("deposit").GetComponent<Text>()).text = mp.Kmb2(swa);
+		((Text)mBottleTotal.transform.Find("withdraw").GetComponent<Text>()).text = mp.Kmb2(swb);
+		((Text)mBottleTotal.transform.Find("winlose").GetComponent<Text>()).text = mp.Kmb2(swc);
 	}
 	
 	
@@ -519,9 +519,9 @@ public class UIBankRecordPage : MonoBehaviour
 	//下一页.
 	private void ClickNextPageButton()
 	{
-		if (CurPageType == UIBankRecordPageWlClick.ePageType.Lobby) {
+		if (CurPageType == UIBankRecordPageWlClick.RecordSource.Lobby) {
 			LobbyManager.GetInstance().ReqBankTransactionRecord(67, queryDate, nowPage + 1);
-		} else if (CurPageType == UIBankRecordPageWlClick.ePageType.NumberGame) {
+		} else if (CurPageType == UIBankRecordPageWlClick.RecordSource.NumberGame) {
 			LobbyManager.GetInstance().ReqGameTransactionRecord(88, queryDate, nowPage + 1);
 		}
 	}
@@ -529,9 +529,9 @@ public class UIBankRecordPage : MonoBehaviour
 	//上一页.
 	private void ClickPreviousPageButton()
 	{
-		if (CurPageType == UIBankRecordPageWlClick.ePageType.Lobby) {
+		if (CurPageType == UIBankRecordPageWlClick.RecordSource.Lobby) {
 			LobbyManager.GetInstance().ReqBankTransactionRecord(67, queryDate, nowPage - 1);
-		} else if (CurPageType == UIBankRecordPageWlClick.ePageType.NumberGame) {
+		} else if (CurPageType == UIBankRecordPageWlClick.RecordSource.NumberGame) {
 			LobbyManager.GetInstance().ReqGameTransactionRecord(88, queryDate, nowPage - 1);
         }
 	}
@@ -574,7 +574,7 @@ public class UIBankRecordPage : MonoBehaviour
 
 	//返回玩家详情界面
 	private void ClickWinloseCloseButton() {
-		SoundManager.GetInstance().PlaySound(audio.TONGYONG_DIAN);
+		SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 		mWinLoseWindow.SetActive (false);
 		if (m_WinLoseWindowSync != null) {
 			m_WinLoseWindowSync.SetActive (false);

@@ -339,14 +339,14 @@ public class UIBdADQBuyPage : MonoBehaviour
 
         if (UIGame10Root.GetInstance().CheckChairHasPlayer(mChairId))
         {
-            UIGame10Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+            UIGame10Root.GetInstance().ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
             mn.bas(mn.bau());
             UnityEngine.Debug.Log("已经有玩家坐下了");
             return;
         }
         if (UIGame10Root.GetInstance().JudgeToChouMa(mCurMoney))
         {
-            UIGame10Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
+            UIGame10Root.GetInstance().ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
             mn.bas(mn.bau());
             UnityEngine.Debug.Log("必须成为Bandar才能坐下");
 

@@ -1085,7 +1085,7 @@ public class UIBig2RoomPage : MonoBehaviour
 			string message = string.Empty;
 			if (int.TryParse(roomList.willShowMessage, out messageKey))
 			{
-				message = RenteZo<LocManager>.GetInstance().btu((global::a)messageKey);
+				message = RenteZo<LocManager>.GetInstance().GetText((LocKey)messageKey);
 			}
 			else
 			{

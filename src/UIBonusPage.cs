@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Protocol;
-using Data;
 /// <summary>
 /// Bonus page with a close button and a share button. Listeners are added in OnEnable and removed
 /// in OnDisable, so each enable cycle leaves exactly one handler per button.
@@ -21,8 +19,8 @@ public class UIBonusPage : MonoBehaviour
         Debug.Log("关闭Bonus");
         // The click sound plays before the close request, so it is heard even though the page is
         // going away.
-        RenteZo<SoundManager>.GetInstance().PlaySound(TDAudio.TheClick);
-        UIEventManager.UIClose(UISort.sBonusDetail);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        mn.bas(mn.sp);
     }
     private void OnDeInit()
     {
@@ -62,14 +60,14 @@ public class UIBonusPage : MonoBehaviour
     private void OnClickToShare()
     {
         // Sharing only plays a sound and logs; nothing else happens on this path.
-        RenteZo<SoundManager>.GetInstance().PlaySound(TDAudio.TheShareClick);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("分享");
     }
     private void OnClickClose()
     {
         Debug.Log("关闭Bonus");
-        RenteZo<SoundManager>.GetInstance().PlaySound(TDAudio.TheClick);
-        UIEventManager.UIClose(UISort.sBonusDetail);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        mn.bas(mn.sp);
     }
     private void OnEnable()
     {
@@ -91,7 +89,7 @@ public class UIBonusPage : MonoBehaviour
     private void OnDeInit3()
     {
 
-        RenteZo<SoundManager>.GetInstance().PlaySound(TDAudio.TheShareClick);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("分享");
     }
 

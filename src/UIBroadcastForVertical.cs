@@ -36,9 +36,9 @@ public class UIBroadcastForVertical : MonoBehaviour
 
         if (mCurGameId.CompareTo("6") == 0 && str2.Length >= 2)
         {
-            if (UIGame6Root.Instance() != null)
+            if (UIGame6Root.GetInstance() != null)
             {
-                UIGame6Root.Instance().PlayNoticeSound(str2[1]);
+                UIGame6Root.GetInstance().PlayNoticeSound(str2[1]);
             }
         }
 
@@ -229,9 +229,9 @@ public class UIBroadcastForVertical : MonoBehaviour
             var tSendLst = strValue.Split('`');
             if (tSendLst.Length > 1)
             {
-                if (Evrolia.UIGame17Root.Instance() != null)
+                if (Evrolia.UIGame17Root.GetInstance() != null)
                 {
-                    Evrolia.UIGame17Root.Instance().ChangeDis(tSendLst[0]);
+                    Evrolia.UIGame17Root.GetInstance().ChangeDis(tSendLst[0]);
                 }
                 strValue = tSendLst[1];
             }

@@ -53,7 +53,7 @@ public class UICheckCardPage : MonoBehaviour
         if (Time.realtimeSinceStartup > mCloseTime)
         {
             //Close Page
-            UIEventManager.EmitEvent(UIEventManager.CloseCheckCardPage());
+            mn.bas(mn.bad());
             return;
         }
         if (mStopSeeTime > 0)
@@ -68,7 +68,7 @@ public class UICheckCardPage : MonoBehaviour
                 if (nowNormalTIme > 1.5f)
                 {
                     //close page
-                    UIEventManager.EmitEvent(UIEventManager.CloseCheckCardPage());
+                    mn.bas(mn.bad());
                     return;
                 }
                 if (nowNormalTIme > 1f)
@@ -100,7 +100,7 @@ public class UICheckCardPage : MonoBehaviour
         // A release within 0.5 s of touching counts as a tap and closes the page at once.
         if (mTouchTime + 0.5f > Time.realtimeSinceStartup)
         {
-            UIEventManager.EmitEvent(UIEventManager.CloseCheckCardPage());
+            mn.bas(mn.bad());
             return;
         }
         mStopSeeTime = Time.realtimeSinceStartup;
@@ -177,8 +177,8 @@ public class UICheckCardPage : MonoBehaviour
     public void ShowCheckCard(int[] cards, int time)
     {
         mCloseTime = Time.realtimeSinceStartup + time / 1000f;
-        mCard1.mainTexture = ICard.GetCardPath(cards[0]);
-        mCard2.mainTexture = ICard.GetCardPath(cards[1]);
+        mCard1.mainTexture = Game1Help.GetCardTexture(cards[0]);
+        mCard2.mainTexture = Game1Help.GetCardTexture(cards[1]);
         mStopSeeTime = -1;
         isWillClosePage = false;
         UIEventManager.EmitEvent(UIEventManager.CHECKCARD_OPEN_SUCCESS);
@@ -244,7 +244,7 @@ public class UICheckCardPage : MonoBehaviour
         }
         if (Time.realtimeSinceStartup < mTouchTime + 0.5f)
         {
-            UIEventManager.EmitEvent(UIEventManager.CloseCheckCardPage());
+            mn.bas(mn.bad());
             return;
         }
         mStopSeeTime = Time.realtimeSinceStartup;
@@ -254,8 +254,8 @@ public class UICheckCardPage : MonoBehaviour
     public void ShowCheckCard2(int[] cards, int time)
     {
         mCloseTime = Time.realtimeSinceStartup + time / 1000f;
-        mCard1.mainTexture = ICard.GetCardPath(cards[0]);
-        mCard2.mainTexture = ICard.GetCardPath(cards[1]);
+        mCard1.mainTexture = Game1Help.GetCardTexture(cards[0]);
+        mCard2.mainTexture = Game1Help.GetCardTexture(cards[1]);
         mStopSeeTime = -1;
         isWillClosePage = false;
         UIEventManager.EmitEvent(UIEventManager.CHECKCARD_OPEN_SUCCESS);

@@ -15,7 +15,7 @@ sealed partial class UIDoItemDownScp : MonoBehaviour
     private EM_ITEM_STATUS _enCurItemStatus = EM_ITEM_STATUS.NeedDownload;          //  当前状态
 
     [SerializeField]
-    private EN_GAME_NAME m_EnGameName;
+    private mr.a m_EnGameName;
     [SerializeField]
     private GameObject m_DownloadUIRootGo;
     [SerializeField]
@@ -131,16 +131,16 @@ sealed partial class UIDoItemDownScp : MonoBehaviour
             int.TryParse(gameObject.name, out enGameName);
             if ((int)m_EnGameName < enGameName && enGameName < 1019)
             {
-                m_EnGameName = (EN_GAME_NAME)enGameName;
+                m_EnGameName = (mr.a)enGameName;
             }
             else
             {
-                m_EnGameName = EN_GAME_NAME.End;
+                m_EnGameName = mr.a.End;
             }
         }
         // An item with no valid game hides the download UI and logs an error. It still applies the
         // NeedDownload view.
-        if (EN_GAME_NAME.End == m_EnGameName)
+        if (mr.a.End == m_EnGameName)
         {
             if (m_DownloadUIRootGo != null)
             {
@@ -165,9 +165,17 @@ sealed partial class UIDoItemDownScp : MonoBehaviour
         SetViewStatus(_enCurItemStatus);
     }
 
+    /// <summary>
+    /// True once this item's download was confirmed; the client has no downloader that ends it.
+    /// </summary>
+    bool IsDownloading()
+    {
+        return _bIsDownloadInitiator;
+    }
+
     bool IsDownload()
     {
-        string[] downloadArry = RenteZo<GameManager>.GetInstance().GetDownloadList();
+        string[] downloadArry = RenteZo<GameManager>.GetInstance().GameNames;
         foreach (string t_Name in downloadArry)
         {
             // Matches the object name exactly against the download list, so the object must be
@@ -211,15 +219,15 @@ sealed partial class UIDoItemDownScp : MonoBehaviour
                 break;
 
             case EM_ITEM_STATUS.NeedDownload:
-                GameObject tempMessageGo = SelectPanelParent.AddMessageBoxAsM(SelectPanelParent.GetPanelParent(), false);
+                GameObject tempMessageGo = mn.bax(mn.zt(), false);
                 if (tempMessageGo != null)
                 {
                     UIMessageBoxPage tempMessageBoxPage = tempMessageGo.GetComponent<UIMessageBoxPage>();
                     // The start callback is kept only when the message box was created; if it was
                     // not, the click still reports handled.
                     _tryDownloadCallback = downStartCallback;
-                    tempMessageBoxPage.SetInfo(Protocol.EnMessageBox_Type.enMessageBoxType_OK_CACNEL,
-                        RenteZo<LocManager>.GetInstance().Get(Define.KEY_DOWNLOAD_PROMPT_TITLE),
+                    tempMessageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
+                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_TITLE),
                         hintInfo,
                         OnCallbackType);
                 }
@@ -236,12 +244,30 @@ sealed partial class UIDoItemDownScp : MonoBehaviour
     private Action _tryDownloadCallback;
 
     bool _bIsDownloadInitiator = false;     // 是否是下载的发起者
+
+    /// <summary>
+    /// The download prompt's answer: OK marks this item as the one downloading, shows the download
+    /// view and runs the caller's start callback; Cancel leaves the item as it is.
+    /// </summary>
+    private void OnCallbackType(MessageBoxResult result)
+    {
+        if (result == MessageBoxResult.OK)
+        {
+            _bIsDownloadInitiator = true;
+            DoItemStartDown(0);
+            if (_tryDownloadCallback != null)
+            {
+                _tryDownloadCallback();
+            }
+        }
+        _tryDownloadCallback = null;
+    }
     
     /// <summary>
     /// 设置下载显示
     /// </summary>
     /// <param name="fProgress"></param>
-    private void DoItemStartDown(float fProgress)
+    internal void DoItemStartDown(float fProgress)
     {
         if (_enCurItemStatus != EM_ITEM_STATUS.StartDownload)
         {

@@ -230,10 +230,10 @@ public class UIGame10Root : MonoBehaviour
         else if (renRoom.transform.rotation.eulerAngles.z >= 45)
             HandCard_v.SetActive(true);
         curTableS[myChair].OpenCard(false, false, false);
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().InitData();
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetMouseUpCB(OnDragEndCallBack);
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().InitData();
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().SetMouseUpCB(OnDragEndCallBack);
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ddi();
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ddk(OnDragEndCallBack);
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().ResetCard();
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().BindClickEvent(OnDragEndCallBack);
         // Enters the state that needs a double drag before a reveal is sent.
         enCurHandleType = EN_CurHandleType.CuoPai;
         // The handle is kept so that a comparison result or our own reveal can stop the
@@ -403,7 +403,7 @@ public class UIGame10Root : MonoBehaviour
 
         ClientProto.RoomMember roomMem = mEvent.sitInfo.member;
 
-        ClientProto.AccountBaseInfo AccountInfo = RenteZo<LoginManager>.GetInstance().GetAccountProfile();
+        ClientProto.AccountBaseInfo AccountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         // tableMoney is overwritten for anyone who sits, not only the local player.
         tableMoney = roomMem.jetton;               //获得玩家带入的钱包的钱
@@ -460,13 +460,13 @@ public class UIGame10Root : MonoBehaviour
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
         // Read before the event is processed, so the stand-up reason is compared against the chair
         // held when the message arrived.
-        int curSit = RenteZo<LobbyManager>.GetInstance().GetMyChair();//我当前坐下的座位号
+        int curSit = RenteZo<LobbyManager>.GetInstance().GetCurrentChair();//我当前坐下的座位号
         StandEventData mEvent = (StandEventData)aEvent;
         if (CheckSeqAvailable(mEvent.comeLeaveChair.logicSeq))
             return;
         int posId = mEvent.curChair;//谁站起了
 
-        ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountProfile();
+        ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[posId].date(false);
         if (tablePeople.Contains(posId))
         {
@@ -500,7 +500,7 @@ public class UIGame10Root : MonoBehaviour
             if (mEvent.comeLeaveChair.chair == curSit && int.Parse(mEvent.comeLeaveChair.reason) > 0)
             {
                 Debug.Log("坐不下去的原因" + mEvent.comeLeaveChair.reason);
-                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText((LocalString)int.Parse(mEvent.comeLeaveChair.reason)));
+                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(mEvent.comeLeaveChair.reason)));
             }
         }
 
@@ -752,7 +752,7 @@ public class UIGame10Root : MonoBehaviour
         Colse();
         pGameNum.text = ":" + resp.gameUniqueId;
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_START));
-        ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountProfile();
+        ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         // waitTime is in milliseconds; 15000 gives a 15 second countdown.
         index = resp.waitTime / 1000;
         Debug.Log("当前倒计时从" + index + "开始");
@@ -844,7 +844,7 @@ public class UIGame10Root : MonoBehaviour
     private bool CheckStandBtnState()
     {
         bool needSetFalse = true;
-        ClientProto.AccountBaseInfo AccountInfo = RenteZo<LoginManager>.GetInstance().GetAccountProfile();
+        ClientProto.AccountBaseInfo AccountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         ClientProto.SC_CMD_ROOM_ENTER_body enterResp = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         ClientProto.FixRoomInfo roomInfo = enterResp.roomInfo;
 
@@ -905,7 +905,7 @@ public class UIGame10Root : MonoBehaviour
         ChairStatus[] playersStatus = fixRoomPrivate.gameStatus.chairStatusList;
 
         tablePeople.Clear();
-        ClientProto.AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountProfile();
+        ClientProto.AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
             curTableS[i].UpdateInfo(roomId, i);
@@ -1192,8 +1192,8 @@ public class UIGame10Root : MonoBehaviour
             Debug.Log("当前我的座位号为" + myChair + "出现偷看界面");
             TipsTime.SetActive(true);
 
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().InitData(resp.cardList);
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().InitData(resp.cardList);
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ddg(resp.cardList);
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().UpLoadCard(resp.cardList);
             // When the reveal card is turned off with the ShowCard toggle, the values are still
             // loaded but no reveal card opens.
             if (cardDis)
@@ -1229,7 +1229,7 @@ public class UIGame10Root : MonoBehaviour
                     // The winner's chip animation waits one second, so losers' chip movement shows
                     // first.
                     StartCoroutine(ShowWinCOin(result[i]));
-                    if (result[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountProfile().id)
+                    if (result[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);
                         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_WIN));
@@ -1248,7 +1248,7 @@ public class UIGame10Root : MonoBehaviour
                 else
                 {
                     curTableS[result[i].CharId].ShowWinner(false, 0, result[i].winJetton, result[i].totalJetton, result[i].bet);
-                    if (result[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountProfile().id)
+                    if (result[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = result[i].totalJetton;
                         RenteZo<LoginManager>.GetInstance().SetAllCoin(result[i].allPacketJetton);
@@ -1384,15 +1384,15 @@ public class UIGame10Root : MonoBehaviour
     IEnumerator OtherCardUp(int[] num)
     {
         yield return new WaitForSeconds(6);
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().CardStateController(UIGame10DragCard.card2);
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ShowCardOver();
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().CardStateController(UIGame10DragCards.card2);
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().ShowCardOver();
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ddj(UIGame10DragCard.card2);
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ddl();
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().MyOnEndDrag(UIGame10DragCards.card2);
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().UnBindClickEvent();
         yield return new WaitForSeconds(0.5f);
         if (!UIGame10DragCard.card2)
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().resetPoint(num);
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ddn(num);
         if (!UIGame10DragCards.card2)
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().resetPoint(num);
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().OpenCard(num);
         yield return new WaitForSeconds(1.5f);
         HandCard.SetActive(false);
         HandCard_v.SetActive(false);
@@ -1632,7 +1632,7 @@ public class UIGame10Root : MonoBehaviour
             if (mOnclickTimeSecond - mOnclickTimeFirst <= 2 && mOnclickTimeSecond - mOnclickTimeFirst > 0)
             {
                 Debug.Log("我要砸牌+++++++++++++");
-                HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ShowCardOver();
+                HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ddl();
                 BigZaPai();
             }
             else
@@ -1642,7 +1642,7 @@ public class UIGame10Root : MonoBehaviour
         }
         else if (enCurHandleType == EN_CurHandleType.PaiZhuoZi)
         {
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ShowCardOver();
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ddl();
             BigZaPai();
         }
         // Each drag end becomes the reference for the next one, so three quick drags can send
@@ -1762,8 +1762,8 @@ public class UIGame10Root : MonoBehaviour
                     {
                         if (playersStatus[i].charId == myChair && playersStatus[i].isPlaying && playersStatus[i].cardList.Length > 0)
                         {
-                            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().InitData(playersStatus[i].cardList);
-                            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().InitData(playersStatus[i].cardList);
+                            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ddg(playersStatus[i].cardList);
+                            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().UpLoadCard(playersStatus[i].cardList);
                             break;
                         }
                     }
@@ -1809,8 +1809,8 @@ public class UIGame10Root : MonoBehaviour
                     {
                         if (playersStatus[i].charId == myChair && playersStatus[i].isPlaying && playersStatus[i].cardList.Length > 0)
                         {
-                            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().InitData(playersStatus[i].cardList);
-                            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().InitData(playersStatus[i].cardList);
+                            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ddg(playersStatus[i].cardList);
+                            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().UpLoadCard(playersStatus[i].cardList);
 
                             break;
                         }

@@ -512,7 +512,7 @@ public class UIGame11Root : MonoBehaviour
     private void DelMemberPosition(int notifyId, object param)
     {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
-        int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+        int selfChair = RenteZo<LobbyManager>.GetInstance().GetCurrentChair();
         StandUpEvent lEvent = (StandUpEvent) param;
         if (ProcessNeedRevertGame(lEvent.Info.logicSeq)) return;
         Int32 chairIndex = lEvent.ChairIndex;
@@ -553,7 +553,7 @@ public class UIGame11Root : MonoBehaviour
                 Debug.Log("坐不下去的原因" + lEvent.Info.reason);
 
                 ShowTipsTxt(RenteZo<LocManager>.GetInstance()
-                    .GetText((TextKey) int.Parse(lEvent.Info.reason)));
+                    .GetText((LocKey)int.Parse(lEvent.Info.reason)));
             }
         }
     }

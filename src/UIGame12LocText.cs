@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class UIGame12LocText : MonoBehaviour
 {
     public int locID = 0;
-    public LocTextType locType;   // 文本类型
+    public LocKey locType;   // 文本类型
    
     /// <summary>
     /// OnEnable and Start both refresh the text, so on first activation SetText runs twice.
@@ -25,7 +25,7 @@ public class UIGame12LocText : MonoBehaviour
     /// 动态设置
     /// </summary>
     /// <param name="type"></param>
-    public void SetLocTextType(LocTextType type)
+    public void SetLocTextType(LocKey type)
     {
         // The enum's numeric value is stored in locID. Because locID is then positive, it takes
         // priority over the locType field.
@@ -60,7 +60,7 @@ public class UIGame12LocText : MonoBehaviour
         // inspector-selected locType.
         if (locID > 0)
         {
-            str = LocManager.GetInstance().GetText((LocTextType)this.locID);
+            str = LocManager.GetInstance().GetText((LocKey)this.locID);
         }
         else
         {
@@ -90,7 +90,7 @@ public class UIGame12LocText : MonoBehaviour
         string str = string.Empty;
         if (locID > 0)
         {
-            str = LocManager.GetInstance().GetText((LocTextType)this.locID);
+            str = LocManager.GetInstance().GetText((LocKey)this.locID);
         }
         else
         {
@@ -112,7 +112,7 @@ public class UIGame12LocText : MonoBehaviour
     /// 快捷变更本地化类型
     /// </summary>
     /// <param name="type"></param>
-    public void SetLocTypeID(LocTextType type)
+    public void SetLocTypeID(LocKey type)
     {
         this.locID = (int)type;
         SetText();

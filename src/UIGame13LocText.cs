@@ -10,14 +10,14 @@ using System;
 public class UIGame13LocText : MonoBehaviour {
 
     public int locID;
-    public r locType;
+    public LocKey locType;
     public void UpdateData()
     {
         string content = string.Empty;
         if (locID > 0) {
-            content = RenteZo<LocManager>.GetInstance().GetString((r)locID);
+            content = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
         } else {
-            content = RenteZo<LocManager>.GetInstance().GetString(locType);
+            content = RenteZo<LocManager>.GetInstance().GetText(locType);
         }
         if (content != null && content.Length > 0) {
             // "<cm>" stands in for a comma and "<br>" for a newline in stored strings.
@@ -44,7 +44,7 @@ public class UIGame13LocText : MonoBehaviour {
         UpdateData();
     }
     
-    public void UpdateData(r value)
+    public void UpdateData(LocKey value)
     {
         locID = (int)value;
         UpdateData();

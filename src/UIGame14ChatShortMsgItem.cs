@@ -24,7 +24,7 @@ public class UIGame14ChatShortMsgItem : MonoBehaviour {
 	public void SetItemData(ChatCommonItem item)
 	{
 		mChatCommonItem = item;
-		string text = LocManager.GetInstance().GetString((LocKey)mChatCommonItem.mLocID);
+		string text = LocManager.GetInstance().GetText((LocKey)mChatCommonItem.mLocID);
 		mItemText.text = text;
 	}
 

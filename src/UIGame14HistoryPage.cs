@@ -124,14 +124,14 @@ public class UIGame14HistoryPage : MonoBehaviour {
 		// mCurPosition.
 		for (int i = 0; i < member.Length; i++) {
 			if (gh.chair == member[i].iChairId) {
-				cardManager.SetMyData(gh.chair,gh.handLeftCard,member[i].winJetton,member[i].totalJetton,member[i].name,member[i].icon);
+				cardManager.PlayerUpdateInfo(gh.chair,gh.handLeftCard,member[i].winJetton,member[i].totalJetton,member[i].name,member[i].icon);
 			}else
 			{
 				for (int j = 0; j < 4; j++) {
 					if (mGame14PlayerArray[j].mCurPosition == member [i].iChairId) {
 						Debug.Log ("进入其他人的数据显示");
-						mGame14PlayerArray [j].UpdateUIHandCardCount(member[i].cardCount);
-						mGame14PlayerArray [j].setJetToDesktopCount (member[i].winJetton,member[i].totalJetton,member[i].name,member[i].icon);
+						mGame14PlayerArray [j].UpdatePlayerCard(member[i].cardCount);
+						mGame14PlayerArray [j].UpdatePlayerInfoGame(member[i].winJetton,member[i].totalJetton,member[i].name,member[i].icon);
 					}
 				}
 			}
@@ -263,14 +263,14 @@ public class UIGame14HistoryPage : MonoBehaviour {
 
 		for (int i = 0; i < member.Length; i++) {
 			if (gh.chair == member[i].iChairId) {
-				cardManagerS.SetMyData(gh.chair,gh.handLeftCard,member[i].winJetton,member[i].totalJetton,member[i].name,member[i].icon);
+				cardManagerS.PlayerUpdateInfo(gh.chair,gh.handLeftCard,member[i].winJetton,member[i].totalJetton,member[i].name,member[i].icon);
 			}else
 			{
 				for (int j = 0; j < 4; j++) {
 					if (mGame14PlayerArrayS[j].mCurPosition == member [i].iChairId) {
 						Debug.Log ("进入其他人的数据显示");
-						mGame14PlayerArrayS [j].UpdateUIHandCardCount(member[i].cardCount);
-						mGame14PlayerArrayS [j].setJetToDesktopCount (member[i].winJetton,member[i].totalJetton,member[i].name,member[i].icon);
+						mGame14PlayerArrayS [j].UpdatePlayerCard(member[i].cardCount);
+						mGame14PlayerArrayS [j].UpdatePlayerInfoGame(member[i].winJetton,member[i].totalJetton,member[i].name,member[i].icon);
 					}
 				}
 			}

@@ -123,7 +123,7 @@ public class UIGame14Result : MonoBehaviour
 			if (tempPlayer.playerid == bodyGet.memberlist[i].id)
 			{
 				people[id].transform.Find("ImageHead").GetComponent<Image>().sprite =
-					mn.M_puk2header(int.Parse(bodyGet.memberlist[i].icon));
+					mn.baz(int.Parse(bodyGet.memberlist[i].icon));
 				people[id].transform.Find("TextName").GetComponent<Text>().text = tempPlayer.nickName;
 			}
 
@@ -199,6 +199,6 @@ public class UIGame14Result : MonoBehaviour
 
 	private void sureOutClink()
 	{
-		mn.gone_(mn.uy);
+		mn.bas(mn.uy);
 	}
 }

@@ -60,7 +60,7 @@ public class UIGame25RecordPage : MonoBehaviour {
            if (m_CloseButton != null) { m_CloseButton.onClick.AddListener(new UnityEngine.Events.UnityAction(OnCloseButton)); }
 		   if (m_CloseButtonV != null) { m_CloseButtonV.onClick.AddListener(new UnityEngine.Events.UnityAction(OnCloseButton)); }
 
-		   if (m_WhirlScp != null) { m_WhirlScp.AddDragListener(this.OnDragWhirlScp); }
+		   if (m_WhirlScp != null) { m_WhirlScp.onWhirlChange += this.OnDragWhirlScp; }
 
            RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)EventType.SC_CHANGE_UI_RECORD_25, this.OnReceiveRequest);
 
@@ -89,7 +89,7 @@ public class UIGame25RecordPage : MonoBehaviour {
             string a =  UnityEngine.JsonUtility.ToJson(gs);
             SocketRequestMng.Send(a, false);
     }
-   private void OnDragWhirlScp(UIWhirlScp.Item a)
+   private void OnDragWhirlScp(UIWhirlScp.EN_WhirlForward a)
    {
        // The scroll content size is updated two frames after a drag, once the layout has settled.
        _updateContentSizeDetalFrame = Time.frameCount + 2;
@@ -100,7 +100,7 @@ public class UIGame25RecordPage : MonoBehaviour {
         ScreenRotationMng.ActiveControl(ScreenRotationMng.DefaultOrientation);
     }
 
-   private void OnDrag(UIWhirlScp.Item a)
+   private void OnDrag(UIWhirlScp.EN_WhirlForward a)
    {
        _updateContentSizeDetalFrame = Time.frameCount + 2;
    }
@@ -110,7 +110,7 @@ public class UIGame25RecordPage : MonoBehaviour {
        if (m_CloseButton != null) { m_CloseButton.onClick.AddListener(new UnityEngine.Events.UnityAction(OnCloseButton)); }
        if (m_CloseButtonV != null) { m_CloseButtonV.onClick.AddListener(new UnityEngine.Events.UnityAction(OnCloseButton)); }
 
-       if (m_WhirlScp != null) { m_WhirlScp.AddDragListener(this.OnDragWhirlScp); }
+       if (m_WhirlScp != null) { m_WhirlScp.onWhirlChange += this.OnDragWhirlScp; }
 
        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)EventType.SC_CHANGE_UI_RECORD_25, this.OnReceiveRequest);
 

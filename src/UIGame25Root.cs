@@ -346,7 +346,7 @@ public class UIGame25Root : MonoBehaviour
         }
         else if (addComma)
         {
-            moneyStr = NumFormat.CoinToString(num);
+            moneyStr = mp.bds(num);
         }
         else
         {
@@ -514,7 +514,7 @@ public class UIGame25Root : MonoBehaviour
         UIMessageBoxPage msgbox = quitGameMsgBoxGo.GetComponent<UIMessageBoxPage>();
         if (msgbox != null)
         {
-            msgbox.InitMB(
+            msgbox.ShowMessage(
                 MessageBoxType.enMessageBoxType_OK_CACNEL,
                 LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                 LocManager.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
@@ -553,8 +553,8 @@ public class UIGame25Root : MonoBehaviour
     /// <param name="go"></param>
     void coinBtnSetClick(GameObject go)
     {
-        totalBet.text = NumFormat.CoinDivideHundred(int.Parse(go.name) / 10);
-        totalBetS.text = NumFormat.CoinDivideHundred(int.Parse(go.name) / 10);
+        totalBet.text = mp.bds(int.Parse(go.name) / 10);
+        totalBetS.text = mp.bds(int.Parse(go.name) / 10);
         totelBetN = int.Parse(go.name);
         Arrow ();
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BET));
@@ -669,8 +669,8 @@ public class UIGame25Root : MonoBehaviour
             }
 			else
 			{
-				coinBtnList[i].transform.Find("Text").GetComponent<Text>().text = NumFormat.CoinDivideHundred(value[i]/10);
-                coinBtnListS[i].transform.Find("Text").GetComponent<Text>().text = NumFormat.CoinDivideHundred(value[i] / 10);
+				coinBtnList[i].transform.Find("Text").GetComponent<Text>().text = mp.bds(value[i]/10);
+                coinBtnListS[i].transform.Find("Text").GetComponent<Text>().text = mp.bds(value[i] / 10);
                 // The button name stores the raw bet value. Add, Minus and coinBtnSetClick read it
                 // back with int.Parse.
                 coinBtnList[i].name = value[i].ToString();
@@ -729,11 +729,11 @@ public class UIGame25Root : MonoBehaviour
 
         perideS.text = "P :" + tableInfo.gameUniqueId.ToString();
         roomIdS.text = "ROOM :" + roomInfo.roomid;
-		totalBetS.text = NumFormat.CoinDivideHundred(tableInfo.betCnt / 10);
-		totalBet.text = NumFormat.CoinDivideHundred( tableInfo.betCnt / 10);
-        totalWin.text = NumFormat.CoinToString(totelWinN);
+		totalBetS.text = mp.bds(tableInfo.betCnt / 10);
+		totalBet.text = mp.bds( tableInfo.betCnt / 10);
+        totalWin.text = mp.bds(totelWinN);
 
-        totalWinS.text = NumFormat.CoinToString(totelWinN);
+        totalWinS.text = mp.bds(totelWinN);
         totelBetN =  tableInfo.betCnt;
 
         setCoinBtnList(tableInfo.betArry);
@@ -767,8 +767,8 @@ public class UIGame25Root : MonoBehaviour
                 mCurrCoin = roomInfo.memberlist[0].jetton;
 				if(roomInfo.memberlist.Length > 0)//保底操作
 				{
-					myMoney.text = NumFormat.CoinToString(roomInfo.memberlist[0].jetton);
-					myMoneyS.text = NumFormat.CoinToString(roomInfo.memberlist[0].jetton);
+					myMoney.text = mp.bds(roomInfo.memberlist[0].jetton);
+					myMoneyS.text = mp.bds(roomInfo.memberlist[0].jetton);
 				}
 			}
 		}
@@ -981,9 +981,9 @@ public class UIGame25Root : MonoBehaviour
         // display.
         mCurrCoin -= tempPlayerInfo.iBet / 10;
         peride.text = "P :" + tempPlayerInfo.periode;
-        myMoney.text = NumFormat.CoinToString(mCurrCoin);
+        myMoney.text = mp.bds(mCurrCoin);
         perideS.text = "P :" + tempPlayerInfo.periode;
-        myMoneyS.text = NumFormat.CoinToString(mCurrCoin);
+        myMoneyS.text = mp.bds(mCurrCoin);
         multipleNum = (int)tempPlayerInfo.multipleType;
         SetWinRecord(tempPlayerInfo.iLineBolck, tempPlayerInfo.multipleType);
         //开始转动
@@ -1052,8 +1052,8 @@ public class UIGame25Root : MonoBehaviour
 				break;
 			}
 		}
-		totalBet.text = NumFormat.CoinToString(totelBetN/10);
-        totalBetS.text = NumFormat.CoinToString(totelBetN / 10);
+		totalBet.text = mp.bds(totelBetN/10);
+        totalBetS.text = mp.bds(totelBetN / 10);
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
     }
     /// <summary>
@@ -1077,8 +1077,8 @@ public class UIGame25Root : MonoBehaviour
 				break;
 			}
 		}
-		totalBet.text = NumFormat.CoinToString(totelBetN/10);
-        totalBetS.text = NumFormat.CoinToString(totelBetN / 10);
+		totalBet.text = mp.bds(totelBetN/10);
+        totalBetS.text = mp.bds(totelBetN / 10);
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
     }
     //处理游戏结束
@@ -1372,8 +1372,8 @@ public class UIGame25Root : MonoBehaviour
             default:
                 break;
 		}
-		winText.Find("TextCoin").GetComponent<Text>().text = NumFormat.CoinToString(totelWinN);
-        winTextS.Find("TextCoin").GetComponent<Text>().text = NumFormat.CoinToString(totelWinN);
+		winText.Find("TextCoin").GetComponent<Text>().text = mp.bds(totelWinN);
+        winTextS.Find("TextCoin").GetComponent<Text>().text = mp.bds(totelWinN);
         // Setting this flag makes Update start _CycleShowWinLines to replay the lines after the
         // banner.
         cycleAni = true;

@@ -118,7 +118,7 @@ public partial class UIGame30Root : MonoBehaviour {
         GameObject pageObj = mn.bax(mn.zt(), false);
         UIMessageBoxPage messageBox = pageObj.GetComponent<UIMessageBoxPage>();
         if (messageBox != null) {
-            messageBox.Show(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnReturnGame);
+            messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnReturnGame);
         }
 
     }

@@ -203,8 +203,8 @@ private void RefreshCardList(int removeIndex)
         {
             Debug.LogError("ProcessNeedRevertGame:" + processSeqNumber + ":" + mLogicSeq);
             mLogicSeq = -1;
-            mz.PingCalc(Time.realtimeSinceStartup + 2f);
-            mz.ReqRoomEnter();
+            NetWorkManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
+            NetWorkManager.Reconnect();
             return true;
         }
         // Adopting the server's number lets later replies be checked against the newest accepted

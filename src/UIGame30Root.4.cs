@@ -50,7 +50,7 @@ public partial class UIGame30Root : MonoBehaviour
         if (com.memberlist.Length > 0)
         {
             textNameS.text = com.memberlist[0].name;
-            textMoneyS.text = Utils.ChangNumToString(com.memberlist[0].jetton);
+            textMoneyS.text = mp.bds(com.memberlist[0].jetton);
             // HeadImg must hold a numeric string or int.Parse throws.
             headImgS.sprite = ResourceMgr.GetJokerPortaint(int.Parse(myPlayer.HeadImg));
         }
@@ -113,9 +113,9 @@ public partial class UIGame30Root : MonoBehaviour
             isAnimScend = false;
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
-            textMoney.text = Utils.ChangNumToString(myMoney);
+            textMoney.text = mp.bds(myMoney);
             cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-            textMoneyS.text = Utils.ChangNumToString(myMoney);
+            textMoneyS.text = mp.bds(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
         }
 
@@ -476,9 +476,9 @@ public partial class UIGame30Root : MonoBehaviour
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
 
-            textMoney.text = Utils.ChangNumToString(myMoney);
+            textMoney.text = mp.bds(myMoney);
             cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-            textMoneyS.text = Utils.ChangNumToString(myMoney);
+            textMoneyS.text = mp.bds(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
             animMask.SetActive(false);
             animMaskS.SetActive(false);
@@ -525,8 +525,8 @@ public partial class UIGame30Root : MonoBehaviour
 
         myMoney = leftMoney;
         Debug.Log("gamble结束 我的钱为" + leftMoney);
-        textMoney.text = Utils.ChangNumToString(myMoney);
-        textMoneyS.text = Utils.ChangNumToString(myMoney);
+        textMoney.text = mp.bds(myMoney);
+        textMoneyS.text = mp.bds(myMoney);
     }
 
     private void OnClickMaxOdds()
@@ -648,9 +648,9 @@ public partial class UIGame30Root : MonoBehaviour
             isAnimScend = false;
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
-            textMoney.text = Utils.ChangNumToString(myMoney);
+            textMoney.text = mp.bds(myMoney);
             cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-            textMoneyS.text = Utils.ChangNumToString(myMoney);
+            textMoneyS.text = mp.bds(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
         }
 

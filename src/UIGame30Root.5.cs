@@ -275,7 +275,7 @@ public partial class UIGame30Root : MonoBehaviour
             UITipsPage dels = ps.GetComponent<UITipsPage>();
             if (dels != null)
             {
-                dels.ceo(message, 1f);
+                dels.SetContent(message, 1f);
             }
         }
     }//客户端显示提示数据
@@ -593,12 +593,12 @@ private void RefreshJackpotStart()
         openOdd = true;
         ckp();
     }
-    private void OnBackLobbyResult(ng a)
+    private void OnBackLobbyResult(MessageBoxResult a)
     {
         mn.bas(mn.zt());
         // The room-leave message is sent only when the lobby return succeeded. The waiting page is
         // closed either way.
-        if(a == ng.SUCCESS)
+        if(a == MessageBoxResult.SUCCESS)
         {
             mn.bax(mn.sm, false);
 
@@ -607,7 +607,7 @@ private void RefreshJackpotStart()
             var msg = new CS_CMD_ROOM_BACKLOBBY();
             msg.cmd = 32;
             string sendString1 = JsonUtility.ToJson(msg);
-            mz.byu(sendString1, false);
+            NetWorkManager.Send(sendString1, false);
         }
     }
 

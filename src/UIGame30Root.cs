@@ -380,7 +380,7 @@ public partial class UIGame30Root : MonoBehaviour
         UIMessageBoxPage mCutToastP = mGlob.GetComponent<UIMessageBoxPage>();
         if (mCutToastP != null)
         {
-            mCutToastP.ccp(nf.enMessageBoxType_OK_CACNEL,
+            mCutToastP.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
                 fagasd
@@ -554,12 +554,12 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// 执行返回大厅
     /// </summary>
-    void OPenBiWhe(ng result)
+    void OPenBiWhe(MessageBoxResult result)
     {
         // The page is closed whatever the choice was. Only the confirm result also leaves the room
         // and returns to the lobby.
         mn.bas(mn.zt());
-        if (result == ng.kt)
+        if (result == MessageBoxResult.kt)
         {
             mn.bax(mn.sm, false);
             RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_5Joker);
@@ -569,7 +569,7 @@ public partial class UIGame30Root : MonoBehaviour
             a.cmd = 32;
 
             string jsonWant = JsonUtility.ToJson(a);
-            mz.byu(jsonWant, false);
+            NetWorkManager.Send(jsonWant, false);
         }
     }
     #endregion
@@ -678,27 +678,27 @@ public partial class UIGame30Root : MonoBehaviour
 
     #region
 
-    private void OnWhirlChanged(UIWhirlScp.a mode)
+    private void OnWhirlChanged(UIWhirlScp.EN_WhirlForward mode)
     {
         // Both whirl callbacks route the same way, so a change and a switch lay out the screen
         // identically.
-        if (mode == UIWhirlScp.a.Horizontal)
+        if (mode == UIWhirlScp.EN_WhirlForward.Horizontal)
         {
             cjw();
         }
-        else if (mode == UIWhirlScp.a.Vertical)
+        else if (mode == UIWhirlScp.EN_WhirlForward.Vertical)
         {
             cma();
         }
     }
 
-    private void OnWhirlSwitch(UIWhirlScp.a mode)
+    private void OnWhirlSwitch(UIWhirlScp.EN_WhirlForward mode)
     {
-        if (mode == UIWhirlScp.a.Horizontal)
+        if (mode == UIWhirlScp.EN_WhirlForward.Horizontal)
         {
             cjw();
         }
-        else if (mode == UIWhirlScp.a.Vertical)
+        else if (mode == UIWhirlScp.EN_WhirlForward.Vertical)
         {
             cma();
         }

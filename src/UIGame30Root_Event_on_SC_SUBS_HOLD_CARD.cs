@@ -282,7 +282,7 @@ public partial class UIGame30Root : MonoBehaviour
                 if (tipsPage != null)
                 {
                     string tips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_BACKTITLE);
-                    tipsPage.ShowTips(tips, 1f);
+                    tipsPage.SetContent(tips, 1f);
                 }
             }
             return;

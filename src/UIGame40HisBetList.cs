@@ -21,7 +21,7 @@ public class UIGame40HisBetList : MonoBehaviour
 
     private List<GameObject> gameObjList = new List<GameObject>();
 
-    private fj his = new fj();
+    private LotteryHistoryEvent his = new LotteryHistoryEvent();
     private List<UIData> itemBetList = new List<UIData>();
 
     private GameObject perableobj;
@@ -77,7 +77,7 @@ public class UIGame40HisBetList : MonoBehaviour
 
     private void OnDestroy()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().td(11, OnHistoryReceived);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnHistoryReceived);
     }
 
     /// <summary>
@@ -249,8 +249,8 @@ public class UIGame40HisBetList : MonoBehaviour
 
         // The handler is removed before it is added, so repeated queries leave a single
         // subscription.
-        RenteZo<GlobalEventNotify>.GetInstance().td(11, OnHistoryReceived);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(11, OnHistoryReceived);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnHistoryReceived);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, OnHistoryReceived);
 
         if (itemBetList.Count > 0)
         {
@@ -295,7 +295,7 @@ public class UIGame40HisBetList : MonoBehaviour
 
         historyLotteryData.isBetList = true;
         string json = UnityEngine.JsonUtility.ToJson(historyLotteryData);
-        mz.byu(json);
+        NetWorkManager.Send(json);
     }
 
     /// <summary>
@@ -306,8 +306,8 @@ public class UIGame40HisBetList : MonoBehaviour
         Debug.Log("查询BETLIST 信息");
         itemPool.Init();
 
-        RenteZo<GlobalEventNotify>.GetInstance().td(11, OnHistoryReceived);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(11, OnHistoryReceived);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnHistoryReceived);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, OnHistoryReceived);
 
         if (itemBetList.Count > 0)
         {
@@ -348,7 +348,7 @@ public class UIGame40HisBetList : MonoBehaviour
 
         historyLotteryData.isBetList = true;
         string json = UnityEngine.JsonUtility.ToJson(historyLotteryData);
-        mz.byu(json);
+        NetWorkManager.Send(json);
     }
 
     /// <summary>
@@ -359,17 +359,17 @@ public class UIGame40HisBetList : MonoBehaviour
     private void OnHistoryReceived(int eventId, object data)
     {
         Debug.Log("显示当前的betlist");
-        his = (fj) data;
+        his = (LotteryHistoryEvent) data;
 
         mn.bas(mn.sn);
         // Layout for a draw with 2 bets: title at -62, bets at -178 and -278, totals at -378, and
         // posY ends at -478. The title step is 116 and all other steps are 100.
         int posY = -62;
-        for (int i = his.nb.Count - 1; i >= 0; i--)
+        for (int i = his.historyList.Count - 1; i >= 0; i--)
         {
             itemY.Add(posY);
             posY -= 116;
-            for (int j = 0; j < his.nb[i].betDetail.Length; j++)
+            for (int j = 0; j < his.historyList[i].betDetail.Length; j++)
             {
                 itemY.Add(posY);
                 posY -= 100;
@@ -387,20 +387,20 @@ public class UIGame40HisBetList : MonoBehaviour
         // Cell y starts at 0 and uses the same steps as itemY, so each cell's y is 62 above its
         // drawn position.
         float cellY = 0;
-        for (int i = his.nb.Count - 1; i >= 0; i--)
+        for (int i = his.historyList.Count - 1; i >= 0; i--)
         {
-            betListOneCell = new UIData(cellY, BuildTitle(his.nb[i]), LotteryItemPool.PoolType.Title);
+            betListOneCell = new UIData(cellY, BuildTitle(his.historyList[i]), LotteryItemPool.PoolType.Title);
             cellY -= 116;
             itemBetList.Add(betListOneCell);
             long betTotal = 0;
             float discount = 0;
             long actualTotal = 0;
-            for (int j = 0; j < his.nb[i].betDetail.Length; j++)
+            for (int j = 0; j < his.historyList[i].betDetail.Length; j++)
             {
-                betListOneCell = new UIData(cellY, his.nb[i].betDetail[j], his.nb[i].roomType,
-                    (LotteryItemPool.PoolType) (his.nb[i].roomType <= 2 ? 1 : his.nb[i].roomType - 1));
-                betTotal += his.nb[i].betDetail[j].betJetton;
-                actualTotal += his.nb[i].betDetail[j].actualBetJetton;
+                betListOneCell = new UIData(cellY, his.historyList[i].betDetail[j], his.historyList[i].roomType,
+                    (LotteryItemPool.PoolType) (his.historyList[i].roomType <= 2 ? 1 : his.historyList[i].roomType - 1));
+                betTotal += his.historyList[i].betDetail[j].betJetton;
+                actualTotal += his.historyList[i].betDetail[j].actualBetJetton;
                 itemBetList.Add(betListOneCell);
                 cellY -= 100;
             }
@@ -726,8 +726,7 @@ public class UIGame40HisBetList : MonoBehaviour
 
     void OnCloseClicked()
     {
-        RenteZo<SoundManager>.GetInstance()
-            .cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         mn.bas(mn.wa);
     }
 

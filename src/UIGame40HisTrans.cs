@@ -28,7 +28,7 @@ public class UIGame40HisTrans : MonoBehaviour
     {
         // The event handler is registered by ReqLotteryHis, not OnEnable, so it is only dropped
         // when the object is destroyed.
-        RenteZo<GlobalEventNotify>.GetInstance().Remove(11, OnQueryLotteryRes);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnQueryLotteryRes);
     }
 
 
@@ -89,8 +89,8 @@ public class UIGame40HisTrans : MonoBehaviour
 
         // Removing before adding means repeated requests leave exactly one handler registered for
         // event 11.
-        RenteZo<GlobalEventNotify>.GetInstance().Remove(11, OnQueryLotteryRes);
-        RenteZo<GlobalEventNotify>.GetInstance().Add(11, OnQueryLotteryRes);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnQueryLotteryRes);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, OnQueryLotteryRes);
     }
 
 

@@ -103,7 +103,7 @@ public class UIGame40Keys : MonoBehaviour
         }
         // The key's GameObject name is parsed as its number, so number keys must be named with
         // plain integers.
-        UIGame40Root.GetInstance().OnBetBtnClick(int.Parse(uObj.pointerPress.name));
+        UIGame40Root.GetInstance().hjq(int.Parse(uObj.pointerPress.name));
         if (curImage != null)
         {
             curImage.SetActive(false);
@@ -175,29 +175,29 @@ public class UIGame40Keys : MonoBehaviour
 
     private void OnConfirmBtn()
     {
-        UIGame40Root.GetInstance().OnConfirmBtnClick();
+        UIGame40Root.GetInstance().hjv();
     }
 
     private void OnAddBtn()
     {
-        UIGame40Root.GetInstance().OnAddBetClick();
+        UIGame40Root.GetInstance().hkb();
     }
 
     private void OnLuckyBtn()
     {
-        UIGame40Root.GetInstance().OnLuckyBtnClick();
+        UIGame40Root.GetInstance().hjt();
 
     }
 
     private void OnLastAmount()
     {
-        UIGame40Root.GetInstance().OnLastAmountClick();
+        UIGame40Root.GetInstance().hju();
     }
 
     private void OnDeleteBtn()
     {
         // -1 is passed as the key value for delete.
-        UIGame40Root.GetInstance().OnBetBtnClick(-1);
+        UIGame40Root.GetInstance().hjq(-1);
     }
 
     public void RefreshPayStateTwo(bool data)

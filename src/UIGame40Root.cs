@@ -208,11 +208,11 @@ public class UIGame40Root : MonoBehaviour
         imageMaskS.GetComponent<Button>().onClick.AddListener(hkb);
 
         RenteZo<GlobalEventNotify>.GetInstance()
-            .tc(6, OnRoomReload);
+            .Subscribe(6, OnRoomReload);
         RenteZo<GlobalEventNotify>.GetInstance()
-            .tc(9, OnGameMessage);
+            .Subscribe(9, OnGameMessage);
         RenteZo<GlobalEventNotify>.GetInstance()
-            .tc(14, OnReconnect);
+            .Subscribe(14, OnReconnect);
         btnReturnScend.gameObject.SetActive(false);
         btnReturnScendS.gameObject.SetActive(false);
         InitGameData();
@@ -233,11 +233,11 @@ public class UIGame40Root : MonoBehaviour
         imageMaskS.GetComponent<Button>().onClick.AddListener(hkb);
 
         RenteZo<GlobalEventNotify>.GetInstance()
-            .tc(6, OnRoomReload);
+            .Subscribe(6, OnRoomReload);
         RenteZo<GlobalEventNotify>.GetInstance()
-            .tc(9, OnGameMessage);
+            .Subscribe(9, OnGameMessage);
         RenteZo<GlobalEventNotify>.GetInstance()
-            .tc(14, OnReconnect);
+            .Subscribe(14, OnReconnect);
         btnReturnScend.gameObject.SetActive(false);
         btnReturnScendS.gameObject.SetActive(false);
         InitGameData();
@@ -246,15 +246,15 @@ public class UIGame40Root : MonoBehaviour
     public void bers()
     {
         PlayClickSound();
-        keysObj.GetComponent<UIGame40Keys>().goc();
-        keysObjS.GetComponent<UIGame40Keys>().goc();
+        keysObj.GetComponent<UIGame40Keys>().RefreshLuckly();
+        keysObjS.GetComponent<UIGame40Keys>().RefreshLuckly();
     }
 
     public void hjx()
     {
         PlayClickSound();
-        keysObj.GetComponent<UIGame40Keys>().goc();
-        keysObjS.GetComponent<UIGame40Keys>().goc();
+        keysObj.GetComponent<UIGame40Keys>().RefreshLuckly();
+        keysObjS.GetComponent<UIGame40Keys>().RefreshLuckly();
     }
 
     public void bern(bool isOn)
@@ -455,15 +455,15 @@ public class UIGame40Root : MonoBehaviour
             if (currentItem == 0)
             {
                 imgMask.gameObject.SetActive(true);
-                keysObj.GetComponent<UIGame40Keys>().gof(true);
+                keysObj.GetComponent<UIGame40Keys>().RefreshPayStateTwo(true);
                 imgMaskS.gameObject.SetActive(true);
-                keysObjS.GetComponent<UIGame40Keys>().gof(true);
+                keysObjS.GetComponent<UIGame40Keys>().RefreshPayStateTwo(true);
             }
             else
 
             {
-                keysObj.GetComponent<UIGame40Keys>().gof(false);
-                keysObjS.GetComponent<UIGame40Keys>().gof(false);
+                keysObj.GetComponent<UIGame40Keys>().RefreshPayStateTwo(false);
+                keysObjS.GetComponent<UIGame40Keys>().RefreshPayStateTwo(false);
             }
         }
     }
@@ -510,15 +510,15 @@ public class UIGame40Root : MonoBehaviour
             if (currentItem == 0)
             {
                 imgMask.gameObject.SetActive(true);
-                keysObj.GetComponent<UIGame40Keys>().gof(true);
+                keysObj.GetComponent<UIGame40Keys>().RefreshPayStateTwo(true);
                 imgMaskS.gameObject.SetActive(true);
-                keysObjS.GetComponent<UIGame40Keys>().gof(true);
+                keysObjS.GetComponent<UIGame40Keys>().RefreshPayStateTwo(true);
             }
             else
 
             {
-                keysObj.GetComponent<UIGame40Keys>().gof(false);
-                keysObjS.GetComponent<UIGame40Keys>().gof(false);
+                keysObj.GetComponent<UIGame40Keys>().RefreshPayStateTwo(false);
+                keysObjS.GetComponent<UIGame40Keys>().RefreshPayStateTwo(false);
             }
         }
     }
@@ -556,12 +556,12 @@ public class UIGame40Root : MonoBehaviour
 
     public void hjy(bool isShow)
     {
-        keysObjS.GetComponent<UIGame40Keys>().goe(isShow);
+        keysObjS.GetComponent<UIGame40Keys>().RefreshADD(isShow);
     }
 
     public void bert(bool isShow)
     {
-        keysObjS.GetComponent<UIGame40Keys>().goe(isShow);
+        keysObjS.GetComponent<UIGame40Keys>().RefreshADD(isShow);
     }
 
     //刷新余额
@@ -583,11 +583,11 @@ public class UIGame40Root : MonoBehaviour
                 .GetInstanceWithoutCreate() != null)
         {
             RenteZo<GlobalEventNotify>.GetInstance()
-                .td(6, OnRoomReload);
+                .Unsubscribe(6, OnRoomReload);
             RenteZo<GlobalEventNotify>.GetInstance()
-                .td(9, OnGameMessage);
+                .Unsubscribe(9, OnGameMessage);
             RenteZo<GlobalEventNotify>.GetInstance()
-                .td(14, OnReconnect);
+                .Unsubscribe(14, OnReconnect);
         }
 
         imageMask.GetComponent<Button>().onClick
@@ -700,9 +700,8 @@ public class UIGame40Root : MonoBehaviour
                         tips.GetComponent<UITipsPage>();
                     if (tipsPage != null)
                     {
-                        tipsPage.ceo(
-                            RenteZo<LocManager>.GetInstance().btu(
-                                global::a.KEY_GAME4_REVERT_OVER),
+                        tipsPage.SetContent(
+                            RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER),
                             1f);
                     }
                 }
@@ -768,14 +767,14 @@ public class UIGame40Root : MonoBehaviour
             myCoinS.text = mp.bds(Body.memberlist[0].jetton);
             myName.text = RenteZo<LoginManager>
                 .GetInstance()
-                .bxj().name;
+                .GetAccountBaseInfo().name;
             myNameS.text = RenteZo<LoginManager>
                 .GetInstance()
-                .bxj().name;
+                .GetAccountBaseInfo().name;
             int iIcon = 0;
             string sIcon = RenteZo<LoginManager>
                 .GetInstance()
-                .bxj().icon;
+                .GetAccountBaseInfo().icon;
             //ICON
             if (sIcon == null || (sIcon != null && sIcon.Length == 0))
             {
@@ -966,14 +965,14 @@ public class UIGame40Root : MonoBehaviour
                 if (backLobby.jetton > -999999999L)
                 {
                     RenteZo<LoginManager>
-                        .GetInstance().bxk(backLobby.jetton);
+                        .GetInstance().SetAllCoin(backLobby.jetton);
                 }
 
                 if (StateMachine.GetCurrentStateName() == "CStateGame")
                 {
                     StateMachine.ChangeState("CStateHome", false);
                     RenteZo<LobbyManager>
-                        .GetInstance().bkb(string.Empty);
+                        .GetInstance().SetBackReason(string.Empty);
                     if (!string.IsNullOrEmpty(backLobby.reason) &&
                         backLobby.reason != "0")
                     {
@@ -983,28 +982,27 @@ public class UIGame40Root : MonoBehaviour
                             out cODE))
                         {
                             RenteZo<LobbyManager>
-                                .GetInstance().bkb(
+                                .GetInstance().SetBackReason(
                                 RenteZo<LocManager>
-                                    .GetInstance().btu(
-                                        (global::a)cODE));
+                                    .GetInstance().GetText((LocKey)cODE));
                         }
                         else
                         {
                             RenteZo<LobbyManager>
-                                .GetInstance().bkb(backLobby.reason);
+                                .GetInstance().SetBackReason(backLobby.reason);
                         }
                     }
 
                     Debug.LogError("backReason444:" +
                                    RenteZo<
                                            LobbyManager>.GetInstance()
-                                       .bka() +
+                                       .GetBackReason() +
                                    ":");
                 }
 
-                RenteZo<SoundManager>.GetInstance().cbb(
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
                     RenteZo<LocManager>.GetInstance()
-                        .buo(bh.SevenPoker_GAME_OUT));
+                        .GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_OUT));
             }
         }
     }
@@ -1038,7 +1036,7 @@ public class UIGame40Root : MonoBehaviour
                 tips.GetComponent<UITipsPage>();
             if (tipsPage != null)
             {
-                tipsPage.ceo(message,
+                tipsPage.SetContent(message,
                     1f);
             }
         }
@@ -1141,7 +1139,7 @@ public class UIGame40Root : MonoBehaviour
                 tips.GetComponent<UITipsPage>();
             if (tipsPage != null)
             {
-                tipsPage.ceo(message,
+                tipsPage.SetContent(message,
                     1f);
             }
         }
@@ -1384,7 +1382,7 @@ public class UIGame40Root : MonoBehaviour
         // Bet results are sent for every player, so results for other players are ignored.
         if (betResult.playerid !=
             RenteZo<LoginManager>.GetInstance()
-                .bxj().id)
+                .GetAccountBaseInfo().id)
         {
             Debug.Log("当前押注结果不是我押注的");
             return;
@@ -1479,8 +1477,8 @@ public class UIGame40Root : MonoBehaviour
             Debug.LogError("ProcessNeedRevertGame:" +
                            logicSeq + ":" + mLogicSeq);
             mLogicSeq = -1;
-            mz.byr(Time.realtimeSinceStartup + 2);
-            mz.bzi();
+            NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2);
+            NetWorkManager.SendRevertGame();
             return true;
         }
 
@@ -2056,7 +2054,7 @@ public class UIGame40Root : MonoBehaviour
 
     public void beru(bool isShow)
     {
-        keysObjS.GetComponent<UIGame40Keys>().god(isShow);
+        keysObjS.GetComponent<UIGame40Keys>().RefreshAmount(isShow);
     }
 
     //打开直播
@@ -2067,7 +2065,7 @@ public class UIGame40Root : MonoBehaviour
 
     public void hjz(bool isShow)
     {
-        keysObjS.GetComponent<UIGame40Keys>().god(isShow);
+        keysObjS.GetComponent<UIGame40Keys>().RefreshAmount(isShow);
     }
 
     public void hju()
@@ -2079,22 +2077,22 @@ public class UIGame40Root : MonoBehaviour
 
     private void OnGameMessage(int eventId, object data)
     {
-        fi tmpRsponse = (fi) data;
+        LotteryEvent tmpRsponse = (LotteryEvent) data;
 
         // The sequence is checked before dispatch so that an out-of-order bet result or balance
         // refresh never reaches the UI. Command 12 (back to lobby) is never sequence-checked and
         // is always handled.
         bool isSkip = false;
-        Debug.Log("显示当前的CMD" + tmpRsponse.nc);
-        switch (tmpRsponse.nc)
+        Debug.Log("显示当前的CMD" + tmpRsponse.subCmd);
+        switch (tmpRsponse.subCmd)
         {
             case 1:
-                isSkip = CheckLogicSeq(tmpRsponse.ng.logicSeq);
+                isSkip = CheckLogicSeq(tmpRsponse.sendBet.logicSeq);
                 break;
             case 12:
                 break;
             case 14:
-                isSkip = CheckLogicSeq(tmpRsponse.ov.logicSeq);
+                isSkip = CheckLogicSeq(tmpRsponse.refreshBalance.logicSeq);
                 break;
         }
 
@@ -2103,16 +2101,16 @@ public class UIGame40Root : MonoBehaviour
             return;
         }
 
-        switch (tmpRsponse.nc)
+        switch (tmpRsponse.subCmd)
         {
             case 1:
-                OnSendBet(tmpRsponse.ng);
+                OnSendBet(tmpRsponse.sendBet);
                 break;
             case 12:
-                OnBackLobby(tmpRsponse.ns);
+                OnBackLobby(tmpRsponse.roomBackLobby);
                 break;
             case 14:
-                OnRefreshBalance(tmpRsponse.ov);
+                OnRefreshBalance(tmpRsponse.refreshBalance);
                 break;
         }
     }

@@ -223,7 +223,7 @@ public class UIGame40RootV : MonoBehaviour
         {
             Debug.LogError("当前接收的错误信息为：" + recVal.error);
             // A failed bet shows the server error text through the horizontal root's tip.
-            UIGame40Root.GetInstance().ShowChip(recVal.error);
+            UIGame40Root.GetInstance().hko(recVal.error);
         }
     }
 
@@ -487,7 +487,7 @@ public class UIGame40RootV : MonoBehaviour
             UITipsPage pageJS = page.GameObj.GetComponent<UITipsPage>();
             if (pageJS != null)
             {
-                pageJS.ShowTipsMsg(chip, 1.0f);
+                pageJS.SetContent(chip, 1.0f);
             }
         }
     }
@@ -519,7 +519,7 @@ public class UIGame40RootV : MonoBehaviour
                     UITipsPage pageJS = pageInfo.GameObj.GetComponent<UITipsPage>();
                     if (pageJS != null)
                     {
-                        pageJS.ShowTipsMsg(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER), 1.0f);
+                        pageJS.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER), 1.0f);
                     }
                 }
             }
@@ -604,7 +604,7 @@ public class UIGame40RootV : MonoBehaviour
             UITipsPage pageJs = page.GameObj.GetComponent<UITipsPage>();
             if (pageJs != null)
             {
-                pageJs.ShowTipsMsg(data, 1.0f);
+                pageJs.SetContent(data, 1.0f);
             }
         }
     }

@@ -592,7 +592,7 @@ public class UIGame6Root : MonoBehaviour
             tmpBackLobby.cmd = 32;
             string tempString = JsonUtility.ToJson(tmpBackLobby);
 
-            NetManager.SendProtoMessageJson(tempString, false);
+            NetWorkManager.Send(tempString, false);
 
         }
     }
@@ -959,8 +959,8 @@ public class UIGame6Root : MonoBehaviour
             // fresh sequence from the room data.
             LogicSeq = -1;
             // Gives the reconnect a two second margin before the network check runs again.
-            NetManager.SetCheckTime(Time.realtimeSinceStartup + 2f);
-            NetManager.Reconnect();
+            NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+            NetWorkManager.Reconnect();
             return true;
         }
         // Each accepted event moves the stored sequence forward, so later events are measured
@@ -1076,7 +1076,7 @@ public class UIGame6Root : MonoBehaviour
         // Counts the client's own bet as one sequence step ahead, which keeps the server reply
         // inside the window checked by ProcessNeedRevertGame.
         LogicSeq = LogicSeq + 1;
-        NetManager.SetCheckTime(Time.realtimeSinceStartup);
+        NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup);
     }
 
     #endregion
@@ -1886,10 +1886,10 @@ public class UIGame6Root : MonoBehaviour
             }
 
 
-            if (GameStateManager.GetCurrentState() == "CStateGame")
+            if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
 
-                GameStateManager.ChangeState("CStateHome", false);
+                StateMachine.ChangeState("CStateHome", false);
                 // Clears the earlier back reason before setting the new one.
                 LobbyManager.GetInstance().SetTempBackGameBackReason("");
                 LobbyManager.GetInstance().SetTempBackGameBackReason(GameManager.ErrorTipString(a.reason));

@@ -18,7 +18,7 @@ public class UIGame7LocText : MonoBehaviour
     /**
      * LocTypeString
      **/
-    public LocDescType locType;
+    public LocKey locType;
 
     /**
      * Use this for initialization
@@ -34,7 +34,7 @@ public class UIGame7LocText : MonoBehaviour
     /**
      * 设置本地化ID
      **/
-    public void SetLocID(LocDescType newID)
+    public void SetLocID(LocKey newID)
     {
         // A nonzero locID overrides locType on every refresh.
         locID = (int)newID;
@@ -45,7 +45,7 @@ public class UIGame7LocText : MonoBehaviour
     /**
      * 设置本地化ID
     **/
-    public void SetLocIDActiveByOrder(LocDescType newid)
+    public void SetLocIDActiveByOrder(LocKey newid)
     {
         locID = (int)newid;
         RefreshText();
@@ -87,9 +87,9 @@ public class UIGame7LocText : MonoBehaviour
         // A positive locID takes priority; otherwise the serialized locType is used. This class
         // reads description strings, not plain strings.
         if (locID > 0)
-            changeStr = LocManager.GetInstance().GetStringDescriptionById((LocDescType)locID);
+            changeStr = LocManager.GetInstance().GetText((LocKey)locID);
         else
-            changeStr = LocManager.GetInstance().GetStringDescriptionById(locType);
+            changeStr = LocManager.GetInstance().GetText(locType);
 
         // 刷新
         if (changeStr != null && changeStr.Length > 0)
@@ -112,9 +112,9 @@ public class UIGame7LocText : MonoBehaviour
     {
         string changeStr = string.Empty;
         if (locID > 0)
-            changeStr = LocManager.GetInstance().GetStringDescriptionById((LocDescType)locID);
+            changeStr = LocManager.GetInstance().GetText((LocKey)locID);
         else
-            changeStr = LocManager.GetInstance().GetStringDescriptionById(locType);
+            changeStr = LocManager.GetInstance().GetText(locType);
 
         // 刷新
         if (changeStr != null && changeStr.Length > 0)

@@ -293,7 +293,7 @@ public class UIGame8Root : MonoBehaviour
     {
         SC_CMD_ROOM_ENTER_body enterBody =
             RenteZo<LobbyManager>.GetInstance().
-                bjy();
+                RoomEnterBody();
         FixRoomTexasInfo roomInfo =
             JsonUtility.FromJson<FixRoomTexasInfo>(
                 enterBody.roomInfo.fixRoomPrivate);
@@ -302,7 +302,7 @@ public class UIGame8Root : MonoBehaviour
         // over.
         tablePeople.Clear();
         AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().
-            bxj();
+            GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
             curTableS[i].SetSitMember(roomId, i);
@@ -364,7 +364,7 @@ public class UIGame8Root : MonoBehaviour
         StopAllCoroutines();
         SC_CMD_ROOM_ENTER_body enterRoomBody =
             RenteZo<LobbyManager>.GetInstance().
-                bjy();
+                RoomEnterBody();
         // Without a snapshot there is nothing to build, and the screen keeps its current state.
         if (enterRoomBody == null)
         {
@@ -381,7 +381,7 @@ public class UIGame8Root : MonoBehaviour
                 if (textTips != null)
                 {
                     Debug.Log("显示断线重连++++");
-                    textTips.ceo(RenteZo<LocManager>.GetInstance().
+                    textTips.SetContent(RenteZo<LocManager>.GetInstance().
                         GetText(LocKey.KEY_GAME4_REVERT_OVER), 1f);
                 }
             }
@@ -797,7 +797,7 @@ public class UIGame8Root : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().
             playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_START));
         AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().
-            bxj();
+            GetAccountBaseInfo();
         // The wait time comes in milliseconds and is capped at 9 seconds; e.g. 15000 shows 9.
         index = gameStart.waitTime / 1000 > 9 ? 9 : gameStart.waitTime / 1000;
         Debug.Log("当前倒计时从" + index + "开始");
@@ -1114,7 +1114,7 @@ public class UIGame8Root : MonoBehaviour
             UITipsPage textTips = gameObject.GetComponent<UITipsPage>();
             if (textTips != null)
             {
-                textTips.ceo(tips, 1f);
+                textTips.SetContent(tips, 1f);
             }
         }
     }
@@ -1253,7 +1253,7 @@ public class UIGame8Root : MonoBehaviour
             int.Parse(standMsg.mw.reason) > 0)
         {
             Debug.Log("坐不下去的原因" + standMsg.mw.reason);
-            ShowTips(RenteZo<LocManager>.GetInstance().btu((a) int.Parse(standMsg.mw.reason)));
+            ShowTips(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(standMsg.mw.reason)));
         }
     }
 

@@ -2,9 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Lua;
 using DG.Tweening;
-using LM;
 
 /// <summary>
 /// 拖拽模块.
@@ -231,7 +229,7 @@ public class UIGame9DragCard: MonoBehaviour, IDragHandler, IEndDragHandler, IBeg
         // Resets the card to its start point. mIsDragBack stays true, so FixedUpdate keeps it
         // snapped there.
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;        
-        RenteZo<SoundManager>.GetInstance().playEff(RenteZo<LocManager>.GetInstance().getString(dcfg.DOMINO_PEEP_CARD));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PEEP_CARD));
     }
 
     void OnDestroy()

@@ -251,7 +251,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         mIsCardBack = false;
         mIsBackStart = true;
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition =mDragStartPtn;
-        RenteZo<SoundManager>.GetInstance().playSoundEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(GAMTYPE.DOMINO_PEEP_CARD));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PEEP_CARD));
     }
     #endregion
 

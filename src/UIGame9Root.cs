@@ -1287,8 +1287,8 @@ public class UIGame9Root : MonoBehaviour
         if (myChair == msg.charId && isPlay)
         {
             TipsTime.SetActive(true);
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().setCardImage(msg.cardList);
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().setCardImage(msg.cardList);
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().setServeCards(msg.cardList);
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().RestMainCard(msg.cardList);
 
             if (cardDis)
             {
@@ -1569,10 +1569,10 @@ public class UIGame9Root : MonoBehaviour
             HandCard_v.SetActive(true);
         }
         curTableS[myChair].ShowAnimCardState(false, false);
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().SetBigDragCardInit();
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().SetBigDragCardThrow(ShowTheWinOrLose);
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().SetBigDragCardInit();
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().SetBigDragCardThrow(ShowTheWinOrLose);
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().initDragCard();
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().SetButtonClick(ShowTheWinOrLose);
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().reback();
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().reback(ShowTheWinOrLose);
         enCurHandleType = eHandleType.cuopai;
         // The coroutine handle is kept so a reveal or a comparison can stop the automatic flip.
         coroutine = StartCoroutine(FourTurnHand(cardArray));
@@ -1591,8 +1591,8 @@ public class UIGame9Root : MonoBehaviour
             if ((mOnclickTimeSecond - mOnclickTimeFirst) <= 2f && (mOnclickTimeSecond - mOnclickTimeFirst) > 0f)
             {
                 Debug.Log("我要砸牌+++++++++++++");
-                HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().SetBigDragCardEnd();
-                HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().SetBigDragCardEnd();
+                HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().RemoveButtonClick();
+                HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().RemoveClick();
                 SendThrowCardsEventHandle();
             }
             else
@@ -1602,8 +1602,8 @@ public class UIGame9Root : MonoBehaviour
         }
         else if (enCurHandleType == eHandleType.paizhuozi)
         {
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().SetBigDragCardEnd();
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().SetBigDragCardEnd();
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().RemoveButtonClick();
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().RemoveClick();
             SendThrowCardsEventHandle();
         }
         // The time is always recorded, so the next callback measures its gap from this one.
@@ -1618,19 +1618,19 @@ public class UIGame9Root : MonoBehaviour
         // After six seconds, cards the player has not dragged are flipped. Each view reads its own
         // static card2 flag.
         yield return (new WaitForSeconds(6));
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().SetBigDragCardEnd(UIGame9DragCard.card2);
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().SetBigDragCardEnd();
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().setViewBool(UIGame9DragCard.card2);
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().RemoveButtonClick();
 
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().SetBigDragCardEnd(UIGame9DragCards.card2);
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().SetBigDragCardEnd();
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().BacKToHand(UIGame9DragCards.card2);
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().RemoveClick();
         yield return new WaitForSeconds(0.5f);
         if (!UIGame9DragCard.card2)
         {
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().SetBigDragCardBack(cardArray);
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().setUpdateCard(cardArray);
         }
         if (!UIGame9DragCards.card2)
         {
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().IsSetBigCardBack(cardArray);
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().Refesh(cardArray);
         }
         yield return new WaitForSeconds(1.5f);
         HandCard.SetActive(false);

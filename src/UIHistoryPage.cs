@@ -4,11 +4,7 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Protocol;
-using Data;
 using DG.Tweening;
-using UI.BoardCast;
-using Net.Client;
 using TexaspokerProto;
 
 public class UIHistoryPage : MonoBehaviour
@@ -101,14 +97,14 @@ public class UIHistoryPage : MonoBehaviour
 		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
 		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
 
-		UIEventManager.UIOpen(UISort.srHistory,false);
+		mn.bax(mn.sr, false);
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY m=new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
 		m.cmd = (int)CmdFriends.HistoryQuery;
 
 		// Asks the server for history of game id "4".
 		m.gameid="4";
 		string jsobj = JsonUtility.ToJson(m);
-		NetManager.Instance.SendRequest(jsobj,false);
+		NetWorkManager.Send(jsobj,false);
     }
 
 	public void OpenHistory()
@@ -168,7 +164,7 @@ public class UIHistoryPage : MonoBehaviour
 		mBackButton.onClick.AddListener(OnCloseHistory);
 
 		for (int i = 0; i < mHistoryPageItemArray.Length; i++) {
-			EventTriggerListener.Get (mHistoryPageItemArray [i].gameObject).onClick += OnClickHistoryItem;
+			EventTriggerListener.GetOrCreate(mHistoryPageItemArray [i].gameObject).onClick += OnClickHistoryItem;
 		}
 	}
 
@@ -178,7 +174,7 @@ public class UIHistoryPage : MonoBehaviour
 
 
 		for (int i = 0; i < mHistoryPageItemArray.Length; i++) {
-			EventTriggerListener.Get (mHistoryPageItemArray [i].gameObject).onClick -= OnClickHistoryItem;
+			EventTriggerListener.GetOrCreate(mHistoryPageItemArray [i].gameObject).onClick -= OnClickHistoryItem;
 		}
 	}
 
@@ -204,23 +200,23 @@ public class UIHistoryPage : MonoBehaviour
 		RefreshGamePlayer (iRoomMaxPlayer);
 	}
 
-	string GetRoomName(enRoomType roomType)
+	string GetRoomName(RoomType roomType)
 	{
 		string localName = string.Empty;
 		switch (roomType) {
-		case enRoomType.enRoomType_Smallest:
+		case RoomType.enRoomType_Smallest:
 			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
 			break;
-		case enRoomType.enRoomType_Small:
+		case RoomType.enRoomType_Small:
 			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
 			break;
-		case enRoomType.enRoomType_Medium:
+		case RoomType.enRoomType_Medium:
 			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
 			break;
-		case enRoomType.enRoomType_Large:
+		case RoomType.enRoomType_Large:
 			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
 			break;
-		case enRoomType.enRoomType_VIP:
+		case RoomType.enRoomType_VIP:
 			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
 			break;
 
@@ -228,7 +224,7 @@ public class UIHistoryPage : MonoBehaviour
 		return localName;
 	}
 
-	private string GetRoomTypeName(enRoomType roomType)
+	private string GetRoomTypeName(RoomType roomType)
 	{
 		return GetRoomName (roomType);
 	}
@@ -294,7 +290,7 @@ public class UIHistoryPage : MonoBehaviour
 		mBackButton.onClick.AddListener(OnCloseHistory);
 
 		for (int i = 0; i < mHistoryPageItemArray.Length; i++) {
-			EventTriggerListener.Get (mHistoryPageItemArray [i].gameObject).onClick += OnClickHistoryItem;
+			EventTriggerListener.GetOrCreate(mHistoryPageItemArray [i].gameObject).onClick += OnClickHistoryItem;
 		}
     }
 
@@ -303,7 +299,7 @@ public class UIHistoryPage : MonoBehaviour
 		mBackButton.onClick.RemoveListener(OnCloseHistory);
 		
 		for (int i = 0; i < mHistoryPageItemArray.Length; i++) {
-			EventTriggerListener.Get (mHistoryPageItemArray [i].gameObject).onClick -= OnClickHistoryItem;
+			EventTriggerListener.GetOrCreate(mHistoryPageItemArray [i].gameObject).onClick -= OnClickHistoryItem;
 		}
 
     }
@@ -373,7 +369,7 @@ public class UIHistoryPage : MonoBehaviour
 		} else {
 			vStr = v.ToString ();
 		}
-		mRoomInfoIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_TABLE) + GetRoomName ((enRoomType)iLevelType) + " " + vStr;
+		mRoomInfoIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_TABLE) + GetRoomName ((RoomType)iLevelType) + " " + vStr;
 		mRoomInfoValueText.text = FormatNumericMore(recordInfo.smallBlindCount) + "/" + FormatNumericMore(recordInfo.bigBlindCount);
 
 		if (recordInfo.JackPot > 0) {
@@ -457,8 +453,8 @@ public class UIHistoryPage : MonoBehaviour
     private void OnCloseHistory()
     {
         Debug.Log("关闭历史");
-        RenteZo<SoundManager>.GetInstance().PlaySound(TDAudio.TheClick);
-        UIEventManager.UIClose(UISort.sHistory);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        mn.bas(mn.sr);
     }
 
 	private void OnClickClose()

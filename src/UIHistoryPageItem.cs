@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Protocol;
-using Net.Client;
 using TexaspokerProto;
 
 /// <summary>

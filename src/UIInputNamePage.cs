@@ -80,7 +80,7 @@ public class UIInputNamePage : MonoBehaviour
             // The mail query is only sent when the login is not offline.
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD queryMsg = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD() { cmd = 92 };
             string json = JsonUtility.ToJson(queryMsg);
-            NetworkManager.SendJsonMessage(json, false);
+            NetWorkManager.Send(json, false);
         }
         StateMachine.ChangeState("CStateHome", false);
     }
@@ -122,7 +122,7 @@ public class UIInputNamePage : MonoBehaviour
         // Force lower case before validating, since the field may still be focused and Update has
         // not converted it yet.
         UpdateInputFieldState();
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundDefine.SOUND_BUTTON_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         Debug.Log("提交");
         string noticeMsg = string.Empty;
@@ -161,7 +161,7 @@ public class UIInputNamePage : MonoBehaviour
             UITipsPage uITips = tipsObject.GetComponent<UITipsPage>();
             if (uITips != null)
             {
-                uITips.SetContents(noticeMsg, 1f);
+                uITips.SetContent(noticeMsg, 1f);
             }
         }
     }

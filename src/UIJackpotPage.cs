@@ -44,7 +44,7 @@ public class UIJackpotPage : MonoBehaviour
 		this.mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TITLE);
 		// Event 15 carries the win list reply; it is registered in Awake and removed in OnDestroy,
 		// so replies are handled even while the page is disabled.
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(15, new EventFun(this.HandleQueryJackpotWinList));
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(15, new SlotEventHandler(this.HandleQueryJackpotWinList));
 		this.mTapBar[0].GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnTap0Click));
 		this.mTapBar[1].GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnTap1Click));
 		this.mTapBar[2].GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnTap2Click));
@@ -58,7 +58,7 @@ public class UIJackpotPage : MonoBehaviour
 	private void OnDestroy()
 	{
 		this.mBackButton = null;
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(15, new EventFun(this.HandleQueryJackpotWinList));
+		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(15, new SlotEventHandler(this.HandleQueryJackpotWinList));
 	}
 	private void OnTap0Click()
 	{
@@ -79,7 +79,7 @@ public class UIJackpotPage : MonoBehaviour
 	private void OnBackButtonClick()
 	{
 		Debug.Log("关闭 Jackpot");
-		RenteZo<SoundManager>.GetInstance().PlaySe(SoundDefine.SE_COMMON_CLOSE);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
 		PageNavigator.PopPage(PageNavigator.JackpotPage);
 	}
 	private void OnTexasButtonClick()
@@ -92,7 +92,7 @@ public class UIJackpotPage : MonoBehaviour
 	}
 	private void SelectTexasGame(GameObject goItem)
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySe(SoundDefine.SE_COMMON_CLICK);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		this.ChooseGame(goItem);
 		this.mWaitCircle.gameObject.SetActive(true);
 		// The game is recorded before the request goes out so the reply handler labels the bars
@@ -104,7 +104,7 @@ public class UIJackpotPage : MonoBehaviour
 	}
 	private void SelectDominoGame(GameObject goItem)
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySe(SoundDefine.SE_COMMON_CLICK);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		this.ChooseGame(goItem);
 		this.mWaitCircle.gameObject.SetActive(true);
 		this.mENCurGame = UIJackpotPage.EnunGame.DOMINO;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using static Game6.UIGame6PositionChange;
 
 public partial class UILoadGameRoot : MonoBehaviour
 {
@@ -132,11 +133,11 @@ public partial class UILoadGameRoot : MonoBehaviour
         UpdateLoadingBar();
         if (!this.m_bUseRealWhril && UnityEngine.Application.platform != RuntimePlatform.WindowsPlayer && UnityEngine.Application.platform != RuntimePlatform.WindowsEditor)
         {
-            if ((UnityEngine.Input.acceleration.x >= 0.8f || UnityEngine.Input.acceleration.x <= -0.8f) && this.m_WhirlManager.IsViewActive(ScreenType.VerticalScreen))
+            if ((UnityEngine.Input.acceleration.x >= 0.8f || UnityEngine.Input.acceleration.x <= -0.8f) && this.m_WhirlManager.GetCurSceneStaus() == enPositionType.VerticalScreen)
             {
                 GameManager.GetInstance().ChangeLPUIDisplayInGame(false);
             }
-            if ((UnityEngine.Input.acceleration.y >= 0.8f || UnityEngine.Input.acceleration.y <= -0.8f) && this.m_WhirlManager.IsViewActive(ScreenType.HorizontalScreen))
+            if ((UnityEngine.Input.acceleration.y >= 0.8f || UnityEngine.Input.acceleration.y <= -0.8f) && this.m_WhirlManager.GetCurSceneStaus() == enPositionType.HorizontalScreen)
             {
                 GameManager.GetInstance().ChangeLPUIDisplayInGame(true);
             }
@@ -275,7 +276,7 @@ public partial class UILoadGameRoot : MonoBehaviour
         if (this.m_bLoadIsNumberGame)
         {
             this.m_WhirlManager.enabled = true;
-            this.m_WhirlManager.SetViewOrientation(GameManager.GetInstance().IsLandscape() ? ScreenType.HorizontalScreen : ScreenType.VerticalScreen);
+            this.m_WhirlManager.SetCurSceneStaus(GameManager.GetInstance().IsLandscape() ? enPositionType.HorizontalScreen : enPositionType.VerticalScreen);
         }
         else if (this.m_WhirlManager)
         {
@@ -329,7 +330,7 @@ public partial class UILoadGameRoot : MonoBehaviour
         if (this.m_bLoadIsNumberGame)
         {
             this.m_WhirlManager.enabled = true;
-            this.m_WhirlManager.SetViewOrientation(GameManager.GetInstance().IsLandscape() ? ScreenType.HorizontalScreen : ScreenType.VerticalScreen);
+            this.m_WhirlManager.SetCurSceneStaus(GameManager.GetInstance().IsLandscape() ? enPositionType.HorizontalScreen : enPositionType.VerticalScreen);
         }
         else if (this.m_WhirlManager)
         {
@@ -376,15 +377,26 @@ public partial class UILoadGameRoot : MonoBehaviour
         if (!m_bUseRealWhril && Application.platform != RuntimePlatform.WindowsPlayer && Application.platform != RuntimePlatform.WindowsEditor)
         {
 
-            if ((Input.acceleration.x >= 0.8f || Input.acceleration.x <= -0.8f) && m_WhirlManager.IsViewActive(ScreenType.VerticalScreen))
+            if ((Input.acceleration.x >= 0.8f || Input.acceleration.x <= -0.8f) && m_WhirlManager.GetCurSceneStaus() == enPositionType.VerticalScreen)
             {
                 GameManager.GetInstance().ChangeLPUIDisplayInGame(false);
             }
-            if ((Input.acceleration.y >= 0.8f || Input.acceleration.y <= -0.8f) && m_WhirlManager.IsViewActive(ScreenType.HorizontalScreen))
+            if ((Input.acceleration.y >= 0.8f || Input.acceleration.y <= -0.8f) && m_WhirlManager.GetCurSceneStaus() == enPositionType.HorizontalScreen)
             {
                 GameManager.GetInstance().ChangeLPUIDisplayInGame(true);
             }
         }
+    }
+
+    /// <summary>
+    /// The game scene is already loaded when its loading root starts; waiting one frame lets the
+    /// scene's own Start methods run, then the bar is told to finish.
+    /// </summary>
+    private System.Collections.IEnumerator LoadGame()
+    {
+        yield return null;
+        this.EndLoadingTime = Time.realtimeSinceStartup;
+        this.IsLoadingSuccess = true;
     }
 
     private void ReleaseReferences()

@@ -83,7 +83,7 @@ public partial class UILobby : MonoBehaviour
     [SerializeField]
     private Text mNumbergameProgressBarText;
     private bool IsNumberGameLoading = false;
-    private DownloadProgressData DownloadProgressNumberGame;
+    private Action<float> DownloadProgressNumberGame;
     [SerializeField]
     private Image mSevenDownloadBtnImg;
     [SerializeField]
@@ -91,7 +91,7 @@ public partial class UILobby : MonoBehaviour
     [SerializeField]
     private Text mSevenProgressBarText;
     private bool IsSevenPokerLoading = false;
-    private DownloadProgressData DownloadProgressSevenPoker;
+    private Action<float> DownloadProgressSevenPoker;
 
     [SerializeField]
     private GameObject mGameIconRoot;                       //管理所有游戏图标的旋转对象
@@ -120,7 +120,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void OnTutorialButtonCliked()
     {
-        SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("教程");
         GameObject go = mn.bax(mn.so, false);
         if (go != null)
@@ -148,8 +148,8 @@ public partial class UILobby : MonoBehaviour
     {
         // Event 4 is registered in Start for this handler, so the payload is assumed to be a
         // MsgPush carrying a jackpot push; any other type makes the cast throw.
-        MsgPush push = (MsgPush)msg;
-        ClientProto.SC_CMD_JACKPOT_PUSH jackPot = push.msg;
+        JackpotEventArgs push = (JackpotEventArgs)msg;
+        ClientProto.SC_CMD_JACKPOT_PUSH jackPot = push.jackpotMsg;
         long value = jackPot.body.coin;
         // Caps the jackpot at 999,999,999 before formatting so the label never shows more than
         // nine digits.
@@ -157,7 +157,7 @@ public partial class UILobby : MonoBehaviour
         {
             value = 999999999;
         }
-        string valueStr = CurrencyFormat.ToPureCurrencyFormat(value);
+        string valueStr = mp.bds(value);
         string name = jackPot.body.name;
 
         if (mJackpotNameText != null)
@@ -213,7 +213,7 @@ public partial class UILobby : MonoBehaviour
             // Assumes the single OK button has a child named "Text" carrying a UGUILocText;
             // otherwise Find or GetComponent yields null and this line throws.
             UGUILocText textChange = messageBoxPage.mSingleOkButton.transform.Find("Text").GetComponent<UGUILocText>();
-            textChange.SetTxtContentWithKey(isLived ? LocKey.KEY_LOBBY_OLD_GAME_RUNNING : LocKey.KEY_LOBBY_OLD_GAME_INSTALL);
+            textChange.SetLocType(isLived ? LocKey.KEY_LOBBY_OLD_GAME_RUNNING : LocKey.KEY_LOBBY_OLD_GAME_INSTALL);
             string result = LocManager.GetInstance().GetText(isLived ? LocKey.KEY_LOBBY_OLD_GAME : LocKey.KEY_LOBBY_OLD_GAME_NOT_HAVE_INSTALL);
             // The {LINK} placeholder is filled only in the not-installed text, since the running
             // text gives no link.
@@ -238,7 +238,7 @@ public partial class UILobby : MonoBehaviour
     {
         // With no owned-games list, keeps every icon, uses the first spacing value and starts on
         // page 1. mSpacing must hold at least two entries for the branches below.
-        if (LoginManager.GetInstance().GetHaveGame() == null || LoginManager.GetInstance().GetHaveGame().Length < 1)
+        if (LoginManager.GetInstance().HotGameIds == null || LoginManager.GetInstance().HotGameIds.Length < 1)
         {
             mHLG.spacing = mSpacing[0];
             mCVP.initPageIndex = 1;
@@ -249,21 +249,21 @@ public partial class UILobby : MonoBehaviour
             // Resets the flags before the scan so only ids 4 to 7 in the owned list turn icons on;
             // other ids are ignored.
             IsShowTexas2 = false;    IsShowDomin2 = false;   IsShowSeven2 = false;   IsShowNumberGame2 = false;
-            for (int i = 0; i < LoginManager.GetInstance().GetHaveGame().Length; i++)
+            for (int i = 0; i < LoginManager.GetInstance().HotGameIds.Length; i++)
             {
-                if (LoginManager.GetInstance().GetHaveGame()[i] == 4)
+                if (LoginManager.GetInstance().HotGameIds[i] == 4)
                 {
                     IsShowTexas2 = true;
                 }
-                else if(LoginManager.GetInstance().GetHaveGame()[i] == 5)
+                else if(LoginManager.GetInstance().HotGameIds[i] == 5)
                 {
                     IsShowDomin2 = true;
                 }
-                else if (LoginManager.GetInstance().GetHaveGame()[i] == 6)
+                else if (LoginManager.GetInstance().HotGameIds[i] == 6)
                 {
                     IsShowSeven2 = true;
                 }
-                else if (LoginManager.GetInstance().GetHaveGame()[i] == 7)
+                else if (LoginManager.GetInstance().HotGameIds[i] == 7)
                 {
                     IsShowNumberGame2 = true;
                 }
@@ -303,7 +303,7 @@ public partial class UILobby : MonoBehaviour
             else
             {
                 mHLG.spacing = 0;
-                mCVP.initPageIndex = LoginManager.GetInstance().GetHaveGame().Length / 2;
+                mCVP.initPageIndex = LoginManager.GetInstance().HotGameIds.Length / 2;
             }
         }
 
@@ -313,7 +313,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void OnHistoryButtonCliked()
     {
-        SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("历史回放");
         GameObject go = mn.bax(mn.sr, false);
         if (go != null)
@@ -321,7 +321,7 @@ public partial class UILobby : MonoBehaviour
             UIHistoryPage historyPage = go.GetComponent<UIHistoryPage>();
             if (historyPage != null)
             {
-                historyPage.OpenHistoryPage();
+                historyPage.OpenHistory();
             }
         }
     }
@@ -379,11 +379,11 @@ public partial class UILobby : MonoBehaviour
     {
         // Skipped in store mode. Despite the name, this sends command 92, the mail-read query, and
         // does not ask for the balance itself.
-        if (!LoginManager.GetInstance().GetIsStore())
+        if (!LoginManager.GetInstance().MbIsShowRecharge())
         {
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD query = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD() { cmd = 92 };
             string json = JsonUtility.ToJson(query);
-            SocketManager.Send(json, false);
+            NetWorkManager.Send(json, false);
         }
     }
 
@@ -437,7 +437,7 @@ public partial class UILobby : MonoBehaviour
         string promptContent = LocManager.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
         // CheckHaveRoom returns false on every path, so the room page is always shown after it;
         // the call only starts a confirmed download when one is needed.
-        if (CheckHaveRoom(HotUpdateGameId.Bandar, promptContent, mBandarDaDuSelectGo))
+        if (CheckHaveRoom(mr.xg, promptContent, mBandarDaDuSelectGo))
         {
             return false;
         }
@@ -462,7 +462,7 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
         string promptContent = LocManager.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
-        if (CheckHaveRoom(HotUpdateGameId.Bandar, promptContent, mBandarDaDuSelectGo))
+        if (CheckHaveRoom(mr.xg, promptContent, mBandarDaDuSelectGo))
         {
             return false;
         }
@@ -483,7 +483,7 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
         string promptContent = LocManager.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
-        if (CheckHaveRoom(HotUpdateGameId.Bandar, promptContent, mBandarDaDuSelectGo))
+        if (CheckHaveRoom(mr.xg, promptContent, mBandarDaDuSelectGo))
         {
             return false;
         }
@@ -591,7 +591,7 @@ public partial class UILobby : MonoBehaviour
         }
         // Store mode turns the cashier group back on even when clean-coin mode left it off, so the
         // store check must come after.
-        if (LoginManager.GetInstance().IsCleanCoinMode())
+        if (LoginManager.GetInstance().OnGetIsShowCashier())
         {
             mCachierFather.gameObject.SetActive(true);
         }
@@ -599,7 +599,7 @@ public partial class UILobby : MonoBehaviour
         {
             mCachierFather.gameObject.SetActive(false);
         }
-        if (LoginManager.GetInstance().GetIsStore())
+        if (LoginManager.GetInstance().MbIsShowRecharge())
         {
             mCachierFather.gameObject.SetActive(true);
         }
@@ -634,9 +634,9 @@ public partial class UILobby : MonoBehaviour
         mNextQueryJeackPotTime = Time.time + 10;
         mNextCheckBalanceTime = Time.time + 11;
         LobbyManager.GetInstance().QueryJackpot();
-        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().GetIsStore() + "</color>");
+        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().MbIsShowRecharge() + "</color>");
 
-        if (LoginManager.GetInstance().GetIsStore())
+        if (LoginManager.GetInstance().MbIsShowRecharge())
         {
             mTransactionButton.gameObject.SetActive(false);
             mMailButton.gameObject.SetActive(false);
@@ -657,7 +657,7 @@ public partial class UILobby : MonoBehaviour
                     UIInputNamePage inputNamePage = pageObj.GetComponent<UIInputNamePage>();
                     if (inputNamePage != null)
                     {
-                        inputNamePage.ShowInputNamePage();
+                        inputNamePage.Refresh();
                     }
                 }
 
@@ -665,22 +665,22 @@ public partial class UILobby : MonoBehaviour
             }
         }
 
-        if (GameManager.GetInstance().GameIdentifying == UINodesManager.GameFunc.enFunc_RoomPage)
+        if (GameManager.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_RoomPage)
         {
             // GameIdentifyingSub is stored two above the room index, hence the -2.
-            showJoinInGame(GameManager.GetInstance().GameIdentifyingSub - 2);
+            showJoinInGame(GameManager.GetInstance().GetEnterTypeIndex() - 2);
         }
-        else if (GameManager.GetInstance().GameIdentifying == UINodesManager.GameFunc.enFunc_DominoPage)
+        else if (GameManager.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_DominoPage)
         {
-            showJoinInDomino(GameManager.GetInstance().GameIdentifyingSub - 2);
+            showJoinInDomino(GameManager.GetInstance().GetEnterTypeIndex() - 2);
         }
-        else if (GameManager.GetInstance().GameIdentifying == UINodesManager.GameFunc.enFunc_SevenPage)
+        else if (GameManager.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_SevenPage)
         {
-            showJoinInSeven(GameManager.GetInstance().GameIdentifyingSub - 2);
+            showJoinInSeven(GameManager.GetInstance().GetEnterTypeIndex() - 2);
         }
-        else if (GameManager.GetInstance().GameIdentifying == UINodesManager.GameFunc.enFunc_NumbergamePage)
+        else if (GameManager.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_NumbergamePage)
         {
-            showJoinInNumberGamt(GameManager.GetInstance().GameIdentifyingSub - 2);
+            showJoinInNumberGamt(GameManager.GetInstance().GetEnterTypeIndex() - 2);
         }
         else
         {
@@ -698,7 +698,7 @@ public partial class UILobby : MonoBehaviour
                 if (tipsPage != null)
                 {
                     Debug.LogError("backReason222:" + LobbyManager.GetInstance().GetBackReason());
-                    tipsPage.ShowTipsPage(LobbyManager.GetInstance().GetBackReason(), 1f);
+                    tipsPage.SetContent(LobbyManager.GetInstance().GetBackReason(), 1f);
                 }
             }
             LobbyManager.GetInstance().SetBackReason(string.Empty);
@@ -710,7 +710,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void OnMailButtonClicked()
     {
-        SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("邮件");
         GameObject go = mn.bax(mn.uxv(), false);
         if (go != null)
@@ -720,7 +720,7 @@ public partial class UILobby : MonoBehaviour
                 UIMailPageForVertical mailPageForVertical = go.GetComponent<UIMailPageForVertical>();
                 if (mailPageForVertical != null)
                 {
-                    mailPageForVertical.ShowMailPage();
+                    mailPageForVertical.UpdateMailPage();
                 }
             }
             else
@@ -728,7 +728,7 @@ public partial class UILobby : MonoBehaviour
                 UIMailPage mailPage = go.GetComponent<UIMailPage>();
                 if (mailPage != null)
                 {
-                    mailPage.OpenMailPage();
+                    mailPage.RefreshMailList();
                 }
             }
         }
@@ -794,7 +794,7 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
         string promptContent = LocManager.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
-        if (CheckHaveRoom(HotUpdateGameId.Bandar, promptContent, mBandarDaDuSelectGo))
+        if (CheckHaveRoom(mr.xg, promptContent, mBandarDaDuSelectGo))
         {
             return false;
         }
@@ -829,7 +829,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void OnWaterTransactionButtonClicked()
     {
-        SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("银行存取记录");
         GameObject go = mn.bax(mn.bag(), false);
         if (go != null)
@@ -837,7 +837,7 @@ public partial class UILobby : MonoBehaviour
             UIBankRecordPage bankRecordPage = go.GetComponent<UIBankRecordPage>();
             if (bankRecordPage != null)
             {
-                bankRecordPage.OpenCzRecordPage(UIBankRecordPageWlClick.Category.Lobby);
+                bankRecordPage.CallClickWlButton(UIBankRecordPageWlClick.RecordSource.Lobby);
             }
         }
     }
@@ -849,7 +849,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     void GetServerGameList()
     {
-        string[] gamelist = GameManager.GetInstance().GetGameList();
+        string[] gamelist = GameManager.GetInstance().GameNames;
         for (int i = 0; i < gamelist.Length; i++)
         {
             Debug.Log("!!!!!!game have " + gamelist[i]);
@@ -872,8 +872,8 @@ public partial class UILobby : MonoBehaviour
     /// <param name="param"></param>
     void OnSystemMessageHandler(int eventID, object param)
     {
-        SystemMessagePush message = (SystemMessagePush)param;
-        if (message.msg.isHaveUnreadMail)
+        MailReadEvent message = (MailReadEvent)param;
+        if (message.mailRead.isHaveUnreadMail)
         {
             GameObject go = mn.bax(mn.zt(), false);
             if (go)
@@ -881,7 +881,7 @@ public partial class UILobby : MonoBehaviour
                 UIMessageBoxPage messageBox = go.GetComponent<UIMessageBoxPage>();
                 messageBox.ShowMessage(
                     MessageBoxType.enMessageBoxType_READ_CLOSE, LocManager.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_TITLE),
-                    string.Format(LocManager.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_CONTENT), message.msg.unreadMailCount), RealOnMessageBoxShow);
+                    string.Format(LocManager.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_CONTENT), message.mailRead.unreadMailCount), RealOnMessageBoxShow);
             }
         }
     }
@@ -928,7 +928,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void OnCashierButtonClicked()
     {
-        SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("现金兑换");
 
         // Every build except the live id on non-Windows uses the regular bank page; that one case
@@ -1032,7 +1032,7 @@ public partial class UILobby : MonoBehaviour
                 mn.bas(mn.zt());
                 if (result == MessageBoxResult.OK)
                 {
-                    GameStateMachine.ChangeState("CStateLogin", false);
+                    StateMachine.ChangeState("CStateLogin", false);
                 }
             });
         }
@@ -1082,9 +1082,9 @@ public partial class UILobby : MonoBehaviour
             }
             // The download result is ignored and the method still returns false, so callers always
             // go on to open the page.
-            if (ds[0].CheckNeedDownload())
+            if (ds[0].AllowAutoDown())
             {
-                if (ds[0].TryRunDownLoadCommandWhenNeedConfirm(promptContent, delegate
+                if (ds[0].OnClick(promptContent, delegate
                 {
                     for (int i = 1; i < ds.Count; i++)
                     {
@@ -1229,8 +1229,8 @@ public partial class UILobby : MonoBehaviour
             }
             // Needs at least two UGUILocText under "Title"; otherwise the index throws and is
             // logged.
-            item.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[0].SetAline();
-            item.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[1].SetAline();
+            item.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[0].RefreshLoc();
+            item.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[1].RefreshLoc();
         }
         catch (System.Exception e)
         {
@@ -1240,7 +1240,7 @@ public partial class UILobby : MonoBehaviour
 
     private void OnShareInviteCodeButtonClicked()
     {
-        SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("分享邀请码");
         GameObject go = mn.bax(mn.sp, false);
         if (go != null)
@@ -1248,7 +1248,7 @@ public partial class UILobby : MonoBehaviour
             UIBonusPage bonusPage = go.GetComponent<UIBonusPage>();
             if (bonusPage != null)
             {
-                bonusPage.OpenBonusPage();
+                bonusPage.OnInitialize();
             }
         }
     }
@@ -1335,7 +1335,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void OnSettingButtonCliked()
     {
-        SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("设置");
         GameObject go = mn.bax(mn.zy(), false);
         if (go != null)
@@ -1343,7 +1343,7 @@ public partial class UILobby : MonoBehaviour
             UISettingPage settingPage = go.GetComponent<UISettingPage>();
             if (settingPage != null)
             {
-                settingPage.OpenSettingPage();
+                settingPage.OnSettingPageOpen();
             }
         }
     }
@@ -1352,7 +1352,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void OnJackpotButtonClicked()
     {
-        SoundManager.GetInstance().PlayEffect(AudioKey.UI_Button_Click);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("Jackpot");
         GameObject go = mn.bax(mn.ss, false);
         if (go != null)
@@ -1360,7 +1360,7 @@ public partial class UILobby : MonoBehaviour
             UIJackpotPage jackpotPage = go.GetComponent<UIJackpotPage>();
             if (jackpotPage != null)
             {
-                jackpotPage.OpenJackpotPage();
+                jackpotPage.OnShow();
             }
         }
     }

@@ -76,13 +76,13 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     [SerializeField] private Image mNumbergameProgressBarImg;
     [SerializeField] private Text mNumbergameProgressBarText;
     private bool IsNumberGameLoading;
-    private DownloadProgress DownloadProgressNumberGame;
+    private System.Action<float> DownloadProgressNumberGame;
 
     [SerializeField] private Image mSevenDownloadBtnImg;
     [SerializeField] private Image mSevenProgressBarImg;
     [SerializeField] private Text mSevenProgressBarText;
     private bool IsSevenPokerLoading;
-    private DownloadProgress DownloadProgressSevenPoker;
+    private System.Action<float> DownloadProgressSevenPoker;
 
     [SerializeField] private GameObject mGameIconRoot;
     [Space(10)]
@@ -150,7 +150,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         // Ids "7" and "6" are the only ones tracked here. They mark the number game and seven
         // poker as present; other ids are ignored.
-        string[] gameids = GameManager.GetInstance().mGameIDsOfDowning;
+        string[] gameids = GameManager.GetInstance().GameNames;
         for (int i = 0; i < gameids.Length; i++)
         {
             Debug.Log("!!!!!!game have " + gameids[i]);
@@ -170,7 +170,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     private void Start()
     {
-        RenteZo<SoundManager>.GetInstance().PK_Stop(SoundManager.SOUND_CHANNEL_NAME_BGM, false);
+        RenteZo<SoundManager>.GetInstance().StopBackground();
         SetDominoSelect(isShowDomino);
         SetSevenSelect(isShowSeven);
         SetNumberSelect(isShowNumberGame);
@@ -190,7 +190,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             if (mTutorialButton != null) mTutorialButton.gameObject.SetActive(false);
             if (mTutorialButtonV != null) mTutorialButtonV.gameObject.SetActive(false);
         }
-        if (LoginManager.GetInstance().mIsaddMoneyShow)
+        if (LoginManager.GetInstance().OnGetIsShowCashier())
         {
             if (mCachierFather != null) mCachierFather.gameObject.SetActive(true);
             if (mCachierFatherV != null) mCachierFatherV.gameObject.SetActive(true);
@@ -202,7 +202,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         }
         // A closed store forces the cashier root visible, overriding the mIsaddMoneyShow choice
         // just above.
-        if (LoginManager.GetInstance().mIsCloseStore)
+        if (LoginManager.GetInstance().MbIsShowRecharge())
         {
             if (mCachierFather != null)
                 mCachierFather.gameObject.SetActive(true);
@@ -239,8 +239,8 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         mNextQueryJeackPotTime = Time.time + 10;
         mNextCheckBalanceTime = Time.time + 11; 
         LobbyManager.GetInstance().QueryJackpot();
-        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().mIsCloseStore + "</color>");
-        if (LoginManager.GetInstance().mIsCloseStore)
+        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().MbIsShowRecharge() + "</color>");
+        if (LoginManager.GetInstance().MbIsShowRecharge())
         {
             if (mTransactionButton != null) mTransactionButton.gameObject.SetActive(false);
             if (mTransactionButtonV != null) mTransactionButtonV.gameObject.SetActive(false);
@@ -259,7 +259,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             {
                 UIInputNamePage page = setUserNamePage.GetComponent<UIInputNamePage>();
                 if (page != null)
-                    page.ShowPage();
+                    page.Refresh();
             }
             // The early return skips restoring the previous room page, the back-reason tip and the
             // clearing of confirm callbacks until a name has been set.
@@ -336,7 +336,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
                 if (tipsPage != null)
                 {
                     Debug.LogError("backReason222:" + LobbyManager.GetInstance().mBackReason);
-                    tipsPage.ShowTips(LobbyManager.GetInstance().mBackReason, 1);
+                    tipsPage.SetContent(LobbyManager.GetInstance().mBackReason, 1);
                 }
             }
             // The reason is cleared after it is shown, so the tip appears only once per return to
@@ -348,29 +348,48 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         LobbyManager.GetInstance().GetPendingMessages().Clear();
     }
 
+    /// <summary>
+    /// 返回大厅操作: closes the Texas, domino and seven-card room pages, hides the marquee and sends
+    /// the mail-read query, as UILobby.BackToLobbyPage does.
+    /// </summary>
+    public void BackToLobbyPage()
+    {
+        if (mBroadcast != null)
+            mBroadcast.SetActive(false);
+        if (mBroadcastV != null)
+            mBroadcastV.SetActive(false);
+        mn.bas(mn.bam());
+        mn.bas(mn.uyg());
+        mn.bas(mn.bal());
+        mRoomPage = null;
+        mDuononoRoomPage = null;
+        mSevenRoomPage = null;
+        TakeExtraGiftCoin();
+    }
+
     private void TakeExtraGiftCoin()
     {
         // The mail-read query (cmd 92) is sent only while the store is open.
-        if (!LoginManager.GetInstance().mIsCloseStore)
+        if (!LoginManager.GetInstance().MbIsShowRecharge())
         {
             CS_SUBS_QUERY_MAIL_ISREAD query = new CS_SUBS_QUERY_MAIL_ISREAD
             {
                 cmd = 92
             };
             string jstr = JsonUtility.ToJson(query);
-            NetManager.SendCommand(jstr, false);
+            NetWorkManager.Send(jstr, false);
         }
     }
 
     private void JECKPOT_CHANGED(int Event_Type, object param)
     {
-        GC_JACKPOT param1 = (GC_JACKPOT)param;
-        SC_CMD_JACKPOT_PUSH push = param1.po;
+        JackpotEventArgs param1 = (JackpotEventArgs)param;
+        SC_CMD_JACKPOT_PUSH push = param1.jackpotMsg;
         long value = push.body.coin;
         // The value is clamped to 999999999 so the displayed jackpot never exceeds nine digits.
         if (value > 999999999)
             value = 999999999;
-        string valueStr = StringHelper.DealCoinShowEx(value);
+        string valueStr = mp.bds(value);
         string label = push.body.name;
         if (mJackpotNameText != null)
             mJackpotNameText.text = label;
@@ -384,9 +403,9 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     private void CheckMailRead(int Event_Type, object param)
     {
-        GC_CheckMail gc_CheckMail = (GC_CheckMail)param;
+        MailReadEvent gc_CheckMail = (MailReadEvent)param;
 
-        if (gc_CheckMail.mailState.isHaveUnreadMail)
+        if (gc_CheckMail.mailRead.isHaveUnreadMail)
         {
             GameObject messageBoxGO = mn.bax(mn.zt(), false);
             if (messageBoxGO)
@@ -394,14 +413,14 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
                 UIMessageBoxPage mmb = messageBoxGO.GetComponent<UIMessageBoxPage>();
                 mmb.ShowMessage(global::MessageBoxType.enMessageBoxType_READ_CLOSE,
                     RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_TITLE),
-                    string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_CONTENT), gc_CheckMail.mailState.unreadMailCount), OnNeedUpdateResCallback);
+                    string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_CONTENT), gc_CheckMail.mailRead.unreadMailCount), OnNeedUpdateResCallback);
             }
         }
     }
 
     private void SetPoker()
     {
-        uint[] globlepokerids = LoginManager.GetInstance().GetBattletPokerids();
+        int[] globlepokerids = LoginManager.GetInstance().HotGameIds;
         // An empty or null list keeps every icon, uses mSpacing[0] and starts on page 1. mSpacing
         // needs at least two entries.
         if (globlepokerids == null || globlepokerids.Length < 1)
@@ -419,21 +438,21 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         // All four flags are reset, then set only for the ids present: 4 Texas, 5 domino, 6 seven,
         // 7 number game. Any other id is ignored.
         isShowTexas2 = false; isShowDomin2 = false; isShowSeven2 = false; isShowNumberGame2 = false;
-        for (int i = 0; i < LoginManager.GetInstance().GetBattletPokerids().Length; i++)
+        for (int i = 0; i < LoginManager.GetInstance().HotGameIds.Length; i++)
         {
-            if (LoginManager.GetInstance().GetBattletPokerids()[i] == 4)
+            if (LoginManager.GetInstance().HotGameIds[i] == 4)
             {
                 isShowTexas2 = true;
             }
-            else if (LoginManager.GetInstance().GetBattletPokerids()[i] == 5)
+            else if (LoginManager.GetInstance().HotGameIds[i] == 5)
             {
                 isShowDomin2 = true;
             }
-            else if (LoginManager.GetInstance().GetBattletPokerids()[i] == 6)
+            else if (LoginManager.GetInstance().HotGameIds[i] == 6)
             {
                 isShowSeven2 = true;
             }
-            else if (LoginManager.GetInstance().GetBattletPokerids()[i] == 7)
+            else if (LoginManager.GetInstance().HotGameIds[i] == 7)
             {
                 isShowNumberGame2 = true;
             }
@@ -507,9 +526,9 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             if (mHLGV)
                 mHLGV.spacing = 0;
             if (mCVP)
-                mCVP.initPageIndex = LoginManager.GetInstance().GetBattletPokerids().Length / 2;
+                mCVP.initPageIndex = LoginManager.GetInstance().HotGameIds.Length / 2;
             if (mCVPV)
-                mCVPV.initPageIndex = LoginManager.GetInstance().GetBattletPokerids().Length / 2;
+                mCVPV.initPageIndex = LoginManager.GetInstance().HotGameIds.Length / 2;
         }
     }
 
@@ -610,7 +629,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
                 GameObject verticalRoot = whirl.transform.Find("NumberGameRoomPage_V").gameObject;
                 horizontalRoot.SetActive(true);
                 verticalRoot.SetActive(true);
-                whirl.InitWhirl(horizontalRoot.transform.GetChild(0).gameObject, verticalRoot.transform.GetChild(0).gameObject, null, 1f, 1f, UIWhirlScp.WhirlType.None, false);
+                whirl.Init(horizontalRoot.transform.GetChild(0).gameObject, verticalRoot.transform.GetChild(0).gameObject, null, 1f, 1f, UIWhirlScp.EN_StartForward.None, false);
                 verticalRoot.GetComponent<Canvas>().worldCamera = Camera.main;
             }
         }
@@ -633,7 +652,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     public bool ClickBandarDaDuGame(int curIndex)
     {
         string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
-        if (CheckNeedDownload(GameResNames.res_Bandar_name, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
+        if (CheckNeedDownload(mr.xg, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
             return false;
@@ -650,7 +669,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     public bool ClickBandarQ(int curIndex)
     {
         string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
-        if (CheckNeedDownload(GameResNames.res_Bandar_name, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
+        if (CheckNeedDownload(mr.xg, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
             return false;
@@ -667,7 +686,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     public bool ClickBandarADuQ(int curIndex)
     {
         string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARADUQ);
-        if (CheckNeedDownload(GameResNames.res_Bandar_name, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
+        if (CheckNeedDownload(mr.xg, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
             return false;
@@ -684,7 +703,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     public bool ClickBandarSK(int curIndex)
     {
         string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARSK);
-        if (CheckNeedDownload(GameResNames.res_Bandar_name, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
+        if (CheckNeedDownload(mr.xg, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
             return false;
@@ -701,7 +720,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     public bool ClickBig2Game(int serverIndex)
     {
         string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_DOWNLOAD_CONTENT_BIG2);
-        if (CheckNeedDownload(GameResNames.res_Big2_name, content, mBig2SelectGo, mBig2SelectGoV))
+        if (CheckNeedDownload(mr.xh, content, mBig2SelectGo, mBig2SelectGoV))
         {
             return false;
         }
@@ -728,7 +747,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     public bool Click5Juoker(int curIndex)
     {
         string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME30_DOWNLOAD_CONTENT_FiveJoker);
-        if (CheckNeedDownload(GameResNames.res_30_name, content, mFiveJokerSelectGo, mFiveJokerSelectGoV))
+        if (CheckNeedDownload(mr.xk, content, mFiveJokerSelectGo, mFiveJokerSelectGoV))
         {
             return false;
         }
@@ -744,7 +763,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     public bool ClickLotteryGame(int curIndex)
     {
         string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMELOTTORY_DOWNLOAD);
-        if (CheckNeedDownload(GameResNames.res_40_name, content, mLotterySelectGo, mLotterySelectGoV))
+        if (CheckNeedDownload(mr.xm, content, mLotterySelectGo, mLotterySelectGoV))
         {
             return false;
         }
@@ -778,7 +797,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             // Only the first icon that has a UIDoItemDownScp decides whether a download is needed
             // and shows the prompt. The callback then copies the download state to the other icons
             // that share the same resource, in both layouts.
-            if (downItems.Count > 0 && downItems[0].IsNeedDownload() && downItems[0].ShowDownloadPrompt(promptContent, () =>
+            if (downItems.Count > 0 && downItems[0].AllowAutoDown() && downItems[0].OnClick(promptContent, () =>
             {
                 for (int i = 1; i < downItems.Count; i++)
                 {
@@ -950,8 +969,8 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             }
             // Both calls need a "Title" child with at least two UGUILocText components beneath it.
             // Any exception from these lookups is caught and logged with the object name.
-            go.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[0].SelfUpdateLocalization();
-            go.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[1].SelfUpdateLocalization();
+            go.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[0].RefreshLoc();
+            go.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[1].RefreshLoc();
         }
         catch (System.Exception e)
         {
@@ -961,7 +980,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     private void OnMailClick()
     {
-        SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("邮件");
         GameObject page = mn.bax(mn.uxv(), false);
         if (page != null)
@@ -970,40 +989,40 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             {
                 UIMailPageForVertical mailPage = page.GetComponent<UIMailPageForVertical>();
                 if (mailPage != null)
-                    mailPage.ShowPage();
+                    mailPage.UpdateMailPage();
             }
             else
             {
                 UIMailPage mailPage = page.GetComponent<UIMailPage>();
                 if (mailPage != null)
-                    mailPage.ShowPage();
+                    mailPage.RefreshMailList();
             }
         }
     }
 
     private void OnTutorialButtonClick()
     {
-        SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("教程");
         GameObject page = mn.bax(mn.so, false);
         if (page != null)
         {
             UITutorialPage tutorialPagePage = page.GetComponent<UITutorialPage>();
             if (tutorialPagePage != null)
-                tutorialPagePage.ShowPage();
+                tutorialPagePage.OpenTutorialPage();
         }
     }
 
     private void OnJackpotClick()
     {
-        SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("Jackpot");
         GameObject jackpotGO = mn.bax(mn.ss, false);
         if (jackpotGO != null)
         {
             UIJackpotPage jackpotPage = jackpotGO.GetComponent<UIJackpotPage>();
             if (jackpotPage != null)
-                jackpotPage.ShowPage();
+                jackpotPage.OnShow();
         }
     }
 
@@ -1012,27 +1031,27 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     /// </summary>
     private void OnHistoryButtonClick()
     {
-        SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("历史回放");
         GameObject info = mn.bax(mn.sr, false);
         if (info != null)
         {
             UIHistoryPage uIHistoryPage = info.GetComponent<UIHistoryPage>();
             if (uIHistoryPage != null)
-                uIHistoryPage.ShowPage();
+                uIHistoryPage.OpenHistory();
         }
     }
 
     private void OnSettingClick()
     {
-        SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("设置");
         GameObject page = mn.bax(mn.zy(), false);
         if (page != null)
         {
             UISettingPage settingPanel = page.GetComponent<UISettingPage>();
             if (settingPanel != null)
-                settingPanel.SetShow();
+                settingPanel.OnSettingPageOpen();
         }
     }
 
@@ -1041,7 +1060,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     /// </summary>
     private void OnCashierButtonClick()
     {
-        SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("现金兑换");
         // Any other app id, or the Windows player, gets the regular bank page. IsBankRequireRule
         // chooses between the vertical and horizontal bank page.
@@ -1082,14 +1101,14 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     /// </summary>
     private void OnTransactionButtonClick()
     {
-        SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("银行存取记录");
         GameObject info = mn.bax(mn.bag(), false);
         if (info != null)
         {
             UIBankRecordPage uIBankRecordPage = info.GetComponent<UIBankRecordPage>();
             if (uIBankRecordPage != null)
-                uIBankRecordPage.ShowPage(UIBankRecordPageWlClick.EnterFrom.Lobby);
+                uIBankRecordPage.CallClickWlButton(UIBankRecordPageWlClick.RecordSource.Lobby);
         }
     }
 
@@ -1098,14 +1117,14 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     /// </summary>
     private void OnShareInviteCodeButtonClick()
     {
-        SoundManager.GetInstance().PK_PlaySoundEffect(SOUND.MAIL_OPEN);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("分享邀请码");
         GameObject info = mn.bax(mn.sp, false);
         if (info != null)
         {
             UIBonusPage uIBonusPage = info.GetComponent<UIBonusPage>();
             if (uIBonusPage != null)
-                uIBonusPage.ShowPage();
+                uIBonusPage.OnInitialize();
         }
     }
 
@@ -1140,7 +1159,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
                 mn.bas(mn.baj());
                 mn.bas(mn.uyb());
                 mn.bas(mn.bae());
-                OnRoomEscape();
+                BackToLobbyPage();
             }
             else if (mDuononoRoomPage)
             {
@@ -1148,7 +1167,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
                 mn.bas(mn.baj());
                 mn.bas(mn.uyb());
                 mn.bas(mn.bae());
-                OnRoomEscape();
+                BackToLobbyPage();
             }
             else if (mSevenRoomPage)
             {
@@ -1156,7 +1175,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
                 mn.bas(mn.baj());
                 mn.bas(mn.uyb());
                 mn.bas(mn.bae());
-                OnRoomEscape();
+                BackToLobbyPage();
             }
             else if (mEscapeMessageBox == null)
             {
@@ -1196,7 +1215,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         mn.bas(mn.zt());
         if (buttonType == MessageBoxResult.OK)
         {
-            GameStateHelper.ChangeState("CStateLogin", false);
+            StateMachine.ChangeState("CStateLogin", false);
         }
     }
 
@@ -1276,7 +1295,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         if (mmb != null)
         {
             UGUILocText uILocText = mmb.mSingleOkButton.transform.Find("Text").GetComponent<UGUILocText>();
-            uILocText.SetLocalizationKey(havebuying ? LocKey.KEY_OPEN_OLD_GAME_PLAYER_LOBBY_GAME : LocKey.KEY_GOTO_OTHER_PAY_GAME_N);
+            uILocText.SetLocType(havebuying ? LocKey.KEY_OPEN_OLD_GAME_PLAYER_LOBBY_GAME : LocKey.KEY_GOTO_OTHER_PAY_GAME_N);
             string content = RenteZo<LocManager>.GetInstance().GetText(havebuying ? LocKey.KEY_OPEN_OLD_GAME_PLAYER_LOBBY_GAME_N : LocKey.KEY_GOTO_OTHER_PAY_GAME);
             if(!havebuying)
             {

@@ -32,7 +32,7 @@ public class UILogin : MonoBehaviour
                 {
                     showTestWord.text = string.Empty;
                 }
-                PostNotice.AddNotice(PostNoticeType.UpdateVersion, false);
+                mn.bas(mn.zt());
                 if (ipData.ip == null || ipData.ip == string.Empty)
                 {
                     NetWorkManager.Connect(ipData.ip, ipData.port);
@@ -48,11 +48,11 @@ public class UILogin : MonoBehaviour
     private void Start()
     {
         LoginManager.GetInstance().SetAudioClips(mLobbyBGMClip, mGameBGMClip);
-        // Zero, also the default when the preference is unset, preloads the settings sound.
-        var a = PlayerPrefs.GetInt(GoPreferenceName.ENABLE_PASSWORD, 0);
+        // Zero (music on), also the default when the preference is unset, starts the lobby music.
+        var a = PlayerPrefs.GetInt(mr.wu, 0);
         if (a == 0)
         {
-            SoundManager.GetInstance().DoPreLoad(LocalSound.setting_open, false);
+            SoundManager.GetInstance().playLoopBackgroundingEffectSound(mt.LobbyBgm, false);
         }
         // Runs after InitData so the music clips are set before any connection starts.
         TestIP();

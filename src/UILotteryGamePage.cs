@@ -36,8 +36,8 @@ public class UILotteryGamePage : MonoBehaviour
         // GetInt returns 0 when the key is missing, which replaces the -1 starting value.
         speace4D = PlayerPrefs.GetInt("Special4D");
 
-        RenteZo<GameManager>.GetInstance().SetFunctionID(FuncType.enFunc_Lottery);
-        RenteZo<GameManager>.GetInstance().BackFromWhichGameID("40");
+        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Lottery);
+        RenteZo<GameManager>.GetInstance().bfm("40");
         gameBtn[0].gameObject.SetActive(true);
         gameBtn[0].transform.name = 0.ToString();
     }
@@ -124,15 +124,15 @@ public class UILotteryGamePage : MonoBehaviour
             PlayerPrefs.SetInt("Screen", 2);
             // This needs a UIWhirlSet in the scene; if none is found, the GetComponent call throws
             // and SettingBtnSetScreen is not reached.
-            FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().SetScreenChose(false);
+            FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().OpenWhirl(false);
         }
         else
         {
             PlayerPrefs.SetInt("Screen", 1);
-            FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().SetScreenChose(true);
+            FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().OpenWhirl(true);
         }
 
-        UIGame40Root.GetInstance().SettingBtnSetScreen();
+        UIGame40Root.GetInstance().hjn();
 
     }
 
@@ -141,7 +141,7 @@ public class UILotteryGamePage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
-        GameObject mail = UIPanelHelper.OpenPanel(UIPanelHelper.GetMailID(), false);
+        GameObject mail = mn.bax(mn.zz(), false);
         if (mail != null)
         {
             UIMailPage mailManager = mail.GetComponent<UIMailPage>();
@@ -155,7 +155,7 @@ public class UILotteryGamePage : MonoBehaviour
             mail.AddComponent<UIWhirlSet>();
             if (mailManager != null)
             {
-                mailManager.ReadMail();
+                mailManager.RefreshMailList();
             }
         }
     }
@@ -164,18 +164,18 @@ public class UILotteryGamePage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
-        GameObject lobby = UIPanelHelper.OpenPanel(UIPanelHelper.Lobby, false);
+        GameObject lobby = mn.bax(mn.sm, false);
         ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
         // Set the function and game id again before leaving so the lobby knows the player came
         // back from game 40.
-        RenteZo<GameManager>.GetInstance().SetFunctionID(FuncType.enFunc_Lottery);
-        RenteZo<GameManager>.GetInstance().BackFromWhichGameID("40");
+        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Lottery);
+        RenteZo<GameManager>.GetInstance().bfm("40");
         ClientProto.CS_CMD_ROOM_BACKLOBBY re = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
         // Command 32 is the back-to-lobby request; the lobby panel is opened locally before the
         // message is sent.
         re.cmd = 32;
         string jsMsg = JsonUtility.ToJson(re);
-        NetSender.SendMsg(jsMsg, false);
+        NetWorkManager.Send(jsMsg, false);
     }
     //银行回调
     private void BankStorageClick()
@@ -185,7 +185,7 @@ public class UILotteryGamePage : MonoBehaviour
         //显示银行明细
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsEditor)
         {
-            GameObject child = UIPanelHelper.OpenPanel(UIPanelHelper.GetBankID(), false);
+            GameObject child = mn.bax(mn.baf(), false);
             if (child != null)
             {
                 UIBankPage bkm = child.GetComponent<UIBankPage>();
@@ -197,7 +197,7 @@ public class UILotteryGamePage : MonoBehaviour
         }
         else
         {
-            GameObject child = UIPanelHelper.OpenPanel(UIPanelHelper.GetBankGartaroID(), false);
+            GameObject child = mn.bax(mn.bae(), false);
             if (child != null)
             {
                 UIBankGartaroPage bkm = child.GetComponent<UIBankGartaroPage>();
@@ -216,7 +216,7 @@ public class UILotteryGamePage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         Debug.Log("银行存取记录");
-        GameObject child = UIPanelHelper.OpenPanel(UIPanelHelper.GetBankRecordID(), false);
+        GameObject child = mn.bax(mn.bag(), false);
         if (child != null)
         {
             UIBankRecordPage bkRecord = child.GetComponent<UIBankRecordPage>();
@@ -238,11 +238,11 @@ public class UILotteryGamePage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
-        GameObject child = UIPanelHelper.ShowPanel(UIPanelHelper.LotteryNumber, PanelLayer.Normal);
+        GameObject child = mn.baw(mn.wd, mr.xm);
 
         if (child != null)
         {
-            child.GetComponent<UIGame40LotteryNumber>().BackToCurCountryGame(UIGame40Root.GetInstance().curCountryId, true);
+            child.GetComponent<UIGame40LotteryNumber>().RequestWinNumbers(UIGame40Root.GetInstance().curCountryId, true);
 
         }
     }
@@ -251,18 +251,18 @@ public class UILotteryGamePage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
-        GameObject child = UIPanelHelper.ShowPanel(UIPanelHelper.HisBetList, PanelLayer.Normal);
+        GameObject child = mn.baw(mn.wa, mr.xm);
 
         if (child != null)
         {
-            child.GetComponent<UIGame40HisBetList>().BackToCurCountryGame(UIGame40Root.GetInstance().curCountryId, true);
+            child.GetComponent<UIGame40HisBetList>().bdbh(UIGame40Root.GetInstance().curCountryId, true);
         }
     }
     //说明，玩法
     private void RulesBtnClick()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        GameObject child = UIPanelHelper.ShowPanel(UIPanelHelper.LotteryRules, PanelLayer.Normal);
+        GameObject child = mn.baw(mn.wc, mr.xm);
     }
 
     //进入某个国家子房间
@@ -270,7 +270,7 @@ public class UILotteryGamePage : MonoBehaviour
     {
         Debug.Log("发送数据: 当前国家为 " + mCountyrID + " 当前进入的小房间为" + btnID);
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        UIGame40Root.GetInstance().CheckRoomGamingCountries(btnID);
+        UIGame40Root.GetInstance().hkh(btnID);
         // Hide this page after asking the root to enter the room; hiding also fires OnDisable,
         // which unwires every button.
         gameObject.SetActive(false);

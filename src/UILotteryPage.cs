@@ -148,11 +148,11 @@ public class UILotteryPage : MonoBehaviour
     #region 获取结果按钮
     private void OnQueryCountryList(int p, object data)
     {
-        PacketLogic packet = (PacketLogic)data;
-        Debug.Log("显示当前的CMD" + packet.cmd);
-        if (packet.cmd == CMD_QUERY_COUNTRYLIST)
+        LotteryEvent packet = (LotteryEvent)data;
+        Debug.Log("显示当前的CMD" + packet.subCmd);
+        if (packet.subCmd == CMD_QUERY_COUNTRYLIST)
         {
-            UpdateJackPot(packet.getData() as LotteryProto.SC_SUBS_QUERY_COUNTRYLIST);
+            UpdateJackPot(packet.countryList);
         }
     }
 
@@ -164,14 +164,14 @@ public class UILotteryPage : MonoBehaviour
     public void dsGetGameResultBtnClicked(string str)
     {
         mGameID = str;
-        RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(TCP_EVENT_CODE.SC_SUBS_QUERY_COUNTRYLIST, OnQueryCountryList);
-        RenteZo<GlobalEventNotify>.GetInstance().addEventListener(TCP_EVENT_CODE.SC_SUBS_QUERY_COUNTRYLIST, OnQueryCountryList);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnQueryCountryList);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnQueryCountryList);
         // The game id is stored before the query is sent because the change-country requests reuse
         // it later.
         RenteZo<LobbyManager>.GetInstance().sendSubsQueryCountrylist(str, -8);
 
-        RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(TCP_EVENT_CODE.SC_CMD_LOBBY_WORD_GAME, OnBoxMsg);
-        RenteZo<GlobalEventNotify>.GetInstance().addEventListener(TCP_EVENT_CODE.SC_CMD_LOBBY_WORD_GAME, OnBoxMsg);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnBoxMsg);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(26, OnBoxMsg);
 
         SendBoxMsg();
     }
@@ -264,7 +264,7 @@ public class UILotteryPage : MonoBehaviour
         typeBS.onClick.RemoveListener(onTypeBClicked);
         closeChooseS.onClick.RemoveListener(onCloseChooseClicked);
 
-        RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(TCP_EVENT_CODE.SC_CMD_LOBBY_WORD_GAME, OnBoxMsg);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnBoxMsg);
     }
 
     private void onCloseChooseClicked()
@@ -503,11 +503,11 @@ public class UILotteryPage : MonoBehaviour
                     // message. Any other reason text is shown as it was received.
                     if (int.TryParse(countyrInside.reason, out nSErverError))
                     {
-                        comp.UpdateInfo(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(countyrInside.reason)), 1f);
+                        comp.SetContent(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(countyrInside.reason)), 1f);
                     }
                     else
                     {
-                        comp.UpdateInfo(countyrInside.reason, 1f);
+                        comp.SetContent(countyrInside.reason, 1f);
                     }
                 }
             }
@@ -728,7 +728,7 @@ public class UILotteryPage : MonoBehaviour
         // notifier singleton.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(TCP_EVENT_CODE.SC_SUBS_QUERY_COUNTRYLIST, OnQueryCountryList);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnQueryCountryList);
         }
         // Leaving the page re-enables auto-rotation in all four orientations.
         Screen.orientation = ScreenOrientation.AutoRotation;
@@ -911,7 +911,7 @@ public class UILotteryPage : MonoBehaviour
             {
                 // Overflow lets long notices extend past the box vertically instead of being
                 // clipped.
-                pPage.SetWrap(VerticalWrapMode.Overflow);
+                pPage.SetContentOverflow(VerticalWrapMode.Overflow);
                 pPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), str, (MessageBoxResult result) =>
                 {
                     // Only OK hides the box. Other results leave it to the message box itself.

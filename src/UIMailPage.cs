@@ -93,9 +93,9 @@ public class UIMailPage : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
-        NetManager.RemoveRespEventHandler(ClientProto.CommandId.CMD_QUERY_MAILBOX, OnResp_QueryMailBox);
-        NetManager.RemoveRespEventHandler(ClientProto.CommandId.CMD_READ_MAIL, OnResp_ReadMail);
-        NetManager.RemoveRespEventHandler(ClientProto.CommandId.CMD_SEND_MAIL, OnResp_SendMail);
+        NetWorkManager.UnregisterMsgHandler(ClientProto.CommandId.CMD_QUERY_MAILBOX, OnResp_QueryMailBox);
+        NetWorkManager.UnregisterMsgHandler(ClientProto.CommandId.CMD_READ_MAIL, OnResp_ReadMail);
+        NetWorkManager.UnregisterMsgHandler(ClientProto.CommandId.CMD_SEND_MAIL, OnResp_SendMail);
         this.mBackButton.onClick.RemoveListener(OnBackButton);
         this.mInboxButton.onClick.RemoveListener(OnInboxButton);
         this.mOutboxButton.onClick.RemoveListener(OnOutboxButton);
@@ -122,7 +122,7 @@ public class UIMailPage : MonoBehaviour
 
     private void OnOutboxButton()
     {
-        SoundManager.Instance().PlayEffect(SoundManager.SoundType.CLICK_NORMAL);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("发信箱");
         mSelectedInbox = false;
         this.mInboxImage.sprite = this.mUnSelectSprite;
@@ -132,7 +132,7 @@ public class UIMailPage : MonoBehaviour
 
     private void OnSendButton()
     {
-        SoundManager.Instance().PlayEffect(SoundManager.SoundType.CLICK_NORMAL);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("发送");
 
         GameObject sendMail = mn.bax(mn.baa(), false);
@@ -154,7 +154,7 @@ public class UIMailPage : MonoBehaviour
     /// <summary>
     /// Closes the waiting overlay first so it never stays up on a null package or a failed result.
     /// </summary>
-    private void OnResp_SendMail(NetProtoPackage msg)
+    private void OnResp_SendMail(NetPacket msg)
     {
         Debug.LogError("sendMail");
         
@@ -168,21 +168,21 @@ public class UIMailPage : MonoBehaviour
             if (resp.body.result == true)
             {
                 mn.bas(mn.baa());
-                string strHint = LocManager.Instance.GetLocalStr(LocKey.KEY_BANK_SEND_MAIL_OK);
+                string strHint = LocManager.GetInstance().GetText(LocKey.KEY_BANK_SEND_MAIL_OK);
                 GameObject hintObj = mn.bax(mn.zx(), false);
                 if (hintObj != null)
                 {
                     UITipsPage tips = hintObj.GetComponent<UITipsPage>();
                     if (tips != null)
                     {
-                        tips.ShowTips(strHint, 1f);
+                        tips.SetContent(strHint, 1f);
                     }
                 }
                 QueryMailList(this.mSelectedInbox);
             }
             else
             {
-                GameManager.ShowErrCodeMsg(resp.body.errmsg, GameManager.enShowErrType.enType_Box, string.Empty);
+                GameManager.ShowMessage(resp.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
             }
         }
     }
@@ -201,7 +201,7 @@ public class UIMailPage : MonoBehaviour
     private void OnInboxButton()
     {
         Debug.Log("收信箱");
-        SoundManager.Instance().PlayEffect(SoundManager.SoundType.CLICK_NORMAL);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         mSelectedInbox = true;
         this.mInboxImage.sprite = this.mSelectSprite;
         this.mOutboxImage.sprite = this.mUnSelectSprite;
@@ -213,7 +213,7 @@ public class UIMailPage : MonoBehaviour
     /// CMD_READ_MAIL carries both actions: isRead true means mark-as-read, false means delete. The
     /// same flag picks the failure text.
     /// </summary>
-    private void OnResp_ReadMail(NetProtoPackage msg)
+    private void OnResp_ReadMail(NetPacket msg)
     {
         mn.bas(mn.sn);
         if (msg != null)
@@ -253,14 +253,14 @@ public class UIMailPage : MonoBehaviour
                         }
                     }
 
-                    string content = LocManager.Instance.GetLocalStr(LocKey.KEY_BANK_READ_DELETE_OK);
+                    string content = LocManager.GetInstance().GetText(LocKey.KEY_BANK_READ_DELETE_OK);
                     GameObject hintObj = mn.bax(mn.zx(), false);
                     if (hintObj != null)
                     {
                         UITipsPage tips = hintObj.GetComponent<UITipsPage>();
                         if (tips != null)
                         {
-                            tips.ShowTips(content, 1f);
+                            tips.SetContent(content, 1f);
                         }
                     }
 
@@ -270,11 +270,11 @@ public class UIMailPage : MonoBehaviour
             {
                 if (resp.body.isRead == true)
                 {
-                   GameManager.ShowErrCodeMsg(resp.body.errmsg, GameManager.enShowErrType.enType_Box, LocManager.Instance.GetLocalStr(LocKey.KEY_BANK_READ_MAIL_FAIL));
+                   GameManager.ShowMessage(resp.body.errmsg, GameManager.MessageType.enType_Box, LocManager.GetInstance().GetText(LocKey.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.ShowErrCodeMsg(resp.body.errmsg, GameManager.enShowErrType.enType_Box, LocManager.Instance.GetLocalStr(LocKey.KEY_BANK_READ_DELETE_FAIL));
+                    GameManager.ShowMessage(resp.body.errmsg, GameManager.MessageType.enType_Box, LocManager.GetInstance().GetText(LocKey.KEY_BANK_READ_DELETE_FAIL));
                 }
                 
             }
@@ -284,7 +284,7 @@ public class UIMailPage : MonoBehaviour
     private void OnBackButton()
     {
         Debug.Log("关闭邮件");
-        SoundManager.Instance().PlayEffect(SoundManager.SoundType.CLOSEWINDOW);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
         mn.bas(mn.uxv());
     }
 
@@ -302,7 +302,7 @@ public class UIMailPage : MonoBehaviour
     /// Rows are only appended; QueryMailList cleared the old ones when the request went out, so
     /// each response adds a full fresh list.
     /// </summary>
-    private void OnResp_QueryMailBox(NetProtoPackage msg)
+    private void OnResp_QueryMailBox(NetPacket msg)
     {
         mn.bas(mn.sn);
 
@@ -344,7 +344,7 @@ public class UIMailPage : MonoBehaviour
         queryMailBoxMsg.body.isInBox = isMailBox;
 
         string queryUserStr = JsonUtility.ToJson(queryMailBoxMsg);
-        NetManager.SendMessage(queryUserStr);
+        NetWorkManager.Send(queryUserStr);
 
         // Clearing after the send is harmless because the answer arrives through the handler on a
         // later callback.
@@ -363,9 +363,9 @@ public class UIMailPage : MonoBehaviour
 
     private void OnEnable()
     {
-        NetManager.AddRespEventHandler(ClientProto.CommandId.CMD_QUERY_MAILBOX, OnResp_QueryMailBox);
-        NetManager.AddRespEventHandler(ClientProto.CommandId.CMD_READ_MAIL, OnResp_ReadMail);
-        NetManager.AddRespEventHandler(ClientProto.CommandId.CMD_SEND_MAIL, OnResp_SendMail);
+        NetWorkManager.RegisterMsgHandler(ClientProto.CommandId.CMD_QUERY_MAILBOX, OnResp_QueryMailBox);
+        NetWorkManager.RegisterMsgHandler(ClientProto.CommandId.CMD_READ_MAIL, OnResp_ReadMail);
+        NetWorkManager.RegisterMsgHandler(ClientProto.CommandId.CMD_SEND_MAIL, OnResp_SendMail);
         this.mBackButton.onClick.AddListener(OnBackButton);
         this.mInboxButton.onClick.AddListener(OnInboxButton);
         this.mOutboxButton.onClick.AddListener(OnOutboxButton);
@@ -388,6 +388,6 @@ public class UIMailPage : MonoBehaviour
         readMailMsg.body.mailId = sendId;
 
         string readMailStr = JsonUtility.ToJson(readMailMsg);
-        NetManager.SendMessage(readMailStr);
+        NetWorkManager.Send(readMailStr);
     }
 }

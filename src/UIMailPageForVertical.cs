@@ -147,7 +147,7 @@ public class UIMailPageForVertical:MonoBehaviour
     private void OnBack()
     {
         Debug.Log("关闭邮件");
-        SoundManager.GetInstance().PlaySE(SE_TYPE.SE_TOCLOSE);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
         mn.bas(mn.uxv());
 
     }
@@ -157,7 +157,7 @@ public class UIMailPageForVertical:MonoBehaviour
     /// </summary>
     private void OnOutboxSelected()
     {
-        SoundManager.GetInstance().PlaySE(SE_TYPE.SE_CLICK);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("发信箱");
         // The flag is set before the query, so a later refresh after sending mail asks for this
         // same box.
@@ -175,7 +175,7 @@ public class UIMailPageForVertical:MonoBehaviour
     private void OnInboxSelected()
     {
         Debug.Log("收信箱");
-        SoundManager.GetInstance().PlaySE(SE_TYPE.SE_CLICK);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         mSelectedInbox = true;
         m_InboxImageH.sprite = mSelectSprite;
         m_InboxImageV.sprite = mSelectSprite;
@@ -201,7 +201,7 @@ public class UIMailPageForVertical:MonoBehaviour
     /// <summary>
     /// 响应查询邮件列表
     /// </summary>
-    private void OnQueryMails(MsgDATA a)
+    private void OnQueryMails(NetPacket a)
     {
         // The waiting page is closed even if the reply is null. In that case the list stays empty,
         // because ReqQueryMails already cleared it.
@@ -255,7 +255,7 @@ public class UIMailPageForVertical:MonoBehaviour
     /// 响应读取邮件
     /// </summary>
     /// <param name="a"></param>
-    private void OnReadMail(MsgDATA a)
+    private void OnReadMail(NetPacket a)
     {
         // The waiting page is closed before the null check, so it also goes away when no data
         // arrives.
@@ -320,7 +320,7 @@ public class UIMailPageForVertical:MonoBehaviour
                     {
                         UITipsPage UITipsPage = obj.GetComponent<UITipsPage>();
                         if (UITipsPage != null)
-                            UITipsPage.ShowTips(net_ok_1, 1.0f);
+                            UITipsPage.SetContent(net_ok_1, 1.0f);
                     }
                 }
             }
@@ -328,11 +328,11 @@ public class UIMailPageForVertical:MonoBehaviour
             {
                 if (data.body.isRead)
                 {
-                    GameManager.ShowRetTips(data.body.errmsg, GameManager.DataType.enType_Box, LocManager.GetInstance().GetText(LocKey.KEY_BANK_READ_MAIL_FAIL));
+                    GameManager.ShowMessage(data.body.errmsg, GameManager.MessageType.enType_Box, LocManager.GetInstance().GetText(LocKey.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.ShowRetTips(data.body.errmsg, GameManager.DataType.enType_Box, LocManager.GetInstance().GetText(LocKey.KEY_BANK_READ_DELETE_FAIL));
+                    GameManager.ShowMessage(data.body.errmsg, GameManager.MessageType.enType_Box, LocManager.GetInstance().GetText(LocKey.KEY_BANK_READ_DELETE_FAIL));
                 }
             }
         }
@@ -382,7 +382,7 @@ public class UIMailPageForVertical:MonoBehaviour
         
     }
 
-    private void sendMail(MsgDATA a)
+    private void sendMail(NetPacket a)
     {
         Debug.LogError("sendMail");
         mn.bas(mn.sn);
@@ -402,7 +402,7 @@ public class UIMailPageForVertical:MonoBehaviour
                 {
                     UITipsPage UITipsPage = obj.GetComponent<UITipsPage>();
                     if (UITipsPage != null)
-                        UITipsPage.ShowTips(net_ok_1, 1.0f);
+                        UITipsPage.SetContent(net_ok_1, 1.0f);
                 }
 
                 ReqQueryMails(mSelectedInbox);
@@ -410,7 +410,7 @@ public class UIMailPageForVertical:MonoBehaviour
             else
             {
                 // An empty string is passed as the fallback text when the send fails.
-                GameManager.ShowRetTips(data.body.errmsg, GameManager.DataType.enType_Box, string.Empty);
+                GameManager.ShowMessage(data.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
             }
         }
     }
@@ -450,7 +450,7 @@ public class UIMailPageForVertical:MonoBehaviour
     /// </summary>
     private void OnSend()
     {
-        SoundManager.GetInstance().PlaySE(SE_TYPE.SE_CLICK);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("发送");
         
         GameObject obj = mn.bax(mn.baa(), false);

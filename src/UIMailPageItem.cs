@@ -39,7 +39,7 @@ public class UIMailPageItem : MonoBehaviour
         readMailMsg.body.mailId = mMail.mailid;
 
         string readMailStr = JsonUtility.ToJson(readMailMsg);
-        NetManager.SendMessage(readMailStr);
+        NetWorkManager.Send(readMailStr);
     }
 
     public string GetMailID()
@@ -117,7 +117,7 @@ public class UIMailPageItem : MonoBehaviour
         readMailMsg.body.mailId = mMail.mailid;
 
         string readMailStr = JsonUtility.ToJson(readMailMsg);
-        NetManager.SendMessage(readMailStr);
+        NetWorkManager.Send(readMailStr);
     }
 
     private void OnEnable()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ClientProto.Num;
 
 /// <summary>
 /// 玩家信息
@@ -106,7 +105,7 @@ public class UIPlayerInfo : MonoBehaviour {
     void OnShowMyHead()
     {
         Debug.Log("弹出用户详情");
-        SoundManager.GetInstance().PlaySound(SoundConstants.BUTTON);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The profile page prefab is loaded on each tap; nothing is shown if loading fails or the
         // component is missing.
         GameObject tMyInfo = AssetManager.GetInstance().AssetManager_Load("UI/Page/UIProfilePage", false);
@@ -214,7 +213,7 @@ public class UIPlayerInfo : MonoBehaviour {
     void ShowMyProfile()
     {
         Debug.Log("弹出用户详情");
-        SoundManager.GetInstance().PlaySound(SoundConstants.BUTTON);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         GameObject tMyInfo = AssetManager.GetInstance().AssetManager_Load("UI/Page/UIProfilePage", false);
         if (tMyInfo != null)
         {

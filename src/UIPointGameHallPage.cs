@@ -326,7 +326,7 @@ public class UIPointGameHallPage : MonoBehaviour
         {
             // The name of each tab object must parse as an integer, because onTapClicked reads its
             // index from it.
-            EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick += onTapClicked;
+            EventTriggerListener.GetOrCreate(mRoomTapArray[i].gameObject).onClick += onTapClicked;
         }
     }
 
@@ -340,7 +340,7 @@ public class UIPointGameHallPage : MonoBehaviour
         mRoomHumanCountSortButton.onClick.RemoveListener(OnRoomHumanCountSortButtonClick);
         for ( int i = 0 ; i != mRoomTapArray.Length ; ++i )
         {
-            EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick -= onTapClicked;
+            EventTriggerListener.GetOrCreate(mRoomTapArray[i].gameObject).onClick -= onTapClicked;
         }
     }
 

@@ -85,7 +85,7 @@ public class UIProfilePage : MonoBehaviour
 
     void OnBackButtonClickListener()
     {
-        SoundManager.GetInstance().PlayBackBtnClickedSFX();
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
         Debug.Log("关闭用户详情");
         // GetInstanceWithoutCreate is used so that closing the page does not create the notifier
         // just to unsubscribe; the listener added in Init is removed only here.
@@ -107,7 +107,7 @@ public class UIProfilePage : MonoBehaviour
 
     void OnEditButtonClickListener()
     {
-        SoundManager.GetInstance().PlayGeneralBtnClickedSFX();
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("编辑用户名");
         mNameInputField.interactable = true;
         mNameInputField.readOnly = false;
@@ -133,7 +133,7 @@ public class UIProfilePage : MonoBehaviour
 
     void OnSubmitButtonClickListener()
     {
-        SoundManager.GetInstance().PlayGeneralBtnClickedSFX();
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("提交密码修改");
 
         // Fields are checked in order old, new, confirm; only the first failing check sets the
@@ -177,7 +177,7 @@ public class UIProfilePage : MonoBehaviour
             UITipsPage tipsPage = uiPage.GetComponent<UITipsPage>();
             if (tipsPage != null) {
                 // The tip is shown for 1 second.
-                tipsPage.ShowTips(errorTips, 1f);
+                tipsPage.SetContent(errorTips, 1f);
             }
         }
     }

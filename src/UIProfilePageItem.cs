@@ -28,7 +28,7 @@ public class UIProfilePageItem : MonoBehaviour
 
     void OnButtonClick()
     {
-        SoundManager.GetInstance().PlayGeneralBtnClickedSFX();
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The handler is null until Init or Show is called, so a click before then only plays the
         // sound.
         if (onHeadItemEvent != null)

@@ -1,6 +1,4 @@
 using ClientProto;
-using Common;
-using GameCommon;
 using System;
 using UnityEngine;
 using UnityEngine.Events;
@@ -63,7 +61,7 @@ public class UIQuickSeatPage : MonoBehaviour
 		// Disables the search button for one second of real time. Update turns it back on, so a
 		// quick double tap sends only one request.
 		this.mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
-		RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUNDTYPE.TAP_BUTTON, false);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// The server takes stake and seat count as index + 2, the reverse of the mapping in
 		// refreshStatus. Speed is sent as the raw index.
 		RenteZo<LobbyManager>.GetInstance().SendAutoSitdown(this.mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
@@ -176,7 +174,7 @@ public class UIQuickSeatPage : MonoBehaviour
 		this.mGameId = gameId;
 		// Event 19 refreshes the panel once seat info is available. This listener is removed in
 		// OnDestroy.
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(19, new OnEventNotify(this.onSelfHpEndEvent));
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(19, new SlotEventHandler(this.onSelfHpEndEvent));
 		for (int i = 0; i < this.mTableLimitTapBar.Length; i++)
 		{
 			Button tableButton = this.mTableLimitTapBar[i];
@@ -227,7 +225,7 @@ public class UIQuickSeatPage : MonoBehaviour
 	private void onClickTableLimit(int index)
 	{
 		Debug.LogError("onClick:" + index);
-		RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUNDTYPE.TAP_BUTTON, false);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		UIQuickSeatPage.sTableLimitIndex = index;
 		this.updateTapBarTable();
 		// A new stake can change which seat counts and speeds are offered, so the panel is
@@ -277,7 +275,7 @@ public class UIQuickSeatPage : MonoBehaviour
 	private void onClickPlayerLimit(int index)
 	{
 		Debug.LogError("onClick:" + index);
-		RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUNDTYPE.TAP_BUTTON, false);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		UIQuickSeatPage.sPlayerLimitIndex = index;
 		this.updatePlayerLimitTableLimit();
 		this.refreshStatus();
@@ -289,14 +287,14 @@ public class UIQuickSeatPage : MonoBehaviour
 		{
 			// The removal uses a new delegate over the same method, which compares equal to the
 			// one that was added.
-			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(19, new OnEventNotify(this.onSelfHpEndEvent));
+			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(19, new SlotEventHandler(this.onSelfHpEndEvent));
 		}
 	}
 
 	private void onClickSpeedLimit(int index)
 	{
 		Debug.LogError("onClick:" + index);
-		RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUNDTYPE.TAP_BUTTON, false);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		UIQuickSeatPage.sSpeedLimitIndex = index;
 		// Speed is the last filter in the chain, so changing it needs no refreshStatus.
 		this.updateSpeedLimitTableLimit();
@@ -312,7 +310,7 @@ public class UIQuickSeatPage : MonoBehaviour
 
 	private void closeBtn()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUNDTYPE.BACK_BUTTON, false);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
 		mn.bas(mn.sx);
 	}
 

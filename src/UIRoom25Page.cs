@@ -660,7 +660,7 @@ public class UIRoom25Page : MonoBehaviour
                     UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
                     if (messageBox != null)
                     {
-                        messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), showMessage, OnNoticeClose);
+                        messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), showMessage, OnNoticeClose);
                     }
                 }
             }
@@ -703,7 +703,7 @@ public class UIRoom25Page : MonoBehaviour
             UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
             if (messageBox != null)
             {
-                messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CANCEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), word, result =>
+                messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), word, result =>
                 {
                     // Only OK hides the box; Cancel leaves hiding to the message box page.
                     if (result == MessageBoxResult.OK)

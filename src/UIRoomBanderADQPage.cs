@@ -766,11 +766,11 @@ public class UIRoomBanderADQPage : MonoBehaviour
 
         for (int i = 0; i < mRoomTapArray.Length; ++i)
         {
-            EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick += HandleRoomTap;
+            EventTriggerListener.GetOrCreate(mRoomTapArray[i].gameObject).onClick += HandleRoomTap;
         }
         for (int i = 0; i < mRoomTapArray_v.Length; ++i)
         {
-            EventTriggerListener.Get(mRoomTapArray_v[i].gameObject).onClick += HandleRoomTap;
+            EventTriggerListener.GetOrCreate(mRoomTapArray_v[i].gameObject).onClick += HandleRoomTap;
         }
     }
     /// <summary>
@@ -795,11 +795,11 @@ public class UIRoomBanderADQPage : MonoBehaviour
 
         for (int i = 0; i < mRoomTapArray.Length; ++i)
         {
-            EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick -= HandleRoomTap;
+            EventTriggerListener.GetOrCreate(mRoomTapArray[i].gameObject).onClick -= HandleRoomTap;
         }
         for (int i = 0; i < mRoomTapArray_v.Length; ++i)
         {
-            EventTriggerListener.Get(mRoomTapArray_v[i].gameObject).onClick -= HandleRoomTap;
+            EventTriggerListener.GetOrCreate(mRoomTapArray_v[i].gameObject).onClick -= HandleRoomTap;
         }
     }
     /// <summary>

@@ -20,7 +20,7 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
     private Text mMaxText = null;
     [SerializeField]
     private Sprite[] btnList = null;
-    public UIRoomBanderADQPage.FixRoomInfo mFixRoomInfo = null;
+    public UIRoomBanderADQPage.RoomInfo mFixRoomInfo = null;
 
     private void Update() {
 
@@ -38,16 +38,16 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
     /// </summary>
     public void UpdateMemberCount() {
         if (mFixRoomInfo != null) {
-            mTableMemberCountText.text = mFixRoomInfo.joinN + "" + "/" + mFixRoomInfo.maxN;
+            mTableMemberCountText.text = mFixRoomInfo.playerCount + "" + "/" + mFixRoomInfo.maxMemberType;
         }
     }
 
-    public void UpdateItem(string gameID, UIRoomBanderADQPage.FixRoomInfo fixInfo,int i)
+    public void UpdateItem(string gameID, UIRoomBanderADQPage.RoomInfo fixInfo,int i)
     {
         mFixRoomInfo = fixInfo;
         mGameID = gameID;
         mRoomID = fixInfo.roomId;
-        mRoomtype =(RoomType) fixInfo.costType;
+        mRoomtype =(RoomType) fixInfo.id;
         // Throws if the room ID is shorter than two characters or its tail is not all digits, so a
         // malformed ID from the server stops the whole item update; the parsed value itself is
         // never read.
@@ -55,7 +55,7 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
         string begin = string.Empty;
         begin = mRoomID.ToString();
         mTableText.text = begin;
-        mTableMemberCountText.text = fixInfo.joinN + "" + "/" + fixInfo.maxN;
+        mTableMemberCountText.text = fixInfo.playerCount + "" + "/" + fixInfo.maxMemberType;
         // Even rows take the first sprite and odd rows the second, giving alternating row
         // backgrounds; btnList needs at least two entries.
         if (i%2 == 0) {
@@ -66,18 +66,18 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
         }
         
 
-            mBounderText.text = mp.Kmb2(fixInfo.baseCoef);
-            mMinText.text = mp.Kmb2(fixInfo.baseCoef);
-            mMaxText.text = mp.Kmb2(fixInfo.baseCoef);
+            mBounderText.text = mp.Kmb2(fixInfo.maxMoney);
+            mMinText.text = mp.Kmb2(fixInfo.maxMoney);
+            mMaxText.text = mp.Kmb2(fixInfo.maxMoney);
         //设置金额字体大小
-        if (fixInfo.baseCoef > 10000000)
+        if (fixInfo.maxMoney > 10000000)
         {
             this.mMinText.fontSize = 14;
             this.mMaxText.fontSize = 14;
             this.mBounderText.fontSize = 14;
 
         }
-        else if(fixInfo.baseCoef>1000000||fixInfo.r1Coef>1000000||fixInfo.r2Coef> 1000000)
+        else if(fixInfo.maxMoney>1000000||fixInfo.bbMin>1000000||fixInfo.bbMax> 1000000)
         {
             this.mMinText.fontSize = 16;
             this.mMaxText.fontSize = 16;

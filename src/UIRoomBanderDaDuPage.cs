@@ -164,10 +164,10 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         mRoomStakesSortButton_v.onClick.AddListener(HandleChipsSortEvent);
         mRoomHumanCountSortButton_v.onClick.AddListener(HandleHumanCountSortEvent);
         for (int i = 0; i < mRoomTapArray.Length; i++) {
-            EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick += HandleRoomTabClick;
+            EventTriggerListener.GetOrCreate(mRoomTapArray[i].gameObject).onClick += HandleRoomTabClick;
         }
         for (int i = 0; i < mRoomTapArray_v.Length; i++) {
-            EventTriggerListener.Get(mRoomTapArray_v[i].gameObject).onClick += HandleRoomTabClick;
+            EventTriggerListener.GetOrCreate(mRoomTapArray_v[i].gameObject).onClick += HandleRoomTabClick;
         }
     }
 
@@ -732,10 +732,10 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         mRoomStakesSortButton_v.onClick.RemoveListener(HandleChipsSortEvent);
         mRoomHumanCountSortButton_v.onClick.RemoveListener(HandleHumanCountSortEvent);
         for (int i = 0; i < mRoomTapArray.Length; i++) {
-            EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick -= HandleRoomTabClick;
+            EventTriggerListener.GetOrCreate(mRoomTapArray[i].gameObject).onClick -= HandleRoomTabClick;
         }
         for (int i = 0; i < mRoomTapArray_v.Length; i++) {
-            EventTriggerListener.Get(mRoomTapArray_v[i].gameObject).onClick -= HandleRoomTabClick;
+            EventTriggerListener.GetOrCreate(mRoomTapArray_v[i].gameObject).onClick -= HandleRoomTabClick;
         }
     }
 
@@ -878,7 +878,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
             string messageText = string.Empty;
             // A numeric message is read as a localization key; any other text is shown as it is.
             if (int.TryParse(response.body.willShowMessage, out messageKey)) {
-                messageText = RenteZo<LocManager>.GetInstance().btu((global::a)messageKey);
+                messageText = RenteZo<LocManager>.GetInstance().GetText((LocKey)messageKey);
             } else {
                 messageText = response.body.willShowMessage;
             }

@@ -1,4 +1,3 @@
-using GameProtocol;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -29,7 +28,7 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
     [SerializeField]
     Sprite[] btnList;
 
-    public UIRoomBanderDaDuPage.FixRoomInfo mFixRoomInfo;
+    public UIRoomBanderDaDuPage.RoomInfo mFixRoomInfo;
 
     string mGameID = string.Empty;
     string mRoomID = string.Empty;
@@ -50,7 +49,7 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
     {
         if (mFixRoomInfo != null)
         {
-            mTableMemberCountText.text = mFixRoomInfo.playerTotal + "/" + mFixRoomInfo.playerMax;
+            mTableMemberCountText.text = mFixRoomInfo.playerCount + "/" + mFixRoomInfo.maxMemberLevel;
         }
     }
 
@@ -83,7 +82,7 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
     {
         if (mFixRoomInfo != null)
         {
-            mTableMemberCountText.text = mFixRoomInfo.playerTotal + "/" + mFixRoomInfo.playerMax;
+            mTableMemberCountText.text = mFixRoomInfo.playerCount + "/" + mFixRoomInfo.maxMemberLevel;
         }
 
     }
@@ -102,12 +101,12 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
     /// Fills the row from the room info; _fixRoomInfo must not be null because its roomId is read
     /// before any check.
     /// </summary>
-    public void SetInfo(string gameID, UIRoomBanderDaDuPage.FixRoomInfo _fixRoomInfo)
+    public void SetInfo(string gameID, UIRoomBanderDaDuPage.RoomInfo _fixRoomInfo)
     {
         mFixRoomInfo = _fixRoomInfo;
         mGameID = gameID;
         mRoomID = _fixRoomInfo.roomId;
-        mRoomtype = (RoomType)_fixRoomInfo.cmdtType;
+        mRoomtype = (RoomType)_fixRoomInfo.reserved;
 
         // The room id must be at least two characters followed by digits only; the tail's parity
         // picks the row background, so ids ending 2, 4, 6... use btnList[1] and odd ones
@@ -127,15 +126,15 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
         }
 
         mTableText.text = table;
-        mTableMemberCountText.text = _fixRoomInfo.playerTotal + "/" + _fixRoomInfo.playerMax;
-        mBounderText.text = mp.Kmb2(_fixRoomInfo.boundScore);
-        mMinText.text = mp.Kmb2(_fixRoomInfo.minScore);
-        mMaxText.text = mp.Kmb2(_fixRoomInfo.maxScore);
+        mTableMemberCountText.text = _fixRoomInfo.playerCount + "/" + _fixRoomInfo.maxMemberLevel;
+        mBounderText.text = mp.Kmb2(_fixRoomInfo.maxStake);
+        mMinText.text = mp.Kmb2(_fixRoomInfo.smallBlind);
+        mMaxText.text = mp.Kmb2(_fixRoomInfo.bigBlind);
 
         // Any of the three values above 1000000 shrinks all three labels together to 18 so the row
         // stays aligned; otherwise they reset to 20, which matters because pooled items are
         // refilled.
-        if (_fixRoomInfo.minScore > 1000000 || _fixRoomInfo.maxScore > 1000000 || _fixRoomInfo.boundScore > 1000000)
+        if (_fixRoomInfo.smallBlind > 1000000 || _fixRoomInfo.bigBlind > 1000000 || _fixRoomInfo.maxStake > 1000000)
         {
             mMinText.fontSize = 18;
             mMaxText.fontSize = 18;
@@ -162,12 +161,12 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
     /// <summary>
     /// Does the same work as SetInfo for a row that is being reused with new room data.
     /// </summary>
-    public void RefreshData(string _gameID, UIRoomBanderDaDuPage.FixRoomInfo _fixRoomInfo)
+    public void RefreshData(string _gameID, UIRoomBanderDaDuPage.RoomInfo _fixRoomInfo)
     {
         mFixRoomInfo = _fixRoomInfo;
         mGameID = _gameID;
         mRoomID = _fixRoomInfo.roomId;
-        mRoomtype = (RoomType)_fixRoomInfo.cmdtType;
+        mRoomtype = (RoomType)_fixRoomInfo.reserved;
 
         int idx = int.Parse(mRoomID.Substring(2));
         string table = string.Empty;
@@ -182,12 +181,12 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
         }
 
         mTableText.text = table;
-        mTableMemberCountText.text = _fixRoomInfo.playerTotal + "/" + _fixRoomInfo.playerMax;
-        mBounderText.text = mp.Kmb2(_fixRoomInfo.boundScore);
-        mMinText.text = mp.Kmb2(_fixRoomInfo.minScore);
-        mMaxText.text = mp.Kmb2(_fixRoomInfo.maxScore);
+        mTableMemberCountText.text = _fixRoomInfo.playerCount + "/" + _fixRoomInfo.maxMemberLevel;
+        mBounderText.text = mp.Kmb2(_fixRoomInfo.maxStake);
+        mMinText.text = mp.Kmb2(_fixRoomInfo.smallBlind);
+        mMaxText.text = mp.Kmb2(_fixRoomInfo.bigBlind);
 
-        if (_fixRoomInfo.minScore > 1000000 || _fixRoomInfo.maxScore > 1000000 || _fixRoomInfo.boundScore > 1000000)
+        if (_fixRoomInfo.smallBlind > 1000000 || _fixRoomInfo.bigBlind > 1000000 || _fixRoomInfo.maxStake > 1000000)
         {
             mMinText.fontSize = 18;
             mMaxText.fontSize = 18;

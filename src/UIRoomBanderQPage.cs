@@ -968,13 +968,13 @@ public class UIRoomBanderQPage : MonoBehaviour
 		//标签点击回呼
 		for(int x = 0; x < mRoomTapArray.Length; x ++)
 		{
-			EventTriggerListener.Get(mRoomTapArray[x].gameObject).onClick += HandleRoomTapClickEvent;
+			EventTriggerListener.GetOrCreate(mRoomTapArray[x].gameObject).onClick += HandleRoomTapClickEvent;
 		}
 		// Loops over mRoomTapArray.Length while indexing mRoomTapArray_v, so both arrays are
 		// expected to be the same length.
 		for(int x = 0; x < mRoomTapArray.Length; x ++)
 		{
-			EventTriggerListener.Get(mRoomTapArray_v[x].gameObject).onClick += HandleRoomTapClickEvent;
+			EventTriggerListener.GetOrCreate(mRoomTapArray_v[x].gameObject).onClick += HandleRoomTapClickEvent;
 		}
 	}
 
@@ -996,11 +996,11 @@ public class UIRoomBanderQPage : MonoBehaviour
 		//标签点击移除
 		for(int x = 0; x < mRoomTapArray.Length; x ++)
 		{
-			EventTriggerListener.Get(mRoomTapArray[x].gameObject).onClick -= HandleRoomTapClickEvent;
+			EventTriggerListener.GetOrCreate(mRoomTapArray[x].gameObject).onClick -= HandleRoomTapClickEvent;
 		}
 		for(int x = 0; x < mRoomTapArray.Length; x ++)
 		{
-			EventTriggerListener.Get(mRoomTapArray_v[x].gameObject).onClick -= HandleRoomTapClickEvent;
+			EventTriggerListener.GetOrCreate(mRoomTapArray_v[x].gameObject).onClick -= HandleRoomTapClickEvent;
 		}
 	}
 

@@ -24,7 +24,7 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 	[SerializeField]
 	private Sprite[] btnList;
 
-	public UIRoomBanderQPage.RoomInfo mFixRoomInfo;
+	public UIRoomBanderQPage.FixRoomInfo mFixRoomInfo;
 
 	private string mGameID = string.Empty;
 
@@ -39,7 +39,7 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 	{
 		if (this.mFixRoomInfo != null)
 		{
-			this.mTableMemberCountText.text = this.mFixRoomInfo.maxuser + "/" + this.mFixRoomInfo.realuser;
+			this.mTableMemberCountText.text = this.mFixRoomInfo.memberMaxCount + "/" + this.mFixRoomInfo.memberCountToChange;
 		}
 	}
 
@@ -79,12 +79,12 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 		RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(this.mGameID, this.mRoomID, -1L);
 	}
 
-	public void initItem(string GameID, UIRoomBanderQPage.RoomInfo RoomInfo, int count)
+	public void initItem(string GameID, UIRoomBanderQPage.FixRoomInfo RoomInfo, int count)
 	{
 		this.mFixRoomInfo = RoomInfo;
 		this.mGameID = GameID;
 		this.mRoomID = RoomInfo.roomId;
-		this.mRoomtype = (RoomType)RoomInfo.cbroomtype;
+		this.mRoomtype = (RoomType)RoomInfo.playerCount;
 		base.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 		// Throws if the room id is shorter than two characters or its tail from index 2 is not an
 		// integer, so ids must have a two-character prefix and a numeric rest; the parsed value is
@@ -94,7 +94,7 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 		text = this.mRoomID.ToString();
 		this.mTableText.text = text;
 		// Shown as max before real, e.g. maxuser 8 and realuser 3 give "8/3".
-		this.mTableMemberCountText.text = RoomInfo.maxuser + "/" + RoomInfo.realuser;
+		this.mTableMemberCountText.text = RoomInfo.memberMaxCount + "/" + RoomInfo.memberCountToChange;
 		// Alternates the two background sprites by list position, so btnList needs at least two
 		// entries.
 		if (count % 2 == 0)
@@ -105,18 +105,18 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 		{
 			base.transform.GetComponent<Image>().sprite = this.btnList[1];
 		}
-		this.mBounderText.text = mp.Kmb2(RoomInfo.lowermoney);
-		this.mMinText.text = mp.Kmb2(RoomInfo.minchip);
-		this.mMaxText.text = mp.Kmb2(RoomInfo.maxchip);
+		this.mBounderText.text = mp.Kmb2(RoomInfo.memberCount);
+		this.mMinText.text = mp.Kmb2(RoomInfo.minChips);
+		this.mMaxText.text = mp.Kmb2(RoomInfo.maxChips);
 		// The font shrinks as amounts grow: an entry minimum above 10,000,000 gives 14; any amount
 		// above 1,000,000 gives 16; otherwise 20. For example, lowermoney 5,000,000 gives 16.
-		if (RoomInfo.lowermoney > 10000000)
+		if (RoomInfo.memberCount > 10000000)
 		{
 			this.mMinText.fontSize = 14;
 			this.mMaxText.fontSize = 14;
 			this.mBounderText.fontSize = 14;
 		}
-		else if (RoomInfo.minchip > 1000000L || RoomInfo.maxchip > 1000000L || RoomInfo.lowermoney > 1000000)
+		else if (RoomInfo.minChips > 1000000L || RoomInfo.maxChips > 1000000L || RoomInfo.memberCount > 1000000)
 		{
 			this.mMinText.fontSize = 16;
 			this.mMaxText.fontSize = 16;
@@ -133,18 +133,18 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 	/// <summary>
 	/// Same steps as initItem; both must be kept in step when the layout rules change.
 	/// </summary>
-	public void InitRoomItem(string gameid, UIRoomBanderQPage.RoomInfo RoomInfo, int count)
+	public void InitRoomItem(string gameid, UIRoomBanderQPage.FixRoomInfo RoomInfo, int count)
 	{
 		this.mFixRoomInfo = RoomInfo;
 		this.mGameID = gameid;
 		this.mRoomID = RoomInfo.roomId;
-		this.mRoomtype = (RoomType)RoomInfo.cbroomtype;
+		this.mRoomtype = (RoomType)RoomInfo.playerCount;
 		base.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 		int num = int.Parse(this.mRoomID.Substring(2));
 		string text = string.Empty;
 		text = this.mRoomID.ToString();
 		this.mTableText.text = text;
-		this.mTableMemberCountText.text = RoomInfo.maxuser + "/" + RoomInfo.realuser;
+		this.mTableMemberCountText.text = RoomInfo.memberMaxCount + "/" + RoomInfo.memberCountToChange;
 		if (count % 2 == 0)
 		{
 			base.transform.GetComponent<Image>().sprite = this.btnList[0];
@@ -153,16 +153,16 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 		{
 			base.transform.GetComponent<Image>().sprite = this.btnList[1];
 		}
-		this.mBounderText.text = mp.Kmb2(RoomInfo.lowermoney);
-		this.mMinText.text = mp.Kmb2(RoomInfo.minchip);
-		this.mMaxText.text = mp.Kmb2(RoomInfo.maxchip);
-		if (RoomInfo.lowermoney > 10000000)
+		this.mBounderText.text = mp.Kmb2(RoomInfo.memberCount);
+		this.mMinText.text = mp.Kmb2(RoomInfo.minChips);
+		this.mMaxText.text = mp.Kmb2(RoomInfo.maxChips);
+		if (RoomInfo.memberCount > 10000000)
 		{
 			this.mMinText.fontSize = 14;
 			this.mMaxText.fontSize = 14;
 			this.mBounderText.fontSize = 14;
 		}
-		else if (RoomInfo.minchip > 1000000L || RoomInfo.maxchip > 1000000L || RoomInfo.lowermoney > 1000000)
+		else if (RoomInfo.minChips > 1000000L || RoomInfo.maxChips > 1000000L || RoomInfo.memberCount > 1000000)
 		{
 			this.mMinText.fontSize = 16;
 			this.mMaxText.fontSize = 16;
@@ -180,7 +180,7 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 	{
 		if (this.mFixRoomInfo != null)
 		{
-			this.mTableMemberCountText.text = this.mFixRoomInfo.maxuser + "/" + this.mFixRoomInfo.realuser;
+			this.mTableMemberCountText.text = this.mFixRoomInfo.memberMaxCount + "/" + this.mFixRoomInfo.memberCountToChange;
 		}
 	}
 

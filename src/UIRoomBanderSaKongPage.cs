@@ -144,12 +144,12 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         // handler and are told apart only by the GameObject name.
         for (int tCount = 0; tCount < mRoomTapArray.Length; tCount++)
         {
-            EventTriggerListener.Get(mRoomTapArray[tCount].gameObject).onClick += OnHandle_RoomTapButtonClick;
+            EventTriggerListener.GetOrCreate(mRoomTapArray[tCount].gameObject).onClick += OnHandle_RoomTapButtonClick;
         }
 
         for (int tCount = 0; tCount < mRoomTapArray_v.Length; tCount++)
         {
-            EventTriggerListener.Get(mRoomTapArray_v[tCount].gameObject).onClick += OnHandle_RoomTapButtonClick;
+            EventTriggerListener.GetOrCreate(mRoomTapArray_v[tCount].gameObject).onClick += OnHandle_RoomTapButtonClick;
         }
     }
 
@@ -175,12 +175,12 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
 
         for (int tCount = 0; tCount < mRoomTapArray.Length; tCount++)
         {
-            EventTriggerListener.Get(mRoomTapArray[tCount].gameObject).onClick -= OnHandle_RoomTapButtonClick;
+            EventTriggerListener.GetOrCreate(mRoomTapArray[tCount].gameObject).onClick -= OnHandle_RoomTapButtonClick;
         }
 
         for (int tCount = 0; tCount < mRoomTapArray_v.Length; tCount++)
         {
-            EventTriggerListener.Get(mRoomTapArray_v[tCount].gameObject).onClick -= OnHandle_RoomTapButtonClick;
+            EventTriggerListener.GetOrCreate(mRoomTapArray_v[tCount].gameObject).onClick -= OnHandle_RoomTapButtonClick;
         }
     }
 

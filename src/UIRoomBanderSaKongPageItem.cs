@@ -26,7 +26,7 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour {
 	private string mRoomID = string.Empty;
 	private RoomType mRoomtype = RoomType.enRoomType_Smallest;
 
-	public UIRoomBanderSaKongPage.TableInfo mFixRoomInfo;
+	public UIRoomBanderSaKongPage.RoomInfoStruct mFixRoomInfo;
 
 	/// <summary>
 	/// Joins by the game and room ids cached by the last UpdateWithData; before any update both are
@@ -59,7 +59,7 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour {
 	/// </summary>
 	public void Refresh(){
 		if (mFixRoomInfo != null) {
-			mTableMemberCountText.text = mFixRoomInfo.curMemberCount + "/" + mFixRoomInfo.totalMemberCount;
+			mTableMemberCountText.text = mFixRoomInfo.humanCount + "/" + mFixRoomInfo.maxHumanCount;
 		}
 	}
 
@@ -71,18 +71,18 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour {
 	/// The room id must have at least two characters and be digits from the third on, or int.Parse
 	/// throws before any text is set; "T012" parses to 12.
 	/// </summary>
-	public void UpdateWithData(string gameID, UIRoomBanderSaKongPage.TableInfo bInfo, int iDx){
+	public void UpdateWithData(string gameID, UIRoomBanderSaKongPage.RoomInfoStruct bInfo, int iDx){
 		mFixRoomInfo = bInfo;
 		mGameID = gameID;
 		mRoomID = bInfo.roomId;
-		mRoomtype = (RoomType)bInfo.roomType;
+		mRoomtype = (RoomType)bInfo.chipType;
 		// Scale is forced to 1 in case the entry was shrunk by its parent or a pool.
 		gameObject.transform.localScale = new Vector3 (1f, 1f, 1f);
 		int roomNo = int.Parse (mRoomID.Substring (2));
 		string desc = string.Empty;
 		desc = mRoomID.ToString ();
 		mTableText.text = desc;
-		mTableMemberCountText.text = bInfo.curMemberCount + "/" + bInfo.totalMemberCount;
+		mTableMemberCountText.text = bInfo.humanCount + "/" + bInfo.maxHumanCount;
 		// iDx alternates the background so even rows use btnList[0] and odd rows btnList[1];
 		// btnList needs at least two sprites.
 		if (iDx % 2 == 0) {
@@ -90,16 +90,16 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour {
 		} else {
 			transform.GetComponent<Image>().sprite = btnList[1];
 		}
-		mBounderText.text = mp.Kmb2(bInfo.bounderChip);
-		mMinText.text = mp.Kmb2(bInfo.miniChip);
-		mMaxText.text = mp.Kmb2(bInfo.maxChip);
+		mBounderText.text = mp.Kmb2(bInfo.maxBackCoin);
+		mMinText.text = mp.Kmb2(bInfo.blindBetChip);
+		mMaxText.text = mp.Kmb2(bInfo.chaseBetChip);
 		// Large numbers get smaller type: a limit above 10,000,000 gives 14, any value above
 		// 1,000,000 gives 16, otherwise 20. All three texts share one size.
-		if (bInfo.bounderChip > 10000000) {
+		if (bInfo.maxBackCoin > 10000000) {
 			mMinText.fontSize = 14;
 			mMaxText.fontSize = 14;
 			mBounderText.fontSize = 14;
-		} else if (bInfo.miniChip > 1000000 || bInfo.maxChip > 1000000 || bInfo.bounderChip > 1000000) {
+		} else if (bInfo.blindBetChip > 1000000 || bInfo.chaseBetChip > 1000000 || bInfo.maxBackCoin > 1000000) {
 			mMinText.fontSize = 16;
 			mMaxText.fontSize = 16;
 			mBounderText.fontSize = 16;
@@ -113,30 +113,30 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour {
 	/// <summary>
 	/// Same binding as UpdateWithData, step for step.
 	/// </summary>
-	public void UpdateWithData_zyf(string gameID, UIRoomBanderSaKongPage.TableInfo bInfo, int iDx){
+	public void UpdateWithData_zyf(string gameID, UIRoomBanderSaKongPage.RoomInfoStruct bInfo, int iDx){
 		mFixRoomInfo = bInfo;
 		mGameID = gameID;
 		mRoomID = bInfo.roomId;
-		mRoomtype = (RoomType)bInfo.roomType;
+		mRoomtype = (RoomType)bInfo.chipType;
 		gameObject.transform.localScale = new Vector3 (1f, 1f, 1f);
 		int roomNo = int.Parse (mRoomID.Substring (2));
 		string desc = string.Empty;
 		desc = mRoomID.ToString ();
 		mTableText.text = desc;
-		mTableMemberCountText.text = bInfo.curMemberCount + "/" + bInfo.totalMemberCount;
+		mTableMemberCountText.text = bInfo.humanCount + "/" + bInfo.maxHumanCount;
 		if (iDx % 2 == 0) {
 			transform.GetComponent<Image>().sprite = btnList[0];
 		} else {
 			transform.GetComponent<Image>().sprite = btnList[1];
 		}
-		mBounderText.text = mp.Kmb2(bInfo.bounderChip);
-		mMinText.text = mp.Kmb2(bInfo.miniChip);
-		mMaxText.text = mp.Kmb2(bInfo.maxChip);
-		if (bInfo.bounderChip > 10000000) {
+		mBounderText.text = mp.Kmb2(bInfo.maxBackCoin);
+		mMinText.text = mp.Kmb2(bInfo.blindBetChip);
+		mMaxText.text = mp.Kmb2(bInfo.chaseBetChip);
+		if (bInfo.maxBackCoin > 10000000) {
 			mMinText.fontSize = 14;
 			mMaxText.fontSize = 14;
 			mBounderText.fontSize = 14;
-		} else if (bInfo.miniChip > 1000000 || bInfo.maxChip > 1000000 || bInfo.bounderChip > 1000000) {
+		} else if (bInfo.blindBetChip > 1000000 || bInfo.chaseBetChip > 1000000 || bInfo.maxBackCoin > 1000000) {
 			mMinText.fontSize = 16;
 			mMaxText.fontSize = 16;
 			mBounderText.fontSize = 16;

@@ -363,7 +363,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
                 }                
                 prefix = game+prefix;
                 UITipsPage m_Notice = uiTmp.GetComponent<UITipsPage>();
-                m_Notice.ShowTips(prefix,2);
+                m_Notice.SetContent(prefix,2);
             }            
         }
     }
@@ -397,7 +397,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
                 UITipsPage m_Notice = uiTmp.GetComponent<UITipsPage>();
                 if (m_Notice != null)
                 {
-                    m_Notice.ShowTips(LobbyManager.GetInstance().GetErrorMsg(),2);
+                    m_Notice.SetContent(LobbyManager.GetInstance().GetErrorMsg(),2);
                 }
             }
         }                               
@@ -479,7 +479,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         dataLst = null;
     }
 
-    private void OnBtnClick_Close( UIMessageBoxPage.enMessageBoxResult result )
+    private void OnBtnClick_Close( MessageBoxResult result )
     {
         mn.bas(mn.zt());
     }
@@ -544,7 +544,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
                     UIMessageBoxPage messageBoxPage = messageBoxObject.GetComponent<UIMessageBoxPage>();
                     if (messageBoxPage != null)
                     {
-                        messageBoxPage.SetData( UIMessageBoxPage.MessageBoxType.enMessageBoxType_OK,
+                        messageBoxPage.ShowMessage( MessageBoxType.enMessageBoxType_OK,
                         LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                         msg,OnBtnClick_Close);
                     }
@@ -579,7 +579,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
                     UIMessageBoxPage messageBoxPage = messageBoxObject.GetComponent<UIMessageBoxPage>();
                     if (messageBoxPage != null)
                     {
-                        messageBoxPage.SetData( UIMessageBoxPage.MessageBoxType.enMessageBoxType_OK,
+                        messageBoxPage.ShowMessage( MessageBoxType.enMessageBoxType_OK,
                         LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                         LocManager.GetInstance().GetText(LocKey.KEY_GAME4_QUERY_FIXROOM_GAME_IS_CLOSE),OnBtnClick_Close);
                     }
@@ -712,14 +712,14 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         // from the first room of that type.
         if( RoomItemDataDic.ContainsKey(Obsato.enTableType.T24) && RoomItemDataDic[Obsato.enTableType.T24].Count > 0 )
         {
-            mTable24Item.SetData(
+            mTable24Item.Init(
                     Obsato.UIGame7Config.GetKg( CurTable24MinBlind )  + "-" +Obsato.UIGame7Config.GetKg( CurTable24MaxBlind ) ,
                     CurTable24AllPlayerCount,
                     RoomItemDataDic[Obsato.enTableType.T24][0].balls
             );
             mTable24Item.gameObject.SetActive(true);
 
-            mTable24ItemV.SetData(
+            mTable24ItemV.Init(
                     Obsato.UIGame7Config.GetKg( CurTable24MinBlind )  + "-" +Obsato.UIGame7Config.GetKg( CurTable24MaxBlind ) ,
                     CurTable24AllPlayerCount,
                     RoomItemDataDic[Obsato.enTableType.T24][0].balls
@@ -729,14 +729,14 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
 
         if( RoomItemDataDic.ContainsKey(Obsato.enTableType.T36) && RoomItemDataDic[Obsato.enTableType.T36].Count > 0 )
         {
-            mTable36Item.SetData(
+            mTable36Item.Init(
                     Obsato.UIGame7Config.GetKg( CurTable36MinBlind )  + "-" +Obsato.UIGame7Config.GetKg( CurTable36MaxBlind ) ,
                     CurTable36AllPlayerCount,
                     RoomItemDataDic[Obsato.enTableType.T36][0].balls
             );
             mTable36Item.gameObject.SetActive(true);
 
-            mTable36ItemV.SetData(
+            mTable36ItemV.Init(
                     Obsato.UIGame7Config.GetKg( CurTable36MinBlind )  + "-" +Obsato.UIGame7Config.GetKg( CurTable36MaxBlind ) ,
                     CurTable36AllPlayerCount,
                     RoomItemDataDic[Obsato.enTableType.T36][0].balls
@@ -746,14 +746,14 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
 
         if( RoomItemDataDic.ContainsKey(Obsato.enTableType.T50) && RoomItemDataDic[Obsato.enTableType.T50].Count > 0 )
         {
-            mTable50Item.SetData(
+            mTable50Item.Init(
                     Obsato.UIGame7Config.GetKg( CurTable50MinBlind )  + "-" +Obsato.UIGame7Config.GetKg( CurTable50MaxBlind ) ,
                     CurTable50AllPlayerCount,
                     RoomItemDataDic[Obsato.enTableType.T50][0].balls
             );
             mTable50Item.gameObject.SetActive(true);
 
-            mTable50ItemV.SetData(
+            mTable50ItemV.Init(
                     Obsato.UIGame7Config.GetKg( CurTable50MinBlind )  + "-" +Obsato.UIGame7Config.GetKg( CurTable50MaxBlind ) ,
                     CurTable50AllPlayerCount,
                     RoomItemDataDic[Obsato.enTableType.T50][0].balls
@@ -912,7 +912,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
                 UITipsPage m_Notice = uiTmp.GetComponent<UITipsPage>();
                 if (m_Notice != null)
                 {
-                    m_Notice.ShowTips(LobbyManager.GetInstance().GetErrorMsg(),2);
+                    m_Notice.SetContent(LobbyManager.GetInstance().GetErrorMsg(),2);
                 }
             }
         }

@@ -10,11 +10,11 @@ using UnityEngine.UI;
 public class UIRoomCasinoRoulettePageItem : MonoBehaviour, IPointerClickHandler
 {
     public delegate void OnClick(enTableType tableType);
-    public struct BankerInfo
+    public struct RoomItemData
     {
-        public string strKey;
-        public int iPlayerCount;
-        public int[] iNumsList;
+        public string blindText;
+        public int blindNum;
+        public int[] balls;
         public int roomId;
     };
     [SerializeField]

@@ -84,7 +84,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         this.mRoomHumanCountSortButton.onClick.RemoveListener(HandleHumanCountSortButtonClick);
         for (int i = 0; i < this.mRoomTapArray.Length; i++)
         {
-            EventTriggerListener.Get(this.mRoomTapArray[i].gameObject).onClick -= this.HandleTapSortEvent;
+            EventTriggerListener.GetOrCreate(this.mRoomTapArray[i].gameObject).onClick -= this.HandleTapSortEvent;
         }
     }
 
@@ -131,7 +131,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         this.mRoomHumanCountSortButton.onClick.AddListener(HandleHumanCountSortButtonClick);
         for (int i = 0; i < this.mRoomTapArray.Length; i++)
         {
-            EventTriggerListener.Get(this.mRoomTapArray[i].gameObject).onClick += this.HandleTapSortEvent;
+            EventTriggerListener.GetOrCreate(this.mRoomTapArray[i].gameObject).onClick += this.HandleTapSortEvent;
         }
     }
 

@@ -195,7 +195,7 @@ public class UIRoomFivePage : MonoBehaviour
 		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, ReceiveJokerpotScore);
 		if (transform.GetComponent<UIWhirlScp>() != null)
 		{
-			transform.GetComponent<UIWhirlScp>().AddRefreshEvent(OnWhirlReset);
+			transform.GetComponent<UIWhirlScp>().onWhirlChange += OnWhirlReset;
 		}
 	}
 
@@ -230,7 +230,7 @@ public class UIRoomFivePage : MonoBehaviour
 		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, ReceiveBoxMessage);
 		if (transform.GetComponent<UIWhirlScp>() != null)
 		{
-			transform.GetComponent<UIWhirlScp>().RemoveRefreshEvent(OnWhirlReset);
+			transform.GetComponent<UIWhirlScp>().onWhirlChange -= OnWhirlReset;
 		}
 	}
 
@@ -289,7 +289,7 @@ public class UIRoomFivePage : MonoBehaviour
 			UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
 			if (tipsPage != null)
 			{
-				tipsPage.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
+				tipsPage.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
 			}
 		}
 		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, ReceiveBoxMessage);
@@ -363,7 +363,7 @@ public class UIRoomFivePage : MonoBehaviour
 					UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
 					if (messageBox != null)
 					{
-						messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, CloseMessageBox);
+						messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, CloseMessageBox);
 					}
 				}
 			}
@@ -425,7 +425,7 @@ public class UIRoomFivePage : MonoBehaviour
 			UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
 			if (messageBox != null)
 			{
-				messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CANCEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), word, CloseMessageBoxOnOk);
+				messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), word, CloseMessageBoxOnOk);
 			}
 		}
 	}
@@ -1401,11 +1401,11 @@ public class UIRoomFivePage : MonoBehaviour
 	/// <summary>
 	/// On rotation, only the jackpot counter of the layout being shown is reset.
 	/// </summary>
-	private void OnWhirlReset(UIWhirlScp.UIWhirlType type)
+	private void OnWhirlReset(UIWhirlScp.EN_WhirlForward type)
 	{
-		if (type == UIWhirlScp.UIWhirlType.Horizontal)
+		if (type == UIWhirlScp.EN_WhirlForward.Horizontal)
 			OnWhirlResetHorizontal();
-		else if (type == UIWhirlScp.UIWhirlType.Vertical)
+		else if (type == UIWhirlScp.EN_WhirlForward.Vertical)
 			OnWhirlResetVertical();
 	}
 

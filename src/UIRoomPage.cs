@@ -430,7 +430,7 @@ public class UIRoomPage : MonoBehaviour
         {
             // The tab GameObjects must be named "0", "1", ... because TapButtonClickHolder parses
             // the name as the tab index.
-            EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick += TapButtonClickHolder;
+            EventTriggerListener.GetOrCreate(mRoomTapArray[i].gameObject).onClick += TapButtonClickHolder;
         }
     }
     private void OnDisable()
@@ -443,7 +443,7 @@ public class UIRoomPage : MonoBehaviour
         mRoomHumanCountSortButton.onClick.RemoveListener(HandleHumanCountSortButtonClick);
         for (int i = 0; i < mRoomTapArray.Length; i++)
         {
-            EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick -= TapButtonClickHolder;
+            EventTriggerListener.GetOrCreate(mRoomTapArray[i].gameObject).onClick -= TapButtonClickHolder;
         }
 
 

@@ -244,7 +244,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
             // sent.
             if (Int32.TryParse(table.willShowMessage, out errorCode))
             {
-                errorStr = RenteZo<LocManager>.GetInstance().GetLocString((LocKey)errorCode);
+                errorStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)errorCode);
             }
             else
             {
@@ -260,7 +260,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
                     UIMessageBoxPage page = ui_messagebox_page_obj.GetComponent<UIMessageBoxPage>();
                     if (page != null)
                     {
-                        page.SetMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), errorStr, delegate (MessageBoxResult result)
+                        page.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), errorStr, delegate (MessageBoxResult result)
                         {
                             mn.bas(mn.bau());
                         });

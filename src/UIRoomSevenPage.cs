@@ -251,7 +251,7 @@ public class UIRoomSevenPage : MonoBehaviour
                 UITipsPage uitips = ui.GetComponent<UITipsPage>();
                 if (uitips != null)
                 {
-                    uitips.ceo(LocManager.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
+                    uitips.SetContent(LocManager.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
                 }
             }
         }
@@ -275,7 +275,7 @@ public class UIRoomSevenPage : MonoBehaviour
             Text txt = mSortButton[i].transform.GetChild(0).GetComponent<Text>();
             // Sort button i takes localization entry 1 + i. The button width follows the text with
             // 30 units of padding.
-            txt.text = LocManager.GetInstance().btw((c)(1 + i));
+            txt.text = LocManager.GetInstance().GetText((LocKey)(1 + i));
             txt.GetComponent<RectTransform>().sizeDelta = new Vector2(txt.preferredWidth + 30f, txt.GetComponent<RectTransform>().sizeDelta.y);
         }
     }
@@ -785,7 +785,7 @@ public class UIRoomSevenPage : MonoBehaviour
             string hoomcontent = string.Empty;
             if (int.TryParse(roomListData.willShowMessage, out intTran))
             {
-                hoomcontent = LocManager.GetInstance().btu((a)intTran);
+                hoomcontent = LocManager.GetInstance().GetText((LocKey)intTran);
             }
             else
             {

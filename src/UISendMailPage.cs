@@ -72,7 +72,7 @@ public class UISendMailPage : MonoBehaviour
     /// </summary>
     void OnSendButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(eSoundEffect.Click);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         string tip = null;
         if (CheckInputString(mTitleInputField.text) == false)
         {
@@ -93,13 +93,13 @@ public class UISendMailPage : MonoBehaviour
         {
             // The tip opens over whatever page is current. If the tips page or its component can't
             // be found, the message is silently dropped.
-            GameObject obj = FenbeNexUtility.UI_LoadTipsPage(FenbeNexUtility.UI_GetCurrentPageType());
+            GameObject obj = mn.bax(mn.zx(), false);
             if (obj != null)
             {
                 UITipsPage _page = obj.GetComponent<UITipsPage>();
                 if (_page != null)
                 {
-                    _page.ShowTips(tip, 1f);
+                    _page.SetContent(tip, 1f);
                 }
 
             }
@@ -112,8 +112,8 @@ public class UISendMailPage : MonoBehaviour
     {
 
         Debug.Log("关闭发送邮件");
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(eSoundEffect.Back);
-        FenbeNexUtility.UI_CloseCurrentPage(FenbeNexUtility.UI_GetCurrentPageType());
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        mn.bas(mn.baa());
     }
 
 }

@@ -109,16 +109,16 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // per is used as an index into the localization list, so the dropdown options must be
         // added in list order, as InitLanguageSetting does.
-        string languageStr = RenteZo<LocManager>.GetInstance().GetLocalizationItemList()[per].mLanguage;
-        PlayerPrefs.SetString(SystemConstants.PLAYERPREFS_KEY_LANGUAGE, languageStr);
-        RenteZo<GlobalEventNotify>.GetInstance().SendGlobalEvent(GlobalEventNotify.GlobalEventType.LANGUAGE_LOCALIZAITON, null);
+        string languageStr = RenteZo<LocManager>.GetInstance().GetAllLocalizationItem()[per].mLanguage;
+        PlayerPrefs.SetString(ConstDefine.PLAYER_PREFS_LANGUAGE, languageStr);
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
 
         // Text components that don't handle the language event are refreshed directly.
         // FindObjectsOfType only returns active objects, so inactive ones are not refreshed here.
         UGUILocText[] tempTextArray = FindObjectsOfType<UGUILocText>();
         foreach (var tempItem in tempTextArray)
         {
-            tempItem.RefreshString();
+            tempItem.RefreshText();
         }
     }
 
@@ -128,12 +128,12 @@ public class UISettingGame40Page : MonoBehaviour
         // before setting the chosen one leaves exactly one item selected.
         for (int i = 0; i < mSettingRootObj.transform.childCount; ++i)
         {
-            mSettingRootObj.transform.GetChild(i).GetComponent<UISettingPageItem>().SetToggleValue(false);
+            mSettingRootObj.transform.GetChild(i).GetComponent<UISettingPageItem>().SetItemMaskState(false);
         }
 
-        pItem.SetToggleValue(true);
-        PlayerPrefs.SetString(SystemConstants.PLAYERPREFS_KEY_LANGUAGE, pItem.GetPageTextValue());
-        RenteZo<GlobalEventNotify>.GetInstance().SendGlobalEvent(GlobalEventNotify.GlobalEventType.LANGUAGE_LOCALIZAITON, null);
+        pItem.SetItemMaskState(true);
+        PlayerPrefs.SetString(ConstDefine.PLAYER_PREFS_LANGUAGE, pItem.GetTag());
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
     }
 
     public void OnClickHorizatol()
@@ -162,7 +162,7 @@ public class UISettingGame40Page : MonoBehaviour
                 {
                     for (int j = 0; j < mpuil2.Length; j++)
                     {
-                        mpuil2[j].ChangeWhirlStyle(isHeng);
+                        mpuil2[j].OpenWhirl(isHeng);
                     }
                 }
                 break;
@@ -179,7 +179,7 @@ public class UISettingGame40Page : MonoBehaviour
         // it.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterGlobalEvent(GlobalEventNotify.GlobalEventType.LANGUAGE_LOCALIZAITON, OnLanguageLocalization);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
         }
 
         mOpenSprite         = null;
@@ -207,15 +207,15 @@ public class UISettingGame40Page : MonoBehaviour
     public void InitLanguageSetting()
     {
         // 语言切换
-        string tempLanguage = PlayerPrefs.GetString(SystemConstants.PLAYERPREFS_KEY_LANGUAGE, "EN");
-        List<LocalizationItem> tempLocalizationItemArray = RenteZo<LocManager>.GetInstance().GetLocalizationItemList();
+        string tempLanguage = PlayerPrefs.GetString(ConstDefine.PLAYER_PREFS_LANGUAGE, "EN");
+        List<LocalizationItem> tempLocalizationItemArray = RenteZo<LocManager>.GetInstance().GetAllLocalizationItem();
         // Options are appended on each call, so calling this more than once adds the list to the
         // dropdown again.
         mSettingDropdown.onItemEvent = OnValueChanged;
         
         for(int idx = 0; idx < tempLocalizationItemArray.Count; idx++ )
         {
-            mSettingDropdown.AddOptions(tempLocalizationItemArray[idx].mLanguageDes);
+            mSettingDropdown.AddValueList(tempLocalizationItemArray[idx].mLanguageDes);
             if (tempLanguage.Equals(tempLocalizationItemArray[idx].mLanguage))
             {
                 mSettingDropdown.mCurText.text = tempLocalizationItemArray[idx].mLanguageDes;
@@ -226,10 +226,10 @@ public class UISettingGame40Page : MonoBehaviour
     {
         if (result == MessageBoxResult.OK)
         {
-            RenteZo<LobbyManager>.GetInstance().Logout();
-            UIGameStateManager.ChangeState("CStateLogin", false);
+            RenteZo<LobbyManager>.GetInstance().RequestLogout();
+            StateMachine.ChangeState("CStateLogin", false);
         }
-        UIGameViewManager.GetInstance().BackOut();
+        mn.bas(mn.wh);
     }
     private void OnLanguageLocalization(int eventType, object combatEntity)
     {
@@ -244,13 +244,13 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // Unregistering before registering keeps this page subscribed only once when the refresh
         // runs more than once.
-        RenteZo<GlobalEventNotify>.GetInstance().UnRegisterGlobalEvent(GlobalEventNotify.GlobalEventType.LANGUAGE_LOCALIZAITON, OnLanguageLocalization);
-        RenteZo<GlobalEventNotify>.GetInstance().RegisterGlobalEvent(GlobalEventNotify.GlobalEventType.LANGUAGE_LOCALIZAITON, OnLanguageLocalization);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
 
         InitLanguageSetting();
         // A stored value above 0 means the switch shows the close sprite; 0 or an unset key shows
         // the open sprite. The click handlers keep the stored value at 0 or 1.
-        int flag = PlayerPrefs.GetInt(SystemConstants.PLAYERPREFS_KEY_SOUND_SETTING, 0);
+        int flag = PlayerPrefs.GetInt(mr.wt, 0);
         if (flag > 0)
         {
             mSoundImage.sprite  = mCloseSprite;
@@ -260,7 +260,7 @@ public class UISettingGame40Page : MonoBehaviour
             mSoundImage.sprite = mOpenSprite;
         }
 
-        flag = PlayerPrefs.GetInt(SystemConstants.PLAYERPREFS_KEY_MUSIC_SETTING, 0);
+        flag = PlayerPrefs.GetInt(mr.wu, 0);
         if (flag > 0)
         {
             mMusicImage.sprite  = mCloseSprite;
@@ -277,18 +277,18 @@ public class UISettingGame40Page : MonoBehaviour
         // Flips the stored flag between 0 and 1 and swaps the sprite to match. Stopping or
         // starting the background track happens right here, so the music follows the stored flag
         // at once.
-        int flag = PlayerPrefs.GetInt(SystemConstants.PLAYERPREFS_KEY_MUSIC_SETTING, 0);
+        int flag = PlayerPrefs.GetInt(mr.wu, 0);
         if (flag > 0)
         {
-            PlayerPrefs.SetInt(SystemConstants.PLAYERPREFS_KEY_MUSIC_SETTING, 0);
+            PlayerPrefs.SetInt(mr.wu, 0);
             mMusicImage.sprite = mOpenSprite;
             RenteZo<SoundManager>.GetInstance().StopBackground();
         }
         else
         {
-            PlayerPrefs.SetInt(SystemConstants.PLAYERPREFS_KEY_MUSIC_SETTING, 1);
+            PlayerPrefs.SetInt(mr.wu, 1);
             mMusicImage.sprite = mCloseSprite; 
-            RenteZo<SoundManager>.GetInstance().StartBackground();
+            RenteZo<SoundManager>.GetInstance().refreshBgMute();
         }
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
     }
@@ -300,9 +300,9 @@ public class UISettingGame40Page : MonoBehaviour
         // notifier just to unregister from it.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterGlobalEvent(GlobalEventNotify.GlobalEventType.LANGUAGE_LOCALIZAITON, OnLanguageLocalization);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
         }
-        UIGameViewManager.GetInstance().BackOut();
+        mn.bas(mn.wh);
     }
 
     private void OnClickLogOut()
@@ -328,15 +328,15 @@ public class UISettingGame40Page : MonoBehaviour
         Debug.Log("音效设置");
         // Same 0/1 toggle as the music setting, but no sound is stopped or started here. Only the
         // stored flag and the sprite change.
-        int flag = PlayerPrefs.GetInt(SystemConstants.PLAYERPREFS_KEY_SOUND_SETTING, 0);
+        int flag = PlayerPrefs.GetInt(mr.wt, 0);
         if (flag > 0)
         {
-            PlayerPrefs.SetInt(SystemConstants.PLAYERPREFS_KEY_SOUND_SETTING, 0);
+            PlayerPrefs.SetInt(mr.wt, 0);
             mSoundImage.sprite = mOpenSprite;
         }
         else
         {
-            PlayerPrefs.SetInt(SystemConstants.PLAYERPREFS_KEY_SOUND_SETTING, 1);
+            PlayerPrefs.SetInt(mr.wt, 1);
             mSoundImage.sprite = mCloseSprite;
         }
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));

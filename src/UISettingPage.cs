@@ -69,16 +69,16 @@ public class UISettingPage : MonoBehaviour
             StateMachine.ChangeState("CStateLogin", false);
         }
 
-        FenbeNexUtility.UI_CloseCurrentPage(UIPageType.UI_MessageBox);
+        mn.bas(mn.zt());
     }
     void OnLogoutButtonClick()
     {
 
         Debug.Log("退出登录");
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(eSoundEffect.Click);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         // Logout goes through an OK/Cancel confirmation rather than acting at once.
-        GameObject obj = FenbeNexUtility.UI_LoadTipsPage(UIPageType.UI_MessageBox);
+        GameObject obj = mn.bax(mn.zt(), false);
         if (obj != null)
         {
             UIMessageBoxPage _page = obj.GetComponent<UIMessageBoxPage>();
@@ -96,17 +96,17 @@ public class UISettingPage : MonoBehaviour
     /// </summary>
     void UpdateLanguage(int index)
     {
-        string _language = RenteZo<LocManager>.GetInstance().GetLocalItemLists()[index].mLanguage;
+        string _language = RenteZo<LocManager>.GetInstance().GetAllLocalizationItem()[index].mLanguage;
         // Saves the choice before dispatching, so handlers reading the language preference see the
         // new value.
-        PlayerPrefs.SetString(BaseConfig.PLAYER_PREFS_LANGUAGE, _language);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(LMMessageDef_Lobby.Language_Always, null);
+        PlayerPrefs.SetString(ConstDefine.PLAYER_PREFS_LANGUAGE, _language);
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
         // Refreshes every active localized text in the scene as well as this page's own labels,
         // which listen for Language_Always.
         UGUILocText[] _locTexts = FindObjectsOfType<UGUILocText>();
         for (int i = 0; i < _locTexts.Length; i++)
         {
-            _locTexts[i].OnLanguageChanged();
+            _locTexts[i].RefreshLoc();
         }
         RenteZo<LoginManager>.GetInstance().RefreshLanguage();
     }
@@ -139,8 +139,8 @@ public class UISettingPage : MonoBehaviour
         }
 
         _item.SetItemMaskState(true);
-        PlayerPrefs.SetString(BaseConfig.PLAYER_PREFS_LANGUAGE, _item.GetTag());
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(LMMessageDef_Lobby.Language_Always, null);
+        PlayerPrefs.SetString(ConstDefine.PLAYER_PREFS_LANGUAGE, _item.GetTag());
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
     }
 
 
@@ -166,22 +166,22 @@ public class UISettingPage : MonoBehaviour
     void OnMusicClick()
     {
         Debug.Log("音乐设置");
-        int _music = PlayerPrefs.GetInt(BaseConfig.PLAYER_PREFS_MUSIC_OFF, 0);
+        int _music = PlayerPrefs.GetInt(mr.wu, 0);
         if (_music > 0)
         {
-            PlayerPrefs.SetInt(BaseConfig.PLAYER_PREFS_MUSIC_OFF, 0);
+            PlayerPrefs.SetInt(mr.wu, 0);
             mMusicImage.sprite = mOpenSprite;
-            RenteZo<SoundManager>.GetInstance().PlayBackgroundMusic(eSoundBackgroundMusic.GAME_NORMAL, false);
+            RenteZo<SoundManager>.GetInstance().refreshBgMute();
         }
         else
         {
-            PlayerPrefs.SetInt(BaseConfig.PLAYER_PREFS_MUSIC_OFF, 1);
+            PlayerPrefs.SetInt(mr.wu, 1);
             mMusicImage.sprite = mCloseSprite;
-            RenteZo<SoundManager>.GetInstance().MuteMusic();
+            RenteZo<SoundManager>.GetInstance().refreshBgMute();
         }
         // The click sound plays after the toggle, so turning sound on or off governs it through
         // SoundManager.
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(eSoundEffect.Click);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
     }
 
 
@@ -193,14 +193,14 @@ public class UISettingPage : MonoBehaviour
     {
         Debug.Log("关闭设置页面");
 
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(eSoundEffect.Back);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         // Uses GetInstanceWithoutCreate so that closing or teardown never creates the notifier
         // just to unsubscribe from it.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Remove(LMMessageDef_Lobby.Language_Always, RefreshAllPageText);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
         }
-        FenbeNexUtility.UI_CloseCurrentPage(UIPageType.UI_Setting);
+        mn.bas(mn.zy());
     }
     /// <summary>
     /// Same flag scheme as music: values above 0 mean off. Only the preference and icon change
@@ -209,25 +209,25 @@ public class UISettingPage : MonoBehaviour
     void OnSoundClick()
     {
         Debug.Log("音效设置");
-        int _sound = PlayerPrefs.GetInt(BaseConfig.PLAYER_PREFS_SOUND_OFF, 0);
+        int _sound = PlayerPrefs.GetInt(mr.wt, 0);
         if (_sound > 0)
         {
-            PlayerPrefs.SetInt(BaseConfig.PLAYER_PREFS_SOUND_OFF, 0);
+            PlayerPrefs.SetInt(mr.wt, 0);
             mSoundImage.sprite = mOpenSprite;
         }
         else
         {
-            PlayerPrefs.SetInt(BaseConfig.PLAYER_PREFS_SOUND_OFF, 1);
+            PlayerPrefs.SetInt(mr.wt, 1);
             mSoundImage.sprite = mCloseSprite;
         }
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(eSoundEffect.Click);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
     }
 
     void OnDestroy()
     {
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Remove(LMMessageDef_Lobby.Language_Always, RefreshAllPageText);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
         }
         mOpenSprite = null;
         mCloseSprite = null;
@@ -252,10 +252,10 @@ public class UISettingPage : MonoBehaviour
     /// </summary>
     public void OnSettingPageOpen()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().Remove(LMMessageDef_Lobby.Language_Always, RefreshAllPageText);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(LMMessageDef_Lobby.Language_Always, RefreshAllPageText);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
         InitSettingPageLanguageList();
-        int _sound = PlayerPrefs.GetInt(BaseConfig.PLAYER_PREFS_SOUND_OFF, 0);
+        int _sound = PlayerPrefs.GetInt(mr.wt, 0);
         if (_sound > 0)
         {
             mSoundImage.sprite = mCloseSprite;
@@ -264,7 +264,7 @@ public class UISettingPage : MonoBehaviour
         {
             mSoundImage.sprite = mOpenSprite;
         }
-        int _music = PlayerPrefs.GetInt(BaseConfig.PLAYER_PREFS_MUSIC_OFF, 0);
+        int _music = PlayerPrefs.GetInt(mr.wu, 0);
         if (_music > 0)
         {
             mMusicImage.sprite = mCloseSprite;
@@ -289,8 +289,8 @@ public class UISettingPage : MonoBehaviour
     /// </summary>
     public void InitSettingPageLanguageList()
     {
-        string localLanguage = UIDropDown.GetCurrentLanguage();
-        List<FenbeNex.LocalizationItem> _mLocalizationItemList = RenteZo<LocManager>.GetInstance().GetLocalItemLists();
+        string localLanguage = UIDropDown.GetLanguage();
+        List<FenbeNex.LocalizationItem> _mLocalizationItemList = RenteZo<LocManager>.GetInstance().GetAllLocalizationItem();
         // Replaces any earlier callback instead of adding to it, so repeated calls don't stack
         // handlers.
         mSettingDropdown.onItemEvent = UpdateLanguage;

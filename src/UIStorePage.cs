@@ -227,7 +227,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
         Debug.Log("start initiialize now");
         // Matched by RemoveListener in OnDestroy, so a destroyed page no longer receives pay
         // results.
-        GlobalEventNotify.GetInstanceWithoutCreate().AddListener(EventEnum.PayCallback, OnPayCallback);
+        GlobalEventNotify.GetInstanceWithoutCreate().Subscribe(EventEnum.PayCallback, OnPayCallback);
     }
 
     void Init()
@@ -309,7 +309,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
         };
 
         string jsonStr = JsonUtility.ToJson(req);
-        StoreHelper.SendPurchase(jsonStr, false);
+        NetWorkManager.Send(jsonStr, false);
         m_ProductWaitServer = null;
         return PurchaseProcessingResult.Complete;
     }
@@ -484,7 +484,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
              mn.bas(mn.zt());
              switch (result)
              {
-                 case MessageBoxOperation.OK:
+                 case MessageBoxResult.OK:
                      // The flag is set only after the player confirms. It is cleared in
                      // ProcessPurchase or OnPurchaseFailed.
                      m_PurchaseInProgress = true;
@@ -506,7 +506,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
             UITipsPage page = gam.GetComponent<UITipsPage>();
             if (page != null)
             {
-                page.Init(content, 1);
+                page.SetContent(content, 1);
             }
         }
     }

@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
-using DNE;
 using UnityEngine.Events;
 
 /// <summary>

@@ -43,7 +43,7 @@ public class UITakeCoinInputNumPage : UnityEngine.MonoBehaviour
 		{
 			// Each digit button's GameObject name must parse as an int, because OnNumButtonClick
 			// reads the digit from go.name.
-			EventTriggerListener.Get(this.mNumberButton[i].gameObject).onClick += new EventTriggerListener.PointerEventDelegate(this.OnNumButtonClick);
+			EventTriggerListener.GetOrCreate(this.mNumberButton[i].gameObject).onClick += new EventTriggerListener.PointerEventHandler(this.OnNumButtonClick);
 		}
 		this.mCloseBtn.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnCloseBtnClick));
 		this.mOkBtn.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnOkBtnClick));
@@ -53,7 +53,7 @@ public class UITakeCoinInputNumPage : UnityEngine.MonoBehaviour
 
 	private void OnOkBtnClick()
 	{
-		RenteZo<SoundManager>.GetInstance().CreateSound(DataType.SoundType.Click, false);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// The page is hidden before the callback runs, so the callback may reopen it or reset it.
 		base.gameObject.SetActive(false);
 		if (this.onInputOk != null)
@@ -64,13 +64,13 @@ public class UITakeCoinInputNumPage : UnityEngine.MonoBehaviour
 
 	private void OnCloseBtnClick()
 	{
-		RenteZo<SoundManager>.GetInstance().CreateSound(DataType.SoundType.CloseButton, false);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
 		base.gameObject.SetActive(false);
 	}
 
 	private void OnDeleteBtnClick()
 	{
-		RenteZo<SoundManager>.GetInstance().CreateSound(DataType.SoundType.Click, false);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// Backspace drops the last digit by integer division, for example 1234 becomes 123, and 7
 		// becomes 0, which blanks the text.
 		this.mNowNum /= 10L;
@@ -85,7 +85,7 @@ public class UITakeCoinInputNumPage : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			this.mNumText.text = MonoSingleton<CoinTypeConversion>.Instance.GetDollarString(this.mNowNum, 1);
+			this.mNumText.text = mp.bds(this.mNowNum);
 		}
 	}
 
@@ -97,7 +97,7 @@ public class UITakeCoinInputNumPage : UnityEngine.MonoBehaviour
 
 	private void OnNumButtonClick(UnityEngine.GameObject go, UnityEngine.EventSystems.PointerEventData eventData)
 	{
-		RenteZo<SoundManager>.GetInstance().CreateSound(DataType.SoundType.Click, false);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// The cap is on the length of the formatted string, not the digit count, so it bounds
 		// mNowNum only loosely. mNowNum * 10 stays below long overflow only while the display
 		// stays under 18 characters.

@@ -11,7 +11,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour
     {
         for (int i = 0; i < this.mNumberButton.Length; i++)
         {
-            EventTriggerListener.sx(this.mNumberButton[i].gameObject).onClick += this.OnNumberClick;
+            EventTriggerListener.GetOrCreate(this.mNumberButton[i].gameObject).onClick += this.OnNumberClick;
         }
 
         mCloseBtn.onClick.AddListener(this.OnCloseClick);
@@ -49,7 +49,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour
     private void OnDeleteClick()
     {
         RenteZo<SoundManager>.GetInstance()
-            .cbb(mt.xs);
+            .playSoundBasedOnVolume(mt.xs);
         // Integer division drops the last digit: 123 becomes 12, and 0 stays 0.
         mNowNum /= 10;
         RefreshNumText();
@@ -68,7 +68,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour
     private void OnNumberClick(GameObject button, UnityEngine.EventSystems.PointerEventData eventData)
     {
         RenteZo<SoundManager>.GetInstance()
-            .cbb(mt.xs);
+            .playSoundBasedOnVolume(mt.xs);
         // The cap checks the formatted text, not mNowNum, so any characters bds adds count toward
         // the 18.
         if (mNumText.text.Length < 18)
@@ -85,7 +85,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour
     private void OnCloseClick()
     {
         RenteZo<SoundManager>.GetInstance()
-            .cbb(mt.xu);
+            .playSoundBasedOnVolume(mt.xu);
         gameObject.SetActive(false);
     }
 
@@ -105,7 +105,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour
     {
         for (int i = 0; i < mNumberButton.Length; i++)
         {
-            EventTriggerListener.sx(mNumberButton[i].gameObject).onClick += this.OnNumberClick;
+            EventTriggerListener.GetOrCreate(mNumberButton[i].gameObject).onClick += this.OnNumberClick;
         }
 
         mCloseBtn.onClick.AddListener(this.OnCloseClick);
@@ -123,7 +123,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour
     private void OnOkClick()
     {
         RenteZo<SoundManager>.GetInstance()
-            .cbb(mt.xs);
+            .playSoundBasedOnVolume(mt.xs);
         // The panel hides before the callback runs, so the handler can reopen it. mNowNum is not
         // reset here; callers use ClearNumber or ResetNumber.
         gameObject.SetActive(false);

@@ -92,7 +92,7 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void ShowInputPage()
 	{
-		RenteZo<SoundManager>.GetInstance().CreateSound(DataType.SoundType.Click, false);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		this.mInputNumPage.Reset();
 		this.mInputNumPage.gameObject.SetActive(true);
 	}
@@ -104,7 +104,7 @@ public class UITakeCoinPage : MonoBehaviour
 		this.mCloseBtn.onClick.AddListener(new UnityEngine.Events.UnityAction(this.HandleCloseEvent));
 		this.mBuyBtn.onClick.AddListener(new UnityEngine.Events.UnityAction(this.HandleBuyOrTakeEvent));
 		this.mTakeScrollBar.onValueChanged.AddListener(new UnityEngine.Events.UnityAction<float>(this.HandleScorllBarEvent));
-		this.mScrollClickBar.onPointDown = new ButtonPointerDown.PointerDownDelegate(this.HandleScorllClickableBarEvent);
+		this.mScrollClickBar.onPointDown = new ButtonPointerDown.PointerEventHandler(this.HandleScorllClickableBarEvent);
 		this.mInputNumPage.Init();
 		this.mInputNumPage.onInputOk = new UITakeCoinInputNumPage.OnInputOk(this.HandleInputNumOkEvent);
 		this.mShowInputBtn.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ShowInputPage));
@@ -179,7 +179,7 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void HandleBuyOrTakeEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().CreateSound(DataType.SoundType.Click, false);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// mIsBuyNow is true when the chosen amount is more than the player holds. Only unbound
 		// guests are then sent to the bank page. Other players see a grey button that does
 		// nothing.
@@ -189,7 +189,7 @@ public class UITakeCoinPage : MonoBehaviour
 			{
 				if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 				{
-					GameObject gameObject = Mod.EventHandler.Dispatch<bool>(Mod.Event.OpenBankPage, false);
+					GameObject gameObject = mn.bax(mn.baf(), false);
 					if (gameObject != null)
 					{
 						if (LoginManager.IsBankRequireRule)
@@ -216,23 +216,23 @@ public class UITakeCoinPage : MonoBehaviour
 		{
 			// If the seat is taken in either game root, the page closes with a tip and no request
 			// is sent.
-			if (UIGame4Root.Instance != null && UIGame4Root.Instance.CheckIsHavePlayerInSeat(this.mChairId))
+			if (UIGame4Root.GetInstance() != null && UIGame4Root.GetInstance().CheckIsHavePlayerInSeat(this.mChairId))
 			{
-				UIGame4Root.Instance.ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
-				Mod.EventHandler.Push(Mod.Event.OpenTakeCoinPage);
+				UIGame4Root.GetInstance().ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+				mn.bas(mn.bac());
 				return;
 			}
-			if (UIGame5Root.Instance != null && UIGame5Root.Instance.CheckIsHavePlayerInSeat(this.mChairId))
+			if (UIGame5Root.GetInstance() != null && UIGame5Root.GetInstance().CheckIsHavePlayerInSeat(this.mChairId))
 			{
-				UIGame5Root.Instance.ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
-				Mod.EventHandler.Push(Mod.Event.OpenTakeCoinPage);
+				UIGame5Root.GetInstance().ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+				mn.bas(mn.bac());
 				return;
 			}
 			if (this.mOpenType == 1)
 			{
-				if (UIGame5Root.Instance != null)
+				if (UIGame5Root.GetInstance() != null)
 				{
-					UIGame5Root.Instance.ShowSitDowmWait(true);
+					UIGame5Root.GetInstance().ShowSitDowmWait(true);
 				}
 				CS_CMD_ROOM_SITDOWN cS_CMD_ROOM_SITDOWN = new CS_CMD_ROOM_SITDOWN();
 				cS_CMD_ROOM_SITDOWN.cmd = 29;
@@ -241,7 +241,7 @@ public class UITakeCoinPage : MonoBehaviour
 				cS_CMD_ROOM_SITDOWN.body.roomid = this.mRoomId;
 				cS_CMD_ROOM_SITDOWN.body.takeInJetton = this.mTakeMoney;
 				string content = UnityEngine.JsonUtility.ToJson(cS_CMD_ROOM_SITDOWN);
-				MonoSingleton<WebSocket>.Instance.SendData(content, false);
+				NetWorkManager.Send(content, false);
 			}
 			else if (this.mOpenType == 0)
 			{
@@ -260,14 +260,14 @@ public class UITakeCoinPage : MonoBehaviour
 			}
 			// For openType 0, 1 and 2 the page closes right after the request is sent, without
 			// waiting for a reply.
-			Mod.EventHandler.Push(Mod.Event.OpenTakeCoinPage);
+			mn.bas(mn.bac());
 		}
 	}
 
 	private void HandleCloseEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().CreateSound(DataType.SoundType.CloseButton, false);
-		Mod.EventHandler.Push(Mod.Event.OpenTakeCoinPage);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+		mn.bas(mn.bac());
 	}
 
 	public void OpenTakeCoinPage(long money, long minMoney, long maxMoney, string gameId, string roomId, int openType, int chairid = -1, bool isSendInputTakeMoney = true, long onglineCoin = 0L)
@@ -303,7 +303,7 @@ public class UITakeCoinPage : MonoBehaviour
 		// gives a step of 50. A max under 200 gives a step of 0, and the scrollbar division then
 		// fails.
 		this.mStepMinMoney = maxMoney / 200L;
-		this.mMinMaxText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + MonoSingleton<CoinTypeConversion>.Instance.GetDollarString(minMoney, 2) + "/" + MonoSingleton<CoinTypeConversion>.Instance.GetDollarString(maxMoney, 2);
+		this.mMinMaxText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + mp.bds(minMoney) + "/" + mp.bds(maxMoney);
 		// The start value is the balance capped at the table max and raised to the table min. It
 		// is not clamped to mMaxMoney or mMinMoney.
 		this.mTakeMoney = ((money <= maxMoney) ? money : maxMoney);
@@ -312,13 +312,13 @@ public class UITakeCoinPage : MonoBehaviour
 			this.mTakeMoney = minMoney;
 		}
 		// Shows the balance minus the coins already at the table.
-		this.mAllMoneyText.text = MonoSingleton<CoinTypeConversion>.Instance.GetDollarString(money - onglineCoin, 1);
+		this.mAllMoneyText.text = mp.bds(money - onglineCoin);
 		this.mAddSubFrameCount = Time.frameCount;
 		// The close happens here, before RefreshProgress, because a range of zero or less would
 		// divide by zero or give a negative ratio there.
 		if (this.mMaxMoney <= this.mMinMoney)
 		{
-			Mod.EventHandler.Push(Mod.Event.OpenTakeCoinPage);
+			mn.bas(mn.bac());
 			return;
 		}
 		this.RefreshProgress();
@@ -331,7 +331,7 @@ public class UITakeCoinPage : MonoBehaviour
 			cS_OPEN_INPUT_MONEY.gameid = gameId;
 			cS_OPEN_INPUT_MONEY.sitNum = chairid;
 			string content = UnityEngine.JsonUtility.ToJson(cS_OPEN_INPUT_MONEY);
-			MonoSingleton<WebSocket>.Instance.SendData(content, false);
+			NetWorkManager.Send(content, false);
 		}
 	}
 
@@ -381,7 +381,7 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void RefreshTakemoney()
 	{
-		this.mTakeMoneyText.text = MonoSingleton<CoinTypeConversion>.Instance.GetDollarString(this.mTakeMoney, 1);
+		this.mTakeMoneyText.text = mp.bds(this.mTakeMoney);
 	}
 
 	public void SetMarkOffset(float barOffset)

@@ -39,9 +39,17 @@ public class UITutorialPage : MonoBehaviour
         mItemPrefab = null;
     }
 
+    /// <summary>
+    /// Called by the lobby after it opens the page: shows the tutorial's contents.
+    /// </summary>
+    public void OpenTutorialPage()
+    {
+        mRootObj.SetActive(true);
+    }
+
     private void OnPlayButtonClick()
     {
-        SoundManager.GetInstance().PlayFx(LocalSound.CLICK_OPEN);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         Debug.Log("打开教程链接");
         Application.OpenURL("https://tutorial.example/video");
@@ -51,10 +59,10 @@ public class UITutorialPage : MonoBehaviour
     {
         Debug.Log("关闭邮件");
 
-        SoundManager.GetInstance().PlayFx(LocalSound.CLICK_CLOSE);
+        SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
 
         // Navigation back is requested through a notice rather than by disabling this page
         // directly.
-        PostNotice.AddNotice(PostNoticeType.BACK_TO_LOBBY);
+        mn.bas(mn.so);
     }
 }

@@ -6,12 +6,14 @@
 internal static class mr
 {
     /// <summary>
-    /// Values equal GameDefine.GameId and the room ids of mn's page table.
+    /// Values equal GameDefine.GameId and the room ids of mn's page table. End (one past the highest
+    /// game id) marks no game, e.g. a download item whose object name is no game id.
     /// </summary>
     internal enum a
     {
         SuperDragonDeluxe = 20,
         FiveDragonNew = 1017,
+        End = 1019,
     }
 
     internal static readonly string xg = "Bandar";

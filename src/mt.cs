@@ -12,4 +12,9 @@ internal static class mt
     /// Closing a page or box, or leaving.
     /// </summary>
     internal static readonly string xu = "ButtonClose";
+
+    /// <summary>
+    /// The login and lobby background music, played with playLoopBackgroundingEffectSound.
+    /// </summary>
+    internal static readonly string LobbyBgm = "LobbyBgm";
 }

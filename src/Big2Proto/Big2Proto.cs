@@ -152,4 +152,35 @@ namespace Big2Proto
     {
         public RoomUnit[] roomList;
     }
+
+    /// <summary>
+    /// One seat of a recorded hand in the room history.
+    /// </summary>
+    [Serializable]
+    public class hisMemberInfo
+    {
+        public int iChairId;
+        public string name;
+        public int icon;
+        public long winJetton;
+        public long totalJetton;
+        public int cardCount;
+    }
+
+    /// <summary>
+    /// One recorded hand, as the JSON text of each entry in the history list. chair is the
+    /// viewer's seat in that hand (negative when he only watched); handLeftCard are his cards left.
+    /// time is in seconds since 1970.
+    /// </summary>
+    [Serializable]
+    public class GameHistory
+    {
+        public int roomId;
+        public int uniqueId;
+        public long blind;
+        public int chair;
+        public int[] handLeftCard;
+        public hisMemberInfo[] memList;
+        public long time;
+    }
 }

@@ -12,7 +12,7 @@ namespace CyroZo
     {
         internal void HandleSpinSettled(long winScore, long gambleAmount)
         {
-            m_GameTextScp.jeq();
+            m_GameTextScp.KillAllTweener();
             if (m_GambleScp != null)
             {
                 m_GambleScp.iub();
@@ -21,7 +21,7 @@ namespace CyroZo
             var getGambleAmount = gambleAmount;
             // The win is divided by ixm() before formatting; the gamble panels are scaled by the
             // same divisor.
-            m_GameTextScp.jfb(oj.bhsx(getScore / ixm()), 0.0f, false);
+            m_GameTextScp.SetBonusForTotalWinText(oj.bhsx(getScore / ixm()), 0.0f, false);
             _bIsWhirlingNow = false;
             // Inside the common game a pending free game takes precedence over a pending jackpot.
             // In both cases the win is credited before the hand-over, and only wins above zero are
@@ -69,7 +69,7 @@ namespace CyroZo
             }
             else if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameTextScp.jfh(_iFreeGameAllowTimes);
+                m_GameTextScp.SetMainFreeGameAllowTime(_iFreeGameAllowTimes);
                 // Only an exact zero ends the free game; any other count schedules the next free
                 // spin.
                 if (_iFreeTimes == 0)
@@ -396,8 +396,8 @@ namespace CyroZo
             _lCurTotalWin = response.totalWin;
             _lFreeGameTotalWin = response.totalWin;
 
-            m_GameTextScp.jfg(response.curFreeTimes, response.TotalFreeTimes);
-            m_GameTextScp.jfh(response.rmaindSelectDragonTimes);
+            m_GameTextScp.SetMainFreeGameTimeText(response.curFreeTimes, response.TotalFreeTimes);
+            m_GameTextScp.SetMainFreeGameAllowTime(response.rmaindSelectDragonTimes);
 
             // Remaining free spins are total minus used: 10 total with 3 used leaves 7.
             _iFreeTimes = response.TotalFreeTimes - response.curFreeTimes;
@@ -475,9 +475,9 @@ namespace CyroZo
             // free-game roots and the free-game music.
             SetGameState(GameState.enGameState_In_SmallGame);
             UpdateJackpotPools(response.GrandScore, response.MajorScore, response.MinorScore, response.MiniScore, true);
-            m_GameTextScp.jey(Convert.ToInt64(_iBetCount * _iLineCount));
-            m_GameTextScp.jex(response.PayLineNum);
-            m_GameTextScp.jfg(response.curUseFreeTimes, response.curTotalFreeTimes);
+            m_GameTextScp.SetTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.SetLineCount(response.PayLineNum);
+            m_GameTextScp.SetMainFreeGameTimeText(response.curUseFreeTimes, response.curTotalFreeTimes);
             _iFreeGameAllowTimes = response.rmaindSelectDragonTimes;
 
             // The multiplier is only shown when it is above 1.
@@ -530,7 +530,7 @@ namespace CyroZo
                     strContent += "Win total : " + (response.winPayLineInfo[i].winScore * response.winPayLineInfo[i].SelectMultiplier * ixn()) + "\n";
                     strContent += "......................................\n";
                 }
-                m_GameTextScp.jfl(strContent);
+                m_GameTextScp.SetSpecialTextForShowWin(strContent);
             }
         }
 
@@ -561,7 +561,7 @@ namespace CyroZo
             var response = JsonUtility.FromJson<Dragons5Proto.TurnOverDragon_Scene>(json);
 
             _lCurTotalWin = response.totalWin;//add win
-            m_GameTextScp.jfc(0);//current win
+            m_GameTextScp.SetJackpotTotalWinText(0);//current win
 
             if (response.haveTurnOver != null)
             {
@@ -625,14 +625,14 @@ namespace CyroZo
         /// </summary>
         internal void OnScrollWin(long winScore, long gambleAmount)
         {
-            m_GameTextScp.jeq();
+            m_GameTextScp.KillAllTweener();
             if (m_GambleScp != null)
             {
                 m_GambleScp.iub();
             }
             var getScore = winScore;
             var getGambleAmount = gambleAmount;
-            m_GameTextScp.jfb(oj.bhsx(getScore / ixm()), 0.0f, false);
+            m_GameTextScp.SetBonusForTotalWinText(oj.bhsx(getScore / ixm()), 0.0f, false);
             _bIsWhirlingNow = false;
             if (_curGameStatus == GameState.enGameState_In_CommonGame)
             {
@@ -676,7 +676,7 @@ namespace CyroZo
             }
             else if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameTextScp.jfh(_iFreeGameAllowTimes);
+                m_GameTextScp.SetMainFreeGameAllowTime(_iFreeGameAllowTimes);
                 // Only an exact zero ends the free game; any other count schedules the next free
                 // spin.
                 if (_iFreeTimes == 0)
@@ -878,7 +878,7 @@ namespace CyroZo
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, ixz);
             CloseRulePage();
             ixt();
-            m_GameTextScp.jfl(string.Empty);
+            m_GameTextScp.SetSpecialTextForShowWin(string.Empty);
             if (m_WhrilScp != null)
             {
                 m_WhrilScp.mnm(OnWhirlStatusUpdate);
@@ -917,8 +917,8 @@ namespace CyroZo
         private void UpdateJackpotPools(long grand, long major, long minor, long mini, bool immediate = false)
         {
             _fUpdateJackpotPoolTime = Time.time + oj.bva;
-            m_GameTextScp.jer(grand, major, minor, mini);
-            m_GameTextScp.jes(grand, major, minor, mini);
+            m_GameTextScp.SetPoolBonus(grand, major, minor, mini);
+            m_GameTextScp.SetPoolBonusForJackpot(grand, major, minor, mini);
         }
 
         internal int GetSelectedIndex() { return unusedCounter; }

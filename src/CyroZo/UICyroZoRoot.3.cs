@@ -225,15 +225,15 @@ namespace CyroZo
             ShowJackpotPool(respv.GrandScore, respv.MajorScore, respv.MinorScore, respv.MiniScore, false);
 
             //修改房间信息
-            m_GameTextScp.UpdateField(respv.gameUniqueId.ToString()); //view界面牌局ID
-            m_GameTextScp.UpdateMy(respv.gameUniqueId.ToString()); //自己界面牌局ID
-            m_GameTextScp.UpdateHaoMa(fri.roomId);
+            m_GameTextScp.SetUniqueIdTextForJackpot(respv.gameUniqueId.ToString()); //view界面牌局ID
+            m_GameTextScp.SetUniqueIdText(respv.gameUniqueId.ToString()); //自己界面牌局ID
+            m_GameTextScp.SetRoomID(fri.roomId);
             //更新下注数
             long iTotalBet = Convert.ToInt64(_iBetCount * _iLineCount);
-            m_GameTextScp.UpdateTotalBet(iTotalBet); //当前总下注
-            m_GameTextScp.UpdateMyBet(iTotalBet); //当前总下注
-            m_GameTextScp.UpdateMainFreeWin(0);
-			m_GameTextScp.UpdateMainWinStr(0);
+            m_GameTextScp.SetTotalBetText(iTotalBet); //当前总下注
+            m_GameTextScp.SetTotalJackPotBetText(iTotalBet); //当前总下注
+            m_GameTextScp.SetTotalWinText(0);
+			m_GameTextScp.SetJackpotTotalWinText(0);
             //更新游戏状态
             UpdataGameState(respv.gameStatus);
 
@@ -252,9 +252,9 @@ namespace CyroZo
             m_GameButtonScp.ChangeSpinBtnImage(newBet);
 
             //修改倍率
-            m_GameTextScp.UpdateRateText(respv.lineCnt);
+            m_GameTextScp.SetLineCount(respv.lineCnt);
 
-            m_GameTextScp.UpdateBtnBetState(_iBetCount, _iLineCount);
+            m_GameTextScp.SetOneBetText(_iBetCount, _iLineCount);
 
             m_JackpotScp.InitJackpotColors();
 
@@ -767,7 +767,7 @@ namespace CyroZo
                 }
             }
 
-            m_GameTextScp.UpdateMultiLeft(_nCount);
+            m_GameTextScp.SetFreeGameForMoreTimes(_nCount);
         }
 
         /// <summary>
@@ -865,7 +865,7 @@ namespace CyroZo
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                         mNeCommandD.smallGameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(rsp.body.privatedata);
                         mNeCommandD.smallGameStart.winPayLineInfo = null;
-                        m_GameTextScp.UpdateMainFreeWin(GameUtils.Floor(mNeCommandD.smallGameStart.iTotalWinScore / RoomType));
+                        m_GameTextScp.SetTotalWinText(GameUtils.Floor(mNeCommandD.smallGameStart.iTotalWinScore / RoomType));
                         // When no free spin has been used beyond the total and no dragon picks
                         // remain, the replayed free game is treated as not started. The command is
                         // dropped and the room goes back to the common game.
@@ -986,8 +986,8 @@ namespace CyroZo
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
             // The same tenths scaling as on room entry applies, so 40 becomes 4.0.
             _iBetCount = a.bet / 10.0f;
-            m_GameTextScp.UpdateBtnBetState(_iBetCount, _iLineCount);
-            m_GameTextScp.UpdateTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.SetOneBetText(_iBetCount, _iLineCount);
+            m_GameTextScp.SetTotalBetText(System.Convert.ToInt64(_iBetCount * _iLineCount));
             m_GameButtonScp.UpdateBtnChangeBet();
         }
 
@@ -1102,8 +1102,8 @@ namespace CyroZo
             //修改已获得的奖励
             _lCurTotalWin = c.totalWin;
             _lFreeGameTotalWin = c.totalWin;
-            m_GameTextScp.UpdateFreeTimes(c.curFreeTimes, c.TotalFreeTimes);
-            m_GameTextScp.UpdateAllowTimes(c.rmaindSelectDragonTimes);
+            m_GameTextScp.SetMainFreeGameTimeText(c.curFreeTimes, c.TotalFreeTimes);
+            m_GameTextScp.SetMainFreeGameAllowTime(c.rmaindSelectDragonTimes);
             // The free spins left are the total minus the number used. For example, 10 total and 3
             // used leaves 7.
             _iFreeTimes = c.TotalFreeTimes - c.curFreeTimes;
@@ -1225,8 +1225,8 @@ namespace CyroZo
                 //重置
                 UpdatePlayerState(PlayerState.enPlayerState_Init, string.Empty);
                 // The displayed free win and total bet go back to zero for the new idle state.
-                m_GameTextScp.UpdateMainFreeWin(0);
-                m_GameTextScp.UpdateTotalBet(0); //当前总下注
+                m_GameTextScp.SetTotalWinText(0);
+                m_GameTextScp.SetTotalBetText(0); //当前总下注
                 ChangeGameBehave(true);
                 return;
             }

@@ -476,13 +476,13 @@ namespace CyroZo
             {
                 m_SelectDragonPage.iry(a.SelectWildName, OnDragonSelected);
             }
-            m_GameTextScp.jex( a.PayLineNum);
-            m_GameTextScp.jfh(a.rmaindSelectDragonTimes);
+            m_GameTextScp.SetLineCount( a.PayLineNum);
+            m_GameTextScp.SetMainFreeGameAllowTime(a.rmaindSelectDragonTimes);
             // The bet arrives in tenths and is shown per line.
-            m_GameTextScp.jfk(a.iBet / 10f, _iLineCount);
+            m_GameTextScp.SetOneBetText(a.iBet / 10f, _iLineCount);
             izp(a.GrandScore, a.MajorScore, a.MinorScore, a.MiniScore, false);
-            m_GameTextScp.jfg(a.curFreeTimes, a.curTotalFreeTimes);
-            m_GameTextScp.jfa(oj.bhsx(_lFreeGameTotalWin / ixm()));
+            m_GameTextScp.SetMainFreeGameTimeText(a.curFreeTimes, a.curTotalFreeTimes);
+            m_GameTextScp.SetTotalWinText(oj.bhsx(_lFreeGameTotalWin / ixm()));
             ixf(a.SelectWildName);
             _iFreeGameAllowTimes = a.rmaindSelectDragonTimes;
             _bOpenGamble = a.bOpenGamble;
@@ -574,16 +574,16 @@ namespace CyroZo
             this.izp(vt.GrandScore, vt.MajorScore, vt.MinorScore, vt.MiniScore, false);
 
 
-            m_GameTextScp.jeu(vt.gameUniqueId.ToString());
-            m_GameTextScp.jew(vt.gameUniqueId.ToString());
-            m_GameTextScp.jev(roomInfo.roomId);
+            m_GameTextScp.SetUniqueIdText(vt.gameUniqueId.ToString());
+            m_GameTextScp.SetUniqueIdTextForJackpot(vt.gameUniqueId.ToString());
+            m_GameTextScp.SetRoomID(roomInfo.roomId);
             // The total bet is per-line bet times line count, rounded to a whole number. Example:
             // 2.5 per line across 50 lines gives 125.
             long bet = Convert.ToInt64(_iBetCount * _iLineCount);
-            m_GameTextScp.jey(bet);
-            m_GameTextScp.jez(bet);
-            m_GameTextScp.jfa(0);
-            m_GameTextScp.jfc(0);
+            m_GameTextScp.SetTotalBetText(bet);
+            m_GameTextScp.SetTotalJackPotBetText(bet);
+            m_GameTextScp.SetTotalWinText(0);
+            m_GameTextScp.SetJackpotTotalWinText(0);
 
             iyy(vt.gameStatus);
 
@@ -600,8 +600,8 @@ namespace CyroZo
             }
             m_GameButtonScp.RefreshBetMenuText(t);
 
-            m_GameTextScp.jex(vt.lineCnt);
-            m_GameTextScp.jfk(_iBetCount, _iLineCount);
+            m_GameTextScp.SetLineCount(vt.lineCnt);
+            m_GameTextScp.SetOneBetText(_iBetCount, _iLineCount);
             m_JackpotScp.ivr();
             // Player state is applied after game status and texts are set, because the scene
             // restore it triggers reads the fields set above.
@@ -774,10 +774,10 @@ namespace CyroZo
             this._iBetCount = msg.iBet / 10f;
             this._iLineCount = msg.iLineCnt;
             this._lCurTotalWin = msg.iTotalWinScore;
-            m_GameTextScp.jfa(0);
+            m_GameTextScp.SetTotalWinText(0);
             this.iyy(GameState.enGameState_In_CommonGame);
             this.izp(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
-            m_GameTextScp.jey (Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.SetTotalBetText (Convert.ToInt64(_iBetCount * _iLineCount));
             // The amount passed here is the total bet multiplied by the value of ixm(), which is
             // also used as a divisor elsewhere in this class.
             m_PlayerInfoScp.iwm(Convert.ToInt64(_iBetCount * _iLineCount * ixm()));
@@ -806,8 +806,8 @@ namespace CyroZo
             }
 
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow , _bIsTurbo, _bIsAuto, _iAutoTimes, true);
-            m_GameTextScp.jeu(msg.periode.ToString());
-            m_GameTextScp.jew(msg.periode.ToString());
+            m_GameTextScp.SetUniqueIdText(msg.periode.ToString());
+            m_GameTextScp.SetUniqueIdTextForJackpot(msg.periode.ToString());
 
             _bOpenGamble = msg.bOpenGamble;
             // The history text lists one block per winning line, with odds as win score times
@@ -826,7 +826,7 @@ namespace CyroZo
                     _sRes = _sRes + "Win total : " + (msg.winPayLineInfo[i].winScore) * msg.winPayLineInfo[i].SelectMultiplier * ixn() + "\n";
                     _sRes += "......................................\n";
                 }
-                m_GameTextScp.jfl(_sRes);
+                m_GameTextScp.SetSpecialTextForShowWin(_sRes);
             }
 
 
@@ -843,12 +843,12 @@ namespace CyroZo
                 m_SelectDragonPage.iry(msg.SelectWildName, OnDragonSelected);
             }
 
-            m_GameTextScp.jex(msg.PayLineNum);
-            m_GameTextScp.jfh(msg.rmaindSelectDragonTimes);
-            m_GameTextScp.jfk(msg.iBet / 10f, _iLineCount);
+            m_GameTextScp.SetLineCount(msg.PayLineNum);
+            m_GameTextScp.SetMainFreeGameAllowTime(msg.rmaindSelectDragonTimes);
+            m_GameTextScp.SetOneBetText(msg.iBet / 10f, _iLineCount);
             izp(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore,false);
-            m_GameTextScp.jfg(msg.curFreeTimes, msg.curTotalFreeTimes);
-            m_GameTextScp.jfa(oj.bhsx(_lFreeGameTotalWin / ixm()));
+            m_GameTextScp.SetMainFreeGameTimeText(msg.curFreeTimes, msg.curTotalFreeTimes);
+            m_GameTextScp.SetTotalWinText(oj.bhsx(_lFreeGameTotalWin / ixm()));
             ixf(msg.SelectWildName);
             _iFreeGameAllowTimes = msg.rmaindSelectDragonTimes;
 
@@ -884,8 +884,8 @@ namespace CyroZo
             // The broadcast bet is in tenths per line; the displayed total multiplies by line
             // count.
             this._iBetCount = (float)msg.bet / 10f;
-            m_GameTextScp.jfk(this._iBetCount, this._iLineCount);
-            m_GameTextScp.jey(Convert.ToInt64(_iBetCount * (float)_iLineCount));
+            m_GameTextScp.SetOneBetText(this._iBetCount, this._iLineCount);
+            m_GameTextScp.SetTotalBetText(Convert.ToInt64(_iBetCount * (float)_iLineCount));
             m_GameButtonScp.iqq();
         }
         internal void SendJackpotTurnover()
@@ -966,8 +966,8 @@ namespace CyroZo
             if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
             {
                 ApplyPlayerState(PlayerState.enPlayerState_Init, string.Empty);
-                m_GameTextScp.jfa(0);
-                m_GameTextScp.jey (0);
+                m_GameTextScp.SetTotalWinText(0);
+                m_GameTextScp.SetTotalBetText (0);
                 
                 jaq(true); 
             }

@@ -527,7 +527,7 @@ namespace CyroZo
                 if (this.m_LianhuaChar != null) { this.m_LianhuaChar.gameObject.SetActive(false); }
                 if (this.m_LianhuaCharV != null) { this.m_LianhuaCharV.gameObject.SetActive(false); }
             }
-            this.m_GameTextScp.jfi(value);
+            this.m_GameTextScp.SetFreeGameForMoreTimes(value);
         }
         #endregion
 
@@ -642,7 +642,7 @@ namespace CyroZo
             _gambleLeaveCor = null;
             if (this.m_GameTextScp != null)
             {
-                this.m_GameTextScp.jeq();
+                this.m_GameTextScp.KillAllTweener();
             }
             if (this.m_GambleScp != null)
             {
@@ -874,9 +874,9 @@ namespace CyroZo
             this.izp(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
             // The shown total bet is the per-line bet times the line count. For example 0.5 times
             // 30 gives 15.
-            this.m_GameTextScp.jey(Convert.ToInt64((float)(_iBetCount * this._iLineCount)));
-            this.m_GameTextScp.jex(msg.PayLineNum);
-            this.m_GameTextScp.jfg(msg.curUseFreeTimes, msg.curTotalFreeTimes);
+            this.m_GameTextScp.SetTotalBetText(Convert.ToInt64((float)(_iBetCount * this._iLineCount)));
+            this.m_GameTextScp.SetLineCount(msg.PayLineNum);
+            this.m_GameTextScp.SetMainFreeGameTimeText(msg.curUseFreeTimes, msg.curTotalFreeTimes);
             this._iFreeGameAllowTimes = msg.rmaindSelectDragonTimes;
             // A red envelope value above 1 is shown with the plus sign; a value of 0 or 1 leaves
             // the sign as it was.
@@ -919,7 +919,7 @@ namespace CyroZo
                     s += "Win total : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier * GetBetCount()).ToString() + "\n";
                     s += "......................................\n";
                 }
-                m_GameTextScp.jfl(s);
+                m_GameTextScp.SetSpecialTextForShowWin(s);
             }
         }
         private void UpdateJackpotPool(long grand, long major, long minor, long mini, bool immediately = false)
@@ -927,8 +927,8 @@ namespace CyroZo
             // The next pool refresh is due oj.bva seconds from now on scaled game time. The
             // immediately parameter is not read.
             this._fUpdateJackpotPoolTime = Time.time + oj.bva;
-            this.m_GameTextScp.jer(grand, major, minor, mini, false);
-            this.m_GameTextScp.jes(grand, major, minor, mini, false);
+            this.m_GameTextScp.SetPoolBonus(grand, major, minor, mini, false);
+            this.m_GameTextScp.SetPoolBonusForJackpot(grand, major, minor, mini, false);
         }
 
         private void DoNothing()

@@ -324,7 +324,7 @@ namespace CyroZo
                         uec.pc = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(msg.body.privatedata);
                         uec.pc.winPayLineInfo = null;
 
-                        m_GameTextScp.jfa(oj.bhsx(uec.pc.iTotalWinScore / GetBetRate()));
+                        m_GameTextScp.SetTotalWinText(oj.bhsx(uec.pc.iTotalWinScore / GetBetRate()));
                         // When no free spins remain and fewer than one dragon selection is left,
                         // the packet is discarded and the state goes back to the common game.
                         // Nothing is dispatched in that case.
@@ -437,7 +437,7 @@ namespace CyroZo
         {
             Dragons5Proto.TurnOverDragon_Scene turnOverDragonInfo = JsonUtility.FromJson<Dragons5Proto.TurnOverDragon_Scene>(close);
             _lCurTotalWin = turnOverDragonInfo.totalWin;
-            m_GameTextScp.jfc(0);
+            m_GameTextScp.SetJackpotTotalWinText(0);
             // A null list of opened dragons leaves the jackpot panel untouched. Each entry is
             // passed with the total count of opened dragons.
             if (null != turnOverDragonInfo.haveTurnOver)
@@ -498,7 +498,7 @@ namespace CyroZo
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnLobbyEventDispatchNotify);
             CloseRulePage();
             InitGameView();
-            m_GameTextScp.jfl(string.Empty);
+            m_GameTextScp.SetSpecialTextForShowWin(string.Empty);
             if (null != m_WhrilScp)
             {
                 m_WhrilScp.mnm(OnWhirlStatusUpdate);
@@ -619,7 +619,7 @@ namespace CyroZo
             _gambleLeaveCor = null;
             if (null != m_GameTextScp)
             {
-                m_GameTextScp.jeq();
+                m_GameTextScp.KillAllTweener();
             }
             if (null != m_GambleScp)
             {
@@ -745,11 +745,11 @@ namespace CyroZo
             _iBetCount = data.iBet / 10f;
             _iLineCount = data.iLineCnt;
             _lCurTotalWin = data.iTotalWinScore;
-            m_GameTextScp.jfa(0);
+            m_GameTextScp.SetTotalWinText(0);
 
             SetGameState(GameState.enGameState_In_CommonGame);
             UpdateJackpotPools(data.GrandScore, data.MajorScore, data.MinorScore, data.MiniScore, true);
-            m_GameTextScp.jey(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.SetTotalBetText(System.Convert.ToInt64(_iBetCount * _iLineCount));
             m_PlayerInfoScp.iwm(System.Convert.ToInt64(_iBetCount * _iLineCount * GetBetRate()));
             string[,] bit = TransferBoardData(data.iLineBolck);
             m_ScrollWhirlScp.MyNetShowLine(bit, false);
@@ -774,8 +774,8 @@ namespace CyroZo
             }
 
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
-            m_GameTextScp.jeu(data.periode.ToString());
-            m_GameTextScp.jew(data.periode.ToString());
+            m_GameTextScp.SetUniqueIdText(data.periode.ToString());
+            m_GameTextScp.SetUniqueIdTextForJackpot(data.periode.ToString());
 
             _bOpenGamble = data.bOpenGamble;
 
@@ -798,7 +798,7 @@ namespace CyroZo
                     MAIl = MAIl + "......................................\n";
                 }
 
-                m_GameTextScp.jfl(MAIl);
+                m_GameTextScp.SetSpecialTextForShowWin(MAIl);
             }
                 
         }

@@ -15,8 +15,8 @@ namespace Evrolia
         {
             // Schedules the next jackpot pool refresh one interval from now in game time.
             _fUpdateJackpotPoolTime = UnityEngine.Time.time + oj.bva;
-            m_GameTextScp.ShowJackpotPool(grand, major, minor, mini, false);
-            m_GameTextScp.ShowJackpotPoolV(grand, major, minor, mini, false);
+            m_GameTextScp.ShowGameJackpotValues(grand, major, minor, mini, false);
+            m_GameTextScp.ShowJackpotValues(grand, major, minor, mini, false);
         }
         /// <summary>
         /// Clears the player for the initial state and the default value, restores the matching
@@ -280,7 +280,7 @@ namespace Evrolia
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                         data.smallGameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(message.body.privatedata);
                         data.smallGameStart.winPayLineInfo = null;
-                        m_GameTextScp.SetWin(oj.bhsx(data.smallGameStart.iTotalWinScore / GetScoreRate()));
+                        m_GameTextScp.ShowGameTotalWin(oj.bhsx(data.smallGameStart.iTotalWinScore / GetScoreRate()));
                         //服务器扣了已获得免费游戏次数 所以我们每次都要判断 最后一次的情况
                         if (data.smallGameStart.curUseFreeTimes - data.smallGameStart.curTotalFreeTimes == 0
                             && data.smallGameStart.rmaindSelectDragonTimes < 1)
@@ -444,10 +444,10 @@ namespace Evrolia
             // Only manual spins lock the spin button; auto spins leave it as it is.
             if (!_bIsAuto)
             {
-                m_GameButtonScp.LockSpin();
+                m_GameButtonScp.SetSpinButtonGray();
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.LockSpin();
+                    m_GameButtonScpV.SetSpinButtonGray();
                 }
             }
             // Real time since startup is used so the timeout still advances when the game time
@@ -541,32 +541,32 @@ namespace Evrolia
 
             SetMyPlayNow(_bIsMyPlayNow);
             UpdateJackpotPool(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, false);
-            m_GameTextScp.SetPeriod(tableInfo.gameUniqueId.ToString());
-            m_GameTextScp.SetPeriodV(tableInfo.gameUniqueId.ToString());
-            m_GameTextScp.SetRoomId(roomInfo.roomId);
+            m_GameTextScp.ShowGameUniqueId(tableInfo.gameUniqueId.ToString());
+            m_GameTextScp.SetJackpotUniqueId(tableInfo.gameUniqueId.ToString());
+            m_GameTextScp.ShowGameRoomId(roomInfo.roomId);
             // The text total bet leaves out the score rate, unlike the player panel bet.
             var totalBet = Convert.ToInt64(_iBetCount * _iLineCount);
-            m_GameTextScp.SetTotalBet(totalBet);
-            m_GameTextScp.SetTotalBetV(totalBet);
-            m_GameTextScp.SetWin(0);
-            m_GameTextScp.SetFreeWin(0);
+            m_GameTextScp.ShowGameTotalBet(totalBet);
+            m_GameTextScp.SetJackpotTotalBet(totalBet);
+            m_GameTextScp.ShowGameTotalWin(0);
+            m_GameTextScp.ShowJackpotTotalWin(0);
             SetGameState(tableInfo.gameStatus);
-            m_GameButtonScp.SetGambleEnabled(false);
-            m_GameButtonScp.SetSpinEnabled(true);
-            m_GameButtonScp.SetAutoState(false, 0, false);
-            m_GameButtonScp.RefreshButtons();
-            m_GameButtonScp.SetBetArray(tableInfo.betArry);
+            m_GameButtonScp.SetGambleButtonVisible(false);
+            m_GameButtonScp.SetSpinButtonUnGray();
+            m_GameButtonScp.UpdateAutoButtons(false, 0, false);
+            m_GameButtonScp.HideBetMenu();
+            m_GameButtonScp.SetBetMenus(tableInfo.betArry);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetGambleEnabled(false);
-                m_GameButtonScpV.SetSpinEnabled(true);
-                m_GameButtonScpV.SetAutoState(false, 0, false);
-                m_GameButtonScpV.RefreshButtons();
-                m_GameButtonScpV.SetBetArray(tableInfo.betArry);
+                m_GameButtonScpV.SetGambleButtonVisible(false);
+                m_GameButtonScpV.SetSpinButtonUnGray();
+                m_GameButtonScpV.UpdateAutoButtons(false, 0, false);
+                m_GameButtonScpV.HideBetMenu();
+                m_GameButtonScpV.SetBetMenus(tableInfo.betArry);
             }
             SetAutoTimes(0);
             m_GameTextScp.SetLineCount(tableInfo.lineCnt);
-            m_GameTextScp.SetBetInfo(_iBetCount, _iLineCount);
+            m_GameTextScp.ShowGameOneBet(_iBetCount, _iLineCount);
             if (m_JackpotScp != null)
             {
                 m_JackpotScp.ResetJackpot();
@@ -660,10 +660,10 @@ namespace Evrolia
             _iBetCount = (ret.iBet / 10f);
             _iLineCount = ret.iLineCnt;
             _lCurTotalWin = ret.iTotalWinScore;
-            m_GameTextScp.SetWin(0);
+            m_GameTextScp.ShowGameTotalWin(0);
             SetGameState(GameState.enGameState_In_CommonGame);
             UpdateJackpotPool(ret.GrandScore, ret.MajorScore, ret.MinorScore, ret.MiniScore, true);
-            m_GameTextScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.ShowGameTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
             // The player panel win score is set to the total bet including the score rate here.
             m_PlayerInfoScp.SetWinScore(Convert.ToInt64(_iBetCount * _iLineCount * GetScoreRate()));
             string[,] grid = BuildSymbolGrid(ret.iLineBolck);
@@ -685,13 +685,13 @@ namespace Evrolia
             }
             SetAutoTimes(ret.autoTimes);
             // The auto button shows as running only when auto is on and not paused.
-            m_GameButtonScp.SetAutoState(_bIsAuto&&!_bIsAutoPasume, ret.autoTimes, true);
+            m_GameButtonScp.UpdateAutoButtons(_bIsAuto&&!_bIsAutoPasume, ret.autoTimes, true);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetAutoState(_bIsAuto && !_bIsAutoPasume, ret.autoTimes, true);
+                m_GameButtonScpV.UpdateAutoButtons(_bIsAuto && !_bIsAutoPasume, ret.autoTimes, true);
             }
-            m_GameTextScp.SetPeriod(ret.periode.ToString());
-            m_GameTextScp.SetPeriodV(ret.periode.ToString());
+            m_GameTextScp.ShowGameUniqueId(ret.periode.ToString());
+            m_GameTextScp.SetJackpotUniqueId(ret.periode.ToString());
             _bOpenGamble = ret.bOpenGamble;
             if (ret.winPayLineInfo != null)
             {
@@ -708,7 +708,7 @@ namespace Evrolia
                     content += "Win total : " + ((ret.winPayLineInfo[i].winScore * ret.winPayLineInfo[i].SelectMultiplier) * GetBetAmount()).ToString() + "\n";
                     content += "......................................\n";
                 }
-                m_GameTextScp.SetHistory(content);
+                m_GameTextScp.ShowSpecialWinText(content);
             }
         }
         private void Awake()
@@ -780,7 +780,7 @@ namespace Evrolia
             // Free win is reset, and every dragon already turned over is shown again with the
             // total count of turned dragons.
             _lCurTotalWin = scene.totalWin;
-            m_GameTextScp.SetFreeWin(0);
+            m_GameTextScp.ShowJackpotTotalWin(0);
             if (scene.haveTurnOver != null)
             {
                 for (int i = 0; i < scene.haveTurnOver.Length; i++)
@@ -892,10 +892,10 @@ namespace Evrolia
             //进行中的不可切换龙的下注
             if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameButtonScp.RefreshButtons();
+                m_GameButtonScp.HideBetMenu();
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.RefreshButtons();
+                    m_GameButtonScpV.HideBetMenu();
                 }
                 return;
             }
@@ -955,10 +955,10 @@ namespace Evrolia
 
         internal void DisableSpin()
         {
-            m_GameButtonScp.SetSpinEnabled(false);
+            m_GameButtonScp.SetSpinButtonGray();
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetSpinEnabled(false);
+                m_GameButtonScpV.SetSpinButtonGray();
             }
         }
 

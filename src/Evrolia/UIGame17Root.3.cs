@@ -124,13 +124,13 @@ namespace Evrolia
         /// </summary>
         internal void m_resetButtonsAfterSettlement()
         {
-            m_GameButtonScp.m_setSpinButtonCanClick(true);
-            m_GameButtonScp.m_setButtonClickable(_bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetSpinButtonUnGray();
+            m_GameButtonScp.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
 
             if (m_GameButtonScpV)
             {
-                m_GameButtonScpV.m_setSpinButtonCanClick(true);
-                m_GameButtonScpV.m_setButtonClickable(_bIsAuto, _iAutoTimes, false);
+                m_GameButtonScpV.SetSpinButtonUnGray();
+                m_GameButtonScpV.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
             }
 
             if (_iAutoTimes > 0)
@@ -206,21 +206,21 @@ namespace Evrolia
             {
                 if (a)
                 {
-                    m_GameButtonScp.m_unLockGambleBlock();
+                    m_GameButtonScp.EnableBetMenuButtons();
                     if(m_GameButtonScpV)
-                        m_GameButtonScpV.m_unLockGambleBlock();
+                        m_GameButtonScpV.EnableBetMenuButtons();
                 }
                 else
                 {
-                    m_GameButtonScp.m_lockGambleBlock();
+                    m_GameButtonScp.ChangeBetMenuButtonsVisible();
                     if(m_GameButtonScpV)
-                        m_GameButtonScpV.m_lockGambleBlock();
+                        m_GameButtonScpV.ChangeBetMenuButtonsVisible();
                 }
                 //Only leave room
-                m_GameButtonScp.m_showSpecBurronWithGameEnd(a);
+                m_GameButtonScp.SetBankButtonsVisible(a);
             }
             if (m_GameButtonScpV)
-                m_GameButtonScpV.m_showSpecBurronWithGameEnd(a);
+                m_GameButtonScpV.SetBankButtonsVisible(a);
         }
 
         void m_Logout(Dragons5Proto.SC_SUBS_LEAVE psm)
@@ -231,8 +231,8 @@ namespace Evrolia
             {
                 m_SetGamePlayerStatus(PlayerState.enPlayerState_Init, string.Empty);
 
-                m_GameTextScp.m_updateGameSocreText(0L);
-                m_GameTextScp.m_updateBaetScoreText(0L);
+                m_GameTextScp.ShowGameTotalWin(0L);
+                m_GameTextScp.ShowGameTotalBet(0L);
                 ViewMode_Active_Disable(true);
             }
             else
@@ -331,8 +331,8 @@ namespace Evrolia
             this._lCurTotalWin = Scene.totalWin;
             this._lFreeGameTotalWin = Scene.totalWin;
 
-            m_GameTextScp.m_updateRedEnvelopeText(Scene.curFreeTimes, Scene.TotalFreeTimes);
-            m_GameTextScp.m_updateAllowSelectTimes(Scene.rmaindSelectDragonTimes);
+            m_GameTextScp.ShowFreeGameTimes(Scene.curFreeTimes, Scene.TotalFreeTimes);
+            m_GameTextScp.ShowFreeGameAllowTimes(Scene.rmaindSelectDragonTimes);
             // Remaining free rounds equal total minus used; with a total of 10 and 3 used, 7
             // remain.
             this._iFreeTimes = Scene.TotalFreeTimes - Scene.curFreeTimes;
@@ -442,14 +442,14 @@ namespace Evrolia
                 if (m_JackpotScp) m_JackpotScp.m_initJackpotDropAction();
 
                 if (m_GameButtonScp)
-                    m_GameButtonScp.m_scrollEndChance(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                    m_GameButtonScp.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
             }
             else if (EitherStatus == UIWhirlScp.enumScreenDir.Vertical)
             {
                 if (m_JackpotScpV) m_JackpotScpV.m_initJackpotDropAction();
 
                 if (m_GameButtonScpV)
-                    m_GameButtonScpV.m_scrollEndChance(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                    m_GameButtonScpV.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
             }
 
             // The balance is refreshed after every scroll end, whichever layout ended.
@@ -479,9 +479,9 @@ namespace Evrolia
 
             this.m_updateHitJackpot(body.GrandScore, body.MajorScore, body.MinorScore, body.MiniScore, true);
 
-            m_GameTextScp.m_updateBaetScoreText(System.Convert.ToInt64((_iBetCount * _iLineCount)));
-            m_GameTextScp.m_updatePayLine(body.PayLineNum);
-            m_GameTextScp.m_updateRedEnvelopeText(body.curUseFreeTimes, body.curTotalFreeTimes);
+            m_GameTextScp.ShowGameTotalBet(System.Convert.ToInt64((_iBetCount * _iLineCount)));
+            m_GameTextScp.ShowLineCount(body.PayLineNum);
+            m_GameTextScp.ShowFreeGameTimes(body.curUseFreeTimes, body.curTotalFreeTimes);
 
             this._iFreeGameAllowTimes = body.rmaindSelectDragonTimes;
 
@@ -540,7 +540,7 @@ namespace Evrolia
                     id += "Win total : " + (body.winPayLineInfo[di].winScore * body.winPayLineInfo[di].SelectMultiplier * m_currentCash()).ToString() + "\n";
                     id += "......................................\n";
                 }
-                m_GameTextScp.is_updateWinInfoPayLine(id);
+                m_GameTextScp.ShowSpecialWinText(id);
             }
         }
 
@@ -715,40 +715,40 @@ namespace Evrolia
             this.m_updateHitJackpot(tabInfo.GrandScore, tabInfo.MajorScore, tabInfo.MinorScore, tabInfo.MiniScore, false);
 
             //记录局号
-            m_GameTextScp.m_updateGameIdText(tabInfo.gameUniqueId.ToString());
-            m_GameTextScp.m_updateGameIdText2(tabInfo.gameUniqueId.ToString());
-            m_GameTextScp.m_updateRoomIdText(roomInfo.roomId);
+            m_GameTextScp.ShowGameUniqueId(tabInfo.gameUniqueId.ToString());
+            m_GameTextScp.SetJackpotUniqueId(tabInfo.gameUniqueId.ToString());
+            m_GameTextScp.ShowGameRoomId(roomInfo.roomId);
             // The base score is bet times lines, for example 5 × 25 = 125, converted to a whole
             // number.
             long baseScore = System.Convert.ToInt64(_iBetCount * _iLineCount);
-            m_GameTextScp.m_updateBaetScoreText(baseScore);
-            m_GameTextScp.m_updateBaetScoreText2(baseScore);
-            m_GameTextScp.m_updateGameSocreText(0L);
-            m_GameTextScp.m_updateWinScoreText(0L);
+            m_GameTextScp.ShowGameTotalBet(baseScore);
+            m_GameTextScp.SetJackpotTotalBet(baseScore);
+            m_GameTextScp.ShowGameTotalWin(0L);
+            m_GameTextScp.ShowJackpotTotalWin(0L);
             // The game status comes from the table info, so a reconnect resumes the state the
             // server reports.
             this.m_UpdateGameStatus((GameState)tabInfo.gameStatus);
 
             //初始下拉盤口
-            m_GameButtonScp.m_initDisableAutoButton(false);
+            m_GameButtonScp.SetGambleButtonVisible(false);
             //默认可以点击
-            m_GameButtonScp.m_setSpinButtonCanClick(true);
-            m_GameButtonScp.m_setButtonClickable(false, 0, false);
-            m_GameButtonScp.m_initDropDownVelues();
-            m_GameButtonScp.m_updateBetPerLineInGame(tabInfo.betArry);
+            m_GameButtonScp.SetSpinButtonUnGray();
+            m_GameButtonScp.UpdateAutoButtons(false, 0, false);
+            m_GameButtonScp.HideBetMenu();
+            m_GameButtonScp.SetBetMenus(tabInfo.betArry);
 
             if (m_GameButtonScpV)
             {
-                m_GameButtonScpV.m_initDisableAutoButton(false);
-                m_GameButtonScpV.m_setSpinButtonCanClick(true);
-                m_GameButtonScpV.m_setButtonClickable(false, 0, false);
-                m_GameButtonScpV.m_initDropDownVelues();
-                m_GameButtonScpV.m_updateBetPerLineInGame(tabInfo.betArry);
+                m_GameButtonScpV.SetGambleButtonVisible(false);
+                m_GameButtonScpV.SetSpinButtonUnGray();
+                m_GameButtonScpV.UpdateAutoButtons(false, 0, false);
+                m_GameButtonScpV.HideBetMenu();
+                m_GameButtonScpV.SetBetMenus(tabInfo.betArry);
             }
 
             this.m_setAutoTimes(0);
-            m_GameTextScp.m_updatePayLine(tabInfo.lineCnt);
-            m_GameTextScp.updateAllwinText(_iBetCount, _iLineCount);
+            m_GameTextScp.ShowLineCount(tabInfo.lineCnt);
+            m_GameTextScp.ShowGameOneBet(_iBetCount, _iLineCount);
 
             if (m_JackpotScp)
             {
@@ -796,8 +796,8 @@ namespace Evrolia
             // Holds off the random pool display so the values just received from the server stay
             // visible for the hold time.
             _fUpdateJackpotPoolTime = Time.time + oj.bva;
-            m_GameTextScp.m_updateJackpotText(a, b, j, q, false);
-            m_GameTextScp.m_updateJackpotText2(a, b, j, q, false);
+            m_GameTextScp.ShowGameJackpotValues(a, b, j, q, false);
+            m_GameTextScp.ShowJackpotValues(a, b, j, q, false);
         }
 
         void m_updateJackpotPoolView(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL psb)
@@ -820,13 +820,13 @@ namespace Evrolia
         /// </summary>
         internal void m_resetButtonsAfterGamble()
         {
-            m_GameButtonScp.m_setSpinButtonCanClick(true);
-            m_GameButtonScp.m_setButtonClickable(_bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetSpinButtonUnGray();
+            m_GameButtonScp.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
 
             if (m_GameButtonScpV)
             {
-                m_GameButtonScpV.m_setSpinButtonCanClick(true);
-                m_GameButtonScpV.m_setButtonClickable(_bIsAuto, _iAutoTimes, false);
+                m_GameButtonScpV.SetSpinButtonUnGray();
+                m_GameButtonScpV.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
             }
 
             if (_iAutoTimes > 0)
@@ -889,11 +889,11 @@ namespace Evrolia
             m_setIsAuto(false);
 
             //reset all button
-            m_GameButtonScp.m_setButtonClickable(_bIsAuto, Scene.remaindAutoTimes, false);
+            m_GameButtonScp.UpdateAutoButtons(_bIsAuto, Scene.remaindAutoTimes, false);
 
             if (m_GameButtonScpV)
             {
-                m_GameButtonScpV.m_setButtonClickable(_bIsAuto, Scene.remaindAutoTimes, false);
+                m_GameButtonScpV.UpdateAutoButtons(_bIsAuto, Scene.remaindAutoTimes, false);
             }
         }
 

@@ -174,7 +174,7 @@ namespace Evrolia
             RenteZo<GlobalEventNotify>.GetInstance().SubscriptEvent(14, OnReceiveMetarialInfo);
             InitGameUI();
             PlayRandomScrollAni();
-            m_GameTextScp.SetLogMessage(string.Empty);
+            m_GameTextScp.ShowSpecialWinText(string.Empty);
             if (m_WhrilScp != null)
             {
                 m_WhrilScp.SetOrientationCallback(OnWhirlOrientationChanged);
@@ -250,10 +250,10 @@ namespace Evrolia
             // their auto display.
             if (_bIsAuto == false)
             {
-                m_GameButtonScp.SetStopStatus();
+                m_GameButtonScp.SetSpinButtonGray();
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.SetStopStatus();
+                    m_GameButtonScpV.SetSpinButtonGray();
                 }
             }
 
@@ -286,9 +286,9 @@ namespace Evrolia
             JackpotDataSetting(SC_game_small.GrandScore, SC_game_small.MajorScore, SC_game_small.MinorScore, SC_game_small.MiniScore, true);
             // The win field shows bet times lines here, not the server win, and is truncated to a
             // whole number.
-            m_GameTextScp.SetWin(System.Convert.ToInt64(_iBetCount * _iLineCount));
-            m_GameTextScp.SetPayLine(SC_game_small.PayLineNum);
-            m_GameTextScp.SetWinLevel(SC_game_small.curUseFreeTimes, SC_game_small.curTotalFreeTimes);
+            m_GameTextScp.ShowGameTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.ShowLineCount(SC_game_small.PayLineNum);
+            m_GameTextScp.ShowFreeGameTimes(SC_game_small.curUseFreeTimes, SC_game_small.curTotalFreeTimes);
 
             //Select Dra
             _iFreeGameAllowTimes = SC_game_small.rmaindSelectDragonTimes;
@@ -346,7 +346,7 @@ namespace Evrolia
                     textString += "......................................\n";
                 }
 
-                m_GameTextScp.SetLogMessage(textString);
+                m_GameTextScp.ShowSpecialWinText(textString);
             }
         }
 
@@ -431,7 +431,7 @@ namespace Evrolia
                         {
                             newEvent.SC_ggame_Small_Start = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(csgameResponse.body.privatedata);
                             newEvent.SC_ggame_Small_Start.winPayLineInfo = null;
-                            m_GameTextScp.SetWonVal(Dragons5CalculateLib.GetGambleBetValue(newEvent.SC_ggame_Small_Start.iTotalWinScore / GetSinglBetScore()));
+                            m_GameTextScp.ShowGameTotalWin(Dragons5CalculateLib.GetGambleBetValue(newEvent.SC_ggame_Small_Start.iTotalWinScore / GetSinglBetScore()));
                             // When every free spin is used and no dragon selections remain, the
                             // free game is over. The game returns to the common state and nothing
                             // is replayed.
@@ -597,8 +597,8 @@ namespace Evrolia
             FreeGame_Scene freeScene = JsonUtility.FromJson<FreeGame_Scene>(sceneData);
             _lCurTotalWin = freeScene.totalWin;
             _lFreeGameTotalWin = freeScene.totalWin;
-            m_GameTextScp.SetWinLevel(freeScene.curFreeTimes, freeScene.TotalFreeTimes);
-            m_GameTextScp.SetSelectDragonTimes(freeScene.rmaindSelectDragonTimes);
+            m_GameTextScp.ShowFreeGameTimes(freeScene.curFreeTimes, freeScene.TotalFreeTimes);
+            m_GameTextScp.ShowFreeGameAllowTimes(freeScene.rmaindSelectDragonTimes);
             _iFreeTimes = freeScene.TotalFreeTimes - freeScene.curFreeTimes;
             _iFreeGameAllowTimes = freeScene.rmaindSelectDragonTimes;
             SetSelectDragonName(freeScene.selectDragonName);
@@ -666,7 +666,7 @@ namespace Evrolia
                 {
                     // The sound button is restored to match whether the background music is
                     // running, for the layout now shown.
-                    m_GameButtonScp.RestoreSound(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                    m_GameButtonScp.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
                 }
             }
             else if (state == UIWhirlScp.OrientationState.Vertical)
@@ -677,7 +677,7 @@ namespace Evrolia
                 }
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.RestoreSound(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                    m_GameButtonScpV.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
                 }
             }
 
@@ -734,11 +734,11 @@ namespace Evrolia
 
             if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameButtonScp.SetStatusInSmallGame();
+                m_GameButtonScp.HideBetMenu();
 
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.SetStatusInSmallGame();
+                    m_GameButtonScpV.HideBetMenu();
                 }
                 return;
             }
@@ -765,13 +765,13 @@ namespace Evrolia
 
             // The server bet is in tenths, so 15 becomes 1.5.
             _iBetCount = (float)reciveBet.bet / 10;
-            m_GameTextScp.SetBetTotal(_iBetCount, _iLineCount);
-            m_GameTextScp.SetWin(System.Convert.ToInt64(_iBetCount * _iLineCount));
-            m_GameButtonScp.SetStatusInSmallGame();
+            m_GameTextScp.ShowGameOneBet(_iBetCount, _iLineCount);
+            m_GameTextScp.ShowGameTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameButtonScp.HideBetMenu();
             
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetStatusInSmallGame();
+                m_GameButtonScpV.HideBetMenu();
             }
         }
         /// <summary>
@@ -881,7 +881,7 @@ namespace Evrolia
                 }
             }
 
-            m_GameTextScp.SetWay(time);
+            m_GameTextScp.ShowFreeGameEnvelopeTimes(time);
         }
 
         internal void RefreshAutoButtonStatus()
@@ -891,18 +891,18 @@ namespace Evrolia
             if (_bIsAutoPasume == false && _iAutoTimes != 0)
             {
                 ClearGamble();
-                m_GameButtonScp.SetAutoStatus(false, _iAutoTimes, false);
+                m_GameButtonScp.UpdateAutoButtons(false, _iAutoTimes, false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.SetAutoStatus(false, _iAutoTimes, false);
+                    m_GameButtonScpV.UpdateAutoButtons(false, _iAutoTimes, false);
                 }
             }
             else
             {
-                m_GameButtonScp.SetNormalStatus(false);
+                m_GameButtonScp.OnButtonAutoMenuVisible(false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.SetNormalStatus(false);
+                    m_GameButtonScpV.OnButtonAutoMenuVisible(false);
                 }
             }
         }
@@ -936,10 +936,10 @@ namespace Evrolia
                 }
             }
 
-            m_GameButtonScp.SetAllButtonsActive(false);
+            m_GameButtonScp.SetGambleButtonVisible(false);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetAllButtonsActive(false);
+                m_GameButtonScpV.SetGambleButtonVisible(false);
             }
 
             m_MainGameRoot.SetActive(false);
@@ -996,10 +996,10 @@ namespace Evrolia
                             m_MainGameRootV.transform.parent.gameObject.SetActive(true);
                         }
 
-                        m_GameButtonScp.SetCommonGameButtons(true);
+                        m_GameButtonScp.SetBetMenuButtonVisible(true);
                         if (m_GameButtonScpV != null)
                         {
-                            m_GameButtonScpV.SetCommonGameButtons(true);
+                            m_GameButtonScpV.SetBetMenuButtonVisible(true);
                         }
 
                         m_SpinButton.ResetButton();
@@ -1030,10 +1030,10 @@ namespace Evrolia
                             m_FreeGameRootV.transform.parent.gameObject.SetActive(true);
                         }
 
-                        m_GameButtonScp.SetCommonGameButtons(false);
+                        m_GameButtonScp.SetBetMenuButtonVisible(false);
                         if (m_GameButtonScpV != null)
                         {
-                            m_GameButtonScpV.SetCommonGameButtons(false);
+                            m_GameButtonScpV.SetBetMenuButtonVisible(false);
                         }
 
                         if (m_RuleRoot == null)

@@ -12,9 +12,9 @@ namespace Evrolia
         /// </summary>
         internal void OnScrollWin(long winAmount, long totalAmount)
         {
-            m_GameTextScp.iku();
+            m_GameTextScp.KillAllTweens();
             if (null != m_GambleScp) m_GambleScp.hzw();
-            m_GameTextScp.ilf(oj.bhsx(winAmount / GetRoomTypeValue()), 0f, false);
+            m_GameTextScp.ShowGameTotalWinAnimated(oj.bhsx(winAmount / GetRoomTypeValue()), 0f, false);
             idf(false);
             if (_curGameStatus == GameState.enGameState_In_CommonGame)
             {
@@ -31,12 +31,12 @@ namespace Evrolia
                 else
                 {
                     ifc(false);
-                    m_GameButtonScp.hvx(winAmount > 0f);
-                    m_GameButtonScp.hwt(_bIsAuto, _iAutoTimes, false);
+                    m_GameButtonScp.SetGambleButtonVisible(winAmount > 0f);
+                    m_GameButtonScp.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
                     if (null != m_GameButtonScpV)
                     {
-                        m_GameButtonScpV.hvx(winAmount > 0f);
-                        m_GameButtonScpV.hwt(_bIsAuto, _iAutoTimes, false);
+                        m_GameButtonScpV.SetGambleButtonVisible(winAmount > 0f);
+                        m_GameButtonScpV.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
                     }
                     if (null != m_PlayerInfoScp && winAmount > 0L) m_PlayerInfoScp.icd(true);
                 }
@@ -49,7 +49,7 @@ namespace Evrolia
             }
             else if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameTextScp.ill(_iFreeGameAllowTimes);
+                m_GameTextScp.ShowFreeGameAllowTimes(_iFreeGameAllowTimes);
                 // When no free spins remain, ieu runs. Otherwise the next free spin is scheduled
                 // through ifc(false), and only after that is a deferred kick acted on.
                 if (_iFreeTimes == 0)
@@ -323,8 +323,8 @@ namespace Evrolia
         internal void ResetWinDisplay()
         {
             ifb(0);
-            m_GameButtonScp.hwu(true);
-            if (null != m_GameButtonScpV) m_GameButtonScpV.hwu(true);
+            m_GameButtonScp.OnButtonAutoMenuVisible(true);
+            if (null != m_GameButtonScpV) m_GameButtonScpV.OnButtonAutoMenuVisible(true);
             igc(0);
         }
 
@@ -345,8 +345,8 @@ namespace Evrolia
                     m_FreeLianhuaRootV.SetActive(false);
             }
 
-            m_GameButtonScp.hvx(false);
-            if (null != m_GameButtonScpV) m_GameButtonScpV.hvx(false);
+            m_GameButtonScp.SetGambleButtonVisible(false);
+            if (null != m_GameButtonScpV) m_GameButtonScpV.SetGambleButtonVisible(false);
             m_MainGameRoot.SetActive(false);
             // The parent object is hidden too. The common, free and select states reactivate the
             // parent of the root they show.
@@ -400,8 +400,8 @@ namespace Evrolia
                             m_MainGameRootV.transform.parent.gameObject.SetActive(true);
                         }
                         //切换按钮的状态为开始
-                        m_GameButtonScp.hwx(true);
-                        if (null != m_GameButtonScpV) m_GameButtonScpV.hwx(true);
+                        m_GameButtonScp.SetBetMenuButtonVisible(true);
+                        if (null != m_GameButtonScpV) m_GameButtonScpV.SetBetMenuButtonVisible(true);
 
                         m_SpinButton.ijy();
                         if (null != m_SpinButtonV) m_SpinButtonV.ijy();
@@ -427,8 +427,8 @@ namespace Evrolia
                             m_FreeGameRootV.SetActive(true);
                             m_FreeGameRootV.transform.parent.gameObject.SetActive(true);
                         }
-                        m_GameButtonScp.hwx(false);
-                        if (null != m_GameButtonScpV) m_GameButtonScpV.hwx(false);
+                        m_GameButtonScp.SetBetMenuButtonVisible(false);
+                        if (null != m_GameButtonScpV) m_GameButtonScpV.SetBetMenuButtonVisible(false);
                         if (null == m_RuleRoot)
                         {
                             m_CoinAndIngost3DRoot.SetActive(true);
@@ -561,7 +561,7 @@ namespace Evrolia
             ClearRuleBox();
             
             ids();
-            m_GameTextScp.ilp(string.Empty);
+            m_GameTextScp.ShowSpecialWinText(string.Empty);
             if (null != m_WhrilScp) m_WhrilScp.mnm(idn);
         }
 
@@ -607,11 +607,11 @@ namespace Evrolia
             // 2.
             _iBetCount = change.bet / 10f;
 
-            m_GameTextScp.ilo(_iBetCount, _iLineCount);
-            m_GameTextScp.ilc(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.ShowGameOneBet(_iBetCount, _iLineCount);
+            m_GameTextScp.ShowGameTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
 
-            m_GameButtonScp.hwv();
-            if (null != m_GameButtonScpV) m_GameButtonScpV.hwv();
+            m_GameButtonScp.HideBetMenu();
+            if (null != m_GameButtonScpV) m_GameButtonScpV.HideBetMenu();
         }
 
         private bool IsPayloadSeqMatched(CommandPacket packet)
@@ -690,7 +690,7 @@ namespace Evrolia
 
             _lCurTotalWin = scene.totalWin;
             //更新赢分
-            m_GameTextScp.ilg(0L);
+            m_GameTextScp.ShowJackpotTotalWin(0L);
                                   //是否有翻倍需要更新
             if (null != scene.haveTurnOver)
             {
@@ -715,8 +715,8 @@ namespace Evrolia
                 iey(PlayerState.enPlayerState_Init, string.Empty);
                 // When another player leaves, the player state returns to init and both amount
                 // displays are zeroed.
-                m_GameTextScp.ile(0L);
-                m_GameTextScp.ilc(0L);
+                m_GameTextScp.ShowGameTotalWin(0L);
+                m_GameTextScp.ShowGameTotalBet(0L);
 
                 igr(true);
 

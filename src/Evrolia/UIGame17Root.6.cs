@@ -27,10 +27,10 @@ namespace Evrolia
 		internal void igj()
 		{
 			this.ifb(0);
-			this.m_GameButtonScp.hwu(true);
+			this.m_GameButtonScp.OnButtonAutoMenuVisible(true);
 			if (this.m_GameButtonScpV != null)
 			{
-				this.m_GameButtonScpV.hwu(true);
+				this.m_GameButtonScpV.OnButtonAutoMenuVisible(true);
 			}
 			this.igc(0);
 		}
@@ -72,7 +72,7 @@ namespace Evrolia
 			this._gambleLeaveCor = null;
 			if (this.m_GameTextScp != null)
 			{
-				this.m_GameTextScp.iku();
+				this.m_GameTextScp.KillAllTweens();
 			}
 			if (this.m_GambleScp != null)
 			{
@@ -226,14 +226,14 @@ namespace Evrolia
 		/// </summary>
 		internal void bfxz(long winAmount, long extraAmount)
 		{
-			this.m_GameTextScp.iku();
+			this.m_GameTextScp.KillAllTweens();
 			if (this.m_GambleScp != null)
 			{
 				this.m_GambleScp.hzw();
 			}
 			long win = winAmount;
 			long extra = extraAmount;
-			this.m_GameTextScp.ilf(oj.bhsx(win / this.idk()), 0f, false);
+			this.m_GameTextScp.ShowGameTotalWinAnimated(oj.bhsx(win / this.idk()), 0f, false);
 			this.idf(false);
 			if (this._curGameStatus == GameState.enGameState_In_CommonGame)
 			{
@@ -258,12 +258,12 @@ namespace Evrolia
 				else
 				{
 					this.ifc(false);
-					this.m_GameButtonScp.hvx(win > 0);
-					this.m_GameButtonScp.hwt(this._bIsAuto, this._iAutoTimes, false);
+					this.m_GameButtonScp.SetGambleButtonVisible(win > 0);
+					this.m_GameButtonScp.UpdateAutoButtons(this._bIsAuto, this._iAutoTimes, false);
 					if (this.m_GameButtonScpV != null)
 					{
-						this.m_GameButtonScpV.hvx(win > 0);
-						this.m_GameButtonScpV.hwt(this._bIsAuto, this._iAutoTimes, false);
+						this.m_GameButtonScpV.SetGambleButtonVisible(win > 0);
+						this.m_GameButtonScpV.UpdateAutoButtons(this._bIsAuto, this._iAutoTimes, false);
 					}
 					if (this.m_PlayerInfoScp != null && win > 0L)
 					{
@@ -280,7 +280,7 @@ namespace Evrolia
 			}
 			else if (this._curGameStatus == GameState.enGameState_In_SmallGame)
 			{
-				this.m_GameTextScp.ill(this._iFreeGameAllowTimes);
+				this.m_GameTextScp.ShowFreeGameAllowTimes(this._iFreeGameAllowTimes);
 				// The last free game ends the free-game mode instead of continuing.
 				if (this._iFreeTimes == 0)
 				{
@@ -321,10 +321,10 @@ namespace Evrolia
 			Dragons5Proto.CommonGame_Show_Scene scene = JsonUtility.FromJson<Dragons5Proto.CommonGame_Show_Scene>(json);
 			this.ifb(scene.remaindAutoTimes);
 			this.ife(false);
-			this.m_GameButtonScp.hwt(this._bIsAuto, scene.remaindAutoTimes, false);
+			this.m_GameButtonScp.UpdateAutoButtons(this._bIsAuto, scene.remaindAutoTimes, false);
 			if (this.m_GameButtonScpV != null)
 			{
-				this.m_GameButtonScpV.hwt(this._bIsAuto, scene.remaindAutoTimes, false);
+				this.m_GameButtonScpV.UpdateAutoButtons(this._bIsAuto, scene.remaindAutoTimes, false);
 			}
 		}
 
@@ -371,25 +371,25 @@ namespace Evrolia
 			{
 				if (isMyPlay)
 				{
-					this.m_GameButtonScp.hvz();
+					this.m_GameButtonScp.EnableBetMenuButtons();
 					if (this.m_GameButtonScpV != null)
 					{
-						this.m_GameButtonScpV.hvz();
+						this.m_GameButtonScpV.EnableBetMenuButtons();
 					}
 				}
 				else
 				{
-					this.m_GameButtonScp.hwa();
+					this.m_GameButtonScp.ChangeBetMenuButtonsVisible();
 					if (this.m_GameButtonScpV != null)
 					{
-						this.m_GameButtonScpV.hwa();
+						this.m_GameButtonScpV.ChangeBetMenuButtonsVisible();
 					}
 				}
-				this.m_GameButtonScp.hwb(isMyPlay);
+				this.m_GameButtonScp.SetBankButtonsVisible(isMyPlay);
 			}
 			if (this.m_GameButtonScpV != null)
 			{
-				this.m_GameButtonScpV.hwb(isMyPlay);
+				this.m_GameButtonScpV.SetBankButtonsVisible(isMyPlay);
 			}
 		}
 
@@ -498,12 +498,12 @@ namespace Evrolia
 		private void bfvu(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES message)
 		{
 			this.ifb(message.autoTimes);
-			this.m_GameButtonScp.hwt(this._bIsAuto, message.autoTimes, false);
-			this.m_GameButtonScp.hwu(true);
+			this.m_GameButtonScp.UpdateAutoButtons(this._bIsAuto, message.autoTimes, false);
+			this.m_GameButtonScp.OnButtonAutoMenuVisible(true);
 			if (this.m_GameButtonScpV != null)
 			{
-				this.m_GameButtonScpV.hwt(this._bIsAuto, message.autoTimes, false);
-				this.m_GameButtonScpV.hwu(true);
+				this.m_GameButtonScpV.UpdateAutoButtons(this._bIsAuto, message.autoTimes, false);
+				this.m_GameButtonScpV.OnButtonAutoMenuVisible(true);
 			}
 			this.ife(true);
 		}
@@ -599,10 +599,10 @@ namespace Evrolia
 			}
 			if (this._curGameStatus == GameState.enGameState_In_SmallGame)
 			{
-				this.m_GameButtonScp.hwv();
+				this.m_GameButtonScp.HideBetMenu();
 				if (this.m_GameButtonScpV != null)
 				{
-					this.m_GameButtonScpV.hwv();
+					this.m_GameButtonScpV.HideBetMenu();
 				}
 				return;
 			}
@@ -623,10 +623,10 @@ namespace Evrolia
 
 		internal void igh()
 		{
-			this.m_GameButtonScp.hwu(false);
+			this.m_GameButtonScp.OnButtonAutoMenuVisible(false);
 			if (this.m_GameButtonScpV != null)
 			{
-				this.m_GameButtonScpV.hwu(false);
+				this.m_GameButtonScpV.OnButtonAutoMenuVisible(false);
 			}
 		}
 
@@ -650,10 +650,10 @@ namespace Evrolia
 			}
 			if (this._curGameStatus == GameState.enGameState_In_SmallGame)
 			{
-				this.m_GameButtonScp.hwv();
+				this.m_GameButtonScp.HideBetMenu();
 				if (this.m_GameButtonScpV != null)
 				{
-					this.m_GameButtonScpV.hwv();
+					this.m_GameButtonScpV.HideBetMenu();
 				}
 				return;
 			}
@@ -736,7 +736,7 @@ namespace Evrolia
 					this.m_LianhuaCharV.gameObject.SetActive(false);
 				}
 			}
-			this.m_GameTextScp.ilm(value);
+			this.m_GameTextScp.ShowFreeGameEnvelopeTimes(value);
 		}
 
 		/// <summary>
@@ -787,7 +787,7 @@ namespace Evrolia
 			this._gambleLeaveCor = null;
 			if (this.m_GameTextScp != null)
 			{
-				this.m_GameTextScp.iku();
+				this.m_GameTextScp.KillAllTweens();
 			}
 			if (this.m_GambleScp != null)
 			{

@@ -59,7 +59,7 @@ namespace Evrolia
                     m_BigBagRootV.SetActive(false);
                 }
                 //显示剩余的免费次数
-                m_GameTextScp.SetPlayerInfoText_FreeGameLeaveTime(_iFreeGameAllowTimes);
+                m_GameTextScp.ShowFreeGameAllowTimes(_iFreeGameAllowTimes);
                 // The total is calculated before the state switch, so dragon selection starts from
                 // an up-to-date total.
                 if (EnterDragonSelect)
@@ -68,7 +68,7 @@ namespace Evrolia
                     SwitchGameState(GameState.enGameState_In_Select_Dragons);
                     // The remaining-count text set just above is overwritten with 1, and
                     // _iFreeTimes restarts at 1 for the dragon selection.
-                    m_GameTextScp.SetPlayerInfoText_FreeGameLeaveTime(1);
+                    m_GameTextScp.ShowFreeGameAllowTimes(1);
                     _iFreeTimes = 1;
                     RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CHOOSE_OVER));
                 }
@@ -97,7 +97,7 @@ namespace Evrolia
                     }
                     // The win is divided by the room type value before ReadAccuracy formats it;
                     // for example, a total of 5000 with a room value of 100 shows 50.
-                    m_GameTextScp.SetFreeTotalWinValue_Text(oj.bhsx(_lFreeGameTotalWin / GetRoomTypeValue()));
+                    m_GameTextScp.ShowFreeGameTotalWin(oj.bhsx(_lFreeGameTotalWin / GetRoomTypeValue()));
                     RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_FREEGAME_OVER));
                     yield return new WaitForSeconds(GameDelays.DragonWinWaitReadExitTime);
                     // The exit delay starts only after the client has finished reading the total.
@@ -119,18 +119,18 @@ namespace Evrolia
                     //这里老虎机不用等待，所以直接进入公共游戏
                     m_PlayerInfoScp.Hide_UserInfo(true);
                     _lFreeGameTotalWin = 0;
-                    m_GameTextScp.SetPlayerInfoText_TotalWin_Value(oj.bhsx(_lCurTotalWin / GetRoomTypeValue()));
+                    m_GameTextScp.ShowGameTotalWin(oj.bhsx(_lCurTotalWin / GetRoomTypeValue()));
                     SwitchGameState(GameState.enGameState_In_CommonGame);
-                    m_GameButtonScp.ButtonPanel_WinAnimation(_lCurTotalWin > 0);
+                    m_GameButtonScp.SetGambleButtonVisible(_lCurTotalWin > 0);
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.ButtonPanel_WinAnimation(_lCurTotalWin > 0);
+                        m_GameButtonScpV.SetGambleButtonVisible(_lCurTotalWin > 0);
                     }
                     OpenSpinBtnAndMaxBetBtn();
-                    m_GameButtonScp.SetAutoTimesPanelState(_bIsAuto, _iAutoTimes, false);
+                    m_GameButtonScp.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.SetAutoTimesPanelState(_bIsAuto, _iAutoTimes, false);
+                        m_GameButtonScpV.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
                     }
                     //根据子游戏是否能点击SPIN按钮
                     SetButtonStatuWhenCanNotSpinEvent(string.Empty);
@@ -139,7 +139,7 @@ namespace Evrolia
                 {
                     // Spins remain, so play goes back to dragon selection instead of normal play.
                     SwitchGameState(GameState.enGameState_In_Select_Dragons);
-                    m_GameTextScp.SetPlayerInfoText_FreeGameLeaveTime(_iFreeGameAllowTimes);
+                    m_GameTextScp.ShowFreeGameAllowTimes(_iFreeGameAllowTimes);
                     _iFreeTimes = 1;
                 }
                 //客户端退出后，等待中奖表现结束在处理退出逻辑
@@ -207,9 +207,9 @@ namespace Evrolia
                 CalculateFreeGameTotalWin();
                 // The remaining value starts at bet times lines; for example, a bet of 10 on 25
                 // lines gives 250.
-                m_GameTextScp.SetFreeRemainTotalWinValue_Text(Convert.ToInt64(_iBetCount * _iLineCount));
+                m_GameTextScp.ShowJackpotTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
                 // The gamble total starts at 0 for the new turnover round.
-                m_GameTextScp.SetGambleTotalWinValue_Text(0);
+                m_GameTextScp.ShowJackpotWinValue(0);
                 // The state is switched before InitTurnOverDragon, so the turnover setup runs in
                 // the new state.
                 SwitchGameState(GameState.enGameState_In_TURNOVER_DRAGON);
@@ -250,8 +250,8 @@ namespace Evrolia
                 }
                 // The prize and total are shown as passed in, without the room-type scaling used
                 // for free-game totals.
-                m_GameTextScp.SetJackpotWinValue_Text(JackpotPrize);
-                m_GameTextScp.SetJackpotPlayerTotalWin_Text(JackpotTotal);
+                m_GameTextScp.ShowJackpotWinValue(JackpotPrize);
+                m_GameTextScp.ShowJackpotTotalWin(JackpotTotal);
                 yield return new WaitForSeconds(GameDelays.JackpotAnimationStayTime);
                 // Frames are restored before the ward effect is destroyed, so the reel frame is
                 // back before the jackpot scene goes away.
@@ -271,15 +271,15 @@ namespace Evrolia
                 CalculateFreeGameTotalWin();
                 // The info text shows JackpotTotal, while the win animation below is driven by
                 // _lCurTotalWin.
-                m_GameTextScp.SetPlayerInfoText_TotalWin_Value(JackpotTotal);
+                m_GameTextScp.ShowGameTotalWin(JackpotTotal);
                 m_PlayerInfoScp.Hide_UserInfo(true);
                 SwitchGameState(GameState.enGameState_In_CommonGame);
-                m_GameButtonScp.ButtonPanel_WinAnimation(_lCurTotalWin > 0);
-                m_GameButtonScp.SetAutoTimesPanelState(_bIsAuto,_iAutoTimes, false);
+                m_GameButtonScp.SetGambleButtonVisible(_lCurTotalWin > 0);
+                m_GameButtonScp.UpdateAutoButtons(_bIsAuto,_iAutoTimes, false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.ButtonPanel_WinAnimation(_lCurTotalWin > 0);
-                    m_GameButtonScpV.SetAutoTimesPanelState(_bIsAuto, _iAutoTimes, false);
+                    m_GameButtonScpV.SetGambleButtonVisible(_lCurTotalWin > 0);
+                    m_GameButtonScpV.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
                 }
                 // Spin and max bet come back only after the state is back to common play.
                 OpenSpinBtnAndMaxBetBtn();

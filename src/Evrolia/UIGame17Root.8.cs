@@ -36,10 +36,10 @@ namespace Evrolia
 				this.CleanRoundTimes();
 				this.Enter(RootState.enGameState_In_CommonGame);
 				this.m_GameTextScp.SetWinValue(Game17Define.NumToMoneyStr(this._lGambleAmount / this.GetLevelLimitBet()));
-				this.m_GameButtonScp.Enter(this._bIsAuto, this._iAutoTimes, false);
+				this.m_GameButtonScp.UpdateAutoButtons(this._bIsAuto, this._iAutoTimes, false);
 				if (this.m_GameButtonScpV != null)
 				{
-					this.m_GameButtonScpV.Enter(this._bIsAuto, this._iAutoTimes, false);
+					this.m_GameButtonScpV.UpdateAutoButtons(this._bIsAuto, this._iAutoTimes, false);
 				}
 				this.ShowSomeSpriteFly();
 			}

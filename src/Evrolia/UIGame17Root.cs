@@ -155,17 +155,17 @@ namespace Evrolia
             {
                 m_SelectDragonPage.SelectDragonResult(rsp.SelectWildName, OnSelectDragonFinish);
             }
-            m_GameTextScp.SetBetPayLineText(rsp.PayLineNum);
-            m_GameTextScp.SetFreeGameTimes(rsp.rmaindSelectDragonTimes);
+            m_GameTextScp.ShowLineCount(rsp.PayLineNum);
+            m_GameTextScp.SetFreeGameAllowTimes(rsp.rmaindSelectDragonTimes);
             // Same tenfold bet scale as at game start: iBet 20 becomes 2.0 per line.
-            m_GameTextScp.SetBetPerCost(rsp.iBet / 10f, _iLineCount);
+            m_GameTextScp.ShowGameOneBet(rsp.iBet / 10f, _iLineCount);
             UpdateJackpot(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, false);
-            m_GameTextScp.SwitchtoFreeGameStatus(rsp.curFreeTimes, rsp.curTotalFreeTimes);
+            m_GameTextScp.ShowFreeGameTimes(rsp.curFreeTimes, rsp.curTotalFreeTimes);
             #endregion
 
             // The free-game total win is shown after integer division by m_iGoldRatio, so any
             // remainder below one unit is dropped.
-            m_GameTextScp.FreeGameWin(MathUtils.TransCurrency(_lFreeGameTotalWin / m_iGoldRatio));
+            m_GameTextScp.ShowGameTotalWin(MathUtils.TransCurrency(_lFreeGameTotalWin / m_iGoldRatio));
 
             SetFreeGameEnd(rsp.SelectWildName);
 
@@ -187,12 +187,12 @@ namespace Evrolia
             {
                 m_SelectDragonPage.SelectDragonResult(rsp.SelectWildName, OnSelectDragonFinish);
             }
-            m_GameTextScp.SetBetPayLineText(rsp.PayLineNum);
-            m_GameTextScp.SetFreeGameTimes(rsp.rmaindSelectDragonTimes);
-            m_GameTextScp.SetBetPerCost(rsp.iBet / 10f, _iLineCount);
+            m_GameTextScp.ShowLineCount(rsp.PayLineNum);
+            m_GameTextScp.SetFreeGameAllowTimes(rsp.rmaindSelectDragonTimes);
+            m_GameTextScp.ShowGameOneBet(rsp.iBet / 10f, _iLineCount);
             UpdateJackpot(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, false);
-            m_GameTextScp.SwitchtoFreeGameStatus(rsp.curFreeTimes, rsp.curTotalFreeTimes);
-            m_GameTextScp.FreeGameWin(MathUtils.TransCurrency(_lFreeGameTotalWin / m_iGoldRatio));
+            m_GameTextScp.ShowFreeGameTimes(rsp.curFreeTimes, rsp.curTotalFreeTimes);
+            m_GameTextScp.ShowGameTotalWin(MathUtils.TransCurrency(_lFreeGameTotalWin / m_iGoldRatio));
             SetFreeGameEnd(rsp.SelectWildName);
             _iFreeGameAllowTimes = rsp.rmaindSelectDragonTimes;
             _bOpenGamble = rsp.bOpenGamble;
@@ -398,18 +398,18 @@ namespace Evrolia
             if (!_bIsAutoPasume && _iAutoTimes != 0)
             {
                 PauseAuto();
-                m_GameButtonScp.SetAutoStatus(false, _iAutoTimes, false);
+                m_GameButtonScp.UpdateAutoButtons(false, _iAutoTimes, false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.SetAutoStatus(false, _iAutoTimes, false);
+                    m_GameButtonScpV.UpdateAutoButtons(false, _iAutoTimes, false);
                 }
             }
             else
             {
-                m_GameButtonScp.SetAutoButtonEnable(false);
+                m_GameButtonScp.OnButtonAutoMenuVisible(false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.SetAutoButtonEnable(false);
+                    m_GameButtonScpV.OnButtonAutoMenuVisible(false);
                 }
             }
         }
@@ -660,12 +660,12 @@ namespace Evrolia
             _iBetCount = rsp.iBet / 10f;
             _iLineCount = rsp.iLineCnt;
             _lCurTotalWin = rsp.iTotalWinScore;
-            m_GameTextScp.FreeGameWin(0L);
+            m_GameTextScp.ShowGameTotalWin(0L);
             SetGameStatus(GameState.enGameState_In_CommonGame);
             UpdateJackpot(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, true);
             // The board text shows total bet in game units, while the player panel multiplies the
             // same total by m_iGoldRatio.
-            m_GameTextScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.ShowGameTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
             m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * m_iGoldRatio));
 
             string[,] board = ParseLineBlock(rsp.iLineBolck);
@@ -690,14 +690,14 @@ namespace Evrolia
 
             SetAutoBool(rsp.autoTimes);
             // The button shows auto as running only when a count is set and auto is not paused.
-            m_GameButtonScp.SetAutoStatus(_bIsAuto && !_bIsAutoPasume, rsp.autoTimes, true);
+            m_GameButtonScp.UpdateAutoButtons(_bIsAuto && !_bIsAutoPasume, rsp.autoTimes, true);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetAutoStatus(_bIsAuto && !_bIsAutoPasume, rsp.autoTimes, true);
+                m_GameButtonScpV.UpdateAutoButtons(_bIsAuto && !_bIsAutoPasume, rsp.autoTimes, true);
             }
 
-            m_GameTextScp.SetPeriodText(rsp.periode.ToString());
-            m_GameTextScp.SetRoundText(rsp.periode.ToString());
+            m_GameTextScp.ShowGameUniqueId(rsp.periode.ToString());
+            m_GameTextScp.SetJackpotUniqueId(rsp.periode.ToString());
             _bOpenGamble = rsp.bOpenGamble;
 
             if (rsp.winPayLineInfo != null)
@@ -717,7 +717,7 @@ namespace Evrolia
                     detail = detail + "Win total : " + (rsp.winPayLineInfo[i].winScore * rsp.winPayLineInfo[i].SelectMultiplier * GetBetAmount()).ToString() + "\n";
                     detail += "......................................\n";
                 }
-                m_GameTextScp.SetWinDetailText(detail);
+                m_GameTextScp.ShowSpecialWinText(detail);
             }
         }
 
@@ -893,12 +893,12 @@ namespace Evrolia
         private void OnSetAutoTimesResponse(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES rsp)
         {
             SetAutoBool(rsp.autoTimes);
-            m_GameButtonScp.SetAutoStatus(_bIsAuto, rsp.autoTimes, false);
-            m_GameButtonScp.SetAutoButtonEnable(true);
+            m_GameButtonScp.UpdateAutoButtons(_bIsAuto, rsp.autoTimes, false);
+            m_GameButtonScp.OnButtonAutoMenuVisible(true);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetAutoStatus(_bIsAuto, rsp.autoTimes, false);
-                m_GameButtonScpV.SetAutoButtonEnable(true);
+                m_GameButtonScpV.UpdateAutoButtons(_bIsAuto, rsp.autoTimes, false);
+                m_GameButtonScpV.OnButtonAutoMenuVisible(true);
             }
             // A server-confirmed auto count clears the pause flag and resumes at once.
             ResumeAuto(true);

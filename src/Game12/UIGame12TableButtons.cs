@@ -266,13 +266,13 @@ namespace Game12
             if (_value >= 1000)
             {
                 // The custom slot shows the entered amount in the same format as the fixed chips.
-                mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1].text = ConUtilsDown.GetChipShortString(_value);
-                ConUtilsDown.SetGameResAutoSize(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
+                mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1].text = Obsato.UIGame7Config.GetKg(_value);
+                Obsato.UIGame7Config.AutoFixTextSize(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
             }
             else
             {
                 mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1].text = _value + string.Empty;
-                ConUtilsDown.SetGameResAutoSize(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
+                Obsato.UIGame7Config.AutoFixTextSize(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
             }
         }
 
@@ -323,7 +323,7 @@ namespace Game12
             // The custom slot always starts a round showing "?", whatever amount was entered
             // earlier.
             mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1].text = "?";
-            ConUtilsDown.SetGameResAutoSize(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
+            Obsato.UIGame7Config.AutoFixTextSize(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
 
             SetColableButton(false);
             ChangeSameButtonEnable(false);
@@ -338,15 +338,15 @@ namespace Game12
                     // as plain digits.
                     if (OneChips[i] >= 1000)
                     {
-                        mBetChipsButtonsTextK[i].text = ConUtilsDown.GetChipShortString(OneChips[i]);
+                        mBetChipsButtonsTextK[i].text = Obsato.UIGame7Config.GetKg(OneChips[i]);
                         mBetChipsButtonsK[i].GetComponentInChildren<Image>().color = Color.white;
                         mBetChipsButtonsK[i].enabled = true;
-                        ConUtilsDown.SetGameResAutoSize(mBetChipsButtonsTextK[i], 18);
+                        Obsato.UIGame7Config.AutoFixTextSize(mBetChipsButtonsTextK[i], 18);
                     }
                     else
                     {
                         mBetChipsButtonsTextK[i].text = OneChips[i] + string.Empty;
-                        ConUtilsDown.SetGameResAutoSize(mBetChipsButtonsTextK[i], 18);
+                        Obsato.UIGame7Config.AutoFixTextSize(mBetChipsButtonsTextK[i], 18);
                     }
                     // Chips below the table minimum are greyed and disabled, and index counts
                     // them. The default selection is therefore the first enabled chip only when
@@ -364,7 +364,7 @@ namespace Game12
                 {
                     mBetChipsButtonsTextK[i].text = "?";
                     mBetChipsButtonsK[i].enabled = true;
-                    ConUtilsDown.SetGameResAutoSize(mBetChipsButtonsTextK[i], 18);
+                    Obsato.UIGame7Config.AutoFixTextSize(mBetChipsButtonsTextK[i], 18);
                 }
 
             }
@@ -416,7 +416,7 @@ namespace Game12
                                     //設定輸入
                                     mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1].text = "?";
                                 }
-                                ConUtilsDown.SetGameResAutoSize(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
+                                Obsato.UIGame7Config.AutoFixTextSize(mBetChipsButtonsTextK[mBetChipsButtonsK.Length - 1], 18);
                                 PreJumpedChipsBtnIndex = CurJumpedChipsBtnIndex;
                                 CurJumpedChipsBtnIndex = _btn_index;
                             });
@@ -489,14 +489,14 @@ namespace Game12
                 // Only this tween carries the final callback. All board tweens share mMoveBtnTime,
                 // so it finishes together with the rest, then snaps every part to the hidden
                 // layout and deactivates it.
-                TWeenBoardButtonPosition(mMoveTfBgH, new Vector2(0f, ConUtilsDown.TrueRCHeight)).OnComplete(OnBoardHideComplete);
-                TWeenBoardButtonPosition(mMoveTfBgV, new Vector2(0f, ConUtilsDown.mArtificialRCHeight));
-                TWeenBoardButtonPosition(mMoveTfBtnBetV, new Vector2(ConUtilsDown.mClipPixel, 0f));
-                TWeenBoardButtonPosition(mMoveTfBtnTextV, new Vector2(ConUtilsDown.mClipPixel, 0f));
-                TWeenBoardButtonPosition(mMoveTfBtnBetH, new Vector2(0f, ConUtilsDown.TrueRCHeight));
-                TWeenBoardButtonPosition(mMoveTfBtnTextH, new Vector2(0f, ConUtilsDown.TrueRCHeight));
-                TWeenBoardButtonPosition(mMoveTfBtnChip, new Vector2(0f, ConUtilsDown.mStackBoardPosH));
-                TWeenBoardButtonPosition(mMoveTfBtnChipText, new Vector2(0f, ConUtilsDown.mStackBoardPosH));
+                TWeenBoardButtonPosition(mMoveTfBgH, new Vector2(0f, Obsato.UIGame7Config.MoveBgYH)).OnComplete(OnBoardHideComplete);
+                TWeenBoardButtonPosition(mMoveTfBgV, new Vector2(0f, Obsato.UIGame7Config.MoveBGYV));
+                TWeenBoardButtonPosition(mMoveTfBtnBetV, new Vector2(Obsato.UIGame7Config.MoveBtnBetXV, 0f));
+                TWeenBoardButtonPosition(mMoveTfBtnTextV, new Vector2(Obsato.UIGame7Config.MoveBtnBetXV, 0f));
+                TWeenBoardButtonPosition(mMoveTfBtnBetH, new Vector2(0f, Obsato.UIGame7Config.MoveBgYH));
+                TWeenBoardButtonPosition(mMoveTfBtnTextH, new Vector2(0f, Obsato.UIGame7Config.MoveBgYH));
+                TWeenBoardButtonPosition(mMoveTfBtnChip, new Vector2(0f, Obsato.UIGame7Config.MoveBtnChips));
+                TWeenBoardButtonPosition(mMoveTfBtnChipText, new Vector2(0f, Obsato.UIGame7Config.MoveBtnChips));
             }
             else
             {
@@ -546,16 +546,16 @@ namespace Game12
             // mClipPixel, and the horizontal layout slides along y.
             if (!_is_show)
             {
-                mMoveTfBgH.localPosition = new Vector2(0f, ConUtilsDown.TrueRCHeight);
-                mMoveTfBgV.localPosition = new Vector2(0f, ConUtilsDown.mArtificialRCHeight);
+                mMoveTfBgH.localPosition = new Vector2(0f, Obsato.UIGame7Config.MoveBgYH);
+                mMoveTfBgV.localPosition = new Vector2(0f, Obsato.UIGame7Config.MoveBGYV);
                 // At the end of a hide, the horizontal bet buttons snap to mBetBtnRCHeight, which
                 // is not the TrueRCHeight they were tweened to.
-                mMoveTfBtnBetH.localPosition = new Vector2(0f, ConUtilsDown.mBetBtnRCHeight);
-                mMoveTfBtnTextH.localPosition = new Vector2(0f, ConUtilsDown.mBetBtnRCHeight);
-                mMoveTfBtnBetV.localPosition = new Vector2(ConUtilsDown.mClipPixel, 0f);
-                mMoveTfBtnTextV.localPosition = new Vector2(ConUtilsDown.mClipPixel, 0f);
-                mMoveTfBtnChip.localPosition = new Vector2(0f, ConUtilsDown.mStackBoardPosH);
-                mMoveTfBtnChipText.localPosition = new Vector2(0f, ConUtilsDown.mStackBoardPosH);
+                mMoveTfBtnBetH.localPosition = new Vector2(0f, Obsato.UIGame7Config.MoveBtnBetYH);
+                mMoveTfBtnTextH.localPosition = new Vector2(0f, Obsato.UIGame7Config.MoveBtnBetYH);
+                mMoveTfBtnBetV.localPosition = new Vector2(Obsato.UIGame7Config.MoveBtnBetXV, 0f);
+                mMoveTfBtnTextV.localPosition = new Vector2(Obsato.UIGame7Config.MoveBtnBetXV, 0f);
+                mMoveTfBtnChip.localPosition = new Vector2(0f, Obsato.UIGame7Config.MoveBtnChips);
+                mMoveTfBtnChipText.localPosition = new Vector2(0f, Obsato.UIGame7Config.MoveBtnChips);
             }
             else
             {
@@ -606,7 +606,7 @@ namespace Game12
             Tweener t = null;
             // The closure reads t when it runs, by which point t has been assigned, so the tween
             // removes itself from the list on completion.
-            t = _tf.DOLocalMove(_to, ConUtilsDown.mMoveBtnTime, false).OnComplete(delegate ()
+            t = _tf.DOLocalMove(_to, Obsato.UIGame7Config.TweenTime, false).OnComplete(delegate ()
             {
                 BtnTweenerLst.Remove(t);
             });

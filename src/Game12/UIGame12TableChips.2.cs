@@ -57,9 +57,9 @@ namespace Game12
         {
             if (showTween)
             {
-                tweeners[0] = item.DOLocalMove(pos, GameTableDefine.TableMoveShowTime);
-                tweeners[1] = item.DOLocalRotate(rotate, GameTableDefine.TableMoveShowTime);
-                tweeners[2] = item.DOScale(scale, GameTableDefine.TableMoveShowTime);
+                tweeners[0] = item.DOLocalMove(pos, Obsato.UIGame7Config.TweenTime);
+                tweeners[1] = item.DOLocalRotate(rotate, Obsato.UIGame7Config.TweenTime);
+                tweeners[2] = item.DOScale(scale, Obsato.UIGame7Config.TweenTime);
             }
             else
             {
@@ -83,11 +83,11 @@ namespace Game12
             // one.
             KillTween();
 
-            Vector2 tablePosH = isStack ? GameTableDefine.TablePosHideH : Vector2.zero;
-            Vector2 tablePosV = isStack ? GameTableDefine.TablePosHideV : Vector2.zero;
-            Vector2 eulerPos = isStack ? GameTableDefine.TableEulerPosH : Vector2.zero;
-            Vector3 tableScaleH = isStack ? GameTableDefine.TableScaleSmallH : Vector3.one;
-            Vector3 tableScaleV = isStack ? GameTableDefine.TableScaleSmallV : Vector3.one;
+            Vector2 tablePosH = isStack ? Obsato.UIGame7Config.Table3DPositionH : Vector2.zero;
+            Vector2 tablePosV = isStack ? Obsato.UIGame7Config.Table3DPositionV : Vector2.zero;
+            Vector2 eulerPos = isStack ? Obsato.UIGame7Config.Table3DRotationH : Vector2.zero;
+            Vector3 tableScaleH = isStack ? Obsato.UIGame7Config.Table3DScaleH : Vector3.one;
+            Vector3 tableScaleV = isStack ? Obsato.UIGame7Config.Table3DScaleV : Vector3.one;
 
             SetTransform(mTableImgH, tablePosH, eulerPos, tableScaleH, TableTweenersH, showTween);
             // Image and text share one tweener array, so the text's tweens take the slots after

@@ -272,8 +272,8 @@ namespace Game12
                     // Both tweens loop forever (-1) and are only ended by a later stop call, which
                     // kills them without completing them, so scale and alpha stay wherever the
                     // loop was.
-                    ShanShuoTweener.Add(ImageTra.transform.DOScale(new Vector3(1f, 1f, 1f), GameSetting.TableFlashDuration).SetLoops(-1).SetEase(Ease.OutQuint));
-                    ShanShuoTweener.Add(DOTween.ToAlpha(() => ImageTra.GetComponent<Image>().color, x => ImageTra.GetComponent<Image>().color = x, 1f, GameSetting.TableFlashDuration).SetLoops(-1).SetEase(Ease.OutQuint));
+                    ShanShuoTweener.Add(ImageTra.transform.DOScale(new Vector3(1f, 1f, 1f), Obsato.UIGame7Config.TweenShanShuoTime).SetLoops(-1).SetEase(Ease.OutQuint));
+                    ShanShuoTweener.Add(DOTween.ToAlpha(() => ImageTra.GetComponent<Image>().color, x => ImageTra.GetComponent<Image>().color = x, 1f, Obsato.UIGame7Config.TweenShanShuoTime).SetLoops(-1).SetEase(Ease.OutQuint));
                 }
             }
             catch (Exception ex)
@@ -489,8 +489,8 @@ namespace Game12
                 // -1 can be used to keep the current value.
                 if (omds > 0)
                 {
-                    m_TableTextRootH[tableIndex].GetComponentsInChildren<Text>()[0].text = GameSetting.GetMoneyType_B(omds);
-                    m_TableTextRootV[tableIndex].GetComponentsInChildren<Text>()[0].text = GameSetting.GetMoneyType_B(omds);
+                    m_TableTextRootH[tableIndex].GetComponentsInChildren<Text>()[0].text = Obsato.UIGame7Config.GetKg(omds);
+                    m_TableTextRootV[tableIndex].GetComponentsInChildren<Text>()[0].text = Obsato.UIGame7Config.GetKg(omds);
                 }
                 else if (omds == 0)
                 {
@@ -499,8 +499,8 @@ namespace Game12
                 }
                 if (pods > 0)
                 {
-                    m_TableTextRootH[tableIndex].GetComponentsInChildren<Text>()[1].text = GameSetting.GetMoneyType_B(pods);
-                    m_TableTextRootV[tableIndex].GetComponentsInChildren<Text>()[1].text = GameSetting.GetMoneyType_B(pods);
+                    m_TableTextRootH[tableIndex].GetComponentsInChildren<Text>()[1].text = Obsato.UIGame7Config.GetKg(pods);
+                    m_TableTextRootV[tableIndex].GetComponentsInChildren<Text>()[1].text = Obsato.UIGame7Config.GetKg(pods);
                 }
                 else if (pods == 0)
                 {
@@ -509,8 +509,8 @@ namespace Game12
                 }
                 if (PlayerBets > 0)
                 {
-                    m_TableTextRootH[tableIndex].GetComponentsInChildren<Text>()[2].text = GameSetting.GetMoneyType_B(PlayerBets);
-                    m_TableTextRootV[tableIndex].GetComponentsInChildren<Text>()[2].text = GameSetting.GetMoneyType_B(PlayerBets);
+                    m_TableTextRootH[tableIndex].GetComponentsInChildren<Text>()[2].text = Obsato.UIGame7Config.GetKg(PlayerBets);
+                    m_TableTextRootV[tableIndex].GetComponentsInChildren<Text>()[2].text = Obsato.UIGame7Config.GetKg(PlayerBets);
                 }
                 else if (PlayerBets == 0)
                 {

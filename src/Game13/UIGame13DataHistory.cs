@@ -134,12 +134,12 @@ namespace Game13
         }
         private static void HorizontalHistoryCloseButtonOnClick()
         {
-            UIGame13Root.S.ButtonOnClick(eButtonNavigation.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
 
         private static void HistoryRecordCloseButtonOnClick()
         {
-            UIGame13Root.S.ButtonOnClick(eButtonNavigation.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
 
         internal bool ScenarioOpenHistoryRecord(bool bCheckActiveState)
@@ -218,12 +218,12 @@ namespace Game13
 
         private static void HorizontalHistoryCloseButtonBkgOnClick()
         {
-            UIGame13Root.S.ButtonOnClick(eButtonNavigation.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
 
         private static void HistoryRecordCloseButtonBkgOnClick()
         {
-            UIGame13Root.S.ButtonOnClick(eButtonNavigation.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
     }
 
@@ -282,7 +282,7 @@ namespace Game13
                     int index = 0;
                     if (int.TryParse(obj.transform.name, out index))
                     {
-                        UIGame13Root.S.ScanrioHistoryBetRecord(id, type, index);
+                        UIGame13Root.GetInstance().ScanrioHistoryBetRecord(id, type, index);
                     }
                 }
             }
@@ -337,8 +337,8 @@ namespace Game13
                     // final payout, 4 game title.
                     item.GetComponentsInChildren<Text>()[0].text = nkResults[i].periode.ToString();
                     item.GetComponentsInChildren<Text>()[1].text = "6ball";
-                    item.GetComponentsInChildren<Text>()[2].text = nkResults[i].amount.ChangeScoreToLocalString();
-                    item.GetComponentsInChildren<Text>()[3].text = nkResults[i].finalJetton.ChangeScoreToLocalString();
+                    item.GetComponentsInChildren<Text>()[2].text = nkResults[i].mp.bds(amount);
+                    item.GetComponentsInChildren<Text>()[3].text = nkResults[i].mp.bds(finalJetton);
                     item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                         // The row's name carries historyUniqueId, and the click handler parses it
                         // back as an int index. An id outside the int range makes the click do
@@ -359,7 +359,7 @@ namespace Game13
                             item.transform.Find("text_type/button_type").GetComponent<Button>().onClick.AddListener(() => { HistoryListOnClick(item.gameObject); });
                         // The type label of each row is handed to the root as soon as the row is
                         // built.
-                        UIGame13Root.S.ScanrioWhenHistoryOpenHorizontalBegin(item.GetComponentsInChildren<Text>()[1]);
+                        UIGame13Root.GetInstance().ScanrioWhenHistoryOpenHorizontalBegin(item.GetComponentsInChildren<Text>()[1]);
                     }
                 }
                 catch (System.Exception e)
@@ -378,12 +378,12 @@ namespace Game13
 
         private static void HorizontalHistoryCloseButtonOnClick()
         {
-            UIGame13Root.S.ButtonOnClick(eButtonNavigation.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
 
         private static void HistoryRecordCloseButtonOnClick()
         {
-            UIGame13Root.S.ButtonOnClick(eButtonNavigation.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
 
         internal void CloseHorizontalHistory()
@@ -407,7 +407,7 @@ namespace Game13
 
         private static void HorizontalHistoryCloseButtonBkgOnClick()
         {
-            UIGame13Root.S.ButtonOnClick(eButtonNavigation.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
 
         private void ResetHistory()
@@ -452,8 +452,8 @@ namespace Game13
                         item.SetActive(true);
                         item.GetComponentsInChildren<Text>()[0].text = nkResults[i].periode.ToString();
                         item.GetComponentsInChildren<Text>()[1].text = "6ball";
-                        item.GetComponentsInChildren<Text>()[2].text = nkResults[i].amount.ChangeScoreToLocalString();
-                        item.GetComponentsInChildren<Text>()[3].text = nkResults[i].finalJetton.ChangeScoreToLocalString();
+                        item.GetComponentsInChildren<Text>()[2].text = nkResults[i].mp.bds(amount);
+                        item.GetComponentsInChildren<Text>()[3].text = nkResults[i].mp.bds(finalJetton);
                         item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                         item.name = nkResults[i].historyUniqueId.ToString();
 
@@ -463,7 +463,7 @@ namespace Game13
                             item.transform.GetComponent<Button>().onClick.AddListener(() => { HistoryListOnClick(item.gameObject); });
                         else if (mRootHorizontal == mContentV)
                             item.transform.Find("text_type/button_type").GetComponent<Button>().onClick.AddListener(() => { HistoryListOnClick(item.gameObject); });
-                        UIGame13Root.S.ScanrioWhenHistoryOpenHorizontalBegin(item.GetComponentsInChildren<Text>()[1]);
+                        UIGame13Root.GetInstance().ScanrioWhenHistoryOpenHorizontalBegin(item.GetComponentsInChildren<Text>()[1]);
                     }
                 }
                 catch (System.Exception e)
@@ -484,7 +484,7 @@ namespace Game13
                     int index = 0;
                     if (int.TryParse(obj.transform.name, out index))
                     {
-                        UIGame13Root.S.ScanrioHistoryBetRecord(id, type, index);
+                        UIGame13Root.GetInstance().ScanrioHistoryBetRecord(id, type, index);
                     }
                 }
             }
@@ -528,7 +528,7 @@ namespace Game13
 
         private static void HistoryRecordCloseButtonBkgOnClick()
         {
-            UIGame13Root.S.ButtonOnClick(eButtonNavigation.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
 
         internal void ReceiveHistory(object other)

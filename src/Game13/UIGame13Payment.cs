@@ -91,12 +91,12 @@ namespace Game13
             // Release makes each click play the sound once more per extra call.
             m_HorizontalCloseButton.onClick.AddListener(() =>
             {
-                UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
+                UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
             });
 
             m_HorizontalCloseBkgBtn.onClick.AddListener(() =>
             {
-                UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
+                UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
             });
 
             return true;
@@ -200,7 +200,7 @@ namespace Game13
 
         private static void _InitView()
         {
-            UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
         private void _Clear()
         {
@@ -230,12 +230,12 @@ namespace Game13
             gameObject.SetActive(true);
             m_HorizontalCloseButton.onClick.AddListener(() =>
             {
-                UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
+                UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
             });
 
             m_HorizontalCloseBkgBtn.onClick.AddListener(() =>
             {
-                UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
+                UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
             });
 
             return true;
@@ -243,7 +243,7 @@ namespace Game13
 
         private static void _InitView_A()
         {
-            UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
 
         /// <summary>

@@ -76,7 +76,7 @@ namespace Game13
             // repeated sounds per click.
             m_close.onClick.AddListener(() =>
             {
-                Game13.UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
+                Game13.UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
             });
 
             return true;
@@ -103,7 +103,7 @@ namespace Game13
         }
         private static void _InitView()
         {
-            UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
 
         internal void Release()
@@ -234,7 +234,7 @@ namespace Game13
 
         private static void _InitView_A()
         {
-            UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
 
         internal bool InitView_A(bool toggle)
@@ -251,7 +251,7 @@ namespace Game13
             gameObject.SetActive(true);
             m_close.onClick.AddListener(() =>
             {
-                Game13.UIGame13Root.GetInstance().PlaySound(EAudio.CloseAll);
+                Game13.UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
             });
 
             return true;

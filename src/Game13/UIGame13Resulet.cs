@@ -50,7 +50,7 @@ public class UIGame13Resulet: MonoBehaviour
                     mFlyChipH.gameObject.SetActive(true);
                     // The chip waits 0.5 s, moves to m_FlyChipH, and hides itself when the move
                     // completes.
-                    ChipFlyHTweener = mFlyChipH.DOMove(m_FlyChipH.position, NumberFormatter.bms)
+                    ChipFlyHTweener = mFlyChipH.DOMove(m_FlyChipH.position, Obsato.UIGame7Config.TWEEN_CHIP_FLYTIME)
                                                .SetDelay(0.5f).SetEase(Ease.OutQuad).OnComplete(MFVa);
                 }
                 else
@@ -70,7 +70,7 @@ public class UIGame13Resulet: MonoBehaviour
                 {
                     mFlyChipV.transform.position = CurWinImgV.transform.position;
                     mFlyChipV.gameObject.SetActive(true);
-                    ChipFlyVTweener = mFlyChipV.DOMove(m_FlyChipV.position, NumberFormatter.bms)
+                    ChipFlyVTweener = mFlyChipV.DOMove(m_FlyChipV.position, Obsato.UIGame7Config.TWEEN_CHIP_FLYTIME)
                                                .SetDelay(0.5f).SetEase(Ease.OutQuad).OnComplete(MFVb);
 
                 }

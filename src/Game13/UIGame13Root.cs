@@ -151,7 +151,7 @@ namespace Game13
                         RenteZo<GameManager>.GetInstance().SetRouletteOrientation(false);
                         m_DataHishtoryScp.CloseHistory();
                         m_DataHishtorysScp.Close();
-                        mTableButtonsScp.MyEnsureCallback(PanelType.CloseAll);
+                        mTableButtonsScp.SetTabButtonSprite(PanelType.CloseAll);
                     }
                 }
 
@@ -335,7 +335,7 @@ namespace Game13
             if(!RenteZo<GameManager>.GetInstance().GetRouletteOrientation())
             {
                 m_DataHishtoryScp.CloseHistory();
-                mTableButtonsScp.MyEnsureCallback(PanelType.CloseAll);
+                mTableButtonsScp.SetTabButtonSprite(PanelType.CloseAll);
             }
 
             if(!string.IsNullOrEmpty(infoMsg.gameStatus.vedioAddress))
@@ -361,7 +361,7 @@ namespace Game13
         {
             m_DataHishtorysScp.Close();
             m_DataHishtoryScp.OpenHistory(false);
-            mTableButtonsScp.MyEnsureCallback(PanelType.History);
+            mTableButtonsScp.SetTabButtonSprite(PanelType.History);
         }
 
         #endregion
@@ -945,7 +945,7 @@ namespace Game13
                         m_DataRuleScp.Close();
                         break;
                 }
-                mTableButtonsScp.MyEnsureCallback(type);
+                mTableButtonsScp.SetTabButtonSprite(type);
             }
             return ret;
         }
@@ -1044,8 +1044,8 @@ namespace Game13
 
                 Debug.LogError("ProcessNeedRevertGame:" + napj + ":" + LogicSeq);
                 LogicSeq = -1;
-                NetManager.SetReconnectTime(Time.realtimeSinceStartup + 2.0f);
-                NetManager.Reconnect();
+                NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2.0f);
+                NetWorkManager.Reconnect();
                 return true;
             }
             else
@@ -1068,8 +1068,8 @@ namespace Game13
 
                 Debug.LogError("ProcessNeedRevertGame:" + napj + ":" + LogicSeq);
                 LogicSeq = -1;
-                NetManager.SetReconnectTime(Time.realtimeSinceStartup + 2.0f);
-                NetManager.Reconnect();
+                NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2.0f);
+                NetWorkManager.Reconnect();
                 return true;
             }
             else
@@ -1270,9 +1270,9 @@ namespace Game13
                     // 更新玩家最新的筹码
                     RenteZo<LoginManager>.GetInstance().AddTotalBalance(napj.jetton);
                 }
-                if (StateManager.GetCurStateName() == "CStateGame")
+                if (StateMachine.GetCurrentStateName() == "CStateGame")
                 {
-                    StateManager.ChangeState("CStateHome", false);
+                    StateMachine.ChangeState("CStateHome", false);
                     RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
                     if (!string.IsNullOrEmpty(napj.reason) && napj.reason != "0")
                     {
@@ -1935,7 +1935,7 @@ namespace Game13
             RenteZo<GameManager>.GetInstance().SetCurRoomLevel(GameId);
             GameHelper.LoadScene(GameHelper.SceneLobby, false);
             string cs = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY(){cmd = 32});
-            NetManager.SendRoomMessage(cs, false);
+            NetWorkManager.Send(cs, false);
         }
 
         #endregion

@@ -307,7 +307,7 @@ namespace Game13
                 {
                     if (this.OneChips[j] >= 0x3e8)
                     {
-                        this.mBetChipsButtonsTextK[j].text = SlotBase.MyToWan(this.OneChips[j]);
+                        this.mBetChipsButtonsTextK[j].text = Obsato.UIGame7Config.GetKg(this.OneChips[j]);
                         this.mBetChipsButtonsK[j].GetComponentInChildren<Image>().color = Color.white;
                         this.mBetChipsButtonsK[j].enabled = true;
                         this.mBetChipsButtonsTextK[j].ResetTextFont(0x12);
@@ -357,7 +357,7 @@ namespace Game13
         /// All four tabs are reset to the unselected sprite first. Then only the tab matching the
         /// state is highlighted, and any other state leaves none highlighted.
         /// </summary>
-        internal void SetTabButtonSprite(GameState state)
+        internal void SetTabButtonSprite(PanelType state)
         {
             this.m_RecordButton.GetComponent<Image>().sprite = this.mNoClickSprite;
             this.m_HistoryButton.GetComponent<Image>().sprite = this.mNoClickSprite;
@@ -365,16 +365,16 @@ namespace Game13
             this.m_PaymentButton.GetComponent<Image>().sprite = this.mNoClickSprite;
             switch (state)
             {
-                case GameState.History:
+                case PanelType.History:
                     this.m_HistoryButton.GetComponent<Image>().sprite = this.mOnClickSprite;
                     break;
-                case GameState.Rule:
+                case PanelType.Rule:
                     this.m_RuleButton.GetComponent<Image>().sprite = this.mOnClickSprite;
                     break;
-                case GameState.Record:
+                case PanelType.Record:
                     this.m_RecordButton.GetComponent<Image>().sprite = this.mOnClickSprite;
                     break;
-                case GameState.Payment:
+                case PanelType.Payment:
                     this.m_PaymentButton.GetComponent<Image>().sprite = this.mOnClickSprite;
                     break;
             }
@@ -412,25 +412,25 @@ namespace Game13
 
         private void OnClickHistoryButtonBtn()
         {
-            UIGame13Root.GetInstance().OnShowTableUI(GameState.History, true);
+            UIGame13Root.GetInstance().OpenPanel(PanelType.History, true);
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickPaymentButtonBtn()
         {
-            UIGame13Root.GetInstance().OnShowTableUI(GameState.Payment, true);
+            UIGame13Root.GetInstance().OpenPanel(PanelType.Payment, true);
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickRecordBtn()
         {
-            UIGame13Root.GetInstance().OnShowTableUI(GameState.Record, true);
+            UIGame13Root.GetInstance().OpenPanel(PanelType.Record, true);
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickRuleBtn()
         {
-            UIGame13Root.GetInstance().OnShowTableUI(GameState.Rule, true);
+            UIGame13Root.GetInstance().OpenPanel(PanelType.Rule, true);
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
@@ -598,14 +598,14 @@ namespace Game13
         {
             if (!isH)
             {
-                this.mMoveTfBgH.localPosition = new Vector2(0f, SlotBase.NGUI_game13_uibtnbg_Vpos_y);
-                this.mMoveTfBgV.localPosition = new Vector2(0f, SlotBase.NGUI_game13_uibtnhide_V_y);
-                this.mMoveTfBtnBetH.localPosition = new Vector2(0f, SlotBase.NGUI_game13_btnbetchip_Vpos_y);
-                this.mMoveTfBtnTextH.localPosition = new Vector2(0f, SlotBase.NGUI_game13_btnbetchip_Vpos_y);
-                this.mMoveTfBtnBetV.localPosition = new Vector2(SlotBase.NGUI_game13_btnbetchip_Vpos_x, 0f);
-                this.mMoveTfBtnTextV.localPosition = new Vector2(SlotBase.NGUI_game13_btnbetchip_Vpos_x, 0f);
-                this.mMoveTfBtnChip.localPosition = new Vector2(0f, SlotBase.NGUI_game13_btnbetchip_H_y);
-                this.mMoveTfBtnChipText.localPosition = new Vector2(0f, SlotBase.NGUI_game13_btnbetchip_H_y);
+                this.mMoveTfBgH.localPosition = new Vector2(0f, Obsato.UIGame7Config.MoveBgYH);
+                this.mMoveTfBgV.localPosition = new Vector2(0f, Obsato.UIGame7Config.MoveBGYV);
+                this.mMoveTfBtnBetH.localPosition = new Vector2(0f, Obsato.UIGame7Config.MoveBtnBetYH);
+                this.mMoveTfBtnTextH.localPosition = new Vector2(0f, Obsato.UIGame7Config.MoveBtnBetYH);
+                this.mMoveTfBtnBetV.localPosition = new Vector2(Obsato.UIGame7Config.MoveBtnBetXV, 0f);
+                this.mMoveTfBtnTextV.localPosition = new Vector2(Obsato.UIGame7Config.MoveBtnBetXV, 0f);
+                this.mMoveTfBtnChip.localPosition = new Vector2(0f, Obsato.UIGame7Config.MoveBtnChips);
+                this.mMoveTfBtnChipText.localPosition = new Vector2(0f, Obsato.UIGame7Config.MoveBtnChips);
             }
             else
             {
@@ -650,14 +650,14 @@ namespace Game13
             {
                 this.setTableButtonUIType(true);
                 this.ShowAndHideButtonBack(false);
-                this.moveTo(this.mMoveTfBgH, new Vector2(0f, SlotBase.NGUI_game13_uibtnbg_Vpos_y)).OnComplete(new TweenCallback(this.SetMainPanelOut));
-                this.moveTo(this.mMoveTfBgV, new Vector2(0f, SlotBase.NGUI_game13_uibtnhide_V_y));
-                this.moveTo(this.mMoveTfBtnBetV, new Vector2(SlotBase.NGUI_game13_btnbetchip_Vpos_x, 0f));
-                this.moveTo(this.mMoveTfBtnTextV, new Vector2(SlotBase.NGUI_game13_btnbetchip_Vpos_x, 0f));
-                this.moveTo(this.mMoveTfBtnBetH, new Vector2(0f, SlotBase.NGUI_game13_uibtnbg_Vpos_y));
-                this.moveTo(this.mMoveTfBtnTextH, new Vector2(0f, SlotBase.NGUI_game13_uibtnbg_Vpos_y));
-                this.moveTo(this.mMoveTfBtnChip, new Vector2(0f, SlotBase.NGUI_game13_btnbetchip_H_y));
-                this.moveTo(this.mMoveTfBtnChipText, new Vector2(0f, SlotBase.NGUI_game13_btnbetchip_H_y));
+                this.moveTo(this.mMoveTfBgH, new Vector2(0f, Obsato.UIGame7Config.MoveBgYH)).OnComplete(new TweenCallback(this.SetMainPanelOut));
+                this.moveTo(this.mMoveTfBgV, new Vector2(0f, Obsato.UIGame7Config.MoveBGYV));
+                this.moveTo(this.mMoveTfBtnBetV, new Vector2(Obsato.UIGame7Config.MoveBtnBetXV, 0f));
+                this.moveTo(this.mMoveTfBtnTextV, new Vector2(Obsato.UIGame7Config.MoveBtnBetXV, 0f));
+                this.moveTo(this.mMoveTfBtnBetH, new Vector2(0f, Obsato.UIGame7Config.MoveBgYH));
+                this.moveTo(this.mMoveTfBtnTextH, new Vector2(0f, Obsato.UIGame7Config.MoveBgYH));
+                this.moveTo(this.mMoveTfBtnChip, new Vector2(0f, Obsato.UIGame7Config.MoveBtnChips));
+                this.moveTo(this.mMoveTfBtnChipText, new Vector2(0f, Obsato.UIGame7Config.MoveBtnChips));
             }
             else
             {
@@ -776,7 +776,7 @@ namespace Game13
         private Tweener moveTo(RectTransform target, Vector2 pos)
         {
             Tweener tweener = null;
-            tweener = target.DOLocalMove(pos, SlotBase.NGUITweenTime, false).OnComplete(delegate {
+            tweener = target.DOLocalMove(pos, Obsato.UIGame7Config.TweenTime, false).OnComplete(delegate {
                 this.BtnTweenerLst.Remove(tweener);
             });
             this.BtnTweenerLst.Add(tweener);

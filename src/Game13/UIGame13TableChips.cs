@@ -40,7 +40,7 @@ namespace Game13
 
         /// <summary>
         /// Moves the horizontal and vertical tables to the enlarged layout (isMax) or back to the
-        /// origin at unit scale. With needAnim it tweens over Game13Const.TableTweenTime; otherwise
+        /// origin at unit scale. With needAnim it tweens over Obsato.UIGame7Config.TweenTime; otherwise
         /// it snaps at once.
         /// </summary>
         public void SetTableMode(bool isMax, bool needAnim)
@@ -49,12 +49,12 @@ namespace Game13
             // same RectTransforms toward the previous target.
             DOTween_Kill();
 
-            Vector2 targetPosH = isMax ? Game13Const.TableMaxPosH : Vector2.zero;
-            Vector2 targetPosV = isMax ? Game13Const.TableMaxPosV : Vector2.zero;
-            Vector2 targetRotH = isMax ? Game13Const.TableMaxRotH : Vector2.zero;
+            Vector2 targetPosH = isMax ? Obsato.UIGame7Config.Table3DPositionH : Vector2.zero;
+            Vector2 targetPosV = isMax ? Obsato.UIGame7Config.Table3DPositionV : Vector2.zero;
+            Vector2 targetRotH = isMax ? Obsato.UIGame7Config.Table3DRotationH : Vector2.zero;
 
-            Vector3 targetScaleH = isMax ? Game13Const.TableMaxScaleH : Vector3.one;
-            Vector3 targetScaleV = isMax ? Game13Const.TableMaxScaleV : Vector3.one;
+            Vector3 targetScaleH = isMax ? Obsato.UIGame7Config.Table3DScaleH : Vector3.one;
+            Vector3 targetScaleV = isMax ? Obsato.UIGame7Config.Table3DScaleV : Vector3.one;
 
             OnDoTransform(mTableImgH, targetPosH, targetRotH, targetScaleH, TableTweenersH, needAnim);
             OnDoTransform(mTableTextH, targetPosH, targetRotH, targetScaleH, TableTweenersH, needAnim);
@@ -172,12 +172,12 @@ namespace Game13
         {
             DOTween_Kill();
 
-            Vector2 targetPosH = isMax ? Game13Const.TableMaxPosH : Vector2.zero;
-            Vector2 targetPosV = isMax ? Game13Const.TableMaxPosV : Vector2.zero;
-            Vector2 targetRotH = isMax ? Game13Const.TableMaxRotH : Vector2.zero;
+            Vector2 targetPosH = isMax ? Obsato.UIGame7Config.Table3DPositionH : Vector2.zero;
+            Vector2 targetPosV = isMax ? Obsato.UIGame7Config.Table3DPositionV : Vector2.zero;
+            Vector2 targetRotH = isMax ? Obsato.UIGame7Config.Table3DRotationH : Vector2.zero;
 
-            Vector3 targetScaleH = isMax ? Game13Const.TableMaxScaleH : Vector3.one;
-            Vector3 targetScaleV = isMax ? Game13Const.TableMaxScaleV : Vector3.one;
+            Vector3 targetScaleH = isMax ? Obsato.UIGame7Config.Table3DScaleH : Vector3.one;
+            Vector3 targetScaleV = isMax ? Obsato.UIGame7Config.Table3DScaleV : Vector3.one;
 
             OnDoTransform(mTableImgH, targetPosH, targetRotH, targetScaleH, TableTweenersH, needAnim);
             OnDoTransform(mTableTextH, targetPosH, targetRotH, targetScaleH, TableTweenersH, needAnim);
@@ -363,9 +363,9 @@ namespace Game13
         {
             if (needAnim)
             {
-                tweeners[0] = rect.DOLocalMove(targetPos, Game13Const.TableTweenTime);
-                tweeners[1] = rect.DOLocalRotate(targetRot, Game13Const.TableTweenTime);
-                tweeners[2] = rect.DOScale(targetScale, Game13Const.TableTweenTime);
+                tweeners[0] = rect.DOLocalMove(targetPos, Obsato.UIGame7Config.TweenTime);
+                tweeners[1] = rect.DOLocalRotate(targetRot, Obsato.UIGame7Config.TweenTime);
+                tweeners[2] = rect.DOScale(targetScale, Obsato.UIGame7Config.TweenTime);
             }
             else
             {

@@ -367,9 +367,9 @@ namespace Game13
                     YellowTransform.GetComponent<Image>().enabled = true;
                     YellowTransform.localScale = new Vector3(0.9f, 0.9f, 1);
                     // The pulse starts at 0.9 scale and restarts toward 1 on each loop, lasting
-                    // NumberFormatter.bnw per cycle.
-                    ShanShuoTweener.Add(YellowTransform.transform.DOScale(new Vector3(1, 1, 1), NumberFormatter.bnw).SetLoops(-1).SetEase(Ease.OutQuint));
-                    ShanShuoTweener.Add(DOTween.ToAlpha(() => YellowTransform.GetComponent<Image>().color, x => YellowTransform.GetComponent<Image>().color = x, 1f, NumberFormatter.bnw).SetLoops(-1).SetEase(Ease.OutQuint));
+                    // Obsato.UIGame7Config.TweenShanShuoTime per cycle.
+                    ShanShuoTweener.Add(YellowTransform.transform.DOScale(new Vector3(1, 1, 1), Obsato.UIGame7Config.TweenShanShuoTime).SetLoops(-1).SetEase(Ease.OutQuint));
+                    ShanShuoTweener.Add(DOTween.ToAlpha(() => YellowTransform.GetComponent<Image>().color, x => YellowTransform.GetComponent<Image>().color = x, 1f, Obsato.UIGame7Config.TweenShanShuoTime).SetLoops(-1).SetEase(Ease.OutQuint));
                 }
             }
             catch (Exception e)

@@ -159,7 +159,7 @@ namespace Game13
         /// </summary>
         public void SetWinLoseTextInfo(long inMoney = 0)
         {
-            mWinLoseText.text = inMoney.ParseMoneyWithComma();
+            mWinLoseText.text = mp.bds(inMoney);
             // Zero counts as a win, so it shows in green.
             if (inMoney >= 0)
             {
@@ -362,8 +362,8 @@ namespace Game13
                 }
                 else
                 {
-                    mConfirmBetTextH.text = finalNumb.ParseMoneyWithComma();
-                    mConfirmBetTextV.text = finalNumb.ParseMoneyWithComma();
+                    mConfirmBetTextH.text = mp.bds(finalNumb);
+                    mConfirmBetTextV.text = mp.bds(finalNumb);
                 }
             }
         }
@@ -584,7 +584,7 @@ namespace Game13
                     }
                     else
                     {
-                        mPlayerNumbTextH.text = inNumbInfo.ParseMoneyWithComma();
+                        mPlayerNumbTextH.text = mp.bds(inNumbInfo);
                     }
 
                 }
@@ -600,7 +600,7 @@ namespace Game13
                     }
                     else
                     {
-                        mPlayerNumbTextV.text = inNumbInfo.ParseMoneyWithComma();
+                        mPlayerNumbTextV.text = mp.bds(inNumbInfo);
                     }
                 }
             }
@@ -751,7 +751,7 @@ namespace Game13
         /// </summary>
         public void SetWinLoseTextInfoVo(long inMoney = 0)
         {
-            mWinLoseText.text = inMoney.ParseMoneyWithComma();
+            mWinLoseText.text = mp.bds(inMoney);
             if (inMoney >= 0)
             {
                 mWinLoseText.color = Color.green;
@@ -922,12 +922,12 @@ namespace Game13
                 {
                     long v1 = (long)v;
                     long val = v1;
-                    target.text = val.ParseMoneyWithComma();
+                    target.text = mp.bds(val);
                 }, cof, bol, totalTime)
                     .SetDelay(delay)
                     .OnComplete(() =>
                     {
-                        target.text = bol.ParseMoneyWithComma();
+                        target.text = mp.bds(bol);
                     });
                 TweenerLst.Add(tweener);
                 return tweener;
@@ -954,7 +954,7 @@ namespace Game13
                     }
                     else
                     {
-                        mPlayerNumbTextH.text = inNumbInfo.ParseMoneyWithComma();
+                        mPlayerNumbTextH.text = mp.bds(inNumbInfo);
                     }
                 }
             }
@@ -969,7 +969,7 @@ namespace Game13
                     }
                     else
                     {
-                        mPlayerNumbTextV.text = inNumbInfo.ParseMoneyWithComma();
+                        mPlayerNumbTextV.text = mp.bds(inNumbInfo);
                     }
                 }
             }
@@ -994,8 +994,8 @@ namespace Game13
                 }
                 else
                 {
-                    mConfirmBetTextH.text = finalNumb.ParseMoneyWithComma();
-                    mConfirmBetTextV.text = finalNumb.ParseMoneyWithComma();
+                    mConfirmBetTextH.text = mp.bds(finalNumb);
+                    mConfirmBetTextV.text = mp.bds(finalNumb);
                 }
             }
         }
@@ -1026,12 +1026,12 @@ namespace Game13
                 {
                     long v1 = (long)v;
                     long val = v1;
-                    target.text = val.ParseMoneyWithComma();
+                    target.text = mp.bds(val);
                 }, cof, bol, totalTime)
                     .SetDelay(delay)
                     .OnComplete(() =>
                     {
-                        target.text = bol.ParseMoneyWithComma();
+                        target.text = mp.bds(bol);
                     });
                 TweenerLst.Add(tweener);
                 return tweener;

@@ -291,7 +291,7 @@ public class UIGame14Player : MonoBehaviour {
 		// from this copy, not from the caller's object.
 		mRoomMember.jetton = roomMember.jetton;
 		mCurMoney = roomMember.jetton;
-		coin.text = NumberUtility.ToPriceNum (roomMember.jetton);
+		coin.text = mp.bds(roomMember.jetton);
 		HideMyData (true);
 		sitTableNum.transform.parent.gameObject.SetActive (false);
 		// isGrabFriend true means the player waits for the next hand: the wait mask shows and
@@ -477,10 +477,10 @@ public class UIGame14Player : MonoBehaviour {
 	public void UpdatePlayerInfoMyselfGame(long _myGame2Bet,long _amount,string _name,int icon = 0){
 		playerName.text = _name;
 		head.sprite = mn.baz(icon);
-		myBet.text = NumberUtility.ToPriceNum (_myGame2Bet);
+		myBet.text = mp.bds(_myGame2Bet);
 		ImgCoin.transform.localPosition = new Vector3 (0, 35, 0);
 		ImgCoin.SetActive (true);
-		coin.text = NumberUtility.ToPriceNum (_amount);
+		coin.text = mp.bds(_amount);
 		if (_myGame2Bet >= 0) {
 			Arrow.sprite = UIGame14Root.GetInstance ().Arrows [0];
 		} else {
@@ -906,7 +906,7 @@ public class UIGame14Player : MonoBehaviour {
 		yield return new WaitForSeconds (0.1f);
 		ImgCoin.SetActive (showGold);
 		myBet.transform.localPosition = new Vector3 (0, 0, 0);
-		myBet.text = NumberUtility.ToPriceNum (coinNum);
+		myBet.text = mp.bds(coinNum);
 		float temp = myBet.preferredWidth;
 		myBet.transform.localPosition = new Vector3 (myBet.transform.localPosition.x + 20, myBet.transform.localPosition.y, 0);
 		ImgCoin.GetComponent <RectTransform> ().sizeDelta = new Vector2 (temp + 60, 25);

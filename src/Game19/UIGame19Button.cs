@@ -104,14 +104,14 @@ namespace Game19
         {
             // The new value passed to khc matches the image shown, so the icon stays in step with
             // the stored setting.
-            if (ok.khb())
+            if (GameUIHelper.IsMusicEnabled())
             {
-                ok.khc(true);
+                GameUIHelper.SetMusicMuted(true);
                 this.SetMusicButtonImage(true);
             }
             else
             {
-                ok.khc(false);
+                GameUIHelper.SetMusicMuted(false);
                 this.SetMusicButtonImage(false);
             }
         }
@@ -138,14 +138,14 @@ namespace Game19
         /// </summary>
         private void OnSoundButtonClick()
         {
-            if (ok.khd())
+            if (GameUIHelper.IsSoundEnabled())
             {
-                ok.khe(true);
+                GameUIHelper.SetSoundMuted(true);
                 this.SetSoundButtonImage(true);
             }
             else
             {
-                ok.khe(false);
+                GameUIHelper.SetSoundMuted(false);
                 this.SetSoundButtonImage(false);
             }
         }
@@ -212,7 +212,7 @@ namespace Game19
         private void OnBankButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
-            ok.OpenBankPage(true);
+            oj.OpenBankPage(true);
         }
 
         /// <summary>
@@ -680,13 +680,13 @@ namespace Game19
             {
                 // At start the image is set from the negated khb() value, the opposite of what a
                 // click passes after reading the same value.
-                SetMusicButtonImage(!ok.khb());
+                SetMusicButtonImage(!GameUIHelper.IsMusicEnabled());
                 m_MusicButton.onClick.AddListener(OnMusicButtonClick);
             }
 
             if (m_SoundButton != null)
             {
-                SetSoundButtonImage(!ok.khd());
+                SetSoundButtonImage(!GameUIHelper.IsSoundEnabled());
                 m_SoundButton.onClick.AddListener(OnSoundButtonClick);
             }
 

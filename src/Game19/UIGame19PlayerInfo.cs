@@ -89,11 +89,11 @@ namespace Game19
             }
             if (m_PlayerChipsText != null)
             {
-                m_PlayerChipsText.text = NumberFormatUtil.GetFormatNumber(_chipsCountForShow);
+                m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
             }
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = NumberFormatUtil.GetFormatNumber(_chipsCountForShow);
+                m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
             }
         }
         internal void HidePlayer()
@@ -139,7 +139,7 @@ namespace Game19
         /// </summary>
         internal void ReduceChips(long count)
         {
-            Debug.Log(DebugUtil.FormatLog(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_CHANGE));
@@ -150,11 +150,11 @@ namespace Game19
                 }
                 PlayChipsCountAnimation();
             }
-            Debug.Log(DebugUtil.FormatLog(2, "after reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
         }
         internal void AddChips(long count)
         {
-            Debug.Log(DebugUtil.FormatLog(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
@@ -162,7 +162,7 @@ namespace Game19
                 _curChipsCount += count;
                 PlayChipsCountAnimation();
             }
-            Debug.Log(DebugUtil.FormatLog(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
         }
         /// <summary>
         /// Only the horizontal chips root is toggled. The vertical chips root is left as it is.
@@ -187,7 +187,7 @@ namespace Game19
 
         internal void DeductChips(long count)
         {
-            Debug.Log(DebugUtil.FormatLog(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_CHANGE));
@@ -198,7 +198,7 @@ namespace Game19
                 }
                 PlayChipsCountAnimation();
             }
-            Debug.Log(DebugUtil.FormatLog(2, "after reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
         }
         private void AnimateChipsCount()
         {
@@ -234,7 +234,7 @@ namespace Game19
         private void OnNumberTextAnimatinEnd()
         {
             _textJumpTweener = null;
-            m_PlayerChipsText.text = NumberFormatUtil.GetFormatNumber(_chipsCountForShow);
+            m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
         }
         internal bool HasEnoughChips(long count)
         {
@@ -251,13 +251,13 @@ namespace Game19
         /// </summary>
         internal void AddChipsWithoutRefresh(long count)
         {
-            Debug.Log(DebugUtil.FormatLog(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
                 _curChipsCount += count;
             }
-            Debug.Log(DebugUtil.FormatLog(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
         }
         /// <summary>
         /// Overwrites any local additions or deductions with the last value stored by
@@ -320,13 +320,13 @@ namespace Game19
 
         internal void IncreaseChipsWithoutRefresh(long count)
         {
-            Debug.Log(DebugUtil.FormatLog(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
                 _curChipsCount += count;
             }
-            Debug.Log(DebugUtil.FormatLog(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
         }
         internal void ShowPlayerRoot()
         {
@@ -372,11 +372,11 @@ namespace Game19
             }
             if (m_PlayerChipsText != null)
             {
-                m_PlayerChipsText.text = NumberFormatUtil.GetFormatNumber(_chipsCountForShow);
+                m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
             }
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = NumberFormatUtil.GetFormatNumber(_chipsCountForShow);
+                m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
             }
         }
         internal void RefreshChips(bool playAnimation = false)
@@ -451,14 +451,14 @@ namespace Game19
         }
         internal void IncreaseChips(long count)
         {
-            Debug.Log(DebugUtil.FormatLog(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
                 _curChipsCount += count;
                 PlayChipsCountAnimation();
             }
-            Debug.Log(DebugUtil.FormatLog(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
         }
         /// <summary>
         /// Vertical counterpart of OnNumberTextAnimatinEnd, used as the completion callback for the
@@ -467,17 +467,17 @@ namespace Game19
         private void OnNumberTextVAnimatinEnd()
         {
             _textJumpTweenerV = null;
-            m_PlayerChipsTextV.text = NumberFormatUtil.GetFormatNumber(_chipsCountForShow);
+            m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
         }
         private void OnChipsTextCounterEnd()
         {
             _textJumpTweener = null;
-            m_PlayerChipsText.text = NumberFormatUtil.GetFormatNumber(_chipsCountForShow);
+            m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
         }
         private void OnChipsTextVCounterEnd()
         {
             _textJumpTweenerV = null;
-            m_PlayerChipsTextV.text = NumberFormatUtil.GetFormatNumber(_chipsCountForShow);
+            m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
         }
         #endregion
     }

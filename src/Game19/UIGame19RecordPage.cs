@@ -536,7 +536,7 @@ namespace Game19
             pk.body.subMsg = strHisDetail;
             string content = JsonUtility.ToJson(pk);
 
-            mz.byu(content, false);
+            NetWorkManager.Send(content, false);
         }
 
         /// <summary>
@@ -574,7 +574,7 @@ namespace Game19
             message.body.subMsgId = 17;
             message.body.subMsg = detailJson;
 
-            mz.byu(JsonUtility.ToJson(message), false);
+            NetWorkManager.Send(JsonUtility.ToJson(message), false);
         }
 
         /// <summary>

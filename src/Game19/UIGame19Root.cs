@@ -99,8 +99,8 @@ namespace Game19
 
         private bool _bIsMyPlayNow;//用来标识当前玩家是不是玩家本人
 
-        private MyEnum.enGameState _curGameStatus = MyEnum.enGameState.enGameState_Init;
-        private MyEnum.enPlayerState _curPlayerStatus = MyEnum.enPlayerState.enPlayerState_Init;
+        private Evrolia.GameState _curGameStatus = Evrolia.GameState.enGameState_Init;
+        private Evrolia.PlayerState _curPlayerStatus = Evrolia.PlayerState.enPlayerState_Init;
 
         #endregion
 
@@ -163,12 +163,12 @@ namespace Game19
         /// </summary>
         internal bool IsLocked { get; set; }
 
-        internal MyEnum.enGameState CurGameStatus
+        internal Evrolia.GameState CurGameStatus
         {
             get { return _curGameStatus; }
         }
 
-        internal MyEnum.enPlayerState CurPlayerStatus
+        internal Evrolia.PlayerState CurPlayerStatus
         {
             get { return _curPlayerStatus; }
         }
@@ -220,12 +220,12 @@ namespace Game19
 
             if (m_SpinButton != null)
             {
-                m_SpinButton.Init(this);
+                m_SpinButton.onWhirlChange += this;
             }
 
             if (m_SpinButtonV != null)
             {
-                m_SpinButtonV.Init(this);
+                m_SpinButtonV.onWhirlChange += this;
             }
 
             if (m_ScrollWhirlScp != null)
@@ -247,10 +247,10 @@ namespace Game19
             CloseRule();
             InitCreateRoomInfo();
 
-            m_GameTextScp.SetLogParticularInfo(string.Empty);
+            m_GameTextScp.SetSpecialWinText(string.Empty);
 
             if (m_WhrilScp != null)
-                m_WhrilScp.AddThreeSChanged(OnWhirlLayoutChanged);
+                m_WhrilScp.onWhirlChange += OnWhirlLayoutChanged;
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace Game19
         private void OnDestroy()
         {
             if (m_WhrilScp != null)
-                m_WhrilScp.RemoveThreeSChanged(OnWhirlLayoutChanged);
+                m_WhrilScp.onWhirlChange -= OnWhirlLayoutChanged;
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
                 RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EventSelfBroadCast, OnRecMsg);
@@ -291,7 +291,7 @@ namespace Game19
             // sentinel for both timers.
             if (_fAutoNextTime != -1 && _fAutoNextTime < Time.realtimeSinceStartup && !IsLocked && _fLocalResendOrRecetStartTime == -1)
             {
-                if (_curGameStatus == MyEnum.enGameState.enGameState_In_CommonGame || _curGameStatus == MyEnum.enGameState.enGameState_Init)
+                if (_curGameStatus == Evrolia.GameState.enGameState_In_CommonGame || _curGameStatus == Evrolia.GameState.enGameState_Init)
                 {
                     if (_bIsAuto)
                     {
@@ -301,7 +301,7 @@ namespace Game19
                         ChangeAutoTimes(_iAutoTimes);
                         TryStartRequest();
                     }
-                    else if (m_SpinButton != null && m_SpinButton.GetPressStatu() == UIGame19SpinButton.EnClickStatus.LongStatus)
+                    else if (m_SpinButton != null && m_SpinButton.ClickStatus == UIGame19SpinButton.EnClickStatus.LongStatus)
                     {
                         _fAutoNextTime = -1;
                         TryStartRequest();
@@ -313,7 +313,7 @@ namespace Game19
             // cancelled. SetAreaShowInfo clears the window when the reply comes.
             if (_fLocalResendOrRecetStartTime != -1 && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
             {
-                if (_curGameStatus == MyEnum.enGameState.enGameState_In_CommonGame || _curGameStatus == MyEnum.enGameState.enGameState_Init)
+                if (_curGameStatus == Evrolia.GameState.enGameState_In_CommonGame || _curGameStatus == Evrolia.GameState.enGameState_Init)
                 {
                     _fAutoNextTime = -1;
                 }
@@ -341,7 +341,7 @@ namespace Game19
             {
                 _bIsAuto = true;
                 _iAutoTimes = autotimes;
-                Debug.Log(SuperDragonUtils.GetColorStr(4, "change auto bool to true" + _iAutoTimes.ToString()));
+                Debug.Log(mr.bed(4, "change auto bool to true" + _iAutoTimes.ToString()));
             }
         }
 
@@ -355,18 +355,18 @@ namespace Game19
             if (!_bIsAutoPasume && _iAutoTimes != 0)
             {
                 StopAutoFunc();
-                m_GameButtonScp.ChangeAutoTimes(false, _iAutoTimes, false);
+                m_GameButtonScp.SetSpinState(false, _iAutoTimes, false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.ChangeAutoTimes(false, _iAutoTimes, false);
+                    m_GameButtonScpV.SetSpinState(false, _iAutoTimes, false);
                 }
             }
             else
             {
-                m_GameButtonScp.ChangeStertAndRepeatInfo(false);
+                m_GameButtonScp.LockBetArea();
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.ChangeStertAndRepeatInfo(false);
+                    m_GameButtonScpV.LockBetArea();
                 }
             }
         }
@@ -386,7 +386,7 @@ namespace Game19
         /// <param name="isPass">true when replaying the last message after entering</param>
         private void SetAreaShowInfo(SC_SUBS_GAME_START bl, bool isPass)
         {
-            m_PlayerInfoScp.SetPlayerCoin(bl.curJetton);
+            m_PlayerInfoScp.SetServerChipsCount(bl.curJetton);
             _lFreeGameTotalWin = 0;
             _fLocalResendOrRecetStartTime = -1;
 
@@ -407,38 +407,38 @@ namespace Game19
             _iLineCount = 1;
             _lCurTotalWin = bl.iTotalWinScore / 100L;
 
-            m_GameTextScp.SetShowCurTotalWin(0);
+            m_GameTextScp.SetTotalWin(0);
 
-            ChangeSelfViewGameStatu(MyEnum.enGameState.enGameState_In_CommonGame);
+            ChangeSelfViewGameStatu(Evrolia.GameState.enGameState_In_CommonGame);
 
-            m_GameTextScp.SetShowCurBetScore(Convert.ToInt64(_iBetCount * _iLineCount));
-            m_PlayerInfoScp.ChangeCurRoundWinCoin(Convert.ToInt64(_iBetCount * _iLineCount * OddsMul));
+            m_GameTextScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
+            m_PlayerInfoScp.ReduceChips(Convert.ToInt64(_iBetCount * _iLineCount * OddsMul));
 
             // Symbols must be set before the win result and StartScroll, because the scroll plays
             // whatever grid is loaded.
             int[][] symbols = ChangeToSymbols(bl.iLineBolck);
-            m_ScrollWhirlScp.SetSymbols(symbols);
-            m_ScrollWhirlScp.SetWinResult(bl.winPayLineInfo, _lCurTotalWin, bl.winType);
-            m_ScrollWhirlScp.StartScroll(bl.timestamp);
+            m_ScrollWhirlScp.SetWinSymbol(symbols);
+            m_ScrollWhirlScp.SetWinInfo(bl.winPayLineInfo, _lCurTotalWin, bl.winType);
+            m_ScrollWhirlScp.StartWhirl(bl.timestamp);
 
             if (m_GameButtonScp != null)
             {
-                m_GameButtonScp.SetNewBetLineInfo(null);
+                m_GameButtonScp.LockHoldButtons(null);
             }
 
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetNewBetLineInfo(null);
+                m_GameButtonScpV.LockHoldButtons(null);
             }
 
             ChangeAutoTimes(bl.autoTimes);
-            m_GameButtonScp.ChangeAutoTimes(_bIsAuto && !_bIsAutoPasume, bl.autoTimes, true);
+            m_GameButtonScp.SetSpinState(_bIsAuto && !_bIsAutoPasume, bl.autoTimes, true);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.ChangeAutoTimes(_bIsAuto && !_bIsAutoPasume, bl.autoTimes, true);
+                m_GameButtonScpV.SetSpinState(_bIsAuto && !_bIsAutoPasume, bl.autoTimes, true);
             }
 
-            m_GameTextScp.SetShowPlayerCurGameNumber(bl.periode.ToString());
+            m_GameTextScp.SetGameUniqueId(bl.periode.ToString());
 
             if (bl.winPayLineInfo != null)
             {
@@ -453,28 +453,28 @@ namespace Game19
                     builder.AppendFormat("Odds : {0} \n", _oddsCache[bl.winType - 1].odds);
                     // The win is divided back by the room multiplier for display. For example, 200
                     // with OddsMul 2 shows 100.
-                    builder.AppendFormat("Win total {0} \n", GameCache.ToShowCoin(_lCurTotalWin / OddsMul));
+                    builder.AppendFormat("Win total {0} \n", oj.bhsx(_lCurTotalWin / OddsMul));
                     builder.Append("......................................\n");
                 }
-                m_GameTextScp.SetLogParticularInfo(builder.ToString());
+                m_GameTextScp.SetSpecialWinText(builder.ToString());
             }
         }
 
         private string GetNameOfFingleSBtn(int value)
         {
             string r = string.Empty;
-            switch ((MyEnum.enDragon)value)
+            switch ((enDragon)value)
             {
-                case MyEnum.enDragon.enDragon_EMPTY:
+                case enDragon.enDragon_EMPTY:
                     r = "None ";
                     break;
-                case MyEnum.enDragon.enDragon_BLUE:
+                case enDragon.enDragon_BLUE:
                     r = "Blue ";
                     break;
-                case MyEnum.enDragon.enDragon_BLACK:
+                case enDragon.enDragon_BLACK:
                     r = "Black ";
                     break;
-                case MyEnum.enDragon.enDragon_RED:
+                case enDragon.enDragon_RED:
                     r = "Red ";
                     break;
                 default:
@@ -486,21 +486,21 @@ namespace Game19
         private string GetWinType(int value)
         {
             string r = string.Empty;
-            switch ((MyEnum.enWinSuperDragonType)value)
+            switch ((enWinSuperDragonType)value)
             {
-                case MyEnum.enWinSuperDragonType.enWinSuperDragonType_NONE:
+                case enWinSuperDragonType.enWinSuperDragonType_NONE:
                     r = "None ";
                     break;
-                case MyEnum.enWinSuperDragonType.enWinSuperDragonType_BLUE:
+                case enWinSuperDragonType.enWinSuperDragonType_BLUE:
                     r = "Blue ";
                     break;
-                case MyEnum.enWinSuperDragonType.enWinSuperDragonType_BLACK:
+                case enWinSuperDragonType.enWinSuperDragonType_BLACK:
                     r = "Black ";
                     break;
-                case MyEnum.enWinSuperDragonType.enWinSuperDragonType_RED:
+                case enWinSuperDragonType.enWinSuperDragonType_RED:
                     r = "Red ";
                     break;
-                case MyEnum.enWinSuperDragonType.enWinSuperDragonType_ANY:
+                case enWinSuperDragonType.enWinSuperDragonType_ANY:
                     r = "Any ";
                     break;
                 default:
@@ -528,35 +528,35 @@ namespace Game19
         {
             // The state read here runs before the null check below, so m_ScrollWhirlScp must be
             // assigned.
-            if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
+            if (m_ScrollWhirlScp.CurWhirlStatus == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.SetHaveHoldReel(new int[] { 0, 1, 2 });
+                    m_ScrollWhirlScp.StopScrollManual(new int[] { 0, 1, 2 });
                 }
             }
-            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.ScrollEnd)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UIGame19ScrollWhirlScp.WhirlStatus.ScrollEnd)
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.SetInfiniteSpeedSpin();
+                    m_ScrollWhirlScp.ClearScrollState();
                 }
             }
-            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.StopFinallySpin();
+                    m_FrameAniScp.Stop();
                 }
 
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.StopFinallySpin();
+                    m_FrameAniScpV.Stop();
                 }
 
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.SetSpinStopStatus();
+                    m_ScrollWhirlScp.SkipWin();
                 }
             }
         }
@@ -612,7 +612,7 @@ namespace Game19
             }
             // The cost checked is bet × lines × OddsMul. With bet 2.5, 1 line and room multiplier
             // 2, that is 5 coins, truncated to long.
-            if (!m_PlayerInfoScp.IsCoinEnough(Convert.ToInt64(_iBetCount * _iLineCount * OddsMul)))
+            if (!m_PlayerInfoScp.HasEnoughChips(Convert.ToInt64(_iBetCount * _iLineCount * OddsMul)))
             {
                 if (_bIsAuto)
                 {
@@ -639,10 +639,10 @@ namespace Game19
             FreshLogicSeq();
             if (!_bIsAuto)
             {
-                m_GameButtonScp.ChangeStertAndRepeatStatuGrey();
+                m_GameButtonScp.DisableSpinButton();
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.ChangeStertAndRepeatStatuGrey();
+                    m_GameButtonScpV.DisableSpinButton();
                 }
             }
             //start a cent to resend startmessage
@@ -657,12 +657,12 @@ namespace Game19
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.StopNormalSpin();
+                m_FrameAniScp.StopWinYanhua();
             }
 
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.StopNormalSpin();
+                m_FrameAniScpV.StopWinYanhua();
             }
         }
 
@@ -673,12 +673,12 @@ namespace Game19
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.StopFinallySpin();
+                m_FrameAniScp.Stop();
             }
 
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.StopFinallySpin();
+                m_FrameAniScpV.Stop();
             }
         }
 
@@ -744,10 +744,10 @@ namespace Game19
 
             ChangeAutoTimes(t.remaindAutoTimes);
             StartNetAutoStartCorotine(false);
-            m_GameButtonScp.ChangeAutoTimes(_bIsAuto, t.remaindAutoTimes, false);
+            m_GameButtonScp.SetSpinState(_bIsAuto, t.remaindAutoTimes, false);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.ChangeAutoTimes(_bIsAuto, t.remaindAutoTimes, false);
+                m_GameButtonScpV.SetSpinState(_bIsAuto, t.remaindAutoTimes, false);
             }
         }
 
@@ -760,7 +760,7 @@ namespace Game19
             _bIsMyPlayNow = newValue;
             if (m_PlayerInfoScp != null)
             {
-                m_PlayerInfoScp.ChangeShowFirstOrSecondPlayerInfo(_bIsMyPlayNow);
+                m_PlayerInfoScp.SetChipsVisible(_bIsMyPlayNow);
             }
             if (m_PlayerHaveMainGameBetRoot != null)
             {
@@ -790,22 +790,22 @@ namespace Game19
             {
                 if (newValue)
                 {
-                    m_GameButtonScp.SetStartAndRepeatSpriteStatuOn();
+                    m_GameButtonScp.EnableSpinButton();
                     if (m_GameButtonScpV != null)
-                        m_GameButtonScpV.SetStartAndRepeatSpriteStatuOn();
+                        m_GameButtonScpV.EnableSpinButton();
                 }
                 else
                 {
-                    m_GameButtonScp.SetStartAndRepeatSpriteStatuOff();
+                    m_GameButtonScp.DisableSpinButton();
                     if (m_GameButtonScpV != null)
-                        m_GameButtonScpV.SetStartAndRepeatSpriteStatuOff();
+                        m_GameButtonScpV.DisableSpinButton();
                 }
 
-                m_GameButtonScp.SetVoucherActiveStatu(newValue);
+                m_GameButtonScp.SetBankAndRefreshVisible(newValue);
             }
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetVoucherActiveStatu(newValue);
+                m_GameButtonScpV.SetBankAndRefreshVisible(newValue);
             }
         }
 
@@ -858,7 +858,7 @@ namespace Game19
             // is a spectator and cannot send requests.
             if (assert.memberlist.Length > 0)
             {
-                m_PlayerInfoScp.ChangePlayerHeadAnaName(assert.memberlist[0].icon, assert.memberlist[0].jetton, assert.memberlist[0].name);
+                m_PlayerInfoScp.InitPlayerInfo(assert.memberlist[0].icon, assert.memberlist[0].jetton, assert.memberlist[0].name);
 
                 if (assert.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginRsp().id) != 0)
                 {
@@ -867,32 +867,32 @@ namespace Game19
             }
             ChangeShowOrHavePlayerInfo(_bIsMyPlayNow);
 
-            m_GameTextScp.SetShowPlayerCurGameNumber(bl.gameUniqueId.ToString());
-            m_GameTextScp.SetShowRoomId(roomInfo.roomId);
+            m_GameTextScp.SetGameUniqueId(bl.gameUniqueId.ToString());
+            m_GameTextScp.SetRoomId(roomInfo.roomId);
             long betvalue = Convert.ToInt64(_iBetCount * _iLineCount);
-            m_GameTextScp.SetShowCurBetScore(betvalue);
-            m_GameTextScp.SetShowCurTotalWin(0);
+            m_GameTextScp.SetTotalBet(betvalue);
+            m_GameTextScp.SetTotalWin(0);
             _oddsCache = bl.gameOddsList;
-            m_GameTextScp.SetOddsDisplay(bl.gameOddsList);
-            m_GameButtonScp.ChangeStertAndRepeatInfo(true);
-            m_GameButtonScp.ChangeAutoTimes(false, 0, false);
-            m_GameButtonScp.ChangeAutoGreyStatus();
-            m_GameButtonScp.GetBetCacheValue(bl.betArry);
-            m_GameButtonScp.SetNewBetLineInfo(bl.haveHoldReelList);
+            m_GameTextScp.SetOddsTable(bl.gameOddsList);
+            m_GameButtonScp.ClearBetArea();
+            m_GameButtonScp.SetSpinState(false, 0, false);
+            m_GameButtonScp.HideBetPanel();
+            m_GameButtonScp.BuildBetMenu(bl.betArry);
+            m_GameButtonScp.LockHoldButtons(bl.haveHoldReelList);
 
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.ChangeStertAndRepeatInfo(true);
-                m_GameButtonScpV.ChangeAutoTimes(false, 0, false);
-                m_GameButtonScpV.ChangeAutoGreyStatus();
-                m_GameButtonScpV.GetBetCacheValue(bl.betArry);
-                m_GameButtonScpV.SetNewBetLineInfo(bl.haveHoldReelList);
+                m_GameButtonScpV.ClearBetArea();
+                m_GameButtonScpV.SetSpinState(false, 0, false);
+                m_GameButtonScpV.HideBetPanel();
+                m_GameButtonScpV.BuildBetMenu(bl.betArry);
+                m_GameButtonScpV.LockHoldButtons(bl.haveHoldReelList);
             }
             ChangeAutoTimes(0);
 
-            m_GameTextScp.SetBetCountMulValue(1);
-            m_GameTextScp.SetBetLineValue(_iBetCount, _iLineCount);
-            ShowPlayerParticularStatus((MyEnum.enPlayerState)bl.playerState, bl.sceneInfo);
+            m_GameTextScp.SetScreen(1);
+            m_GameTextScp.SetOneBet(_iBetCount, _iLineCount);
+            ShowPlayerParticularStatus((Evrolia.PlayerState)bl.playerState, bl.sceneInfo);
             // The last server message is replayed only after bet, odds and seat state are set,
             // because replay uses _iBetCount, OddsMul and _oddsCache.
             LoadGameMessage(bl.lastSubMessage);
@@ -903,7 +903,7 @@ namespace Game19
                 if (tisp != null)
                 {
                     string a = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, OddsMul);
-                    tisp.ShowTips(a, 2f);
+                    tisp.SetContent(a, 2f);
                 }
             }
         }
@@ -960,8 +960,8 @@ namespace Game19
             {
                 Debug.LogError("ProcessNeedRevertGame:" + nowCurSeq + ":" + LogicSeq);
                 LogicSeq = -1;
-                NetHelper.SetReconnectTime(Time.realtimeSinceStartup + 2);
-                NetHelper.ReConnectServer();
+                NetWorkManager.SetReconnectTime(Time.realtimeSinceStartup + 2);
+                NetWorkManager.Reconnect();
                 return true;
             }
 
@@ -1014,22 +1014,22 @@ namespace Game19
 
             if (m_GameTextScp != null)
             {
-                m_GameTextScp.StopTypeInAni();
+                m_GameTextScp.KillTweens();
             }
 
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.ClearAllItemStatus();
+                m_ScrollWhirlScp.StopAll();
             }
 
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.StopFinallySpin();
+                m_FrameAniScp.Stop();
             }
 
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.StopFinallySpin();
+                m_FrameAniScpV.Stop();
             }
         }
 
@@ -1100,19 +1100,19 @@ namespace Game19
                 cmd = 32
             };
             string content = JsonUtility.ToJson(req);
-            NetHelper.SendMessage(content, false);
+            NetWorkManager.Send(content, false);
         }
 
         private void ChangeSugarer(SC_SUBS_BROAD_CHANGE_BET t)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BETCHANGE));
             _iBetCount = t.bet / 10f;
-            m_GameTextScp.SetBetLineValue(_iBetCount, _iLineCount);
-            m_GameTextScp.SetShowCurBetScore(Convert.ToInt64(_iBetCount * _iLineCount));
-            m_GameButtonScp.ChangeAutoGreyStatus();
+            m_GameTextScp.SetOneBet(_iBetCount, _iLineCount);
+            m_GameTextScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameButtonScp.HideBetPanel();
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.ChangeAutoGreyStatus();
+                m_GameButtonScpV.HideBetPanel();
             }
         }
 
@@ -1120,7 +1120,7 @@ namespace Game19
         /// Both layouts are hidden first and then only the matching state is shown again, so
         /// unlisted states leave the game root hidden.
         /// </summary>
-        private void ChangeSelfViewGameStatu(MyEnum.enGameState statu)
+        private void ChangeSelfViewGameStatu(Evrolia.GameState statu)
         {
             if (m_MainGameRoot != null)
             {
@@ -1135,8 +1135,8 @@ namespace Game19
             _curGameStatus = statu;
             switch (statu)
             {
-                case MyEnum.enGameState.enGameState_Init:
-                case MyEnum.enGameState.enGameState_In_CommonGame:
+                case Evrolia.GameState.enGameState_Init:
+                case Evrolia.GameState.enGameState_In_CommonGame:
                     m_MainGameRoot.SetActive(true);
                     m_MainGameRoot.transform.parent.gameObject.SetActive(true);
                     if (m_MainGameRootV != null)
@@ -1144,15 +1144,15 @@ namespace Game19
                         m_MainGameRootV.SetActive(true);
                         m_MainGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    m_GameButtonScp.SetMyselfViewAutoAndOtherSetting(true);
+                    m_GameButtonScp.ToggleAutoPanel(true);
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.SetMyselfViewAutoAndOtherSetting(true);
+                        m_GameButtonScpV.ToggleAutoPanel(true);
                     }
-                    m_SpinButton.ChangeToNormalStatu();
+                    m_SpinButton.UnlockButton();
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.ChangeToNormalStatu();
+                        m_SpinButtonV.UnlockButton();
                     }
                     break;
                 default:
@@ -1187,24 +1187,24 @@ namespace Game19
 
                 bool bFinal = true;
 
-                switch ((EnumSubcmd)record.subcmd)
+                switch ((SuperDragonSubCmd)record.subcmd)
                 {
-                    case EnumSubcmd.SUBS_GAME_START:
+                    case SuperDragonSubCmd.SUBS_GAME_START:
                         copyDataCore.gameStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(record.body.privatedata);
                         // The win lines are dropped on replay, so rejoining does not replay the
                         // win-line log or its animation.
                         copyDataCore.gameStart.winPayLineInfo = null;
-                        m_PlayerInfoScp.ChangeTotalWinCoin(Convert.ToInt64(_iBetCount * _iLineCount * OddsMul));
-                        m_PlayerInfoScp.ChangeCurRoundWinCoin(copyDataCore.gameStart.iTotalWinScore);
-                        m_PlayerInfoScp.SetPlayerCoin(copyDataCore.gameStart.curJetton);
+                        m_PlayerInfoScp.AddChipsWithoutRefresh(Convert.ToInt64(_iBetCount * _iLineCount * OddsMul));
+                        m_PlayerInfoScp.ReduceChips(copyDataCore.gameStart.iTotalWinScore);
+                        m_PlayerInfoScp.SetServerChipsCount(copyDataCore.gameStart.curJetton);
                         break;
-                    case EnumSubcmd.SUBS_LEAVE:
+                    case SuperDragonSubCmd.SUBS_LEAVE:
                         copyDataCore.leave = JsonUtility.FromJson<SC_SUBS_LEAVE>(record.body.privatedata);
                         break;
-                    case EnumSubcmd.SUBS_BROAD_CHANGE_BET:
+                    case SuperDragonSubCmd.SUBS_BROAD_CHANGE_BET:
                         copyDataCore.changeBet = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(record.body.privatedata);
                         break;
-                    case EnumSubcmd.SUBS_SET_AUTO_TIMES:
+                    case SuperDragonSubCmd.SUBS_SET_AUTO_TIMES:
                         copyDataCore.setAutoTimes = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(record.body.privatedata);
                         break;
                     // Subcommands not listed here, such as hold-reel and balance refresh, are not
@@ -1232,7 +1232,7 @@ namespace Game19
         /// <param name="showGoldAddGame"></param>
         internal void SetAllWinAmount(long showGold, long showGoldAddGame)
         {
-            m_GameTextScp.StopTypeInAni();
+            m_GameTextScp.KillTweens();
             // After settlement, all three reels are requested with force=true. At this point
             // IsLocked may already be set and the reels are no longer turning.
             RequestHoldReel(0, true);
@@ -1241,11 +1241,11 @@ namespace Game19
             var tempWinType = showGold;
             if (m_GameButtonScp != null)
             {
-                m_GameButtonScp.SetNewBetLineInfo(null);
+                m_GameButtonScp.LockHoldButtons(null);
             }
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetNewBetLineInfo(null);
+                m_GameButtonScpV.LockHoldButtons(null);
             }
 
             if (showGold > 0)
@@ -1253,23 +1253,23 @@ namespace Game19
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
             }
 
-            m_GameTextScp.PlayCurTotalWinAni(GameCache.ToShowCoin(tempWinType / OddsMul), 0f, false);
+            m_GameTextScp.AnimateTotalWin(oj.bhsx(tempWinType / OddsMul), 0f, false);
             // The reels are unlocked before auto is rescheduled, because Update will not start a
             // spin while IsLocked is set.
             IsLocked = false;
 
-            if (_curGameStatus == MyEnum.enGameState.enGameState_In_CommonGame)
+            if (_curGameStatus == Evrolia.GameState.enGameState_In_CommonGame)
             {
                 StartOrStopAuto(false);
-                m_GameButtonScp.ChangeAutoTimes(_bIsAuto, _iAutoTimes, false);
+                m_GameButtonScp.SetSpinState(_bIsAuto, _iAutoTimes, false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.ChangeAutoTimes(_bIsAuto, _iAutoTimes, false);
+                    m_GameButtonScpV.SetSpinState(_bIsAuto, _iAutoTimes, false);
                 }
 
                 if (m_PlayerInfoScp != null && tempWinType > 0)
                 {
-                    m_PlayerInfoScp.ChangePlayerWinBgInfo(true);
+                    m_PlayerInfoScp.SyncChipsFromServer(true);
                 }
 
                 // A deferred kick waits until the current scroll has settled, then leaves the
@@ -1302,7 +1302,7 @@ namespace Game19
                 other = true;
             }
 
-            if (m_SpinButton != null && m_SpinButton.GetPressStatu() == UIGame19SpinButton.EnClickStatus.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.ClickStatus == UIGame19SpinButton.EnClickStatus.LongStatus)
             {
                 other = true;
             }
@@ -1330,19 +1330,19 @@ namespace Game19
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.PlayBigWinEffect();
+                m_FrameAniScp.PlayWinYanhua();
             }
 
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.PlayBigWinEffect();
+                m_FrameAniScpV.PlayWinYanhua();
             }
         }
 
         private void ReFreshUserBalance(SC_SUBS_REFRESH_BALANCE body)
         {
-            m_PlayerInfoScp.SetPlayerCoin(body.allPacketJetton);
-            m_PlayerInfoScp.ChangePlayerWinBgInfo(false);
+            m_PlayerInfoScp.SetServerChipsCount(body.allPacketJetton);
+            m_PlayerInfoScp.SyncChipsFromServer(false);
         }
 
         /// <summary>
@@ -1352,18 +1352,18 @@ namespace Game19
         internal bool SpinOrHoldReel(int intHold)
         {
             bool r = false;
-            if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None)
+            if (m_ScrollWhirlScp.CurWhirlStatus == UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 if (TryStartRequest())
                 {
                     r = true;
                     if (m_SpinButton != null)
                     {
-                        m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.CanNotClick);
+                        m_SpinButton.SetButtonStatus(UIGame19SpinButton.EnButtonStatus.CanNotClick);
                     }
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.CanNotClick);
+                        m_SpinButtonV.SetButtonStatus(UIGame19SpinButton.EnButtonStatus.CanNotClick);
                     }
                 }
             }
@@ -1408,7 +1408,7 @@ namespace Game19
         internal void ChangeGameLogicStatu()
         {
             ClearCurRoundData();
-            ChangeSelfViewGameStatu(MyEnum.enGameState.enGameState_In_CommonGame);
+            ChangeSelfViewGameStatu(Evrolia.GameState.enGameState_In_CommonGame);
         }
 
         /// <summary>
@@ -1416,18 +1416,18 @@ namespace Game19
         /// </summary>
         internal void ResumeAutoStatu()
         {
-            m_GameButtonScp.ChangeStertAndRepeatInfo(true);
-            m_GameButtonScp.ChangeAutoTimes(_bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.ClearBetArea();
+            m_GameButtonScp.SetSpinState(_bIsAuto, _iAutoTimes, false);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.ChangeStertAndRepeatInfo(true);
-                m_GameButtonScpV.ChangeAutoTimes(_bIsAuto, _iAutoTimes, false);
+                m_GameButtonScpV.ClearBetArea();
+                m_GameButtonScpV.SetSpinState(_bIsAuto, _iAutoTimes, false);
             }
             if (_iAutoTimes > 0)
             {
                 StartNetAutoStartCorotine(false);
             }
-            if (m_SpinButton != null && m_SpinButton.GetPressStatu() == UIGame19SpinButton.EnClickStatus.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.ClickStatus == UIGame19SpinButton.EnClickStatus.LongStatus)
             {
                 StartOrStopAuto(false);
             }
@@ -1463,38 +1463,38 @@ namespace Game19
         /// </summary>
         internal void OnClickSpin()
         {
-            if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None && CurGameStatus == MyEnum.enGameState.enGameState_In_CommonGame && m_SpinButton.GetSpinBtnStatu() != UIGame19SpinButton.EnButtonStatus.CanNotClick)
+            if (m_ScrollWhirlScp.CurWhirlStatus == UIGame19ScrollWhirlScp.WhirlStatus.None && CurGameStatus == Evrolia.GameState.enGameState_In_CommonGame && m_SpinButton.ButtonStatus != UIGame19SpinButton.EnButtonStatus.CanNotClick)
             {
                 if (TryStartRequest())
                 {
-                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.CanNotClick);
+                    m_SpinButton.SetButtonStatus(UIGame19SpinButton.EnButtonStatus.CanNotClick);
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.CanNotClick);
+                        m_SpinButtonV.SetButtonStatus(UIGame19SpinButton.EnButtonStatus.CanNotClick);
                     }
                 }
             }
-            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 RequestHoldReel(0, false);
                 RequestHoldReel(1, false);
                 RequestHoldReel(2, false);
             }
-            else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.StopFinallySpin();
+                    m_FrameAniScp.Stop();
                 }
 
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.StopFinallySpin();
+                    m_FrameAniScpV.Stop();
                 }
 
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.SetSpinStopStatus();
+                    m_ScrollWhirlScp.SkipWin();
                 }
             }
         }
@@ -1506,11 +1506,11 @@ namespace Game19
                 IsLocked = false;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.Defalut);
+                    m_SpinButton.SetButtonStatus(UIGame19SpinButton.EnButtonStatus.Defalut);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.Defalut);
+                    m_SpinButtonV.SetButtonStatus(UIGame19SpinButton.EnButtonStatus.Defalut);
                 }
             }
             else if (state == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
@@ -1518,11 +1518,11 @@ namespace Game19
                 IsLocked = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.StopScroll);
+                    m_SpinButton.SetButtonStatus(UIGame19SpinButton.EnButtonStatus.StopScroll);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.StopScroll);
+                    m_SpinButtonV.SetButtonStatus(UIGame19SpinButton.EnButtonStatus.StopScroll);
                 }
             }
             else if (state == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
@@ -1530,11 +1530,11 @@ namespace Game19
                 IsLocked = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.StopSettlement);
+                    m_SpinButton.SetButtonStatus(UIGame19SpinButton.EnButtonStatus.StopSettlement);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.ChangeSpinBtnStatu(UIGame19SpinButton.EnButtonStatus.StopSettlement);
+                    m_SpinButtonV.SetButtonStatus(UIGame19SpinButton.EnButtonStatus.StopSettlement);
                 }
             }
         }
@@ -1545,26 +1545,26 @@ namespace Game19
         /// <param name="obj"></param>
         /// <param name="type"></param>
         /// <returns></returns>
-        internal bool PlayOutcomeLineAni(int obj, UIGame19FrameAnimation.EType type)
+        internal bool PlayOutcomeLineAni(int obj, UIGame19FrameAnimation.AniSpeceType type)
         {
             bool r = false;
 
             if (m_FrameAniScp != null)
             {
-                if (type == UIGame19FrameAnimation.EType.Fire)
+                if (type == UIGame19FrameAnimation.AniSpeceType.Fire)
                 {
-                    r = m_FrameAniScp.StartFireTileAni(obj);
+                    r = m_FrameAniScp.UpdateFire(obj);
                     if (m_FrameAniScpV != null)
                     {
-                        m_FrameAniScpV.StartFireTileAni(obj);
+                        m_FrameAniScpV.UpdateFire(obj);
                     }
                 }
                 else
                 {
-                    r = m_FrameAniScp.StartOutComeTileAni(obj, type);
+                    r = m_FrameAniScp.PlayScrollAni(obj, type);
                     if (m_FrameAniScpV != null)
                     {
-                        m_FrameAniScpV.StartOutComeTileAni(obj, type);
+                        m_FrameAniScpV.PlayScrollAni(obj, type);
                     }
                 }
             }
@@ -1657,12 +1657,12 @@ namespace Game19
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.PlayCoinFlyEffect();
+                m_FrameAniScp.PlayWinJinbi();
             }
 
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.PlayCoinFlyEffect();
+                m_FrameAniScpV.PlayWinJinbi();
             }
         }
 
@@ -1670,12 +1670,12 @@ namespace Game19
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.PlayWinChangeEffect();
+                m_FrameAniScp.StopWinJinbi();
             }
 
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.PlayWinChangeEffect();
+                m_FrameAniScpV.StopWinJinbi();
             }
         }
 
@@ -1687,17 +1687,17 @@ namespace Game19
                 UITipsPage tib = tb.GetComponent<UITipsPage>();
                 if (tib != null)
                 {
-                    tib.ShowTips(content, 1f);
+                    tib.SetContent(content, 1f);
                 }
             }
         }
 
         internal void SetStartAndRepeatOff()
         {
-            m_GameButtonScp.ChangeStertAndRepeatInfo(false);
+            m_GameButtonScp.LockBetArea();
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.ChangeStertAndRepeatInfo(false);
+                m_GameButtonScpV.LockBetArea();
             }
         }
 
@@ -1710,9 +1710,9 @@ namespace Game19
         {
             if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginRsp().id) != 0)
             {
-                ShowPlayerParticularStatus(MyEnum.enPlayerState.enPlayerState_Init, string.Empty);
-                m_GameTextScp.SetShowCurTotalWin(0);
-                m_GameTextScp.SetShowCurBetScore(0);
+                ShowPlayerParticularStatus(Evrolia.PlayerState.enPlayerState_Init, string.Empty);
+                m_GameTextScp.SetTotalWin(0);
+                m_GameTextScp.SetTotalBet(0);
                 ChangeShowOrHavePlayerInfo(true);
                 return;
             }
@@ -1737,7 +1737,7 @@ namespace Game19
                 {
                     ToExitFromNotic();
                 }
-                else if (m_ScrollWhirlScp.GetWhirlStatus() != UIGame19ScrollWhirlScp.WhirlStatus.None && CurGameStatus == MyEnum.enGameState.enGameState_In_CommonGame)
+                else if (m_ScrollWhirlScp.CurWhirlStatus != UIGame19ScrollWhirlScp.WhirlStatus.None && CurGameStatus == Evrolia.GameState.enGameState_In_CommonGame)
                 {
                     _bKnickFromServerForGetoutAfterScroll = true;
                 }
@@ -1763,26 +1763,26 @@ namespace Game19
         internal void StopAutoAfterChipisNook()
         {
             ChangeAutoTimes(0);
-            m_GameButtonScp.ChangeStertAndRepeatInfo(true);
+            m_GameButtonScp.ClearBetArea();
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.ChangeStertAndRepeatInfo(true);
+                m_GameButtonScpV.ClearBetArea();
             }
             ForceAutoTimes(0);
         }
 
-        private void OnWhirlLayoutChanged(UIWhirlScp.EWhirlType type)
+        private void OnWhirlLayoutChanged(UIWhirlScp.EN_WhirlForward type)
         {
-            if (type == UIWhirlScp.EWhirlType.Horizontal)
+            if (type == UIWhirlScp.EN_WhirlForward.Horizontal)
             {
                 if (m_GameButtonScp != null)
                 {
-                    m_GameButtonScp.SetButtonsVisible(!GameCache.IsFullScreen());
+                    m_GameButtonScp.SetMusicButtonImage(!GameUIHelper.IsMusicEnabled());
                 }
             }
-            else if (type == UIWhirlScp.EWhirlType.Vertical && m_GameButtonScpV != null)
+            else if (type == UIWhirlScp.EN_WhirlForward.Vertical && m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetButtonsVisible(!GameCache.IsFullScreen());
+                m_GameButtonScpV.SetMusicButtonImage(!GameUIHelper.IsMusicEnabled());
             }
         }
 
@@ -1792,15 +1792,15 @@ namespace Game19
         /// <param name="statu"></param>
         internal void ChangeSpinPressStatu(UIGame19SpinButton.EnClickStatus statu)
         {
-            if (_curGameStatus == MyEnum.enGameState.enGameState_In_CommonGame)
+            if (_curGameStatus == Evrolia.GameState.enGameState_In_CommonGame)
             {
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.ChangePressStatu(statu);
+                    m_SpinButton.ClickStatus = statu;
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.ChangePressStatu(statu);
+                    m_SpinButtonV.ClickStatus = statu;
                 }
                 // Entering a long press starts a spin at once. Later spins come from Update while
                 // the press lasts.
@@ -1860,7 +1860,7 @@ namespace Game19
 
         private void OnClickConfirmBox(MessageBoxResult v1)
         {
-            if (v1 == MessageBoxResult.enMessageBox_OK)
+            if (v1 == MessageBoxResult.OK)
             {
                 BackToMainLobby();
             }
@@ -1874,12 +1874,12 @@ namespace Game19
         private void OnServerSetAutoTimes(SC_SUBS_SET_AUTO_TIMES body)
         {
             ChangeAutoTimes(body.autoTimes);
-            m_GameButtonScp.ChangeAutoTimes(_bIsAuto, body.autoTimes, false);
-            m_GameButtonScp.ChangeStertAndRepeatInfo(true);
+            m_GameButtonScp.SetSpinState(_bIsAuto, body.autoTimes, false);
+            m_GameButtonScp.ClearBetArea();
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.ChangeAutoTimes(_bIsAuto, body.autoTimes, false);
-                m_GameButtonScpV.ChangeStertAndRepeatInfo(true);
+                m_GameButtonScpV.SetSpinState(_bIsAuto, body.autoTimes, false);
+                m_GameButtonScpV.ClearBetArea();
             }
             // A server-set count starts the next auto spin on the next frame, without the usual
             // gap.
@@ -1891,7 +1891,7 @@ namespace Game19
         /// </summary>
         /// <param name="status"></param>
         /// <param name="enterMessage"></param>
-        private void ShowPlayerParticularStatus(MyEnum.enPlayerState status, string enterMessage)
+        private void ShowPlayerParticularStatus(Evrolia.PlayerState status, string enterMessage)
         {
             if (!m_PlayerInfoScp)
             {
@@ -1900,22 +1900,22 @@ namespace Game19
             _curPlayerStatus = status;
             switch (status)
             {
-                case MyEnum.enPlayerState.enPlayerState_Standing:
-                case MyEnum.enPlayerState.enPlayerState_Init:
-                    m_PlayerInfoScp.ChangeToNoPlayerStatu();
-                    ChangeSelfViewGameStatu(MyEnum.enGameState.enGameState_In_CommonGame);
+                case Evrolia.PlayerState.enPlayerState_UnKnow:
+                case Evrolia.PlayerState.enPlayerState_Init:
+                    m_PlayerInfoScp.HidePlayer();
+                    ChangeSelfViewGameStatu(Evrolia.GameState.enGameState_In_CommonGame);
                     break;
-                case MyEnum.enPlayerState.enPlayerState_Sit:
-                    m_PlayerInfoScp.ChangeDisableBacklightStatu(false);
-                    ChangeSelfViewGameStatu(MyEnum.enGameState.enGameState_In_CommonGame);
+                case Evrolia.PlayerState.enPlayerState_Sit:
+                    m_PlayerInfoScp.RefreshChips(false);
+                    ChangeSelfViewGameStatu(Evrolia.GameState.enGameState_In_CommonGame);
                     break;
-                case MyEnum.enPlayerState.enPlayerState_Playing_CommonGame_Show:
-                    m_PlayerInfoScp.ChangeDisableBacklightStatu(false);
-                    ChangeSelfViewGameStatu(MyEnum.enGameState.enGameState_In_CommonGame);
+                case Evrolia.PlayerState.enPlayerState_Playing_CommonGame_Show:
+                    m_PlayerInfoScp.RefreshChips(false);
+                    ChangeSelfViewGameStatu(Evrolia.GameState.enGameState_In_CommonGame);
                     SetOldGameCommonShowArgs(enterMessage);
                     break;
-                case MyEnum.enPlayerState.enPlayerState_OffLine:
-                    m_PlayerInfoScp.ChangeToNoPlayerStatu();
+                case Evrolia.PlayerState.enPlayerState_OffLine:
+                    m_PlayerInfoScp.HidePlayer();
                     break;
                 default:
                     break;
@@ -1928,7 +1928,7 @@ namespace Game19
         internal void RequestRefreshJetton()
         {
             // A balance refresh is only sent while the reels are idle.
-            if (m_ScrollWhirlScp.GetWhirlStatus() != UIGame19ScrollWhirlScp.WhirlStatus.None)
+            if (m_ScrollWhirlScp.CurWhirlStatus != UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 return;
             }
@@ -1955,7 +1955,7 @@ namespace Game19
                 UIMessageBoxPage count = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (count != null)
                 {
-                    count.SetMessageBoxShowData(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                    count.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                         RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnClickConfirmBox);
                 }
             }
@@ -1974,9 +1974,9 @@ namespace Game19
             }
             // Bet changes are allowed only for the seated player, in the init or common state,
             // with the reels idle.
-            if (CurGameStatus == MyEnum.enGameState.enGameState_Init || CurGameStatus == MyEnum.enGameState.enGameState_In_CommonGame)
+            if (CurGameStatus == Evrolia.GameState.enGameState_Init || CurGameStatus == Evrolia.GameState.enGameState_In_CommonGame)
             {
-                if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None)
+                if (m_ScrollWhirlScp.CurWhirlStatus == UIGame19ScrollWhirlScp.WhirlStatus.None)
                 {
                     r = true;
                 }
@@ -1998,15 +1998,15 @@ namespace Game19
             }
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.SetHaveHoldReel(reel.haveHoldReel);
+                m_ScrollWhirlScp.StopScrollManual(reel.haveHoldReel);
             }
             if (m_GameButtonScp != null)
             {
-                m_GameButtonScp.SetNewBetLineInfo(reel.haveHoldReel);
+                m_GameButtonScp.LockHoldButtons(reel.haveHoldReel);
             }
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetNewBetLineInfo(reel.haveHoldReel);
+                m_GameButtonScpV.LockHoldButtons(reel.haveHoldReel);
             }
         }
     }

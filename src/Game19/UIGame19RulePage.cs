@@ -70,7 +70,7 @@ namespace Game19
             }
             if (m_whirlScp != null)
             {
-                m_whirlScp.OnStopEvent += whilrStopListener;
+                m_whirlScp.onWhirlChange += whilrStopListener;
             }
         }
 
@@ -149,7 +149,7 @@ namespace Game19
             UIGame19Root.GetInstance().ShowGameLayer();
         }
 
-        private void whilrStopListener(UIWhirlScp.enDirectionType type)
+        private void whilrStopListener(UIWhirlScp.EN_WhirlForward type)
         {
 
         }

@@ -868,7 +868,7 @@ namespace Game19
             }
             if (onPlayScrollAniEvent != null)
             {
-                onPlayScrollAniEvent(winType, UIGame19FrameAnimation.AniType.Fire);
+                onPlayScrollAniEvent(winType, UIGame19FrameAnimation.AniSpeceType.Fire);
             }
         }
 
@@ -1100,7 +1100,7 @@ namespace Game19
 
         internal delegate void ScrollWinHandler(long win, long totalWin);
 
-        internal delegate bool PlayScrollAniHandler(int index, UIGame19FrameAnimation.AniType aniType);
+        internal delegate bool PlayScrollAniHandler(int index, UIGame19FrameAnimation.AniSpeceType aniType);
 
         internal delegate void SoundHandler(SFXSuperDragon sound, bool loop = false);
     }

@@ -193,7 +193,7 @@ namespace Game19
             // The Unity object truth test also skips labels whose objects have been destroyed, not
             // just null references.
             if (m_GameTotalBetText)
-                m_GameTotalBetText.text = PubFunc.OnGetMoneyStr(totalBetScore);
+                m_GameTotalBetText.text = mp.bds(totalBetScore);
             if (m_GameTotalBetTextV)
                 m_GameTotalBetTextV.text = m_GameTotalBetText.text;
         }
@@ -201,7 +201,7 @@ namespace Game19
         internal void ShowTotalBet(long totalBetScore)
         {
             if (m_GameTotalBetText)
-                m_GameTotalBetText.text = PubFunc.OnGetMoneyStr(totalBetScore);
+                m_GameTotalBetText.text = mp.bds(totalBetScore);
             if (m_GameTotalBetTextV)
                 m_GameTotalBetTextV.text = m_GameTotalBetText.text;
         }
@@ -210,7 +210,7 @@ namespace Game19
         internal void SetTotalWin(long totalWinScore)
         {
             if (m_GameTotalWinText)
-                m_GameTotalWinText.text = PubFunc.OnGetMoneyStr(totalWinScore);
+                m_GameTotalWinText.text = mp.bds(totalWinScore);
 
             if (m_GameTotalWinTextV)
                 m_GameTotalWinTextV.text = m_GameTotalWinText.text;
@@ -219,7 +219,7 @@ namespace Game19
         internal void ShowTotalWin(long totalWinScore)
         {
             if (m_GameTotalWinText)
-                m_GameTotalWinText.text = PubFunc.OnGetMoneyStr(totalWinScore);
+                m_GameTotalWinText.text = mp.bds(totalWinScore);
 
             if (m_GameTotalWinTextV)
                 m_GameTotalWinTextV.text = m_GameTotalWinText.text;
@@ -229,7 +229,7 @@ namespace Game19
         {
             // The double is converted to a long once, and both tweens and both completion handlers
             // share that one target value.
-            long winValue_ = Global.OnTranslateNumberText(totalWinScore);
+            long winValue_ = oj.bhsx(totalWinScore);
 
             if (m_GameTotalWinText)
             {
@@ -243,9 +243,9 @@ namespace Game19
                 // OnComplete writes the exact formatted target so the label ends on the final
                 // value whatever the tween showed last. It also drops the tween from the list so
                 // KillTweens does not touch a finished tween.
-                tweener_ = Global.OnTweenUiStringNumber(m_GameTotalWinText, currTotalWin_, winValue_, false).SetDelay(dotDelay_).OnComplete(() =>
+                tweener_ = oj.bhsr(m_GameTotalWinText, currTotalWin_, winValue_, false).SetDelay(dotDelay_).OnComplete(() =>
                 {
-                    m_GameTotalWinText.text = PubFunc.OnGetMoneyStr(winValue_);
+                    m_GameTotalWinText.text = mp.bds(winValue_);
                     _tweenerLst.Remove(tweener_);
                 });
                 _tweenerLst.Add(tweener_);
@@ -253,9 +253,9 @@ namespace Game19
                 // The portrait label starts from the same value parsed from the landscape label,
                 // so both layouts count over the same range.
                 Tweener sTweener_ = null;
-                sTweener_ = Global.OnTweenUiStringNumber(m_GameTotalWinTextV, currTotalWin_, winValue_, false).SetDelay(dotDelay_).OnComplete(() =>
+                sTweener_ = oj.bhsr(m_GameTotalWinTextV, currTotalWin_, winValue_, false).SetDelay(dotDelay_).OnComplete(() =>
                 {
-                    m_GameTotalWinTextV.text = PubFunc.OnGetMoneyStr(winValue_);
+                    m_GameTotalWinTextV.text = mp.bds(winValue_);
                     _tweenerLst.Remove(sTweener_);
                 });
                 _tweenerLst.Add(sTweener_);
@@ -343,12 +343,12 @@ namespace Game19
                 // This runs in two stages. The first tween goes from 0 to the bonus total. Its
                 // completion sets the final text and starts a 1.5 shake, and that shake's
                 // completion restores the scale to one.
-                tweener_ = Global.OnTweenScaleShake(m_FreeGameTotalWinText, 0L, FreeGameTime).OnComplete(() =>
+                tweener_ = oj.bhst(m_FreeGameTotalWinText, 0L, FreeGameTime).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = PubFunc.OnGetMoneyStr(FreeGameTime);
+                    m_FreeGameTotalWinText.text = mp.bds(FreeGameTime);
                     // The second tweener exists only once the first one completes, so the handle
                     // kept outside the callback is null until then.
-                    sTweener_ = Global.OnTweenScaleShake(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
+                    sTweener_ = oj.bhsu(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener_))
                             _tweenerLst.Remove(tweener_);
@@ -370,10 +370,10 @@ namespace Game19
             {
                 Tweener tweener_ = null;
                 Tweener sTweener_ = null;
-                tweener_ = Global.OnTweenScaleShake(m_FreeGameTotalWinTextV, 0L, FreeGameTime).OnComplete(() =>
+                tweener_ = oj.bhst(m_FreeGameTotalWinTextV, 0L, FreeGameTime).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = PubFunc.OnGetMoneyStr(FreeGameTime);
-                    sTweener_ = Global.OnTweenScaleShake(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
+                    m_FreeGameTotalWinTextV.text = mp.bds(FreeGameTime);
+                    sTweener_ = oj.bhsu(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener_))
                             _tweenerLst.Remove(tweener_);
@@ -393,10 +393,10 @@ namespace Game19
             {
                 Tweener tweener_ = null;
                 Tweener sTweener_ = null;
-                tweener_ = Global.OnTweenScaleShake(m_FreeGameTotalWinText, 0L, FreeGameTime).OnComplete(() =>
+                tweener_ = oj.bhst(m_FreeGameTotalWinText, 0L, FreeGameTime).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = PubFunc.OnGetMoneyStr(FreeGameTime);
-                    sTweener_ = Global.OnTweenScaleShake(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
+                    m_FreeGameTotalWinText.text = mp.bds(FreeGameTime);
+                    sTweener_ = oj.bhsu(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener_))
                             _tweenerLst.Remove(tweener_);
@@ -413,10 +413,10 @@ namespace Game19
             {
                 Tweener tweener_ = null;
                 Tweener sTweener_ = null;
-                tweener_ = Global.OnTweenScaleShake(m_FreeGameTotalWinTextV, 0L, FreeGameTime).OnComplete(() =>
+                tweener_ = oj.bhst(m_FreeGameTotalWinTextV, 0L, FreeGameTime).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = PubFunc.OnGetMoneyStr(FreeGameTime);
-                    sTweener_ = Global.OnTweenScaleShake(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
+                    m_FreeGameTotalWinTextV.text = mp.bds(FreeGameTime);
+                    sTweener_ = oj.bhsu(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener_))
                             _tweenerLst.Remove(tweener_);
@@ -449,24 +449,24 @@ namespace Game19
         /// </summary>
         internal void TweenTotalWin(double trnValue, float dotDelay_ = 0.0f, bool isOChgColor_ = false)
         {
-            long winValue_ = Global.OnTranslateNumberText(trnValue);
+            long winValue_ = oj.bhsx(trnValue);
             if (m_GameTotalWinText)
             {
                 long currTotalWin_ = 0;
                 long.TryParse(m_GameTotalWinText.text.Replace(",", String.Empty), out currTotalWin_);
 
                 Tweener tweener_ = null;
-                tweener_ = Global.OnTweenUiStringNumber(m_GameTotalWinText, currTotalWin_, winValue_, false).SetDelay(dotDelay_).OnComplete(() =>
+                tweener_ = oj.bhsr(m_GameTotalWinText, currTotalWin_, winValue_, false).SetDelay(dotDelay_).OnComplete(() =>
                 {
-                    m_GameTotalWinText.text = PubFunc.OnGetMoneyStr(winValue_);
+                    m_GameTotalWinText.text = mp.bds(winValue_);
                     _tweenerLst.Remove(tweener_);
                 });
                 _tweenerLst.Add(tweener_);
 
                 Tweener sTweener_ = null;
-                sTweener_ = Global.OnTweenUiStringNumber(m_GameTotalWinTextV, currTotalWin_, winValue_, false).SetDelay(dotDelay_).OnComplete(() =>
+                sTweener_ = oj.bhsr(m_GameTotalWinTextV, currTotalWin_, winValue_, false).SetDelay(dotDelay_).OnComplete(() =>
                 {
-                    m_GameTotalWinTextV.text = PubFunc.OnGetMoneyStr(winValue_);
+                    m_GameTotalWinTextV.text = mp.bds(winValue_);
                     _tweenerLst.Remove(sTweener_);
                 });
                 _tweenerLst.Add(sTweener_);

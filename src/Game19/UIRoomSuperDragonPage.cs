@@ -123,7 +123,7 @@ namespace Game19
                     UITipsPage TipUI = NoticeTips.GetComponent<UITipsPage>();
                     if (TipUI)
                     {
-                        TipUI.ceo(roomData.willShowMessage, 2.0f);
+                        TipUI.SetContent(roomData.willShowMessage, 2.0f);
                     }
                 }
             }
@@ -163,7 +163,7 @@ namespace Game19
                     UITipsPage TipUI = NoticeTips.GetComponent<UITipsPage>();
                     if (TipUI)
                     {
-                        TipUI.ceo(roomData.willShowMessage, 2.0f);
+                        TipUI.SetContent(roomData.willShowMessage, 2.0f);
                     }
                 }
             }
@@ -184,7 +184,7 @@ namespace Game19
             pk.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
             pk.body.gameId = UIRoomSlotMachine.GameSuperDragonId;
             string content = JsonUtility.ToJson(pk);
-            mz.byu(content, false);
+            NetWorkManager.Send(content, false);
         }
 
         protected override void jrl()
@@ -194,7 +194,7 @@ namespace Game19
             pk.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
             pk.body.gameId = UIRoomSlotMachine.GameSuperDragonId;
             string content = JsonUtility.ToJson(pk);
-            mz.byu(content, false);
+            NetWorkManager.Send(content, false);
         }
 
         protected override void jrj()

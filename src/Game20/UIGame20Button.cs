@@ -77,7 +77,7 @@ namespace Game20
 
             if (m_MusicButton != null)
             {
-                UpdateMusicButton(!Utility.IsMute());
+                UpdateMusicButton(!GameUIHelper.IsMusicEnabled());
 
                 m_MusicButton.onClick.AddListener(OnMusicButtonClick);
             }
@@ -232,7 +232,7 @@ namespace Game20
 
                 if (isNeedTurn)
                 {
-                    _spinTurnTW = Utility.DoRotate(m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
+                    _spinTurnTW = oj.bhsv(m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
                 }
 
             }
@@ -477,7 +477,7 @@ namespace Game20
         private void OnBankBtnClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            Utility.OpenBankPage(true);
+            oj.OpenBankPage(true);
         }
 
         private void OnMenuOpenButtonClick()
@@ -632,15 +632,15 @@ namespace Game20
 
         private void OnMusicBtnClick()
         {
-            if (Utility.IsMute())
+            if (GameUIHelper.IsMusicEnabled())
             {
-                Utility.SetMute(true);
+                GameUIHelper.SetMusicMuted(true);
 
                 UpdateMusicButton(true);
             }
             else
             {
-                Utility.SetMute(false);
+                GameUIHelper.SetMusicMuted(false);
 
                 UpdateMusicButton(false);
             }
@@ -785,7 +785,7 @@ namespace Game20
 
             if (m_MusicButton != null)
             {
-                UpdateMusicButton(!Utility.IsMute());
+                UpdateMusicButton(!GameUIHelper.IsMusicEnabled());
 
                 m_MusicButton.onClick.AddListener(OnMusicButtonClick);
             }
@@ -974,7 +974,7 @@ namespace Game20
 
                 if (isNeedTurn)
                 {
-                    _spinTurnTW = Utility.DoRotate(m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
+                    _spinTurnTW = oj.bhsv(m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
                 }
 
             }
@@ -1150,15 +1150,15 @@ namespace Game20
         /// </summary>
         private void OnMusicButtonClick()
         {
-            if (Utility.IsMute())
+            if (GameUIHelper.IsMusicEnabled())
             {
-                Utility.SetMute(true);
+                GameUIHelper.SetMusicMuted(true);
 
                 UpdateMusicButton(true);
             }
             else
             {
-                Utility.SetMute(false);
+                GameUIHelper.SetMusicMuted(false);
 
                 UpdateMusicButton(false);
             }
@@ -1167,7 +1167,7 @@ namespace Game20
         private void OnBankButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            Utility.OpenBankPage(true);
+            oj.OpenBankPage(true);
         }
 
         /// <summary>

@@ -260,12 +260,12 @@ namespace Game20
             if (spriteAni != null)
             {
                 spriteAni.cdf(true);
-                yield return new WaitForSeconds(ol.bwt);
+                yield return new WaitForSeconds(oj.bwt);
                 if (particle != null)
                 {
                     particle.gameObject.SetActive(true);
                     particle.Play();
-                    yield return new WaitForSeconds(ol.bwu);
+                    yield return new WaitForSeconds(oj.bwu);
                     // onFinish fires after the second wait and is then cleared, so the call at the
                     // end cannot run it again.
                     if (onFinish != null)
@@ -327,12 +327,12 @@ namespace Game20
             if (spriteAni != null)
             {
                 spriteAni.cdf(true);
-                yield return new WaitForSeconds(ol.bwt);
+                yield return new WaitForSeconds(oj.bwt);
                 if (particle != null)
                 {
                     particle.gameObject.SetActive(true);
                     particle.Play();
-                    yield return new WaitForSeconds(ol.bwu);
+                    yield return new WaitForSeconds(oj.bwu);
                     // onFinish fires after the second wait, while the particle may still be
                     // playing. It is then cleared so the call at the end cannot run it a second
                     // time.
@@ -419,7 +419,7 @@ namespace Game20
 
         private IEnumerator FreeGameWinCor(int winType, int winLevel)
         {
-            yield return new WaitForSeconds(ol.bvf);
+            yield return new WaitForSeconds(oj.bvf);
         }
 
         /// <summary>
@@ -433,7 +433,7 @@ namespace Game20
 
         private IEnumerator FreeGameWinRoutine(int winType, int winLevel)
         {
-            yield return new WaitForSeconds(ol.bvf);
+            yield return new WaitForSeconds(oj.bvf);
         }
 
         /// <summary>

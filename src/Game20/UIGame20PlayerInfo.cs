@@ -93,7 +93,7 @@ namespace Game20
             // The balance is stored in raw units and shown divided by the table's chips ratio,
             // then passed through NormalizeChips. For example, with a ratio of 100, a stored
             // 250000 shows as 2500 before normalizing. Integer division drops any remainder.
-            _chipsCountForShow = Utils.NormalizeChips(_curChipsCount / UIGame20Root.GetInstance().GetChipsRatio());
+            _chipsCountForShow = oj.bhsx(_curChipsCount / UIGame20Root.GetInstance().GetChipsRatio());
 
             long preChips = 0;
             // The tween starts from whatever the landscape label shows now. The separators are
@@ -104,13 +104,13 @@ namespace Game20
 
             if (m_PlayerChipsText)
             {
-                _textJumpTweener = Utils.TextJump(m_PlayerChipsText, preChips, _chipsCountForShow, false)
+                _textJumpTweener = oj.bhsr(m_PlayerChipsText, preChips, _chipsCountForShow, false)
                     .OnComplete(OnChipsTextJumpComplete);
             }
 
             if(m_PlayerChipsTextV)
             {
-                _textJumpTweenerV = Utils.TextJump(m_PlayerChipsTextV, preChips, _chipsCountForShow, false)
+                _textJumpTweenerV = oj.bhsr(m_PlayerChipsTextV, preChips, _chipsCountForShow, false)
                      .OnComplete(OnChipsTextVJumpComplete);
             }
         }
@@ -126,7 +126,7 @@ namespace Game20
 
         internal void AddChips(long count)
         {
-            Debug.Log(TbsString.Format(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             // The win sound plays only for a positive amount. A zero or negative count leaves the
             // balance, the sound and the display unchanged.
             if (count > 0)
@@ -139,12 +139,12 @@ namespace Game20
                 _curChipsCount += count;
                 RefreshChipsAnimated();
             }
-            Debug.Log(TbsString.Format(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
         }
 
         internal void ReduceChips(long count)
         {
-            Debug.Log(TbsString.Format(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
@@ -161,7 +161,7 @@ namespace Game20
                 }
                 RefreshChipsAnimated();
             }
-            Debug.Log(TbsString.Format(2, "after reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
         }
 
         internal void RefreshChips(bool animated = false)
@@ -178,7 +178,7 @@ namespace Game20
 
         internal void DecreaseChips(long count)
         {
-            Debug.Log(TbsString.Format(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
@@ -193,7 +193,7 @@ namespace Game20
                 }
                 RefreshChipsAnimated();
             }
-            Debug.Log(TbsString.Format(2, "after reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace Game20
         /// </summary>
         internal void AddChipsWithoutRefresh(long count)
         {
-            Debug.Log(TbsString.Format(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
@@ -212,7 +212,7 @@ namespace Game20
             {
                 _curChipsCount += count;
             }
-            Debug.Log(TbsString.Format(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
         }
 
         private void OnChipsTextVJumpComplete()
@@ -371,7 +371,7 @@ namespace Game20
         {
             // The display value is computed first so it is ready before the tweens are killed and
             // the labels are set.
-            _chipsCountForShow = Utils.NormalizeChips(_curChipsCount / UIGame20Root.GetInstance().GetChipsRatio());
+            _chipsCountForShow = oj.bhsx(_curChipsCount / UIGame20Root.GetInstance().GetChipsRatio());
 
             if (_textJumpTweener != null)
             {
@@ -467,7 +467,7 @@ namespace Game20
 
         internal void IncreaseChipsWithoutRefresh(long count)
         {
-            Debug.Log(TbsString.Format(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
@@ -477,13 +477,13 @@ namespace Game20
             {
                 _curChipsCount += count;
             }
-            Debug.Log(TbsString.Format(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
 
         }
 
         internal void IncreaseChips(long count)
         {
-            Debug.Log(TbsString.Format(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
@@ -494,7 +494,7 @@ namespace Game20
                 _curChipsCount += count;
                 RefreshChipsAnimated();
             }
-            Debug.Log(TbsString.Format(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
 
 
         }

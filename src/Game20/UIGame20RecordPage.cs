@@ -184,7 +184,7 @@ namespace Game20
 
             string _protoParam = JsonUtility.ToJson(tempSinggleGameReq);
 
-            NetHelper.Send(_protoParam, false);
+            NetWorkManager.Send(_protoParam, false);
         }
 
         /// <summary>

@@ -57,9 +57,9 @@ namespace Game20
 		/// divisions by RoomType never go to zero.
 		/// </summary>
 		float _roomType = 1f;
-		ls _curGameStatus = ls.enGameState_Init;
+		Evrolia.GameState _curGameStatus = Evrolia.GameState.enGameState_Init;
 
-		lt _curPlayerStatus = lt.enPlayerState_Init;
+		Evrolia.PlayerState _curPlayerStatus = Evrolia.PlayerState.enPlayerState_Init;
 
 		/// <summary>
 		/// Time until which a sent start is still awaiting its server reply. It is -1 when nothing
@@ -74,10 +74,10 @@ namespace Game20
 		internal int LineCount {//线的数目
 			get { return _iLineCount; }
 		}
-		internal ls CurGameStatus {
+		internal Evrolia.GameState CurGameStatus {
 			get { return _curGameStatus; }
 		}
-		internal lt CurPlayerStatus {
+		internal Evrolia.PlayerState CurPlayerStatus {
 			get { return _curPlayerStatus; }
 		}
 		internal long LastServerTimestamp {
@@ -170,9 +170,9 @@ namespace Game20
 			}
 				
 			if (m_SpinButton != null)
-				m_SpinButton.Init(this);
+				m_SpinButton.onWhirlChange += this;
 			if (m_SpinButtonV != null)
-				m_SpinButtonV.Init(this);
+				m_SpinButtonV.onWhirlChange += this;
 
 			if(m_ScrollWhirlScp!=null)
 			{
@@ -194,9 +194,9 @@ namespace Game20
 
 			HideRule();
 			EnterRoom();
-			m_GameTextScp.lci(string.Empty);
+			m_GameTextScp.SetSpecialWinText(string.Empty);
 			if (m_WhrilScp != null) {
-				m_WhrilScp.mnm (OnWhirlChanged);
+				m_WhrilScp.onWhirlChange += OnWhirlChanged;
 			}
 		}
 
@@ -211,14 +211,14 @@ namespace Game20
 				// While a start request is still pending, no further start is sent. This prevents
 				// a second start going out before the first reply arrives.
 				if ((_fLocalResendOrRecetStartTime == -1f)) {
-					if (_curGameStatus == ls.enGameState_In_CommonGame || _curGameStatus == ls.enGameState_Init) {
+					if (_curGameStatus == Evrolia.GameState.enGameState_In_CommonGame || _curGameStatus == Evrolia.GameState.enGameState_Init) {
 						if (_bIsAuto) {
 							// The timer is cleared before sending so the same schedule cannot fire
 							// on the next frame.
 							_fAutoNextTime = -1f;
 							SetAutoTimes(_iAutoTimes);
 							SendGameStart();
-						} else if (m_SpinButton != null && m_SpinButton.lbe() == UIGame20SpinButton.b.LongStatus) {
+						} else if (m_SpinButton != null && m_SpinButton.CurrentClickStatus == UIGame20SpinButton.ClickStatus.LongStatus) {
 							_fAutoNextTime = -1f;
 							SendGameStart();
 						}
@@ -229,7 +229,7 @@ namespace Game20
 			// Once a pending start has waited past its deadline, the scheduled spin is dropped.
 			// The pending marker itself stays set until OnGameStart clears it.
 			if (_fLocalResendOrRecetStartTime != -1f && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup) {
-				if (_curGameStatus == ls.enGameState_In_CommonGame || _curGameStatus == ls.enGameState_Init) {
+				if (_curGameStatus == Evrolia.GameState.enGameState_In_CommonGame || _curGameStatus == Evrolia.GameState.enGameState_Init) {
 					_fAutoNextTime = -1f;
 				}
 			}
@@ -278,7 +278,7 @@ namespace Game20
 			SuperDragonDeluxeProto.CS_SUBS_BROAD_CHANGE_BET tempPlay = new SuperDragonDeluxeProto.CS_SUBS_BROAD_CHANGE_BET ();
 			tempPlay.bet = _iBetAray [tempIdx];
 			string s = JsonUtility.ToJson (tempPlay);
-			int subcmd = (int)lp.SUBS_BROAD_CHANGE_BET;
+			int subcmd = (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_BROAD_CHANGE_BET;
 			mn.bbb (CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			// Every request that the server answers with a sequenced reply raises LogicSeq, so the
 			// reply can be matched in CheckLogicSeq.
@@ -302,7 +302,7 @@ namespace Game20
 			SuperDragonDeluxeProto.CS_SUBS_BROAD_CHANGE_BET tempPlay = new SuperDragonDeluxeProto.CS_SUBS_BROAD_CHANGE_BET();
 			tempPlay.bet = _iBetAray[index];
 			string s = JsonUtility.ToJson(tempPlay);
-			int subcmd = (int)lp.SUBS_BROAD_CHANGE_BET;
+			int subcmd = (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_BROAD_CHANGE_BET;
 			mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			IncreaseLogicSeq ();
 		}
@@ -320,7 +320,7 @@ namespace Game20
 			SuperDragonDeluxeProto.CS_SUBS_SET_AUTO_TIMES tempPlay = new SuperDragonDeluxeProto.CS_SUBS_SET_AUTO_TIMES ();
 			tempPlay.autoTimes = autoTimes;
 			string s = JsonUtility.ToJson (tempPlay);
-			int subcmd = (int)lp.SUBS_SET_AUTO_TIMES;
+			int subcmd = (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_SET_AUTO_TIMES;
 
 			mn.bbb (CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			IncreaseLogicSeq ();
@@ -344,7 +344,7 @@ namespace Game20
 
 			// Cost check in coins: bet × lines × RoomType. For example, bet 2.5 in a room of type
 			// 4 needs 10.
-			if (! m_PlayerInfoScp.kub(Convert.ToInt64( _iBetCount * _iLineCount * RoomType)))
+			if (! m_PlayerInfoScp.HasEnoughChips(Convert.ToInt64( _iBetCount * _iLineCount * RoomType)))
 			{
 				// A shortage during auto-spin stops auto quietly. A shortage on a manual spin
 				// shows a tip instead.
@@ -362,7 +362,7 @@ namespace Game20
 			tempPlay.bIsAuto = _bIsAuto;
 			string s = JsonUtility.ToJson(tempPlay);
 			
-			int subcmd = (int)lp.SUBS_GAME_START;
+			int subcmd = (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_GAME_START;
 			mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			IncreaseLogicSeq ();
 
@@ -370,13 +370,13 @@ namespace Game20
 			// can be paused.
 			if(!_bIsAuto)
 			{
-				m_GameButtonScp.ksd();
+				m_GameButtonScp.SpinButtonGray();
 				if(m_GameButtonScpV != null)
-					m_GameButtonScpV.ksd();
+					m_GameButtonScpV.SpinButtonGray();
 			}
 				
 			// Marks the start as pending until OnGameStart clears it or the deadline passes.
-			_fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + ol.bvc;
+			_fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + oj.bvc;
 			return true;
 		}
 
@@ -385,35 +385,35 @@ namespace Game20
 		/// overwrite the displayed result.
 		/// </summary>
 		internal void SendRefreshBalance(){
-			if(m_ScrollWhirlScp.kzc()!= UIGame20ScrollWhirlScp.a.Defalut)
+			if(m_ScrollWhirlScp.GetWhirlStatus()!= UIGame20ScrollWhirlScp.ScrollWhirlStatus.None)
 				return;
 
 			SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE tempPlay = new SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE();
 			string s = JsonUtility.ToJson(tempPlay);
-			int subcmd = (int)lp.SUBS_REFRESH_BALANCE;
+			int subcmd = (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_REFRESH_BALANCE;
 
 			mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 		}
 
 		internal void DisableButtons(){
-			m_GameButtonScp.krz (false);
+			m_GameButtonScp.DisableBetButtons();
 			if (m_GameButtonScpV != null)
-				m_GameButtonScpV.krz (false);
+				m_GameButtonScpV.DisableBetButtons();
 		}
 		/// <summary>
 		/// Re-enabling also resumes auto-spin when a count remains, and re-arms a held spin button.
 		/// </summary>
 		internal void EnableButtons(){
-			m_GameButtonScp.krz (true);
-			m_GameButtonScp.kry (_bIsAuto, _iAutoTimes, false);
+			m_GameButtonScp.EnableBetButtons();
+			m_GameButtonScp.SetAutoSpin(_bIsAuto, _iAutoTimes, false);
 			if (m_GameButtonScpV != null) {
 
-				m_GameButtonScpV.krz (true);
-				m_GameButtonScpV.kry (_bIsAuto, _iAutoTimes, false);
+				m_GameButtonScpV.EnableBetButtons();
+				m_GameButtonScpV.SetAutoSpin(_bIsAuto, _iAutoTimes, false);
 			}
 			if (_iAutoTimes > 0)
 				ResumeAuto (false);
-			if(m_SpinButton != null && m_SpinButton.lbe() == UIGame20SpinButton.b.LongStatus)
+			if(m_SpinButton != null && m_SpinButton.CurrentClickStatus == UIGame20SpinButton.ClickStatus.LongStatus)
 			{
 				ScheduleNextAuto(false);
 			}
@@ -426,9 +426,9 @@ namespace Game20
 		internal void StopAuto()
 		{
 			SetAutoTimes (0);
-			m_GameButtonScp.krz (true);
+			m_GameButtonScp.EnableBetButtons();
 			if (m_GameButtonScpV != null) {
-				m_GameButtonScpV.krz (true);
+				m_GameButtonScpV.EnableBetButtons();
 			}
 			SendSetAutoTimes (0);
 		}
@@ -440,7 +440,7 @@ namespace Game20
 		/// Both main roots and their parents are hidden first. Only the Init and CommonGame states
 		/// show them again; any other state leaves them hidden.
 		/// </summary>
-		void SetGameStatus(ls status){
+		void SetGameStatus(Evrolia.GameState status){
 
 
 			if(m_MainGameRoot != null)
@@ -457,8 +457,8 @@ namespace Game20
 
 			_curGameStatus = status;
 			switch (status) {
-			case ls.enGameState_Init:
-			case ls.enGameState_In_CommonGame:
+			case Evrolia.GameState.enGameState_Init:
+			case Evrolia.GameState.enGameState_In_CommonGame:
 			{
 				m_MainGameRoot.SetActive(true);
                     m_MainGameRoot.transform.parent.gameObject.SetActive(true);
@@ -470,14 +470,14 @@ namespace Game20
 
 
 
-				m_GameButtonScp.ksc(true);
+				m_GameButtonScp.SetAutoMenu(true);
 				if (m_GameButtonScpV != null) {
-					m_GameButtonScpV.ksc(true);
+					m_GameButtonScpV.SetAutoMenu(true);
 
 				}
-				m_SpinButton.lbf();
+				m_SpinButton.RestoreClickable();
 				if (m_SpinButtonV != null) {
-					m_SpinButtonV.lbf();
+					m_SpinButtonV.RestoreClickable();
 				}
 
 				break;
@@ -489,7 +489,7 @@ namespace Game20
 				}
 			}
 		}
-		void SetPlayerStatus(lt status, string sceneInfo){
+		void SetPlayerStatus(Evrolia.PlayerState status, string sceneInfo){
 
 			if (m_PlayerInfoScp == null)
 				return;
@@ -498,37 +498,37 @@ namespace Game20
 			switch (status) {
 			// Value 0 is handled the same way as Init.
 			case 0:
-			case lt.enPlayerState_Init:
+			case Evrolia.PlayerState.enPlayerState_Init:
 			{
-				m_PlayerInfoScp.ktr ();
-				SetGameStatus (ls.enGameState_In_CommonGame);
+				m_PlayerInfoScp.Hide();
+				SetGameStatus (Evrolia.GameState.enGameState_In_CommonGame);
 
 				break;
 			}
 
-			case lt.enPlayerState_Sit:
+			case Evrolia.PlayerState.enPlayerState_Sit:
 			{
 
-				m_PlayerInfoScp.ktw (false);
-				SetGameStatus (ls.enGameState_In_CommonGame);
+				m_PlayerInfoScp.RefreshChips(false);
+				SetGameStatus (Evrolia.GameState.enGameState_In_CommonGame);
 
 				break;
 			}
 
-			case lt.enPlayerState_Playing_CommonGame_Show:
+			case Evrolia.PlayerState.enPlayerState_Playing_CommonGame_Show:
 			{
 
-				m_PlayerInfoScp.ktw (false);
-				SetGameStatus (ls.enGameState_In_CommonGame);
+				m_PlayerInfoScp.RefreshChips(false);
+				SetGameStatus (Evrolia.GameState.enGameState_In_CommonGame);
 				RestoreCommonGameShow (sceneInfo);
 				break;
 			}
 
 			// For offline, only the player panel is reset. The game state is left as it was.
-			case lt.enPlayerState_OffLine:
+			case Evrolia.PlayerState.enPlayerState_OffLine:
 			{
 
-				m_PlayerInfoScp.ktr ();
+				m_PlayerInfoScp.Hide();
 
 				break;
 			}
@@ -582,7 +582,7 @@ namespace Game20
 			// user, this client only watches.
 			if (roomInfo.memberlist.Length > 0)
 			{
-				m_PlayerInfoScp.ktt(roomInfo.memberlist[0].icon,roomInfo.memberlist[0].jetton,roomInfo.memberlist[0].name);
+				m_PlayerInfoScp.SetPlayer(roomInfo.memberlist[0].icon,roomInfo.memberlist[0].jetton,roomInfo.memberlist[0].name);
 				if (roomInfo.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
 				{
 					_bIsMyPlayNow = false;
@@ -593,39 +593,39 @@ namespace Game20
 
 
 			//设置界面
-			m_GameTextScp.lbw(tempTable.gameUniqueId.ToString());
-			m_GameTextScp.lbx(fixRoomInfo.roomId);
+			m_GameTextScp.SetGameUniqueId(tempTable.gameUniqueId.ToString());
+			m_GameTextScp.SetRoomId(fixRoomInfo.roomId);
 
 			long tempBetCount = Convert.ToInt64(_iBetCount * _iLineCount);
-			m_GameTextScp.lca(tempBetCount);
-			m_GameTextScp.lcb(0);
+			m_GameTextScp.SetTotalBet(tempBetCount);
+			m_GameTextScp.SetTotalWin(0);
 
 			_oddsCache = tempTable.gameOddsList;
-			m_GameTextScp.lbz(tempTable.gameOddsList);
+			m_GameTextScp.SetOdds(tempTable.gameOddsList);
 
 			//按钮设置
-			m_GameButtonScp.krz(true);
-			m_GameButtonScp.kry(false, 0, false);
-			m_GameButtonScp.ksa();
-			m_GameButtonScp.krd(tempTable.betArry);
-			m_GameButtonScp.ksf(tempTable.haveHoldReelList);
+			m_GameButtonScp.EnableBetButtons();
+			m_GameButtonScp.SetAutoSpin(false, 0, false);
+			m_GameButtonScp.CloseBetMenu();
+			m_GameButtonScp.SetBetMenu(tempTable.betArry);
+			m_GameButtonScp.SetHoldButtonsDisable(tempTable.haveHoldReelList);
 			if (m_GameButtonScpV != null)
 			{
-				m_GameButtonScpV.krz(true);
-				m_GameButtonScpV.kry(false, 0, false);
-				m_GameButtonScpV.ksa();
-				m_GameButtonScpV.krd(tempTable.betArry);
-				m_GameButtonScpV.ksf(tempTable.haveHoldReelList);
+				m_GameButtonScpV.EnableBetButtons();
+				m_GameButtonScpV.SetAutoSpin(false, 0, false);
+				m_GameButtonScpV.CloseBetMenu();
+				m_GameButtonScpV.SetBetMenu(tempTable.betArry);
+				m_GameButtonScpV.SetHoldButtonsDisable(tempTable.haveHoldReelList);
 			}
 			SetAutoTimes(0);
 
 			// The fixed value 1 shown here matches _iLineCount, which is always 1.
-			m_GameTextScp.lby(1);
+			m_GameTextScp.SetLineCount(1);
 
-			m_GameTextScp.lch(_iBetCount, _iLineCount);
+			m_GameTextScp.SetOneBet(_iBetCount, _iLineCount);
 
 			//状态设置
-			SetPlayerStatus((lt)tempTable.playerState,tempTable.sceneInfo);
+			SetPlayerStatus((Evrolia.PlayerState)tempTable.playerState,tempTable.sceneInfo);
 
 			ReplayLastMessage(tempTable.lastSubMessage);
 
@@ -637,7 +637,7 @@ namespace Game20
 				{
 					string hintStr = string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS)
 						, 1, RoomType);
-					script.ceo(hintStr, 2.0f);
+					script.SetContent(hintStr, 2.0f);
 				}
 			}
 
@@ -664,32 +664,32 @@ namespace Game20
 
 				bool tempIsReverce = true;
 
-				switch ((lp)temPlay.subcmd) {
-				case lp.SUBS_GAME_START:{
+				switch ((SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd)temPlay.subcmd) {
+				case SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_GAME_START:{
 						temP.nv = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_GAME_START> (temPlay.body.privatedata);
 						// Pay-line info is dropped so the replay leaves the result text empty and
 						// does not repeat it.
 						temP.nv.winPayLineInfo = null;
 
-						m_PlayerInfoScp.ktz( Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
-						m_PlayerInfoScp.kua (temP.nv.iTotalWinScore);
+						m_PlayerInfoScp.AddChipsWithoutRefresh( Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
+						m_PlayerInfoScp.ReduceChips(temP.nv.iTotalWinScore);
 
-						m_PlayerInfoScp.ktu (temP.nv.curJetton);
+						m_PlayerInfoScp.StoreServerChips(temP.nv.curJetton);
 						break;
 					}
 
-				case lp.SUBS_LEAVE: {
+				case SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_LEAVE: {
 						temP.ot = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE> (temPlay.body.privatedata);
 						break;
 					}
 
-				case lp.SUBS_BROAD_CHANGE_BET: {
+				case SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_BROAD_CHANGE_BET: {
 
 						temP.ph = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET> (temPlay.body.privatedata);
 						break;
 					}
 
-				case lp.SUBS_SET_AUTO_TIMES: {
+				case SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_SET_AUTO_TIMES: {
 
 						temP.pk = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES> (temPlay.body.privatedata);
 						break;
@@ -766,12 +766,12 @@ namespace Game20
 		void OnSetAutoTimes(SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES msg){
 
 			SetAutoTimes (msg.autoTimes);
-			m_GameButtonScp.kry (_bIsAuto, msg.autoTimes, false);
+			m_GameButtonScp.SetAutoSpin(_bIsAuto, msg.autoTimes, false);
             
-            m_GameButtonScp.krz (true);
+            m_GameButtonScp.EnableBetButtons();
 			if (m_GameButtonScpV != null) {
-				m_GameButtonScpV.kry (_bIsAuto, msg.autoTimes, false);
-				m_GameButtonScpV.krz (true);
+				m_GameButtonScpV.SetAutoSpin(_bIsAuto, msg.autoTimes, false);
+				m_GameButtonScpV.EnableBetButtons();
 			}
 			ResumeAuto (true);
 		}
@@ -779,16 +779,16 @@ namespace Game20
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_BET_CHANGE));
 			// The server bet is in tenths. For example, 30 becomes 3.0.
 			_iBetCount = msg.bet/10.0f;
-			m_GameTextScp.lch (_iBetCount, _iLineCount);
-			m_GameTextScp.lca(Convert.ToInt64( _iBetCount * _iLineCount));
-			m_GameButtonScp.ksa();
+			m_GameTextScp.SetOneBet(_iBetCount, _iLineCount);
+			m_GameTextScp.SetTotalBet(Convert.ToInt64( _iBetCount * _iLineCount));
+			m_GameButtonScp.CloseBetMenu();
 			if (m_GameButtonScpV != null)
-				m_GameButtonScpV.ksa();
+				m_GameButtonScpV.CloseBetMenu();
 		}
 		void OnRefreshBalance(SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE msg){
 
-			m_PlayerInfoScp.ktu (msg.allPacketJetton);
-			m_PlayerInfoScp.ktv (false);
+			m_PlayerInfoScp.StoreServerChips(msg.allPacketJetton);
+			m_PlayerInfoScp.SyncChipsFromServer(false);
 		}
 		void OnPlayerLeave(SuperDragonDeluxeProto.SC_SUBS_LEAVE msg){
 
@@ -796,10 +796,10 @@ namespace Game20
 			// client takes over play.
 			if (msg.levelPlayerId.CompareTo (RenteZo<LoginManager>.GetInstance().bxj().id) != 0) {
 
-				SetPlayerStatus (lt.enPlayerState_Init, string.Empty);
+				SetPlayerStatus (Evrolia.PlayerState.enPlayerState_Init, string.Empty);
 
-				m_GameTextScp.lcb (0);
-				m_GameTextScp.lca (0);
+				m_GameTextScp.SetTotalWin(0);
+				m_GameTextScp.SetTotalBet(0);
 				SetIsMyPlayNow (true);
 				return;
 			}
@@ -820,7 +820,7 @@ namespace Game20
 				if (!IsMyPlayNow) {
 					
 					BackToHome ();
-				} else if (m_ScrollWhirlScp.kzc() != UIGame20ScrollWhirlScp.a.Defalut && CurGameStatus == ls.enGameState_In_CommonGame)
+				} else if (m_ScrollWhirlScp.GetWhirlStatus() != UIGame20ScrollWhirlScp.ScrollWhirlStatus.None && CurGameStatus == Evrolia.GameState.enGameState_In_CommonGame)
 					_bKnickFromServerForGetoutAfterScroll = true;
 				else {
 					
@@ -849,7 +849,7 @@ namespace Game20
 		}
 		void OnGameStart(SuperDragonDeluxeProto.SC_SUBS_GAME_START msg, bool isReplay){
 
-            m_PlayerInfoScp.ktu(msg.curJetton);
+            m_PlayerInfoScp.StoreServerChips(msg.curJetton);
             _lFreeGameTotalWin = 0;
 			// The reply has arrived, so the pending-start marker is cleared.
 			_fLocalResendOrRecetStartTime = -1f;
@@ -867,34 +867,34 @@ namespace Game20
 			// 1250 becomes 12.
 			_lCurTotalWin = msg.iTotalWinScore /  100;
 
-			m_GameTextScp.lcb (0);
-			SetGameStatus (ls.enGameState_In_CommonGame);
+			m_GameTextScp.SetTotalWin(0);
+			SetGameStatus (Evrolia.GameState.enGameState_In_CommonGame);
 
-			m_GameTextScp.lca(Convert.ToInt64(_iBetCount * _iLineCount));
-			m_PlayerInfoScp.kua (Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
+			m_GameTextScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
+			m_PlayerInfoScp.ReduceChips(Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
 
 			int[][] tempSymbolArry = BuildSymbolArray (msg.iLineBolck);
 
-			m_ScrollWhirlScp.kzf (tempSymbolArry);
-			m_ScrollWhirlScp.kzg (msg.winPayLineInfo,_lCurTotalWin, msg.winType);
-            m_ScrollWhirlScp.kze(msg.timestamp);
+			m_ScrollWhirlScp.SetWheelFreeGameData(tempSymbolArry);
+			m_ScrollWhirlScp.SetWheelBaseGameData(msg.winPayLineInfo,_lCurTotalWin, msg.winType);
+            m_ScrollWhirlScp.StartWhirl(msg.timestamp);
 
 			if (m_GameButtonScp != null)
 			{
-				m_GameButtonScp.ksf (null);
+				m_GameButtonScp.SetHoldButtonsDisable(null);
 			}
 			if (m_GameButtonScpV != null)
 			{
-				m_GameButtonScpV.ksf (null);
+				m_GameButtonScpV.SetHoldButtonsDisable(null);
 			}
 			SetAutoTimes (msg.autoTimes);
 
 			// The auto indicator stays off while auto-spin is paused, even when a count remains.
-			m_GameButtonScp.kry (_bIsAuto && !_bIsAutoPasume, msg.autoTimes, true);
+			m_GameButtonScp.SetAutoSpin(_bIsAuto && !_bIsAutoPasume, msg.autoTimes, true);
 			if (m_GameButtonScpV != null)
-				m_GameButtonScpV.kry (_bIsAuto && !_bIsAutoPasume, msg.autoTimes, true);
+				m_GameButtonScpV.SetAutoSpin(_bIsAuto && !_bIsAutoPasume, msg.autoTimes, true);
 
-			m_GameTextScp.lbw (msg.periode.ToString());
+			m_GameTextScp.SetGameUniqueId(msg.periode.ToString());
 
 			if (msg.winPayLineInfo != null) {
 				StringBuilder sb = new StringBuilder ();
@@ -908,11 +908,11 @@ namespace Game20
 					sb.AppendFormat ("Odds : {0} \n", _oddsCache [msg.winType - 1].odds);
 					// The shown total is in room-neutral coins. For example, 2000 in a room of
 					// type 2 shows 10.
-					sb.AppendFormat ("Win total {0} \n",ol.ksy( msg.iTotalWinScore/RoomType/ 100.0));
+					sb.AppendFormat ("Win total {0} \n",oj.bhsx( msg.iTotalWinScore/RoomType/ 100.0));
 					sb.Append ("......................................\n");
 				}
 
-				m_GameTextScp.lci (sb.ToString ());
+				m_GameTextScp.SetSpecialWinText(sb.ToString ());
 			}
 		}
 
@@ -958,25 +958,25 @@ namespace Game20
 		/// </summary>
 		private string GetDragonName(int symbol) {
 			string to = string.Empty;
-			switch ((lq)symbol) {
-			case lq.enDragon_EMPTY: {
+			switch ((SuperDragonDeluxeProto.enDragon)symbol) {
+			case SuperDragonDeluxeProto.enDragon.enDragon_EMPTY: {
 					to = "None ";
 					break;
 				}
 
-			case lq.enDragon_BLUE: {
+			case SuperDragonDeluxeProto.enDragon.enDragon_BLUE: {
 					to = "Blue ";
 					break;
 				}
-			case lq.enDragon_BLACK: {
+			case SuperDragonDeluxeProto.enDragon.enDragon_BLACK: {
 					to = "Black ";
 					break;
 				}
-			case lq.enDragon_RED: {
+			case SuperDragonDeluxeProto.enDragon.enDragon_RED: {
 					to = "Red ";
 					break;
 				}
-			case lq.enDragon_GOLD: {
+			case SuperDragonDeluxeProto.enDragon.enDragon_GOLD: {
 					to = "Gold ";
 					break;
 				}
@@ -990,33 +990,33 @@ namespace Game20
 
 		private string GetWinTypeName(int winType) {
 			string to = string.Empty;
-			switch ((lr)winType) {
-			case lr.enWinSuperDragonDeluxeType_NONE: {
+			switch ((SuperDragonDeluxeProto.enWinSuperDragonDeluxeType)winType) {
+			case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_NONE: {
 					to = "None ";
 					break;
 				}
 
-			case lr.enWinSuperDragonDeluxeType_BLUE: {
+			case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_BLUE: {
 					to = "Blue ";
 					break;
 				}
-			case lr.enWinSuperDragonDeluxeType_BLACK: {
+			case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_BLACK: {
 					to = "Black ";
 					break;
 				}
-			case lr.enWinSuperDragonDeluxeType_RED: {
+			case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_RED: {
 					to = "Red ";
 					break;
 				}
-			case lr.enWinSuperDragonDeluxeType_ANY: {
+			case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_ANY: {
 					to = "Any ";
 					break;
 				}
-			case lr.enWinSuperDragonDeluxeType_GOLD: {
+			case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_GOLD: {
 					to = "Gold ";
 					break;
 				}
-			case lr.enWinSuperDragonDeluxeType_GOLD1_ANY: {
+			case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_GOLD1_ANY: {
 					to = "Gold+Any ";
 					break;
 				}
@@ -1034,7 +1034,7 @@ namespace Game20
 		/// <param name="winScore"></param>
 		internal void OnScrollWin(long winScore, long totalWin) {
 
-			m_GameTextScp.lbv();
+			m_GameTextScp.KillTweens();
 
 			//停止滚动信号灯
 			SendHoldReel(0, true);
@@ -1043,10 +1043,10 @@ namespace Game20
 
 			long tempWinScore = winScore;
 			if (m_GameButtonScp != null) {
-				m_GameButtonScp.ksf (null);
+				m_GameButtonScp.SetHoldButtonsDisable(null);
 			}
 			if (m_GameButtonScpV != null) {
-				m_GameButtonScpV.ksf (null);
+				m_GameButtonScpV.SetHoldButtonsDisable(null);
 			}
 
 
@@ -1055,20 +1055,20 @@ namespace Game20
 				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_BET_WIN));
 			
 			// The floating win is shown divided by RoomType, matching the result text.
-			m_GameTextScp.lcc (ol.ksy(tempWinScore/RoomType), 0f, false);
+			m_GameTextScp.AnimateTotalWin(oj.bhsx(tempWinScore/RoomType), 0f, false);
 			IsSpinning = false;
 
-			if (_curGameStatus == ls.enGameState_In_CommonGame) {
+			if (_curGameStatus == Evrolia.GameState.enGameState_In_CommonGame) {
 
 				ScheduleNextAuto(false);
 
-				m_GameButtonScp.kry (_bIsAuto, _iAutoTimes, false);
+				m_GameButtonScp.SetAutoSpin(_bIsAuto, _iAutoTimes, false);
 				if (m_GameButtonScpV != null)
-					m_GameButtonScpV.kry (_bIsAuto, _iAutoTimes, false);
+					m_GameButtonScpV.SetAutoSpin(_bIsAuto, _iAutoTimes, false);
 
 				if (m_PlayerInfoScp != null && tempWinScore > 0) {
 					
-					m_PlayerInfoScp.ktv (true);
+					m_PlayerInfoScp.SyncChipsFromServer(true);
 				}
 
 				// A deferred server exit happens only after the result has been shown; see
@@ -1092,14 +1092,14 @@ namespace Game20
 			
 			bool to = false;
 
-			if (m_ScrollWhirlScp.kzc () == UIGame20ScrollWhirlScp.a.Defalut) {
+			if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.ScrollWhirlStatus.None) {
 
 				if (SendGameStart ()) {
 					to = true;
 					if (m_SpinButton != null)
-						m_SpinButton.lbh (UIGame20SpinButton.a.CanNotClick);
+						m_SpinButton.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.CanNotClick);
 					if (m_SpinButtonV != null)
-						m_SpinButtonV.lbh(UIGame20SpinButton.a.CanNotClick);
+						m_SpinButtonV.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.CanNotClick);
 				}
 			}
 			else {
@@ -1115,12 +1115,12 @@ namespace Game20
 			if (!IsSpinning)
 				return;
 			if(m_ScrollWhirlScp != null)
-				m_ScrollWhirlScp.kzj(msg.haveHoldReel);
+				m_ScrollWhirlScp.StopScroll(msg.haveHoldReel);
 
 			if(m_GameButtonScp != null)
-				m_GameButtonScp.ksf(msg.haveHoldReel);
+				m_GameButtonScp.SetHoldButtonsDisable(msg.haveHoldReel);
 			if (m_GameButtonScpV != null)
-				m_GameButtonScpV.ksf(msg.haveHoldReel);
+				m_GameButtonScpV.SetHoldButtonsDisable(msg.haveHoldReel);
 			
 		}
 
@@ -1136,7 +1136,7 @@ namespace Game20
 			SuperDragonDeluxeProto.CS_SUBS_HOLD_REEL temP = new SuperDragonDeluxeProto.CS_SUBS_HOLD_REEL ();
 			temP.reel = reel;
 			string s = JsonUtility.ToJson (temP);
-			int subcmd = (int)lp.SUBS_HOLD_REEL;
+			int subcmd = (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_HOLD_REEL;
 			mn.bbb (CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			to = true;
 			return to;
@@ -1149,22 +1149,22 @@ namespace Game20
 			// through.
 			switch (msg.nc) {
 
-			case (int)lp.SUBS_GAME_START: {
+			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_GAME_START: {
 					to = CheckLogicSeq(msg.nv.logicSeq);
 					break;
 				}
 
-			case (int)lp.SUBS_BROAD_CHANGE_BET: {
+			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_BROAD_CHANGE_BET: {
 					to = CheckLogicSeq(msg.ph.logicSeq);
 					break;
 				}
 
-			case (int)lp.SUBS_REFRESH_BALANCE: {
+			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_REFRESH_BALANCE: {
 
 					break;
 				}
 
-			case (int)lp.SUBS_HOLD_REEL: {
+			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_HOLD_REEL: {
 					to = CheckLogicSeq(msg.pm.logicSeq);
 					break;
 				}
@@ -1183,8 +1183,8 @@ namespace Game20
 				Debug.LogError ("ProcessNeedRevertGame:" + seq + ":" + LogicSeq);
 				// -1 makes every later reply fail this check until a room rebuild resets LogicSeq.
 				LogicSeq = -1;
-				mz.byr (Time.realtimeSinceStartup + 2f);
-				mz.bzi ();
+				NetWorkManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
+				NetWorkManager.Reconnect();
 				
 				return true;
 			}
@@ -1196,38 +1196,38 @@ namespace Game20
 
 		void ProcessMessage(fn msg, bool isReplay) {
 			switch (msg.nc) {
-			case (int)lp.SUBS_GAME_START:
+			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_GAME_START:
 				{
 					OnGameStart(msg.nv, isReplay);
 					break;
 				}
 
-			case (int)lp.SUBS_LEAVE:
+			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_LEAVE:
 				{
 					OnPlayerLeave(msg.ot);
 					break;
 				}
-			case (int)lp.SUBS_BROAD_CHANGE_BET:
+			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_BROAD_CHANGE_BET:
 				{
 					OnChangeBet(msg.ph);
 					break;
 				}
 
-			case (int)lp.SUBS_SET_AUTO_TIMES:
+			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_SET_AUTO_TIMES:
 				{
 					OnSetAutoTimes(msg.pk);
 
 					break;
 				}
 
-			case (int)lp.SUBS_REFRESH_BALANCE:
+			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_REFRESH_BALANCE:
 				{
 					OnRefreshBalance(msg.nt);
 
 					break;
 				}
 
-			case (int)lp.SUBS_HOLD_REEL:
+			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_HOLD_REEL:
 				{
 					OnHoldReel(msg.pm);
 					break;
@@ -1241,35 +1241,35 @@ namespace Game20
 		/// 当滚动过程中，当结束滚动之后
 		/// </summary>
 		/// <param name="status"></param>
-		void OnScrollStatusChange(UIGame20ScrollWhirlScp.a status)
+		void OnScrollStatusChange(UIGame20ScrollWhirlScp.ScrollWhirlStatus status)
 		{
 			// This is the only place where IsSpinning follows the reel state. Idle re-enables the
 			// spin button; moving or settling switches it to a stop role.
-			if (status == UIGame20ScrollWhirlScp.a.Defalut)
+			if (status == UIGame20ScrollWhirlScp.ScrollWhirlStatus.None)
 			{
 				IsSpinning = false;
 				if (m_SpinButton != null)
-					m_SpinButton.lbh(UIGame20SpinButton.a.Defalut);
+					m_SpinButton.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.Defalut);
 				if (m_SpinButtonV != null)
-					m_SpinButtonV.lbh(UIGame20SpinButton.a.Defalut);
+					m_SpinButtonV.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.Defalut);
 
 			}
-			else if (status == UIGame20ScrollWhirlScp.a.Scrolling)
+			else if (status == UIGame20ScrollWhirlScp.ScrollWhirlStatus.Scrolling)
 			{
 				IsSpinning = true;
 				if (m_SpinButton != null)
-					m_SpinButton.lbh(UIGame20SpinButton.a.StopScroll);
+					m_SpinButton.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.StopScroll);
 				if (m_SpinButtonV != null)
-					m_SpinButtonV.lbh(UIGame20SpinButton.a.StopScroll);
+					m_SpinButtonV.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.StopScroll);
 
 			}
-			else if (status == UIGame20ScrollWhirlScp.a.Settlement)
+			else if (status == UIGame20ScrollWhirlScp.ScrollWhirlStatus.Settlement)
 			{
 				IsSpinning = true;
 				if (m_SpinButton != null)
-					m_SpinButton.lbh(UIGame20SpinButton.a.StopSettlement);
+					m_SpinButton.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.StopSettlement);
 				if (m_SpinButtonV != null)
-					m_SpinButtonV.lbh(UIGame20SpinButton.a.StopSettlement);
+					m_SpinButtonV.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.StopSettlement);
 
 			}
 
@@ -1278,13 +1278,13 @@ namespace Game20
 		internal void ResetGame(){
 			
 			StopAllEffects ();
-			SetGameStatus(ls.enGameState_In_CommonGame);
+			SetGameStatus(Evrolia.GameState.enGameState_In_CommonGame);
 		}
 
 		void OnDestroy(){
 
 			if (m_WhrilScp != null) {
-				m_WhrilScp.mnn (OnWhirlChanged);
+				m_WhrilScp.onWhirlChange -= OnWhirlChanged;
 			}
 
 			// GetInstanceWithoutCreate is used so that teardown does not recreate the notifier.
@@ -1324,45 +1324,45 @@ namespace Game20
 		internal void OnSpinClick(){
 			// Starting a spin requires idle reels, the common game state, and a spin button that
 			// is not locked.
-			if (m_ScrollWhirlScp.kzc () == UIGame20ScrollWhirlScp.a.Defalut 
-				&& CurGameStatus == ls.enGameState_In_CommonGame && m_SpinButton.lbd() != UIGame20SpinButton.a.CanNotClick) {
+			if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.ScrollWhirlStatus.None 
+				&& CurGameStatus == Evrolia.GameState.enGameState_In_CommonGame && m_SpinButton.CurrentButtonStatus != UIGame20SpinButton.ButtonStatus.CanNotClick) {
 				
 				if (SendGameStart ()) {
-					m_SpinButton.lbh (UIGame20SpinButton.a.CanNotClick);
+					m_SpinButton.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.CanNotClick);
 					if (m_SpinButtonV != null)
-						m_SpinButtonV.lbh(UIGame20SpinButton.a.CanNotClick);
+						m_SpinButtonV.ChangeButtonStatus(UIGame20SpinButton.ButtonStatus.CanNotClick);
 				}
 					
-			} else if (m_ScrollWhirlScp.kzc() == UIGame20ScrollWhirlScp.a.Scrolling) {
+			} else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.ScrollWhirlStatus.Scrolling) {
 
 				SendHoldReel (0);
 				SendHoldReel (1);
 				SendHoldReel (2);
-			} else if (m_ScrollWhirlScp.kzc () == UIGame20ScrollWhirlScp.a.ScrollEnd) {
-			} else if (m_ScrollWhirlScp.kzc () == UIGame20ScrollWhirlScp.a.Settlement) {
+			} else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.ScrollWhirlStatus.ScrollEnd) {
+			} else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.ScrollWhirlStatus.Settlement) {
 				
 				// During settlement, a click skips the remaining animations.
 				if (m_FrameAniScp != null)
-					m_FrameAniScp.ktm ();
+					m_FrameAniScp.StopAllAni();
 				if (m_FrameAniScpV != null)
-					m_FrameAniScpV.ktm();
+					m_FrameAniScpV.StopAllAni();
 
 				if (m_ScrollWhirlScp != null) {
-					m_ScrollWhirlScp.kzl ();
+					m_ScrollWhirlScp.SkipWinShow();
 				}
 			}
 		}
 
-		internal void OnSpinButtonStatusChange(UIGame20SpinButton.b status) {
-			if (_curGameStatus == ls.enGameState_In_CommonGame) {
+		internal void OnSpinButtonStatusChange(UIGame20SpinButton.ClickStatus status) {
+			if (_curGameStatus == Evrolia.GameState.enGameState_In_CommonGame) {
 				if (m_SpinButton != null)
-					m_SpinButton.lbi (status);
+					m_SpinButton.SetButtonAction(status);
 				if (m_SpinButtonV != null)
-					m_SpinButtonV.lbi (status);
+					m_SpinButtonV.SetButtonAction(status);
 
 				// A long press starts a spin at once. Later spins are chained from
 				// ScheduleNextAuto and Update.
-				if (status == UIGame20SpinButton.b.LongStatus)
+				if (status == UIGame20SpinButton.ClickStatus.LongStatus)
 					SendGameStart ();
 			}
 		}
@@ -1396,19 +1396,19 @@ namespace Game20
 
 
 			if (m_GameTextScp != null)
-				m_GameTextScp.lbv();
+				m_GameTextScp.KillTweens();
 			
 			if (m_ScrollWhirlScp != null) {
-				m_ScrollWhirlScp.kzi ();
+				m_ScrollWhirlScp.ScrollResetTweenClick();
 			}
 
 			if (m_FrameAniScp != null) {
 				
-				m_FrameAniScp.ktm ();
+				m_FrameAniScp.StopAllAni();
 			}
 
 			if (m_FrameAniScpV != null)
-				m_FrameAniScpV.ktm();
+				m_FrameAniScpV.StopAllAni();
 		}
 
 		#endregion
@@ -1477,22 +1477,22 @@ namespace Game20
 			SetAutoTimes (tempInfo.remaindAutoTimes);
 			ResumeAuto (false);
 
-			m_GameButtonScp.kry (_bIsAuto, tempInfo.remaindAutoTimes, false);
+			m_GameButtonScp.SetAutoSpin(_bIsAuto, tempInfo.remaindAutoTimes, false);
 			if (m_GameButtonScpV != null)
-				m_GameButtonScpV.kry (_bIsAuto, tempInfo.remaindAutoTimes, false);
+				m_GameButtonScpV.SetAutoSpin(_bIsAuto, tempInfo.remaindAutoTimes, false);
 		}
 
-		internal bool PlayCellEffectAni(int index, UIGame20FrameAnimation.a aniType) {
+		internal bool PlayCellEffectAni(int index, UIGame20FrameAnimation.FrameAniType aniType) {
 
 			if (m_FrameAniScp != null)
-				return m_FrameAniScp.ktg (index, aniType);
+				return m_FrameAniScp.PlayFrameAni(index, aniType);
 			return false;
 		}
 
-		internal bool PlayCellEffectAniV(int index, UIGame20FrameAnimation.a aniType) {
+		internal bool PlayCellEffectAniV(int index, UIGame20FrameAnimation.FrameAniType aniType) {
 
 			if (m_FrameAniScpV != null)
-				return m_FrameAniScpV.ktg(index, aniType);
+				return m_FrameAniScpV.PlayFrameAni(index, aniType);
 			return false;
 		}
 
@@ -1516,9 +1516,9 @@ namespace Game20
 				return false;
 			}
 
-			if (CurGameStatus == ls.enGameState_Init || CurGameStatus == ls.enGameState_In_CommonGame)
+			if (CurGameStatus == Evrolia.GameState.enGameState_Init || CurGameStatus == Evrolia.GameState.enGameState_In_CommonGame)
 			{
-				if (m_ScrollWhirlScp.kzc() == UIGame20ScrollWhirlScp.a.Defalut)
+				if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.ScrollWhirlStatus.None)
 				{
 					to = true;
 				}
@@ -1532,29 +1532,29 @@ namespace Game20
 		/// ending settlement.
 		/// </summary>
 		internal void QuickStop(){
-			if (m_ScrollWhirlScp.kzc() == UIGame20ScrollWhirlScp.a.Scrolling)
+			if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.ScrollWhirlStatus.Scrolling)
 			{
 				if (m_ScrollWhirlScp != null)
 				{
-					m_ScrollWhirlScp.kzj(new int[] { 0, 1, 2 });
+					m_ScrollWhirlScp.StopScroll(new int[] { 0, 1, 2 });
 				}
 			}
-			else if (m_ScrollWhirlScp.kzc() == UIGame20ScrollWhirlScp.a.ScrollEnd)
+			else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.ScrollWhirlStatus.ScrollEnd)
 			{
 				if (m_ScrollWhirlScp != null)
 				{
-					m_ScrollWhirlScp.kzk();
+					m_ScrollWhirlScp.ResetBoardState();
 				}
 			}
-			else if (m_ScrollWhirlScp.kzc() == UIGame20ScrollWhirlScp.a.Settlement)
+			else if (m_ScrollWhirlScp.GetWhirlStatus() == UIGame20ScrollWhirlScp.ScrollWhirlStatus.Settlement)
 			{
 				if (m_FrameAniScp != null)
-					m_FrameAniScp.ktm();
+					m_FrameAniScp.StopAllAni();
 				if (m_FrameAniScpV != null)
-					m_FrameAniScpV.ktm();
+					m_FrameAniScpV.StopAllAni();
 				if (m_ScrollWhirlScp != null)
 				{
-					m_ScrollWhirlScp.kzl();
+					m_ScrollWhirlScp.SkipWinShow();
 				}
 			}
 		}
@@ -1564,55 +1564,55 @@ namespace Game20
 
 			if (m_FrameAniScp != null) {
 
-				m_FrameAniScp.ktm ();
+				m_FrameAniScp.StopAllAni();
 			}
 
 			if (m_FrameAniScpV != null)
-				m_FrameAniScpV.ktm();
+				m_FrameAniScpV.StopAllAni();
 		}
 
 		internal void PlaySettlementAni() {
 
 			if (m_FrameAniScp != null) {
 
-				m_FrameAniScp.kti ();
+				m_FrameAniScp.PlayCoinRain();
 			}
 
 			if (m_FrameAniScpV != null)
-				m_FrameAniScpV.kti();
+				m_FrameAniScpV.PlayCoinRain();
 		}
 
 		internal void StopSettlementAni() {
 
 			if (m_FrameAniScp != null) {
 				
-				m_FrameAniScp.ktj ();
+				m_FrameAniScp.StopCoinRain();
 			}
 
 			if (m_FrameAniScpV != null)
-				m_FrameAniScpV.ktj();
+				m_FrameAniScpV.StopCoinRain();
 		}
 
 		internal void PlayBigWinAni(){
 			
 			if (m_FrameAniScp != null) {
 
-				m_FrameAniScp.ktk ();
+				m_FrameAniScp.PlayFireworks();
 			}
 
 			if (m_FrameAniScpV != null)
-				m_FrameAniScpV.ktk();
+				m_FrameAniScpV.PlayFireworks();
 		}
 
 		internal void StopBigWinAni() {
 
 			if (m_FrameAniScp != null) {
 
-				m_FrameAniScp.ktl ();
+				m_FrameAniScp.StopFireworks();
 			}
 
 			if (m_FrameAniScpV != null)
-				m_FrameAniScpV.ktl();
+				m_FrameAniScpV.StopFireworks();
 		}
 
 
@@ -1669,7 +1669,7 @@ namespace Game20
 			else
 				temp = true;
 
-			if(m_SpinButton != null && m_SpinButton.lbe() == UIGame20SpinButton.b.LongStatus)
+			if(m_SpinButton != null && m_SpinButton.CurrentClickStatus == UIGame20SpinButton.ClickStatus.LongStatus)
 			{
 				temp = true;
 			}
@@ -1678,7 +1678,7 @@ namespace Game20
 				if (immediately)
 					_fAutoNextTime = Time.realtimeSinceStartup;
 				else
-					_fAutoNextTime = Time.realtimeSinceStartup + ol.bvv;
+					_fAutoNextTime = Time.realtimeSinceStartup + oj.bvv;
 			} else {
 				_fAutoNextTime = -1;
 			}
@@ -1691,14 +1691,14 @@ namespace Game20
 		internal void OnAutoStopClick(){
 			if (!_bIsAutoPasume && _iAutoTimes != 0) {
 				PauseAuto();
-				m_GameButtonScp.kry (false, _iAutoTimes, false);
+				m_GameButtonScp.SetAutoSpin(false, _iAutoTimes, false);
 				if (m_GameButtonScpV != null)
-					m_GameButtonScpV.kry (false, _iAutoTimes, false);
+					m_GameButtonScpV.SetAutoSpin(false, _iAutoTimes, false);
 			} else {
 
-				m_GameButtonScp.krz (false);
+				m_GameButtonScp.DisableBetButtons();
 				if (m_GameButtonScpV != null)
-					m_GameButtonScpV.krz (false);
+					m_GameButtonScpV.DisableBetButtons();
 			}
 		}
 
@@ -1711,7 +1711,7 @@ namespace Game20
 			ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
 			req.cmd = 32;
 			string str_body = JsonUtility.ToJson(req);
-			mz.byu (str_body , false);
+			NetWorkManager.Send(str_body , false);
 		}
 
 		/// <summary>
@@ -1728,15 +1728,15 @@ namespace Game20
 
 				UIMessageBoxPage script = _gTuichuBox.GetComponent<UIMessageBoxPage> ();
 				if (script != null) {
-					script.ccp (nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_NOTICE_TITLE), 
-						RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_BACKPAGE_BACK_MAKESURE), new nh(OnQuitBoxResult));
+					script.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_NOTICE_TITLE), 
+						RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(OnQuitBoxResult));
 				}
 			}
 		}
 
-		void OnQuitBoxResult(ng result)
+		void OnQuitBoxResult(MessageBoxResult result)
 		{
-			if (result == ng.OK)
+			if (result == MessageBoxResult.OK)
 				BackToLobby ();
 			else {
 				mn.bas (mn.zt());
@@ -1751,25 +1751,25 @@ namespace Game20
 
 				UITipsPage script = tip.GetComponent<UITipsPage>();
 				if (script != null) {
-					script.ceo(message, 1f);
+					script.SetContent(message, 1f);
 				}
 
 			}
 		}
 
-		private void OnWhirlChanged(UIWhirlScp.a direction){
-            if (direction == UIWhirlScp.a.FullScreen)
+		private void OnWhirlChanged(UIWhirlScp.EN_WhirlForward direction){
+            if (direction == UIWhirlScp.EN_WhirlForward.Horizontal)
             {
                 if (m_GameButtonScp != null)
                 {
-                    m_GameButtonScp.ksb(!ol.ktc());
+                    m_GameButtonScp.UpdateMusicButton(!GameUIHelper.IsMusicEnabled());
                 }
             }
-            else if(direction == UIWhirlScp.a.Vertical)
+            else if(direction == UIWhirlScp.EN_WhirlForward.Vertical)
             {
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.ksb(!ol.ktc());
+                    m_GameButtonScpV.UpdateMusicButton(!GameUIHelper.IsMusicEnabled());
                 }
         	}
         }
@@ -1782,7 +1782,7 @@ namespace Game20
 		{
 			_bIsMyPlayNow = isMyPlayNow;
 			if (m_PlayerInfoScp != null)
-				m_PlayerInfoScp.ktq(_bIsMyPlayNow);
+				m_PlayerInfoScp.SetChipsVisible(_bIsMyPlayNow);
 			if (m_PlayerHaveMainGameBetRoot != null)
 				m_PlayerHaveMainGameBetRoot.SetActive(_bIsMyPlayNow);
 			if (m_PlayerHaveMainGameBetRootV != null)
@@ -1802,21 +1802,21 @@ namespace Game20
 			{
 				if (isMyPlayNow)
 				{
-					m_GameButtonScp.kre();
+					m_GameButtonScp.SpinButtonNormal();
 					if (m_GameButtonScpV != null)
-						m_GameButtonScpV.kre();
+						m_GameButtonScpV.SpinButtonNormal();
 				}
 				else
 				{
-					m_GameButtonScp.krf();
+					m_GameButtonScp.SpinButtonGray();
 					if (m_GameButtonScpV != null)
-						m_GameButtonScpV.krf();
+						m_GameButtonScpV.SpinButtonGray();
 				}
 
-				m_GameButtonScp.krg(isMyPlayNow);
+				m_GameButtonScp.SetBankState(isMyPlayNow);
 			}
 			if (m_GameButtonScpV != null)
-				m_GameButtonScpV.krg(isMyPlayNow);
+				m_GameButtonScpV.SetBankState(isMyPlayNow);
 		}
 	}
 }

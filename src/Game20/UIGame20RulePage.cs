@@ -38,7 +38,7 @@ namespace Game20
 			}
 			if (this.m_whirlScp != null)
 			{
-				this.m_whirlScp.mnm(new UIWhirlScp.d(this.OnWhirl));
+				this.m_whirlScp.onWhirlChange += new UIWhirlScp.WhirlHandler(this.OnWhirl);
 			}
 		}
 
@@ -140,11 +140,11 @@ namespace Game20
 			}
 			if (this.m_whirlScp != null)
 			{
-				this.m_whirlScp.mnm(new UIWhirlScp.d(this.OnWhirl));
+				this.m_whirlScp.onWhirlChange += new UIWhirlScp.WhirlHandler(this.OnWhirl);
 			}
 		}
 
-		private void OnWhirlAlt(UIWhirlScp.a whirlEvent)
+		private void OnWhirlAlt(UIWhirlScp.EN_WhirlForward whirlEvent)
 		{
 		}
 
@@ -212,7 +212,7 @@ namespace Game20
 			}
 		}
 
-		private void OnWhirl(UIWhirlScp.a whirlEvent)
+		private void OnWhirl(UIWhirlScp.EN_WhirlForward whirlEvent)
 		{
 		}
 	}

@@ -69,16 +69,16 @@ namespace Game20{
         { if (m_FreeGameTotalWinText) { Tweener countTween = null; Tweener scaleTween = null;
                 // Counts from 0 up to win. When the count completes, the exact formatted amount is
                 // written, so the label never keeps a partly counted value.
-                countTween = ol.ksv(m_FreeGameTotalWinText, 0, win).OnComplete(() => { this.m_FreeGameTotalWinText.text = mp.bds(win);
+                countTween = oj.bhst(m_FreeGameTotalWinText, 0, win).OnComplete(() => { this.m_FreeGameTotalWinText.text = mp.bds(win);
                     // The scale tween is created only after the count finishes, so it is added to
                     // the list inside the callback. When it completes, it removes both tweens and
                     // resets the scale to one.
-                    scaleTween = ol.ksw(this.m_FreeGameTotalWinText, 1.5f).OnComplete(() => { if (this._tweenerLst.Contains(countTween)) { this._tweenerLst.Remove(countTween); } if (this._tweenerLst.Contains(scaleTween)) { this._tweenerLst.Remove(scaleTween); } this.m_FreeGameTotalWinText.transform.localScale = Vector3.one; });
+                    scaleTween = oj.bhsu(this.m_FreeGameTotalWinText, 1.5f).OnComplete(() => { if (this._tweenerLst.Contains(countTween)) { this._tweenerLst.Remove(countTween); } if (this._tweenerLst.Contains(scaleTween)) { this._tweenerLst.Remove(scaleTween); } this.m_FreeGameTotalWinText.transform.localScale = Vector3.one; });
                     _tweenerLst.Add(scaleTween); });
                 _tweenerLst.Add(countTween); }
             if (m_FreeGameTotalWinTextV) { Tweener countTween = null; Tweener scaleTween = null;
-                countTween = ol.ksv(m_FreeGameTotalWinTextV, 0, win).OnComplete(() => { this.m_FreeGameTotalWinTextV.text = mp.bds(win);
-                    scaleTween = ol.ksw(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(() => { if (this._tweenerLst.Contains(countTween)) { this._tweenerLst.Remove(countTween); } if (this._tweenerLst.Contains(scaleTween)) { this._tweenerLst.Remove(scaleTween); } this.m_FreeGameTotalWinTextV.transform.localScale = Vector3.one; });
+                countTween = oj.bhst(m_FreeGameTotalWinTextV, 0, win).OnComplete(() => { this.m_FreeGameTotalWinTextV.text = mp.bds(win);
+                    scaleTween = oj.bhsu(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(() => { if (this._tweenerLst.Contains(countTween)) { this._tweenerLst.Remove(countTween); } if (this._tweenerLst.Contains(scaleTween)) { this._tweenerLst.Remove(scaleTween); } this.m_FreeGameTotalWinTextV.transform.localScale = Vector3.one; });
                     _tweenerLst.Add(scaleTween); });
                 _tweenerLst.Add(countTween); } }
         internal void SetFreeGameCount(int count)
@@ -92,27 +92,27 @@ namespace Game20{
         { for (var i = 0; i < _tweenerLst.Count; i++) { if (_tweenerLst[i] != null) { _tweenerLst[i].Kill(); } }
             _tweenerLst.Clear(); }
         internal void PlayTotalWin(double amount, float delay = 0, bool flag = false)
-        { long win = ol.ksy(amount);
+        { long win = oj.bhsx(amount);
             // The count starts from the number already shown, with thousands commas stripped. For
             // example, "1,250" gives 1250. If the text does not parse, TryParse leaves current at
             // 0 and the count starts from zero.
             if (m_GameTotalWinText) { long current = 0; long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out current);
-                Tweener winTween = null; winTween = ol.kst(m_GameTotalWinText, current, win, false).OnComplete(() => { m_GameTotalWinText.text = mp.bds(win); _tweenerLst.Remove(winTween); }).SetDelay(delay); _tweenerLst.Add(winTween);
+                Tweener winTween = null; winTween = oj.bhsr(m_GameTotalWinText, current, win, false).OnComplete(() => { m_GameTotalWinText.text = mp.bds(win); _tweenerLst.Remove(winTween); }).SetDelay(delay); _tweenerLst.Add(winTween);
                 // The portrait tween reuses the landscape start value and the same delay, so both
                 // labels count the same range at the same time.
-                Tweener winTweenV = null; winTweenV = ol.kst(m_GameTotalWinTextV, current, win, false).OnComplete(() => { m_GameTotalWinTextV.text = mp.bds(win); _tweenerLst.Remove(winTweenV); }).SetDelay(delay); _tweenerLst.Add(winTweenV); } }
+                Tweener winTweenV = null; winTweenV = oj.bhsr(m_GameTotalWinTextV, current, win, false).OnComplete(() => { m_GameTotalWinTextV.text = mp.bds(win); _tweenerLst.Remove(winTweenV); }).SetDelay(delay); _tweenerLst.Add(winTweenV); } }
         internal void SetTotalWin(long win)
         { if (m_GameTotalWinText) { m_GameTotalWinText.text = mp.bds(win); }
             // The portrait label copies the already formatted landscape text, so the amount is
             // formatted only once.
             if (m_GameTotalWinTextV) { m_GameTotalWinTextV.text = m_GameTotalWinText.text; } }
         internal void AnimateTotalWin(double amount, float delay = 0, bool flag = false)
-        { long win = ol.ksy(amount);
+        { long win = oj.bhsx(amount);
             // Same steps as PlayTotalWin: parse the shown value, then count to the new win after
             // the delay.
             if (m_GameTotalWinText) { long current = 0; long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out current);
-                Tweener winTween = null; winTween = ol.kst(m_GameTotalWinText, current, win, false).OnComplete(() => { m_GameTotalWinText.text = mp.bds(win); _tweenerLst.Remove(winTween); }).SetDelay(delay); _tweenerLst.Add(winTween);
-                Tweener winTweenV = null; winTweenV = ol.kst(m_GameTotalWinTextV, current, win, false).OnComplete(() => { m_GameTotalWinTextV.text = mp.bds(win); _tweenerLst.Remove(winTweenV); }).SetDelay(delay); _tweenerLst.Add(winTweenV); } }
+                Tweener winTween = null; winTween = oj.bhsr(m_GameTotalWinText, current, win, false).OnComplete(() => { m_GameTotalWinText.text = mp.bds(win); _tweenerLst.Remove(winTween); }).SetDelay(delay); _tweenerLst.Add(winTween);
+                Tweener winTweenV = null; winTweenV = oj.bhsr(m_GameTotalWinTextV, current, win, false).OnComplete(() => { m_GameTotalWinTextV.text = mp.bds(win); _tweenerLst.Remove(winTweenV); }).SetDelay(delay); _tweenerLst.Add(winTweenV); } }
         internal void SetOdds(SuperDragonDeluxeProto.GameOddsUnit[] odds)
         { try { for (var i = 0; i < odds.Length; i++) { if (m_GameOddsTexts[odds[i].type] != null) { m_GameOddsTexts[odds[i].type].text = odds[i].odds.ToString(); }
                     // The portrait label copies the landscape text, so both labels show the same
@@ -131,13 +131,13 @@ namespace Game20{
         { if (m_FreeGameTotalWinText) { Tweener countTween = null; Tweener scaleTween = null;
                 // Always counts from 0, not from the shown value, then pulses the label to 1.5 and
                 // back to normal scale.
-                countTween = ol.ksv(m_FreeGameTotalWinText, 0, win).OnComplete(() => { this.m_FreeGameTotalWinText.text = mp.bds(win);
-                    scaleTween = ol.ksw(this.m_FreeGameTotalWinText, 1.5f).OnComplete(() => { if (this._tweenerLst.Contains(countTween)) { this._tweenerLst.Remove(countTween); } if (this._tweenerLst.Contains(scaleTween)) { this._tweenerLst.Remove(scaleTween); } this.m_FreeGameTotalWinText.transform.localScale = Vector3.one; });
+                countTween = oj.bhst(m_FreeGameTotalWinText, 0, win).OnComplete(() => { this.m_FreeGameTotalWinText.text = mp.bds(win);
+                    scaleTween = oj.bhsu(this.m_FreeGameTotalWinText, 1.5f).OnComplete(() => { if (this._tweenerLst.Contains(countTween)) { this._tweenerLst.Remove(countTween); } if (this._tweenerLst.Contains(scaleTween)) { this._tweenerLst.Remove(scaleTween); } this.m_FreeGameTotalWinText.transform.localScale = Vector3.one; });
                     _tweenerLst.Add(scaleTween); });
                 _tweenerLst.Add(countTween); }
             if (m_FreeGameTotalWinTextV) { Tweener countTween = null; Tweener scaleTween = null;
-                countTween = ol.ksv(m_FreeGameTotalWinTextV, 0, win).OnComplete(() => { this.m_FreeGameTotalWinTextV.text = mp.bds(win);
-                    scaleTween = ol.ksw(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(() => { if (this._tweenerLst.Contains(countTween)) { this._tweenerLst.Remove(countTween); } if (this._tweenerLst.Contains(scaleTween)) { this._tweenerLst.Remove(scaleTween); } this.m_FreeGameTotalWinTextV.transform.localScale = Vector3.one; });
+                countTween = oj.bhst(m_FreeGameTotalWinTextV, 0, win).OnComplete(() => { this.m_FreeGameTotalWinTextV.text = mp.bds(win);
+                    scaleTween = oj.bhsu(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(() => { if (this._tweenerLst.Contains(countTween)) { this._tweenerLst.Remove(countTween); } if (this._tweenerLst.Contains(scaleTween)) { this._tweenerLst.Remove(scaleTween); } this.m_FreeGameTotalWinTextV.transform.localScale = Vector3.one; });
                     _tweenerLst.Add(scaleTween); });
                 _tweenerLst.Add(countTween); } }
         internal void ShowOneBet(float oneBet, long value)

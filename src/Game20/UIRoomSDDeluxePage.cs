@@ -140,7 +140,7 @@ namespace Game20
         {
             if (m_UIWhirlScp != null)
             {
-                m_UIWhirlScp.OnScreenChanged += OnScreenChanged;
+                m_UIWhirlScp.onWhirlChange += OnScreenChanged;
             }
         }
 
@@ -1131,19 +1131,19 @@ namespace Game20
         /// Carries the scroll position over to the layout that becomes visible and re-lays out its
         /// rows. This needs both scroll views.
         /// </summary>
-        private void OnScreenChanged(UIWhirlScp.TYPE type)
+        private void OnScreenChanged(UIWhirlScp.EN_WhirlForward type)
         {
             if (m_ScrollRect == null || m_ScrollRectV == null)
             {
                 return;
             }
 
-            if (type == UIWhirlScp.TYPE.Honrizontal)
+            if (type == UIWhirlScp.EN_WhirlForward.Horizontal)
             {
                 m_ScrollRect.normalizedPosition = m_ScrollRectV.normalizedPosition;
                 ScrollRect_onValueChanged(m_ScrollRect.normalizedPosition);
             }
-            else if (type == UIWhirlScp.TYPE.Vertical)
+            else if (type == UIWhirlScp.EN_WhirlForward.Vertical)
             {
                 m_ScrollRectV.normalizedPosition = m_ScrollRect.normalizedPosition;
                 ScrollRectV_onValueChanged(m_ScrollRectV.normalizedPosition);
@@ -1223,7 +1223,7 @@ namespace Game20
         {
             if (m_UIWhirlScp != null)
             {
-                m_UIWhirlScp.OnScreenChanged -= OnScreenChanged;
+                m_UIWhirlScp.onWhirlChange -= OnScreenChanged;
             }
             if (m_DataItems != null)
             {

@@ -182,16 +182,16 @@ namespace Game21
         /// </summary>
         void MutebtnOnClicked()
         {
-            if (TSGlobal.IsMute())
+            if (GameUIHelper.IsMusicEnabled())
             {
-                TSGlobal.SetSoundOpen(true);
+                GameUIHelper.SetMusicMuted(true);
 
                 //change sound image 
                 ChangeMuteButtonImage(true);
             }
             else
             {
-                TSGlobal.SetSoundOpen(false);
+                GameUIHelper.SetMusicMuted(false);
 
                 //change image to mute
                 ChangeMuteButtonImage(false);
@@ -329,7 +329,7 @@ namespace Game21
         }
         internal void SetTotalBet(long bet)
         {
-            m_WinText.text = "WIN " + NumberFormatUtil.LongToGameCoinFormatString(bet);
+            m_WinText.text = "WIN " + mp.bds(bet);
             m_WinTextV.text = m_WinText.text;
         }
         internal void SetTotalBetWithTween(long bet)
@@ -353,7 +353,7 @@ namespace Game21
 
             // Tweens a float and turns it back into a long on each step. OnKill clears _winTextTw,
             // so a finished or killed tween never leaves a stale handle for the next call to kill.
-            _winTextTw = DOTween.To((value) => SetTotalBet(TSGlobal.FloatToLong(value)), (float)current, (float)bet, TSGlobal.WinTextTweenTime).OnKill(() => _winTextTw = null);
+            _winTextTw = DOTween.To((value) => SetTotalBet(oj.bhsx(value)), (float)current, (float)bet, TSGlobal.WinTextTweenTime).OnKill(() => _winTextTw = null);
         }
         internal void RefreshLevelInfo(int newLvl, int levelMax)
         {
@@ -634,8 +634,8 @@ namespace Game21
             // starts.
             m_FreeGameWinText.text = "0";
             m_FreeGameWinTextV.text = "0";
-            _aniTwLst.Add(TSGlobal.SetRightTopNumberTypeText(m_FreeGameWinText, 0, end,_freeWinTextJumpTime));
-            _aniTwLst.Add(TSGlobal.SetRightTopNumberTypeText(m_FreeGameWinTextV, 0, end, _freeWinTextJumpTime));
+            _aniTwLst.Add(oj.bhss(m_FreeGameWinText, 0, end,_freeWinTextJumpTime));
+            _aniTwLst.Add(oj.bhss(m_FreeGameWinTextV, 0, end, _freeWinTextJumpTime));
             yield return new WaitForSeconds(_freeWinTextJumpTime);
 
             _aniTwLst.Clear();
@@ -733,7 +733,7 @@ namespace Game21
             // Zero the win label first, so the first SetTotalBetWithTween parses a valid starting
             // number.
             SetTotalBet(0);
-            ChangeMuteButtonImage(!TSGlobal.IsMute());
+            ChangeMuteButtonImage(!GameUIHelper.IsMusicEnabled());
 
             m_LevelEliminateAni.gameObject.SetActive(false);
             m_LevelEliminateAniV.gameObject.SetActive(false);

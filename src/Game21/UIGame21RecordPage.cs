@@ -134,7 +134,7 @@ namespace Game21
 				}
 			};
 			string jsonStr = JsonUtility.ToJson(cS_CMD_SINGLG_GAME_GLOBAL_MSG);
-			mz.byu(jsonStr, sendToGS: false);
+			NetWorkManager.Send(jsonStr, sendToGS: false);
 		}
 
 		private void ShowBaseGame(string jsonStr, int myTotalWin)
@@ -209,7 +209,7 @@ namespace Game21
 				}
 			};
 			string jsonStr = JsonUtility.ToJson(cS_CMD_SINGLG_GAME_GLOBAL_MSG);
-			mz.byu(jsonStr, sendToGS: false);
+			NetWorkManager.Send(jsonStr, sendToGS: false);
 		}
 
 		private void AddGameGraph(string jsonStr, string indexStr, string winStr, int fgWin)
@@ -283,11 +283,11 @@ namespace Game21
 		{
 			if (m_WhirlScp != null)
 			{
-				m_WhirlScp.mnm(OnWhirlStateChanged);
+				m_WhirlScp.onWhirlChange += OnWhirlStateChanged;
 			}
 		}
 
-		private void OnWhirlStateChanged(UIWhirlScp.a state)
+		private void OnWhirlStateChanged(UIWhirlScp.EN_WhirlForward state)
 		{
 			// A landscape/portrait switch changes the active layout, so its content height is
 			// recomputed after the same two-frame delay.
@@ -412,7 +412,7 @@ namespace Game21
 			// scheduled one.
 			if (_updateContentSizeDetalFrame != -1 && _updateContentSizeDetalFrame < Time.frameCount)
 			{
-				if (m_WhirlScp.mnp() == UIWhirlScp.b.Landscape)
+				if (m_WhirlScp.GetWhirlForward() == UIWhirlScp.EN_WhirlForward.Horizontal)
 				{
 					if (m_ScrollContent != null)
 					{

@@ -91,7 +91,7 @@ namespace Game21
 			}
 
 			if (m_WhrilScp != null)
-				m_WhrilScp.RemoveOpeningListener(OnWheelOpening);
+				m_WhrilScp.onWhirlChange -= OnWheelOpening;
 		}
 
 		#endregion
@@ -362,7 +362,7 @@ namespace Game21
 			InitGameData();
 
 			if (m_WhrilScp != null)
-				m_WhrilScp.AddOpeningListener(OnWheelOpening);
+				m_WhrilScp.onWhirlChange += OnWheelOpening;
 		}
 
 		/// <summary>
@@ -445,7 +445,7 @@ namespace Game21
 				UIMessageBoxPage sc = this._gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if (sc != null)
 				{
-					sc.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), this.OnMessageBoxButton);
+					sc.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), this.OnMessageBoxButton);
 				}
 			}
 		}
@@ -1052,13 +1052,13 @@ namespace Game21
 
 		#endregion
 
-		private void OnWheelOpening(UIWhirlScp.Direction a)
+		private void OnWheelOpening(UIWhirlScp.EN_WhirlForward a)
 		{
 			switch (a)
 			{
-				case UIWhirlScp.Direction.Horizontal:
+				case UIWhirlScp.EN_WhirlForward.Horizontal:
 					break;
-				case UIWhirlScp.Direction.Vertical:
+				case UIWhirlScp.EN_WhirlForward.Vertical:
 					break;
 			}
 		}

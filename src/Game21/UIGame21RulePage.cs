@@ -34,14 +34,14 @@ namespace Game21
         /// Copies the wheel index from the view being left to the view being shown, so rotating the
         /// screen keeps the player on the same wheel.
         /// </summary>
-        private void ChangeWheel(UIWhirlScp.Direction obj)
+        private void ChangeWheel(UIWhirlScp.EN_WhirlForward obj)
         {
-            if (obj == UIWhirlScp.Direction.Horizontal)
+            if (obj == UIWhirlScp.EN_WhirlForward.Horizontal)
             {
                 // Switching to landscape takes the current wheel from the portrait view.
                 m_ViewForDragon.SetCurWheel((int)m_ViewForDragonV.GetCurWheel());
             }
-            else if (obj == UIWhirlScp.Direction.Vertical)
+            else if (obj == UIWhirlScp.EN_WhirlForward.Vertical)
             {
                 m_ViewForDragonV.SetCurWheel((int)m_ViewForDragon.GetCurWheel());
             }
@@ -92,7 +92,7 @@ namespace Game21
             {
                 // Registers ChangeWheel for orientation changes, after both views are initialised
                 // so the first sync reads a valid wheel.
-                m_whirlScp.Init(ChangeWheel);
+                m_whirlScp.onWhirlChange += ChangeWheel;
             }
 
         }

@@ -296,7 +296,7 @@ namespace Game5
         {
             for (int i = 0; i < mTurnOperTapArray.Length; ++i)
             {
-                EventTriggerListener.Get(mTurnOperTapArray[i].gameObject).onClick += OnTurnTapCallBack;
+                EventTriggerListener.GetOrCreate(mTurnOperTapArray[i].gameObject).onClick += OnTurnTapCallBack;
             }
         }
 
@@ -309,7 +309,7 @@ namespace Game5
         {
             for (int i = 0; i < mTurnOperTapArray.Length; ++i)
             {
-                EventTriggerListener.Get(mTurnOperTapArray[i].gameObject).onClick -= OnTurnTapCallBack;
+                EventTriggerListener.GetOrCreate(mTurnOperTapArray[i].gameObject).onClick -= OnTurnTapCallBack;
             }
         }
 

@@ -104,7 +104,7 @@ namespace Game6
         {
             UIManager.OpenOrClose(UIGame6Config.S_GAME6_CHIPSPAGE);
             SoundManager instance2 = RenteZo<SoundManager>.GetInstance();
-            instance2.PlaySFX(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLOSE));
+            instance2.playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLOSE));
         }
 
         private void HandleConfirmEvent()

@@ -692,16 +692,16 @@ namespace Game6
         {
             // Index 0 of the source array is not used. Values 10 down to 1 fill display rows 0 to
             // 9.
-            mJappyValueTexts[0].text = mp.bdr(jappyValue[10]);
-            mJappyValueTexts[1].text = mp.bdr(jappyValue[9]);
-            mJappyValueTexts[2].text = mp.bdr(jappyValue[8]);
-            mJappyValueTexts[3].text = mp.bdr(jappyValue[7]);
-            mJappyValueTexts[4].text = mp.bdr(jappyValue[6]);
-            mJappyValueTexts[5].text = mp.bdr(jappyValue[5]);
-            mJappyValueTexts[6].text = mp.bdr(jappyValue[4]);
-            mJappyValueTexts[7].text = mp.bdr(jappyValue[3]);
-            mJappyValueTexts[8].text = mp.bdr(jappyValue[2]);
-            mJappyValueTexts[9].text = mp.bdr(jappyValue[1]);
+            mJappyValueTexts[0].text = mp.bds(jappyValue[10]);
+            mJappyValueTexts[1].text = mp.bds(jappyValue[9]);
+            mJappyValueTexts[2].text = mp.bds(jappyValue[8]);
+            mJappyValueTexts[3].text = mp.bds(jappyValue[7]);
+            mJappyValueTexts[4].text = mp.bds(jappyValue[6]);
+            mJappyValueTexts[5].text = mp.bds(jappyValue[5]);
+            mJappyValueTexts[6].text = mp.bds(jappyValue[4]);
+            mJappyValueTexts[7].text = mp.bds(jappyValue[3]);
+            mJappyValueTexts[8].text = mp.bds(jappyValue[2]);
+            mJappyValueTexts[9].text = mp.bds(jappyValue[1]);
             for (int i = 0; i < mJappyValueTexts.Length; i++)
             {
                 // Rows alternate yellow on even indexes and white on odd ones, for both the label
@@ -989,7 +989,7 @@ namespace Game6
 
         public void SetTFBetValue(string bet)
         {
-            mTFBetText.text = RenteZo<LocManager>.GetInstance().btw(c.KET_GAME6_TEXT_BET);
+            mTFBetText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KET_GAME6_TEXT_BET);
             mTFBetText.GetComponentsInChildren<Text>()[1].text = string.IsNullOrEmpty(bet) ? "error" : bet + "X";
         }
 

@@ -74,9 +74,9 @@ namespace Game6
             mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_TIPE) +
                              RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_4Kf);
             mBetText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_BET) +
-                            mp.bdr(20181123);
+                            mp.bds(20181123);
             mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_SCORE) +
-                              mp.bdr(2200);
+                              mp.bds(2200);
             mDateText.text =
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
             // Sizes the player label to the width its text needs while keeping the height, so this

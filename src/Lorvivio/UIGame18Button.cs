@@ -253,18 +253,18 @@ namespace Lorvivio
 		private void OnBankClick()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
-			UITool.OpenBankPage(true);
+			oj.OpenBankPage(true);
 		}
 		private void OnRefreshClick()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
-			UIGame18Root.GetInstance().Click_refresh_money();
+			UIGame18Root.GetInstance().GetGameFee();
 		}
 
 		private void OnLeaveClick()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
-			UIGame18Root.GetInstance().OnGameCancel();
+			UIGame18Root.GetInstance().OnBackBuutonClick();
 		}
 
 
@@ -281,12 +281,12 @@ namespace Lorvivio
 		private void On_betValuechange_click(int a)
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
-			UIGame18Root.GetInstance().bet_value_change(a);
+			UIGame18Root.GetInstance().ChushiClickMyJettonBtn(a);
 		}
 
 		private void On_betValuechange_click_dice(int index)
 		{
-			UIGame18Root.GetInstance().bet_menu_select(index);
+			UIGame18Root.GetInstance().SelectBetByIndex(index);
 		}
 
 		private void On_betMenuButton_click()
@@ -295,7 +295,7 @@ namespace Lorvivio
 			{
 				// When the root refuses, the menu is forced shut rather than left in whatever
 				// state it was in, and no click sound plays.
-				if (!UIGame18Root.GetInstance().is_bet_menu_can_open())
+				if (!UIGame18Root.GetInstance().IsCanOperate())
 				{
 					m_BetRootGo.SetActive(false);
 					return;
@@ -309,7 +309,7 @@ namespace Lorvivio
 		{
 			// The spin click only plays a sound, and only in the reel state; the spin itself is
 			// not started from this handler.
-			if (UIGame18Root.GetInstance().is_main_game_reel_wheel_state())
+			if (UIGame18Root.GetInstance().IsCanOperate())
 			{
 				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK_SPIN));
 			}
@@ -319,17 +319,17 @@ namespace Lorvivio
 		{
 			// Free game and skip run only while the root allows button clicks; otherwise the click
 			// is silent and ignored.
-			if (UIGame18Root.GetInstance().is_button_can_click())
+			if (UIGame18Root.GetInstance().isMyPlayNow)
 			{
 				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
-				UIGame18Root.GetInstance().OnFreeGameClick();
+				UIGame18Root.GetInstance().Btn_FreeGameClick();
 			}
 		}
 
 		private void On_rule_open()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
-			UIGame18Root.GetInstance().OnRuleInfoShowClick();
+			UIGame18Root.GetInstance().ShowRuleRoot();
 		}
 
 		internal void On_bet_button_open(bool state, int during_index, bool power_state)
@@ -339,10 +339,10 @@ namespace Lorvivio
 
 		private void On_skip_animation_click()
 		{
-			if (UIGame18Root.GetInstance().is_button_can_click())
+			if (UIGame18Root.GetInstance().isMyPlayNow)
 			{
 				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
-				UIGame18Root.GetInstance().OnSkipAni();
+				UIGame18Root.GetInstance().SendStopScroll();
 			}
 
 		}
@@ -449,7 +449,7 @@ namespace Lorvivio
 
 		private Tweener _spinTurnTW;
 
-		private void Set_spin_button_model(bool disable, int autoTimes, bool enableTween)
+		internal void Set_spin_button_model(bool disable, int autoTimes, bool enableTween)
 		{
 			try
 			{
@@ -488,7 +488,7 @@ namespace Lorvivio
 				m_SpinButton.enabled = !disable;
 				if (enableTween)
 				{
-					_spinTurnTW = UITool.Loop(m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>());
+					_spinTurnTW = oj.bhsv(m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>());
 				}
 			}
 			catch (System.Exception e)

@@ -110,7 +110,7 @@ namespace Lorvivio
 			// The shown value is the stored balance integer-divided by a divisor from
 			// UIGame18Root, with any fraction dropped before oj.jtd runs. A zero divisor throws
 			// DivideByZeroException.
-			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.GetInstance().jvf());
+			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.GetInstance().roomType);
 			long num = 0L;
 			// The start value is read back from the horizontal text with commas removed.
 			// Unparseable text makes TryParse yield 0, and the count then starts from 0. The
@@ -131,7 +131,7 @@ namespace Lorvivio
 
 		private void ShowChipsInstantly()
 		{
-			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.GetInstance().jvf());
+			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.GetInstance().roomType);
 			if (_textJumpTweener != null)
 			{
 				_textJumpTweener.Kill(false);
@@ -406,7 +406,7 @@ namespace Lorvivio
 			{
 				_textJumpTweenerV.Kill(false);
 			}
-			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.GetInstance().jvf());
+			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.GetInstance().roomType);
 			long num = 0L;
 			long.TryParse(m_PlayerChipsText.text.Replace(",", string.Empty), out num);
 			if (m_PlayerChipsText)
@@ -444,7 +444,7 @@ namespace Lorvivio
 
 		private void UpdateChipsImmediately()
 		{
-			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.GetInstance().jvf());
+			_chipsCountForShow = oj.jtd(_curChipsCount / UIGame18Root.GetInstance().roomType);
 			if (_textJumpTweener != null)
 			{
 				_textJumpTweener.Kill(false);

@@ -176,7 +176,7 @@ namespace Lorvivio
         private float _roomType = 1f;
 
         private GameState _curGameStatus = GameState.enGameState_Init;
-        private UIGame18PlayerStatus _curPlayerStatus = UIGame18PlayerStatus.enPlayerState_Init;
+        private Evrolia.PlayerState _curPlayerStatus = Evrolia.PlayerState.enPlayerState_Init;
 
         private float _fLocalResendOrRecetStartTime = -1f;
 
@@ -236,7 +236,7 @@ namespace Lorvivio
             }
         }
 
-        internal UIGame18PlayerStatus curPlayerStatus
+        internal Evrolia.PlayerState curPlayerStatus
         {
             get
             {
@@ -272,11 +272,11 @@ namespace Lorvivio
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.AniSoundStop();
+                m_FrameAniScp.StopCoins();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.AniSoundStop();
+                m_FrameAniScpV.StopCoins();
             }
         }
 
@@ -284,11 +284,11 @@ namespace Lorvivio
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.UITweenStop();
+                m_FrameAniScp.StopFireworks();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.UITweenStop();
+                m_FrameAniScpV.StopFireworks();
             }
         }
 
@@ -351,13 +351,13 @@ namespace Lorvivio
         /// </summary>
         internal void UpdateLastAutoTimes()
         {
-            m_GameButtonScp.SetAutoButtonState(true);
-            m_GameButtonScp.UpdateAutoTimes(_bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.set_big_bet_enable();
+            m_GameButtonScp.Set_spin_button_model(_bIsAuto, _iAutoTimes, false);
 
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetAutoButtonState(true);
-                m_GameButtonScpV.UpdateAutoTimes(_bIsAuto, _iAutoTimes, false);
+                m_GameButtonScpV.set_big_bet_enable();
+                m_GameButtonScpV.Set_spin_button_model(_bIsAuto, _iAutoTimes, false);
             }
 
             if (_iAutoTimes > 0)
@@ -365,7 +365,7 @@ namespace Lorvivio
                 ContinueAuto(false);
             }
             // Reschedules after the auto count is restored so a held spin button keeps spinning.
-            if (m_SpinButton != null && m_SpinButton.GetSpinButtonLongStatus() == UIGame18SpinButton.enClickStatus.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.ClickStatus == UIGame18SpinButton.enClickStatus.LongStatus)
             {
                 ScheduleNextAuto(false);
             }
@@ -402,7 +402,7 @@ namespace Lorvivio
             }
 
             // A held spin button overrides the pause.
-            if (m_SpinButton != null && m_SpinButton.GetSpinButtonLongStatus() == UIGame18SpinButton.enClickStatus.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.ClickStatus == UIGame18SpinButton.enClickStatus.LongStatus)
             {
                 bNeedNext = true;
             }
@@ -497,8 +497,8 @@ namespace Lorvivio
                 }
                 _freeGameLst.Clear();
 
-                m_SpinButton.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.CanNotClick);
-                m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.CanNotClick);
+                m_SpinButton.SetButtonStaus(UIGame18SpinButton.enButtonStatus.CanNotClick);
+                m_SpinButtonV.SetButtonStaus(UIGame18SpinButton.enButtonStatus.CanNotClick);
 
                 //播放动画
                 if(m_FreeGamesquare!=null)
@@ -522,11 +522,11 @@ namespace Lorvivio
 
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.PlayAni_FreeTriggle();
+                    m_FrameAniScp.PlayFreeTriggerLights();
                 }
                 if (m_FrameAniScpV != null)
                 {
-                   m_FrameAniScpV.PlayAni_FreeTriggle();
+                   m_FrameAniScpV.PlayFreeTriggerLights();
                 }
 
 
@@ -546,11 +546,11 @@ namespace Lorvivio
 
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.PlayAni_FreeGameLogoEnd_Loop();
+                    m_FrameAniScp.StopFreeTriggerLights();
                 }
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.PlayAni_FreeGameLogoEnd_Loop();
+                    m_FrameAniScpV.StopFreeTriggerLights();
                 }
 
                
@@ -561,9 +561,9 @@ namespace Lorvivio
                 _freeGameLst.Clear();
 
                 ConvertGameStatus(GameState.enGameState_In_SmallGame);
-                m_PlayerInfoScp.SetActivePlayerTotalWinScore(true);
+                m_PlayerInfoScp.SyncChipsFromServer(true);
 
-                m_GameTextScp.UpdateLastWinScoreAni(0d, 0f, true);
+                m_GameTextScp.PlayTotalWinRolling(0d, 0f, true);
 
                 if (m_FreeGameTriggerRoot != null)
                 {
@@ -601,7 +601,7 @@ namespace Lorvivio
                 }
                
 
-                m_GameTextScp.UpdateFreeGameCountInfo(1, 12);
+                m_GameTextScp.SetFreeGameTimes(1, 12);
 
                 yield return new WaitForSeconds(ConstDefine.LORVIVIO_FREEGAMEPLAY_TIME);
 
@@ -613,7 +613,7 @@ namespace Lorvivio
                 {
                     StopAndClearAllTweenerByList();
                     ConvertGameStatus(GameState.enGameState_In_SmallGame);
-                    m_GameTextScp.UpdateFreeGameCountInfo(1, 12);
+                    m_GameTextScp.SetFreeGameTimes(1, 12);
                     _iFreeTimes = 1;
                 }
 
@@ -646,7 +646,7 @@ namespace Lorvivio
 
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.PlayScrollAni_FreeOver();
+                    m_ScrollWhirlScp.HideMassiveWin();
                 }
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_FREE_OVER));
 
@@ -726,22 +726,22 @@ namespace Lorvivio
                 //smallgame还存在情况下 但是没有free可以玩了 这种情况发生在 想进行的时候 主场景的次数被quit了 
                 if (_iFreeGameAllowTimes <= 0)
                 {
-                    m_PlayerInfoScp.SetActivePlayerTotalWinScore(true);
+                    m_PlayerInfoScp.SyncChipsFromServer(true);
                     _lFreeGameTotalWin = 0;
-                    m_GameTextScp.UpdateLastWinScoreText(ConstDefine.GetShowNumberByUserFLoat(_lCurTotalWin / roomType));
+                    m_GameTextScp.SetTotalWin(oj.bhsx(_lCurTotalWin / roomType));
 
                     ConvertGameStatus(GameState.enGameState_In_CommonGame);
 
                     UpdateLastAutoTimes();
                     if (m_ScrollWhirlScp != null)
                     {
-                        m_ScrollWhirlScp.PlaySrollAni_ChuShi();
+                        m_ScrollWhirlScp.ShowDefeatTex();
                     }
-                    m_GameButtonScp.UpdateAutoTimes(_bIsAuto, _iAutoTimes, false);
+                    m_GameButtonScp.Set_spin_button_model(_bIsAuto, _iAutoTimes, false);
 
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.UpdateAutoTimes(_bIsAuto, _iAutoTimes, false);
+                        m_GameButtonScpV.Set_spin_button_model(_bIsAuto, _iAutoTimes, false);
                     }
 
 
@@ -830,11 +830,11 @@ namespace Lorvivio
             }
             if (m_SpinButton != null)
             {
-                m_SpinButton.Init(this);
+                m_SpinButton.onWhirlChange += this;
             }
             if (m_SpinButtonV != null)
             {
-                m_SpinButtonV.Init(this);
+                m_SpinButtonV.onWhirlChange += this;
             }
 
             if (m_ScrollWhirlScp != null)
@@ -854,11 +854,11 @@ namespace Lorvivio
 
             CloseRulePanel();
             OnUIGame18BeginInit();
-            m_GameTextScp.UpdateResultTextByString(string.Empty);
+            m_GameTextScp.SetSpecialWinText(string.Empty);
 
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.AddBGMCallback(OnBGMButtonClick);
+                m_WhrilScp.onWhirlChange += OnBGMButtonClick;
             }
         }
 
@@ -885,7 +885,7 @@ namespace Lorvivio
                             SpinWheel();
 
                         }
-                        else if (m_SpinButton != null && m_SpinButton.GetSpinButtonLongStatus() == UIGame18SpinButton.enClickStatus.LongStatus)
+                        else if (m_SpinButton != null && m_SpinButton.ClickStatus == UIGame18SpinButton.enClickStatus.LongStatus)
                         {
                             _fAutoNextTime = -1;
                             SpinWheel();
@@ -933,7 +933,7 @@ namespace Lorvivio
         {
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.RemoveBGMCallback(OnBGMButtonClick);
+                m_WhrilScp.onWhirlChange -= OnBGMButtonClick;
             }
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
@@ -958,18 +958,18 @@ namespace Lorvivio
             _sKnickReason = null;
         }
 
-        private void OnScrollStatusChange(UIGame18ScrollWhirlScp.ScrollStatus s)
+        private void OnScrollStatusChange(UIGame18ScrollWhirlScp.enScrollWhirlingStatus s)
         {
             if (s == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.None)
             {
                 IsOnGameing = false;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.Defalut);
+                    m_SpinButton.SetButtonStaus(UIGame18SpinButton.enButtonStatus.Defalut);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.Defalut);
+                    m_SpinButtonV.SetButtonStaus(UIGame18SpinButton.enButtonStatus.Defalut);
                 }
             }
             else if (s == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.Scrolling)
@@ -977,11 +977,11 @@ namespace Lorvivio
                 IsOnGameing = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.StopScroll);
+                    m_SpinButton.SetButtonStaus(UIGame18SpinButton.enButtonStatus.StopScroll);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.StopScroll);
+                    m_SpinButtonV.SetButtonStaus(UIGame18SpinButton.enButtonStatus.StopScroll);
                 }
             }
             else if (s == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.Settlement)
@@ -989,12 +989,12 @@ namespace Lorvivio
                 IsOnGameing = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.StopSettlement);
+                    m_SpinButton.SetButtonStaus(UIGame18SpinButton.enButtonStatus.StopSettlement);
                 }
 
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.StopSettlement);
+                    m_SpinButtonV.SetButtonStaus(UIGame18SpinButton.enButtonStatus.StopSettlement);
                 }
             }
         }
@@ -1036,7 +1036,7 @@ namespace Lorvivio
 
             // The balance check uses the full stake in room units: bet per line times line count
             // times roomType. With bet 2.5, one line and roomType 10, 25 is required.
-            if (!m_PlayerInfoScp.CheckPlayerJettonIsEnough(System.Convert.ToInt64(_iBetCount * _iLineCount * roomType)))
+            if (!m_PlayerInfoScp.HasEnoughChips(System.Convert.ToInt64(_iBetCount * _iLineCount * roomType)))
             {
                 if (_bIsAuto)
                 {
@@ -1062,11 +1062,11 @@ namespace Lorvivio
             IncreaseLogicSeq();
             if (!_bIsAuto)
             {
-                m_GameButtonScp.SetBackButtonInteractableToFalse();
+                m_GameButtonScp.set_spin_button_gray();
 
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.SetBackButtonInteractableToFalse();
+                    m_GameButtonScpV.set_spin_button_gray();
                 }
                     
             }
@@ -1100,38 +1100,38 @@ namespace Lorvivio
 
         void ProcessRefreshBalance(SC_SUBS_REFRESH_BALANCE info)
         {
-            m_PlayerInfoScp.UpdatePlayerJettonTxt(info.allPacketJetton);
-            m_PlayerInfoScp.SetActivePlayerTotalWinScore(false);
+            m_PlayerInfoScp.StoreServerChips(info.allPacketJetton);
+            m_PlayerInfoScp.SyncChipsFromServer(false);
         }
 
         void ProccessCS_SUBS_SET_AUTO_TIMES(SC_SUBS_SET_AUTO_TIMES info)
         {
             SetAutoTime(info.autoTimes);
-            m_GameButtonScp.UpdateAutoTimes(_bIsAuto, info.autoTimes, false);
-            m_GameButtonScp.SetAutoButtonState(true);
+            m_GameButtonScp.Set_spin_button_model(_bIsAuto, info.autoTimes, false);
+            m_GameButtonScp.set_big_bet_enable();
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.UpdateAutoTimes(_bIsAuto, info.autoTimes, false);
-                m_GameButtonScpV.SetAutoButtonState(true);
+                m_GameButtonScpV.Set_spin_button_model(_bIsAuto, info.autoTimes, false);
+                m_GameButtonScpV.set_big_bet_enable();
             }
             
             ContinueAuto(true);
         }
 
         //select bgm on or off
-        private void OnBGMButtonClick(UIWhirlScp.BGMStatus status)
+        private void OnBGMButtonClick(UIWhirlScp.EN_WhirlForward status)
         {
-            if(status == UIWhirlScp.BGMStatus.Horizontal)
+            if(status == UIWhirlScp.EN_WhirlForward.Horizontal)
             {
                 if (m_GameButtonScp != null)
                 {
-                    m_GameButtonScp.SetBGMOnOrOff(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                    m_GameButtonScp.set_music_button_image(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
                 }
-            }else if(status == UIWhirlScp.BGMStatus.Vertical)
+            }else if(status == UIWhirlScp.EN_WhirlForward.Vertical)
             {
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.SetBGMOnOrOff(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                    m_GameButtonScpV.set_music_button_image(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
                 }
 
             }
@@ -1228,17 +1228,17 @@ namespace Lorvivio
                     }
                     
 
-                    m_GameButtonScp.SetAutoButtonAndBackButtonOnOrOff(true);
+                    m_GameButtonScp.set_auto_button_state(true);
                    
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.SetAutoButtonAndBackButtonOnOrOff(true);
+                        m_GameButtonScpV.set_auto_button_state(true);
                     }
                     
-                    m_SpinButton.ResetDefalut();
+                    m_SpinButton.OnChangeToCanClick();
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.ResetDefalut();
+                        m_SpinButtonV.OnChangeToCanClick();
                     }
 
                     if (m_MainGameLogo != null)
@@ -1272,11 +1272,11 @@ namespace Lorvivio
                         m_FreeGameRootV.transform.parent.gameObject.SetActive(true);
                     }
 
-                    m_GameButtonScp.SetAutoButtonAndBackButtonOnOrOff(false);
+                    m_GameButtonScp.set_auto_button_state(false);
                    
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.SetAutoButtonAndBackButtonOnOrOff(false);
+                        m_GameButtonScpV.set_auto_button_state(false);
                     }
                     
                     if (m_FreeGameLogo != null)
@@ -1313,7 +1313,7 @@ namespace Lorvivio
             }
         }
 
-        void ConvertPlayerStatus(UIGame18PlayerStatus status, string sceneInfo)
+        void ConvertPlayerStatus(Evrolia.PlayerState status, string sceneInfo)
         {
             if (!m_PlayerInfoScp)
             {
@@ -1323,27 +1323,27 @@ namespace Lorvivio
             _curPlayerStatus = status;
             switch (status)
             {
-                case UIGame18PlayerStatus.enPlayerState_None:
-                case UIGame18PlayerStatus.enPlayerState_Init:
-                    m_PlayerInfoScp.ResetPlayerInfo();
+                case Evrolia.PlayerState.enPlayerState_UnKnow:
+                case Evrolia.PlayerState.enPlayerState_Init:
+                    m_PlayerInfoScp.HidePlayer();
                     ConvertGameStatus(GameState.enGameState_In_CommonGame);
                     break;
-                case UIGame18PlayerStatus.enPlayerState_Sit:
-                    m_PlayerInfoScp.SetActivePlayerOffLine(false);
+                case Evrolia.PlayerState.enPlayerState_Sit:
+                    m_PlayerInfoScp.RefreshChips(false);
                     ConvertGameStatus(GameState.enGameState_In_CommonGame);
                     break;
-                case UIGame18PlayerStatus.enPlayerState_Playing_CommonGame_Show:
-                    m_PlayerInfoScp.SetActivePlayerOffLine(false);
+                case Evrolia.PlayerState.enPlayerState_Playing_CommonGame_Show:
+                    m_PlayerInfoScp.RefreshChips(false);
                     ConvertGameStatus(GameState.enGameState_In_CommonGame);
                     ProcessCommonGameShowScene(sceneInfo);
                     break;
-                case UIGame18PlayerStatus.enPlayerState_Playing_Small_Game_Show:
-                    m_PlayerInfoScp.SetActivePlayerOffLine(false);
+                case Evrolia.PlayerState.enPlayerState_Playing_Small_Game_Show:
+                    m_PlayerInfoScp.RefreshChips(false);
                     ConvertGameStatus(GameState.enGameState_In_SmallGame);
                     ProcessFreeGameScene(sceneInfo);
                     break;
-                case UIGame18PlayerStatus.enPlayerState_OffLine:
-                    m_PlayerInfoScp.ResetPlayerInfo();
+                case Evrolia.PlayerState.enPlayerState_OffLine:
+                    m_PlayerInfoScp.HidePlayer();
                     break;
                 default:
                     break;
@@ -1355,10 +1355,10 @@ namespace Lorvivio
             CommonGame_Show_Scene scene = JsonUtility.FromJson<CommonGame_Show_Scene>(sceneInfo);
             SetAutoTime(scene.remaindAutoTimes);
             ContinueAuto(false);
-            m_GameButtonScp.UpdateAutoTimes(_bIsAuto, scene.remaindAutoTimes, false);
+            m_GameButtonScp.Set_spin_button_model(_bIsAuto, scene.remaindAutoTimes, false);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.UpdateAutoTimes(_bIsAuto, scene.remaindAutoTimes, false);
+                m_GameButtonScpV.Set_spin_button_model(_bIsAuto, scene.remaindAutoTimes, false);
             }
         }
 
@@ -1367,7 +1367,7 @@ namespace Lorvivio
             FreeGame_Scene scene = JsonUtility.FromJson<FreeGame_Scene>(sceneInfo);
             _lCurTotalWin = scene.totalWin;
             _lFreeGameTotalWin = scene.totalWin;
-            m_GameTextScp.UpdateFreeGameCountInfo(scene.curFreeTimes, scene.TotalFreeTimes);
+            m_GameTextScp.SetFreeGameTimes(scene.curFreeTimes, scene.TotalFreeTimes);
             // Remaining free spins come from the restored scene. If the used count has not passed
             // the total, the display returns to the common game right away.
             _iFreeTimes = scene.TotalFreeTimes - scene.curFreeTimes;
@@ -1384,19 +1384,19 @@ namespace Lorvivio
             {
                 BtnClick_PauseAuto();
 
-                m_GameButtonScp.UpdateAutoTimes(false, _iAutoTimes, false);
+                m_GameButtonScp.Set_spin_button_model(false, _iAutoTimes, false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.UpdateAutoTimes(false, _iAutoTimes, false);
+                    m_GameButtonScpV.Set_spin_button_model(false, _iAutoTimes, false);
                 }
                 
             }
             else
             {
-                m_GameButtonScp.SetAutoButtonState(false);
+                m_GameButtonScp.set_big_bet_disable();
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.SetAutoButtonState(false);
+                    m_GameButtonScpV.set_big_bet_disable();
                 }
                
             }
@@ -1404,10 +1404,10 @@ namespace Lorvivio
 
         internal void CloseAutoButtonState()
         {
-            m_GameButtonScp.SetAutoButtonState(false);
+            m_GameButtonScp.set_big_bet_disable();
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetAutoButtonState(false);
+                m_GameButtonScpV.set_big_bet_disable();
             }
         }
 
@@ -1416,12 +1416,12 @@ namespace Lorvivio
             bool isShow = false;
             if (m_FrameAniScp != null)
             {
-                isShow = m_FrameAniScp.PlayAni(a, b);
+                isShow = m_FrameAniScp.PlayScrollAnimation(a, b);
             }
 
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.PlayAni(a, b);
+                m_FrameAniScpV.PlayScrollAnimation(a, b);
             }
             return isShow;
         }
@@ -1431,7 +1431,7 @@ namespace Lorvivio
             bool isShow = false;
             if (m_FrameAniScpV != null)
             {
-                isShow = m_FrameAniScpV.PlayAni(a, b);
+                isShow = m_FrameAniScpV.PlayScrollAnimation(a, b);
             }
             return isShow;
         }
@@ -1440,11 +1440,11 @@ namespace Lorvivio
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.ClearAni();
+                m_FrameAniScp.StopAll();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.ClearAni();
+                m_FrameAniScpV.StopAll();
             }
         }
 
@@ -1465,7 +1465,7 @@ namespace Lorvivio
             _bIsMyPlayNow = isShow;
             if (m_PlayerInfoScp != null)
             {
-                m_PlayerInfoScp.SetActivePlayerTxt(_bIsMyPlayNow);
+                m_PlayerInfoScp.SetChipsVisible(_bIsMyPlayNow);
 
             }
             
@@ -1505,26 +1505,26 @@ namespace Lorvivio
             {
                 if (isShow == true)
                 {
-                    m_GameButtonScp.SetAllButtonsInteractionOn();
+                    m_GameButtonScp.set_spin_button_double_check();
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.SetAllButtonsInteractionOn();
+                        m_GameButtonScpV.set_spin_button_double_check();
                     }
                 }
                 else
                 {
-                    m_GameButtonScp.SetAllButtonsInteractionOff();
+                    m_GameButtonScp.set_spin_button_gray();
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.SetAllButtonsInteractionOff();
+                        m_GameButtonScpV.set_spin_button_gray();
                     }
                 }
 
-                m_GameButtonScp.SetLeftTimeTextGO(isShow);
+                m_GameButtonScp.set_bank_and_refresh_button_state(isShow);
             }
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetLeftTimeTextGO(isShow);
+                m_GameButtonScpV.set_bank_and_refresh_button_state(isShow);
 
             }
          
@@ -1538,7 +1538,7 @@ namespace Lorvivio
         void ProcessStartSmallGame(SC_SUBS_GAME_SMALLGAME_START betResult, bool bIsByReconnect)
         {
            
-            m_PlayerInfoScp.UpdatePlayerJettonTxt( betResult.curJetton);
+            m_PlayerInfoScp.StoreServerChips( betResult.curJetton);
 
             StopAndClearAllTweenerByList();
 
@@ -1555,19 +1555,19 @@ namespace Lorvivio
 
             ConvertGameStatus(GameState.enGameState_In_SmallGame);
 
-            m_GameTextScp.UpdateJettonCountText(System.Convert.ToInt64(_iBetCount * _iLineCount));
-            m_GameTextScp.UpdateLineCountText(1);
-            m_GameTextScp.UpdateFreeGameCountInfo(betResult.curUseFreeTimes, betResult.curTotalFreeTimes);
+            m_GameTextScp.SetTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.SetLevel(1);
+            m_GameTextScp.SetFreeGameTimes(betResult.curUseFreeTimes, betResult.curTotalFreeTimes);
 
             _iFreeGameAllowTimes = 0;
 
             string[,] iconTypes = IconsInt2String(betResult.iLineBolck);
-            m_ScrollWhirlScp.UpdateIcons(iconTypes);
+            m_ScrollWhirlScp.SetIconFakeData(iconTypes);
 
             long tempCurWin = GetWinPayCoinsByWinscores(betResult.winPayLineInfo, betResult.iTimes);
 
-            m_ScrollWhirlScp.UpdateLineInfo(betResult.winPayLineInfo, _lCurTotalWin, tempCurWin, betResult.iTimes);
-            m_ScrollWhirlScp.UpdatefreeGameInfo(betResult.timestamp);
+            m_ScrollWhirlScp.SetCurWinData(betResult.winPayLineInfo, _lCurTotalWin, tempCurWin, betResult.iTimes);
+            m_ScrollWhirlScp.StartWhirlScroll(betResult.timestamp);
 
             _bIsFreeGameAdd = betResult.bAddSmallGame;
             _lFreeGameTotalWin = betResult.iTotalWinScore;
@@ -1575,11 +1575,11 @@ namespace Lorvivio
             if (m_TextForMultiplierScp != null)
             {
                 // The multiplier display takes a value one below iTimes, so a 1x spin passes 0.
-                m_TextForMultiplierScp.ResetByTimes(betResult.iTimes - 1);
+                m_TextForMultiplierScp.Start_Jump(betResult.iTimes - 1);
             }
             if (m_TextForMultiplierScpV != null)
             {
-                m_TextForMultiplierScpV.ResetByTimes(betResult.iTimes - 1);
+                m_TextForMultiplierScpV.Start_Jump(betResult.iTimes - 1);
             }
             
 
@@ -1599,12 +1599,12 @@ namespace Lorvivio
                     // score 50, bet 2, 3x gives 12.
                     tempInfoStr += "Round Win : " + ((long)(betResult.winPayLineInfo[i].winScore * betCount * betResult.iTimes / 25f)).ToString() + "\n";
 
-                    tempInfoStr += "Total Win : " + ConstDefine.GetShowNumberByUserFLoat(_lCurTotalWin/roomType).ToString() + "\n";
+                    tempInfoStr += "Total Win : " + oj.bhsx(_lCurTotalWin/roomType).ToString() + "\n";
 
                     tempInfoStr += "......................................" + "\n";
                 }
 
-                m_GameTextScp.UpdateResultTextByString(tempInfoStr);
+                m_GameTextScp.SetSpecialWinText(tempInfoStr);
 
             }
 
@@ -1639,10 +1639,10 @@ namespace Lorvivio
             //Smallgame不能按加注
             if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameButtonScp.UpdateBetButtonShowStatus();
+                m_GameButtonScp.set_bet_button_close();
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.UpdateBetButtonShowStatus();
+                    m_GameButtonScpV.set_bet_button_close();
                 }
 
                 return;
@@ -1694,10 +1694,10 @@ namespace Lorvivio
 
             if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameButtonScp.UpdateBetButtonShowStatus();
+                m_GameButtonScp.set_bet_button_close();
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.UpdateBetButtonShowStatus();
+                    m_GameButtonScpV.set_bet_button_close();
                 }
                 return;
             }
@@ -1714,13 +1714,13 @@ namespace Lorvivio
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_CHANGE));
             _iBetCount = info.bet / 10f;
-            m_GameTextScp.UpdateCoinsCount(_iBetCount, _iLineCount);
-            m_GameTextScp.UpdateJettonCountText(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.SetOneBet(_iBetCount, _iLineCount);
+            m_GameTextScp.SetTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
 
-            m_GameButtonScp.UpdateBetButtonShowStatus();
+            m_GameButtonScp.set_bet_button_close();
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.UpdateBetButtonShowStatus();
+                m_GameButtonScpV.set_bet_button_close();
             }
            
         }
@@ -1747,12 +1747,12 @@ namespace Lorvivio
         internal void CloseAutoButton()
         {
             SetAutoTime(0);
-            m_GameButtonScp.SetAutoButtonState(true);
+            m_GameButtonScp.set_big_bet_enable();
 
 
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetAutoButtonState(true);
+                m_GameButtonScpV.set_big_bet_enable();
 
             }
 
@@ -1787,7 +1787,7 @@ namespace Lorvivio
                 UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.ShowTips(tips, 1f);
+                    tipsPage.SetContent(tips, 1f);
                 }
             }
         }
@@ -1864,7 +1864,7 @@ namespace Lorvivio
 
             if (info.memberlist.Length > 0)
             {
-                m_PlayerInfoScp.InitPlayerInfo(info.memberlist[0].icon, tableInfo.curJetton, info.memberlist[0].name);
+                m_PlayerInfoScp.Init(info.memberlist[0].icon, tableInfo.curJetton, info.memberlist[0].name);
                 // Only the first member plays. Anyone else becomes a spectator with the controls
                 // hidden and disabled.
                 if (info.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetCurLoginRsp().id) != 0)
@@ -1874,33 +1874,33 @@ namespace Lorvivio
             }
             SetShowSlotGameForMe(_bIsMyPlayNow);
 
-            m_GameTextScp.UpdateGameIDText(tableInfo.gameUniqueId.ToString());
-            m_GameTextScp.UpdateRoomIDText(rInfo.roomId);
+            m_GameTextScp.SetUniqueId(tableInfo.gameUniqueId.ToString());
+            m_GameTextScp.SetRoomId(rInfo.roomId);
             long tempJetton = System.Convert.ToInt64(_iBetCount * _iLineCount);
-            m_GameTextScp.UpdateJettonCountText(tempJetton);
-            m_GameTextScp.UpdateLastWinScoreText(0);
+            m_GameTextScp.SetTotalBet(tempJetton);
+            m_GameTextScp.SetTotalWin(0);
 
             // The game status is set from the table before the player status. ConvertPlayerStatus
             // may then switch it again and replay the scene.
             ConvertGameStatus(tableInfo.gameStatus);
 
-            m_GameButtonScp.SetAutoButtonState(true);
-            m_GameButtonScp.UpdateAutoTimes(false, 0, false);
-            m_GameButtonScp.UpdateBetButtonShowStatus();
-            m_GameButtonScp.InitBetArray(tableInfo.betArry);
+            m_GameButtonScp.set_big_bet_enable();
+            m_GameButtonScp.Set_spin_button_model(false, 0, false);
+            m_GameButtonScp.set_bet_button_close();
+            m_GameButtonScp.bet_add_menu(tableInfo.betArry);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetAutoButtonState(true);
-                m_GameButtonScpV.UpdateAutoTimes(false, 0, false);
-                m_GameButtonScpV.UpdateBetButtonShowStatus();
-                m_GameButtonScpV.InitBetArray(tableInfo.betArry);
+                m_GameButtonScpV.set_big_bet_enable();
+                m_GameButtonScpV.Set_spin_button_model(false, 0, false);
+                m_GameButtonScpV.set_bet_button_close();
+                m_GameButtonScpV.bet_add_menu(tableInfo.betArry);
             }
 
             SetAutoTime(0);
-            m_GameTextScp.UpdateLineCountText(1);
-            m_GameTextScp.UpdateCoinsCount(_iBetCount, _iLineCount);
+            m_GameTextScp.SetLevel(1);
+            m_GameTextScp.SetOneBet(_iBetCount, _iLineCount);
 
-            ConvertPlayerStatus((UIGame18PlayerStatus)tableInfo.playerState, tableInfo.sceneInfo);
+            ConvertPlayerStatus((Evrolia.PlayerState)tableInfo.playerState, tableInfo.sceneInfo);
             // The last sub message is replayed after the full state is restored, so it applies on
             // top of it.
             ProcessLastSubMessage(tableInfo.lastSubMessage);
@@ -1912,7 +1912,7 @@ namespace Lorvivio
                 if (tipsPage != null)
                 {
                     string tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, roomType);
-                    tipsPage.ShowTips(tips, 2f);
+                    tipsPage.SetContent(tips, 2f);
                 }
             }
         }
@@ -2010,14 +2010,14 @@ namespace Lorvivio
                         {
                             msg.gameStart.winPayLineInfo = null;
                         }
-                        m_PlayerInfoScp.UpdatePlayerBetTxt(System.Convert.ToInt64(_iBetCount * _iLineCount * roomType));
-                        m_PlayerInfoScp.UpdatePlayerCurWinScoreTxt(msg.gameStart.iTotalWinScore);
-                        m_PlayerInfoScp.UpdatePlayerJettonTxt(msg.gameStart.curJetton);
+                        m_PlayerInfoScp.AddChipsSilently(System.Convert.ToInt64(_iBetCount * _iLineCount * roomType));
+                        m_PlayerInfoScp.ReduceChips(msg.gameStart.iTotalWinScore);
+                        m_PlayerInfoScp.StoreServerChips(msg.gameStart.curJetton);
                         break;
                     case CashCoveSubCmd.SUBS_GAME_SMALLGAME_START:
                         msg.smallGameStart = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(gameMsg.body.privatedata);
                         msg.smallGameStart.winPayLineInfo = null;
-                        m_GameTextScp.UpdateLastWinScoreText(ConstDefine.GetShowNumberByUserFLoat(msg.smallGameStart.iTotalWinScore / roomType));
+                        m_GameTextScp.SetTotalWin(oj.bhsx(msg.smallGameStart.iTotalWinScore / roomType));
                         // On replay, a free game whose used count equals its total is finished. It
                         // is not redispatched, and the common game is shown instead.
                         if (msg.smallGameStart.curUseFreeTimes - msg.smallGameStart.curTotalFreeTimes == 0)
@@ -2028,7 +2028,7 @@ namespace Lorvivio
                         }
                         else
                         {
-                            m_PlayerInfoScp.UpdatePlayerCurWinScoreTxt(msg.smallGameStart.iTotalWinScore);
+                            m_PlayerInfoScp.ReduceChips(msg.smallGameStart.iTotalWinScore);
                         }
                         break;
                     case CashCoveSubCmd.SUBS_LEAVE:
@@ -2061,7 +2061,7 @@ namespace Lorvivio
 
         void ProcessStartBet(SC_SUBS_GAME_START info, bool bIsByReconnect)
         {
-            m_PlayerInfoScp.UpdatePlayerJettonTxt( info.curJetton);
+            m_PlayerInfoScp.StoreServerChips( info.curJetton);
 
             _lFreeGameTotalWin = 0;
 
@@ -2081,19 +2081,19 @@ namespace Lorvivio
             _iLineCount = 1;
             _lCurTotalWin = info.iTotalWinScore;
 
-            m_GameTextScp.UpdateLastWinScoreText(0);
+            m_GameTextScp.SetTotalWin(0);
 
             ConvertGameStatus(GameState.enGameState_In_CommonGame);
-            m_GameTextScp.UpdateJettonCountText(System.Convert.ToInt64(_iBetCount * _iLineCount));
-            m_PlayerInfoScp.UpdatePlayerCurWinScoreTxt(System.Convert.ToInt64(_iBetCount * _iLineCount * roomType));
+            m_GameTextScp.SetTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_PlayerInfoScp.ReduceChips(System.Convert.ToInt64(_iBetCount * _iLineCount * roomType));
 
             string[,] iconTypes = IconsInt2String(info.iLineBolck);
-            m_ScrollWhirlScp.UpdateIcons(iconTypes);
+            m_ScrollWhirlScp.SetIconFakeData(iconTypes);
 
             long tempCurWin = GetWinPayCoinsByWinscores(info.winPayLineInfo, 1);
 
-            m_ScrollWhirlScp.UpdateLineInfo(info.winPayLineInfo, _lCurTotalWin, tempCurWin,1);
-            m_ScrollWhirlScp.UpdatefreeGameInfo(info.timestamp);
+            m_ScrollWhirlScp.SetCurWinData(info.winPayLineInfo, _lCurTotalWin, tempCurWin,1);
+            m_ScrollWhirlScp.StartWhirlScroll(info.timestamp);
             // When a bonus is won, auto is paused and SpinWheel refuses new spins until the
             // trigger animation clears _bIsFreeGameWill.
             _bIsFreeGameWill = info.bHaveSmallGame;
@@ -2104,14 +2104,14 @@ namespace Lorvivio
 
             SetAutoTime(info.autoTimes);
             // Auto is shown as active only if it is on and not paused by the bonus trigger above.
-            m_GameButtonScp.UpdateAutoTimes(_bIsAuto && !_bIsAutoPasume, info.autoTimes, true);
+            m_GameButtonScp.Set_spin_button_model(_bIsAuto && !_bIsAutoPasume, info.autoTimes, true);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.UpdateAutoTimes(_bIsAuto && !_bIsAutoPasume, info.autoTimes, true);
+                m_GameButtonScpV.Set_spin_button_model(_bIsAuto && !_bIsAutoPasume, info.autoTimes, true);
 
             }
             
-            m_GameTextScp.UpdateGameIDText(info.periode.ToString());
+            m_GameTextScp.SetUniqueId(info.periode.ToString());
             if (info.winPayLineInfo != null)
             {
                 string tempInfoStr = string.Empty;
@@ -2128,7 +2128,7 @@ namespace Lorvivio
                     tempInfoStr += "......................................" + "\n";
                 }
 
-                m_GameTextScp.UpdateResultTextByString(tempInfoStr);
+                m_GameTextScp.SetSpecialWinText(tempInfoStr);
 
             }
         }
@@ -2179,10 +2179,10 @@ namespace Lorvivio
                     // Each line is turned to display units (divided by roomType) before summing.
                     // The total is then scaled back by the multiplier and roomType, so rounding
                     // happens per line.
-                    curwin += ConstDefine.GetShowNumberByUserFLoat(scores[i].winScore * betCount / 25f / roomType);
+                    curwin += oj.bhsx(scores[i].winScore * betCount / 25f / roomType);
                 }
             }
-            return ConstDefine.GetShowNumberByUserFLoat(curwin * times * roomType);
+            return oj.bhsx(curwin * times * roomType);
         }
 
         void ProcessLeaveGame(SC_SUBS_LEAVE info)
@@ -2190,9 +2190,9 @@ namespace Lorvivio
             // A leave from another player frees the seat, and this client takes the controls.
             if (info.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetCurLoginRsp().id) != 0)
             {
-                ConvertPlayerStatus(UIGame18PlayerStatus.enPlayerState_Init, string.Empty);
-                m_GameTextScp.UpdateLastWinScoreText(0);
-                m_GameTextScp.UpdateJettonCountText(0);
+                ConvertPlayerStatus(Evrolia.PlayerState.enPlayerState_Init, string.Empty);
+                m_GameTextScp.SetTotalWin(0);
+                m_GameTextScp.SetTotalBet(0);
                 SetShowSlotGameForMe(true);
                 return;
             }
@@ -2272,27 +2272,27 @@ namespace Lorvivio
 
             if (m_GameTextScp != null)
             {
-                m_GameTextScp.SetGameResult_Dont();
+                m_GameTextScp.KillAllTweens();
             }
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.ResetScroll();
+                m_ScrollWhirlScp.ClearAndResetScroll();
             }
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.ClearAni();
+                m_FrameAniScp.StopAll();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.ClearAni();
+                m_FrameAniScpV.StopAll();
             }
             if (m_TextForMultiplierScp != null)
             {
-                m_TextForMultiplierScp.SetDefault();
+                m_TextForMultiplierScp.Stop_Jump();
             }
             if (m_TextForMultiplierScpV != null)
             {
-                m_TextForMultiplierScpV.SetDefault();
+                m_TextForMultiplierScpV.Stop_Jump();
             }
             if (_freeGameLst != null)
             {
@@ -2342,7 +2342,7 @@ namespace Lorvivio
                 UIMessageBoxPage quitPageScript = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (quitPageScript != null)
                 {
-                    quitPageScript.InitInfo(MessageBoxType.enMessageBoxType_OK_CACNEL,
+                    quitPageScript.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
                         RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                         RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
                         OnOfflineOk);
@@ -2359,14 +2359,14 @@ namespace Lorvivio
         {
             if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.None &&
                 curGameStatus == GameState.enGameState_In_CommonGame &&
-                m_SpinButton.GetSpinButtonState() != UIGame18SpinButton.enButtonStatus.CanNotClick)
+                m_SpinButton.ButtonStatus != UIGame18SpinButton.enButtonStatus.CanNotClick)
             {
                 if (SpinWheel())
                 {
-                    m_SpinButton.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.CanNotClick);
+                    m_SpinButton.SetButtonStaus(UIGame18SpinButton.enButtonStatus.CanNotClick);
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.SetSpinButtonState(UIGame18SpinButton.enButtonStatus.CanNotClick);
+                        m_SpinButtonV.SetButtonStaus(UIGame18SpinButton.enButtonStatus.CanNotClick);
                     }
                 }
             }
@@ -2374,7 +2374,7 @@ namespace Lorvivio
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.StopScroll();
+                    m_ScrollWhirlScp.StopWhirlScroll();
                 }
                 // Spectators stop the reels locally only. The owner also tells the server so that
                 // spectators follow.
@@ -2386,11 +2386,11 @@ namespace Lorvivio
                 {
                     if (m_TextForMultiplierScp != null)
                     {
-                        m_TextForMultiplierScp.SetDefault();
+                        m_TextForMultiplierScp.Stop_Jump();
                     }
                     if (m_TextForMultiplierScpV != null)
                     {
-                        m_TextForMultiplierScpV.SetDefault();
+                        m_TextForMultiplierScpV.Stop_Jump();
                     }
                 }
             }
@@ -2398,22 +2398,22 @@ namespace Lorvivio
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.SkipScrollEnd();
+                    m_ScrollWhirlScp.StopWhirlScrollSetSpe();
                 }
             }
             else if (m_ScrollWhirlScp.GetCurST() == UIGame18ScrollWhirlScp.enScrollWhirlingStatus.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.ClearAni();
+                    m_FrameAniScp.StopAll();
                 }
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.ClearAni();
+                    m_FrameAniScpV.StopAll();
                 }
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.SkipSettlement();
+                    m_ScrollWhirlScp.SetGameStatus();
                 }
             }
         }
@@ -2425,11 +2425,11 @@ namespace Lorvivio
 
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetSpinButtonLongStatus(curstatus);
+                    m_SpinButton.SetClickStatus(curstatus);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetSpinButtonLongStatus(curstatus);
+                    m_SpinButtonV.SetClickStatus(curstatus);
                 }
 
                 if (curstatus == UIGame18SpinButton.enClickStatus.LongStatus)
@@ -2467,19 +2467,19 @@ namespace Lorvivio
 
         internal void FreeGameReward(long winCoins, long rewardCoins)
         {
-            m_GameTextScp.SetGameResult_Dont();
+            m_GameTextScp.KillAllTweens();
             if (m_TextForMultiplierScp != null)
             {
-                m_TextForMultiplierScp.SetDefault();
+                m_TextForMultiplierScp.Stop_Jump();
             }
             if (m_TextForMultiplierScpV != null)
             {
-                m_TextForMultiplierScpV.SetDefault();
+                m_TextForMultiplierScpV.Stop_Jump();
             }
             
 
             long tempCurBonus = winCoins;
-            m_GameTextScp.UpdateLastWinScoreAni(ConstDefine.GetShowNumberByUserFLoat(tempCurBonus / roomType), 0f, false);
+            m_GameTextScp.PlayTotalWinRolling(oj.bhsx(tempCurBonus / roomType), 0f, false);
             IsOnGameing = false;
             // Common game: either start the bonus trigger, or schedule the next auto spin. A
             // pending kick is acted on after that.
@@ -2489,7 +2489,7 @@ namespace Lorvivio
                 {
                     if (m_PlayerInfoScp != null && tempCurBonus > 0)
                     {
-                        m_PlayerInfoScp.AddPlayerTotalWinScore(tempCurBonus);
+                        m_PlayerInfoScp.AddChips(tempCurBonus);
                     }
 
                     StartFreeGameTriggerCor(true);
@@ -2499,17 +2499,17 @@ namespace Lorvivio
                 else
                 {
                     ScheduleNextAuto(false);
-                    m_GameButtonScp.UpdateAutoTimes(_bIsAuto, _iAutoTimes, false);
+                    m_GameButtonScp.Set_spin_button_model(_bIsAuto, _iAutoTimes, false);
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.UpdateAutoTimes(_bIsAuto, _iAutoTimes, false);
+                        m_GameButtonScpV.Set_spin_button_model(_bIsAuto, _iAutoTimes, false);
 
 
                     }
                     
                     if (m_PlayerInfoScp != null && tempCurBonus > 0)
                     {
-                        m_PlayerInfoScp.SetActivePlayerTotalWinScore(true);
+                        m_PlayerInfoScp.SyncChipsFromServer(true);
                     }
 
                    
@@ -2530,7 +2530,7 @@ namespace Lorvivio
                 {
                     if (m_ScrollWhirlScp != null)
                     {
-                        m_ScrollWhirlScp.PlayScrollAni_FreeEnd(tempCurBonus);
+                        m_ScrollWhirlScp.FixBigWinRoot(tempCurBonus);
                     }
                 
                     StartFreeWinCor();

@@ -65,25 +65,25 @@ namespace Lorvivio
 			}
 			if (m_whirlScp != null)
 			{
-				m_whirlScp.SetOrientationChangedCallback(OnOrientationChanged);
+				m_whirlScp.onWhirlChange += OnOrientationChanged;
 			}
 		}
 
 		private void OnCloseClick()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
-			UIGame18Root.GetInstance().HideRulePage();
+			UIGame18Root.GetInstance().CloseRulePanel();
 		}
 
-		private void OnOrientationChanged(UIWhirlScp.Orientation orientation)
+		private void OnOrientationChanged(UIWhirlScp.EN_WhirlForward orientation)
 		{
 			// The layout becoming active takes its page from the other layout, which holds the
 			// page the user last saw.
-			if (orientation == UIWhirlScp.Orientation.Horizontal)
+			if (orientation == UIWhirlScp.EN_WhirlForward.Horizontal)
 			{
 				m_ViewForDragon.SetPage(m_ViewForDragonV.GetPage());
 			}
-			else if (orientation == UIWhirlScp.Orientation.Vertical)
+			else if (orientation == UIWhirlScp.EN_WhirlForward.Vertical)
 			{
 				m_ViewForDragonV.SetPage(m_ViewForDragon.GetPage());
 			}

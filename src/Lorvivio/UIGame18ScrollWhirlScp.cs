@@ -65,6 +65,11 @@ namespace Lorvivio
             Settlement = 3
         }
         private enScrollWhirlingStatus _enCurWhirlStatus;
+
+        internal enScrollWhirlingStatus GetCurST()
+        {
+            return _enCurWhirlStatus;
+        }
         private Dictionary<string, symbolIcon> _symbolToIconDataDic;
         private Dictionary<string, Sprite> _scrollIconDic;
         private struct symbolIcon
@@ -283,7 +288,7 @@ namespace Lorvivio
             // The reels are refilled before the stagger timings are worked out, so every reel
             // spins over fresh filler symbols.
             ClearScrollOldData();
-            long serverTimeStamp = UIGame18Root.GetInstance().GetServerTimeStamp();
+            long serverTimeStamp = UIGame18Root.GetInstance().LastBounsHorizontalShuGuanScrollTimestamp;
             float tDifference = serverTimeStamp - timeStamp;
             // This is the longest a spin can run: the full whirl time plus 5 stagger steps.
             // Example: 6.0 + 5 × 0.4 gives 8.0 seconds, so a larger time-stamp gap is clamped to
@@ -464,7 +469,7 @@ namespace Lorvivio
             }
             // The round win is divided by the money-out unit before display. It is also stored so
             // that skipping the celebration shows the same number.
-            roundWin = AlgorithmManager.SubtractMoney(roundWin / UIGame18Root.GetInstance().GetMoneyOutNum());
+            roundWin = oj.bhsx(roundWin / UIGame18Root.GetInstance().roomType);
             _lCurRoundWin = roundWin;
 
             m_MassiveWinRoot.SetActive(true);
@@ -481,29 +486,29 @@ namespace Lorvivio
             {
                 m_MassiveWinTopTextTF.localScale = Vector3.one * 0.5f;
                 // The banner text starts at half size and scales back and forth 3 times.
-                _massiveWinTwLst.Add(m_MassiveWinTopTextTF.DOScale(1f, AlgorithmManager.m_WinMassiveScaleDuration).SetLoops(3, LoopType.Yoyo));
+                _massiveWinTwLst.Add(m_MassiveWinTopTextTF.DOScale(1f, oj.ccd).SetLoops(3, LoopType.Yoyo));
 
                 m_MassiveWinTopTextTFV.localScale = Vector3.one * 0.5f;
-                _massiveWinTwLst.Add(m_MassiveWinTopTextTFV.DOScale(1f, AlgorithmManager.m_WinMassiveScaleDuration).SetLoops(3, LoopType.Yoyo));
+                _massiveWinTwLst.Add(m_MassiveWinTopTextTFV.DOScale(1f, oj.ccd).SetLoops(3, LoopType.Yoyo));
             }
             if (m_MassiveWinValueText != null)
             {
-                _massiveWinTwLst.Add(AlgorithmManager.DOMyNumber(m_MassiveWinValueText, 0, roundWin, AlgorithmManager.m_RollDuration));
+                _massiveWinTwLst.Add(oj.bhss(m_MassiveWinValueText, 0, roundWin, oj.cce));
                 m_MassiveWinValueText.transform.localScale = Vector3.zero;
-                _massiveWinTwLst.Add(m_MassiveWinValueText.transform.DOScale(1f, AlgorithmManager.m_ShowDuration));
+                _massiveWinTwLst.Add(m_MassiveWinValueText.transform.DOScale(1f, oj.ccf));
 
-                _massiveWinTwLst.Add(AlgorithmManager.DOMyNumber(m_MassiveWinValueTextV, 0, roundWin, AlgorithmManager.m_RollDuration));
+                _massiveWinTwLst.Add(oj.bhss(m_MassiveWinValueTextV, 0, roundWin, oj.cce));
                 m_MassiveWinValueTextV.transform.localScale = Vector3.zero;
-                _massiveWinTwLst.Add(m_MassiveWinValueTextV.transform.DOScale(1f, AlgorithmManager.m_ShowDuration));
+                _massiveWinTwLst.Add(m_MassiveWinValueTextV.transform.DOScale(1f, oj.ccf));
             }
             if (m_MassiveWinValueBgTF != null)
             {
                 m_MassiveWinValueBgTF.localRotation = Quaternion.Euler(0, 0, 0);
                 // The background turns through 180 degrees 3 times in a row. Skipping the
                 // celebration resets it to no rotation.
-                _massiveWinTwLst.Add(m_MassiveWinValueBgTF.DOLocalRotate(new Vector3(0, 0, 180), AlgorithmManager.m_FrameRotationDuration, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
+                _massiveWinTwLst.Add(m_MassiveWinValueBgTF.DOLocalRotate(new Vector3(0, 0, 180), oj.ccg, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
                 m_MassiveWinValueBgTFV.localRotation = Quaternion.Euler(0, 0, 0);
-                _massiveWinTwLst.Add(m_MassiveWinValueBgTFV.DOLocalRotate(new Vector3(0, 0, 180), AlgorithmManager.m_FrameRotationDuration, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
+                _massiveWinTwLst.Add(m_MassiveWinValueBgTFV.DOLocalRotate(new Vector3(0, 0, 180), oj.ccg, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
             }
 
             UIGame18Root.GetInstance().SetDBConeByMassive();
@@ -515,7 +520,7 @@ namespace Lorvivio
             {
                 return;
             }
-            roundWin = AlgorithmManager.SubtractMoney(roundWin / UIGame18Root.GetInstance().GetMoneyOutNum());
+            roundWin = oj.bhsx(roundWin / UIGame18Root.GetInstance().roomType);
             _lCurRoundWin = roundWin;
             m_MassiveWinRoot.SetActive(true);
             m_MassiveWinRootV.SetActive(true);
@@ -528,25 +533,25 @@ namespace Lorvivio
             if (m_BigWinTopTextTF != null)
             {
                 m_BigWinTopTextTF.localScale = Vector3.one * 0.5f;
-                _massiveWinTwLst.Add(m_BigWinTopTextTF.DOScale(1f, AlgorithmManager.m_WinMassiveScaleDuration).SetLoops(3, LoopType.Yoyo));
+                _massiveWinTwLst.Add(m_BigWinTopTextTF.DOScale(1f, oj.ccd).SetLoops(3, LoopType.Yoyo));
                 m_BigWinTopTextTFV.localScale = Vector3.one * 0.5f;
-                _massiveWinTwLst.Add(m_BigWinTopTextTFV.DOScale(1f, AlgorithmManager.m_WinMassiveScaleDuration).SetLoops(3, LoopType.Yoyo));
+                _massiveWinTwLst.Add(m_BigWinTopTextTFV.DOScale(1f, oj.ccd).SetLoops(3, LoopType.Yoyo));
             }
             if (m_MassiveWinValueText != null)
             {
-                _massiveWinTwLst.Add(AlgorithmManager.DOMyNumber(m_MassiveWinValueText, 0, roundWin, AlgorithmManager.m_RollDuration));
+                _massiveWinTwLst.Add(oj.bhss(m_MassiveWinValueText, 0, roundWin, oj.cce));
                 m_MassiveWinValueText.transform.localScale = Vector3.zero;
-                _massiveWinTwLst.Add(m_MassiveWinValueText.transform.DOScale(1f, AlgorithmManager.m_ShowDuration));
-                _massiveWinTwLst.Add(AlgorithmManager.DOMyNumber(m_MassiveWinValueTextV, 0, roundWin, AlgorithmManager.m_RollDuration));
+                _massiveWinTwLst.Add(m_MassiveWinValueText.transform.DOScale(1f, oj.ccf));
+                _massiveWinTwLst.Add(oj.bhss(m_MassiveWinValueTextV, 0, roundWin, oj.cce));
                 m_MassiveWinValueTextV.transform.localScale = Vector3.zero;
-                _massiveWinTwLst.Add(m_MassiveWinValueTextV.transform.DOScale(1f, AlgorithmManager.m_ShowDuration));
+                _massiveWinTwLst.Add(m_MassiveWinValueTextV.transform.DOScale(1f, oj.ccf));
             }
             if (m_MassiveWinValueBgTF != null)
             {
                 m_MassiveWinValueBgTF.localRotation = Quaternion.Euler(0, 0, 0);
-                _massiveWinTwLst.Add(m_MassiveWinValueBgTF.DOLocalRotate(new Vector3(0, 0, 180), AlgorithmManager.m_FrameRotationDuration, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
+                _massiveWinTwLst.Add(m_MassiveWinValueBgTF.DOLocalRotate(new Vector3(0, 0, 180), oj.ccg, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
                 m_MassiveWinValueBgTFV.localRotation = Quaternion.Euler(0, 0, 0);
-                _massiveWinTwLst.Add(m_MassiveWinValueBgTFV.DOLocalRotate(new Vector3(0, 0, 180), AlgorithmManager.m_FrameRotationDuration, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
+                _massiveWinTwLst.Add(m_MassiveWinValueBgTFV.DOLocalRotate(new Vector3(0, 0, 180), oj.ccg, RotateMode.Fast).SetLoops(3).SetEase(Ease.Linear));
             }
             UIGame18Root.GetInstance().SetDBConeByMassive();
         }
@@ -764,14 +769,14 @@ namespace Lorvivio
             float defDelay = 0;
             // The massive win celebration needs a large round win and a large best single line. It
             // also sets the extra wait that keeps the banner on screen.
-            if (_lCurRoundWin >= AlgorithmManager.m_WinMassiveRoundCoin && lBestWinLine >= AlgorithmManager.m_WinMassiveLineVal && m_MassiveWinRoot != null)
+            if (_lCurRoundWin >= oj.cca && lBestWinLine >= oj.ccb && m_MassiveWinRoot != null)
             {
                 if (onPlaySound != null)
                 {
                     onPlaySound(SFXClipType.CASHCOVE_WIN_MASSIVE, false);
                 }
                 FixSpeRoot(_lCurRoundWin);
-                defDelay = AlgorithmManager.m_DefDelayForWinMassive;
+                defDelay = oj.ccc;
             }
             else if (bHasFish)
             {
@@ -798,7 +803,7 @@ namespace Lorvivio
                 int cntFlicker = 0;
                 for (cntFlicker = 0; cntFlicker < _cubeFlickerTimes; cntFlicker++)
                 {
-                    for (int i = 0; i < _curWinPayLineInfo.Length && i < AlgorithmManager.m_winLineShowMaxCount; i++)
+                    for (int i = 0; i < _curWinPayLineInfo.Length && i < oj.cbz; i++)
                     {
                         ShowWinInfo(_curWinPayLineInfo[i].winScore, winLines[i], _iTimes);
                         listFlickerCubeIndex = sameItems[i];
@@ -1007,7 +1012,7 @@ namespace Lorvivio
         private int GetScrollItemCountByProbability(FenbeNex.CashCove_ReelProbabilityItem tIt)
         {
             int realC = -1;
-            for (int i = 0; i < AlgorithmManager.m_iFillScrollCount; i++)
+            for (int i = 0; i < oj.cci; i++)
             {
                 int ranK = _rdmNum.Next(0, 100);
                 float proVal0 = tIt.mProbability0 * 100;
@@ -1051,13 +1056,13 @@ namespace Lorvivio
             {
                 // Common, init and free game all use the main-wheel icon name. Any other state
                 // logs an error and ends up returning null.
-                switch (UIGame18Root.GetInstance().GetGameStatus())
+                switch (UIGame18Root.GetInstance().curGameStatus)
                 {
-                    case enGameState.enGameState_Init:
-                    case enGameState.enGameState_In_CommonGame:
+                    case Evrolia.GameState.enGameState_Init:
+                    case Evrolia.GameState.enGameState_In_CommonGame:
                         sptName = _symbolToIconDataDic[symbol].mainWheelIconName;
                         break;
-                    case enGameState.enGameState_In_SmallGame:
+                    case Evrolia.GameState.enGameState_In_SmallGame:
                         sptName = _symbolToIconDataDic[symbol].mainWheelIconName;
                         break;
                     default:
@@ -1093,8 +1098,8 @@ namespace Lorvivio
             long betPerLine = 0;
             // The bet multiplier is the bet line count divided by 25, with any remainder dropped.
             // Example: 75 lines give 3, and 60 lines give 2.
-            int tmpMul = (int)(UIGame18Root.GetInstance().GetBetLineNum() / 25f);
-            if (UIGame18Root.GetInstance().GetGameStatus() != enGameState.enGameState_In_SmallGame)
+            int tmpMul = (int)(UIGame18Root.GetInstance().betCount * UIGame18Root.GetInstance().lineCount / 25f);
+            if (UIGame18Root.GetInstance().curGameStatus != Evrolia.GameState.enGameState_In_SmallGame)
             {
                 winNowText = string.Format(_whrilingSymbolTwoText, lineWin.ToString(), tmpMul.ToString());
 
@@ -1201,7 +1206,7 @@ namespace Lorvivio
             {
                 m_GameStatusTextV.text = _whrilingLuckText;
             }
-            float ShowLineCount = (int)(UIGame18Root.GetInstance().GetBetLineNum() / 25f);
+            float ShowLineCount = (int)(UIGame18Root.GetInstance().betCount * UIGame18Root.GetInstance().lineCount / 25f);
             if (m_DefeatText != null)
             {
                 m_DefeatText.text = string.Format(_whrilingStatusText, ShowLineCount);
@@ -1239,14 +1244,14 @@ namespace Lorvivio
                 m_GameStatusTextV.text = string.Empty;
             }
             string opInfo = string.Empty;
-            if (UIGame18Root.GetInstance().GetGameStatus() != enGameState.enGameState_In_SmallGame)
+            if (UIGame18Root.GetInstance().curGameStatus != Evrolia.GameState.enGameState_In_SmallGame)
             {
                 opInfo = _whrilingStartText;
             }
             else
             {
                 // During the free game, no prompt is shown once the free rounds are used up.
-                opInfo = UIGame18Root.GetInstance().GetFreeRounds() == 0 ? string.Empty : _whrilingStartFreeText;
+                opInfo = UIGame18Root.GetInstance().freeTimes == 0 ? string.Empty : _whrilingStartFreeText;
             }
             if (m_DefeatText != null)
             {
@@ -1521,10 +1526,10 @@ namespace Lorvivio
                 int maxLen = -1;
 
                 int dealCnt = 0;
-                for (int j = 0; j < AlgorithmManager.m_iFillScrollCount; j++)
+                for (int j = 0; j < oj.cci; j++)
                 {
                     maxLen = -1;
-                    for (int tryCnt = 0; tryCnt < AlgorithmManager.m_iFillScrollCount && maxLen <= 0; tryCnt++)
+                    for (int tryCnt = 0; tryCnt < oj.cci && maxLen <= 0; tryCnt++)
                     {
                         // Draws a random symbol until one still has budget left in the pool for
                         // this reel and game mode. A budget of zero or less counts as used up.
@@ -1532,13 +1537,13 @@ namespace Lorvivio
                         tmpStr = _symbolSortName[ranK];
                         if (_symbolPoolDataDic.ContainsKey(tmpStr))
                         {
-                            if (UIGame18Root.GetInstance().GetGameStatus() == enGameState.enGameState_In_CommonGame)
+                            if (UIGame18Root.GetInstance().curGameStatus == Evrolia.GameState.enGameState_In_CommonGame)
                             {
                                 // The ReelType value is cast straight to an array index, so
                                 // KEY_REEL1..KEY_REEL5 are expected to map to 0..4.
                                 maxLen = _symbolPoolDataDic[tmpStr].mainReel[(int)_iKey];
                             }
-                            else if (UIGame18Root.GetInstance().GetGameStatus() == enGameState.enGameState_In_SmallGame)
+                            else if (UIGame18Root.GetInstance().curGameStatus == Evrolia.GameState.enGameState_In_SmallGame)
                             {
                                 maxLen = _symbolPoolDataDic[tmpStr].freeReel[(int)_iKey];
                             }
@@ -1610,14 +1615,14 @@ namespace Lorvivio
 
                 if (_symbolPoolDataDic.ContainsKey(tmpStr))
                 {
-                    if (UIGame18Root.GetInstance().GetGameStatus() == enGameState.enGameState_In_CommonGame)
+                    if (UIGame18Root.GetInstance().curGameStatus == Evrolia.GameState.enGameState_In_CommonGame)
                     {
                         // The budget is reduced by the number of slots just used, so later draws
                         // on this reel see less of the symbol. InitialSymbolPool resets the pool
                         // before every spin.
                         _symbolPoolDataDic[tmpStr].mainReel[(int)_iKey] -= dealCnt;
                     }
-                    else if (UIGame18Root.GetInstance().GetGameStatus() == enGameState.enGameState_In_SmallGame)
+                    else if (UIGame18Root.GetInstance().curGameStatus == Evrolia.GameState.enGameState_In_SmallGame)
                     {
                         _symbolPoolDataDic[tmpStr].freeReel[(int)_iKey] -= dealCnt;
                     }

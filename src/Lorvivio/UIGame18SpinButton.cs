@@ -78,7 +78,7 @@ namespace Lorvivio
 
             if (_game17Root != null)
             {
-                _game17Root.onClickSpinButton(_enClickStatus);
+                _game17Root._SpinButtonChangeStatus(_enClickStatus);
             }
         }
 
@@ -129,7 +129,7 @@ namespace Lorvivio
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK_SPIN));
             if (_game17Root != null)
             {
-                _game17Root.OnReelsClick();
+                _game17Root.OnClickSpin();
             }
         }
 

@@ -350,7 +350,7 @@ namespace Lorvivio
                 // In the common game the roll restarts from 0 unless the caller asks to continue
                 // from the shown value. In other states it always continues from the current
                 // amount.
-                if (UIGame18Root.GetInstance().juz() == ii.enGameState_In_CommonGame && !fromCurrent)
+                if (UIGame18Root.GetInstance().curGameStatus == Evrolia.GameState.enGameState_In_CommonGame && !fromCurrent)
                 {
                     num2 = 0L;
                 }
@@ -398,7 +398,7 @@ namespace Lorvivio
             {
                 long num2 = 0L;
                 long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out num2);
-                if (UIGame18Root.GetInstance().juz() == ii.enGameState_In_CommonGame && !fromCurrent)
+                if (UIGame18Root.GetInstance().curGameStatus == Evrolia.GameState.enGameState_In_CommonGame && !fromCurrent)
                 {
                     num2 = 0L;
                 }

@@ -150,7 +150,7 @@ namespace Lorvivio
         {
             if (m_UIWhirlScp != null)
             {
-                m_UIWhirlScp.Watch(this.OnUpdateTab);                
+                m_UIWhirlScp.onWhirlChange += this.OnUpdateTab;                
             }
         }
 
@@ -216,7 +216,7 @@ namespace Lorvivio
         {
             if (m_UIWhirlScp != null)
             {
-                m_UIWhirlScp.UnWatch(this.OnUpdateTab);
+                m_UIWhirlScp.onWhirlChange -= this.OnUpdateTab;
             }
         }
 
@@ -1127,20 +1127,20 @@ namespace Lorvivio
             }
         }
 
-        void OnUpdateTab(UIWhirlScp.Tab tab)
+        void OnUpdateTab(UIWhirlScp.EN_WhirlForward tab)
         {
             // Both scroll rects are required here; with only one layout assigned, orientation
             // changes do nothing.
             if (m_ScrollRect == null || m_ScrollRectV == null)
                 return;
-            if(tab == UIWhirlScp.Tab.Horizontal)
+            if(tab == UIWhirlScp.EN_WhirlForward.Horizontal)
             {
                 // Switching orientation copies the scroll position from the other layout and
                 // repaints, so the same rows stay in view.
                 this.m_ScrollRect.normalizedPosition = this.m_ScrollRectV.normalizedPosition;
                 this.ScrollEvent(this.m_ScrollRect.normalizedPosition);
             }
-            else if(tab == UIWhirlScp.Tab.Vertical)
+            else if(tab == UIWhirlScp.EN_WhirlForward.Vertical)
             {
                 this.m_ScrollRectV.normalizedPosition = this.m_ScrollRect.normalizedPosition;
                 this.ScrollEvent2(this.m_ScrollRectV.normalizedPosition);

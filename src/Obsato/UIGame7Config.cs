@@ -85,7 +85,7 @@ namespace Obsato
             {
                 // Integer division truncates, so 1999 becomes "1k" and 25500 becomes "25k".
                 number = number / 1000;
-                backStr = CommonDefine.GetStringValue(number) + "k";
+                backStr = mp.bds(number) + "k";
             }
             return backStr;
         }
@@ -442,7 +442,7 @@ namespace Obsato
             if (number < 1000)
                 return number.ToString();
             // Integer division, for example 1500 shows as "1k".
-            return CommonDefine.GetStringValue(number / 1000) + "k";
+            return mp.bds(number / 1000) + "k";
         }
     }
 }

@@ -480,7 +480,7 @@ namespace Obsato
                 }
                 else
                 {
-                    mMidWinValueText.text = winValue.CoinToFormat2();
+                    mMidWinValueText.text = mp.bds(winValue);
                 }
                 // The text rect is resized to the width of the new string so the surrounding
                 // layout fits amounts of any length; this has to come after the text is set.
@@ -628,7 +628,7 @@ namespace Obsato
                 }
                 else
                 {
-                    mMidWinValueText.text = winValue.CoinToFormat2();
+                    mMidWinValueText.text = mp.bds(winValue);
                 }
                 mMidWinValueText.rectTransform.sizeDelta = new Vector2(mMidWinValueText.preferredWidth, mMidWinValueText.rectTransform.sizeDelta.y);
                 mMidInfoImg.sprite = isWin ? mWinInfoSpt : mLoseInfoSpt;

@@ -813,8 +813,8 @@ namespace Obsato
 			{
 				Debug.LogError("ProcessNeedRevertGame:" + a + ":" + LogicSeq);
 				LogicSeq = -1;
-				NetConnectManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
-				NetConnectManager.Reconnect();
+				NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+				NetWorkManager.Reconnect();
 				return true;
 			}
 
@@ -832,8 +832,8 @@ namespace Obsato
 			{
 				Debug.LogError("ProcessNeedRevertGame:" + a + ":" + LogicSeq);
 				LogicSeq = -1;
-				NetConnectManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
-				NetConnectManager.Reconnect();
+				NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+				NetWorkManager.Reconnect();
 				return true;
 			}
 
@@ -1669,7 +1669,7 @@ namespace Obsato
 			var cbri = cbra + (a.ball == 0 ? 50 : a.ball) - 1;
 			RenteZo<SoundManager>.GetInstance()
 				.playSoundBasedOnVolume(
-					RenteZo<LocManager>.GetInstance().GetAudioClip((AudioKey) cbri));
+					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX((SFXRoulette) cbri));
 			// 当前有投注
 			if (a.nowPlayer.confirmBet != 0)
 			{
@@ -1779,7 +1779,7 @@ namespace Obsato
 				{
 					cmd = (int) ClientProto.CommandId.CMD_ROOM_BACKLOBBY
 				});
-			NetConnectManager.SendBackLobby(data, false);
+			NetWorkManager.Send(data, false);
 		}
 
 		private void ProcessLeaveGame(RouletteProto.SC_SUBS_ROOM_BACKLOBBY nDataString)
@@ -1797,9 +1797,9 @@ namespace Obsato
 					RenteZo<LoginManager>.GetInstance().SetJetton(nDataString.jetton);
 				}
 				
-				if (GameStateManager.GetCurGameState() == "CStateGame")
+				if (StateMachine.GetCurrentStateName() == "CStateGame")
 				{
-					GameStateManager.GameSwitchState("CStateHome", false);
+					StateMachine.ChangeState("CStateHome", false);
 					RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
 					// The reason "0" means none. A numeric reason is looked up as an ErrorType
 					// text, and any other text is shown as it is.

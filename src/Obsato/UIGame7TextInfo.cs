@@ -104,9 +104,9 @@ namespace Obsato
                 return null;
             }
             Tweener t = null;
-            t = DOTween.To(value => { long i = (long)value; tx.text = i.CbuiK(); }, current, end, time)
+            t = DOTween.To(value => { long i = (long)value; tx.text = mp.bds(i); }, current, end, time)
                 .SetDelay(delay)
-                .OnComplete(() => { tx.text = end.CbuiK(); });
+                .OnComplete(() => { tx.text = mp.bds(end); });
             TweenerLst.Add(t);
             return t;
         }
@@ -250,7 +250,7 @@ namespace Obsato
                     }
                     else
                     {
-                        this.mPlayerNumbTextH.text = numb.CbuiK();
+                        this.mPlayerNumbTextH.text = mp.bds(numb);
                     }
                 }
             }
@@ -266,7 +266,7 @@ namespace Obsato
                     }
                     else
                     {
-                        this.mPlayerNumbTextV.text = numb.CbuiK();
+                        this.mPlayerNumbTextV.text = mp.bds(numb);
                     }
                 }
             }
@@ -352,8 +352,8 @@ namespace Obsato
                 }
                 else
                 {
-                    this.mConfirmBetTextH.text = numb.CbuiK();
-                    this.mConfirmBetTextV.text = numb.CbuiK();
+                    this.mConfirmBetTextH.text = mp.bds(numb);
+                    this.mConfirmBetTextV.text = mp.bds(numb);
                 }
             }
         }
@@ -449,8 +449,8 @@ namespace Obsato
                 }
                 else
                 {
-                    this.mTotalChipsTextH.text = numb.CbuiK();
-                    this.mTotalChipsTextV.text = numb.CbuiK();
+                    this.mTotalChipsTextH.text = mp.bds(numb);
+                    this.mTotalChipsTextV.text = mp.bds(numb);
                 }
             }
         }
@@ -570,7 +570,7 @@ namespace Obsato
         /// </summary>
         public void SetWinLose(long total = 0)
         {
-            this.mWinLoseText.text = total.CbuiK();
+            this.mWinLoseText.text = mp.bds(total);
             if (total >= 0)
             {
                 this.mWinLoseText.color = Color.green;

@@ -38,7 +38,7 @@ namespace PointGame
             {
                 if (mUserBarItemArray[i] != null)
                 {
-                    EventTriggerListener.Get(mUserBarItemArray[i].gameObject).onClick += OnClick;
+                    EventTriggerListener.GetOrCreate(mUserBarItemArray[i].gameObject).onClick += OnClick;
                 }
             }
         }
@@ -70,7 +70,7 @@ namespace PointGame
             {
                 if (mUserBarItemArray[i] != null)
                 {
-                    EventTriggerListener.Get(mUserBarItemArray[i].gameObject).onClick -= OnClick;
+                    EventTriggerListener.GetOrCreate(mUserBarItemArray[i].gameObject).onClick -= OnClick;
                 }
             }
         }

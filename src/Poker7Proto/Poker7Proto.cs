@@ -160,4 +160,33 @@ namespace Poker7Proto
         public int[] ShowKeyCard;
         public int time;
     }
+
+    /// <summary>
+    /// Sub 1 (call in) and sub 2 (call out): moves callCoinCount chips between the wallet and the
+    /// table; nowCoin is the table balance before the move.
+    /// </summary>
+    [Serializable]
+    public class CS_SUBS_CALL_IN
+    {
+        public long nowCoin;
+        public int callCoinCount;
+    }
+
+    /// <summary>
+    /// Sub 4 (bet) with the chosen betType; sent empty as sub 8 (save).
+    /// </summary>
+    [Serializable]
+    public class CS_SUBS_SEND_BET
+    {
+        public int betType;
+    }
+
+    /// <summary>
+    /// Sub 3 (set the poker type) with the chosen card; sent empty as sub 14 (stop win).
+    /// </summary>
+    [Serializable]
+    public class CS_SUBS_SET_FULL
+    {
+        public int card;
+    }
 }

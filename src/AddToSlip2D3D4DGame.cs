@@ -471,15 +471,15 @@ public class AddToSlip2D3D4DGame : GameIDManager
 		{
             roomOdds ods = UIGame40Root.GetInstance().hku(numType, UIGame40Root.GetInstance().speace4D);
 
-            odds[0].WriteNumbers(ods.odds);
-            odds[1].WriteNumbers(ods.odds_1);
-            odds[2].WriteNumbers(ods.odds_2);
+            WriteAllCoinData.WritedibetOdds(odds[0], ods.odds);
+            WriteAllCoinData.WritedibetOdds(odds[1], ods.odds_1);
+            WriteAllCoinData.WritedibetOdds(odds[2], ods.odds_2);
             double rate = UIGame40Root.GetInstance().hkt(numType, betStr);
             // A special rate for this number overrides the first odds value; it is scaled by
             // 10000, so 1.5 is written as 15000.
             if (rate != 0)
             {
-                odds[0].WriteNumbers((int)(rate*10000));
+                WriteAllCoinData.WritedibetOdds(odds[0], (int)(rate*10000));
             }
             SwitchSymbolPanel(true);
 			odds[0].transform.localPosition = new Vector3(-57f, 488f, 0f);

@@ -22,6 +22,8 @@ public class AduQEvent
 
     public DrariTia.SC_SUBS_SHOW_CARD showCard;
 
+    public DrariTia.SC_SUBS_GAME_STATUS gameStatus;
+
     public DrariTia.SC_SUBS_GAME_STOP_BET stopBet;
 
     public DrariTia.SC_SUBS_WILL_LOBBY willLobby;

@@ -151,7 +151,7 @@ public class CalendarAni : MonoBehaviour
 
         imageMid.fillOrigin = 1;
         imageMid.gameObject.SetActive(true);
-        calendarAni.Play(false);
+        calendarAni.Play_FromAToBToBTransform(false);
     }
     #endregion
 

@@ -1,4 +1,3 @@
-using GCL;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Left Right/Odd Even 游戏内 投注项的赔率脚本；
 /// </summary>
-public class Game16Item1 : MonoBehaviour, IGameItemResetable
+public class Game16Item1 : MonoBehaviour, IItem
 {
     [SerializeField]
     private Button[] toogleType;
@@ -135,7 +135,7 @@ public class Game16Item1 : MonoBehaviour, IGameItemResetable
         }
     }
 
-    public void resetItemState()
+    public void ResetBetType()
     {
         betType = 0;
         typeLast = -1;
@@ -154,7 +154,7 @@ public class Game16Item1 : MonoBehaviour, IGameItemResetable
         UIGame40Root.GetInstance().hjp();
         betType = 0;
         odds = 0;
-        resetItemState();
+        ResetBetType();
     }
 
     void OnButtonClick2(int i)
@@ -243,7 +243,7 @@ public class Game16Item1 : MonoBehaviour, IGameItemResetable
     /// <summary>
     /// 0 when nothing is picked. Otherwise itemId*4+801..804.
     /// </summary>
-    public int getCurBetType()
+    public int GetBetType()
     {
         return betType;
     }
@@ -253,7 +253,7 @@ public class Game16Item1 : MonoBehaviour, IGameItemResetable
         UIGame40Root.GetInstance().hjp();
         betType = 0;
         odds = 0;
-        resetItemState();
+        ResetBetType();
     }
 
     public int GetItemBetType()
@@ -261,7 +261,7 @@ public class Game16Item1 : MonoBehaviour, IGameItemResetable
         return betType;
     }
 
-    public void setItemId(int id)
+    public void Type1Choose(int id)
     {
         curItemId = id;
     }
@@ -287,7 +287,7 @@ public class Game16Item1 : MonoBehaviour, IGameItemResetable
     {
     }
 
-    public float GetCurItemOdds()
+    public float GetOdds()
     {
         return odds;
     }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Panel with four bet choices. Button index maps to bet codes 701..704 out of order: index 0 is
 /// 703, 1 is 704, 2 is 701, 3 is 702, matching the order odds are written in UpdateMsg.
 /// </summary>
-public class Game16Item2 : MonoBehaviour,BaseItem {
+public class Game16Item2 : MonoBehaviour,IItem {
 
     [SerializeField]
     private Button[] toogleType;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Panel with two bet choices, codes 601 and 602 in config group 8.
 /// </summary>
-public class Game16Item3 : MonoBehaviour,BaseItem {
+public class Game16Item3 : MonoBehaviour,IItem {
 
     [SerializeField]
     private Button[] toogleType;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Panel with two bet choices per item, config group 11. Each item id uses its own pair of codes.
 /// </summary>
-public class Game16Item4 : MonoBehaviour,BaseItem {
+public class Game16Item4 : MonoBehaviour,IItem {
 
     [SerializeField]
     private Button[] toogleType;

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Panel with three bet choices per item, config group 12. Each item id uses a block of three
 /// codes.
 /// </summary>
-public class Game16Item5 : MonoBehaviour,BaseItem {
+public class Game16Item5 : MonoBehaviour,IItem {
 
     [SerializeField]
     private Button[] toogleType;

@@ -50,7 +50,7 @@ public class Game16QuickBet : GameIDManager
         UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<IItem>().UpdateItem(i);
+            objItem[i].GetComponent<IItem>().Type1Choose(i);
         }
     }
 
@@ -64,7 +64,7 @@ public class Game16QuickBet : GameIDManager
             {
                 ItemId = 0;
             }
-            objItem[ItemId].GetComponent<IItem>().observerSelect();
+            objItem[ItemId].GetComponent<IItem>().ResetBetType();
             ItemId = a;
         }
         GetGameType();
@@ -125,7 +125,7 @@ public class Game16QuickBet : GameIDManager
             payBtn.transform.Find("TextNum").GetComponent<Text>().text = curBet;
             payBtn.transform.Find("TextNum").gameObject.SetActive(true);
             payBtn.transform.Find("TextS").gameObject.SetActive(false);
-            float observerRate = objItem[ItemId].GetComponent<IItem>().observerItem();
+            float observerRate = objItem[ItemId].GetComponent<IItem>().GetOdds();
             int money = curRoomOne.multiple;
             Debug.Log("当前的倍率：" + money + " 当前的钱数：" + curBet + " 当前的DISC：" + curRoomOne.disc.disc_normal / 10000f);
             // A negative rate means the selected item has no usable odds. The typed digits stay on
@@ -205,7 +205,7 @@ public class Game16QuickBet : GameIDManager
         // Cancelling hides the mask, deselects the current item, empties the amount and restarts
         // the flashing hint.
         maskObj.gameObject.SetActive(false);
-        objItem[ItemId].GetComponent<IItem>().observerSelect();
+        objItem[ItemId].GetComponent<IItem>().ResetBetType();
         pay.text = string.Empty;
         payOut.text = string.Empty;
         curBet = string.Empty;
@@ -269,7 +269,7 @@ public class Game16QuickBet : GameIDManager
     {
         if (ItemId != -1)
         {
-            objItem[ItemId].GetComponent<IItem>().observerSelect();
+            objItem[ItemId].GetComponent<IItem>().ResetBetType();
         }
     }
 

@@ -188,7 +188,7 @@ class InfiniteLoopView : MonoBehaviour {
     void refreshListItemState()
     {
         // With no ignore list, every item is kept.
-        if (RenteZo<LoginManager>.GetInstance().uil_ignore == null || RenteZo<LoginManager>.GetInstance().uil_ignore.Length == 0) return;
+        if (RenteZo<LoginManager>.GetInstance().HotGameIds == null || RenteZo<LoginManager>.GetInstance().HotGameIds.Length == 0) return;
 
         var ivItemObjectLst = GetComponentsInChildren<InfiniteLoopViewItem>();
         if (ivItemObjectLst != null)
@@ -201,9 +201,9 @@ class InfiniteLoopView : MonoBehaviour {
                 if (ivItemObjectLst[i].gameObject.name == "17")
                 {
                     needExcept = false;
-                    for (int except = 0; except < RenteZo<LoginManager>.GetInstance().uil_ignore.Length; except++)
+                    for (int except = 0; except < RenteZo<LoginManager>.GetInstance().HotGameIds.Length; except++)
                     {
-                        if (RenteZo<LoginManager>.GetInstance().uil_ignore[except] == 17 || RenteZo<LoginManager>.GetInstance().uil_ignore[except] == 18 || RenteZo<LoginManager>.GetInstance().uil_ignore[except] == 19 || RenteZo<LoginManager>.GetInstance().uil_ignore[except] == 20 || RenteZo<LoginManager>.GetInstance().uil_ignore[except] == 21)
+                        if (RenteZo<LoginManager>.GetInstance().HotGameIds[except] == 17 || RenteZo<LoginManager>.GetInstance().HotGameIds[except] == 18 || RenteZo<LoginManager>.GetInstance().HotGameIds[except] == 19 || RenteZo<LoginManager>.GetInstance().HotGameIds[except] == 20 || RenteZo<LoginManager>.GetInstance().HotGameIds[except] == 21)
                         {
                             needExcept = true;
                             break;
@@ -217,9 +217,9 @@ class InfiniteLoopView : MonoBehaviour {
                 && !ivItemObjectLst[i].gameObject.name.EndsWith("_dontdestroy"))
                 {
                     needExcept = false;
-                    for (int except = 0; except < RenteZo<LoginManager>.GetInstance().uil_ignore.Length; except++)
+                    for (int except = 0; except < RenteZo<LoginManager>.GetInstance().HotGameIds.Length; except++)
                     {
-                        if (RenteZo<LoginManager>.GetInstance().uil_ignore[except].ToString().Equals(ivItemObjectLst[i].gameObject.name))
+                        if (RenteZo<LoginManager>.GetInstance().HotGameIds[except].ToString().Equals(ivItemObjectLst[i].gameObject.name))
                         {
                             needExcept = true;
                             break;
@@ -268,10 +268,10 @@ class InfiniteLoopView : MonoBehaviour {
         // offsets run 0.4, 0.2, 0, -0.2, -0.4 from index 4 to 0.
         for (var i = nItemCount -1 ; i >= 0; i--)
         {
-            m_ItemLst[i].SetIndex(i);
-            m_ItemLst[i].SetHorizontalValue(_fFactor * (_iCurIndex - iTmpIndex));
-            m_ItemLst[i].SetCurrent(false);
-            m_ItemLst[i].SetManagerOwner(this);
+            m_ItemLst[i].chIndex = i;
+            m_ItemLst[i].velocityX = _fFactor * (_iCurIndex - iTmpIndex);
+            m_ItemLst[i].SetStatus(false);
+            m_ItemLst[i].SetLoopView(this);
             iTmpIndex++;
         }
 
@@ -280,7 +280,7 @@ class InfiniteLoopView : MonoBehaviour {
         m_iStartIndex = Mathf.Clamp(m_iStartIndex, 0, m_ItemLst.Count - 1);
 
         // The sorted list is a separate copy because OnListOrdering reorders it by screen
-        // position, while m_ItemLst keeps index order for SetIndex and the arrow buttons.
+        // position, while m_ItemLst keeps index order for chIndex and the arrow buttons.
         m_ItemSortedLst = new List<InfiniteLoopViewItem>(m_ItemLst.ToArray());
 
         if (m_enSliderFace == SliderFace.Horizontal)
@@ -294,7 +294,7 @@ class InfiniteLoopView : MonoBehaviour {
         _curItem = m_ItemLst[m_iStartIndex];
         // Shifts the whole strip so the start item's offset lands on 0.5, the centre of the
         // curves.
-        m_fCurHorizontalValue = 0.5f - _curItem.GetHorizontalValue();
+        m_fCurHorizontalValue = 0.5f - _curItem.velocityX;
 
         OnSetHorizontalValue(0, m_fCurHorizontalValue);
 
@@ -310,22 +310,22 @@ class InfiniteLoopView : MonoBehaviour {
     protected void doInitItemByFunctionDesign()
     {
         //初始化
-        m_ItemLst.ForEach(_infiniteloopviewitem => { _infiniteloopviewitem.m_isShowRedPoints = false; });
+        m_ItemLst.ForEach(_infiniteloopviewitem => { _infiniteloopviewitem.InitNew(false); });
 
-        if (RenteZo<LoginManager>.GetInstance().rmvCounts != null)
+        if (RenteZo<LoginManager>.GetInstance().NewIconGameIds != null)
         {
             //设置
-            for (int i = 0; i < RenteZo<LoginManager>.GetInstance().rmvCounts.Length; i++)
+            for (int i = 0; i < RenteZo<LoginManager>.GetInstance().NewIconGameIds.Length; i++)
             {
-                var tempRI = m_ItemLst.Find(_infiniteloopviewitem => _infiniteloopviewitem.gameObject.name.CompareTo(RenteZo<LoginManager>.GetInstance().rmvCounts[i].ToString()) == 0);
-                if (tempRI != null) tempRI.m_isShowRedPoints = true;
+                var tempRI = m_ItemLst.Find(_infiniteloopviewitem => _infiniteloopviewitem.gameObject.name.CompareTo(RenteZo<LoginManager>.GetInstance().NewIconGameIds[i].ToString()) == 0);
+                if (tempRI != null) tempRI.InitNew(true);
             }
         }
 
 
-        // The start item is the one named after uil_certain_be_stay; -1 when none matches, later
+        // The start item is the one named after CenterGameId; -1 when none matches, later
         // clamped in Init.
-        m_iStartIndex = m_ItemLst.FindIndex(_infiniteloopviewitem => _infiniteloopviewitem.name.CompareTo(RenteZo<LoginManager>.GetInstance().uil_certain_be_stay.ToString()) == 0);
+        m_iStartIndex = m_ItemLst.FindIndex(_infiniteloopviewitem => _infiniteloopviewitem.name.CompareTo(RenteZo<LoginManager>.GetInstance().CenterGameId.ToString()) == 0);
     }
 
     /// <summary>
@@ -337,12 +337,12 @@ class InfiniteLoopView : MonoBehaviour {
 
         for (int i = 0; i < m_ItemLst.Count; i++)
         {
-            m_ItemLst[i].SetCurrent(false);
+            m_ItemLst[i].SetStatus(false);
         }
 
         if (_curItem != null)
         {
-            _curItem.SetCurrent(true);
+            _curItem.SetStatus(true);
         }
     }
 
@@ -352,7 +352,7 @@ class InfiniteLoopView : MonoBehaviour {
     /// Raises the click item event.
     /// </summary>
     /// <param name="_item">_item.</param>
-    virtual internal void OnClickItem(InfiniteLoopViewItem _item)
+    virtual internal void OnDragItem(InfiniteLoopViewItem _item)
     {
         // While a tween runs, clicks are ignored; the flag is set back in doTween4Item when the
         // tween ends.
@@ -363,7 +363,7 @@ class InfiniteLoopView : MonoBehaviour {
         {
             if (!m_bIsTweenNow)
             {
-                doLogicAction4CurItem(_item.gameObject.name);
+                OnViewItemCloth(_item.gameObject.name);
             }
             return;
         }
@@ -393,7 +393,7 @@ class InfiniteLoopView : MonoBehaviour {
 
         //计算偏移的距离
 
-        var nOffsetIndex = getDistanceOnTwoCompareItems(_preItem, _curItem);
+        var nOffsetIndex = _CompareItemValue(_preItem, _curItem);
         var nFactor = 0f;
         if (bdirect)
         {
@@ -408,7 +408,7 @@ class InfiniteLoopView : MonoBehaviour {
     }
 
     #region 对外的接口
-    virtual internal void OnClickResetToNormalPos()
+    virtual internal void OnDragLoopView()
     {
         int nIndex = 0;
         // Only the fractional part of the scroll value matters for finding the nearest slot; the
@@ -421,7 +421,7 @@ class InfiniteLoopView : MonoBehaviour {
         for (int i = 0; i < m_ItemLst.Count; i++)
         {
             //找到偏差
-            var nTmp = Mathf.Abs(Mathf.Abs(fVal) - Mathf.Abs(fPositionIndex - m_ItemLst[i].GetHorizontalValue()));
+            var nTmp = Mathf.Abs(Mathf.Abs(fVal) - Mathf.Abs(fPositionIndex - m_ItemLst[i].velocityX));
 
             if (nTmp < nCur)
             {
@@ -431,7 +431,7 @@ class InfiniteLoopView : MonoBehaviour {
         }
         //查找最后的
         m_fOriginHorizontalValue = m_fCurHorizontalValue;
-        var tmp = (int)m_fCurHorizontalValue + (fPositionIndex - m_ItemLst[nIndex].GetHorizontalValue());
+        var tmp = (int)m_fCurHorizontalValue + (fPositionIndex - m_ItemLst[nIndex].velocityX);
         _preItem = _curItem;
         _curItem = m_ItemLst[nIndex];
         OnSetHorizontalValue(m_fOriginHorizontalValue, tmp, true);
@@ -439,7 +439,7 @@ class InfiniteLoopView : MonoBehaviour {
         _bCanChangeItemStatus = false;
     }
 
-    virtual internal void OnDrag(Vector2 _vec)
+    virtual internal void DragLoopView(Vector2 _vec)
     {
         var nDistance = 0f;
 
@@ -476,12 +476,12 @@ class InfiniteLoopView : MonoBehaviour {
     {
         if (!_bCanChangeItemStatus) return;
 
-        var nIndex = _curItem.GetIndex() + 1;
+        var nIndex = _curItem.chIndex + 1;
         // The buttons wrap around the index list, so Right from the last item goes to index 0.
         if (nIndex > m_ItemLst.Count - 1)
             nIndex = 0;
 
-        OnClickItem( m_ItemLst[nIndex]);
+        OnDragItem( m_ItemLst[nIndex]);
     }
 
 
@@ -491,11 +491,11 @@ class InfiniteLoopView : MonoBehaviour {
 
         if (!_bCanChangeItemStatus) return;
 
-        var nIndex = _curItem.GetIndex() -1;
+        var nIndex = _curItem.chIndex -1;
         if (nIndex < 0)
             nIndex = m_ItemLst.Count - 1;
 
-        OnClickItem( m_ItemLst[nIndex]);
+        OnDragItem( m_ItemLst[nIndex]);
     }
 
 
@@ -558,7 +558,7 @@ class InfiniteLoopView : MonoBehaviour {
 
         for (int i = 0; i < m_ItemSortedLst.Count; i++)
         {
-            m_ItemSortedLst[i].SetRenderOrderIndex(i);
+            m_ItemSortedLst[i].yIndex = i;
         }
     }
 
@@ -570,13 +570,13 @@ class InfiniteLoopView : MonoBehaviour {
     /// <returns>The item by distance.</returns>
     /// <param name="_itemA">_item a.</param>
     /// <param name="_itemB">_item b.</param>
-    virtual protected int getDistanceOnTwoCompareItems(InfiniteLoopViewItem _itemA, InfiniteLoopViewItem _itemB)
+    virtual protected int _CompareItemValue(InfiniteLoopViewItem _itemA, InfiniteLoopViewItem _itemB)
     {
         OnListOrdering();
 
         // Both indices come from the sort just done, so they are never negative; the Abs calls do
         // not change the result.
-        var nDis = Mathf.Abs(_itemB.GetRenderOrderIndex()) - Mathf.Abs(_itemA.GetRenderOrderIndex());
+        var nDis = Mathf.Abs(_itemB.yIndex) - Mathf.Abs(_itemA.yIndex);
 
         return Mathf.Abs(nDis);
     }
@@ -619,16 +619,16 @@ class InfiniteLoopView : MonoBehaviour {
     {
         for (int i = 0; i < m_ItemLst.Count; i++)
         {
-            var fEveryItemOffsetLeftOrRightValue = GetHorizontalValue(_fHorizontalValue, m_ItemLst[i].GetHorizontalValue());
-            var fEveryItemScale= GetLocalScaleValue(_fHorizontalValue, m_ItemLst[i].GetHorizontalValue());
-            var fEveryItemValueZ = Get_Local_z_value(_fHorizontalValue, m_ItemLst[i].GetHorizontalValue());
+            var fEveryItemOffsetLeftOrRightValue = GetHorizontalValue(_fHorizontalValue, m_ItemLst[i].velocityX);
+            var fEveryItemScale= GetLocalScaleValue(_fHorizontalValue, m_ItemLst[i].velocityX);
+            var fEveryItemValueZ = Get_Local_z_value(_fHorizontalValue, m_ItemLst[i].velocityX);
 
             if (m_enSliderFace == SliderFace.Horizontal)
             {
-                m_ItemLst[i].SetLocalPosition(fEveryItemOffsetLeftOrRightValue, m_fYFixedValue, fEveryItemScale, fEveryItemValueZ, m_ItemLst.Count);
+                m_ItemLst[i].setLocalStatus(fEveryItemOffsetLeftOrRightValue, m_fYFixedValue, fEveryItemScale, fEveryItemValueZ, m_ItemLst.Count);
             }
             else {
-                m_ItemLst[i].SetLocalPosition(m_fXFixedValue, fEveryItemOffsetLeftOrRightValue, fEveryItemScale, fEveryItemValueZ, m_ItemLst.Count);
+                m_ItemLst[i].setLocalStatus(m_fXFixedValue, fEveryItemOffsetLeftOrRightValue, fEveryItemScale, fEveryItemValueZ, m_ItemLst.Count);
 
             }
         }
@@ -695,7 +695,7 @@ class InfiniteLoopView : MonoBehaviour {
     /// Do the logic local item.
     /// </summary>
     /// <param name="_strName">_str name.</param>
-    internal void doLogicAction4CurItem(string _strName)
+    internal void OnViewItemCloth(string _strName)
     {
         // Opening is refused during a tween, so a tap mid-scroll cannot launch the item that is
         // still moving.

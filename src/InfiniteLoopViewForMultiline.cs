@@ -47,7 +47,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
         return _fYAxisValueForPerGroup[index % m_iConstraintCount];
     }
 
-    protected override void _OnClickForwardBtn()
+    protected override void OnClickRight()
     {
         if (!_bCanChangeItemStatus)
         {
@@ -106,7 +106,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 
             Vector2 vPanelSize = this.GetComponent<RectTransform>().sizeDelta;
 
-            if(m_enSliderFace == EnSliderFace.Horizontal)
+            if(m_enSliderFace == SliderFace.Horizontal)
             {
                 // Half the panel height per group, e.g. height 300 with 3 groups gives a step of
                 // 50.
@@ -148,7 +148,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 
         if(m_ItemLst.Count > 0)
         {
-            _CalcInfiniteMap();
+            doInitItemByFunctionDesign();
         }
 
         int count = m_ItemLst.Count;
@@ -214,7 +214,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 
         m_ItemSortedLst = new List<InfiniteLoopViewItem>(m_ItemLst.ToArray());
 
-        if(m_enSliderFace == EnSliderFace.Horizontal)
+        if(m_enSliderFace == SliderFace.Horizontal)
         {
 			// Track length covers one interval per group, not per item, since a group occupies a
 			// single slot.
@@ -229,7 +229,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 		// Shifts the track so the start item lands at the 0.5 centre point.
 		m_fCurHorizontalValue = 0.5f - _curItem.velocityX;
 
-		VelocityXToPosition(0f, m_fCurHorizontalValue);
+		OnSetHorizontalValue(0f, m_fCurHorizontalValue);
 
         // 少于等于一排时隐藏按钮
 		if (m_ItemLst.Count <= m_iConstraintCount) 
@@ -250,36 +250,36 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
             {
                 // Listeners are added on every Init with more than one group, so a repeated Init
                 // stacks extra handlers.
-                m_LeftButton.onClick.AddListener(() => { _OnClickBackwardBtn(); });
+                m_LeftButton.onClick.AddListener(() => { OnClickLeft(); });
             }
 
             if(m_RightButton != null)
             {
-                m_RightButton.onClick.AddListener(() => { _OnClickForwardBtn(); });
+                m_RightButton.onClick.AddListener(() => { OnClickRight(); });
             }
         }
 
-        _ResortItemSorted();
+        OnListOrdering();
     }
 
-    internal override void AdjustItemStatus(float fScaleFactor)
+    internal override void OnHorizontalMapping(float fScaleFactor)
     {
         if (m_iConstraintCount == 1)
         {
-            base.AdjustItemStatus(fScaleFactor);
+            base.OnHorizontalMapping(fScaleFactor);
             return;
         }
 
         for (int i = 0; i < m_ItemLst.Count; ++i)
         {
             // 根据最终效果，所有在同一行或者列的item，其横向百分比为0时状态相同
-            float velX = _ClacVelocityX(fScaleFactor, m_ItemLst[i].velocityX);
+            float velX = GetHorizontalValue(fScaleFactor, m_ItemLst[i].velocityX);
             float velY = GetYAxisValueByIndex(i);
 
-            float fScale = _CalcScaleByPercent(fScaleFactor, m_ItemLst[i].velocityX);
-            float fSorting = _CalcSortingOrderByPercent(fScaleFactor, m_ItemLst[i].velocityX);
+            float fScale = GetLocalScaleValue(fScaleFactor, m_ItemLst[i].velocityX);
+            float fSorting = Get_Local_z_value(fScaleFactor, m_ItemLst[i].velocityX);
 
-            if(m_enSliderFace == EnSliderFace.Horizontal)
+            if(m_enSliderFace == SliderFace.Horizontal)
             {
                 // Horizontal sliding moves along x with the group offset on y; vertical sliding
                 // swaps the two.
@@ -344,7 +344,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
         }
     }
 
-    protected override void _OnClickBackwardBtn()
+    protected override void OnClickLeft()
     {
         if (!_bCanChangeItemStatus)
         {
@@ -403,7 +403,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 
     private int _CompareItemPosition(InfiniteLoopViewItem a, InfiniteLoopViewItem b)
     {
-        if(m_enSliderFace == EnSliderFace.Horizontal)
+        if(m_enSliderFace == SliderFace.Horizontal)
         {
             return (a.transform.localPosition).x.CompareTo((b.transform.localPosition).x);
         }
@@ -411,15 +411,15 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
         return (a.transform.localPosition).y.CompareTo((b.transform.localPosition).y);
     }
 
-    protected override void _ResortItemSorted()
+    protected override void OnListOrdering()
     {
         if(m_iConstraintCount == 1)
         {
-            base._ResortItemSorted();
+            base.OnListOrdering();
             return;
         }
         
-        if(m_enSliderFace == EnSliderFace.Horizontal)
+        if(m_enSliderFace == SliderFace.Horizontal)
         {
             m_ItemSortedLst.Sort((a, b) => {return ((a.transform.localPosition).x).CompareTo((b.transform.localPosition).x);});
         }

@@ -210,7 +210,7 @@ public class InfoDetailForPointGame : MonoBehaviour
     /// </summary>
     private void OnCloseButtonClick()
     {
-        SoundManager.GetInstance().PlaySound(SoundType.ButtonClose);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 
         OnClose();
     }

@@ -382,11 +382,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_QUERY_JACKPOT queryJackpot = packet.Parse<ClientProto.SC_CMD_QUERY_JACKPOT>();
 			JackpotEventArgs evt;
 			evt = new JackpotEventArgs();
-			evt.jackpotPush = new ClientProto.SC_CMD_JACKPOT_PUSH();
-			evt.jackpotPush.cmd = 44;
-			evt.jackpotPush.body = new ClientProto.SC_CMD_JACKPOT_PUSH_body();
-			evt.jackpotPush.body.coin = queryJackpot.body.jackpot;
-			evt.jackpotPush.body.name = queryJackpot.body.name;
+			evt.jackpotMsg = new ClientProto.SC_CMD_JACKPOT_PUSH();
+			evt.jackpotMsg.cmd = 44;
+			evt.jackpotMsg.body = new ClientProto.SC_CMD_JACKPOT_PUSH_body();
+			evt.jackpotMsg.body.coin = queryJackpot.body.jackpot;
+			evt.jackpotMsg.body.name = queryJackpot.body.name;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(4, (object)evt);
 		}
 	}
@@ -445,7 +445,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_QUERY_BANK_STATUS bankStatus = packet.Parse<ClientProto.SC_CMD_QUERY_BANK_STATUS>();
 			BankNameLengthEvent bankEvent;
 			bankEvent = new BankNameLengthEvent();
-			bankEvent.bankStatus = bankStatus;
+			bankEvent.history = bankStatus;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(20, (object)bankEvent);
 		}
 	}
@@ -461,8 +461,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL jackpotPool = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL>(gameMessage.body.privatedata);
 			CommandPacket evt = new CommandPacket
 			{
-				eventType = 3,
-				jackpotPool = jackpotPool
+				nc = 3,
+				pd = jackpotPool
 			};
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
@@ -949,8 +949,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	private void LoadChatResources()
 	{
-		RenteZo<GameRes>.GetInstance().LoadTable<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon", false, false);
-		RenteZo<GameRes>.GetInstance().LoadTable<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj", false, false);
+		RenteZo<GameRes>.GetInstance().Load<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon", false, false);
+		RenteZo<GameRes>.GetInstance().Load<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj", false, false);
 		List<FenbeNex.ChatCommonItem> commonItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.ChatCommonItem>();
 		if (commonItems != null)
 		{
@@ -1042,7 +1042,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					UITipsPage tipsPage = gameObject.GetComponent<UITipsPage>();
 					if (tipsPage != null)
 					{
-						tipsPage.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NICKNAME_ALREADY_EXIST), 1f);
+						tipsPage.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NICKNAME_ALREADY_EXIST), 1f);
 					}
 				}
 			}

@@ -53,7 +53,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             return;
         ClientProto.SC_CMD_QUERY_TRANS_WINLOSE data = ba.Parse<ClientProto.SC_CMD_QUERY_TRANS_WINLOSE>();
         TransAllEvent arg = new TransAllEvent();
-        arg.ack = data;
+        arg.transWinLose = data;
         RenteZo<GlobalEventNotify>.GetInstance().Fire(22, arg);
     }
 
@@ -139,21 +139,21 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         ClientProto.SC_CMD_CHAT data = ba.Parse<ClientProto.SC_CMD_CHAT>();
         if (data != null)
         {
-            if (UIGame4Root.Instance != null)
+            if (UIGame4Root.GetInstance() != null)
             {
-                UIGame4Root.Instance.ReceiveChat(data);
+                UIGame4Root.GetInstance().ReceiveChat(data);
             }
-            else if (UIGame5Root.Instance != null)
+            else if (UIGame5Root.GetInstance() != null)
             {
-                UIGame5Root.Instance.ReceiveChat(data);
+                UIGame5Root.GetInstance().ReceiveChat(data);
             }
-            else if (UIGame14Root.Instance != null)
+            else if (UIGame14Root.GetInstance() != null)
             {
-                UIGame14Root.Instance.ReceiveChat(data);
+                UIGame14Root.GetInstance().ReceiveChat(data);
             }
-            else if (RootForPointGame.Instance != null)
+            else if (RootForPointGame.GetInstance() != null)
             {
-                RootForPointGame.Instance.ReceiveChat(data);
+                RootForPointGame.GetInstance().ReceiveChat(data);
             }
         }
     }
@@ -303,8 +303,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         CommandPacket arg = new CommandPacket
         {
-            subCMD = 12,
-            gambleSelectStart = body
+            nc = 12,
+            pi = body
         };
 
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
@@ -395,7 +395,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             return;
         ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT data = ba.Parse<ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT>();
         RoomPlayerCountEvent arg = new RoomPlayerCountEvent();
-        arg.playerCount = data;
+        arg.roomPlayerCount = data;
         RenteZo<GlobalEventNotify>.GetInstance().Fire(17, arg);
     }
 
@@ -670,7 +670,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             return;
         ClientProto.SC_CMD_DOING_BANK_WITHDRAW data = ba.Parse<ClientProto.SC_CMD_DOING_BANK_WITHDRAW>();
         BankDepositEvent arg = new BankDepositEvent();
-        arg.withdrawAck = data;
+        arg.withdraw = data;
         RenteZo<GlobalEventNotify>.GetInstance().Fire(21, arg);
     }
 
@@ -683,7 +683,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             return;
         ClientProto.SC_CMD_DOING_BANK_DEPOSIT data = ba.Parse<ClientProto.SC_CMD_DOING_BANK_DEPOSIT>();
         BankDepositEvent arg = new BankDepositEvent();
-        arg.depositAck = data;
+        arg.deposit = data;
         RenteZo<GlobalEventNotify>.GetInstance().Fire(21, arg);
     }
 
@@ -744,8 +744,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     private void LoadChatItems()
     {
         // 聊天内容初始化
-        RenteZo<GameRes>.GetInstance().InitData<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon", false, false);
-        RenteZo<GameRes>.GetInstance().InitData<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj", false, false);
+        RenteZo<GameRes>.GetInstance().Load<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon", false, false);
+        RenteZo<GameRes>.GetInstance().Load<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj", false, false);
 
         List<FenbeNex.ChatCommonItem> commonlist = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.ChatCommonItem>();
 

@@ -584,8 +584,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Dragons5Proto.SC_SUBS_GAME_START gameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(sC_CMD_GAME_MESSAGE.body.privatedata);
             CommandPacket commandPacket = new CommandPacket
             {
-                subMsgId = 1,
-                gameStart = gameStart
+                nc = 1,
+                nv = gameStart
             };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, commandPacket);
         }

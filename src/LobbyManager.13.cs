@@ -422,8 +422,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 if (comNode != null)
                 {
                     // The box has only a confirm button; OnLobbyReturn is passed as its callback.
-                    comNode.UpdateComNodeByTipType(
-                    MessageBoxType.OnlyConfirmBtn
+                    comNode.ShowMessage(
+                    MessageBoxType.enMessageBoxType_OK
                     , RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE)
                     , message.word
                     , OnLobbyReturn);
@@ -455,8 +455,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Dragons5Proto.SC_SUBS_GAMBLE_SELECT_START sc_subs_gamble_select_start = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAMBLE_SELECT_START>(body.body.privatedata);
             CommandPacket eventBody = new CommandPacket();
             // messageId 12 marks the gamble-select start inside the shared channel 9.
-            eventBody.messageId = 12;
-            eventBody.gambleSelectStart = sc_subs_gamble_select_start;
+            eventBody.nc = 12;
+            eventBody.pi = sc_subs_gamble_select_start;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
         }
     }
@@ -657,11 +657,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                         // "12" shows the text for (Loc)12, while "Room full" is shown unchanged.
                         if (int.TryParse(received_msg.body.errmsg, out result))
                         {
-                            tipsPage.PrivateShowTips(RenteZo<LocManager>.GetInstance().GetText((Loc)result), 1f);
+                            tipsPage.SetContent(RenteZo<LocManager>.GetInstance().GetText((LocKey)result), 1f);
                         }
                         else
                         {
-                            tipsPage.PrivateShowTips(received_msg.body.errmsg, 1f);
+                            tipsPage.SetContent(received_msg.body.errmsg, 1f);
                         }
                     }
                 }
@@ -810,12 +810,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             if (query != null)
             {
                 GameHistoryEvent msgQueryGameHistory = new GameHistoryEvent();
-                msgQueryGameHistory.historyList = new List<string>();
-                msgQueryGameHistory.historyList.Clear();
+                msgQueryGameHistory.gameHistory = new List<string>();
+                msgQueryGameHistory.gameHistory.Clear();
                 // hisList must be present; an empty array fires an event with an empty list.
                 for (int i = 0; i < query.body.hisList.Length; i++)
                 {
-                    msgQueryGameHistory.historyList.Add(query.body.hisList[i]);
+                    msgQueryGameHistory.gameHistory.Add(query.body.hisList[i]);
                 }
 
                 GlobalEventNotify instance = RenteZo<GlobalEventNotify>.GetInstance();
@@ -858,7 +858,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         if (msg != null)
         {
             SC_CMD_CHANGE_HEAD received_msg = msg.Parse<SC_CMD_CHANGE_HEAD>();
-            AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+            AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             // The cached account info is changed in place before event 3 fires, so listeners that
             // read it see the new icon.
             accountInfo.icon = received_msg.body.headicon;

@@ -449,8 +449,8 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         // still on event id 9.
         CommandPacket use = new CommandPacket()
         {
-            type = 4,
-            jackpotStart = info,
+            nc = 4,
+            pe = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
@@ -467,8 +467,8 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(response.body.privatedata);
         CommandPacket use = new CommandPacket()
         {
-            type = 5,
-            jackpotTurnover = info,
+            nc = 5,
+            pf = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
@@ -518,7 +518,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
                 {
                     NoticeCallback = new OnSelected(OnLobbyReturn);
                 }
-                messageBox.Show(MessageBoxType.OK, title, response.word, NoticeCallback);
+                messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, title, response.word, NoticeCallback);
             }
         }
     }
@@ -571,8 +571,8 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(response.body.privatedata);
         CommandPacket use = new CommandPacket()
         {
-            type = 10,
-            changeBet = info,
+            nc = 10,
+            ph = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
@@ -624,8 +624,8 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_REFRESH_BALANCE>(response.body.privatedata);
         CommandPacket use = new CommandPacket()
         {
-            type = 18,
-            refreshBalance = info,
+            nc = 18,
+            nt = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
@@ -752,7 +752,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         // themselves.
         BankNameLengthEvent use = new BankNameLengthEvent()
         {
-            result = response
+            bankNameLength = response
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(20, use);
     }
@@ -795,11 +795,11 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             GameHistoryEvent use = new GameHistoryEvent();
             // Listeners get a new list for each packet, holding the entries of hisList in their
             // original order.
-            use.history = new List<string>();
-            use.history.Clear();
+            use.gameHistory = new List<string>();
+            use.gameHistory.Clear();
             for (int i = 0; i < body.body.hisList.Length; i++)
             {
-                use.history.Add(body.body.hisList[i]);
+                use.gameHistory.Add(body.body.hisList[i]);
             }
 
             RenteZo<GlobalEventNotify>.GetInstance().Fire(11, use);

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 
 public partial class LobbyManager : RenteZo<LobbyManager>
 {
-    public string _identityId { get { return identityId; } }
+    public string _identityId { get { return SessionToken; } }
 
     /// <summary>
     /// connector——》HandCardDealEvent 用于收到发牌事件
@@ -29,7 +29,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventMes.sendHandCard = SendHandCard;
             // Hands the deal's logicSeq to Seq before listeners are notified, so the sequence
             // value is updated by the time handlers react to the cards.
-            Seq(dealCard.logicSeq);
+            CheckLogicSeq(dealCard.logicSeq);
             //发送stage事件和handMessage事件
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
@@ -64,7 +64,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             string ret = JsonUtility.ToJson(online);
             // Answers on the same game id with sub-command 12, matching the number of the probe
             // this method handles.
-            MessageHandlerTwo.SetSendMessage(ClientProto.CommandId.CMD_GAME_MESSAGE, gameBody.gameid, 12, ret);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameBody.gameid, 12, ret);
         }
     }
 
@@ -121,7 +121,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventMes.sendBet = otherPlayerSendBet;
             // Same order as the deal handler: the bet's logicSeq goes to Seq before the gameplay
             // event is raised.
-            Seq(sendBet.logicSeq);
+            CheckLogicSeq(sendBet.logicSeq);
 
     //发送stage事件和handMessage事件
     RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
@@ -150,13 +150,13 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     public void Reset()
     {
-        stringEvents.Clear();
+        BroadcastQueue.Clear();
 
-        SN = null;
+        NewPassword = null;
 
-        mENTERROOMBODY = null;
+        roomEnterBody = null;
 
-        HandPlayAddress = null;
+        pendingGameId = null;
     }
 
     /// <summary>
@@ -171,7 +171,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         };
         var mesaage = JsonUtility.ToJson(reqMsg);
         // Both lobby requests are serialized with JsonUtility and sent with the same false flag.
-        NetworkManager.StartSend(mesaage, false);
+        NetWorkManager.Send(mesaage, false);
     }
 
     /// <summary>
@@ -182,14 +182,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             cmd = (ushort)CommandId.CMD_LOGIN_OUT,
         };
         var mesaage = JsonUtility.ToJson(reqMsg);
-        NetworkManager.StartSend(mesaage, false);
+        NetWorkManager.Send(mesaage, false);
     }
 
     void HandQueryRoomListEvent_Obsato(NetPacket _msg)
     {
-        // Runs before the null check, so the entry for UseListHttpUrl is removed even when no room
-        // list message arrives.
-        MessageHandlerTwo.RemoveCoupon(MessageHandlerTwo.UseListHttpUrl);
+        // Runs before the null check, so the loading page closes even when no room list message
+        // arrives.
+        mn.bas(mn.sn);
         MonoBehaviour.print("HandQueryRoomListEvent_Obsato ok");
         if (_msg != null)
         {
@@ -237,11 +237,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     public ClientProto.SC_CMD_QUICKSEAT_INFO_body SC_CMD_QUICKSEAT_INFO_body
     {
-        // Write-only; the reply is stored in mROOMINFOBODY and read through that field elsewhere
+        // Write-only; the reply is stored in quickSeatInfo and read through that field elsewhere
         // in the class.
         set
         {
-            mROOMINFOBODY = value;
+            quickSeatInfo = value;
         }
     }
 }

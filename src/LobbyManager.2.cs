@@ -179,7 +179,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		{
 			ClientProto.SC_CMD_QUERY_JACKPOT_WINLIST sC_CMD_QUERY_JACKPOT_WINLIST = packet.Parse<ClientProto.SC_CMD_QUERY_JACKPOT_WINLIST>();
 			JackpotWinListEvent evt = new JackpotWinListEvent();
-			evt.mu = sC_CMD_QUERY_JACKPOT_WINLIST;
+			evt.winListMessage = sC_CMD_QUERY_JACKPOT_WINLIST;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(15, evt);
 		}
 	}
@@ -272,7 +272,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		{
 			ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY sC_SUBS_LEAVE_NUMBERGAME_LOBBY = packet.Parse<ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY>();
 			NumberGameLeaveEvent evt = new NumberGameLeaveEvent();
-			evt.qc = sC_SUBS_LEAVE_NUMBERGAME_LOBBY;
+			evt.leaveLobby = sC_SUBS_LEAVE_NUMBERGAME_LOBBY;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(30, evt);
 		}
 	}
@@ -635,11 +635,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 						int num = 0;
 						if (int.TryParse(sC_CMD_ROOM_ENTER.body.errmsg, out num))
 						{
-							component.ceo(RenteZo<LocManager>.GetInstance().GetText((LocKey)num), 1f);
+							component.SetContent(RenteZo<LocManager>.GetInstance().GetText((LocKey)num), 1f);
 						}
 						else
 						{
-							component.ceo(sC_CMD_ROOM_ENTER.body.errmsg, 1f);
+							component.SetContent(sC_CMD_ROOM_ENTER.body.errmsg, 1f);
 						}
 					}
 				}
@@ -746,11 +746,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			UnityEngine.Debug.LogError("backReason:" + sC_CMD_ROOM_BACKLOBBY.body.result + ":" + sC_CMD_ROOM_BACKLOBBY.body.reason);
 			if (sC_CMD_ROOM_BACKLOBBY.body.result)
 			{
-				// Only jetton values above -999999999 reach bxk. A value at or below that bound
+				// Only jetton values above -999999999 reach SetAllCoin. A value at or below that bound
 				// leaves the amount untouched, while the state handling below still runs.
 				if (sC_CMD_ROOM_BACKLOBBY.body.jetton > -999999999L)
 				{
-					RenteZo<LoginManager>.GetInstance().bxk(sC_CMD_ROOM_BACKLOBBY.body.jetton);
+					RenteZo<LoginManager>.GetInstance().SetAllCoin(sC_CMD_ROOM_BACKLOBBY.body.jetton);
 				}
 				// The switch to CStateHome and the pending reason happen only from CStateGame. In
 				// any other state a successful back-lobby reply only updates jetton.

@@ -59,7 +59,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     public int GetMySeatIndex()
     {
-        ClientProto.AccountBaseInfo myAccount = LoginManager.GetInstance().GetMineInfo();
+        ClientProto.AccountBaseInfo myAccount = LoginManager.GetInstance().GetAccountBaseInfo();
         SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().RoomEnterBody();
 
         RoomMember[] memlist = roomInfo.memberlist;
@@ -87,7 +87,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     public int ResolveMySeat()
     {
-        ClientProto.AccountBaseInfo myAccount = LoginManager.GetInstance().GetMineInfo();
+        ClientProto.AccountBaseInfo myAccount = LoginManager.GetInstance().GetAccountBaseInfo();
         SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().RoomEnterBody();
 
         // This check runs before the member scan, so a current chair at or past maxmember triggers
@@ -325,8 +325,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START payload = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(info.body.privatedata);
             // The Dragons5 event is a CommandPacket, not a per-game event class.
             CommandPacket msgevent = new CommandPacket();
-            msgevent.nType = 2;
-            msgevent.smallGameStart = payload;
+            msgevent.nc = 2;
+            msgevent.pc = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
@@ -774,7 +774,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // The three bank handlers fire the same event type and each sets only one result
             // field. Listeners must check which field is filled.
             BankNameLengthEvent msgevent = new BankNameLengthEvent();
-            msgevent.bankQueryResult = info;
+            msgevent.bank = info;
             GlobalEventNotify.GetInstance().Fire(20, msgevent);
         }
     }
@@ -785,7 +785,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             SC_CMD_QUERY_BANK_STATUS info = packet.Parse<SC_CMD_QUERY_BANK_STATUS>();
             BankNameLengthEvent msgevent = new BankNameLengthEvent();
-            msgevent.statusQueryResult = info;
+            msgevent.history = info;
             GlobalEventNotify.GetInstance().Fire(20, msgevent);
         }
     }
@@ -796,7 +796,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             SC_CMD_QUERY_BANK_BONUS info = packet.Parse<SC_CMD_QUERY_BANK_BONUS>();
             BankNameLengthEvent msgevent = new BankNameLengthEvent();
-            msgevent.bankBonusResult = info;
+            msgevent.bonus = info;
             GlobalEventNotify.GetInstance().Fire(20, msgevent);
 
         }
@@ -871,7 +871,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 UITipsPage view = itemPrefab.GetComponent<UITipsPage>();
                 if (view != null)
                 {
-                    view.UpdateUI(tips, 1.0f);
+                    view.SetContent(tips, 1.0f);
                 }
             }
             // The password page closes only on success, and only after the tip has opened, so on

@@ -74,8 +74,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     void NotifyRoomStandUp(int chairId, ClientProto.SC_CMD_ROOM_STANDUP_body body)
     {
         var wd = new RoomStandUpEvent();
-        wd.clientId = chairId;
-        wd.body = body;
+        wd.mv = chairId;
+        wd.mw = body;
         RenteZo<GlobalEventNotify>.GetInstance().Fire(13, wd);
     }
 
@@ -140,7 +140,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var transdata = ev.Parse<ClientProto.SC_CMD_QUERY_TRANS_ALL>();
             var wd = new TransAllEvent();
-            wd._TransData = transdata;
+            wd.transAll = transdata;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(23, wd);
         }
     }
@@ -313,7 +313,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         if (ev == null) return;
 
         var wd = new CommandPacket();
-        wd._Type = 19;
+        wd.nc = 19;
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
@@ -382,8 +382,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(tt.body.privatedata);
 
         var wd = new CommandPacket();
-        wd._Type = 15;
-        wd.SET_AUTO_TIMES = evp;
+        wd.nc = 15;
+        wd.pk = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -504,7 +504,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var tt = ev.Parse<ClientProto.SC_CMD_QUERY_ROOMLIST>();
             var wd = new QueryRoomListEvent();
-            wd.param = tt;
+            wd.roomlist = tt;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(1, wd);
         }
     }
@@ -826,11 +826,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             if (tt != null)
             {
                 var evp = new GameHistoryEvent();
-                evp._gameHistory = new List<string>();
-                evp._gameHistory.Clear();
+                evp.gameHistory = new List<string>();
+                evp.gameHistory.Clear();
                 for (int i = 0; i < tt.body.hisList.Length; i++)
                 {
-                    evp._gameHistory.Add(tt.body.hisList[i]);
+                    evp.gameHistory.Add(tt.body.hisList[i]);
                 }
                 RenteZo<GlobalEventNotify>.GetInstance().Fire(11, evp);
             }
@@ -857,7 +857,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             if (tt.body.result)
             {
                 //刷新管理器中的昵称
-                ClientProto.AccountBaseInfo accData = LoginManager.GetInstance().GetLoginAccInfo();
+                ClientProto.AccountBaseInfo accData = LoginManager.GetInstance().GetAccountBaseInfo();
                 accData.name = tt.body.nickName;
 
                 RenteZo<GlobalEventNotify>.GetInstance().Fire(3, null);
@@ -871,7 +871,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     var nameBox = go.GetComponent<UITipsPage>();
                     if (nameBox != null)
                     {
-                        nameBox.Show(RenteZo<LocManager>.GetInstance().GetText(global::KeyWords.KEY_NICKNAME_ALREADY_EXIST), 1f);
+                        nameBox.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NICKNAME_ALREADY_EXIST), 1f);
                     }
                 }
             }

@@ -17,7 +17,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             BankNameLengthEvent depositData = new BankNameLengthEvent();
 
             // The deposit reply travels inside a BankNameLengthEvent under event 20.
-            depositData.bankDeposit = recvData;
+            depositData.deposit = recvData;
             GlobalEventNotify.GetInstance().Fire(20, depositData);
         }
     }
@@ -93,12 +93,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 // A fresh list is built for each event, so listeners holding an earlier list are
                 // not affected, and the Clear on the new list changes nothing. hisList must be
                 // non-null; an empty array gives an empty list.
-                roadlist.roadListContext = new List<string>();
-                roadlist.roadListContext.Clear();
+                roadlist.gameHistory = new List<string>();
+                roadlist.gameHistory.Clear();
 
                 for (int i = 0; i < recvData.body.hisList.Length; i++)
                 {
-                    roadlist.roadListContext.Add(recvData.body.hisList[i]);
+                    roadlist.gameHistory.Add(recvData.body.hisList[i]);
                 }
 
                 GlobalEventNotify.GetInstance().Fire(11, roadlist);
@@ -541,9 +541,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 {
                     // With addMoney formatted by GetGoldString, the text reads "Purchase <amount>
                     // success.". OnSessionReset is handed to the box as its callback.
-                    mPageScript.Show(MessageBoxType.OK,
+                    mPageScript.ShowMessage(MessageBoxType.enMessageBoxType_OK,
                         "Purchase Success",
-                        string.Format("Purchase {0} success.", NumberText.GetGoldString(recvData.addMoney)),
+                        string.Format("Purchase {0} success.", mp.bds(recvData.addMoney)),
                         OnSessionReset);
                 }
 
@@ -560,8 +560,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Dragons5Proto.SC_SUBS_LEAVE startMsg = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(gameStart.body.privatedata);
             // Game 17 uses CommandPacket as its event class, both here and in HandleGlobalMessage.
             CommandPacket gameEvent = new CommandPacket();
-            gameEvent.type = 8;
-            gameEvent.leave = startMsg;
+            gameEvent.nc = 8;
+            gameEvent.ot = startMsg;
 
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }
@@ -658,8 +658,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 // The payload comes from subMsg, not from privatedata as in the per-game messages.
                 Dragons5Proto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detail = JsonUtility.FromJson<Dragons5Proto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(globalMsg.body.subMsg);
                 CommandPacket gameEvent = new CommandPacket();
-                gameEvent.type = 17;
-                gameEvent.historyDetail = detail;
+                gameEvent.nc = 17;
+                gameEvent.pl = detail;
                 GlobalEventNotify.GetInstance().Fire(9, gameEvent);
             }
             else if (globalMsg.body.gameId == "18")
@@ -746,8 +746,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var gameStart = packData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START smallMsg = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(gameStart.body.privatedata);
             CommandPacket gameEvent = new CommandPacket();
-            gameEvent.type = 2;
-            gameEvent.smallGameStart = smallMsg;
+            gameEvent.nc = 2;
+            gameEvent.pc = smallMsg;
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }
     }
@@ -872,9 +872,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 UIMessageBoxPage boxPage = boxObj.GetComponent<UIMessageBoxPage>();
                 if (boxPage != null)
                 {
-                    boxPage.Show(MessageBoxType.OK,
+                    boxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK,
                         "Purchase Success",
-                        string.Format("Purchase {0} success.", NumberText.GetGoldString(chipsData.addMoney)),
+                        string.Format("Purchase {0} success.", mp.bds(chipsData.addMoney)),
                         OnSessionReset);
                 }
             }

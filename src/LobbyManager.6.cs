@@ -18,8 +18,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Dragons5Proto.SC_SUBS_REFRESH_BALANCE data = UnityEngine.JsonUtility.FromJson<Dragons5Proto.SC_SUBS_REFRESH_BALANCE>(message.body.privatedata);
 			CommandPacket evt;
 			evt = new CommandPacket();
-			evt.subCmd = 18;
-			evt.balanceRefresh = data;
+			evt.nc = 18;
+			evt.nt = data;
 			// Every per-game handler here fires on channel 9, so listeners tell messages apart by
 			// event type and subCmd. Each handler fills only the field that belongs to its subCmd.
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
@@ -170,14 +170,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				evt = new GameHistoryEvent();
 				// Each event gets a new list, so a listener that keeps it is not affected by later
 				// history replies.
-				evt.historyList = new List<string>();
-				evt.historyList.Clear();
+				evt.gameHistory = new List<string>();
+				evt.gameHistory.Clear();
 
 				// Entries are copied in the order the server sent them. An empty hisList still
 				// fires an event, carrying an empty list.
 				for (int i = 0; i < history.body.hisList.Length; i++)
 				{
-					evt.historyList.Add(history.body.hisList[i]);
+					evt.gameHistory.Add(history.body.hisList[i]);
 				}
 				RenteZo<GlobalEventNotify>.GetInstance().Fire(11, evt);
 			}
@@ -266,7 +266,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_QUERY_BANK_BONUS data = packet.Parse<ClientProto.SC_CMD_QUERY_BANK_BONUS>();
 			BankNameLengthEvent evt;
 			evt = new BankNameLengthEvent();
-			evt.bankBonus = data;
+			evt.bonus = data;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(20, evt);
 		}
 
@@ -313,12 +313,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			{
 				GameHistoryEvent evt;
 				evt = new GameHistoryEvent();
-				evt.historyList = new List<string>();
-				evt.historyList.Clear();
+				evt.gameHistory = new List<string>();
+				evt.gameHistory.Clear();
 
 				for (int i = 0; i < history.body.hisList.Length; i++)
 				{
-					evt.historyList.Add(history.body.hisList[i]);
+					evt.gameHistory.Add(history.body.hisList[i]);
 				}
 				RenteZo<GlobalEventNotify>.GetInstance().Fire(11, evt);
 			}
@@ -335,8 +335,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// the other games.
 			CommandPacket evt;
 			evt = new CommandPacket();
-			evt.subCmd = 6;
-			evt.selectDragon = data;
+			evt.nc = 6;
+			evt.pg = data;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
@@ -536,8 +536,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Dragons5Proto.SC_SUBS_GAMBLE_SELECT data = UnityEngine.JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAMBLE_SELECT>(message.body.privatedata);
 			CommandPacket evt;
 			evt = new CommandPacket();
-			evt.subCmd = 13;
-			evt.gambleSelect = data;
+			evt.nc = 13;
+			evt.pj = data;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
@@ -588,7 +588,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				UITipsPage tipsPage = tipsObject.GetComponent<UITipsPage>();
 				if (tipsPage != null)
 				{
-					tipsPage.ShowTip(tip, 1f);
+					tipsPage.SetContent(tip, 1f);
 				}
 			}
 			// The change-password page is closed only on success, so after a failure the form
@@ -874,8 +874,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Dragons5Proto.SC_SUBS_SET_AUTO_TIMES data = UnityEngine.JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(message.body.privatedata);
 			CommandPacket evt;
 			evt = new CommandPacket();
-			evt.subCmd = 15;
-			evt.autoTimes = data;
+			evt.nc = 15;
+			evt.pk = data;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 

@@ -40,8 +40,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		CommandPacket leaveEvent = new CommandPacket ();
 		// Leaving is signalled as CommandPacket type 14 with a null message. The incoming packet
 		// is never read, so this fires even for a null packet.
-		leaveEvent.eventType = 14;
-		leaveEvent.message = null;
+		leaveEvent.nc = 14;
+		leaveEvent.ot = null;
 
 		RenteZo<GlobalEventNotify>.GetInstance().Fire (9, leaveEvent );
 	}
@@ -55,7 +55,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_QUERY_TRANS_WINLOSE msg = mcb.Parse<ClientProto.SC_CMD_QUERY_TRANS_WINLOSE> ();
 
 			TransAllEvent winLoseEvent = new TransAllEvent();
-			winLoseEvent.m_winloseData =msg;
+			winLoseEvent.transWinLose =msg;
 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (22, winLoseEvent );
 		}
@@ -69,7 +69,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		if (mcb != null) {
 			ClientProto.SC_CMD_BANK_RULE msg = mcb.Parse<ClientProto.SC_CMD_BANK_RULE> ();
 			BankRuleEvent ruleEvent = new BankRuleEvent ();
-			ruleEvent.m_Msg = msg;
+			ruleEvent.rule = msg;
 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (28, ruleEvent);
 		}
@@ -187,14 +187,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_QUERY_GAMEHISTORY msg = mcb.Parse<SC_CMD_QUERY_GAMEHISTORY> ();
 			if (msg != null) {
 				GameHistoryEvent evv = new GameHistoryEvent ();
-				evv.m_list = new List<string>();
-				evv.m_list.Clear();
+				evv.gameHistory = new List<string>();
+				evv.gameHistory.Clear();
 
 				// Entries are copied in server order. An empty hisList still fires event 11 with
 				// an empty list.
 				for (int i = 0; i < msg.body.hisList.Length; i++) {
 
-					evv.m_list.Add (msg.body.hisList [i]);
+					evv.gameHistory.Add (msg.body.hisList [i]);
 				}
 
 				RenteZo<GlobalEventNotify>.GetInstance().Fire (11, evv );
@@ -212,12 +212,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_QUERY_GAMEHISTORY msg = mcb.Parse<SC_CMD_QUERY_GAMEHISTORY> ();
 			if (msg != null) {
 				GameHistoryEvent evv = new GameHistoryEvent ();
-				evv.m_list = new List<string>();
-				evv.m_list.Clear();
+				evv.gameHistory = new List<string>();
+				evv.gameHistory.Clear();
 
 				for (int i = 0; i < msg.body.hisList.Length; i++) {
 
-					evv.m_list.Add (msg.body.hisList [i]);
+					evv.gameHistory.Add (msg.body.hisList [i]);
 				}
 
 				RenteZo<GlobalEventNotify>.GetInstance().Fire (11, evv );
@@ -305,7 +305,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_QUERY_BANK_NAME_LENGTH msg = mcb.Parse<ClientProto.SC_CMD_QUERY_BANK_NAME_LENGTH> ();
 
 			BankNameLengthEvent lengthEvent = new BankNameLengthEvent ();
-			lengthEvent.m_Msg = msg;
+			lengthEvent.bankNameLength = msg;
 
 			// The bank name length reply is delivered on event 20, so listeners for that
 			// event receive this message.
@@ -319,7 +319,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_DOING_BANK_WITHDRAW msg = mcb.Parse<ClientProto.SC_CMD_DOING_BANK_WITHDRAW> ();
 
 			BankDepositEvent m_msg = new BankDepositEvent () ;
-			m_msg.m_Msg = msg;
+			m_msg.withdraw = msg;
 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (21, m_msg );
 		}
@@ -561,8 +561,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET ssq = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET> (msg.body.privatedata);
 			CommandPacket evt = new CommandPacket ();
-			evt.eventType = 10;
-			evt.changeBet = ssq;
+			evt.nc = 10;
+			evt.ph = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}

@@ -57,8 +57,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         if (receiveData != null)
         {
             ClientProto.SC_CMD_QUERY_TRANS_WINLOSE returnResultObj = receiveData.Parse<ClientProto.SC_CMD_QUERY_TRANS_WINLOSE>();
-			gj resultObj = new gj ();
-			resultObj.qb = returnResultObj;
+			TransAllEvent resultObj = new TransAllEvent ();
+			resultObj.transWinLose = returnResultObj;
 			// Withdraw win/lose results use event 22, not the shared event 9 channel.
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(22, resultObj);
 
@@ -155,7 +155,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     {
 		// The payload a is never read. Any reply to the head change raises event 9 with nc 14 and
 		// a null pj.
-		fk broadCast = new fk();
+		CommandPacket broadCast = new CommandPacket();
 		broadCast.nc = 14;
 		broadCast.pj = null;
 		RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
@@ -174,17 +174,17 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_QUERY_GAMEHISTORY returnResultObj = a.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
             if (returnResultObj != null)
             {
-                ev resultObj;
-                resultObj = new ev();
+                GameHistoryEvent resultObj;
+                resultObj = new GameHistoryEvent();
 
-                resultObj.nb = new List<string>();
-                resultObj.nb.Clear();
+                resultObj.gameHistory = new List<string>();
+                resultObj.gameHistory.Clear();
 
                 // History entries are copied in server order into a fresh list. An empty hisList
                 // sends an empty list on event 11.
                 for (int i = 0; i < returnResultObj.body.hisList.Length; i++)
                 {
-                    resultObj.nb.Add(returnResultObj.body.hisList[i]);
+                    resultObj.gameHistory.Add(returnResultObj.body.hisList[i]);
                 }
 				RenteZo<GlobalEventNotify>.GetInstance().Fire(11, (object)resultObj);
             }
@@ -242,8 +242,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         if (a != null)
         {
             ClientProto.SC_CMD_LOBBY_QUERY_SOLTINFO returnResultObj = a.Parse<ClientProto.SC_CMD_LOBBY_QUERY_SOLTINFO>();
-			gg resultObj = new gg();
-			resultObj.ps = returnResultObj.body.soltList;
+			SlotInfoEvent resultObj = new SlotInfoEvent();
+			resultObj.slotList = returnResultObj.body.soltList;
 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(35, (object)resultObj);
         }
@@ -452,9 +452,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_SUBS_QUERY_MAIL_ISREAD broadCast = a.Parse<ClientProto.SC_SUBS_QUERY_MAIL_ISREAD>();
 
-			gl resultObj;
-			resultObj = new gl();
-			resultObj.qd = broadCast;
+			MailReadEvent resultObj;
+			resultObj = new MailReadEvent();
+			resultObj.mailRead = broadCast;
 			// Mail read state goes out on event 25, wrapped in gl.qd.
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(25, (object)resultObj);
         }
@@ -471,8 +471,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Dragons5Proto.SC_SUBS_LEAVE broadCast = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(returnResultObj.body.privatedata);
-            fk resultObj;
-            resultObj = new fk();
+            CommandPacket resultObj;
+            resultObj = new CommandPacket();
             resultObj.nc = 8;
             // nc 8 is reused across games. The wrapper type (fk, fm, fb) is what tells listeners
             // apart on event 9.
@@ -639,8 +639,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>(); 
             Dragons5Proto.SC_SUBS_GAME_START broadCast  = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(returnResultObj.body.privatedata);
 
-            fk resultObj;
-            resultObj = new fk();
+            CommandPacket resultObj;
+            resultObj = new CommandPacket();
             resultObj.nc = 1;
             resultObj.nv = broadCast;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
@@ -743,17 +743,17 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_QUERY_GAMEHISTORY returnResultObj = a.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
             if (returnResultObj != null)
             {
-                ev resultObj;
-                resultObj = new ev();
+                GameHistoryEvent resultObj;
+                resultObj = new GameHistoryEvent();
 
-                resultObj.nb = new List<string>();
-                resultObj.nb.Clear();
+                resultObj.gameHistory = new List<string>();
+                resultObj.gameHistory.Clear();
 
                 // Same copy as the common history handler. Entries keep their server order, and an
                 // empty list is still raised on event 11.
                 for (int i = 0; i < returnResultObj.body.hisList.Length; i++)
                 {
-                    resultObj.nb.Add(returnResultObj.body.hisList[i]);
+                    resultObj.gameHistory.Add(returnResultObj.body.hisList[i]);
                 }
 				RenteZo<GlobalEventNotify>.GetInstance().Fire(11, (object)resultObj);
             }
@@ -1031,12 +1031,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     private void RefreshRoomMember(int chair, ClientProto.RoomMember member, bool isLeave)
     {
         // Rebuilds the member array instead of editing it in place. The array has a fixed length,
-        // so a join or leave needs a new array that replaces bch.memberlist.
-        int memberCount = bch.memberlist.Length;
+        // so a join or leave needs a new array that replaces roomEnterBody.memberlist.
+        int memberCount = roomEnterBody.memberlist.Length;
         List<ClientProto.RoomMember> members = new List<ClientProto.RoomMember>();
         for (int i = 0; i < memberCount; i++)
         {
-            members.Add(bch.memberlist[i]);
+            members.Add(roomEnterBody.memberlist[i]);
         }
         // On leave, only the first member with a matching chair is removed. For chairs [0, 2, 5],
         // leaving chair 2 gives [0, 5]. If no chair matches, the list stays the same and event 6
@@ -1063,7 +1063,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // pushed twice appears twice.
             members.Add(member);
         }
-        bch.memberlist = members.ToArray();
+        roomEnterBody.memberlist = members.ToArray();
         // Event 6 carries no payload. Listeners must read the updated memberlist themselves.
         RenteZo<GlobalEventNotify>.GetInstance().Fire(6, null);
     }
@@ -1151,9 +1151,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		if ( a != null )
 		{
 			ClientProto.SC_CMD_QUERY_BANK_DEPOSIT returnResultObj = a.Parse<ClientProto.SC_CMD_QUERY_BANK_DEPOSIT>();
-			gh resultObj;
-			resultObj = new gh();
-			resultObj.pu = returnResultObj;
+			BankNameLengthEvent resultObj;
+			resultObj = new BankNameLengthEvent();
+			resultObj.deposit = returnResultObj;
 
 			// Deposit and withdraw queries both use event 20. Listeners check whether pu or pv is
 			// set to know which one arrived.
@@ -1171,10 +1171,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		if ( a != null )
 		{
 			ClientProto.SC_CMD_QUERY_BANK_WITHDRAW returnResultObj = a.Parse<ClientProto.SC_CMD_QUERY_BANK_WITHDRAW>();
-			gh resultObj;
-			resultObj = new gh();
+			BankNameLengthEvent resultObj;
+			resultObj = new BankNameLengthEvent();
 			// Shares event 20 with the deposit query. pv is set here and pu is left empty.
-			resultObj.pv = returnResultObj;
+			resultObj.withdraw = returnResultObj;
 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire( 20, (object)resultObj );
 		}
@@ -1185,9 +1185,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		if ( a != null )
 		{
 			ClientProto.SC_CMD_INSERT_BANK returnResultObj = a.Parse<ClientProto.SC_CMD_INSERT_BANK>();
-			gi resultObj;
-			resultObj = new gi();
-			resultObj.pz = returnResultObj;
+			BankDepositEvent resultObj;
+			resultObj = new BankDepositEvent();
+			resultObj.insertBank = returnResultObj;
 
 			// Bank insert results go out on event 21, apart from the event 20 queries.
 			RenteZo<GlobalEventNotify>.GetInstance().Fire( 21, (object)resultObj );
@@ -1223,8 +1223,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		if ( receiveData != null )
 		{
 			ClientProto.SC_CMD_BANK_RULE returnResultObj = receiveData.Parse<ClientProto.SC_CMD_BANK_RULE>();
-			gm resultObj = new gm ();
-			resultObj.qe =  returnResultObj;
+			BankRuleEvent resultObj = new BankRuleEvent ();
+			resultObj.rule =  returnResultObj;
 			 
 			// The bank rule is passed whole on event 28 inside gm.qe.
 			RenteZo<GlobalEventNotify>.GetInstance().Fire( 28, resultObj );

@@ -41,7 +41,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     public int GetOwnChairIndex()
     {
-        ClientProto.AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 
@@ -124,7 +124,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_CHECK_BALANCE resp = msg.Parse<ClientProto.SC_CMD_CHECK_BALANCE>();
 
             //查询金额返回
-            RenteZo<LoginManager>.GetInstance().bxk(resp.body.balance);
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(resp.body.balance);
             Debug.LogError("balanceGet:"+ resp.body.balance);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
         }

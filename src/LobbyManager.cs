@@ -90,7 +90,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         if (p != null)
         {
             ClientProto.SC_CMD_QUERY_TRANS_ALL body = p.Parse<ClientProto.SC_CMD_QUERY_TRANS_ALL>();
-            var obj = new TransAllEvent { sqBody = body };
+            var obj = new TransAllEvent { transAll = body };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(22, obj);
         }
     }
@@ -111,7 +111,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 Dragons5Proto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL clsData = JsonUtility.FromJson<Dragons5Proto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
                 // Game 17 uses CommandPacket with what 17, while game 18 below uses what 19.
                 // Listeners depend on these exact values.
-                var obj = new CommandPacket() { what = 17, sqBetList = clsData };
+                var obj = new CommandPacket() { nc = 17, pl = clsData };
                 RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
             }
             else if (msg.body.gameId == "18")
@@ -434,7 +434,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAMBLE_SELECT>(msg.body.privatedata);
-            var obj = new CommandPacket() { what = 13, sqGambleSelect = jsonObj };
+            var obj = new CommandPacket() { nc = 13, pj = jsonObj };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -444,7 +444,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Dragons5Proto.SC_SUBS_GAME_START_JACKPOT obj = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(msg.body.privatedata);
-            var objBroast = new CommandPacket { what = 4, sqGameStart = obj };
+            var objBroast = new CommandPacket { nc = 4, pe = obj };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, objBroast);
         }
     }
@@ -787,8 +787,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // chair is -1.
         SitDownEvent p;
         p = new SitDownEvent();
-        p.csChair = chair;
-        p.csBody = body;
+        p.resultCode = chair;
+        p.sitDownBody = body;
         RenteZo<GlobalEventNotify>.GetInstance().Fire(12, p);
     }
 

@@ -164,7 +164,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_INSERT_BANK _result = a.Parse<ClientProto.SC_CMD_INSERT_BANK>();
             BankDepositEvent eventData;
             eventData = new BankDepositEvent();
-            eventData.pz = _result;
+            eventData.insertBank = _result;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(21, eventData);
         }
     }
@@ -178,7 +178,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_QUERY_BANK_WITHDRAW _result = a.Parse<ClientProto.SC_CMD_QUERY_BANK_WITHDRAW>();
             BankNameLengthEvent eventData;
             eventData = new BankNameLengthEvent();
-            eventData.pv = _result;
+            eventData.withdraw = _result;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(20, eventData);
         }
     }
@@ -693,7 +693,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     public int ResolveSeatChair()
     {
-        ClientProto.AccountBaseInfo accountinfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo accountinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         ClientProto.SC_CMD_ROOM_ENTER_body _enter_room = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         // A stored chair at or above maxmember cannot be a seat in this room, so state is reset to
         // 0 before the member search. With maxmember 4, a stored chair of 4 is reset and a stored

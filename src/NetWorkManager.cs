@@ -247,6 +247,14 @@ public static partial class NetWorkManager
         NetWorkManager.nextReconnectTime = Time.realtimeSinceStartup + 3f;
     }
 
+    /// <summary>
+    /// Sets when the next reconnect attempt is due, in Time.realtimeSinceStartup seconds.
+    /// </summary>
+    public static void SetReconnectTime(float time)
+    {
+        NetWorkManager.nextReconnectTime = time;
+    }
+
     public static void TogglePauseReceive()
     {
         NetWorkManager.pauseReceive = !NetWorkManager.pauseReceive;
@@ -575,7 +583,7 @@ public static partial class NetWorkManager
         }
         else if (UIGame5Root.GetInstance() != null)
         {
-            logicSeq = UIGame5Root.GetInstance().GetLogicSeq();
+            logicSeq = UIGame5Root.GetInstance().GetMyLogicSeq();
         }
         else if (UIGame6Root.GetInstance() != null)
         {
@@ -607,15 +615,15 @@ public static partial class NetWorkManager
         }
         else if (Game13.UIGame13Root.GetInstance() != null)
         {
-            logicSeq = Game13.UIGame13Root.GetInstance().GetLogicSeq();
+            logicSeq = Game13.UIGame13Root.GetInstance().LogicSeq;
         }
         else if (UIGame14Root.GetInstance() != null)
         {
             logicSeq = UIGame14Root.GetInstance().GetLogicSeq();
         }
-        else if (Evrolia.UIGame17Root.GetInstance() != null)
+        else if (Evrolia.UIGame17Root.instance != null)
         {
-            logicSeq = Evrolia.UIGame17Root.GetInstance().GetLogicSeq();
+            logicSeq = Evrolia.UIGame17Root.instance.GetLogicSeq();
         }
         else if (Lorvivio.UIGame18Root.GetInstance() != null)
         {
@@ -623,11 +631,11 @@ public static partial class NetWorkManager
         }
         else if (Game19.UIGame19Root.GetInstance() != null)
         {
-            logicSeq = Game19.UIGame19Root.GetInstance().GetLogicSeq();
+            logicSeq = Game19.UIGame19Root.GetInstance().LogicSeq;
         }
         else if (Game20.UIGame20Root.GetInstance() != null)
         {
-            logicSeq = Game20.UIGame20Root.GetInstance().GetLogicSeq();
+            logicSeq = Game20.UIGame20Root.GetInstance().LogicSeq;
         }
         else if (Game21.UIGame21Root.GetInstance() != null)
         {
@@ -643,7 +651,7 @@ public static partial class NetWorkManager
         }
         else if (UIGame40Root.GetInstance() != null)
         {
-            logicSeq = UIGame40Root.GetInstance().GetLogicSeq();
+            logicSeq = UIGame40Root.GetInstance().hkg();
         }
         else if (RootForPointGame.GetInstance() != null)
         {

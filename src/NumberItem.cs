@@ -24,22 +24,22 @@ public class NumberItem : MonoBehaviour
     void OnClickGetRealNum()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        UIPageBase uIPageBase = UIManager.GetInstance().GetPage(PanelType.UIGame40LotteryNumberData, LayerType.UIOnly);
+        GameObject uIPageBase = mn.baw(mn.we, mr.xm);
         if(null!=uIPageBase)
         {
             var uI = uIPageBase.GetComponent<UIGame40LotteryNumberData>();
-            uI.ShowWinNumberData(datas);
+            uI.ShowWinNumber(datas);
         }
     }
 
     void OnClickDetails()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        UIPageBase uIPageBase = UIManager.GetInstance().GetPage(PanelType.UIGame40LotteryNumberDetails, LayerType.UIOnly);
+        GameObject uIPageBase = mn.baw(mn.wf, mr.xm);
         if (null != uIPageBase)
         {
             var uI = uIPageBase.GetComponent<UIGame40LotteryNumberDetails>();
-            uI.LoadData(datas.periode, datas.countryType);
+            uI.RequestWinners(datas.periode, datas.countryType);
         }
     }
 

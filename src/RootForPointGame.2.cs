@@ -21,21 +21,21 @@ public partial class RootForPointGame : MonoBehaviour
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .td(6, new go(ons));
+                .Unsubscribe(6, new SlotEventHandler(ProcessSCUpdateRoomData));
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .td(9, new go(ont));
+                .Unsubscribe(9, new SlotEventHandler(ont));
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .td(10, new go(ooq));
+                .Unsubscribe(10, new SlotEventHandler(OnReconnectClearChips));
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .td(12, new go(oog));
+                .Unsubscribe(12, new SlotEventHandler(oog));
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .td(13, new go(onu));
+                .Unsubscribe(13, new SlotEventHandler(onu));
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .td(14, new go(oop));
+                .Unsubscribe(14, new SlotEventHandler(ProcessSelfChairChange));
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .td(4, new go(ook));
+                .Unsubscribe(4, new SlotEventHandler(ProcessUpdateFund));
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .td(16, new go(ook));
+                .Unsubscribe(16, new SlotEventHandler(ProcessUpdateFund));
         }
 
         // The result-control events are removed so the destroyed object is not called back.
@@ -661,34 +661,34 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void ont(int eventId, object data)
     {
-        ex gameEvent = (ex) data;
+        DominoEvent gameEvent = (DominoEvent) data;
         bool isOutdated = false;
         // The first switch only checks sequence numbers. Event types not listed leave isOutdated
         // false and are always handled.
         switch (gameEvent.nc)
         {
-            case t.ENGameSelectEvent:
+            case 14:
                 isOutdated = ProcessNeedRevertGame(gameEvent.nn.logicSeq);
                 break;
-            case t.ENGameNoticeAction:
+            case 7:
                 isOutdated = ProcessNeedRevertGame(gameEvent.ni.logicSeq);
                 break;
-            case t.ENGameUserActionEvent:
+            case 1:
                 isOutdated = ProcessNeedRevertGame(gameEvent.nd.logicSeq);
                 break;
-            case t.ENGamePlayerBetSelectEvent:
+            case 2:
                 isOutdated = ProcessNeedRevertGame(gameEvent.ne.logicSeq);
                 break;
-            case t.ENGameBetEvent:
+            case 3:
                 isOutdated = ProcessNeedRevertGame(gameEvent.nf.logicSeq);
                 break;
-            case t.ENGameFaiPaiEvent:
+            case 4:
                 isOutdated = ProcessNeedRevertGame(gameEvent.ng.logicSeq);
                 break;
-            case t.ENGamePublicPokerEvent:
+            case 5:
                 isOutdated = ProcessNeedRevertGame(gameEvent.nh.logicSeq);
                 break;
-            case t.ENGameJackpot:
+            case 12:
                 isOutdated = ProcessNeedRevertGame(gameEvent.nm.logicSeq);
                 break;
         }
@@ -701,39 +701,39 @@ public partial class RootForPointGame : MonoBehaviour
 
         switch (gameEvent.nc)
         {
-            case t.ENGameSelectEvent:
-                omu(gameEvent.nn);
+            case 14:
+                bods(gameEvent.nn);
                 break;
-            case t.ENGameNoticeAction:
-                omv(gameEvent.ni);
+            case 7:
+                _ProcessGameStart(gameEvent.ni);
                 break;
-            case t.ENGameUserActionEvent:
-                omw(gameEvent.nd);
+            case 1:
+                ProcessSendHandCard(gameEvent.nd);
                 break;
             // These event types pass the sequence check or skip it, but have no table handler
             // here.
-            case t.ENGamePlayerBetSelectEvent:
+            case 2:
                 break;
-            case t.ENGameBetEvent:
-                omx(gameEvent.nf);
+            case 3:
+                NoticeBet(gameEvent.nf);
                 break;
-            case t.ENGameFaiPaiEvent:
-                omz(gameEvent.ng, true);
+            case 4:
+                bodx(gameEvent.ng, true);
                 break;
-            case t.ENGamePublicPokerEvent:
-                onb(gameEvent.nh);
+            case 5:
+                ProcessCompCardsRes(gameEvent.nh);
                 break;
-            case t.ENGameTurnNumChangeEvent:
+            case 8:
                 break;
-            case t.ENGameShowPlayerHandCard:
+            case 9:
                 break;
-            case t.ENGameShowGameResultEvent:
+            case 10:
                 break;
-            case t.ENGameJackpot:
-                onj(gameEvent.nm);
+            case 12:
+                HanleFirstTurnPotListEvent(gameEvent.nm);
                 break;
-            case t.ENGameCheckCardEvent:
-                opb(gameEvent.no);
+            case 16:
+                ShowLastCard(gameEvent.no);
                 break;
         }
     }
@@ -1012,11 +1012,11 @@ public partial class RootForPointGame : MonoBehaviour
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                 {
                     mGame4PlayerArray[i]
-                        .ofl(vp.enPlayerMode_Default, false);
+                        .ofl(enPlayerMode.enPlayerMode_Default, false);
                 }
             }
 
-            m_3DController.otf(vp.enPlayerMode_Default);
+            m_3DController.otf(enPlayerMode.enPlayerMode_Default);
 
             // The logic sequence is stored before the status is applied, so later events are
             // compared against the room's current sequence.
@@ -1088,11 +1088,11 @@ public partial class RootForPointGame : MonoBehaviour
         UIMessageBoxPage messageBox = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messageBox != null)
         {
-            messageBox.ccp(nf.enMessageBoxType_OK_CACNEL,
+            messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
                 RenteZo<LocManager>.GetInstance()
                     .GetText(LocKey.KEY_NOTICE_TITLE),
                 RenteZo<LocManager>.GetInstance()
-                    .GetText(LocKey.KEY_ESCAPE_TABLE), new nh(olv));
+                    .GetText(LocKey.KEY_ESCAPE_TABLE), new OnSelected(olv));
         }
     }
 }

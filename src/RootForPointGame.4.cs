@@ -24,8 +24,8 @@ public partial class RootForPointGame : MonoBehaviour
         long jetton = mGamePlayerList[chair].ofy();
         if (mGamePlayerList[chair].ogy())
         {
-            mGamePlayerList[chair].ofl(vp.enPlayerMode_Watch, true);
-            m_3DController.otf(vp.enPlayerMode_Watch);
+            mGamePlayerList[chair].ofl(enPlayerMode.enPlayerMode_Watch, true);
+            m_3DController.otf(enPlayerMode.enPlayerMode_Watch);
             omb();
             opc(mAddChipsButton, false);
         }
@@ -267,14 +267,14 @@ public partial class RootForPointGame : MonoBehaviour
     {
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(6, ons);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(6, ProcessSCUpdateRoomData);
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, ont);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(10, ooq);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(10, OnReconnectClearChips);
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(12, oog);
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(13, onu);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, oop);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(4, ook);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(16, ook);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, ProcessSelfChairChange);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(4, ProcessUpdateFund);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(16, ProcessUpdateFund);
         }
         if (mGameResultControl != null)
         {
@@ -451,8 +451,8 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void bofj(int eventId, object eventData)
     {
-        fq jackpotEvent = (fq)eventData;
-        SC_CMD_JACKPOT_PUSH jackpotPush = jackpotEvent.po;
+        JackpotEventArgs jackpotEvent = (JackpotEventArgs)eventData;
+        SC_CMD_JACKPOT_PUSH jackpotPush = jackpotEvent.jackpotMsg;
         ool(jackpotPush.body.coin);
         mCurJumpValue = jackpotPush.body.coin;
     }
@@ -518,14 +518,14 @@ public partial class RootForPointGame : MonoBehaviour
         mSendHandCard = null;
         mGamePlayerList.Clear();
         mPublicPokerList.Clear();
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, ons);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, ProcessSCUpdateRoomData);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, ont);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(10, ooq);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(10, OnReconnectClearChips);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, oog);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, onu);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, oop);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, ook);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(16, ook);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, ProcessSelfChairChange);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, ProcessUpdateFund);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(16, ProcessUpdateFund);
         mGameResultControl.OnShowPlayerCard += new PointGame.UIPointResultControl.a(ono);
         mGameResultControl.OnShowPot += new PointGame.UIPointResultControl.b(onp);
         mGameResultControl.OnEnd += new PointGame.UIPointResultControl.e(onq);
@@ -645,7 +645,7 @@ public partial class RootForPointGame : MonoBehaviour
                 UIMessageBoxPage messageBox = curMsgBox.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), oof);
+                    messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), oof);
                 }
             }
             return;
@@ -852,9 +852,9 @@ public partial class RootForPointGame : MonoBehaviour
             for (int i = 0; i < mGame4PlayerArray.Length; i++)
             {
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
-                    mGame4PlayerArray[i].ofl(vp.enPlayerMode_Watch, true);
+                    mGame4PlayerArray[i].ofl(enPlayerMode.enPlayerMode_Watch, true);
             }
-            m_3DController.otf(vp.enPlayerMode_Watch);
+            m_3DController.otf(enPlayerMode.enPlayerMode_Watch);
             omq();
         }
         else
@@ -862,9 +862,9 @@ public partial class RootForPointGame : MonoBehaviour
             for (int i = 0; i < mGame4PlayerArray.Length; i++)
             {
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
-                    mGame4PlayerArray[i].ofl(vp.enPlayerMode_Game, true);
+                    mGame4PlayerArray[i].ofl(enPlayerMode.enPlayerMode_Game, true);
             }
-            m_3DController.otf(vp.enPlayerMode_Game);
+            m_3DController.otf(enPlayerMode.enPlayerMode_Game);
             omq();
         }
     }

@@ -253,8 +253,8 @@ public partial class RootForPointGame : MonoBehaviour
     {
         // Both gold-update and jetton-return events arrive here and must carry a CoinDataPackage,
         // or this cast throws.
-        var e = (CoinDataPackage)b;
-        SC_CMD_JACKPOT_PUSH po = e.po;
+        var e = (JackpotEventArgs)b;
+        SC_CMD_JACKPOT_PUSH po = e.jackpotMsg;
 
         SetTotalGold(po.body.coin);
         // Keeps the jump-counter start value in step with the total just shown, so a later number
@@ -335,21 +335,21 @@ public partial class RootForPointGame : MonoBehaviour
 
         // These listeners are added in Start and are not removed in this file.
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
-            (int)BBEventID.BBID_EVT_ROOM_ENTERROOM_PUSH, this.ProcessEnter);
+            6, this.ProcessSCUpdateRoomData);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
-            (int)BBEventID.BBID_EVT_ROOM_LEAVEROOM_PUSH, this.ProcessLeave);
+            9, this.ont);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
-            (int)BBEventID.BBID_EVT_ROOM_SC_JIESUAN, this.ProcessJieSuan);
+            10, this.OnReconnectClearChips);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
-            (int)BBEventID.BBID_EVT_GAME_FIRST_COME, this.ProcessFirstCome);
+            12, this.oog);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
-            (int)BBEventID.BBID_EVT_GAME_RECONNECT, this.ProcessReconnect);
+            13, this.onu);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
-            (int)BBEventID.BBID_EVT_GAME_SELF_CHAIR_CHANGE, this.ProcessSelfChairChange);
+            14, this.ProcessSelfChairChange);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
-            (int)BBEventID.BBID_EVT_ITEM_GOLD_UPDATE, this.ProcessUpdateFund);
+            4, this.ProcessUpdateFund);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
-            (int)BBEventID.BBID_EVT_GAME_JETON_RET, this.ProcessUpdateFund);
+            16, this.ProcessUpdateFund);
 
         mGameResultControl.OnShowPlayerCard += OnPlayerCmp;
         mGameResultControl.OnShowPot += OnPkOrAllCmp;

@@ -822,7 +822,7 @@ public partial class RootForPointGame : MonoBehaviour
   private void OnLeaveRoomMessageBox(MessageBoxResult result)
   {
     UGUIHelper.CloseUI(UGUIHelper.GetMessageBoxName());
-    if (result == MessageBoxResult.Ok)
+    if (result == MessageBoxResult.OK)
     {
       RenteZo<GameManager>.GetInstance().SetCurFunction(FuncType.enFunc_DominoPage);
       RenteZo<GameManager>.GetInstance().SetGameID(mGameID);

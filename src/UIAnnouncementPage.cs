@@ -32,7 +32,7 @@ private void OnDisable()
 
     private void OnDestroy()
     {
-        NetHttpClient.RemoveSockEvent(CommandId.CMD_QUERY_RULES_NEWS, OnInitRules);
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_RULES_NEWS, OnInitRules);
         mYesButton = null;
         mCloseButton = null;
         mContentText = null;
@@ -44,7 +44,7 @@ private void OnDisable()
     {
         // The handler is registered before the request is sent so the reply cannot arrive unheard;
         // it is removed only in OnDestroy, so repeated calls add it again.
-        NetHttpClient.AddSockEvent(CommandId.CMD_QUERY_RULES_NEWS, OnInitRules);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_RULES_NEWS, OnInitRules);
         mCloseButton.gameObject.SetActive(false);
         mYesButton.gameObject.SetActive(false);
         // Close stays hidden for five seconds, e.g. opened at Time.time 12 it appears after 17,
@@ -64,6 +64,11 @@ private void OnDisable()
         }
     }
 
+    public void SetText(string content)
+    {
+        mContentText.text = content;
+    }
+
     /// <summary>
     /// 规则公告
     /// </summary>
@@ -75,14 +80,14 @@ private void OnDisable()
         csData.body = new CS_CMD_RULES_NEWS_body();
         csData.body.isRules = true;
         string json = JsonUtility.ToJson(csData);
-        NetHttpClient.SendRequest(json, false);
+        NetWorkManager.Send(json, false);
     }
 
     /// <summary>
     /// 规则公告回调
     /// </summary>
     /// <param name="data"></param>
-    public void OnInitRules(NetHttpClientBase data)
+    public void OnInitRules(NetPacket data)
     {
             // A null reply leaves both buttons hidden, and only the five-second timer can then
             // offer Close.
@@ -125,7 +130,7 @@ private void OnDisable()
             }
             else
             {
-                LoginManager.GetInstance().LoginLobby();
+                LoginManager.GetInstance().EnterLobby();
             }
         
     }

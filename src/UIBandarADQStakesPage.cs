@@ -307,8 +307,8 @@ public class UIBandarADQStakesPage : MonoBehaviour
         }
 
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
-        mInputNumPage.OpenPage();
-        mInputNumPage_v.OpenPage();
+        mInputNumPage.Reset();
+        mInputNumPage_v.Reset();
         // A room rotation under 45 degrees counts as landscape, and 45 or more counts as portrait.
         // Only the input page for the current layout stays shown.
         if (RenRoom.transform.rotation.eulerAngles.z < 45)

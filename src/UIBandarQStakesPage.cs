@@ -2,7 +2,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using BesinessTool;
 using ClientProto;
 public class UIBandarQStakesPage:MonoBehaviour
 {
@@ -366,8 +365,8 @@ public class UIBandarQStakesPage:MonoBehaviour
             return;
         }
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
-        mInputNumPage.UpdatePageInfo();
-        mInputNumPage_v.UpdatePageInfo();
+        mInputNumPage.Reset();
+        mInputNumPage_v.Reset();
         if (RenRoom.transform.rotation.eulerAngles.z < 45)
         {
             mInputNumPage.gameObject.SetActive(true);

@@ -199,8 +199,8 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
             return;
 
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
-        mInputNumPage.ShowInputMoneyNumber();
-        mInputNumPage_v.ShowInputMoneyNumber();
+        mInputNumPage.Reset();
+        mInputNumPage_v.Reset();
         // A z rotation below 45 degrees counts as landscape, and 45 or above counts as portrait.
         if (RenRoom.transform.rotation.eulerAngles.z < 45)//横屏模式
         {

@@ -367,8 +367,8 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         // Both input pages are prepared and then only the one that fits the current rotation stays
         // active.
-        mInputNumPage.ShowPage();
-        mInputNumPage_v.ShowPage();
+        mInputNumPage.Reset();
+        mInputNumPage_v.Reset();
         if (RenRoom.transform.rotation.eulerAngles.z < 45f) {
             mInputNumPage.gameObject.SetActive(true);
             mInputNumPage_v.gameObject.SetActive(false);

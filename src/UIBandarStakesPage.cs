@@ -186,8 +186,8 @@ public class UIBandarStakesPage : MonoBehaviour
 			return;
 		}
 		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
-		mInputNumPage.OnClickControl();
-		mInputNumPages_v.OnClickControl();
+		mInputNumPage.Reset();
+		mInputNumPages_v.Reset();
 		if (RenRoom.transform.rotation.eulerAngles.z < 45f)
 		{
 			mInputNumPage.gameObject.SetActive(true);
@@ -365,8 +365,8 @@ public class UIBandarStakesPage : MonoBehaviour
 			return;
 		}
 		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
-		mInputNumPage.OnClickControl();
-		mInputNumPages_v.OnClickControl();
+		mInputNumPage.Reset();
+		mInputNumPages_v.Reset();
 		if (RenRoom.transform.rotation.eulerAngles.z < 45f)
 		{
 			mInputNumPage.gameObject.SetActive(true);

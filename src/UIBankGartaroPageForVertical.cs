@@ -466,7 +466,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         Debug.Log("关闭银行");
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         mn.bas(mn.bae());
-        RenteZo<LobbyManager>.GetInstance().SignalCloseBankPanel();
+        RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
     }
 
     private bool _validateDate(string value, int maxLength)

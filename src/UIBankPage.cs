@@ -395,7 +395,7 @@ public class UIBankPage : MonoBehaviour
 		UnityEngine.Debug.Log("关闭银行");
 		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		mn.bas(mn.bau());
-		RenteZo<LobbyManager>.GetInstance().QueueNextEvent();
+		RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
 	}
 
 	private char InputAccountName(string input, int charIndex, char addedChar)

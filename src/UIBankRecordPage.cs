@@ -688,7 +688,7 @@ public class UIBankRecordPage : MonoBehaviour
 
 		// A guest login overrides the choice above and always shows the non-old set, so this check
 		// must come after it.
-		if(LoginManager.GetInstance().isGuestLogin())
+		if(LoginManager.GetInstance().IsGuest())
 		{
 			bool showOld = false;
 			for (int i = 0; i < oldApkThings.Length; i++)

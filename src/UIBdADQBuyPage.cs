@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Common;
 using ClientProto;
 
 /// <summary>
@@ -230,8 +229,8 @@ public class UIBdADQBuyPage : MonoBehaviour
         }
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
-        mInputNumPage.Appear();
-        mInputNumPage_v.Appear();
+        mInputNumPage.Reset();
+        mInputNumPage_v.Reset();
 
         if (RenRoom.transform.rotation.eulerAngles.z < 45)
         {

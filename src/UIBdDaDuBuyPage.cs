@@ -151,8 +151,8 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
 
         // Both input pages are hidden first so only the one for the current orientation ends up
         // open.
-        mInputNumPage.Hide();
-        mInputNumPage_v.Hide();
+        mInputNumPage.Reset();
+        mInputNumPage_v.Reset();
         if (RenRoom.transform.rotation.eulerAngles.z < 45)
         {
             mInputNumPage.gameObject.SetActive(true);

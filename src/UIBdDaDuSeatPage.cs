@@ -1,4 +1,3 @@
-using GameProtocol;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -99,8 +99,8 @@ public class UIBdQBuyPage : MonoBehaviour
 
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));//播放横竖屏点开buyin按钮音效
 
-        mInputNumPage.RefreshNum();
-        mInputNumPage_v.RefreshNum();
+        mInputNumPage.Reset();
+        mInputNumPage_v.Reset();
         // Only the keypad for the current orientation is opened. Update moves it over if the table
         // rotates.
         if (RenRoom.transform.rotation.eulerAngles.z < 45)
@@ -230,7 +230,7 @@ public class UIBdQBuyPage : MonoBehaviour
             addMoney.addToJetton = mCurMoney;
             Debug.Log("发送二次添加的钱为" + mCurMoney);
             string strMsg = JsonUtility.ToJson(addMoney);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, "9", 11, strMsg);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "9", 11, strMsg);
         }
         else 
         {

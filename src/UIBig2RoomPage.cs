@@ -258,7 +258,7 @@ public class UIBig2RoomPage : MonoBehaviour
 			cmd = 103
 		};
 		string jsonTmp = JsonUtility.ToJson(o);
-		mz.byu(jsonTmp, false);
+		NetWorkManager.Send(jsonTmp, false);
 	}
 
 	private void Start()
@@ -414,8 +414,8 @@ public class UIBig2RoomPage : MonoBehaviour
 		{
 			// Both tab arrays are indexed by the landscape array's length, so the portrait array
 			// must be at least as long.
-			EventTriggerListener.sx(mRoomTapArray[i].gameObject).onClick += HandleRoomTabClick;
-			EventTriggerListener.sx(mRoomTapArrayS[i].gameObject).onClick += HandleRoomTabClick;
+			EventTriggerListener.GetOrCreate(mRoomTapArray[i].gameObject).onClick += HandleRoomTabClick;
+			EventTriggerListener.GetOrCreate(mRoomTapArrayS[i].gameObject).onClick += HandleRoomTabClick;
 		}
 	}
 
@@ -1042,8 +1042,8 @@ public class UIBig2RoomPage : MonoBehaviour
 		mRoomHumanCountSortButtonS.onClick.RemoveListener(HandleHumanCountSortEvent);
 		for (int i = 0; i < mRoomTapArray.Length; i++)
 		{
-			EventTriggerListener.sx(mRoomTapArray[i].gameObject).onClick -= HandleRoomTabClick;
-			EventTriggerListener.sx(mRoomTapArrayS[i].gameObject).onClick -= HandleRoomTabClick;
+			EventTriggerListener.GetOrCreate(mRoomTapArray[i].gameObject).onClick -= HandleRoomTabClick;
+			EventTriggerListener.GetOrCreate(mRoomTapArrayS[i].gameObject).onClick -= HandleRoomTabClick;
 		}
 	}
 
@@ -1058,8 +1058,8 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void OnRoomDetail(int eventId, object data)
 	{
-		fy detailData = (fy)data;
-		Big2Proto.SC_SUBS_QUERY_ROOM_DETAIL detail = detailData.pr;
+		Big2RoomDetailEvent detailData = (Big2RoomDetailEvent)data;
+		Big2Proto.SC_SUBS_QUERY_ROOM_DETAIL detail = detailData.roomDetail;
 		// Only the name, id, icon and count fields are set; the stake, type and fast fields keep
 		// their default values.
 		RoomInfo info = default(RoomInfo);
@@ -1076,8 +1076,8 @@ public class UIBig2RoomPage : MonoBehaviour
 	private void OnRoomList(int eventId, object data)
 	{
 		Debug.LogError("接收房间数据完成：" + Time.realtimeSinceStartup);
-		fx roomListData = (fx)data;
-		Big2Proto.SC_SUBS_QUERY_ROOMLIST roomList = roomListData.pq;
+		Big2RoomListEvent roomListData = (Big2RoomListEvent)data;
+		Big2Proto.SC_SUBS_QUERY_ROOMLIST roomList = roomListData.roomList;
 		// A numeric message is treated as a localisation key; any other text is shown as it is.
 		if (roomList.willShowMessage != null && roomList.willShowMessage.Length > 0)
 		{

@@ -181,7 +181,7 @@ internal static class UIEffectUtils {
     internal static void SetSoundPref ( bool on ) {
         int stored = on ? 1 : 0 ;
         PlayerPrefs . SetInt ( mr . wu , stored ) ;
-        SoundManager . GetInstance ( ) . cas ( ) ;
+        SoundManager . GetInstance ( ) . refreshBgMute ( ) ;
     }
 
     /// <summary>
@@ -203,7 +203,7 @@ internal static class UIEffectUtils {
     internal static void SaveSoundPref ( bool on ) {
         int stored = on ? 1 : 0 ;
         PlayerPrefs . SetInt ( mr . wu , stored ) ;
-        SoundManager . GetInstance ( ) . cas ( ) ;
+        SoundManager . GetInstance ( ) . refreshBgMute ( ) ;
     }
 
     /// <summary>

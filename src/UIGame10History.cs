@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using CLResInfoToLua;
 
 
 /// <summary>
@@ -214,7 +213,7 @@ public class UIGame10History : MonoBehaviour {
     {
         // Unregisters the history response so the event no longer calls into this object after it
         // is destroyed.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)GlobalEventNotifyType.QueryHistoryResp, OnQueryHistoryResp);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnQueryHistoryResp);
         closrBtn = null;
 
     }
@@ -408,15 +407,15 @@ public class UIGame10History : MonoBehaviour {
     //历史记录变化
     private void OnHistoryListChange(int evtID, object data)
     {
-        HistoryRespData packet = (HistoryRespData)data;
+        GameHistoryEvent packet = (GameHistoryEvent)data;
         mHistoryList.Clear();
-        if (packet.historyList != null)
+        if (packet.gameHistory != null)
         {
             // The list is walked from the end, so the stored order is the reverse of the packet
             // order.
-            for (int b = packet.historyList.Count - 1; b > 0; b--)
+            for (int b = packet.gameHistory.Count - 1; b > 0; b--)
             {
-                mHistoryList.Add(packet.historyList[b]);
+                mHistoryList.Add(packet.gameHistory[b]);
             }
 
         }
@@ -485,8 +484,8 @@ public class UIGame10History : MonoBehaviour {
 
         // Removing before adding means that opening the panel several times registers only one
         // response handler.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)GlobalEventNotifyType.QueryHistoryResp, OnQueryHistoryResp);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)GlobalEventNotifyType.QueryHistoryResp, OnQueryHistoryResp);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnQueryHistoryResp);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, OnQueryHistoryResp);
     }
 
     void OnRemoveListener()

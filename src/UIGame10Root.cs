@@ -167,7 +167,7 @@ public class UIGame10Root : MonoBehaviour
         AllStakes.text = " ";
         RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_BG), true);
 
-        RenteZo<GameManager>.GetInstance().SetCurFunc(GameModule.enFunc_VelviRo);
+        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_VelviRo);
 
         //添加网络和房间消息监听
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, OnGameConnected);
@@ -203,9 +203,9 @@ public class UIGame10Root : MonoBehaviour
             // Setting -1 means every later packet also fails this check until a room-enter
             // response assigns a fresh sequence.
             mLogicSeq = -1;
-            NetWorkRevertGameManager.enSureRevertGame(Time.realtimeSinceStartup + 2);
+            NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2);
 
-            NetWorkRevertGameManager.CheckUserGameSolver();
+            NetWorkManager.SendRevertGame();
             // True tells the caller to drop the packet, because the table will be rebuilt from the
             // restore data.
             return true;
@@ -379,11 +379,11 @@ public class UIGame10Root : MonoBehaviour
     /// <param name="aEvent"></param>
     void SitPlayers(int aEvettype, object aEvent)
     {
-        SitEventData mEvent = (SitEventData)aEvent;
-        if (CheckSeqAvailable(mEvent.sitInfo.logicSeq))
+        SitDownEvent mEvent = (SitDownEvent)aEvent;
+        if (CheckSeqAvailable(mEvent.sitDownBody.logicSeq))
             return;
 
-        int posId = mEvent.chair;
+        int posId = mEvent.resultCode;
         // A negative chair means the sit request failed. Only a popup is shown and no seat state
         // changes.
         if (posId < 0)
@@ -401,7 +401,7 @@ public class UIGame10Root : MonoBehaviour
             return;
         }
 
-        ClientProto.RoomMember roomMem = mEvent.sitInfo.member;
+        ClientProto.RoomMember roomMem = mEvent.sitDownBody.member;
 
         ClientProto.AccountBaseInfo AccountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
@@ -411,7 +411,7 @@ public class UIGame10Root : MonoBehaviour
         if (roomMem.id != AccountInfo.id)
         {
             Debug.Log("别人坐下了++++++++++++++++++++");
-            bool isPlaying = mEvent.sitInfo.isPlaying;
+            bool isPlaying = mEvent.sitDownBody.isPlaying;
             curTableS[posId].date(!isPlaying);
             curTableS[posId].ShowEmailAni(!isPlaying);
             curTableS[posId].UpdateInfo(roomMem, false);
@@ -421,7 +421,7 @@ public class UIGame10Root : MonoBehaviour
         {
             mn.bas(mn.ue);  // 坐下成功才能会回退
             myChair = posId;
-            isPlay = mEvent.sitInfo.isPlaying;
+            isPlay = mEvent.sitDownBody.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
             curTableS[posId].date(!isPlay);
             curTableS[posId].ShowEmailAni(!isPlay);
@@ -461,10 +461,10 @@ public class UIGame10Root : MonoBehaviour
         // Read before the event is processed, so the stand-up reason is compared against the chair
         // held when the message arrived.
         int curSit = RenteZo<LobbyManager>.GetInstance().GetCurrentChair();//我当前坐下的座位号
-        StandEventData mEvent = (StandEventData)aEvent;
-        if (CheckSeqAvailable(mEvent.comeLeaveChair.logicSeq))
+        RoomStandUpEvent mEvent = (RoomStandUpEvent)aEvent;
+        if (CheckSeqAvailable(mEvent.mw.logicSeq))
             return;
-        int posId = mEvent.curChair;//谁站起了
+        int posId = mEvent.mv;//谁站起了
 
         ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[posId].date(false);
@@ -495,12 +495,12 @@ public class UIGame10Root : MonoBehaviour
         // A non-empty reason is parsed as an integer and used directly as a LocalString key. Only
         // positive values for our own chair show a tip. The reason must be numeric, or int.Parse
         // throws.
-        if (mEvent.comeLeaveChair.reason != null && mEvent.comeLeaveChair.reason.Length > 0)
+        if (mEvent.mw.reason != null && mEvent.mw.reason.Length > 0)
         {
-            if (mEvent.comeLeaveChair.chair == curSit && int.Parse(mEvent.comeLeaveChair.reason) > 0)
+            if (mEvent.mw.chair == curSit && int.Parse(mEvent.mw.reason) > 0)
             {
-                Debug.Log("坐不下去的原因" + mEvent.comeLeaveChair.reason);
-                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(mEvent.comeLeaveChair.reason)));
+                Debug.Log("坐不下去的原因" + mEvent.mw.reason);
+                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(mEvent.mw.reason)));
             }
         }
 
@@ -952,18 +952,18 @@ public class UIGame10Root : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().PlaySFX(Constants.SOUND_BACK_ROOM);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // A string-named StopCoroutine only stops coroutines started by that same name.
         StopCoroutine("BackLobby");
         ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (roomEnter != null)
         {
-            RenteZo<GameManager>.GetInstance().SetLastRoomType(roomEnter.roomInfo.roomtype);
+            RenteZo<GameManager>.GetInstance().bfq(roomEnter.roomInfo.roomtype);
         }
         // Marked before the server answers, so the flag reflects the request and not the
         // confirmation.
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().PlaySFX(Constants.SOUND_LEAVE_ROOM);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         // Leave, repeat bet, stand up and reveal all send an empty bet body. Only the sub-command
         // number, 4 here, tells them apart.
         string mesLobby = JsonUtility.ToJson(new CS_SUBS_SEND_BET()

@@ -138,12 +138,12 @@ public class UIGame11History : MonoBehaviour {
     /// </summary>
     void HistoryResult (int nmsgtype, object content) {
 
-        EQFortuneHistoryMsg kl = (EQFortuneHistoryMsg) content;
+        GameHistoryEvent kl = (GameHistoryEvent) content;
 
         mHistoryList.Clear ();
-        if (kl.histories != null) {
-            for (int i = (kl.histories.Count - 1); i > 0; i--) {
-                mHistoryList.Add (kl.histories[i]);
+        if (kl.gameHistory != null) {
+            for (int i = (kl.gameHistory.Count - 1); i > 0; i--) {
+                mHistoryList.Add (kl.gameHistory[i]);
             }
         }
 

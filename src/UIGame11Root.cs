@@ -513,9 +513,9 @@ public class UIGame11Root : MonoBehaviour
     {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
         int selfChair = RenteZo<LobbyManager>.GetInstance().GetCurrentChair();
-        StandUpEvent lEvent = (StandUpEvent) param;
-        if (ProcessNeedRevertGame(lEvent.Info.logicSeq)) return;
-        Int32 chairIndex = lEvent.ChairIndex;
+        RoomStandUpEvent lEvent = (RoomStandUpEvent) param;
+        if (ProcessNeedRevertGame(lEvent.mw.logicSeq)) return;
+        Int32 chairIndex = lEvent.mv;
         var account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[chairIndex].ShowSitButton(false);
         if (tablePeople.Contains(chairIndex))
@@ -545,15 +545,15 @@ public class UIGame11Root : MonoBehaviour
         SetAllSit(isSite);
 
         CanPlayerPlay();
-        if (lEvent.Info.reason != null && lEvent.Info.reason.Length > 0 && lEvent.Info.chair == selfChair)
+        if (lEvent.mw.reason != null && lEvent.mw.reason.Length > 0 && lEvent.mw.chair == selfChair)
         {
             // int.Parse throws on a reason that is not numeric.
-            if (int.Parse(lEvent.Info.reason) > 0)
+            if (int.Parse(lEvent.mw.reason) > 0)
             {
-                Debug.Log("坐不下去的原因" + lEvent.Info.reason);
+                Debug.Log("坐不下去的原因" + lEvent.mw.reason);
 
                 ShowTipsTxt(RenteZo<LocManager>.GetInstance()
-                    .GetText((LocKey)int.Parse(lEvent.Info.reason)));
+                    .GetText((LocKey)int.Parse(lEvent.mw.reason)));
             }
         }
     }
@@ -1721,7 +1721,7 @@ public class UIGame11Root : MonoBehaviour
         SC_CMD_ROOM_ENTER_body enterRoomData_ms = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (enterRoomData_ms != null)
         {
-            RenteZo<GameManager>.GetInstance().SetCurShowFuncByRoomType(enterRoomData_ms.roomInfo.roomtype);
+            RenteZo<GameManager>.GetInstance().bfq(enterRoomData_ms.roomInfo.roomtype);
         }
 
         breakRoom = true;
@@ -1750,7 +1750,7 @@ public class UIGame11Root : MonoBehaviour
         RenteZo<SoundManager>.GetInstance()
             .playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_BG),
                 true); //bg
-        RenteZo<GameManager>.GetInstance().SetCurShowFunc(FunctionID.enFunc_BanderSK);
+        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_BanderSK);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, OnAccountAddCoinNtf);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnSvrNtf);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, PlayerSitDown);
@@ -1772,8 +1772,8 @@ public class UIGame11Root : MonoBehaviour
     void PlayerSitDown(int notifyId, object param)
     {
         SitDownEvent enterRoomData = (SitDownEvent) param;
-        if (ProcessNeedRevertGame(enterRoomData.Info.logicSeq)) return;
-        Int32 chairIndex = enterRoomData.ChairIndex;
+        if (ProcessNeedRevertGame(enterRoomData.sitDownBody.logicSeq)) return;
+        Int32 chairIndex = enterRoomData.resultCode;
         if (chairIndex < 0)
         {
             GameObject pGameObject = mn.bax(mn.zt(), false);
@@ -1794,7 +1794,7 @@ public class UIGame11Root : MonoBehaviour
         }
 
 
-        ClientProto.RoomMember roomMember = enterRoomData.Info.member;
+        ClientProto.RoomMember roomMember = enterRoomData.sitDownBody.member;
         ClientProto.AccountBaseInfo pAccount = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         // tableMoney is set for any seat, so another player's sit-down overwrites this player's
@@ -1803,29 +1803,29 @@ public class UIGame11Root : MonoBehaviour
         if (roomMember.id != pAccount.id)
         {
             UnityEngine.Debug.Log("别人坐下了++++++++++++++++++++");
-            bool isPlaying = enterRoomData.Info.isPlaying;
-            curTableS[enterRoomData.ChairIndex].ShowSitButton(!isPlaying);
-            curTableS[enterRoomData.ChairIndex].ShowWait(!isPlaying);
-            curTableS[enterRoomData.ChairIndex].SitDown(roomMember, false);
+            bool isPlaying = enterRoomData.sitDownBody.isPlaying;
+            curTableS[enterRoomData.resultCode].ShowSitButton(!isPlaying);
+            curTableS[enterRoomData.resultCode].ShowWait(!isPlaying);
+            curTableS[enterRoomData.resultCode].SitDown(roomMember, false);
         }
         else
         {
             mn.bas(mn.ul);
             myChair = chairIndex;
-            isPlay = enterRoomData.Info.isPlaying;
+            isPlay = enterRoomData.sitDownBody.isPlaying;
             UnityEngine.Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[enterRoomData.ChairIndex].ShowSitButton(!isPlay);
-            curTableS[enterRoomData.ChairIndex].ShowWait(!isPlay);
+            curTableS[enterRoomData.resultCode].ShowSitButton(!isPlay);
+            curTableS[enterRoomData.resultCode].ShowWait(!isPlay);
             myStakes.text = mp.bds(pAccount.coin - tableMoney);
             UnityEngine.Debug.Log("我坐下了++++++++++++++++++++");
             SetBtnActive(true);
             isSite = true;
-            curTableS[enterRoomData.ChairIndex].SitDown(roomMember, true);
+            curTableS[enterRoomData.resultCode].SitDown(roomMember, true);
 
             if (isPlay)
             {
                 gameState = DaduProto.GameStatus.enGameState_bet;
-                StartCoroutine(BandSiteDown(enterRoomData.ChairIndex, roomMember.jetton));
+                StartCoroutine(BandSiteDown(enterRoomData.resultCode, roomMember.jetton));
             }
         }
 
@@ -1836,7 +1836,7 @@ public class UIGame11Root : MonoBehaviour
 
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前坐下的座位号为" + chairIndex);
         UnityEngine.Debug.Log("座位号为" + chairIndex);
-        curTableS[enterRoomData.ChairIndex].ShowBet(isPlay, 0, tableMoney, true, false);
+        curTableS[enterRoomData.resultCode].ShowBet(isPlay, 0, tableMoney, true, false);
         SetAllSit(isSite);
 
 
@@ -1865,7 +1865,7 @@ public class UIGame11Root : MonoBehaviour
         }
     }
 
-    void ReUpPlayerInfo2(enMessageBoxEvent retEvent)
+    void ReUpPlayerInfo2(MessageBoxResult retEvent)
     {
         mn.bas(mn.zt());
     }
@@ -1900,8 +1900,8 @@ public class UIGame11Root : MonoBehaviour
         // logicSeq from the room snapshot. This keeps messages from being applied on top of a
         // stale table while the reconnect is pending.
         mLogicSeq = -1;
-        PlayerModule.SetNeedReconnect(Time.realtimeSinceStartup + 2f);
-        PlayerModule.NeedReconnect();
+        NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+        NetWorkManager.SendRevertGame();
         return true;
     }
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Game13;
-using Protocol.S2C;
 using System;
 
 /// <summary>

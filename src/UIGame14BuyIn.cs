@@ -242,7 +242,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         cs_CMD_ROOM_SITDOWN.body.takeInJetton = mCurMoney;
         string json = JsonUtility.ToJson(cs_CMD_ROOM_SITDOWN);
         Debug.Log("发送的赌注为" + mCurMoney + "座位号为:" + mChairId);
-        NetWorkManager.SendNetData(json, false);
+        NetWorkManager.Send(json, false);
     }
     /// <summary>
     /// 对应ui的购买操作
@@ -271,7 +271,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         sitDownReq.body.takeInJetton = mCurMoney;
         string reqJson = JsonUtility.ToJson(sitDownReq);
         Debug.Log("发送的赌注为" + mCurMoney + "座位号为:" + mChairId);
-        NetWorkManager.SendNetData(reqJson, false);
+        NetWorkManager.Send(reqJson, false);
     }
     /// <summary>
     /// 对应ui的减少操作

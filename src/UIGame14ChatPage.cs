@@ -1,4 +1,4 @@
-using System;using System.Collections.Generic;using System.Reflection;using UnityEngine;using System.Linq;using LM;using DG.Tweening;using LMMsg;using FenbeNex.Config;using FenbeNex;using LMMainBig;using UnityEngine.SceneManagement;using UnityEngine.UI;using FunGame;using Config;using pbm;using Game;using Net;using System.Text;using System.IO;using m;using NetLMMsg;
+using System;using System.Collections.Generic;using System.Reflection;using UnityEngine;using System.Linq;using DG.Tweening;using FenbeNex;using UnityEngine.SceneManagement;using UnityEngine.UI;using System.Text;using System.IO;
 
 public class UIGame14ChatPage : UnityEngine.MonoBehaviour
 {

@@ -194,8 +194,8 @@ public class UIGame14HistoryPage : MonoBehaviour {
 		mRightRootS.SetActive (false);
 
 		// Unregistering first keeps repeated opens from adding the handler twice.
-		GlobalEventNotify.GetInstance ().Unsubscribe ((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
-		GlobalEventNotify.GetInstance ().Subscribe ((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
+		GlobalEventNotify.GetInstance ().Unsubscribe (11, getHistoryData);
+		GlobalEventNotify.GetInstance ().Subscribe (11, getHistoryData);
 
 		// The wait window stays open until a non-empty reply arrives; an empty history leaves it
 		// open and the panes hidden.
@@ -287,8 +287,8 @@ public class UIGame14HistoryPage : MonoBehaviour {
 		mLeftRootS.SetActive (false);
 		mRightRootS.SetActive (false);
 
-		GlobalEventNotify.GetInstance ().Unsubscribe ((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
-		GlobalEventNotify.GetInstance ().Subscribe ((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
+		GlobalEventNotify.GetInstance ().Unsubscribe (11, getHistoryData);
+		GlobalEventNotify.GetInstance ().Subscribe (11, getHistoryData);
 
 		mn.bax(mn.sn);
 
@@ -380,7 +380,7 @@ public class UIGame14HistoryPage : MonoBehaviour {
 	{
 		// Uses the non-creating accessor so teardown does not build a new notifier.
 		if (GlobalEventNotify.GetInstanceWithoutCreate() != null) {
-			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)LobbyEvent.SERVER_ROLLBACKGAMEINFO_ACK, getHistoryData);
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(11, getHistoryData);
 		}
 	}
 		

@@ -96,7 +96,7 @@ public class UIGame14Options : MonoBehaviour {
             // The reconnecting overlay goes up before the stand-up request is sent. The seat UI is
             // then left to change on the server's reply.
             mn.bax(mn.sm, false);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, "14", 8, data);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "14", 8, data);
         }
         else
         {
@@ -203,7 +203,7 @@ public class UIGame14Options : MonoBehaviour {
         });
         mn.bax(mn.sm, false);
 
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "14", 7, data10);
+        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "14", 7, data10);
 
     }
     /// <summary>

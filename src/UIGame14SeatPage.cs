@@ -40,7 +40,7 @@ public class UIGame14SeatPage : MonoBehaviour {
     void onQuickSeatInfoUpdate(int a, object b)
     {
         // Fires for any seat-table update, but does nothing until the lobby cache holds data.
-        ClientProto.SC_CMD_QUICKSEAT_INFO_body dataInfo = LobbyManager.GetInstance().getQuickSeatInfoCache();
+        ClientProto.SC_CMD_QUICKSEAT_INFO_body dataInfo = LobbyManager.GetInstance().QuickSeatInfo;
 
         if (dataInfo != null)
         {
@@ -129,7 +129,7 @@ public class UIGame14SeatPage : MonoBehaviour {
     /// </summary>
     void updateQuickSeatInfo()
     {
-        ClientProto.SC_CMD_QUICKSEAT_INFO_body dataInfo = LobbyManager.GetInstance().getQuickSeatInfoCache();
+        ClientProto.SC_CMD_QUICKSEAT_INFO_body dataInfo = LobbyManager.GetInstance().QuickSeatInfo;
 
         if (dataInfo != null)
         {
@@ -241,7 +241,7 @@ public class UIGame14SeatPage : MonoBehaviour {
         {
             // GetInstanceWithoutCreate avoids creating the notifier during teardown just to
             // unsubscribe.
-            GlobalEventNotify.GetInstance().Unsubscribe((int)e_GlobalEvent.SEATTABLE_INFO_UPDATE, onQuickSeatInfoUpdate);
+            GlobalEventNotify.GetInstance().Unsubscribe(19, onQuickSeatInfoUpdate);
         }
     }
 
@@ -252,7 +252,7 @@ public class UIGame14SeatPage : MonoBehaviour {
 
         // Listeners are added on every call, so opening the page twice on one instance duplicates
         // the click and event handlers.
-        GlobalEventNotify.GetInstance().Subscribe((int)e_GlobalEvent.SEATTABLE_INFO_UPDATE, onQuickSeatInfoUpdate);
+        GlobalEventNotify.GetInstance().Subscribe(19, onQuickSeatInfoUpdate);
 
         for (int i = 0; i < mTableLimitTapBar.Length; i++)
         {
@@ -274,10 +274,10 @@ public class UIGame14SeatPage : MonoBehaviour {
         updateAllSpeedTopTapState();
         // Reuses cached seat info only if it belongs to this game; otherwise the cache is keyed to
         // the new game and a request is sent, and the filter runs when the update event arrives.
-        if (LobbyManager.GetInstance().getQuickSeatInfoCache() == null || LobbyManager.GetInstance().getQuickSeatInfoGameId().CompareTo(gameId) != 0)
+        if (LobbyManager.GetInstance().QuickSeatInfo == null || LobbyManager.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
         {
-            LobbyManager.GetInstance().setQuickSeatInfoCache(gameId);
-            LobbyManager.GetInstance().requestQuickSeatInfo(mGameId);
+            LobbyManager.GetInstance().setQuickSeatReqGameId(gameId);
+            LobbyManager.GetInstance().RequestQuickSeatInfo(mGameId);
         }
         else
         {

@@ -63,7 +63,7 @@ public class UIGame14Talk : MonoBehaviour {
 
             anim.FPS = 6f;
 
-            anim.Play(false);
+            anim.Play_FromAToBToBTransform(false);
         }
         else
         {

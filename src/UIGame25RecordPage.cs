@@ -166,13 +166,13 @@ public class UIGame25RecordPage : MonoBehaviour {
 
     private void OnReceiveRequest(int eventType, object data)
     {
-        // The notify event can carry other payloads; only SubGameMsgNotify is handled.
-        if (data.GetType() != typeof(SubGameMsgNotify))
+        // The notify event can carry other payloads; only LormelixEvent is handled.
+        if (data.GetType() != typeof(LormelixEvent))
             return;
-        SubGameMsgNotify bm = (SubGameMsgNotify)data;
-        if (bm.subMsgId == LormelixProto.Command.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL)
+        LormelixEvent bm = (LormelixEvent)data;
+        if (bm.subCmd == LormelixProto.Command.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL)
         {
-            LormelixProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body bu = bm.message.body;
+            LormelixProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body bu = bm.historyDetail.body;
             LormelixProto.BaseGameRecord bn = UnityEngine.JsonUtility.FromJson<LormelixProto.BaseGameRecord>(bu.recode.be);
             m_UniqueIdText.text = bu.periode.ToString();
             m_GameIdText.text = "25";

@@ -639,7 +639,7 @@ public class UIGame25Root : MonoBehaviour
     /// </summary>
     void onReconnectCallback(int eventType, object data)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomEnterInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().RoomEnterBody();
         if(roomInfo == null)
         {
             return;
@@ -697,7 +697,7 @@ public class UIGame25Root : MonoBehaviour
 
 	void sendReadyInfo()
 	{
-        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomEnterInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().RoomEnterBody();
         if (roomInfo == null)
         {
             return;
@@ -845,7 +845,7 @@ public class UIGame25Root : MonoBehaviour
     void OnGameMessageCallback(int ntype, object rspData)
     {
         
-        GameMessagePacket tempPlayerInfo = (GameMessagePacket)rspData; 
+        LormelixEvent tempPlayerInfo = (LormelixEvent)rspData; 
         bool _appearSeqError = false;
         switch (tempPlayerInfo.subCmd)
         {
@@ -855,7 +855,7 @@ public class UIGame25Root : MonoBehaviour
                 _appearSeqError = checkResponeSeq(tempPlayerInfo.gameStart.logicSeq);
                 break;
             case 18:
-                _appearSeqError = checkResponeSeq(tempPlayerInfo.syncData.logicSeq);
+                _appearSeqError = checkResponeSeq(tempPlayerInfo.refreshBalance.logicSeq);
                 break;
             case 8:
                 break;
@@ -921,7 +921,7 @@ public class UIGame25Root : MonoBehaviour
             // left as it is.
             if (pkg.jetton > -999999999L)
             {
-                LoginManager.GetInstance().UpdateJetton(pkg.jetton);
+                LoginManager.GetInstance().SetAllCoin(pkg.jetton);
             }
             if (GameStateMachine.GetCurrentStateName() == "CStateGame")
             {
@@ -1219,9 +1219,9 @@ public class UIGame25Root : MonoBehaviour
                     boxAnim.FPS = 8f;
                     boxAnimS.FPS = 8f;
                     boxAnim.Loop = true;
-                    boxAnim.Play(false);
+                    boxAnim.Play_FromAToBToBTransform(false);
                     boxAnimS.Loop = true;
-                    boxAnimS.Play(false);
+                    boxAnimS.Play_FromAToBToBTransform(false);
 
                     // The per-symbol offset and size tables have 8 entries each, so symbol must
                     // stay within 0 to 7.
@@ -1261,13 +1261,13 @@ public class UIGame25Root : MonoBehaviour
                         imgAnimS.Loop = true;
                         if (isLaoTou)
                         {
-                            imgAnim.PlayReverse(false);
-                            imgAnimS.PlayReverse(false);
+                            imgAnim.Play_FromAToBToA(false);
+                            imgAnimS.Play_FromAToBToA(false);
                         }
                         else
                         {
-                            imgAnim.Play(false);
-                            imgAnimS.Play(false);
+                            imgAnim.Play_FromAToBToBTransform(false);
+                            imgAnimS.Play_FromAToBToBTransform(false);
                         }
                     }
                 }
@@ -1278,10 +1278,10 @@ public class UIGame25Root : MonoBehaviour
                 UISpriteAnimation effectS = multipleEffcS[i];
                 effect.FPS = 8f;
                 effect.Loop = true;
-                effect.Play(false);
+                effect.Play_FromAToBToBTransform(false);
                 effectS.FPS = 8f;
                 effectS.Loop = true;
-                effectS.Play(false);
+                effectS.Play_FromAToBToBTransform(false);
             }
             StartCoroutine(_ShowResult());
             winText.gameObject.SetActive(false);

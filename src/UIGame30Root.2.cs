@@ -52,11 +52,11 @@ public partial class UIGame30Root : MonoBehaviour {
 
     void GambleCloseOnCallBack() {
         Debug.Log("接收Gamble关闭+++++++++++++");
-        UIWindowMgr.PopPageUI(UIWindowMgr.GamblePage);
+        mn.bas(mn.vv);
     }
 
     void OnCallbackDisConnect(int cmd, object body) {
-        SC_CMD_ROOM_ENTER_body gameObj = RenteZo<LobbyManager>.GetInstance().GetLobbyData();
+        SC_CMD_ROOM_ENTER_body gameObj = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (gameObj == null) {
             return;
         }
@@ -480,7 +480,7 @@ public partial class UIGame30Root : MonoBehaviour {
                 // The gamble page is pushed only once and then reused, so a repeated reconnect
                 // into this state refreshes the existing page.
                 if (mGamble == null) {
-                    mGamble = UIWindowMgr.PushPageUI(UIWindowMgr.GamblePage, WindowPriority.HighPriority);
+                    mGamble = mn.baw(mn.vv, mr.xk);
                 }
                 if (mGamble != null) {
                     UIGame30Gamble gScript = mGamble.GetComponent<UIGame30Gamble>();
@@ -730,7 +730,7 @@ public partial class UIGame30Root : MonoBehaviour {
                 if (messageBox != null) {
 
                     string backTip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_BACKTITLE);
-                    messageBox.InitTithPage(backTip, 1f);
+                    messageBox.SetContent(backTip, 1f);
                 }
             }
             return;

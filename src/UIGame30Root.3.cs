@@ -274,7 +274,7 @@ private void RefreshCardList(int removeIndex)
         {
             UIGame30Gamble gamble = mGamble.GetComponent<UIGame30Gamble>();
             myGambleCount = kPack_body.GambleAmount;
-            gamble.ProcessGambleSelect(kPack_body);
+            gamble.ShowSelectResult(kPack_body);
         }
     }
 
@@ -491,7 +491,7 @@ private void RefreshCardList(int removeIndex)
         }
         else if (isWin)
         {
-            str = mp.FormatMoney(gold);
+            str = mp.bds(gold);
         }
         else
         {
@@ -579,7 +579,7 @@ private void RefreshCardList(int removeIndex)
 
     private void InitRoomInfo()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = LobbyManager.GetInstance().GetRoomEnterInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = LobbyManager.GetInstance().RoomEnterBody();
         ClientProto.FixRoomInfo roomInfo = roomEnter.roomInfo;
         JokerPokerProto.TableInfo tableInfo = JsonUtility.FromJson<JokerPokerProto.TableInfo>(roomInfo.fixRoomPrivate);
         var gameStatus = tableInfo.gameStatus;
@@ -663,7 +663,7 @@ private void RefreshCardList(int removeIndex)
             headImg.sprite = mn.GetHeadSprite(int.Parse(myPlayer.icon));
         }
 
-        textMoney.text = mp.FormatMoney(myMoney);
+        textMoney.text = mp.bds(myMoney);
         animMask.SetActive(false);
         animMaskS.SetActive(false);
         RefreshJackPot((int)tableInfo.localJackpotScore, (int)tableInfo.onlineJackpotScore);

@@ -9,7 +9,7 @@ public partial class UIGame30Root : MonoBehaviour
 {
     private void HandleLobbyJokerPot()
     {
-        var com = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+        var com = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         var roomInfo = com.roomInfo;
         var tableInfo = JsonUtility.FromJson<TableInfo>(roomInfo.fixRoomPrivate);
         gameStatus gameStat = tableInfo.gameStatus;
@@ -17,7 +17,7 @@ public partial class UIGame30Root : MonoBehaviour
         if (tableInfo.sceneInfo != string.Empty)
         {
             var scene_info = JsonUtility.FromJson<Gamble_Scene>(tableInfo.sceneInfo);
-            myPlayer.GambleCount = scene_info.GambleAmount;
+            myPlayer.gambleMoney = scene_info.GambleAmount;
         }
 
         // The first member is taken as the seated player; if it is not the local account, this
@@ -52,7 +52,7 @@ public partial class UIGame30Root : MonoBehaviour
             textNameS.text = com.memberlist[0].name;
             textMoneyS.text = mp.bds(com.memberlist[0].jetton);
             // HeadImg must hold a numeric string or int.Parse throws.
-            headImgS.sprite = ResourceMgr.GetJokerPortaint(int.Parse(myPlayer.HeadImg));
+            headImgS.sprite = ResourceMgr.GetJokerPortaint(int.Parse(myPlayer.icon));
         }
 
         ShowUiMode(false);
@@ -232,7 +232,7 @@ public partial class UIGame30Root : MonoBehaviour
             // Values at or below -999999999 are treated as no balance update.
             if (obj.jetton > -999999999)
             {
-                RenteZo<LoginManager>.GetInstance().UpdateGoldInRoom(obj.jetton);
+                RenteZo<LoginManager>.GetInstance().SetAllCoin(obj.jetton);
             }
 
             if (GameLogicMgr.GetCurStateName() == "CStateGame")
@@ -465,7 +465,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void HandleGameGambleStart(SC_SUBS_GAMBLE_SELECT_START obj)
     {
         Debug.Log("接收Gamble开始+++++++++++++");
-        mGamble = ResourceMgr.GetUIGameComponent(ResourceMgr.UIGame30Gamble, LayerIndex.UI_LEV2_UPDATE_LAYER);
+        mGamble = mn.baw(mn.vv, mr.xk);
         if (mGamble != null)
         {
             var gambleui = mGamble.GetComponent<UIGame30Gamble>();

@@ -116,9 +116,9 @@ public partial class UIGame30Root : MonoBehaviour
         Debug.Log("接收第二次卡牌+++++同时游戏结束++++++++");
         // The gamble options are rebuilt from each result, so those from an earlier hand never
         // carry over.
-        myPlayer.bhy = new List<int>();
+        myPlayer.canZhuanZhuanList = new List<int>();
 
-        myPlayer.bhv = mBody.allPacketJetton;
+        myPlayer.allpacketJetton = mBody.allPacketJetton;
         mGameState = b.GameEnd;
         // An empty hold list from the server leaves myCard as it was. A non-empty one replaces it
         // and marks those slots as held.
@@ -145,7 +145,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             for (int i = 0; i < mBody.gambleButton.Length; i++)
             {
-                myPlayer.bhy.Add(mBody.gambleButton[i]);
+                myPlayer.canZhuanZhuanList.Add(mBody.gambleButton[i]);
             }
         }
 
@@ -833,7 +833,7 @@ mn.bax(mn.sm, false);
 
     private void OnReconnect(int cmd, object data)
     {
-        SC_CMD_ROOM_ENTER_body enterBody = LobbyManager.GetInstance().bjy();
+        SC_CMD_ROOM_ENTER_body enterBody = LobbyManager.GetInstance().RoomEnterBody();
         if (enterBody == null)
         {
             return;

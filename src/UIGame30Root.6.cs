@@ -300,7 +300,7 @@ public partial class UIGame30Root : MonoBehaviour {
 	/// 当前收到30游戏的推送
 	/// </summary>
 	private void HandleUpdateRoomEvent () {
-		ClientProto.SC_CMD_ROOM_ENTER_body msg = LobbyManager.GetInstance ().getSC_CMD_ROOM_ENTER_Message();
+		ClientProto.SC_CMD_ROOM_ENTER_body msg = LobbyManager.GetInstance ().RoomEnterBody();
 		ClientProto.FixRoomInfo fixRoomInfo = msg.roomInfo;
 		TableInfo mtableData =
 			JsonUtility.FromJson<TableInfo> (fixRoomInfo.fixRoomPrivate);
@@ -383,13 +383,13 @@ public partial class UIGame30Root : MonoBehaviour {
 		//我的玩家信息
 		if (msg.memberlist.Length > 0) {
 			myPlayer.name =  msg.memberlist[0].name;
-			myPlayer.chips = msg.memberlist[0].jetton;
-			myPlayer.iconID = msg.memberlist[0].icon;
+			myPlayer.jetton = msg.memberlist[0].jetton;
+			myPlayer.icon = msg.memberlist[0].icon;
 
 			textName.text = msg.memberlist[0].name;
 			myMoney = msg.memberlist[0].jetton;
 			// This throws if iconID is not a number.
-			headImg.sprite = sliceDescribe.faceIcon (int.Parse (myPlayer.iconID));
+			headImg.sprite = sliceDescribe.faceIcon (int.Parse (myPlayer.icon));
 		}
 		textMoney.text = MoneyFormatCtrl.FormatMoneyString (myMoney);
 
@@ -429,7 +429,7 @@ public partial class UIGame30Root : MonoBehaviour {
 		if (objs != null) {
 			UITipsPage tipDest = objs.GetComponent<UITipsPage> ();
 			if (tipDest != null) {
-				tipDest.ShowLoginTips (arg, 1f);
+				tipDest.SetContent(arg, 1f);
 			}
 		}
 	}
@@ -451,7 +451,7 @@ public partial class UIGame30Root : MonoBehaviour {
 	private void HandleIndivEnterRoomSecondaryEvent(int datalength, object param0)
 	{
 		Debug.Log ("==========HandleUpdateRoomDataEvent=========");
-		// The first layout is filled first, because it sets myOdds and myPlayer.iconID, which the
+		// The first layout is filled first, because it sets myOdds and myPlayer.icon, which the
 		// second layout then reads.
 		HandleUpdateRoomEvent ();
 		HandleIndivEnterRoomEvent ();
@@ -489,7 +489,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
 	private void HandleIndivEnterRoomEvent()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body msg = LobbyManager.GetInstance ().getSC_CMD_ROOM_ENTER_Message();
+		ClientProto.SC_CMD_ROOM_ENTER_body msg = LobbyManager.GetInstance ().RoomEnterBody();
 		ClientProto.FixRoomInfo fixRoomInfo = msg.roomInfo;
 		TableInfo mtableData =
 			JsonUtility.FromJson<TableInfo> (fixRoomInfo.fixRoomPrivate);
@@ -533,7 +533,7 @@ public partial class UIGame30Root : MonoBehaviour {
 			textMoneyS.text =  MoneyFormatCtrl.FormatMoneyString (msg.memberlist[0].jetton);
 			// iconID is read from myPlayer, which HandleUpdateRoomEvent fills, so that call must
 			// run before this one.
-			headImgS.sprite = sliceDescribe.faceIcon (int.Parse (myPlayer.iconID));
+			headImgS.sprite = sliceDescribe.faceIcon (int.Parse (myPlayer.icon));
 		}
 
 		ControlChangeOddsL (false);

@@ -216,7 +216,7 @@ public partial class UIGame30Root : MonoBehaviour
 
             // The full iWinScore, jackpot included, is added to the balance.
             this.myMoney = prizeResult.iWinScore + this.myMoney;
-            this.myPlayer.bhv = this.myMoney;
+            this.myPlayer.allpacketJetton = this.myMoney;
         }
 
         UnityEngine.Debug.Log("当前我总钱数为" + this.myMoney + "当前我赢得的钱为" + this.myWinCoin);

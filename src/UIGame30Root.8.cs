@@ -55,4 +55,18 @@ public partial class UIGame30Root : MonoBehaviour
     /// receiving it.
     /// </summary>
     public delegate void MoneyChangedHandler();
+
+    /// <summary>
+    /// The local player: name, balance and head icon from the room enter, the packet balance, the
+    /// gamble amount and the gamble buttons that may be pressed (an entry of -1 means no guess).
+    /// </summary>
+    public class PlayerInfo
+    {
+        public string name;
+        public long jetton;
+        public string icon;
+        public long allpacketJetton;
+        public int gambleMoney;
+        public List<int> canZhuanZhuanList = new List<int>();
+    }
 }

@@ -594,7 +594,7 @@ public partial class UIGame30Root : MonoBehaviour
                     holdInfoOld = JsonUtility.FromJson<ClientProto.SC_CMD_GAME_MESSAGE>(resultInfo.mLastHoldMsg);
                     holdCards = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_HOLD_CARD>(holdInfoOld.body.privatedata);
                     // holdCardsR is the latest step's payload; only its gambleButton list is used,
-                    // to fill the double-up choices in myPlayer.bhy.
+                    // to fill the double-up choices in myPlayer.canZhuanZhuanList.
                     holdCardsR = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_HOLD_CARD>(holdInfo.body.privatedata);
                     if (holdCards.cardList == null || holdCards.cardList.Length == 0)//当收到的卡牌数组长度为0或者null
                     {
@@ -679,10 +679,10 @@ public partial class UIGame30Root : MonoBehaviour
                         {
                             // The double-up choices are rebuilt from scratch so entries from
                             // before the disconnect are not kept.
-                            myPlayer.bhy = new List<int>();
+                            myPlayer.canZhuanZhuanList = new List<int>();
                             for (int k = 0; k < holdCardsR.gambleButton.Length; k++)
                             {
-                                myPlayer.bhy.Add(holdCardsR.gambleButton[k]);
+                                myPlayer.canZhuanZhuanList.Add(holdCardsR.gambleButton[k]);
 
                             }
                         }
@@ -696,12 +696,12 @@ public partial class UIGame30Root : MonoBehaviour
                 // from sceneInfo before the hand underneath is rebuilt.
                 if (mGamble == null)
                 {
-                    mGamble = MGUIManager.DisplayViewForDlg(MGUIManager.sevenPokerGmable, MUIDepthEnum.sevenPokerGamble);
+                    mGamble = mn.baw(mn.vv, mr.xk);
                 }
                 if (mGamble != null)
                 {
                     UIGame30Gamble tGamblePage = mGamble.GetComponent<UIGame30Gamble>();
-                    tGamblePage.CstartRefreshState(resultInfo.sceneInfo, myPlayer);
+                    tGamblePage.SetWinScoreAndMoney(resultInfo.sceneInfo, myPlayer);
                 }
                 ClientProto.SC_CMD_GAME_MESSAGE holdInfoS;
 
@@ -772,11 +772,11 @@ public partial class UIGame30Root : MonoBehaviour
         Debug.Log("接收Gamble开始+++++++++++++");
 
         // The dialog is opened on every start message, without the null check used during restore.
-        mGamble = MGUIManager.DisplayViewForDlg(MGUIManager.sevenPokerGmable, MUIDepthEnum.sevenPokerGamble);
+        mGamble = mn.baw(mn.vv, mr.xk);
         if (mGamble != null)
         {
             UIGame30Gamble tGamblePage = mGamble.GetComponent<UIGame30Gamble>();
-            tGamblePage.OnGambleChange(resultInfo, myPlayer, state);
+            tGamblePage.RefreshUI(resultInfo, myPlayer, state);
 
             btnGmable.gameObject.SetActive(false);
             btnGmableS.gameObject.SetActive(false);

@@ -77,7 +77,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     public void ReqLotteryHis()
     {
-        UIManager.Instance.OpenWindow(UIWindowType.WaitNetResponse);
+        mn.bax(mn.sm, false);
 
         var request = JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY
         {
@@ -85,7 +85,7 @@ public class UIGame40HisTrans : MonoBehaviour
             countryType = 0,
             isBetList = false,
         });
-        SocketClient.Instance.SendNetMessage(request);
+        NetWorkManager.Send(request);
 
         // Removing before adding means repeated requests leave exactly one handler registered for
         // event 11.
@@ -149,9 +149,9 @@ public class UIGame40HisTrans : MonoBehaviour
             {
                 obj[i].SetActive(true);
                 // Index (curTab-1)*5+i maps a slot to a result. Slot 1 on page 2 reads entry 6.
-                obj[i].GetComponent<UIGame40HisTransItem>().RefreshData(his.lotteryResult[(curTab-1)*5+i]);
+                obj[i].GetComponent<NumberItem>().LoadData(his.lotteryResult[(curTab-1)*5+i]);
                 objS[i].SetActive(true);
-                objS[i].GetComponent<UIGame40HisTransItem>().RefreshData(his.lotteryResult[(curTab - 1) * 5 + i]);
+                objS[i].GetComponent<NumberItem>().LoadData(his.lotteryResult[(curTab - 1) * 5 + i]);
             }
         }
     }
@@ -159,7 +159,7 @@ public class UIGame40HisTrans : MonoBehaviour
     private void OnCloseBtn()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        UIManager.Instance.CloseWindow(kFenbeNexLogic.UIWindowType.LotteryIndex);
+        mn.bas(mn.wg);
     }
 
     // Use this for initialization

@@ -44,7 +44,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
 
     private void OnCloaseWin()
     {
-        PageManager.ClosePanel(PageManager.WinNumberPanel);
+        mn.bas(mn.wd);
     }
 
     void ShowData()
@@ -74,10 +74,10 @@ public class UIGame40LotteryNumber : MonoBehaviour
                 obj[i].SetActive(true);
                 // The page offset indexes the reversed list, so page 1 starts with the server's
                 // last entry.
-                obj[i].GetComponent<NumberItem>().Init(dataReverse[(curTable-1)*5 + i]);
+                obj[i].GetComponent<NumberItem>().LoadData(dataReverse[(curTable-1)*5 + i]);
 
                 objS[i].SetActive(true);
-                objS[i].GetComponent<NumberItem>().Init(dataReverse[(curTable - 1) * 5 + i]);
+                objS[i].GetComponent<NumberItem>().LoadData(dataReverse[(curTable - 1) * 5 + i]);
             }
         }
     }
@@ -162,7 +162,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
         tableTxt.text = "1/1";
         tableTxtS.text = "1/1";
         SetDataObjact(false);
-        PageManager.OpenPanel(PageManager.LotteryWaitPanel, false);
+        mn.bax(mn.sm, false);
         ClientProto.CS_WIN_NUMBER_LOTTERY cs = new ClientProto.CS_WIN_NUMBER_LOTTERY();
         cs.cmd = 107;
 
@@ -179,7 +179,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
         }
 
         string msg = JsonUtility.ToJson(cs);
-        SequenceController.Send(msg, false);
+        NetWorkManager.Send(msg, false);
 
         // Unsubscribing first keeps repeated requests from registering the handler more than once.
         RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(43, OnGetWinNumberSucc);

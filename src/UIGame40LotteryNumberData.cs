@@ -36,20 +36,20 @@ public class UIGame40LotteryNumberData : MonoBehaviour
         if (data.d3d3d2Specail == true)
         {
             obj[1].SetActive(true);
-            obj[1].GetComponent<NumberDataItem>().Init(data.number1st, 1, data.number2st, data.number3st, 0);
+            obj[1].GetComponent<NumberDataItem>().ShowData(data.number1st, 1, data.number2st, data.number3st, 0);
 
             objS[1].SetActive(true);
-            objS[1].GetComponent<NumberDataItem>().Init(data.number1st, 1, data.number2st, data.number3st, 0);
+            objS[1].GetComponent<NumberDataItem>().ShowData(data.number1st, 1, data.number2st, data.number3st, 0);
             txtTital.text = "Number:" + data.number1st + "/" + data.number2st + "/" + data.number3st;
             txtTitalS.text = "Number:" + data.number1st + "/" + data.number2st + "/" + data.number3st;
         }
         else if (data.d4d3d2 == true)
         {
             obj[1].SetActive(true);
-            obj[1].GetComponent<NumberDataItem>().Init(data.number1st, 0, string.Empty, string.Empty, 0);
+            obj[1].GetComponent<NumberDataItem>().ShowData(data.number1st, 0, string.Empty, string.Empty, 0);
 
             objS[1].SetActive(true);
-            objS[1].GetComponent<NumberDataItem>().Init(data.number1st, 0, string.Empty, string.Empty, 0);
+            objS[1].GetComponent<NumberDataItem>().ShowData(data.number1st, 0, string.Empty, string.Empty, 0);
 
         }
         else
@@ -92,8 +92,8 @@ public class UIGame40LotteryNumberData : MonoBehaviour
         // indexed with obj's length, so it must be at least as long.
         for (int i = 2; i < obj.Length; i++)
         {
-            obj[i].GetComponent<NumberDataItem>().Init(data.number1st, i, string.Empty, string.Empty, data.shioWinBetType);
-            objS[i].GetComponent<NumberDataItem>().Init(data.number1st, i, string.Empty, string.Empty, data.shioWinBetType);
+            obj[i].GetComponent<NumberDataItem>().ShowData(data.number1st, i, string.Empty, string.Empty, data.shioWinBetType);
+            objS[i].GetComponent<NumberDataItem>().ShowData(data.number1st, i, string.Empty, string.Empty, data.shioWinBetType);
         }
 
     }
@@ -108,6 +108,6 @@ public class UIGame40LotteryNumberData : MonoBehaviour
     {
         // The click sound plays before the panel closes.
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        PageManager.ClosePanel(PageManager.NumberDataPanel);
+        mn.bas(mn.we);
     }
 }

@@ -45,7 +45,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
 
     private void closef()
     {
-        PageManager.CloseUIForms(PageManager.getLotteryNumberDetailsDialog);
+        mn.bas(mn.wf);
     }
 
 
@@ -53,14 +53,14 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     {
 
         Debug.Log("查询中奖号码的人数");
-        PageManager.OpenUGUIForm(PageManager.qingqiuDialog, false);
+        mn.bax(mn.sm, false);
         string bet = JsonUtility.ToJson(new CS_WIN_WINNER_Lottery
         {
             cmd = 108,
             periode = period,
             countryType = (int)country,
         });
-        SequenceController.SendMessageToGame(bet,false);
+        NetWorkManager.Send(bet,false);
         // Unsubscribe before Subscribe so that repeated requests leave only one handler on event
         // 44, and each reply is drawn once.
         RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(44, OnSC_WIN_WINNER_LOTTERY);
@@ -146,14 +146,14 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     {
 
         Debug.Log("查询中奖号码的人数");
-        PageManager.OpenUGUIForm(PageManager.qingqiuDialog, false);
+        mn.bax(mn.sm, false);
         string bet = JsonUtility.ToJson(new CS_WIN_WINNER_Lottery
         {
             cmd = 108,
             periode = period,
             countryType = (int)country,
         });
-        SequenceController.SendMessageToGame(bet, false);
+        NetWorkManager.Send(bet, false);
         RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(44, OnSC_WIN_WINNER_LOTTERY);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(44, OnSC_WIN_WINNER_LOTTERY);
     }

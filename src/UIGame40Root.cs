@@ -895,14 +895,14 @@ public class UIGame40Root : MonoBehaviour
             }
 
             allGame[0].GetComponent<Game16QuickBet>()
-                .gzj();
+                .Init();
             if (quickBet.Count > 0)
             {
                 Debug.Log("当前quick有多少：" + quickBet.Count);
                 for (int i = 0; i < quickBet.Count; i++)
                 {
                     allGame[0].GetComponent<Game16QuickBet>()
-                        .gzi(quickBet[i]);
+                        .Add(quickBet[i]);
                 }
             }
 
@@ -910,10 +910,10 @@ public class UIGame40Root : MonoBehaviour
                 i < gameStatus.roomLists.Length;
                 i++)
             {
-                smallGamePage.gpf(i,
+                smallGamePage.SetLotteryGameBtn(i,
                     gameStatus.roomLists[i].roomType,
                     oneAndTwo);
-                smallGamePageS.gpf(i,
+                smallGamePageS.SetLotteryGameBtn(i,
                     gameStatus.roomLists[i].roomType,
                     oneAndTwo);
             }
@@ -1364,7 +1364,7 @@ public class UIGame40Root : MonoBehaviour
                     UILotteryDetailsPage>();
             if (detailError != null)
             {
-                detailError.got(betResult);
+                detailError.RecvSubsSendBet(betResult);
             }
         }
     }
@@ -1396,9 +1396,9 @@ public class UIGame40Root : MonoBehaviour
         if (betResult.isOk)
         {
             rotary.SetActive(true);
-            rotary.GetComponent<UISpriteAnimation>().cdf(true);
+            rotary.GetComponent<UISpriteAnimation>().Play_FromAToBToBTransform(true);
             rotaryS.SetActive(true);
-            rotaryS.GetComponent<UISpriteAnimation>().cdf(true);
+            rotaryS.GetComponent<UISpriteAnimation>().Play_FromAToBToBTransform(true);
             imageMask.gameObject.SetActive(true);
             imageMaskS.gameObject.SetActive(true);
 

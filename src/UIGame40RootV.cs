@@ -173,12 +173,12 @@ public class UIGame40RootV : MonoBehaviour
     void Start()
     {
         imageMask.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(HideMask);
-        RenteZo<GameManager>.GetInstance().EnterGame(EFuncType.enFunc_Lottery);
+        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Lottery);
         // A missing key reads as 0, which matches neither 1 nor 2 in the option building.
         speace4D = PlayerPrefs.GetInt("Special4D");
-        RenteZo<GlobalEventNotify>.GetInstance().Register(EventDefine.Event_Net_Reconnect, OnNetReconnect);
-        RenteZo<GlobalEventNotify>.GetInstance().Register(EventDefine.Event_MSG_CMD_GAME_MESSAGE, OnEventGameMsg);
-        RenteZo<GlobalEventNotify>.GetInstance().Register(EventDefine.Event_MSG_SOCKET_ReAuthenticate, OnEventReAuthenticate);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, OnNetReconnect);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnEventGameMsg);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnEventReAuthenticate);
         GameInit();
     }
 
@@ -209,13 +209,13 @@ public class UIGame40RootV : MonoBehaviour
             // On success the panel's input is reset through BackOld before the details page opens
             // with the reply.
             allGame[currentItem].GetComponent<GameIDManager>().BackOld();
-            var page = UIManager.GetInstance().OpenPage(EUIPage.tUILotteryDetailsPage);
+            var page = mn.baw(mn.wb, mr.xm);
             if (page != null)
             {
-                var funcPage = page.GameObj.GetComponent<UILotteryDetailsPage>();
+                var funcPage = page.GetComponent<UILotteryDetailsPage>();
                 if (funcPage != null)
                 {
-                    funcPage.OnRecMsgBuy(recVal);
+                    funcPage.RecvSubsSendBet(recVal);
                 }
             }
         }
@@ -230,27 +230,27 @@ public class UIGame40RootV : MonoBehaviour
     private void OnEventGameMsg(int e, object param)
     {
         // param must be an STCMessage; any other type throws here.
-        STCMessage msg = (STCMessage)param;
+        LotteryEvent msg = (LotteryEvent)param;
         bool isRevertGame = false;
-        Debug.Log("显示当前的CMD" + msg.cmd);
-        switch (msg.cmd)
+        Debug.Log("显示当前的CMD" + msg.subCmd);
+        switch (msg.subCmd)
         {
-            case (int)GMsgIDLottery.enMsg_Lottery_Bet:
+            case 1:
                 // The sequence check runs before any dispatch. When it asks for a revert, neither
                 // the bet reply nor the lobby message in this call is handled.
-                isRevertGame = ProcessNeedRevertGame(msg.recMsgBet.logicSeq);
+                isRevertGame = ProcessNeedRevertGame(msg.sendBet.logicSeq);
                 break;
-            case (int)GMsgIDLottery.enMsg_Lottery_RoomBackLobby:
+            case 12:
                 break;
         }
         if (isRevertGame) return;
-        switch (msg.cmd)
+        switch (msg.subCmd)
         {
-            case (int)GMsgIDLottery.enMsg_Lottery_Bet:
-                OnRecMsgBuyOld(msg.recMsgBet);
+            case 1:
+                OnRecMsgBuyOld(msg.sendBet);
                 break;
-            case (int)GMsgIDLottery.enMsg_Lottery_RoomBackLobby:
-                OnBackLobby(msg.backLobbyNotify);
+            case 12:
+                OnBackLobby(msg.roomBackLobby);
                 break;
         }
 
@@ -266,8 +266,8 @@ public class UIGame40RootV : MonoBehaviour
         {
             Debug.LogError($"ProcessNeedRevertGame:{serverLogicSeq}:{mLogicSeq}");
             mLogicSeq = -1;            
-            DealData.SetBeginLoadNextProDetail(Time.realtimeSinceStartup + 2.0f);
-            DealData.ResetNextCurPro();
+            NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2.0f);
+            NetWorkManager.SendRevertGame();
             return true;
         }
         // The stored sequence only moves forward here, after a successful check.
@@ -290,11 +290,11 @@ public class UIGame40RootV : MonoBehaviour
             if (currentItem == 0)
             {
                 imgMask.gameObject.SetActive(true);
-                keysObj.GetComponent<UIGame40Keys>().Set2ndKey(true);
+                keysObj.GetComponent<UIGame40Keys>().RefreshPayStateTwo(true);
             } 
             else
             {
-                keysObj.GetComponent<UIGame40Keys>().Set2ndKey(false);
+                keysObj.GetComponent<UIGame40Keys>().RefreshPayStateTwo(false);
             }
         }
     }
@@ -481,10 +481,10 @@ public class UIGame40RootV : MonoBehaviour
 
     public void ShowChip(string chip)
     {
-        var page = UIManager.GetInstance().OpenPage(EUIPage.UITipsPage);
+        var page = mn.bax(mn.zx(), false);
         if (page != null)
         {
-            UITipsPage pageJS = page.GameObj.GetComponent<UITipsPage>();
+            UITipsPage pageJS = page.GetComponent<UITipsPage>();
             if (pageJS != null)
             {
                 pageJS.SetContent(chip, 1.0f);
@@ -513,10 +513,10 @@ public class UIGame40RootV : MonoBehaviour
             //断线重连页面操作
             if (page.isReconnect)
             {
-                var pageInfo = UIManager.GetInstance().OpenPage(EUIPage.UITipsPage);
+                var pageInfo = mn.bax(mn.zx(), false);
                 if (pageInfo != null)
                 {
-                    UITipsPage pageJS = pageInfo.GameObj.GetComponent<UITipsPage>();
+                    UITipsPage pageJS = pageInfo.GetComponent<UITipsPage>();
                     if (pageJS != null)
                     {
                         pageJS.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER), 1.0f);
@@ -530,8 +530,8 @@ public class UIGame40RootV : MonoBehaviour
             // against it.
             mLogicSeq = gameStatus.logicSeq;
             curCountryId = gameStatus.countryType;
-            myCoin.text = GameTools.GetChangeString(RenteZo<LoginManager>.GetInstance().GetLoginAccountBaseInfo().coin);
-            myName.text = RenteZo<LoginManager>.GetInstance().GetLoginAccountBaseInfo().name;
+            myCoin.text = mp.bds(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+            myName.text = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().name;
             // QUICK BET is added before the room list, so it always sits at index 0 of options,
             // record and allGame.
             GetnewDataOption(14);
@@ -598,10 +598,10 @@ public class UIGame40RootV : MonoBehaviour
     /// </summary>
     public void OnRecBackLobby(string data)
     {
-        var page = UIManager.GetInstance().OpenPage(EUIPage.UITipsPage);
+        var page = mn.bax(mn.zx(), false);
         if (page != null)
         {
-            UITipsPage pageJs = page.GameObj.GetComponent<UITipsPage>();
+            UITipsPage pageJs = page.GetComponent<UITipsPage>();
             if (pageJs != null)
             {
                 pageJs.SetContent(data, 1.0f);
@@ -627,16 +627,16 @@ public class UIGame40RootV : MonoBehaviour
                 // left alone.
                 if (val.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().UpdateAccountCoinUI(val.jetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(val.jetton);
                 }
 
                 // The switch to home happens only from the game state, so a repeated notice does
                 // not switch twice.
-                if (StateManager.GetCurStateName() == "CStateGame")
+                if (StateMachine.GetCurrentStateName() == "CStateGame")
                 {
-                    StateManager.SwitchState("CStateHome", false);
+                    StateMachine.ChangeState("CStateHome", false);
                     // The reason is cleared first so a stale one is never shown.
-                    RenteZo<LobbyManager>.GetInstance().SetBackReasonString(string.Empty);
+                    RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
                     // An empty reason or "0" means none. A numeric reason is read as a
                     // localisation key, and any other text is shown as it is.
                     if (!string.IsNullOrEmpty(val.reason) && val.reason != "0")
@@ -644,15 +644,15 @@ public class UIGame40RootV : MonoBehaviour
                         int intReason = 0;
                         if (int.TryParse(val.reason, out intReason))
                         {
-                            RenteZo<LobbyManager>.GetInstance().SetBackReasonString(RenteZo<LocManager>.GetInstance().GetText((LocKey)intReason));
+                            RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetText((LocKey)intReason));
                         }
                         else
                         {
-                            RenteZo<LobbyManager>.GetInstance().SetBackReasonString(val.reason);
+                            RenteZo<LobbyManager>.GetInstance().SetBackReason(val.reason);
                         }
                     }
 
-                    Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetRoomBackReason() + ":");
+                    Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
                 }
             }
         }
@@ -798,9 +798,9 @@ public class UIGame40RootV : MonoBehaviour
         // it.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().Unregister(EventDefine.Event_Net_Reconnect, OnNetReconnect);
-            RenteZo<GlobalEventNotify>.GetInstance().Unregister(EventDefine.Event_MSG_CMD_GAME_MESSAGE, OnEventGameMsg);
-            RenteZo<GlobalEventNotify>.GetInstance().Unregister(EventDefine.Event_MSG_SOCKET_ReAuthenticate, OnEventReAuthenticate);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(6, OnNetReconnect);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnEventGameMsg);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(14, OnEventReAuthenticate);
         }
 
         imageMask.GetComponent<UnityEngine.UI.Button>().onClick.RemoveListener(HideMask);

@@ -126,13 +126,13 @@ public class UIGame4BackPage : MonoBehaviour
     void OnCloseClick()
     {
         // The back sound plays first, then the menu slides out.
-        RenteZo<SoundManager>.GetInstance().cbb(SoundDefine.MAIN_BACK_BTN);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         Hide();
     }
 
     void OnStandOprClick()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(SoundDefine.BTN_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         bool hasseat = false;
         bool bfull = false;
         string roomid = string.Empty;
@@ -224,7 +224,7 @@ public class UIGame4BackPage : MonoBehaviour
     void OnBackToLobbyClick()
     {
         Debug.LogError("BackLobbyEvent");
-        RenteZo<SoundManager>.GetInstance().cbb(SoundDefine.BTN_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // This sets the default function type, unlike back-to-room, so confirming returns to the
         // lobby rather than the room list.
         RenteZo<GameManager>.GetInstance().bfo(FuncTypeDef.enFunc_Default);
@@ -234,7 +234,7 @@ public class UIGame4BackPage : MonoBehaviour
     void OnBackToRoomClick()
     {
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().cbb(SoundDefine.BTN_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The function type is set before the confirm box opens, so the destination chosen here is
         // already in place when the confirm handler sends the leave request. The room type is
         // recorded only when room data exists.
@@ -253,7 +253,7 @@ public class UIGame4BackPage : MonoBehaviour
         UIMessageBoxPage msgBoxPage = msgBoxObj.GetComponent<UIMessageBoxPage>();
         if (msgBoxPage != null)
         {
-            msgBoxPage.ccp(MessageBoxType.enMessageBoxType_OK_CACNEL,
+            msgBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
                 new HandleMessageBoxBtnClick(OnBackMessageBoxClick));
@@ -355,8 +355,8 @@ public class UIGame4BackPage : MonoBehaviour
         // Start.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(7, new UIEventHandle(OnBackLobbyEvent));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(8, new UIEventHandle(OnBackRoomEvent));
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(7, new SlotEventHandler(OnBackLobbyEvent));
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(8, new SlotEventHandler(OnBackRoomEvent));
         }
         // The serialized references are cleared after the handlers are unregistered.
         mCloseMask = null;
@@ -374,15 +374,15 @@ public class UIGame4BackPage : MonoBehaviour
     {
         // Handlers are registered once per component lifetime, in Start rather than OnEnable, and
         // are removed in OnDestroy.
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(7, new UIEventHandle(OnBackLobbyEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(8, new UIEventHandle(OnBackRoomEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(7, new SlotEventHandler(OnBackLobbyEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(8, new SlotEventHandler(OnBackRoomEvent));
     }
     /// <summary>
     /// A back-to-lobby event from elsewhere plays the back sound and slides this menu away.
     /// </summary>
     void OnBackLobbyEvent(int a, object b)
     {
-        RenteZo<SoundManager>.GetInstance().cbb(SoundDefine.MAIN_BACK_BTN);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         Hide();
     }
     void OnBackRoomEvent(int a, object b)

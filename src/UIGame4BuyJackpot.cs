@@ -125,7 +125,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     private void OnClickBuy500()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.Key);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         var selfPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (selfPlayer != null)
 		{
@@ -148,7 +148,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     private void OnClickBuy1000()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.Key);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         var selfPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (selfPlayer != null)
 		{
@@ -169,7 +169,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     private void OnClickBuy2000()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.Key);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         var selfPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (selfPlayer != null)
 		{

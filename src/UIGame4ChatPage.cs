@@ -72,7 +72,7 @@ public class UIGame4ChatPage : MonoBehaviour {
     /// </summary>
     void OnClosePageBtnClick() {
         //===播放音效===================================================
-        RenteZo<SoundManager>.GetInstance().Play(SoundType.UI_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         //===进行特效动画=================================================
         if (gameObject.name.ToLower().EndsWith("v") == true) {
@@ -180,7 +180,7 @@ public class UIGame4ChatPage : MonoBehaviour {
     /// <param name="go"></param>
     /// <param name="str"></param>
     public void OnClickShortMsgBtn(GameObject go, string str) {
-        RenteZo<SoundManager>.GetInstance().Play(SoundType.UI_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         AudioManager.PlaySound(AudioManager.GetSendChatMsgSound());
         RenteZo<LobbyManager>.GetInstance().SendChatMessage(true, str);
     }

@@ -203,12 +203,12 @@ public class UIGame4ConfirmPage : MonoBehaviour
 	}
 	private void handleAllinEvent()
 	{
-		SoundManager.GetInstance().playSound(SoundName.CLICK);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		setRaiseValue(mMaxRaiseValue);
 	}
 	private void handleFullPostEvent()
 	{
-		SoundManager.GetInstance().playSound(SoundName.CLICK);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (mConfirmValue != mNoticeBet.iFullPot)
         {
             SoundManager.GetInstance().playSoundBasedOnVolume("Texas_chips_change");
@@ -217,7 +217,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
 	}
 	private void handleHalfPostEvent()
 	{
-		SoundManager.GetInstance().playSound(SoundName.CLICK);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (mConfirmValue != mNoticeBet.iHalfPot)
         {
             SoundManager.GetInstance().playSoundBasedOnVolume("Texas_chips_change");
@@ -226,7 +226,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
 	}
 	private void HandleAddEvent()
 	{
-        SoundManager.GetInstance().playSound(SoundName.CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.LogError("HandleAddEvent");
         if (mConfirmValue < mMaxRaiseValue)
         {
@@ -240,7 +240,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
     }
     private void handleCutEvent()
     {
-        SoundManager.GetInstance().playSound(SoundName.CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (mConfirmValue > mLessRaiseValue)
         {
             SoundManager.GetInstance().playSoundBasedOnVolume("Texas_chips_change");
@@ -355,28 +355,28 @@ public class UIGame4ConfirmPage : MonoBehaviour
 	}
 	private void handleCallEvent()
 	{
-		SoundManager.GetInstance().playSound(SoundName.CLICK);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		LobbyManager mLobbyManager = LobbyManager.GetInstance();
 		mLobbyManager.SendTexasPokerBet(4, mCallValue);
 		close();
     }
     private void handleFoldEvent()
 	{
-		SoundManager.GetInstance().playSound(SoundName.CLICK);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		LobbyManager mLobbyManager = LobbyManager.GetInstance();
 		mLobbyManager.SendTexasPokerBet(1, 0);
 		close();
 	}
 	private void handleCheckEvent()
 	{
-		SoundManager.GetInstance().playSound(SoundName.CLICK);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		LobbyManager mLobbyManager = LobbyManager.GetInstance();
 		mLobbyManager.SendTexasPokerBet(2, 0);
 		close();
 	}
 	private void handleConfirmEvent()
 	{
-		SoundManager.GetInstance().playSound(SoundName.CLICK);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         int type = 0;
 
         // The action code depends on bShowBet. The amount sent is the same in both cases.

@@ -34,7 +34,7 @@ public class UIGame4JackpotPage : MonoBehaviour
 
 	private void OnCloseClick()
 	{
-		SoundManager.GetInstance().PlayClips(SoundMutualDefinitions.UIBtnClick);
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		UIManagerControl.CloseUI(UIManagerControl.UIGame4Jackpot);
 	}
 

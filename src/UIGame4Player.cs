@@ -113,7 +113,7 @@ public class UIGame4Player : MonoBehaviour
     //点击邀请好友
     void _onInviteButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(EClipID.SFX_BTN);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("邀请好友");
     }
 
@@ -133,7 +133,7 @@ public class UIGame4Player : MonoBehaviour
         }
 
         Debug.Log("坐下:" + mChairID);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(EClipID.SFX_BTN);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         // The coin value is read again here and passed to the buy-in page as the upper bound of
         // what the player holds. minGold and maxGold limit the range the page offers.

@@ -1000,7 +1000,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
     private void OnHeadButtonClicked()
     {
-        RenteZo<SoundManager>.GetInstance().PlayAudio(SoundID.COMMON_OPENPROFILE);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // When the current profile user is mUserId, the root profile page is shown without member
         // data. Otherwise every profile component under the page for mUserId is shown with this
         // seat's member.

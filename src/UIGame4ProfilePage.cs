@@ -61,7 +61,7 @@ public class UIGame4ProfilePage : MonoBehaviour
     /// </summary>
     private void DealMask()
     {
-        SoundManager.GetInstance().PlaySound(SoundDefine.CLICK_BUTTON);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         CloseClick();
     }
 
@@ -190,7 +190,7 @@ public class UIGame4ProfilePage : MonoBehaviour
 
     private void OnCloseButtonClick()
     {
-        SoundManager.GetInstance().PlaySound(SoundDefine.CLICK_BUTTON);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         CloseClick();
     }
 

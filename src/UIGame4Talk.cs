@@ -77,7 +77,7 @@ public class UIGame4Talk : MonoBehaviour
             tUiSpriteAn.SpriteFrames = tSpriteAnSprites;
             tUiSpriteAn.Loop = true;
             tUiSpriteAn.FPS = 6; //动态每秒播放6帧
-            tUiSpriteAn.Play(false);
+            tUiSpriteAn.Play_FromAToBToBTransform(false);
         }
         else
         {
@@ -146,7 +146,7 @@ public class UIGame4Talk : MonoBehaviour
             tUiSpriteAn.SpriteFrames = tSpriteAnSprites;
             tUiSpriteAn.Loop = true;
             tUiSpriteAn.FPS = 6; //动态每秒播放6帧
-            tUiSpriteAn.Play(false);
+            tUiSpriteAn.Play_FromAToBToBTransform(false);
         }
         else
         {

@@ -528,14 +528,14 @@ public partial class UIGame5Root : MonoBehaviour
 		mGamePlayerList.Clear();
 		mPublicPokerList.Clear();
 
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_COUNTDOWNSTART, HandleCountDownStart);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_GAME_LOGIC, HandleTexasLogic);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_EXIT_ROOM, ExitRoom);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_CANCEL_COUNTDOWN, CancelGame);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_GAME_END, HandleGameEnd);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_ROOM_EVT_CLOSE, HandleClosePanle);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.BACK_TO_HOME, HandleJoingame);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.LEAVE_GAME, HandleJoingame);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, OnUpdateRoomDataEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasLogic);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(10, StartGame);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, HandleUpdateStandUpEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, HandleClosePanle);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, JackPotPush);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(16, JackPotPush);
 
 		mGameResultControl.OnShowPlayerCard += OnShowPlayerSendCard;
 		mGameResultControl.OnShowPot += OnShowPot;
@@ -628,14 +628,14 @@ public partial class UIGame5Root : MonoBehaviour
 		mGamePlayerList.Clear();
 		mPublicPokerList.Clear();
 
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_COUNTDOWNSTART, HandleCountDownStart);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_GAME_LOGIC, HandleTexasLogic);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_EXIT_ROOM, ExitRoom);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_CANCEL_COUNTDOWN, CancelGame);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_GAME_END, HandleGameEnd);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.S_ROOM_EVT_CLOSE, HandleClosePanle);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.BACK_TO_HOME, HandleJoingame);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)MsgCMD.LEAVE_GAME, HandleJoingame);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, OnUpdateRoomDataEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasLogic);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(10, StartGame);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, HandleUpdateStandUpEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, HandleClosePanle);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, JackPotPush);
+		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(16, JackPotPush);
 
 		mGameResultControl.OnShowPlayerCard += OnShowPlayerSendCard;
 		mGameResultControl.OnShowPot += OnShowPot;
@@ -715,34 +715,34 @@ public partial class UIGame5Root : MonoBehaviour
 
 	void HandleTexasLogic(int command, object iData)
 	{
-		S5_Game_Message gameMsg = (S5_Game_Message)iData;
+		DominoEvent gameMsg = (DominoEvent)iData;
 
 		bool handleLogicSeq = false;
 		int chairId = 0;
-		switch ((MsgCMD)gameMsg.nc)
+		switch (gameMsg.nc)
 		{
-			case MsgCMD.S_NOTICE_SHOWDOWN:
+			case 14:
 				handleLogicSeq = ProcessNeedRevertGame(gameMsg.nn.logicSeq);
 				break;
-			case MsgCMD.S_NOTICE_CHECKCARD:
+			case 7:
 				handleLogicSeq = ProcessNeedRevertGame(gameMsg.ni.logicSeq);
 				break;
-			case MsgCMD.S_PUBLIC_CARD:
+			case 1:
 				handleLogicSeq = ProcessNeedRevertGame(gameMsg.nd.logicSeq);
 				break;
-			case MsgCMD.S_SHOW_CARD:
+			case 2:
 				handleLogicSeq = ProcessNeedRevertGame(gameMsg.ne.logicSeq);
 				break;
-			case MsgCMD.S_NOTICE_BET:
+			case 3:
 				handleLogicSeq = ProcessNeedRevertGame(gameMsg.nf.logicSeq);
 				break;
-			case MsgCMD.S_ADD_CHIPS:
+			case 4:
 				handleLogicSeq = ProcessNeedRevertGame(gameMsg.ng.logicSeq);
 				break;
-			case MsgCMD.S_SEND_HAND_CARD:
+			case 5:
 				handleLogicSeq = ProcessNeedRevertGame(gameMsg.nh.logicSeq);
 				break;
-			case MsgCMD.S_ROOM_CHAIR_CHIP:
+			case 12:
 				handleLogicSeq = ProcessNeedRevertGame(gameMsg.nm.logicSeq);
 				break;
 		}
@@ -757,39 +757,39 @@ public partial class UIGame5Root : MonoBehaviour
 
 		// S_SHOW_CARD, S_SUBS_GAME_STATUS, S_SUBS_GAME_OVER and S_SUBS_NEW_STAGE are accepted but
 		// have no effect on this screen.
-		switch ((MsgCMD)gameMsg.nc)
+		switch (gameMsg.nc)
 		{
-			case MsgCMD.S_NOTICE_SHOWDOWN:
-				RPC_S2C_NotifyShowdown(gameMsg.nn);
+			case 14:
+				HandleChips(gameMsg.nn);
 				break;
-			case MsgCMD.S_NOTICE_CHECKCARD:
-				RPC_S2C_NoticeCheckCard(gameMsg.ni);
+			case 7:
+				ProcessGameStart(gameMsg.ni);
 				break;
-			case MsgCMD.S_PUBLIC_CARD:
-				HandlePlublicCard(gameMsg.nd);
+			case 1:
+				ProcessSendHandCard(gameMsg.nd);
 				break;
-			case MsgCMD.S_SHOW_CARD:
+			case 2:
 				break;
-			case MsgCMD.S_NOTICE_BET:
+			case 3:
 				HandleSendCard(gameMsg.nf);
 				break;
-			case MsgCMD.S_ADD_CHIPS:
-				HandleChips(gameMsg.ng, true);
+			case 4:
+				ProcessSendBetRes(gameMsg.ng, true);
 				break;
-			case MsgCMD.S_SEND_HAND_CARD:
-				HandleSendHandCard(gameMsg.nh);
+			case 5:
+				ProcessCompCardsRes(gameMsg.nh);
 				break;
-			case MsgCMD.S_SUBS_GAME_STATUS:
+			case 8:
 				break;
-			case MsgCMD.S_SUBS_GAME_OVER:
+			case 9:
 				break;
-			case MsgCMD.S_SUBS_NEW_STAGE:
+			case 10:
 				break;
-			case MsgCMD.S_ROOM_CHAIR_CHIP:
-				HandleRoomChairChip(gameMsg.nm);
+			case 12:
+				ProcessUpdatePotList(gameMsg.nm);
 				break;
-			case MsgCMD.S_SIT_DOWN:
-				HandleSitDown(gameMsg.no);
+			case 16:
+				HandleShowLastCard(gameMsg.no);
 				break;
 		}
 	}

@@ -55,7 +55,7 @@ public partial class UIGame5Root : MonoBehaviour
                 UIMessageBoxPage msg = msgPf.GetComponent<UIMessageBoxPage>();
                 if (msg != null)
                 {
-                    msg.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                    msg.Init(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
                     LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitdownFailBoxClosed);
                 }
             }
@@ -336,7 +336,7 @@ public partial class UIGame5Root : MonoBehaviour
                 UIMessageBoxPage msg = msgPf.GetComponent<UIMessageBoxPage>();
                 if (msg != null)
                 {
-                    msg.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                    msg.Init(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
                     LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitdownFailBoxClosed);
                 }
             }
@@ -788,71 +788,71 @@ public partial class UIGame5Root : MonoBehaviour
     /// <param name="body"></param>
     void OnGameNewTurn(int eventId, object body)
     {
-        SC_SUBS_EVT_TYPE evtData = (SC_SUBS_EVT_TYPE)body;
+        DominoEvent evtData = (DominoEvent)body;
         bool isGameEnd = false;
         int iTimeOut = 0;
         // The first switch only checks for staleness. An event from a game that has already ended
         // is dropped before any handler runs. Broadcast jackpot events have no sequence check.
-        switch (evtData.iType)
+        switch (evtData.nc)
         {
-            case (int)EnSubEvtType.EN_SUBS_NOTICE_START:
-                isGameEnd = ProcessNeedRevertGame(evtData.startGame.logicSeq);
+            case 14:
+                isGameEnd = ProcessNeedRevertGame(evtData.nn.logicSeq);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_NOTICE_PRE_SEL:
-                isGameEnd = ProcessNeedRevertGame(evtData.preSelect.logicSeq);
+            case 7:
+                isGameEnd = ProcessNeedRevertGame(evtData.ni.logicSeq);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_SEND_HAND_CARD:
-                isGameEnd = ProcessNeedRevertGame(evtData.sendHandCard.logicSeq);
+            case 1:
+                isGameEnd = ProcessNeedRevertGame(evtData.nd.logicSeq);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_GAME_END:
-                isGameEnd = ProcessNeedRevertGame(evtData.game_end.logicSeq);
+            case 2:
+                isGameEnd = ProcessNeedRevertGame(evtData.ne.logicSeq);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_NOTICE_BET:
-                isGameEnd = ProcessNeedRevertGame(evtData.noticeBet.logicSeq);
+            case 3:
+                isGameEnd = ProcessNeedRevertGame(evtData.nf.logicSeq);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_PLAYER_BET:
-                isGameEnd = ProcessNeedRevertGame(evtData.playerBet.logicSeq);
+            case 4:
+                isGameEnd = ProcessNeedRevertGame(evtData.ng.logicSeq);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_PLAYER_ADD:
-                isGameEnd = ProcessNeedRevertGame(evtData.playerAdd.logicSeq);
+            case 5:
+                isGameEnd = ProcessNeedRevertGame(evtData.nh.logicSeq);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_BONUS_CHANGE:
-                isGameEnd = ProcessNeedRevertGame(evtData.bonusJeton.logicSeq);
+            case 12:
+                isGameEnd = ProcessNeedRevertGame(evtData.nm.logicSeq);
                 break;
         }
         if (isGameEnd)
         {
             return;
         }
-        switch (evtData.iType)
+        switch (evtData.nc)
         {
-            case (int)EnSubEvtType.EN_SUBS_NOTICE_START://游戏发牌
-                HandleGameStart(evtData.startGame);
+            case 14://游戏发牌
+                ProcessPlayerJetton(evtData.nn);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_NOTICE_PRE_SEL://通知玩家预先选择
-                HandleAllPreSelectFinish(evtData.preSelect);
+            case 7://通知玩家预先选择
+                HandleGameStartRes(evtData.ni);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_SEND_HAND_CARD://普洱发牌
-                HandleGameStateSendCard(evtData.sendHandCard);
+            case 1://普洱发牌
+                HandlerPushPlayerCardEvent(evtData.nd);
                 break;
             // The game-end event is checked for staleness but has no handler here.
-            case (int)EnSubEvtType.EN_SUBS_GAME_END:
+            case 2:
                 
                 break;
-            case (int)EnSubEvtType.EN_SUBS_NOTICE_BET://即将开始押注
-                BeginPlayBet(evtData.noticeBet);
+            case 3://即将开始押注
+                HandlerTimerEvent(evtData.nf);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_PLAYER_BET://世界押注
-                ShowPlayBetAction(evtData.playerBet, true);
+            case 4://世界押注
+                HandlerOtherBetEvent(evtData.ng, true);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_PLAYER_ADD://押注后发牌
-                N6PlayerOpAdd(evtData.playerAdd);
+            case 5://押注后发牌
+                OnHandleResult(evtData.nh);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_BONUS_CHANGE:
-                ChangeGamePool(evtData.bonusJeton);
+            case 12:
+                ProcessUpdatePot(evtData.nm);
                 break;
-            case (int)EnSubEvtType.EN_SUBS_BROADCAST_BUY_JACKPOT:
-                BroadCastBuyJackPot(evtData.broadJackpot);
+            case 16:
+                OnLatelyPlayerOutCard(evtData.no);
                 break;
         }
     }

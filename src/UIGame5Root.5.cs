@@ -236,7 +236,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     void JackPotPush(int id, object oEventArgs)
     {
-        ClientProto.SC_CMD_JACKPOT_PUSH messageBody = ((JackpotPushEvent_Data)oEventArgs).messageBody;
+        ClientProto.SC_CMD_JACKPOT_PUSH messageBody = ((JackpotEventArgs)oEventArgs).jackpotMsg;
 
         UpdateJackpotValue(messageBody.body.coin);
 

@@ -76,21 +76,21 @@ public partial class UIGame5Root : MonoBehaviour
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
             //玩家加入
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.PlayerEnterEvent, OnPlayerEnterEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(6, OnUpdateRoomDataEvent);
             //玩家离开
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.PlayerLeaveEvent, OnPlayerLeaveEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(9, HandleTexasLogic);
             //发牌结果
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.UISendResult, OnUISendResult);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(10, StartGame);
             //房间数据刷新
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.RoomDataUpdateEvent, OnRoomDataUpdateEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(12, OnSitdown);
             //游戏开始
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.StartGameSitDownEvent, OnStartGameSitDownEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(13, HandleUpdateStandUpEvent);
             //游戏结束
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.GameEndEvent, OnGameEndEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(14, HandleClosePanle);
             //游戏预选牌
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.PreSelection, OnPreSelection);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(4, JackPotPush);
             //广播池子
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyEntityEnum.UpdatePotList, OnPreSelection);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(16, JackPotPush);
         }
 
         //SenReceiveData结果

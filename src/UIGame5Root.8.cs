@@ -711,8 +711,8 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void OnJackpotPush(int eventId, object eventData)
     {
-        JackpotPushMsg pushMsg = (JackpotPushMsg)eventData;
-        ClientProto.SC_CMD_JACKPOT_PUSH jackpotPush = pushMsg.Packet;
+        JackpotEventArgs pushMsg = (JackpotEventArgs)eventData;
+        ClientProto.SC_CMD_JACKPOT_PUSH jackpotPush = pushMsg.jackpotMsg;
         UpdateJackpotValue(jackpotPush.body.coin);
         mCurJumpValue = jackpotPush.body.coin;
     }

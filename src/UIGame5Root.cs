@@ -488,15 +488,15 @@ public partial class UIGame5Root : MonoBehaviour
         // GetInstanceWithoutCreate is used so that tearing down the scene does not create the
         // notifier again just to unsubscribe.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(6, OnEmojiEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnSceneChangedEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(10, OnNetConnectEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(12, OnNetDisconnectEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(13, OnRoomUpdateEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, OnUserInfoUpdateEvent);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(6, OnUpdateRoomDataEvent);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, HandleTexasLogic);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(10, StartGame);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(12, OnSitdown);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(13, HandleUpdateStandUpEvent);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, HandleClosePanle);
             // Events 4 and 16 both go to OnGoldUpdateEvent, so both registrations must be removed.
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(4, OnGoldUpdateEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(16, OnGoldUpdateEvent);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(4, JackPotPush);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(16, JackPotPush);
         }
 
         if (mGameResultControl != null) {
@@ -588,7 +588,7 @@ public partial class UIGame5Root : MonoBehaviour
         ManagerPanel.HidePanel(ManagerPanel.MessageBoxPanel());
         // Only OK leaves the table. The page and room id are stored before the loading panel is
         // shown and the back-to-lobby request (cmd 32) is sent.
-        if (result == MessageBoxResult.enOK) {
+        if (result == MessageBoxResult.OK) {
             RenteZo<GameManager>.GetInstance().SetCurPage(FuncPage.enFunc_DominoPage);
             RenteZo<GameManager>.GetInstance().SetCurRoomGID(mGameID);
 

@@ -194,7 +194,7 @@ public class UIGame6Root : MonoBehaviour
 
     void HandleGameReconnectEvent(int Event, object data)
     {
-        SC_CMD_ROOM_ENTER_body roomData = LobbyManager.GetInstance().GetEnterRoomData();
+        SC_CMD_ROOM_ENTER_body roomData = LobbyManager.GetInstance().RoomEnterBody();
         if(roomData == null)
         {
             return; // 現在沒有進入到遊戲房間內
@@ -220,53 +220,53 @@ public class UIGame6Root : MonoBehaviour
     void HandleOtherDataEvent(int Event, object data)
     {
 
-        OnHanceEvent tmepcvm = (OnHanceEvent)data;
+        Poker7Event tmepcvm = (Poker7Event)data;
         bool IsshouldRevertGame = false;
-        switch (tmepcvm.EventID)
+        switch (tmepcvm.subCmd)
         {
             case 1:
                 {
-                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.ADD_RESULT.logicSeq);
+                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.callIn.logicSeq);
                 }
                 break;
             case 3:
                 {
-                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.SET_FULL.logicSeq);
+                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.setFull.logicSeq);
                 }
                 break;
             case 4:
                 {
-                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.SEND_BET.logicSeq);
+                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.sendBet.logicSeq);
                 }
                 break;
             case 6:
                 {
-                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.HAND_CARD.logicSeq);
+                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.sendHandCard.logicSeq);
                 }
                 break;
             case 7:
                 {
-                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.GAME_RESULT.logicSeq);
+                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.compCardsRes.logicSeq);
                 }
                 break;
             case 9:
                 {
-                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.GAME_START.logicSeq);
+                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.gameStart.logicSeq);
                 }
                 break;
             case 10:
                 {
-                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.COMP_CARDS.logicSeq);
+                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.compCards.logicSeq);
                 }
                 break;
             case 8:
                 {
-                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.WIN_RESULT.logicSeq);
+                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.compCards8.logicSeq);
                 }
                 break;
             case 15:
                 {
-                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.REFRESH_BALANCE.logicSeq);
+                    IsshouldRevertGame = ProcessNeedRevertGame(tmepcvm.refreshBalance.logicSeq);
                 }
                 break;
 
@@ -274,61 +274,61 @@ public class UIGame6Root : MonoBehaviour
 
         // A reconnect is already under way, so applying this event would build on stale state.
         if (IsshouldRevertGame) return;
-        switch (tmepcvm.EventID)
+        switch (tmepcvm.subCmd)
         {
             case 1:
                 { // 合併籌碼池	SC_SUBS_CALL_IN
-                    UpdateAddResult(tmepcvm.ADD_RESULT);
+                    UpdateAddResult(tmepcvm.callIn);
                 }
                 break;
             case 2:
                 { // 合併籌碼池	SC_SUBS_CALL_IN
-                    UpdateAddResult(tmepcvm.ADD_RESULT);
+                    UpdateAddResult(tmepcvm.callIn);
                 }
                 break;
             case 3:
                 {
-                    UpdateSetFull(tmepcvm.SET_FULL);
+                    UpdateSetFull(tmepcvm.setFull);
                 }
                 break;
             case 4:
                 { // 玩家下注	SC_SUBS_SEND_BET
-                    UpdateSendBet(tmepcvm.SEND_BET);
+                    UpdateSendBet(tmepcvm.sendBet);
                 }
                 break;
             case 5:
                 { // 玩家下注	SC_SUBS_SEND_BET
-                    UpdateSendBet(tmepcvm.SEND_BET);
+                    UpdateSendBet(tmepcvm.sendBet);
                 }
                 break;
             case 6:
                 { // 遊戲發牌 SC_SUBS_SEND_HAND_CARD
-                    UpdateHandCard(tmepcvm.HAND_CARD);
+                    UpdateHandCard(tmepcvm.sendHandCard);
                 }
                 break;
             case 7:
                 { // 玩家下注結果	SC_SUBS_COMP_CARDS_RES
-                    UpdateGameResult(tmepcvm.GAME_RESULT, false);
+                    UpdateGameResult(tmepcvm.compCardsRes, false);
                 }
                 break;
             case 9:
                 {
-                    UpdateGameStart(tmepcvm.GAME_START);
+                    UpdateGameStart(tmepcvm.gameStart);
                 }
                 break;
             case 13:
                 {
-                    UpdateBackLobby(tmepcvm.BACKLOBBY);
+                    UpdateBackLobby(tmepcvm.roomBackLobby);
                 }
                 break;
             case 8:
                 {
-                    UpdateWinResult(tmepcvm.WIN_RESULT);
+                    UpdateWinResult(tmepcvm.compCards8);
                 }
                 break;
             case 15:
                 {
-                    UpdateRefreshBalance(tmepcvm.REFRESH_BALANCE);
+                    UpdateRefreshBalance(tmepcvm.refreshBalance);
                 }
                 break;
 
@@ -723,7 +723,7 @@ public class UIGame6Root : MonoBehaviour
     private void HandleGameReconnect()
     {
         // 處理斷線重進
-        SC_CMD_ROOM_ENTER_body roomData = LobbyManager.GetInstance().GetEnterRoomData();
+        SC_CMD_ROOM_ENTER_body roomData = LobbyManager.GetInstance().RoomEnterBody();
         if (roomData == null)
         {
             return;
@@ -1891,9 +1891,9 @@ public class UIGame6Root : MonoBehaviour
 
                 StateMachine.ChangeState("CStateHome", false);
                 // Clears the earlier back reason before setting the new one.
-                LobbyManager.GetInstance().SetTempBackGameBackReason("");
-                LobbyManager.GetInstance().SetTempBackGameBackReason(GameManager.ErrorTipString(a.reason));
-                Debug.LogError("backReason444:" + LobbyManager.GetInstance().GetTempBackGameBackReason() + ":");
+                LobbyManager.GetInstance().SetBackReason("");
+                LobbyManager.GetInstance().SetBackReason(GameManager.ErrorTipString(a.reason));
+                Debug.LogError("backReason444:" + LobbyManager.GetInstance().GetBackReason() + ":");
                 if (LoginManager.IsVerticalMode)
                 {
 

@@ -36,22 +36,22 @@ public class UIGame8History : MonoBehaviour
         NetWorkManager.Send(data, false);
         // The listener is removed before it is added again, so repeated loads leave one handler,
         // and it fires once per request.
-        GlobalEventNotify.GetInstance().Unsubscribe((int)LocalLogicMessageDefine.MessageID.UPDATE_HISTORYLIST, UpdateHistoryList);
-        GlobalEventNotify.GetInstance().AddListenerOnceEvent((int)LocalLogicMessageDefine.MessageID.UPDATE_HISTORYLIST, UpdateHistoryList);
+        GlobalEventNotify.GetInstance().Unsubscribe(11, UpdateHistoryList);
+        GlobalEventNotify.GetInstance().Subscribe(11, UpdateHistoryList);
     }
 
     private void UpdateHistoryList(int msnNobody, object parame)
     {
-        UpdateHistoryList mgParames = (UpdateHistoryList)parame;
+        GameHistoryEvent mgParames = (GameHistoryEvent)parame;
         mHistoryList.Clear();
 
-        if (mgParames.mList != null)
+        if (mgParames.gameHistory != null)
         {
             // Entries are read from the end of the server list, so rows show them in reverse
             // order.
-            for (int i = mgParames.mList.Count - 1; i > 0; --i)
+            for (int i = mgParames.gameHistory.Count - 1; i > 0; --i)
             {
-                mHistoryList.Add(mgParames.mList[i]);
+                mHistoryList.Add(mgParames.gameHistory[i]);
             }
         }
         if (mHistoryList.Count > 0)
@@ -269,7 +269,7 @@ public class UIGame8History : MonoBehaviour
 
     private void OnDestroy()
     {
-        GlobalEventNotify.GetInstance().Unsubscribe((int)LocalLogicMessageDefine.MessageID.UPDATE_HISTORYLIST, UpdateHistoryList);
+        GlobalEventNotify.GetInstance().Unsubscribe(11, UpdateHistoryList);
         closrBtn = null;
     }
 }

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
-using UI.Game8;
 using DG.Tweening;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using YoYo.Hall;
 
 /// <summary>
 /// Seat widget. Every transform path it looks up by name (ImgMoney, ImageAddCoin, SieveOne,
@@ -434,7 +432,7 @@ public class UIGame8Player : MonoBehaviour
             if (ui != null)
             {
                 ClientProto.AccountBaseInfo playerInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-                ui.ShowUIGameValue(playerInfo.coin, fixTable.minGold, fixTable.bandarBuyIn, mRoomID, mChairID);
+                ui.Init(playerInfo.coin, fixTable.minGold, fixTable.bandarBuyIn, mRoomID, mChairID);
             }
         }
     }

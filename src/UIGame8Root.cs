@@ -125,7 +125,7 @@ public class UIGame8Root : MonoBehaviour
         m_LiveStream.MyStart();
         RenteZo<SoundManager>.GetInstance().
             playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_BG), true);
-        RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_BanderDaDu);
+        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_BanderDaDu);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, StatusCB);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasPokerSubGameCMD);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitDown);
@@ -612,8 +612,8 @@ public class UIGame8Root : MonoBehaviour
             // a fresh room snapshot resets it, so no stale events are applied during the resync.
             mLogicSeq = -1;
 
-            mz.byr(Time.realtimeSinceStartup + 2f);
-            mz.bzi();
+            NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+            NetWorkManager.SendRevertGame();
 
             return true;
         }
@@ -1125,13 +1125,13 @@ public class UIGame8Root : MonoBehaviour
     /// </summary>
     private void OnSitDown(int eventId, object body)
     {
-        es sitMsg = (es) body;
-        if (CheckLogicSeq(sitMsg.mx.logicSeq))
+        SitDownEvent sitMsg = (SitDownEvent) body;
+        if (CheckLogicSeq(sitMsg.sitDownBody.logicSeq))
         {
             return;
         }
 
-        int chair = sitMsg.mv;
+        int chair = sitMsg.resultCode;
         if (chair < 0)
         {
             GameObject gameObject = mn.bax(mn.zt(), false);
@@ -1150,7 +1150,7 @@ public class UIGame8Root : MonoBehaviour
             return;
         }
 
-        RoomMember member = sitMsg.mx.member;
+        RoomMember member = sitMsg.sitDownBody.member;
         AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         tableMoney = member.jetton;
         bool isBander = false;
@@ -1163,11 +1163,11 @@ public class UIGame8Root : MonoBehaviour
         if (member.id != myInfo.id)
         {
             Debug.Log("别人坐下了++++++++++++++++++++");
-            curTableS[sitMsg.mv].SetPlayerMember(member, false, isBander);
-            bool otherPlaying = sitMsg.mx.isPlaying;
+            curTableS[sitMsg.resultCode].SetPlayerMember(member, false, isBander);
+            bool otherPlaying = sitMsg.sitDownBody.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + otherPlaying);
-            curTableS[sitMsg.mv].ShowPlayerRdy(!otherPlaying);
-            curTableS[sitMsg.mv].MaskActive(!otherPlaying);
+            curTableS[sitMsg.resultCode].ShowPlayerRdy(!otherPlaying);
+            curTableS[sitMsg.resultCode].MaskActive(!otherPlaying);
         }
         else
         {
@@ -1175,19 +1175,19 @@ public class UIGame8Root : MonoBehaviour
             myChair = chair;
             myStakes.text = mp.bds(myInfo.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
-            isPlay = sitMsg.mx.isPlaying;
+            isPlay = sitMsg.sitDownBody.isPlaying;
             SetSitButtons(true);
             isSite = true;
-            curTableS[sitMsg.mv].SetPlayerMember(member, true, isBander);
+            curTableS[sitMsg.resultCode].SetPlayerMember(member, true, isBander);
             if (isPlay)
             {
                 gameState = DaduProto.GameStatus.enGameState_bet;
-                StartCoroutine(DelayShowBet(sitMsg.mv, member.jetton));
+                StartCoroutine(DelayShowBet(sitMsg.resultCode, member.jetton));
             }
 
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[sitMsg.mv].ShowPlayerRdy(!isPlay);
-            curTableS[sitMsg.mv].MaskActive(!isPlay);
+            curTableS[sitMsg.resultCode].ShowPlayerRdy(!isPlay);
+            curTableS[sitMsg.resultCode].MaskActive(!isPlay);
         }
 
         // The chair is added once, so repeated sit messages do not inflate the seat count.
@@ -1198,7 +1198,7 @@ public class UIGame8Root : MonoBehaviour
 
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前坐下的座位号为" + chair);
         Debug.Log("座位号为" + chair);
-        curTableS[sitMsg.mv].SetSitCoinNum(isPlay, 0, tableMoney, true, false);
+        curTableS[sitMsg.resultCode].SetSitCoinNum(isPlay, 0, tableMoney, true, false);
         SetSitDownState(isSite);
         SetTableTip();
     }
@@ -1211,7 +1211,7 @@ public class UIGame8Root : MonoBehaviour
     {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
         int lobbyChair = RenteZo<LobbyManager>.GetInstance().GetCurrentChair();
-        er standMsg = (er) body;
+        RoomStandUpEvent standMsg = (RoomStandUpEvent) body;
         if (CheckLogicSeq(standMsg.mw.logicSeq))
         {
             return;

@@ -100,15 +100,15 @@ public class UIGame9History : MonoBehaviour {
 
     private void OnCSCMDUpdateGameHistory(int a, object b)
     {
-        QueryGameHistoryResult response = (QueryGameHistoryResult)b;
+        GameHistoryEvent response = (GameHistoryEvent)b;
         this.mHistoryList.Clear();
-        if (response.inningIDList != null)
+        if (response.gameHistory != null)
         {
             // The list is walked from the end, so the newest-last server order is reversed to
             // newest first. The loop stops at i > 0, so element 0 is never added.
-            for (int i = response.inningIDList.Count - 1; i > 0; i--)
+            for (int i = response.gameHistory.Count - 1; i > 0; i--)
             {
-                this.mHistoryList.Add(response.inningIDList[i]);
+                this.mHistoryList.Add(response.gameHistory[i]);
             }
         }
         if (this.mHistoryList.Count > 0)

@@ -223,7 +223,7 @@ public class UIGame9Root : MonoBehaviour
         //播放音效
         SoundManager.GetInstance().playLoopBackgroundingEffectSound(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_BG), true);
         //执行进入某个 游戏类型的消息
-        GameManager.GetInstance().EnterGameByFunc(IGFunc.enFunc_BanderQ);
+        GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_BanderQ);
         GlobalEventNotify.GetInstance().Subscribe(6, OnRoomEnterHandle);
         GlobalEventNotify.GetInstance().Subscribe(9, OnGetPlayerAddingCmd);
         GlobalEventNotify.GetInstance().Subscribe(12, OnPlayerSitHandle);
@@ -579,8 +579,8 @@ public class UIGame9Root : MonoBehaviour
             // mLogicSeq from the server status. Reconnect is scheduled two real-time seconds
             // ahead.
             mLogicSeq = -1;
-            ReconnectHelper.SetReconnectTime(Time.realtimeSinceStartup + 2f);
-            ReconnectHelper.StartReconnect();
+            NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+            NetWorkManager.SendRevertGame();
             return true;
         }
         mLogicSeq = seq;
@@ -1000,7 +1000,7 @@ public class UIGame9Root : MonoBehaviour
         ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().RoomEnterBody();
         if (roomInfo != null)
         {
-            GameManager.GetInstance().UpdateUserGameType(roomInfo.roomInfo.roomtype);
+            GameManager.GetInstance().bfq(roomInfo.roomInfo.roomtype);
         }
         breakRoom = true;
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
@@ -1425,16 +1425,16 @@ public class UIGame9Root : MonoBehaviour
     {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
         int chairId = LobbyManager.GetInstance().GetCurrentChair();
-        StandUpEvent updataSitBean = (StandUpEvent)obj;
+        RoomStandUpEvent updataSitBean = (RoomStandUpEvent)obj;
         // A stand-up that fails the sequence check returns before any seat state changes, so the
         // resync rebuilds the seats from the server instead.
-        if (ProcessNeedRevertGame(updataSitBean.standInfo.logicSeq))
+        if (ProcessNeedRevertGame(updataSitBean.mw.logicSeq))
         {
             return;
         }
 
         // The seat taken by a stand-up is matched to this account by user name, not id.
-        int mChairID = updataSitBean.chairId;
+        int mChairID = updataSitBean.mv;
         ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountBaseInfo();
         curTableS[mChairID].UpdateGreyMaskStatus(false);
         if (tablePeople.Contains(mChairID))
@@ -1463,10 +1463,10 @@ public class UIGame9Root : MonoBehaviour
         RefreshWaitBandarTips();
         // reason carries a localisation key number. It is shown only for this client's own chair
         // and only when the value is positive. int.Parse throws on text that is not numeric.
-        if (updataSitBean.standInfo.reason != null && updataSitBean.standInfo.reason.Length > 0 && updataSitBean.standInfo.chair == chairId && int.Parse(updataSitBean.standInfo.reason) > 0)
+        if (updataSitBean.mw.reason != null && updataSitBean.mw.reason.Length > 0 && updataSitBean.mw.chair == chairId && int.Parse(updataSitBean.mw.reason) > 0)
         {
-            Debug.Log("坐不下去的原因" + updataSitBean.standInfo.reason);
-            DisPlayTips(LocManager.GetInstance().GetText((LocKey)int.Parse(updataSitBean.standInfo.reason)));
+            Debug.Log("坐不下去的原因" + updataSitBean.mw.reason);
+            DisPlayTips(LocManager.GetInstance().GetText((LocKey)int.Parse(updataSitBean.mw.reason)));
         }
     }
 
@@ -1996,12 +1996,12 @@ public class UIGame9Root : MonoBehaviour
     {
         // A sit-down that fails the sequence check is dropped for the same reason. A negative
         // chair id below means the sit-down was refused.
-        if (ProcessNeedRevertGame(((SitDownEvent)obj).sitInfo.logicSeq))
+        if (ProcessNeedRevertGame(((SitDownEvent)obj).sitDownBody.logicSeq))
         {
             return;
         }
 
-        int mChairID = ((SitDownEvent)obj).chairId;
+        int mChairID = ((SitDownEvent)obj).resultCode;
         if (mChairID < 0)
         {
             GameObject msgBox = mn.bax(mn.zt(), false);
@@ -2015,36 +2015,36 @@ public class UIGame9Root : MonoBehaviour
             }
             return;
         }
-        ClientProto.RoomMember mPlayInfo = ((SitDownEvent)obj).sitInfo.member;
+        ClientProto.RoomMember mPlayInfo = ((SitDownEvent)obj).sitDownBody.member;
         ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountBaseInfo();
         //把我的筹码传出去
         tableMoney = mPlayInfo.jetton;
         if (mPlayInfo.id != info.id)
         {
             Debug.Log("别人坐下了++++++++++++++++++++");
-            bool isplay = ((SitDownEvent)obj).sitInfo.isPlaying;
-            curTableS[((SitDownEvent)obj).chairId].UpdateGreyMaskStatus(!isplay);
-            curTableS[((SitDownEvent)obj).chairId].ShowScreenCardBack(!isplay);
-            curTableS[((SitDownEvent)obj).chairId].InitMotherItem(mPlayInfo, false);
+            bool isplay = ((SitDownEvent)obj).sitDownBody.isPlaying;
+            curTableS[((SitDownEvent)obj).resultCode].UpdateGreyMaskStatus(!isplay);
+            curTableS[((SitDownEvent)obj).resultCode].ShowScreenCardBack(!isplay);
+            curTableS[((SitDownEvent)obj).resultCode].UpdateBaseInfo(mPlayInfo, false);
         }
         else
         {
             mn.bas(mn.tx);
             myChair = mChairID;
-            isPlay = ((SitDownEvent)obj).sitInfo.isPlaying;
+            isPlay = ((SitDownEvent)obj).sitDownBody.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[((SitDownEvent)obj).chairId].UpdateGreyMaskStatus(!isPlay);
-            curTableS[((SitDownEvent)obj).chairId].ShowScreenCardBack(!isPlay);
+            curTableS[((SitDownEvent)obj).resultCode].UpdateGreyMaskStatus(!isPlay);
+            curTableS[((SitDownEvent)obj).resultCode].ShowScreenCardBack(!isPlay);
             myStakes.text = mp.bds(info.coin - tableMoney);
             myStakes_v.text = mp.bds(info.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             OnSitJedge(true);
             isSite = true;
-            curTableS[((SitDownEvent)obj).chairId].InitMotherItem(mPlayInfo, true);
+            curTableS[((SitDownEvent)obj).resultCode].UpdateBaseInfo(mPlayInfo, true);
             if (isPlay)
             {
                 gameState = DaduProto.GameStatus.enGameState_bet;
-                StartCoroutine(PlayerAddCoin(((SitDownEvent)obj).chairId, mPlayInfo.jetton));
+                StartCoroutine(PlayerAddCoin(((SitDownEvent)obj).resultCode, mPlayInfo.jetton));
             }
         }
         if (!tablePeople.Contains(mChairID))
@@ -2054,7 +2054,7 @@ public class UIGame9Root : MonoBehaviour
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前坐下的座位号为" + mChairID);
         Debug.Log("座位号为" + mChairID);
         // Seats not in play show chips without the bet flag.
-        curTableS[((SitDownEvent)obj).chairId].UpdateAddCoinState(isPlay, 0, tableMoney, true, false);
+        curTableS[((SitDownEvent)obj).resultCode].UpdateAddCoinState(isPlay, 0, tableMoney, true, false);
         SetCanSiteBool(isSite);
         RefreshWaitBandarTips();
     }

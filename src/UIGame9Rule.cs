@@ -44,7 +44,7 @@ public class UIGame9Rule : MonoBehaviour
 
         // A stored value containing "IN" means the rules were already seen, so the intro headings
         // are hidden; a missing key yields an empty string and shows them.
-        if (PlayerPrefs.GetString(GameConst.IN_RULE_BANDEROLE).Contains("IN"))
+        if (PlayerPrefs.GetString(ConstDefine.PLAYER_PREFS_LANGUAGE).Contains("IN"))
         {
             isIn = false;
         }

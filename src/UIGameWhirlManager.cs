@@ -2,6 +2,7 @@ using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using static Game6.UIGame6PositionChange;
 
 /// <summary>
 /// Pairs one interface element with the anchors it copies in each layout. Slot 0 of each array is
@@ -28,7 +29,7 @@ public class UIGameWhirlManager : MonoBehaviour {
     [Tooltip("将要旋转的对象和它对应的位置存在这里面")]
     [SerializeField]
     private List<TFData> mTargetWhirl = new List<TFData> {new TFData() };
-    private CDTool.ScreenStatus CurSceneStaus;//屏幕状态
+    private enPositionType CurSceneStaus;//屏幕状态
     private List<Tweener> TweenerLst = new List<Tweener>();
     [SerializeField]
     private float WhirlTime = 0.5f;
@@ -52,7 +53,7 @@ public class UIGameWhirlManager : MonoBehaviour {
         // sets fighting over the same transform.
         mDone_OnComplete();
         // Any status other than HengPing counts as portrait and selects slot 1.
-        int whichIndex = CurSceneStaus == CDTool.ScreenStatus.HengPing ? 0 : 1;
+        int whichIndex = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
           
         for (int i=0;i< mTargetWhirl.Count;i++)
         {
@@ -114,7 +115,7 @@ public class UIGameWhirlManager : MonoBehaviour {
             }
         }
     }
-    public CDTool.ScreenStatus GetScreenStatus()
+    public enPositionType GetScreenStatus()
     {
         return CurSceneStaus;
     }
@@ -123,7 +124,7 @@ public class UIGameWhirlManager : MonoBehaviour {
     /// </summary>
     private void ButtonSmGame()
     {
-        CurSceneStaus = CurSceneStaus == CDTool.ScreenStatus.HengPing ? CDTool.ScreenStatus.ShuPing : CDTool.ScreenStatus.HengPing;
+        CurSceneStaus = CurSceneStaus == enPositionType.HorizontalScreen ? enPositionType.VerticalScreen : enPositionType.HorizontalScreen;
         ButtonHengShuWhirl();
     }
     /// <summary>
@@ -150,10 +151,10 @@ public class UIGameWhirlManager : MonoBehaviour {
     /// Applies a layout instantly with no tweens. Tweens already running are not stopped here and
     /// can still move the element afterwards.
     /// </summary>
-    public void JumpToScreenStatus(CDTool.ScreenStatus status)
+    public void JumpToScreenStatus(enPositionType status)
     {
         CurSceneStaus = status;
-        int whichIndex = CurSceneStaus == CDTool.ScreenStatus.HengPing ? 0 : 1;
+        int whichIndex = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
         for (int i = 0; i < mTargetWhirl.Count; i++)
         {
             if (mTargetWhirl[i].TargetTf)
@@ -181,7 +182,7 @@ public class UIGameWhirlManager : MonoBehaviour {
     /// <summary>
     /// 开始转屏
     /// </summary>
-    public bool SetScreenStatus(CDTool.ScreenStatus status)
+    public bool SetScreenStatus(enPositionType status)
     {
         // Returns false and does nothing when the status is unchanged, so repeated calls don't
         // restart the animation.

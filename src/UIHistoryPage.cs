@@ -99,7 +99,7 @@ public class UIHistoryPage : MonoBehaviour
 
 		mn.bax(mn.sr, false);
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY m=new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
-		m.cmd = (int)CmdFriends.HistoryQuery;
+		m.cmd = (int)ClientProto.CommandId.CMD_QUERY_GAMEHISTORY;
 
 		// Asks the server for history of game id "4".
 		m.gameid="4";
@@ -237,16 +237,16 @@ public class UIHistoryPage : MonoBehaviour
 
 		Debug.Log ("HandleQueryHistoryEvent:" + Time.realtimeSinceStartup);
 
-		// The cast fails if the event carries anything other than QueryGameHistory.
-		QueryGameHistory queryHistoryRecord = (QueryGameHistory)oArgv;
+		// The cast fails if the event carries anything other than GameHistoryEvent.
+		GameHistoryEvent queryHistoryRecord = (GameHistoryEvent)oArgv;
 		mHistoryList.Clear();
-		if(queryHistoryRecord.History != null)
+		if(queryHistoryRecord.gameHistory != null)
 		{
 			// The list is copied in reverse so the last record received ends up at index 0 and is
 			// shown first.
-			for (int i = queryHistoryRecord.History.Count-1; i >= 0; i--)
+			for (int i = queryHistoryRecord.gameHistory.Count-1; i >= 0; i--)
 			{
-				mHistoryList.Add(queryHistoryRecord.History[i]);
+				mHistoryList.Add(queryHistoryRecord.gameHistory[i]);
 			}
 		}
 		if (mHistoryList.Count > 0) {

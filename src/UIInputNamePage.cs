@@ -28,7 +28,7 @@ public class UIInputNamePage : MonoBehaviour
         mHeadImage = null;
         mNameInputField = null;
 
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((uint)GEventID.LOGIN_INFO_GET_OK, OnPlayerLoginInfoCallBack);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(3, OnPlayerLoginInfoCallBack);
     }
 
     /// <summary>
@@ -59,7 +59,7 @@ public class UIInputNamePage : MonoBehaviour
             }
         }
 
-        Sprite sp = ProfilePageResMgrs.GetMProfileSprite(iconIndex);
+        Sprite sp = mn.baz(iconIndex);
         if (sp != null && mHeadImage != null)
         {
             mHeadImage.sprite = sp;
@@ -68,12 +68,12 @@ public class UIInputNamePage : MonoBehaviour
 
     private void EnterLobby()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundDefine.SOUND_ENTER_LOBBY);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             // GetInstanceWithoutCreate avoids creating the notifier just to unsubscribe while a
             // scene is changing.
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((uint)GEventID.LOGIN_INFO_GET_OK, OnPlayerLoginInfoCallBack);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(3, OnPlayerLoginInfoCallBack);
         }
         if (!RenteZo<LoginManager>.GetInstance().IsOfflineLogin())
         {
@@ -89,7 +89,7 @@ public class UIInputNamePage : MonoBehaviour
     public void Refresh()
     {
         // Refresh adds the listener on every call; OnDestroy and EnterLobby each remove it once.
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((uint)GEventID.LOGIN_INFO_GET_OK, OnPlayerLoginInfoCallBack);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(3, OnPlayerLoginInfoCallBack);
 
         // Each call instantiates a full set of icon items under mRootObject without clearing
         // earlier ones.
@@ -199,13 +199,13 @@ public class UIInputNamePage : MonoBehaviour
         // here and the call throws.
         for (int i = 0; i < mRootObject.transform.childCount; i++)
         {
-            mRootObject.transform.GetChild(i).GetComponent<UIProfilePageItem>().SetUnselected();
+            mRootObject.transform.GetChild(i).GetComponent<UIProfilePageItem>().Unlock();
         }
-        obj.SetSelected();
+        obj.Lock();
 
         // The icon index is sent as its decimal string, the same form that InitHeadList parses
         // back.
-        RenteZo<LobbyManager>.GetInstance().ChangeHeadIcon(obj.GetProfileID().ToString());
+        RenteZo<LobbyManager>.GetInstance().ChangeHeadIcon(obj.GetID().ToString());
     }
 
     private void InitHeadList()
@@ -225,13 +225,13 @@ public class UIInputNamePage : MonoBehaviour
             }
         }
 
-        Sprite sp = ProfilePageResMgrs.GetMProfileSprite(iconIndex);
+        Sprite sp = mn.baz(iconIndex);
         if (sp != null)
         {
             mHeadImage.sprite = sp;
         }
 
-        Sprite[] spArr = ProfilePageResMgrs.GetMProfileSprites();
+        Sprite[] spArr = mn.bba();
         for (int i = 0; i < spArr.Length; i++)
         {
             GameObject obj = GameObject.Instantiate(mHeadItemPrefab);
@@ -246,14 +246,14 @@ public class UIInputNamePage : MonoBehaviour
                 UIProfilePageItem item = obj.GetComponent<UIProfilePageItem>();
                 if (item != null)
                 {
-                    item.SetData(spArr[i], i, OnButtonClick);
+                    item.Init(spArr[i], i, OnButtonClick);
                     if (iconIndex == i)
                     {
-                        item.SetSelected();
+                        item.Lock();
                     }
                     else
                     {
-                        item.SetUnselected();
+                        item.Unlock();
                     }
                 }
             }

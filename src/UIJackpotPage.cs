@@ -80,7 +80,7 @@ public class UIJackpotPage : MonoBehaviour
 	{
 		Debug.Log("关闭 Jackpot");
 		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
-		PageNavigator.PopPage(PageNavigator.JackpotPage);
+		mn.bas(mn.ss);
 	}
 	private void OnTexasButtonClick()
 	{
@@ -267,7 +267,7 @@ public class UIJackpotPage : MonoBehaviour
 		Debug.LogError("HandleQueryJackpotWinList");
 		// Replaces any earlier list; the labels are rebuilt first because mENCurGame may have
 		// changed since the last reply.
-		this.mShowData = ((JackpotWinListEventArgs)cookie).data;
+		this.mShowData = ((JackpotWinListEvent)cookie).winListMessage;
 		this.mWaitCircle.gameObject.SetActive(false);
 		this.initWinTypeStrs();
 		this.ShowWinType();

@@ -560,7 +560,7 @@ public partial class UILobby : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        SoundManager.GetInstance().PlayMusic(AudioKey.UIBgm_Lobby_BGM,false);
+        SoundManager.GetInstance().playLoopBackgroundingEffectSound(mt.LobbyBgm, false);
 
         // Icon looks are set before the server list is read, so all three show the new-game state
         // from the default true flags.
@@ -577,7 +577,7 @@ public partial class UILobby : MonoBehaviour
         // Runs after the download images are set up because it may destroy select icons those
         // steps still use.
         AtferLoginSetHave();
-        if (LoginManager.GetInstance().GetIsSimpleMode() || LoginManager.IsSkin5 || LoginManager.IsSkin6)
+        if (RenteZo<GameManager>.GetInstance().FirstLogin || LoginManager.IsSkin5 || LoginManager.IsSkin6)
         {
             if (mJackpotButton != null)
             {
@@ -1088,7 +1088,7 @@ public partial class UILobby : MonoBehaviour
                 {
                     for (int i = 1; i < ds.Count; i++)
                     {
-                        ds[i].DestoryMask();
+                        ds[i].DoItemStartDown(0);
                     }
                 }))
                 {

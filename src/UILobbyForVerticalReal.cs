@@ -183,7 +183,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         // SetPoker runs after the select and spinning setup, so it may destroy icons that were
         // already styled.
         SetPoker();
-        if (LoginManager.GetInstance().mIsNewPlayer || LoginManager.IsSkin5 || LoginManager.IsSkin6)
+        if (RenteZo<GameManager>.GetInstance().FirstLogin || LoginManager.IsSkin5 || LoginManager.IsSkin6)
         {
             if (mJackpotButton != null) mJackpotButton.gameObject.SetActive(false);
             if (mJackpotButtonV != null) mJackpotButtonV.gameObject.SetActive(false);
@@ -801,7 +801,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             {
                 for (int i = 1; i < downItems.Count; i++)
                 {
-                    downItems[i].SyncDownloadState();
+                    downItems[i].DoItemStartDown(0);
                 }
             }))
             {

@@ -18,7 +18,6 @@ public class UILotteryDetailsPage : MonoBehaviour
 
     private List<GameObject> gameObjList = new List<GameObject>();
 
-    private His123 his123;
     [SerializeField]
     public GameObject[] objItem;
     [SerializeField] private Button close;
@@ -915,7 +914,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     private void closeGameCallback()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        Holder.hideLottery(Holder.instance);
+        mn.bas(mn.wb);
     }
     /// <summary>
     /// Font size by magnitude: above 10,000,000 gives 28, above 1,000,000 gives 34, otherwise 40.
@@ -1021,7 +1020,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     private void closeLotteryPage()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        Holder.hideLottery(Holder.instance);
+        mn.bas(mn.wb);
     }
 
     public void RecvSubsSendBetInfo(LotteryProto.SC_SUBS_SEND_BET recvInfo)

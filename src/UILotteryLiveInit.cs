@@ -19,13 +19,13 @@ public class UILotteryLiveInit : MonoBehaviour
     {
         cn1.transform.Find("ImageCheck").gameObject.SetActive(true);
         cn2.transform.Find("ImageCheck").gameObject.SetActive(false);
-        lp.SetModeIndex(0);
+        lp.IndexVideo(0);
     }
     void OnPlayClickCn2()
     {
         cn1.transform.Find("ImageCheck").gameObject.SetActive(false);
         cn2.transform.Find("ImageCheck").gameObject.SetActive(true);
-        lp.SetModeIndex(1);
+        lp.IndexVideo(1);
     }
     #endregion
 
@@ -51,14 +51,14 @@ public class UILotteryLiveInit : MonoBehaviour
     {
         cn1.transform.Find("ImageCheck").gameObject.SetActive(true);
         cn2.transform.Find("ImageCheck").gameObject.SetActive(false);
-        lp.SetModeIndex(0);
+        lp.IndexVideo(0);
     }
 
     private void OnSetMoney()
     {
         // Finds the child objects by name; a missing "Text" child makes this throw a null
         // reference.
-        lp.SetMoneyData(cn1.transform.Find("Text").GetComponent<Text>(), cn2.transform.Find("Text").GetComponent<Text>());
+        lp.QueryVideoBtn(cn1.transform.Find("Text").GetComponent<Text>(), cn2.transform.Find("Text").GetComponent<Text>());
     }
     #endregion
 
@@ -72,7 +72,7 @@ public class UILotteryLiveInit : MonoBehaviour
     void CLOSE()
     {
         // The close button returns to the manager window instead of only hiding this view.
-        lp.ShowManagerWindow();
+        lp.CloseVideo();
     }
 
     #endregion
@@ -82,12 +82,12 @@ public class UILotteryLiveInit : MonoBehaviour
     {
         cn1.transform.Find("ImageCheck").gameObject.SetActive(false);
         cn2.transform.Find("ImageCheck").gameObject.SetActive(true);
-        lp.SetModeIndex(1);
+        lp.IndexVideo(1);
     }
 
     void OnLiseterClose()
     {
-        lp.ShowManagerWindow();
+        lp.CloseVideo();
     }
 
     void OnManagerInit()
@@ -112,7 +112,7 @@ public class UILotteryLiveInit : MonoBehaviour
 
     void RefreshMoney()
     {
-        lp.SetMoneyData(cn1.transform.Find("Text").GetComponent<Text>(), cn2.transform.Find("Text").GetComponent<Text>());
+        lp.QueryVideoBtn(cn1.transform.Find("Text").GetComponent<Text>(), cn2.transform.Find("Text").GetComponent<Text>());
     }
     #endregion
 
@@ -127,7 +127,7 @@ public class UILotteryLiveInit : MonoBehaviour
         if (!isStart)
         {
             isStart = true;
-            lp.InitModeIndex(0);
+            lp.OpenVideo(0);
             // Makes the check marks match mode 0, which InitModeIndex has just set.
             cn1.transform.Find("ImageCheck").gameObject.SetActive(true);
             cn2.transform.Find("ImageCheck").gameObject.SetActive(false);
@@ -140,7 +140,7 @@ public class UILotteryLiveInit : MonoBehaviour
         if (!isStart)
         {
             isStart = true;
-            lp.InitModeIndex(0);
+            lp.OpenVideo(0);
             cn1.transform.Find("ImageCheck").gameObject.SetActive(true);
             cn2.transform.Find("ImageCheck").gameObject.SetActive(false);
             OnSetMoney();

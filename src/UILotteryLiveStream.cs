@@ -166,9 +166,9 @@ public class UILotteryLiveStream : MonoBehaviour
     // 打开重绘层显示控制
     private void IsOpenIconDrawShow()
     {
-        if (UIGame8Root.Instance != null)
+        if (UIGame8Root.GetInstance() != null)
         {
-            UIGame8Root.Instance.CtrIconDraw();
+            UIGame8Root.GetInstance().CtrIconDraw();
         }
     }
 

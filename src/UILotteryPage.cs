@@ -300,7 +300,7 @@ public class UILotteryPage : MonoBehaviour
     private void OnBtnMailClicked()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        GameObject target = UIWindowMgr.GetInstance().showWindow((int)WindowIndex.WI_MailPage);
+        GameObject target = mn.bax(mn.zz(), false);
         if (target != null)
         {
             UIMailPageForVertical Comp = target.GetComponent<UIMailPageForVertical>();
@@ -314,7 +314,7 @@ public class UILotteryPage : MonoBehaviour
             target.AddComponent<UIWhirlSet>();
             if (Comp != null)
             {
-                Comp.OnQueryMailClick();
+                Comp.UpdateMailPage();
             }
         }
     }
@@ -322,25 +322,25 @@ public class UILotteryPage : MonoBehaviour
     private void onPrizeNumClicked()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        GameObject pObj = UIWindowMgr.GetInstance().showSecondWindow((int)WindowIndex.WI_Game40LotteryNumber, (int)WindowSecondIndex.WSI_Game40);
+        GameObject pObj = mn.baw(mn.wd, mr.xm);
         if (pObj != null)
         {
-            pObj.GetComponent<UIGame40LotteryNumber>().setCountryName(countryName);
-            pObj.GetComponent<UIGame40LotteryNumber>().InitLottery(0, false);
+            pObj.GetComponent<UIGame40LotteryNumber>().PopulateCountryOptions(countryName);
+            pObj.GetComponent<UIGame40LotteryNumber>().RequestWinNumbers(0, false);
         }
     }
 
     private void onRulesClicked()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        UIWindowMgr.GetInstance().showSecondWindow((int)WindowIndex.WI_Game40Rule, (int)WindowSecondIndex.WSI_Game40);
+        mn.baw(mn.wc, mr.xm);
     }
 
     private void OnTransactionClicked()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         Debug.Log("银行存取记录");
-        GameObject target = UIWindowMgr.GetInstance().showWindow((int)WindowIndex.WI_BankRecord);
+        GameObject target = mn.bax(mn.bag(), false);
         if (target != null)
         {
             UIBankRecordPage Comp = target.GetComponent<UIBankRecordPage>();
@@ -524,7 +524,7 @@ public class UILotteryPage : MonoBehaviour
         // unset key that reads as 0, uses the vertical "S" set.
         if (UnityEngine.PlayerPrefs.GetInt("Screen") == 1)
         {
-            if (gameMsg1[index].videoStatus == jw.haveVideo)
+            if (gameMsg1[index].videoStatus == VideoStatusInfo.haveVideo)
             {
                 china4Dimag.SetActive(false);
                 indoImage.SetActive(false);
@@ -539,10 +539,10 @@ public class UILotteryPage : MonoBehaviour
                     titleChina4D.SetActive(false);
                     titleIndo.SetActive(true);
                 }
-                m_LiveStream.SetLiveUrl(gameMsg1[index].timeVedioAddress, true);
+                m_LiveStream.SetYoutubeLive(gameMsg1[index].timeVedioAddress, true);
                 Debug.Log("当前播放第：" + index + "个视频  地址为：" + gameMsg1[index].timeVedioAddress);
             }
-            else if (gameMsg1[index].videoStatus == jw.haveImage)
+            else if (gameMsg1[index].videoStatus == VideoStatusInfo.haveImage)
             {
                 //视频地址为图片模式
                 if (gameMsg1[index].countryType == 3)
@@ -574,7 +574,7 @@ public class UILotteryPage : MonoBehaviour
         }
         else
         {
-            if (gameMsg1[index].videoStatus == jw.haveVideo)
+            if (gameMsg1[index].videoStatus == VideoStatusInfo.haveVideo)
             {
                 china4DimagS.SetActive(false);
                 indoImageS.SetActive(false);
@@ -588,9 +588,9 @@ public class UILotteryPage : MonoBehaviour
                     titleChina4DS.SetActive(false);
                     titleIndoS.SetActive(true);
                 }
-                m_LiveStreamS.SetLiveUrl(gameMsg1[index].timeVedioAddress, true);
+                m_LiveStreamS.SetYoutubeLive(gameMsg1[index].timeVedioAddress, true);
             }
-            else if (gameMsg1[index].videoStatus == jw.haveImage)
+            else if (gameMsg1[index].videoStatus == VideoStatusInfo.haveImage)
             {
                 //视频地址为图片模式
                 if (gameMsg1[index].countryType == 3)
@@ -706,7 +706,7 @@ public class UILotteryPage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // This sends the change immediately. The choose page stays open until closeChoose is
         // tapped.
-        speace4D = (int)ENUM_DEFINE.ID_ENUM.ET_4D;
+        speace4D = (int)ID_ENUM.ET_4D;
         PlayerPrefs.SetInt("Special4D", speace4D);
         RenteZo<LobbyManager>.GetInstance().send4DSubChangeCountry(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
     }
@@ -714,7 +714,7 @@ public class UILotteryPage : MonoBehaviour
     private void onTypeAClicked()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        speace4D = (int)ENUM_DEFINE.ID_ENUM.GOT_4D;
+        speace4D = (int)ID_ENUM.GOT_4D;
         PlayerPrefs.SetInt("Special4D", speace4D);
         RenteZo<LobbyManager>.GetInstance().send4DSubChangeCountry(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
     }
@@ -800,12 +800,12 @@ public class UILotteryPage : MonoBehaviour
         if (UnityEngine.PlayerPrefs.GetInt("Screen") == 1)
         {
             PlayerPrefs.SetInt("Screen", 2);
-            GetComponent<UIWhirlSet>().SetLeft(false);
+            GetComponent<UIWhirlSet>().OpenWhirl(false);
         }
         else
         {
             PlayerPrefs.SetInt("Screen", 1);
-            GetComponent<UIWhirlSet>().SetLeft(true);
+            GetComponent<UIWhirlSet>().OpenWhirl(true);
         }
     }
 
@@ -817,7 +817,7 @@ public class UILotteryPage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         Debug.Log("返回主界面");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         UILobbyForVerticalReal.GetInstance().QuitGameAction();
     }
 
@@ -829,7 +829,7 @@ public class UILotteryPage : MonoBehaviour
         // Only the live app on other platforms opens the Wlunx bank window.
         if (UnityEngine.Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || UnityEngine.Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject pObj = UIWindowMgr.GetInstance().showWindow((int)WindowIndex.WI_Bank_MyPage);
+            GameObject pObj = mn.bax(mn.baf(), false);
             if (pObj != null)
             {
                 UIBankPageForVertical comp = pObj.GetComponent<UIBankPageForVertical>();
@@ -841,7 +841,7 @@ public class UILotteryPage : MonoBehaviour
         }
         else
         {
-            GameObject pObj = UIWindowMgr.GetInstance().showWindow((int)WindowIndex.WI_Bank_Wlunx);
+            GameObject pObj = mn.bax(mn.bae(), false);
             if (pObj != null)
             {
                 UIBankGartaroPage comp = pObj.GetComponent<UIBankGartaroPage>();
@@ -860,11 +860,11 @@ public class UILotteryPage : MonoBehaviour
         // The parent history window is shown first, then the bet list is opened as its
         // second-level window.
         UIWindowMgr.GetInstance().showWindow((int)WindowIndex.WI_Game40SecondHisBetList);
-        GameObject pObj = UIWindowMgr.GetInstance().showSecondWindow((int)WindowIndex.WI_Game40HisBetList, (int)WindowSecondIndex.WSI_Game40);
+        GameObject pObj = mn.baw(mn.wa, mr.xm);
         if (pObj != null)
         {
-            pObj.GetComponent<UIGame40HisBetList>().OnLotteryToggle(countryName);
-            pObj.GetComponent<UIGame40HisBetList>().OnQueryButtonClick(0, false);
+            pObj.GetComponent<UIGame40HisBetList>().gno(countryName);
+            pObj.GetComponent<UIGame40HisBetList>().bdbh(0, false);
         }
     }
     #region 数据包返回接口
@@ -883,7 +883,7 @@ public class UILotteryPage : MonoBehaviour
         // JsonUtility serializes only the public serializable fields of the request.
         string str = UnityEngine.JsonUtility.ToJson(request);
 
-        LMEncrypt.getInstance().send(str, false);
+        NetWorkManager.Send(str, false);
     }
 
     /// <summary>

@@ -141,7 +141,7 @@ public class UIMailPage : MonoBehaviour
             var sendPage =  sendMail.GetComponent<UISendMailPage>();
             if (sendPage != null)
             {
-                sendPage.Show(string.Empty);
+                sendPage.SetInputTitleContent(string.Empty);
             }
         }
     }

@@ -353,7 +353,7 @@ public class UIMailPageForVertical:MonoBehaviour
         mailboxData.body = new CS_CMD_QUERY_MAILBOX_body();
         mailboxData.body.isInBox = isInbox;
         string message = JsonUtility.ToJson(mailboxData);
-        NetWorkSocket.SendUDPMessage(message, false);
+        NetWorkManager.Send(message, false);
 
         //发送时先清除之前界面中该邮箱下的数据
         ClearData();
@@ -374,7 +374,7 @@ public class UIMailPageForVertical:MonoBehaviour
         mailData.body.isRead = isRead;
         mailData.body.mailId = id;
         string message = JsonUtility.ToJson(mailData);
-        NetWorkSocket.SendUDPMessage(message, false);
+        NetWorkManager.Send(message, false);
     }
 
     void Start()
@@ -419,9 +419,9 @@ public class UIMailPageForVertical:MonoBehaviour
     {
         // Every listener added here is removed in OnDisable. Keep the two lists matched, or
         // handlers will pile up each time the page is re-enabled.
-        NetWorkSocket.AddListener(CommandId.CMD_QUERY_MAILBOX, OnQueryMails);
-        NetWorkSocket.AddListener(CommandId.CMD_READ_MAIL, OnReadMail);
-        NetWorkSocket.AddListener(CommandId.CMD_SEND_MAIL, sendMail);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_QUERY_MAILBOX, OnQueryMails);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_READ_MAIL, OnReadMail);
+        NetWorkManager.RegisterMsgHandler(CommandId.CMD_SEND_MAIL, sendMail);
         
         m_BackButtonH.onClick.AddListener(this.OnBack);
         m_BackButtonV.onClick.AddListener(this.OnBack);
@@ -460,7 +460,7 @@ public class UIMailPageForVertical:MonoBehaviour
             if (mailPage != null)
             {
                 // The compose page is opened with an empty string.
-                mailPage.OnUpdatePage(string.Empty);
+                mailPage.SetInputTitleContent(string.Empty);
             }
         }
         
@@ -515,9 +515,9 @@ public class UIMailPageForVertical:MonoBehaviour
     {
         // The network listeners are removed while the page is hidden, so replies no longer reach
         // this page.
-        NetWorkSocket.RemoveListener(CommandId.CMD_QUERY_MAILBOX, OnQueryMails);
-        NetWorkSocket.RemoveListener(CommandId.CMD_READ_MAIL, OnReadMail);
-        NetWorkSocket.RemoveListener(CommandId.CMD_SEND_MAIL, sendMail);
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_QUERY_MAILBOX, OnQueryMails);
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_READ_MAIL, OnReadMail);
+        NetWorkManager.UnregisterMsgHandler(CommandId.CMD_SEND_MAIL, sendMail);
 
         m_BackButtonH.onClick.RemoveListener(this.OnBack);
         m_BackButtonV.onClick.RemoveListener(this.OnBack);

@@ -50,7 +50,7 @@ public class UINetPing : MonoBehaviour
     /// </summary>
     void StartCheckNetWork()
     {
-        JosnConfigData mQueryVersionRsp = GameManager.GetInstance().GetIPPortInfo();
+        JosnConfigData mQueryVersionRsp = GameManager.GetInstance().JsonConfig;
         if (mQueryVersionRsp != null)
         {
             List<IPData> mIpLists = mQueryVersionRsp.ip_data;
@@ -116,7 +116,7 @@ public class UINetPing : MonoBehaviour
     {
         // Starts pinging each time the object is enabled; nothing happens when the config or its
         // address list is null or empty.
-        JosnConfigData mQueryVersionRsp = GameManager.GetInstance().GetIPPortInfo();
+        JosnConfigData mQueryVersionRsp = GameManager.GetInstance().JsonConfig;
         if (mQueryVersionRsp != null)
         {
             List<IPData> mIpLists = mQueryVersionRsp.ip_data;

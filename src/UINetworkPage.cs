@@ -18,7 +18,7 @@ public class UINetworkPage : MonoBehaviour {
         if (Time.time- mNetRequestTime>3)
         {
             Debug.LogError("abc");
-            Ctx.msgPop(Ctx.m_instance.m_langMgr.GetText(83));
+            GameManager.ShowMessage(RenteZo<LocManager>.GetInstance().GetText((LocKey)83), GameManager.MessageType.enType_Tip);
         }
         
     }
@@ -47,7 +47,7 @@ public class UINetworkPage : MonoBehaviour {
         if (Time.time - mNetRequestTime > 3)
         {
             Debug.LogError("abc");
-            Ctx.msgPop(Ctx.m_instance.m_langMgr.GetText(83));
+            GameManager.ShowMessage(RenteZo<LocManager>.GetInstance().GetText((LocKey)83), GameManager.MessageType.enType_Tip);
         }
     }
     #endregion

@@ -27,13 +27,13 @@ public class UIPlayerInfo : MonoBehaviour {
     void OnEnable () {
         // Subscriptions made here are removed in OnDisable, so each enable adds exactly one set
         // and toggling does not duplicate handlers.
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.icon, RefreshIcon);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.coin, RefreshCoin);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(3, RefreshIcon);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(18, RefreshCoin);
         mHeadButton.onClick.AddListener(OnShowMyHead);
     }
     void AddListeners () {
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.icon, RefreshIcon);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.coin, RefreshCoin);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(3, RefreshIcon);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(18, RefreshCoin);
         mHeadButton.onClick.AddListener(OnShowMyHead);
     }
     void RefreshIcon(int id ,object obj)
@@ -57,7 +57,7 @@ public class UIPlayerInfo : MonoBehaviour {
         }
         // Runs even when the account info is null, in which case avatar 0 is used and the name is
         // left unchanged.
-        Sprite tSprite = AvataSpriteConfig.GetAvataImage(icon);
+        Sprite tSprite = mn.baz(icon);
 
         if (tSprite != null && mHeadImage != null)
         {
@@ -83,7 +83,7 @@ public class UIPlayerInfo : MonoBehaviour {
                 // Integer division drops the remainder, for example 12345 becomes 123.
                 coins = coins / 100;
             }
-            mChipsText.text = GoldHelper.ConvertCharacter((long)coins);
+            mChipsText.text = mp.bds((long)coins);
             int icon = 0;
             string t = info.icon;
             if (t == null || (t != null && t.Length == 0) )
@@ -94,7 +94,7 @@ public class UIPlayerInfo : MonoBehaviour {
             {
                 icon = int.Parse(t);
             }
-            Sprite tSprite = AvataSpriteConfig.GetAvataImage(icon);
+            Sprite tSprite = mn.baz(icon);
 
             if (tSprite != null)
             {
@@ -108,13 +108,13 @@ public class UIPlayerInfo : MonoBehaviour {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The profile page prefab is loaded on each tap; nothing is shown if loading fails or the
         // component is missing.
-        GameObject tMyInfo = AssetManager.GetInstance().AssetManager_Load("UI/Page/UIProfilePage", false);
+        GameObject tMyInfo = mn.bax(mn.zw(), false);
         if (tMyInfo != null)
         {
             var tPlayerCom = tMyInfo.GetComponent<UIProfilePage>();
             if (tPlayerCom != null)
             {
-                tPlayerCom.ShowMyHead();
+                tPlayerCom.Init();
             }
         }
     }
@@ -136,7 +136,7 @@ public class UIPlayerInfo : MonoBehaviour {
                 // Integer division drops the remainder, for example 12345 becomes 123.
                 coins = coins / 100;
             }
-            mChipsText.text = GoldHelper.ConvertCharacter((long)coins);
+            mChipsText.text = mp.bds((long)coins);
         }
     }
 
@@ -146,8 +146,8 @@ public class UIPlayerInfo : MonoBehaviour {
         // bring up a new singleton.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.icon, RefreshIcon);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.coin, RefreshCoin);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(3, RefreshIcon);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(18, RefreshCoin);
         }
         // mHeadButton must still be assigned here; OnDestroy clears it only after OnDisable has
         // run.
@@ -157,8 +157,8 @@ public class UIPlayerInfo : MonoBehaviour {
     {
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.icon, RefreshIcon);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.coin, RefreshCoin);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(3, RefreshIcon);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(18, RefreshCoin);
         }
         mHeadButton.onClick.RemoveListener(OnShowMyHead);
     }
@@ -175,7 +175,7 @@ public class UIPlayerInfo : MonoBehaviour {
             {
                 coins = coins / 100;
             }
-            mChipsText.text = GoldHelper.ConvertCharacter((long)coins);
+            mChipsText.text = mp.bds((long)coins);
             int icon = 0;
             string t = info.icon;
             if (t == null || (t != null && t.Length == 0))
@@ -186,7 +186,7 @@ public class UIPlayerInfo : MonoBehaviour {
             {
                 icon = int.Parse(t);
             }
-            Sprite tSprite = AvataSpriteConfig.GetAvataImage(icon);
+            Sprite tSprite = mn.baz(icon);
 
             if (tSprite != null)
             {
@@ -214,13 +214,13 @@ public class UIPlayerInfo : MonoBehaviour {
     {
         Debug.Log("弹出用户详情");
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
-        GameObject tMyInfo = AssetManager.GetInstance().AssetManager_Load("UI/Page/UIProfilePage", false);
+        GameObject tMyInfo = mn.bax(mn.zw(), false);
         if (tMyInfo != null)
         {
             var tPlayerCom = tMyInfo.GetComponent<UIProfilePage>();
             if (tPlayerCom != null)
             {
-                tPlayerCom.ShowMyHead();
+                tPlayerCom.Init();
             }
         }
     }
@@ -239,7 +239,7 @@ public class UIPlayerInfo : MonoBehaviour {
             {
                 coins = coins / 100;
             }
-            mChipsText.text = GoldHelper.ConvertCharacter((long)coins);
+            mChipsText.text = mp.bds((long)coins);
         }
     }
 
@@ -262,7 +262,7 @@ public class UIPlayerInfo : MonoBehaviour {
                 icon = int.Parse(t);
             }
         }
-        Sprite tSprite = AvataSpriteConfig.GetAvataImage(icon);
+        Sprite tSprite = mn.baz(icon);
 
         if (tSprite != null && mHeadImage != null)
         {

@@ -79,10 +79,10 @@ public class UIPointGameHallPage : MonoBehaviour
         Screen.autorotateToPortraitUpsideDown = false;
         // Removing the listener before adding it keeps a repeated Start from registering the
         // handler twice.
-        GlobalEventNotify.GetInstance().Unsubscribe( (int)GlobalEventNotify.EnType.NT_ROOM_LIST , OnEventProcRoomList );
-        GlobalEventNotify.GetInstance().Subscribe( (int)GlobalEventNotify.EnType.NT_ROOM_LIST , OnEventProcRoomList );
-		GlobalEventNotify.GetInstance().Unsubscribe( (int)GlobalEventNotify.EnType.NT_REFRESH_JETTON_IN_ROOM_LIST , HandleRefreshJettonMessage );
-		GlobalEventNotify.GetInstance().Subscribe( (int)GlobalEventNotify.EnType.NT_REFRESH_JETTON_IN_ROOM_LIST , HandleRefreshJettonMessage );
+        GlobalEventNotify.GetInstance().Unsubscribe( 1 , OnEventProcRoomList );
+        GlobalEventNotify.GetInstance().Subscribe( 1 , OnEventProcRoomList );
+		GlobalEventNotify.GetInstance().Unsubscribe( 17 , HandleRefreshJettonMessage );
+		GlobalEventNotify.GetInstance().Subscribe( 17 , HandleRefreshJettonMessage );
 		if(LoginManager.GetInstance().OnGetIsShowCashier())
 		{
 			mCashierButton.gameObject.SetActive(true);
@@ -193,7 +193,7 @@ public class UIPointGameHallPage : MonoBehaviour
             // Scrolls the list back to the start, because the rows have just been rebuilt.
             mTableScroll.horizontalNormalizedPosition = 0;
 			LoginManager.GetInstance().SetAllCoin(cmd.body.allCoin);
-			GlobalEventNotify.GetInstance().Fire((int)GlobalEventNotify.EnType.NT_UPDATE_VIP,null);
+			GlobalEventNotify.GetInstance().Fire(18,null);
         }else
         {
             Debug.LogError("ClientProto.SC_CMD_QUERY_ROOMLIST is null !!!!");
@@ -227,7 +227,7 @@ public class UIPointGameHallPage : MonoBehaviour
     
     private void HandleIDSortEvent()
     {
-		SoundManager.GetInstance().PlaySound( SoundConstant.NormalButton );
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         int nowSortType = GetSortType(TYPE_SORT_ID_UP);
         if( mRoomList != null )
         {
@@ -239,7 +239,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
     private void HandleChipsSortEvent()
     {
-		SoundManager.GetInstance().PlaySound( SoundConstant.NormalButton );
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         int nowSortType = GetSortType(TYPE_SORT_JETTON_UP);
         if( mRoomList != null )
         {
@@ -251,7 +251,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
     private void HandleHumanCountSortEvent()
     {
-		SoundManager.GetInstance().PlaySound( SoundConstant.NormalButton );
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         int nowSortType = GetSortType(TYPE_SORT_PLAYER_UP);
         if( mRoomList != null )
         {
@@ -287,8 +287,8 @@ public class UIPointGameHallPage : MonoBehaviour
     {
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)GlobalEventNotify.EnType.NT_ROOM_LIST, OnEventProcRoomList);
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)GlobalEventNotify.EnType.NT_REFRESH_JETTON_IN_ROOM_LIST, HandleRefreshJettonMessage);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(1, OnEventProcRoomList);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(17, HandleRefreshJettonMessage);
         }
         mHomeButton = null;
         mQuickStartButton = null;
@@ -347,13 +347,13 @@ public class UIPointGameHallPage : MonoBehaviour
 	private void OnHomeClick()
 	{
         Debug.Log( "返回主界面" );
-		SoundManager.GetInstance().PlaySound( SoundConstant.NormalButton );
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 		// Stops the list events before the page closes, so that no reply updates a page that is
 		// going away.
 		if( GlobalEventNotify.GetInstanceWithoutCreate() != null )
 		{
-			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe( (int)GlobalEventNotify.EnType.NT_ROOM_LIST , OnEventProcRoomList );
-			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe( (int)GlobalEventNotify.EnType.NT_REFRESH_JETTON_IN_ROOM_LIST , HandleRefreshJettonMessage );
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe( 1 , OnEventProcRoomList );
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe( 17 , HandleRefreshJettonMessage );
 		}
 		if( UILobbyForVerticalReal.getSingleton() != null )
 		{
@@ -363,7 +363,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
     private void OnQuickStartClick()
     {
-		SoundManager.GetInstance().PlaySound( SoundConstant.NormalButton );
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         Debug.Log( "快速开始" );
         GameObject quickPageObj = UIManager.openPage( UIManager.QuickSeatPage , false );
         if( quickPageObj != null )
@@ -378,7 +378,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
 	private void OnCashierClick()
 	{
-		SoundManager.GetInstance().PlaySound( SoundConstant.NormalButton );
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         Debug.Log("现金兑换");
 
         // Which bank page opens depends on the app identifier and on whether the app runs as a
@@ -1029,7 +1029,7 @@ public class UIPointGameHallPage : MonoBehaviour
 	/// </summary>
 	private void onTapClicked(GameObject go, PointerEventData evt)
 	{
-		SoundManager.GetInstance().PlaySound( SoundConstant.NormalButton );
+		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 		int index = int.Parse(go.name);
 		UpdateSelectTapInfo(index);
         mNowSortType = 0;

@@ -31,7 +31,7 @@ public class UIPointGameHallPageItem : MonoBehaviour
     void RoomPageItemButton()
     {
 
-        SoundManager.GetInstance().PlayButtonSoundEffect(SoundEffect.click1);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         LobbyManager.GetInstance().EnterPointGameRoom(mGameID, mRoomID, -1);
     }
 

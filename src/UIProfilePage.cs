@@ -90,8 +90,8 @@ public class UIProfilePage : MonoBehaviour
         // GetInstanceWithoutCreate is used so that closing the page does not create the notifier
         // just to unsubscribe; the listener added in Init is removed only here.
         if(GlobalEventNotify.GetInstanceWithoutCreate() != null)//移除全局事件通知
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(EventTypes.MY_BASE_INFO_CHANGE, OnUpdateBaseInfoChange);
-        CommonTools.HideUIPage(CommonTools.GetMyBaseInfoPage());
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(3, OnUpdateBaseInfoChange);
+        mn.bas(mn.zw());
     }
 
     /// <summary>
@@ -171,7 +171,7 @@ public class UIProfilePage : MonoBehaviour
         {
             errorTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLDPASS); 
         }
-        GameObject uiPage = CommonTools.ShowUIPage(CommonTools.GetGenericTipsPage(), false) as GameObject;
+        GameObject uiPage = mn.bax(mn.zx(), false);
         if (uiPage != null)
         {
             UITipsPage tipsPage = uiPage.GetComponent<UITipsPage>();
@@ -186,7 +186,7 @@ public class UIProfilePage : MonoBehaviour
     public void Init()
     {
         //事件监听:监听用户基础信息变化，及时更新该界面
-        GlobalEventNotify.GetInstance().Subscribe(EventTypes.MY_BASE_INFO_CHANGE, OnUpdateBaseInfoChange);
+        GlobalEventNotify.GetInstance().Subscribe(3, OnUpdateBaseInfoChange);
         // InitData instantiates a new set of icon items every time it runs, so calling Init again
         // adds another full set under the root.
         InitData();
@@ -223,7 +223,7 @@ public class UIProfilePage : MonoBehaviour
             mNameInputField.text = user.name;
         }
 
-        Sprite sprite = CommonTools.GetHeadIcon(headID);
+        Sprite sprite = mn.baz(headID);
         if (sprite != null && mHeadImage != null)
         {
             mHeadImage.sprite = sprite;
@@ -249,7 +249,7 @@ public class UIProfilePage : MonoBehaviour
             }
         }
 
-        Sprite sprite = CommonTools.GetHeadIcon(headID);
+        Sprite sprite = mn.baz(headID);
         if (sprite != null)
         {
             mHeadImage.sprite = sprite;
@@ -261,7 +261,7 @@ public class UIProfilePage : MonoBehaviour
         UnityEngine.Debug.Log("MyheadTexure:"+ mHeadImage.sprite.texture);
         UnityEngine.Debug.Log("MyheadTexure2:" + mHeadImage.sprite.texture.name);
 
-        Sprite[] allHeadSprites = CommonTools.GetAllHeadIcon();
+        Sprite[] allHeadSprites = mn.bba();
         // Item index i is the icon id, so the order of GetAllHeadIcon must match the ids stored on
         // the server. Example: the third sprite gets id 2 and is sent as "2".
         for (int i = 0;i < allHeadSprites.Length;i ++) {

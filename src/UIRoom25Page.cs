@@ -325,7 +325,7 @@ public class UIRoom25Page : MonoBehaviour
         if (UIRoomSlotMachine.GetInstance())
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
-            UIRoomSlotMachine.GetInstance().BackToHall();
+            UIRoomSlotMachine.GetInstance().OnClickClose();
         }
     }
     #endregion
@@ -608,7 +608,7 @@ public class UIRoom25Page : MonoBehaviour
             var tips = _messageBoxCanvas.GetComponent<UITipsPage>();
             if (tips != null)
             {
-                tips.ShowTextDirectly(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
+                tips.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
             }
         }
     }

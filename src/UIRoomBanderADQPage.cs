@@ -108,7 +108,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     {
         // The argument must be a net_SC_CMD_QUERY_ROOMLIST; any other type leaves the cast null
         // and throws here.
-        ClientProto.SC_CMD_QUERY_ROOMLIST lresp = (vNotifyUserArg as net_SC_CMD_QUERY_ROOMLIST).message;
+        ClientProto.SC_CMD_QUERY_ROOMLIST lresp = (vNotifyUserArg as QueryRoomListEvent).roomlist;
         // 注册广播兼容处理，显示
         if (lresp.body.willShowMessage != null && lresp.body.willShowMessage.Length > 0)
         {
@@ -176,7 +176,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     /// </summary>
     private void OnLobbyProc_QueryRoomPlayerCount(int vNotifyType, System.Object vNotifyUserArg)
     {
-        ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT lresp = (vNotifyUserArg as net_SC_CMD_QUERY_ROOM_PLAYER_COUNT).message;
+        ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT lresp = (vNotifyUserArg as RoomPlayerCountEvent).roomPlayerCount;
        
         // 解析奖池信息
         long nJack = lresp.body.jackpotCoin;
@@ -220,7 +220,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     { 
         // The cashier button in the landscape layout is shown only for guest accounts. The
         // portrait cashier button is not toggled here.
-        if (RenteZo<LoginManager>.GetInstance().GetIsGuest() == true)
+        if (RenteZo<LoginManager>.GetInstance().IsGuest() == true)
         {
             mCashierButton.gameObject.SetActive(true); 
         }
@@ -672,13 +672,13 @@ public class UIRoomBanderADQPage : MonoBehaviour
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyProc_QueryRoomPlayerCount);
         }
 
-        if (UILobby.Instance != null)
+        if (UILobby.GetInstance() != null)
         {
-            UILobby.Instance.HandleRoomImgEvent();
+            UILobby.GetInstance().BackToLobbyPage();
         }
-        else if (UILobbyForVerticalReal.Instance != null)
+        else if (UILobbyForVerticalReal.GetInstance() != null)
         {
-            UILobbyForVerticalReal.Instance.HandleRoomImgEvent();
+            UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
         }
     }
     /// <summary>

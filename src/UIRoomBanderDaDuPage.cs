@@ -291,8 +291,8 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void OnRoomPlayerCountReceived(int eventId, object data)
     {
-        fr message = (fr)data;
-        ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT response = message.pp;
+        RoomPlayerCountEvent message = (RoomPlayerCountEvent)data;
+        ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT response = message.roomPlayerCount;
         ApplyPlayerCounts(response.body.roomList);
         RefreshItems();
     }
@@ -348,10 +348,10 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
             GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(1, OnRoomListReceived);
             GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(17, OnRoomPlayerCountReceived);
         }
-        if (UILobby.lya() != null) {
-            UILobby.lya().lyl();
-        } else if (UILobbyForVerticalReal.mjw() != null) {
-            UILobbyForVerticalReal.mjw().mkh();
+        if (UILobby.GetInstance() != null) {
+            UILobby.GetInstance().BackToLobbyPage();
+        } else if (UILobbyForVerticalReal.GetInstance() != null) {
+            UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
         }
     }
 
@@ -871,8 +871,8 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void OnRoomListReceived(int eventId, object data)
     {
-        fs message = (fs)data;
-        ClientProto.SC_CMD_QUERY_ROOMLIST response = message.pq;
+        QueryRoomListEvent message = (QueryRoomListEvent)data;
+        ClientProto.SC_CMD_QUERY_ROOMLIST response = message.roomlist;
         if (response.body.willShowMessage != null && response.body.willShowMessage.Length > 0) {
             int messageKey = 0;
             string messageText = string.Empty;
@@ -910,7 +910,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void Start()
     {
-        if (RenteZo<LoginManager>.GetInstance().bww()) {
+        if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier()) {
             mCashierButton.gameObject.SetActive(true);
         } else {
             mCashierButton.gameObject.SetActive(false);

@@ -182,10 +182,10 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{		
 		mGameID = gameID;
 
-		GlobalEventNotify.GetInstance().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
-		GlobalEventNotify.GetInstance().Subscribe(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
-		GlobalEventNotify.GetInstance().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT, REQ_QUERY_ROOM_PLAYER_COUNT);
-		GlobalEventNotify.GetInstance().Subscribe(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT,REQ_QUERY_ROOM_PLAYER_COUNT);
+		GlobalEventNotify.GetInstance().Unsubscribe(1,REQ_ROOM_LIST);
+		GlobalEventNotify.GetInstance().Subscribe(1,REQ_ROOM_LIST);
+		GlobalEventNotify.GetInstance().Unsubscribe(17, REQ_QUERY_ROOM_PLAYER_COUNT);
+		GlobalEventNotify.GetInstance().Subscribe(17,REQ_QUERY_ROOM_PLAYER_COUNT);
 		
 		//标签页.分为快速区与竞技区		
 		clickRoomTab(mGameID,-10);
@@ -195,10 +195,10 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{		
 		mGameID = gameID;
 
-		GlobalEventNotify.GetInstance().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
-		GlobalEventNotify.GetInstance().Subscribe(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
-		GlobalEventNotify.GetInstance().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT, REQ_QUERY_ROOM_PLAYER_COUNT);
-		GlobalEventNotify.GetInstance().Subscribe(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT,REQ_QUERY_ROOM_PLAYER_COUNT);
+		GlobalEventNotify.GetInstance().Unsubscribe(1,REQ_ROOM_LIST);
+		GlobalEventNotify.GetInstance().Subscribe(1,REQ_ROOM_LIST);
+		GlobalEventNotify.GetInstance().Unsubscribe(17, REQ_QUERY_ROOM_PLAYER_COUNT);
+		GlobalEventNotify.GetInstance().Subscribe(17,REQ_QUERY_ROOM_PLAYER_COUNT);
 		
 		//标签页.分为快速区与竞技区		
 		clickRoomTab(mGameID,-10);
@@ -353,8 +353,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 	//竞技区
 	private void REQ_ROOM_LIST(int id, object msgObj)
 	{	
-		RoomListPacket fsMsg = (RoomListPacket)msgObj;
-		SC_CMD_QUERY_ROOMLIST info = fsMsg.proto;
+		QueryRoomListEvent fsMsg = (QueryRoomListEvent)msgObj;
+		SC_CMD_QUERY_ROOMLIST info = fsMsg.roomlist;
 		
 		//房间维护提示
 		if(info.body.willShowMessage != null  && info.body.willShowMessage.Length > 0 )
@@ -373,7 +373,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 
 			if(strMsg != null && strMsg != string.Empty)
 			{
-				GameObject obj = UIManager.openDialog(UIConfig.UIMessageBox,false);
+				GameObject obj = mn.bax(mn.zt(), false);
 				if(obj != null)
 				{
 					UIMessageBoxPage messagebox = obj.GetComponent<UIMessageBoxPage>();
@@ -401,8 +401,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 			//发送消息给个人中心，显示这个玩家所有人拥有的现金
 			mTableScroll.verticalNormalizedPosition = 1;
 			mTableScroll_v.verticalNormalizedPosition = 1;
-			LoginManager.GetInstance().lobbyLoginSetAllCoin(info.body.allCoin);
-			GlobalEventNotify.GetInstance().Fire(GlobalEvent.LOBBY_BANDERQ_REFRESH_MONEY,null);
+			LoginManager.GetInstance().SetAllCoin(info.body.allCoin);
+			GlobalEventNotify.GetInstance().Fire(18,null);
 		}
 		else
 		{
@@ -412,15 +412,15 @@ public class UIRoomBanderQPage : MonoBehaviour
 
 	private void OnMessageBoxCallback(MessageBoxResult btnStatus)
 	{
-		UIManager.closeDialog(UIConfig.UIMessageBox);
+		mn.bas(mn.zt());
 	}
 
 	//快速区
 	void REQ_QUERY_ROOM_PLAYER_COUNT(int id, object msgObj)
 	{
 		// 刷新当前的房间人数，牌桌人数，竞技区砝码的上下限数值
-		RoomPlayerCountPacket frMsg = (RoomPlayerCountPacket)msgObj;
-		SC_CMD_QUERY_ROOM_PLAYER_COUNT RoomPlayerInfo = frMsg.proto;
+		RoomPlayerCountEvent frMsg = (RoomPlayerCountEvent)msgObj;
+		SC_CMD_QUERY_ROOM_PLAYER_COUNT RoomPlayerInfo = frMsg.roomPlayerCount;
 
 		long jackpotCoin = RoomPlayerInfo.body.jackpotCoin;
 		// The jackpot is clamped to 99999999 before formatting.
@@ -920,15 +920,15 @@ public class UIRoomBanderQPage : MonoBehaviour
 		SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 		if(GlobalEventNotify.GetInstanceWithoutCreate() != null)
 		{
-			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
-			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT, REQ_QUERY_ROOM_PLAYER_COUNT);
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(1,REQ_ROOM_LIST);
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(17, REQ_QUERY_ROOM_PLAYER_COUNT);
 		}
 		if(UILobby.GetInstance()!=null)
 		{
-			UILobby.GetInstance().lobbyQuitRoom();
+			UILobby.GetInstance().BackToLobbyPage();
 		}else if(UILobbyForVerticalReal.GetInstance()!=null)
 		{
-			UILobbyForVerticalReal.GetInstance().mQuitRoom();//返回
+			UILobbyForVerticalReal.GetInstance().BackToLobbyPage();//返回
 		}
 	}
 
@@ -939,7 +939,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	void Start()
 	{
 		//根据开关显示现金兑换按钮
-		if(LoginManager.GetInstance().isCashierEnabled())
+		if(LoginManager.GetInstance().OnGetIsShowCashier())
 		{
 			mCashierButton.gameObject.SetActive(true);
 		}
@@ -1107,8 +1107,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 		
 		if(GlobalEventNotify.GetInstanceWithoutCreate() != null)
 		{
-			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOMLIST,REQ_ROOM_LIST);
-			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(GlobalEvent.SC_CMD_QUERY_ROOM_PLAYER_COUNT, REQ_QUERY_ROOM_PLAYER_COUNT);
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(1,REQ_ROOM_LIST);
+			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(17, REQ_QUERY_ROOM_PLAYER_COUNT);
 		}
 		
 	}
@@ -1229,7 +1229,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 		// (zero or above) is known.
 		if (Time.time > mNextQueryJeackPotTime && mNowRoomType >= 0) {
 			mNextQueryJeackPotTime = Time.time + 10.0f;
-			LobbyManager.GetInstance().queryRoomPlayerCount (mGameID,(RoomType)mNowRoomType);
+			LobbyManager.GetInstance().RequestRoomPlayerCount(mGameID,(RoomType)mNowRoomType);
 		}
 		// Runs every frame so rows follow the scroll position.
 		RefreshPosTableItem();
@@ -1290,7 +1290,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 		// uses the live cashier page.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer) 
 		{
-			GameObject dlg = UIManager.openDialog (UIConfig.UIInCashPage, false);
+			GameObject dlg = mn.bax(mn.baf(), false);
 			if (dlg != null) 
 			{
 				if(LoginManager.IsBankRequireRule)
@@ -1308,7 +1308,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 			}
 		}else
 		{
-			GameObject dlg = UIManager.openDialog (UIConfig.UIInLiveCashPage, false);
+			GameObject dlg = mn.bax(mn.bae(), false);
 			if (dlg != null) 
 			{
 				
@@ -1327,7 +1327,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 		SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 		
 		// Opened as a sibling dialog, so this page stays in place underneath.
-		GameObject obj = UIManager.showDialog(UIConfig.UIBdQSeatPage, enGameObjectType.enGameObjectType_Sibling);
+		GameObject obj = mn.baw(mn.tw, mr.xg);
 		if(obj != null)
 		{
 			UIBdQSeatPage seatpage = obj.GetComponent<UIBdQSeatPage>();

@@ -113,8 +113,8 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
 
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOMLIST, OnHandle_SC_CMD_QUERY_ROOMLIST);
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOM_PLAYER_COUNT, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(1, OnHandle_SC_CMD_QUERY_ROOMLIST);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(17, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
         }
     }
 
@@ -188,7 +188,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
     {
         // Only the landscape cashier button is toggled here. The portrait one keeps its scene
         // state.
-        if (LoginManager.GetInstance().IsOpenCashierButton() == true)
+        if (LoginManager.GetInstance().OnGetIsShowCashier() == true)
         {
             mCashierButton.gameObject.SetActive(true);
         }
@@ -212,7 +212,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         if (Time.time > mNextQueryJeackPotTime && mNowRoomType >= 0)
         {
             mNextQueryJeackPotTime = Time.time + 10f;
-            LobbyManager.GetInstance().ReqQueryJackPotRoomPlayerCount(mGameID, (LobbyManager.RoomType) mNowRoomType);
+            LobbyManager.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType) mNowRoomType);
         }
 
         // Runs every frame, because the visible window follows the scroll position.
@@ -274,10 +274,10 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
     public void OpenPage(string aGameID)
     {
         mGameID = aGameID;
-        GlobalEventNotify.GetInstance().Unsubscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOMLIST, OnHandle_SC_CMD_QUERY_ROOMLIST);
-        GlobalEventNotify.GetInstance().Subscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOMLIST, OnHandle_SC_CMD_QUERY_ROOMLIST);
-        GlobalEventNotify.GetInstance().Unsubscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOM_PLAYER_COUNT, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
-        GlobalEventNotify.GetInstance().Subscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOM_PLAYER_COUNT, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
+        GlobalEventNotify.GetInstance().Unsubscribe(1, OnHandle_SC_CMD_QUERY_ROOMLIST);
+        GlobalEventNotify.GetInstance().Subscribe(1, OnHandle_SC_CMD_QUERY_ROOMLIST);
+        GlobalEventNotify.GetInstance().Unsubscribe(17, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
+        GlobalEventNotify.GetInstance().Subscribe(17, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
         // −10 is below every tab, so SetRoomSelectShow highlights tab 0. mNowRoomType becomes −8,
         // which holds off the jackpot poll in Update until a reply sets the real tier.
         HandleQueryRoomList(mGameID, -10);
@@ -306,7 +306,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         SetRoomSelectShow(aRoomTapIndex);
 
         mNowRoomType = aRoomTapIndex + 2;
-        LobbyManager.GetInstance().ReqQueryRoomPlayerCount(aGameID, aRoomTapIndex + 2);
+        LobbyManager.GetInstance().RequestRoomList(aGameID, aRoomTapIndex + 2);
     }
 
     /// <summary>
@@ -316,8 +316,8 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
     /// </summary>
     private void OnHandle_SC_CMD_QUERY_ROOMLIST(int aliEvtID, object aData)
     {
-        QueryRoomListEventArg tArg = (QueryRoomListEventArg) aData;
-        ClientProto.SC_CMD_QUERY_ROOMLIST tData = tArg.data;
+        QueryRoomListEvent tArg = (QueryRoomListEvent) aData;
+        ClientProto.SC_CMD_QUERY_ROOMLIST tData = tArg.roomlist;
 
         //消息提示
         if (tData.body.willShowMessage != null && tData.body.willShowMessage.Length > 0)
@@ -326,7 +326,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
             string tShowText = string.Empty;
             if (Int32.TryParse(tData.body.willShowMessage, out tMessageID) == true)
             {
-                tShowText = LocManager.GetInstance().GetString((KeyCodeMessage) tMessageID);
+                tShowText = LocManager.GetInstance().GetText((LocKey) tMessageID);
             }
             else
             {
@@ -335,7 +335,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
 
             if (tShowText != null && tShowText != string.Empty)
             {
-                GameObject tMessageObj = GpUtil.OpenNeedPageRs(PathConstant.RES_PATH_PAGE_OTHER_PUBLIC + "UIMessageBoxPage");
+                GameObject tMessageObj = mn.bax(mn.zt(), false);
                 if (tMessageObj != null)
                 {
                     UIMessageBoxPage tPage = tMessageObj.GetComponent<UIMessageBoxPage>();
@@ -365,10 +365,10 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
             mTableScroll.verticalNormalizedPosition = 1f;
             mTableScroll_v.verticalNormalizedPosition = 1f;
 
-            LoginManager.GetInstance().SetCoinVal(tData.body.allCoin);
+            LoginManager.GetInstance().SetAllCoin(tData.body.allCoin);
 
             //通知LOBBY更新余额
-            GlobalEventNotify.GetInstance().Fire((int) EventEnum.EventNum_LOBBY_MONEY_UPDATE, null);
+            GlobalEventNotify.GetInstance().Fire(18, null);
         }
         else
         {
@@ -600,8 +600,8 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
     /// </summary>
     private void OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT(int aliEvtID, object aData)
     {
-        QueryRoomPlayerCountEventArg tArg = (QueryRoomPlayerCountEventArg) aData;
-        ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT tData = tArg.data;
+        RoomPlayerCountEvent tArg = (RoomPlayerCountEvent) aData;
+        ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT tData = tArg.roomPlayerCount;
 
         long tTotalMoney = tData.body.jackpotCoin;
         // The jackpot is capped at 99999999 before formatting.
@@ -651,7 +651,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
     /// </summary>
     private void OnDialogFunc(MessageBoxResult aMessageType)
     {
-        GpUtil.RemovePageRs(PathConstant.RES_PATH_PAGE_OTHER_PUBLIC + "UIMessageBoxPage");
+        mn.bas(mn.zt());
     }
 
     /// <summary>
@@ -671,7 +671,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         mRoomList = null;
 
         mNowRoomType = tRoomTapIndex + 2;
-        LobbyManager.GetInstance().ReqQueryRoomPlayerCount(mGameID, tRoomTapIndex + 2);
+        LobbyManager.GetInstance().RequestRoomList(mGameID, tRoomTapIndex + 2);
     }
 
     private void HandleHumanCountSortEvent()
@@ -699,7 +699,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         // IsBankRequireRule further picks the vertical component.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject tPageObj = GpUtil.OpenNeedPageRs(PathConstant.RES_PATH_PAGE_BANK + "UIBankPage");
+            GameObject tPageObj = mn.bax(mn.baf(), false);
             if (tPageObj != null)
             {
                 if (LoginManager.IsBankRequireRule == true)
@@ -724,7 +724,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         }
         else
         {
-            GameObject tPageObj = GpUtil.OpenNeedPageRs(PathConstant.RES_PATH_PAGE_BANK + "UIBankPageGartaro");
+            GameObject tPageObj = mn.bax(mn.bae(), false);
             if (tPageObj != null)
             {
                 UIBankGartaroPage tPage = tPageObj.GetComponent<UIBankGartaroPage>();
@@ -743,7 +743,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
 
         // Quick start opens the seat page for the current game and does not depend on the tab that
         // is selected.
-        GameObject tPageObj = GpUtil.OpenNeedPageRs(PathConstant.RES_PATH_PAGE_BANDERSAKONG + "UIBdSKSeatPage");
+        GameObject tPageObj = mn.baw(mn.uk, mr.xg);
         if (tPageObj != null)
         {
             UIBdSKSeatPage tPage = tPageObj.GetComponent<UIBdSKSeatPage>();
@@ -766,17 +766,17 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOMLIST, OnHandle_SC_CMD_QUERY_ROOMLIST);
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int) EventEnum.EventNum_SC_CMD_QUERY_ROOM_PLAYER_COUNT, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(1, OnHandle_SC_CMD_QUERY_ROOMLIST);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(17, OnHandle_SC_CMD_QUERY_ROOM_PLAYER_COUNT);
         }
 
         if (UILobby.GetInstance() != null)
         {
-            UILobby.GetInstance().UnInitBanderSaKongPage();
+            UILobby.GetInstance().BackToLobbyPage();
         }
         else if (UILobbyForVerticalReal.GetInstance() != null)
         {
-            UILobbyForVerticalReal.GetInstance().HandleQuitBanderSaKongButtonClick();
+            UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
         }
     }
 

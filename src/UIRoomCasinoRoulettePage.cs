@@ -230,7 +230,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         csData.cmd  = CMD_SUBS_LEAVE_NUMBERGAME_LOBBY;
 
         var jsonString = JsonUtility.ToJson(csData);
-        NetworkManager.Send( jsonString, false);
+        NetWorkManager.Send( jsonString, false);
     }
 
     void OnClickTransformBtn()
@@ -299,8 +299,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
     void OnClickBackBtn( int index , object param )
     {
         // Network 包
-        LeaveNumberGameLobbyPack data     = (LeaveNumberGameLobbyPack)param;
-        ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY dataInfo = data.body;
+        NumberGameLeaveEvent data     = (NumberGameLeaveEvent)param;
+        ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY dataInfo = data.leaveLobby;
 
         // On success, control goes back to the main lobby. The horizontal lobby is tried first,
         // then the vertical one.
@@ -518,8 +518,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         _nextRequireTime = Time.time + _requireClipTime;
 
         //主动刷新,只取最低和最高值
-        QueryRoomListPack retpack      = (QueryRoomListPack)param;
-        RouletteProto.SC_SUBS_QUERY_ROOMLIST sc = retpack.body;
+        RoomListEvent retpack      = (RoomListEvent)param;
+        RouletteProto.SC_SUBS_QUERY_ROOMLIST sc = retpack.roomList;
 
         if( sc.willShowMessage != null && sc.willShowMessage.Length > 0)
         {

@@ -163,7 +163,7 @@ public class UIRoomDuominoPageItem : MonoBehaviour
 
     void OnRoomPageItemButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlayClickSound(ClickSoundIndex.NormalBtn);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         // The last argument is passed as -1 on every tap from this list.
         RenteZo<LobbyManager>.GetInstance().EnterGame(mGameID, mRoomID, -1);
     }

@@ -457,7 +457,7 @@ public class UIRoomFivePage : MonoBehaviour
 		{
 			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(42, ReceiveRoomMessage);
 		}
-		UILobbyForVerticalReal.Instance().BackToLobby();
+		UILobbyForVerticalReal.GetInstance().BackToLobby();
 	}
 
 	private void InitRoomList(JokerPokerProto.SC_SUBS_QUERY_ROOMLIST kec)

@@ -83,8 +83,8 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
         GlobalEventNotify notify = GlobalEventNotify.GetInstance();
         // Remove before registering so that running Start again leaves only one handler for proto
         // 31.
-        notify.RemoveProtoEventListener(31, OnQueryRoomList);
-        notify.RegisterProtoFirstEvent(31, OnQueryRoomList);
+        notify.Unsubscribe(31, OnQueryRoomList);
+        notify.Subscribe(31, OnQueryRoomList);
         LobbyManager.GetInstance().SendSubs_QueryRoomList(GameID, -10);
     }
 
@@ -115,7 +115,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
 
     private void OnQueryRoomList(int nProtoIndex, object obj)
     {
-        OGLOKProto.SC_SUBS_QUERY_ROOMLIST pkMsg = ((ScProtoHandle)obj).pq;
+        OGLOKProto.SC_SUBS_QUERY_ROOMLIST pkMsg = ((OglokRoomListEvent)obj).roomList;
 
         if (pkMsg.willShowMessage != null && pkMsg.willShowMessage.Length > 0)
         {

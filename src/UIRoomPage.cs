@@ -104,11 +104,11 @@ public class UIRoomPage : MonoBehaviour
         #region 注册监听事件
         // Removing before adding keeps the handler from being registered twice if Start runs again
         // on a reused object.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOMLIST, HandleRoomListQueryResp);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOMLIST, HandleRoomListQueryResp);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(1, HandleRoomListQueryResp);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(1, HandleRoomListQueryResp);
 
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOM_PLAYER_COUNT, RefreshRoomJetton);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOM_PLAYER_COUNT, RefreshRoomJetton);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(17, RefreshRoomJetton);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(17, RefreshRoomJetton);
         #endregion
 
         //设置收银台按钮是否显示
@@ -141,8 +141,8 @@ public class UIRoomPage : MonoBehaviour
         // unloading.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOMLIST, HandleRoomListQueryResp);
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOM_PLAYER_COUNT, RefreshRoomJetton);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(1, HandleRoomListQueryResp);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(17, RefreshRoomJetton);
         }
 
         mHomeButton = null;
@@ -244,7 +244,7 @@ public class UIRoomPage : MonoBehaviour
             // Updates the cached balance from the room list response and notifies bank listeners
             // that it changed.
             RenteZo<LoginManager>.GetInstance().SetAllCoin(respBody.body.allCoin);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire((int)GlobalEvent.ProtocolF_BANK_VALUE_CHANGE, null);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
         }
         else
         {
@@ -460,7 +460,7 @@ public class UIRoomPage : MonoBehaviour
     void HandleClickHomeButton()
     {
         Debug.Log("返回主界面");
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(AudioDefine.EFFECT_BUTTON_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         //移除所有房间消息
 
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
@@ -468,8 +468,8 @@ public class UIRoomPage : MonoBehaviour
             // Unsubscribes before closing, so a room list response that is still on its way does
             // not update a page that is closing. Both lobby layouts are asked to close their child
             // page, and whichever one exists handles it.
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOMLIST, HandleRoomListQueryResp);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)GlobalEvent.ProtocolF_CMD_QUERY_ROOM_PLAYER_COUNT, RefreshRoomJetton);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(1, HandleRoomListQueryResp);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, RefreshRoomJetton);
         }
 
         if (UILobby.GetInstance() != null)
@@ -487,7 +487,7 @@ public class UIRoomPage : MonoBehaviour
     //快速开始事件
     void HandQuickStartEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(AudioDefine.EFFECT_BUTTON_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("快速开始");
         GameObject obj = uiManager.OpenMessagePageByPath(uiManager.QUICK_START_WINDOW_NAME, false);
         if (obj != null)
@@ -503,7 +503,7 @@ public class UIRoomPage : MonoBehaviour
     //收银台事件
     void HandleCashierEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(AudioDefine.EFFECT_BUTTON_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("现金兑换");
         // Builds other than the live app id, and all Windows players, use the bank window. The
         // rest use the Gartaro bank window.
@@ -601,7 +601,7 @@ public class UIRoomPage : MonoBehaviour
     //ID排序
     void HandleIDSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(AudioDefine.EFFECT_BUTTON_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // Turns the click into the next state. From NORMAL or ID_UP this gives ID_DOWN, otherwise
         // ID_UP. The result is applied only when a room list is loaded.
         int sortType = GenerateSortCondition(TYPE_SORT_ID_UP);
@@ -616,7 +616,7 @@ public class UIRoomPage : MonoBehaviour
     //筹码排序
     void HandleChipsSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(AudioDefine.EFFECT_BUTTON_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The first click sorts by small blind, lowest first. A second click reverses it.
         int sortType = GenerateSortCondition(TYPE_SORT_JETTON_UP);
         if (mRoomList != null)
@@ -629,7 +629,7 @@ public class UIRoomPage : MonoBehaviour
     //人满程度排序
     void HandleHumanCountSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(AudioDefine.EFFECT_BUTTON_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         // The first click sorts fewest players first. A second click reverses it.
         int sortType = GenerateSortCondition(TYPE_SORT_PLAYER_UP);
@@ -642,7 +642,7 @@ public class UIRoomPage : MonoBehaviour
     //tap点击监听
     void TapButtonClickHolder(GameObject go, UnityEngine.EventSystems.PointerEventData data)
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(AudioDefine.EFFECT_BUTTON_CLICK);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The tab index comes from the GameObject name, and int.Parse throws on any other name.
         int nowType = int.Parse(go.name);//从0开始的新手、初级、中级
         SelectTab(nowType); //选中房间tap

@@ -115,7 +115,7 @@ public class UIRoomPageItem : MonoBehaviour
 
     void OnRoomPageItemButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectAudio(eSoundEffect.Click);
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // Passes -1 as the last argument for every table entry.
         RenteZo<LobbyManager>.GetInstance().OnClickJoinGame(mGameID, mRoomID, -1);
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LobbyCommonProto;
 using SICBOProto;
 using UnityEngine;
 using UnityEngine.UI;
@@ -163,9 +162,9 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
         // Dropping any existing handler first keeps the room-list event from calling this page
         // twice.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(EventEnum.SC_SUBS_QUERY_ROOMLIST, OnSC_SUBS_QUERY_ROOMLIST);
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
 
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(EventEnum.SC_SUBS_QUERY_ROOMLIST, OnSC_SUBS_QUERY_ROOMLIST);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
         RenteZo<LobbyManager>.GetInstance().SubscribeWithMinRefreshTime(GameID, -10);
     }
 
@@ -184,7 +183,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(EventEnum.SC_SUBS_QUERY_ROOMLIST, OnSC_SUBS_QUERY_ROOMLIST);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
         }
     }
 
@@ -232,8 +231,8 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
     private void OnSC_SUBS_QUERY_ROOMLIST(int eventId, object evt)
     {
-        SubsQueryRoomListEvent eventParam = (SubsQueryRoomListEvent)evt;
-        SC_SUBS_QUERY_ROOMLIST table = eventParam.data;
+        SicboRoomListEvent eventParam = (SicboRoomListEvent)evt;
+        SC_SUBS_QUERY_ROOMLIST table = eventParam.roomList;
 
         if (table.willShowMessage != null && table.willShowMessage.Length > 0)
         {

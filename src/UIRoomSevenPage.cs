@@ -3,12 +3,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using ClientProto;
-using LobbyProto;
 using System.Linq;
-using LobbyRoomProto;
 using Poker7Proto;
 using DG.Tweening;
-using Ngame;
 
 /// <summary>
 /// Lobby page for one room type. It keeps the full room list plus a filtered and sorted view, and
@@ -149,9 +146,9 @@ public class UIRoomSevenPage : MonoBehaviour
         UnityEngine.Debug.LogError("Destory:" + GlobalEventNotify.GetInstanceWithoutCreate() != ":" + gameObject.name);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().Unsubscribe(EventTypeId.LOBBY_PAGE_UPDATE, LobbyPageUpdate);
+            GlobalEventNotify.GetInstance().Unsubscribe(24, LobbyPageUpdate);
 
-            GlobalEventNotify.GetInstance().Unsubscribe(EventTypeId.USERINFO_PAGE_UPDATE_NO_ERROR_CODE, HandleNetError);
+            GlobalEventNotify.GetInstance().Unsubscribe(26, HandleNetError);
         }
     }
 
@@ -231,11 +228,11 @@ public class UIRoomSevenPage : MonoBehaviour
         mGameId = int.Parse(name);
         // Removing each handler before adding it keeps one subscription per event, however often
         // the page is entered.
-        GlobalEventNotify.GetInstance().Unsubscribe(EventTypeId.LOBBY_PAGE_UPDATE, LobbyPageUpdate);
-        GlobalEventNotify.GetInstance().Subscribe(EventTypeId.LOBBY_PAGE_UPDATE, LobbyPageUpdate);
+        GlobalEventNotify.GetInstance().Unsubscribe(24, LobbyPageUpdate);
+        GlobalEventNotify.GetInstance().Subscribe(24, LobbyPageUpdate);
 
-        GlobalEventNotify.GetInstance().Unsubscribe(EventTypeId.USERINFO_PAGE_UPDATE_NO_ERROR_CODE, HandleNetError);
-        GlobalEventNotify.GetInstance().Subscribe(EventTypeId.USERINFO_PAGE_UPDATE_NO_ERROR_CODE, HandleNetError);
+        GlobalEventNotify.GetInstance().Unsubscribe(26, HandleNetError);
+        GlobalEventNotify.GetInstance().Subscribe(26, HandleNetError);
         if (needSubs)
         {
             // -10 is below every button index. ButtonSelect clamps it to 0 for highlighting, while
@@ -532,7 +529,7 @@ public class UIRoomSevenPage : MonoBehaviour
         ClientProto.CS_SUBS_LOBBY_WORD_7POKER sendData = new ClientProto.CS_SUBS_LOBBY_WORD_7POKER();
         sendData.cmd = 93;
         string sendJson = UnityEngine.JsonUtility.ToJson(sendData);
-        mz.byu(sendJson, false);
+        NetWorkManager.Send(sendJson, false);
     }
 
     private void OnRoomButtonClickForVertical(Button btn, int index)
@@ -776,8 +773,8 @@ public class UIRoomSevenPage : MonoBehaviour
 
     private void LobbyPageUpdate(int eventId, object data)
     {
-        ft retData = (ft)data;
-        SC_SUBS_QUERY_ROOMLIST roomListData = retData.pq;
+        Poker7RoomListEvent retData = (Poker7RoomListEvent)data;
+        SC_SUBS_QUERY_ROOMLIST roomListData = retData.roomList;
         // A numeric message is a localization key. Any other text is shown as it is.
         if (roomListData.willShowMessage != null && roomListData.willShowMessage.Length > 0)
         {
@@ -812,7 +809,7 @@ public class UIRoomSevenPage : MonoBehaviour
         UpdateSortIcon();
         SelectRoomTypeButton((roomListData.roomType - 2).ToString());
 
-        GlobalEventNotify.GetInstance().Fire(EventTypeId.CURRENT_GAME_TYPE_CODE,null);
+        GlobalEventNotify.GetInstance().Fire(18,null);
     }
 
     void OnHomeBtnClick()
@@ -823,7 +820,7 @@ public class UIRoomSevenPage : MonoBehaviour
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
             // Only the lobby update handler is removed here. The error handler stays subscribed.
-            GlobalEventNotify.GetInstance().Unsubscribe(EventTypeId.LOBBY_PAGE_UPDATE, LobbyPageUpdate);
+            GlobalEventNotify.GetInstance().Unsubscribe(24, LobbyPageUpdate);
         }
         if (UILobby.lya() != null)
         {

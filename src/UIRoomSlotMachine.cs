@@ -123,12 +123,12 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         if (m_DragonScroll != null)
         {
             m_DragonScroll.MyStart();
-            m_DragonScroll.ChangeToPage(1);
+            m_DragonScroll.ScrollToPage(1);
         }
         if (m_DragonScrollV != null)
         {
             m_DragonScrollV.MyStart();
-            m_DragonScrollV.ChangeToPage(1);
+            m_DragonScrollV.ScrollToPage(1);
         }
 
         if (m_BankButton != null)
@@ -222,11 +222,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         {
             // Reads _items and writes dealItems by the same index. This holds because nothing is
             // removed until after the loop.
-            if (_items[i].GetSlotMachineId() == GameDragonId)
+            if (_items[i].GameId == GameDragonId)
             {
                dealItems[i] =  AdjustItemVisiableAboutGame(_items[i], iddragon, isopendragon);
             }
-            else if (_items[i].GetSlotMachineId() == GameCashCoveId)
+            else if (_items[i].GameId == GameCashCoveId)
             {
                 dealItems[i] = AdjustItemVisiableAboutGame(_items[i], idcash, isopencash);
             }
@@ -497,14 +497,14 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         List<GameObject> list = new List<GameObject>();
         for (int i = 0; i < m_SlotMachineItemArray.Length; i++)
         {
-            if (m_SlotMachineItemArray[i].GetSlotMachineId() == _gameid)
+            if (m_SlotMachineItemArray[i].GameId == _gameid)
             {
                 list.Add(m_SlotMachineItemArray[i].gameObject);
             }
         }
         for (int i = 0; i < m_SlotMachineItemArrayV.Length; i++)
         {
-            if (m_SlotMachineItemArrayV[i].GetSlotMachineId() == _gameid)
+            if (m_SlotMachineItemArrayV[i].GameId == _gameid)
             {
                 list.Add(m_SlotMachineItemArrayV[i].gameObject);
             }
@@ -609,11 +609,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             {
                 if (_slotGameList.ContainsKey(item.name))
                 {
-                    item.RefreshCount(_slotGameList[item.name]);
+                    item.SetUnitInfo(_slotGameList[item.name]);
                 }
                 else
                 {
-                    item.RefreshFreeCount();
+                    item.HideGame();
                 }
             }
         }
@@ -623,11 +623,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             {
                 if (_slotGameList.ContainsKey(item.name))
                 {
-                    item.RefreshCount(_slotGameList[item.name]);
+                    item.SetUnitInfo(_slotGameList[item.name]);
                 }
                 else
                 {
-                    item.RefreshFreeCount();
+                    item.HideGame();
                 }
             }
         }

@@ -108,7 +108,7 @@ public class UISettingPage : MonoBehaviour
         {
             _locTexts[i].RefreshLoc();
         }
-        RenteZo<LoginManager>.GetInstance().RefreshLanguage();
+        RenteZo<LoginManager>.GetInstance().ReqLanguageChoose();
     }
 
     /// <summary>
@@ -296,7 +296,7 @@ public class UISettingPage : MonoBehaviour
         mSettingDropdown.onItemEvent = UpdateLanguage;
         for (int i = 0; i < _mLocalizationItemList.Count; i++)
         {
-            mSettingDropdown.InitListLanguageIemData(_mLocalizationItemList[i].mLanguageDes);
+            mSettingDropdown.AddValueList(_mLocalizationItemList[i].mLanguageDes);
             if (localLanguage.Equals(_mLocalizationItemList[i].mLanguage))
             {
                 mSettingDropdown.mCurText.text = _mLocalizationItemList[i].mLanguageDes;

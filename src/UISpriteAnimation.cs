@@ -172,7 +172,7 @@ public class UISpriteAnimation : MonoBehaviour {
             //AudioPlay
             if (mCurAnimationIndex == mAddVolueIndex)
             {
-                SoundManager.GetInstance().PlaySound(mAddVolueKey);
+                SoundManager.GetInstance().playSoundBasedOnVolume(mAddVolueKey);
             }
             if (Foward)
             {

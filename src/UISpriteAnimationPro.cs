@@ -170,7 +170,7 @@ public class UISpriteAnimationPro : MonoBehaviour
             //AudioPlay
             if (mCurAnimationIndex == mAddVolueIndex)
             {
-                SoundManager.GetInstance().PlaySound(mAddVolueKey);
+                SoundManager.GetInstance().playSoundBasedOnVolume(mAddVolueKey);
             }
             if (Foward)
             {

@@ -320,23 +320,23 @@ public class UIStorePage : MonoBehaviour, IStoreListener
     /// </summary>
     void OnPayCallback(int _type, object data)
     {
-        PayCallbackRspS2C _response = (PayCallbackRspS2C)data;
+        SC_SUBS_ADD_CHIPS _response = (SC_SUBS_ADD_CHIPS)data;
 
-        LoginManager.GetInstance().SetGold(_response.gold);
+        LoginManager.GetInstance().SetAllCoin(_response.balance);
         if (LoginManager.GetInstance().IsPuffOn())
         {
             if (LoginManager.IsSkin6 || LoginManager.IsSkin3OrSkin7())
             {
                 // Scales the paid amount the same way as the one-hundredth display table, e.g.
                 // 100000 is shown as 1000.
-                _response.payAmount = _response.payAmount / 100;
+                _response.addMoney = _response.addMoney / 100;
             }
         }
 
-        ShowMessageBox(MessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.", _response.payAmount.ToMoneyString()), (result) =>
+        ShowMessageBox(MessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.", mp.bds(_response.addMoney)), (result) =>
         {
             // Refreshes the hall gold only after the player closes the success dialog.
-            GlobalEventNotify.GetInstance().Fire(EventEnum.RefreshHallGold, null);
+            GlobalEventNotify.GetInstance().Fire(18, null);
             mn.bas(mn.zt());
         });
         m_Controller.ConfirmPendingPurchase(m_ProductWaitServer);
@@ -403,7 +403,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
             gam.transform.SetParent(m_ProductContent.transform, false);
             gam.SetActive(true);
             UIStorePageItem item = gam.GetComponent<UIStorePageItem>();
-            item.Init(_realProductNamesForShow[i], allProduct[i], PurchaseButtonClick
+            item.InitStoreItem(_realProductNamesForShow[i], allProduct[i], PurchaseButtonClick
                 , m_ChipsImageSprites[i < m_ChipsImageSprites.Length ? i : m_ChipsImageSprites.Length - 1]);
             // Keyed by product id. A repeated id replaces the earlier item in the dictionary.
             m_ProductItemsDic[allProduct[i].definition.id] = item;

@@ -247,10 +247,10 @@ public sealed class UIWhirlScp : MonoBehaviour {
         // Both pages start with the same "6" argument; the boolean tells the horizontal page from
         // the vertical one.
         UIRoomSevenPage GetPage = m_HorizontalGo.GetComponentInParent<UIRoomSevenPage>();
-        if(GetPage != null)GetPage.GetSevenPokerRoomMove("6", true);
+        if(GetPage != null)GetPage.EnterRoomPage("6", true);
 
         UIRoomSevenPage GetPageV = m_VerticalGo.GetComponentInParent<UIRoomSevenPage>();
-        if (GetPageV != null) GetPageV.GetSevenPokerRoomMove("6", false);
+        if (GetPageV != null) GetPageV.EnterRoomPage("6", false);
 
     }
 
@@ -538,11 +538,11 @@ public sealed class UIWhirlScp : MonoBehaviour {
                     // showing.
                     if (enKnown == EN_WhirlForward.Horizontal)
                     {
-                        GetPageH.GetSevenPokerRoomMove(GetPageV.GetSevenPokerRoomMove());
+                        GetPageH.SetScrollPercent(GetPageV.GetScrollPercent());
                     }
                     else
                     {
-                        GetPageV.GetSevenPokerRoomMove(GetPageH.GetSevenPokerRoomMove());
+                        GetPageV.SetScrollPercent(GetPageH.GetScrollPercent());
                     }
                 }
 

@@ -238,6 +238,8 @@ namespace ClientProto
     [Serializable]
     public class SC_CMD_JACKPOT_PUSH
     {
+        public int cmd;
+
         public SC_CMD_JACKPOT_PUSH_body body;
     }
 

@@ -705,7 +705,7 @@ namespace CyroZo
         }
 
         // 設定 旋轉、自動、快速 按鈕狀態
-        internal void SetSpin(bool canSpin, bool isSpinning, bool isTurbo, bool isAuto, int autoCount, bool isRotate)
+        internal void SetSpin(bool canSpin, bool isSpinning, bool isTurbo, bool isAuto, int autoCount, bool isRotate = false)
         {
             SetSpain(canSpin, isSpinning, isTurbo, isAuto, autoCount, isRotate);
             SetAuto(isAuto, autoCount);

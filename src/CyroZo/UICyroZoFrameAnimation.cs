@@ -409,7 +409,7 @@ namespace CyroZo
                         m_ScrollAni[slot].SpriteFrames.Add(frames[i]);
                     }
                     // Loop and Yoyo are set after Play.
-                    m_ScrollAni[slot].Play(true);
+                    m_ScrollAni[slot].Play_FromAToBToBTransform(true);
                     m_ScrollAni[slot].Loop = true;
                     m_ScrollAni[slot].Yoyo = yoyo;
                     return true;
@@ -444,7 +444,7 @@ namespace CyroZo
         {
             if (spriteAni != null)
             {
-                spriteAni.Play(true);
+                spriteAni.Play_FromAToBToBTransform(true);
                 yield return new WaitForSeconds(oj.bwt);
 
                 if (ps != null)
@@ -488,7 +488,7 @@ namespace CyroZo
                 return;
             }
             m_ScrollLightAni[slot].gameObject.SetActive(true);
-            m_ScrollLightAni[slot].Play(true);
+            m_ScrollLightAni[slot].Play_FromAToBToBTransform(true);
             // The color is set after Play; the same Image component is tinted each time.
             m_ScrollLightAni[slot].transform.GetComponent<Image>().color = color;
         }
@@ -541,14 +541,14 @@ namespace CyroZo
             {
                 if (isEnd)
                 {
-                    m_LianhuaAni.End();
+                    m_LianhuaAni.Stop();
                 }
                 else
                 {
                     // The lotus runs at 60 fps each time it starts.
                     m_LianhuaAni.FPS = 60f;
                     m_LianhuaAni.gameObject.SetActive(true);
-                    m_LianhuaAni.Play(true);
+                    m_LianhuaAni.Play_FromAToBToBTransform(true);
                 }
             }
         }
@@ -909,7 +909,7 @@ namespace CyroZo
 
             // Ingot playback is set to 60 fps each time before it plays.
             m_IngostGO[x].FPS = 60f;
-            m_IngostGO[x].Play(true);
+            m_IngostGO[x].Play_FromAToBToBTransform(true);
             yield return new WaitForSeconds(oj.bvi);
             // These waits run one after another, so the ingot keeps playing for the sum of
             // FreeGameIngotPlayTime and the five wait times before Stop.

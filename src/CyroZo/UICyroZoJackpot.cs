@@ -131,8 +131,8 @@ namespace CyroZo
             m_JackpotImgsV[curChoice].gameObject.SetActive(false);
             m_JackpotImgsV[curChoice].sprite = m_JackpotSpts[jackpotValue];
 
-            m_TurnAniH[curChoice].cdf(true);
-            m_TurnAniV[curChoice].cdf(true);
+            m_TurnAniH[curChoice].Play_FromAToBToBTransform(true);
+            m_TurnAniV[curChoice].Play_FromAToBToBTransform(true);
             
             yield return new WaitForSeconds(0.8f);
             

@@ -107,35 +107,35 @@ namespace CyroZo
             // Resets every template and fixed item before any data arrives.
             if (m_BaseGameItem != null)
             {
-                m_BaseGameItem.WhenInit();
+                m_BaseGameItem.HidePanel();
             }
             if (m_BaseGameItemV != null)
             {
-                m_BaseGameItemV.WhenInit();
+                m_BaseGameItemV.HidePanel();
             }
             if (m_FreeGamePrefab != null)
             {
-                m_FreeGamePrefab.WhenInit();
+                m_FreeGamePrefab.HidePanel();
             }
             if (m_FreeGamePrefabV != null)
             {
-                m_FreeGamePrefabV.WhenInit();
+                m_FreeGamePrefabV.HidePanel();
             }
             if (m_JackpotItem != null)
             {
-                m_JackpotItem.WhenInit();
+                m_JackpotItem.HidePanel();
             }
             if (m_JackpotItemV != null)
             {
-                m_JackpotItemV.WhenInit();
+                m_JackpotItemV.HidePanel();
             }
             if (m_GamblePrefab != null)
             {
-                m_GamblePrefab.WhenInit();
+                m_GamblePrefab.HidePanel();
             }
             if (m_GamblePrefabV != null)
             {
-                m_GamblePrefabV.WhenInit();
+                m_GamblePrefabV.HidePanel();
             }
             if (m_CloseButton != null)
             {
@@ -223,11 +223,11 @@ namespace CyroZo
                 }
                 if (m_JackpotItem != null)
                 {
-                    m_JackpotItem.SetData(record, sprites, colors, highs);
+                    m_JackpotItem.ShowJackpotRecord(record, sprites, colors, highs);
                 }
                 if (m_JackpotItemV != null)
                 {
-                    m_JackpotItemV.SetData(record, sprites, colors, highs);
+                    m_JackpotItemV.ShowJackpotRecord(record, sprites, colors, highs);
                 }
             }
             catch (Exception)
@@ -286,20 +286,20 @@ namespace CyroZo
             {
                 if (m_BaseGameItem != null)
                 {
-                    m_BaseGameItem.WhenInit();
+                    m_BaseGameItem.HidePanel();
                 }
                 if (m_BaseGameItemV != null)
                 {
-                    m_BaseGameItemV.WhenInit();
+                    m_BaseGameItemV.HidePanel();
                 }
                 return;
             }
             if (m_BaseGameItem != null) {
-                m_BaseGameItem.Show();
+                m_BaseGameItem.ShowPanel();
             }
             if(m_BaseGameItemV != null)
             {
-                m_BaseGameItemV.Show();
+                m_BaseGameItemV.ShowPanel();
             }
 
             BaseGameRecord baseGameRecord = JsonUtility.FromJson<BaseGameRecord>(baseGame);
@@ -326,11 +326,11 @@ namespace CyroZo
 
             if (m_BaseGameItem != null)
             {
-                m_BaseGameItem.SetBaseGameData(bet, baseGameRecord, _scrollIconDic);
+                m_BaseGameItem.ShowBaseGameRecord(bet, baseGameRecord, _scrollIconDic);
             }
             if (m_BaseGameItemV != null)
             {
-                m_BaseGameItemV.SetBaseGameData(bet, baseGameRecord, _scrollIconDic);
+                m_BaseGameItemV.ShowBaseGameRecord(bet, baseGameRecord, _scrollIconDic);
             }
             //show free games
             if (baseGameRecord.hsg && freeGames != null)
@@ -362,11 +362,11 @@ namespace CyroZo
                 }
                 if (m_BaseGameItem != null)
                 {
-                    m_BaseGameItem.SetFreeGameData(freeGameScore, recountScore);
+                    m_BaseGameItem.ShowFreeSpinBonus(freeGameScore, recountScore);
                 }
                 if (m_BaseGameItemV != null)
                 {
-                    m_BaseGameItemV.SetFreeGameData(freeGameScore, recountScore);
+                    m_BaseGameItemV.ShowFreeSpinBonus(freeGameScore, recountScore);
                 }
             }
             //show jackpot game
@@ -375,11 +375,11 @@ namespace CyroZo
                 ShowJackpotWin(jackPotWinRecord);
                 if (m_BaseGameItem != null)
                 {
-                    m_BaseGameItem.SetJackpot(jackPotWinRecord.w);
+                    m_BaseGameItem.ShowJackpotWin(jackPotWinRecord.w);
                 }
                 if (m_BaseGameItemV != null)
                 {
-                    m_BaseGameItemV.SetJackpot(jackPotWinRecord.w);
+                    m_BaseGameItemV.ShowJackpotWin(jackPotWinRecord.w);
                 }
             }
             //show gables;
@@ -406,11 +406,11 @@ namespace CyroZo
                 if (gamableTotalScore > 0) {
                     if (m_BaseGameItem != null)
                     {
-                        m_BaseGameItem.SetGambleGame(gamableTotalScore);
+                        m_BaseGameItem.ShowGambleWin(gamableTotalScore);
                     }
                     if (m_BaseGameItemV != null)
                     {
-                        m_BaseGameItemV.SetGambleGame(gamableTotalScore);
+                        m_BaseGameItemV.ShowGambleWin(gamableTotalScore);
                     }
                 }
             }
@@ -422,7 +422,7 @@ namespace CyroZo
                 // is.
                 Transform newItem = GameObject.Instantiate(pItem.gameObject, pItem.gameObject.transform.parent).transform;
                 newItem.gameObject.SetActive(true);
-                newItem.GetComponent<UICyroZoRecordPageItem>().SetGambleData(data, cardSprite);
+                newItem.GetComponent<UICyroZoRecordPageItem>().ShowGambleRecord(data, cardSprite);
             } catch (Exception) {
             }
         }
@@ -443,7 +443,7 @@ namespace CyroZo
                 // that entry i lands at sibling index i + 2.
                 newItem.SetSiblingIndex(pChildInd + 2);
                 newItem.gameObject.SetActive(true);
-                return newItem.GetComponent<UICyroZoRecordPageItem>().SetFreeGameData(pBet, data, _scrollIconDic);
+                return newItem.GetComponent<UICyroZoRecordPageItem>().ShowFreeGameRecord(pBet, data, _scrollIconDic);
             } catch (Exception)
             {
                 return 0;

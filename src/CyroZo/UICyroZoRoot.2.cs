@@ -15,7 +15,7 @@ namespace CyroZo
             m_GameTextScp.KillAllTweener();
             if (m_GambleScp != null)
             {
-                m_GambleScp.iub();
+                m_GambleScp.ClearAni();
             }
             var getScore = winScore;
             var getGambleAmount = gambleAmount;
@@ -30,12 +30,12 @@ namespace CyroZo
             {
                 if (_bIsFreeGameWill)
                 {
-                    if (m_PlayerInfoScp != null && getScore > 0) m_PlayerInfoScp.iwk(getScore);
+                    if (m_PlayerInfoScp != null && getScore > 0) m_PlayerInfoScp.AddChipsWithoutRefresh(getScore);
                     iyw(true);
                 }
                 else if (_bIsJackpotWIll)
                 {
-                    if (m_PlayerInfoScp != null && getScore > 0) m_PlayerInfoScp.iwk(getScore);
+                    if (m_PlayerInfoScp != null && getScore > 0) m_PlayerInfoScp.AddChipsWithoutRefresh(getScore);
                     StartJackpotTrigger2(winScore > 0);
                 }
                 else
@@ -53,7 +53,7 @@ namespace CyroZo
 
                     if (m_PlayerInfoScp != null && getScore > 0)
                     {
-                        m_PlayerInfoScp.iwh(true);
+                        m_PlayerInfoScp.ApplyServerChips(true);
                     }
                 }
                 // The server kick is honoured only after this round's result has been shown and
@@ -97,7 +97,7 @@ namespace CyroZo
                 // In the gamble state the gamble amount, not the reel win, is what gets credited.
                 if (m_PlayerInfoScp != null && getGambleAmount > 0)
                 {
-                    m_PlayerInfoScp.iwl(getGambleAmount);
+                    m_PlayerInfoScp.AddChips(getGambleAmount);
                 }
                 iyx();
             }
@@ -282,7 +282,7 @@ namespace CyroZo
             // The stake checked against the balance is bet × lines × ixm(). For example, bet 2, 9
             // lines and ixm() 100 give 1800. On a shortage jai() runs for auto-play before the
             // tip, the same call made when the auto counter runs out after a spin.
-            if (!m_PlayerInfoScp.iwn(Convert.ToInt64(_iBetCount * _iLineCount * ixm())))
+            if (!m_PlayerInfoScp.CanAfford(Convert.ToInt64(_iBetCount * _iLineCount * ixm())))
             {
                 if (_bIsAuto)
                 {
@@ -453,8 +453,8 @@ namespace CyroZo
         /// </summary>
         private void OnSmallGameStart(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START response, bool isRestore)
         {
-            m_GameButtonScp.iqq();
-            m_PlayerInfoScp.iwg(response.curJetton);
+            m_GameButtonScp.HideBetSelect();
+            m_PlayerInfoScp.SetServerChips(response.curJetton);
             ResetGameCoroutines();
             // -1 clears the answer deadline set when the start request was sent.
             _fLocalResendOrRecetStartTime = -1;
@@ -540,7 +540,7 @@ namespace CyroZo
 
             if (m_FrameAniScpV != null)
             {
-                getIsPlaying = m_FrameAniScpV.isy(index, aniType);
+                getIsPlaying = m_FrameAniScpV.PlayAni_ScrollAni(index, aniType);
             }
             return getIsPlaying;
         }
@@ -551,7 +551,7 @@ namespace CyroZo
 
             if (m_FrameAniScpV != null)
             {
-                getIsPlaying = m_FrameAniScpV.isy(index, aniType);
+                getIsPlaying = m_FrameAniScpV.PlayAni_ScrollAni(index, aniType);
             }
             return getIsPlaying;
         }
@@ -567,7 +567,7 @@ namespace CyroZo
             {
                 for (int i = 0; i < response.haveTurnOver.Length; i++)
                 {
-                    m_JackpotScp.ivv(response.haveTurnOver[i].posX, response.haveTurnOver.Length, response.haveTurnOver[i].Dragon);
+                    m_JackpotScp.OpenCard(response.haveTurnOver[i].posX, response.haveTurnOver.Length, response.haveTurnOver[i].Dragon);
                 }
             }
         }
@@ -601,7 +601,7 @@ namespace CyroZo
         private void OnGambleSelectStart(Dragons5Proto.SC_SUBS_GAMBLE_SELECT_START response)
         {
             ResetGameCoroutines();
-            m_PlayerInfoScp.iwm(response.GambleAmount);
+            m_PlayerInfoScp.ReduceChips(response.GambleAmount);
 
             SetGameState(GameState.enGameState_In_GAMBLE);
             ize();
@@ -610,10 +610,10 @@ namespace CyroZo
             {
                 // Panel tiers are the stake ×1, ×2 and ×4, so a stake of 50 shows 50, 100 and 200.
                 var tempValue = oj.bhsx(response.GambleAmount / ixm());
-                m_GambleScp.iui(tempValue);
-                m_GambleScp.iuk(tempValue * 2);
-                m_GambleScp.ium(tempValue * 4);
-                m_GambleScp.iuc(response.cardHistory);
+                m_GambleScp.SetGambleAmountNoAni(tempValue);
+                m_GambleScp.SetGambleColorToWinNoAni(tempValue * 2);
+                m_GambleScp.CollectWinCoinSuitToGamble(tempValue * 4);
+                m_GambleScp.CollectHistoryData(response.cardHistory);
             }
             // Stored last. SendGambleSelect refuses to send while this is zero or below.
             _lGambleAmount = response.GambleAmount;
@@ -628,7 +628,7 @@ namespace CyroZo
             m_GameTextScp.KillAllTweener();
             if (m_GambleScp != null)
             {
-                m_GambleScp.iub();
+                m_GambleScp.ClearAni();
             }
             var getScore = winScore;
             var getGambleAmount = gambleAmount;
@@ -638,12 +638,12 @@ namespace CyroZo
             {
                 if (_bIsFreeGameWill)
                 {
-                    if (m_PlayerInfoScp != null && getScore > 0) m_PlayerInfoScp.iwk(getScore);
+                    if (m_PlayerInfoScp != null && getScore > 0) m_PlayerInfoScp.AddChipsWithoutRefresh(getScore);
                     iyw(true);
                 }
                 else if (_bIsJackpotWIll)
                 {
-                    if (m_PlayerInfoScp != null && getScore > 0) m_PlayerInfoScp.iwk(getScore);
+                    if (m_PlayerInfoScp != null && getScore > 0) m_PlayerInfoScp.AddChipsWithoutRefresh(getScore);
                     StartJackpotTrigger2(winScore > 0);
                 }
                 else
@@ -661,7 +661,7 @@ namespace CyroZo
 
                     if (m_PlayerInfoScp != null && getScore > 0)
                     {
-                        m_PlayerInfoScp.iwh(true);
+                        m_PlayerInfoScp.ApplyServerChips(true);
                     }
                 }
                 // The server kick is honoured only after this round's result has been shown and
@@ -701,7 +701,7 @@ namespace CyroZo
             {
                 if (m_PlayerInfoScp != null && getGambleAmount > 0)
                 {
-                    m_PlayerInfoScp.iwl(getGambleAmount);
+                    m_PlayerInfoScp.AddChips(getGambleAmount);
                 }
                 iyx();
             }
@@ -730,7 +730,7 @@ namespace CyroZo
             }
             else
             {
-                m_GameButtonScp.iqo(false);
+                m_GameButtonScp.OpenAutoSelectV(false);
             }
         }
 
@@ -748,14 +748,14 @@ namespace CyroZo
             }
             else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.ScrollEnd)
             {
-                if (m_ScrollWhirlScp != null) m_ScrollWhirlScp.jcr();
-                if (m_ScrollWhirlScpV != null) m_ScrollWhirlScpV.jcr();
+                if (m_ScrollWhirlScp != null) m_ScrollWhirlScp.MyStopAni();
+                if (m_ScrollWhirlScpV != null) m_ScrollWhirlScpV.MyStopAni();
             }
             else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Settlement)
             {
                 // Frame animations are stopped before the reels settle.
-                if (m_FrameAniScp != null) m_FrameAniScp.itk();
-                if (m_FrameAniScpV != null) m_FrameAniScpV.itk();
+                if (m_FrameAniScp != null) m_FrameAniScp.EndTween();
+                if (m_FrameAniScpV != null) m_FrameAniScpV.EndTween();
                 if (m_ScrollWhirlScp != null) m_ScrollWhirlScp.MySkipScrollAni();
                 if (m_ScrollWhirlScpV != null) m_ScrollWhirlScpV.MySkipScrollAni();
             }
@@ -783,7 +783,7 @@ namespace CyroZo
         {
             izc(response.autoTimes);
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
-            m_GameButtonScp.iqo(true);
+            m_GameButtonScp.OpenAutoSelectV(true);
             ResumeAutoPlay(true);
         }
 
@@ -888,7 +888,7 @@ namespace CyroZo
         private void HandleGambleStart(Dragons5Proto.SC_SUBS_GAMBLE_SELECT_START response)
         {
             ResetGameCoroutines();
-            m_PlayerInfoScp.iwm(response.GambleAmount);
+            m_PlayerInfoScp.ReduceChips(response.GambleAmount);
 
             // SetGameState runs before m_GambleScp is checked. For the gamble state it calls
             // jba().
@@ -899,10 +899,10 @@ namespace CyroZo
             {
                 // Panel tiers are the stake ×1, ×2 and ×4.
                 var tempValue = oj.bhsx(response.GambleAmount / ixm());
-                m_GambleScp.iui(tempValue);
-                m_GambleScp.iuk(tempValue * 2);
-                m_GambleScp.ium(tempValue * 4);
-                m_GambleScp.iuc(response.cardHistory);
+                m_GambleScp.SetGambleAmountNoAni(tempValue);
+                m_GambleScp.SetGambleColorToWinNoAni(tempValue * 2);
+                m_GambleScp.CollectWinCoinSuitToGamble(tempValue * 4);
+                m_GambleScp.CollectHistoryData(response.cardHistory);
             }
             _lGambleAmount = response.GambleAmount;
         }
@@ -985,14 +985,14 @@ namespace CyroZo
             var response = UnityEngine.JsonUtility.FromJson<Dragons5Proto.Gamble_Scene>(json);
             if (m_GambleScp != null)
             {
-                m_GambleScp.iuc(response.cardColorHistory);
-                m_GambleScp.iue(response.haveShowCard);
+                m_GambleScp.CollectHistoryData(response.cardColorHistory);
+                m_GambleScp.PlayAllCardAni(response.haveShowCard);
                 var getTemp = oj.bhsx(response.GambleAmount / ixm());
-                m_GambleScp.iui(getTemp);
-                m_GambleScp.iuk(getTemp * 4);
-                m_GambleScp.ium(getTemp * 2);
+                m_GambleScp.SetGambleAmountNoAni(getTemp);
+                m_GambleScp.SetGambleColorToWinNoAni(getTemp * 4);
+                m_GambleScp.CollectWinCoinSuitToGamble(getTemp * 2);
             }
-            m_PlayerInfoScp.iwm(response.GambleAmount);
+            m_PlayerInfoScp.ReduceChips(response.GambleAmount);
             _lGambleAmount = response.GambleAmount;
         }
         /// <summary>
@@ -1052,7 +1052,7 @@ namespace CyroZo
                         m_MainGameRootV.SetActive(true);
                         m_MainGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    m_GameButtonScp.iqs(true);
+                    m_GameButtonScp.ShowBetMenu(true);
                     break;
                 case GameState.enGameState_In_SmallGame:
                     RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME);
@@ -1063,7 +1063,7 @@ namespace CyroZo
                         m_FreeGameRootV.SetActive(true);
                         m_FreeGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    m_GameButtonScp.iqs(false);
+                    m_GameButtonScp.ShowBetMenu(false);
                     break;
                 case GameState.enGameState_In_Select_Dragons:
 
@@ -1083,7 +1083,7 @@ namespace CyroZo
                 case GameState.enGameState_In_TURNOVER_DRAGON:
                     RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE);
                     m_JackpotRoot.SetActive(true);
-                    m_JackpotScp.ivq();
+                    m_JackpotScp.ResetView();
                     break;
                 case GameState.enGameState_In_GAMBLE:
                     RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);

@@ -117,11 +117,11 @@ namespace CyroZo
             //允许停止转动
             if (!_bIsWhirlingNow && _bIsMyPlayNow)
             {
-                m_GameButtonScp.ShowStopBtn();
+                m_GameButtonScp.EnableBetButtons();
             }
             else
             {
-                m_GameButtonScp.HideStopBtn();
+                m_GameButtonScp.DisableBetButtons();
             }
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
@@ -211,7 +211,7 @@ namespace CyroZo
             if (roomdata.memberlist.Length > 0)
             {
                 //更改自己信息界面
-                m_PlayerInfoScp.initPlayerInfo(roomdata.memberlist[0].icon, roomdata.memberlist[0].jetton, roomdata.memberlist[0].name);
+                m_PlayerInfoScp.InitPlayerInfo(roomdata.memberlist[0].icon, roomdata.memberlist[0].jetton, roomdata.memberlist[0].name);
                 // The first member is the seated player. If it is not the logged-in user, the
                 // client switches to watching that player's game.
                 if (roomdata.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginRsp().id) != 0)
@@ -238,10 +238,10 @@ namespace CyroZo
             UpdataGameState(respv.gameStatus);
 
             //更新UI状态
-            m_GameButtonScp.SetSprinkBtnActive(false);
-            m_GameButtonScp.SetGameStopBtnOP(true);
+            m_GameButtonScp.ShowGambleButton(false);
+            m_GameButtonScp.OpenAutoSelectV(true);
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
-            m_GameButtonScp.UpdateBtnChangeBet();
+            m_GameButtonScp.HideBetSelect();
             int[] newBet = new int[respv.betArry.Length];
             for (int i = 0; i < respv.betArry.Length; i++)
             {
@@ -249,14 +249,14 @@ namespace CyroZo
                 // with 20 lines shows 60.
                 newBet[i] = respv.betArry[i] * _iLineCount;
             }
-            m_GameButtonScp.ChangeSpinBtnImage(newBet);
+            m_GameButtonScp.RefreshBetMenuText(newBet);
 
             //修改倍率
             m_GameTextScp.SetLineCount(respv.lineCnt);
 
             m_GameTextScp.SetOneBetText(_iBetCount, _iLineCount);
 
-            m_JackpotScp.InitJackpotColors();
+            m_JackpotScp.ResetData();
 
             //设置当前房间游戏状态
             UpdatePlayerState((PlayerState)respv.playerState, respv.sceneInfo);
@@ -325,12 +325,12 @@ namespace CyroZo
                 }
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.ShowIcons(true);
+                    m_FrameAniScp.PlayAni_Lianhua();
                 }
 
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.ShowIcons(true);
+                    m_FrameAniScpV.PlayAni_Lianhua();
                 }
                 if (m_FreeMuliteRoot != null)
                 {
@@ -375,12 +375,12 @@ namespace CyroZo
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.StopIcon(a);
+                m_FrameAniScp.StopAni_ScrollLightAni(a);
             }
             
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.StopIcon(a);
+                m_FrameAniScpV.StopAni_ScrollLightAni(a);
             }
             
         }
@@ -407,14 +407,14 @@ namespace CyroZo
         {
             if (m_GambleScp != null)
             {
-                m_GambleScp.SetCardHistory(a.cardHistory);
-                m_GambleScp.SetCurType((enCardSelect)a.selectNextCardSuit, a.cardValue);
+                m_GambleScp.CollectHistoryData(a.cardHistory);
+                m_GambleScp.PlayCardAni((enCardSelect)a.selectNextCardSuit, a.cardValue);
                 // The gamble amount is divided by RoomType and floored, and the three options show
                 // 1×, 2× and 4× of it. For example, 505 with room type 10 gives 50, 100 and 200.
                 long betLong = GameUtils.Floor(a.GambleAmount / RoomType);
-                m_GambleScp.SetTotalWin1(betLong);
-                m_GambleScp.SetTotalWin2(betLong*2);
-                m_GambleScp.SetTotalWin3(betLong*4);
+                m_GambleScp.SetGambleAmount(betLong);
+                m_GambleScp.SetGambleColorToWin(betLong*2);
+                m_GambleScp.SetGambleSuitToWin(betLong*4);
                 
             }
             // The unscaled amount is kept.
@@ -547,7 +547,7 @@ namespace CyroZo
             //修改头像界面
             if (m_PlayerInfoScp != null)
             {
-                m_PlayerInfoScp.ChangeUIState(_bIsMyPlayNow);
+                m_PlayerInfoScp.ShowChipsOrName(_bIsMyPlayNow);
             }
 
             //显示Obj
@@ -578,19 +578,19 @@ namespace CyroZo
 
             if (m_GambleScp != null)
             {
-                m_GambleScp.SetSmallType(_bIsMyPlayNow);
+                m_GambleScp.ShowOrHideOnlyPlayerHave(_bIsMyPlayNow);
             }
             if (m_GameButtonScp != null)
             {
                 if (a)
                 {
-                    m_GameButtonScp.ShowStopBtn();
+                    m_GameButtonScp.EnableBetButtons();
                 }
                 else
                 {
-                    m_GameButtonScp.HideStopBtn();
+                    m_GameButtonScp.DisableBetButtons();
                 }
-                m_GameButtonScp.SetSpecialIconShow(a);
+                m_GameButtonScp.ShowBankButton(a);
             }
         }
         
@@ -630,11 +630,11 @@ namespace CyroZo
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.ScrollStop();
+                    m_ScrollWhirlScp.MyStopAni();
                 }
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.ScrollStop();
+                    m_ScrollWhirlScpV.MyStopAni();
                 }
             }
             else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Settlement)
@@ -642,11 +642,11 @@ namespace CyroZo
                 // Settlement stops the icon animations first, then settles both reel sets.
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.StopAllIcon();
+                    m_FrameAniScp.EndTween();
                 }
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.StopAllIcon();
+                    m_FrameAniScpV.EndTween();
                 }
 
                 if (m_ScrollWhirlScp != null)
@@ -786,11 +786,11 @@ namespace CyroZo
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.HideIcons();
+                m_FrameAniScp.EndTween();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.HideIcons();
+                m_FrameAniScpV.EndTween();
             }
             
         }
@@ -809,7 +809,7 @@ namespace CyroZo
             }
             else
             {
-                m_GameButtonScp.SetGameStopBtnOP(false);
+                m_GameButtonScp.OpenAutoSelectV(false);
             }
             
         }
@@ -858,9 +858,9 @@ namespace CyroZo
                         }
                         // The bet shown here is scaled by RoomType, unlike the total-bet text. For
                         // example, 2.5 × 20 lines × room type 10 gives 500.
-                        m_PlayerInfoScp.UpdateMyEndBet(Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
-                        m_PlayerInfoScp.UpdateMyEndWin(mNeCommandD.gameStart.iTotalWinScore);
-                        m_PlayerInfoScp.UpdateMyBalance(mNeCommandD.gameStart.curJetton);
+                        m_PlayerInfoScp.AddChips(Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
+                        m_PlayerInfoScp.ReduceChips(mNeCommandD.gameStart.iTotalWinScore);
+                        m_PlayerInfoScp.SetServerChips(mNeCommandD.gameStart.curJetton);
                         break;
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                         mNeCommandD.smallGameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(rsp.body.privatedata);
@@ -878,7 +878,7 @@ namespace CyroZo
                         }
                         else
                         {
-                            m_PlayerInfoScp.UpdateMyEndWin(mNeCommandD.smallGameStart.iTotalWinScore);
+                            m_PlayerInfoScp.ReduceChips(mNeCommandD.smallGameStart.iTotalWinScore);
                         }
                         break;
                     case Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL:
@@ -988,7 +988,7 @@ namespace CyroZo
             _iBetCount = a.bet / 10.0f;
             m_GameTextScp.SetOneBetText(_iBetCount, _iLineCount);
             m_GameTextScp.SetTotalBetText(System.Convert.ToInt64(_iBetCount * _iLineCount));
-            m_GameButtonScp.UpdateBtnChangeBet();
+            m_GameButtonScp.HideBetSelect();
         }
 
         /// <summary>
@@ -1049,7 +1049,7 @@ namespace CyroZo
         internal void ResetAutoTime()
         {
             SetAutoTimes(0);
-            m_GameButtonScp.SetGameStopBtnOP(true);
+            m_GameButtonScp.OpenAutoSelectV(true);
             bool isAddBetClickAsed = IsAddBetClickAsed();
             // The first UI flag here is whether bets may change, not just whether this client is
             // the player.
@@ -1073,8 +1073,8 @@ namespace CyroZo
                 m_GambleScp = m_GambleRoot.GetComponent<UICyroZoGamble>();
                 // The deck is set and the view mode is applied only when the page is first
                 // created.
-                m_GambleScp.SetDeck();
-                m_GambleScp.SetSmallType(_bIsMyPlayNow);
+                m_GambleScp.HideWin();
+                m_GambleScp.ShowOrHideOnlyPlayerHave(_bIsMyPlayNow);
             }
         }
 
@@ -1083,7 +1083,7 @@ namespace CyroZo
         /// </summary>
         internal void ShowAutoButton()
         {
-            m_GameButtonScp.SetGameStopBtnOP(true);
+            m_GameButtonScp.OpenAutoSelectV(true);
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             // While auto spins remain, the next free-game start is sent straight away.
             if (_iAutoTimes > 0)
@@ -1139,11 +1139,11 @@ namespace CyroZo
             // idle.
             if (!_bIsWhirlingNow && _bIsMyPlayNow)
             {
-                m_GameButtonScp.ShowStopBtn();
+                m_GameButtonScp.EnableBetButtons();
             }
             else
             {
-                m_GameButtonScp.HideStopBtn();
+                m_GameButtonScp.DisableBetButtons();
             }
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
@@ -1163,7 +1163,7 @@ namespace CyroZo
             //取消自动
             CancelAuto();
             UpdataGameState(GameState.enGameState_In_TURNOVER_DRAGON);
-            m_JackpotScp.StopIcons(qjb.showDragonSeq);
+            m_JackpotScp.SetJackpotValues(qjb.showDragonSeq);
         }
 
         /// <summary>

@@ -54,7 +54,7 @@ namespace CyroZo
                 case PlayerState.enPlayerState_Init_Undefine:
                 case PlayerState.enPlayerState_Init:
                     {
-                        this.m_PlayerInfoScp.iwd();
+                        this.m_PlayerInfoScp.Hide();
                         // Both initial states reset the player panel fully and go back to the base
                         // game.
                         this.iyy(GameState.enGameState_In_CommonGame);
@@ -62,13 +62,13 @@ namespace CyroZo
                     }
                 case PlayerState.enPlayerState_Sit:
                     {
-                        this.m_PlayerInfoScp.iwi(false);
+                        this.m_PlayerInfoScp.SyncChipsFromServer(false);
                         this.iyy(GameState.enGameState_In_CommonGame);
                         break;
                     }
                 case PlayerState.enPlayerState_Playing_CommonGame_Show:
                     {
-                        m_PlayerInfoScp.iwi(false);
+                        m_PlayerInfoScp.SyncChipsFromServer(false);
                         iyy(GameState.enGameState_In_CommonGame);
                         iyo(sceneInfo);
                         break;
@@ -76,7 +76,7 @@ namespace CyroZo
 
                 case PlayerState.enPlayerState_Playing_Small_Game_Show:
                     {
-                        m_PlayerInfoScp.iwi(false);
+                        m_PlayerInfoScp.SyncChipsFromServer(false);
 
                         iyy(GameState.enGameState_In_SmallGame);
                         iyq(sceneInfo);
@@ -84,7 +84,7 @@ namespace CyroZo
                     }
                 case PlayerState.enPlayerState_TurnOver_Dragon:
                     {
-                        m_PlayerInfoScp.iwi(false);
+                        m_PlayerInfoScp.SyncChipsFromServer(false);
 
                         iyy(GameState.enGameState_In_TURNOVER_DRAGON);
                         iyr(sceneInfo);
@@ -94,7 +94,7 @@ namespace CyroZo
                     }
                 case PlayerState.enPlayerState_Gamble:
                     {
-                        m_PlayerInfoScp.iwi(false);
+                        m_PlayerInfoScp.SyncChipsFromServer(false);
                         iyy(GameState.enGameState_In_GAMBLE);
                         iyp(sceneInfo);
                         break;
@@ -102,7 +102,7 @@ namespace CyroZo
                 // Offline only resets the player panel; the game status is left as it was.
                 case PlayerState.enPlayerState_OffLine:
                     {
-                        m_PlayerInfoScp.iwd();
+                        m_PlayerInfoScp.Hide();
 
                         break;
                     }
@@ -164,8 +164,8 @@ namespace CyroZo
                 if (m_GambleRoot != null)
                 {
                     m_GambleScp = m_GambleRoot.GetComponent<UICyroZoGamble>();
-                    m_GambleScp.iug();
-                    m_GambleScp.iuh(_bIsMyPlayNow);
+                    m_GambleScp.HideWin();
+                    m_GambleScp.ShowOrHideOnlyPlayerHave(_bIsMyPlayNow);
                 }
             }
         }
@@ -248,7 +248,7 @@ namespace CyroZo
             bool res = false;
             if (m_FrameAniScp != null)
             {
-                res = m_FrameAniScp.isy (index, mode);
+                res = m_FrameAniScp.PlayAni_ScrollAni (index, mode);
             }
             return res;
         }
@@ -262,12 +262,12 @@ namespace CyroZo
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.ite(lines);
+                m_FrameAniScp.PlayAni_RedEnvelopeAction(lines);
             }
 
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.ite(lines);
+                m_FrameAniScpV.PlayAni_RedEnvelopeAction(lines);
             }
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }
@@ -355,24 +355,24 @@ namespace CyroZo
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.jcr();
+                    m_ScrollWhirlScp.MyStopAni();
                 }
 
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.jcr();
+                    m_ScrollWhirlScpV.MyStopAni();
                 }
             }
             else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.itk();
+                    m_FrameAniScp.EndTween();
                 }
 
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.itk();
+                    m_FrameAniScpV.EndTween();
                 }
 
                 if (m_ScrollWhirlScp != null)
@@ -409,26 +409,26 @@ namespace CyroZo
                 case PlayerState.enPlayerState_Init_Undefine:
                 case PlayerState.enPlayerState_Init:
                 {
-                    m_PlayerInfoScp.iwd();
+                    m_PlayerInfoScp.Hide();
                     iyy(GameState.enGameState_In_CommonGame);
                     break;
                 }
                 case PlayerState.enPlayerState_Sit:
                 {
-                    m_PlayerInfoScp.iwi(false);
+                    m_PlayerInfoScp.SyncChipsFromServer(false);
                     iyy(GameState.enGameState_In_CommonGame);
                     break;
                 }
                 case PlayerState.enPlayerState_Playing_CommonGame_Show:
                 {
-                    m_PlayerInfoScp.iwi(false);
+                    m_PlayerInfoScp.SyncChipsFromServer(false);
                     iyy(GameState.enGameState_In_CommonGame);
                     iyo(sceneInfo);
                     break;
                 }
                 case PlayerState.enPlayerState_Playing_Small_Game_Show:
                 {
-                    m_PlayerInfoScp.iwi(false);
+                    m_PlayerInfoScp.SyncChipsFromServer(false);
 
                     iyy(GameState.enGameState_In_SmallGame);
                     iyq(sceneInfo);
@@ -436,7 +436,7 @@ namespace CyroZo
                 }
                 case PlayerState.enPlayerState_TurnOver_Dragon:
                 {
-                    m_PlayerInfoScp.iwi(false);
+                    m_PlayerInfoScp.SyncChipsFromServer(false);
 
                     iyy(GameState.enGameState_In_TURNOVER_DRAGON);
                     iyr(sceneInfo);
@@ -446,7 +446,7 @@ namespace CyroZo
                 }
                 case PlayerState.enPlayerState_Gamble:
                 {
-                    m_PlayerInfoScp.iwi(false);
+                    m_PlayerInfoScp.SyncChipsFromServer(false);
 
                     iyy(GameState.enGameState_In_GAMBLE);
                     iyp(sceneInfo);
@@ -454,7 +454,7 @@ namespace CyroZo
                 }
                 case PlayerState.enPlayerState_OffLine:
                 {
-                    m_PlayerInfoScp.iwd();
+                    m_PlayerInfoScp.Hide();
 
                     break;
                 }
@@ -474,7 +474,7 @@ namespace CyroZo
             iyy(GameState.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.iry(a.SelectWildName, OnDragonSelected);
+                m_SelectDragonPage.ShowRotateIceExit(a.SelectWildName, OnDragonSelected);
             }
             m_GameTextScp.SetLineCount( a.PayLineNum);
             m_GameTextScp.SetMainFreeGameAllowTime(a.rmaindSelectDragonTimes);
@@ -561,7 +561,7 @@ namespace CyroZo
             //set player info
             if (a.memberlist.Length > 0)
             {
-                m_PlayerInfoScp.iwf(a.memberlist[0].icon, a.memberlist[0].jetton, a.memberlist[0].name);
+                m_PlayerInfoScp.InitPlayerInfo(a.memberlist[0].icon, a.memberlist[0].jetton, a.memberlist[0].name);
 
                 if (a.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) !=  0)
                 {
@@ -588,9 +588,9 @@ namespace CyroZo
             iyy(vt.gameStatus);
 
             m_GameButtonScp.ShowGambleButton(false);
-            m_GameButtonScp.iqo(true);
+            m_GameButtonScp.OpenAutoSelectV(true);
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
-            m_GameButtonScp.iqq();
+            m_GameButtonScp.HideBetSelect();
             // The bet choices offered to the button panel are totals across all lines. Example: a
             // bet of 3 across 50 lines is offered as 150.
             int[] t = new int[vt.betArry.Length];
@@ -602,7 +602,7 @@ namespace CyroZo
 
             m_GameTextScp.SetLineCount(vt.lineCnt);
             m_GameTextScp.SetOneBetText(_iBetCount, _iLineCount);
-            m_JackpotScp.ivr();
+            m_JackpotScp.ResetData();
             // Player state is applied after game status and texts are set, because the scene
             // restore it triggers reads the fields set above.
             ApplyPlayerState((PlayerState)vt.playerState, vt.sceneInfo);
@@ -720,13 +720,13 @@ namespace CyroZo
             // back to the current bet.
             if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameButtonScp.iqq();
+                m_GameButtonScp.HideBetSelect();
                 return;
             }
 
             if (!jat())
             {
-                m_GameButtonScp.iqq();
+                m_GameButtonScp.HideBetSelect();
                 return;
             }
 
@@ -750,15 +750,15 @@ namespace CyroZo
         internal void ResetAutoButton()
         {
             this.izc(0);
-            this.m_GameButtonScp.iqo(true);
+            this.m_GameButtonScp.OpenAutoSelectV(true);
             bool bIsAuto = this.jau();
             this.m_GameButtonScp.SetSpin(bIsAuto , this._bIsWhirlingNow , this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
         }
 
         private void OnGameStart( Dragons5Proto.SC_SUBS_GAME_START msg, bool isReconnect)
         {
-            m_GameButtonScp.iqq();
-            m_PlayerInfoScp.iwg(msg.curJetton);
+            m_GameButtonScp.HideBetSelect();
+            m_PlayerInfoScp.SetServerChips(msg.curJetton);
             this._lFreeGameTotalWin = 0;
             this.ixf(string.Empty);
             _fLocalResendOrRecetStartTime = -1;
@@ -780,7 +780,7 @@ namespace CyroZo
             m_GameTextScp.SetTotalBetText (Convert.ToInt64(_iBetCount * _iLineCount));
             // The amount passed here is the total bet multiplied by the value of ixm(), which is
             // also used as a divisor elsewhere in this class.
-            m_PlayerInfoScp.iwm(Convert.ToInt64(_iBetCount * _iLineCount * ixm()));
+            m_PlayerInfoScp.ReduceChips(Convert.ToInt64(_iBetCount * _iLineCount * ixm()));
 
             // Both reel sets get the same layout, win lines and timestamp, so the second set stays
             // in step. The second set is optional.
@@ -840,7 +840,7 @@ namespace CyroZo
 
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.iry(msg.SelectWildName, OnDragonSelected);
+                m_SelectDragonPage.ShowRotateIceExit(msg.SelectWildName, OnDragonSelected);
             }
 
             m_GameTextScp.SetLineCount(msg.PayLineNum);
@@ -886,7 +886,7 @@ namespace CyroZo
             this._iBetCount = (float)msg.bet / 10f;
             m_GameTextScp.SetOneBetText(this._iBetCount, this._iLineCount);
             m_GameTextScp.SetTotalBetText(Convert.ToInt64(_iBetCount * (float)_iLineCount));
-            m_GameButtonScp.iqq();
+            m_GameButtonScp.HideBetSelect();
         }
         internal void SendJackpotTurnover()
         {
@@ -916,20 +916,20 @@ namespace CyroZo
             Dragons5Proto.Gamble_Scene a = JsonUtility.FromJson<Gamble_Scene>(sceneJson);
             if (m_GambleScp != null)
             {
-                m_GambleScp.iuc(a.cardColorHistory);
-                m_GambleScp.iue(a.haveShowCard);
+                m_GambleScp.CollectHistoryData(a.cardColorHistory);
+                m_GambleScp.PlayAllCardAni(a.haveShowCard);
                 // The gamble amount is divided by ixm() for display. Example: if ixm() returns
                 // 100, an amount of 5000 shows as 50. The two options show four and two times that
                 // amount.
                 long amount = oj.bhsx((a.GambleAmount / ixm()));
-                m_GambleScp.iui(amount);
-                m_GambleScp.iuk(amount * 4);
-                m_GambleScp.ium(amount * 2);
+                m_GambleScp.SetGambleAmountNoAni(amount);
+                m_GambleScp.SetGambleColorToWinNoAni(amount * 4);
+                m_GambleScp.CollectWinCoinSuitToGamble(amount * 2);
                
             }
             // The player panel and the stored amount keep the raw server value, not the scaled
             // one.
-            m_PlayerInfoScp.iwm(a.GambleAmount);
+            m_PlayerInfoScp.ReduceChips(a.GambleAmount);
             _lGambleAmount = a.GambleAmount;
         }
 
@@ -941,18 +941,18 @@ namespace CyroZo
 
         void OnJackpotTurnover(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON a)
         {
-            m_JackpotScp.ivt(a.posX, a.dragonSeqIndex, a.dragon);
-            m_PlayerInfoScp.iwg(a.curJetton);
+            m_JackpotScp.TurnCard(a.posX, a.dragonSeqIndex, a.dragon);
+            m_PlayerInfoScp.SetServerChips(a.curJetton);
             // A non-award result only refreshes the player panel; the jackpot view and win display
             // change only on an award.
             if (a.bAward)
             {
-                m_JackpotScp.ivx(a.JackPotDragon);
+                m_JackpotScp.SetWinDragon(a.JackPotDragon);
                 jan(a.totalWin, a.jackPotScore);
             }
             else
             {
-                m_PlayerInfoScp.iwh(false);
+                m_PlayerInfoScp.ApplyServerChips(false);
             }
 
             _bOpenGamble = a.bOpenGamble;

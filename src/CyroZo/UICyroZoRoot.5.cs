@@ -83,7 +83,7 @@ namespace CyroZo
                         m_MainGameRootV.SetActive(true);
                         m_MainGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    m_GameButtonScp.iqs(true);
+                    m_GameButtonScp.ShowBetMenu(true);
                     break;
                 case GameState.enGameState_In_SmallGame://免费旋转显示
                     RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME);
@@ -94,7 +94,7 @@ namespace CyroZo
                         m_FreeGameRootV.SetActive(true);
                         m_FreeGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    m_GameButtonScp.iqs(false);
+                    m_GameButtonScp.ShowBetMenu(false);
                     break;
                 case GameState.enGameState_In_Select_Dragons:
                     m_MainGameRoot.SetActive(true);
@@ -113,7 +113,7 @@ namespace CyroZo
                     // The jackpot view has no vertical counterpart, so only one root is switched
                     // on here.
                     m_JackpotRoot.SetActive(true);
-                    m_JackpotScp.ivq();
+                    m_JackpotScp.ResetView();
                     break;
                 case GameState.enGameState_In_GAMBLE: // 玩赌大小的示界面
                     RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
@@ -142,15 +142,15 @@ namespace CyroZo
         {
             if (m_GambleScp != null)
             {
-                m_GambleScp.iuc(result.cardHistory);
-                m_GambleScp.iud((enCardSelect)result.selectNextCardSuit, result.cardValue);
+                m_GambleScp.CollectHistoryData(result.cardHistory);
+                m_GambleScp.PlayCardAni((enCardSelect)result.selectNextCardSuit, result.cardValue);
                 // The gamble amount from the server is divided by ixm() before oj.bhsx() formats
                 // it. The two buttons show double and four times that value; for example 5 gives
                 // 10 and 20.
                 long num = oj.bhsx(result.GambleAmount / this.ixm());
-                m_GambleScp.iuj(num);
-                m_GambleScp.iul(num * 2L);
-                m_GambleScp.iun(num * 4L);
+                m_GambleScp.SetGambleAmount(num);
+                m_GambleScp.SetGambleColorToWin(num * 2L);
+                m_GambleScp.SetGambleSuitToWin(num * 4L);
             }
             // The raw server amount is stored without the division, and SendGambleSelect refuses
             // to send while this value is zero or below.
@@ -282,7 +282,7 @@ namespace CyroZo
             }
             if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameButtonScp.iqq();
+                m_GameButtonScp.HideBetSelect();
                 return;
             }
             // jat() gates bet changes; when it is false the request is dropped without any
@@ -429,8 +429,8 @@ namespace CyroZo
             {
                 if (m_FreeLianhuaRoot != null) { m_FreeLianhuaRoot.SetActive(true); }
                 if (m_FreeLianhuaRootV != null) { m_FreeLianhuaRootV.SetActive(true); }
-                if (m_FrameAniScp != null) { m_FrameAniScp.itj(true); }
-                if (m_FrameAniScpV != null) { m_FrameAniScpV.itj(true); }
+                if (m_FrameAniScp != null) { m_FrameAniScp.PlayAni_Lianhua(true); }
+                if (m_FrameAniScpV != null) { m_FrameAniScpV.PlayAni_Lianhua(true); }
                 if (m_FreeMuliteRoot != null) { m_FreeMuliteRoot.SetActive(true); }
                 if (m_FreeMuliteRootV != null) { m_FreeMuliteRootV.SetActive(true); }
             }
@@ -450,7 +450,7 @@ namespace CyroZo
             this._bIsMyPlayNow = isMyPlay;
             if (this.m_PlayerInfoScp != null)
             {
-                this.m_PlayerInfoScp.iwc(this._bIsMyPlayNow);
+                this.m_PlayerInfoScp.ShowChipsOrName(this._bIsMyPlayNow);
             }
             if (this.m_PlayerHaveMainGameBetRoot != null)
             {
@@ -480,19 +480,19 @@ namespace CyroZo
             }
             if (this.m_GambleScp != null)
             {
-                this.m_GambleScp.iuh(this._bIsMyPlayNow);
+                this.m_GambleScp.ShowOrHideOnlyPlayerHave(this._bIsMyPlayNow);
             }
             if (this.m_GameButtonScp != null)
             {
                 if (isMyPlay)
                 {
-                    this.m_GameButtonScp.ipu();
+                    this.m_GameButtonScp.EnableBetButtons();
                 }
                 else
                 {
-                    this.m_GameButtonScp.ipv();
+                    this.m_GameButtonScp.DisableBetButtons();
                 }
-                this.m_GameButtonScp.ipw(isMyPlay);
+                this.m_GameButtonScp.ShowBankButton(isMyPlay);
             }
         }
 
@@ -534,16 +534,16 @@ namespace CyroZo
         #region  -jackpot更新-
         private void OnJackpotTurnoverDragon(SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON result)
         {
-            this.m_JackpotScp.ivt(result.posX, result.dragonSeqIndex, result.dragon);
-            this.m_PlayerInfoScp.iwg(result.curJetton);
+            this.m_JackpotScp.TurnCard(result.posX, result.dragonSeqIndex, result.dragon);
+            this.m_PlayerInfoScp.SetServerChips(result.curJetton);
             if (result.bAward)
             {
-                this.m_JackpotScp.ivx(result.JackPotDragon);
+                this.m_JackpotScp.SetWinDragon(result.JackPotDragon);
                 this.jan(result.totalWin, result.jackPotScore);
             }
             else
             {
-                this.m_PlayerInfoScp.iwh(false);
+                this.m_PlayerInfoScp.ApplyServerChips(false);
             }
             // The gamble option follows the last value from the server, whether or not there was
             // an award.
@@ -558,7 +558,7 @@ namespace CyroZo
             }
             if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                this.m_GameButtonScp.iqq();
+                this.m_GameButtonScp.HideBetSelect();
                 return;
             }
             if (!jat())
@@ -646,7 +646,7 @@ namespace CyroZo
             }
             if (this.m_GambleScp != null)
             {
-                this.m_GambleScp.iub();
+                this.m_GambleScp.ClearAni();
             }
             // The jackpot coroutine handles are stopped but not cleared, so they remain non-null
             // after this.
@@ -660,7 +660,7 @@ namespace CyroZo
             }
             // m_JackpotScp is used without a null check, unlike the other scripts here, so it must
             // be assigned.
-            this.m_JackpotScp.ivo();
+            this.m_JackpotScp.StopEffects();
             if (this.m_ScrollWhirlScp != null)
             {
                 this.m_ScrollWhirlScp.MyStopAni();
@@ -671,26 +671,26 @@ namespace CyroZo
             }
             if (this.m_SelectDragonPage != null)
             {
-                this.m_SelectDragonPage.irx();
+                this.m_SelectDragonPage.KilllAllTranMoveCorotine();
             }
             if (this.m_FrameAniScp != null)
             {
-                this.m_FrameAniScp.itk();
+                this.m_FrameAniScp.EndTween();
             }
             if (this.m_FrameAniScpV != null)
             {
-                this.m_FrameAniScpV.itk();
+                this.m_FrameAniScpV.EndTween();
             }
         }
         internal void SetFrameAniValue(int value)
         {
             if (this.m_FrameAniScp != null)
             {
-                this.m_FrameAniScp.ita(value);
+                this.m_FrameAniScp.StopAni_ScrollLightAni(value);
             }
             if (this.m_FrameAniScpV != null)
             {
-                this.m_FrameAniScpV.ita(value);
+                this.m_FrameAniScpV.StopAni_ScrollLightAni(value);
             }
         }
         internal void RequestStopAuto()
@@ -752,7 +752,7 @@ namespace CyroZo
             // Auto-play is paused before the switch, so no automatic spin fires during the pick.
             PauseAuto();
             iyy(GameState.enGameState_In_TURNOVER_DRAGON);
-            m_JackpotScp.ivs(msg.showDragonSeq);
+            m_JackpotScp.SetJackpotValues(msg.showDragonSeq);
         }
         #endregion
 
@@ -760,8 +760,8 @@ namespace CyroZo
 
         private void OnRefreshBalance(SC_SUBS_REFRESH_BALANCE msg)
         {
-            this.m_PlayerInfoScp.iwg(msg.allPacketJetton);
-            this.m_PlayerInfoScp.iwh(false);
+            this.m_PlayerInfoScp.SetServerChips(msg.allPacketJetton);
+            this.m_PlayerInfoScp.ApplyServerChips(false);
         }
 
         internal void ChangeBetByIndex(int index)
@@ -777,12 +777,12 @@ namespace CyroZo
             }
             if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                this.m_GameButtonScp.iqq();
+                this.m_GameButtonScp.HideBetSelect();
                 return;
             }
             if (!jat())
             {
-                this.m_GameButtonScp.iqq();
+                this.m_GameButtonScp.HideBetSelect();
                 return;
             }
             CS_SUBS_BROAD_CHANGE_BET cs_SUBS_BROAD_CHANGE_BET = new CS_SUBS_BROAD_CHANGE_BET
@@ -849,8 +849,8 @@ namespace CyroZo
 
         private void OnFreeGameStart(SC_SUBS_GAME_SMALLGAME_START msg, bool isResend)
         {
-            this.m_GameButtonScp.iqq();
-            this.m_PlayerInfoScp.iwg(msg.curJetton);
+            this.m_GameButtonScp.HideBetSelect();
+            this.m_PlayerInfoScp.SetServerChips(msg.curJetton);
             this.izn();
             // Any pending resend timer is cleared once a free-spin result arrives.
             this._fLocalResendOrRecetStartTime = -1f;

@@ -35,7 +35,7 @@ namespace CyroZo
         {
             SetAutoTimes(data.autoTimes);
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes,true);
-            m_GameButtonScp.BeginAutoScrollClickLogic(true);
+            m_GameButtonScp.OpenAutoSelectV(true);
             RefreshMySelfStatus(true);
         }
 
@@ -146,7 +146,7 @@ namespace CyroZo
             // The balance is checked against bet × lines × rate, converted to long; for example, a
             // bet of 2, 9 lines and a rate of 100 need 1800 coins. If that is short, auto-play
             // stops first so it cannot keep retrying, and the spin is refused.
-            if (!m_PlayerInfoScp.CheckMoneyCountIsEnoughForTheBet(System.Convert.ToInt64(_iBetCount * _iLineCount * GetRealRateCount())))
+            if (!m_PlayerInfoScp.CanAfford(System.Convert.ToInt64(_iBetCount * _iLineCount * GetRealRateCount())))
             {
                 if (_bIsAuto)
                 {

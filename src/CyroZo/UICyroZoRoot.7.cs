@@ -148,11 +148,11 @@ namespace CyroZo
 					}
 					if (owner.m_FrameAniScp != null)
 					{
-						owner.m_FrameAniScp.ResetFreeHitCountLeftBg(false);
+						owner.m_FrameAniScp.PlayAni_Lianhua(true);
 					}
 					if (owner.m_FrameAniScpV != null)
 					{
-						owner.m_FrameAniScpV.ResetFreeHitCountLeftBg(false);
+						owner.m_FrameAniScpV.PlayAni_Lianhua(true);
 					}
 					// Unlike the checks above, this line is not guarded, so it throws if
 					// m_FreeMuliteRoot is unassigned.
@@ -256,11 +256,11 @@ namespace CyroZo
 				case 1u:
 					if (owner.m_FrameAniScp != null)
 					{
-						owner.m_FrameAniScp.ResetExitFreeGameAni();
+						owner.m_FrameAniScp.EndTween();
 					}
 					if (owner.m_FrameAniScpV != null)
 					{
-						owner.m_FrameAniScpV.ResetExitFreeGameAni();
+						owner.m_FrameAniScpV.EndTween();
 					}
 					pc = -1;
 					break;

@@ -145,7 +145,7 @@ namespace CyroZo
                 m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UICyroZoChoiceDragonPage>();
                 if (null != m_SelectDragonPage)
                 {
-                    m_SelectDragonPage.irv(_iFreeGameAllowTimes);
+                    m_SelectDragonPage.PlayTankStatus(_iFreeGameAllowTimes);
                     return true;
                 }
             }
@@ -156,11 +156,11 @@ namespace CyroZo
         {
             if (null != m_FrameAniScp)
             {
-                m_FrameAniScp.itk();
+                m_FrameAniScp.EndTween();
             }
             if (null != m_FrameAniScpV)
             {
-                m_FrameAniScpV.itk();
+                m_FrameAniScpV.EndTween();
             }
 
         }
@@ -202,11 +202,11 @@ namespace CyroZo
             {
                 if (null != m_ScrollWhirlScp)
                 {
-                    m_ScrollWhirlScp.jcr();
+                    m_ScrollWhirlScp.MyStopAni();
                 }
                 if (null != m_ScrollWhirlScpV)
                 {
-                    m_ScrollWhirlScpV.jcr();
+                    m_ScrollWhirlScpV.MyStopAni();
                 }
             }
             else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Settlement)
@@ -215,11 +215,11 @@ namespace CyroZo
                 // settle.
                 if (null != m_FrameAniScp)
                 {
-                    m_FrameAniScp.itk();
+                    m_FrameAniScp.EndTween();
                 }
                 if (null != m_FrameAniScpV)
                 {
-                    m_FrameAniScpV.itk();
+                    m_FrameAniScpV.EndTween();
                 }
                 if (null != m_ScrollWhirlScp)
                 {
@@ -242,11 +242,11 @@ namespace CyroZo
         {
             if (null != m_FrameAniScp)
             {
-                m_FrameAniScp.itg();
+                m_FrameAniScp.OnAniReset();
             }
             if (null != m_FrameAniScpV)
             {
-                m_FrameAniScpV.itg();
+                m_FrameAniScpV.OnAniReset();
             }
         }
         private void SetResultText(string text)
@@ -316,9 +316,9 @@ namespace CyroZo
                         }
                         // The displayed bet is bet count × lines × bet rate. Convert.ToInt64
                         // rounds to the nearest integer, so 0.5 × 25 × 2 gives 25.
-                        m_PlayerInfoScp.iwl(System.Convert.ToInt64(_iBetCount * _iLineCount * GetBetRate()));
-                        m_PlayerInfoScp.iwm(uec.nv.iTotalWinScore);
-                        m_PlayerInfoScp.iwg(uec.nv.curJetton);
+                        m_PlayerInfoScp.AddChips(System.Convert.ToInt64(_iBetCount * _iLineCount * GetBetRate()));
+                        m_PlayerInfoScp.ReduceChips(uec.nv.iTotalWinScore);
+                        m_PlayerInfoScp.SetServerChips(uec.nv.curJetton);
                         break;
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                         uec.pc = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(msg.body.privatedata);
@@ -336,7 +336,7 @@ namespace CyroZo
                         }
                         else
                         {
-                            m_PlayerInfoScp.iwm(uec.pc.iTotalWinScore);
+                            m_PlayerInfoScp.ReduceChips(uec.pc.iTotalWinScore);
                         }
 
                         break;
@@ -425,11 +425,11 @@ namespace CyroZo
         {
             if (null != m_FrameAniScp)
             {
-                m_FrameAniScp.itk();
+                m_FrameAniScp.EndTween();
             }
             if (null != m_FrameAniScpV)
             {
-                m_FrameAniScpV.itk();
+                m_FrameAniScpV.EndTween();
             }
         }
 
@@ -444,7 +444,7 @@ namespace CyroZo
             {
                 for (int i = 0; i < turnOverDragonInfo.haveTurnOver.Length; i++)
                 {
-                    m_JackpotScp.ivv(turnOverDragonInfo.haveTurnOver[i].posX, turnOverDragonInfo.haveTurnOver.Length, turnOverDragonInfo.haveTurnOver[i].Dragon);
+                    m_JackpotScp.OpenCard(turnOverDragonInfo.haveTurnOver[i].posX, turnOverDragonInfo.haveTurnOver.Length, turnOverDragonInfo.haveTurnOver[i].Dragon);
                 }
             }
         }
@@ -507,7 +507,7 @@ namespace CyroZo
 
         internal void RefreshButtons()
         {
-            m_GameButtonScp.iqo(true);
+            m_GameButtonScp.OpenAutoSelectV(true);
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             // Auto play resumes only while auto spins remain.
             if (_iAutoTimes > 0)
@@ -532,8 +532,8 @@ namespace CyroZo
 
         private void ApplyBalanceRefresh(Dragons5Proto.SC_SUBS_REFRESH_BALANCE data)
         {
-            m_PlayerInfoScp.iwg(data.allPacketJetton);
-            m_PlayerInfoScp.iwh(false);
+            m_PlayerInfoScp.SetServerChips(data.allPacketJetton);
+            m_PlayerInfoScp.ApplyServerChips(false);
         }
 
         internal void ShowTip(string content)
@@ -575,7 +575,7 @@ namespace CyroZo
             {
                 return false;
             }
-            m_SelectDragonPage.irv(_iFreeGameAllowTimes);
+            m_SelectDragonPage.PlayTankStatus(_iFreeGameAllowTimes);
             return true;
         }
 
@@ -623,7 +623,7 @@ namespace CyroZo
             }
             if (null != m_GambleScp)
             {
-                m_GambleScp.iub();
+                m_GambleScp.ClearAni();
             }
             if (null != _jackpotTriggerCor)
             {
@@ -633,7 +633,7 @@ namespace CyroZo
             {
                 StopCoroutine(_jackpotWinCor);
             }
-            m_JackpotScp.ivo();
+            m_JackpotScp.StopEffects();
             if (null != m_ScrollWhirlScp)
             {
                 m_ScrollWhirlScp.MyStopAni();
@@ -644,15 +644,15 @@ namespace CyroZo
             }
             if (null != m_SelectDragonPage)
             {
-                m_SelectDragonPage.irx();
+                m_SelectDragonPage.KilllAllTranMoveCorotine();
             }
             if (null != m_FrameAniScp)
             {
-                m_FrameAniScp.itk();
+                m_FrameAniScp.EndTween();
             }
             if (null != m_FrameAniScpV)
             {
-                m_FrameAniScpV.itk();
+                m_FrameAniScpV.EndTween();
             }
         }
 
@@ -727,8 +727,8 @@ namespace CyroZo
 
         private void ApplyGameStart(Dragons5Proto.SC_SUBS_GAME_START data, bool bIsRestore)
         {
-            m_GameButtonScp.iqq();
-            m_PlayerInfoScp.iwg(data.curJetton);
+            m_GameButtonScp.HideBetSelect();
+            m_PlayerInfoScp.SetServerChips(data.curJetton);
             _lFreeGameTotalWin = 0;
             SetSelectedDragonName(string.Empty);
             _fLocalResendOrRecetStartTime = -1f;
@@ -750,7 +750,7 @@ namespace CyroZo
             SetGameState(GameState.enGameState_In_CommonGame);
             UpdateJackpotPools(data.GrandScore, data.MajorScore, data.MinorScore, data.MiniScore, true);
             m_GameTextScp.SetTotalBetText(System.Convert.ToInt64(_iBetCount * _iLineCount));
-            m_PlayerInfoScp.iwm(System.Convert.ToInt64(_iBetCount * _iLineCount * GetBetRate()));
+            m_PlayerInfoScp.ReduceChips(System.Convert.ToInt64(_iBetCount * _iLineCount * GetBetRate()));
             string[,] bit = TransferBoardData(data.iLineBolck);
             m_ScrollWhirlScp.MyNetShowLine(bit, false);
             m_ScrollWhirlScp.MySetPayLineInfo(data.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);

@@ -62,12 +62,12 @@ namespace CyroZo
 			if ((UnityEngine.Object)m_ViewForDragon != (UnityEngine.Object)null)
 			{
 				m_ViewForDragon.MyStart();
-				m_ViewForDragon.ShowViewIndex(0);
+				m_ViewForDragon.ScrollToIndex(0);
 			}
 			if ((UnityEngine.Object)m_ViewForDragonV != (UnityEngine.Object)null)
 			{
 				m_ViewForDragonV.MyStart();
-				m_ViewForDragonV.ShowViewIndex(0);
+				m_ViewForDragonV.ScrollToIndex(0);
 			}
 			if ((UnityEngine.Object)m_whirlScp != (UnityEngine.Object)null)
 			{
@@ -100,11 +100,11 @@ namespace CyroZo
 			// This method assumes both views are assigned.
 			if (ctype == UIWhirlScp.DRAG_WHIRL_TYPE.Horizontal)
 			{
-				m_ViewForDragon.ShowViewIndex(m_ViewForDragonV.GetCurrentRuleViewIndex());
+				m_ViewForDragon.ScrollToIndex(m_ViewForDragonV.GetCurrentIndex());
 			}
 			else if (ctype == UIWhirlScp.DRAG_WHIRL_TYPE.Vertical)
 			{
-				m_ViewForDragonV.ShowViewIndex(m_ViewForDragon.GetCurrentRuleViewIndex());
+				m_ViewForDragonV.ScrollToIndex(m_ViewForDragon.GetCurrentIndex());
 			}
 		}
 	}

@@ -407,7 +407,7 @@ namespace CyroZo {
             if (m_WinLineItem == null) { return; }
             for (int i = 0; i < m_WinLineItem.Length; i++)
             {
-                m_WinLineItem[i].MyStart();
+                m_WinLineItem[i].ResetLine();
             }
         }
 
@@ -505,7 +505,7 @@ namespace CyroZo {
                 // The last three items of the column are the three visible result cells, so index
                 // 0..2 picks among them. GetComponentsInChildren without true skips inactive
                 // items, so the count here only covers active cells.
-                mChildScroll[mChildScroll.Length - 3 + index].HideByCoin();
+                mChildScroll[mChildScroll.Length - 3 + index].HideImage();
             }
             catch (Exception e)
             {
@@ -1296,9 +1296,9 @@ namespace CyroZo {
                 UICyroZoScrollWhirlItem[] mChildScroll = m_ScrollOne.content.GetComponentsInChildren<UICyroZoScrollWhirlItem>();
                 if (mChildScroll != null)
                 {
-                    mChildScroll[mChildScroll.Length - 1].MyReset();
-                    mChildScroll[mChildScroll.Length - 2].MyReset();
-                    mChildScroll[mChildScroll.Length - 3].MyReset();
+                    mChildScroll[mChildScroll.Length - 1].ShowImage();
+                    mChildScroll[mChildScroll.Length - 2].ShowImage();
+                    mChildScroll[mChildScroll.Length - 3].ShowImage();
                 }
 
                 m_ScrollOne.verticalNormalizedPosition = 0;
@@ -1317,9 +1317,9 @@ namespace CyroZo {
                 UICyroZoScrollWhirlItem[] mChildScroll = m_ScrollTwo.content.GetComponentsInChildren<UICyroZoScrollWhirlItem>();
                 if (mChildScroll != null)
                 {
-                    mChildScroll[mChildScroll.Length - 1].MyReset();
-                    mChildScroll[mChildScroll.Length - 2].MyReset();
-                    mChildScroll[mChildScroll.Length - 3].MyReset();
+                    mChildScroll[mChildScroll.Length - 1].ShowImage();
+                    mChildScroll[mChildScroll.Length - 2].ShowImage();
+                    mChildScroll[mChildScroll.Length - 3].ShowImage();
                 }
 
                 m_ScrollTwo.verticalNormalizedPosition = 0;
@@ -1338,9 +1338,9 @@ namespace CyroZo {
                 UICyroZoScrollWhirlItem[] mChildScroll = m_ScrollThree.content.GetComponentsInChildren<UICyroZoScrollWhirlItem>();
                 if (mChildScroll != null)
                 {
-                    mChildScroll[mChildScroll.Length - 1].MyReset();
-                    mChildScroll[mChildScroll.Length - 2].MyReset();
-                    mChildScroll[mChildScroll.Length - 3].MyReset();
+                    mChildScroll[mChildScroll.Length - 1].ShowImage();
+                    mChildScroll[mChildScroll.Length - 2].ShowImage();
+                    mChildScroll[mChildScroll.Length - 3].ShowImage();
                 }
                 m_ScrollThree.verticalNormalizedPosition = 0;
                 m_ScrollThree.content.anchoredPosition = Vector2.zero;
@@ -1358,9 +1358,9 @@ namespace CyroZo {
                 UICyroZoScrollWhirlItem[] mChildScroll = m_ScrollFour.content.GetComponentsInChildren<UICyroZoScrollWhirlItem>();
                 if (mChildScroll != null)
                 {
-                    mChildScroll[mChildScroll.Length - 1].MyReset();
-                    mChildScroll[mChildScroll.Length - 2].MyReset();
-                    mChildScroll[mChildScroll.Length - 3].MyReset();
+                    mChildScroll[mChildScroll.Length - 1].ShowImage();
+                    mChildScroll[mChildScroll.Length - 2].ShowImage();
+                    mChildScroll[mChildScroll.Length - 3].ShowImage();
                 }
                 m_ScrollFour.verticalNormalizedPosition = 0;
                 m_ScrollFour.content.anchoredPosition = Vector2.zero;
@@ -1378,9 +1378,9 @@ namespace CyroZo {
                 UICyroZoScrollWhirlItem[] mChildScroll = m_ScrollFive.content.GetComponentsInChildren<UICyroZoScrollWhirlItem>();
                 if (mChildScroll != null)
                 {
-                    mChildScroll[mChildScroll.Length - 1].MyReset();
-                    mChildScroll[mChildScroll.Length - 2].MyReset();
-                    mChildScroll[mChildScroll.Length - 3].MyReset();
+                    mChildScroll[mChildScroll.Length - 1].ShowImage();
+                    mChildScroll[mChildScroll.Length - 2].ShowImage();
+                    mChildScroll[mChildScroll.Length - 3].ShowImage();
                 }
                 m_ScrollFive.verticalNormalizedPosition = 0;
                 m_ScrollFive.content.anchoredPosition = Vector2.zero;
@@ -1390,7 +1390,7 @@ namespace CyroZo {
             {
                 for (int i = 0; i < m_WinLineItem.Length; i++)
                 {
-                    m_WinLineItem[i].MyStart();
+                    m_WinLineItem[i].ResetLine();
                 }
             }
         }
@@ -1453,14 +1453,14 @@ namespace CyroZo {
                 {
                     for (int i = 0; i < m_WinLineItem.Length; i++)
                     {
-                        m_WinLineItem[i].MyStart();
+                        m_WinLineItem[i].ResetLine();
                     }
                 }
                 //顯示中獎線
                 int[] lineInfo = OgUtils.PowerHexMap[cPayLineData.iLineNum];
                 bool bIsPreMatch = true;
                 /******** init (Won head of winning sequence) *******/
-                m_WinLineItem[lineInfo[0]].MyStart(color, UIGame17WinLineItem.EnWinLineType.LongLine, UIGame17WinLineItem.WinNumType.LeftMid, -1);
+                m_WinLineItem[lineInfo[0]].SetWinLine(color, UIGame17WinLineItem.EnWinLineType.LongLine, UIGame17WinLineItem.WinNumType.LeftMid, -1);
                 /******** mid (Middle of winning sequence)  *******/
                 UIGame17WinLineItem.WinNumType enOldDirect = UIGame17WinLineItem.WinNumType.None;
                 UIGame17WinLineItem.EnWinLineType enLinePosType = UIGame17WinLineItem.EnWinLineType.None;
@@ -1497,21 +1497,21 @@ namespace CyroZo {
                     if (mSpecialWildWinBox)
                     {
                         enLinePosType = UIGame17WinLineItem.EnWinLineType.LongLine;
-                        m_WinLineItem[iNowIndex].MyStart(color, enLinePosType, enOldDirect, -1);
-                        enNowPosition = m_WinLineItem[iForIndex].GetPosition();
-                        m_WinLineItem[iForIndex].MyStart(color, enNowPosition, (UIGame17WinLineItem.WinNumType)(8 - iScrollDirect), -1);
-                        m_WinLineItem[iForIndex].MyEnd();
+                        m_WinLineItem[iNowIndex].SetWinLine(color, enLinePosType, enOldDirect, -1);
+                        enNowPosition = m_WinLineItem[iForIndex].GetWinLineType();
+                        m_WinLineItem[iForIndex].SetWinLine(color, enNowPosition, (UIGame17WinLineItem.WinNumType)(8 - iScrollDirect), -1);
+                        m_WinLineItem[iForIndex].CloseSortLines();
                     }
                     else
                     {
-                        m_WinLineItem[iForIndex].MyStart(color, enLinePosType, UIGame17WinLineItem.WinNumType.RightMid, cPayLineData.iLineNum);
+                        m_WinLineItem[iForIndex].SetWinLine(color, enLinePosType, UIGame17WinLineItem.WinNumType.RightMid, cPayLineData.iLineNum);
                         // The line is closed at the last matching cell and the method returns, so
                         // the final end cap below is only drawn when all five reels match.
                         return;
                     }
                 }
 
-                m_WinLineItem[lineInfo[4] + (4 * 3)].MyStart(color, enLinePosType, UIGame17WinLineItem.WinNumType.RightMid, cPayLineData.iLineNum);
+                m_WinLineItem[lineInfo[4] + (4 * 3)].SetWinLine(color, enLinePosType, UIGame17WinLineItem.WinNumType.RightMid, cPayLineData.iLineNum);
             }
             catch (Exception e)
             {

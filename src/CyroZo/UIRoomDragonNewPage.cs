@@ -344,11 +344,11 @@ namespace CyroZo
             _iCurIndexV = -1;
             for (int i = 0; i < _roomInfoItemLst.Count; i++)
             {
-                _roomInfoItemLst[i].SetIndex(-1);
+                _roomInfoItemLst[i].Index = -1;
             }
             for (int i = 0; i < _roomInfoItemLstV.Count; i++)
             {
-                _roomInfoItemLstV[i].SetIndex(-1);
+                _roomInfoItemLstV[i].Index = -1;
             }
             // The sort must happen before the refill so the items show the sorted order.
             SortByStatus();
@@ -628,7 +628,7 @@ namespace CyroZo
             {
                 num = 0;
             }
-            int nearIndexOfShowWithRealTime = _roomInfoItemLst[0].GetIndex();
+            int nearIndexOfShowWithRealTime = _roomInfoItemLst[0].Index;
             // Index -1 means the items were reset by Action_Scrolling, so a match against -1 must
             // still fall through and refill the items.
             if (nearIndexOfShowWithRealTime == num && nearIndexOfShowWithRealTime != -1) return;
@@ -818,7 +818,7 @@ namespace CyroZo
             {
                 num = 0;
             }
-            int nearIndexOfShowWithRealTime = _roomInfoItemLstV[0].GetIndex();
+            int nearIndexOfShowWithRealTime = _roomInfoItemLstV[0].Index;
             if (nearIndexOfShowWithRealTime == num && nearIndexOfShowWithRealTime != -1) return;
             if (nearIndexOfShowWithRealTime > num)//向上
             {

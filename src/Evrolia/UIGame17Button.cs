@@ -78,7 +78,7 @@ namespace Evrolia
         /// </summary>
         internal void SetGambleButtonVisible(bool a)
         {
-            if ((UIGame17Root.idm() != null) && !UIGame17Root.idm().idi())
+            if ((UIGame17Root.idm() != null) && !UIGame17Root.idm().IfOpenGamble)
             {
                 a = false;
             }
@@ -224,7 +224,7 @@ namespace Evrolia
         private void OnButtonLeave()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-            UIGame17Root.idm().igm();
+            UIGame17Root.idm().ToggleExitBox();
         }
 
         /// <summary>
@@ -262,10 +262,10 @@ namespace Evrolia
         /// </summary>
         private void OnButtonGamble()
         {
-            if (UIGame17Root.idm().icw())
+            if (UIGame17Root.idm().curPlayNow)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-                UIGame17Root.idm().igd();
+                UIGame17Root.idm().PopGambleRoot();
             }
         }
 
@@ -281,7 +281,7 @@ namespace Evrolia
         private void OnButtonBetMenu(int a)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-            UIGame17Root.idm().ify(a);
+            UIGame17Root.idm().ChangeBet(a);
         }
 
         /// <summary>
@@ -300,7 +300,7 @@ namespace Evrolia
         {
             if (this.m_BetRootGo != null)
             {
-                if (!UIGame17Root.idm().igv())
+                if (!UIGame17Root.idm().CanSpin())
                 {
                     this.m_BetRootGo.SetActive(false);
                     return;
@@ -322,7 +322,7 @@ namespace Evrolia
         /// </summary>
         private void OnButtonSpin()
         {
-            if (UIGame17Root.idm().ifs())
+            if (UIGame17Root.idm().SendGameStart())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK_SPIN));
             }
@@ -330,17 +330,17 @@ namespace Evrolia
 
         private void OnButtonFreeGame()
         {
-            if (UIGame17Root.idm().icw())
+            if (UIGame17Root.idm().curPlayNow)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-                UIGame17Root.idm().igu();
+                UIGame17Root.idm().SendFreeGame();
             }
         }
 
         private void OnButtonAutoMenuOpen()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-            UIGame17Root.idm().igk();
+            UIGame17Root.idm().OnStopAutoClick();
         }
 
         private void Auto50()
@@ -366,13 +366,13 @@ namespace Evrolia
         private void OnButtonAutoMenu(int a)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-            UIGame17Root.idm().igc(a);
+            UIGame17Root.idm().SendAutoTimes(a);
         }
 
         private void OnButtonAutoStart()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-            UIGame17Root.idm().igi();
+            UIGame17Root.idm().SendSetAutoTimesRequest();
         }
 
         private void OnButtonAutoStop()
@@ -384,15 +384,15 @@ namespace Evrolia
         private void OnButtonRuleOpen()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-            UIGame17Root.idm().igw();
+            UIGame17Root.idm().ShowRuleBox();
         }
 
         private void OnButtonSpecialForSkipAni()
         {
-            if (UIGame17Root.idm().icw())
+            if (UIGame17Root.idm().curPlayNow)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-                UIGame17Root.idm().igs();
+                UIGame17Root.idm().m_sendSpinStopReq();
             }
         }
 
@@ -442,7 +442,7 @@ namespace Evrolia
                 this.m_SpinButton.transform.Find("icon_auto").gameObject.SetActive(b > 0);
                 this.m_SpinButton.transform.Find("text_auto").GetComponent<Text>().text = b.ToString();
                 // The button is also grayed while idg reports true, even outside auto mode.
-                if (a || UIGame17Root.idm().idg())
+                if (a || UIGame17Root.idm().bHaveWhirlScrolling)
                 {
                     this.SetSpinButtonGray();
                 }

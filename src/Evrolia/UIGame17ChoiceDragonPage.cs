@@ -259,7 +259,7 @@ namespace Evrolia
 		{
 			if (ani != null)
 			{
-				ani.Play(true);
+				ani.Play_FromAToBToBTransform(true);
 
 				// Sequence for one layout: sprite animation for aniEnterTime, then fire particles
 				// for psShowTime, then both canvases hidden, then another psShowTime before the

@@ -253,7 +253,7 @@ namespace Evrolia
                     {
                         m_ScrollAni[index].SpriteFrames.Add(sprites[i]);
                     }
-                    m_ScrollAni[index].cdf(true);
+                    m_ScrollAni[index].Play_FromAToBToBTransform(true);
                     m_ScrollAni[index].Loop = true;
                     return true;
                 }
@@ -273,7 +273,7 @@ namespace Evrolia
         {
             if (ani != null)
             {
-                ani.cdf(true);
+                ani.Play_FromAToBToBTransform(true);
                 yield return new WaitForSeconds(oj.bwt);
 
                 if (ps != null)
@@ -533,7 +533,7 @@ namespace Evrolia
                 return;
             }
             m_ScrollLightAni[index].gameObject.SetActive(true);
-            m_ScrollLightAni[index].cdf(true);
+            m_ScrollLightAni[index].Play_FromAToBToBTransform(true);
             m_ScrollLightAni[index].transform.GetComponent<Image>().color = color;
         }
         internal void StopWinCoins()
@@ -850,13 +850,13 @@ namespace Evrolia
             {
                 if (stop)
                 {
-                    m_LianhuaAni.cdl();
+                    m_LianhuaAni.Stop();
                 }
                 else
                 {
                     m_LianhuaAni.FPS = 60;
                     m_LianhuaAni.gameObject.SetActive(true);
-                    m_LianhuaAni.cdf(true);
+                    m_LianhuaAni.Play_FromAToBToBTransform(true);
                 }
             }
         }

@@ -388,7 +388,7 @@ namespace Evrolia
         /// </summary>
         private void PlayLight(int index)
         {
-            m_LightAni[index].cdf(true);
+            m_LightAni[index].Play_FromAToBToBTransform(true);
             if (!m_LightAni[index].gameObject.activeSelf)
             {
                 m_LightAni[index].gameObject.SetActive(true);
@@ -478,7 +478,7 @@ namespace Evrolia
         }
         private void StartLight(int index)
         {
-            m_LightAni[index].cdf(true);
+            m_LightAni[index].Play_FromAToBToBTransform(true);
             if (!m_LightAni[index].gameObject.activeSelf)
             {
                 m_LightAni[index].gameObject.SetActive(true);

@@ -390,7 +390,7 @@ namespace Evrolia
             // The stored balance is in raw units and the text shows it divided by the VIP
             // multiplier from UIGame17Root, so every place that fills the chips text must use the
             // same division or the two readings disagree.
-            this._chipsCountForShow = oj.bhsx(this._curChipsCount / UIGame17Root.instance.vipMultiplier());
+            this._chipsCountForShow = oj.bhsx(this._curChipsCount / UIGame17Root.instance.GetRoomTypeValue());
             long result = 0L;
             // The tween starts from whatever number the text shows now, with thousands separators
             // stripped. If the text can't be parsed, for example on first use, result stays 0 and
@@ -417,7 +417,7 @@ namespace Evrolia
             {
                 this._textJumpTweenerV.Kill(false);
             }
-            this._chipsCountForShow = oj.bhsx(this._curChipsCount / UIGame17Root.instance.vipMultiplier());
+            this._chipsCountForShow = oj.bhsx(this._curChipsCount / UIGame17Root.instance.GetRoomTypeValue());
             long shownCount = 0L;
             long.TryParse(this.m_PlayerChipsText.text.Replace(",", string.Empty), out shownCount);
             if (this.m_PlayerChipsText != null)
@@ -457,7 +457,7 @@ namespace Evrolia
         {
             // This writes the final value straight away and kills any running jump so a late tween
             // frame cannot overwrite it.
-            this._chipsCountForShow = oj.bhsx(this._curChipsCount / UIGame17Root.instance.vipMultiplier());
+            this._chipsCountForShow = oj.bhsx(this._curChipsCount / UIGame17Root.instance.GetRoomTypeValue());
             if (this._textJumpTweener != null)
             {
                 this._textJumpTweener.Kill(false);
@@ -477,7 +477,7 @@ namespace Evrolia
         }
         private void refreshChipsText()
         {
-            this._chipsCountForShow = oj.bhsx(this._curChipsCount / UIGame17Root.instance.vipMultiplier());
+            this._chipsCountForShow = oj.bhsx(this._curChipsCount / UIGame17Root.instance.GetRoomTypeValue());
             if (this._textJumpTweener != null)
             {
                 this._textJumpTweener.Kill(false);

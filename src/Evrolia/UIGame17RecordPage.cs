@@ -147,21 +147,21 @@ namespace Evrolia
             {
                 if (m_BaseGameItem != null)
                 {
-                    m_BaseGameItem.Hide();
+                    m_BaseGameItem.HidePage();
                 }
                 if (m_BaseGameItemV != null)
                 {
-                    m_BaseGameItemV.Hide();
+                    m_BaseGameItemV.HidePage();
                 }
                 return;
             }
             if (m_BaseGameItem != null)
             {
-                m_BaseGameItem.Show();
+                m_BaseGameItem.ShowPage();
             }
             if (m_BaseGameItemV != null)
             {
-                m_BaseGameItemV.Show();
+                m_BaseGameItemV.ShowPage();
             }
 
             var baseGameRecord = JsonUtility.FromJson<BaseGameRecord>(BaseGameRecord);
@@ -189,11 +189,11 @@ namespace Evrolia
 
             if (m_BaseGameItem != null)
             {
-                m_BaseGameItem.SetBaseGameRecord(coinBet, baseGameRecord, _scrollIconDic);
+                m_BaseGameItem.ShowBaseGameResult(coinBet, baseGameRecord, _scrollIconDic);
             }
             if (m_BaseGameItemV != null)
             {
-                m_BaseGameItemV.SetBaseGameRecord(coinBet, baseGameRecord, _scrollIconDic);
+                m_BaseGameItemV.ShowBaseGameResult(coinBet, baseGameRecord, _scrollIconDic);
             }
 
             // Free spins are listed only when the base record flags them, even if FreeGameRecords
@@ -235,11 +235,11 @@ namespace Evrolia
 
                     if (m_BaseGameItem != null)
                     {
-                        m_BaseGameItem.SetFreeGameWinResult(totalWinScore, totalCount);
+                        m_BaseGameItem.ShowFreeSpinBonusAndCountValues(totalWinScore, totalCount);
                     }
                     if (m_BaseGameItemV != null)
                     {
-                        m_BaseGameItemV.SetFreeGameWinResult(totalWinScore, totalCount);
+                        m_BaseGameItemV.ShowFreeSpinBonusAndCountValues(totalWinScore, totalCount);
                     }
                 }
             }
@@ -253,11 +253,11 @@ namespace Evrolia
                     updateJakpotItem(jakpotItem);
                     if (m_BaseGameItem != null)
                     {
-                        m_BaseGameItem.SetJackpotScore(jakpotItem.w);
+                        m_BaseGameItem.ShowJackpotWin(jakpotItem.w);
                     }
                     if (m_BaseGameItemV != null)
                     {
-                        m_BaseGameItemV.SetJackpotScore(jakpotItem.w);
+                        m_BaseGameItemV.ShowJackpotWin(jakpotItem.w);
                     }
                 }
             }
@@ -288,11 +288,11 @@ namespace Evrolia
                 {
                     if (m_BaseGameItem != null)
                     {
-                        m_BaseGameItem.SetGambleWinResult(resultScore);
+                        m_BaseGameItem.ShowGambleWin(resultScore);
                     }
                     if (m_BaseGameItemV != null)
                     {
-                        m_BaseGameItemV.SetGambleWinResult(resultScore);
+                        m_BaseGameItemV.ShowGambleWin(resultScore);
                     }
                 }
             }
@@ -319,35 +319,35 @@ namespace Evrolia
             // instantiated copies, and fixed items are shown once data arrives.
             if (m_BaseGameItem != null)
             {
-                m_BaseGameItem.Hide();
+                m_BaseGameItem.HidePage();
             }
             if (m_BaseGameItemV != null)
             {
-                m_BaseGameItemV.Hide();
+                m_BaseGameItemV.HidePage();
             }
             if (m_FreeGamePrefab != null)
             {
-                m_FreeGamePrefab.Hide();
+                m_FreeGamePrefab.HidePage();
             }
             if (m_FreeGamePrefabV != null)
             {
-                m_FreeGamePrefabV.Hide();
+                m_FreeGamePrefabV.HidePage();
             }
             if (m_JackpotItem != null)
             {
-                m_JackpotItem.Hide();
+                m_JackpotItem.HidePage();
             }
             if (m_JackpotItemV != null)
             {
-                m_JackpotItemV.Hide();
+                m_JackpotItemV.HidePage();
             }
             if (m_GamblePrefab != null)
             {
-                m_GamblePrefab.Hide();
+                m_GamblePrefab.HidePage();
             }
             if (m_GamblePrefabV != null)
             {
-                m_GamblePrefabV.Hide();
+                m_GamblePrefabV.HidePage();
             }
 
             if (m_CloseButton != null)
@@ -507,7 +507,7 @@ namespace Evrolia
                 // the raw array index, so skipped empty records shift later items down.
                 child.SetSiblingIndex(index + 2);//两个基本项
                 child.gameObject.SetActive(true);
-                return child.GetComponent<UIGame17RecordPageItem>().SetFreeGameList(pTotalBetValue, FreeGameData, _scrollIconDic);
+                return child.GetComponent<UIGame17RecordPageItem>().ShowFreeGameRecord(pTotalBetValue, FreeGameData, _scrollIconDic);
             }
             catch (System.Exception)
             {
@@ -554,11 +554,11 @@ namespace Evrolia
 
                 if (m_JackpotItem != null)
                 {
-                    m_JackpotItem.SetJackpotResult(jakpotData, sprites, isFind);
+                    m_JackpotItem.ShowJackpotRecordEntry(jakpotData, sprites, isFind);
                 }
                 if (m_JackpotItemV != null)
                 {
-                    m_JackpotItemV.SetJackpotResult(jakpotData, sprites, isFind);
+                    m_JackpotItemV.ShowJackpotRecordEntry(jakpotData, sprites, isFind);
                 }
             }
             catch (Exception)
@@ -571,7 +571,7 @@ namespace Evrolia
             {
                 var child = Instantiate(item.gameObject, item.gameObject.transform.parent).transform;
                 child.gameObject.SetActive(true);
-                child.GetComponent<UIGame17RecordPageItem>().SetGambleResult(gambleData, card);
+                child.GetComponent<UIGame17RecordPageItem>().ShowGambleRecord(gambleData, card);
             }
             catch (Exception)
             {

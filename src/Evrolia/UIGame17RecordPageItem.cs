@@ -206,7 +206,7 @@ namespace Evrolia
                     {
                         // Runs on every line item before any line is drawn, so lines from the
                         // previous record are not kept.
-                        m_WinLineItem[i].ilq();
+                        m_WinLineItem[i].ResetLine();
                     }
 
                 }
@@ -301,7 +301,7 @@ namespace Evrolia
             int[] lineData = OgUtils.PowerHexMap[wl.iLineNum];
             bool isFind = true;
             // The first column is always drawn from the left edge, whatever its symbol.
-            m_WinLineItem[lineData[0]].ilt(cLineColor, UIGame17WinLineItem.EnWinLineType.LongLine, UIGame17WinLineItem.WinNumType.LeftMid, -1);
+            m_WinLineItem[lineData[0]].SetWinLine(cLineColor, UIGame17WinLineItem.EnWinLineType.LongLine, UIGame17WinLineItem.WinNumType.LeftMid, -1);
             UIGame17WinLineItem.WinNumType ll = UIGame17WinLineItem.WinNumType.None;
             UIGame17WinLineItem.EnWinLineType lt = UIGame17WinLineItem.EnWinLineType.None, lt1 = UIGame17WinLineItem.EnWinLineType.None;
             for (int i = 1; i < lineData.Length; ++i)
@@ -337,18 +337,18 @@ namespace Evrolia
                 {
 
                     lt = UIGame17WinLineItem.EnWinLineType.LongLine;
-                    m_WinLineItem[cur].ilt(cLineColor, lt, ll, -1);
-                    lt1 = m_WinLineItem[pre].ilr();
+                    m_WinLineItem[cur].SetWinLine(cLineColor, lt, ll, -1);
+                    lt1 = m_WinLineItem[pre].GetWinLineType();
 
                     // The previous item gets the anchor for the opposite step (8 - loc), so both
                     // segments meet at the same point.
-                    m_WinLineItem[pre].ilt(cLineColor, lt1, (UIGame17WinLineItem.WinNumType)(8 - loc), -1);
-                    m_WinLineItem[pre].ils();
+                    m_WinLineItem[pre].SetWinLine(cLineColor, lt1, (UIGame17WinLineItem.WinNumType)(8 - loc), -1);
+                    m_WinLineItem[pre].CloseSortLines();
                 }
                 else
                 {
                     //没找到
-                    m_WinLineItem[pre].ilt(cLineColor, lt, UIGame17WinLineItem.WinNumType.RightMid, wl.iLineNum);
+                    m_WinLineItem[pre].SetWinLine(cLineColor, lt, UIGame17WinLineItem.WinNumType.RightMid, wl.iLineNum);
                     // The line stops at the first column whose symbol is neither the winning
                     // symbol nor the wild, and it ends on the last matching item.
                     return;
@@ -356,7 +356,7 @@ namespace Evrolia
             }
             // Reached only when all five columns match. Item 12 + row is the fifth column, so
             // every pay line needs five entries.
-            m_WinLineItem[(int)lineData[4] + 12].ilt(cLineColor, lt, UIGame17WinLineItem.WinNumType.RightMid, wl.iLineNum);
+            m_WinLineItem[(int)lineData[4] + 12].SetWinLine(cLineColor, lt, UIGame17WinLineItem.WinNumType.RightMid, wl.iLineNum);
         }
 
         /// <summary>

@@ -34,35 +34,35 @@ namespace Evrolia
             {
                 case default(PlayerState):
                 case PlayerState.enPlayerState_Init:
-                    m_PlayerInfoScp.ClearPlayer();
-                    SetGameState(GameState.enGameState_In_CommonGame);
+                    m_PlayerInfoScp.UIHide();
+                    SwitchGameState(GameState.enGameState_In_CommonGame);
                     break;
                 case PlayerState.enPlayerState_Sit:
-                    m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(GameState.enGameState_In_CommonGame);
+                    m_PlayerInfoScp.ResetChipsToServerValue(false);
+                    SwitchGameState(GameState.enGameState_In_CommonGame);
                     break;
                 case PlayerState.enPlayerState_Playing_CommonGame_Show:
-                    m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(GameState.enGameState_In_CommonGame);
+                    m_PlayerInfoScp.ResetChipsToServerValue(false);
+                    SwitchGameState(GameState.enGameState_In_CommonGame);
                     RestoreCommonGameScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_Playing_Small_Game_Show:
-                    m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(GameState.enGameState_In_SmallGame);
+                    m_PlayerInfoScp.ResetChipsToServerValue(false);
+                    SwitchGameState(GameState.enGameState_In_SmallGame);
                     RestoreSmallGameScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_TurnOver_Dragon:
-                    m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
+                    m_PlayerInfoScp.ResetChipsToServerValue(false);
+                    SwitchGameState(GameState.enGameState_In_TURNOVER_DRAGON);
                     RestoreTurnOverDragonScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_Gamble:
-                    m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(GameState.enGameState_In_GAMBLE);
+                    m_PlayerInfoScp.ResetChipsToServerValue(false);
+                    SwitchGameState(GameState.enGameState_In_GAMBLE);
                     RestoreGambleScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_OffLine:
-                    m_PlayerInfoScp.ClearPlayer();
+                    m_PlayerInfoScp.UIHide();
                     break;
                 default:
                     break;
@@ -131,9 +131,10 @@ namespace Evrolia
         }
         private void OnRefreshBalance(Dragons5Proto.SC_SUBS_REFRESH_BALANCE ret)
         {
-            m_PlayerInfoScp.SetJetton(ret.allPacketJetton);
-            m_PlayerInfoScp.RefreshJetton(false);
+            m_PlayerInfoScp.UpdateCreditFromServer(ret.allPacketJetton);
+            m_PlayerInfoScp.ResetChipsToServerValue(false);
         }
+        private string _lastMessage;
         internal string LastMessage
         {
             get
@@ -160,35 +161,35 @@ namespace Evrolia
             {
                 case default(PlayerState):
                 case PlayerState.enPlayerState_Init:
-                    m_PlayerInfoScp.ClearPlayer();
-                    SetGameState(GameState.enGameState_In_CommonGame);
+                    m_PlayerInfoScp.UIHide();
+                    SwitchGameState(GameState.enGameState_In_CommonGame);
                     break;
                 case PlayerState.enPlayerState_Sit:
-                    m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(GameState.enGameState_In_CommonGame);
+                    m_PlayerInfoScp.ResetChipsToServerValue(false);
+                    SwitchGameState(GameState.enGameState_In_CommonGame);
                     break;
                 case PlayerState.enPlayerState_Playing_CommonGame_Show:
-                    m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(GameState.enGameState_In_CommonGame);
+                    m_PlayerInfoScp.ResetChipsToServerValue(false);
+                    SwitchGameState(GameState.enGameState_In_CommonGame);
                     RestoreCommonGameScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_Playing_Small_Game_Show:
-                    m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(GameState.enGameState_In_SmallGame);
+                    m_PlayerInfoScp.ResetChipsToServerValue(false);
+                    SwitchGameState(GameState.enGameState_In_SmallGame);
                     RestoreSmallGameScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_TurnOver_Dragon:
-                    m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
+                    m_PlayerInfoScp.ResetChipsToServerValue(false);
+                    SwitchGameState(GameState.enGameState_In_TURNOVER_DRAGON);
                     RestoreTurnOverDragonScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_Gamble:
-                    m_PlayerInfoScp.SetWaiting(false);
-                    SetGameState(GameState.enGameState_In_GAMBLE);
+                    m_PlayerInfoScp.ResetChipsToServerValue(false);
+                    SwitchGameState(GameState.enGameState_In_GAMBLE);
                     RestoreGambleScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_OffLine:
-                    m_PlayerInfoScp.ClearPlayer();
+                    m_PlayerInfoScp.UIHide();
                     break;
                 default:
                     break;
@@ -227,17 +228,17 @@ namespace Evrolia
             // spin result or auto spin overlaps it.
             ResetShowState();
             PauseAuto();
-            SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
-            m_JackpotScp.ShowDragonSequence(jackpot.showDragonSeq);
+            SwitchGameState(GameState.enGameState_In_TURNOVER_DRAGON);
+            m_JackpotScp.SetJackpotValues(jackpot.showDragonSeq);
             if (m_JackpotScpV != null)
             {
-                m_JackpotScpV.ShowDragonSequence(jackpot.showDragonSeq);
+                m_JackpotScpV.SetJackpotValues(jackpot.showDragonSeq);
             }
         }
         private void UpdateBalance(Dragons5Proto.SC_SUBS_REFRESH_BALANCE ret)
         {
-            m_PlayerInfoScp.SetJetton(ret.allPacketJetton);
-            m_PlayerInfoScp.RefreshJetton(false);
+            m_PlayerInfoScp.UpdateCreditFromServer(ret.allPacketJetton);
+            m_PlayerInfoScp.ResetChipsToServerValue(false);
         }
         private void ReplayLastCommand(string lastMessage)
         {
@@ -247,7 +248,7 @@ namespace Evrolia
             }
             ClientProto.SC_CMD_GAME_MESSAGE message = JsonUtility.FromJson<ClientProto.SC_CMD_GAME_MESSAGE>(lastMessage);
             // A stored message from another game is ignored.
-            if (message.gameid.CompareTo(GetGameId()) != 0)
+            if (message.gameid.CompareTo(CurGameStrId) != 0)
             {
                 return;
             }
@@ -272,26 +273,26 @@ namespace Evrolia
                         }
                         // The bet shown is bet count times line count times the score rate; for
                         // example 2.5 times 20 lines at rate 10 gives 500.
-                        m_PlayerInfoScp.SetBet(Convert.ToInt64(_iBetCount * _iLineCount * GetScoreRate()));
-                        m_PlayerInfoScp.SetWinScore(data.gameStart.iTotalWinScore);
-                        m_PlayerInfoScp.SetJetton(data.gameStart.curJetton);
+                        m_PlayerInfoScp.AddChips(Convert.ToInt64(_iBetCount * _iLineCount * GetRoomTypeValue()));
+                        m_PlayerInfoScp.ReduceChips(data.gameStart.iTotalWinScore);
+                        m_PlayerInfoScp.UpdateCreditFromServer(data.gameStart.curJetton);
                         break;
 
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                         data.smallGameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(message.body.privatedata);
                         data.smallGameStart.winPayLineInfo = null;
-                        m_GameTextScp.ShowGameTotalWin(oj.bhsx(data.smallGameStart.iTotalWinScore / GetScoreRate()));
+                        m_GameTextScp.ShowGameTotalWin(oj.bhsx(data.smallGameStart.iTotalWinScore / GetRoomTypeValue()));
                         //服务器扣了已获得免费游戏次数 所以我们每次都要判断 最后一次的情况
                         if (data.smallGameStart.curUseFreeTimes - data.smallGameStart.curTotalFreeTimes == 0
                             && data.smallGameStart.rmaindSelectDragonTimes < 1)
                         {
                             data.smallGameStart = null;
                             dispatch = false;
-                            SetGameState(GameState.enGameState_In_CommonGame);
+                            SwitchGameState(GameState.enGameState_In_CommonGame);
                         }
                         else
                         {
-                            m_PlayerInfoScp.SetWinScore(data.smallGameStart.iTotalWinScore);
+                            m_PlayerInfoScp.ReduceChips(data.smallGameStart.iTotalWinScore);
                         }
                         break;
 
@@ -419,7 +420,7 @@ namespace Evrolia
             }
             // With too little balance an auto run is stopped silently, while a manual spin shows
             // the shortage tip instead.
-            if (!m_PlayerInfoScp.HasEnoughJetton(Convert.ToInt64(_iBetCount * _iLineCount * GetScoreRate())))
+            if (!m_PlayerInfoScp.IsChipsAmountAffordable(Convert.ToInt64(_iBetCount * _iLineCount * GetRoomTypeValue())))
             {
                 if (_bIsAuto)
                 {
@@ -439,7 +440,7 @@ namespace Evrolia
             };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_START;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
             // Only manual spins lock the spin button; auto spins leave it as it is.
             if (!_bIsAuto)
@@ -480,6 +481,7 @@ namespace Evrolia
             _bIsAutoPasume = true;
             _fAutoNextTime = -1;
         }
+        private int _iStateValue;
         internal int StateValue
         {
             get
@@ -508,7 +510,7 @@ namespace Evrolia
             }
             Dragons5Proto.TableInfo tableInfo = JsonUtility.FromJson<Dragons5Proto.TableInfo>(privateData);
             _bIsMyPlayNow = true;
-            SetLogicSeq(tableInfo.logicSeq);
+            SetLoopCount(tableInfo.logicSeq);
             // A room type of 0 is treated as 1.
             _roomType = tableInfo.roomType == 0 ? 1 : tableInfo.roomType;
             _iLineCount = tableInfo.lineCnt;
@@ -527,7 +529,7 @@ namespace Evrolia
             //当前用户列表
             if (enterData.memberlist.Length > 0)
             {
-                m_PlayerInfoScp.SetPlayer(enterData.memberlist[0].icon
+                m_PlayerInfoScp.InitWithPlayerInfo(enterData.memberlist[0].icon
                     , enterData.memberlist[0].jetton
                     , enterData.memberlist[0].name);
 
@@ -550,7 +552,7 @@ namespace Evrolia
             m_GameTextScp.SetJackpotTotalBet(totalBet);
             m_GameTextScp.ShowGameTotalWin(0);
             m_GameTextScp.ShowJackpotTotalWin(0);
-            SetGameState(tableInfo.gameStatus);
+            SwitchGameState(tableInfo.gameStatus);
             m_GameButtonScp.SetGambleButtonVisible(false);
             m_GameButtonScp.SetSpinButtonUnGray();
             m_GameButtonScp.UpdateAutoButtons(false, 0, false);
@@ -564,16 +566,16 @@ namespace Evrolia
                 m_GameButtonScpV.HideBetMenu();
                 m_GameButtonScpV.SetBetMenus(tableInfo.betArry);
             }
-            SetAutoTimes(0);
+            SetAutoBool(0);
             m_GameTextScp.SetLineCount(tableInfo.lineCnt);
             m_GameTextScp.ShowGameOneBet(_iBetCount, _iLineCount);
             if (m_JackpotScp != null)
             {
-                m_JackpotScp.ResetJackpot();
+                m_JackpotScp.InitGame();
             }
             if (m_JackpotScpV != null)
             {
-                m_JackpotScpV.ResetJackpot();
+                m_JackpotScpV.InitGame();
             }
             // The player state must be restored first: ReplayLastCommand reads the current player
             // state to decide whether a dragon turn-over message may be replayed.
@@ -587,7 +589,7 @@ namespace Evrolia
                 var tipsPage = current.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetScoreRate());
+                    string msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetRoomTypeValue());
                     tipsPage.ShowTips(msg, 2f);
                 }
             }
@@ -601,7 +603,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES { autoTimes = autoTimes };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
         }
         private void ParseGambleScene(string sceneInfo)
@@ -609,18 +611,18 @@ namespace Evrolia
             Dragons5Proto.Gamble_Scene scene = JsonUtility.FromJson<Dragons5Proto.Gamble_Scene>(sceneInfo);
             if (m_GambleScp != null)
             {
-                m_GambleScp.SetCardHistory(scene.cardColorHistory);
-                m_GambleScp.SetShownCards(scene.haveShowCard);
+                m_GambleScp.setHistory(scene.cardColorHistory);
+                m_GambleScp.onceTurnCard(scene.haveShowCard);
                 // The gamble stake is shown in score units and the card buttons show four times
                 // and twice that stake, for example 50 shows 200 and 100.
-                long amount = oj.bhsx(scene.GambleAmount / GetScoreRate());
-                m_GambleScp.SetGambleAmount(amount);
-                m_GambleScp.SetFourTimesWin(amount * 4);
-                m_GambleScp.SetDoubleWin(amount * 2);
+                long amount = oj.bhsx(scene.GambleAmount / GetRoomTypeValue());
+                m_GambleScp.setGambleAmount(amount);
+                m_GambleScp.setLandFlatToWinNumbyGuess(amount * 4);
+                m_GambleScp.setColortoWinNum(amount * 2);
             }
             // The win score and the stored gamble amount keep the raw server value, not the
             // converted one.
-            m_PlayerInfoScp.SetWinScore(scene.GambleAmount);
+            m_PlayerInfoScp.ReduceChips(scene.GambleAmount);
             _lGambleAmount = scene.GambleAmount;
         }
         internal bool OpenChoiceDragon()
@@ -638,7 +640,7 @@ namespace Evrolia
                 if (m_SelectDragonPage != null)
                 {
                     // The page reports success only when it has the choice-dragon component.
-                    m_SelectDragonPage.SetFreeTimes(_iFreeGameAllowTimes);
+                    m_SelectDragonPage.InstantlyEnterDragonFire(_iFreeGameAllowTimes);
                     return true;
                 }
             }
@@ -646,7 +648,7 @@ namespace Evrolia
         }
         private void OnGameStart(Dragons5Proto.SC_SUBS_GAME_START ret, bool isReplay)
         {
-            m_PlayerInfoScp.SetJetton(ret.curJetton);
+            m_PlayerInfoScp.UpdateCreditFromServer(ret.curJetton);
             _lFreeGameTotalWin = 0;
 
             SetResultMessage(string.Empty);
@@ -661,20 +663,20 @@ namespace Evrolia
             _iLineCount = ret.iLineCnt;
             _lCurTotalWin = ret.iTotalWinScore;
             m_GameTextScp.ShowGameTotalWin(0);
-            SetGameState(GameState.enGameState_In_CommonGame);
+            SwitchGameState(GameState.enGameState_In_CommonGame);
             UpdateJackpotPool(ret.GrandScore, ret.MajorScore, ret.MinorScore, ret.MiniScore, true);
             m_GameTextScp.ShowGameTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
             // The player panel win score is set to the total bet including the score rate here.
-            m_PlayerInfoScp.SetWinScore(Convert.ToInt64(_iBetCount * _iLineCount * GetScoreRate()));
+            m_PlayerInfoScp.ReduceChips(Convert.ToInt64(_iBetCount * _iLineCount * GetRoomTypeValue()));
             string[,] grid = BuildSymbolGrid(ret.iLineBolck);
-            m_ScrollWhirlScp.ShowSymbols(grid, false);
-            m_ScrollWhirlScp.SetWinLines(ret.winPayLineInfo, _lCurTotalWin);
-            m_ScrollWhirlScp.SetTimestamp(ret.timestamp);
+            m_ScrollWhirlScp.iii(grid, false);
+            m_ScrollWhirlScp.iij(ret.winPayLineInfo, _lCurTotalWin);
+            m_ScrollWhirlScp.iih(ret.timestamp);
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.ShowSymbols(grid, false);
-                m_ScrollWhirlScpV.SetWinLines(ret.winPayLineInfo, _lCurTotalWin);
-                m_ScrollWhirlScpV.SetTimestamp(ret.timestamp);
+                m_ScrollWhirlScpV.iii(grid, false);
+                m_ScrollWhirlScpV.iij(ret.winPayLineInfo, _lCurTotalWin);
+                m_ScrollWhirlScpV.iih(ret.timestamp);
             }
             _bIsJackpotWIll = ret.bHaveJackPot;
             _bIsFreeGameWill = ret.bHaveSmallGame;
@@ -683,7 +685,7 @@ namespace Evrolia
             {
                 PauseAuto();
             }
-            SetAutoTimes(ret.autoTimes);
+            SetAutoBool(ret.autoTimes);
             // The auto button shows as running only when auto is on and not paused.
             m_GameButtonScp.UpdateAutoButtons(_bIsAuto&&!_bIsAutoPasume, ret.autoTimes, true);
             if (m_GameButtonScpV != null)
@@ -703,9 +705,9 @@ namespace Evrolia
                     content += "Periode : " + ret.periode.ToString() + "\n";
                     content += "Line : " + ret.winPayLineInfo[i].iLineNum.ToString() + "\n";
                     content += "combination : " + ret.winPayLineInfo[i].WinSymbol.ToString() + "\n";
-                    content += "Bet amount : " + GetBetAmount().ToString() + "\n";
+                    content += "Bet amount : " + BetCount.ToString() + "\n";
                     content += "Odds : " + (ret.winPayLineInfo[i].winScore * ret.winPayLineInfo[i].SelectMultiplier).ToString() + "\n";
-                    content += "Win total : " + ((ret.winPayLineInfo[i].winScore * ret.winPayLineInfo[i].SelectMultiplier) * GetBetAmount()).ToString() + "\n";
+                    content += "Win total : " + ((ret.winPayLineInfo[i].winScore * ret.winPayLineInfo[i].SelectMultiplier) * BetCount).ToString() + "\n";
                     content += "......................................\n";
                 }
                 m_GameTextScp.ShowSpecialWinText(content);
@@ -747,7 +749,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_GAME_START request = new Dragons5Proto.CS_SUBS_GAME_START();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
             _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + oj.bvc;
         }
@@ -756,23 +758,30 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
         }
 
-        internal bool PlayFrameAnimation(int index, UIGame17FrameAnimation.Action onFinish)
+        internal bool PlayFrameAnimation(int index, UIGame17FrameAnimation.IconType onFinish)
         {
             bool played = false;
             if (m_FrameAniScp != null)
             {
-                played = m_FrameAniScp.Play(index, onFinish);
+                played = m_FrameAniScp.PlayIconAnimation(index, onFinish);
             }
             return played;
+        }
+        /// <summary>
+        /// A request is pending while the local resend deadline is set and not yet reached.
+        /// </summary>
+        private bool IsWaitingResponse()
+        {
+            return _fLocalResendOrRecetStartTime != -1f && _fLocalResendOrRecetStartTime > UnityEngine.Time.realtimeSinceStartup;
         }
         private void IncreaseLogicSeq()
         {
             // Each request sent raises the logic sequence by one.
-            SetLogicSeq(GetLogicSeq() + 1);
+            SetLoopCount(GetLogicSeq() + 1);
         }
         private void ParseTurnOverDragonScene(string sceneInfo)
         {
@@ -785,10 +794,10 @@ namespace Evrolia
             {
                 for (int i = 0; i < scene.haveTurnOver.Length; i++)
                 {
-                    m_JackpotScp.TurnOverDragon(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
+                    m_JackpotScp.RestoreOpenedCard(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
                     if (m_JackpotScpV != null)
                     {
-                        m_JackpotScpV.TurnOverDragon(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
+                        m_JackpotScpV.RestoreOpenedCard(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
                     }
                 }
             }
@@ -812,7 +821,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_GAME_START request = new Dragons5Proto.CS_SUBS_GAME_START();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
             _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + oj.bvc;
         }
@@ -825,7 +834,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON request = new Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
         }
 
@@ -858,11 +867,11 @@ namespace Evrolia
                 }
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.SetFreeMode(true);
+                    m_FrameAniScp.PlayLianhua();
                 }
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.SetFreeMode(true);
+                    m_FrameAniScpV.PlayLianhua();
                 }
                 if (m_FreeMuliteRoot != null)
                 {
@@ -933,7 +942,7 @@ namespace Evrolia
             };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
         }
         internal bool IsGambleOpen
@@ -983,7 +992,7 @@ namespace Evrolia
 
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
         }
         //走得下分
@@ -994,7 +1003,7 @@ namespace Evrolia
                 Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
                 string json = UnityEngine.JsonUtility.ToJson(request);
                 int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_START_OVER;
-                mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+                mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             }
         }
 
@@ -1007,7 +1016,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES { autoTimes = autoTimes };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GetGameId(), subCmd, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq(); 
         }
 

@@ -19,54 +19,58 @@ namespace Evrolia
         /// </summary>
         internal void m_showGamblePageWithoutScroll()
         {
-            if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.Scrolling)
+            if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.a.Scrolling)
             {
                 if (m_ScrollWhirlScp)
                 {
-                    m_ScrollWhirlScp.is_scrollEndImmediateForce();
+                    m_ScrollWhirlScp.iim();
                 }
 
                 if (m_ScrollWhirlScpV)
                 {
-                    m_ScrollWhirlScpV.is_scrollEndImmediateForce();
+                    m_ScrollWhirlScpV.iim();
                 }
             }
-            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.ScrollEnd)
+            else if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.a.ScrollEnd)
             {
                 if (m_ScrollWhirlScp)
                 {
-                    m_ScrollWhirlScp.is_gotoShowResultScorePage();
+                    m_ScrollWhirlScp.iio();
                 }
 
                 if (m_ScrollWhirlScpV)
                 {
-                    m_ScrollWhirlScpV.is_gotoShowResultScorePage();
+                    m_ScrollWhirlScpV.iio();
                 }
             }
-            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.Settlement)
+            else if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.a.Settlement)
             {
                 //雞蛋焦急动画强制停止
                 if (m_FrameAniScp)
                 {
-                    m_FrameAniScp.is_stopThePrizedAni();
+                    m_FrameAniScp.StopAll();
                 }
 
                 if (m_FrameAniScpV)
                 {
-                    m_FrameAniScpV.is_stopThePrizedAni();
+                    m_FrameAniScpV.StopAll();
                 }
 
                 if (m_ScrollWhirlScp)
                 {
-                    m_ScrollWhirlScp.is_settlementForce();
+                    m_ScrollWhirlScp.iin();
                 }
 
                 if (m_ScrollWhirlScpV)
                 {
-                    m_ScrollWhirlScpV.is_settlementForce();
+                    m_ScrollWhirlScpV.iin();
                 }
             }
         }
+
+        private bool _bHaveWhirlScrolling = false;
+        private string _sExtInfo;
+        private int _iExtValue;
 
         internal bool bHaveWhirlScrolling
         {
@@ -115,7 +119,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES req = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string exchange = JsonUtility.ToJson(req);
             int subCmd = 19;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, m_getGameCmdId(), subCmd, exchange);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, exchange);
         }
 
         /// <summary>
@@ -138,7 +142,7 @@ namespace Evrolia
                 m_setIsAuto(false);
             }
 
-            if (m_SpinButton && m_SpinButton.m_checkIfLongPress() == UIGame17SpinButton.ClickStatus.LongStatus)
+            if (m_SpinButton && m_SpinButton.GetEnAutoSpinStatus() == UIGame17SpinButton.ClickStatus.LongStatus)
             {
                 m_setLongPressAuto(false);
             }
@@ -148,12 +152,12 @@ namespace Evrolia
         {
             if (m_FrameAniScp)
             {
-                m_FrameAniScp.is_stopThePrizedAni();
+                m_FrameAniScp.StopAll();
             }
 
             if (m_FrameAniScpV)
             {
-                m_FrameAniScpV.is_stopThePrizedAni();
+                m_FrameAniScpV.StopAll();
             }
         }
 
@@ -165,7 +169,7 @@ namespace Evrolia
         {
             _bIsMyPlayNow = a;
             if (m_PlayerInfoScp)
-                m_PlayerInfoScp.is_showSpecPlayer(_bIsMyPlayNow);
+                m_PlayerInfoScp.SwitchCreditDisplay(_bIsMyPlayNow);
             if (m_PlayerHaveMainGameBetRoot)
             {
                 m_PlayerHaveMainGameBetRoot.SetActive(_bIsMyPlayNow);
@@ -198,7 +202,7 @@ namespace Evrolia
 
             if (m_GambleScp)
             {
-                m_GambleScp.is_GambleButton(_bIsMyPlayNow);
+                m_GambleScp.onlyJoined(_bIsMyPlayNow);
             }
 
             // Spectators get the gamble block locked; players get it unlocked.
@@ -253,7 +257,7 @@ namespace Evrolia
 
                     // While the reels are still moving in a common or free game, the exit waits
                     // until the scroll ends.
-                    if (m_ScrollWhirlScp.m_getWhirlStatus() != UIGame17ScrollWhirlScp.a.None)
+                    if (m_ScrollWhirlScp.iif() != UIGame17ScrollWhirlScp.a.None)
                     {
                         if (CurGameStatus == GameState.enGameState_In_CommonGame || CurGameStatus == GameState.enGameState_In_SmallGame)
                         {
@@ -287,37 +291,37 @@ namespace Evrolia
             string exchange = JsonUtility.ToJson(dragon);
 
             int subCmd = 6;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, m_getGameCmdId(), subCmd, exchange);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, exchange);
             m_showCloseShowRootUi();
         }
 
         void m_jackpotTurnOverDragon(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON psk)
         {
-            m_JackpotScp.m_turnOverDragon(psk.posX, psk.dragonSeqIndex, psk.dragon);
+            m_JackpotScp.TurnCard(psk.posX, psk.dragonSeqIndex, psk.dragon);
 
             if (m_JackpotScpV)
             {
-                m_JackpotScpV.m_turnOverDragon(psk.posX, psk.dragonSeqIndex, psk.dragon);
+                m_JackpotScpV.TurnCard(psk.posX, psk.dragonSeqIndex, psk.dragon);
             }
 
-            m_PlayerInfoScp.m_showPlayerJetton(psk.curJetton);
+            m_PlayerInfoScp.UpdateCreditFromServer(psk.curJetton);
 
             // On an award both layouts show the jackpot dragon and the win; otherwise only the hit
             // control is reset.
             if (psk.bAward)
             {
-                m_JackpotScp.m_showJackpotDragon(psk.JackPotDragon);
+                m_JackpotScp.SetWinType(psk.JackPotDragon);
 
                 if (m_JackpotScpV)
                 {
-                    m_JackpotScpV.m_showJackpotDragon(psk.JackPotDragon);
+                    m_JackpotScpV.SetWinType(psk.JackPotDragon);
                 }
 
                 m_showJackpotWin(psk.totalWin, psk.jackPotScore);
             }
             else
             {
-                m_PlayerInfoScp.m_hitJackpotControl(false);
+                m_PlayerInfoScp.SetChipsToServerValue(false);
             }
 
             // Whether gamble opens follows the latest reveal result.
@@ -342,14 +346,14 @@ namespace Evrolia
 
             if ((Scene.curFreeTimes - Scene.TotalFreeTimes) <= 0)
             {
-                m_UpdateGameStatus(GameState.enGameState_In_CommonGame);
+                SwitchGameState(GameState.enGameState_In_CommonGame);
             }
         }
 
         internal void m_resetFreeGameIntroduction()
         {
             m_initFreeGameState();
-            m_UpdateGameStatus(GameState.enGameState_In_CommonGame);
+            SwitchGameState(GameState.enGameState_In_CommonGame);
         }
 
         /// <summary>
@@ -358,35 +362,35 @@ namespace Evrolia
         /// </summary>
         internal void UIEvent_Game_BtnUp()
         {
-            if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.None)
+            if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.a.None)
             {
                 if (CurGameStatus == GameState.enGameState_In_CommonGame)
                 {
                     // The button is locked right after a successful spin request so a second press
                     // cannot send another spin.
-                    if (m_SpinButton.m_GetCurSpinStatus() != UIGame17SpinButton.ButtonStatus.CanNotClick)
+                    if (m_SpinButton.GetEnButtonStatus() != UIGame17SpinButton.ButtonStatus.CanNotClick)
                     {
                         if (this.m_onClickOnceSpinButton())
                         {
-                            m_SpinButton.m_updateSpinButton(UIGame17SpinButton.ButtonStatus.CanNotClick);
+                            m_SpinButton.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
                             if (m_SpinButtonV)
                             {
-                                m_SpinButtonV.m_updateSpinButton(UIGame17SpinButton.ButtonStatus.CanNotClick);
+                                m_SpinButtonV.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
                             }
                         }
                     }
                 }
             }
-            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.Scrolling)
+            else if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.a.Scrolling)
             {
                 if (m_ScrollWhirlScp)
                 {
-                    m_ScrollWhirlScp.is_scrollEndImmediateForce();
+                    m_ScrollWhirlScp.iim();
                 }
 
                 if (m_ScrollWhirlScpV)
                 {
-                    m_ScrollWhirlScpV.is_scrollEndImmediateForce();
+                    m_ScrollWhirlScpV.iim();
                 }
 
                 // Only the seated player sends the stop request to the server; spectators stop the
@@ -397,39 +401,39 @@ namespace Evrolia
                     this.m_sendSpinStopReq();
                 }
             }
-            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.ScrollEnd)
+            else if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.a.ScrollEnd)
             {
                 if (m_ScrollWhirlScp)
                 {
-                    m_ScrollWhirlScp.is_gotoShowResultScorePage();
+                    m_ScrollWhirlScp.iio();
                 }
 
                 if (m_ScrollWhirlScpV)
                 {
-                    m_ScrollWhirlScpV.is_gotoShowResultScorePage();
+                    m_ScrollWhirlScpV.iio();
                 }
             }
-            else if (m_ScrollWhirlScp.m_getWhirlStatus() == UIGame17ScrollWhirlScp.a.Settlement)
+            else if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.a.Settlement)
             {
                 //雞蛋焦急动画强制停止
                 if (m_FrameAniScp)
                 {
-                    m_FrameAniScp.is_stopThePrizedAni();
+                    m_FrameAniScp.StopAll();
                 }
 
                 if (m_FrameAniScpV)
                 {
-                    m_FrameAniScpV.is_stopThePrizedAni();
+                    m_FrameAniScpV.StopAll();
                 }
 
                 if (m_ScrollWhirlScp)
                 {
-                    m_ScrollWhirlScp.is_settlementForce();
+                    m_ScrollWhirlScp.iin();
                 }
 
                 if (m_ScrollWhirlScpV)
                 {
-                    m_ScrollWhirlScpV.is_settlementForce();
+                    m_ScrollWhirlScpV.iin();
                 }
             }
         }
@@ -439,14 +443,14 @@ namespace Evrolia
             if (EitherStatus == UIWhirlScp.enumScreenDir.Horizontal)
             {
                 //转盘结束通知
-                if (m_JackpotScp) m_JackpotScp.m_initJackpotDropAction();
+                if (m_JackpotScp) m_JackpotScp.RefreshCardStates();
 
                 if (m_GameButtonScp)
                     m_GameButtonScp.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
             }
             else if (EitherStatus == UIWhirlScp.enumScreenDir.Vertical)
             {
-                if (m_JackpotScpV) m_JackpotScpV.m_initJackpotDropAction();
+                if (m_JackpotScpV) m_JackpotScpV.RefreshCardStates();
 
                 if (m_GameButtonScpV)
                     m_GameButtonScpV.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
@@ -458,7 +462,7 @@ namespace Evrolia
 
         void startGameWithInLocalData(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START body, bool bIsLocalStartGame)
         {
-            m_PlayerInfoScp.m_showPlayerJetton(body.curJetton);
+            m_PlayerInfoScp.UpdateCreditFromServer(body.curJetton);
             m_initFreeGameState();
             this._fLocalResendOrRecetStartTime = -1f;
 
@@ -475,7 +479,7 @@ namespace Evrolia
             this._lCurTotalWin = body.iTotalWinScore;
 
             //服务器发送的小游戏时记录免费次数
-            this.m_UpdateGameStatus(GameState.enGameState_In_SmallGame);
+            this.SwitchGameState(GameState.enGameState_In_SmallGame);
 
             this.m_updateHitJackpot(body.GrandScore, body.MajorScore, body.MinorScore, body.MiniScore, true);
 
@@ -502,15 +506,15 @@ namespace Evrolia
 
             // The same result is fed to both the landscape and the portrait reels so either layout
             // shows the same spin.
-            m_ScrollWhirlScp.is_startThWhirl(m_convertLineBlock(body.iLineBolck), body.RedEnvelopeTimes > 1);
-            m_ScrollWhirlScp.is_rolloverWithWintInfo(body.winPayLineInfo, _lCurTotalWin);
-            m_ScrollWhirlScp.is_startForceWhile(body.timestamp);
+            m_ScrollWhirlScp.iii(m_convertLineBlock(body.iLineBolck), body.RedEnvelopeTimes > 1);
+            m_ScrollWhirlScp.iij(body.winPayLineInfo, _lCurTotalWin);
+            m_ScrollWhirlScp.iih(body.timestamp);
 
             if (m_ScrollWhirlScpV)
             {
-                m_ScrollWhirlScpV.is_startThWhirl(m_convertLineBlock(body.iLineBolck), body.RedEnvelopeTimes > 1);
-                m_ScrollWhirlScpV.is_rolloverWithWintInfo(body.winPayLineInfo, _lCurTotalWin);
-                m_ScrollWhirlScpV.is_startForceWhile(body.timestamp);
+                m_ScrollWhirlScpV.iii(m_convertLineBlock(body.iLineBolck), body.RedEnvelopeTimes > 1);
+                m_ScrollWhirlScpV.iij(body.winPayLineInfo, _lCurTotalWin);
+                m_ScrollWhirlScpV.iih(body.timestamp);
             }
 
             _bIsFreeGameAdd = body.bAddSmallGame;
@@ -535,9 +539,9 @@ namespace Evrolia
                     id += "Periode : - \n";
                     id += "Line : " + body.winPayLineInfo[di].iLineNum + "\n";
                     id += "combination : " + body.winPayLineInfo[di].WinSymbol + "\n";
-                    id += "Bet amount : " + m_currentCash().ToString() + "\n";
+                    id += "Bet amount : " + BetCount.ToString() + "\n";
                     id += "Odds : " + (body.winPayLineInfo[di].winScore * body.winPayLineInfo[di].SelectMultiplier).ToString() + "\n";
-                    id += "Win total : " + (body.winPayLineInfo[di].winScore * body.winPayLineInfo[di].SelectMultiplier * m_currentCash()).ToString() + "\n";
+                    id += "Win total : " + (body.winPayLineInfo[di].winScore * body.winPayLineInfo[di].SelectMultiplier * BetCount).ToString() + "\n";
                     id += "......................................\n";
                 }
                 m_GameTextScp.ShowSpecialWinText(id);
@@ -548,12 +552,12 @@ namespace Evrolia
         {
             if (m_FrameAniScp)
             {
-                m_FrameAniScp.is_initSetAnimationHaveWhirlStop(ifail);
+                m_FrameAniScp.PlayRedEnvelopeFly(ifail);
             }
 
             if (m_FrameAniScpV)
             {
-                m_FrameAniScpV.is_initSetAnimationHaveWhirlStop(ifail);
+                m_FrameAniScpV.PlayRedEnvelopeFly(ifail);
             }
 
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME));
@@ -567,25 +571,25 @@ namespace Evrolia
                 Dragons5Proto.CS_SUBS_GAMBLE_SELECT GambleMsgNow = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
                 string Exchange = JsonUtility.ToJson(GambleMsgNow);
                 int subCmd = 14;
-                mn.bbb(CommandId.CMD_GAME_MESSAGE, m_getGameCmdId(), subCmd, Exchange);
+                mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, Exchange);
             }
         }
 
         void m_enterFreeGame()
         {
-            m_UpdateGameStatus(GameState.enGameState_In_SmallGame);
+            SwitchGameState(GameState.enGameState_In_SmallGame);
             // Entering free rounds ends long-press auto.
             m_setLongPressAuto(false);
         }
 
-        internal bool m_getIsFreeReward_LianhuaUI(int iseq, UIGame17FrameAnimation.enumGame17FrameAni loaction)
+        internal bool m_getIsFreeReward_LianhuaUI(int iseq, UIGame17FrameAnimation.IconType loaction)
         {
             bool ret = false;
 
             // Only the landscape animation is checked; without it the answer is false.
             if (m_FrameAniScp)
             {
-                ret = m_FrameAniScp.m_freeTest_winRed(iseq, loaction);
+                ret = m_FrameAniScp.PlayIconAnimation(iseq, loaction);
             }
 
             return ret;
@@ -595,7 +599,7 @@ namespace Evrolia
         {
             // Auto play fires only once the scheduled time has passed, no server reply is pending
             // and no resend timer is running. The value -1 means nothing is scheduled.
-            if (_fAutoNextTime != -1f && _fAutoNextTime < Time.realtimeSinceStartup && !m_isWaitMessageNow() && _fLocalResendOrRecetStartTime == -1f)
+            if (_fAutoNextTime != -1f && _fAutoNextTime < Time.realtimeSinceStartup && !IsWaitingResponse() && _fLocalResendOrRecetStartTime == -1f)
             {
                 if (_curGameStatus == GameState.enGameState_In_CommonGame || _curGameStatus == GameState.enGameState_Init)
                 {
@@ -604,10 +608,10 @@ namespace Evrolia
                         // Cleared before spinning so this branch runs once per scheduled time and
                         // not on every frame.
                         _fAutoNextTime = -1f;
-                        this.m_setAutoTimes(_iAutoTimes);
+                        this.SetAutoBool(_iAutoTimes);
                         this.m_onClickOnceSpinButton();
                     }
-                    else if (m_SpinButton && m_SpinButton.m_checkIfLongPress() == UIGame17SpinButton.ClickStatus.LongStatus)
+                    else if (m_SpinButton && m_SpinButton.GetEnAutoSpinStatus() == UIGame17SpinButton.ClickStatus.LongStatus)
                     {
                         _fAutoNextTime = -1f;
                         this.m_onClickOnceSpinButton();
@@ -680,7 +684,7 @@ namespace Evrolia
 
             Dragons5Proto.TableInfo tabInfo = JsonUtility.FromJson<Dragons5Proto.TableInfo>(json);
             _bIsMyPlayNow = true;
-            m_setLogicSeq(tabInfo.logicSeq);
+            SetLoopCount(tabInfo.logicSeq);
             // A room type of 0 is treated as 1.
             _roomType = tabInfo.roomType == 0f ? 1f : tabInfo.roomType;
             _iLineCount = tabInfo.lineCnt;
@@ -700,7 +704,7 @@ namespace Evrolia
             // client opens in spectator mode.
             if (rspBody.memberlist.Length > 0)
             {
-                m_PlayerInfoScp.m_initPlayerInfo(rspBody.memberlist[0].icon, rspBody.memberlist[0].jetton, rspBody.memberlist[0].name);
+                m_PlayerInfoScp.InitWithPlayerInfo(rspBody.memberlist[0].icon, rspBody.memberlist[0].jetton, rspBody.memberlist[0].name);
 
                 if (rspBody.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetUserInfo().id) != 0)
                 {
@@ -727,7 +731,7 @@ namespace Evrolia
             m_GameTextScp.ShowJackpotTotalWin(0L);
             // The game status comes from the table info, so a reconnect resumes the state the
             // server reports.
-            this.m_UpdateGameStatus((GameState)tabInfo.gameStatus);
+            this.SwitchGameState((GameState)tabInfo.gameStatus);
 
             //初始下拉盤口
             m_GameButtonScp.SetGambleButtonVisible(false);
@@ -746,18 +750,18 @@ namespace Evrolia
                 m_GameButtonScpV.SetBetMenus(tabInfo.betArry);
             }
 
-            this.m_setAutoTimes(0);
+            this.SetAutoBool(0);
             m_GameTextScp.ShowLineCount(tabInfo.lineCnt);
             m_GameTextScp.ShowGameOneBet(_iBetCount, _iLineCount);
 
             if (m_JackpotScp)
             {
-                m_JackpotScp.is_lockHitJackpot();
+                m_JackpotScp.InitGame();
             }
 
             if (m_JackpotScpV)
             {
-                m_JackpotScpV.is_lockHitJackpot();
+                m_JackpotScpV.InitGame();
             }
 
             // The player state is set after the buttons and the jackpot lock, together with the
@@ -834,7 +838,7 @@ namespace Evrolia
                 m_setIsAuto(false);
             }
 
-            if (m_SpinButton && m_SpinButton.m_checkIfLongPress() == UIGame17SpinButton.ClickStatus.LongStatus)
+            if (m_SpinButton && m_SpinButton.GetEnAutoSpinStatus() == UIGame17SpinButton.ClickStatus.LongStatus)
             {
                 m_setLongPressAuto(false);
             }
@@ -844,12 +848,12 @@ namespace Evrolia
         {
             if (m_FrameAniScp)
             {
-                m_FrameAniScp.is_initSetAnimationHaveWhirlStop(json);
+                m_FrameAniScp.PlayRedEnvelopeFly(json);
             }
 
             if (m_FrameAniScpV)
             {
-                m_FrameAniScpV.is_initSetAnimationHaveWhirlStop(json);
+                m_FrameAniScpV.PlayRedEnvelopeFly(json);
             }
 
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME));
@@ -857,22 +861,22 @@ namespace Evrolia
 
         bool m_checkNeedRevertGame(int iSeq)
         {
-            Debug.LogError("ISEQ:" + iSeq + ":" + m_getLogicSeq());
+            Debug.LogError("ISEQ:" + iSeq + ":" + GetLogicSeq());
 
             // Accepts a sequence equal to the stored one or up to two ahead; with a stored 10,
             // values 10, 11 and 12 pass and 13 or 9 trigger a revert. The stored value is set to
             // -1 first, and the revert is scheduled two seconds of real time later.
-            if (m_getLogicSeq() != iSeq && m_getLogicSeq() != iSeq - 1 && m_getLogicSeq() != iSeq - 2)
+            if (GetLogicSeq() != iSeq && GetLogicSeq() != iSeq - 1 && GetLogicSeq() != iSeq - 2)
             {
-                Debug.LogError("ProcessNeedRevertGame:" + iSeq + ":" + m_getLogicSeq());
-                m_setLogicSeq(-1);
+                Debug.LogError("ProcessNeedRevertGame:" + iSeq + ":" + GetLogicSeq());
+                SetLoopCount(-1);
                 GameRevertUtil.SetRevertTime(Time.realtimeSinceStartup + 2f);
                 GameRevertUtil.Revert();
                 return true;
             }
 
             // Keeps the newest accepted sequence so the next message is checked against it.
-            m_setLogicSeq(iSeq);
+            SetLoopCount(iSeq);
             return false;
         }
 
@@ -883,7 +887,7 @@ namespace Evrolia
         void m_agreeETMReleasedDispose(string report)
         {
             Dragons5Proto.CommonGame_Show_Scene Scene = JsonUtility.FromJson<Dragons5Proto.CommonGame_Show_Scene>(report);
-            this.m_setAutoTimes(Scene.remaindAutoTimes);
+            this.SetAutoBool(Scene.remaindAutoTimes);
             // Auto play is switched off while the remaining count from the scene is kept for the
             // buttons.
             m_setIsAuto(false);
@@ -968,12 +972,12 @@ namespace Evrolia
 
                 if (m_FrameAniScp)
                 {
-                    m_FrameAniScp.m_showAnyway(true);
+                    m_FrameAniScp.PlayLianhua();
                 }
 
                 if (m_FrameAniScpV)
                 {
-                    m_FrameAniScpV.m_showAnyway(true);
+                    m_FrameAniScpV.PlayLianhua();
                 }
 
                 if (m_FreeMuliteRoot)

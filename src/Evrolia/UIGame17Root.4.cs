@@ -102,11 +102,12 @@ namespace Evrolia
         {
             set { _bIsNeedGoToGamble = value; }
         }
+        private bool _bIsNeedGoToGamble = false;
 
         internal string CurGameStrId
         {
-            get { return _gameStrId; }
-            private set { _gameStrId = value; }
+            get { return asg; }
+            private set { asg = value; }
         }
         #endregion
 
@@ -212,8 +213,8 @@ namespace Evrolia
             // Stake needed for one spin is bet count times line count times the single bet score,
             // truncated to a whole number. For example a bet of 0.5 on 25 lines with a single bet
             // score of 4 needs 50.
-            Int64 lTempNeedCount = System.Convert.ToInt64(_iBetCount * _iLineCount * GetSinglBetScore());
-            if (m_PlayerInfoScp.CheckMoney(lTempNeedCount) == false)
+            Int64 lTempNeedCount = System.Convert.ToInt64(_iBetCount * _iLineCount * GetRoomTypeValue());
+            if (m_PlayerInfoScp.IsChipsAmountAffordable(lTempNeedCount) == false)
             {
                 // With too little money, auto-spin is stopped silently. Only a manual spin shows
                 // the coin shortage tip.
@@ -266,7 +267,7 @@ namespace Evrolia
         }
         private void Proto_func_SUBS_GAME_BROAD_START_SMALLGAME(SC_SUBS_GAME_SMALLGAME_START SC_game_small, bool bIsReconnect)
         {
-            m_PlayerInfoScp.SetMoney(SC_game_small.curJetton);
+            m_PlayerInfoScp.UpdateCreditFromServer(SC_game_small.curJetton);
             Proto_func_remove();
 
             _fLocalResendOrRecetStartTime = -1f;
@@ -282,7 +283,7 @@ namespace Evrolia
             // leaves 7.
             _iFreeTimes = SC_game_small.curTotalFreeTimes - SC_game_small.curUseFreeTimes;
             _lCurTotalWin = SC_game_small.iTotalWinScore;
-            PlayerStateChange(GameState.enGameState_In_SmallGame);
+            SwitchGameState(GameState.enGameState_In_SmallGame);
             JackpotDataSetting(SC_game_small.GrandScore, SC_game_small.MajorScore, SC_game_small.MinorScore, SC_game_small.MiniScore, true);
             // The win field shows bet times lines here, not the server win, and is truncated to a
             // whole number.
@@ -310,14 +311,14 @@ namespace Evrolia
             }
             // The horizontal and vertical scroll views get the same blocks, result and timestamp,
             // so both layouts stay in step whichever one is shown.
-            m_ScrollWhirlScp.SetBlockNum(ConvertResultListToArray(SC_game_small.iLineBolck), SC_game_small.RedEnvelopeTimes > 1);
-            m_ScrollWhirlScp.SetResult(SC_game_small.winPayLineInfo, _lCurTotalWin);
-            m_ScrollWhirlScp.SetCurTimestamp(SC_game_small.timestamp);
+            m_ScrollWhirlScp.iii(ConvertResultListToArray(SC_game_small.iLineBolck), SC_game_small.RedEnvelopeTimes > 1);
+            m_ScrollWhirlScp.iij(SC_game_small.winPayLineInfo, _lCurTotalWin);
+            m_ScrollWhirlScp.iih(SC_game_small.timestamp);
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.SetBlockNum(ConvertResultListToArray(SC_game_small.iLineBolck), SC_game_small.RedEnvelopeTimes > 1);
-                m_ScrollWhirlScpV.SetResult(SC_game_small.winPayLineInfo, _lCurTotalWin);
-                m_ScrollWhirlScpV.SetCurTimestamp(SC_game_small.timestamp);
+                m_ScrollWhirlScpV.iii(ConvertResultListToArray(SC_game_small.iLineBolck), SC_game_small.RedEnvelopeTimes > 1);
+                m_ScrollWhirlScpV.iij(SC_game_small.winPayLineInfo, _lCurTotalWin);
+                m_ScrollWhirlScpV.iih(SC_game_small.timestamp);
             }
 
             _bIsFreeGameAdd = SC_game_small.bAddSmallGame;
@@ -340,9 +341,9 @@ namespace Evrolia
                     textString += "Periode : - \n";
                     textString += "Line : " + SC_game_small.winPayLineInfo[i].iLineNum + "\n";
                     textString += "combination : " + SC_game_small.winPayLineInfo[i].WinSymbol + "\n";
-                    textString += "Bet amount : " + GetCurBetScore().ToString() + "\n";
+                    textString += "Bet amount : " + GetRoomTypeValue().ToString() + "\n";
                     textString += "Odds : " + (SC_game_small.winPayLineInfo[i].winScore * SC_game_small.winPayLineInfo[i].SelectMultiplier).ToString() + "\n";
-                    textString += "Win total : " + (SC_game_small.winPayLineInfo[i].winScore * SC_game_small.winPayLineInfo[i].SelectMultiplier * GetCurBetScore()).ToString() + "\n";
+                    textString += "Win total : " + (SC_game_small.winPayLineInfo[i].winScore * SC_game_small.winPayLineInfo[i].SelectMultiplier * GetRoomTypeValue()).ToString() + "\n";
                     textString += "......................................\n";
                 }
 
@@ -353,20 +354,20 @@ namespace Evrolia
         private void Proto_func_GAME_SMALLGAME_SELECT_FIRST(SC_SUBS_GAMBLE_SELECT_START SC_game_Gamble)
         {
             Proto_func_remove();
-            m_PlayerInfoScp.SetWinTotal(SC_game_Gamble.GambleAmount);
+            m_PlayerInfoScp.ReduceChips(SC_game_Gamble.GambleAmount);
             // The gamble state must be set before ClearGamble and the amount setters, because
             // ChangeGameStateUI shows the gamble UI.
-            PlayerStateChange(GameState.enGameState_In_GAMBLE);
+            SwitchGameState(GameState.enGameState_In_GAMBLE);
             ClearGamble();
             if (m_GambleScp != null)
             {
                 // The gamble base is the gamble amount turned into bet units, then passed through
                 // GetGambleBetValue. The double and big double choices show 2x and 4x that base.
-                long tmpBase = Dragons5CalculateLib.GetGambleBetValue(SC_game_Gamble.GambleAmount / GetSinglBetScore());
-                m_GambleScp.SetAmountBet(tmpBase);
-                m_GambleScp.SetAmountDouble(tmpBase * 2);
-                m_GambleScp.SetAmountBigDouble(tmpBase * 4);
-                m_GambleScp.SetTrendHistory(SC_game_Gamble.cardHistory);
+                long tmpBase = Dragons5CalculateLib.GetGambleBetValue(SC_game_Gamble.GambleAmount / GetRoomTypeValue());
+                m_GambleScp.setGambleAmount(tmpBase);
+                m_GambleScp.setColortoWinNum(tmpBase * 2);
+                m_GambleScp.setLandFlatToWinNumbyGuess(tmpBase * 4);
+                m_GambleScp.setHistory(SC_game_Gamble.cardHistory);
             }
 
             _lGambleAmount = SC_game_Gamble.GambleAmount;
@@ -422,16 +423,16 @@ namespace Evrolia
                             // On a plain spin the win and total are reset from the stored message,
                             // and money is taken from its curJetton. Nothing is left as it was
                             // before the reconnect.
-                            m_PlayerInfoScp.SetWin(System.Convert.ToInt64(_iBetCount * _iLineCount * GetSinglBetScore()));
-                            m_PlayerInfoScp.SetWinTotal(newEvent.SC_ggame_Start.iTotalWinScore);
-                            m_PlayerInfoScp.SetMoney(newEvent.SC_ggame_Start.curJetton);
+                            m_PlayerInfoScp.AddChips(System.Convert.ToInt64(_iBetCount * _iLineCount * GetRoomTypeValue()));
+                            m_PlayerInfoScp.ReduceChips(newEvent.SC_ggame_Start.iTotalWinScore);
+                            m_PlayerInfoScp.UpdateCreditFromServer(newEvent.SC_ggame_Start.curJetton);
                         }
                         break;
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                         {
                             newEvent.SC_ggame_Small_Start = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(csgameResponse.body.privatedata);
                             newEvent.SC_ggame_Small_Start.winPayLineInfo = null;
-                            m_GameTextScp.ShowGameTotalWin(Dragons5CalculateLib.GetGambleBetValue(newEvent.SC_ggame_Small_Start.iTotalWinScore / GetSinglBetScore()));
+                            m_GameTextScp.ShowGameTotalWin(Dragons5CalculateLib.GetGambleBetValue(newEvent.SC_ggame_Small_Start.iTotalWinScore / GetRoomTypeValue()));
                             // When every free spin is used and no dragon selections remain, the
                             // free game is over. The game returns to the common state and nothing
                             // is replayed.
@@ -441,11 +442,11 @@ namespace Evrolia
                                 //对于选龙，最后一条命令是选龙时，不做回退
                                 newEvent.SC_ggame_Small_Start = null;
                                 bNeedResetScrollData = false;
-                                PlayerStateChange(GameState.enGameState_In_CommonGame);
+                                SwitchGameState(GameState.enGameState_In_CommonGame);
                             }
                             else
                             {
-                                m_PlayerInfoScp.SetWinTotal(newEvent.SC_ggame_Small_Start.iTotalWinScore);
+                                m_PlayerInfoScp.ReduceChips(newEvent.SC_ggame_Small_Start.iTotalWinScore);
                             }
 
                         }
@@ -570,7 +571,7 @@ namespace Evrolia
                 }
             }
 
-            if (m_SpinButton != null && m_SpinButton.GetButtonStatus() == UIGame17SpinButton.ButtonStatus.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.GetEnButtonStatus() == UIGame17SpinButton.ButtonStatus.LongStatus)
             {
                 tempBoolForAutoCalculate = true;
             }
@@ -607,7 +608,7 @@ namespace Evrolia
             // against the intended end-of-free-game rule.
             if (freeScene.curFreeTimes - freeScene.TotalFreeTimes <= 0)
             {
-                PlayerStateChange(GameState.enGameState_In_CommonGame);
+                SwitchGameState(GameState.enGameState_In_CommonGame);
             }
         }
 
@@ -660,7 +661,7 @@ namespace Evrolia
             {
                 if (m_JackpotScp != null)
                 {
-                    m_JackpotScp.UpdateData();
+                    m_JackpotScp.RefreshCardStates();
                 }
                 if (m_GameButtonScp != null)
                 {
@@ -673,7 +674,7 @@ namespace Evrolia
             {
                 if (m_JackpotScpV != null)
                 {
-                    m_JackpotScpV.UpdateData();
+                    m_JackpotScpV.RefreshCardStates();
                 }
                 if (m_GameButtonScpV != null)
                 {
@@ -819,11 +820,11 @@ namespace Evrolia
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.PlayAni(frameAniIndex, amount);
+                m_FrameAniScp.PlayRechargeCoin(frameAniIndex, amount);
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.PlayAni(frameAniIndex, amount);
+                m_FrameAniScpV.PlayRechargeCoin(frameAniIndex, amount);
             }
         }
 
@@ -831,11 +832,11 @@ namespace Evrolia
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.PlayAni(frameAniIndex, amount);
+                m_FrameAniScp.PlayRechargeCoin(frameAniIndex, amount);
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.PlayAni(frameAniIndex, amount);
+                m_FrameAniScpV.PlayRechargeCoin(frameAniIndex, amount);
             }
         }
 
@@ -1002,10 +1003,10 @@ namespace Evrolia
                             m_GameButtonScpV.SetBetMenuButtonVisible(true);
                         }
 
-                        m_SpinButton.ResetButton();
+                        m_SpinButton.AdjustCanNotClickStatus();
                         if (m_SpinButtonV != null)
                         {
-                            m_SpinButtonV.ResetButton();
+                            m_SpinButtonV.AdjustCanNotClickStatus();
                         }
 
                         // The coin and ingot layer is shown only when no rule root is assigned.
@@ -1075,11 +1076,11 @@ namespace Evrolia
 
                         if (m_JackpotScp != null)
                         {
-                            m_JackpotScp.StartTurnOverDragon();
+                            m_JackpotScp.ResetAllCards();
                         }
                         if (m_JackpotScpV != null)
                         {
-                            m_JackpotScpV.StartTurnOverDragon();
+                            m_JackpotScpV.ResetAllCards();
                         }
                     }
                     break;

@@ -13,24 +13,24 @@ namespace Evrolia
         internal void OnScrollWin(long winAmount, long totalAmount)
         {
             m_GameTextScp.KillAllTweens();
-            if (null != m_GambleScp) m_GambleScp.hzw();
+            if (null != m_GambleScp) m_GambleScp.clearEffect();
             m_GameTextScp.ShowGameTotalWinAnimated(oj.bhsx(winAmount / GetRoomTypeValue()), 0f, false);
-            idf(false);
+            bHaveWhirlScrolling = false;
             if (_curGameStatus == GameState.enGameState_In_CommonGame)
             {
                 if (_bIsFreeGameWill)
                 {
-                    if (null != m_PlayerInfoScp && winAmount > 0L) m_PlayerInfoScp.icg(winAmount);
+                    if (null != m_PlayerInfoScp && winAmount > 0L) m_PlayerInfoScp.AddChipsQuietly(winAmount);
                     StartFreeGameTrigger(true);
                 }
                 else if (_bIsJackpotWIll)
                 {
-                    if (null != m_PlayerInfoScp && winAmount > 0L) m_PlayerInfoScp.icg(winAmount);
-                    ies(winAmount > 0L);
+                    if (null != m_PlayerInfoScp && winAmount > 0L) m_PlayerInfoScp.AddChipsQuietly(winAmount);
+                    JackpotTriggerCoroutine(winAmount > 0L);
                 }
                 else
                 {
-                    ifc(false);
+                    UpdateAutoNextTime(false);
                     m_GameButtonScp.SetGambleButtonVisible(winAmount > 0f);
                     m_GameButtonScp.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
                     if (null != m_GameButtonScpV)
@@ -38,13 +38,13 @@ namespace Evrolia
                         m_GameButtonScpV.SetGambleButtonVisible(winAmount > 0f);
                         m_GameButtonScpV.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
                     }
-                    if (null != m_PlayerInfoScp && winAmount > 0L) m_PlayerInfoScp.icd(true);
+                    if (null != m_PlayerInfoScp && winAmount > 0L) m_PlayerInfoScp.SetChipsToServerValue(true);
                 }
                 // A server kick that OnPlayerLeave receives while the reels spin in the common or
                 // free game is deferred to this point, after the win is shown.
                 if (_bKnickFromServerForGetoutAfterScroll)
                 {
-                    idt();
+                    BackHomeAfterKnick();
                 }
             }
             else if (_curGameStatus == GameState.enGameState_In_SmallGame)
@@ -58,10 +58,10 @@ namespace Evrolia
                 }
                 else
                 {
-                    ifc(false);
+                    UpdateAutoNextTime(false);
                     if (_bKnickFromServerForGetoutAfterScroll)
                     {
-                        idt();
+                        BackHomeAfterKnick();
                     }
                 }
             }
@@ -75,12 +75,12 @@ namespace Evrolia
             {
                 // The gamble branch uses totalAmount, not winAmount. RefreshGamble passes the
                 // stored gamble amount as both.
-                if (null != m_PlayerInfoScp && totalAmount > 0L) m_PlayerInfoScp.ich(totalAmount);
+                if (null != m_PlayerInfoScp && totalAmount > 0L) m_PlayerInfoScp.AddChips(totalAmount);
                 iew();
             }
             else if (_bKnickFromServerForGetoutAfterScroll)
             {
-                idt();
+                BackHomeAfterKnick();
             }
         }
 
@@ -98,9 +98,9 @@ namespace Evrolia
         {
             // While icw() holds in the free game, leaving is refused with a tip and no dialog
             // opens.
-            if (icw() && idd() == GameState.enGameState_In_SmallGame)
+            if (curPlayNow && CurGameStatus == GameState.enGameState_In_SmallGame)
             {
-                ign(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             // Toggles the exit dialog. _gTuichuBox is non-null only while the dialog page is open,
@@ -124,10 +124,10 @@ namespace Evrolia
         /// <summary>
         /// Only the V animation script is asked. When it is absent, the result is false.
         /// </summary>
-        internal bool TryPlayFrameAnimation(int index, UIGame17FrameAnimation.FrameAnimationEvent onEvent)
+        internal bool TryPlayFrameAnimation(int index, UIGame17FrameAnimation.IconType onEvent)
         {
             bool result = false;
-            if (null != m_FrameAniScpV) result = m_FrameAniScpV.hys(index, onEvent);
+            if (null != m_FrameAniScpV) result = m_FrameAniScpV.PlayIconAnimation(index, onEvent);
             return result;
         }
 
@@ -154,7 +154,7 @@ namespace Evrolia
             {
                 result = true;
             }
-            if (null != m_SpinButton && m_SpinButton.ijx() == UIGame17SpinButton.SpinButtonLongState.LongStatus)
+            if (null != m_SpinButton && m_SpinButton.GetEnAutoSpinStatus() == UIGame17SpinButton.ClickStatus.LongStatus)
             {
                 //如果是长按
                 result = true;
@@ -191,29 +191,29 @@ namespace Evrolia
             // Message type 12 carries an empty CS_SUBS_SET_AUTO_TIMES. SendSetAutoTimesDefault
             // sends the same empty payload as type 3, without the _bIsMyPlayNow check.
             int messageType = 12;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ida(), messageType, json);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, messageType, json);
             ifr();
         }
 
         private void ResumeAutoAfterPause(bool isAutoMessage)
         {
             _bIsAutoPasume = false;
-            ifc(isAutoMessage);
+            UpdateAutoNextTime(isAutoMessage);
         }
 
         private void HandleGambleSelect(Dragons5Proto.SC_SUBS_GAMBLE_SELECT select)
         {
             if (null != m_GambleScp)
             {
-                m_GambleScp.hzx(select.cardHistory);
-                m_GambleScp.hzy((enCardSelect)select.selectNextCardSuit, select.cardValue);
+                m_GambleScp.setHistory(select.cardHistory);
+                m_GambleScp.twinkleTurnCard((enCardSelect)select.selectNextCardSuit, select.cardValue);
 
                 // The three gamble buttons show the base value, double and quadruple. If hyc
                 // yields 20 for an amount of 2000 in a room of 100, they show 20, 40 and 80.
                 long gambleValue = oj.bhsx(select.GambleAmount / GetRoomTypeValue());
-                m_GambleScp.iae(gambleValue);
-                m_GambleScp.iag(gambleValue * 2);
-                m_GambleScp.iai(gambleValue * 4);
+                m_GambleScp.setGambleAmountAni(gambleValue);
+                m_GambleScp.setColortoWinNumAni(gambleValue * 2);
+                m_GambleScp.setLandFlatToWinNumbyGuessAni(gambleValue * 4);
             }
             // The raw, undivided amount is kept so RefreshGamble can replay it through
             // OnScrollWin.
@@ -222,14 +222,14 @@ namespace Evrolia
 
         internal void SetFrameAnimationIndex(int index)
         {
-            if (null != m_FrameAniScp) m_FrameAniScp.hyu(index);
-            if (null != m_FrameAniScpV) m_FrameAniScpV.hyu(index);
+            if (null != m_FrameAniScp) m_FrameAniScp.PlayCoin3DAnimation(index);
+            if (null != m_FrameAniScpV) m_FrameAniScpV.PlayCoin3DAnimation(index);
         }
 
         private void EnterSmallGameState()
         {
             SwitchGameState(GameState.enGameState_In_SmallGame);
-            ifc(false);
+            UpdateAutoNextTime(false);
         }
 
         /// <summary>
@@ -250,8 +250,8 @@ namespace Evrolia
 
         internal void ApplyFrameAnimationIndex(int index)
         {
-            if (null != m_FrameAniScp) m_FrameAniScp.hyu(index);
-            if (null != m_FrameAniScpV) m_FrameAniScpV.hyu(index);
+            if (null != m_FrameAniScp) m_FrameAniScp.PlayCoin3DAnimation(index);
+            if (null != m_FrameAniScpV) m_FrameAniScpV.PlayCoin3DAnimation(index);
         }
 
         internal double GetRoomType()
@@ -284,34 +284,34 @@ namespace Evrolia
             switch (packet.nc)
             {
                 case 1:
-                    result = idx(packet.nv.logicSeq);
+                    result = CheckNeedRevertGame(packet.nv.logicSeq);
                     break;
                 case 2:
-                    result = idx(packet.pc.logicSeq);
+                    result = CheckNeedRevertGame(packet.pc.logicSeq);
                     break;
                 case 4:
-                    result = idx(packet.pe.logicSeq);
+                    result = CheckNeedRevertGame(packet.pe.logicSeq);
                     break;
                 case 5:
-                    result = idx(packet.pf.logicSeq);
+                    result = CheckNeedRevertGame(packet.pf.logicSeq);
                     break;
                 case 6:
-                    result = idx(packet.pg.logicSeq);
+                    result = CheckNeedRevertGame(packet.pg.logicSeq);
                     break;
                 case 10:
-                    result = idx(packet.ph.logicSeq);
+                    result = CheckNeedRevertGame(packet.ph.logicSeq);
                     break;
                 case 15:
-                    result = idx(packet.pk.logicSeq);
+                    result = CheckNeedRevertGame(packet.pk.logicSeq);
                     break;
                 case 12:
-                    result = idx(packet.pi.logicSeq);
+                    result = CheckNeedRevertGame(packet.pi.logicSeq);
                     break;
                 case 13:
-                    result = idx(packet.pj.logicSeq);
+                    result = CheckNeedRevertGame(packet.pj.logicSeq);
                     break;
                 case 3:
-                    result = idx(packet.pd.logicSeq);
+                    result = CheckNeedRevertGame(packet.pd.logicSeq);
                     break;
                 case 18:
                 default:
@@ -322,7 +322,7 @@ namespace Evrolia
 
         internal void ResetWinDisplay()
         {
-            ifb(0);
+            SetAutoBool(0);
             m_GameButtonScp.OnButtonAutoMenuVisible(true);
             if (null != m_GameButtonScpV) m_GameButtonScpV.OnButtonAutoMenuVisible(true);
             igc(0);
@@ -403,8 +403,8 @@ namespace Evrolia
                         m_GameButtonScp.SetBetMenuButtonVisible(true);
                         if (null != m_GameButtonScpV) m_GameButtonScpV.SetBetMenuButtonVisible(true);
 
-                        m_SpinButton.ijy();
-                        if (null != m_SpinButtonV) m_SpinButtonV.ijy();
+                        m_SpinButton.AdjustCanNotClickStatus();
+                        if (null != m_SpinButtonV) m_SpinButtonV.AdjustCanNotClickStatus();
                         // The coin and ingot roots stay hidden while the rule page is open,
                         // matching ShowRuleBox, which hides them.
                         if (null == m_RuleRoot)
@@ -462,8 +462,8 @@ namespace Evrolia
                     {
                         m_JackpotRootV.SetActive(true);
                     }
-                    if (null != m_JackpotScp) m_JackpotScp.ibl();
-                    if (null != m_JackpotScpV) m_JackpotScpV.ibl();
+                    if (null != m_JackpotScp) m_JackpotScp.ResetCards();
+                    if (null != m_JackpotScpV) m_JackpotScpV.ResetCards();
                     break;
                 case GameState.enGameState_In_GAMBLE:
                     RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
@@ -495,21 +495,21 @@ namespace Evrolia
         {
             if (UIGame17ScrollWhirlScp.a.None == state)
             {
-                idf(false);
-                if (null != m_SpinButton) m_SpinButton.ijz(UIGame17SpinButton.ButtonStatus.Defalut);
-                if (null != m_SpinButtonV) m_SpinButtonV.ijz(UIGame17SpinButton.ButtonStatus.Defalut);
+                bHaveWhirlScrolling = false;
+                if (null != m_SpinButton) m_SpinButton.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.Defalut);
+                if (null != m_SpinButtonV) m_SpinButtonV.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.Defalut);
             }
             else if (UIGame17ScrollWhirlScp.a.Scrolling == state)
             {
-                idf(true);
-                if (null != m_SpinButton) m_SpinButton.ijz(UIGame17SpinButton.ButtonStatus.StopScroll);
-                if (null != m_SpinButtonV) m_SpinButtonV.ijz(UIGame17SpinButton.ButtonStatus.StopScroll);
+                bHaveWhirlScrolling = true;
+                if (null != m_SpinButton) m_SpinButton.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.StopScroll);
+                if (null != m_SpinButtonV) m_SpinButtonV.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.StopScroll);
             }
             else if (UIGame17ScrollWhirlScp.a.Settlement == state)
             {
-                idf(true);
-                if (null != m_SpinButton) m_SpinButton.ijz(UIGame17SpinButton.ButtonStatus.StopSettlement);
-                if (null != m_SpinButtonV) m_SpinButtonV.ijz(UIGame17SpinButton.ButtonStatus.StopSettlement);
+                bHaveWhirlScrolling = true;
+                if (null != m_SpinButton) m_SpinButton.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.StopSettlement);
+                if (null != m_SpinButtonV) m_SpinButtonV.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.StopSettlement);
             }
         }
 
@@ -569,7 +569,7 @@ namespace Evrolia
 
         private void SetLoopCount(int count)
         {
-            ase = count;
+            m_iLogicSeq = count;
         }
 
         private void UnregisterEvents()
@@ -620,34 +620,34 @@ namespace Evrolia
             switch (packet.nc)
             {
                 case 1:
-                    result = idx(packet.nv.logicSeq);
+                    result = CheckNeedRevertGame(packet.nv.logicSeq);
                     break;
                 case 2:
-                    result = idx(packet.pc.logicSeq);
+                    result = CheckNeedRevertGame(packet.pc.logicSeq);
                     break;
                 case 4:
-                    result = idx(packet.pe.logicSeq);
+                    result = CheckNeedRevertGame(packet.pe.logicSeq);
                     break;
                 case 5:
-                    result = idx(packet.pf.logicSeq);
+                    result = CheckNeedRevertGame(packet.pf.logicSeq);
                     break;
                 case 6:
-                    result = idx(packet.pg.logicSeq);
+                    result = CheckNeedRevertGame(packet.pg.logicSeq);
                     break;
                 case 10:
-                    result = idx(packet.ph.logicSeq);
+                    result = CheckNeedRevertGame(packet.ph.logicSeq);
                     break;
                 case 15:
-                    result = idx(packet.pk.logicSeq);
+                    result = CheckNeedRevertGame(packet.pk.logicSeq);
                     break;
                 case 12:
-                    result = idx(packet.pi.logicSeq);
+                    result = CheckNeedRevertGame(packet.pi.logicSeq);
                     break;
                 case 13:
-                    result = idx(packet.pj.logicSeq);
+                    result = CheckNeedRevertGame(packet.pj.logicSeq);
                     break;
                 case 3:
-                    result = idx(packet.pd.logicSeq);
+                    result = CheckNeedRevertGame(packet.pd.logicSeq);
                     break;
                 case 18:
                 default:
@@ -672,8 +672,8 @@ namespace Evrolia
             }
             else if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.a.Settlement)
             {
-                if (null != m_FrameAniScp) m_FrameAniScp.hzf();
-                if (null != m_FrameAniScpV) m_FrameAniScpV.hzf();
+                if (null != m_FrameAniScp) m_FrameAniScp.StopAll();
+                if (null != m_FrameAniScpV) m_FrameAniScpV.StopAll();
                 if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.iio();
                 if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.iio();
             }
@@ -697,8 +697,8 @@ namespace Evrolia
 
                 for (int i = 0; i < scene.haveTurnOver.Length; ++i)
                 {
-                    m_JackpotScp.ibs(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
-                    if (null != m_JackpotScpV) m_JackpotScpV.ibs(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
+                    m_JackpotScp.RestoreOpenedCard(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
+                    if (null != m_JackpotScpV) m_JackpotScpV.RestoreOpenedCard(scene.haveTurnOver[i].posX, scene.haveTurnOver.Length, scene.haveTurnOver[i].Dragon);
                 }
             }
         }
@@ -740,7 +740,7 @@ namespace Evrolia
                 // common or free game the exit is then always deferred, even when bMustOut is set.
                 if (0 != m_ScrollWhirlScp.iif()) //滚条过程中
                 {
-                    if (idd() == GameState.enGameState_In_CommonGame || idd() == GameState.enGameState_In_SmallGame)
+                    if (CurGameStatus == GameState.enGameState_In_CommonGame || CurGameStatus == GameState.enGameState_In_SmallGame)
                     {
                         _bKnickFromServerForGetoutAfterScroll = true;
                     }
@@ -750,7 +750,7 @@ namespace Evrolia
                         // otherwise defers until the next settled scroll.
                         if (leave.bMustOut)
                         {
-                            idt();
+                            BackHomeAfterKnick();
                         }
                         else
                         {
@@ -763,7 +763,7 @@ namespace Evrolia
                 {
                     if (leave.bMustOut)
                     {
-                        idt();
+                        BackHomeAfterKnick();
                     }
                     else
                     {
@@ -804,8 +804,8 @@ namespace Evrolia
                 if (null != m_GambleRoot)
                 {
                     m_GambleScp = m_GambleRoot.GetComponent<UIGame17Gamble>();
-                    m_GambleScp.iab();
-                    m_GambleScp.iac(_bIsMyPlayNow);
+                    m_GambleScp.winHide();
+                    m_GambleScp.onlyJoined(_bIsMyPlayNow);
                 }
             }
         }
@@ -821,13 +821,13 @@ namespace Evrolia
 
             if (null != m_GambleScp)
             {
-                m_GambleScp.hzx(select.cardHistory);
-                m_GambleScp.hzy((enCardSelect)select.selectNextCardSuit, select.cardValue);
+                m_GambleScp.setHistory(select.cardHistory);
+                m_GambleScp.twinkleTurnCard((enCardSelect)select.selectNextCardSuit, select.cardValue);
 
                 long gambleValue = oj.bhsx(select.GambleAmount / GetRoomTypeValue());
-                m_GambleScp.iae(gambleValue);
-                m_GambleScp.iag(gambleValue * 2);
-                m_GambleScp.iai(gambleValue * 4);
+                m_GambleScp.setGambleAmountAni(gambleValue);
+                m_GambleScp.setColortoWinNumAni(gambleValue * 2);
+                m_GambleScp.setLandFlatToWinNumbyGuessAni(gambleValue * 4);
             }
             _lGambleAmount = select.GambleAmount;
         }
@@ -837,7 +837,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int messageType = 3;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ida(), messageType, json);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, messageType, json);
             ifr();
         }
 
@@ -862,8 +862,8 @@ namespace Evrolia
 
         private void IncrementLoop()
         {
-            // Advances the loop counter from its current icy() value.
-            SetLoopCount(icy() + 1);
+            // Advances the loop counter from its current GetLogicSeq() value.
+            SetLoopCount(GetLogicSeq() + 1);
         }
 
         internal void SendJackpotTurnoverRequest()
@@ -874,7 +874,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON request = new Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON { };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int messageType = 4;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ida(), messageType, json);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, messageType, json);
             ifr();
         }
 
@@ -885,15 +885,15 @@ namespace Evrolia
             Dragons5Proto.Gamble_Scene scene = UnityEngine.JsonUtility.FromJson<Dragons5Proto.Gamble_Scene>(json);
             if (null != m_GambleScp)
             {
-                m_GambleScp.hzx(scene.cardColorHistory);
-                m_GambleScp.hzz(scene.haveShowCard);
+                m_GambleScp.setHistory(scene.cardColorHistory);
+                m_GambleScp.onceTurnCard(scene.haveShowCard);
                 long gambleValue = oj.bhsx(scene.GambleAmount / GetRoomTypeValue());
-                m_GambleScp.iad(gambleValue);
+                m_GambleScp.setGambleAmount(gambleValue);
 
-                m_GambleScp.iaf(gambleValue * 4);
-                m_GambleScp.iah(gambleValue * 2);
+                m_GambleScp.setColortoWinNum(gambleValue * 4);
+                m_GambleScp.setLandFlatToWinNumbyGuess(gambleValue * 2);
             }
-            m_PlayerInfoScp.ici(scene.GambleAmount);
+            m_PlayerInfoScp.ReduceChips(scene.GambleAmount);
             _lGambleAmount = scene.GambleAmount;
         }
     }

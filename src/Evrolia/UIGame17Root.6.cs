@@ -21,27 +21,27 @@ namespace Evrolia
 			Dragons5Proto.SC_SUBS_REFRESH_BALANCE balanceRequest = new Dragons5Proto.SC_SUBS_REFRESH_BALANCE();
 			string json = JsonUtility.ToJson(balanceRequest);
 			int subCommand = 18;
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
 		}
 
 		internal void igj()
 		{
-			this.ifb(0);
+			this.SetAutoBool(0);
 			this.m_GameButtonScp.OnButtonAutoMenuVisible(true);
 			if (this.m_GameButtonScpV != null)
 			{
 				this.m_GameButtonScpV.OnButtonAutoMenuVisible(true);
 			}
-			this.igc(0);
+			this.SendAutoTimes(0);
 		}
 
 		private void bfvx()
 		{
-			if (this.icw())
+			if (this.curPlayNow)
 			{
 				return;
 			}
-			this.igs();
+			this.m_sendSpinStopReq();
 		}
 
 		/// <summary>
@@ -76,7 +76,7 @@ namespace Evrolia
 			}
 			if (this.m_GambleScp != null)
 			{
-				this.m_GambleScp.hzw();
+				this.m_GambleScp.clearEffect();
 			}
 			if (this._jackpotTriggerCor != null)
 			{
@@ -88,11 +88,11 @@ namespace Evrolia
 			}
 			if (this.m_JackpotScp != null)
 			{
-				this.m_JackpotScp.ibh();
+				this.m_JackpotScp.StopAllEffects();
 			}
 			if (this.m_JackpotScpV != null)
 			{
-				this.m_JackpotScpV.ibh();
+				this.m_JackpotScpV.StopAllEffects();
 			}
 			if (this.m_ScrollWhirlScp != null)
 			{
@@ -104,15 +104,15 @@ namespace Evrolia
 			}
 			if (this.m_SelectDragonPage != null)
 			{
-				this.m_SelectDragonPage.hxq();
+				this.m_SelectDragonPage.StopDragonFire();
 			}
 			if (this.m_FrameAniScp != null)
 			{
-				this.m_FrameAniScp.hzf();
+				this.m_FrameAniScp.StopAll();
 			}
 			if (this.m_FrameAniScpV != null)
 			{
-				this.m_FrameAniScpV.hzf();
+				this.m_FrameAniScpV.StopAll();
 			}
 		}
 
@@ -170,9 +170,9 @@ namespace Evrolia
 		/// </summary>
 		internal void bfxx()
 		{
-			if (this.icw() && this.idd() == GameState.enGameState_In_SmallGame)
+			if (this.curPlayNow && this.CurGameStatus == GameState.enGameState_In_SmallGame)
 			{
-				this.ign(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+				this.ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
 				return;
 			}
 			if (this._gTuichuBox != null)
@@ -229,12 +229,12 @@ namespace Evrolia
 			this.m_GameTextScp.KillAllTweens();
 			if (this.m_GambleScp != null)
 			{
-				this.m_GambleScp.hzw();
+				this.m_GambleScp.clearEffect();
 			}
 			long win = winAmount;
 			long extra = extraAmount;
-			this.m_GameTextScp.ShowGameTotalWinAnimated(oj.bhsx(win / this.idk()), 0f, false);
-			this.idf(false);
+			this.m_GameTextScp.ShowGameTotalWinAnimated(oj.bhsx(win / this.GetRoomTypeValue()), 0f, false);
+			this.bHaveWhirlScrolling = false;
 			if (this._curGameStatus == GameState.enGameState_In_CommonGame)
 			{
 				// A pending free-game trigger or jackpot trigger takes over from the normal
@@ -243,7 +243,7 @@ namespace Evrolia
 				{
 					if (this.m_PlayerInfoScp != null && win > 0L)
 					{
-						this.m_PlayerInfoScp.icg(win);
+						this.m_PlayerInfoScp.AddChipsQuietly(win);
 					}
 					this.iev(true);
 				}
@@ -251,13 +251,13 @@ namespace Evrolia
 				{
 					if (this.m_PlayerInfoScp != null && win > 0L)
 					{
-						this.m_PlayerInfoScp.icg(win);
+						this.m_PlayerInfoScp.AddChipsQuietly(win);
 					}
-					this.ies(winAmount > 0L);
+					this.JackpotTriggerCoroutine(winAmount > 0L);
 				}
 				else
 				{
-					this.ifc(false);
+					this.UpdateAutoNextTime(false);
 					this.m_GameButtonScp.SetGambleButtonVisible(win > 0);
 					this.m_GameButtonScp.UpdateAutoButtons(this._bIsAuto, this._iAutoTimes, false);
 					if (this.m_GameButtonScpV != null)
@@ -267,14 +267,14 @@ namespace Evrolia
 					}
 					if (this.m_PlayerInfoScp != null && win > 0L)
 					{
-						this.m_PlayerInfoScp.icd(true);
+						this.m_PlayerInfoScp.SetChipsToServerValue(true);
 					}
 				}
 				// A server kick deferred until the reels stop is carried out only after the result
 				// has been shown.
 				if (this._bKnickFromServerForGetoutAfterScroll)
 				{
-					this.idt();
+					this.BackHomeAfterKnick();
 					return;
 				}
 			}
@@ -287,10 +287,10 @@ namespace Evrolia
 					this.ieu();
 					return;
 				}
-				this.ifc(false);
+				this.UpdateAutoNextTime(false);
 				if (this._bKnickFromServerForGetoutAfterScroll)
 				{
-					this.idt();
+					this.BackHomeAfterKnick();
 					return;
 				}
 			}
@@ -305,21 +305,21 @@ namespace Evrolia
 			{
 				if (this.m_PlayerInfoScp != null && extra > 0L)
 				{
-					this.m_PlayerInfoScp.ich(extra);
+					this.m_PlayerInfoScp.AddChips(extra);
 				}
 				this.iew();
 				return;
 			}
 			else if (this._bKnickFromServerForGetoutAfterScroll)
 			{
-				this.idt();
+				this.BackHomeAfterKnick();
 			}
 		}
 
 		private void ien(string json)
 		{
 			Dragons5Proto.CommonGame_Show_Scene scene = JsonUtility.FromJson<Dragons5Proto.CommonGame_Show_Scene>(json);
-			this.ifb(scene.remaindAutoTimes);
+			this.SetAutoBool(scene.remaindAutoTimes);
 			this.ife(false);
 			this.m_GameButtonScp.UpdateAutoButtons(this._bIsAuto, scene.remaindAutoTimes, false);
 			if (this.m_GameButtonScpV != null)
@@ -337,7 +337,7 @@ namespace Evrolia
 			this._bIsMyPlayNow = isMyPlay;
 			if (this.m_PlayerInfoScp != null)
 			{
-				this.m_PlayerInfoScp.iby(this._bIsMyPlayNow);
+				this.m_PlayerInfoScp.SwitchCreditDisplay(this._bIsMyPlayNow);
 			}
 			if (this.m_PlayerHaveMainGameBetRoot != null)
 			{
@@ -365,7 +365,7 @@ namespace Evrolia
 			}
 			if (this.m_GambleScp != null)
 			{
-				this.m_GambleScp.iac(this._bIsMyPlayNow);
+				this.m_GambleScp.onlyJoined(this._bIsMyPlayNow);
 			}
 			if (this.m_GameButtonScp != null)
 			{
@@ -412,15 +412,15 @@ namespace Evrolia
 		/// </summary>
 		internal void bfyd()
 		{
-			if (this.m_ScrollWhirlScp.iif() == 0 && this.idd() == GameState.enGameState_In_CommonGame && this.m_SpinButton.ijw() != UIGame17SpinButton.ButtonStatus.CanNotClick)
+			if (this.m_ScrollWhirlScp.iif() == 0 && this.CurGameStatus == GameState.enGameState_In_CommonGame && this.m_SpinButton.GetEnButtonStatus() != UIGame17SpinButton.ButtonStatus.CanNotClick)
 			{
 				// The button is locked only when the spin request was actually sent.
-				if (this.ifs())
+				if (this.SendGameStart())
 				{
-					this.m_SpinButton.ijz(UIGame17SpinButton.ButtonStatus.CanNotClick);
+					this.m_SpinButton.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
 					if (this.m_SpinButtonV != null)
 					{
-						this.m_SpinButtonV.ijz(UIGame17SpinButton.ButtonStatus.CanNotClick);
+						this.m_SpinButtonV.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
 					}
 				}
 				return;
@@ -436,7 +436,7 @@ namespace Evrolia
 					this.m_ScrollWhirlScpV.iim();
 				}
 				// In this mode the early stop is followed by igg.
-				if (this.icw())
+				if (this.curPlayNow)
 				{
 					this.igg();
 					return;
@@ -458,11 +458,11 @@ namespace Evrolia
 			{
 				if (this.m_FrameAniScp != null)
 				{
-					this.m_FrameAniScp.hzf();
+					this.m_FrameAniScp.StopAll();
 				}
 				if (this.m_FrameAniScpV != null)
 				{
-					this.m_FrameAniScpV.hzf();
+					this.m_FrameAniScpV.StopAll();
 				}
 				if (this.m_ScrollWhirlScp != null)
 				{
@@ -475,21 +475,21 @@ namespace Evrolia
 			}
 		}
 
-		internal void bfye(UIGame17SpinButton.b state)
+		internal void bfye(UIGame17SpinButton.ClickStatus state)
 		{
 			if (this._curGameStatus == GameState.enGameState_In_CommonGame)
 			{
 				if (this.m_SpinButton != null)
 				{
-					this.m_SpinButton.ika(state);
+					this.m_SpinButton.ChangeAutoSpinStatus(state);
 				}
 				if (this.m_SpinButtonV != null)
 				{
-					this.m_SpinButtonV.ika(state);
+					this.m_SpinButtonV.ChangeAutoSpinStatus(state);
 				}
-				if (state == UIGame17SpinButton.b.LongStatus)
+				if (state == UIGame17SpinButton.ClickStatus.LongStatus)
 				{
-					this.ifs();
+					this.SendGameStart();
 					return;
 				}
 			}
@@ -497,7 +497,7 @@ namespace Evrolia
 
 		private void bfvu(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES message)
 		{
-			this.ifb(message.autoTimes);
+			this.SetAutoBool(message.autoTimes);
 			this.m_GameButtonScp.UpdateAutoButtons(this._bIsAuto, message.autoTimes, false);
 			this.m_GameButtonScp.OnButtonAutoMenuVisible(true);
 			if (this.m_GameButtonScpV != null)
@@ -511,11 +511,11 @@ namespace Evrolia
 		internal bool bfyg()
 		{
 			bool result = false;
-			if (!this.icw())
+			if (!this.curPlayNow)
 			{
 				return false;
 			}
-			if (this.idd() == GameState.enGameState_Init || this.idd() == GameState.enGameState_In_CommonGame)
+			if (this.CurGameStatus == GameState.enGameState_Init || this.CurGameStatus == GameState.enGameState_In_CommonGame)
 			{
 				if (this.m_ScrollWhirlScp.iif() == 0)
 				{
@@ -525,7 +525,7 @@ namespace Evrolia
 			return result;
 		}
 
-		internal int icy()
+		internal int GetLogicSeq()
 		{
 			return this.ase;
 		}
@@ -548,7 +548,7 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(turnoverRequest);
 			int subCommand = 5;
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
 			this.ifr();
 			return true;
 		}
@@ -572,7 +572,7 @@ namespace Evrolia
 			this.m_SelectDragonPage = this.m_SelectDragonRoot.GetComponent<UIGame17ChoiceDragonPage>();
 			if (this.m_SelectDragonPage != null)
 			{
-				this.m_SelectDragonPage.hxp(this._iFreeGameAllowTimes);
+				this.m_SelectDragonPage.InstantlyEnterDragonFire(this._iFreeGameAllowTimes);
 				return true;
 			}
 			return false;
@@ -580,7 +580,7 @@ namespace Evrolia
 
 		private void bfvv()
 		{
-			this.igo(this._lGambleAmount, this._lGambleAmount);
+			this.OnScrollWin(this._lGambleAmount, this._lGambleAmount);
 		}
 
 		/// <summary>
@@ -612,7 +612,7 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(changeBetRequest);
 			int subCommand = 10;
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
 			this.ifr();
 		}
 
@@ -657,7 +657,7 @@ namespace Evrolia
 				}
 				return;
 			}
-			if (!this.igv())
+			if (!this.CanSpin())
 			{
 				return;
 			}
@@ -688,7 +688,7 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(changeBetRequest);
 			int subCommand = 10;
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
 			this.ifr();
 		}
 
@@ -746,18 +746,18 @@ namespace Evrolia
 		private void ieh(Dragons5Proto.SC_SUBS_GAMBLE_SELECT_START message)
 		{
 			this.ifm();
-			this.m_PlayerInfoScp.ici(message.GambleAmount);
-			this.iex(GameState.enGameState_In_GAMBLE);
+			this.m_PlayerInfoScp.ReduceChips(message.GambleAmount);
+			this.SwitchGameState(GameState.enGameState_In_GAMBLE);
 			this.ifd();
 			if (this.m_GambleScp != null)
 			{
 				// The stake is shown at 1x, 2x and 4x. For example, a shown amount of 100 gives
 				// 200 and 400.
-				long amount = oj.bhsx(message.GambleAmount / this.idk());
-				this.m_GambleScp.iad(amount);
-				this.m_GambleScp.iaf(amount * 2L);
-				this.m_GambleScp.iah(amount * 4L);
-				this.m_GambleScp.hzx(message.cardHistory);
+				long amount = oj.bhsx(message.GambleAmount / this.GetRoomTypeValue());
+				this.m_GambleScp.setGambleAmount(amount);
+				this.m_GambleScp.setColortoWinNum(amount * 2L);
+				this.m_GambleScp.setLandFlatToWinNumbyGuess(amount * 4L);
+				this.m_GambleScp.setHistory(message.cardHistory);
 			}
 			// The raw server amount is kept, not the divided one, because bfvv sends it back.
 			this._lGambleAmount = message.GambleAmount;
@@ -791,7 +791,7 @@ namespace Evrolia
 			}
 			if (this.m_GambleScp != null)
 			{
-				this.m_GambleScp.hzw();
+				this.m_GambleScp.clearEffect();
 			}
 			if (this._jackpotTriggerCor != null)
 			{
@@ -803,11 +803,11 @@ namespace Evrolia
 			}
 			if (this.m_JackpotScp != null)
 			{
-				this.m_JackpotScp.ibh();
+				this.m_JackpotScp.StopAllEffects();
 			}
 			if (this.m_JackpotScpV != null)
 			{
-				this.m_JackpotScpV.ibh();
+				this.m_JackpotScpV.StopAllEffects();
 			}
 			if (this.m_ScrollWhirlScp != null)
 			{
@@ -819,15 +819,15 @@ namespace Evrolia
 			}
 			if (this.m_SelectDragonPage != null)
 			{
-				this.m_SelectDragonPage.hxq();
+				this.m_SelectDragonPage.StopDragonFire();
 			}
 			if (this.m_FrameAniScp != null)
 			{
-				this.m_FrameAniScp.hzf();
+				this.m_FrameAniScp.StopAll();
 			}
 			if (this.m_FrameAniScpV != null)
 			{
-				this.m_FrameAniScpV.hzf();
+				this.m_FrameAniScpV.StopAll();
 			}
 		}
 
@@ -836,7 +836,7 @@ namespace Evrolia
 			Dragons5Proto.SC_SUBS_REFRESH_BALANCE balanceRequest = new Dragons5Proto.SC_SUBS_REFRESH_BALANCE();
 			string json = JsonUtility.ToJson(balanceRequest);
 			int subCommand = 18;
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.ida(), subCommand, json);
+			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
 		}
 
 		/// <summary>

@@ -20,8 +20,8 @@ namespace Evrolia
             {
                 // Spin is locked before the pause so no new spin can start while the animation
                 // plays.
-                m_SpinButton.SetBtnStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
-                m_SpinButtonV.SetBtnStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
+                m_SpinButton.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
+                m_SpinButtonV.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
                 m_BigBagRoot.SetActive(false);
                 if (m_BigBagRootV != null)
                 {
@@ -39,17 +39,17 @@ namespace Evrolia
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CHOOSE_TRIGGER));
                 // At least two stop positions are needed. Both frame scripts get the same pair, so
                 // the landscape and vertical frames animate alike.
-                int[] ScrollResult = m_ScrollWhirlScp.GetFreeReelStopPos();
+                int[] ScrollResult = m_ScrollWhirlScp.iiq();
 
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.SetAniData(ScrollResult[0], ScrollResult[1]);
-                    m_FrameAniScp.Frame_FreeEvent();
+                    m_FrameAniScp.PlayFreeGameWin(ScrollResult[0], ScrollResult[1]);
+                    m_FrameAniScp.PlayWinFireworks();
                 }
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.SetAniData(ScrollResult[0], ScrollResult[1]);
-                    m_FrameAniScpV.Frame_FreeEvent();
+                    m_FrameAniScpV.PlayFreeGameWin(ScrollResult[0], ScrollResult[1]);
+                    m_FrameAniScpV.PlayWinFireworks();
                 }
 
                 yield return new WaitForSeconds(GameDelays.ContactAnimationTime);
@@ -164,8 +164,8 @@ namespace Evrolia
                 // frame animation start at once.
                 if (IsJackpotHit)
                 {
-                    m_SpinButton.SetBtnStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
-                    m_SpinButtonV.SetBtnStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
+                    m_SpinButton.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
+                    m_SpinButtonV.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
 
                     yield return new WaitForSeconds(1.5f);//先让玩家停下来，从视觉上弱化
 
@@ -178,18 +178,18 @@ namespace Evrolia
 
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_TRIGGER));
                 //播放Bonunsflyballoon的奖池中奖界面
-                int[] ScrollResult = m_ScrollWhirlScp.GetJackpotReelStopPos();
+                int[] ScrollResult = m_ScrollWhirlScp.iip();
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.SetJackpotFrameID(ScrollResult[0], ScrollResult[1]);
-                    m_FrameAniScp.SetAniData(ScrollResult[0], ScrollResult[1]);
-                    m_FrameAniScp.Frame_FreeEvent();
+                    m_FrameAniScp.PlayRechargeCoin(ScrollResult[0], ScrollResult[1]);
+                    m_FrameAniScp.PlayFreeGameWin(ScrollResult[0], ScrollResult[1]);
+                    m_FrameAniScp.PlayWinFireworks();
                 }
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.SetJackpotFrameID(ScrollResult[0], ScrollResult[1]);
-                    m_FrameAniScpV.SetAniData(ScrollResult[0], ScrollResult[1]);
-                    m_FrameAniScpV.Frame_FreeEvent();
+                    m_FrameAniScpV.PlayRechargeCoin(ScrollResult[0], ScrollResult[1]);
+                    m_FrameAniScpV.PlayFreeGameWin(ScrollResult[0], ScrollResult[1]);
+                    m_FrameAniScpV.PlayWinFireworks();
                 }
                 yield return new WaitForSeconds(GameDelays.ContactAnimationTime);
                 m_BigBagRoot.SetActive(false);
@@ -227,26 +227,26 @@ namespace Evrolia
         {
             if (m_JackpotScp)
             {
-                m_JackpotScp.EnterJackpotSence();
+                m_JackpotScp.ShowWinResult();
                 if (m_JackpotScpV != null)
                 {
-                    m_JackpotScpV.EnterJackpotSence();
+                    m_JackpotScpV.ShowWinResult();
                 }
 
                 yield return new WaitForSeconds(GameDelays.DelayShowJackpotTime);
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN));
-                m_JackpotScp.ShowJackpotWardAnimation();
+                m_JackpotScp.ShowWin();
                 if (m_JackpotScpV != null)
                 {
-                    m_JackpotScpV.ShowJackpotWardAnimation();
+                    m_JackpotScpV.ShowWin();
                 }
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.Frame_FreeEvent();
+                    m_FrameAniScp.PlayWinFireworks();
                 }
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.Frame_FreeEvent();
+                    m_FrameAniScpV.PlayWinFireworks();
                 }
                 // The prize and total are shown as passed in, without the room-type scaling used
                 // for free-game totals.
@@ -257,16 +257,16 @@ namespace Evrolia
                 // back before the jackpot scene goes away.
                 if (m_FrameAniScp != null)
                 {
-                    m_FrameAniScp.RestoreFrameAnimation();
+                    m_FrameAniScp.StopAll();
                 }
                 if (m_FrameAniScpV != null)
                 {
-                    m_FrameAniScpV.RestoreFrameAnimation();
+                    m_FrameAniScpV.StopAll();
                 }
-                m_JackpotScp.DestroyWardEffect();
+                m_JackpotScp.ClearAllEffects();
                 if (m_JackpotScpV != null)
                 {
-                    m_JackpotScpV.DestroyWardEffect();
+                    m_JackpotScpV.ClearAllEffects();
                 }
                 CalculateFreeGameTotalWin();
                 // The info text shows JackpotTotal, while the win animation below is driven by

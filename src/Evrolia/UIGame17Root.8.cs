@@ -20,11 +20,11 @@ namespace Evrolia
 				// returns to the common game.
 				if (this._lGambleAmount > 0L)
 				{
-					this.m_GambleScp.Clean();
-					this.m_GambleScp.SetGambleWinAmount(0L);
+					this.m_GambleScp.clearEffect();
+					this.m_GambleScp.setLeaveWinNum(0L);
 					// Amounts are held scaled by the level limit bet, so they are divided back
 					// before display; e.g. 5000 at a limit of 100 shows as 50.
-					this.m_GambleScp.SetGambleAmount(this._lGambleAmount / this.GetLevelLimitBet());
+					this.m_GambleScp.setGambleAmount(this._lGambleAmount / this.GetRoomTypeValue());
 					yield return this.PlayGamble();
 					yield return new WaitForSeconds(GameDelays.StayTime);
 					this.PlayGambleOut();
@@ -34,8 +34,8 @@ namespace Evrolia
 				// before the state changes.
 				this.m_GambleScp.Pause();
 				this.CleanRoundTimes();
-				this.Enter(RootState.enGameState_In_CommonGame);
-				this.m_GameTextScp.SetWinValue(Game17Define.NumToMoneyStr(this._lGambleAmount / this.GetLevelLimitBet()));
+				this.SwitchGameState(GameState.enGameState_In_CommonGame);
+				this.m_GameTextScp.SetWinValue(Game17Define.NumToMoneyStr(this._lGambleAmount / this.GetRoomTypeValue()));
 				this.m_GameButtonScp.UpdateAutoButtons(this._bIsAuto, this._iAutoTimes, false);
 				if (this.m_GameButtonScpV != null)
 				{
@@ -72,11 +72,11 @@ namespace Evrolia
 			}
 			if (this.m_FrameAniScp != null)
 			{
-				this.m_FrameAniScp.SetFrameLighting(false);
+				this.m_FrameAniScp.StopWinCoins();
 			}
 			if (this.m_FrameAniScpV != null)
 			{
-				this.m_FrameAniScpV.SetFrameLighting(false);
+				this.m_FrameAniScpV.StopWinCoins();
 			}
 			// Unlike the guarded call above, this assumes the landscape multiplier root is
 			// assigned.
@@ -103,11 +103,11 @@ namespace Evrolia
 			yield return new WaitForSeconds(0.5f);
 			if (this.m_FrameAniScp != null)
 			{
-				this.m_FrameAniScp.PlayLight();
+				this.m_FrameAniScp.PlayWinCoins();
 			}
 			if (this.m_FrameAniScpV != null)
 			{
-				this.m_FrameAniScpV.PlayLight();
+				this.m_FrameAniScpV.PlayWinCoins();
 			}
 			yield break;
 		}

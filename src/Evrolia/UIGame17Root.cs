@@ -148,12 +148,12 @@ namespace Evrolia
         private void OnSelectDragonResponse(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON rsp)
         {
             RefreshGameBoard();
-            SetGameStatus(GameState.enGameState_In_Select_Dragons);
+            SwitchGameState(GameState.enGameState_In_Select_Dragons);
 
             #region SubInterface
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.SelectDragonResult(rsp.SelectWildName, OnSelectDragonFinish);
+                m_SelectDragonPage.EnterDragonFire(rsp.SelectWildName, OnSelectDragonFinish);
             }
             m_GameTextScp.ShowLineCount(rsp.PayLineNum);
             m_GameTextScp.SetFreeGameAllowTimes(rsp.rmaindSelectDragonTimes);
@@ -165,7 +165,7 @@ namespace Evrolia
 
             // The free-game total win is shown after integer division by m_iGoldRatio, so any
             // remainder below one unit is dropped.
-            m_GameTextScp.ShowGameTotalWin(MathUtils.TransCurrency(_lFreeGameTotalWin / m_iGoldRatio));
+            m_GameTextScp.ShowGameTotalWin(oj.bhsx(_lFreeGameTotalWin / GetRoomTypeValue()));
 
             SetFreeGameEnd(rsp.SelectWildName);
 
@@ -182,17 +182,17 @@ namespace Evrolia
         private void OnSelectDragonResult(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON rsp)
         {
             RefreshGameBoard();
-            SetGameStatus(GameState.enGameState_In_Select_Dragons);
+            SwitchGameState(GameState.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.SelectDragonResult(rsp.SelectWildName, OnSelectDragonFinish);
+                m_SelectDragonPage.EnterDragonFire(rsp.SelectWildName, OnSelectDragonFinish);
             }
             m_GameTextScp.ShowLineCount(rsp.PayLineNum);
             m_GameTextScp.SetFreeGameAllowTimes(rsp.rmaindSelectDragonTimes);
             m_GameTextScp.ShowGameOneBet(rsp.iBet / 10f, _iLineCount);
             UpdateJackpot(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, false);
             m_GameTextScp.ShowFreeGameTimes(rsp.curFreeTimes, rsp.curTotalFreeTimes);
-            m_GameTextScp.ShowGameTotalWin(MathUtils.TransCurrency(_lFreeGameTotalWin / m_iGoldRatio));
+            m_GameTextScp.ShowGameTotalWin(oj.bhsx(_lFreeGameTotalWin / GetRoomTypeValue()));
             SetFreeGameEnd(rsp.SelectWildName);
             _iFreeGameAllowTimes = rsp.rmaindSelectDragonTimes;
             _bOpenGamble = rsp.bOpenGamble;
@@ -211,7 +211,7 @@ namespace Evrolia
             // Sub-command values must match the server's numbering. The same number is used for
             // the matching response in DispatchGameMessage.
             int sub = 6;//CMD_GAME_MESSAGE subcmd
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
             MyStopWaiting();
 
         }
@@ -227,38 +227,38 @@ namespace Evrolia
         {
             if (status == UIGame17ScrollWhirlScp.a.None)
             {
-                SetScrollBusy(false);
+                bHaveWhirlScrolling = false;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetScrollStatus(UIGame17SpinButton.ButtonStatus.Defalut);
+                    m_SpinButton.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.Defalut);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetScrollStatus(UIGame17SpinButton.ButtonStatus.Defalut);
+                    m_SpinButtonV.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.Defalut);
                 }
             }
             else if (status == UIGame17ScrollWhirlScp.a.Scrolling)
             {// 正在滚动
-                SetScrollBusy(true);
+                bHaveWhirlScrolling = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetScrollStatus(UIGame17SpinButton.ButtonStatus.StopScroll);
+                    m_SpinButton.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.StopScroll);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetScrollStatus(UIGame17SpinButton.ButtonStatus.StopScroll);
+                    m_SpinButtonV.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.StopScroll);
                 }
             }
             else if (status == UIGame17ScrollWhirlScp.a.Settlement)
             {//结算
-                SetScrollBusy(true);
+                bHaveWhirlScrolling = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetScrollStatus(UIGame17SpinButton.ButtonStatus.StopSettlement);
+                    m_SpinButton.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.StopSettlement);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetScrollStatus(UIGame17SpinButton.ButtonStatus.StopSettlement);
+                    m_SpinButtonV.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.StopSettlement);
                 }
             }
         }
@@ -276,7 +276,7 @@ namespace Evrolia
             string jsonStr = JsonUtility.ToJson(req);
             // Auto-times requests go out as 12, but the server answers them as sub-command 15.
             int sub = 12;//CMD_GAME_MESSAGE subcmd
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
             MyStopWaiting();
 
             return;
@@ -291,7 +291,7 @@ namespace Evrolia
             CS_SUBS_SET_AUTO_TIMES req = new CS_SUBS_SET_AUTO_TIMES();
             string jsonStr = JsonUtility.ToJson(req);
             int sub = 19;//CMD_GAME_MESSAGE subcmd
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
         }
 
         /// <summary>
@@ -343,8 +343,8 @@ namespace Evrolia
             if (m_GambleRoot != null)
             {
                 m_GambleScp = m_GambleRoot.GetComponent<UIGame17Gamble>();
-                m_GambleScp.amountInit();
-                m_GambleScp.SetGambleBtnEnable(_bIsMyPlayNow);
+                m_GambleScp.winHide();
+                m_GambleScp.onlyJoined(_bIsMyPlayNow);
             }
 
         }
@@ -353,19 +353,19 @@ namespace Evrolia
         /// Press state is taken only in the common game state. A long press also starts long-press
         /// spin handling.
         /// </summary>
-        internal void OnSpinButtonStatus(UIGame17SpinButton.enPressStatus status)
+        internal void OnSpinButtonStatus(UIGame17SpinButton.ClickStatus status)
         {
             if (_curGameStatus == GameState.enGameState_In_CommonGame)
             {
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetPressStatus(status);
+                    m_SpinButton.ChangeAutoSpinStatus(status);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetPressStatus(status);
+                    m_SpinButtonV.ChangeAutoSpinStatus(status);
                 }
-                if (status == UIGame17SpinButton.enPressStatus.LongStatus)
+                if (status == UIGame17SpinButton.ClickStatus.LongStatus)
                 {
                     OnLongPressSpin();
                 }
@@ -381,9 +381,9 @@ namespace Evrolia
             bool bCanSpin = false;
             if (!curPlayNow) return false;
 
-            if (curGameStatus == GameState.enGameState_Init || curGameStatus == GameState.enGameState_In_CommonGame)
+            if (CurGameStatus == GameState.enGameState_Init || CurGameStatus == GameState.enGameState_In_CommonGame)
             {
-                if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17ScrollWhirlScp.a.None)
+                if (m_ScrollWhirlScp.iif() == UIGame17ScrollWhirlScp.a.None)
                 {
                     bCanSpin = true;
                 }
@@ -423,6 +423,8 @@ namespace Evrolia
         private long _lLastServerTimestamp = 0;
 
         private float _fLocalResendOrRecetStartTime = -1f;
+
+        private int m_iLogicSeq = 0;
 
         #endregion
 
@@ -551,7 +553,7 @@ namespace Evrolia
         internal void SwitchToCommonGame()
         {
             RefreshGameBoard();
-            SetGameStatus(GameState.enGameState_In_CommonGame);
+            SwitchGameState(GameState.enGameState_In_CommonGame);
         }
 
         /// <summary>
@@ -563,12 +565,12 @@ namespace Evrolia
             if (rsp.showDragonSeq == null) return;
             RefreshGameBoard();
             PauseAuto();
-            SetGameStatus(GameState.enGameState_In_TURNOVER_DRAGON);
+            SwitchGameState(GameState.enGameState_In_TURNOVER_DRAGON);
 
-            m_JackpotScp.FreeGameConfirm(rsp.showDragonSeq);
+            m_JackpotScp.SetJackpotValues(rsp.showDragonSeq);
 
             if(m_JackpotScpV != null) {
-                m_JackpotScpV.FreeGameConfirm(rsp.showDragonSeq);
+                m_JackpotScpV.SetJackpotValues(rsp.showDragonSeq);
             }
         }
 
@@ -586,7 +588,7 @@ namespace Evrolia
             req.posY = 0;
             string jsonStr = JsonUtility.ToJson(req);
             int sub = 5;//CMD_GAME_MESSAGE subcmd
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, m_iGid, sub, jsonStr);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
             MyStopWaiting();
 
             return true;
@@ -595,21 +597,21 @@ namespace Evrolia
         internal void StopFrameAni()
         {
             if (m_FrameAniScp != null)
-                m_FrameAniScp.OnStopFrameAni();
+                m_FrameAniScp.StopAll();
             if (m_FrameAniScpV != null)
-                m_FrameAniScpV.OnStopFrameAni();
+                m_FrameAniScpV.StopAll();
         }
 
         /// <summary>
         /// Returns false when there is no vertical animation component, as well as when it did not
         /// play.
         /// </summary>
-        internal bool OnPlayScrollAniV(int index, UIGame17FrameAnimation.enFrameAniType aniType)
+        internal bool OnPlayScrollAniV(int index, UIGame17FrameAnimation.IconType aniType)
         {
             bool bPlayed = false;
             if (m_FrameAniScpV != null)
             {
-                bPlayed = m_FrameAniScpV.PlayFrameAni(index, aniType);
+                bPlayed = m_FrameAniScpV.PlayIconAnimation(index, aniType);
             }
             return bPlayed;
         }
@@ -642,7 +644,7 @@ namespace Evrolia
 
         private void ApplyGameStart(Dragons5Proto.SC_SUBS_GAME_START rsp, bool bResend)
         {
-            m_PlayerInfoScp.DoUpdateScore(rsp.curJetton);
+            m_PlayerInfoScp.SetServerChipsCount(rsp.curJetton);
             _lFreeGameTotalWin = 0L;
             SetFreeGameEnd(string.Empty);
             // Clearing the resend or reconnect start time to -1 marks that a fresh start has
@@ -661,22 +663,22 @@ namespace Evrolia
             _iLineCount = rsp.iLineCnt;
             _lCurTotalWin = rsp.iTotalWinScore;
             m_GameTextScp.ShowGameTotalWin(0L);
-            SetGameStatus(GameState.enGameState_In_CommonGame);
+            SwitchGameState(GameState.enGameState_In_CommonGame);
             UpdateJackpot(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, true);
             // The board text shows total bet in game units, while the player panel multiplies the
             // same total by m_iGoldRatio.
             m_GameTextScp.ShowGameTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
-            m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * m_iGoldRatio));
+            m_PlayerInfoScp.ReduceChips(Convert.ToInt64(_iBetCount * _iLineCount * GetRoomTypeValue()));
 
             string[,] board = ParseLineBlock(rsp.iLineBolck);
-            m_ScrollWhirlScp.SetBoard(board, false);
-            m_ScrollWhirlScp.SetWinLines(rsp.winPayLineInfo, _lCurTotalWin);
-            m_ScrollWhirlScp.SetTimestamp(rsp.timestamp);
+            m_ScrollWhirlScp.iii(board, false);
+            m_ScrollWhirlScp.iij(rsp.winPayLineInfo, _lCurTotalWin);
+            m_ScrollWhirlScp.iih(rsp.timestamp);
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.SetBoard(board, false);
-                m_ScrollWhirlScpV.SetWinLines(rsp.winPayLineInfo, _lCurTotalWin);
-                m_ScrollWhirlScpV.SetTimestamp(rsp.timestamp);
+                m_ScrollWhirlScpV.iii(board, false);
+                m_ScrollWhirlScpV.iij(rsp.winPayLineInfo, _lCurTotalWin);
+                m_ScrollWhirlScpV.iih(rsp.timestamp);
             }
 
             _bIsJackpotWIll = rsp.bHaveJackPot;
@@ -710,11 +712,11 @@ namespace Evrolia
                     detail = detail + "Periode : " + rsp.periode.ToString() + "\n";
                     detail = detail + "Line : " + rsp.winPayLineInfo[i].iLineNum.ToString() + "\n";
                     detail = detail + "combination : " + rsp.winPayLineInfo[i].WinSymbol.ToString() + "\n";
-                    detail = detail + "Bet amount : " + GetBetAmount().ToString() + "\n";
+                    detail = detail + "Bet amount : " + BetCount.ToString() + "\n";
                     // The odds shown are the line's win score times its selected multiplier. The
                     // win total multiplies that again by the bet amount.
                     detail = detail + "Odds : " + (rsp.winPayLineInfo[i].winScore * rsp.winPayLineInfo[i].SelectMultiplier).ToString() + "\n";
-                    detail = detail + "Win total : " + (rsp.winPayLineInfo[i].winScore * rsp.winPayLineInfo[i].SelectMultiplier * GetBetAmount()).ToString() + "\n";
+                    detail = detail + "Win total : " + (rsp.winPayLineInfo[i].winScore * rsp.winPayLineInfo[i].SelectMultiplier * BetCount).ToString() + "\n";
                     detail += "......................................\n";
                 }
                 m_GameTextScp.ShowSpecialWinText(detail);
@@ -785,27 +787,27 @@ namespace Evrolia
         //////////////////Jackpot//////////////////
         private void OnRequestTurnOverFreeGame(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON rsp)
         {
-            m_JackpotScp.ShowDragonResult(rsp.posX, rsp.dragonSeqIndex, rsp.dragon);
+            m_JackpotScp.TurnCard(rsp.posX, rsp.dragonSeqIndex, rsp.dragon);
 
             if (m_JackpotScpV != null) {
-                m_JackpotScpV.ShowDragonResult(rsp.posX, rsp.dragonSeqIndex, rsp.dragon);
+                m_JackpotScpV.TurnCard(rsp.posX, rsp.dragonSeqIndex, rsp.dragon);
             }
 
-            m_PlayerInfoScp.DoUpdateScore(rsp.curJetton);
+            m_PlayerInfoScp.SetServerChipsCount(rsp.curJetton);
             // On an award the win goes through OnGameWin. On a miss the running total win is
             // reset.
             if (rsp.bAward)
             {
-                m_JackpotScp.ShowDragonWinEffect(rsp.JackPotDragon);
+                m_JackpotScp.SetWinType(rsp.JackPotDragon);
                 if(m_JackpotScpV != null) {
-                    m_JackpotScpV.ShowDragonWinEffect(rsp.JackPotDragon);
+                    m_JackpotScpV.SetWinType(rsp.JackPotDragon);
                 }
 
                 OnGameWin(rsp.totalWin, rsp.jackPotScore);
             }
             else
             {
-                m_PlayerInfoScp.ResetCurTotalWinScore(false);
+                m_PlayerInfoScp.SetChipsToServerValue(false);
             }
 
             _bOpenGamble = rsp.bOpenGamble;
@@ -816,11 +818,11 @@ namespace Evrolia
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_COINS_RAINING));
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.PlayCoinsRain();
+                m_FrameAniScp.PlayWinCoins();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.PlayCoinsRain();
+                m_FrameAniScpV.PlayWinCoins();
             }
         }
 
@@ -829,11 +831,11 @@ namespace Evrolia
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_COINS_RAINING));
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.PlayCoinsRain();
+                m_FrameAniScp.PlayWinCoins();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.PlayCoinsRain();
+                m_FrameAniScpV.PlayWinCoins();
             }
         }
 

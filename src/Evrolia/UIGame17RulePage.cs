@@ -35,12 +35,12 @@ namespace Evrolia
 			if (this.m_ViewForDragon != null)
 			{
 				this.m_ViewForDragon.MyStart();
-				this.m_ViewForDragon.PreViewEffect(0);
+				this.m_ViewForDragon.ScrollToIndex(0);
 			}
 			if (this.m_ViewForDragonV != null)
 			{
 				this.m_ViewForDragonV.MyStart();
-				this.m_ViewForDragonV.PreViewEffect(0);
+				this.m_ViewForDragonV.ScrollToIndex(0);
 			}
 			if (this.m_whirlScp != null)
 			{
@@ -70,11 +70,11 @@ namespace Evrolia
 			// assigned for this to work.
 			if (mode == UIWhirlScp.ViewMode.Horizontal)
 			{
-				this.m_ViewForDragon.PreViewEffect(this.m_ViewForDragonV.GetIndex());
+				this.m_ViewForDragon.ScrollToIndex(this.m_ViewForDragonV.GetCurIndex());
 			}
 			else if (mode == UIWhirlScp.ViewMode.Vertical)
 			{
-				this.m_ViewForDragonV.PreViewEffect(this.m_ViewForDragon.GetIndex());
+				this.m_ViewForDragonV.ScrollToIndex(this.m_ViewForDragon.GetCurIndex());
 			}
 		}
 

@@ -201,7 +201,7 @@ namespace Evrolia
                 onScrollStatusChangeEvent(_enCurWhirlStatus);
             }
             PrepareReels();
-            long nowTime = UIGame17Root.idm().idh();
+            long nowTime = UIGame17Root.idm().bfun();
             // The elapsed time since the server's start time is clamped to the longest possible
             // spin. A late join skips ahead, and a future start time counts as zero.
             float passTime = nowTime - startTime;
@@ -1253,14 +1253,14 @@ namespace Evrolia
                 {
                     for (int itemIndex = 0; itemIndex < m_WinLineItem.Length; itemIndex++)
                     {
-                        m_WinLineItem[itemIndex].ilq();
+                        m_WinLineItem[itemIndex].ResetLine();
                     }
                 }
                 int[] lineIndexArray = OgUtils.PowerHexMap[payLine.iLineNum];
                 bool firstIsWild = true;
                 // Cell items are laid out three per column, indexed col*3+row, with rows counted
                 // from the bottom. The first column's segment always starts from the left edge.
-                m_WinLineItem[lineIndexArray[0]].ilt(lineColor, UIGame17WinLineItem.EnWinLineType.LongLine, UIGame17WinLineItem.WinNumType.LeftMid, -1);
+                m_WinLineItem[lineIndexArray[0]].SetWinLine(lineColor, UIGame17WinLineItem.EnWinLineType.LongLine, UIGame17WinLineItem.WinNumType.LeftMid, -1);
                 UIGame17WinLineItem.WinNumType prevTargetLeftRightDir = UIGame17WinLineItem.WinNumType.None;
                 UIGame17WinLineItem.EnWinLineType curTargetShowLongPS = UIGame17WinLineItem.EnWinLineType.None;
                 UIGame17WinLineItem.EnWinLineType prevTargetShowLongPS = UIGame17WinLineItem.EnWinLineType.None;
@@ -1290,24 +1290,24 @@ namespace Evrolia
                     if (isCurEquals)
                     {
                         curTargetShowLongPS = UIGame17WinLineItem.EnWinLineType.LongLine;
-                        m_WinLineItem[curColColIndex].ilt(lineColor, curTargetShowLongPS, prevTargetLeftRightDir, -1);
-                        prevTargetShowLongPS = m_WinLineItem[prevColIndex].ilr();
+                        m_WinLineItem[curColColIndex].SetWinLine(lineColor, curTargetShowLongPS, prevTargetLeftRightDir, -1);
+                        prevTargetShowLongPS = m_WinLineItem[prevColIndex].GetWinLineType();
                         // The previous cell is redrawn with the mirrored exit direction, 8 minus
                         // the step.
-                        m_WinLineItem[prevColIndex].ilt(lineColor, prevTargetShowLongPS, (UIGame17WinLineItem.WinNumType)(8 - curLeftRightPs), -1);
-                        m_WinLineItem[prevColIndex].ils();
+                        m_WinLineItem[prevColIndex].SetWinLine(lineColor, prevTargetShowLongPS, (UIGame17WinLineItem.WinNumType)(8 - curLeftRightPs), -1);
+                        m_WinLineItem[prevColIndex].CloseSortLines();
                     }
                     else
                     {
                         // At the first non-matching column, the line ends on the previous cell
                         // with the line number label, and the method returns.
-                        m_WinLineItem[prevColIndex].ilt(lineColor, curTargetShowLongPS, UIGame17WinLineItem.WinNumType.RightMid, payLine.iLineNum);
+                        m_WinLineItem[prevColIndex].SetWinLine(lineColor, curTargetShowLongPS, UIGame17WinLineItem.WinNumType.RightMid, payLine.iLineNum);
                         return;
                     }
                 }
                 // If all five columns match, the line ends on the last column. Its cells start at
                 // index 12.
-                m_WinLineItem[lineIndexArray[4] + 12].ilt(lineColor, curTargetShowLongPS, UIGame17WinLineItem.WinNumType.RightMid, payLine.iLineNum);
+                m_WinLineItem[lineIndexArray[4] + 12].SetWinLine(lineColor, curTargetShowLongPS, UIGame17WinLineItem.WinNumType.RightMid, payLine.iLineNum);
             }
             catch (Exception ex)
             {
@@ -1469,7 +1469,7 @@ namespace Evrolia
 
                 UIGame17ScrollWhirlItem[] _itemArray = _target.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
                 // row counts from the top of the three bottom result items.
-                _itemArray[_itemArray.Length - 3 + row].iho();
+                _itemArray[_itemArray.Length - 3 + row].JustHideSprite();
             }
             catch (Exception ex)
             {
@@ -1500,9 +1500,9 @@ namespace Evrolia
                     UIGame17ScrollWhirlItem[] _itemArray = reel.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
                     if (_itemArray != null)
                     {
-                        _itemArray[_itemArray.Length - 1].ihp();
-                        _itemArray[_itemArray.Length - 2].ihp();
-                        _itemArray[_itemArray.Length - 3].ihp();
+                        _itemArray[_itemArray.Length - 1].ResetItem();
+                        _itemArray[_itemArray.Length - 2].ResetItem();
+                        _itemArray[_itemArray.Length - 3].ResetItem();
                     }
                     reel.verticalNormalizedPosition = 0;
                     reel.content.anchoredPosition = Vector2.zero;
@@ -1512,7 +1512,7 @@ namespace Evrolia
             {
                 for (int i = 0; i < m_WinLineItem.Length; i++)
                 {
-                    m_WinLineItem[i].ilq();
+                    m_WinLineItem[i].ResetLine();
                 }
             }
         }
@@ -1523,7 +1523,7 @@ namespace Evrolia
             {
                 for (int i = 0; i < m_WinLineItem.Length; i++)
                 {
-                    m_WinLineItem[i].ilq();
+                    m_WinLineItem[i].ResetLine();
                 }
             }
         }

@@ -714,11 +714,11 @@ namespace Evrolia
 
             for (int i = 0; i < _roomInfoItemLst.Count; i++)
             {
-                _roomInfoItemLst[i].SetCurIndex(-1);
+                _roomInfoItemLst[i].Index = -1;
             }
             for (int i = 0; i < _roomInfoItemLstV.Count; i++)
             {
-                _roomInfoItemLstV[i].SetCurIndex(-1);
+                _roomInfoItemLstV[i].Index = -1;
             }
             _ApplyWillSortStatus();
             _ScrollRectOnValueChangedCallbackBkc(m_ScrollRect.normalizedPosition);
@@ -1318,7 +1318,7 @@ namespace Evrolia
             }
             // Element 0's stored row is the pool's current top. -1 means it was invalidated and
             // must be refilled even when the index matches.
-            int rawIndex = _roomInfoItemLst[0].GetCurIndex();
+            int rawIndex = _roomInfoItemLst[0].Index;
             if (rawIndex == index && rawIndex != -1)
             {
                 return;
@@ -1355,7 +1355,7 @@ namespace Evrolia
                 int tmp = index;
                 if (0 <= tmp && tmp < _roomInfoShowLst.Count)
                 {
-                    if (_roomInfoItemLst[i].FillData(tmp, _roomInfoShowLst[tmp]))
+                    if (_roomInfoItemLst[i].Refresh(tmp, _roomInfoShowLst[tmp]))
                     {
                         // Row i sits one row height lower per index, with a fixed x of 510 and a
                         // 26 offset in landscape. The position changes only when FillData reports
@@ -1408,7 +1408,7 @@ namespace Evrolia
             {
                 index = 0;
             }
-            int rawIndex = _roomInfoItemLstV[0].GetCurIndex();
+            int rawIndex = _roomInfoItemLstV[0].Index;
             if (rawIndex == index && rawIndex != -1)
             {
                 return;
@@ -1442,7 +1442,7 @@ namespace Evrolia
                 int tmp = index;
                 if (0 <= tmp && tmp < _roomInfoShowLst.Count)
                 {
-                    if (_roomInfoItemLstV[i].FillData(tmp, _roomInfoShowLst[tmp]))
+                    if (_roomInfoItemLstV[i].Refresh(tmp, _roomInfoShowLst[tmp]))
                     {
                         _roomInfoItemLstV[i].GetComponent<RectTransform>().localPosition = new Vector2(0, -_roomInfoItemLstV[i].GetComponent<RectTransform>().sizeDelta.y * index);
                         _roomInfoItemLstV[i].gameObject.SetActive(true);

@@ -123,7 +123,7 @@ namespace Evrolia
 
             for (int i = 0; i < _items.Length; i++)
             {
-                _items[i].lgh(retValue, offfsetValue);
+                _items[i].UpdateView(retValue, offfsetValue);
             }
 
             SetBtnState(retValue);
@@ -287,7 +287,7 @@ namespace Evrolia
 
             for (int i = 0; i < _items.Length; i++)
             {
-                _items[i].lgh(0, 0f);
+                _items[i].UpdateView(0, 0f);
             }
 
             if (m_PointBtnPrefab != null)

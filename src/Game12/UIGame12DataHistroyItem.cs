@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Game12;
 using Obsato;
-using Data;
 using RouletteProto;
 
 namespace Game12

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using gametable;
-using wdata;
 
 namespace Game12
 {

@@ -1,4 +1,3 @@
-using Qarth;
 using RouletteProto;
 using System;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Protocol.S2C;
 
 namespace Game13 {
 	/// <summary>

@@ -196,7 +196,7 @@ namespace Game13
         // 进入游戏初始化数据显示
         private void PlayerInfo_InGame()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             // With no room info there is nothing to restore, so the table keeps its current state.
             if ((object)roomInfo == null)
             {
@@ -217,7 +217,7 @@ namespace Game13
             if (IsFirst)
             {
                 IsFirst = false;
-                mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE));
+                mTextInfoScp.SetMyTitleText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE));
                 mWhirlMgScp.InitScreen(enPositionType.HorizontalScreen);
                 mTableChipsScp.Init();
             }
@@ -250,7 +250,7 @@ namespace Game13
             _ClearCurrentBet();
             mTableChipsScp.FishAllChips();
             mTableButtonsScp.Init(infoMsg.blindShow);
-            mTextInfoScp.ChangeAroundNumber(infoMsg.gameStatus.gameUniqueId);
+            mTextInfoScp.SetPeriodInfo(infoMsg.gameStatus.gameUniqueId);
             // 是否有可以赢得10倍以上赔率的玩法
             for (int i = 0; i < infoMsg.odds.Length; ++i)
             {
@@ -349,11 +349,11 @@ namespace Game13
         private void UpdateAllInfo(bool hasAnim = true, float animoffset = 0f)
         {
             print("<color=#FF0D0DFF>开始动画</color>");
-            mTextInfoScp.InitPlayerInfo();
-            mTextInfoScp.ChangeTotalChipsSpot(CurPlayerInfo.playerNickName, MyTotalChips, hasAnim, animoffset);
-            mTextInfoScp.ChangeAllConfirmChipsSpot(MyConfirmBetChips, hasAnim, animoffset);
-            mTextInfoScp.UpdateMinMaxChips(MinBetNumber, MaxBetNumber);
-            mTextInfoScp.ChangeXiazhuChipsSpot(WinLoseChips);
+            mTextInfoScp.SetUserHeadIcon();
+            mTextInfoScp.SetPlayerBaseInfo(CurPlayerInfo.playerNickName, MyTotalChips, hasAnim, animoffset);
+            mTextInfoScp.SetConfirmBetInfo(MyConfirmBetChips, hasAnim, animoffset);
+            mTextInfoScp.SetLimitInfo(MinBetNumber, MaxBetNumber);
+            mTextInfoScp.SetWinLoseTextInfo(WinLoseChips);
 
         }
 
@@ -373,7 +373,7 @@ namespace Game13
         /// </summary>
         private void _OnGameStateChange(int subcmd, System.Object napj)
         {
-            Game13Message napk = (Game13Message)napj;
+            SicboEvent napk = (SicboEvent)napj;
 
             bool _soket = false;
             switch (napk.subCmd)
@@ -484,30 +484,30 @@ namespace Game13
             {
                 case RouletteProto.GameState.enGameState_noStart:
                     mTableChipsScp.SetTableLocked(false, hasAnim);
-                    mTableButtonsScp.EnableButtons(false);
-                    mTextInfoScp.ShowNoStartTime(allTime / 1000, remainTime / 1000);
+                    mTableButtonsScp.CloseButtonUI(false);
+                    mTextInfoScp.SetWaitingStageInfo(allTime / 1000, remainTime / 1000);
                     SetBetEnable(false);
                     mResultScp.ClearCards();
                     break;
                 case RouletteProto.GameState.enGameState_bet:
                     mTableChipsScp.SetTableLocked(false, hasAnim);
-                    mTableButtonsScp.EnableButtons(hasAnim);
-                    mTextInfoScp.ShowBetTime(allTime / 1000, remainTime / 1000);
+                    mTableButtonsScp.CloseButtonUI(hasAnim);
+                    mTextInfoScp.SetAllShowInfo(allTime / 1000, remainTime / 1000);
                     SetBetEnable(true);
                     mResultScp.ClearCards();
                     break;
                 case RouletteProto.GameState.enGameState_waitDealing:
                     mTableChipsScp.SetTableLocked(true, hasAnim);
-                    mTableButtonsScp.DisableButtons(hasAnim);
-                    mTextInfoScp.ShowWaitDealing();
+                    mTableButtonsScp.ShowButtonUI(hasAnim);
+                    mTextInfoScp.SetCountStopStatus();
                     SetBetEnable(false);
                     mResultScp.ClearCards();
                     break;
                 case RouletteProto.GameState.enGameState_dealing:
                     // Dealing always locks the table without animation, whatever hasAnim is.
                     mTableChipsScp.SetTableLocked(true, false);
-                    mTableButtonsScp.DisableButtons(false);
-                    mTextInfoScp.ShowDealing();
+                    mTableButtonsScp.ShowButtonUI(false);
+                    mTextInfoScp.SetDealingStageStatus();
                     SetBetEnable(false);
                     mResultScp.ClearCards();
                     PromptMgr(mArtFontStartdealingSpt, 2f);
@@ -515,8 +515,8 @@ namespace Game13
                     break;
                 case RouletteProto.GameState.enGameState_result:
                     mTableChipsScp.SetTableLocked(true, hasAnim);
-                    mTableButtonsScp.DisableButtons(hasAnim);
-                    mTextInfoScp.ShowResult();
+                    mTableButtonsScp.ShowButtonUI(hasAnim);
+                    mTextInfoScp.SetResultStatus();
                     SetBetEnable(false);
                     break;
                 default:
@@ -535,21 +535,21 @@ namespace Game13
             {
                 if (UnConfirmBetChips != 0L)
                 {
-                    mTableButtonsScp.Show();
+                    mTableButtonsScp.ShowBetButtonsOnly();
                 }
                 else if (MyConfirmBetChips != 0L)
                 {
-                    mTableButtonsScp.SetConfirmRcallButtonStatus();
+                    mTableButtonsScp.DisableAllButtons();
                 }
                 else
                 {
-                    mTableButtonsScp.SetBetNoneStatus();
+                    mTableButtonsScp.ShowSameButtonOnly();
                 }
                 mTableChipsScp.OpenTouch();
             }
             else
             {
-                mTableButtonsScp.SetConfirmRcallButtonStatus();
+                mTableButtonsScp.DisableAllButtons();
                 mTableChipsScp.CloseTouch();
             }
         }
@@ -1099,8 +1099,8 @@ namespace Game13
             // The server's post-bet balance replaces the local figure, so the pending stake is
             // already deducted in it.
             MyTotalChips = napj.totalJetton;
-            mTextInfoScp.ChangeTotalChipsSpot(CurPlayerInfo.playerNickName, MyTotalChips, true, 0f);
-            mTableButtonsScp.Show();
+            mTextInfoScp.SetPlayerBaseInfo(CurPlayerInfo.playerNickName, MyTotalChips, true, 0f);
+            mTableButtonsScp.ShowBetButtonsOnly();
 
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));            
 
@@ -1183,7 +1183,7 @@ namespace Game13
             }
 
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));
-            mTableButtonsScp.Show();
+            mTableButtonsScp.ShowBetButtonsOnly();
         }
 
         /// <summary>
@@ -1207,11 +1207,11 @@ namespace Game13
 
             if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0)
             {
-                mTableButtonsScp.SetBetNoneStatus();
+                mTableButtonsScp.ShowSameButtonOnly();
             }
             else
             {
-                mTableButtonsScp.SetConfirmRcallButtonStatus();
+                mTableButtonsScp.DisableAllButtons();
             }
         }
 
@@ -1241,7 +1241,7 @@ namespace Game13
                 _OnConfirmReceive(false, item);
             }
 
-            mTableButtonsScp.SetConfirmRcallButtonStatus();
+            mTableButtonsScp.DisableAllButtons();
             XiaZhuChips = 0L;
             // The deducted balance becomes the new base that later clears fall back to.
             CurPlayerInfo.jetton = MyTotalChips;
@@ -1464,11 +1464,11 @@ namespace Game13
             // bets, or pending bets, which keep the current buttons.
             if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0)
             {
-                mTableButtonsScp.SetBetNoneStatus();
+                mTableButtonsScp.ShowSameButtonOnly();
             }
             else if (mUnConfirmNumberDic.Count == 0)
             {
-                mTableButtonsScp.SetConfirmRcallButtonStatus();
+                mTableButtonsScp.DisableAllButtons();
             }
 
             foreach (var item in mUnConfirmNumberDic)
@@ -1499,7 +1499,7 @@ namespace Game13
         //网络重连
         private void OnReconnected(int napj, object napk)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             if ((object)roomInfo == null)
             {
                 return;
@@ -1528,7 +1528,7 @@ namespace Game13
             UpdateAllInfo(false, 0f);
             GameStateChange(napj.gameStatus, 0, 0, false);
             GameUniqueId = napj.gameUniqueId;
-            mTextInfoScp.ChangeAroundNumber(GameUniqueId);
+            mTextInfoScp.SetPeriodInfo(GameUniqueId);
         }
 
         /// <summary>
@@ -1572,9 +1572,9 @@ namespace Game13
                     
                 }
                 CurPlayerInfo.jetton = MyTotalChips;
-                mTextInfoScp.ChangeTotalChipsSpot(CurPlayerInfo.playerNickName, MyTotalChips, true, 1.0f);
+                mTextInfoScp.SetPlayerBaseInfo(CurPlayerInfo.playerNickName, MyTotalChips, true, 1.0f);
 
-                mTextInfoScp.ChangeXiazhuChipsSpot(WinLoseChips);
+                mTextInfoScp.SetWinLoseTextInfo(WinLoseChips);
 
                 if(napj.winBet.Length != 0)
                 {
@@ -1593,7 +1593,7 @@ namespace Game13
             }
             else
             {
-                mTextInfoScp.ChangeTotalChipsSpot(CurPlayerInfo.playerNickName, MyTotalChips, false, 0f);
+                mTextInfoScp.SetPlayerBaseInfo(CurPlayerInfo.playerNickName, MyTotalChips, false, 0f);
             }
 
 
@@ -1823,7 +1823,7 @@ namespace Game13
             UpdateAllInfo(false, 0f);
             GameStateChange(napj.gameStatus, 0, 0, true);
             GameUniqueId = napj.gameUniqueId;
-            mTextInfoScp.ChangeAroundNumber(GameUniqueId);
+            mTextInfoScp.SetPeriodInfo(GameUniqueId);
         }
 
         /// <summary>
@@ -1837,7 +1837,7 @@ namespace Game13
             UpdateAllInfo(false, 0f);
             mResultScp.ClearCards();
             GameUniqueId = napj.gameUniqueId;
-            mTextInfoScp.ChangeAroundNumber(GameUniqueId);
+            mTextInfoScp.SetPeriodInfo(GameUniqueId);
 
             print("cur waite time is " + napj.waitTime);
             GameStateChange(RouletteProto.GameState.enGameState_bet, napj.waitTime, napj.waitTime, true);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Game13;
-using LM;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 

@@ -543,7 +543,7 @@ namespace Game13
         /// Same as the icon setup in Start. An empty or missing icon string uses head icon 0.
         /// int.Parse throws on any other non-numeric value.
         /// </summary>
-        void SetUserHeadIcon()
+        public void SetUserHeadIcon()
         {
             if (mPlayerHeadImage)
             {

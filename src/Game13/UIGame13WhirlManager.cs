@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using torromex;
 using static Game6.UIGame6PositionChange;
 
 namespace Game13

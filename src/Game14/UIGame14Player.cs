@@ -237,7 +237,7 @@ public class UIGame14Player : MonoBehaviour {
 	{
 		// The room's private settings come as a JSON string inside the room info. They are parsed
 		// here only to read smallStake for the buy-in panel.
-		ClientProto.SC_CMD_ROOM_ENTER_body LobbyBody = RenteZo<LobbyManager>.GetInstance ().RoomInfoBody ();
+		ClientProto.SC_CMD_ROOM_ENTER_body LobbyBody = RenteZo<LobbyManager>.GetInstance ().RoomEnterBody();
 		ClientProto.FixRoomInfo data = LobbyBody.roomInfo;
 		Big2Proto.FixRoomBig2Info fixPrivate = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info> (data.fixRoomPrivate);
 
@@ -310,7 +310,7 @@ public class UIGame14Player : MonoBehaviour {
 	private void Player_DoTweenComplete()
 	{
 		ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance ().GetAccountBaseInfo ();
-		ClientProto.SC_CMD_ROOM_ENTER_body LobbyBody = RenteZo<LobbyManager>.GetInstance ().RoomInfoBody ();
+		ClientProto.SC_CMD_ROOM_ENTER_body LobbyBody = RenteZo<LobbyManager>.GetInstance ().RoomEnterBody();
 		ClientProto.FixRoomInfo data = LobbyBody.roomInfo;
 		Big2Proto.FixRoomBig2Info fixPrivate = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info> (data.fixRoomPrivate);
 		Big2Proto.SC_SUBS_GAME_STATUS gameStatus = fixPrivate.gameStatus;
@@ -936,7 +936,7 @@ public class UIGame14Player : MonoBehaviour {
 	}
 	//玩家打开的时候界面
 	void OnMenuClick_HeadSit(){
-		ClientProto.SC_CMD_ROOM_ENTER_body LobbyBody = RenteZo<LobbyManager>.GetInstance ().RoomInfoBody ();
+		ClientProto.SC_CMD_ROOM_ENTER_body LobbyBody = RenteZo<LobbyManager>.GetInstance ().RoomEnterBody();
 		ClientProto.FixRoomInfo data = LobbyBody.roomInfo;
 		Big2Proto.FixRoomBig2Info fixPrivate = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info> (data.fixRoomPrivate);
 

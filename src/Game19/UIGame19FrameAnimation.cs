@@ -325,8 +325,8 @@ namespace Game19
                     if (needAlpha)
                     {
                         m_ScrollLightAni[index].gameObject.SetActive(true);
-                        m_ScrollLightAni[index].Play(true);
-                        m_ScrollLightAni[index].SetColorT(framesAlpha);
+                        m_ScrollLightAni[index].Play_FromAToBToBTransform(true);
+                        m_ScrollLightAni[index].SetImageColor(framesAlpha);
                     }
                     else
                     {
@@ -345,7 +345,7 @@ namespace Game19
                     {
                         m_ScrollAni[index].SpriteFrames.Add(framesSptArr[i]);
                     }
-                    m_ScrollAni[index].Play(true);
+                    m_ScrollAni[index].Play_FromAToBToBTransform(true);
                     // Loop is set after Play(true).
                     m_ScrollAni[index].Loop = true;
                     return true;
@@ -373,7 +373,7 @@ namespace Game19
         {
             if (aniSpt != null)
             {
-                aniSpt.Play(true);
+                aniSpt.Play_FromAToBToBTransform(true);
                 yield return new WaitForSeconds(AniDefine.WinIngostTime);
 
                 if (FlyPs != null)
@@ -524,8 +524,8 @@ namespace Game19
                 // container shown, and the odd entry is its partner animation. A count of 1 to 4
                 // maps to index pairs (0,1) through (6,7), so m_FireAni needs at least 8 entries.
                 m_FireAni[count * 2].transform.parent.gameObject.SetActive(true);
-                m_FireAni[count * 2].Play(true);
-                m_FireAni[count * 2 + 1].Play(true);
+                m_FireAni[count * 2].Play_FromAToBToBTransform(true);
+                m_FireAni[count * 2 + 1].Play_FromAToBToBTransform(true);
                 result = true;
             }
             return result;
@@ -538,8 +538,8 @@ namespace Game19
             if (0 <= count && count <= 3 && m_FireAni != null)
             {
                 m_FireAni[count * 2].transform.parent.gameObject.SetActive(true);
-                m_FireAni[count * 2].Play(true);
-                m_FireAni[count * 2 + 1].Play(true);
+                m_FireAni[count * 2].Play_FromAToBToBTransform(true);
+                m_FireAni[count * 2 + 1].Play_FromAToBToBTransform(true);
                 result = true;
             }
             return result;

@@ -272,7 +272,7 @@ namespace Game19
         /// <param name="row">The row.</param>
         /// <param name="periode">The periode.</param>
         /// <param name="record">The record.</param>
-        private void UpdateRecord(int row, long periode, GameRecord record)
+        private void UpdateRecord(int row, long periode, SuperDragonProto.GameRecord record)
         {
             // A null record leaves every field showing its previous content.
             if (record == null) return;
@@ -318,7 +318,7 @@ namespace Game19
                 m_EndBalanceTextV.text = row.ToString();
             }
 
-            gametype = mp.bdr(record.we) + " coin";
+            gametype = mp.bds(record.we) + " coin";
             if (m_WinScoreText != null)
             {
                 m_WinScoreText.text = gametype;

@@ -814,7 +814,7 @@ namespace Game19
         /// </summary>
         private void InitCreateRoomInfo()
         {
-            var assert = RenteZo<LobbyManager>.GetInstance().GetGameJoinInfo();
+            var assert = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             if (assert == null)
                 return;
 
@@ -860,7 +860,7 @@ namespace Game19
             {
                 m_PlayerInfoScp.InitPlayerInfo(assert.memberlist[0].icon, assert.memberlist[0].jetton, assert.memberlist[0].name);
 
-                if (assert.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginRsp().id) != 0)
+                if (assert.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     _bIsMyPlayNow = false;
                 }
@@ -916,12 +916,12 @@ namespace Game19
         private void OnRecMsg(int v1, object v2)
         {
             // Broadcasts that are not GameData are ignored. v2 must not be null.
-            if (v2.GetType() != typeof(GameUnitPacket.GameData))
+            if (v2.GetType() != typeof(SuperDragonEvent))
             {
                 return;
             }
 
-            GameUnitPacket.GameData package = (GameUnitPacket.GameData)v2;
+            SuperDragonEvent package = (SuperDragonEvent)v2;
             if (IsNeedRevert(package))
             {
                 return;
@@ -978,7 +978,7 @@ namespace Game19
         /// <param name="arg"></param>
         private void OnEnterGameSucceed(int rev, object arg)
         {
-            var assert = RenteZo<LobbyManager>.GetInstance().GetGameJoinInfo();
+            var assert = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             if (assert == null)
                 return;
             if (assert.isReconnect)
@@ -1180,10 +1180,10 @@ namespace Game19
 
             try
             {
-                GameUnitPacket.GameData copyDataCore;
-                copyDataCore = new GameUnitPacket.GameData();
+                SuperDragonEvent copyDataCore;
+                copyDataCore = new SuperDragonEvent();
 
-                copyDataCore.subcmd = record.subcmd;
+                copyDataCore.subCmd = record.subcmd;
 
                 bool bFinal = true;
 
@@ -1433,9 +1433,9 @@ namespace Game19
             }
         }
 
-        private void DoProcessCommand(GameUnitPacket.GameData hlclientmessage, bool isPass)
+        private void DoProcessCommand(SuperDragonEvent hlclientmessage, bool isPass)
         {
-            switch (hlclientmessage.subcmd)
+            switch (hlclientmessage.subCmd)
             {
                 case SubcmdGameStart:
                     SetAreaShowInfo(hlclientmessage.gameStart, isPass);
@@ -1614,10 +1614,10 @@ namespace Game19
         /// Only game-start, change-bet and hold-reel packets carry a sequence that is checked. A
         /// balance refresh is never gated, and leave and auto-times packets pass straight through.
         /// </summary>
-        private bool IsNeedRevert(GameUnitPacket.GameData package)
+        private bool IsNeedRevert(SuperDragonEvent package)
         {
             bool r = false;
-            switch (package.subcmd)
+            switch (package.subCmd)
             {
                 case SubcmdGameStart:
                     // A true result means a reconnect was started and the packet is dropped, not
@@ -1708,7 +1708,7 @@ namespace Game19
         /// <param name="a"></param>
         private void ClearGameUserExitFunc(SC_SUBS_LEAVE a)
         {
-            if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginRsp().id) != 0)
+            if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 ShowPlayerParticularStatus(Evrolia.PlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.SetTotalWin(0);
@@ -1730,7 +1730,7 @@ namespace Game19
                 // coin is left unchanged.
                 if (a.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().UpdatePlayerCoin(a.jetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(a.jetton);
                 }
                 _sKnickReason = a.reason;
                 if (!IsMyPlayNow)

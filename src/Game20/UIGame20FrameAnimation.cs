@@ -181,8 +181,8 @@ namespace Game20
                     if (startLight)
                     {
                         m_ScrollLightAni[index].gameObject.SetActive(true);
-                        m_ScrollLightAni[index].cdf(true);
-                        m_ScrollLightAni[index].cdm(col);
+                        m_ScrollLightAni[index].Play_FromAToBToBTransform(true);
+                        m_ScrollLightAni[index].SetImageColor(col);
                     }
                     else
                     {
@@ -201,7 +201,7 @@ namespace Game20
                     {
                         m_ScrollAni[index].SpriteFrames.Add(aniSpriteArr[i]);
                     }
-                    m_ScrollAni[index].cdf(true);
+                    m_ScrollAni[index].Play_FromAToBToBTransform(true);
                     // Every frame animation loops until StopAllAni or ClearAllAni stops it.
                     m_ScrollAni[index].Loop = true;
 
@@ -259,7 +259,7 @@ namespace Game20
         {
             if (spriteAni != null)
             {
-                spriteAni.cdf(true);
+                spriteAni.Play_FromAToBToBTransform(true);
                 yield return new WaitForSeconds(oj.bwt);
                 if (particle != null)
                 {
@@ -326,7 +326,7 @@ namespace Game20
         {
             if (spriteAni != null)
             {
-                spriteAni.cdf(true);
+                spriteAni.Play_FromAToBToBTransform(true);
                 yield return new WaitForSeconds(oj.bwt);
                 if (particle != null)
                 {
@@ -519,8 +519,8 @@ namespace Game20
                     if (startLight)
                     {
                         m_ScrollLightAni[index].gameObject.SetActive(true);
-                        m_ScrollLightAni[index].cdf(true);
-                        m_ScrollLightAni[index].cdm(col);
+                        m_ScrollLightAni[index].Play_FromAToBToBTransform(true);
+                        m_ScrollLightAni[index].SetImageColor(col);
                     }
                     else
                     {
@@ -537,7 +537,7 @@ namespace Game20
                     {
                         m_ScrollAni[index].SpriteFrames.Add(aniSpriteArr[i]);
                     }
-                    m_ScrollAni[index].cdf(true);
+                    m_ScrollAni[index].Play_FromAToBToBTransform(true);
                     m_ScrollAni[index].Loop = true;
 
                     return true;

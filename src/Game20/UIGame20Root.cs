@@ -545,7 +545,7 @@ namespace Game20
 		void EnterRoom(){
 
 			ClientProto.SC_CMD_ROOM_ENTER_body roomInfo =
-				RenteZo<LobbyManager>.GetInstance ().bjy ();
+				RenteZo<LobbyManager>.GetInstance ().RoomEnterBody();
 			if (roomInfo == null)
 				return;
 
@@ -583,7 +583,7 @@ namespace Game20
 			if (roomInfo.memberlist.Length > 0)
 			{
 				m_PlayerInfoScp.SetPlayer(roomInfo.memberlist[0].icon,roomInfo.memberlist[0].jetton,roomInfo.memberlist[0].name);
-				if (roomInfo.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
+				if (roomInfo.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
 				{
 					_bIsMyPlayNow = false;
 				}
@@ -659,39 +659,39 @@ namespace Game20
 
 			try{
 
-				fn temP = new fn ();
-				temP.nc = temPlay.subcmd;
+				SuperDragonDeluxeEvent temP = new SuperDragonDeluxeEvent ();
+				temP.subCmd = temPlay.subcmd;
 
 				bool tempIsReverce = true;
 
 				switch ((SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd)temPlay.subcmd) {
 				case SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_GAME_START:{
-						temP.nv = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_GAME_START> (temPlay.body.privatedata);
+						temP.gameStart = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_GAME_START> (temPlay.body.privatedata);
 						// Pay-line info is dropped so the replay leaves the result text empty and
 						// does not repeat it.
-						temP.nv.winPayLineInfo = null;
+						temP.gameStart.winPayLineInfo = null;
 
 						m_PlayerInfoScp.AddChipsWithoutRefresh( Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
-						m_PlayerInfoScp.ReduceChips(temP.nv.iTotalWinScore);
+						m_PlayerInfoScp.ReduceChips(temP.gameStart.iTotalWinScore);
 
-						m_PlayerInfoScp.StoreServerChips(temP.nv.curJetton);
+						m_PlayerInfoScp.StoreServerChips(temP.gameStart.curJetton);
 						break;
 					}
 
 				case SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_LEAVE: {
-						temP.ot = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE> (temPlay.body.privatedata);
+						temP.leave = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE> (temPlay.body.privatedata);
 						break;
 					}
 
 				case SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_BROAD_CHANGE_BET: {
 
-						temP.ph = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET> (temPlay.body.privatedata);
+						temP.changeBet = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET> (temPlay.body.privatedata);
 						break;
 					}
 
 				case SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_SET_AUTO_TIMES: {
 
-						temP.pk = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES> (temPlay.body.privatedata);
+						temP.setAutoTimes = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES> (temPlay.body.privatedata);
 						break;
 					}
 
@@ -719,10 +719,10 @@ namespace Game20
 
 			// Only game-message payloads are handled. Any other object sent on this event is
 			// ignored.
-			if (typeof(fn) != body.GetType())
+			if (typeof(SuperDragonDeluxeEvent) != body.GetType())
 				return;
 
-			fn temP = (fn)body;
+			SuperDragonDeluxeEvent temP = (SuperDragonDeluxeEvent)body;
 			// Replies whose sequence falls outside the accepted window are dropped and handed to
 			// resync; see CheckLogicSeq.
 			if (NeedRevertGame (temP))
@@ -734,7 +734,7 @@ namespace Game20
 		void OnRoomInfoUpdate(int eventid, System.Object body){
 
 			ClientProto.SC_CMD_ROOM_ENTER_body roomInfo =
-				RenteZo<LobbyManager>.GetInstance ().bjy ();
+				RenteZo<LobbyManager>.GetInstance ().RoomEnterBody();
 			if (roomInfo == null)
 				return;
 
@@ -794,7 +794,7 @@ namespace Game20
 
 			// When a player other than us leaves, the seat is free: the screen resets and this
 			// client takes over play.
-			if (msg.levelPlayerId.CompareTo (RenteZo<LoginManager>.GetInstance().bxj().id) != 0) {
+			if (msg.levelPlayerId.CompareTo (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0) {
 
 				SetPlayerStatus (Evrolia.PlayerState.enPlayerState_Init, string.Empty);
 
@@ -812,7 +812,7 @@ namespace Game20
 
 				// A value at or below -999999999 means there is no balance to apply.
 				if (msg.jetton > -999999999)
-					RenteZo<LoginManager>.GetInstance().bxk (msg.jetton);
+					RenteZo<LoginManager>.GetInstance().SetAllCoin(msg.jetton);
 
 				_sKnickReason = msg.reason;
 				// Spectators leave at once. A seated player whose reels are moving in the common
@@ -1141,21 +1141,21 @@ namespace Game20
 			to = true;
 			return to;
 		}
-		private bool NeedRevertGame(fn msg){
+		private bool NeedRevertGame(SuperDragonDeluxeEvent msg){
 
 			bool to = false;
 
 			// Only start, bet change and hold replies carry a sequence. All other messages pass
 			// through.
-			switch (msg.nc) {
+			switch (msg.subCmd) {
 
 			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_GAME_START: {
-					to = CheckLogicSeq(msg.nv.logicSeq);
+					to = CheckLogicSeq(msg.gameStart.logicSeq);
 					break;
 				}
 
 			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_BROAD_CHANGE_BET: {
-					to = CheckLogicSeq(msg.ph.logicSeq);
+					to = CheckLogicSeq(msg.changeBet.logicSeq);
 					break;
 				}
 
@@ -1165,7 +1165,7 @@ namespace Game20
 				}
 
 			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_HOLD_REEL: {
-					to = CheckLogicSeq(msg.pm.logicSeq);
+					to = CheckLogicSeq(msg.holdReel.logicSeq);
 					break;
 				}
 
@@ -1194,42 +1194,42 @@ namespace Game20
 			return false;
 		}
 
-		void ProcessMessage(fn msg, bool isReplay) {
-			switch (msg.nc) {
+		void ProcessMessage(SuperDragonDeluxeEvent msg, bool isReplay) {
+			switch (msg.subCmd) {
 			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_GAME_START:
 				{
-					OnGameStart(msg.nv, isReplay);
+					OnGameStart(msg.gameStart, isReplay);
 					break;
 				}
 
 			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_LEAVE:
 				{
-					OnPlayerLeave(msg.ot);
+					OnPlayerLeave(msg.leave);
 					break;
 				}
 			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_BROAD_CHANGE_BET:
 				{
-					OnChangeBet(msg.ph);
+					OnChangeBet(msg.changeBet);
 					break;
 				}
 
 			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_SET_AUTO_TIMES:
 				{
-					OnSetAutoTimes(msg.pk);
+					OnSetAutoTimes(msg.setAutoTimes);
 
 					break;
 				}
 
 			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_REFRESH_BALANCE:
 				{
-					OnRefreshBalance(msg.nt);
+					OnRefreshBalance(msg.refreshBalance);
 
 					break;
 				}
 
 			case (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_HOLD_REEL:
 				{
-					OnHoldReel(msg.pm);
+					OnHoldReel(msg.holdReel);
 					break;
 				}
 			}

@@ -169,12 +169,12 @@ namespace Game20
             _nextQueryRoomList = Time.time + ConstantData.ROOM_LIST_QUERY_INTERVAL;
 
             // show player's chips
-            m_PlayerChipsText.text = StringHelper.ToShortNumber(RenteZo<LoginManager>.GetInstance().GetLoginData().coin / 100);
+            m_PlayerChipsText.text = StringHelper.ToShortNumber(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             // Login coin is divided by 100 with integer division before display. For example,
             // 12345 shows as the short form of 123.
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = StringHelper.ToShortNumber(RenteZo<LoginManager>.GetInstance().GetLoginData().coin / 100);
+                m_PlayerChipsTextV.text = StringHelper.ToShortNumber(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             }
             QueryGlobalJackpot();
             ChangeMuteButtonImage(!ConstantData.IsOpenMusicByLocal());
@@ -182,10 +182,10 @@ namespace Game20
 
         private void OnBackButtonClicked()
         {
-            if (UIRoomSlotMachine.ui != null)
+            if (UIRoomSlotMachine.GetInstance() != null)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-                UIRoomSlotMachine.ui.backToHallPanel();
+                UIRoomSlotMachine.GetInstance().OnClickClose();
             }
         }
 
@@ -394,11 +394,11 @@ namespace Game20
             {
                 // The transform handler reads UIRoomSlotMachine.ui when this runs, so that
                 // instance must already exist when the page is enabled.
-                m_TranButton.onClick.AddListener(UIRoomSlotMachine.ui.transform_scene);
+                m_TranButton.onClick.AddListener(UIRoomSlotMachine.GetInstance().OpenBankPage);
             }
             if (m_TranButtonV != null)
             {
-                m_TranButtonV.onClick.AddListener(UIRoomSlotMachine.ui.transform_scene);
+                m_TranButtonV.onClick.AddListener(UIRoomSlotMachine.GetInstance().OpenBankPage);
             }
             if (m_ScrollRect != null)
             {

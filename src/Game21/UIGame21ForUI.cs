@@ -517,8 +517,8 @@ namespace Game21
 
             m_LevelEliminateAni.gameObject.SetActive(true);
             m_LevelEliminateAniV.gameObject.SetActive(true);
-            m_LevelEliminateAni.PlayWithLoop(true);
-            m_LevelEliminateAniV.PlayWithLoop(true);
+            m_LevelEliminateAni.Play_FromAToBToBTransform(true);
+            m_LevelEliminateAniV.Play_FromAToBToBTransform(true);
             // If tweenTime is shorter than the two fixed waits, waitTime is negative and this wait
             // ends at once.
             yield return new WaitForSeconds(waitTime);
@@ -589,9 +589,9 @@ namespace Game21
             m_FreeTriggerMoveRtV.gameObject.SetActive(false);
 
             m_FreeTriggerAni.gameObject.SetActive(true);
-            m_FreeTriggerAni.PlayWithLoop(true);
+            m_FreeTriggerAni.Play_FromAToBToBTransform(true);
             m_FreeTriggerAniV.gameObject.SetActive(true);
-            m_FreeTriggerAniV.PlayWithLoop(true);
+            m_FreeTriggerAniV.Play_FromAToBToBTransform(true);
 
             m_FreeTriggerText.text = bonusGameFreeCount.ToString();
             m_FreeTriggerTextV.text = m_FreeTriggerText.text;

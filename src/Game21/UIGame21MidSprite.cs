@@ -720,9 +720,9 @@ namespace Game21
             if (m_SpriteFrameAniScp[_explosionIndex].SpriteFrames.Count > 0)
             {
                 m_SpriteFrameAniScp[_explosionIndex].gameObject.SetActive(true);
-                m_SpriteFrameAniScp[_explosionIndex].cdf(false);
+                m_SpriteFrameAniScp[_explosionIndex].Play_FromAToBToBTransform(false);
                 m_SpriteFrameAniScpV[_explosionIndex].gameObject.SetActive(true);
-                m_SpriteFrameAniScpV[_explosionIndex].cdf(false);
+                m_SpriteFrameAniScpV[_explosionIndex].Play_FromAToBToBTransform(false);
             }
         }
 
@@ -1006,7 +1006,7 @@ namespace Game21
                 && m_SpriteFrameAniScp.Length > _ind)
             {
                 if (m_SpriteFrameAniScp[_ind].SpriteFrames != null
-                    && m_SpriteFrameAniScp[_ind].cdd() > 0)
+                    && m_SpriteFrameAniScp[_ind].GetFrameCount() > 0)
                 {
                     if (m_SpriteFrameAniScp[_ind].IsPlaying
                         || m_SpriteFrameAniScpV[_ind].IsPlaying)

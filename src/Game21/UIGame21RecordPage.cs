@@ -311,7 +311,7 @@ namespace Game21
 			mn.bas(mn.vq);
 		}
 
-		private void ShowRecord(long uniqueId, GameRecord record, int endBalance)
+		private void ShowRecord(long uniqueId, BirdsPartyProto.GameRecord record, int endBalance)
 		{
 			if (record != null)
 			{
@@ -350,7 +350,7 @@ namespace Game21
 				}
 				// Amounts arrive in hundredths; integer division drops the remainder, e.g. 12345
 				// shows as 123 coin.
-				text = mp.bdr(record.we / 100) + " coin";
+				text = mp.bds(record.we / 100) + " coin";
 				if (m_WinScoreText != null)
 				{
 					m_WinScoreText.text = text;

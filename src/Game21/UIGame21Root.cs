@@ -115,14 +115,14 @@ namespace Game21
 
 			var fEndTime = m_MidSpriteScp.GetExplosionOverTime();
 			fEndTime = GameConfig.GetColumnCount(_curGameLevel) * fEndTime;
-			yield return m_UIScp.PlayBonusBoxAnim(_curGameLevel, fEndTime);
+			yield return m_UIScp.LvlUpLevelWithTween(_curGameLevel, fEndTime);
 
-			yield return m_UIScp.PlayBonusBoxChangeAnim(_curGameLevel, this._willGameLevel);
+			yield return m_UIScp.LvlChangeLevelWithTween(_curGameLevel, this._willGameLevel);
 
 			this.WillGameChange();
 			this.ChangeGameStatus(this._curGameStatus);
 			this.RefreshScatterAminEffect(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-			m_UIScp.SetScatterAddText(this._curGameSymbolCount, this._curGameSymbolTotal);
+			m_UIScp.RefreshLevelInfo(this._curGameSymbolCount, this._curGameSymbolTotal);
 			if (this._willGameLevel == 1)
 			{
 				yield return m_MidSpriteScp.PlayHighLevelBonus();
@@ -139,8 +139,8 @@ namespace Game21
 		/// </summary>
 		private IEnumerator FreeGameStart()
 		{
-			m_PlayerInfoScp.Refresh(true);
-			m_UIScp.SetWinBetTimesEffect(0);
+			m_PlayerInfoScp.RefreshData(true);
+			m_UIScp.SetTotalBetWithTween(0);
 			(m_SpinButtonScp).gameObject.SetActive(false);
 			(m_SpinButtonScpV).gameObject.SetActive(false);
 			yield return new WaitForSeconds(GameConfig.kGameOverRiseDelayTime);
@@ -150,16 +150,16 @@ namespace Game21
 
 			var headBodyConfigDatas =
 				m_MidSpriteScp.GetFreeGameStartHeadAndBodySpineData();
-			yield return m_UIScp.PreparaScenceForFreeGame(this._freeGameOverride,
+			yield return m_UIScp.BonusGameTriggerAni(this._freeGameOverride,
 				headBodyConfigDatas.Item1, headBodyConfigDatas.Item2);
 
 			m_MidSpriteScp.ClearFreeGameStartSpine();
-			yield return m_UIScp.PlayBonusBoxChangeAnim(this._curGameLevel, GameConfig.CURR_MAX_LEVEL + 1);
+			yield return m_UIScp.LvlChangeLevelWithTween(this._curGameLevel, GameConfig.CURR_MAX_LEVEL + 1);
 
 			this.WillGameChange();
 			this.ChangeGameStatus(GameState.enGameState_In_SmallGame);
 			this.RefreshScatterAminEffect(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-			m_UIScp.SetFreeTimesText(0, 10);
+			m_UIScp.SetFreeGameContent(0, 10);
 			this._curTotalWin = 0;
 			this.RefresSpinButtonStatus(false);
 		}
@@ -175,15 +175,15 @@ namespace Game21
 				RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
 					SFXBirdsparty.BIRDSPARTY_COIN_RAINING));
 
-			yield return m_UIScp.PlaySmallGameOverAndAddTime(this._curTotalWin);
+			yield return m_UIScp.TotalWinWithTween(this._curTotalWin);
 
 			CalLevelChangeData(ref this._willGameLevel, ref this._willGameSymbolCount, this._willGameSymbolTotal);
-			yield return m_UIScp.PlayBonusBoxChangeAnim(GameConfig.CURR_MAX_LEVEL + 1, this._curGameLevel);
+			yield return m_UIScp.LvlChangeLevelWithTween(GameConfig.CURR_MAX_LEVEL + 1, this._curGameLevel);
 
 			ChangeGameStatus(GameState.enGameState_In_CommonGame);
 			RefreshScatterAminEffect(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
 
-			m_PlayerInfoScp.Refresh(true);
+			m_PlayerInfoScp.RefreshData(true);
 			if (_curTotalWin > 0)
 			{
 				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
@@ -200,7 +200,7 @@ namespace Game21
 			{
 				WillGameChange();
 				RefreshScatterAminEffect(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-				m_UIScp.SetScatterAddText(this._willGameSymbolCount, this._willGameSymbolTotal);
+				m_UIScp.RefreshLevelInfo(this._willGameSymbolCount, this._willGameSymbolTotal);
 				RefresSpinButtonStatus(false);
 			}
 		}
@@ -227,7 +227,7 @@ namespace Game21
 		{
 			if (m_MidSpriteScp.GetDropStatus() == UIGame21MidSprite.DropStatus.Default &&
 				this._curGameStatus != GameState.enGameState_In_SmallGame &&
-				this.m_SpinButtonScp.GetSpinButtonStatus() != UIGame21SpinButton.EnButtonStatus.CanNotClick)
+				this.m_SpinButtonScp.GetButtonStatus() != UIGame21SpinButton.EnButtonStatus.CanNotClick)
 			{
 				if (SendGameStartReq())
 				{
@@ -372,7 +372,7 @@ namespace Game21
 		private void FinishGame()
 		{
 			m_MidSpriteScp.ResetRenderStatus();
-			m_UIScp.ClearAnim();
+			m_UIScp.StopAllTween();
 			if (this._freeGameCor != null)
 			{
 				StopCoroutine(this._freeGameCor);
@@ -389,8 +389,8 @@ namespace Game21
 		private void SetOwner(bool isCurPlayer)
 		{
 			this._bIsPlayByMyself = isCurPlayer;
-			m_UIScp.SetBetButtonStatus(isCurPlayer);
-			m_PlayerInfoScp.SetPlayByMyself(isCurPlayer);
+			m_UIScp.SetCamOperateOnAllShow(isCurPlayer);
+			m_PlayerInfoScp.StartRound(isCurPlayer);
 		}
 
 		private void StartFreeGameByScatter()
@@ -472,7 +472,7 @@ namespace Game21
 				UITipsPage rfTipsScp = rfADiyong.GetComponent<UITipsPage>();
 				if (rfTipsScp != null)
 				{
-					rfTipsScp.ChangeTitleNoticAndAutoHide(sMsg, 1f);
+					rfTipsScp.SetContent(sMsg, 1f);
 				}
 			}
 		}
@@ -556,7 +556,7 @@ namespace Game21
 		/// </summary>
 		private void OnSpriteExplosion(long targetGetVal, int mainSymbolId, int lightBigCount)
 		{
-			m_UIScp.SetWinBetTimesEffect(targetGetVal);
+			m_UIScp.SetTotalBetWithTween(targetGetVal);
 
 			if (mainSymbolId <= 5)
 				return;
@@ -587,7 +587,7 @@ namespace Game21
 			// The count is added even on the top level, where no grid is relit, and may exceed the
 			// total until CalLevelChangeData folds it.
 			this._curGameSymbolCount += lightBigCount;
-			m_UIScp.SetScatterAddText(this._curGameSymbolCount, this._curGameSymbolTotal);
+			m_UIScp.RefreshLevelInfo(this._curGameSymbolCount, this._curGameSymbolTotal);
 		}
 
 		/// <summary>
@@ -598,10 +598,10 @@ namespace Game21
 		{
 			FinishGame();
 			this.RefreshScatterAminEffect(this._curGameLevel, this._curGameSymbolCount, this._curGameSymbolTotal);
-			this.m_UIScp.SetWinBetTimesEffect(this._curTotalWin);
+			this.m_UIScp.SetTotalBetWithTween(this._curTotalWin);
 			if (this._curGameStatus == GameState.enGameState_Init || this._curGameStatus == GameState.enGameState_In_CommonGame)
 			{
-				m_PlayerInfoScp.Refresh(true);
+				m_PlayerInfoScp.RefreshData(true);
 				if (this._curTotalWin > 0)
 				{
 					RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
@@ -677,7 +677,7 @@ namespace Game21
 		/// </summary>
 		private void OnRoomEnter(int emid, object robj)
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body pkInfo = RenteZo<LobbyManager>.GetInstance().GetRoomEnterResult();
+			ClientProto.SC_CMD_ROOM_ENTER_body pkInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 			if (pkInfo == null)
 			{
 				return;
@@ -719,7 +719,7 @@ namespace Game21
 		/// </summary>
 		private void InitGameData()
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body pkInfo = RenteZo<LobbyManager>.GetInstance().GetRoomEnterResult();
+			ClientProto.SC_CMD_ROOM_ENTER_body pkInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 			if (pkInfo == null)
 			{
 				return;
@@ -767,22 +767,22 @@ namespace Game21
 			
 			if (pkInfo.memberlist.Length > 0)
 			{
-				m_PlayerInfoScp.SetPalyerBaseInfo(pkInfo.memberlist[0].icon, pkInfo.memberlist[0].jetton, pkInfo.memberlist[0].name);
+				m_PlayerInfoScp.ShowInfo(pkInfo.memberlist[0].icon, pkInfo.memberlist[0].jetton, pkInfo.memberlist[0].name);
 				// Only the first member of the list counts as the player at this table; the local
 				// player owns the table when the ids match.
-				this._bIsPlayByMyself = pkInfo.memberlist[0].id.Equals(RenteZo<LoginManager>.GetInstance().GetLoginPlayer().id);
+				this._bIsPlayByMyself = pkInfo.memberlist[0].id.Equals(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id);
 			}
 
 			this.SetOwner(this._bIsPlayByMyself);
 			//ui display init
-			m_UIScp.SetGamePeriodText(pkTableInfo.gameUniqueId);
-			m_UIScp.InitRoomText(roomInfo.roomId);
+			m_UIScp.SetPeriodeId(pkTableInfo.gameUniqueId);
+			m_UIScp.SetRoomId(roomInfo.roomId);
 
-			m_UIScp.SetBetCount(this._curBetCount);
-			m_UIScp.SetLeftTotalScore(0);
+			m_UIScp.SetCurrentBet(this._curBetCount);
+			m_UIScp.SetTotalBet(0);
 			m_UIScp.InitTongJinRand();
-			m_UIScp.SetBetList(pkTableInfo.betArry);
-			m_UIScp.SetScatterAddText(this._curGameSymbolCount, this._curGameSymbolTotal);
+			m_UIScp.RefreshBetContent(pkTableInfo.betArry);
+			m_UIScp.RefreshLevelInfo(this._curGameSymbolCount, this._curGameSymbolTotal);
 
 			//set button and status
 			this.OnPlayerEnter((PlayerState)pkTableInfo.playerState, pkTableInfo.sceneInfo);
@@ -802,7 +802,7 @@ namespace Game21
 				{
 					string sMsg = String.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS),
 						1, GetMpId());
-					rfTipsScp.ChangeTitleNoticAndAutoHide(sMsg, 2f);
+					rfTipsScp.SetContent(sMsg, 2f);
 				}
 			}
 		}
@@ -835,14 +835,14 @@ namespace Game21
 			FinishGame();
 
 			//display begin effect
-			m_UIScp.SetLeftTotalScore(0);
+			m_UIScp.SetTotalBet(0);
 			ChangeGameStatus(GameState.enGameState_In_CommonGame);
-			m_UIScp.SetScatterAddText(this._curGameSymbolCount, this._curGameSymbolTotal);
-			m_UIScp.SetBetCount(sc_subs_game_start.iBet);
-			m_UIScp.SetGamePeriodText(sc_subs_game_start.periode);
-			m_UIScp.SetFreeOverride(sc_subs_game_start.freeGameOverride);
-			m_PlayerInfoScp.SetJetton(sc_subs_game_start.curJetton);
-			m_PlayerInfoScp.SetTotalScore(this._curBetCount * GetMpId());
+			m_UIScp.RefreshLevelInfo(this._curGameSymbolCount, this._curGameSymbolTotal);
+			m_UIScp.SetCurrentBet(sc_subs_game_start.iBet);
+			m_UIScp.SetPeriodeId(sc_subs_game_start.periode);
+			m_UIScp.SetFreeMultiContent(sc_subs_game_start.freeGameOverride);
+			m_PlayerInfoScp.UpdatePlayerChipsCountFromServer(sc_subs_game_start.curJetton);
+			m_PlayerInfoScp.ReducePlayerChipCount(this._curBetCount * GetMpId());
 			m_MidSpriteScp.SetSymbolValue(this.GetSymbolsScatters(sc_subs_game_start.allSymbol));
 			this.ChangeSymbolValueForOldGame(sc_subs_game_start.delInfo);
 			m_MidSpriteScp.StartCalSymbolStatus(sc_subs_game_start.delInfo, sc_subs_game_start.iTotalWinScore, this._curGameSymbol, 0L, this._curBetCount);
@@ -866,11 +866,11 @@ namespace Game21
 			//display small game
 			ChangeGameStatus(GameState.enGameState_In_SmallGame);
 
-			m_PlayerInfoScp.SetJetton(a.curJetton);
-			m_UIScp.SetBetCount(this._curBetCount);
-			m_UIScp.SetScatterAddText(this._curGameSymbolCount, this._curGameSymbolTotal);
-			m_UIScp.SetFreeTimesText(a.curUseFreeTimes, a.curTotalFreeTimes);
-			m_UIScp.SetFreeOverride(a.freeGameOverride);
+			m_PlayerInfoScp.UpdatePlayerChipsCountFromServer(a.curJetton);
+			m_UIScp.SetCurrentBet(this._curBetCount);
+			m_UIScp.RefreshLevelInfo(this._curGameSymbolCount, this._curGameSymbolTotal);
+			m_UIScp.SetFreeGameContent(a.curUseFreeTimes, a.curTotalFreeTimes);
+			m_UIScp.SetFreeMultiContent(a.freeGameOverride);
 			m_MidSpriteScp.SetSymbolValue(this.GetSymbolsScatters(a.allSymbol));
 			this.ChangeSymbolValueForOldGame(a.delInfo);
 			// Receives the win total from before this round; the field is replaced with the new
@@ -886,11 +886,11 @@ namespace Game21
 		/// </summary>
 		private void OnPlayerLeave(BirdsPartyProto.SC_SUBS_LEAVE a)
 		{
-			if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginPlayer().id) != 0)
+			if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
 			{
 				this.OnPlayerEnter(PlayerState.enPlayerState_Init, string.Empty);
-				m_UIScp.SetLeftTotalScore(0);
-				m_UIScp.SetBetCount(this._curBetCount);
+				m_UIScp.SetTotalBet(0);
+				m_UIScp.SetCurrentBet(this._curBetCount);
 				this.SetOwner(true);
 				return;
 			}
@@ -903,7 +903,7 @@ namespace Game21
 				// The jetton value is applied only when it is above -999999999.
 				if (a.jetton > -999999999L)
 				{
-					RenteZo<LoginManager>.GetInstance().SetJetton(a.jetton);
+					RenteZo<LoginManager>.GetInstance().SetAllCoin(a.jetton);
 				}
 
 				this._sKnickReason = a.reason;
@@ -936,24 +936,24 @@ namespace Game21
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
 				RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BET));
 			this._curBetCount = a.bet;
-			m_UIScp.SetBetCount(this._curBetCount);
+			m_UIScp.SetCurrentBet(this._curBetCount);
 			m_UIScp.InitTongJinRand();
 		}
 
 		private void OnRefreshBalance(BirdsPartyProto.SC_SUBS_REFRESH_BALANCE a)
 		{
-			m_PlayerInfoScp.SetJetton(a.allPacketJetton);
-			m_PlayerInfoScp.Refresh(false);
+			m_PlayerInfoScp.UpdatePlayerChipsCountFromServer(a.allPacketJetton);
+			m_PlayerInfoScp.RefreshData(false);
 		}
 
 		private void OnGetGameMessage(int eventId, object obj)
 		{
-			if (obj.GetType() != typeof(GSubsGameMessage))
+			if (obj.GetType() != typeof(BirdsPartyEvent))
 			{
 				return;
 			}
 
-			GSubsGameMessage pkSubGameMessage = (GSubsGameMessage)obj;
+			BirdsPartyEvent pkSubGameMessage = (BirdsPartyEvent)obj;
 
 			if (this.ProcessNeedRevertGame(pkSubGameMessage))
 			{
@@ -963,24 +963,24 @@ namespace Game21
 			this.DispatchGameMessage(pkSubGameMessage);
 		}
 
-		private void DispatchGameMessage(GSubsGameMessage pkSubGameMessage)
+		private void DispatchGameMessage(BirdsPartyEvent pkSubGameMessage)
 		{
-			switch ((BirdsPartySubCmd) pkSubGameMessage.subcmd)
+			switch ((BirdsPartySubCmd) pkSubGameMessage.subCmd)
 			{
 				case BirdsPartySubCmd.SUBS_GAME_START:
-					this.OnGameStart(pkSubGameMessage.gGameStart);
+					this.OnGameStart(pkSubGameMessage.gameStart);
 					break;
 				case BirdsPartySubCmd.SUBS_GAME_SMALLGAME_START:
-					this.OnSmallGameStart(pkSubGameMessage.gGameSmallStart);
+					this.OnSmallGameStart(pkSubGameMessage.smallGameStart);
 					break;
 				case BirdsPartySubCmd.SUBS_LEAVE:
-					this.OnPlayerLeave(pkSubGameMessage.lLeave);
+					this.OnPlayerLeave(pkSubGameMessage.leave);
 					break;
 				case BirdsPartySubCmd.SUBS_BROAD_CHANGE_BET:
-					this.OnBroadChangeBet(pkSubGameMessage.pBroadChanggeBet);
+					this.OnBroadChangeBet(pkSubGameMessage.changeBet);
 					break;
 				case BirdsPartySubCmd.SUBS_REFRESH_BALANCE:
-					this.OnRefreshBalance(pkSubGameMessage.rRefreshBanlance);
+					this.OnRefreshBalance(pkSubGameMessage.refreshBalance);
 					break;
 				case BirdsPartySubCmd.SUBS_STOP_SHOWRESULT:
 					break;
@@ -1045,8 +1045,8 @@ namespace Game21
 		private void OnFreeGameScene(string sSceneInfo)
 		{
 			BirdsPartyProto.FreeGame_Scene sscene_FreeGame = JsonUtility.FromJson<BirdsPartyProto.FreeGame_Scene>(sSceneInfo);
-			m_UIScp.SetLeftTotalScore(sscene_FreeGame.totalWin);
-			m_UIScp.SetFreeTimesText(sscene_FreeGame.curFreeTimes,
+			m_UIScp.SetTotalBet(sscene_FreeGame.totalWin);
+			m_UIScp.SetFreeGameContent(sscene_FreeGame.curFreeTimes,
 				sscene_FreeGame.TotalFreeTimes);
 		}
 
@@ -1097,23 +1097,23 @@ namespace Game21
 		/// the caller then drops the message. Leave, online, auto-times, GM, history and
 		/// stop-result messages are never sequence-checked.
 		/// </summary>
-		private bool ProcessNeedRevertGame(GSubsGameMessage gMes)
+		private bool ProcessNeedRevertGame(BirdsPartyEvent gMes)
 		{
 			bool bAccept = false;
-			switch ((BirdsPartySubCmd) gMes.subcmd)
+			switch ((BirdsPartySubCmd) gMes.subCmd)
 			{
 				case BirdsPartySubCmd.SUBS_GAME_START:
-					bAccept = this.isNewSEqNow(gMes.gGameStart.logicSeq);
+					bAccept = this.isNewSEqNow(gMes.gameStart.logicSeq);
 					break;
 				case BirdsPartySubCmd.SUBS_GAME_SMALLGAME_START:
-					bAccept = this.isNewSEqNow(gMes.gGameSmallStart.logicSeq);
+					bAccept = this.isNewSEqNow(gMes.smallGameStart.logicSeq);
 					break;
 				case BirdsPartySubCmd.SUBS_LEAVE:
 					break;
 				case BirdsPartySubCmd.SUBS_IS_ONLINE:
 					break;
 				case BirdsPartySubCmd.SUBS_BROAD_CHANGE_BET:
-					bAccept = this.isNewSEqNow(gMes.pBroadChanggeBet.logicSeq);
+					bAccept = this.isNewSEqNow(gMes.changeBet.logicSeq);
 					break;
 				case BirdsPartySubCmd.SUBS_SET_AUTO_TIMES:
 					break;
@@ -1122,7 +1122,7 @@ namespace Game21
 				case BirdsPartySubCmd.SUBS_QUERY_ROOM_HISTROY_DETAIL:
 					break;
 				case BirdsPartySubCmd.SUBS_REFRESH_BALANCE:
-					bAccept = this.isNewSEqNow(gMes.rRefreshBanlance.logicSeq);
+					bAccept = this.isNewSEqNow(gMes.refreshBalance.logicSeq);
 					break;
 				case BirdsPartySubCmd.SUBS_STOP_SHOWRESULT:
 					break;
@@ -1178,69 +1178,69 @@ namespace Game21
 
 			try
 			{
-				GSubsGameMessage pkSubGameMessage;
+				BirdsPartyEvent pkSubGameMessage;
 				{
-					pkSubGameMessage = new GSubsGameMessage();
-					pkSubGameMessage.subcmd = pkGameMessage.subcmd;
+					pkSubGameMessage = new BirdsPartyEvent();
+					pkSubGameMessage.subCmd = pkGameMessage.subcmd;
 					bool bSup = true;
 					switch ((BirdsPartySubCmd) pkGameMessage.subcmd)
 					{
 						case BirdsPartySubCmd.SUBS_GAME_START:
-							pkSubGameMessage.gGameStart =
+							pkSubGameMessage.gameStart =
 								JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(pkGameMessage.body
 									.privatedata);
-							if (pkSubGameMessage.gGameStart.lastStage != pkSubGameMessage.gGameStart.curStage)
+							if (pkSubGameMessage.gameStart.lastStage != pkSubGameMessage.gameStart.curStage)
 							{
 								bSup = false;
 							}
 							else
 							{
-								m_PlayerInfoScp.SetBetTotalScore(this._curBetCount * GetMpId());
-								m_PlayerInfoScp.SetTotalScore(
-									pkSubGameMessage.gGameStart.iTotalWinScore * GetMpId());
-								m_PlayerInfoScp.SetJetton(pkSubGameMessage.gGameStart.curJetton);
+								m_PlayerInfoScp.AddChipCount(this._curBetCount * GetMpId());
+								m_PlayerInfoScp.ReducePlayerChipCount(
+									pkSubGameMessage.gameStart.iTotalWinScore * GetMpId());
+								m_PlayerInfoScp.UpdatePlayerChipsCountFromServer(pkSubGameMessage.gameStart.curJetton);
 							}
 
 							break;
 						case BirdsPartySubCmd.SUBS_GAME_SMALLGAME_START:
-							pkSubGameMessage.gGameSmallStart =
+							pkSubGameMessage.smallGameStart =
 								JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(pkGameMessage.body
 									.privatedata);
-							m_UIScp.SetLeftTotalScore(pkSubGameMessage.gGameSmallStart.iTotalWinScore);
+							m_UIScp.SetTotalBet(pkSubGameMessage.smallGameStart.iTotalWinScore);
 							// used minus total >= 0 means the free game was already over.
-							if (pkSubGameMessage.gGameSmallStart.curUseFreeTimes -
-							    pkSubGameMessage.gGameSmallStart.curTotalFreeTimes >= 0)
+							if (pkSubGameMessage.smallGameStart.curUseFreeTimes -
+							    pkSubGameMessage.smallGameStart.curTotalFreeTimes >= 0)
 							{
 								//out
-								pkSubGameMessage.gGameSmallStart = null;
+								pkSubGameMessage.smallGameStart = null;
 								bSup = false;
 								this.CalLevelChangeData(ref this._curGameLevel, ref this._curGameSymbolCount, this._curGameSymbolTotal);
 								this.ChangeGameStatus(GameState.enGameState_In_CommonGame);
 							}
 							else
 							{
-								m_PlayerInfoScp.SetTotalScore(
-									pkSubGameMessage.gGameSmallStart.iTotalWinScore * GetMpId());
-								this._curTotalWin = pkSubGameMessage.gGameSmallStart.iTotalWinScore;
+								m_PlayerInfoScp.ReducePlayerChipCount(
+									pkSubGameMessage.smallGameStart.iTotalWinScore * GetMpId());
+								this._curTotalWin = pkSubGameMessage.smallGameStart.iTotalWinScore;
 								// The total is reduced by this round's wins, so the shown score
 								// excludes what the replayed cascade will add again.
-								if (pkSubGameMessage.gGameSmallStart.delInfo != null)
-									for (int ii = 0; ii < pkSubGameMessage.gGameSmallStart.delInfo.Length; ii++)
+								if (pkSubGameMessage.smallGameStart.delInfo != null)
+									for (int ii = 0; ii < pkSubGameMessage.smallGameStart.delInfo.Length; ii++)
 									{
-										this._curTotalWin -= pkSubGameMessage.gGameSmallStart.delInfo[ii].winScore;
+										this._curTotalWin -= pkSubGameMessage.smallGameStart.delInfo[ii].winScore;
 									}
 
-								m_UIScp.SetLeftTotalScore(this._curTotalWin);
+								m_UIScp.SetTotalBet(this._curTotalWin);
 							}
 
 							break;
 						case BirdsPartySubCmd.SUBS_LEAVE:
-							pkSubGameMessage.lLeave =
+							pkSubGameMessage.leave =
 								JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(pkGameMessage.body
 									.privatedata);
 							break;
 						case BirdsPartySubCmd.SUBS_BROAD_CHANGE_BET:
-							pkSubGameMessage.pBroadChanggeBet =
+							pkSubGameMessage.changeBet =
 								JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(pkGameMessage.body
 									.privatedata);
 							break;
@@ -1271,7 +1271,7 @@ namespace Game21
 				case PlayerState.enPlayerState_Init:
 				{
 					//display normal
-					m_PlayerInfoScp.ResetScore();
+					m_PlayerInfoScp.Hide();
 					ChangeGameStatus(GameState.enGameState_In_CommonGame);
 					break;
 				}
@@ -1288,7 +1288,7 @@ namespace Game21
 					this.OnFreeGameScene(sSceneInfo);
 					break;
 				case PlayerState.enPlayerState_OffLine:
-					m_PlayerInfoScp.ResetScore();
+					m_PlayerInfoScp.Hide();
 					break;
 				default:
 					break;
@@ -1302,7 +1302,7 @@ namespace Game21
 		private void ChangeGameStatus(GameState status)
 		{
 			_curGameStatus = status;
-			m_UIScp.SetBGLights(status, this._curGameLevel);
+			m_UIScp.RefreshUI(status, this._curGameLevel);
 			if (status == GameState.enGameState_In_SmallGame)
 			{
 				(m_SpinButtonScp).gameObject.SetActive(false);

@@ -119,7 +119,7 @@ namespace Game21
 					UITipsPage component = preTipsPage.GetComponent<UITipsPage>();
 					if ((bool)component)
 					{
-						component.AutoClose(pq.willShowMessage, 2f);
+						component.SetContent(pq.willShowMessage, 2f);
 					}
 				}
 			}
@@ -187,7 +187,7 @@ namespace Game21
 					UITipsPage component = preTipsPage.GetComponent<UITipsPage>();
 					if ((bool)component)
 					{
-						component.AutoClose(pq.willShowMessage, 2f);
+						component.SetContent(pq.willShowMessage, 2f);
 					}
 				}
 			}

@@ -301,12 +301,12 @@ namespace Game5
 			UIManager.instance.OpenUI(UINAME.UI_Page_Rule, false, enUIEventID.None, enUIEventID.None);
 		}
 
-		private void BackAnimFinishedHandle(enMessageBox_Response selection)
+		private void BackAnimFinishedHandle(MessageBoxResult selection)
 		{
 			// The message box is closed whatever the answer; only OK shows the waiting UI and
 			// sends the back-to-lobby command 32.
 			UIManager.instance.CloseUI(UINAME.UI_MSG_BOX);
-			if (selection == enMessageBox_Response.OK)
+			if (selection == MessageBoxResult.OK)
 			{
 				UIManager.instance.OpenUI(UINAME.UI_WAITING);
 				string data = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY
@@ -323,7 +323,7 @@ namespace Game5
 			UIMessageBoxPage component = obj.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.ChangeAnchor(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE), BackAnimFinishedHandle);
+				component.ChangeAnchor(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE), BackAnimFinishedHandle);
 			}
 		}
 

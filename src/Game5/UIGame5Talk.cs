@@ -79,7 +79,7 @@ namespace Game5
                 anim.SpriteFrames = _images;
                 anim.Loop = true;
                 anim.FPS = 6f;
-                anim.cdf(false);
+                anim.Play_FromAToBToBTransform(false);
             }
             else
             {
@@ -150,7 +150,7 @@ namespace Game5
                 anim.SpriteFrames = _images;
                 anim.Loop = true;
                 anim.FPS = 6f;
-                anim.cdf(false);
+                anim.Play_FromAToBToBTransform(false);
             }
             else
             {

@@ -117,11 +117,11 @@ namespace Game6
                     // The count shown is in raw units; dividing by oneCashCoin sends whole
                     // exchange units, so any remainder is dropped, e.g. 25 with oneCashCoin 10
                     // sends 2.
-                    UIGame6Root.Instance().SellChip((mCurChips / oneCashCoin));
+                    UIGame6Root.GetInstance().SellChip((mCurChips / oneCashCoin));
                 }
                 else
                 {
-                    UIGame6Root.Instance().BuyChip((mCurChips / oneCashCoin));
+                    UIGame6Root.GetInstance().BuyChip((mCurChips / oneCashCoin));
                 }
                 HandleCloseEvent();
             }

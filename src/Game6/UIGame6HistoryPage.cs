@@ -113,8 +113,8 @@ namespace Game6
             // The id is padded to three digits: 7 shows as "007".
             mHistoryIdText.text = b.ToString().PadLeft(3, '0');
             // Removing before adding keeps reopening the page from registering the handler twice.
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(PlayerSetting.UI_EVENT_CMD_HISTORY_POKER7, HandleQueryHistoryEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(PlayerSetting.UI_EVENT_CMD_HISTORY_POKER7, HandleQueryHistoryEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, HandleQueryHistoryEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, HandleQueryHistoryEvent);
             ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7 a1 = new ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7();
             a1.cmd = ClientProto.CommandId.CMD_QUERY_GAMEHISTORY_POKER7;
             a1.gameid = a.ToString();
@@ -293,7 +293,7 @@ namespace Game6
 			// create it again.
 			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 			{
-				RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(PlayerSetting.UI_EVENT_CMD_HISTORY_POKER7, HandleQueryHistoryEvent);
+				RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, HandleQueryHistoryEvent);
 			}
 		}
 

@@ -108,7 +108,7 @@ namespace Lorvivio
         {
             if (animation != null)
             {
-                animation.PlayFromStart(true);
+                animation.Play_FromAToBToBTransform(true);
                 yield return new WaitForSeconds(AnimationTime.winNumQuickSpt);
 
                 if (particle != null)
@@ -250,7 +250,7 @@ namespace Lorvivio
                     if (flag)
                     {
                         this.m_ScrollLightAni[index].gameObject.SetActive(true);
-                        this.m_ScrollLightAni[index].PlayFromStart(true);
+                        this.m_ScrollLightAni[index].Play_FromAToBToBTransform(true);
                         // The tint is assigned after PlayFromStart, using the colour picked for
                         // this fish.
                         this.m_ScrollLightAni[index].CacheColor = white;
@@ -271,7 +271,7 @@ namespace Lorvivio
                     {
                         this.m_ScrollAni[index].SpriteFrames.Add(array[i]);
                     }
-                    this.m_ScrollAni[index].PlayFromStart(true);
+                    this.m_ScrollAni[index].Play_FromAToBToBTransform(true);
                     // Loop is set after PlayFromStart, so the restart and the looping both apply
                     // to the new frames.
                     this.m_ScrollAni[index].Loop = true;
@@ -314,7 +314,7 @@ namespace Lorvivio
                 animation.SpriteFrames = frames;
                 animation.FPS = fps;
                 animation.Loop = loop;
-                animation.PlayFromStart(true);
+                animation.Play_FromAToBToBTransform(true);
             }
         }
 
@@ -429,7 +429,7 @@ namespace Lorvivio
                     if (flag)
                     {
                         m_ScrollLightAni[index].gameObject.SetActive(true);
-                        m_ScrollLightAni[index].PlayFromStart(true);
+                        m_ScrollLightAni[index].Play_FromAToBToBTransform(true);
                         m_ScrollLightAni[index].CacheColor = color;
                     }
                     else
@@ -448,7 +448,7 @@ namespace Lorvivio
                     {
                         m_ScrollAni[index].SpriteFrames.Add(sprites[i]);
                     }
-                    m_ScrollAni[index].PlayFromStart(true);
+                    m_ScrollAni[index].Play_FromAToBToBTransform(true);
                     m_ScrollAni[index].Loop = true;
                     return true;
                 }
@@ -755,7 +755,7 @@ namespace Lorvivio
                 animation.SpriteFrames = frames;
                 animation.FPS = fps;
                 animation.Loop = loop;
-                animation.PlayFromStart(true);
+                animation.Play_FromAToBToBTransform(true);
             }
         }
 
@@ -988,7 +988,7 @@ namespace Lorvivio
         {
             if (animation != null)
             {
-                animation.PlayFromStart(true);
+                animation.Play_FromAToBToBTransform(true);
                 yield return new WaitForSeconds(AnimationTime.winNumQuickSpt);
                 if (particle != null)
                 {

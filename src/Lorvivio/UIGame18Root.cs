@@ -182,7 +182,7 @@ namespace Lorvivio
 
         void UIGame18Handler(int message, object wParam)
         {
-            var info = RenteZo<LobbyManager>.GetInstance().GetCurEnterInfo();
+            var info = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             if (info == null)
             {
                 return;
@@ -1826,7 +1826,7 @@ namespace Lorvivio
         #region Network
         void OnUIGame18BeginInit()
         {
-            var info = RenteZo<LobbyManager>.GetInstance().GetCurEnterInfo();
+            var info = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             if (info == null)
             {
                 return;
@@ -1867,7 +1867,7 @@ namespace Lorvivio
                 m_PlayerInfoScp.Init(info.memberlist[0].icon, tableInfo.curJetton, info.memberlist[0].name);
                 // Only the first member plays. Anyone else becomes a spectator with the controls
                 // hidden and disabled.
-                if (info.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetCurLoginRsp().id) != 0)
+                if (info.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     _bIsMyPlayNow = false;
                 }
@@ -1920,11 +1920,11 @@ namespace Lorvivio
         void OnGameMessageEvent(int message, object wParam)
         {
             // Game messages for other games come in on the same event and are ignored here.
-            if (wParam.GetType() != typeof(CashCoveGameMessage))
+            if (wParam.GetType() != typeof(CashCoveEvent))
             {
                 return;
             }
-            CashCoveGameMessage msg = (CashCoveGameMessage)wParam;
+            CashCoveEvent msg = (CashCoveEvent)wParam;
             if (CheckNeedRevert(msg))
             {
                 return;
@@ -1932,7 +1932,7 @@ namespace Lorvivio
             DispatchGameMessage(msg, false);
         }
 
-        bool CheckNeedRevert(CashCoveGameMessage msg)
+        bool CheckNeedRevert(CashCoveEvent msg)
         {
             bool bNeedRevert = false;
             switch (msg.subCmd)
@@ -1952,7 +1952,7 @@ namespace Lorvivio
             return bNeedRevert;
         }
 
-        void DispatchGameMessage(CashCoveGameMessage msg, bool bIsByReconnect)
+        void DispatchGameMessage(CashCoveEvent msg, bool bIsByReconnect)
         {
             switch (msg.subCmd)
             {
@@ -1996,7 +1996,7 @@ namespace Lorvivio
 
             try
             {
-                CashCoveGameMessage msg = new CashCoveGameMessage();
+                CashCoveEvent msg = new CashCoveEvent();
                 msg.subCmd = gameMsg.subcmd;
                 bool bNeedProcess = true;
                 switch ((CashCoveSubCmd)gameMsg.subcmd)
@@ -2188,7 +2188,7 @@ namespace Lorvivio
         void ProcessLeaveGame(SC_SUBS_LEAVE info)
         {
             // A leave from another player frees the seat, and this client takes the controls.
-            if (info.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetCurLoginRsp().id) != 0)
+            if (info.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 ConvertPlayerStatus(Evrolia.PlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.SetTotalWin(0);
@@ -2204,7 +2204,7 @@ namespace Lorvivio
                 // Jetton is only written when it is above the sentinel lower bound.
                 if (info.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().setJetton(info.jetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(info.jetton);
                 }
                 _sKnickReason = info.reason;
 

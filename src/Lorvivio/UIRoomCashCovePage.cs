@@ -191,10 +191,10 @@ namespace Lorvivio
             _nextQueryRoomList = Time.time + MiscUtils.REFRESH_ROOM_LIST_CD;
             // The local coin is divided by 100 using integer division, so fractions are dropped.
             // Example: 12345 shows as 123.
-            m_PlayerChipsText.text = CommonUtils.FormatNumberWithUnit(RenteZo<LoginManager>.GetInstance().localUser.coin / 100);
+            m_PlayerChipsText.text = CommonUtils.FormatNumberWithUnit(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = CommonUtils.FormatNumberWithUnit(RenteZo<LoginManager>.GetInstance().localUser.coin / 100);
+                m_PlayerChipsTextV.text = CommonUtils.FormatNumberWithUnit(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             }
             
             RequestWord();
@@ -394,11 +394,11 @@ namespace Lorvivio
 
         private void OnClickBack()
         {
-            if (UIRoomSlotMachine.Instance != null)
+            if (UIRoomSlotMachine.GetInstance() != null)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
-                UIRoomSlotMachine.Instance.OnClickBack();
+                UIRoomSlotMachine.GetInstance().OnClickClose();
             }
         }
         private void OnClickNumberSort()
@@ -518,8 +518,8 @@ namespace Lorvivio
 
         private void OnRequestRoomListRsp(int callbackId, object argv)
         {
-            QueryRoomListAck ackBody = (QueryRoomListAck)argv;
-            SC_SUBS_QUERY_ROOMLIST roomList = ackBody.body;
+            CashCoveRoomListEvent ackBody = (CashCoveRoomListEvent)argv;
+            SC_SUBS_QUERY_ROOMLIST roomList = ackBody.roomList;
             // The sort arrows and the order are reset to number ascending before new data is
             // applied. This also clears the shown list, so the old rows vanish before the new ones
             // are built.
@@ -572,10 +572,10 @@ namespace Lorvivio
             RefreshRooms(roomList.roomList);
 
             //金币数量变化
-            m_PlayerChipsText.text = CommonUtils.FormatNumberWithUnit(ackBody.body.showJetton);
+            m_PlayerChipsText.text = CommonUtils.FormatNumberWithUnit(ackBody.roomList.showJetton);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = CommonUtils.FormatNumberWithUnit(ackBody.body.showJetton);
+                m_PlayerChipsTextV.text = CommonUtils.FormatNumberWithUnit(ackBody.roomList.showJetton);
             }
 
             //通知金币变化
@@ -590,7 +590,7 @@ namespace Lorvivio
                     UITipsPage pg = go.GetComponent<UITipsPage>();
                     if (pg != null)
                     {
-                        pg.PlayDialogEffect(roomList.willShowMessage, 2f);
+                        pg.SetContent(roomList.willShowMessage, 2f);
                     }
                 }
             }
@@ -943,12 +943,12 @@ namespace Lorvivio
             {
                 // The transfer target is read from UIRoomSlotMachine.Instance when listeners are
                 // added, so that instance must exist before the page is enabled.
-                m_TranButton.onClick.AddListener(UIRoomSlotMachine.Instance.OnClickTransfer);
+                m_TranButton.onClick.AddListener(UIRoomSlotMachine.GetInstance().OpenBankPage);
             }
 
             if (m_TranButtonV != null)
             {
-                m_TranButtonV.onClick.AddListener(UIRoomSlotMachine.Instance.OnClickTransfer);
+                m_TranButtonV.onClick.AddListener(UIRoomSlotMachine.GetInstance().OpenBankPage);
             }
 
             if (m_ScrollRect != null)

@@ -228,6 +228,16 @@ namespace LotteryProto
         public String ref_str; //参考号码
     }
 
+    /// <summary>
+    /// What a country's draw shows: a live video (timeVedioAddress) or an image with the draw times
+    /// (timeVedioTime).
+    /// </summary>
+    public enum VideoStatusInfo
+    {
+        haveVideo = 1,
+        haveImage = 2,
+    }
+
     [Serializable]
     //赛马视频结构体
     public class oneVeido

@@ -677,38 +677,38 @@ namespace Obsato
 
 		private void HandleGameMessageEvent(int nEventId, object nData)
 		{
-			if (nData.GetType() != typeof(RouletteMessage))
+			if (nData.GetType() != typeof(RouletteEvent))
 			{
 				return;
 			}
 
-			var msg = (RouletteMessage) nData;
+			var msg = (RouletteEvent) nData;
 			// The first switch only validates the sequence. Processing happens in the second
 			// switch, only when no reconnect was started. Codes 12 to 15 (leave, history and
 			// detail queries) skip the sequence check entirely.
 			var needRevert = false;
-			switch (msg.code)
+			switch (msg.subCmd)
 			{
 				case 1:
-					needRevert = ProcessNeedRevertGame(msg.bet.logicSeq);
+					needRevert = ProcessNeedRevertGame(msg.sendBet.logicSeq);
 					break;
 				case 6:
-					needRevert = ProcessNeedRevertGame(msg.bet2X.logicSeq);
+					needRevert = ProcessNeedRevertGame(msg.sendBet2X.logicSeq);
 					break;
 				case 8:
 					needRevert = ProcessNeedRevertGame(msg.gameStart.logicSeq);
 					break;
 				case 5:
-					needRevert = ProcessNeedRevertGame(msg.sameBet.logicSeq);
+					needRevert = ProcessNeedRevertGame(msg.sameGame.logicSeq);
 					break;
 				case 3:
-					needRevert = ProcessNeedRevertGame(msg.undoBet.logicSeq);
+					needRevert = ProcessNeedRevertGame(msg.betUndo.logicSeq);
 					break;
 				case 7:
 					needRevert = ProcessNeedRevertGame(msg.gameResult.logicSeq);
 					break;
 				case 4:
-					needRevert = ProcessNeedRevertGame(msg.clearBet.logicSeq);
+					needRevert = ProcessNeedRevertGame(msg.betClear.logicSeq);
 					break;
 				case 9:
 					needRevert = ProcessNeedRevertGame(msg.stopBet.logicSeq);
@@ -717,7 +717,7 @@ namespace Obsato
 					needRevert = ProcessNeedRevertGame(msg.dealing.logicSeq);
 					break;
 				case 2:
-					needRevert = ProcessNeedRevertGameForConfirm(msg.confirmBet.logicSeq, msg.confirmBet.playerid);
+					needRevert = ProcessNeedRevertGameForConfirm(msg.betConfirm.logicSeq, msg.betConfirm.playerid);
 					break;
 				case 16:
 					needRevert = ProcessNeedRevertGame(msg.betError.logicSeq);
@@ -729,22 +729,22 @@ namespace Obsato
 				return;
 			}
 
-			switch (msg.code)
+			switch (msg.subCmd)
 			{
 				case 1:
-					ProcessBet(msg.bet);
+					ProcessBet(msg.sendBet);
 					break;
 				case 6:
-					Process2xBet(msg.bet2X);
+					Process2xBet(msg.sendBet2X);
 					break;
 				case 3:
-					ProcessUndoBet(msg.undoBet);
+					ProcessUndoBet(msg.betUndo);
 					break;
 				case 4:
-					ProcessClearBet(msg.clearBet);
+					ProcessClearBet(msg.betClear);
 					break;
 				case 5:
-					ProcessSameBet(msg.sameBet);
+					ProcessSameBet(msg.sameGame);
 					break;
 				case 8:
 					ProcessGameStart(msg.gameStart);
@@ -756,16 +756,16 @@ namespace Obsato
 					ProcessGameDealing(msg.dealing);
 					break;
 				case 2:
-					ProcessConfirmBet(msg.confirmBet);
+					ProcessConfirmBet(msg.betConfirm);
 					break;
 				case 7:
 					ProcessGameRes(msg.gameResult);
 					break;
 				case 13:
-					ProcessHistory(msg.history);
+					ProcessHistory(msg.queryHistory);
 					break;
 				case 12:
-					ProcessLeaveGame(msg.leaveGame);
+					ProcessLeaveGame(msg.backLobby);
 					break;
 				case 14:
 					ProcessRowHistory(msg.rowHistory);
@@ -781,7 +781,7 @@ namespace Obsato
 
 		private void HandleRoomRevertEvent(int nEventId, object nData)
 		{
-			var enterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
+			var enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 			if (enterBody == null)
 			{
 				return;
@@ -843,7 +843,7 @@ namespace Obsato
 
 		private void UpdateRoom()
 		{
-			var enterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
+			var enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 			if (enterBody == null)
 			{
 				return;

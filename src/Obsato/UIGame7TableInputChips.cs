@@ -40,7 +40,7 @@ namespace Obsato
 					this.mDeleteBtn.onClick.RemoveAllListeners();
 					for (int i = 0; i < this.mNumberButton.Length; i++)
 					{
-						EventTriggerListener.sx(this.mNumberButton[i].gameObject).onClick = null;
+						EventTriggerListener.GetOrCreate(this.mNumberButton[i].gameObject).onClick = null;
 					}
 					this.onInputOk = null;
 					this.onInputClose = null;
@@ -145,7 +145,7 @@ namespace Obsato
 				{
 					for (int i = 0; i < this.mNumberButton.Length; i++)
 					{
-						EventTriggerListener.sx(this.mNumberButton[i].gameObject).onClick += this.HandNumberEvent;
+						EventTriggerListener.GetOrCreate(this.mNumberButton[i].gameObject).onClick += this.HandNumberEvent;
 					}
 					this.mCloseBtn.onClick.AddListener(this.HandCloseEvent);
 					this.mOkBtn.onClick.AddListener(this.HandOKEvent);

@@ -64,7 +64,7 @@ namespace PointGame
             UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
             if (page != null)
             {
-                page.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL,
+                page.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
                     LocManager.GetInstance().GetText(LocKey.KEY_GAME5_NOTICE_TITLE),
                     LocManager.GetInstance().GetText(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE),
                     onMsgConfirmReturn);
@@ -74,12 +74,12 @@ namespace PointGame
         {
             ShowConfirmBack();
         }
-        private void onMsgConfirmReturn(enMessageBoxRetType _enType)
+        private void onMsgConfirmReturn(MessageBoxResult _enType)
         {
             // The message box is closed for every answer. Only OK opens the main page and sends
             // the back-lobby command.
             NrTSingletonFactory<UISystem>.GetInstance().CloseUI(UIDefine.UIMessageBoxPage);
-            if (_enType == enMessageBoxRetType.enMessageBoxRetType_OK)
+            if (_enType == MessageBoxResult.OK)
             {
                 NrTSingletonFactory<UISystem>.GetInstance().OpenUI(UIDefine.UIMainPage);
                 CS_CMD_ROOM_BACKLOBBY backLobby = new CS_CMD_ROOM_BACKLOBBY();
@@ -90,7 +90,7 @@ namespace PointGame
                 NetworkManager.GetInstance().SendPackage(json);
             }
         }
-        private void OnConfirmBackMessageReturn(enMessageBoxRetType _enType)
+        private void OnConfirmBackMessageReturn(MessageBoxResult _enType)
         {
             onMsgConfirmReturn(_enType);
         }
@@ -100,8 +100,8 @@ namespace PointGame
             // check is also false once the notifier has been destroyed.
             if (GlobalEventNotify.GetInstanceWithoutCreate())
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKROOM, OnDelegateShowMyBackRoom);
-                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKLOBBY, OnDelegateShowMyBackLobby);
+                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(8, OnDelegateShowMyBackRoom);
+                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(7, OnDelegateShowMyBackLobby);
             }
             // Clearing the serialized references on destroy drops links to UI objects. Any later
             // call into Set or the hide methods would throw.
@@ -132,8 +132,8 @@ namespace PointGame
         {
             if (GlobalEventNotify.GetInstanceWithoutCreate())
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKROOM, OnDelegateShowMyBackRoom);
-                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKLOBBY, OnDelegateShowMyBackLobby);
+                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(8, OnDelegateShowMyBackRoom);
+                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(7, OnDelegateShowMyBackLobby);
             }
             mCloseMask = null;
             mRootImage = null;
@@ -355,8 +355,8 @@ namespace PointGame
         {
             // Registered once in Start and removed in OnDestroy. Calling Start again through
             // RegisterEvents adds a second registration.
-            GlobalEventNotify.GetInstance().Subscribe((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKROOM, OnDelegateShowMyBackRoom);
-            GlobalEventNotify.GetInstance().Subscribe((uint)UI_EVENT_TYPE.UI_EVENT_DELEGATE_SHOW_BACKLOBBY, OnDelegateShowMyBackLobby);
+            GlobalEventNotify.GetInstance().Subscribe(8, OnDelegateShowMyBackRoom);
+            GlobalEventNotify.GetInstance().Subscribe(7, OnDelegateShowMyBackLobby);
         }
         void RegisterEvents()
         {

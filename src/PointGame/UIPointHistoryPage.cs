@@ -108,8 +108,8 @@ namespace PointGame
             mRightRoot.SetActive(false);
             // Removing before adding keeps a page that is refreshed several times from collecting
             // duplicate handlers, assuming DelObserver matches delegates by target and method.
-            GlobalEventNotify.GetInstance().Unsubscribe((int)NotifyTypes.MessageType.GET_GAME_HISTORY, new OnReceiveServerData(OnDefaultHistory));
-            GlobalEventNotify.GetInstance().Subscribe((int)NotifyTypes.MessageType.GET_GAME_HISTORY, OnDefaultHistory);
+            GlobalEventNotify.GetInstance().Unsubscribe(11, OnDefaultHistory);
+            GlobalEventNotify.GetInstance().Subscribe(11, OnDefaultHistory);
 
             MaskWindow.UnlockUI(MaskWindow.UIMASK_DEALY);
 
@@ -374,7 +374,7 @@ namespace PointGame
             mRightRoot = null;
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe((int)NotifyTypes.MessageType.GET_GAME_HISTORY, new OnReceiveServerData(OnDefaultHistory));
+                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(11, OnDefaultHistory);
             }
             mHistoryPageItemArray = null;
             mGame5PlayerArray = null;

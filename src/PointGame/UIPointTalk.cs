@@ -62,7 +62,7 @@ namespace PointGame {
                 _uisa.SpriteFrames = _result;
                 _uisa.Loop = true;
                 _uisa.FPS = 6;
-                _uisa.cdf (false);
+                _uisa.Play_FromAToBToBTransform(false);
             } else {
                 mContentBack.gameObject.SetActive (true);
                 mContentWord.gameObject.SetActive (true);
@@ -117,7 +117,7 @@ namespace PointGame {
                 _uisa.SpriteFrames = _result;
                 _uisa.Loop = true;
                 _uisa.FPS = 6;
-                _uisa.cdf (false);
+                _uisa.Play_FromAToBToBTransform(false);
             } else {
                 mContentBack.gameObject.SetActive (true);
                 mContentWord.gameObject.SetActive (true);

@@ -109,6 +109,7 @@ namespace Poker7Proto
     [Serializable]
     public class SC_SUBS_REFRESH_BALANCE
     {
+        public int logicSeq;
         public long allPacketJetton;
     }
 

@@ -46,6 +46,7 @@ namespace RouletteProto
     [Serializable]
     public class SC_SUBS_SEND_BET
     {
+        public int logicSeq;
         public string playerid;
         public oneBet bet;
         public long totalJetton;
@@ -58,6 +59,7 @@ namespace RouletteProto
     [Serializable]
     public class SC_SUBS_SEND_BET_2X
     {
+        public int logicSeq;
         public string playerid;
         public oneBet[] newBetLists;
         public string errorMsg;
@@ -66,6 +68,7 @@ namespace RouletteProto
     [Serializable]
     public class SC_SUBS_SEND_BET_UNDO
     {
+        public int logicSeq;
         public string playerid;
         public oneBet[] newBetLists;
     }
@@ -73,12 +76,14 @@ namespace RouletteProto
     [Serializable]
     public class SC_SUBS_SEND_BET_CLEAR
     {
+        public int logicSeq;
         public string playerid;
     }
 
     [Serializable]
     public class SC_SUBS_SEND_BET_CONFIRM
     {
+        public int logicSeq;
         public string playerid;
         public oneBet[] betConfirm;
     }
@@ -86,6 +91,7 @@ namespace RouletteProto
     [Serializable]
     public class SC_SUBS_SEND_SAME_GAME
     {
+        public int logicSeq;
         public string playerid;
         public oneBet[] newBetLists;
         public string errorMsg;
@@ -94,12 +100,14 @@ namespace RouletteProto
     [Serializable]
     public class SC_SUBS_BET_ERROR
     {
+        public int logicSeq;
         public string errorMsg;
     }
 
     [Serializable]
     public class SC_SUBS_GAME_START
     {
+        public int logicSeq;
         public string gameUniqueId;
         public int waitTime;
         public string vedioAddress;
@@ -108,6 +116,7 @@ namespace RouletteProto
     [Serializable]
     public class SC_SUBS_GAME_STOP_BET
     {
+        public int logicSeq;
         public GameState gameStatus;
         public string gameUniqueId;
     }
@@ -115,6 +124,7 @@ namespace RouletteProto
     [Serializable]
     public class SC_SUBS_GAME_DEALING
     {
+        public int logicSeq;
         public GameState gameStatus;
         public string gameUniqueId;
     }
@@ -160,6 +170,7 @@ namespace RouletteProto
     [Serializable]
     public class SC_SUBS_GAME_RESULET
     {
+        public int logicSeq;
         public CmpPlayer nowPlayer;
         public winBetInfo[] winBet;
         public int ball;

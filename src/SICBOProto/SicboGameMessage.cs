@@ -26,6 +26,7 @@ namespace SICBOProto
     [Serializable]
     public class SC_SUBS_SEND_BET
     {
+        public int logicSeq;
         public string playerid;
         public oneBet bet;
         public long totalJetton;
@@ -38,6 +39,7 @@ namespace SICBOProto
     [Serializable]
     public class SC_SUBS_SEND_BET_2X
     {
+        public int logicSeq;
         public string playerid;
         public oneBet[] newBetLists;
         public string errorMsg;
@@ -46,6 +48,7 @@ namespace SICBOProto
     [Serializable]
     public class SC_SUBS_SEND_BET_UNDO
     {
+        public int logicSeq;
         public string playerid;
         public oneBet[] newBetLists;
     }
@@ -53,12 +56,14 @@ namespace SICBOProto
     [Serializable]
     public class SC_SUBS_SEND_BET_CLEAR
     {
+        public int logicSeq;
         public string playerid;
     }
 
     [Serializable]
     public class SC_SUBS_SEND_BET_CONFIRM
     {
+        public int logicSeq;
         public string playerid;
         public oneBet[] betConfirm;
     }
@@ -66,6 +71,7 @@ namespace SICBOProto
     [Serializable]
     public class SC_SUBS_SEND_SAME_GAME
     {
+        public int logicSeq;
         public string playerid;
         public oneBet[] newBetLists;
         public string errorMsg;
@@ -74,6 +80,7 @@ namespace SICBOProto
     [Serializable]
     public class SC_SUBS_GAME_START
     {
+        public int logicSeq;
         public string gameUniqueId;
         public int waitTime;
         public string vedioAddress;
@@ -82,6 +89,7 @@ namespace SICBOProto
     [Serializable]
     public class SC_SUBS_GAME_STOP_BET
     {
+        public int logicSeq;
         public RouletteProto.GameState gameStatus;
         public string gameUniqueId;
     }
@@ -89,6 +97,7 @@ namespace SICBOProto
     [Serializable]
     public class SC_SUBS_GAME_DEALING
     {
+        public int logicSeq;
         public RouletteProto.GameState gameStatus;
         public string gameUniqueId;
     }
@@ -114,6 +123,7 @@ namespace SICBOProto
     [Serializable]
     public class SC_SUBS_GAME_RESULET
     {
+        public int logicSeq;
         public CmpPlayer nowPlayer;
         public winBetInfo[] winBet;
         /// <summary>

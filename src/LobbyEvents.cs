@@ -1,0 +1,381 @@
+using System.Collections.Generic;
+using ClientProto;
+
+// Payloads that LobbyManager passes with GlobalEventNotify.Fire to the lobby pages and games. Each
+// carries the server message it was built from; listeners cast the object back to its class.
+
+/// <summary>
+/// A Five Dragons (game 17) message, event 9. nc is the sub-command; the matching field is set.
+/// </summary>
+public class CommandPacket
+{
+    public int nc;
+
+    public Dragons5Proto.SC_SUBS_GAME_START nv;
+
+    public Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START pc;
+
+    public Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL pd;
+
+    public Dragons5Proto.SC_SUBS_GAME_START_JACKPOT pe;
+
+    public Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON pf;
+
+    public Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON pg;
+
+    public Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET ph;
+
+    public Dragons5Proto.SC_SUBS_GAMBLE_SELECT_START pi;
+
+    public Dragons5Proto.SC_SUBS_GAMBLE_SELECT pj;
+
+    public Dragons5Proto.SC_SUBS_SET_AUTO_TIMES pk;
+
+    public Dragons5Proto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL pl;
+
+    public Dragons5Proto.SC_SUBS_LEAVE ot;
+
+    public Dragons5Proto.SC_SUBS_REFRESH_BALANCE nt;
+}
+
+/// <summary>
+/// The lobby room list (CMD_QUERY_ROOMLIST), event 1.
+/// </summary>
+public class QueryRoomListEvent
+{
+    public SC_CMD_QUERY_ROOMLIST roomlist;
+}
+
+/// <summary>
+/// A game's history entries (one JSON string each), event 11.
+/// </summary>
+public class GameHistoryEvent
+{
+    public List<string> gameHistory;
+}
+
+/// <summary>
+/// The transaction records, event 22 (and 23 for the number games); one of the two is set.
+/// </summary>
+public class TransAllEvent
+{
+    public SC_CMD_QUERY_TRANS_ALL transAll;
+
+    public SC_CMD_QUERY_TRANS_WINLOSE transWinLose;
+}
+
+/// <summary>
+/// A bank query reply, event 20; the field of the reply that arrived is set.
+/// </summary>
+public class BankNameLengthEvent
+{
+    public SC_CMD_QUERY_BANK bank;
+
+    public SC_CMD_QUERY_BANK_BONUS bonus;
+
+    public SC_CMD_QUERY_BANK_DEPOSIT deposit;
+
+    public SC_CMD_QUERY_BANK_WITHDRAW withdraw;
+
+    public SC_CMD_QUERY_BANK_STATUS history;
+
+    public SC_CMD_QUERY_BANK_NAME_LENGTH bankNameLength;
+}
+
+/// <summary>
+/// A bank deposit, withdrawal or bank-binding result, event 21; one field is set.
+/// </summary>
+public class BankDepositEvent
+{
+    public SC_CMD_DOING_BANK_DEPOSIT deposit;
+
+    public SC_CMD_DOING_BANK_WITHDRAW withdraw;
+
+    public SC_CMD_INSERT_BANK insertBank;
+}
+
+/// <summary>
+/// The bank rules (CMD_QUERY_BANK_RULES), event 28.
+/// </summary>
+public class BankRuleEvent
+{
+    public SC_CMD_BANK_RULE rule;
+}
+
+/// <summary>
+/// A player sat down, event 12. resultCode is the chair, or -1 when the sit-down failed (body null).
+/// </summary>
+public class SitDownEvent
+{
+    public int resultCode;
+
+    public SC_CMD_ROOM_SITDOWN_body sitDownBody;
+}
+
+/// <summary>
+/// A player stood up, event 13. mv is the chair, mw the server's body.
+/// </summary>
+public class RoomStandUpEvent
+{
+    public int mv;
+
+    public SC_CMD_ROOM_STANDUP_body mw;
+}
+
+/// <summary>
+/// The jackpot amount (a push or the reply of the jackpot query), event 4.
+/// </summary>
+public class JackpotEventArgs
+{
+    public SC_CMD_JACKPOT_PUSH jackpotMsg;
+}
+
+/// <summary>
+/// The room countdown started or was cancelled, event 10.
+/// </summary>
+public class CountdownEvent
+{
+    public bool isCancel;
+
+    public int time;
+
+    public int logicSeq;
+}
+
+/// <summary>
+/// The players per room (CMD_QUERY_ROOMPLAYERCOUNT), event 17.
+/// </summary>
+public class RoomPlayerCountEvent
+{
+    public SC_CMD_QUERY_ROOM_PLAYER_COUNT roomPlayerCount;
+}
+
+/// <summary>
+/// The jackpot winners (CMD_QUERY_JACKPOT_WINLIST), event 15.
+/// </summary>
+public class JackpotWinListEvent
+{
+    public SC_CMD_QUERY_JACKPOT_WINLIST winListMessage;
+}
+
+/// <summary>
+/// Whether unread mail exists, event 25.
+/// </summary>
+public class MailReadEvent
+{
+    public SC_SUBS_QUERY_MAIL_ISREAD mailRead;
+}
+
+/// <summary>
+/// The slot machines' jackpot and player counts (CMD_LOBBY_QUERY_SOLTINFO), event 35.
+/// </summary>
+public class SlotInfoEvent
+{
+    public SoltUnitInfo[] slotList;
+}
+
+/// <summary>
+/// The reply to leaving a number-game lobby, event 30.
+/// </summary>
+public class NumberGameLeaveEvent
+{
+    public SC_SUBS_LEAVE_NUMBERGAME_LOBBY leaveLobby;
+}
+
+/// <summary>
+/// An event that carries nothing but its id.
+/// </summary>
+public class EmptyEvent
+{
+}
+
+/// <summary>
+/// The game messages of the connector handlers (LobbyManager.15): value is the sub-command.
+/// </summary>
+public class ManageCenterEvent
+{
+    public class Domino_DealCard
+    {
+        public int value;
+
+        public DominoProto.SC_SUBS_SEND_HAND_CARD sendHandCard;
+    }
+
+    public class Roulette_Event
+    {
+        public int value;
+
+        public RouletteProto.SC_SUBS_QUERY_HISTORY_Detail history;
+
+        public RouletteProto.SC_SUBS_GAME_START msg;
+    }
+
+    public class PC_And_DoubleDice_Start
+    {
+        public int value;
+
+        public CashCoveProto.SC_SUBS_GAME_START msg;
+    }
+
+    public class AduQ_SendBet
+    {
+        public int value;
+
+        public DrariTia.SC_SUBS_SEND_BET sendBet;
+    }
+
+    public class OGLOK_BetClear
+    {
+        public int value;
+
+        public OGLOKProto.SC_SUBS_SEND_BET_CLEAR betClear;
+    }
+
+    public class OGLOK_RoomList
+    {
+        public OGLOKProto.SC_SUBS_QUERY_ROOMLIST roomList;
+    }
+
+    public class QueryBank
+    {
+        public SC_CMD_QUERY_BANK bankInfo;
+    }
+
+    public class QueryTransAll
+    {
+        public SC_CMD_QUERY_TRANS_ALL transList;
+    }
+}
+
+// Game messages built by the handlers of LobbyManager.8, event 9 (nc = sub-command) or the room
+// lists of events 32 and 34.
+
+public class ew
+{
+    public int nc;
+
+    public TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS ne;
+
+    public TexaspokerProto.SC_SUBS_UPDATE_POTLIST nm;
+}
+
+public class ex
+{
+    public int nc;
+
+    public DominoProto.SC_SUBS_PRE_SELECTION nk;
+
+    public DominoProto.SC_SUBS_ADD_CHIPS nn;
+}
+
+public class ey
+{
+    public int nc;
+
+    public Poker7Proto.SC_SUBS_SEND_BET ng;
+
+    public Poker7Proto.SC_SUBS_COMP_CARDS_RES np;
+
+    public Poker7Proto.SC_SUBS_CALL_IN nr;
+}
+
+public class ez
+{
+    public int nc;
+
+    public RouletteProto.SC_SUBS_SEND_BET_CLEAR od;
+
+    public RouletteProto.SC_SUBS_QUERY_ROW_HISTORY oh;
+}
+
+public class fa
+{
+    public int nc;
+
+    public DaduProto.SC_SUBS_ADD_CHIPS nn;
+
+    public DaduProto.SC_SUBS_WILL_SAME_GAME ok;
+}
+
+public class fb
+{
+    public int nc;
+
+    public BandarQProto.SC_SUBS_GAME_STATUS nj;
+}
+
+public class fd
+{
+    public int nc;
+
+    public SAKONGProto.SC_SUBS_GAME_STOP_BET oa;
+}
+
+public class fe
+{
+    public int nc;
+
+    public OGLOKProto.SC_SUBS_QUERY_BALL_LIST ob;
+}
+
+public class ff
+{
+    public int nc;
+
+    public SICBOProto.SC_SUBS_QUERY_BALL_HISTORY oh;
+}
+
+public class fh
+{
+    public int nc;
+
+    public JokerPokerProto.SC_SUBS_GM_MESSAGE ou;
+
+    public JokerPokerProto.SC_SUBS_REFRESH_BALANCE ov;
+
+    public JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG ox;
+}
+
+public class fi
+{
+    public int nc;
+
+    public LotteryProto.SC_SUBS_ROOM_BACKLOBBY ns;
+}
+
+public class fl
+{
+    public int nc;
+
+    public CashCoveProto.SC_SUBS_BROAD_CHANGE_BET ph;
+}
+
+public class fm
+{
+    public int nc;
+
+    public SuperDragonProto.SC_SUBS_LEAVE ot;
+
+    public SuperDragonProto.SC_SUBS_SET_AUTO_TIMES pk;
+
+    public SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL pl;
+}
+
+public class fo
+{
+    public int nc;
+
+    public BirdsPartyProto.SC_SUBS_REFRESH_BALANCE nt;
+
+    public BirdsPartyProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL pl;
+}
+
+public class fw
+{
+    public SICBOProto.SC_SUBS_QUERY_ROOMLIST pq;
+}
+
+public class fx
+{
+    public Big2Proto.SC_SUBS_QUERY_ROOMLIST pq;
+}

@@ -1,0 +1,65 @@
+// The stand-in game server, not the real one: the handler tables and the dispatch of each frame the client sends.
+using System;
+using System.Collections.Generic;
+using ClientProto;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Handles one request frame; json is the whole frame as the client sent it.
+    /// </summary>
+    public delegate void Handler(Session session, string json);
+
+    /// <summary>
+    /// A frame goes to the handler of its cmd; a CMD_GAME_MESSAGE frame goes to the handler of its
+    /// (gameid, subcmd), so each game adds its own handler file. Handlers run one at a time under
+    /// Lock, which guards all in-memory state.
+    /// </summary>
+    public static class Server
+    {
+        public static readonly Dictionary<CommandId, Handler> Commands = new Dictionary<CommandId, Handler>();
+
+        public static readonly Dictionary<(string gameid, int subcmd), Handler> GameMessages = new Dictionary<(string gameid, int subcmd), Handler>();
+
+        public static readonly object Lock = new object();
+
+        /// <summary>
+        /// The games this server lists to the client after login.
+        /// </summary>
+        public static readonly string[] GameIds = { "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "17", "18", "19", "20", "21", "25", "30", "40" };
+
+        [Serializable]
+        private class Head
+        {
+            public int cmd;
+
+            public string gameid;
+
+            public int subcmd;
+        }
+
+        public static void Dispatch(Session session, string json)
+        {
+            Head head = UnityEngine.JsonUtility.FromJson<Head>(json);
+            Handler handler;
+            bool found;
+            if ((CommandId)head.cmd == CommandId.CMD_GAME_MESSAGE)
+            {
+                found = GameMessages.TryGetValue((head.gameid, head.subcmd), out handler);
+            }
+            else
+            {
+                found = Commands.TryGetValue((CommandId)head.cmd, out handler);
+            }
+            if (!found)
+            {
+                Console.WriteLine("no handler, dropped: " + json);
+                return;
+            }
+            lock (Lock)
+            {
+                handler(session, json);
+            }
+        }
+    }
+}

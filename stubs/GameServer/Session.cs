@@ -1,0 +1,97 @@
+// The stand-in game server, not the real one: one client connection, its receive loop and its replies.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.WebSockets;
+using System.Text;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
+using ClientProto;
+
+namespace GameServer
+{
+    /// <summary>
+    /// One WebSocket connection. Every frame either way is one JSON object in a text frame. The
+    /// account is set by a login or reconnect login and cleared by a logout.
+    /// </summary>
+    public class Session
+    {
+        private readonly WebSocket socket;
+
+        private readonly object sendLock = new object();
+
+        public Account Account;
+
+        private Session(WebSocket socket)
+        {
+            this.socket = socket;
+        }
+
+        public static async Task Run(HttpListenerContext context)
+        {
+            WebSocketContext webSocketContext = await context.AcceptWebSocketAsync(null);
+            Session session = new Session(webSocketContext.WebSocket);
+            Console.WriteLine("connected");
+            try
+            {
+                await session.Receive();
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("connection dropped: " + e.Message);
+            }
+            Console.WriteLine("disconnected");
+        }
+
+        private async Task Receive()
+        {
+            byte[] buffer = new byte[16 * 1024];
+            MemoryStream frame = new MemoryStream();
+            while (socket.State == WebSocketState.Open)
+            {
+                WebSocketReceiveResult result = await socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
+                if (result.MessageType == WebSocketMessageType.Close)
+                {
+                    await socket.CloseAsync(WebSocketCloseStatus.NormalClosure, string.Empty, CancellationToken.None);
+                    return;
+                }
+                frame.Write(buffer, 0, result.Count);
+                if (result.EndOfMessage)
+                {
+                    string json = Encoding.UTF8.GetString(frame.ToArray());
+                    frame.SetLength(0);
+                    Log("recv", json);
+                    Server.Dispatch(this, json);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Sends message (a ClientProto reply, or null for a bare frame) with its "cmd" set at the
+        /// top level, where the client's dispatcher reads it.
+        /// </summary>
+        public void Send(CommandId cmd, object message)
+        {
+            JsonNode frame = message == null ? new JsonObject() : JsonNode.Parse(UnityEngine.JsonUtility.ToJson(message));
+            frame["cmd"] = (int)cmd;
+            string json = frame.ToJsonString();
+            Log("send", json);
+            lock (sendLock)
+            {
+                socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(json)), WebSocketMessageType.Text, true, CancellationToken.None).GetAwaiter().GetResult();
+            }
+        }
+
+        /// <summary>
+        /// Heartbeats (every 2.5 s each way) are left out of the log.
+        /// </summary>
+        private static void Log(string direction, string json)
+        {
+            if (!json.Contains("\"cmd\":" + (int)CommandId.CMD_HEARTBEAT + ",") && !json.EndsWith("\"cmd\":" + (int)CommandId.CMD_HEARTBEAT + "}"))
+            {
+                Console.WriteLine(direction + " " + json);
+            }
+        }
+    }
+}

@@ -160,6 +160,17 @@ public class CalendarAni : MonoBehaviour
         SetCalendarInfo(curValue, targetValue);
     }
 
+    /// <summary>
+    /// Shows one digit on the wheel without flipping, for the flashing digits of a slot being picked.
+    /// </summary>
+    public void PlayFlash(int value)
+    {
+        iamgeUp.sprite = UIGame40Root.GetInstance().betNums[value];
+        imageMid.sprite = UIGame40Root.GetInstance().betNums[value];
+        imageDown.sprite = UIGame40Root.GetInstance().betNums[value];
+        this.gameObject.SetActive(true);
+    }
+
     void OnDisable()
     {
         // The callback is subscribed only while enabled, matching the OnEnable subscription, so

@@ -38,7 +38,7 @@ public class CardDataManager : MonoBehaviour
 
     /// <summary>
     /// Where the selected cards come from: the loose hand (normal) or one of the stored groups
-    /// (group). ClickGroup uses it to choose between grouping and ungrouping.
+    /// (group). ClearIndex uses it to choose between grouping and ungrouping.
     /// </summary>
     private enum Type
     {
@@ -93,7 +93,7 @@ public class CardDataManager : MonoBehaviour
     /// </summary>
     private int lastNum = -1;
     /// <summary>
-    /// Non-zero while a required card is selected. A second MustHaveCard call clears the selection
+    /// Non-zero while a required card is selected. A second ClickTheTopPai call clears the selection
     /// instead of selecting again.
     /// </summary>
     private int mustHCard = 0;
@@ -189,7 +189,7 @@ public class CardDataManager : MonoBehaviour
     /// <summary>
     /// 手牌组合
     /// </summary>
-    public void ClickGroup()
+    public void ClearIndex()
     {
         // Grouping changes the hand, so the cached candidate lists must be rebuilt on the next
         // prompt.
@@ -460,7 +460,7 @@ public class CardDataManager : MonoBehaviour
     /// <summary>
     /// 组合卡组中不满五张的牌 要归位
     /// </summary>
-    public void GroupOriginalModif()
+    public void ResetAllCardDown()
     {
         if (groupIndex != 0)
         {
@@ -539,7 +539,7 @@ public class CardDataManager : MonoBehaviour
         if (!screenCard || pType != a || lastNum != z)
         {
             Debug.Log("进入状态重置");
-            InitCard();
+            CountBigger();
             pType = a;
         }
         lastNum = z;
@@ -756,10 +756,10 @@ public class CardDataManager : MonoBehaviour
     /// 设置手牌
     /// </summary>
     /// <param name="a">服务器发来的牌</param>
-    public void SetOriginalCard(List<int> a)
+    public void SetHandCards(List<int> a)
     {
         originalCard.Clear();
-        InitCard();
+        CountBigger();
         cardGroup.Clear();
         cardIndex.Clear();
         groupIndex = 0;
@@ -832,7 +832,7 @@ public class CardDataManager : MonoBehaviour
             }
             cardGroup.Remove(cardGroup.Count);
         }
-        OrderCard();
+        ShowAllCard();
         ShowGroupCard(cardNormal);
         // Refreshes every group slot and hides the slot just past the last group. The slot named
         // by groupIndex is only used as a non-hand marker.
@@ -919,7 +919,7 @@ public class CardDataManager : MonoBehaviour
     /// <summary>
     /// 对手牌进行从小到大的排序 A和2放在最后
     /// </summary>
-    public void OrderCard()
+    public void ShowAllCard()
     {
         // LowToHigh with type zero does not raise A, so A and 2 sort first. The two OriginalCard
         // calls then move them to the end.
@@ -932,12 +932,12 @@ public class CardDataManager : MonoBehaviour
     /// 必须出的牌 选中或取消选中
     /// </summary>
     /// <param name="a">必须出的牌</param>
-    public void MustHaveCard(int a)
+    public void ClickTheTopPai(int a)
     {
         if (mustHCard != 0)
         {
             InitGroup();
-            GroupOriginalModif();
+            ResetAllCardDown();
             mustHCard = 0;
             groupIndex = 0;
             cardIndex.Clear();
@@ -1117,9 +1117,9 @@ public class CardDataManager : MonoBehaviour
     /// <summary>
     /// 初始化计数参数  排序序列
     /// </summary>
-    public void InitCard()
+    public void CountBigger()
     {
-        v_InitJudge();
+        CountSelectCard();
         screenCard = false;
         fairType.Clear();
         lastCardType.Clear();
@@ -1336,7 +1336,7 @@ public class CardDataManager : MonoBehaviour
     /// <param name="a">上家的牌型</param>
     /// <param name="b">上家出的牌</param>
     /// <param name="num">必须包含的牌</param>
-    public void Express(NC_CardType a, List<int> b, int num = 0)
+    public void PlayJudgment(NC_CardType a, List<int> b, int num = 0)
     {
         int z = 0;
         acceptCard.Clear();
@@ -1730,9 +1730,9 @@ public class CardDataManager : MonoBehaviour
     /// 判断手牌中是否有该牌型
     /// </summary>
     /// <param name="a">4 顺子 5 同花 6 三代二 7 四代一 8 同花顺</param>
-    public bool SingleJudge(int a)
+    public bool DisplayCondition(int a)
     {
-        InitCard();
+        CountBigger();
         switch (a)
         {
             //五连
@@ -1805,7 +1805,7 @@ public class CardDataManager : MonoBehaviour
     /// 得到选中的牌组集合
     /// </summary>
     /// <returns></returns>
-    public List<int> GroupOrderCard()
+    public List<int> ResultCard()
     {
         List<int> pushData = new List<int>();
         if (cardIndex.Count != 0)
@@ -2014,7 +2014,7 @@ public class CardDataManager : MonoBehaviour
     /// <summary>
     /// 得到卡组中可能用到的出牌组合
     /// </summary>
-    public List<int> GetHaveMayUseCard()
+    public List<int> GetCanUse()
     {
         int num = -1;
         List<int> Copy = new List<int>();
@@ -2138,7 +2138,7 @@ public class CardDataManager : MonoBehaviour
     /// <summary>
     /// 重置计数参数
     /// </summary>
-    public void v_InitJudge()
+    public void CountSelectCard()
     {
         index = -1;
         start = 1;
@@ -2147,7 +2147,7 @@ public class CardDataManager : MonoBehaviour
     /// <summary>
     /// 选中卡组取消
     /// </summary>
-    public void GroupIndexCancel()
+    public void CloseHightLight()
     {
         cardIndex.Clear();
         groupIndex = 0;
@@ -2206,7 +2206,7 @@ public class CardDataManager : MonoBehaviour
     /// 将出掉的牌从组合卡组和手牌中移除
     /// </summary>
     /// <param name="a">出牌组合序列</param>
-    public void OutCardModif(int[] a)
+    public void RemoveOutCards(int[] a)
     {
         bool mark = false;
         List<int> Modif_card = new List<int>();
@@ -2636,7 +2636,7 @@ public class CardDataManager : MonoBehaviour
     /// 选中手牌中的牌
     /// </summary>
     /// <param name="a">牌在手牌中的索引</param>
-    public void SelectCard(List<int> a)
+    public void SetCardIndex(List<int> a)
     {
         cardIndex.Clear();
         type = Type.normal;

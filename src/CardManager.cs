@@ -149,7 +149,7 @@ public class CardManager : MonoBehaviour
 			myCard.Add(chairStatus.holeCards[i]);
 		}
 		CardDataManager.GetInstance().SetHandCards(myCard);
-		CardDataManager.GetInstance().SetOutCards(null);
+		CardDataManager.GetInstance().ProductCard(null);
 		CardDataManager.GetInstance().ShowAllCard();
 		if (chairStatus.isPlaying)
 		{
@@ -186,7 +186,7 @@ public class CardManager : MonoBehaviour
 			myCard.Add(holeCard);
 		}
 		CardDataManager.GetInstance().SetHandCards(myCard);
-		CardDataManager.GetInstance().SetOutCards(null);
+		CardDataManager.GetInstance().ProductCard(null);
 		CardDataManager.GetInstance().ShowAllCard();
 		if (chairStatus.isPlaying)
 		{
@@ -211,7 +211,7 @@ public class CardManager : MonoBehaviour
 		arrowImgS.SetActive(false);
 		arrowImg.SetActive(false);
 		UpCard.Clear();
-		CardDataManager.GetInstance().CancelUp();
+		CardDataManager.GetInstance().InitGroup();
 		gameStar = false;
 		// The ring returns to its green start colour so the next countdown starts fresh.
 		headCDS.GetComponent<Image>().color = new Color(0.16f, 1f, 0.01f);
@@ -269,7 +269,7 @@ public class CardManager : MonoBehaviour
 		arrowImgS.SetActive(false);
 		arrowImg.SetActive(false);
 		UpCard.Clear();
-		CardDataManager.GetInstance().CancelUp();
+		CardDataManager.GetInstance().InitGroup();
 		gameStar = false;
 		headCDS.GetComponent<Image>().color = new Color(0.16f, 1f, 0.01f);
 		countD = 0f;
@@ -456,12 +456,12 @@ public class CardManager : MonoBehaviour
 		Debug.Log("点击组合卡组111111111111111111111");
 		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_HandUpCard));
 		UpCard.Clear();
-		CardDataManager.GetInstance().CancelUp();
+		CardDataManager.GetInstance().InitGroup();
 		string parentName = objLbtn.transform.parent.name;
 		Debug.Log("name:" + parentName + "父物体" + objLbtn.transform.parent.parent.name);
 		// The parent's name must be numeric. It is parsed below to select that group.
-		CardDataManager.GetInstance().AddAndRemoveCard(groupCard.Find(parentName).gameObject);
-		CardDataManager.GetInstance().ShowCardWithIndex(int.Parse(parentName));
+		CardDataManager.GetInstance().GroupJudge(groupCard.Find(parentName).gameObject);
+		CardDataManager.GetInstance().InitGroup(int.Parse(parentName));
 		CardDataManager.GetInstance().CountSelectCard();
 		UpAllBtnAreNotInteractable();
 		PlayJudgment();
@@ -683,7 +683,7 @@ public class CardManager : MonoBehaviour
 			Game14ProfilePage profilePage = panel.GetComponent<Game14ProfilePage>();
 			if (profilePage != null)
 			{
-				profilePage.InitBaseInfo(mRoomMember, myAllStakes);
+				profilePage.ShowPlayerInfo(mRoomMember, myAllStakes);
 			}
 		}
 	}
@@ -698,7 +698,7 @@ public class CardManager : MonoBehaviour
 		Game14ProfilePage profilePage = panel.GetComponent<Game14ProfilePage>();
 		if (profilePage != null)
 		{
-			profilePage.InitBaseInfo(mRoomMember, myAllStakes);
+			profilePage.ShowPlayerInfo(mRoomMember, myAllStakes);
 		}
 	}
 	private void HideFivCard()
@@ -755,7 +755,7 @@ public class CardManager : MonoBehaviour
 		{
 			if (copyType == NC_CardType.zero)
 			{
-				if (CardDataManager.GetInstance().showmyCardCound() > 0)
+				if (CardDataManager.GetInstance().GroupCardCount > 0)
 				{
 					CardDataManager.GetInstance().PromptCard(NC_CardType.single, arrayT, type, false);
 				}
@@ -787,7 +787,7 @@ public class CardManager : MonoBehaviour
 		{
 			UsingClickHint(false);
 		}
-		else if (CardDataManager.GetInstance().showmyCardCound() > 0)
+		else if (CardDataManager.GetInstance().GroupCardCount > 0)
 		{
 			CardDataManager.GetInstance().PromptCard(NC_CardType.single, arrayT, type, false);
 		}
@@ -1231,14 +1231,14 @@ public class CardManager : MonoBehaviour
 		Debug.Log("点击组合卡组111111111111111111111");
 		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_HandUpCard));
 		UpCard.Clear();
-		CardDataManager.GetInstance().CancelUp();
+		CardDataManager.GetInstance().InitGroup();
 		string name = a.transform.parent.name;
 		Debug.Log("name:" + name + "父物体" + a.transform.parent.parent.name);
 		// The lookup always goes through groupCard, even for clicks from groupCardS, so the S tree
 		// relies on identical group names.
-		CardDataManager.GetInstance().AddAndRemoveCard(groupCard.Find(name).gameObject);
+		CardDataManager.GetInstance().GroupJudge(groupCard.Find(name).gameObject);
 		// The group's object name is parsed as an int, so names must stay numeric.
-		CardDataManager.GetInstance().ShowCardWithIndex(int.Parse(name));
+		CardDataManager.GetInstance().InitGroup(int.Parse(name));
 		CardDataManager.GetInstance().CountSelectCard();
 		UpAllBtnAreNotInteractable();
 		PlayJudgment();
@@ -1355,7 +1355,7 @@ public class CardManager : MonoBehaviour
 			mMustCardTitleS.SetActive(true);
 			mustHaveCard = mustCard;
 			Debug.Log("上家发下来的牌是" + mustHaveCard);
-			mustHaveCard = CardDataManager.GetInstance().getIndexOfCard(mustHaveCard);
+			mustHaveCard = CardDataManager.GetInstance().OutLargeAndSmallCard(mustHaveCard);
 			Debug.Log("转换后的mustHaveCard" + mustHaveCard);
 			str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
 			// CARD_TYPE_SHOW is indexed with suits 2 and 3 swapped and shifted to zero-based,
@@ -1427,7 +1427,7 @@ public class CardManager : MonoBehaviour
 			Debug.Log("上家发下来的牌是" + mustCard);
 			// mustCard arrives in the server's form and is converted to the hand's hundreds-suit
 			// form. Both the hint (ClickTheTopPai) and PlayJudgment use the converted value.
-			mustHaveCard = CardDataManager.GetInstance().getIndexOfCard(mustCard);
+			mustHaveCard = CardDataManager.GetInstance().OutLargeAndSmallCard(mustCard);
 			Debug.Log("转换后的mustHaveCard" + mustHaveCard);
 			int suit = mustHaveCard / 100;
 			// Suits 2 and 3 trade places before the name lookup. This keeps the text consistent
@@ -2209,7 +2209,7 @@ public class CardManager : MonoBehaviour
 		{
 			// Only the entry for the logged-in account is applied. If none matches, nothing
 			// changes.
-			if (RenteZo<LoginManager>.GetInstance().GetAccountInfo().id == r.chairStatusList[i].playerid)
+			if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id == r.chairStatusList[i].playerid)
 			{
 				myName.text = info.name;
 				Debug.Log("11111111111111111111111111111111111");
@@ -2240,7 +2240,7 @@ public class CardManager : MonoBehaviour
 	{
 		foreach (Big2Proto.ChairStatus chair in status.chairStatusList)
 		{
-			if (RenteZo<LoginManager>.GetInstance().GetAccountInfo().id != chair.playerid)
+			if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id != chair.playerid)
 			{
 				continue;
 			}

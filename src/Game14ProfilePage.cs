@@ -127,7 +127,7 @@ public class Game14ProfilePage : MonoBehaviour
 		this.mHeadIconImage.sprite = mn.baz(num);
 		this.mHeadIconImageS.sprite = mn.baz(num);
 		// The total-money line is shown only for the local player, in both layouts.
-		if (member.id == LoginManager.GetInstance().GetMyInfo().id)
+		if (member.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
 		{
 			this.mChipsAll.transform.parent.gameObject.SetActive(true);
 			this.mChipsAll.transform.parent.GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE);
@@ -148,7 +148,7 @@ public class Game14ProfilePage : MonoBehaviour
 			"当前我拿上桌子的钱为",
 			member.jetton,
 			"   当前我还剩下",
-			LoginManager.GetInstance().GetMyInfo().coin - member.jetton
+			LoginManager.GetInstance().GetAccountBaseInfo().coin - member.jetton
 		}));
 		this.mNameText.text = member.name;
 		this.mNameTextS.text = member.name;

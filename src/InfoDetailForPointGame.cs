@@ -58,14 +58,14 @@ public class InfoDetailForPointGame : MonoBehaviour
         {
             mChipsAll.gameObject.SetActive(true);
 
-            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + PlayerCoinUtility.GetFormatPlayerCoin(LoginManager.GetInstance().GetAccountBaseInfo().coin - info.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(LoginManager.GetInstance().GetAccountBaseInfo().coin - info.jetton);
         }
         else
         {
             mChipsAll.gameObject.SetActive(false);
         }
 
-        mChips.text = PlayerCoinUtility.GetFormatPlayerCoin(info.jetton);
+        mChips.text = mp.bds(info.jetton);
 
         mNameText.text = info.name;
 
@@ -108,14 +108,14 @@ public class InfoDetailForPointGame : MonoBehaviour
             {
                 // The panel is hidden only in the tween callback, so it stays visible for the full
                 // 0.5s of delay plus slide.
-                UGUIHelper.HidePanel(UGUIHelper.GetInstance().GetCurrentPanel());
+                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
             });
         }
         else
         {
             mRootImage.rectTransform.DOAnchorPosX(_maxWidth, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate ()
             {
-                UGUIHelper.HidePanel(UGUIHelper.GetInstance().GetCurrentPanel());
+                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
             });
         }
 
@@ -142,14 +142,14 @@ public class InfoDetailForPointGame : MonoBehaviour
         {
             mChipsAll.gameObject.SetActive(true);
 
-            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + PlayerCoinUtility.GetFormatPlayerCoin(LoginManager.GetInstance().GetAccountBaseInfo().coin - info.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(LoginManager.GetInstance().GetAccountBaseInfo().coin - info.jetton);
         }
         else
         {
             mChipsAll.gameObject.SetActive(false);
         }
 
-        mChips.text = PlayerCoinUtility.GetFormatPlayerCoin(info.jetton);
+        mChips.text = mp.bds(info.jetton);
 
         mNameText.text = info.name;
 
@@ -192,14 +192,14 @@ public class InfoDetailForPointGame : MonoBehaviour
         {
             mRootImage.rectTransform.DOAnchorPosY(-_maxHeighth, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate ()
             {
-                UGUIHelper.HidePanel(UGUIHelper.GetInstance().GetCurrentPanel());
+                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
             });
         }
         else
         {
             mRootImage.rectTransform.DOAnchorPosX(_maxWidth, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate ()
             {
-                UGUIHelper.HidePanel(UGUIHelper.GetInstance().GetCurrentPanel());
+                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
             });
         }
 

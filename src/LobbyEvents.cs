@@ -189,141 +189,8 @@ public class EmptyEvent
 {
 }
 
-/// <summary>
-/// The game messages of the connector handlers (LobbyManager.15): value is the sub-command.
-/// </summary>
-public class ManageCenterEvent
-{
-    public class Domino_DealCard
-    {
-        public int value;
-
-        public DominoProto.SC_SUBS_SEND_HAND_CARD sendHandCard;
-    }
-
-    public class Roulette_Event
-    {
-        public int value;
-
-        public RouletteProto.SC_SUBS_QUERY_HISTORY_Detail history;
-
-        public RouletteProto.SC_SUBS_GAME_START msg;
-    }
-
-    public class PC_And_DoubleDice_Start
-    {
-        public int value;
-
-        public CashCoveProto.SC_SUBS_GAME_START msg;
-    }
-
-    public class AduQ_SendBet
-    {
-        public int value;
-
-        public DrariTia.SC_SUBS_SEND_BET sendBet;
-    }
-
-    public class OGLOK_BetClear
-    {
-        public int value;
-
-        public OGLOKProto.SC_SUBS_SEND_BET_CLEAR betClear;
-    }
-
-    public class OGLOK_RoomList
-    {
-        public OGLOKProto.SC_SUBS_QUERY_ROOMLIST roomList;
-    }
-
-    public class QueryBank
-    {
-        public SC_CMD_QUERY_BANK bankInfo;
-    }
-
-    public class QueryTransAll
-    {
-        public SC_CMD_QUERY_TRANS_ALL transList;
-    }
-}
-
-// Game messages built by the handlers of LobbyManager.8, event 9 (nc = sub-command) or the room
-// lists of events 32 and 34.
-
-public class ew
-{
-    public int nc;
-
-    public TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS ne;
-
-    public TexaspokerProto.SC_SUBS_UPDATE_POTLIST nm;
-}
-
-public class ex
-{
-    public int nc;
-
-    public DominoProto.SC_SUBS_PRE_SELECTION nk;
-
-    public DominoProto.SC_SUBS_ADD_CHIPS nn;
-}
-
-public class ey
-{
-    public int nc;
-
-    public Poker7Proto.SC_SUBS_SEND_BET ng;
-
-    public Poker7Proto.SC_SUBS_COMP_CARDS_RES np;
-
-    public Poker7Proto.SC_SUBS_CALL_IN nr;
-}
-
-public class ez
-{
-    public int nc;
-
-    public RouletteProto.SC_SUBS_SEND_BET_CLEAR od;
-
-    public RouletteProto.SC_SUBS_QUERY_ROW_HISTORY oh;
-}
-
-public class fa
-{
-    public int nc;
-
-    public DaduProto.SC_SUBS_ADD_CHIPS nn;
-
-    public DaduProto.SC_SUBS_WILL_SAME_GAME ok;
-}
-
-public class fb
-{
-    public int nc;
-
-    public BandarQProto.SC_SUBS_GAME_STATUS nj;
-}
-
-public class fd
-{
-    public int nc;
-
-    public SAKONGProto.SC_SUBS_GAME_STOP_BET oa;
-}
-
-public class fe
-{
-    public int nc;
-
-    public OGLOKProto.SC_SUBS_QUERY_BALL_LIST ob;
-}
-
-public class ff
-{
-    public int nc;
-
-    public SICBOProto.SC_SUBS_QUERY_BALL_HISTORY oh;
-}
+// Game messages of event 9 (nc = sub-command): Joker Poker's, built by the handlers of LobbyManager.8,
+// and the history details (nc 17) that the Super Dragon and Birds Party record pages read.
 
 public class fh
 {
@@ -336,27 +203,9 @@ public class fh
     public JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG ox;
 }
 
-public class fi
-{
-    public int nc;
-
-    public LotteryProto.SC_SUBS_ROOM_BACKLOBBY ns;
-}
-
-public class fl
-{
-    public int nc;
-
-    public CashCoveProto.SC_SUBS_BROAD_CHANGE_BET ph;
-}
-
 public class fm
 {
     public int nc;
-
-    public SuperDragonProto.SC_SUBS_LEAVE ot;
-
-    public SuperDragonProto.SC_SUBS_SET_AUTO_TIMES pk;
 
     public SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL pl;
 }
@@ -365,17 +214,5 @@ public class fo
 {
     public int nc;
 
-    public BirdsPartyProto.SC_SUBS_REFRESH_BALANCE nt;
-
     public BirdsPartyProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL pl;
-}
-
-public class fw
-{
-    public SICBOProto.SC_SUBS_QUERY_ROOMLIST pq;
-}
-
-public class fx
-{
-    public Big2Proto.SC_SUBS_QUERY_ROOMLIST pq;
 }

@@ -35,14 +35,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					{
 						// Games 30 and 6 use the extra string table instead of the main one. Game
 						// 30 takes the amount from parameter 4 rather than 2.
-						text = RenteZo<LocManager>.GetInstance().GetExtraString(ExtraKey.KEY_MARQUEE_MSG_JACKPOT);
+						text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[4]);
 					}
 					else
 					{
-						text = RenteZo<LocManager>.GetInstance().GetExtraString(ExtraKey.KEY_MARQUEE_MSG_JACKPOT);
+						text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -113,7 +113,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetString2((LocKeys2)cardType));
+								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetDominoLanguage((LanguageType_Domino)cardType));
 							}
 						}
 					}
@@ -148,7 +148,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetString3((LocKeys3)(34 + cardType - 1)));
+								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetFiveDragonLanguage((EnumFiveDragon)(34 + cardType - 1)));
 							}
 							// When the winner is not the logged-in account, the text gets the
 							// numeric type and a backtick in front. For example, type 3 gives "3`"
@@ -183,7 +183,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 						{
 							cardType = GetLogicSeq();
 						}
-						text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetCardTypeString((PORKERS_CN_TYPE)cardType));
+						text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetPokerGame((EnumPoker)cardType));
 					}
 					else
 					{
@@ -267,7 +267,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetString2((LocKeys2)cardType));
+								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetDominoLanguage((LanguageType_Domino)cardType));
 							}
 						}
 					}
@@ -303,7 +303,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 						{
 							cardType = GetLogicSeq();
 						}
-						text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetCardTypeString((PORKERS_CN_TYPE)cardType));
+						text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetPokerGame((EnumPoker)cardType));
 					}
 					else
 					{
@@ -364,8 +364,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			TexaspokerProto.SC_SUBS_SEND_BET sendBet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_BET>(gameMessage.body.privatedata);
 			TexasEvent evt;
 			evt = new TexasEvent();
-			evt.eventType = 4;
-			evt.sendBet = sendBet;
+			evt.nc = 4;
+			evt.ng = sendBet;
 			CheckLogicSeq(sendBet.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
@@ -399,7 +399,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RouletteProto.SC_SUBS_BET_ERROR betError = JsonUtility.FromJson<RouletteProto.SC_SUBS_BET_ERROR>(gameMessage.body.privatedata);
 			RouletteEvent evt = new RouletteEvent
 			{
-				eventType = 16,
+				subCmd = 16,
 				betError = betError
 			};
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
@@ -414,8 +414,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			DominoProto.SC_SUBS_PRE_SELECTION preSelection = JsonUtility.FromJson<DominoProto.SC_SUBS_PRE_SELECTION>(gameMessage.body.privatedata);
 			DominoEvent evt;
 			evt = new DominoEvent();
-			evt.eventType = 9;
-			evt.preSelection = preSelection;
+			evt.nc = 9;
+			evt.nk = preSelection;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
@@ -428,8 +428,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BirdsPartyProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_SET_AUTO_TIMES>(gameMessage.body.privatedata);
 			BirdsPartyEvent evt = new BirdsPartyEvent
 			{
-				eventType = 15,
-				autoTimes = autoTimes
+				subCmd = 15,
+				setAutoTimes = autoTimes
 			};
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
@@ -476,8 +476,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			DominoProto.SC_SUBS_COMP_CARDS_RES compCards = JsonUtility.FromJson<DominoProto.SC_SUBS_COMP_CARDS_RES>(gameMessage.body.privatedata);
 			DominoEvent evt;
 			evt = new DominoEvent();
-			evt.eventType = 5;
-			evt.compCards = compCards;
+			evt.nc = 5;
+			evt.nh = compCards;
 			CheckLogicSeq(compCards.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
@@ -498,7 +498,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Poker7Proto.SC_SUBS_CALL_IN callIn = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(gameMessage.body.privatedata);
 			Poker7Event evt;
 			evt = new Poker7Event();
-			evt.eventType = 2;
+			evt.subCmd = 2;
 			evt.callIn = callIn;
 			CheckLogicSeq(callIn.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
@@ -529,7 +529,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Poker7Proto.SC_SUBS_SEND_BET sendBet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(gameMessage.body.privatedata);
 			Poker7Event evt;
 			evt = new Poker7Event();
-			evt.eventType = 4;
+			evt.subCmd = 4;
 			evt.sendBet = sendBet;
 			CheckLogicSeq(sendBet.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
@@ -544,7 +544,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RouletteProto.SC_SUBS_GAME_STOP_BET stopBet = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_STOP_BET>(gameMessage.body.privatedata);
 			RouletteEvent evt = new RouletteEvent
 			{
-				eventType = 9,
+				subCmd = 9,
 				stopBet = stopBet
 			};
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
@@ -575,14 +575,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					}
 					else if (gameMessage.body.gameid == "30")
 					{
-						text = RenteZo<LocManager>.GetInstance().GetExtraString(ExtraKey.KEY_MARQUEE_MSG_JACKPOT);
+						text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[4]);
 					}
 					else
 					{
-						text = RenteZo<LocManager>.GetInstance().GetExtraString(ExtraKey.KEY_MARQUEE_MSG_JACKPOT);
+						text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -647,7 +647,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetString2((LocKeys2)cardType));
+								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetDominoLanguage((LanguageType_Domino)cardType));
 							}
 						}
 					}
@@ -678,7 +678,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetString3((LocKeys3)(34 + cardType - 1)));
+								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetFiveDragonLanguage((EnumFiveDragon)(34 + cardType - 1)));
 							}
 							if (!gameMessage.body.szParamList[0].Equals(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.name))
 							{
@@ -706,7 +706,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 						{
 							cardType = GetLogicSeq();
 						}
-						text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetCardTypeString((PORKERS_CN_TYPE)cardType));
+						text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetPokerGame((EnumPoker)cardType));
 					}
 					else
 					{
@@ -788,7 +788,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetString2((LocKeys2)cardType));
+								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetDominoLanguage((LanguageType_Domino)cardType));
 							}
 						}
 					}
@@ -824,7 +824,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 						{
 							cardType = GetLogicSeq();
 						}
-						text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetCardTypeString((PORKERS_CN_TYPE)cardType));
+						text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetPokerGame((EnumPoker)cardType));
 					}
 					else
 					{
@@ -876,7 +876,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Poker7Proto.SC_SUBS_COMP_CARDS_RES compCards = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(gameMessage.body.privatedata);
 			Poker7Event evt;
 			evt = new Poker7Event();
-			evt.eventType = 7;
+			evt.subCmd = 7;
 			evt.compCards = compCards;
 			CheckLogicSeq(compCards.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
@@ -922,8 +922,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Poker7Proto.SC_SUBS_ROOM_BACKLOBBY backLobby = JsonUtility.FromJson<Poker7Proto.SC_SUBS_ROOM_BACKLOBBY>(gameMessage.body.privatedata);
 			Poker7Event evt;
 			evt = new Poker7Event();
-			evt.eventType = 13;
-			evt.backLobby = backLobby;
+			evt.subCmd = 13;
+			evt.roomBackLobby = backLobby;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
@@ -936,7 +936,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RouletteProto.SC_SUBS_QUERY_HISTORY_Detail historyDetail = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(gameMessage.body.privatedata);
 			RouletteEvent evt = new RouletteEvent
 			{
-				eventType = 15,
+				subCmd = 15,
 				historyDetail = historyDetail
 			};
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
@@ -980,8 +980,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			DominoProto.SC_SUBS_COMP_CARDS_RES compCards = JsonUtility.FromJson<DominoProto.SC_SUBS_COMP_CARDS_RES>(gameMessage.body.privatedata);
 			DominoEvent evt;
 			evt = new DominoEvent();
-			evt.eventType = 5;
-			evt.compCards = compCards;
+			evt.nc = 5;
+			evt.nh = compCards;
 			CheckLogicSeq(compCards.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
@@ -995,8 +995,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			TexaspokerProto.SC_SUBS_PRE_SELECTION preSelection = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_PRE_SELECTION>(gameMessage.body.privatedata);
 			TexasEvent evt;
 			evt = new TexasEvent();
-			evt.eventType = 9;
-			evt.preSelection = preSelection;
+			evt.nc = 9;
+			evt.nk = preSelection;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
@@ -1009,8 +1009,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			DominoProto.SC_SUBS_UPDATE_POTLIST potList = JsonUtility.FromJson<DominoProto.SC_SUBS_UPDATE_POTLIST>(gameMessage.body.privatedata);
 			DominoEvent evt;
 			evt = new DominoEvent();
-			evt.eventType = 12;
-			evt.potList = potList;
+			evt.nc = 12;
+			evt.nm = potList;
 			CheckLogicSeq(potList.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}

@@ -68,7 +68,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         CashCoveProto.SC_SUBS_GAME_SMALLGAME_START body = JsonUtility.FromJson<CashCoveProto.SC_SUBS_GAME_SMALLGAME_START>(data.body.privatedata);
         CashCoveEvent arg = new CashCoveEvent
         {
-            subCMD = 2,
+            subCmd = 2,
             smallGameStart = body
         };
 
@@ -100,13 +100,24 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         ClientProto.SC_CMD_CHANGE_PASSWD data = ba.Parse<ClientProto.SC_CMD_CHANGE_PASSWD>();
         if (data.body.result)
         {
-            PlayerPrefs.SetString(GameNameLookup.PasswordKey, NewPassword);
+            PlayerPrefs.SetString(ConstDefine.PASSWORD, NewPassword);
         }
     }
 
     public string GetBackReason()
     {
         return mBackReason;
+    }
+
+    /// <summary>
+    /// Asks a lottery game for its country list (sub-command 11); the reply reaches the page as
+    /// LotteryEvent.countryList through HandleLotteryCountryList.
+    /// </summary>
+    public void sendSubsQueryCountrylist(string gameId, int roomType)
+    {
+        ClientProto.CS_SUBS_QUERY_COUNTRYLIST request = new ClientProto.CS_SUBS_QUERY_COUNTRYLIST();
+        request.roomType = roomType;
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, gameId, 11, JsonUtility.ToJson(request));
     }
 
 
@@ -122,8 +133,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         DominoEvent arg = new DominoEvent
         {
-            subCMD = 3,
-            noticeBet = body
+            nc = 3,
+            nf = body
         };
         CheckLogicSeq(body.logicSeq);
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
@@ -170,8 +181,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         TexasEvent arg = new TexasEvent
         {
-            subCMD = 1,
-            handCard = body
+            nc = 1,
+            nd = body
         };
         CheckLogicSeq(body.logicSeq);
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
@@ -189,7 +200,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         SicboEvent arg = new SicboEvent
         {
-            subCMD = 2,
+            subCmd = 2,
             betConfirm = body
         };
 
@@ -208,8 +219,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         RouletteEvent arg = new RouletteEvent
         {
-            subCMD = 8,
-            gameStartInfo = body
+            subCmd = 8,
+            gameStart = body
         };
 
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
@@ -227,7 +238,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         RouletteEvent arg = new RouletteEvent
         {
-            subCMD = 10,
+            subCmd = 10,
             dealing = body
         };
 
@@ -246,8 +257,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         RouletteEvent arg = new RouletteEvent
         {
-            subCMD = 6,
-            bet2x = body
+            subCmd = 6,
+            sendBet2X = body
         };
 
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
@@ -265,7 +276,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         OglokEvent arg = new OglokEvent
         {
-            subCMD = 3,
+            subCmd = 3,
             betUndo = body
         };
 
@@ -284,7 +295,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         RouletteEvent arg = new RouletteEvent
         {
-            subCMD = 2,
+            subCmd = 2,
             betConfirm = body
         };
 
@@ -322,7 +333,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         OglokEvent arg = new OglokEvent
         {
-            subCMD = 16,
+            subCmd = 16,
             betError = body
         };
       
@@ -411,7 +422,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         LormelixEvent arg = new LormelixEvent
         {
-            subCMD = 8,
+            subCmd = 8,
             leave = body
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
@@ -430,7 +441,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         BandarQEvent arg = new BandarQEvent
         {
-            subCMD = 7,
+            subCmd = 7,
             gameStart = body
         };
         CheckLogicSeq(arg.gameStart.logicSeq);
@@ -448,10 +459,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         DominoEvent arg = new DominoEvent
         {
-            subCMD = 7,
-            gameStart = JsonUtility.FromJson<DominoProto.SC_SUBS_GAME_START>(data.body.privatedata)
+            nc = 7,
+            ni = JsonUtility.FromJson<DominoProto.SC_SUBS_GAME_START>(data.body.privatedata)
         };
-        CheckLogicSeq(arg.gameStart.logicSeq);
+        CheckLogicSeq(arg.ni.logicSeq);
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
@@ -467,7 +478,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         BandarQEvent arg = new BandarQEvent
         {
-            subCMD = 9,
+            subCmd = 9,
             stopBet = body
         };
         CheckLogicSeq(body.logicSeq);
@@ -486,7 +497,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         AduQEvent arg = new AduQEvent
         {
-            subCMD = 3,
+            subCmd = 3,
             willSameGame = body
         };
         CheckLogicSeq(body.logicSeq);
@@ -505,8 +516,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         DominoEvent arg = new DominoEvent
         {
-            subCMD = 3,
-            noticeBet = body
+            nc = 3,
+            nf = body
         };
         CheckLogicSeq(body.logicSeq);
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
@@ -523,8 +534,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         DominoProto.SC_SUBS_UPDATE_PRESELECTION body = JsonUtility.FromJson<DominoProto.SC_SUBS_UPDATE_PRESELECTION>(data.body.privatedata);
         DominoEvent args = new DominoEvent();
         {
-            args.subCMD = 10;
-            args.preselection = body;
+            args.nc = 10;
+            args.nl = body;
         };
 
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, args);
@@ -557,7 +568,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         Poker7Event arg = new Poker7Event
         {
-            subCMD = 15,
+            subCmd = 15,
             refreshBalance = body
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
@@ -619,7 +630,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         SicboEvent arg = new SicboEvent
         {
-            subCMD = 4,
+            subCmd = 4,
             betClear = body
         };
 
@@ -638,7 +649,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         SicboEvent arg = new SicboEvent
         {
-            subCMD = 7,
+            subCmd = 7,
             gameResult = body
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
@@ -699,7 +710,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         OglokEvent arg = new OglokEvent
         {
-            subCMD = 5,
+            subCmd = 5,
             sameGame = body
         };
 
@@ -718,8 +729,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         SicboEvent arg = new SicboEvent
         {
-            subCMD = 10,
-            dealing = body
+            subCmd = 10,
+            gameDealing = body
         };
 
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
@@ -734,7 +745,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         SicboEvent arg = new SicboEvent
         {
-            subCMD = 12,
+            subCmd = 12,
             backLobby = body
         };
 

@@ -431,7 +431,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             OGLOKProto.SC_SUBS_GAME_START gameStart = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_START>(sC_CMD_GAME_MESSAGE.body.privatedata);
             OglokEvent oglokEvent = new OglokEvent
             {
-                subMsgId = 8,
+                subCmd = 8,
                 gameStart = gameStart
             };
             // Channel 9 is shared by every game's events. Listeners tell them apart by the event
@@ -508,7 +508,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SAKONGProto.SC_SUBS_GAME_STATUS gameStatus = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_STATUS>(sC_CMD_GAME_MESSAGE.body.privatedata);
             SakongEvent sakongEvent;
             sakongEvent = new SakongEvent();
-            sakongEvent.subMsgId = 8;
+            sakongEvent.subCmd = 8;
             sakongEvent.gameStatus = gameStatus;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, sakongEvent);
         }
@@ -528,7 +528,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             sakongEvent = new SakongEvent();
             // Keep this equal to the registration sub id. Listeners on channel 9 pick their branch
             // by subMsgId, not by packet type.
-            sakongEvent.subMsgId = 3;
+            sakongEvent.subCmd = 3;
             sakongEvent.willSameGame = willSameGame;
             // This runs before Fire, so ReservedSeat already holds the new logicSeq while
             // listeners handle the event. JsonUtility leaves fields missing from the JSON at their
@@ -549,7 +549,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             LormelixProto.SC_SUBS_HOLD_REEL holdReel = JsonUtility.FromJson<LormelixProto.SC_SUBS_HOLD_REEL>(sC_CMD_GAME_MESSAGE.body.privatedata);
             LormelixEvent dict;
             dict = new LormelixEvent();
-            dict.subMsgId = 19;
+            dict.subCmd = 19;
             dict.holdReel = holdReel;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, dict);
         }
@@ -566,7 +566,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<SC_CMD_GAME_MESSAGE>();
             BirdsPartyEvent dict = new BirdsPartyEvent
             {
-                subMsgId = 19
+                subCmd = 19
             };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, dict);
         }
@@ -675,8 +675,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET_2X sendBet2x = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_2X>(sC_CMD_GAME_MESSAGE.body.privatedata);
             OglokEvent oglokEvent = new OglokEvent
             {
-                subMsgId = 6,
-                sendBet2x = sendBet2x
+                subCmd = 6,
+                sendBet2X = sendBet2x
             };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, oglokEvent);
         }
@@ -693,7 +693,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             LotteryProto.SC_SUBS_ROOM_BACKLOBBY sC_SUBS_ROOM_BACKLOBBY = JsonUtility.FromJson<LotteryProto.SC_SUBS_ROOM_BACKLOBBY>(sC_CMD_GAME_MESSAGE.body.privatedata);
             LotteryEvent lotteryEvent;
             lotteryEvent = new LotteryEvent();
-            lotteryEvent.subMsgId = 12;
+            lotteryEvent.subCmd = 12;
             lotteryEvent.roomBackLobby = sC_SUBS_ROOM_BACKLOBBY;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, lotteryEvent);
         }
@@ -713,7 +713,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             DaduProto.SC_SUBS_WILL_STANDUP willStandup = JsonUtility.FromJson<DaduProto.SC_SUBS_WILL_STANDUP>(sC_CMD_GAME_MESSAGE.body.privatedata);
             DaduEvent daduEvent;
             daduEvent = new DaduEvent();
-            daduEvent.subMsgId = 5;
+            daduEvent.subCmd = 5;
             daduEvent.willStandup = willStandup;
             // Same order as the Sakong path: ReservedSeat is updated before Fire, so listeners
             // read the new value. A payload without logicSeq stores 0.

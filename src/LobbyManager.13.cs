@@ -297,7 +297,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET sc_subs_broad_change_bet = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
             SuperDragonDeluxeEvent eventBody = new SuperDragonDeluxeEvent();
             // messageId 10 marks the broadcast bet change for SuperDragonDeluxeEvent listeners.
-            eventBody.messageId = 10;
+            eventBody.subCmd = 10;
             eventBody.changeBet = sc_subs_broad_change_bet;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
         }
@@ -312,8 +312,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SicboEvent eventBody = new SicboEvent();
             // messageId 2 matches Sicbo sub 2, the bet-confirm message, so listeners treat this
             // like that message.
-            eventBody.messageId = 2;
-            eventBody.sendBetConfirm = sc_subs_send_bet_confim;
+            eventBody.subCmd = 2;
+            eventBody.betConfirm = sc_subs_send_bet_confim;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
         }
     }
@@ -326,7 +326,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             CashCoveProto.SC_SUBS_LEAVE sc_subs_leave = JsonUtility.FromJson<CashCoveProto.SC_SUBS_LEAVE>(body.body.privatedata);
             CashCoveEvent eventBD = new CashCoveEvent();
             // messageId 8 marks a leave message for CashCoveEvent listeners on channel 9.
-            eventBD.messageId = 8;
+            eventBD.subCmd = 8;
             eventBD.leave = sc_subs_leave;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBD);
         }
@@ -354,7 +354,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SakongEvent eventSakong_Game_Start_Body = new SakongEvent();
             // messageId 7 matches Sakong sub 7 registered above. Channel 9 is shared by every
             // game, so listeners tell messages apart by event type and messageId.
-            eventSakong_Game_Start_Body.messageId = 7;
+            eventSakong_Game_Start_Body.subCmd = 7;
             eventSakong_Game_Start_Body.gameStart = sCSubsGameStart;
             // The sequence number is checked before the event fires, so the check has already run
             // when listeners see the event.
@@ -511,7 +511,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Poker7Proto.SC_SUBS_GAME_START sCSubsGameStart = JsonUtility.FromJson<Poker7Proto.SC_SUBS_GAME_START>(body.body.privatedata);
             Poker7Event eventBody = new Poker7Event();
             // messageId 9 matches Poker7 sub 9, the number this handler is registered under.
-            eventBody.messageId = 9;
+            eventBody.subCmd = 9;
             eventBody.gameStart = sCSubsGameStart;
             // Checked before firing, as in the other game-start handlers.
             CheckLogicSeq(sCSubsGameStart.logicSeq);
@@ -566,7 +566,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 // home state.
                 string gameid = received_msg.body.gameid;
                 // 没有Game资源
-                if (!RenteZo<GameManager>.GetInstance().IsGameInSelfGames(gameid))
+                if (!RenteZo<GameManager>.GetInstance().HasGame(gameid))
                 {
                     mn.bas(mn.sn);
                     string tip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
@@ -585,7 +585,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                         // so a second box is not stacked over it.
                         if (mn.bau() != mn.zt())
                         {
-                            GameManager.StaticShowMessage(tip, GameManager.TipKind.enType_Box, string.Empty);
+                            GameManager.ShowMessage(tip, GameManager.MessageType.enType_Box, string.Empty);
                         }
                     }
                     else
@@ -600,7 +600,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
 
                 bool isFind = false;
-                string[] gameIds = RenteZo<GameManager>.GetInstance().GetSupportGameIds();
+                string[] gameIds = RenteZo<GameManager>.GetInstance().GameNames;
                 for (int j = 0; j < gameIds.Length; j++)
                 {
                     // A CompareTo result of 0 is taken as equality of the two id strings.
@@ -720,7 +720,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             LotteryProto.SC_SUBS_SEND_BET send_bet_response = JsonUtility.FromJson<LotteryProto.SC_SUBS_SEND_BET>(body.body.privatedata);
             LotteryEvent obj = new LotteryEvent();
             // messageId 1 matches lottery sub 1, the bet reply.
-            obj.messageId = 1;
+            obj.subCmd = 1;
             obj.sendBet = send_bet_response;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
@@ -735,7 +735,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             BirdsPartyProto.SC_SUBS_LEAVE sc_subs_leave = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(body.body.privatedata);
             BirdsPartyEvent eventBD = new BirdsPartyEvent();
             // messageId 8 marks a leave message for BirdsPartyEvent listeners on channel 9.
-            eventBD.messageId = 8;
+            eventBD.subCmd = 8;
             eventBD.leave = sc_subs_leave;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBD);
         }
@@ -749,7 +749,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             DrariTia.SC_SUBS_GAME_DEALING sCsubsGameDealing = JsonUtility.FromJson<DrariTia.SC_SUBS_GAME_DEALING>(body.body.privatedata);
             AduQEvent eventBD = new AduQEvent();
             // messageId 10 matches AduQ sub 10, the dealing message.
-            eventBD.messageId = 10;
+            eventBD.subCmd = 10;
             eventBD.gameDealing = sCsubsGameDealing;
             // The sequence number is checked before listeners on channel 9 run.
             CheckLogicSeq(sCsubsGameDealing.logicSeq);
@@ -794,8 +794,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_ROOM_BACKLOBBY sc_subs_room_backlobby = JsonUtility.FromJson<OGLOKProto.SC_SUBS_ROOM_BACKLOBBY>(body.body.privatedata);
             OglokEvent eventBody = new OglokEvent();
-            eventBody.messageId = 12;
-            eventBody.roomBackLobby = sc_subs_room_backlobby;
+            eventBody.subCmd = 12;
+            eventBody.backLobby = sc_subs_room_backlobby;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
         }
     }
@@ -844,7 +844,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             DaduProto.SC_SUBS_SEND_BET sc_subs_send_bet = JsonUtility.FromJson<DaduProto.SC_SUBS_SEND_BET>(body.body.privatedata);
             DaduEvent eventBody = new DaduEvent();
             // messageId 2 matches Dadu sub 2.
-            eventBody.messageId = 2;
+            eventBody.subCmd = 2;
             eventBody.sendBet = sc_subs_send_bet;
             CheckLogicSeq(sc_subs_send_bet.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBody);

@@ -20,7 +20,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<CashCoveProto.SC_SUBS_LEAVE>(response.body.privatedata);
         CashCoveEvent use = new CashCoveEvent()
         {
-            type = 8,
+            subCmd = 8,
             leave = info,
         };
         // Every in-game handler in this file fires on event id 9. Listeners tell messages apart by
@@ -54,7 +54,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_START>(response.body.privatedata);
         OglokEvent use = new OglokEvent()
         {
-            type = 8,
+            subCmd = 8,
             gameStart = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -151,7 +151,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             }
             else if (response.reasonStr != null && response.reasonStr.Length > 0)
             {
-                RenteZo<LoginManager>.GetInstance().mBackLoginReason = GameManager.ReplaceLogString(response.reasonStr);
+                RenteZo<LoginManager>.GetInstance().mBackLoginReason = GameManager.GetLocalizedText(response.reasonStr);
             }
             // The reason is stored before the state change so it is already set when the login
             // state is entered.
@@ -170,7 +170,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var response = packet.Parse<SC_CMD_GAME_MESSAGE>();
         var info = JsonUtility.FromJson<DrariTia.SC_SUBS_GAME_STOP_BET>(response.body.privatedata);
         AduQEvent use = new AduQEvent();
-        use.type = 9;
+        use.subCmd = 9;
         use.stopBet = info;
         // The sequence is checked before Fire so it is already updated when listeners run. Only
         // handlers that call CheckLogicSeq update it; the others pass their payload on without
@@ -340,7 +340,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_SAME_GAME>(response.body.privatedata);
         SicboEvent use = new SicboEvent()
         {
-            type = 5,
+            subCmd = 5,
             sameGame = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -357,7 +357,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var response = packet.Parse<SC_CMD_GAME_MESSAGE>();
         var info = JsonUtility.FromJson<BandarQProto.SC_SUBS_WILL_LOBBY>(response.body.privatedata);
         BandarQEvent use = new BandarQEvent();
-        use.type = 4;
+        use.subCmd = 4;
         use.willLobby = info;
         CheckLogicSeq(info.logicSeq);
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -374,8 +374,8 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var response = packet.Parse<SC_CMD_GAME_MESSAGE>();
         var info = JsonUtility.FromJson<DominoProto.SC_SUBS_UPDATE_POTLIST>(response.body.privatedata);
         DominoEvent use = new DominoEvent();
-        use.type = 12;
-        use.potList = info;
+        use.nc = 12;
+        use.nm = info;
         CheckLogicSeq(info.logicSeq);
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
@@ -429,8 +429,8 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var response = packet.Parse<SC_CMD_GAME_MESSAGE>();
         var info = JsonUtility.FromJson<DaduProto.SC_SUBS_COMP_CARDS_RES>(response.body.privatedata);
         DaduEvent use = new DaduEvent();
-        use.type = 6;
-        use.compCards = info;
+        use.subCmd = 6;
+        use.compCardsRes = info;
         CheckLogicSeq(info.logicSeq);
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
@@ -485,7 +485,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<SICBOProto.SC_SUBS_BET_ERROR>(response.body.privatedata);
         SicboEvent use = new SicboEvent()
         {
-            type = 17,
+            subCmd = 17,
             betError = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -535,7 +535,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_STOP_BET>(response.body.privatedata);
         OglokEvent use = new OglokEvent()
         {
-            type = 9,
+            subCmd = 9,
             stopBet = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -553,7 +553,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<OGLOKProto.SC_SUBS_QUERY_BALL_LIST>(response.body.privatedata);
         OglokEvent use = new OglokEvent()
         {
-            type = 13,
+            subCmd = 13,
             ballList = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -601,7 +601,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_START>(response.body.privatedata);
         SicboEvent use = new SicboEvent()
         {
-            type = 8,
+            subCmd = 8,
             gameStart = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -641,7 +641,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var response = packet.Parse<SC_CMD_GAME_MESSAGE>();
         var info = JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_DEALING>(response.body.privatedata);
         DaduEvent use = new DaduEvent();
-        use.type = 10;
+        use.subCmd = 10;
         use.gameDealing = info;
         CheckLogicSeq(info.logicSeq);
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -697,7 +697,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var response = packet.Parse<SC_CMD_GAME_MESSAGE>();
         var info = JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_STATUS>(response.body.privatedata);
         DaduEvent use = new DaduEvent();
-        use.type = 8;
+        use.subCmd = 8;
         use.gameStatus = info;
         // This handler fires without calling CheckLogicSeq, unlike the other Dadu handlers shown.
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -715,7 +715,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<RouletteProto.SC_SUBS_ROOM_BACKLOBBY>(response.body.privatedata);
         RouletteEvent use = new RouletteEvent()
         {
-            type = 12,
+            subCmd = 12,
             backLobby = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -733,7 +733,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<LotteryProto.SC_SUBS_QUERY_COUNTRYLIST>(response.body.privatedata);
         LotteryEvent use = new LotteryEvent()
         {
-            type = 11,
+            subCmd = 11,
             countryList = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -841,8 +841,8 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var res = JsonUtility.FromJson<DrariTia.SC_SUBS_SEND_HAND_CARD>(response.body.privatedata);
 
         AduQEvent use = new AduQEvent();
-        use.type = 1;
-        use.handCard = res;
+        use.subCmd = 1;
+        use.sendHandCard = res;
         CheckLogicSeq(res.logicSeq);
 
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -860,7 +860,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET>(response.body.privatedata);
         RouletteEvent use = new RouletteEvent()
         {
-            type = 1,
+            subCmd = 1,
             sendBet = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -909,7 +909,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_SAME_GAME>(response.body.privatedata);
         RouletteEvent use = new RouletteEvent()
         {
-            type = 5,
+            subCmd = 5,
             sameGame = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -927,8 +927,8 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES>(response.body.privatedata);
         SuperDragonDeluxeEvent use = new SuperDragonDeluxeEvent()
         {
-            type = 15,
-            autoTimes = info,
+            subCmd = 15,
+            setAutoTimes = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
@@ -946,8 +946,8 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES>(response.body.privatedata);
         SuperDragonDeluxeEvent use = new SuperDragonDeluxeEvent()
         {
-            type = 15,
-            autoTimes = info,
+            subCmd = 15,
+            setAutoTimes = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
@@ -1002,7 +1002,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_GAME_START>(response.body.privatedata);
         SuperDragonDeluxeEvent use = new SuperDragonDeluxeEvent()
         {
-            type = 1,
+            subCmd = 1,
             gameStart = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
@@ -1025,7 +1025,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_HOLD_REEL>(response.body.privatedata);
         SuperDragonDeluxeEvent use = new SuperDragonDeluxeEvent()
         {
-            type = 19,
+            subCmd = 19,
             holdReel = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);

@@ -21,12 +21,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // decoded in two stages: first the envelope, then JsonUtility over the body text.
             ClientProto.SC_CMD_GAME_MESSAGE gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             DominoProto.SC_SUBS_SEND_HAND_CARD dealCard = JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_HAND_CARD>(gameBody.body.privatedata);
-            ManageCenterEvent.Domino_DealCard eventMes = new ManageCenterEvent.Domino_DealCard();
+            DominoEvent eventMes = new DominoEvent();
             // The value field tells gameplay listeners which sub-message this is; deal events
             // carry 1 here.
-            eventMes.value = 1;
+            eventMes.nc = 1;
             DominoProto.SC_SUBS_SEND_HAND_CARD SendHandCard = dealCard as DominoProto.SC_SUBS_SEND_HAND_CARD;
-            eventMes.sendHandCard = SendHandCard;
+            eventMes.nd = SendHandCard;
             // Hands the deal's logicSeq to Seq before listeners are notified, so the sequence
             // value is updated by the time handlers react to the cards.
             CheckLogicSeq(dealCard.logicSeq);
@@ -43,7 +43,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_HISTORY_Detail dealCard = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(gameBody.body.privatedata);
             // Roulette history and roulette game start share one event type and differ only by
             // value: 15 for history, 8 for start.
-            ManageCenterEvent.Roulette_Event eventMes = new ManageCenterEvent.Roulette_Event() { value = 15, history = dealCard };
+            RouletteEvent eventMes = new RouletteEvent() { subCmd = 15, historyDetail = dealCard };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
@@ -80,10 +80,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             CashCoveProto.SC_SUBS_GAME_START gameStart = JsonUtility.FromJson<CashCoveProto.SC_SUBS_GAME_START>(gameBody.body.privatedata);
             // CashCove game start is raised with value 1, the same number deal events use, so
             // listeners also have to tell the two apart by event type.
-            ManageCenterEvent.PC_And_DoubleDice_Start eventMes = new ManageCenterEvent.PC_And_DoubleDice_Start()
+            CashCoveEvent eventMes = new CashCoveEvent()
             {
-                value = 1,
-                msg = gameStart
+                subCmd = 1,
+                gameStart = gameStart
             };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
@@ -98,8 +98,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // JSON body, unlike the game sub-messages.
             ClientProto.SC_CMD_QUERY_BANK body = _msg.Parse<ClientProto.SC_CMD_QUERY_BANK>();
          
-            ManageCenterEvent.QueryBank eventMes = new ManageCenterEvent.QueryBank();
-            eventMes.bankInfo = body;
+            BankNameLengthEvent eventMes = new BankNameLengthEvent();
+            eventMes.bank = body;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(20, eventMes);
         }
     }
@@ -114,9 +114,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             DrariTia.SC_SUBS_SEND_BET sendBet = JsonUtility.FromJson<DrariTia.SC_SUBS_SEND_BET>(gameBody.body.privatedata);
-            ManageCenterEvent.AduQ_SendBet eventMes = new ManageCenterEvent.AduQ_SendBet();
+            AduQEvent eventMes = new AduQEvent();
             // Other players' bets are tagged 2 on the shared gameplay channel.
-            eventMes.value = 2;
+            eventMes.subCmd = 2;
             DrariTia.SC_SUBS_SEND_BET otherPlayerSendBet = sendBet as DrariTia.SC_SUBS_SEND_BET;
             eventMes.sendBet = otherPlayerSendBet;
             // Same order as the deal handler: the bet's logicSeq goes to Seq before the gameplay
@@ -139,7 +139,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_SEND_BET_CLEAR betClear = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_CLEAR>(gameBody.body.privatedata);
             // Bet clearing is tagged 4 on the shared gameplay channel.
-            ManageCenterEvent.OGLOK_BetClear eventMes = new ManageCenterEvent.OGLOK_BetClear() { value = 4, betClear = betClear };
+            OglokEvent eventMes = new OglokEvent() { subCmd = 4, betClear = betClear };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
@@ -195,7 +195,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_QUERY_ROOMLIST queryRoomConfig = JsonUtility.FromJson<OGLOKProto.SC_SUBS_QUERY_ROOMLIST>(gameBody.body.privatedata);
-            ManageCenterEvent.OGLOK_RoomList eventMes = new ManageCenterEvent.OGLOK_RoomList() { roomList = queryRoomConfig };
+            OglokRoomListEvent eventMes = new OglokRoomListEvent() { roomList = queryRoomConfig };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(31, eventMes);
         }
     }
@@ -210,10 +210,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_GAME_START gameStart = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_START>(gameBody.body.privatedata);
-            ManageCenterEvent.Roulette_Event eventMes = new ManageCenterEvent.Roulette_Event()
+            RouletteEvent eventMes = new RouletteEvent()
             {
-                value = 8,
-                msg = gameStart
+                subCmd = 8,
+                gameStart = gameStart
             };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
@@ -226,8 +226,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var body = _msg.Parse<ClientProto.SC_CMD_QUERY_TRANS_ALL>();
             ClientProto.SC_CMD_QUERY_TRANS_ALL logList = body as ClientProto.SC_CMD_QUERY_TRANS_ALL;
-            ManageCenterEvent.QueryTransAll eventMes = new ManageCenterEvent.QueryTransAll();
-            eventMes.transList = logList;
+            TransAllEvent eventMes = new TransAllEvent();
+            eventMes.transAll = logList;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(22, eventMes);
         }
     }

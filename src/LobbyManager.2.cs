@@ -208,7 +208,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			CashCoveProto.SC_SUBS_QUERY_ROOMLIST sC_SUBS_QUERY_ROOMLIST = JsonUtility.FromJson<CashCoveProto.SC_SUBS_QUERY_ROOMLIST>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			CashCoveRoomListEvent evt = new CashCoveRoomListEvent();
-			evt.pq = sC_SUBS_QUERY_ROOMLIST;
+			evt.roomList = sC_SUBS_QUERY_ROOMLIST;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(38, evt);
 		}
 	}
@@ -220,8 +220,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			CashCoveProto.SC_SUBS_REFRESH_BALANCE sC_SUBS_REFRESH_BALANCE = JsonUtility.FromJson<CashCoveProto.SC_SUBS_REFRESH_BALANCE>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			CashCoveEvent evt = new CashCoveEvent();
-			evt.nc = 17;
-			evt.nt = sC_SUBS_REFRESH_BALANCE;
+			evt.subCmd = 17;
+			evt.refreshBalance = sC_SUBS_REFRESH_BALANCE;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -233,8 +233,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			CashCoveProto.SC_SUBS_BROAD_CHANGE_BET sC_SUBS_BROAD_CHANGE_BET = JsonUtility.FromJson<CashCoveProto.SC_SUBS_BROAD_CHANGE_BET>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			CashCoveEvent evt = new CashCoveEvent();
-			evt.nc = 10;
-			evt.ph = sC_SUBS_BROAD_CHANGE_BET;
+			evt.subCmd = 10;
+			evt.changeBet = sC_SUBS_BROAD_CHANGE_BET;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -247,7 +247,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		if (packet != null)
 		{
 			CashCoveEvent evt = new CashCoveEvent();
-			evt.nc = 18;
+			evt.subCmd = 18;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -298,8 +298,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			Poker7Proto.SC_SUBS_CALL_IN sC_SUBS_CALL_IN = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			Poker7Event evt = new Poker7Event();
-			evt.nc = 1;
-			evt.nr = sC_SUBS_CALL_IN;
+			evt.subCmd = 1;
+			evt.callIn = sC_SUBS_CALL_IN;
 			this.CheckLogicSeq(sC_SUBS_CALL_IN.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
@@ -312,8 +312,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SuperDragonDeluxeProto.SC_SUBS_LEAVE sC_SUBS_LEAVE = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			SuperDragonDeluxeEvent evt = new SuperDragonDeluxeEvent();
-			evt.nc = 8;
-			evt.ot = sC_SUBS_LEAVE;
+			evt.subCmd = 8;
+			evt.leave = sC_SUBS_LEAVE;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -337,8 +337,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			DaduProto.SC_SUBS_ADD_CHIPS sC_SUBS_ADD_CHIPS = JsonUtility.FromJson<DaduProto.SC_SUBS_ADD_CHIPS>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			DaduEvent evt = new DaduEvent();
-			evt.nc = 11;
-			evt.nn = sC_SUBS_ADD_CHIPS;
+			evt.subCmd = 11;
+			evt.addChips = sC_SUBS_ADD_CHIPS;
 			this.CheckLogicSeq(sC_SUBS_ADD_CHIPS.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
@@ -351,8 +351,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			BirdsPartyProto.SC_SUBS_LEAVE sC_SUBS_LEAVE = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			BirdsPartyEvent evt = new BirdsPartyEvent();
-			evt.nc = 8;
-			evt.ot = sC_SUBS_LEAVE;
+			evt.subCmd = 8;
+			evt.leave = sC_SUBS_LEAVE;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -364,8 +364,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			Big2Proto.SC_SUBS_GAME_STATUS sC_SUBS_GAME_STATUS = JsonUtility.FromJson<Big2Proto.SC_SUBS_GAME_STATUS>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			Big2Event evt = new Big2Event();
-			evt.nc = 6;
-			evt.nj = sC_SUBS_GAME_STATUS;
+			evt.subCmd = 6;
+			evt.gameStatus = sC_SUBS_GAME_STATUS;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -377,8 +377,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			Big2Proto.SC_SUBS_GAME_START sC_SUBS_GAME_START = JsonUtility.FromJson<Big2Proto.SC_SUBS_GAME_START>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			Big2Event evt = new Big2Event();
-			evt.nc = 5;
-			evt.ni = sC_SUBS_GAME_START;
+			evt.subCmd = 5;
+			evt.gameStart = sC_SUBS_GAME_START;
 			this.CheckLogicSeq(sC_SUBS_GAME_START.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
@@ -392,8 +392,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SAKONGProto.SC_SUBS_WILL_STANDUP sC_SUBS_WILL_STANDUP = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_STANDUP>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			SakongEvent evt = new SakongEvent();
-			evt.nc = 5;
-			evt.ol = sC_SUBS_WILL_STANDUP;
+			evt.subCmd = 5;
+			evt.willStandup = sC_SUBS_WILL_STANDUP;
 			this.CheckLogicSeq(sC_SUBS_WILL_STANDUP.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
@@ -406,8 +406,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SuperDragonProto.SC_SUBS_REFRESH_BALANCE sC_SUBS_REFRESH_BALANCE = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_REFRESH_BALANCE>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			SuperDragonEvent evt = new SuperDragonEvent();
-			evt.nc = 18;
-			evt.nt = sC_SUBS_REFRESH_BALANCE;
+			evt.subCmd = 18;
+			evt.refreshBalance = sC_SUBS_REFRESH_BALANCE;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -422,8 +422,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE body = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SAKONGProto.SC_SUBS_GAME_DEALING sc_SUBS_GAME_DEALING = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_DEALING>(body.body.privatedata);
 			SakongEvent evt = new SakongEvent();
-			evt.nc = 10;
-			evt.nz = sc_SUBS_GAME_DEALING;
+			evt.subCmd = 10;
+			evt.gameDealing = sc_SUBS_GAME_DEALING;
 			this.CheckLogicSeq(sc_SUBS_GAME_DEALING.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
@@ -460,8 +460,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			DaduProto.SC_SUBS_SEND_BET sC_SUBS_SEND_BET = JsonUtility.FromJson<DaduProto.SC_SUBS_SEND_BET>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			DaduEvent evt = new DaduEvent();
-			evt.nc = 2;
-			evt.ng = sC_SUBS_SEND_BET;
+			evt.subCmd = 2;
+			evt.sendBet = sC_SUBS_SEND_BET;
 			this.CheckLogicSeq(sC_SUBS_SEND_BET.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
@@ -475,8 +475,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			LotteryProto.SC_SUBS_SEND_BET sC_SUBS_SEND_BET = JsonUtility.FromJson<LotteryProto.SC_SUBS_SEND_BET>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			LotteryEvent evt = new LotteryEvent();
-			evt.nc = 1;
-			evt.ng = sC_SUBS_SEND_BET;
+			evt.subCmd = 1;
+			evt.sendBet = sC_SUBS_SEND_BET;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -493,8 +493,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			LotteryProto.SC_SUBS_REFRESH_BALANCE sC_SUBS_REFRESH_BALANCE = JsonUtility.FromJson<LotteryProto.SC_SUBS_REFRESH_BALANCE>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			LotteryEvent evt = new LotteryEvent();
-			evt.nc = 14;
-			evt.ov = sC_SUBS_REFRESH_BALANCE;
+			evt.subCmd = 14;
+			evt.refreshBalance = sC_SUBS_REFRESH_BALANCE;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -507,8 +507,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			Big2Proto.SC_SUBS_CANCEL_AUTOPLAY sC_SUBS_CANCEL_AUTOPLAY = JsonUtility.FromJson<Big2Proto.SC_SUBS_CANCEL_AUTOPLAY>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			Big2Event evt = new Big2Event();
-			evt.nc = 11;
-			evt.op = sC_SUBS_CANCEL_AUTOPLAY;
+			evt.subCmd = 11;
+			evt.cancelAutoPlay = sC_SUBS_CANCEL_AUTOPLAY;
 			this.CheckLogicSeq(sC_SUBS_CANCEL_AUTOPLAY.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
@@ -521,8 +521,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			Big2Proto.SC_SUBS_SEND_BET sC_SUBS_SEND_BET = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_BET>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			Big2Event evt = new Big2Event();
-			evt.nc = 3;
-			evt.ng = sC_SUBS_SEND_BET;
+			evt.subCmd = 3;
+			evt.sendBet = sC_SUBS_SEND_BET;
 			this.CheckLogicSeq(sC_SUBS_SEND_BET.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
@@ -550,7 +550,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				// First check: if bgb rejects the game id, a load-error text is built and the
 				// method returns early. roomEnterBody and pendingGameId are left untouched on that
 				// path.
-				if (!RenteZo<GameManager>.GetInstance().bgb(text))
+				if (!RenteZo<GameManager>.GetInstance().HasGame(text))
 				{
 					mn.bas(mn.sn);
 					string text2 = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
@@ -566,7 +566,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 						mn.bas(mn.sq);
 						if (mn.bau() != mn.zt())
 						{
-							GameManager.bga(text2, GameManager.TipKind.enType_Box, string.Empty);
+							GameManager.ShowMessage(text2, GameManager.MessageType.enType_Box, string.Empty);
 						}
 					}
 					else
@@ -580,7 +580,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				// Second check: the game id must appear in the bfy array. string.CompareTo is
 				// culture-sensitive, so a match means current-culture equality, not ordinal
 				// equality. An empty array always takes the not-found branch.
-				string[] array = RenteZo<GameManager>.GetInstance().bfy();
+				string[] array = RenteZo<GameManager>.GetInstance().GameNames;
 				foreach (string text3 in array)
 				{
 					if (text3.CompareTo(sC_CMD_ROOM_ENTER.body.gameid) == 0)
@@ -696,8 +696,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		{
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			Big2Proto.SC_SUBS_QUERY_ROOMLIST sC_SUBS_QUERY_ROOMLIST = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOMLIST>(sC_CMD_GAME_MESSAGE.body.privatedata);
-			fx evt = new fx();
-			evt.pq = sC_SUBS_QUERY_ROOMLIST;
+			Big2RoomListEvent evt = new Big2RoomListEvent();
+			evt.roomList = sC_SUBS_QUERY_ROOMLIST;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(34, evt);
 		}
 	}
@@ -709,8 +709,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			BandarQProto.SC_SUBS_GAME_START sC_SUBS_GAME_START = JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_START>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			BandarQEvent evt = new BandarQEvent();
-			evt.nc = 7;
-			evt.ni = sC_SUBS_GAME_START;
+			evt.subCmd = 7;
+			evt.gameStart = sC_SUBS_GAME_START;
 			this.CheckLogicSeq(sC_SUBS_GAME_START.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
@@ -757,8 +757,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				if (StateMachine.GetCurrentStateName() == "CStateGame")
 				{
 					StateMachine.ChangeState("CStateHome", false);
-					RenteZo<LobbyManager>.GetInstance().PendingMessage(GameManager.bfz(sC_CMD_ROOM_BACKLOBBY.body.reason));
-					UnityEngine.Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().bka() + ":");
+					RenteZo<LobbyManager>.GetInstance().PendingMessage(GameManager.GetLocalizedText(sC_CMD_ROOM_BACKLOBBY.body.reason));
+					UnityEngine.Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
 				}
 			}
 		}
@@ -771,8 +771,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			RouletteProto.SC_SUBS_BET_ERROR sC_SUBS_BET_ERROR = JsonUtility.FromJson<RouletteProto.SC_SUBS_BET_ERROR>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			RouletteEvent evt = new RouletteEvent();
-			evt.nc = 16;
-			evt.oj = sC_SUBS_BET_ERROR;
+			evt.subCmd = 16;
+			evt.betError = sC_SUBS_BET_ERROR;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -784,8 +784,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			RouletteProto.SC_SUBS_QUERY_HISTORY_Detail sC_SUBS_QUERY_HISTORY_Detail = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			SicboEvent evt = new SicboEvent();
-			evt.nc = 15;
-			evt.oi = sC_SUBS_QUERY_HISTORY_Detail;
+			evt.subCmd = 15;
+			evt.historyDetail = sC_SUBS_QUERY_HISTORY_Detail;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -803,17 +803,17 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			if (sC_SUBS_QUERY_LOTTERY_HISTORY != null)
 			{
 				LotteryHistoryEvent evt = new LotteryHistoryEvent();
-				evt.nb = new List<ClientProto.oneMoveListHistory_Lottery>();
-				evt.nb.Clear();
-				evt.pa = sC_SUBS_QUERY_LOTTERY_HISTORY.countryType;
+				evt.historyList = new List<ClientProto.oneMoveListHistory_Lottery>();
+				evt.historyList.Clear();
+				evt.countryType = sC_SUBS_QUERY_LOTTERY_HISTORY.countryType;
 				evt.error = sC_SUBS_QUERY_LOTTERY_HISTORY.error;
-				evt.oz = sC_SUBS_QUERY_LOTTERY_HISTORY.isBetList;
-				evt.pb = sC_SUBS_QUERY_LOTTERY_HISTORY.isOK;
+				evt.isBetList = sC_SUBS_QUERY_LOTTERY_HISTORY.isBetList;
+				evt.isOK = sC_SUBS_QUERY_LOTTERY_HISTORY.isOK;
 				// betList entries are copied in order into a new list. Channel 11 listeners get
 				// that list, not the packet's array.
 				for (int i = 0; i < sC_SUBS_QUERY_LOTTERY_HISTORY.betList.Length; i++)
 				{
-					evt.nb.Add(sC_SUBS_QUERY_LOTTERY_HISTORY.betList[i]);
+					evt.historyList.Add(sC_SUBS_QUERY_LOTTERY_HISTORY.betList[i]);
 				}
 				RenteZo<GlobalEventNotify>.GetInstance().Fire(11, evt);
 			}

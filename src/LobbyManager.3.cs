@@ -156,7 +156,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // info.body must be non-null for this line to run.
             LotteryProto.SC_SUBS_QUERY_COUNTRYLIST payload = JsonUtility.FromJson<LotteryProto.SC_SUBS_QUERY_COUNTRYLIST>(info.body.privatedata);
             LotteryEvent msgevent = new LotteryEvent();
-            msgevent.nType = 11;
+            msgevent.subCmd = 11;
             // No sequence check is made for this payload; it is dispatched as parsed.
             msgevent.countryList = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -174,7 +174,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_SEND_BET_UNDO payload = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_UNDO>(info.body.privatedata);
             SicboEvent msgevent = new SicboEvent();
-            msgevent.nType = 3;
+            msgevent.subCmd = 3;
             msgevent.betUndo = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -189,7 +189,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // notification reach listeners as the same event.
             SICBOProto.SC_SUBS_SEND_BET_UNDO payload = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_UNDO>(info.body.privatedata);
             SicboEvent msgevent = new SicboEvent();
-            msgevent.nType = 3;
+            msgevent.subCmd = 3;
             msgevent.betUndo = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -207,7 +207,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // nType numbers repeat across games: 2 is also Sakong's bet and Texas's
             // public cards. Listeners need the event class as well as nType to tell messages
             // apart.
-            msgevent.nType = 2;
+            msgevent.subCmd = 2;
             msgevent.betConfirm = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -219,7 +219,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_SEND_BET_UNDO payload = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_UNDO>(info.body.privatedata);
             RouletteEvent msgevent = new RouletteEvent();
-            msgevent.nType = 3;
+            msgevent.subCmd = 3;
             msgevent.betUndo = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -234,7 +234,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_SEND_BET payload = JsonUtility.FromJson<SAKONGProto.SC_SUBS_SEND_BET>(info.body.privatedata);
             SakongEvent msgevent = new SakongEvent();
-            msgevent.nType = 2;
+            msgevent.subCmd = 2;
             msgevent.sendBet = payload;
             // Same parse and event as HandleSakongSendBet, so listeners cannot tell which handler
             // produced it.
@@ -250,7 +250,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_SEND_BET_UNDO payload = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_UNDO>(info.body.privatedata);
             OglokEvent msgevent = new OglokEvent();
-            msgevent.nType = 3;
+            msgevent.subCmd = 3;
             msgevent.betUndo = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -263,7 +263,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_GAME_RESULET payload = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_RESULET>(info.body.privatedata);
             OglokEvent msgevent = new OglokEvent();
-            msgevent.nType = 7;
+            msgevent.subCmd = 7;
             msgevent.gameResult = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -277,7 +277,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_SEND_BET payload = JsonUtility.FromJson<SAKONGProto.SC_SUBS_SEND_BET>(info.body.privatedata);
             SakongEvent msgevent = new SakongEvent();
-            msgevent.nType = 2;
+            msgevent.subCmd = 2;
             msgevent.sendBet = payload;
             // The sequence check sees the payload before any listener does. A null payload throws
             // on logicSeq here, before anything is dispatched.
@@ -293,7 +293,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SAKONGProto.SC_SUBS_WILL_LOBBY payload = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_LOBBY>(info.body.privatedata);
 
             SakongEvent msgevent = new SakongEvent();
-            msgevent.nType = 4;
+            msgevent.subCmd = 4;
             msgevent.willLobby = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -307,7 +307,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_GAME_STOP_BET payload = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_STOP_BET>(info.body.privatedata);
             SakongEvent msgevent = new SakongEvent();
-            msgevent.nType = 9;
+            msgevent.subCmd = 9;
             msgevent.stopBet = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -341,7 +341,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             DaduProto.SC_SUBS_SEND_HAND_CARD payload = JsonUtility.FromJson<DaduProto.SC_SUBS_SEND_HAND_CARD>(info.body.privatedata);
             DaduEvent msgevent = new DaduEvent();
-            msgevent.nType = 1;
+            msgevent.subCmd = 1;
             msgevent.sendHandCard = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -356,7 +356,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // Identical to HandleDaduHandCards; both deliver nType 1 with sendHandCard.
             DaduProto.SC_SUBS_SEND_HAND_CARD payload = JsonUtility.FromJson<DaduProto.SC_SUBS_SEND_HAND_CARD>(info.body.privatedata);
             DaduEvent msgevent = new DaduEvent();
-            msgevent.nType = 1;
+            msgevent.subCmd = 1;
             msgevent.sendHandCard = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -370,7 +370,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             DaduProto.SC_SUBS_COMP_CARDS_RES payload = JsonUtility.FromJson<DaduProto.SC_SUBS_COMP_CARDS_RES>(info.body.privatedata);
             DaduEvent msgevent = new DaduEvent();
-            msgevent.nType = 6;
+            msgevent.subCmd = 6;
             msgevent.compCardsRes = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -388,7 +388,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             BirdsPartyProto.SC_SUBS_GAME_START payload = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(info.body.privatedata);
             BirdsPartyEvent msgevent = new BirdsPartyEvent();
-            msgevent.nType = 1;
+            msgevent.subCmd = 1;
             msgevent.gameStart = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -402,7 +402,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             LormelixProto.SC_SUBS_GAME_START payload = JsonUtility.FromJson<LormelixProto.SC_SUBS_GAME_START>(info.body.privatedata);
             LormelixEvent msgevent = new LormelixEvent();
-            msgevent.nType = 1;
+            msgevent.subCmd = 1;
             msgevent.gameStart = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -443,7 +443,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             LormelixProto.SC_SUBS_HOLD_REEL payload = JsonUtility.FromJson<LormelixProto.SC_SUBS_HOLD_REEL>(info.body.privatedata);
             LormelixEvent msgevent = new LormelixEvent();
-            msgevent.nType = 19;
+            msgevent.subCmd = 19;
             msgevent.holdReel = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -458,7 +458,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             DrariTia.SC_SUBS_WILL_LOBBY payload = JsonUtility.FromJson<DrariTia.SC_SUBS_WILL_LOBBY>(info.body.privatedata);
             AduQEvent msgevent = new AduQEvent();
-            msgevent.nType = 4;
+            msgevent.subCmd = 4;
             msgevent.willLobby = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -471,7 +471,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             DrariTia.SC_SUBS_COMP_CARDS_RES payload = JsonUtility.FromJson<DrariTia.SC_SUBS_COMP_CARDS_RES>(info.body.privatedata);
             AduQEvent msgevent = new AduQEvent();
-            msgevent.nType = 6;
+            msgevent.subCmd = 6;
             msgevent.compCardsRes = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -484,7 +484,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             DrariTia.SC_SUBS_SHOW_CARD payload = JsonUtility.FromJson<DrariTia.SC_SUBS_SHOW_CARD>(info.body.privatedata);
             AduQEvent msgevent = new AduQEvent();
-            msgevent.nType = 13;
+            msgevent.subCmd = 13;
             // Show-card events skip CheckLogicSeq, unlike the AduQ result and lobby handlers.
             msgevent.showCard = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -499,8 +499,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS payload = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS>(info.body.privatedata);
             TexasEvent msgevent = new TexasEvent();
-            msgevent.nType = 2;
-            msgevent.publicCards = payload;
+            msgevent.nc = 2;
+            msgevent.ne = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -513,10 +513,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
 
             TexasEvent msgevent = new TexasEvent();
-            msgevent.nType = 7;
+            msgevent.nc = 7;
             // Parsed straight into the event; CheckLogicSeq then reads logicSeq from there.
-            msgevent.startGame = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(info.body.privatedata);
-            CheckLogicSeq(msgevent.startGame.logicSeq);
+            msgevent.ni = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(info.body.privatedata);
+            CheckLogicSeq(msgevent.ni.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
 
         }
@@ -529,10 +529,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION payload = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION>(info.body.privatedata);
             TexasEvent msgevent = new TexasEvent();
-            msgevent.nType = 10;
+            msgevent.nc = 10;
             // Preselection updates skip CheckLogicSeq, unlike the other Texas handlers in this
             // region except the online check.
-            msgevent.preselection = payload;
+            msgevent.nl = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }
@@ -543,8 +543,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_ADD_CHIPS payload = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(info.body.privatedata);
             TexasEvent msgevent = new TexasEvent();
-            msgevent.nType = 14;
-            msgevent.addChips = payload;
+            msgevent.nc = 14;
+            msgevent.nn = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -556,8 +556,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_COMP_CARDS_RES payload = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_COMP_CARDS_RES>(info.body.privatedata);
             TexasEvent msgevent = new TexasEvent();
-            msgevent.nType = 5;
-            msgevent.compCardsRes = payload;
+            msgevent.nc = 5;
+            msgevent.nh = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -589,8 +589,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             DominoProto.SC_SUBS_SEND_PUBLIC_CARDS payload = JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_PUBLIC_CARDS>(info.body.privatedata);
             DominoEvent msgevent = new DominoEvent();
-            msgevent.nType = 2;
-            msgevent.publicCards = payload;
+            msgevent.nc = 2;
+            msgevent.ne = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -606,7 +606,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_WILL_STANDUP payload = JsonUtility.FromJson<BandarQProto.SC_SUBS_WILL_STANDUP>(info.body.privatedata);
             BandarQEvent msgevent = new BandarQEvent();
-            msgevent.nType = 5;
+            msgevent.subCmd = 5;
             msgevent.willStandup = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -620,7 +620,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_SHOW_CARD payload = JsonUtility.FromJson<BandarQProto.SC_SUBS_SHOW_CARD>(info.body.privatedata);
             BandarQEvent msgevent = new BandarQEvent();
-            msgevent.nType = 13;
+            msgevent.subCmd = 13;
             msgevent.showCard = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -635,7 +635,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_SEND_BET payload = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(info.body.privatedata);
             Poker7Event msgevent = new Poker7Event();
-            msgevent.nType = 4;
+            msgevent.subCmd = 4;
             msgevent.sendBet = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -648,7 +648,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_SEND_HAND_CARD payload = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_HAND_CARD>(info.body.privatedata);
             Poker7Event msgevent = new Poker7Event();
-            msgevent.nType = 6;
+            msgevent.subCmd = 6;
             msgevent.sendHandCard = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -662,7 +662,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_COMP_CARDS_RES payload = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(info.body.privatedata);
             Poker7Event msgevent = new Poker7Event();
-            msgevent.nType = 7;
+            msgevent.subCmd = 7;
             msgevent.compCardsRes = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -678,7 +678,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Poker7Event msgevent = new Poker7Event();
             // Same payload type as HandlePoker7CompCards, but tagged 8 and stored in
             // compCards8, so the two arrive as different events.
-            msgevent.nType = 8;
+            msgevent.subCmd = 8;
             msgevent.compCards8 = payload;
             CheckLogicSeq(payload.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
@@ -812,7 +812,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             CashCoveProto.SC_SUBS_SET_AUTO_TIMES payload = JsonUtility.FromJson<CashCoveProto.SC_SUBS_SET_AUTO_TIMES>(info.body.privatedata);
             CashCoveEvent msgevent = new CashCoveEvent();
-            msgevent.nType = 15;
+            msgevent.subCmd = 15;
             msgevent.setAutoTimes = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }

@@ -15,8 +15,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<DominoProto.SC_SUBS_ADD_CHIPS>(tt.body.privatedata);
 
         var wd = new DominoEvent();
-        wd._Type = 14;
-        wd.ADD_CHIPS = evp;
+        wd.nc = 14;
+        wd.nn = evp;
 
         CheckLogicSeq(evp.logicSeq);
 
@@ -32,8 +32,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<BandarQProto.SC_SUBS_SEND_HAND_CARD>(tt.body.privatedata);
 
         var wd = new BandarQEvent();
-        wd._Type = 1;
-        wd.SEND_HAND_CARD = evp;
+        wd.subCmd = 1;
+        wd.sendHandCard = evp;
 
         CheckLogicSeq(evp.logicSeq);
 
@@ -49,8 +49,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_CONFIRM>(tt.body.privatedata);
 
         var wd = new OglokEvent();
-        wd._Type = 2;
-        wd.SEND_BET_CONFIRM = evp;
+        wd.subCmd = 2;
+        wd.betConfirm = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -64,8 +64,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET>(tt.body.privatedata);
 
         var wd = new SuperDragonDeluxeEvent();
-        wd._Type = 10;
-        wd.BROAD_CHANGE_BET = evp;
+        wd.subCmd = 10;
+        wd.changeBet = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -86,8 +86,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(tt.body.privatedata);
 
         var wd = new OglokEvent();
-        wd._Type = 14;
-        wd.SC_CMD_QUERY_ROW_HISTORY = evp;
+        wd.subCmd = 14;
+        wd.rowHistory = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -101,8 +101,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(tt.body.privatedata);
 
         var wd = new Poker7Event();
-        wd._Type = 5;
-        wd.SEND_BET = evp;
+        wd.subCmd = 5;
+        wd.sendBet = evp;
 
         CheckLogicSeq(evp.logicSeq);
         //通知消息
@@ -116,8 +116,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<DrariTia.SC_SUBS_GAME_STATUS>(tt.body.privatedata);
 
         var wd = new AduQEvent();
-        wd._Type = 8;
-        wd.Status = evp;
+        wd.subCmd = 8;
+        wd.gameStatus = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -152,8 +152,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<SuperDragonProto.SC_SUBS_GAME_START>(tt.body.privatedata);
 
         var wd = new SuperDragonEvent();
-        wd._Type = 1;
-        wd.GAME_START = evp;
+        wd.subCmd = 1;
+        wd.gameStart = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -167,8 +167,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(tt.body.privatedata);
 
         var wd = new SuperDragonEvent();
-        wd._Type = 8;
-        wd.OnLeave = evp;
+        wd.subCmd = 8;
+        wd.leave = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -210,7 +210,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             if (tt.body.result)
             {
                 //修改成功，保存密码
-                UnityEngine.PlayerPrefs.SetString(GameNameLookup.PasswordKey, NewPassword);
+                UnityEngine.PlayerPrefs.SetString(ConstDefine.PASSWORD, NewPassword);
             }
         }
     }
@@ -223,8 +223,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_RESULET>(tt.body.privatedata);
 
         var wd = new RouletteEvent();
-        wd._Type = 7;
-        wd.GameResult = evp;
+        wd.subCmd = 7;
+        wd.gameResult = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -239,8 +239,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_HAND_CARD>(tt.body.privatedata);
 
         var wd = new Big2Event();
-        wd._Type = 1;
-        wd.SEND_HAND_CARD = evp;
+        wd.subCmd = 1;
+        wd.sendHandCard = evp;
 
         CheckLogicSeq(evp.logicSeq);
 
@@ -256,8 +256,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(tt.body.privatedata);
 
         var wd = new BirdsPartyEvent();
-        wd._Type = 10;
-        wd.BROAD_CHANGE_BET = evp;
+        wd.subCmd = 10;
+        wd.changeBet = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -286,8 +286,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<CashCoveProto.SC_SUBS_SET_AUTO_TIMES>(tt.body.privatedata);
 
         var wd = new CashCoveEvent();
-        wd._Type = 15;
-        wd.SET_AUTO_TIMES = evp;
+        wd.subCmd = 15;
+        wd.setAutoTimes = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -301,8 +301,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<LormelixProto.SC_SUBS_LEAVE>(tt.body.privatedata);
 
         var wd = new LormelixEvent();
-        wd._Type = 8;
-        wd.OnLeave = evp;
+        wd.subCmd = 8;
+        wd.leave = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -325,8 +325,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY>(tt.body.privatedata);
 
         var wd = new RouletteEvent();
-        wd._Type = 13;
-        wd.SC_CMD_QUERY_HISTORY = evp;
+        wd.subCmd = 13;
+        wd.queryHistory = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -341,7 +341,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var evp = UnityEngine.JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROOMLIST>(tt.body.privatedata);
 
             var e = new RoomListEvent();
-            e.param = evp;
+            e.roomList = evp;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(29, e);
         }
     }
@@ -367,8 +367,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET>(tt.body.privatedata);
 
         var wd = new SicboEvent();
-        wd._Type = 1;
-        wd.SEND_BET = evp;
+        wd.subCmd = 1;
+        wd.sendBet = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -397,8 +397,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_REFRESH_BALANCE>(tt.body.privatedata);
 
         var wd = new BirdsPartyEvent();
-        wd._Type = 18;
-        wd.REFRESH_BALANCE = evp;
+        wd.subCmd = 18;
+        wd.refreshBalance = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -413,8 +413,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_DEALING>(tt.body.privatedata);
 
         var wd = new OglokEvent();
-        wd._Type = 10;
-        wd.SUBS_GAME_DEALING = evp;
+        wd.subCmd = 10;
+        wd.gameDealing = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -428,8 +428,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<DrariTia.SC_SUBS_ADD_CHIPS>(tt.body.privatedata);
 
         var wd = new AduQEvent();
-        wd._Type = 11;
-        wd.ADD_CHIPS = evp;
+        wd.subCmd = 11;
+        wd.addChips = evp;
 
         CheckLogicSeq(evp.logicSeq);
 
@@ -455,8 +455,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_DEALING>(tt.body.privatedata);
 
         var wd = new BandarQEvent();
-        wd._Type = 10;
-        wd.SUBS_GAME_DEALING = evp;
+        wd.subCmd = 10;
+        wd.gameDealing = evp;
 
         CheckLogicSeq(evp.logicSeq);
 
@@ -471,8 +471,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_2X>(tt.body.privatedata);
 
         var wd = new SicboEvent();
-        wd._Type = 6;
-        wd.SEND_BET_2X = evp;
+        wd.subCmd = 6;
+        wd.sendBet2X = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -517,7 +517,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         if (!rd.body.result)
         {
             mn.bas(mn.sn);
-            GameManager.DoTips(rd.body.reason, GameManager.TipKind.enType_Tip, string.Empty);
+            GameManager.ShowMessage(rd.body.reason, GameManager.MessageType.enType_Tip, string.Empty);
         }
     }
 
@@ -560,8 +560,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_GAME_START>(tt.body.privatedata);
 
         var wd = new SuperDragonDeluxeEvent();
-        wd._Type = 1;
-        wd.GAME_START = evp;
+        wd.subCmd = 1;
+        wd.gameStart = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -575,8 +575,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(tt.body.privatedata);
 
         var wd = new BirdsPartyEvent();
-        wd._Type = 2;
-        wd.SC_CMD_GAME_SMALLGAME_START = evp;
+        wd.subCmd = 2;
+        wd.smallGameStart = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -591,8 +591,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<Big2Proto.SC_SUBS_NOTICE_BET>(tt.body.privatedata);
 
         var wd = new Big2Event();
-        wd._Type = 2;
-        wd.NOTICE_BET = evp;
+        wd.subCmd = 2;
+        wd.noticeBet = evp;
 
         CheckLogicSeq(evp.logicSeq);
 
@@ -625,8 +625,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_STOP_BET>(tt.body.privatedata);
 
         var wd = new SicboEvent();
-        wd._Type = 9;
-        wd.SC_SUBS_GAME_STOP_BET = evp;
+        wd.subCmd = 9;
+        wd.stopBet = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -639,8 +639,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<SICBOProto.SC_SUBS_ROOM_BACKLOBBY>(tt.body.privatedata);
 
         var wd = new SicboEvent();
-        wd._Type = 12;
-        wd.ROOM_BACKLOBBY = evp;
+        wd.subCmd = 12;
+        wd.backLobby = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -654,8 +654,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<SAKONGProto.SC_SUBS_ADD_CHIPS>(tt.body.privatedata);
 
         var wd = new SakongEvent();
-        wd._Type = 11;
-        wd.ADD_CHIPS = evp;
+        wd.subCmd = 11;
+        wd.addChips = evp;
 
         CheckLogicSeq(evp.logicSeq);
 
@@ -673,8 +673,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_START>(tt.body.privatedata);
 
         var wd = new DaduEvent();
-        wd._Type = 7;
-        wd.START = evp;
+        wd.subCmd = 7;
+        wd.gameStart = evp;
 
         CheckLogicSeq(evp.logicSeq);
 
@@ -690,8 +690,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE>(tt.body.privatedata);
 
         var wd = new SuperDragonDeluxeEvent();
-        wd._Type = 8;
-        wd.OnLeave = evp;
+        wd.subCmd = 8;
+        wd.leave = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -721,8 +721,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<BandarQProto.SC_SUBS_WILL_LOBBY>(tt.body.privatedata);
 
         var wd = new BandarQEvent();
-        wd._Type = 4;
-        wd.WILL_LOBBY = evp;
+        wd.subCmd = 4;
+        wd.willLobby = evp;
 
         CheckLogicSeq(evp.logicSeq);
 
@@ -738,8 +738,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<SAKONGProto.SC_SUBS_COMP_CARDS_RES>(tt.body.privatedata);
 
         var wd = new SakongEvent();
-        wd._Type = 6;
-        wd.SUBS_COMP_CARDS_RES = evp;
+        wd.subCmd = 6;
+        wd.compCardsRes = evp;
 
 
         CheckLogicSeq(evp.logicSeq);
@@ -755,8 +755,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<LormelixProto.SC_SUBS_GAME_START>(tt.body.privatedata);
 
         var wd = new LormelixEvent();
-        wd._Type = 1;
-        wd.GAME_START = evp;
+        wd.subCmd = 1;
+        wd.gameStart = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
@@ -770,8 +770,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<BandarQProto.SC_SUBS_COMP_CARDS_RES>(tt.body.privatedata);
 
         var wd = new BandarQEvent();
-        wd._Type = 6;
-        wd.SUBS_COMP_CARDS_RES = evp;
+        wd.subCmd = 6;
+        wd.compCardsRes = evp;
 
         CheckLogicSeq(evp.logicSeq);
 
@@ -792,8 +792,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = UnityEngine.JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_2X>(tt.body.privatedata);
 
         var wd = new OglokEvent();
-        wd._Type = 6;
-        wd.SEND_BET_2X = evp;
+        wd.subCmd = 6;
+        wd.sendBet2X = evp;
 
         //通知消息
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);

@@ -118,7 +118,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // Event 9 carries every in-game message. The type number only has meaning together
             // with the event class: type 5 is the game start for Big2Event but the same-game
             // message for RouletteEvent.
-            gameEvent.type = 5;
+            gameEvent.subCmd = 5;
             gameEvent.gameStart = data;
             // The sequence check runs before Fire, so listeners only see the event after
             // CheckLogicSeq has been called with this logicSeq.
@@ -180,8 +180,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var gameStart = packData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BirdsPartyProto.SC_SUBS_GAME_START startMsg = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(gameStart.body.privatedata);
             BirdsPartyEvent gameEvent = new BirdsPartyEvent();
-            gameEvent.type = 1;
-            gameEvent.startData = startMsg;
+            gameEvent.subCmd = 1;
+            gameEvent.gameStart = startMsg;
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }
     }
@@ -196,7 +196,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             // For SakongEvent, add chips is type 11 and the game start is type 7. Both pass
             // logicSeq to CheckLogicSeq before firing.
-            gameEvent.type = 11;
+            gameEvent.subCmd = 11;
             gameEvent.addChips = add_chip;
             CheckLogicSeq(add_chip.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
@@ -240,8 +240,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // it.
             OglokEvent gameEvent = new OglokEvent();
 
-            gameEvent.type = 15;
-            gameEvent.rouletteHistory = msg;
+            gameEvent.subCmd = 15;
+            gameEvent.historyDetail = msg;
 
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }
@@ -255,8 +255,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             DrariTia.SC_SUBS_GAME_DEALING startMsg = JsonUtility.FromJson<DrariTia.SC_SUBS_GAME_DEALING>(gameStart.body.privatedata);
 
             AduQEvent gameEvent = new AduQEvent();
-            gameEvent.type = 10;
-            gameEvent.dealing = startMsg;
+            gameEvent.subCmd = 10;
+            gameEvent.gameDealing = startMsg;
             CheckLogicSeq(startMsg.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }
@@ -270,8 +270,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             DominoProto.SC_SUBS_GAME_STATUS data = JsonUtility.FromJson<DominoProto.SC_SUBS_GAME_STATUS>(gameStart.body.privatedata);
 
             DominoEvent gameEvent = new DominoEvent();
-            gameEvent.type = 8;
-            gameEvent.gameStatus = data;
+            gameEvent.nc = 8;
+            gameEvent.nj = data;
 
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }
@@ -304,7 +304,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SICBOProto.SC_SUBS_QUERY_HISTORY startMsg = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_HISTORY>(gameStart.body.privatedata);
 
             SicboEvent gameEvent = new SicboEvent();
-            gameEvent.type = 13;
+            gameEvent.subCmd = 13;
             gameEvent.queryHistory = startMsg;
 
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
@@ -331,7 +331,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var gameStart = packData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_SEND_SAME_GAME sameGameMsg = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_SAME_GAME>(gameStart.body.privatedata);
             RouletteEvent gameEvent = new RouletteEvent();
-            gameEvent.type = 5;
+            gameEvent.subCmd = 5;
             gameEvent.sameGame = sameGameMsg;
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }
@@ -386,7 +386,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SAKONGProto.SC_SUBS_GAME_START startMsg = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_START>(gameStart.body.privatedata);
 
             SakongEvent gameEvent = new SakongEvent();
-            gameEvent.type = 7;
+            gameEvent.subCmd = 7;
             gameEvent.gameStart = startMsg;
 
             CheckLogicSeq(startMsg.logicSeq);
@@ -412,11 +412,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // applies, mBackLoginReason keeps whatever it held before.
             if (recvData.reason > 0)
             {
-                LoginManager.GetInstance().mBackLoginReason = LocManager.GetInstance().GetLocationText((LocKeys)recvData.reason);
+                LoginManager.GetInstance().mBackLoginReason = LocManager.GetInstance().GetText((LocKey)recvData.reason);
             }
             else if (recvData.reasonStr != null && recvData.reasonStr.Length > 0)
             {
-                LoginManager.GetInstance().mBackLoginReason = GameManager.GameDecodeStringData(recvData.reasonStr);
+                LoginManager.GetInstance().mBackLoginReason = GameManager.GetLocalizedText(recvData.reasonStr);
             }
             // Every kick outside CStateLogin returns to login, whether or not a reason text was
             // set.
@@ -434,7 +434,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // the event 9 listeners.
             Poker7Proto.SC_SUBS_REFRESH_BALANCE gameMsg = JsonUtility.FromJson<Poker7Proto.SC_SUBS_REFRESH_BALANCE>(gameStart.body.privatedata);
             Poker7Event gameEvent = new Poker7Event();
-            gameEvent.type = 15;
+            gameEvent.subCmd = 15;
             gameEvent.refreshBalance = gameMsg;
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }
@@ -447,8 +447,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var gameStart = packData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_ROOM_BACKLOBBY backMsg = JsonUtility.FromJson<OGLOKProto.SC_SUBS_ROOM_BACKLOBBY>(gameStart.body.privatedata);
             OglokEvent gameEvent = new OglokEvent();
-            gameEvent.type = 12;
-            gameEvent.roomBackLobby = backMsg;
+            gameEvent.subCmd = 12;
+            gameEvent.backLobby = backMsg;
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }
     }
@@ -460,8 +460,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var gameStart = packData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION gameMsg = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION>(gameStart.body.privatedata);
             TexasEvent gameEvent = new TexasEvent();
-            gameEvent.type = 10;
-            gameEvent.updatePreselection = gameMsg;
+            gameEvent.nc = 10;
+            gameEvent.nl = gameMsg;
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }
     }
@@ -474,7 +474,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             DrariTia.SC_SUBS_SEND_BET startMsg = JsonUtility.FromJson<DrariTia.SC_SUBS_SEND_BET>(gameStart.body.privatedata);
 
             AduQEvent gameEvent = new AduQEvent();
-            gameEvent.type = 2;
+            gameEvent.subCmd = 2;
             gameEvent.sendBet = startMsg;
             CheckLogicSeq(startMsg.logicSeq);
 
@@ -666,7 +666,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             {
                 CashCoveProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL detail = JsonUtility.FromJson<CashCoveProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(globalMsg.body.subMsg);
                 CashCoveEvent gameEvent = new CashCoveEvent();
-                gameEvent.type = 19;
+                gameEvent.subCmd = 19;
                 gameEvent.historyDetail = detail;
                 GlobalEventNotify.GetInstance().Fire(9, gameEvent);
             }
@@ -674,7 +674,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             {
                 SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detail = JsonUtility.FromJson<SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(globalMsg.body.subMsg);
                 SuperDragonEvent gameEvent = new SuperDragonEvent();
-                gameEvent.type = 17;
+                gameEvent.subCmd = 17;
                 gameEvent.historyDetail = detail;
                 GlobalEventNotify.GetInstance().Fire(9, gameEvent);
             }
@@ -682,7 +682,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             {
                 SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detail = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(globalMsg.body.subMsg);
                 SuperDragonDeluxeEvent gameEvent = new SuperDragonDeluxeEvent();
-                gameEvent.type = 17;
+                gameEvent.subCmd = 17;
                 gameEvent.historyDetail = detail;
                 GlobalEventNotify.GetInstance().Fire(9, gameEvent);
             }
@@ -690,7 +690,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             {
                 BirdsPartyProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detail = JsonUtility.FromJson<BirdsPartyProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(globalMsg.body.subMsg);
                 BirdsPartyEvent gameEvent = new BirdsPartyEvent();
-                gameEvent.type = 17;
+                gameEvent.subCmd = 17;
                 gameEvent.historyDetail = detail;
                 GlobalEventNotify.GetInstance().Fire(9, gameEvent);
             }
@@ -698,7 +698,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             {
                 LormelixProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detail = JsonUtility.FromJson<LormelixProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(globalMsg.body.subMsg);
                 LormelixEvent gameEvent = new LormelixEvent();
-                gameEvent.type = 17;
+                gameEvent.subCmd = 17;
                 gameEvent.historyDetail = detail;
                 GlobalEventNotify.GetInstance().Fire(9, gameEvent);
             }
@@ -732,7 +732,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Big2Proto.SC_SUBS_COMP_CARDS_RES compMsg = JsonUtility.FromJson<Big2Proto.SC_SUBS_COMP_CARDS_RES>(gameStart.body.privatedata);
 
             Big2Event gameEvent = new Big2Event();
-            gameEvent.type = 4;
+            gameEvent.subCmd = 4;
             gameEvent.compCards = compMsg;
             CheckLogicSeq(compMsg.logicSeq);
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
@@ -759,8 +759,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var gameStart = packData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_GAME_START startMsg = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_START>(gameStart.body.privatedata);
             SicboEvent gameEvent = new SicboEvent();
-            gameEvent.type = 8;
-            gameEvent.startData = startMsg;
+            gameEvent.subCmd = 8;
+            gameEvent.gameStart = startMsg;
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }
     }
@@ -772,8 +772,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var gameStart = packData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_PRE_SELECTION selectMsg = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_PRE_SELECTION>(gameStart.body.privatedata);
             TexasEvent gameEvent = new TexasEvent();
-            gameEvent.type = 9;
-            gameEvent.preSelection = selectMsg;
+            gameEvent.nc = 9;
+            gameEvent.nk = selectMsg;
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }
     }
@@ -888,7 +888,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var gameStart = packData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE balanceMsg = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE>(gameStart.body.privatedata);
             SuperDragonDeluxeEvent gameEvent = new SuperDragonDeluxeEvent();
-            gameEvent.type = 18;
+            gameEvent.subCmd = 18;
             gameEvent.refreshBalance = balanceMsg;
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }

@@ -116,11 +116,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			TexasEvent evt;
 			evt = new TexasEvent();
-			evt.subCmd = 7;
-			evt.gameStart = UnityEngine.JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(message.body.privatedata);
+			evt.nc = 7;
+			evt.ni = UnityEngine.JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(message.body.privatedata);
 			// The parsed data goes straight into the event, so the sequence number is read back
 			// from evt.gameStart instead of from a local variable.
-			CheckLogicSeq(evt.gameStart.logicSeq);
+			CheckLogicSeq(evt.ni.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
@@ -367,8 +367,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			DominoProto.SC_SUBS_SEND_BET data = UnityEngine.JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_BET>(message.body.privatedata);
 			DominoEvent evt;
 			evt = new DominoEvent();
-			evt.subCmd = 4;
-			evt.sendBet = data;
+			evt.nc = 4;
+			evt.ng = data;
 			// In Domino the send-bet and public-card messages go through the sequence check, while
 			// the last-card message does not.
 			CheckLogicSeq(data.logicSeq);
@@ -387,8 +387,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			DominoProto.SC_SUBS_SEND_BET data = UnityEngine.JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_BET>(message.body.privatedata);
 			DominoEvent evt;
 			evt = new DominoEvent();
-			evt.subCmd = 4;
-			evt.sendBet = data;
+			evt.nc = 4;
+			evt.ng = data;
 			CheckLogicSeq(data.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
@@ -482,7 +482,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BirdsPartyEvent evt;
 			evt = new BirdsPartyEvent();
 			evt.subCmd = 15;
-			evt.autoTimes = data;
+			evt.setAutoTimes = data;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
@@ -510,7 +510,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			if (!result.body.result)
 			{
 				mn.bas(mn.sn);
-				GameManager.ShowMessage(result.body.reason, GameManager.TipKind.enType_Tip, string.Empty);
+				GameManager.ShowMessage(result.body.reason, GameManager.MessageType.enType_Tip, string.Empty);
 			}
 		}
 
@@ -627,8 +627,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			UnityEngine.MonoBehaviour.print("--------get from message last card------------");
 			DominoEvent evt;
 			evt = new DominoEvent();
-			evt.subCmd = 16;
-			evt.lastCard = data;
+			evt.nc = 16;
+			evt.no = data;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
@@ -714,8 +714,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			TexaspokerProto.SC_SUBS_NOTICE_BET data = UnityEngine.JsonUtility.FromJson<TexaspokerProto.SC_SUBS_NOTICE_BET>(message.body.privatedata);
 			TexasEvent evt;
 			evt = new TexasEvent();
-			evt.subCmd = 3;
-			evt.noticeBet = data;
+			evt.nc = 3;
+			evt.nf = data;
 			// In Texas both the notice-bet and game-start messages go through the sequence check
 			// before they are fired.
 			CheckLogicSeq(data.logicSeq);
@@ -732,7 +732,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SakongEvent evt;
 			evt = new SakongEvent();
 			evt.subCmd = 1;
-			evt.handCards = data;
+			evt.sendHandCard = data;
 			// In Sakong the hand-card message goes through the sequence check, while the
 			// game-status message does not.
 			CheckLogicSeq(data.logicSeq);
@@ -799,8 +799,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			DominoProto.SC_SUBS_SEND_PUBLIC_CARDS data = UnityEngine.JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_PUBLIC_CARDS>(message.body.privatedata);
 			DominoEvent evt;
 			evt = new DominoEvent();
-			evt.subCmd = 2;
-			evt.publicCards = data;
+			evt.nc = 2;
+			evt.ne = data;
 			CheckLogicSeq(data.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
@@ -829,7 +829,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BandarQEvent evt;
 			evt = new BandarQEvent();
 			evt.subCmd = 1;
-			evt.handCards = data;
+			evt.sendHandCard = data;
 			CheckLogicSeq(data.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}

@@ -237,7 +237,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// keep their defaults.
 			RouletteProto.SC_SUBS_QUERY_ROOMLIST ssq = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROOMLIST> (msg.body.privatedata);
 			RoomListEvent m_msg = new RoomListEvent () ;
-			m_msg.m_Msg = ssq;
+			m_msg.roomList = ssq;
 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (29, m_msg );
 		}
@@ -290,7 +290,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					StateMachine.ChangeState ("CStateHome",false);
 					// The reason is queued rather than shown here, after ChangeState has been
 					// requested.
-					RenteZo<LobbyManager>.GetInstance().PendingMessage( GameManager.GetReasonText(msg.body.reason));
+					RenteZo<LobbyManager>.GetInstance().PendingMessage( GameManager.GetLocalizedText(msg.body.reason));
 
 
 					UnityEngine.Debug.LogError ("backReason444:"+RenteZo<LobbyManager>.GetInstance().GetBackReason()+":");
@@ -337,7 +337,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// eventType is read per event class, so 2 here means something only among BandarQEvent
 			// types. The same number on another class is a different event, for example 14 on
 			// CommandPacket, JokerPokerEvent and RouletteEvent.
-			evt.eventType = 2;
+			evt.subCmd = 2;
 			evt.sendBet = ssq;
 			// CheckLogicSeq is given the sequence before listeners receive the event. The OGLOK,
 			// SuperDragon, SuperDragonDeluxe, Sicbo, BirdsParty and Roulette handlers and
@@ -353,7 +353,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			BandarQProto.SC_SUBS_GAME_STOP_BET ssq = JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_STOP_BET> (msg.body.privatedata);
 			BandarQEvent evt = new BandarQEvent ();
-			evt.eventType = 9;
+			evt.subCmd = 9;
 			evt.stopBet = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -366,7 +366,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			BandarQProto.SC_SUBS_ADD_CHIPS ssq = JsonUtility.FromJson<BandarQProto.SC_SUBS_ADD_CHIPS> (msg.body.privatedata);
 			BandarQEvent evt = new BandarQEvent ();
-			evt.eventType = 11;
+			evt.subCmd = 11;
 			evt.addChips = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -381,7 +381,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BandarQEvent evt = new BandarQEvent ();
 			// Builds the same event as OnBandarQAddChips (type 11, addChips), so listeners cannot
 			// tell which command delivered it.
-			evt.eventType = 11;
+			evt.subCmd = 11;
 			evt.addChips = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -394,7 +394,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			BandarQProto.SC_SUBS_WILL_SAME_GAME ssq = JsonUtility.FromJson<BandarQProto.SC_SUBS_WILL_SAME_GAME> (msg.body.privatedata);
 			BandarQEvent evt = new BandarQEvent ();
-			evt.eventType = 3;
+			evt.subCmd = 3;
 			evt.willSameGame = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -409,7 +409,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BandarQEvent evt = new BandarQEvent ();
 			// Builds the same event as OnBandarQWillSameGame (type 3, willSameGame), so listeners
 			// handle both alike.
-			evt.eventType = 3;
+			evt.subCmd = 3;
 			evt.willSameGame = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -422,7 +422,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			DaduProto.SC_SUBS_GAME_DEALING ssq = JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_DEALING> (msg.body.privatedata);
 			DaduEvent evt = new DaduEvent ();
-			evt.eventType = 10;
+			evt.subCmd = 10;
 			evt.gameDealing = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -435,7 +435,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			DaduProto.SC_SUBS_GAME_STOP_BET ssq = JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_STOP_BET> (msg.body.privatedata);
 			DaduEvent evt = new DaduEvent ();
-			evt.eventType = 9;
+			evt.subCmd = 9;
 			evt.stopBet = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -448,7 +448,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			DaduProto.SC_SUBS_WILL_LOBBY ssq = JsonUtility.FromJson<DaduProto.SC_SUBS_WILL_LOBBY> (msg.body.privatedata);
 			DaduEvent evt = new DaduEvent ();
-			evt.eventType = 4;
+			evt.subCmd = 4;
 			evt.willLobby = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -462,7 +462,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			DaduProto.SC_SUBS_WILL_STANDUP ssq = JsonUtility.FromJson<DaduProto.SC_SUBS_WILL_STANDUP> (msg.body.privatedata);
 			DaduEvent evt = new DaduEvent ();
-			evt.eventType = 5;
+			evt.subCmd = 5;
 			evt.willStandup = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -475,7 +475,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			OGLOKProto.SC_SUBS_GAME_DEALING ssq = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_DEALING> (msg.body.privatedata);
 			OglokEvent evt = new OglokEvent ();
-			evt.eventType = 10;
+			evt.subCmd = 10;
 			evt.gameDealing = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -487,7 +487,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			OGLOKProto.SC_SUBS_SEND_BET_CLEAR ssq = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_CLEAR> (msg.body.privatedata);
 			OglokEvent evt = new OglokEvent ();
-			evt.eventType = 4;
+			evt.subCmd = 4;
 			evt.betClear = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -499,7 +499,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			OGLOKProto.SC_SUBS_GAME_STOP_BET ssq = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_STOP_BET> (msg.body.privatedata);
 			OglokEvent evt = new OglokEvent ();
-			evt.eventType = 9;
+			evt.subCmd = 9;
 			evt.stopBet = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -511,7 +511,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			OGLOKProto.SC_SUBS_SEND_SAME_GAME ssq = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_SAME_GAME> (msg.body.privatedata);
 			OglokEvent evt = new OglokEvent ();
-			evt.eventType = 5;
+			evt.subCmd = 5;
 			evt.sameGame = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -573,7 +573,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			DrariTia.SC_SUBS_GAME_START ssq = JsonUtility.FromJson<DrariTia.SC_SUBS_GAME_START> (msg.body.privatedata);
 			AduQEvent evt = new AduQEvent ();
-			evt.eventType = 7;
+			evt.subCmd = 7;
 			evt.gameStart = ssq;
 			CheckLogicSeq (evt.gameStart.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -586,7 +586,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			DrariTia.SC_SUBS_SEND_HAND_CARD ssq = JsonUtility.FromJson<DrariTia.SC_SUBS_SEND_HAND_CARD> (msg.body.privatedata);
 			AduQEvent evt = new AduQEvent ();
-			evt.eventType = 1;
+			evt.subCmd = 1;
 			evt.sendHandCard = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -599,7 +599,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			DrariTia.SC_SUBS_WILL_SAME_GAME ssq = JsonUtility.FromJson<DrariTia.SC_SUBS_WILL_SAME_GAME> (msg.body.privatedata);
 			AduQEvent evt = new AduQEvent ();
-			evt.eventType = 3;
+			evt.subCmd = 3;
 			evt.willSameGame = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -613,7 +613,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			DrariTia.SC_SUBS_WILL_STANDUP ssq = JsonUtility.FromJson<DrariTia.SC_SUBS_WILL_STANDUP> (msg.body.privatedata);
 			AduQEvent evt = new AduQEvent ();
-			evt.eventType = 5;
+			evt.subCmd = 5;
 			evt.willStandup = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -626,7 +626,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			SAKONGProto.SC_SUBS_WILL_SAME_GAME ssq = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_SAME_GAME> (msg.body.privatedata);
 			SakongEvent evt = new SakongEvent ();
-			evt.eventType = 3;
+			evt.subCmd = 3;
 			evt.willSameGame = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -639,7 +639,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			SAKONGProto.SC_SUBS_WILL_LOBBY ssq = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_LOBBY> (msg.body.privatedata);
 			SakongEvent evt = new SakongEvent ();
-			evt.eventType = 4;
+			evt.subCmd = 4;
 			evt.willLobby = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -653,7 +653,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			SAKONGProto.SC_SUBS_WILL_STANDUP ssq = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_STANDUP> (msg.body.privatedata);
 			SakongEvent evt = new SakongEvent ();
-			evt.eventType = 5;
+			evt.subCmd = 5;
 			evt.willStandup = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -666,7 +666,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			SAKONGProto.SC_SUBS_GAME_DEALING ssq = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_DEALING> (msg.body.privatedata);
 			SakongEvent evt = new SakongEvent ();
-			evt.eventType = 10;
+			evt.subCmd = 10;
 			evt.gameDealing = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -679,7 +679,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			SuperDragonProto.SC_SUBS_HOLD_REEL ssq = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_HOLD_REEL> (msg.body.privatedata);
 			SuperDragonEvent evt = new SuperDragonEvent ();
-			evt.eventType = 19;
+			evt.subCmd = 19;
 			evt.holdReel = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -691,8 +691,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			SuperDragonProto.SC_SUBS_SET_AUTO_TIMES ssq = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES> (msg.body.privatedata);
 			SuperDragonEvent evt = new SuperDragonEvent ();
-			evt.eventType = 15;
-			evt.autoTimes = ssq;
+			evt.subCmd = 15;
+			evt.setAutoTimes = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
@@ -703,7 +703,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE ssq = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE> (msg.body.privatedata);
 			SuperDragonDeluxeEvent evt = new SuperDragonDeluxeEvent ();
-			evt.eventType = 18;
+			evt.subCmd = 18;
 			evt.refreshBalance = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -715,8 +715,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			TexaspokerProto.SC_SUBS_SEND_BET ssq = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_BET> (msg.body.privatedata);
 			TexasEvent evt = new TexasEvent ();
-			evt.eventType = 4;
-			evt.sendBet = ssq;
+			evt.nc = 4;
+			evt.ng = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -728,7 +728,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			SICBOProto.SC_SUBS_SEND_BET ssq = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET> (msg.body.privatedata);
 			SicboEvent evt = new SicboEvent ();
-			evt.eventType = 1;
+			evt.subCmd = 1;
 			evt.sendBet = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -740,7 +740,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START ssq = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START> (msg.body.privatedata);
 			BirdsPartyEvent evt = new BirdsPartyEvent ();
-			evt.eventType = 2;
+			evt.subCmd = 2;
 			evt.smallGameStart = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -752,7 +752,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			Big2Proto.SC_SUBS_GAME_STATUS ssq = JsonUtility.FromJson<Big2Proto.SC_SUBS_GAME_STATUS> (msg.body.privatedata);
 			Big2Event evt = new Big2Event ();
-			evt.eventType = 6;
+			evt.subCmd = 6;
 			evt.gameStatus = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -764,7 +764,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			Big2Proto.SC_SUBS_SEND_BET ssq = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_BET> (msg.body.privatedata);
 			Big2Event evt = new Big2Event ();
-			evt.eventType = 3;
+			evt.subCmd = 3;
 			evt.sendBet = ssq;
 			CheckLogicSeq (ssq.logicSeq);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
@@ -777,7 +777,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			RouletteProto.SC_SUBS_QUERY_ROW_HISTORY ssq = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY> (msg.body.privatedata);
 			RouletteEvent evt = new RouletteEvent ();
-			evt.eventType = 14;
+			evt.subCmd = 14;
 			evt.rowHistory = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -789,7 +789,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			RouletteProto.SC_SUBS_GAME_RESULET ssq = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_RESULET> (msg.body.privatedata);
 			RouletteEvent evt = new RouletteEvent ();
-			evt.eventType = 7;
+			evt.subCmd = 7;
 			evt.gameResult = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -801,7 +801,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			RouletteProto.SC_SUBS_QUERY_HISTORY_Detail ssq = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail> (msg.body.privatedata);
 			OglokEvent evt = new OglokEvent ();
-			evt.eventType = 15;
+			evt.subCmd = 15;
 			evt.historyDetail = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -813,7 +813,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			RouletteProto.SC_SUBS_ROOM_BACKLOBBY ssq = JsonUtility.FromJson<RouletteProto.SC_SUBS_ROOM_BACKLOBBY> (msg.body.privatedata);
 			RouletteEvent evt = new RouletteEvent ();
-			evt.eventType = 12;
+			evt.subCmd = 12;
 			evt.backLobby = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}

@@ -44,7 +44,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj.nc = 16;
 			resultObj.ou = broadCast;
 
-			RenteZo<GlobalEventNotify>.GetInstance ().te (9, resultObj);
+			RenteZo<GlobalEventNotify>.GetInstance ().Fire (9, resultObj);
 		}
     }
 
@@ -117,10 +117,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj =  a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_CALL_IN  broadCast = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(returnResultObj.body.privatedata);
-			ey resultObj;
-			resultObj = new ey();
-			resultObj.nc = 2;
-			resultObj.nr = broadCast; 
+			Poker7Event resultObj;
+			resultObj = new Poker7Event();
+			resultObj.subCmd = 2;
+			resultObj.callIn = broadCast; 
             // The logic sequence is passed to CheckLogicSeq before the event is raised. Listeners of event 9
             // therefore see it already recorded.
             CheckLogicSeq(broadCast.logicSeq);
@@ -139,9 +139,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_QUERY_BALL_HISTORY subData = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_BALL_HISTORY>(returnResultObj.body.privatedata);
 
-			ff broadCast = new ff ();
-			broadCast.nc = 16;
-			broadCast.oh = subData;
+			SicboEvent broadCast = new SicboEvent ();
+			broadCast.subCmd = 16;
+			broadCast.ballHistory = subData;
 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
         }
@@ -208,9 +208,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             LotteryProto.SC_SUBS_ROOM_BACKLOBBY broadCast = JsonUtility.FromJson<LotteryProto.SC_SUBS_ROOM_BACKLOBBY>(returnResultObj.body.privatedata);
 
-			fi resultObj = new fi ();
-			resultObj.nc = 12;
-			resultObj.ns = broadCast; 
+			LotteryEvent resultObj = new LotteryEvent ();
+			resultObj.subCmd = 12;
+			resultObj.roomBackLobby = broadCast; 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
@@ -226,7 +226,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             DominoProto.SC_SUBS_PRE_SELECTION broadCast = JsonUtility.FromJson<DominoProto.SC_SUBS_PRE_SELECTION>(returnResultObj.body.privatedata);
 
-			ex resultObj = new ex ();
+			DominoEvent resultObj = new DominoEvent ();
 			resultObj.nc = 9;
 			resultObj.nk = broadCast; 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
@@ -307,10 +307,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             DaduProto.SC_SUBS_ADD_CHIPS broadCast = JsonUtility.FromJson<DaduProto.SC_SUBS_ADD_CHIPS>(returnResultObj.body.privatedata);
-            fa resultObj;
-            resultObj = new fa();
-            resultObj.nc = 11;
-            resultObj.nn = broadCast;
+            DaduEvent resultObj;
+            resultObj = new DaduEvent();
+            resultObj.subCmd = 11;
+            resultObj.addChips = broadCast;
             CheckLogicSeq(broadCast.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
@@ -328,10 +328,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>(); 
 
             DaduProto.SC_SUBS_WILL_SAME_GAME broadCast = JsonUtility.FromJson<DaduProto.SC_SUBS_WILL_SAME_GAME>(returnResultObj.body.privatedata);
-            fa resultObj;
-            resultObj = new fa();
-            resultObj.nc = 3;
-            resultObj.ok = broadCast;
+            DaduEvent resultObj;
+            resultObj = new DaduEvent();
+            resultObj.subCmd = 3;
+            resultObj.willSameGame = broadCast;
             CheckLogicSeq(broadCast.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
@@ -348,8 +348,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS broadCast = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS>(returnResultObj.body.privatedata);
-            ew resultObj;
-            resultObj = new ew();
+            TexasEvent resultObj;
+            resultObj = new TexasEvent();
             resultObj.nc = 2;
             resultObj.ne = broadCast;
             CheckLogicSeq(broadCast.logicSeq);
@@ -372,10 +372,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_GAME_STATUS broadCast = JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_STATUS>(returnResultObj.body.privatedata);
-            fb resultObj;
-            resultObj = new fb();
-            resultObj.nc = 8;
-            resultObj.nj = broadCast;
+            BandarQEvent resultObj;
+            resultObj = new BandarQEvent();
+            resultObj.subCmd = 8;
+            resultObj.gameStatus = broadCast;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
@@ -415,10 +415,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_LEAVE broadCast = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(returnResultObj.body.privatedata);
-            fm resultObj;
-            resultObj = new fm();
-            resultObj.nc = 8;
-            resultObj.ot = broadCast;
+            SuperDragonEvent resultObj;
+            resultObj = new SuperDragonEvent();
+            resultObj.subCmd = 8;
+            resultObj.leave = broadCast;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
         }
@@ -434,10 +434,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_SET_AUTO_TIMES broadCast = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(returnResultObj.body.privatedata);
-            fm resultObj;
-            resultObj = new fm();
-            resultObj.nc = 15;
-            resultObj.pk = broadCast;
+            SuperDragonEvent resultObj;
+            resultObj = new SuperDragonEvent();
+            resultObj.subCmd = 15;
+            resultObj.setAutoTimes = broadCast;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
@@ -492,8 +492,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             DominoProto.SC_SUBS_ADD_CHIPS broadCast = JsonUtility.FromJson<DominoProto.SC_SUBS_ADD_CHIPS>(returnResultObj.body.privatedata);
-            ex resultObj;
-            resultObj = new ex();
+            DominoEvent resultObj;
+            resultObj = new DominoEvent();
             resultObj.nc = 14;
             resultObj.nn = broadCast;
             CheckLogicSeq(broadCast.logicSeq);
@@ -515,9 +515,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // HandSICBOAnimalHistoryResult. Listeners cannot tell the two apart.
             SICBOProto.SC_SUBS_QUERY_BALL_HISTORY subData = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_BALL_HISTORY>(returnResultObj.body.privatedata);
 
-			ff broadCast = new ff ();
-			broadCast.nc = 16;
-			broadCast.oh = subData;
+			SicboEvent broadCast = new SicboEvent ();
+			broadCast.subCmd = 16;
+			broadCast.ballHistory = subData;
 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
         }
@@ -535,21 +535,21 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             CashCoveProto.SC_SUBS_BROAD_CHANGE_BET broadCast = JsonUtility.FromJson<CashCoveProto.SC_SUBS_BROAD_CHANGE_BET>(returnResultObj.body.privatedata);
 
-			fl resultObj = new fl ();
-			resultObj.nc = 10;
-			resultObj.ph = broadCast;
+			CashCoveEvent resultObj = new CashCoveEvent ();
+			resultObj.subCmd = 10;
+			resultObj.changeBet = broadCast;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
     /// <summary>
-    /// Read-only view of bcf. The same object is returned, not a copy.
+    /// Read-only view of quickSeatInfo. The same object is returned, not a copy.
     /// </summary>
     public ClientProto.SC_CMD_QUICKSEAT_INFO_body QuickSeatInfoBeak
     {
         get
         {
-            return bcf;
+            return quickSeatInfo;
         }
     }
 
@@ -564,8 +564,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_UPDATE_POTLIST broadCast = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_POTLIST>(returnResultObj.body.privatedata);
-            ew resultObj;
-            resultObj = new ew();
+            TexasEvent resultObj;
+            resultObj = new TexasEvent();
             resultObj.nc = 12;
             resultObj.nm = broadCast;
             // The sequence is recorded before the pot update is raised, the same as other
@@ -601,10 +601,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_SEND_BET_CLEAR broadCast = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CLEAR>(returnResultObj.body.privatedata);
-            ez resultObj;
-            resultObj = new ez();
-            resultObj.nc = 4;
-            resultObj.od = broadCast;
+            RouletteEvent resultObj;
+            resultObj = new RouletteEvent();
+            resultObj.subCmd = 4;
+            resultObj.betClear = broadCast;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
@@ -654,7 +654,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     {
         get
         {
-            return bco;
+            return BroadcastQueue;
         }
     }
 
@@ -721,10 +721,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // event 9 path.
             BandarQProto.SC_SUBS_GAME_STATUS broadCast = JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_STATUS>(returnResultObj.body.privatedata);
 
-            fb resultObj;
-            resultObj = new fb();
-            resultObj.nc = 8;
-            resultObj.nj = broadCast;
+            BandarQEvent resultObj;
+            resultObj = new BandarQEvent();
+            resultObj.subCmd = 8;
+            resultObj.gameStatus = broadCast;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
         }
@@ -800,10 +800,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_SEND_BET broadCast = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(returnResultObj.body.privatedata);
-            ey resultObj;
-            resultObj = new ey();
-            resultObj.nc = 5;
-            resultObj.ng = broadCast;
+            Poker7Event resultObj;
+            resultObj = new Poker7Event();
+            resultObj.subCmd = 5;
+            resultObj.sendBet = broadCast;
             CheckLogicSeq(broadCast.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
@@ -822,9 +822,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_QUERY_BALL_LIST subData = JsonUtility.FromJson<OGLOKProto.SC_SUBS_QUERY_BALL_LIST>( returnResultObj.body.privatedata );
 
-			fe broadCast = new fe ();
-			broadCast.nc = 13;
-			broadCast.ob = subData;
+			OglokEvent broadCast = new OglokEvent ();
+			broadCast.subCmd = 13;
+			broadCast.ballList = subData;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
         }
 
@@ -839,9 +839,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     public FenbeNex.ChatCommonItem GetChatCommonItemById( int chatId )
     {
         // Returns null for an unknown id. Callers must check for null before use.
-        if ( bcm.ContainsKey( chatId ) )
+        if ( chatCommonItems.ContainsKey( chatId ) )
         {
-            return bcm[chatId];
+            return chatCommonItems[chatId];
         }
         return null;
     }
@@ -855,7 +855,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         // int.Parse throws FormatException for non-numeric or empty ids. "17" becomes 17 and is
         // compared with mGameID.
         int searchGameId = int.Parse( gameId );
-        foreach ( var temp in bcn )
+        foreach ( var temp in chatEmojItems )
         {
             if ( temp.Value.mGameID == searchGameId )
             {
@@ -946,12 +946,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
 
 	/// <summary>
-	/// bck is set to null before bkr runs.
+	/// pendingGameId is set to null before RegisterCommandHandlers runs.
 	/// </summary>
 	void ClearEvent()
 	{ 
-		bck = null;
-		bkr();
+		pendingGameId = null;
+		RegisterCommandHandlers();
 	}
 
     /// <summary>
@@ -966,10 +966,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // BirdsParty balance uses its own type in fo.nt, with the same nc 18 as the other
             // balance refresh.
             BirdsPartyProto.SC_SUBS_REFRESH_BALANCE broadCast = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_REFRESH_BALANCE>(returnResultObj.body.privatedata);
-            fo resultObj;
-            resultObj = new fo();
-            resultObj.nc = 18;
-            resultObj.nt = broadCast;
+            BirdsPartyEvent resultObj;
+            resultObj = new BirdsPartyEvent();
+            resultObj.subCmd = 18;
+            resultObj.refreshBalance = broadCast;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
@@ -1007,7 +1007,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     // the page, even though the page object was fetched.
                     if (detailPage != null && returnResultObj.betList.Length > 0)
                     {
-                        detailPage.gou(returnResultObj.betList[0], false, returnResultObj.isGameFinish);
+                        detailPage.RecvTrendsHistory_Lottery(returnResultObj.betList[0], false, returnResultObj.isGameFinish);
                     }
                     else
                     {
@@ -1078,10 +1078,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_COMP_CARDS_RES broadCast = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(returnResultObj.body.privatedata);
-            ey resultObj;
-            resultObj = new ey();
-            resultObj.nc = 8;
-            resultObj.np = broadCast;
+            Poker7Event resultObj;
+            resultObj = new Poker7Event();
+            resultObj.subCmd = 8;
+            resultObj.compCards8 = broadCast;
             CheckLogicSeq(broadCast.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
@@ -1097,10 +1097,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_GAME_STOP_BET broadCast = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_STOP_BET>(returnResultObj.body.privatedata);
-            fd resultObj;
-            resultObj = new fd();
-            resultObj.nc = 9;
-            resultObj.oa = broadCast;
+            SakongEvent resultObj;
+            resultObj = new SakongEvent();
+            resultObj.subCmd = 9;
+            resultObj.stopBet = broadCast;
             // The stop-bet sequence is recorded through bqv before listeners react.
             CheckLogicSeq(broadCast.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
@@ -1131,10 +1131,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// Roulette history is raised with nc 14 on the ez wrapper. The clear-bet push uses nc
 			// 4.
 			RouletteProto.SC_SUBS_QUERY_ROW_HISTORY subData = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>( returnResultObj.body.privatedata ); 
-			ez resultObj;
-			resultObj = new ez();
-			resultObj.nc = 14;
-			resultObj.oh = subData;
+			RouletteEvent resultObj;
+			resultObj = new RouletteEvent();
+			resultObj.subCmd = 14;
+			resultObj.rowHistory = subData;
 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 		}
@@ -1209,10 +1209,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE returnResultObj = receiveData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SICBOProto.SC_SUBS_QUERY_ROOMLIST broadCast = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_ROOMLIST>( returnResultObj.body.privatedata );
 
-			fw resultObj = new fw ();
+			SicboRoomListEvent resultObj = new SicboRoomListEvent ();
 			// Only pq is set and no nc is given. Event 32 listeners tell this result apart by
 			// event id alone.
-			resultObj.pq = broadCast;
+			resultObj.roomList = broadCast;
 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire( 32, (object)resultObj );
 		}

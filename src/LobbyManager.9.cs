@@ -23,8 +23,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // The nc value tells listeners of the shared event 9 which payload field is filled.
             // Here nc 2 goes with nf and matches the sub-command this handler is bound to (game
             // 14, sub 2). If one of these changes, the others must change with it.
-            data.nc = 2;
-            data.nf = notice;
+            data.subCmd = 2;
+            data.noticeBet = notice;
 
             // The sequence check runs before the event is fired, so whatever CheckLogicSeq does
             // with logicSeq has already happened by the time any screen sees this notice. Keep the
@@ -82,8 +82,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // nc 5 equals the sub-command number this handler is bound to. The payload goes in oe.
             SicboEvent data = new SicboEvent()
             {
-                nc = 5,
-                oe = notice
+                subCmd = 5,
+                sameGame = notice
             };
 
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
@@ -105,8 +105,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             Poker7Event data = new Poker7Event();
 
-            data.nc = 9;
-            data.ni = notice;
+            data.subCmd = 9;
+            data.gameStart = notice;
 
             CheckLogicSeq(notice.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
@@ -145,8 +145,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             SakongEvent data = new SakongEvent();
 
-            data.nc = 6;
-            data.nh = notice;
+            data.subCmd = 6;
+            data.compCardsRes = notice;
 
             CheckLogicSeq(notice.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
@@ -317,8 +317,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             CashCoveEvent data = new CashCoveEvent()
             {
-                nc = 1,
-                nv = notice
+                subCmd = 1,
+                gameStart = notice
             };
 
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
@@ -338,8 +338,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             AduQEvent data = new AduQEvent();
 
-            data.nc = 9;
-            data.oa = notice;
+            data.subCmd = 9;
+            data.stopBet = notice;
 
             CheckLogicSeq(notice.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
@@ -360,8 +360,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             SuperDragonEvent data = new SuperDragonEvent()
             {
-                nc = 18,
-                nt = notice
+                subCmd = 18,
+                refreshBalance = notice
             };
 
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
@@ -382,8 +382,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             OglokEvent data = new OglokEvent()
             {
-                nc = 2,
-                og = notice
+                subCmd = 2,
+                betConfirm = notice
             };
 
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
@@ -403,8 +403,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             DaduEvent data = new DaduEvent();
 
-            data.nc = 4;
-            data.ns = notice;
+            data.subCmd = 4;
+            data.willLobby = notice;
 
             CheckLogicSeq(notice.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
@@ -424,7 +424,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Poker7Proto.SC_SUBS_QUERY_ROOMLIST body = JsonUtility.FromJson<Poker7Proto.SC_SUBS_QUERY_ROOMLIST>(resp.body.privatedata);
             Poker7RoomListEvent data = new Poker7RoomListEvent()
             {
-                pq = body
+                roomList = body
             };
 
             RenteZo<GlobalEventNotify>.GetInstance().Fire(24, data);
@@ -445,8 +445,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             Big2Event data = new Big2Event();
 
-            data.nc = 4;
-            data.nh = notice;
+            data.subCmd = 4;
+            data.compCards = notice;
 
             CheckLogicSeq(notice.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);

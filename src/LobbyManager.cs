@@ -35,6 +35,15 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
     private int logicSeq;
 
+    private int bcj;
+
+    private string bcg;
+
+    /// <summary>
+    /// The point game's seat cap for the current room; below zero until the game computes it.
+    /// </summary>
+    public int mMaxTableChairNum = -1;
+
     /// <summary>
     /// Static, so these callbacks are shared by every LobbyManager instance and outlive any single
     /// one.
@@ -64,7 +73,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE mgs = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_QUERY_ROOMLIST sl = JsonUtility.FromJson<Poker7Proto.SC_SUBS_QUERY_ROOMLIST>(mgs.body.privatedata);
-            var obj = new Poker7RoomListEvent { sqRoomList = sl };
+            var obj = new Poker7RoomListEvent { roomList = sl };
             // Poker7 room lists use their own event 24, separate from the SuperDragonDeluxe
             // channel.
             RenteZo<GlobalEventNotify>.GetInstance().Fire(24, obj);
@@ -76,7 +85,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<SAKONGProto.SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
-            var obj = new SakongEvent() { what = 1, sqSendHand = jsonObj };
+            var obj = new SakongEvent() { subCmd = 1, sendHandCard = jsonObj };
             // CheckLogicSeq runs before Fire, so the sequence state is already updated when
             // listeners on event 9 react to the dealt hand.
             CheckLogicSeq(jsonObj.logicSeq);
@@ -117,31 +126,31 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             else if (msg.body.gameId == "18")
             {
                 CashCoveProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL clsData = JsonUtility.FromJson<CashCoveProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
-                var obj = new CashCoveEvent() { what = 19, sqBetList = clsData };
+                var obj = new CashCoveEvent() { subCmd = 19, historyDetail = clsData };
                 RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
             }
             else if (msg.body.gameId == "19")
             {
                 SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL clsData = JsonUtility.FromJson<SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
-                var obj = new SuperDragonEvent() { what = 17, sqBetList = clsData };
+                var obj = new SuperDragonEvent() { subCmd = 17, historyDetail = clsData };
                 RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
             }
             else if (msg.body.gameId == "20")
             {
                 SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL clsData = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
-                var obj = new SuperDragonDeluxeEvent() { what = 17, sqBetList = clsData };
+                var obj = new SuperDragonDeluxeEvent() { subCmd = 17, historyDetail = clsData };
                 RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
             }
             else if (msg.body.gameId == "21")
             {
                 BirdsPartyProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL clsData = JsonUtility.FromJson<BirdsPartyProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
-                var obj = new BirdsPartyEvent() { what = 17, sqBetList = clsData };
+                var obj = new BirdsPartyEvent() { subCmd = 17, historyDetail = clsData };
                 RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
             }
             else if (msg.body.gameId == "25")
             {
                 LormelixProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL clsData = JsonUtility.FromJson<LormelixProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
-                var obj = new LormelixEvent() { what = 17,  sqBetList = clsData };
+                var obj = new LormelixEvent() { subCmd = 17,  historyDetail = clsData };
                 RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
             }
             else if (msg.body.gameId == "30")
@@ -162,7 +171,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_SEND_BET ossb = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET>(msg.body.privatedata);
-            var obj = new OglokEvent { what = 1, sqSubMsg = ossb };
+            var obj = new OglokEvent { subCmd = 1, sendBet = ossb };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -189,7 +198,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL>();
             if (msg != null)
             {
-                var go = PageManager.FindPage(PageManager.UiRoot, mr.xm);
+                var go = mn.baw(mn.wb, mr.xm);
                 if (go != null)
                 {
                     var item = go.GetComponent<UILotteryDetailsPage>();
@@ -199,7 +208,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     {
                         // The false argument is passed as a constant. Only isGameFinish comes from
                         // the message.
-                        item.UpdateInfo(msg.betList[0], false, msg.isGameFinish);
+                        item.RecvTrendsHistory_Lottery(msg.betList[0], false, msg.isGameFinish);
                     }
                 }
             }
@@ -214,7 +223,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_BET_ERROR ossb = JsonUtility.FromJson<OGLOKProto.SC_SUBS_BET_ERROR>(msg.body.privatedata);
-            var obj = new OglokEvent { what = 16, sqBetError = ossb };
+            var obj = new OglokEvent { subCmd = 16, betError = ossb };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -228,7 +237,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             UnityEngine.Debug.Log("进入Standup方法");
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<DrariTia.SC_SUBS_WILL_STANDUP>(msg.body.privatedata);
-            var obj = new AduQEvent() { what = 5, sqWillStandup = jsonObj };
+            var obj = new AduQEvent() { subCmd = 5, willStandup = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
@@ -242,7 +251,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_GAME_RESULET ossb = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_RESULET>(msg.body.privatedata);
-            var obj = new OglokEvent { what = 7, sqGameResult = ossb };
+            var obj = new OglokEvent { subCmd = 7, gameResult = ossb };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -252,7 +261,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
-            var obj = new TexasEvent() { what = 1, sqSendHand = jsonObj };
+            var obj = new TexasEvent() { nc = 1, nd = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
@@ -373,9 +382,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_START>(msg.body.privatedata);
-            var obj = new DaduEvent() { what = 7, startADU = jsonObj };
+            var obj = new DaduEvent() { subCmd = 7, gameStart = jsonObj };
             // Reads logicSeq through obj.startADU, the same object as jsonObj.
-            CheckLogicSeq(obj.startADU.logicSeq);
+            CheckLogicSeq(obj.gameStart.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -389,7 +398,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(msg.body.privatedata);
-            var obj = new Poker7Event() { what = 1, pCallIn = jsonObj };
+            var obj = new Poker7Event() { subCmd = 1, callIn = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
@@ -401,7 +410,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<DominoProto.SC_SUBS_UPDATE_PRESELECTION>(msg.body.privatedata);
-            var obj = new DominoEvent() { what = 10 , pUpdatePreSelection = jsonObj };
+            var obj = new DominoEvent() { nc = 10 , nl = jsonObj };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -424,7 +433,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<DominoProto.SC_SUBS_SHOW_LAST_CARD>(msg.body.privatedata);
             print("--------get from message last card------------");
-            var obj = new DominoEvent() { what = 16, lastCardData = jsonObj };
+            var obj = new DominoEvent() { nc = 16, no = jsonObj };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -468,7 +477,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_GAME_STOP_BET obj = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_STOP_BET>(msg.body.privatedata);
-            var objBroast = new RouletteEvent { what = 9, sqStopBet = obj };
+            var objBroast = new RouletteEvent { subCmd = 9, stopBet = obj };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, objBroast);
         }
     }
@@ -519,7 +528,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_QUERY_ROW_HISTORY robj = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(msg.body.privatedata);
-            var obj = new OglokEvent { what = 14, sqRowHistory = robj };
+            var obj = new OglokEvent { subCmd = 14, rowHistory = robj };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -572,7 +581,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<DrariTia.SC_SUBS_ADD_CHIPS>(msg.body.privatedata);
-            var obj = new AduQEvent() { what = 11, sqAddChips = jsonObj };
+            var obj = new AduQEvent() { subCmd = 11, addChips = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
@@ -594,7 +603,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<DrariTia.SC_SUBS_WILL_LOBBY>(msg.body.privatedata);
-            var obj = new AduQEvent() { what = 4, sqWillLobby = jsonObj };
+            var obj = new AduQEvent() { subCmd = 4, willLobby = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
@@ -639,7 +648,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET kssb = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(msg.body.privatedata);
-            var obj = new SuperDragonEvent { what = 10, sqBetChange = kssb };
+            var obj = new SuperDragonEvent { subCmd = 10, changeBet = kssb };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -652,7 +661,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_SEND_BET ossb = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET>(msg.body.privatedata);
-            var obj = new OglokEvent { what = 1, sqSubMsg = ossb };
+            var obj = new OglokEvent { subCmd = 1, sendBet = ossb };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -684,7 +693,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_STATUS>(msg.body.privatedata);
-            var obj = new TexasEvent() { what = 8, texasGameStatus19 = jsonObj };
+            var obj = new TexasEvent() { nc = 8, nj = jsonObj };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -715,7 +724,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
-            var obj = new DominoEvent() { what = 1, sqSendHand = jsonObj };
+            var obj = new DominoEvent() { nc = 1, nd = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
@@ -726,7 +735,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
-            var obj = new Poker7Event() { what = 6, sqSendHand = jsonObj };
+            var obj = new Poker7Event() { subCmd = 6, sendHandCard = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
@@ -737,7 +746,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_DEALING>(msg.body.privatedata);
-            var obj = new RouletteEvent() { what = 10, sqDealing = jsonObj };
+            var obj = new RouletteEvent() { subCmd = 10, dealing = jsonObj };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -748,7 +757,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             UnityEngine.Debug.Log("进入Standup方法");
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<Big2Proto.SC_SUBS_WILL_STANDUP>(msg.body.privatedata);
-            var obj = new Big2Event() { what = 8, sqWillStandup = jsonObj };
+            var obj = new Big2Event() { subCmd = 8, willStandup = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
@@ -797,7 +806,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         if (p != null)
         {
             // No payload is read from the packet. Listeners receive only what 18 on event 9.
-            var obj = new CashCoveEvent() { what = 18 };
+            var obj = new CashCoveEvent() { subCmd = 18 };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }

@@ -19,7 +19,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // privatedata is a JSON string nested inside the envelope, so each game message is
             // parsed twice: once for the envelope and once for the game-specific body.
             RouletteProto.SC_SUBS_QUERY_ROW_HISTORY data = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(_result.body.privatedata);
-            SicboEvent notify = new SicboEvent() { nc = 14, @on = data };
+            SicboEvent notify = new SicboEvent() { subCmd = 14, @rowHistory = data };
             // Every game message in this file is fired on event 9. Only the event type and nc tell
             // them apart.
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
@@ -38,8 +38,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Big2Proto.SC_SUBS_WILL_LOBBY recieve = JsonUtility.FromJson<Big2Proto.SC_SUBS_WILL_LOBBY>(_outcome.body.privatedata);
             Big2Event eventRoleData;
             eventRoleData = new Big2Event();
-            eventRoleData.nc = 7;
-            eventRoleData.oo = recieve;
+            eventRoleData.subCmd = 7;
+            eventRoleData.willLobby = recieve;
             //刷新最大logicSeq
             CheckLogicSeq(recieve.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
@@ -65,8 +65,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventRoleData = new BandarQEvent();
             // nc 6 matches sub-command 6, which HandleBandarQCompCards is registered under for
             // game "9". Keep the two in step if either changes.
-            eventRoleData.nc = 6;
-            eventRoleData.nh = data;
+            eventRoleData.subCmd = 6;
+            eventRoleData.compCardsRes = data;
             //刷新最大logicSeq
             CheckLogicSeq(data.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
@@ -82,7 +82,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE _outcome = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_GAME_STOP_BET data = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_STOP_BET>(_outcome.body.privatedata);
-            SicboEvent notify = new SicboEvent() { nc = 9, oa = data };
+            SicboEvent notify = new SicboEvent() { subCmd = 9, stopBet = data };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
@@ -116,7 +116,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             DrariTia.SC_SUBS_GAME_STATUS data = JsonUtility.FromJson<DrariTia.SC_SUBS_GAME_STATUS>(_result.body.privatedata);
-            AduQEvent notify = new AduQEvent() { nc = 8, nj = data };
+            AduQEvent notify = new AduQEvent() { subCmd = 8, gameStatus = data };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
@@ -129,7 +129,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_SEND_BET data = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET>(_result.body.privatedata);
-            RouletteEvent notify = new RouletteEvent() { nc = 1, nu = data };
+            RouletteEvent notify = new RouletteEvent() { subCmd = 1, sendBet = data };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
@@ -146,8 +146,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Big2Proto.SC_SUBS_WILL_STANDUP recieve = JsonUtility.FromJson<Big2Proto.SC_SUBS_WILL_STANDUP>(_outcome.body.privatedata);
             Big2Event eventRoleData;
             eventRoleData = new Big2Event();
-            eventRoleData.nc = 8;
-            eventRoleData.ol = recieve;
+            eventRoleData.subCmd = 8;
+            eventRoleData.willStandup = recieve;
             //刷新最大logicSeq
             CheckLogicSeq(recieve.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
@@ -191,7 +191,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_SHOW_CARD data = JsonUtility.FromJson<BandarQProto.SC_SUBS_SHOW_CARD>(_result.body.privatedata);
-            BandarQEvent notify = new BandarQEvent() { nc = 13, om = data };
+            BandarQEvent notify = new BandarQEvent() { subCmd = 13, showCard = data };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
@@ -207,8 +207,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Poker7Proto.SC_SUBS_SET_FULL data = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SET_FULL>(_result.body.privatedata);
             Poker7Event eventRoleData;
             eventRoleData = new Poker7Event();
-            eventRoleData.nc = 3;
-            eventRoleData.nq = data;
+            eventRoleData.subCmd = 3;
+            eventRoleData.setFull = data;
             //刷新最大logicSeq
             CheckLogicSeq(data.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
@@ -245,7 +245,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE _result = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_QUERY_HISTORY_Detail data = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(_result.body.privatedata);
-            SicboEvent notify = new SicboEvent() { nc = 15, oi = data };
+            SicboEvent notify = new SicboEvent() { subCmd = 15, historyDetail = data };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
@@ -259,7 +259,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_SEND_BET_UNDO data = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_UNDO>(_result.body.privatedata);
-            RouletteEvent notify = new RouletteEvent() { nc = 3, oc = data };
+            RouletteEvent notify = new RouletteEvent() { subCmd = 3, betUndo = data };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
@@ -272,7 +272,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_SEND_BET_2X data = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_2X>(_result.body.privatedata);
-            SicboEvent notify = new SicboEvent() { nc = 6, nw = data };
+            SicboEvent notify = new SicboEvent() { subCmd = 6, sendBet2X = data };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
@@ -593,7 +593,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_SEND_BET_2X data = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_2X>(_result.body.privatedata);
-            RouletteEvent notify = new RouletteEvent() { nc = 6, nw = data };
+            RouletteEvent notify = new RouletteEvent() { subCmd = 6, sendBet2X = data };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
@@ -630,7 +630,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_GAME_RESULET data = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_RESULET>(_result.body.privatedata);
-            SicboEvent notify = new SicboEvent() { nc = 7, ny = data };
+            SicboEvent notify = new SicboEvent() { subCmd = 7, gameResult = data };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
@@ -646,8 +646,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Poker7Proto.SC_SUBS_SET_FULL data = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SET_FULL>(_result.body.privatedata);
             Poker7Event eventRoleData;
             eventRoleData = new Poker7Event();
-            eventRoleData.nc = 3;
-            eventRoleData.nq = data;
+            eventRoleData.subCmd = 3;
+            eventRoleData.setFull = data;
             //刷新最大logicSeq
             CheckLogicSeq(data.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
@@ -663,7 +663,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_QUERY_ROW_HISTORY data = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(_result.body.privatedata);
-            SicboEvent notify = new SicboEvent() { nc = 14, @on = data };
+            SicboEvent notify = new SicboEvent() { subCmd = 14, @rowHistory = data };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
@@ -679,8 +679,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             Big2Proto.SC_SUBS_SEND_HAND_CARD recieve = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_HAND_CARD>(_outcome.body.privatedata);
             Big2Event eventRoleData;
             eventRoleData = new Big2Event();
-            eventRoleData.nc = 1;
-            eventRoleData.nd = recieve;
+            eventRoleData.subCmd = 1;
+            eventRoleData.sendHandCard = recieve;
             //刷新最大logicSeq
             CheckLogicSeq(recieve.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
@@ -756,8 +756,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             BandarQProto.SC_SUBS_WILL_STANDUP recieve = JsonUtility.FromJson<BandarQProto.SC_SUBS_WILL_STANDUP>(_outcome.body.privatedata);
             BandarQEvent eventRoleData;
             eventRoleData = new BandarQEvent();
-            eventRoleData.nc = 5;
-            eventRoleData.ol = recieve;
+            eventRoleData.subCmd = 5;
+            eventRoleData.willStandup = recieve;
             //刷新最大logicSeq
             CheckLogicSeq(recieve.logicSeq);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
@@ -773,7 +773,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE _outcome = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             CashCoveProto.SC_SUBS_REFRESH_BALANCE recieve = JsonUtility.FromJson<CashCoveProto.SC_SUBS_REFRESH_BALANCE>(_outcome.body.privatedata);
-            CashCoveEvent eventCashCove = new CashCoveEvent() { nc = 17, nt = recieve };
+            CashCoveEvent eventCashCove = new CashCoveEvent() { subCmd = 17, refreshBalance = recieve };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventCashCove);
         }
     }
@@ -786,7 +786,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_GAME_START data = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_GAME_START>(_result.body.privatedata);
-            SuperDragonEvent notify = new SuperDragonEvent() { nc = 1, nv = data };
+            SuperDragonEvent notify = new SuperDragonEvent() { subCmd = 1, gameStart = data };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }

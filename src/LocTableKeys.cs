@@ -68,12 +68,25 @@ public enum PublicTableValue
 {
 }
 
+// Rows of the dragon symbol tables: the scroll scripts read rows 0.. on from KEY_Phoenix.
 public enum DragonType
 {
+    KEY_Phoenix,
+    KEY_Fish,
+    KEY_Kirin,
+    KEY_Turtle,
+    KEY_Scatter,
+    KEY_RedEnvelope,
+    KEY_Wild,
 }
 
 public enum DragonReel
 {
+    KEY_REEL1,
+    KEY_REEL2,
+    KEY_REEL3,
+    KEY_REEL4,
+    KEY_REEL5,
 }
 
 public enum ReelType

@@ -627,7 +627,7 @@ public static partial class NetWorkManager
         }
         else if (Lorvivio.UIGame18Root.GetInstance() != null)
         {
-            logicSeq = Lorvivio.UIGame18Root.GetInstance().GetLogicSeq();
+            logicSeq = Lorvivio.UIGame18Root.GetInstance().magicConchShellseq;
         }
         else if (Game19.UIGame19Root.GetInstance() != null)
         {

@@ -786,8 +786,8 @@ public partial class RootForPointGame : MonoBehaviour
             return;
         }
 
-        GameObject page = UGUIHelper.pam(RenteZo<UGUIHelper>.GetInstance()
-            .pai());
+        GameObject page = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance()
+            .PointGameJackpotPagePrefab);
         if (page != null)
         {
             UIPointJackpotPage jackpotPage = page.GetComponent<UIPointJackpotPage>();
@@ -929,10 +929,10 @@ public partial class RootForPointGame : MonoBehaviour
             }
 
             mn.bas(mn.sn);
-            UGUIHelper.pan(RenteZo<UGUIHelper>.GetInstance()
-                .pak());
-            UGUIHelper.pan(RenteZo<UGUIHelper>.GetInstance()
-                .pag());
+            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance()
+                .PointGameProfilePagePrefab);
+            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance()
+                .PointGameConfirmPagePrefab);
             // On a reconnect a notice tells the player that the state has been restored.
             if (enterBody.isReconnect)
             {
@@ -981,8 +981,8 @@ public partial class RootForPointGame : MonoBehaviour
                 roomNumberText = roomNumber.ToString();
             }
 
-            mTypeText.text  = olw((iq) roomInfo.roomtype) + " " + roomNumberText;
-            mChipsText.text = mp.bdt(texasInfo.smallStake);
+            mTypeText.text  = olw((RoomType) roomInfo.roomtype) + " " + roomNumberText;
+            mChipsText.text = mp.Kmb2(texasInfo.smallStake);
             mSmallBlind     = texasInfo.smallStake;
 
             mMaxPlayer = roomInfo.maxmember;

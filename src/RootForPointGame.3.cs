@@ -33,8 +33,8 @@ public partial class RootForPointGame : MonoBehaviour
 			Game4MonoGo2Java.Game4ArrivedMainScene ();
 		}
 		mOpenHistoryPageTimes++;
-		GameObject go = UGUIHelper.openWindow(RenteZo<UGUIHelper>.GetInstance().GetHistoryWindowPath());
-		UIWindowHelper.OpenWindow (UIWindowHelper.InstructorWindowPath, false);
+		GameObject go = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
+		mn.bax(mn.sn, false);
 		if (go != null) {
 			UIPointHistoryPage w = go.GetComponent<UIPointHistoryPage> ();
 			if (w != null) {
@@ -144,7 +144,7 @@ public partial class RootForPointGame : MonoBehaviour
 				if (gameStatus.potShow [i] != 0) {
 					GameObject parent = this.GetBottomChipsText (true).transform.parent.gameObject;
 					parent.transform.localScale = new Vector3 (1, 1, 1);
-					this.GetBottomChipsText (false).text = MoneyHelper.FormatMoney(gameStatus.potShow [i]);
+					this.GetBottomChipsText (false).text = mp.bds(gameStatus.potShow [i]);
 					this.UpdateChipsSize (this.GetBottomChipsText (false));
 					this.UpdateChipsMulGroup (gameStatus.potShow [i], parent, true, 0, false);
 					m_3DController.AddChipsToGameCenter (i, gameStatus.potShow [i]);
@@ -161,7 +161,7 @@ public partial class RootForPointGame : MonoBehaviour
 		Debug.LogError ("allGameChip:" + mAllGameChip);
 
 		//设置自己
-		int charId = RenteZo<LobbyManager>.GetInstance().GetMyChairNum ();
+		int charId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
 		for (int i = 0; i < mGamePlayerList.Count; i++) {
 			mGamePlayerList[i].SetTipIcon(false, null, false);
@@ -373,7 +373,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void OnRecharge()
 	{
-		int num = RenteZo<LobbyManager>.GetInstance ().GetMyChairNum ();
+		int num = RenteZo<LobbyManager>.GetInstance ().GetMySeatIndex();
 		if(num < 0)
 		{
 			mGame4BuyJackpot.gameObject.SetActive(false);
@@ -563,7 +563,7 @@ public partial class RootForPointGame : MonoBehaviour
 		// The sitting player is logged to history; the local player and seats already at the same
 		// logic sequence stop here without touching the layout.
 		SitdownEvent kk = (SitdownEvent)arg;
-		int myId = RenteZo<LobbyManager>.GetInstance ().GetMyChairNum ();
+		int myId = RenteZo<LobbyManager>.GetInstance ().GetMySeatIndex();
 		if (myId == kk.chairId) {
 			OnChatReceive (kk.sitdownInfo.member.name);
 			return;
@@ -578,13 +578,13 @@ public partial class RootForPointGame : MonoBehaviour
 		int SitdownId = kk.chairId;
 		// A negative chair means the sit-down failed, so an OK message box is shown instead.
 		if (SitdownId < 0) {
-			GameObject box = UIWindowHelper.OpenWindow (UIWindowHelper.CreateMessageBoxWindowPath (), false);
+			GameObject box = mn.bax(mn.zt(), false);
 			if(box != null)
 			{
 				UIMessageBoxPage script = box.GetComponent<UIMessageBoxPage> ();
 				if(script != null)
 				{
-					script.InitMessageBox(MessageBoxWindow.MessageBoxAttribute.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),new MessageBoxCallback(ButtonClickCall));
+					script.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),new MessageBoxCallback(ButtonClickCall));
 				}
 			}
 

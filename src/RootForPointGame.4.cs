@@ -62,13 +62,13 @@ public partial class RootForPointGame : MonoBehaviour
         // integer. A non-numeric reason would make int.Parse throw.
         if (standUpEvent.mw.reason != null && standUpEvent.mw.reason.Length > 0 && standUpEvent.mw.chair == iChairId && int.Parse(standUpEvent.mw.reason) > 0)
         {
-            GameManager.bga(standUpEvent.mw.reason, GameManager.a.enType_Tip, string.Empty);
+            GameManager.ShowMessage(standUpEvent.mw.reason, GameManager.MessageType.enType_Tip, string.Empty);
         }
     }
     private void bodx(DominoProto.SC_SUBS_SEND_BET bet, bool writeHistory = true)
     {
         one();
-        PointGame.UGUIHelper.pan(RenteZo<PointGame.UGUIHelper>.GetInstance().pag());
+        PointGame.UGUIHelper.ReturnToPool(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
         long betCount = bet.betCount;
         int betType = bet.betType;
         int iCharId = bet.iCharId;
@@ -380,7 +380,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mFixRoomTexasInfoCache == null) return;
-        GameObject curPage = PointGame.UGUIHelper.pam(RenteZo<PointGame.UGUIHelper>.GetInstance().pai());
+        GameObject curPage = PointGame.UGUIHelper.SpawnObject(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameJackpotPagePrefab);
         if (curPage != null)
         {
             UIPointJackpotPage jackpotPage = curPage.GetComponent<UIPointJackpotPage>();
@@ -406,7 +406,7 @@ public partial class RootForPointGame : MonoBehaviour
             UITakeCoinPage takeCoinPage = curPage.GetComponent<UITakeCoinPage>();
             if (takeCoinPage != null)
             {
-                takeCoinPage.cef(coin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, roomBody.gameid, mRoomID, 2, -1, false, jettons);
+                takeCoinPage.OpenTakeCoinPage(coin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, roomBody.gameid, mRoomID, 2, -1, false, jettons);
             }
         }
     }
@@ -536,7 +536,7 @@ public partial class RootForPointGame : MonoBehaviour
         mNextQueryJeackPotTime = -1;
         RenteZo<LobbyManager>.GetInstance().SetState(-1);
         omd();
-        RenteZo<LobbyManager>.GetInstance().bkh().Clear();
+        RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
     }
     public int omh()
     {

@@ -52,7 +52,7 @@ public partial class RootForPointGame : MonoBehaviour
         if (RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum < 0)
         {
             //先读取table枚举来决定最多坐几个人
-            int maxmember = RenteZo<LobbyManager>.GetInstance().joinRoomResp.roomInfo.maxmember;
+            int maxmember = RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember;
             // Counts the open seats in the first four columns of the maxmember row. When an open
             // seat is found at column 4 or later, the cap becomes maxmember minus that count.
             int sitCount = 0;
@@ -165,7 +165,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         bool isLook = true;
         AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().joinRoomResp;
+        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 
         if (account != null && data != null)
         {
@@ -275,7 +275,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     void ProcessSelfChairChange(int a, object o)
     {
-        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().joinRoomResp;
+        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 
         if (data == null)
         {
@@ -362,7 +362,7 @@ public partial class RootForPointGame : MonoBehaviour
         RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum = -1;
         // Seats are ordered before the game map is cleared.
         ReOrderPlayer();
-        RenteZo<LobbyManager>.GetInstance().GetGameMap().Clear();
+        RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
     }
 
     private void GetPlayerHistoryStr(string nickName)
@@ -382,7 +382,7 @@ public partial class RootForPointGame : MonoBehaviour
     public void ShowJackPotWin(JackpotRes data)
     {	
 	Debug.LogError("showJackPotWin");
-        GameObject jpPage = UITool.CreatePrefeb(UITool.JackpotWinPrefab, false);
+        GameObject jpPage = mn.bax(mn.tk, false);
         if (jpPage != null)
         {
             UIPointWinJackpotPage page = jpPage.GetComponent<UIPointWinJackpotPage>();
@@ -611,10 +611,10 @@ public partial class RootForPointGame : MonoBehaviour
     public void OnPkOrAllCmp(PotCmpRes data, bool mask)
     {
         CaculateResult(data, 4.0f, mask);
-        int evtType = mask ? LocKey.KEY_GAME5_WIN_MASKPOT_POINT : LocKey.KEY_GAME5_WIN_NORMALPOT_POINT;
+        int evtType = mask ? (int)LocKey.KEY_GAME5_WIN_MASKPOT_POINT : (int)LocKey.KEY_GAME5_WIN_NORMALPOT_POINT;
         // Only the first entry of CmpPlayerList is logged as the winner, so the list must not be
         // empty.
-        UpdateAllWinMoveHistory(data.CmpPlayerList[0].nickName, evtType, data.CmpPlayerList[0].winJetton, data.CmpPlayerList[0].feeJetton, (int) data.CmpPlayerList[0].cardType, data.CmpPlayerList[0].cardList);
+        boez(data.CmpPlayerList[0].nickName, evtType, data.CmpPlayerList[0].winJetton, data.CmpPlayerList[0].feeJetton, (int) data.CmpPlayerList[0].cardType, data.CmpPlayerList[0].cardList);
     }
 
     /// <summary>
@@ -700,7 +700,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void RefreshSitDownState()
     {
-        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().joinRoomResp;
+        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] members = data.memberlist;
         bool isSitDown = false;
         string myId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
@@ -721,7 +721,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void UpdateSitDownState()
     {
-        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().joinRoomResp;
+        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] members = data.memberlist;
         bool isSitDown = false;
         string myId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
@@ -745,7 +745,7 @@ public partial class RootForPointGame : MonoBehaviour
         int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         if (myChair >= 0)
         {
-            UITool.ClosePrefab(UITool.GetMessageBoxPrefab());
+            mn.bas(mn.zt());
         }
     }
 
@@ -878,12 +878,12 @@ public partial class RootForPointGame : MonoBehaviour
     void ShowEscapeMessageBox()
     {
         //展示提示框
-        mEscapeMessageBox = UITool.CreatePrefeb(UITool.GetMessageBoxPrefab(), false);
+        mEscapeMessageBox = mn.bax(mn.zt(), false);
         UIMessageBoxPage msgBoxScript = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (msgBoxScript != null)
         {
-            msgBoxScript.InitNormalMessageBoxInfo(
-                UIMessageBoxTool.enMessageBoxType_OK_CACNEL,
+            msgBoxScript.ShowMessage(
+                MessageBoxType.enMessageBoxType_OK_CACNEL,
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE),
                 OnEscapeMsgBoxClickCallBack);
@@ -1035,7 +1035,7 @@ public partial class RootForPointGame : MonoBehaviour
             mGamePlayerList[i].Init(null, i, mRoomID);
         }
 
-        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().joinRoomResp;
+        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] members = data.memberlist;
         for (int i = 0; i < members.Length; i++)
         {
@@ -1050,7 +1050,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     void onCallBackCancel(CallBackData callBackData)
     {
-        UITool.ClosePrefab(UITool.GetMessageBoxPrefab());
+        mn.bas(mn.zt());
     }
     #endregion
 
@@ -1079,7 +1079,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		int mySelfIndex = 0;
 
-		ClientProto.SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().joinRoomResp;
+		ClientProto.SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 		if (data != null)
 		{
 			int dataLength = data.memberlist.Length;

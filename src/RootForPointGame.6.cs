@@ -29,7 +29,7 @@ public partial class RootForPointGame : MonoBehaviour
     private void _OnGame4BuyJackpotClick()
     {
         // A negative position hides both buttons. Any seat from 0 upward shows them.
-        int pos = RenteZo<LobbyManager>.GetInstance().myPos();
+        int pos = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         if (pos < 0)
         {
             mGame4BuyJackpot.gameObject.SetActive(false);
@@ -188,7 +188,7 @@ public partial class RootForPointGame : MonoBehaviour
         m_3DController.RegisterMyHandCardPos();
         mLastTurnBuyJackPotValue.gameObject.SetActive(false);
         PlayBackAnim(gameStart.gameUniqueId);
-        int seat = RenteZo<LobbyManager>.GetInstance().myPos();
+        int seat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         if (mGame4BuyJackpot != null)
         {
             mGame4BuyJackpot.Init();
@@ -292,7 +292,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void _ProcessGameStatus(DominoProto.SC_SUBS_GAME_STATUS gameStatus)
     {
-        int seat = RenteZo<LobbyManager>.GetInstance().myPos();
+        int seat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         for (int i = 0; i < gameStatus.chairStatusList.Length; i++)
         {
             if (gameStatus.chairStatusList[i].charId != seat && gameStatus.chairStatusList[i].isPlaying && gameStatus.chairStatusList[i].betType != 1)

@@ -28,7 +28,7 @@ public partial class RootForPointGame : MonoBehaviour
 
   private void OnCloseMessageBox(MessageBoxResult result)
   {
-    UGUIHelper.CloseUI(UGUIHelper.GetMessageBoxName());
+    mn.bas(mn.zt());
   }
 
   private void AddMoveHistoryStandUp(string name)
@@ -115,7 +115,7 @@ public partial class RootForPointGame : MonoBehaviour
       if (!gameObject.name.ToLower().EndsWith("v"))
       {
         mNextQueryJeackPotTime = Time.time + 10;
-        RenteZo<LobbyManager>.GetInstance().SendJackpotTipsSet();
+        RenteZo<LobbyManager>.GetInstance().QueryJackpot();
       }
     }
 
@@ -205,7 +205,7 @@ public partial class RootForPointGame : MonoBehaviour
   {
     string str = RenteZo<LocManager>.GetInstance().GetText((LocKey)pType);
     str = str.Replace(MOVEHIS_KEY_NAME, pName);
-    str = str.Replace(MOVEHIS_KEY_MONEY, LMLib.FormatCoinCommaStyle(pKeepMoney));
+    str = str.Replace(MOVEHIS_KEY_MONEY, mp.bds(pKeepMoney));
     string sCardStr = string.Empty;
     // When cards is null the card slot is replaced with an empty string.
     if (cards != null)
@@ -244,7 +244,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     str = str.Replace(MOVEHIS_KEY_CARD, sCardStr);
     str = str.Replace(MOVEHIS_KEY_CARDTYPE, Game5Utility.GetCardTypeStr(cards));
-    str = str.Replace(MOVEHIS_KEY_FEE, LMLib.FormatCoinCommaStyle(pFee));
+    str = str.Replace(MOVEHIS_KEY_FEE, mp.bds(pFee));
     AddMoveHistory(str);
   }
 
@@ -283,7 +283,7 @@ public partial class RootForPointGame : MonoBehaviour
   private void AddChipsOnBetRsp(DominoProto.SC_SUBS_ADD_CHIPS recv)
   {
     int chair = recv.iCharId;
-    int myChair = RenteZo<LobbyManager>.GetInstance().GetMyPoint();
+    int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
     AddGoldPointPlayerMessage(mGamePlayerList[chair].GetPointPlayer(), recv.addToJetton);
 
@@ -297,7 +297,7 @@ public partial class RootForPointGame : MonoBehaviour
       if (mFixRoomTexasInfo.maxGold <= recv.addToJetton)
       {
         SetButtonState(mAddChipsButton, false);
-        UGUIHelper.CloseUI(UGUIHelper.GetTakeCoinPanelName());
+        mn.bas(mn.bac());
       }
       RenteZo<LoginManager>.GetInstance().SetAllCoin(recv.allPacketJetton);
     }
@@ -357,7 +357,7 @@ public partial class RootForPointGame : MonoBehaviour
     Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
 
 
-    int self = RenteZo<LobbyManager>.GetInstance().GetMyPoint();
+    int self = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
     ERMsg_RoomPlayerLeave ERMsg = (ERMsg_RoomPlayerLeave)msg;
 
@@ -427,7 +427,7 @@ public partial class RootForPointGame : MonoBehaviour
       // number; a non-numeric reason would throw here.
       if (ERMsg.data.chair == self && int.Parse(ERMsg.data.reason) > 0)
       {
-        GameManager.PopMessage(ERMsg.data.reason, GameManager.TipNum.enType_Tip, string.Empty);
+        GameManager.ShowMessage(ERMsg.data.reason, GameManager.MessageType.enType_Tip, string.Empty);
       }
     }
   }
@@ -538,7 +538,7 @@ public partial class RootForPointGame : MonoBehaviour
     int chair = recv.iCharId;
 
     long tatolJetton = recv.totalJetton;
-    int myChair = RenteZo<LobbyManager>.GetInstance().GetMyPoint();//自己的座位号
+    int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();//自己的座位号
 
     if (needUiRefresh)
     {
@@ -689,20 +689,20 @@ public partial class RootForPointGame : MonoBehaviour
     long maxGold = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;//自己所拥有金额
     ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
     DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
-    int self = RenteZo<LobbyManager>.GetInstance().GetMyPoint();
+    int self = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
     // A negative seat means the local player is not seated, so there is nothing to take back.
     if (self < 0)
     {
         return;
     }
     long needGold = mGamePlayerList[self].GetNeedGoldValue();
-    GameObject takeCoinPanel = UGUIHelper.OpenUI(UGUIHelper.GetTakeCoinPanelName(), false);
+    GameObject takeCoinPanel = mn.bax(mn.bac(), false);
     if (takeCoinPanel != null)
     {
       UITakeCoinPage UITakeCoinPageTarget = takeCoinPanel.GetComponent<UITakeCoinPage>();
       if (UITakeCoinPageTarget != null)
       {
-        UITakeCoinPageTarget.Init(maxGold, fixRoomInfo.minGold, fixRoomInfo.maxGold, body.gameid, mRoomID, 2, -1, false, needGold);
+        UITakeCoinPageTarget.OpenTakeCoinPage(maxGold, fixRoomInfo.minGold, fixRoomInfo.maxGold, body.gameid, mRoomID, 2, -1, false, needGold);
       }
     }
   }
@@ -724,8 +724,8 @@ public partial class RootForPointGame : MonoBehaviour
       NetManager.PlayBetShow();
     }
     mOpenHistoryPageTimes++;
-    GameObject targetObj = PointGame.UGUIHelper.OpenUI(RenteZo<PointGame.UGUIHelper>.GetInstance().GetHistoryPanelName());
-    UGUIHelper.OpenUI(UGUIHelper.HistoryMaskPanel, false);
+    GameObject targetObj = PointGame.UGUIHelper.SpawnObject(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
+    mn.bax(mn.sn, false);
     if (targetObj != null)
     {
       UIPointHistoryPage pointHistoryPage = targetObj.GetComponent<UIPointHistoryPage>();
@@ -821,12 +821,12 @@ public partial class RootForPointGame : MonoBehaviour
   // 返回大厅确认
   private void OnLeaveRoomMessageBox(MessageBoxResult result)
   {
-    UGUIHelper.CloseUI(UGUIHelper.GetMessageBoxName());
+    mn.bas(mn.zt());
     if (result == MessageBoxResult.OK)
     {
       RenteZo<GameManager>.GetInstance().SetCurFunction(FuncType.enFunc_DominoPage);
       RenteZo<GameManager>.GetInstance().SetGameID(mGameID);
-      UGUIHelper.OpenUI(UGUIHelper.LoadingPanel, false);
+      mn.bax(mn.sn, false);
       string json = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
       NetManager.SendJson(json, false);
     }

@@ -264,7 +264,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             else if (this.useSeparators)
             {
-                text = NumberText.bds(clamped);
+                text = mp.bds(clamped);
             }
 
             this.label.text = text;
@@ -294,7 +294,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             else if (this.useSeparators)
             {
-                text = NumberText.bds(clamped);
+                text = mp.bds(clamped);
             }
 
             this.label.text = text;
@@ -317,7 +317,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             else if (this.useSeparators)
             {
-                this.label.text = NumberText.bds(this.finalValue);
+                this.label.text = mp.bds(this.finalValue);
             }
             else
             {
@@ -335,7 +335,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             else if (this.useSeparators)
             {
-                this.label.text = NumberText.bds(this.finalValue);
+                this.label.text = mp.bds(this.finalValue);
             }
             else
             {

@@ -269,7 +269,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         // Rebuilds the whole table from the room-enter snapshot; if no snapshot is available,
         // nothing is refreshed.
-        ClientProto.SC_CMD_ROOM_ENTER_body result = RenteZo<LobbyManager>.GetInstance().getRoomToEnter();
+        ClientProto.SC_CMD_ROOM_ENTER_body result = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 
 
         if (result != null)
@@ -436,7 +436,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             mTypeText.text = GetRoomTypeText((enGameRoomType)roomInfo.roomtype) + " " + idValue;
             // chips text
-            mChipsText.text = NumberMgr.FormatMoney(fixRoomTexasInfo.smallStake);
+            mChipsText.text = mp.bds(fixRoomTexasInfo.smallStake);
             mSmallBlind = fixRoomTexasInfo.smallStake;
             // round info
             mMaxPlayer = roomInfo.maxmember;
@@ -840,11 +840,11 @@ public partial class RootForPointGame : MonoBehaviour
     {
         // Runs only while the auto-check number is unset (negative) and sets it to 0 first, so it
         // stays 0 if no qualifying seat is found.
-        if (RenteZo<LobbyManager>.GetInstance().GetAutoCheckNum() < 0)
+        if (RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum < 0)
         {
-            int maxMember = RenteZo<LobbyManager>.GetInstance().getRoomToEnter().roomInfo.maxmember;
+            int maxMember = RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember;
             int i = 0;
-            RenteZo<LobbyManager>.GetInstance().SetAutoCheckNum(0);
+            RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum = 0;
             // Counts the open seats before seat index 4; the first open seat at index 4 or above
             // sets the auto-check number to maxMember minus that count. For example, with
             // maxMember 5 and open seats 0, 2, 4, the count is 2 and the number becomes 3.
@@ -854,7 +854,7 @@ public partial class RootForPointGame : MonoBehaviour
                 {
                     if (j >= 4)
                     {
-                        RenteZo<LobbyManager>.GetInstance().SetAutoCheckNum(maxMember - i);
+                        RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum = maxMember - i;
                         break;
                     }
                     i++;
@@ -867,7 +867,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         // The wait of 3.2 seconds holds back the player model update until the result display has
         // had time to play.
-        yield return PointGame.UGUIHelper.GetWait(3.2f);
+        yield return new WaitForSeconds(3.2f);
         UpdatePlayerModel(a);
     }
 

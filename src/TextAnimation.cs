@@ -199,7 +199,7 @@ public class TextAnimation : MonoBehaviour
         }
 
         if (UIGame30Root.GetInstance() != null)
-            UIGame30Root.GetInstance().ShowWindowBottom(true);
+            UIGame30Root.GetInstance().AnimaEnd = true;
 
         mCurJumpValue = mToJumpValue;
     }
@@ -230,7 +230,7 @@ public class TextAnimation : MonoBehaviour
         }
         ChangeText(value, false);
         if (UIGame30Root.GetInstance() != null)
-            UIGame30Root.GetInstance().ShowWindowBottom(true);
+            UIGame30Root.GetInstance().AnimaEnd = true;
     }
 
     public void ShowValueAlternate(int toValue = 0)

@@ -263,7 +263,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void Start()
 	{
-		if (RenteZo<LoginManager>.GetInstance().bww())
+		if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier())
 		{
 			mCashierButton.gameObject.SetActive(true);
 			mCashierButtonS.gameObject.SetActive(true);
@@ -276,9 +276,9 @@ public class UIBig2RoomPage : MonoBehaviour
 		heng = true;
 		Debug.LogError("向服务器发送房间列表协议 这是在Start中");
 		QueryRoomList(mGameID, roomType);
-		if (RenteZo<LobbyManager>.GetInstance().bju() == null)
+		if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null)
 		{
-			RenteZo<LobbyManager>.GetInstance().bph(mGameID);
+			RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(mGameID);
 		}
 	}
 
@@ -290,7 +290,7 @@ public class UIBig2RoomPage : MonoBehaviour
 		{
 			SelectRoomTab(type);
 			mNowRoomType = type + 2;
-			RenteZo<LobbyManager>.GetInstance().box(gameId, type + 2);
+			RenteZo<LobbyManager>.GetInstance().RequestRoomList(gameId, type + 2);
 		}
 	}
 
@@ -378,7 +378,7 @@ public class UIBig2RoomPage : MonoBehaviour
 				UIBankPage component = gameObject.GetComponent<UIBankPage>();
 				if (component != null)
 				{
-					component.OpenBankPage(isAlms: false, isCash: true, string.Empty);
+					component.OpenBankPage(false, true, string.Empty);
 				}
 			}
 		}
@@ -390,7 +390,7 @@ public class UIBig2RoomPage : MonoBehaviour
 				UIBankGartaroPage component2 = gameObject2.GetComponent<UIBankGartaroPage>();
 				if (component2 != null)
 				{
-					component2.OpenBankPage(isAlms: false, isCash: true, string.Empty);
+					component2.OpenBankPage(false, true, string.Empty);
 				}
 			}
 		}
@@ -429,7 +429,7 @@ public class UIBig2RoomPage : MonoBehaviour
 			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(33, OnRoomDetail);
 			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyEvent);
 		}
-		UILobbyForVerticalReal.mjw().mkh();
+		UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
 	}
 
 	private void HandleQuickStartEvent()
@@ -457,7 +457,7 @@ public class UIBig2RoomPage : MonoBehaviour
 		// The sort resets when the tier changes; the new list arrives through OnRoomList.
 		mNowSortType = 0;
 		mNowRoomType = num + 2;
-		RenteZo<LobbyManager>.GetInstance().box(mGameID, num + 2);
+		RenteZo<LobbyManager>.GetInstance().RequestRoomList(mGameID, num + 2);
 	}
 
 	private void OnLobbyMessage(int eventId, object data)
@@ -724,8 +724,8 @@ public class UIBig2RoomPage : MonoBehaviour
 		{
 			if (mItemCache[i].gameObject.activeSelf && mItemCache[i].name == info.roomId.ToString())
 			{
-				mItemCache[i].eep(info);
-				mItemCacheS[i].eep(info);
+				mItemCache[i].ResFreshSet(info);
+				mItemCacheS[i].ResFreshSet(info);
 			}
 		}
 	}
@@ -866,7 +866,7 @@ public class UIBig2RoomPage : MonoBehaviour
 				// Even indices go in the top row and odd in the bottom row of column j / 2; x is
 				// the column centre, 150 units into each 300-unit column.
 				uIBig2RoomPageItem.transform.localPosition = new Vector3((float)(j / 2) * 300f + 150f, (j % 2 == 0) ? (-101.5f) : (-304.5f), 0f);
-				uIBig2RoomPageItem.eeo(mGameID, info);
+				uIBig2RoomPageItem.InitData(mGameID, info);
 			}
 		}
 	}
@@ -919,7 +919,7 @@ public class UIBig2RoomPage : MonoBehaviour
 				// Even indices sit in the left column and odd in the right; each row is 470 units
 				// down, offset 240.
 				uIBig2RoomPageItem.transform.localPosition = new Vector3((float)((j % 2 == 0) ? 310 : 830), (float)(j / 2 * -470 - 240), 0f);
-				uIBig2RoomPageItem.eeo(mGameID, info);
+				uIBig2RoomPageItem.InitData(mGameID, info);
 			}
 		}
 	}
@@ -929,7 +929,7 @@ public class UIBig2RoomPage : MonoBehaviour
 		if (Time.time > mNextQueryJeackPotTime && mNowRoomType >= 0)
 		{
 			mNextQueryJeackPotTime = Time.time + 10f;
-			RenteZo<LobbyManager>.GetInstance().bpt(mGameID, (iq)mNowRoomType);
+			RenteZo<LobbyManager>.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
 		}
 		RefreshHorizontalItems();
 		RefreshVerticalItems();

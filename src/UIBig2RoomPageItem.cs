@@ -32,11 +32,11 @@ public class UIBig2RoomPageItem : MonoBehaviour
 
     [SerializeField] GameObject mTableMemberFull;
     //房间信息
-    public UIBig2RoomPage.FixRoomInfo mFixRoomInfo;
+    public UIBig2RoomPage.RoomInfo mFixRoomInfo;
 
     private string mGameID = string.Empty;
     private string mRoomID = string.Empty;
-    private ROOM_TYPE mRoomtype = ROOM_TYPE.enRoomType_Smallest;
+    private RoomType mRoomtype = RoomType.enRoomType_Smallest;
 
     void Start()
     {
@@ -47,19 +47,19 @@ public class UIBig2RoomPageItem : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // -1L is passed as the third argument on every tap from this list.
-        RenteZo<LobbyManager>.GetInstance().OnReqEnTerRoom(mGameID, mRoomID, -1L);
+        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1L);
     }
     /// <summary>
     /// 进入需要初始化的数据
     /// </summary>
     /// <param name="gameid"></param>
     /// <param name="fixRoom"></param>
-    public void InitData(string gameid,UIBig2RoomPage.FixRoomInfo fixRoom)
+    public void InitData(string gameid,UIBig2RoomPage.RoomInfo fixRoom)
     {
         mFixRoomInfo = fixRoom;
         mGameID=gameid;
         mRoomID = fixRoom.roomId.ToString();
-        mRoomtype = (ROOM_TYPE)fixRoom.nRoomType;
+        mRoomtype = (RoomType)fixRoom.roomType;
 
         // roomId goes through ToString and back through int.Parse, so it must print as a plain
         // integer or this throws.
@@ -88,11 +88,11 @@ public class UIBig2RoomPageItem : MonoBehaviour
             // previous player's badge.
             mTableMemberCount[i].gameObject.SetActive(false);
             // A negative value in nSexList marks an empty seat. Zero or more picks the seat icon.
-            if (fixRoom.nSexList[i]>=0)
+            if (fixRoom.playerIcon[i]>=0)
             {
                 mTableMemberCount[i].gameObject.SetActive(true);
-                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = LottoHelper.GetSexInRoomImg(fixRoom.nSexList[i]);
-                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = fixRoom.nNickNameList[i];
+                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = mTableMemberImg[fixRoom.playerIcon[i]];
+                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = fixRoom.playerName[i];
                 float widthData = mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().preferredWidth;
                 float heightData = mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().preferredHeight;
                 // Stretches the name backing to the text's preferred width plus 10 and keeps its
@@ -104,15 +104,15 @@ public class UIBig2RoomPageItem : MonoBehaviour
 
         // Only a count of exactly 4 selects the full-table sprite at index 0. Any other count uses
         // index 1.
-        if (fixRoom.fullMemberNum == 4)
+        if (fixRoom.playerCount == 4)
         {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[0];
         }
         else {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[1];
         }
-        mBlindText.text = mp.bds(fixRoom.nBirdCoin,1);
-        mFastImg.gameObject.SetActive(fixRoom.nIsFast);
+        mBlindText.text = mp.bds(fixRoom.blind);
+        mFastImg.gameObject.SetActive(fixRoom.fast);
 
     }
 
@@ -144,19 +144,19 @@ public class UIBig2RoomPageItem : MonoBehaviour
     private void OnBtnClick()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        RenteZo<LobbyManager>.GetInstance().OnReqEnTerRoom(mGameID, mRoomID, -1L);
+        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1L);
     }
     /// <summary>
     /// 强制刷新数据
     /// </summary>
     /// <param name="gameid"></param>
     /// <param name="fixRoom"></param>
-    public void MEB_UpDateData(string gameid, UIBig2RoomPage.FixRoomInfo fixRoom)
+    public void MEB_UpDateData(string gameid, UIBig2RoomPage.RoomInfo fixRoom)
     {
         mFixRoomInfo = fixRoom;
         mGameID = gameid;
         mRoomID = fixRoom.roomId.ToString();
-        mRoomtype = (ROOM_TYPE)fixRoom.nRoomType;
+        mRoomtype = (RoomType)fixRoom.roomType;
 
         int indexNo = int.Parse(mRoomID);
         string indexStr = string.Empty;
@@ -176,11 +176,11 @@ public class UIBig2RoomPageItem : MonoBehaviour
         for (int i = 0; i < 4; i++)
         {
             mTableMemberCount[i].gameObject.SetActive(false);
-            if (fixRoom.nSexList[i] >= 0)
+            if (fixRoom.playerIcon[i] >= 0)
             {
                 mTableMemberCount[i].gameObject.SetActive(true);
-                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = LottoHelper.GetSexInRoomImg(fixRoom.nSexList[i]);
-                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = fixRoom.nNickNameList[i];
+                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = mTableMemberImg[fixRoom.playerIcon[i]];
+                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = fixRoom.playerName[i];
                 float widthData = mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().preferredWidth;
                 float heightData = mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().preferredHeight;
                 mTableMemberCount[i].transform.Find("People/Image").GetComponent<RectTransform>().sizeDelta = new Vector2(widthData + 10, mTableMemberCount[i].transform.Find("People/Image").GetComponent<RectTransform>().sizeDelta.y);
@@ -188,7 +188,7 @@ public class UIBig2RoomPageItem : MonoBehaviour
         }
 
 
-        if (fixRoom.fullMemberNum == 4)
+        if (fixRoom.playerCount == 4)
         {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[0];
         }
@@ -196,8 +196,8 @@ public class UIBig2RoomPageItem : MonoBehaviour
         {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[1];
         }
-        mBlindText.text = mp.bds(fixRoom.nBirdCoin, 1);
-        mFastImg.gameObject.SetActive(fixRoom.nIsFast);
+        mBlindText.text = mp.bds(fixRoom.blind);
+        mFastImg.gameObject.SetActive(fixRoom.fast);
     }
     private void MEB_OnEnable()
     {
@@ -212,23 +212,23 @@ public class UIBig2RoomPageItem : MonoBehaviour
     /// 刷新座位数据
     /// </summary>
     /// <param name="fixRoom"></param>
-    public void ResFreshSet(UIBig2RoomPage.FixRoomInfo fixRoom)
+    public void ResFreshSet(UIBig2RoomPage.RoomInfo fixRoom)
     {
 
         for (int i = 0; i < 4; i++)
         {
             mTableMemberCount[i].gameObject.SetActive(false);
-            if (fixRoom.nSexList[i] >= 0)
+            if (fixRoom.playerIcon[i] >= 0)
             {
                 mTableMemberCount[i].gameObject.SetActive(true);
-                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = LottoHelper.GetSexInRoomImg(fixRoom.nSexList[i]);
-                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = fixRoom.nNickNameList[i];
+                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = mTableMemberImg[fixRoom.playerIcon[i]];
+                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = fixRoom.playerName[i];
                 float widthData = mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().preferredWidth;
                 mTableMemberCount[i].transform.Find("People/Image").GetComponent<RectTransform>().sizeDelta = new Vector2(widthData + 10, mTableMemberCount[i].transform.Find("People/Image").GetComponent<RectTransform>().sizeDelta.y);
             }
         }
 
-        if (fixRoom.fullMemberNum == 4)
+        if (fixRoom.playerCount == 4)
         {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[0];
         }
@@ -245,23 +245,23 @@ public class UIBig2RoomPageItem : MonoBehaviour
     /// 刷新座位数据
     /// </summary>
     /// <param name="fixRoom"></param>
-    public void MEB_ResFreshSet(UIBig2RoomPage.FixRoomInfo fixRoom)
+    public void MEB_ResFreshSet(UIBig2RoomPage.RoomInfo fixRoom)
     {
 
         for (int i = 0; i < 4; i++)
         {
             mTableMemberCount[i].gameObject.SetActive(false);
-            if (fixRoom.nSexList[i] >= 0)
+            if (fixRoom.playerIcon[i] >= 0)
             {
                 mTableMemberCount[i].gameObject.SetActive(true);
-                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = LottoHelper.GetSexInRoomImg(fixRoom.nSexList[i]);
-                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = fixRoom.nNickNameList[i];
+                mTableMemberCount[i].transform.Find("People").GetComponent<Image>().sprite = mTableMemberImg[fixRoom.playerIcon[i]];
+                mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().text = fixRoom.playerName[i];
                 float widthData = mTableMemberCount[i].transform.Find("People/Text").GetComponent<Text>().preferredWidth;
                 mTableMemberCount[i].transform.Find("People/Image").GetComponent<RectTransform>().sizeDelta = new Vector2(widthData + 10, mTableMemberCount[i].transform.Find("People/Image").GetComponent<RectTransform>().sizeDelta.y);
             }
         }
 
-        if (fixRoom.fullMemberNum == 4)
+        if (fixRoom.playerCount == 4)
         {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[0];
         }

@@ -38,7 +38,7 @@ public class UIBroadcastForVertical : MonoBehaviour
         {
             if (UIGame6Root.GetInstance() != null)
             {
-                UIGame6Root.GetInstance().PlayNoticeSound(str2[1]);
+                UIGame6Root.GetInstance().PlayCrazySound(str2[1]);
             }
         }
 
@@ -229,9 +229,9 @@ public class UIBroadcastForVertical : MonoBehaviour
             var tSendLst = strValue.Split('`');
             if (tSendLst.Length > 1)
             {
-                if (Evrolia.UIGame17Root.GetInstance() != null)
+                if (Evrolia.UIGame17Root.instance != null)
                 {
-                    Evrolia.UIGame17Root.GetInstance().ChangeDis(tSendLst[0]);
+                    Evrolia.UIGame17Root.instance.ChangeDis(tSendLst[0]);
                 }
                 strValue = tSendLst[1];
             }

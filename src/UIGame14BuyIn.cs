@@ -389,7 +389,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         }
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
 
-        mInputNumPage.InitData();
+        mInputNumPage.Reset();
         mInputNumPage.gameObject.SetActive(true);
       
     }
@@ -401,7 +401,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         }
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
 
-        mInputNumPage.InitData();
+        mInputNumPage.Reset();
         mInputNumPage.gameObject.SetActive(true);
     }
     /// <summary>

@@ -30,7 +30,7 @@ public class UIGame14ChatEmotionItem : MonoBehaviour {
 
     private void OnItemClick() {
         // A tile with no owning page ignores taps.
-        if (mFather != null) mFather.efq(gameObject, mSpriteName);
+        if (mFather != null) mFather.SendEmotion(gameObject, mSpriteName);
     }
 
     private void OnDisable() {

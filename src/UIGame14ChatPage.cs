@@ -166,7 +166,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
     {
         // When LoginManager's bwx() returns false, the chat tab buttons are hidden and the history
         // tab is forced.
-        if (!RenteZo<LoginManager>.GetInstance().bwx())
+        if (!RenteZo<LoginManager>.GetInstance().GetShowChat())
         {
             showChat = false;
             mTapBarChat.gameObject.SetActive(false);
@@ -187,7 +187,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
         // The copy is unconditional here so the list never keeps entries from an earlier Show.
         SyncContentList(false);
 
-        System.Collections.Generic.List<FenbeNex.ChatEmojItem> emotions = RenteZo<LobbyManager>.GetInstance().bko("4");
+        System.Collections.Generic.List<FenbeNex.ChatEmojItem> emotions = RenteZo<LobbyManager>.GetInstance().GetEmojisByGame("4");
         foreach (FenbeNex.ChatEmojItem emotion in emotions)
         {
             UnityEngine.GameObject landscapeObj = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(mEmotionPrefabObj);
@@ -203,7 +203,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
             SetupEmotionItem(portraitObj, mEmotionRootObjS, 2f, emotion);
         }
 
-        System.Collections.Generic.List<FenbeNex.ChatCommonItem> shortMessages = RenteZo<LobbyManager>.GetInstance().bkm("4");
+        System.Collections.Generic.List<FenbeNex.ChatCommonItem> shortMessages = RenteZo<LobbyManager>.GetInstance().GetChatCommonItemsByGame("4");
         foreach (FenbeNex.ChatCommonItem shortMessage in shortMessages)
         {
             UnityEngine.GameObject landscapeObj = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(mShorMsgPrefabObj);
@@ -250,7 +250,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
         if (item != null)
         {
             item.mFather = this;
-            item.efc(emotion, mEmojItemSprite);
+            item.SetEmotion(emotion, mEmojItemSprite);
         }
     }
 
@@ -261,7 +261,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
         if (item != null)
         {
             item.mFather = this;
-            item.efw(shortMessage);
+            item.SetItemData(shortMessage);
         }
     }
 
@@ -313,13 +313,13 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
         mn.bas(mn.uv);
-        RenteZo<LobbyManager>.GetInstance().bpr(true, content);
+        RenteZo<LobbyManager>.GetInstance().SendChatMessage(true, content);
     }
 
     public void SendShortMsg(UnityEngine.GameObject item, string content)
     {
         mn.bas(mn.uv);
-        RenteZo<LobbyManager>.GetInstance().bpr(false, content);
+        RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, content);
     }
 
     /// <summary>
@@ -491,7 +491,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
 
         free.gameObject.SetActive(true);
         startIdx = row * -rowHeight;
-        free.edi(content, row);
+        free.SetInfo(content, row);
         free.GetComponent<UnityEngine.RectTransform>().anchoredPosition = new UnityEngine.Vector2(x, startIdx);
         maxHight = startIdx * -1f + 100f;
     }

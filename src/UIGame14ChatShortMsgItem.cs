@@ -45,7 +45,7 @@ public class UIGame14ChatShortMsgItem : MonoBehaviour {
 	{
 		// Ignores clicks before SetItemData has run or when no owning page is set.
 		if (mChatCommonItem != null && mFather != null) {
-			mFather.onClickShortMsgItem(gameObject, mItemText.text);
+			mFather.SendShortMsg(gameObject, mItemText.text);
 		}
 	}
 

@@ -133,7 +133,7 @@ public class UIGame14Options : MonoBehaviour {
                     if( null != uIGame14BuyIn )
                     {
                         //小盲注
-                        uIGame14BuyIn.SetBuyMinBetValue(coin, roomBody.smallStake, roomID, GetIdleChair(), false);
+                        uIGame14BuyIn.meb_VisbleSelf(coin, roomBody.smallStake, roomID, GetIdleChair(), false);
                     }
                 }
             }
@@ -162,7 +162,7 @@ public class UIGame14Options : MonoBehaviour {
         {
             // This runs before the confirmation box, so it happens even when the player then
             // cancels.
-            RenteZo<GameManager>.GetInstance().YJGameSideFun(enterbody.roomInfo.roomtype);
+            RenteZo<GameManager>.GetInstance().bfq(enterbody.roomInfo.roomtype);
         }
         
         

@@ -33,7 +33,7 @@ public class UIGame14SeatPage : MonoBehaviour {
         // Indices are zero-based while the server counts stakes and seats from 2, so both get +2;
         // speed is sent as is (0 normal, 1 fast). The click handlers and filters read and write
         // UIQuickSeatPage's static indices, not the static fields declared on this class.
-        LobbyManager.GetInstance().searchGameTableByType(mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
+        LobbyManager.GetInstance().RequestAutoSitDown(mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
     }
     //----------------------
     //-----------------------------------------------

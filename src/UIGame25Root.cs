@@ -926,21 +926,21 @@ public class UIGame25Root : MonoBehaviour
             if (GameStateMachine.GetCurrentStateName() == "CStateGame")
             {
                 GameStateMachine.ChangeState("CStateHome", false);
-                LobbyManager.GetInstance().SetBackLobbyTips(string.Empty);
+                LobbyManager.GetInstance().SetBackReason(string.Empty);
                 if (!string.IsNullOrEmpty(pkg.reason) && pkg.reason != "0")
                 {
                     int reasonId = 0;
                     if (int.TryParse(pkg.reason, out reasonId))
                     {
-                        LobbyManager.GetInstance().SetBackLobbyTips(LocManager.GetInstance().GetText((LocalizationKey)reasonId));
+                        LobbyManager.GetInstance().SetBackReason(LocManager.GetInstance().GetText((LocalizationKey)reasonId));
                     }
                     else
                     {
-                        LobbyManager.GetInstance().SetBackLobbyTips(pkg.reason);
+                        LobbyManager.GetInstance().SetBackReason(pkg.reason);
                     }
                 }
                 // This call overwrites any tip set just above with the generic leave reason text.
-                LobbyManager.GetInstance().SetBackLobbyTips(GameManager.GetLeaveReasonText(pkg.reason));
+                LobbyManager.GetInstance().SetBackReason(GameManager.GetLeaveReasonText(pkg.reason));
             }
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         }

@@ -105,7 +105,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     private void OnCloseClick()
     {
         Debug.Log("退出页面");
-        UIPanelManager.ClosePanel(UIPanelManager.Game30HistoryPanel);
+        mn.bas(mn.vw);
     }
 
     private void OnDisable()
@@ -189,8 +189,8 @@ public class UIGame30HistoryPage : MonoBehaviour
         // The cardType array starts at type 6, so type 6 shows "FUL" and type 12 shows "H ROYAL".
         // Any type outside 6..12 throws IndexOutOfRangeException.
         mTypeText.text = "Tipe: " + cardType[his.cardType - 6];
-        mBetText.text = "Bet: " + LMMath.Number2Word(his.Bet);
-        mScoreText.text = "Score: " + LMMath.Number2Word(his.score);
+        mBetText.text = "Bet: " + mp.Kmb2(his.Bet);
+        mScoreText.text = "Score: " + mp.Kmb2(his.score);
         mDateText.text = "Date: " + his.Time;
         mPeriodeText.text = "P: " + his.periode;
         // A period of 0 hides the period label.
@@ -223,7 +223,7 @@ public class UIGame30HistoryPage : MonoBehaviour
         string subMsg0 = JsonUtility.ToJson(details);
         csReq.body.subMsg = subMsg0;
         string subMsg = JsonUtility.ToJson(csReq);
-        NetSender.Send(subMsg, false);
+        NetWorkManager.Send(subMsg, false);
 
         // The handler is cleared before it is set again so that repeated requests do not register
         // it twice. Event 11 carries the room history reply.
@@ -234,7 +234,7 @@ public class UIGame30HistoryPage : MonoBehaviour
 
     void OnRecRoomHistroyDetail(int evtId, object data)
     {
-        UIPanelManager.ClosePanel(UIPanelManager.ResponseLoadingPanel);
+        mn.bas(mn.sn);
         SC_SUBS_QUERY_ROOM_HISTROY_DETAIL roomHistroyDetail = (SC_SUBS_QUERY_ROOM_HISTROY_DETAIL)data;
         // The list is replaced before the null check, so a null reply leaves an empty list. A
         // button clicked after that throws when it indexes the list.
@@ -327,7 +327,7 @@ public class UIGame30HistoryPage : MonoBehaviour
         string subMsg0 = JsonUtility.ToJson(details);
         csReq.body.subMsg = subMsg0;
         string subMsg = JsonUtility.ToJson(csReq);
-        NetSender.Send(subMsg, false);
+        NetWorkManager.Send(subMsg, false);
 
         GlobalEventNotify.GetInstance().Unsubscribe(11, OnRecRoomHistroyDetail);
         GlobalEventNotify.GetInstance().Subscribe(11, OnRecRoomHistroyDetail);

@@ -52,7 +52,7 @@ public class UIGame30RecordPage : MonoBehaviour
     /// <summary>
     /// Pushes a frame number two frames ahead; nothing in this class reads it back.
     /// </summary>
-    void OnWhirlValueChange(UIWhirlScp.WhirlValue whirWhirlValue)
+    void OnWhirlValueChange(UIWhirlScp.EN_WhirlForward whirWhirlValue)
     {
         _updateContentSizeDetalFrame = Time.frameCount + 2;
     }
@@ -74,20 +74,20 @@ public class UIGame30RecordPage : MonoBehaviour
     /// </summary>
     void updateContent(int cmd, object message)
     {
-        if (message.GetType() != typeof(SPBC_DEAL_CHESS))
+        if (message.GetType() != typeof(JokerPokerEvent))
             return;
         int gamblScore = 0;
         // Base scroll height for the deal and hold blocks; each gamble entry adds 250.
         int height = 1160;
         int gambleCount = 1;
         int bet = 0;
-        SPBC_DEAL_CHESS temp = (SPBC_DEAL_CHESS) message;
+        JokerPokerEvent temp = (JokerPokerEvent) message;
         {
-            if (temp.errorCode == 20)
+            if (temp.subCmd == 20)
             {
                 // Wraps the raw array text so it matches MyGameRecord, e.g. [..] becomes
                 // {"detail":[..]}.
-                string newDetails = "{\"detail\":" + temp.info.detail + "}";
+                string newDetails = "{\"detail\":" + temp.roomGameLog.detail + "}";
                 MyGameRecord data = JsonUtility.FromJson<MyGameRecord>(newDetails);
                 // Entries are handled in list order, and each one instantiates rows under the card
                 // parents, so the order of the rows follows the server's order.
@@ -95,7 +95,7 @@ public class UIGame30RecordPage : MonoBehaviour
                 {
                     if (data.detail[i].type == "deal")
                     {
-                        m_UniqueIdText.text = temp.info.periode.ToString();
+                        m_UniqueIdText.text = temp.roomGameLog.periode.ToString();
                         m_GameIdText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_HAPPYROYALTitle);
                         // savetime is in Unix seconds; the epoch is converted to local time and
                         // the seconds are then added.
@@ -106,19 +106,19 @@ public class UIGame30RecordPage : MonoBehaviour
                         // Amounts are stored in hundredths of a coin. Integer division truncates
                         // before Abs, so a bet of -250 shows as 2.
                         m_EndBalanceText.text = mp.bds(Mathf.Abs(data.detail[i].bet / 100)) + " Coin";
-                        m_TableText.text = temp.info.room_id.ToString();
+                        m_TableText.text = temp.roomGameLog.room_id.ToString();
                         // Keeps the raw bet so the hold entry can compute the multiplier. It stays
                         // 0 if no deal entry comes first.
                         bet = Mathf.Abs(data.detail[i].bet);
 
-                        m_UniqueIdTextV.text = temp.info.periode.ToString();
+                        m_UniqueIdTextV.text = temp.roomGameLog.periode.ToString();
                         m_GameIdTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_HAPPYROYALTitle);
                         m_TimeTextV.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))
                             .AddSeconds(data.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
                         ;
                         m_PlayerNameTextV.text = data.detail[i].name;
                         m_EndBalanceTextV.text = mp.bds(Mathf.Abs(data.detail[i].bet / 100)) + " Coin";
-                        m_TableTextV.text = temp.info.room_id.ToString();
+                        m_TableTextV.text = temp.roomGameLog.room_id.ToString();
 
                         GetCardName(m_JackpotItem, cardParent, data.detail[i].dealcardlist, data.detail[i].type, 1);
                         GetCardName(m_JackpotItemV, cardParentV, data.detail[i].dealcardlist, data.detail[i].type, 1);
@@ -234,7 +234,7 @@ public class UIGame30RecordPage : MonoBehaviour
 
     void btnClose()
     {
-        UIManager.GetInstance().CloseUI(UINameConst.UIGame30RecordPage);
+        mn.bas(mn.vx);
     }
 
     /// <summary>
@@ -271,7 +271,7 @@ public class UIGame30RecordPage : MonoBehaviour
         request.cmd = 302;
         request.body = body;
         string requestJson = JsonUtility.ToJson(request);
-        SendPackManager.GetInstance().HttpSendFormate(requestJson, false);
+        NetWorkManager.Send(requestJson, false);
     }
 
     /// <summary>
@@ -377,9 +377,9 @@ public class UIGame30RecordPage : MonoBehaviour
 
     void onClose()
     {
-        UIManager.GetInstance().CloseUI(UINameConst.UIGame30RecordPage);
+        mn.bas(mn.vx);
     }
-    void OnScrollValueChange(UIWhirlScp.WhirlValue whirWhirlValue)
+    void OnScrollValueChange(UIWhirlScp.EN_WhirlForward whirWhirlValue)
     {
         _updateContentSizeDetalFrame = Time.frameCount + 2;
     }

@@ -13,30 +13,30 @@ public partial class UIGame30Root : MonoBehaviour {
     /// added.
     /// </summary>
     void HandleGameMessage(int cmd, object body) {
-        CMD_GAME_MESSAGE rRet = (CMD_GAME_MESSAGE)body;
+        JokerPokerEvent rRet = (JokerPokerEvent)body;
         bool bIsBack = false;
-        switch (rRet.subcmd) {
-            case 1: bIsBack = IsFilterLogicSeqDifferentMessage(rRet.body_SC_CAIJINGANG_HUDONGXUANZE.logicSeq); break;
-            case 2: bIsBack = IsFilterLogicSeqDifferentMessage(rRet.body_SC_CAIJINGANG_DADAZHUANPAN.logicSeq); break;
-            case 12: bIsBack = IsFilterLogicSeqDifferentMessage(rRet.body_SC_CAIJINGANG_JOKERPOCKET_BONUS.logicSeq); break;
-            case 13: bIsBack = IsFilterLogicSeqDifferentMessage(rRet.body_SC_CAIJINGANG_JOKERPOCKET_BONUS_RESULT.logicSeq); break;
-            case 18: bIsBack = IsFilterLogicSeqDifferentMessage(rRet.body_SC_CAIJINGANG_MUSIC.logicSeq); break;
+        switch (rRet.subCmd) {
+            case 1: bIsBack = ProcessNeedRevertGame(rRet.gameStart.logicSeq); break;
+            case 2: bIsBack = ProcessNeedRevertGame(rRet.holdCard.logicSeq); break;
+            case 12: bIsBack = ProcessNeedRevertGame(rRet.gambleSelectStart.logicSeq); break;
+            case 13: bIsBack = ProcessNeedRevertGame(rRet.gambleSelect.logicSeq); break;
+            case 18: bIsBack = ProcessNeedRevertGame(rRet.refreshBalance.logicSeq); break;
             default: break;
         }
         if (bIsBack) {
             return;
         }
-        switch (rRet.subcmd) {
-            case 1: onRecv_Interaction(rRet.body_SC_CAIJINGANG_HUDONGXUANZE); break;
-            case 2: onRecv_DadaZhuanpan(rRet.body_SC_CAIJINGANG_DADAZHUANPAN); break;
-            case 12: onRecv_Bonus_Option(rRet.body_SC_CAIJINGANG_JOKERPOCKET_BONUS); break;
-            case 13: onRecv_Bonus_Option_Result(rRet.body_SC_CAIJINGANG_JOKERPOCKET_BONUS_RESULT); break;
-            case 14: onRecv_Bonus_Result(); break;
-            case 8: onRecv_Game_Result(rRet.body_SC_CAIJINGANG_GAME_RESULT); break;
-            case 16: onRecv_DadaZhuanpan_Rotate(rRet.body_SC_CAIJINGANG_DADAZHUANPAN_ROTATE); break;
-            case 17: onRecv_Colse_Game(); break;
-            case 18: onRecv_Play_Music(rRet.body_SC_CAIJINGANG_MUSIC); break;
-            case 19: onRecv_Notice(rRet.body_SC_CAIJINGANG_NOTICE); break;
+        switch (rRet.subCmd) {
+            case 1: PRS_GameStart(rRet.gameStart); break;
+            case 2: onRecv_Result(rRet.holdCard); break;
+            case 12: on_SC_SUBS_GAMBLE_SELECT_START(rRet.gambleSelectStart); break;
+            case 13: PRS_GambleSelect(rRet.gambleSelect); break;
+            case 14: GambleCloseOnCallBack(); break;
+            case 8: on_SC_LEAVE(rRet.leave); break;
+            case 16: on_SC_SUBS_GM_MESSAGE(rRet.gmMessage); break;
+            case 17: OnReceiveSaveCoin(); break;
+            case 18: on_SC_REFLASH_BALANCE(rRet.refreshBalance); break;
+            case 19: ProcessJackpotRefresh(rRet.jackpot); break;
             default: break;
         }
     }
@@ -47,7 +47,7 @@ public partial class UIGame30Root : MonoBehaviour {
         // layout switch shows a different set of UI objects.
         Debug.Log("切换到横版了 当前的本地大奖为: " + localStart + " 在线大奖为：" + onlineStart);
         //系统大奖刷新
-        SetFivePotL(localStart, onlineStart);
+        SetFivePotValue(localStart, onlineStart);
     }
 
     void GambleCloseOnCallBack() {
@@ -72,14 +72,14 @@ public partial class UIGame30Root : MonoBehaviour {
         }
         Debug.Log("断线重连");
         RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
-        InitTableInfo();
-        ShowAutoOpenUI();
+        HandleUpdateRoomEvent();
+        HandleIndivEnterRoomEvent();
     }
 
     void GotGetOnlineJokerInfo(int iWinType, long score, long onlineScore, long localScore) {
         // The displayed money is updated as myMoney + score, and the log below still shows the old
         // myMoney.
-        SetUIMoney(myMoney + score, textMoney, true, false, 0f, -1f);
+        JumpScore(myMoney + score, textMoney, true, false, 0f, -1f);
         Debug.Log("当前触发大奖的钱数为:+" + score);
         Debug.Log("当前我的钱为: " + myMoney);
         // Only win types 1 and 2 play a sound and animate the bonus banners for both layouts.
@@ -87,13 +87,13 @@ public partial class UIGame30Root : MonoBehaviour {
         switch (iWinType) {
             case 1:
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Fulsh));
-                StartCoroutine(winBigBouns.DoMove(score.ToString()));
-                StartCoroutine(winBigBounsS.DoMove(score.ToString()));
+                StartCoroutine(winBigBouns.SetOnlineBouns(score.ToString()));
+                StartCoroutine(winBigBounsS.SetOnlineBouns(score.ToString()));
                 break;
             case 2:
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Bouns));
-                StartCoroutine(winBigBouns.DoMove(score.ToString()));
-                StartCoroutine(winBigBounsS.DoMove(score.ToString()));
+                StartCoroutine(winBigBouns.SetOnlineBouns(score.ToString()));
+                StartCoroutine(winBigBounsS.SetOnlineBouns(score.ToString()));
                 break;
             default:
                 Debug.Log("当前奖励没有任何触发大奖 奖励类型为 " + iWinType);
@@ -106,11 +106,11 @@ public partial class UIGame30Root : MonoBehaviour {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         // This uses betArry.Count - 1 as the index, so betArry must be non-empty when the bonus
         // ends.
-        ShowCardTypeNum(betArry.Count - 1);
-        ShowCardAnim(betArry.Count - 1);
+        StartChangeOdds(betArry.Count - 1);
+        OverChangeOdds(betArry.Count - 1);
         // Odds are reopened before auto play resumes, so OpenAutoGame sees openOdd already true.
         openOdd = true;
-        OpenAutoGame();
+        OnClickChangeOddsS();
 
     }
 
@@ -118,7 +118,7 @@ public partial class UIGame30Root : MonoBehaviour {
         GameObject pageObj = mn.bax(mn.zt(), false);
         UIMessageBoxPage messageBox = pageObj.GetComponent<UIMessageBoxPage>();
         if (messageBox != null) {
-            messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnReturnGame);
+            messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OPenBiWhe);
         }
 
     }
@@ -157,17 +157,17 @@ public partial class UIGame30Root : MonoBehaviour {
             }
         }
 
-        SetGambleCloseS(false);
-        SetGambleClose(true);
-        SetTextMoneyPos(false);
+        SetHoldClick(false);
+        ShowCardBack(true);
+        FiveHoldBtn(false);
 
-        StartCoroutine(ReciveCard(cardRot, gameResult.cardList));
-        SetChangePartClose(false);
-        SetChangePartCloseS(true);
+        StartCoroutine(CardRevealRoutine(cardRot, gameResult.cardList));
+        SetODClickBtn(false);
+        SetOddsButtons(true);
 
         // The synchronous call runs before the coroutine overload starts for the new cardList.
-        PlayFpAndWinSound(false);
-        StartCoroutine(PlayFpAndWinSound(cardRot, gameResult.cardList));
+        ControlFullELse(false);
+        StartCoroutine(CardRevealRoutineS(cardRot, gameResult.cardList));
 
         if (gameResult.iWinScore > 0) {//
             myWinCoin = gameResult.iWinScore;
@@ -176,12 +176,12 @@ public partial class UIGame30Root : MonoBehaviour {
             // not run during the win presentation.
             CancelInvoke("SendJokerpotScore");
             cardWinType = gameResult.winCardType;
-            StartCoroutine(bShowWin(gameResult));
-            StartCoroutine(PlayWinCardDeclar(gameResult));
+            StartCoroutine(BigPrizeRoutine(gameResult));
+            StartCoroutine(BigPrizeRoutineS(gameResult));
         } else {
             Debug.Log("我输钱了");
-            StartCoroutine(AddCoinEffect(false));
-            StartCoroutine(ComToLChangePart(false));
+            StartCoroutine(MaskShowRoutine(false));
+            StartCoroutine(MaskShowRoutineS(false));
         }
 
 
@@ -313,7 +313,7 @@ public partial class UIGame30Root : MonoBehaviour {
                     //如果当前的手牌类型为0 表示是进来显示规则页面状态的
                     if (recive.cardList == null || recive.cardList.Length == 0) {
                         Debug.Log("当前断线重连没有 收到卡牌信息 显示初始卡牌动画");
-                        UIGame30SitchFruits.GetInstance().InitCard();
+                        UIGame30SitchFruits.GetInstance().switchTab();
                         return;
                     }
                     cardRot = true;
@@ -329,26 +329,26 @@ public partial class UIGame30Root : MonoBehaviour {
                     changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
                     changeTitle.SetActive(false);
                     changeTitleS.SetActive(false);
-                    SetTextMoneyPos(false);
-                    TextWinSPosFlag(false);
-                    SetGambleCloseS(false);
+                    FiveHoldBtn(false);
+                    SetODClickBtn(false);
+                    SetHoldClick(false);
                     // The jackpot scores are cast to int for display, and values above
                     // int.MaxValue will wrap.
-                    SetFivePotL((int)(recive.localJackpotScore), (int)(recive.onlineJackpotScore));
-                    SetFivePotS((int)(recive.localJackpotScore), (int)(recive.onlineJackpotScore));
+                    SetFivePotValue((int)(recive.localJackpotScore), (int)(recive.onlineJackpotScore));
+                    SetJackpotStart((int)(recive.localJackpotScore), (int)(recive.onlineJackpotScore));
                     //设置卡牌界面
-                    UIGame30SitchFruits.GetInstance().RoleCardBackWithCardList(card);
+                    UIGame30SitchFruits.GetInstance().refreshImage(card);
                     mCardR = false;
                     if (recive.gambleButton != null && recive.gambleButton.Length > 0) {
                         Debug.Log("我赢钱了");
                         cardWinType = recive.winCardType;
-                        ShowCardTypeNum();
-                        PlayWinCardRote(recive.cardList, recive.winCardList);
+                        ShowWinCardType();
+                        MarkHeldCards(recive.cardList, recive.winCardList);
                         winCardType.SetActive(true);
                         winCardTypeS.SetActive(true);
                     } else {
                         Debug.Log("我输钱了  HHHHHHHH" + mCardR);
-                        StartCoroutine(AddCoinEffect(false));
+                        StartCoroutine(MaskShowRoutine(false));
                     }
                     // This indexes by winCardType - 1, so winCardType must be at least 1 even on
                     // the losing path, or the index falls out of range.
@@ -356,7 +356,7 @@ public partial class UIGame30Root : MonoBehaviour {
                     cardTypeOddsS[recive.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";
                 } else {  //各不相等应该是重连方式
 
-                    UIGame30SitchFruits.GetInstance().InitCard();
+                    UIGame30SitchFruits.GetInstance().switchTab();
                     return;
                 }
 
@@ -387,11 +387,11 @@ public partial class UIGame30Root : MonoBehaviour {
                 roomP.text = GameStart.periode.ToString();
                 changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
                 dealOrDrw.transform.Find("Image").GetComponent<Image>().sprite = dealOrDraw[1];
-                SetTextMoneyPos(true);
-                TextWinSPosFlag(false);
-                SetGambleClose(false);
-                SetGambleCloseS(true);
-                UIGame30SitchFruits.GetInstance().RoleCardBackWithCardList(card1);
+                FiveHoldBtn(true);
+                SetODClickBtn(false);
+                ShowCardBack(false);
+                SetHoldClick(true);
+                UIGame30SitchFruits.GetInstance().refreshImage(card1);
                 break;
             case gameStatus.enGameState_In_RESULT:
                 if (gameSceneInfo.lastSubMessage != string.Empty) {
@@ -405,7 +405,7 @@ public partial class UIGame30Root : MonoBehaviour {
                     //如果当前的手牌类型为0 表示是进来显示规则页面状态的
                     if (recive.cardList == null || recive.cardList.Length == 0) {
                         Debug.Log("当前断线重连没有 收到卡牌信息 显示初始卡牌动画");
-                        UIGame30SitchFruits.GetInstance().InitCard();
+                        UIGame30SitchFruits.GetInstance().switchTab();
                         return;
                     }
 
@@ -423,12 +423,12 @@ public partial class UIGame30Root : MonoBehaviour {
                     changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
                     changeTitle.SetActive(false);
                     changeTitleS.SetActive(false);
-                    SetTextMoneyPos(false);
-                    TextWinSPosFlag(false);
-                    SetGambleCloseS(false);
-                    SetFivePotL((int)(recive.localJackpotScore), (int)(recive.onlineJackpotScore));
-                    SetFivePotS((int)(recive.localJackpotScore), (int)(recive.onlineJackpotScore));
-                    UIGame30SitchFruits.GetInstance().RoleCardBackWithCardList(card);
+                    FiveHoldBtn(false);
+                    SetODClickBtn(false);
+                    SetHoldClick(false);
+                    SetFivePotValue((int)(recive.localJackpotScore), (int)(recive.onlineJackpotScore));
+                    SetJackpotStart((int)(recive.localJackpotScore), (int)(recive.onlineJackpotScore));
+                    UIGame30SitchFruits.GetInstance().refreshImage(card);
                     mCardR = false;
                     // This is a cast of the state parameter, which inside this case is
                     // enGameState_In_RESULT. The block runs only if that enum member's value is 0.
@@ -439,8 +439,8 @@ public partial class UIGame30Root : MonoBehaviour {
                     if (recive.gambleButton != null && recive.gambleButton.Length > 0) {
                         Debug.Log("我赢钱了");
                         cardWinType = recive.winCardType;
-                        ShowCardTypeNum();
-                        PlayWinCardRote(recive.cardList, recive.winCardList);
+                        ShowWinCardType();
+                        MarkHeldCards(recive.cardList, recive.winCardList);
                         winCardType.SetActive(true);
 
                         if ((int)state == 0) {
@@ -450,7 +450,7 @@ public partial class UIGame30Root : MonoBehaviour {
                     } else {
                         Debug.Log("我输钱了  HHHHHHHH" + mCardR);
                         animMask.SetActive(false);
-                        StartCoroutine(AddCoinEffect(false));
+                        StartCoroutine(MaskShowRoutine(false));
                     }
                     // Subcommand 17 in the last message marks the game as closed. The gamble and
                     // save buttons are then hidden and the odds cell is zeroed. Otherwise the
@@ -466,7 +466,7 @@ public partial class UIGame30Root : MonoBehaviour {
                     } else {
                         myMoney = recive.allPacketJetton;
 
-                        textMoney.text = Util.FormatMoneyWith3Comma(recive.allPacketJetton);
+                        textMoney.text = mp.bds(recive.allPacketJetton);
                         if (nextDeal.gambleButton != null && nextDeal.gambleButton.Length > 0) {
                             myPlayer.canZhuanZhuanList = new List<int>();
                             for (int i = 0; i < nextDeal.gambleButton.Length; i++) {
@@ -494,7 +494,7 @@ public partial class UIGame30Root : MonoBehaviour {
                 //如果当前的手牌类型为0 表示是进来显示规则页面状态的
                 if (recive.cardList == null || recive.cardList.Length == 0) {
                     Debug.Log("当前断线重连没有 收到卡牌信息 显示初始卡牌动画");
-                    UIGame30SitchFruits.GetInstance().InitCard();
+                    UIGame30SitchFruits.GetInstance().switchTab();
                     return;
                 }
                 cardRot = true;
@@ -509,18 +509,18 @@ public partial class UIGame30Root : MonoBehaviour {
                 changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
                 changeTitle.SetActive(false);
                 changeTitleS.SetActive(false);
-                SetTextMoneyPos(false);
-                TextWinSPosFlag(false);
-                SetGambleCloseS(false);
-                SetFivePotL((int)(recive.localJackpotScore), (int)(recive.onlineJackpotScore));
-                SetFivePotS((int)(recive.localJackpotScore), (int)(recive.onlineJackpotScore));
-                UIGame30SitchFruits.GetInstance().RoleCardBackWithCardList(shuffleCard);
+                FiveHoldBtn(false);
+                SetODClickBtn(false);
+                SetHoldClick(false);
+                SetFivePotValue((int)(recive.localJackpotScore), (int)(recive.onlineJackpotScore));
+                SetJackpotStart((int)(recive.localJackpotScore), (int)(recive.onlineJackpotScore));
+                UIGame30SitchFruits.GetInstance().refreshImage(shuffleCard);
                 mCardR = false;
                 if (recive.gambleButton != null && recive.gambleButton.Length > 0) {
                     Debug.Log("我赢钱了");
                     cardWinType = recive.winCardType;
-                    ShowCardTypeNum();
-                    PlayWinCardRote(recive.cardList, recive.winCardList);
+                    ShowWinCardType();
+                    MarkHeldCards(recive.cardList, recive.winCardList);
                     winCardType.SetActive(true);
                 }
                 animMask.SetActive(false);
@@ -592,15 +592,15 @@ public partial class UIGame30Root : MonoBehaviour {
 
             GlobalEventNotify.GetInstanceWithoutCreate().Subscribe(
                 6
-                , new Call(OnDisConnect));
+                , new SlotEventHandler(HandleIndivEnterRoomSecondaryEvent));
 
             GlobalEventNotify.GetInstanceWithoutCreate().Subscribe(
                 9
-                , new Call(OnCallBack));
+                , new SlotEventHandler(OnCallBack));
 
             GlobalEventNotify.GetInstanceWithoutCreate().Subscribe(
                 14
-                , new Call(OnGambleClose));
+                , new SlotEventHandler(OnReconnect));
 
         }
     }
@@ -662,8 +662,8 @@ public partial class UIGame30Root : MonoBehaviour {
 
     //传入本地大奖跟在线大奖
     void SetFivePotValue(int a, int b) {
-        JokerpotBoun.SetOnlinePotValue(b);
-        JokerpotBoun.SetLocalPotValue(a);
+        JokerpotBoun.SetOnlineBouns(b);
+        JokerpotBoun.SetLocalBonus(a);
         // The values are cached so that OnLandscapeToPortrait can redraw the jackpot after a
         // layout switch.
         localStart = a;
@@ -677,7 +677,7 @@ public partial class UIGame30Root : MonoBehaviour {
             // Values longer than nine digits are not truncated.
             str = a.ToString().PadLeft(9, '0');
         } else if (useComma) {
-            str = Util.FormatMoneyWith3Comma(a);
+            str = mp.bds(a);
         } else {
             str = a.ToString();
         }
@@ -700,19 +700,19 @@ public partial class UIGame30Root : MonoBehaviour {
         UnityEngine.Debug.Log("当前游戏类型为：" + home);
         switch (home) {
             case 8:
-                PlayMusic(m4kAudioClip);
+                IsPlayAudio(m4kAudioClip);
                 break;
             case 10:
-                PlayMusic(m5kAudioClip);
+                IsPlayAudio(m5kAudioClip);
                 break;
             case 9:
-                PlayMusic(mStrFlushAudioClip);
+                IsPlayAudio(mStrFlushAudioClip);
                 break;
             case 11:
-                PlayMusic(mRoyalFlushAudioClip);
+                IsPlayAudio(mRoyalFlushAudioClip);
                 break;
             case 12:
-                PlayMusic(mHappyRoyalAudioClip);
+                IsPlayAudio(mHappyRoyalAudioClip);
                 break;
             default:
                 break;
@@ -738,9 +738,9 @@ public partial class UIGame30Root : MonoBehaviour {
 
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_OUT));
         // The lobby page is popped before OnExitGame runs.
-        UIWindowMgr.PopPageUI(UIWindowMgr.LobbyPage);
+        mn.bax(mn.sn, false);
 
-        OnExitGame();
+        SendLeaveRoom();
     }//退出游戏
 
     /// <summary>
@@ -760,30 +760,30 @@ public partial class UIGame30Root : MonoBehaviour {
     /// before routing, so changes to one should be mirrored in the other.
     /// </summary>
     void OnCallBack(int cmd, object body) {
-        CMD_GAME_MESSAGE rRet = (CMD_GAME_MESSAGE)body;
+        JokerPokerEvent rRet = (JokerPokerEvent)body;
         bool bIsBack = false;
-        switch (rRet.subcmd) {
-            case 1: bIsBack = IsFilterLogicSeqDifferentMessage(rRet.body_SC_CAIJINGANG_HUDONGXUANZE.logicSeq); break;
-            case 2: bIsBack = IsFilterLogicSeqDifferentMessage(rRet.body_SC_CAIJINGANG_DADAZHUANPAN.logicSeq); break;
-            case 12: bIsBack = IsFilterLogicSeqDifferentMessage(rRet.body_SC_CAIJINGANG_JOKERPOCKET_BONUS.logicSeq); break;
-            case 13: bIsBack = IsFilterLogicSeqDifferentMessage(rRet.body_SC_CAIJINGANG_JOKERPOCKET_BONUS_RESULT.logicSeq); break;
-            case 18: bIsBack = IsFilterLogicSeqDifferentMessage(rRet.body_SC_CAIJINGANG_MUSIC.logicSeq); break;
+        switch (rRet.subCmd) {
+            case 1: bIsBack = ProcessNeedRevertGame(rRet.gameStart.logicSeq); break;
+            case 2: bIsBack = ProcessNeedRevertGame(rRet.holdCard.logicSeq); break;
+            case 12: bIsBack = ProcessNeedRevertGame(rRet.gambleSelectStart.logicSeq); break;
+            case 13: bIsBack = ProcessNeedRevertGame(rRet.gambleSelect.logicSeq); break;
+            case 18: bIsBack = ProcessNeedRevertGame(rRet.refreshBalance.logicSeq); break;
             default: break;
         }
         if (bIsBack) {
             return;
         }
-        switch (rRet.subcmd) {
-            case 1: onRecv_Interaction(rRet.body_SC_CAIJINGANG_HUDONGXUANZE); break;
-            case 2: onRecv_DadaZhuanpan(rRet.body_SC_CAIJINGANG_DADAZHUANPAN); break;
-            case 12: onRecv_Bonus_Option(rRet.body_SC_CAIJINGANG_JOKERPOCKET_BONUS); break;
-            case 13: onRecv_Bonus_Option_Result(rRet.body_SC_CAIJINGANG_JOKERPOCKET_BONUS_RESULT); break;
-            case 14: onRecv_Bonus_Result(); break;
-            case 8: onRecv_Game_Result(rRet.body_SC_CAIJINGANG_GAME_RESULT); break;
-            case 16: onRecv_DadaZhuanpan_Rotate(rRet.body_SC_CAIJINGANG_DADAZHUANPAN_ROTATE); break;
-            case 17: onRecv_Colse_Game(); break;
-            case 18: onRecv_Play_Music(rRet.body_SC_CAIJINGANG_MUSIC); break;
-            case 19: onRecv_Notice(rRet.body_SC_CAIJINGANG_NOTICE); break;
+        switch (rRet.subCmd) {
+            case 1: PRS_GameStart(rRet.gameStart); break;
+            case 2: onRecv_Result(rRet.holdCard); break;
+            case 12: on_SC_SUBS_GAMBLE_SELECT_START(rRet.gambleSelectStart); break;
+            case 13: PRS_GambleSelect(rRet.gambleSelect); break;
+            case 14: GambleCloseOnCallBack(); break;
+            case 8: on_SC_LEAVE(rRet.leave); break;
+            case 16: on_SC_SUBS_GM_MESSAGE(rRet.gmMessage); break;
+            case 17: OnReceiveSaveCoin(); break;
+            case 18: on_SC_REFLASH_BALANCE(rRet.refreshBalance); break;
+            case 19: ProcessJackpotRefresh(rRet.jackpot); break;
             default: break;
         }
     }
@@ -812,6 +812,6 @@ public partial class UIGame30Root : MonoBehaviour {
     }
 
     void ShowSubPage() {
-        UIWindowMgr.PushPageUI(UIWindowMgr.Game30SubPage, WindowPriority.HighPriority);
+        mn.baw(mn.vy, mr.xk);
     }
 }

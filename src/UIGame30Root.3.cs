@@ -14,14 +14,14 @@ public partial class UIGame30Root : MonoBehaviour
         {
             // A null check using the non-creating getter, so teardown never creates the notifier
             // just to unregister.
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(6, OnLMUIMonoBaseReLogin);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(6, HandleIndivEnterRoomSecondaryEvent);
             GlobalEventNotify
                     .GetInstanceWithoutCreate()
                     .Unsubscribe(
                         9,
-                        OnGlobalOpenMainRoomEvent
+                        OnCallBack
                     );
-            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(14, OnLMAppEnterBackGround);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(14, OnReconnect);
         }
     }
 
@@ -99,14 +99,14 @@ private void RefreshCardList(int removeIndex)
     void ProcessJackpotRefresh(JokerPokerProto.SC_SUBS_QUERY_JACKPOT kPack_body)
     {
         Debug.Log("接收到刷新jokerpot的协议");
-        RefreshJackPot((int)kPack_body.localJackpotScore, (int)kPack_body.onlineJackpotScore);
-        RefreshStartJackpot((int)kPack_body.localJackpotScore, (int)kPack_body.onlineJackpotScore);
+        SetFivePotValue((int)kPack_body.localJackpotScore, (int)kPack_body.onlineJackpotScore);
+        SetJackpotStart((int)kPack_body.localJackpotScore, (int)kPack_body.onlineJackpotScore);
     }
 
     void ProcessJackpotChange(JokerPokerProto.SC_SUBS_REFRESH_BALANCE kPack_body)
     {
-        mn.ReqQueryJackpotInfo(mn.sm);
-        FruitChangeAllPersonCoin(kPack_body.allPacketJetton);
+        mn.bas(mn.sm);
+        RefreshAllMoney(kPack_body.allPacketJetton);
     }
 
     void ShowHoldCard(int[] changeArry, int[] sendList)
@@ -155,7 +155,7 @@ private void RefreshCardList(int removeIndex)
         }
         else
         {
-            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200, 0), 0.2f).OnComplete(OddsScollEndS);
+            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200, 0), 0.2f).OnComplete(HideOddsScrollS);
             openOdd = false;
             changeOddsS.transform.Find("UIarrow").localRotation = Quaternion.Euler(0, 0, 0);
         }
@@ -163,7 +163,7 @@ private void RefreshCardList(int removeIndex)
 
     void StartJackpotEvent()
     {
-        RefreshStartJackpot(localStart, onlineStart);
+        SetJackpotStart(localStart, onlineStart);
     }
 
     void OpenReward()
@@ -297,7 +297,7 @@ private void RefreshCardList(int removeIndex)
         if (!isDeal && myMoney < myOdds)
         {
             string tip = LocManager.GetInstance().GetText(LocKey.KEY_GAME5POKER_BALANCENT);
-            ShowTips(tip);
+            ShowTip(tip);
             return;
         }
 
@@ -322,7 +322,7 @@ private void RefreshCardList(int removeIndex)
             string json = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START() { iBet = myOdds });
             // Message 1 starts a game with the chosen bet, and message 2 below sends the held card
             // indexes.
-            mn.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "30", 1, json);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, "30", 1, json);
         }
         else
         {
@@ -337,7 +337,7 @@ private void RefreshCardList(int removeIndex)
 
             Debug.Log("一共Hold了" + myCard.Count);
             string json = JsonUtility.ToJson(holdCard);
-            mn.SendGameMessage(CommandId.CMD_GAME_MESSAGE, "30", 2, json);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, "30", 2, json);
         }
     }
 
@@ -355,7 +355,7 @@ private void RefreshCardList(int removeIndex)
                 SFXPoker.FivePoker_CLICK));
         if (openOdd)
         {
-            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200, 0), 0.2f).OnComplete(OddsScollEndS);
+            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200, 0), 0.2f).OnComplete(HideOddsScrollS);
             openOdd = false;
             changeOddsS.transform.Find("UIarrow").localRotation = Quaternion.Euler(0, 0, 0);
             return;
@@ -402,18 +402,18 @@ private void RefreshCardList(int removeIndex)
         changeTitleS.SetActive(true);
 
         winCardType.SetActive(false);
-        ControlOddsTip();
+        RefreshOddsNum();
         for (int i = 0; i < 5; i++)
         {
             fiveHold[i].transform.Find("poker").GetComponent<Image>().color = new Color(1, 1, 1, 1);
             fiveHoldS[i].transform.Find("poker").GetComponent<Image>().color = new Color(1, 1, 1, 1);
         }
 
-        ControlFlash(false);
-        ControlAni(false);
-        StopPlayEffect();
-        ShowAniBack(true);
-        ResetHoldView();
+        ShowAllHolds(false);
+        ShowCardBack(false);
+        ClearHoldCard();
+        SetHoldCardBacks(true);
+        ResetHold();
 
 
         if (state == SeatRole.mePlayer)
@@ -423,7 +423,7 @@ private void RefreshCardList(int removeIndex)
                             SFXPoker.FivePoker_CHIPS_FLY));
         }
 
-        RefreshMoneyJump(myMoney, textMoney, true, false, 0f, -1f);
+        JumpScore(myMoney, textMoney, true, false, 0f, -1f);
 
         // Period 0 hides the round number display.
         roomP.transform.parent.gameObject.SetActive(kPack_body.periode == 0 ? false : true);
@@ -435,8 +435,8 @@ private void RefreshCardList(int removeIndex)
         // cardRot is set to true after the coroutines start and InitRoomInfo clears it.
         if (!cardRot)
         {
-            UIGame30SitchFruits.GetInstance().RefreshGameView();
-            UIGame30SitchFruits.GetInstance().StartFlyFrom(kPack_body.cardList);
+            UIGame30SitchFruits.GetInstance().cancelSelect();
+            UIGame30SitchFruits.GetInstance().refreshImage(kPack_body.cardList);
         }
 
         // Ends true only when every dealt card is code 66. The first other code sets it false and
@@ -454,26 +454,26 @@ private void RefreshCardList(int removeIndex)
             }
         }
 
-        StartCoroutine(flashBet(cardRot, kPack_body.cardList));
-        StartCoroutine(FiveShow(cardRot, kPack_body.cardList));
-        StartCoroutine(newDealCard());
+        StartCoroutine(CardRevealRoutine(cardRot, kPack_body.cardList));
+        StartCoroutine(CardRevealRoutineS(cardRot, kPack_body.cardList));
+        StartCoroutine(DealOrDrawRoutine());
         cardRot = true;
 
         //***游戏***上面状态栏
-        RefreshJackPot((int)kPack_body.localJackpotScore, (int)kPack_body.onlineJackpotScore);
-        RefreshStartJackpot((int)kPack_body.localJackpotScore, (int)kPack_body.onlineJackpotScore);
+        SetFivePotValue((int)kPack_body.localJackpotScore, (int)kPack_body.onlineJackpotScore);
+        SetJackpotStart((int)kPack_body.localJackpotScore, (int)kPack_body.onlineJackpotScore);
         BigBounsS.gameObject.SetActive(false);
         btnGmableS.gameObject.SetActive(false);
         changeTitleS.SetActive(true);
         winCardTypeS.SetActive(false);
-        OpenListBg();
-        StartCoroutine(TimeEnds(true));
+        RefreshOddsNum();
+        StartCoroutine(DealOrDrawRoutineS(true));
         ClearCursor(false);
-        CloseReward(false);
+        ControlCardState(false);
         OpenReward();
         ControlDealMask(true);
 
-        RefreshMoneyJump(myMoney, textMoneyS, true, false, 0f, -1f);
+        JumpScore(myMoney, textMoneyS, true, false, 0f, -1f);
         roomPS.text = kPack_body.periode.ToString();
     }
 
@@ -500,7 +500,7 @@ private void RefreshCardList(int removeIndex)
 
         if (precentArry != null && precentArry.Length > 0)
         {
-            SetPrecentTextSwitch(precentArry, text, str);
+            SetLabelText(precentArry, text, str);
         }
         else
         {
@@ -516,41 +516,41 @@ private void RefreshCardList(int removeIndex)
         switch (cardType)
         {
             case 8:
-                PlayWinAudio(m4kAudioClip);
+                IsPlayAudio(m4kAudioClip);
                 break;
             case 10:
-                PlayWinAudio(m5kAudioClip);
+                IsPlayAudio(m5kAudioClip);
                 break;
             case 9:
-                PlayWinAudio(mStrFlushAudioClip);
+                IsPlayAudio(mStrFlushAudioClip);
                 break;
             case 11:
-                PlayWinAudio(mRoyalFlushAudioClip);
+                IsPlayAudio(mRoyalFlushAudioClip);
                 break;
             case 12:
-                PlayWinAudio(mHappyRoyalAudioClip);
+                IsPlayAudio(mHappyRoyalAudioClip);
                 break;
         }
     }
 
     private void OnEnable()
     {
-        lobby.onClick.AddListener(OnClickLobby);
-        cashier.onClick.AddListener(OnClickCashier);
+        lobby.onClick.AddListener(CheckExitToast);
+        cashier.onClick.AddListener(OpenCashier);
         dealOrDrw.onClick.AddListener(OnClickDealOrDraw);
-        btnGmable.onClick.AddListener(OnClickGamble);
-        saveBtn.onClick.AddListener(OnClickSave);
-        openRule.onClick.AddListener(OnClickOpenRule);
-        openBtnMusic.onClick.AddListener(OnClickMusic);
-        refreshCoin.onClick.AddListener(OnClickRefreshCoin);
-        lobbyS.onClick.AddListener(OnClickLobby);
-        cashierS.onClick.AddListener(OnClickCashier);
+        btnGmable.onClick.AddListener(SendEnterGamble);
+        saveBtn.onClick.AddListener(SaveScore);
+        openRule.onClick.AddListener(OpenRule);
+        openBtnMusic.onClick.AddListener(ToggleMusic);
+        refreshCoin.onClick.AddListener(RefreshCoin);
+        lobbyS.onClick.AddListener(CheckExitToast);
+        cashierS.onClick.AddListener(OpenCashier);
         dealOrDrwS.onClick.AddListener(OnClickDealOrDraw);
-        btnGmableS.onClick.AddListener(OnClickGamble);
-        saveBtnS.onClick.AddListener(OnClickSave);
-        openRuleS.onClick.AddListener(OnClickOpenRule);
-        openBtnMusicS.onClick.AddListener(OnClickMusic);
-        refreshCoinS.onClick.AddListener(OnClickRefreshCoin);
+        btnGmableS.onClick.AddListener(SendEnterGamble);
+        saveBtnS.onClick.AddListener(SaveScore);
+        openRuleS.onClick.AddListener(OpenRule);
+        openBtnMusicS.onClick.AddListener(ToggleMusic);
+        refreshCoinS.onClick.AddListener(RefreshCoin);
         for (int i = 0; i < cardArry.Length; i++)
         {
             // Card buttons pass 1-based values, while the send-card slots below pass 0-based
@@ -558,7 +558,7 @@ private void RefreshCardList(int removeIndex)
             int index = i + 1;
             cardArry[i].GetComponent<Button>().onClick.AddListener(() =>
             {
-                OnClickCardArry(index);
+                SelectCard(index);
             });
         }
 
@@ -567,14 +567,14 @@ private void RefreshCardList(int removeIndex)
             int index = i;
             clickCard[i].GetComponent<Button>().onClick.AddListener(() =>
             {
-                OnClickSendCard(index);
+                RemoveCard(index);
             });
         }
 
-        send.onClick.AddListener(OnClickSend);
-        openBtn.onClick.AddListener(OpenSendPanel);
-        emptyBtn.onClick.AddListener(OpenSendPanel);
-        closeBtn.onClick.AddListener(CloseSendPanel);
+        send.onClick.AddListener(DoGmSendMsg);
+        openBtn.onClick.AddListener(ClickOpen);
+        emptyBtn.onClick.AddListener(ClickOpen);
+        closeBtn.onClick.AddListener(OnHideTestView);
     }
 
     private void InitRoomInfo()
@@ -630,7 +630,7 @@ private void RefreshCardList(int removeIndex)
             betArry.Add(tableInfo.betArry[i]);
         }
 
-        InitBetOdds();
+        InitChangeOdds();
         InitOdds(tableInfo.gameOddsList);
         if (tableInfo.betCnt > 0)
         {
@@ -660,28 +660,28 @@ private void RefreshCardList(int removeIndex)
             myPlayer.icon = roomEnter.memberlist[0].icon;
             textName.text = roomEnter.memberlist[0].name;
             myMoney = roomEnter.memberlist[0].jetton;
-            headImg.sprite = mn.GetHeadSprite(int.Parse(myPlayer.icon));
+            headImg.sprite = mn.baz(int.Parse(myPlayer.icon));
         }
 
         textMoney.text = mp.bds(myMoney);
         animMask.SetActive(false);
         animMaskS.SetActive(false);
-        RefreshJackPot((int)tableInfo.localJackpotScore, (int)tableInfo.onlineJackpotScore);
-        RefreshStartJackpot((int)tableInfo.localJackpotScore, (int)tableInfo.onlineJackpotScore);
-        ControlFlash(false);
-        ControlBtnFlash(false);
-        ControlDealBtn(true);
-        ControlAni(true);
-        ControlOddsTip();
+        SetFivePotValue((int)tableInfo.localJackpotScore, (int)tableInfo.onlineJackpotScore);
+        SetJackpotStart((int)tableInfo.localJackpotScore, (int)tableInfo.onlineJackpotScore);
+        ShowAllHolds(false);
+        SetODClickBtn(false);
+        SetHoldClick(true);
+        ShowCardBack(true);
+        RefreshOddsNum();
         dealOrDrw.transform.Find("Image").GetComponent<Image>().sprite = dealOrDraw[0];
         // Stops every coroutine from an earlier game before the saved state is restored.
         StopAllCoroutines();
         if (tableInfo.bIsReset)
         {
-            UIGame30SitchFruits.GetInstance().RefreshGameView();
+            UIGame30SitchFruits.GetInstance().cancelSelect();
         }
 
-        RestoreGameStatus(tableInfo, gameStatus);
+        OnSCTableInfo(tableInfo, gameStatus);
     }
 
     private void SetHoldClick(bool enable)
@@ -696,11 +696,11 @@ private void RefreshCardList(int removeIndex)
                 int index = i;
                 fiveHold[i].onClick.AddListener(() =>
                 {
-                    OnClickHoldCard(index);
+                    holdCard(index);
                 });
                 fiveHoldBtn[i].onClick.AddListener(() =>
                 {
-                    OnClickHoldBtn(index);
+                    holdCard(index);
                 });
             }
             else

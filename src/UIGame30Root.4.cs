@@ -52,16 +52,16 @@ public partial class UIGame30Root : MonoBehaviour
             textNameS.text = com.memberlist[0].name;
             textMoneyS.text = mp.bds(com.memberlist[0].jetton);
             // HeadImg must hold a numeric string or int.Parse throws.
-            headImgS.sprite = ResourceMgr.GetJokerPortaint(int.Parse(myPlayer.icon));
+            headImgS.sprite = mn.baz(int.Parse(myPlayer.icon));
         }
 
-        ShowUiMode(false);
+        ClearCursor(false);
         Btnactive(false);
-        Btnactives(true);
-        Continueactive(true);
-        RefreshSCoin();
+        SetOddsButtons(true);
+        ControlCardState(true);
+        RefreshOddsNum();
         dealOrDrwS.transform.Find("Image").GetComponent<Image>().sprite = dealOrDraw[0];
-        OnGameStatus(tableInfo, gameStat);
+        HandleBrocastRsetEventL(tableInfo, gameStat);
     }
 
     /// <summary>
@@ -91,16 +91,16 @@ public partial class UIGame30Root : MonoBehaviour
             }
 
             // cardWinType is used as a one-based index, so it must be at least 1 here.
-            CountJumpText(0,
+            JumpScore(0,
                 cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>(),
-                true);
-            CountJumpText(myMoney,
-                textMoney);
-            CountJumpText(0,
+                true, false, 0f);
+            JumpScore(myMoney,
+                textMoney, true, false, 0f);
+            JumpScore(0,
                 cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>(),
-                true);
-            var time = CountJumpText(myMoney,
-                textMoneyS);
+                true, false, 0f);
+            var time = JumpScore(myMoney,
+                textMoneyS, true, false, 0f);
             // Started by name so the second call can stop it with StopCoroutine by the same name.
             StartCoroutine("StopTextJump", time); // 取消金钱动画
             isAnimScend = true;
@@ -142,28 +142,28 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-        lobby.onClick.RemoveListener(OnClickBackLobby);
-        cashier.onClick.RemoveListener(OnClickOpenCashier);
+        lobby.onClick.RemoveListener(CheckExitToast);
+        cashier.onClick.RemoveListener(OpenCashier);
         dealOrDrw.onClick.RemoveListener(OnClickDealOrDraw);
-        btnGmable.onClick.RemoveListener(OnClickdoubleBtn);
-        saveBtn.onClick.RemoveListener(OnClickSaveBtn);
+        btnGmable.onClick.RemoveListener(SendEnterGamble);
+        saveBtn.onClick.RemoveListener(SaveScore);
         for (int i = 0; i < oddsContainer.transform.childCount; i++)
         {
             var obj = oddsContainer.transform.GetChild(i);
             obj.GetComponent<Button>().onClick.RemoveAllListeners();
         }
 
-        openBtnMusic.onClick.RemoveListener(ChangMusic);
+        openBtnMusic.onClick.RemoveListener(ToggleMusic);
         refreshCoin.onClick.RemoveListener(RefreshCoin);
         openRule.onClick.RemoveListener(OpenRule);
 
-        lobbyS.onClick.RemoveListener(OnClickBackLobby);
+        lobbyS.onClick.RemoveListener(CheckExitToast);
         openRuleS.onClick.RemoveListener(OpenRule);
-        cashierS.onClick.RemoveListener(OnClickOpenCashier);
+        cashierS.onClick.RemoveListener(OpenCashier);
         dealOrDrwS.onClick.RemoveListener(OnClickDealOrDraw);
-        btnGmableS.onClick.RemoveListener(OnClickdoubleBtn);
-        saveBtnS.onClick.RemoveListener(OnClickSaveBtn);
-        openBtnMusicS.onClick.RemoveListener(ChangMusic);
+        btnGmableS.onClick.RemoveListener(SendEnterGamble);
+        saveBtnS.onClick.RemoveListener(SaveScore);
+        openBtnMusicS.onClick.RemoveListener(ToggleMusic);
         refreshCoinS.onClick.RemoveListener(RefreshCoin);
 
         for (int i = 0; i < cardArry.Length; i++)
@@ -178,10 +178,10 @@ public partial class UIGame30Root : MonoBehaviour
             obj.GetComponent<Button>().onClick.RemoveAllListeners();
         }
 
-        send.onClick.RemoveListener(OnClickSend);
-        openBtn.onClick.RemoveListener(OnClickOpenAction);
-        closeBtn.onClick.RemoveListener(OnClickCloseAction);
-        emptyBtn.onClick.RemoveListener(OnClickOpenAction);
+        send.onClick.RemoveListener(DoGmSendMsg);
+        openBtn.onClick.RemoveListener(ClickOpen);
+        closeBtn.onClick.RemoveListener(OnHideTestView);
+        emptyBtn.onClick.RemoveListener(ClickOpen);
     }
 
 
@@ -199,8 +199,8 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnUpdateJackpot(int a, int b)
     {
-        JokerpotBoun.LocalScore(b);
-        JokerpotBoun.onLineScore(a);
+        JokerpotBoun.SetLocalBonus(b);
+        JokerpotBoun.SetOnlineBouns(a);
 
         localStart = a;
         onlineStart = b;
@@ -221,7 +221,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void OnGameExit(SC_SUBS_LEAVE obj)
     {
         Debug.Log("收到返回房间的消息");
-        ResourceMgr.SetWaitingState(ResourceMgr.Netstate, false);
+        mn.bas(mn.sn);
         if (!obj.result)
         {
             return;
@@ -235,10 +235,10 @@ public partial class UIGame30Root : MonoBehaviour
                 RenteZo<LoginManager>.GetInstance().SetAllCoin(obj.jetton);
             }
 
-            if (GameLogicMgr.GetCurStateName() == "CStateGame")
+            if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
-                GameLogicMgr.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().strClientBack = string.Empty;
+                StateMachine.ChangeState("CStateHome", false);
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
                 // An empty reason or "0" leaves strClientBack empty; a numeric reason becomes an
                 // error-code text, any other text is shown as it stands.
                 if (!string.IsNullOrEmpty(obj.reason) && obj.reason != "0")
@@ -246,16 +246,16 @@ public partial class UIGame30Root : MonoBehaviour
                     int iType = 0;
                     if (int.TryParse(obj.reason, out iType))
                     {
-                        RenteZo<LobbyManager>.GetInstance().strClientBack = RenteZo<LocManager>.GetInstance()
-                            .GetErrorCodeStr((ErrorCode)iType);
+                        RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance()
+                            .GetText((LocKey)iType));
                     }
                     else
                     {
-                        RenteZo<LobbyManager>.GetInstance().strClientBack = obj.reason;
+                        RenteZo<LobbyManager>.GetInstance().SetBackReason(obj.reason);
                     }
                 }
 
-                Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().strClientBack + ":");
+                Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
             }
 
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_OUT));
@@ -288,8 +288,8 @@ public partial class UIGame30Root : MonoBehaviour
     private void HandleUpdateRoomDataEvent(int msg, object param)
     {
         Debug.Log("==========HandleUpdateRoomDataEvent=========");
-        OnGameStatus();
-        GetCurOdds();
+        HandleUpdateRoomEvent();
+        HandleLobbyJokerPot();
     }
 
     private void FiveHoldBtn(bool flag)
@@ -352,8 +352,8 @@ public partial class UIGame30Root : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
             RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         // The last betArry entry is taken as the highest bet; an empty betArry gives index -1.
-        SwitchOdds(betArry.Count - 1);
-        SelectOddsBtns(betArry.Count - 1);
+        StartChangeOdds(betArry.Count - 1);
+        OverChangeOdds(betArry.Count - 1);
     }
 
     static void KillTween1(Tween tween)
@@ -385,7 +385,7 @@ public partial class UIGame30Root : MonoBehaviour
         changeTitle.SetActive(true);
         changeTitleS.SetActive(true);
         winCardType.SetActive(false);
-        HideWinRayol();
+        RefreshOddsNum();
         for (var i = 0; i < 5; i++)
         {
             //卡牌透明度设置
@@ -393,18 +393,18 @@ public partial class UIGame30Root : MonoBehaviour
             fiveHoldS[i].transform.Find("poker").GetComponent<Image>().color = new Color(1, 1, 1, 1);
         }
 
-        Btngift(false);
-        Btnshow(false);
-        ShowIdleCardImg();
-        BtnshowS(true);
-        ShowSIdleCardImg();
+        ShowAllHolds(false);
+        ShowCardBack(false);
+        ClearHoldCard();
+        SetHoldCardBacks(true);
+        ResetHold();
         if (state == SeatRole.mePlayer)
         {
             RenteZo<SoundManager>.GetInstance().playHarmonyAudio(
                 RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CHIPS_FLY));
         }
 
-        CountJumpText(myMoney, textMoney);
+        JumpScore(myMoney, textMoney, true, false, 0f);
 
         roomP.transform.parent.gameObject.SetActive(obj.periode != 0);
         roomPS.transform.parent.gameObject.SetActive(obj.periode != 0);
@@ -416,8 +416,8 @@ public partial class UIGame30Root : MonoBehaviour
         if (!cardRot)
         {
             //这里比大小算根据cardList 算出5个数每个牌型的最大可能性
-            UIGame30SitchFruits.GetInstance().UpdataInfo();
-            UIGame30SitchFruits.GetInstance().SitchTheCardList(obj.cardList);
+            UIGame30SitchFruits.GetInstance().cancelSelect();
+            UIGame30SitchFruits.GetInstance().refreshImage(obj.cardList);
         }
 
         // judge5joker ends true only when every card is 66; the first other card clears it and
@@ -435,25 +435,25 @@ public partial class UIGame30Root : MonoBehaviour
             } //判断5个是不是拿到了5张大王派
         }
 
-        StartCoroutine(CardFLip(cardRot, obj.cardList));
-        StartCoroutine(CardFLipS(cardRot, obj.cardList));
-        StartCoroutine(CardStartAction());
+        StartCoroutine(CardRevealRoutine(cardRot, obj.cardList));
+        StartCoroutine(CardRevealRoutineS(cardRot, obj.cardList));
+        StartCoroutine(DealOrDrawRoutine());
 
         // Set after the flip coroutines start so they received the previous value of cardRot.
         cardRot = true;
         OnUpdateJackpot((int) obj.localJackpotScore, (int) obj.onlineJackpotScore);
-        SetShowJackpot((int) obj.localJackpotScore, (int) obj.onlineJackpotScore);
+        SetJackpotStart((int) obj.localJackpotScore, (int) obj.onlineJackpotScore);
         BigBounsS.gameObject.SetActive(false);
         btnGmableS.gameObject.SetActive(false);
         changeTitleS.SetActive(true);
         winCardTypeS.SetActive(false);
-        RefreshSCoin();
-        StartCoroutine(ShowCollertCardS(true));
-        ShowUiMode(false);
-        Continueactive(false);
-        ChangeBalance();
-        Ball(true);
-        CountJumpText(myMoney, textMoneyS);
+        RefreshOddsNum();
+        StartCoroutine(DealOrDrawRoutineS(true));
+        ClearCursor(false);
+        ControlCardState(false);
+        OpenReward();
+        ControlDealMask(true);
+        JumpScore(myMoney, textMoneyS, true, false, 0f);
         roomPS.text = obj.periode.ToString();
     }
 
@@ -496,14 +496,14 @@ public partial class UIGame30Root : MonoBehaviour
             RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_IN));
         // Handlers for events 6, 9 and 14 are registered here.
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, HandleUpdateRoomDataEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleJokerJackpot);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, HandleJokerGameGamble);
-        OnGameStatus();
-        GetCurOdds();
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnCallBack);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnReconnect);
+        HandleUpdateRoomEvent();
+        HandleLobbyJokerPot();
         // Sends the jackpot query every 10 seconds, first after a 10 second delay, until
         // cancelled.
         InvokeRepeating("SendJokerpotScore", 10f, 10f);
-        BackgroundMgr();
+        ResetCardSprites();
     }
 
     private static void killTween(Tween t)
@@ -533,8 +533,8 @@ public partial class UIGame30Root : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
             RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
-        SwitchOdds(betArry.Count - 1);
-        SelectOddsBtns(betArry.Count - 1);
+        StartChangeOdds(betArry.Count - 1);
+        OverChangeOdds(betArry.Count - 1);
     }
 
     private void OnClickSendWinCoin()
@@ -626,16 +626,16 @@ public partial class UIGame30Root : MonoBehaviour
                     RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CHIPS_FLY));
             }
 
-            CountJumpText(0,
+            JumpScore(0,
                 cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>(),
-                true);
-            CountJumpText(myMoney,
-                textMoney);
-            CountJumpText(0,
+                true, false, 0f);
+            JumpScore(myMoney,
+                textMoney, true, false, 0f);
+            JumpScore(0,
                 cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>(),
-                true);
-            var time = CountJumpText(myMoney,
-                textMoneyS);
+                true, false, 0f);
+            var time = JumpScore(myMoney,
+                textMoneyS, true, false, 0f);
             // Started by name so the later StopCoroutine("StopTextJump") can find it.
             StartCoroutine("StopTextJump", time);
             isAnimScend = true;
@@ -672,7 +672,7 @@ public partial class UIGame30Root : MonoBehaviour
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
         openOdd = true;
-        RefreshOddsPanel();
+        OnClickChangeOdds();
     }
 
     private void ShowOdds()

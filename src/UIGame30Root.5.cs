@@ -10,40 +10,40 @@ public partial class UIGame30Root : MonoBehaviour
 {
     private void BindButtons()
     {
-        lobby.onClick.AddListener(ckk);
-        cashier.onClick.AddListener(ckn);
-        dealOrDrw.onClick.AddListener(cks);
-        btnGmable.onClick.AddListener(ckt);
+        lobby.onClick.AddListener(CheckExitToast);
+        cashier.onClick.AddListener(OpenCashier);
+        dealOrDrw.onClick.AddListener(OnClickDealOrDraw);
+        btnGmable.onClick.AddListener(SendEnterGamble);
 
-        saveBtn.onClick.AddListener(ckz);
-        openRule.onClick.AddListener(cln);
+        saveBtn.onClick.AddListener(SaveScore);
+        openRule.onClick.AddListener(OpenRule);
         openBtnMusic.onClick.AddListener(ToggleMusic);
-        refreshCoin.onClick.AddListener(clk);
-        lobbyS.onClick.AddListener(ckk);
-        cashierS.onClick.AddListener(ckn);
-        dealOrDrwS.onClick.AddListener(cks);
-        btnGmableS.onClick.AddListener(ckt);
+        refreshCoin.onClick.AddListener(RefreshCoin);
+        lobbyS.onClick.AddListener(CheckExitToast);
+        cashierS.onClick.AddListener(OpenCashier);
+        dealOrDrwS.onClick.AddListener(OnClickDealOrDraw);
+        btnGmableS.onClick.AddListener(SendEnterGamble);
 
-        saveBtnS.onClick.AddListener(ckz);
-        openRuleS.onClick.AddListener(cln);
+        saveBtnS.onClick.AddListener(SaveScore);
+        openRuleS.onClick.AddListener(OpenRule);
         openBtnMusicS.onClick.AddListener(ToggleMusic);
-        refreshCoinS.onClick.AddListener(clk);
+        refreshCoinS.onClick.AddListener(RefreshCoin);
         for (int i = 0; i < cardArry.Length; i++)
         {
             int index = i;
             // Card buttons pass a one-based position, while the clickCard handlers below pass a
             // zero-based index.
-            cardArry[i].GetComponent<Button>().onClick.AddListener(() => chw(index + 1));
+            cardArry[i].GetComponent<Button>().onClick.AddListener(() => SelectCard(index + 1));
         }
         for (int i = 0; i < 5; i++)
         {
             var index = i;
-            clickCard[i].GetComponent<Button>().onClick.AddListener(() => chx(index));
+            clickCard[i].GetComponent<Button>().onClick.AddListener(() => RemoveCard(index));
         }
-        send.onClick.AddListener(cjd);
-        openBtn.onClick.AddListener(ciy);
-        emptyBtn.onClick.AddListener(ciy);
-        closeBtn.onClick.AddListener(ciz);
+        send.onClick.AddListener(DoGmSendMsg);
+        openBtn.onClick.AddListener(ClickOpen);
+        emptyBtn.onClick.AddListener(ClickOpen);
+        closeBtn.onClick.AddListener(OnHideTestView);
     }
     public static UIGame30Root GetInstance()
     {
@@ -119,7 +119,7 @@ public partial class UIGame30Root : MonoBehaviour
         myPlayer.canZhuanZhuanList = new List<int>();
 
         myPlayer.allpacketJetton = mBody.allPacketJetton;
-        mGameState = b.GameEnd;
+        mGameState = GameState.GameEnd;
         // An empty hold list from the server leaves myCard as it was. A non-empty one replaces it
         // and marks those slots as held.
         if (mBody.clientHoldSeq.Length > 0)
@@ -149,14 +149,14 @@ public partial class UIGame30Root : MonoBehaviour
             }
         }
 
-        ckw(false);
-        ckv(true);
-        cjg(false);
-        StartCoroutine(cjk(cardRot, mBody.cardList));
-        cmh(false);
+        SetHoldClick(false);
+        ShowCardBack(true);
+        FiveHoldBtn(false);
+        StartCoroutine(CardRevealRoutine(cardRot, mBody.cardList));
+        SetODClickBtn(false);
         SetOddsButtons(true);
-        clq(false);
-        StartCoroutine(clu(cardRot, mBody.cardList));
+        ControlFullELse(false);
+        StartCoroutine(CardRevealRoutineS(cardRot, mBody.cardList));
         if (mBody.iWinScore > 0)
         {
             myWinCoin = mBody.iWinScore;
@@ -164,14 +164,14 @@ public partial class UIGame30Root : MonoBehaviour
             // A win stops the periodic jackpot request so it does not run while the win is shown.
             CancelInvoke("SendJokerpotScore");
             cardWinType = mBody.winCardType;
-            StartCoroutine(cjt(mBody));
-            StartCoroutine(clw(mBody));
+            StartCoroutine(BigPrizeRoutine(mBody));
+            StartCoroutine(BigPrizeRoutineS(mBody));
         }
         else
         {
             Debug.Log("我输钱了");
-            StartCoroutine(ckf(false));
-            StartCoroutine(cmc(false));
+            StartCoroutine(MaskShowRoutine(false));
+            StartCoroutine(MaskShowRoutineS(false));
         }
     }
 
@@ -183,12 +183,12 @@ public partial class UIGame30Root : MonoBehaviour
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_IN));
 #region 服务器监听
         // These handlers are registered on every MyStart call.
-        GlobalEventNotify.GetInstance().Subscribe(6, cjm);
-        GlobalEventNotify.GetInstance().Subscribe(9, cjp);
+        GlobalEventNotify.GetInstance().Subscribe(6, HandleIndivEnterRoomSecondaryEvent);
+        GlobalEventNotify.GetInstance().Subscribe(9, OnCallBack);
         GlobalEventNotify.GetInstance().Subscribe(14, OnReconnect);
 #endregion
-        cje();
-        clo();
+        HandleUpdateRoomEvent();
+        HandleIndivEnterRoomEvent();
 
         // The jackpot score is requested every 10 seconds after a 10 second wait, until a win
         // cancels it.
@@ -204,14 +204,14 @@ public partial class UIGame30Root : MonoBehaviour
     {
         if (enable && state == 0)
         {
-            changeOddsS.onClick.AddListener(cmd);
-            maxOddsS.onClick.AddListener(cmf);
+            changeOddsS.onClick.AddListener(OnClickChangeOddsS);
+            maxOddsS.onClick.AddListener(SelectLastBet);
 
         }
         else
         {
-            changeOddsS.onClick.RemoveListener(cmd);
-            maxOddsS.onClick.RemoveListener(cmf);
+            changeOddsS.onClick.RemoveListener(OnClickChangeOddsS);
+            maxOddsS.onClick.RemoveListener(SelectLastBet);
         }
     }
     private void SetHoldCardBacks(bool flag)
@@ -332,7 +332,7 @@ private void RefreshJackpotStart()
         if (!isDeal && myMoney < myOdds)
         {
             var lackmsg = LocManager.GetInstance().GetText(LocKey.KEY_GAME5POKER_BALANCENT);
-            clm(lackmsg);
+            ShowTip(lackmsg);
             return;
         }
 
@@ -425,8 +425,8 @@ private void RefreshJackpotStart()
 
     private void SetJackpotStart(int a,int b)
     {
-        JokerpotBounS.cni(b);
-        JokerpotBounS.cnj(a);
+        JokerpotBounS.SetOnlineBouns(b);
+        JokerpotBounS.SetLocalBonus(a);
         localStart = a;
         onlineStart = b;
     }
@@ -496,7 +496,7 @@ private void RefreshJackpotStart()
             if (timeArr.Count <= 0)
             {
                 SoundManager.GetInstance().harmonious();
-                cle(showScore, scoreText, tweenShow, showWin, null);
+                RefreshMoney(showScore, scoreText, tweenShow, showWin, null);
                 return 0;
             }
 
@@ -568,7 +568,7 @@ private void RefreshJackpotStart()
                 {
                     // When the outer tween completes, the final value is written, so the text ends
                     // exactly on showScore even though segment timing is truncated.
-                    cle(showScore, scoreText, tweenShow, showWin, null);
+                    RefreshMoney(showScore, scoreText, tweenShow, showWin, null);
                 });
             // The tween is kept in the list so it can be killed later. The returned time lets
             // callers wait until the counter finishes.
@@ -591,18 +591,18 @@ private void RefreshJackpotStart()
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 
         openOdd = true;
-        ckp();
+        OnClickChangeOdds();
     }
     private void OnBackLobbyResult(MessageBoxResult a)
     {
         mn.bas(mn.zt());
         // The room-leave message is sent only when the lobby return succeeded. The waiting page is
         // closed either way.
-        if(a == MessageBoxResult.SUCCESS)
+        if(a == MessageBoxResult.OK)
         {
             mn.bax(mn.sm, false);
 
-            GameManager.GetInstance().bfo(mw.enFunc_5Joker);
+            GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_5Joker);
             GameManager.GetInstance().bfm("30");
             var msg = new CS_CMD_ROOM_BACKLOBBY();
             msg.cmd = 32;
@@ -652,7 +652,7 @@ private void RefreshJackpotStart()
             if (timeArr.Count <= 0)
             {
                 SoundManager.GetInstance().harmonious();
-                cle(show, text, tween, win, null);
+                RefreshMoney(show, text, tween, win, null);
                 return 0;
             }
 
@@ -709,7 +709,7 @@ private void RefreshJackpotStart()
                 },
                 0, time, time).SetDelay(delay).SetEase(Ease.Linear).OnComplete(() =>
                 {
-                    cle(show, text, tween, win, null);
+                    RefreshMoney(show, text, tween, win, null);
                 });
             mCountJumpTweenLst.Add(bgm);
         }
@@ -760,13 +760,13 @@ private void RefreshJackpotStart()
     {
         if (a&& state==0)
         {
-            changeOddsS.onClick.AddListener(cmd);
-            maxOddsS.onClick.AddListener(cmf);
+            changeOddsS.onClick.AddListener(OnClickChangeOddsS);
+            maxOddsS.onClick.AddListener(SelectLastBet);
         }
         else
         {
-            changeOddsS.onClick.RemoveListener(cmd);
-            maxOddsS.onClick.RemoveListener(cmf);
+            changeOddsS.onClick.RemoveListener(OnClickChangeOddsS);
+            maxOddsS.onClick.RemoveListener(SelectLastBet);
         }
     }
     private void ShowAllHolds(bool a)
@@ -848,7 +848,7 @@ mn.bax(mn.sm, false);
         }
         Debug.Log("断线重连");
         SoundManager.GetInstance().stopHarmonyAudio();
-        cje();
-        clo();
+        HandleUpdateRoomEvent();
+        HandleIndivEnterRoomEvent();
     }
 }

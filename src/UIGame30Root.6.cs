@@ -22,7 +22,7 @@ public partial class UIGame30Root : MonoBehaviour {
 					// and the rest is skipped.
 					if (sendObj.cardList == null || sendObj.cardList.Length == 0) {
 						Debug.Log ("当前断线重连没有 收到卡牌信息 显示初始卡牌动画");
-						UIGame30SitchFruits.GetInstance ().MyStartAnim ();
+						UIGame30SitchFruits.GetInstance ().switchTab ();
 						return;
 					}
 					cardRot = true;
@@ -44,13 +44,13 @@ public partial class UIGame30Root : MonoBehaviour {
 
 					changeTitleS.SetActive (false);
 					// 是否能选择赔率
-					ControlChangeOdds (false);
+					Btnactive (false);
 					// 押注按钮
-					ControlOddsInteractable (false);
+					SetOddsButtons (false);
 					// 是否显示保牌按钮
 					ControlFullELse (false);
 
-					UIGame30SitchFruits.GetInstance ().cardFinishCallback (_card);
+					UIGame30SitchFruits.GetInstance ().refreshImage (_card);
 					// A gamble button in the message means the hand won; that is the only sign
 					// used here to choose the win or loss display.
 					if (sendObj.gambleButton != null && sendObj.gambleButton.Length > 0) {
@@ -58,14 +58,14 @@ public partial class UIGame30Root : MonoBehaviour {
 						Debug.Log ("我赢钱了");
 						cardWinType = sendObj.winCardType;
 						ShowWinCardType ();
-						SetFiveCardInfo (sendObj.cardList, sendObj.winCardList);
+						ShowHoldCard (sendObj.cardList, sendObj.winCardList);
 						winCardTypeS.SetActive (true);
 					} else {
 						Debug.Log ("我输钱了  HHHHHHHH" + mCardR);
-						StartCoroutine (ShowLoserSound (false));
+						StartCoroutine (MaskShowRoutine (false));
 					}
 				} else {
-					UIGame30SitchFruits.GetInstance ().MyStartAnim ();
+					UIGame30SitchFruits.GetInstance ().switchTab ();
 				}
 
 				break;
@@ -78,10 +78,10 @@ public partial class UIGame30Root : MonoBehaviour {
 
 				changeTitleS.SetActive (true);
 				// 是否能选择赔率
-				ControlChangeOdds (true);
+				Btnactive (true);
 				// 押注按钮
-				ControlOddsInteractable (false);
-				ShowTimerViewS (false);
+				SetOddsButtons (false);
+				ControlCardState (false);
 				// 是否显示保牌按钮
 				ControlFullELse (true);
 
@@ -95,7 +95,7 @@ public partial class UIGame30Root : MonoBehaviour {
 				for (int j = 0; j < gameStart.cardList.Length; j++) {
 					card[j] = gameStart.cardList[j];
 				}
-				UIGame30SitchFruits.GetInstance ().cardFinishCallback (card);
+				UIGame30SitchFruits.GetInstance ().refreshImage (card);
 				(dealOrDrwS.transform.Find ("Image")).GetComponent<Image> ().sprite = dealOrDraw[1];
 				break;
 			case JokerPokerProto.gameStatus.enGameState_In_RESULT:
@@ -113,9 +113,9 @@ public partial class UIGame30Root : MonoBehaviour {
 
 					changeTitleS.SetActive (false);
 					// 是否能选择赔率
-					ControlChangeOdds (false);
+					Btnactive (false);
 					// 押注按钮
-					ControlOddsInteractable (false);
+					SetOddsButtons (false);
 					// 是否显示保牌按钮
 					ControlFullELse (false);
 
@@ -134,7 +134,7 @@ public partial class UIGame30Root : MonoBehaviour {
 						Debug.Log ("我赢钱了");
 						cardWinType = sendObj.winCardType;
 						ShowWinCardType ();
-						SetFiveCardInfo (sendObj.cardList, sendObj.winCardList);
+						ShowHoldCard (sendObj.cardList, sendObj.winCardList);
 						winCardTypeS.SetActive (true);
 						// The gamble and save buttons are shown only to the seated player; a
 						// spectator sees the win but cannot act on it.
@@ -147,7 +147,7 @@ public partial class UIGame30Root : MonoBehaviour {
 					} else {
 						Debug.Log ("我输钱了  SSSSSS" + mCardR);
 						animMaskS.SetActive (false);
-						StartCoroutine (ShowLoserSoundS (false));
+						StartCoroutine (MaskShowRoutineS (false));
 					}
 
 					// When subcmd is 17 the gamble choice is hidden; otherwise the balance shown
@@ -157,7 +157,7 @@ public partial class UIGame30Root : MonoBehaviour {
 						btnGmableS.gameObject.SetActive (false);
 						saveBtnS.gameObject.SetActive (false);
 					} else {
-						textMoneyS.text = MoneyFormatCtrl.FormatMoneyString (sendObj.allPacketJetton);
+						textMoneyS.text = mp.bds (sendObj.allPacketJetton);
 						myMoney = sendObj.allPacketJetton + myWinCoin;
 					}
 				}
@@ -174,9 +174,9 @@ public partial class UIGame30Root : MonoBehaviour {
 
 				changeTitleS.SetActive (false);
 				// 是否能选择赔率
-				ControlChangeOdds (false);
+				Btnactive (false);
 				// 押注按钮
-				ControlOddsInteractable (false);
+				SetOddsButtons (false);
 				// 是否显示保牌按钮
 				ControlFullELse (false);
 
@@ -194,7 +194,7 @@ public partial class UIGame30Root : MonoBehaviour {
 				Debug.Log ("我赢钱了");
 				cardWinType = sendObj.winCardType;
 				ShowWinCardType ();
-				SetFiveCardInfo (sendObj.cardList, sendObj.winCardList);
+				ShowHoldCard (sendObj.cardList, sendObj.winCardList);
 				winCardTypeS.SetActive (true);
 				break;
 		}
@@ -221,10 +221,10 @@ public partial class UIGame30Root : MonoBehaviour {
 			goL.name = betArry[i].ToString();
 
 			go.GetComponent<Button> ().onClick.AddListener (() => {
-				OnClickOdds (param);
+				StartChangeOdds (param);
 			});
 			goL.GetComponent<Button> ().onClick.AddListener (() => {
-				OnClickOddsS (param);
+				OverChangeOdds (param);
 			});
 			// Every other row, starting at index 0, gets a faint background so the list reads as
 			// stripes.
@@ -284,16 +284,16 @@ public partial class UIGame30Root : MonoBehaviour {
 	/// start values are stored for UpdateJackpot to redraw.
 	/// </summary>
 	private void ResetJokerpot (int jackpotLocal, int jackpotOnline) {
-		JokerpotBounS.InitJokerpotPool (jackpotOnline);
-		JokerpotBounS.AddJokerpotPool (jackpotLocal);
+		JokerpotBounS.SetOnlineBouns (jackpotOnline);
+		JokerpotBounS.SetLocalBonus (jackpotLocal);
 		localStart = jackpotLocal;
 		onlineStart = jackpotOnline;
 	}
 	private void RefreshJokerpotMoney (SC_SUBS_QUERY_JACKPOT _jackpotMoney) {
 		Debug.Log ("接收到刷新jokerpot的协议");
 		// The long scores are cast to int, so values above int.MaxValue wrap.
-		UpDateJackMoney ((int) _jackpotMoney.localJackpotScore, (int) _jackpotMoney.onlineJackpotScore);
-		UpDateJackMoneyS ((int) _jackpotMoney.localJackpotScore, (int) _jackpotMoney.onlineJackpotScore);
+		SetFivePotValue ((int) _jackpotMoney.localJackpotScore, (int) _jackpotMoney.onlineJackpotScore);
+		SetJackpotStart ((int) _jackpotMoney.localJackpotScore, (int) _jackpotMoney.onlineJackpotScore);
 	}
 
 	/// <summary>
@@ -360,7 +360,7 @@ public partial class UIGame30Root : MonoBehaviour {
 		}
 		InitOdds ();
 
-		InitOddsSow (mtableData.gameOddsList);
+		InitOdds (mtableData.gameOddsList);
 
 		//查看上局下注
 		myOdds = mtableData.betCnt > 0
@@ -389,25 +389,25 @@ public partial class UIGame30Root : MonoBehaviour {
 			textName.text = msg.memberlist[0].name;
 			myMoney = msg.memberlist[0].jetton;
 			// This throws if iconID is not a number.
-			headImg.sprite = sliceDescribe.faceIcon (int.Parse (myPlayer.icon));
+			headImg.sprite = mn.baz (int.Parse (myPlayer.icon));
 		}
-		textMoney.text = MoneyFormatCtrl.FormatMoneyString (myMoney);
+		textMoney.text = mp.bds (myMoney);
 
 		animMask.SetActive (false);
 		animMaskS.SetActive (false);
 		
-		UpDateJackMoney ((int) mtableData.localJackpotScore, (int) mtableData.onlineJackpotScore);
-		UpDateJackMoneyS ((int) mtableData.localJackpotScore, (int) mtableData.onlineJackpotScore);
+		SetFivePotValue ((int) mtableData.localJackpotScore, (int) mtableData.onlineJackpotScore);
+		SetJackpotStart ((int) mtableData.localJackpotScore, (int) mtableData.onlineJackpotScore);
 		
 		// 是否能选择赔率
-		ControlChangeOddsP (false);
+		ShowAllHolds (false);
 		// 押注按钮
-		ControlOddsInteractableP (false);
+		SetODClickBtn (false);
 		// 是否显示保牌按钮
-		ControlFullELseP (true);
+		SetHoldClick (true);
 
-		ShowTimerView(true);
-		RefreshView ();
+		ShowCardBack(true);
+		RefreshOddsNum ();
 		
 		(dealOrDrw.transform.Find ("Image")).GetComponent<Image> ().sprite = dealOrDraw[0];
 
@@ -416,16 +416,16 @@ public partial class UIGame30Root : MonoBehaviour {
 		// 万能监控纠错 清除当前所有的动画和设置成
 		if (mtableData.bIsReset)
 		{
-			UIGame30SitchFruits.GetInstance ().FreshAnimSet();
+			UIGame30SitchFruits.GetInstance ().cancelSelect();
 		}
 
 		// This must come last, because the restore overwrites the defaults set above with the
 		// state of the round in progress.
-		HandleBrocastRsetEvent (mtableData, _status);
+		OnSCTableInfo (mtableData, _status);
 	}
 
 	public void ShowTipss (string arg) {
-		GameObject objs = sliceDescribe.TipsNode (sliceDescribe.NowTips (), false);
+		GameObject objs = mn.bax (mn.zx (), false);
 		if (objs != null) {
 			UITipsPage tipDest = objs.GetComponent<UITipsPage> ();
 			if (tipDest != null) {
@@ -481,10 +481,10 @@ public partial class UIGame30Root : MonoBehaviour {
 	// 当前是横版；更新接口。
 	void UpdateJackpot(){
 		Debug.Log ("切换到横版了 当前的本地大奖为: "+ localStart+ " 在线大奖为："+ onlineStart);
-		UpDateJackMoney (localStart,onlineStart);
+		SetFivePotValue (localStart,onlineStart);
 	}
 	void HandleGameMessageClose () {
-		sliceDescribe.CloseViewWithType (sliceDescribe.MessageWindow, WindowID.WindowID_GameMessage);
+		mn.bas (mn.zt ());
 	}
 
 	private void HandleIndivEnterRoomEvent()
@@ -530,38 +530,38 @@ public partial class UIGame30Root : MonoBehaviour {
 		//我的玩家信息
 		if (msg.memberlist.Length > 0) {
 			textNameS.text = msg.memberlist[0].name;
-			textMoneyS.text =  MoneyFormatCtrl.FormatMoneyString (msg.memberlist[0].jetton);
+			textMoneyS.text =  mp.bds (msg.memberlist[0].jetton);
 			// iconID is read from myPlayer, which HandleUpdateRoomEvent fills, so that call must
 			// run before this one.
-			headImgS.sprite = sliceDescribe.faceIcon (int.Parse (myPlayer.icon));
+			headImgS.sprite = mn.baz (int.Parse (myPlayer.icon));
 		}
 
-		ControlChangeOddsL (false);
+		ClearCursor (false);
 		// 是否能选择赔率
-		ControlChangeOdds (false);
+		Btnactive (false);
 		// 押注按钮
-		ControlOddsInteractable (true);
-		ShowTimerViewS (true);
-		RefreshViewS ();
+		SetOddsButtons (true);
+		ControlCardState (true);
+		RefreshOddsNum ();
 
 		(dealOrDrwS.transform.Find ("Image")).GetComponent<Image> ().sprite = dealOrDraw[0];
 
-		HandleBrocastRsetEventS (mtableData, _status);
+		HandleBrocastRsetEventL (mtableData, _status);
 		#endregion
 	}
 
 	// 执行事件的注销动作--当前版本注销后页面包缓冲禁用还会执行事件监听
 	void RemoveEventHandles () {
 
-		lobby.onClick.RemoveListener (OnClickHandle);
+		lobby.onClick.RemoveListener (CheckExitToast);
 
-		cashier.onClick.RemoveListener (OnClickCashier);
+		cashier.onClick.RemoveListener (OpenCashier);
 
-		dealOrDrw.onClick.RemoveListener (OnClickSendOrDeal);
+		dealOrDrw.onClick.RemoveListener (OnClickDealOrDraw);
 
 		//允许赢取Gamble的事件
-		btnGmable.onClick.RemoveListener(OnclickGamble);
-		saveBtn.onClick.RemoveListener (OnClicksaveBtn);
+		btnGmable.onClick.RemoveListener(SendEnterGamble);
+		saveBtn.onClick.RemoveListener (SaveScore);
 
 
 		// Buttons in the first odds list are cleared of every listener, including the per-index
@@ -569,26 +569,26 @@ public partial class UIGame30Root : MonoBehaviour {
 		for (int i = 0; i < oddsContainer.transform.childCount; i++) {
 			oddsContainer.transform.GetChild (i).GetComponent<Button> ().onClick.RemoveAllListeners ();
 		}
-		openBtnMusic.onClick.RemoveListener (ClickMusic);
+		openBtnMusic.onClick.RemoveListener (ToggleMusic);
 
-		refreshCoin.onClick.RemoveListener (RefreshMyCoin);
+		refreshCoin.onClick.RemoveListener (RefreshCoin);
 
-		openRule.onClick.RemoveListener (OnClickRule);
+		openRule.onClick.RemoveListener (OpenRule);
 
-		lobbyS.onClick.RemoveListener (OnClickHandle);
-		openRuleS.onClick.RemoveListener (OnClickRule);
+		lobbyS.onClick.RemoveListener (CheckExitToast);
+		openRuleS.onClick.RemoveListener (OpenRule);
 
-		cashierS.onClick.RemoveListener (OnClickCashier);
+		cashierS.onClick.RemoveListener (OpenCashier);
 
-		dealOrDrwS.onClick.RemoveListener (OnClickSendOrDeal);
+		dealOrDrwS.onClick.RemoveListener (OnClickDealOrDraw);
 
 		//允许赢取Gamble的事件
-		btnGmableS.onClick.RemoveListener(OnclickGamble);
-		saveBtnS.onClick.RemoveListener (OnClicksaveBtn);
+		btnGmableS.onClick.RemoveListener(SendEnterGamble);
+		saveBtnS.onClick.RemoveListener (SaveScore);
 
-		openBtnMusicS.onClick.RemoveListener (ClickMusic);
+		openBtnMusicS.onClick.RemoveListener (ToggleMusic);
 
-		refreshCoinS.onClick.RemoveListener (RefreshMyCoin);
+		refreshCoinS.onClick.RemoveListener (RefreshCoin);
 
 		for (int i = 0; i < cardArry.Length; i++) {
 			cardArry[i].GetComponent<Button> ().onClick.RemoveAllListeners ();
@@ -597,9 +597,9 @@ public partial class UIGame30Root : MonoBehaviour {
 			clickCard[i].GetComponent<Button> ().onClick.RemoveAllListeners ();
 		}
 
-		send.onClick.RemoveListener (OnClickSend);
+		send.onClick.RemoveListener (DoGmSendMsg);
 		openBtn.onClick.RemoveListener (ClickOpen);
-		closeBtn.onClick.RemoveListener (ClickClose);
+		closeBtn.onClick.RemoveListener (OnHideTestView);
 		emptyBtn.onClick.RemoveListener (ClickOpen);
 	}
 
@@ -655,7 +655,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
 	void ClickCloseGamble () {
 		Debug.Log ("接收Gamble关闭+++++++++++++");
-		sliceDescribe.CloseView (sliceDescribe.GambleWindow);
+		mn.bas (mn.vv);
 	}
 	private void ClickOpen () {
 		testObj.SetActive (true);
@@ -677,10 +677,10 @@ public partial class UIGame30Root : MonoBehaviour {
 				int param = i;
 				// param is copied per slot so each card selects its own index.
 				fiveHoldS[i].onClick.AddListener (() => {
-					OnClickSelect (param);
+					ToggleHold (param);
 				});
 				fiveHoldBtnS[i].onClick.AddListener (() => {
-					OnClickSelect (param);
+					ToggleHold (param);
 				});
 			} else {
 				fiveHoldS[i].onClick.RemoveAllListeners ();

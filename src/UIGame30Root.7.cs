@@ -9,7 +9,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
         UnityEngine.Debug.Log("等待：" + time + "秒关闭遮罩");
-        this.ckz();
+        this.SaveScore();
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ public partial class UIGame30Root : MonoBehaviour
             UnityEngine.Debug.Log("等待写入卡牌数字");
             yield return new WaitForSeconds(1f);
             UnityEngine.Debug.Log("写入卡牌数字");
-            UIGame30SitchFruits.GetInstance().cmz(num);
+            UIGame30SitchFruits.GetInstance().refreshImage(num);
             // The second pass gets null for num, which it never reads because needsCardWrite is
             // false.
             this.StartCoroutine(this.CardRevealRoutine(false, null));
@@ -121,7 +121,7 @@ public partial class UIGame30Root : MonoBehaviour
 
             cs_SUBS_HOLD_CARD.holdCardIndexList = this.myCard.ToArray();
             string reqMsg = JsonUtility.ToJson(cs_SUBS_HOLD_CARD);
-            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "30", 2, reqMsg);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 2, reqMsg);
             this.judge5joker = false;
         }
         else
@@ -134,9 +134,9 @@ public partial class UIGame30Root : MonoBehaviour
     private IEnumerator DealOrDrawRoutine()
     {
         // Waits until cjl returns true before it changes the button images.
-        yield return new WaitUntil(this.cjl);
-        this.clq(true);
-        this.cjg(true);
+        yield return new WaitUntil(this.process);
+        this.ControlFullELse(true);
+        this.FiveHoldBtn(true);
         dealOrDrwS.transform.Find("Image").GetComponent<Image>().sprite = this.dealOrDraw[1];
         dealOrDrw.transform.Find("Image").GetComponent<Image>().sprite = this.dealOrDraw[1];
         yield break;
@@ -144,12 +144,12 @@ public partial class UIGame30Root : MonoBehaviour
 
     public IEnumerator BigPrizeRoutine(JokerPokerProto.SC_SUBS_HOLD_CARD prizeResult)
     {
-        yield return new WaitUntil(this.cjl);
+        yield return new WaitUntil(this.process);
         dealOrDrw.transform.Find("Image").GetComponent<Image>().sprite = this.dealOrDraw[0];
         UnityEngine.Debug.Log("进入大奖奖励");
-        this.cjx();
+        this.ShowWinCardType();
         this.winCardType.SetActive(true);
-        this.cju(prizeResult.cardList, prizeResult.winCardList);
+        this.MarkHeldCards(prizeResult.cardList, prizeResult.winCardList);
         RenteZo<SoundManager>.GetInstance()
             .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_WIN));
 
@@ -161,7 +161,7 @@ public partial class UIGame30Root : MonoBehaviour
             BigBouns.transform.Find("Image_Local").GetComponent<Image>().sprite =
                 this.bounsRew[prizeResult.winJackPotType - 1];
             UnityEngine.Debug.Log("当前的跳跃动画已经结束: " + this.animaEnd);
-            this.cjv(prizeResult.winJackPotType, prizeResult.winJackPotScore, prizeResult.localJackpotScore,
+            this.GotGetOnlineJokerInfo(prizeResult.winJackPotType, prizeResult.winJackPotScore, prizeResult.localJackpotScore,
                 prizeResult.onlineJackpotScore);
             yield return new WaitForSeconds(3f);
             UnityEngine.Debug.Log("关闭当前大奖显示");
@@ -172,13 +172,13 @@ public partial class UIGame30Root : MonoBehaviour
             switch (prizeResult.winJackPotType)
             {
                 case 1:
-                    this.JokerpotBoun.cni((int) prizeResult.onlineJackpotScore);
-                    this.JokerpotBounS.cni((int) prizeResult.onlineJackpotScore);
+                    this.JokerpotBoun.SetOnlineBouns((int) prizeResult.onlineJackpotScore);
+                    this.JokerpotBounS.SetOnlineBouns((int) prizeResult.onlineJackpotScore);
                     this.onlineStart = (int) prizeResult.onlineJackpotScore;
                     break;
                 case 2:
-                    this.JokerpotBoun.cnj((int) prizeResult.localJackpotScore);
-                    this.JokerpotBounS.cnj((int) prizeResult.localJackpotScore);
+                    this.JokerpotBoun.SetLocalBonus((int) prizeResult.localJackpotScore);
+                    this.JokerpotBounS.SetLocalBonus((int) prizeResult.localJackpotScore);
                     this.localStart = (int) prizeResult.localJackpotScore;
                     break;
             }
@@ -192,7 +192,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             this.winRayol.SetActive(true);
             this.winRayol.transform.Find("TextWin").GetComponent<Text>().text =
-                NumberText.bds(prizeResult.iWinScore - prizeResult.winJackPotScore);
+                mp.bds(prizeResult.iWinScore - prizeResult.winJackPotScore);
             yield return new WaitForSeconds(2f);
             this.winRayol.SetActive(false);
         }
@@ -224,7 +224,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private IEnumerator MaskShowRoutine(bool bigMask)
     {
-        yield return new WaitUntil(this.cjl);
+        yield return new WaitUntil(this.process);
         dealOrDrw.transform.Find("Image").GetComponent<Image>().sprite = this.dealOrDraw[0];
 
         UnityEngine.Debug.Log("显示遮罩 hhhhhhhh " + bigMask);

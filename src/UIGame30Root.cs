@@ -184,7 +184,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private bool musicD = false;//标记开关音乐按钮 初始音乐是开启的
 
-    private GambleState mGameState;//标记此时的流程
+    private GameState mGameState;//标记此时的流程
 
     private bool mCardR = true;//标记是否开启卡牌摆动
     /// <summary>
@@ -360,14 +360,14 @@ public partial class UIGame30Root : MonoBehaviour
         // once.
         if (enable && (int)state == 0)
         {
-            changeOdds.onClick.AddListener(openChangeOdds);
-            maxOdds.onClick.AddListener(setMaxOdds);
+            changeOdds.onClick.AddListener(OnClickChangeOdds);
+            maxOdds.onClick.AddListener(OnClickMaxOdds);
 
         }
         else
         {
-            changeOdds.onClick.RemoveListener(openChangeOdds);
-            maxOdds.onClick.RemoveListener(setMaxOdds);
+            changeOdds.onClick.RemoveListener(OnClickChangeOdds);
+            maxOdds.onClick.RemoveListener(OnClickMaxOdds);
         }
     }
 
@@ -383,7 +383,7 @@ public partial class UIGame30Root : MonoBehaviour
             mCutToastP.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
-                fagasd
+                OPenBiWhe
                 );
         }
     }
@@ -398,11 +398,11 @@ public partial class UIGame30Root : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         // The last bet index is Count-1, so betArry must not be empty here or the index becomes
         // -1.
-        cme(betArry.Count - 1);
-        ckq(betArry.Count - 1);
+        StartChangeOdds(betArry.Count - 1);
+        OverChangeOdds(betArry.Count - 1);
         // This records that Gamble was entered through the last-bet path and not by a card click.
         openOdd = true;
-        cmd();
+        OnClickChangeOddsS();
     }
     #endregion
 
@@ -559,10 +559,10 @@ public partial class UIGame30Root : MonoBehaviour
         // The page is closed whatever the choice was. Only the confirm result also leaves the room
         // and returns to the lobby.
         mn.bas(mn.zt());
-        if (result == MessageBoxResult.kt)
+        if (result == MessageBoxResult.OK)
         {
             mn.bax(mn.sm, false);
-            RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_5Joker);
+            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_5Joker);
             RenteZo<GameManager>.GetInstance().bfm("30");
 
             ClientProto.CS_CMD_ROOM_BACKLOBBY a = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
@@ -595,8 +595,8 @@ public partial class UIGame30Root : MonoBehaviour
         // throws.
         for (int i = 0; i < Ratio.Length; i++)
         {
-            clc(Ratio[i] * myOdds, cardTypeOdds[i].transform.Find("num").GetComponent<Text>(), false, true, null, -1, false, 0.5f);
-            clc(Ratio[i] * myOdds, cardTypeOddsS[i].transform.Find("num").GetComponent<Text>(), false, true, null, -1, false, 0.5f);
+            MoneyNumJump(Ratio[i] * myOdds, cardTypeOdds[i].transform.Find("num").GetComponent<Text>(), false, true, null, -1, false, 0.5f);
+            MoneyNumJump(Ratio[i] * myOdds, cardTypeOddsS[i].transform.Find("num").GetComponent<Text>(), false, true, null, -1, false, 0.5f);
         }
     }
     #endregion
@@ -684,11 +684,11 @@ public partial class UIGame30Root : MonoBehaviour
         // identically.
         if (mode == UIWhirlScp.EN_WhirlForward.Horizontal)
         {
-            cjw();
+            UpdateJackpot();
         }
         else if (mode == UIWhirlScp.EN_WhirlForward.Vertical)
         {
-            cma();
+            OnLandscapeToPortrait();
         }
     }
 
@@ -696,11 +696,11 @@ public partial class UIGame30Root : MonoBehaviour
     {
         if (mode == UIWhirlScp.EN_WhirlForward.Horizontal)
         {
-            cjw();
+            UpdateJackpot();
         }
         else if (mode == UIWhirlScp.EN_WhirlForward.Vertical)
         {
-            cma();
+            OnLandscapeToPortrait();
         }
     }
 

@@ -37,7 +37,7 @@ public partial class UIGame30Root : MonoBehaviour
                     if (holdCards.cardList == null || holdCards.cardList.Length == 0)//当收到的卡牌数组长度为0或者null
                     {
                         Debug.Log("当前断线重连没有 收到卡牌信息 显示初始卡牌动画");
-                        UIGame30SitchFruits.GetInstance().SetCardListPos();
+                        UIGame30SitchFruits.GetInstance().switchTab();
                         return;
                     }
 
@@ -64,10 +64,10 @@ public partial class UIGame30Root : MonoBehaviour
                     changeTitleS.SetActive(false);
                     // The odds change animation, odds styling and hold buttons are all turned off,
                     // because betting and holding are over once the hand has been resolved.
-                    on_ChangeOddsAnim(false);
-                    on_oddsSetStyleS(false);
-                    on_HoldStyleS(false);
-                    UIGame30SitchFruits.GetInstance().SetCardListOther(mCard);
+                    Btnactive(false);
+                    SetOddsButtons(false);
+                    ControlFullELse(false);
+                    UIGame30SitchFruits.GetInstance().refreshImage(mCard);
                     // A non-empty gambleButton list is the only sign the hand won; a loss comes
                     // back with it null or empty.
                     if (holdCards.gambleButton != null && holdCards.gambleButton.Length > 0)
@@ -77,9 +77,9 @@ public partial class UIGame30Root : MonoBehaviour
                         // cardWinType has to be set before on_EndGameGetMyCardNumS runs, since
                         // that call follows the winning hand type.
                         cardWinType = holdCards.winCardType;
-                        on_EndGameGetMyCardNumS();
+                        OpenReward();
                         // Cards that are in winCardList get highlighted and the others are dimmed.
-                        on_flickerS(holdCards.cardList, holdCards.winCardList);
+                        ShowHoldCard(holdCards.cardList, holdCards.winCardList);
                         winCardTypeS.SetActive(true);
                     }
                     else
@@ -87,13 +87,13 @@ public partial class UIGame30Root : MonoBehaviour
                         Debug.Log("我输钱了  HHHHHHHH" + mCardR);
                         // A losing hand plays the card-over coroutine with false, so no win is
                         // shown.
-                        StartCoroutine(SitchCardOver(false));
+                        StartCoroutine(MaskShowRoutine(false));
                     }
 
                 }
                 else
                 {
-                    UIGame30SitchFruits.GetInstance().SetCardListPos();
+                    UIGame30SitchFruits.GetInstance().switchTab();
                 }
                 break;
             case gameStatus.enGameState_In_DRAW:
@@ -112,10 +112,10 @@ public partial class UIGame30Root : MonoBehaviour
                 // During the draw stage the odds title and odds animation stay active, and the
                 // hold buttons are enabled.
                 changeTitleS.SetActive(true);
-                on_ChangeOddsAnim(true);
-                on_oddsSetStyleS(false);
-                on_DrawStyleS(false);
-                on_HoldStyleS(true);
+                Btnactive(true);
+                SetOddsButtons(false);
+                ControlCardState(false);
+                ControlFullELse(true);
 
                 changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
                 roomPS.gameObject.SetActive(drawStart.periode == 0 ? false : true);
@@ -128,7 +128,7 @@ public partial class UIGame30Root : MonoBehaviour
                     mCardd[z] = drawStart.cardList[z];
 
                 }
-                UIGame30SitchFruits.GetInstance().SetCardListOther(mCardd);
+                UIGame30SitchFruits.GetInstance().refreshImage(mCardd);
                 // Index 1 of dealOrDraw is the sprite the button shows during the draw stage, as
                 // set here for both sets of widgets.
                 dealOrDrwS.transform.Find("Image").GetComponent<Image>().sprite = dealOrDraw[1];
@@ -155,9 +155,9 @@ public partial class UIGame30Root : MonoBehaviour
                     }
 
                     changeTitleS.SetActive(false);
-                    on_ChangeOddsAnim(false);
-                    on_oddsSetStyleS(false);
-                    on_HoldStyleS(false);
+                    Btnactive(false);
+                    SetOddsButtons(false);
+                    ControlFullELse(false);
                     changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
                     roomPS.gameObject.SetActive(holdCards.periode == 0 ? false : true);
                     roomPS.text = holdCards.periode.ToString();
@@ -172,12 +172,12 @@ public partial class UIGame30Root : MonoBehaviour
                         Debug.Log("我赢钱了");
 
                         cardWinType = holdCards.winCardType;
-                        on_EndGameGetMyCardNumS();
-                        on_flickerS(holdCards.cardList, holdCards.winCardList);
+                        OpenReward();
+                        ShowHoldCard(holdCards.cardList, holdCards.winCardList);
                         winCardTypeS.SetActive(true);
                         // this.state is the field and not the parameter, so the double-up and save
                         // buttons only come back if the live state is still the result stage.
-                        if (this.state == gameStatus.enGameState_In_RESULT) {
+                        if (this.state == SeatRole.mePlayer) {
 
                             btnGmableS.gameObject.SetActive(true);
                             saveBtnS.gameObject.SetActive(true);
@@ -191,7 +191,7 @@ public partial class UIGame30Root : MonoBehaviour
                     {
                         Debug.Log("我输钱了  SSSSSS" + mCardR);
                         animMaskS.SetActive(false);
-                        StartCoroutine(SitchCardOverS(false));
+                        StartCoroutine(MaskShowRoutineS(false));
                     }
 
 
@@ -206,7 +206,7 @@ public partial class UIGame30Root : MonoBehaviour
                     }
                     else
                     {
-                        textMoneyS.text = MCurrencyUtil.FormatCurrency(holdCards.allPacketJetton);
+                        textMoneyS.text = mp.bds(holdCards.allPacketJetton);
                         // Winnings are added on top of the packet balance here; OnSCTableInfo sets
                         // myMoney to allPacketJetton alone, so the two sets of widgets can
                         // disagree.
@@ -236,9 +236,9 @@ public partial class UIGame30Root : MonoBehaviour
                 }
 
                 changeTitleS.SetActive(false);
-                on_ChangeOddsAnim(false);
-                on_oddsSetStyleS(false);
-                on_HoldStyleS(false);
+                Btnactive(false);
+                SetOddsButtons(false);
+                ControlFullELse(false);
                 changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 
                 roomPS.gameObject.SetActive(holdCards.periode == 0 ? false : true);
@@ -252,8 +252,8 @@ public partial class UIGame30Root : MonoBehaviour
                 Debug.Log("我赢钱了");
 
                 cardWinType = holdCards.winCardType;
-                on_EndGameGetMyCardNumS();
-                on_flickerS(holdCards.cardList, holdCards.winCardList);
+                OpenReward();
+                ShowHoldCard(holdCards.cardList, holdCards.winCardList);
                 winCardTypeS.SetActive(true);
 
                 break;
@@ -273,7 +273,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         // Leaving the room is blocked while a finished hand is waiting in the result stage; the
         // player gets a tip instead, so the winnings are not left undecided.
-        if (mGameState == GameState.Gaming && state == gameStatus.enGameState_In_RESULT)
+        if (mGameState == GameState.Gaming && state == SeatRole.mePlayer)
         {
             GameObject tipsObj = mn.bax(mn.zx(), false);
             if (tipsObj != null)
@@ -290,7 +290,7 @@ public partial class UIGame30Root : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_OUT));
         // The loading screen is shown before the leave request goes out; on_SC_LEAVE hides it
         // again when the reply comes back.
-        MGUIManager.PickView(mn.sn);
+        mn.bax(mn.sn, false);
         SendLeaveRoom();
     }
 
@@ -312,7 +312,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         // The animation view is shown first, and then the balance is set, which stops any count-up
         // tween that is still running.
-        MGUIManager.PickView(MGUIManager.sevenPokerAni);
+        mn.bas(mn.sm);
         RefreshAllMoney(resultInfo.allPacketJetton);
     }
 
@@ -334,7 +334,7 @@ public partial class UIGame30Root : MonoBehaviour
 
         // The count-up starts from myMoney, which is not changed here, so a later RefreshAllMoney
         // is what makes the bonus final.
-        CountJumpTo(myMoney + bonusScore, textMoney, true, false, 0f, -1f);
+        JumpScore(myMoney + bonusScore, textMoney, true, false, 0f, -1f);
         Debug.Log("当前触发大奖的钱数为:+" + bonusScore);
         Debug.Log("当前我的钱为: " + myMoney);
         // Type 1 and type 2 differ only in their sound, and both play the bonus display on both
@@ -343,13 +343,13 @@ public partial class UIGame30Root : MonoBehaviour
         {
             case 1:
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Fulsh));
-                StartCoroutine(winBigBouns.ShowBonus(bonusScore.ToString()));
-                StartCoroutine(winBigBounsS.ShowBonus(bonusScore.ToString()));
+                StartCoroutine(winBigBouns.SetOnlineBouns(bonusScore.ToString()));
+                StartCoroutine(winBigBounsS.SetOnlineBouns(bonusScore.ToString()));
                 break;
             case 2:
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Bouns));
-                StartCoroutine(winBigBouns.ShowBonus(bonusScore.ToString()));
-                StartCoroutine(winBigBounsS.ShowBonus(bonusScore.ToString()));
+                StartCoroutine(winBigBouns.SetOnlineBouns(bonusScore.ToString()));
+                StartCoroutine(winBigBounsS.SetOnlineBouns(bonusScore.ToString()));
                 break;
             default:
                 Debug.Log("当前奖励没有任何触发大奖 奖励类型为 " + TriggerType);
@@ -403,7 +403,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             // The listeners added here are empty, so turning isShow on does nothing but pile up
             // no-op listeners, while turning it off clears every listener.
-            if (isShow && state == gameStatus.enGameState_In_RESULT)
+            if (isShow && state == SeatRole.mePlayer)
             {
                 int num = k;
                 fiveHold[k].onClick.AddListener(() =>
@@ -480,7 +480,7 @@ public partial class UIGame30Root : MonoBehaviour
                     {
 
                         Debug.Log("当前断线重连没有 收到卡牌信息 显示初始卡牌动画");
-                        UIGame30SitchFruits.GetInstance().SetCardListPos();
+                        UIGame30SitchFruits.GetInstance().switchTab();
 
                         return;
                     }
@@ -500,14 +500,14 @@ public partial class UIGame30Root : MonoBehaviour
                     changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
                     changeTitle.SetActive(false);
                     changeTitleS.SetActive(false);
-                    OnChangeOdds(false);
-                    on_oddsSetStyle(false);
+                    FiveHoldBtn(false);
+                    SetODClickBtn(false);
                     on_HoldStyle(false);
                     // The jackpot scores are cast to int, so values above int.MaxValue wrap
                     // around.
-                    UpdateAllJackpot((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
-                    UpdateChangeAllJackpot((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
-                    UIGame30SitchFruits.GetInstance().SetCardListOther(mCard);
+                    SetFivePotValue((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
+                    SetJackpotStart((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
+                    UIGame30SitchFruits.GetInstance().refreshImage(mCard);
                     // mCardR is reset before the win or loss branch, so the loss coroutine always
                     // begins with it false.
                     mCardR = false;
@@ -516,7 +516,7 @@ public partial class UIGame30Root : MonoBehaviour
                         Debug.Log("我赢钱了");
 
                         cardWinType = holdCards.winCardType;
-                        on_EndGameGetMyCardNum();
+                        ShowWinCardType();
                         on_flicker(holdCards.cardList, holdCards.winCardList);
                         winCardType.SetActive(true);
                         winCardTypeS.SetActive(true);
@@ -524,7 +524,7 @@ public partial class UIGame30Root : MonoBehaviour
                     else
                     {
                         Debug.Log("我输钱了  HHHHHHHH" + mCardR);
-                        StartCoroutine(SitchCardOver(false));
+                        StartCoroutine(MaskShowRoutine(false));
                     }
                     // The odds row for the winning hand is set to "0". It uses winCardType minus
                     // 1, so a winCardType of 0 on a losing hand gives index -1 and throws.
@@ -535,7 +535,7 @@ public partial class UIGame30Root : MonoBehaviour
                 }
                 else
                 {
-                    UIGame30SitchFruits.GetInstance().SetCardListPos();
+                    UIGame30SitchFruits.GetInstance().switchTab();
                 }
                 break;
             case gameStatus.enGameState_In_DRAW:
@@ -577,11 +577,11 @@ public partial class UIGame30Root : MonoBehaviour
                 roomP.text = drawStart.periode.ToString();
                 changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
                 dealOrDrw.transform.Find("Image").GetComponent<Image>().sprite = dealOrDraw[1];
-                OnChangeOdds(true);
-                on_oddsSetStyle(false);
-                on_DrawStyle(false);
+                FiveHoldBtn(true);
+                SetODClickBtn(false);
+                ShowCardBack(false);
                 on_HoldStyle(true);
-                UIGame30SitchFruits.GetInstance().SetCardListOther(mCardd);
+                UIGame30SitchFruits.GetInstance().refreshImage(mCardd);
 
                 break;
             case gameStatus.enGameState_In_RESULT:
@@ -600,7 +600,7 @@ public partial class UIGame30Root : MonoBehaviour
                     {
 
                         Debug.Log("当前断线重连没有 收到卡牌信息 显示初始卡牌动画");
-                        UIGame30SitchFruits.GetInstance().SetCardListPos();
+                        UIGame30SitchFruits.GetInstance().switchTab();
 
                         return;
                     }
@@ -621,16 +621,16 @@ public partial class UIGame30Root : MonoBehaviour
                     changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
                     changeTitle.SetActive(false);
                     changeTitleS.SetActive(false);
-                    OnChangeOdds(false);
-                    on_oddsSetStyle(false);
+                    FiveHoldBtn(false);
+                    SetODClickBtn(false);
                     on_HoldStyle(false);
-                    UpdateAllJackpot((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
-                    UpdateChangeAllJackpot((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
-                    UIGame30SitchFruits.GetInstance().SetCardListOther(mCard);
+                    SetFivePotValue((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
+                    SetJackpotStart((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
+                    UIGame30SitchFruits.GetInstance().refreshImage(mCard);
                     mCardR = false;
                     // The animation mask is shown only while the live state is still the result
                     // stage; a losing or already saved hand turns it off again below.
-                    if (this.state == gameStatus.enGameState_In_RESULT)
+                    if (this.state == SeatRole.mePlayer)
                     {
                         animMask.SetActive(true);
 
@@ -641,10 +641,10 @@ public partial class UIGame30Root : MonoBehaviour
                         Debug.Log("我赢钱了");
 
                         cardWinType = holdCards.winCardType;
-                        on_EndGameGetMyCardNum();
+                        ShowWinCardType();
                         on_flicker(holdCards.cardList, holdCards.winCardList);
                         winCardType.SetActive(true);
-                        if (this.state == gameStatus.enGameState_In_RESULT)
+                        if (this.state == SeatRole.mePlayer)
                         {
                             btnGmable.gameObject.SetActive(true);
                             saveBtn.gameObject.SetActive(true);
@@ -654,7 +654,7 @@ public partial class UIGame30Root : MonoBehaviour
                     {
                         Debug.Log("我输钱了  HHHHHHHH" + mCardR);
                         animMask.SetActive(false);
-                        StartCoroutine(SitchCardOver(false));
+                        StartCoroutine(MaskShowRoutine(false));
                     }
 
                     if (holdInfo.subcmd == 17)
@@ -674,7 +674,7 @@ public partial class UIGame30Root : MonoBehaviour
                         // balance, with the winnings not added.
                         myMoney = holdCards.allPacketJetton;
 
-                        textMoney.text = MCurrencyUtil.FormatCurrency(holdCards.allPacketJetton);
+                        textMoney.text = mp.bds(holdCards.allPacketJetton);
                         if (holdCardsR.gambleButton != null && holdCardsR.gambleButton.Length > 0)
                         {
                             // The double-up choices are rebuilt from scratch so entries from
@@ -711,7 +711,7 @@ public partial class UIGame30Root : MonoBehaviour
                 {
 
                     Debug.Log("当前断线重连没有 收到卡牌信息 显示初始卡牌动画");
-                    UIGame30SitchFruits.GetInstance().SetCardListPos();
+                    UIGame30SitchFruits.GetInstance().switchTab();
 
                     return;
                 }
@@ -731,19 +731,19 @@ public partial class UIGame30Root : MonoBehaviour
                 changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
                 changeTitle.SetActive(false);
                 changeTitleS.SetActive(false);
-                OnChangeOdds(false);
-                on_oddsSetStyle(false);
+                FiveHoldBtn(false);
+                SetODClickBtn(false);
                 on_HoldStyle(false);
-                UpdateAllJackpot((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
-                UpdateChangeAllJackpot((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
-                UIGame30SitchFruits.GetInstance().SetCardListOther(mCardS);
+                SetFivePotValue((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
+                SetJackpotStart((int)holdCards.localJackpotScore, (int)holdCards.onlineJackpotScore);
+                UIGame30SitchFruits.GetInstance().refreshImage(mCardS);
                 mCardR = false;
                 if (holdCards.gambleButton != null && holdCards.gambleButton.Length > 0)
                 {
                     Debug.Log("我赢钱了");
 
                     cardWinType = holdCards.winCardType;
-                    on_EndGameGetMyCardNum();
+                    ShowWinCardType();
                     on_flicker(holdCards.cardList, holdCards.winCardList);
                     winCardType.SetActive(true);
                 }
@@ -782,11 +782,11 @@ public partial class UIGame30Root : MonoBehaviour
             btnGmableS.gameObject.SetActive(false);
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
-            textMoney.text = MCurrencyUtil.FormatCurrency(myMoney);
+            textMoney.text = mp.bds(myMoney);
             // Once double-up starts, the winning row's odds count is reset to "0" on both sets of
             // widgets, and the balance shows myMoney without the winnings.
             cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-            textMoneyS.text = MCurrencyUtil.FormatCurrency(myMoney);
+            textMoneyS.text = mp.bds(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
             animMask.SetActive(false);
             animMaskS.SetActive(false);
@@ -805,8 +805,8 @@ public partial class UIGame30Root : MonoBehaviour
         myMoney = money;
 
         Debug.Log("gamble结束 我的钱为" + money);
-        textMoney.text = MCurrencyUtil.FormatCurrency(myMoney);
-        textMoneyS.text = MCurrencyUtil.FormatCurrency(myMoney);
+        textMoney.text = mp.bds(myMoney);
+        textMoneyS.text = mp.bds(myMoney);
     }
 
     void on_SC_LEAVE(JokerPokerProto.SC_SUBS_LEAVE resultInfo)
@@ -827,15 +827,15 @@ public partial class UIGame30Root : MonoBehaviour
                 // A jetton of -999999999 or lower is not added to the balance.
                 if (resultInfo.jetton > -999999999)
                 {
-                    LoginManager.GetInstance().OnIncreaseJetton(resultInfo.jetton);
+                    LoginManager.GetInstance().SetAllCoin(resultInfo.jetton);
                 }
 
-                var curState = CSceneStateManager.getCurrentStateKey();
+                var curState = StateMachine.GetCurrentStateName();
                 if (curState == "CStateGame")
                 {
                     // The scene only switches to home from CStateGame; the leave sound plays in
                     // any case.
-                    CSceneStateManager.changeState("CStateHome", false);
+                    StateMachine.ChangeState("CStateHome", false);
                     LobbyManager.GetInstance().SetBackReason(string.Empty);
                     // A reason of "0" or an empty one leaves the back reason empty. A numeric
                     // reason is turned into localized TipReason text, and any other text is passed
@@ -845,7 +845,7 @@ public partial class UIGame30Root : MonoBehaviour
                         int reasonId = 0;
                         if (Int32.TryParse(resultInfo.reason, out reasonId))
                         {
-                            LobbyManager.GetInstance().SetBackReason(LocManager.GetInstance().getLoctionString((TipReason)reasonId));
+                            LobbyManager.GetInstance().SetBackReason(LocManager.GetInstance().GetText((LocKey)reasonId));
                         }
                         else
                         {

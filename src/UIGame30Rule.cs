@@ -22,7 +22,7 @@ public class UIGame30Rule : MonoBehaviour
     /// <summary>
     /// Unused here; the language check reads LocManager directly each time the screen opens.
     /// </summary>
-    t useLan;
+    LocKey useLan;
     int curPage = 0;
     void Start()
     {

@@ -200,6 +200,13 @@ public class UIGame40Keys : MonoBehaviour
         UIGame40Root.GetInstance().hjq(-1);
     }
 
+    // Drops the typed number and any long-press state.
+    public void BackOld()
+    {
+        betNum = string.Empty;
+        clickD = false;
+    }
+
     public void RefreshPayStateTwo(bool data)
     {
         payObj.SetActive(data);//当前锁定的状态 确保数字的显示状态

@@ -680,7 +680,7 @@ public class UIGame40Root : MonoBehaviour
     {
         ClientProto.SC_CMD_ROOM_ENTER_body Body =
             RenteZo<LobbyManager>.GetInstance()
-                .bjy();
+                .RoomEnterBody();
         mn.bas(mn.sm);
         if (Body != null)
         {
@@ -1652,7 +1652,7 @@ public class UIGame40Root : MonoBehaviour
     {
         ClientProto.SC_CMD_ROOM_ENTER_body Body =
             RenteZo<LobbyManager>.GetInstance()
-                .bjy();
+                .RoomEnterBody();
         if (Body == null)
         {
             return;

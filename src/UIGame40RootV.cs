@@ -507,7 +507,7 @@ public class UIGame40RootV : MonoBehaviour
     }
     private void GameInit()
     {
-        var page = RenteZo<LobbyManager>.GetInstance().GetEnterRoomDataResp();
+        var page = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (page != null)
         {
             //断线重连页面操作
@@ -684,7 +684,7 @@ public class UIGame40RootV : MonoBehaviour
     /// </summary>
     private void OnEventReAuthenticate(int e, object param)
     {
-        var page = RenteZo<LobbyManager>.GetInstance().GetEnterRoomDataResp();
+        var page = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (page == null)
         {
             return;

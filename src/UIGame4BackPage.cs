@@ -30,10 +30,10 @@ public class UIGame4BackPage : MonoBehaviour
     {
         // The message box is closed before the button is checked, so it goes away on either
         // choice. Only the left button sends the leave request.
-        GameLogic.bas(GameLogic.zt());
+        mn.bas(mn.zt());
         if (msgBoxType == MessageBoxButtonType.enMessageBoxButtonType_Left)
         {
-            GameLogic.bax(GameLogic.sm, false);
+            mn.bax(mn.sm, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY backMsg = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             backMsg.cmd = 32;
             string backJson = JsonUtility.ToJson(backMsg);
@@ -107,12 +107,12 @@ public class UIGame4BackPage : MonoBehaviour
     /// </summary>
     static void HideOnCompleteH()
     {
-        GameLogic.bas(GameLogic.zu());
+        mn.bas(mn.zu());
     }
 
     static void HideOnCompleteV()
     {
-        GameLogic.bas(GameLogic.zu());
+        mn.bas(mn.zu());
     }
 
     void OnQuickSeatClick()
@@ -171,21 +171,21 @@ public class UIGame4BackPage : MonoBehaviour
             ClientProto.CS_CMD_ROOM_STANDUP standUpMsg = new ClientProto.CS_CMD_ROOM_STANDUP();
             standUpMsg.cmd = 30;
             sitDownMsg = JsonUtility.ToJson(standUpMsg);
-            GameLogic.bax(GameLogic.sm, false);
+            mn.bax(mn.sm, false);
             GameSocketClient.byu(sitDownMsg, false);
         }
         else
         {
             if(bfull)
             {
-                GameObject tipsObj = GameLogic.bax(GameLogic.zx(), false);
+                GameObject tipsObj = mn.bax(mn.zx(), false);
                 if (tipsObj != null)
                 {
                     UITipsPage tipspage = tipsObj.GetComponent<UITipsPage>();
                     if (tipspage != null)
                     {
                         string strContent = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_FAIL_FULL);
-                        tipspage.ceo(strContent, 1.0f);
+                        tipspage.SetContent(strContent, 1.0f);
                     }
                 }
             }
@@ -205,7 +205,7 @@ public class UIGame4BackPage : MonoBehaviour
                     // The menu starts sliding away before the take-coin dialog opens, so the
                     // dialog is not shown over the open menu.
                     Hide();
-                    GameObject heroTakeCoinObj = GameLogic.bax(GameLogic.bac(), false);
+                    GameObject heroTakeCoinObj = mn.bax(mn.bac(), false);
                     if (heroTakeCoinObj != null)
                     {
                         UITakeCoinPage takeCoinPage = heroTakeCoinObj.GetComponent<UITakeCoinPage>();
@@ -213,7 +213,7 @@ public class UIGame4BackPage : MonoBehaviour
                         {
                             // The player's current coin balance and the table's min/max are passed
                             // in so the dialog can limit the amount taken to that range.
-                            takeCoinPage.cef(curRoomCoin, ftInfo.minGold, ftInfo.maxGold, msgroom.gameid, msgroom.roomid, 1, -1, true, 0);
+                            takeCoinPage.OpenTakeCoinPage(curRoomCoin, ftInfo.minGold, ftInfo.maxGold, msgroom.gameid, msgroom.roomid, 1, -1, true, 0);
                         }
                     }
                 }
@@ -249,7 +249,7 @@ public class UIGame4BackPage : MonoBehaviour
 
     void ShowBackConfirm()
     {
-        GameObject msgBoxObj = GameLogic.bax(GameLogic.zt(), false);
+        GameObject msgBoxObj = mn.bax(mn.zt(), false);
         UIMessageBoxPage msgBoxPage = msgBoxObj.GetComponent<UIMessageBoxPage>();
         if (msgBoxPage != null)
         {

@@ -212,9 +212,9 @@ public class UIGame4BuyJackpot : MonoBehaviour
         mBuyJackpotMoney2 = b;
         mBuyJackpotMoney3 = c;
 
-        m500Text.text = UIHelper.FormatGold(a, 1);
-        m1000Text.text = UIHelper.FormatGold(b, 1);
-        m2000Text.text = UIHelper.FormatGold(c, 1);
+        m500Text.text = mp.bds(a);
+        m1000Text.text = mp.bds(b);
+        m2000Text.text = mp.bds(c);
 
         if(a <= 0)
         {
@@ -272,7 +272,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             UITipsPage uiLoading = uiObject.GetComponent<UITipsPage>();
             if (uiLoading != null)
             {
-                uiLoading.ShowTip(str, 1f);
+                uiLoading.SetContent(str, 1f);
             }
         }
     }
@@ -286,9 +286,9 @@ public class UIGame4BuyJackpot : MonoBehaviour
         mBuyJackpotMoney2 = b;
         mBuyJackpotMoney3 = c;
 
-        m500Text.text = UIHelper.FormatGold(a, 1);
-        m1000Text.text = UIHelper.FormatGold(b, 1);
-        m2000Text.text = UIHelper.FormatGold(c, 1);
+        m500Text.text = mp.bds(a);
+        m1000Text.text = mp.bds(b);
+        m2000Text.text = mp.bds(c);
 
         if(a <= 0)
         {

@@ -281,7 +281,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
             mIsBet = false;
             mCheckButton.gameObject.SetActive(false);
             mCallButton.gameObject.SetActive(true);
-            mCallText.text = CommonUtil.getCoinTextCnn(ob.callValue);
+            mCallText.text = mp.bds(ob.callValue);
             mCallValue = ob.callValue;
             // When raising, the minimum is the highest bet this turn plus the least allowed raise.
             // The confirm value starts at that minimum.
@@ -301,9 +301,9 @@ public class UIGame4ConfirmPage : MonoBehaviour
 
         // These marker labels show 90%, 70% and 40% of the maximum. For example, a max of 1000
         // gives 900, 700 and 400.
-        mNumPercent9.text = CommonUtil.getLowUnitCnn((int)(mMaxRaiseValue*0.9f));
-        mNumPercent7.text = CommonUtil.getLowUnitCnn((int)(mMaxRaiseValue * 0.7f));
-        mNumPercent4.text = CommonUtil.getLowUnitCnn((int)(mMaxRaiseValue * 0.4f));
+        mNumPercent9.text = mp.Kmb2((int)(mMaxRaiseValue*0.9f));
+        mNumPercent7.text = mp.Kmb2((int)(mMaxRaiseValue * 0.7f));
+        mNumPercent4.text = mp.Kmb2((int)(mMaxRaiseValue * 0.4f));
 
         setButtonStatus(ob.bCanFullPot, mFullPotButton);
         setButtonStatus(ob.bCanHalfPot, mHalfPotButton);
@@ -333,7 +333,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
             {
                 mRootImage.rectTransform.DOAnchorPosX(hhh, 0.2f).SetEase(Ease.OutQuad).OnComplete(() =>
                 {
-                    UIManager.closePage(UIManager.PAGE_GAME4_CONFIRM);
+                    mn.bas(mn.sj);
                 });
             });
         }
@@ -441,7 +441,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
 			}
 			if (mTotalText != null)
 			{
-				mTotalText.text = CommonUtil.getCoinText(value2);
+				mTotalText.text = mp.bds(value2);
 			}
 
 			updateTextRectWidth();
@@ -565,7 +565,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
 
 		if (mTotalText != null)
 		{
-			mTotalText.text = CommonUtil.getCoinText(value);
+			mTotalText.text = mp.bds(value);
 		}
 
 		updateTextRectWidth();

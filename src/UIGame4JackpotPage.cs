@@ -35,7 +35,7 @@ public class UIGame4JackpotPage : MonoBehaviour
 	private void OnCloseClick()
 	{
 		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-		UIManagerControl.CloseUI(UIManagerControl.UIGame4Jackpot);
+		mn.bas(mn.st);
 	}
 
 	private void Start()

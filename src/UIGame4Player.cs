@@ -139,7 +139,7 @@ public class UIGame4Player : MonoBehaviour
         // what the player holds. minGold and maxGold limit the range the page offers.
         long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
 
-        GameObject takeCoin = UIManagerControl.GetInstance().OpenUI(UIConfig.UITAKECOINPAGE, false);
+        GameObject takeCoin = mn.bax(mn.bac(), false);
         if (takeCoin != null)
         {
             UITakeCoinPage take = takeCoin.GetComponent<UITakeCoinPage>();
@@ -147,7 +147,7 @@ public class UIGame4Player : MonoBehaviour
             {
                 // The chair chosen for this seat is passed so the buy-in places the player in this
                 // exact seat.
-                take.Init(coin, texasInfo.minGold, texasInfo.maxGold, RoomInfo.gameid, mRoomID, 1, mChairID, true, 0);
+                take.OpenTakeCoinPage(coin, texasInfo.minGold, texasInfo.maxGold, RoomInfo.gameid, mRoomID, 1, mChairID, true, 0);
             }
         }
 

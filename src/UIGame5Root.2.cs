@@ -116,19 +116,19 @@ public partial class UIGame5Root : MonoBehaviour
 			}
 		}
 
-		UIManager.GetInstance().DestroyIDUI(UIDef.UIDominoAlert);
-		UIManager.GetInstance().DestroyIDUI(UIDef.UIDominoCountDown);
-		UIManager.GetInstance().DestroyIDUI(UIDef.UIDominoOverCountDown);
+		mn.bas(mn.sn);
+		mn.bas(mn.tg);
+		mn.bas(mn.te);
 
 		if (tSC_CMD_ROOM_ENTER_body.isReconnect)
 		{
-			GameObject toastGo = UIManager.GetInstance().GetIDUI(UIDef.UIToast, false);
+			GameObject toastGo = mn.bax(mn.zx(), false);
 			if(toastGo != null)
 			{
 				UITipsPage toastUI = toastGo.GetComponent<UITipsPage>();
 				if(toastUI != null)
 				{
-					toastUI.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER),1);
+					toastUI.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER),1);
 				}
 			}
 		}
@@ -180,8 +180,8 @@ public partial class UIGame5Root : MonoBehaviour
 			IDStr = roomID.ToString();
 		}
 
-		mTypeText.text = GetRoomTypeName((room_type)tFixRoomInfo.roomtype) + " " + IDStr;
-		mChipsText.text = MoneyFormat.GetMoneyTypeString(tFixRoomTexasInfo.smallStake);
+		mTypeText.text = GetRoomTypeName((RoomType)tFixRoomInfo.roomtype) + " " + IDStr;
+		mChipsText.text = mp.bds(tFixRoomTexasInfo.smallStake);
 		mSmallBlind = tFixRoomTexasInfo.smallStake;
 		mMaxPlayer = tFixRoomInfo.maxmember;
 
@@ -288,7 +288,7 @@ public partial class UIGame5Root : MonoBehaviour
 			if (fixRoomPrivateInfo.maxGold <= (msg.addToJetton))
 			{
 				mAddChipsButton.gameObject.SetActive(false);
-				UIManager.GetInstance().DestroyIDUI(UIDef.UIAddChips);
+				mn.bas(mn.bac());
 			}
 
 			// Only the local player's packet balance is debited, using the total the server
@@ -328,13 +328,13 @@ public partial class UIGame5Root : MonoBehaviour
 
 		if(selfID == iCharId)
 		{
-			GameObject toastGo = UIManager.GetInstance().GetIDUI(UIDef.UIToast, false);
+			GameObject toastGo = mn.bax(mn.zx(), false);
 			if(toastGo != null)
 			{
 				UITipsPage toastUI = toastGo.GetComponent<UITipsPage>();
 				if(toastUI != null)
 				{
-					toastUI.ShowTips(GetCheckCardName(msg),2);
+					toastUI.SetContent(GetCheckCardName(msg),2);
 				}
 			}
 			Debug.LogError ("UGUITools.S_CHECKCARD");
@@ -422,25 +422,25 @@ public partial class UIGame5Root : MonoBehaviour
 
 	}
 
-	string GetRoomName(room_type rt)
+	string GetRoomName(RoomType rt)
 	{
 		string text = string.Empty;
 
 		switch (rt)
 		{
-		case room_type.enRoomType_Smallest:
+		case RoomType.enRoomType_Smallest:
 			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
 			break;
-		case room_type.enRoomType_Small:
+		case RoomType.enRoomType_Small:
 			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
 			break;
-		case room_type.enRoomType_Medium:
+		case RoomType.enRoomType_Medium:
 			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
 			break;
-		case room_type.enRoomType_Large:
+		case RoomType.enRoomType_Large:
 			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
 			break;
-		case room_type.enRoomType_VIP:
+		case RoomType.enRoomType_VIP:
 			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
 			break;
 		}
@@ -553,7 +553,7 @@ public partial class UIGame5Root : MonoBehaviour
 		// only after the room has been rebuilt from the cache.
 		LobbyManager.GetInstance().SetReconnectCount(-1);
 		LoadRoomInfo();
-		LobbyManager.GetInstance().userReconnect.Clear();
+		LobbyManager.GetInstance().GetPendingMessages().Clear();
 	}
 
 	void SetGameStatus(SC_SUBS_GAME_STATUS status)
@@ -651,7 +651,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 		LobbyManager.GetInstance().SetReconnectCount(-1);
 		LoadRoomInfo();
-		LobbyManager.GetInstance().userReconnect.Clear();
+		LobbyManager.GetInstance().GetPendingMessages().Clear();
 	}
 
 	void HandleShowLastCard(SC_SUBS_SHOW_LAST_CARD msg)
@@ -699,7 +699,7 @@ public partial class UIGame5Root : MonoBehaviour
 			mBackAnimator.Play("ui_quan", 0, 0);
 		}
 
-		GameObject uiroot = UIManager.GetInstance().GetIDUI(UIDef.UIEarth, false);
+		GameObject uiroot = mn.bax(mn.uyd(), false);
 		if (uiroot != null)
 		{
 			Game5.UIGame5BackPage[] pages = uiroot.GetComponentsInChildren<Game5.UIGame5BackPage>();

@@ -49,13 +49,13 @@ public partial class UIGame5Root : MonoBehaviour
         // 传过来-1 表示暂时未知
         if (inEvtChair < 0)
         {
-            GameObject msgPf = UIManager.Instance.GetBoxManager(false);
+            GameObject msgPf = mn.bax(mn.zt(), false);
             if (msgPf != null)
             {
                 UIMessageBoxPage msg = msgPf.GetComponent<UIMessageBoxPage>();
                 if (msg != null)
                 {
-                    msg.Init(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                    msg.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
                     LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitdownFailBoxClosed);
                 }
             }
@@ -330,13 +330,13 @@ public partial class UIGame5Root : MonoBehaviour
         // 传过来-1 表示暂时未知
         if (inEvtChair < 0)
         {
-            GameObject msgPf = UIManager.Instance.GetBoxManager(false);
+            GameObject msgPf = mn.bax(mn.zt(), false);
             if (msgPf != null)
             {
                 UIMessageBoxPage msg = msgPf.GetComponent<UIMessageBoxPage>();
                 if (msg != null)
                 {
-                    msg.Init(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                    msg.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
                     LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnSitdownFailBoxClosed);
                 }
             }

@@ -551,7 +551,7 @@ public partial class UIGame5Root : MonoBehaviour
         // template's placeholders are then replaced one by one.
         string needAddStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)historyId);
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_NAME, userName);
-        needAddStr = needAddStr.Replace(MOVEHIS_KEY_MONEY, ChipFormat.FormatChipNumberLong(otherVal));
+        needAddStr = needAddStr.Replace(MOVEHIS_KEY_MONEY, mp.bds(otherVal));
 
         string cardStr = string.Empty;
         // With null cards the card text stays empty, but the card type is still looked up with
@@ -595,7 +595,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_CARD, cardStr);
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_CARDTYPE, UIGame5PaiInfo.GetPokerLevelNameByCards(cards));
-        needAddStr = needAddStr.Replace(MOVEHIS_KEY_FEE,  ChipFormat.FormatChipNumberLong(otherVal2));
+        needAddStr = needAddStr.Replace(MOVEHIS_KEY_FEE,  mp.bds(otherVal2));
 
         ClearGameMessageText(needAddStr);
     }
@@ -783,7 +783,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             if (int.Parse(temp.body.reason) > 0)
             {
-                GameManager.PublicTipBox(temp.body.reason, GameManager.TipType.enType_Tip, "");
+                GameManager.ShowMessage(temp.body.reason, GameManager.MessageType.enType_Tip, "");
             }
         }
     }

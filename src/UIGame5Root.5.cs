@@ -309,7 +309,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (chairNum < 0)
             return;
         long curExistCoin = mGamePlayerList[chairNum].GetCurTableCoin();
-        GameObject takeCoinWHolder = UIManager.Instance.CreateUI(UIManager.TYPE_TAKECOIN_PAGE, false);
+        GameObject takeCoinWHolder = mn.bax(mn.bac(), false);
         if (takeCoinWHolder != null)
         {
             UITakeCoinPage takeCoinPageTemp = takeCoinWHolder.GetComponent<UITakeCoinPage>();
@@ -317,7 +317,7 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 // The buy-in page gets the room's minGold and maxGold limits together with the
                 // coin the player already has at the table.
-                takeCoinPageTemp.Initialize(playerCoin, pFixRoomTexasInfo.minGold, pFixRoomTexasInfo.maxGold, pRoomEnter.gameid, mRoomID, 2, -1, false, curExistCoin);
+                takeCoinPageTemp.OpenTakeCoinPage(playerCoin, pFixRoomTexasInfo.minGold, pFixRoomTexasInfo.maxGold, pRoomEnter.gameid, mRoomID, 2, -1, false, curExistCoin);
             }
         }
     }
@@ -577,13 +577,13 @@ public partial class UIGame5Root : MonoBehaviour
 
             if (pRoomEnter.isReconnect == true)
             {
-                GameObject uiTips = UIManager.Instance.CreateUI(UIManager.TYPE_TIPS_PAGE, false);
+                GameObject uiTips = mn.bax(mn.zx(), false);
                 if (uiTips != null)
                 {
                     UITipsPage tips = uiTips.GetComponent<UITipsPage>();
                     if (tips != null)
                     {
-                        tips.Show(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER), 1f);
+                        tips.SetContent(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER), 1f);
                     }
                 }
             }

@@ -401,7 +401,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         // Each chat page found under the page is refreshed with the shared move history and the
         // current chat/show mode.
-        GameObject chatPage = PageManager.GetGameObject(MainPageEnum.DOMINO_CHANT, false);
+        GameObject chatPage = mn.bax(mn.uye(), false);
         if (chatPage != null)
         {
             var uiGame4ChatPageOfOf = chatPage.GetComponentsInChildren<Game5.UIGame5ChatPage>();
@@ -431,12 +431,12 @@ public partial class UIGame5Root : MonoBehaviour
     /// </summary>
     void OnClickBack(UGUITools.ButtonClickState enClickState)
     {
-        PageManager.Open(MainPageEnum.MAIN_MESSAGEBOX_PAGE);
+        mn.bas(mn.zt());
         if (enClickState == UGUITools.ButtonClickState.enButtonClick)
         {
             RenteZo<GameManager>.GetInstance().SetCurGameState(FuncEnum.enFunc_DominoPage);
             RenteZo<GameManager>.GetInstance().JumpBackHall(mGameID);
-            PageManager.GetGameObject(MainPageEnum.MAIN_HALL_PAGE, false);
+            mn.bax(mn.sn, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY messageBack = new ClientProto.CS_CMD_ROOM_BACKLOBBY()
             {
                 cmd = 32
@@ -634,7 +634,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         ResetPlayerInfo();
 
-        PageManager.Open(MainPageEnum.DOMINO_BET_TIPS_PAGE);
+        mn.bas(mn.te);
 
         long bet = a.betCount;
         int type = a.betType;
@@ -756,13 +756,13 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mChairId == chairId)
         {
-            GameObject filterObj = PageManager.GetGameObject(MainPageEnum.MAIN_TIPS_PAGE, false);
+            GameObject filterObj = mn.bax(mn.zx(), false);
             if (filterObj != null)
             {
                 UITipsPage uiTipsPage = filterObj.GetComponent<UITipsPage>();
                 if (uiTipsPage != null)
                 {
-                    uiTipsPage.OpenPage(GetNotifyBetTip(a), 2);
+                    uiTipsPage.SetContent(GetNotifyBetTip(a), 2);
                 }
             }
             Debug.LogError("UGUITools.S_CHECKCARD");
@@ -825,14 +825,29 @@ public partial class UIGame5Root : MonoBehaviour
 
     public void ShowToastTips(string tipStr)
     {
-        GameObject filterObj = PageManager.GetGameObject(MainPageEnum.MAIN_TIPS_PAGE, false);
+        GameObject filterObj = mn.bax(mn.zx(), false);
         if (filterObj != null)
         {
             UITipsPage uiTipsPage = filterObj.GetComponent<UITipsPage>();
             if (uiTipsPage != null)
             {
-                uiTipsPage.OpenPage(tipStr, 1);
+                uiTipsPage.SetContent(tipStr, 1);
             }
+        }
+    }
+
+    /// <summary>
+    /// Shows the waiting page while a sit-down request is on its way to the server; false closes it.
+    /// </summary>
+    public void ShowSitDowmWait(bool show)
+    {
+        if (show)
+        {
+            mn.bax(mn.sn, false);
+        }
+        else
+        {
+            mn.bas(mn.sn);
         }
     }
 
@@ -850,11 +865,11 @@ public partial class UIGame5Root : MonoBehaviour
     {
         // Reads the component of the message box page at once, so this needs the page object to
         // exist.
-        mEscapeMessageBox = PageManager.GetGameObject(MainPageEnum.MAIN_MESSAGEBOX_PAGE, false);
+        mEscapeMessageBox = mn.bax(mn.zt(), false);
         UIMessageBoxPage uiMessageBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (uiMessageBoxPage != null)
         {
-            uiMessageBoxPage.InitPage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE), HandleNoticeCallback);
+            uiMessageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE), HandleNoticeCallback);
         }
     }
 
@@ -955,7 +970,7 @@ public partial class UIGame5Root : MonoBehaviour
         // chair ends the game with a tip.
         if (eventParam.notify.reason != null && eventParam.notify.reason.Length > 0 && eventParam.notify.chair == mChairId && int.Parse (eventParam.notify.reason) > 0)
         {
-            GameManager.ExitGame (eventParam.notify.reason, GameManager.ServerType.enType_Tip, string.Empty);
+            GameManager.ExitGame (eventParam.notify.reason, GameManager.MessageType.enType_Tip, string.Empty);
         }
     }
 

@@ -179,7 +179,7 @@ public partial class UIGame5Root : MonoBehaviour
         // A non-negative local chair means the player is seated, so the tip page is closed.
         if (iLocalChair >= 0)
         {
-            PageMgr.ClosePage(PageMgr.GetTipPage());
+            mn.bas(mn.th);
         }
     }
 
@@ -424,7 +424,7 @@ public partial class UIGame5Root : MonoBehaviour
     public void ShowJackPotWin(JackpotRes res)
     {
         Debug.LogError("showJackPotWin");
-        GameObject obj = PageMgr.LoadPage(PageMgr.g_Page_UI_Win_JackPot, false);
+        GameObject obj = mn.bax(mn.tk, false);
         // The sound and amount are applied only if both the page and its component were found.
         if (obj != null)
         {
@@ -556,7 +556,7 @@ public partial class UIGame5Root : MonoBehaviour
         mZhuangJiaChair = info.button;
         ShowGamePlayerActionState();
 
-        PageMgr.ClosePage(PageMgr.g_Page_UI_Connect);
+        mn.bas(mn.sm);
 
         mCheckCardTimeText.text = string.Empty;
         mCheckCardEndTime = 0.0f;
@@ -641,7 +641,7 @@ public partial class UIGame5Root : MonoBehaviour
                 {
                     GameObject go = GetPotText(true).transform.parent.gameObject;
                     go.transform.localScale = new Vector3(1, 1, 1);
-                    GetPotText(false).text = NumberUtil.InsertComma(info.potShow[i]);
+                    GetPotText(false).text = mp.bds(info.potShow[i]);
                     AdjustPotTextWidth(GetPotText(false));
                     ShowChips(info.potShow[i], go, true, 0, false);
                 }

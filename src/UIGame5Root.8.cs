@@ -114,7 +114,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             mChatAnimator.Play("ui_quan", 0, 0f);
         }
-        GameObject chatObj = GameHelper.OpenPage(GameHelper.GetChatPageName(), false);
+        GameObject chatObj = mn.bax(mn.uye(), false);
         if (chatObj != null)
         {
             Game5.UIGame5ChatPage[] chatPages = chatObj.GetComponentsInChildren<Game5.UIGame5ChatPage>();
@@ -342,7 +342,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
         string jsonStr = RenteZo<LocManager>.GetInstance().GetText(langConfigID);
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_NAME, name);
-        jsonStr = jsonStr.Replace(MOVEHIS_KEY_MONEY, NumberUtil.FormatAddSpliterStrValue(jetton));
+        jsonStr = jsonStr.Replace(MOVEHIS_KEY_MONEY, mp.bds(jetton));
 
         string cardStr = string.Empty;
         if (cardList != null)
@@ -379,7 +379,7 @@ public partial class UIGame5Root : MonoBehaviour {
         }
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_CARD, cardStr);
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_CARDTYPE, CardUtil.GetGame5CardString(cardList));
-        jsonStr = jsonStr.Replace(MOVEHIS_KEY_FEE, NumberUtil.FormatAddSpliterStrValue(fee));
+        jsonStr = jsonStr.Replace(MOVEHIS_KEY_FEE, mp.bds(fee));
 
         AddMoveHistoryInfo(jsonStr);
     }
@@ -622,7 +622,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             return;
         }
-        GameObject shopObj = GameHelper.OpenPage(GameHelper.JACKPOT_PAGE, false);
+        GameObject shopObj = mn.bax(mn.tf, false);
         if (shopObj != null)
         {
             Game5.UIGame5JackpotPage jackpotShow = shopObj.GetComponent<Game5.UIGame5JackpotPage>();
@@ -720,7 +720,7 @@ public partial class UIGame5Root : MonoBehaviour {
     public void ShowJackpotWin(DominoProto.JackpotRes jackpotRes)
     {
         Debug.LogError("showJackPotWin");
-        GameObject winObj = GameHelper.OpenPage(GameHelper.WIN_JACKPOT_PAGE, false);
+        GameObject winObj = mn.bax(mn.tk, false);
         if (winObj != null)
         {
             Game5.UIGame5WinJackpotPage winPage = winObj.GetComponent<Game5.UIGame5WinJackpotPage>();

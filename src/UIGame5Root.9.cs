@@ -233,7 +233,7 @@ public partial class UIGame5Root : MonoBehaviour {
         if (mBackAnimator != null)
             mBackAnimator.Play("ui_quan", 0, 0);
 
-        var page = NGUIUtility.GetPage(PageType.BackConfirm, false);
+        var page = mn.bax(mn.uyd(), false);
         if (page != null)
         {
             var ugbps = page.GetComponentsInChildren<UIGame5BackPage>();
@@ -265,8 +265,8 @@ public partial class UIGame5Root : MonoBehaviour {
         mOpenHistoryPageTimes++;
 
 
-        var page = NGUIUtility.GetPage(PageType.Game5PlayRecord, false);
-        NGUIUtility.GetPage(PageType.HistoryDataTipsWindow, false);
+        var page = mn.bax(mn.tj, false);
+        mn.bax(mn.sn, false);
 
         if (page != null)
         {
@@ -282,13 +282,13 @@ public partial class UIGame5Root : MonoBehaviour {
     public void OpenTipsWindows(string conten)
     {
 
-        var page = NGUIUtility.GetPage(PageType.TipsWindow);
+        var page = mn.bax(mn.zx(), false);
         if (page != null)
         {
             var ugbps = page.GetComponent<UITipsPage>();
             if (ugbps != null)
             {
-                ugbps.SetTipsWithTime(conten, 1f);
+                ugbps.SetContent(conten, 1f);
 
             }
         }
@@ -395,13 +395,13 @@ public partial class UIGame5Root : MonoBehaviour {
         }
         long cur_get_coin = mGamePlayerList[seatID].GetTotalGetJingBi();
 
-        GameObject go = NGUIUtility.GetPage(PageType.TakeCoinPage);
+        GameObject go = mn.bax(mn.bac(), false);
         if (go != null)
         {
             UITakeCoinPage takePage = go.GetComponent<UITakeCoinPage>();
             if (takePage != null)
             {
-                takePage.InitValueAndUI(my_money, fixRoomInfo.minGold, fixRoomInfo.maxGold, req.gameid, mRoomID, 2, -1, false, cur_get_coin);
+                takePage.OpenTakeCoinPage(my_money, fixRoomInfo.minGold, fixRoomInfo.maxGold, req.gameid, mRoomID, 2, -1, false, cur_get_coin);
             }
         }
 
@@ -491,7 +491,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             return;
         }
-        var page = NGUIUtility.GetPage(PageType.Game5JackpotTipsWindow);
+        var page = mn.bax(mn.tk, false);
         if (page != null)
         {
             var ugbps = page.GetComponent<UIGame5JackpotPage>();

@@ -473,8 +473,8 @@ public partial class UIGame5Root : MonoBehaviour
             NetHelper.ReportOpenHistory();
         }
         ++mOpenHistoryPageTimes;
-        GameObject go = ManagerPanel.ShowPanel(ManagerPanel.HistoryPagePanel, false);
-        ManagerPanel.ShowPanel(ManagerPanel.BackGround2Panel, false);
+        GameObject go = mn.bax(mn.tj, false);
+        mn.bax(mn.sn, false);
         if (go != null) {
             UIGame5HistoryPage page = go.GetComponent<UIGame5HistoryPage>();
             if (page != null) {
@@ -585,14 +585,14 @@ public partial class UIGame5Root : MonoBehaviour
     }
 
     private void OnEscapeMessageBoxResult (MessageBoxResult result) {
-        ManagerPanel.HidePanel(ManagerPanel.MessageBoxPanel());
+        mn.bas(mn.zt());
         // Only OK leaves the table. The page and room id are stored before the loading panel is
         // shown and the back-to-lobby request (cmd 32) is sent.
         if (result == MessageBoxResult.OK) {
             RenteZo<GameManager>.GetInstance().SetCurPage(FuncPage.enFunc_DominoPage);
             RenteZo<GameManager>.GetInstance().SetCurRoomGID(mGameID);
 
-            ManagerPanel.ShowPanel(ManagerPanel.LoadingPanel, false);
+            mn.bax(mn.sn, false);
             string jsonstr = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() {
                 cmd = 32
             });
@@ -612,11 +612,11 @@ public partial class UIGame5Root : MonoBehaviour
     private void AndroidBackButton () {
         // Keeps a reference to the dialog instance; the result callback hides it through the panel
         // manager.
-        mEscapeMessageBox = ManagerPanel.ShowPanel(ManagerPanel.MessageBoxPanel(), false);
+        mEscapeMessageBox = mn.bax(mn.zt(), false);
         UIMessageBoxPage bp = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
 
         if (bp != null) {
-            bp.OnOpen(MessageBoxType.enMessageBoxType_OK_CACNEL,
+            bp.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE), OnEscapeMessageBoxResult);
         }

@@ -369,13 +369,13 @@ public class UIGame6Root : MonoBehaviour
         mGameResulet.OnShowCard = new Game6.UIGame6ResultControl.ShowDelegate(ShowResultCard);
         mGameResulet.mShadowWin = new Game6.UIGame6ResultControl.WinDelegate(ShowShadowWin);
 
-        mCashierButton.gameObject.SetActive(LoginManager.GetInstance().IsDisplayCashierButton());
-        if (LoginManager.GetInstance().IsAndroidVertical())
+        mCashierButton.gameObject.SetActive(LoginManager.GetInstance().OnGetIsShowCashier());
+        if (LoginManager.IsVerticalMode)
         {
             mCashierButton.gameObject.SetActive(false);
         }
         HandleGameReconnect();
-        LobbyManager.GetInstance().GetCellChatMgr().Clear();
+        LobbyManager.GetInstance().GetPendingMessages().Clear();
         // The tips text has {CASH} replaced by the cash rate and {CHIPS} by 1.
         ShowTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CoinToCash.ToString()).Replace(INFO_CHIPS, "1"));
 
@@ -559,8 +559,8 @@ public class UIGame6Root : MonoBehaviour
     void OnExitButtonClick()
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
-        GameManager.GetInstance().PushPage(FuncID.enFunc_SevenPage);
-        GameManager.GetInstance().SetNeedBackGameGroup(GameId);
+        GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_SevenPage);
+        GameManager.GetInstance().bfm(GameId);
         MessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
           LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
           LocManager.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE),
@@ -584,8 +584,8 @@ public class UIGame6Root : MonoBehaviour
         mn.bas(Game6.UIGame6Config.S_GAME6_TISHIPAGE);
         if (ButtonID == MessageBoxResult.OK)
         {
-            GameManager.GetInstance().PushPage(FuncID.enFunc_SevenPage);
-            GameManager.GetInstance().SetNeedBackGameGroup(GameId);
+            GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_SevenPage);
+            GameManager.GetInstance().bfm(GameId);
             mn.bax(mn.sn, false);
 
             CS_CMD_ROOM_BACKLOBBY tmpBackLobby = new CS_CMD_ROOM_BACKLOBBY();
@@ -1867,7 +1867,7 @@ public class UIGame6Root : MonoBehaviour
         if (a.result == false)
         {
             mn.bas(mn.sn);
-            GameManager.ErrorTip(a.reason, GameManager.enErrorTipType.enType_Tip, "");
+            GameManager.ShowMessage(a.reason, GameManager.MessageType.enType_Tip, "");
         }
         else
         {
@@ -1882,7 +1882,7 @@ public class UIGame6Root : MonoBehaviour
             // unchanged.
             if (a.jetton > -999999999)
             {
-                LoginManager.GetInstance().ChangeValueOfCoin(a.jetton);
+                LoginManager.GetInstance().SetAllCoin(a.jetton);
             }
 
 
@@ -1892,7 +1892,7 @@ public class UIGame6Root : MonoBehaviour
                 StateMachine.ChangeState("CStateHome", false);
                 // Clears the earlier back reason before setting the new one.
                 LobbyManager.GetInstance().SetBackReason("");
-                LobbyManager.GetInstance().SetBackReason(GameManager.ErrorTipString(a.reason));
+                LobbyManager.GetInstance().SetBackReason(GameManager.GetLocalizedText(a.reason));
                 Debug.LogError("backReason444:" + LobbyManager.GetInstance().GetBackReason() + ":");
                 if (LoginManager.IsVerticalMode)
                 {

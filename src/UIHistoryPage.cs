@@ -440,7 +440,7 @@ public class UIHistoryPage : MonoBehaviour
 				Debug.LogError("memList:"+mObserverPlayerTemp[infoList[i].iChairId]+":"+infoList.Length);
 				// iChairId is used directly as an index into the rotated list. The second argument
 				// marks the dealer button when it equals recordInfo.Button.
-				mObserverPlayerTemp[infoList[i].iChairId].UpdateHistoryRecordInfo (infoList[i], infoList[i].iChairId == recordInfo.Button);
+				mObserverPlayerTemp[infoList[i].iChairId].InitPlayer (infoList[i], infoList[i].iChairId == recordInfo.Button);
 			}
 		}
 	}

@@ -361,8 +361,8 @@ public partial class UILobby : MonoBehaviour
         mn.bas(mn.tv);
         mn.bas(mn.uc);
         mn.bas(mn.uj);
-        UINodesManager.HidePage(UINodesManager.UIPageType.GameRoomPage12);
-        UINodesManager.HidePage(UINodesManager.UIPageType.GameRoomPage13);
+        mn.bas(mn.OglokRoomPage);
+        mn.bas(mn.SicboRoomPage);
         mRoomPage = null;
         mDuononoRoomPage = null;
         mSevenRoomPage = null;
@@ -1303,6 +1303,19 @@ public partial class UILobby : MonoBehaviour
     public void IsShowNewGameAni2(bool show)
     {
         UpdateImageTextColor(mSevenSelectGo, show);
+    }
+
+    // Same step as the vertical lobby's LanguageHelp: nothing to lay out here.
+    private void BarAlign()
+    {
+    }
+
+    // Same step as the vertical lobby's UpdateSpinning: the select icons follow their show flags.
+    private void InitRoomGoToFather()
+    {
+        IsShowNewGameAni(IsShowDomino);
+        IsShowNewGameAni2(IsShowSeven);
+        IsShowNewGameAni3(IsShowNumberGame);
     }
 
     void messageBoxDown(MessageBoxResult ret)

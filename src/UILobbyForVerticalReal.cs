@@ -612,7 +612,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_NUMBERGAME);
         // The seven-poker icons are passed along with the number-game icons, so all four icons
         // receive the download-state sync.
-        if (CheckNeedDownload(GameResNames.res_Number_name, content, mNumberSelectGO, mNumberSelectGOV, mSevenSelectGo, mSevenSelectGoV))
+        if (CheckNeedDownload(mr.xn, content, mNumberSelectGO, mNumberSelectGOV, mSevenSelectGo, mSevenSelectGoV))
         {
             return false;
         }

@@ -165,7 +165,7 @@ public class UILotteryGamePage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         GameObject lobby = mn.bax(mn.sm, false);
-        ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         // Set the function and game id again before leaving so the lobby knows the player came
         // back from game 40.
         RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Lottery);
@@ -229,7 +229,7 @@ public class UILotteryGamePage : MonoBehaviour
             child.AddComponent<UIWhirlSet>();
             if (bkRecord != null)
             {
-                bkRecord.EnterBankRecordPageFromLobby(UIBankRecordPageWlClick.EnterType.Lobby);
+                bkRecord.CallClickWlButton(UIBankRecordPageWlClick.RecordSource.Lobby);
             }
         }
     }

@@ -168,7 +168,7 @@ public class UILotteryLiveStream : MonoBehaviour
     {
         if (UIGame8Root.GetInstance() != null)
         {
-            UIGame8Root.GetInstance().CtrIconDraw();
+            UIGame8Root.GetInstance().RefreshTimePg();
         }
     }
 

@@ -354,7 +354,7 @@ public class UILotteryPage : MonoBehaviour
             target.AddComponent<UIWhirlSet>();
             if (Comp != null)
             {
-                Comp.OnQueryBankClick(UIBankRecordPageWlClick.eTableType.Lobby);
+                Comp.CallClickWlButton(UIBankRecordPageWlClick.RecordSource.Lobby);
             }
         }
     }
@@ -678,7 +678,7 @@ public class UILotteryPage : MonoBehaviour
         // The server gets the variant id minus one, and -1 (no 4D variant) is sent as 0, so 0 can
         // mean either "no variant" or a variant whose id is 1. The same mapping is repeated in
         // onTypeAClicked and onTypeBClicked and must stay the same in all three places.
-        RenteZo<LobbyManager>.GetInstance().send4DSubChangeCountry(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
+        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
         // This saves the variant chosen for this region so other screens can read it. It is -1
         // when the region has neither 4D variant.
         PlayerPrefs.SetInt("Special4D", speace4D);
@@ -708,7 +708,7 @@ public class UILotteryPage : MonoBehaviour
         // tapped.
         speace4D = (int)ID_ENUM.ET_4D;
         PlayerPrefs.SetInt("Special4D", speace4D);
-        RenteZo<LobbyManager>.GetInstance().send4DSubChangeCountry(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
+        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
     }
 
     private void onTypeAClicked()
@@ -716,7 +716,7 @@ public class UILotteryPage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         speace4D = (int)ID_ENUM.GOT_4D;
         PlayerPrefs.SetInt("Special4D", speace4D);
-        RenteZo<LobbyManager>.GetInstance().send4DSubChangeCountry(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
+        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
     }
 
     /// <summary>
@@ -818,7 +818,7 @@ public class UILotteryPage : MonoBehaviour
 
         Debug.Log("返回主界面");
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
-        UILobbyForVerticalReal.GetInstance().QuitGameAction();
+        UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
     }
 
     private void onCashierClicked()

@@ -122,9 +122,9 @@ public class UIPointGameHallPage : MonoBehaviour
         mNextQueryJeackPotTime = Time.time + 10.0f;
         mGameID = gameID;
         UpdateSelectTapInfo( gameID , -10 );
-        if( LobbyManager.GetInstance().GetCurrentGameInfo() == null )
+        if( LobbyManager.GetInstance().QuickSeatInfo == null )
         {
-            LobbyManager.GetInstance().RequestGameInfo( gameID );
+            LobbyManager.GetInstance().RequestQuickSeatInfo( gameID );
         }
     }
 
@@ -153,13 +153,13 @@ public class UIPointGameHallPage : MonoBehaviour
 
 			if( showStr != null && showStr != string.Empty )
 			{
-				GameObject uimsgbox = UIManager.openPage( UIManager.MessageBoxPageWithoutCreate() , false );
+				GameObject uimsgbox = mn.bax(mn.zt(), false);
 				if( uimsgbox != null )
 				{
 					UIMessageBoxPage uiPageScrip = uimsgbox.GetComponent<UIMessageBoxPage>();
 					if( uiPageScrip != null )
 					{
-                        uiPageScrip.ShowMessegeBox(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), showStr, (ok) =>
+                        uiPageScrip.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), showStr, (ok) =>
                         {
                             UIManager.closePage(UIManager.MessageBoxPageWithoutCreate());
                         });
@@ -184,7 +184,7 @@ public class UIPointGameHallPage : MonoBehaviour
             if( bHaveJackpot == true )
             {
                 mJackpotNameText.text = jackpotName;
-                mJackpotVlaueText.text = NumFormat.num2StarAndComma(jackpotValue);
+                mJackpotVlaueText.text = mp.bds(jackpotValue);
             }else
             {
                 mJackpotNameText.text = "Jack Captain";
@@ -215,7 +215,7 @@ public class UIPointGameHallPage : MonoBehaviour
         {
             jackpotValue = 999999999;
         }
-        string jtbstr = NumFormat.num2StarAndComma(jackpotValue);
+        string jtbstr = mp.bds(jackpotValue);
         string jackpotName = refreshCmd.body.jackpotName;
         mJackpotNameText.text = jackpotName;
         mJackpotVlaueText.text = jtbstr;
@@ -275,7 +275,7 @@ public class UIPointGameHallPage : MonoBehaviour
                 if (mNowRoomType >= 0)
                 {
                     mNextQueryJeackPotTime = Time.time + 10.0f;
-                    LobbyManager.GetInstance().SendQueryRoomPlayerCmd(mGameID, (RoomListType)mNowRoomType);
+                    LobbyManager.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
                 }
             }
         }
@@ -365,7 +365,7 @@ public class UIPointGameHallPage : MonoBehaviour
     {
 		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         Debug.Log( "快速开始" );
-        GameObject quickPageObj = UIManager.openPage( UIManager.QuickSeatPage , false );
+        GameObject quickPageObj = mn.bax(mn.sx, false);
         if( quickPageObj != null )
         {
             UIQuickSeatPage quickSeatPage = quickPageObj.GetComponent<UIQuickSeatPage>();
@@ -385,7 +385,7 @@ public class UIPointGameHallPage : MonoBehaviour
         // Windows player.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-			GameObject bankpage = UIManager.openPage( UIManager.BankNewPageWithoutCreate() , false );
+			GameObject bankpage = mn.bax(mn.uyb(), false);
             if (bankpage != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -409,7 +409,7 @@ public class UIPointGameHallPage : MonoBehaviour
         }
         else
         {
-            GameObject bankpage = UIManager.openPage(UIManager.BankGartaroPageWithoutCreate(), false);
+            GameObject bankpage = mn.bax(mn.bae(), false);
             if (bankpage != null)
             {
                 var bankPageScrip = bankpage.GetComponent<UIBankGartaroPage>();
@@ -1036,7 +1036,7 @@ public class UIPointGameHallPage : MonoBehaviour
         mRoomList = null;
         // The server room type is the tab index plus 2.
         mNowRoomType = index + 2;
-        LobbyManager.GetInstance().SendQueryRoomListCmd(mGameID, index + 2);
+        LobbyManager.GetInstance().RequestRoomList(mGameID, index + 2);
     }
 
     /// <summary>
@@ -1050,7 +1050,7 @@ public class UIPointGameHallPage : MonoBehaviour
 		}
 		UpdateSelectTapInfo( index );
         mNowRoomType = index + 2;
-        LobbyManager.GetInstance().SendQueryRoomListCmd(gameID, index + 2);
+        LobbyManager.GetInstance().RequestRoomList(gameID, index + 2);
     }
 
     /// <summary>

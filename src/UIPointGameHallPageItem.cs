@@ -32,7 +32,7 @@ public class UIPointGameHallPageItem : MonoBehaviour
     {
 
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-        LobbyManager.GetInstance().EnterPointGameRoom(mGameID, mRoomID, -1);
+        LobbyManager.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1);
     }
 
     // Use this for initialization
@@ -75,12 +75,12 @@ public class UIPointGameHallPageItem : MonoBehaviour
 
         mIndexText.text = indexStr;
         mTableMemberCountText.text = room.curr_user_count + "/" + room.full_user_count;
-        mBlindText.text = NumberText.ChangeNumberFormat(room.times, NumberText.NumberFormatType.NoDecimal);
+        mBlindText.text = mp.bds(room.times);
 
         long minCoin = room.minCoin;
         long maxCoin = room.maxCoin;
 
-        mMinMaxText.text = NumberText.ChangeNumberFormat(minCoin, NumberText.NumberFormatType.NoDecimal) + "/" + NumberText.ChangeNumberFormat(maxCoin, NumberText.NumberFormatType.NoDecimal);
+        mMinMaxText.text = mp.bds(minCoin) + "/" + mp.bds(maxCoin);
 
         // Both branches are set, so a repeated SetRoomInfo clears a tag left over from an earlier
         // room.

@@ -216,7 +216,7 @@ public class UIRoom25Page : MonoBehaviour
         UpdateRoomTypeBtnBackgroundImage(_self.name);
         // Only the request is sent here; the list is rebuilt when the reply arrives through
         // OnReceiveRoomList.
-        RenteZo<LobbyManager>.GetInstance().SendQueryRoomList(mGameId.ToString(), _roomType);
+        RenteZo<LobbyManager>.GetInstance().RequestRoomList(mGameId.ToString(), _roomType);
     }
 
     /// <summary>
@@ -224,7 +224,7 @@ public class UIRoom25Page : MonoBehaviour
     /// </summary>
     void AskRoomList(string _gameId, int _roomType)
     {
-        RenteZo<LobbyManager>.GetInstance().SendQueryRoomList(_gameId, _roomType);
+        RenteZo<LobbyManager>.GetInstance().RequestRoomList(_gameId, _roomType);
     }
 
     #endregion

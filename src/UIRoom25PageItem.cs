@@ -53,7 +53,7 @@ public class UIRoom25PageItem : MonoBehaviour
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         // Both join and watch send the same enter request with the stored ids as strings; the last
         // argument is always -1 here.
-        LobbyManager.GetInstance().SendEnterNewRoom(mGameId.ToString(), mRoomId.ToString(), -1);
+        LobbyManager.GetInstance().EnterRoomSetNetMessage(mGameId.ToString(), mRoomId.ToString(), -1);
     }
     #endregion
 

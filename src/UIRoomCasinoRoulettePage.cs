@@ -173,8 +173,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
     {
         // The cashier button is shown only when the login manager reports that the bank is
         // enabled. This is checked once, at the first frame.
-        mCashierBtn     .gameObject.SetActive( LoginManager.GetInstance().isEnableBank() );
-        mCashierBtnV    .gameObject.SetActive( LoginManager.GetInstance().isEnableBank() );
+        mCashierBtn     .gameObject.SetActive( LoginManager.GetInstance().OnGetIsShowCashier() );
+        mCashierBtnV    .gameObject.SetActive( LoginManager.GetInstance().OnGetIsShowCashier() );
     }
 
     /// <summary>
@@ -307,17 +307,17 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         if (dataInfo.isOk)
         {
             //主界面也要做处理
-            UILobby lobby = UILobby.FindLobby() ?? null ;
+            UILobby lobby = UILobby.GetInstance() ?? null ;
             if (lobby)
             {
-                lobby.ShowMainLobby();
+                lobby.BackToLobbyPage();
             }
             else
             {
-                UILobbyForVerticalReal lobbyForVertical = UILobbyForVerticalReal.FindLobby() ?? null ;
+                UILobbyForVerticalReal lobbyForVertical = UILobbyForVerticalReal.GetInstance() ?? null ;
                 if (lobbyForVertical)
                 {
-                    lobbyForVertical.ShowMainLobby();                    
+                    lobbyForVertical.BackToLobbyPage();                    
                 }
             }
         }
@@ -384,12 +384,12 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         GlobalEventNotify.GetInstance().Unsubscribe( EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
         GlobalEventNotify.GetInstance().Subscribe(    EVT_ID_LEAVE_LOBBY, OnClickBackBtn );  
 
-        LobbyManager.GetInstance().RequireLobbyInfo( inGameId, ROOM_TYPE_ALL);
+        LobbyManager.GetInstance().RequestRoomList( inGameId, ROOM_TYPE_ALL);
         //发送请求后流程状态生产了变化，重置当前时间为等待服务器结果延迟
         _nextRequireTime = Time.time + _waitServerTime;
 
         //上方弹框
-        if( !string.IsNullOrEmpty( LobbyManager.GetInstance().GetErrorMsg() ) )
+        if( !string.IsNullOrEmpty( LobbyManager.GetInstance().GetBackReason() ) )
         {
             GameObject uiTmp = mn.bax(mn.zx(), false);
             if (uiTmp != null)
@@ -397,7 +397,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
                 UITipsPage m_Notice = uiTmp.GetComponent<UITipsPage>();
                 if (m_Notice != null)
                 {
-                    m_Notice.SetContent(LobbyManager.GetInstance().GetErrorMsg(),2);
+                    m_Notice.SetContent(LobbyManager.GetInstance().GetBackReason(),2);
                 }
             }
         }                               
@@ -414,7 +414,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         {
             print("enter room : " + name);
             SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
-            LobbyManager.GetInstance().RequestEnterRoom( GameID , dataLst[index].roomId.ToString() , -1L );
+            LobbyManager.GetInstance().EnterRoomSetNetMessage( GameID , dataLst[index].roomId.ToString() , -1L );
         }
     }
 
@@ -428,7 +428,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         if(_nextRequireTime < Time.time && _nextRequireTime !=-1)
         {
             //因为默认可能为-1 ， 用-1剔除不更新的时机
-            LobbyManager.GetInstance().RequireLobbyInfo( GameID , ROOM_TYPE_ALL );
+            LobbyManager.GetInstance().RequestRoomList( GameID , ROOM_TYPE_ALL );
             _nextRequireTime = Time.time + _waitServerTime;
         }
     }
@@ -861,14 +861,14 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
                 UIBankPage uiNormal = ui.GetComponent<UIBankPage>() ?? null ;
                 if (null != uiNormal )
                 {
-                    uiNormal.OpenBankPage(isFreshCurbalane:false ,isPlayEffect:true);
+                    uiNormal.OpenBankPage(false, true);
                 }
                 else
                 {
                     UIBankPageForVertical uiVertical = ui.GetComponent<UIBankPageForVertical>() ?? null ;
                     if (null != uiVertical )
                     {
-                        uiVertical.OpenBankPage(isFreshCurbalane:false ,isPlayEffect:true,isVertivalInGame:true);
+                        uiVertical.OpenBankPage(false, true, string.Empty, true);
                     }
                 }
             }
@@ -881,7 +881,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
                 UIBankGartaroPage uiGartaro = ui.GetComponent<UIBankGartaroPage>() ?? null ;
                 if (null != uiGartaro )
                 {
-                    uiGartaro.OpenBankPage(isFreshCurbalane:false ,isPlayEffect:true);
+                    uiGartaro.OpenBankPage(false, true);
                 }
             }
         }
@@ -899,12 +899,12 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         GlobalEventNotify.GetInstance().Unsubscribe( EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
         GlobalEventNotify.GetInstance().Subscribe(    EVT_ID_LEAVE_LOBBY, OnClickBackBtn );
 
-        LobbyManager.GetInstance().RequireLobbyInfo( inGameId, ROOM_TYPE_ALL);
+        LobbyManager.GetInstance().RequestRoomList( inGameId, ROOM_TYPE_ALL);
         //发送请求后流程状态生产了变化，重置当前时间为等待服务器结果延迟
         _nextRequireTime = Time.time + _waitServerTime;
 
         //上方弹框
-        if( !string.IsNullOrEmpty( LobbyManager.GetInstance().GetErrorMsg() ) )
+        if( !string.IsNullOrEmpty( LobbyManager.GetInstance().GetBackReason() ) )
         {
             GameObject uiTmp = mn.bax(mn.zx(), false);
             if (uiTmp != null)
@@ -912,7 +912,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
                 UITipsPage m_Notice = uiTmp.GetComponent<UITipsPage>();
                 if (m_Notice != null)
                 {
-                    m_Notice.SetContent(LobbyManager.GetInstance().GetErrorMsg(),2);
+                    m_Notice.SetContent(LobbyManager.GetInstance().GetBackReason(),2);
                 }
             }
         }

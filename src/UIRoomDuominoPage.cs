@@ -145,7 +145,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         {
             jackpot = 999999999;
         }
-        string message = Tools.GetMoneyString(jackpot);
+        string message = mp.bds(jackpot);
         string name = response.body.jackpotName;
         mJackpotNameText.text = name;
         mJackpotVlaueText.text = message;
@@ -321,9 +321,9 @@ public class UIRoomDuominoPage : MonoBehaviour
         // is clicked or a list response sets a tab.
         InitPageWithType(gameIndex, -10);
         // The full room list is requested only when LobbyManager holds no earlier response.
-        if (LobbyManager.GetInstance().GetQueryRoomListResponse() == null)
+        if (LobbyManager.GetInstance().QuickSeatInfo == null)
         {
-            LobbyManager.GetInstance().ReqQueryRoomList(gameIndex);
+            LobbyManager.GetInstance().RequestQuickSeatInfo(gameIndex);
         }
     }
 
@@ -359,7 +359,7 @@ public class UIRoomDuominoPage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         Debug.Log("快速开始");
-        GameObject quickSeatPage = UICanvas.AddCachePage(UICanvas.QUICK_SEAT_PAGE, false);
+        GameObject quickSeatPage = mn.bax(mn.sx, false);
         if (quickSeatPage != null)
         {
             UIQuickSeatPage script = quickSeatPage.GetComponent<UIQuickSeatPage>();
@@ -378,7 +378,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         // on a non-Windows player.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject bankPage = UICanvas.AddCachePage(UICanvas.GetBankPageName(), false);
+            GameObject bankPage = mn.bax(mn.uyb(), false);
             if (bankPage != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -401,7 +401,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         }
         else
         {
-            GameObject bankwLunixPage = UICanvas.AddCachePage(UICanvas.GetBankwLunixPageName(), false);
+            GameObject bankwLunixPage = mn.bax(mn.bae(), false);
             if (bankwLunixPage != null)
             {
                 UIBankGartaroPage script = bankwLunixPage.GetComponent<UIBankGartaroPage>();
@@ -593,13 +593,13 @@ public class UIRoomDuominoPage : MonoBehaviour
 
             if (test != null && test != String.Empty)
             {
-                GameObject setNickName = UICanvas.AddCachePage(UICanvas.GetMessageBoxPageName(), false);
+                GameObject setNickName = mn.bax(mn.zt(), false);
                 if (setNickName != null)
                 {
                     UIMessageBoxPage script = setNickName.GetComponent<UIMessageBoxPage>();
                     if (script != null)
                     {
-                        script.InitMessageBox(MessageBoxPage.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), test, this.CloseMsgBox);
+                        script.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), test, this.CloseMsgBox);
                     }
                 }
             }
@@ -624,7 +624,7 @@ public class UIRoomDuominoPage : MonoBehaviour
             if (haveJackpot)
             {
                 mJackpotNameText.text = jackpotName;
-                mJackpotVlaueText.text = Tools.GetMoneyString(jackpotCoin);
+                mJackpotVlaueText.text = mp.bds(jackpotCoin);
             }
             else
             {
@@ -648,7 +648,7 @@ public class UIRoomDuominoPage : MonoBehaviour
 
     private void CloseMsgBox(MessageBoxResult result)
     {
-        UICanvas.CloseCachePage(UICanvas.GetMessageBoxPageName());
+        mn.bas(mn.zt());
     }
 
     private void onInputFieldChanged(string content)

@@ -36,7 +36,7 @@ public class UIRoomDuominoPageItem : MonoBehaviour
 
     private string mGameID = string.Empty;
     private string mRoomID = string.Empty;
-    private ROOMTYPE mRoomtype = ROOMTYPE.enRoomType_Smallest;
+    private RoomType mRoomtype = RoomType.enRoomType_Smallest;
     public UIRoomDuominoPage.fixRoomInfo mFixRoomInfo;
 
     public void SetInfo(string gameid,UIRoomDuominoPage.fixRoomInfo fixRoomInfo)
@@ -44,7 +44,7 @@ public class UIRoomDuominoPageItem : MonoBehaviour
         mFixRoomInfo = fixRoomInfo;
         mGameID = gameid;
         mRoomID = fixRoomInfo.roomId;
-        mRoomtype = (ROOMTYPE)fixRoomInfo.fixRoom;
+        mRoomtype = (RoomType)fixRoomInfo.fixRoom;
 
         // roomId must be a decimal integer string, or int.Parse throws before any label is set.
         // The id is padded to three digits: 7 becomes "007", 42 becomes "042", and 100 or more is
@@ -98,7 +98,7 @@ public class UIRoomDuominoPageItem : MonoBehaviour
         mFixRoomInfo = fixRoomInfo;
         mGameID = gameid;
         mRoomID = fixRoomInfo.roomId;
-        mRoomtype = (ROOMTYPE)fixRoomInfo.fixRoom;
+        mRoomtype = (RoomType)fixRoomInfo.fixRoom;
 
         int roomidint = int.Parse(mRoomID);
         string roomidstr = string.Empty;
@@ -165,6 +165,6 @@ public class UIRoomDuominoPageItem : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         // The last argument is passed as -1 on every tap from this list.
-        RenteZo<LobbyManager>.GetInstance().EnterGame(mGameID, mRoomID, -1);
+        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1);
     }
 }

@@ -156,7 +156,7 @@ public class UIRoomFivePage : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		if (RenteZo<LoginManager>.GetInstance().IsShowBank())
+		if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier())
 		{
 			mCashierButton.gameObject.SetActive(true);
 		}
@@ -312,17 +312,17 @@ public class UIRoomFivePage : MonoBehaviour
 		theValue.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
 		theValue.body.gameId = "30";
 		string str = JsonUtility.ToJson(theValue);
-		HttpRequestSender.SendPhpRequest(str, false);
+		NetWorkManager.Send(str, false);
 	}
 
 	private void SendCreateRoomMsg(string gameId, int roomId)
 	{
-		RenteZo<LobbyManager>.GetInstance().SendRoomInfo(gameId, roomId);
+		RenteZo<LobbyManager>.GetInstance().RequestRoomList(gameId, roomId);
 	}
 
 	private void SendRoomInfo(string gameId, int roomId)
 	{
-		RenteZo<LobbyManager>.GetInstance().SendRoomInfo(gameId, roomId);
+		RenteZo<LobbyManager>.GetInstance().RequestRoomList(gameId, roomId);
 	}
 
 	private void ClickRefreshBt()
@@ -339,8 +339,8 @@ public class UIRoomFivePage : MonoBehaviour
 
 	private void ReceiveRoomMessage(int cmd, object msg)
 	{
-		RoomListEventData eventData = (RoomListEventData)msg;
-		JokerPokerProto.SC_SUBS_QUERY_ROOMLIST theValue = eventData.data;
+		JokerRoomListEvent eventData = (JokerRoomListEvent)msg;
+		JokerPokerProto.SC_SUBS_QUERY_ROOMLIST theValue = eventData.roomList;
 		// The notice may be a number, which is treated as a localisation key, or literal text. An
 		// empty result shows no box.
 		if (theValue.willShowMessage != null && theValue.willShowMessage.Length > 0)
@@ -402,11 +402,11 @@ public class UIRoomFivePage : MonoBehaviour
 		if (cmd == 19)
 		{
 			Debug.Log("接收到刷新jokerpot的协议");
-			JokerpotScoreEventData eventData = (JokerpotScoreEventData)msg;
+			JokerPokerEvent eventData = (JokerPokerEvent)msg;
 			// The counter animates from the last known value to the new one. Both values are cast
 			// to int for the animation.
-			mOnlineBounds.ScreAnimTxt((int)lastJokerpot, (int)eventData.data.onlineJackpotScore, 40);
-			lastJokerpot = eventData.data.onlineJackpotScore;
+			mOnlineBounds.StartJump((int)lastJokerpot, (int)eventData.jackpot.onlineJackpotScore, 40);
+			lastJokerpot = eventData.jackpot.onlineJackpotScore;
 		}
 	}
 
@@ -457,7 +457,7 @@ public class UIRoomFivePage : MonoBehaviour
 		{
 			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(42, ReceiveRoomMessage);
 		}
-		UILobbyForVerticalReal.GetInstance().BackToLobby();
+		UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
 	}
 
 	private void InitRoomList(JokerPokerProto.SC_SUBS_QUERY_ROOMLIST kec)
@@ -526,7 +526,7 @@ public class UIRoomFivePage : MonoBehaviour
 		RefreshHotPlayerBtCpLst();
 		// The jackpot counter restarts from 0 on every list reply, and lastJokerpot is set so the
 		// next live update animates from this value.
-		mOnlineBounds.ScreAnimTxt(0, (int)kec.OnlineJackPotScore, 40);
+		mOnlineBounds.StartJump(0, (int)kec.OnlineJackPotScore, 40);
 		lastJokerpot = kec.OnlineJackPotScore;
 		mRoomAllLst = new List<RoomInfo>();
 		mRoomCatchLst = new List<RoomInfo>();
@@ -611,7 +611,7 @@ public class UIRoomFivePage : MonoBehaviour
 		}
 		RemoveButtonsEventsS();
 		RefreshHotPlayerBtCpLstS();
-		mOnlineBoundsS.ScreAnimTxt(0, (int)kec.OnlineJackPotScore, 40);
+		mOnlineBoundsS.StartJump(0, (int)kec.OnlineJackPotScore, 40);
 		// Both layouts share mRoomAllLst and mRoomCatchLst. This call rebuilds them from the same
 		// reply, so landscape and portrait show the same rooms.
 		mRoomAllLst = new List<RoomInfo>();
@@ -872,7 +872,7 @@ public class UIRoomFivePage : MonoBehaviour
 		Debug.Log("当前房间号为：" + CurRoomIDIndex + "房间倍率为：" + CurRoomNumIndex);
 		Debug.Log("当前点击的房间id为:" + index);
 
-		RenteZo<LobbyManager>.GetInstance().SendRoomInfo(mGameId.ToString(), index);
+		RenteZo<LobbyManager>.GetInstance().RequestRoomList(mGameId.ToString(), index);
 	}
 
 	/// <summary>
@@ -1161,7 +1161,7 @@ public class UIRoomFivePage : MonoBehaviour
 		{
 			// IndexOf compares RoomInfo by value, so an item whose room has left the filtered list
 			// returns -1 and is hidden here.
-			int num3 = mRoomCatchLst.IndexOf(mItemCatch[i].CurrentData());
+			int num3 = mRoomCatchLst.IndexOf(mItemCatch[i].RoomInfo);
 			if (num3 < num || num3 >= num2 || num3 == -1)
 			{
 				if (mItemCatch[i].gameObject.activeSelf)
@@ -1182,7 +1182,7 @@ public class UIRoomFivePage : MonoBehaviour
 			{
 				if (mItemCatch[j].gameObject.activeSelf)
 				{
-					if (mItemCatch[j].CurrentData().roomID == roomInfo.roomID)
+					if (mItemCatch[j].RoomInfo.roomID == roomInfo.roomID)
 					{
 						isShown = true;
 						break;
@@ -1209,10 +1209,10 @@ public class UIRoomFivePage : MonoBehaviour
 					// Rows stack downward from ITEM_POSITION_LOCAL_YH, one item height per index.
 					// Example: 86-high rows put row 3 at -25 - 258 = -283.
 					uIRoomFivePageItem2.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_YH - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * (float)num5);
-					uIRoomFivePageItem2.RefreshItem(mGameId, roomInfo);
+					uIRoomFivePageItem2.SetData(mGameId, roomInfo);
 					// Even rows and odd rows get different backgrounds, keyed on list index rather
 					// than on pool slot.
-					uIRoomFivePageItem2.SetItemBgSprite(num5 % 2 == 0);
+					uIRoomFivePageItem2.SetBkgEnabled(num5 % 2 == 0);
 				}
 			}
 		}
@@ -1232,7 +1232,7 @@ public class UIRoomFivePage : MonoBehaviour
 		int num2 = num + ITEM_COUNT_MAX;
 		for (int i = 0; i < mItemCatchS.Length; i++)
 		{
-			int num3 = mRoomCatchLst.IndexOf(mItemCatchS[i].CurrentData());
+			int num3 = mRoomCatchLst.IndexOf(mItemCatchS[i].RoomInfo);
 			if (num3 < num || num3 >= num2 || num3 == -1)
 			{
 				if (mItemCatchS[i].gameObject.activeSelf)
@@ -1249,7 +1249,7 @@ public class UIRoomFivePage : MonoBehaviour
 			{
 				if (mItemCatchS[j].gameObject.activeSelf)
 				{
-					if (mItemCatchS[j].CurrentData().roomID == roomInfo.roomID)
+					if (mItemCatchS[j].RoomInfo.roomID == roomInfo.roomID)
 					{
 						isShown = true;
 						break;
@@ -1272,8 +1272,8 @@ public class UIRoomFivePage : MonoBehaviour
 					uIRoomFivePageItem2.gameObject.name = roomInfo.roomID.ToString();
 					uIRoomFivePageItem2.gameObject.SetActive(true);
 					uIRoomFivePageItem2.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObjS.GetComponent<RectTransform>().sizeDelta.y * (float)num5);
-					uIRoomFivePageItem2.RefreshItem(mGameId, roomInfo);
-					uIRoomFivePageItem2.SetItemBgSprite(num5 % 2 == 0);
+					uIRoomFivePageItem2.SetData(mGameId, roomInfo);
+					uIRoomFivePageItem2.SetBkgEnabled(num5 % 2 == 0);
 				}
 			}
 		}
@@ -1314,8 +1314,8 @@ public class UIRoomFivePage : MonoBehaviour
 				uIRoomFivePageItem2.gameObject.name = roomInfo.roomID.ToString();
 				uIRoomFivePageItem2.gameObject.SetActive(true);
 				uIRoomFivePageItem2.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_YH - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * (float)num5);
-				uIRoomFivePageItem2.RefreshItem(mGameId, roomInfo);
-				uIRoomFivePageItem2.SetItemBgSprite(num5 % 2 == 0);
+				uIRoomFivePageItem2.SetData(mGameId, roomInfo);
+				uIRoomFivePageItem2.SetBkgEnabled(num5 % 2 == 0);
 			}
 		}
 	}
@@ -1349,8 +1349,8 @@ public class UIRoomFivePage : MonoBehaviour
 				uIRoomFivePageItem2.gameObject.name = roomInfo.roomID.ToString();
 				uIRoomFivePageItem2.gameObject.SetActive(true);
 				uIRoomFivePageItem2.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObjS.GetComponent<RectTransform>().sizeDelta.y * (float)num5);
-				uIRoomFivePageItem2.RefreshItem(mGameId, roomInfo);
-				uIRoomFivePageItem2.SetItemBgSprite(num5 % 2 == 0);
+				uIRoomFivePageItem2.SetData(mGameId, roomInfo);
+				uIRoomFivePageItem2.SetBkgEnabled(num5 % 2 == 0);
 			}
 		}
 	}
@@ -1411,11 +1411,11 @@ public class UIRoomFivePage : MonoBehaviour
 
 	private void OnWhirlResetHorizontal()
 	{
-		mOnlineBounds.ClearAllData(0);
+		mOnlineBounds.ShowValue(0);
 	}
 
 	private void OnWhirlResetVertical()
 	{
-		mOnlineBoundsS.ClearAllData(0);
+		mOnlineBoundsS.ShowValue(0);
 	}
 }

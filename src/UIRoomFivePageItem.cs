@@ -45,7 +45,7 @@ public class UIRoomFivePageItem : MonoBehaviour
 
 
 
-    public UIRoomFivePage.a RoomInfo { get; set; }
+    public UIRoomFivePage.RoomInfo RoomInfo { get; set; }
 
 
 
@@ -66,7 +66,7 @@ public class UIRoomFivePageItem : MonoBehaviour
     /// so c must be 6..12. For example c = 8 gives "4K". Codes of 9 or more are wrapped in red
     /// rich-text colour tags.
     /// </summary>
-    public void SetData(int gameId, UIRoomFivePage.a info) { this.mCurTextCount = 0; this.mGameId = gameId; this.mRoomId = info.bjh; this.mNoText.text = info.bjh.ToString(); if (string.IsNullOrEmpty(info.bji)) { ((UnityEngine.Component)this.mJoinButton).GetComponentInChildren<UnityEngine.UI.Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_PLAY); ((UnityEngine.Component)this.mJoinButton).GetComponent<UnityEngine.UI.Image>().sprite = this.mBtnRedSprite; this.mNameText.text = string.Empty; } else { ((UnityEngine.Component)this.mJoinButton).GetComponentInChildren<UnityEngine.UI.Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_VIEW); ((UnityEngine.Component)this.mJoinButton).GetComponent<UnityEngine.UI.Image>().sprite = this.mBtnGraySprite; this.mNameText.text = info.bji; }this.mMoneyText.text = mp.bds(info.bjj); string text = string.Empty; string text2 = string.Empty; string text3 = string.Empty; if (info.bjk.Length != 0) { for (int num = 0; num < info.bjk.Length; num = num + 1) { if (info.bjk[num].t != 2) { text = this.cardType[info.bjk[num].c - 6] + " "; if (info.bjk[num].t == 1) { if (info.bjk[num].c >= 9) { text3 = text3 + "<color=#FF0000FF>" + text + "</color>"; } else { text3 = text3 + text; } } else if (info.bjk[num].c >= 9) { text2 = text2 + "<color=#FF0000FF>" + text + "</color>"; } else { text2 = text2 + text; } } } }this.mHistoryText.text = text2 + " / " + text3; this.RoomInfo = info; }
+    public void SetData(int gameId, UIRoomFivePage.RoomInfo info) { this.mCurTextCount = 0; this.mGameId = gameId; this.mRoomId = info.roomID; this.mNoText.text = info.roomID.ToString(); if (string.IsNullOrEmpty(info.userName)) { ((UnityEngine.Component)this.mJoinButton).GetComponentInChildren<UnityEngine.UI.Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_PLAY); ((UnityEngine.Component)this.mJoinButton).GetComponent<UnityEngine.UI.Image>().sprite = this.mBtnRedSprite; this.mNameText.text = string.Empty; } else { ((UnityEngine.Component)this.mJoinButton).GetComponentInChildren<UnityEngine.UI.Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_VIEW); ((UnityEngine.Component)this.mJoinButton).GetComponent<UnityEngine.UI.Image>().sprite = this.mBtnGraySprite; this.mNameText.text = info.userName; }this.mMoneyText.text = mp.bds(info.tRank); string text = string.Empty; string text2 = string.Empty; string text3 = string.Empty; if (info.history.Length != 0) { for (int num = 0; num < info.history.Length; num = num + 1) { if (info.history[num].t != 2) { text = this.cardType[info.history[num].CardType - 6] + " "; if (info.history[num].t == 1) { if (info.history[num].CardType >= 9) { text3 = text3 + "<color=#FF0000FF>" + text + "</color>"; } else { text3 = text3 + text; } } else if (info.history[num].CardType >= 9) { text2 = text2 + "<color=#FF0000FF>" + text + "</color>"; } else { text2 = text2 + text; } } } }this.mHistoryText.text = text2 + " / " + text3; this.RoomInfo = info; }
 
     /// <summary>
     /// Both arguments are in seconds. num is a taken to the start of its day with an offset of
@@ -97,10 +97,10 @@ public class UIRoomFivePageItem : MonoBehaviour
     /// <summary>
     /// The room and game ids go to the lobby as strings. The -1 is passed unchanged.
     /// </summary>
-    private void OnJoinClick() { UnityEngine.MonoBehaviour.print(("enter room : " + base.name)); RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK)); RenteZo<LobbyManager>.GetInstance().bpm(this.mGameId.ToString(), this.mRoomId.ToString(), -1L); }
+    private void OnJoinClick() { UnityEngine.MonoBehaviour.print(("enter room : " + base.name)); RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK)); RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(this.mGameId.ToString(), this.mRoomId.ToString(), -1L); }
 
     /// <summary>
     /// The history page is only filled if its prefab loaded and carries UIGame30HistoryPage.
     /// </summary>
-    private void OnHistoryClick() { RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK)); UnityEngine.GameObject gameObject = mn.baw(mn.vw, mr.xk); mn.bax(mn.sn, false); if (gameObject != null) { UIGame30HistoryPage component = gameObject.GetComponent<UIGame30HistoryPage>(); if (component != null) { component.chg(this.mRoomId); } } }
+    private void OnHistoryClick() { RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK)); UnityEngine.GameObject gameObject = mn.baw(mn.vw, mr.xk); mn.bax(mn.sn, false); if (gameObject != null) { UIGame30HistoryPage component = gameObject.GetComponent<UIGame30HistoryPage>(); if (component != null) { component.GetHistoryRoomById(this.mRoomId); } } }
 }

@@ -85,7 +85,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
         // 31.
         notify.Unsubscribe(31, OnQueryRoomList);
         notify.Subscribe(31, OnQueryRoomList);
-        LobbyManager.GetInstance().SendSubs_QueryRoomList(GameID, -10);
+        LobbyManager.GetInstance().RequestRoomList(GameID, -10);
     }
 
     void OnDisable()
@@ -263,7 +263,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
                 SFXOGLOK.OGLOK_CLICK));
 
         // The room id is sent as a string, and -1 is passed as the last argument.
-        LobbyManager.GetInstance().SendSubs_EnterRoom(GameID, dataLst[index].roomId.ToString(), -1L);
+        LobbyManager.GetInstance().EnterRoomSetNetMessage(GameID, dataLst[index].roomId.ToString(), -1L);
     }
 
     // 關閉房間列表

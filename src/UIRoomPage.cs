@@ -194,13 +194,13 @@ public class UIRoomPage : MonoBehaviour
 
             if (message != null && message != string.Empty)
             {
-                GameObject obj = uiManager.OpenMessagePageByPath(uiManager.GetMessageBoxWindowPath(), false);
+                GameObject obj = mn.bax(mn.zt(), false);
                 if (obj != null)
                 {
                     UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
                     if (page != null)
                     {
-                        page.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, msgBoxResponse);
+                        page.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, msgBoxResponse);
                     }
                 }
             }
@@ -454,7 +454,7 @@ public class UIRoomPage : MonoBehaviour
     /// </summary>
     private void msgBoxResponse(MessageBoxResult buttonType)
     {
-        uiManager.ClosePageByPath(uiManager.GetMessageBoxWindowPath());
+        mn.bas(mn.zt());
     }
     //返回大厅按钮事件
     void HandleClickHomeButton()
@@ -489,7 +489,7 @@ public class UIRoomPage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("快速开始");
-        GameObject obj = uiManager.OpenMessagePageByPath(uiManager.QUICK_START_WINDOW_NAME, false);
+        GameObject obj = mn.bax(mn.sx, false);
         if (obj != null)
         {
             UIQuickSeatPage page = obj.GetComponent<UIQuickSeatPage>();
@@ -510,7 +510,7 @@ public class UIRoomPage : MonoBehaviour
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID ||
             Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject obj = uiManager.OpenMessagePageByPath(uiManager.GetBankWindowPath(), false);
+            GameObject obj = mn.bax(mn.uyb(), false);
             if (obj != null)
             {
                 // With IsBankRequireRule set, the bank window carries the vertical component,
@@ -536,7 +536,7 @@ public class UIRoomPage : MonoBehaviour
         }
         else
         {
-            GameObject obj = uiManager.OpenMessagePageByPath(uiManager.GetBankGartaroWindowPath(), false);
+            GameObject obj = mn.bax(mn.bae(), false);
             if (obj != null)
             {
                 UIBankGartaroPage page = obj.GetComponent<UIBankGartaroPage>();
@@ -1249,7 +1249,7 @@ public class UIRoomPage : MonoBehaviour
             && mNowRoomType >= 0)
         {
             mNextQueryJeackPotTime = Time.time + 10;
-            RenteZo<LobbyManager>.GetInstance().QueryRoomJacpot(mGameID, (RoomType)mNowRoomType);
+            RenteZo<LobbyManager>.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
         }
 
         // Runs every frame so rows follow the scroll position.
@@ -1275,9 +1275,9 @@ public class UIRoomPage : MonoBehaviour
         mGameID = gameId;
 
         SelectRoom(gameId, roomType);
-        if (RenteZo<LobbyManager>.GetInstance().GetQuickStartRoomInfo() == null)
+        if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null)
         {
-            RenteZo<LobbyManager>.GetInstance().ReqQuickStartRoomInfo(gameId);
+            RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameId);
         }
     }
 

@@ -20,7 +20,7 @@ public class UIRoomPageItem : MonoBehaviour
     [SerializeField]
     private GameObject mFastImg;
     public UIRoomPage.FixRoomInfo mFixRoomInfo = null;
-    private eRoomType mRoomtype = eRoomType.enRoomType_Smallest;
+    private RoomType mRoomtype = RoomType.enRoomType_Smallest;
 
     void Start()
     {
@@ -44,7 +44,7 @@ public class UIRoomPageItem : MonoBehaviour
         mFixRoomInfo = _fixRoomInfo;
         mGameID = _gameid;
         mRoomID = _fixRoomInfo.roomId;
-        mRoomtype = (eRoomType)_fixRoomInfo.eRoomType;
+        mRoomtype = (RoomType)_fixRoomInfo.eRoomType;
         // roomId must be a decimal integer string: int.Parse throws on empty or non-numeric text,
         // and the item is then left half filled.
         int n = int.Parse(mRoomID);
@@ -117,7 +117,7 @@ public class UIRoomPageItem : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // Passes -1 as the last argument for every table entry.
-        RenteZo<LobbyManager>.GetInstance().OnClickJoinGame(mGameID, mRoomID, -1);
+        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1);
 
     }
 }

@@ -165,7 +165,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
 
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
-        RenteZo<LobbyManager>.GetInstance().SubscribeWithMinRefreshTime(GameID, -10);
+        RenteZo<LobbyManager>.GetInstance().RequestRoomList(GameID, -10);
     }
 
     private void OnDisable()
@@ -341,7 +341,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
             print("enter room : " + this.name);
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
 
-            RenteZo<LobbyManager>.GetInstance().EnterLevel(GameID, "" + dataLst[idx].roomId, -1L);
+            RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(GameID, "" + dataLst[idx].roomId, -1L);
         }
     }
 

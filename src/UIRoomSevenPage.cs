@@ -91,12 +91,12 @@ public class UIRoomSevenPage : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        if (RenteZo<LoginManager>.GetInstance().bww())
+        if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier())
             mCashierButton.gameObject.SetActive(true);
         else
             mCashierButton.gameObject.SetActive(false);
 
-        if (RenteZo<LoginManager>.GetInstance().bws())
+        if (RenteZo<LoginManager>.GetInstance().IsGuest())
             mCashierButton.gameObject.SetActive(true);
     }
 
@@ -240,7 +240,7 @@ public class UIRoomSevenPage : MonoBehaviour
             RequestRoomList(name, -10);
         }
         //进入游戏界面方式进入
-        if (!RenteZo<LoginManager>.GetInstance().bws() || !LoginManager.IsSkin6 && !LoginManager.bxg())
+        if (!RenteZo<LoginManager>.GetInstance().IsGuest() || !LoginManager.IsSkin6 && !LoginManager.IsSkin22())
         {
             GameObject ui = mn.bax(mn.zx(), false);
             if (ui != null)
@@ -262,7 +262,7 @@ public class UIRoomSevenPage : MonoBehaviour
         //选中回退
         ButtonSelect(roomIndex);
         //请求房间返回数据
-        LobbyManager.GetInstance().box(type, roomIndex + 2);
+        LobbyManager.GetInstance().RequestRoomList(type, roomIndex + 2);
     }
 
     private void InitSortButtonText()
@@ -539,7 +539,7 @@ public class UIRoomSevenPage : MonoBehaviour
         SelectRoomTypeButton(btn.name);
         // A room type click only sends the request. The list and highlight change when the reply
         // arrives in LobbyPageUpdate.
-        LobbyManager.GetInstance().box(mGameId.ToString(), index + 2);
+        LobbyManager.GetInstance().RequestRoomList(mGameId.ToString(), index + 2);
     }
 
     //排序方面
@@ -593,7 +593,7 @@ public class UIRoomSevenPage : MonoBehaviour
 
         for (int i = 0; i < mItemCatch.Length; i++)
         {
-            int dataIndex = mRoomCatchLst.IndexOf(mItemCatch[i].cwz());
+            int dataIndex = mRoomCatchLst.IndexOf(mItemCatch[i].RoomData);
             // A row is hidden when its data has left the window or is no longer in the view.
             // IndexOf compares by value, so a row whose room data changed also counts as gone.
             if (dataIndex < indexStart || dataIndex >= indexEnd || dataIndex == -1)
@@ -616,7 +616,7 @@ public class UIRoomSevenPage : MonoBehaviour
             {
                 if (mItemCatch[j].gameObject.activeSelf)
                 {
-                    if (mItemCatch[j].cwz().roomId == data.roomId)
+                    if (mItemCatch[j].RoomData.roomId == data.roomId)
                     {
                         aIsIn = true;
                         break;
@@ -641,9 +641,9 @@ public class UIRoomSevenPage : MonoBehaviour
                     item.gameObject.SetActive(true);
                     // Rows are stacked downward from the fixed origin by row height × data index.
                     item.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * i);
-                    item.cxf(mGameId, data);
+                    item.Init(mGameId, data);
                     // Even data indexes get the alternate row style.
-                    item.cxg(i % 2 == 0);
+                    item.SetBkg(i % 2 == 0);
                 }
             }
         }
@@ -724,8 +724,8 @@ public class UIRoomSevenPage : MonoBehaviour
                 item.gameObject.name = data.roomId.ToString();
                 item.gameObject.SetActive(true);
                 item.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * i);
-                item.cxf(mGameId, data);
-                item.cxg(i % 2 == 0);
+                item.Init(mGameId, data);
+                item.SetBkg(i % 2 == 0);
             }
         }
     }
@@ -822,14 +822,14 @@ public class UIRoomSevenPage : MonoBehaviour
             // Only the lobby update handler is removed here. The error handler stays subscribed.
             GlobalEventNotify.GetInstance().Unsubscribe(24, LobbyPageUpdate);
         }
-        if (UILobby.lya() != null)
+        if (UILobby.GetInstance() != null)
         {
-            UILobby.lya().lyl();
+            UILobby.GetInstance().BackToLobbyPage();
         }
 
-        if (UILobbyForVerticalReal.mjw() != null)
+        if (UILobbyForVerticalReal.GetInstance() != null)
         {
-            UILobbyForVerticalReal.mjw().mkh();
+            UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
         }
     }
 

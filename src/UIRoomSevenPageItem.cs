@@ -40,11 +40,11 @@ public class UIRoomSevenPageItem : MonoBehaviour
 		// history lists.
 		this.mCurTextCount = 0;
 		this.mGameId = gameID;
-		this.mRoomId = room.room_id;
-		this.mNoText.text = room.room_id.ToString();
+		this.mRoomId = room.roomId;
+		this.mNoText.text = room.roomId.ToString();
 		// A room without a host nick shows a red play button. A room with one shows the host name
 		// and a gray view button.
-		if (string.IsNullOrEmpty(room.master_nick))
+		if (string.IsNullOrEmpty(room.roomName))
 		{
 			this.mJoinButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_PLAY);
 			this.mJoinButton.GetComponent<Image>().sprite = this.mBtnRedSprite;
@@ -54,20 +54,20 @@ public class UIRoomSevenPageItem : MonoBehaviour
 		{
 			this.mJoinButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_VIEW);
 			this.mJoinButton.GetComponent<Image>().sprite = this.mBtnGraySprite;
-			this.mNameText.text = room.master_nick;
+			this.mNameText.text = room.roomName;
 		}
-		this.mRoyalText.text = NormalItemHelper.GetNormalItemString(room.RoyalCnt);
-		this.mFiveKText.text = NormalItemHelper.GetNormalItemString(room.card5K);
-		this.mSTRText.text = NormalItemHelper.GetNormalItemString(room.cardSTR);
-		this.mFourKText.text = NormalItemHelper.GetNormalItemString(room.card4K);
+		this.mRoyalText.text = mp.bds(room.royal);
+		this.mFiveKText.text = mp.bds(room.k5);
+		this.mSTRText.text = mp.bds(room.str);
+		this.mFourKText.text = mp.bds(room.k4);
 		string text = string.Empty;
-		if (room.foldshow.Length > 0)
+		if (room.hisToday.Length > 0)
 		{
-			this.Record = new int[room.foldshow.Length];
+			this.Record = new int[room.hisToday.Length];
 			string text2 = string.Empty;
-			for (int i = 0; i < room.foldshow.Length; i++)
+			for (int i = 0; i < room.hisToday.Length; i++)
 			{
-				text2 = this.ParseHistoryString((HistoryRecordType)room.foldshow[i]);
+				text2 = this.ParseHistoryString((HistoryRecordType)room.hisToday[i]);
 				// These seven codes are written in the default colour. Every other code, including
 				// an empty one, is wrapped in red.
 				if (text2.CompareTo("m4K") == 0 || text2.CompareTo("m4Kf") == 0 || text2.CompareTo("4K") == 0 || text2.CompareTo("4Kf") == 0 || text2.CompareTo("FUL") == 0 || text2.CompareTo("JP4K") == 0 || text2.CompareTo("JP4Kf") == 0)
@@ -97,7 +97,7 @@ public class UIRoomSevenPageItem : MonoBehaviour
 			});
 			this.mCurTextCount--;
 		}
-		if (room.foldcheck.Length > 0)
+		if (room.hisYesterday.Length > 0)
 		{
 			// The " / " separator is always added when foldcheck has entries, even if foldshow was
 			// empty. It adds 3 visible characters.
@@ -105,11 +105,11 @@ public class UIRoomSevenPageItem : MonoBehaviour
 			this.mCurTextCount += 3;
 			// This replaces any array made for foldshow above. Only the length of the last
 			// non-empty list is kept, and its elements stay zero.
-			this.Record = new int[room.foldcheck.Length];
+			this.Record = new int[room.hisYesterday.Length];
 			string text2 = string.Empty;
-			for (int j = 0; j < room.foldcheck.Length; j++)
+			for (int j = 0; j < room.hisYesterday.Length; j++)
 			{
-				text2 = this.ParseHistoryString((HistoryRecordType)room.foldcheck[j]);
+				text2 = this.ParseHistoryString((HistoryRecordType)room.hisYesterday[j]);
 				if (text2.CompareTo("m4K") == 0 || text2.CompareTo("m4Kf") == 0 || text2.CompareTo("4K") == 0 || text2.CompareTo("4Kf") == 0 || text2.CompareTo("FUL") == 0 || text2.CompareTo("JP4K") == 0 || text2.CompareTo("JP4Kf") == 0)
 				{
 					text = text + text2 + " ";
@@ -263,15 +263,15 @@ public class UIRoomSevenPageItem : MonoBehaviour
 		MonoBehaviour.print("enter room : " + base.name);
 		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// -1L is passed unchanged to OnLobbyGameStart.
-		RenteZo<LobbyManager>.GetInstance().OnLobbyGameStart(this.mGameId.ToString(), this.mRoomId.ToString(), -1L);
+		RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(this.mGameId.ToString(), this.mRoomId.ToString(), -1L);
 	}
 
 	private void OnClickEnterHistory()
 	{
 		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		MonoBehaviour.print("send room id : " + base.name);
-		GameObject gameObject = CommonTools.FindUI(UIGame6Config.S_GAME6_HISTORYPAGE, false);
-		CommonTools.FindUI(CommonTools.S_GAME6_ROOMCONTAINER, false);
+		GameObject gameObject = mn.bax(UIGame6Config.S_GAME6_HISTORYPAGE, false);
+		mn.bax(mn.bal(), false);
 		// The history page may not be loaded. In that case the click only plays the sound.
 		if (gameObject != null)
 		{

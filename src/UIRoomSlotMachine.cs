@@ -148,7 +148,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         if (_nextRequreTime != -1 && Time.time >= _nextRequreTime
             && _enCurGameStatus == EN_STATUS.None)
         { //request message
-            RenteZo<LobbyManager>.GetInstance().RequestGetSlotList();
+            RenteZo<LobbyManager>.GetInstance().RequestLobbySlotInfo();
             // Schedules a retry in case no response arrives. A response overrides this with the
             // longer interval.
             _nextRequreTime = Time.time + _messageWaiteTime;
@@ -195,7 +195,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnsubscribeEvent(EVENT_GET_SLOT_LIST_RSP, OnGetSlotListRsp);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EVENT_GET_SLOT_LIST_RSP, OnGetSlotListRsp);
         }
         if (SoundManager.GetInstanceWithoutCreate() != null)
         {
@@ -336,9 +336,9 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         ResetGamePage();
         RefreshGameView();
-        RenteZo<GameManager>.GetInstance().SetGameMoudle(GameFuncType.enFunc_SlotMachine);
+        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_SlotMachine);
         _enCurGameStatus = EN_STATUS.None;
-        RenteZo<LobbyManager>.GetInstance().RequestGetUserBalance();
+        RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
 
         _nextRequreTime = Time.time; // immediately sent message once
     }
@@ -374,27 +374,27 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             }
         }
 
-        if (RenteZo<GameManager>.GetInstance().GetGameMoudle() == GameFuncType.enFunc_FiveDragon)
+        if (RenteZo<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_FiveDragon)
         {
             OpenDragon17();
         }
-        else if (RenteZo<GameManager>.GetInstance().GetGameMoudle() == GameFuncType.enFunc_CashCove)
+        else if (RenteZo<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_CashCove)
         {
             OpenCashCove();
         }
-        else if (RenteZo<GameManager>.GetInstance().GetGameMoudle() == GameFuncType.enFunc_SDDeluxe)
+        else if (RenteZo<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_SDDeluxe)
         {
             OpenSuperDragonDeluxe();
         }
-        else if (RenteZo<GameManager>.GetInstance().GetGameMoudle() == GameFuncType.enFunc_SuperDragon)
+        else if (RenteZo<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_SuperDragon)
         {
             OpenSuperDragon();
         }
-        else if (RenteZo<GameManager>.GetInstance().GetGameMoudle() == GameFuncType.enFunc_BirdParty)
+        else if (RenteZo<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_BirdParty)
         {
             OpenBirdParty();
         }
-        else if (RenteZo<GameManager>.GetInstance().GetGameMoudle() == GameFuncType.enFunc_LormelixGems)
+        else if (RenteZo<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_LormelixGems)
         {
             OpenLormelixGems();
         }
@@ -402,7 +402,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         {
             // The pending id is cleared only when the page actually opened, so a failed open keeps
             // it.
-            RenteZo<GameManager>.GetInstance().SetAutoOpenGameId(string.Empty);
+            RenteZo<GameManager>.GetInstance().bfm(string.Empty);
         }
         else
         {
@@ -415,11 +415,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
                     // The localized text takes two placeholders, filled with the 1 and 100 range
                     // values.
                     string tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
-                    tipsPage.ShowTips(tips, 2f);
+                    tipsPage.SetContent(tips, 2f);
                 }
             }
         }
-        RenteZo<GlobalEventNotify>.GetInstance().SubscribeEvent(EVENT_GET_SLOT_LIST_RSP, OnGetSlotListRsp);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(EVENT_GET_SLOT_LIST_RSP, OnGetSlotListRsp);
     }
 
     #region dragon

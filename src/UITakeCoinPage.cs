@@ -224,7 +224,7 @@ public class UITakeCoinPage : MonoBehaviour
 			}
 			if (UIGame5Root.GetInstance() != null && UIGame5Root.GetInstance().CheckIsHavePlayerInSeat(this.mChairId))
 			{
-				UIGame5Root.GetInstance().ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+				UIGame5Root.GetInstance().ShowToastTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
 				mn.bas(mn.bac());
 				return;
 			}

@@ -65,6 +65,9 @@ public partial class mn{
 	
 	//*************************************** 番摊 *****************************************//
 	public static string tl = "NumberGameRoomPage";
+	//OGLOK and SICBO room pages (games 12 and 13)
+	public static string OglokRoomPage = "OglokRoomPage";
+	public static string SicboRoomPage = "SicboRoomPage";
 	//sprite图集
 	public static UnityEngine.U2D.SpriteAtlas tm = null;
 	//--------------------------------------------------- 娱乐大厅 -----------------------------------------------------//

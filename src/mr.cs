@@ -21,6 +21,7 @@ internal static class mr
     internal static readonly string xi = GameDefine.FiveDragonName;
     internal static readonly string xk = "FiveJoker";
     internal static readonly string xm = "Lottery";
+    internal static readonly string xn = "Number";
 
     /// <summary>
     /// PlayerPrefs keys: 1 means sound effects (wt) or music (wu) are off, a missing key means on.

@@ -165,6 +165,17 @@ namespace ClientProto
     [Serializable]
     public class SC_CMD_BANK_RULE
     {
+        public SC_CMD_BANK_RULE_body body;
+    }
+
+    [Serializable]
+    public class SC_CMD_BANK_RULE_body
+    {
+        public bool result;
+
+        public string errmsg;
+
+        public string content;
     }
 
     [Serializable]
@@ -182,16 +193,43 @@ namespace ClientProto
     [Serializable]
     public class SC_CMD_DOING_BANK_DEPOSIT
     {
+        public SC_CMD_DOING_BANK_DEPOSIT_body body;
+    }
+
+    [Serializable]
+    public class SC_CMD_DOING_BANK_DEPOSIT_body
+    {
+        public bool result;
+
+        public string errmsg;
     }
 
     [Serializable]
     public class SC_CMD_DOING_BANK_WITHDRAW
     {
+        public SC_CMD_DOING_BANK_WITHDRAW_body body;
+    }
+
+    [Serializable]
+    public class SC_CMD_DOING_BANK_WITHDRAW_body
+    {
+        public bool result;
+
+        public string errmsg;
     }
 
     [Serializable]
     public class SC_CMD_INSERT_BANK
     {
+        public SC_CMD_INSERT_BANK_body body;
+    }
+
+    [Serializable]
+    public class SC_CMD_INSERT_BANK_body
+    {
+        public bool result;
+
+        public string errmsg;
     }
 
     [Serializable]

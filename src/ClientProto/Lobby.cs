@@ -354,5 +354,8 @@ namespace ClientProto
     [Serializable]
     public class SC_SUBS_QUERY_MAIL_ISREAD
     {
+        public bool isHaveUnreadMail;
+
+        public int unreadMailCount;
     }
 }

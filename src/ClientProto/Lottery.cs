@@ -13,6 +13,12 @@ namespace ClientProto
     }
 
     [Serializable]
+    public class CS_SUBS_QUERY_COUNTRYLIST
+    {
+        public int roomType;
+    }
+
+    [Serializable]
     public class CS_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL
     {
         public int cmd;

@@ -321,7 +321,7 @@ namespace ClientProto
     {
         public long jetton;
 
-        public int reason;
+        public string reason;
 
         public bool result;
     }
@@ -384,6 +384,10 @@ namespace ClientProto
         public int logicSeq;
 
         public bool result;
+
+        public RoomMember member;
+
+        public bool isPlaying;
     }
 
     [Serializable]
@@ -400,6 +404,8 @@ namespace ClientProto
         public int logicSeq;
 
         public bool result;
+
+        public string reason;
     }
 
     [Serializable]

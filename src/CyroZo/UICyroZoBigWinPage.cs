@@ -64,9 +64,9 @@ namespace CyroZo
 		/// When orientation switches, the newly shown animator starts at the other one's saved
 		/// normalized time, so the animation continues without restarting.
 		/// </summary>
-		private void OnWhirlDirectionChanged(UIWhirlScp.a direction)
+		private void OnWhirlDirectionChanged(UIWhirlScp.EN_WhirlForward direction)
 		{
-			if (direction == global::UIWhirlScp.a.Height)
+			if (direction == global::UIWhirlScp.EN_WhirlForward.Vertical)
 			{
 				_curActiveAnimator = m_AnimatorH;
 				m_AnimatorH.Play("bigwinAni", 0, _animatorNormalizedTimeV);
@@ -80,7 +80,7 @@ namespace CyroZo
 
 		private void OnDestroy()
 		{
-			m_WhirlScp.mnn(OnWhirlDirectionChanged);
+			m_WhirlScp.onWhirlChange -= OnWhirlDirectionChanged;
 			if (m_RunlightMr == null)
 			{
 				return;
@@ -192,7 +192,7 @@ namespace CyroZo
 		private void Start()
 		{
 			m_SpecialCanvas.sortingOrder = 99;
-			m_WhirlScp.mnm(OnWhirlDirectionChanged);
+			m_WhirlScp.onWhirlChange += OnWhirlDirectionChanged;
 			if (m_RunlightRootH != null)
 			{
 				m_RunlightMr = m_RunlightRootH.GetComponentsInChildren<MeshRenderer>();

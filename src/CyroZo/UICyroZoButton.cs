@@ -244,7 +244,7 @@ namespace CyroZo
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             OnShowMenu(false);
-            UICyroZoRoot.GetInstance().jal();
+            UICyroZoRoot.GetInstance().OnLeaveButtonClick();
         }
 
         void OnMusicClick()
@@ -279,7 +279,7 @@ namespace CyroZo
 
         void OnGambleClick()
         {
-            if (UICyroZoRoot.GetInstance().ixa())
+            if (UICyroZoRoot.GetInstance().GetIsMyPlayNow())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
                 UICyroZoRoot.GetInstance().jad();
@@ -312,12 +312,12 @@ namespace CyroZo
             else
             {
                 // Opening is refused when the root's check fails, and the menu stays closed.
-                if (!UICyroZoRoot.GetInstance().jat())
+                if (!UICyroZoRoot.GetInstance().IsReadyToSpin())
                     return;
 
                 m_BetMenuRootH.SetActive(true);
 
-                string selectBet = SetBetString(UICyroZoRoot.GetInstance().ixo());
+                string selectBet = SetBetString(UICyroZoRoot.GetInstance().GetBetCount());
 
                 for (int i = 0; i < _BetMenuButtonsH.Length; i++)
                 {
@@ -491,7 +491,7 @@ namespace CyroZo
 
         void OnAutoClick()
         {
-            if (!UICyroZoRoot.GetInstance().jau())
+            if (!UICyroZoRoot.GetInstance().IsReadyToSpin())
                 return;
 
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
@@ -508,7 +508,7 @@ namespace CyroZo
                     return;
                 }
 
-                UICyroZoRoot.GetInstance().jai();
+                UICyroZoRoot.GetInstance().StopAuto();
                 SetAuto(false); // 關閉自動次數顯示
             }
         }
@@ -592,7 +592,7 @@ namespace CyroZo
 
         void OnSpinClick()
         {
-            UICyroZoRoot.GetInstance().jar();
+            UICyroZoRoot.GetInstance().OnSpinButtonClick();
         }
 
         void OnTurboClick()
@@ -629,7 +629,7 @@ namespace CyroZo
 
         void OnFreeGameClick()
         {
-            if (UICyroZoRoot.GetInstance().ixa())
+            if (UICyroZoRoot.GetInstance().GetIsMyPlayNow())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
                 UICyroZoRoot.GetInstance().jas();
@@ -640,10 +640,10 @@ namespace CyroZo
         {
             // Passes through the same root action as the spin button, but only when the ixa check
             // allows it.
-            if (UICyroZoRoot.GetInstance().ixa())
+            if (UICyroZoRoot.GetInstance().GetIsMyPlayNow())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
-                UICyroZoRoot.GetInstance().jar();
+                UICyroZoRoot.GetInstance().OnSpinButtonClick();
             }
         }
 
@@ -859,7 +859,7 @@ namespace CyroZo
         {
             // Gamble stays hidden whenever the root exists and its ixk check fails, whatever the
             // caller asks for.
-            if (UICyroZoRoot.GetInstance() != null && !UICyroZoRoot.GetInstance().ixk())
+            if (UICyroZoRoot.GetInstance() != null && !UICyroZoRoot.GetInstance().IsGambleOpen)
             {
                 isShow = false;
             }

@@ -81,7 +81,7 @@ namespace CyroZo
 			{
 				// Called on each orientation change so the full-screen effect of the new
 				// orientation resumes where the old one was.
-				m_whirlScp.Add(PlayWhrilHoverColdCheck);
+				m_whirlScp.onWhirlChange += PlayWhrilHoverColdCheck;
 			}
 
 			m_FullScreenPSH.Stop();
@@ -96,9 +96,9 @@ namespace CyroZo
 		/// 切換方向後紀錄當前播放狀態+重新啟動
 		/// </summary>
 		/// <param name="whirlDir"></param>
-		private void PlayWhrilHoverColdCheck(UIWhirlScp.DirEnum whirlDir)
+		private void PlayWhrilHoverColdCheck(UIWhirlScp.EN_WhirlForward whirlDir)
 		{
-			if (whirlDir == UIWhirlScp.DirEnum.Vertical)
+			if (whirlDir == UIWhirlScp.EN_WhirlForward.Vertical)
 			{
 				if (m_FullScreenPSH.gameObject.activeSelf)
 				{

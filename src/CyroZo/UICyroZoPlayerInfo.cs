@@ -72,7 +72,7 @@ namespace CyroZo
       }
       // Kills both tweens first so a new jump never races an older one; a killed tween does not
       // fire OnComplete, so the old callback never overwrites the text with a stale target.
-      _chipsCountForShow = oj.bhsx(_curChipsCount / UICyroZoRoot.GetInstance().ixm());
+      _chipsCountForShow = oj.bhsx(_curChipsCount / UICyroZoRoot.GetInstance().GetRoomType());
       long outputAsLong = 0L;
       // The jump starts from what the horizontal label shows now, with thousands separators
       // stripped. If the text does not parse, TryParse leaves 0 and the count runs up from zero.
@@ -129,7 +129,7 @@ namespace CyroZo
 
     private void RefreshChipsTextImmediately()
     {
-      _chipsCountForShow = oj.bhsx(_curChipsCount / UICyroZoRoot.GetInstance().ixm());
+      _chipsCountForShow = oj.bhsx(_curChipsCount / UICyroZoRoot.GetInstance().GetRoomType());
       if(_textJumpTweener != null)
       {
         TweenExtensions.Kill(_textJumpTweener);

@@ -147,11 +147,11 @@ namespace CyroZo
             }
             if (m_WhirlScp != null)
             {
-                m_WhirlScp.onUpdateChildAction += OnWhirlScpUpdateChild;
+                m_WhirlScp.onWhirlChange += OnWhirlScpUpdateChild;
             }
             // Registers for the reply before sending the query, so the reply cannot arrive
             // unhandled. It is unregistered in OnDestroy.
-            RenteZo<GlobalEventNotify>.GetInstance().Reg(9, OnRecvRecordDetail);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnRecvRecordDetail);
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {
                 cmd = 17,
@@ -188,31 +188,31 @@ namespace CyroZo
                 Color[] colors = new Color[12];
                 int ind = 0;
 
-                var units = record.sq;
+                var units = record.DragonSequence;
                 // Sorts record.sq in place by slot x, ascending. The loop below walks the 12 slots
                 // once and consumes units in this order.
                 System.Array.Sort(units, delegate (DragonUnit a, DragonUnit b)
                 {
-                    return a.x - b.x;
+                    return a.PosX - b.PosX;
                 });
                 // Throws if sq is empty; the catch below then leaves both jackpot items unset.
-                var unit = record.sq[ind];
+                var unit = record.DragonSequence[ind];
                 Color normalColor = UIGame17Page.colors[0];
                 // The highlight colour is picked by the winning jackpot type; units of that same
                 // type are highlighted.
-                Color highColor = UIGame17Page.colors[record.e];
+                Color highColor = UIGame17Page.colors[record.DragonIndex];
 
                 // Slots with no unit get the first jackpot sprite with normal colour and no
                 // highlight.
                 for (int i = 0; i < 12; i++)
                 {
-                    if (unit != null && unit.x == i)
+                    if (unit != null && unit.PosX == i)
                     {
-                        sprites[i] = m_JakpotSprites[unit.e];
-                        colors[i] = unit.e == record.e ? highColor : normalColor;
-                        highs[i] = unit.e == record.e;
+                        sprites[i] = m_JakpotSprites[unit.Dragon];
+                        colors[i] = unit.Dragon == record.DragonIndex ? highColor : normalColor;
+                        highs[i] = unit.Dragon == record.DragonIndex;
                         ind++;
-                        unit = ind < record.sq.Length ? record.sq[ind] : null;
+                        unit = ind < record.DragonSequence.Length ? record.DragonSequence[ind] : null;
                     }
                     else
                     {
@@ -274,7 +274,7 @@ namespace CyroZo
             // again.
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnReg(9, OnRecvRecordDetail);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnRecvRecordDetail);
             }
         }
         /// <summary>
@@ -306,7 +306,7 @@ namespace CyroZo
             // The stored bet is ten times the shown value. Example: bet 50 and pm 20 give bet 5
             // and total bet 100.
             float bet = baseGameRecord.bet / 10f;
-            float totalBet = bet * baseGameRecord.pm;
+            float totalBet = bet * baseGameRecord.PayMultiplier;
             if (m_TotalBetText != null)
             {
                 m_TotalBetText.text = totalBet.ToString() + " coin";
@@ -333,7 +333,7 @@ namespace CyroZo
                 m_BaseGameItemV.ShowBaseGameRecord(bet, baseGameRecord, _scrollIconDic);
             }
             //show free games
-            if (baseGameRecord.hsg && freeGames != null)
+            if (baseGameRecord.HasSmallGame && freeGames != null)
             {
                 long freeGameScore = 0;
                 long recountScore = 0;
@@ -355,9 +355,9 @@ namespace CyroZo
                     }
                     // tcfs is added only when a record's cft exceeds every earlier one. Records
                     // that do not raise the maximum add nothing to recountScore.
-                    if (maxTotalCount < freeGameRecord.cft) {
-                        maxTotalCount = freeGameRecord.cft;
-                        recountScore += freeGameRecord.tcfs;
+                    if (maxTotalCount < freeGameRecord.CurTotalFreeTimes) {
+                        maxTotalCount = freeGameRecord.CurTotalFreeTimes;
+                        recountScore += freeGameRecord.TotalCurFreeSpins;
                     }
                 }
                 if (m_BaseGameItem != null)
@@ -370,16 +370,16 @@ namespace CyroZo
                 }
             }
             //show jackpot game
-            if (baseGameRecord.hj && jackpot != null) {
+            if (baseGameRecord.HasJackpot && jackpot != null) {
                 JackPotWinRecord jackPotWinRecord = JsonUtility.FromJson<JackPotWinRecord>(jackpot);
                 ShowJackpotWin(jackPotWinRecord);
                 if (m_BaseGameItem != null)
                 {
-                    m_BaseGameItem.ShowJackpotWin(jackPotWinRecord.w);
+                    m_BaseGameItem.ShowJackpotWin(jackPotWinRecord.WinScore);
                 }
                 if (m_BaseGameItemV != null)
                 {
-                    m_BaseGameItemV.ShowJackpotWin(jackPotWinRecord.w);
+                    m_BaseGameItemV.ShowJackpotWin(jackPotWinRecord.WinScore);
                 }
             }
             //show gables;
@@ -390,8 +390,8 @@ namespace CyroZo
                     // Every gamble entry is parsed, and one row is cloned per entry in each
                     // orientation.
                     GambolRecord gamble = JsonUtility.FromJson<GambolRecord>(gambleGames[i]);
-                    cardSprite = GetCardSprite(gamble.c);
-                    gamableTotalScore += gamble.w;
+                    cardSprite = GetCardSprite(gamble.CardColor);
+                    gamableTotalScore += gamble.Win;
                     if (m_GamblePrefab != null)
                     {
                         ShowGamble(m_GamblePrefab, gamble, cardSprite);
@@ -427,7 +427,7 @@ namespace CyroZo
             }
         }
 
-        void OnWhirlScpUpdateChild(UIWhirlScp.Pointer pPointer)
+        void OnWhirlScpUpdateChild(UIWhirlScp.EN_WhirlForward pPointer)
         {
             // Delays the content resize: Update only acts once frameCount passes this value, which
             // is at least three frames from now.
@@ -457,7 +457,7 @@ namespace CyroZo
             {
                 // Only the content of the active orientation is resized. Its height becomes the
                 // sum of its children's heights; the width is kept.
-                if (m_WhirlScp.direcion == UIWhirlScp.Direction.Horizontal)
+                if (m_WhirlScp.GetWhirlForward() == UIWhirlScp.EN_WhirlForward.Horizontal)
                 {
                     if (m_ScrollContent != null)
                     {
@@ -520,7 +520,7 @@ namespace CyroZo
                 m_UniqueIdTextV.text = pPeriod.ToString();
             }
 
-            string text = GameConfig.GetGameIdText(pRecord.gi);
+            string text = GameConfig.GetGameIdText(pRecord.GameId);
             if (m_GameIdText != null)
             {
                 m_GameIdText.text = text;
@@ -532,11 +532,11 @@ namespace CyroZo
 
             if (m_PlayerNameText != null)
             {
-                m_PlayerNameText.text = pRecord.pe;
+                m_PlayerNameText.text = pRecord.Periode;
             }
             if (m_PlayerNameTextV != null)
             {
-                m_PlayerNameTextV.text = pRecord.pe;
+                m_PlayerNameTextV.text = pRecord.Periode;
             }
 
             if (m_EndBalanceText != null)
@@ -548,7 +548,7 @@ namespace CyroZo
                 m_EndBalanceTextV.text = pRoomId.ToString();
             }
 
-            text = NumberHelper.GetGoldStringWithComma(pRecord.we) + " coin";
+            text = NumberHelper.GetGoldStringWithComma(pRecord.WinJetton) + " coin";
             if (m_WinScoreText != null)
             {
                 m_WinScoreText.text = text;
@@ -559,7 +559,7 @@ namespace CyroZo
             }
             // tp is in seconds since the Unix epoch; the epoch is shifted to the local time zone
             // before the seconds are added.
-            text = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddSeconds(pRecord.tp).ToString("yyyy/MM/dd HH:mm:ss");
+            text = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddSeconds(pRecord.TotalPayout).ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText != null)
             {
                 m_TimeText.text = text;
@@ -568,7 +568,7 @@ namespace CyroZo
             {
                 m_TimeTextV.text = text;
             }
-            ShowRecordDetailsReal(pRecord.be, pRecord.ft, pRecord.go, pRecord.jn);
+            ShowRecordDetailsReal(pRecord.BetDetail, pRecord.FreeSpinRecords, pRecord.GambleRecords, pRecord.JackpotNote);
             // The resize is scheduled after all rows have been cloned, so it includes them.
             _updateContentSizeDetalFrame = UnityEngine.Time.frameCount + 2;
         }

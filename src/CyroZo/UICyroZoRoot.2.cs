@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using ClientProto;
 using Evrolia;
 
 
@@ -21,7 +22,7 @@ namespace CyroZo
             var getGambleAmount = gambleAmount;
             // The win is divided by ixm() before formatting; the gamble panels are scaled by the
             // same divisor.
-            m_GameTextScp.SetBonusForTotalWinText(oj.bhsx(getScore / ixm()), 0.0f, false);
+            m_GameTextScp.SetBonusForTotalWinText(oj.bhsx(getScore / GetRoomType()), 0.0f, false);
             _bIsWhirlingNow = false;
             // Inside the common game a pending free game takes precedence over a pending jackpot.
             // In both cases the win is credited before the hand-over, and only wins above zero are
@@ -31,7 +32,7 @@ namespace CyroZo
                 if (_bIsFreeGameWill)
                 {
                     if (m_PlayerInfoScp != null && getScore > 0) m_PlayerInfoScp.AddChipsWithoutRefresh(getScore);
-                    iyw(true);
+                    StartFreeGameTrigger(true);
                 }
                 else if (_bIsJackpotWIll)
                 {
@@ -43,11 +44,11 @@ namespace CyroZo
 
                     if (_iAutoTimes <= 0)
                     {
-                        jai();
+                        StopAuto();
                     }
                     else
                     {
-                        izd(false);
+                        UpdateAutoNextTime(false);
                     }
                     m_GameButtonScp.ShowGambleButton(getScore > 0);
 
@@ -78,7 +79,7 @@ namespace CyroZo
                 }
                 else
                 {
-                    izd(false);
+                    UpdateAutoNextTime(false);
                     if (_bKnickFromServerForGetoutAfterScroll)
                     {
                         ReturnToLobby();
@@ -99,7 +100,7 @@ namespace CyroZo
                 {
                     m_PlayerInfoScp.AddChips(getGambleAmount);
                 }
-                iyx();
+                StartGambleLeave();
             }
             else if (_bKnickFromServerForGetoutAfterScroll)
             {
@@ -145,7 +146,7 @@ namespace CyroZo
             };
             var msg = JsonUtility.ToJson(req);
             var cmd = 13;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
             // Every request in this file is followed by AdvanceCommandIndex; keep the two
             // together.
             AdvanceCommandIndex();
@@ -228,7 +229,7 @@ namespace CyroZo
             };
             var msg = JsonUtility.ToJson(req);
             var cmd = 5;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
             AdvanceCommandIndex();
             return true;
         }
@@ -248,7 +249,7 @@ namespace CyroZo
             };
             var msg = JsonUtility.ToJson(req);
             var cmd = 6;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
             AdvanceCommandIndex();
         }
         /// <summary>
@@ -282,11 +283,11 @@ namespace CyroZo
             // The stake checked against the balance is bet × lines × ixm(). For example, bet 2, 9
             // lines and ixm() 100 give 1800. On a shortage jai() runs for auto-play before the
             // tip, the same call made when the auto counter runs out after a spin.
-            if (!m_PlayerInfoScp.CanAfford(Convert.ToInt64(_iBetCount * _iLineCount * ixm())))
+            if (!m_PlayerInfoScp.CanAfford(Convert.ToInt64(_iBetCount * _iLineCount * GetRoomType())))
             {
                 if (_bIsAuto)
                 {
-                    jai();
+                    StopAuto();
                 }
                 ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return false;
@@ -320,7 +321,7 @@ namespace CyroZo
             };
             var msg = JsonUtility.ToJson(req);
             var cmd = 1;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
             AdvanceCommandIndex();
             // Deadline on the unscaled clock for the server's answer. OnSmallGameStart sets it
             // back to -1 when its response arrives.
@@ -376,7 +377,7 @@ namespace CyroZo
         /// </summary>
         private void TryProceedNext()
         {
-            if (IsMyPlayNow())
+            if (GetIsMyPlayNow())
             {
                 return;
             }
@@ -432,7 +433,7 @@ namespace CyroZo
         internal bool IsReadyToSpin()
         {
             var getIsNone = false;
-            if (!IsMyPlayNow())
+            if (!GetIsMyPlayNow())
             {
                 return false;
             }
@@ -440,7 +441,7 @@ namespace CyroZo
             {
                 return false;
             }
-            if (ixh() == GameState.enGameState_Init || ixh() == GameState.enGameState_In_CommonGame)
+            if (GetGameStatus() == GameState.enGameState_Init || GetGameStatus() == GameState.enGameState_In_CommonGame)
             {
                 if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.None) getIsNone = true;
             }
@@ -483,7 +484,7 @@ namespace CyroZo
             // The multiplier is only shown when it is above 1.
             if (response.RedEnvelopeTimes > 1)
             {
-                jap(response.RedEnvelopeTimes, '+');
+                OnSetLianhuaValue(response.RedEnvelopeTimes, '+');
             }
             if (m_FreeLianhuaRoot != null)
             {
@@ -496,12 +497,12 @@ namespace CyroZo
 
             // Main and vertical reel views get identical data in the same order: layout, then
             // wins, then the timestamp and turbo flag.
-            m_ScrollWhirlScp.MyNetShowLine(izb(response.iLineBolck), response.RedEnvelopeTimes > 1);
+            m_ScrollWhirlScp.MyNetShowLine(TransIcons(response.iLineBolck), response.RedEnvelopeTimes > 1);
             m_ScrollWhirlScp.MySetPayLineInfo(response.winPayLineInfo, _lCurTotalWin, addWin);
             m_ScrollWhirlScp.MyUseAniWhirlMain(response.timestamp, _bIsTurbo);
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.MyNetShowLine(izb(response.iLineBolck), response.RedEnvelopeTimes > 1);
+                m_ScrollWhirlScpV.MyNetShowLine(TransIcons(response.iLineBolck), response.RedEnvelopeTimes > 1);
                 m_ScrollWhirlScpV.MySetPayLineInfo(response.winPayLineInfo, _lCurTotalWin, addWin);
                 m_ScrollWhirlScpV.MyUseAniWhirlMain(response.timestamp, _bIsTurbo);
             }
@@ -522,12 +523,12 @@ namespace CyroZo
                     strContent += "Periode : - \n";
                     strContent += "Line : " + response.winPayLineInfo[i].iLineNum + "\n";
                     strContent += "combination : " + response.winPayLineInfo[i].WinSymbol + "\n";
-                    strContent += "Bet amount : " + ixn() + "\n";
+                    strContent += "Bet amount : " + GetBetCount() + "\n";
                     // Odds are winScore × SelectMultiplier, and the line total multiplies that by
                     // ixn(). winScore 5 with multiplier 2 and ixn() 10 gives odds 10 and total
                     // 100.
                     strContent += "Odds : " + (response.winPayLineInfo[i].winScore * response.winPayLineInfo[i].SelectMultiplier) + "\n";
-                    strContent += "Win total : " + (response.winPayLineInfo[i].winScore * response.winPayLineInfo[i].SelectMultiplier * ixn()) + "\n";
+                    strContent += "Win total : " + (response.winPayLineInfo[i].winScore * response.winPayLineInfo[i].SelectMultiplier * GetBetCount()) + "\n";
                     strContent += "......................................\n";
                 }
                 m_GameTextScp.SetSpecialTextForShowWin(strContent);
@@ -573,8 +574,8 @@ namespace CyroZo
         }
         private void OnAutoSelectClick(int times)
         {
-            izc(times);
-            izd(true);
+            SetAutoTimes(times);
+            UpdateAutoNextTime(true);
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes);
         }
         private bool IsAutoPlaying()
@@ -609,7 +610,7 @@ namespace CyroZo
             if (m_GambleScp != null)
             {
                 // Panel tiers are the stake ×1, ×2 and ×4, so a stake of 50 shows 50, 100 and 200.
-                var tempValue = oj.bhsx(response.GambleAmount / ixm());
+                var tempValue = oj.bhsx(response.GambleAmount / GetRoomType());
                 m_GambleScp.SetGambleAmountNoAni(tempValue);
                 m_GambleScp.SetGambleColorToWinNoAni(tempValue * 2);
                 m_GambleScp.CollectWinCoinSuitToGamble(tempValue * 4);
@@ -632,14 +633,14 @@ namespace CyroZo
             }
             var getScore = winScore;
             var getGambleAmount = gambleAmount;
-            m_GameTextScp.SetBonusForTotalWinText(oj.bhsx(getScore / ixm()), 0.0f, false);
+            m_GameTextScp.SetBonusForTotalWinText(oj.bhsx(getScore / GetRoomType()), 0.0f, false);
             _bIsWhirlingNow = false;
             if (_curGameStatus == GameState.enGameState_In_CommonGame)
             {
                 if (_bIsFreeGameWill)
                 {
                     if (m_PlayerInfoScp != null && getScore > 0) m_PlayerInfoScp.AddChipsWithoutRefresh(getScore);
-                    iyw(true);
+                    StartFreeGameTrigger(true);
                 }
                 else if (_bIsJackpotWIll)
                 {
@@ -651,11 +652,11 @@ namespace CyroZo
 
                     if (_iAutoTimes <= 0)
                     {
-                        jai();
+                        StopAuto();
                     }
                     else
                     {
-                        izd(false);
+                        UpdateAutoNextTime(false);
                     }
                     m_GameButtonScp.ShowGambleButton(getScore > 0);
 
@@ -685,7 +686,7 @@ namespace CyroZo
                 }
                 else
                 {
-                    izd(false);
+                    UpdateAutoNextTime(false);
                     if (_bKnickFromServerForGetoutAfterScroll)
                     {
                         ReturnToLobby();
@@ -703,7 +704,7 @@ namespace CyroZo
                 {
                     m_PlayerInfoScp.AddChips(getGambleAmount);
                 }
-                iyx();
+                StartGambleLeave();
             }
             else if (_bKnickFromServerForGetoutAfterScroll)
             {
@@ -714,7 +715,7 @@ namespace CyroZo
         private void ResumeAutoPlay(bool immediate)
         {
             _bIsAutoPasume = false;
-            izd(immediate);
+            UpdateAutoNextTime(immediate);
         }
 
         /// <summary>
@@ -781,7 +782,7 @@ namespace CyroZo
         /// </summary>
         private void OnSetAutoTimes(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES response)
         {
-            izc(response.autoTimes);
+            SetAutoTimes(response.autoTimes);
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
             m_GameButtonScp.OpenAutoSelectV(true);
             ResumeAutoPlay(true);
@@ -810,7 +811,7 @@ namespace CyroZo
         /// </summary>
         internal void OnBackPressed()
         {
-            if (IsMyPlayNow() && ixh() == GameState.enGameState_In_SmallGame)
+            if (GetIsMyPlayNow() && GetGameStatus() == GameState.enGameState_In_SmallGame)
             {
                 ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
@@ -826,7 +827,7 @@ namespace CyroZo
                 var comp = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (comp != null)
                 {
-                    comp.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(jbm));
+                    comp.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(OnExitBoxButtonClick));
                 }
             }
         }
@@ -839,32 +840,32 @@ namespace CyroZo
         /// </summary>
         internal void InitializeGame()
         {
-            GameId(17.ToString());
+            GameId = 17.ToString();
             // Localization is set up before anything below looks up a text.
             RenteZo<LocManager>.GetInstance().Init<FiveDragonNewLoc>();
-            NetWorkManager.AddLogicSeqGetter(ixq);
+            NetWorkManager.AddLogicSeqGetter(GetLogicSeq);
             RenteZo<GameManager>.GetInstance().bfo(FunctionType.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
             RenteZo<SoundManager>.GetInstance().addDicSound(mr.a.FiveDragonNew, (typeof(SFXFiveDragon)));
             RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON, true);
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
-            m_GameButtonScp.onAutoClickCheck = jbj;
-            m_GameButtonScp.onTurboClick = jbk;
+            m_GameButtonScp.onAutoClickCheck = IsAutoPlaying;
+            m_GameButtonScp.onTurboClick = ToggleTurbo;
             m_GameButtonScp.onAutoSelectClick = OnAutoSelectClick;
             m_ScrollWhirlScp.MyStart();
             m_ScrollWhirlScpV.MyStart();
             m_JackpotScp.MyStart();
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.onScrollStatusChangeEvent += izo;
+                m_ScrollWhirlScp.onScrollStatusChangeEvent += OnScrollWhirlStateChange;
                 m_ScrollWhirlScp.onScrollWinEvent += OnScrollWin;
-                m_ScrollWhirlScp.onRedBagFlyEvent += jbg;
-                m_ScrollWhirlScp.onPlayRechargedEvent += jbh;
-                m_ScrollWhirlScp.onPlayScrollAniEvent += jbe;
-                m_ScrollWhirlScp.onPlaySound += jbi;
-                m_ScrollWhirlScp.onPlayLianhuaEvent += jao;
-                m_ScrollWhirlScp.onSetLianhuaValueEvent += jap;
+                m_ScrollWhirlScp.onRedBagFlyEvent += OnRedBagFly;
+                m_ScrollWhirlScp.onPlayRechargedEvent += OnScrollingBg;
+                m_ScrollWhirlScp.onPlayScrollAniEvent += TryPlayFrameAniMain;
+                m_ScrollWhirlScp.onPlaySound += PlaySound;
+                m_ScrollWhirlScp.onPlayLianhuaEvent += OnPlayLianhua;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent += OnSetLianhuaValue;
                 m_ScrollWhirlScp.onStopFrameAniEvent += StopFrameAnimations;
             }
             // The vertical view forwards only its scroll animation event. All other reel events
@@ -873,15 +874,15 @@ namespace CyroZo
             {
                 m_ScrollWhirlScpV.onPlayScrollAniEvent += TryPlayFrameAniVertical;
             }
-            RenteZo<LobbyManager>.GetInstance().bkh().Clear();
+            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGlobalCommand);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, ixz);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEnterNotify);
             CloseRulePage();
             ixt();
             m_GameTextScp.SetSpecialTextForShowWin(string.Empty);
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.mnm(OnWhirlStatusUpdate);
+                m_WhrilScp.onWhirlChange += OnWhirlStatusUpdate;
             }
         }
 
@@ -898,7 +899,7 @@ namespace CyroZo
             if (m_GambleScp != null)
             {
                 // Panel tiers are the stake ×1, ×2 and ×4.
-                var tempValue = oj.bhsx(response.GambleAmount / ixm());
+                var tempValue = oj.bhsx(response.GambleAmount / GetRoomType());
                 m_GambleScp.SetGambleAmountNoAni(tempValue);
                 m_GambleScp.SetGambleColorToWinNoAni(tempValue * 2);
                 m_GambleScp.CollectWinCoinSuitToGamble(tempValue * 4);
@@ -974,7 +975,7 @@ namespace CyroZo
             var req = new Dragons5Proto.CS_SUBS_GAME_START();
             var msg = JsonUtility.ToJson(req);
             var cmd = 2;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), cmd, msg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
             AdvanceCommandIndex();
 
             m_GameButtonScp.SetSpin(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes);
@@ -987,7 +988,7 @@ namespace CyroZo
             {
                 m_GambleScp.CollectHistoryData(response.cardColorHistory);
                 m_GambleScp.PlayAllCardAni(response.haveShowCard);
-                var getTemp = oj.bhsx(response.GambleAmount / ixm());
+                var getTemp = oj.bhsx(response.GambleAmount / GetRoomType());
                 m_GambleScp.SetGambleAmountNoAni(getTemp);
                 m_GambleScp.SetGambleColorToWinNoAni(getTemp * 4);
                 m_GambleScp.CollectWinCoinSuitToGamble(getTemp * 2);

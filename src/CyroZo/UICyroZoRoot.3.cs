@@ -37,7 +37,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 2;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
 
             // Controls are disabled right after sending, so the same request cannot be sent twice
             // while the reply is pending.
@@ -56,7 +56,7 @@ namespace CyroZo
         {
             // The sequence is advanced by one from the current value, and SetCurLogicSeq stores
             // it.
-            SetCurLogicSeq(GetCurSeq() + 1);
+            SetSequence(GetSequence() + 1);
         }
 
 
@@ -149,7 +149,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 14;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
         }
 
 
@@ -159,7 +159,7 @@ namespace CyroZo
         /// </summary>
         private void EnterRoom()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomdata = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomdata = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             if (roomdata == null)
             {
                 return;
@@ -186,7 +186,7 @@ namespace CyroZo
             Dragons5Proto.TableInfo respv = JsonUtility.FromJson<Dragons5Proto.TableInfo>(fixRoomDat);
             _bIsMyPlayNow = true;
 
-            SetCurLogicSeq(respv.logicSeq);
+            SetSequence(respv.logicSeq);
 
             // A room type of 0 is stored as 1. RoomType is later used as a divisor for gamble and
             // free-game amounts, so it must never be zero.
@@ -214,7 +214,7 @@ namespace CyroZo
                 m_PlayerInfoScp.InitPlayerInfo(roomdata.memberlist[0].icon, roomdata.memberlist[0].jetton, roomdata.memberlist[0].name);
                 // The first member is the seated player. If it is not the logged-in user, the
                 // client switches to watching that player's game.
-                if (roomdata.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginRsp().id) != 0)
+                if (roomdata.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     //播放别人的游戏
                     _bIsMyPlayNow = false;
@@ -222,7 +222,7 @@ namespace CyroZo
             }
             ChangeGameBehave(_bIsMyPlayNow);
             //设置Jackpot钱数
-            ShowJackpotPool(respv.GrandScore, respv.MajorScore, respv.MinorScore, respv.MiniScore, false);
+            UpdateJackpotPools(respv.GrandScore, respv.MajorScore, respv.MinorScore, respv.MiniScore, false);
 
             //修改房间信息
             m_GameTextScp.SetUniqueIdTextForJackpot(respv.gameUniqueId.ToString()); //view界面牌局ID
@@ -235,7 +235,7 @@ namespace CyroZo
             m_GameTextScp.SetTotalWinText(0);
 			m_GameTextScp.SetJackpotTotalWinText(0);
             //更新游戏状态
-            UpdataGameState(respv.gameStatus);
+            SetGameState(respv.gameStatus);
 
             //更新UI状态
             m_GameButtonScp.ShowGambleButton(false);
@@ -259,7 +259,7 @@ namespace CyroZo
             m_JackpotScp.ResetData();
 
             //设置当前房间游戏状态
-            UpdatePlayerState((PlayerState)respv.playerState, respv.sceneInfo);
+            ApplyPlayerState((PlayerState)respv.playerState, respv.sceneInfo);
 
             //最后一条协议
             ReverceLastCommand(respv.lastSubMessage);
@@ -273,7 +273,7 @@ namespace CyroZo
                 {
                     // The tip text is formatted with 1 and the room type as its two arguments.
                     string stips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS),1, RoomType);
-                    mUITipsPage.OpenTipsUI(stips, 2f);
+                    mUITipsPage.SetContent(stips, 2f);
                     
                 }
             }
@@ -288,7 +288,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 3;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
 
             DisableAllUIControl();
         }
@@ -365,7 +365,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 19;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
         }
 
         /// <summary>
@@ -394,7 +394,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 3;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
 
             DisableAllUIControl();
         }
@@ -666,7 +666,7 @@ namespace CyroZo
         /// <param name="nc"></param>
         private void MyPlayerState_ChangeJackpot(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL nc)
         {
-            ShowJackpotPool(nc.GrandScore, nc.MajorScore, nc.MinorScore, nc.MiniScore, true);
+            UpdateJackpotPools(nc.GrandScore, nc.MajorScore, nc.MinorScore, nc.MiniScore, true);
         }
 
         /// <summary>
@@ -700,7 +700,7 @@ namespace CyroZo
             }
             // Bet changes are allowed only for the seated player and only in Init or the common
             // game.
-            if (CurGameState == GameState.enGameState_Init || CurGameState == GameState.enGameState_In_CommonGame)
+            if (GetGameStatus() == GameState.enGameState_Init || GetGameStatus() == GameState.enGameState_In_CommonGame)
             {
                 nResult = true;
             }
@@ -776,7 +776,7 @@ namespace CyroZo
         /// <param name="rqvhd_tempSC_SUBS_UPDATE_JACKPOT_POOL"></param>
         private void OnSC_SUBS_UPDATE_JACKPOT_POOL(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL rqvhd_tempSC_SUBS_UPDATE_JACKPOT_POOL)
         {
-            ShowJackpotPool(rqvhd_tempSC_SUBS_UPDATE_JACKPOT_POOL.GrandScore, rqvhd_tempSC_SUBS_UPDATE_JACKPOT_POOL.MajorScore, rqvhd_tempSC_SUBS_UPDATE_JACKPOT_POOL.MinorScore, rqvhd_tempSC_SUBS_UPDATE_JACKPOT_POOL.MiniScore, true);
+            UpdateJackpotPools(rqvhd_tempSC_SUBS_UPDATE_JACKPOT_POOL.GrandScore, rqvhd_tempSC_SUBS_UPDATE_JACKPOT_POOL.MajorScore, rqvhd_tempSC_SUBS_UPDATE_JACKPOT_POOL.MinorScore, rqvhd_tempSC_SUBS_UPDATE_JACKPOT_POOL.MiniScore, true);
         }
 
         /// <summary>
@@ -804,7 +804,7 @@ namespace CyroZo
             // the stop button is only switched off.
             if (!_bIsAutoPasume && _iAutoTimes != 0)
             {
-                CancelAuto();
+                StopAuto();
                 m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             }
             else
@@ -827,7 +827,7 @@ namespace CyroZo
 
             SC_CMD_GAME_MESSAGE rsp = JsonUtility.FromJson<SC_CMD_GAME_MESSAGE>(msg);
             // A stored message that belongs to another game id is ignored.
-            if (rsp.gameid.CompareTo(GetGameType()) != 0)
+            if (rsp.gameid.CompareTo(GameId) != 0)
             {
                 return;
             }
@@ -874,7 +874,7 @@ namespace CyroZo
                             mNeCommandD.smallGameStart = null;
                             //免费游戏没有开始
                             isDoing = false;
-                            UpdataGameState(GameState.enGameState_In_CommonGame);
+                            SetGameState(GameState.enGameState_In_CommonGame);
                         }
                         else
                         {
@@ -949,7 +949,7 @@ namespace CyroZo
         /// <param name="rqiv_0"></param>
         private void SystemMessageHandle(int rqiu_2, object rqiv_0)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomdata = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomdata = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             if (roomdata == null)
             {
                 return;
@@ -959,7 +959,7 @@ namespace CyroZo
                 ClientProto.FixRoomInfo tri = roomdata.roomInfo;
                 Dragons5Proto.TableInfo trr = JsonUtility.FromJson<Dragons5Proto.TableInfo>(tri.fixRoomPrivate);
                 //已经是最近一次网络包
-                if (trr.logicSeq != 0 && trr.logicSeq == GetCurSeq())
+                if (trr.logicSeq != 0 && trr.logicSeq == GetSequence())
                 {
                     return;
                 }
@@ -1038,7 +1038,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 18;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
         }
 
 
@@ -1088,7 +1088,7 @@ namespace CyroZo
             // While auto spins remain, the next free-game start is sent straight away.
             if (_iAutoTimes > 0)
             {
-                SendFreeGameStart(false);
+                SendFreeGameStart();
             }
         }
 
@@ -1111,7 +1111,7 @@ namespace CyroZo
             ShowWhichDragonSelect(c.selectDragonName);
             if (c.curFreeTimes - c.TotalFreeTimes <= 0)
             {
-                UpdataGameState(GameState.enGameState_In_CommonGame);
+                SetGameState(GameState.enGameState_In_CommonGame);
             }
         }
 
@@ -1161,8 +1161,8 @@ namespace CyroZo
             //清空值
             ClearValue();
             //取消自动
-            CancelAuto();
-            UpdataGameState(GameState.enGameState_In_TURNOVER_DRAGON);
+            StopAuto();
+            SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
             m_JackpotScp.SetJackpotValues(qjb.showDragonSeq);
         }
 
@@ -1181,7 +1181,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 6;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameType(), ncmd, szMsg);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
             // Controls stay disabled until the server answers the dragon pick.
             DisableAllUIControl();
         }
@@ -1220,10 +1220,10 @@ namespace CyroZo
         private void HandleLeave(Dragons5Proto.SC_SUBS_LEAVE a)
         {
             //别人离开房间
-            if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginRsp().id) != 0)
+            if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 //重置
-                UpdatePlayerState(PlayerState.enPlayerState_Init, string.Empty);
+                ApplyPlayerState(PlayerState.enPlayerState_Init, string.Empty);
                 // The displayed free win and total bet go back to zero for the new idle state.
                 m_GameTextScp.SetTotalWinText(0);
                 m_GameTextScp.SetTotalBetText(0); //当前总下注
@@ -1243,15 +1243,15 @@ namespace CyroZo
                 // balance is left unchanged.
                 if (a.jetton > -999999999L)
                 {
-                    RenteZo<LoginManager>.GetInstance().ChangeBalance(a.jetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(a.jetton);
                 }
 
                 _sKnickReason = a.reason;
                 // While the reels are not in Init during a common or small game, leaving is
                 // deferred through a flag so the spin can finish first.
                 if (m_ScrollWhirlScp.CurWhirlStatus != UICyroZoScrollWhirlScp.enScrollStatus.None
-                    && (CurGameState == GameState.enGameState_In_CommonGame
-                            || CurGameState == GameState.enGameState_In_SmallGame))
+                    && (GetGameStatus() == GameState.enGameState_In_CommonGame
+                            || GetGameStatus() == GameState.enGameState_In_SmallGame))
                 {
                     _bKnickFromServerForGetoutAfterScroll = true;
                 }
@@ -1288,16 +1288,16 @@ namespace CyroZo
             switch (uu.cmd)
             {
                 // Each case checks the logic sequence carried in that command's own payload.
-                case 1: rqqx_result = NeedUpdateSeq(uu.gameStart.logicSeq); break;
-                case 2: rqqx_result = NeedUpdateSeq(uu.smallGameStart.logicSeq); break;
-                case 4: rqqx_result = NeedUpdateSeq(uu.startJackpot.logicSeq); break;
-                case 5: rqqx_result = NeedUpdateSeq(uu.turnoverDragon.logicSeq); break;
-                case 6: rqqx_result = NeedUpdateSeq(uu.selectDragon.logicSeq); break;
-                case 10: rqqx_result = NeedUpdateSeq(uu.changeBet.logicSeq); break;
-                case 15: rqqx_result = NeedUpdateSeq(uu.autoTimes.logicSeq); break;
-                case 12: rqqx_result = NeedUpdateSeq(uu.gambleSelectStart.logicSeq); break;
-                case 13: rqqx_result = NeedUpdateSeq(uu.gambleSelect.logicSeq); break;
-                case 3: rqqx_result = NeedUpdateSeq(uu.jackpotPool.logicSeq); break;
+                case 1: rqqx_result = CheckSequence(uu.gameStart.logicSeq); break;
+                case 2: rqqx_result = CheckSequence(uu.smallGameStart.logicSeq); break;
+                case 4: rqqx_result = CheckSequence(uu.startJackpot.logicSeq); break;
+                case 5: rqqx_result = CheckSequence(uu.turnoverDragon.logicSeq); break;
+                case 6: rqqx_result = CheckSequence(uu.selectDragon.logicSeq); break;
+                case 10: rqqx_result = CheckSequence(uu.changeBet.logicSeq); break;
+                case 15: rqqx_result = CheckSequence(uu.autoTimes.logicSeq); break;
+                case 12: rqqx_result = CheckSequence(uu.gambleSelectStart.logicSeq); break;
+                case 13: rqqx_result = CheckSequence(uu.gambleSelect.logicSeq); break;
+                case 3: rqqx_result = CheckSequence(uu.jackpotPool.logicSeq); break;
                 // Command 18 and any unlisted command never count as the last action, so no
                 // sequence update is made for them.
                 case 18: break;

@@ -13,17 +13,19 @@ namespace CyroZo
 
     internal sealed partial class UICyroZoRoot : MonoBehaviour
     {
-        internal string GetRoomKey() { return aso; }
+        internal string GetRoomKey() { return gameId; }
 
         internal GameState GetGameStatus() { return _curGameStatus; }
 
-        internal string GetRoomCode() { return aso; }
+        internal string GetRoomCode() { return gameId; }
 
-        private void SetSequence(int sequence) { asn = sequence; }
+        private int _iLogicSeq = 0;
 
-        internal string GetTableKey() { return asp; }
+        private void SetSequence(int sequence) { _iLogicSeq = sequence; }
 
-        internal int GetSequence() { return asn; }
+        internal string GetTableKey() { return gameId; }
+
+        internal int GetSequence() { return _iLogicSeq; }
 
         internal long GetLastServerTimestamp() { return _lLastServerTimestamp; }
 
@@ -57,20 +59,20 @@ namespace CyroZo
                         this.m_PlayerInfoScp.Hide();
                         // Both initial states reset the player panel fully and go back to the base
                         // game.
-                        this.iyy(GameState.enGameState_In_CommonGame);
+                        this.SetGameState(GameState.enGameState_In_CommonGame);
                         break;
                     }
                 case PlayerState.enPlayerState_Sit:
                     {
                         this.m_PlayerInfoScp.SyncChipsFromServer(false);
-                        this.iyy(GameState.enGameState_In_CommonGame);
+                        this.SetGameState(GameState.enGameState_In_CommonGame);
                         break;
                     }
                 case PlayerState.enPlayerState_Playing_CommonGame_Show:
                     {
                         m_PlayerInfoScp.SyncChipsFromServer(false);
-                        iyy(GameState.enGameState_In_CommonGame);
-                        iyo(sceneInfo);
+                        SetGameState(GameState.enGameState_In_CommonGame);
+                        OnCommonGameShowScene(sceneInfo);
                         break;
                     }
 
@@ -78,16 +80,16 @@ namespace CyroZo
                     {
                         m_PlayerInfoScp.SyncChipsFromServer(false);
 
-                        iyy(GameState.enGameState_In_SmallGame);
-                        iyq(sceneInfo);
+                        SetGameState(GameState.enGameState_In_SmallGame);
+                        OnFreeGameScene(sceneInfo);
                         break;
                     }
                 case PlayerState.enPlayerState_TurnOver_Dragon:
                     {
                         m_PlayerInfoScp.SyncChipsFromServer(false);
 
-                        iyy(GameState.enGameState_In_TURNOVER_DRAGON);
-                        iyr(sceneInfo);
+                        SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
+                        OnTurnOverDragonScene(sceneInfo);
 
 
                         break;
@@ -95,8 +97,8 @@ namespace CyroZo
                 case PlayerState.enPlayerState_Gamble:
                     {
                         m_PlayerInfoScp.SyncChipsFromServer(false);
-                        iyy(GameState.enGameState_In_GAMBLE);
-                        iyp(sceneInfo);
+                        SetGameState(GameState.enGameState_In_GAMBLE);
+                        RestoreGambleScene(sceneInfo);
                         break;
                     }
                 // Offline only resets the player panel; the game status is left as it was.
@@ -121,7 +123,7 @@ namespace CyroZo
             if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
                 StateMachine.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().bkb(GameManager.bfz(_sKnickReason));
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.bfz(_sKnickReason));
             }
         }
 
@@ -137,14 +139,14 @@ namespace CyroZo
             {
                 StopCoroutine(_freeGameWinCor);
             }
-            _freeGameWinCor = StartCoroutine(izh());
+            _freeGameWinCor = StartCoroutine(FreeGameWinRoutine());
         }
 
         void ResumeAuto(bool value)
         {
             
             _bIsAutoPasume = false;
-            izd(value);
+            UpdateAutoNextTime(value);
         }
 
 
@@ -170,9 +172,9 @@ namespace CyroZo
             }
         }
 
-        void OnExitBoxButtonClick(ng button)
+        void OnExitBoxButtonClick(MessageBoxResult button)
         {
-            if (button == ng.PopButton_Left)
+            if (button == MessageBoxResult.OK)
             {
                 izy();
             }
@@ -199,7 +201,7 @@ namespace CyroZo
         /// </summary>
         private void ReleaseRoom ()
         {
-            NetWorkManager.RemoveLogicSeqGetter(ixq);
+            NetWorkManager.RemoveLogicSeqGetter(GetLogicSeq);
             if (RenteZo<LocManager>.HasInstance())
             {
                 RenteZo<LocManager>.GetInstance().Remove<FiveDragonNewLoc>();
@@ -207,13 +209,13 @@ namespace CyroZo
 
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.mnn(ixr);
+                m_WhrilScp.onWhirlChange -= OnWhirlStatusUpdate;
             }
             
             if ((bool)RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, this.ixv);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, this.ixz);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, this.ixv);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, this.ixz);
             }
 
             _gTuichuBox = null;
@@ -223,21 +225,21 @@ namespace CyroZo
             _instance = null;
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.onScrollStatusChangeEvent -= izo;
-                m_ScrollWhirlScp.onScrollWinEvent -= jan;
+                m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollWhirlStateChange;
+                m_ScrollWhirlScp.onScrollWinEvent -= OnScrollWin;
                 m_ScrollWhirlScp.onRedBagFlyEvent -= OnRedBagFly;
-                m_ScrollWhirlScp.onPlayRechargedEvent -= jbh;
+                m_ScrollWhirlScp.onPlayRechargedEvent -= OnScrollingBg;
                 m_ScrollWhirlScp.onPlayScrollAniEvent -= PlayScrollFrameAnimation;
-                m_ScrollWhirlScp.onPlaySound -= jbi;
-                m_ScrollWhirlScp.onPlayLianhuaEvent -= jao;
-                m_ScrollWhirlScp.onSetLianhuaValueEvent -= jap;
-                m_ScrollWhirlScp.onStopFrameAniEvent -= izm;
+                m_ScrollWhirlScp.onPlaySound -= PlaySound;
+                m_ScrollWhirlScp.onPlayLianhuaEvent -= OnPlayLianhua;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent -= OnSetLianhuaValue;
+                m_ScrollWhirlScp.onStopFrameAniEvent -= StopFrameAnimations;
 
             }
 
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.onPlayScrollAniEvent -= jbf;
+                m_ScrollWhirlScpV.onPlayScrollAniEvent -= TryPlayFrameAniVertical;
             }
 
             _sKnickReason = null;
@@ -303,7 +305,7 @@ namespace CyroZo
                 Debug.LogError("ProcessNeedRevertGame:" + sequence + ":" + GetSequence());
                 // The sequence is cleared to -1 before the resync request goes out, so later
                 // messages are not matched against a stale number.
-                ixb(-1);
+                SetSequence(-1);
                 // The next step is scheduled two seconds of real time ahead, measured on the
                 // unscaled clock so a changed time scale does not shift it.
                 NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
@@ -314,7 +316,7 @@ namespace CyroZo
             }
             // On acceptance the local sequence takes the server value, so the window slides
             // forward with each message.
-            ixb(sequence);
+            SetSequence(sequence);
             return false;
         }
         void OnIdle()
@@ -326,7 +328,7 @@ namespace CyroZo
         {
             // A new spin starts only when the reels are idle and the base game is active. The
             // button panel is refreshed only if the spin request succeeded.
-            if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.None && ixh() == GameState.enGameState_In_CommonGame)
+            if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.None && GetGameStatus() == GameState.enGameState_In_CommonGame)
             {
                 if (izt())
                 {
@@ -346,7 +348,7 @@ namespace CyroZo
                 }
 
                 // The follow-up step after stopping runs only when the check returns true.
-                if (ixa())
+                if (GetIsMyPlayNow())
                 {
                     jag();
                 }
@@ -410,36 +412,36 @@ namespace CyroZo
                 case PlayerState.enPlayerState_Init:
                 {
                     m_PlayerInfoScp.Hide();
-                    iyy(GameState.enGameState_In_CommonGame);
+                    SetGameState(GameState.enGameState_In_CommonGame);
                     break;
                 }
                 case PlayerState.enPlayerState_Sit:
                 {
                     m_PlayerInfoScp.SyncChipsFromServer(false);
-                    iyy(GameState.enGameState_In_CommonGame);
+                    SetGameState(GameState.enGameState_In_CommonGame);
                     break;
                 }
                 case PlayerState.enPlayerState_Playing_CommonGame_Show:
                 {
                     m_PlayerInfoScp.SyncChipsFromServer(false);
-                    iyy(GameState.enGameState_In_CommonGame);
-                    iyo(sceneInfo);
+                    SetGameState(GameState.enGameState_In_CommonGame);
+                    OnCommonGameShowScene(sceneInfo);
                     break;
                 }
                 case PlayerState.enPlayerState_Playing_Small_Game_Show:
                 {
                     m_PlayerInfoScp.SyncChipsFromServer(false);
 
-                    iyy(GameState.enGameState_In_SmallGame);
-                    iyq(sceneInfo);
+                    SetGameState(GameState.enGameState_In_SmallGame);
+                    OnFreeGameScene(sceneInfo);
                     break;
                 }
                 case PlayerState.enPlayerState_TurnOver_Dragon:
                 {
                     m_PlayerInfoScp.SyncChipsFromServer(false);
 
-                    iyy(GameState.enGameState_In_TURNOVER_DRAGON);
-                    iyr(sceneInfo);
+                    SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
+                    OnTurnOverDragonScene(sceneInfo);
 
 
                     break;
@@ -448,8 +450,8 @@ namespace CyroZo
                 {
                     m_PlayerInfoScp.SyncChipsFromServer(false);
 
-                    iyy(GameState.enGameState_In_GAMBLE);
-                    iyp(sceneInfo);
+                    SetGameState(GameState.enGameState_In_GAMBLE);
+                    RestoreGambleScene(sceneInfo);
                     break;
                 }
                 case PlayerState.enPlayerState_OffLine:
@@ -471,7 +473,7 @@ namespace CyroZo
         private void OnSelectDragon(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON a)
         {
             izn();
-            iyy(GameState.enGameState_In_Select_Dragons);
+            SetGameState(GameState.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
                 m_SelectDragonPage.ShowRotateIceExit(a.SelectWildName, OnDragonSelected);
@@ -480,10 +482,10 @@ namespace CyroZo
             m_GameTextScp.SetMainFreeGameAllowTime(a.rmaindSelectDragonTimes);
             // The bet arrives in tenths and is shown per line.
             m_GameTextScp.SetOneBetText(a.iBet / 10f, _iLineCount);
-            izp(a.GrandScore, a.MajorScore, a.MinorScore, a.MiniScore, false);
+            UpdateJackpotPool(a.GrandScore, a.MajorScore, a.MinorScore, a.MiniScore, false);
             m_GameTextScp.SetMainFreeGameTimeText(a.curFreeTimes, a.curTotalFreeTimes);
-            m_GameTextScp.SetTotalWinText(oj.bhsx(_lFreeGameTotalWin / ixm()));
-            ixf(a.SelectWildName);
+            m_GameTextScp.SetTotalWinText(oj.bhsx(_lFreeGameTotalWin / GetRoomType()));
+            SetSelectedDragonName(a.SelectWildName);
             _iFreeGameAllowTimes = a.rmaindSelectDragonTimes;
             _bOpenGamble = a.bOpenGamble;
         }
@@ -495,7 +497,7 @@ namespace CyroZo
         internal bool IsIdleForInput()
         {
             bool res = false;
-            if (!ixa())
+            if (!GetIsMyPlayNow())
             {
                 return res;
             }
@@ -503,7 +505,7 @@ namespace CyroZo
             {
                 return res;
             }
-            if (ixh() == GameState.enGameState_Init || ixh() == GameState.enGameState_In_CommonGame)
+            if (GetGameStatus() == GameState.enGameState_Init || GetGameStatus() == GameState.enGameState_In_CommonGame)
             {
                 if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.None)
                 {
@@ -515,7 +517,7 @@ namespace CyroZo
         
         private void InitRoom()
         {
-            SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().bjy();
+            SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             if (a == null)
             {
                 return;
@@ -540,7 +542,7 @@ namespace CyroZo
             _bIsMyPlayNow = true;
             
 
-            ixb(vt.logicSeq);
+            SetSequence(vt.logicSeq);
             // A room type of zero is treated as type 1, so later code never sees zero.
             this._roomType = vt.roomType == 0 ? 1 : vt.roomType;
             this._iLineCount = vt.lineCnt;
@@ -563,15 +565,15 @@ namespace CyroZo
             {
                 m_PlayerInfoScp.InitPlayerInfo(a.memberlist[0].icon, a.memberlist[0].jetton, a.memberlist[0].name);
 
-                if (a.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) !=  0)
+                if (a.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) !=  0)
                 {
                     this._bIsMyPlayNow = false;
                 }
             }
 
-            jaq(this._bIsMyPlayNow);
+            SetMyPlayNow(this._bIsMyPlayNow);
 
-            this.izp(vt.GrandScore, vt.MajorScore, vt.MinorScore, vt.MiniScore, false);
+            this.UpdateJackpotPool(vt.GrandScore, vt.MajorScore, vt.MinorScore, vt.MiniScore, false);
 
 
             m_GameTextScp.SetUniqueIdText(vt.gameUniqueId.ToString());
@@ -585,7 +587,7 @@ namespace CyroZo
             m_GameTextScp.SetTotalWinText(0);
             m_GameTextScp.SetJackpotTotalWinText(0);
 
-            iyy(vt.gameStatus);
+            SetGameState(vt.gameStatus);
 
             m_GameButtonScp.ShowGambleButton(false);
             m_GameButtonScp.OpenAutoSelectV(true);
@@ -618,8 +620,8 @@ namespace CyroZo
                 UITipsPage t_Tips = go.GetComponent<UITipsPage>();
                 if (t_Tips != null)
                 {
-                    var content = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, ixm());
-                    t_Tips.ceo(content, 2f);
+                    var content = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetRoomType());
+                    t_Tips.SetContent(content, 2f);
                 }
             }
 
@@ -685,7 +687,7 @@ namespace CyroZo
 
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                jal();
+                OnLeaveButtonClick();
             }
         }
         /// <summary>
@@ -699,7 +701,7 @@ namespace CyroZo
                 return res;
             }
 
-            if (ixh() == GameState.enGameState_Init || ixh() == GameState.enGameState_In_CommonGame)
+            if (GetGameStatus() == GameState.enGameState_Init || GetGameStatus() == GameState.enGameState_In_CommonGame)
             {
                 res = true;
             }
@@ -724,7 +726,7 @@ namespace CyroZo
                 return;
             }
 
-            if (!jat())
+            if (!IsReadyToSpin())
             {
                 m_GameButtonScp.HideBetSelect();
                 return;
@@ -739,7 +741,7 @@ namespace CyroZo
             // uses 4.
             Int32 vt = 10;
             mn.bbb(CommandId.CMD_GAME_MESSAGE, GetRoomKey(), vt, text);
-            izs();
+            IncreaseLogicSeq();
         }
         private int GetCurrentSequence() { return GetSequence(); }
         private IEnumerator WaitRoutine(bool a)
@@ -749,9 +751,9 @@ namespace CyroZo
 
         internal void ResetAutoButton()
         {
-            this.izc(0);
+            this.SetAutoTimes(0);
             this.m_GameButtonScp.OpenAutoSelectV(true);
-            bool bIsAuto = this.jau();
+            bool bIsAuto = this.IsReadyToSpin();
             this.m_GameButtonScp.SetSpin(bIsAuto , this._bIsWhirlingNow , this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
         }
 
@@ -760,7 +762,7 @@ namespace CyroZo
             m_GameButtonScp.HideBetSelect();
             m_PlayerInfoScp.SetServerChips(msg.curJetton);
             this._lFreeGameTotalWin = 0;
-            this.ixf(string.Empty);
+            this.SetSelectedDragonName(string.Empty);
             _fLocalResendOrRecetStartTime = -1;
             // On reconnect the stored server timestamp is kept, so the replayed start does not
             // overwrite newer time data.
@@ -775,16 +777,16 @@ namespace CyroZo
             this._iLineCount = msg.iLineCnt;
             this._lCurTotalWin = msg.iTotalWinScore;
             m_GameTextScp.SetTotalWinText(0);
-            this.iyy(GameState.enGameState_In_CommonGame);
-            this.izp(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
+            this.SetGameState(GameState.enGameState_In_CommonGame);
+            this.UpdateJackpotPool(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
             m_GameTextScp.SetTotalBetText (Convert.ToInt64(_iBetCount * _iLineCount));
             // The amount passed here is the total bet multiplied by the value of ixm(), which is
             // also used as a divisor elsewhere in this class.
-            m_PlayerInfoScp.ReduceChips(Convert.ToInt64(_iBetCount * _iLineCount * ixm()));
+            m_PlayerInfoScp.ReduceChips(Convert.ToInt64(_iBetCount * _iLineCount * GetRoomType()));
 
             // Both reel sets get the same layout, win lines and timestamp, so the second set stays
             // in step. The second set is optional.
-            var arr = izb(msg.iLineBolck);
+            var arr = TransIcons(msg.iLineBolck);
             m_ScrollWhirlScp.MyNetShowLine(arr , false);
             m_ScrollWhirlScp.MySetPayLineInfo(msg.winPayLineInfo , this._lCurTotalWin , this._lCurTotalWin);
             m_ScrollWhirlScp.MyUseAniWhirlMain(msg.timestamp, _bIsTurbo);
@@ -821,9 +823,9 @@ namespace CyroZo
                     _sRes = _sRes + "Periode : " + msg.periode.ToString() + "\n";
                     _sRes = _sRes + "Line : " + msg.winPayLineInfo[i].iLineNum.ToString() + "\n";
                     _sRes = _sRes + "combination : " + msg.winPayLineInfo[i].WinSymbol.ToString() + "\n";
-                    _sRes = _sRes + "Bet amount : " + ixn().ToString() + "\n";
+                    _sRes = _sRes + "Bet amount : " + GetBetCount().ToString() + "\n";
                     _sRes = _sRes + "Odds : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier).ToString() + "\n";
-                    _sRes = _sRes + "Win total : " + (msg.winPayLineInfo[i].winScore) * msg.winPayLineInfo[i].SelectMultiplier * ixn() + "\n";
+                    _sRes = _sRes + "Win total : " + (msg.winPayLineInfo[i].winScore) * msg.winPayLineInfo[i].SelectMultiplier * GetBetCount() + "\n";
                     _sRes += "......................................\n";
                 }
                 m_GameTextScp.SetSpecialTextForShowWin(_sRes);
@@ -836,7 +838,7 @@ namespace CyroZo
         void OnSelectDragonMessage(SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON msg)
         {
             izn();
-            iyy(GameState.enGameState_In_Select_Dragons);
+            SetGameState(GameState.enGameState_In_Select_Dragons);
 
             if (m_SelectDragonPage != null)
             {
@@ -846,10 +848,10 @@ namespace CyroZo
             m_GameTextScp.SetLineCount(msg.PayLineNum);
             m_GameTextScp.SetMainFreeGameAllowTime(msg.rmaindSelectDragonTimes);
             m_GameTextScp.SetOneBetText(msg.iBet / 10f, _iLineCount);
-            izp(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore,false);
+            UpdateJackpotPool(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore,false);
             m_GameTextScp.SetMainFreeGameTimeText(msg.curFreeTimes, msg.curTotalFreeTimes);
-            m_GameTextScp.SetTotalWinText(oj.bhsx(_lFreeGameTotalWin / ixm()));
-            ixf(msg.SelectWildName);
+            m_GameTextScp.SetTotalWinText(oj.bhsx(_lFreeGameTotalWin / GetRoomType()));
+            SetSelectedDragonName(msg.SelectWildName);
             _iFreeGameAllowTimes = msg.rmaindSelectDragonTimes;
 
             _bOpenGamble = msg.bOpenGamble;
@@ -861,8 +863,8 @@ namespace CyroZo
         /// </summary>
         void OnDragonSelected()
         {
-            iyy(GameState.enGameState_In_SmallGame);
-            izd(false);
+            SetGameState(GameState.enGameState_In_SmallGame);
+            UpdateAutoNextTime(false);
         }
 
         internal void ShowTips(string message)
@@ -873,7 +875,7 @@ namespace CyroZo
                 UITipsPage t = gm.GetComponent<UITipsPage>();
                 if (t != null)
                 {
-                    t.ceo(message, 1);
+                    t.SetContent(message, 1);
                 }
             }
         }
@@ -899,7 +901,7 @@ namespace CyroZo
             string text = JsonUtility.ToJson(a);
             Int32 vt = 4;
             mn.bbb(CommandId.CMD_GAME_MESSAGE, GetRoomKey(), vt, text);
-            izs();
+            IncreaseLogicSeq();
         }
 
         void LeaveGamble()
@@ -921,7 +923,7 @@ namespace CyroZo
                 // The gamble amount is divided by ixm() for display. Example: if ixm() returns
                 // 100, an amount of 5000 shows as 50. The two options show four and two times that
                 // amount.
-                long amount = oj.bhsx((a.GambleAmount / ixm()));
+                long amount = oj.bhsx((a.GambleAmount / GetRoomType()));
                 m_GambleScp.SetGambleAmountNoAni(amount);
                 m_GambleScp.SetGambleColorToWinNoAni(amount * 4);
                 m_GambleScp.CollectWinCoinSuitToGamble(amount * 2);
@@ -935,7 +937,7 @@ namespace CyroZo
 
         void ShowGambleWin()
         {
-            jan(_lGambleAmount, _lGambleAmount);
+            OnScrollWin(_lGambleAmount, _lGambleAmount);
         }
 
 
@@ -948,7 +950,7 @@ namespace CyroZo
             if (a.bAward)
             {
                 m_JackpotScp.SetWinDragon(a.JackPotDragon);
-                jan(a.totalWin, a.jackPotScore);
+                OnScrollWin(a.totalWin, a.jackPotScore);
             }
             else
             {
@@ -963,13 +965,13 @@ namespace CyroZo
         {
             // When another player leaves, the seat resets to the initial state and this client
             // takes over play.
-            if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
+            if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 ApplyPlayerState(PlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.SetTotalWinText(0);
                 m_GameTextScp.SetTotalBetText (0);
                 
-                jaq(true); 
+                SetMyPlayNow(true); 
             }
             else
             {
@@ -984,7 +986,7 @@ namespace CyroZo
                   //更新玩家金额
                   if (a.jetton > -999999999)
                   {
-                      RenteZo<LoginManager>.GetInstance().bxk(a.jetton);
+                      RenteZo<LoginManager>.GetInstance().SetAllCoin(a.jetton);
                   }
                   
                   _sKnickReason = a.reason;
@@ -993,7 +995,7 @@ namespace CyroZo
                   // the scroll finishes so the result can play out.
                   if (m_ScrollWhirlScp.CurWhirlStatus != UICyroZoScrollWhirlScp.enScrollStatus.None)
                   {
-                      if (ixh() == GameState.enGameState_In_CommonGame || ixh() == GameState.enGameState_In_SmallGame )
+                      if (GetGameStatus() == GameState.enGameState_In_CommonGame || GetGameStatus() == GameState.enGameState_In_SmallGame )
                       {
                           _bKnickFromServerForGetoutAfterScroll = true;
                       }

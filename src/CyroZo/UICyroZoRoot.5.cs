@@ -135,7 +135,7 @@ namespace CyroZo
             // Sub-command 19 selects the set-auto-times message; the request body is an empty
             // CS_SUBS_SET_AUTO_TIMES object.
             ushort subCmd = 19;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
         }
 
         private void OnGambleSelect(SC_SUBS_GAMBLE_SELECT result)
@@ -147,7 +147,7 @@ namespace CyroZo
                 // The gamble amount from the server is divided by ixm() before oj.bhsx() formats
                 // it. The two buttons show double and four times that value; for example 5 gives
                 // 10 and 20.
-                long num = oj.bhsx(result.GambleAmount / this.ixm());
+                long num = oj.bhsx(result.GambleAmount / this.GetRoomType());
                 m_GambleScp.SetGambleAmount(num);
                 m_GambleScp.SetGambleColorToWin(num * 2L);
                 m_GambleScp.SetGambleSuitToWin(num * 4L);
@@ -176,7 +176,7 @@ namespace CyroZo
 
         private void SetSessionValue(int value)
         {
-            asn = value;
+            _iLogicSeq = value;
         }
 
         private void UpdateAutoNextTime(bool immediately)
@@ -234,11 +234,11 @@ namespace CyroZo
         {
             // Events carrying any other payload type are ignored. A null payload would throw here,
             // since GetType() is called before any check.
-            if (data.GetType() != typeof(fk))
+            if (data.GetType() != typeof(CommandPacket))
             {
                 return;
             }
-            fk stLobbyChangeInfo = (fk)data;
+            CommandPacket stLobbyChangeInfo = (CommandPacket)data;
             // When ixx() handles the update itself, the normal refresh through ixw() is skipped.
             if (ixx(stLobbyChangeInfo))
             {
@@ -252,7 +252,7 @@ namespace CyroZo
         {
             // Leaving is refused during free spins whenever ixa() holds; a tip is shown instead of
             // the confirm box.
-            if (ixa() && GetGameStatus() == GameState.enGameState_In_SmallGame)
+            if (GetIsMyPlayNow() && GetGameStatus() == GameState.enGameState_In_SmallGame)
             {
                 jam(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
@@ -270,7 +270,7 @@ namespace CyroZo
                 UIMessageBoxPage component = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (component != null)
                 {
-                    component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(jbm));
+                    component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(OnExitBoxButtonClick));
                 }
             }
         }
@@ -287,7 +287,7 @@ namespace CyroZo
             }
             // jat() gates bet changes; when it is false the request is dropped without any
             // feedback. ChangeBetByIndex shows feedback in the same case.
-            if (!jat())
+            if (!IsReadyToSpin())
             {
                 return;
             }
@@ -315,15 +315,15 @@ namespace CyroZo
             }
             CS_SUBS_BROAD_CHANGE_BET cs_SUBS_BROAD_CHANGE_BET = new CS_SUBS_BROAD_CHANGE_BET
             {
-                bet = (long)this._iBetAray[num]
+                bet = this._iBetAray[num]
             };
             string str = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
             // Sub-command 10 is the broadcast change-bet request. The displayed bet is not changed
             // here; it follows the server reply.
             ushort subCmd = 10;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
             // izs() runs after every request sent in this class.
-            izs();
+            IncreaseLogicSeq();
         }
         #endregion
 
@@ -357,15 +357,15 @@ namespace CyroZo
             }
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.mnn(new UIWhirlScp.d(this.ixr));
+                m_WhrilScp.onWhirlChange -= new UIWhirlScp.WhirlHandler(this.OnWhirlStatusUpdate);
             }
             // GetInstanceWithoutCreate keeps teardown from spawning a new notifier while the
             // application closes. Ids 9 and 14 must match those used when the handlers were
             // registered.
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, new go(this.ixv));
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, new go(this.OnRoomEnterNotify));
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, new SlotEventHandler(this.OnGlobalCommand));
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, new SlotEventHandler(this.OnRoomEnterNotify));
             }
             _gTuichuBox = null;
             // Clearing the static instance makes GetInstance() return null after destruction.
@@ -374,19 +374,19 @@ namespace CyroZo
             {
                 // Every scroll event is unsubscribed with the same method it was subscribed with.
                 // Any handler left attached would keep this destroyed object reachable.
-                m_ScrollWhirlScp.onScrollStatusChangeEvent -= new UICyroZoScrollWhirlScp.OnScrollStatusChangeEvent(this.izo);
-                m_ScrollWhirlScp.onScrollWinEvent -= new UICyroZoScrollWhirlScp.OnScrollWinEvent(this.jan);
-                m_ScrollWhirlScp.onRedBagFlyEvent -= new UICyroZoScrollWhirlScp.OnRedBagFlyEvent(this.jbg);
-                m_ScrollWhirlScp.onPlayRechargedEvent -= new UICyroZoScrollWhirlScp.OnPlayRechargedEvent(this.jbh);
-                m_ScrollWhirlScp.onPlayScrollAniEvent -= new UICyroZoScrollWhirlScp.OnPlayScrollAniEvent(this.jbe);
-                m_ScrollWhirlScp.onPlaySound -= new UICyroZoScrollWhirlScp.OnPlaySound(this.jbi);
+                m_ScrollWhirlScp.onScrollStatusChangeEvent -= new UICyroZoScrollWhirlScp.OnScrollStatusChangeEvent(this.OnScrollWhirlStateChange);
+                m_ScrollWhirlScp.onScrollWinEvent -= new UICyroZoScrollWhirlScp.OnScrollWinEvent(this.OnScrollWin);
+                m_ScrollWhirlScp.onRedBagFlyEvent -= new UICyroZoScrollWhirlScp.OnRedBagFlyEvent(this.OnRedBagFly);
+                m_ScrollWhirlScp.onPlayRechargedEvent -= new UICyroZoScrollWhirlScp.OnPlayRechargedEvent(this.OnScrollingBg);
+                m_ScrollWhirlScp.onPlayScrollAniEvent -= new UICyroZoScrollWhirlScp.OnPlayScrollAniEvent(this.TryPlayFrameAniMain);
+                m_ScrollWhirlScp.onPlaySound -= new UICyroZoScrollWhirlScp.OnPlaySound(this.PlaySound);
                 m_ScrollWhirlScp.onPlayLianhuaEvent -= new Action<bool>(this.OnPlayLianhua);
                 m_ScrollWhirlScp.onSetLianhuaValueEvent -= new Action<int, char>(this.OnSetLianhuaValue);
-                m_ScrollWhirlScp.onStopFrameAniEvent -= new Action(this.izm);
+                m_ScrollWhirlScp.onStopFrameAniEvent -= new Action(this.StopFrameAnimations);
             }
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.onPlayScrollAniEvent -= new UICyroZoScrollWhirlScp.OnPlayScrollAniEvent(this.jbf);
+                m_ScrollWhirlScpV.onPlayScrollAniEvent -= new UICyroZoScrollWhirlScp.OnPlayScrollAniEvent(this.TryPlayFrameAniVertical);
             }
             _sKnickReason = null;
         }
@@ -395,7 +395,7 @@ namespace CyroZo
         {
             // The state is switched before the schedule is updated, so UpdateAutoNextTime sees the
             // free-spin state and always books a delayed spin.
-            iyy(GameState.enGameState_In_SmallGame);
+            SetGameState(GameState.enGameState_In_SmallGame);
             UpdateAutoNextTime(false);
         }
 
@@ -561,7 +561,7 @@ namespace CyroZo
                 this.m_GameButtonScp.HideBetSelect();
                 return;
             }
-            if (!jat())
+            if (!IsReadyToSpin())
             {
                 return;
             }
@@ -584,16 +584,16 @@ namespace CyroZo
             }
             CS_SUBS_BROAD_CHANGE_BET cs_SUBS_BROAD_CHANGE_BET = new CS_SUBS_BROAD_CHANGE_BET
             {
-                bet = (long)this._iBetAray[num]
+                bet = this._iBetAray[num]
             };
             string str = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
             ushort subCmd = 10;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
-            izs();
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
+            IncreaseLogicSeq();
         }
         private int GetLogicSeq()
         {
-            return ixc();
+            return GetSequence();
         }
         #endregion
 
@@ -612,8 +612,8 @@ namespace CyroZo
             // Sub-command 12 stops auto-play with an empty body, unlike sub-command 19, which
             // sends the same empty type.
             ushort subCmd = 12;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
-            izs();
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
+            IncreaseLogicSeq();
         }
 
         private void StopAllAnimations()
@@ -704,8 +704,8 @@ namespace CyroZo
             };
             string str = JsonUtility.ToJson(cs_SUBS_SET_AUTO_TIMES);
             ushort subCmd = 12;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
-            izs();
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
+            IncreaseLogicSeq();
         }
 
         internal bool SendTurnoverDragon(int dragonSeqIndex, int posX)
@@ -724,14 +724,14 @@ namespace CyroZo
             // Sub-command 5 is the jackpot dragon pick. The return value is true only when the
             // request was actually sent.
             ushort subCmd = 5;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
-            izs();
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
+            IncreaseLogicSeq();
             return true;
         }
         internal void ReturnToCommonGame()
         {
             this.izn();
-            iyy(GameState.enGameState_In_CommonGame);
+            SetGameState(GameState.enGameState_In_CommonGame);
         }
         internal static UICyroZoRoot GetInstance()
         {
@@ -751,7 +751,7 @@ namespace CyroZo
             this.izn();
             // Auto-play is paused before the switch, so no automatic spin fires during the pick.
             PauseAuto();
-            iyy(GameState.enGameState_In_TURNOVER_DRAGON);
+            SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
             m_JackpotScp.SetJackpotValues(msg.showDragonSeq);
         }
         #endregion
@@ -780,19 +780,19 @@ namespace CyroZo
                 this.m_GameButtonScp.HideBetSelect();
                 return;
             }
-            if (!jat())
+            if (!IsReadyToSpin())
             {
                 this.m_GameButtonScp.HideBetSelect();
                 return;
             }
             CS_SUBS_BROAD_CHANGE_BET cs_SUBS_BROAD_CHANGE_BET = new CS_SUBS_BROAD_CHANGE_BET
             {
-                bet = (long)this._iBetAray[index]
+                bet = this._iBetAray[index]
             };
             string str = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
             ushort subCmd = 10;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, ixe(), subCmd, str);
-            izs();
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
+            IncreaseLogicSeq();
         }
         internal void ShowRulePage()
         {
@@ -806,7 +806,7 @@ namespace CyroZo
         internal void BackToCommonGame()
         {
             this.izn();
-            iyy(GameState.enGameState_In_CommonGame);
+            SetGameState(GameState.enGameState_In_CommonGame);
         }
         #endregion
 
@@ -827,7 +827,7 @@ namespace CyroZo
 
         private void OnRoomEnterNotify(int eventId, object data)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             if (body == null)
             {
                 return;
@@ -839,7 +839,7 @@ namespace CyroZo
                 // On reconnect, the table is not rebuilt when the server's nonzero logic sequence
                 // equals the local one, because the client is already in step. A zero sequence
                 // always triggers a rebuild.
-                if ((info.logicSeq != 0) && (info.logicSeq == ixc()))
+                if ((info.logicSeq != 0) && (info.logicSeq == GetSequence()))
                 {
                     return;
                 }
@@ -870,8 +870,8 @@ namespace CyroZo
             this._lCurTotalWin = msg.iTotalWinScore;
             // The state is switched before the reels are fed, so the free-spin views are active
             // when the scroll scripts receive data.
-            iyy(GameState.enGameState_In_SmallGame);
-            this.izp(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
+            SetGameState(GameState.enGameState_In_SmallGame);
+            this.UpdateJackpotPool(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
             // The shown total bet is the per-line bet times the line count. For example 0.5 times
             // 30 gives 15.
             this.m_GameTextScp.SetTotalBetText(Convert.ToInt64((float)(_iBetCount * this._iLineCount)));
@@ -886,12 +886,12 @@ namespace CyroZo
             }
             if (m_FreeLianhuaRoot != null) { this.m_FreeLianhuaRoot.SetActive(false); }
             if (m_FreeLianhuaRootV != null) { this.m_FreeLianhuaRootV.SetActive(false); }
-            this.m_ScrollWhirlScp.MyNetShowLine(izb(msg.iLineBolck), (msg.RedEnvelopeTimes > 1));
+            this.m_ScrollWhirlScp.MyNetShowLine(TransIcons(msg.iLineBolck), (msg.RedEnvelopeTimes > 1));
             this.m_ScrollWhirlScp.MySetPayLineInfo(msg.winPayLineInfo, this._lCurTotalWin, num);
             this.m_ScrollWhirlScp.MyUseAniWhirlMain(msg.timestamp, _bIsTurbo);
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.MyNetShowLine(izb(msg.iLineBolck), (msg.RedEnvelopeTimes > 1));
+                m_ScrollWhirlScpV.MyNetShowLine(TransIcons(msg.iLineBolck), (msg.RedEnvelopeTimes > 1));
                 m_ScrollWhirlScpV.MySetPayLineInfo(msg.winPayLineInfo, this._lCurTotalWin, num);
                 m_ScrollWhirlScpV.MyUseAniWhirlMain(msg.timestamp, _bIsTurbo);
             }

@@ -21,7 +21,7 @@ namespace CyroZo
                 string jsonString = JsonUtility.ToJson(cSubsGambleSelect);
                 int iProtocalNumber;
                 iProtocalNumber = 14;
-                mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameId(), iProtocalNumber, jsonString);
+                mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, iProtocalNumber, jsonString);
             }
         }
         #endregion
@@ -55,11 +55,11 @@ namespace CyroZo
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.SetBackgroudTexture(bgIndex, fgIndex);
+                m_FrameAniScp.PlayAni_StatusLightAniForRecharge(bgIndex, fgIndex);
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.SetBackgroudTexture(bgIndex, fgIndex);
+                m_FrameAniScpV.PlayAni_StatusLightAniForRecharge(bgIndex, fgIndex);
             }
         }
 
@@ -67,11 +67,11 @@ namespace CyroZo
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.SetFreegameBgTexture(param);
+                m_FrameAniScp.PlayAni_RedEnvelopeAction(param);
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.SetFreegameBgTexture(param);
+                m_FrameAniScpV.PlayAni_RedEnvelopeAction(param);
             }
 
 			// The free-game sound plays even when neither animator exists.
@@ -82,11 +82,11 @@ namespace CyroZo
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.SetBackgroudTexture(bgIndex, fgIndex);
+                m_FrameAniScp.PlayAni_StatusLightAniForRecharge(bgIndex, fgIndex);
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.SetBackgroudTexture(bgIndex, fgIndex);
+                m_FrameAniScpV.PlayAni_StatusLightAniForRecharge(bgIndex, fgIndex);
             }
         }
 
@@ -105,7 +105,7 @@ namespace CyroZo
             string jsonString = JsonUtility.ToJson(gsGambleStart);
             int iProtocalNumber;
             iProtocalNumber = 4;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameId(), iProtocalNumber, jsonString);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, iProtocalNumber, jsonString);
 
             DisableAllButtons();
         }
@@ -146,7 +146,7 @@ namespace CyroZo
             // The balance is checked against bet × lines × rate, converted to long; for example, a
             // bet of 2, 9 lines and a rate of 100 need 1800 coins. If that is short, auto-play
             // stops first so it cannot keep retrying, and the spin is refused.
-            if (!m_PlayerInfoScp.CanAfford(System.Convert.ToInt64(_iBetCount * _iLineCount * GetRealRateCount())))
+            if (!m_PlayerInfoScp.CanAfford(System.Convert.ToInt64(_iBetCount * _iLineCount * GetRoomType())))
             {
                 if (_bIsAuto)
                 {
@@ -188,7 +188,7 @@ namespace CyroZo
             int iProtocalNumber;
             iProtocalNumber = 1;
 
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetGameId(), iProtocalNumber, jsonString);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, iProtocalNumber, jsonString);
 
             DisableAllButtons();
 
@@ -203,7 +203,7 @@ namespace CyroZo
         /// Only the listed message types are checked, each by the logicSeq in its own payload.
         /// Auto-times broadcasts and any other type are never treated as repeats.
         /// </summary>
-        private bool CheckRepeatMessage(fk gsMessage)
+        private bool CheckRepeatMessage(CommandPacket gsMessage)
         {
             bool bIsRepeate = false;
             ENGSMessageType enGSMessageType = (ENGSMessageType)gsMessage.nc;
@@ -211,34 +211,34 @@ namespace CyroZo
             switch (enGSMessageType)
             {
                 case ENGSMessageType.MSG_SC_GAME_START:
-                    bIsRepeate = CheckLogicSeqIsRepeate(gsMessage.nv.logicSeq);
+                    bIsRepeate = CheckSequence(gsMessage.nv.logicSeq);
                     break;
                 case ENGSMessageType.MSG_SUBS_GAME_ENTER:
-                    bIsRepeate = CheckLogicSeqIsRepeate(gsMessage.pc.logicSeq);
+                    bIsRepeate = CheckSequence(gsMessage.pc.logicSeq);
                     break;
                 case ENGSMessageType.MSG_SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
-                    bIsRepeate = CheckLogicSeqIsRepeate(gsMessage.pe.logicSeq);
+                    bIsRepeate = CheckSequence(gsMessage.pe.logicSeq);
                     break;
                 case ENGSMessageType.MSG_SC_SUBS_GAMBLE_SELECT:
-                    bIsRepeate = CheckLogicSeqIsRepeate(gsMessage.pf.logicSeq);
+                    bIsRepeate = CheckSequence(gsMessage.pf.logicSeq);
                     break;
                 case ENGSMessageType.MSG_SC_SUBS_GAMBLE_START:
-                    bIsRepeate = CheckLogicSeqIsRepeate(gsMessage.pg.logicSeq);
+                    bIsRepeate = CheckSequence(gsMessage.pg.logicSeq);
                     break;
                 case ENGSMessageType.MSG_SC_SUBS_TO_BE_BANKROLLER:
-                    bIsRepeate = CheckLogicSeqIsRepeate(gsMessage.ph.logicSeq);
+                    bIsRepeate = CheckSequence(gsMessage.ph.logicSeq);
                     break;
                 case ENGSMessageType.MSG_SC_SUBS_BANKROLLER_LIST:
-                    bIsRepeate = CheckLogicSeqIsRepeate(gsMessage.pk.logicSeq);
+                    bIsRepeate = CheckSequence(gsMessage.pk.logicSeq);
                     break;
                 case ENGSMessageType.MSG_SC_SUBS_GAME_SETTLE:
-                    bIsRepeate = CheckLogicSeqIsRepeate(gsMessage.pi.logicSeq);
+                    bIsRepeate = CheckSequence(gsMessage.pi.logicSeq);
                     break;
                 case ENGSMessageType.MSG_SC_SUBS_MYSELF_INTO_BANKROLLER:
-                    bIsRepeate = CheckLogicSeqIsRepeate(gsMessage.pj.logicSeq);
+                    bIsRepeate = CheckSequence(gsMessage.pj.logicSeq);
                     break;
                 case ENGSMessageType.MSG_SC_SUBS_EXIT_RECORD:
-                    bIsRepeate = CheckLogicSeqIsRepeate(gsMessage.pd.logicSeq);
+                    bIsRepeate = CheckSequence(gsMessage.pd.logicSeq);
                     break;
                 case ENGSMessageType.MSG_SC_BROADCAST_AUTO_TIMES:
                     break;

@@ -1,4 +1,5 @@
 using System;
+using ClientProto;
 using UnityEngine;
 using UnityEngine.UI;
 using Evrolia;
@@ -174,7 +175,7 @@ namespace CyroZo
         {
             // The spin button is refreshed only while the reel waits to start during the common
             // game.
-            if (UICyroZoScrollWhirlScp.enScrollStatus.None == m_ScrollWhirlScp.CurWhirlStatus && GameState.enGameState_In_CommonGame == GetCurGameState())
+            if (UICyroZoScrollWhirlScp.enScrollStatus.None == m_ScrollWhirlScp.CurWhirlStatus && GameState.enGameState_In_CommonGame == GetGameStatus())
             {
                 if (CanStartScroll())
                 {
@@ -268,7 +269,7 @@ namespace CyroZo
             if (StateManager.yw() == "CStateGame")
             {
                 StateManager.yn("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().bkb(GameManager.bfz(_sKnickReason));
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.bfz(_sKnickReason));
             }
         }
 
@@ -316,7 +317,7 @@ namespace CyroZo
                         }
                         // The displayed bet is bet count × lines × bet rate. Convert.ToInt64
                         // rounds to the nearest integer, so 0.5 × 25 × 2 gives 25.
-                        m_PlayerInfoScp.AddChips(System.Convert.ToInt64(_iBetCount * _iLineCount * GetBetRate()));
+                        m_PlayerInfoScp.AddChips(System.Convert.ToInt64(_iBetCount * _iLineCount * GetRoomType()));
                         m_PlayerInfoScp.ReduceChips(uec.nv.iTotalWinScore);
                         m_PlayerInfoScp.SetServerChips(uec.nv.curJetton);
                         break;
@@ -324,7 +325,7 @@ namespace CyroZo
                         uec.pc = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(msg.body.privatedata);
                         uec.pc.winPayLineInfo = null;
 
-                        m_GameTextScp.SetTotalWinText(oj.bhsx(uec.pc.iTotalWinScore / GetBetRate()));
+                        m_GameTextScp.SetTotalWinText(oj.bhsx(uec.pc.iTotalWinScore / GetRoomType()));
                         // When no free spins remain and fewer than one dragon selection is left,
                         // the packet is discarded and the state goes back to the common game.
                         // Nothing is dispatched in that case.
@@ -389,7 +390,7 @@ namespace CyroZo
                 }
                 if (be)
                 {
-                    ExecuteCommand(uec, true);
+                    DispatchCommand(uec, true);
                 }
             }
             catch (Exception ex)
@@ -412,13 +413,13 @@ namespace CyroZo
             }
             _jackpotTriggerCor = StartCoroutine(IeJackpotTrigger(bIsIndividual));
         }
-        private void OnWhirlStateChanged(UIWhirlScp.WhirlState whirlStatus)
+        private void OnWhirlStateChanged(UIWhirlScp.EN_WhirlForward whirlStatus)
         {
         }
 
         private void AdvanceCommandIndex()
         {
-            CommandIndex = CommandIndex + 1;
+            _iLogicSeq = _iLogicSeq + 1;
         }
 
         internal void StopFrameAnimations()
@@ -465,8 +466,8 @@ namespace CyroZo
 
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
-            m_GameButtonScp.onAutoClickCheck = HandleGameButton_AutoClick;
-            m_GameButtonScp.onTurboClick = HandleGameButton_TurboClick;
+            m_GameButtonScp.onAutoClickCheck = IsAutoPlaying;
+            m_GameButtonScp.onTurboClick = ToggleTurbo;
             m_GameButtonScp.onAutoSelectClick = OnAutoSelectClick;
             m_ScrollWhirlScp.MyStart();
             m_ScrollWhirlScpV.MyStart();
@@ -476,14 +477,14 @@ namespace CyroZo
             // reel forwards just its scroll animation.
             if (null != m_ScrollWhirlScp)
             {
-                m_ScrollWhirlScp.onScrollStatusChangeEvent += HandleScrollWhirl_OnScrollEvent;
+                m_ScrollWhirlScp.onScrollStatusChangeEvent += OnScrollWhirlStateChange;
                 m_ScrollWhirlScp.onScrollWinEvent += OnScrollWin;
-                m_ScrollWhirlScp.onRedBagFlyEvent += HandleScrollWhirl_OnRedBagFly;
-                m_ScrollWhirlScp.onPlayRechargedEvent += HandleScrollWhirl_OnPlayRecharged;
-                m_ScrollWhirlScp.onPlayScrollAniEvent += HandleScrollWhirl_OnPlayScroolAni;
-                m_ScrollWhirlScp.onPlaySound += HandleScrollWhirl_OnPlaySound;
-                m_ScrollWhirlScp.onPlayLianhuaEvent += HandleScrollWhirl_PlayLianhuaEvent;
-                m_ScrollWhirlScp.onSetLianhuaValueEvent += HandleScrollWhirl_OnSetLianhuaValueEvent;
+                m_ScrollWhirlScp.onRedBagFlyEvent += OnRedBagFly;
+                m_ScrollWhirlScp.onPlayRechargedEvent += OnScrollingBg;
+                m_ScrollWhirlScp.onPlayScrollAniEvent += TryPlayFrameAniMain;
+                m_ScrollWhirlScp.onPlaySound += PlaySound;
+                m_ScrollWhirlScp.onPlayLianhuaEvent += OnPlayLianhua;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent += OnSetLianhuaValue;
                 m_ScrollWhirlScp.onStopFrameAniEvent += StopFrameAnimations;
             }
 
@@ -493,7 +494,7 @@ namespace CyroZo
             }
 
             // Cleared before the global subscriptions below start delivering events.
-            RenteZo<LobbyManager>.GetInstance().bkh().Clear();
+            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGlobalCommand);
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnLobbyEventDispatchNotify);
             CloseRulePage();
@@ -501,7 +502,7 @@ namespace CyroZo
             m_GameTextScp.SetSpecialTextForShowWin(string.Empty);
             if (null != m_WhrilScp)
             {
-                m_WhrilScp.mnm(OnWhirlStatusUpdate);
+                m_WhrilScp.onWhirlChange += OnWhirlStatusUpdate;
             }
         }
 
@@ -544,7 +545,7 @@ namespace CyroZo
                 UITipsPage script = go.GetComponent<UITipsPage>();
                 if (null != script)
                 {
-                    script.ceo(content, 1f);
+                    script.SetContent(content, 1f);
                 }
             }
         }
@@ -671,7 +672,7 @@ namespace CyroZo
             if (arg1.GetType() != typeof(CommandPacket)) return;
             CommandPacket packet = (CommandPacket)arg1;
             if (ShouldSkipCommand(packet)) return;
-            ExecuteCommand(packet, false);
+            DispatchCommand(packet, false);
         }
 
         internal void PlayGambleWinSound(string clipName)
@@ -695,19 +696,19 @@ namespace CyroZo
         /// </summary>
         private bool CheckCommandSequence(int iSeqName)
         {
-            UnityEngine.Debug.LogError("ISEQ:" + iSeqName + ":" + CommandIndex);
-            if (CommandIndex != iSeqName)
+            UnityEngine.Debug.LogError("ISEQ:" + iSeqName + ":" + _iLogicSeq);
+            if (_iLogicSeq != iSeqName)
             {
-                if (CommandIndex != iSeqName - 1)
+                if (_iLogicSeq != iSeqName - 1)
                 {
-                    if (CommandIndex != iSeqName - 2)
+                    if (_iLogicSeq != iSeqName - 2)
                     {
-                        UnityEngine.Debug.LogError("ProcessNeedRevertGame:" + iSeqName + ":" + CommandIndex);
+                        UnityEngine.Debug.LogError("ProcessNeedRevertGame:" + iSeqName + ":" + _iLogicSeq);
 
                         // On a gap, the index goes to -1 and SequenceController is given a time
                         // two real-time seconds from now. The method returns true so the caller
                         // drops the command.
-                        CommandIndex = -1;
+                        _iLogicSeq = -1;
                         NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
                         NetWorkManager.SendRevertGame();
                         return true;
@@ -716,7 +717,7 @@ namespace CyroZo
             }
             // An accepted number becomes the new index even when it skips one or two. Receiving 7
             // at index 5 moves it straight to 7.
-            CommandIndex = iSeqName;
+            _iLogicSeq = iSeqName;
             return false;
         }
 
@@ -750,7 +751,7 @@ namespace CyroZo
             SetGameState(GameState.enGameState_In_CommonGame);
             UpdateJackpotPools(data.GrandScore, data.MajorScore, data.MinorScore, data.MiniScore, true);
             m_GameTextScp.SetTotalBetText(System.Convert.ToInt64(_iBetCount * _iLineCount));
-            m_PlayerInfoScp.ReduceChips(System.Convert.ToInt64(_iBetCount * _iLineCount * GetBetRate()));
+            m_PlayerInfoScp.ReduceChips(System.Convert.ToInt64(_iBetCount * _iLineCount * GetRoomType()));
             string[,] bit = TransferBoardData(data.iLineBolck);
             m_ScrollWhirlScp.MyNetShowLine(bit, false);
             m_ScrollWhirlScp.MySetPayLineInfo(data.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
@@ -789,12 +790,12 @@ namespace CyroZo
                     MAIl = MAIl + "Periode : " + data.periode + "\n";
                     MAIl = MAIl + "Line : " + data.winPayLineInfo[i].iLineNum + "\n";
                     MAIl = MAIl + "combination : " + data.winPayLineInfo[i].WinSymbol + "\n";
-                    MAIl = MAIl + "Bet amount : " + GetSingetBetAmount() + "\n";
+                    MAIl = MAIl + "Bet amount : " + GetBetCount() + "\n";
                     // Odds are line score × selected multiplier, and the win total multiplies that
                     // by the single bet amount. Score 10, multiplier 2 and bet 5 give odds 20 and
                     // a total of 100.
                     MAIl = MAIl + "Odds : " + data.winPayLineInfo[i].winScore * data.winPayLineInfo[i].SelectMultiplier + "\n";
-                    MAIl = MAIl + "Win total : " + data.winPayLineInfo[i].winScore * data.winPayLineInfo[i].SelectMultiplier * GetSingetBetAmount() + "\n";
+                    MAIl = MAIl + "Win total : " + data.winPayLineInfo[i].winScore * data.winPayLineInfo[i].SelectMultiplier * GetBetCount() + "\n";
                     MAIl = MAIl + "......................................\n";
                 }
 
@@ -868,7 +869,7 @@ namespace CyroZo
             }
         }
 
-        private void OnWhirlStatusUpdate(UIWhirlScp.WhirlState whirlStatus)
+        private void OnWhirlStatusUpdate(UIWhirlScp.EN_WhirlForward whirlStatus)
         {
         }
     }

@@ -72,7 +72,7 @@ namespace CyroZo
 			if ((UnityEngine.Object)m_whirlScp != (UnityEngine.Object)null)
 			{
 				// This registration is made on every enable and is never removed in OnDisable.
-				m_whirlScp.Register_ON_WAITING_FOR_WHIRL(_onWaittingFroWhirlScpDone);
+				m_whirlScp.onWhirlChange += _onWaittingFroWhirlScpDone;
 			}
 		}
 
@@ -94,15 +94,15 @@ namespace CyroZo
 			UICyroZoRoot.GetInstance().DoExitRule();
 		}
 
-		private void _onWaittingFroWhirlScpDone(UIWhirlScp.DRAG_WHIRL_TYPE ctype)
+		private void _onWaittingFroWhirlScpDone(UIWhirlScp.EN_WhirlForward ctype)
 		{
 			// When one layout finishes a swipe, the other layout is moved to the same view index.
 			// This method assumes both views are assigned.
-			if (ctype == UIWhirlScp.DRAG_WHIRL_TYPE.Horizontal)
+			if (ctype == UIWhirlScp.EN_WhirlForward.Horizontal)
 			{
 				m_ViewForDragon.ScrollToIndex(m_ViewForDragonV.GetCurrentIndex());
 			}
-			else if (ctype == UIWhirlScp.DRAG_WHIRL_TYPE.Vertical)
+			else if (ctype == UIWhirlScp.EN_WhirlForward.Vertical)
 			{
 				m_ViewForDragonV.ScrollToIndex(m_ViewForDragon.GetCurrentIndex());
 			}

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Dragons5Proto;
 using FenbeNex;
-using KSA_file;
 using Evrolia;
 
 namespace CyroZo {
@@ -603,7 +602,7 @@ namespace CyroZo {
             // The round win is turned into a multiple of base bet times line count before it is
             // compared with bigWinMultiple. Integer division drops fractions, so with base 10 and
             // 25 lines a win of 2,499 counts as 9.
-            if (_lCurRoundWin / UICyroZoRoot.GetInstance().GetBaseBet() / UICyroZoRoot.GetInstance().GetLineCount() > CyroZoConst.bigWinMultiple
+            if (_lCurRoundWin / UICyroZoRoot.GetInstance().GetRoomType() / UICyroZoRoot.GetInstance().GetLineCount() > CyroZoConst.bigWinMultiple
                 && gameObject.name.EndsWith("h"))
             {
                 UICyroZoBigWinPage.PopUp(_lCurRoundWin);
@@ -719,7 +718,7 @@ namespace CyroZo {
         {
             if (target == m_ScrollOne && fDownTime >= 0f && onPlaySound != null)
             {
-                if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
+                if (UICyroZoRoot.GetInstance().GetGameStatus() == GameState.enGameState_In_SmallGame)
                 {
                     onPlaySound(SFXFiveDragon.WHIRL_END_FREE, false);
                 }
@@ -951,14 +950,14 @@ namespace CyroZo {
                         sSymbol = _symbolSortName[iSymbolIndex];
                         if (_symbolPoolDataDic.ContainsKey(sSymbol))
                         {
-                            if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_CommonGame)
+                            if (UICyroZoRoot.GetInstance().GetGameStatus() == GameState.enGameState_In_CommonGame)
                             {
                                 // The count for the current game mode is read here. Any other
                                 // state sets -1 and the inner loop keeps drawing, so filler can
                                 // only be built in the common game or the small game.
                                 iPoolCount = _symbolPoolDataDic[sSymbol].mMainReelCount[(int)enReel];
                             }
-                            else if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
+                            else if (UICyroZoRoot.GetInstance().GetGameStatus() == GameState.enGameState_In_SmallGame)
                             {
                                 iPoolCount = _symbolPoolDataDic[sSymbol].mFreeReelCount[(int)enReel];
                             }
@@ -1002,13 +1001,13 @@ namespace CyroZo {
 
                 if (_symbolPoolDataDic.ContainsKey(sSymbol))
                 {
-                    if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_CommonGame)
+                    if (UICyroZoRoot.GetInstance().GetGameStatus() == GameState.enGameState_In_CommonGame)
                     {
                         // Every cell placed is taken from the pool, so counts can reach zero and
                         // that symbol stops being drawn on this reel for this spin.
                         _symbolPoolDataDic[sSymbol].mMainReelCount[(int)enReel] -= iUseCount;
                     }
-                    else if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
+                    else if (UICyroZoRoot.GetInstance().GetGameStatus() == GameState.enGameState_In_SmallGame)
                     {
                         _symbolPoolDataDic[sSymbol].mFreeReelCount[(int)enReel] -= iUseCount;
                     }
@@ -1203,7 +1202,7 @@ namespace CyroZo {
                 if (onPlayScrollAniEvent(mIndex, UICyroZoFrameAnimation.AniType.Dragon))
                 {
                     HideSpcialCount(iIndex, iHitIndex);
-                    if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
+                    if (UICyroZoRoot.GetInstance().GetGameStatus() == GameState.enGameState_In_SmallGame)
                     {
                         mResult = enPlayScrollAni.Dragon;
                     }
@@ -1239,7 +1238,7 @@ namespace CyroZo {
             }
             else
             {
-                long lTime = UICyroZoRoot.GetInstance().GetServerTime();
+                long lTime = UICyroZoRoot.GetInstance().GetLastServerTimestamp();
                 // lRollTime is the time that has passed since the spin started on the server. It
                 // is clamped to the full spin length, 6 + 5 * 0.4 = 8 s by default, so a late join
                 // lands near the stop.
@@ -1248,7 +1247,7 @@ namespace CyroZo {
                 lRollTime = Mathf.Clamp(lRollTime, 0, fLimteTime);
                 if (onPlaySound != null)
                 {
-                    if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_SmallGame)
+                    if (UICyroZoRoot.GetInstance().GetGameStatus() == GameState.enGameState_In_SmallGame)
                     {
                         onPlaySound(SFXFiveDragon.WHIRL_START_FREE, true);
                     }
@@ -1702,30 +1701,30 @@ namespace CyroZo {
             string sptName = string.Empty;
             if (_symbolToIconDataDic.ContainsKey(symbol))
             {
-                switch (UICyroZoRoot.GetInstance().GetGameState())
+                switch (UICyroZoRoot.GetInstance().GetGameStatus())
                 {
                     case GameState.enGameState_Init:
                     case GameState.enGameState_In_CommonGame:
                         sptName = _symbolToIconDataDic[symbol].mMainReel;
                         break;
                     case GameState.enGameState_In_SmallGame:
-                        if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(oj.bvb[0]))
+                        if (UICyroZoRoot.GetInstance().GetRoomKey().Equals(oj.bvb[0]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mWolfExtra;
                         }
-                        else if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(oj.bvb[1]))
+                        else if (UICyroZoRoot.GetInstance().GetRoomKey().Equals(oj.bvb[1]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mWolfRed;
                         }
-                        else if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(oj.bvb[2]))
+                        else if (UICyroZoRoot.GetInstance().GetRoomKey().Equals(oj.bvb[2]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mTigerExtra;
                         }
-                        else if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(oj.bvb[3]))
+                        else if (UICyroZoRoot.GetInstance().GetRoomKey().Equals(oj.bvb[3]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mTigerBlue;
                         }
-                        else if (UICyroZoRoot.GetInstance().GetGameGroupId().Equals(oj.bvb[4]))
+                        else if (UICyroZoRoot.GetInstance().GetRoomKey().Equals(oj.bvb[4]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mTigerYellow;
                         }
@@ -1860,7 +1859,7 @@ namespace CyroZo {
             // This multiplies the raw line score by the chosen multiplier, base bet and bet rate,
             // then converts it to a whole number. Because Convert rounds, for example 1.5 * 2 * 10
             // * 0.25 = 7.5 gives 8.
-            return Convert.ToInt64(cPayLineData.winScore * cPayLineData.SelectMultiplier * UICyroZoRoot.GetInstance().GetBaseBet() * UICyroZoRoot.GetInstance().GetBetRate());
+            return Convert.ToInt64(cPayLineData.winScore * cPayLineData.SelectMultiplier * UICyroZoRoot.GetInstance().GetRoomType() * UICyroZoRoot.GetInstance().GetRoomType());
         }
 
         #region coins/JackPots

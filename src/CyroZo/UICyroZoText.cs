@@ -608,7 +608,7 @@ namespace CyroZo
                 // During the common game, without forceUpdate, each win counts up from 0 rather
                 // than from the previous total. In other states, or when forced, it continues from
                 // the shown value.
-                if (UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_CommonGame && !forceUpdate)
+                if (UICyroZoRoot.GetInstance().GetGameStatus() == GameState.enGameState_In_CommonGame && !forceUpdate)
                 {
                     oldValue = 0;
                 }
@@ -645,7 +645,7 @@ namespace CyroZo
                 long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out startValue);
                 // Same rule as SetBonusForMoneyText: a common-game win restarts from 0 unless
                 // forceUpdate is set.
-                if (!forceUpdate && UICyroZoRoot.GetInstance().GetGameState() == GameState.enGameState_In_CommonGame)
+                if (!forceUpdate && UICyroZoRoot.GetInstance().GetGameStatus() == GameState.enGameState_In_CommonGame)
                 {
                     startValue = 0;
                 }

@@ -184,7 +184,7 @@ namespace CyroZo
 
             // Send the completed-update notification only after the list and balance have been
             // written.
-            GlobalEventNotify.GetInstance().SendEvent(18, null);
+            GlobalEventNotify.GetInstance().Fire(18, null);
 
             // 最後在顯示提示訊息
             if (!string.IsNullOrEmpty(_cmd.willShowMessage))
@@ -195,7 +195,7 @@ namespace CyroZo
                     UITipsPage _tipsPage = _tipsGo.GetComponent<UITipsPage>();
                     if (_tipsPage)
                     {
-                        _tipsPage.ShowTips(_cmd.willShowMessage, 2.0f);
+                        _tipsPage.SetContent(_cmd.willShowMessage, 2.0f);
                     }
                 }
             }
@@ -210,7 +210,7 @@ namespace CyroZo
         {
             if (m_UIWhirlScp != null)
             {
-                m_UIWhirlScp.AddEvent_Whirled(OnWhirled);
+                m_UIWhirlScp.onWhirlChange += OnWhirled;
             }
         }
 
@@ -218,16 +218,16 @@ namespace CyroZo
         /// When the layout rotates, the newly shown scroll view takes the other view's position and
         /// refills its items, so the player stays at the same rows.
         /// </summary>
-        void OnWhirled(UIWhirlScp.Direction d)
+        void OnWhirled(UIWhirlScp.EN_WhirlForward d)
         {
             if ((m_ScrollRect == null) || (m_ScrollRectV == null)) return;
 
-            if (d == UIWhirlScp.Direction.Horizontal)
+            if (d == UIWhirlScp.EN_WhirlForward.Horizontal)
             {
                 m_ScrollRect.normalizedPosition = m_ScrollRectV.normalizedPosition;
                 Scroll_AdjustItemPosition(m_ScrollRect.normalizedPosition);
             }
-            else if (d == UIWhirlScp.Direction.Vertical)
+            else if (d == UIWhirlScp.EN_WhirlForward.Vertical)
             {
                 m_ScrollRectV.normalizedPosition = m_ScrollRect.normalizedPosition;
                 ScrollV_AdjustItemPosition(m_ScrollRectV.normalizedPosition);
@@ -546,15 +546,15 @@ namespace CyroZo
             FlushDisplayData();
             UpdateRoomTypeBtn();
             QueryRoomList();
-            GlobalEventNotify.GetInstance().AddEvent(37, OnEvent_UpdateRoomListSuccess);
+            GlobalEventNotify.GetInstance().Subscribe(37, OnEvent_UpdateRoomListSuccess);
 
             // 初始
             _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
             // The login coin value is divided by 100 for display until the server reply supplies
             // showJetton.
-            m_PlayerChipsText.text = StringHelper.ToString(LoginManager.GetInstance().GetUserInfo().coin / 100L);
+            m_PlayerChipsText.text = StringHelper.ToString(LoginManager.GetInstance().GetAccountBaseInfo().coin / 100L);
             if (m_PlayerChipsTextV != null)
-                m_PlayerChipsTextV.text = StringHelper.ToString(LoginManager.GetInstance().GetUserInfo().coin / 100L);
+                m_PlayerChipsTextV.text = StringHelper.ToString(LoginManager.GetInstance().GetAccountBaseInfo().coin / 100L);
             Action_QuerySC();
         }
 
@@ -566,7 +566,7 @@ namespace CyroZo
         {
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstance().RemoveEvent(37, OnEvent_UpdateRoomListSuccess);
+                GlobalEventNotify.GetInstance().Unsubscribe(37, OnEvent_UpdateRoomListSuccess);
             }
 
             Event_RemoveEvents();
@@ -684,7 +684,7 @@ namespace CyroZo
         {
             if (m_UIWhirlScp != null)
             {
-                m_UIWhirlScp.RemoveEvent_Whirled(OnWhirled);
+                m_UIWhirlScp.onWhirlChange -= OnWhirled;
             }
         }
 
@@ -1458,7 +1458,7 @@ namespace CyroZo
                 _iRoomTypeIndex = 0;
                 _iJackpotIndex = 0;
             }
-            LobbyManager.GetInstance().QueryRoomList(UIRoomSlotMachine.GameDragonId, _iRoomTypeIndex * 1000 + _iJackpotIndex);
+            LobbyManager.GetInstance().RequestRoomList(UIRoomSlotMachine.GameDragonId, _iRoomTypeIndex * 1000 + _iJackpotIndex);
         }
     }
 }

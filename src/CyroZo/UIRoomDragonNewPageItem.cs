@@ -57,7 +57,7 @@ namespace CyroZo
         /// Returns false without refreshing when this row already shows the same index, since the
         /// GameObject name doubles as the cached index; the object is activated either way.
         /// </summary>
-        internal bool SetData(int index, UIRoomDragonNewPage.a data)
+        internal bool SetData(int index, UIRoomDragonNewPage.RoomInfo data)
         {
             this.gameObject.SetActive(true);
             if (this.gameObject.name.CompareTo(index.ToString()) == 0)
@@ -70,12 +70,12 @@ namespace CyroZo
             // Background shows on even rows only, so rows 0, 2, 4 are shaded and 1, 3, 5 are not.
             this.m_BkgImage.enabled = ((index % 2 == 0) ? true : false);
             this.m_NumText.text = data.roomId.ToString();
-            this.m_NickNameText.text = data.bzg;
-            this.m_MinorText.text = mp.bds(data.bzh);
-            this.m_MiniText.text = mp.bds(data.bzi);
+            this.m_NickNameText.text = data.playerName;
+            this.m_MinorText.text = mp.bds(data.minorScore);
+            this.m_MiniText.text = mp.bds(data.miniScore);
             // A room whose nickname is null or empty counts as free to play; any nickname turns
             // the button into VIEW.
-            this.SetPlayState(string.IsNullOrEmpty(data.bzg));
+            this.SetPlayState(string.IsNullOrEmpty(data.playerName));
             this._roomId = data.roomId;
             this._index = index;
             return true;
@@ -92,7 +92,7 @@ namespace CyroZo
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
             // Enters the dragon game with this row's room id as text; the button works in both
             // PLAY and VIEW states.
-            RenteZo<LobbyManager>.GetInstance().bpm(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
+            RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
         }
 
         private void Start()

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine.UI;
 using DG.Tweening;
-using xc.protocol;
 
 namespace Evrolia
 {

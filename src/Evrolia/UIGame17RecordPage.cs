@@ -133,7 +133,7 @@ namespace Evrolia
             // unsubscribe.
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(9, new EventCallback(this.onGame17RecordResp));
+                GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(9, new SlotEventHandler(this.onGame17RecordResp));
             }
         }
 
@@ -168,7 +168,7 @@ namespace Evrolia
             // bet is stored in tenths of a coin, and pm is the multiplier for the total. For bet
             // 50 and pm 25, that is 5 coin per line and 125 coin in total.
             var coinBet = (float)baseGameRecord.bet / 10;
-            var totalBet = coinBet * baseGameRecord.pm;
+            var totalBet = coinBet * baseGameRecord.PayMultiplier;
 
             if (m_TotalBetText != null)
             {
@@ -198,7 +198,7 @@ namespace Evrolia
 
             // Free spins are listed only when the base record flags them, even if FreeGameRecords
             // is present.
-            if (baseGameRecord.hsg)
+            if (baseGameRecord.HasSmallGame)
             {
                 if (FreeGameRecords != null)
                 {
@@ -226,10 +226,10 @@ namespace Evrolia
                         // Records may repeat the same trigger. The total count grows only when cft
                         // rises, so each trigger adds its tcfs once. For cft 1,1,2 with tcfs 8,8,5
                         // the total is 13.
-                        if (count < freeGameRecord.cft)
+                        if (count < freeGameRecord.CurTotalFreeTimes)
                         {
-                            count = freeGameRecord.cft;
-                            totalCount += freeGameRecord.tcfs;
+                            count = freeGameRecord.CurTotalFreeTimes;
+                            totalCount += freeGameRecord.TotalCurFreeSpins;
                         }
                     }
 
@@ -245,7 +245,7 @@ namespace Evrolia
             }
 
             // The jackpot is likewise shown only when the base record's flag is set.
-            if (baseGameRecord.hj)
+            if (baseGameRecord.HasJackpot)
             {
                 if (JackpotRecord != null)
                 {
@@ -253,11 +253,11 @@ namespace Evrolia
                     updateJakpotItem(jakpotItem);
                     if (m_BaseGameItem != null)
                     {
-                        m_BaseGameItem.ShowJackpotWin(jakpotItem.w);
+                        m_BaseGameItem.ShowJackpotWin(jakpotItem.WinScore);
                     }
                     if (m_BaseGameItemV != null)
                     {
-                        m_BaseGameItemV.ShowJackpotWin(jakpotItem.w);
+                        m_BaseGameItemV.ShowJackpotWin(jakpotItem.WinScore);
                     }
                 }
             }
@@ -270,8 +270,8 @@ namespace Evrolia
                 {
                     // Each gamble round adds its own copy in both layouts, in server order.
                     var g = JsonUtility.FromJson<GambolRecord>(GamblePrefabRecord[i]);
-                    card = CheckCard(g.c);
-                    resultScore += g.w;
+                    card = CheckCard(g.CardColor);
+                    resultScore += g.Win;
 
                     if (m_GamblePrefab != null)
                     {
@@ -365,7 +365,7 @@ namespace Evrolia
 
             // This must be registered before the request is sent, or the reply could arrive
             // unheard. It is removed in OnDestroy.
-            GlobalEventNotify.GetInstance().AddEventListener(9, new EventCallback(this.onGame17RecordResp));
+            GlobalEventNotify.GetInstance().Subscribe(9, new SlotEventHandler(this.onGame17RecordResp));
 
             var requestRecord = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
             {
@@ -411,7 +411,7 @@ namespace Evrolia
                 m_UniqueIdTextV.text = uniqueId.ToString();
             }
 
-            var gameName = Global.GameIdMapping(baseGameRecord.gi);
+            var gameName = Global.GameIdMapping(baseGameRecord.GameId);
             if (m_GameIdText != null)
             {
                 m_GameIdText.text = gameName;
@@ -423,11 +423,11 @@ namespace Evrolia
 
             if (m_PlayerNameText != null)
             {
-                m_PlayerNameText.text = baseGameRecord.pe;
+                m_PlayerNameText.text = baseGameRecord.Periode;
             }
             if (m_PlayerNameTextV != null)
             {
-                m_PlayerNameTextV.text = baseGameRecord.pe;
+                m_PlayerNameTextV.text = baseGameRecord.Periode;
             }
 
             if (m_EndBalanceText != null)
@@ -440,7 +440,7 @@ namespace Evrolia
                 m_EndBalanceTextV.text = roomId.ToString();
             }
 
-            gameName = MoneyFormatter.GetMoneyFormatString(baseGameRecord.we) + " coin";
+            gameName = MoneyFormatter.GetMoneyFormatString(baseGameRecord.WinJetton) + " coin";
             if (m_WinScoreText != null)
             {
                 m_WinScoreText.text = gameName;
@@ -452,7 +452,7 @@ namespace Evrolia
 
             // tp is in seconds since the Unix epoch. The epoch is first shifted to local time, so
             // the text shows local time.
-            gameName = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(baseGameRecord.tp).ToString("yyyy/MM/dd HH:mm:ss");
+            gameName = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(baseGameRecord.TotalPayout).ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText != null)
             {
                 m_TimeText.text = gameName;
@@ -462,7 +462,7 @@ namespace Evrolia
                 m_TimeTextV.text = gameName;
             }
 
-            generateGameItem(baseGameRecord.be, baseGameRecord.ft, baseGameRecord.go, baseGameRecord.jn);
+            generateGameItem(baseGameRecord.BetDetail, baseGameRecord.FreeSpinRecords, baseGameRecord.GambleRecords, baseGameRecord.JackpotNote);
             // This resize is also deferred so the items built above can lay out first.
             _updateContentSizeDetalFrame = Time.frameCount + 2;
         }
@@ -529,21 +529,21 @@ namespace Evrolia
                 var index = 0;
                 // The walk below relies on sq being sorted by x. It consumes entries in order and
                 // fills the 12 slots; a slot with no entry gets sprite 0 and is not marked.
-                Array.Sort(jakpotData.sq, (a, b) => a.x - b.x);
+                Array.Sort(jakpotData.DragonSequence, (a, b) => a.PosX - b.PosX);
                 // An empty or null sq throws here, and the catch leaves both jackpot items unset.
-                var data = jakpotData.sq[index];
+                var data = jakpotData.DragonSequence[index];
                 for (var i = 0; i < 12; i++)
                 {
-                    if (data != null && data.x == i)
+                    if (data != null && data.PosX == i)
                     {
                         // e indexes m_JakpotSprites directly, which is why the sprite order must
                         // follow the jackpot enum.
-                        sprites[i] = m_JakpotSprites[data.e];
+                        sprites[i] = m_JakpotSprites[data.Dragon];
                         // A slot is highlighted only when its symbol equals the jackpot that was
                         // won.
-                        isFind[i] = data.e == jakpotData.e;
+                        isFind[i] = data.Dragon == jakpotData.DragonIndex;
                         index++;
-                        data = (index < jakpotData.sq.Length) ? jakpotData.sq[index] : null;
+                        data = (index < jakpotData.DragonSequence.Length) ? jakpotData.DragonSequence[index] : null;
                     }
                     else
                     {

@@ -1,11 +1,9 @@
 using System;
 using Dragons5Proto;
 using UnityEngine;
-using VALNORO;
 using ClientProto;
 using DG.Tweening;
 using UnityEngine.UI;
-using LMCommon;
 
 namespace Evrolia
 {
@@ -491,7 +489,7 @@ namespace Evrolia
         }
         private void InitRoom()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterData();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             if (enterData == null)
             {
                 return;
@@ -535,7 +533,7 @@ namespace Evrolia
 
                 // 不是自己
                 if (enterData.memberlist[0].id
-                    .CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginRet().id) != 0)
+                    .CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     _bIsMyPlayNow = false;
                 }
@@ -590,7 +588,7 @@ namespace Evrolia
                 if (tipsPage != null)
                 {
                     string msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetRoomTypeValue());
-                    tipsPage.ShowTips(msg, 2f);
+                    tipsPage.SetContent(msg, 2f);
                 }
             }
         }

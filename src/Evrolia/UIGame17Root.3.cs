@@ -231,7 +231,7 @@ namespace Evrolia
         {
             // A leave message for another player frees the seat, so this client resets the table
             // and switches from spectator to player.
-            if (psm.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetUserInfo().id) != 0)
+            if (psm.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 m_SetGamePlayerStatus(PlayerState.enPlayerState_Init, string.Empty);
 
@@ -250,7 +250,7 @@ namespace Evrolia
                     // Only jetton values above this bound update the local balance.
                     if (psm.jetton > -999999999L)
                     {
-                        RenteZo<LoginManager>.GetInstance().is_updateLocalJetton(psm.jetton);
+                        RenteZo<LoginManager>.GetInstance().SetAllCoin(psm.jetton);
                     }
 
                     _sKnickReason = psm.reason;
@@ -438,9 +438,9 @@ namespace Evrolia
             }
         }
 
-        void m_onWhirlScrollEnd(UIWhirlScp.enumScreenDir EitherStatus)
+        void m_onWhirlScrollEnd(UIWhirlScp.EN_WhirlForward EitherStatus)
         {
-            if (EitherStatus == UIWhirlScp.enumScreenDir.Horizontal)
+            if (EitherStatus == UIWhirlScp.EN_WhirlForward.Horizontal)
             {
                 //转盘结束通知
                 if (m_JackpotScp) m_JackpotScp.RefreshCardStates();
@@ -448,7 +448,7 @@ namespace Evrolia
                 if (m_GameButtonScp)
                     m_GameButtonScp.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
             }
-            else if (EitherStatus == UIWhirlScp.enumScreenDir.Vertical)
+            else if (EitherStatus == UIWhirlScp.EN_WhirlForward.Vertical)
             {
                 if (m_JackpotScpV) m_JackpotScpV.RefreshCardStates();
 
@@ -656,7 +656,7 @@ namespace Evrolia
 
         void m_initGameWhenOpenForTheFristTime()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body rspBody = RenteZo<LobbyManager>.GetInstance().getRoomEnterMessage();
+            ClientProto.SC_CMD_ROOM_ENTER_body rspBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 
             // Without a room-enter message there is nothing to restore, so the table stays as it
             // is.
@@ -706,7 +706,7 @@ namespace Evrolia
             {
                 m_PlayerInfoScp.InitWithPlayerInfo(rspBody.memberlist[0].icon, rspBody.memberlist[0].jetton, rspBody.memberlist[0].name);
 
-                if (rspBody.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetUserInfo().id) != 0)
+                if (rspBody.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     //非自动模式
                     _bIsMyPlayNow = false;
@@ -779,7 +779,7 @@ namespace Evrolia
                 {
                     // Shows the room-open tip for two seconds if the tips page is already loaded.
                     string s = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, m_getFiveBetString());
-                    tipsPager.m_showNewTipString(s, 2.0f);
+                    tipsPager.SetContent(s, 2.0f);
                 }
             }
         }
@@ -815,7 +815,7 @@ namespace Evrolia
             {
                 SceneStateUtil.ShowState("CStateHome", false);
 
-                RenteZo<LobbyManager>.GetInstance().m_popTipAfter(GameManager.m_gotostatusReason(_sKnickReason));
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.m_gotostatusReason(_sKnickReason));
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using ClientProto;
 using UnityEngine;
 using UnityEngine.UI;
-using LanlarexNetWork;
 using Dragons5Proto;
 
 namespace Evrolia
@@ -153,26 +152,26 @@ namespace Evrolia
 
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.onScrollStatusChangeEvent += RecvScrollStatusChangeMesFromSrollWhirlScp;
-                m_ScrollWhirlScp.onScrollWinEvent += RecvScrollWinMesFromSrollWhirlScp;
-                m_ScrollWhirlScp.onRedBagFlyEvent += RecvRedBagFlyMesFromSrollWhirlScp;
+                m_ScrollWhirlScp.onScrollStatusChangeEvent += OnScrollStatusChange;
+                m_ScrollWhirlScp.onScrollWinEvent += OnScrollWin;
+                m_ScrollWhirlScp.onRedBagFlyEvent += m_try_win_lian_hua;
                 m_ScrollWhirlScp.onPlayRechargedEvent += RecvPlayRechargedMesFromSrollWhirlScp;
-                m_ScrollWhirlScp.onPlayScrollAniEvent += RecvPlayScrollAniMesFromSrollWhirlScp;
-                m_ScrollWhirlScp.onPlaySound += RecvPlaySoundMesFromSrollWhirlScp;
-                m_ScrollWhirlScp.onPlayLianhuaEvent += RecvPlayLianhuaAniMesFromSrollWhirlScp;
-                m_ScrollWhirlScp.onSetLianhuaValueEvent += RecvPlayLianhuaValueMesFromSrollWhirlScp;
-                m_ScrollWhirlScp.onStopFrameAniEvent += RecvStopFrameAniMesFromScrollWhirlScp;
+                m_ScrollWhirlScp.onPlayScrollAniEvent += PlayFrameAnimation;
+                m_ScrollWhirlScp.onPlaySound += PlayEffectAudio;
+                m_ScrollWhirlScp.onPlayLianhuaEvent += ShowLianhua;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent += SetLianhuaTime;
+                m_ScrollWhirlScp.onStopFrameAniEvent += StopFrameAni;
             }
 
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.onPlayScrollAniEvent += RecvPlayScrollAniVMesFromSrollWhirlScp;
+                m_ScrollWhirlScpV.onPlayScrollAniEvent += OnPlayScrollAniV;
             }
 
             SetLanguageForAll("17");
-            RenteZo<LobbyManager>.GetInstance().GetGameMsgQueue().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().SubscriptEvent(9, ExchangeLayout);
-            RenteZo<GlobalEventNotify>.GetInstance().SubscriptEvent(14, OnReceiveMetarialInfo);
+            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, ExchangeLayout);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnReceiveMetarialInfo);
             InitGameUI();
             PlayRandomScrollAni();
             m_GameTextScp.ShowSpecialWinText(string.Empty);
@@ -298,7 +297,7 @@ namespace Evrolia
             // as having the bonus.
             if (SC_game_small.RedEnvelopeTimes > 1)
             {
-                RecvPlayLianhuaValueMesFromSrollWhirlScp(SC_game_small.RedEnvelopeTimes, '+');
+                SetLianhuaTime(SC_game_small.RedEnvelopeTimes, '+');
             }
 
             if (m_FreeLianhuaRoot != null)
@@ -571,7 +570,7 @@ namespace Evrolia
                 }
             }
 
-            if (m_SpinButton != null && m_SpinButton.GetEnButtonStatus() == UIGame17SpinButton.ButtonStatus.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.GetEnAutoSpinStatus() == UIGame17SpinButton.ClickStatus.LongStatus)
             {
                 tempBoolForAutoCalculate = true;
             }
@@ -628,7 +627,7 @@ namespace Evrolia
             if (StateManager.GetCurStateName() == "CStateGame")
             {
                 StateManager.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().ShowKnickTips(GameManager.GetKnickReasonText(_sKnickReason));
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetKnickReasonText(_sKnickReason));
             }
         }
 
@@ -655,9 +654,9 @@ namespace Evrolia
             }
         }
 
-        void OnWhrillEnd(UIWhirlScp.OrientationState state)
+        void OnWhrillEnd(UIWhirlScp.EN_WhirlForward state)
         {
-            if (state == UIWhirlScp.OrientationState.Horizontal)
+            if (state == UIWhirlScp.EN_WhirlForward.Horizontal)
             {
                 if (m_JackpotScp != null)
                 {
@@ -670,7 +669,7 @@ namespace Evrolia
                     m_GameButtonScp.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
                 }
             }
-            else if (state == UIWhirlScp.OrientationState.Vertical)
+            else if (state == UIWhirlScp.EN_WhirlForward.Vertical)
             {
                 if (m_JackpotScpV != null)
                 {

@@ -1,3 +1,4 @@
+using ClientProto;
 using UnityEngine;
 
 namespace Evrolia
@@ -90,7 +91,7 @@ namespace Evrolia
             if (null != tipsRoot)
             {
                 UITipsPage tipsPage = tipsRoot.GetComponent<UITipsPage>();
-                if (null != tipsPage) tipsPage.ceo(text, 1f);
+                if (null != tipsPage) tipsPage.SetContent(text, 1f);
             }
         }
 
@@ -192,7 +193,7 @@ namespace Evrolia
             // sends the same empty payload as type 3, without the _bIsMyPlayNow check.
             int messageType = 12;
             mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, messageType, json);
-            ifr();
+            IncreaseLogicSeq();
         }
 
         private void ResumeAutoAfterPause(bool isAutoMessage)
@@ -538,31 +539,31 @@ namespace Evrolia
             if (null != m_SpinButton) m_SpinButton.Init(this);
             if (null != m_SpinButtonV) m_SpinButtonV.Init(this);
 
-            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onScrollStatusChangeEvent += ifn;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onScrollStatusChangeEvent += OnScrollStatusChanged;
             if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onScrollWinEvent += OnScrollWin;
-            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onRedBagFlyEvent += ihg;
-            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayRechargedEvent += ihh;
-            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayScrollAniEvent += ihe;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onRedBagFlyEvent += m_try_win_lian_hua;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayRechargedEvent += RecvPlayRechargedMesFromSrollWhirlScp;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayScrollAniEvent += PlayFrameAnimation;
             if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlaySound += ihi;
-            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayLianhuaEvent += igp;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayLianhuaEvent += ShowLianhua;
             if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onSetLianhuaValueEvent += igq;
-            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onStopFrameAniEvent += ifl;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onStopFrameAniEvent += StopFrameAni;
 
-            if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.onPlayScrollAniEvent += ihf;
+            if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.onPlayScrollAniEvent += OnPlayScrollAniV;
 
             icz("17");
 
             // Lobby messages still pending are discarded before the game subscribes to events 9
             // and 14.
             RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, idu);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, idy);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGameMessage);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomReconnect);
 
             ClearRuleBox();
             
             ids();
             m_GameTextScp.ShowSpecialWinText(string.Empty);
-            if (null != m_WhrilScp) m_WhrilScp.mnm(idn);
+            if (null != m_WhrilScp) m_WhrilScp.onWhirlChange += OnWhrillEnd;
         }
 
         internal double GetRoomTypeValue() => _roomType;
@@ -574,28 +575,28 @@ namespace Evrolia
 
         private void UnregisterEvents()
         {
-            if (null != m_WhrilScp) m_WhrilScp.mnn(idn);
+            if (null != m_WhrilScp) m_WhrilScp.onWhirlChange -= OnWhrillEnd;
             // Unsubscribes only when an instance is returned.
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, idu);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, idy);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnGameMessage);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, OnRoomReconnect);
             }
             _gTuichuBox = null;
             // Clears the static instance so nothing reaches this controller after teardown.
             _instance = null;
 
-            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onScrollStatusChangeEvent -= ifn;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollStatusChanged;
             if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onScrollWinEvent -= OnScrollWin;
-            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onRedBagFlyEvent -= ihg;
-            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayRechargedEvent -= ihh;
-            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayScrollAniEvent -= ihe;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onRedBagFlyEvent -= m_try_win_lian_hua;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayRechargedEvent -= RecvPlayRechargedMesFromSrollWhirlScp;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayScrollAniEvent -= PlayFrameAnimation;
             if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlaySound -= ihi;
-            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayLianhuaEvent -= igp;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onPlayLianhuaEvent -= ShowLianhua;
             if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onSetLianhuaValueEvent -= igq;
-            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onStopFrameAniEvent -= ifl;
+            if (null != m_ScrollWhirlScp) m_ScrollWhirlScp.onStopFrameAniEvent -= StopFrameAni;
 
-            if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.onPlayScrollAniEvent -= ihf;
+            if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.onPlayScrollAniEvent -= OnPlayScrollAniV;
             _sKnickReason = null;
         }
 
@@ -709,7 +710,7 @@ namespace Evrolia
         /// </summary>
         private void OnPlayerLeave(Dragons5Proto.SC_SUBS_LEAVE leave)
         {
-            if (leave.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
+            if (leave.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 //其他人离开 通知
                 iey(PlayerState.enPlayerState_Init, string.Empty);
@@ -733,7 +734,7 @@ namespace Evrolia
                 // A jetton at or below -999999999 leaves the stored balance untouched.
                 if (leave.jetton > -999999999L)
                 {
-                    RenteZo<LoginManager>.GetInstance().bxk(leave.jetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(leave.jetton);
                 }
                 _sKnickReason = leave.reason;
                 // Any reel state other than the zero-valued one counts as mid-scroll. In the
@@ -838,7 +839,7 @@ namespace Evrolia
             string json = UnityEngine.JsonUtility.ToJson(request);
             int messageType = 3;
             mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, messageType, json);
-            ifr();
+            IncreaseLogicSeq();
         }
 
         internal void ShowRuleBox()
@@ -875,7 +876,7 @@ namespace Evrolia
             string json = UnityEngine.JsonUtility.ToJson(request);
             int messageType = 4;
             mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, messageType, json);
-            ifr();
+            IncreaseLogicSeq();
         }
 
         private void ApplyGambleScene(string json)

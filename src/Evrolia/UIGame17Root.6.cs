@@ -549,7 +549,7 @@ namespace Evrolia
 			string json = JsonUtility.ToJson(turnoverRequest);
 			int subCommand = 5;
 			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
-			this.ifr();
+			this.IncreaseLogicSeq();
 			return true;
 		}
 
@@ -613,7 +613,7 @@ namespace Evrolia
 			string json = JsonUtility.ToJson(changeBetRequest);
 			int subCommand = 10;
 			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
-			this.ifr();
+			this.IncreaseLogicSeq();
 		}
 
 		internal static UIGame17Root idm()
@@ -689,7 +689,7 @@ namespace Evrolia
 			string json = JsonUtility.ToJson(changeBetRequest);
 			int subCommand = 10;
 			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
-			this.ifr();
+			this.IncreaseLogicSeq();
 		}
 
 		internal float idl()
@@ -895,7 +895,7 @@ namespace Evrolia
 					return false;
 				}
 				UIGame17Root owner = this.t;
-				if (owner.m_AdaptTargetCanvasTf != null && owner.m_WhrilScp.mnp() == 0)
+				if (owner.m_AdaptTargetCanvasTf != null && owner.m_WhrilScp.GetWhirlForward() == 0)
 				{
 					float scale = owner.m_AdaptTargetCanvasTf.localScale.y;
 					if (owner.m_AdaptCoinRootTf != null)
@@ -907,7 +907,7 @@ namespace Evrolia
 						owner.m_AdaptIngotsRootTf.position = owner.idq(300f, 58f, scale);
 					}
 				}
-				if (owner.m_AdaptTargetCanvasTfV != null && owner.m_WhrilScp.mnp() == UIWhirlScp.a.Vertical)
+				if (owner.m_AdaptTargetCanvasTfV != null && owner.m_WhrilScp.GetWhirlForward() == UIWhirlScp.EN_WhirlForward.Vertical)
 				{
 					float scale = owner.m_AdaptTargetCanvasTfV.localScale.y;
 					if (owner.m_AdaptCoinRootTfV != null)

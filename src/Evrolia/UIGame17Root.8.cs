@@ -24,7 +24,7 @@ namespace Evrolia
 					this.m_GambleScp.setLeaveWinNum(0L);
 					// Amounts are held scaled by the level limit bet, so they are divided back
 					// before display; e.g. 5000 at a limit of 100 shows as 50.
-					this.m_GambleScp.setGambleAmount(this._lGambleAmount / this.GetRoomTypeValue());
+					this.m_GambleScp.setGambleAmount(oj.bhsx(this._lGambleAmount / this.GetRoomTypeValue()));
 					yield return this.PlayGamble();
 					yield return new WaitForSeconds(GameDelays.StayTime);
 					this.PlayGambleOut();
@@ -32,7 +32,7 @@ namespace Evrolia
 				}
 				// Runs whether or not the animation played, so the gamble screen is always paused
 				// before the state changes.
-				this.m_GambleScp.Pause();
+				this.m_GambleScp.clearEffect();
 				this.CleanRoundTimes();
 				this.SwitchGameState(GameState.enGameState_In_CommonGame);
 				this.m_GameTextScp.SetWinValue(Game17Define.NumToMoneyStr(this._lGambleAmount / this.GetRoomTypeValue()));

@@ -526,15 +526,15 @@ namespace Evrolia
             }
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEvent(9, OnGameMessage);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEvent(14, OnRoomReconnect);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnGameMessage);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, OnRoomReconnect);
             }
             _gTuichuBox = null;
             _instance = null;
             if (m_ScrollWhirlScp != null)
             {
                 m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollStatusChange;
-                m_ScrollWhirlScp.onScrollWinEvent -= OnGameWin;
+                m_ScrollWhirlScp.onScrollWinEvent -= OnScrollWin;
                 m_ScrollWhirlScp.onRedBagFlyEvent -= OnRedBagFly;
                 m_ScrollWhirlScp.onPlayRechargedEvent -= OnPlayRecharged;
                 m_ScrollWhirlScp.onPlayScrollAniEvent -= OnPlayScrollAni;
@@ -637,7 +637,7 @@ namespace Evrolia
                 UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.ShowTips(tips, 1f);
+                    tipsPage.SetContent(tips, 1f);
                 }
             }
         }
@@ -803,7 +803,7 @@ namespace Evrolia
                     m_JackpotScpV.SetWinType(rsp.JackPotDragon);
                 }
 
-                OnGameWin(rsp.totalWin, rsp.jackPotScore);
+                OnScrollWin(rsp.totalWin, rsp.jackPotScore);
             }
             else
             {
@@ -969,7 +969,7 @@ namespace Evrolia
 
         private void OnRoomReconnect(int eventId, object msgBody)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             if (roomEnterBody == null) return;
 
             if (roomEnterBody.isReconnect)
@@ -991,7 +991,7 @@ namespace Evrolia
 
         private void OnRoomEnterNotify(int eventId, object msgBody)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
             if (roomEnterBody == null) return;
 
             if (roomEnterBody.isReconnect)

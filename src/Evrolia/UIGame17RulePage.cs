@@ -19,7 +19,7 @@ namespace Evrolia
 			}
 			// When gamble is off the gamble pages are destroyed at once and the fields cleared, so
 			// later enables skip them through the null checks.
-			if (!UIGame17Root.instance.IsGambleOpen())
+			if (!UIGame17Root.instance.IsGambleOpen)
 			{
 				if (this.m_GamblePage != null)
 				{
@@ -46,7 +46,7 @@ namespace Evrolia
 			{
 				// Keeps the landscape and portrait previews in step when the view switches
 				// orientation.
-				this.m_whirlScp.SetEffectCallback(new UIWhirlScp.OnSwitchEffect(this.OnSwitchEffect));
+				this.m_whirlScp.onWhirlChange += new UIWhirlScp.WhirlHandler(this.OnSwitchEffect);
 			}
 		}
 
@@ -64,15 +64,15 @@ namespace Evrolia
 			}
 		}
 
-		private void OnSwitchEffect(UIWhirlScp.ViewMode mode)
+		private void OnSwitchEffect(UIWhirlScp.EN_WhirlForward mode)
 		{
 			// The view being switched to takes its index from the other view; both views must be
 			// assigned for this to work.
-			if (mode == UIWhirlScp.ViewMode.Horizontal)
+			if (mode == UIWhirlScp.EN_WhirlForward.Horizontal)
 			{
 				this.m_ViewForDragon.ScrollToIndex(this.m_ViewForDragonV.GetCurIndex());
 			}
-			else if (mode == UIWhirlScp.ViewMode.Vertical)
+			else if (mode == UIWhirlScp.EN_WhirlForward.Vertical)
 			{
 				this.m_ViewForDragonV.ScrollToIndex(this.m_ViewForDragon.GetCurIndex());
 			}

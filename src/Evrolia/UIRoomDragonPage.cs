@@ -599,7 +599,7 @@ namespace Evrolia
             // Packs tier and level into one int. For example, tier 5 and level 3 gives 5003, which
             // OnRefreshButton splits back into 5 and 3. Levels must stay below 1000 or they spill
             // into the tier.
-            LobbyManager.GetInstance().BackToGmaeScene(UIRoomSlotMachine.GameDragonId, _iRoomTypeIndex * 1000 + _iJackpotIndex);
+            LobbyManager.GetInstance().RequestRoomList(UIRoomSlotMachine.GameDragonId, _iRoomTypeIndex * 1000 + _iJackpotIndex);
         }
 
         
@@ -861,7 +861,7 @@ namespace Evrolia
                     UITipsPage uiTipsPage = dialogGo.GetComponent<UITipsPage>();
                     if (uiTipsPage)
                     {
-                        uiTipsPage.Show(jsonWelfareData.willShowMessage, 2);
+                        uiTipsPage.SetContent(jsonWelfareData.willShowMessage, 2);
                     }
                 }
             }
@@ -1191,18 +1191,18 @@ namespace Evrolia
         /// When the layout flips, the newly shown scroll view takes over the other view's position
         /// and lays out its rows. Both views must exist.
         /// </summary>
-        private void _OnWhirlStateChanged(UIWhirlScp.StateType e)
+        private void _OnWhirlStateChanged(UIWhirlScp.EN_WhirlForward e)
         {
             if (m_ScrollRect == null || m_ScrollRectV == null)
             {
                 return;
             }
-            if (e == UIWhirlScp.StateType.Horizontal)
+            if (e == UIWhirlScp.EN_WhirlForward.Horizontal)
             {
                 m_ScrollRect.normalizedPosition = m_ScrollRectV.normalizedPosition;
                 _ScrollRectOnValueChangedCallbackBkc(m_ScrollRect.normalizedPosition);
             }
-            else if (e == UIWhirlScp.StateType.Vertical)
+            else if (e == UIWhirlScp.EN_WhirlForward.Vertical)
             {
                 m_ScrollRectV.normalizedPosition = m_ScrollRect.normalizedPosition;
                 _ScrollRectOnValueChangedCallbackBkcV(m_ScrollRectV.normalizedPosition);
@@ -1213,7 +1213,7 @@ namespace Evrolia
         {
             if (m_UIWhirlScp != null)
             {
-                m_UIWhirlScp.OnEventHorizontalAndroid(_OnWhirlStateChanged);
+                m_UIWhirlScp.onWhirlChange += _OnWhirlStateChanged;
             }
         }
 
@@ -1238,10 +1238,10 @@ namespace Evrolia
             _nextQueryRoomList = Time.time + RoomListQueryInterval;
             // Login coins are divided by 100 before display, so 12345 shows as 123. Integer
             // division drops the remainder.
-            m_PlayerChipsText.text = bds(RenteZo<LoginManager>.GetInstance().GetLoginInfo().coin / 100);
+            m_PlayerChipsText.text = bds(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = bds(RenteZo<LoginManager>.GetInstance().GetLoginInfo().coin / 100);
+                m_PlayerChipsTextV.text = bds(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             }
             _QueryRoomListLobbyManager();
         }
@@ -1688,7 +1688,7 @@ namespace Evrolia
         {
             if (m_UIWhirlScp != null)
             {
-                m_UIWhirlScp.OnEventHorizontalAndroidDelete(_OnWhirlStateChanged);
+                m_UIWhirlScp.onWhirlChange -= _OnWhirlStateChanged;
             }
         }
     }

@@ -99,7 +99,7 @@ namespace Evrolia
 		/// Returns false without touching any field when this row's object name already equals the
 		/// index, so a row that is reused for the same index keeps its old room data.
 		/// </summary>
-		internal bool Refresh(int index, global::UIRoomDragonPage.a roomInfo)
+		internal bool Refresh(int index, UIRoomDragonPage.RoomInfo roomInfo)
 		{
 			base.gameObject.SetActive(true);
 			if (base.gameObject.name.CompareTo(index.ToString()) == 0)
@@ -111,12 +111,12 @@ namespace Evrolia
 			// list.
 			m_BkgImage.enabled = ((index % 2 == 0) ? true : false);
 			m_NumText.text = roomInfo.roomId.ToString();
-			m_NickNameText.text = roomInfo.bzg;
-			m_MinorText.text = global::mp.bds(roomInfo.bzh);
-			m_MiniText.text = global::mp.bds(roomInfo.bzi);
+			m_NickNameText.text = roomInfo.playerName;
+			m_MinorText.text = global::mp.bds(roomInfo.MinorScore);
+			m_MiniText.text = global::mp.bds(roomInfo.MiniScore);
 			// An empty nickname means the room can be played; a room with a nickname is offered as
 			// VIEW only.
-			SetPlayState(string.IsNullOrEmpty(roomInfo.bzg));
+			SetPlayState(string.IsNullOrEmpty(roomInfo.playerName));
 			_roomId = roomInfo.roomId;
 			_index = index;
 			return true;
@@ -127,7 +127,7 @@ namespace Evrolia
 			UnityEngine.MonoBehaviour.print("enter room : " + base.name);
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 			// The room id is passed as a string, and the room is entered with the value -1.
-			RenteZo<LobbyManager>.GetInstance().bpm(global::UIRoomSlotMachine.GameDragonId, _roomId.ToString(), -1L);
+			RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(global::UIRoomSlotMachine.GameDragonId, _roomId.ToString(), -1L);
 		}
 	}
 }

@@ -146,7 +146,7 @@ namespace Game12
             }
             else
             {                
-                mNumText.text = NumberFormatUtil.FormatNumber(mNowNum);
+                mNumText.text = mp.bds(mNowNum);
             }
         }
     }

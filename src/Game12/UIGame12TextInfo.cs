@@ -101,7 +101,7 @@ namespace Game12
             {
                 Int32 resid = 0;
                 ClientProto.AccountBaseInfo accFlag =
-                  RenteZo<LoginManager>.GetInstance().GetSelfInfo();
+                  RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
                 if (accFlag != null)
                 {
                     string icon = accFlag.icon;
@@ -117,7 +117,7 @@ namespace Game12
                     }
 
                 }
-                Sprite spr = PlayerHeadSpr.Get(resid);
+                Sprite spr = mn.baz(resid);
                 mPlayerHeadImage.sprite = spr;
             }
             mDaojishiInfoTextH.color = Color.black;

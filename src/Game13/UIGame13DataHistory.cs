@@ -337,8 +337,8 @@ namespace Game13
                     // final payout, 4 game title.
                     item.GetComponentsInChildren<Text>()[0].text = nkResults[i].periode.ToString();
                     item.GetComponentsInChildren<Text>()[1].text = "6ball";
-                    item.GetComponentsInChildren<Text>()[2].text = nkResults[i].mp.bds(amount);
-                    item.GetComponentsInChildren<Text>()[3].text = nkResults[i].mp.bds(finalJetton);
+                    item.GetComponentsInChildren<Text>()[2].text = mp.bds(nkResults[i].amount);
+                    item.GetComponentsInChildren<Text>()[3].text = mp.bds(nkResults[i].finalJetton);
                     item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                         // The row's name carries historyUniqueId, and the click handler parses it
                         // back as an int index. An id outside the int range makes the click do
@@ -452,8 +452,8 @@ namespace Game13
                         item.SetActive(true);
                         item.GetComponentsInChildren<Text>()[0].text = nkResults[i].periode.ToString();
                         item.GetComponentsInChildren<Text>()[1].text = "6ball";
-                        item.GetComponentsInChildren<Text>()[2].text = nkResults[i].mp.bds(amount);
-                        item.GetComponentsInChildren<Text>()[3].text = nkResults[i].mp.bds(finalJetton);
+                        item.GetComponentsInChildren<Text>()[2].text = mp.bds(nkResults[i].amount);
+                        item.GetComponentsInChildren<Text>()[3].text = mp.bds(nkResults[i].finalJetton);
                         item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                         item.name = nkResults[i].historyUniqueId.ToString();
 

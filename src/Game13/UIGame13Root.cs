@@ -148,7 +148,7 @@ namespace Game13
                     {
                         if(m_FloatingBox)
                             m_FloatingBox.Close();
-                        RenteZo<GameManager>.GetInstance().SetRouletteOrientation(false);
+                        RenteZo<GameManager>.GetInstance().ChangeLPUIDisplayInGame(false);
                         m_DataHishtoryScp.CloseHistory();
                         m_DataHishtorysScp.Close();
                         mTableButtonsScp.SetTabButtonSprite(PanelType.CloseAll);
@@ -161,7 +161,7 @@ namespace Game13
                     {
                         if(m_FloatingBox)
                             m_FloatingBox.Close();
-                        RenteZo<GameManager>.GetInstance().SetRouletteOrientation(true);
+                        RenteZo<GameManager>.GetInstance().ChangeLPUIDisplayInGame(true);
                         ShowDefaultHistory();
                     }
                 }
@@ -189,7 +189,7 @@ namespace Game13
             SICBOProto.SC_SUBS_QUERY_BALL_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY();
             string cmd = JsonUtility.ToJson(tempMsg);
             mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 16, cmd);
-            RenteZo<LobbyManager>.GetInstance().GetBetRecordList().Clear();
+            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
             m_DataRecordScp.Init();
         }
 
@@ -332,7 +332,7 @@ namespace Game13
             // Limit and odds lookups elsewhere index CurOdds by OddsType, using the built-in table
             // rather than the server odds.
             CurOdds = _localOdds;
-            if(!RenteZo<GameManager>.GetInstance().GetRouletteOrientation())
+            if(!RenteZo<GameManager>.GetInstance().IsLandscape())
             {
                 m_DataHishtoryScp.CloseHistory();
                 mTableButtonsScp.SetTabButtonSprite(PanelType.CloseAll);
@@ -1268,7 +1268,7 @@ namespace Game13
                 if (napj.jetton > -999999999L)
                 {
                     // 更新玩家最新的筹码
-                    RenteZo<LoginManager>.GetInstance().AddTotalBalance(napj.jetton);
+                    RenteZo<LoginManager>.GetInstance().SetAllCoin(napj.jetton);
                 }
                 if (StateMachine.GetCurrentStateName() == "CStateGame")
                 {
@@ -1279,7 +1279,7 @@ namespace Game13
                         int retCode = 0;
                         if (int.TryParse(napj.reason, out retCode))
                         {
-                            RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetRetCodeValue((RetCode)retCode));
+                            RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetText((LocKey)retCode));
                         } else {
                             RenteZo<LobbyManager>.GetInstance().SetBackReason(napj.reason);
                         }
@@ -1931,8 +1931,8 @@ namespace Game13
         /// </summary>
         private void OnLeaveGame()
         {
-            RenteZo<GameManager>.GetInstance().SetCurGameId(FuncType.enFunc_NumbergamePage);
-            RenteZo<GameManager>.GetInstance().SetCurRoomLevel(GameId);
+            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().bfm(GameId);
             GameHelper.LoadScene(GameHelper.SceneLobby, false);
             string cs = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY(){cmd = 32});
             NetWorkManager.Send(cs, false);

@@ -548,7 +548,7 @@ namespace Game13
             if (mPlayerHeadImage)
             {
                 int iconIndex = 0;
-                ClientProto.AccountBaseInfo proto = RenteZo<LoginManager>.GetInstance().getAccountBaseInfo();//提取玩家信息              
+                ClientProto.AccountBaseInfo proto = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();//提取玩家信息              
                 if (proto != null)
                 {
                     string strIcon = proto.icon;
@@ -557,7 +557,7 @@ namespace Game13
                     else
                         iconIndex = int.Parse(strIcon);
                 }
-                Sprite userIcon = PropResIconDefine.GetUserHeadIcon(iconIndex);
+                Sprite userIcon = mn.baz(iconIndex);
                 mPlayerHeadImage.sprite = userIcon;
             }
             // This colour is set even when no head image is assigned.
@@ -879,7 +879,7 @@ namespace Game13
             if (mPlayerHeadImage)
             {
                 int iconIndex = 0;
-                ClientProto.AccountBaseInfo proto = RenteZo<LoginManager>.GetInstance().getAccountBaseInfo();//提取玩家信息
+                ClientProto.AccountBaseInfo proto = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();//提取玩家信息
                 if (proto != null)
                 {
                     string strIcon = proto.icon;
@@ -888,7 +888,7 @@ namespace Game13
                     else
                         iconIndex = int.Parse(strIcon);
                 }
-                Sprite userIcon = PropResIconDefine.GetUserHeadIcon(iconIndex);
+                Sprite userIcon = mn.baz(iconIndex);
                 mPlayerHeadImage.sprite = userIcon;
             }
             mDaojishiInfoTextH.color = Color.black;

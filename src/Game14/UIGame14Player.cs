@@ -61,7 +61,7 @@ public class UIGame14Player : MonoBehaviour {
 	[SerializeField]
 	Button					mHeadButton;
 
-	EPlayerMode mMode;
+	enPlayerMode mMode;
 	int              dealCardNum;
 	string                  mHead = "0";
 	ClientProto.RoomMember  mRoomMember = new ClientProto.RoomMember();
@@ -136,7 +136,7 @@ public class UIGame14Player : MonoBehaviour {
 		if (go != null) {
 			Game14ProfilePage p = go.GetComponent<Game14ProfilePage> ();
 			if (p != null) {
-				p.InitData (mRoomMember, 0);
+				p.ShowPlayerInfo (mRoomMember, 0);
 			}
 		}
 	}
@@ -247,7 +247,7 @@ public class UIGame14Player : MonoBehaviour {
 		if (go != null) {
 			UIGame14BuyIn uIGameBuyIn = go.GetComponent<UIGame14BuyIn> ();
 			if (uIGameBuyIn != null) {
-				uIGameBuyIn.OpenTransferIn (mCurMoney, fixPrivate.smallStake, mRoomId.ToString (), mCurPosition);
+				uIGameBuyIn.meb_VisbleSelf (mCurMoney, fixPrivate.smallStake, mRoomId.ToString (), mCurPosition);
 			}
 			// The server is told the buy-in panel opened for this seat only when the panel window
 			// was created.
@@ -256,7 +256,7 @@ public class UIGame14Player : MonoBehaviour {
 			body.gameid = "14";
 			body.sitNum = mCurPosition;
 			string bodyData = JsonUtility.ToJson (body);
-			ClientProto.CS_OPEN_INPUT_MONEY_REQ (bodyData);
+			NetWorkManager.Send (bodyData);
 		}
 	}
     //重置发牌数
@@ -445,7 +445,7 @@ public class UIGame14Player : MonoBehaviour {
 		seatParent.SetActive (false);
 		// The sit button comes back only for watchers. Seated players leaving another seat do not
 		// get a button to sit there.
-		if (mMode == EPlayerMode.enPlayerMode_Watch)
+		if (mMode == enPlayerMode.enPlayerMode_Watch)
 			sit.gameObject.SetActive (true);
 		winEffect.SetActive (false);
 		sitTableNum.transform.parent.gameObject.SetActive (true);
@@ -946,14 +946,14 @@ public class UIGame14Player : MonoBehaviour {
 		if (go != null) {
 			UIGame14BuyIn uIGameBuyIn = go.GetComponent<UIGame14BuyIn> ();
 			if (uIGameBuyIn != null) {
-				uIGameBuyIn.OpenTransferIn (mCurMoney, fixPrivate.smallStake, mRoomId.ToString (), mCurPosition);
+				uIGameBuyIn.meb_VisbleSelf (mCurMoney, fixPrivate.smallStake, mRoomId.ToString (), mCurPosition);
 			}
 			ClientProto.CS_OPEN_INPUT_MONEY body = new ClientProto.CS_OPEN_INPUT_MONEY ();
 			body.cmd = (int)ClientProto.CommandId.CMD_OPEN_INPUT_MONEY;
 			body.gameid = "14";
 			body.sitNum = mCurPosition;
 			string bodyData = JsonUtility.ToJson (body);
-			ClientProto.CS_OPEN_INPUT_MONEY_REQ (bodyData);
+			NetWorkManager.Send (bodyData);
 		}
 	}
 	void ListenPlayerData(){
@@ -1005,16 +1005,16 @@ public class UIGame14Player : MonoBehaviour {
 	public void SetSitShow(bool v){
 		SetSitState (v);
 	}
-	public void ShowOrHiden(EPlayerMode playerMode){
+	public void ShowOrHiden(enPlayerMode playerMode){
 		mMode = playerMode;
 		// The sit button shows only to a watcher, and only on an empty seat.
-		if (mMode == EPlayerMode.enPlayerMode_Watch && !isHavePop)
+		if (mMode == enPlayerMode.enPlayerMode_Watch && !isHavePop)
 			sit.gameObject.SetActive (true);
 		else {
 			sit.gameObject.SetActive (false);
 		}
 	}
-	public void SetPlayerMode(EPlayerMode playerMode){
+	public void SetPlayerMode(enPlayerMode playerMode){
 		ShowOrHiden (playerMode);
 	}
 	public void HideMyData(bool v){

@@ -241,7 +241,7 @@ namespace Game19
             }
 
             GameId = "19";
-            RenteZo<LobbyManager>.GetInstance().GetGameRuleTypes().Clear();
+            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(EventSelfBroadCast, OnRecMsg);
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(EventEnterGameSucceed, OnEnterGameSucceed);
             CloseRule();
@@ -730,7 +730,7 @@ namespace Game19
             if (UIStateMachine.GetCurStateName() == "CStateGame")
             {
                 UIStateMachine.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().EnterGameSuccess(GameManager.MakeCommon17GameJoinRequestData(_sKnickReason));
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.MakeCommon17GameJoinRequestData(_sKnickReason));
             }
         }
 

@@ -16,7 +16,7 @@ namespace Game19
         /// </summary>
         protected override void jrk(int OptIndex)
         {
-            RenteZo<LobbyManager>.GetInstance().bpm(UIRoomSlotMachine.GameSuperDragonId, OptIndex.ToString(), -1);
+            RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(UIRoomSlotMachine.GameSuperDragonId, OptIndex.ToString(), -1);
         }
       
         private void SetRoomList(SuperDragonProto.RoomUnit[] roomUnit)
@@ -86,7 +86,7 @@ namespace Game19
 
         protected override void biva(int OptIndex)
         {
-            RenteZo<LobbyManager>.GetInstance().bpm(UIRoomSlotMachine.GameSuperDragonId, OptIndex.ToString(), -1);
+            RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(UIRoomSlotMachine.GameSuperDragonId, OptIndex.ToString(), -1);
         }
 
         protected override void jrh(int row, object __data)
@@ -172,7 +172,7 @@ namespace Game19
 
         protected override void biuz()
         {
-            RenteZo<LobbyManager>.GetInstance().box(UIRoomSlotMachine.GameSuperDragonId, _iRoomTypeIndex);
+            RenteZo<LobbyManager>.GetInstance().RequestRoomList(UIRoomSlotMachine.GameSuperDragonId, _iRoomTypeIndex);
         }
 
         protected override void bivb()
@@ -199,7 +199,7 @@ namespace Game19
 
         protected override void jrj()
         {
-            RenteZo<LobbyManager>.GetInstance().box(UIRoomSlotMachine.GameSuperDragonId, _iRoomTypeIndex);
+            RenteZo<LobbyManager>.GetInstance().RequestRoomList(UIRoomSlotMachine.GameSuperDragonId, _iRoomTypeIndex);
         }
     }
 

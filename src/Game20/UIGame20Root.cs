@@ -188,7 +188,7 @@ namespace Game20
 			}
 
 			GameId = "20";
-			RenteZo<LobbyManager>.GetInstance().bkh().Clear();
+			RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
 			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, new SlotEventHandler(OnGameMessage));
 			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14,new SlotEventHandler(OnRoomInfoUpdate));
 
@@ -844,7 +844,7 @@ namespace Game20
 				
 				StateMachine.ChangeState("CStateHome", false);
 
-				RenteZo<LobbyManager>.GetInstance ().bkb (GameManager.bfz (_sKnickReason));
+				RenteZo<LobbyManager>.GetInstance ().SetBackReason (GameManager.bfz (_sKnickReason));
 			}
 		}
 		void OnGameStart(SuperDragonDeluxeProto.SC_SUBS_GAME_START msg, bool isReplay){

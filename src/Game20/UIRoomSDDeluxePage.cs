@@ -1124,7 +1124,7 @@ namespace Game20
         }
         protected virtual void OnEnterButtonClicked(int enterRoomId)
         {
-            RenteZo<LobbyManager>.GetInstance().EnterRoomRequest(UIRoomSlotMachine.GameSuperDragonDeluxeId, enterRoomId.ToString(), -1);
+            RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(UIRoomSlotMachine.GameSuperDragonDeluxeId, enterRoomId.ToString(), -1);
         }
 
         /// <summary>
@@ -1405,7 +1405,7 @@ namespace Game20
         /// </summary>
         protected virtual void CS_QUERY_ROOMLIST()
         {
-            RenteZo<LobbyManager>.GetInstance().QueryRoomListRequest(UIRoomSlotMachine.GameSuperDragonDeluxeId, _iRoomTypeIndex);
+            RenteZo<LobbyManager>.GetInstance().RequestRoomList(UIRoomSlotMachine.GameSuperDragonDeluxeId, _iRoomTypeIndex);
         }
     }
 }

@@ -80,7 +80,7 @@ namespace Game21
 
                     // All images fade over the shared CamAnimTime. The returned tweens let the
                     // caller kill them.
-                    ret[i] = m_BgImg[i].DOColor(end, TSGlobal.CamAnimTime);
+                    ret[i] = m_BgImg[i].DOColor(end, GameConfig.CamAnimTime);
                 }
                 return ret;
             }
@@ -274,8 +274,8 @@ namespace Game21
                     {
                         // The free game has its own background, stored at index CommonGameMaxLvl,
                         // one past the last common level.
-                        m_ImageForLevel[TSGlobal.CommonGameMaxLvl].ShowP(m_BGShowCol);
-                        m_ImageForLevelV[TSGlobal.CommonGameMaxLvl].ShowP(m_BGShowCol);
+                        m_ImageForLevel[GameConfig.CURR_MAX_LEVEL].ShowP(m_BGShowCol);
+                        m_ImageForLevelV[GameConfig.CURR_MAX_LEVEL].ShowP(m_BGShowCol);
 
                         SetBetOperateEnabled(false);
 
@@ -353,7 +353,7 @@ namespace Game21
 
             // Tweens a float and turns it back into a long on each step. OnKill clears _winTextTw,
             // so a finished or killed tween never leaves a stale handle for the next call to kill.
-            _winTextTw = DOTween.To((value) => SetTotalBet(oj.bhsx(value)), (float)current, (float)bet, TSGlobal.WinTextTweenTime).OnKill(() => _winTextTw = null);
+            _winTextTw = DOTween.To((value) => SetTotalBet(oj.bhsx(value)), (float)current, (float)bet, GameConfig.WinTextTweenTime).OnKill(() => _winTextTw = null);
         }
         internal void RefreshLevelInfo(int newLvl, int levelMax)
         {
@@ -479,7 +479,7 @@ namespace Game21
 
             // The wait matches the tween length, so the list is cleared only after the fades have
             // ended.
-            yield return new WaitForSeconds(TSGlobal.CamAnimTime);
+            yield return new WaitForSeconds(GameConfig.CamAnimTime);
 
             // Clearing drops the handles without killing the tweens. After this, StopAllTween can
             // no longer stop them.
@@ -493,27 +493,27 @@ namespace Game21
             // grow to 1.2 in the first half-time.
             _aniTwLst.Add(m_ImageForLevel[newValue].m_LevelLightGo.transform.DOLocalRotate(new Vector3(0, 0, 180), tweenTime, RotateMode.Fast));
             _aniTwLst.Add(m_ImageForLevelV[newValue].m_LevelLightGo.transform.DOLocalRotate(new Vector3(0, 0, 180), tweenTime, RotateMode.Fast));
-            _aniTwLst.Add(m_ImageForLevel[newValue].m_LevelLightGo.transform.DOScale(_lightMaxBig, TSGlobal.LevelLightCommonScaleASTweenTimeHalf));
-            _aniTwLst.Add(m_ImageForLevelV[newValue].m_LevelLightGo.transform.DOScale(_lightMaxBig, TSGlobal.LevelLightCommonScaleASTweenTimeHalf));
-            _aniTwLst.Add(m_ImageForLevel[newValue].m_LevelSpriteGo.transform.DOScale(_lightMaxBig, TSGlobal.LevelLightCommonScaleASTweenTimeHalf));
-            _aniTwLst.Add(m_ImageForLevelV[newValue].m_LevelSpriteGo.transform.DOScale(_lightMaxBig, TSGlobal.LevelLightCommonScaleASTweenTimeHalf));
+            _aniTwLst.Add(m_ImageForLevel[newValue].m_LevelLightGo.transform.DOScale(_lightMaxBig, GameConfig.LevelLightCommonScaleASTweenTimeHalf));
+            _aniTwLst.Add(m_ImageForLevelV[newValue].m_LevelLightGo.transform.DOScale(_lightMaxBig, GameConfig.LevelLightCommonScaleASTweenTimeHalf));
+            _aniTwLst.Add(m_ImageForLevel[newValue].m_LevelSpriteGo.transform.DOScale(_lightMaxBig, GameConfig.LevelLightCommonScaleASTweenTimeHalf));
+            _aniTwLst.Add(m_ImageForLevelV[newValue].m_LevelSpriteGo.transform.DOScale(_lightMaxBig, GameConfig.LevelLightCommonScaleASTweenTimeHalf));
 
             // The remaining wait is tweenTime minus the grow half and the longest hold. This time
             // is spent shrinking while the eliminate animation plays. With tweenTime 3, a half of
             // 0.5 and a hold of 1, it waits 1.5.
             float waitTime = tweenTime;
 
-            waitTime -= TSGlobal.LevelLightCommonScaleASTweenTimeHalf;
-            yield return new WaitForSeconds(TSGlobal.LevelLightCommonScaleASTweenTimeHalf);
+            waitTime -= GameConfig.LevelLightCommonScaleASTweenTimeHalf;
+            yield return new WaitForSeconds(GameConfig.LevelLightCommonScaleASTweenTimeHalf);
 
-            waitTime -= TSGlobal.LevelLightLongestScaleASTweenTime;
-            yield return new WaitForSeconds(TSGlobal.LevelLightLongestScaleASTweenTime);
+            waitTime -= GameConfig.LevelLightLongestScaleASTweenTime;
+            yield return new WaitForSeconds(GameConfig.LevelLightLongestScaleASTweenTime);
 
             // Shrink both to zero after the hold, ready for the next ShowPWithNoTween reset.
-            _aniTwLst.Add(m_ImageForLevel[newValue].m_LevelLightGo.transform.DOScale(Vector3.zero, TSGlobal.LevelLightCommonScaleASTweenTimeHalf));
-            _aniTwLst.Add(m_ImageForLevelV[newValue].m_LevelLightGo.transform.DOScale(Vector3.zero, TSGlobal.LevelLightCommonScaleASTweenTimeHalf));
-            _aniTwLst.Add(m_ImageForLevel[newValue].m_LevelSpriteGo.transform.DOScale(Vector3.zero, TSGlobal.LevelLightCommonScaleASTweenTimeHalf));
-            _aniTwLst.Add(m_ImageForLevelV[newValue].m_LevelSpriteGo.transform.DOScale(Vector3.zero, TSGlobal.LevelLightCommonScaleASTweenTimeHalf));
+            _aniTwLst.Add(m_ImageForLevel[newValue].m_LevelLightGo.transform.DOScale(Vector3.zero, GameConfig.LevelLightCommonScaleASTweenTimeHalf));
+            _aniTwLst.Add(m_ImageForLevelV[newValue].m_LevelLightGo.transform.DOScale(Vector3.zero, GameConfig.LevelLightCommonScaleASTweenTimeHalf));
+            _aniTwLst.Add(m_ImageForLevel[newValue].m_LevelSpriteGo.transform.DOScale(Vector3.zero, GameConfig.LevelLightCommonScaleASTweenTimeHalf));
+            _aniTwLst.Add(m_ImageForLevelV[newValue].m_LevelSpriteGo.transform.DOScale(Vector3.zero, GameConfig.LevelLightCommonScaleASTweenTimeHalf));
 
             m_LevelEliminateAni.gameObject.SetActive(true);
             m_LevelEliminateAniV.gameObject.SetActive(true);

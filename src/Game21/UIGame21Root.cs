@@ -353,7 +353,7 @@ namespace Game21
 
 			SetMgID("21");
 
-			RenteZo<LobbyManager>.GetInstance().GetMemberInfoList().Clear();
+			RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
 			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(kEventLogicMessage,
 					OnGetGameMessage);
 			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(kEventRoomEnter,
@@ -482,7 +482,7 @@ namespace Game21
 			if (AppStateMachine.GetCurrentStateName() == "CStateGame")
 			{
 				AppStateMachine.ChangeState("CStateHome", false);
-				RenteZo<LobbyManager>.GetInstance().ShowKickNotice(GameManager.GetKickReasonText(this._sKnickReason));
+				RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetKickReasonText(this._sKnickReason));
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace Game21
 		{
 			// Sends -1 as the third argument of the stake list request; the money type is passed
 			// as its decimal string.
-			RenteZo<LobbyManager>.GetInstance().RequestListJetton(21.ToString(), moneyType.ToString(), -1L);
+			RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(21.ToString(), moneyType.ToString(), -1L);
 		}
 
 		private void _addRoomInfoLst(Game20.UIRoomSDDeluxePage.RoomInfo roomInfo)
@@ -127,7 +127,7 @@ namespace Game21
 
 		protected override void OnReturnBtnClick(int moneyType)
 		{
-			RenteZo<LobbyManager>.GetInstance().RequestListJetton(21.ToString(), moneyType.ToString(), -1L);
+			RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(21.ToString(), moneyType.ToString(), -1L);
 		}
 
 		public UIRoomBirdsPartyPage()
@@ -137,7 +137,7 @@ namespace Game21
 		protected override void OnClickRefreshTableBtn()
 		{
 			// Asks to create a room of the room type from the latest list reply.
-			RenteZo<LobbyManager>.GetInstance().RequestCreateRoom(21.ToString(), _iRoomTypeIndex);
+			RenteZo<LobbyManager>.GetInstance().RequestRoomList(21.ToString(), _iRoomTypeIndex);
 		}
 
 		protected override void OnSwitchJettonBtnClick()
@@ -195,7 +195,7 @@ namespace Game21
 
 		protected override void OnRefreshTableBtnClick()
 		{
-			RenteZo<LobbyManager>.GetInstance().RequestCreateRoom(21.ToString(), _iRoomTypeIndex);
+			RenteZo<LobbyManager>.GetInstance().RequestRoomList(21.ToString(), _iRoomTypeIndex);
 		}
 
 		protected override void OnClickSwitchJettonBtn()

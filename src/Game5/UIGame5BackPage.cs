@@ -247,19 +247,19 @@ namespace Game5
 					cmd = 30
 				};
 				callSrv = JsonUtility.ToJson(param);
-				UIManager.instance.OpenUI(UINAME.UI_WAITING);
-				DominoModel.SendRequest(callSrv, false);
+				mn.bax(mn.sn, false);
+				NetWorkManager.Send(callSrv, false);
 			}
 			else if (isFull)
 			{
-				GameObject topChild = UIManager.instance.OpenUI(UINAME.UI_TIPS, false, enUIEventID.None, enUIEventID.None);
+				GameObject topChild = mn.bax(mn.zx(), false);
 				if (topChild != null)
 				{
 					UITipsPage page = topChild.GetComponent<UITipsPage>();
 					if (page != null)
 					{
 						string msg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
-						page.SetContentText(msg, 1f);
+						page.SetContent(msg, 1f);
 					}
 				}
 			}
@@ -274,7 +274,7 @@ namespace Game5
 				// sit down.
 				if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < serverData.minGold)
 				{
-					UIGame5Root.GetInstance().ShowNotEnoughCoinErrorTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+					UIGame5Root.GetInstance().ShowToastTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
 				}
 				else
 				{
@@ -282,13 +282,13 @@ namespace Game5
 					// The menu starts sliding out before the take-coin page opens, so the two
 					// animate together.
 					PlayCloseAnim();
-					GameObject obj = UIManager.instance.OpenUI(UINAME.UI_TAKECOIN, false, enUIEventID.None, enUIEventID.None);
+					GameObject obj = mn.bax(mn.bac(), false);
 					if (obj != null)
 					{
 						UITakeCoinPage component = obj.GetComponent<UITakeCoinPage>();
 						if (component != null)
 						{
-							component.UpdateData(coin, serverData.minGold, serverData.maxGold, roomInfo2.gameid, roomInfo2.roomid, 1, -1, true, 0L);
+							component.OpenTakeCoinPage(coin, serverData.minGold, serverData.maxGold, roomInfo2.gameid, roomInfo2.roomid, 1, -1, true, 0L);
 						}
 					}
 				}
@@ -298,32 +298,32 @@ namespace Game5
 		private void UIGame5BackPageRulesEvent()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-			UIManager.instance.OpenUI(UINAME.UI_Page_Rule, false, enUIEventID.None, enUIEventID.None);
+			mn.bax(mn.baj(), false);
 		}
 
 		private void BackAnimFinishedHandle(MessageBoxResult selection)
 		{
 			// The message box is closed whatever the answer; only OK shows the waiting UI and
 			// sends the back-to-lobby command 32.
-			UIManager.instance.CloseUI(UINAME.UI_MSG_BOX);
+			mn.bas(mn.zt());
 			if (selection == MessageBoxResult.OK)
 			{
-				UIManager.instance.OpenUI(UINAME.UI_WAITING);
+				mn.bax(mn.sn, false);
 				string data = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY
 				{
 					cmd = 32
 				});
-				DominoModel.SendRequest(data, false);
+				NetWorkManager.Send(data, false);
 			}
 		}
 
 		private void ShowPopUp()
 		{
-			GameObject obj = UIManager.instance.OpenUI(UINAME.UI_MSG_BOX, false, enUIEventID.None, enUIEventID.None);
+			GameObject obj = mn.bax(mn.zt(), false);
 			UIMessageBoxPage component = obj.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.ChangeAnchor(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE), BackAnimFinishedHandle);
+				component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE), BackAnimFinishedHandle);
 			}
 		}
 
@@ -352,7 +352,7 @@ namespace Game5
 
 		private static void DefaultOnComplete()
 		{
-			UIManager.instance.CloseUI(UINAME.UI_GAME5_BACKPAGE);
+			mn.bas(mn.uyd());
 		}
 
 		private void PlayCloseAnim()
@@ -377,7 +377,7 @@ namespace Game5
 			// to local X -777 in 0.3s before the rules page closes.
 			TweenSettingsExtensions.SetEase<Tweener>(ShortcutExtensions.DOLocalMoveX(mRulesColseButton2.transform.parent.Find("Root").GetComponent<Image>().rectTransform, -777f, 0.3f, false), Ease.OutQuad).OnComplete(delegate
 			{
-				UIManager.instance.CloseUI(UINAME.UI_Page_Rule);
+				mn.bas(mn.baj());
 			});
 			// Both close buttons are cleared and released right after the first close, so this
 			// handler runs once per binding.

@@ -224,7 +224,7 @@ namespace Game5
             packet.jackpotVal = jackpot;
 
             string packetStr = JsonUtility.ToJson(packet);
-            GameHelper.SendPrivateMessage(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 6, packetStr);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 6, packetStr);
         }
 
         void OnDestroy()
@@ -341,13 +341,13 @@ namespace Game5
         private void UITipsManager(string mText)
         {
             // If the tips panel or its component is missing, the message is silently dropped.
-            GameObject go = GameHelper.GetBasePanel(GameHelper.GetUIRoot(), false);
+            GameObject go = mn.bax(mn.zx(), false);
             if (go != null)
             {
                 UITipsPage cs = go.GetComponent<UITipsPage>();
                 if (cs != null)
                 {
-                    cs.SetText(mText, 1.0f);
+                    cs.SetContent(mText, 1.0f);
                 }
             }
         }

@@ -31,7 +31,7 @@ namespace Game5 {
         {
             if (Time.realtimeSinceStartup > mCloseTime)
             {
-                UIManager.instance.CheckOpenPage(UIPages.PAGE_MAINPAGEEND);
+                mn.bas(mn.bad());
                 return;
             }
 
@@ -48,7 +48,7 @@ namespace Game5 {
                     // and only then does the page close.
                     if (showNormalizedTime > (1 + CLOSE_PAGE_SHOW_NORMALIZEDTIME))
                     {
-                        UIManager.instance.CheckOpenPage(UIPages.PAGE_MAINPAGEEND);
+                        mn.bas(mn.bad());
                         return;
                     }
                     else if (showNormalizedTime > 1)
@@ -135,7 +135,7 @@ namespace Game5 {
             // this reuses CLOSE_PAGE_SHOW_NORMALIZEDTIME as a time in seconds.
             if (mTouchTime + CLOSE_PAGE_SHOW_NORMALIZEDTIME > Time.realtimeSinceStartup)
             {
-                UIManager.instance.CheckOpenPage(UIPages.PAGE_MAINPAGEEND);
+                mn.bas(mn.bad());
                 return;
             }
             mStopSeeTime = Time.realtimeSinceStartup;

@@ -108,7 +108,7 @@ namespace Game5
                 (RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_HISTORY_ROOMID_PRE)) +
                 gameHistory.uniqueId;
             mTableType.text = GetRoomTypeText((RoomType) gameHistory.roomType) + " " + gameHistory.roomId;
-            mTableChips.text = NumberText.Format(gameHistory.smallBlindCount);
+            mTableChips.text = mp.bds(gameHistory.smallBlindCount);
             // Only a positive JackPot shows the label; zero or less hides it.
             if (gameHistory.JackPot > 0)
             {
@@ -161,7 +161,7 @@ namespace Game5
             // Removed before being added so repeated requests leave a single registration.
             RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, RecieveServerMessage);
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, RecieveServerMessage);
-            PageManager.OpenPanel(PageManager.sm, false);
+            mn.bax(mn.sm, false);
             string info =
                 JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY() {cmd = 49, gameid = "5"});
             SequenceController.SendToServer(info, false);
@@ -173,7 +173,7 @@ namespace Game5
         {
             Debug.Log("关闭历史");
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
-            PageManager.ClosePanel(PageManager.tj);
+            mn.bas(mn.tj);
         }
 
         public void SendHistoryQuery()
@@ -182,7 +182,7 @@ namespace Game5
             mRightRoot.SetActive(false);
             RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, RecieveServerMessage);
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, RecieveServerMessage);
-            PageManager.OpenPanel(PageManager.sm, false);
+            mn.bax(mn.sm, false);
             string info =
                 JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY() {cmd = 49, gameid = "5"});
             SequenceController.SendToServer(info, false);
@@ -224,7 +224,7 @@ namespace Game5
         /// </summary>
         private void RecieveServerMessage(int id, object data)
         {
-            PageManager.ClosePanel(PageManager.sn);
+            mn.bas(mn.sn);
             print("history page get from server time : " + Time.realtimeSinceStartup);
 
             GameHistoryEvent ev = (GameHistoryEvent) data;

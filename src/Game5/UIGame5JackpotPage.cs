@@ -57,7 +57,7 @@ namespace Game5
         private void OnCloseClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
-            PageManager.ClosePanel(PageManager.tf);
+            mn.bas(mn.tf);
         }
 
         /// <summary>

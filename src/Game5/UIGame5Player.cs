@@ -353,7 +353,7 @@ namespace Game5
                 {
                     // The buy-in panel receives the whole current coin balance as the amount held,
                     // the room limits, and this seat's chair ID.
-                    uiTexasBuyCoin.SetData(holdValue, tmpPrivatePar.minGold, tmpPrivatePar.maxGold, tmpBody.gameid, mRoomID, 1, mChairID);
+                    uiTexasBuyCoin.OpenTakeCoinPage(holdValue, tmpPrivatePar.minGold, tmpPrivatePar.maxGold, tmpBody.gameid, mRoomID, 1, mChairID);
                 }
             }
 

@@ -332,7 +332,7 @@ namespace Game5
             KillAll();
             if (fast)
             {
-                mValueText.text = mp.GetNumberScale(chips);
+                mValueText.text = mp.Kmb2(chips);
                 UpChipsPanelSize();
                 UpdateModeImg(type, chips, true);
             }
@@ -349,7 +349,7 @@ namespace Game5
                 }
                 else
                 {
-                    mValueText.text = mp.GetNumberScale(chips);
+                    mValueText.text = mp.Kmb2(chips);
                     UpChipsPanelSize();
                     UpdateModeImg(type, chips, false);
                 }

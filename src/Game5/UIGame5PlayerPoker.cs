@@ -270,7 +270,7 @@ namespace Game5
 		{
 			if (!isResult)
 			{
-				string temp = MoneyToString.Convert(chip);
+				string temp = mp.bds(chip);
 				mChipsText.text = temp;
 				CreateChipsEffect();
 			}

@@ -151,7 +151,7 @@ namespace Game5
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Closes whatever window is current, not a fixed window name.
-            UIWindowMgr.CloseWindow(UIWindowMgr.GetCurrentWindowName());
+            mn.bas(mn.baj());
         }
 
         private void OnDestroy()

@@ -86,7 +86,7 @@ namespace Game5
         IEnumerator IE3SCloseTouchTime(float tm)
         {
             yield return new WaitForSeconds(tm);
-            UIWindowMgr.CloseWindow(UIWindowMgr.EndGameSplashWindowName);
+            mn.bas(mn.tk);
         }
 
         private void OnDisable()
@@ -113,7 +113,7 @@ namespace Game5
             }
             else
             {
-                UIWindowMgr.CloseWindow(UIWindowMgr.AgainWindowName);
+                mn.bas(mn.tk);
             }
         }
         int mClosetTouchTime;

@@ -215,7 +215,7 @@ namespace Game6
 
         private void SetCashText(long cash)
         {
-            mCashText.text = countText + Util.GetMoneyString(cash);
+            mCashText.text = countText + mp.bds(cash);
         }
 
         #region 外部调用 买阿拉米特币

@@ -989,7 +989,7 @@ namespace Game6
 
         public void SetTFBetValue(string bet)
         {
-            mTFBetText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KET_GAME6_TEXT_BET);
+            mTFBetText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_TEXT_BET);
             mTFBetText.GetComponentsInChildren<Text>()[1].text = string.IsNullOrEmpty(bet) ? "error" : bet + "X";
         }
 

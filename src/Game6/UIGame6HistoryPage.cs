@@ -130,8 +130,8 @@ namespace Game6
 				mPeriodeText.text = UIGame6Config.GetPeriodeStr(a.Periode);
 			}
 			mPlayerText.text = a.PlayerName;
-			mBetText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_BET) + NumberE.Num2String(a.Bet);
-			mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_SCORE) + NumberE.Num2String(a.Score);
+			mBetText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_BET) + mp.bds(a.Bet);
+			mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_SCORE) + mp.bds(a.Score);
 			mDateText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_DATE) + a.Date;
 			mPlayerText.GetComponent<RectTransform>().sizeDelta = new Vector2(mPlayerText.preferredWidth, mPlayerText.GetComponent<RectTransform>().sizeDelta.y);
 			// Any type outside this list is drawn in red; the listed types use the default color.

@@ -848,7 +848,7 @@ namespace Lorvivio
             }
 
             gameId = "18";
-            RenteZo<LobbyManager>.GetInstance().GetCacheMessageList().Clear();
+            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(GAME_MESSAGE_EVENT, OnGameMessageEvent);
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(ROOM_INFO_UPDATE_EVENT, UIGame18Handler);
 
@@ -2251,7 +2251,7 @@ namespace Lorvivio
             if (PageStateLogic.GetCurState() == "CStateGame")
             {
                 PageStateLogic.SwitchPage("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().EnterHall(GameManager.getLanguageByKey(_sKnickReason));
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.getLanguageByKey(_sKnickReason));
             }
         }
 

@@ -229,7 +229,7 @@ namespace Lorvivio
         /// </summary>
         private void QueryRoom()
         {
-            RenteZo<LobbyManager>.GetInstance().QueryRoomList(UIRoomSlotMachine.GameCashCoveId, _iRoomTypeIndex);
+            RenteZo<LobbyManager>.GetInstance().RequestRoomList(UIRoomSlotMachine.GameCashCoveId, _iRoomTypeIndex);
         }
 
         /// <summary>

@@ -140,7 +140,7 @@ namespace Lorvivio
             // click sound
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
             // Joins using the room id stored by the last Init that refreshed the row.
-            RenteZo<LobbyManager>.GetInstance().JoinGame(UIRoomSlotMachine.GameCashCoveId, _roomId.ToString(), -1L);
+            RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(UIRoomSlotMachine.GameCashCoveId, _roomId.ToString(), -1L);
         }
     }
 

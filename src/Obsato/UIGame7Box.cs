@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ClientProtobuff;
 
 /// <summary>
 /// 这个类是大普通对话框

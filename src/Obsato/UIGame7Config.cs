@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Game6666;
-using ClientProtobuff;
 
 /// <summary>
 /// 功能基本配置

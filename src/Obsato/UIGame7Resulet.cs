@@ -476,7 +476,7 @@ namespace Obsato
                 // -1500 becomes "-" followed by the formatted 1500.
                 if (winValue < 0)
                 {
-                    mMidWinValueText.text = "-" + (-winValue).CoinToFormat2();
+                    mMidWinValueText.text = "-" + mp.bds(-winValue);
                 }
                 else
                 {
@@ -624,7 +624,7 @@ namespace Obsato
                 mMidWinValueText.gameObject.SetActive(true);
                 if (winValue < 0)
                 {
-                    mMidWinValueText.text = "-" + (-winValue).CoinToFormat2();
+                    mMidWinValueText.text = "-" + mp.bds(-winValue);
                 }
                 else
                 {

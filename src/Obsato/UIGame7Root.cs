@@ -255,7 +255,7 @@ namespace Obsato
 							m_FloatingBox.Close();
 						}
 						
-						RenteZo<GameManager>.GetInstance().SetOrientationToVertical(false);
+						RenteZo<GameManager>.GetInstance().ChangeLPUIDisplayInGame(false);
 						mDataBaseScp.CloseAllPage();
 						mTableButtonsScp.ShowDataClickImg(string.Empty);
 					}
@@ -270,7 +270,7 @@ namespace Obsato
 							m_FloatingBox.Close();
 						}
 						
-						RenteZo<GameManager>.GetInstance().SetOrientationToVertical(true);
+						RenteZo<GameManager>.GetInstance().ChangeLPUIDisplayInGame(true);
 						HandleSpecialOpen();
 					}
 				}
@@ -326,7 +326,7 @@ namespace Obsato
 					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BG),
 					true);
 		
-			if(RenteZo<GameManager>.GetInstance().GetGameOrientation())
+			if(RenteZo<GameManager>.GetInstance().IsLandscape())
 				HandleSpecialOpen();
 			
 			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleGameMessageEvent);
@@ -334,8 +334,8 @@ namespace Obsato
 			CurErrorOddsIndex = -1;
 			IsFirst = true;
 			UpdateRoom();
-			RenteZo<LobbyManager>.GetInstance().GetRoomList().Clear();
-			mHistoryDetail.Init();
+			RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+			mHistoryDetail.OnCloseClicked();
 		}
 
 		/// <summary>
@@ -343,7 +343,7 @@ namespace Obsato
 		/// </summary>
 		public void SendHistoryDetail(int a, string b, int c)
 		{
-			mHistoryDetail.SetData(a, b); 
+			mHistoryDetail.ShowWithPeriod(a, b); 
 			RouletteProto.CS_SUBS_QUERY_HISTORY_DETAIL history = new RouletteProto.CS_SUBS_QUERY_HISTORY_DETAIL
 			{
 				historyUniqueId = c
@@ -865,7 +865,7 @@ namespace Obsato
 			if (IsFirst)
 			{
 				IsFirst = false;
-				var sceneStatus = RenteZo<GameManager>.GetInstance().GetGameOrientation()
+				var sceneStatus = RenteZo<GameManager>.GetInstance().IsLandscape()
 					? enPositionType.HorizontalScreen
 					: enPositionType.VerticalScreen;
 				switch (roomInfo.roomtype)
@@ -1064,7 +1064,7 @@ namespace Obsato
 				SetGameStatus(curStatus, info.gameStatus.curOpAllSce, info.gameStatus.curOpRemainSec, false);
 			}
 
-			m_LiveStream.HandleAddress(info.gameStatus.vedioAddress, true);
+			m_LiveStream.ChangeVideoPath(info.gameStatus.vedioAddress, true);
 		}
 
 		/// <summary>
@@ -1341,7 +1341,7 @@ namespace Obsato
 				return;
 			}
 
-			mHistoryDetail.SetData(a.betLists, a.ball, a.gameId);
+			mHistoryDetail.ShowHistoryList(a.betLists, a.ball, a.gameId);
 		}
 
 		private void ProcessHistory(RouletteProto.SC_SUBS_QUERY_HISTORY a)
@@ -1606,7 +1606,7 @@ namespace Obsato
 			RenteZo<SoundManager>.GetInstance()
 				.playSoundBasedOnVolume(
 					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_PLACEYOURBETS));
-			m_LiveStream.HandleAddress(a.vedioAddress, true);
+			m_LiveStream.ChangeVideoPath(a.vedioAddress, true);
 		}
 
 		private void ProcessGameStopBet(RouletteProto.SC_SUBS_GAME_STOP_BET a)
@@ -1771,8 +1771,8 @@ namespace Obsato
 
 		private void HandleLeaveRequest()
 		{
-			RenteZo<GameManager>.GetInstance().OpenFunction(FuncType.enFunc_NumbergamePage);
-			RenteZo<GameManager>.GetInstance().ClearEventDic(CurGameId);
+			RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
+			RenteZo<GameManager>.GetInstance().bfm(CurGameId);
 			NetManager.SetGameStatus(NetManager.GameStatusIdle, false);
 			var data = JsonUtility.ToJson(
 				new ClientProto.CS_CMD_ROOM_BACKLOBBY
@@ -1794,7 +1794,7 @@ namespace Obsato
 				// 离开成功
 				if (nDataString.jetton > -999999999)
 				{
-					RenteZo<LoginManager>.GetInstance().SetJetton(nDataString.jetton);
+					RenteZo<LoginManager>.GetInstance().SetAllCoin(nDataString.jetton);
 				}
 				
 				if (StateMachine.GetCurrentStateName() == "CStateGame")
@@ -1809,7 +1809,7 @@ namespace Obsato
 						if (int.TryParse(nDataString.reason, out code))
 						{
 							RenteZo<LobbyManager>.GetInstance()
-								.SetBackReason(RenteZo<LocManager>.GetInstance().GetCommonReason((ErrorType) code));
+								.SetBackReason(RenteZo<LocManager>.GetInstance().GetText((LocKey)code));
 						}
 						else
 						{
@@ -1823,7 +1823,7 @@ namespace Obsato
 					{
 						if (mWhirlMgScp.GetCurScenceStatus() == enPositionType.HorizontalScreen)
 						{
-							RenteZo<GameManager>.GetInstance().SetOrientationToVertical(true);
+							RenteZo<GameManager>.GetInstance().ChangeLPUIDisplayInGame(true);
 							if (Input.deviceOrientation != DeviceOrientation.Portrait ||
 							    Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
 							{
@@ -1832,7 +1832,7 @@ namespace Obsato
 						}
 						else
 						{
-							RenteZo<GameManager>.GetInstance().SetOrientationToVertical(false);
+							RenteZo<GameManager>.GetInstance().ChangeLPUIDisplayInGame(false);
 							Screen.orientation = ScreenOrientation.Portrait;
 						}
 					}

@@ -237,7 +237,7 @@ namespace Obsato
         /// The horizontal and vertical layouts are updated on their own. A number label changes
         /// only if its account label is assigned.
         /// </summary>
-        public void SetPlayerInfoText(string account, long numb, bool jump, float f)
+        public void SetPlayerInfoText(string account, long numb, bool jump = false, float f = 0f)
         {
             if (this.mPlayerInfoTextH)
             {
@@ -438,7 +438,7 @@ namespace Obsato
             this.mBuzhidaoshishaRoot.gameObject.SetActive(true);
         }
 
-        public void SetTotalBetText(long numb, bool jump, float f)
+        public void SetTotalBetText(long numb, bool jump = false, float f = 0f)
         {
             if (this.mTotalChipsTextH && this.mTotalChipsTextV)
             {
@@ -494,7 +494,7 @@ namespace Obsato
             if (this.mPlayerHeadImage)
             {
                 int icon = 0;
-                ClientProto.AccountBaseInfo accountBaseInfo = LoginManager.GetInstance().GetMyAccountBaseInfo();
+                ClientProto.AccountBaseInfo accountBaseInfo = LoginManager.GetInstance().GetAccountBaseInfo();
                 if (accountBaseInfo != null)
                 {
                     string iconStr = accountBaseInfo.icon;
@@ -510,7 +510,7 @@ namespace Obsato
                         icon = int.Parse(iconStr);
                     }
                 }
-                Sprite head = GlobalDefine.GetHeadSpriteID(icon);
+                Sprite head = mn.baz(icon);
                 this.mPlayerHeadImage.sprite = head;
             }
             // From here on the left and right bar images are null, so the guarded lines in Update

@@ -184,7 +184,7 @@ namespace PointGame
       if (m_ChipText != null)
       {
         StringBuilder stringBuilder = new StringBuilder();
-        stringBuilder.Append(MoneyFormatter.Format(info.winJetton));
+        stringBuilder.Append(mp.bds(info.winJetton));
         // The fee line is added only for a positive fee. The fee here is the raw number, not
         // passed through MoneyFormatter.
         if (info.feeJetton > 0L)
@@ -233,7 +233,7 @@ namespace PointGame
       }
       if (m_ChipText != null)
       {
-        m_ChipText.text = _info.bIsSet ? MoneyFormatter.Format(_info.totalJetton) : "-";
+        m_ChipText.text = _info.bIsSet ? mp.bds(_info.totalJetton) : "-";
       }
       if (_info.bIsSet)
       {
@@ -253,7 +253,7 @@ namespace PointGame
     {
       if (m_ChipText != null)
       {
-        m_ChipText.text = MoneyFormatter.Format(chip);
+        m_ChipText.text = mp.bds(chip);
       }
     }
 
@@ -265,12 +265,12 @@ namespace PointGame
       if (m_ChipText != null)
       {
         StringBuilder stringBuilder = new StringBuilder();
-        stringBuilder.Append(MoneyFormatter.Format(chip));
+        stringBuilder.Append(mp.bds(chip));
         stringBuilder.Append("\n");
         stringBuilder.Append("+");
-        stringBuilder.Append(MoneyFormatter.Format(win));
+        stringBuilder.Append(mp.bds(win));
         stringBuilder.Append("\n");
-        string feeText = MoneyFormatter.Format(fee);
+        string feeText = mp.bds(fee);
         stringBuilder.Append(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", feeText));
         m_ChipText.text = stringBuilder.ToString();
       }
@@ -357,9 +357,9 @@ namespace PointGame
     private void ShowPlayerDetail()
     {
       RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-      if (UIPageConfig.GetInfoDetailPageName().Equals(((Object) RenteZo<UGUIHelper>.GetInstance().GetTopPage()).name))
+      if (RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab.name.Equals(mn.bau()))
       {
-        GameObject pageGo = UIPageConfig.GetInfoDetailPage();
+        GameObject pageGo = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
         if (pageGo != null)
         {
           InfoDetailForPointGame detail = pageGo.GetComponent<InfoDetailForPointGame>();
@@ -371,7 +371,7 @@ namespace PointGame
       }
       else
       {
-        GameObject rootGo = UGUIHelper.GetPageRoot(RenteZo<UGUIHelper>.GetInstance().GetTopPage());
+        GameObject rootGo = mn.bav();
         if (rootGo != null)
         {
           InfoDetailForPointGame[] details = rootGo.GetComponentsInChildren<InfoDetailForPointGame>();
@@ -411,14 +411,14 @@ namespace PointGame
       Debug.Log("坐下:" + _chairId);
       RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
       long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
-      GameObject pageGo = UIPageConfig.OpenPage(UIPageConfig.GetTakeCoinPageName(), false);
+      GameObject pageGo = mn.bax(mn.bac(), false);
       if (pageGo != null)
       {
         UITakeCoinPage takeCoinPage = pageGo.GetComponent<UITakeCoinPage>();
         if (takeCoinPage != null)
         {
           // The take-coin page gets the balance, min/max gold, game, room and this chair.
-          takeCoinPage.ShowTakeCoin(coin, roomInfo.minGold, roomInfo.maxGold, enterInfo.gameid, RootForPointGame.GetInstance().GetRoomId(), 1, _chairId, true, 0L);
+          takeCoinPage.OpenTakeCoinPage(coin, roomInfo.minGold, roomInfo.maxGold, enterInfo.gameid, RootForPointGame.GetInstance().GetRoomId(), 1, _chairId, true, 0L);
         }
       }
       // The seat object's name is parsed as the current sit number. A non-numeric name sets it to

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LMFramework.UI;
 
 namespace PointGame
 {
@@ -43,7 +42,7 @@ namespace PointGame
         /// </summary>
         public static void ReturnToPool(GameObject go)
         {
-            PageManager.Despawn(go.name);
+            mn.bas(go.name);
         }
 
 
@@ -69,7 +68,7 @@ namespace PointGame
         /// </summary>
         public static GameObject SpawnObject(GameObject go)
         {
-            return PageManager.Spawn(go);
+            return mn.uyu(go);
         }
 
         public GameObject PointGameTopTipPagePrefab

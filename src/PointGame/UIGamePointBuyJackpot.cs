@@ -240,7 +240,7 @@ namespace PointGame
 
         private void ShowBuyJackpotInfo(string aString)
         {
-            GameManager.DisplayFloatInfo(aString, GameManager.INFO_DISPLAY_TYPE.enType_Tip);
+            GameManager.ShowMessage(aString, GameManager.MessageType.enType_Tip);
         }
 
         private void OnDestroy()

@@ -60,11 +60,11 @@ namespace PointGame
         #region private function
         private void ShowConfirmBack()
         {
-            GameObject obj = NrTSingletonFactory<UISystem>.GetInstance().OpenUI(UIDefine.UIMessageBoxPage);
+            GameObject obj = mn.bax(mn.zt(), false);
             UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
             if (page != null)
             {
-                page.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
+                page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
                     LocManager.GetInstance().GetText(LocKey.KEY_GAME5_NOTICE_TITLE),
                     LocManager.GetInstance().GetText(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE),
                     onMsgConfirmReturn);
@@ -78,10 +78,10 @@ namespace PointGame
         {
             // The message box is closed for every answer. Only OK opens the main page and sends
             // the back-lobby command.
-            NrTSingletonFactory<UISystem>.GetInstance().CloseUI(UIDefine.UIMessageBoxPage);
+            mn.bas(mn.zt());
             if (_enType == MessageBoxResult.OK)
             {
-                NrTSingletonFactory<UISystem>.GetInstance().OpenUI(UIDefine.UIMainPage);
+                mn.bax(mn.sn, false);
                 CS_CMD_ROOM_BACKLOBBY backLobby = new CS_CMD_ROOM_BACKLOBBY();
                 // The command field is set explicitly because the server reads it from the
                 // serialized JSON.
@@ -192,14 +192,14 @@ namespace PointGame
             if (_hasSelfInRoom) //站起
             {
                 json = JsonUtility.ToJson(new CS_CMD_ROOM_STANDUP { cmd = 30 });
-                NrTSingletonFactory<UISystem>.GetInstance().OpenUI(UIDefine.UIMainPage);
+                mn.bax(mn.sn, false);
                 NetworkManager.GetInstance().SendPackage(json);
             }
             else//坐下
             {
                 if (_isRoomFull)//房间满
                 {
-                    GameObject _object = NrTSingletonFactory<UISystem>.GetInstance().OpenUI(UIDefine.UITipsPage);
+                    GameObject _object = mn.bax(mn.zx(), false);
                     if (_object != null)
                     {
                         UITipsPage page = _object.GetComponent<UITipsPage>();
@@ -207,7 +207,7 @@ namespace PointGame
                         {
                             string _tipsText = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
                             // The full-room tip is shown with a duration of 1.
-                            page.SetTips(_tipsText, 1f);
+                            page.SetContent(_tipsText, 1f);
                         }
                     }
                 }
@@ -230,13 +230,13 @@ namespace PointGame
                     var localCoinCnt = LoginManager.GetInstance().GetAccountBaseInfo().coin;
                     ShowStandUpPage();
 
-                    GameObject _obj = NrTSingletonFactory<UISystem>.GetInstance().OpenUI(UIDefine.UITakeCoinPage);
+                    GameObject _obj = mn.bax(mn.bac(), false);
                     if (_obj != null)
                     {
                         UITakeCoinPage _uiTakeCoinPage = _obj.GetComponent<UITakeCoinPage>();
                         if (_uiTakeCoinPage != null)
                         {
-                            _uiTakeCoinPage.Init(localCoinCnt, mainOptions.minGold, mainOptions.maxGold,
+                            _uiTakeCoinPage.OpenTakeCoinPage(localCoinCnt, mainOptions.minGold, mainOptions.maxGold,
                                 room.gameid, room.roomid, 1, -1, true, 0);
                         }
                     }
@@ -389,7 +389,7 @@ namespace PointGame
             mRulesColseButton2.transform.parent.transform.Find("Root").GetComponent<Image>().rectTransform.DOLocalMoveX(-777, 0.3f).SetEase(Ease.OutQuad).OnComplete(
             () =>
             {
-                UGUIHelper.SetVisible(RenteZo<UGUIHelper>.GetInstance().GetCombineImage2Page());
+                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameRulesPagePrefab);
             });
             // Listeners are removed and both references cleared, so later presses do nothing.
             // OnDestroy then skips them through its null check.
@@ -448,21 +448,21 @@ namespace PointGame
             if (_hasSelfInRoom) //站起
             {
                 json = JsonUtility.ToJson(new CS_CMD_ROOM_STANDUP { cmd = 30 });
-                NrTSingletonFactory<UISystem>.GetInstance().OpenUI(UIDefine.UIMainPage);
+                mn.bax(mn.sn, false);
                 NetworkManager.GetInstance().SendPackage(json);
             }
             else//坐下
             {
                 if (_isRoomFull)//房间满
                 {
-                    GameObject _object = NrTSingletonFactory<UISystem>.GetInstance().OpenUI(UIDefine.UITipsPage);
+                    GameObject _object = mn.bax(mn.zx(), false);
                     if (_object != null)
                     {
                         UITipsPage page = _object.GetComponent<UITipsPage>();
                         if (page != null)
                         {
                              string _tipsText =  LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
-                            page.SetTips(_tipsText, 1f);
+                            page.SetContent(_tipsText, 1f);
                         }
                     }
                 }
@@ -478,13 +478,13 @@ namespace PointGame
                     var localCoinCnt = LoginManager.GetInstance().GetAccountBaseInfo().coin;
                     ShowStandUpPage();
 
-                    GameObject obj = NrTSingletonFactory<UISystem>.GetInstance().OpenUI(UIDefine.UITakeCoinPage);
+                    GameObject obj = mn.bax(mn.bac(), false);
                     if (obj != null)
                     {
                         UITakeCoinPage _uiTakeCoinPage = obj.GetComponent<UITakeCoinPage>();
                         if (_uiTakeCoinPage != null)
                         {
-                            _uiTakeCoinPage.Init(localCoinCnt, mainOptions.minGold, mainOptions.maxGold,
+                            _uiTakeCoinPage.OpenTakeCoinPage(localCoinCnt, mainOptions.minGold, mainOptions.maxGold,
                                 room.gameid, room.roomid, 1, -1, true, 0);
                         }
                     }

@@ -165,11 +165,11 @@ namespace PointGame
             if (base.gameObject.name.ToLower().EndsWith("v"))
             {
                 DG.Tweening.Tweener t = this.mRootImage.rectTransform.DOAnchorPosY(-x2, 0.4f, false).SetEase(DG.Tweening.Ease.OutQuad);
-                TweenSettingsExtensions.OnComplete<DG.Tweening.Tweener>(t, () => UGUIHelper.pan(RenteZo<UGUIHelper>.GetInstance().paf()));
+                TweenSettingsExtensions.OnComplete<DG.Tweening.Tweener>(t, () => UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab));
                 return;
             }
             DG.Tweening.Tweener t2 = this.mRootImage.rectTransform.DOAnchorPosX(-y, 0.25f, false).SetEase(DG.Tweening.Ease.OutQuad);
-            TweenSettingsExtensions.OnComplete<DG.Tweening.Tweener>(t2, () => UGUIHelper.pan(RenteZo<UGUIHelper>.GetInstance().paf()));
+            TweenSettingsExtensions.OnComplete<DG.Tweening.Tweener>(t2, () => UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab));
         }
 
         private void OnEnable()
@@ -198,7 +198,7 @@ namespace PointGame
         public void OnShortMessageClick(GameObject targetButton, string text)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
-            UGUIHelper.pan(RenteZo<UGUIHelper>.GetInstance().paf());
+            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
             RenteZo<LobbyManager>.GetInstance().SendChatMessage(true, text);
         }
 
@@ -209,19 +209,19 @@ namespace PointGame
         public void OnEmotionButtonClick(GameObject targetButton, string emotionId)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
-            UGUIHelper.pan(RenteZo<UGUIHelper>.GetInstance().paf());
+            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
             RenteZo<LobbyManager>.GetInstance().SendChatMessage(true, emotionId);
         }
 
         public void OnMessageClick(GameObject targetButton, string text)
         {
-            UGUIHelper.pan(RenteZo<UGUIHelper>.GetInstance().paf());
+            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
             RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, text);
         }
 
         public void OnEmotionClick(GameObject targetButton, string emotionId)
         {
-            UGUIHelper.pan(RenteZo<UGUIHelper>.GetInstance().paf());
+            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
             RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, emotionId);
         }
 

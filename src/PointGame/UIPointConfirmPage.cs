@@ -222,7 +222,7 @@ namespace PointGame
                 mIsBet = false;
                 this.mCheckButton.gameObject.SetActive(false);
                 this.mCallButton.gameObject.SetActive(true);
-                this.mCallText.text = PUtil.FormatCoin_0((double)data.callValue);
+                this.mCallText.text = mp.bds(data.callValue);
                 mCallValue = (long)data.callValue;
                 // In raise mode the minimum is the current turn's highest bet plus the least
                 // allowed raise, so the slider works in turn totals.
@@ -240,9 +240,9 @@ namespace PointGame
             }
 
             //设置加注按钮的百分比显示
-            mNumPercent9.text = PUtil.CoinConvertWithNumSmall((int)(mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = PUtil.CoinConvertWithNumSmall((int)(mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = PUtil.CoinConvertWithNumSmall((int)(mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = mp.Kmb2((int)(mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = mp.Kmb2((int)(mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = mp.Kmb2((int)(mMaxRaiseValue * 0.4f));
 
             //设置【1/2 POT  2POT  Min】按钮是否可用
             SetPotButtonState(data.bCanPot5, this.mFivePotButton);
@@ -297,7 +297,7 @@ namespace PointGame
                 mIsBet = false;
                 this.mCheckButton.gameObject.SetActive(false);
                 this.mCallButton.gameObject.SetActive(true);
-                this.mCallText.text = PUtil.FormatCoin_0((double)data.callValue);
+                this.mCallText.text = mp.bds(data.callValue);
                 mCallValue = (long)data.callValue;
                 mLessRaiseValue = (long)data.iCurTurnMaxJetton + (long)data.iRaiseLeast;
                 mConfirmValue = (long)data.iCurTurnMaxJetton + (long)data.iRaiseLeast;
@@ -311,9 +311,9 @@ namespace PointGame
             }
 
             //设置加注按钮的百分比显示
-            mNumPercent9.text = PUtil.CoinConvertWithNumSmall((int)(mMaxRaiseValue * 0.9f));  
-            mNumPercent7.text = PUtil.CoinConvertWithNumSmall((int)(mMaxRaiseValue * 0.7f));   
-            mNumPercent4.text = PUtil.CoinConvertWithNumSmall((int)(mMaxRaiseValue * 0.4f));  
+            mNumPercent9.text = mp.Kmb2((int)(mMaxRaiseValue * 0.9f));  
+            mNumPercent7.text = mp.Kmb2((int)(mMaxRaiseValue * 0.7f));   
+            mNumPercent4.text = mp.Kmb2((int)(mMaxRaiseValue * 0.4f));  
 
             //设置【1/2 POT  2POT  Min】按钮是否可用
             SetPotButtonState(data.bCanPot5, this.mFivePotButton);
@@ -445,7 +445,7 @@ namespace PointGame
             SetSliderImageShowPercent(percent);
             if (mTotalText != null)
             {
-                mTotalText.text = PUtil.CoinConver(value);
+                mTotalText.text = mp.bds(value);
             }
             FitTotalTextWidth();
             mConfirmValue = value;
@@ -561,7 +561,7 @@ namespace PointGame
             //show the text above slider
             if (mTotalText != null)
             {
-                mTotalText.text = PUtil.CoinConver(betValue);
+                mTotalText.text = mp.bds(betValue);
             }
 
             mTotalText.GetComponent<RectTransform>().sizeDelta

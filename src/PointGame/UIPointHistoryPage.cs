@@ -127,24 +127,24 @@ namespace PointGame
         /// Room types outside the five cases give an empty label, so the table type text shows only
         /// the room id.
         /// </summary>
-        private string GetRoomTypeKey(E_ROOMTYPE roomType)
+        private string GetRoomTypeKey(RoomType roomType)
         {
             string key = string.Empty;
             switch (roomType)
             {
-                case E_ROOMTYPE.enRoomType_Smallest:
+                case RoomType.enRoomType_Smallest:
                     key = LocManager.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                     break;
-                case E_ROOMTYPE.enRoomType_Small:
+                case RoomType.enRoomType_Small:
                     key = LocManager.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                     break;
-                case E_ROOMTYPE.enRoomType_Medium:
+                case RoomType.enRoomType_Medium:
                     key = LocManager.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                     break;
-                case E_ROOMTYPE.enRoomType_Large:
+                case RoomType.enRoomType_Large:
                     key = LocManager.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                     break;
-                case E_ROOMTYPE.enRoomType_VIP:
+                case RoomType.enRoomType_VIP:
                     key = LocManager.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                     break;
             }
@@ -177,7 +177,7 @@ namespace PointGame
             //表ID
             mUniqueIdText.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_HISTORY_ROOMID_PRE) + gameHistory.uniqueId;
 
-            mTableType.text = GetRoomTypeKey((E_ROOMTYPE)gameHistory.roomType)+" "+ gameHistory.roomId;
+            mTableType.text = GetRoomTypeKey((RoomType)gameHistory.roomType)+" "+ gameHistory.roomId;
 
             //盲注信息
             mTableChips.text = Global.FormatNumForMat(gameHistory.smallBlindCount);
@@ -238,7 +238,7 @@ namespace PointGame
         {
             Debug.Log("关闭历史");
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
-            UGUIHelper.CloseUI(ConstDefine.UIPointHistoryPage);
+            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
         }
 
         private void OnEnable()

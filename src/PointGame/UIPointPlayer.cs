@@ -444,7 +444,7 @@ namespace PointGame
         /// </summary>
         void OnClickSitdownBegin()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body cmdBody = LobbyManager.GetInstance().GetRoomCmd();
+            ClientProto.SC_CMD_ROOM_ENTER_body cmdBody = LobbyManager.GetInstance().RoomEnterBody();
             // Room limits come from a JSON string inside the room-enter command. They are parsed
             // again on every click.
             DominoProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(cmdBody.roomInfo.fixRoomPrivate);
@@ -459,7 +459,7 @@ namespace PointGame
             UnityEngine.Debug.Log("坐下:" + mChairID);
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             long LocalPlayerCoin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
-            GameObject pPageObj = UIWindowManager.GetUI(UIWindowManager.GetIndexTakeCoinPage(), false);
+            GameObject pPageObj = mn.bax(mn.bac(), false);
             if (pPageObj != null)
             {
                 UITakeCoinPage takeCoin = pPageObj.GetComponent<UITakeCoinPage>();
@@ -467,7 +467,7 @@ namespace PointGame
                 {
                     // The buy-in page gets the current balance, the room's minimum and maximum
                     // gold, the game and room IDs, and this chair.
-                    takeCoin.ShowTakeCoin(LocalPlayerCoin, roomInfo.minGold, roomInfo.maxGold, cmdBody.gameid, mRoomID, 1, mChairID, true, 0L);
+                    takeCoin.OpenTakeCoinPage(LocalPlayerCoin, roomInfo.minGold, roomInfo.maxGold, cmdBody.gameid, mRoomID, 1, mChairID, true, 0L);
                 }
             }
 

@@ -19,7 +19,7 @@ namespace PointGame
 			// Slides the page up to y 368 after 0.1 s, and then closes the active page.
 			TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(this.mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f, false), 0.1f), Ease.OutQuad).OnComplete(delegate()
 			{
-				UGUIHelper.closeUIPage(RenteZo<UGUIHelper>.GetInstance().getActivePage());
+				UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameTopTipPagePrefab);
 			});
 		}
 
@@ -55,7 +55,7 @@ namespace PointGame
 			{
 				RenteZo<LobbyManager>.GetInstance().autoMach = -1;
 				RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown("5", RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
-				UGUIHelper.closeUIPage(RenteZo<UGUIHelper>.GetInstance().getActivePage());
+				UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameTopTipPagePrefab);
 			});
 		}
 

@@ -28,7 +28,7 @@ namespace PointGame
             {
                 // A missing text reference is skipped. The amount is shown through
                 // NumberText.FormatJettonType.
-                mValueText.text = NumberText.FormatJettonType(itemvalue);
+                mValueText.text = mp.bds(itemvalue);
             }
         }
 

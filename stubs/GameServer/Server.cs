@@ -13,7 +13,7 @@ namespace GameServer
     /// <summary>
     /// A frame goes to the handler of its cmd; a CMD_GAME_MESSAGE frame goes to the handler of its
     /// (gameid, subcmd), so each game adds its own handler file. Handlers run one at a time under
-    /// Lock, which guards all in-memory state.
+    /// Lock, which guards all in-memory state. Every frame but heartbeats is written to the console.
     /// </summary>
     public static class Server
     {
@@ -41,6 +41,10 @@ namespace GameServer
         public static void Dispatch(Session session, string json)
         {
             Head head = UnityEngine.JsonUtility.FromJson<Head>(json);
+            if ((CommandId)head.cmd != CommandId.CMD_HEARTBEAT)
+            {
+                Console.WriteLine("recv " + json);
+            }
             Handler handler;
             bool found;
             if ((CommandId)head.cmd == CommandId.CMD_GAME_MESSAGE)

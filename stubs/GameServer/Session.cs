@@ -61,7 +61,6 @@ namespace GameServer
                 {
                     string json = Encoding.UTF8.GetString(frame.ToArray());
                     frame.SetLength(0);
-                    Log("recv", json);
                     Server.Dispatch(this, json);
                 }
             }
@@ -76,21 +75,13 @@ namespace GameServer
             JsonNode frame = message == null ? new JsonObject() : JsonNode.Parse(UnityEngine.JsonUtility.ToJson(message));
             frame["cmd"] = (int)cmd;
             string json = frame.ToJsonString();
-            Log("send", json);
+            if (cmd != CommandId.CMD_HEARTBEAT)
+            {
+                Console.WriteLine("send " + json);
+            }
             lock (sendLock)
             {
                 socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(json)), WebSocketMessageType.Text, true, CancellationToken.None).GetAwaiter().GetResult();
-            }
-        }
-
-        /// <summary>
-        /// Heartbeats (every 2.5 s each way) are left out of the log.
-        /// </summary>
-        private static void Log(string direction, string json)
-        {
-            if (!json.Contains("\"cmd\":" + (int)CommandId.CMD_HEARTBEAT + ",") && !json.EndsWith("\"cmd\":" + (int)CommandId.CMD_HEARTBEAT + "}"))
-            {
-                Console.WriteLine(direction + " " + json);
             }
         }
     }

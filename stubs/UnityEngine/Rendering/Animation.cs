@@ -19,6 +19,10 @@ namespace UnityEngine
         {
         }
 
+        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        {
+        }
+
         public void SetBool(string name, bool value)
         {
             m_Parameters[name] = value;

@@ -22,6 +22,8 @@ public class BandarQEvent
 
     public BandarQProto.SC_SUBS_SHOW_CARD showCard;
 
+    public BandarQProto.SC_SUBS_GAME_STATUS gameStatus;
+
     public BandarQProto.SC_SUBS_GAME_STOP_BET stopBet;
 
     public BandarQProto.SC_SUBS_WILL_LOBBY willLobby;

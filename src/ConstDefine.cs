@@ -58,4 +58,10 @@ public static class ConstDefine
     {
         return (long)System.Math.Round(value);
     }
+
+    /// <summary>
+    /// Seconds a slot game's spin button must be held before the press counts as a long press
+    /// (games 18, 19 and 20).
+    /// </summary>
+    public const float SLOT_SPIN_LONG_PRESS_TIME = 1f;
 }

@@ -189,19 +189,8 @@ public class EmptyEvent
 {
 }
 
-// Game messages of event 9 (nc = sub-command): Joker Poker's, built by the handlers of LobbyManager.8,
-// and the history details (nc 17) that the Super Dragon and Birds Party record pages read.
-
-public class fh
-{
-    public int nc;
-
-    public JokerPokerProto.SC_SUBS_GM_MESSAGE ou;
-
-    public JokerPokerProto.SC_SUBS_REFRESH_BALANCE ov;
-
-    public JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG ox;
-}
+// Game messages of event 9 (nc = sub-command): the history details (nc 17) that the Super Dragon and
+// Birds Party record pages read.
 
 public class fm
 {

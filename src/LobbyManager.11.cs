@@ -791,7 +791,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         JokerPokerEvent arg = new JokerPokerEvent
         {
-            subCMD = 2,
+            subCmd = 2,
             holdCard = body
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
@@ -809,7 +809,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         JokerPokerEvent arg = new JokerPokerEvent
         {
-            subCMD = 20,
+            subCmd = 20,
             roomGameLog = body
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);

@@ -462,7 +462,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG sC_SUBS_QUERY_ROOM_GAME_LOG = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG>(sC_CMD_SINGLG_GAME_GLOBAL_MSG.body.subMsg);
                     JokerPokerEvent jokerPokerEvent = new JokerPokerEvent
                     {
-                        subMsgId = 20,
+                        subCmd = 20,
                         roomGameLog = sC_SUBS_QUERY_ROOM_GAME_LOG
                     };
                     RenteZo<GlobalEventNotify>.GetInstance().Fire(9, jokerPokerEvent);

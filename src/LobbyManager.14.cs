@@ -412,7 +412,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var info = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT>(response.body.privatedata);
         JokerPokerEvent use = new JokerPokerEvent()
         {
-            type = 13,
+            subCmd = 13,
             gambleSelect = info,
         };
         RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);

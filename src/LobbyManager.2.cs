@@ -261,7 +261,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		if (packet != null)
 		{
 			JokerPokerEvent evt = new JokerPokerEvent();
-			evt.nc = 14;
+			evt.subCmd = 14;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -827,8 +827,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG sC_SUBS_QUERY_ROOM_GAME_LOG = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			JokerPokerEvent evt = new JokerPokerEvent();
-			evt.nc = 20;
-			evt.ox = sC_SUBS_QUERY_ROOM_GAME_LOG;
+			evt.subCmd = 20;
+			evt.roomGameLog = sC_SUBS_QUERY_ROOM_GAME_LOG;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -840,8 +840,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			JokerPokerProto.SC_SUBS_QUERY_JACKPOT sC_SUBS_QUERY_JACKPOT = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_JACKPOT>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			JokerPokerEvent evt = new JokerPokerEvent();
-			evt.nc = 19;
-			evt.ow = sC_SUBS_QUERY_JACKPOT;
+			evt.subCmd = 19;
+			evt.jackpot = sC_SUBS_QUERY_JACKPOT;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -853,8 +853,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			JokerPokerProto.SC_SUBS_GAMBLE_SELECT sC_SUBS_GAMBLE_SELECT = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			JokerPokerEvent evt = new JokerPokerEvent();
-			evt.nc = 13;
-			evt.or = sC_SUBS_GAMBLE_SELECT;
+			evt.subCmd = 13;
+			evt.gambleSelect = sC_SUBS_GAMBLE_SELECT;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
@@ -866,8 +866,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			JokerPokerProto.SC_SUBS_LEAVE sC_SUBS_LEAVE = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_LEAVE>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			JokerPokerEvent evt = new JokerPokerEvent();
-			evt.nc = 8;
-			evt.ot = sC_SUBS_LEAVE;
+			evt.subCmd = 8;
+			evt.leave = sC_SUBS_LEAVE;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}

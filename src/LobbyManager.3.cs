@@ -697,7 +697,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_GAME_MESSAGE info = packet.Parse<SC_CMD_GAME_MESSAGE>();
             JokerPokerProto.SC_SUBS_REFRESH_BALANCE payload = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_REFRESH_BALANCE>(info.body.privatedata);
             JokerPokerEvent msgevent = new JokerPokerEvent();
-            msgevent.nType = 18;
+            msgevent.subCmd = 18;
             msgevent.refreshBalance = payload;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
@@ -709,7 +709,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             // The packet body is not read; the event carries only nType 17.
             JokerPokerEvent msgevent = new JokerPokerEvent();
-            msgevent.nType = 17;
+            msgevent.subCmd = 17;
             GlobalEventNotify.GetInstance().Fire(9, msgevent);
         }
     }

@@ -707,7 +707,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var evp = UnityEngine.JsonUtility.FromJson<Dragons5Proto.SC_SUBS_QUERY_ROOMLIST>(tt.body.privatedata);
 
             var e = new Dragons5RoomListEvent();
-            e.param = evp;
+            e.roomList = evp;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(37, e);
         }
     }

@@ -295,6 +295,17 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         mBackReason = _tag;
     }
 
+    public void SetReconnectCount(int count)
+    {
+        reconnectCount = count;
+    }
+
+    public void SetChatViewShowState(bool show, string worldPos)
+    {
+        chatViewShow = show;
+        chatViewPos = worldPos;
+    }
+
 
     private void HandleSicboHistory2 (NetPacket packData)
     {
@@ -346,7 +357,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             JokerPokerProto.SC_SUBS_HOLD_CARD startMsg = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_HOLD_CARD>(gameStart.body.privatedata);
 
             JokerPokerEvent gameEvent = new JokerPokerEvent();
-            gameEvent.type = 2;
+            gameEvent.subCmd = 2;
             gameEvent.holdCard = startMsg;
             GlobalEventNotify.GetInstance().Fire(9, gameEvent);
         }

@@ -523,7 +523,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			JokerPokerProto.SC_SUBS_QUERY_JACKPOT ssq = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_JACKPOT> (msg.body.privatedata);
 			JokerPokerEvent evt = new JokerPokerEvent ();
-			evt.eventType = 19;
+			evt.subCmd = 19;
 			evt.jackpot = ssq;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
@@ -535,7 +535,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 			JokerPokerProto.SC_SUBS_GAME_START ssq = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAME_START> (msg.body.privatedata);
 			JokerPokerEvent evt = new JokerPokerEvent ();
-			evt.eventType = 1;
+			evt.subCmd = 1;
 			evt.gameStart = ssq;
 			// logicSeq is read through evt.gameStart, which is the same object as ssq.
 			CheckLogicSeq (evt.gameStart.logicSeq);
@@ -550,7 +550,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			JokerPokerEvent evt = new JokerPokerEvent ();
 			// The payload is never parsed and the event carries only type 14. Nothing fires when
 			// the packet is null.
-			evt.eventType = 14;
+			evt.subCmd = 14;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}

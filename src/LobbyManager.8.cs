@@ -22,8 +22,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
 			// Only the arrival matters. The reply body is not read, and nc 17 tells listeners the
 			// save completed.
-			fh resultObj = new fh ();
-			resultObj.nc = 17;
+			JokerPokerEvent resultObj = new JokerPokerEvent ();
+			resultObj.subCmd = 17;
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, resultObj);
         }
     }
@@ -40,9 +40,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// is a JSON string decoded into the game-specific type. The field names in that type
 			// must match the server's JSON keys, or JsonUtility leaves them at their defaults.
 			JokerPokerProto.SC_SUBS_GM_MESSAGE broadCast = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GM_MESSAGE>(returnResultObj.body.privatedata);
-			fh resultObj = new fh ();
-			resultObj.nc = 16;
-			resultObj.ou = broadCast;
+			JokerPokerEvent resultObj = new JokerPokerEvent ();
+			resultObj.subCmd = 16;
+			resultObj.gmMessage = broadCast;
 
 			RenteZo<GlobalEventNotify>.GetInstance ().Fire (9, resultObj);
 		}
@@ -87,10 +87,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 if (retBody.body.subMsgId == 20)
                 {
                     JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG  subData = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG>(retBody.body.subMsg);
-                    fh resultObj;
-                    resultObj = new fh();
-                    resultObj.nc = 20;	//游戏交易记录
-                    resultObj.ox = subData;
+                    JokerPokerEvent resultObj;
+                    resultObj = new JokerPokerEvent();
+                    resultObj.subCmd = 20;	//游戏交易记录
+                    resultObj.roomGameLog = subData;
                     RenteZo<GlobalEventNotify>.GetInstance().Fire(9, resultObj);
                 }
                 else
@@ -782,9 +782,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// 9.
 			JokerPokerProto.SC_SUBS_REFRESH_BALANCE broadCast = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_REFRESH_BALANCE>( returnResultObj.body.privatedata );
 
-			fh resultObj = new fh ();
-			resultObj.nc = 18;
-			resultObj.ov = broadCast;
+			JokerPokerEvent resultObj = new JokerPokerEvent ();
+			resultObj.subCmd = 18;
+			resultObj.refreshBalance = broadCast;
 
 			RenteZo<GlobalEventNotify>.GetInstance().Fire( 9, resultObj );
 		}

@@ -173,8 +173,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             JokerPokerEvent data = new JokerPokerEvent();
 
-            data.nc = 8;
-            data.ot = notice;
+            data.subCmd = 8;
+            data.leave = notice;
 
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
@@ -239,10 +239,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SuperDragonProto.SC_SUBS_QUERY_ROOMLIST body = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_QUERY_ROOMLIST>(resp.body.privatedata);
             SuperDragonRoomListEvent data = new SuperDragonRoomListEvent()
             {
-                pq = body
+                roomList = body
             };
 
-            // Room lists go out on their own event id, with the body in pq, rather than on the
+            // Room lists go out on their own event id, with the body in roomList, rather than on the
             // shared game event 9.
             RenteZo<GlobalEventNotify>.GetInstance().Fire(40, data);
         }

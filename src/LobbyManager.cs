@@ -45,6 +45,22 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     public int mMaxTableChairNum = -1;
 
     /// <summary>
+    /// The point game's quick-play room order for the next auto sit-down; -1 when none is chosen.
+    /// </summary>
+    public int autoMach = -1;
+
+    /// <summary>
+    /// Game 5's reconnect count, set to -1 when its room is rebuilt from the cached room info.
+    /// </summary>
+    private int reconnectCount = -1;
+
+    /// <summary>
+    /// Whether game 5's chat view is shown, and the screen position its close button was tapped at.
+    /// </summary>
+    private bool chatViewShow;
+    private string chatViewPos;
+
+    /// <summary>
     /// Static, so these callbacks are shared by every LobbyManager instance and outlive any single
     /// one.
     /// </summary>
@@ -61,7 +77,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // two steps: first the envelope, then the inner payload.
             ClientProto.SC_CMD_GAME_MESSAGE msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST sqRlist = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
-            var obj = new RoomListEventArgs { sqRoomList = sqRlist };
+            var obj = new RoomListEventArgs { roomList = sqRlist };
             // Room lists for this game go out on event 40, not on the shared per-game event 9.
             RenteZo<GlobalEventNotify>.GetInstance().Fire(40, obj);
         }
@@ -181,7 +197,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START>(msg.body.privatedata);
-            var obj = new JokerPokerEvent() { what = 12, sqGambleSelectStart = jsonObj };
+            var obj = new JokerPokerEvent() { subCmd = 12, gambleSelectStart = jsonObj };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
@@ -592,7 +608,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GM_MESSAGE>(msg.body.privatedata);
-            var obj = new JokerPokerEvent() { what = 16, sqGmMessage = jsonObj };
+            var obj = new JokerPokerEvent() { subCmd = 16, gmMessage = jsonObj };
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }

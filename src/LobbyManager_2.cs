@@ -568,8 +568,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START data = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START>(_result.body.privatedata);
             JokerPokerEvent notify;
             notify = new JokerPokerEvent();
-            notify.nc = 12;
-            notify.os = data;
+            notify.subCmd = 12;
+            notify.gambleSelectStart = data;
             RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }

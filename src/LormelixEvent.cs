@@ -19,3 +19,11 @@ public class LormelixEvent
 
     public LormelixProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL historyDetail;
 }
+
+/// <summary>
+/// The Lormelix Gems room list (game 25), passed with GlobalEventNotify event 41 to UIRoom25Page.
+/// </summary>
+public class LormelixRoomListEventArgs
+{
+    public LormelixProto.SC_SUBS_QUERY_ROOMLIST roomlist;
+}

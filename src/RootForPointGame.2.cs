@@ -42,9 +42,9 @@ public partial class RootForPointGame : MonoBehaviour
         if (mGameResultControl != null)
         {
             mGameResultControl.OnShowPlayerCard -= ono;
-            mGameResultControl.OnShowPot -= onp;
+            mGameResultControl.OnShowPot -= OnPkOrAllCmp;
             mGameResultControl.OnEnd -= onq;
-            mGameResultControl.OnShowJackPotWin -= onr;
+            mGameResultControl.OnShowJackPotWin -= ShowJackPotWin;
             mGameResultControl.OnSetFinalJetton -= SetResultFinalJetton;
         }
 
@@ -123,7 +123,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
 
             message = "<color=#ffffff>  " + playerName + " : </color>" + headPoint + "/" + tailPoint;
-            ooc(message);
+            AddMoveHistory(message);
         }
         else
         {
@@ -148,7 +148,7 @@ public partial class RootForPointGame : MonoBehaviour
             // switch posts the bare name with no win text.
             if (winType != 0)
             {
-                ooc(message);
+                AddMoveHistory(message);
             }
         }
     }
@@ -161,11 +161,11 @@ public partial class RootForPointGame : MonoBehaviour
         // The seat list is rotated so that index 0 is the local player's seat. Seats from
         // startIndex up to mMaxPlayer come first, then seats 0 to startIndex-1 wrap around. With
         // mMaxPlayer 6 and startIndex 4 the order is 4,5,0,1,2,3.
-        int startIndex = omf(mySeat);
-        m_3DController.osc(startIndex);
+        int startIndex = GetReverseChair(mySeat);
+        m_3DController.RotateChairMap(startIndex);
         // omm runs before the list is rebuilt, and the list is cleared before the rotated seats
         // are added. Without the Clear a second call would append a duplicate set of seats.
-        omm();
+        bodk();
         mGamePlayerList.Clear();
         for (int i = startIndex; i < mMaxPlayer; i++)
         {
@@ -181,9 +181,9 @@ public partial class RootForPointGame : MonoBehaviour
         {
             // Every seat is first reset with a null member. Seats that nobody sits in then stay
             // empty after the member loop below.
-            m_3DController.ote(i);
+            m_3DController.RebuildVisibleSeats(i);
             mGamePlayerList[i]
-                .ofo(null, i, mRoomID);
+                .RoomMemberChg(null, i, mRoomID);
         }
 
         //加入房间初始化
@@ -196,8 +196,8 @@ public partial class RootForPointGame : MonoBehaviour
             // rotated, a chair number picks the view at that rotated position, not the raw seat. A
             // chair at or above mMaxPlayer throws.
             mGamePlayerList[members[i].chair]
-                .ofo(members[i], members[i].chair, mRoomID);
-            m_3DController.otg(members[i]);
+                .RoomMemberChg(members[i], members[i].chair, mRoomID);
+            m_3DController.SyncRoomMember(members[i]);
         }
     }
 
@@ -219,7 +219,7 @@ public partial class RootForPointGame : MonoBehaviour
         // not overlap the new state.
         mGameResultControl.Stop();
 
-        olz();
+        ResetSelfTurn();
         opc(mAddChipsButton, false);
 
         oma();
@@ -228,14 +228,14 @@ public partial class RootForPointGame : MonoBehaviour
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             if (mGamePlayerList[i]
-                .ogb())
+                .HasPlayer())
             {
                 mGamePlayerList[i]
-                    .ofk();
+                    .SetNewRound();
             }
         }
 
-        m_3DController.orz(true);
+        m_3DController.HideAllCardsToMid(true);
         mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE)
             + gameStatus.gameUniqueId;
         // A game id of 0 or below hides the label. The text is still written first.
@@ -320,16 +320,16 @@ public partial class RootForPointGame : MonoBehaviour
                 {
                     // oox(true) is called once per non-zero pot, then oox(false) reads back the
                     // same label.
-                    GameObject potObject = oox(true)
+                    GameObject potObject = GetIdleChipsText(true)
                         .transform.parent.gameObject;
                     potObject.transform.localScale = new Vector3(1, 1, 1);
-                    oox(false)
+                    GetIdleChipsText(false)
                         .text = mp.bds(gameStatus.potShow[i]);
-                    onk(oox(false));
+                    onk(GetIdleChipsText(false));
                     onl(gameStatus.potShow[i], potObject, true, 0.0f, false);
 
                     //奖池筹码
-                    m_3DController.osx(i, gameStatus.potShow[i]);
+                    m_3DController.SetPoolChips(i, gameStatus.potShow[i]);
                 }
             }
         }
@@ -338,7 +338,7 @@ public partial class RootForPointGame : MonoBehaviour
         // longer than 9 digits are not cut.
         mTableJackPotText.text = potTotal.ToString()
             .PadLeft(9, '0');
-        m_3DController.osy(potTotal);
+        m_3DController.Sync_deskchips(potTotal);
 
         mAllGameChip = potTotal;
         Debug.LogError("allGameChip:" + mAllGameChip);
@@ -347,16 +347,16 @@ public partial class RootForPointGame : MonoBehaviour
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             mGamePlayerList[i]
-                .ogc(false, null, false);
+                .ShowPlayerTurnAni(false, null, false);
         }
 
         Debug.LogError("Dutton:" + gameStatus.button + ":" + myChair);
         // gameStatus.button indexes the rotated seat list directly. It must be a valid index into
         // mGamePlayerList.
         mGamePlayerList[gameStatus.button]
-                .ogc(true, null, true)
+                .ShowPlayerTurnAni(true, null, true)
                 .OnComplete(opf);
-        m_3DController.otl(gameStatus.button, false);
+        m_3DController.MoveDealerIcon(gameStatus.button, false);
         //根据返回做相应的动作
         mIsGameStart = false;
         if (gameStatus.gameStatus == 2)
@@ -364,13 +364,13 @@ public partial class RootForPointGame : MonoBehaviour
             for (int i = 0; i < gameStatus.chairStatusList.Length; i++)
             {
                 mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                    .ofw(gameStatus.chairStatusList[i].iTurnJetton);
+                    .SetTurnChip(gameStatus.chairStatusList[i].iTurnJetton);
                 mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                    .ofx(gameStatus.chairStatusList[i].betType);
+                    .SetCurBetMode(gameStatus.chairStatusList[i].betType);
                 mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                    .ofp(gameStatus.chairStatusList[i].isPlaying);
+                    .SetIsPlaying(gameStatus.chairStatusList[i].isPlaying);
                 mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                    .oga(gameStatus.chairStatusList[i].totalJetton, false);
+                    .SetCurrentChips(gameStatus.chairStatusList[i].totalJetton, false);
                 if (gameStatus.chairStatusList[i].betType > 0)
                 {
                     // A zero bet with bet type 3 shows no bet chip, so a "0, all in" label never
@@ -382,28 +382,28 @@ public partial class RootForPointGame : MonoBehaviour
                     else if (gameStatus.chairStatusList[i].betType == 1)
                     {
                         mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                            .ofq();
+                            .PlayerFold();
                         mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                            .ogh();
-                        m_3DController.osl(gameStatus.chairStatusList[i].charId, false);
+                            .ChangePlayerStateToFold();
+                        m_3DController.FoldPlayerCard(gameStatus.chairStatusList[i].charId, false);
                         // A folded chair that already put chips in this turn still shows those
                         // chips. The seat total is zeroed and the chips are drawn in fold style.
                         if (gameStatus.chairStatusList[i].iTurnJetton > 0)
                         {
                             mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                                .ofw(0);
+                                .SetTurnChip(0);
                             mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                                .ogi(enTPBetState.enTPBetState_FOLD, gameStatus.chairStatusList[i].iTurnJetton, true);
+                                .SetBetActionWithShowFloatChip(enTPBetState.enTPBetState_FOLD, gameStatus.chairStatusList[i].iTurnJetton, true);
                         }
                     }
                     else
                     {
                         mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                            .ofw(0);
+                            .SetTurnChip(0);
                         mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                            .ogi((enTPBetState) gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].iTurnJetton, true);
+                            .SetBetActionWithShowFloatChip((enTPBetState) gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].iTurnJetton, true);
                     }
-                    m_3DController.osv((enTPBetState) gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,
+                    m_3DController.SyncBetJetton((enTPBetState) gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,
                         gameStatus.chairStatusList[i].iTurnJetton);
                 }
                 else if (gameStatus.chairStatusList[i].iTurnJetton > 0)
@@ -411,17 +411,17 @@ public partial class RootForPointGame : MonoBehaviour
                     // 正常情况下，弃牌的时候offset为0，all in以及是跟注状态的时候，支持下注状态字段才发生变化，所以，判断一下，处于all in之后还需要
                     // 继续下注，这个时候显示一下筹码就好了.并且，筹码厚度按照弃牌显示
                     mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                        .ofw(0);
+                        .SetTurnChip(0);
                     mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                        .ogi(enTPBetState.enTPBetState_FOLD, gameStatus.chairStatusList[i].iTurnJetton, true);
-                    m_3DController.osv((enTPBetState) gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,
+                        .SetBetActionWithShowFloatChip(enTPBetState.enTPBetState_FOLD, gameStatus.chairStatusList[i].iTurnJetton, true);
+                    m_3DController.SyncBetJetton((enTPBetState) gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,
                         gameStatus.chairStatusList[i].iTurnJetton);
                 }
 
                 if (!gameStatus.chairStatusList[i].isPlaying)
                 {
                     mGamePlayerList[gameStatus.chairStatusList[i].charId]
-                        .ofq();
+                        .PlayerFold();
                 }
 
                 if (gameStatus.chairStatusList[i].isPlaying)
@@ -429,7 +429,7 @@ public partial class RootForPointGame : MonoBehaviour
                     mIsGameStart = true;
                 }
 
-                m_3DController.osd(gameStatus.chairStatusList[i].charId, gameStatus.chairStatusList[i]);
+                m_3DController.SetChairStatus(gameStatus.chairStatusList[i].charId, gameStatus.chairStatusList[i]);
             }
 
             if (mIsGameStart)
@@ -442,9 +442,9 @@ public partial class RootForPointGame : MonoBehaviour
                     // Only the seat holding the logged-in account's id gets ofs(true), and only
                     // when ogy() is true and oft() is false.
                     if (mGamePlayerList[i]
-                            .ogy() && !mGamePlayerList[i]
-                            .oft() && mGamePlayerList[i]
-                            .ogv() == account.id)
+                            .HasPlayer() && !mGamePlayerList[i]
+                            .IsPlaying() && mGamePlayerList[i]
+                            .GetID() == account.id)
                     {
                         mGamePlayerList[i]
                             .ofs(true);
@@ -457,7 +457,7 @@ public partial class RootForPointGame : MonoBehaviour
             bool needSendCard = true;
             if (gameStatus.gamePlayingStatus >= 2)
             {
-                omr(gameStatus);
+                _ProcessGameStatus(gameStatus);
             }
 
             if (gameStatus.gamePlayingStatus >= 3 && gameStatus.leftCheckCardTime4 > 0)
@@ -476,7 +476,7 @@ public partial class RootForPointGame : MonoBehaviour
 
             if (gameStatus.gamePlayingStatus == 1)
             {
-                ooz(true);
+                _UpateStartGameUI(true);
             }
 
             //查看玩家自己是否有牌
@@ -500,7 +500,7 @@ public partial class RootForPointGame : MonoBehaviour
                         }
                         else
                         {
-                            omb();
+                            _OnGame4BuyJackpotClick();
                         }
 
                         if (gameStatus.chairStatusList[i].lastTurnBuyJackpot > 0)
@@ -526,7 +526,7 @@ public partial class RootForPointGame : MonoBehaviour
                             int showCount = gameStatus.gamePlayingStatus < 4
                                 ? 3
                                 : 4;
-                            m_3DController.osf(gameStatus.chairStatusList[i].charId, gameStatus.chairStatusList[i].holeCards,
+                            m_3DController.ShowHandCards(gameStatus.chairStatusList[i].charId, gameStatus.chairStatusList[i].holeCards,
                                 showCount);
                             needSendCard = false;
                         }
@@ -540,20 +540,20 @@ public partial class RootForPointGame : MonoBehaviour
                             {
                                 shownCount = 4;
                                 //穿一张牌或者直接亮牌，要讲所有玩家要亮的牌的位置机型指定
-                                m_3DController.osk(gameStatus.chairStatusList[i].charId,
+                                m_3DController.ShowPlayerCard(gameStatus.chairStatusList[i].charId,
                                     gameStatus.chairStatusList[i].throughCardShow, false, false, false);
                             }
 
                             //游戏中还不能公开手牌
-                            m_3DController.osf(gameStatus.chairStatusList[i].charId, mSendHandCard.cardList, shownCount);
+                            m_3DController.ShowHandCards(gameStatus.chairStatusList[i].charId, mSendHandCard.cardList, shownCount);
                         }
 
                         // The hand type is only computed when exactly 4 hole cards are known.
                         if (mSendHandCard.cardList.Length == 4)
                         {
-                            string cardType = vr.ovj(mSendHandCard.cardList);
+                            string cardType = CardTypeJudgeLogic.GetCardShowTypeByCards(mSendHandCard.cardList);
                             mGamePlayerList[myChair]
-                                .ogx(cardType, 0);
+                                .OnChatText(cardType, 0);
                         }
 
                         // Once the local player's chair is handled the loop stops. Chairs after it
@@ -564,7 +564,7 @@ public partial class RootForPointGame : MonoBehaviour
                     //穿牌的时候，也要公开穿牌
                     if (gameStatus.chairStatusList[i].throughCardShow != -1)
                     {
-                        m_3DController.osk(gameStatus.chairStatusList[i].charId, gameStatus.chairStatusList[i].throughCardShow,
+                        m_3DController.ShowPlayerCard(gameStatus.chairStatusList[i].charId, gameStatus.chairStatusList[i].throughCardShow,
                             false, false, false);
                     }
                 }
@@ -575,7 +575,7 @@ public partial class RootForPointGame : MonoBehaviour
             if (!isShowCard && needSendCard && gameStatus.gamePlayingStatus >= 2)
             {
                 //游戏中还没有发牌动画，那么发一次，注意这个应该没有回调就直接发牌就好了，因为游戏状态已经下来了，可以直接发
-                oms(null, gameStatus.leftSendCardTime, gameStatus.gamePlayingStatus < 4);
+                bodq(null, gameStatus.leftSendCardTime, gameStatus.gamePlayingStatus < 4);
             }
 
             //显示下注按钮呀，如果我还没下注的话
@@ -586,19 +586,19 @@ public partial class RootForPointGame : MonoBehaviour
             if (gameStatus.noticeBet != null && currentChair == gameStatus.curOpChair)
             {
                 //这里就收到第一个下注了，那么去显示我的桌子的下注按钮
-                omx(gameStatus.noticeBet);
+                NoticeBet(gameStatus.noticeBet);
             }
 
             //不是轮到我下注，如果我自己已经处于下注状态，那么禁用我下注进度条
             if (currentChair != gameStatus.curOpChair && myChair >= 0)
             {
                 Debug.LogError("mastPlaying:" + mGamePlayerList[myChair]
-                        .oft());
+                        .IsPlaying());
                 // While another chair acts, a local player still marked as acting, with ofz() not
                 // 1, has their bet progress shut off.
                 if (mGamePlayerList[myChair]
-                        .oft() && mGamePlayerList[myChair]
-                        .ofz() != 1)
+                        .IsPlaying() && mGamePlayerList[myChair]
+                        .GetBetState() != 1)
                 {
                     ona();
                 }
@@ -752,10 +752,10 @@ public partial class RootForPointGame : MonoBehaviour
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i]
-                                                               .ogv() == vrp.body.playerId)
+                                                               .GetID() == vrp.body.playerId)
             {
                 mGamePlayerList[i]
-                    .ogu(vrp.body.content.type == 3
+                    .ShowChatState(vrp.body.content.type == 3
                         ? true
                         : false, vrp.body.content.tent, mEmojAllSpriteLists);
             }
@@ -772,7 +772,7 @@ public partial class RootForPointGame : MonoBehaviour
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
             mGame4PlayerArray[i]
-                .ofp(false);
+                .SetIsPlaying(false);
         }
     }
 
@@ -812,7 +812,7 @@ public partial class RootForPointGame : MonoBehaviour
             //公告连赢的时候，显示聊天
             if (!string.IsNullOrEmpty(PlayerWinHisStr))
             {
-                ooc(PlayerWinHisStr);
+                AddMoveHistory(PlayerWinHisStr);
                 PlayerWinHisStr = null;
             }
 
@@ -827,7 +827,7 @@ public partial class RootForPointGame : MonoBehaviour
                 for (int i = 0; i < mGame4PlayerArray.Length && mCurSitNum != -1; i++)
                 {
                     mGame4PlayerArray[i]
-                        .ofc(seat, -1);
+                        .SetCurPlayerRoomCount(seat, -1);
                     seat++;
                     seat = seat > mMaxTableCapatily - 1
                         ? 0
@@ -839,7 +839,7 @@ public partial class RootForPointGame : MonoBehaviour
                 for (int i = 0; i < mMaxTableCapatily && mCurSitNum != -1; i++)
                 {
                     mGame4PlayerArray[i]
-                        .ofd();
+                        .RefreshSelfInfo();
                 }
             }
             else
@@ -847,11 +847,11 @@ public partial class RootForPointGame : MonoBehaviour
                 for (int i = 0; i < mMaxTableCapatily && mCurSitNum != -1; i++)
                 {
                     mGame4PlayerArray[i]
-                        .off();
+                        .RefreshSelfInfo();
                 }
 
-                olt(enterBody.roomInfo.maxmember);
-                ols();
+                SetMaxTableNumber(enterBody.roomInfo.maxmember);
+                CheckAutoCheck();
             }
 
             if (mTurnBar != null)
@@ -882,7 +882,7 @@ public partial class RootForPointGame : MonoBehaviour
 
             if (mTablePKGo != null)
             {
-                ond(0);
+                _InitShowSetTablePKButton(0);
             }
 
             if (mChipTextChangeCor != null)
@@ -891,7 +891,7 @@ public partial class RootForPointGame : MonoBehaviour
                 mChipTextChangeCor = null;
                 // ond(0) runs again after the chip text coroutine stops, so its final value is not
                 // left on screen halfway.
-                ond(0);
+                _InitShowSetTablePKButton(0);
             }
 
             if (mGame5AllinChipsRoot != null)
@@ -937,7 +937,7 @@ public partial class RootForPointGame : MonoBehaviour
             if (enterBody.isReconnect)
             {
                 //恢复完成
-                ooj(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER));
+                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER));
             }
 
             FixRoomInfo roomInfo = enterBody.roomInfo;
@@ -981,7 +981,7 @@ public partial class RootForPointGame : MonoBehaviour
                 roomNumberText = roomNumber.ToString();
             }
 
-            mTypeText.text  = olw((RoomType) roomInfo.roomtype) + " " + roomNumberText;
+            mTypeText.text  = GetRoomTypeName((RoomType) roomInfo.roomtype) + " " + roomNumberText;
             mChipsText.text = mp.Kmb2(texasInfo.smallStake);
             mSmallBlind     = texasInfo.smallStake;
 
@@ -998,11 +998,11 @@ public partial class RootForPointGame : MonoBehaviour
             //更新其它UI数据
             if (enterBody.isCountDownStart)
             {
-                ooz(true);
+                _UpateStartGameUI(true);
             }
             else
             {
-                ooz(false);
+                _UpateStartGameUI(false);
             }
 
             for (int i = 0; i < mGame4PlayerArray.Length; i++)
@@ -1012,7 +1012,7 @@ public partial class RootForPointGame : MonoBehaviour
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                 {
                     mGame4PlayerArray[i]
-                        .ofl(enPlayerMode.enPlayerMode_Default, false);
+                        .SetPlayerMode(enPlayerMode.enPlayerMode_Default, false);
                 }
             }
 
@@ -1023,8 +1023,8 @@ public partial class RootForPointGame : MonoBehaviour
             mLogicSeq = texasInfo.gameStatus.logicSeq;
             ome(enterBody);
             Debug.LogError("isContDownStart:" + enterBody.isCountDownStart);
-            onh(texasInfo.gameStatus, enterBody.isCountDownStart);
-            ood();
+            boef(texasInfo.gameStatus, enterBody.isCountDownStart);
+            UpdateSitDownState();
         }
     }
 
@@ -1033,7 +1033,7 @@ public partial class RootForPointGame : MonoBehaviour
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
             mGame4PlayerArray[i]
-                .ofu();
+                .ClearPlayerBetInfo();
         }
     }
 
@@ -1075,9 +1075,9 @@ public partial class RootForPointGame : MonoBehaviour
         if (mIsStartPlayResult)
         {
             mGameResultControl.Stop();
-            ooh();
-            m_3DController.orz(false);
-            m_3DController.osm(true);
+            ClearCards();
+            m_3DController.HideAllCardsToMid(false);
+            m_3DController.m_RestoreValueForGameThirdQZ(true);
         }
     }
 
@@ -1092,7 +1092,7 @@ public partial class RootForPointGame : MonoBehaviour
                 RenteZo<LocManager>.GetInstance()
                     .GetText(LocKey.KEY_NOTICE_TITLE),
                 RenteZo<LocManager>.GetInstance()
-                    .GetText(LocKey.KEY_ESCAPE_TABLE), new OnSelected(olv));
+                    .GetText(LocKey.KEY_ESCAPE_TABLE), new OnSelected(OnLeaveRoomMessageBox));
         }
     }
 }

@@ -69,7 +69,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void MessageReceived(int eventtype, object arg)
 	{
-		UpdateChatText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+		ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
 	}
 
 	/// <summary>
@@ -84,21 +84,21 @@ public partial class RootForPointGame : MonoBehaviour
 		mSendHandCard = null;
 
 		mZhuangJiaChair = gameStatus.button;
-		SetButton ();
+		oly ();
 		mCheckCardTimeText.text = string.Empty;
 		mCheckCardEndTime = 0;
 		mGameResultControl.Stop();
 		ResetSelfTurn ();
-		SetAllInButton (mAddChipsButton, false);
+		SetInteractable (mAddChipsButton, false);
 		ResetGame5AllinChips ();
 		for (int i = 0; i < mGamePlayerList.Count; i++) {
 			if (mGamePlayerList[i].HasPlayer()) {
-				mGamePlayerList[i].ResetTopAddChips();
+				mGamePlayerList[i].SetNewRound();
 			}
 		}
 		// Public cards are destroyed before the pots are replayed, so chips added to the centre
 		// below land on an empty table.
-		m_3DController.ForceDestoryCurrentPublicCards (true);
+		m_3DController.HideMidCards (true);
 		mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + gameStatus.gameUniqueId;
 
 		// A zero unique id means no room number is shown, though the text was already built above.
@@ -142,19 +142,19 @@ public partial class RootForPointGame : MonoBehaviour
 			for (int i = 0; i < gameStatus.potShow.Length; i++) {
 				tempPotValue += gameStatus.potShow [i];
 				if (gameStatus.potShow [i] != 0) {
-					GameObject parent = this.GetBottomChipsText (true).transform.parent.gameObject;
+					GameObject parent = this.GetIdleChipsText (true).transform.parent.gameObject;
 					parent.transform.localScale = new Vector3 (1, 1, 1);
-					this.GetBottomChipsText (false).text = mp.bds(gameStatus.potShow [i]);
-					this.UpdateChipsSize (this.GetBottomChipsText (false));
-					this.UpdateChipsMulGroup (gameStatus.potShow [i], parent, true, 0, false);
-					m_3DController.AddChipsToGameCenter (i, gameStatus.potShow [i]);
+					this.GetIdleChipsText (false).text = mp.bds(gameStatus.potShow [i]);
+					this.boei (this.GetIdleChipsText (false));
+					this.SetSoloChipsAni (gameStatus.potShow [i], parent, true, 0, false);
+					m_3DController.SetPoolChips (i, gameStatus.potShow [i]);
 				}
 			}
 		}
 
 		// Padded to nine digits to fill the jackpot counter; longer values are not truncated.
 		mTableJackPotText.text = tempPotValue.ToString ().PadLeft (9, '0');
-		m_3DController.RefreshJackPotRoot (tempPotValue);
+		m_3DController.Sync_deskchips (tempPotValue);
 		// Keeps the running pot total that AddChipsToBottom adds to and ShowDescription subtracts
 		// from.
 		mAllGameChip = tempPotValue;
@@ -164,19 +164,19 @@ public partial class RootForPointGame : MonoBehaviour
 		int charId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
 		for (int i = 0; i < mGamePlayerList.Count; i++) {
-			mGamePlayerList[i].SetTipIcon(false, null, false);
+			mGamePlayerList[i].ShowPlayerTurnAni(false, null, false);
 
 		}
 		Debug.LogError ("Dutton:" + gameStatus.button + ":" + charId);
 		// The button index is used directly into the player list, so the server must send a chair
 		// within its bounds.
-		Tween waitTween = mGamePlayerList [gameStatus.button].SetTipIcon (true, null, true);
+		Tween waitTween = mGamePlayerList [gameStatus.button].ShowPlayerTurnAni (true, null, true);
 		// The callback delegate is cached once and reused on every snapshot.
 		if (onCompleteTween == null) {
 			onCompleteTween = OnCompleteTween;
 		}
 		waitTween.OnComplete (onCompleteTween);
-		m_3DController.SetButtonIcon (gameStatus.button, false);
+		m_3DController.MoveDealerIcon (gameStatus.button, false);
 		mIsGameStart = false;
 		// Seats, bets and cards are replayed only for status 2; any other status keeps the cleared
 		// table.
@@ -184,10 +184,10 @@ public partial class RootForPointGame : MonoBehaviour
 
 			//设置其它玩家
 			for (int i = 0; i < gameStatus.chairStatusList.Length; i++) {
-				mGamePlayerList [gameStatus.chairStatusList [i].charId].SetCurRoundChips ( gameStatus.chairStatusList [i].iTurnJetton);
-				mGamePlayerList [gameStatus.chairStatusList [i].charId].SetCurBetState ( gameStatus.chairStatusList[i].betType);
-				mGamePlayerList [gameStatus.chairStatusList [i].charId].SetCardsHide(gameStatus.chairStatusList [i].isPlaying);
-				mGamePlayerList [gameStatus.chairStatusList [i].charId].SetAddChipsLocation(gameStatus.chairStatusList [i].totalJetton, false);
+				mGamePlayerList [gameStatus.chairStatusList [i].charId].SetTurnChip ( gameStatus.chairStatusList [i].iTurnJetton);
+				mGamePlayerList [gameStatus.chairStatusList [i].charId].SetCurBetMode ( gameStatus.chairStatusList[i].betType);
+				mGamePlayerList [gameStatus.chairStatusList [i].charId].SetIsPlaying(gameStatus.chairStatusList [i].isPlaying);
+				mGamePlayerList [gameStatus.chairStatusList [i].charId].SetCurrentChips(gameStatus.chairStatusList [i].totalJetton, false);
 				if (gameStatus.chairStatusList [i].betType > 0) {
 					
 					// A betType 3 with no chips this turn deliberately does nothing here, though
@@ -195,39 +195,39 @@ public partial class RootForPointGame : MonoBehaviour
 					if (gameStatus.chairStatusList[i].iTurnJetton == 0 && gameStatus.chairStatusList[i].betType == 3)
 						;
 					else if (gameStatus.chairStatusList[i].betType == 1) {
-						mGamePlayerList [gameStatus.chairStatusList [i].charId].HideCards ();
-						mGamePlayerList [gameStatus.chairStatusList [i].charId].WinGameAnimation ();
-						m_3DController.ForceHideHandCards (gameStatus.chairStatusList [i].charId, false);
+						mGamePlayerList [gameStatus.chairStatusList [i].charId].PlayerFold ();
+						mGamePlayerList [gameStatus.chairStatusList [i].charId].ChangePlayerStateToFold ();
+						m_3DController.FoldPlayerCard (gameStatus.chairStatusList [i].charId, false);
 						if (gameStatus.chairStatusList [i].iTurnJetton > 0) {
-							mGamePlayerList [gameStatus.chairStatusList [i].charId].SetCurRoundChips (0);
-							mGamePlayerList [gameStatus.chairStatusList [i].charId].SetPlayerStatus ( enTPBetState.enTPBetState_FOLD, gameStatus.chairStatusList [i].iTurnJetton, true);
+							mGamePlayerList [gameStatus.chairStatusList [i].charId].SetTurnChip (0);
+							mGamePlayerList [gameStatus.chairStatusList [i].charId].SetBetActionWithShowFloatChip ( enTPBetState.enTPBetState_FOLD, gameStatus.chairStatusList [i].iTurnJetton, true);
 						}
 					} else {
-						mGamePlayerList [gameStatus.chairStatusList [i].charId].SetCurRoundChips (0);
-						mGamePlayerList [gameStatus.chairStatusList [i].charId].SetPlayerStatus ((enTPBetState)gameStatus.chairStatusList [i].betType, gameStatus.chairStatusList [i].iTurnJetton, true);
+						mGamePlayerList [gameStatus.chairStatusList [i].charId].SetTurnChip (0);
+						mGamePlayerList [gameStatus.chairStatusList [i].charId].SetBetActionWithShowFloatChip ((enTPBetState)gameStatus.chairStatusList [i].betType, gameStatus.chairStatusList [i].iTurnJetton, true);
 					}
-					m_3DController.AddChipsToGameCenterByBet ((enTPBetState)gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].iTurnJetton);
+					m_3DController.SyncBetJetton ((enTPBetState)gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].iTurnJetton);
 				} else if (gameStatus.chairStatusList[i].iTurnJetton > 0){
-					mGamePlayerList [gameStatus.chairStatusList [i].charId].SetCurRoundChips (0);
-					mGamePlayerList [gameStatus.chairStatusList [i].charId].SetPlayerStatus (enTPBetState.enTPBetState_FOLD, gameStatus.chairStatusList [i].iTurnJetton, true);
-					m_3DController.AddChipsToGameCenterByBet ((enTPBetState)gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].iTurnJetton);
+					mGamePlayerList [gameStatus.chairStatusList [i].charId].SetTurnChip (0);
+					mGamePlayerList [gameStatus.chairStatusList [i].charId].SetBetActionWithShowFloatChip (enTPBetState.enTPBetState_FOLD, gameStatus.chairStatusList [i].iTurnJetton, true);
+					m_3DController.SyncBetJetton ((enTPBetState)gameStatus.chairStatusList[i].betType, gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].iTurnJetton);
 				}
 				if(!gameStatus.chairStatusList[i].isPlaying) {
-					mGamePlayerList [gameStatus.chairStatusList [i].charId].HideCards ();
+					mGamePlayerList [gameStatus.chairStatusList [i].charId].PlayerFold ();
 				}
 				// Any one playing chair marks the game as started.
 				if(gameStatus.chairStatusList[i].isPlaying) {
 					mIsGameStart = true;
 				}
 
-				m_3DController.ForceChangePlayerThrowCard (gameStatus.chairStatusList [i].charId,gameStatus.chairStatusList[i]);
+				m_3DController.SetChairStatus (gameStatus.chairStatusList [i].charId,gameStatus.chairStatusList[i]);
 			}
 			// Marks the local account's seat as playing-image when it is seated but sitting out
 			// this hand.
 			if(mIsGameStart) {
 				AccountBaseInfo accountInfo = RenteZo<LoginManager> .GetInstance().GetAccountBaseInfo();
 				for (int i = 0; i < mGamePlayerList.Count; i++) {
-					if (mGamePlayerList [i].HasSeatedPlayer () && !mGamePlayerList [i].IsPlaying () && mGamePlayerList [i].GetUserID () == accountInfo.id) {
+					if (mGamePlayerList [i].HasPlayer () && !mGamePlayerList [i].IsPlaying () && mGamePlayerList [i].GetID () == accountInfo.id) {
 						mGamePlayerList [i].SetPlayingImageVisable (true);
 					}
 				}
@@ -239,7 +239,7 @@ public partial class RootForPointGame : MonoBehaviour
 			bool isShowCard = gameStatus.leftSendCardTime <= 0;
 			bool needDaiFaPai = true;
 			if(gameStatus.gamePlayingStatus >= 2) {
-				FangPublicCardInternal(gameStatus);
+				ShowOtherPlayerCardBack(gameStatus);
 			}
 			if (gameStatus.gamePlayingStatus >= 3 && gameStatus.leftCheckCardTime4 > 0) {
 				// The server time is in milliseconds; integer division drops the remainder, so
@@ -254,7 +254,7 @@ public partial class RootForPointGame : MonoBehaviour
 				mCountSubTime = 0;
 			}
 			if(gameStatus.gamePlayingStatus == 1) {
-				SetHuanZhuang(true);
+				_SetGameStart(true);
 			}
 			// Only the local player's chair gets hole cards laid out; the loop breaks after it, so
 			// later chairs skip their thrown-card update.
@@ -267,10 +267,10 @@ public partial class RootForPointGame : MonoBehaviour
 							// when the room's max gold exceeds the chips already put in.
 							DominoProto.FixRoomTexasInfo currInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
 							if (currInfo.maxGold > gameStatus.chairStatusList [i].totalJetton) {
-								SetAllInButton (mAddChipsButton, true);
+								SetInteractable (mAddChipsButton, true);
 							}
 						} else {
-							DisableMyAutoMuck ();
+							_OnGame4BuyJackpotClick ();
 						}
 						if(gameStatus.chairStatusList[i].lastTurnBuyJackpot > 0)
 						{
@@ -289,46 +289,46 @@ public partial class RootForPointGame : MonoBehaviour
 						// the pending-deal animation is skipped.
 						if (!isShowCard&&gameStatus.gamePlayingStatus >= 2) {
 							int cardcount = gameStatus.gamePlayingStatus < 4 ? 3: 4;
-							m_3DController.PlaceCardByPlayerPlace(gameStatus.chairStatusList[i].charId, gameStatus.chairStatusList[i].holeCards, cardcount);
+							m_3DController.ShowHandCards(gameStatus.chairStatusList[i].charId, gameStatus.chairStatusList[i].holeCards, cardcount);
 							needDaiFaPai = false;
 						} else if(gameStatus.gamePlayingStatus != 1) {
 							int cardcount = 3;
 							// A thrown card value other than -1 means a fourth card is shown.
 							if(gameStatus.chairStatusList[i].throughCardShow != -1) {
 								cardcount = 4;
-								m_3DController.ForceChangePlayerThrowCard(gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].throughCardShow,false,false,false);
+								m_3DController.ShowPlayerCard(gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].throughCardShow,false,false,false);
 							}
-							m_3DController.PlaceCardByPlayerPlace(gameStatus.chairStatusList[i].charId, mSendHandCard.cardList, cardcount);
+							m_3DController.ShowHandCards(gameStatus.chairStatusList[i].charId, mSendHandCard.cardList, cardcount);
 						}
 						// A full four-card hand gets its type name shown on the local seat.
 						if (mSendHandCard.cardList.Length == 4) {
-							string equalType = UIPointPlayerImpowerment.GetTypeNameByCards(mSendHandCard.cardList);
+							string equalType = CardTypeJudgeLogic.GetCardShowTypeByCards(mSendHandCard.cardList);
 
-							mGamePlayerList [charId].SetSelfEquilType(equalType, 0);
+							mGamePlayerList [charId].OnChatText(equalType, 0);
 						}
 						break;
 					} else {
 						if(gameStatus.chairStatusList[i].throughCardShow != -1) {
-							m_3DController.ForceChangePlayerThrowCard(gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].throughCardShow,false,false,false);
+							m_3DController.ShowPlayerCard(gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].throughCardShow,false,false,false);
 						}
 					}
 				}
 			}
 			//发牌
 			if (!isShowCard && needDaiFaPai  && gameStatus.gamePlayingStatus >= 2) {
-				ShowDaiFaPaiing (null, gameStatus.leftSendCardTime, gameStatus.gamePlayingStatus < 4);
+				bodq (null, gameStatus.leftSendCardTime, gameStatus.gamePlayingStatus < 4);
 			}
 			//设置上次操作
 			int myId =RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 			if (gameStatus.noticeBet != null && myId == gameStatus.curOpChair) {
-				SetButton (gameStatus.noticeBet);
+				NoticeBet (gameStatus.noticeBet);
 			}
 
 			// Auto-muck is armed only when it is not the local player's turn and the local seat is
 			// playing with a bet state other than 1.
 			if (myId != gameStatus.curOpChair && charId >= 0) {
 				Debug.LogError ("mastPlaying:" + mGamePlayerList [charId].IsPlaying ());
-				if (mGamePlayerList [charId].IsPlaying () && mGamePlayerList [charId].GetCurBetState () != 1) {
+				if (mGamePlayerList [charId].IsPlaying () && mGamePlayerList [charId].GetBetState () != 1) {
 					SetAutoMuck ();
 				}
 			}
@@ -393,7 +393,7 @@ public partial class RootForPointGame : MonoBehaviour
 		string history = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
 		history = history.Replace(MOVEHIS_KEY_NAME,playerName);
 		history = history.Replace(MOVEHIS_KEY_MONEY,addValue.ToString());
-		AppendMoveHistory(history);
+		WriteMoveHistory(history);
 	}
 
 	public int GetMaxPlayer()
@@ -423,7 +423,7 @@ public partial class RootForPointGame : MonoBehaviour
 		string history = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
 		history = history.Replace(MOVEHIS_KEY_GAMENUM, gameId.ToString());
 		history += "\n";
-		AppendMoveHistory(history);
+		WriteMoveHistory(history);
 	}
 
 	static void SetButton1()
@@ -440,20 +440,20 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		ForceCloseCoroth ();
 		if (handCard.isFirstTurn) {
-			SetHuanZhuang (false);
+			_SetGameStart (false);
 		}
 		mSendHandCard = handCard;
 
 		//找到发牌玩家chairid数组
 		List<int> temp = new List<int>();
 		for (int i = mZhuangJiaChair + 1; i < mGamePlayerList.Count; i++) {
-			if(mGamePlayerList[i].HasPlayer() && !mGamePlayerList[i].HasNeedForceOut()) {
-				temp.Add(mGamePlayerList[i].GetCharID());
+			if(mGamePlayerList[i].HasPlayer() && !mGamePlayerList[i].IsPlayerFold) {
+				temp.Add(mGamePlayerList[i].GetCharId());
 			}
 		}
 		for (int i = 0; i < mZhuangJiaChair + 1; i++) {
-			if(mGamePlayerList[i].HasPlayer() && !mGamePlayerList[i].HasNeedForceOut()) {
-				temp.Add(mGamePlayerList[i].GetCharID());
+			if(mGamePlayerList[i].HasPlayer() && !mGamePlayerList[i].IsPlayerFold) {
+				temp.Add(mGamePlayerList[i].GetCharId());
 			}
 		}
 		int start = 0;
@@ -468,13 +468,13 @@ public partial class RootForPointGame : MonoBehaviour
 			end = 1;
 		}
 
-		m_3DController.DeliverCards (temp.ToArray(), handCard.cardList,start,end,0, handCard.isFirstTurn);
+		m_3DController.DealCards (temp.ToArray(), handCard.cardList,start,end,0, handCard.isFirstTurn);
 	}
 
 	private void ProcessSCUpdateRoomData(int eventType, object arg)
 	{
 		Debug.Log ("==========HandleUpdateRoomDataEvent=========");
-		RefreshRoomData ();
+		RefreshRoomInfo ();
 	}
 
 	/// <summary>
@@ -506,7 +506,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		string sitdown = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
 		sitdown = sitdown.Replace(MOVEHIS_KEY_NAME, content);
-		AppendMoveHistory (sitdown);
+		WriteMoveHistory (sitdown);
 	}
 
 	/// <summary>
@@ -553,7 +553,7 @@ public partial class RootForPointGame : MonoBehaviour
 		mAllGameChip += chips;
 		show.transform.parent.GetComponent<Animator>().enabled = true;
 		show.transform.parent.GetComponent<RectTransform> ().DOScaleY (1,0.4f);
-		UpdateChipsMulGroup (chips, show.transform.parent.gameObject,true, 0.1f, false);
+		SetSoloChipsAni (chips, show.transform.parent.gameObject,true, 0.1f, false);
 		DoUpdateNumJump (chips, show, false, true, new NumJumpCallback (() => OnBottomChipsJumpEnd (show)), 0.5f);
 		DoUpdateNumJump (mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
 	}
@@ -562,20 +562,20 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		// The sitting player is logged to history; the local player and seats already at the same
 		// logic sequence stop here without touching the layout.
-		SitdownEvent kk = (SitdownEvent)arg;
+		SitDownEvent kk = (SitDownEvent)arg;
 		int myId = RenteZo<LobbyManager>.GetInstance ().GetMySeatIndex();
-		if (myId == kk.chairId) {
-			OnChatReceive (kk.sitdownInfo.member.name);
+		if (myId == kk.resultCode) {
+			OnChatReceive (kk.sitDownBody.member.name);
 			return;
 		}
 		//位置不修改
-		if(IsSameLogicSeq(kk.sitdownInfo.logicSeq))
+		if(ProcessNeedRevertGame(kk.sitDownBody.logicSeq))
 		{
 			return;
 		}
-		Debug.Log (" ========================== HandleUpdateSitdownEvent ==========================" + kk.sitdownInfo.chair + " " + kk.sitdownInfo.member.jetton);
-		OnChatReceive (kk.sitdownInfo.member.name);
-		int SitdownId = kk.chairId;
+		Debug.Log (" ========================== HandleUpdateSitdownEvent ==========================" + kk.sitDownBody.chair + " " + kk.sitDownBody.member.jetton);
+		OnChatReceive (kk.sitDownBody.member.name);
+		int SitdownId = kk.resultCode;
 		// A negative chair means the sit-down failed, so an OK message box is shown instead.
 		if (SitdownId < 0) {
 			GameObject box = mn.bax(mn.zt(), false);
@@ -584,7 +584,7 @@ public partial class RootForPointGame : MonoBehaviour
 				UIMessageBoxPage script = box.GetComponent<UIMessageBoxPage> ();
 				if(script != null)
 				{
-					script.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),new MessageBoxCallback(ButtonClickCall));
+					script.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),new MessageBoxCallback(OnCloseMessageBox));
 				}
 			}
 
@@ -592,7 +592,7 @@ public partial class RootForPointGame : MonoBehaviour
 			return;
 		}
 		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PLAYER_SIT));
-		ClientProto.RoomMember kkMv = kk.sitdownInfo.member;
+		ClientProto.RoomMember kkMv = kk.sitDownBody.member;
 		ClientProto.SC_CMD_ROOM_ENTER_body cg = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
 		ClientProto.RoomMember[] rms = cg.memberlist;
 		bool isExist = false;
@@ -617,29 +617,29 @@ public partial class RootForPointGame : MonoBehaviour
 		// A full layout rebuild happens with no players yet or when the local account sat down;
 		// otherwise only that seat is filled.
 		if (mGamePlayerList.Count < 1) {
-			RefreshPlayerLayout (RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
+			ProcessPlayerLayout (RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
 			if (mIsGameStart) {
-				mGamePlayerList [SitdownId].HideCards ();
+				mGamePlayerList [SitdownId].PlayerFold ();
 			}
 		} else {
 			AccountBaseInfo accountInfo = RenteZo<LoginManager> .GetInstance().GetAccountBaseInfo();
 			if (accountInfo.id == kkMv.id) {
-				RefreshPlayerLayout (RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
+				ProcessPlayerLayout (RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
 				if(mIsGameStart) {
-					mGamePlayerList [SitdownId].HideCards ();
+					mGamePlayerList [SitdownId].PlayerFold ();
 				}
 			} else {
-				mGamePlayerList [SitdownId].SetGamePlayer (kkMv, SitdownId, mRoomID);
-				m_3DController.AddGamePlayerToGame (kkMv);
+				mGamePlayerList [SitdownId].RoomMemberChg (kkMv, SitdownId, mRoomID);
+				m_3DController.SyncRoomMember (kkMv);
 				if (mIsGameStart) {
-					mGamePlayerList [SitdownId].HideCards ();
+					mGamePlayerList [SitdownId].PlayerFold ();
 				}
 			}
 		}
 		if (SitdownId == myId) {
 			Debug.Log ("Waiting for a new game!!");
 		}
-		RefreshMessageBox ();
+		RefreshSitDownState ();
 	}
 
 	private void ProcessPlayerLayout(ClientProto.SC_CMD_ROOM_ENTER_body roomInfo)
@@ -647,14 +647,14 @@ public partial class RootForPointGame : MonoBehaviour
 		Debug.LogError ("===============ProcessPlayerLayout=============");
 		// Switches every open seat for the current max player count, and the 3D view, between
 		// watch and game mode.
-		if (IsIWatching ()) {
+		if (IsLookOn ()) {
 			for (int i = 0; i < mGame4PlayerArray.Length; i++) {
 				if (mSetOpenSet [mMaxPlayer, i] == 1) {
 					mGame4PlayerArray [i].SetPlayerMode (enPlayerMode.enPlayerMode_Watch, true);
 				}
 			}
 			m_3DController.ChangePlayerMode(enPlayerMode.enPlayerMode_Watch);
-			ResetGodoLight ();
+			OnRecharge ();
 		} else {
 			for (int i = 0; i < mGame4PlayerArray.Length; i++) {
 				if (mSetOpenSet [mMaxPlayer, i] == 1) {
@@ -662,7 +662,7 @@ public partial class RootForPointGame : MonoBehaviour
 				}
 			}
 			m_3DController.ChangePlayerMode(enPlayerMode.enPlayerMode_Game);
-			ResetGodoLight ();
+			OnRecharge ();
 		}
 	}
 
@@ -693,13 +693,13 @@ public partial class RootForPointGame : MonoBehaviour
 		}
 		for (int i = 0; i < mGamePlayerList.Count; i++) {
 			m_3DController.ForceDestoryCurrentSpecialPublicCards (i);
-			mGamePlayerList [i].ResetAll ();
+			mGamePlayerList [i].ClearPokerState ();
 		}
 		UIPointPlayer pl = null;
 		for (int i = 0; i < cmpPlayerList.Length; i++) {
-			pl = GetGamePlayerData(cmpPlayerList[i].playerid);
+			pl = FindPlayer(cmpPlayerList[i].playerid);
 			if (pl != null) {
-				pl.SetGameAction(pot);
+				pl.RankJackpotResult(pot);
 				long winValue = cmpPlayerList [i].winJetton;
 				long betValue = cmpPlayerList[i].totalJetton;
 				mAllGameChip -= winValue;
@@ -708,7 +708,7 @@ public partial class RootForPointGame : MonoBehaviour
 				}
 				DoUpdateNumJump(mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
 				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));
-				m_3DController.BackAllChipRecord (pl.GetCharID(), winValue, betValue ,cmpPlayerList[i].feeJetton,true);
+				m_3DController.CollectPoolToPlayer (pl.GetCharId(), winValue, betValue ,cmpPlayerList[i].feeJetton,true);
 			}
 		}
 		if(isAllIn && mGame5AllinChipsRoot != null) {
@@ -738,12 +738,12 @@ public partial class RootForPointGame : MonoBehaviour
 		int[] thankLoveCards = pot.ShowKeyCard;
 
 		for(int i = 0; i < mGamePlayerList.Count;i++) {
-			mGamePlayerList[i].ResetActionCount();
+			mGamePlayerList[i].ClearPlayerBetInfo();
 		}
 		for (int i = 0; i < cmpPlayerList.Length; i++) {
-			pl = GetGamePlayerData(cmpPlayerList[i].playerid);
+			pl = FindPlayer(cmpPlayerList[i].playerid);
 			if (pl != null) {
-				pl.ShowCardsByPush (cmpPlayerList[i],thankLoveCards);
+				pl.ShowPlayerCards (cmpPlayerList[i],thankLoveCards);
 			}
 		}
 	}
@@ -754,7 +754,7 @@ public partial class RootForPointGame : MonoBehaviour
 	private void ResetSelfTurn()
 	{
 		for (int i = 0; i < mGame4PlayerArray.Length; i++) {
-			mGame4PlayerArray [i].ResetTurn ();
+			mGame4PlayerArray [i].ClearTurnChip ();
 		}
 	}
 

@@ -15,18 +15,18 @@ public partial class RootForPointGame : MonoBehaviour
     {
         Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
         int iChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
-        er standUpEvent = (er)eventData;
+        RoomStandUpEvent standUpEvent = (RoomStandUpEvent)eventData;
         if (ProcessNeedRevertGame(standUpEvent.mw.logicSeq)) return;
         int chair = standUpEvent.mv;
-        ony(mGamePlayerList[chair].ogw());
+        AddMoveHistoryStandUp(mGamePlayerList[chair].GetName());
         // Reads the jetton before the watch-mode switch, so the value handed to ofg and otk
         // afterwards is the one from before the reset.
-        long jetton = mGamePlayerList[chair].ofy();
-        if (mGamePlayerList[chair].ogy())
+        long jetton = mGamePlayerList[chair].GetChipShowNum();
+        if (mGamePlayerList[chair].HasPlayer())
         {
-            mGamePlayerList[chair].ofl(enPlayerMode.enPlayerMode_Watch, true);
+            mGamePlayerList[chair].SetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
             m_3DController.otf(enPlayerMode.enPlayerMode_Watch);
-            omb();
+            _OnGame4BuyJackpotClick();
             opc(mAddChipsButton, false);
         }
         SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
@@ -55,9 +55,9 @@ public partial class RootForPointGame : MonoBehaviour
         {
             mUserBar.odz();
         }
-        mGamePlayerList[chair].ofg(jetton);
-        m_3DController.otk(chair, jetton);
-        ood();
+        mGamePlayerList[chair].SetCurrentChips(jetton);
+        m_3DController.SyncPlayerStack(chair, jetton);
+        UpdateSitDownState();
         // A tip appears only for the local player, and only when reason parses as a positive
         // integer. A non-numeric reason would make int.Parse throw.
         if (standUpEvent.mw.reason != null && standUpEvent.mw.reason.Length > 0 && standUpEvent.mw.chair == iChairId && int.Parse(standUpEvent.mw.reason) > 0)
@@ -78,9 +78,9 @@ public partial class RootForPointGame : MonoBehaviour
         {
             // An empty stack (totalJetton <= 0) is logged as history type 3, which is all-in,
             // whatever the real bet type.
-            onw(mGamePlayerList[iCharId].ogw(), bet.totalJetton <= 0 ? 3 : bet.betType, bet.betCount);
+            onw(mGamePlayerList[iCharId].GetName(), bet.totalJetton <= 0 ? 3 : bet.betType, bet.betCount);
         }
-        m_3DController.otj(iCharId);
+        m_3DController.ClearPlayerSeat(iCharId);
         if (myChairId == iCharId)
         {
             if (mTurnBar != null)
@@ -102,8 +102,8 @@ public partial class RootForPointGame : MonoBehaviour
         if (betType == 1)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
-            m_3DController.osl(iCharId, true);
-            mGamePlayerList[iCharId].ogh();
+            m_3DController.FoldPlayerCard(iCharId, true);
+            mGamePlayerList[iCharId].ChangePlayerStateToFold();
         }
         if (betType == 2)
         {
@@ -135,16 +135,16 @@ public partial class RootForPointGame : MonoBehaviour
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
         }
-        mGamePlayerList[iCharId].oga(totalJetton, true);
-        mGamePlayerList[iCharId].ogi((enTPBetState)betType, betCount, false);
-        m_3DController.osw((enTPBetState)betType, iCharId, totalJetton, betCount, true);
+        mGamePlayerList[iCharId].SetCurrentChips(totalJetton, true);
+        mGamePlayerList[iCharId].SetBetActionWithShowFloatChip((enTPBetState)betType, betCount, false);
+        m_3DController.HandlePlayerBet((enTPBetState)betType, iCharId, totalJetton, betCount, true);
         // Blind posts (type 7) skip this refresh. So does the case with no local seat, or when the
         // local player's ofz is 1.
-        if (bet.betType != 7 && myChairId >= 0 && mGamePlayerList[myChairId].oft() && mGamePlayerList[myChairId].ofz() != 1)
+        if (bet.betType != 7 && myChairId >= 0 && mGamePlayerList[myChairId].IsPlaying() && mGamePlayerList[myChairId].GetBetState() != 1)
         {
             ona();
         }
-        if (mGamePlayerList[iCharId].oft() && betType == 8)
+        if (mGamePlayerList[iCharId].IsPlaying() && betType == 8)
         {
             mUserBar.oeb();
         }
@@ -175,7 +175,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         if (chipsRoot == null)
         {
-            chipsRoot = oox(false).transform.parent.gameObject;
+            chipsRoot = GetIdleChipsText(false).transform.parent.gameObject;
         }
         // A root collapsed to Y scale 0 is set back to full scale before the chips are added, or
         // they would not be seen.
@@ -183,16 +183,16 @@ public partial class RootForPointGame : MonoBehaviour
         {
             chipsRoot.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
         }
-        int curCountIndex = onm(total);
+        int curCountIndex = GetChipsLevel(total);
         chipsCoroutine = StartCoroutine(onn(curCountIndex, true, chipsRoot, total, interval, updatePot));
     }
     private void bods(DominoProto.SC_SUBS_ADD_CHIPS addChips)
     {
         int i = addChips.iCharId;
         int iMyChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
-        onv(mGamePlayerList[i].ogw(), addChips.addToJetton);
-        ooz(false);
-        m_3DController.otj(i);
+        onv(mGamePlayerList[i].GetName(), addChips.addToJetton);
+        _UpateStartGameUI(false);
+        m_3DController.ClearPlayerSeat(i);
         if (iMyChairId == i)
         {
             DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
@@ -204,8 +204,8 @@ public partial class RootForPointGame : MonoBehaviour
             }
             RenteZo<LoginManager>.GetInstance().SetAllCoin(addChips.allPacketJetton);
         }
-        mGamePlayerList[i].oga(addChips.addToJetton, false);
-        m_3DController.ost(i, addChips.allPacketJetton);
+        mGamePlayerList[i].SetCurrentChips(addChips.addToJetton, false);
+        m_3DController.SyncPlayerStack(i, addChips.allPacketJetton);
     }
     private bool bodr(int seq)
     {
@@ -217,8 +217,8 @@ public partial class RootForPointGame : MonoBehaviour
         {
             Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + mLogicSeq);
             mLogicSeq = -1;
-            mz.byr(Time.realtimeSinceStartup + 2f);
-            mz.bzi();
+            NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+            NetWorkManager.SendRevertGame();
             return true;
         }
         // Only sequences that were accepted move mLogicSeq forward.
@@ -231,12 +231,12 @@ public partial class RootForPointGame : MonoBehaviour
         int iMyChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         for (int j = 0; j < mGamePlayerList.Count; j++)
         {
-            mGamePlayerList[j].ogo();
+            mGamePlayerList[j].ClearEndInfo();
         }
         for (int i = 0; i < curCmpResArray.Length; i++)
         {
             if (iMyChairId != curCmpResArray[i].CharId)
-                m_3DController.osj(curCmpResArray[i].CharId, curCmpResArray[i].holeCards, true);
+                m_3DController.FlipPlayerCards(curCmpResArray[i].CharId, curCmpResArray[i].holeCards, true);
         }
     }
     private void bodj(int first, int second)
@@ -278,11 +278,11 @@ public partial class RootForPointGame : MonoBehaviour
         }
         if (mGameResultControl != null)
         {
-            mGameResultControl.OnShowPlayerCard -= new PointGame.UIPointResultControl.a(ono);
-            mGameResultControl.OnShowPot -= new PointGame.UIPointResultControl.b(onp);
-            mGameResultControl.OnEnd -= new PointGame.UIPointResultControl.e(onq);
-            mGameResultControl.OnShowJackPotWin -= new PointGame.UIPointResultControl.c(onr);
-            mGameResultControl.OnSetFinalJetton -= new PointGame.UIPointResultControl.d(SetResultFinalJetton);
+            mGameResultControl.OnShowPlayerCard -= new PointGame.UIPointResultControl.ShowPlayerCardHandler(ono);
+            mGameResultControl.OnShowPot -= new PointGame.UIPointResultControl.ShowPotHandler(OnPkOrAllCmp);
+            mGameResultControl.OnEnd -= new PointGame.UIPointResultControl.EndHandler(onq);
+            mGameResultControl.OnShowJackPotWin -= new PointGame.UIPointResultControl.ShowJackPotWinHandler(ShowJackPotWin);
+            mGameResultControl.OnSetFinalJetton -= new PointGame.UIPointResultControl.SetFinalJettonHandler(SetResultFinalJetton);
         }
         mPlayerFivePtn = null;
         mPlayerSevenPtn = null;
@@ -352,7 +352,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             if (updatePot)
             {
-                UpdatePotChange(mCurPotValue);
+                UpdatePotChange(mAllGameChip);
             }
             yield return new WaitForSeconds(interval);
         }
@@ -365,12 +365,12 @@ public partial class RootForPointGame : MonoBehaviour
         }
         if (updateChipsText)
         {
-            ooz(true);
+            _UpateStartGameUI(true);
         }
         chipsCoroutine = null;
         if (updatePot)
         {
-            UpdatePotChange(mCurPotValue);
+            UpdatePotChange(mAllGameChip);
         }
         // mIncreseTotal is shared state, so a second chip coroutine running at once would skew
         // this one's split. It is reset only here, at the end of a run.
@@ -399,7 +399,7 @@ public partial class RootForPointGame : MonoBehaviour
         int curChairID = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         // Players with no seat get no take-coin page.
         if (curChairID < 0) return;
-        long jettons = mGamePlayerList[curChairID].ogg();
+        long jettons = mGamePlayerList[curChairID].GetChipShowNum();
         GameObject curPage = mn.bax(mn.bac(), false);
         if (curPage != null)
         {
@@ -453,7 +453,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         JackpotEventArgs jackpotEvent = (JackpotEventArgs)eventData;
         SC_CMD_JACKPOT_PUSH jackpotPush = jackpotEvent.jackpotMsg;
-        ool(jackpotPush.body.coin);
+        CountBalanceNumber(jackpotPush.body.coin);
         mCurJumpValue = jackpotPush.body.coin;
     }
     public bool olr(int _iChairId)
@@ -468,7 +468,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].oey() == _iChairId && !string.IsNullOrEmpty(mGamePlayerList[i].ogv()))
+            if (mGamePlayerList[i].GetCharId() == _iChairId && !string.IsNullOrEmpty(mGamePlayerList[i].GetID()))
             {
                 return true;
             }
@@ -485,7 +485,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             StopCoroutine(mChipTextChangeCor);
             mChipTextChangeCor = null;
-            ond(0);
+            _InitShowSetTablePKButton(0);
         }
         if (mPkGoTweener != null)
         {
@@ -498,7 +498,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             StopCoroutine(pkCoroutine);
             pkCoroutine = null;
-            ond(0);
+            _InitShowSetTablePKButton(0);
         }
         mGameResultControl.Stop();
     }
@@ -526,11 +526,11 @@ public partial class RootForPointGame : MonoBehaviour
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, ProcessSelfChairChange);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, ProcessUpdateFund);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(16, ProcessUpdateFund);
-        mGameResultControl.OnShowPlayerCard += new PointGame.UIPointResultControl.a(ono);
-        mGameResultControl.OnShowPot += new PointGame.UIPointResultControl.b(onp);
-        mGameResultControl.OnEnd += new PointGame.UIPointResultControl.e(onq);
-        mGameResultControl.OnShowJackPotWin += new PointGame.UIPointResultControl.c(onr);
-        mGameResultControl.OnSetFinalJetton += new PointGame.UIPointResultControl.d(SetResultFinalJetton);
+        mGameResultControl.OnShowPlayerCard += new PointGame.UIPointResultControl.ShowPlayerCardHandler(ono);
+        mGameResultControl.OnShowPot += new PointGame.UIPointResultControl.ShowPotHandler(OnPkOrAllCmp);
+        mGameResultControl.OnEnd += new PointGame.UIPointResultControl.EndHandler(onq);
+        mGameResultControl.OnShowJackPotWin += new PointGame.UIPointResultControl.ShowJackPotWinHandler(ShowJackPotWin);
+        mGameResultControl.OnSetFinalJetton += new PointGame.UIPointResultControl.SetFinalJettonHandler(SetResultFinalJetton);
         // A query time of -1 makes the first Update fire a jackpot query at once, then every 10
         // seconds.
         mNextQueryJeackPotTime = -1;
@@ -596,7 +596,7 @@ public partial class RootForPointGame : MonoBehaviour
         string curStr = RenteZo<LocManager>.GetInstance().GetText(curMoveHistroyType);
         curStr = curStr.Replace(MOVEHIS_KEY_NAME, playerName);
         curStr = curStr.Replace(MOVEHIS_KEY_MONEY, amount.ToString());
-        ooc(curStr);
+        AddMoveHistory(curStr);
     }
     public void bodn(bool isChat)
     {
@@ -622,19 +622,19 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void oog(int eventId, object eventData)
     {
-        es sitDownEvent = (es)eventData;
+        SitDownEvent sitDownEvent = (SitDownEvent)eventData;
         int curChaid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         // The local player's own sit-down only records the name. It returns before the sequence
         // check, so it does not move mLogicSeq.
-        if (curChaid == sitDownEvent.mv)
+        if (curChaid == sitDownEvent.resultCode)
         {
-            onx(sitDownEvent.mx.member.name);
+            GetPlayerHistoryStr(sitDownEvent.sitDownBody.member.name);
             return;
         }
-        if (ProcessNeedRevertGame(sitDownEvent.mx.logicSeq)) return;
-        Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" + sitDownEvent.mx.chair + " " + sitDownEvent.mx.member.jetton);
-        onx(sitDownEvent.mx.member.name);
-        int chair = sitDownEvent.mv;
+        if (ProcessNeedRevertGame(sitDownEvent.sitDownBody.logicSeq)) return;
+        Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" + sitDownEvent.sitDownBody.chair + " " + sitDownEvent.sitDownBody.member.jetton);
+        GetPlayerHistoryStr(sitDownEvent.sitDownBody.member.name);
+        int chair = sitDownEvent.resultCode;
         // A negative chair means the sit-down failed. An OK box is shown and the table stays as it
         // is.
         if (chair < 0)
@@ -645,13 +645,13 @@ public partial class RootForPointGame : MonoBehaviour
                 UIMessageBoxPage messageBox = curMsgBox.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), oof);
+                    messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnCloseMessageBox);
                 }
             }
             return;
         }
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PLAYER_SIT));
-        RoomMember newmember = sitDownEvent.mx.member;
+        RoomMember newmember = sitDownEvent.sitDownBody.member;
         SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] memberList = roomBody.memberlist;
         bool isNewOne = false;
@@ -683,7 +683,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             ome(RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
             if (mIsGameStart)
-                mGamePlayerList[chair].ofq();
+                mGamePlayerList[chair].PlayerFold();
         }
         else
         {
@@ -692,27 +692,27 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 ome(RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
                 if (mIsGameStart)
-                    mGamePlayerList[chair].ofq();
+                    mGamePlayerList[chair].PlayerFold();
             }
             else
             {
-                mGamePlayerList[chair].ofo(newmember, chair, mRoomID);
-                m_3DController.otg(newmember);
+                mGamePlayerList[chair].RoomMemberChg(newmember, chair, mRoomID);
+                m_3DController.SyncRoomMember(newmember);
                 if (mIsGameStart)
-                    mGamePlayerList[chair].ofq();
+                    mGamePlayerList[chair].PlayerFold();
             }
         }
         if (chair == curChaid)
         {
             Debug.Log("Waiting for a new game!!");
         }
-        ood();
+        UpdateSitDownState();
     }
     private void bocx()
     {
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
-            mGame4PlayerArray[i].ofv();
+            mGame4PlayerArray[i].ClearChip();
         }
     }
     private void oml(int first, int second)
@@ -728,16 +728,16 @@ public partial class RootForPointGame : MonoBehaviour
         // last. It takes only seats passing ogb that do not pass oev.
         for (int i = mZhuangJiaChair + 1; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].ogb() && !mGamePlayerList[i].oev())
+            if (mGamePlayerList[i].HasPlayer() && !mGamePlayerList[i].IsPlayerFold)
             {
-                validPlayerList.Add(mGamePlayerList[i].oey());
+                validPlayerList.Add(mGamePlayerList[i].GetCharId());
             }
         }
         for (int i = 0; i < mZhuangJiaChair + 1; i++)
         {
-            if (mGamePlayerList[i].ogb() && !mGamePlayerList[i].oev())
+            if (mGamePlayerList[i].HasPlayer() && !mGamePlayerList[i].IsPlayerFold)
             {
-                validPlayerList.Add(mGamePlayerList[i].oey());
+                validPlayerList.Add(mGamePlayerList[i].GetCharId());
             }
         }
         int curCredit = 0;
@@ -772,7 +772,7 @@ public partial class RootForPointGame : MonoBehaviour
         // The animation is started this many cards in, after taking away the slices already used
         // up by duration. It can go negative when duration is large against the player count.
         int curDealCredit = curCredit - tempCredit;
-        m_3DController.ose(validPlayerList.ToArray(), cards, curDelt, curAnimationMax, curDealCredit, isFullDeal);
+        m_3DController.DealCards(validPlayerList.ToArray(), cards, curDelt, curAnimationMax, curDealCredit, isFullDeal);
     }
     public void bodh(int index)
     {
@@ -827,9 +827,9 @@ public partial class RootForPointGame : MonoBehaviour
             cardStr = cardInt + "/" + delInt;
         }
         curStr = curStr.Replace(MOVEHIS_KEY_CARD, cardStr);
-        curStr = curStr.Replace(MOVEHIS_KEY_CARDTYPE, vr.ovj(cards));
+        curStr = curStr.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardShowTypeByCards(cards));
         curStr = curStr.Replace(MOVEHIS_KEY_FEE, mp.bds(fee));
-        ooc(curStr);
+        AddMoveHistory(curStr);
     }
     public static RootForPointGame bocd()
     {
@@ -847,25 +847,25 @@ public partial class RootForPointGame : MonoBehaviour
     private void ome(SC_CMD_ROOM_ENTER_body roomBody)
     {
         Debug.LogError("===============ProcessPlayerLayout=============");
-        if (omc())
+        if (IsLookOn())
         {
             for (int i = 0; i < mGame4PlayerArray.Length; i++)
             {
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
-                    mGame4PlayerArray[i].ofl(enPlayerMode.enPlayerMode_Watch, true);
+                    mGame4PlayerArray[i].SetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
             }
             m_3DController.otf(enPlayerMode.enPlayerMode_Watch);
-            omq();
+            OnRecharge();
         }
         else
         {
             for (int i = 0; i < mGame4PlayerArray.Length; i++)
             {
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
-                    mGame4PlayerArray[i].ofl(enPlayerMode.enPlayerMode_Game, true);
+                    mGame4PlayerArray[i].SetPlayerMode(enPlayerMode.enPlayerMode_Game, true);
             }
             m_3DController.otf(enPlayerMode.enPlayerMode_Game);
-            omq();
+            OnRecharge();
         }
     }
 }

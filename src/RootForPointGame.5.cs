@@ -39,6 +39,9 @@ public partial class RootForPointGame : MonoBehaviour
 
     float mPkTweenTime = 2f;
     float mPkWaitTime = 1f;
+    float mPkGoTime;
+    float mWaitTimeToEnd;
+    long mIncreseTotal;
 
 
     private string PlayerWinHisStr = string.Empty; // 玩家历史记录字符串
@@ -83,11 +86,11 @@ public partial class RootForPointGame : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        mBackButton.onClick.AddListener(EscapeButtonClickEH);
-        mChatButton.onClick.AddListener(ChatButtonClickEH);
-        mJackpotButton.onClick.AddListener(JackpotButtonClickEH);
-        mHistoryButton.onClick.AddListener(HistoryButtonClickEH);
-        mAddChipsButton.onClick.AddListener(AddChipsButtonClickEH);
+        mBackButton.onClick.AddListener(HandleClickReadmeButton);
+        mChatButton.onClick.AddListener(HandleClickChat);
+        mJackpotButton.onClick.AddListener(bofs);
+        mHistoryButton.onClick.AddListener(OnOpenHistoryClick);
+        mAddChipsButton.onClick.AddListener(OnTakeCoinBackClick);
         mGame4ChipsText.text = "0";
         curChipsLevel = 0;
     }
@@ -97,11 +100,11 @@ public partial class RootForPointGame : MonoBehaviour
     /// </summary>
     private void AddButtonListener()
     {
-        mBackButton.onClick.AddListener(EscapeButtonClickEH);
-        mChatButton.onClick.AddListener(ChatButtonClickEH);
-        mJackpotButton.onClick.AddListener(JackpotButtonClickEH);
-        mHistoryButton.onClick.AddListener(HistoryButtonClickEH);
-        mAddChipsButton.onClick.AddListener(AddChipsButtonClickEH);
+        mBackButton.onClick.AddListener(HandleClickReadmeButton);
+        mChatButton.onClick.AddListener(HandleClickChat);
+        mJackpotButton.onClick.AddListener(bofs);
+        mHistoryButton.onClick.AddListener(OnOpenHistoryClick);
+        mAddChipsButton.onClick.AddListener(OnTakeCoinBackClick);
         mGame4ChipsText.text = "0";
         curChipsLevel = 0;
     }
@@ -193,7 +196,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             // Inactive seats are skipped, so a cleared seat that still holds an old id is never
             // matched.
-            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetPlayerID() == accountID)
+            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetID() == accountID)
                 return mGamePlayerList[i];
         }
 
@@ -204,7 +207,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetPlayerID() == id)
+            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetID() == id)
                 return mGamePlayerList[i];
         }
 
@@ -226,7 +229,7 @@ public partial class RootForPointGame : MonoBehaviour
         // GetOnePlayer(false).
         if (target == null)
         {
-            target = GetOnePlayer(false).transform.parent.gameObject;
+            target = GetIdleChipsText(false).transform.parent.gameObject;
         }
         // A target whose Y scale is 0 (collapsed) is restored to full size so the chip pile
         // becomes visible again.
@@ -234,10 +237,10 @@ public partial class RootForPointGame : MonoBehaviour
         {
             target.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
         }
-        int chipsLevel = GetChipsLevelByGold(chip);
+        int chipsLevel = GetChipsLevel(chip);
         // The coroutine handle is overwritten, so starting a new flight loses the handle of one
         // still running.
-        chipsCoroutine = StartCoroutine(SetChipsAniCor(chipsLevel, true, target, chip, showChipTime, isPlaySound));
+        chipsCoroutine = StartCoroutine(SetSoloChipsAniCor(chipsLevel, true, target, chip, showChipTime, isPlaySound));
     }
 
     public Sprite GetChipImageByLevel(int chipsLevel)
@@ -256,7 +259,7 @@ public partial class RootForPointGame : MonoBehaviour
         var e = (JackpotEventArgs)b;
         SC_CMD_JACKPOT_PUSH po = e.jackpotMsg;
 
-        SetTotalGold(po.body.coin);
+        CountBalanceNumber(po.body.coin);
         // Keeps the jump-counter start value in step with the total just shown, so a later number
         // roll starts from the new amount.
         mCurJumpValue = po.body.coin;
@@ -311,7 +314,7 @@ public partial class RootForPointGame : MonoBehaviour
             mGame5AllinChipsRoot[ii].SetActive(false);
         }
 
-        ReOrderPlayer();
+        RefreshPlayerSeat();
     }
 
     private void Start()
@@ -351,9 +354,9 @@ public partial class RootForPointGame : MonoBehaviour
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
             16, this.ProcessUpdateFund);
 
-        mGameResultControl.OnShowPlayerCard += OnPlayerCmp;
+        mGameResultControl.OnShowPlayerCard += ono;
         mGameResultControl.OnShowPot += OnPkOrAllCmp;
-        mGameResultControl.OnEnd += OnPkEnd;
+        mGameResultControl.OnEnd += StopPlayResult;
         mGameResultControl.OnShowJackPotWin += ShowJackPotWin;
         mGameResultControl.OnSetFinalJetton += SetResultFinalJetton;
         mNextQueryJeackPotTime = -1;
@@ -361,7 +364,7 @@ public partial class RootForPointGame : MonoBehaviour
         // Forces IniChairMax to compute the seat cap again for this room.
         RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum = -1;
         // Seats are ordered before the game map is cleared.
-        ReOrderPlayer();
+        RefreshPlayerSeat();
         RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
     }
 
@@ -369,14 +372,14 @@ public partial class RootForPointGame : MonoBehaviour
     {
         string str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
         str = str.Replace(MOVEHIS_KEY_NAME, nickName);
-        UpdateAllMoveHistory(str);
+        AddMoveHistory(str);
     }
 
     private void GetPlayerStandUpHistoryStr(string nickName)
     {
         string str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
         str = str.Replace(MOVEHIS_KEY_NAME, nickName);
-        UpdateAllMoveHistory(str);
+        AddMoveHistory(str);
     }
 
     public void ShowJackPotWin(JackpotRes data)
@@ -409,8 +412,8 @@ public partial class RootForPointGame : MonoBehaviour
 				playerOfNames = this.GetPlayer(startArr[i].playerid);
 				if (playerOfNames != null)
 				{
-					playerOfNames.SetChip(startArr[i].totalJetton);
-					this.m_3DController.SetPlayerGold(playerOfNames.GetPlayerChair(),startArr[i].totalJetton);
+					playerOfNames.SetCurrentChips(startArr[i].totalJetton);
+					this.m_3DController.SyncPlayerStack(playerOfNames.GetCharId(),startArr[i].totalJetton);
 				}
 			}
 		}
@@ -460,34 +463,34 @@ public partial class RootForPointGame : MonoBehaviour
                 r2 = r2 % 10;
             }
             str = "<color=#ffffff>  " + nickName + " : </color>" + r1 + "/" + r2;
-            UpdateAllMoveHistory(str);
+            AddMoveHistory(str);
         }
         else
         {
             str = "<color=#ffffff>  " + nickName+" : </color>";
             switch (type)
             {
-                case CardType.ePokerCardType_BigSerie:
+                case 2:
                     str += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
 
-                case CardType.ePokerCardType_God:
+                case 5:
                     str += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
 
-                case CardType.ePokerCardType_SmallSerie:
+                case 3:
                     str += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
 
-                case CardType.ePokerCardType_TwinSerie:
+                case 4:
                     str += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }
             // Card types with no case above add nothing to the line. Only ePokerCardType_Null is
             // left out of the history entirely.
-            if (type != CardType.ePokerCardType_Null)
+            if (type != 0)
             {
-                UpdateAllMoveHistory(str);
+                AddMoveHistory(str);
             }
         }
     }   
@@ -501,8 +504,8 @@ public partial class RootForPointGame : MonoBehaviour
         {
             Debug.LogError("ProcessNeedRevertGame:"+logicSeq+":"+mLogicSeq);
             mLogicSeq = -1;
-            GameRevertTimer.StartTimer(UnityEngine.Time.realtimeSinceStartup + 2);
-            GameRevertTimer.RequestRevert();
+            NetWorkManager.SetLastSendHeartBeatTime(UnityEngine.Time.realtimeSinceStartup + 2);
+            NetWorkManager.SendRevertGame();
             return true;
         }
 
@@ -528,7 +531,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             // Finds the largest remaining time bank among the other seats, which is compared
             // against the local player's own banks below.
-            if (mGamePlayerList[i].IsInit() && i != myChair && mGamePlayerList[i].GetRemainTimeBank() > maxTimeBank)
+            if (mGamePlayerList[i].HasPlayer() && i != myChair && mGamePlayerList[i].GetRemainTimeBank() > maxTimeBank)
             {
                 maxTimeBank = mGamePlayerList[i].GetRemainTimeBank();
             }
@@ -570,7 +573,7 @@ public partial class RootForPointGame : MonoBehaviour
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             UIPointPlayer player = mGamePlayerList[i];
-            if (player.IsInit() && i != myChair && player.GetRemainTimeBank() > othersMaxTimeBank)
+            if (player.HasPlayer() && i != myChair && player.GetRemainTimeBank() > othersMaxTimeBank)
             {
                 othersMaxTimeBank = player.GetRemainTimeBank();
             }
@@ -610,7 +613,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     public void OnPkOrAllCmp(PotCmpRes data, bool mask)
     {
-        CaculateResult(data, 4.0f, mask);
+        HandleGamePkResult(data, 4.0f, mask);
         int evtType = mask ? (int)LocKey.KEY_GAME5_WIN_MASKPOT_POINT : (int)LocKey.KEY_GAME5_WIN_NORMALPOT_POINT;
         // Only the first entry of CmpPlayerList is logged as the winner, so the list must not be
         // empty.
@@ -715,7 +718,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].SetCanSit(!isSitDown);
+            mGamePlayerList[i].SetInviteOrSitdownCallback(!isSitDown);
         }
     }
 
@@ -736,7 +739,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].SetCanSit(!isSitDown);
+            mGamePlayerList[i].SetInviteOrSitdownCallback(!isSitDown);
         }
     }
 
@@ -755,7 +758,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         StopJumpTweens();
         m_3DController.HideArrow();
-        mGame4PlayerArray[0].CloseTimeBarEffect();
+        mGame4PlayerArray[0].CloseSpriteTimerAni();
         int newturn = bt.iCharId;
         int remindSec = bt.remaindSec;
         int selfChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
@@ -765,7 +768,7 @@ public partial class RootForPointGame : MonoBehaviour
         mCheckCardEndTime = Time.realtimeSinceStartup - 1;
         if (selfChair == newturn)
         {
-            ShowWarning(GetCallLabel(bt));
+            ShowWarning(_GetNoticeBetText(bt));
         }
 
         if (remindSec > 0)
@@ -835,7 +838,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].StopPlayerShow();
+            mGamePlayerList[i].StupScene();
         }
 
         for (int i = 0; i < players.Length; i++)
@@ -886,7 +889,7 @@ public partial class RootForPointGame : MonoBehaviour
                 MessageBoxType.enMessageBoxType_OK_CACNEL,
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE),
-                OnEscapeMsgBoxClickCallBack);
+                OnLeaveRoomMessageBox);
         }
     }
 
@@ -926,9 +929,9 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 for (int i = 0; i < mGamePlayerList.Count; i++)
                 {
-                    if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetPlayerID() == data.body.playerId)
+                    if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetID() == data.body.playerId)
                     {
-                        mGamePlayerList[i].ShowPlayerChat(data.body.content.type == 3 ? true : false, data.body.content.tent, mEmojAllSpriteLists);
+                        mGamePlayerList[i].ShowChatState(data.body.content.type == 3 ? true : false, data.body.content.tent, mEmojAllSpriteLists);
                     }
                 }
             }
@@ -940,11 +943,11 @@ public partial class RootForPointGame : MonoBehaviour
         {
             if(isPlaySound)
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
-            GameObject copyChips = GameObject.Instantiate(mGame4ChipsCoin, MuIconRoot);
+            GameObject copyChips = GameObject.Instantiate(mGame4ChipsRoot, mChipAniFather);
             copyChips.SetActive(true);
             copyChips.transform.Find("Chips").GetComponent<Image>().sprite = mChipsImage[chipsLevel - 1] ?? mChipsImage[0];
-            copyChips.transform.localEulerAngles = mGame4ChipsCoin.transform.localEulerAngles;
-            copyChips.transform.localPosition = mGame4ChipsCoin.transform.localPosition;
+            copyChips.transform.localEulerAngles = mGame4ChipsRoot.transform.localEulerAngles;
+            copyChips.transform.localPosition = mGame4ChipsRoot.transform.localPosition;
             copyChips.transform.localScale = new Vector3(0.4f, 0.4f, 4f);
             GameObject endPereant = target.transform.parent.gameObject;
             // 获取在Dotween中的终点位置
@@ -984,7 +987,7 @@ public partial class RootForPointGame : MonoBehaviour
             yield return null;
         }
 
-        mPkGoTxt.gameObject.SetActive(false);
+        mTablePkTxt.gameObject.SetActive(false);
         pkCoroutine = null;
     }
 
@@ -1010,9 +1013,9 @@ public partial class RootForPointGame : MonoBehaviour
         int serverChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         int replaceIndex = GetMsgPlayerChair(serverChair);
 
-        m_3DController.SetSelfChairReversed(replaceIndex);
+        m_3DController.RotateChairMap(replaceIndex);
         
-        InitPlayerAndChair();
+        bodk();
 
         // Rotates the seats so the local seat comes first. For example, with replaceIndex 3 of 7,
         // the order is 3,4,5,6,0,1,2.
@@ -1020,19 +1023,19 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = replaceIndex; i < mMaxPlayer; i++)
         {
-            mGamePlayerList.Add(GetPlayerByIndex(i));
+            mGamePlayerList.Add(GetPointPlayer(i));
         }
 
         for (int i = 0; i < replaceIndex; i++)
         {
-            mGamePlayerList.Add(GetPlayerByIndex(i));
+            mGamePlayerList.Add(GetPointPlayer(i));
         }
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            m_3DController.SetPlayerChairChanged(i);
+            m_3DController.RebuildVisibleSeats(i);
 
-            mGamePlayerList[i].Init(null, i, mRoomID);
+            mGamePlayerList[i].RoomMemberChg(null, i, mRoomID);
         }
 
         SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
@@ -1040,9 +1043,9 @@ public partial class RootForPointGame : MonoBehaviour
         for (int i = 0; i < members.Length; i++)
         {
             // Member chairs index the rotated list, so each chair must be below mMaxPlayer.
-            mGamePlayerList[members[i].chair].Init(members[i], members[i].chair, mRoomID);
+            mGamePlayerList[members[i].chair].RoomMemberChg(members[i], members[i].chair, mRoomID);
 
-            m_3DController.ChangeNicknameStatu(members[i]);
+            m_3DController.SyncRoomMember(members[i]);
         }
     }
     #endregion

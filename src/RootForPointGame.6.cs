@@ -109,12 +109,12 @@ public partial class RootForPointGame : MonoBehaviour
         }
 
         _InitChatMoveHistory();
-        _ChangeMoveHistory(string.Empty);
+        AddMoveHistory(string.Empty);
         mIsStartPlayResult = false;
         mZhuangJiaChair = gameStart.button;
         Debug.Log("========================ProcessGameStart============================");
 
-        _ShowShredimsButton(mAddChipsButton, false);
+        SetInteractable(mAddChipsButton, false);
         mGameResultControl.Stop();
         _StopMyCountDown();
         m_3DController.ChessCloseOrOpen(true);
@@ -227,7 +227,7 @@ public partial class RootForPointGame : MonoBehaviour
         // only for the first of them, guarded by resultId.
         for (; seatIndex < gameStart.playerIdList.Length; seatIndex++)
         {
-            m_3DController.ShowBalanceEffectType(gameStart.playerIdList[seatIndex].charId, gameStart.playerIdList[seatIndex].totalJetton);
+            m_3DController.SyncPlayerStack(gameStart.playerIdList[seatIndex].charId, gameStart.playerIdList[seatIndex].totalJetton);
             if (gameStart.playerIdList[seatIndex].betType == 7)
             {
                 betData.betType = 7;
@@ -238,7 +238,7 @@ public partial class RootForPointGame : MonoBehaviour
                 ProcessPlayerBet(betData, false);
                 if (resultId == 0)
                 {
-                    _ShowSelfOperateType(string.Empty, betData.betType, betData.betCount);
+                    AddBetHistory(string.Empty, betData.betType, betData.betCount);
                     resultId = 1;
                 }
             }
@@ -246,8 +246,8 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < gameStart.playerIdList.Length; i++)
         {
-            mGamePlayerList[gameStart.playerIdList[i].charId].ChangeSelfChips(gameStart.playerIdList[i].totalJetton, false);
-            m_3DController.ShowBalanceEffectType(gameStart.playerIdList[i].charId, gameStart.playerIdList[i].totalJetton);
+            mGamePlayerList[gameStart.playerIdList[i].charId].SetCurrentChips(gameStart.playerIdList[i].totalJetton, false);
+            m_3DController.SyncPlayerStack(gameStart.playerIdList[i].charId, gameStart.playerIdList[i].totalJetton);
         }
 
         for (int i = 0; i < gameStart.playerIdList.Length; i++)
@@ -262,7 +262,7 @@ public partial class RootForPointGame : MonoBehaviour
         Transform baoCardTf = null;
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            baoCardTf = mGamePlayerList[i].GetBaoCardTransform();
+            baoCardTf = mGamePlayerList[i].GetSendCardPoint();
             if (baoCardTf != null)
             {
                 bNotzero = i;
@@ -274,19 +274,19 @@ public partial class RootForPointGame : MonoBehaviour
         // holds it.
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].AddOrRemoveBaoCard(false);
+            mGamePlayerList[i].ShowPlayerTurnAni(false);
         }
 
         if (bNotzero >= 0)
         {
-            mGamePlayerList[gameStart.button].AddOrRemoveBaoCard(true, baoCardTf).OnComplete(OnTestPlayAaaa);
+            mGamePlayerList[gameStart.button].ShowPlayerTurnAni(true, baoCardTf).OnComplete(OnTestPlayAaaa);
         }
         else
         {
-            mGamePlayerList[gameStart.button].AddOrRemoveBaoCard(true).OnComplete(OnTestPlayBBB);
+            mGamePlayerList[gameStart.button].ShowPlayerTurnAni(true).OnComplete(OnTestPlayBBB);
         }
 
-        m_3DController.TweenPukeBtn(gameStart.button, true);
+        m_3DController.MoveDealerIcon(gameStart.button, true);
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
     }
 
@@ -331,7 +331,7 @@ public partial class RootForPointGame : MonoBehaviour
         // is 3, 4, 0, 1, 2.
         for (int i = mZhuangJiaChair + 1; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].IsSeated() && !mGamePlayerList[i].IsWatch())
+            if (mGamePlayerList[i].HasPlayer() && !mGamePlayerList[i].IsWatch())
             {
                 roleList.Add(mGamePlayerList[i].GetCharId());
             }
@@ -339,7 +339,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < mZhuangJiaChair + 1; i++)
         {
-            if (mGamePlayerList[i].IsSeated() && !mGamePlayerList[i].IsWatch())
+            if (mGamePlayerList[i].HasPlayer() && !mGamePlayerList[i].IsWatch())
             {
                 roleList.Add(mGamePlayerList[i].GetCharId());
             }
@@ -380,7 +380,7 @@ public partial class RootForPointGame : MonoBehaviour
         // The send count is the cards to deal minus the show steps. With 4 players in a swap and 4
         // steps, that is 12 - 4 = 8.
         int totalSendTime = totalCard - totalShowTime;
-        m_3DController.InitSendHandCard(roleList.ToArray(), cards, startCard, cardCount, totalSendTime, isHuanPai);
+        m_3DController.DealCards(roleList.ToArray(), cards, startCard, cardCount, totalSendTime, isHuanPai);
     }
 
     #endregion
@@ -420,7 +420,7 @@ public partial class RootForPointGame : MonoBehaviour
         // last.
         for (int i = mZhuangJiaChair + 1; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].IsSeated() && !mGamePlayerList[i].IsWatch())
+            if (mGamePlayerList[i].HasPlayer() && !mGamePlayerList[i].IsWatch())
             {
                 roleList.Add(mGamePlayerList[i].GetCharId());
             }
@@ -428,7 +428,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < mZhuangJiaChair + 1; i++)
         {
-            if (mGamePlayerList[i].IsSeated() && !mGamePlayerList[i].IsWatch())
+            if (mGamePlayerList[i].HasPlayer() && !mGamePlayerList[i].IsWatch())
             {
                 roleList.Add(mGamePlayerList[i].GetCharId());
             }
@@ -448,7 +448,7 @@ public partial class RootForPointGame : MonoBehaviour
             cardCount = 1;
         }
 
-        m_3DController.InitSendHandCard(roleList.ToArray(), handCard.cardList, startCard, cardCount, 0, handCard.isFirstTurn);
+        m_3DController.DealCards(roleList.ToArray(), handCard.cardList, startCard, cardCount, 0, handCard.isFirstTurn);
     }
 
     private void HandleClickReadmeButton()
@@ -587,8 +587,8 @@ public partial class RootForPointGame : MonoBehaviour
                 // the one before it.
                 if (mCenterText[i].text != mOtherText[i].text)
                 {
-                    _AnimationTextMove(mCenterText[i], (mJumpSpeed > 0 ? -1 : 1) * h, mJumpDelay * i);
-                    _AnimationTextMove(mOtherText[i], 0f, mJumpDelay * i);
+                    CreateJumpTween(mCenterText[i], (mJumpSpeed > 0 ? -1 : 1) * h, mJumpDelay * i);
+                    CreateJumpTween(mOtherText[i], 0f, mJumpDelay * i);
                     // The swap keeps mCenterText holding the visible digit for the next call.
                     Text temp = mCenterText[i];
                     mCenterText[i] = mOtherText[i];
@@ -656,16 +656,16 @@ public partial class RootForPointGame : MonoBehaviour
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             m_3DController.StopBalanceEffect(i);
-            mGamePlayerList[i].SetPKEffect();
+            mGamePlayerList[i].ClearEndInfo();
         }
 
         UIPointPlayer firstWinPlayerUI = null;
         for (int i = 0; i < cmpPlayerList.Length; i++)
         {
-            firstWinPlayerUI = GetTheCacheUIPointPlayer(cmpPlayerList[i].playerid);
+            firstWinPlayerUI = FindPlayer(cmpPlayerList[i].playerid);
             if (firstWinPlayerUI != null)
             {
-                firstWinPlayerUI.GamePkResult(potCmpRes);
+                firstWinPlayerUI.RankJackpotResult(potCmpRes);
                 long winChip = cmpPlayerList[i].winJetton;
                 long chip = cmpPlayerList[i].totalJetton;
                 // Each winner's amount is taken off the table total, which never goes below 0.
@@ -677,7 +677,7 @@ public partial class RootForPointGame : MonoBehaviour
 
                 TweenNumberText(mAllGameChip, mTableJackPotText, true, false);
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));
-                m_3DController.ShowWinBalanceEffect(firstWinPlayerUI.GetCharId(), winChip, chip, cmpPlayerList[i].feeJetton, true);
+                m_3DController.CollectPoolToPlayer(firstWinPlayerUI.GetCharId(), winChip, chip, cmpPlayerList[i].feeJetton, true);
             }
         }
 
@@ -717,15 +717,15 @@ public partial class RootForPointGame : MonoBehaviour
         // the compared players.
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].ResetShowNormalBg();
+            mGamePlayerList[i].ClearEndInfo();
         }
 
         for (int i = 0; i < cmpPlayerList.Length; i++)
         {
-            firstWinPlayerUI = GetTheCacheUIPointPlayer(cmpPlayerList[i].playerid);
+            firstWinPlayerUI = FindPlayer(cmpPlayerList[i].playerid);
             if (firstWinPlayerUI != null)
             {
-                firstWinPlayerUI.ShowBigKey(cmpPlayerList[i], keyCard);
+                firstWinPlayerUI.SendCards(cmpPlayerList[i], keyCard);
             }
         }
     }
@@ -827,11 +827,11 @@ public partial class RootForPointGame : MonoBehaviour
             // label that fails to parse, such as the all-in text, is left alone.
             if (int.TryParse(mGame5AllinChipsText[i].text.Replace(",", string.Empty), out c) && c != potListData.potShow[i])
             {
-                ChangeChipsLevel(potListData.potShow[i], mGame5AllinChipsRoot[i], false, 0f, false);
+                SetSoloChipsAni(potListData.potShow[i], mGame5AllinChipsRoot[i], false, 0f, false);
                 TweenNumberText(potListData.potShow[i], mGame5AllinChipsText[i], false, true);
             }
 
-            m_3DController.UpdateChouMaChips(i, potListData.potShow[i]);
+            m_3DController.SetPoolChips(i, potListData.potShow[i]);
         }
 
         long realCount = 0;
@@ -858,7 +858,7 @@ public partial class RootForPointGame : MonoBehaviour
             }, false);
         }
 
-        m_3DController.UpdateChouMaChipsAnim(fixLastPot, potListData.potShow[fixLastPot], true, () =>
+        m_3DController.FlyAllChipsToPool(fixLastPot, potListData.potShow[fixLastPot], true, () =>
         {
             TweenNumberText(mAllGameChip, mTableJackPotText, true, false);
             // When the total did not grow, the chip images are cleared after the last pot
@@ -874,22 +874,22 @@ public partial class RootForPointGame : MonoBehaviour
     private void HandleUpdateRoomDataEvent(int cmd, object obj)
     {
         Debug.Log("==========HandleUpdateRoomDataEvent=========");
-        Back2Lobby();
+        RefreshRoomInfo();
     }
 
     private void HandleClickBack(PopupResult result)
     {
         // The popup page is removed whatever the result. Leaving only happens on OK.
-        PageManager.PopPage(PageManager.GetCurPage());
-        if (result == PopupResult.OK)
+        mn.bas(mn.zt());
+        if (result == MessageBoxResult.OK)
         {
-            RenteZo<GameManager>.GetInstance().SetCurrFuncId(FuncType.enFunc_DominoPage);
-            RenteZo<GameManager>.GetInstance().RemoveGameSceneRsAbDic(mGameID);
-            PageManager.PageForward(PageManager.LobbyPage, false);
+            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
+            RenteZo<GameManager>.GetInstance().bfm(mGameID);
+            mn.bax(mn.sn, false);
             // The back-to-lobby request is sent as JSON with cmd 32, after the lobby page has been
             // pushed.
             string pack = UnityEngine.JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() {cmd = 32});
-            NetworkManager.SendPack(pack, false);
+            NetWorkManager.Send(pack, false);
         }
     }
 
@@ -920,7 +920,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     public void GamePkResult1(DominoProto.PotCmpRes potCmpRes, bool isJackPot)
     {
-        GamePkResult(potCmpRes, 4f, isJackPot);
+        HandleGamePkResult(potCmpRes, 4f, isJackPot);
         // The notice background id depends on whether this is a jackpot result. Only the first
         // compared player is announced.
         var bgLabel = !isJackPot ? 74 : 75;
@@ -939,6 +939,6 @@ public partial class RootForPointGame : MonoBehaviour
         // appended before it goes into the history.
         strRecord = strRecord.Replace(MOVEHIS_KEY_GAMENUM, gameCount.ToString());
         strRecord += "\n";
-        _ChangeMoveHistory(strRecord);
+        AddMoveHistory(strRecord);
     }
 }

@@ -16,11 +16,11 @@ public partial class RootForPointGame : MonoBehaviour
       for (int i = 0; i < players.Length; i++)
       {
         // Players not seated at this table are skipped.
-        player = GetPlayerById(players[i].playerid);
+        player = GetPlayer(players[i].playerid);
         if (player != null)
         {
-          player.UpdateTotalJetton(players[i].totalJetton);
-          m_3DController.ChangeGoldCnt(player.GetChair(), players[i].totalJetton);
+          player.SetCurrentChips(players[i].totalJetton);
+          m_3DController.SyncPlayerStack(player.GetCharId(), players[i].totalJetton);
         }
       }
     }
@@ -83,20 +83,20 @@ public partial class RootForPointGame : MonoBehaviour
 
   private void OnDisable()
   {
-    mBackButton.onClick.RemoveListener(OnBackClick);
-    mChatButton.onClick.RemoveListener(OnChatClick);
-    mJackpotButton.onClick.RemoveListener(OnJackpotClick);
-    mHistoryButton.onClick.RemoveListener(OnHistoryClick);
-    mAddChipsButton.onClick.RemoveListener(OnAddChipsClick);
+    mBackButton.onClick.RemoveListener(HandleClickReadmeButton);
+    mChatButton.onClick.RemoveListener(HandleClickChat);
+    mJackpotButton.onClick.RemoveListener(bofs);
+    mHistoryButton.onClick.RemoveListener(OnOpenHistoryClick);
+    mAddChipsButton.onClick.RemoveListener(OnTakeCoinBackClick);
   }
 
   private void RemoveButtonListeners()
   {
-    mBackButton.onClick.RemoveListener(OnBackClick);
-    mChatButton.onClick.RemoveListener(OnChatClick);
-    mJackpotButton.onClick.RemoveListener(OnJackpotClick);
-    mHistoryButton.onClick.RemoveListener(OnHistoryClick);
-    mAddChipsButton.onClick.RemoveListener(OnAddChipsClick);
+    mBackButton.onClick.RemoveListener(HandleClickReadmeButton);
+    mChatButton.onClick.RemoveListener(HandleClickChat);
+    mJackpotButton.onClick.RemoveListener(bofs);
+    mHistoryButton.onClick.RemoveListener(OnOpenHistoryClick);
+    mAddChipsButton.onClick.RemoveListener(OnTakeCoinBackClick);
   }
 
   private void UpdateTableState()
@@ -105,7 +105,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
       if (null == mEscapeMessageBox)
       {
-        PopEscapeMessage();
+        ShowEscapeMessageBox();
       }
     }
 
@@ -151,7 +151,7 @@ public partial class RootForPointGame : MonoBehaviour
       // mSetOpenSet is indexed by table size (mMaxPlayer) and by seat, for up to 9 seats.
       for (int i = 0; i < 9; i++)
       {
-        if (mSetOpenSet[mMaxPlayer, i] == (int)LocationState.Have)//存在此位置
+        if (mSetOpenSet[mMaxPlayer, i] == 1)//存在此位置
         {
           bool isFind = false;
 
@@ -198,7 +198,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
       StopCoroutine(mJumpCor);
     }
-    mJumpCor = StartCoroutine(ChangeJumpTextBetValue());
+    mJumpCor = StartCoroutine(UpdateBlance());
   }
 
   private void AddMoveHistoryRemoveOneOPEN(string pName, int pType, long pKeepMoney, long pFee, int count, int[] cards)
@@ -243,7 +243,7 @@ public partial class RootForPointGame : MonoBehaviour
     }
 
     str = str.Replace(MOVEHIS_KEY_CARD, sCardStr);
-    str = str.Replace(MOVEHIS_KEY_CARDTYPE, Game5Utility.GetCardTypeStr(cards));
+    str = str.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardShowTypeByCards(cards));
     str = str.Replace(MOVEHIS_KEY_FEE, mp.bds(pFee));
     AddMoveHistory(str);
   }
@@ -285,10 +285,10 @@ public partial class RootForPointGame : MonoBehaviour
     int chair = recv.iCharId;
     int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
-    AddGoldPointPlayerMessage(mGamePlayerList[chair].GetPointPlayer(), recv.addToJetton);
+    AddMoveHistoryAddChips(mGamePlayerList[chair].GetName(), recv.addToJetton);
 
-    BetProcess(false);//隐藏下注盘
-    m_3DController.ChangeToChips(chair);
+    _SetGameStart(false);//隐藏下注盘
+    m_3DController.ClearPlayerSeat(chair);
     if (myChair == chair)
     {
       DominoProto.FixRoomTexasInfo mFixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
@@ -296,14 +296,14 @@ public partial class RootForPointGame : MonoBehaviour
       // panel is closed.
       if (mFixRoomTexasInfo.maxGold <= recv.addToJetton)
       {
-        SetButtonState(mAddChipsButton, false);
+        SetInteractable(mAddChipsButton, false);
         mn.bas(mn.bac());
       }
       RenteZo<LoginManager>.GetInstance().SetAllCoin(recv.allPacketJetton);
     }
-    mGamePlayerList[chair].SetGoldValueTo(recv.addToJetton, false);
+    mGamePlayerList[chair].SetCurrentChips(recv.addToJetton, false);
 
-    m_3DController.ChangeGoldCnt(chair, recv.allPacketJetton);
+    m_3DController.SyncPlayerStack(chair, recv.allPacketJetton);
   }
 
   // 加注玩家列表
@@ -369,20 +369,20 @@ public partial class RootForPointGame : MonoBehaviour
 
     int chair = ERMsg.chair;
 
-    PointSetPlayerActiveZeroWaitiing(mGamePlayerList[chair].GetPointPlayer());
+    GetPlayerStandUpHistoryStr(mGamePlayerList[chair].GetName());
 
     // Gold is read before the player is reset to watch mode, then written back afterward so the
     // seat keeps showing it.
-    long curGold = mGamePlayerList[chair].GetGoldValue();
+    long curGold = mGamePlayerList[chair].GetChipShowNum();
 
-    if (mGamePlayerList[chair].GetIsMyPlayer())
+    if (mGamePlayerList[chair].IsSelf)
     {
-      mGamePlayerList[chair].PointSetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
+      mGamePlayerList[chair].SetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
       m_3DController.ChangeMode(enPlayerMode.enPlayerMode_Watch);
 
-      PointUpdataJackPot();
+      _OnGame4BuyJackpotClick();
 
-      SetButtonState(mAddChipsButton, false);
+      SetInteractable(mAddChipsButton, false);
 
     }
 
@@ -415,9 +415,9 @@ public partial class RootForPointGame : MonoBehaviour
       mUserBar.InitUserMatchInfo();//重新获取玩家状态 显示
     }
 
-    mGamePlayerList[chair].UpdateGoldValue(curGold);
+    mGamePlayerList[chair].SetCurrentChips(curGold);
 
-    m_3DController.UpdateGold(chair, curGold);
+    m_3DController.SyncPlayerStack(chair, curGold);
     RefreshMatchState();
 
 
@@ -438,7 +438,7 @@ public partial class RootForPointGame : MonoBehaviour
   }
   private void OnBuyJackpotTips3(int msgType, object msg)
   {
-    ShowScreenText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+    ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
   }
 
   private void ProcessPreSelection(SC_SUBS_PRE_SELECTION recv)
@@ -479,14 +479,14 @@ public partial class RootForPointGame : MonoBehaviour
 
     for (int i = 0; i < mGamePlayerList.Count; i++)
     {
-      mGamePlayerList[i].resetPlayerInfo();
+      mGamePlayerList[i].ClearPlayer();
     }
 
     if (mUserBar != null)
     {
       mUserBar.InitUserMatchInfo();//刷新比赛状态（上一局是否继续游戏）
     }
-    BetProcess(false);//隐藏下注盘
+    _SetGameStart(false);//隐藏下注盘
   }
 
   // 初始加载桌面
@@ -517,14 +517,14 @@ public partial class RootForPointGame : MonoBehaviour
 
     for (int i = 0; i < mGamePlayerList.Count; i++)
     {
-      mGamePlayerList[i].resetPlayerInfo();
+      mGamePlayerList[i].ClearPlayer();
     }
 
     if (mUserBar != null)
     {
       mUserBar.InitUserMatchInfo();//刷新比赛状态（上一局是否继续游戏）
     }
-    BetProcess(false);//隐藏下注盘
+    _SetGameStart(false);//隐藏下注盘
   }
 
   // 下注
@@ -543,10 +543,10 @@ public partial class RootForPointGame : MonoBehaviour
     if (needUiRefresh)
     {
       // A total of zero or less is shown in the history as all-in, whatever the bet type.
-      BetHistory2(mGamePlayerList[chair].GetPointPlayer(), recv.totalJetton <= 0 ? (int)PLAYER_BETTYPE.AllIn : recv.betType, recv.betCount);//播放当前下注的动画
+      AddBetHistory(mGamePlayerList[chair].GetName(), recv.totalJetton <= 0 ? (int)PLAYER_BETTYPE.AllIn : recv.betType, recv.betCount);//播放当前下注的动画
     }
 
-    m_3DController.ChangeToChips(recv.iCharId);
+    m_3DController.ClearPlayerSeat(recv.iCharId);
 
     if (myChair == chair)
     {
@@ -563,7 +563,7 @@ public partial class RootForPointGame : MonoBehaviour
         // maximum.
         if (mFixRoomTexasInfo.maxGold > recv.totalJetton)
         {
-          SetButtonState(mAddChipsButton, true);
+          SetInteractable(mAddChipsButton, true);
         }
       }
     }
@@ -571,8 +571,8 @@ public partial class RootForPointGame : MonoBehaviour
     if (betType == (int)PLAYER_BETTYPE.Fold) //下注类型:0(默认无效)，1(弃牌)；2(过牌)；3(ALL IN)，4(Call)，8(Raise)，5(Bet),7(大小盲注)
     {
       RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
-      m_3DController.ShowCardBack(chair, true);
-      mGamePlayerList[chair].HideCardSprite();
+      m_3DController.FoldPlayerCard(chair, true);
+      mGamePlayerList[chair].ChangePlayerStateToFold();
     }
 
     if (betType == (int)PLAYER_BETTYPE.Check)
@@ -608,16 +608,16 @@ public partial class RootForPointGame : MonoBehaviour
       RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
     }
 
-    mGamePlayerList[chair].SetGoldValueTo(tatolJetton, true);
+    mGamePlayerList[chair].SetCurrentChips(tatolJetton, true);
     mGamePlayerList[chair].UpdatePlayerBetState((PLAYER_BETTYPE)betType, betcount, false);
-    m_3DController.ShowBetEffect((PLAYER_BETTYPE)betType, chair, tatolJetton, betcount, true);//播放下注特效
+    m_3DController.HandlePlayerBet((enTPBetState)betType, chair, tatolJetton, betcount, true);//播放下注特效
     //如果是大小盲下注 则不播放make action
-    if (recv.betType != (int)PLAYER_BETTYPE.Blind && myChair >= 0 && mGamePlayerList[myChair].GetIsActive() && mGamePlayerList[myChair].GetPlayerModel() != (int)enPlayerMode.enPlayerMode_Watch)
+    if (recv.betType != (int)PLAYER_BETTYPE.Blind && myChair >= 0 && mGamePlayerList[myChair].IsActivePlaying() && mGamePlayerList[myChair].GetPlayerModel() != (int)enPlayerMode.enPlayerMode_Watch)
     {
       OnPlayMakeAction();
     }
     //显示showdown按钮
-    if (mGamePlayerList[chair].GetIsActive() && betType == (int)PLAYER_BETTYPE.Raise)
+    if (mGamePlayerList[chair].IsActivePlaying() && betType == (int)PLAYER_BETTYPE.Raise)
     {
       mUserBar.ShowShowDownButton();
     }
@@ -658,7 +658,7 @@ public partial class RootForPointGame : MonoBehaviour
 
       mGame5AllinChipsRoot[i].SetActive(false);
     }
-    ClearTable();
+    ClearTableLoad();
   }
 
   // 加筹码历史记录
@@ -677,8 +677,8 @@ public partial class RootForPointGame : MonoBehaviour
     {
       mGameResultControl.Stop();
       ClearCards();
-      m_3DController.SetResultVisible(false);
-      m_3DController.SetWaitVisible(true);
+      m_3DController.HideAllCardsToMid(false);
+      m_3DController.m_RestoreValueForGameThirdQZ(true);
     }
   }
 
@@ -695,7 +695,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         return;
     }
-    long needGold = mGamePlayerList[self].GetNeedGoldValue();
+    long needGold = mGamePlayerList[self].GetChipShowNum();
     GameObject takeCoinPanel = mn.bax(mn.bac(), false);
     if (takeCoinPanel != null)
     {
@@ -721,7 +721,7 @@ public partial class RootForPointGame : MonoBehaviour
     // The first time the page opens, the bet show request is sent; later openings skip it.
     if (mOpenHistoryPageTimes == 0)
     {
-      NetManager.PlayBetShow();
+      NetWorkManager.PlayBetShow();
     }
     mOpenHistoryPageTimes++;
     GameObject targetObj = PointGame.UGUIHelper.SpawnObject(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
@@ -824,11 +824,11 @@ public partial class RootForPointGame : MonoBehaviour
     mn.bas(mn.zt());
     if (result == MessageBoxResult.OK)
     {
-      RenteZo<GameManager>.GetInstance().SetCurFunction(FuncType.enFunc_DominoPage);
-      RenteZo<GameManager>.GetInstance().SetGameID(mGameID);
+      RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
+      RenteZo<GameManager>.GetInstance().bfm(mGameID);
       mn.bax(mn.sn, false);
       string json = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
-      NetManager.SendJson(json, false);
+      NetWorkManager.Send(json, false);
     }
   }
 

@@ -185,7 +185,7 @@ public partial class RootForPointGame : MonoBehaviour
         else
         {
             //按档次逐级降
-            int chiplevel = modIndex(int.Parse(chipsGo.transform.Find("ChipsCount").GetComponent<Text>().text.Replace(",", string.Empty)));
+            int chiplevel = GetChipsLevel(int.Parse(chipsGo.transform.Find("ChipsCount").GetComponent<Text>().text.Replace(",", string.Empty)));
             for (; chiplevel >= destLevel; chiplevel--)
             {
                 if (destLevel - chiplevel > 1)

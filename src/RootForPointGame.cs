@@ -221,11 +221,11 @@ public partial class RootForPointGame : MonoBehaviour
         mAllGameChip += chips;
         getChildText.transform.parent.GetComponent<Animator>().enabled = true;
         getChildText.transform.parent.GetComponent<RectTransform>().DOScaleY(1f, 0.4f);
-        MoveChipToTable(chips, getChildText.transform.parent.gameObject, true, 0.1f, false);
-        SetChipText(chips, getChildText, false, true, () =>
+        SetSoloChipsAni(chips, getChildText.transform.parent.gameObject, true, 0.1f, false);
+        TweenNumberText(chips, getChildText, false, true, () =>
         {
         }, 0.5f);
-        SetChipText(mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
+        TweenNumberText(mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
 
     }
 
@@ -277,7 +277,7 @@ public partial class RootForPointGame : MonoBehaviour
             //解决重连刷新消息的问题
             if (!string.IsNullOrEmpty(PlayerWinHisStr))
             {
-                this._AddBroadCastWinInfo(PlayerWinHisStr);
+                this.AddMoveHistory(PlayerWinHisStr);
                 PlayerWinHisStr = null;
             }
 
@@ -293,7 +293,7 @@ public partial class RootForPointGame : MonoBehaviour
                 // relative to where the player sat down; skipped entirely when mCurSitNum is -1.
                 for (int i = 0; i < mGame4PlayerArray.Length && mCurSitNum != -1; i++)
                 {
-                    mGame4PlayerArray[i].Move(iChairID, -1);
+                    mGame4PlayerArray[i].SetCurPlayerRoomCount(iChairID, -1);
                     iChairID++;
                     // Wraps past the last seat index back to 0, so with mMaxTableCapatily 7 and
                     // mCurSitNum 5 the seats visited are 5, 6, 0, 1, 2, 3, 4.
@@ -301,16 +301,16 @@ public partial class RootForPointGame : MonoBehaviour
                 }
                 for (int i = 0; i < mMaxTableCapatily && mCurSitNum != -1; i++)
                 {
-                    mGame4PlayerArray[i].SetNameText();
+                    mGame4PlayerArray[i].RefreshSelfInfo();
                 }
             }
             else
             {
                 for (int i = 0; i < mMaxTableCapatily && mCurSitNum != -1; i++)
                 {
-                    mGame4PlayerArray[i].SetName();
+                    mGame4PlayerArray[i].RefreshSelfInfo();
                 }
-                SetDefaultSitDown(result.roomInfo.maxmember);
+                SetMaxTableNum(result.roomInfo.maxmember);
                 CheckAutoCheck();
             }
             // set turn bar index
@@ -323,7 +323,7 @@ public partial class RootForPointGame : MonoBehaviour
                 mUserBar.RefreshPoint();
             }
 
-            ResetActionState();
+            StopResultAnimation();
 
             // A refresh can arrive mid-round, for example on reconnect, so any running check-card
             // countdown, chip animation or PK display is stopped before the table is rebuilt.
@@ -340,7 +340,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             if (mTablePKGo != null)
             {
-                SetPK(0);
+                _ResetTablePKButton(0);
             }
             // Stopping the chip text change part-way can leave the PK display in a mid-state, so
             // it is reset again here.
@@ -348,7 +348,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 StopCoroutine(mChipTextChangeCor);
                 mChipTextChangeCor = null;
-                SetPK(0);
+                _ResetTablePKButton(0);
             }
             if (mGame5AllinChipsRoot != null)
             {
@@ -387,7 +387,7 @@ public partial class RootForPointGame : MonoBehaviour
             //7 重连处理
             if (result.isReconnect)
             {
-                ShowNoticeBetMessage(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER));
+                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER));
             }
             // table info
             ClientProto.FixRoomInfo roomInfo = result.roomInfo;
@@ -434,7 +434,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 idValue = value.ToString();
             }
-            mTypeText.text = GetRoomTypeText((enGameRoomType)roomInfo.roomtype) + " " + idValue;
+            mTypeText.text = GetRoomName((enGameRoomType)roomInfo.roomtype) + " " + idValue;
             // chips text
             mChipsText.text = mp.bds(fixRoomTexasInfo.smallStake);
             mSmallBlind = fixRoomTexasInfo.smallStake;
@@ -470,7 +470,7 @@ public partial class RootForPointGame : MonoBehaviour
                 // a seat that is open for that table size.
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                 {
-                    mGame4PlayerArray[i].SetPlayerState(enPlayerMode.enPlayerMode_Default, false);
+                    mGame4PlayerArray[i].SetPlayerMode(enPlayerMode.enPlayerMode_Default, false);
                 }
             }
 
@@ -479,12 +479,12 @@ public partial class RootForPointGame : MonoBehaviour
             // The logic sequence must be stored before UpdatePlayerInfo and UpdateRacingStatus
             // run, since both follow it from the room snapshot.
             mLogicSeq = fixRoomTexasInfo.gameStatus.logicSeq;
-            UpdatePlayerInfo(result);
+            ProcessPlayerLayout(result);
 
             Debug.LogError("isContDownStart:" + result.isCountDownStart);
-            UpdateRacingStatus(fixRoomTexasInfo.gameStatus, result.isCountDownStart);
+            ProcessGameStatus(fixRoomTexasInfo.gameStatus, result.isCountDownStart);
 
-            UpdateSelfCardState();
+            RefreshSitDownState();
         }
     }
 
@@ -500,14 +500,14 @@ public partial class RootForPointGame : MonoBehaviour
         }
         ResetAllPlayerState();
 
-        _AddBroadCastWinInfo(string.Empty);
+        AddMoveHistory(string.Empty);
 
         mIsStartPlayResult = false;
         // The new dealer chair is stored before any player UI is reset so that IsDealerChair
         // answers for the new round.
         mZhuangJiaChair = data.button;
         Debug.Log("========================ProcessGameStart============================");
-        SetAddMoneyButtonState(mAddChipsButton, false);
+        SetInteractable(mAddChipsButton, false);
         mGameResultControl.Stop();
 
         StopXipai();
@@ -515,7 +515,7 @@ public partial class RootForPointGame : MonoBehaviour
         m_3DController.SetBroadCut(false);
 
         ChangeButtonDesc(0);
-        ResetActionState();
+        StopResultAnimation();
         mIsGameStart = true;
         mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + data.gameUniqueId.ToString();
         // A non-positive game unique id hides the label, although its text is still set first.
@@ -624,7 +624,7 @@ public partial class RootForPointGame : MonoBehaviour
         int j, indexRemain = 0;
         for (j = 0; j < data.playerIdList.Length; ++j)
         {
-            m_3DController.SetBetValue(data.playerIdList[j].charId, data.playerIdList[j].totalJetton);
+            m_3DController.SyncPlayerStack(data.playerIdList[j].charId, data.playerIdList[j].totalJetton);
             if (data.playerIdList[j].betType == (int)PointGameAction.allIn)
             {
                 OnBetModel.betType = (int)PointGameAction.allIn;
@@ -638,7 +638,7 @@ public partial class RootForPointGame : MonoBehaviour
 
                 if (indexRemain == 0)
                 {
-                    ShowNoticeBetMessage(string.Empty, OnBetModel.betType, OnBetModel.betCount);
+                    AddBetHistory(string.Empty, OnBetModel.betType, OnBetModel.betCount);
                     indexRemain = 1;
                 }
             }
@@ -648,8 +648,8 @@ public partial class RootForPointGame : MonoBehaviour
         // final displayed totals come from totalJetton.
         for (int i = 0; i < data.playerIdList.Length; ++i)
         {
-            mGamePlayerList[data.playerIdList[i].charId].UpdatePlayerChipValue(data.playerIdList[i].totalJetton, false);
-            m_3DController.SetBetValue(data.playerIdList[i].charId, data.playerIdList[i].totalJetton);
+            mGamePlayerList[data.playerIdList[i].charId].SetCurrentChips(data.playerIdList[i].totalJetton, false);
+            m_3DController.SyncPlayerStack(data.playerIdList[i].charId, data.playerIdList[i].totalJetton);
         }
 
         for (int i = 0; i < data.playerIdList.Length; ++i)
@@ -663,7 +663,7 @@ public partial class RootForPointGame : MonoBehaviour
         // point of the button's move animation.
         for (int i = 0; i < mGamePlayerList.Count; ++i)
         {
-            oldButtonTrans = mGamePlayerList[i].IsMyButtonView();
+            oldButtonTrans = mGamePlayerList[i].GetSendCardsPos();
             if (oldButtonTrans != null)
             {
                 souceId = i;
@@ -674,12 +674,12 @@ public partial class RootForPointGame : MonoBehaviour
         // Every button is cleared first so that only the new dealer chair shows it.
         for (int i = 0; i < mGamePlayerList.Count; ++i)
         {
-            mGamePlayerList[i].SetBtnState(false, null, false);
+            mGamePlayerList[i].ShowPlayerTurnAni(false, null, false);
         }
         //正常座位 有小牙子
         if (souceId >= 0)
         {
-            Tween t = mGamePlayerList[data.button].SetBtnState(true, oldButtonTrans, false);
+            Tween t = mGamePlayerList[data.button].ShowPlayerTurnAni(true, oldButtonTrans, false);
             t.OnComplete(() =>
             {
                 Debug.Log("---btnUi dOTween End____");
@@ -690,7 +690,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         else
         {
-            Tween t = mGamePlayerList[data.button].SetBtnState(true, null, false);
+            Tween t = mGamePlayerList[data.button].ShowPlayerTurnAni(true, null, false);
             t.OnComplete(() =>
             {
                 Debug.Log("---btnUi dOTween End____");
@@ -700,7 +700,7 @@ public partial class RootForPointGame : MonoBehaviour
             });
         }
 
-        m_3DController.SetDealer(data.button, true);
+        m_3DController.MoveDealerIcon(data.button, true);
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
     }
 
@@ -781,8 +781,8 @@ public partial class RootForPointGame : MonoBehaviour
                 {
                     // Each slot is delayed by mJumpDelay times its index, so the digits roll in
                     // one after another.
-                    _JumpingText(mCenterText[i], (mJumpSpeed > 0 ? -1 : 1) * centerHeight, mJumpDelay * i);
-                    _JumpingText(mOtherText[i], 0.0f, mJumpDelay * i);
+                    CreateJumpTween(mCenterText[i], (mJumpSpeed > 0 ? -1 : 1) * centerHeight, mJumpDelay * i);
+                    CreateJumpTween(mOtherText[i], 0.0f, mJumpDelay * i);
 
                     // After animating, the two Text references are swapped so that mCenterText
                     // always holds the digit currently showing.
@@ -874,9 +874,9 @@ public partial class RootForPointGame : MonoBehaviour
     void OnScGameWait(DominoProto.SC_SUBS_NOTICE_BET a)
     {
 
-        ResetActionState();
+        StopResultAnimation();
         m_3DController.StopWaitBar();
-        mGame4PlayerArray[0].ResetScoreImage();
+        mGame4PlayerArray[0].CloseSpriteTimerAni();
         int iChairID = a.iCharId;
         int remaindTime = a.remaindSec;
 
@@ -888,7 +888,7 @@ public partial class RootForPointGame : MonoBehaviour
         mCheckCardEndTime = Time.realtimeSinceStartup - 1;
         if (myChairID == iChairID)
         {
-            ShowNoticeBetMessage(OnPlayerBetWait(a));
+            ShowTip(_GetNoticeBetText(a));
 
         }
         // The match bar for the acting chair is shown only when the server reports time left; with
@@ -908,8 +908,8 @@ public partial class RootForPointGame : MonoBehaviour
 
             if (mTurnBar != null)
             {
-                long allPacketValue = mGamePlayerList[iChairID].GetAllPacketValue();
-                long curBringValue = mGamePlayerList[iChairID].GetBringValue();
+                long allPacketValue = mGamePlayerList[iChairID].GetTurnAllChip();
+                long curBringValue = mGamePlayerList[iChairID].GetChipShowNum();
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
                 mTurnBar.SetTurnBarPlayIndex(a, allPacketValue, curBringValue);
             }

@@ -15,7 +15,7 @@ public class UGUIGame17LocText : MonoBehaviour
         UpdateText();
     }
 
-    public void UpdateLocID(m _id)
+    public void UpdateLocID(LocKey _id)
     {
         locID = (int)_id;
         UpdateText();

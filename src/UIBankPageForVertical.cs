@@ -789,7 +789,6 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         mn.bas(mn.uyb());
-        UIManager.CloseUI(UIManager.UI_SMALL_TAB);
         RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
     }
 

@@ -181,7 +181,7 @@ public class UICheckCardPage : MonoBehaviour
         mCard2.mainTexture = Game1Help.GetCardTexture(cards[1]);
         mStopSeeTime = -1;
         isWillClosePage = false;
-        UIEventManager.EmitEvent(UIEventManager.CHECKCARD_OPEN_SUCCESS);
+        GlobalEventNotify.GetInstance().Fire(2, null);
     }
     public void OnPointDown2(PointerEventData data)
     {
@@ -258,6 +258,6 @@ public class UICheckCardPage : MonoBehaviour
         mCard2.mainTexture = Game1Help.GetCardTexture(cards[1]);
         mStopSeeTime = -1;
         isWillClosePage = false;
-        UIEventManager.EmitEvent(UIEventManager.CHECKCARD_OPEN_SUCCESS);
+        GlobalEventNotify.GetInstance().Fire(2, null);
     }
 }

@@ -84,7 +84,7 @@ public sealed class UIGame12CustomizeSlide : MonoBehaviour
     /// 设置滑动条效果程度
     /// </summary>
     /// <param name="ScrollForwardValue">请输入0或1</param>
-    public void SetSlider(int ScrollForwardValue)
+    public void InitializeToReset(int ScrollForwardValue)
     {
         // Does nothing if called before Awake or after OnDestroy cleared the references.
         if (m_ScrollRect == null || m_ScrollBar == null)

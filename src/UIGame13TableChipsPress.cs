@@ -13,9 +13,9 @@ using DG.Tweening;
 /// </summary>
 public class UIGame13TableChipsPress : MonoBehaviour, IPointerDownHandler,IPointerUpHandler
 {
-	public delegate void ChipIndexEvent(int ndx);
-	public ChipIndexEvent onTableChipsPress;
-	public ChipIndexEvent onTableChipsExit;
+	public delegate void PressCallback(int ndx);
+	public PressCallback onTableChipsPress;
+	public PressCallback onTableChipsExit;
 
 	bool isSendPress = false;
 
@@ -49,7 +49,7 @@ public class UIGame13TableChipsPress : MonoBehaviour, IPointerDownHandler,IPoint
             // shown.
             if (RectTransformUtility.ScreenPointToWorldPointInRectangle(transform.parent.gameObject.GetComponent<RectTransform>(), aData.position, aData.enterEventCamera, out mul))
             {
-                UIGame13Root.GetInstance().ShowTableChipsView(this.GetChipIndex(), false, this.IsSelected(), mul);
+                UIGame13Root.GetInstance().MyChipTouchedCallback1(this.GetChipIndex(), false, this.IsSelected(), mul);
             }
         }
     }
@@ -63,6 +63,6 @@ public class UIGame13TableChipsPress : MonoBehaviour, IPointerDownHandler,IPoint
 		}
 
         if (UIGame13Root.GetInstance())
-            UIGame13Root.GetInstance().HideTableChipsView();
+            UIGame13Root.GetInstance().CloseFloatingBox();
     }
 }

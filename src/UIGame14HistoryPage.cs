@@ -103,7 +103,7 @@ public class UIGame14HistoryPage : MonoBehaviour {
 		for(int i = 0; i < 4; i++)
 		{
 			mGame14PlayerArray[i].mCurPosition = temp;
-			mGame14PlayerArray[i].updateRoomChatPosition(temp);
+			mGame14PlayerArray[i].UpdatePlayerSitpoint(temp);
 			temp+=1;
 			temp = temp > 3 ? 0 : temp;
 		}
@@ -112,10 +112,10 @@ public class UIGame14HistoryPage : MonoBehaviour {
 		hisMemberInfo[] member = gh.memList;
 		for (int w = 0; w < 4; w++) {
 			if (gh.chair >= 0) {
-				mGame14PlayerArray[w].setHideData (false);
+				mGame14PlayerArray[w].HideMyData (false);
 			}else
 			{
-				mGame14PlayerArray[w].setHideData (true);
+				mGame14PlayerArray[w].HideMyData (true);
 			}
 		}
 
@@ -202,11 +202,11 @@ public class UIGame14HistoryPage : MonoBehaviour {
 		mn.bax(mn.sn);
 
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY aa = new ClientProto.CS_CMD_QUERY_GAMEHISTORY ();
-		aa.cmd = (int)ClientProto.LobbyEvent.CLIENT_QUERYGAMEHISTORY_REQ;
+		aa.cmd = (int)ClientProto.CommandId.CMD_QUERY_GAMEHISTORY;
 		aa.gameid = "14";
 
 		string roomAckJson = JsonUtility.ToJson(aa);
-		LobbyClient.GetInstance().SendMessage(roomAckJson);
+		NetWorkManager.Send(roomAckJson, false);
 
 		Debug.Log ("history page send to server: " + Time.realtimeSinceStartup);
 	}
@@ -244,7 +244,7 @@ public class UIGame14HistoryPage : MonoBehaviour {
 		for(int i = 0; i < 4; i++)
 		{
 			mGame14PlayerArrayS[i].mCurPosition = temp;
-			mGame14PlayerArrayS[i].updateRoomChatPosition(temp);
+			mGame14PlayerArrayS[i].UpdatePlayerSitpoint(temp);
 			temp+=1;
 			temp = temp > 3 ? 0 : temp;
 		}
@@ -253,10 +253,10 @@ public class UIGame14HistoryPage : MonoBehaviour {
 		hisMemberInfo[] member = gh.memList;
 		for (int w = 0; w < 4; w++) {
 			if (gh.chair >= 0) {
-				mGame14PlayerArrayS[w].setHideData (false);
+				mGame14PlayerArrayS[w].HideMyData (false);
 			}else
 			{
-				mGame14PlayerArrayS[w].setHideData (true);
+				mGame14PlayerArrayS[w].HideMyData (true);
 			}
 		}
 
@@ -293,30 +293,30 @@ public class UIGame14HistoryPage : MonoBehaviour {
 		mn.bax(mn.sn);
 
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY aa = new ClientProto.CS_CMD_QUERY_GAMEHISTORY ();
-		aa.cmd = (int)ClientProto.LobbyEvent.CLIENT_QUERYGAMEHISTORY_REQ;
+		aa.cmd = (int)ClientProto.CommandId.CMD_QUERY_GAMEHISTORY;
 		aa.gameid = "14";
 
 		string roomAckJson = JsonUtility.ToJson(aa);
-		LobbyClient.GetInstance().SendMessage(roomAckJson);
+		NetWorkManager.Send(roomAckJson, false);
 
 		Debug.Log ("history page send to server: " + Time.realtimeSinceStartup);
 	}
 
 	/// <summary>
-	/// Reply handler for the history query; data must be a QueryHisAck. A null m_Result is treated
+	/// Reply handler for the history query; data must be a GameHistoryEvent. A null gameHistory is treated
 	/// as an empty list.
 	/// </summary>
 	void getHistoryData(int cmd, object data)
 	{
 		Debug.Log ("history page get from server time : " + Time.realtimeSinceStartup);
 
-		QueryHisAck hisData = (QueryHisAck)data;
+		GameHistoryEvent hisData = (GameHistoryEvent)data;
 		mHistoryList.Clear ();
-		if (hisData.m_Result != null) {
+		if (hisData.gameHistory != null) {
 			// Reverses the server order so item 0 is the first entry the loop reaches from the
 			// end.
-			for (int i = hisData.m_Result.Count - 1; i >= 0; i--) {
-				mHistoryList.Add (hisData.m_Result [i]);
+			for (int i = hisData.gameHistory.Count - 1; i >= 0; i--) {
+				mHistoryList.Add (hisData.gameHistory [i]);
 			}
 		}
 

@@ -148,7 +148,7 @@ public class UIGame14Options : MonoBehaviour {
         // Options are closed before the rules page opens, so the two never overlap.
         mn.bas(mn.us);
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        mn.baw(PageManager.UIGame14Info, mr.xh);
+        mn.baw(mn.uu, mr.xh);
     }
     /// <summary>
     /// 返回房间回调
@@ -309,8 +309,8 @@ public class UIGame14Options : MonoBehaviour {
         mStandOprButtonS.onClick.AddListener(OnClickStandOpr);
         mBackToRoomButtonS.onClick.AddListener(OnClickBackRoomBtn);
 
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)GLOBAL_EVENT_ID.OPT_DISCONNECT, new SlotEventHandler(EventHandleOnOptDisconnect));
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)GLOBAL_EVENT_ID.OPT_SELECT_CHAIR, new SlotEventHandler(EventHandleOptSelectChair));
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, new SlotEventHandler(EventHandleOnOptDisconnect));
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(8, new SlotEventHandler(EventHandleOptSelectChair));
     }
 
     void OnDestroy()
@@ -319,8 +319,8 @@ public class UIGame14Options : MonoBehaviour {
         // already gone.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)GLOBAL_EVENT_ID.OPT_DISCONNECT, new SlotEventHandler(EventHandleOnOptDisconnect));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)GLOBAL_EVENT_ID.OPT_SELECT_CHAIR, new SlotEventHandler(EventHandleOptSelectChair));
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, new SlotEventHandler(EventHandleOnOptDisconnect));
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(8, new SlotEventHandler(EventHandleOptSelectChair));
         }
         mCloseMask = null;
         mRootImage = null;
@@ -361,8 +361,8 @@ public class UIGame14Options : MonoBehaviour {
         mStandOprButtonS.onClick.RemoveListener(OnClickStandOpr);
         mBackToRoomButtonS.onClick.RemoveListener(OnClickBackRoomBtn);
 
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)GLOBAL_EVENT_ID.OPT_DISCONNECT, new SlotEventHandler(EventHandleOnOptDisconnect));
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)GLOBAL_EVENT_ID.OPT_SELECT_CHAIR, new SlotEventHandler(EventHandleOptSelectChair));
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(14, new SlotEventHandler(EventHandleOnOptDisconnect));
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(8, new SlotEventHandler(EventHandleOptSelectChair));
     }
     /// <summary>
     /// The close button in the second layout closes at once, without the slide-out and without a

@@ -288,7 +288,7 @@ public class UIGame14SeatPage : MonoBehaviour {
     void OnClickCloseBtn()
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
-        UIPageManager.HidePage(UIPageManager.GAME_LIST_PAGE);
+        mn.bas(mn.ur);
     }
     #endregion
 }

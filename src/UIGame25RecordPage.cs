@@ -87,7 +87,7 @@ public class UIGame25RecordPage : MonoBehaviour {
                }
            };
             string a =  UnityEngine.JsonUtility.ToJson(gs);
-            SocketRequestMng.Send(a, false);
+            NetWorkManager.Send(a, false);
     }
    private void OnDragWhirlScp(UIWhirlScp.EN_WhirlForward a)
    {
@@ -135,7 +135,7 @@ public class UIGame25RecordPage : MonoBehaviour {
                }
            };
            string a = UnityEngine.JsonUtility.ToJson(gs);
-            SocketRequestMng.Send(a, false);
+            NetWorkManager.Send(a, false);
    }
 
     void OnDisable()

@@ -510,7 +510,7 @@ public class UIGame25Root : MonoBehaviour
     void OnClickQuitGame()
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
-        GameObject quitGameMsgBoxGo = UIManager.GetInstance().OpenWindow(UIWindowNameDefine.MessageBox);
+        GameObject quitGameMsgBoxGo = mn.bax(mn.zt(), false);
         UIMessageBoxPage msgbox = quitGameMsgBoxGo.GetComponent<UIMessageBoxPage>();
         if (msgbox != null)
         {
@@ -540,7 +540,7 @@ public class UIGame25Root : MonoBehaviour
     /// </summary>
     private void OnClickOpenRuleDesc()
     {
-        GameObject infopage = UIManager.GetInstance().OpenUI(UIWindowNameDefine.UIGame25RuleBoard);
+        GameObject infopage = mn.baw(mn.vs, GameDefine.LormelixGemsName);
         if (infopage != null)
         {
             infopage.GetComponent<UIGame25Rule>().ResetPageContent(oddUnit);
@@ -741,8 +741,8 @@ public class UIGame25Root : MonoBehaviour
 		{
 			myName.text = roomInfo.memberlist[0].name;
 			myNameS.text = roomInfo.memberlist[0].name;
-            head.sprite = HallUtility.GetRoleSprite(int.Parse(roomInfo.memberlist[0].icon));
-            headS.sprite = HallUtility.GetRoleSprite(int.Parse(roomInfo.memberlist[0].icon));
+            head.sprite = mn.baz(int.Parse(roomInfo.memberlist[0].icon));
+            headS.sprite = mn.baz(int.Parse(roomInfo.memberlist[0].icon));
 
             // Only the first member plays; any other viewer spectates with the controls and
             // balance hidden.
@@ -819,16 +819,16 @@ public class UIGame25Root : MonoBehaviour
     /// <summary>
     /// 退出确认回调
     /// </summary>
-    void OnQuitGameMBOpCallback(MessageBoxEvent msgEvent)
+    void OnQuitGameMBOpCallback(MessageBoxResult msgEvent)
     {
-        UIManager.GetInstance().CloseUI(UIWindowNameDefine.MessageBox);
+        mn.bas(mn.zt());
         
-        if (msgEvent == MessageBoxEvent.OK)
+        if (msgEvent == MessageBoxResult.OK)
         {
             UIManager.GetInstance().OpenWindow(UIWindowNameDefine.Loading, false);
 
-            GameManager.GetInstance().SetGameState(FunctionID.enFunc_LormelixGems);
-            GameManager.GetInstance().LeaveGameToLobbyBase(mGameId);
+            GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_LormelixGems);
+            GameManager.GetInstance().bfm(mGameId);
 
             string strReq = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
             {
@@ -923,16 +923,16 @@ public class UIGame25Root : MonoBehaviour
             {
                 LoginManager.GetInstance().SetAllCoin(pkg.jetton);
             }
-            if (GameStateMachine.GetCurrentStateName() == "CStateGame")
+            if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
-                GameStateMachine.ChangeState("CStateHome", false);
+                StateMachine.ChangeState("CStateHome", false);
                 LobbyManager.GetInstance().SetBackReason(string.Empty);
                 if (!string.IsNullOrEmpty(pkg.reason) && pkg.reason != "0")
                 {
                     int reasonId = 0;
                     if (int.TryParse(pkg.reason, out reasonId))
                     {
-                        LobbyManager.GetInstance().SetBackReason(LocManager.GetInstance().GetText((LocalizationKey)reasonId));
+                        LobbyManager.GetInstance().SetBackReason(LocManager.GetInstance().GetText((LocKey)reasonId));
                     }
                     else
                     {
@@ -940,7 +940,7 @@ public class UIGame25Root : MonoBehaviour
                     }
                 }
                 // This call overwrites any tip set just above with the generic leave reason text.
-                LobbyManager.GetInstance().SetBackReason(GameManager.GetLeaveReasonText(pkg.reason));
+                LobbyManager.GetInstance().SetBackReason(GameManager.GetLocalizedText(pkg.reason));
             }
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         }

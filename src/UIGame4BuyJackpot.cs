@@ -69,7 +69,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     {
         // Listener on channel "4", message 6, the same pair SendBuyData sends on; it is removed in
         // OnDisable so a hidden panel neither reacts nor is registered twice.
-        NetworkManager.AddListenEvent("4", 6, OnGameMessage);
+        NetWorkManager.RegisterGroupMsgHandler("4", 6, OnGameMessage);
         // Click handlers are added here and removed in OnDisable so each enable cycle leaves
         // exactly one handler per button.
         m500Button.onClick.AddListener(OnClickBuy500);
@@ -79,7 +79,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
 
     void OnDisable()
     {
-        NetworkManager.RemoveListenEvent("4", 6, OnGameMessage);
+        NetWorkManager.UnregisterGroupMsgHandler("4", 6, OnGameMessage);
         m500Button.onClick.RemoveListener(OnClickBuy500);
         m1000Button.onClick.RemoveListener(OnClickBuy1000);
         m2000Button.onClick.RemoveListener(OnClickBuy2000);
@@ -198,7 +198,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
 		};
 
 		var content = UnityEngine.JsonUtility.ToJson(data);
-		GameApp.Send(CommandId.CMD_GAME_MESSAGE, "4", 6, content);
+		mn.bbb(CommandId.CMD_GAME_MESSAGE, "4", 6, content);
     }
     
     /// <summary>

@@ -117,7 +117,7 @@ public class UIGame4ChatPage : MonoBehaviour {
         // even if it matches what is already shown.
         RefreshGameMoveData(false);
 
-        List<ChatEmojItem> emojItemList = RenteZo<LobbyManager>.GetInstance().GetChatEmojItem("4");
+        List<ChatEmojItem> emojItemList = RenteZo<LobbyManager>.GetInstance().GetEmojisByGame("4");
         for (int i = 0; i < emojItemList.Count; i++) {
             GameObject tempGameObj = GameObject.Instantiate(mEmotionPrefabObj);
             // A missing instance is skipped, so the list may end up with fewer items than the

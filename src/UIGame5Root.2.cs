@@ -34,14 +34,14 @@ public partial class UIGame5Root : MonoBehaviour
 			// seat comes first. With capacity 4 and seat 2, slots 0..3 receive 2,3,0,1.
 			for (int i = 0; i < mGame4PlayerArray.Length && mCurSitNum != -1; ++i)
 			{
-				mGame4PlayerArray[i].SetReady(index, -1);
+				mGame4PlayerArray[i].ResetPlayerPos(index, -1);
 				++index;
 				index = index > mMaxTableCapatily - 1 ? 0 : index;
 			}
 
 			for (int i = 0; i < mMaxTableCapatily && mCurSitNum != -1; i++)
 			{
-				mGame4PlayerArray[i].ShowReady();
+				mGame4PlayerArray[i].ReadyPlayerState();
 			}
 		}
 		else
@@ -296,7 +296,7 @@ public partial class UIGame5Root : MonoBehaviour
 			LoginManager.GetInstance().SetAllCoin(msg.allPacketJetton);
 		}
 
-		mGamePlayerList[iChairId].SetUserChip(msg.addToJetton, false);		
+		mGamePlayerList[iChairId].SetCurrentHoldValue(msg.addToJetton, false);		
 	}
 
 	void AddHelpInfoStandUp(string name)
@@ -358,7 +358,7 @@ public partial class UIGame5Root : MonoBehaviour
 				// The turn bar receives this player's starting and current bet, both narrowed to
 				// long, so it can size its options for this turn.
 				long startbet = (long)mGamePlayerList[iCharId].GetStartBetChip();
-				long curBet = (long)mGamePlayerList[iCharId].GetCurBetChip();
+				long curBet = (long)mGamePlayerList[iCharId].GetTurnAllChip();
 				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
 				mTurnBar.Show(msg, startbet, curBet);
 			}
@@ -684,7 +684,7 @@ public partial class UIGame5Root : MonoBehaviour
 				if (player != null)
 				{
 					Debug.LogError("SetFinaleJetton:" + arry[i].playerid+":"+arry[i].totalJetton);
-					player.SetFinaleJetton(arry[i].totalJetton);
+					player.SetCurrentHoldValue(arry[i].totalJetton);
 				}
 			}
 		}
@@ -859,7 +859,7 @@ public partial class UIGame5Root : MonoBehaviour
 				if (player != null)
 				{
 					Debug.LogError("SetFinaleJetton:" + arry[i].playerid+":"+arry[i].totalJetton);
-					player.SetFinaleJetton(arry[i].totalJetton);
+					player.SetCurrentHoldValue(arry[i].totalJetton);
 				}
 			}
 		}

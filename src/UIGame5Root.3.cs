@@ -123,7 +123,7 @@ public partial class UIGame5Root : MonoBehaviour
             else
             {
                 // Another player sitting down only updates that one seat, indexed by server chair.
-                mGamePlayerList[inEvtChair].ProcessRoomUpdateSit(addMenber, inEvtChair, mRoomID);
+                mGamePlayerList[inEvtChair].SetPlayerInfo(addMenber, inEvtChair, mRoomID);
                 if (mIsGameStart)
                 {
                     mGamePlayerList[inEvtChair].ShowCacheCardHand();
@@ -395,7 +395,7 @@ public partial class UIGame5Root : MonoBehaviour
             }
             else
             {
-                mGamePlayerList[inEvtChair].ProcessRoomUpdateSit(addMenber, inEvtChair, mRoomID);
+                mGamePlayerList[inEvtChair].SetPlayerInfo(addMenber, inEvtChair, mRoomID);
                 if (mIsGameStart)
                 {
                     mGamePlayerList[inEvtChair].ShowCacheCardHand();
@@ -516,14 +516,14 @@ public partial class UIGame5Root : MonoBehaviour
         int myChair = LobbyManager.GetInstance().GetMySeatIndex();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].ShowCoordinateInfo(false, null);
+            mGamePlayerList[i].Sendcard(false, null);
         }
 
         Debug.LogError("Dutton:" + obj.button + ":" + myChair);
 
         // The dealer marker is shown on chair obj.button, which is indexed by server chair.
         // HandleGameStartTween runs when that tween finishes.
-        var dealCardPlayerTween = mGamePlayerList[obj.button].ShowCoordinateInfo(true, null, true);
+        var dealCardPlayerTween = mGamePlayerList[obj.button].Sendcard(true, null, true);
         dealCardPlayerTween.OnComplete(HandleGameStartTween);//改玩家状态
 
 
@@ -537,10 +537,10 @@ public partial class UIGame5Root : MonoBehaviour
         {
             for (int i = 0; i < obj.chairStatusList.Length; i++)
             {
-                mGamePlayerList[obj.chairStatusList[i].charId].Set_TurnBuyChips(obj.chairStatusList[i].iTurnJetton);
-                mGamePlayerList[obj.chairStatusList[i].charId].Set_BetType(obj.chairStatusList[i].betType);
-                mGamePlayerList[obj.chairStatusList[i].charId].Set_PlayIng(obj.chairStatusList[i].isPlaying);
-                mGamePlayerList[obj.chairStatusList[i].charId].SetUserChipsValue(obj.chairStatusList[i].totalJetton, false);
+                mGamePlayerList[obj.chairStatusList[i].charId].SetTurnChip(obj.chairStatusList[i].iTurnJetton);
+                mGamePlayerList[obj.chairStatusList[i].charId].SetBetState(obj.chairStatusList[i].betType);
+                mGamePlayerList[obj.chairStatusList[i].charId].SetPlaying(obj.chairStatusList[i].isPlaying);
+                mGamePlayerList[obj.chairStatusList[i].charId].SetCurrentHoldValue(obj.chairStatusList[i].totalJetton, false);
                 if (obj.chairStatusList[i].betType > 0)
                 {
                        // A betType of 3 with a turn bet of 0 shows nothing for that chair.
@@ -551,28 +551,28 @@ public partial class UIGame5Root : MonoBehaviour
                     if (obj.chairStatusList[i].betType == 1)
                     {
                         mGamePlayerList[obj.chairStatusList[i].charId].ShowCacheCardHand();
-                        mGamePlayerList[obj.chairStatusList[i].charId].ProcessBetFold();
+                        mGamePlayerList[obj.chairStatusList[i].charId].SetPlayerFold();
                         // A folded chair that had already bet this turn shows that amount in the
                         // fold style. The pending turn amount is cleared first, so it is not
                         // counted twice.
                         if (obj.chairStatusList[i].iTurnJetton>0)
                         {
-                            mGamePlayerList[obj.chairStatusList[i].charId].Set_TurnBuyChips(0);
-                            mGamePlayerList[obj.chairStatusList[i].charId].ShowBetFun(EnTPBetState.enTPBetState_FOLD, obj.chairStatusList[i].iTurnJetton, true);
+                            mGamePlayerList[obj.chairStatusList[i].charId].SetTurnChip(0);
+                            mGamePlayerList[obj.chairStatusList[i].charId].AddTurnChip(enTPBetState.enTPBetState_FOLD, obj.chairStatusList[i].iTurnJetton, true);
                         }
                         //弃牌图片，消息等处理
                     }
                     else
                     {
-                        mGamePlayerList[obj.chairStatusList[i].charId].Set_TurnBuyChips(0);
+                        mGamePlayerList[obj.chairStatusList[i].charId].SetTurnChip(0);
                         //其他，显示效果
-                        mGamePlayerList[obj.chairStatusList[i].charId].ShowBetFun((EnTPBetState)obj.chairStatusList[i].betType, obj.chairStatusList[i].iTurnJetton, true);
+                        mGamePlayerList[obj.chairStatusList[i].charId].AddTurnChip((enTPBetState)obj.chairStatusList[i].betType, obj.chairStatusList[i].iTurnJetton, true);
                     }
                 }
                 else if(obj.chairStatusList[i].iTurnJetton>0)
                 {
-                    mGamePlayerList[obj.chairStatusList[i].charId].Set_TurnBuyChips(0);
-                    mGamePlayerList[obj.chairStatusList[i].charId].ShowBetFun(EnTPBetState.enTPBetState_FOLD, obj.chairStatusList[i].iTurnJetton, true);
+                    mGamePlayerList[obj.chairStatusList[i].charId].SetTurnChip(0);
+                    mGamePlayerList[obj.chairStatusList[i].charId].AddTurnChip(enTPBetState.enTPBetState_FOLD, obj.chairStatusList[i].iTurnJetton, true);
                 }
                 if (!obj.chairStatusList[i].isPlaying)
                 {
@@ -596,7 +596,7 @@ public partial class UIGame5Root : MonoBehaviour
                         // A seat whose player is still counted as playing, but whose master
                         // playing flag is false, gets the turn only when that seat belongs to the
                         // local account.
-                        if (mGamePlayerList[i].GetmasterPlaying()==false)
+                        if (mGamePlayerList[i].IsPlaying()==false)
                         {
                             if (mGamePlayerList[i].GetID() == UserInfo.id)
                             {
@@ -672,7 +672,7 @@ public partial class UIGame5Root : MonoBehaviour
                         // animation and the remaining deal is played out.
                         if (!isShowCard && obj.gamePlayingStatus >= 2)
                         {
-                            mGamePlayerList[myChair].ShowMyCardHandFrontInCenter(mSendHandCard.cardList, false, 0f, true, obj.chairStatusList[HIndex].throughCardShow);
+                            mGamePlayerList[myChair].PreLookCardRefreshHaveType(mSendHandCard.cardList, false, 0f, true, obj.chairStatusList[HIndex].throughCardShow);
                             mGamePlayerList[myChair].CardAndChip().StartCartoon(3, true); 
                             ShowMyAllHandCards(obj.chairStatusList[HIndex].holeCards, obj.leftSendCardTime, !(obj.gamePlayingStatus >= 4));
                             // This stops the fallback card display below from running a second
@@ -681,7 +681,7 @@ public partial class UIGame5Root : MonoBehaviour
                         }
                         else if (obj.gamePlayingStatus != 1)
                         {
-                            mGamePlayerList[myChair].ShowMyCardHandFrontInCenter(mSendHandCard.cardList, true, 0.65f, true, obj.chairStatusList[HIndex].throughCardShow);
+                            mGamePlayerList[myChair].PreLookCardRefreshHaveType(mSendHandCard.cardList, true, 0.65f, true, obj.chairStatusList[HIndex].throughCardShow);
                         }
 
                         // The hand type tip is shown only when the local hand has exactly 4 cards.
@@ -722,8 +722,8 @@ public partial class UIGame5Root : MonoBehaviour
             // 非自己操作时候，显示
             if (myChairId != obj.curOpChair && myChairId>=0)
             {
-                Debug.LogError("mastPlaying:" + mGamePlayerList[myChairId].GetmasterPlaying());
-                if (mGamePlayerList[myChairId].GetmasterPlaying() && mGamePlayerList[myChairId].getmyBetType() != 1)
+                Debug.LogError("mastPlaying:" + mGamePlayerList[myChairId].IsPlaying());
+                if (mGamePlayerList[myChairId].IsPlaying() && mGamePlayerList[myChairId].getmyBetType() != 1)
                 {
                     StartChooseWaitingCartoon();
                 }

@@ -130,7 +130,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         for (int i = 0; i < res.playerIdList.Length; i++)
         {
-            mGamePlayerList[res.playerIdList[i].charId].ShowAvator(true);
+            mGamePlayerList[res.playerIdList[i].charId].SetSitdownState(true);
 
             if (userid == res.playerIdList[i].charId)
             {
@@ -190,7 +190,7 @@ public partial class UIGame5Root : MonoBehaviour
         // animation, whatever the replay showed.
         for (int i2 = 0; i2 < res.playerIdList.Length; i2++)
         {
-            mGamePlayerList[res.playerIdList[i2].charId].UpdateChouma(res.playerIdList[i2].totalJetton, false);    
+            mGamePlayerList[res.playerIdList[i2].charId].SetCurrentHoldValue(res.playerIdList[i2].totalJetton, false);    
         }
 
         for (int i4 = 0; i4 < res.playerIdList.Length; i4++)
@@ -207,7 +207,7 @@ public partial class UIGame5Root : MonoBehaviour
         // way the new marker can tween from its old position.
         for (int j = 0; j < mGamePlayerList.Count; j++)
         {
-            saveDisplay = mGamePlayerList[j].GetDisplayNum();
+            saveDisplay = mGamePlayerList[j].GetPokerPos();
             if (saveDisplay != null)
             {
                 sourceUser = j;
@@ -217,7 +217,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].SetDisplayNumState(false);
+            mGamePlayerList[i].Sendcard(false);
         }
 
         // With no earlier marker (for example on the first round), the marker appears at the
@@ -225,7 +225,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (sourceUser >= 0)
         {
             //此时将庄家放到目标上
-            Tween tweener = mGamePlayerList[res.button].SetDisplayNumState(true, saveDisplay);
+            Tween tweener = mGamePlayerList[res.button].Sendcard(true, saveDisplay);
             tweener.OnComplete(() =>
             {
                 MonoBehaviour.print("-----------D切换位置结束1-----------");
@@ -233,7 +233,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         else
         {
-            Tween tweener = mGamePlayerList[res.button].SetDisplayNumState(true);
+            Tween tweener = mGamePlayerList[res.button].Sendcard(true);
             tweener.OnComplete(() =>
             {
                 MonoBehaviour.print("-----------D切换位置结束2-----------");
@@ -351,7 +351,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         for (int i = 0; i < res.playerIdList.Length; i++)
         {
-            mGamePlayerList[res.playerIdList[i].charId].ShowAvator(true);
+            mGamePlayerList[res.playerIdList[i].charId].SetSitdownState(true);
 
             if (userid == res.playerIdList[i].charId)
             {
@@ -398,7 +398,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int i2 = 0; i2 < res.playerIdList.Length; i2++)
         {
-            mGamePlayerList[res.playerIdList[i2].charId].UpdateChouma(res.playerIdList[i2].totalJetton, false);
+            mGamePlayerList[res.playerIdList[i2].charId].SetCurrentHoldValue(res.playerIdList[i2].totalJetton, false);
         }
 
         for (int i4 = 0; i4 < res.playerIdList.Length; i4++)
@@ -415,7 +415,7 @@ public partial class UIGame5Root : MonoBehaviour
         // these two loops would lose the source position.
         for (int j = 0; j < mGamePlayerList.Count; j++)
         {
-            saveDisplay = mGamePlayerList[j].GetDisplayNum();
+            saveDisplay = mGamePlayerList[j].GetPokerPos();
             if (saveDisplay != null)
             {
                 sourceUser = j;
@@ -425,13 +425,13 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].SetDisplayNumState(false);
+            mGamePlayerList[i].Sendcard(false);
         }
 
         if (sourceUser >= 0)
         {
             //此时将庄家放到目标上
-            Tween tweener = mGamePlayerList[res.button].SetDisplayNumState(true, saveDisplay);
+            Tween tweener = mGamePlayerList[res.button].Sendcard(true, saveDisplay);
             tweener.OnComplete(() =>
             {
                 MonoBehaviour.print("-----------D切换位置结束1-----------");
@@ -439,7 +439,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         else
         {
-            Tween tweener = mGamePlayerList[res.button].SetDisplayNumState(true);
+            Tween tweener = mGamePlayerList[res.button].Sendcard(true);
             tweener.OnComplete(() =>
             {
                 MonoBehaviour.print("-----------D切换位置结束2-----------");
@@ -737,7 +737,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mGamePlayerList[playerIdIndex].IsSeatedPlayer())
         {
-            mGamePlayerList[playerIdIndex].ShowPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
+            mGamePlayerList[playerIdIndex].SetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
             EnableTexasTableAddChipsBtn();
             mAddChipsButton.gameObject.SetActive(false);
         }
@@ -746,7 +746,7 @@ public partial class UIGame5Root : MonoBehaviour
         ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         ClientProto.RoomMember[] players = roomBody.memberlist;
 
-        mGamePlayerList[playerIdIndex].SetMoneyCount(chip);
+        mGamePlayerList[playerIdIndex].SetCurrentHoldValue(chip);
 
         for (int i = 0; i < players.Length; i++)
         {
@@ -851,12 +851,12 @@ public partial class UIGame5Root : MonoBehaviour
         if (type == (int)PLAYER_BETTYPE.Fold)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
-            mGamePlayerList[m_CharId].ShowGiveupModel();
+            mGamePlayerList[m_CharId].SetPlayerFold();
 
             // The local player keeps their countdown after folding. Other seats lose theirs.
             if (m_CharId != userid)
             {
-                mGamePlayerList[m_CharId].SetAlreayGiveup();
+                mGamePlayerList[m_CharId].SetPlayerFold();
             }
             else
             {
@@ -898,11 +898,11 @@ public partial class UIGame5Root : MonoBehaviour
 
         // The seat total animates here. The blind replay at round start relies on this before the
         // non-animated correction.
-        mGamePlayerList[m_CharId].UpdateChouma(totleBet, true);
+        mGamePlayerList[m_CharId].SetCurrentHoldValue(totleBet, true);
         mGamePlayerList[m_CharId].SetBetState((BetType)type, Gold, false);
 
         //自动操作
-        if (res.betType != (int)PLAYER_BETTYPE.Blind && userid >= 0 && mGamePlayerList[userid].IsPlaying() && (int)mGamePlayerList[userid].GetCurBetState() != (int)PLAYER_BETTYPE.Fold)
+        if (res.betType != (int)PLAYER_BETTYPE.Blind && userid >= 0 && mGamePlayerList[userid].IsPlaying() && (int)mGamePlayerList[userid].GetBetState() != (int)PLAYER_BETTYPE.Fold)
         {
             ShowMyOpretionUI();
         }

@@ -183,25 +183,25 @@ public partial class UIGame5Root : MonoBehaviour
         long maxBetCoin = 0;
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].IsPlaying() && i != chairNum && mGamePlayerList[i].GetCurBetCoin() > maxBetCoin)
+            if (mGamePlayerList[i].IsPlaying() && i != chairNum && mGamePlayerList[i].GetTurnAllChip() > maxBetCoin)
             {
-                maxBetCoin = mGamePlayerList[i].GetCurBetCoin();
+                maxBetCoin = mGamePlayerList[i].GetTurnAllChip();
             }
         }
         // Operate mode depends on this seat's table coin set against the highest current bet among
         // the other players who are still playing.
-        if (mGamePlayerList[chairNum].GetCurTableCoin() > 0)
+        if (mGamePlayerList[chairNum].GetTurnAllChip() > 0)
         {
             if (mUserBar != null)
             {
                 // If table coin plus the current bet cannot go above the highest bet, the player
                 // can only go all in (mode 2); a bet below the highest means calling (mode 1);
                 // otherwise the player is level or ahead (mode 0).
-                if (mGamePlayerList[chairNum].GetCurTableCoin() + mGamePlayerList[chairNum].GetCurBetCoin() <= maxBetCoin)
+                if (mGamePlayerList[chairNum].GetTurnAllChip() + mGamePlayerList[chairNum].GetTurnAllChip() <= maxBetCoin)
                 {
                     mUserBar.SetOperateMode(2);
                 }
-                else if (mGamePlayerList[chairNum].GetCurBetCoin() < maxBetCoin)
+                else if (mGamePlayerList[chairNum].GetTurnAllChip() < maxBetCoin)
                 {
                     mUserBar.SetOperateMode(1);
                 }
@@ -247,12 +247,12 @@ public partial class UIGame5Root : MonoBehaviour
 
     void OnEscapeGesture(Gesture gesture)
     {
-        LobbyManager.GetInstance().SendEvent((int)LobbyEvent.CMD_OPEN_MENU);
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(45, null);
     }
 
     void OnEscapeGestureEnd(Gesture gesture)
     {
-        LobbyManager.GetInstance().SendEvent((int)LobbyEvent.CMD_OPEN_MENU);
+        RenteZo<GlobalEventNotify>.GetInstance().Fire(45, null);
     }
 
     void HandleUpdateOtherRoomPlayerDataEvent(int nEventID, object oEventArgs)
@@ -308,7 +308,7 @@ public partial class UIGame5Root : MonoBehaviour
         int chairNum = LobbyManager.GetInstance().GetMySeatIndex();
         if (chairNum < 0)
             return;
-        long curExistCoin = mGamePlayerList[chairNum].GetCurTableCoin();
+        long curExistCoin = mGamePlayerList[chairNum].GetTurnAllChip();
         GameObject takeCoinWHolder = mn.bax(mn.bac(), false);
         if (takeCoinWHolder != null)
         {
@@ -338,7 +338,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (isMyself)
         {
             UIGame5Player player = mGamePlayerList[giveUpChair];
-            player.ShowChip(returnChip);
+            player.ShowWinChip(returnChip);
             player.TweenFlyGold(giveUpChips, 0.5f);
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_MOVE_CHIPS));
         }
@@ -497,20 +497,20 @@ public partial class UIGame5Root : MonoBehaviour
                 // after mMaxTableCapatily - 1.
                 for (int j = 0; j < mGame4PlayerArray.Length && mCurSitNum != -1; j++)
                 {
-                    mGame4PlayerArray[j].SetPlayerInfoData(i, -1);
+                    mGame4PlayerArray[j].ResetPlayerPos(i, -1);
                     i++;
                     i = i > mMaxTableCapatily - 1 ? 0 : i;
                 }
                 for (int s = 0; s < mMaxTableCapatily && mCurSitNum != -1; s++)
                 {
-                    mGame4PlayerArray[s].RefreshPlayerInfo();
+                    mGame4PlayerArray[s].UpdatePlayerMainUI();
                 }
             }
             else
             {
                 for (int s = 0; s < mMaxTableCapatily && mCurSitNum != -1; s++)
                 {
-                    mGame4PlayerArray[s].RefreshMgr();
+                    mGame4PlayerArray[s].UpdatePlayerMainUI();
                 }
                 RefreshTableCapacity(pRoomEnter.roomInfo.maxmember);
                 RefreshTableNumEvent();
@@ -571,9 +571,9 @@ public partial class UIGame5Root : MonoBehaviour
                     }
                 }
             }
-            LobbyManager.GetInstance().SendEvent((int)LobbyEvent.CMD_SCREEN_ESCAPE);
-            LobbyManager.GetInstance().SendEvent((int)LobbyEvent.CMD_UPDATE_WRAPSCORE_DATA);
-            LobbyManager.GetInstance().SendEvent((int)LobbyEvent.CMD_CLOSE_WRAPSCOREPAGE);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(46, null);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(47, null);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(48, null);
 
             if (pRoomEnter.isReconnect == true)
             {
@@ -873,7 +873,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int j = 0; j < mGamePlayerList.Count; j++)
         {
-            mGamePlayerList[j].EnPlayerMode(null, j, mRoomID);
+            mGamePlayerList[j].SetPlayerInfo(null, j, mRoomID);
         }
 
         for (int j = 0; j < mMaxTableNum; j++)
@@ -908,7 +908,7 @@ public partial class UIGame5Root : MonoBehaviour
         // chair numbers must be below mMaxPlayer.
         for (int j = 0; j < listTemp.Length; j++)
         {
-            mGamePlayerList[listTemp[j].chair].EnPlayerMode(listTemp[j], listTemp[j].chair, mRoomID);
+            mGamePlayerList[listTemp[j].chair].SetPlayerInfo(listTemp[j], listTemp[j].chair, mRoomID);
         }
     }
 

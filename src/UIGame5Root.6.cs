@@ -24,7 +24,7 @@ public partial class UIGame5Root : MonoBehaviour
         int firstIndex = 0;
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].IsPlayingMode () && CheckIsHavePlayerInSeat (i))
+            if (mGamePlayerList[i].IsPlaying () && CheckIsHavePlayerInSeat (i))
             {
                 firstIndex = i;
                 break;
@@ -39,17 +39,17 @@ public partial class UIGame5Root : MonoBehaviour
         {
             for (int i = firstIndex + 1; i < mGamePlayerList.Count; i++)
             {
-                if (mGamePlayerList[i].IsPlayingMode ())
+                if (mGamePlayerList[i].IsPlaying ())
                 {
-                    sendCardPlayer.Add(mGamePlayerList[i].GetPlayerCardAni());
+                    sendCardPlayer.Add(mGamePlayerList[i].GetUIGame5SendCardAnimation());
                 }
             }
         }
         for (int i = 0; i < firstIndex + 1; i++)
         {
-            if (mGamePlayerList[i].IsPlayingMode ())
+            if (mGamePlayerList[i].IsPlaying ())
             {
-                sendCardPlayer.Add(mGamePlayerList[i].GetPlayerCardAni());
+                sendCardPlayer.Add(mGamePlayerList[i].GetUIGame5SendCardAnimation());
             }
         } 
 
@@ -236,7 +236,7 @@ public partial class UIGame5Root : MonoBehaviour
             }
             if (mGame4PlayerArray[i] != null)
             {
-                mGame4PlayerArray[i].SetInfo (-1, -1);
+                mGame4PlayerArray[i].ResetPlayerPos (-1, -1);
             }   
             else
             {
@@ -434,15 +434,15 @@ public partial class UIGame5Root : MonoBehaviour
         mn.bas(mn.zt());
         if (enClickState == UGUITools.ButtonClickState.enButtonClick)
         {
-            RenteZo<GameManager>.GetInstance().SetCurGameState(FuncEnum.enFunc_DominoPage);
-            RenteZo<GameManager>.GetInstance().JumpBackHall(mGameID);
+            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
+            RenteZo<GameManager>.GetInstance().bfm(mGameID);
             mn.bax(mn.sn, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY messageBack = new ClientProto.CS_CMD_ROOM_BACKLOBBY()
             {
                 cmd = 32
             };
             string messageJson = JsonUtility.ToJson(messageBack);
-            NetManager.SendMessage(messageJson, false);
+            NetWorkManager.Send(messageJson, false);
         }
     }
 
@@ -565,7 +565,7 @@ public partial class UIGame5Root : MonoBehaviour
         // cards.
         if (cid >= 0 && a.cardList != null && a.cardList.Length > 1)
         {
-            mGamePlayerList[cid].ShowPlayerOwnCard(mSendHandCard.cardList, false);
+            mGamePlayerList[cid].RefreshWatchDealCard(mSendHandCard.cardList, false);
         }
     }
 
@@ -647,7 +647,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             // A zero or negative remaining stack is shown with the Display bet type instead of the
             // sent one.
-            ShowBetGold(mGamePlayerList[id].GetVipId(), 
+            ShowBetGold(mGamePlayerList[id].GetID(), 
                 a.totalJetton <= 0 ? (int)RoomUserBetType.enRoomUserBetType_Display : a.betType, (long)a.betCount);   
         }
 
@@ -719,7 +719,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
         }
-        mGamePlayerList[id].SetPlayerChips(total, true);
+        mGamePlayerList[id].SetCurrentHoldValue(total, true);
 
         mGamePlayerList[id].SetToLastOptTextTip((RoomUserBetType)type, bet, false);
 
@@ -782,7 +782,7 @@ public partial class UIGame5Root : MonoBehaviour
             }
             if (mTurnBar != null)
             {
-                long curBet = mGamePlayerList[chairId].GetChips();
+                long curBet = mGamePlayerList[chairId].GetTurnAllChip();
                 long turnType = mGamePlayerList[chairId].GetMaxIndexBigBid();
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
                 mTurnBar.InitTurnData(a, curBet, turnType);
@@ -801,7 +801,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         for (int i = 0; i < mGame4PlayerArray.Length; i ++)
         {
-            mGame4PlayerArray[i].SetResetState();
+            mGame4PlayerArray[i].ClearChipAndPokerAndInfo();
         }
     }
 
@@ -918,22 +918,22 @@ public partial class UIGame5Root : MonoBehaviour
         }
         
         int cid = eventParam.chairId;
-        CancelPlayerNoticeCheck(mGamePlayerList[cid].GetVipId());
+        CancelPlayerNoticeCheck(mGamePlayerList[cid].GetID());
         
-        long chips = mGamePlayerList[cid].GetChips();
+        long chips = mGamePlayerList[cid].GetTurnAllChip();
         
         // If the leaving slot is the local player's, that slot switches to watch mode, the player
         // list is requested again, and the add-chips button is hidden.
         if (mGamePlayerList[cid].IsHaveSelfComponent())
         {
-            mGamePlayerList[cid].InitStateModel(enPlayerMode.enPlayerMode_Watch, true);
+            mGamePlayerList[cid].SetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
             QueryPlayerList();
             mAddChipsButton.gameObject.SetActive(false);
         }
 
         SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] memberlist = enterBody.memberlist;
-        mGamePlayerList[cid].RefreshChangeSeatPlayerChipString(chips);
+        mGamePlayerList[cid].SetCurrentHoldValue(chips);
 
         // Rebuilds the member array without the leaving chair. The new array is one shorter, so
         // this expects exactly one member per chair.
@@ -970,7 +970,7 @@ public partial class UIGame5Root : MonoBehaviour
         // chair ends the game with a tip.
         if (eventParam.notify.reason != null && eventParam.notify.reason.Length > 0 && eventParam.notify.chair == mChairId && int.Parse (eventParam.notify.reason) > 0)
         {
-            GameManager.ExitGame (eventParam.notify.reason, GameManager.MessageType.enType_Tip, string.Empty);
+            GameManager.ShowMessage (eventParam.notify.reason, GameManager.MessageType.enType_Tip, string.Empty);
         }
     }
 
@@ -984,8 +984,8 @@ public partial class UIGame5Root : MonoBehaviour
         {
             Debug.LogError("ProcessNeedRevertGame:" + iSeq + ":" + mLogicSeq);
             mLogicSeq = -1;
-            NetManager.ResetCheckNetTime(Time.realtimeSinceStartup + 2f);
-            NetManager.OnCleanGameNetCheck();
+            NetWorkManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
+            NetWorkManager.Reconnect();
             return true;
         }
         

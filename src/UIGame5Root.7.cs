@@ -217,7 +217,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].PlayerClear();
+            mGamePlayerList[i].Clean();
         }
 
         if (mUserBar != null)
@@ -237,7 +237,7 @@ public partial class UIGame5Root : MonoBehaviour
         // ClearPlayer, which only walks mGamePlayerList.
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
-            mGame4PlayerArray[i].ClearPlayer();
+            mGame4PlayerArray[i].Clean();
         }
     }
 
@@ -374,7 +374,7 @@ public partial class UIGame5Root : MonoBehaviour
         // below. Seats left without a member stay cleared.
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].InitPlayer(null, i, mRoomID);
+            mGamePlayerList[i].SetPlayerInfo(null, i, mRoomID);
         }
 
 
@@ -417,7 +417,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             // Members are placed by their server chair number, used directly as an index into the
             // rotated list. This assumes chair values stay below mGamePlayerList.Count.
-            mGamePlayerList[members[i].chair].InitPlayer(members[i], members[i].chair, mRoomID);
+            mGamePlayerList[members[i].chair].SetPlayerInfo(members[i], members[i].chair, mRoomID);
         }
     }
     //#########################状态事件#########################
@@ -458,7 +458,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
-            mGame4PlayerArray[i].SetPlayChairStatus(false);
+            mGame4PlayerArray[i].SetPlaying(false);
         }
     }
 
@@ -573,7 +573,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             if (mGamePlayerList[i].IsPlaying())
             {
-                mGamePlayerList[i].PlayerClear();
+                mGamePlayerList[i].Clean();
             }
         }
         mRoomUniqueId.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + info.gameUniqueId;
@@ -658,12 +658,12 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].LandlordShow(false, null, false);
+            mGamePlayerList[i].Sendcard(false, null, false);
         }
         Debug.LogError("Dutton:" + info.button + ":" + selfChairId);
         // The dealer marker is indexed by the server's button chair directly. mGamePlayerList must
         // therefore cover that chair.
-        var buttonTwenn = mGamePlayerList[info.button].LandlordShow(true, null, true);
+        var buttonTwenn = mGamePlayerList[info.button].Sendcard(true, null, true);
         buttonTwenn.OnComplete(OnTwennIsComplete);
 
         ShowResultPlayerGameNext();
@@ -673,10 +673,10 @@ public partial class UIGame5Root : MonoBehaviour
         {
             for (int i = 0; i < info.chairStatusList.Length; i++)
             {
-                mGamePlayerList[info.chairStatusList[i].charId].SetPlayerTurnChips(info.chairStatusList[i].iTurnJetton);
-                mGamePlayerList[info.chairStatusList[i].charId].SetPlayerState(info.chairStatusList[i].betType);
-                mGamePlayerList[info.chairStatusList[i].charId].SetPlayChairStatus(info.chairStatusList[i].isPlaying);
-                mGamePlayerList[info.chairStatusList[i].charId].SetPlayerHaveMoney(info.chairStatusList[i].totalJetton, false);
+                mGamePlayerList[info.chairStatusList[i].charId].SetTurnChip(info.chairStatusList[i].iTurnJetton);
+                mGamePlayerList[info.chairStatusList[i].charId].SetBetState(info.chairStatusList[i].betType);
+                mGamePlayerList[info.chairStatusList[i].charId].SetPlaying(info.chairStatusList[i].isPlaying);
+                mGamePlayerList[info.chairStatusList[i].charId].SetCurrentHoldValue(info.chairStatusList[i].totalJetton, false);
                 if (info.chairStatusList[i].betType > 0)
                 {
                     //玩家下注
@@ -693,20 +693,20 @@ public partial class UIGame5Root : MonoBehaviour
                         mGamePlayerList[info.chairStatusList[i].charId].StopThroughTypeTime();
                         if (info.chairStatusList[i].iTurnJetton > 0)
                         {
-                            mGamePlayerList[info.chairStatusList[i].charId].SetPlayerTurnChips(0);
-                            mGamePlayerList[info.chairStatusList[i].charId].SetPlayerBetState((enTPBetState)enTPBetState.enTPBetState_FOLD, info.chairStatusList[i].iTurnJetton, true);
+                            mGamePlayerList[info.chairStatusList[i].charId].SetTurnChip(0);
+                            mGamePlayerList[info.chairStatusList[i].charId].AddTurnChip((enTPBetState)enTPBetState.enTPBetState_FOLD, info.chairStatusList[i].iTurnJetton, true);
                         }
                     }
                     else
                     {
-                        mGamePlayerList[info.chairStatusList[i].charId].SetPlayerTurnChips(0);
-                        mGamePlayerList[info.chairStatusList[i].charId].SetPlayerBetState((enTPBetState)info.chairStatusList[i].betType, info.chairStatusList[i].iTurnJetton, true);
+                        mGamePlayerList[info.chairStatusList[i].charId].SetTurnChip(0);
+                        mGamePlayerList[info.chairStatusList[i].charId].AddTurnChip((enTPBetState)info.chairStatusList[i].betType, info.chairStatusList[i].iTurnJetton, true);
                     }
                 }
                 else if (info.chairStatusList[i].iTurnJetton > 0)
                 {
-                    mGamePlayerList[info.chairStatusList[i].charId].SetPlayerTurnChips(0);
-                    mGamePlayerList[info.chairStatusList[i].charId].SetPlayerBetState((enTPBetState)enTPBetState.enTPBetState_FOLD, info.chairStatusList[i].iTurnJetton, true);
+                    mGamePlayerList[info.chairStatusList[i].charId].SetTurnChip(0);
+                    mGamePlayerList[info.chairStatusList[i].charId].AddTurnChip((enTPBetState)enTPBetState.enTPBetState_FOLD, info.chairStatusList[i].iTurnJetton, true);
                 }
 
                 if (!info.chairStatusList[i].isPlaying)
@@ -805,7 +805,7 @@ public partial class UIGame5Root : MonoBehaviour
                         Debug.LogError("isShowCard:" + info.leftSendCardTime + "isShowCard :" + isFindLeftSendCardEnd + " gameStatus.gamePlayingStatus: " + info.gamePlayingStatus);
                         if (!isFindLeftSendCardEnd && info.gamePlayingStatus >= (int)DominoProto.enTPBoardVisualState.enTPBoardVisualState_START)
                         {
-                            mGamePlayerList[selfChairId].ShowHoldCards(mSendHandCard.cardList, false, 0f, true, info.chairStatusList[i].throughCardShow);
+                            mGamePlayerList[selfChairId].PreLookCardRefreshHaveType(mSendHandCard.cardList, false, 0f, true, info.chairStatusList[i].throughCardShow);
                             mGamePlayerList[selfChairId].GetHoldCards().StartCardPointFlash(3, true);
 
                             ShowRealPoker(info.chairStatusList[i].holeCards, info.leftSendCardTime, info.gamePlayingStatus < (int)DominoProto.enTPBoardVisualState.enTPBoardVisualState_END);
@@ -815,7 +815,7 @@ public partial class UIGame5Root : MonoBehaviour
                         }
                         else if (info.gamePlayingStatus != (int)DominoProto.enTPBoardVisualState.enTPBoardVisualState_DEAL)
                         {
-                            mGamePlayerList[selfChairId].ShowHoldCards(mSendHandCard.cardList, true, 0.65f, true, info.chairStatusList[i].throughCardShow);
+                            mGamePlayerList[selfChairId].PreLookCardRefreshHaveType(mSendHandCard.cardList, true, 0.65f, true, info.chairStatusList[i].throughCardShow);
                         }
 
                         // Only a four-card hand gets a type description.
@@ -853,7 +853,7 @@ public partial class UIGame5Root : MonoBehaviour
                 Debug.LogError("mastPlaying:" + mGamePlayerList[selfChairId].IsMaster());
                 // The master's extra buttons appear only when it is not the master's turn and the
                 // master has not folded.
-                if (mGamePlayerList[selfChairId].IsMaster() && mGamePlayerList[selfChairId].GetPlayerState() != (int)enTPBetState.enTPBetState_FOLD)
+                if (mGamePlayerList[selfChairId].IsMaster() && mGamePlayerList[selfChairId].GetBetState() != (int)enTPBetState.enTPBetState_FOLD)
                 {
                     ShowOtherButtons();
                 }

@@ -103,7 +103,7 @@ public partial class UIGame5Root : MonoBehaviour {
     {
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
-            mGame4PlayerArray[i].ResetState();
+            mGame4PlayerArray[i].ClearChipAndPokerAndInfo();
         }
     }
 
@@ -230,9 +230,9 @@ public partial class UIGame5Root : MonoBehaviour {
         long otherMaxBet = 0;
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].IsAreadySit() && i != playerCtrlIndex && mGamePlayerList[i].GetRealJetton() > otherMaxBet)
+            if (mGamePlayerList[i].IsAreadySit() && i != playerCtrlIndex && mGamePlayerList[i].GetTurnAllChip() > otherMaxBet)
             {
-                otherMaxBet = mGamePlayerList[i].GetRealJetton();
+                otherMaxBet = mGamePlayerList[i].GetTurnAllChip();
             }
         }
 
@@ -244,12 +244,12 @@ public partial class UIGame5Root : MonoBehaviour {
                 // highest bet among other seated players. If that still does not exceed the
                 // highest bet, index 2 is enabled; if the user is behind, index 1; otherwise index
                 // 0.
-                if (mGamePlayerList[playerCtrlIndex].GetRoundNeedBetChips() + mGamePlayerList[playerCtrlIndex].GetRealJetton() <=
+                if (mGamePlayerList[playerCtrlIndex].GetRoundNeedBetChips() + mGamePlayerList[playerCtrlIndex].GetTurnAllChip() <=
                     otherMaxBet)
                 {
                     mUserBar.SetButtonEnableByIndex(2);
                 }
-                else if (mGamePlayerList[playerCtrlIndex].GetRealJetton() < otherMaxBet)
+                else if (mGamePlayerList[playerCtrlIndex].GetTurnAllChip() < otherMaxBet)
                 {
                     mUserBar.SetButtonEnableByIndex(1);
                 }
@@ -313,7 +313,7 @@ public partial class UIGame5Root : MonoBehaviour {
             }
             if (mGame4PlayerArray[i] != null)
             {
-                mGame4PlayerArray[i].SetSpecialSeat(-1, -1);
+                mGame4PlayerArray[i].ResetPlayerPos(-1, -1);
             }
             else
             {
@@ -504,7 +504,7 @@ public partial class UIGame5Root : MonoBehaviour {
                 if (mGamePlayerList[i].IsPlaying())
                 {
                    
-                    copyList.Add(mGamePlayerList[i].GetSendCardAni());
+                    copyList.Add(mGamePlayerList[i].GetUIGame5SendCardAnimation());
                 }
             }
         }
@@ -513,7 +513,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             if (mGamePlayerList[i].IsPlaying())
             {
-                copyList.Add(mGamePlayerList[i].GetSendCardAni());
+                copyList.Add(mGamePlayerList[i].GetUIGame5SendCardAnimation());
             }
         }
         // Sends are capped at one animation per seat on later turns and three per seat on the
@@ -645,7 +645,7 @@ public partial class UIGame5Root : MonoBehaviour {
         }
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].GetSeatIndex() == seatIndex && !string.IsNullOrEmpty(mGamePlayerList[i].GetPlayerName()))
+            if (mGamePlayerList[i].GetSeatIndex() == seatIndex && !string.IsNullOrEmpty(mGamePlayerList[i].GetName()))
             {
                 return true;
             }
@@ -676,7 +676,7 @@ public partial class UIGame5Root : MonoBehaviour {
         }
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].ResetPlayerShow();
+            mGamePlayerList[i].ClearChipAndPokerAndInfo();
         }
         if (mUserBar != null)
         {
@@ -760,7 +760,7 @@ public partial class UIGame5Root : MonoBehaviour {
             {
                 if (mGame4PlayerArray[i].IsObserver())
                 {
-                    mGame4PlayerArray[i].ResetPlayerHand();
+                    mGame4PlayerArray[i].ClearUIGame5PlayerPoker();
                 }
             }
         }
@@ -771,7 +771,7 @@ public partial class UIGame5Root : MonoBehaviour {
         // cards arrived.
         if (myUserSeat >= 0 && sendHandCard.cardList != null && sendHandCard.cardList.Length > 1)
         {
-            mGamePlayerList[myUserSeat].SetHandCardsValue(mSendHandCard.cardList, false, 0f, false, -1);
+            mGamePlayerList[myUserSeat].PreLookCardRefreshHaveType(mSendHandCard.cardList, false, 0f, false, -1);
         }
 
     }

@@ -393,7 +393,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             return;
         }
-        long cur_get_coin = mGamePlayerList[seatID].GetTotalGetJingBi();
+        long cur_get_coin = mGamePlayerList[seatID].GetTotalWinChip();
 
         GameObject go = mn.bax(mn.bac(), false);
         if (go != null)

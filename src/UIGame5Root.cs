@@ -279,7 +279,7 @@ public partial class UIGame5Root : MonoBehaviour
     private void OnXipai () {
 
         for (int i = 0; i < mGame4PlayerArray.Length; i++) {
-            mGame4PlayerArray[i].ResetGame();
+            mGame4PlayerArray[i].Clean();
         }
     }
 
@@ -453,7 +453,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// </summary>
     private void OnSetUserPlayerChairAlpha () {
         for (int i = 0; i < mGame4PlayerArray.Length; i++) {
-            mGame4PlayerArray[i].PlayerShow(false);
+            mGame4PlayerArray[i].SetSitdownState(false);
         }
     }
 
@@ -589,8 +589,8 @@ public partial class UIGame5Root : MonoBehaviour
         // Only OK leaves the table. The page and room id are stored before the loading panel is
         // shown and the back-to-lobby request (cmd 32) is sent.
         if (result == MessageBoxResult.OK) {
-            RenteZo<GameManager>.GetInstance().SetCurPage(FuncPage.enFunc_DominoPage);
-            RenteZo<GameManager>.GetInstance().SetCurRoomGID(mGameID);
+            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
+            RenteZo<GameManager>.GetInstance().bfm(mGameID);
 
             mn.bax(mn.sn, false);
             string jsonstr = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() {
@@ -639,7 +639,7 @@ public partial class UIGame5Root : MonoBehaviour
             }
         }
         for (int i = 0; i < mGamePlayerList.Count; i++) {
-            mGamePlayerList[i].ShowEmptySeatPlayerAlpha(!selfIsHere);
+            mGamePlayerList[i].SetSitdownState(!selfIsHere);
         }
     }
 

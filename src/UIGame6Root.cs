@@ -564,11 +564,11 @@ public class UIGame6Root : MonoBehaviour
         MessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
           LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
           LocManager.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE),
-          new MessageBoxCallback(OnCancelForExitGame));
+          new OnSelected(OnCancelForExitGame));
 
     }
 
-    private void MessageBox(MessageBoxType type, string title, string content, MessageBoxCallback callback)
+    private void MessageBox(MessageBoxType type, string title, string content, OnSelected callback)
     {
         GameObject page = mn.bax(Game6.UIGame6Config.S_GAME6_TISHIPAGE, false);
         Game6.UIGame6TishiPage tishiPage = page.GetComponent<Game6.UIGame6TishiPage>();
@@ -579,7 +579,7 @@ public class UIGame6Root : MonoBehaviour
     }
 
     //tips
-    void OnCancelForExitGame(MessageBoxEvent ButtonID)
+    void OnCancelForExitGame(MessageBoxResult ButtonID)
     {
         mn.bas(Game6.UIGame6Config.S_GAME6_TISHIPAGE);
         if (ButtonID == MessageBoxResult.OK)
@@ -1064,7 +1064,7 @@ public class UIGame6Root : MonoBehaviour
 
     public void RefreshBalance()
     {
-        mn.bax(UIHelper.URL_REFRESH_PAGE, false);
+        mn.bax(mn.sn, false);
         SC_SUBS_REFRESH_BALANCE body = new SC_SUBS_REFRESH_BALANCE();
         string sendString = JsonUtility.ToJson(body);
         mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 15, sendString);
@@ -1770,7 +1770,7 @@ public class UIGame6Root : MonoBehaviour
         EndWinCor = StartCoroutine(EndWinCo(a));
     }
 
-    private void PlayWinSound(long winJetton)
+    internal void PlayWinSound(long winJetton)
     {
         // The big-win sound is used only above 100000, so exactly 100000 plays the normal win
         // sound.
@@ -1816,7 +1816,7 @@ public class UIGame6Root : MonoBehaviour
 
     void UpdateRefreshBalance(SC_SUBS_REFRESH_BALANCE a)
     {
-        mn.bas(UIHelper.URL_REFRESH_PAGE);
+        mn.bas(mn.sn);
         PacketJetton = a.allPacketJetton;
         mGameChips.SetCash(a.allPacketJetton, false);
     }

@@ -399,7 +399,7 @@ public class UILotteryPage : MonoBehaviour
         // openLeftSecond is cleared on each refresh. Nothing in this class adds entries to it.
         openLeftSecond.Clear();
         // The history window is hidden so it is not left showing data from before this refresh.
-        UIWindowMgr.GetInstance().hideWindow((int)WindowIndex.WI_Game40SecondHisBetList);
+        mn.bas(mn.wa);
 
         if (countyrInside.haveCountryTypes.Length > 0)
         {
@@ -672,7 +672,7 @@ public class UILotteryPage : MonoBehaviour
                 }
 
                 //弹出历史页面
-                UIWindowMgr.GetInstance().showWindow((int)WindowIndex.WI_Game40SecondHisBetList);
+                mn.baw(mn.wa, mr.xm);
             }
         }
         // The server gets the variant id minus one, and -1 (no 4D variant) is sent as 0, so 0 can
@@ -857,9 +857,6 @@ public class UILotteryPage : MonoBehaviour
     private void onBetListClicked()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        // The parent history window is shown first, then the bet list is opened as its
-        // second-level window.
-        UIWindowMgr.GetInstance().showWindow((int)WindowIndex.WI_Game40SecondHisBetList);
         GameObject pObj = mn.baw(mn.wa, mr.xm);
         if (pObj != null)
         {

@@ -541,8 +541,8 @@ public class UIMailPageForVertical:MonoBehaviour
         m_ReadPageReplyBtnV.onClick.RemoveListener(this.OnSendClosed);
     }
 
-    private void queryback(UINotifyObject notifi)
+    private void queryback(object notifi)
     {
-        UtilityUI.ClosePage(UtilityUI.GetPayMsgPage());
+        mn.bas(mn.zt());
     }
 }

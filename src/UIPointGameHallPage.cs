@@ -91,7 +91,7 @@ public class UIPointGameHallPage : MonoBehaviour
 			mCashierButton.gameObject.SetActive(false);
 		}
 		//海外平台打开现金兑换入口
-		if(LoginManager.GetInstance().CheckIsForeignEditionPlatform())
+		if(LoginManager.GetInstance().IsQYSkin)
 		{
 			mCashierButton.gameObject.SetActive(true);
 		}

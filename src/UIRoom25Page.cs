@@ -278,7 +278,7 @@ public class UIRoom25Page : MonoBehaviour
             return;
         }
 
-        var bankFiled = mn.bax(General.GetBankFiledCanvasPath(), false);
+        var bankFiled = mn.bax(mn.baf(), false);
         if (bankFiled != null)
         {
             // IsBankRequireRule chooses the vertical bank page over the standard one. Only one of
@@ -314,7 +314,7 @@ public class UIRoom25Page : MonoBehaviour
             UIBankRecordPage recordPage = recordObj.GetComponent<UIBankRecordPage>();
             if (recordPage != null)
             {
-                recordPage.OpenRecordPage(UIBankRecordPageWlClick.OpenType.Lobby);
+                recordPage.CallClickWlButton(UIBankRecordPageWlClick.RecordSource.Lobby);
             }
         }
     }
@@ -390,7 +390,7 @@ public class UIRoom25Page : MonoBehaviour
             // RoomData is a struct, so IndexOf compares field values, not references. If a room's
             // data changed or the room was filtered out, the result is -1 and the row is hidden
             // below.
-            int dataIndex = mRoomCatchLst.IndexOf(item.GetRoomData());
+            int dataIndex = mRoomCatchLst.IndexOf(item.RoomItemData);
             bool isOutside = dataIndex < firstIndex || dataIndex >= lastIndex || dataIndex == -1;
             if (isOutside && item.gameObject.activeSelf)
             {
@@ -404,7 +404,7 @@ public class UIRoom25Page : MonoBehaviour
             // Rows already showing this room are matched by RoomId only, so a row that stays in
             // the window keeps its old position even if the list order changed. That is why
             // sorting goes through RefreashItem_FirstTime instead.
-            bool isShown = mItemCatch.Any(item => item.gameObject.activeSelf && item.GetRoomData().RoomId == data.RoomId);
+            bool isShown = mItemCatch.Any(item => item.gameObject.activeSelf && item.RoomItemData.RoomId == data.RoomId);
             if (isShown)
             {
                 continue;
@@ -420,10 +420,10 @@ public class UIRoom25Page : MonoBehaviour
                 // Rows are placed by list index, not by pool slot. Example: row height 50 and i =
                 // 3 give y = -25 - 150 = -175.
                 freeItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - itemHeight * i);
-                freeItem.SetRoomData(mGameId, data);
+                freeItem.SetData(mGameId, data);
                 // Stripe colour follows the list index, so alternation stays correct after pooled
                 // rows are reused out of order.
-                freeItem.SetBackground(i % 2 == 0);
+                freeItem.SetEnableMatchingResult(i % 2 == 0);
             }
         }
     }
@@ -449,7 +449,7 @@ public class UIRoom25Page : MonoBehaviour
         //收起超出可見範圍的項目
         foreach (UIRoom25PageItem item in mItemCatchS)
         {
-            int dataIndex = mRoomCatchLst.IndexOf(item.GetRoomData());
+            int dataIndex = mRoomCatchLst.IndexOf(item.RoomItemData);
             bool isOutside = dataIndex < firstIndex || dataIndex >= lastIndex || dataIndex == -1;
             if (isOutside && item.gameObject.activeSelf)
             {
@@ -460,7 +460,7 @@ public class UIRoom25Page : MonoBehaviour
         for (int i = Mathf.Max(firstIndex, 0); i < lastIndex && i < mRoomCatchLst.Count; i++)
         {
             RoomData data = mRoomCatchLst[i];
-            bool isShown = mItemCatchS.Any(item => item.gameObject.activeSelf && item.GetRoomData().RoomId == data.RoomId);
+            bool isShown = mItemCatchS.Any(item => item.gameObject.activeSelf && item.RoomItemData.RoomId == data.RoomId);
             if (isShown)
             {
                 continue;
@@ -472,8 +472,8 @@ public class UIRoom25Page : MonoBehaviour
                 freeItem.gameObject.name = data.RoomId.ToString();
                 freeItem.gameObject.SetActive(true);
                 freeItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS - itemHeight * i);
-                freeItem.SetRoomData(mGameId, data);
-                freeItem.SetBackground(i % 2 == 0);
+                freeItem.SetData(mGameId, data);
+                freeItem.SetEnableMatchingResult(i % 2 == 0);
             }
         }
     }
@@ -508,8 +508,8 @@ public class UIRoom25Page : MonoBehaviour
                 freeItem.gameObject.name = data.RoomId.ToString();
                 freeItem.gameObject.SetActive(true);
                 freeItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - itemHeight * i);
-                freeItem.SetRoomData(mGameId, data);
-                freeItem.SetBackground(i % 2 == 0);
+                freeItem.SetData(mGameId, data);
+                freeItem.SetEnableMatchingResult(i % 2 == 0);
             }
         }
     }
@@ -542,8 +542,8 @@ public class UIRoom25Page : MonoBehaviour
                 freeItem.gameObject.name = data.RoomId.ToString();
                 freeItem.gameObject.SetActive(true);
                 freeItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS - itemHeight * i);
-                freeItem.SetRoomData(mGameId, data);
-                freeItem.SetBackground(i % 2 == 0);
+                freeItem.SetData(mGameId, data);
+                freeItem.SetEnableMatchingResult(i % 2 == 0);
             }
         }
     }
@@ -627,7 +627,7 @@ public class UIRoom25Page : MonoBehaviour
             }
         };
         string json = JsonUtility.ToJson(request);
-        LobbyNetwork.Send(json, false);
+        NetWorkManager.Send(json, false);
     }
 
     /// <summary>
@@ -635,7 +635,7 @@ public class UIRoom25Page : MonoBehaviour
     /// </summary>
     void OnReceiveRoomList(int _eventId, object _data)
     {
-        LormelixProto.SC_SUBS_QUERY_ROOMLIST roomListData = ((SubsQueryRoomListEvent)_data).message;
+        LormelixProto.SC_SUBS_QUERY_ROOMLIST roomListData = ((LormelixRoomListEventArgs)_data).roomlist;
         mn.bas(mn.sn);
 
         if (roomListData.willShowMessage != null && roomListData.willShowMessage.Length > 0)
@@ -771,7 +771,7 @@ public class UIRoom25Page : MonoBehaviour
     #region Awake 取得按鈕
     private void Awake()
     {
-        if (RenteZo<LoginManager>.GetInstance().IsHaveCashierV())
+        if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier())
         {
             mCashierButton.gameObject.SetActive(true);
             mCashierButtonS.gameObject.SetActive(true);
@@ -784,7 +784,7 @@ public class UIRoom25Page : MonoBehaviour
 
         // The deposit check runs after the cashier check and can only turn the buttons on, so
         // either condition is enough to show them.
-        if (RenteZo<LoginManager>.GetInstance().IsShowDepositButton())
+        if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier())
         {
             mCashierButton.gameObject.SetActive(true);
             mCashierButtonS.gameObject.SetActive(true);

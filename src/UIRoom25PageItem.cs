@@ -20,7 +20,7 @@ public class UIRoom25PageItem : MonoBehaviour
 
     int mCurTextCount = 0;
 
-    UIRoom25Page.RoomItemData roomItemData { get; set; }
+    UIRoom25Page.RoomData roomItemData { get; set; }
 
     int[] cardCnt { get; set; }
 
@@ -98,7 +98,7 @@ public class UIRoom25PageItem : MonoBehaviour
     #endregion
 
     #region :: Get, Set ::
-    public void SetData(int gameId, UIRoom25Page.RoomItemData data)
+    public void SetData(int gameId, UIRoom25Page.RoomData data)
     {
         // The text counter restarts on every refresh, so a reused row starts from zero.
         mCurTextCount = 0;
@@ -109,14 +109,14 @@ public class UIRoom25PageItem : MonoBehaviour
         // A room with Enable false shows the blocking image over the join button, disables its
         // Button component and shows the watch button with the host's name; an enabled room
         // reverses all four.
-        if (!data.Enable)
+        if (!data.IsCanPlay)
         {
             mJoinButton.transform.Find("Image").gameObject.SetActive(true);
             // Only the Button component is disabled, so the join button stays visible under its
             // image but ignores clicks.
             mJoinButton.GetComponent<Button>().enabled = false;
             mViewButton.gameObject.SetActive(true);
-            mNameText.text = data.MasterName;
+            mNameText.text = data.RoomName;
         }
         else
         {
@@ -128,19 +128,19 @@ public class UIRoom25PageItem : MonoBehaviour
         RoomItemData = data;
     }
 
-    public void OnPlayerJoinedRoom(int gameIndex, UIRoom25Page.RoomItemData data)
+    public void OnPlayerJoinedRoom(int gameIndex, UIRoom25Page.RoomData data)
     {
         mCurTextCount = 0;
         mGameId = gameIndex;
         mRoomId = data.RoomId;
 
         mNoText.text = data.RoomId.ToString();
-        if (!data.Enable)
+        if (!data.IsCanPlay)
         {
             mJoinButton.transform.Find("Image").gameObject.SetActive(true);
             mJoinButton.GetComponent<Button>().enabled = false;
             mViewButton.gameObject.SetActive(true);
-            mNameText.text = data.MasterName;
+            mNameText.text = data.RoomName;
         }
         else
         {
@@ -152,7 +152,7 @@ public class UIRoom25PageItem : MonoBehaviour
 
         RoomItemData = data;
     }
-    public UIRoom25Page.RoomItemData RoomItemData
+    public UIRoom25Page.RoomData RoomItemData
     {
         get { return roomItemData; }
         set { roomItemData = value; }

@@ -244,7 +244,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
             UIBankRecordPage uiBankRecordPage = ui.GetComponent<UIBankRecordPage>() ?? null ;
             if (null != uiBankRecordPage )
             {
-                uiBankRecordPage.SetData(UIBankRecordPageWlClick.enWlType.NumberGame);
+                uiBankRecordPage.CallClickWlButton(UIBankRecordPageWlClick.RecordSource.NumberGame);
             }
         }
     }
@@ -529,7 +529,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
             // is. For example, "12" is looked up as a key, while "closed" is shown literally.
             if ( Int32.TryParse(sc.willShowMessage, out errorMessageCode) )
             {
-                msg = LocManager.GetInstance().GetText((LocalString)errorMessageCode);
+                msg = LocManager.GetInstance().GetText((LocKey)errorMessageCode);
             }
             else
             {

@@ -137,8 +137,8 @@ public class UIRoomDuominoPage : MonoBehaviour
 
     private void HandleLocatePagePart(int this_day, object this_data)
     {
-        RoomPlayerCountResponse mdata = (RoomPlayerCountResponse)this_data;
-        SC_CMD_QUERY_ROOM_PLAYER_COUNT response = mdata.response;
+        RoomPlayerCountEvent mdata = (RoomPlayerCountEvent)this_data;
+        SC_CMD_QUERY_ROOM_PLAYER_COUNT response = mdata.roomPlayerCount;
         long jackpot = response.body.jackpotCoin;
         // The jackpot shown is capped at 999,999,999 before formatting.
         if (jackpot > 999999999)
@@ -296,7 +296,7 @@ public class UIRoomDuominoPage : MonoBehaviour
             this.mCashierButton.gameObject.SetActive(false);
         }
 
-        if (LoginManager.GetInstance().IsBusinessAgent())
+        if (LoginManager.GetInstance().IsQYSkin)
         {
             this.mCashierButton.gameObject.SetActive(true);
         }
@@ -575,7 +575,7 @@ public class UIRoomDuominoPage : MonoBehaviour
     private void OnQueryRoomListRespone(int this_day, object this_data)
     {
         // The payload must be a ClientResponse, or this cast throws.
-        ClientResponse mdata = (ClientResponse)this_data;
+        QueryRoomListEvent mdata = (QueryRoomListEvent)this_data;
         SC_CMD_QUERY_ROOMLIST response = mdata.response;
         if (response.body.willShowMessage != null && response.body.willShowMessage.Length > 0)
         {

@@ -125,7 +125,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
             // notice is shown exactly as sent.
             if (int.TryParse(pkMsg.willShowMessage, out messageIndex))
             {
-                messageText = RenteZo<LocManager>.GetInstance().GetText((LocManager.TEXT_KEY)messageIndex);
+                messageText = RenteZo<LocManager>.GetInstance().GetText((LocKey)messageIndex);
             }
             else
             {
@@ -140,7 +140,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
                     UIMessageBoxPage tUIMessageBoxPage = tGameObject.GetComponent<UIMessageBoxPage>();
                     if (tUIMessageBoxPage != null)
                     {
-                        tUIMessageBoxPage.ShowUIMessageBoxInfo(UIMessageBoxPage.UI_MESSAGE_BOX_TYPE.DRAW, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), messageText, delegate (UIMessageBoxPage.eUI_MESSAGE_BOX_BUTTON_INDEX invoke_index)
+                        tUIMessageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), messageText, delegate (MessageBoxResult invoke_index)
                         {
                             mn.bas(mn.zt());
                         });
@@ -151,7 +151,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
 
         // The menu page is closed for every response, whether or not a notice was shown or rooms
         // arrived.
-        mn.bas(UINameConst.UIMENU1PAGE);
+        mn.bas(mn.bau());
 
         // With no rooms the table roots stay as they were, and dataLst and the totals keep their
         // previous values.

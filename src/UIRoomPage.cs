@@ -123,7 +123,7 @@ public class UIRoomPage : MonoBehaviour
             mCashierButton.gameObject.SetActive(false);
         }
 
-        if (RenteZo<LoginManager>.GetInstance().IsShenheLogin())
+        if (RenteZo<LoginManager>.GetInstance().IsQYSkin)
         {
             mCashierButton.gameObject.SetActive(true);
         }
@@ -174,8 +174,8 @@ public class UIRoomPage : MonoBehaviour
 
 
 
-        ProtocolFQueryRoomList resp0 = (ProtocolFQueryRoomList)resp;
-        SC_CMD_QUERY_ROOMLIST respBody = resp0._sc_cmd_query_roomlist;
+        QueryRoomListEvent resp0 = (QueryRoomListEvent)resp;
+        SC_CMD_QUERY_ROOMLIST respBody = resp0.roomlist;
 
         // willShowMessage is either a number, read as a GameLangKey and localized, or literal text
         // shown as it is. An empty result shows no box.
@@ -208,7 +208,7 @@ public class UIRoomPage : MonoBehaviour
 
         // mGameID must be set before MakeRoomListCache, which only parses a response whose gameid
         // matches it.
-        mGameID = resp0._sc_cmd_query_roomlist.body.gameid;
+        mGameID = resp0.roomlist.body.gameid;
         MakeRoomListCache(respBody);
 
         // mRoomList stays null when the response had no room list or no room ids. The jackpot,
@@ -1062,8 +1062,8 @@ public class UIRoomPage : MonoBehaviour
     /// </summary>
     private void RefreshRoomJetton(int id, object resp)
     {
-        ProtocolFQueryRoomPlayerCount tempResp = (ProtocolFQueryRoomPlayerCount)resp;
-        SC_CMD_QUERY_ROOM_PLAYER_COUNT body = tempResp._sc_cmd_query_room_player_count;
+        RoomPlayerCountEvent tempResp = (RoomPlayerCountEvent)resp;
+        SC_CMD_QUERY_ROOM_PLAYER_COUNT body = tempResp.roomPlayerCount;
 
         long number = body.body.jackpotCoin;
         if (number > 999999999L)

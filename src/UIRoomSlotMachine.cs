@@ -110,7 +110,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     void Start()
     {
-        RenteZo<SoundManager>.GetInstance().PlayBgm();
+        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(mt.LobbyBgm);
         RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_LOBBY), true);
         if (m_CloseButton != null)
         {
@@ -199,7 +199,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         if (SoundManager.GetInstanceWithoutCreate() != null)
         {
-            SoundManager.GetInstanceWithoutCreate().playLoopBackgroundingEffectSound(SoundsDefine.BG_LOGIN, true);
+            SoundManager.GetInstanceWithoutCreate().playLoopBackgroundingEffectSound(mt.LobbyBgm, true);
         }
     }
 
@@ -535,11 +535,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
                 Debug.Log("------------ no data-------------");
                 return false;
             }
-            if (scripts[0].IsNeedDown() && scripts[0].ShowDownloadPrompt(_prompt, () =>
+            if (scripts[0].AllowAutoDown() && scripts[0].OnClick(_prompt, () =>
             {
                 for (int i = 1; i < scripts.Count; i++)
                 {
-                    scripts[i].RefreshDownState();
+                    scripts[i].DoItemStartDown(0);
                 }
             }))
             {
@@ -557,17 +557,17 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     /// </summary>
     void OnGetSlotListRsp(int _eventID, System.Object _data)
     {
-        GS2U_GetSlotListRsp data = (GS2U_GetSlotListRsp)_data;
+        SlotInfoEvent data = (SlotInfoEvent)_data;
 
-        if (RenteZo<LoginManager>.GetInstance().GetWhiteIdList() != null
-            && RenteZo<LoginManager>.GetInstance().GetWhiteIdList().Length > 0)
+        if (RenteZo<LoginManager>.GetInstance().HotGameIds != null
+            && RenteZo<LoginManager>.GetInstance().HotGameIds.Length > 0)
         {
             // The whitelist is copied once and not reread while the copy is non-empty.
             if (tempCurGameIdFromServer.Count == 0)
             {
-                for (int i = 0; i < RenteZo<LoginManager>.GetInstance().GetWhiteIdList().Length; i++)
+                for (int i = 0; i < RenteZo<LoginManager>.GetInstance().HotGameIds.Length; i++)
                 {
-                    tempCurGameIdFromServer.Add(RenteZo<LoginManager>.GetInstance().GetWhiteIdList()[i].ToString());
+                    tempCurGameIdFromServer.Add(RenteZo<LoginManager>.GetInstance().HotGameIds[i].ToString());
                 }
             }
         }
@@ -579,16 +579,16 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             }
         }
 
-        if (data.infoList != null)
+        if (data.slotList != null)
         {
-            for (int i = 0; i < data.infoList.Count; i++)
+            for (int i = 0; i < data.slotList.Length; i++)
             {
-                if (tempCurGameIdFromServer.Count == 0 || tempCurGameIdFromServer.Contains(data.infoList[i].gameId))
+                if (tempCurGameIdFromServer.Count == 0 || tempCurGameIdFromServer.Contains(data.slotList[i].gameId))
                 {
-                    if (_slotGameList.ContainsKey(data.infoList[i].gameId))
-                        _slotGameList[data.infoList[i].gameId] = data.infoList[i];
+                    if (_slotGameList.ContainsKey(data.slotList[i].gameId))
+                        _slotGameList[data.slotList[i].gameId] = data.slotList[i];
                     else
-                        _slotGameList.Add(data.infoList[i].gameId, data.infoList[i]);
+                        _slotGameList.Add(data.slotList[i].gameId, data.slotList[i]);
                 }
             }
 
@@ -639,14 +639,14 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
         if (UILobbyForVerticalReal.GetInstance() != null)
         {
-            UILobbyForVerticalReal.GetInstance().CloseSlotRoom();
+            UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
         }
     }
 
     internal void OpenBankPage()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-        CommonLobbyLogic.OpenBankPage(false);
+        DragonNewUtility.OpenBankPage(false);
     }
 
     /// <summary>
@@ -737,7 +737,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             UIBankRecordPage resultBankRecordpage = resultPageObj.GetComponent<UIBankRecordPage>();
             if (resultBankRecordpage != null)
             {
-                resultBankRecordpage.InitStatus(UIBankRecordPageWlClick.RecordEntranceType.Lobby);
+                resultBankRecordpage.CallClickWlButton(UIBankRecordPageWlClick.RecordSource.Lobby);
             }
         }
     }

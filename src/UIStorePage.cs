@@ -227,7 +227,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
         Debug.Log("start initiialize now");
         // Matched by RemoveListener in OnDestroy, so a destroyed page no longer receives pay
         // results.
-        GlobalEventNotify.GetInstanceWithoutCreate().Subscribe(EventEnum.PayCallback, OnPayCallback);
+        GlobalEventNotify.GetInstanceWithoutCreate().Subscribe(5, OnPayCallback);
     }
 
     void Init()
@@ -252,7 +252,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
     {
         _realProductNamesForShow = null;
         m_Controller = null;
-        GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(EventEnum.PayCallback, OnPayCallback);
+        GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(5, OnPayCallback);
     }
 
     /// <summary>

@@ -342,6 +342,23 @@ internal static class oj
 		return DOTween.To(getter, setter, endValue, du);
 	}
 
+	/// <summary>
+	/// Seconds a win counter made with DOTweenNumber takes to count up.
+	/// </summary>
+	internal static readonly float NumberTweenTime = 1f;
+
+	/// <summary>
+	/// Counts target from s to e in du seconds, in grouped digits.
+	/// </summary>
+	internal static Tweener DOTweenNumber(Text target, long s, long e, float du)
+	{
+		DOSetter<float> setter = delegate(float val)
+		{
+			target.text = mp.bds((long)Mathf.Floor(val));
+		};
+		return DOTween.To(setter, s, e, du);
+	}
+
 	internal static Tweener bhst(Text target, long s, long e)
 	{
 		DOSetter<float> setter = delegate(float val)

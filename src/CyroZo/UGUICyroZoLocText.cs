@@ -53,7 +53,7 @@ namespace CyroZo
             }
         }
         public int locID;
-        public n locType;
+        public LocKey locType;
 
         public void SetLocID(int id)
         {

@@ -831,12 +831,12 @@ namespace CyroZo
         void RefreshBankButton()
         {
             // 有權限 且 是 非試玩
-            m_BankButtonH.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().bww());
+            m_BankButtonH.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
             // 非試玩
-            m_BankButtonH.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().bws());
+            m_BankButtonH.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
 
-            m_BankButtonV.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().bww());
-            m_BankButtonV.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().bws());
+            m_BankButtonV.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
+            m_BankButtonV.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
         }
 
         internal void ShowBankButton(bool visible)

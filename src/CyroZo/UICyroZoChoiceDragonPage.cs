@@ -142,11 +142,11 @@ namespace CyroZo
 		private void ChoiceDragon(int index)
 		{
 			// Indices beyond the known enter results are ignored, so extra buttons send nothing.
-			if (index < 0 || index >= SlotEvrolia.ENTER_RESULT_STR.Length)
+			if (index < 0 || index >= oj.bvb.Length)
 			{
 				return;
 			}
-			UICyroZoRoot.Instance.SendEnterGameEvent(SlotEvrolia.ENTER_RESULT_STR[index]);
+			UICyroZoRoot.Instance.SendEnterGameEvent(oj.bvb[index]);
 		}
 
 		/// <summary>
@@ -191,9 +191,9 @@ namespace CyroZo
 			int curDrag = -1;
 			// Stops at the first match; if no string matches, curDrag stays -1 and
 			// PlayRotateIceExit will index m_DragonSpt with -1.
-			for (int i = 0; i < SlotEvrolia.ENTER_RESULT_STR.Length && curDrag == -1; i++)
+			for (int i = 0; i < oj.bvb.Length && curDrag == -1; i++)
 			{
-				if (enterResultStr == SlotEvrolia.ENTER_RESULT_STR[i])
+				if (enterResultStr == oj.bvb[i])
 				{
 					curDrag = i;
 				}

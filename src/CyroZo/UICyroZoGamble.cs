@@ -247,7 +247,7 @@ namespace CyroZo
             _curShowIndex = 4;
             // This starts the idle countdown. Update auto-collects once realtimeSinceStartup
             // passes this deadline.
-            _fLastPlayerDoTime = Time.realtimeSinceStartup + Me2UITools.WaitPlayerTime;
+            _fLastPlayerDoTime = Time.realtimeSinceStartup + CyroZoConst.WaitPlayerTime;
 
             // Listeners are added on every enable and all removed in OnDisable. Both steps must
             // stay paired, or clicks would fire duplicate guess requests.
@@ -353,7 +353,7 @@ namespace CyroZo
             _curShowIndex--;
             // Each revealed card counts as player activity, so the auto-collect deadline restarts
             // from now.
-            _fLastPlayerDoTime = Time.realtimeSinceStartup + Me2UITools.WaitPlayerTime;
+            _fLastPlayerDoTime = Time.realtimeSinceStartup + CyroZoConst.WaitPlayerTime;
 
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN);
         }
@@ -392,7 +392,7 @@ namespace CyroZo
         /// <summary>打开大赢界面并显示赢分的Root </summary>
         internal void SetGambleWin(long winCoin)
         {
-            UICyroZoBigWinPage.OpenUI(winCoin);
+            UICyroZoBigWinPage.Show(winCoin);
             if (m_GambleWinRoot != null)
             {
                 m_GambleWinRoot.SetActive(true);
@@ -406,7 +406,7 @@ namespace CyroZo
         /// <summary>关闭大赢界面并隐藏赢分的Root </summary>
         internal void HideWin()
         {
-            UICyroZoBigWinPage.CloseUI();
+            UICyroZoBigWinPage.Hide();
             if (m_GambleWinRoot != null)
             {
                 m_GambleWinRoot.SetActive(false);
@@ -456,7 +456,7 @@ namespace CyroZo
                         // exact formatted amount whatever the tween's last frame showed.
                         m_GambleAmountText.text = mp.bds(amount);
                     })
-                    .SetDelay(Me2UITools.NumberTweenDelay);
+                    .SetDelay(CyroZoConst.NumberTweenDelay);
                 // Tweens are tracked so that ClearAni can kill them if the panel resets
                 // mid-animation.
                 _tweenerLst.Add(tweener);
@@ -474,7 +474,7 @@ namespace CyroZo
                         tweener = null;
                         m_GambleAmountTextV.text = mp.bds(amount);
                     })
-                    .SetDelay(Me2UITools.NumberTweenDelay);
+                    .SetDelay(CyroZoConst.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
             }
         }
@@ -508,7 +508,7 @@ namespace CyroZo
                         tweener = null;
                         m_GambleSuitToWinText.text = mp.bds(num);
                     })
-                    .SetDelay(Me2UITools.NumberTweenDelay);
+                    .SetDelay(CyroZoConst.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
             }
             if (m_GambleSuitToWinTextV != null)
@@ -524,7 +524,7 @@ namespace CyroZo
                         tweener = null;
                         m_GambleSuitToWinTextV.text = mp.bds(num);
                     })
-                    .SetDelay(Me2UITools.NumberTweenDelay);
+                    .SetDelay(CyroZoConst.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
             }
         }
@@ -558,7 +558,7 @@ namespace CyroZo
                         tweener = null;
                         m_GambleColorToWinText.text = mp.bds(num);
                     })
-                    .SetDelay(Me2UITools.NumberTweenDelay);
+                    .SetDelay(CyroZoConst.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
             }
             if (m_GambleColorToWinTextV != null)
@@ -574,7 +574,7 @@ namespace CyroZo
                         tweener = null;
                         m_GambleColorToWinTextV.text = mp.bds(num);
                     })
-                    .SetDelay(Me2UITools.NumberTweenDelay);
+                    .SetDelay(CyroZoConst.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
             }
         }

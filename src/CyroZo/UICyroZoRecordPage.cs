@@ -94,7 +94,7 @@ namespace CyroZo
             // throw.
             if (m_ScorllIconSprites != null)
             {
-                var symbols = RenteZo<LocManager>.GetInstance().Get<SymbolKeyViewDataModel>().GetSymbolKeys();
+                var symbols = RenteZo<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetSymbolShorthands();
                 if (symbols != null)
                 {
                     _scrollIconDic = new Dictionary<string, Sprite>();
@@ -197,10 +197,10 @@ namespace CyroZo
                 });
                 // Throws if sq is empty; the catch below then leaves both jackpot items unset.
                 var unit = record.DragonSequence[ind];
-                Color normalColor = UIGame17Page.colors[0];
+                Color normalColor = CyroZoConst.JackpotBoxColors[0];
                 // The highlight colour is picked by the winning jackpot type; units of that same
                 // type are highlighted.
-                Color highColor = UIGame17Page.colors[record.DragonIndex];
+                Color highColor = CyroZoConst.JackpotBoxColors[record.DragonIndex];
 
                 // Slots with no unit get the first jackpot sprite with normal colour and no
                 // highlight.
@@ -492,19 +492,19 @@ namespace CyroZo
         {
             // Event 9 can carry other payloads; only record details are handled. An exact type
             // match is required, so subclasses are ignored.
-            if (parameter.GetType() != typeof(GameHistroyRecordDetail))
+            if (parameter.GetType() != typeof(CommandPacket))
             {
                 return;
             }
-            GameHistroyRecordDetail detail = (GameHistroyRecordDetail)parameter;
+            CommandPacket detail = (CommandPacket)parameter;
             // Only replies for this game's sub id 17 are shown.
-            if (detail.sid == 17)
+            if (detail.nc == 17)
             {
                 ShowRecordDetails(detail.pl.body.roomId, detail.pl.body.periode, detail.pl.body.recode);
             }
         }
 
-        void ShowRecordDetails(int pRoomId, long pPeriod, GameRecord pRecord)
+        void ShowRecordDetails(int pRoomId, long pPeriod, Dragons5Proto.GameRecord pRecord)
         {
             // A reply with no record leaves every field as it was.
             if (pRecord == null)
@@ -520,7 +520,7 @@ namespace CyroZo
                 m_UniqueIdTextV.text = pPeriod.ToString();
             }
 
-            string text = GameConfig.GetGameIdText(pRecord.GameId);
+            string text = mr.bee(pRecord.GameId);
             if (m_GameIdText != null)
             {
                 m_GameIdText.text = text;
@@ -548,7 +548,7 @@ namespace CyroZo
                 m_EndBalanceTextV.text = pRoomId.ToString();
             }
 
-            text = NumberHelper.GetGoldStringWithComma(pRecord.WinJetton) + " coin";
+            text = mp.bds(pRecord.WinJetton) + " coin";
             if (m_WinScoreText != null)
             {
                 m_WinScoreText.text = text;

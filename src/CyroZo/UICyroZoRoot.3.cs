@@ -1273,7 +1273,7 @@ namespace CyroZo
             else
             {
                 // A failed leave only shows the reason as a tip.
-                GameManager.ShowGameTips(a.reason, GameManager.EnumTipsType.enType_Tip, string.Empty);
+                GameManager.ShowMessage(a.reason, GameManager.MessageType.enType_Tip, string.Empty);
             }
         }
 

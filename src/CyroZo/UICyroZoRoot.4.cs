@@ -123,7 +123,7 @@ namespace CyroZo
             if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
                 StateMachine.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.bfz(_sKnickReason));
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 
@@ -162,7 +162,7 @@ namespace CyroZo
             }
             else
             {
-                m_GambleRoot = mn.baq(mr.a.FiveDragonNew, mn.a.ExtraPage, 1);
+                m_GambleRoot = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 1);
                 if (m_GambleRoot != null)
                 {
                     m_GambleScp = m_GambleRoot.GetComponent<UICyroZoGamble>();
@@ -1029,7 +1029,7 @@ namespace CyroZo
               {
                   // When the leave is refused, only the reason is shown and the player stays in
                   // the room.
-                  GameManager.bga(a.reason, GameManager.a.enType_Tip, string.Empty);
+                  GameManager.ShowMessage(a.reason, GameManager.MessageType.enType_Tip, string.Empty);
               }
             }
         }

@@ -801,7 +801,7 @@ namespace CyroZo
                 m_RuleRoot.SetActive(true);
                 return;
             }
-            m_RuleRoot = mn.baq(mr.a.FiveDragonNew, mn.a.RulePage, 0);
+            m_RuleRoot = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.RulePage, 0);
         }
         internal void BackToCommonGame()
         {
@@ -819,7 +819,7 @@ namespace CyroZo
                 m_RuleRoot.SetActive(true);
                 return;
             }
-            m_RuleRoot = mn.baq(mr.a.FiveDragonNew, mn.a.RulePage, 0);
+            m_RuleRoot = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.RulePage, 0);
         }
         #endregion
 

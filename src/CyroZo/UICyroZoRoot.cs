@@ -269,7 +269,7 @@ namespace CyroZo
             if (StateManager.yw() == "CStateGame")
             {
                 StateManager.yn("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.bfz(_sKnickReason));
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 

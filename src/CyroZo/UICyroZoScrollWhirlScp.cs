@@ -376,7 +376,7 @@ namespace CyroZo {
                 {
                     if (oPayLineInfo != null && m_WinValueText != null && 0 <= index && index < m_WinValueText.Length)
                     {
-                        m_WinValueText[index].text = StringTools.SplitWithCommaFormatting(oPayLineInfo.winScore);
+                        m_WinValueText[index].text = mp.bds(oPayLineInfo.winScore);
                         MyShowWinLine(oPayLineInfo, color);
                     }
                     Debug.Log(target.name + " Start now " + Time.time);
@@ -426,7 +426,7 @@ namespace CyroZo {
                 {
                     Text mWinText = m_WinValueText[iWinOneSet[iNowIndex, 0]];
                     mWinText.gameObject.SetActive(true);
-                    mWinText.text = StringTools.SplitWithCommaFormatting(MyCalCurAllWinScore(_curWinPayLineInfo[iNowIndex]));
+                    mWinText.text = mp.bds(MyCalCurAllWinScore(_curWinPayLineInfo[iNowIndex]));
 
                     Color mColor = oj.bwx[iNowIndex % oj.bwx.Length];
                     for (int i = 0; i < mScrolls.Length; i++)
@@ -605,8 +605,8 @@ namespace CyroZo {
             if (_lCurRoundWin / UICyroZoRoot.GetInstance().GetRoomType() / UICyroZoRoot.GetInstance().GetLineCount() > CyroZoConst.bigWinMultiple
                 && gameObject.name.EndsWith("h"))
             {
-                UICyroZoBigWinPage.PopUp(_lCurRoundWin);
-                yield return UICyroZoBigWinPage.CoundDown();
+                UICyroZoBigWinPage.Show(_lCurRoundWin);
+                yield return UICyroZoBigWinPage.WaitForClose();
             }
             MyEndWinLineShow();
         }
@@ -617,7 +617,7 @@ namespace CyroZo {
         /// <param name="enPlayAni"></param>
         private void MyPlayScrollSound(enPlayScrollAni enPlayAni)
         {
-            Enum_GameSound enSound = SFXFiveDragon.FIVEDRAGON_NONE;
+            SFXFiveDragon enSound = SFXFiveDragon.FIVEDRAGON_NONE;
             switch (enPlayAni)
             {
                 case enPlayScrollAni.None:
@@ -976,7 +976,7 @@ namespace CyroZo {
                     iUseCount = 1;
                     if (mChildScroll[i].sprite == null)
                     {
-                        Debug.Log(ExceptionAssert.ExceptionContent(5, "Will show symbol is " + sSymbol));
+                        Debug.Log(mr.bed(5, "Will show symbol is " + sSymbol));
                     }
                 }
 
@@ -1418,7 +1418,7 @@ namespace CyroZo {
                         // the guard above checks the line index. The two only agree while the line
                         // index stays below the text count.
                         m_WinValueText[lineInfo[0]].gameObject.SetActive(true);
-                        m_WinValueText[lineInfo[0]].text = StringTools.SplitWithCommaFormatting(_curWinPayLineInfo[iLinIndex].winScore);
+                        m_WinValueText[lineInfo[0]].text = mp.bds(_curWinPayLineInfo[iLinIndex].winScore);
                         MyShowWinLine(_curWinPayLineInfo[iLinIndex], mResColor);
 
                         if (_curWinPayLineInfo[iLinIndex].WildCnt > 0 && _curWinPayLineInfo[iLinIndex].SelectMultiplier > 1)
@@ -1543,7 +1543,7 @@ namespace CyroZo {
             catch (Exception e)
             {
 
-                Debug.Log(ExceptionAssert.ExceptionContent(4, e.Message + " " + iContentCount + " " + target.name));
+                Debug.Log(mr.bed(4, e.Message + " " + iContentCount + " " + target.name));
             }
         }
 
@@ -1569,7 +1569,7 @@ namespace CyroZo {
             }
             catch (Exception e)
             {
-                Debug.Log(ExceptionAssert.ExceptionContent(4, e.Message + " " + iContentCount + " " + target.name));
+                Debug.Log(mr.bed(4, e.Message + " " + iContentCount + " " + target.name));
             }
         }
 

@@ -228,7 +228,7 @@ namespace CyroZo
             // Unlike the win setters, no commas are stripped here. Any text that is not a bare
             // integer therefore falls back to a start of 0.
             long.TryParse(txt.text, out oldValue);
-            Tweener tween = txt.ChangeValue(oldValue, toValue, false);
+            Tweener tween = oj.bhsr(txt, oldValue, toValue, false);
             return tween;
         }
         /// <summary>
@@ -566,7 +566,7 @@ namespace CyroZo
                 // The completion handler writes the exact formatted final value, so the last frame
                 // of the count shows the precise amount. It then drops the tween from the list
                 // because it has already finished.
-                jackpotTotalWinTweener = m_JackpotTotalWinText.ChangeValue(oldValue, allValue, true).OnComplete(() =>
+                jackpotTotalWinTweener = oj.bhsr(m_JackpotTotalWinText, oldValue, allValue, true).OnComplete(() =>
                 {
                     m_JackpotTotalWinText.text = mp.bds(allValue);
                     if (_tweenerLst.Contains(jackpotTotalWinTweener))
@@ -583,7 +583,7 @@ namespace CyroZo
                 // both layouts end on the same number.
                 long allValue = oj.bhsx(newValue);
                 Tweener jackpotTotalWinTweenerV = null;
-                jackpotTotalWinTweenerV = m_JackpotTotalWinTextV.ChangeValue(oldValue, allValue, true).OnComplete(() =>
+                jackpotTotalWinTweenerV = oj.bhsr(m_JackpotTotalWinTextV, oldValue, allValue, true).OnComplete(() =>
                 {
                     m_JackpotTotalWinTextV.text = mp.bds(allValue);
                     if (_tweenerLst.Contains(jackpotTotalWinTweenerV))
@@ -613,7 +613,7 @@ namespace CyroZo
                     oldValue = 0;
                 }
                 Tweener totalWinTweener = null;
-                totalWinTweener = m_GameTotalWinText.ChangeValue(oldValue, allValue, false).OnComplete(() =>
+                totalWinTweener = oj.bhsr(m_GameTotalWinText, oldValue, allValue, false).OnComplete(() =>
                 {
                     m_GameTotalWinText.text = mp.bds(allValue);
                     _tweenerLst.Remove(totalWinTweener);
@@ -623,7 +623,7 @@ namespace CyroZo
                 Tweener totalWinTweenerV = null;
                 // The portrait tween reuses the start value taken from the landscape text, so both
                 // layouts animate the same range.
-                totalWinTweenerV = m_GameTotalWinTextV.ChangeValue(oldValue, allValue, false).OnComplete(() =>
+                totalWinTweenerV = oj.bhsr(m_GameTotalWinTextV, oldValue, allValue, false).OnComplete(() =>
                 {
                     m_GameTotalWinTextV.text = mp.bds(allValue);
                     _tweenerLst.Remove(totalWinTweenerV);
@@ -650,7 +650,7 @@ namespace CyroZo
                     startValue = 0;
                 }
                 Tweener winTweener = null;
-                winTweener = m_GameTotalWinText.ChangeValue(startValue, finalValue, false).OnComplete(() =>
+                winTweener = oj.bhsr(m_GameTotalWinText, startValue, finalValue, false).OnComplete(() =>
                 {
                     m_GameTotalWinText.text = mp.bds(finalValue);
                     _tweenerLst.Remove(winTweener);
@@ -658,7 +658,7 @@ namespace CyroZo
                 _tweenerLst.Add(winTweener);
 
                 Tweener winTweenerV = null;
-                winTweenerV = m_GameTotalWinTextV.ChangeValue(startValue, finalValue, false).OnComplete(() =>
+                winTweenerV = oj.bhsr(m_GameTotalWinTextV, startValue, finalValue, false).OnComplete(() =>
                 {
                     m_GameTotalWinTextV.text = mp.bds(finalValue);
                     _tweenerLst.Remove(winTweenerV);
@@ -914,7 +914,7 @@ namespace CyroZo
                 long.TryParse(m_JackpotTotalWinText.text.Replace(",", string.Empty), out oldValue);
                 long allValue = oj.bhsx(newValue);
                 Tweener jackpotTotalWinTweener = null;
-                jackpotTotalWinTweener = m_JackpotTotalWinText.ChangeValue(oldValue, allValue, true).OnComplete(() =>
+                jackpotTotalWinTweener = oj.bhsr(m_JackpotTotalWinText, oldValue, allValue, true).OnComplete(() =>
                 {
                     m_JackpotTotalWinText.text = mp.bds(allValue);
                     if (_tweenerLst.Contains(jackpotTotalWinTweener))
@@ -929,7 +929,7 @@ namespace CyroZo
                 long.TryParse(m_JackpotTotalWinTextV.text.Replace(",", string.Empty), out oldValue);
                 long allValue = oj.bhsx(newValue);
                 Tweener jackpotTotalWinTweenerV = null;
-                jackpotTotalWinTweenerV = m_JackpotTotalWinTextV.ChangeValue(oldValue, allValue, true).OnComplete(() =>
+                jackpotTotalWinTweenerV = oj.bhsr(m_JackpotTotalWinTextV, oldValue, allValue, true).OnComplete(() =>
                 {
                     m_JackpotTotalWinTextV.text = mp.bds(allValue);
                     if (_tweenerLst.Contains(jackpotTotalWinTweenerV))
@@ -982,12 +982,12 @@ namespace CyroZo
                 Tweener totalWinTweener = null;
                 Tweener totalWinPunchTweener = null;
                 // The start value is always 0 here, whatever the widget currently shows.
-                totalWinTweener = m_FreeGameTotalWinText.ChangeValue(0, allValue).OnComplete(() =>
+                totalWinTweener = oj.bhsr(m_FreeGameTotalWinText, 0, allValue).OnComplete(() =>
                 {
                     m_FreeGameTotalWinText.text = mp.bds(allValue);
                     // The punch is created only after the count finishes, so it always plays on
                     // the final value.
-                    totalWinPunchTweener = m_FreeGameTotalWinText.DoPunch(1.5f).OnComplete(() =>
+                    totalWinPunchTweener = oj.bhsu(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(totalWinTweener))
                             _tweenerLst.Remove(totalWinTweener);
@@ -1008,10 +1008,10 @@ namespace CyroZo
             {
                 Tweener totalWinTweenerV = null;
                 Tweener totalWinPunchTweenerV = null;
-                totalWinTweenerV = m_FreeGameTotalWinTextV.ChangeValue(0, allValue).OnComplete(() =>
+                totalWinTweenerV = oj.bhsr(m_FreeGameTotalWinTextV, 0, allValue).OnComplete(() =>
                 {
                     m_FreeGameTotalWinTextV.text = mp.bds(allValue);
-                    totalWinPunchTweenerV = m_FreeGameTotalWinTextV.DoPunch(1.5f).OnComplete(() =>
+                    totalWinPunchTweenerV = oj.bhsu(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(totalWinTweenerV))
                             _tweenerLst.Remove(totalWinTweenerV);
@@ -1039,10 +1039,10 @@ namespace CyroZo
                 Tweener bonusWinTweener = null;
                 Tweener bonusPunchTweener = null;
                 long allValue = oj.bhsx(bonusValue);
-                bonusWinTweener = m_JackpotWinValueText.ChangeValue(0, allValue).OnComplete(() =>
+                bonusWinTweener = oj.bhsr(m_JackpotWinValueText, 0, allValue).OnComplete(() =>
                 {
                     m_JackpotWinValueText.text = mp.bds(allValue);
-                    bonusPunchTweener = m_JackpotWinValueText.DoPunch(1.5f).OnComplete(() =>
+                    bonusPunchTweener = oj.bhsu(m_JackpotWinValueText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(bonusWinTweener))
                             _tweenerLst.Remove(bonusWinTweener);
@@ -1062,10 +1062,10 @@ namespace CyroZo
                 Tweener bonusWinTweenerV = null;
                 Tweener bonusPunchTweenerV = null;
                 long allValue = oj.bhsx(bonusValue);
-                bonusWinTweenerV = m_JackpotWinValueTextV.ChangeValue(0, allValue).OnComplete(() =>
+                bonusWinTweenerV = oj.bhsr(m_JackpotWinValueTextV, 0, allValue).OnComplete(() =>
                 {
                     m_JackpotWinValueTextV.text = mp.bds(allValue);
-                    bonusPunchTweenerV = m_JackpotWinValueTextV.DoPunch(1.5f).OnComplete(() =>
+                    bonusPunchTweenerV = oj.bhsu(m_JackpotWinValueTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(bonusWinTweenerV))
                             _tweenerLst.Remove(bonusWinTweenerV);
@@ -1172,10 +1172,10 @@ namespace CyroZo
                 Tweener totalWinPunchTweener = null;
                 // The value is passed straight through without CalcDistance, unlike the
                 // double-based overloads.
-                totalWinTweener = m_FreeGameTotalWinText.ChangeValue(0, totalFreeWinCent).OnComplete(() =>
+                totalWinTweener = oj.bhsr(m_FreeGameTotalWinText, 0, totalFreeWinCent).OnComplete(() =>
                 {
                     m_FreeGameTotalWinText.text = mp.bds(totalFreeWinCent);
-                    totalWinPunchTweener = m_FreeGameTotalWinText.DoPunch(1.5f).OnComplete(() =>
+                    totalWinPunchTweener = oj.bhsu(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(totalWinTweener))
                             _tweenerLst.Remove(totalWinTweener);
@@ -1194,10 +1194,10 @@ namespace CyroZo
             {
                 Tweener totalWinTweenerV = null;
                 Tweener totalWinPunchTweenerV = null;
-                totalWinTweenerV = m_FreeGameTotalWinTextV.ChangeValue(0, totalFreeWinCent).OnComplete(() =>
+                totalWinTweenerV = oj.bhsr(m_FreeGameTotalWinTextV, 0, totalFreeWinCent).OnComplete(() =>
                 {
                     m_FreeGameTotalWinTextV.text = mp.bds(totalFreeWinCent);
-                    totalWinPunchTweenerV = m_FreeGameTotalWinTextV.DoPunch(1.5f).OnComplete(() =>
+                    totalWinPunchTweenerV = oj.bhsu(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(totalWinTweenerV))
                             _tweenerLst.Remove(totalWinTweenerV);
@@ -1226,10 +1226,10 @@ namespace CyroZo
                 // The double input goes through CalcDistance to get the long target, which is then
                 // counted from 0 and punched.
                 long allValue = oj.bhsx(newValue);
-                bonusWinTweener = m_JackpotWinValueText.ChangeValue(0, allValue).OnComplete(() =>
+                bonusWinTweener = oj.bhsr(m_JackpotWinValueText, 0, allValue).OnComplete(() =>
                 {
                     m_JackpotWinValueText.text = mp.bds(allValue);
-                    bonusPunchTweener = m_JackpotWinValueText.DoPunch(1.5f).OnComplete(() =>
+                    bonusPunchTweener = oj.bhsu(m_JackpotWinValueText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(bonusWinTweener))
                             _tweenerLst.Remove(bonusWinTweener);
@@ -1249,10 +1249,10 @@ namespace CyroZo
                 Tweener bonusWinTweenerV = null;
                 Tweener bonusPunchTweenerV = null;
                 long allValue = oj.bhsx(newValue);
-                bonusWinTweenerV = m_JackpotWinValueTextV.ChangeValue(0, allValue).OnComplete(() =>
+                bonusWinTweenerV = oj.bhsr(m_JackpotWinValueTextV, 0, allValue).OnComplete(() =>
                 {
                     m_JackpotWinValueTextV.text = mp.bds(allValue);
-                    bonusPunchTweenerV = m_JackpotWinValueTextV.DoPunch(1.5f).OnComplete(() =>
+                    bonusPunchTweenerV = oj.bhsu(m_JackpotWinValueTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(bonusWinTweenerV))
                             _tweenerLst.Remove(bonusWinTweenerV);

@@ -127,8 +127,8 @@ namespace CyroZo
             // Handles the room-list reply. It resets sorting, rebuilds the room-type and jackpot
             // tabs, updates the jackpot totals, the table list and the balance, and shows any
             // server message last.
-            SC_SUBS_QUERY_ROOMLIST_Param _param = _oParam as SC_SUBS_QUERY_ROOMLIST_Param;
-            SC_SUBS_QUERY_ROOMLIST _cmd = _param.cmd;
+            Dragons5RoomListEvent _param = _oParam as Dragons5RoomListEvent;
+            SC_SUBS_QUERY_ROOMLIST _cmd = _param.roomList;
 
             // This resets the sort arrows and sets the pending sort back to NumRaise before the
             // new list arrives, so a fresh list is always shown by ascending table number.
@@ -178,9 +178,9 @@ namespace CyroZo
             // 顯示房間列表
             Action_UpdateRoomList(_cmd.roomList);
 
-            m_PlayerChipsText.text = StringHelper.ToString(_param.cmd.showJetton);
+            m_PlayerChipsText.text = mp.bds(_param.roomList.showJetton);
             if (m_PlayerChipsTextV != null)
-                m_PlayerChipsTextV.text = StringHelper.ToString(_param.cmd.showJetton);
+                m_PlayerChipsTextV.text = mp.bds(_param.roomList.showJetton);
 
             // Send the completed-update notification only after the list and balance have been
             // written.
@@ -189,7 +189,7 @@ namespace CyroZo
             // 最後在顯示提示訊息
             if (!string.IsNullOrEmpty(_cmd.willShowMessage))
             {
-                GameObject _tipsGo = DirectorManager.InstanceUI(DirectorManager.GetCurrentScene(), false);
+                GameObject _tipsGo = mn.bax(mn.zx(), false);
                 if (_tipsGo != null)
                 {
                     UITipsPage _tipsPage = _tipsGo.GetComponent<UITipsPage>();
@@ -423,7 +423,7 @@ namespace CyroZo
             if (UIRoomSlotMachine.GetInstance())
             {
                 SoundManager.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
-                UIRoomSlotMachine.GetInstance().Action_GoHome();
+                UIRoomSlotMachine.GetInstance().OnClickClose();
             }
         }
 
@@ -552,9 +552,9 @@ namespace CyroZo
             _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
             // The login coin value is divided by 100 for display until the server reply supplies
             // showJetton.
-            m_PlayerChipsText.text = StringHelper.ToString(LoginManager.GetInstance().GetAccountBaseInfo().coin / 100L);
+            m_PlayerChipsText.text = mp.bds(LoginManager.GetInstance().GetAccountBaseInfo().coin / 100L);
             if (m_PlayerChipsTextV != null)
-                m_PlayerChipsTextV.text = StringHelper.ToString(LoginManager.GetInstance().GetAccountBaseInfo().coin / 100L);
+                m_PlayerChipsTextV.text = mp.bds(LoginManager.GetInstance().GetAccountBaseInfo().coin / 100L);
             Action_QuerySC();
         }
 
@@ -1012,9 +1012,9 @@ namespace CyroZo
                 m_HomeButtonV.onClick.AddListener(ClickBtn_Home);
 
             if (m_TranButton != null)
-                m_TranButton.onClick.AddListener(UIRoomSlotMachine.GetInstance().Action_OpenTransScenes);
+                m_TranButton.onClick.AddListener(UIRoomSlotMachine.GetInstance().OpenCashPage);
             if (m_TranButtonV != null)
-                m_TranButtonV.onClick.AddListener(UIRoomSlotMachine.GetInstance().Action_OpenTransScenes);
+                m_TranButtonV.onClick.AddListener(UIRoomSlotMachine.GetInstance().OpenCashPage);
 
             if (m_ScrollRect != null)
                 m_ScrollRect.onValueChanged.AddListener(Scroll_AdjustItemPosition);

@@ -31,5 +31,16 @@ namespace Evrolia
         internal static readonly float aniEnterTime = 1f;
 
         internal static readonly float psShowTime = 0.5f;
+
+        /// <summary>
+        /// Delay before a gamble amount starts counting to its new value.
+        /// </summary>
+        internal static readonly float GambleNumberDelay = 0.5f;
+
+        /// <summary>
+        /// Idle time in the gamble before it collects by itself (the same 20 s the gamble's Update
+        /// re-arms after collecting).
+        /// </summary>
+        internal static readonly float GambleIdleTime = 20f;
     }
 }

@@ -147,8 +147,8 @@ namespace Evrolia
             }
             if (this.m_BankButton != null)
             {
-                this.m_BankButton.gameObject.SetActive(RenteZo<global::LoginManager>.GetInstance().bww());
-                this.m_BankButton.gameObject.SetActive(!RenteZo<global::LoginManager>.GetInstance().bws());
+                this.m_BankButton.gameObject.SetActive(RenteZo<global::LoginManager>.GetInstance().OnGetIsShowCashier());
+                this.m_BankButton.gameObject.SetActive(!RenteZo<global::LoginManager>.GetInstance().IsGuest());
                 this.m_BankButton.onClick.AddListener(new UnityAction(this.OnButtonBankPage));
             }
             if (this.m_RefreshButton != null)
@@ -248,7 +248,7 @@ namespace Evrolia
         private void OnButtonBankPage()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-            of.OpenBankPage(true);
+            DragonNewUtility.OpenBankPage(true);
         }
         private void OnButtonRefresh()
         {

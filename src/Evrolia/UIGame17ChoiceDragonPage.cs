@@ -97,7 +97,7 @@ namespace Evrolia
 
 			if(m_whirlScp != null)
 			{
-				m_whirlScp.SetExtendSlideCallBack(onExtendSlide);
+				m_whirlScp.onWhirlChange += onExtendSlide;
 			}
 		}
 
@@ -105,7 +105,7 @@ namespace Evrolia
 		/// Particle sorting is re-applied after every extend slide so the fire keeps drawing in
 		/// step with the dragon canvases.
 		/// </summary>
-		void onExtendSlide(UIWhirlScp.item item)
+		void onExtendSlide(UIWhirlScp.EN_WhirlForward item)
 		{
 			ChangeParticleSystemOrderLayer();
 		}

@@ -166,7 +166,7 @@ namespace Evrolia
                     }
                     t = null;
                     m_GambleColorToWinText.text = mp.bds(id);
-                }).SetDelay(CTools.GambleDurtion);
+                }).SetDelay(GameDelays.GambleNumberDelay);
                 // The tween is tracked so clearEffect can kill it if the screen resets before the
                 // delayed roll has finished.
                 _tweenerLst.Add(t);
@@ -184,7 +184,7 @@ namespace Evrolia
                     }
                     t = null;
                     m_GambleColorToWinTextV.text = mp.bds(id);
-                }).SetDelay(CTools.GambleDurtion);
+                }).SetDelay(GameDelays.GambleNumberDelay);
                 _tweenerLst.Add(t);
             }
         }
@@ -250,7 +250,7 @@ namespace Evrolia
                     }
                     t = null;
                     m_GambleAmountText.text = mp.bds(amount);
-                }).SetDelay(CTools.GambleDurtion);
+                }).SetDelay(GameDelays.GambleNumberDelay);
                 _tweenerLst.Add(t);
             }
             if (m_GambleAmountTextV != null)
@@ -266,7 +266,7 @@ namespace Evrolia
                     }
                     t = null;
                     m_GambleAmountTextV.text = mp.bds(amount);
-                }).SetDelay(CTools.GambleDurtion);
+                }).SetDelay(GameDelays.GambleNumberDelay);
                 _tweenerLst.Add(t);
             }
         }
@@ -418,7 +418,7 @@ namespace Evrolia
                     }
                     t = null;
                     m_GambleSuitToWinText.text = mp.bds(id);
-                }).SetDelay(CTools.GambleDurtion);
+                }).SetDelay(GameDelays.GambleNumberDelay);
                 _tweenerLst.Add(t);
             }
             if (m_GambleSuitToWinTextV != null)
@@ -434,7 +434,7 @@ namespace Evrolia
                     }
                     t = null;
                     m_GambleSuitToWinTextV.text = mp.bds(id);
-                }).SetDelay(CTools.GambleDurtion);
+                }).SetDelay(GameDelays.GambleNumberDelay);
                 _tweenerLst.Add(t);
             }
         }
@@ -557,9 +557,9 @@ namespace Evrolia
                 m_CardAniV[_curShowIndex].SetBool("BackDefalut", false);
                 m_CardAniV[_curShowIndex].Play(_aniName, 0, 0);
             }
-            // Any card flip pushes the idle deadline forward by CTools.delayTime, so the
+            // Any card flip pushes the idle deadline forward by GameDelays.GambleIdleTime, so the
             // auto-leave in Update only fires after a full quiet period.
-            _fLastPlayerDoTime = Time.realtimeSinceStartup + CTools.delayTime;
+            _fLastPlayerDoTime = Time.realtimeSinceStartup + GameDelays.GambleIdleTime;
             _curShowIndex--;
             //震动翻牌音效
             SoundManager.GetInstance ().playSoundBasedOnVolume (LocManager.GetInstance ().GetFiveDragonSFX (SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN));
@@ -726,7 +726,7 @@ namespace Evrolia
                 }
             }
             _curShowIndex = 4;
-            _fLastPlayerDoTime = Time.realtimeSinceStartup + CTools.delayTime;
+            _fLastPlayerDoTime = Time.realtimeSinceStartup + GameDelays.GambleIdleTime;
             #region addListener
             //horizontal
             if (m_GambleRedButton != null)

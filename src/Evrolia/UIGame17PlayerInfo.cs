@@ -93,7 +93,7 @@ namespace Evrolia
             {
                 salerId = int.Parse(str);
             }
-            Sprite spriteBySalerID = UIMisc.GetSpriteBySalerID(salerId);
+            Sprite spriteBySalerID = mn.baz(salerId);
             // The vertical head image is only updated when the horizontal one exists and a sprite
             // was found.
             if ((spriteBySalerID != null) && (this.m_PlayerHeadImg != null))
@@ -309,7 +309,7 @@ namespace Evrolia
             {
                 salerId = int.Parse(str);
             }
-            Sprite spriteBySalerID = UIMisc.GetSpriteBySalerID(salerId);
+            Sprite spriteBySalerID = mn.baz(salerId);
             if ((spriteBySalerID != null) && (this.m_PlayerHeadImg != null))
             {
                 this.m_PlayerHeadImg.sprite = spriteBySalerID;

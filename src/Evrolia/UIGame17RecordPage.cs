@@ -58,25 +58,26 @@ namespace Evrolia
 
         private void onCloseClicked()
         {
-            UIAnimationManager.StartClick(UIAnimationManager.BTN_NORMAL_CLICK);
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            mn.bas(mn.ve);
         }
 
         private void onGame17RecordResp(int cmd, object args)
         {
             // Event 9 may carry other response types, so only this record type is handled.
-            if (args.GetType() != typeof(ResponseGame17Record))
+            if (args.GetType() != typeof(CommandPacket))
             {
                 return;
             }
-            var resp = (ResponseGame17Record)args;
+            var resp = (CommandPacket)args;
             // 17 matches the sub-command sent in Init.
-            if (resp.Cmd == 17)
+            if (resp.nc == 17)
             {
-                setBaseGameRecord(resp.Data.body.roomId, resp.Data.body.periode, resp.Data.body.recode);
+                setBaseGameRecord(resp.pl.body.roomId, resp.pl.body.periode, resp.pl.body.recode);
             }
         }
 
-        private void updateScrollDetal(UIWhirlScp.eItemOpType obj)
+        private void updateScrollDetal(UIWhirlScp.EN_WhirlForward obj)
         {
             // Deferred rather than done now, because the new children's sizes are not final in the
             // same frame. Set at frame F, the resize runs at frame F+3.
@@ -90,7 +91,7 @@ namespace Evrolia
             {
                 // Only the content of the active orientation is resized. Its height becomes the
                 // sum of its children's heights, and the width is kept.
-                if (m_WhirlScp.GetScrollType() == UIWhirlScp.eScrollType.Horizontal)
+                if (m_WhirlScp.GetWhirlForward() == UIWhirlScp.EN_WhirlForward.Horizontal)
                 {
                     if (m_ScrollContent != null)
                     {
@@ -360,7 +361,7 @@ namespace Evrolia
             }
             if (m_WhirlScp != null)
             {
-                m_WhirlScp.SetOnContentTransformUpdated(new UIWhirlScp.ContentTransformUpdatedHandler(this.updateScrollDetal));
+                m_WhirlScp.onWhirlChange += new UIWhirlScp.WhirlHandler(this.updateScrollDetal);
             }
 
             // This must be registered before the request is sent, or the reply could arrive
@@ -391,10 +392,10 @@ namespace Evrolia
                 }
             };
             var json2 = JsonUtility.ToJson(message);
-            GameNetManager.SendMessage(json2, false);
+            NetWorkManager.Send(json2, false);
         }
 
-        private void setBaseGameRecord(int roomId, long uniqueId, GameRecord baseGameRecord)
+        private void setBaseGameRecord(int roomId, long uniqueId, Dragons5Proto.GameRecord baseGameRecord)
         {
             // A null record leaves all labels untouched and schedules no resize.
             if (baseGameRecord == null)
@@ -411,7 +412,7 @@ namespace Evrolia
                 m_UniqueIdTextV.text = uniqueId.ToString();
             }
 
-            var gameName = Global.GameIdMapping(baseGameRecord.GameId);
+            var gameName = mr.bee(baseGameRecord.GameId);
             if (m_GameIdText != null)
             {
                 m_GameIdText.text = gameName;
@@ -440,7 +441,7 @@ namespace Evrolia
                 m_EndBalanceTextV.text = roomId.ToString();
             }
 
-            gameName = MoneyFormatter.GetMoneyFormatString(baseGameRecord.WinJetton) + " coin";
+            gameName = mp.bds(baseGameRecord.WinJetton) + " coin";
             if (m_WinScoreText != null)
             {
                 m_WinScoreText.text = gameName;

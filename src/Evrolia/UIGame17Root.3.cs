@@ -276,7 +276,7 @@ namespace Evrolia
                 else
                 {
                     // A failed leave only shows the reason, and the player stays in the room.
-                    GameManager.ShowMessage(psm.reason, GameManager.enMsgType.enType_Tip, string.Empty);
+                    GameManager.ShowMessage(psm.reason, GameManager.MessageType.enType_Tip, string.Empty);
                 }
             }
         }
@@ -815,7 +815,7 @@ namespace Evrolia
             {
                 SceneStateUtil.ShowState("CStateHome", false);
 
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.m_gotostatusReason(_sKnickReason));
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 

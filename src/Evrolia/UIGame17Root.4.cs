@@ -177,7 +177,7 @@ namespace Evrolia
             m_GameTextScp.ShowSpecialWinText(string.Empty);
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.SetOrientationCallback(OnWhirlOrientationChanged);
+                m_WhrilScp.onWhirlChange += OnWhrillEnd;
             }
         }
         #endregion
@@ -627,7 +627,7 @@ namespace Evrolia
             if (StateManager.GetCurStateName() == "CStateGame")
             {
                 StateManager.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetKnickReasonText(_sKnickReason));
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 
@@ -696,7 +696,7 @@ namespace Evrolia
         {
             // The game is exited locally first, then the back-to-lobby command 32 is sent to the
             // server.
-            RenteZo<GameManager>.GetInstance().ExitGameAndShowClub(FunctionID.enFunc_FiveDragon);
+            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragon);
             CommonHelper.LevelScaleClear(CommonHelper.CurScene, false);
             ////First Exit request!
             String sendString = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY
@@ -704,7 +704,7 @@ namespace Evrolia
                 cmd = 32,
             });
 
-            NetWorkManager.GameSrvPhpTcp_Send(sendString, false);
+            NetWorkManager.Send(sendString, false);
         }
 
         void CancelAuto()

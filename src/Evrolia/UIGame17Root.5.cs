@@ -775,7 +775,7 @@ namespace Evrolia
             else
             {
                 // A refused leave only shows the reason, and the game continues.
-                GameManager.bga(leave.reason, GameManager.TipKind.enType_Tip, string.Empty);
+                GameManager.ShowMessage(leave.reason, GameManager.MessageType.enType_Tip, string.Empty);
             }
         }
 

@@ -522,7 +522,7 @@ namespace Evrolia
         {
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.RemoveWhirlEvent(OnWhirlEvent);
+                m_WhrilScp.onWhirlChange -= OnWhrillEnd;
             }
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {

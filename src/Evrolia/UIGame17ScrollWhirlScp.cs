@@ -303,7 +303,7 @@ namespace Evrolia
             ResetReels();
         }
 
-        void FillReel(ScrollRect scroll, ba reelKey)
+        void FillReel(ScrollRect scroll, DragonReel reelKey)
         {
             FenbeNex.Dragon_ReelProbabilityItem probability = RenteZo<LocManager>.GetInstance().GetDragonReelProbability(reelKey);
             if (probability == null)
@@ -610,7 +610,7 @@ namespace Evrolia
                     // Symbol rows are read as consecutive keys starting at KEY_Phoenix. A row
                     // whose field count falls short is logged and skipped instead of stopping the
                     // load.
-                    var _dataGet = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo((bc)(_indexHeader + i));
+                    var _dataGet = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo((DragonType)(_indexHeader + i));
                     std.normalIcon = _dataGet[1];
                     std.turnoverIcon = _dataGet[2];
                     std.freeIcon1 = _dataGet[3];
@@ -1045,7 +1045,7 @@ namespace Evrolia
                 {
                     onPlayLianhuaEvent(false);
                 }
-                yield return new WaitForSeconds(oj.bwa);
+                yield return new WaitForSeconds(CyroZo.CyroZoConst.waitTimeToWin);
             }
 
             _doForLineCor = StartCoroutine(LoopWinLines());
@@ -1212,7 +1212,7 @@ namespace Evrolia
 
         private void PlayWinSound(WinAniType aniType)
         {
-            bf sound = SFXFiveDragon.FIVEDRAGON_NONE;
+            SFXFiveDragon sound = SFXFiveDragon.FIVEDRAGON_NONE;
             switch (aniType)
             {
                 case WinAniType.None:

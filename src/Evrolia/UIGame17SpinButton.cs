@@ -111,7 +111,7 @@ namespace Evrolia
 			_clickStartTime = -1f;
 			// A duration at or above the limit means Update already fired the hold action, so the
 			// release only resets the duration instead of also acting as a short press.
-			if (!(_clickDuringTime >= GameConfig.GAME_MAX_ROLL_TIME))
+			if (!(_clickDuringTime >= ConstDefine.SLOT_SPIN_LONG_PRESS_TIME))
 			{
 				triggerStopScroll();
 			}
@@ -241,12 +241,12 @@ namespace Evrolia
 			if (_clickStartTime != -1f)
 			{
 				_clickDuringTime = UnityEngine.Time.time - _clickStartTime;
-				if (_clickDuringTime >= GameConfig.GAME_MAX_ROLL_TIME)
+				if (_clickDuringTime >= ConstDefine.SLOT_SPIN_LONG_PRESS_TIME)
 				{
 					// Clearing the start time makes a hold fire only once, and the clamp keeps the
 					// duration at the limit so the coming OnPointerUp sees it as a hold.
 					_clickStartTime = -1f;
-					_clickDuringTime = GameConfig.GAME_MAX_ROLL_TIME;
+					_clickDuringTime = ConstDefine.SLOT_SPIN_LONG_PRESS_TIME;
 					triggerClick();
 				}
 			}

@@ -803,8 +803,8 @@ namespace Evrolia
         /// </summary>
         private void OnRefreshButton(int eventid, object res)
         {
-            CMD_SUBS_RESP_7POKER msg = (CMD_SUBS_RESP_7POKER)res;
-            SC_SUBS_QUERY_ROOMLIST jsonWelfareData = msg.pq;
+            Dragons5RoomListEvent msg = (Dragons5RoomListEvent)res;
+            SC_SUBS_QUERY_ROOMLIST jsonWelfareData = msg.roomList;
             _ReSetSortStateForButtons();
             _iRoomTypeIndex = jsonWelfareData.roomType / 1000;
             _iJackpotIndex = jsonWelfareData.roomType - _iRoomTypeIndex * 1000;
@@ -845,13 +845,13 @@ namespace Evrolia
             }
 
             _RefreshPageData(jsonWelfareData.roomList);
-            m_PlayerChipsText.text = bds(msg.pq.showJetton);
+            m_PlayerChipsText.text = bds(msg.roomList.showJetton);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = bds(msg.pq.showJetton);
+                m_PlayerChipsTextV.text = bds(msg.roomList.showJetton);
             }
             // Lets other screens pick up the chip total shown here.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire((int)GLOBAL_USER_EVENT.UPDATE_LOGIN_INFO_COINS, null);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
             if (!string.IsNullOrEmpty(jsonWelfareData.willShowMessage))
             {
                 GameObject dialogGo = bax(zx(), false);
@@ -1069,7 +1069,7 @@ namespace Evrolia
             if (UIRoomSlotMachine.GetInstance())
             {
                 SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-                UIRoomSlotMachine.GetInstance().GoBackToPlatform();
+                UIRoomSlotMachine.GetInstance().OnClickClose();
             }
         }
 
@@ -1484,11 +1484,11 @@ namespace Evrolia
             {
                 // This delegate is bound to another object's method, so the matching removal uses
                 // RemoveAllListeners.
-                m_TranButton.onClick.AddListener(new UnityEngine.Events.UnityAction(UIRoomSlotMachine.GetInstance().ShowMyRecord));
+                m_TranButton.onClick.AddListener(new UnityEngine.Events.UnityAction(UIRoomSlotMachine.GetInstance().OpenCashPage));
             }
             if (m_TranButtonV != null)
             {
-                m_TranButtonV.onClick.AddListener(new UnityEngine.Events.UnityAction(UIRoomSlotMachine.GetInstance().ShowMyRecord));
+                m_TranButtonV.onClick.AddListener(new UnityEngine.Events.UnityAction(UIRoomSlotMachine.GetInstance().OpenCashPage));
             }
 
             if (m_ScrollRect != null)

@@ -201,9 +201,9 @@ namespace Evrolia
             else
             {
                 // Clicking the already-centred item forwards its index instead of scrolling.
-                if (UIRoomSlotMachine.lep() != null)
+                if (UIRoomSlotMachine.GetInstance() != null)
                 {
-                    UIRoomSlotMachine.lep().lfh(index);
+                    UIRoomSlotMachine.GetInstance().OnClickItem(index);
                 }
             }
         }

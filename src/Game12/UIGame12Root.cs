@@ -219,6 +219,22 @@ namespace Game12
             }
         }
 
+        /// <summary>
+        /// Sizes the "image_underline" child of a payment row's type label to the label's text width.
+        /// </summary>
+        public void TranslateLanguage_Text(Text text)
+        {
+            try
+            {
+                RectTransform underline = text.transform.Find("image_underline") as RectTransform;
+                underline.sizeDelta = new Vector2(text.preferredWidth, 1f);
+            }
+            catch (System.Exception e)
+            {
+                Debug.LogError("add underline error.\n" + e.Message);
+            }
+        }
+
         public void OnExitClick()
         {
             mBoxInfoScp.ShowBox(string.Empty, string.Empty, OnLeaveGame, UIGame12Box.Btn_Type.Button_Ok_Close);

@@ -385,7 +385,7 @@ namespace Game12
                     //輸入投注金額
                     if (_btn_index == mBetChipsButtonsK.Length - 1)
                     {
-                        mInputChips.InputModeefreset();
+                        mInputChips.RemoveAllNum();
                         mInputChips.gameObject.SetActive(true);
                     }
                 }
@@ -427,7 +427,7 @@ namespace Game12
                     if (_btn_index == mBetChipsButtonsK.Length - 1)
                     {
                         //輸入投注金額
-                        mInputChips.InputModeefreset();
+                        mInputChips.RemoveAllNum();
                         mInputChips.gameObject.SetActive(true);
                     }
                     else

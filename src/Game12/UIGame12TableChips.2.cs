@@ -21,7 +21,7 @@ namespace Game12
                 CurTableChipsItem.gameObject.SetActive(true);
                 CurTableChipsItem.Init();
                 CurTableChipsItem.onTableClickEvent = TableClickCallback;
-                CurTableChipsItem.InitChips();
+                CurTableChipsItem.ButtonsBesStops();
             }
         }
 
@@ -91,16 +91,16 @@ namespace Game12
             // Image and text share one tweener array, so the text's tweens take the slots after
             // the image's tweens were started; only the text's tweens are kept for KillTween.
             SetTransform(mTableTextH, tablePosH, eulerPos, tableScaleH, TableTweenersH, showTween);
-            SetTransform(CurTableChipsItem.GetTableChipsContainerH(), tablePosH, eulerPos, tableScaleH, TableChipsTweenersH, showTween);
+            SetTransform(CurTableChipsItem.GetOddTextWH(), tablePosH, eulerPos, tableScaleH, TableChipsTweenersH, showTween);
 
             // Only the horizontal group gets a rotation; the vertical group is always reset to no
             // rotation.
             SetTransform(mTableImgV, tablePosV, Vector3.zero, tableScaleV, TableTweenersV, showTween);
             SetTransform(mTableTextV, tablePosV, Vector3.zero, tableScaleV, TableTweenersV, showTween);
-            SetTransform(CurTableChipsItem.GetTableChipsContainerV(), tablePosV, Vector3.zero, tableScaleV, TableChipsTweenersV, showTween);
+            SetTransform(CurTableChipsItem.GetBetTextWH(), tablePosV, Vector3.zero, tableScaleV, TableChipsTweenersV, showTween);
 
             // Set last, after every transform has been given its target.
-            CurTableChipsItem.SetTablePerspectiveCanvasGroup(isStack);
+            CurTableChipsItem.ButtonsBetScaleTo_V(isStack);
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace Game12
         /// </summary>
         public void AddTableChips(int index, long totalValue, long singleValue, long newValue, bool isError = false)
         {
-            CurTableChipsItem.AddPlayerChips(index, totalValue, singleValue, newValue, isError);
+            CurTableChipsItem.SetTableButtonActive_V(index, totalValue, singleValue, newValue, isError);
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace Game12
         /// </summary>
         public void ShowStackOrderChips()
         {
-            CurTableChipsItem.SortGridContainerChildrenZ(true);
+            CurTableChipsItem.SetIsCanClick(true);
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace Game12
         /// </summary>
         public void BackStackOrderChips()
         {
-            CurTableChipsItem.SortGridContainerChildrenZ(false);
+            CurTableChipsItem.SetIsCanClick(false);
         }
 
         /// <summary>
@@ -132,22 +132,22 @@ namespace Game12
         /// </summary>
         public void ClearTableChips()
         {
-            CurTableChipsItem.ClearChips();
+            CurTableChipsItem.SetButtonStateText();
         }
 
         public void HideTableChips()
         {
-            CurTableChipsItem.HideChips();
+            CurTableChipsItem.ButtonsImageStop();
         }
 
         public void ResetTableChips()
         {
-            CurTableChipsItem.ResetChips();
+            CurTableChipsItem.UpLightClear();
         }
 
         public void ShowAreaChips(int index)
         {
-            CurTableChipsItem.ShowAreaChips(index, true);
+            CurTableChipsItem.ButtonImageFlash(index, true);
         }
         #endregion
 

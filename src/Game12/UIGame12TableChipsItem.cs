@@ -71,8 +71,8 @@ namespace Game12
                 {
                     uIGame12TableChipsPress = m_TableButtonH[index].gameObject.AddComponent<UIGame12TableChipsPress>();
                 }
-                uIGame12TableChipsPress.Init_TableIndex(index);
-                uIGame12TableChipsPress.Init_IsIsVertical(false);
+                uIGame12TableChipsPress.cIndex = index;
+                uIGame12TableChipsPress.cIsBet = false;
                 uIGame12TableChipsPress.onTableChipsPress = OnTableChipsPress;
                 uIGame12TableChipsPress.onTableChipsExit = OnTableChipsExit;
             }
@@ -90,8 +90,8 @@ namespace Game12
                 {
                     uIGame12TableChipsPress = m_TableButtonV[index].gameObject.AddComponent<UIGame12TableChipsPress>();
                 }
-                uIGame12TableChipsPress.Init_TableIndex(index);
-                uIGame12TableChipsPress.Init_IsIsVertical(true);
+                uIGame12TableChipsPress.cIndex = index;
+                uIGame12TableChipsPress.cIsBet = true;
                 uIGame12TableChipsPress.onTableChipsPress = OnTableChipsPress;
                 uIGame12TableChipsPress.onTableChipsExit = OnTableChipsExit;
             }

@@ -237,7 +237,7 @@ namespace Game12
         List<Tweener> TweenerLst = new List<Tweener>();
         /// <summary>
         /// Animates a number text from its current value to b after a delay of c seconds, over d
-        /// seconds. A d of -1 means the default speed from NumericHelper. Returns null and leaves
+        /// seconds. A d of -1 means the default time from UIGame7Config. Returns null and leaves
         /// the text alone if the value is already b or the text can't be read as a number.
         /// </summary>
         Tweener ChangeValueTo(Text a, Int64 b, float c = 0, float d = -1f)
@@ -246,7 +246,7 @@ namespace Game12
             Int64 destPrice = b;
             if (d == -1)
             {
-                d = NumericHelper.NUMBER_CHANGE_VALUE_SPEED;
+                d = Obsato.UIGame7Config.TWEEN_TIME_TEXTJUMP;
             }
             Int64 currentValue = 0;
             // Reads only the part after the last ':' and drops thousands commas, so "Bet:1,200"

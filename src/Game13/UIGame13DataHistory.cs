@@ -60,7 +60,7 @@ namespace Game13
             WriteHistoryResult(mContentV, mItemPrefabV, mCurrentResults);
         }
 
-        internal void ReceiveHistory(object other)
+        internal void SetData(object other)
         {
             Game13_GameResult mCurrentResults = (Game13_GameResult)other;
             RefreshDice();
@@ -142,7 +142,7 @@ namespace Game13
             UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
 
-        internal bool ScenarioOpenHistoryRecord(bool bCheckActiveState)
+        internal bool OpenHistory(bool bCheckActiveState)
         {
             if (bCheckActiveState)
             {
@@ -159,7 +159,7 @@ namespace Game13
             return true;
         }
 
-        internal void UpdataDataLimit1(long minBankerAmount, long maxBankerAmount, long minPlayerAmount, long maxPlayerAmount)
+        internal void Init(long minBankerAmount, long maxBankerAmount, long minPlayerAmount, long maxPlayerAmount)
         {
             m_MinLimitH.text = mp.bds(minBankerAmount);
             m_MaxLimitH.text = mp.bds(maxBankerAmount);
@@ -209,7 +209,7 @@ namespace Game13
             }
         }
 
-        internal void CloseHistoryRecord()
+        internal void CloseHistory()
         {
             m_HorizontalCloseButton.onClick.RemoveAllListeners();
             m_HorizontalCloseBkgBtn.onClick.RemoveAllListeners();
@@ -282,7 +282,7 @@ namespace Game13
                     int index = 0;
                     if (int.TryParse(obj.transform.name, out index))
                     {
-                        UIGame13Root.GetInstance().ScanrioHistoryBetRecord(id, type, index);
+                        UIGame13Root.GetInstance().SettheCurInfo(id, type, index);
                     }
                 }
             }
@@ -359,7 +359,7 @@ namespace Game13
                             item.transform.Find("text_type/button_type").GetComponent<Button>().onClick.AddListener(() => { HistoryListOnClick(item.gameObject); });
                         // The type label of each row is handed to the root as soon as the row is
                         // built.
-                        UIGame13Root.GetInstance().ScanrioWhenHistoryOpenHorizontalBegin(item.GetComponentsInChildren<Text>()[1]);
+                        UIGame13Root.GetInstance().AdjustUnderline(item.GetComponentsInChildren<Text>()[1]);
                     }
                 }
                 catch (System.Exception e)
@@ -463,7 +463,7 @@ namespace Game13
                             item.transform.GetComponent<Button>().onClick.AddListener(() => { HistoryListOnClick(item.gameObject); });
                         else if (mRootHorizontal == mContentV)
                             item.transform.Find("text_type/button_type").GetComponent<Button>().onClick.AddListener(() => { HistoryListOnClick(item.gameObject); });
-                        UIGame13Root.GetInstance().ScanrioWhenHistoryOpenHorizontalBegin(item.GetComponentsInChildren<Text>()[1]);
+                        UIGame13Root.GetInstance().AdjustUnderline(item.GetComponentsInChildren<Text>()[1]);
                     }
                 }
                 catch (System.Exception e)
@@ -484,7 +484,7 @@ namespace Game13
                     int index = 0;
                     if (int.TryParse(obj.transform.name, out index))
                     {
-                        UIGame13Root.GetInstance().ScanrioHistoryBetRecord(id, type, index);
+                        UIGame13Root.GetInstance().SettheCurInfo(id, type, index);
                     }
                 }
             }

@@ -66,15 +66,15 @@ namespace Game13
 
             // This is only a placeholder. It is replaced by the cast below, or dropped on the
             // early return.
-            HistoryRecordData m_historyLst = new HistoryRecordData();
+            SICBOProto.historyBallLists m_historyLst = new SICBOProto.historyBallLists();
             if (obj == null)
             {
                 return;
             }
 
-            m_historyLst = (HistoryRecordData)obj;
+            m_historyLst = (SICBOProto.historyBallLists)obj;
             
-            foreach (SICBOProto.historyBall item in m_historyLst.kuangBox)
+            foreach (SICBOProto.historyBall item in m_historyLst.evenLists)
             {
                 mKuangKuang[item.row, item.column].SetActive(true);
                 mKuangKuangV[item.row, item.column].SetActive(true);
@@ -94,7 +94,7 @@ namespace Game13
                 mKuangKuang[item.row, item.column].GetComponentInChildren<Text>().text = item.ball + string.Empty;
                 mKuangKuangV[item.row, item.column].GetComponentInChildren<Text>().text = item.ball + string.Empty;
             }
-            foreach (SICBOProto.historyBall item in m_historyLst.box)
+            foreach (SICBOProto.historyBall item in m_historyLst.bigLists)
             {
                 mQuanQuan[item.row, item.column].SetActive(true);
                 mQuanQuanV[item.row, item.column].SetActive(true);
@@ -846,7 +846,7 @@ namespace Game13
         /// </summary>
         private static void OnCloseClick()
         {
-            UIGame13Root.GetInstance()().CloseWindow(E_UIWindow.CloseAll);
+            UIGame13Root.GetInstance().TogglePanel(PanelType.CloseAll);
         }
 
         /// <summary>

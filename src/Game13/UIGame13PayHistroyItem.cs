@@ -203,7 +203,7 @@ namespace Game13
 
             text.text = str;
 
-            NumberFormatter.MoneyText(text, 16);
+            NumberFormat.ShrinkTextToFit(text, 16);
         }
         private void UpdateBetTypeList(Transform Target, GameObject MaskPrefab, RouletteProto.oneBet OneBet)
         {
@@ -355,12 +355,12 @@ namespace Game13
 		{
             // Only BAU_CUA and BIG_DENTA switch on win mode, which shows results and hides losing
             // bets. Every other type lists all bets without a win column.
-            if (type.CompareTo(NumberFormatter.XOC_DIA) == 0 || type.CompareTo(NumberFormatter.DICE) == 0)
+            if (type.CompareTo(NumberFormat.BetLabel) == 0 || type.CompareTo(NumberFormat.PendingLabel) == 0)
 			{
 				IsShowWinValue = false;
 				mTextWinGo.SetActive(false);
 			}
-            else if (type.CompareTo(NumberFormatter.BAU_CUA) == 0 || type.CompareTo(NumberFormatter.BIG_DENTA) == 0)
+            else if (type.CompareTo(NumberFormat.WinLabel) == 0 || type.CompareTo(NumberFormat.VoidLabel) == 0)
 			{
 				IsShowWinValue = true;
 				mTextWinGo.SetActive(true);

@@ -192,7 +192,7 @@ namespace Game13
                 }
                 // Called after the type text is set, since it is handed the same Text that holds
                 // the bet type.
-                UIGame13Root.GetInstance().UpdateButtonType(item.GetComponentsInChildren<Text>()[1]);
+                UIGame13Root.GetInstance().AdjustUnderline(item.GetComponentsInChildren<Text>()[1]);
             }
 
         }
@@ -213,7 +213,7 @@ namespace Game13
                 Destroy(mContentV.transform.GetChild(i).gameObject);
             }
         }
-        internal bool InitView_A(bool toggle)
+        internal bool Open(bool toggle)
         {
             if (toggle && gameObject.activeSelf)
             {
@@ -260,7 +260,7 @@ namespace Game13
                     int histroyid = 0;
                     if (int.TryParse(itemObject.transform.name, out histroyid))
                     {
-                        UIGame13Root.GetInstance().RequestRoundDetail(periode, type, histroyid);
+                        UIGame13Root.GetInstance().SettheCurInfo(periode, type, histroyid);
                     }
                 }
             }
@@ -369,7 +369,7 @@ namespace Game13
                         winLoseClick(item.gameObject);
                     });
                 }
-                UIGame13Root.GetInstance().UpdateButtonType(item.GetComponentsInChildren<Text>()[1]);
+                UIGame13Root.GetInstance().AdjustUnderline(item.GetComponentsInChildren<Text>()[1]);
             }
 
         }
@@ -379,7 +379,7 @@ namespace Game13
             clear();
         }
 
-        internal void Release_A()
+        internal void Close()
         {
             m_HorizontalCloseButton.onClick.RemoveAllListeners();
             m_HorizontalCloseBkgBtn.onClick.RemoveAllListeners();
@@ -410,7 +410,7 @@ namespace Game13
                     // request.
                     if (int.TryParse(itemObject.transform.name, out historyId))
                     {
-                        UIGame13Root.GetInstance().RequestRoundDetail(periode, type, historyId);
+                        UIGame13Root.GetInstance().SettheCurInfo(periode, type, historyId);
                     }
                 }
             }
@@ -428,7 +428,7 @@ namespace Game13
             mItemPrefabV = null;
         }
 
-        private void _Update(object data)
+        internal void SetData(object data)
         {
             GameHistory[] histories = data as GameHistory[];
 

@@ -23,7 +23,7 @@ namespace Game13 {
         private bool IsSprite;
 
 		#region Method
-		public void ShowInfo(string info, float time = 2) {
+		public void ShowPrompt(string info, float time = 2) {
 			gameObject.SetActive(true);
 			Debug.Log(mInfoText.transform.parent.gameObject);
 			var arr = mInfoText.GetComponentsInParent<RectTransform>();
@@ -44,7 +44,7 @@ namespace Game13 {
 			IsShow = true;
             IsSprite = false;
 		}
-		public void ShowInfo( Sprite _sprite, float time = 2) {
+		public void ShowPrompt( Sprite _sprite, float time = 2) {
 
 			gameObject.SetActive(true);
 			mInfoText.GetComponentsInParent<RectTransform>()[1].sizeDelta = new Vector2(0, 0);

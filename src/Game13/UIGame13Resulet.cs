@@ -133,8 +133,8 @@ public class UIGame13Resulet: MonoBehaviour
         for (int i = 0, length = points.Length; i < length; i++)
         {
             // The middle and left rows show the same cards.
-            m_MidWInImg[i].sprite = UIGame13Root.GetInstance().GetPaiSptByPointIndex(points[i]);
-            m_LeftWinImg[i].sprite = UIGame13Root.GetInstance().GetPaiSptByPointIndex(points[i]);
+            m_MidWInImg[i].sprite = UIGame13Root.GetInstance().GetCardTypeSprite(points[i]);
+            m_LeftWinImg[i].sprite = UIGame13Root.GetInstance().GetCardTypeSprite(points[i]);
         }
 
         if (showResult)
@@ -169,7 +169,7 @@ public class UIGame13Resulet: MonoBehaviour
     }
 
 
-    public void HideResultAll()
+    public void ClearCards()
     {
         // Hides the panel before stopping the tweens. ClearRes also hides the chips.
         gameObject.SetActive(false);

@@ -129,14 +129,14 @@ namespace Game13
             
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                if (mBoxInfoScp.IsActived())
+                if (mBoxInfoScp.IsShow)
                 {
-                    mBoxInfoScp.Close();
+                    mBoxInfoScp.Hide();
                 }
                 else
                 {
                     mBoxInfoScp.Show(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_BOX_CONTENT_LEAVE),
-                    OnLeaveGame, UIGame13Box.WindowType.Button_Ok_Close);
+                    OnLeaveGame, UIGame13Box.Box_Mode.Button_Ok_Close);
                 }
             }
 
@@ -144,7 +144,7 @@ namespace Game13
             {
                 if (Input.acceleration.x >= 0.8f || Input.acceleration.x <= -0.8f)
                 {
-                    if (mWhirlMgScp.TurnScreen(enPositionType.VerticalScreen))
+                    if (mWhirlMgScp.ChangeSceneAndRotate(enPositionType.VerticalScreen))
                     {
                         if(m_FloatingBox)
                             m_FloatingBox.Close();
@@ -157,7 +157,7 @@ namespace Game13
 
                 if (Input.acceleration.y >= 0.8f || Input.acceleration.y <= -0.8f)
                 {
-                    if (mWhirlMgScp.TurnScreen(enPositionType.HorizontalScreen))
+                    if (mWhirlMgScp.ChangeSceneAndRotate(enPositionType.HorizontalScreen))
                     {
                         if(m_FloatingBox)
                             m_FloatingBox.Close();
@@ -218,7 +218,7 @@ namespace Game13
             {
                 IsFirst = false;
                 mTextInfoScp.SetMyTitleText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE));
-                mWhirlMgScp.InitScreen(enPositionType.HorizontalScreen);
+                mWhirlMgScp.ChangeStatusTar(enPositionType.HorizontalScreen);
                 mTableChipsScp.Init();
             }
             if ((int)infoMsg.gameStatus.gameStatus == 0)
@@ -340,7 +340,7 @@ namespace Game13
 
             if(!string.IsNullOrEmpty(infoMsg.gameStatus.vedioAddress))
             {
-                m_LiveStreamScp.Open(infoMsg.gameStatus.vedioAddress, true);                
+                m_LiveStreamScp.ChangeVideoPath(infoMsg.gameStatus.vedioAddress, true);                
             }
 
         }
@@ -756,7 +756,7 @@ namespace Game13
         /// </summary>
         internal void SettheCurInfo(int napj, string napk, int napl)  //点击投注界面
         {
-            mHistoryDetail.Init(napj, napk);
+            mHistoryDetail.ShowHistoryDetail(napj, napk);
             OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail tempMsg = new OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail()
             {
                 historyUniqueId = napl
@@ -911,7 +911,7 @@ namespace Game13
         internal bool TogglePanel(PanelType type)
         {
             bool ret = false;
-            bool isVertical = mWhirlMgScp.GetCurDirection() == enPositionType.VerticalScreen;
+            bool isVertical = mWhirlMgScp.GetSceneStaus() == enPositionType.VerticalScreen;
             if (type == PanelType.Rule)
             {
                 ret = m_DataRuleScp.Open(isVertical);
@@ -926,7 +926,7 @@ namespace Game13
                         m_DataHishtorysScp.Close();
                         break;
                     case PanelType.Record:
-                        ret = m_DataRecordScp.Open(isVertical);
+                        ret = m_DataRecordScp.GetHistoryData(isVertical);
                         m_DataHishtoryScp.CloseHistory();
                         m_DataHishtorysScp.Close();
                         break;
@@ -983,13 +983,13 @@ namespace Game13
 
         internal enPositionType GetScreenDirection()
         {
-            return mWhirlMgScp.GetCurDirection();
+            return mWhirlMgScp.GetSceneStaus();
         }
 
         internal void ShowLeaveBox()
         {
             mBoxInfoScp.Show(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE),
-                OnLeaveGame, UIGame13Box.WindowType.Button_Ok_Close);
+                OnLeaveGame, UIGame13Box.Box_Mode.Button_Ok_Close);
         }
 
         internal void PromptMgr(string content, float time = 2f)
@@ -1302,20 +1302,20 @@ namespace Game13
             {
                 return;
             }
-            BallHistoryData nanf = new BallHistoryData()
+            Game13_GameResult nanf = new Game13_GameResult()
             {
-                historyBallLists = new int[napj.his.Length, 3],
-                periodes = new int[napj.his.Length],
+                Dice = new int[napj.his.Length, 3],
+                Result = new int[napj.his.Length],
                 count = napj.his.Length
             };
             for (int start = 0; start < napj.his.Length; start++)
             {
                 if (napj.his[start].ball != null)
                 {
-                    nanf.historyBallLists[start, 0] = napj.his[start].ball[0];
-                    nanf.historyBallLists[start, 1] = napj.his[start].ball[1];
-                    nanf.historyBallLists[start, 2] = napj.his[start].ball[2];
-                    nanf.periodes[start] = napj.his[start].periode;
+                    nanf.Dice[start, 0] = napj.his[start].ball[0];
+                    nanf.Dice[start, 1] = napj.his[start].ball[1];
+                    nanf.Dice[start, 2] = napj.his[start].ball[2];
+                    nanf.Result[start] = napj.his[start].periode;
                 }
             }
             m_DataHishtoryScp.SetData(nanf);
@@ -1326,7 +1326,7 @@ namespace Game13
         /// </summary>
         private void _OnReceive(SICBOProto.SC_SUBS_QUERY_HISTORY napj)
         {
-            RecordData data = new RecordData();
+            historyBallLists data = new historyBallLists();
             if (napj.bigBallList.evenLists != null)
             {
                 data.evenLists = napj.bigBallList.evenLists;
@@ -1336,7 +1336,7 @@ namespace Game13
                 data.bigLists = napj.bigBallList.bigLists;
             }
             data.balls = napj.bigBallList.balls;
-            m_DataRecordScp.SetData(data);
+            m_DataRecordScp.RefreshUI(data);
         }
 
         private void _OnReceive(RouletteProto.SC_SUBS_QUERY_ROW_HISTORY napj)
@@ -1354,7 +1354,7 @@ namespace Game13
             {
                 return;
             }
-            mHistoryDetail.SetDetail(napj.betLists, napj.ball, napj.gameId);
+            mHistoryDetail.BuildDetailList(napj.betLists, napj.ball, napj.gameId);
         }
 
         /// <summary>
@@ -1556,8 +1556,8 @@ namespace Game13
             WinLoseChips = napj.nowPlayer.winLose;
 
             GameStateChange(RouletteProto.GameState.enGameState_result, 0, 0, false);
-            mResultScp.SetResultInfo((napj.nowPlayer.winLose >= 0), napj.ball, napj.nowPlayer.winLose, napj.nowPlayer.confirmBet != 0);
-            mResultScp.ShowResultCards(napj.nowPlayer.confirmBet != 0 && napj.winBet != null && napj.winBet.Length > 0);
+            mResultScp.SetResult((napj.nowPlayer.winLose >= 0), napj.ball, napj.nowPlayer.winLose, napj.nowPlayer.confirmBet != 0);
+            mResultScp.ShowResult(napj.nowPlayer.confirmBet != 0 && napj.winBet != null && napj.winBet.Length > 0);
 
             // Winnings are added to the balance only when this player had confirmed bets this
             // round.
@@ -1668,7 +1668,7 @@ namespace Game13
             int dsum = 0;
             if (napj != null && napj.Length == 3)
             {
-                if (napj[0] > GameUtil.GetMaxBallValue() || napj[1] > GameUtil.GetMaxBallValue() || napj[2] > GameUtil.GetMaxBallValue())
+                if (napj[0] > 6 || napj[1] > 6 || napj[2] > 6)
                 {
                     return null;
                 }
@@ -1845,7 +1845,7 @@ namespace Game13
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_PLACEYOURBETS));
             if (!string.IsNullOrEmpty(napj.vedioAddress))
             {
-                m_LiveStreamScp.Open(napj.vedioAddress, true);
+                m_LiveStreamScp.ChangeVideoPath(napj.vedioAddress, true);
             }
         }
 
@@ -1933,7 +1933,7 @@ namespace Game13
         {
             RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
             RenteZo<GameManager>.GetInstance().bfm(GameId);
-            GameHelper.LoadScene(GameHelper.SceneLobby, false);
+            StateMachine.ChangeState("CStateHome", false);
             string cs = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY(){cmd = 32});
             NetWorkManager.Send(cs, false);
         }

@@ -135,7 +135,7 @@ namespace Game13
                             {
                                 this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1].text = "?";
                             }
-                            this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1].ResetTextFont(0x12);
+                            Obsato.UIGame7Config.AutoFixTextSize(this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1], 0x12);
                             this.PreJumpedChipsBtnIndex = this.CurJumpedChipsBtnIndex;
                             this.CurJumpedChipsBtnIndex = nIndex;
                         });
@@ -147,17 +147,17 @@ namespace Game13
                     }
                     if (nIndex == (this.mBetChipsButtonsK.Length - 1))
                     {
-                        this.mInputChips.OnClickInput();
+                        this.mInputChips.ResetInput();
                         this.mInputChips.gameObject.SetActive(true);
                     }
                     else
                     {
-                        UIGame13Root.GetInstance().OnClickAddBtn(this.OneChips[nIndex]);
+                        UIGame13Root.GetInstance().SetInitChips(this.OneChips[nIndex]);
                     }
                 }
                 else if (nIndex == (this.mBetChipsButtonsK.Length - 1))
                 {
-                    this.mInputChips.OnClickInput();
+                    this.mInputChips.ResetInput();
                     this.mInputChips.gameObject.SetActive(true);
                 }
             }
@@ -178,7 +178,7 @@ namespace Game13
                 // until the input panel reports an amount.
                 if (nIndex != (this.mBetChipsButtonsK.Length - 1))
                 {
-                    UIGame13Root.GetInstance().OnClickAddBtn(this.OneChips[nIndex]);
+                    UIGame13Root.GetInstance().SetInitChips(this.OneChips[nIndex]);
                 }
             }
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS));
@@ -295,7 +295,7 @@ namespace Game13
                 this.mBetChipsButtonsTextK[i].transform.parent.GetComponent<RectTransform>().localPosition = new Vector3(localPosition.x, 0f);
             }
             this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1].text = "?";
-            this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1].ResetTextFont(0x12);
+            Obsato.UIGame7Config.AutoFixTextSize(this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1], 0x12);
             this.SetBetButtonsEnable(false);
             this.SetSameButtonStatus(false);
             int index = 0;
@@ -310,16 +310,16 @@ namespace Game13
                         this.mBetChipsButtonsTextK[j].text = Obsato.UIGame7Config.GetKg(this.OneChips[j]);
                         this.mBetChipsButtonsK[j].GetComponentInChildren<Image>().color = Color.white;
                         this.mBetChipsButtonsK[j].enabled = true;
-                        this.mBetChipsButtonsTextK[j].ResetTextFont(0x12);
+                        Obsato.UIGame7Config.AutoFixTextSize(this.mBetChipsButtonsTextK[j], 0x12);
                     }
                     else
                     {
                         this.mBetChipsButtonsTextK[j].text = $"{this.OneChips[j]}";
-                        this.mBetChipsButtonsTextK[j].ResetTextFont(0x12);
+                        Obsato.UIGame7Config.AutoFixTextSize(this.mBetChipsButtonsTextK[j], 0x12);
                     }
                     // Chips below the table's base bet are greyed out and made unclickable, and
                     // are counted so the first allowed chip can be selected afterwards.
-                    if (this.OneChips[j] < UIGame13Root.GetInstance().GetCurBaseBet())
+                    if (this.OneChips[j] < UIGame13Root.GetInstance().MinBetNumber)
                     {
                         this.mBetChipsButtonsK[j].GetComponentInChildren<Image>().color = new Color(0.454902f, 0.454902f, 0.454902f);
                         this.mBetChipsButtonsK[j].enabled = false;
@@ -330,7 +330,7 @@ namespace Game13
                 {
                     this.mBetChipsButtonsTextK[j].text = "?";
                     this.mBetChipsButtonsK[j].enabled = true;
-                    this.mBetChipsButtonsTextK[j].ResetTextFont(0x12);
+                    Obsato.UIGame7Config.AutoFixTextSize(this.mBetChipsButtonsTextK[j], 0x12);
                 }
             }
             // This selects the first chip left enabled. For example, if two chips are below the
@@ -382,31 +382,31 @@ namespace Game13
 
         private void OnClickBet2xBtn()
         {
-            UIGame13Root.GetInstance().OnClickBet2xBtn();
+            UIGame13Root.GetInstance().MySend2X();
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickBetConfirmBtn()
         {
-            UIGame13Root.GetInstance().OnClickBetConfirm();
+            UIGame13Root.GetInstance().MySendConfirm();
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickClearBetBtn()
         {
-            UIGame13Root.GetInstance().OnClickClearBetBtn();
+            UIGame13Root.GetInstance().MySendClear();
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickCloseButtonBtn()
         {
-            UIGame13Root.GetInstance().OnClickCloseButton();
+            UIGame13Root.GetInstance().ShowLeaveBox();
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
         private void OnClickDoCircleBtn()
         {
-            UIGame13Root.GetInstance().OnClickDoCircleBtn();
+            UIGame13Root.GetInstance().MySendSameGame();
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
@@ -436,7 +436,7 @@ namespace Game13
 
         private void OnClickUndoBtn()
         {
-            UIGame13Root.GetInstance().OnClickUndo();
+            UIGame13Root.GetInstance().MySendUndo();
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
         }
 
@@ -463,18 +463,18 @@ namespace Game13
         {
             // The custom amount is sent to the root before the label is updated, so the label
             // always reflects an amount that was actually added.
-            UIGame13Root.GetInstance().OnClickAddBtn(ncurBaseBet);
+            UIGame13Root.GetInstance().SetInitChips(ncurBaseBet);
             // Amounts from the threshold upward use the abbreviated MyToWan form so they fit on
             // the chip. Smaller amounts are shown in full.
             if (ncurBaseBet >= 0x3e8L)
             {
                 this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1].text = mp.Kmb2(ncurBaseBet);
-                this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1].ResetTextFont(0x12);
+                Obsato.UIGame7Config.AutoFixTextSize(this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1], 0x12);
             }
             else
             {
                 this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1].text = $"{ncurBaseBet}";
-                this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1].ResetTextFont(0x12);
+                Obsato.UIGame7Config.AutoFixTextSize(this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1], 0x12);
             }
         }
 

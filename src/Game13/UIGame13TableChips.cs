@@ -23,17 +23,17 @@ namespace Game13
             CurTableChipsItem.BtnMaxBetClick(false);
         }
 
-        public void RefreshData(int index, long curChips, long score, long maxBet, bool isError = false)
+        public void ChangeOnePostionChips(int index, long curChips, long score, long maxBet, bool isError = false)
         {
             CurTableChipsItem.SetChipsGroupCurSelect(index, curChips, score, maxBet, isError);
         }
 
-        public void ResetMaxBet()
+        public void CloseTouch()
         {
             CurTableChipsItem.BtnMaxBetClick(false);
         }
 
-        public void OnSelectChips(int index)
+        public void ShanShuoOnebutton(int index)
         {
             CurTableChipsItem.SetChipsGroupCurSelect(index, true);
         }
@@ -43,7 +43,7 @@ namespace Game13
         /// origin at unit scale. With needAnim it tweens over Obsato.UIGame7Config.TweenTime; otherwise
         /// it snaps at once.
         /// </summary>
-        public void SetTableMode(bool isMax, bool needAnim)
+        public void SetTableLocked(bool isMax, bool needAnim)
         {
             // Stop any running table tweens first, so an earlier animation cannot keep driving the
             // same RectTransforms toward the previous target.
@@ -95,7 +95,7 @@ namespace Game13
             // Stays -1 until a bet band matches the stake.
             int zhuangJine = -1;
             // With no room bet levels yet, fall back to the first chip sprite.
-            if (UIGame13Root.OnGetMyDataManager().OnFetchGameInfo() == null)
+            if (UIGame13Root.GetInstance().ChipValues == null)
             {
                 return mChipsSprite[0];
             }
@@ -113,36 +113,36 @@ namespace Game13
             }
 
             // A stake below the lowest bet level shows the last sprite.
-            if (angCoinCount < UIGame13Root.OnGetMyDataManager().OnFetchGameInfo()[0])
+            if (angCoinCount < UIGame13Root.GetInstance().ChipValues[0])
             {
                 return mChipsSprite[mChipsSprite.Length - 1];
             }
 
             bool noSel = true;
-            if (UIGame13Root.OnGetMyDataManager().OnFetchGameInfo() != null)
+            if (UIGame13Root.GetInstance().ChipValues != null)
             {
                 // Bands are [level[ik], level[ik+1]) for ik up to Length-3, so the last band ends
                 // at level[Length-2]. For example, with levels {100, 500, 1000, 5000}, a stake of
                 // 700 gives index 1.
-                for (int ik = 0; ik < UIGame13Root.OnGetMyDataManager().OnFetchGameInfo().Length - 2; ik++)
+                for (int ik = 0; ik < UIGame13Root.GetInstance().ChipValues.Length - 2; ik++)
                 {
-                    if (UIGame13Root.OnGetMyDataManager().OnFetchGameInfo()[ik] <= angCoinCount && angCoinCount < UIGame13Root.OnGetMyDataManager().OnFetchGameInfo()[ik + 1])
+                    if (UIGame13Root.GetInstance().ChipValues[ik] <= angCoinCount && angCoinCount < UIGame13Root.GetInstance().ChipValues[ik + 1])
                     {
                         zhuangJine = ik;
                     }
 
                     // The user's coin must equal one of the levels from 0 to Length-2. If it does
                     // not, noSel stays true and the last sprite is used.
-                    if (UIGame13Root.OnGetMyDataManager().OnFetchUserCoin() == UIGame13Root.OnGetMyDataManager().OnFetchGameInfo()[ik])
+                    if (UIGame13Root.GetInstance().CurChipValue == UIGame13Root.GetInstance().ChipValues[ik])
                     {
                         noSel = false;
                     }
                 }
                 // A stake at or above level[Length-2] falls through to index Length-2. In the
                 // example above, a stake of 3000 gives index 2.
-                zhuangJine = (zhuangJine == -1) ? UIGame13Root.OnGetMyDataManager().OnFetchGameInfo().Length - 2 : zhuangJine;
+                zhuangJine = (zhuangJine == -1) ? UIGame13Root.GetInstance().ChipValues.Length - 2 : zhuangJine;
 
-                if (UIGame13Root.OnGetMyDataManager().OnFetchUserCoin() == UIGame13Root.OnGetMyDataManager().OnFetchGameInfo()[UIGame13Root.OnGetMyDataManager().OnFetchGameInfo().Length - 2])
+                if (UIGame13Root.GetInstance().CurChipValue == UIGame13Root.GetInstance().ChipValues[UIGame13Root.GetInstance().ChipValues.Length - 2])
                 {
                     noSel = false;
                 }
@@ -158,12 +158,12 @@ namespace Game13
             return mChipsSprite[zhuangJine];
         }
 
-        public void OnBeginRecover()
+        public void FishAllChips()
         {
             CurTableChipsItem.DestroyFlyChips();
         }
 
-        public void SetMaxBet()
+        public void OpenTouch()
         {
             CurTableChipsItem.BtnMaxBetClick(true);
         }
@@ -190,7 +190,7 @@ namespace Game13
             CurTableChipsItem.SetChipsGroupClickState(isMax);
         }
 
-        public void OnBeginAnimation()
+        public void ClearwinTypeMat()
         {
             CurTableChipsItem.InitStartPosition();
         }
@@ -256,7 +256,7 @@ namespace Game13
 
             int zhuangJine = -1;
 
-            if (UIGame13Root.OnGetMyDataManager().OnFetchGameInfo() == null)
+            if (UIGame13Root.GetInstance().ChipValues == null)
             {
                 return mChipsSprite[0];
             }
@@ -271,30 +271,30 @@ namespace Game13
             }
 
             // A stake below the lowest bet level shows the last sprite.
-            if (angCoinCount < UIGame13Root.OnGetMyDataManager().OnFetchGameInfo()[0])
+            if (angCoinCount < UIGame13Root.GetInstance().ChipValues[0])
             {
                 return mChipsSprite[mChipsSprite.Length - 1];
             }
 
             bool noSel = true;
-            if (UIGame13Root.OnGetMyDataManager().OnFetchGameInfo() != null)
+            if (UIGame13Root.GetInstance().ChipValues != null)
             {
-                for (int ik = 0; ik < UIGame13Root.OnGetMyDataManager().OnFetchGameInfo().Length - 2; ik++)
+                for (int ik = 0; ik < UIGame13Root.GetInstance().ChipValues.Length - 2; ik++)
                 {
-                    if (UIGame13Root.OnGetMyDataManager().OnFetchGameInfo()[ik] <= angCoinCount && angCoinCount < UIGame13Root.OnGetMyDataManager().OnFetchGameInfo()[ik + 1])
+                    if (UIGame13Root.GetInstance().ChipValues[ik] <= angCoinCount && angCoinCount < UIGame13Root.GetInstance().ChipValues[ik + 1])
                     {
                         zhuangJine = ik;
                     }
 
-                    if (UIGame13Root.OnGetMyDataManager().OnFetchUserCoin() == UIGame13Root.OnGetMyDataManager().OnFetchGameInfo()[ik])
+                    if (UIGame13Root.GetInstance().CurChipValue == UIGame13Root.GetInstance().ChipValues[ik])
                     {
                         noSel = false;
                     }
                 }
                 // A stake past the last band uses index Length-2.
-                zhuangJine = (zhuangJine == -1) ? UIGame13Root.OnGetMyDataManager().OnFetchGameInfo().Length - 2 : zhuangJine;
+                zhuangJine = (zhuangJine == -1) ? UIGame13Root.GetInstance().ChipValues.Length - 2 : zhuangJine;
 
-                if (UIGame13Root.OnGetMyDataManager().OnFetchUserCoin() == UIGame13Root.OnGetMyDataManager().OnFetchGameInfo()[UIGame13Root.OnGetMyDataManager().OnFetchGameInfo().Length - 2])
+                if (UIGame13Root.GetInstance().CurChipValue == UIGame13Root.GetInstance().ChipValues[UIGame13Root.GetInstance().ChipValues.Length - 2])
                 {
                     noSel = false;
                 }
@@ -395,7 +395,7 @@ namespace Game13
                 return;
             }
 
-            UIGame13Root.OnGetMyDataManager().OnPlaceBetClick(index);
+            UIGame13Root.GetInstance().MySendBet(index);
         }
 
         public void OnCancelBetResult(int index, long curChips, long score, long maxBet, bool isError = false)

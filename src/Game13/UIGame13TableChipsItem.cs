@@ -42,7 +42,7 @@ namespace Game13
 
         internal void ResetBlueImages() { for (int i = 0; i < m_TableLightRootH.Length; i++) { SetBlueImageEnabled(i, false, null); } }
 
-        internal void ClearBlueImages() { ResetBlueImages(); }
+        internal void SetChipsGroupInteractable() { ResetBlueImages(); }
 
         /// <summary>
         /// GetComponentsInChildren includes the object itself at index 0, so index 1 is the first
@@ -50,11 +50,11 @@ namespace Game13
         /// </summary>
         internal RectTransform GetChildZeroRectCopy() { return transform.GetChild(0).GetComponentsInChildren<RectTransform>()[1]; }
 
-        internal RectTransform GetChildZeroRect() { return GetChildZeroRectCopy(); }
+        internal RectTransform GetTableBetTrans() { return GetChildZeroRectCopy(); }
 
         internal RectTransform GetChildOneRect() { return transform.GetChild(1).GetComponentsInChildren<RectTransform>()[1]; }
 
-        internal RectTransform GetChildOneRectCopy() { return GetChildOneRect(); }
+        internal RectTransform GetTableBetTransV() { return GetChildOneRect(); }
 
         /// <summary>
         /// Zero and negative inputs are both stored as 0.
@@ -71,7 +71,7 @@ namespace Game13
             ApplyBet(number, curbet, curAddbet, AddType, IsMyBet);
         }
 
-        internal void PlaceBet(int number, long curbet, long curAddbet, long AddType, bool IsMyBet) { BetWithRangeCheck(number, curbet, curAddbet, AddType, IsMyBet); }
+        internal void SetChipsGroupCurSelect(int number, long curbet, long curAddbet, long AddType, bool IsMyBet) { BetWithRangeCheck(number, curbet, curAddbet, AddType, IsMyBet); }
 
         /// <summary>
         /// The loop runs over the text-root length but indexes the light arrays, so those must be
@@ -79,7 +79,7 @@ namespace Game13
         /// </summary>
         internal void ClearHighlightTweens() { for (int i = 0; i < m_TableTextRootH.Length; i++) { SetHighlight(m_TableLightRootH[i], false); SetHighlight(m_TableLightRootV[i], false); } }
 
-        internal void ClearHighlightTweensAlt() { ClearHighlightTweens(); }
+        internal void ChangeBackFinish() { ClearHighlightTweens(); }
 
         private enum BetStatus
         {
@@ -94,7 +94,7 @@ namespace Game13
         /// </summary>
         internal void SetCanClick(bool aaa) { IsCanClick = aaa; }
 
-        internal void SetClickable(bool aaa) { SetCanClick(aaa); }
+        internal void BtnMaxBetClick(bool aaa) { SetCanClick(aaa); }
 
         private void ApplyBet(int number, long curbet, long curAddbet, long AddType, bool IsMyBet)
         {
@@ -117,7 +117,7 @@ namespace Game13
             }
         }
 
-        internal void ResetAllHighlightsAlt() { ResetAllHighlights(); }
+        internal void InitStartPosition() { ResetAllHighlights(); }
 
         internal void SetHighlightAt(int number, bool isHightLight)
         {
@@ -127,7 +127,7 @@ namespace Game13
             SetHighlight(m_TableLightRootV[number], isHightLight);
         }
 
-        internal void SetHighlightAlt(int number, bool isHightLight) { SetHighlightAt(number, isHightLight); }
+        internal void SetChipsGroupCurSelect(int number, bool isHightLight) { SetHighlightAt(number, isHightLight); }
 
         internal void ResetBetVisualsAlt()
         {
@@ -138,7 +138,7 @@ namespace Game13
             }
         }
 
-        internal void ResetBetVisuals() { ResetBetVisualsAlt(); }
+        internal void DestroyFlyChips() { ResetBetVisualsAlt(); }
 
         private void SetBlueImageEnabled(int number, bool isEnabled, Sprite sprite)
         {
@@ -277,7 +277,7 @@ namespace Game13
             }
         }
 
-        internal void SetButtonsShrunk(bool is_double_stack) { SetButtonsShrink(is_double_stack); }
+        internal void SetChipsGroupClickState(bool is_double_stack) { SetButtonsShrink(is_double_stack); }
 
         private void SetSlotDisplay(int number, bool isHasNumber, long curbet = 0, long curAddbet = 0, long AddType = 0, bool IsMyBet = false)
         {
@@ -303,11 +303,11 @@ namespace Game13
                     img.color = new Color(1, 1, 1, 1);
                     // GetComponentInParent searches this object and its ancestors, so a
                     // UIGame13TableChips must sit on one of them.
-                    img.sprite = GetComponentInParent<UIGame13TableChips>().fli(cacheCurAddbet, cacheAddType, img, IsMyBet);
+                    img.sprite = GetComponentInParent<UIGame13TableChips>().GetChipSpriteByBet(cacheCurAddbet, cacheAddType, img, IsMyBet);
 
                     img = m_TableButtonV[number].GetComponentsInChildren<Image>()[1];
                     img.color = new Color(1, 1, 1, 1);
-                    img.sprite = GetComponentInParent<UIGame13TableChips>().fli(cacheCurAddbet, cacheAddType, img, IsMyBet);
+                    img.sprite = GetComponentInParent<UIGame13TableChips>().GetChipSpriteByBet(cacheCurAddbet, cacheAddType, img, IsMyBet);
                 }
 
                 // The texts under each root are taken in hierarchy order: [0] shows curbet, [1]

@@ -99,7 +99,7 @@ public class UIGame13TableInputChips : MonoBehaviour
         }
         else
         {
-            UIGame13Root.GetInstance().OnBtnSpecial(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_INPUT_ERROR), 2);
+            UIGame13Root.GetInstance().PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_INPUT_ERROR), 2);
         }
     }
 

@@ -209,7 +209,7 @@ namespace Game13
                         {
                             IsCount = false;
                             IsTick = false;
-                            UIGame13Root.GetInstance().SetUserCanClick();
+                            UIGame13Root.GetInstance().ShowChipsNotEnough();
                         }
                         IsChangeColor = true;
                         CurCount = Time.realtimeSinceStartup + 1;
@@ -421,7 +421,7 @@ namespace Game13
                             // root exactly once, at this crossing.
                             IsCount = false;
                             IsTick = false;
-                            UIGame13Root.GetInstance().SetUserCanClick();
+                            UIGame13Root.GetInstance().ShowChipsNotEnough();
                         }
                         IsChangeColor = true;
                         CurCount = Time.realtimeSinceStartup + 1;
@@ -907,7 +907,7 @@ namespace Game13
         {
             if (totalTime == -1f)
             {
-                totalTime = Tools.NumberRollTime;
+                totalTime = Obsato.UIGame7Config.TWEEN_TIME_TEXTJUMP;
             }
             long cof = 0;
             // The current text is read back as the start value. Anything after the last ':' is
@@ -1013,7 +1013,7 @@ namespace Game13
         {
             if (totalTime == -1f)
             {
-                totalTime = Tools.NumberRollTime;
+                totalTime = Obsato.UIGame7Config.TWEEN_TIME_TEXTJUMP;
             }
             long cof = 0;
             string[] strs = target.text.Split(':');

@@ -19,4 +19,14 @@ public class SuperDragonEvent
     public SuperDragonProto.SC_SUBS_REFRESH_BALANCE refreshBalance;
 
     public SuperDragonProto.SC_SUBS_HOLD_REEL holdReel;
+
+    public SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL historyDetail;
+}
+
+/// <summary>
+/// The Super Dragon room list (game 19), passed with GlobalEventNotify event 40 to UIRoomSuperDragonPage.
+/// </summary>
+public class SuperDragonRoomListEvent
+{
+    public SuperDragonProto.SC_SUBS_QUERY_ROOMLIST roomList;
 }

@@ -194,7 +194,7 @@ namespace Game19
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
 
-            UIGame19Root.GetInstance().kla();
+            UIGame19Root.GetInstance().ShowTuichuMg();
         }
 
 
@@ -221,7 +221,7 @@ namespace Game19
         private void OnRefreshButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
-            UIGame19Root.GetInstance().kks();
+            UIGame19Root.GetInstance().RequestRefreshJetton();
         }
         #endregion 遊戲界面的功能按鈕（退出、銀行、刷新）
 
@@ -234,7 +234,7 @@ namespace Game19
         {
             // The click sound plays only when the controller accepts the change, so presses at a
             // limit or during a spin stay silent. The same pattern applies to hold, spin and skip.
-            if (UIGame19Root.GetInstance().kkp(index))
+            if (UIGame19Root.GetInstance().ChangeBetByStep(index))
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
             }
@@ -248,7 +248,7 @@ namespace Game19
         /// </summary>
         private void OnHoldButtonClick(int index)
         {
-            if (UIGame19Root.GetInstance().kkt(index, false))
+            if (UIGame19Root.GetInstance().SpinOrHoldReel(index))
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
             }
@@ -266,7 +266,7 @@ namespace Game19
         /// <param name="holdBtnIndex"></param>
         private void OnHoldReelButtonClick(int holdBtnIndex)
         {
-            if (UIGame19Root.GetInstance().kku(holdBtnIndex))
+            if (UIGame19Root.GetInstance().SpinOrHoldReel(holdBtnIndex))
             {
                 // The reel-area hold uses a different click sound from the hold buttons below it.
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
@@ -279,7 +279,7 @@ namespace Game19
         /// <param name="index"></param>
         private void OnBetMenuItemClick(int index)
         {
-            UIGame19Root.GetInstance().kkq(index);
+            UIGame19Root.GetInstance().ChangeSugarerValue(index);
         }
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace Game19
         /// </summary>
         private void OnSpinButtonClick()
         {
-            if (UIGame19Root.GetInstance().kkm())
+            if (UIGame19Root.GetInstance().TryStartRequest())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_SPINCLICK));
             }
@@ -303,7 +303,7 @@ namespace Game19
             {
                 // When the controller refuses, the panel is always closed and no click sound
                 // plays.
-                if (!UIGame19Root.GetInstance().klh())
+                if (!UIGame19Root.GetInstance().CanChangeBet())
                 {
                     m_BetRootGo.SetActive(false);
                     return;
@@ -325,7 +325,7 @@ namespace Game19
         private void OnRuleButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
-            UIGame19Root.GetInstance().kli();
+            UIGame19Root.GetInstance().ShowRule();
         }
         /// <summary>
         /// 快轉版點擊事件
@@ -505,7 +505,7 @@ namespace Game19
                 {
                     // The returned tweener is kept so the next update can stop it; it is not
                     // stopped in OnDestroy.
-                    _spinTurnTW = ok.kgw(m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
+                    _spinTurnTW = oj.bhsv(m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
                 }
             }
             catch (System.Exception e)
@@ -694,8 +694,8 @@ namespace Game19
             {
                 // This first SetActive is overwritten by the next line, so only the bws() result
                 // decides visibility.
-                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().bww());
-                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().bws());
+                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
+                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
                 m_BankButton.onClick.AddListener(OnBankButtonClick);
             }
 

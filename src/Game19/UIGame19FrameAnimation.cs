@@ -374,13 +374,13 @@ namespace Game19
             if (aniSpt != null)
             {
                 aniSpt.Play_FromAToBToBTransform(true);
-                yield return new WaitForSeconds(AniDefine.WinIngostTime);
+                yield return new WaitForSeconds(oj.bwt);
 
                 if (FlyPs != null)
                 {
                     FlyPs.gameObject.SetActive(true);
                     FlyPs.Play();
-                    yield return new WaitForSeconds(AniDefine.WinJinbiTime);
+                    yield return new WaitForSeconds(oj.bwu);
 
                     if (act != null)
                     {
@@ -473,7 +473,7 @@ namespace Game19
         /// </summary>
         private IEnumerator FreeGameFlyRoutine(int row, int col)
         {
-            yield return new WaitForSeconds(AniDefine.FreeGameFlyTime);
+            yield return new WaitForSeconds(oj.bvf);
         }
 
         internal void PlayWinJinbi()

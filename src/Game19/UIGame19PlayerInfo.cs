@@ -59,7 +59,7 @@ namespace Game19
             }
             // An empty or null icon name maps to id 0. A non-numeric name makes int.Parse throw
             // before any sprite is looked up.
-            Sprite t = WorldConfigTable.GetMasterIconSprite(iconId);
+            Sprite t = mn.baz(iconId);
             // If no sprite is found, or the horizontal image is unassigned, both images keep their
             // old sprite. The vertical image is only ever updated together with the horizontal
             // one.
@@ -76,7 +76,7 @@ namespace Game19
         {
             // Integer division truncates. For example, with a ratio of 100, 12345 chips become 123
             // before ChipsCalc is applied.
-            _chipsCountForShow = GameConfigUtil.ChipsCalc(_curChipsCount / UIGame19Root.GetInstance().GetChipsRatio());
+            _chipsCountForShow = oj.bhsx(_curChipsCount / UIGame19Root.GetInstance().OddsMul);
             // Stop any running counter first, so a finishing tween cannot overwrite the text set
             // below. Kill(false) does not fire OnComplete.
             if (_textJumpTweener != null)
@@ -142,7 +142,7 @@ namespace Game19
             Debug.Log(mr.bed(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_CHANGE));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BETCHANGE));
                 _curChipsCount -= count;
                 if (_curChipsCount < 0)
                 {
@@ -157,7 +157,7 @@ namespace Game19
             Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
                 // No upper bound is checked on the addition.
                 _curChipsCount += count;
                 PlayChipsCountAnimation();
@@ -190,7 +190,7 @@ namespace Game19
             Debug.Log(mr.bed(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_CHANGE));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BETCHANGE));
                 _curChipsCount -= count;
                 if (_curChipsCount < 0)
                 {
@@ -210,7 +210,7 @@ namespace Game19
             {
                 _textJumpTweenerV.Kill(false);
             }
-            _chipsCountForShow = GameConfigUtil.ChipsCalc(_curChipsCount / UIGame19Root.GetInstance().GetChipsRatio());
+            _chipsCountForShow = oj.bhsx(_curChipsCount / UIGame19Root.GetInstance().OddsMul);
             long lastValue = 0;
             // The tween starts from whatever the horizontal text currently shows, read back by
             // stripping thousands commas. If parsing fails, lastValue stays 0 and the count starts
@@ -218,13 +218,13 @@ namespace Game19
             long.TryParse(m_PlayerChipsText.text.Replace(",", string.Empty), out lastValue);
             if (m_PlayerChipsText)
             {
-                _textJumpTweener = GameConfigUtil.TextCounter(m_PlayerChipsText, lastValue, _chipsCountForShow, false).OnComplete(OnNumberTextAnimatinEnd);
+                _textJumpTweener = oj.bhsr(m_PlayerChipsText, lastValue, _chipsCountForShow, false).OnComplete(OnNumberTextAnimatinEnd);
             }
             if (m_PlayerChipsTextV)
             {
                 // The vertical counter reuses the start value read from the horizontal text, so
                 // both layouts count over the same range.
-                _textJumpTweenerV = GameConfigUtil.TextCounter(m_PlayerChipsTextV, lastValue, _chipsCountForShow, false).OnComplete(OnNumberTextVAnimatinEnd);
+                _textJumpTweenerV = oj.bhsr(m_PlayerChipsTextV, lastValue, _chipsCountForShow, false).OnComplete(OnNumberTextVAnimatinEnd);
             }
         }
         /// <summary>
@@ -254,7 +254,7 @@ namespace Game19
             Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
                 _curChipsCount += count;
             }
             Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
@@ -279,7 +279,7 @@ namespace Game19
             {
                 _textJumpTweenerV.Kill(false);
             }
-            _chipsCountForShow = GameConfigUtil.ChipsCalc(_curChipsCount / UIGame19Root.GetInstance().GetChipsRatio());
+            _chipsCountForShow = oj.bhsx(_curChipsCount / UIGame19Root.GetInstance().OddsMul);
             long lastValue = 0;
             // Same start-value rule as in AnimateChipsCount. The horizontal text must be assigned
             // here, or this line throws before any tween is built.
@@ -288,11 +288,11 @@ namespace Game19
             {
                 // Each tween reference is cleared by its own completion callback, so a non-null
                 // reference means a count is still running and will be killed by the next update.
-                _textJumpTweener = GameConfigUtil.TextCounter(m_PlayerChipsText, lastValue, _chipsCountForShow, false).OnComplete(OnNumberTextAnimatinEnd);
+                _textJumpTweener = oj.bhsr(m_PlayerChipsText, lastValue, _chipsCountForShow, false).OnComplete(OnNumberTextAnimatinEnd);
             }
             if (m_PlayerChipsTextV)
             {
-                _textJumpTweenerV = GameConfigUtil.TextCounter(m_PlayerChipsTextV, lastValue, _chipsCountForShow, false).OnComplete(OnNumberTextVAnimatinEnd);
+                _textJumpTweenerV = oj.bhsr(m_PlayerChipsTextV, lastValue, _chipsCountForShow, false).OnComplete(OnNumberTextVAnimatinEnd);
             }
         }
         internal void SetHeadIcon(string iconName)
@@ -307,7 +307,7 @@ namespace Game19
             {
                 iconId = int.Parse(tempStr);
             }
-            Sprite t = WorldConfigTable.GetMasterIconSprite(iconId);
+            Sprite t = mn.baz(iconId);
             if (t != null && m_PlayerHeadImg != null)
             {
                 m_PlayerHeadImg.sprite = t;
@@ -323,7 +323,7 @@ namespace Game19
             Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
                 _curChipsCount += count;
             }
             Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
@@ -361,7 +361,7 @@ namespace Game19
 
         private void ShowChipsDirect()
         {
-            _chipsCountForShow = GameConfigUtil.ChipsCalc(_curChipsCount / UIGame19Root.GetInstance().GetChipsRatio());
+            _chipsCountForShow = oj.bhsx(_curChipsCount / UIGame19Root.GetInstance().OddsMul);
             if (_textJumpTweener != null)
             {
                 _textJumpTweener.Kill(false);
@@ -454,7 +454,7 @@ namespace Game19
             Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetText(ACConst.FIVEDRAGON_CREDIT_WIN));
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
                 _curChipsCount += count;
                 PlayChipsCountAnimation();
             }

@@ -220,12 +220,12 @@ namespace Game19
 
             if (m_SpinButton != null)
             {
-                m_SpinButton.onWhirlChange += this;
+                m_SpinButton.Init(this);
             }
 
             if (m_SpinButtonV != null)
             {
-                m_SpinButtonV.onWhirlChange += this;
+                m_SpinButtonV.Init(this);
             }
 
             if (m_ScrollWhirlScp != null)
@@ -584,7 +584,7 @@ namespace Game19
                 return;
             }
 
-            m_RuleRoot = mn.baw(mn.vj, SuperDragonUtils.EnGameType.SuperDragon.ToString());
+            m_RuleRoot = mn.baw(mn.vj, GameDefine.GameId.SuperDragon.ToString());
             if (m_RuleRoot != null)
             {
                 var t = m_RuleRoot.GetComponent<UIGame19RulePage>();
@@ -646,7 +646,7 @@ namespace Game19
                 }
             }
             //start a cent to resend startmessage
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + GameCache.sSendStartTimeResndTime;
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + ConstDefine.LORVIVIO_RESENTGOWENET_TIME;
             return true;
         }
 
@@ -727,10 +727,10 @@ namespace Game19
         private void ToExitFromNotic()
         {
             // Leaves only from the in-game state, so a second exit trigger has no effect.
-            if (UIStateMachine.GetCurStateName() == "CStateGame")
+            if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
-                UIStateMachine.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.MakeCommon17GameJoinRequestData(_sKnickReason));
+                StateMachine.ChangeState("CStateHome", false);
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 
@@ -1093,8 +1093,8 @@ namespace Game19
         /// </summary>
         internal void BackToMainLobby()
         {
-            RenteZo<GameManager>.GetInstance().SetBGMStatus(EnumFunc.enFunc_SuperDragon);
-            mn.bax(GameHelper.UI_NAME_BACKPAGE, false);
+            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_SuperDragon);
+            mn.bax(mn.sm, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY
             {
                 cmd = 32
@@ -1317,7 +1317,7 @@ namespace Game19
                 }
                 else
                 {
-                    _fAutoNextTime = Time.realtimeSinceStartup + GameCache.sAutoStartTimeGap;
+                    _fAutoNextTime = Time.realtimeSinceStartup + ConstDefine.LORVIVIO_AUTONEXT_TIME;
                 }
             }
             else
@@ -1499,7 +1499,7 @@ namespace Game19
             }
         }
 
-        private void OnScrollStatusChange(UIGame19ScrollWhirlScp.EWorldStatus state)
+        private void OnScrollStatusChange(UIGame19ScrollWhirlScp.WhirlStatus state)
         {
             if (state == UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
@@ -1719,7 +1719,7 @@ namespace Game19
 
             mn.bas(mn.zt());
             _gTuichuBox = null;
-            mn.bas(GameHelper.UI_NAME_BACKPAGE);
+            mn.bas(mn.sm);
             // For a leave that is not this player's, the seat is reset and this client takes the
             // seat view. For this player's own leave, a spectator exits at once. A seated player
             // in the middle of a spin defers the exit until settlement. When the reels are idle,
@@ -1752,7 +1752,7 @@ namespace Game19
             }
             else
             {
-                GameManager.CreateOREnterGameLobby(a.reason, GameManager.enOpenEnterLobbyType.enType_Tip, string.Empty);
+                GameManager.ShowMessage(a.reason, GameManager.MessageType.enType_Tip, string.Empty);
             }
         }
 

@@ -146,7 +146,7 @@ namespace Game19
         private void OnRuleCloseButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
-            UIGame19Root.GetInstance().ShowGameLayer();
+            UIGame19Root.GetInstance().CloseRule();
         }
 
         private void whilrStopListener(UIWhirlScp.EN_WhirlForward type)

@@ -577,13 +577,13 @@ namespace Game19
             {
                 // The total win is converted into coins with the root's coin rate and rounded
                 // before the count-up starts.
-                long winCoin = NumberTweenHelper.RoundCoin(_lCurTotalWin / UIGame19Root.GetInstance().GetCoinRate());
-                _curTweenerList.Add(NumberTweenHelper.DOTweenNumber(m_WinText, 0L, winCoin, NumberTweenHelper.NumberTweenTime));
+                long winCoin = oj.bhsx(_lCurTotalWin / UIGame19Root.GetInstance().OddsMul);
+                _curTweenerList.Add(oj.DOTweenNumber(m_WinText, 0L, winCoin, oj.NumberTweenTime));
                 if (m_WinTextV != null)
                 {
-                    _curTweenerList.Add(NumberTweenHelper.DOTweenNumber(m_WinTextV, 0L, winCoin, NumberTweenHelper.NumberTweenTime));
+                    _curTweenerList.Add(oj.DOTweenNumber(m_WinTextV, 0L, winCoin, oj.NumberTweenTime));
                 }
-                waitTime = waitTime + NumberTweenHelper.NumberTweenTime;
+                waitTime = waitTime + oj.NumberTweenTime;
             }
 
             // Row 0 holds the horizontal layout items and row 1 the vertical ones, matching the
@@ -622,7 +622,7 @@ namespace Game19
             // FinishWhirl reports the win before the win panel closes. The panel then stays up for
             // one more count-up length.
             FinishWhirl();
-            yield return new WaitForSeconds(NumberTweenHelper.NumberTweenTime);
+            yield return new WaitForSeconds(oj.NumberTweenTime);
 
             if (m_WinText != null)
             {
@@ -968,7 +968,7 @@ namespace Game19
             }
             catch (Exception e)
             {
-                Debug.Log(LogFormatter.Format(4, e.Message + " " + index + " " + scroll.name));
+                Debug.Log(mr.bed(4, e.Message + " " + index + " " + scroll.name));
             }
         }
 

@@ -28,7 +28,7 @@ namespace Game19
 			// A hold that reached the threshold was already handled in Update, which clamped
 			// _clickDuringTime to exactly BUTTON_LONG_CLICK_TIME, so this test fails and no short
 			// press follows the long one.
-			if (_clickDuringTime < GameConst.BUTTON_LONG_CLICK_TIME)
+			if (_clickDuringTime < ConstDefine.SLOT_SPIN_LONG_PRESS_TIME)
 			{
 				ButtonPush();
 			}
@@ -117,7 +117,7 @@ namespace Game19
 
 				if (_game17Root != null)
 				{
-					_game17Root.ClickSpinButton();
+					_game17Root.OnClickSpin();
 				}
 			}
 		}
@@ -129,12 +129,12 @@ namespace Game19
 			if (_clickStartTime != -1)
 			{
 				_clickDuringTime = Time.time - _clickStartTime;
-				if (_clickDuringTime >= GameConst.BUTTON_LONG_CLICK_TIME)
+				if (_clickDuringTime >= ConstDefine.SLOT_SPIN_LONG_PRESS_TIME)
 				{
 					_clickStartTime = -1;
 					// Clamped to exactly the threshold so OnPointerUp sees it as long. For
 					// example, with a 1.0 threshold, a frame at 1.07 seconds still stores 1.0.
-					_clickDuringTime = GameConst.BUTTON_LONG_CLICK_TIME;
+					_clickDuringTime = ConstDefine.SLOT_SPIN_LONG_PRESS_TIME;
 					ButtonLongPush();
 				}
 			}
@@ -157,7 +157,7 @@ namespace Game19
 
 			if (_game17Root != null)
 			{
-				_game17Root.ClickLongSpinButton(_enClickStatus);
+				_game17Root.ChangeSpinPressStatu(_enClickStatus);
 			}
 
 		}

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using SuperDragonProto;
 using System.Collections.Generic;
-using UnityCommonNet;
 using UnityEngine;
 using UnityEngine.UI;
 using Game20;
@@ -14,7 +13,7 @@ namespace Game19
         /// Opens the chosen option of the dragon game through the lobby; -1 is passed unchanged as
         /// the third argument.
         /// </summary>
-        protected override void jrk(int OptIndex)
+        protected override void OnEnterButtonClicked(int OptIndex)
         {
             RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(UIRoomSlotMachine.GameSuperDragonId, OptIndex.ToString(), -1);
         }
@@ -25,11 +24,11 @@ namespace Game19
             // serialized items and reused on later refreshes.
             if (_roomInfoShowLst == null)
             {
-                _roomInfoShowLst = new List<a>();
+                _roomInfoShowLst = new List<Data>();
             }
             if (_roomInfobothLst == null)
             {
-                _roomInfobothLst = new List<a>();
+                _roomInfobothLst = new List<Data>();
             }
             if (_roomInfoItemLst == null)
             {
@@ -59,24 +58,24 @@ namespace Game19
             {
                 for (int i = 0; i < roomUnit.Length; i++)
                 {
-                    var _data = new a();
+                    var _data = new Data();
                     _data.roomId = roomUnit[i].roomId;
-                    _data.bzg = roomUnit[i].playerName;
-                    _data.bzl = roomUnit[i].bIsCanPlay;
+                    _data.playerName = roomUnit[i].playerName;
+                    _data.isCanPlay = roomUnit[i].bIsCanPlay;
                     _roomInfobothLst.Add(_data);
                 }
             }
 
             // Every room is copied into the shown list unfiltered before the page is refreshed.
             _roomInfobothLst.ForEach(AddShowRoom);//动态设置物体列表
-            ldq();
+            ResetSortItem();
         }
 
         /// <summary>
         /// Adds the specified room to the shown list.
         /// </summary>
         /// <param name="v">The v.</param>
-        private void AddShowRoom(a v)
+        private void AddShowRoom(Data v)
         {
             _roomInfoShowLst.Add(v);
         }
@@ -84,36 +83,31 @@ namespace Game19
         public UIRoomSuperDragonPage()
         { }
 
-        protected override void biva(int OptIndex)
-        {
-            RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(UIRoomSlotMachine.GameSuperDragonId, OptIndex.ToString(), -1);
-        }
-
-        protected override void jrh(int row, object __data)
+        protected override void OnGameBroadcast(int row, object __data)
         {
             // The cast assumes the notifier passes a gc packet; any other type throws.
-            gc packet = (gc)__data;
-            SC_SUBS_QUERY_ROOMLIST roomData = packet.pq;
+            SuperDragonRoomListEvent packet = (SuperDragonRoomListEvent)__data;
+            SC_SUBS_QUERY_ROOMLIST roomData = packet.roomList;
 
             //房间列表
-            ldu();
+            ResetSortButtonTransForm();
             //当前房间等级
             _iRoomTypeIndex = roomData.roomType;
             // The room type list is applied only when the server sends one, so the current list
             // stays otherwise.
             if (roomData.roomTypeList != null)
             {
-                lea(roomData.roomTypeList);
+                InitRoomTypeButtons(roomData.roomTypeList);
             }
             //刷新页面      
-            ldy();
-            ldv(string.Empty);
+            UpdateRoomTypeButtons();
+            SetSearchInputFieldStr(string.Empty);
             //设置显示值
             SetRoomList(roomData.roomList);
-            ldw(packet.pq.showJetton);
+            UpdateUserMoney(packet.roomList.showJetton);
 
             //刷新老虎机房间自动补位倒计时
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(NOTIFY_CODE.SUPERDRAGON_ROOM_FRESH, null);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
             // A server notice is shown as a tip for 2 seconds when the message is not empty.
             if (!string.IsNullOrEmpty(roomData.willShowMessage))
             {
@@ -130,76 +124,20 @@ namespace Game19
 
         }
 
-        /// <summary>
-        /// This does the same as jrh.
-        /// </summary>
-        protected override void biux(int row, object __data)
-        {
-            gc packet = (gc)__data;
-            SC_SUBS_QUERY_ROOMLIST roomData = packet.pq;
-
-            //房间列表
-            ldu();
-            //当前房间等级
-            _iRoomTypeIndex = roomData.roomType;
-            if (roomData.roomTypeList != null)
-            {
-                lea(roomData.roomTypeList);
-            }
-            //刷新页面      
-            ldy();
-            ldv(string.Empty);
-            //设置显示值
-            SetRoomList(roomData.roomList);
-            ldw(packet.pq.showJetton);
-
-            //刷新老虎机房间自动补位倒计时
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(NOTIFY_CODE.SUPERDRAGON_ROOM_FRESH, null);
-            if (!string.IsNullOrEmpty(roomData.willShowMessage))
-            {
-                var NoticeTips = mn.bax(mn.zx(), false);
-                if (NoticeTips != null)
-                {
-                    UITipsPage TipUI = NoticeTips.GetComponent<UITipsPage>();
-                    if (TipUI)
-                    {
-                        TipUI.SetContent(roomData.willShowMessage, 2.0f);
-                    }
-                }
-            }
-
-        }
-
-        protected override void biuz()
+        protected override void CS_QUERY_ROOMLIST()
         {
             RenteZo<LobbyManager>.GetInstance().RequestRoomList(UIRoomSlotMachine.GameSuperDragonId, _iRoomTypeIndex);
         }
 
-        protected override void bivb()
+        protected override void QueryGlobalJackpot()
         {
-            // Command 109 asks the lobby server about the dragon game. jrl below sends the
-            // identical request.
+            // Command 109 asks the lobby server about the dragon game.
             ClientProto.CS_CMD_LOBBY_WORD_GAME pk = new ClientProto.CS_CMD_LOBBY_WORD_GAME();
             pk.cmd = 109;
             pk.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
             pk.body.gameId = UIRoomSlotMachine.GameSuperDragonId;
             string content = JsonUtility.ToJson(pk);
             NetWorkManager.Send(content, false);
-        }
-
-        protected override void jrl()
-        {
-            ClientProto.CS_CMD_LOBBY_WORD_GAME pk = new ClientProto.CS_CMD_LOBBY_WORD_GAME();
-            pk.cmd = 109;
-            pk.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
-            pk.body.gameId = UIRoomSlotMachine.GameSuperDragonId;
-            string content = JsonUtility.ToJson(pk);
-            NetWorkManager.Send(content, false);
-        }
-
-        protected override void jrj()
-        {
-            RenteZo<LobbyManager>.GetInstance().RequestRoomList(UIRoomSlotMachine.GameSuperDragonId, _iRoomTypeIndex);
         }
     }
 
@@ -215,28 +153,11 @@ namespace Game19
         /// <param name="column">The column.</param>
         /// <param name="name">The name.</param>
         /// <returns>bool.</returns>
-        internal override bool bivd(int row, int column, string name)
+        internal override bool Init(int row, int column, string name)
         {
-            // This calls the base kqw rather than the base bivd, so both overrides behave the
-            // same.
-            bool bRet = base.kqw(row, column, name);
+            bool bRet = base.Init(row, column, name);
             // Even rows show the background and odd rows hide it, which gives alternating row
             // shading.
-            m_BkgImage.enabled = (row % 2) == 0 ? true : false;
-
-            return bRet;
-        }
-
-        /// <summary>
-        /// Sets the item and shows the background on even rows.
-        /// </summary>
-        /// <param name="row">The row.</param>
-        /// <param name="column">The column.</param>
-        /// <param name="name">The name.</param>
-        /// <returns>bool.</returns>
-        internal override bool kqw(int row, int column, string name)
-        {
-            bool bRet = base.kqw(row, column, name);
             m_BkgImage.enabled = (row % 2) == 0 ? true : false;
 
             return bRet;

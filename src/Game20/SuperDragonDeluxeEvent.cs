@@ -19,4 +19,14 @@ public class SuperDragonDeluxeEvent
     public SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE refreshBalance;
 
     public SuperDragonDeluxeProto.SC_SUBS_HOLD_REEL holdReel;
+
+    public SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL historyDetail;
+}
+
+/// <summary>
+/// The Super Dragon Deluxe room list (game 20), passed with GlobalEventNotify event 40 to UIRoomSDDeluxePage.
+/// </summary>
+public class RoomListEventArgs
+{
+    public SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST roomList;
 }

@@ -87,9 +87,9 @@ namespace Game20
                 // The next line sets the same object's active state again, so only the second call
                 // decides whether the bank button shows; the guest check here has no lasting
                 // effect.
-                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsGuestId());
+                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
                 // Visible exactly when the login is not a Google login, whatever the guest state.
-                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGoogleLogin());
+                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
                 m_BankButton.onClick.AddListener(OnBankButtonClick);
             }
 
@@ -167,14 +167,14 @@ namespace Game20
             if (UIGame20Root.GetInstance().IsDelayCompleted())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-                UIGame20Root.GetInstance().PressSpinButton();
+                UIGame20Root.GetInstance().OnSpinClick();
             }
         }
 
         private void OnBetMenuButtonClick(int index)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().SelectBetIndex(index);
+            UIGame20Root.GetInstance().SendChangeBetIndex(index);
         }
 
         /// <summary>
@@ -245,7 +245,7 @@ namespace Game20
         private void OnRefreshButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().OnRefreshButton();
+            UIGame20Root.GetInstance().SendRefreshBalance();
         }
 
         internal void SpinButtonGray()
@@ -272,7 +272,7 @@ namespace Game20
         {
             if (m_BetRootGo != null)
             {
-                if (UIGame20Root.GetInstance().canOperateBet() == false)
+                if (UIGame20Root.GetInstance().CanChangeBet() == false)
                 {
                     m_BetRootGo.SetActive(false);
                     return;
@@ -319,7 +319,7 @@ namespace Game20
 
         private void OnHoldBtnClick(int index)
         {
-            if (UIGame20Root.GetInstance().OnHoldButtonClick(index, false))
+            if (UIGame20Root.GetInstance().OnReelClick(index))
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
@@ -399,7 +399,7 @@ namespace Game20
             if (UIGame20Root.GetInstance().IsDelayCompleted())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-                UIGame20Root.GetInstance().PressSpinButton();
+                UIGame20Root.GetInstance().OnSpinClick();
             }
         }
 
@@ -425,7 +425,7 @@ namespace Game20
         /// </summary>
         private void OnBetButtonClicked(int add)
         {
-            if (UIGame20Root.GetInstance().SetBetAdd(add))
+            if (UIGame20Root.GetInstance().SendChangeBetStep(add))
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
@@ -436,7 +436,7 @@ namespace Game20
         /// </summary>
         private void OnSpinButtonClick()
         {
-            if (UIGame20Root.GetInstance().OnSpinClick())
+            if (UIGame20Root.GetInstance().SendGameStart())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK_SPIN));
             }
@@ -573,7 +573,7 @@ namespace Game20
         private void OnRuleOpenButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().OnRuleOpenButtonClick();
+            UIGame20Root.GetInstance().ShowRule();
         }
 
         private void SetAutoSpinButtonState(bool isActive, int autoNum = 0)
@@ -648,7 +648,7 @@ namespace Game20
 
         private void OnSpinBtnClick()
         {
-            if (UIGame20Root.GetInstance().OnSpinClick())
+            if (UIGame20Root.GetInstance().SendGameStart())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK_SPIN));
             }
@@ -656,7 +656,7 @@ namespace Game20
 
         private void OnHoldButtonClick(int index)
         {
-            if (UIGame20Root.GetInstance().OnHoldButtonClick(index, false))
+            if (UIGame20Root.GetInstance().OnReelClick(index))
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
@@ -676,7 +676,7 @@ namespace Game20
         private void OnLeaveBtnClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().OnLeaveButtonClick();
+            UIGame20Root.GetInstance().ShowQuitBox();
         }
 
         internal void HideBetMenu()
@@ -794,8 +794,8 @@ namespace Game20
             {
                 // As in MyStart, the second SetActive overrides this one, so only the Google login
                 // check decides visibility.
-                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsGuestId());
-                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGoogleLogin());
+                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
+                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
                 m_BankButton.onClick.AddListener(OnBankButtonClick);
             }
 
@@ -882,7 +882,7 @@ namespace Game20
 
         private void OnHoldReelButtonClick(int index)
         {
-            if (UIGame20Root.GetInstance().OnHoldReelButtonClick(index))
+            if (UIGame20Root.GetInstance().OnReelClick(index))
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
@@ -921,7 +921,7 @@ namespace Game20
             if (UIGame20Root.GetInstance().IsDelayCompleted())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-                UIGame20Root.GetInstance().OnSpecialButtonClick();
+                UIGame20Root.GetInstance().QuickStop();
             }
         }
 
@@ -993,7 +993,7 @@ namespace Game20
         {
             if (m_BetRootGo != null)
             {
-                if (UIGame20Root.GetInstance().canOperateBet() == false)
+                if (UIGame20Root.GetInstance().CanChangeBet() == false)
                 {
                     m_BetRootGo.SetActive(false);
                     return;
@@ -1015,7 +1015,7 @@ namespace Game20
         private void OnRuleOpenBtnClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().OnRuleOpenButtonClick();
+            UIGame20Root.GetInstance().ShowRule();
         }
 
         /// <summary>
@@ -1023,7 +1023,7 @@ namespace Game20
         /// </summary>
         private void OnBetMenuSetBetButtonClick(int index)
         {
-            UIGame20Root.GetInstance().SetBetIndex(index);
+            UIGame20Root.GetInstance().SendChangeBetIndex(index);
         }
 
         /// <summary>
@@ -1043,7 +1043,7 @@ namespace Game20
 
         private void OnHoldReelBtnClick(int index)
         {
-            if (UIGame20Root.GetInstance().OnHoldReelButtonClick(index))
+            if (UIGame20Root.GetInstance().OnReelClick(index))
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
@@ -1122,7 +1122,7 @@ namespace Game20
         /// </summary>
         private void OnBetChangeButtonClick(int add)
         {
-            if(UIGame20Root.GetInstance().SetBetAdd(add))
+            if(UIGame20Root.GetInstance().SendChangeBetStep(add))
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
@@ -1207,7 +1207,7 @@ namespace Game20
         private void OnBetMenuBtnClick(int index)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().SelectBetIndex(index);
+            UIGame20Root.GetInstance().SendChangeBetIndex(index);
         }
 
         /// <summary>
@@ -1272,7 +1272,7 @@ namespace Game20
         private void OnRefreshBtnClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().OnRefreshButton();
+            UIGame20Root.GetInstance().SendRefreshBalance();
         }
 
         internal void DisableBetButtons()
@@ -1282,7 +1282,7 @@ namespace Game20
 
         private void OnBetMenuSetBetBtnClick(int index)
         {
-            UIGame20Root.GetInstance().SetBetIndex(index);
+            UIGame20Root.GetInstance().SendChangeBetIndex(index);
         }
 
         internal void DisableBetBtns()
@@ -1363,7 +1363,7 @@ namespace Game20
         private void OnLeaveButtonClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().OnLeaveButtonClick();
+            UIGame20Root.GetInstance().ShowQuitBox();
         }
 
         private void SetBetChangeBtnsClick(bool canClick)
@@ -1392,7 +1392,7 @@ namespace Game20
             if (UIGame20Root.GetInstance().IsDelayCompleted())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-                UIGame20Root.GetInstance().OnSpecialButtonClick();
+                UIGame20Root.GetInstance().QuickStop();
             }
         }
     }

@@ -149,7 +149,7 @@ namespace Game20
 
             // 添加事件侦听
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
-                (int)GlobalEventNotify.GlobalEventsE.NetEvent_2,
+                9,
                 Event_Response);
 
             // 构建 请求体
@@ -174,7 +174,7 @@ namespace Game20
             // 填装 发送体, 向服务器 发送请求
             ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG tempSinggleGameReq =
                 new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG();
-            tempSinggleGameReq.cmd = (int)ProtoRetCode_Common.CS_CMD_SINGLG_GAME_GLOBAL_MSG;
+            tempSinggleGameReq.cmd = (int)ClientProto.CommandId.CMD_SINGLG_GAME_GLOBAL_MSG;
             tempSinggleGameReq.body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
             // The outer message routes the inner one to game 20 by this id string.
             tempSinggleGameReq.body.gameId = "20";
@@ -377,8 +377,8 @@ namespace Game20
             GlobalEventNotify _g = RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate();
             if (null != _g)
             {
-                _g.RemoveListener(
-                    (int)GlobalEventNotify.GlobalEventsE.NetEvent_2,
+                _g.Unsubscribe(
+                    9,
                     Event_Response);
             }
         }

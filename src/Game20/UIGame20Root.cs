@@ -170,9 +170,9 @@ namespace Game20
 			}
 				
 			if (m_SpinButton != null)
-				m_SpinButton.onWhirlChange += this;
+				m_SpinButton.Init(this);
 			if (m_SpinButtonV != null)
-				m_SpinButtonV.onWhirlChange += this;
+				m_SpinButtonV.Init(this);
 
 			if(m_ScrollWhirlScp!=null)
 			{
@@ -834,7 +834,7 @@ namespace Game20
 
 			} else {
 
-				GameManager.bga (msg.reason, GameManager.a.enType_Tip, string.Empty);
+				GameManager.ShowMessage (msg.reason, GameManager.MessageType.enType_Tip, string.Empty);
 			}
 		}
 		void BackToHome() {
@@ -844,7 +844,7 @@ namespace Game20
 				
 				StateMachine.ChangeState("CStateHome", false);
 
-				RenteZo<LobbyManager>.GetInstance ().SetBackReason (GameManager.bfz (_sKnickReason));
+				RenteZo<LobbyManager>.GetInstance ().SetBackReason (GameManager.GetLocalizedText (_sKnickReason));
 			}
 		}
 		void OnGameStart(SuperDragonDeluxeProto.SC_SUBS_GAME_START msg, bool isReplay){
@@ -1705,7 +1705,7 @@ namespace Game20
 		#endregion
 		internal void BackToLobby()
 		{
-			RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_SDDeluxe);
+			RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_SDDeluxe);
 			mn.bax(mn.sm, false);
 
 			ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY();

@@ -1167,18 +1167,18 @@ namespace Game20
             {
                 // The coin total is divided by the current coin value and passed through
                 // ToolKitUI._8To6 before counting up, so the label shows coins, not raw amounts.
-                long finalWinCount = ToolKitUI._8To6(_lCurTotalWin / UIGame20Root.GetInstance().GetCurrCoinValue());
+                long finalWinCount = oj.bhsx(_lCurTotalWin / UIGame20Root.GetInstance().GetCurrCoinValue());
 
-                _curTweenerList.Add(ToolKitUI.NumberChangeAni(m_WinText, 0, finalWinCount, ToolKitUI.aa3fAniTime));
+                _curTweenerList.Add(oj.DOTweenNumber(m_WinText, 0, finalWinCount, oj.NumberTweenTime));
                 if (m_WinTextV != null)
                 {
-                    _curTweenerList.Add(ToolKitUI.NumberChangeAni(m_WinTextV, 0, finalWinCount, ToolKitUI.aa3fAniTime));
+                    _curTweenerList.Add(oj.DOTweenNumber(m_WinTextV, 0, finalWinCount, oj.NumberTweenTime));
 
                 }
                 // timeCount starts as the length of the count-up; each flash wait below is
                 // subtracted from it, so the final wait only covers whatever part of the count-up
                 // is still running.
-                timeCount += ToolKitUI.aa3fAniTime;
+                timeCount += oj.NumberTweenTime;
             }
 
             UnityEngine.GameObject[][] wildItems = m_NewAniForScroll2.GetAllWild();
@@ -1232,7 +1232,7 @@ namespace Game20
             // The result is reported before the win panel hides, and the panel stays up for one
             // more count-up length.
             ShowWinFinalResult();
-            yield return new WaitForSeconds(ToolKitUI.aa3fAniTime);
+            yield return new WaitForSeconds(oj.NumberTweenTime);
 
             if (m_WinText != null)
             {

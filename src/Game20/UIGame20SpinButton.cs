@@ -103,14 +103,14 @@ namespace Game20
                 // Measured every frame while the pointer is down; -1 in _clickStartTime means no
                 // press is being timed.
                 _clickDuringTime = Time.time - _clickStartTime;
-                if (_clickDuringTime >= SpinButtonConfig.HoldDuration)
+                if (_clickDuringTime >= ConstDefine.SLOT_SPIN_LONG_PRESS_TIME)
                 {
                     // Clearing the start time makes the switch fire once per hold, however long
                     // the pointer stays down after the threshold.
                     _clickStartTime = -1.0f;
                     // Clamped to exactly HoldDuration so OnPointerUp can tell this press was a
                     // hold.
-                    _clickDuringTime = SpinButtonConfig.HoldDuration;
+                    _clickDuringTime = ConstDefine.SLOT_SPIN_LONG_PRESS_TIME;
 
                     _SwitchClickStatus();
                 }
@@ -170,7 +170,7 @@ namespace Game20
             // A hold that already switched auto-spin in Update leaves _clickDuringTime at exactly
             // HoldDuration; that press is consumed here and reset to -1, so releasing it never
             // also counts as a tap.
-            if (_clickDuringTime >= SpinButtonConfig.HoldDuration)
+            if (_clickDuringTime >= ConstDefine.SLOT_SPIN_LONG_PRESS_TIME)
             {
                 _clickDuringTime = -1.0f;
             }
@@ -222,7 +222,7 @@ namespace Game20
             _PlaySound();
             if (_game17Root != null)
             {
-                _game17Root.OnClickSpinBtn();
+                _game17Root.OnSpinClick();
             }
         }
 
@@ -245,7 +245,7 @@ namespace Game20
 
             if (_game17Root != null)
             {
-                _game17Root.ReflashSpinButton(_enClickStatus);
+                _game17Root.OnSpinButtonStatusChange(_enClickStatus);
             }
         }
 

@@ -162,22 +162,22 @@ namespace Game20
             ClearRoomList();
             UpdateRoomTypeButtons();
             CS_QUERY_ROOMLIST();//go server req
-            GlobalEventNotify.GetInstance().Subscribe((int)RefreshEventType.N_SuperDragonDeluxe_GAME_Broadcast, OnGameBroadcast);
-            GlobalEventNotify.GetInstance().Subscribe((int)RefreshEventType.N_CMD_LOBBY_WORD_GAME_TAG, OnGameBroadcastTag);
+            GlobalEventNotify.GetInstance().Subscribe(40, OnGameBroadcast);
+            GlobalEventNotify.GetInstance().Subscribe(26, OnGameBroadcastTag);
             // Starts periodic polling. Update repeats the query every interval while the page
             // stays enabled.
-            _nextQueryRoomList = Time.time + ConstantData.ROOM_LIST_QUERY_INTERVAL;
+            _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
 
             // show player's chips
-            m_PlayerChipsText.text = StringHelper.ToShortNumber(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+            m_PlayerChipsText.text = mp.Kmb2(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             // Login coin is divided by 100 with integer division before display. For example,
             // 12345 shows as the short form of 123.
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = StringHelper.ToShortNumber(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+                m_PlayerChipsTextV.text = mp.Kmb2(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             }
             QueryGlobalJackpot();
-            ChangeMuteButtonImage(!ConstantData.IsOpenMusicByLocal());
+            ChangeMuteButtonImage(!GameUIHelper.IsMusicEnabled());
         }
 
         private void OnBackButtonClicked()
@@ -582,7 +582,7 @@ namespace Game20
             }
             // -1 means the rows were reset by ResetSortItem, so they must be laid out even when
             // the index matches.
-            var lastFirstIndex = _roomInfoItemLst[0].GetInitialIndex();
+            var lastFirstIndex = _roomInfoItemLst[0].Index;
             if (lastFirstIndex == curInitialIndex && lastFirstIndex != -1)
             {
                 return;
@@ -621,7 +621,7 @@ namespace Game20
                 {
                     // SetPropRealIndex returns true when the view needs repositioning for its new
                     // row.
-                    bool reinit = _roomInfoItemLst[i].SetPropRealIndex(tempRealIndex, _roomInfoShowLst[tempRealIndex].roomId, _roomInfoShowLst[tempRealIndex].playerName);
+                    bool reinit = _roomInfoItemLst[i].Init(tempRealIndex, _roomInfoShowLst[tempRealIndex].roomId, _roomInfoShowLst[tempRealIndex].playerName);
                     if (reinit)
                     {
                         // Row y is -height*index minus a fixed 40 offset in this layout. For
@@ -650,7 +650,7 @@ namespace Game20
             {
                 return;
             }
-            GameManager.AddOpenBoxWords(msg, GameManager.EnType_Msg.enType_Box, string.Empty);
+            GameManager.ShowMessage(msg, GameManager.MessageType.enType_Box, string.Empty);
         }
 
         /// <summary>
@@ -877,10 +877,10 @@ namespace Game20
 
         protected void UpdateUserMoney(long ugot)
         {
-            m_PlayerChipsText.text = StringHelper.ToShortNumber(ugot);
+            m_PlayerChipsText.text = mp.Kmb2(ugot);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = StringHelper.ToShortNumber(ugot);
+                m_PlayerChipsTextV.text = mp.Kmb2(ugot);
             }
         }
         /// <summary>
@@ -917,7 +917,7 @@ namespace Game20
             {
                 curInitialIndex = 0;
             }
-            var lastFirstIndex = _roomInfoItemLstV[0].GetInitialIndex();
+            var lastFirstIndex = _roomInfoItemLstV[0].Index;
             if (lastFirstIndex == curInitialIndex && lastFirstIndex != -1)
             {
                 return;
@@ -952,7 +952,7 @@ namespace Game20
                 int tempRealIndex = curInitialIndex;
                 if (0 <= tempRealIndex && tempRealIndex < _roomInfoShowLst.Count)
                 {
-                    bool reinit = _roomInfoItemLstV[i].SetPropRealIndex(tempRealIndex, _roomInfoShowLst[tempRealIndex].roomId, _roomInfoShowLst[tempRealIndex].playerName);
+                    bool reinit = _roomInfoItemLstV[i].Init(tempRealIndex, _roomInfoShowLst[tempRealIndex].roomId, _roomInfoShowLst[tempRealIndex].playerName);
                     if (reinit)
                     {
                         _roomInfoItemLstV[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -_roomInfoItemLstV[i].GetComponent<RectTransform>().sizeDelta.y * curInitialIndex);
@@ -972,14 +972,14 @@ namespace Game20
         /// </summary>
         void OnMuteButtonClicked()
         {
-            if (ConstantData.IsOpenMusicByLocal())
+            if (GameUIHelper.IsMusicEnabled())
             {
-                ConstantData.SetMuteByLocal(true);
+                GameUIHelper.SetMusicMuted(true);
                 ChangeMuteButtonImage(true);
             }
             else
             {
-                ConstantData.SetMuteByLocal(false);
+                GameUIHelper.SetMusicMuted(false);
                 ChangeMuteButtonImage(false);
             }
         }
@@ -1093,7 +1093,7 @@ namespace Game20
             // The time is pushed forward before the query, so each interval sends one request.
             if (_nextQueryRoomList < Time.time && _nextQueryRoomList != -1f)
             {
-                _nextQueryRoomList = Time.time + ConstantData.ROOM_LIST_QUERY_INTERVAL;
+                _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
                 CS_QUERY_ROOMLIST();
             }
 
@@ -1156,7 +1156,7 @@ namespace Game20
         /// </summary>
         protected virtual void OnGameBroadcast(int type, System.Object param)
         {
-            SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST serverInfo = ((SceneMsgEventArgs)param).msg as SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST;
+            SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST serverInfo = ((RoomListEventArgs)param).roomList;
 
             ResetSortButtonTransForm();
 
@@ -1194,23 +1194,23 @@ namespace Game20
             UpdateRoomList(serverInfo.roomList);
 
             //updata user coin
-            m_PlayerChipsText.text = StringHelper.ToShortNumber(((SceneMsgEventArgs)param).msg.showJetton);
+            m_PlayerChipsText.text = mp.Kmb2(((RoomListEventArgs)param).roomList.showJetton);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = StringHelper.ToShortNumber(((SceneMsgEventArgs)param).msg.showJetton);
+                m_PlayerChipsTextV.text = mp.Kmb2(((RoomListEventArgs)param).roomList.showJetton);
             }
 
-            RenteZo<GlobalEventNotify>.GetInstance().Fire((int)RefreshEventType.N_UNLOCKED, null);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
 
             if (!string.IsNullOrEmpty(serverInfo.willShowMessage))
             {
-                var showCheckMessageBox = EntryScene.CreateLightTip(EntryScene.GetCurrentScene(), false);
+                var showCheckMessageBox = mn.bax(mn.zx(), false);
                 if (showCheckMessageBox != null)
                 {
                     var str = showCheckMessageBox.GetComponent<UITipsPage>();  //show message tips
                     if (str)
                     {
-                        str.UpdateHintPage(serverInfo.willShowMessage, 2.0f);
+                        str.SetContent(serverInfo.willShowMessage, 2.0f);
                     }
                 }
             }
@@ -1251,8 +1251,8 @@ namespace Game20
             // unregister.
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstance().Unsubscribe((int)RefreshEventType.N_SuperDragonDeluxe_GAME_Broadcast, OnGameBroadcast);
-                GlobalEventNotify.GetInstance().Unsubscribe((int)RefreshEventType.N_CMD_LOBBY_WORD_GAME_TAG, OnGameBroadcastTag);
+                GlobalEventNotify.GetInstance().Unsubscribe(40, OnGameBroadcast);
+                GlobalEventNotify.GetInstance().Unsubscribe(26, OnGameBroadcastTag);
             }
             CloseButtonEvent();
         }
@@ -1260,7 +1260,7 @@ namespace Game20
         void OnBankButtonClicked()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            ConstantData.OpenBankPage(false);
+            oj.OpenBankPage(false);
         }
 
         void CloseButtonEvent()
@@ -1387,11 +1387,11 @@ namespace Game20
             _iCurIndexV = -1;
             for (int i = 0; i < _roomInfoItemLst.Count; i++)
             {
-                _roomInfoItemLst[i].SetOffSetIndex(-1);
+                _roomInfoItemLst[i].Index = -1;
             }
             for (int i = 0; i < _roomInfoItemLstV.Count; i++)
             {
-                _roomInfoItemLstV[i].SetOffSetIndex(-1);
+                _roomInfoItemLstV[i].Index = -1;
             }
             // Sorting has to happen before the layout calls below, or the views would bind to the
             // old order.

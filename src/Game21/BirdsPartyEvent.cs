@@ -16,5 +16,17 @@ public class BirdsPartyEvent
 
     public BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET changeBet;
 
+    public BirdsPartyProto.SC_SUBS_SET_AUTO_TIMES setAutoTimes;
+
     public BirdsPartyProto.SC_SUBS_REFRESH_BALANCE refreshBalance;
+
+    public BirdsPartyProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL historyDetail;
+}
+
+/// <summary>
+/// The Birds Party room list (game 21), passed with GlobalEventNotify event 40 to UIRoomBirdsPartyPage.
+/// </summary>
+public class BirdsRoomListEvent
+{
+    public BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST roomList;
 }

@@ -134,7 +134,7 @@ namespace Game21
 				}
 			};
 			string jsonStr = JsonUtility.ToJson(cS_CMD_SINGLG_GAME_GLOBAL_MSG);
-			NetWorkManager.Send(jsonStr, sendToGS: false);
+			NetWorkManager.Send(jsonStr, false);
 		}
 
 		private void ShowBaseGame(string jsonStr, int myTotalWin)
@@ -209,7 +209,7 @@ namespace Game21
 				}
 			};
 			string jsonStr = JsonUtility.ToJson(cS_CMD_SINGLG_GAME_GLOBAL_MSG);
-			NetWorkManager.Send(jsonStr, sendToGS: false);
+			NetWorkManager.Send(jsonStr, false);
 		}
 
 		private void AddGameGraph(string jsonStr, string indexStr, string winStr, int fgWin)

@@ -210,7 +210,7 @@ namespace Game21
 		internal void BackToLobby()
 		{
 			//回转
-			RenteZo<GameManager>.GetInstance().ExitGame(FuncType.enFunc_BirdParty);
+			RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_BirdParty);
 
 			//显示房间页面
 			mn.bax(mn.vo, false);
@@ -218,7 +218,7 @@ namespace Game21
 			ClientProto.CS_CMD_ROOM_BACKLOBBY cmd = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
 			cmd.cmd = kCmdRoomBackLobby;
 			string sendBuffer = JsonUtility.ToJson(cmd);
-			LobbyConnection.SendLobbyMessage(sendBuffer, false);
+			NetWorkManager.Send(sendBuffer, false);
 		}
 
 		#region button event
@@ -479,10 +479,10 @@ namespace Game21
 
 		private void LeaveRoomForPlayerAfterDone()
 		{
-			if (AppStateMachine.GetCurrentStateName() == "CStateGame")
+			if (StateMachine.GetCurrentStateName() == "CStateGame")
 			{
-				AppStateMachine.ChangeState("CStateHome", false);
-				RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetKickReasonText(this._sKnickReason));
+				StateMachine.ChangeState("CStateHome", false);
+				RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(this._sKnickReason));
 			}
 		}
 
@@ -927,7 +927,7 @@ namespace Game21
 			}
 			else
 			{
-				GameManager.ShowTip(a.reason, GameManager.TipType.enType_Tip, string.Empty);
+				GameManager.ShowMessage(a.reason, GameManager.MessageType.enType_Tip, string.Empty);
 			}
 		}
 
@@ -1148,8 +1148,8 @@ namespace Game21
 			{
 				Debug.LogError("ProcessNeedRevertGame:" + a + ":" + this.GetLogicSeq());
 				this.SetLogicSeq(-1);
-				LobbyConnection.SetReloadTime(Time.realtimeSinceStartup + 2f);
-				LobbyConnection.StartReload();
+				NetWorkManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
+				NetWorkManager.Reconnect();
 				return true;
 			}
 			this.SetLogicSeq(a);

@@ -11,31 +11,31 @@ namespace Game21
 	/// </summary>
 	internal sealed class UIRoomBirdsPartyPage : Game20.UIRoomSDDeluxePage
 	{
-		protected override void OnClickReturnBtn(int moneyType)
+		protected override void OnEnterButtonClicked(int moneyType)
 		{
 			// Sends -1 as the third argument of the stake list request; the money type is passed
 			// as its decimal string.
 			RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(21.ToString(), moneyType.ToString(), -1L);
 		}
 
-		private void _addRoomInfoLst(Game20.UIRoomSDDeluxePage.RoomInfo roomInfo)
+		private void _addRoomInfoLst(Game20.UIRoomSDDeluxePage.Data roomInfo)
 		{
 			_roomInfoShowLst.Add(roomInfo);
 		}
 
 		/// <summary>
 		/// Lazily builds the three lists on first use, then rebuilds the shown rooms from scratch;
-		/// a null array leaves both room lists empty before InitRoomInfo runs.
+		/// a null array leaves both room lists empty before ResetSortItem runs.
 		/// </summary>
 		private void _setRoomInfo(BirdsPartyProto.RoomUnit[] roomInfo)
 		{
 			if (_roomInfoShowLst == null)
 			{
-				_roomInfoShowLst = new List<Game20.UIRoomSDDeluxePage.RoomInfo>();
+				_roomInfoShowLst = new List<Game20.UIRoomSDDeluxePage.Data>();
 			}
 			if (_roomInfobothLst == null)
 			{
-				_roomInfobothLst = new List<Game20.UIRoomSDDeluxePage.RoomInfo>();
+				_roomInfobothLst = new List<Game20.UIRoomSDDeluxePage.Data>();
 			}
 			if (_roomInfoItemLst == null)
 			{
@@ -65,32 +65,32 @@ namespace Game21
 			{
 				for (int i = 0; i < roomInfo.Length; i++)
 				{
-					Game20.UIRoomSDDeluxePage.RoomInfo item = new Game20.UIRoomSDDeluxePage.RoomInfo();
+					Game20.UIRoomSDDeluxePage.Data item = new Game20.UIRoomSDDeluxePage.Data();
 					item.roomId = roomInfo[i].roomId;
-					item.m_sPlayerName = roomInfo[i].playerName;
-					item.m_bCanAdd = roomInfo[i].bIsCanPlay;
+					item.playerName = roomInfo[i].playerName;
+					item.isCanPlay = roomInfo[i].bIsCanPlay;
 					_roomInfobothLst.Add(item);
 				}
 			}
 			// Every parsed room is shown; nothing is filtered between the two lists.
 			_roomInfobothLst.ForEach(_addRoomInfoLst);
-			InitRoomInfo();
+			ResetSortItem();
 		}
 
 		/// <summary>
-		/// objdata must be a CM97.SC_RcvNetData or the cast throws. The room type is stored before
+		/// objdata must be a BirdsRoomListEvent or the cast throws. The room type is stored before
 		/// the type list is used, so the type search compares against the new value.
 		/// </summary>
-		protected override void _onClickReceiveData(int msgid, object objdata)
+		protected override void OnGameBroadcast(int msgid, object objdata)
 		{
-			CM97.SC_RcvNetData sC_RcvNetData = (CM97.SC_RcvNetData)objdata;
-			BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST pq = sC_RcvNetData.pq;
-			ActiveToggle();
+			BirdsRoomListEvent sC_RcvNetData = (BirdsRoomListEvent)objdata;
+			BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST pq = sC_RcvNetData.roomList;
+			ResetSortButtonTransForm();
 			_iRoomTypeIndex = pq.roomType;
 			int index = 0;
 			if (pq.roomTypeList != null)
 			{
-				RoomTypeInfos(pq.roomTypeList);
+				InitRoomTypeButtons(pq.roomTypeList);
 				// Finds where the current room type sits in the list; the position found is not
 				// used further below.
 				for (int i = 0; i < pq.roomTypeList.Length; i++)
@@ -104,16 +104,16 @@ namespace Game21
 			}
 			// Room types and side groups are set up before the rooms are filled in, and the stake
 			// display and event 18 come after.
-			InitRoomType();
-			InitSideTypeGroup(string.Empty);
+			UpdateRoomTypeButtons();
+			SetSearchInputFieldStr(string.Empty);
 			_setRoomInfo(pq.roomList);
-			RenewChangeJetton(sC_RcvNetData.pq.showJetton);
+			UpdateUserMoney(sC_RcvNetData.roomList.showJetton);
 			RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
 			// A non-empty server message shows in the tips page, which closes itself after 2
 			// seconds; no tips page means no notice.
 			if (!string.IsNullOrEmpty(pq.willShowMessage))
 			{
-				GameObject preTipsPage = CanvasManager.GetPreTipsPage(CanvasManager.GetCurCanvas(), false);
+				GameObject preTipsPage = mn.bax(mn.zx(), false);
 				if (preTipsPage != null)
 				{
 					UITipsPage component = preTipsPage.GetComponent<UITipsPage>();
@@ -125,22 +125,17 @@ namespace Game21
 			}
 		}
 
-		protected override void OnReturnBtnClick(int moneyType)
-		{
-			RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(21.ToString(), moneyType.ToString(), -1L);
-		}
-
 		public UIRoomBirdsPartyPage()
 		{
 		}
 
-		protected override void OnClickRefreshTableBtn()
+		protected override void CS_QUERY_ROOMLIST()
 		{
 			// Asks to create a room of the room type from the latest list reply.
 			RenteZo<LobbyManager>.GetInstance().RequestRoomList(21.ToString(), _iRoomTypeIndex);
 		}
 
-		protected override void OnSwitchJettonBtnClick()
+		protected override void QueryGlobalJackpot()
 		{
 			// Command 109 with only the game id, sent as JSON through the secured channel.
 			CS_CMD_LOBBY_WORD_GAME cS_CMD_LOBBY_WORD_GAME = new CS_CMD_LOBBY_WORD_GAME
@@ -152,64 +147,7 @@ namespace Game21
 				}
 			};
 			string body_str = JsonUtility.ToJson(cS_CMD_LOBBY_WORD_GAME);
-			NetManager.SendSecurityJsonMessage(body_str, false);
-		}
-
-		protected override void onClickReceiveData(int msgid, object objdata)
-		{
-			CM97.SC_RcvNetData sC_RcvNetData = (CM97.SC_RcvNetData)objdata;
-			BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST pq = sC_RcvNetData.pq;
-			ActiveToggle();
-			_iRoomTypeIndex = pq.roomType;
-			int index = 0;
-			if (pq.roomTypeList != null)
-			{
-				RoomTypeInfos(pq.roomTypeList);
-				for (int i = 0; i < pq.roomTypeList.Length; i++)
-				{
-					if (pq.roomTypeList[i] == _iRoomTypeIndex)
-					{
-						index = i;
-						break;
-					}
-				}
-			}
-			InitRoomType();
-			InitSideTypeGroup(string.Empty);
-			_setRoomInfo(pq.roomList);
-			RenewChangeJetton(sC_RcvNetData.pq.showJetton);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
-			if (!string.IsNullOrEmpty(pq.willShowMessage))
-			{
-				GameObject preTipsPage = CanvasManager.GetPreTipsPage(CanvasManager.GetCurCanvas(), false);
-				if (preTipsPage != null)
-				{
-					UITipsPage component = preTipsPage.GetComponent<UITipsPage>();
-					if ((bool)component)
-					{
-						component.SetContent(pq.willShowMessage, 2f);
-					}
-				}
-			}
-		}
-
-		protected override void OnRefreshTableBtnClick()
-		{
-			RenteZo<LobbyManager>.GetInstance().RequestRoomList(21.ToString(), _iRoomTypeIndex);
-		}
-
-		protected override void OnClickSwitchJettonBtn()
-		{
-			CS_CMD_LOBBY_WORD_GAME cS_CMD_LOBBY_WORD_GAME = new CS_CMD_LOBBY_WORD_GAME
-			{
-				cmd = 109,
-				body = new CS_CMD_LOBBY_WORD_GAME_body
-				{
-					gameId = 21.ToString()
-				}
-			};
-			string body_str = JsonUtility.ToJson(cS_CMD_LOBBY_WORD_GAME);
-			NetManager.SendSecurityJsonMessage(body_str, false);
+			NetWorkManager.Send(body_str, false);
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using ClientProto;
-using ClientProto.Simple;
 using DominoProto;
 using DG.Tweening;
 using System;
@@ -200,8 +199,8 @@ namespace Game5
 			// so the game manager knows where to return after leaving the room.
 			Debug.LogError("BackLobbyEventHandleBackRoomEvent");
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-			RenteZo<GameManager>.GetInstance().SetBeforeEnterFunctionID(enFunc_ID.enFunc_DominoPage);
-			RenteZo<GameManager>.GetInstance().SetIntoGameID(UIGame5Root.GetInstance().mGameID);
+			RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
+			RenteZo<GameManager>.GetInstance().bfm(UIGame5Root.GetInstance().mGameID);
 			ShowPopUp();
 		}
 
@@ -335,8 +334,8 @@ namespace Game5
 		{
 			Debug.LogError("BackLobbyEvent");
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-			RenteZo<GameManager>.GetInstance().SetBeforeEnterFunctionID(enFunc_ID.enFunc_Default);
-			RenteZo<GameManager>.GetInstance().SetIntoGameID(string.Empty);
+			RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
+			RenteZo<GameManager>.GetInstance().bfm(string.Empty);
 			ShowPopUp();
 		}
 

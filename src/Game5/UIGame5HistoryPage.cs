@@ -133,7 +133,7 @@ namespace Game5
                     // Indexed by server chair, so each iChairId must lie in 0..mxPlayer-1. The
                     // flag is true for the member in gameHistory.Button's chair.
                     playerList[array[i].iChairId]
-                        .UpdateHistoryPlayerInfo(array[i], array[i].iChairId == gameHistory.Button, true);
+                        .ReceiveSitDown(array[i], array[i].iChairId == gameHistory.Button, true);
                 }
             }
         }
@@ -362,7 +362,7 @@ namespace Game5
 
                 if (mGame5PlayerArray[i] != null)
                 {
-                    mGame5PlayerArray[i].SetupPos(-1, playerCount);
+                    mGame5PlayerArray[i].ResetPlayerPos(-1, playerCount);
                 }
                 else
                 {

@@ -24,7 +24,7 @@ namespace Game5
             // Takes the member at array position selfChair, so memList must be non-null and longer
             // than selfChair.
             GameHistory gameHistory = JsonUtility.FromJson<GameHistory>(history);
-            mPlayer.UpdateHistoryPlayerInfo(gameHistory.memList[gameHistory.selfChair],
+            mPlayer.ReceiveSitDown(gameHistory.memList[gameHistory.selfChair],
                 gameHistory.memList[gameHistory.selfChair].iChairId == gameHistory.Button, false);
             // time is seconds from 1970-01-01, shifted by a fixed 7 hours regardless of the
             // device's zone. For example, time 86400 gives 01-02 07:00.
@@ -62,7 +62,7 @@ namespace Game5
         public void BindHistoryEntry(string history)
         {
             GameHistory gameHistory = JsonUtility.FromJson<GameHistory>(history);
-            mPlayer.UpdateHistoryPlayerInfo(gameHistory.memList[gameHistory.selfChair],
+            mPlayer.ReceiveSitDown(gameHistory.memList[gameHistory.selfChair],
                 gameHistory.memList[gameHistory.selfChair].iChairId == gameHistory.Button, false);
             DateTime d = new DateTime(1970, 1, 1);
             d = d.AddSeconds(gameHistory.time);

@@ -255,7 +255,7 @@ namespace Game5
             this.mTurnAllChip = turnAllChip;
         }
 
-        public void AddTurnChip(UIGame5PlayerBetState betState, long chip, bool isAnim = false)
+        public void AddTurnChip(enTPBetState betState, long chip, bool isAnim = false)
         {
             // When neither poker panel is visible, such as for an empty or standing seat, a
             // positive bet is still sent to the pot as a fold chip so the pot animation shows it.

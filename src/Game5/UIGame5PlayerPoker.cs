@@ -634,7 +634,7 @@ namespace Game5
 					UnityEngine.Debug.Log("send message :" + a);
 					// Sub-command 16 carries the request to reveal the last card, serialized as
 					// JSON.
-					NetworkHandle.Send(cmd.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, a);
+					mn.bbb(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, a);
 				}
 			}
 			else if (enCurHandleType == CuoPaiType.paizhuozi)
@@ -645,7 +645,7 @@ namespace Game5
 				CS_SUBS_SHOW_LAST_CARD info = new CS_SUBS_SHOW_LAST_CARD();
 				string a = JsonUtility.ToJson(info);
 				UnityEngine.Debug.Log("send message :" + a);
-				NetworkHandle.Send(cmd.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, a);
+				mn.bbb(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, a);
 			}
 
 			// The timestamp is updated after every click, so a double click is always measured

@@ -280,7 +280,7 @@ namespace Game5
                     Debug.LogError("send CS_SUBS_OPEN_RAISE");
                     CS_SUBS_OPEN_RAISE request = new CS_SUBS_OPEN_RAISE();
                     string json = JsonUtility.ToJson(request);
-                    UIGame5Management.SendGameMessage(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, (int)CS_SUBS_CMD.CS_SUBS_OPEN_RAISE, json);
+                    mn.bbb(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, (int)CS_SUBS_CMD.CS_SUBS_OPEN_RAISE, json);
                 }
             }
         }

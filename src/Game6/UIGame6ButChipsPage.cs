@@ -102,7 +102,7 @@ namespace Game6
 
         private void HandleCloseEvent()
         {
-            UIManager.OpenOrClose(UIGame6Config.S_GAME6_CHIPSPAGE);
+            mn.bas(UIGame6Config.S_GAME6_CHIPSPAGE);
             SoundManager instance2 = RenteZo<SoundManager>.GetInstance();
             instance2.playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLOSE));
         }
@@ -117,11 +117,11 @@ namespace Game6
                     // The count shown is in raw units; dividing by oneCashCoin sends whole
                     // exchange units, so any remainder is dropped, e.g. 25 with oneCashCoin 10
                     // sends 2.
-                    UIGame6Root.GetInstance().SellChip((mCurChips / oneCashCoin));
+                    UIGame6Root.GetInstance().CallOut((mCurChips / oneCashCoin));
                 }
                 else
                 {
-                    UIGame6Root.GetInstance().BuyChip((mCurChips / oneCashCoin));
+                    UIGame6Root.GetInstance().CallIn((mCurChips / oneCashCoin));
                 }
                 HandleCloseEvent();
             }

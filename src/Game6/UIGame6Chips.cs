@@ -669,13 +669,13 @@ namespace Game6
         //開獎式的珠珠值
         public void SetJappyValue(int dealerCount, enJoppyType jappyType, bool hasAni, int blind)
         {
-            int[] chips = new int[UIGame6Root.css().csh().Length];
-            // Example: blind 10 with 3 bets gives 30. Each base value from css().csh() is
+            int[] chips = new int[UIGame6Root.GetInstance().MergedJetton.Length];
+            // Example: blind 10 with 3 bets gives 30. Each base value from MergedJetton is
             // multiplied by it, so that array needs at least 11 entries.
             int jappyTotal = dealerCount == -1 ? 1 : blind * dealerCount;
             for (int i = 0; i < chips.Length; i++)
             {
-                chips[i] = UIGame6Root.css().csh()[i] * jappyTotal;
+                chips[i] = UIGame6Root.GetInstance().MergedJetton[i] * jappyTotal;
             }
 
             if (hasAni)
@@ -872,7 +872,7 @@ namespace Game6
 
             // Runs even when the prize text does not parse, so the root is always told that the
             // animation ended.
-            UIGame6Root.css().cts();
+            UIGame6Root.GetInstance().ShowSaveButton();
         }
 
         public void SetCardType(enJoppyType startType, long cardCount)

@@ -117,7 +117,7 @@ namespace Game6
 			HandleCloseEvent();
 			// The button's GameObject name must parse as an integer; that number is the index
 			// sent.
-			UIGame6Root.GetInstance().SendEditFULIndex(int.Parse(mSelectBtn.name));
+			UIGame6Root.GetInstance().SetThisPokertype(int.Parse(mSelectBtn.name));
 			mSelectBtn = null;
 		}
         #endregion

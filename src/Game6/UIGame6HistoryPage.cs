@@ -120,7 +120,7 @@ namespace Game6
             a1.gameid = a.ToString();
             a1.roomid = b;
             string json = JsonUtility.ToJson(a1);
-            NetMgr.SendMessageUseHttp(json, false);
+            NetWorkManager.Send(json, false);
         }
 
 		private void SetHistoryItem(HistoryItem a)
@@ -159,7 +159,7 @@ namespace Game6
 					if (i < a.Card.Length)
 					{
 						mCardImage[i].gameObject.SetActive(true);
-						mCardImage[i].sprite = UIGame6Config.GetPokerSprite(a.Card[i]);
+						mCardImage[i].sprite = UIGame6Root.GetPokerSprite(a.Card[i]);
 						// Cards not found among the key cards are greyed out.
 						mCardImage[i].color = (SelectIndex(a.KeyCard, a.Card[i]) == -1) ? Color.gray : Color.white;
 					}

@@ -23,7 +23,7 @@ namespace Game6
         /// Decides whether sprites come from the DFD atlas or from the random water data with a
         /// colour overlay.
         /// </summary>
-        [SerializeField] private UIGame6Root.GameType mCurGameType;
+        [SerializeField] private UIGame6Root.PokerType mCurGameType;
         
         /// <summary>
         /// tween动画类
@@ -182,18 +182,18 @@ namespace Game6
                     // 手牌采用轮询的方式，如果牌数量较多，关闭没下标的节点
                     mPokerHandImg[i].transform.parent.gameObject.SetActive(true);
 
-                    if (mCurGameType == UIGame6Root.GameType.DFD)
+                    if (mCurGameType == UIGame6Root.PokerType.CARD)
                     {   
                         // DFD图集常规显示
-                        Sprite sprite = UIGame6Config.GetPokerSprite(pokerIndex[i]);
+                        Sprite sprite = UIGame6Root.GetPokerSprite(pokerIndex[i]);
                         if (sprite != null) mPokerHandImg[i].sprite = sprite;
                     }
                     else
                     {   
                         Sprite normalSprite, colorSprite;
                         Color color;
-                        var waterData = UIGame6Root.GetRandomWater();
-                        waterData.GetSpriteData(pokerIndex[i], out normalSprite, out colorSprite, out color);
+                        var waterData = UIGame6Root.GetInstance();
+                        waterData.GetSportModeImage(pokerIndex[i], out normalSprite, out colorSprite, out color);
 
                         if (normalSprite != null)
                         {
@@ -335,9 +335,9 @@ namespace Game6
                     continue;
                 }
 
-                if (mCurGameType == UIGame6Root.GameType.DFD)
+                if (mCurGameType == UIGame6Root.PokerType.CARD)
                 {
-                    Sprite sprite = UIGame6Config.GetPokerSprite(pokers[i]);
+                    Sprite sprite = UIGame6Root.GetPokerSprite(pokers[i]);
                     if (sprite != null)
                     {
                         mPokerHandImg[i].sprite = sprite;
@@ -353,12 +353,12 @@ namespace Game6
                         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CARD_DEALER));
                     }
                 }
-                else if (mCurGameType == UIGame6Root.GameType.SPROT)
+                else if (mCurGameType == UIGame6Root.PokerType.SPROT)
                 {
                     Sprite normalSprite, colorSprite;
                     Color color;
-                    var waterData = UIGame6Root.GetRandomWater();
-                    waterData.GetSpriteData(pokers[i], out normalSprite, out colorSprite, out color);
+                    var waterData = UIGame6Root.GetInstance();
+                    waterData.GetSportModeImage(pokers[i], out normalSprite, out colorSprite, out color);
 
                     if (normalSprite != null)
                     {

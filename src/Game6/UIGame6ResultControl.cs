@@ -78,7 +78,7 @@ namespace Game6
             {
                 Debug.Log("执行1");
                 isDirectWin = false;
-                rootView.SetFoldData(6, pdata.cardList);
+                rootView.ShowHandCard(6, pdata.cardList);
                 mNextToThingTime = Time.time + pdata.cardList.Length * UIGame6Config.TWEEN_SHOWCARD_TIME;
             }
             else if (pdata.cardList != null && pdata.cardList.Length > rootView.CurCard.Length)
@@ -86,7 +86,7 @@ namespace Game6
                 Debug.Log("执行2"+Time.time);
                 mNextToThingTime = Time.time + (pdata.cardList.Length - rootView.CurCard.Length) * UIGame6Config.TWEEN_SHOWCARD_TIME;
                 isDirectWin = false;
-                rootView.SetFoldData(6, pdata.cardList);
+                rootView.ShowHandCard(6, pdata.cardList);
             }
 
             // Nothing to deal, so cards are revealed at once and the first win step comes one
@@ -196,7 +196,7 @@ namespace Game6
                             // showed the win.
                             if (AllWin > 0 && !mIsJappyWin)
                             {
-                                mGameRoot.doBigWin();
+                                mGameRoot.PlayWinSound(AllWin);
                             }
                             mIsDoTing = false;
                         }
@@ -206,7 +206,7 @@ namespace Game6
                             {
                                 if (!mIsJappyWin)
                                 {
-                                    mGameRoot.doBigWin();
+                                    mGameRoot.PlayWinSound(AllWin);
                                 }
                             }
                             else

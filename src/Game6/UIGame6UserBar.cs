@@ -77,18 +77,18 @@ namespace Game6
 			AddButtonListener();
 		}
 
-		public void Init(UIGame6Root.RoomRole roomRole, bool refreshCash = true)
+		public void Init(UIGame6Root.PlayerState roomRole, bool refreshCash = true)
 		{
 			StopAllTween(true);
 			// Watchers get no bet, fold, coin or full-house controls.
-			mBetButton.gameObject.SetActive(roomRole != UIGame6Root.RoomRole.Watcher);
-			mFoldButton.gameObject.SetActive(roomRole != UIGame6Root.RoomRole.Watcher);
-			mCoinBtnRoot.SetActive(roomRole != UIGame6Root.RoomRole.Watcher);
-			mFullCahRoot.SetActive(roomRole != UIGame6Root.RoomRole.Watcher);
+			mBetButton.gameObject.SetActive(roomRole != UIGame6Root.PlayerState.Watcher);
+			mFoldButton.gameObject.SetActive(roomRole != UIGame6Root.PlayerState.Watcher);
+			mCoinBtnRoot.SetActive(roomRole != UIGame6Root.PlayerState.Watcher);
+			mFullCahRoot.SetActive(roomRole != UIGame6Root.PlayerState.Watcher);
 			// With refreshCash false, the cash text keeps its current visibility.
 			if (refreshCash)
 			{
-				mCashText.gameObject.SetActive(roomRole != UIGame6Root.RoomRole.Watcher);
+				mCashText.gameObject.SetActive(roomRole != UIGame6Root.PlayerState.Watcher);
 			}
 			mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUTTON_BET);
 		}
@@ -106,7 +106,7 @@ namespace Game6
 			mCrditAsCoinButton.onClick.AddListener(new UnityAction(HandleConvertEvent));
 			mCoinOutButton.onClick.AddListener(new UnityAction(HandleCoinOutEvent));
 			mLogoAsBetButton.onClick.AddListener(new UnityAction(HandleBetEvent));
-			mCashRefreshButton.onClick.AddListener(new UnityAction(UIGame6Root.GetInstance().ClickCashRefresh));
+			mCashRefreshButton.onClick.AddListener(new UnityAction(UIGame6Root.GetInstance().RefreshBalance));
 		}
 
 		private void RemoveButtonListener()
@@ -137,46 +137,46 @@ namespace Game6
 		private void HandleSaveEvent()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
-			UIGame6Root.GetInstance().RequestChangeBetStatus();
+			UIGame6Root.GetInstance().SendSave();
 		}
 
 		private void HandleBetEvent()
 		{
 			// On a false result the no-chips tip is shown and the bet sound does not play.
-			if (UIGame6Root.GetInstance().ClickBet(5))
+			if (UIGame6Root.GetInstance().SendBet(5))
 			{
 				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_BET));
 				return;
 			}
-			UIGame6Root.GetInstance().ShowInfoTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_INFO_NOCHIPS));
+			UIGame6Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_INFO_NOCHIPS));
 		}
 
 		private void HandleFlodEvent()
 		{
-			if (UIGame6Root.GetInstance().ClickFlod(1))
+			if (UIGame6Root.GetInstance().SendBetDirect(1))
 			{
 				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_FOLD));
 				return;
 			}
-			UIGame6Root.GetInstance().ShowInfoTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_INFO_NOCHIPS));
+			UIGame6Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_INFO_NOCHIPS));
 		}
 
 		private void HandleFullHouseOpenEvent()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
-			UIGame6Root.GetInstance().ClickFulHouse();
+			UIGame6Root.GetInstance().ShowEditFulPage();
 		}
 
 		private void HandleConvertEvent()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CHIPS_REDEEM));
-			UIGame6Root.GetInstance().WealthyTransform(1);
+			UIGame6Root.GetInstance().CallCoin(1);
 		}
 
 		private void HandleCoinOutEvent()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
-			UIGame6Root.GetInstance().WealthyTransform(2);
+			UIGame6Root.GetInstance().CallCoin(2);
 		}
 
 		private void DestoryGameObject()

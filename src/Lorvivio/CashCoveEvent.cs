@@ -19,6 +19,8 @@ public class CashCoveEvent
     public CashCoveProto.SC_SUBS_SET_AUTO_TIMES setAutoTimes;
 
     public CashCoveProto.SC_SUBS_REFRESH_BALANCE refreshBalance;
+
+    public CashCoveProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL historyDetail;
 }
 
 /// <summary>

@@ -77,9 +77,9 @@ namespace Lorvivio
 			{
 				// The next SetActive overrides this one, so only the hide-money rule decides
 				// whether the bank button shows.
-				m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsCanFreeGame());
+				m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
 
-				m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsHideMoney());
+				m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
 				m_BankButton.onClick.AddListener(OnBankClick);
 			}
 			if (m_RefreshButton != null)
@@ -139,9 +139,9 @@ namespace Lorvivio
 			}
 			if (m_BankButton != null)
 			{
-				m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsCanFreeGame());
+				m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
 
-				m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsHideMoney());
+				m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
 				m_BankButton.onClick.AddListener(OnBankClick);
 			}
 			if (m_RefreshButton != null)

@@ -109,14 +109,14 @@ namespace Lorvivio
             if (animation != null)
             {
                 animation.Play_FromAToBToBTransform(true);
-                yield return new WaitForSeconds(AnimationTime.winNumQuickSpt);
+                yield return new WaitForSeconds(oj.bwt);
 
                 if (particle != null)
                 {
                     particle.gameObject.SetActive(true);
                     particle.Play();
 
-                    yield return new WaitForSeconds(AnimationTime.reelParticleAniNormal);
+                    yield return new WaitForSeconds(oj.bwu);
                     if (onComplete != null)
                     {
                         onComplete();
@@ -465,7 +465,7 @@ namespace Lorvivio
 
         private IEnumerator FreeGameWinRoutine(int reelIndex, int rowIndex)
         {
-            yield return new WaitForSeconds(AnimationTime.FreeGameWinAnimation01Start);
+            yield return new WaitForSeconds(oj.bvf);
         }
 
         private void PlayWithParticle(UISpriteAnimation animation, ParticleSystem particle, Action onComplete)
@@ -632,7 +632,7 @@ namespace Lorvivio
         /// </summary>
         private IEnumerator WaitFreeGameWin(int reelIndex, int rowIndex)
         {
-            yield return new WaitForSeconds(AnimationTime.FreeGameWinAnimation01Start);
+            yield return new WaitForSeconds(oj.bvf);
         }
 
         internal void HideCoins()
@@ -989,12 +989,12 @@ namespace Lorvivio
             if (animation != null)
             {
                 animation.Play_FromAToBToBTransform(true);
-                yield return new WaitForSeconds(AnimationTime.winNumQuickSpt);
+                yield return new WaitForSeconds(oj.bwt);
                 if (particle != null)
                 {
                     particle.gameObject.SetActive(true);
                     particle.Play();
-                    yield return new WaitForSeconds(AnimationTime.reelParticleAniNormal);
+                    yield return new WaitForSeconds(oj.bwu);
                     if (onComplete != null)
                     {
                         onComplete();

@@ -292,9 +292,9 @@ namespace Lorvivio
             }
         }
 
-        void OnOfflineOk(MessageBoxEvent rfs)
+        void OnOfflineOk(MessageBoxResult rfs)
         {
-            if (rfs == MessageBoxEvent.OK)
+            if (rfs == MessageBoxResult.OK)
             {
                 Back_ButtonClick();
             }
@@ -783,14 +783,14 @@ namespace Lorvivio
                 m_RuleRoot.SetActive(true);
                 return;
             }
-            m_RuleRoot = LobbyLogic.LoadOneDlg(LobbyLogic.pnlDlgContainer, LobbyDefine.ENUM_DlgType.CashCove.ToString());
+            m_RuleRoot = mn.baw(mn.vg, GameDefine.GameId.CashCove.ToString());
         }
 
         internal void CloseRulePanel()
         {
             if (m_RuleRoot != null)
             {
-                mn.bas(LobbyLogic.pnlDlgContainer);
+                mn.bas(mn.vg);
                 m_RuleRoot = null;
             }
         }
@@ -830,11 +830,11 @@ namespace Lorvivio
             }
             if (m_SpinButton != null)
             {
-                m_SpinButton.onWhirlChange += this;
+                m_SpinButton.Init(this);
             }
             if (m_SpinButtonV != null)
             {
-                m_SpinButtonV.onWhirlChange += this;
+                m_SpinButtonV.Init(this);
             }
 
             if (m_ScrollWhirlScp != null)
@@ -1809,8 +1809,8 @@ namespace Lorvivio
                 Debug.LogError("ProcessNeedRevertGame:" + iseq + ":" + magicConchShellseq);
                 magicConchShellseq = -1;
 
-                NetworkLogic.PlayRocketAni(Time.realtimeSinceStartup + 2f);
-                NetworkLogic.SendReconnectReplayCmd();
+                NetWorkManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
+                NetWorkManager.Reconnect();
                 return true;
             }
             else
@@ -2231,7 +2231,7 @@ namespace Lorvivio
             }
             else
             {
-                GameManager.ShowTips(info.reason, GameManager.TipType.enType_Tip, string.Empty);
+                GameManager.ShowMessage(info.reason, GameManager.MessageType.enType_Tip, string.Empty);
             }
         }
 
@@ -2248,10 +2248,10 @@ namespace Lorvivio
 
         void ShutDownNextGameSceneFromServer()
         {
-            if (PageStateLogic.GetCurState() == "CStateGame")
+            if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
-                PageStateLogic.SwitchPage("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.getLanguageByKey(_sKnickReason));
+                StateMachine.ChangeState("CStateHome", false);
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 
@@ -2310,7 +2310,7 @@ namespace Lorvivio
 
         internal void Back_ButtonClick()
         {
-            RenteZo<GameManager>.GetInstance().MarkEnterGameClass(FunctionClassId.enFunc_CashCove);
+            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_CashCove);
 
             mn.bax(mn.sn, false);
 
@@ -2318,7 +2318,7 @@ namespace Lorvivio
             // The lobby command id is set by hand on this message.
             info.cmd = 32;
             string tempJson = JsonUtility.ToJson(info);
-            NetworkLogic.SendLobbyMessage(tempJson, false);
+            NetWorkManager.Send(tempJson, false);
         }
 
         internal void OnBackBuutonClick()
@@ -2556,6 +2556,30 @@ namespace Lorvivio
                 }
 
             }
+        }
+
+        /// <summary>
+        /// Clears the win text of the round when the win animations are stopped.
+        /// </summary>
+        internal void ClearWinRoundNumber()
+        {
+            m_GameTextScp.SetSpecialWinText(string.Empty);
+        }
+
+        /// <summary>
+        /// Plays the massive-win sound when the massive-win celebration is shown.
+        /// </summary>
+        internal void SetDBConeByMassive()
+        {
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_WIN_MASSIVE));
+        }
+
+        /// <summary>
+        /// True while a request sent to the server still waits for its reply (the resend timer runs).
+        /// </summary>
+        internal bool is_refresh_state()
+        {
+            return _fLocalResendOrRecetStartTime != -1;
         }
 
         internal void PlayMusicForMassive(string level)

@@ -109,7 +109,7 @@ namespace Lorvivio
             }
             else
             {
-                Debug.Log(LogHelper.Format(4, "on point down  but can't do"));
+                Debug.Log(mr.bed(4, "on point down  but can't do"));
             }
         }
 
@@ -169,12 +169,12 @@ namespace Lorvivio
             if (_clickStartTime != -1.0f)
             {
                 _clickDuringTime = Time.time - _clickStartTime;
-                if (_clickDuringTime >= (float)(GameConst.LongPressTime))
+                if (_clickDuringTime >= ConstDefine.SLOT_SPIN_LONG_PRESS_TIME)
                 {
                     // Clearing the start time makes the toggle fire only once per hold. Pinning
                     // the duration to the threshold tells OnPointerUp that this press was a hold.
                     _clickStartTime = -1.0f;
-                    _clickDuringTime = (float)(GameConst.LongPressTime);
+                    _clickDuringTime = ConstDefine.SLOT_SPIN_LONG_PRESS_TIME;
                     OnUpClickButton();
                 }
             }
@@ -263,7 +263,7 @@ namespace Lorvivio
             _clickStartTime = -1.0f;
             // A hold was already handled in Update. Resetting the duration here keeps the release
             // from also counting as a short press.
-            if (_clickDuringTime >= (float)(GameConst.LongPressTime))
+            if (_clickDuringTime >= ConstDefine.SLOT_SPIN_LONG_PRESS_TIME)
             {
                 _clickDuringTime = -1.0f;
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using Visit;
 using CashCoveProto;
 using ClientProto;
 
@@ -159,7 +158,7 @@ namespace Lorvivio
             // 根据时间重取房间列表
             if (_nextQueryRoomList < Time.time && _nextQueryRoomList != -1)
             {
-                _nextQueryRoomList = Time.time + MiscUtils.REFRESH_ROOM_LIST_CD;
+                _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
                 QueryRoom();
             }
         }
@@ -185,16 +184,16 @@ namespace Lorvivio
             // 请求房间列表
             QueryRoom();
 
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)EGlobalEvent.RefreshCashCove, OnRequestRoomListRsp);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)EGlobalEvent.WordGame, OnCashCoveWordGame);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(38, OnRequestRoomListRsp);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(26, OnCashCoveWordGame);
 
-            _nextQueryRoomList = Time.time + MiscUtils.REFRESH_ROOM_LIST_CD;
+            _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
             // The local coin is divided by 100 using integer division, so fractions are dropped.
             // Example: 12345 shows as 123.
-            m_PlayerChipsText.text = CommonUtils.FormatNumberWithUnit(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+            m_PlayerChipsText.text = mp.Kmb2(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = CommonUtils.FormatNumberWithUnit(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+                m_PlayerChipsTextV.text = mp.Kmb2(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             }
             
             RequestWord();
@@ -206,8 +205,8 @@ namespace Lorvivio
             // the notifier again.
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)EGlobalEvent.RefreshCashCove, OnRequestRoomListRsp);
-                RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe((int)EGlobalEvent.WordGame, OnCashCoveWordGame);
+                RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(38, OnRequestRoomListRsp);
+                RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnCashCoveWordGame);
             }
             RemoveButtonsListeners();
         }
@@ -458,7 +457,7 @@ namespace Lorvivio
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
-            MiscUtils.OpenBankPage(false);
+            oj.OpenBankPage(false);
         }
 
         private void OnClickSearch(string value)
@@ -572,19 +571,19 @@ namespace Lorvivio
             RefreshRooms(roomList.roomList);
 
             //金币数量变化
-            m_PlayerChipsText.text = CommonUtils.FormatNumberWithUnit(ackBody.roomList.showJetton);
+            m_PlayerChipsText.text = mp.Kmb2(ackBody.roomList.showJetton);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = CommonUtils.FormatNumberWithUnit(ackBody.roomList.showJetton);
+                m_PlayerChipsTextV.text = mp.Kmb2(ackBody.roomList.showJetton);
             }
 
             //通知金币变化
-            RenteZo<GlobalEventNotify>.GetInstance().Fire((int)EGlobalEvent.OnLoginCoinChanged, null);
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
 
             //显示服务器返回的提示
             if (!string.IsNullOrEmpty(roomList.willShowMessage))
             {
-                GameObject go = UINodesManager.CreateNode(UINodesPoolTag.TipsPage, false);
+                GameObject go = mn.bax(mn.zx(), false);
                 if (go != null)
                 {
                     UITipsPage pg = go.GetComponent<UITipsPage>();
@@ -680,12 +679,12 @@ namespace Lorvivio
 
             for (int i = 0; i < _roomInfoItemLst.Count; i++)
             {
-                _roomInfoItemLst[i].DataIndex = -1;
+                _roomInfoItemLst[i].index = -1;
             }
 
             for (int i = 0; i < _roomInfoItemLstV.Count; i++)
             {
-                _roomInfoItemLstV[i].DataIndex = -1;
+                _roomInfoItemLstV[i].index = -1;
             }
 
             // The sort must run before the scroll handlers so that rows are filled in sorted
@@ -1186,7 +1185,7 @@ namespace Lorvivio
 
             // 把第一个ui item(_roomInfoItemLst[0])的数据下标跟curIndex作比较
             // （第一个数据不一定为第一个，因为在此滚动组件的前提下，在第一个之前的元素有可能已经滚出了，但是这个方法是用来做当ui滚动后，把ui重新用起来，使得无论有多少数据，都用这几个ui）
-            int curFristRoomInfoItemIndex = _roomInfoItemLst[0].DataIndex;
+            int curFristRoomInfoItemIndex = _roomInfoItemLst[0].index;
 
             // 以下数据结构, 不要可以优化
             // 滚动位置下标的比较(如100)
@@ -1233,7 +1232,7 @@ namespace Lorvivio
                 {
                     // Refresh returning true is the only case where the item is moved and shown; a
                     // false result leaves its position and active state as they were.
-                    if (_roomInfoItemLst[i].Refresh(tempIndex, _roomInfoShowLst[tempIndex]))
+                    if (_roomInfoItemLst[i].Init(tempIndex, _roomInfoShowLst[tempIndex]))
                     {
                         // The row is placed at its data index times its own height, offset down by
                         // a fixed 26 units in landscape only; the portrait loop below has no such
@@ -1288,7 +1287,7 @@ namespace Lorvivio
 
             // 把第一个ui item(_roomInfoItemLstV[0])的数据下标跟curIndex作比较
             // （第一个数据不一定为第一个，因为在此滚动组件的前提下，在第一个之前的元素有可能已经滚出了，但是这个方法是用来做当ui滚动后，把ui重新用起来，使得无论有多少数据，都用这几个ui）
-            int curFristRoomInfoItemIndex = _roomInfoItemLstV[0].DataIndex;
+            int curFristRoomInfoItemIndex = _roomInfoItemLstV[0].index;
 
             // 以下数据结构, 不要可以优化
             // 滚动位置下标的比较(如100)
@@ -1326,7 +1325,7 @@ namespace Lorvivio
 
                 if (0 <= tempIndex && tempIndex < _roomInfoShowLst.Count)
                 {
-                    if (_roomInfoItemLstV[i].Refresh(tempIndex, _roomInfoShowLst[tempIndex]))
+                    if (_roomInfoItemLstV[i].Init(tempIndex, _roomInfoShowLst[tempIndex]))
                     {
                         // The portrait row is placed through localPosition with no extra offset.
                         _roomInfoItemLstV[i].transform.localPosition = new Vector2(0, -_roomInfoItemLstV[i].GetComponent<RectTransform>().sizeDelta.y * curIndex);
@@ -1345,14 +1344,14 @@ namespace Lorvivio
         private void RequestWord()
         {
             CS_CMD_LOBBY_WORD_GAME requestContent = new CS_CMD_LOBBY_WORD_GAME();
-            requestContent.cmd = (int)ECS_CMD_ID.CS_CMD_LOBBY_WORD_GAME;
+            requestContent.cmd = (int)ClientProto.CommandId.CMD_LOBBY_WORD_GAME;
             requestContent.body = new CS_CMD_LOBBY_WORD_GAME_body();
             requestContent.body.gameId = UIRoomSlotMachine.GameCashCoveId;
 
             string content = UnityEngine.JsonUtility.ToJson(requestContent);
             // The request is sent as JSON once per enable, and the reply arrives through the
             // WordGame event.
-            NetworkManager.SendContent(content, false);
+            NetWorkManager.Send(content, false);
         }
 
         private void OnCashCoveWordGame(int nEventId, object eventParam)
@@ -1361,7 +1360,7 @@ namespace Lorvivio
             string szWord = ((SC_CMD_LOBBY_WORD_GAME_body)eventParam).word;
             if (string.IsNullOrEmpty(szWord))
                 return;
-            GameManager.AddFloatingWord(szWord, GameManager.EFloatType.enType_Box, string.Empty);
+            GameManager.ShowMessage(szWord, GameManager.MessageType.enType_Box, string.Empty);
         }
 
         internal class RoomInfo

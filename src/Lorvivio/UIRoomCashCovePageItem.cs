@@ -26,7 +26,7 @@ namespace Lorvivio
         /// <summary>
         /// Init the items of scroll view.
         /// </summary>
-        internal bool Init(int index, UIRoomCashCovePage.Data data)
+        internal bool Init(int index, UIRoomCashCovePage.RoomInfo data)
         {
             gameObject.SetActive(true);
             // The GameObject name doubles as a cache key: when it already equals the index, the
@@ -41,10 +41,10 @@ namespace Lorvivio
             // Only even rows show the background, giving alternating stripes (index 0, 2, 4...).
             m_BkgImage.enabled = index % 2 == 0;
             m_NumText.text = data.roomId.ToString();
-            m_NickNameText.text = data.nickName;
+            m_NickNameText.text = data.playerName;
             // An empty or null nickname means nobody is seated, so the button offers PLAY;
             // otherwise VIEW.
-            RefreshButtonView(string.IsNullOrEmpty(data.nickName));
+            RefreshButtonView(string.IsNullOrEmpty(data.playerName));
             _roomId = data.roomId;
             _index = index;
             return true;

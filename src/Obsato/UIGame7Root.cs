@@ -1773,7 +1773,7 @@ namespace Obsato
 		{
 			RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
 			RenteZo<GameManager>.GetInstance().bfm(CurGameId);
-			NetManager.SetGameStatus(NetManager.GameStatusIdle, false);
+			mn.bax(mn.sn, false);
 			var data = JsonUtility.ToJson(
 				new ClientProto.CS_CMD_ROOM_BACKLOBBY
 				{

@@ -674,11 +674,11 @@ namespace Obsato
 				{
                     pressObj = mTableNumberChipsBtnHorizontal[index].gameObject.AddComponent<UIGame7TableChipsPress>();
 				}
-				pressObj.SetIndex(index);
+				pressObj.TableIndex = index;
                 // Number buttons are marked false for external and false/true for
                 // horizontal/vertical. Outside buttons below are marked true.
-                pressObj.SetExternalOrVertical(false);
-                pressObj.SetHorizontalOrVertical(false);
+                pressObj.Chips_Val = false;
+                pressObj.Combination_Val = false;
                 pressObj.onTableChipsPress = HandleNumberButtonPress;
                 pressObj.onTableChipsExit = HandleNumberButtonExit;
             }
@@ -693,9 +693,9 @@ namespace Obsato
 				{
                     pressObj = mTableNumberChipsBtnVertical[index].gameObject.AddComponent<UIGame7TableChipsPress>();
 				}
-				pressObj.SetIndex(index);
-                pressObj.SetExternalOrVertical(false);
-                pressObj.SetHorizontalOrVertical(true);
+				pressObj.TableIndex = index;
+                pressObj.Chips_Val = false;
+                pressObj.Combination_Val = true;
                 pressObj.onTableChipsPress = HandleNumberButtonPress;
                 pressObj.onTableChipsExit = HandleNumberButtonExit;
             }
@@ -715,9 +715,9 @@ namespace Obsato
                 {
                     pressObj = mTableExternalBtnHorizontal[index].gameObject.AddComponent<UIGame7TableChipsPress>();
                 }
-                pressObj.SetIndex(index);
-                pressObj.SetExternalOrVertical(true);
-                pressObj.SetHorizontalOrVertical(false);
+                pressObj.TableIndex = index;
+                pressObj.Chips_Val = true;
+                pressObj.Combination_Val = false;
                 pressObj.onTableChipsPress = HandleExternalButtonPress;
                 pressObj.onTableChipsExit = HandleExternalButtonExit;
             }
@@ -734,9 +734,9 @@ namespace Obsato
                 {
                     pressObj = mTableExternalBtnVertical[index].gameObject.AddComponent<UIGame7TableChipsPress>();
                 }
-                pressObj.SetIndex(index);
-                pressObj.SetExternalOrVertical(true);
-                pressObj.SetHorizontalOrVertical(true);
+                pressObj.TableIndex = index;
+                pressObj.Chips_Val = true;
+                pressObj.Combination_Val = true;
                 pressObj.onTableChipsPress = HandleExternalButtonPress;
                 pressObj.onTableChipsExit = HandleExternalButtonExit;
             }

@@ -91,7 +91,7 @@ namespace PointGame
             _bIsDragCardClick = true;
             if (_cardFourthCor != null)
                 StopCoroutine(_cardFourthCor);
-            _3Dctr.OnDragCardClick();
+            _3Dctr.SendShowLastCard();
         }
 
         /// <summary>
@@ -325,7 +325,7 @@ namespace PointGame
                 }
 
                 _sum = _sum % 10;
-                m_CircleLeftText.gameObject.transform.parent.GetComponent<MeshRenderer>().material = _3Dctr.GetNumMaterialByIndex(_sum);
+                m_CircleLeftText.gameObject.transform.parent.GetComponent<MeshRenderer>().material = _3Dctr.GetPointMaterial(_sum);
                 m_CircleLeftText.text = _sum.ToString();
 
             }
@@ -340,7 +340,7 @@ namespace PointGame
                 }
 
                 _sum = _sum % 10;
-                m_CircleRightText.gameObject.transform.parent.GetComponent<MeshRenderer>().material = _3Dctr.GetNumMaterialByIndex(_sum);
+                m_CircleRightText.gameObject.transform.parent.GetComponent<MeshRenderer>().material = _3Dctr.GetPointMaterial(_sum);
                 m_CircleRightText.text = _sum.ToString();
 
             }
@@ -352,7 +352,7 @@ namespace PointGame
             for (int i = 0; i < cards.Length; i++)
             {
  
-                m_Cards[i].GetComponent<MeshFilter>().mesh = _3Dctr.GetCardMeshByIndex(cards[i]);
+                m_Cards[i].GetComponent<MeshFilter>().mesh = _3Dctr.GetCardMeshEx(cards[i]);
 
             }
         }
@@ -383,7 +383,7 @@ namespace PointGame
 
             // Reports that all four tiles are collected. The tiles are hidden first, so the pile
             // shown elsewhere takes their place.
-            _3Dctr.SetCardsCollectedTo(4);
+            _3Dctr.HideFakeMidCards(4);
             HideCircleView();
         }
         public void TurnBottomCardsUp(int pos, Vector3 v3Pst, bool isFly)
@@ -557,7 +557,7 @@ namespace PointGame
             count = Mathf.Clamp(count, 0, m_Cards.Length);
             if (_curSendedCard != count)
             {
-                _3Dctr.SetCardsSendedTo(count);
+                _3Dctr.SetShowFakeMidCardCount(count);
                 _curSendedCard = count;
             }
 
@@ -692,7 +692,7 @@ namespace PointGame
             for (int i = 0; i < 4; i++)
                 m_Cards[i].SetActive(false);
 
-            _3Dctr.SetCardsCollectedTo(4);
+            _3Dctr.HideFakeMidCards(4);
         }
 
         public void ShowCards()
@@ -779,7 +779,7 @@ namespace PointGame
                     // Each tile waits flyCenterDelay longer than the one before it, on top of
                     // flyDelay.
                     float delay = flyCenterDelay * cd + flyDelay;
-                    _3Dctr.SetCardsSendedTo(1);
+                    _3Dctr.SetShowFakeMidCardCount(1);
                     t2w = SingleCard(i, true, midp3, _cardOriginPosition[i], m_CardClosRotation, _CARD_TURN_TIME_, delay, SFXDomino.DOMINO_SEND_CARD);
                     cd++;
                 }
@@ -789,7 +789,7 @@ namespace PointGame
 
             else
             {
-                _3Dctr.SetCardsSendedTo(count);
+                _3Dctr.SetShowFakeMidCardCount(count);
                 if (isAni)
                     FlyCardFaceUpDone(pos, count);
                 else

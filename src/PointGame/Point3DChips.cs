@@ -83,7 +83,7 @@ namespace PointGame
 				}
 			}
 			Mesh[][] chipsMeshes;
-			int stackCount = _3DCtr.otr(count, out _chipsValAry, out chipsMeshes);
+			int stackCount = _3DCtr.CalcHeapChips(count, out _chipsValAry, out chipsMeshes);
 			if (stackCount <= 0)
 			{
 				List<List<MeshFilter>> chipsGoLst = _chipsGoLst;
@@ -203,7 +203,7 @@ namespace PointGame
 			_flyTargetPst = targets;
 			long[] chipsValues;
 			Mesh[][] chipsMeshes;
-			int stackCount = _3DCtr.otr(newChips, out chipsValues, out chipsMeshes);
+			int stackCount = _3DCtr.CalcHeapChips(newChips, out chipsValues, out chipsMeshes);
 			if (animate)
 			{
 				_callback = callback;
@@ -405,7 +405,7 @@ namespace PointGame
 				}
 			}
 			Mesh[][] chipsMeshes;
-			int stackCount = _3DCtr.otr(count, out _chipsValAry, out chipsMeshes);
+			int stackCount = _3DCtr.CalcHeapChips(count, out _chipsValAry, out chipsMeshes);
 			if (stackCount <= 0)
 			{
 				List<List<MeshFilter>> chipsGoLst = _chipsGoLst;
@@ -534,7 +534,7 @@ namespace PointGame
 			GameObject o = null;
 			long[] chipsValues;
 			Mesh[][] chipsArr;
-			int maxIndex = _3DCtr.otr(count, out chipsValues, out chipsArr);
+			int maxIndex = _3DCtr.CalcHeapChips(count, out chipsValues, out chipsArr);
 			BuildChipStacks(chipsArr, _chipsGoForFlyLst);
 			RefreshChips(_curTotalChipsCount);
 			if (_chipsGoForFlyLst.Count > 0)
@@ -774,7 +774,7 @@ namespace PointGame
 			yield return new WaitForSeconds(this._flyCacheTime);
 			long[] chipsValues;
 			Mesh[][] chipsArr;
-			int maxIndex = _3DCtr.otr(count, out chipsValues, out chipsArr);
+			int maxIndex = _3DCtr.CalcHeapChips(count, out chipsValues, out chipsArr);
 			// The flying stacks use the same cached positions as the pile, so each flying chip
 			// starts exactly where a pile chip sat.
 			BuildChipStacks(chipsArr, _chipsGoForFlyLst);
@@ -997,7 +997,7 @@ namespace PointGame
 			_flyTargetPst = targets;
 			long[] chipsValues;
 			Mesh[][] chipsMeshes;
-			int stackCount = _3DCtr.otr(newChips, out chipsValues, out chipsMeshes);
+			int stackCount = _3DCtr.CalcHeapChips(newChips, out chipsValues, out chipsMeshes);
 			if (animate)
 			{
 				_callback = callback;

@@ -146,7 +146,7 @@ namespace PointGame
                 {
                     _playerCardByChairId[index] = m_CardItems[itemIndex];
                     _playerCardByChairId[index].Init(index, this);
-                    _playerCardByChairId[index].SetInTableCardFace();
+                    _playerCardByChairId[index].ShowSelf();
                     _chair2ItemMap[index] = index;
 
                     _playerInfo[index] = m_PlayerInfoItems[itemIndex];
@@ -158,10 +158,10 @@ namespace PointGame
                 }
                 else
                 {  //there clear all!
-                    m_CardItems[itemIndex].CloseAndReset();
-                    m_PlayerInfoItems[itemIndex].Reset();
-                    m_PlayerChipsItems[itemIndex].SetInvisibleStyle();
-                    m_SendChipsItems[itemIndex].SetInvisibleStyle();
+                    m_CardItems[itemIndex].TurnCardsDown();
+                    m_PlayerInfoItems[itemIndex].ClearPlayer();
+                    m_PlayerChipsItems[itemIndex].Hide();
+                    m_SendChipsItems[itemIndex].Hide();
                 }
             }
 
@@ -206,25 +206,25 @@ namespace PointGame
                     _playerCardByChairId[index] = m_CardItems[itemIndex];
                     _playerCardByChairId[index].Init(index, this);
                     _playerCardByChairId[index].SetOpenCardFaceVisable(index);
-                    _playerCardByChairId[index].SetInTableCardFace();
+                    _playerCardByChairId[index].ShowSelf();
                     _chair2ItemMap[index] = index;
 
                     _playerInfo[index] = m_PlayerInfoItems[itemIndex];
                     _playerInfo[index].SetOpenInfoView();
 
                     _playerChips[index]._playerChip = m_PlayerChipsItems[itemIndex];
-                    _playerChips[index]._playerChip.SetBasicStyle();
+                    _playerChips[index]._playerChip.Show();
                     _playerChips[index]._sendChip = m_SendChipsItems[itemIndex];
-                    _playerChips[index]._sendChip.SetBasicStyle();
+                    _playerChips[index]._sendChip.Show();
                     _playerChips[index].Init(this);
                     index++;
                 }
                 else
                 {  //there clear all!
-                    m_CardItems[itemIndex].CloseAndReset();
-                    m_PlayerInfoItems[itemIndex].Reset();
-                    m_PlayerChipsItems[itemIndex].SetInvisibleStyle();
-                    m_SendChipsItems[itemIndex].SetInvisibleStyle();
+                    m_CardItems[itemIndex].TurnCardsDown();
+                    m_PlayerInfoItems[itemIndex].ClearPlayer();
+                    m_PlayerChipsItems[itemIndex].Hide();
+                    m_SendChipsItems[itemIndex].Hide();
                 }
             }
             HideMidCards(false);
@@ -272,7 +272,7 @@ namespace PointGame
                 {
                     _playerCardByChairId[index] = m_CardItems[itemIndex];
                     _playerCardByChairId[index].Init(index, this);
-                    _playerCardByChairId[index].SetInTableCardFace();
+                    _playerCardByChairId[index].ShowSelf();
                     _chair2ItemMap[index] = index;
 
                     _playerInfo[index] = m_PlayerInfoItems[itemIndex];
@@ -284,10 +284,10 @@ namespace PointGame
                 }
                 else
                 {  //there clear all!
-                    m_CardItems[itemIndex].CloseAndReset();
-                    m_PlayerInfoItems[itemIndex].Reset();
-                    m_PlayerChipsItems[itemIndex].SetInvisibleStyle();
-                    m_SendChipsItems[itemIndex].SetInvisibleStyle();
+                    m_CardItems[itemIndex].TurnCardsDown();
+                    m_PlayerInfoItems[itemIndex].ClearPlayer();
+                    m_PlayerChipsItems[itemIndex].Hide();
+                    m_SendChipsItems[itemIndex].Hide();
                 }
             }
 
@@ -388,7 +388,7 @@ namespace PointGame
             for (int i = 0; i < _playerCardByChairId.Length; i++)
             {
                 int midCardIndex = GetIndexInCardsInMid(i);
-                if (_playerCardByChairId[i].TryCardMoveToMid(midCardIndex, m_MidCardTF.position))
+                if (_playerCardByChairId[i].TrySettingCardsDown(midCardIndex, m_MidCardTF.position))
                 {
                     RemoveCard2Mid(i);
                 }
@@ -408,7 +408,7 @@ namespace PointGame
                 for (int i = 0; i < _playerCardByChairId.Length; i++)
                 {
                     midCardIndex = GetIndexInCardsInMid(i);
-                    _playerCardByChairId[i].CardMove(midCardIndex, m_MidCardTF.position, isDelay);
+                    _playerCardByChairId[i].TurnBottomCardsUp(midCardIndex, m_MidCardTF.position, isDelay);
                 }
             }
         }
@@ -465,8 +465,8 @@ namespace PointGame
                 return;
             }
 
-            _playerCardByChairId[userChairId].CardMove(GetIndexInCardsInMid(userChairId), m_MidCardTF.position, false);
-            _playerChips[userChairId]._playerChip.RESET_STACK();
+            _playerCardByChairId[userChairId].TurnBottomCardsUp(GetIndexInCardsInMid(userChairId), m_MidCardTF.position, false);
+            _playerChips[userChairId]._playerChip.ResetChips();
             _playerInfo[userChairId].Init(oldUserChairIndex);
             _playerInfo[userChairId].ForbidOperate();
         }
@@ -497,7 +497,7 @@ namespace PointGame
                 return;
             }
             m_PlayerChips_Clear(chair);
-            _playerChips[chair]._sendChip.STACK_UP(jetton, money);
+            _playerChips[chair]._sendChip.UpdateChips(jetton, money);
         }
 
         internal void PlaceSendJetton(JetType jetton, int chair, long money)
@@ -511,7 +511,7 @@ namespace PointGame
             {
                 return;
             }
-            _playerInfo[di].InitChairStatus(vaj);
+            _playerInfo[di].SetChairStatus(vaj);
         }
 
         internal void SetChairStatus(int di, DominoProto.ChairStatus vaj)
@@ -648,7 +648,7 @@ namespace PointGame
                 int left = Mathf.CeilToInt(deskCardCount / (float)chairs.Length);
                 for (int i = 0; i < length; i++)
                 {
-                    _playerCardByChairId[chairs[i]].BeginSendThreeCard(isVisable, bankCardLen, left, false, 0, 0, false, false);
+                    _playerCardByChairId[chairs[i]].SetBottomCardCloseFore4To3(isVisable, bankCardLen, left, false, 0, 0, false, false);
                 }
                 bankCardLen = bankCardLen + left;
                 stdCardCount -= left;
@@ -661,7 +661,7 @@ namespace PointGame
                 for (int i = 0; i < chairs.Length; i++)
                 {
                     interval = _CARD_INTERVALS_ * i;
-                    _playerCardByChairId[chairs[i]].BeginSendThreeCard(isVisable, bankCardLen, stdCardCount
+                    _playerCardByChairId[chairs[i]].SetBottomCardCloseFore4To3(isVisable, bankCardLen, stdCardCount
                     , true
                     , interval
                     , totalWidth
@@ -690,8 +690,8 @@ namespace PointGame
 
         void m_PlayerChips_Clear(int id)
         {
-            _playerChips[id]._playerChip.RECYCLE_ALL_CHIPS();
-            _playerChips[id]._sendChip.RECYCLE_ALL_CHIPS();
+            _playerChips[id]._playerChip.Clear();
+            _playerChips[id]._sendChip.Clear();
         }
 
         /// <summary>
@@ -829,8 +829,8 @@ namespace PointGame
                 return;
             }
             int midCardIndex = GetIndexInCardsInMid(chair);
-            _playerCardByChairId[chair].CardMove(midCardIndex, m_MidCardTF.position, isDelay);
-            _playerInfo[chair].SetEmptyNameAndGold(true);
+            _playerCardByChairId[chair].TurnBottomCardsUp(midCardIndex, m_MidCardTF.position, isDelay);
+            _playerInfo[chair].ShowBlackMask(true);
         }
 
         internal void FoldPlayerCard(int chair, bool isDelay = false)
@@ -899,7 +899,7 @@ namespace PointGame
 
             for (int i = 0; i < _playerInfo.Length; i++)
             {
-                _playerInfo[i].SetEmptyNameAndGold(false);
+                _playerInfo[i].ShowBlackMask(false);
             }
         }
 
@@ -914,7 +914,7 @@ namespace PointGame
 
             for (int i = 0; i < _playerChips.Length; i++)
             {
-                _playerChips[i]._sendChip.RESET_STACK();
+                _playerChips[i]._sendChip.ResetChips();
             }
         }
 
@@ -927,7 +927,7 @@ namespace PointGame
         {
             for (int i = 0; i < m_PlayerInfoItems.Length; i++)
             {
-                m_PlayerInfoItems[i].ClearInfo();
+                m_PlayerInfoItems[i].ClearPlayer();
             }
         }
 
@@ -944,8 +944,8 @@ namespace PointGame
         {
             for (int i = 0; i < _tableMaxCapacity; i++)
             {
-                _playerChips[i]._playerChip.RESET_STACK();
-                _playerChips[i]._sendChip.RESET_STACK();
+                _playerChips[i]._playerChip.ResetChips();
+                _playerChips[i]._sendChip.ResetChips();
             }
         }
 
@@ -953,8 +953,8 @@ namespace PointGame
         {
             for (int i = 0; i < _tableMaxCapacity; i++)
             {
-                _playerChips[i]._playerChip.RESET_STACK();
-                _playerChips[i]._sendChip.RESET_STACK();
+                _playerChips[i]._playerChip.ResetChips();
+                _playerChips[i]._sendChip.ResetChips();
             }
         }
 
@@ -966,7 +966,7 @@ namespace PointGame
             SetShowFakeMidCardCount(_curFakeCardInMidMaxCount);
             for (int i = 0; i < _playerCardByChairId.Length; i++)
             {
-                _playerCardByChairId[i].CloseIt();
+                _playerCardByChairId[i].HideCards();
             }
         }
 
@@ -979,7 +979,7 @@ namespace PointGame
         {
             for (int i = 0; i < _tableChips.Length; i++)
             {
-                _tableChips[i].RECYCLE_ALL_CHIPS();
+                _tableChips[i].Clear();
             }
 
             for (int i = 0; i < _playerChips.Length; i++)
@@ -1030,11 +1030,11 @@ namespace PointGame
             bool isStand = false;
             for (int i = _playerChips.Length - 1, j = 0; j <= i; j++)
             {
-                _playerChips[j]._sendChip.STACK_ON_SYNC_FLY(v, _tableChips[chair].GetChipsFlyHeapArray(_CHIPS_HEAP_CLIP_.Length), (isSend) =>
+                _playerChips[j]._sendChip.CollectAllChips(v, _tableChips[chair].GetStackTopPositions(_CHIPS_HEAP_CLIP_.Length), (isSend) =>
                 {
                     if (isSend && !isStand)
                     {
-                        _tableChips[chair].STACK_ARRIVED(mony);
+                        _tableChips[chair].AddChips(mony);
                         isStand = true;
                         if (callback != null)
                         {
@@ -1064,10 +1064,10 @@ namespace PointGame
             HandleTableClear();
             for (int i = 0; i < _tableChips.Length; i++)
             {
-                _tableChips[i].STACK_ON_SYNC_FLY(isFly, _playerChips[chair]._playerChip.GetChipsFlyHeapArray(_CHIPS_HEAP_CLIP_.Length), (isSend) =>
+                _tableChips[i].CollectAllChips(isFly, _playerChips[chair]._playerChip.GetStackTopPositions(_CHIPS_HEAP_CLIP_.Length), (isSend) =>
                 {
-                    _playerChips[chair]._playerChip.STACK_ARRIVED(winGold);
-                    _playerInfo[chair].SyncSettleGold(winGold, score, totalGold);
+                    _playerChips[chair]._playerChip.AddChips(winGold);
+                    _playerInfo[chair].SetChipWithWinAndFee(winGold, score, totalGold);
                     Sync_deskchips(0);
                 });
             }
@@ -1089,9 +1089,9 @@ namespace PointGame
                 return;
             }
             m_PlayerChips_Clear(chair);
-            _playerChips[chair]._playerChip.RESET_STACK();
-            _playerChips[chair]._playerChip.STACK_UP(JetType.NONE, value);
-            _playerInfo[chair].SyncScoreBySeverOffset(value);
+            _playerChips[chair]._playerChip.ResetChips();
+            _playerChips[chair]._playerChip.UpdateChips(JetType.NONE, value);
+            _playerInfo[chair].SetChip(value);
         }
 
         internal void SyncPlayerStack(int chair, long value)
@@ -1112,16 +1112,16 @@ namespace PointGame
             m_PlayerChips_Clear(chair);
             if (betGold > 0)
             {
-                _playerChips[chair]._playerChip.STACK_FLY_TO(gold, isFly, _playerChips[chair]._sendChip.GetChipsFlyHeapArray(_CHIPS_HEAP_CLIP_.Length), (isSend) =>
+                _playerChips[chair]._playerChip.SendChips(gold, isFly, _playerChips[chair]._sendChip.GetStackTopPositions(_CHIPS_HEAP_CLIP_.Length), (isSend) =>
                 {
-                    _playerInfo[chair].SyncScoreBySeverOffset(gold);
-                    _playerChips[chair]._sendChip.STACK_ARRIVED(betGold);
+                    _playerInfo[chair].SetChip(gold);
+                    _playerChips[chair]._sendChip.AddChips(betGold);
                 });
             }
             else
             {
-                _playerChips[chair]._sendChip.STACK_UP(ToJetType(state), betGold);
-                _playerInfo[chair].SyncScoreBySeverOffset(gold);
+                _playerChips[chair]._sendChip.UpdateChips(ToJetType(state), betGold);
+                _playerInfo[chair].SetChip(gold);
             }
         }
 
@@ -1142,9 +1142,9 @@ namespace PointGame
                 return;
             }
             m_PlayerChips_Clear(chair);
-            _playerChips[chair]._playerChip.RESET_STACK();
-            _playerChips[chair]._playerChip.STACK_UP(JetType.NONE, member.jetton);
-            _playerInfo[chair].InitRoomMember(member);
+            _playerChips[chair]._playerChip.ResetChips();
+            _playerChips[chair]._playerChip.UpdateChips(JetType.NONE, member.jetton);
+            _playerInfo[chair].SetPlayer(member);
         }
 
         internal void SyncRoomMember(ClientProto.RoomMember member)
@@ -1163,10 +1163,10 @@ namespace PointGame
                 return;
             }
             _playerInfo[chair].Init(curChairId);
-            _playerChips[chair]._playerChip.RESET_STACK();
-            _playerChips[chair]._sendChip.RESET_STACK();
+            _playerChips[chair]._playerChip.ResetChips();
+            _playerChips[chair]._sendChip.ResetChips();
             int midCardIndex = GetIndexInCardsInMid(chair);
-            _playerCardByChairId[chair].CardMove(midCardIndex, m_MidCardTF.position, false);
+            _playerCardByChairId[chair].TurnBottomCardsUp(midCardIndex, m_MidCardTF.position, false);
         }
 
         internal void ClearPlayerSeat(int chair)
@@ -1180,7 +1180,7 @@ namespace PointGame
             {
                 return;
             }
-            _playerCardByChairId[chair].SetCardPoint(cards, cardLen);
+            _playerCardByChairId[chair].SetCardsSendedTo(cards, cardLen);
         }
 
         internal void ShowHandCards(int chair, int[] cards, int cardLen)
@@ -1194,7 +1194,7 @@ namespace PointGame
             {
                 return;
             }
-            _playerCardByChairId[chair].SetCardState(cardIndex, isShow, isAnim, isSelf);
+            _playerCardByChairId[chair].SetCardFourthFlyTo(cardIndex, isShow, isAnim, isSelf);
         }
 
         internal void ShowPlayerCard(int chair, int cardIndex, bool isShow = false, bool isAnim = false, bool isSelf = false)
@@ -1210,8 +1210,8 @@ namespace PointGame
             }
             // The hand is reset for the full card count before the cards are shown, so no card
             // from the earlier face remains.
-            _playerCardByChairId[chair].ResetCards(0, cards.Length, false);
-            _playerCardByChairId[chair].ShowCards(cards, isAnim);
+            _playerCardByChairId[chair].SetBottomCardClose(0, cards.Length, false);
+            _playerCardByChairId[chair].TurnCardsUp(cards, isAnim);
         }
 
         internal void FlipPlayerCards(int chair, int[] cards, bool isAnim = false)
@@ -1232,16 +1232,16 @@ namespace PointGame
                 return;
             }
 
-            _playerInfo[chairId].InitHistoryMember(war);
+            _playerInfo[chairId].SetHistoryInfo(war);
             // A history member with no hand cards, or with betState 1, has its cards gathered to
             // the middle instead of shown.
             if (war.handCards == null || war.handCards.Length == 0 || war.betState == 1)
             {
-                _playerCardByChairId[chairId].CardMove(GetIndexInCardsInMid(chairId), m_MidCardTF.position, false);
+                _playerCardByChairId[chairId].TurnBottomCardsUp(GetIndexInCardsInMid(chairId), m_MidCardTF.position, false);
             }
             else
             {
-                _playerCardByChairId[chairId].SetCardPoint(war.handCards, war.handCards.Length);
+                _playerCardByChairId[chairId].SetCardsSendedTo(war.handCards, war.handCards.Length);
             }
         }
 
@@ -1261,7 +1261,7 @@ namespace PointGame
                 return;
             }
             m_PlayerChips_Clear(chair);
-            _tableChips[chair].STACK_UP(JetType.NONE, money);
+            _tableChips[chair].UpdateChips(JetType.NONE, money);
         }
 
         internal void SetPoolChips(int chair, long money)
@@ -1287,7 +1287,7 @@ namespace PointGame
             {
                 _dFlyTw.Kill(false);
             }
-            Vector3 targetPos = _playerInfo[chair].GetDealerPosition();
+            Vector3 targetPos = _playerInfo[chair].GetDealerMarkPosition();
             if (isFly)
             {
                 // The final position is set again on completion, so the marker ends exactly on
@@ -1322,7 +1322,7 @@ namespace PointGame
         {
             string json = JsonUtility.ToJson(new DominoProto.CS_SUBS_SHOW_LAST_CARD());
             // Sent as game sub-command 16 with an empty request serialized to JSON.
-            NetSender.SendGameMessage(CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, json);
+            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, json);
         }
 
         internal void SendShowLastCard()

@@ -405,7 +405,7 @@ namespace PointGame
       DominoProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enterInfo.roomInfo.fixRoomPrivate);
       if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
       {
-        RootForPointGame.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+        RootForPointGame.GetInstance().ShowWarning(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
         return;
       }
       Debug.Log("坐下:" + _chairId);
@@ -418,7 +418,7 @@ namespace PointGame
         if (takeCoinPage != null)
         {
           // The take-coin page gets the balance, min/max gold, game, room and this chair.
-          takeCoinPage.OpenTakeCoinPage(coin, roomInfo.minGold, roomInfo.maxGold, enterInfo.gameid, RootForPointGame.GetInstance().GetRoomId(), 1, _chairId, true, 0L);
+          takeCoinPage.OpenTakeCoinPage(coin, roomInfo.minGold, roomInfo.maxGold, enterInfo.gameid, RootForPointGame.GetInstance().boca(), 1, _chairId, true, 0L);
         }
       }
       // The seat object's name is parsed as the current sit number. A non-numeric name sets it to
@@ -431,7 +431,7 @@ namespace PointGame
 
     private Texture GetTexByPlayerIcon(string icon)
     {
-      return RootForPointGame.GetInstance().GetTexByPlayerIcon(icon);
+      return RootForPointGame.GetInstance().GetHeadTexture(icon);
     }
 
     /// <summary>

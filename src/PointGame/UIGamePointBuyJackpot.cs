@@ -235,7 +235,7 @@ namespace PointGame
             string testStr = JsonUtility.ToJson(test);
             // The 6 here pairs with listener id 6 in OnEnable; the request and its reply share
             // that code.
-            NetManager.SendMessageToGameServer(CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 6, testStr);
+            mn.bbb(CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 6, testStr);
         }
 
         private void ShowBuyJackpotInfo(string aString)

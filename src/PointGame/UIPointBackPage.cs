@@ -47,8 +47,8 @@ namespace PointGame
         {
             Debug.LogError("BackLobbyEventHandleBackRoomEvent");
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            GameManager.GetInstance().EnterScene(FunctionID.enFunc_DominoPage);
-            GameManager.GetInstance().SetCurFor2ClientParam(RootForPointGame.GetInstance().mGameID);
+            GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
+            GameManager.GetInstance().bfm(RootForPointGame.GetInstance().mGameID);
             ShowConfirmBack();
         }
 
@@ -87,7 +87,7 @@ namespace PointGame
                 // serialized JSON.
                 backLobby.cmd = 32;
                 string json = JsonUtility.ToJson(backLobby);
-                NetworkManager.GetInstance().SendPackage(json);
+                NetWorkManager.Send(json);
             }
         }
         private void OnConfirmBackMessageReturn(MessageBoxResult _enType)
@@ -193,7 +193,7 @@ namespace PointGame
             {
                 json = JsonUtility.ToJson(new CS_CMD_ROOM_STANDUP { cmd = 30 });
                 mn.bax(mn.sn, false);
-                NetworkManager.GetInstance().SendPackage(json);
+                NetWorkManager.Send(json);
             }
             else//坐下
             {
@@ -221,7 +221,7 @@ namespace PointGame
                     // count of 1000 passes and 999 shows the alert and stops.
                     if (LoginManager.GetInstance().GetAccountBaseInfo().coin < mainOptions.minGold)
                     {
-                        RootForPointGame.GetInstance().ShowAlertTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                        RootForPointGame.GetInstance().ShowWarning(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                         return;
                     }
                     // The coin count is read after the check and passed to the coin page together
@@ -449,7 +449,7 @@ namespace PointGame
             {
                 json = JsonUtility.ToJson(new CS_CMD_ROOM_STANDUP { cmd = 30 });
                 mn.bax(mn.sn, false);
-                NetworkManager.GetInstance().SendPackage(json);
+                NetWorkManager.Send(json);
             }
             else//坐下
             {
@@ -472,7 +472,7 @@ namespace PointGame
                     var mainOptions = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate);
                     if (LoginManager.GetInstance().GetAccountBaseInfo().coin < mainOptions.minGold)
                     {
-                        RootForPointGame.GetInstance().ShowAlertTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                        RootForPointGame.GetInstance().ShowWarning(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                         return;
                     }
                     var localCoinCnt = LoginManager.GetInstance().GetAccountBaseInfo().coin;
@@ -502,7 +502,7 @@ namespace PointGame
         {
             // The quick-play order is reset to -1 before the request is sent. The request uses the
             // current room's type, so room info must exist here or this throws.
-            LobbyManager.GetInstance().SetTgaAccountQuickPlayRoomOrder(-1);
+            LobbyManager.GetInstance().autoMach = -1;
             LobbyManager.GetInstance().RequestAutoSitDown("5", LobbyManager.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
         }
         void QuickPlayRoom()
@@ -516,8 +516,8 @@ namespace PointGame
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Same order as the room variant, but with the default scene and an empty client
             // parameter.
-            GameManager.GetInstance().EnterScene(FunctionID.enFunc_Default);
-            GameManager.GetInstance().SetCurFor2ClientParam(string.Empty);
+            GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
+            GameManager.GetInstance().bfm(string.Empty);
             ShowConfirmBack();
         }
         void BackToLobby()

@@ -202,7 +202,7 @@ namespace PointGame
             mNoticeBet = data;
             mMyJetton = (long)data.iMyJetton;
             mTurnBet = (long)data.iTurnJetton;
-            mSmallBlind = (int)RootForPointGame.GetInstance().GetBb();
+            mSmallBlind = (int)RootForPointGame.GetInstance().omh();
             //最大押注值
             if (data.iAllInMost >= data.iMyJetton)
             {
@@ -276,7 +276,7 @@ namespace PointGame
             mNoticeBet = data;
             mMyJetton = (long)data.iMyJetton;
             mTurnBet = (long)data.iTurnJetton;
-            mSmallBlind = (int)RootForPointGame.GetInstance().GetBb();
+            mSmallBlind = (int)RootForPointGame.GetInstance().omh();
 
             //最大押注值
             if(data.iAllInMost >= data.iMyJetton)

@@ -50,7 +50,7 @@ namespace PointGame
         /// </summary>
         public void PlayControllerAnimation(long val, long _tempRealCoin, UIPointPlayerPoker _tempPlayerPoker)
         {
-            mPlayerId = _tempPlayerPoker.Point_GetPlayerId();
+            mPlayerId = _tempPlayerPoker.GetUnWatchName();
 
             if (!transform.IsChildOf(mFather))
             {
@@ -84,9 +84,9 @@ namespace PointGame
                 // Credits only if the seat still belongs to the same player. It compares against
                 // the field, though, so a later Play call overwrites mPlayerId for this earlier
                 // callback too.
-                if (_tempPlayerPoker.Point_GetPlayerId() == mPlayerId)
+                if (_tempPlayerPoker.GetUnWatchName() == mPlayerId)
                 {
-                    _tempPlayerPoker.AddShowPlayerJetton(_tempRealCoin, false);
+                    _tempPlayerPoker.SetChips(_tempRealCoin, false);
                 }
             });
         }
@@ -101,7 +101,7 @@ namespace PointGame
         /// </summary>
         public void Play(long val, long _tempRealCoin, UIPointPlayerPoker _tempPlayerPoker)
         {
-            mPlayerId = _tempPlayerPoker.Point_GetPlayerId();
+            mPlayerId = _tempPlayerPoker.GetUnWatchName();
 
             if (!transform.IsChildOf(mFather))
             {
@@ -123,9 +123,9 @@ namespace PointGame
             {
                 mRootImage.gameObject.SetActive(false);
                 mRootImage.transform.position = mInitPos;
-                if (_tempPlayerPoker.Point_GetPlayerId() == mPlayerId)
+                if (_tempPlayerPoker.GetUnWatchName() == mPlayerId)
                 {
-                    _tempPlayerPoker.AddShowPlayerJetton(_tempRealCoin, false);
+                    _tempPlayerPoker.SetChips(_tempRealCoin, false);
                 }
             });
         }

@@ -118,7 +118,7 @@ namespace PointGame
             cs.gameid = "5";
             string json = JsonUtility.ToJson(cs);
 
-            NetManager.SendJson(json);
+            NetWorkManager.Send(json);
 
             print("history page send to server: " + Time.realtimeSinceStartup);
         }
@@ -198,16 +198,16 @@ namespace PointGame
             {
                 m_3DCtr.Init(mMaxPlayer);
                 m_3DCtr.ShowTable(mMaxPlayer);
-                m_3DCtr.ClearGameEnd();
+                m_3DCtr.ClearAllTableChips();
                 // Rotates seats so that the own chair comes first: with 5 players and selfChair 2
                 // the value is 5 - 2 = 3; chair 0 stays 0.
                 int fixSelfChariID = selfChair == 0 ? 0 : mMaxPlayer - selfChair;
-                m_3DCtr.FixRulerSelfChariID(fixSelfChariID);
+                m_3DCtr.RotateChairMap(fixSelfChariID);
                 for (int i = 0; i < gameHistory.memList.Length; i++)
                 {
-                    m_3DCtr.UpdatePlayerInfoFormHistory(gameHistory.memList[i]);
+                    m_3DCtr.RestoreHistoryMember(gameHistory.memList[i]);
                 }
-                m_3DCtr.SetGivenButton(gameHistory.Button, false);
+                m_3DCtr.MoveDealerIcon(gameHistory.Button, false);
                 return;
             }
 
@@ -228,7 +228,7 @@ namespace PointGame
                 {
                         // Relies on every iChairId being below mMaxPlayer, since playerList holds
                         // exactly mMaxPlayer entries after UpdateDisplayPlayer.
-                        this.playerList[playerList[j].iChairId].SetPlayerHistory(playerList[j],
+                        this.playerList[playerList[j].iChairId].ShowOtherHCard(playerList[j],
                             playerList[j].iChairId == gameHistory.Button, true);
                 }
             }

@@ -35,7 +35,7 @@ namespace PointGame
         {
             GameHistory history = JsonUtility.FromJson<GameHistory>(json);
 
-            mPlayer.SetPlayerHistory(history.memList[history.selfChair],
+            mPlayer.ShowOtherHCard(history.memList[history.selfChair],
                 history.memList[history.selfChair].iChairId == history.Button, false);
 
             // The time field is taken as Unix seconds; a fixed 7-hour offset is added instead of
@@ -56,7 +56,7 @@ namespace PointGame
         {
             GameHistory history = JsonUtility.FromJson<GameHistory>(json);
 
-            mPlayer.SetPlayerHistory(history.memList[history.selfChair],
+            mPlayer.ShowOtherHCard(history.memList[history.selfChair],
                 history.memList[history.selfChair].iChairId == history.Button, false);
 
             DateTime dt = new DateTime(1970, 1, 1);

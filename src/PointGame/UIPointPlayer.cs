@@ -119,7 +119,7 @@ namespace PointGame
             // and the seat is in game mode. A single shared component gets no bubble here.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == enPlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.ShowTalkText(words, showtime);
+                mUIGame4PlayerPokerGame.SetCardTypeAndFeeStr(words, showtime);
             }
         }
 
@@ -175,14 +175,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SendCards(pCard, cardIncludeLabel);
+                    mUIGame4PlayerPokerGame.ShowEndingAni(pCard, cardIncludeLabel);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SendCards(pCard, cardIncludeLabel);
+                    mUIGame4PlayerPokerWatch.ShowEndingAni(pCard, cardIncludeLabel);
                 }
             }
         }
@@ -197,14 +197,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.GetCardPoint();
+                    return mUIGame4PlayerPokerGame.GetZhuangJiaTransform();
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.GetCardPoint();
+                    return mUIGame4PlayerPokerWatch.GetZhuangJiaTransform();
                 }
             }
             // Returns null when the current mode's component is missing or the mode is neither
@@ -255,14 +255,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SendCards(pCard, cardIncludeLabel);
+                    mUIGame4PlayerPokerGame.ShowEndingAni(pCard, cardIncludeLabel);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SendCards(pCard, cardIncludeLabel);
+                    mUIGame4PlayerPokerWatch.ShowEndingAni(pCard, cardIncludeLabel);
                 }
             }
         }
@@ -301,6 +301,21 @@ namespace PointGame
             return this.mID;
         }
 
+        public int GetCharId()
+        {
+            return this.mChairID;
+        }
+
+        public bool HasPlayer()
+        {
+            return !string.IsNullOrEmpty(this.mID);
+        }
+
+        public bool IsWatch()
+        {
+            return mMode == enPlayerMode.enPlayerMode_Watch;
+        }
+
         /// <summary>
         /// ShowPlayerTurnAni
         /// </summary>
@@ -317,14 +332,14 @@ namespace PointGame
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
-                        return mUIGame4PlayerPokerGame.ShowFrame(true, t, force);
+                        return mUIGame4PlayerPokerGame.ShowZhuangJia(true, t, force);
                     }
                 }
                 else if (mMode == enPlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
-                        return mUIGame4PlayerPokerWatch.ShowFrame(true, t, force);
+                        return mUIGame4PlayerPokerWatch.ShowZhuangJia(true, t, force);
                     }
                 }
             }
@@ -332,12 +347,12 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ShowFrame(false, null, false);
+                    mUIGame4PlayerPokerGame.ShowZhuangJia(false, null, false);
                 }
 
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ShowFrame(false, null, false);
+                    mUIGame4PlayerPokerWatch.ShowZhuangJia(false, null, false);
                 }
             }
             return null;
@@ -392,14 +407,14 @@ namespace PointGame
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ClearCards();
+                mUIGame4PlayerPokerWatch.ForceClear();
             }
 
             // When both fields share one component, the watch clear above already covered it. This
             // stops a second ClearCards on the same object.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                mUIGame4PlayerPokerGame.ClearCards();
+                mUIGame4PlayerPokerGame.ForceClear();
             }
 
 
@@ -420,7 +435,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
                 // The balance is compared against twice the current bet, and both branches enable
                 // the button.
-                if (LoginManager.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().GetCurrentBet() * 2)
+                if (LoginManager.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().omh() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -452,7 +467,7 @@ namespace PointGame
             //金币不足
             if (LoginManager.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
             {
-                RootForPointGame.GetInstance().ShowToast(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowWarning(LocManager.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
@@ -512,11 +527,11 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ClearState();
+                mUIGame4PlayerPokerGame.ResetPlayer();
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ClearState();
+                mUIGame4PlayerPokerWatch.ResetPlayer();
             }
         }
 
@@ -558,7 +573,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                mUIGame4PlayerPokerGame.InitWithMyMemberInfo(pInfo, bIsSelfSend, isNewRound);
+                mUIGame4PlayerPokerGame.SetHistoryData(pInfo, bIsSelfSend, isNewRound);
             }
             else
             {
@@ -577,7 +592,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                mUIGame4PlayerPokerGame.InitPlayerUIInfoWithMyMemberInfoDefaultInfo();
+                mUIGame4PlayerPokerGame.ResetPlayer();
             }
         }
 
@@ -590,14 +605,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetFoldCard(value);
+                    mUIGame4PlayerPokerGame.SetPlayerGray(value);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetFoldCard(value);
+                    mUIGame4PlayerPokerWatch.SetPlayerGray(value);
                 }
             }
         }
@@ -692,14 +707,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ShowRankRes(vbj);
+                    mUIGame4PlayerPokerGame.ShowWinResult(vbj);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ShowRankRes(vbj);
+                    mUIGame4PlayerPokerWatch.ShowWinResult(vbj);
                 }
             }
         }
@@ -713,14 +728,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ClearEndInfo();
+                    mUIGame4PlayerPokerGame.HideZhuangJia();
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ClearEndInfo();
+                    mUIGame4PlayerPokerWatch.HideZhuangJia();
                 }
             }
         }
@@ -782,14 +797,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ClearCard();
+                    mUIGame4PlayerPokerGame.Clear();
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ClearCard();
+                    mUIGame4PlayerPokerWatch.Clear();
                 }
             }
         }
@@ -802,7 +817,7 @@ namespace PointGame
             ClearPlayerCard();
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ClearCards();
+                mUIGame4PlayerPokerGame.ForceClear();
             }
 
             // The same rule as in ExitGameInitPlayer: the watch component is cleared separately
@@ -811,7 +826,7 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ClearCards();
+                    mUIGame4PlayerPokerWatch.ForceClear();
                 }
             }
 
@@ -876,7 +891,7 @@ namespace PointGame
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerGame.Init(room);
+                        mUIGame4PlayerPokerGame.SetPlayer(room);
                         // The fold flag is cleared only for a new occupant in game mode. In watch
                         // mode it keeps its old value.
                         IsPlayerFold = false;
@@ -891,7 +906,7 @@ namespace PointGame
                     if (mUIGame4PlayerPokerWatch != null)
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerWatch.Init(room);
+                        mUIGame4PlayerPokerWatch.SetPlayer(room);
                     }
 
                 }
@@ -1048,7 +1063,7 @@ namespace PointGame
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerGame.Init(room);
+                        mUIGame4PlayerPokerGame.SetPlayer(room);
                         IsPlayerFold = false;
                     }
                 }
@@ -1061,7 +1076,7 @@ namespace PointGame
                     if (mUIGame4PlayerPokerWatch != null)
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerWatch.Init(room);
+                        mUIGame4PlayerPokerWatch.SetPlayer(room);
                     }
                 }
             }
@@ -1118,7 +1133,7 @@ namespace PointGame
         /// <param name="betStatus"></param>
         /// <param name="fChipSum"></param>
         /// <param name="isAllIn"></param>
-        public void SetBetActionWithShowFloatChip(IEBetStatus betStatus, long fChipSum, bool isAllIn = false)
+        public void SetBetActionWithShowFloatChip(enTPBetState betStatus, long fChipSum, bool isAllIn = false)
         {
             // Bets add up within a turn, so the view shows the running total. For example, 100
             // then 200 displays 300. SetNewRound, ClearTurnChip, SetTurnChip and ResetPlayerInfo
@@ -1132,14 +1147,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ShowBetState(betStatus, mTurnAllChip, isAllIn);
+                    mUIGame4PlayerPokerGame.UpdateChipState(betStatus, mTurnAllChip, isAllIn);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ShowBetState(betStatus, mTurnAllChip, isAllIn);
+                    mUIGame4PlayerPokerWatch.UpdateChipState(betStatus, mTurnAllChip, isAllIn);
                 }
             }
         }
@@ -1153,7 +1168,7 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ShowFold(true);
+                    mUIGame4PlayerPokerGame.SetPlayerGray(true);
                     // The fold flag is set only when the mode's component exists. Without it,
                     // neither the visual nor the flag changes.
                     IsPlayerFold = true;
@@ -1163,7 +1178,7 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ShowFold(true);
+                    mUIGame4PlayerPokerWatch.SetPlayerGray(true);
                     IsPlayerFold = true;
                 }
             }
@@ -1202,14 +1217,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.GetSendAnimation();
+                    return mUIGame4PlayerPokerGame.GetSendCardAnimation();
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.GetSendAnimation();
+                    return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
                 }
             }
             return null;
@@ -1224,14 +1239,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.GetCardPoint();
+                    return mUIGame4PlayerPokerGame.GetZhuangJiaTransform();
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.GetCardPoint();
+                    return mUIGame4PlayerPokerWatch.GetZhuangJiaTransform();
                 }
             }
             return null;
@@ -1355,7 +1370,7 @@ namespace PointGame
             // A roomCout of -1 means the table's current maximum from RootForPointGame is used. A
             // position of -1 means the seat goes to its own serialized anchor rather than a dealer
             // node.
-            mCurRoomCount = roomCout == -1 ? RootForPointGame.GetInstance().GetCurrentMaxRoomCount() : roomCout;
+            mCurRoomCount = roomCout == -1 ? RootForPointGame.GetInstance().GetMaxChairCount() : roomCout;
             mCurPosition = position;
             switch (mCurRoomCount)
             {
@@ -1372,7 +1387,7 @@ namespace PointGame
                             if (position == -1)
                                 this.transform.position = playerFivePosition.position;
                             else
-                                this.transform.position = RootForPointGame.GetInstance().GetShow4PlayerNodeDealer(position).transform.position;
+                                this.transform.position = RootForPointGame.GetInstance().GetPlayerPosFive(position).transform.position;
                         }
                     }
                     break;
@@ -1387,7 +1402,7 @@ namespace PointGame
                             if (position == -1)
                                 this.transform.position = playerSevenPosition.position;
                             else
-                                this.transform.position = RootForPointGame.GetInstance().GetShow7PlayerNodeDealer(position).transform.position;
+                                this.transform.position = RootForPointGame.GetInstance().GetPlayerPosSeven(position).transform.position;
                         }
                     }
                     break;
@@ -1404,10 +1419,10 @@ namespace PointGame
             // when it is moved to a dealer node. It is applied to both poker components so that
             // switching modes shows the right layout.
             if (position == -1 && mUIGame4PlayerPokerGame != null)
-                mUIGame4PlayerPokerGame.ChipsRootInfo(mCurRoomCount,mIsPlaying);
+                mUIGame4PlayerPokerGame.SetSeatLayout(mCurRoomCount,mIsPlaying);
 
             if (position == -1 && mUIGame4PlayerPokerWatch != null)
-                mUIGame4PlayerPokerWatch.ChipsRootInfo(mCurRoomCount,mIsPlaying);
+                mUIGame4PlayerPokerWatch.SetSeatLayout(mCurRoomCount,mIsPlaying);
         }
 
         /// <summary>
@@ -1426,14 +1441,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetChipShowNum(fChipSum, mIsPlaying, bIsTimerKick);
+                    mUIGame4PlayerPokerGame.UpdateJetton(fChipSum, mIsPlaying, bIsTimerKick);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetChipShowNum(fChipSum, mIsPlaying, bIsTimerKick);
+                    mUIGame4PlayerPokerWatch.UpdateJetton(fChipSum, mIsPlaying, bIsTimerKick);
                 }
             }
         }
@@ -1447,14 +1462,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.GetChipShowNum();
+                    return mUIGame4PlayerPokerGame.GetScore();
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.GetChipShowNum();
+                    return mUIGame4PlayerPokerWatch.GetScore();
                 }
             }
             // Returns 0 when no component exists for the current mode.
@@ -1521,7 +1536,7 @@ namespace PointGame
             // player's.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf && IsSelf)
             {
-                mUIGame4PlayerPokerGame.RefreshSelfInfo();
+                mUIGame4PlayerPokerGame.RefreshNewPointShow();
             }
         }
 

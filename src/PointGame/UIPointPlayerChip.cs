@@ -159,7 +159,7 @@ namespace PointGame
 
             FlyingChips(valueText.transform.parent.position, false, chipCount, () =>
                 {
-                    RootForPointGame.GetInstance().DoChipView(chipCount, valueText);
+                    RootForPointGame.GetInstance().TweenNumberText(chipCount, valueText, false, true);
                 }, true);
         }
 
@@ -181,8 +181,8 @@ namespace PointGame
         {
             var flyImage = flyObj.GetComponent<UnityEngine.UI.Image>();
             long value = valueFlyNumber;
-            int index = RootForPointGame.GetInstance().GetValueIndex(value);
-            flyImage.sprite = RootForPointGame.GetInstance().GetSpriteByIndex(index);
+            int index = RootForPointGame.GetInstance().GetChipsLevel(value);
+            flyImage.sprite = RootForPointGame.GetInstance().GetChipImageByLevel(index);
             flyObj.SetActive(true);
             
             var tweeTemp = flyObj.transform.DOMove(dropPosition, dotweenTime).SetEase(Ease.OutQuad);
@@ -335,7 +335,7 @@ namespace PointGame
                     FlyingChips(transform.position, false,chipCount, ()=>
                     {
                         DoChipsImage(type, chipCount, false);
-                        RootForPointGame.GetInstance().DoChipView(chipCount, mValueText, false, true, ()=>
+                        RootForPointGame.GetInstance().TweenNumberText(chipCount, mValueText, false, true, ()=>
                         {
                             SetChipsValue();
                         }, 0.5f);
@@ -384,11 +384,11 @@ namespace PointGame
                 Vector3 toPosition = Vector3.zero;
                 if (mGameRoot != null)
                 {
-                    toPosition = mGameRoot.GetTableChipText(false).transform.parent.position;
+                    toPosition = mGameRoot.GetIdleChipsText(false).transform.parent.position;
                 }
                 else
                 {
-                    toPosition = RootForPointGame.GetInstance().GetTableChipText(false).transform.parent.position;
+                    toPosition = RootForPointGame.GetInstance().GetIdleChipsText(false).transform.parent.position;
                 }
                 // A chipValue of 0 means fly the amount last set by DoPlayerToTableChip.
                 FlyingChips(toPosition, isFrontAll, chipValue == 0 ? mChipCount : chipValue, () =>
@@ -400,7 +400,7 @@ namespace PointGame
                     HideChip();
                     if (!isSkipChipView)
                     {
-                        RootForPointGame.GetInstance().DoChipView(0, mValueText, false, true, () =>
+                        RootForPointGame.GetInstance().TweenNumberText(0, mValueText, false, true, () =>
                         {
                             SetChipsValue();
                         }, 0.5f);
@@ -412,11 +412,11 @@ namespace PointGame
                 Text tableText = null;
                 if (mGameRoot != null)
                 {
-                    tableText = mGameRoot.GetTableChipText(false);
+                    tableText = mGameRoot.GetIdleChipsText(false);
                 }
                 else
                 {
-                    tableText = RootForPointGame.GetInstance().GetTableChipText(false);
+                    tableText = RootForPointGame.GetInstance().GetIdleChipsText(false);
                 }
                 if (tableText != null)
                 {
@@ -431,7 +431,7 @@ namespace PointGame
                         }
                         if (!isSkipChipView)
                         {
-                            RootForPointGame.GetInstance().DoChipView(0, mValueText, false, true, () =>
+                            RootForPointGame.GetInstance().TweenNumberText(0, mValueText, false, true, () =>
                             {
                                 SetChipsValue();
                             }, 0.5f);

@@ -382,7 +382,7 @@ namespace PointGame
                 }
                 // Shows the fourth open tile again if it holds a real tile sprite and not the
                 // empty sprite 0.
-                if (mOpenPokerArray.Length == 4 && mOpenPokerArray[3] != null && mOpenPokerArray[3].sprite != RootForPointGame.GetInstance().GetPointCardSprite(0))
+                if (mOpenPokerArray.Length == 4 && mOpenPokerArray[3] != null && mOpenPokerArray[3].sprite != RootForPointGame.GetInstance().boce(0))
                 {
                     mOpenPokerArray[3].gameObject.SetActive(true);
                 }
@@ -549,11 +549,11 @@ namespace PointGame
 
             int down_points = cardInfo % 10;
             int up_points = (cardInfo / 10) % 10;
-            image.sprite = RootForPointGame.GetInstance().GetPointCardSprite(1);
+            image.sprite = RootForPointGame.GetInstance().boce(1);
             if (up_points > 0)
             {
                 image.gameObject.transform.Find("PokerUp").GetComponent<Image>().enabled = true;
-                image.gameObject.transform.Find("PokerUp").GetComponent<Image>().sprite = RootForPointGame.GetInstance().GetPointCardSprite(up_points + 1);
+                image.gameObject.transform.Find("PokerUp").GetComponent<Image>().sprite = RootForPointGame.GetInstance().boce(up_points + 1);
             }
             else
             {
@@ -563,7 +563,7 @@ namespace PointGame
             if (down_points > 0)
             {
                 image.gameObject.transform.Find("PokerDown").GetComponent<Image>().enabled = true;
-                image.gameObject.transform.Find("PokerDown").GetComponent<Image>().sprite = RootForPointGame.GetInstance().GetPointCardSprite(down_points + 1);
+                image.gameObject.transform.Find("PokerDown").GetComponent<Image>().sprite = RootForPointGame.GetInstance().boce(down_points + 1);
             }
             else
             {
@@ -582,19 +582,19 @@ namespace PointGame
             int up_points = (cardInfo / 10) % 10;
             if (up_points > 0)
             {
-                cardGo.transform.GetChild(0).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().GetPointCardTexture(up_points + 1);
+                cardGo.transform.GetChild(0).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().Get3DCardRes(up_points + 1);
             }
             else
             {
-                cardGo.transform.GetChild(0).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().GetPointCardTexture(8);
+                cardGo.transform.GetChild(0).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().Get3DCardRes(8);
             }
             if (down_points > 0)
             {
-                cardGo.transform.GetChild(1).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().GetPointCardTexture(down_points + 1);
+                cardGo.transform.GetChild(1).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().Get3DCardRes(down_points + 1);
             }
             else
             {
-                cardGo.transform.GetChild(1).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().GetPointCardTexture(8);
+                cardGo.transform.GetChild(1).GetComponent<Renderer>().materials[0].mainTexture = RootForPointGame.GetInstance().Get3DCardRes(8);
             }
         }
 
@@ -943,7 +943,7 @@ namespace PointGame
                     CS_SUBS_SHOW_LAST_CARD msg = new CS_SUBS_SHOW_LAST_CARD();
                     string josnMsg = JsonUtility.ToJson(msg);
                     print("send message :" + josnMsg);
-                    MainNet.SendGameMsg(CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, josnMsg);
+                    mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, josnMsg);
                 }
             }
             else if (enCurHandleType == EN_HANDLE_TYPE.paizhuozi)
@@ -951,7 +951,7 @@ namespace PointGame
                 CS_SUBS_SHOW_LAST_CARD msg = new CS_SUBS_SHOW_LAST_CARD();
                 string josnMsg = JsonUtility.ToJson(msg);
                 print("send message :" + josnMsg);
-                MainNet.SendGameMsg(CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, josnMsg);
+                mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, josnMsg);
             }
             mOnclickTimeFirst = mOnclickTimeSecond;
         }
@@ -1125,10 +1125,10 @@ namespace PointGame
 
             if (mZhangJiaImage != null)
             {
-                bool isZhangJiaFlag = RootForPointGame.GetInstance().IsZhuangJia(mRoomMember.chair);
+                bool isZhangJiaFlag = RootForPointGame.GetInstance().IsLoginRole(mRoomMember.chair);
             }
 
-            var emptysprite = RootForPointGame.GetInstance().GetPointCardSprite(0);
+            var emptysprite = RootForPointGame.GetInstance().boce(0);
             //默认卡牌资源
             for (int i = 0; i < mOpenPokerArray.Length; ++i)
             {
@@ -1211,7 +1211,7 @@ namespace PointGame
             // -1 means no fourth tile has been drawn yet.
             mFourthCardCount = -1;
 
-            var emptysprite = RootForPointGame.GetInstance().GetPointCardSprite(0);
+            var emptysprite = RootForPointGame.GetInstance().boce(0);
             for (int i = 0; i < mOpenPokerArray.Length; ++i)
             {
                 mOpenPokerArray[i].sprite = emptysprite;
@@ -1310,7 +1310,7 @@ namespace PointGame
             {
                 if (gold != 0)
                 {
-                    RootForPointGame.GetInstance().ChangeValue(gold, mChipsText, false, true, SetSigleRMBImg, 0.5f);
+                    RootForPointGame.GetInstance().TweenNumberText(gold, mChipsText, false, true, SetSigleRMBImg, 0.5f);
                 }
                 else
                 {
@@ -1319,7 +1319,7 @@ namespace PointGame
             }
         }
 
-        public void UpdateChipState(ChipState cs, long value, bool bAllIn = false)
+        public void UpdateChipState(enTPBetState cs, long value, bool bAllIn = false)
         {
         }
 

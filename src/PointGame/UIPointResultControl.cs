@@ -41,7 +41,7 @@ namespace PointGame
             // Unlike ProcessJactPotWin, this loop has no null check on AllJackpotWinRes.
             foreach (var t in this.mRes.AllJackpotWinRes)
             {
-                if (t.CharId == RenteZo<LobbyManager>.GetInstance().GetLocalCharaId() &&
+                if (t.CharId == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex() &&
                     t.winJetton >= PLAY_WIN_SOUND_THRESHOLD)
                     isBigWin = true;
             }
@@ -61,7 +61,7 @@ namespace PointGame
             Debug.LogError("processJactPotWin" + this.mRes.AllJackpotWinRes);
             if (this.mRes.AllJackpotWinRes == null)
                 return;
-            var localCharaId = RenteZo<LobbyManager>.GetInstance().GetCharaId();
+            var localCharaId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
             for (var index = 0; index < this.mRes.AllJackpotWinRes.Length; ++index)
             {
                 if (localCharaId == this.mRes.AllJackpotWinRes[index].CharId)

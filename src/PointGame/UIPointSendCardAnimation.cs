@@ -162,7 +162,7 @@ namespace PointGame
 
 		private void mPokerImageLast()
 		{
-			if (base.transform.parent.parent.GetComponent<UIPointPlayer>().getMPokerGame())
+			if (base.transform.parent.parent.GetComponent<UIPointPlayer>().IsCreateMultiPlayerPoker())
 			{
 				this.mPokerImage[3].gameObject.SetActive(false);
 			}

@@ -139,9 +139,9 @@ namespace PointGame
             // move.
             mCloseTween = mTurnRootImage.rectTransform.DOLocalMoveY(0, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                int autoOper = RootForPointGame.GetInstance().GetAutoOperType();
+                int autoOper = RootForPointGame.GetInstance().GetPreSelect();
                 // The preset is cleared before acting, so it fires only once.
-                RootForPointGame.GetInstance().SetAutoOperType(0);
+                RootForPointGame.GetInstance().SetPreSelect(0);
                 if (autoOper > 0)
                 {
                     // Type 1 always presses slot 3, the only slot this method always shows. Types

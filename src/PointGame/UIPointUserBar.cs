@@ -140,13 +140,13 @@ namespace PointGame
                 {
                     Debug.Log("UnSelcet:" + index);
                     mUserBarItemArray[index].Unselect();
-                    RootForPointGame.GetInstance().mPointGameOpenType = 0;
+                    RootForPointGame.GetInstance().SetPreSelect(0);
                 }
                 else
                 {
                     mUserBarItemArray[index].Select();
                     Debug.Log("Select:" + index);
-                    RootForPointGame.GetInstance().mPointGameOpenType = index;
+                    RootForPointGame.GetInstance().SetPreSelect(index);
                 }
             }
         }
@@ -160,7 +160,7 @@ namespace PointGame
             #region 自动识别状态，视觉的表现
 
             //当前玩家自己的状态
-            int myStatus = RootForPointGame.GetInstance().mPointGameOpenType;
+            int myStatus = RootForPointGame.GetInstance().GetPreSelect();
 
             //任何可以操作的状态
             bool[] actionCanMap = new bool[8];
@@ -183,12 +183,12 @@ namespace PointGame
                 // offered once a call is required.
                 if (myStatus == 2)
                 {
-                    RootForPointGame.GetInstance().mPointGameOpenType = 1;
+                    RootForPointGame.GetInstance().SetPreSelect(1);
                 }
 
                 if (myStatus == 3)
                 {
-                    RootForPointGame.GetInstance().mPointGameOpenType = 0;
+                    RootForPointGame.GetInstance().SetPreSelect(0);
                 }
             }
             //ALLIN  FOLD,ALLIN
@@ -200,22 +200,22 @@ namespace PointGame
                 // any (4) becomes all-in (6), and check or call are cleared.
                 if (myStatus == 2)
                 {
-                    RootForPointGame.GetInstance().mPointGameOpenType = 1;
+                    RootForPointGame.GetInstance().SetPreSelect(1);
                 }
 
                 if (myStatus == 3)
                 {
-                    RootForPointGame.GetInstance().mPointGameOpenType = 0;
+                    RootForPointGame.GetInstance().SetPreSelect(0);
                 }
 
                 if (myStatus == 4)
                 {
-                    RootForPointGame.GetInstance().mPointGameOpenType = 6;
+                    RootForPointGame.GetInstance().SetPreSelect(6);
                 }
 
                 if (myStatus == 5)
                 {
-                    RootForPointGame.GetInstance().mPointGameOpenType = 0;
+                    RootForPointGame.GetInstance().SetPreSelect(0);
                 }
             }
 
@@ -248,9 +248,9 @@ namespace PointGame
 
             // Uses the adjusted choice, so a remapped choice such as 4 to 6 is highlighted on its
             // new button.
-            if (RootForPointGame.GetInstance().mPointGameOpenType > 0)
+            if (RootForPointGame.GetInstance().GetPreSelect() > 0)
             {
-                mUserBarItemArray[RootForPointGame.GetInstance().mPointGameOpenType].Select();
+                mUserBarItemArray[RootForPointGame.GetInstance().GetPreSelect()].Select();
             }
 
             #endregion
@@ -297,9 +297,9 @@ namespace PointGame
         {
             // A plain call (5) is only kept while it is still this player's turn; when another
             // player acts it is cleared.
-            if (RootForPointGame.GetInstance().mPointGameOpenType == 5)
+            if (RootForPointGame.GetInstance().GetPreSelect() == 5)
             {
-                RootForPointGame.GetInstance().mPointGameOpenType = 0;
+                RootForPointGame.GetInstance().SetPreSelect(0);
                 mUserBarItemArray[5].Unselect();
             }
         }

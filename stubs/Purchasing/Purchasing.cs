@@ -320,3 +320,12 @@ namespace UnityEngine.Purchasing
         }
     }
 }
+
+// Stand-in for the platform store's app-resume hook: the store stand-in keeps no pending purchases, so there is nothing
+// to restore when the app comes back.
+public static class StoreHelper
+{
+    public static void OnAppResume()
+    {
+    }
+}

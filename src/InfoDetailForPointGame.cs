@@ -50,7 +50,7 @@ public class InfoDetailForPointGame : MonoBehaviour
             _headIconIndex = int.Parse(info.icon);
         }
 
-        mHeadIconImage.sprite = SpriteUtility.GetHeadSprite(_headIconIndex);
+        mHeadIconImage.sprite = mn.baz(_headIconIndex);
 
         // Only the local user sees the second total. It is their account coin minus the chips at
         // the table, for example 5000 coin with 1200 jetton gives 3800.
@@ -136,7 +136,7 @@ public class InfoDetailForPointGame : MonoBehaviour
             _headIconIndex = int.Parse(info.icon);
         }
 
-        mHeadIconImage.sprite = SpriteUtility.GetHeadSprite(_headIconIndex);
+        mHeadIconImage.sprite = mn.baz(_headIconIndex);
 
         if (info.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
         {

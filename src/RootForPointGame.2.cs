@@ -355,7 +355,7 @@ public partial class RootForPointGame : MonoBehaviour
         // mGamePlayerList.
         mGamePlayerList[gameStatus.button]
                 .ShowPlayerTurnAni(true, null, true)
-                .OnComplete(opf);
+                .OnComplete(OnChangeLocationTweenComplete);
         m_3DController.MoveDealerIcon(gameStatus.button, false);
         //根据返回做相应的动作
         mIsGameStart = false;
@@ -447,7 +447,7 @@ public partial class RootForPointGame : MonoBehaviour
                             .GetID() == account.id)
                     {
                         mGamePlayerList[i]
-                            .ofs(true);
+                            .SetFoldCard(true);
                     }
                 }
             }
@@ -600,13 +600,13 @@ public partial class RootForPointGame : MonoBehaviour
                         .IsPlaying() && mGamePlayerList[myChair]
                         .GetBetState() != 1)
                 {
-                    ona();
+                    mUserBar.PlayOtherStep();
                 }
             }
 
             if (gameStatus.curOpRemainSec > 0 && gameStatus.curOpChair >= 0)
             {
-                m_3DController.oti(gameStatus.curOpChair, gameStatus.curOpRemainSec, gameStatus.curOpAllSce);
+                m_3DController.ShowProgressbar(gameStatus.curOpChair, gameStatus.curOpRemainSec, gameStatus.curOpAllSce);
             }
         }
 
@@ -625,7 +625,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         if (mGame4BuyJackpot != null)
         {
-            mGame4BuyJackpot.oeo(buyJackpot);
+            mGame4BuyJackpot.SetChoiceBtn(buyJackpot);
         }
 
 
@@ -793,7 +793,7 @@ public partial class RootForPointGame : MonoBehaviour
             UIPointJackpotPage jackpotPage = page.GetComponent<UIPointJackpotPage>();
             if (jackpotPage != null)
             {
-                jackpotPage.oxu(mFixRoomTexasInfoCache);
+                jackpotPage.UpdateJackpotTimes(mFixRoomTexasInfoCache);
             }
         }
     }
@@ -856,12 +856,12 @@ public partial class RootForPointGame : MonoBehaviour
 
             if (mTurnBar != null)
             {
-                mTurnBar.odq();
+                mTurnBar.ResetBarPosition();
             }
 
             if (mUserBar != null)
             {
-                mUserBar.oea();
+                mUserBar.PlayInRoomShow();
             }
 
             one();
@@ -992,7 +992,7 @@ public partial class RootForPointGame : MonoBehaviour
 
             if (mGame4BuyJackpot != null)
             {
-                mGame4BuyJackpot.oek(texasInfo.buyjackpot1, texasInfo.buyjackpot2, texasInfo.buyjackpot3);
+                mGame4BuyJackpot.SetBuyJackpot(texasInfo.buyjackpot1, texasInfo.buyjackpot2, texasInfo.buyjackpot3);
             }
 
             //更新其它UI数据
@@ -1016,7 +1016,7 @@ public partial class RootForPointGame : MonoBehaviour
                 }
             }
 
-            m_3DController.otf(enPlayerMode.enPlayerMode_Default);
+            m_3DController.SetTableState(enPlayerMode.enPlayerMode_Default);
 
             // The logic sequence is stored before the status is applied, so later events are
             // compared against the room's current sequence.
@@ -1042,7 +1042,7 @@ public partial class RootForPointGame : MonoBehaviour
         Debug.Log("==== ProcessPreSelection ====");
         if (mUserBar != null)
         {
-            mUserBar.odx(preSelection);
+            mUserBar.SetOpenType(preSelection);
         }
     }
 

@@ -30,7 +30,7 @@ public partial class RootForPointGame : MonoBehaviour
 		// The counter starts at zero, so the arrival call runs once per instance; it is
 		// incremented after the check, so later opens skip it.
 		if (mOpenHistoryPageTimes == 0) {
-			Game4MonoGo2Java.Game4ArrivedMainScene ();
+			Debug.Log ("Game4ArrivedMainScene");
 		}
 		mOpenHistoryPageTimes++;
 		GameObject go = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
@@ -38,7 +38,7 @@ public partial class RootForPointGame : MonoBehaviour
 		if (go != null) {
 			UIPointHistoryPage w = go.GetComponent<UIPointHistoryPage> ();
 			if (w != null) {
-				w.UpdateList ();
+				w.UpdateHistoryPage ();
 			}
 		}
 	}
@@ -72,6 +72,8 @@ public partial class RootForPointGame : MonoBehaviour
 		ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
 	}
 
+	private TweenCallback mOnCompleteTween;
+
 	/// <summary>
 	/// Rebuilds the whole table from a status snapshot: it clears the turn, all-in stacks, pots and
 	/// public cards first, then replays seats, cards, timers and balance, so every step must
@@ -90,7 +92,7 @@ public partial class RootForPointGame : MonoBehaviour
 		mGameResultControl.Stop();
 		ResetSelfTurn ();
 		SetInteractable (mAddChipsButton, false);
-		ResetGame5AllinChips ();
+		oma ();
 		for (int i = 0; i < mGamePlayerList.Count; i++) {
 			if (mGamePlayerList[i].HasPlayer()) {
 				mGamePlayerList[i].SetNewRound();
@@ -172,10 +174,10 @@ public partial class RootForPointGame : MonoBehaviour
 		// within its bounds.
 		Tween waitTween = mGamePlayerList [gameStatus.button].ShowPlayerTurnAni (true, null, true);
 		// The callback delegate is cached once and reused on every snapshot.
-		if (onCompleteTween == null) {
-			onCompleteTween = OnCompleteTween;
+		if (mOnCompleteTween == null) {
+			mOnCompleteTween = OnMoveCompleteFor5People;
 		}
-		waitTween.OnComplete (onCompleteTween);
+		waitTween.OnComplete (mOnCompleteTween);
 		m_3DController.MoveDealerIcon (gameStatus.button, false);
 		mIsGameStart = false;
 		// Seats, bets and cards are replayed only for status 2; any other status keeps the cleared
@@ -228,7 +230,7 @@ public partial class RootForPointGame : MonoBehaviour
 				AccountBaseInfo accountInfo = RenteZo<LoginManager> .GetInstance().GetAccountBaseInfo();
 				for (int i = 0; i < mGamePlayerList.Count; i++) {
 					if (mGamePlayerList [i].HasPlayer () && !mGamePlayerList [i].IsPlaying () && mGamePlayerList [i].GetID () == accountInfo.id) {
-						mGamePlayerList [i].SetPlayingImageVisable (true);
+						mGamePlayerList [i].SetFoldCard (true);
 					}
 				}
 			}
@@ -329,12 +331,12 @@ public partial class RootForPointGame : MonoBehaviour
 			if (myId != gameStatus.curOpChair && charId >= 0) {
 				Debug.LogError ("mastPlaying:" + mGamePlayerList [charId].IsPlaying ());
 				if (mGamePlayerList [charId].IsPlaying () && mGamePlayerList [charId].GetBetState () != 1) {
-					SetAutoMuck ();
+					mUserBar.PlayOtherStep ();
 				}
 			}
 			// The opponent action timer is restored only with time left and a valid chair.
 			if (gameStatus.curOpRemainSec > 0 && gameStatus.curOpChair >= 0) {
-				m_3DController.RecoverTimeForPlayerAction (gameStatus.curOpChair, gameStatus.curOpRemainSec,  gameStatus.curOpAllSce);
+				m_3DController.ShowProgressbar (gameStatus.curOpChair, gameStatus.curOpRemainSec,  gameStatus.curOpAllSce);
 			}
 
 		}
@@ -347,7 +349,7 @@ public partial class RootForPointGame : MonoBehaviour
 			}
 		}
 		if (mGame4BuyJackpot != null) {
-			mGame4BuyJackpot.SetGame4BtnBuyLastTurn (thisTurnBuyJackpot);
+			mGame4BuyJackpot.SetChoiceBtn (thisTurnBuyJackpot);
 		}
 		//MoneyChange
 		bool haveSelf = false;
@@ -438,7 +440,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void ProcessSendHandCard(SC_SUBS_SEND_HAND_CARD handCard)
 	{
-		ForceCloseCoroth ();
+		one ();
 		if (handCard.isFirstTurn) {
 			_SetGameStart (false);
 		}
@@ -495,10 +497,10 @@ public partial class RootForPointGame : MonoBehaviour
 				moveHistory [MAX_HISTOYR_STR_COUNT] = curHistoryStrHeadIndex.ToString();
 			}
 			// Marks the chat page as having unseen entries after every write.
-			moveHistory[0] = UIPointChatPage.ShowState.UnDone.ToString();
+			moveHistory[0] = UIPointChatPage.MoveListState.UnDone.ToString();
 		} else {
 			moveHistory.Add (history);
-			moveHistory[0] = UIPointChatPage.ShowState.UnDone.ToString();
+			moveHistory[0] = UIPointChatPage.MoveListState.UnDone.ToString();
 		}
 	}
 
@@ -554,8 +556,8 @@ public partial class RootForPointGame : MonoBehaviour
 		show.transform.parent.GetComponent<Animator>().enabled = true;
 		show.transform.parent.GetComponent<RectTransform> ().DOScaleY (1,0.4f);
 		SetSoloChipsAni (chips, show.transform.parent.gameObject,true, 0.1f, false);
-		DoUpdateNumJump (chips, show, false, true, new NumJumpCallback (() => OnBottomChipsJumpEnd (show)), 0.5f);
-		DoUpdateNumJump (mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
+		TweenNumberText (chips, show, false, true, () => { }, 0.5f);
+		TweenNumberText (mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
 	}
 
 	private void HandleUpdateSitdownEvent(int eventType, object arg)
@@ -584,7 +586,7 @@ public partial class RootForPointGame : MonoBehaviour
 				UIMessageBoxPage script = box.GetComponent<UIMessageBoxPage> ();
 				if(script != null)
 				{
-					script.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),new MessageBoxCallback(OnCloseMessageBox));
+					script.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),new OnSelected(OnCloseMessageBox));
 				}
 			}
 
@@ -653,7 +655,7 @@ public partial class RootForPointGame : MonoBehaviour
 					mGame4PlayerArray [i].SetPlayerMode (enPlayerMode.enPlayerMode_Watch, true);
 				}
 			}
-			m_3DController.ChangePlayerMode(enPlayerMode.enPlayerMode_Watch);
+			m_3DController.SetTableState(enPlayerMode.enPlayerMode_Watch);
 			OnRecharge ();
 		} else {
 			for (int i = 0; i < mGame4PlayerArray.Length; i++) {
@@ -661,7 +663,7 @@ public partial class RootForPointGame : MonoBehaviour
 					mGame4PlayerArray [i].SetPlayerMode (enPlayerMode.enPlayerMode_Game, true);
 				}
 			}
-			m_3DController.ChangePlayerMode(enPlayerMode.enPlayerMode_Game);
+			m_3DController.SetTableState(enPlayerMode.enPlayerMode_Game);
 			OnRecharge ();
 		}
 	}
@@ -692,7 +694,7 @@ public partial class RootForPointGame : MonoBehaviour
 			Debug.LogError("keyCard:"+i+":"+pot.ShowKeyCard[i]);
 		}
 		for (int i = 0; i < mGamePlayerList.Count; i++) {
-			m_3DController.ForceDestoryCurrentSpecialPublicCards (i);
+			m_3DController.StopBalanceEffect (i);
 			mGamePlayerList [i].ClearPokerState ();
 		}
 		UIPointPlayer pl = null;
@@ -706,7 +708,7 @@ public partial class RootForPointGame : MonoBehaviour
 				if (mAllGameChip < 0) {
 					mAllGameChip = 0;
 				}
-				DoUpdateNumJump(mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
+				TweenNumberText(mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
 				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));
 				m_3DController.CollectPoolToPlayer (pl.GetCharId(), winValue, betValue ,cmpPlayerList[i].feeJetton,true);
 			}

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using ClientProto;
-using PointGame.Texas.Message;
 using PointGame;
 
 public partial class RootForPointGame : MonoBehaviour
@@ -25,7 +24,7 @@ public partial class RootForPointGame : MonoBehaviour
         if (mGamePlayerList[chair].HasPlayer())
         {
             mGamePlayerList[chair].SetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
-            m_3DController.otf(enPlayerMode.enPlayerMode_Watch);
+            m_3DController.SetTableState(enPlayerMode.enPlayerMode_Watch);
             _OnGame4BuyJackpotClick();
             opc(mAddChipsButton, false);
         }
@@ -53,7 +52,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         if (mUserBar != null)
         {
-            mUserBar.odz();
+            mUserBar.PlayInRoomShow();
         }
         mGamePlayerList[chair].SetCurrentChips(jetton);
         m_3DController.SyncPlayerStack(chair, jetton);
@@ -85,7 +84,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             if (mTurnBar != null)
             {
-                mTurnBar.odp();
+                mTurnBar.ResetBarPosition();
             }
             RenteZo<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
             if (betType == 1)
@@ -142,11 +141,11 @@ public partial class RootForPointGame : MonoBehaviour
         // local player's ofz is 1.
         if (bet.betType != 7 && myChairId >= 0 && mGamePlayerList[myChairId].IsPlaying() && mGamePlayerList[myChairId].GetBetState() != 1)
         {
-            ona();
+            mUserBar.PlayOtherStep();
         }
         if (mGamePlayerList[iCharId].IsPlaying() && betType == 8)
         {
-            mUserBar.oeb();
+            mUserBar.PlayWinShow(UIPointUserBar.TYPE_OPEN_CALL);
         }
     }
     private void bodk()
@@ -190,7 +189,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         int i = addChips.iCharId;
         int iMyChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
-        onv(mGamePlayerList[i].GetName(), addChips.addToJetton);
+        AddMoveHistoryAddChips(mGamePlayerList[i].GetName(), addChips.addToJetton);
         _UpateStartGameUI(false);
         m_3DController.ClearPlayerSeat(i);
         if (iMyChairId == i)
@@ -343,7 +342,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             else
             {
-                onv(chipsRoot, value);
+                SetPlayerBet(value, chipsRoot);
                 mIncreseTotal += value;
             }
             if (updateChipsText)
@@ -352,7 +351,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             if (updatePot)
             {
-                UpdatePotChange(mAllGameChip);
+                TweenNumberText(mAllGameChip, mTableJackPotText, true, false);
             }
             yield return new WaitForSeconds(interval);
         }
@@ -361,7 +360,7 @@ public partial class RootForPointGame : MonoBehaviour
         if (total != mIncreseTotal)
         {
             long value = total - mIncreseTotal;
-            onv(chipsRoot, value);
+            SetPlayerBet(value, chipsRoot);
         }
         if (updateChipsText)
         {
@@ -370,7 +369,7 @@ public partial class RootForPointGame : MonoBehaviour
         chipsCoroutine = null;
         if (updatePot)
         {
-            UpdatePotChange(mAllGameChip);
+            TweenNumberText(mAllGameChip, mTableJackPotText, true, false);
         }
         // mIncreseTotal is shared state, so a second chip coroutine running at once would skew
         // this one's split. It is reset only here, at the end of a run.
@@ -386,7 +385,7 @@ public partial class RootForPointGame : MonoBehaviour
             UIPointJackpotPage jackpotPage = curPage.GetComponent<UIPointJackpotPage>();
             if (jackpotPage != null)
             {
-                jackpotPage.oxu(mFixRoomTexasInfoCache);
+                jackpotPage.UpdateJackpotTimes(mFixRoomTexasInfoCache);
             }
         }
     }
@@ -854,7 +853,7 @@ public partial class RootForPointGame : MonoBehaviour
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                     mGame4PlayerArray[i].SetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
             }
-            m_3DController.otf(enPlayerMode.enPlayerMode_Watch);
+            m_3DController.SetTableState(enPlayerMode.enPlayerMode_Watch);
             OnRecharge();
         }
         else
@@ -864,7 +863,7 @@ public partial class RootForPointGame : MonoBehaviour
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                     mGame4PlayerArray[i].SetPlayerMode(enPlayerMode.enPlayerMode_Game, true);
             }
-            m_3DController.otf(enPlayerMode.enPlayerMode_Game);
+            m_3DController.SetTableState(enPlayerMode.enPlayerMode_Game);
             OnRecharge();
         }
     }

@@ -273,7 +273,7 @@ public partial class RootForPointGame : MonoBehaviour
         bool isMe = (myChair == data.iCharId);
 
             // 参数（玩家椅子号，手牌，是否播放动画，是否需要一点时间，是否更新手牌数量）
-        m_3DController.SetHoleCards(data.iCharId, data.card, true, true, isMe);
+        m_3DController.ShowPlayerCard(data.iCharId, data.card, true, true, isMe);
     }
 
     void ProcessSelfChairChange(int a, object o)
@@ -392,7 +392,7 @@ public partial class RootForPointGame : MonoBehaviour
             if (page != null)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_JACKPOT));
-                page.ShowJackpot(data.winJetton, 3f);
+                page.ShowPointForResult(data.winJetton, 3f);
             }
         }
     }
@@ -531,21 +531,21 @@ public partial class RootForPointGame : MonoBehaviour
         {
             // Finds the largest remaining time bank among the other seats, which is compared
             // against the local player's own banks below.
-            if (mGamePlayerList[i].HasPlayer() && i != myChair && mGamePlayerList[i].GetRemainTimeBank() > maxTimeBank)
+            if (mGamePlayerList[i].HasPlayer() && i != myChair && mGamePlayerList[i].GetTurnAllChip() > maxTimeBank)
             {
-                maxTimeBank = mGamePlayerList[i].GetRemainTimeBank();
+                maxTimeBank = mGamePlayerList[i].GetTurnAllChip();
             }
         }
 
-        if (mGamePlayerList[myChair].GetClockTimeBank() > 0)
+        if (mGamePlayerList[myChair].GetChipShowNum() > 0)
         {
             if (mUserBar != null)
             {
-                if (mGamePlayerList[myChair].GetClockTimeBank() + mGamePlayerList[myChair].GetRemainTimeBank() <= maxTimeBank)
+                if (mGamePlayerList[myChair].GetChipShowNum() + mGamePlayerList[myChair].GetTurnAllChip() <= maxTimeBank)
                 {
                     mUserBar.SetTimeBankBackColor(TimeBankColorFlag.TimeBankColorFlag_RedColor);
                 }
-                else if (mGamePlayerList[myChair].GetRemainTimeBank() < maxTimeBank)
+                else if (mGamePlayerList[myChair].GetTurnAllChip() < maxTimeBank)
                 {
                     mUserBar.SetTimeBankBackColor(TimeBankColorFlag.TimeBankColorFlag_YellowColor);
                 }
@@ -573,14 +573,14 @@ public partial class RootForPointGame : MonoBehaviour
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             UIPointPlayer player = mGamePlayerList[i];
-            if (player.HasPlayer() && i != myChair && player.GetRemainTimeBank() > othersMaxTimeBank)
+            if (player.HasPlayer() && i != myChair && player.GetTurnAllChip() > othersMaxTimeBank)
             {
-                othersMaxTimeBank = player.GetRemainTimeBank();
+                othersMaxTimeBank = player.GetTurnAllChip();
             }
         }
 
         UIPointPlayer me = mGamePlayerList[myChair];
-        if (me.GetClockTimeBank() <= 0)
+        if (me.GetChipShowNum() <= 0)
         {
             if (mUserBar != null)
             {
@@ -597,11 +597,11 @@ public partial class RootForPointGame : MonoBehaviour
         // Red when even both of my banks together cannot outlast the largest opponent bank. Yellow
         // when only the remaining bank is shorter. Gray otherwise. For example, clock 10 + remain
         // 5 against an opponent's 20 gives red, and clock 10 + remain 15 against 20 gives yellow.
-        if (me.GetClockTimeBank() + me.GetRemainTimeBank() <= othersMaxTimeBank)
+        if (me.GetChipShowNum() + me.GetTurnAllChip() <= othersMaxTimeBank)
         {
             mUserBar.SetTimeBankBackColor(TimeBankColorFlag.TimeBankColorFlag_RedColor);
         }
-        else if (me.GetRemainTimeBank() < othersMaxTimeBank)
+        else if (me.GetTurnAllChip() < othersMaxTimeBank)
         {
             mUserBar.SetTimeBankBackColor(TimeBankColorFlag.TimeBankColorFlag_YellowColor);
         }
@@ -652,7 +652,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
-            mGame4PlayerArray[i].SetPlayerActive(false);
+            mGame4PlayerArray[i].gameObject.SetActive(false);
         }
     }
 
@@ -670,7 +670,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             StopCoroutine(mChipTextChangeCor);
             mChipTextChangeCor = null;
-            SetAllGameChip(0);
+            _InitShowSetTablePKButton(0);
         }
 
         if (mPkGoTweener != null)
@@ -685,7 +685,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             StopCoroutine(pkCoroutine);
             pkCoroutine = null;
-            SetAllGameChip(0);
+            _InitShowSetTablePKButton(0);
         }
 
         mGameResultControl.Stop();
@@ -756,8 +756,8 @@ public partial class RootForPointGame : MonoBehaviour
     #region MainGame
     void NoticeBet(SC_SUBS_NOTICE_BET bt)
     {
-        StopJumpTweens();
-        m_3DController.HideArrow();
+        StopResultAnimation();
+        m_3DController.StopWaitBar();
         mGame4PlayerArray[0].CloseSpriteTimerAni();
         int newturn = bt.iCharId;
         int remindSec = bt.remaindSec;
@@ -787,15 +787,15 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 // The chair from the server is used directly as the index into mGamePlayerList,
                 // which RefreshPlayerSeat orders starting from the local seat.
-                long singleTime = mGamePlayerList[newturn].GetRemainTimeBank();
-                long allTime = mGamePlayerList[newturn].GetClockTimeBank();
+                long singleTime = mGamePlayerList[newturn].GetTurnAllChip();
+                long allTime = mGamePlayerList[newturn].GetChipShowNum();
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
-                mTurnBar.EnableButton(bt, singleTime, allTime);
+                mTurnBar.ShowTurnOptions(bt, singleTime, allTime);
             }
         }
         else if (mTurnBar != null)
         {
-            mTurnBar.DisableButton();
+            mTurnBar.HideTurnBar();
         }
     }
 
@@ -845,7 +845,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             if (mychair != players[i].CharId)
             {
-                m_3DController.SetHoleCards(players[i].CharId, players[i].holeCards, true);
+                m_3DController.FlipPlayerCards(players[i].CharId, players[i].holeCards, true);
             }
         }
     }
@@ -868,11 +868,11 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 case 2:
                 case 3:
-                    m_3DController.ShowCardBack(chairStatus.charId, null, 3);
+                    m_3DController.ShowHandCards(chairStatus.charId, null, 3);
                     break;
                 case 4:
                 case 9:
-                    m_3DController.ShowCardBack(chairStatus.charId, null, 4);
+                    m_3DController.ShowHandCards(chairStatus.charId, null, 4);
                     break;
             }
         }
@@ -972,7 +972,7 @@ public partial class RootForPointGame : MonoBehaviour
             //定时播放音效
             if(isPlaySound)
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
-            SetAllGameChip(chip);
+            SetPlayerBet(chip, target);
         }
 
         chipsCoroutine = null;
@@ -1000,7 +1000,7 @@ public partial class RootForPointGame : MonoBehaviour
             // mWaitTimeToEnd and resets the table once.
             if (Time.realtimeSinceStartup - mCheckCardEndTime > mWaitTimeToEnd)
             {
-                ResetGameToWait();
+                ClearTableLoad();
                 break;
             }
         }
@@ -1051,7 +1051,7 @@ public partial class RootForPointGame : MonoBehaviour
     #endregion
 
 
-    void onCallBackCancel(CallBackData callBackData)
+    void onCallBackCancel(MessageBoxResult callBackData)
     {
         mn.bas(mn.zt());
     }

@@ -82,7 +82,7 @@ public partial class RootForPointGame : MonoBehaviour
         // the pot text is reset.
         mTablePotChange = DOTween.To(x =>
         {
-            numText.text = long.Parse(((int) x).ToString()).ToCurrency();
+            numText.text = mp.bds(long.Parse(((int) x).ToString()));
         }, curStart, toAllNum, time).OnComplete(delegate
         {
             if (callBack != null)
@@ -100,15 +100,15 @@ public partial class RootForPointGame : MonoBehaviour
     {
         if (mUserBar != null)
         {
-            mUserBar.Hide();
+            mUserBar.PlayCloseShow();
         }
 
         if (mTurnBar != null)
         {
-            mTurnBar.Hide();
+            mTurnBar.HideTurnBar();
         }
 
-        _InitChatMoveHistory();
+        oly();
         AddMoveHistory(string.Empty);
         mIsStartPlayResult = false;
         mZhuangJiaChair = gameStart.button;
@@ -116,11 +116,11 @@ public partial class RootForPointGame : MonoBehaviour
 
         SetInteractable(mAddChipsButton, false);
         mGameResultControl.Stop();
-        _StopMyCountDown();
-        m_3DController.ChessCloseOrOpen(true);
-        m_3DController.PlayMySelfCardBack(false);
+        m_3DController.StopWaitBar();
+        m_3DController.m_RestoreValueForGameThirdQZ(true);
+        m_3DController.m_RotationAllToFront();
         mPreSelectIndex = 0;
-        _ResetRaiseButtonToggle();
+        one();
         mIsGameStart = true;
         mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + gameStart.gameUniqueId;
         // The label text is always set, but it is shown only for ids greater than 0.
@@ -135,7 +135,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         if (mGame4CutdownRoot != null)
         {
-            ShowTableNotice(true);
+            _SetGameStart(true);
         }
 
         if (mGame4ChipsText != null)
@@ -184,10 +184,10 @@ public partial class RootForPointGame : MonoBehaviour
         // The table total and chip level restart at 0 before any carried bets are replayed below.
         mAllGameChip = 0;
         curChipsLevel = 0;
-        RefreshChoumaCount(mGame4ChipsText);
-        m_3DController.RegisterMyHandCardPos();
+        onk(mGame4ChipsText);
+        m_3DController.Sync_deskchips(mAllGameChip);
         mLastTurnBuyJackPotValue.gameObject.SetActive(false);
-        PlayBackAnim(gameStart.gameUniqueId);
+        HandleStartGame(gameStart.gameUniqueId);
         int seat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         if (mGame4BuyJackpot != null)
         {
@@ -197,7 +197,7 @@ public partial class RootForPointGame : MonoBehaviour
         for (int i = 0; i < gameStart.playerIdList.Length; i++)
         {
             // charId indexes mGamePlayerList directly, so it has to be a valid list index.
-            mGamePlayerList[gameStart.playerIdList[i].charId].ChangeSeated(true);
+            mGamePlayerList[gameStart.playerIdList[i].charId].SetPlaying(true);
             if (seat == gameStart.playerIdList[i].charId)
             {
                 RenteZo<LoginManager>.GetInstance().SetAllCoin(gameStart.playerIdList[i].allPacketJetton);
@@ -215,7 +215,7 @@ public partial class RootForPointGame : MonoBehaviour
                 // A jackpot already bought this turn disables the buy button with that amount.
                 if (gameStart.playerIdList[i].thisTurnBuyJackpot > 0)
                 {
-                    mGame4BuyJackpot.SetBuyJackPotBtnInActive(gameStart.playerIdList[i].thisTurnBuyJackpot);
+                    mGame4BuyJackpot.SetChoiceBtn(gameStart.playerIdList[i].thisTurnBuyJackpot);
                 }
             }
         }
@@ -235,7 +235,7 @@ public partial class RootForPointGame : MonoBehaviour
                 betData.totalJetton = gameStart.playerIdList[seatIndex].totalJetton;
                 betData.iCharId = gameStart.playerIdList[seatIndex].charId;
                 betData.allPacketJetton = gameStart.playerIdList[seatIndex].allPacketJetton;
-                ProcessPlayerBet(betData, false);
+                ProcessSendBet(betData, false);
                 if (resultId == 0)
                 {
                     AddBetHistory(string.Empty, betData.betType, betData.betCount);
@@ -252,7 +252,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < gameStart.playerIdList.Length; i++)
         {
-            mGamePlayerList[gameStart.playerIdList[i].charId].GetComponent<UIPointPlayer>().SetChipZindex(false);
+            mGamePlayerList[gameStart.playerIdList[i].charId].GetComponent<UIPointPlayer>().SetFoldCard(false);
         }
 
         print("-----------D切换位置开始-----------");
@@ -274,16 +274,16 @@ public partial class RootForPointGame : MonoBehaviour
         // holds it.
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].ShowPlayerTurnAni(false);
+            mGamePlayerList[i].ShowPlayerTurnAni(false, null);
         }
 
         if (bNotzero >= 0)
         {
-            mGamePlayerList[gameStart.button].ShowPlayerTurnAni(true, baoCardTf).OnComplete(OnTestPlayAaaa);
+            mGamePlayerList[gameStart.button].ShowPlayerTurnAni(true, baoCardTf).OnComplete(OnChangeLocationTweenComplete);
         }
         else
         {
-            mGamePlayerList[gameStart.button].ShowPlayerTurnAni(true).OnComplete(OnTestPlayBBB);
+            mGamePlayerList[gameStart.button].ShowPlayerTurnAni(true, null).OnComplete(OnChangeLocationTweenComplete);
         }
 
         m_3DController.MoveDealerIcon(gameStart.button, true);
@@ -302,19 +302,19 @@ public partial class RootForPointGame : MonoBehaviour
                 // skipped.
                 if (gameStatus.gamePlayingStatus == 2)
                 {
-                    m_3DController.RegisterCountDownCallback(gameStatus.chairStatusList[i].charId, null, 3);
+                    m_3DController.ShowHandCards(gameStatus.chairStatusList[i].charId, null, 3);
                 }
                 else if (gameStatus.gamePlayingStatus == 3)
                 {
-                    m_3DController.RegisterCountDownCallback(gameStatus.chairStatusList[i].charId, null, 3);
+                    m_3DController.ShowHandCards(gameStatus.chairStatusList[i].charId, null, 3);
                 }
                 else if (gameStatus.gamePlayingStatus == 4)
                 {
-                    m_3DController.RegisterCountDownCallback(gameStatus.chairStatusList[i].charId, null, 4);
+                    m_3DController.ShowHandCards(gameStatus.chairStatusList[i].charId, null, 4);
                 }
                 else if (gameStatus.gamePlayingStatus == 9)
                 {
-                    m_3DController.RegisterCountDownCallback(gameStatus.chairStatusList[i].charId, null, 4);
+                    m_3DController.ShowHandCards(gameStatus.chairStatusList[i].charId, null, 4);
                 }
             }
         }
@@ -408,10 +408,10 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void HandleGameStart(DominoProto.SC_SUBS_SEND_HAND_CARD handCard)
     {
-        _ResetRaiseButtonToggle();
+        one();
         if (handCard.isFirstTurn)
         {
-            ShowTableNotice(false);
+            _SetGameStart(false);
         }
 
         mSendHandCard = handCard;
@@ -459,13 +459,13 @@ public partial class RootForPointGame : MonoBehaviour
             mBackAnimator.Play("ui_quan", 0, 0);
         }
 
-        GameObject obj = UGUIHelper.GetCacheUINewObject(RenteZo<UGUIHelper>.GetInstance().GetPopupPageUIPath());
+        GameObject obj = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGamePagePrefab);
         if (obj != null)
         {
             UIPointBackPage page = obj.GetComponent<UIPointBackPage>();
             if (page != null)
             {
-                page.InitBackPage();
+                page.Show();
             }
         }
     }
@@ -525,7 +525,7 @@ public partial class RootForPointGame : MonoBehaviour
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             // A match also needs a non-empty vip head value. Otherwise the id is not counted.
-            if (mGamePlayerList[i].GetCharId() == playerid && !string.IsNullOrEmpty(mGamePlayerList[i].GetVipHead()))
+            if (mGamePlayerList[i].GetCharId() == playerid && !string.IsNullOrEmpty(mGamePlayerList[i].GetID()))
             {
                 return true;
             }
@@ -781,13 +781,13 @@ public partial class RootForPointGame : MonoBehaviour
             mChatAnimator.Play("ui_quan", 0, 0);
         }
 
-        GameObject obj = UGUIHelper.GetCacheUINewObject(RenteZo<UGUIHelper>.GetInstance().GetJuliPageUIPath());
+        GameObject obj = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
         if (obj != null)
         {
             UIPointChatPage page = obj.GetComponent<UIPointChatPage>();
             if (page != null)
             {
-                page.InitChatPage(moveHistory, mChatPageIsChat);
+                page.UpdateHelpString(moveHistory, mChatPageIsChat);
             }
         }
     }
@@ -816,7 +816,7 @@ public partial class RootForPointGame : MonoBehaviour
             return;
         }
 
-        _ResetRaiseButtonToggle();
+        one();
         // Every pot except the last is updated directly here. The last one is updated through the
         // animated call further down.
         int fixLastPot = potListData.potShow.Length - 1;
@@ -853,9 +853,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].FlyChipsToPot((long op) =>
-            {
-            }, false);
+            mGamePlayerList[i].AniClearChip();
         }
 
         m_3DController.FlyAllChipsToPool(fixLastPot, potListData.potShow[fixLastPot], true, () =>
@@ -865,10 +863,10 @@ public partial class RootForPointGame : MonoBehaviour
             // animation finishes.
             if (oriChips <= 0)
             {
-               ClearAllChipsImage();
+               oly();
             }
         });
-        RefreshBalance();
+        CountBalanceNumber(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
     }
 
     private void HandleUpdateRoomDataEvent(int cmd, object obj)
@@ -877,7 +875,7 @@ public partial class RootForPointGame : MonoBehaviour
         RefreshRoomInfo();
     }
 
-    private void HandleClickBack(PopupResult result)
+    private void HandleClickBack(MessageBoxResult result)
     {
         // The popup page is removed whatever the result. Leaving only happens on OK.
         mn.bas(mn.zt());
@@ -924,7 +922,7 @@ public partial class RootForPointGame : MonoBehaviour
         // The notice background id depends on whether this is a jackpot result. Only the first
         // compared player is announced.
         var bgLabel = !isJackPot ? 74 : 75;
-        showWinNotice(potCmpRes.CmpPlayerList[0].nickName, bgLabel, potCmpRes.CmpPlayerList[0].winJetton, potCmpRes.CmpPlayerList[0].feeJetton, potCmpRes.CmpPlayerList[0].cardType, potCmpRes.CmpPlayerList[0].cardList);
+        AddMoveHistoryRemoveOneOPEN(potCmpRes.CmpPlayerList[0].nickName, bgLabel, potCmpRes.CmpPlayerList[0].winJetton, potCmpRes.CmpPlayerList[0].feeJetton, potCmpRes.CmpPlayerList[0].cardType, potCmpRes.CmpPlayerList[0].cardList);
     }
 
     public void SetPreSelect(int select)

@@ -70,7 +70,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         // On completion the pot is redrawn from whatever the text shows at that moment, which the
         // callback may have updated during the tween.
-        RefreshPot(long.Parse(text.text.Replace(@",", string.Empty)), true, text);
+        onk(text);
 
       });
   }
@@ -270,13 +270,13 @@ public partial class RootForPointGame : MonoBehaviour
       }
       // Slot 0 is set to UnDone after every insert so the chat page knows its move-history view is
       // stale and must rebuild.
-      moveHistory[0] = UIPointChatPage.MoveHRDataState.UnDone.ToString();
+      moveHistory[0] = UIPointChatPage.MoveListState.UnDone.ToString();
     }
     else
     {
       // Below the cap, new lines are simply appended after the flag slot.
       moveHistory.Add(str);
-      moveHistory[0] = UIPointChatPage.MoveHRDataState.UnDone.ToString();
+      moveHistory[0] = UIPointChatPage.MoveListState.UnDone.ToString();
     }
   }
 
@@ -359,15 +359,15 @@ public partial class RootForPointGame : MonoBehaviour
 
     int self = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
-    ERMsg_RoomPlayerLeave ERMsg = (ERMsg_RoomPlayerLeave)msg;
+    RoomStandUpEvent ERMsg = (RoomStandUpEvent)msg;
 
 
 
     // A stand-up already applied for this logic sequence is ignored, so a replayed message does
     // not remove a member twice.
-    if (ProcessNeedRevertGame(ERMsg.data.logicSeq)) return;
+    if (ProcessNeedRevertGame(ERMsg.mw.logicSeq)) return;
 
-    int chair = ERMsg.chair;
+    int chair = ERMsg.mv;
 
     GetPlayerStandUpHistoryStr(mGamePlayerList[chair].GetName());
 
@@ -378,7 +378,7 @@ public partial class RootForPointGame : MonoBehaviour
     if (mGamePlayerList[chair].IsSelf)
     {
       mGamePlayerList[chair].SetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
-      m_3DController.ChangeMode(enPlayerMode.enPlayerMode_Watch);
+      m_3DController.SetTableState(enPlayerMode.enPlayerMode_Watch);
 
       _OnGame4BuyJackpotClick();
 
@@ -412,22 +412,22 @@ public partial class RootForPointGame : MonoBehaviour
     }
     if (mUserBar != null)
     {
-      mUserBar.InitUserMatchInfo();//重新获取玩家状态 显示
+      mUserBar.PlayInRoomShow();//重新获取玩家状态 显示
     }
 
     mGamePlayerList[chair].SetCurrentChips(curGold);
 
     m_3DController.SyncPlayerStack(chair, curGold);
-    RefreshMatchState();
+    UpdateSitDownState();
 
 
-    if (ERMsg.data.reason != null && ERMsg.data.reason.Length > 0)
+    if (ERMsg.mw.reason != null && ERMsg.mw.reason.Length > 0)
     {
       // The reason is shown only to the player who stood up, and only when it parses to a positive
       // number; a non-numeric reason would throw here.
-      if (ERMsg.data.chair == self && int.Parse(ERMsg.data.reason) > 0)
+      if (ERMsg.mw.chair == self && int.Parse(ERMsg.mw.reason) > 0)
       {
-        GameManager.ShowMessage(ERMsg.data.reason, GameManager.MessageType.enType_Tip, string.Empty);
+        GameManager.ShowMessage(ERMsg.mw.reason, GameManager.MessageType.enType_Tip, string.Empty);
       }
     }
   }
@@ -446,7 +446,7 @@ public partial class RootForPointGame : MonoBehaviour
     Debug.Log("==== ProcessPreSelection ====");
     if (mUserBar != null)
     {
-      mUserBar.ProcessPreSelection(recv);
+      mUserBar.SetOpenType(recv);
     }
   }
 
@@ -484,7 +484,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     if (mUserBar != null)
     {
-      mUserBar.InitUserMatchInfo();//刷新比赛状态（上一局是否继续游戏）
+      mUserBar.PlayInRoomShow();//刷新比赛状态（上一局是否继续游戏）
     }
     _SetGameStart(false);//隐藏下注盘
   }
@@ -522,7 +522,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     if (mUserBar != null)
     {
-      mUserBar.InitUserMatchInfo();//刷新比赛状态（上一局是否继续游戏）
+      mUserBar.PlayInRoomShow();//刷新比赛状态（上一局是否继续游戏）
     }
     _SetGameStart(false);//隐藏下注盘
   }
@@ -530,8 +530,8 @@ public partial class RootForPointGame : MonoBehaviour
   // 下注
   private void ProcessSendBet(DominoProto.SC_SUBS_SEND_BET recv, bool needUiRefresh = true)
   {
-    StopNeedLoseFoucusBtnFocus();
-    PointGame.UGUIHelper.PlaySound(RenteZo<PointGame.UGUIHelper>.GetInstance().GetButtonEffectSound());
+    one();
+    PointGame.UGUIHelper.ReturnToPool(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
 
     long betcount = recv.betCount;
     int betType = recv.betType;
@@ -552,7 +552,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
       if (mTurnBar != null)
       {
-        mTurnBar.DoActionIdle();
+        mTurnBar.ResetBarPosition();
       }
       RenteZo<LoginManager>.GetInstance().SetAllCoin(recv.allPacketJetton);
 
@@ -609,17 +609,17 @@ public partial class RootForPointGame : MonoBehaviour
     }
 
     mGamePlayerList[chair].SetCurrentChips(tatolJetton, true);
-    mGamePlayerList[chair].UpdatePlayerBetState((PLAYER_BETTYPE)betType, betcount, false);
+    mGamePlayerList[chair].SetBetActionWithShowFloatChip((enTPBetState)betType, betcount, false);
     m_3DController.HandlePlayerBet((enTPBetState)betType, chair, tatolJetton, betcount, true);//播放下注特效
     //如果是大小盲下注 则不播放make action
-    if (recv.betType != (int)PLAYER_BETTYPE.Blind && myChair >= 0 && mGamePlayerList[myChair].IsActivePlaying() && mGamePlayerList[myChair].GetPlayerModel() != (int)enPlayerMode.enPlayerMode_Watch)
+    if (recv.betType != (int)PLAYER_BETTYPE.Blind && myChair >= 0 && mGamePlayerList[myChair].IsActivePlaying() && mGamePlayerList[myChair].GetBetState() != 1)
     {
-      OnPlayMakeAction();
+      mUserBar.PlayOtherStep();
     }
     //显示showdown按钮
     if (mGamePlayerList[chair].IsActivePlaying() && betType == (int)PLAYER_BETTYPE.Raise)
     {
-      mUserBar.ShowShowDownButton();
+      mUserBar.PlayWinShow(UIPointUserBar.TYPE_OPEN_CALL);
     }
   }
 
@@ -721,7 +721,7 @@ public partial class RootForPointGame : MonoBehaviour
     // The first time the page opens, the bet show request is sent; later openings skip it.
     if (mOpenHistoryPageTimes == 0)
     {
-      NetWorkManager.PlayBetShow();
+      Debug.Log("Game4ArrivedMainScene");
     }
     mOpenHistoryPageTimes++;
     GameObject targetObj = PointGame.UGUIHelper.SpawnObject(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
@@ -731,7 +731,7 @@ public partial class RootForPointGame : MonoBehaviour
       UIPointHistoryPage pointHistoryPage = targetObj.GetComponent<UIPointHistoryPage>();
       if (pointHistoryPage != null)
       {
-        pointHistoryPage.UpdateMsgDataControllerList();
+        pointHistoryPage.UpdateHistoryPage();
       }
     }
   }
@@ -739,66 +739,66 @@ public partial class RootForPointGame : MonoBehaviour
   // 游戏子消息分发
   private void HandleGameSubsMsg(int msgType, object msg)
   {
-    ERMsg_RoomGameSubs subsMsg = (ERMsg_RoomGameSubs)msg;
+    DominoEvent subsMsg = (DominoEvent)msg;
     bool processed = false;
     // Duplicates are filtered by logic sequence before dispatch. Subtype 16 has no check and is
     // always handled; subtype 2 is only checked, with no handler.
-    switch (subsMsg.subType)
+    switch (subsMsg.nc)
     {
       case 14:
-        processed = ProcessNeedRevertGame(subsMsg.addChips.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.nn.logicSeq);
         break;
       case 7:
-        processed = ProcessNeedRevertGame(subsMsg.roundEnd.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.ni.logicSeq);
         break;
       case 1:
-        processed = ProcessNeedRevertGame(subsMsg.gameStart.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.nd.logicSeq);
         break;
       case 2:
-        processed = ProcessNeedRevertGame(subsMsg.roundStart.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.ne.logicSeq);
         break;
       case 3:
-        processed = ProcessNeedRevertGame(subsMsg.dealCards.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.nf.logicSeq);
         break;
       case 4:
-        processed = ProcessNeedRevertGame(subsMsg.sendBet.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.ng.logicSeq);
         break;
       case 5:
-        processed = ProcessNeedRevertGame(subsMsg.turn.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.nh.logicSeq);
         break;
       case 12:
-        processed = ProcessNeedRevertGame(subsMsg.showdown.logicSeq);
+        processed = ProcessNeedRevertGame(subsMsg.nm.logicSeq);
         break;
     }
     if (processed)
     {
       return;
     }
-    switch (subsMsg.subType)
+    switch (subsMsg.nc)
     {
       case 14:
-        AddChipsOnBetRsp(subsMsg.addChips);
+        AddChipsOnBetRsp(subsMsg.nn);
         break;
       case 7:
-        ProcessRoundEnd(subsMsg.roundEnd);
+        _ProcessGameStart(subsMsg.ni);
         break;
       case 1:
-        ProcessGameStart(subsMsg.gameStart);
+        ProcessSendHandCard(subsMsg.nd);
         break;
       case 3:
-        ProcessDealCards(subsMsg.dealCards);
+        NoticeBet(subsMsg.nf);
         break;
       case 4:
-        ProcessSendBet(subsMsg.sendBet, true);
+        ProcessSendBet(subsMsg.ng, true);
         break;
       case 5:
-        ProcessTurn(subsMsg.turn);
+        ProcessCompCardsRes(subsMsg.nh);
         break;
       case 12:
-        ProcessShowdown(subsMsg.showdown);
+        HanleFirstTurnPotListEvent(subsMsg.nm);
         break;
       case 16:
-        ProcessGameResult(subsMsg.gameResult);
+        ShowLastCard(subsMsg.no);
         break;
     }
   }

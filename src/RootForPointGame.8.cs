@@ -18,13 +18,13 @@ public partial class RootForPointGame : MonoBehaviour
         {
             mChatAnimator.Play("ui_quan", 0, 0);
         }
-        GameObject roomuiGo = PointGame.UGUIHelper.FindGameObject(RenteZo<PointGame.UGUIHelper>.GetInstance().getLuckyType());
+        GameObject roomuiGo = PointGame.UGUIHelper.SpawnObject(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameChatPagePrefab);
         if (roomuiGo != null)
         {
             PointGame.UIPointChatPage uiPointChat = roomuiGo.GetComponent<PointGame.UIPointChatPage>();
             if (uiPointChat != null)
             {
-                uiPointChat.openChatPage(moveHistory, mChatPageIsChat);
+                uiPointChat.UpdateHelpString(moveHistory, mChatPageIsChat);
             }
         }
     }
@@ -41,12 +41,12 @@ public partial class RootForPointGame : MonoBehaviour
         if (msg == null)
             Debug.LogError("1.后台数据错误！！！");
         mIsGameStart = false;
-        userHeadStop();
-        heapTableClear();
+        m_3DController.StopWaitBar();
+        ResetSelfTurn();
         if (mUserBar != null)
-            mUserBar.stopTimer();
+            mUserBar.PlayInRoomShow();
         if (mTurnBar != null)
-            mTurnBar.StartTurnOfTimeEx();
+            mTurnBar.ResetBarPosition();
         // Only the entry whose CharId matches this id updates the local chip balance; other
         // players' totals are not stored here.
         int roomCharId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();//自己的id
@@ -67,7 +67,7 @@ public partial class RootForPointGame : MonoBehaviour
         // hand display are skipped as well.
         if (mTablePKGo != null)
         {
-            PointPkStart();
+            one();
             // The handle is kept so the showdown can be stopped; PkOther clears it once the tween
             // phase is done.
             pkCoroutine = StartCoroutine(PkOther(msg));
@@ -85,15 +85,15 @@ public partial class RootForPointGame : MonoBehaviour
             // Waits out the tween plus the extra pause before resetting the heap table, so the
             // reset does not cut the animation short.
             yield return new WaitForSeconds(mPkTweenTime+mPkWaitTime);
-            initHeapTableTf(0);
+            _InitShowSetTablePKButton(0);
         }
-        m_3DController.addTurnCardsEfferk();
+        m_3DController.m_ShowFakeLastRoundOver();
         pkCoroutine = null;
         // Runs after the turn-card effect so the result panel fills once the cards are shown.
-        mGameResultControl.setRes(msg,this);
+        mGameResultControl.Run(msg,this);
         for (int j = 0; j < msg.AllPlayerCmpRes.Length; j++)
         {
-            initOtherBout(msg.AllPlayerCmpRes[j].nickName, msg.AllPlayerCmpRes[j].cardList, msg.AllPlayerCmpRes[j].cardType);
+            UpdateAllMoveHistory(msg.AllPlayerCmpRes[j].nickName, msg.AllPlayerCmpRes[j].cardList, msg.AllPlayerCmpRes[j].cardType);
         }
     }
 
@@ -131,7 +131,7 @@ public partial class RootForPointGame : MonoBehaviour
                 {
                     for (int i = 1; i <= 8; i++)
                     {
-                        chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = modSprite(chiplevel + 1);
+                        chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = GetChipsSprite(chiplevel + 1);
                         chipsGo.transform.GetChild(i).gameObject.SetActive(true);
                         yield return new WaitForSeconds(waitTime);
                     }
@@ -140,7 +140,7 @@ public partial class RootForPointGame : MonoBehaviour
                 {
                     for (int i = 1; i <= 2; i++)
                     {
-                        chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = modSprite(chiplevel + 1);
+                        chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = GetChipsSprite(chiplevel + 1);
                         chipsGo.transform.GetChild(i).gameObject.SetActive(true);
                         yield return new WaitForSeconds(waitTime);
                     }
@@ -150,7 +150,7 @@ public partial class RootForPointGame : MonoBehaviour
                     {
                         for (int i = 3; i <= 4; i++)
                         {
-                            chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = modSprite(chiplevel + 1);
+                            chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = GetChipsSprite(chiplevel + 1);
                             chipsGo.transform.GetChild(i).gameObject.SetActive(true);
                             yield return new WaitForSeconds(waitTime);
                         }
@@ -159,7 +159,7 @@ public partial class RootForPointGame : MonoBehaviour
                     {
                         for (int i = 5; i <= 6; i++)
                         {
-                            chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = modSprite(chiplevel + 1);
+                            chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = GetChipsSprite(chiplevel + 1);
                             chipsGo.transform.GetChild(i).gameObject.SetActive(true);
                             yield return new WaitForSeconds(waitTime);
                         }
@@ -168,7 +168,7 @@ public partial class RootForPointGame : MonoBehaviour
                     {
                         for (int i = 7; i <= 8; i++)
                         {
-                            chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = modSprite(chiplevel + 1);
+                            chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = GetChipsSprite(chiplevel + 1);
                             chipsGo.transform.GetChild(i).gameObject.SetActive(true);
                             yield return new WaitForSeconds(waitTime);
                         }
@@ -192,7 +192,7 @@ public partial class RootForPointGame : MonoBehaviour
                 {
                     for (int i = 8; i >= 1; i--)
                     {
-                        chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = modSprite(chiplevel);
+                        chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = GetChipsSprite(chiplevel);
                         chipsGo.transform.GetChild(i).gameObject.SetActive(false);
                         yield return new WaitForSeconds(waitTime);
                     }
@@ -203,12 +203,12 @@ public partial class RootForPointGame : MonoBehaviour
                     // pairs from the top while allBet is at or below each quarter.
                     for (int i = 1; i <= 8; i++)
                     {
-                        chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = modSprite(chiplevel);
+                        chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = GetChipsSprite(chiplevel);
                         chipsGo.transform.GetChild(i).gameObject.SetActive(true);
                     }
                     for (int i = 8; i >= 7; i--)
                     {
-                        chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = modSprite(chiplevel);
+                        chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = GetChipsSprite(chiplevel);
                         chipsGo.transform.GetChild(i).gameObject.SetActive(false);
                         yield return new WaitForSeconds(waitTime);
                     }
@@ -216,7 +216,7 @@ public partial class RootForPointGame : MonoBehaviour
                     {
                         for (int i = 6; i >= 5; i--)
                         {
-                            chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = modSprite(chiplevel);
+                            chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = GetChipsSprite(chiplevel);
                             chipsGo.transform.GetChild(i).gameObject.SetActive(false);
                             yield return new WaitForSeconds(waitTime);
                         }
@@ -225,7 +225,7 @@ public partial class RootForPointGame : MonoBehaviour
                     {
                         for (int i = 4; i >= 3; i--)
                         {
-                            chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = modSprite(chiplevel);
+                            chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = GetChipsSprite(chiplevel);
                             chipsGo.transform.GetChild(i).gameObject.SetActive(false);
                             yield return new WaitForSeconds(waitTime);
                         }
@@ -236,7 +236,7 @@ public partial class RootForPointGame : MonoBehaviour
                         // lowest quarter.
                         for (int i = 2; i > 1; i--)
                         {
-                            chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = modSprite(chiplevel);
+                            chipsGo.transform.GetChild(i).GetComponent<Image>().sprite = GetChipsSprite(chiplevel);
                             chipsGo.transform.GetChild(i).gameObject.SetActive(false);
                             yield return new WaitForSeconds(waitTime);
                         }
@@ -245,6 +245,14 @@ public partial class RootForPointGame : MonoBehaviour
             }
         }
         chipsCoroutine = null;
+    }
+
+    /// <summary>
+    /// 按金额显示筹码堆
+    /// </summary>
+    void SetPlayerBet(long chip, GameObject target)
+    {
+        StartCoroutine(chipsChange(target, false, false, GetChipsLevel(chip), 0f, chip));
     }
 
     #endregion

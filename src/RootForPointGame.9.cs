@@ -9,6 +9,8 @@ public partial class RootForPointGame : MonoBehaviour
 {
     public delegate void ChangeCallback();
 
+    public delegate void PointTextChangedDelegate(long value);
+
     public enum CardValue
     {
         Card_Back = 0,

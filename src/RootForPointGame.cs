@@ -111,7 +111,7 @@ public partial class RootForPointGame : MonoBehaviour
     [SerializeField]
     private Button mHistoryButton;
     [SerializeField]
-    private UIBroadcast mBroadcast;
+    private UIBroadcastForVertical mBroadcast;
     [SerializeField]
     private UIGamePointBuyJackpot mGame4BuyJackpot;
     [SerializeField]
@@ -239,13 +239,13 @@ public partial class RootForPointGame : MonoBehaviour
         if (bGameStart)
         {
             if (m_3DController != null)
-                m_3DController.SetWaitWindStartRace();
+                m_3DController.m_RotationAllToFront();
         }
         else
         {
             if (m_3DController != null)
             {
-                m_3DController.StopWaitRace();
+                m_3DController.StopWaitBar();
             }
         }
     }
@@ -255,13 +255,13 @@ public partial class RootForPointGame : MonoBehaviour
         if (a)
         {
             if (m_3DController != null)
-                m_3DController.SetWaitWindStartRace();
+                m_3DController.m_RotationAllToFront();
         }
         else
         {
             if (m_3DController != null)
             {
-                m_3DController.StopWaitRace();
+                m_3DController.StopWaitBar();
             }
         }
     }
@@ -316,11 +316,11 @@ public partial class RootForPointGame : MonoBehaviour
             // set turn bar index
             if (mTurnBar != null)
             {
-                mTurnBar.ResetPlayerTurnBar();
+                mTurnBar.ResetBarPosition();
             }
             if (mUserBar != null)
             {
-                mUserBar.RefreshPoint();
+                mUserBar.PlayInRoomShow();
             }
 
             StopResultAnimation();
@@ -381,9 +381,9 @@ public partial class RootForPointGame : MonoBehaviour
                 }
             }
 
-            Point.SetRowNum(Point.autorow);
-            PointGame.UGUIHelper.AssemblyPrize(RenteZo<PointGame.UGUIHelper>.GetInstance().GetAssemblyPrize());
-            PointGame.UGUIHelper.AssemblyPrize(RenteZo<PointGame.UGUIHelper>.GetInstance().GetAssemblyPrizePlayerWin());
+            mn.bas(mn.sn);
+            PointGame.UGUIHelper.ReturnToPool(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
+            PointGame.UGUIHelper.ReturnToPool(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
             //7 重连处理
             if (result.isReconnect)
             {
@@ -434,7 +434,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 idValue = value.ToString();
             }
-            mTypeText.text = GetRoomName((enGameRoomType)roomInfo.roomtype) + " " + idValue;
+            mTypeText.text = GetRoomName((RoomType)roomInfo.roomtype) + " " + idValue;
             // chips text
             mChipsText.text = mp.bds(fixRoomTexasInfo.smallStake);
             mSmallBlind = fixRoomTexasInfo.smallStake;
@@ -452,7 +452,7 @@ public partial class RootForPointGame : MonoBehaviour
             // init 3D models state
             if (mGame4BuyJackpot != null)
             {
-                mGame4BuyJackpot.SetBuyJackpotValues(fixRoomTexasInfo.buyjackpot1, fixRoomTexasInfo.buyjackpot2, fixRoomTexasInfo.buyjackpot3);
+                mGame4BuyJackpot.SetBuyJackpot(fixRoomTexasInfo.buyjackpot1, fixRoomTexasInfo.buyjackpot2, fixRoomTexasInfo.buyjackpot3);
             }
             // start wind country down
             if (result.isCountDownStart)
@@ -474,7 +474,7 @@ public partial class RootForPointGame : MonoBehaviour
                 }
             }
 
-            m_3DController.SetPlayerMode(enPlayerMode.enPlayerMode_Default);
+            m_3DController.SetTableState(enPlayerMode.enPlayerMode_Default);
 
             // The logic sequence must be stored before UpdatePlayerInfo and UpdateRacingStatus
             // run, since both follow it from the room snapshot.
@@ -492,13 +492,13 @@ public partial class RootForPointGame : MonoBehaviour
     {
         if (mUserBar != null)
         {
-            mUserBar.RefreshBlank();
+            mUserBar.PlayCloseShow();
         }
         if (mTurnBar != null)
         {
-            mTurnBar.ResetBlank();
+            mTurnBar.HideTurnBar();
         }
-        ResetAllPlayerState();
+        oly();
 
         AddMoveHistory(string.Empty);
 
@@ -510,11 +510,11 @@ public partial class RootForPointGame : MonoBehaviour
         SetInteractable(mAddChipsButton, false);
         mGameResultControl.Stop();
 
-        StopXipai();
-        m_3DController.SetBike(true);
-        m_3DController.SetBroadCut(false);
+        m_3DController.StopWaitBar();
+        m_3DController.m_RestoreValueForGameThirdQZ(true);
+        m_3DController.m_RotationAllToFront();
 
-        ChangeButtonDesc(0);
+        SetPreSelect(0);
         StopResultAnimation();
         mIsGameStart = true;
         mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + data.gameUniqueId.ToString();
@@ -574,11 +574,11 @@ public partial class RootForPointGame : MonoBehaviour
         }
         mAllGameChip = 0;
         curChipsLevel = 0;
-        ResetChipText(mGame4ChipsText);
-        m_3DController.UpdateJackpotText();
+        onk(mGame4ChipsText);
+        m_3DController.Sync_deskchips(mAllGameChip);
         mLastTurnBuyJackPotValue.gameObject.SetActive(false);
 
-        _UpdateTableInfo(data.gameUniqueId);
+        OnGameStart(data.gameUniqueId);
 
         int mychairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         bool IsSelfPlay = false;
@@ -591,7 +591,7 @@ public partial class RootForPointGame : MonoBehaviour
         // Each entry's charId indexes mGamePlayerList directly, so it must be a valid chair index.
         for (int i = 0; i < data.playerIdList.Length; ++i)
         {
-            mGamePlayerList[data.playerIdList[i].charId].HideWin(true);
+            mGamePlayerList[data.playerIdList[i].charId].SetPlaying(true);
 
             if (mychairId == data.playerIdList[i].charId)
             {
@@ -613,7 +613,7 @@ public partial class RootForPointGame : MonoBehaviour
                 if (data.playerIdList[i].thisTurnBuyJackpot > 0)
                 {
 
-                    mGame4BuyJackpot.SetBuyText(data.playerIdList[i].thisTurnBuyJackpot);
+                    mGame4BuyJackpot.SetChoiceBtn(data.playerIdList[i].thisTurnBuyJackpot);
                 }
             }
         }
@@ -625,16 +625,16 @@ public partial class RootForPointGame : MonoBehaviour
         for (j = 0; j < data.playerIdList.Length; ++j)
         {
             m_3DController.SyncPlayerStack(data.playerIdList[j].charId, data.playerIdList[j].totalJetton);
-            if (data.playerIdList[j].betType == (int)PointGameAction.allIn)
+            if (data.playerIdList[j].betType == (int)PLAYER_BETTYPE.AllIn)
             {
-                OnBetModel.betType = (int)PointGameAction.allIn;
+                OnBetModel.betType = (int)PLAYER_BETTYPE.AllIn;
                 OnBetModel.betCount = data.playerIdList[j].iTurnJetton;
                 OnBetModel.totalJetton = data.playerIdList[j].totalJetton;
                 OnBetModel.iCharId = data.playerIdList[j].charId;
                 OnBetModel.allPacketJetton = data.playerIdList[j].allPacketJetton;
                 // Players who were all-in at the start are replayed through the normal bet path
                 // without animation, so their chips and state match the server.
-                OnPlayerBet(OnBetModel, false);
+                ProcessSendBet(OnBetModel, false);
 
                 if (indexRemain == 0)
                 {
@@ -654,7 +654,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < data.playerIdList.Length; ++i)
         {
-            mGamePlayerList[data.playerIdList[i].charId].GetComponent<UIPointPlayer>().OnMarksShow(false);
+            mGamePlayerList[data.playerIdList[i].charId].GetComponent<UIPointPlayer>().SetFoldCard(false);
         }
         Debug.Log("-----------D切换位置开始-----------");
         int souceId = -1;
@@ -685,7 +685,7 @@ public partial class RootForPointGame : MonoBehaviour
                 Debug.Log("---btnUi dOTween End____");
                 Debug.Log("-----------D切换位置结束-----------");
                 //箭头跟踪 位置更新
-                Sync_UserDirUI();
+                OnChangeLocationTweenComplete();
             });
         }
         else
@@ -696,7 +696,7 @@ public partial class RootForPointGame : MonoBehaviour
                 Debug.Log("---btnUi dOTween End____");
                 Debug.Log("-----------D切换位置结束-----------");
                 //箭头跟踪 位置更新
-                Sync_UserDirUI();
+                OnChangeLocationTweenComplete();
             });
         }
 
@@ -713,13 +713,13 @@ public partial class RootForPointGame : MonoBehaviour
         {
             mBackAnimator.Play("ui_quan", 0, 0.0f);
         }
-        GameObject quit_page = UGUIHelper.GetGameObjectInList(RenteZo<UGUIHelper>.GetInstance().GetQuitPagePrefabName());
+        GameObject quit_page = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGamePagePrefab);
         if (quit_page != null)
         {
             UIPointBackPage tmp = quit_page.GetComponent<UIPointBackPage>();
             if (tmp != null)
             {
-                tmp.OpenPage();
+                tmp.Show();
             }
         }
     }
@@ -800,7 +800,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         int iMyCard = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         bool bMySelf = iMyCard == data.iCharId;
-        m_3DController.SetOpenHandCard(data.iCharId, data.card, true, true, bMySelf);
+        m_3DController.ShowPlayerCard(data.iCharId, data.card, true, true, bMySelf);
 
     }
 
@@ -868,7 +868,7 @@ public partial class RootForPointGame : MonoBehaviour
         // The wait of 3.2 seconds holds back the player model update until the result display has
         // had time to play.
         yield return new WaitForSeconds(3.2f);
-        UpdatePlayerModel(a);
+        UpdatePlayersJetton(a.AllPlayerCmpRes);
     }
 
     void OnScGameWait(DominoProto.SC_SUBS_NOTICE_BET a)
@@ -895,7 +895,7 @@ public partial class RootForPointGame : MonoBehaviour
         // zero or less seconds none is started.
         if (remaindTime > 0)
         {
-            m_3DController.PlayMatchBar(iChairID, remaindTime, remaindTime);
+            m_3DController.ShowProgressbar(iChairID, remaindTime, remaindTime);
         }
         // Only the local player's turn fills the turn bar with their stack and carried amount; for
         // other players the bar is blanked.
@@ -903,7 +903,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             if (mUserBar != null)
             {
-                mUserBar.RefreshBlank();
+                mUserBar.PlayCloseShow();
             }
 
             if (mTurnBar != null)
@@ -911,14 +911,14 @@ public partial class RootForPointGame : MonoBehaviour
                 long allPacketValue = mGamePlayerList[iChairID].GetTurnAllChip();
                 long curBringValue = mGamePlayerList[iChairID].GetChipShowNum();
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
-                mTurnBar.SetTurnBarPlayIndex(a, allPacketValue, curBringValue);
+                mTurnBar.ShowTurnOptions(a, allPacketValue, curBringValue);
             }
         }
         else
         {
             if (mTurnBar != null)
             {
-                mTurnBar.ResetBlank();
+                mTurnBar.HideTurnBar();
             }
         }
     }

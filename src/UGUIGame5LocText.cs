@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZalsaRex;
 using UnityEngine.UI;
 
 /// <summary>

@@ -218,7 +218,7 @@ public class UIBroadcastForVertical : MonoBehaviour
         return bVv;
     }
     /// <summary>
-    /// Only for game "17". Text before the first '`' is passed to ChangeDis and the rest becomes
+    /// Only for game "17". Text before the first '`' is passed to PlayGambleWinSound and the rest becomes
     /// the banner text. This filter never rejects a message.
     /// </summary>
     bool OtherEvrolia(ref String strValue)
@@ -231,7 +231,7 @@ public class UIBroadcastForVertical : MonoBehaviour
             {
                 if (Evrolia.UIGame17Root.instance != null)
                 {
-                    Evrolia.UIGame17Root.instance.ChangeDis(tSendLst[0]);
+                    Evrolia.UIGame17Root.instance.PlayGambleWinSound(tSendLst[0]);
                 }
                 strValue = tSendLst[1];
             }

@@ -45,16 +45,16 @@ public	class		UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler, IPointerUpH
         {
             if(base.name == "ButtonSpin")
             {
-                UIGame25Root.GetInstance().ClickSpin();
+                UIGame25Root.GetInstance().SendGameStart();
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_AUTOSTART));
             }
-            if(UIGame25Root.GetInstance().IsAutoSpin())
+            if(UIGame25Root.GetInstance().AutoPlay)
             {
-                UIGame25Root.GetInstance().SetAutoSpin(false);
+                UIGame25Root.GetInstance().AutoPlay = false;
             }
             else
             {
-                UIGame25Root.GetInstance().SetAutoSpin(true);
+                UIGame25Root.GetInstance().AutoPlay = true;
             }
             pushTime = -1;
         }
@@ -63,23 +63,23 @@ public	class		UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler, IPointerUpH
             if(base.name == "ButtonSpin")
             {
 
-                UIGame25Root.GetInstance().ClickSpin();
+                UIGame25Root.GetInstance().SendGameStart();
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_START));
             }
             else
             {
-                if(UIGame25Root.GetInstance().stop == UIGame25Root.StopState.tweenAndLeft)
+                if(UIGame25Root.GetInstance().stop == UIGame25Root.stopConfig.click)
                 {
                     if(Time.time - downTime <= 3)
                     {
                         // The state becomes noClick before stopping, so later taps do nothing
-                        // until the state is tweenAndLeft again.
-                        UIGame25Root.GetInstance().stop = UIGame25Root.StopState.noClick;
-                        UIGame25Root.GetInstance().OnStop_Clicked();
+                        // until the state is click again.
+                        UIGame25Root.GetInstance().stop = UIGame25Root.stopConfig.noClick;
+                        UIGame25Root.GetInstance().StopGameOper();
                     }
                 }
             }
         }
-        UIGame25Root.GetInstance().ButtonRestore();
+        UIGame25Root.GetInstance().CheckAutoBtnStatus();
 	}
 }

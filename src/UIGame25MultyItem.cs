@@ -231,7 +231,7 @@ public	class		UIGame25MultyItem : MonoBehaviour
 		{
 			t1 = content.DOLocalMoveY(-30f, 0.3f).SetLoops(2, LoopType.Yoyo).OnComplete(()=>
 			{
-				UIGame25Root.GetInstance().RollupdateMultyValue(name);
+				UIGame25Root.GetInstance().OnScrollEnd(name);
 			});
 		}
 		_curTweenerList.Add(t1);

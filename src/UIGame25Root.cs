@@ -435,8 +435,8 @@ public class UIGame25Root : MonoBehaviour
         fullScrBtnS.gameObject.SetActive(true);
         btnReturn.GetComponent<Button>().enabled = true;
         btnReturnS.GetComponent<Button>().enabled = true;
-        imgMulty.StopAllScrollEffect();
-        imgMultyS.StopAllScrollEffect();
+        imgMulty.ClearAllTweens();
+        imgMultyS.ClearAllTweens();
         cycleAni = false;
         // Stopping coroutines here ends both the result display and the line replay loop.
         StopAllCoroutines();
@@ -460,8 +460,8 @@ public class UIGame25Root : MonoBehaviour
         //UI复原
         for (int i = 0; i < imgAni.Length; i++)
         {
-            imgAni[i].ResetUI();
-            imgAniS[i].ResetUI();
+            imgAni[i].KillTween();
+            imgAniS[i].KillTween();
         }
         // The last child, the multiplier badge, is kept active; only the nine cells are hidden.
         for (int i = 0; i < winRewardTrs.childCount-1; i++)
@@ -543,7 +543,7 @@ public class UIGame25Root : MonoBehaviour
         GameObject infopage = mn.baw(mn.vs, GameDefine.LormelixGemsName);
         if (infopage != null)
         {
-            infopage.GetComponent<UIGame25Rule>().ResetPageContent(oddUnit);
+            infopage.GetComponent<UIGame25Rule>().initData(oddUnit);
         }
     }
 
@@ -588,8 +588,8 @@ public class UIGame25Root : MonoBehaviour
                 weightsCount[i] = tempNum;
             }
         }
-        imgAni[pos].SendRandomArry(weightsCount);
-        imgAniS[pos].SendRandomArry(weightsCount);
+        imgAni[pos].setRangeImg(weightsCount);
+        imgAniS[pos].setRangeImg(weightsCount);
     }
     /// <summary>
     /// 倍率随机数
@@ -607,8 +607,8 @@ public class UIGame25Root : MonoBehaviour
             int tempNum = random.Next(0, 6); //取0-5随机数
             multipleCount[i] = tempNum;
         }
-        imgMulty.SendMulRandomArry(multipleCount);
-        imgMultyS.SendMulRandomArry(multipleCount);
+        imgMulty.SetPendingSymbols(multipleCount);
+        imgMultyS.SetPendingSymbols(multipleCount);
     }
 
 	public void MyStart()
@@ -825,7 +825,7 @@ public class UIGame25Root : MonoBehaviour
         
         if (msgEvent == MessageBoxResult.OK)
         {
-            UIManager.GetInstance().OpenWindow(UIWindowNameDefine.Loading, false);
+            mn.bax(mn.sn, false);
 
             GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_LormelixGems);
             GameManager.GetInstance().bfm(mGameId);
@@ -912,7 +912,7 @@ public class UIGame25Root : MonoBehaviour
     {
         if (!pkg.result)
         {
-            UIManager.GetInstance().CloseUI(UIWindowNameDefine.Loading);
+            mn.bas(mn.sn);
             GameManager.ShowMessage(pkg.reason, GameManager.MessageType.enType_Tip, string.Empty);
         }
         else if (LoginManager.GetInstance().mAccountBaseInfo.id.CompareTo(pkg.levelPlayerId) == 0)
@@ -989,11 +989,11 @@ public class UIGame25Root : MonoBehaviour
         //开始转动
         for (int i = 0; i < imgAni.Length; i++)
         {
-            imgAni[i].SetStright(true);
-            imgAniS[i].SetStright(true);
+            imgAni[i].delayBounceBack(true);
+            imgAniS[i].delayBounceBack(true);
         }
-        imgMulty.SetStright(true);
-        imgMultyS.SetStright(true);
+        imgMulty.StartSpinLoop(true);
+        imgMultyS.StartSpinLoop(true);
         winPayLineInfo = tempPlayerInfo.winPayLineInfo;
         totelWinN = tempPlayerInfo.iTotalWinScore;
         refreshState(false);
@@ -1086,19 +1086,19 @@ public class UIGame25Root : MonoBehaviour
     {
         // All reels and the wheel get the same stop index, the first reel's current one plus one,
         // so they land together.
-        int _cycleStopIndex = imgAni[0].GetStopIndex() + 1;
+        int _cycleStopIndex = imgAni[0].getJiluNum() + 1;
         gameSte = gameState.gameover;
         maskObj.SetActive(true);
         maskObjS.SetActive(true);
         // The first reel's status decides for every reel and the wheel how the stop is handled.
-        bool validAutoHandler = imgAni[0].CheckStrightStatus();
+        bool validAutoHandler = imgAni[0].CheckSkipA();
         for (int i = 0; i < imgAni.Length; i++)
         {
-            imgAni[i].SetStrightStop(validAutoHandler, _cycleStopIndex);
-            imgAniS[i].SetStrightStop(validAutoHandler, _cycleStopIndex);
+            imgAni[i].setIsSkip(validAutoHandler, _cycleStopIndex);
+            imgAniS[i].setIsSkip(validAutoHandler, _cycleStopIndex);
         }
-        imgMulty.SetStrightStop(validAutoHandler, _cycleStopIndex);
-        imgMultyS.SetStrightStop(validAutoHandler, _cycleStopIndex);
+        imgMulty.SetSkipWithPause(validAutoHandler, _cycleStopIndex);
+        imgMultyS.SetSkipWithPause(validAutoHandler, _cycleStopIndex);
     }
     public void SetWinRecord(SymbolList[] mWinSmallImg, LormelixMultipleType multipleType)
     {
@@ -1136,8 +1136,8 @@ public class UIGame25Root : MonoBehaviour
         winRecord.Add(2, winrec3);
         for (int i = 0; i < 3; i++)
         {
-            imgAni[i].SendWinRecord(winRecord[i]);
-            imgAniS[i].SendWinRecord(winRecord[i]);
+            imgAni[i].setResultImg(winRecord[i]);
+            imgAniS[i].setResultImg(winRecord[i]);
         }
         // An unknown type leaves mulNnm at the previous round's value.
         switch (multipleType)
@@ -1168,8 +1168,8 @@ public class UIGame25Root : MonoBehaviour
         multipleN[0] = mulNnm - 1 < 0 ? 5 : mulNnm - 1;
         multipleN[1] = mulNnm;
         multipleN[2] = mulNnm + 1 > 5 ? 0 : mulNnm + 1;
-        imgMulty.SetWinRecord(multipleN);
-        imgMultyS.SetWinRecord(multipleN);
+        imgMulty.SetResultSymbols(multipleN);
+        imgMultyS.SetResultSymbols(multipleN);
     }
 
     /// <summary>
@@ -1566,13 +1566,13 @@ public class UIGame25Root : MonoBehaviour
 		for (int i = 0; i < imgAni.Length; i++)
 		{
 			// Reels are given staggered top speeds of 0, 0.2 and 0.4 so they look out of step.
-			imgAni[i].setMaxSpeed(i * 0.2f);
-            imgAniS[i].setMaxSpeed(i * 0.2f);
+			imgAni[i].setDelayTime(i * 0.2f);
+            imgAniS[i].setDelayTime(i * 0.2f);
             Set_Points(i);
         }
         Set_WinRecord();
-        imgMulty.SetSpeed(0.8f);
-		imgMultyS.SetSpeed(0.8f);
+        imgMulty.SetDelaySeconds(0.8f);
+		imgMultyS.SetDelaySeconds(0.8f);
     }
 
     private void Update()

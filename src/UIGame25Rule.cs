@@ -73,7 +73,7 @@ public class UIGame25Rule : MonoBehaviour
 
 	private void returnHandler()
 	{
-		UIHandler.OpenSceneNew(UIHandler.Game25);
+		mn.bas(mn.vs);
 	}
 
 	private void GoPage(bool isActive)

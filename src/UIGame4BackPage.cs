@@ -26,18 +26,18 @@ public class UIGame4BackPage : MonoBehaviour
     [SerializeField]
     private Text mStandOprText;
 
-    void OnBackMessageBoxClick(MessageBoxButtonType msgBoxType)
+    void OnBackMessageBoxClick(MessageBoxResult msgBoxType)
     {
         // The message box is closed before the button is checked, so it goes away on either
         // choice. Only the left button sends the leave request.
         mn.bas(mn.zt());
-        if (msgBoxType == MessageBoxButtonType.enMessageBoxButtonType_Left)
+        if (msgBoxType == MessageBoxResult.OK)
         {
             mn.bax(mn.sm, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY backMsg = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             backMsg.cmd = 32;
             string backJson = JsonUtility.ToJson(backMsg);
-            GameSocketClient.byu(backJson, false);
+            NetWorkManager.Send(backJson, false);
         }
     }
     public void Show()
@@ -172,7 +172,7 @@ public class UIGame4BackPage : MonoBehaviour
             standUpMsg.cmd = 30;
             sitDownMsg = JsonUtility.ToJson(standUpMsg);
             mn.bax(mn.sm, false);
-            GameSocketClient.byu(sitDownMsg, false);
+            NetWorkManager.Send(sitDownMsg, false);
         }
         else
         {
@@ -227,7 +227,7 @@ public class UIGame4BackPage : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // This sets the default function type, unlike back-to-room, so confirming returns to the
         // lobby rather than the room list.
-        RenteZo<GameManager>.GetInstance().bfo(FuncTypeDef.enFunc_Default);
+        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
         ShowBackConfirm();
     }
 
@@ -238,7 +238,7 @@ public class UIGame4BackPage : MonoBehaviour
         // The function type is set before the confirm box opens, so the destination chosen here is
         // already in place when the confirm handler sends the leave request. The room type is
         // recorded only when room data exists.
-        RenteZo<GameManager>.GetInstance().bfo(FuncTypeDef.enFunc_RoomPage);
+        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_RoomPage);
         ClientProto.SC_CMD_ROOM_ENTER_body roomenterMsg = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
         if (roomenterMsg != null)
         {
@@ -256,7 +256,7 @@ public class UIGame4BackPage : MonoBehaviour
             msgBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                 RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
-                new HandleMessageBoxBtnClick(OnBackMessageBoxClick));
+                new OnSelected(OnBackMessageBoxClick));
         }
     }
     /// <summary>

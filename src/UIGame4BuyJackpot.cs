@@ -266,7 +266,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     {
         // Tips go to the UI page at the top of the stack; when that page has no UITipsPage the
         // message is dropped silently.
-        GameObject uiObject = GameApp.GetUIObject(GameApp.GetTopUIIndex(), false);
+        GameObject uiObject = mn.bax(mn.zx(), false);
         if (uiObject != null)
         {
             UITipsPage uiLoading = uiObject.GetComponent<UITipsPage>();

@@ -111,7 +111,7 @@ public class UIGame4ChatEmotionItem : MonoBehaviour
     {
         if (mFather != null)
         {
-            mFather.DealEmotionItemClick(this.gameObject, mSpriteName);
+            mFather.OnClickEmojBtn(this.gameObject, mSpriteName);
         }
     }
 
@@ -127,7 +127,7 @@ public class UIGame4ChatEmotionItem : MonoBehaviour
     {
         if (mFather != null)
         {
-            mFather.DealEmotionItemClick(this.gameObject, mSpriteName);
+            mFather.OnClickEmojBtn(this.gameObject, mSpriteName);
         }
     }
 

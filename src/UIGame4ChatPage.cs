@@ -78,12 +78,12 @@ public class UIGame4ChatPage : MonoBehaviour {
         if (gameObject.name.ToLower().EndsWith("v") == true) {
             //竖版时，执行消失的动画
             mRootImage.rectTransform.DOAnchorPosY(-244f, 0.4f).SetEase(Ease.OutQuad).OnComplete(delegate {
-                AudioManager.PlaySound(AudioManager.GetSendChatMsgSound());
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
             });
         }
         else {
             mRootImage.rectTransform.DOAnchorPosX(-778f, 0.25f).SetEase(Ease.OutQuad).OnComplete(delegate {
-                AudioManager.PlaySound(AudioManager.GetSendChatMsgSound());
+                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
             });
         }
     }
@@ -134,7 +134,7 @@ public class UIGame4ChatPage : MonoBehaviour {
             UIGame4ChatEmotionItem tempEmotionItem = tempGameObj.GetComponent<UIGame4ChatEmotionItem>();
             if (tempEmotionItem != null) {
                 tempEmotionItem.mFather = this;
-                tempEmotionItem.UpdateEmotionData(emojItemList[i], mEmojItemSprite);
+                tempEmotionItem.SetIconImage(emojItemList[i], mEmojItemSprite);
             }
         }
 
@@ -151,7 +151,7 @@ public class UIGame4ChatPage : MonoBehaviour {
             UIGame4ChatShortMsgItem tempMsgItem = tempGameObj.GetComponent<UIGame4ChatShortMsgItem>();
             if (tempMsgItem != null) {
                 tempMsgItem.mFather = this;
-                tempMsgItem.UpdateShortMsgData(commonItemList[i]);
+                tempMsgItem.SetText(commonItemList[i]);
             }
         }
 
@@ -181,7 +181,7 @@ public class UIGame4ChatPage : MonoBehaviour {
     /// <param name="str"></param>
     public void OnClickShortMsgBtn(GameObject go, string str) {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        AudioManager.PlaySound(AudioManager.GetSendChatMsgSound());
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         RenteZo<LobbyManager>.GetInstance().SendChatMessage(true, str);
     }
 
@@ -191,7 +191,7 @@ public class UIGame4ChatPage : MonoBehaviour {
     /// <param name="go"></param>
     /// <param name="str"></param>
     public void OnClickEmojBtn(GameObject go, string str) {
-        AudioManager.PlaySound(AudioManager.GetSendChatMsgSound());
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // false sends this as an emoji, while the quick-phrase handler passes true for text
         // phrases.
         RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, str);

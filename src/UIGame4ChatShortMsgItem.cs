@@ -41,7 +41,7 @@ public class UIGame4ChatShortMsgItem : MonoBehaviour
     {
         if (mChatCommonItem != null && mFather != null)
         {
-            mFather.DealShortmsgItemClick(this.gameObject, mItemText.text);
+            mFather.OnClickShortMsgBtn(this.gameObject, mItemText.text);
         }
     }
 
@@ -84,7 +84,7 @@ public class UIGame4ChatShortMsgItem : MonoBehaviour
     {
         if (mChatCommonItem != null && mFather != null)
         {
-            mFather.DealShortmsgItemClick(this.gameObject, mItemText.text);
+            mFather.OnClickShortMsgBtn(this.gameObject, mItemText.text);
         }
     }
 

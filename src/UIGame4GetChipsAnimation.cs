@@ -39,7 +39,7 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
     /// </summary>
     public void OnPlay(long chips,long realchips ,UIGame4PlayerPoker targetPoker)
     {
-        mPlayerId = targetPoker.GetMemID();
+        mPlayerId = targetPoker.GetUserId();
         if (!this.transform.IsChildOf(mFather))
         {
             this.GetComponent<RectTransform>().SetParent(mFather);
@@ -52,7 +52,7 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
         }
         // The animation starts at the target seat and flies to the home position over 1.5 s.
         mRootImage.transform.position = mTargetTrans.position;
-        mChipsText.text = Game4GameManager.FormatGold(chips);
+        mChipsText.text = mp.bds(chips);
         // Runs after the text is set, so the width matches the new formatted amount.
         ChangeText();
         mRootImage.gameObject.SetActive(true);
@@ -63,9 +63,9 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
             // mPlayerId is overwritten by each new call. An earlier tween that finishes after a
             // later call therefore skips the label update, unless both calls targeted the same
             // member.
-            if (targetPoker.GetMemID() == mPlayerId)
+            if (targetPoker.GetUserId() == mPlayerId)
             {
-                targetPoker.ChangeChipsLabelText(realchips);
+                targetPoker.SetChipsText(realchips);
             }
         });
     }
@@ -79,7 +79,7 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
     /// </summary>
     public void Play(long chips, long realchips, UIGame4PlayerPoker targetPoker)
     {
-        mPlayerId = targetPoker.GetMemID();
+        mPlayerId = targetPoker.GetUserId();
         if (!this.transform.IsChildOf(mFather))
         {
             this.GetComponent<RectTransform>().SetParent(mFather);
@@ -89,16 +89,16 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
             mInitPos = mRootImage.transform.position;
         }
         mRootImage.transform.position = mTargetTrans.position;
-        mChipsText.text = Game4GameManager.FormatGold(chips);
+        mChipsText.text = mp.bds(chips);
         ChangeText();
         mRootImage.gameObject.SetActive(true);
         mRootImage.rectTransform.DOMove(mInitPos, 1.5f).SetEase(Ease.OutQuad).OnComplete(() =>
         {
             mRootImage.gameObject.SetActive(false);
             mRootImage.transform.position = mInitPos;
-            if (targetPoker.GetMemID() == mPlayerId)
+            if (targetPoker.GetUserId() == mPlayerId)
             {
-                targetPoker.ChangeChipsLabelText(realchips);
+                targetPoker.SetChipsText(realchips);
             }
         });
     }

@@ -268,7 +268,7 @@ public class UIGame4Player : MonoBehaviour
                 if(mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                mUIGame4PlayerPokerGame.Init(data);
+                mUIGame4PlayerPokerGame.InitPlayerInfo(data);
 
                 }
             }
@@ -282,7 +282,7 @@ public class UIGame4Player : MonoBehaviour
                 if(mUIGame4PlayerPokerWatch != null)
                 {
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerWatch.Init(data);
+                    mUIGame4PlayerPokerWatch.InitPlayerInfo(data);
 
                 }
                     
@@ -343,11 +343,11 @@ public class UIGame4Player : MonoBehaviour
         }
         if (mMode == enPlayerMode.enPlayerMode_Game)
         {
-            mUIGame4PlayerPokerGame.TableCardsOperate(change, iscomplete, delaytime);
+            mUIGame4PlayerPokerGame.ShowHandCard(change, iscomplete, delaytime);
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
-            mUIGame4PlayerPokerWatch.TableCardsOperate(change ,iscomplete,delaytime);
+            mUIGame4PlayerPokerWatch.ShowHandCard(change ,iscomplete,delaytime);
         }
     }
 
@@ -380,7 +380,7 @@ public class UIGame4Player : MonoBehaviour
                 mSitdownRootObj.gameObject.SetActive(false);
             }
 
-			mUIGame4PlayerPokerGame.Init(data, isset);
+			mUIGame4PlayerPokerGame.ShowHistoryPlayerInfo(data, isset);
         }
         else
         {
@@ -397,14 +397,14 @@ public class UIGame4Player : MonoBehaviour
             {
                 mSitdownRootObj.gameObject.SetActive(false);
             }
-			mUIGame4PlayerPokerGame.Clear();
+			mUIGame4PlayerPokerGame.ResetForNextRoun();
         }
     }
 
     //设置玩家面板显示玩家说话
     public void TalkShow(bool active, string text ,Sprite[] spriteArray)
     {
-		mTalk.Show(active, text, spriteArray);
+		mTalk.ShowGameTalk(active, text, spriteArray);
     }
 
     //设置已经拿到底牌
@@ -414,14 +414,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if(mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.HasGetRemainCard();
+                mUIGame4PlayerPokerGame.ShowHandCard();
             }
         }
         else if(mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if(mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.HasGetRemainCard();
+                mUIGame4PlayerPokerWatch.ShowHandCard();
             }
         }
     }
@@ -466,18 +466,18 @@ public class UIGame4Player : MonoBehaviour
         if(iTurnJetton > 0)
         {
             //此时需要重置UI
-            mPlayerStartUpChip.InitUIState(enChipState.FOLD, iTurnJetton, true);
+            mPlayerStartUpChip.bjuo(JetType.FOLD, iTurnJetton, true);
         }
         if (mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.SendAnimationStart();
+            mUIGame4PlayerPokerWatch.ResetForNextRoun();
         }
 
         // The watch panel has just been started above. This test keeps a panel that fills both
         // slots from getting SendAnimationStart a second time.
         if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
         {
-            mUIGame4PlayerPokerGame.SendAnimationStart();
+            mUIGame4PlayerPokerGame.ResetForNextRoun();
         }
         
         // The watch panel is hidden after its start animation is sent, whatever the mode is.
@@ -498,14 +498,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if(mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowFoldEffect();
+                mUIGame4PlayerPokerGame.ShowLoseGray();
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowFoldEffect();
+                mUIGame4PlayerPokerWatch.ShowLoseGray();
             }
         }
     }
@@ -519,7 +519,7 @@ public class UIGame4Player : MonoBehaviour
         {
             if(mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                mUIGame4PlayerPokerGame.WaitbarWait(id, runtime);
+                mUIGame4PlayerPokerGame.SetCardType(id, runtime);
             }
         }
     }
@@ -536,14 +536,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowHand(cards, isTurn);
+                mUIGame4PlayerPokerGame.TestMingPaiShow(cards, isTurn);
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowHand(cards, isTurn);
+                mUIGame4PlayerPokerWatch.TestMingPaiShow(cards, isTurn);
             }
         }
     }
@@ -555,20 +555,20 @@ public class UIGame4Player : MonoBehaviour
         {
             if(mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowStopCard(true);
+                mUIGame4PlayerPokerGame.SetHeadGray(true);
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowStopCard(true);
+                mUIGame4PlayerPokerWatch.SetHeadGray(true);
             }
         }
     }
 
     //添加轮下注,enBet:类型  iother:数量
-    public void AddTurnChip(enBetState betstat, long chip)
+    public void AddTurnChip(enTPBetState betstat, long chip)
     {
         var bIsHasCirlce = true;
         //这个地方---需要播放一个缩放的动画
@@ -583,7 +583,7 @@ public class UIGame4Player : MonoBehaviour
 
         if (bIsHasCirlce && chip > 0)
         {
-            mPlayerStartUpChip.InitUIState(enChipState.FOLD, chip, false);
+            mPlayerStartUpChip.bjuo(JetType.FOLD, chip, false);
         }
 
         Debug.LogError("AddTurnChip：" + chip);
@@ -595,14 +595,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if(mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowTurnJettonNumber(betstat, mTurnAllChip);
+                mUIGame4PlayerPokerGame.PlayerBet(betstat, mTurnAllChip);
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowTurnJettonNumber(betstat, mTurnAllChip);
+                mUIGame4PlayerPokerWatch.PlayerBet(betstat, mTurnAllChip);
             }
         }
     }
@@ -627,14 +627,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if(mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetHandChip(ichip);
+                mUIGame4PlayerPokerGame.SetChipsText(ichip);
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetHandChip(ichip);
+                mUIGame4PlayerPokerWatch.SetChipsText(ichip);
             }
         }
     }
@@ -648,14 +648,14 @@ public class UIGame4Player : MonoBehaviour
             {
                 // The playing flag is passed along so the panel can treat hand chips differently
                 // during a hand and between hands.
-                mUIGame4PlayerPokerGame.UpdateHandChip(chip, mIsPlaying);
+                mUIGame4PlayerPokerGame.SetChips(chip, mIsPlaying);
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.UpdateHandChip(chip, mIsPlaying);
+                mUIGame4PlayerPokerWatch.SetChips(chip, mIsPlaying);
             }
         }
     }
@@ -666,14 +666,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetPokerState(state, value);
+                mUIGame4PlayerPokerGame.SetTimeCutdown(state, value);
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetPokerState(state, value);
+                mUIGame4PlayerPokerWatch.SetTimeCutdown(state, value);
             }
         }
     }
@@ -685,21 +685,21 @@ public class UIGame4Player : MonoBehaviour
         // from restarting while it is already shrinking or already hidden.
         if (mPlayerStartUpChip.transform.localScale.y == 1f)
         {
-            mPlayerStartUpChip.PlayHideTween();
+            mPlayerStartUpChip.lkt();
         }
 
         if (mMode == enPlayerMode.enPlayerMode_Game)
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ResetPanelUI();
+                mUIGame4PlayerPokerGame.ClearChip();
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ResetPanelUI();
+                mUIGame4PlayerPokerWatch.ClearChip();
             }
         }
     }
@@ -709,11 +709,11 @@ public class UIGame4Player : MonoBehaviour
     {
         if(mUIGame4PlayerPokerGame != null)
         {
-            mUIGame4PlayerPokerGame.ClearLightLight();
+            mUIGame4PlayerPokerGame.HideResult();
         }
         if(mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.ClearLightLight();
+            mUIGame4PlayerPokerWatch.HideResult();
         }
     }
 
@@ -722,11 +722,11 @@ public class UIGame4Player : MonoBehaviour
     {
         if (mMode == enPlayerMode.enPlayerMode_Game)
         {
-            mUIGame4PlayerPokerGame.StartWaitBar(runtime);
+            mUIGame4PlayerPokerGame.StartPlayTimeOut();
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
-            mUIGame4PlayerPokerWatch.StartWaitBar(runtime);
+            mUIGame4PlayerPokerWatch.StartPlayTimeOut();
         }
     }
 
@@ -835,13 +835,13 @@ public class UIGame4Player : MonoBehaviour
         ResetPlayerChip();
         if (mUIGame4PlayerPokerGame != null)
         {
-            mUIGame4PlayerPokerGame.SendAnimationStart();
+            mUIGame4PlayerPokerGame.ResetForNextRoun();
         }
         // The watch panel is skipped when it is the same object as the game panel, so the start
         // animation is not sent twice.
         if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.SendAnimationStart();
+            mUIGame4PlayerPokerWatch.ResetForNextRoun();
         }
         ClearLightLight();
     }
@@ -874,7 +874,7 @@ public class UIGame4Player : MonoBehaviour
         UIGame4SendCardAnimation sendCardAnimation = GetSendCardAnimation();
         if (sendCardAnimation != null)
         {
-            sendCardAnimation.Play();
+            sendCardAnimation.RestorePokers();
         }
     }
 
@@ -884,14 +884,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                return mUIGame4PlayerPokerGame.GetHeadTransform();
+                return mUIGame4PlayerPokerGame.GetZhangJia();
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.GetHeadTransform();
+                return mUIGame4PlayerPokerWatch.GetZhangJia();
             }
         }
 
@@ -904,14 +904,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                return mUIGame4PlayerPokerGame.GetCurHandChip();
+                return mUIGame4PlayerPokerGame.GetChips();
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.GetCurHandChip();
+                return mUIGame4PlayerPokerWatch.GetChips();
             }
         }
         // 0 is returned when the panel for the current mode is missing or the mode matches neither
@@ -929,14 +929,14 @@ public class UIGame4Player : MonoBehaviour
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                   return mUIGame4PlayerPokerGame.SetPlayerTween(true, t,isinit);
+                   return mUIGame4PlayerPokerGame.ShowZhangJia(true, t,isinit);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                   return mUIGame4PlayerPokerWatch.SetPlayerTween(true, t,isinit);
+                   return mUIGame4PlayerPokerWatch.ShowZhangJia(true, t,isinit);
                 }
             }
         }
@@ -944,12 +944,12 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetPlayerTween(false, null);
+                mUIGame4PlayerPokerGame.ShowZhangJia(false, null);
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetPlayerTween(false, null);
+                mUIGame4PlayerPokerWatch.ShowZhangJia(false, null);
             }
         }
 
@@ -965,14 +965,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetPlayerLightLight();
+                mUIGame4PlayerPokerGame.UpdateState();
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetPlayerLightLight();
+                mUIGame4PlayerPokerWatch.UpdateState();
             }
         }
     }
@@ -983,14 +983,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowOperateEffect();
+                mUIGame4PlayerPokerGame.ShowFirstTimeAnimator();
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowOperateEffect();
+                mUIGame4PlayerPokerWatch.ShowFirstTimeAnimator();
             }
         }
     }
@@ -1001,14 +1001,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetChipTweenCallBack(attachValue, currmoney, playerMaxMoney);
+                mUIGame4PlayerPokerGame.GetChipsAnimation(attachValue, currmoney, playerMaxMoney);
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetChipTweenCallBack(attachValue, currmoney, playerMaxMoney);
+                mUIGame4PlayerPokerWatch.GetChipsAnimation(attachValue, currmoney, playerMaxMoney);
             }
         }
     }
@@ -1019,14 +1019,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowDaojishi(isActive);
+                mUIGame4PlayerPokerGame.ReadyPlay(isActive);
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowDaojishi(isActive);
+                mUIGame4PlayerPokerWatch.ReadyPlay(isActive);
             }
         }
     }
@@ -1037,14 +1037,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowCardType(res);
+                mUIGame4PlayerPokerGame.ShowResultWin(res);
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowCardType(res);
+                mUIGame4PlayerPokerWatch.ShowResultWin(res);
             }
         }
     }
@@ -1056,14 +1056,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowCmpResultAni(res, allCards);
+                mUIGame4PlayerPokerGame.ShowComparationCard(res, allCards);
             }
         }
         else if (mMode == enPlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowCmpResultAni(res, allCards);
+                mUIGame4PlayerPokerWatch.ShowComparationCard(res, allCards);
             }
         }
     }

@@ -86,7 +86,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mTimeCutdown != null)
         {
-            mTimeCutdown.StartPlayTime();
+            mTimeCutdown.CloseCutdown();
         }
     }
 
@@ -94,7 +94,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mTimeCutdown != null)
         {
-            mTimeCutdown.SetTime(time, maxTime);
+            mTimeCutdown.RefreshCutdown(time, maxTime);
         }
     }
 
@@ -131,7 +131,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
     public void SetChipsText(long value)
     {
-        string strJetton = MTools.GetChipsFormat(value);
+        string strJetton = mp.bds(value);
         mChipsText.text = strJetton;
         ResizeNickPos();
     }
@@ -199,7 +199,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mTimeCutdown != null)
         {
-            mTimeCutdown.StartPlayTime();
+            mTimeCutdown.CloseCutdown();
         }
     }
 
@@ -480,7 +480,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             if (i < handCards.Length)
             {
-                mOpenPokerArray[i].sprite = PokersHelper.GetCardImageSprite(handCards[i]);
+                mOpenPokerArray[i].sprite = Game1Help.GetCardSprite(handCards[i]);
             }
         }
         // The back/mask toggle runs only when animation is requested and the hand-card root is
@@ -568,7 +568,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mPlayerResult != null)
         {
-            mPlayerResult.ShowResultWin(potRes.winNoticeType);
+            mPlayerResult.PlayResult(potRes.winNoticeType);
         }
     }
 
@@ -576,7 +576,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mPlayerResult != null)
         {
-            mPlayerResult.HideResult();
+            mPlayerResult.ClosePlayResult();
         }
     }
 
@@ -584,7 +584,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mPlayerChip != null)
         {
-            mPlayerChip.Clear();
+            mPlayerChip.bjul();
         }
     }
 
@@ -682,7 +682,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         }
         // mSendCardAnimation is not null-checked, so the seat must have it assigned before a
         // reset.
-        mSendCardAnimation.ResetComponent();
+        mSendCardAnimation.Reset();
         ShowHeadImageGray(false);
         ReadyPlay(false);
         mHeadImage.transform.Find("touxiang").gameObject.SetActive(false);
@@ -744,7 +744,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         }
         if (mPlayerChip != null)
         {
-            mPlayerChip.ShowState(chipState, score, false);
+            mPlayerChip.bjuo(chipState, score, false);
         }
     }
 
@@ -764,7 +764,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             if (i < handCards.Length)
             {
-                mUnOpenPokerArray[i].sprite = PokersHelper.GetCardImageSprite(handCards[i]);
+                mUnOpenPokerArray[i].sprite = Game1Help.GetCardSprite(handCards[i]);
             }
             mUnOpenPokerArray[i].gameObject.SetActive(true);
         }
@@ -853,7 +853,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             icon = int.Parse(roomMember.icon);
         }
-        mHeadImage.sprite = Master.CYTEZA4_Game.GetHeadImage(icon);
+        mHeadImage.sprite = mn.baz(icon);
 
         if (mZhangJiaImage != null)
         {
@@ -916,7 +916,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             {
                 SetCardType(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", memberInfo.feeJetton.ToString()), -1);
             }
-            mPlayerResult.ShowHistoryResult(winJetton > 0);
+            mPlayerResult.PlaySingleWinText(winJetton > 0);
             int icon = 0;
             if (iconStr == null || (iconStr != null && iconStr.Length == 0))
             {
@@ -926,7 +926,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             {
                 icon = int.Parse(iconStr);
             }
-            mHeadImage.sprite = Master.CYTEZA4_Game.GetHeadImage(icon);
+            mHeadImage.sprite = mn.baz(icon);
             if (mZhangJiaImage != null)
             {
                 if (isZhuang)
@@ -952,7 +952,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                 ShowHeadImageGray(true);
                 if (mPlayerChip != null)
                 {
-                    mPlayerChip.SetState(JetType.FOLD);
+                    mPlayerChip.bjun(JetType.FOLD);
                 }
             }
             else if (isPlay)
@@ -963,7 +963,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                     // stale sprites.
                     if (i < handCards.Length)
                     {
-                        mUnOpenPokerArray[i].sprite = PokersHelper.GetCardImageSprite(handCards[i]);
+                        mUnOpenPokerArray[i].sprite = Game1Help.GetCardSprite(handCards[i]);
                         mUnOpenPokerArray[i].gameObject.SetActive(true);
                     }
                     else
@@ -1004,21 +1004,21 @@ public class UIGame4PlayerPoker : MonoBehaviour
         // When the current profile user is mUserId, the root profile page is shown without member
         // data. Otherwise every profile component under the page for mUserId is shown with this
         // seat's member.
-        if (Master.CYTEZA4_Game.GetProfileUserId().Equals(Master.CYTEZA4_Game.mUserId))
+        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id.Equals(mRoomMember.id))
         {
-            GameObject page = ProfilePageManager.GetRootProfilePage();
+            GameObject page = mn.bax(mn.uxx(), false);
             if (page != null)
             {
                 UIGame4ProfilePage uiProfile = page.GetComponent<UIGame4ProfilePage>();
                 if (uiProfile != null)
                 {
-                    uiProfile.Show();
+                    uiProfile.ShowMemberInfo(mRoomMember);
                 }
             }
         }
         else
         {
-            GameObject page = ProfilePageManager.GetProfilePage(Master.CYTEZA4_Game.mUserId, false);
+            GameObject page = mn.bax(mn.uxx(), false);
             if (page != null)
             {
                 UIGame4ProfilePage[] allProfile = page.GetComponentsInChildren<UIGame4ProfilePage>();
@@ -1028,7 +1028,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                     {
                         if (uiProfile != null)
                         {
-                            uiProfile.Show(mRoomMember);
+                            uiProfile.ShowMemberInfo(mRoomMember);
                         }
                     }
                 }

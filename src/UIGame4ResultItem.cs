@@ -21,7 +21,7 @@ public class UIGame4ResultItem : MonoBehaviour
         {
             if (i < pokers.Length)
             {
-                mPokerArray[i].text = CommonUtils.GetPokerCodeName(pokers[i]);
+                mPokerArray[i].text = Game1Help.GetCardTextName(pokers[i]);
             }
             else
             {
@@ -43,7 +43,7 @@ public class UIGame4ResultItem : MonoBehaviour
         // icon image is assigned.
         if (mFlushImage != null)
         {
-            mFlushImage.sprite= CommonUtils.GetPokersIcon(pokers[0]);
+            mFlushImage.sprite= Game1Help.GetCardSpecialLineA(pokers[0]);
         }
         gameObject.SetActive(true);
     }
@@ -58,7 +58,7 @@ public class UIGame4ResultItem : MonoBehaviour
         {
             if (i < cards.Length)
             {
-                mPokerArray[i].text = CommonUtils.GetPokerCodeName(cards[i]);
+                mPokerArray[i].text = Game1Help.GetCardTextName(cards[i]);
             }
             else
             {
@@ -77,7 +77,7 @@ public class UIGame4ResultItem : MonoBehaviour
 
         if (mFlushImage != null)
         {
-            mFlushImage.sprite = CommonUtils.GetPokersIcon(cards[0]);
+            mFlushImage.sprite = Game1Help.GetCardSpecialLineA(cards[0]);
         }
         gameObject.SetActive(true);
     }

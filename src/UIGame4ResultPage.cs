@@ -52,7 +52,7 @@ public class UIGame4ResultPage : MonoBehaviour
 		}
 		if (cmpPlayerList[0].cardType - 1 >= 0 && cmpPlayerList[0].cardType - 1 < this.mResultItemArray.Length)
 		{
-			this.mResultItemArray[cmpPlayerList[0].cardType - 1].lha(showKeyCard, winNoticeType);
+			this.mResultItemArray[cmpPlayerList[0].cardType - 1].InitUI(showKeyCard, winNoticeType);
 		}
 		else
 		{

@@ -129,12 +129,12 @@ public class UIGame4TopTipsPage : MonoBehaviour
     {
         RenteZo<LobbyManager>.GetInstance().SetState(-1);
         RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown("4", RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
-        ApplicationBase.PushUI(ApplicationBase.DefaultUI);
+        mn.bas(mn.sv);
     }
 
 
     private static void onCloseBtnDisappearOverCallBack()
     {
-        ApplicationBase.PushUI(ApplicationBase.DefaultUI);
+        mn.bas(mn.sv);
     }
 }

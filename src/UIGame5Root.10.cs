@@ -20,7 +20,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (init)
         {
-            for (toChipsCount = this.gfs(int.Parse(chipsLv.transform.Find("ChipsCount").GetComponent<Text>().text.Replace(",", string.Empty)));
+            for (toChipsCount = this.GetChipsGrade(int.Parse(chipsLv.transform.Find("ChipsCount").GetComponent<Text>().text.Replace(",", string.Empty)));
                 toChipsCount >= toChipsLevel; toChipsCount--)
             {
                 if (toChipsLevel - toChipsCount > 1)
@@ -28,7 +28,7 @@ public partial class UIGame5Root : MonoBehaviour
                     for (int i = 8; i >= 1; i--)
                     {
                         chipsLv.transform.GetChild(i).GetComponent<Image>().sprite =
-                            this.gdp(toChipsCount);
+                            this.GetChipSprite(toChipsCount);
                         chipsLv.transform.GetChild(i).gameObject.SetActive(false);
                         yield return new WaitForSeconds(delay);
                     }
@@ -37,14 +37,14 @@ public partial class UIGame5Root : MonoBehaviour
                 {
                     for (int i = 1; i <= 8; i++)
                     {
-                        chipsLv.transform.GetChild(i).GetComponent<Image>().sprite = this.gdp(toChipsCount);
+                        chipsLv.transform.GetChild(i).GetComponent<Image>().sprite = this.GetChipSprite(toChipsCount);
                         chipsLv.transform.GetChild(i).gameObject.SetActive(true);
                     }
                     for (int i = 8; i >= 7; i--)
                     {
 
                         chipsLv.transform.GetChild(i).GetComponent<Image>().sprite =
-                            this.gdp(toChipsCount);
+                            this.GetChipSprite(toChipsCount);
                         chipsLv.transform.GetChild(i).gameObject.SetActive(false);
                         yield return new WaitForSeconds(delay);
                     }
@@ -55,7 +55,7 @@ public partial class UIGame5Root : MonoBehaviour
                         for (int i = 6; i >= 5; i--)
                         {
                             chipsLv.transform.GetChild(i).GetComponent<Image>().sprite =
-                                this.gdp(toChipsCount);
+                                this.GetChipSprite(toChipsCount);
                             chipsLv.transform.GetChild(i).gameObject.SetActive(false);
                             yield return new WaitForSeconds(delay);
                         }
@@ -67,7 +67,7 @@ public partial class UIGame5Root : MonoBehaviour
                         {
 
                             chipsLv.transform.GetChild(i).GetComponent<Image>().sprite =
-                                this.gdp(toChipsCount);
+                                this.GetChipSprite(toChipsCount);
                             chipsLv.transform.GetChild(i).gameObject.SetActive(false);
                             yield return new WaitForSeconds(delay);
                         }
@@ -79,7 +79,7 @@ public partial class UIGame5Root : MonoBehaviour
                         {
 
                             chipsLv.transform.GetChild(i).GetComponent<Image>().sprite =
-                                this.gdp(toChipsCount);
+                                this.GetChipSprite(toChipsCount);
                             chipsLv.transform.GetChild(i).gameObject.SetActive(false);
                             yield return new WaitForSeconds(delay);
                         }
@@ -102,7 +102,7 @@ public partial class UIGame5Root : MonoBehaviour
                 {
                     for (int j = 1; j <= 8; j++)
                     {
-                        chipsLv.transform.GetChild(j).GetComponent<Image>().sprite = this.gdp(fromChipsLevel + 1);
+                        chipsLv.transform.GetChild(j).GetComponent<Image>().sprite = this.GetChipSprite(fromChipsLevel + 1);
                         chipsLv.transform.GetChild(j).gameObject.SetActive(true);
                         yield return new WaitForSeconds(delay);
                     }
@@ -111,7 +111,7 @@ public partial class UIGame5Root : MonoBehaviour
                 {
                     for (int j = 1; j <= 2; j++)
                     {
-                        chipsLv.transform.GetChild(j).GetComponent<Image>().sprite = this.gdp(fromChipsLevel + 1);
+                        chipsLv.transform.GetChild(j).GetComponent<Image>().sprite = this.GetChipSprite(fromChipsLevel + 1);
                         chipsLv.transform.GetChild(j).gameObject.SetActive(true);
                         yield return new WaitForSeconds(delay);
                     }
@@ -124,7 +124,7 @@ public partial class UIGame5Root : MonoBehaviour
                         for (int j = 3; j <= 4; j++)
                         {
                             chipsLv.transform.GetChild(j).GetComponent<Image>().sprite =
-                                this.gdp(fromChipsLevel + 1);
+                                this.GetChipSprite(fromChipsLevel + 1);
                             chipsLv.transform.GetChild(j).gameObject.SetActive(true);
                             yield return new WaitForSeconds(delay);
                         }
@@ -135,7 +135,7 @@ public partial class UIGame5Root : MonoBehaviour
                         for (int j = 5; j <= 6; j++)
                         {
                             chipsLv.transform.GetChild(j).GetComponent<Image>().sprite =
-                                this.gdp(fromChipsLevel + 1);
+                                this.GetChipSprite(fromChipsLevel + 1);
                             chipsLv.transform.GetChild(j).gameObject.SetActive(true);
                             yield return new WaitForSeconds(delay);
                         }
@@ -146,7 +146,7 @@ public partial class UIGame5Root : MonoBehaviour
                         for (int j = 7; j <= 8; j++)
                         {
                             chipsLv.transform.GetChild(j).GetComponent<Image>().sprite =
-                                this.gdp(fromChipsLevel + 1);
+                                this.GetChipSprite(fromChipsLevel + 1);
                             chipsLv.transform.GetChild(j).gameObject.SetActive(true);
                             yield return new WaitForSeconds(delay);
                         }

@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using LM.combination.view;
 using UnityEngine;
-using LM.combination.com;
 using Spine.Unity;
 using Spine;
 

@@ -21,7 +21,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 		if (!string.IsNullOrEmpty(PlayerWinHisStr))
 		{
-			AddHelpInfoText(PlayerWinHisStr);
+			PrivateShowHistoryString(PlayerWinHisStr);
 			PlayerWinHisStr = null;
 		}
 
@@ -51,7 +51,7 @@ public partial class UIGame5Root : MonoBehaviour
 				mGame4PlayerArray[i].HideReady();
 			}
 
-			SetPlayerMode(tSC_CMD_ROOM_ENTER_body.roomInfo.maxmember);
+			SetTableNum(tSC_CMD_ROOM_ENTER_body.roomInfo.maxmember);
 
 			ResetPlayerObj();
 		}
@@ -81,14 +81,14 @@ public partial class UIGame5Root : MonoBehaviour
 
 		if (mTablePKGo != null)
 		{
-			SetTablePKPosition(0);
+			SetPKPosition(0);
 		}
 
 		if(mChipTextChangeCor != null)
 		{
 			StopCoroutine(mChipTextChangeCor);
 			mChipTextChangeCor = null;
-			SetTablePKPosition(0);
+			SetPKPosition(0);
 		}
 
 		if (mGame5AllinChipsRoot != null)
@@ -216,9 +216,9 @@ public partial class UIGame5Root : MonoBehaviour
 		// mLogicSeq is set before the status is applied, so later logic messages with the same
 		// sequence are discarded by HandleTexasLogic.
 		mLogicSeq = tFixRoomTexasInfo.gameStatus.logicSeq;
-		SetPlayerInfo(tSC_CMD_ROOM_ENTER_body);
+		ProcessPlayerLayout(tSC_CMD_ROOM_ENTER_body);
 		Debug.LogError("isContDownStart:"+tSC_CMD_ROOM_ENTER_body.isCountDownStart);
-		SetGameStatus(tFixRoomTexasInfo.gameStatus, tSC_CMD_ROOM_ENTER_body.isCountDownStart);
+		OnUpdateTablePlayerData(tFixRoomTexasInfo.gameStatus, tSC_CMD_ROOM_ENTER_body.isCountDownStart);
 		SetNewMemberHelpInfo();
 	}
 
@@ -303,7 +303,7 @@ public partial class UIGame5Root : MonoBehaviour
 	{
 		string show = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
 		show = show.Replace(MOVEHIS_KEY_NAME, name);
-		AddHelpInfoText(show);
+		PrivateShowHistoryString(show);
 	}
 
 
@@ -537,10 +537,10 @@ public partial class UIGame5Root : MonoBehaviour
 		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, JackPotPush);
 		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(16, JackPotPush);
 
-		mGameResultControl.OnShowPlayerCard += OnShowPlayerSendCard;
-		mGameResultControl.OnShowPot += OnShowPot;
+		mGameResultControl.OnShowPlayerCard += SendHandCardsAni;
+		mGameResultControl.OnShowPot += ShowResult;
 		mGameResultControl.OnEnd += OnResultEnd;
-		mGameResultControl.OnShowJackPotWin += OnShowJackPotWin;
+		mGameResultControl.OnShowJackPotWin += ShowJackPotWin;
 		mGameResultControl.OnSetFinalJetton += SetResultFinalJetton;
 
 		mGrilAni.AnimationState.ClearTracks();
@@ -637,10 +637,10 @@ public partial class UIGame5Root : MonoBehaviour
 		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, JackPotPush);
 		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(16, JackPotPush);
 
-		mGameResultControl.OnShowPlayerCard += OnShowPlayerSendCard;
-		mGameResultControl.OnShowPot += OnShowPot;
+		mGameResultControl.OnShowPlayerCard += SendHandCardsAni;
+		mGameResultControl.OnShowPot += ShowResult;
 		mGameResultControl.OnEnd += OnResultEnd;
-		mGameResultControl.OnShowJackPotWin += OnShowJackPotWin;
+		mGameResultControl.OnShowJackPotWin += ShowJackPotWin;
 		mGameResultControl.OnSetFinalJetton += SetResultFinalJetton;
 
 		mGrilAni.AnimationState.ClearTracks();
@@ -679,7 +679,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 			for (int i = 0; i < arry.Length; ++i)
 			{
-				player = FindPlayer(arry[i].playerid);
+				player = GetGamePlayer(arry[i].playerid);
 
 				if (player != null)
 				{
@@ -807,17 +807,17 @@ public partial class UIGame5Root : MonoBehaviour
 		if (mIsStartPlayResult)
 		{
 			mGameResultControl.Stop();
-			StopGameResult();
+			StopPlayResult();
 		}
 	}
 
 	void RegisterUIEvent()
 	{
 		mBackButton.onClick.AddListener(OnClickBackBtn);
-		mChatButton.onClick.AddListener(OnClickChatBtn);
-		mJackpotButton.onClick.AddListener(OnJackpotClick);
-		mHistoryButton.onClick.AddListener(OnClickHistoryBtn);
-		mAddChipsButton.onClick.AddListener(OnClickAddChipsBtn);
+		mChatButton.onClick.AddListener(OnClickChat);
+		mJackpotButton.onClick.AddListener(BackJackpotPageHandler);
+		mHistoryButton.onClick.AddListener(OpenGame5HistoryHandler);
+		mAddChipsButton.onClick.AddListener(BackTakeCoinPageHandler);
 
 		mGame4ChipsText.text = "0";
 		curChipsLevel = 0;
@@ -839,7 +839,7 @@ public partial class UIGame5Root : MonoBehaviour
 		{
 			chipsgo.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
 		}
-		int chipsImageIndex = GetChipsImageIndex(iAddchips);
+		int chipsImageIndex = RCPileOfChips(iAddchips);
 		// Only the latest chip coroutine handle is kept. LoadRoomInfo stops only that one, so an
 		// earlier coroutine still running keeps going.
 		chipsCoroutine = StartCoroutine(ShowAllinChip(chipsImageIndex, true, chipsgo, iAddchips, delayY, isBrige));
@@ -854,7 +854,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 			for (int i = 0; i < arry.Length; ++i)
 			{
-				player = FindPlayer(arry[i].playerid);
+				player = GetGamePlayer(arry[i].playerid);
 
 				if (player != null)
 				{
@@ -879,7 +879,7 @@ public partial class UIGame5Root : MonoBehaviour
 			chipsRoot.GetComponent<RectTransform>().localScale = Vector3.one;
 		}
 
-		int imageIndex = GetChipsImageIndex(addChips);
+		int imageIndex = RCPileOfChips(addChips);
 		chipsCoroutine = StartCoroutine(ShowAllinChip(imageIndex, true, chipsRoot, addChips, delay, bridge));
 	}
 
@@ -910,7 +910,7 @@ public partial class UIGame5Root : MonoBehaviour
 			}
 			html = "<color=#ffffff>  " + pname + " : </color>" + total1 + "/" + total2;
 
-			AddHelpInfoText(html);
+			PrivateShowHistoryString(html);
 		}
 		else
 		{
@@ -934,7 +934,7 @@ public partial class UIGame5Root : MonoBehaviour
 			}
 			if (type != 0)
 			{
-				AddHelpInfoText(html);
+				PrivateShowHistoryString(html);
 			}
 		}
 	}

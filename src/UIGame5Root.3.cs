@@ -21,30 +21,30 @@ public partial class UIGame5Root : MonoBehaviour
     /// <param name="body"></param>
     void OnSitdown(int eventId, object body)
     {
-        ES_DOMINO_UPDATE_SITDOWN_STATE esDominoUpdateSitdownState = (ES_DOMINO_UPDATE_SITDOWN_STATE)body;
+        SitDownEvent esDominoUpdateSitdownState = (SitDownEvent)body;
         int myChair = LobbyManager.GetInstance().GetMySeatIndex();
 
         //----------------------------------------------------
         {
             // An update for our own chair only refreshes the name. The full seat setup happens on
             // the table-status path instead.
-            if (myChair == esDominoUpdateSitdownState.iChair)
+            if (myChair == esDominoUpdateSitdownState.resultCode)
             {
-                SetPlayerName(esDominoUpdateSitdownState.st_body.member.name);
+                InsertRoomHistiry(esDominoUpdateSitdownState.sitDownBody.member.name);
                 return;
             }
 
             // A stale event from a game that has already ended is dropped. This check must come
             // before any state is changed.
-            if (ProcessNeedRevertGame(esDominoUpdateSitdownState.st_body.logicSeq))
+            if (ProcessNeedRevertGame(esDominoUpdateSitdownState.sitDownBody.logicSeq))
                 return;
         }
 
-        Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" + esDominoUpdateSitdownState.st_body.member.jetton);
-        SetPlayerName(esDominoUpdateSitdownState.st_body.member.name);
+        Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" + esDominoUpdateSitdownState.sitDownBody.member.jetton);
+        InsertRoomHistiry(esDominoUpdateSitdownState.sitDownBody.member.name);
         //----------------------------------------------------
 
-        int inEvtChair = esDominoUpdateSitdownState.iChair;
+        int inEvtChair = esDominoUpdateSitdownState.resultCode;
 
         // 传过来-1 表示暂时未知
         if (inEvtChair < 0)
@@ -65,7 +65,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PLAYER_SIT));
 
-        RoomMember addMenber = esDominoUpdateSitdownState.st_body.member;
+        RoomMember addMenber = esDominoUpdateSitdownState.sitDownBody.member;
         SC_CMD_ROOM_ENTER_body room = LobbyManager.GetInstance().RoomEnterBody();
         RoomMember[] oldMembers = room.memberlist;
 
@@ -101,7 +101,7 @@ public partial class UIGame5Root : MonoBehaviour
         // list, which now includes this player.
         if (mGamePlayerList.Count < 1)
         {
-            ProcessRoomUpdateInfo(LobbyManager.GetInstance().RoomEnterBody());
+            ProcessPlayerLayout(LobbyManager.GetInstance().RoomEnterBody());
             if (mIsGameStart)
             {
                 mGamePlayerList[inEvtChair].ShowCacheCardHand();
@@ -114,7 +114,7 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 // Our own sit-down rebuilds the whole table, because the seats are laid out around
                 // the local player.
-                ProcessRoomUpdateInfo(LobbyManager.GetInstance().RoomEnterBody());
+                ProcessPlayerLayout(LobbyManager.GetInstance().RoomEnterBody());
                 if (mIsGameStart)
                 {
                     mGamePlayerList[inEvtChair].ShowCacheCardHand();
@@ -306,26 +306,26 @@ public partial class UIGame5Root : MonoBehaviour
     /// </summary>
     void OnSitdownLockland(int eventId, object body)
     {
-        ES_DOMINO_UPDATE_SITDOWN_STATE esDominoUpdateSitdownState = (ES_DOMINO_UPDATE_SITDOWN_STATE)body;
+        SitDownEvent esDominoUpdateSitdownState = (SitDownEvent)body;
         int myChair = LobbyManager.GetInstance().GetMySeatIndex();
 
         //----------------------------------------------------
         {
-            if (myChair == esDominoUpdateSitdownState.iChair)
+            if (myChair == esDominoUpdateSitdownState.resultCode)
             {
-                SetPlayerName(esDominoUpdateSitdownState.st_body.member.name);
+                InsertRoomHistiry(esDominoUpdateSitdownState.sitDownBody.member.name);
                 return;
             }
 
-            if (ProcessNeedRevertGame(esDominoUpdateSitdownState.st_body.logicSeq))
+            if (ProcessNeedRevertGame(esDominoUpdateSitdownState.sitDownBody.logicSeq))
                 return;
         }
 
-        Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" + esDominoUpdateSitdownState.st_body.member.jetton);
-        SetPlayerName(esDominoUpdateSitdownState.st_body.member.name);
+        Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" + esDominoUpdateSitdownState.sitDownBody.member.jetton);
+        InsertRoomHistiry(esDominoUpdateSitdownState.sitDownBody.member.name);
         //----------------------------------------------------
 
-        int inEvtChair = esDominoUpdateSitdownState.iChair;
+        int inEvtChair = esDominoUpdateSitdownState.resultCode;
 
         // 传过来-1 表示暂时未知
         if (inEvtChair < 0)
@@ -346,7 +346,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PLAYER_SIT));
 
-        RoomMember addMenber = esDominoUpdateSitdownState.st_body.member;
+        RoomMember addMenber = esDominoUpdateSitdownState.sitDownBody.member;
         SC_CMD_ROOM_ENTER_body room = LobbyManager.GetInstance().RoomEnterBody();
         RoomMember[] oldMembers = room.memberlist;
 
@@ -376,7 +376,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mGamePlayerList.Count < 1)
         {
-            ProcessRoomUpdateInfo(LobbyManager.GetInstance().RoomEnterBody());
+            ProcessPlayerLayout(LobbyManager.GetInstance().RoomEnterBody());
             if (mIsGameStart)
             {
                 mGamePlayerList[inEvtChair].ShowCacheCardHand();
@@ -387,7 +387,7 @@ public partial class UIGame5Root : MonoBehaviour
             AccountBaseInfo UserInfo = LoginManager.GetInstance().GetAccountBaseInfo();
             if (UserInfo.id == addMenber.id)
             {
-                ProcessRoomUpdateInfo(LobbyManager.GetInstance().RoomEnterBody());
+                ProcessPlayerLayout(LobbyManager.GetInstance().RoomEnterBody());
                 if (mIsGameStart)
                 {
                     mGamePlayerList[inEvtChair].ShowCacheCardHand();
@@ -499,11 +499,11 @@ public partial class UIGame5Root : MonoBehaviour
                 allGameChip += obj.potShow[i];
                 if (obj.potShow[i] != 0)
                 {
-                    GameObject clone = CreateChipTextCartoon(true).transform.parent.gameObject;
+                    GameObject clone = GetAllinChipsText(true).transform.parent.gameObject;
                     clone.transform.localScale = new Vector3(1, 1, 1);
-                    CreateChipTextCartoon(false).text = TranslateValue.TranslateNumber(obj.potShow[i]);
-                    ChangeTextSize(CreateChipTextCartoon(false));
-                    EnterGame5Chips(obj.potShow[i], clone, true);
+                    GetAllinChipsText(false).text = TranslateValue.TranslateNumber(obj.potShow[i]);
+                    ChangeTextSize(GetAllinChipsText(false));
+                    AddAllinChip(obj.potShow[i], clone, true);
                 }
             }
         }
@@ -674,7 +674,7 @@ public partial class UIGame5Root : MonoBehaviour
                         {
                             mGamePlayerList[myChair].PreLookCardRefreshHaveType(mSendHandCard.cardList, false, 0f, true, obj.chairStatusList[HIndex].throughCardShow);
                             mGamePlayerList[myChair].CardAndChip().StartCartoon(3, true); 
-                            ShowMyAllHandCards(obj.chairStatusList[HIndex].holeCards, obj.leftSendCardTime, !(obj.gamePlayingStatus >= 4));
+                            SendPlayerCard(obj.chairStatusList[HIndex].holeCards, obj.leftSendCardTime, !(obj.gamePlayingStatus >= 4));
                             // This stops the fallback card display below from running a second
                             // time for our chair.
                             isShowCardZhai = false;
@@ -687,7 +687,7 @@ public partial class UIGame5Root : MonoBehaviour
                         // The hand type tip is shown only when the local hand has exactly 4 cards.
                         if ( mSendHandCard.cardList.Length == 4)//显示牌型
                         {
-                            string codesKind = TranslateCardType.GetCardTypeMeaning(mSendHandCard.cardList);
+                            string codesKind = CardTypeJudgeLogic.GetCardShowTypeByCards(mSendHandCard.cardList);
                             mGamePlayerList[myChair].ShowCardKindTips(codesKind, 0f);
                         }
                         // The loop stops at our own chair, so any later chairs in the list do not
@@ -708,7 +708,7 @@ public partial class UIGame5Root : MonoBehaviour
             // animation still plays, with no hand.
             if (!isShowCard && isShowCardZhai && obj.gamePlayingStatus >= 2)
             {
-                ShowMyAllHandCards(null, obj.leftSendCardTime, !(obj.gamePlayingStatus >= 4));
+                SendPlayerCard(null, obj.leftSendCardTime, !(obj.gamePlayingStatus >= 4));
             }
             
             int myChairId = LobbyManager.GetInstance().GetMySeatIndex();
@@ -878,7 +878,7 @@ public partial class UIGame5Root : MonoBehaviour
         // ignoring case.
         if (((name.ToLower().EndsWith("h"))) && mAnotherGame5Root != null)
         {
-            mAnotherGame5Root.ShowChatOnTable(body);
+            mAnotherGame5Root.ShowChatFun(body);
         }
 
     }
@@ -947,8 +947,8 @@ public partial class UIGame5Root : MonoBehaviour
                 mOtherText[i].rectTransform.anchoredPosition = new Vector2(mCenterText[i].rectTransform.anchoredPosition.x, (mJumpSpeed > 0 ? 1 : -1) * textHeight);
                 if (mCenterText[i].text != mOtherText[i].text)
                 {
-                    DoJumpText(mCenterText[i], (mJumpSpeed > 0 ? -1 : 1) * textHeight, mJumpDelay * i);
-                    DoJumpText(mOtherText[i], 0, mJumpDelay * i);
+                    TextJump(mCenterText[i], (mJumpSpeed > 0 ? -1 : 1) * textHeight, mJumpDelay * i);
+                    TextJump(mOtherText[i], 0, mJumpDelay * i);
                     // After the roll the two Text objects swap roles, so mCenterText always holds
                     // the visible digit.
                     Text tempText = mCenterText[i];

@@ -1,13 +1,9 @@
 using DG.Tweening;
 using DominoProto;
 using System;
-using DominoCommand;
-using Game;
-using Game3;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
-using DominoModel;
 using Game5;
 
 public partial class UIGame5Root : MonoBehaviour
@@ -179,7 +175,7 @@ public partial class UIGame5Root : MonoBehaviour
                 // However many blinds are posted, only one blind line goes into the move history.
                 if (didshowBlindEvent == 0)
                 {
-                    ShowPlayerMessages("", msg.betType, msg.betCount);
+                    ProcessMoveHistory("", msg.betType, msg.betCount);
                     didshowBlindEvent = 1;
                 }
 
@@ -217,7 +213,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].Sendcard(false);
+            mGamePlayerList[i].Sendcard(false, null);
         }
 
         // With no earlier marker (for example on the first round), the marker appears at the
@@ -233,7 +229,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         else
         {
-            Tween tweener = mGamePlayerList[res.button].Sendcard(true);
+            Tween tweener = mGamePlayerList[res.button].Sendcard(true, null);
             tweener.OnComplete(() =>
             {
                 MonoBehaviour.print("-----------D切换位置结束2-----------");
@@ -390,7 +386,7 @@ public partial class UIGame5Root : MonoBehaviour
                 ProcessSendBetRes(msg, false);
                 if (didshowBlindEvent == 0)
                 {
-                    ShowPlayerMessages("", msg.betType, msg.betCount);
+                    ProcessMoveHistory("", msg.betType, msg.betCount);
                     didshowBlindEvent = 1;
                 }
             }
@@ -425,7 +421,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].Sendcard(false);
+            mGamePlayerList[i].Sendcard(false, null);
         }
 
         if (sourceUser >= 0)
@@ -439,7 +435,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         else
         {
-            Tween tweener = mGamePlayerList[res.button].Sendcard(true);
+            Tween tweener = mGamePlayerList[res.button].Sendcard(true, null);
             tweener.OnComplete(() =>
             {
                 MonoBehaviour.print("-----------D切换位置结束2-----------");
@@ -526,7 +522,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (mTablePKGo!=null)
         {
             HideAllCountdown();
-            pkCoroutine = StartCoroutine(DoPlayerPk(res));
+            pkCoroutine = StartCoroutine(ShowTablePkAni(res));
         }
         
     }
@@ -594,7 +590,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
 
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_CARD, cardStr);
-        needAddStr = needAddStr.Replace(MOVEHIS_KEY_CARDTYPE, UIGame5PaiInfo.GetPokerLevelNameByCards(cards));
+        needAddStr = needAddStr.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardShowTypeByCards(cards));
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_FEE,  mp.bds(otherVal2));
 
         ClearGameMessageText(needAddStr);
@@ -631,14 +627,14 @@ public partial class UIGame5Root : MonoBehaviour
                 moveHistory[MAX_HISTOYR_STR_COUNT] = curHistoryStrHeadIndex.ToString();
             }
             
-            moveHistory[0] = UIGame5ChatPage.MessageState.UnDone.ToString();
+            moveHistory[0] = UIGame5ChatPage.StateShowType.UnDone.ToString();
         }
         else
         {
             // Until the ring is full, lines are simply appended. Slot 0 must already exist before
             // the first call.
             moveHistory.Add(newStr);
-            moveHistory[0] = UIGame5ChatPage.MessageState.UnDone.ToString();
+            moveHistory[0] = UIGame5ChatPage.StateShowType.UnDone.ToString();
         }
     }
 
@@ -719,17 +715,17 @@ public partial class UIGame5Root : MonoBehaviour
 
         int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
-        StandUpEventData temp = (StandUpEventData)cbObject;
+        RoomStandUpEvent temp = (RoomStandUpEvent)cbObject;
 
         // Drops stand-up events whose logicSeq is older than the state already applied.
-        if (IsDelPreviousLogicMsg(temp.body.logicSeq))
+        if (ProcessNeedRevertGame(temp.mw.logicSeq))
         {
             return;
         }
 
-        int playerIdIndex = temp.playerIndex;
+        int playerIdIndex = temp.mv;
 
-        ChangeGame4StatusBarMessageText(mGamePlayerList[playerIdIndex].GetName());
+        AddHelpInfoStandUp(mGamePlayerList[playerIdIndex].GetName());
 
         // The chip count is read before the seat switches to watch mode, then written back as the
         // money shown.
@@ -779,11 +775,11 @@ public partial class UIGame5Root : MonoBehaviour
 
         // The tip shows only for the local player and only when reason is a positive integer.
         // int.Parse throws on non-numeric text.
-        if (temp.body.reason != null && temp.body.reason.Length > 0 && temp.body.chair == myChair)
+        if (temp.mw.reason != null && temp.mw.reason.Length > 0 && temp.mw.chair == myChair)
         {
-            if (int.Parse(temp.body.reason) > 0)
+            if (int.Parse(temp.mw.reason) > 0)
             {
-                GameManager.ShowMessage(temp.body.reason, GameManager.MessageType.enType_Tip, "");
+                GameManager.ShowMessage(temp.mw.reason, GameManager.MessageType.enType_Tip, "");
             }
         }
     }
@@ -802,7 +798,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     void HandleBuyJackpotResSucc(int did, object obj)
     {
-        ShowConfirm(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+        OpenTipsWindows(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
 
     #region -------------MJ服务器下发处理------
@@ -821,7 +817,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (isAddToBetStr)
         {
             // A total of zero or less is logged as all-in, whatever betType the server sent.
-            ShowPlayerMessages(mGamePlayerList[m_CharId].GetName(), res.totalJetton <= 0 ? (int)PLAYER_BETTYPE.AllIn : res.betType, res.betCount);
+            ProcessMoveHistory(mGamePlayerList[m_CharId].GetName(), res.totalJetton <= 0 ? (int)PLAYER_BETTYPE.AllIn : res.betType, res.betCount);
         }
 
         mGamePlayerList[m_CharId].HidePlayerBubble();

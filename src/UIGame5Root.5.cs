@@ -9,7 +9,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using ClientProto;
 using HedgehogTeam.EasyTouch;
-using LinkSights;
 using UnityEngine.Purchasing;
 using Game5;
 
@@ -53,7 +52,7 @@ public partial class UIGame5Root : MonoBehaviour
         Game5.UIGame5Player pPlayer = null;
 		for (int i = 0; i < cmpPlayerList.Length; i++)
         {
-            pPlayer = FindPlayerByCharId(cmpPlayerList[i].playerid);
+            pPlayer = GetGamePlayer(cmpPlayerList[i].playerid);
 
             if (pPlayer != null)
             {
@@ -110,7 +109,7 @@ public partial class UIGame5Root : MonoBehaviour
 								// A partly won pot keeps tempVal - chipRestValue. For example,
 								// with 300 left to pay from a 500 pot, the label counts down to
 								// 200 and chipRestValue goes negative, which ends the loop.
-								MoveChipsToCenter(tempVal - chipRestValue, mGame5AllinChipsRoot[s], false, 0.1f, true);
+								AddAllinChip(tempVal - chipRestValue, mGame5AllinChipsRoot[s], false, 0.1f, true);
 								GameCurChangeNumFunc(tempVal - chipRestValue, mGame5AllinChipsText[s], false, true, () =>
 								{
 									mGame5AllinChipsText[index].transform.parent.GetComponent<Animator>().enabled = false;
@@ -167,7 +166,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int s = 0; s < cmpPlayerList.Length; s++)
         {
-            pPlayer = FindPlayerByCharId(cmpPlayerList[s].playerid);
+            pPlayer = GetGamePlayer(cmpPlayerList[s].playerid);
             if (pPlayer != null)
             {
                 pPlayer.ShowSCard(cmpPlayerList[s], keyCards);
@@ -238,7 +237,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         ClientProto.SC_CMD_JACKPOT_PUSH messageBody = ((JackpotEventArgs)oEventArgs).jackpotMsg;
 
-        UpdateJackpotValue(messageBody.body.coin);
+        SetJumpValue(messageBody.body.coin);
 
         // mCurJumpValue is set after the display update, so UpdateJackpotValue still sees the
         // previous value during the call.
@@ -338,7 +337,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (isMyself)
         {
             UIGame5Player player = mGamePlayerList[giveUpChair];
-            player.ShowWinChip(returnChip);
+            player.ShowChip(returnChip);
             player.TweenFlyGold(giveUpChips, 0.5f);
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_MOVE_CHIPS));
         }
@@ -416,7 +415,7 @@ public partial class UIGame5Root : MonoBehaviour
         tableChipText.transform.parent.GetComponent<Animator>().enabled = true;
         tableChipText.transform.parent.GetComponent<RectTransform>().DOScaleY(1, 0.4f);
 
-        MoveChipsToCenter(changeNum, tableChipText.transform.parent.gameObject, true, 0.1f, false);
+        AddAllinChip(changeNum, tableChipText.transform.parent.gameObject, true, 0.1f, false);
         GameCurChangeNumFunc(changeNum, tableChipText, false, true, () =>
         {
             tableChipText.transform.parent.GetComponent<Animator>().enabled = false;
@@ -486,7 +485,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             if (!string.IsNullOrEmpty(PlayerWinHisStr))
             {
-                AddHistoryMsg(PlayerWinHisStr);
+                PrivateShowHistoryString(PlayerWinHisStr);
                 PlayerWinHisStr = null;
             }
             if (mIsSitDown == true)
@@ -512,7 +511,7 @@ public partial class UIGame5Root : MonoBehaviour
                 {
                     mGame4PlayerArray[s].UpdatePlayerMainUI();
                 }
-                RefreshTableCapacity(pRoomEnter.roomInfo.maxmember);
+                SetTableNum(pRoomEnter.roomInfo.maxmember);
                 RefreshTableNumEvent();
             }
 
@@ -541,13 +540,13 @@ public partial class UIGame5Root : MonoBehaviour
             }
             if (mTablePKGo != null)
             {
-                SetTablePkStatus(0);
+                SetPKPosition(0);
             }
             if (mChipTextChangeCor != null)
             {
                 StopCoroutine(mChipTextChangeCor);
                 mChipTextChangeCor = null;
-                SetTablePkStatus(0);
+                SetPKPosition(0);
             }
             if (mGame5AllinChipsRoot != null)
             {
@@ -624,7 +623,7 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 roomTemp = roomIdInt.ToString();
             }
-            mTypeText.text = GetRoomType((RoomType)roomInfo.roomtype) + " " + roomTemp;
+            mTypeText.text = GetRoomName((RoomType)roomInfo.roomtype) + " " + roomTemp;
             mChipsText.text = FuncTools.ConvertNumberComma(fixRoomTexasInfo.smallStake);
             mSmallBlind = fixRoomTexasInfo.smallStake;
             mMaxPlayer = roomInfo.maxmember;
@@ -658,9 +657,9 @@ public partial class UIGame5Root : MonoBehaviour
             // mLogicSeq is stored here so a later StartGame during a reconnect can tell that this
             // state is already shown.
             mLogicSeq = fixRoomTexasInfo.gameStatus.logicSeq;
-            LoadOwnUsersInfo(pRoomEnter);
+            ProcessPlayerLayout(pRoomEnter);
             Debug.LogError("isContDownStart:" + pRoomEnter.isCountDownStart);
-            ReconnectGame(fixRoomTexasInfo.gameStatus, pRoomEnter.isCountDownStart);
+            OnUpdateTablePlayerData(fixRoomTexasInfo.gameStatus, pRoomEnter.isCountDownStart);
             FirstShowTableMyselfPowerText();
         }
     }
@@ -670,7 +669,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             StopCoroutine(mChipTextChangeCor);
             mChipTextChangeCor = null;
-            SetTablePkStatus(0);
+            SetPKPosition(0);
         }
         if (mPkGoTweener != null)
         {
@@ -683,7 +682,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             StopCoroutine(pkCoroutine);
             pkCoroutine = null;
-            SetTablePkStatus(0);
+            SetPKPosition(0);
         }
 
         mGameResultControl.Stop();
@@ -775,7 +774,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape) && mEscapeMessageBox == null)
         {
-            ShowEscapeMessageBox();
+            OnClickEscapeTable();
         }
         // At each interval one of nine outcomes is chosen evenly: wink, stand, or hair animation,
         // each with chance 3/9, all played at double speed.
@@ -858,17 +857,17 @@ public partial class UIGame5Root : MonoBehaviour
         // Players are listed in seat order starting from the local player's index and wrapping
         // around, so entry 0 is the local player's seat.
         int i = LobbyManager.GetInstance().GetMySeatIndex();
-        int cur = HandlePlayerIndexEvent(i);
+        int cur = InitChair(i);
 
         RefreshOpenSeats();
         mGamePlayerList.Clear();
         for (int s = cur; s < mMaxPlayer; s++)
         {
-            mGamePlayerList.Add(GetGame4PlayerByLocalIndex(s));
+            mGamePlayerList.Add(GetGame4PlayerByCharID(s));
         }
         for (int k = 0; k < cur; k++)
         {
-            mGamePlayerList.Add(GetGame4PlayerByLocalIndex(k));
+            mGamePlayerList.Add(GetGame4PlayerByCharID(k));
         }
 
         for (int j = 0; j < mGamePlayerList.Count; j++)
@@ -917,7 +916,7 @@ public partial class UIGame5Root : MonoBehaviour
         string historyMsg = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
         historyMsg = historyMsg.Replace(MOVEHIS_KEY_GAMENUM, gameNum.ToString());
         historyMsg += "\n";
-        AddHistoryMsg(historyMsg);
+        PrivateShowHistoryString(historyMsg);
     }
     #endregion
 }

@@ -171,7 +171,7 @@ public partial class UIGame5Root : MonoBehaviour
         // The check coroutine only runs when at least two cards were received.
         if (cards != null && cards.Length > 1) 
         {
-            mCheckCardCor = StartCoroutine (CheckCardCorTime (cards, sendCardCount / 4f + 0.5f));
+            mCheckCardCor = StartCoroutine (CompleteFlipCards (cards, sendCardCount / 4f + 0.5f));
         }
     }
 
@@ -384,11 +384,11 @@ public partial class UIGame5Root : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-        mBackButton.onClick.RemoveListener(OnClickBack);
+        mBackButton.onClick.RemoveListener(BackBtnHandler);
         mChatButton.onClick.RemoveListener(OnClickChat);
-        mJackpotButton.onClick.RemoveListener(OnClickJackpot);
-        mHistoryButton.onClick.RemoveListener(HandleGameHistoryOnClick);
-        mAddChipsButton.onClick.RemoveListener(OnClickAddChips);
+        mJackpotButton.onClick.RemoveListener(BackJackpotPageHandler);
+        mHistoryButton.onClick.RemoveListener(OpenGame5HistoryHandler);
+        mAddChipsButton.onClick.RemoveListener(BackTakeCoinPageHandler);
     }
 
     void OnClickChat()
@@ -409,7 +409,7 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 foreach (var item in uiGame4ChatPageOfOf)
                 {
-                    item.InitListAndShowMode (moveHistory, mChatPageIsChat);
+                    item.InitShowChatView (moveHistory, mChatPageIsChat);
                 }
             }
         }
@@ -558,7 +558,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         // A duration this large is always clamped in SendPlayerCard, so every card is dealt with
         // no cards counted as pre-dealt.
-        StartSendPlayerCard(a.cardList, 5000000, a.isFirstTurn);
+        SendPlayerCard(a.cardList, 5000000, a.isFirstTurn);
         
         int cid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         // Chair -1 (not seated) and hands of fewer than two cards skip showing the player's own
@@ -869,7 +869,7 @@ public partial class UIGame5Root : MonoBehaviour
         UIMessageBoxPage uiMessageBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (uiMessageBoxPage != null)
         {
-            uiMessageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE), HandleNoticeCallback);
+            uiMessageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE), OnEscapeMessageBoxResult);
         }
     }
 
@@ -910,14 +910,14 @@ public partial class UIGame5Root : MonoBehaviour
         Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
         int mChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
-        NotifyLeaveEventParams eventParam = (NotifyLeaveEventParams)data;
+        RoomStandUpEvent eventParam = (RoomStandUpEvent)data;
         // Notices older than the current logic sequence are dropped.
-        if (IsExpired(eventParam.notify.logicSeq))
+        if (ProcessNeedRevertGame(eventParam.mw.logicSeq))
         {
             return;
         }
         
-        int cid = eventParam.chairId;
+        int cid = eventParam.mv;
         CancelPlayerNoticeCheck(mGamePlayerList[cid].GetID());
         
         long chips = mGamePlayerList[cid].GetTurnAllChip();
@@ -968,9 +968,9 @@ public partial class UIGame5Root : MonoBehaviour
 
         // int.Parse throws on a reason that is not numeric. Only a positive code for the local
         // chair ends the game with a tip.
-        if (eventParam.notify.reason != null && eventParam.notify.reason.Length > 0 && eventParam.notify.chair == mChairId && int.Parse (eventParam.notify.reason) > 0)
+        if (eventParam.mw.reason != null && eventParam.mw.reason.Length > 0 && eventParam.mw.chair == mChairId && int.Parse (eventParam.mw.reason) > 0)
         {
-            GameManager.ShowMessage (eventParam.notify.reason, GameManager.MessageType.enType_Tip, string.Empty);
+            GameManager.ShowMessage (eventParam.mw.reason, GameManager.MessageType.enType_Tip, string.Empty);
         }
     }
 

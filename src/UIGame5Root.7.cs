@@ -96,9 +96,9 @@ public partial class UIGame5Root : MonoBehaviour
         //SenReceiveData结果
         if (mGameResultControl != null)
         {
-            mGameResultControl.OnShowPlayerCard -= ShowPlayerCardResult;
-            mGameResultControl.OnShowPot -= ShowPotResult;
-            mGameResultControl.OnEnd -= ShowEndResult;
+            mGameResultControl.OnShowPlayerCard -= SendHandCardsAni;
+            mGameResultControl.OnShowPot -= ShowResult;
+            mGameResultControl.OnEnd -= OnResultEnd;
             mGameResultControl.OnShowJackPotWin -= ShowJackPotWin;
             mGameResultControl.OnSetFinalJetton -= SetResultFinalJetton;
         }
@@ -159,7 +159,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         string s = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
         s = s.Replace(MOVEHIS_KEY_NAME, playerName);
-        AddIntoMoveHistory(s);
+        PrivateShowHistoryString(s);
     }
 
     private void AddStartGameHistory(int gameNum)
@@ -168,7 +168,7 @@ public partial class UIGame5Root : MonoBehaviour
         s = s.Replace(MOVEHIS_KEY_GAMENUM, gameNum.ToString());
         // The start line gets an extra newline to set it apart from the move lines that follow.
         s += "\n";
-        AddIntoMoveHistory(s);
+        PrivateShowHistoryString(s);
     }
 
     //操作提示
@@ -217,7 +217,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].Clean();
+            mGamePlayerList[i].ClearPlayerInfo();
         }
 
         if (mUserBar != null)
@@ -237,7 +237,7 @@ public partial class UIGame5Root : MonoBehaviour
         // ClearPlayer, which only walks mGamePlayerList.
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
-            mGame4PlayerArray[i].Clean();
+            mGame4PlayerArray[i].ClearPlayerInfo();
         }
     }
 
@@ -347,7 +347,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         Debug.Log("==========HandleUpdateRoomDataEvent=========");
 
-        RefreshPlayerLayout();
+        ProcessPlayerLayout();
     }
 
     /// <summary>
@@ -356,7 +356,7 @@ public partial class UIGame5Root : MonoBehaviour
     private void ProcessPlayerJoin()
     {
         int localChar = LobbyManager.GetInstance().GetMySeatIndex();
-        int startChar = GetAdapztaionStartCharId(localChar);
+        int startChar = GetThePlayerSubPos(localChar);
         InitMemberRadio();
 
         mGamePlayerList.Clear();
@@ -364,11 +364,11 @@ public partial class UIGame5Root : MonoBehaviour
         // first. For example, with mMaxPlayer 7 and startChar 3, the order is 3,4,5,6,0,1,2.
         for (int i = startChar; i < mMaxPlayer; i++)
         {
-            mGamePlayerList.Add(GetGamePlayer(i));
+            mGamePlayerList.Add(GetUIPlayer(i));
         }
         for (int i = 0; i < startChar; i++)
         {
-            mGamePlayerList.Add(GetGamePlayer(i));
+            mGamePlayerList.Add(GetUIPlayer(i));
         }
         // Each seat is reset to empty with its list position before the room members are applied
         // below. Seats left without a member stay cleared.
@@ -443,7 +443,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         string s = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
         s = s.Replace(MOVEHIS_KEY_NAME, playerName);
-        AddIntoMoveHistory(s);
+        PrivateShowHistoryString(s);
     }
 
     private void InsertAddBuyInHistiry(string playerName, long num)
@@ -451,7 +451,7 @@ public partial class UIGame5Root : MonoBehaviour
         string s = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
         s = s.Replace(MOVEHIS_KEY_NAME, playerName);
         s = s.Replace(MOVEHIS_KEY_MONEY, num.ToString());
-        AddIntoMoveHistory(s);
+        PrivateShowHistoryString(s);
     }
 
     private void AllPlayerTouchClose()
@@ -488,7 +488,7 @@ public partial class UIGame5Root : MonoBehaviour
             if (int.TryParse(mGame5AllinChipsText[i].text.Replace(",", string.Empty), out compareOldValue)
                 && compareOldValue != potData.potShow[i])
             {
-                ShowChips(potData.potShow[i], mGame5AllinChipsRoot[i], false, 0, false);
+                AddAllinChip(potData.potShow[i], mGame5AllinChipsRoot[i], false, 0, false);
                 ProcessJackPotChange(potData.potShow[i], mGame5AllinChipsText[i], false, true, SoundPlaySfx, 0.5f);
             }
         }
@@ -506,7 +506,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         //全部注池变化
         Text jumpFinish = null;
-        jumpFinish = GetPotText(sumDiff != 0);
+        jumpFinish = GetAllinChipsText(sumDiff != 0);
         if (sumDiff != 0)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
@@ -573,7 +573,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             if (mGamePlayerList[i].IsPlaying())
             {
-                mGamePlayerList[i].Clean();
+                mGamePlayerList[i].ClearPlayerInfo();
             }
         }
         mRoomUniqueId.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + info.gameUniqueId;
@@ -639,11 +639,11 @@ public partial class UIGame5Root : MonoBehaviour
                 sumNum += info.potShow[i];
                 if (info.potShow[i] != 0)
                 {
-                    GameObject go = GetPotText(true).transform.parent.gameObject;
+                    GameObject go = GetAllinChipsText(true).transform.parent.gameObject;
                     go.transform.localScale = new Vector3(1, 1, 1);
-                    GetPotText(false).text = mp.bds(info.potShow[i]);
-                    AdjustPotTextWidth(GetPotText(false));
-                    ShowChips(info.potShow[i], go, true, 0, false);
+                    GetAllinChipsText(false).text = mp.bds(info.potShow[i]);
+                    TextLengthChangeParentWidth(GetAllinChipsText(false));
+                    AddAllinChip(info.potShow[i], go, true, 0, false);
                 }
             }
         }
@@ -743,7 +743,7 @@ public partial class UIGame5Root : MonoBehaviour
             bool canShowPokerChesk = true;
             if (info.gamePlayingStatus >= (int)enTPBoardVisualState.enTPBoardVisualState_START)
             {
-                RestorePokerCards(info);
+                RestoreOtherPlayersCards(info);
             }
             //在发牌中
             if (info.gamePlayingStatus >= (int)enTPBoardVisualState.enTPBoardVisualState_SENDBROARD && info.leftCheckCardTime4 > 0)
@@ -808,7 +808,7 @@ public partial class UIGame5Root : MonoBehaviour
                             mGamePlayerList[selfChairId].PreLookCardRefreshHaveType(mSendHandCard.cardList, false, 0f, true, info.chairStatusList[i].throughCardShow);
                             mGamePlayerList[selfChairId].GetHoldCards().StartCardPointFlash(3, true);
 
-                            ShowRealPoker(info.chairStatusList[i].holeCards, info.leftSendCardTime, info.gamePlayingStatus < (int)DominoProto.enTPBoardVisualState.enTPBoardVisualState_END);
+                            OneTurnShowSendCardAnimation(info.chairStatusList[i].holeCards, info.leftSendCardTime, info.gamePlayingStatus < (int)DominoProto.enTPBoardVisualState.enTPBoardVisualState_END);
                             // Clearing this flag stops the generic ShowRealPoker call after the
                             // loop, so the table cards are not started twice.
                             canShowPokerChesk = false;
@@ -821,7 +821,7 @@ public partial class UIGame5Root : MonoBehaviour
                         // Only a four-card hand gets a type description.
                         if (mSendHandCard.cardList.Length == 4)
                         {
-                            string des = CardsMgr.GetDesByCardID(mSendHandCard.cardList);
+                            string des = CardTypeJudgeLogic.GetCardShowTypeByCards(mSendHandCard.cardList);
                             mGamePlayerList[selfChairId].SetCardType(des, 0f);
                         }
                         // The loop stops at the local player, so through-cards of later chairs in
@@ -839,7 +839,7 @@ public partial class UIGame5Root : MonoBehaviour
             }
             if (isFindLeftSendCardEnd == false && canShowPokerChesk && info.gamePlayingStatus >= (int)DominoProto.enTPBoardVisualState.enTPBoardVisualState_START)
             {
-                ShowRealPoker(null, info.leftSendCardTime, info.gamePlayingStatus < (int)DominoProto.enTPBoardVisualState.enTPBoardVisualState_END);
+                OneTurnShowSendCardAnimation(null, info.leftSendCardTime, info.gamePlayingStatus < (int)DominoProto.enTPBoardVisualState.enTPBoardVisualState_END);
             }
 
             int localChar = LobbyManager.GetInstance().GetMySeatIndex();

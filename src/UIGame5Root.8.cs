@@ -63,7 +63,7 @@ public partial class UIGame5Root : MonoBehaviour {
             ResetAllGameChipJetton();
             // The handle is kept in pkCoroutine so the comparison sequence can be stopped later.
             // It only starts when the PK object exists.
-            pkCoroutine = StartCoroutine(ProcessCompCard(compCardsRes));
+            pkCoroutine = StartCoroutine(ShowTablePkAni(compCardsRes));
         }
     }
 
@@ -122,7 +122,7 @@ public partial class UIGame5Root : MonoBehaviour {
             {
                 foreach (Game5.UIGame5ChatPage chatPage in chatPages)
                 {
-                    chatPage.ShowChatInfo(moveHistory, mChatPageIsChat);
+                    chatPage.InitShowChatView(moveHistory, mChatPageIsChat);
                 }
             }
         }
@@ -158,7 +158,7 @@ public partial class UIGame5Root : MonoBehaviour {
             if (int.TryParse(mGame5AllinChipsText[i].text.Replace(",", string.Empty), out lastOneTime) &&
                 lastOneTime != pot.potShow[i])
             {
-                SetForceShowChips(pot.potShow[i], mGame5AllinChipsRoot[i], false, 0f, false);
+                AddAllinChip(pot.potShow[i], mGame5AllinChipsRoot[i], false, 0f, false);
                 SetChipValueTween(pot.potShow[i], mGame5AllinChipsText[i], false, true, (a) => { }, 0.5f);
             }
         }
@@ -215,7 +215,7 @@ public partial class UIGame5Root : MonoBehaviour {
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_NAME, name);
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_MONEY, forceJetton.ToString());
 
-        AddMoveHistoryInfo(jsonStr);
+        PrivateShowHistoryString(jsonStr);
     }
 
     private void JudgeMaxMinShowSetOutCard()
@@ -378,10 +378,10 @@ public partial class UIGame5Root : MonoBehaviour {
             cardStr = cardValue + "/" + cardType;
         }
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_CARD, cardStr);
-        jsonStr = jsonStr.Replace(MOVEHIS_KEY_CARDTYPE, CardUtil.GetGame5CardString(cardList));
+        jsonStr = jsonStr.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardShowTypeByCards(cardList));
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_FEE, mp.bds(fee));
 
-        AddMoveHistoryInfo(jsonStr);
+        PrivateShowHistoryString(jsonStr);
     }
 
     private void PrivateShowWinValue(string name, int[] cardList, int cardType)
@@ -409,7 +409,7 @@ public partial class UIGame5Root : MonoBehaviour {
             }
             jsonStr = "<color=#ffffff>  " + name + " : </color>"
                   + cardValue + "/" + cardRate;
-            AddMoveHistoryInfo(jsonStr);
+            PrivateShowHistoryString(jsonStr);
         }
         else
         {
@@ -433,7 +433,7 @@ public partial class UIGame5Root : MonoBehaviour {
             // HCV_NONE adds no line. Other card types without a case still add the name-only line.
             if (cardType != (int)GameProto.HANDCARD_VALUE.HCV_NONE)
             {
-                AddMoveHistoryInfo(jsonStr);
+                PrivateShowHistoryString(jsonStr);
             }
         }
     }
@@ -462,12 +462,12 @@ public partial class UIGame5Root : MonoBehaviour {
             }
             // Index 0 is reset to the UnDone marker on every new entry, in both branches, so the
             // chat page can see that there is unread history.
-            moveHistory[0] = Game5.UIGame5ChatPage.MYLOG.UnDone.ToString();
+            moveHistory[0] = Game5.UIGame5ChatPage.StateShowType.UnDone.ToString();
         }
         else
         {
             moveHistory.Add(newStr);
-            moveHistory[0] = Game5.UIGame5ChatPage.MYLOG.UnDone.ToString();
+            moveHistory[0] = Game5.UIGame5ChatPage.StateShowType.UnDone.ToString();
         }
     }
 
@@ -610,7 +610,7 @@ public partial class UIGame5Root : MonoBehaviour {
         // the animation.
         if (aCardIndexList != null && aCardIndexList.Length > 1)
         {
-            mCheckCardCor = StartCoroutine(CheckCardTimer(aCardIndexList, sendCount / 4f + 0.5f));
+            mCheckCardCor = StartCoroutine(CompleteFlipCards(aCardIndexList, sendCount / 4f + 0.5f));
         }
     }
 
@@ -702,18 +702,18 @@ public partial class UIGame5Root : MonoBehaviour {
 
     public void ShowPotCompareResult(DominoProto.PotCmpRes potRes, bool isSidePot)
     {
-        ShowPotResult(potRes, 4f, isSidePot);
+        ShowPotCmpResult(potRes, 4f, isSidePot);
         // The winner is always taken as the first entry of CmpPlayerList, so that list must not be
         // empty.
         int langConfigID = !isSidePot ? (int)LocKey.KEY_GAME5_MOVEHISTORY_WIN : (int)LocKey.KEY_GAME5_MOVEHISTORY_WIN_SIDE;
-        ShowComputerValue(potRes.CmpPlayerList[0].nickName, langConfigID, potRes.CmpPlayerList[0].winJetton, potRes.CmpPlayerList[0].feeJetton, potRes.CmpPlayerList[0].cardType, potRes.CmpPlayerList[0].cardList);
+        PrivateShowComputerValue(potRes.CmpPlayerList[0].nickName, langConfigID, potRes.CmpPlayerList[0].winJetton, potRes.CmpPlayerList[0].feeJetton, potRes.CmpPlayerList[0].cardType, potRes.CmpPlayerList[0].cardList);
     }
 
     private void OnJackpotPush(int eventId, object eventData)
     {
         JackpotEventArgs pushMsg = (JackpotEventArgs)eventData;
         ClientProto.SC_CMD_JACKPOT_PUSH jackpotPush = pushMsg.jackpotMsg;
-        UpdateJackpotValue(jackpotPush.body.coin);
+        SetJumpValue(jackpotPush.body.coin);
         mCurJumpValue = jackpotPush.body.coin;
     }
 
@@ -782,20 +782,20 @@ public partial class UIGame5Root : MonoBehaviour {
     /// </summary>
     private void Unload()
     {
-        mBackButton.onClick.RemoveListener(ClickBack);
-        mChatButton.onClick.RemoveListener(ClickChat);
-        mJackpotButton.onClick.RemoveListener(ClickJackpot);
-        mHistoryButton.onClick.RemoveListener(ClickHistory);
-        mAddChipsButton.onClick.RemoveListener(ClickBuyBet);
+        mBackButton.onClick.RemoveListener(BackBtnHandler);
+        mChatButton.onClick.RemoveListener(OnClickChat);
+        mJackpotButton.onClick.RemoveListener(BackJackpotPageHandler);
+        mHistoryButton.onClick.RemoveListener(OpenGame5HistoryHandler);
+        mAddChipsButton.onClick.RemoveListener(BackTakeCoinPageHandler);
     }
 
     private void OnEnable()
     {
-        mBackButton.onClick.AddListener(ClickBack);
-        mChatButton.onClick.AddListener(ClickChat);
-        mJackpotButton.onClick.AddListener(ClickJackpot);
-        mHistoryButton.onClick.AddListener(ClickHistory);
-        mAddChipsButton.onClick.AddListener(ClickBuyBet);
+        mBackButton.onClick.AddListener(BackBtnHandler);
+        mChatButton.onClick.AddListener(OnClickChat);
+        mJackpotButton.onClick.AddListener(BackJackpotPageHandler);
+        mHistoryButton.onClick.AddListener(OpenGame5HistoryHandler);
+        mAddChipsButton.onClick.AddListener(BackTakeCoinPageHandler);
         mGame4ChipsText.text = "0";
         curChipsLevel = 0;
     }

@@ -55,7 +55,7 @@ public partial class UIGame5Root : MonoBehaviour {
         UIGame5Player player = null;
         for (int i = 0; i < cmp.Length; i++)
         {
-            player = GetPlayerByID(cmp[i].playerid);
+            player = GetGamePlayerByUUID(cmp[i].playerid);
             if (player == null)
             {
                 continue;
@@ -177,7 +177,7 @@ public partial class UIGame5Root : MonoBehaviour {
         }
         for (int i = 0; i < cmp.Length; i++)
         {
-            player = GetPlayerByID(cmp[i].playerid);
+            player = GetGamePlayerByUUID(cmp[i].playerid);
             if (player == null)
             {
                 continue;
@@ -360,7 +360,7 @@ public partial class UIGame5Root : MonoBehaviour {
             // is showing does not start a second coroutine.
             if (mGame4CutdownRoot != null && (!mGame4CutdownRoot.activeSelf))
             {
-                xipaiCoroutine = StartCoroutine(ShowXiPaiTime());
+                xipaiCoroutine = StartCoroutine(ShowXiPaiCountDown());
             }
         }
         else
@@ -462,7 +462,7 @@ public partial class UIGame5Root : MonoBehaviour {
         mGameResultControl.ShowGameResult(res, this);
         for (int i = 0; i < res.AllPlayerCmpRes.Length; i++)
         {
-            ShowPlayerCardsLog(res.AllPlayerCmpRes[i].nickName, res.AllPlayerCmpRes[i].cardList, res.AllPlayerCmpRes[i].cardType);
+            PrivateShowWinValue(res.AllPlayerCmpRes[i].nickName, res.AllPlayerCmpRes[i].cardList, res.AllPlayerCmpRes[i].cardType);
         }
     }
 

@@ -279,7 +279,7 @@ public partial class UIGame5Root : MonoBehaviour
     private void OnXipai () {
 
         for (int i = 0; i < mGame4PlayerArray.Length; i++) {
-            mGame4PlayerArray[i].Clean();
+            mGame4PlayerArray[i].ClearPlayerInfo();
         }
     }
 
@@ -315,7 +315,7 @@ public partial class UIGame5Root : MonoBehaviour
         zh = zh.Replace(MOVEHIS_KEY_NAME, name);
         zh = zh.Replace(MOVEHIS_KEY_MONEY, chip.ToString());
 
-        AddHistoryInfo(zh);
+        PrivateShowHistoryString(zh);
     }
 
     /// <summary>
@@ -440,9 +440,9 @@ public partial class UIGame5Root : MonoBehaviour
     public void ShowResult (PotCmpRes data, bool isBest) {
         // The result stays on screen for 4 seconds, and the history entry always uses the first
         // compared player.
-        ShowResult(data, 4.0f, isBest);
+        ShowPotCmpResult(data, 4.0f, isBest);
         int type = isBest ? (int)MOVEHIS_TYPE.enMoveHistoryShowBestCard : (int)MOVEHIS_TYPE.enMoveHistoryShowUnBestCard;
-        AddHistoryInfoAndCardInfo(data.CmpPlayerList[0].nickName, type, data.CmpPlayerList[0].winJetton, data.CmpPlayerList[0].feeJetton, data.CmpPlayerList[0].cardType, data.CmpPlayerList[0].cardList);
+        AddHistoryStr(data.CmpPlayerList[0].nickName, type, data.CmpPlayerList[0].winJetton, data.CmpPlayerList[0].feeJetton, data.CmpPlayerList[0].cardType, data.CmpPlayerList[0].cardList);
     }
     #endregion
 
@@ -500,10 +500,10 @@ public partial class UIGame5Root : MonoBehaviour
         }
 
         if (mGameResultControl != null) {
-            mGameResultControl.OnShowPlayerCard -= ShowPlayerCardResult;
-            mGameResultControl.OnShowPot -= ShowPotResult;
-            mGameResultControl.OnEnd -= OnPlayResultStop;
-            mGameResultControl.OnShowJackPotWin -= OnShowJackPotWin;
+            mGameResultControl.OnShowPlayerCard -= SendHandCardsAni;
+            mGameResultControl.OnShowPot -= ShowResult;
+            mGameResultControl.OnEnd -= StopPlayResult;
+            mGameResultControl.OnShowJackPotWin -= ShowJackPotWin;
             mGameResultControl.OnSetFinalJetton -= SetResultFinalJetton;
         }
 
@@ -596,14 +596,14 @@ public partial class UIGame5Root : MonoBehaviour
             string jsonstr = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() {
                 cmd = 32
             });
-            NetHelper.SendRoomBackLobby(jsonstr, false);
+            NetWorkManager.Send(jsonstr, false);
         }
     }
 
     private void SetSelfDirectOver (string nickname) {
         string zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
         zh = zh.Replace(MOVEHIS_KEY_NAME, nickname);
-        AddHistoryInfo(zh);
+        PrivateShowHistoryString(zh);
     }
 
     /// <summary>
@@ -656,7 +656,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// 抢按钮事件
     /// </summary>
     private void ChoiceBuyBtnClick (int seatId, object data) {
-        ShowModPrompt(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+        OpenTipsWindows(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
 
     /// <summary>
@@ -748,7 +748,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         CoutnText.transform.parent.
             GetComponent<RectTransform>().DOScaleY(1, 0.4f);
-        OnSubTest(value, CoutnText.transform.parent.gameObject, true, 0.1f);
+        PlayAllinChip(value, CoutnText.transform.parent.gameObject, true, 0.1f);
         PlayerChipsNumAniChange(
             value, CoutnText, false, true, delegate () { OnCountTest1(); });
         PlayerChipsNumAniChange(mAllGameChip, mTableJackPotText, true, false, null);

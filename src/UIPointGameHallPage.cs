@@ -134,8 +134,8 @@ public class UIPointGameHallPage : MonoBehaviour
     /// </summary>
     private void OnEventProcRoomList( int nEventID, object EventObj )
     {
-        RoomListReceivedData receivedData = (RoomListReceivedData)EventObj;
-        ClientProto.SC_CMD_QUERY_ROOMLIST cmd = receivedData.roomListCmd;
+        QueryRoomListEvent receivedData = (QueryRoomListEvent)EventObj;
+        ClientProto.SC_CMD_QUERY_ROOMLIST cmd = receivedData.roomlist;
 
         // A message made only of digits is read as a localisation key. Any other text is shown as
         // it is.
@@ -161,7 +161,7 @@ public class UIPointGameHallPage : MonoBehaviour
 					{
                         uiPageScrip.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), showStr, (ok) =>
                         {
-                            UIManager.closePage(UIManager.MessageBoxPageWithoutCreate());
+                            mn.bas(mn.zt());
                         });
 					}
 				}
@@ -207,8 +207,8 @@ public class UIPointGameHallPage : MonoBehaviour
 	/// </summary>
 	private void HandleRefreshJettonMessage( int nEventID, object EventObj )
 	{
-        var cmd = (GameReceivedData)EventObj;
-        ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT refreshCmd = cmd.playerCountCmd;
+        var cmd = (RoomPlayerCountEvent)EventObj;
+        ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT refreshCmd = cmd.roomPlayerCount;
         long jackpotValue = refreshCmd.body.jackpotCoin;
         // Caps the shown jackpot at 999,999,999 so that the value never has more than nine digits.
         if (jackpotValue > 999999999)
@@ -355,9 +355,9 @@ public class UIPointGameHallPage : MonoBehaviour
 			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe( 1 , OnEventProcRoomList );
 			GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe( 17 , HandleRefreshJettonMessage );
 		}
-		if( UILobbyForVerticalReal.getSingleton() != null )
+		if( UILobbyForVerticalReal.GetInstance() != null )
 		{
-			UILobbyForVerticalReal.getSingleton().ClosepageWithNoAnimation();
+			UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
 		}
 	}
 
@@ -437,7 +437,7 @@ public class UIPointGameHallPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log(LogHelper.Format(11, "send message to another script is error " + e.Message));
+            Debug.Log("send message to another script is error " + e.Message);
         }
     }
 
@@ -451,7 +451,7 @@ public class UIPointGameHallPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log(LogHelper.Format(11, "send message to another script is error " + e.Message));
+            Debug.Log("send message to another script is error " + e.Message);
         }
     }
 
@@ -465,7 +465,7 @@ public class UIPointGameHallPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log(LogHelper.Format(11, "send message to another script is error " + e.Message));
+            Debug.Log("send message to another script is error " + e.Message);
         }
     }
 
@@ -608,7 +608,7 @@ public class UIPointGameHallPage : MonoBehaviour
                     tmpPos.y = -(i * itemHeight);
                     tmpItemCache.GetComponent<RectTransform>().anchoredPosition = tmpPos;
 
-                    tmpItemCache.SetFixData( mGameID , tmpInfo );
+                    tmpItemCache.SetRoomInfo( mGameID , tmpInfo );
                 }
             }
 		}
@@ -892,7 +892,7 @@ public class UIPointGameHallPage : MonoBehaviour
 			tmpItemObj = mTableRootObj.transform.GetChild(i).GetComponent<UIPointGameHallPageItem>();
             if(tmpItemObj.gameObject.activeSelf)
             {
-                tmpItemObj.RefreshInfo();
+                tmpItemObj.RefreshMemberCount();
             }
 		}
 

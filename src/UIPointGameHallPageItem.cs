@@ -1,4 +1,3 @@
-using LMFramework.UI;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -45,7 +44,7 @@ public class UIPointGameHallPageItem : MonoBehaviour
     /// </summary>
     public void RefreshMemberCount()
     {
-        mTableMemberCountText.text = mFixRoomInfo.curr_user_count + "/" + mFixRoomInfo.full_user_count;
+        mTableMemberCountText.text = mFixRoomInfo.playerCount + "/" + mFixRoomInfo.maxMemberRoomInt;
     }
 
     public void SetRoomInfo(String gameID, UIPointGameHallPage.RoomInfo room)
@@ -53,7 +52,7 @@ public class UIPointGameHallPageItem : MonoBehaviour
         mFixRoomInfo = room;
         mGameID = gameID;
         mRoomID = room.roomId;
-        mRoomtype = (RoomType)room.roomType;
+        mRoomtype = (RoomType)room.roomIndex;
         // Throws if roomId is null or not a whole number. The fields above are already set by
         // then, so a failed call leaves this item half-updated.
         int index = int.Parse(mRoomID);
@@ -74,8 +73,8 @@ public class UIPointGameHallPageItem : MonoBehaviour
         }
 
         mIndexText.text = indexStr;
-        mTableMemberCountText.text = room.curr_user_count + "/" + room.full_user_count;
-        mBlindText.text = mp.bds(room.times);
+        mTableMemberCountText.text = room.playerCount + "/" + room.maxMemberRoomInt;
+        mBlindText.text = mp.bds(room.blindSmall);
 
         long minCoin = room.minCoin;
         long maxCoin = room.maxCoin;
@@ -84,7 +83,7 @@ public class UIPointGameHallPageItem : MonoBehaviour
 
         // Both branches are set, so a repeated SetRoomInfo clears a tag left over from an earlier
         // room.
-        if(room.showTag)
+        if(room.isFastRoom)
         {
             mFastImg.gameObject.SetActive(true);
         }

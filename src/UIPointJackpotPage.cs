@@ -34,7 +34,7 @@ public class UIPointJackpotPage : MonoBehaviour
     private void OnClickClose()
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
-        UGUIHelper.CloseUI(ConstDefine.UIPointJackpotPage);
+        PointGame.UGUIHelper.ReturnToPool(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameJackpotPagePrefab);
     }
 
     private void OnEnable()

@@ -253,7 +253,7 @@ public class UIRoomDuominoPage : MonoBehaviour
                         position.y = -(i / 2 * 203f + 101f);
                     }
                     item.GetComponent<RectTransform>().anchoredPosition = position;
-                    item.SetRoomInfo(mGameID, info);
+                    item.SetInfo(mGameID, info);
                 }
             }
         }
@@ -426,7 +426,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log(LogHelper.Format(11, "send message to another script is error " + e.Message));
+            Debug.Log("send message to another script is error " + e.Message);
         }
     }
 
@@ -440,7 +440,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log(LogHelper.Format(11, "send message to another script is error " + e.Message));
+            Debug.Log("send message to another script is error " + e.Message);
         }
     }
 
@@ -454,7 +454,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log(LogHelper.Format(11, "send message to another script is error " + e.Message));
+            Debug.Log("send message to another script is error " + e.Message);
         }
     }
 
@@ -503,12 +503,12 @@ public class UIRoomDuominoPage : MonoBehaviour
         }
         if (UILobby.GetInstance() != null)
         {
-            UILobby.GetInstance().ReSortAllEntry();
+            UILobby.GetInstance().BackToLobbyPage();
         }
 
         if (UILobbyForVerticalReal.GetInstance() != null)
         {
-            UILobbyForVerticalReal.GetInstance().ReSortAllEntry();
+            UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
         }
     }
 
@@ -574,9 +574,9 @@ public class UIRoomDuominoPage : MonoBehaviour
     string mGameID;
     private void OnQueryRoomListRespone(int this_day, object this_data)
     {
-        // The payload must be a ClientResponse, or this cast throws.
+        // The payload must be a QueryRoomListEvent, or this cast throws.
         QueryRoomListEvent mdata = (QueryRoomListEvent)this_data;
-        SC_CMD_QUERY_ROOMLIST response = mdata.response;
+        SC_CMD_QUERY_ROOMLIST response = mdata.roomlist;
         if (response.body.willShowMessage != null && response.body.willShowMessage.Length > 0)
         {
             int key = 0;
@@ -606,7 +606,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         }
         // mGameID is overwritten before HandleRoomListEvent, so the game-id check there always
         // passes for this response.
-        mGameID = mdata.response.body.gameid;
+        mGameID = mdata.roomlist.body.gameid;
 
         HandleRoomListEvent(response);
         if (this.mRoomList != null)
@@ -903,7 +903,7 @@ public class UIRoomDuominoPage : MonoBehaviour
             temp = this.mTableRootObj.transform.GetChild(i).GetComponent<UIRoomDuominoPageItem>();
             if (temp.gameObject.activeSelf)
             {
-                temp.HideMinorInfoPanel();
+                temp.UpdateNum();
             }
         }
     }

@@ -1,10 +1,6 @@
 using UnityEngine;
-using ZalsaRex;
 using ClientProto;
-using Logic;
 using UnityEngine.UI;
-using GarvovelTool;
-using TencentClient;
 
 /// <summary>
 /// List entry for one fixed room; SetInfo and UpdateInfo both fill every label from a fixRoomInfo,
@@ -37,14 +33,14 @@ public class UIRoomDuominoPageItem : MonoBehaviour
     private string mGameID = string.Empty;
     private string mRoomID = string.Empty;
     private RoomType mRoomtype = RoomType.enRoomType_Smallest;
-    public UIRoomDuominoPage.fixRoomInfo mFixRoomInfo;
+    public UIRoomDuominoPage.RoomListInfo mFixRoomInfo;
 
-    public void SetInfo(string gameid,UIRoomDuominoPage.fixRoomInfo fixRoomInfo)
+    public void SetInfo(string gameid,UIRoomDuominoPage.RoomListInfo fixRoomInfo)
     {
         mFixRoomInfo = fixRoomInfo;
         mGameID = gameid;
         mRoomID = fixRoomInfo.roomId;
-        mRoomtype = (RoomType)fixRoomInfo.fixRoom;
+        mRoomtype = (RoomType)fixRoomInfo.reserved;
 
         // roomId must be a decimal integer string, or int.Parse throws before any label is set.
         // The id is padded to three digits: 7 becomes "007", 42 becomes "042", and 100 or more is
@@ -65,16 +61,16 @@ public class UIRoomDuominoPageItem : MonoBehaviour
         }
 
         mIndexText.text = roomidstr;
-        mTableMemberCountText.text = fixRoomInfo.PlayingCnt + "/" + fixRoomInfo.needUserMax;
+        mTableMemberCountText.text = fixRoomInfo.memberCount + "/" + fixRoomInfo.maxMemberCount;
         // The Blind label is built from minBuyIn, while the Min/Max label below uses minCoin and
         // maxBuyin.
-        mBlindText.text = "Blind:" + GlobalMethord.GetMoneyDisplay3(fixRoomInfo.minBuyIn, 1);
+        mBlindText.text = "Blind:" + mp.Kmb2(fixRoomInfo.minChip);
         long minbuyin = fixRoomInfo.minCoin;
-        long maxBuyin = fixRoomInfo.maxBuyin;
-        mMinMaxText.text = "Min/Max:" + GlobalMethord.GetMoneyDisplay3(minbuyin, 1) + "/" +
-                           GlobalMethord.GetMoneyDisplay3(maxBuyin, 1);
+        long maxBuyin = fixRoomInfo.maxCoin;
+        mMinMaxText.text = "Min/Max:" + mp.Kmb2(minbuyin) + "/" +
+                           mp.Kmb2(maxBuyin);
 
-        if (fixRoomInfo.isFast)
+        if (fixRoomInfo.isLuckyRoom)
         {
             mFastImg.gameObject.SetActive(true);
         }
@@ -93,12 +89,12 @@ public class UIRoomDuominoPageItem : MonoBehaviour
     /// Does the same as SetInfo, so any change to how a label is built has to be made in both
     /// methods.
     /// </summary>
-    public void UpdateInfo(string gameid, UIRoomDuominoPage.fixRoomInfo fixRoomInfo)
+    public void UpdateInfo(string gameid, UIRoomDuominoPage.RoomListInfo fixRoomInfo)
     {
         mFixRoomInfo = fixRoomInfo;
         mGameID = gameid;
         mRoomID = fixRoomInfo.roomId;
-        mRoomtype = (RoomType)fixRoomInfo.fixRoom;
+        mRoomtype = (RoomType)fixRoomInfo.reserved;
 
         int roomidint = int.Parse(mRoomID);
         string roomidstr = string.Empty;
@@ -116,14 +112,14 @@ public class UIRoomDuominoPageItem : MonoBehaviour
         }
 
         mIndexText.text = roomidstr;
-        mTableMemberCountText.text = fixRoomInfo.PlayingCnt + "/" + fixRoomInfo.needUserMax;
-        mBlindText.text = "Blind:" + GlobalMethord.GetMoneyDisplay3(fixRoomInfo.minBuyIn, 1);
+        mTableMemberCountText.text = fixRoomInfo.memberCount + "/" + fixRoomInfo.maxMemberCount;
+        mBlindText.text = "Blind:" + mp.Kmb2(fixRoomInfo.minChip);
         long minbuyin = fixRoomInfo.minCoin;
-        long maxBuyin = fixRoomInfo.maxBuyin;
-        mMinMaxText.text = "Min/Max:" + GlobalMethord.GetMoneyDisplay3(minbuyin, 1) + "/" +
-                           GlobalMethord.GetMoneyDisplay3(maxBuyin, 1);
+        long maxBuyin = fixRoomInfo.maxCoin;
+        mMinMaxText.text = "Min/Max:" + mp.Kmb2(minbuyin) + "/" +
+                           mp.Kmb2(maxBuyin);
 
-        if (fixRoomInfo.isFast)
+        if (fixRoomInfo.isLuckyRoom)
         {
             mFastImg.gameObject.SetActive(true);
         }
@@ -148,7 +144,7 @@ public class UIRoomDuominoPageItem : MonoBehaviour
     /// </summary>
     public void UpdateUserMax()
     {
-        mTableMemberCountText.text = mFixRoomInfo.PlayingCnt + "/" + mFixRoomInfo.needUserMax;
+        mTableMemberCountText.text = mFixRoomInfo.memberCount + "/" + mFixRoomInfo.maxMemberCount;
     }
 
     void OnEnable()
@@ -158,7 +154,7 @@ public class UIRoomDuominoPageItem : MonoBehaviour
 
     public void UpdateNum()
     {
-        mTableMemberCountText.text = mFixRoomInfo.PlayingCnt + "/" + mFixRoomInfo.needUserMax;
+        mTableMemberCountText.text = mFixRoomInfo.memberCount + "/" + mFixRoomInfo.maxMemberCount;
     }
 
     void OnRoomPageItemButton()

@@ -231,7 +231,7 @@ public class UIRoomPage : MonoBehaviour
             if (haveJeck)
             {
                 mJackpotNameText.text = jackName;
-                mJackpotVlaueText.text = CUtils.UBeautifyNumber(jackValue);
+                mJackpotVlaueText.text = mp.bds(jackValue);
             }
             else
             {
@@ -474,12 +474,12 @@ public class UIRoomPage : MonoBehaviour
 
         if (UILobby.GetInstance() != null)
         {
-            UILobby.GetInstance().CloseChildPage();
+            UILobby.GetInstance().BackToLobbyPage();
         }
 
         if (UILobbyForVerticalReal.GetInstance() != null)
         {
-            UILobbyForVerticalReal.GetInstance().CloseChildPage();
+            UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
 
         }
     }
@@ -564,7 +564,7 @@ public class UIRoomPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            UnityEngine.Debug.Log(CommonDefine.Error.GetDescription(CommonDefine.ErrorCode.ROOM_PAGE_UI_ERROR_CALL, "send message to another script is error " + e.Message));
+            UnityEngine.Debug.Log("send message to another script is error " + e.Message);
         }
     }
 
@@ -579,7 +579,7 @@ public class UIRoomPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            UnityEngine.Debug.Log(CommonDefine.Error.GetDescription(CommonDefine.ErrorCode.ROOM_PAGE_UI_ERROR_CALL, "send message to another script is error " + e.Message));
+            UnityEngine.Debug.Log("send message to another script is error " + e.Message);
         }
     }
 
@@ -594,7 +594,7 @@ public class UIRoomPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            UnityEngine.Debug.Log(CommonDefine.Error.GetDescription(CommonDefine.ErrorCode.ROOM_PAGE_UI_ERROR_CALL, "send message to another script is error " + e.Message));
+            UnityEngine.Debug.Log("send message to another script is error " + e.Message);
         }
     }
 
@@ -1050,7 +1050,7 @@ public class UIRoomPage : MonoBehaviour
                     }
 
                     tempItem.GetComponent<RectTransform>().anchoredPosition = tempVector2;
-                    tempItem.InitData(mGameID, tempRoom);
+                    tempItem.InitRoomPageItemInfo(mGameID, tempRoom);
                 }
             }
         }
@@ -1070,7 +1070,7 @@ public class UIRoomPage : MonoBehaviour
         {
             number = 999999999L;
         }
-        string strNumber = CUtils.UBeautifyNumber(number);
+        string strNumber = mp.bds(number);
         string name = body.body.jackpotName;
         mJackpotNameText.text = name;
         mJackpotVlaueText.text = strNumber;
@@ -1088,7 +1088,7 @@ public class UIRoomPage : MonoBehaviour
         {
             if (mItemCache[i].gameObject.activeSelf)
             {
-                mItemCache[i].RefreshInfo();
+                mItemCache[i].RefreshRoomMember();
             }
         }
     }

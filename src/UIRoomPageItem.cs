@@ -19,7 +19,7 @@ public class UIRoomPageItem : MonoBehaviour
     private Text mMinMaxText;
     [SerializeField]
     private GameObject mFastImg;
-    public UIRoomPage.FixRoomInfo mFixRoomInfo = null;
+    public UIRoomPage.RoomInfo mFixRoomInfo = null;
     private RoomType mRoomtype = RoomType.enRoomType_Smallest;
 
     void Start()
@@ -39,12 +39,12 @@ public class UIRoomPageItem : MonoBehaviour
     /// Fills every label from one table's fixed info and keeps the info so RefreshRoomMember can
     /// redraw the count later. Expects every serialized Text and mFastImg to be assigned.
     /// </summary>
-    public void InitRoomPageItemInfo(string _gameid, UIRoomPage.FixRoomInfo _fixRoomInfo)
+    public void InitRoomPageItemInfo(string _gameid, UIRoomPage.RoomInfo _fixRoomInfo)
     {
         mFixRoomInfo = _fixRoomInfo;
         mGameID = _gameid;
         mRoomID = _fixRoomInfo.roomId;
-        mRoomtype = (RoomType)_fixRoomInfo.eRoomType;
+        mRoomtype = (RoomType)_fixRoomInfo.roomState;
         // roomId must be a decimal integer string: int.Parse throws on empty or non-numeric text,
         // and the item is then left half filled.
         int n = int.Parse(mRoomID);
@@ -67,15 +67,15 @@ public class UIRoomPageItem : MonoBehaviour
         mIndexText.text = _show;
 
         // Shows current over capacity, e.g. 3 of 9 seats as "3/9".
-        mTableMemberCountText.text = _fixRoomInfo.UserCount + "/" + _fixRoomInfo.MaxUserCount;
+        mTableMemberCountText.text = _fixRoomInfo.roomHumanCount + "/" + _fixRoomInfo.roomFullLevel;
 
-        mBlindText.text = "Blind:" + LMLogicUtility.LMMoneyFormat(_fixRoomInfo.SmallBlind) + "/" + LMLogicUtility.LMMoneyFormat(_fixRoomInfo.BigBlind);
+        mBlindText.text = "Blind:" + mp.Kmb2(_fixRoomInfo.small) + "/" + mp.Kmb2(_fixRoomInfo.big);
         long _maxcoin = _fixRoomInfo.minCoin;
-        long _mincoin = _fixRoomInfo.MaxCoin;
-        mMinMaxText.text = "Min/Max:" + LMLogicUtility.LMMoneyFormat(_maxcoin) + "/" + LMLogicUtility.LMMoneyFormat(_mincoin);
+        long _mincoin = _fixRoomInfo.maxCoin;
+        mMinMaxText.text = "Min/Max:" + mp.Kmb2(_maxcoin) + "/" + mp.Kmb2(_mincoin);
         // The quick-enter marker is set both ways because pooled or reused items may still show it
         // from an earlier table.
-        if (_fixRoomInfo.isQuickEnter == true)
+        if (_fixRoomInfo.isFast == true)
         {
             mFastImg.gameObject.SetActive(true);
         }
@@ -91,7 +91,7 @@ public class UIRoomPageItem : MonoBehaviour
     {
         if (mFixRoomInfo != null)
         {
-            mTableMemberCountText.text = mFixRoomInfo.UserCount + "/" + mFixRoomInfo.MaxUserCount;
+            mTableMemberCountText.text = mFixRoomInfo.roomHumanCount + "/" + mFixRoomInfo.roomFullLevel;
         }
 
     }

@@ -667,6 +667,15 @@ public class UIRoomSevenPage : MonoBehaviour
     }
 
     /// <summary>
+    /// Puts the scrolled room list back at its top, the position the orientation switch restores
+    /// coordinates from.
+    /// </summary>
+    public void ResetMoveModelNewPosition()
+    {
+        SetScrollPercent(0);
+    }
+
+    /// <summary>
     /// 获取滑动占比
     /// </summary>
     /// <returns>滑动占比0-1</returns>

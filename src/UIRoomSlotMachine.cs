@@ -157,7 +157,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     private void OnEnable()
     {
-        mn.bas(GUIManager.BND_VALUE_PAGE_LEADERBOARD);
+        mn.bas(mn.LeaderboardPage);
         // Drops stale status so items show free counts until fresh data comes in.
         _slotGameList.Clear();
         RefreshGameView();

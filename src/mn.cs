@@ -68,6 +68,7 @@ public partial class mn{
 	//OGLOK and SICBO room pages (games 12 and 13)
 	public static string OglokRoomPage = "OglokRoomPage";
 	public static string SicboRoomPage = "SicboRoomPage";
+	public static string LeaderboardPage = "LeaderboardPage";
 	//sprite图集
 	public static UnityEngine.U2D.SpriteAtlas tm = null;
 	//--------------------------------------------------- 娱乐大厅 -----------------------------------------------------//

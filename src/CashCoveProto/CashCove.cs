@@ -126,13 +126,49 @@ namespace CashCoveProto
         public RoomTyJackPot[] jackpotRoomType;//每个房间类型的jackpot值
     };
 
+    //查看某个房间的玩家游戏历史
+    [Serializable]
+    public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body
+    {
+        public Int32 roomId;	//房间ID
+        public long periode;
+    };
+
+    [Serializable]
+    public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
+    {
+        public Int32 cmd;
+        public CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body;
+    };
+
+    [Serializable]
+    public class GameRecord
+    {
+        public String gi;//游戏ID
+        public String pe;//玩家名
+        public Int32 we;//赢分,单位百分之一
+        public Int32 bet;//下注,单位百分之一
+        public Int64 tp;//完成时间
+        public String be;//base game的BaseGameRecord
+        public string[] ft;//每局freegame的FreeGameRecord
+    };
+
+    [Serializable]
+    public class SC_SUBS_QUERY_ROOM_HISTROY_DETAIL_body
+    {
+        public Int32 roomId;	//房间ID
+        public long periode;
+        public GameRecord recode;
+    };
+
     /// <summary>
-    /// Room history reply (sub-message of CMD_SINGLG_GAME_GLOBAL_MSG for game "18"). LobbyManager
-    /// only forwards it; no field of it is read in the client yet.
+    /// Room history reply (sub-message of CMD_SINGLG_GAME_GLOBAL_MSG for game "18"); LobbyManager
+    /// passes it on event 9 as CashCoveEvent.historyDetail to UIGame18RecordPage.
     /// </summary>
     [Serializable]
     public class SC_SUBS_QUERY_ROOM_HISTROY_DETAIL
     {
+        public SC_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body;
     };
 
     /*

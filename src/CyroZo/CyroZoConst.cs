@@ -25,6 +25,11 @@ namespace CyroZo
         internal static readonly float NumberTweenDelay = 0.5f;
 
         /// <summary>
+        /// Seconds the settlement wait holds the buttons after a spin.
+        /// </summary>
+        internal static readonly int settlementWaitTime = 1;
+
+        /// <summary>
         /// Idle time in the gamble before it collects by itself (the same 20 s the gamble's Update
         /// re-arms after collecting).
         /// </summary>

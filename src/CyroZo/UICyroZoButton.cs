@@ -274,7 +274,7 @@ namespace CyroZo
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             OnShowMenu(false);
-            UICyroZoRoot.GetInstance().jaw();
+            UICyroZoRoot.GetInstance().ShowRulePage();
         }
 
         void OnGambleClick()
@@ -282,7 +282,7 @@ namespace CyroZo
             if (UICyroZoRoot.GetInstance().GetIsMyPlayNow())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
-                UICyroZoRoot.GetInstance().jad();
+                UICyroZoRoot.GetInstance().ShowGambleGame();
             }
         }
 
@@ -354,13 +354,13 @@ namespace CyroZo
         void OnBetChange(int val)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
-            UICyroZoRoot.GetInstance().izz(val);
+            UICyroZoRoot.GetInstance().StepBet(val);
         }
 
         // 點下注選項的選擇
         void OnBetSelect(int index)
         {
-            UICyroZoRoot.GetInstance().jaa(index);
+            UICyroZoRoot.GetInstance().ChangeBetByIndex(index);
         }
 
         // 刷新下注按紐 text
@@ -597,7 +597,7 @@ namespace CyroZo
 
         void OnTurboClick()
         {
-            if (!UICyroZoRoot.GetInstance().jav())
+            if (!UICyroZoRoot.GetInstance().IsIdleForInput())
                 return;
 
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
@@ -624,7 +624,7 @@ namespace CyroZo
         void OnRefreshClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
-            UICyroZoRoot.GetInstance().jaf();
+            UICyroZoRoot.GetInstance().GetBalance();
         }
 
         void OnFreeGameClick()
@@ -632,7 +632,7 @@ namespace CyroZo
             if (UICyroZoRoot.GetInstance().GetIsMyPlayNow())
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
-                UICyroZoRoot.GetInstance().jas();
+                UICyroZoRoot.GetInstance().FreeGameTrigger();
             }
         }
 

@@ -146,7 +146,7 @@ namespace CyroZo
 			{
 				return;
 			}
-			UICyroZoRoot.Instance.SendEnterGameEvent(oj.bvb[index]);
+			UICyroZoRoot.Instance.SendSmallGameSelectDragon(oj.bvb[index]);
 		}
 
 		/// <summary>

@@ -187,7 +187,7 @@ namespace CyroZo
         private void _OnSendGuessReq(enCardSelect select)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
-            UICyroZoRoot.GetInstance().ReqGambleGuess(select);
+            UICyroZoRoot.GetInstance().SendGambleSelect(select);
         }
 
         /// <summary>退出或离开按钮 </summary>
@@ -197,11 +197,11 @@ namespace CyroZo
             //如果有赢钱，则直接结算，否则直接退出UI回到主界面
             if (UICyroZoRoot.GetInstance().HasWinCoin())
             {
-                UICyroZoRoot.GetInstance().ReqGambleFinishResult();
+                UICyroZoRoot.GetInstance().SendAutoTimesRequest();
             }
             else
             {
-                UICyroZoRoot.GetInstance().ReqExitGame();
+                UICyroZoRoot.GetInstance().OnJackpotTurnover();
             }
         }
 
@@ -213,7 +213,7 @@ namespace CyroZo
             if (_fLastPlayerDoTime != -1 && _fLastPlayerDoTime < Time.realtimeSinceStartup)
             {
                 //发送结束游戏的请求
-                UICyroZoRoot.GetInstance().ReqGambleFinishResult();
+                UICyroZoRoot.GetInstance().SendAutoTimesRequest();
                 // After a timeout the deadline moves 20 seconds ahead instead of being cleared. If
                 // the server does not respond and the panel stays open, the collect request
                 // repeats every 20 seconds.

@@ -323,7 +323,7 @@ namespace CyroZo
 
             // The click lock is only set when the call returns true; a false result leaves the
             // card clickable.
-            if (UICyroZoRoot.GetInstance().izw(_iCurHaveBeenTurnedCard + 1, index))
+            if (UICyroZoRoot.GetInstance().SendTurnoverDragon(_iCurHaveBeenTurnedCard + 1, index))
             {
                 _bIsClickAndWait = true;
             }

@@ -75,7 +75,7 @@ namespace CyroZo
                 // spin.
                 if (_iFreeTimes == 0)
                 {
-                    iyv();
+                    StartFreeGameWin();
                 }
                 else
                 {
@@ -592,7 +592,25 @@ namespace CyroZo
                 StopCoroutine(_jackpotTriggerCor);
             }
 
-            _jackpotTriggerCor = StartCoroutine(izi(hasWin));
+            _jackpotTriggerCor = StartCoroutine(JackpotTriggerRoutine(hasWin));
+        }
+
+        /// <summary>
+        /// Hand-over from a spin that hit the jackpot: after a pause (a longer one when the spin
+        /// also won, so its win is seen) the trigger sound plays, the turnover board opens and the
+        /// server is asked to start the jackpot.
+        /// </summary>
+        private IEnumerator JackpotTriggerRoutine(bool hasWin)
+        {
+            if (hasWin)
+            {
+                yield return new WaitForSeconds(1.5f);
+            }
+            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_TRIGGER);
+            yield return new WaitForSeconds(1f);
+            SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
+            SendJackpotTurnover();
+            _bIsJackpotWIll = false;
         }
 
         /// <summary>
@@ -605,7 +623,7 @@ namespace CyroZo
             m_PlayerInfoScp.ReduceChips(response.GambleAmount);
 
             SetGameState(GameState.enGameState_In_GAMBLE);
-            ize();
+            PauseAuto();
 
             if (m_GambleScp != null)
             {
@@ -682,7 +700,7 @@ namespace CyroZo
                 // spin.
                 if (_iFreeTimes == 0)
                 {
-                    iyv();
+                    OnFreeGameWin();
                 }
                 else
                 {
@@ -726,7 +744,7 @@ namespace CyroZo
         {
             if (!_bIsAutoPasume && _iAutoTimes != 0)
             {
-                ize();
+                PauseAuto();
                 m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes);
             }
             else
@@ -774,7 +792,7 @@ namespace CyroZo
             }
 
             _bIsFreeGameWill = false;
-            izy(GameState.enGameState_In_SmallGame);
+            SetGameState(GameState.enGameState_In_SmallGame);
         }
 
         /// <summary>
@@ -790,12 +808,12 @@ namespace CyroZo
 
         private IEnumerator WaitForSettlementRoutine()
         {
-            var currenttime = Time.time - ScoreFormatter.bvb;
-            while (Time.time - currenttime < ScoreFormatter.bvb)
+            var currenttime = Time.time - CyroZoConst.settlementWaitTime;
+            while (Time.time - currenttime < CyroZoConst.settlementWaitTime)
             {
                 yield return null;
             }
-            _lLastServerTimestamp = _lLastServerTimestamp + ScoreFormatter.bvb * 2;
+            _lLastServerTimestamp = _lLastServerTimestamp + CyroZoConst.settlementWaitTime * 2;
             _bIsWhirlingNow = false;
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes);
             // The kick is honoured only after the buttons have been refreshed.
@@ -835,6 +853,17 @@ namespace CyroZo
         private void SetSelectedDragonName(string dragonName) { resultText = dragonName; }
 
         /// <summary>
+        /// The dragon picked for the free game (one of oj.bvb), or empty when none is picked; the
+        /// frame animation shows that dragon's wild.
+        /// </summary>
+        internal string GetDragonColor() { return resultText; }
+
+        /// <summary>
+        /// True when the gamble holds an amount, so leaving it collects that amount.
+        /// </summary>
+        internal bool HasWinCoin() { return _lGambleAmount > 0; }
+
+        /// <summary>
         /// Handlers are added with +=, so a second call on the same instance subscribes each one
         /// again.
         /// </summary>
@@ -844,7 +873,7 @@ namespace CyroZo
             // Localization is set up before anything below looks up a text.
             RenteZo<LocManager>.GetInstance().Init<FiveDragonNewLoc>();
             NetWorkManager.AddLogicSeqGetter(GetLogicSeq);
-            RenteZo<GameManager>.GetInstance().bfo(FunctionType.enFunc_FiveDragonNew);
+            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
             RenteZo<SoundManager>.GetInstance().addDicSound(mr.a.FiveDragonNew, (typeof(SFXFiveDragon)));
             RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON, true);
@@ -878,7 +907,7 @@ namespace CyroZo
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGlobalCommand);
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEnterNotify);
             CloseRulePage();
-            ixt();
+            EnterRoom();
             m_GameTextScp.SetSpecialTextForShowWin(string.Empty);
             if (m_WhrilScp != null)
             {
@@ -894,7 +923,7 @@ namespace CyroZo
             // SetGameState runs before m_GambleScp is checked. For the gamble state it calls
             // jba().
             SetGameState(GameState.enGameState_In_GAMBLE);
-            ize();
+            PauseAuto();
 
             if (m_GambleScp != null)
             {
@@ -1088,7 +1117,7 @@ namespace CyroZo
                     break;
                 case GameState.enGameState_In_GAMBLE:
                     RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
-                    jba();
+                    ShowGamble();
                     break;
                 default:
                     break;

@@ -41,12 +41,12 @@ namespace CyroZo
 
             // Controls are disabled right after sending, so the same request cannot be sent twice
             // while the reply is pending.
-            DisableAllUIControl();
+            IncreaseLogicSeq();
             m_GameButtonScp.SetSpin(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 
             // This sets the deadline for a resend or reset: the current real time plus the
             // timeout. EnterRoom sets it to -1.
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + GameUtils.resend_or_reset_outtime;
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + oj.bvc;
         }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace CyroZo
 
             // Old state is cleared before the table data is applied, so nothing from a previous
             // room survives.
-            ClearValue();
+            ResetGameCoroutines();
 
             ClientProto.FixRoomInfo fri = roomdata.roomInfo;
             if (fri == null)
@@ -290,7 +290,7 @@ namespace CyroZo
             int ncmd = 3;
             mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
 
-            DisableAllUIControl();
+            IncreaseLogicSeq();
         }
 
         /// <summary>
@@ -351,7 +351,7 @@ namespace CyroZo
                 {
                     StopCoroutine(_freeGameShowLianhuaCor);
                 }
-                _freeGameShowLianhuaCor = StartCoroutine(_freeGameShowLianhuaEn());
+                _freeGameShowLianhuaCor = StartCoroutine(new DoSetLastGambleDownMultiAniIterator { owner = this });
             }
 
         }
@@ -396,7 +396,7 @@ namespace CyroZo
             int ncmd = 3;
             mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
 
-            DisableAllUIControl();
+            IncreaseLogicSeq();
         }
 
         /// <summary>
@@ -411,7 +411,7 @@ namespace CyroZo
                 m_GambleScp.PlayCardAni((enCardSelect)a.selectNextCardSuit, a.cardValue);
                 // The gamble amount is divided by RoomType and floored, and the three options show
                 // 1×, 2× and 4× of it. For example, 505 with room type 10 gives 50, 100 and 200.
-                long betLong = GameUtils.Floor(a.GambleAmount / RoomType);
+                long betLong = oj.bhsx(a.GambleAmount / RoomType);
                 m_GambleScp.SetGambleAmount(betLong);
                 m_GambleScp.SetGambleColorToWin(betLong*2);
                 m_GambleScp.SetGambleSuitToWin(betLong*4);
@@ -425,25 +425,25 @@ namespace CyroZo
         /// </summary>
         /// <param name="a"></param>
         /// <param name="b"></param>
-        private void ChangeOneLogicCommand(CyroZoCommand a, bool b)
+        private void ChangeOneLogicCommand(CommandPacket a, bool b)
         {
             // Commands without a case here, such as 7, 9 and 11, are ignored.
-            switch (a.cmd)
+            switch (a.nc)
             {
-                case 1: OnSC_SUBS_GAME_START(a.gameStart, b); break;
-                case 2: OnSC_SUBS_GAME_SMALLGAME_START(a.smallGameStart, b); break;
-                case 3: OnSC_SUBS_UPDATE_JACKPOT_POOL(a.jackpotPool); break;
-                case 4: OnSC_SUBS_GAME_START_JACKPOT(a.startJackpot); break;
-                case 5: OnSC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON(a.turnoverDragon); break;
-                case 6: OnSC_SUBS_GAME_SMALLGAME_SELECT_DRAGON(a.selectDragon); break;
-                case 8: OnSC_SUBS_LEAVE(a.leave); break;
-                case 10: OnSC_SUBS_BROAD_CHANGE_BET(a.changeBet); break;
-                case 12: OnSC_SUBS_GAMBLE_SELECT_START(a.gambleSelectStart); break;
-                case 13: OnSC_SUBS_GAMBLE_SELECT(a.gambleSelect); break;
-                case 14: OnSC_SUBS_GAMBLE_WINAMOUNT(); break;
-                case 15: OnSC_SUBS_SET_AUTO_TIMES(a.autoTimes); break;
-                case 18: OnSC_SUBS_REFRESH_BALANCE(a.refreshBalance); break;
-                case 19: OnSC_SUBS_GAMBLE_CLOSE(); break;
+                case 1: OnGameStart(a.nv, b); break;
+                case 2: OnSmallGameStart(a.pc, b); break;
+                case 3: OnSC_SUBS_UPDATE_JACKPOT_POOL(a.pd); break;
+                case 4: StartJackpotGame(a.pe); break;
+                case 5: OnJackpotTurnoverDragon(a.pf); break;
+                case 6: OnSelectDragonMessage(a.pg); break;
+                case 8: HandleLeave(a.ot); break;
+                case 10: OnSC_SUBS_BROAD_CHANGE_BET(a.ph); break;
+                case 12: OnGambleSelectStart(a.pi); break;
+                case 13: OnSC_SUBS_GAMBLE_SELECT(a.pj); break;
+                case 14: LeaveGamble(); break;
+                case 15: OnGetSetAmuoTimes(a.pk); break;
+                case 18: OnRefreshBalance(a.nt); break;
+                case 19: TryProceedNext(); break;
             }
         }
         
@@ -459,7 +459,7 @@ namespace CyroZo
             {
                 StopCoroutine(_jackpotWinCor);
             }
-            _jackpotWinCor = StartCoroutine(PlayWinTypeFXEn(qjo, qjp));
+            _jackpotWinCor = StartCoroutine(CreateWinRoutine(qjo, qjp));
         }
 
         /// <summary>
@@ -719,7 +719,7 @@ namespace CyroZo
             {
                 StopCoroutine(_freeGameTriggerCor);
             }
-            _freeGameTriggerCor = StartCoroutine(_GotoWinAnima(jp));
+            _freeGameTriggerCor = StartCoroutine(JackpotTriggerRoutine(jp));
         }
 
         /// <summary>
@@ -835,57 +835,57 @@ namespace CyroZo
             // not stop room entry.
             try
             {
-                CyroZoCommand mNeCommandD = new CyroZoCommand();
-                mNeCommandD.cmd = rsp.subcmd;
+                CommandPacket mNeCommandD = new CommandPacket();
+                mNeCommandD.nc = rsp.subcmd;
 
                 bool isDoing = true;
-                switch ((CMD_NEWGAME)rsp.subcmd)
+                switch ((Dragons5Proto.SubCmd)rsp.subcmd)
                 {
                     case Dragons5Proto.SubCmd.SUBS_GAME_START:
-                        mNeCommandD.gameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(rsp.body.privatedata);
+                        mNeCommandD.nv = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(rsp.body.privatedata);
                         // For a replayed spin without a jackpot or a small game, the win lines are
                         // cleared, so the handler does not redraw them. Spins that have a jackpot
                         // or a small game keep their lines.
-                        if (mNeCommandD.gameStart.bHaveJackPot)
+                        if (mNeCommandD.nv.bHaveJackPot)
                         {
                         }
                         else
                         {
-                            if (!mNeCommandD.gameStart.bHaveSmallGame)
+                            if (!mNeCommandD.nv.bHaveSmallGame)
                             {
-                                mNeCommandD.gameStart.winPayLineInfo = null;
+                                mNeCommandD.nv.winPayLineInfo = null;
                             }
                         }
                         // The bet shown here is scaled by RoomType, unlike the total-bet text. For
                         // example, 2.5 × 20 lines × room type 10 gives 500.
                         m_PlayerInfoScp.AddChips(Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
-                        m_PlayerInfoScp.ReduceChips(mNeCommandD.gameStart.iTotalWinScore);
-                        m_PlayerInfoScp.SetServerChips(mNeCommandD.gameStart.curJetton);
+                        m_PlayerInfoScp.ReduceChips(mNeCommandD.nv.iTotalWinScore);
+                        m_PlayerInfoScp.SetServerChips(mNeCommandD.nv.curJetton);
                         break;
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
-                        mNeCommandD.smallGameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(rsp.body.privatedata);
-                        mNeCommandD.smallGameStart.winPayLineInfo = null;
-                        m_GameTextScp.SetTotalWinText(GameUtils.Floor(mNeCommandD.smallGameStart.iTotalWinScore / RoomType));
+                        mNeCommandD.pc = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(rsp.body.privatedata);
+                        mNeCommandD.pc.winPayLineInfo = null;
+                        m_GameTextScp.SetTotalWinText(oj.bhsx(mNeCommandD.pc.iTotalWinScore / RoomType));
                         // When no free spin has been used beyond the total and no dragon picks
                         // remain, the replayed free game is treated as not started. The command is
                         // dropped and the room goes back to the common game.
-                        if (mNeCommandD.smallGameStart.curUseFreeTimes - mNeCommandD.smallGameStart.curTotalFreeTimes == 0 && mNeCommandD.smallGameStart.rmaindSelectDragonTimes < 1)
+                        if (mNeCommandD.pc.curUseFreeTimes - mNeCommandD.pc.curTotalFreeTimes == 0 && mNeCommandD.pc.rmaindSelectDragonTimes < 1)
                         {
-                            mNeCommandD.smallGameStart = null;
+                            mNeCommandD.pc = null;
                             //免费游戏没有开始
                             isDoing = false;
                             SetGameState(GameState.enGameState_In_CommonGame);
                         }
                         else
                         {
-                            m_PlayerInfoScp.ReduceChips(mNeCommandD.smallGameStart.iTotalWinScore);
+                            m_PlayerInfoScp.ReduceChips(mNeCommandD.pc.iTotalWinScore);
                         }
                         break;
                     case Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL:
-                        mNeCommandD.jackpotPool = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL>(rsp.body.privatedata);
+                        mNeCommandD.pd = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL>(rsp.body.privatedata);
                         break;
                     case Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT:
-                        mNeCommandD.startJackpot = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(rsp.body.privatedata);
+                        mNeCommandD.pe = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(rsp.body.privatedata);
                         break;
                     case Dragons5Proto.SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
                         // A turnover-dragon message is replayed only while the player state is
@@ -893,23 +893,23 @@ namespace CyroZo
                         // dispatched.
                         if (_curPlayerStatus != PlayerState.enPlayerState_TurnOver_Dragon)
                             return;
-                        mNeCommandD.turnoverDragon = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(rsp.body.privatedata);
+                        mNeCommandD.pf = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(rsp.body.privatedata);
                         break;
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
-                        mNeCommandD.selectDragon = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(rsp.body.privatedata);
-                        if (mNeCommandD.selectDragon.rmaindSelectDragonTimes > 0)
+                        mNeCommandD.pg = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(rsp.body.privatedata);
+                        if (mNeCommandD.pg.rmaindSelectDragonTimes > 0)
                         {
                             // When picks remain, the replayed counter is raised by one before it
                             // goes to the handler, so 2 remaining becomes 3. A value of 0 is left
                             // as it is.
-                            mNeCommandD.selectDragon.rmaindSelectDragonTimes += 1;
+                            mNeCommandD.pg.rmaindSelectDragonTimes += 1;
                         }
                         break;
                     case Dragons5Proto.SubCmd.SUBS_LEAVE:
-                        mNeCommandD.leave = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(rsp.body.privatedata);
+                        mNeCommandD.ot = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(rsp.body.privatedata);
                         break;
                     case Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET:
-                        mNeCommandD.changeBet = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(rsp.body.privatedata);
+                        mNeCommandD.ph = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(rsp.body.privatedata);
                         break;
                     case Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_LINE:
                         isDoing = false;
@@ -922,7 +922,7 @@ namespace CyroZo
                         isDoing = false;
                         break;
                     case Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES:
-                        mNeCommandD.autoTimes = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(rsp.body.privatedata);
+                        mNeCommandD.pk = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(rsp.body.privatedata);
                         break;
                     default:
                         isDoing = false;
@@ -972,6 +972,8 @@ namespace CyroZo
         /// <summary>
         /// 赋值
         /// </summary>
+        private string _messageText;
+
         private string MessageText
         {
             set { _messageText = value; }
@@ -996,11 +998,11 @@ namespace CyroZo
         /// </summary>
         private void OnAddBetBtn()
         {
-            if (CheckAddBetBlocked())
+            if (!IsAddBetClickAsed())
             {
                 return;
             }
-            AddBet();
+            StepBet(1);
         }
 
         /// <summary>
@@ -1108,7 +1110,7 @@ namespace CyroZo
             // used leaves 7.
             _iFreeTimes = c.TotalFreeTimes - c.curFreeTimes;
             _iFreeGameAllowTimes = c.rmaindSelectDragonTimes;
-            ShowWhichDragonSelect(c.selectDragonName);
+            SetSelectedDragonName(c.selectDragonName);
             if (c.curFreeTimes - c.TotalFreeTimes <= 0)
             {
                 SetGameState(GameState.enGameState_In_CommonGame);
@@ -1159,7 +1161,7 @@ namespace CyroZo
                 return;
             }
             //清空值
-            ClearValue();
+            ResetGameCoroutines();
             //取消自动
             StopAuto();
             SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
@@ -1183,7 +1185,7 @@ namespace CyroZo
             int ncmd = 6;
             mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
             // Controls stay disabled until the server answers the dragon pick.
-            DisableAllUIControl();
+            IncreaseLogicSeq();
         }
 
         /// <summary>
@@ -1261,7 +1263,7 @@ namespace CyroZo
                     // still deferred.
                     if (a.bMustOut)
                     {
-                        LeaveRoom();
+                        BackToHome();
                     }
                     else
                     {
@@ -1282,22 +1284,22 @@ namespace CyroZo
         /// </summary>
         /// <param name="uu"></param>
         /// <returns></returns>
-        private bool IsLastActionInRuleSequence(CyroZoCommand uu)
+        private bool IsLastActionInRuleSequence(CommandPacket uu)
         {
             bool rqqx_result = false;
-            switch (uu.cmd)
+            switch (uu.nc)
             {
                 // Each case checks the logic sequence carried in that command's own payload.
-                case 1: rqqx_result = CheckSequence(uu.gameStart.logicSeq); break;
-                case 2: rqqx_result = CheckSequence(uu.smallGameStart.logicSeq); break;
-                case 4: rqqx_result = CheckSequence(uu.startJackpot.logicSeq); break;
-                case 5: rqqx_result = CheckSequence(uu.turnoverDragon.logicSeq); break;
-                case 6: rqqx_result = CheckSequence(uu.selectDragon.logicSeq); break;
-                case 10: rqqx_result = CheckSequence(uu.changeBet.logicSeq); break;
-                case 15: rqqx_result = CheckSequence(uu.autoTimes.logicSeq); break;
-                case 12: rqqx_result = CheckSequence(uu.gambleSelectStart.logicSeq); break;
-                case 13: rqqx_result = CheckSequence(uu.gambleSelect.logicSeq); break;
-                case 3: rqqx_result = CheckSequence(uu.jackpotPool.logicSeq); break;
+                case 1: rqqx_result = CheckSequence(uu.nv.logicSeq); break;
+                case 2: rqqx_result = CheckSequence(uu.pc.logicSeq); break;
+                case 4: rqqx_result = CheckSequence(uu.pe.logicSeq); break;
+                case 5: rqqx_result = CheckSequence(uu.pf.logicSeq); break;
+                case 6: rqqx_result = CheckSequence(uu.pg.logicSeq); break;
+                case 10: rqqx_result = CheckSequence(uu.ph.logicSeq); break;
+                case 15: rqqx_result = CheckSequence(uu.pk.logicSeq); break;
+                case 12: rqqx_result = CheckSequence(uu.pi.logicSeq); break;
+                case 13: rqqx_result = CheckSequence(uu.pj.logicSeq); break;
+                case 3: rqqx_result = CheckSequence(uu.pd.logicSeq); break;
                 // Command 18 and any unlisted command never count as the last action, so no
                 // sequence update is made for them.
                 case 18: break;

@@ -37,7 +37,7 @@ namespace CyroZo
             {
                 StopCoroutine(_freeGameTriggerCor);
             }
-            _freeGameTriggerCor = StartCoroutine(izg(a));
+            _freeGameTriggerCor = StartCoroutine(FreeGameWinRoutine());
         }
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace CyroZo
         {
             if (button == MessageBoxResult.OK)
             {
-                izy();
+                ReturnToLobby();
             }
             else
             {
@@ -214,8 +214,8 @@ namespace CyroZo
             
             if ((bool)RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, this.ixv);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, this.ixz);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, this.OnGlobalCommand);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, this.OnRoomEnterNotify);
             }
 
             _gTuichuBox = null;
@@ -330,7 +330,7 @@ namespace CyroZo
             // button panel is refreshed only if the spin request succeeded.
             if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.None && GetGameStatus() == GameState.enGameState_In_CommonGame)
             {
-                if (izt())
+                if (TrySendGameStart())
                 {
                     this.m_GameButtonScp.SetSpin(false, this._bIsWhirlingNow, this._bIsTurbo, this._bIsAuto, this._iAutoTimes, false);
                 }
@@ -350,7 +350,7 @@ namespace CyroZo
                 // The follow-up step after stopping runs only when the check returns true.
                 if (GetIsMyPlayNow())
                 {
-                    jag();
+                    QuitAuto_DiffieAuto();
                 }
             }
             else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.ScrollEnd)
@@ -395,7 +395,7 @@ namespace CyroZo
             {
                 StopCoroutine(_gambleLeaveCor);
             }
-            _gambleLeaveCor = StartCoroutine(izk());
+            _gambleLeaveCor = StartCoroutine(new e { t = this });
         }
 
         private void ApplyPlayerState(PlayerState state, string sceneInfo)
@@ -472,7 +472,7 @@ namespace CyroZo
         /// </summary>
         private void OnSelectDragon(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON a)
         {
-            izn();
+            ResetGameCoroutines();
             SetGameState(GameState.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
@@ -522,7 +522,7 @@ namespace CyroZo
             {
                 return;
             }
-            izn();
+            ResetGameCoroutines();
             FixRoomInfo roomInfo = a.roomInfo;
             if (roomInfo == null)
             {
@@ -610,7 +610,7 @@ namespace CyroZo
             ApplyPlayerState((PlayerState)vt.playerState, vt.sceneInfo);
             // The last sub-message is replayed after the state restore, so it lands on a screen
             // that already matches the server state.
-            iza(vt.lastSubMessage);
+            ReverceLastCommand(vt.lastSubMessage);
 
 
             //检测是否有游戏内弹框
@@ -644,7 +644,7 @@ namespace CyroZo
                         // The timer is cleared before the spin starts, so the next frame cannot
                         // start a second spin from the same deadline.
                         _fAutoNextTime = -1;
-                        izt();
+                        TrySendGameStart();
                     }
                 }
                 else if (_curGameStatus == GameState.enGameState_In_SmallGame)
@@ -654,7 +654,7 @@ namespace CyroZo
                     if (_iFreeTimes > 0)
                     {
                         _fAutoNextTime = -1;
-                        izu();
+                        SendFreeGameStart();
                     }
                 }
             }
@@ -663,7 +663,7 @@ namespace CyroZo
 
             if (_fUpdateJackpotPoolTime < Time.time)
             {
-                jae();
+                QuitAuto();
                 // The jackpot pool is refreshed on a fixed period rather than every frame.
                 _fUpdateJackpotPoolTime = Time.time + oj.bvc;
             }
@@ -770,7 +770,7 @@ namespace CyroZo
             {
                 _lLastServerTimestamp = msg.timestamp;
             }
-            this.izn();
+            this.ResetGameCoroutines();
             // The bet arrives in tenths as in room entry; the displayed total is per-line bet
             // times line count.
             this._iBetCount = msg.iBet / 10f;
@@ -804,7 +804,7 @@ namespace CyroZo
             // follows, before the reels settle.
             if (_bIsFreeGameWill)
             {
-                ize();
+                PauseAuto();
             }
 
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow , _bIsTurbo, _bIsAuto, _iAutoTimes, true);
@@ -837,7 +837,7 @@ namespace CyroZo
 
         void OnSelectDragonMessage(SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON msg)
         {
-            izn();
+            ResetGameCoroutines();
             SetGameState(GameState.enGameState_In_Select_Dragons);
 
             if (m_SelectDragonPage != null)
@@ -910,7 +910,7 @@ namespace CyroZo
             {
                 StopCoroutine(_gambleLeaveCor);
             }
-            _gambleLeaveCor = StartCoroutine(izk());
+            _gambleLeaveCor = StartCoroutine(new e { t = this });
         }
 
         void RestoreGambleScene(string sceneJson)
@@ -1005,7 +1005,7 @@ namespace CyroZo
                           // server requires it; otherwise the exit is deferred.
                           if (a.bMustOut)
                           {
-                              ixu();
+                              BackToHome();
                           }
                           else
                           {
@@ -1017,7 +1017,7 @@ namespace CyroZo
                   {
                       if (a.bMustOut)
                       {
-                          ixu();
+                          BackToHome();
                       }
                       else
                       {

@@ -31,13 +31,13 @@ namespace CyroZo
             // state skips it, so selection is torn down only when the screen moves elsewhere.
             if (status != GameState.enGameState_In_Select_Dragons)
             {
-                jaz();
+                ReleaseDragonSelect();
             }
             // The double-up view is closed on every change except into the double-up state itself,
             // so re-entering that state does not close and reopen it.
             if (status != GameState.enGameState_In_GAMBLE)
             {
-                jbb(); //关闭赌大小
+                CloseGamblePage(); //关闭赌大小
             }
             // The free-spin overlay roots are hidden whenever the target is not the free-spin
             // state; entering free spins keeps them as they are.
@@ -106,7 +106,7 @@ namespace CyroZo
                     }
                     // The selection music plays only when jay() is true; otherwise the current
                     // background track keeps playing.
-                    if (jay()) { RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON); }
+                    if (OpenDragonSelectPage()) { RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON); }
                     break;
                 case GameState.enGameState_In_TURNOVER_DRAGON:
                     RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE);
@@ -117,7 +117,7 @@ namespace CyroZo
                     break;
                 case GameState.enGameState_In_GAMBLE: // 玩赌大小的示界面
                     RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
-                    jba();
+                    ShowGambleGame();
                     break;
                 default:
                     break;
@@ -240,11 +240,11 @@ namespace CyroZo
             }
             CommandPacket stLobbyChangeInfo = (CommandPacket)data;
             // When ixx() handles the update itself, the normal refresh through ixw() is skipped.
-            if (ixx(stLobbyChangeInfo))
+            if (CheckRepeatMessage(stLobbyChangeInfo))
             {
                 return;
             }
-            ixw(stLobbyChangeInfo, false);
+            DispatchCommand(stLobbyChangeInfo, false);
         }
 
         //大厅退出按钮及退出防误触提示框
@@ -254,7 +254,7 @@ namespace CyroZo
             // the confirm box.
             if (GetIsMyPlayNow() && GetGameStatus() == GameState.enGameState_In_SmallGame)
             {
-                jam(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             // A second click while the confirm box is open closes it instead of stacking another
@@ -331,7 +331,7 @@ namespace CyroZo
 
         internal string GetRoomTag()
         {
-            return this.asp;
+            return this.gameId;
         }
 
         private void PauseAuto()
@@ -442,7 +442,7 @@ namespace CyroZo
                 {
                     StopCoroutine(this._freeGameShowLianhuaCor);
                 }
-                _freeGameShowLianhuaCor = StartCoroutine(izl());
+                _freeGameShowLianhuaCor = StartCoroutine(new DoSetLastGambleDownMultiAniIterator { owner = this });
             }
         }
         internal void SetMyPlayNow(bool isMyPlay)
@@ -539,7 +539,7 @@ namespace CyroZo
             if (result.bAward)
             {
                 this.m_JackpotScp.SetWinDragon(result.JackPotDragon);
-                this.jan(result.totalWin, result.jackPotScore);
+                this.OnScrollWin(result.totalWin, result.jackPotScore);
             }
             else
             {
@@ -730,7 +730,7 @@ namespace CyroZo
         }
         internal void ReturnToCommonGame()
         {
-            this.izn();
+            this.ResetGameCoroutines();
             SetGameState(GameState.enGameState_In_CommonGame);
         }
         internal static UICyroZoRoot GetInstance()
@@ -748,7 +748,7 @@ namespace CyroZo
             {
                 return;
             }
-            this.izn();
+            this.ResetGameCoroutines();
             // Auto-play is paused before the switch, so no automatic spin fires during the pick.
             PauseAuto();
             SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
@@ -805,7 +805,7 @@ namespace CyroZo
         }
         internal void BackToCommonGame()
         {
-            this.izn();
+            this.ResetGameCoroutines();
             SetGameState(GameState.enGameState_In_CommonGame);
         }
         #endregion
@@ -844,14 +844,14 @@ namespace CyroZo
                     return;
                 }
             }
-            ixt();
+            EnterRoom();
         }
 
         private void OnFreeGameStart(SC_SUBS_GAME_SMALLGAME_START msg, bool isResend)
         {
             this.m_GameButtonScp.HideBetSelect();
             this.m_PlayerInfoScp.SetServerChips(msg.curJetton);
-            this.izn();
+            this.ResetGameCoroutines();
             // Any pending resend timer is cleared once a free-spin result arrives.
             this._fLocalResendOrRecetStartTime = -1f;
             if (!isResend)

@@ -36,13 +36,13 @@ namespace CyroZo
             SetAutoTimes(data.autoTimes);
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes,true);
             m_GameButtonScp.OpenAutoSelectV(true);
-            RefreshMySelfStatus(true);
+            ResumeAutoPlay(true);
         }
 
         private void SC_BroadCastAutoTime(int autoTime)
         {
             SetAutoTimes(autoTime);
-            SetButtonState(true);
+            m_GameButtonScp.OpenAutoSelectV(true);
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
 
@@ -107,13 +107,13 @@ namespace CyroZo
             iProtocalNumber = 4;
             mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, iProtocalNumber, jsonString);
 
-            DisableAllButtons();
+            IncreaseLogicSeq();
         }
 
         private void OnJackpotTurnoverEnd()
         {
             // The current gamble amount is passed as both arguments.
-            NoGambleTutnover(_lGambleAmount, _lGambleAmount);
+            OnScrollWin(_lGambleAmount, _lGambleAmount);
         }
         #endregion
 
@@ -150,9 +150,9 @@ namespace CyroZo
             {
                 if (_bIsAuto)
                 {
-                    StopAutoAndShowbutton_Auto();
+                    StopAuto();
                 }
-                OnError(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return false;
             }
 
@@ -190,11 +190,11 @@ namespace CyroZo
 
             mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, iProtocalNumber, jsonString);
 
-            DisableAllButtons();
+            IncreaseLogicSeq();
 
             // This sets the deadline after which the start request counts as unanswered and may be
             // resent or the connection retried.
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + GameSetting.RESEND_OR_RECONNECTION_WATING_TIME;
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + oj.bvc;
 
             return true;
         }
@@ -206,41 +206,41 @@ namespace CyroZo
         private bool CheckRepeatMessage(CommandPacket gsMessage)
         {
             bool bIsRepeate = false;
-            ENGSMessageType enGSMessageType = (ENGSMessageType)gsMessage.nc;
+            Dragons5Proto.SubCmd enGSMessageType = (Dragons5Proto.SubCmd)gsMessage.nc;
 
             switch (enGSMessageType)
             {
-                case ENGSMessageType.MSG_SC_GAME_START:
+                case Dragons5Proto.SubCmd.SUBS_GAME_START:
                     bIsRepeate = CheckSequence(gsMessage.nv.logicSeq);
                     break;
-                case ENGSMessageType.MSG_SUBS_GAME_ENTER:
+                case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                     bIsRepeate = CheckSequence(gsMessage.pc.logicSeq);
                     break;
-                case ENGSMessageType.MSG_SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
+                case Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT:
                     bIsRepeate = CheckSequence(gsMessage.pe.logicSeq);
                     break;
-                case ENGSMessageType.MSG_SC_SUBS_GAMBLE_SELECT:
+                case Dragons5Proto.SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
                     bIsRepeate = CheckSequence(gsMessage.pf.logicSeq);
                     break;
-                case ENGSMessageType.MSG_SC_SUBS_GAMBLE_START:
+                case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                     bIsRepeate = CheckSequence(gsMessage.pg.logicSeq);
                     break;
-                case ENGSMessageType.MSG_SC_SUBS_TO_BE_BANKROLLER:
+                case Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET:
                     bIsRepeate = CheckSequence(gsMessage.ph.logicSeq);
                     break;
-                case ENGSMessageType.MSG_SC_SUBS_BANKROLLER_LIST:
+                case Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES:
                     bIsRepeate = CheckSequence(gsMessage.pk.logicSeq);
                     break;
-                case ENGSMessageType.MSG_SC_SUBS_GAME_SETTLE:
+                case Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_START:
                     bIsRepeate = CheckSequence(gsMessage.pi.logicSeq);
                     break;
-                case ENGSMessageType.MSG_SC_SUBS_MYSELF_INTO_BANKROLLER:
+                case Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT:
                     bIsRepeate = CheckSequence(gsMessage.pj.logicSeq);
                     break;
-                case ENGSMessageType.MSG_SC_SUBS_EXIT_RECORD:
+                case Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL:
                     bIsRepeate = CheckSequence(gsMessage.pd.logicSeq);
                     break;
-                case ENGSMessageType.MSG_SC_BROADCAST_AUTO_TIMES:
+                case Dragons5Proto.SubCmd.SUBS_REFRESH_BALANCE:
                     break;
                 default:
                     break;
@@ -249,11 +249,11 @@ namespace CyroZo
         }
 
         #region Dialogue
-        private void OnTuichuDialogueConfirmOrCancel(EnConfirmTuichuBox enConfirm)
+        private void OnTuichuDialogueConfirmOrCancel(MessageBoxResult enConfirm)
         {
-            if (enConfirm == EnConfirmTuichuBox.YesOrOK)
+            if (enConfirm == MessageBoxResult.OK)
             {
-                OnTuichuDialogueConfirm();
+                ReturnToLobby();
             }
             else
             {

@@ -11,6 +11,36 @@ namespace CyroZo
 	{
 		private sealed partial class e : IEnumerator, IDisposable, IEnumerator<object>
 		{
+			internal UICyroZoRoot t;
+
+			internal object bz;
+
+			internal bool ca;
+
+			internal int cb;
+
+			object IEnumerator.Current
+			{
+				[DebuggerHidden]
+				get
+				{
+					return bz;
+				}
+			}
+
+			[DebuggerHidden]
+			public void Reset()
+			{
+				throw new NotSupportedException();
+			}
+
+			[DebuggerHidden]
+			public void Dispose()
+			{
+				ca = true;
+				cb = -1;
+			}
+
 			object IEnumerator<object>.Current
 			{
 				[DebuggerHidden]
@@ -40,9 +70,9 @@ namespace CyroZo
 					{
 						// The grade index is the gamble amount divided by the unit price, so an
 						// amount of 300 at a unit price of 100 gives grade 3.
-						t.m_GambleScp.SetCurrentGambleGradeShowIndex((long)(t._lGambleAmount / t.InverseUnitPrice()));
-						t.m_GambleScp.SetCurentCalcGradeDelta(0L);
-						t.m_GambleScp.SetCurentCalcGradeIndex(t._lGambleAmount / t.InverseUnitPrice());
+						t.m_GambleScp.SetGambleAmount(oj.bhsx(t._lGambleAmount / t.GetRoomType()));
+						t.m_GambleScp.CollectWinCoinToGamble(0L);
+						t.m_GambleScp.SetGambleLeaveWin(t._lGambleAmount / t.GetRoomType());
 						bz = new WaitForSeconds(CyroZoConst.fNextGambleGradeWaitTime);
 						// After Dispose the step still yields its wait, but the state is left at
 						// -1, so the next MoveNext returns false.
@@ -57,7 +87,7 @@ namespace CyroZo
 					ShowGambleResult();
 					break;
 				case 1u:
-					t.ChangeToNextGambleGradeAniState();
+					t.m_GambleScp.SetGambleWin(oj.bhsx(t._lGambleAmount / t.GetRoomType()));
 					bz = new WaitForSeconds(CyroZoConst.fAfterResultGambleGradeWaitTime);
 					if (!ca)
 					{
@@ -74,7 +104,7 @@ namespace CyroZo
 				// after the result has been shown.
 				if (t._bKnickFromServerForGetoutAfterScroll)
 				{
-					t.ShowGetoutDialogForFreeGame();
+					t.ReturnToLobby();
 				}
 				cb = -1;
 				return false;
@@ -87,11 +117,11 @@ namespace CyroZo
 			/// </summary>
 			private void ShowGambleResult()
 			{
-				t.m_GambleScp.OnShowResult();
-				t.OnAfterCalcGamble();
-				t.ChangeToNewState(GameState.enGameState_In_CommonGame);
-				t.m_GameTextScp.SetGambleGetText(oj.bhsx(t._lGambleAmount / t.InverseUnitPrice()));
-				t.ResetMethodFinish_GameState2();
+				t.m_GambleScp.HideWin();
+				t.m_GambleScp.ClearAni();
+				t.SetGameState(GameState.enGameState_In_CommonGame);
+				t.m_GameTextScp.SetTotalWinText(oj.bhsx(t._lGambleAmount / t.GetRoomType()));
+				t.RefreshButtons();
 			}
 		}
 

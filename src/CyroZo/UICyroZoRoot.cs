@@ -177,7 +177,7 @@ namespace CyroZo
             // game.
             if (UICyroZoScrollWhirlScp.enScrollStatus.None == m_ScrollWhirlScp.CurWhirlStatus && GameState.enGameState_In_CommonGame == GetGameStatus())
             {
-                if (CanStartScroll())
+                if (TryLocalStartButtonBegin())
                 {
                     m_GameButtonScp.SetSpin(false, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
                 }
@@ -196,7 +196,7 @@ namespace CyroZo
                 // the player's own spin.
                 if (IsMyPlayNow)
                 {
-                    SendStopScroll();
+                    QuitAuto_DiffieAuto();
                 }
             }
             else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.ScrollEnd)
@@ -266,9 +266,9 @@ namespace CyroZo
         /// </summary>
         private void ReturnToLobby()
         {
-            if (StateManager.yw() == "CStateGame")
+            if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
-                StateManager.yn("CStateHome", false);
+                StateMachine.ChangeState("CStateHome", false);
                 RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
@@ -305,7 +305,7 @@ namespace CyroZo
                 uec = new CommandPacket();
                 uec.nc = msg.subcmd;
                 bool be = true;
-                switch ((SubCommand)msg.subcmd)
+                switch ((Dragons5Proto.SubCmd)msg.subcmd)
                 {
                     case Dragons5Proto.SubCmd.SUBS_GAME_START:
                         uec.nv = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(msg.body.privatedata);
@@ -411,7 +411,7 @@ namespace CyroZo
             {
                 StopCoroutine(_jackpotTriggerCor);
             }
-            _jackpotTriggerCor = StartCoroutine(IeJackpotTrigger(bIsIndividual));
+            _jackpotTriggerCor = StartCoroutine(JackpotTriggerRoutine(bIsIndividual));
         }
         private void OnWhirlStateChanged(UIWhirlScp.EN_WhirlForward whirlStatus)
         {
@@ -458,8 +458,8 @@ namespace CyroZo
         {
             GameId = 17.ToString();
             RenteZo<LocManager>.GetInstance().Init<FiveDragonNewLoc>();
-            NetWorkManager.AddLogicSeqGetter(DoGetOut);
-            RenteZo<GameManager>.GetInstance().bfo(FunctionType.enFunc_FiveDragonNew);
+            NetWorkManager.AddLogicSeqGetter(GetLogicSeq);
+            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
             RenteZo<SoundManager>.GetInstance().addDicSound(mr.a.FiveDragonNew, typeof(SFXFiveDragon));
             RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_BG_DRAGON, true);
@@ -496,9 +496,9 @@ namespace CyroZo
             // Cleared before the global subscriptions below start delivering events.
             RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
             RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGlobalCommand);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnLobbyEventDispatchNotify);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEnterNotify);
             CloseRulePage();
-            InitGameView();
+            InitRoom();
             m_GameTextScp.SetSpecialTextForShowWin(string.Empty);
             if (null != m_WhrilScp)
             {
@@ -671,7 +671,7 @@ namespace CyroZo
         {
             if (arg1.GetType() != typeof(CommandPacket)) return;
             CommandPacket packet = (CommandPacket)arg1;
-            if (ShouldSkipCommand(packet)) return;
+            if (IsLastActionInRuleSequence(packet)) return;
             DispatchCommand(packet, false);
         }
 
@@ -752,7 +752,7 @@ namespace CyroZo
             UpdateJackpotPools(data.GrandScore, data.MajorScore, data.MinorScore, data.MiniScore, true);
             m_GameTextScp.SetTotalBetText(System.Convert.ToInt64(_iBetCount * _iLineCount));
             m_PlayerInfoScp.ReduceChips(System.Convert.ToInt64(_iBetCount * _iLineCount * GetRoomType()));
-            string[,] bit = TransferBoardData(data.iLineBolck);
+            string[,] bit = TransIcons2(data.iLineBolck);
             m_ScrollWhirlScp.MyNetShowLine(bit, false);
             m_ScrollWhirlScp.MySetPayLineInfo(data.winPayLineInfo, _lCurTotalWin, _lCurTotalWin);
             m_ScrollWhirlScp.MyUseAniWhirlMain(data.timestamp, _bIsTurbo);
@@ -771,7 +771,7 @@ namespace CyroZo
 
             if (_bIsFreeGameWill)
             {
-                PreEnterFreeGame();
+                SetAutoPause();
             }
 
             m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
@@ -813,37 +813,37 @@ namespace CyroZo
                     ApplyGameStart(msg.nv, isRestoreState);
                     break;
                 case (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
-                    FreeGameExcute_Defaultmode_ScFreeGameStart(msg.pc, isRestoreState);
+                    OnFreeGameStart(msg.pc, isRestoreState);
                     break;
                 case (int)Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL:
-                    GameExcute_Defaultmode_ScUpdateJackpotPool(msg.pd);
+                    MyPlayerState_ChangeJackpot(msg.pd);
                     break;
                 case (int)Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT:
-                    GameExcute_Defaultmode_ScStartJackpot(msg.pe);
+                    OnStartJackpot(msg.pe);
                     break;
                 case (int)Dragons5Proto.SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
-                    GameExcute_Defaultmode_ScTurnOverDragon(msg.pf);
+                    OnJackpotTurnover(msg.pf);
                     break;
                 case (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
-                    GameExcute_Defaultmode_ScFreeGameSelect(msg.pg);
+                    OnSelectDragon(msg.pg);
                     break;
                 case (int)Dragons5Proto.SubCmd.SUBS_LEAVE:
-                    GameExcute_Defaultmode_ScLeave(msg.ot);
+                    OnPlayerLeave(msg.ot);
                     break;
                 case (int)Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET:
-                    GameExcute_Defaultmode_ScBroadChangeBet(msg.ph);
+                    OnBetChanged(msg.ph);
                     break;
                 case (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_START:
                     HandleGambleStart(msg.pi);
                     break;
                 case (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT:
-                    GameExcute_Defaultmode_ScSelectedGamble(msg.pj);
+                    OnGambleSelect(msg.pj);
                     break;
                 case (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
-                    GameExcute_Defaultmode_ScCloseGamble();
+                    LeaveGamble();
                     break;
                 case (int)Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES:
-                    GameExcute_Defaultmode_ScSetAutoTimes(msg.pk);
+                    OnSetAutoTimes(msg.pk);
                     break;
                 case (int)Dragons5Proto.SubCmd.SUBS_REFRESH_BALANCE:
                     ApplyBalanceRefresh(msg.nt);

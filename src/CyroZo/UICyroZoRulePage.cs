@@ -45,7 +45,7 @@ namespace CyroZo
 			}
 			// The gamble pages only exist for the dragon game type. They are destroyed at once and
 			// the fields are nulled, so later enables skip them.
-			if (!UICyroZoRoot.GetInstance().IsCurrentGameTypeForDragon())
+			if (!UICyroZoRoot.GetInstance().CheckIsDragPlayMode())
 			{
 				if ((UnityEngine.Object)m_GamblePage != (UnityEngine.Object)null)
 				{
@@ -91,7 +91,7 @@ namespace CyroZo
 		private void _OnClickRuleCloseButton()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CLICK);
-			UICyroZoRoot.GetInstance().DoExitRule();
+			UICyroZoRoot.GetInstance().CloseRulePage();
 		}
 
 		private void _onWaittingFroWhirlScpDone(UIWhirlScp.EN_WhirlForward ctype)

@@ -21,6 +21,7 @@ namespace DominoProto
 		public int leftSendCardTime { get; set; }
 		public long mark { get; set; }
 		public long potJetton {get;set;}
+		public int logicSeq { get; set; }
 	}
 
 	public class SC_SUBS_SEND_OPEN_CARD

@@ -119,7 +119,7 @@ namespace Evrolia
 				return;
 			}
 
-			UIGame17Root.instance.DragonSelect(oj.bvb[id]);
+			UIGame17Root.instance.RequestSelectDragon(oj.bvb[id]);
 		}
 
 		void ChangeParticleSystemOrderLayer()

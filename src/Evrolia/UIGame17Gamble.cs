@@ -617,7 +617,7 @@ namespace Evrolia
             // A click sound plays before the guess is forwarded to the root. Both layouts' buttons
             // share this path.
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-            UIGame17Root.instance.guess(sel);
+            UIGame17Root.instance.ClickGambleSelect(sel);
         }
         #endregion
         #region response
@@ -695,11 +695,11 @@ namespace Evrolia
             // allows an automatic leave.
             if(UIGame17Root.instance.isAllowAutoLeave())
             {
-                UIGame17Root.instance.guessLeave();
+                UIGame17Root.instance.CollectGamble();
             }
             else
             {
-                UIGame17Root.instance.guessNoAutoLeave();
+                UIGame17Root.instance.m_sendGambleSelect();
             }
         }
 
@@ -866,7 +866,7 @@ namespace Evrolia
             if (_fLastPlayerDoTime != -1 && _fLastPlayerDoTime < Time.realtimeSinceStartup)
             {
                 // The player has been idle past the deadline, so the round is left for them.
-                UIGame17Root.instance.guessLeave();
+                UIGame17Root.instance.CollectGamble();
                 // The timer is re-armed 20 seconds ahead instead of being turned off, so the leave
                 // request repeats every 20 seconds until the screen is disabled.
                 _fLastPlayerDoTime = Time.realtimeSinceStartup + 20.0f;

@@ -42,22 +42,22 @@ namespace Evrolia
                 case PlayerState.enPlayerState_Playing_CommonGame_Show:
                     m_PlayerInfoScp.ResetChipsToServerValue(false);
                     SwitchGameState(GameState.enGameState_In_CommonGame);
-                    RestoreCommonGameScene(sceneInfo);
+                    m_agreeETMReleasedDispose(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_Playing_Small_Game_Show:
                     m_PlayerInfoScp.ResetChipsToServerValue(false);
                     SwitchGameState(GameState.enGameState_In_SmallGame);
-                    RestoreSmallGameScene(sceneInfo);
+                    m_restoreFreeGameScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_TurnOver_Dragon:
                     m_PlayerInfoScp.ResetChipsToServerValue(false);
                     SwitchGameState(GameState.enGameState_In_TURNOVER_DRAGON);
-                    RestoreTurnOverDragonScene(sceneInfo);
+                    ParseTurnOverDragonScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_Gamble:
                     m_PlayerInfoScp.ResetChipsToServerValue(false);
                     SwitchGameState(GameState.enGameState_In_GAMBLE);
-                    RestoreGambleScene(sceneInfo);
+                    ParseGambleScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_OffLine:
                     m_PlayerInfoScp.UIHide();
@@ -66,60 +66,60 @@ namespace Evrolia
                     break;
             }
         }
-        private void DispatchCommand(NetCmdMetaData data, bool isReplay)
+        private void DispatchCommand(CommandPacket data, bool isReplay)
         {
-            switch (data.subCMD)
+            switch (data.nc)
             {
                 case (int)Dragons5Proto.SubCmd.SUBS_GAME_START:
-                    OnGameStart(data.gameStart, isReplay);
+                    OnGameStart(data.nv, isReplay);
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
-                    OnSmallGameStart(data.smallGameStart, isReplay);
+                    Proto_func_SUBS_GAME_BROAD_START_SMALLGAME(data.pc, isReplay);
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL:
-                    OnUpdateJackpotPool(data.jackpotPool);
+                    m_updateJackpotPoolView(data.pd);
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT:
-                    OnStartJackpot(data.startJackpot);
+                    OnStartJackpot(data.pe);
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
-                    OnTurnOverDragon(data.turnOverDragon);
+                    m_jackpotTurnOverDragon(data.pf);
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
-                    OnSelectDragon(data.selectDragon);
+                    OnSelectDragonResult(data.pg);
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_LEAVE:
-                    OnLeave(data.leave);
+                    m_Logout(data.ot);
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET:
-                    OnChangeBet(data.changeBet);
+                    ChangeBetNumAtBoard(data.ph);
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_START:
-                    OnGambleSelectStart(data.gambleSelectStart);
+                    Proto_func_GAME_SMALLGAME_SELECT_FIRST(data.pi);
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT:
-                    OnGambleSelect(data.gambleSelect);
+                    ApplyGambleSelect(data.pj);
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_START_OVER:
-                    OnGambleSelectOver();
+                    StartGambleLeave();
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES:
-                    OnSetAutoTimes(data.autoTimes);
+                    bfvu(data.pk);
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_REFRESH_BALANCE:
-                    OnRefreshBalance(data.refreshBalance);
+                    OnRefreshBalance(data.nt);
                     break;
 
                 case (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
@@ -169,22 +169,22 @@ namespace Evrolia
                 case PlayerState.enPlayerState_Playing_CommonGame_Show:
                     m_PlayerInfoScp.ResetChipsToServerValue(false);
                     SwitchGameState(GameState.enGameState_In_CommonGame);
-                    RestoreCommonGameScene(sceneInfo);
+                    m_agreeETMReleasedDispose(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_Playing_Small_Game_Show:
                     m_PlayerInfoScp.ResetChipsToServerValue(false);
                     SwitchGameState(GameState.enGameState_In_SmallGame);
-                    RestoreSmallGameScene(sceneInfo);
+                    m_restoreFreeGameScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_TurnOver_Dragon:
                     m_PlayerInfoScp.ResetChipsToServerValue(false);
                     SwitchGameState(GameState.enGameState_In_TURNOVER_DRAGON);
-                    RestoreTurnOverDragonScene(sceneInfo);
+                    ParseTurnOverDragonScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_Gamble:
                     m_PlayerInfoScp.ResetChipsToServerValue(false);
                     SwitchGameState(GameState.enGameState_In_GAMBLE);
-                    RestoreGambleScene(sceneInfo);
+                    ParseGambleScene(sceneInfo);
                     break;
                 case PlayerState.enPlayerState_OffLine:
                     m_PlayerInfoScp.UIHide();
@@ -224,7 +224,7 @@ namespace Evrolia
             }
             // Show state is reset and auto play paused before the dragon sequence starts, so no
             // spin result or auto spin overlaps it.
-            ResetShowState();
+            bfwx();
             PauseAuto();
             SwitchGameState(GameState.enGameState_In_TURNOVER_DRAGON);
             m_JackpotScp.SetJackpotValues(jackpot.showDragonSeq);
@@ -254,52 +254,52 @@ namespace Evrolia
             // and does not stop room entry.
             try
             {
-                NetCmdMetaData data = new NetCmdMetaData();
-                data.subCMD = message.subcmd;
+                CommandPacket data = new CommandPacket();
+                data.nc = message.subcmd;
 
                 bool dispatch = true;
                 switch ((Dragons5Proto.SubCmd)message.subcmd)
                 {
                     case Dragons5Proto.SubCmd.SUBS_GAME_START:
-                        data.gameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(message.body.privatedata);
+                        data.nv = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(message.body.privatedata);
                         // For a plain spin with neither jackpot nor free game, the win lines are
                         // cleared so that a replay only restores reels, bet, win and balance
                         // without replaying line wins.
-                        if (!data.gameStart.bHaveJackPot && !data.gameStart.bHaveSmallGame)
+                        if (!data.nv.bHaveJackPot && !data.nv.bHaveSmallGame)
                         {
-                            data.gameStart.winPayLineInfo = null;
+                            data.nv.winPayLineInfo = null;
                         }
                         // The bet shown is bet count times line count times the score rate; for
                         // example 2.5 times 20 lines at rate 10 gives 500.
                         m_PlayerInfoScp.AddChips(Convert.ToInt64(_iBetCount * _iLineCount * GetRoomTypeValue()));
-                        m_PlayerInfoScp.ReduceChips(data.gameStart.iTotalWinScore);
-                        m_PlayerInfoScp.UpdateCreditFromServer(data.gameStart.curJetton);
+                        m_PlayerInfoScp.ReduceChips(data.nv.iTotalWinScore);
+                        m_PlayerInfoScp.UpdateCreditFromServer(data.nv.curJetton);
                         break;
 
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
-                        data.smallGameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(message.body.privatedata);
-                        data.smallGameStart.winPayLineInfo = null;
-                        m_GameTextScp.ShowGameTotalWin(oj.bhsx(data.smallGameStart.iTotalWinScore / GetRoomTypeValue()));
+                        data.pc = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(message.body.privatedata);
+                        data.pc.winPayLineInfo = null;
+                        m_GameTextScp.ShowGameTotalWin(oj.bhsx(data.pc.iTotalWinScore / GetRoomTypeValue()));
                         //服务器扣了已获得免费游戏次数 所以我们每次都要判断 最后一次的情况
-                        if (data.smallGameStart.curUseFreeTimes - data.smallGameStart.curTotalFreeTimes == 0
-                            && data.smallGameStart.rmaindSelectDragonTimes < 1)
+                        if (data.pc.curUseFreeTimes - data.pc.curTotalFreeTimes == 0
+                            && data.pc.rmaindSelectDragonTimes < 1)
                         {
-                            data.smallGameStart = null;
+                            data.pc = null;
                             dispatch = false;
                             SwitchGameState(GameState.enGameState_In_CommonGame);
                         }
                         else
                         {
-                            m_PlayerInfoScp.ReduceChips(data.smallGameStart.iTotalWinScore);
+                            m_PlayerInfoScp.ReduceChips(data.pc.iTotalWinScore);
                         }
                         break;
 
                     case Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL:
-                        data.jackpotPool = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL>(message.body.privatedata);
+                        data.pd = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL>(message.body.privatedata);
                         break;
 
                     case Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT:
-                        data.startJackpot = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(message.body.privatedata);
+                        data.pe = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(message.body.privatedata);
                         break;
 
                     case Dragons5Proto.SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
@@ -308,7 +308,7 @@ namespace Evrolia
                         // state before calling this method.
                         if (_curPlayerStatus == PlayerState.enPlayerState_TurnOver_Dragon)
                         {
-                            data.turnOverDragon = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(message.body.privatedata);
+                            data.pf = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(message.body.privatedata);
                         }
                         else
                         {
@@ -317,22 +317,22 @@ namespace Evrolia
                         break;
 
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
-                        data.selectDragon = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(message.body.privatedata);
+                        data.pg = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(message.body.privatedata);
                         // A replayed pick shows one more remaining pick than the stored message
                         // holds, for example 2 becomes 3, while 0 stays 0 so a finished pick
                         // sequence is never reopened.
-                        if (data.selectDragon.rmaindSelectDragonTimes > 0)
+                        if (data.pg.rmaindSelectDragonTimes > 0)
                         {
-                            data.selectDragon.rmaindSelectDragonTimes++;
+                            data.pg.rmaindSelectDragonTimes++;
                         }
                         break;
 
                     case Dragons5Proto.SubCmd.SUBS_LEAVE:
-                        data.leave = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(message.body.privatedata);
+                        data.ot = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(message.body.privatedata);
                         break;
 
                     case Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET:
-                        data.changeBet = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(message.body.privatedata);
+                        data.ph = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(message.body.privatedata);
                         break;
 
                     // Line changes and close-window messages are parsed no further and not
@@ -352,7 +352,7 @@ namespace Evrolia
                         break;
 
                     case Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES:
-                        data.autoTimes = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(message.body.privatedata);
+                        data.pk = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(message.body.privatedata);
                         break;
                     default:
                         dispatch = false;
@@ -422,7 +422,7 @@ namespace Evrolia
             {
                 if (_bIsAuto)
                 {
-                    StopAuto();
+                    ResetWinDisplay();
                 }
                 else
                 {
@@ -458,15 +458,15 @@ namespace Evrolia
         private void OnNetCommand(int cmd, object payload)
         {
             // Payloads of any other type are ignored.
-            if (payload.GetType() != typeof(NetCmdMetaData))
+            if (payload.GetType() != typeof(CommandPacket))
             {
                 return;
             }
 
-            var data = (NetCmdMetaData)payload;
+            var data = (CommandPacket)payload;
             // Commands taken by the queue are not dispatched here; everything else is handled
             // immediately as a live message.
-            if (TryQueueCommand(data))
+            if (IsPayloadSeqMatched(data))
             {
                 return;
             }
@@ -494,7 +494,7 @@ namespace Evrolia
             {
                 return;
             }
-            ResetShowState();
+            bfwx();
             ClientProto.FixRoomInfo roomInfo = enterData.roomInfo;
 
             if (roomInfo == null)
@@ -514,7 +514,7 @@ namespace Evrolia
             _iLineCount = tableInfo.lineCnt;
             // Bets travel in tenths: a server value of 25 becomes 2.5 here and is sent back as 25.
             _iBetCount = tableInfo.betCnt / 10f;
-            SetAuto(false);
+            SetAutoBool(0);
             _bIsFreeGameWill = false;
             _bIsJackpotWIll = false;
             _bIsAutoPasume = false;
@@ -539,7 +539,7 @@ namespace Evrolia
                 }
             }
 
-            SetMyPlayNow(_bIsMyPlayNow);
+            ViewMode_Active_Disable(_bIsMyPlayNow);
             UpdateJackpotPool(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, false);
             m_GameTextScp.ShowGameUniqueId(tableInfo.gameUniqueId.ToString());
             m_GameTextScp.SetJackpotUniqueId(tableInfo.gameUniqueId.ToString());
@@ -581,7 +581,7 @@ namespace Evrolia
             // Replaying the last server message after the scene restore brings reels, wins and
             // counters back to what the server last sent.
             ReplayLastCommand(tableInfo.lastSubMessage);
-            GameObject current = GameFacade.GetCurrentGameObject(GameFacade.GetCurrentFrame(), false);
+            GameObject current = mn.bax(mn.zx(), false);
             if (current != null)
             {
                 var tipsPage = current.GetComponent<UITipsPage>();
@@ -649,14 +649,14 @@ namespace Evrolia
             m_PlayerInfoScp.UpdateCreditFromServer(ret.curJetton);
             _lFreeGameTotalWin = 0;
 
-            SetResultMessage(string.Empty);
+            idb(string.Empty);
             _fLocalResendOrRecetStartTime = -1;
             if (!isReplay)
             {
                 // Only live messages update the last server timestamp, so a replay never moves it.
                 _lLastServerTimestamp = ret.timestamp;
             }
-            ResetShowState();
+            bfwx();
             _iBetCount = (ret.iBet / 10f);
             _iLineCount = ret.iLineCnt;
             _lCurTotalWin = ret.iTotalWinScore;
@@ -887,7 +887,7 @@ namespace Evrolia
                 {
                     StopCoroutine(_freeGameShowLianhuaCor);
                 }
-                _freeGameShowLianhuaCor = StartCoroutine(ShowLianhuaDelayed());
+                _freeGameShowLianhuaCor = StartCoroutine(DelayForFreeGameBegin());
             }
         }
         internal void ChangeBet(int step)
@@ -906,7 +906,7 @@ namespace Evrolia
                 }
                 return;
             }
-            if (!CanChangeBet())
+            if (!CanSpin())
             {
                 return;
             }
@@ -957,7 +957,24 @@ namespace Evrolia
             {
                 return;
             }
-            ResumeAuto();
+            ResumeAuto(false);
+        }
+
+        /// <summary>
+        /// True while the gamble page is open and shown.
+        /// </summary>
+        private bool IsGambleShowing()
+        {
+            return m_GambleRoot != null && m_GambleRoot.activeSelf;
+        }
+
+        /// <summary>
+        /// True when the gamble holds an amount to collect, so leaving collects it; otherwise
+        /// leaving just closes the gamble.
+        /// </summary>
+        internal bool isAllowAutoLeave()
+        {
+            return _lGambleAmount > 0;
         }
 
         internal void DisableSpin()
@@ -969,7 +986,7 @@ namespace Evrolia
             }
         }
 
-        internal void SelectGambleCard(ActionForCard555 choice)
+        internal void SelectGambleCard(enCardSelect choice)
         {
             if (!_bIsMyPlayNow)
             {

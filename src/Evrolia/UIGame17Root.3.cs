@@ -139,12 +139,12 @@ namespace Evrolia
 
             if (_iAutoTimes > 0)
             {
-                m_setIsAuto(false);
+                ResumeAuto(false);
             }
 
             if (m_SpinButton && m_SpinButton.GetEnAutoSpinStatus() == UIGame17SpinButton.ClickStatus.LongStatus)
             {
-                m_setLongPressAuto(false);
+                OnSpinButtonStatus(UIGame17SpinButton.ClickStatus.SortStatus);
             }
         }
 
@@ -233,7 +233,7 @@ namespace Evrolia
             // and switches from spectator to player.
             if (psm.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
-                m_SetGamePlayerStatus(PlayerState.enPlayerState_Init, string.Empty);
+                OnPlayerStateChanged(PlayerState.enPlayerState_Init, string.Empty);
 
                 m_GameTextScp.ShowGameTotalWin(0L);
                 m_GameTextScp.ShowGameTotalBet(0L);
@@ -269,7 +269,7 @@ namespace Evrolia
                     // A forced leave goes to the lobby at once; otherwise the exit waits for the
                     // scroll to end.
                     if (psm.bMustOut)
-                        m_DirectlyRepalceIntoLobby();
+                        BackHomeAfterKnick();
                     else
                         _bKnickFromServerForGetoutAfterScroll = true;
                 }
@@ -292,7 +292,7 @@ namespace Evrolia
 
             int subCmd = 6;
             mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, exchange);
-            m_showCloseShowRootUi();
+            IncreaseLogicSeq();
         }
 
         void m_jackpotTurnOverDragon(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON psk)
@@ -317,7 +317,7 @@ namespace Evrolia
                     m_JackpotScpV.SetWinType(psk.JackPotDragon);
                 }
 
-                m_showJackpotWin(psk.totalWin, psk.jackPotScore);
+                OnScrollWin(psk.totalWin, psk.jackPotScore);
             }
             else
             {
@@ -342,7 +342,7 @@ namespace Evrolia
             this._iFreeTimes = Scene.TotalFreeTimes - Scene.curFreeTimes;
             this._iFreeGameAllowTimes = Scene.rmaindSelectDragonTimes;
 
-            m_updateFreeGameSelectDragom(Scene.selectDragonName);
+            idb(Scene.selectDragonName);
 
             if ((Scene.curFreeTimes - Scene.TotalFreeTimes) <= 0)
             {
@@ -352,7 +352,7 @@ namespace Evrolia
 
         internal void m_resetFreeGameIntroduction()
         {
-            m_initFreeGameState();
+            bfwx();
             SwitchGameState(GameState.enGameState_In_CommonGame);
         }
 
@@ -370,7 +370,7 @@ namespace Evrolia
                     // cannot send another spin.
                     if (m_SpinButton.GetEnButtonStatus() != UIGame17SpinButton.ButtonStatus.CanNotClick)
                     {
-                        if (this.m_onClickOnceSpinButton())
+                        if (this.SendGameStart())
                         {
                             m_SpinButton.ChangeButtonStatus(UIGame17SpinButton.ButtonStatus.CanNotClick);
                             if (m_SpinButtonV)
@@ -395,7 +395,7 @@ namespace Evrolia
 
                 // Only the seated player sends the stop request to the server; spectators stop the
                 // reels locally only.
-                if (m_isMyPlayWhirlSpinEndImmediate())
+                if (curPlayNow)
                 {
                     //手动停止
                     this.m_sendSpinStopReq();
@@ -457,13 +457,13 @@ namespace Evrolia
             }
 
             // The balance is refreshed after every scroll end, whichever layout ended.
-            m_updatePlayerBalanceNow();
+            bfxq();
         }
 
         void startGameWithInLocalData(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START body, bool bIsLocalStartGame)
         {
             m_PlayerInfoScp.UpdateCreditFromServer(body.curJetton);
-            m_initFreeGameState();
+            bfwx();
             this._fLocalResendOrRecetStartTime = -1f;
 
             // Only server-started rounds update the last server timestamp, so local restarts do
@@ -481,7 +481,7 @@ namespace Evrolia
             //服务器发送的小游戏时记录免费次数
             this.SwitchGameState(GameState.enGameState_In_SmallGame);
 
-            this.m_updateHitJackpot(body.GrandScore, body.MajorScore, body.MinorScore, body.MiniScore, true);
+            this.m_setJackpotPoolTxt(body.GrandScore, body.MajorScore, body.MinorScore, body.MiniScore, true);
 
             m_GameTextScp.ShowGameTotalBet(System.Convert.ToInt64((_iBetCount * _iLineCount)));
             m_GameTextScp.ShowLineCount(body.PayLineNum);
@@ -491,7 +491,7 @@ namespace Evrolia
 
             if (body.RedEnvelopeTimes > 1)
             {
-                m_showFreeLianhuaDubble(body.RedEnvelopeTimes, '+');
+                SetLianhuaTime(body.RedEnvelopeTimes, '+');
             }
 
             if (m_FreeLianhuaRoot)
@@ -506,13 +506,13 @@ namespace Evrolia
 
             // The same result is fed to both the landscape and the portrait reels so either layout
             // shows the same spin.
-            m_ScrollWhirlScp.iii(m_convertLineBlock(body.iLineBolck), body.RedEnvelopeTimes > 1);
+            m_ScrollWhirlScp.iii(bfwl(body.iLineBolck), body.RedEnvelopeTimes > 1);
             m_ScrollWhirlScp.iij(body.winPayLineInfo, _lCurTotalWin);
             m_ScrollWhirlScp.iih(body.timestamp);
 
             if (m_ScrollWhirlScpV)
             {
-                m_ScrollWhirlScpV.iii(m_convertLineBlock(body.iLineBolck), body.RedEnvelopeTimes > 1);
+                m_ScrollWhirlScpV.iii(bfwl(body.iLineBolck), body.RedEnvelopeTimes > 1);
                 m_ScrollWhirlScpV.iij(body.winPayLineInfo, _lCurTotalWin);
                 m_ScrollWhirlScpV.iih(body.timestamp);
             }
@@ -579,7 +579,7 @@ namespace Evrolia
         {
             SwitchGameState(GameState.enGameState_In_SmallGame);
             // Entering free rounds ends long-press auto.
-            m_setLongPressAuto(false);
+            OnSpinButtonStatus(UIGame17SpinButton.ClickStatus.SortStatus);
         }
 
         internal bool m_getIsFreeReward_LianhuaUI(int iseq, UIGame17FrameAnimation.IconType loaction)
@@ -609,18 +609,18 @@ namespace Evrolia
                         // not on every frame.
                         _fAutoNextTime = -1f;
                         this.SetAutoBool(_iAutoTimes);
-                        this.m_onClickOnceSpinButton();
+                        this.SendGameStart();
                     }
                     else if (m_SpinButton && m_SpinButton.GetEnAutoSpinStatus() == UIGame17SpinButton.ClickStatus.LongStatus)
                     {
                         _fAutoNextTime = -1f;
-                        this.m_onClickOnceSpinButton();
+                        this.SendGameStart();
                     }
                 }
                 else if (_curGameStatus == GameState.enGameState_In_SmallGame && _iFreeTimes > 0)
                 {
                     _fAutoNextTime = -1f;
-                    this.m_freeButtonPress();
+                    this.SendFreeGameSpin();
                 }
             }
 
@@ -628,7 +628,7 @@ namespace Evrolia
             // pushed the next update further out.
             if (_fUpdateJackpotPoolTime < Time.time)
             {
-                this.m_randDisplayJackpot();
+                this.RequestJackpotPool();
 
                 _fUpdateJackpotPoolTime = Time.time + oj.bvc;
             }
@@ -650,7 +650,7 @@ namespace Evrolia
             // The back key exits the game from any state.
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                NormalExitGame();
+                ToggleExitBox();
             }
         }
 
@@ -664,7 +664,7 @@ namespace Evrolia
             {
                 return;
             }
-            this.m_initFreeGameState();
+            this.bfwx();
 
             ClientProto.FixRoomInfo roomInfo = rspBody.roomInfo;
 
@@ -690,7 +690,7 @@ namespace Evrolia
             _iLineCount = tabInfo.lineCnt;
             // The bet is stored as a tenth of the table value; a betCnt of 50 gives 5.
             _iBetCount = tabInfo.betCnt / 10f;
-            m_setWaitMessageNow(false);
+            SetAutoBool(0);
             this._bIsFreeGameWill = false;
             this._bIsJackpotWIll = false;
             this._bIsAutoPasume = false;
@@ -716,7 +716,7 @@ namespace Evrolia
             ViewMode_Active_Disable(_bIsMyPlayNow);
 
             //奖池
-            this.m_updateHitJackpot(tabInfo.GrandScore, tabInfo.MajorScore, tabInfo.MinorScore, tabInfo.MiniScore, false);
+            this.m_setJackpotPoolTxt(tabInfo.GrandScore, tabInfo.MajorScore, tabInfo.MinorScore, tabInfo.MiniScore, false);
 
             //记录局号
             m_GameTextScp.ShowGameUniqueId(tabInfo.gameUniqueId.ToString());
@@ -766,9 +766,9 @@ namespace Evrolia
 
             // The player state is set after the buttons and the jackpot lock, together with the
             // scene info used to restore a round.
-            this.m_SetGamePlayerStatus((PlayerState)tabInfo.playerState, tabInfo.sceneInfo);
+            this.OnPlayerStateChanged((PlayerState)tabInfo.playerState, tabInfo.sceneInfo);
 
-            this.m_setSubMsgTips(tabInfo.lastSubMessage);
+            this.RemoveLastEventCmd(tabInfo.lastSubMessage);
 
             GameObject exchange = mn.bax(mn.zx(), false);
             if (exchange != null)
@@ -778,7 +778,7 @@ namespace Evrolia
                 if (tipsPager != null)
                 {
                     // Shows the room-open tip for two seconds if the tips page is already loaded.
-                    string s = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, m_getFiveBetString());
+                    string s = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetRoomTypeValue());
                     tipsPager.SetContent(s, 2.0f);
                 }
             }
@@ -792,7 +792,7 @@ namespace Evrolia
                 StopCoroutine(_jackpotTriggerCor);
             }
 
-            _jackpotTriggerCor = StartCoroutine(delayStartProcessResetStatus(bIsFree));
+            _jackpotTriggerCor = StartCoroutine(EnterJackpotEvent(bIsFree));
         }
 
         void m_setJackpotPoolTxt(long a, long b, long j, long q, bool wipeFake = false)
@@ -806,14 +806,14 @@ namespace Evrolia
 
         void m_updateJackpotPoolView(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL psb)
         {
-            this.m_updateHitJackpot(psb.GrandScore, psb.MajorScore, psb.MinorScore, psb.MiniScore, true);
+            this.m_setJackpotPoolTxt(psb.GrandScore, psb.MajorScore, psb.MinorScore, psb.MiniScore, true);
         }
 
         void _waitToGoLobby()
         {
-            if (SceneStateUtil.GetCurStateName() == "CStateGame")
+            if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
-                SceneStateUtil.ShowState("CStateHome", false);
+                StateMachine.ChangeState("CStateHome", false);
 
                 RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
@@ -835,12 +835,12 @@ namespace Evrolia
 
             if (_iAutoTimes > 0)
             {
-                m_setIsAuto(false);
+                ResumeAuto(false);
             }
 
             if (m_SpinButton && m_SpinButton.GetEnAutoSpinStatus() == UIGame17SpinButton.ClickStatus.LongStatus)
             {
-                m_setLongPressAuto(false);
+                OnSpinButtonStatus(UIGame17SpinButton.ClickStatus.SortStatus);
             }
         }
 
@@ -870,8 +870,8 @@ namespace Evrolia
             {
                 Debug.LogError("ProcessNeedRevertGame:" + iSeq + ":" + GetLogicSeq());
                 SetLoopCount(-1);
-                GameRevertUtil.SetRevertTime(Time.realtimeSinceStartup + 2f);
-                GameRevertUtil.Revert();
+                NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+                NetWorkManager.SendRevertGame();
                 return true;
             }
 
@@ -890,7 +890,7 @@ namespace Evrolia
             this.SetAutoBool(Scene.remaindAutoTimes);
             // Auto play is switched off while the remaining count from the scene is kept for the
             // buttons.
-            m_setIsAuto(false);
+            ResumeAuto(false);
 
             //reset all button
             m_GameButtonScp.UpdateAutoButtons(_bIsAuto, Scene.remaindAutoTimes, false);
@@ -912,7 +912,7 @@ namespace Evrolia
                 m_SelectDragonPage = null;
             }
 
-            this.m_updatePlayerBalanceNow();
+            this.bfxq();
         }
 
         void _duringBonusGame_DoSomething()
@@ -926,7 +926,7 @@ namespace Evrolia
                 StopCoroutine(_freeGameWinCor);
             }
 
-            _freeGameWinCor = StartCoroutine(delayStartProcessFreeGameEnd());
+            _freeGameWinCor = StartCoroutine(EnFreeGameEnd());
         }
 
         internal void m_clearSelectDragonPage()
@@ -938,7 +938,7 @@ namespace Evrolia
                 m_SelectDragonPage = null;
             }
 
-            this.m_updatePlayerBalanceNow();
+            this.bfxq();
         }
 
         internal void m_didSetLianhua(bool a)
@@ -998,7 +998,7 @@ namespace Evrolia
                     StopCoroutine(_freeGameShowLianhuaCor);
                 }
 
-                _freeGameShowLianhuaCor = StartCoroutine(_delayShowLianhuaCor());
+                _freeGameShowLianhuaCor = StartCoroutine(DelayForFreeGameBegin());
             }
         }
     }

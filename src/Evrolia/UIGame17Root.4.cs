@@ -103,10 +103,12 @@ namespace Evrolia
         }
         private bool _bIsNeedGoToGamble = false;
 
+        private string _gameStrId;
+
         internal string CurGameStrId
         {
-            get { return asg; }
-            private set { asg = value; }
+            get { return _gameStrId; }
+            private set { _gameStrId = value; }
         }
         #endregion
 
@@ -168,12 +170,12 @@ namespace Evrolia
                 m_ScrollWhirlScpV.onPlayScrollAniEvent += OnPlayScrollAniV;
             }
 
-            SetLanguageForAll("17");
+            CurGameStrId = "17";
             RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, ExchangeLayout);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnReceiveMetarialInfo);
-            InitGameUI();
-            PlayRandomScrollAni();
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGameMessage);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomReconnect);
+            ClearRuleBox();
+            InitRoom();
             m_GameTextScp.ShowSpecialWinText(string.Empty);
             if (m_WhrilScp != null)
             {
@@ -193,8 +195,8 @@ namespace Evrolia
             {
                 return false;
             }
-            Debug.Log("send game start + " + IsGameBusy().ToString());
-            if (IsGameBusy() == true)
+            Debug.Log("send game start + " + IsWaitingResponse().ToString());
+            if (IsWaitingResponse() == true)
             {
                 return false;
             }
@@ -219,11 +221,11 @@ namespace Evrolia
                 // the coin shortage tip.
                 if (_bIsAuto == true)
                 {
-                    StopAuto();
+                    ResetWinDisplay();
                 }
                 else
                 {
-                    YouShowLog(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 }
                 return false;
             }
@@ -244,7 +246,7 @@ namespace Evrolia
 
             // Proto_func_resend is called right after each send, and the success handlers call
             // Proto_func_remove, so they are meant to be paired.
-            Proto_func_resend();
+            IncreaseLogicSeq();
 
             // Only a manual spin switches the buttons to the stop state. Under auto-spin they keep
             // their auto display.
@@ -267,7 +269,7 @@ namespace Evrolia
         private void Proto_func_SUBS_GAME_BROAD_START_SMALLGAME(SC_SUBS_GAME_SMALLGAME_START SC_game_small, bool bIsReconnect)
         {
             m_PlayerInfoScp.UpdateCreditFromServer(SC_game_small.curJetton);
-            Proto_func_remove();
+            bfwx();
 
             _fLocalResendOrRecetStartTime = -1f;
 
@@ -283,7 +285,7 @@ namespace Evrolia
             _iFreeTimes = SC_game_small.curTotalFreeTimes - SC_game_small.curUseFreeTimes;
             _lCurTotalWin = SC_game_small.iTotalWinScore;
             SwitchGameState(GameState.enGameState_In_SmallGame);
-            JackpotDataSetting(SC_game_small.GrandScore, SC_game_small.MajorScore, SC_game_small.MinorScore, SC_game_small.MiniScore, true);
+            UpdateJackpotPool(SC_game_small.GrandScore, SC_game_small.MajorScore, SC_game_small.MinorScore, SC_game_small.MiniScore, true);
             // The win field shows bet times lines here, not the server win, and is truncated to a
             // whole number.
             m_GameTextScp.ShowGameTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
@@ -310,12 +312,12 @@ namespace Evrolia
             }
             // The horizontal and vertical scroll views get the same blocks, result and timestamp,
             // so both layouts stay in step whichever one is shown.
-            m_ScrollWhirlScp.iii(ConvertResultListToArray(SC_game_small.iLineBolck), SC_game_small.RedEnvelopeTimes > 1);
+            m_ScrollWhirlScp.iii(bfwl(SC_game_small.iLineBolck), SC_game_small.RedEnvelopeTimes > 1);
             m_ScrollWhirlScp.iij(SC_game_small.winPayLineInfo, _lCurTotalWin);
             m_ScrollWhirlScp.iih(SC_game_small.timestamp);
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.iii(ConvertResultListToArray(SC_game_small.iLineBolck), SC_game_small.RedEnvelopeTimes > 1);
+                m_ScrollWhirlScpV.iii(bfwl(SC_game_small.iLineBolck), SC_game_small.RedEnvelopeTimes > 1);
                 m_ScrollWhirlScpV.iij(SC_game_small.winPayLineInfo, _lCurTotalWin);
                 m_ScrollWhirlScpV.iih(SC_game_small.timestamp);
             }
@@ -352,17 +354,17 @@ namespace Evrolia
 
         private void Proto_func_GAME_SMALLGAME_SELECT_FIRST(SC_SUBS_GAMBLE_SELECT_START SC_game_Gamble)
         {
-            Proto_func_remove();
+            bfwx();
             m_PlayerInfoScp.ReduceChips(SC_game_Gamble.GambleAmount);
             // The gamble state must be set before ClearGamble and the amount setters, because
             // ChangeGameStateUI shows the gamble UI.
             SwitchGameState(GameState.enGameState_In_GAMBLE);
-            ClearGamble();
+            PauseAuto();
             if (m_GambleScp != null)
             {
                 // The gamble base is the gamble amount turned into bet units, then passed through
                 // GetGambleBetValue. The double and big double choices show 2x and 4x that base.
-                long tmpBase = Dragons5CalculateLib.GetGambleBetValue(SC_game_Gamble.GambleAmount / GetRoomTypeValue());
+                long tmpBase = oj.bhsx(SC_game_Gamble.GambleAmount / GetRoomTypeValue());
                 m_GambleScp.setGambleAmount(tmpBase);
                 m_GambleScp.setColortoWinNum(tmpBase * 2);
                 m_GambleScp.setLandFlatToWinNumbyGuess(tmpBase * 4);
@@ -374,7 +376,7 @@ namespace Evrolia
 
         private void Proto_func_SUBS_UPDATE_JACKPOT_POOL(SC_SUBS_UPDATE_JACKPOT_POOL jackpotCur)
         {
-            JackpotDataSetting(jackpotCur.GrandScore, jackpotCur.MajorScore, jackpotCur.MinorScore, jackpotCur.MiniScore, true);
+            UpdateJackpotPool(jackpotCur.GrandScore, jackpotCur.MajorScore, jackpotCur.MinorScore, jackpotCur.MiniScore, true);
         }
 
         /// <summary>
@@ -400,62 +402,62 @@ namespace Evrolia
             */
             try
             {
-                GameEvent newEvent;
-                newEvent = new GameEvent();
-                newEvent.iCmdType = csgameResponse.subcmd;
+                CommandPacket newEvent;
+                newEvent = new CommandPacket();
+                newEvent.nc = csgameResponse.subcmd;
                 bool bNeedResetScrollData = true;
 
                 // bNeedResetScrollData decides whether the rebuilt event is fed back through
                 // ReceviceDragons5GameEvent in reconnect mode. Cases that clear it only adjust
                 // state here.
-                switch ((_5_Dragons_SubCmd)csgameResponse.subcmd)
+                switch ((Dragons5Proto.SubCmd)csgameResponse.subcmd)
                 {
                     case Dragons5Proto.SubCmd.SUBS_GAME_START:
                         {
-                            newEvent.SC_ggame_Start = JsonUtility.FromJson<SC_SUBS_GAME_START>(csgameResponse.body.privatedata);
-                            if ((newEvent.SC_ggame_Start.bHaveJackPot == false)
-                               && (newEvent.SC_ggame_Start.bHaveSmallGame == false))
+                            newEvent.nv = JsonUtility.FromJson<SC_SUBS_GAME_START>(csgameResponse.body.privatedata);
+                            if ((newEvent.nv.bHaveJackPot == false)
+                               && (newEvent.nv.bHaveSmallGame == false))
                             {
                                 //最后一轮命令是白张，设定备份数据为null
-                                newEvent.SC_ggame_Start.winPayLineInfo = null;
+                                newEvent.nv.winPayLineInfo = null;
                             }
                             // On a plain spin the win and total are reset from the stored message,
                             // and money is taken from its curJetton. Nothing is left as it was
                             // before the reconnect.
                             m_PlayerInfoScp.AddChips(System.Convert.ToInt64(_iBetCount * _iLineCount * GetRoomTypeValue()));
-                            m_PlayerInfoScp.ReduceChips(newEvent.SC_ggame_Start.iTotalWinScore);
-                            m_PlayerInfoScp.UpdateCreditFromServer(newEvent.SC_ggame_Start.curJetton);
+                            m_PlayerInfoScp.ReduceChips(newEvent.nv.iTotalWinScore);
+                            m_PlayerInfoScp.UpdateCreditFromServer(newEvent.nv.curJetton);
                         }
                         break;
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START:
                         {
-                            newEvent.SC_ggame_Small_Start = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(csgameResponse.body.privatedata);
-                            newEvent.SC_ggame_Small_Start.winPayLineInfo = null;
-                            m_GameTextScp.ShowGameTotalWin(Dragons5CalculateLib.GetGambleBetValue(newEvent.SC_ggame_Small_Start.iTotalWinScore / GetRoomTypeValue()));
+                            newEvent.pc = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(csgameResponse.body.privatedata);
+                            newEvent.pc.winPayLineInfo = null;
+                            m_GameTextScp.ShowGameTotalWin(oj.bhsx(newEvent.pc.iTotalWinScore / GetRoomTypeValue()));
                             // When every free spin is used and no dragon selections remain, the
                             // free game is over. The game returns to the common state and nothing
                             // is replayed.
-                            if ((newEvent.SC_ggame_Small_Start.curUseFreeTimes - newEvent.SC_ggame_Small_Start.curTotalFreeTimes) == 0
-                               && (newEvent.SC_ggame_Small_Start.rmaindSelectDragonTimes < 1))
+                            if ((newEvent.pc.curUseFreeTimes - newEvent.pc.curTotalFreeTimes) == 0
+                               && (newEvent.pc.rmaindSelectDragonTimes < 1))
                             {
                                 //对于选龙，最后一条命令是选龙时，不做回退
-                                newEvent.SC_ggame_Small_Start = null;
+                                newEvent.pc = null;
                                 bNeedResetScrollData = false;
                                 SwitchGameState(GameState.enGameState_In_CommonGame);
                             }
                             else
                             {
-                                m_PlayerInfoScp.ReduceChips(newEvent.SC_ggame_Small_Start.iTotalWinScore);
+                                m_PlayerInfoScp.ReduceChips(newEvent.pc.iTotalWinScore);
                             }
 
                         }
                         break;
                     case Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL:
 
-                        newEvent.SC_jackpot_Pool = JsonUtility.FromJson<SC_SUBS_UPDATE_JACKPOT_POOL>(csgameResponse.body.privatedata);
+                        newEvent.pd = JsonUtility.FromJson<SC_SUBS_UPDATE_JACKPOT_POOL>(csgameResponse.body.privatedata);
                         break;
                     case Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT:
-                        newEvent.SC_ting_Start = JsonUtility.FromJson<SC_SUBS_GAME_START_JACKPOT>(csgameResponse.body.privatedata);
+                        newEvent.pe = JsonUtility.FromJson<SC_SUBS_GAME_START_JACKPOT>(csgameResponse.body.privatedata);
                         break;
                     case Dragons5Proto.SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
                         {
@@ -466,28 +468,28 @@ namespace Evrolia
                                 return;
                             }
 
-                            newEvent.SC_jackpot_select = JsonUtility.FromJson<SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(csgameResponse.body.privatedata);
+                            newEvent.pf = JsonUtility.FromJson<SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(csgameResponse.body.privatedata);
                         }
                         break;
                     case Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                         {
-                            newEvent.SC_small_select = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(csgameResponse.body.privatedata);
+                            newEvent.pg = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(csgameResponse.body.privatedata);
 
                             // The stored message already counted the selection it answered. Adding
                             // one back lets the replay offer that selection again, but only while
                             // any remain.
-                            if (newEvent.SC_small_select.rmaindSelectDragonTimes > 0)
+                            if (newEvent.pg.rmaindSelectDragonTimes > 0)
                             {
-                                newEvent.SC_small_select.rmaindSelectDragonTimes++;
+                                newEvent.pg.rmaindSelectDragonTimes++;
                             }
                             
                         }
                         break;
                     case Dragons5Proto.SubCmd.SUBS_LEAVE:
-                        newEvent.SC_Logout = JsonUtility.FromJson<SC_SUBS_LEAVE>(csgameResponse.body.privatedata);
+                        newEvent.ot = JsonUtility.FromJson<SC_SUBS_LEAVE>(csgameResponse.body.privatedata);
                         break;
                     case Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET:
-                        newEvent.SC_inner_changeBet = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(csgameResponse.body.privatedata);
+                        newEvent.ph = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(csgameResponse.body.privatedata);
                         break;
                     case Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_LINE:
                         bNeedResetScrollData = false;
@@ -503,7 +505,7 @@ namespace Evrolia
                         }
                         break;
                     case Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES:
-                        newEvent.payload_set_auto_round_count = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(csgameResponse.body.privatedata);
+                        newEvent.pk = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(csgameResponse.body.privatedata);
                         break;
                     default:
                         bNeedResetScrollData = false;
@@ -512,7 +514,7 @@ namespace Evrolia
 
                 if (bNeedResetScrollData == true)
                 {
-                    ReceviceDragons5GameEvent(newEvent, true);
+                    DispatchCommand(newEvent, true);
                 }
             }
             catch (Exception ex)
@@ -530,7 +532,7 @@ namespace Evrolia
             {
                 StopCoroutine(_jackpotTriggerCor);
             }
-            _jackpotTriggerCor = StartCoroutine(TriggerJackpotFrameCoroutine(status));
+            _jackpotTriggerCor = StartCoroutine(EnterJackpotEvent(status));
         }
 
         /// <summary>
@@ -542,7 +544,7 @@ namespace Evrolia
             {
                 StopCoroutine(_gambleLeaveCor);
             }
-            _gambleLeaveCor = StartCoroutine(GambleLeaveDelayed());
+            _gambleLeaveCor = StartCoroutine(ScrollGamble());
         }
 
         /// <summary>
@@ -601,7 +603,7 @@ namespace Evrolia
             m_GameTextScp.ShowFreeGameAllowTimes(freeScene.rmaindSelectDragonTimes);
             _iFreeTimes = freeScene.TotalFreeTimes - freeScene.curFreeTimes;
             _iFreeGameAllowTimes = freeScene.rmaindSelectDragonTimes;
-            SetSelectDragonName(freeScene.selectDragonName);
+            idb(freeScene.selectDragonName);
             // The used count minus the total is at most zero whenever free spins remain, so this
             // check switches to the common state in that case too. A maintainer should check this
             // against the intended end-of-free-game rule.
@@ -624,18 +626,18 @@ namespace Evrolia
         /// </summary>
         private void BackHomeAfterKnick()
         {
-            if (StateManager.GetCurStateName() == "CStateGame")
+            if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
-                StateManager.ChangeState("CStateHome", false);
+                StateMachine.ChangeState("CStateHome", false);
                 RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 
-        void Proto_func_gameoutDelayed(GO pk)
+        void Proto_func_gameoutDelayed(MessageBoxResult pk)
         {
-            if (pk == GO.HOME)
+            if (pk == MessageBoxResult.OK)
             {
-                KnickDirectly();
+                BackHomeAfterKnick();
             }
             else
             {
@@ -681,12 +683,12 @@ namespace Evrolia
                 }
             }
 
-            RefleshUI();
+            bfxq();
         }
 
         private void OnRefleshUI()
         {
-            RefleshUI();
+            bfxq();
         }
 
         /// <summary>
@@ -697,7 +699,7 @@ namespace Evrolia
             // The game is exited locally first, then the back-to-lobby command 32 is sent to the
             // server.
             RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragon);
-            CommonHelper.LevelScaleClear(CommonHelper.CurScene, false);
+            mn.bax(mn.sm, false);
             ////First Exit request!
             String sendString = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY
             {
@@ -753,7 +755,7 @@ namespace Evrolia
             int iCardType = 10;
             mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
 
-            Proto_func_resend();
+            IncreaseLogicSeq();
         }
         /// <summary>
         /// change bet at broad
@@ -786,7 +788,7 @@ namespace Evrolia
 
             if (_lGambleAmount <= 0)
             {
-                YouShowLog(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
 
@@ -800,7 +802,7 @@ namespace Evrolia
             int iCardType = 13;
             mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
 
-            Proto_func_resend();
+            IncreaseLogicSeq();
         }
 
         internal void PlayEffectAudio(SFXFiveDragon soundID, bool isEffect)
@@ -890,7 +892,7 @@ namespace Evrolia
             // any gamble.
             if (_bIsAutoPasume == false && _iAutoTimes != 0)
             {
-                ClearGamble();
+                PauseAuto();
                 m_GameButtonScp.UpdateAutoButtons(false, _iAutoTimes, false);
                 if (m_GameButtonScpV != null)
                 {
@@ -916,12 +918,12 @@ namespace Evrolia
         {
             if (newState != GameState.enGameState_In_Select_Dragons)
             {
-                HideSelectDragonUI();
+                m_clearSelectDragonPage();
             }
 
             if (newState != GameState.enGameState_In_GAMBLE)
             {
-                HideGambleUI();
+                HideChouma_CB();
             }
 
             if (newState != GameState.enGameState_In_SmallGame)
@@ -1058,7 +1060,7 @@ namespace Evrolia
 
                         // The choose-dragon music plays only when CanPlayChooseDragonBGM allows
                         // it. Otherwise the current music goes on.
-                        if (CanPlayChooseDragonBGM())
+                        if (OpenChoiceDragon())
                         {
                             RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON));
                         }
@@ -1086,7 +1088,7 @@ namespace Evrolia
                 case GameState.enGameState_In_GAMBLE:
                     {
                         RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
-                        ShowGambleUI();
+                        PopGambleRoot();
                     }
                     break;
                 default:

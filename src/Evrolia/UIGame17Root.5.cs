@@ -55,7 +55,7 @@ namespace Evrolia
                 // through ifc(false), and only after that is a deferred kick acted on.
                 if (_iFreeTimes == 0)
                 {
-                    ieu();
+                    OnFreeGameWinStarted();
                 }
                 else
                 {
@@ -77,7 +77,7 @@ namespace Evrolia
                 // The gamble branch uses totalAmount, not winAmount. RefreshGamble passes the
                 // stored gamble amount as both.
                 if (null != m_PlayerInfoScp && totalAmount > 0L) m_PlayerInfoScp.AddChips(totalAmount);
-                iew();
+                StartGambleLeave();
             }
             else if (_bKnickFromServerForGetoutAfterScroll)
             {
@@ -117,7 +117,7 @@ namespace Evrolia
                 UIMessageBoxPage messageBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (null != messageBox)
                 {
-                    messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(ihj));
+                    messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(ProcessExitGameCallback));
                 }
             }
         }
@@ -246,7 +246,7 @@ namespace Evrolia
             {
                 StopCoroutine(_freeGameWinCor);
             }
-            _freeGameWinCor = StartCoroutine(ifg());
+            _freeGameWinCor = StartCoroutine(EnFreeGameEnd());
         }
 
         internal void ApplyFrameAnimationIndex(int index)
@@ -262,7 +262,7 @@ namespace Evrolia
 
         internal void ReturnToLobby()
         {
-            RenteZo<GameManager>.GetInstance().bfo(FunctionType.enFunc_FiveDragon);
+            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragon);
             mn.bax(mn.sm, false);
 
             // The room command id travels inside the JSON body as cmd 32.
@@ -326,7 +326,7 @@ namespace Evrolia
             SetAutoBool(0);
             m_GameButtonScp.OnButtonAutoMenuVisible(true);
             if (null != m_GameButtonScpV) m_GameButtonScpV.OnButtonAutoMenuVisible(true);
-            igc(0);
+            SendAutoTimes(0);
         }
 
         /// <summary>
@@ -336,8 +336,8 @@ namespace Evrolia
         /// </summary>
         private void SwitchGameState(GameState state)
         {
-            if (state != GameState.enGameState_In_Select_Dragons) igz();
-            if (state != GameState.enGameState_In_GAMBLE) ihb();
+            if (state != GameState.enGameState_In_Select_Dragons) m_resetPage();
+            if (state != GameState.enGameState_In_GAMBLE) CloseGambleRoot();
             if (state != GameState.enGameState_In_SmallGame)
             {
                 if (null != m_FreeLianhuaRoot)
@@ -450,7 +450,7 @@ namespace Evrolia
                             m_MainGameRootV.SetActive(true);
                             m_MainGameRootV.transform.parent.gameObject.SetActive(true);
                         }
-                        if (igy())
+                        if (bfyj())
                         {
                             RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON));
                         }
@@ -551,7 +551,7 @@ namespace Evrolia
 
             if (null != m_ScrollWhirlScpV) m_ScrollWhirlScpV.onPlayScrollAniEvent += OnPlayScrollAniV;
 
-            icz("17");
+            CurGameStrId = "17";
 
             // Lobby messages still pending are discarded before the game subscribes to events 9
             // and 14.
@@ -561,7 +561,7 @@ namespace Evrolia
 
             ClearRuleBox();
             
-            ids();
+            m_initGameWhenOpenForTheFristTime();
             m_GameTextScp.ShowSpecialWinText(string.Empty);
             if (null != m_WhrilScp) m_WhrilScp.onWhirlChange += OnWhrillEnd;
         }
@@ -713,13 +713,13 @@ namespace Evrolia
             if (leave.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 //其他人离开 通知
-                iey(PlayerState.enPlayerState_Init, string.Empty);
+                SetPlayerState(PlayerState.enPlayerState_Init, string.Empty);
                 // When another player leaves, the player state returns to init and both amount
                 // displays are zeroed.
                 m_GameTextScp.ShowGameTotalWin(0L);
                 m_GameTextScp.ShowGameTotalBet(0L);
 
-                igr(true);
+                bfyc(true);
 
                 return;
             }
@@ -788,7 +788,7 @@ namespace Evrolia
                 m_GambleScp = null;
             }
             // ido runs even when no gamble page was open.
-            ido();
+            m_resetButtonsAfterGamble();
         }
 
         internal void ShowGamble()

@@ -185,7 +185,7 @@ namespace Evrolia
 			UIMessageBoxPage component = this._gTuichuBox.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(this.ihj));
+				component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(this.ProcessExitGameCallback));
 			}
 		}
 
@@ -245,7 +245,7 @@ namespace Evrolia
 					{
 						this.m_PlayerInfoScp.AddChipsQuietly(win);
 					}
-					this.iev(true);
+					this.StartFreeGameTrigger(true);
 				}
 				else if (this._bIsJackpotWIll)
 				{
@@ -284,7 +284,7 @@ namespace Evrolia
 				// The last free game ends the free-game mode instead of continuing.
 				if (this._iFreeTimes == 0)
 				{
-					this.ieu();
+					this.OnFreeGameWinStarted();
 					return;
 				}
 				this.UpdateAutoNextTime(false);
@@ -307,7 +307,7 @@ namespace Evrolia
 				{
 					this.m_PlayerInfoScp.AddChips(extra);
 				}
-				this.iew();
+				this.StartGambleLeave();
 				return;
 			}
 			else if (this._bKnickFromServerForGetoutAfterScroll)
@@ -320,7 +320,7 @@ namespace Evrolia
 		{
 			Dragons5Proto.CommonGame_Show_Scene scene = JsonUtility.FromJson<Dragons5Proto.CommonGame_Show_Scene>(json);
 			this.SetAutoBool(scene.remaindAutoTimes);
-			this.ife(false);
+			this.ResumeAuto(false);
 			this.m_GameButtonScp.UpdateAutoButtons(this._bIsAuto, scene.remaindAutoTimes, false);
 			if (this.m_GameButtonScpV != null)
 			{
@@ -402,7 +402,7 @@ namespace Evrolia
 			{
 				base.StopCoroutine(this._jackpotWinCor);
 			}
-			this._jackpotWinCor = base.StartCoroutine(this.ifi(winAmount, extraAmount));
+			this._jackpotWinCor = base.StartCoroutine(this.OpenJackpotWardEffect(winAmount, extraAmount));
 		}
 
 		/// <summary>
@@ -438,7 +438,7 @@ namespace Evrolia
 				// In this mode the early stop is followed by igg.
 				if (this.curPlayNow)
 				{
-					this.igg();
+					this.m_sendSpinStopReq();
 					return;
 				}
 			}
@@ -505,7 +505,7 @@ namespace Evrolia
 				this.m_GameButtonScpV.UpdateAutoButtons(this._bIsAuto, message.autoTimes, false);
 				this.m_GameButtonScpV.OnButtonAutoMenuVisible(true);
 			}
-			this.ife(true);
+			this.ResumeAuto(true);
 		}
 
 		internal bool bfyg()
@@ -527,7 +527,7 @@ namespace Evrolia
 
 		internal int GetLogicSeq()
 		{
-			return this.ase;
+			return this.m_iLogicSeq;
 		}
 
 		/// <summary>
@@ -632,7 +632,7 @@ namespace Evrolia
 
 		private IEnumerator ifp()
 		{
-			return new UIGame17Root.h
+			return new UIGame17Root.a
 			{
 				t = this
 			};
@@ -748,7 +748,7 @@ namespace Evrolia
 			this.ifm();
 			this.m_PlayerInfoScp.ReduceChips(message.GambleAmount);
 			this.SwitchGameState(GameState.enGameState_In_GAMBLE);
-			this.ifd();
+			this.PauseAuto();
 			if (this.m_GambleScp != null)
 			{
 				// The stake is shown at 1x, 2x and 4x. For example, a shown amount of 100 gives
@@ -900,11 +900,11 @@ namespace Evrolia
 					float scale = owner.m_AdaptTargetCanvasTf.localScale.y;
 					if (owner.m_AdaptCoinRootTf != null)
 					{
-						owner.m_AdaptCoinRootTf.position = owner.idq(160f, 32f, scale);
+						owner.m_AdaptCoinRootTf.position = owner.bfva(160f, 32f, scale);
 					}
 					if (owner.m_AdaptIngotsRootTf != null)
 					{
-						owner.m_AdaptIngotsRootTf.position = owner.idq(300f, 58f, scale);
+						owner.m_AdaptIngotsRootTf.position = owner.bfva(300f, 58f, scale);
 					}
 				}
 				if (owner.m_AdaptTargetCanvasTfV != null && owner.m_WhrilScp.GetWhirlForward() == UIWhirlScp.EN_WhirlForward.Vertical)
@@ -913,11 +913,11 @@ namespace Evrolia
 					if (owner.m_AdaptCoinRootTfV != null)
 					{
 						// The vertical coin root sits 10 units lower than the computed offset.
-						owner.m_AdaptCoinRootTfV.position = owner.idq(345f, 62f, scale) + new Vector3(0f, -10f, 0f);
+						owner.m_AdaptCoinRootTfV.position = owner.bfva(345f, 62f, scale) + new Vector3(0f, -10f, 0f);
 					}
 					if (owner.m_AdaptIngotsRootTfV != null)
 					{
-						owner.m_AdaptIngotsRootTfV.position = owner.idq(587f, 147f, scale);
+						owner.m_AdaptIngotsRootTfV.position = owner.bfva(587f, 147f, scale);
 					}
 				}
 				return false;
@@ -959,6 +959,33 @@ namespace Evrolia
 				{
 					return this.bz;
 				}
+			}
+
+			object IEnumerator<object>.Current
+			{
+				get
+				{
+					return this.bz;
+				}
+			}
+
+			// Nothing constructs this iterator; its steps are not part of this piece, so it ends
+			// at once.
+			public bool MoveNext()
+			{
+				this.cb = -1;
+				return false;
+			}
+
+			public void Dispose()
+			{
+				this.ca = true;
+				this.cb = -1;
+			}
+
+			public void Reset()
+			{
+				throw new NotSupportedException();
 			}
 		}
 	}

@@ -28,9 +28,9 @@ namespace Evrolia
                 }
                 yield return new WaitForSeconds(1.5f);//先让玩家停下来，从视觉上弱化“瞬停”的感觉
 
-                m_PlayerInfoScp.Hide_UserInfo(true);
+                m_PlayerInfoScp.PlayResultChipsChangeImpact(true);
 
-                m_GameTextScp.SetPlayerInfoText_Multiple_Value(0.0f, 0.0f, true);
+                m_GameTextScp.SetGameTotalWinAnimated(0.0f, 0.0f, true);
 
                 yield return new WaitForSeconds(GameDelays.FreeExcitingActionTime);
 
@@ -63,7 +63,7 @@ namespace Evrolia
                 // an up-to-date total.
                 if (EnterDragonSelect)
                 {
-                    CalculateFreeGameTotalWin();
+                    m_PlayerInfoScp.SetChipsToServerValue(true);
                     SwitchGameState(GameState.enGameState_In_Select_Dragons);
                     // The remaining-count text set just above is overwritten with 1, and
                     // _iFreeTimes restarts at 1 for the dragon selection.
@@ -100,9 +100,9 @@ namespace Evrolia
                     RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_FREEGAME_OVER));
                     yield return new WaitForSeconds(GameDelays.DragonWinWaitReadExitTime);
                     // The exit delay starts only after the client has finished reading the total.
-                    yield return WaitClientRead();
+                    yield return new WaitForSeconds(GameDelays.StayTime);
                     yield return new WaitForSeconds(GameDelays.FreeWaitExitTime);
-                    EnterCommonGameEvent();
+                    SwitchToCommonGame();
                 }
                 m_FreeWinRoot.SetActive(false);
                 if (m_FreeWinRootV != null)
@@ -111,12 +111,12 @@ namespace Evrolia
                 }
                 // This must run before _lFreeGameTotalWin is zeroed below, so the sum still
                 // includes this round's free-game winnings.
-                CalculateFreeGameTotalWin();
+                m_PlayerInfoScp.SetChipsToServerValue(true);
                 //判断Free Game时在次触发(免费游戏正常播放)
                 if (_iFreeGameAllowTimes <= 0)
                 {
                     //这里老虎机不用等待，所以直接进入公共游戏
-                    m_PlayerInfoScp.Hide_UserInfo(true);
+                    m_PlayerInfoScp.PlayResultChipsChangeImpact(true);
                     _lFreeGameTotalWin = 0;
                     m_GameTextScp.ShowGameTotalWin(oj.bhsx(_lCurTotalWin / GetRoomTypeValue()));
                     SwitchGameState(GameState.enGameState_In_CommonGame);
@@ -125,14 +125,14 @@ namespace Evrolia
                     {
                         m_GameButtonScpV.SetGambleButtonVisible(_lCurTotalWin > 0);
                     }
-                    OpenSpinBtnAndMaxBetBtn();
+                    m_resetButtonsAfterSettlement();
                     m_GameButtonScp.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
                     if (m_GameButtonScpV != null)
                     {
                         m_GameButtonScpV.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
                     }
                     //根据子游戏是否能点击SPIN按钮
-                    SetButtonStatuWhenCanNotSpinEvent(string.Empty);
+                    m_SpinButton.AdjustCanNotClickStatus();
                 }
                 else
                 {
@@ -146,7 +146,7 @@ namespace Evrolia
                 {
                     // A server kick during the spin is handled only now, after the win display has
                     // finished.
-                    WaitTimeToExitGame();
+                    BackHomeAfterKnick();
                 }
             }
         }
@@ -168,9 +168,9 @@ namespace Evrolia
 
                     yield return new WaitForSeconds(1.5f);//先让玩家停下来，从视觉上弱化
 
-                    m_PlayerInfoScp.Hide_UserInfo(true);
+                    m_PlayerInfoScp.PlayResultChipsChangeImpact(true);
 
-                    m_GameTextScp.SetPlayerInfoText_Multiple_Value(0.0f, 0.0f, true);
+                    m_GameTextScp.SetGameTotalWinAnimated(0.0f, 0.0f, true);
 
                     yield return new WaitForSeconds(GameDelays.GambleExcitingActionTime);
                 }
@@ -203,7 +203,7 @@ namespace Evrolia
                 {
                     m_BigBagRootV.SetActive(false);
                 }
-                CalculateFreeGameTotalWin();
+                m_PlayerInfoScp.SetChipsToServerValue(true);
                 // The remaining value starts at bet times lines; for example, a bet of 10 on 25
                 // lines gives 250.
                 m_GameTextScp.ShowJackpotTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
@@ -212,7 +212,7 @@ namespace Evrolia
                 // The state is switched before InitTurnOverDragon, so the turnover setup runs in
                 // the new state.
                 SwitchGameState(GameState.enGameState_In_TURNOVER_DRAGON);
-                InitTurnOverDragon();
+                SendTurnOverDragon();
                 _bIsJackpotWIll = false;
             }
         }
@@ -267,11 +267,11 @@ namespace Evrolia
                 {
                     m_JackpotScpV.ClearAllEffects();
                 }
-                CalculateFreeGameTotalWin();
+                m_PlayerInfoScp.SetChipsToServerValue(true);
                 // The info text shows JackpotTotal, while the win animation below is driven by
                 // _lCurTotalWin.
                 m_GameTextScp.ShowGameTotalWin(JackpotTotal);
-                m_PlayerInfoScp.Hide_UserInfo(true);
+                m_PlayerInfoScp.PlayResultChipsChangeImpact(true);
                 SwitchGameState(GameState.enGameState_In_CommonGame);
                 m_GameButtonScp.SetGambleButtonVisible(_lCurTotalWin > 0);
                 m_GameButtonScp.UpdateAutoButtons(_bIsAuto,_iAutoTimes, false);
@@ -281,11 +281,11 @@ namespace Evrolia
                     m_GameButtonScpV.UpdateAutoButtons(_bIsAuto, _iAutoTimes, false);
                 }
                 // Spin and max bet come back only after the state is back to common play.
-                OpenSpinBtnAndMaxBetBtn();
+                m_resetButtonsAfterSettlement();
                 //客户端退出后，等待中奖表现结束在处理退出逻辑
                 if (_bKnickFromServerForGetoutAfterScroll)
                 {
-                    WaitTimeToExitGame();
+                    BackHomeAfterKnick();
                 }
             }
         }

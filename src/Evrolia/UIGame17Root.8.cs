@@ -25,29 +25,29 @@ namespace Evrolia
 					// Amounts are held scaled by the level limit bet, so they are divided back
 					// before display; e.g. 5000 at a limit of 100 shows as 50.
 					this.m_GambleScp.setGambleAmount(oj.bhsx(this._lGambleAmount / this.GetRoomTypeValue()));
-					yield return this.PlayGamble();
+					this.m_GambleScp.winFlick();
 					yield return new WaitForSeconds(GameDelays.StayTime);
-					this.PlayGambleOut();
+					this.m_GambleScp.winHide();
 					yield return new WaitForSeconds(GameDelays.xOutTime);
 				}
 				// Runs whether or not the animation played, so the gamble screen is always paused
 				// before the state changes.
 				this.m_GambleScp.clearEffect();
-				this.CleanRoundTimes();
+				this.CloseGambleRoot();
 				this.SwitchGameState(GameState.enGameState_In_CommonGame);
-				this.m_GameTextScp.SetWinValue(Game17Define.NumToMoneyStr(this._lGambleAmount / this.GetRoomTypeValue()));
+				this.m_GameTextScp.ShowGameTotalWin(oj.bhsx(this._lGambleAmount / this.GetRoomTypeValue()));
 				this.m_GameButtonScp.UpdateAutoButtons(this._bIsAuto, this._iAutoTimes, false);
 				if (this.m_GameButtonScpV != null)
 				{
 					this.m_GameButtonScpV.UpdateAutoButtons(this._bIsAuto, this._iAutoTimes, false);
 				}
-				this.ShowSomeSpriteFly();
+				this.PlayCoinsRaining();
 			}
 			// Checked outside the gamble-script test, so the kick happens even when no gamble
 			// script is assigned.
 			if (this._bKnickFromServerForGetoutAfterScroll)
 			{
-				this.GetOut();
+				this.BackHomeAfterKnick();
 			}
 			yield break;
 		}

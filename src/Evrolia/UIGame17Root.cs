@@ -147,19 +147,19 @@ namespace Evrolia
         /// </summary>
         private void OnSelectDragonResponse(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON rsp)
         {
-            RefreshGameBoard();
+            bfwx();
             SwitchGameState(GameState.enGameState_In_Select_Dragons);
 
             #region SubInterface
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.EnterDragonFire(rsp.SelectWildName, OnSelectDragonFinish);
+                m_SelectDragonPage.EnterDragonFire(rsp.SelectWildName, EnterSmallGameState);
             }
             m_GameTextScp.ShowLineCount(rsp.PayLineNum);
             m_GameTextScp.SetFreeGameAllowTimes(rsp.rmaindSelectDragonTimes);
             // Same tenfold bet scale as at game start: iBet 20 becomes 2.0 per line.
             m_GameTextScp.ShowGameOneBet(rsp.iBet / 10f, _iLineCount);
-            UpdateJackpot(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, false);
+            UpdateJackpotPool(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, false);
             m_GameTextScp.ShowFreeGameTimes(rsp.curFreeTimes, rsp.curTotalFreeTimes);
             #endregion
 
@@ -167,7 +167,7 @@ namespace Evrolia
             // remainder below one unit is dropped.
             m_GameTextScp.ShowGameTotalWin(oj.bhsx(_lFreeGameTotalWin / GetRoomTypeValue()));
 
-            SetFreeGameEnd(rsp.SelectWildName);
+            idb(rsp.SelectWildName);
 
             // The server's remaining select count replaces the local free-game count after the
             // page and texts are set.
@@ -181,19 +181,19 @@ namespace Evrolia
         /// </summary>
         private void OnSelectDragonResult(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON rsp)
         {
-            RefreshGameBoard();
+            bfwx();
             SwitchGameState(GameState.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.EnterDragonFire(rsp.SelectWildName, OnSelectDragonFinish);
+                m_SelectDragonPage.EnterDragonFire(rsp.SelectWildName, EnterSmallGameState);
             }
             m_GameTextScp.ShowLineCount(rsp.PayLineNum);
             m_GameTextScp.SetFreeGameAllowTimes(rsp.rmaindSelectDragonTimes);
             m_GameTextScp.ShowGameOneBet(rsp.iBet / 10f, _iLineCount);
-            UpdateJackpot(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, false);
+            UpdateJackpotPool(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, false);
             m_GameTextScp.ShowFreeGameTimes(rsp.curFreeTimes, rsp.curTotalFreeTimes);
             m_GameTextScp.ShowGameTotalWin(oj.bhsx(_lFreeGameTotalWin / GetRoomTypeValue()));
-            SetFreeGameEnd(rsp.SelectWildName);
+            idb(rsp.SelectWildName);
             _iFreeGameAllowTimes = rsp.rmaindSelectDragonTimes;
             _bOpenGamble = rsp.bOpenGamble;
         }
@@ -212,7 +212,7 @@ namespace Evrolia
             // the matching response in DispatchGameMessage.
             int sub = 6;//CMD_GAME_MESSAGE subcmd
             mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
-            MyStopWaiting();
+            IncreaseLogicSeq();
 
         }
 
@@ -265,7 +265,7 @@ namespace Evrolia
 
         private void StartRefreshTotalbet()
         {
-            StartCoroutine(OnRefreshGameTotalbet());
+            StartCoroutine(ifp());
         }
 
         internal void RequestSetAuto()
@@ -277,7 +277,7 @@ namespace Evrolia
             // Auto-times requests go out as 12, but the server answers them as sub-command 15.
             int sub = 12;//CMD_GAME_MESSAGE subcmd
             mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
-            MyStopWaiting();
+            IncreaseLogicSeq();
 
             return;
         }
@@ -367,7 +367,7 @@ namespace Evrolia
                 }
                 if (status == UIGame17SpinButton.ClickStatus.LongStatus)
                 {
-                    OnLongPressSpin();
+                    SendGameStart();
                 }
             }
         }
@@ -467,14 +467,14 @@ namespace Evrolia
             {
                 _bIsAuto = true;
                 _iAutoTimes = a;
-                Debug.Log(ClientCommonFunction.FormatLog(4, "change auto bool to true" + _iAutoTimes.ToString()));
+                Debug.Log(mr.bed(4, "change auto bool to true" + _iAutoTimes.ToString()));
             }
         }
 
         private void ResumeAuto(bool bNow)
         {
             _bIsAutoPasume = false;
-            DoAuto(bNow);
+            UpdateAutoNextTime(bNow);
         }
         #endregion
 
@@ -535,12 +535,12 @@ namespace Evrolia
             {
                 m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollStatusChange;
                 m_ScrollWhirlScp.onScrollWinEvent -= OnScrollWin;
-                m_ScrollWhirlScp.onRedBagFlyEvent -= OnRedBagFly;
-                m_ScrollWhirlScp.onPlayRechargedEvent -= OnPlayRecharged;
-                m_ScrollWhirlScp.onPlayScrollAniEvent -= OnPlayScrollAni;
-                m_ScrollWhirlScp.onPlaySound -= OnPlaySound;
-                m_ScrollWhirlScp.onPlayLianhuaEvent -= OnPlayLianhua;
-                m_ScrollWhirlScp.onSetLianhuaValueEvent -= OnSetLianhuaValue;
+                m_ScrollWhirlScp.onRedBagFlyEvent -= m_try_win_lian_hua;
+                m_ScrollWhirlScp.onPlayRechargedEvent -= RecvPlayRechargedMesFromSrollWhirlScp;
+                m_ScrollWhirlScp.onPlayScrollAniEvent -= PlayFrameAnimation;
+                m_ScrollWhirlScp.onPlaySound -= PlayEffectAudio;
+                m_ScrollWhirlScp.onPlayLianhuaEvent -= ShowLianhua;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent -= SetLianhuaTime;
                 m_ScrollWhirlScp.onStopFrameAniEvent -= StopFrameAni;
             }
             if (m_ScrollWhirlScpV != null)
@@ -552,7 +552,7 @@ namespace Evrolia
 
         internal void SwitchToCommonGame()
         {
-            RefreshGameBoard();
+            bfwx();
             SwitchGameState(GameState.enGameState_In_CommonGame);
         }
 
@@ -563,7 +563,7 @@ namespace Evrolia
         private void OnSmallGameStart(Dragons5Proto.SC_SUBS_GAME_START_JACKPOT rsp)
         {
             if (rsp.showDragonSeq == null) return;
-            RefreshGameBoard();
+            bfwx();
             PauseAuto();
             SwitchGameState(GameState.enGameState_In_TURNOVER_DRAGON);
 
@@ -589,7 +589,7 @@ namespace Evrolia
             string jsonStr = JsonUtility.ToJson(req);
             int sub = 5;//CMD_GAME_MESSAGE subcmd
             mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
-            MyStopWaiting();
+            IncreaseLogicSeq();
 
             return true;
         }
@@ -626,7 +626,7 @@ namespace Evrolia
 
         private void RefreshGameTotalbet()
         {
-            StartCoroutine(OnRefreshGameTotalbet());
+            StartCoroutine(ifp());
         }
 
         internal void ShowTips(string tips)
@@ -646,7 +646,7 @@ namespace Evrolia
         {
             m_PlayerInfoScp.SetServerChipsCount(rsp.curJetton);
             _lFreeGameTotalWin = 0L;
-            SetFreeGameEnd(string.Empty);
+            idb(string.Empty);
             // Clearing the resend or reconnect start time to -1 marks that a fresh start has
             // arrived.
             _fLocalResendOrRecetStartTime = -1f;
@@ -656,7 +656,7 @@ namespace Evrolia
             {
                 _lLastServerTimestamp = rsp.timestamp;
             }
-            RefreshGameBoard();
+            bfwx();
             // The server sends the bet scaled by ten. Example: iBet 25 gives a per-line bet of
             // 2.5, and with 30 lines the total bet is 75.
             _iBetCount = rsp.iBet / 10f;
@@ -664,13 +664,13 @@ namespace Evrolia
             _lCurTotalWin = rsp.iTotalWinScore;
             m_GameTextScp.ShowGameTotalWin(0L);
             SwitchGameState(GameState.enGameState_In_CommonGame);
-            UpdateJackpot(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, true);
+            UpdateJackpotPool(rsp.GrandScore, rsp.MajorScore, rsp.MinorScore, rsp.MiniScore, true);
             // The board text shows total bet in game units, while the player panel multiplies the
             // same total by m_iGoldRatio.
             m_GameTextScp.ShowGameTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
             m_PlayerInfoScp.ReduceChips(Convert.ToInt64(_iBetCount * _iLineCount * GetRoomTypeValue()));
 
-            string[,] board = ParseLineBlock(rsp.iLineBolck);
+            string[,] board = BuildSymbolGrid(rsp.iLineBolck);
             m_ScrollWhirlScp.iii(board, false);
             m_ScrollWhirlScp.iij(rsp.winPayLineInfo, _lCurTotalWin);
             m_ScrollWhirlScp.iih(rsp.timestamp);
@@ -733,7 +733,7 @@ namespace Evrolia
             {
                 StopCoroutine(_freeGameTriggerCor);
             }
-            _freeGameTriggerCor = StartCoroutine(OnFreeGameTrigger(bShow));
+            _freeGameTriggerCor = StartCoroutine(enFreeGame_RateChanged(bShow));
         }
 
         private bool CheckNeedRevertGame(int logicSeq)
@@ -751,8 +751,8 @@ namespace Evrolia
                 m_iLogicSeq = -1;
                 // The reconnect time is set two seconds past the current real time before
                 // Reconnect is called.
-                ReconnectManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
-                ReconnectManager.Reconnect();
+                NetWorkManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+                NetWorkManager.SendRevertGame();
                 return true;
             }
             // Only an accepted sequence is stored, so a rejected message never advances the
@@ -767,12 +767,12 @@ namespace Evrolia
         /// </summary>
         private void OnGameMessage(int eventId, object msgBody)
         {
-            if (msgBody.GetType() != typeof(GameMessage)) return;
+            if (msgBody.GetType() != typeof(CommandPacket)) return;
 
-            GameMessage msg = (GameMessage)msgBody;
-            if (IsStaleMessage(msg)) return;
+            CommandPacket msg = (CommandPacket)msgBody;
+            if (IsWinSeqMatched(msg)) return;
 
-            ProcessGameMessage(msg, false);
+            DispatchGameMessage(msg, false);
         }
 
         private void StartGambleLeave()
@@ -781,7 +781,7 @@ namespace Evrolia
             {
                 StopCoroutine(_gambleLeaveCor);
             }
-            _gambleLeaveCor = StartCoroutine(OnGambleLeave());
+            _gambleLeaveCor = StartCoroutine(ScrollGamble());
         }
 
         //////////////////Jackpot//////////////////
@@ -843,51 +843,51 @@ namespace Evrolia
         /// Sub-command numbers come from the server protocol. Values not listed here are ignored
         /// without error.
         /// </summary>
-        private void DispatchGameMessage(GameMessage msg, bool bResend)
+        private void DispatchGameMessage(CommandPacket msg, bool bResend)
         {
-            switch (msg.subCmd)
+            switch (msg.nc)
             {
                 case 1:
-                    OnGameStart(msg.gameStart, bResend);
+                    OnGameStart(msg.nv, bResend);
                     break;
                 case 2:
-                    OnGameBegin(msg.gameBegin, bResend);
+                    startGameWithInLocalData(msg.pc, bResend);
                     break;
                 case 3:
-                    OnScrollResult(msg.scrollResult);
+                    m_updateJackpotPoolView(msg.pd);
                     break;
                 case 4:
-                    OnStartJackpot(msg.startJackpot);
+                    OnStartJackpot(msg.pe);
                     break;
                 case 5:
-                    OnRequestTurnOverFreeGame(msg.turnOverDragon);
+                    OnRequestTurnOverFreeGame(msg.pf);
                     break;
                 case 6:
-                    OnSelectDragonResponse(msg.selectDragon);
+                    OnSelectDragonResponse(msg.pg);
                     break;
                 case 8:
-                    OnFreeGame(msg.freeGame);
+                    OnPlayerLeave(msg.ot);
                     break;
                 case 10:
-                    OnGamble(msg.gamble);
+                    OnBetChanged(msg.ph);
                     break;
                 case 12:
-                    OnGambleResult(msg.gambleResult);
+                    ieh(msg.pi);
                     break;
                 case 13:
-                    OnGambleCollect(msg.gambleCollect);
+                    HandleGambleSelect(msg.pj);
                     break;
                 case 14:
-                    OnKickOut();
+                    OnGambleCloseWindow();
                     break;
                 case 15:
-                    OnSetAutoTimesResponse(msg.setAutoTimes);
+                    OnSetAutoTimesResponse(msg.pk);
                     break;
                 case 18:
-                    OnJackpotPool(msg.jackpotPool);
+                    UpdateBalance(msg.nt);
                     break;
                 case 19:
-                    OnCancelAuto();
+                    GambleLeaveCoroutine();
                     break;
             }
         }
@@ -912,7 +912,7 @@ namespace Evrolia
             {
                 StopCoroutine(_jackpotWinCor);
             }
-            _jackpotWinCor = StartCoroutine(OnJackpotWin(totalWin, jackpotScore));
+            _jackpotWinCor = StartCoroutine(OpenJackpotWardEffect(totalWin, jackpotScore));
         }
 
         /// <summary>
@@ -947,11 +947,11 @@ namespace Evrolia
         /// Only a successful result quits. Any other result closes the exit panel and clears its
         /// handle, so the box can be opened again.
         /// </summary>
-        private void ProcessExitGameCallback(KnickConfirm.PurchaseResult result)
+        private void ProcessExitGameCallback(MessageBoxResult result)
         {
-            if (result == KnickConfirm.PurchaseResult.Succeed)
+            if (result == MessageBoxResult.OK)
             {
-                QuitGame();
+                ReturnToLobby();
             }
             else
             {
@@ -986,7 +986,7 @@ namespace Evrolia
             }
             // Runs for a fresh enter, for a reconnect with a different sequence, and for a
             // reconnect reporting zero.
-            RCRefushGame();
+            InitRoom();
         }
 
         private void OnRoomEnterNotify(int eventId, object msgBody)
@@ -1005,7 +1005,7 @@ namespace Evrolia
                     return;
                 }
             }
-            RCRefushGame();
+            InitRoom();
         }
     }
 }

@@ -81,7 +81,7 @@ namespace Evrolia
 		private void OnClickRuleBack()
 		{
 			SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-			UIGame17Root.instance.CloseRulePage();
+			UIGame17Root.instance.HideRule_CB();
 		}
 
 		[Header("Horizontal")]

@@ -70,7 +70,7 @@ namespace Evrolia
 			}
 			if (_game17Root != null)
 			{
-				_game17Root.ChangeAutoSpinStatus(_enClickStatus);
+				_game17Root.OnSpinButtonStatus(_enClickStatus);
 			}
 		}
 
@@ -261,7 +261,7 @@ namespace Evrolia
 				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK_SPIN));
 				if (_game17Root != null)
 				{
-					_game17Root.TriggerStopScroll();
+					_game17Root.UIEvent_Game_BtnUp();
 				}
 			}
 		}

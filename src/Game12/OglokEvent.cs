@@ -33,6 +33,10 @@ public class OglokEvent
     public OGLOKProto.SC_SUBS_QUERY_BALL_LIST ballList;
 
     public OGLOKProto.SC_SUBS_BET_ERROR betError;
+
+    public RouletteProto.SC_SUBS_QUERY_ROW_HISTORY rowHistory;
+
+    public RouletteProto.SC_SUBS_QUERY_HISTORY_Detail historyDetail;
 }
 
 /// <summary>

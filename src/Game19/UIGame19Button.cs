@@ -332,11 +332,11 @@ namespace Game19
         /// </summary>
         private void OnSkipAnimationButtonClick()
         {
-            // The skip action runs only when kil() returns true.
-            if (UIGame19Root.GetInstance().kil())
+            // The skip action runs only while the player is the one playing.
+            if (UIGame19Root.GetInstance().IsMyPlayNow)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
-                UIGame19Root.GetInstance().kle();
+                UIGame19Root.GetInstance().QuickStop();
             }
         }
         #endregion  IngameGame的player控制事件
@@ -486,9 +486,9 @@ namespace Game19
                 m_SpinButton.transform.Find("icon_auto").gameObject.SetActive(autoCount > 0);
                 m_SpinButton.transform.Find("text_auto").GetComponent<Text>().text = autoCount.ToString();
 
-                // The spin button is also greyed when the controller's kit() returns true, even if
-                // not blocked; the two conditions are independent.
-                if (isBlocked || UIGame19Root.GetInstance().kit())
+                // The spin button is also greyed while the reels are locked in a spin, even if not
+                // blocked; the two conditions are independent.
+                if (isBlocked || UIGame19Root.GetInstance().IsLocked)
                 {
                     this.DisableSpinButton();
                 }

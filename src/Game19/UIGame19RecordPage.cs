@@ -1,4 +1,3 @@
-using UnityCommonNet;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
@@ -406,7 +405,7 @@ namespace Game19
 
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(ONET.NOTIFY_CODE.GATE_GATE_CONN, OnGateMessage);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnGateMessage);
             }
         }
 
@@ -461,14 +460,14 @@ namespace Game19
         /// <param name="__data">The __data.</param>
         private void OnGateMessage(int row, object __data)
         {
-            // Only packets of type fm with command 17, the detail reply, are handled; all other
-            // gate messages are ignored.
-            if (__data.GetType() == typeof(fm))
+            // Only SuperDragonEvent packets with sub-command 17, the detail reply, are handled; all
+            // other game messages are ignored.
+            if (__data.GetType() == typeof(SuperDragonEvent))
             {
-                fm packet = (fm)__data;
-                if (packet.nc == 17)
+                SuperDragonEvent packet = (SuperDragonEvent)__data;
+                if (packet.subCmd == 17)
                 {
-                    UpdateRecord(packet.pl.body.roomId, packet.pl.body.periode, packet.pl.body.recode);
+                    UpdateRecord(packet.historyDetail.body.roomId, packet.historyDetail.body.periode, packet.historyDetail.body.recode);
                 }
             }
         }
@@ -515,7 +514,7 @@ namespace Game19
             // The grid is hidden before the request goes out, so old symbols do not show while the
             // reply is pending.
             ResetDragons();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(ONET.NOTIFY_CODE.GATE_GATE_CONN, OnGateMessage);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGateMessage);
 
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL hisDetail = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
             hisDetail.cmd = 17;
@@ -557,7 +556,7 @@ namespace Game19
                 m_CloseButtonV.onClick.AddListener(CloseOnClicked);
             }
             ResetDragons();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(ONET.NOTIFY_CODE.GATE_GATE_CONN, OnGateMessage);
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGateMessage);
 
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detailRequest = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
             detailRequest.cmd = 17;

@@ -590,7 +590,7 @@ namespace Game19
                 var t = m_RuleRoot.GetComponent<UIGame19RulePage>();
                 if (t != null)
                 {
-                    t.SetOldValue(_oddsCache);
+                    t.InitRule(_oddsCache);
                 }
             }
         }
@@ -1496,6 +1496,35 @@ namespace Game19
                 {
                     m_ScrollWhirlScp.SkipWin();
                 }
+            }
+        }
+
+        /// <summary>
+        /// Skip button: stops the reels while they turn and skips the win show during settlement.
+        /// </summary>
+        internal void QuickStop()
+        {
+            if (m_ScrollWhirlScp.CurWhirlStatus == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
+            {
+                m_ScrollWhirlScp.StopScrollManual(0, 1, 2);
+            }
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UIGame19ScrollWhirlScp.WhirlStatus.ScrollEnd)
+            {
+                m_ScrollWhirlScp.ClearScrollState();
+            }
+            else if (m_ScrollWhirlScp.CurWhirlStatus == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
+            {
+                if (m_FrameAniScp != null)
+                {
+                    m_FrameAniScp.Stop();
+                }
+
+                if (m_FrameAniScpV != null)
+                {
+                    m_FrameAniScpV.Stop();
+                }
+
+                m_ScrollWhirlScp.SkipWin();
             }
         }
 

@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using ObviLia.Network.API.ILProtocol;
-using ObviLia.Network.API.Protocol;
-using FenvoVan;
 using System;
 
 namespace Game19

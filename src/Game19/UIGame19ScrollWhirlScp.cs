@@ -40,7 +40,7 @@ namespace Game19
         private UIGame19SpecialAniForScroll m_NewAniForScroll;
 
         [SerializeField]
-        private UIGame19ScrollReal m_NewAniForScroll2;
+        private Game20.UIGame20ScrollReal m_NewAniForScroll2;
 
         [Header("Win Ani")]
         [SerializeField]
@@ -153,19 +153,19 @@ namespace Game19
             }
         }
 
-        private void OnScrollRealStatusChange(int scrollIndex, UIGame19ScrollReal.ScrollStatus status)
+        private void OnScrollRealStatusChange(int scrollIndex, Game20.UIGame20ScrollReal.ScrollStatus status)
         {
             switch (status)
             {
-                case UIGame19ScrollReal.ScrollStatus.Default:
+                case Game20.UIGame20ScrollReal.ScrollStatus.Default:
                     break;
                 // Only slowdown and end carry work. The other statuses of the reel animation are
                 // ignored.
-                case UIGame19ScrollReal.ScrollStatus.StartAccelerate:
+                case Game20.UIGame20ScrollReal.ScrollStatus.StartAccelerate:
                     break;
-                case UIGame19ScrollReal.ScrollStatus.FullSpeed:
+                case Game20.UIGame20ScrollReal.ScrollStatus.FullSpeed:
                     break;
-                case UIGame19ScrollReal.ScrollStatus.StartSlowdown:
+                case Game20.UIGame20ScrollReal.ScrollStatus.StartSlowdown:
                     // The stop sound plays each time a reel starts to slow down. Once two reels
                     // have already stopped, this is the last reel, so the looping start sound is
                     // ended.
@@ -180,7 +180,7 @@ namespace Game19
                     break;
                 // Each finished reel adds one to the stop count. The third one triggers
                 // settlement, so the count must be reset to zero before every spin.
-                case UIGame19ScrollReal.ScrollStatus.ScrollEnd:
+                case Game20.UIGame20ScrollReal.ScrollStatus.ScrollEnd:
                     _enCurWhirlStatus[scrollIndex] = WhirlStatus.ScrollEnd;
                     _curStopScrollCount++;
                     if (_curStopScrollCount >= 3)
@@ -270,7 +270,7 @@ namespace Game19
             {
                 if (_enCurWhirlStatus[i] == WhirlStatus.Scrolling)
                 {
-                    UIGame19Root.GetInstance().StopScroll(i, false);
+                    UIGame19Root.GetInstance().RequestHoldReel(i, false);
                     // Only one reel is stopped per run. The next reel is stopped when
                     // StopScrollManual restarts the timer.
                     break;
@@ -307,7 +307,7 @@ namespace Game19
                     // The tweens are killed without their completion callbacks, so a killed chain
                     // never reaches ScrollDown. The reel animation takes over the stop instead.
                     _tweenerForScrollLst[index].ForEach(KillTweener);
-                    m_NewAniForScroll2.StopScroll(index);
+                    m_NewAniForScroll2.TrimScrollBuffer(index);
                 }
                 else
                 {
@@ -322,7 +322,7 @@ namespace Game19
             _curWinSymbol = winSymbol;
             if (m_NewAniForScroll2 != null)
             {
-                m_NewAniForScroll2.SetWinSymbol(_curWinSymbol);
+                m_NewAniForScroll2.SetWinningData(_curWinSymbol);
             }
         }
 
@@ -578,17 +578,17 @@ namespace Game19
                 // The total win is converted into coins with the root's coin rate and rounded
                 // before the count-up starts.
                 long winCoin = oj.bhsx(_lCurTotalWin / UIGame19Root.GetInstance().OddsMul);
-                _curTweenerList.Add(oj.DOTweenNumber(m_WinText, 0L, winCoin, oj.NumberTweenTime));
+                _curTweenerList.Add(oj.bhss(m_WinText, 0L, winCoin, oj.NumberTweenTime));
                 if (m_WinTextV != null)
                 {
-                    _curTweenerList.Add(oj.DOTweenNumber(m_WinTextV, 0L, winCoin, oj.NumberTweenTime));
+                    _curTweenerList.Add(oj.bhss(m_WinTextV, 0L, winCoin, oj.NumberTweenTime));
                 }
                 waitTime = waitTime + oj.NumberTweenTime;
             }
 
             // Row 0 holds the horizontal layout items and row 1 the vertical ones, matching the
             // scale reset in ResetScrollView.
-            GameObject[][] winItems = m_NewAniForScroll2.GetWinItems();
+            GameObject[][] winItems = m_NewAniForScroll2.GetScrollGameObjects();
             PlayWinTypeAni(_iCurWinType);
 
             for (int times = 0; times < _cubeFlickerTimes; times++)
@@ -741,7 +741,7 @@ namespace Game19
 
         internal void StartWhirl(long cost)
         {
-            long curCoin = UIGame19Root.GetInstance().GetCurrentCoin();
+            long curCoin = UIGame19Root.GetInstance().LastServerTimestamp;
             // The balance after the cost is passed to the reel animation as a float.
             float remainCoin = curCoin - cost;
             if (onPlaySound != null)
@@ -750,7 +750,7 @@ namespace Game19
             }
             PrepareWhirl();
             _iWindCount = 0;
-            m_NewAniForScroll2.StartScroll(remainCoin);
+            m_NewAniForScroll2.BeginSpinByTime(remainCoin);
             for (int i = 0; i < _enCurWhirlStatus.Length; i++)
             {
                 _enCurWhirlStatus[i] = WhirlStatus.Scrolling;
@@ -774,7 +774,7 @@ namespace Game19
             {
                 ScrollRect scroll = m_Scroll[scrollIndex];
                 UIGame19ScrollWhirlItem[] items = scroll.content.GetComponentsInChildren<UIGame19ScrollWhirlItem>();
-                items[items.Length - 3 + itemIndex].HideSpecialCount();
+                items[items.Length - 3 + itemIndex].HideIcon();
             }
             catch (Exception e)
             {
@@ -806,7 +806,7 @@ namespace Game19
             {
                 m_WinRootV.gameObject.SetActive(false);
             }
-            GameObject[][] winItems = m_NewAniForScroll2.GetWinItems();
+            GameObject[][] winItems = m_NewAniForScroll2.GetScrollGameObjects();
             if (winItems != null)
             {
                 if (winItems[0] != null)

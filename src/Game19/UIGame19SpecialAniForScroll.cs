@@ -5,7 +5,6 @@ using UnityEngine.SceneManagement;
 using DG.Tweening;
 
 using UnityEngine.UI;
-using torletix.slotwin.framework;
 
 namespace Game19
 {

@@ -164,7 +164,7 @@ namespace Game20
 
         private void OnNormalSpinButtonClick()
         {
-            if (UIGame20Root.GetInstance().IsDelayCompleted())
+            if (UIGame20Root.GetInstance().IsMyPlayNow)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIGame20Root.GetInstance().OnSpinClick();
@@ -217,7 +217,7 @@ namespace Game20
 
                 // Grays the button during the wait and also whenever the root reports an
                 // animation, even when no wait was asked for.
-                if (isNeedTime || UIGame20Root.GetInstance().IsInAnimatingState())
+                if (isNeedTime || UIGame20Root.GetInstance().IsSpinning)
                 {
                     SpinButtonGray();
                 }
@@ -396,7 +396,7 @@ namespace Game20
 
         private void OnNormalSpinBtnClick()
         {
-            if (UIGame20Root.GetInstance().IsDelayCompleted())
+            if (UIGame20Root.GetInstance().IsMyPlayNow)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIGame20Root.GetInstance().OnSpinClick();
@@ -478,24 +478,6 @@ namespace Game20
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             oj.OpenBankPage(true);
-        }
-
-        private void OnMenuOpenButtonClick()
-        {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().OnMenuOpenButtonClick();
-        }
-
-        private void OnMenuCloseBtnClick()
-        {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().OnMenuCloseButtonClick();
-        }
-
-        private void OnPuzzleButtonClick()
-        {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().OnPuzzleButtonClick();
         }
 
         /// <summary>
@@ -755,21 +737,9 @@ namespace Game20
             _BetMenuButtons = null;
         }
 
-        private void OnPuzzleBtnClick()
-        {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().OnPuzzleButtonClick();
-        }
-
         private void OnClickBetAdd()
         {
             OnBetChangeButtonClick(1);
-        }
-
-        private void OnMenuOpenBtnClick()
-        {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().OnMenuOpenButtonClick();
         }
 
         /// <summary>
@@ -913,12 +883,12 @@ namespace Game20
         }
 
         /// <summary>
-        /// Ignored until the root reports the delay done, so clicks during that time do nothing and
-        /// make no sound.
+        /// Ignored unless the player is the one playing, so a watcher's clicks do nothing and make no
+        /// sound.
         /// </summary>
         private void SpecialForSkipAniButtonClick()
         {
-            if (UIGame20Root.GetInstance().IsDelayCompleted())
+            if (UIGame20Root.GetInstance().IsMyPlayNow)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIGame20Root.GetInstance().QuickStop();
@@ -959,7 +929,7 @@ namespace Game20
 
                 m_SpinButton.transform.Find("text_auto").GetComponent<Text>().text = autoNum.ToString();
 
-                if (isNeedTime || UIGame20Root.GetInstance().IsInAnimatingState())
+                if (isNeedTime || UIGame20Root.GetInstance().IsSpinning)
                 {
                     SpinButtonGray();
                 }
@@ -1263,12 +1233,6 @@ namespace Game20
             }
         }
 
-        private void OnMenuCloseButtonClick()
-        {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-            UIGame20Root.GetInstance().OnMenuCloseButtonClick();
-        }
-
         private void OnRefreshBtnClick()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
@@ -1389,7 +1353,7 @@ namespace Game20
 
         private void SpecialForSkipAniBtnClick()
         {
-            if (UIGame20Root.GetInstance().IsDelayCompleted())
+            if (UIGame20Root.GetInstance().IsMyPlayNow)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIGame20Root.GetInstance().QuickStop();

@@ -93,7 +93,7 @@ namespace Game20
             // The balance is stored in raw units and shown divided by the table's chips ratio,
             // then passed through NormalizeChips. For example, with a ratio of 100, a stored
             // 250000 shows as 2500 before normalizing. Integer division drops any remainder.
-            _chipsCountForShow = oj.bhsx(_curChipsCount / UIGame20Root.GetInstance().GetChipsRatio());
+            _chipsCountForShow = oj.bhsx(_curChipsCount / UIGame20Root.GetInstance().RoomType);
 
             long preChips = 0;
             // The tween starts from whatever the landscape label shows now. The separators are
@@ -121,7 +121,7 @@ namespace Game20
             _textJumpTweener = null;
             // The final text is set with FormatNumber after the tween, so the label ends in the
             // same formatted form the next refresh parses back.
-            m_PlayerChipsText.text = LuaHelper.FormatNumber(_chipsCountForShow);
+            m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
         }
 
         internal void AddChips(long count)
@@ -218,7 +218,7 @@ namespace Game20
         private void OnChipsTextVJumpComplete()
         {
             _textJumpTweenerV = null;
-            m_PlayerChipsTextV.text = LuaHelper.FormatNumber(_chipsCountForShow);
+            m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
         }
 
         internal bool HasEnoughChips(long count)
@@ -371,7 +371,7 @@ namespace Game20
         {
             // The display value is computed first so it is ready before the tweens are killed and
             // the labels are set.
-            _chipsCountForShow = oj.bhsx(_curChipsCount / UIGame20Root.GetInstance().GetChipsRatio());
+            _chipsCountForShow = oj.bhsx(_curChipsCount / UIGame20Root.GetInstance().RoomType);
 
             if (_textJumpTweener != null)
             {
@@ -385,12 +385,12 @@ namespace Game20
 
             if (m_PlayerChipsText != null)
             {
-                m_PlayerChipsText.text = LuaHelper.FormatNumber(_chipsCountForShow);
+                m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
             }
 
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = LuaHelper.FormatNumber(_chipsCountForShow);
+                m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
             }
         }
 
@@ -448,7 +448,7 @@ namespace Game20
 
             }
 
-            var sprite = CDownZone.GetHeadSprite(id);
+            var sprite = mn.baz(id);
             // When no sprite is found for the id, the previous avatar is kept. The portrait image
             // is only updated when the landscape image is assigned.
             if (sprite != null)
@@ -522,7 +522,7 @@ namespace Game20
 
             }
 
-            var sprite = CDownZone.GetHeadSprite(id);
+            var sprite = mn.baz(id);
             if (sprite != null)
             {
                 if (m_PlayerHeadImg != null)

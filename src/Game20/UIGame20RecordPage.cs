@@ -157,7 +157,7 @@ namespace Game20
                 new SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
             // The command number is set before the body because the outer message reuses it as
             // subMsgId.
-            tempQueryRecordDetail.cmd = (int)ProtoRetCode_20.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL;
+            tempQueryRecordDetail.cmd = 17;
 
             // body charging
             {
@@ -194,19 +194,19 @@ namespace Game20
         {
             // This is an exact type match, so objects of any other type, derived types included,
             // are ignored.
-            if (argv.GetType() != typeof(A_NetProto))
+            if (argv.GetType() != typeof(SuperDragonDeluxeEvent))
             {
                 return;
             }
-            A_NetProto _protoTemp = ((A_NetProto)argv);
-            // Other NetEvent_2 replies share this listener; only the history detail reply is
+            SuperDragonDeluxeEvent _protoTemp = ((SuperDragonDeluxeEvent)argv);
+            // Other game messages share this listener; only the history detail reply is
             // handled here.
-            if (_protoTemp.m_retCode == (int)ProtoRetCode_20.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL)
+            if (_protoTemp.subCmd == 17)
             {
                 ProcessQueryDetailRet(
-                                        _protoTemp.m_protoC2S.body.roomId,
-                                        _protoTemp.m_protoC2S.body.periode,
-                                        _protoTemp.m_protoC2S.body.recode);
+                                        _protoTemp.historyDetail.body.roomId,
+                                        _protoTemp.historyDetail.body.periode,
+                                        _protoTemp.historyDetail.body.recode);
             }
         }
 
@@ -233,7 +233,7 @@ namespace Game20
                 m_UniqueIdTextV.text = argPeriod.ToString();
             }
 
-            string _gameID = StringUtility.GetGameIdString(argRecord.gi);
+            string _gameID = mr.bee(argRecord.gi);
             if (null != m_GameIdText)
             {
                 m_GameIdText.text = _gameID;
@@ -264,7 +264,7 @@ namespace Game20
             }
 
 
-            string _valueStr = NumberHelper.GetValueString(argRecord.we) + " coin";
+            string _valueStr = mp.bds(argRecord.we) + " coin";
             if (null != m_WinScoreText)
             {
                 m_WinScoreText.text = _valueStr;
@@ -351,8 +351,7 @@ namespace Game20
         /// </summary>
         private void CloseButton_OnClick()
         {
-            // Closing the record page exits whichever game is current, not only game 20.
-            SugarGameManager.Exit(SugarGameManager.CurrentGameId);
+            mn.bas(mn.vn);
         }
         #endregion
         //------------------------------------------------------------------------------

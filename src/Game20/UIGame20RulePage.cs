@@ -121,7 +121,7 @@ namespace Game20
 		private void OnRuleCloseClicked()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-			UIGame20Root.GetInstance().kxh();
+			UIGame20Root.GetInstance().HideRule();
 		}
 
 		/// <summary>
@@ -151,7 +151,7 @@ namespace Game20
 		private void OnRuleCloseClickedAlt()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-			UIGame20Root.GetInstance().kxh();
+			UIGame20Root.GetInstance().HideRule();
 		}
 
 		internal void kxu(SuperDragonDeluxeProto.GameOddsUnit[] oddsUnits)

@@ -16,7 +16,7 @@ namespace Game20
 
         internal delegate void OnScrollWin(long curWin, long totalWin);
 
-        internal delegate bool OnPlayScrollAni(int point, UIGame20FrameAnimation.BoardFrameAnimationEnum type);
+        internal delegate bool OnPlayScrollAni(int point, UIGame20FrameAnimation.FrameAniType type);
 
         internal OnScrollStatusChange onScrollStatusChangeEvent;
         internal OnScrollWin onScrollWinEvent;
@@ -251,7 +251,7 @@ namespace Game20
 
             if (m_NewAniForScroll2 != null)
             {
-                m_NewAniForScroll2.SetFinalSymbol(_curWinSymbol);
+                m_NewAniForScroll2.SetWinningData(_curWinSymbol);
             }
         }
 
@@ -369,7 +369,7 @@ namespace Game20
 
         internal void StartWhirl(long startTime)
         {
-            long curTime = UIGame20Root.GetInstance().GetServerTime();
+            long curTime = UIGame20Root.GetInstance().LastServerTimestamp;
             // The server-time difference is passed to the reel animator, so a spin that started
             // earlier (for example when rejoining) can pick up partway through instead of starting
             // from rest.
@@ -384,7 +384,7 @@ namespace Game20
             _iWindCount = 0;
             // m_NewAniForScroll2 is not null-checked here, unlike in MyStart, so StartWhirl
             // requires it to be assigned.
-            m_NewAniForScroll2.StartScroll(passTime);
+            m_NewAniForScroll2.BeginSpinByTime(passTime);
 
             for (int i = 0; i < _enCurWhirlStatus.Length; i++)
             {
@@ -428,7 +428,7 @@ namespace Game20
                 if (_enCurWhirlStatus[point] == ScrollWhirlStatus.Scrolling)
                 {
                     _tweenerForScrollLst[point].ForEach(x => { x.Kill(); });
-                    m_NewAniForScroll2.StopScroll(point);
+                    m_NewAniForScroll2.TrimScrollBuffer(point);
                 }
                 else
                 {
@@ -733,10 +733,10 @@ namespace Game20
             {
                 ScrollRect sr = m_Scroll[value];
                 UIGame20ScrollWhirlItem[] uaa = sr.content.GetComponentsInChildren<UIGame20ScrollWhirlItem>();
-                uaa[uaa.Length - 3 + state].HideSpecialWin();
+                uaa[uaa.Length - 3 + state].HideIcon();
                 sr = m_ScrollV[value];
                 uaa = sr.content.GetComponentsInChildren<UIGame20ScrollWhirlItem>();
-                uaa[uaa.Length - 3 + state].HideSpecialWin();
+                uaa[uaa.Length - 3 + state].HideIcon();
             }
             catch (Exception e)
             {
@@ -813,7 +813,7 @@ namespace Game20
 
             // The wild symbols go back to their base scale per orientation: index 0 uses
             // m_ItemScale and index 1 uses m_ItemScaleV.
-            GameObject[][] wildItems = m_NewAniForScroll2.GetAllWild();
+            GameObject[][] wildItems = m_NewAniForScroll2.GetScrollGameObjects();
             if (wildItems != null)
             {
                 if (wildItems[0] != null)
@@ -908,15 +908,15 @@ namespace Game20
         private IEnumerator IeAutoStopScroll()
         {
             // The wait is _eachScrollStopClipTime (3 s) after the last stop request. Only the
-            // lowest-index reel still Scrolling is stopped; going through UIGame20Root.ClickScroll
-            // lets the root run its own click handling, which can lead back into StopScroll and
-            // start the next timer.
+            // lowest-index reel still Scrolling is stopped; going through UIGame20Root.SendHoldReel
+            // asks the server to hold it, and the hold reply leads back into StopScroll and starts
+            // the next timer.
             yield return new WaitForSeconds(_eachScrollStopClipTime);
             for (int i = 0; i < 3; i++)
             {
                 if (_enCurWhirlStatus[i] == ScrollWhirlStatus.Scrolling)
                 {
-                    UIGame20Root.GetInstance().ClickScroll(i, false);
+                    UIGame20Root.GetInstance().SendHoldReel(i, false);
                     break;
                 }
             }
@@ -1167,12 +1167,12 @@ namespace Game20
             {
                 // The coin total is divided by the current coin value and passed through
                 // ToolKitUI._8To6 before counting up, so the label shows coins, not raw amounts.
-                long finalWinCount = oj.bhsx(_lCurTotalWin / UIGame20Root.GetInstance().GetCurrCoinValue());
+                long finalWinCount = oj.bhsx(_lCurTotalWin / UIGame20Root.GetInstance().RoomType);
 
-                _curTweenerList.Add(oj.DOTweenNumber(m_WinText, 0, finalWinCount, oj.NumberTweenTime));
+                _curTweenerList.Add(oj.bhss(m_WinText, 0, finalWinCount, oj.NumberTweenTime));
                 if (m_WinTextV != null)
                 {
-                    _curTweenerList.Add(oj.DOTweenNumber(m_WinTextV, 0, finalWinCount, oj.NumberTweenTime));
+                    _curTweenerList.Add(oj.bhss(m_WinTextV, 0, finalWinCount, oj.NumberTweenTime));
 
                 }
                 // timeCount starts as the length of the count-up; each flash wait below is
@@ -1181,7 +1181,7 @@ namespace Game20
                 timeCount += oj.NumberTweenTime;
             }
 
-            UnityEngine.GameObject[][] wildItems = m_NewAniForScroll2.GetAllWild();
+            UnityEngine.GameObject[][] wildItems = m_NewAniForScroll2.GetScrollGameObjects();
 
             // Each pass flashes the wild symbols dark-then-bright and the win-type label
             // bright-then-dark, then waits _cubeFlickerWaiteTime. With the defaults that is 5 ×

@@ -208,7 +208,7 @@ namespace Game21
         void RuleBtn()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BUTTON_CLICL));
-            PanelManager.OpenPanel(PanelManager.GameRulePanel, GameList.GameName.BirdsParty.ToString());
+            mn.baw(mn.vp, GameDefine.GameId.BirdsParty.ToString());
         }
         void BetMenuBtnAction()
         {

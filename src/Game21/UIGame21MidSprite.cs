@@ -332,7 +332,7 @@ namespace Game21
             m_RightWinSpriteImgV.sprite = m_RightWinSpriteImg.sprite;
             m_RightWinCountText.text = "x" + _elcount.ToString();
             m_RightWinCountTextV.text = m_RightWinCountText.text;
-            m_RightWinScoreText.text = NumberText.bds(_elwin);
+            m_RightWinScoreText.text = mp.bds(_elwin);
             m_RightWinScoreTextV.text = m_RightWinScoreText.text;
 
             m_RightWinRoot.SetActive(true);
@@ -538,11 +538,11 @@ namespace Game21
             if (onDropStatusChange != null)
                 onDropStatusChange(_curSpriteStatus);
 
-            Debug.Log(GameNameLookup.bed(11, " --------------- Odds is " + _curRoundWinOdds.ToString()));
+            Debug.Log(mr.bed(11, " --------------- Odds is " + _curRoundWinOdds.ToString()));
             // At or above the threshold, the round ends through BigWinSequence, which calls
             // EndSettlement itself. Both paths end in EndSettlement and onDropOver unless the big
             // win is stopped first.
-            if (_curRoundWinOdds >= ScoreTweenHelper.cai)
+            if (_curRoundWinOdds >= oj.ccb)
                 _bigwinCor = StartCoroutine(BigWinSequence());
             else
                 EndSettlement();
@@ -1301,8 +1301,8 @@ namespace Game21
             m_BigWinTextV.gameObject.SetActive(true);
             m_BigWinText.text = "0";
             m_BigWinTextV.text = "0";
-            _bigwinTw[1] = ScoreTweenHelper.jjd(m_BigWinText, 0L, _curRoundWin, m_BigWinTextJumpTime);
-            _bigwinTw[3] = ScoreTweenHelper.jjd(m_BigWinTextV, 0L, _curRoundWin, m_BigWinTextJumpTime);
+            _bigwinTw[1] = oj.bhss(m_BigWinText, 0L, _curRoundWin, m_BigWinTextJumpTime);
+            _bigwinTw[3] = oj.bhss(m_BigWinTextV, 0L, _curRoundWin, m_BigWinTextJumpTime);
             yield return _bigwinTw[1].WaitForCompletion();
             _bigwinTw[1] = null;
             _bigwinTw[3] = null;

@@ -6,7 +6,6 @@ using UnityEngine.UI;
 // ReSharper disable CheckNamespace
 namespace Game21
 {
-    using EvveLor;
     
 	/// <summary>
 	/// 显示21点玩家自身筹码数据
@@ -148,7 +147,7 @@ namespace Game21
 		{
 			// Raw chips are stored in server units and divided down for display; integer division
 			// drops the remainder, so with a multiple of 100, 12345 shows as 123.
-			_chipsCountForShow = _curChipsCount / UIGame21Root.singleton.GetUnitMultiple();
+			_chipsCountForShow = _curChipsCount / UIGame21Root.GetInstance().GetMpId();
 			// Any running count-up tween is killed first so it cannot overwrite the text set here
 			// when it completes.
 			if (_textJumpTweener != null)
@@ -160,9 +159,9 @@ namespace Game21
 				_textJumpTweenerV.Kill(false);
 			}
 			if (m_PlayerChipsText != null)
-				m_PlayerChipsText.text = MathUtil.FormatGold(_chipsCountForShow);
+				m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
 			if(m_PlayerChipsTextV!=null)
-				m_PlayerChipsTextV.text = MathUtil.FormatGold(_chipsCountForShow);
+				m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
 		}
 
 		/// <summary>
@@ -195,7 +194,7 @@ namespace Game21
                 // both map to head image 0.
                 num = int.Parse(str3);
             }
-			var sprite = HeadImageManager.GetHeadImageSprite(num);
+			var sprite = mn.baz(num);
 			// If there is no horizontal image, the vertical one is left unchanged as well.
 			if (sprite != null && m_PlayerHeadImg != null)
 			{
@@ -282,7 +281,7 @@ namespace Game21
 			}
 			// The target is computed before the tweens start because both completion callbacks
 			// write _chipsCountForShow as the final text.
-			_chipsCountForShow = _curChipsCount / UIGame21Root.singleton.GetUnitMultiple();
+			_chipsCountForShow = _curChipsCount / UIGame21Root.GetInstance().GetMpId();
 			long preCount = 0;
 			// The start value is read back from the horizontal text with commas stripped; if the
 			// text does not parse, the count starts from 0. Both layouts start from this same
@@ -292,11 +291,11 @@ namespace Game21
 			{
 				// The tween reference is kept so a later update can kill it mid-run. Kill(false)
 				// skips OnComplete, so the stale final value is never written.
-				_textJumpTweener = m_PlayerChipsText.TweenCurrencyCount(preCount, _chipsCountForShow, false).OnComplete(OnTextJumpEnd);
+				_textJumpTweener = m_PlayerChipsText.jsy(preCount, _chipsCountForShow, false).OnComplete(OnTextJumpEnd);
 			}
 			if (m_PlayerChipsTextV)
 			{
-				_textJumpTweenerV = m_PlayerChipsTextV.TweenCurrencyCount(preCount, _chipsCountForShow, false).OnComplete(OnTextVJumpEnd);
+				_textJumpTweenerV = m_PlayerChipsTextV.jsy(preCount, _chipsCountForShow, false).OnComplete(OnTextVJumpEnd);
 			}
 		}
 		
@@ -318,13 +317,13 @@ namespace Game21
 		private void OnTextVJumpEnd()
 		{
 			_textJumpTweenerV = null;
-			m_PlayerChipsTextV.text = MathUtil.FormatGold(_chipsCountForShow);
+			m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
 		}
 
 		private void OnTextJumpEnd()
 		{
 			_textJumpTweener = null;
-			m_PlayerChipsText.text = MathUtil.FormatGold(_chipsCountForShow);
+			m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
 		}
 		
 

@@ -149,17 +149,17 @@ namespace Game21
 
 		private void OnGlobalEvent(int eventId, object data)
 		{
-			// Only fo payloads are handled; a null data would throw here.
-			if (data.GetType() != typeof(fo))
+			// Only BirdsPartyEvent payloads are handled; a null data would throw here.
+			if (data.GetType() != typeof(BirdsPartyEvent))
 			{
 				return;
 			}
-			fo fo = (fo)data;
-			if (fo.nc == 17)
+			BirdsPartyEvent fo = (BirdsPartyEvent)data;
+			if (fo.subCmd == 17)
 			{
 				// The reply carries the end balance in the roomId field, which ShowRecord receives
 				// as endBalance.
-				ShowRecord(fo.pl.body.periode, fo.pl.body.recode, fo.pl.body.roomId);
+				ShowRecord(fo.historyDetail.body.periode, fo.historyDetail.body.recode, fo.historyDetail.body.roomId);
 			}
 		}
 
@@ -453,11 +453,11 @@ namespace Game21
 				UIGame21RecordPageItem component = gameObject.GetComponent<UIGame21RecordPageItem>();
 				if (isWin)
 				{
-					component.jof(indexStr, changeText, changeSprite, fgCounts);
+					component.ShowWinRound(indexStr, changeText, changeSprite, fgCounts);
 				}
 				else
 				{
-					component.joe(indexStr, changeText, changeSprite);
+					component.ShowLoseRound(indexStr, changeText, changeSprite);
 				}
 			}
 			catch (Exception ex)

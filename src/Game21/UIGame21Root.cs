@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using BirdsPartyProto;
 using GameState = Evrolia.GameState;
+using PlayerState = Evrolia.PlayerState;
 using ClientProto;
 using UnityEngine;
 using UnityEngine.UI;
@@ -56,7 +57,7 @@ namespace Game21
 				{
 					AutoNextGameStart();
 				}
-				else if (m_SpinButtonScp.GetButtonStatus() == UIGame21SpinButton.PressStatus.LongStatus)
+				else if (m_SpinButtonScp.GetButtonClickStatus() == UIGame21SpinButton.EnClickStatus.LongStatus)
 				{
 					SendGameStartReq();
 				}
@@ -113,7 +114,7 @@ namespace Game21
 				RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
 					SFXBirdsparty.BIRDSPARTY_LEVEL_CHANGE));
 
-			var fEndTime = m_MidSpriteScp.GetExplosionOverTime();
+			var fEndTime = m_MidSpriteScp.BeginExplosion();
 			fEndTime = GameConfig.GetColumnCount(_curGameLevel) * fEndTime;
 			yield return m_UIScp.LvlUpLevelWithTween(_curGameLevel, fEndTime);
 
@@ -125,7 +126,7 @@ namespace Game21
 			m_UIScp.RefreshLevelInfo(this._curGameSymbolCount, this._curGameSymbolTotal);
 			if (this._willGameLevel == 1)
 			{
-				yield return m_MidSpriteScp.PlayHighLevelBonus();
+				yield return m_MidSpriteScp.StartLeavesDrop();
 			}
 
 			RefresSpinButtonStatus(false);
@@ -149,11 +150,11 @@ namespace Game21
 					SFXBirdsparty.BIRDSPARTY_WIN_FREE));
 
 			var headBodyConfigDatas =
-				m_MidSpriteScp.GetFreeGameStartHeadAndBodySpineData();
+				m_MidSpriteScp.PeekFirstSymbolPositions();
 			yield return m_UIScp.BonusGameTriggerAni(this._freeGameOverride,
 				headBodyConfigDatas.Item1, headBodyConfigDatas.Item2);
 
-			m_MidSpriteScp.ClearFreeGameStartSpine();
+			m_MidSpriteScp.ResetSpriteLayout();
 			yield return m_UIScp.LvlChangeLevelWithTween(this._curGameLevel, GameConfig.CURR_MAX_LEVEL + 1);
 
 			this.WillGameChange();
@@ -239,11 +240,11 @@ namespace Game21
 			}
 		}
 
-		private void OnSpinButtonLongClicked(UIGame21SpinButton.PressStatus type)
+		private void OnSpinButtonLongClicked(UIGame21SpinButton.EnClickStatus type)
 		{
 			if (this._curGameStatus != GameState.enGameState_In_SmallGame)
 			{
-				if (type == UIGame21SpinButton.PressStatus.LongStatus)
+				if (type == UIGame21SpinButton.EnClickStatus.LongStatus)
 				{
 					SendGameStartReq();
 				}
@@ -325,7 +326,7 @@ namespace Game21
 				level = GameConfig.CURR_MAX_LEVEL + 1;
 			}
 
-			m_MidSpriteScp.RefreshScatterAmin(symbolIdxNeedToChange, level);
+			m_MidSpriteScp.RefillLeafSlots(symbolIdxNeedToChange, level);
 		}
 
 		#endregion
@@ -371,7 +372,7 @@ namespace Game21
 		/// </summary>
 		private void FinishGame()
 		{
-			m_MidSpriteScp.ResetRenderStatus();
+			m_MidSpriteScp.ResetDropState();
 			m_UIScp.StopAllTween();
 			if (this._freeGameCor != null)
 			{
@@ -577,7 +578,7 @@ namespace Game21
 				for (int ii = 0; ii < lightBigCount && symbolNeedChangeStt >= 0;
 					symbolNeedChangeStt--, ii++)
 				{
-					m_MidSpriteScp.RefreshScatterAminOfOneGrid(symbolNeedChangeStt,
+					m_MidSpriteScp.ShowLeafEffectAt(symbolNeedChangeStt,
 						this._curGameStatus == GameState.enGameState_In_SmallGame
 							? GameConfig.CURR_MAX_LEVEL + 1
 							: this._curGameLevel);
@@ -780,7 +781,7 @@ namespace Game21
 
 			m_UIScp.SetCurrentBet(this._curBetCount);
 			m_UIScp.SetTotalBet(0);
-			m_UIScp.InitTongJinRand();
+			m_UIScp.HideBetMenu();
 			m_UIScp.RefreshBetContent(pkTableInfo.betArry);
 			m_UIScp.RefreshLevelInfo(this._curGameSymbolCount, this._curGameSymbolTotal);
 
@@ -843,9 +844,9 @@ namespace Game21
 			m_UIScp.SetFreeMultiContent(sc_subs_game_start.freeGameOverride);
 			m_PlayerInfoScp.UpdatePlayerChipsCountFromServer(sc_subs_game_start.curJetton);
 			m_PlayerInfoScp.ReducePlayerChipCount(this._curBetCount * GetMpId());
-			m_MidSpriteScp.SetSymbolValue(this.GetSymbolsScatters(sc_subs_game_start.allSymbol));
+			m_MidSpriteScp.SetShowData(this.GetSymbolsScatters(sc_subs_game_start.allSymbol));
 			this.ChangeSymbolValueForOldGame(sc_subs_game_start.delInfo);
-			m_MidSpriteScp.StartCalSymbolStatus(sc_subs_game_start.delInfo, sc_subs_game_start.iTotalWinScore, this._curGameSymbol, 0L, this._curBetCount);
+			m_MidSpriteScp.StartSymbolDrop(sc_subs_game_start.delInfo, sc_subs_game_start.iTotalWinScore, this._curGameSymbol, 0L, this._curBetCount);
 		}
 
 		private void OnSmallGameStart(BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START a)
@@ -871,11 +872,11 @@ namespace Game21
 			m_UIScp.RefreshLevelInfo(this._curGameSymbolCount, this._curGameSymbolTotal);
 			m_UIScp.SetFreeGameContent(a.curUseFreeTimes, a.curTotalFreeTimes);
 			m_UIScp.SetFreeMultiContent(a.freeGameOverride);
-			m_MidSpriteScp.SetSymbolValue(this.GetSymbolsScatters(a.allSymbol));
+			m_MidSpriteScp.SetShowData(this.GetSymbolsScatters(a.allSymbol));
 			this.ChangeSymbolValueForOldGame(a.delInfo);
 			// Receives the win total from before this round; the field is replaced with the new
 			// total only afterwards.
-			m_MidSpriteScp.StartCalSymbolStatus(a.delInfo, a.iTotalWinScore, this._curGameSymbol, this._curTotalWin, this._curBetCount);
+			m_MidSpriteScp.StartSymbolDrop(a.delInfo, a.iTotalWinScore, this._curGameSymbol, this._curTotalWin, this._curBetCount);
 			this._curTotalWin = a.iTotalWinScore;
 		}
 
@@ -937,7 +938,7 @@ namespace Game21
 				RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BET));
 			this._curBetCount = a.bet;
 			m_UIScp.SetCurrentBet(this._curBetCount);
-			m_UIScp.InitTongJinRand();
+			m_UIScp.HideBetMenu();
 		}
 
 		private void OnRefreshBalance(BirdsPartyProto.SC_SUBS_REFRESH_BALANCE a)
@@ -1019,7 +1020,7 @@ namespace Game21
 		{
 			if (this._curGameStatus != GameState.enGameState_In_SmallGame)
 			{
-				if (this.m_SpinButtonScp.GetButtonStatus() == UIGame21SpinButton.PressStatus.LongStatus)
+				if (this.m_SpinButtonScp.GetButtonClickStatus() == UIGame21SpinButton.EnClickStatus.LongStatus)
 				{
 					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.CanNotClick);
 					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.CanNotClick);

@@ -1,4 +1,3 @@
-using _Project.TSLotGame_Scripts.Game_17;
 using Evrolia;
 using UnityEngine;
 using UnityEngine.Events;
@@ -39,11 +38,11 @@ namespace Game21
             if (obj == UIWhirlScp.EN_WhirlForward.Horizontal)
             {
                 // Switching to landscape takes the current wheel from the portrait view.
-                m_ViewForDragon.SetCurWheel((int)m_ViewForDragonV.GetCurWheel());
+                m_ViewForDragon.ScrollToIndex((int)m_ViewForDragonV.GetCurIndex());
             }
             else if (obj == UIWhirlScp.EN_WhirlForward.Vertical)
             {
-                m_ViewForDragonV.SetCurWheel((int)m_ViewForDragon.GetCurWheel());
+                m_ViewForDragonV.ScrollToIndex((int)m_ViewForDragon.GetCurIndex());
             }
 
         }
@@ -56,7 +55,7 @@ namespace Game21
             // Both close buttons use this handler, so the click sound and close request are the
             // same in either orientation.
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BUTTON_CLICL));
-            UIGame21.Get().IsClickCloseBtn();
+            mn.bas(mn.vp);
         }
 
         private void OnEnable()
@@ -79,13 +78,13 @@ namespace Game21
             if (this.m_ViewForDragon != null)
             {
                 this.m_ViewForDragon.MyStart();
-                this.m_ViewForDragon.SetCurWheel(0);
+                this.m_ViewForDragon.ScrollToIndex(0);
             }
 
             if (this.m_ViewForDragonV != null)
             {
                 this.m_ViewForDragonV.MyStart();
-                this.m_ViewForDragonV.SetCurWheel(0);
+                this.m_ViewForDragonV.ScrollToIndex(0);
             }
 
             if (m_whirlScp != null)

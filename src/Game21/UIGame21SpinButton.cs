@@ -132,14 +132,14 @@ namespace Game21
             this._clickDuringTime = Time.time - this._clickStartTime;
             // Still under the long-press threshold, so nothing happens yet. The release will count
             // as a short press.
-            if (this._clickDuringTime < UIGame21.TriggerLongTouchTime)
+            if (this._clickDuringTime < ConstDefine.SLOT_SPIN_LONG_PRESS_TIME)
             {
                 return;
             }
             // 重置长按开始时间
             this._clickStartTime = -1f;
             // 更新_clickDuringTime的值（设置为长按触发时间）
-            this._clickDuringTime = UIGame21.TriggerLongTouchTime;
+            this._clickDuringTime = ConstDefine.SLOT_SPIN_LONG_PRESS_TIME;
             // 切换点击状态
             this.SwitchClickStatus();
         }
@@ -230,7 +230,7 @@ namespace Game21
             this._clickStartTime = -1f;
             // The long press already fired in Update. The duration is reset to -1 and no short
             // click is sent.
-            if (_clickDuringTime >= UIGame21.TriggerLongTouchTime)
+            if (_clickDuringTime >= ConstDefine.SLOT_SPIN_LONG_PRESS_TIME)
             {
                 _clickDuringTime = -1f;
             }
@@ -274,7 +274,7 @@ namespace Game21
             }
             else
             {
-                Debug.Log(CommonData.Log("on point down  but can't do"));
+                Debug.Log("on point down  but can't do");
             }
         }
 

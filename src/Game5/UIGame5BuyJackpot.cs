@@ -1,4 +1,3 @@
-using Config.Local;
 using DG.Tweening;
 using ClientProto;
 using DominoProto;
@@ -114,7 +113,7 @@ namespace Game5
         void OnEnable()
         {
             //注册
-            MessageManager.RegistHandler("5", 6, BuyJackpotCallBack);
+            NetWorkManager.RegisterGroupMsgHandler("5", 6, BuyJackpotCallBack);
             // Sub-id 6 is the same id that SetJackpot sends, so replies to this panel's requests
             // arrive in BuyJackpotCallBack.
             m500Button.onClick.AddListener(UIGame5BuyJackpot_Button500);
@@ -195,9 +194,9 @@ namespace Game5
             mBuyJackpotMoney3 = money3;
 
             //设置文本
-            m500Text.text = Utils.FormatMoney(money1,1);
-            m1000Text.text = Utils.FormatMoney(money2, 1);
-            m2000Text.text = Utils.FormatMoney(money3, 1);
+            m500Text.text = mp.bds(money1);
+            m1000Text.text = mp.bds(money2);
+            m2000Text.text = mp.bds(money3);
 
             //jackpot比例不满足时，按钮隐藏(0表示策划设置的比例是0）
             if (money1 <= 0)
@@ -241,7 +240,7 @@ namespace Game5
         /// 回调
         /// </summary>
         /// <param name="packetObj"></param>
-        private void BuyJackpotCallBack(GameMessagePacket packetObj)
+        private void BuyJackpotCallBack(NetPacket packetObj)
         {
             if (packetObj != null)
             {
@@ -327,7 +326,7 @@ namespace Game5
 
         void OnDisable()
         {
-            MessageManager.UnRegistHandler("5", 6, BuyJackpotCallBack);
+            NetWorkManager.UnregisterGroupMsgHandler("5", 6, BuyJackpotCallBack);
             // These must mirror OnEnable exactly. The button fields must still be set here,
             // because OnDestroy nulls them only after this point.
             m500Button.onClick.RemoveListener(UIGame5BuyJackpot_Button500);

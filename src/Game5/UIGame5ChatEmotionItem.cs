@@ -69,7 +69,7 @@ namespace Game5
         {
             if (mFather != null)
             {
-                mFather.ClickEmotionItem(gameObject, mSpriteName);
+                mFather.TapRealCloseBtn(gameObject, mSpriteName);
             }
         }
     }

@@ -124,7 +124,7 @@ namespace Game5
                     if (tEmotionScript != null)
                     {
                         tEmotionScript.mFather = this;
-                        tEmotionScript.InitChatEmotionItem(tChatEmotionList[i], mEmojItemSprite);
+                        tEmotionScript.Init(tChatEmotionList[i], mEmojItemSprite);
                     }
                 }
             }
@@ -141,7 +141,7 @@ namespace Game5
                     if (tShortMsgScript != null)
                     {
                         tShortMsgScript.mFather = this;
-                        tShortMsgScript.InitChatShortMsgItem(tChatCommonList[i]);
+                        tShortMsgScript.Init(tChatCommonList[i]);
                     }
                 }
             }
@@ -289,7 +289,7 @@ namespace Game5
 
         }
         private static void ChatBtnFingerBlinkImg() {
-            ChatBlinkHelper.ShowChatButtonBlink(ChatBlinkHelper.GetOriginPointInScreen());
+            SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         }
 
         /// <summary>
@@ -311,7 +311,7 @@ namespace Game5
         {
             if (mTapBarChat.isOn)
             {
-                UIGame5Root.GetInstance().SetChatLogTips(true);
+                UIGame5Root.GetInstance().SwitchChatState(true);
                 mChatTransFather.gameObject.SetActive(true);
                 mGameMoveTransFather.gameObject.SetActive(false);
                 // The select lines are only toggled when both tabs are available. In the chat-only
@@ -323,7 +323,7 @@ namespace Game5
             }
             else
             {
-                UIGame5Root.GetInstance().SetChatLogTips(false);
+                UIGame5Root.GetInstance().SwitchChatState(false);
                 mChatTransFather.gameObject.SetActive(false);
                 mGameMoveTransFather.gameObject.SetActive(true);
                 // A vertical position of 0 is the bottom, so opening the move tab shows the latest

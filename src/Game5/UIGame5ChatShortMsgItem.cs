@@ -28,7 +28,7 @@ namespace Game5
             if (mChatCommonItem != null && mFather != null)
             {
                 // Sends the displayed localized text, not the localization id.
-                mFather.ClickShortMsgItem(gameObject, mItemText.text);
+                mFather.TapCloseRealBtn(gameObject, mItemText.text);
             }
         }
 

@@ -95,12 +95,12 @@ namespace Game5 {
             // changeTime is in milliseconds; 5000 closes the page five seconds from now whatever
             // the player is doing.
             mCloseTime = Time.realtimeSinceStartup + (float)changeTime / 1000f;
-            mCard1.mainTexture = UIBase.getFruitIconByID(ii[0]);
-            mCard2.mainTexture = UIBase.getFruitIconByID(ii[1]);
+            mCard1.mainTexture = UIGame5Root.GetInstance().GetCardFrontTexture(ii[0]);
+            mCard2.mainTexture = UIGame5Root.GetInstance().GetCardFrontTexture(ii[1]);
             // Resets release state so a reused page starts idle and not in a closing state.
             mStopSeeTime = -1;
             isWillClosePage = false;
-            UIManager.instance.CheckOpenPage(UIPages.PAGE_MAINPAGESHOW);
+            GlobalEventNotify.GetInstance().Fire(2, null);
         }
 
         public void OnPointerDown(PointerEventData eventData)

@@ -132,21 +132,21 @@ namespace Game5
         void HandleFold()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().SendDominoBet((int)DominoDefine.DominoNumberChooseType.FOLD, 0);
+            RenteZo<LobbyManager>.GetInstance().SendDominoBet((int)enTPBetState.enTPBetState_FOLD, 0);
             Hide();
         }
 
         void HandleCheck()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().SendDominoBet((int)DominoDefine.DominoNumberChooseType.CHECK, 0);
+            RenteZo<LobbyManager>.GetInstance().SendDominoBet((int)enTPBetState.enTPBetState_CHECK, 0);
             Hide();
         }
 
         void HandleCall()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().SendDominoBet((int)DominoDefine.DominoNumberChooseType.CALL, mCallValue);
+            RenteZo<LobbyManager>.GetInstance().SendDominoBet((int)enTPBetState.enTPBetState_CALL, mCallValue);
             Hide();
         }
 
@@ -272,11 +272,11 @@ namespace Game5
             int type = 0;
             if (mNoticeBet.bShowBet)
             {
-                type = (int)DominoDefine.DominoNumberChooseType.BET;
+                type = (int)enTPBetState.enTPBetState_BET;
             }
             else
             {
-                type = (int)DominoDefine.DominoNumberChooseType.RAISE;
+                type = (int)enTPBetState.enTPBetState_RAISE;
             }
             // A bet sends the full amount. A raise sends only what is added on top of this
             // player's bet already made this turn. Example: target 400 with mTurnBet 100 sends
@@ -297,7 +297,7 @@ namespace Game5
                 {
                     mRootImage.rectTransform.DOAnchorPosX(num, 0.2f).SetEase(Ease.OutQuad).OnComplete(delegate ()
                     {
-                        GameEventCenter.Broadcast(GameEventCenter.GAME5_CONFIRM_PAGE_HIDDEN);
+                        mn.bas(mn.te);
                     });
                 });
             }

@@ -164,7 +164,7 @@ namespace Game5
             mn.bax(mn.sm, false);
             string info =
                 JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY() {cmd = 49, gameid = "5"});
-            SequenceController.SendToServer(info, false);
+            NetWorkManager.Send(info, false);
             print("history page send to server: " + Time.realtimeSinceStartup);
         }
 
@@ -185,7 +185,7 @@ namespace Game5
             mn.bax(mn.sm, false);
             string info =
                 JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY() {cmd = 49, gameid = "5"});
-            SequenceController.SendToServer(info, false);
+            NetWorkManager.Send(info, false);
             print("history page send to server: " + Time.realtimeSinceStartup);
         }
 
@@ -229,13 +229,13 @@ namespace Game5
 
             GameHistoryEvent ev = (GameHistoryEvent) data;
             mHistoryList.Clear();
-            if (ev.nb != null)
+            if (ev.gameHistory != null)
             {
                 // Walks nb backwards, so the server's last entry becomes row 0 and is the one
                 // selected first.
-                for (int i = ev.nb.Count - 1; i >= 0; i--)
+                for (int i = ev.gameHistory.Count - 1; i >= 0; i--)
                 {
-                    mHistoryList.Add(ev.nb[i]);
+                    mHistoryList.Add(ev.gameHistory[i]);
                 }
             }
 

@@ -339,7 +339,7 @@ namespace Game5
 
             if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < tmpPrivatePar.minGold)
             {
-                UIGame5Root.GetInstance().AddAutoClosePanelIntervalTime(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.GetInstance().ShowToastTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
@@ -655,7 +655,7 @@ namespace Game5
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame5Root.GetInstance().GetCurrentMinGlod() * 2)
+                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame5Root.GetInstance().GetSmallBlind() * 2)
                 {
                     mSitdownButton.enabled = true;
                     // The "jiantou" child must exist under the sit-down root, because Find returns
@@ -762,7 +762,7 @@ namespace Game5
             // mCurPosition 3 and home at slot 1, the path is 3, 4, 0, 1.
             for (int i = mCurPosition; i < mCurRoomCount && !isEnd; i++)
             {
-                listMove.Add(mCurRoomCount == 5 ? UIGame5Root.GetInstance().GetPlayerFive(i).transform : UIGame5Root.GetInstance().GetPlayerSeven(i).transform);
+                listMove.Add(mCurRoomCount == 5 ? UIGame5Root.GetInstance().GetPlayerFivePtn(i).transform : UIGame5Root.GetInstance().GetPlayerSeven(i).transform);
                 if (listMove[listMove.Count - 1].position == (mCurRoomCount == 5 ? playerFivePosition.position : playerSevenPosition.position))
                 {
                     isEnd = true;
@@ -773,7 +773,7 @@ namespace Game5
             // between mCurPosition and the last slot.
             for (int i = 0; i < mCurPosition && !isEnd; i++)
             {
-                listMove.Add(mCurRoomCount == 5 ? UIGame5Root.GetInstance().GetPlayerFive(i).transform : UIGame5Root.GetInstance().GetPlayerSeven(i).transform);
+                listMove.Add(mCurRoomCount == 5 ? UIGame5Root.GetInstance().GetPlayerFivePtn(i).transform : UIGame5Root.GetInstance().GetPlayerSeven(i).transform);
                 if (listMove[listMove.Count - 1].position == (mCurRoomCount == 5 ? playerFivePosition.position : playerSevenPosition.position))
                 {
                     isEnd = true;
@@ -874,7 +874,7 @@ namespace Game5
         /// </summary>
         public void ResetPlayerPos(int target = -1, int positionCount = -1)
         {
-            mCurRoomCount = (positionCount == -1 ? UIGame5Root.GetInstance().GetSeatCount() : positionCount);
+            mCurRoomCount = (positionCount == -1 ? UIGame5Root.GetInstance().GetMaxPlayer() : positionCount);
             mCurPosition = target;
             switch (mCurRoomCount)
             {
@@ -885,7 +885,7 @@ namespace Game5
                     }
                     else
                     {
-                        transform.position = target == -1 ? playerFivePosition.position : UIGame5Root.GetInstance().GetPlayerFive(target).transform.position;
+                        transform.position = target == -1 ? playerFivePosition.position : UIGame5Root.GetInstance().GetPlayerFivePtn(target).transform.position;
                     }
                     break;
 

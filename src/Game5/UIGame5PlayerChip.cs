@@ -126,8 +126,8 @@ namespace Game5
         {
             var chips_bak = obj;
             var down_call = call;
-            int priory = UIGame5Root.GetInstance().GetChipPriority(chips);
-            chips_bak.GetComponent<Image>().sprite = UIGame5Root.GetInstance().GetChipSpriteByPriority(priory);
+            int priory = UIGame5Root.GetInstance().GetChipsGrade(chips);
+            chips_bak.GetComponent<Image>().sprite = UIGame5Root.GetInstance().GetGameChipImg(priory);
             chips_bak.SetActive(true);
             mTweeners.Add(chips_bak.transform.DOMove(target, time).SetEase(Ease.OutQuad).OnComplete(() =>
             {
@@ -175,11 +175,11 @@ namespace Game5
                 Vector3 targetPostion = Vector3.zero;
                 if (mGameRoot != null)
                 {
-                    targetPostion = mGameRoot.GetTableChipText(false).transform.parent.position;
+                    targetPostion = mGameRoot.GetAllinChipsText(false).transform.parent.position;
                 }
                 else
                 {
-                    targetPostion = UIGame5Root.GetInstance().GetTableChipText(false).transform.parent.position;
+                    targetPostion = UIGame5Root.GetInstance().GetAllinChipsText(false).transform.parent.position;
                 }
                 // A chips value of 0 sends the last bet amount instead. The display is hidden when
                 // the last chip lands.
@@ -193,11 +193,11 @@ namespace Game5
                 Text t = null;
                 if (mGameRoot != null)
                 {
-                    t = mGameRoot.GetTableChipText(false);
+                    t = mGameRoot.GetAllinChipsText(false);
                 }
                 else
                 {
-                    t = UIGame5Root.GetInstance().GetTableChipText(false);
+                    t = UIGame5Root.GetInstance().GetAllinChipsText(false);
                 }
                 if (t != null)
                 {

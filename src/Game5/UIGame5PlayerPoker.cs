@@ -904,7 +904,7 @@ namespace Game5
 				// the card back, which is sprite index 0.
 				if (mOpenPokerArray.Length == 4 && mOpenPokerArray[3] != null &&
 				    mOpenPokerArray[3].sprite !=
-				    UIGame5Root.GetInstance().GetCardPorker(0))
+				    UIGame5Root.GetInstance().GetCurCard(0))
 				{
 					mOpenPokerArray[3].gameObject.SetActive(true);
 				}
@@ -1008,13 +1008,13 @@ namespace Game5
 				icon = int.Parse(member.icon);
 			}
 
-			mHeadImage.sprite = NetworkHandle.GetHeadSprite(icon);
+			mHeadImage.sprite = mn.baz(icon);
 			if (mZhangJiaImage != null)
 			{
-				UIGame5Root.GetInstance().IsZhuangJia(mRoomMember.chair);
+				UIGame5Root.GetInstance().IsBanker(mRoomMember.chair);
 			}
 
-			Sprite porker = UIGame5Root.GetInstance().GetCardPorker(0);
+			Sprite porker = UIGame5Root.GetInstance().GetCurCard(0);
 			for (int i = 0; i < mOpenPokerArray.Length; i++)
 			{
 				mOpenPokerArray[i].sprite = porker;
@@ -1114,7 +1114,7 @@ namespace Game5
 					iconId = int.Parse(icon);
 				}
 
-				mHeadImage.sprite = NetworkHandle.GetHeadSprite(iconId);
+				mHeadImage.sprite = mn.baz(iconId);
 				if (mZhangJiaImage != null)
 				{
 					mZhangJiaImage.gameObject.SetActive(isZhuangJia);
@@ -1534,12 +1534,12 @@ namespace Game5
 			// index 0 is the card back and index 1 is the card face.
 			int a = paizhuozi % 10;
 			int b = paizhuozi / 10 % 10;
-			pokerImage.sprite = UIGame5Root.GetInstance().GetCardPorker(1);
+			pokerImage.sprite = UIGame5Root.GetInstance().GetCurCard(1);
 			if (b > 0)
 			{
 				pokerImage.gameObject.transform.Find("PokerUp").GetComponent<Image>().enabled = true;
 				pokerImage.gameObject.transform.Find("PokerUp").GetComponent<Image>().sprite =
-					UIGame5Root.GetInstance().GetCardPorker(b + 1);
+					UIGame5Root.GetInstance().GetCurCard(b + 1);
 			}
 			else
 			{
@@ -1550,7 +1550,7 @@ namespace Game5
 			{
 				pokerImage.gameObject.transform.Find("PokerDown").GetComponent<Image>().enabled = true;
 				pokerImage.gameObject.transform.Find("PokerDown").GetComponent<Image>().sprite =
-					UIGame5Root.GetInstance().GetCardPorker(a + 1);
+					UIGame5Root.GetInstance().GetCurCard(a + 1);
 			}
 			else
 			{
@@ -1608,21 +1608,21 @@ namespace Game5
 		private void OnClickPlayerHeadButton()
 		{
 			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-			if(NetworkHandle.GetSelfGuid().Equals(NetworkHandle.GetPlayerID()))
+			if(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id.Equals(mRoomMember.id))
 			{
-				GameObject btn = NetworkHandle.GetSelfButton();
+				GameObject btn = mn.bax(mn.uxx(), false);
 				if (btn != null)
 				{
 					UIGame4ProfilePage ui = btn.GetComponent<UIGame4ProfilePage>();
 					if (ui != null)
 				    {
-						ui.clickBtn();
+						ui.ShowMemberInfo(mRoomMember);
 					}
 				}
 			}
 			else
 			{
-				GameObject rotationPageObj = NetworkHandle.GoComponents(NetworkHandle.GetPlayerID(), false);
+				GameObject rotationPageObj = mn.bax(mn.uxx(), false);
 				if (rotationPageObj != null)
 				{
 
@@ -1633,7 +1633,7 @@ namespace Game5
 						{
 							if(item != null)
 							{
-								item.clickBtn(mRoomMember);
+								item.ShowMemberInfo(mRoomMember);
 							}
 						}
 					}
@@ -1917,7 +1917,7 @@ namespace Game5
 
 			mFourthCardCount = -1;
 
-			Sprite porker = UIGame5Root.GetInstance().GetCardPorker(0);
+			Sprite porker = UIGame5Root.GetInstance().GetCurCard(0);
 			for (int i = 0; i < mOpenPokerArray.Length; i++)
 			{
 				mOpenPokerArray[i].sprite = porker;

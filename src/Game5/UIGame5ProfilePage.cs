@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Logic;
 using UnityEngine;
 using UnityEngine.UI;
 namespace Game5

@@ -35,7 +35,7 @@ namespace Game5
 			{
 				if (i < cards.Length)
 				{
-					mPokerArray[i].text = nx.fqp(cards[i]);
+					mPokerArray[i].text = Game1Help.GetCardTextName(cards[i]);
 				}
 				else
 				{
@@ -54,7 +54,7 @@ namespace Game5
 			if (mFlushImage != null)
 			{
 				// Uses the first card, so an empty cards array throws here.
-				mFlushImage.sprite = nx.fqo(cards[0]);
+				mFlushImage.sprite = Game1Help.GetCardSpecialLineA(cards[0]);
 			}
 			gameObject.SetActive(true);
 		}

@@ -50,7 +50,7 @@ namespace Game5
       if (cmpPlayer[0].cardType-1 < mResultItemArray.Length)
       {
   
-        mResultItemArray[cmpPlayer[0].cardType-1].Show(keyCardArr, win);
+        mResultItemArray[cmpPlayer[0].cardType-1].SetResult(keyCardArr, win);
       }
       else
       {

@@ -118,8 +118,8 @@ namespace Game5
                 {
                     // Reads the queued action and clears it before acting, so each queued choice
                     // runs once only.
-                    int resultIndex = UIGame5Root.GetInstance().GetGpBffCmdListTypeIndex();
-                    UIGame5Root.GetInstance().SetGpBffCmdListTypeIndex(0);
+                    int resultIndex = UIGame5Root.GetInstance().GetCurSelectIndex();
+                    UIGame5Root.GetInstance().SetPreSelectIndex(0);
                     if (resultIndex>0)
                     {
                         if (resultIndex == 1)
@@ -214,20 +214,20 @@ namespace Game5
             {
                 if (name.Equals("CheckButton"))
                 {
-                    LobbyManager.GetInstance().SendDominoBet((byte)SUBS_STATE_BET.STATE_BET_CHECK, 0);
+                    LobbyManager.GetInstance().SendDominoBet((byte)enTPBetState.enTPBetState_CHECK, 0);
                 }
                 else if (name.Equals("CallButton"))
                 {
                     // A call goes out as a raise of exactly callValue.
-                    LobbyManager.GetInstance().SendDominoBet((byte)SUBS_STATE_BET.STATE_BET_RAISE, mNoticeBet.callValue);
+                    LobbyManager.GetInstance().SendDominoBet((byte)enTPBetState.enTPBetState_CALL, mNoticeBet.callValue);
                 }
                 else if (name.Equals("FoldButton"))
                 {
-                    LobbyManager.GetInstance().SendDominoBet((byte)SUBS_STATE_BET.STATE_BET_FOLD, 0);
+                    LobbyManager.GetInstance().SendDominoBet((byte)enTPBetState.enTPBetState_FOLD, 0);
                 }
                 else if (name.Equals("AllInButton"))
                 {
-                    LobbyManager.GetInstance().SendDominoBet((byte)SUBS_STATE_BET.STATE_BET_ALLIN, 0);
+                    LobbyManager.GetInstance().SendDominoBet((byte)enTPBetState.enTPBetState_ALLIN, 0);
                 }
                 else if (name.Equals("BetButton") || name.Equals("RaiseButton"))
                 {
@@ -267,20 +267,20 @@ namespace Game5
 
             // Opens the confirm page, then asks the server to open a raise, whether or not the
             // page component was found.
-            GameObject uiGameGameObject = UIGame5Management.Show(UIGame5Management.UIGame5ConfirmPage, false);
+            GameObject uiGameGameObject = mn.bax(mn.te, false);
             if (uiGameGameObject != null)
             {
                 Debug.LogError("send CS_SUBS_OPEN_RAISE");
                 UIGame5ConfirmPage page = uiGameGameObject.GetComponent<UIGame5ConfirmPage>();
                 if (page != null)
                 {
-                    page.OnInitUIGame5ConfirmPage(type, notice);
+                    page.Show(type, notice);
                 }
                 {
                     Debug.LogError("send CS_SUBS_OPEN_RAISE");
                     CS_SUBS_OPEN_RAISE request = new CS_SUBS_OPEN_RAISE();
                     string json = JsonUtility.ToJson(request);
-                    mn.bbb(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, (int)CS_SUBS_CMD.CS_SUBS_OPEN_RAISE, json);
+                    mn.bbb(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 11, json);
                 }
             }
         }

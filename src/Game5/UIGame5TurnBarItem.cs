@@ -22,7 +22,7 @@ namespace Game5
         {
             if ( mValueText != null )
             {
-                mValueText.text = Game5Utils.FormatValue(value);
+                mValueText.text = mp.bds(value);
             }
         }
 

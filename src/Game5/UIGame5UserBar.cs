@@ -33,7 +33,7 @@ namespace Game5
         {
             // Read before any remapping below, so every branch tests the pick made before this
             // round type was applied.
-            int mSelectType = UIGame5Root.GetInstance().GetPlayerState();
+            int mSelectType = UIGame5Root.GetInstance().GetCurSelectIndex();
                                       //0-6,1-fold,2-checkFold,3-Check,4-CallAny，5-Call, 6-AllIn
                                       //open bet type ,remove Call,Allin
                                       //open call type,remove check,AllIn,CheckFold
@@ -119,9 +119,9 @@ namespace Game5
             }
             // Read again because the branches above may have changed it; the state is used as an
             // index, so it must be below the array length.
-            if (UIGame5Root.GetInstance().GetPlayerState()>0)
+            if (UIGame5Root.GetInstance().GetCurSelectIndex()>0)
             {
-                mUserBarItemArray[UIGame5Root.GetInstance().GetPlayerState()].SetSelected();
+                mUserBarItemArray[UIGame5Root.GetInstance().GetCurSelectIndex()].SetSelected();
             }
             // Slides the bar up to y 0 over 0.4s after a 0.1s delay.
             mCloseTween = mRootImage.rectTransform.DOLocalMoveY(0, 0.4f).SetDelay(0.1f)
@@ -146,7 +146,7 @@ namespace Game5
         /// </summary>
         public void ClearCallSelection()
         {
-            if (UIGame5Root.GetInstance().GetPlayerState() == 5)
+            if (UIGame5Root.GetInstance().GetCurSelectIndex() == 5)
             {
                 UIGame5Root.GetInstance().SetPlayerState(0);
                 mUserBarItemArray[5].SetUnselected();

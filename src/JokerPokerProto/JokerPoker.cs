@@ -224,6 +224,11 @@ namespace JokerPokerProto
         /// </summary>
         public Int32 CardType;//一手牌结果 形态
         public Int32 TimeStamp;//毫秒时间
+        /// <summary>
+        /// Which side of the room row the hand is listed on (UIRoomFivePageItem): 1 the right list,
+        /// 2 not listed, any other value the left list.
+        /// </summary>
+        public Int32 t;
     };
     [Serializable]
     public class RoomUnit

@@ -253,7 +253,7 @@ namespace Lorvivio
                         this.m_ScrollLightAni[index].Play_FromAToBToBTransform(true);
                         // The tint is assigned after PlayFromStart, using the colour picked for
                         // this fish.
-                        this.m_ScrollLightAni[index].CacheColor = white;
+                        this.m_ScrollLightAni[index].SetImageColor(white);
                     }
                     else
                     {
@@ -430,7 +430,7 @@ namespace Lorvivio
                     {
                         m_ScrollLightAni[index].gameObject.SetActive(true);
                         m_ScrollLightAni[index].Play_FromAToBToBTransform(true);
-                        m_ScrollLightAni[index].CacheColor = color;
+                        m_ScrollLightAni[index].SetImageColor(color);
                     }
                     else
                     {

@@ -179,8 +179,8 @@ namespace Lorvivio {
         /// Adds two lines after the round's texts, so call it after ShowSingleRound.
         /// </summary>
         internal void ShowBonusFreegame (long freespinBonus, long totalFreegames) {
-            _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), NumberUtils.FormatNumber (freespinBonus)));
-            _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), NumberUtils.FormatNumber (totalFreegames)));
+            _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), mp.bds (freespinBonus)));
+            _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), mp.bds (totalFreegames)));
         }
 
         internal long ShowFeeGameSingleRound (float betCnt, CashCoveProto.FreeGameRecord oneRecord, System.Collections.Generic.Dictionary<string, Sprite> iconSprites) {
@@ -223,7 +223,7 @@ namespace Lorvivio {
                 if (m_MultiplierScp != null) {
                     // The multiplier display takes a zero-based index, so rts 1 selects the first
                     // entry.
-                    m_MultiplierScp.SetRoundIndex (oneRecord.rts - 1);
+                    m_MultiplierScp.Show_Select (oneRecord.rts - 1);
                 }
             } else {
                 HideThis ();

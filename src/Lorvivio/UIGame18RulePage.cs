@@ -53,15 +53,15 @@ namespace Lorvivio
 			}
 			if (m_ViewForDragon != null)
 			{
-				// MyStart runs on every enable, before SetPage, so the view is prepared before the
+				// MyStart runs on every enable, before ScrollToIndex, so the view is prepared before the
 				// page is reset to the first one.
 				m_ViewForDragon.MyStart();
-				m_ViewForDragon.SetPage(0);
+				m_ViewForDragon.ScrollToIndex(0);
 			}
 			if (m_ViewForDragonV != null)
 			{
 				m_ViewForDragonV.MyStart();
-				m_ViewForDragonV.SetPage(0);
+				m_ViewForDragonV.ScrollToIndex(0);
 			}
 			if (m_whirlScp != null)
 			{
@@ -81,11 +81,11 @@ namespace Lorvivio
 			// page the user last saw.
 			if (orientation == UIWhirlScp.EN_WhirlForward.Horizontal)
 			{
-				m_ViewForDragon.SetPage(m_ViewForDragonV.GetPage());
+				m_ViewForDragon.ScrollToIndex(m_ViewForDragonV.GetCurIndex());
 			}
 			else if (orientation == UIWhirlScp.EN_WhirlForward.Vertical)
 			{
-				m_ViewForDragonV.SetPage(m_ViewForDragon.GetPage());
+				m_ViewForDragonV.ScrollToIndex(m_ViewForDragon.GetCurIndex());
 			}
 		}
 	}

@@ -563,16 +563,16 @@ namespace Lorvivio
                 if (m_Scroll[i] != null)
                 {
                     // The first three children of each reel go back to the layout's base scale.
-                    // The three visible result slots have their mask toggled.
+                    // The three visible result slots show their symbol again.
                     m_Scroll[i].content.GetChild(0).localScale = new Vector3(m_ItemScale, m_ItemScale, m_ItemScale);
                     m_Scroll[i].content.GetChild(1).localScale = new Vector3(m_ItemScale, m_ItemScale, m_ItemScale);
                     m_Scroll[i].content.GetChild(2).localScale = new Vector3(m_ItemScale, m_ItemScale, m_ItemScale);
                     UIGame18ScrollWhirlItem[] tmpItems = m_Scroll[i].content.GetComponentsInChildren<UIGame18ScrollWhirlItem>();
                     if (tmpItems != null)
                     {
-                        tmpItems[tmpItems.Length - 1].ChangeMask();
-                        tmpItems[tmpItems.Length - 2].ChangeMask();
-                        tmpItems[tmpItems.Length - 3].ChangeMask();
+                        tmpItems[tmpItems.Length - 1].ShowImage();
+                        tmpItems[tmpItems.Length - 2].ShowImage();
+                        tmpItems[tmpItems.Length - 3].ShowImage();
                     }
                     m_Scroll[i].verticalNormalizedPosition = 0;
                     m_Scroll[i].content.anchoredPosition = Vector2.zero;
@@ -588,9 +588,9 @@ namespace Lorvivio
                     UIGame18ScrollWhirlItem[] tmpItems = m_ScrollV[i].content.GetComponentsInChildren<UIGame18ScrollWhirlItem>();
                     if (tmpItems != null)
                     {
-                        tmpItems[tmpItems.Length - 1].ChangeMask();
-                        tmpItems[tmpItems.Length - 2].ChangeMask();
-                        tmpItems[tmpItems.Length - 3].ChangeMask();
+                        tmpItems[tmpItems.Length - 1].ShowImage();
+                        tmpItems[tmpItems.Length - 2].ShowImage();
+                        tmpItems[tmpItems.Length - 3].ShowImage();
                     }
                     m_ScrollV[i].verticalNormalizedPosition = 0;
                     m_ScrollV[i].content.anchoredPosition = Vector2.zero;
@@ -1326,12 +1326,12 @@ namespace Lorvivio
                 UIGame18ScrollWhirlItem[] tmpItem = tmpScroll.content.GetComponentsInChildren<UIGame18ScrollWhirlItem>();
 
                 // The last three items are the visible slots, so row r is item Length-3+r.
-                tmpItem[tmpItem.Length - 3 + indexOfIcon].ChangeTextureState();
+                tmpItem[tmpItem.Length - 3 + indexOfIcon].HideImage();
 
                 tmpScroll = m_ScrollV[indexOfScroll];
                 tmpItem = tmpScroll.content.GetComponentsInChildren<UIGame18ScrollWhirlItem>();
 
-                tmpItem[tmpItem.Length - 3 + indexOfIcon].ChangeTextureState();
+                tmpItem[tmpItem.Length - 3 + indexOfIcon].HideImage();
             }
             catch (System.Exception ex)
             {

@@ -143,7 +143,7 @@ namespace PointGame
 
             if (m_CardDragScp != null)
             {
-                m_CardDragScp.SetDragColliderDisabled();
+                m_CardDragScp.RefreshCardState();
                 // The delegate is cleared before subscribing, so the click handler is attached
                 // exactly once.
                 m_CardDragScp.onClick = null;
@@ -160,7 +160,7 @@ namespace PointGame
         {
             _bIsDragCardClick = false;
             if (m_CardDragScp != null)
-                m_CardDragScp.SetDragColliderDisabled();
+                m_CardDragScp.RefreshCardState();
             if (_cardFourthCor != null)
             {
                 StopCoroutine(_cardFourthCor);
@@ -728,7 +728,7 @@ namespace PointGame
             {
                 if (m_CardDragScp != null)
                 {
-                    m_CardDragScp.SetDragColliderDisabled();
+                    m_CardDragScp.RefreshCardState();
                 }
                 _bIsDragCardClick = false;
                 if (_cardFourthCor != null)
@@ -877,14 +877,14 @@ namespace PointGame
 
                 if (m_CardDragScp != null)
                 {
-                    m_CardDragScp.SetDragColliderEnabled();
+                    m_CardDragScp.SetInitShow();
                 }
 
                 yield return new WaitForSeconds(_CARD_FOURTH_WAIT_CLICK_TIME_);
 
                 if (m_CardDragScp != null)
                 {
-                    m_CardDragScp.SetDragColliderDisabled();
+                    m_CardDragScp.RefreshCardState();
                 }
 
                 if (!_bIsDragCardClick)

@@ -205,12 +205,12 @@ namespace PointGame
                 {
                     _playerCardByChairId[index] = m_CardItems[itemIndex];
                     _playerCardByChairId[index].Init(index, this);
-                    _playerCardByChairId[index].SetOpenCardFaceVisable(index);
+                    _playerCardByChairId[index].ShowCards();
                     _playerCardByChairId[index].ShowSelf();
                     _chair2ItemMap[index] = index;
 
                     _playerInfo[index] = m_PlayerInfoItems[itemIndex];
-                    _playerInfo[index].SetOpenInfoView();
+                    _playerInfo[index].Show();
 
                     _playerChips[index]._playerChip = m_PlayerChipsItems[itemIndex];
                     _playerChips[index]._playerChip.Show();
@@ -468,7 +468,7 @@ namespace PointGame
             _playerCardByChairId[userChairId].TurnBottomCardsUp(GetIndexInCardsInMid(userChairId), m_MidCardTF.position, false);
             _playerChips[userChairId]._playerChip.ResetChips();
             _playerInfo[userChairId].Init(oldUserChairIndex);
-            _playerInfo[userChairId].ForbidOperate();
+            _playerInfo[userChairId].ShowBlackMask(true);
         }
 
         internal void ResetPlayerToStart(int userChairId, long money)
@@ -519,15 +519,15 @@ namespace PointGame
             m_TableSetChairState(di, vaj);
         }
 
-        internal void SetTableState(TableState state)
+        internal void SetTableState(enPlayerMode state)
         {
             for (int i = 0; i < _playerInfo.Length; i++)
             {
-                _playerInfo[i].SetTableState(state);
+                _playerInfo[i].SetPlayerMode(state);
             }
         }
 
-        internal void ApplyTableState(TableState state)
+        internal void ApplyTableState(enPlayerMode state)
         {
             SetTableState(state);
         }
@@ -538,12 +538,43 @@ namespace PointGame
             {
                 return;
             }
-            _playerInfo[chair].ShowTurnState();
+            _playerInfo[chair].ShowBlackMask(false);
         }
 
         internal void HighlightPlayerTurn(int chair)
         {
             ShowPlayerTurn(chair);
+        }
+
+        /// <summary>
+        /// Starts the seat's head countdown and stops every other one, so only the acting seat
+        /// shows a running bar.
+        /// </summary>
+        internal void ShowProgressbar(int chair, int leftTime, int totalTime)
+        {
+            StopWaitBar();
+            if (!IsSetValidChairId(ref chair))
+            {
+                return;
+            }
+            _playerInfo[chair].StartCountDown(leftTime, totalTime);
+        }
+
+        internal void StopWaitBar()
+        {
+            for (int i = 0; i < _playerInfo.Length; i++)
+            {
+                _playerInfo[i].StopCountDown();
+            }
+        }
+
+        internal void StopBalanceEffect(int chair)
+        {
+            if (!IsSetValidChairId(ref chair))
+            {
+                return;
+            }
+            _playerCardByChairId[chair].Disable();
         }
 
         internal void ZhuaniPlayer(int chair, int chouma, int value)
@@ -552,7 +583,7 @@ namespace PointGame
             {
                 return;
             }
-            _playerInfo[chair].SetGrabBet(chouma, value);
+            _playerInfo[chair].SetChip(value);
         }
 
         internal void ShowGrabBet(int chair, int chouma, int value)
@@ -679,7 +710,7 @@ namespace PointGame
             }
             if (bankCards != null)
             {
-                m_CardItems[0].SetCard2FanState(bankCards);
+                m_CardItems[0].TurnCardFaceDown(bankCards);
             }
         }
 

@@ -205,8 +205,8 @@ namespace PointGame
       // The hand-cards result panel appears only for winners.
       if (m_SpecialForHisResult != null && info.winJetton > 0L)
       {
-        string cardsText = CommonFunctionForPointGame.ToText(info.handCards);
-        m_SpecialForHisResult.SetInfo(true, cardsText);
+        string cardsText = CardTypeJudgeLogic.GetCardShowTypeByCards(info.handCards);
+        m_SpecialForHisResult.boaj(true, cardsText);
       }
     }
 
@@ -214,7 +214,7 @@ namespace PointGame
     {
       if (m_SpecialForHisResult != null)
       {
-        m_SpecialForHisResult.Hide();
+        m_SpecialForHisResult.boah();
       }
     }
 
@@ -365,7 +365,7 @@ namespace PointGame
           InfoDetailForPointGame detail = pageGo.GetComponent<InfoDetailForPointGame>();
           if (detail != null)
           {
-            detail.Close();
+            detail.OnClose();
           }
         }
       }
@@ -381,7 +381,7 @@ namespace PointGame
             {
               if (detail != null)
               {
-                detail.ShowMember(_playerInfo);
+                detail.UpdateInfo(_playerInfo);
               }
             }
           }

@@ -132,7 +132,7 @@ namespace PointGame
         {
             // Register on enable and remove on disable with the same delegates, so that repeated
             // enable cycles never stack duplicate handlers.
-            MessageDispatcher.AddMessageListener("5", 6, OnBuyBackAction);
+            NetWorkManager.RegisterGroupMsgHandler("5", 6, OnBuyBackAction);
             m500Button.onClick.AddListener(OnSmallBtn);
             m1000Button.onClick.AddListener(OnSureBtn);
             m2000Button.onClick.AddListener(OnBigBtn);
@@ -143,7 +143,7 @@ namespace PointGame
         /// </summary>
         private void OnDisable()
         {
-            MessageDispatcher.RemoveMessageListener("5", 6, OnBuyBackAction);
+            NetWorkManager.UnregisterGroupMsgHandler("5", 6, OnBuyBackAction);
             m500Button.onClick.RemoveListener(OnSmallBtn);
             m1000Button.onClick.RemoveListener(OnSureBtn);
             m2000Button.onClick.RemoveListener(OnBigBtn);
@@ -186,7 +186,7 @@ namespace PointGame
 
         }
 
-        private void OnBuyBackAction(MessageData msg)
+        private void OnBuyBackAction(NetPacket msg)
         {
             if (msg != null)
             {
@@ -263,9 +263,9 @@ namespace PointGame
             mBuyJackpotMoney2 = money2;
             mBuyJackpotMoney3 = money3;
 
-            m500Text.text = StringTool.GetChangeMoneyString(money1, 1);
-            m1000Text.text = StringTool.GetChangeMoneyString(money2, 1);
-            m2000Text.text = StringTool.GetChangeMoneyString(money3, 1);
+            m500Text.text = mp.bds(money1);
+            m1000Text.text = mp.bds(money2);
+            m2000Text.text = mp.bds(money3);
 
             // A tier with an amount of zero or less is hidden but never shown again here, so a
             // later call with a positive amount does not bring its button back.

@@ -1,12 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using common.coin;
-using common.util;
 using ClientProto;
 using System;
 using UnityEngine.Events;
-using HomeProtorype2;
 using DominoProto;
 
 namespace PointGame
@@ -407,7 +404,7 @@ namespace PointGame
         {
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Opening the rules hides the combine page. Closing the rules makes it visible again.
-            UGUIHelper.SetInvisible(RenteZo<UGUIHelper>.GetInstance().GetCombineImage2Page());
+            UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameRulesPagePrefab);
         }
         void OnRulesButtonClick()
         {
@@ -578,7 +575,7 @@ namespace PointGame
         /// </summary>
         void OnHideBackMenuAnimationComplete()
         {
-            UGUIHelper.SetVisible(RenteZo<UGUIHelper>.GetInstance().GetMainImage());
+            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGamePagePrefab);
         }
 
         void Clo()//隐藏界面的关闭方法

@@ -51,7 +51,7 @@ namespace PointGame
             // Without a parent page assigned, a click does nothing.
             if (mFather != null)
             {
-                mFather.SelectEmotionItem(gameObject, mSpriteName);
+                mFather.OnEmotionButtonClick(gameObject, mSpriteName);
             }
         }
 

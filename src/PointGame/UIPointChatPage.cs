@@ -241,7 +241,7 @@ namespace PointGame
             // The select lines are switched only in two-tab mode. In chat-only mode both stay on.
             if (this.mTapBarChat.isOn)
             {
-                RootForPointGame.oll().omp(true);
+                RootForPointGame.GetInstance().SetIsChat(true);
                 this.mChatTransFather.gameObject.SetActive(true);
                 this.mGameMoveTransFather.gameObject.SetActive(false);
                 if (!this.mOnlyChatText.activeSelf)
@@ -251,7 +251,7 @@ namespace PointGame
                 }
                 return;
             }
-            RootForPointGame.oll().omp(false);
+            RootForPointGame.GetInstance().SetIsChat(false);
             this.mChatTransFather.gameObject.SetActive(false);
             this.mGameMoveTransFather.gameObject.SetActive(true);
             // Zero scrolls the move log to its newest, bottom end.
@@ -314,7 +314,7 @@ namespace PointGame
                     if (component != null)
                     {
                         component.mFather = this;
-                        component.oci(list[i], this.mEmojItemSprite);
+                        component.UpdateInfo(list[i], this.mEmojItemSprite);
                     }
                 }
             }
@@ -331,7 +331,7 @@ namespace PointGame
                     if (component2 != null)
                     {
                         component2.mFather = this;
-                        component2.ock(list2[j]);
+                        component2.UpdateInfo(list2[j]);
                     }
                 }
             }

@@ -38,7 +38,7 @@ namespace PointGame
             if (mChatCommonItem != null && mFather != null)
             {
                 // It sends the displayed, already localized text, not the key.
-                mFather.SelectShortMsgItem(gameObject, mItemText.text);
+                mFather.OnShortMessageClick(gameObject, mItemText.text);
             }
         }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LM;
 using UnityEngine.EventSystems;
 
 namespace PointGame
@@ -79,11 +78,11 @@ namespace PointGame
         public void SetCardData(int[] mActivityIdsSign, int param2)
         {
             mCloseTime = Time.realtimeSinceStartup + param2 / 1000f;
-            mCard1.mainTexture = vo.GetDrawResurces(mActivityIdsSign[0]);
-            mCard2.mainTexture = vo.GetDrawResurces(mActivityIdsSign[1]);
+            mCard1.mainTexture = RootForPointGame.GetInstance().GetCardFrontTexture(mActivityIdsSign[0]);
+            mCard2.mainTexture = RootForPointGame.GetInstance().GetCardFrontTexture(mActivityIdsSign[1]);
             mStopSeeTime = -1f;
             isWillClosePage = false;
-            UGUIHelper.SetUGUIPageEffect(UGUIHelper.GetInstance().GetAudioMultMusicEnum());
+            RenteZo<GlobalEventNotify>.GetInstance().Fire(2, null);
         }
 
         private void Start()

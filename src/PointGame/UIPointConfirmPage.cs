@@ -489,7 +489,7 @@ namespace PointGame
                             {
                                 // The toggle group is reset only after the panel has finished
                                 // sliding out.
-                                UGUIHelper.SetFToggleGroupInitState(UGUIHelper.GetInstance().CurToggleGroup);
+                                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
                             });
                     });
             }

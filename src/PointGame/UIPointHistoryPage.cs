@@ -54,7 +54,7 @@ namespace PointGame
 
         private void OnDefaultHistory(int lMessageId, object objData)
         {
-            DTrackUtils.mInstace.plus(DEventEnum.Pointgame_query);
+            Debug.Log("Pointgame_query");
 
             print("history page get from server time : " + Time.realtimeSinceStartup);
             CS_CMD_ANSWER_GAMEHISTORY historyList = (CS_CMD_ANSWER_GAMEHISTORY)objData;
@@ -111,7 +111,7 @@ namespace PointGame
             GlobalEventNotify.GetInstance().Unsubscribe(11, OnDefaultHistory);
             GlobalEventNotify.GetInstance().Subscribe(11, OnDefaultHistory);
 
-            MaskWindow.UnlockUI(MaskWindow.UIMASK_DEALY);
+            mn.bas(mn.sn);
 
             CS_CMD_QUERY_GAMEHISTORY cs = new CS_CMD_QUERY_GAMEHISTORY();
             cs.cmd = 49;
@@ -180,7 +180,7 @@ namespace PointGame
             mTableType.text = GetRoomTypeKey((RoomType)gameHistory.roomType)+" "+ gameHistory.roomId;
 
             //盲注信息
-            mTableChips.text = Global.FormatNumForMat(gameHistory.smallBlindCount);
+            mTableChips.text = mp.bds(gameHistory.smallBlindCount);
 
             //Jackpot。。。
             if (gameHistory.JackPot > 0)
@@ -197,7 +197,7 @@ namespace PointGame
             if(m_3DCtr!=null)
             {
                 m_3DCtr.Init(mMaxPlayer);
-                m_3DCtr.ShowTable(mMaxPlayer);
+                m_3DCtr.RebuildVisibleSeats(mMaxPlayer);
                 m_3DCtr.ClearAllTableChips();
                 // Rotates seats so that the own chair comes first: with 5 players and selfChair 2
                 // the value is 5 - 2 = 3; chair 0 stays 0.
@@ -447,7 +447,7 @@ namespace PointGame
                 if (mGame5PlayerArray[i] != null)
                 {
 
-                    mGame5PlayerArray[i].SetDefaultData(-1, pre);
+                    mGame5PlayerArray[i].SetCurPlayerRoomCount(-1, pre);
                 }
                 else
                 {

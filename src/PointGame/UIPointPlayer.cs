@@ -1192,7 +1192,7 @@ namespace PointGame
             UIPointSendCardAnimation uiSendAni = GetSendAni();
             if (uiSendAni != null)
             {
-                uiSendAni.HideMyPlayerSelfAni();
+                uiSendAni.CollectCards();
             }
         }
 
@@ -1204,7 +1204,7 @@ namespace PointGame
             UIPointSendCardAnimation uiSendAni = GetSendAni();
             if (uiSendAni != null)
             {
-                uiSendAni.ShowMyPlayerSelfAni();
+                uiSendAni.RecoverSendCard();
             }
         }
 
@@ -1254,7 +1254,7 @@ namespace PointGame
 
         public void ShowChatState(bool bReverse, string szContext, Sprite[] photoArray)
         {
-            mTalk.ShowTalk(bReverse, szContext, photoArray);
+            mTalk.boau(bReverse, szContext, photoArray);
         }
 
         /// <summary>
@@ -1266,14 +1266,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.UpdateFrameTimer(timeout, true);
+                    mUIGame4PlayerPokerGame.SetTime((int)timeout, (int)timeout);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.UpdateFrameTimer(timeout, true);
+                    mUIGame4PlayerPokerWatch.SetTime((int)timeout, (int)timeout);
                 }
             }
         }
@@ -1497,14 +1497,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ShowPoints(pointA, pointB);
+                    mUIGame4PlayerPokerGame.RefreshNewPointShow();
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ShowPoints(pointA, pointB);
+                    mUIGame4PlayerPokerWatch.RefreshNewPointShow();
                 }
             }
         }
@@ -1519,11 +1519,11 @@ namespace PointGame
             // interaction as self.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerGame.ShowInteraction(IsSelf, index);
+                mUIGame4PlayerPokerGame.SetNewPointShow(IsSelf, index);
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerWatch.ShowInteraction(false, index);
+                mUIGame4PlayerPokerWatch.SetNewPointShow(false, index);
             }
         }
 

@@ -58,6 +58,10 @@ namespace PointGame
 
         public delegate void FlyingChipComplate();
 
+        public struct EsBetShowUIPara
+        {
+        }
+
 
         /** 初始化筹码头像位置 **/
         public void InitChipHead(int playerPosCount)
@@ -321,7 +325,7 @@ namespace PointGame
             CancelTween();
             if (isFrontAll)
             {
-                mValueText.text = ModelManage.GetDoubleChips(chipCount);
+                mValueText.text = mp.bds(chipCount);
                 SetChipsValue();
                 DoChipsImage(type, chipCount, true);
 
@@ -343,7 +347,7 @@ namespace PointGame
                 }
                 else
                 {
-                    mValueText.text = ModelManage.GetDoubleChips(chipCount);
+                    mValueText.text = mp.bds(chipCount);
                     SetChipsValue();
                     DoChipsImage(type, chipCount, false);
                 }

@@ -208,7 +208,7 @@ namespace PointGame
         public void SetSeatLayout(int seatCount, bool refresh = false)
         {
             mZhangJiaImage.transform.localPosition = new Vector3(-53, -104);
-            mPlayerChip.SetSeatLayout(seatCount);
+            mPlayerChip.InitChipHead(seatCount);
             if (transform.parent.gameObject.name == "PlayerInfo_1 (3)")
             {
                 float posX = seatCount == 5 ? -328 : 60;
@@ -216,7 +216,7 @@ namespace PointGame
                 {
                     mOpenPokerArray[i].transform.localPosition = new Vector3(posX + 30 * i, 20f, 0f);
                 }
-                mSendCardAnimation.SetStartPosition(new Vector3(posX, mOpenPokerArray[0].transform.localPosition.y, 0f));
+                mSendCardAnimation.changeposition(new Vector3(posX, mOpenPokerArray[0].transform.localPosition.y, 0f));
                 if (mNeedToBig)
                 {
                     posX = seatCount == 5 ? -806f : 100f;
@@ -710,7 +710,7 @@ namespace PointGame
         {
             if (mTimeCutdown != null)
             {
-                mTimeCutdown.SetTime(time, timeTotal);
+                mTimeCutdown.okp(time, timeTotal);
             }
         }
 
@@ -722,7 +722,7 @@ namespace PointGame
             if (mGetChipsAnimation != null)
             {
                 print("--------------------------游戏结束--------------");
-                mPlayerChip.MoveToMe(true, chips, () =>
+                mPlayerChip.DoChipsToTable(true, chips, () =>
                 {
                     SetChips(jetton, true);
                 }, true);
@@ -759,7 +759,7 @@ namespace PointGame
 
         public void ClearChip()
         {
-            mPlayerChip.Clear();
+            mPlayerChip.HideChip();
         }
 
         public void HideZhuangJia()
@@ -856,8 +856,8 @@ namespace PointGame
                 if (showResult)
                 {
                     // A folded seat is never shown as a winner, even with positive winJetton.
-                    string strType = PointGameHelper.GetPokerPointType(historyCards);
-                    mPlayerResult.ShowWin(iWinJetton > 0 && data.betState != 1, strType);
+                    string strType = CardTypeJudgeLogic.GetCardShowTypeByCards(historyCards);
+                    mPlayerResult.boaj(iWinJetton > 0 && data.betState != 1, strType);
                 }
 
                 int headIndex = 0;
@@ -870,7 +870,7 @@ namespace PointGame
                     headIndex = int.Parse(iIcon);
                 }
 
-                mHeadImage.sprite = MainNet.GetHeadSprite(headIndex);
+                mHeadImage.sprite = mn.baz(headIndex);
                 if (mZhangJiaImage != null)
                 {
                     if (iszhuang)
@@ -896,7 +896,7 @@ namespace PointGame
                     SetHeadGray(true);
                     if (mPlayerChip != null)
                     {
-                        mPlayerChip.ShowBetStatText(EN_PLAT_BET_STAT.FOLD);
+                        mPlayerChip.UpChip(JetType.FOLD);
                     }
                 }
                 else if (bIsPlay)
@@ -1080,7 +1080,7 @@ namespace PointGame
         {
             if (mTimeCutdown != null)
             {
-                mTimeCutdown.ShowEnd();
+                mTimeCutdown.okr();
             }
         }
 
@@ -1091,7 +1091,7 @@ namespace PointGame
         {
             if (mPlayerResult != null)
             {
-                mPlayerResult.ShowWin(res.CmpPlayerList[0].cardType, mSpecialWinText);
+                mPlayerResult.boai(res.CmpPlayerList[0].cardType, mSpecialWinText);
             }
         }
 
@@ -1099,7 +1099,7 @@ namespace PointGame
         {
             if (mPlayerResult != null)
             {
-                mPlayerResult.ShowLose();
+                mPlayerResult.boah();
             }
         }
 
@@ -1121,7 +1121,7 @@ namespace PointGame
             {
                 headIndex = int.Parse(data.icon);
             }
-            mHeadImage.sprite = MainNet.GetHeadSprite(headIndex);
+            mHeadImage.sprite = mn.baz(headIndex);
 
             if (mZhangJiaImage != null)
             {
@@ -1248,7 +1248,7 @@ namespace PointGame
                     handAnimator.enabled = false;
                 }
             }
-            mSendCardAnimation.ResetAnimation();
+            mSendCardAnimation.cancel();
             SetHeadGray(false);
             SetReady(false);
             for (int i = 0; i < mUnOpenPokerArray.Length && mIsPlayer; ++i)
@@ -1302,7 +1302,7 @@ namespace PointGame
         {
             if (!roll)
             {
-                string text = Tools.getFormat(gold);
+                string text = mp.bds(gold);
                 mChipsText.text = text;
                 SetRMBImg();
             }
@@ -1323,7 +1323,7 @@ namespace PointGame
         {
         }
 
-        public void MoveChipToMe(UIPointPlayerChip.OnMoveEnd callback, bool flag)
+        public void MoveChipToMe(UIPointPlayerChip.FlyingChipComplate callback, bool flag)
         {
         }
 
@@ -1375,21 +1375,21 @@ namespace PointGame
         void OnClickHead()
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            if (MainNet.GetTablesName().Equals(RenteZo<UGUIHelper>.GetInstance().GetTopCanvas().name))
+            if (RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab.name.Equals(mn.bau()))
             {
-                GameObject tables = MainNet.GetTablesGO();
+                GameObject tables = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
                 if (tables != null)
                 {
                     InfoDetailForPointGame info = tables.GetComponent<InfoDetailForPointGame>();
                     if (info != null)
                     {
-                        info.ShowTable();
+                        info.OnClose();
                     }
                 }
             }
             else
             {
-                GameObject mRootCanvas = UGUIHelper.GetRootCanvas(RenteZo<UGUIHelper>.GetInstance().GetTopCanvas());
+                GameObject mRootCanvas = mn.bav();
                 if (mRootCanvas != null)
                 {
                     InfoDetailForPointGame[] info = mRootCanvas.GetComponentsInChildren<InfoDetailForPointGame>();
@@ -1398,7 +1398,7 @@ namespace PointGame
                         {
                             if (item != null)
                             {
-                                item.ShowInforDetail(mRoomMember);
+                                item.UpdateInfo(mRoomMember);
                             }
                         }
                     }
@@ -1478,9 +1478,9 @@ namespace PointGame
             {
                 mCuopai2D.SetActive(true);
                 SetCardPokerInfo(mCuopai2D.transform.Find("Card").GetComponent<Image>(), mFourthCardCount);
-                mBigCardGo.GetComponent<UIPointDragCard>().ShowBack();
+                mBigCardGo.GetComponent<UIPointDragCard>().SetInitShow();
                 yield return new WaitForSeconds(mWaitCuopaiTime - 1);
-                mBigCardGo.GetComponent<UIPointDragCard>().HideBack();
+                mBigCardGo.GetComponent<UIPointDragCard>().RefreshCardState();
                 yield return new WaitForSeconds(1f);
                 mCuopai2D.SetActive(false);
             }
@@ -1595,7 +1595,7 @@ namespace PointGame
                 }
                 mSurpriseCardImg.gameObject.SetActive(false);
                 mUnOpenPokerArray[3].gameObject.SetActive(true);
-                mSpecialWinText = PointGameHelper.GetPokerPointType(mHandCardFromServer.ToArray());
+                mSpecialWinText = CardTypeJudgeLogic.GetCardShowTypeByCards(mHandCardFromServer.ToArray());
                 SetCardTypeAndFeeStr(mSpecialWinText, 2f);
                 ResetHand();
                 yield return new WaitForSeconds(3f);
@@ -1658,7 +1658,7 @@ namespace PointGame
             {
                 mBigCardGo.SetActive(false);
             }
-            mSpecialWinText = PointGameHelper.GetPokerPointType(mHandCardFromServer.ToArray());
+            mSpecialWinText = CardTypeJudgeLogic.GetCardShowTypeByCards(mHandCardFromServer.ToArray());
             SetCardTypeAndFeeStr(mSpecialWinText, 2f);
             ResetHand();
             yield return new WaitForSeconds(3f);

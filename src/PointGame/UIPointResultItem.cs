@@ -38,7 +38,7 @@ namespace PointGame
             {
                 if (i < intArray.Length)
                 {
-                    mPokerArray[i].text = DGPokerHelper.TransPoinPokerToStr(intArray[i]);
+                    mPokerArray[i].text = PointPokerConst.GetPointGame4ShowPokerValue(intArray[i]);
                 }
                 else
                 {
@@ -58,7 +58,7 @@ namespace PointGame
             if (mFlushImage != null)
             {
                 // Reads index 0 as the type. An empty array throws here when the image is set.
-                mFlushImage.sprite = DGPokerHelper.GetTypeSprite(intArray[0]);
+                mFlushImage.sprite = PointPokerConst.GetPointGame4PointChipsSprite(intArray[0]);
             }
             gameObject.SetActive(true);
         }

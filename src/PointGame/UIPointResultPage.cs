@@ -50,7 +50,7 @@ namespace PointGame
             // Item index is cardType - 1, so type 1 maps to item 0; type 0 gives index -1, which
             // passes this check and then throws on the array access.
             if (cardType - 1 < this.mResultItemArray.Length)
-                this.mResultItemArray[cardType - 1].Set(arr, winNoticeType);
+                this.mResultItemArray[cardType - 1].UpdateUI(arr, winNoticeType);
             else
                 Debug.LogError("类型 " + (cardType - 1) + " 不存在 ！！！！");
             // Tweens only the Y scale to 1 in 0.25 seconds; the X scale is left as it is.
@@ -89,7 +89,7 @@ namespace PointGame
             else if (cardType == 5)
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SIX_GOD));
             if (cardType - 1 < mResultItemArray.Length)
-                mResultItemArray[cardType - 1].Set(arr, winNoticeType);
+                mResultItemArray[cardType - 1].UpdateUI(arr, winNoticeType);
             else
                 Debug.LogError("类型 " + (cardType - 1) + " 不存在 ！！！！");
 

@@ -252,7 +252,7 @@ namespace PointGame
         //显示加注确认界面
         void OnOperBetClick(string name, SC_SUBS_NOTICE_BET notice)
         {
-            GameObject safeGameObject = UGUIHelper.SpawnObject(UGUIHelper.GetInstance().PointGameConfirmPagePrefab());
+            GameObject safeGameObject = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
             // The open-raise request goes out only when the confirm page was spawned.
             if (safeGameObject != null)
             {
@@ -260,7 +260,7 @@ namespace PointGame
                 UIPointConfirmPage uiPointConfirmPage = safeGameObject.GetComponent<UIPointConfirmPage>();
                 if (uiPointConfirmPage != null)
                 {
-                    uiPointConfirmPage.ShowRaiseBar(name, notice);
+                    uiPointConfirmPage.HandleBetEvent(name, notice);
                 }
 
                 Debug.LogError("send CS_SUBS_OPEN_RAISE");

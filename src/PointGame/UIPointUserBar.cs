@@ -6,6 +6,13 @@ using DG.Tweening;
 
 namespace PointGame
 {
+    public enum TimeBankColorFlag
+    {
+        TimeBankColorFlag_GrayColor,
+        TimeBankColorFlag_YellowColor,
+        TimeBankColorFlag_RedColor
+    }
+
     /// <summary>
     /// Action bar with the pre-select buttons; the array index of each button is the choice code
     /// stored in mPointGameOpenType (1 fold through 6 all-in, 0 none).
@@ -290,6 +297,28 @@ namespace PointGame
                 mRootImage.rectTransform.localPosition.x,
                 -110,
                 mRootImage.rectTransform.localPosition.z);
+        }
+
+        //时间银行底色
+        public void SetTimeBankBackColor(TimeBankColorFlag flag)
+        {
+            if (flag == TimeBankColorFlag.TimeBankColorFlag_RedColor)
+            {
+                mRootImage.color = Color.red;
+            }
+            else if (flag == TimeBankColorFlag.TimeBankColorFlag_YellowColor)
+            {
+                mRootImage.color = Color.yellow;
+            }
+            else
+            {
+                mRootImage.color = Color.gray;
+            }
+        }
+
+        public void HideTimeBankBackColor()
+        {
+            mRootImage.color = Color.white;
         }
 
         //非自己轮到的表现

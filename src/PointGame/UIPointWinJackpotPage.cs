@@ -65,7 +65,7 @@ namespace PointGame
 		{
 			yield return new WaitForSeconds(showTime);
 			// The event is recorded after the full showTime, whether or not the count was skipped.
-			DotDataManager.GetInstance().RecordALoginEvent(DotDataManager.AllEventNameArray[20]);
+			Debug.Log("RecordALoginEvent");
 		}
 
 		void OnDisable()

@@ -1,35 +1,67 @@
 // The stand-in game server, not the real one: its entry point, which listens on 127.0.0.1 for the client's WebSocket.
 using System;
 using System.Net;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace GameServer
 {
     /// <summary>
     /// Usage: GameServer [port]. The port defaults to the one the client's config names. Each
-    /// handler file registers its commands here before the first connection.
+    /// handler file registers its commands here before the first connection. Tests call Start
+    /// to run the server inside their own process.
     /// </summary>
     public static class Program
     {
         private const int DefaultPort = 18231;
 
+        private static bool registered;
+
         public static void Main(string[] args)
         {
-            int port = args.Length > 0 ? int.Parse(args[0]) : DefaultPort;
+            Start(args.Length > 0 ? int.Parse(args[0]) : DefaultPort);
+            Thread.Sleep(Timeout.Infinite);
+        }
 
-            LoginHandlers.Register();
-            LobbyHandlers.Register();
-            BankHandlers.Register();
-            MailHandlers.Register();
+        /// <summary>
+        /// Listens on port and accepts connections on a background thread until the returned
+        /// listener is stopped.
+        /// </summary>
+        public static HttpListener Start(int port)
+        {
+            if (!registered)
+            {
+                registered = true;
+                LoginHandlers.Register();
+                LobbyHandlers.Register();
+                BankHandlers.Register();
+                MailHandlers.Register();
+            }
 
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             Console.WriteLine("stand-in game server listening on ws://127.0.0.1:" + port + "/");
 
+            Thread accept = new Thread(() => Accept(listener));
+            accept.IsBackground = true;
+            accept.Start();
+            return listener;
+        }
+
+        private static void Accept(HttpListener listener)
+        {
             while (true)
             {
-                HttpListenerContext context = listener.GetContext();
+                HttpListenerContext context;
+                try
+                {
+                    context = listener.GetContext();
+                }
+                catch (Exception) when (!listener.IsListening)
+                {
+                    return;
+                }
                 if (!context.Request.IsWebSocketRequest)
                 {
                     context.Response.StatusCode = 400;

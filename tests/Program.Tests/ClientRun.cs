@@ -1,0 +1,72 @@
+extern alias server;
+using System.Net;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// The job tests share one player loop and one stand-in server, so they run alone, after the
+    /// other tests.
+    /// </summary>
+    [CollectionDefinition("Client", DisableParallelization = true)]
+    public class ClientCollection
+    {
+    }
+
+    /// <summary>
+    /// Runs the client as the host does (start/Start.cs) against the stand-in game server, and
+    /// drives it through the calls a user's commands make: the screen as text, click and type.
+    /// </summary>
+    internal static class ClientRun
+    {
+        /// <summary>
+        /// The port the client's config (Resources/Config/NGameConfig.txt) connects to.
+        /// </summary>
+        public const int Port = 18231;
+
+        private static HttpListener gameServer;
+
+        /// <summary>
+        /// Starts the stand-in server on the first call, then opens the Boot scene in a clean
+        /// player loop.
+        /// </summary>
+        public static void Start()
+        {
+            if (gameServer == null)
+            {
+                gameServer = server::GameServer.Program.Start(Port);
+            }
+            PlayerLoop.Reset();
+            Assembly.Load("Program");
+            SceneManager.LoadScene("Boot");
+            PlayerLoop.RunFrames(1);
+        }
+
+        /// <summary>
+        /// Runs the player loop until the screen shows text, at most seconds of game time.
+        /// </summary>
+        public static bool WaitFor(string text, float seconds)
+        {
+            return PlayerLoop.RunUntil(() => ScreenText.Dump().Contains(text), seconds);
+        }
+
+        public static string Screen()
+        {
+            return ScreenText.Dump();
+        }
+
+        public static void Click(string path)
+        {
+            ScreenText.Click(path);
+        }
+
+        public static void Type(string path, string text)
+        {
+            ScreenText.Type(path, text);
+        }
+    }
+}

@@ -300,12 +300,6 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         reconnectCount = count;
     }
 
-    public void SetChatViewShowState(bool show, string worldPos)
-    {
-        chatViewShow = show;
-        chatViewPos = worldPos;
-    }
-
 
     private void HandleSicboHistory2 (NetPacket packData)
     {

@@ -55,12 +55,6 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     private int reconnectCount = -1;
 
     /// <summary>
-    /// Whether game 5's chat view is shown, and the screen position its close button was tapped at.
-    /// </summary>
-    private bool chatViewShow;
-    private string chatViewPos;
-
-    /// <summary>
     /// Static, so these callbacks are shared by every LobbyManager instance and outlive any single
     /// one.
     /// </summary>

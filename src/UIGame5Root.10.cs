@@ -254,7 +254,7 @@ public partial class UIGame5Root : MonoBehaviour
             }
 
 
-            this.ggt(test3, true);
+            this.ShowJumpNumber(test3, true);
             // Nine digits top out at 999,999,999, which fits in an int. Both values must fit in
             // nine digits, because test3 is padded to nine and indexed up to the length of test2.
             newJumpTemp = int.Parse(new string(test3));

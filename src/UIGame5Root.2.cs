@@ -48,25 +48,25 @@ public partial class UIGame5Root : MonoBehaviour
 		{
 			for (int i = 0; i < mMaxTableCapatily && mCurSitNum != -1; i++)
 			{
-				mGame4PlayerArray[i].HideReady();
+				mGame4PlayerArray[i].ClearUIGame5PlayerPoker();
 			}
 
 			SetTableNum(tSC_CMD_ROOM_ENTER_body.roomInfo.maxmember);
 
-			ResetPlayerObj();
+			OnUpDataRoot();
 		}
 
 		if(mTurnBar != null)
 		{
-			mTurnBar.Dismiss();
+			mTurnBar.ResetUIGame5TurnBar();
 		}
 
 		if(mUserBar != null)
 		{
-			mUserBar.Dismiss();
+			mUserBar.ForceHidden();
 		}
 
-		ClearPk();
+		StopPlayResult();
 		if (mCheckCardCor != null)
 		{
 			StopCoroutine(mCheckCardCor);
@@ -191,16 +191,16 @@ public partial class UIGame5Root : MonoBehaviour
 		mRoomID = tSC_CMD_ROOM_ENTER_body.roomid;
 		if(mGame4BuyJackpot != null)
 		{
-			mGame4BuyJackpot.ShowNums(tFixRoomTexasInfo.buyjackpot1, tFixRoomTexasInfo.buyjackpot2,tFixRoomTexasInfo.buyjackpot3);
+			mGame4BuyJackpot.SetBuyJackpotInfo(tFixRoomTexasInfo.buyjackpot1, tFixRoomTexasInfo.buyjackpot2,tFixRoomTexasInfo.buyjackpot3);
 		}
 
 		if (tSC_CMD_ROOM_ENTER_body.isCountDownStart)
 		{
-			SetReadyBtnCountDownVisible(true);
+			ShowCutdownCountEvent(true);
 		}
 		else
 		{
-			SetReadyBtnCountDownVisible(false);
+			ShowCutdownCountEvent(false);
 		}
 
 		// Only seats that are open for this room size are reset to the default mode. Closed seats
@@ -219,7 +219,7 @@ public partial class UIGame5Root : MonoBehaviour
 		ProcessPlayerLayout(tSC_CMD_ROOM_ENTER_body);
 		Debug.LogError("isContDownStart:"+tSC_CMD_ROOM_ENTER_body.isCountDownStart);
 		OnUpdateTablePlayerData(tFixRoomTexasInfo.gameStatus, tSC_CMD_ROOM_ENTER_body.isCountDownStart);
-		SetNewMemberHelpInfo();
+		RefreshOtherInfo();
 	}
 
 	IEnumerator ShowGrilExpress()
@@ -274,10 +274,10 @@ public partial class UIGame5Root : MonoBehaviour
 		int iChairId = msg.iCharId;
 		int selfID = LobbyManager.GetInstance().GetMySeatIndex();
 
-		AllinChip(mGamePlayerList[iChairId].GetChipsImageIndex(),msg.addToJetton);
+		AddHistoryStrAddChip(mGamePlayerList[iChairId].GetName(), msg.addToJetton);
 
-        SetReadyBtnCountDownVisible(false);
-		mGamePlayerList[iChairId].RefreshChipsImage();
+        ShowCutdownCountEvent(false);
+		mGamePlayerList[iChairId].StopCountDown();
 
 		if (selfID == iChairId)
 		{
@@ -309,12 +309,12 @@ public partial class UIGame5Root : MonoBehaviour
 
 	private void HandleSendCard(SC_SUBS_NOTICE_BET msg)
 	{
-		ClearPk();
+		StopPlayResult();
 		for (int i = 0; i < mGamePlayerList.Count; ++i)
 		{
-			mGamePlayerList[i].StopBetAnim();
+			mGamePlayerList[i].StopCountDown();
 		}
-		mGame4PlayerArray[0].ClearBetAnim();
+		mGame4PlayerArray[0].StopCountDown();
 
 		int iCharId = msg.iCharId;
 		int countDown = msg.remaindSec;
@@ -334,7 +334,7 @@ public partial class UIGame5Root : MonoBehaviour
 				UITipsPage toastUI = toastGo.GetComponent<UITipsPage>();
 				if(toastUI != null)
 				{
-					toastUI.SetContent(GetCheckCardName(msg),2);
+					toastUI.SetContent(GetNotifyBetTip(msg),2);
 				}
 			}
 			Debug.LogError ("UGUITools.S_CHECKCARD");
@@ -342,7 +342,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 		if (countDown > 0)
 		{
-			mGamePlayerList[iCharId].CountDown(countDown, countDown);
+			mGamePlayerList[iCharId].RefreshCardValue(countDown, countDown);
 		}
 
 
@@ -350,24 +350,24 @@ public partial class UIGame5Root : MonoBehaviour
 		{
 			if (mUserBar != null)
 			{
-				mUserBar.ShowButton();
+				mUserBar.AnimateHideAgain();
 			}
 
 			if (mTurnBar != null)
 			{
 				// The turn bar receives this player's starting and current bet, both narrowed to
 				// long, so it can size its options for this turn.
-				long startbet = (long)mGamePlayerList[iCharId].GetStartBetChip();
+				long startbet = (long)mGamePlayerList[iCharId].GetTotalWinChip();
 				long curBet = (long)mGamePlayerList[iCharId].GetTurnAllChip();
 				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
-				mTurnBar.Show(msg, startbet, curBet);
+				mTurnBar.OnInitUIGame5TurnBar(msg, startbet, curBet);
 			}
 		}
 		else
 		{
 			if (mTurnBar != null)
 			{
-				mTurnBar.Hide();
+				mTurnBar.OnCloseCallBack();
 			}
 		}
 	}
@@ -565,23 +565,23 @@ public partial class UIGame5Root : MonoBehaviour
 
 			if (status.chairStatusList[index].charId != myChairId && status.chairStatusList[index].isPlaying && status.chairStatusList[index].betType != (int)PLAYER_BETTYPE.Fold)
 			{
-				if (status.gamePlayingStatus == (int)EGameStage.STAGE_START)
+				if (status.gamePlayingStatus == (int)enTPBoardVisualState.enTPBoardVisualState_START)
 				{
 					// Opponents still in the hand get 3 cards during the start and send stages and
 					// 4 during the final and result stages. The local player and anyone who folded
 					// are skipped.
-					mGamePlayerList[status.chairStatusList[index].charId].GetIcon().DesCardAnim(3, true);
+					mGamePlayerList[status.chairStatusList[index].charId].GetUIGame5SendCardAnimation().fra(3, true);
 				}
-				else if (status.gamePlayingStatus == (int)EGameStage.STAGE_SEND) {
-					mGamePlayerList[status.chairStatusList[index].charId].GetIcon().DesCardAnim(3, true);
+				else if (status.gamePlayingStatus == (int)enTPBoardVisualState.enTPBoardVisualState_SENDBROARD) {
+					mGamePlayerList[status.chairStatusList[index].charId].GetUIGame5SendCardAnimation().fra(3, true);
 				}
-				else if (status.gamePlayingStatus == (int)EGameStage.STAGE_FINAL)
+				else if (status.gamePlayingStatus == (int)enTPBoardVisualState.enTPBoardVisualState_END)
 				{
-					mGamePlayerList[status.chairStatusList[index].charId].GetIcon().DesCardAnim(4, true);
+					mGamePlayerList[status.chairStatusList[index].charId].GetUIGame5SendCardAnimation().fra(4, true);
 				}
-				else if (status.gamePlayingStatus == (int)EGameStage.STAGE_GAME_RESULT)
+				else if (status.gamePlayingStatus == 9)
 				{
-					mGamePlayerList[status.chairStatusList[index].charId].GetIcon().DesCardAnim(4, true);
+					mGamePlayerList[status.chairStatusList[index].charId].GetUIGame5SendCardAnimation().fra(4, true);
 				}
 			}
 		}
@@ -657,7 +657,7 @@ public partial class UIGame5Root : MonoBehaviour
 	void HandleShowLastCard(SC_SUBS_SHOW_LAST_CARD msg)
 	{
 		MonoBehaviour.print("card fly" + msg.iCharId + " cardPoint " + msg.card);
-		mGamePlayerList[msg.iCharId].SendCard(msg.card);
+		mGamePlayerList[msg.iCharId].RefreshWatchIndex(msg.card);
 	}
 
 	public void SetChatState(bool state)
@@ -707,7 +707,7 @@ public partial class UIGame5Root : MonoBehaviour
 			{
 				foreach (Game5.UIGame5BackPage p in pages)
 				{
-					p.OnClickQuick();
+					p.UpdateData();
 				}
 			}
 		}
@@ -842,7 +842,7 @@ public partial class UIGame5Root : MonoBehaviour
 		int chipsImageIndex = RCPileOfChips(iAddchips);
 		// Only the latest chip coroutine handle is kept. LoadRoomInfo stops only that one, so an
 		// earlier coroutine still running keeps going.
-		chipsCoroutine = StartCoroutine(ShowAllinChip(chipsImageIndex, true, chipsgo, iAddchips, delayY, isBrige));
+		chipsCoroutine = StartCoroutine(ShowChipsIcon(chipsgo, true, isBrige, chipsImageIndex, delayY, iAddchips));
 	}
 
 	public void SetResultFinalJetton(CmpPlayer[] arry)
@@ -880,7 +880,7 @@ public partial class UIGame5Root : MonoBehaviour
 		}
 
 		int imageIndex = RCPileOfChips(addChips);
-		chipsCoroutine = StartCoroutine(ShowAllinChip(imageIndex, true, chipsRoot, addChips, delay, bridge));
+		chipsCoroutine = StartCoroutine(ShowChipsIcon(chipsRoot, true, bridge, imageIndex, delay, addChips));
 	}
 
 	void AddHandTagInfo(string pname, int[] arry, int type)

@@ -104,7 +104,7 @@ public partial class UIGame5Root : MonoBehaviour
             ProcessPlayerLayout(LobbyManager.GetInstance().RoomEnterBody());
             if (mIsGameStart)
             {
-                mGamePlayerList[inEvtChair].ShowCacheCardHand();
+                mGamePlayerList[inEvtChair].PlayerFold();
             }
         }
         else
@@ -117,7 +117,7 @@ public partial class UIGame5Root : MonoBehaviour
                 ProcessPlayerLayout(LobbyManager.GetInstance().RoomEnterBody());
                 if (mIsGameStart)
                 {
-                    mGamePlayerList[inEvtChair].ShowCacheCardHand();
+                    mGamePlayerList[inEvtChair].PlayerFold();
                 }
             }
             else
@@ -126,7 +126,7 @@ public partial class UIGame5Root : MonoBehaviour
                 mGamePlayerList[inEvtChair].SetPlayerInfo(addMenber, inEvtChair, mRoomID);
                 if (mIsGameStart)
                 {
-                    mGamePlayerList[inEvtChair].ShowCacheCardHand();
+                    mGamePlayerList[inEvtChair].PlayerFold();
                 }
             }
 
@@ -137,7 +137,7 @@ public partial class UIGame5Root : MonoBehaviour
             // 如果是自己的话
             Debug.Log("Waiting for a new game!!");
         }
-        RefreshRootAfterSitdown();
+        RefreshOtherInfo();
     }
 
     /// <summary>
@@ -207,7 +207,7 @@ public partial class UIGame5Root : MonoBehaviour
         Debug.Log("==== ProcessPreSelection ====");
         if (mUserBar != null)
         {
-            mUserBar.ShowPlayerCheckGreatOrDown(body);
+            mUserBar.ApplyServerSelection(body);
         }
     }
     void OnUpDataRoot()
@@ -379,7 +379,7 @@ public partial class UIGame5Root : MonoBehaviour
             ProcessPlayerLayout(LobbyManager.GetInstance().RoomEnterBody());
             if (mIsGameStart)
             {
-                mGamePlayerList[inEvtChair].ShowCacheCardHand();
+                mGamePlayerList[inEvtChair].PlayerFold();
             }
         }
         else
@@ -390,7 +390,7 @@ public partial class UIGame5Root : MonoBehaviour
                 ProcessPlayerLayout(LobbyManager.GetInstance().RoomEnterBody());
                 if (mIsGameStart)
                 {
-                    mGamePlayerList[inEvtChair].ShowCacheCardHand();
+                    mGamePlayerList[inEvtChair].PlayerFold();
                 }
             }
             else
@@ -398,7 +398,7 @@ public partial class UIGame5Root : MonoBehaviour
                 mGamePlayerList[inEvtChair].SetPlayerInfo(addMenber, inEvtChair, mRoomID);
                 if (mIsGameStart)
                 {
-                    mGamePlayerList[inEvtChair].ShowCacheCardHand();
+                    mGamePlayerList[inEvtChair].PlayerFold();
                 }
             }
 
@@ -409,7 +409,7 @@ public partial class UIGame5Root : MonoBehaviour
             // 如果是自己的话
             Debug.Log("Waiting for a new game!!");
         }
-        RefreshRootAfterSitdown();
+        RefreshOtherInfo();
     }
 
     void OnUpdateTablePlayerData(DominoProto.SC_SUBS_GAME_STATUS obj,bool isPlayback)
@@ -418,10 +418,10 @@ public partial class UIGame5Root : MonoBehaviour
         // playing.
         mSendHandCard = null;
         mZhuangJiaChair = obj.button;
-        StopProcessFreeTime();
+        ClearAllPlayer();
         // All running tweens and timers are stopped before the table is rebuilt, so old animations
         // cannot act on the restored state.
-        UIManager.Instance.CleanAllFlashTween();
+        mn.bas(mn.sm);
 
         //停止观战ing...
         mCheckCardTimeText.text = string.Empty;
@@ -429,15 +429,15 @@ public partial class UIGame5Root : MonoBehaviour
         
 
         mGameResultControl.Stop();
-        StopProcessPlayingTime();
+        ResetSelfTurn();
         mAddChipsButton.gameObject.SetActive(false);
-        StopAllUiCartoon();
+        AllPlayerTouchClose();
         // 座位逻辑处理
         for (int j = 0; j < mGamePlayerList.Count; j++)
         {
-            if (mGamePlayerList[j].EverReady())
+            if (mGamePlayerList[j].HasPlayer())
             {
-                mGamePlayerList[j].HideReady();
+                mGamePlayerList[j].ClearTurnAllChip();
             }
         }
         mRoomUniqueId.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + obj.gameUniqueId; //房间唯一ID
@@ -501,7 +501,7 @@ public partial class UIGame5Root : MonoBehaviour
                 {
                     GameObject clone = GetAllinChipsText(true).transform.parent.gameObject;
                     clone.transform.localScale = new Vector3(1, 1, 1);
-                    GetAllinChipsText(false).text = TranslateValue.TranslateNumber(obj.potShow[i]);
+                    GetAllinChipsText(false).text = mp.bds(obj.potShow[i]);
                     ChangeTextSize(GetAllinChipsText(false));
                     AddAllinChip(obj.potShow[i], clone, true);
                 }
@@ -524,10 +524,10 @@ public partial class UIGame5Root : MonoBehaviour
         // The dealer marker is shown on chair obj.button, which is indexed by server chair.
         // HandleGameStartTween runs when that tween finishes.
         var dealCardPlayerTween = mGamePlayerList[obj.button].Sendcard(true, null, true);
-        dealCardPlayerTween.OnComplete(HandleGameStartTween);//改玩家状态
+        dealCardPlayerTween.OnComplete(Girl_End);//改玩家状态
 
 
-        ShowWindowBetFunc();
+        RefreshUserBarMode();
 
         // This is reset here and set to true again only if some chair in the status list is still
         // playing.
@@ -550,7 +550,7 @@ public partial class UIGame5Root : MonoBehaviour
                     }else
                     if (obj.chairStatusList[i].betType == 1)
                     {
-                        mGamePlayerList[obj.chairStatusList[i].charId].ShowCacheCardHand();
+                        mGamePlayerList[obj.chairStatusList[i].charId].PlayerFold();
                         mGamePlayerList[obj.chairStatusList[i].charId].SetPlayerFold();
                         // A folded chair that had already bet this turn shows that amount in the
                         // fold style. The pending turn amount is cleared first, so it is not
@@ -576,7 +576,7 @@ public partial class UIGame5Root : MonoBehaviour
                 }
                 if (!obj.chairStatusList[i].isPlaying)
                 {
-                    mGamePlayerList[obj.chairStatusList[i].charId].ShowCacheCardHand();
+                    mGamePlayerList[obj.chairStatusList[i].charId].PlayerFold();
                 }
                 if (obj.chairStatusList[i].isPlaying)
                 {
@@ -591,7 +591,7 @@ public partial class UIGame5Root : MonoBehaviour
                 for (int i = 0; i < mGamePlayerList.Count; i++)
                 {
                     //   20171120新处理逻辑，通过Playing 来确定是否处理下面筹码和能否下注
-                    if (mGamePlayerList[i].countIsPlaying())
+                    if (mGamePlayerList[i].HasPlayer())
                     {
                         // A seat whose player is still counted as playing, but whose master
                         // playing flag is false, gets the turn only when that seat belongs to the
@@ -600,7 +600,7 @@ public partial class UIGame5Root : MonoBehaviour
                         {
                             if (mGamePlayerList[i].GetID() == UserInfo.id)
                             {
-                                mGamePlayerList[i].SetmIsMyTurn(true);
+                                mGamePlayerList[i].RefreshDealCard(true);
                             }
                         }
                     }
@@ -615,7 +615,7 @@ public partial class UIGame5Root : MonoBehaviour
             bool isShowCardZhai = true;
             if (obj.gamePlayingStatus >= 2)
             {
-                CommPotShowToPool(obj);
+                RestoreOtherPlayersCards(obj);
             }
             if (obj.gamePlayingStatus >= 3 && obj.leftCheckCardTime4 > 0)
             {
@@ -632,7 +632,7 @@ public partial class UIGame5Root : MonoBehaviour
             }
             if (obj.gamePlayingStatus == 1)
             {
-                ResetAllInChipsView(true);
+                ShowCutdownCountEvent(true);
             }
             for (int HIndex = 0; HIndex < obj.chairStatusList.Length; HIndex++)
             {
@@ -654,7 +654,7 @@ public partial class UIGame5Root : MonoBehaviour
                             }
                         }else
                         {
-                            ShowRefreshBetButton();
+                            RefreshUserButtonShow();
                         }
                         if (obj.chairStatusList[HIndex].lastTurnBuyJackpot > 0)
                         {
@@ -673,7 +673,7 @@ public partial class UIGame5Root : MonoBehaviour
                         if (!isShowCard && obj.gamePlayingStatus >= 2)
                         {
                             mGamePlayerList[myChair].PreLookCardRefreshHaveType(mSendHandCard.cardList, false, 0f, true, obj.chairStatusList[HIndex].throughCardShow);
-                            mGamePlayerList[myChair].CardAndChip().StartCartoon(3, true); 
+                            mGamePlayerList[myChair].GetUIGame5SendCardAnimation().fra(3, true); 
                             SendPlayerCard(obj.chairStatusList[HIndex].holeCards, obj.leftSendCardTime, !(obj.gamePlayingStatus >= 4));
                             // This stops the fallback card display below from running a second
                             // time for our chair.
@@ -688,7 +688,7 @@ public partial class UIGame5Root : MonoBehaviour
                         if ( mSendHandCard.cardList.Length == 4)//显示牌型
                         {
                             string codesKind = CardTypeJudgeLogic.GetCardShowTypeByCards(mSendHandCard.cardList);
-                            mGamePlayerList[myChair].ShowCardKindTips(codesKind, 0f);
+                            mGamePlayerList[myChair].StartTimer(codesKind, 0f);
                         }
                         // The loop stops at our own chair, so any later chairs in the list do not
                         // get their public card set.
@@ -699,7 +699,7 @@ public partial class UIGame5Root : MonoBehaviour
                         if (obj.chairStatusList[HIndex].throughCardShow != -1)
                         {
                             //非自己的玩家
-                            mGamePlayerList[obj.chairStatusList[HIndex].charId].setPublicPokerCard(obj.chairStatusList[HIndex].throughCardShow);
+                            mGamePlayerList[obj.chairStatusList[HIndex].charId].RefreshWatchIndex(obj.chairStatusList[HIndex].throughCardShow);
                         }
                     }
                 }
@@ -716,23 +716,23 @@ public partial class UIGame5Root : MonoBehaviour
             // for a new notice.
             if (obj.noticeBet != null && myChairId == obj.curOpChair)
             {
-                BeginPlayBet(obj.noticeBet);//直接操作
+                HandleSendCard(obj.noticeBet);//直接操作
             }
 
             // 非自己操作时候，显示
             if (myChairId != obj.curOpChair && myChairId>=0)
             {
                 Debug.LogError("mastPlaying:" + mGamePlayerList[myChairId].IsPlaying());
-                if (mGamePlayerList[myChairId].IsPlaying() && mGamePlayerList[myChairId].getmyBetType() != 1)
+                if (mGamePlayerList[myChairId].IsPlaying() && mGamePlayerList[myChairId].GetBetState() != 1)
                 {
-                    StartChooseWaitingCartoon();
+                    mUserBar.ClearCallSelection();
                 }
             }
             // The turn timer is restored only when there is time left and the current chair is
             // valid.
             if (obj.curOpRemainSec>0 && obj.curOpChair>=0)
             {
-                mGamePlayerList[obj.curOpChair].Set_op(obj.curOpRemainSec, obj.curOpAllSce);
+                mGamePlayerList[obj.curOpChair].RefreshCardValue(obj.curOpRemainSec, obj.curOpAllSce);
             }
 
         }
@@ -746,7 +746,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         if (mGame4BuyJackpot != null)
         {
-            mGame4BuyJackpot.SetTurnJackPotValue(thisTurnBuyJackpot);
+            mGame4BuyJackpot.SetTempBuyJackpot(thisTurnBuyJackpot);
         }
         bool isExit = false;
         // The wallet total is taken from our chair's status entry when we are seated. Otherwise
@@ -974,19 +974,19 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 if (obj.gamePlayingStatus == 2)
                 {
-                    mGamePlayerList[obj.chairStatusList[i].charId].CardAndChip().StartCartoon(3, true);
+                    mGamePlayerList[obj.chairStatusList[i].charId].GetUIGame5SendCardAnimation().fra(3, true);
                 }
                 else if (obj.gamePlayingStatus == 3)
                 {
-                    mGamePlayerList[obj.chairStatusList[i].charId].CardAndChip().StartCartoon(3, true);
+                    mGamePlayerList[obj.chairStatusList[i].charId].GetUIGame5SendCardAnimation().fra(3, true);
                 }
                 else if (obj.gamePlayingStatus == 4)
                 {
-                    mGamePlayerList[obj.chairStatusList[i].charId].CardAndChip().StartCartoon(4, true);
+                    mGamePlayerList[obj.chairStatusList[i].charId].GetUIGame5SendCardAnimation().fra(4, true);
                 }
                 else if (obj.gamePlayingStatus == 9)
                 {
-                    mGamePlayerList[obj.chairStatusList[i].charId].CardAndChip().StartCartoon(4, true);
+                    mGamePlayerList[obj.chairStatusList[i].charId].GetUIGame5SendCardAnimation().fra(4, true);
                 }
             }
         }

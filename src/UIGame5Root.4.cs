@@ -17,15 +17,15 @@ public partial class UIGame5Root : MonoBehaviour
     {
         if (mUserBar != null)
         {
-            mUserBar.HideAllBtn();
+            mUserBar.ForceHidden();
         }
         if (mTurnBar != null)
         {
-            mTurnBar.HideAllOperationBtnGo();
+            mTurnBar.OnCloseCallBack();
         }
         // Clears the previous round's buttons and bet text before any new state is drawn, so
         // nothing from the last hand stays clickable.
-        EnableTexasTableAddChipsBtn();
+        ClearAllPlayer();
         ClearGameMessageText("");
         mIsStartPlayResult = false;
 
@@ -35,16 +35,16 @@ public partial class UIGame5Root : MonoBehaviour
 
         Debug.Log("========================ProcessGameStart============================");
 
-        Logic.RecordMiniGameLogs(Logic.LOG_GAME_START);
+        Debug.Log("LOG_GAME_START");
 
         mAddChipsButton.gameObject.SetActive(false);
 
         //清除上一局止
         mGameResultControl.Stop();
-        ClearAllPlayerBubble();
-        ChangeGilfriendAni(0);
+        ResetAllPlayerState();
+        InitGrilAni();
 
-        HideAllCountdown();
+        StopPlayResult();
 
         mIsGameStart = true;
         mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + res.gameUniqueId;
@@ -59,7 +59,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mGame4CutdownRoot != null)
         {
-            ShowGame5CutdownNumber(true);
+            ShowCutdownCountEvent(true);
         }
 
         if (mGame4ChipsText != null)
@@ -109,11 +109,11 @@ public partial class UIGame5Root : MonoBehaviour
         // from an empty pot.
         mAllGameChip = 0;
         curChipsLevel = 0;
-        PlayGame4ChipsAni(mGame4ChipsText);
+        ChangeTextSize(mGame4ChipsText);
         
         mLastTurnBuyJackPotValue.gameObject.SetActive(false);
 
-        OnPotRecv(res.gameUniqueId);
+        AddStartGameHistory(res.gameUniqueId);
 
         int userid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
@@ -147,7 +147,7 @@ public partial class UIGame5Root : MonoBehaviour
                 }
                 if (res.playerIdList[i].thisTurnBuyJackpot > 0)
                 {
-                    mGame4BuyJackpot.UpdateText(res.playerIdList[i].thisTurnBuyJackpot);
+                    mGame4BuyJackpot.SetTempBuyJackpot(res.playerIdList[i].thisTurnBuyJackpot);
                 }
             }
         }
@@ -191,7 +191,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int i4 = 0; i4 < res.playerIdList.Length; i4++)
         {
-            mGamePlayerList[res.playerIdList[i4].charId].GetComponent<UIGame5Player>().ChangeOutingDisplay(false);
+            mGamePlayerList[res.playerIdList[i4].charId].GetComponent<UIGame5Player>().RefreshDealCard(false);
         }
 
         MonoBehaviour.print("-----------D切换位置开始-----------");
@@ -247,13 +247,13 @@ public partial class UIGame5Root : MonoBehaviour
     {
         if (mUserBar != null)
         {
-            mUserBar.HideAllBtn();
+            mUserBar.ForceHidden();
         }
         if (mTurnBar != null)
         {
-            mTurnBar.HideAllOperationBtnGo();
+            mTurnBar.OnCloseCallBack();
         }
-        EnableTexasTableAddChipsBtn();
+        ClearAllPlayer();
         ClearGameMessageText("");
         mIsStartPlayResult = false;
 
@@ -261,15 +261,15 @@ public partial class UIGame5Root : MonoBehaviour
 
         Debug.Log("========================ProcessGameStart============================");
 
-        Logic.RecordMiniGameLogs(Logic.LOG_GAME_START);
+        Debug.Log("LOG_GAME_START");
 
         mAddChipsButton.gameObject.SetActive(false);
 
         mGameResultControl.Stop();
-        ClearAllPlayerBubble();
-        ChangeGilfriendAni(0);
+        ResetAllPlayerState();
+        InitGrilAni();
 
-        HideAllCountdown();
+        StopPlayResult();
 
         mIsGameStart = true;
         mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + res.gameUniqueId;
@@ -284,7 +284,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mGame4CutdownRoot != null)
         {
-            ShowGame5CutdownNumber(true);
+            ShowCutdownCountEvent(true);
         }
 
         if (mGame4ChipsText != null)
@@ -330,11 +330,11 @@ public partial class UIGame5Root : MonoBehaviour
 
         mAllGameChip = 0;
         curChipsLevel = 0;
-        PlayGame4ChipsAni(mGame4ChipsText);
+        ChangeTextSize(mGame4ChipsText);
 
         mLastTurnBuyJackPotValue.gameObject.SetActive(false);
 
-        OnPotRecv(res.gameUniqueId);
+        AddStartGameHistory(res.gameUniqueId);
 
         int userid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
@@ -365,7 +365,7 @@ public partial class UIGame5Root : MonoBehaviour
                 }
                 if (res.playerIdList[i].thisTurnBuyJackpot > 0)
                 {
-                    mGame4BuyJackpot.UpdateText(res.playerIdList[i].thisTurnBuyJackpot);
+                    mGame4BuyJackpot.SetTempBuyJackpot(res.playerIdList[i].thisTurnBuyJackpot);
                 }
             }
         }
@@ -399,7 +399,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int i4 = 0; i4 < res.playerIdList.Length; i4++)
         {
-            mGamePlayerList[res.playerIdList[i4].charId].GetComponent<UIGame5Player>().ChangeOutingDisplay(false);
+            mGamePlayerList[res.playerIdList[i4].charId].GetComponent<UIGame5Player>().RefreshDealCard(false);
         }
 
         MonoBehaviour.print("-----------D切换位置开始-----------");
@@ -473,26 +473,26 @@ public partial class UIGame5Root : MonoBehaviour
             UnityEngine.Debug.LogError("1.后台数据错误！！！");
         }
 
-        Logic.RecordMiniGameLogs(Logic.GetCompareCardsLog());
+        Debug.Log("CompareCardsLog");
         mIsGameStart = false;
-        StopPlayerAllInAni();
-        HideBtnGoWhenGameResult();
-        ShowGame5CutdownNumber(false);
+        ResetAllPlayerState();
+        ResetSelfTurn();
+        ShowCutdownCountEvent(false);
 
         // Clears bubbles and cards on every seat, whether or not that seat played this hand.
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].HideAllBubInfo();
-            mGamePlayerList[i].ResetPlayerCard();
+            mGamePlayerList[i].RefreshCancelCompare();
+            mGamePlayerList[i].StopCountDown();
         }
 
         if (mUserBar != null)
         {
-            mUserBar.HideAllBtn();
+            mUserBar.ForceHidden();
         }
         if (mTurnBar != null)
         {
-            mTurnBar.HideAllOperationBtnGo();
+            mTurnBar.OnCloseCallBack();
         }
 
         int myId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
@@ -521,7 +521,7 @@ public partial class UIGame5Root : MonoBehaviour
         // animation plays.
         if (mTablePKGo!=null)
         {
-            HideAllCountdown();
+            StopPlayResult();
             pkCoroutine = StartCoroutine(ShowTablePkAni(res));
         }
         
@@ -729,12 +729,12 @@ public partial class UIGame5Root : MonoBehaviour
 
         // The chip count is read before the seat switches to watch mode, then written back as the
         // money shown.
-        long chip = mGamePlayerList[playerIdIndex].GetChouMaCount();
+        long chip = mGamePlayerList[playerIdIndex].GetTotalWinChip();
 
-        if (mGamePlayerList[playerIdIndex].IsSeatedPlayer())
+        if (mGamePlayerList[playerIdIndex].HasPlayer())
         {
             mGamePlayerList[playerIdIndex].SetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
-            EnableTexasTableAddChipsBtn();
+            RefreshUserButtonShow();
             mAddChipsButton.gameObject.SetActive(false);
         }
 
@@ -767,11 +767,11 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mUserBar != null)
         {
-            mUserBar.HideAllBtn();
+            mUserBar.ForceHidden();
         }
 
-        RefreshAddChipsDisplay();
-        RefreshBetBoard();
+        RefreshUserBarMode();
+        RefreshOtherInfo();
 
         // The tip shows only for the local player and only when reason is a positive integer.
         // int.Parse throws on non-numeric text.
@@ -805,8 +805,8 @@ public partial class UIGame5Root : MonoBehaviour
 
     void ProcessSendBetRes(SC_SUBS_SEND_BET res, bool isAddToBetStr = true)
     {
-        HideAllCountdown();
-        Logic.RecordMiniGameLogs(Logic.LOG_SEND_BET);
+        StopPlayResult();
+        Debug.Log("LOG_SEND_BET");
                 
         long Gold = res.betCount;
         int type = res.betType;
@@ -820,14 +820,14 @@ public partial class UIGame5Root : MonoBehaviour
             ProcessMoveHistory(mGamePlayerList[m_CharId].GetName(), res.totalJetton <= 0 ? (int)PLAYER_BETTYPE.AllIn : res.betType, res.betCount);
         }
 
-        mGamePlayerList[m_CharId].HidePlayerBubble();
+        mGamePlayerList[m_CharId].StopCountDown();
 
 
         if (userid == m_CharId)
         {
             if (mTurnBar != null)
             {
-                mTurnBar.HideAllOperationBtnGo();
+                mTurnBar.OnCloseCallBack();
             }
             RenteZo<LoginManager>.GetInstance().SetAllCoin(res.allPacketJetton);
 
@@ -856,7 +856,7 @@ public partial class UIGame5Root : MonoBehaviour
             }
             else
             {
-                mGamePlayerList[m_CharId].SetAlreayGiveupExceptCountdown();
+                mGamePlayerList[m_CharId].PlayerFold();
             }
         }
 
@@ -895,18 +895,18 @@ public partial class UIGame5Root : MonoBehaviour
         // The seat total animates here. The blind replay at round start relies on this before the
         // non-animated correction.
         mGamePlayerList[m_CharId].SetCurrentHoldValue(totleBet, true);
-        mGamePlayerList[m_CharId].SetBetState((BetType)type, Gold, false);
+        mGamePlayerList[m_CharId].AddTurnChip((enTPBetState)type, Gold, false);
 
         //自动操作
         if (res.betType != (int)PLAYER_BETTYPE.Blind && userid >= 0 && mGamePlayerList[userid].IsPlaying() && (int)mGamePlayerList[userid].GetBetState() != (int)PLAYER_BETTYPE.Fold)
         {
-            ShowMyOpretionUI();
+            mUserBar.ClearCallSelection();
         }
 
         // After a raise, the call button is hidden from the bar.
         if (mGamePlayerList[m_CharId].IsPlaying() && type == (int)PLAYER_BETTYPE.Raise)
         {
-            mUserBar.HideCallBtn();
+            mUserBar.ClearCallSelection();
         }
     }
 

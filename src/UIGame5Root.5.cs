@@ -46,8 +46,8 @@ public partial class UIGame5Root : MonoBehaviour
         }
         for (int s = 0; s < mGamePlayerList.Count; s++)
         {
-            mGamePlayerList[s].HideGetChip();
-            mGamePlayerList[s].HideChip();
+            mGamePlayerList[s].FlodRoundTotalWinChip();
+            mGamePlayerList[s].ClearEndInfo();
         }
         Game5.UIGame5Player pPlayer = null;
 		for (int i = 0; i < cmpPlayerList.Length; i++)
@@ -56,7 +56,7 @@ public partial class UIGame5Root : MonoBehaviour
 
             if (pPlayer != null)
             {
-                pPlayer.ShowCmpResult(pCMD_DATA_SUBS_COMP_CARDS_RES);
+                pPlayer.RefreshPotCompare(pCMD_DATA_SUBS_COMP_CARDS_RES);
 
                 long curGetChips = cmpPlayerList[i].winJetton;
                 long curTotalChips = cmpPlayerList[i].totalJetton;
@@ -120,7 +120,7 @@ public partial class UIGame5Root : MonoBehaviour
                     }
                 }
                 SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));
-                pPlayer.ShowGetResult(curGetChips, curTotalChips, cmpPlayerList[i].feeJetton);
+                pPlayer.RefreshResultChip(curGetChips, curTotalChips, cmpPlayerList[i].feeJetton);
             }
         }
         // When clearCoinOnWin is set, every pot stack and label is cleared at the end whatever the
@@ -161,7 +161,7 @@ public partial class UIGame5Root : MonoBehaviour
         int[] keyCards = pCMD_DATA_SUBS_COMP_CARDS_RES.ShowKeyCard;
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].ShowSCardSprite();
+            mGamePlayerList[i].ClearEndInfo();
         }
 
         for (int s = 0; s < cmpPlayerList.Length; s++)
@@ -169,7 +169,7 @@ public partial class UIGame5Root : MonoBehaviour
             pPlayer = GetGamePlayer(cmpPlayerList[s].playerid);
             if (pPlayer != null)
             {
-                pPlayer.ShowSCard(cmpPlayerList[s], keyCards);
+                pPlayer.RefreshComparePokerOptimization(cmpPlayerList[s], keyCards);
             }
         }
     }
@@ -198,21 +198,21 @@ public partial class UIGame5Root : MonoBehaviour
                 // otherwise the player is level or ahead (mode 0).
                 if (mGamePlayerList[chairNum].GetTurnAllChip() + mGamePlayerList[chairNum].GetTurnAllChip() <= maxBetCoin)
                 {
-                    mUserBar.SetOperateMode(2);
+                    mUserBar.RefreshOpenType(2);
                 }
                 else if (mGamePlayerList[chairNum].GetTurnAllChip() < maxBetCoin)
                 {
-                    mUserBar.SetOperateMode(1);
+                    mUserBar.RefreshOpenType(1);
                 }
                 else
                 {
-                    mUserBar.SetOperateMode(0);
+                    mUserBar.RefreshOpenType(0);
                 }
             }
         }
         else if (mUserBar != null)
         {
-            mUserBar.HideOperate();
+            mUserBar.AnimateHideAgain();
         }
     }
 
@@ -293,7 +293,7 @@ public partial class UIGame5Root : MonoBehaviour
             mGame5AllinChipsRoot[s].transform.Find("Chips (7)").gameObject.SetActive(false);
             mGame5AllinChipsRoot[s].SetActive(false);
         }
-        SetPlayerState();
+        ProcessPlayerLayout();
     }
 
     void BuyCoinEvent()
@@ -337,15 +337,15 @@ public partial class UIGame5Root : MonoBehaviour
         if (isMyself)
         {
             UIGame5Player player = mGamePlayerList[giveUpChair];
-            player.ShowChip(returnChip);
-            player.TweenFlyGold(giveUpChips, 0.5f);
+            player.FlodRoundTotalWinChip();
+            player.ShowWinChip(giveUpChips);
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_MOVE_CHIPS));
         }
         else
         {
             GameObject chip = GameObject.Instantiate(returnChip);
             returnChip.SetActive(true);
-            chip.transform.SetParent(mChipShowBottom[giveUpChair].transform, false);
+            chip.transform.SetParent(mGame4PlayerArray[giveUpChair].transform, false);
             t = new WaitForSeconds(0.1f);
             yield return t;
             chip.transform.DOLocalMove(Vector3.zero, 0.5f);
@@ -353,7 +353,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
     }
 
-    public void GameCurChangeNumFunc(long targetNum, UnityEngine.UI.Text numText, bool isTotal, bool isChip, ChangeNumCallback onComplete = null, float duration = 0.5f)
+    public void GameCurChangeNumFunc(long targetNum, UnityEngine.UI.Text numText, bool isTotal, bool isChip, ObjectTouchDel onComplete = null, float duration = 0.5f)
     {
         long startNum = 0;
         // The label may show the all-in text in place of a number, so the count starts from zero
@@ -365,9 +365,9 @@ public partial class UIGame5Root : MonoBehaviour
         // The tween runs on float, which can lose precision for very large amounts, so OnComplete
         // writes targetNum exactly once it ends. Only the last tween started is kept in
         // mTablePotChange.
-        mTablePotChange = DOTween.To((float value) => numText.text = FuncTools.ConvertNumberComma((long)value), (float)startNum, (float)targetNum, duration).OnComplete(() =>
+        mTablePotChange = DOTween.To((float value) => numText.text = mp.bds((long)value), (float)startNum, (float)targetNum, duration).OnComplete(() =>
         {
-            numText.text = FuncTools.ConvertNumberComma(targetNum);
+            numText.text = mp.bds(targetNum);
             if (onComplete != null)
             {
                 onComplete();
@@ -475,7 +475,7 @@ public partial class UIGame5Root : MonoBehaviour
     void OnUpdateRoomDataEvent(int nEventID, object oEventArgs)
     {
         Debug.Log("==========HandleUpdateRoomDataEvent=========");
-        SetPlayerState();
+        ProcessPlayerLayout();
     }
 
     void PlayDealCardAnim()
@@ -517,11 +517,11 @@ public partial class UIGame5Root : MonoBehaviour
 
             if (mTurnBar != null)
             {
-                mTurnBar.ResetRoundParent();
+                mTurnBar.ResetUIGame5TurnBar();
             }
             if (mUserBar != null)
             {
-                mUserBar.RestUserBarState();
+                mUserBar.ForceHidden();
             }
 
             ShowTablePKAnimFinish();
@@ -624,7 +624,7 @@ public partial class UIGame5Root : MonoBehaviour
                 roomTemp = roomIdInt.ToString();
             }
             mTypeText.text = GetRoomName((RoomType)roomInfo.roomtype) + " " + roomTemp;
-            mChipsText.text = FuncTools.ConvertNumberComma(fixRoomTexasInfo.smallStake);
+            mChipsText.text = mp.bds(fixRoomTexasInfo.smallStake);
             mSmallBlind = fixRoomTexasInfo.smallStake;
             mMaxPlayer = roomInfo.maxmember;
             bool isCountDown = pRoomEnter.isCountDownStart;
@@ -635,7 +635,7 @@ public partial class UIGame5Root : MonoBehaviour
 
             if (mGame4BuyJackpot != null)
             {
-                mGame4BuyJackpot.RefreshData(fixRoomTexasInfo.buyjackpot1, fixRoomTexasInfo.buyjackpot2, fixRoomTexasInfo.buyjackpot3);
+                mGame4BuyJackpot.SetBuyJackpotInfo(fixRoomTexasInfo.buyjackpot1, fixRoomTexasInfo.buyjackpot2, fixRoomTexasInfo.buyjackpot3);
             }
 
             if (pRoomEnter.isCountDownStart)
@@ -651,7 +651,7 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                 {
-                    mGame4PlayerArray[i].SetPlayerMode(DefineFactory.enPlayerMode_Default, false);
+                    mGame4PlayerArray[i].SetPlayerMode(enPlayerMode.enPlayerMode_Default, false);
                 }
             }
             // mLogicSeq is stored here so a later StartGame during a reconnect can tell that this
@@ -660,7 +660,7 @@ public partial class UIGame5Root : MonoBehaviour
             ProcessPlayerLayout(pRoomEnter);
             Debug.LogError("isContDownStart:" + pRoomEnter.isCountDownStart);
             OnUpdateTablePlayerData(fixRoomTexasInfo.gameStatus, pRoomEnter.isCountDownStart);
-            FirstShowTableMyselfPowerText();
+            RefreshOtherInfo();
         }
     }
     void ShowTablePKAnimFinish()

@@ -31,7 +31,7 @@ public partial class UIGame5Root : MonoBehaviour
             }
         }
         int chiarId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
-        bool isWatch = IsLooker();
+        bool isWatch = GetMyInRoomorNot();
 
         // Builds the deal order as firstIndex+1..end, then 0..firstIndex, keeping only playing
         // slots. With four slots and firstIndex 1 the order is 2, 3, 0, 1.
@@ -75,8 +75,8 @@ public partial class UIGame5Root : MonoBehaviour
                 // player, or a seat that fails IsPlayerHerad are skipped and do not take a delay
                 // slot. The slot index is temp1 - count.
                 if (i >= count && sendCardPlayer[i] != null
-                    && !sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().IsNowBePlayer () 
-                    && sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().IsPlayerHerad())
+                    && !sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().IsWatch() 
+                    && sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().HasPlayer())
             {
                 sendCardPlayer[i].Play(0, temp1 - count);
                     temp1++;
@@ -90,8 +90,8 @@ public partial class UIGame5Root : MonoBehaviour
                 // Round 1 shifts positions by one full lap (Count), so its slots follow on from
                 // round 0.
                 if (i + sendCardPlayer.Count >= count && sendCardPlayer[i] != null
-                    && !sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().IsNowBePlayer () 
-                    && sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().IsPlayerHerad ())
+                    && !sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().IsWatch() 
+                    && sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().HasPlayer())
             {
                 sendCardPlayer[i].Play(1, sendCardPlayer.Count + temp3 - count);
                     temp3 ++;
@@ -105,8 +105,8 @@ public partial class UIGame5Root : MonoBehaviour
                 // Round 2 shifts by two laps. With count 0 and 3 players, the slots run 0-2, 3-5
                 // and 6-8.
                 if (i + sendCardPlayer.Count * 2 >= count && sendCardPlayer[i] != null
-                    && !sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().IsNowBePlayer () 
-                    && sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().IsPlayerHerad ())
+                    && !sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().IsWatch() 
+                    && sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().HasPlayer())
             {
                     sendCardPlayer[i].Play(2, sendCardPlayer.Count * 2 + temp5 - count);
                     temp5 ++;
@@ -120,12 +120,12 @@ public partial class UIGame5Root : MonoBehaviour
             for (int i = 0; i < sendCardPlayer.Count; i ++)
             {
                 if (i + sendCardPlayer.Count >= count && sendCardPlayer[i] != null
-                    && !sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().IsNowBePlayer () 
-                    && sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().IsPlayerHerad ())
+                    && !sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().IsWatch() 
+                    && sendCardPlayer[i].transform.parent.parent.GetComponent<UIGame5Player>().HasPlayer())
                 {
                     // A later turn deals a single card with animation id 3, and turns the dealer
                     // event on for it.
-                    sendCardPlayer[i].HandlerGrilAniEvent(3, true);
+                    sendCardPlayer[i].fra(3, true);
                     // Count / 4 is integer division, so with fewer than four players this offset
                     // is 0.
                     sendCardPlayer[i].Play(3, sendCardPlayer.Count / 4 + temp1 - count);
@@ -149,7 +149,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
 
         Debug.LogError ("=============doGirMove===========");
-        StopRandomDo();
+        ResetGirlAnimation();
         // HandleTrackEntryFaPai counts each finished loop against this number before returning the
         // dealer to random idle.
         grilAniDoMost = succeedCount;
@@ -358,7 +358,7 @@ public partial class UIGame5Root : MonoBehaviour
             // cannot restart idle twice.
             if (mNowIsFaPaiAni || mNowIsRandomDoAni || mNowIsTableAni)
             {
-                StopRandomDo();
+                ResetGirlAnimation();
                 mIsGrilRandomDo = true;
                 mCurRandomDoStartTime = Time.realtimeSinceStartup;
             }
@@ -429,10 +429,10 @@ public partial class UIGame5Root : MonoBehaviour
     /// The message box opens on every call, but leaving the table and sending the back-to-lobby
     /// command (cmd 32) only happen on an actual click.
     /// </summary>
-    void OnClickBack(UGUITools.ButtonClickState enClickState)
+    void OnClickBack(MessageBoxResult enClickState)
     {
         mn.bas(mn.zt());
-        if (enClickState == UGUITools.ButtonClickState.enButtonClick)
+        if (enClickState == MessageBoxResult.OK)
         {
             RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
             RenteZo<GameManager>.GetInstance().bfm(mGameID);
@@ -477,7 +477,7 @@ public partial class UIGame5Root : MonoBehaviour
             StopCoroutine (mJumpCor);
         }
 
-        mJumpCor = StartCoroutine (ChipsIncreaseUpdate ());
+        mJumpCor = StartCoroutine (JumpNumberAnmi_2(to));
     }
     
 
@@ -502,7 +502,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         print("card fly" + a.iCharId + " cardPoint " + a.card);
         // a.iCharId is used directly as the slot index.
-        mGamePlayerList[a.iCharId].UGUIFlyLastOutCard (a.card);
+        mGamePlayerList[a.iCharId].RefreshWatchIndex(a.card);
     }
     
 
@@ -520,7 +520,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             if (mNowIsFaPaiAni || mNowIsRandomDoAni || mNowIsTableAni)
             {
-                StopRandomDo();
+                ResetGirlAnimation();
                 mIsGrilRandomDo = true;
                 mCurRandomDoStartTime = Time.realtimeSinceStartup;
             }
@@ -540,18 +540,18 @@ public partial class UIGame5Root : MonoBehaviour
     /// </summary>
     void HandlerPushPlayerCardEvent(SC_SUBS_SEND_HAND_CARD a)
     {
-        ResetPlayerInfo ();
+        StopPlayResult();
 
-        SetRootState (false);
+        ShowCutdownCountEvent(false);
 
         mSendHandCard = a;
         if (a.isFirstTurn)
         {
             for (int i = 0; i < mGame4PlayerArray.Length; i ++)
             {
-                if (mGame4PlayerArray[i].IsNowBePlayer())
+                if (mGame4PlayerArray[i].IsWatch())
                 {
-                    mGame4PlayerArray[i].SetFirstTurnCardParent();
+                    mGame4PlayerArray[i].ClearUIGame5PlayerPoker();
                 }
             }
             
@@ -591,7 +591,7 @@ public partial class UIGame5Root : MonoBehaviour
         int chiarId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         for (int i = 0; i < mGamePlayerList.Count; i ++)
         {
-            mGamePlayerList[i].ResetCardCompareResult ();
+            mGamePlayerList[i].KillPlayerMove();
         }
         for (int i = 0; i < tempCp.Length; i ++)
         {
@@ -599,7 +599,7 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FLIPPING_CARDS));
 
-                mGamePlayerList[tempCp[i].CharId].SetCardCompareResult(tempCp[i].holeCards, tempCp[i].directOver);
+                mGamePlayerList[tempCp[i].CharId].RefreshWatchDealCard(tempCp[i].holeCards, tempCp[i].directOver);
             }
         }
     }
@@ -632,7 +632,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     void HandlerOtherBetEvent(SC_SUBS_SEND_BET a, bool mbCanPlaySe = true)
     {
-        ResetPlayerInfo();
+        StopPlayResult();
 
         mn.bas(mn.te);
 
@@ -647,17 +647,17 @@ public partial class UIGame5Root : MonoBehaviour
         {
             // A zero or negative remaining stack is shown with the Display bet type instead of the
             // sent one.
-            ShowBetGold(mGamePlayerList[id].GetID(), 
-                a.totalJetton <= 0 ? (int)RoomUserBetType.enRoomUserBetType_Display : a.betType, (long)a.betCount);   
+            ProcessMoveHistory(mGamePlayerList[id].GetID(), 
+                a.totalJetton <= 0 ? (int)PLAYER_BETTYPE.AllIn : a.betType, (long)a.betCount);   
         }
 
-        mGamePlayerList[id].CancelNoticeCheck ();
+        mGamePlayerList[id].StopCountDown();
 
         if (mine == id)
         {
             if (mTurnBar != null)
             {
-                mTurnBar.RefreshBtnBySendSC ();
+                mTurnBar.OnCloseCallBack ();
             }
             RenteZo<LoginManager>.GetInstance().SetAllCoin(a.allPacketJetton);//更新玩家携带的金币
             
@@ -678,14 +678,14 @@ public partial class UIGame5Root : MonoBehaviour
         if (type == 1)
         {
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
-            mGamePlayerList[id].StopRandomDo ();
+            mGamePlayerList[id].SetPlayerFold();
             if (id != mine)
             {
-                mGamePlayerList[id].ShowFoldCards();
+                mGamePlayerList[id].SetPlayerFold();
             }
             else
             {
-                mGamePlayerList[id].OnMySelfCardResultChanged ();
+                mGamePlayerList[id].PlayerFold();
             }
             
         }
@@ -721,30 +721,30 @@ public partial class UIGame5Root : MonoBehaviour
         }
         mGamePlayerList[id].SetCurrentHoldValue(total, true);
 
-        mGamePlayerList[id].SetToLastOptTextTip((RoomUserBetType)type, bet, false);
+        mGamePlayerList[id].AddTurnChip((enTPBetState)type, bet, false);
 
         // The countdown image shows for any bet type except 7, and only while the local player is
         // seated with a clock length other than 1.
-        if (a.betType != 7 && mine >= 0 && mGamePlayerList[mine].IsPlayerHerad() && mGamePlayerList[mine].GetClockTimeLength() != 1)
+        if (a.betType != 7 && mine >= 0 && mGamePlayerList[mine].IsPlaying() && mGamePlayerList[mine].GetBetState() != 1)
         {
-            ShowCountDownImage();
+            mUserBar.ClearCallSelection();
         }
 
-        if (mGamePlayerList[id].IsPlayerHerad() && a.betType == 8)
+        if (mGamePlayerList[id].IsPlaying() && a.betType == 8)
         {
-            mUserBar.SetMyBtnStateOff();
+            mUserBar.ClearCallSelection();
         }
     }
 
     void HandlerTimerEvent(DominoProto.SC_SUBS_NOTICE_BET a)
     {
-        ResetPlayerInfo();
+        StopPlayResult();
 
         for (int i = 0; i < mGamePlayerList.Count; i ++)
         {
-            mGamePlayerList[i].OnWatingOtherTime();
+            mGamePlayerList[i].StopCountDown();
         }
-        mGame4PlayerArray[0].SetFirstObjParentState();
+        mGame4PlayerArray[0].StopCountDown();
         // chairId is used directly as the slot index.
         int chairId = a.iCharId;
         int leftTime = a.remaindSec;
@@ -771,28 +771,28 @@ public partial class UIGame5Root : MonoBehaviour
         if (leftTime > 0)
         {
             // A zero or negative remaining time leaves the slot's clock unchanged.
-            mGamePlayerList[chairId].SetCountDown(leftTime, leftTime);
+            mGamePlayerList[chairId].RefreshCardValue(leftTime, leftTime);
         }        
         
         if (mChairId == chairId)
         {
             if (mUserBar != null)
             {
-                mUserBar.SetBtnState();
+                mUserBar.ClearCallSelection();
             }
             if (mTurnBar != null)
             {
                 long curBet = mGamePlayerList[chairId].GetTurnAllChip();
-                long turnType = mGamePlayerList[chairId].GetMaxIndexBigBid();
+                long turnType = mGamePlayerList[chairId].GetTotalWinChip();
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
-                mTurnBar.InitTurnData(a, curBet, turnType);
+                mTurnBar.OnInitUIGame5TurnBar(a, curBet, turnType);
             }
         }
         else
         {
             if (mTurnBar != null)
             {
-                mTurnBar.RefreshBtnBySendSC ();
+                mTurnBar.OnCloseCallBack ();
             }
         }
     }
@@ -857,7 +857,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mChairId >= 0)
         {
-            PageManager.Open(MessageDefine.LOGIC_MESS_REQ_GETPLAENS);
+            mn.bas(mn.th);
         }
     }
 
@@ -918,13 +918,13 @@ public partial class UIGame5Root : MonoBehaviour
         }
         
         int cid = eventParam.mv;
-        CancelPlayerNoticeCheck(mGamePlayerList[cid].GetID());
+        AddHelpInfoStandUp(mGamePlayerList[cid].GetID());
         
         long chips = mGamePlayerList[cid].GetTurnAllChip();
         
         // If the leaving slot is the local player's, that slot switches to watch mode, the player
         // list is requested again, and the add-chips button is hidden.
-        if (mGamePlayerList[cid].IsHaveSelfComponent())
+        if (mGamePlayerList[cid].IsMyself)
         {
             mGamePlayerList[cid].SetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
             QueryPlayerList();
@@ -957,12 +957,12 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mUserBar != null)
         {
-            mUserBar.SetBtnState();
+            mUserBar.ClearCallSelection();
         }
 
-        CancelOperateSelectBarState ();
+        JudgeMaxMinShowSetOutCard();
 
-        RefreshCountDown ();
+        RefreshOtherInfo();
 
 
 

@@ -111,7 +111,7 @@ public partial class UIGame5Root : MonoBehaviour
             // callbacks from this animation remain pending.
             state.ClearTracks();
 
-            state.Complete -= ShowGrilAniCallBack;
+            state.Complete -= HandlerGrilAniEvent;
         }
 
         // UI references are dropped after the handlers are removed, so any callback arriving late
@@ -222,11 +222,11 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mUserBar != null)
         {
-            mUserBar.YaZhuInit();
+            mUserBar.ForceHidden();
         }
 
         // Clearing the table also turns off the PK display.
-        ProcessTablePK(false);
+        ShowCutdownCountEvent(false);
 
 
     }
@@ -289,7 +289,7 @@ public partial class UIGame5Root : MonoBehaviour
     private void ProcessPlayerLayout(ClientProto.SC_CMD_ROOM_ENTER_body info = null)
     {
         Debug.LogError("===============ProcessPlayerLayout=============");
-        if (IsWatchOnly())
+        if (GetMyInRoomorNot())
         {
             for (int src = 0; src < mGame4PlayerArray.Length; src++)
             {
@@ -301,7 +301,7 @@ public partial class UIGame5Root : MonoBehaviour
                 }
             }
             // Both the watch and play branches end with WatchChairSitDown.
-            WatchChairSitDown();
+            RefreshUserButtonShow();
         }
         else
         {
@@ -312,7 +312,7 @@ public partial class UIGame5Root : MonoBehaviour
                     mGame4PlayerArray[src].SetPlayerMode(enPlayerMode.enPlayerMode_Game, true);
                 }
             }
-            WatchChairSitDown();
+            RefreshUserButtonShow();
         }
     }
 
@@ -357,7 +357,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         int localChar = LobbyManager.GetInstance().GetMySeatIndex();
         int startChar = GetThePlayerSubPos(localChar);
-        InitMemberRadio();
+        HandleProcessPlayerLayout();
 
         mGamePlayerList.Clear();
         // The list is rotated so that the seat returned for the local chair's start position comes
@@ -434,7 +434,7 @@ public partial class UIGame5Root : MonoBehaviour
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_JACKPOT));
                 // The win amount is shown through the page's SetWinMoney call, with 3 passed as
                 // its second argument.
-                page.SetWinMoney(res.winJetton, 3);
+                page.ShowWinData(res.winJetton, 3);
             }
         }
     }
@@ -462,6 +462,24 @@ public partial class UIGame5Root : MonoBehaviour
         }
     }
 
+    private void ResetSelfTurn()
+    {
+        for (int i = 0; i < mGame4PlayerArray.Length; i++)
+        {
+            mGame4PlayerArray[i].ClearTurnAllChip();
+        }
+    }
+
+    private void OnSitdownFailBoxClosed(MessageBoxResult result)
+    {
+        mn.bas(mn.zt());
+    }
+
+    private void RefreshGame5AllInRoot(Text chipsText)
+    {
+        chipsText.transform.parent.GetComponent<Animator>().enabled = false;
+    }
+
     /// <summary>
     /// 处理注池益处
     /// </summary>
@@ -475,7 +493,7 @@ public partial class UIGame5Root : MonoBehaviour
             Debug.LogError("error pot list from server !");
             return;
         }
-        ShowBattleArea();
+        StopPlayResult();
 
         // The last entry of potShow is excluded here, so only the first Length-1 side pots are
         // compared against their text.
@@ -489,7 +507,7 @@ public partial class UIGame5Root : MonoBehaviour
                 && compareOldValue != potData.potShow[i])
             {
                 AddAllinChip(potData.potShow[i], mGame5AllinChipsRoot[i], false, 0, false);
-                ProcessJackPotChange(potData.potShow[i], mGame5AllinChipsText[i], false, true, SoundPlaySfx, 0.5f);
+                GameCurChangeNumFunc(potData.potShow[i], mGame5AllinChipsText[i], false, true, () => { }, 0.5f);
             }
         }
 
@@ -517,14 +535,11 @@ public partial class UIGame5Root : MonoBehaviour
             int temp = i;
             // Every seat is asked to collect its chips into the table pot, whether or not its bet
             // changed.
-            mGamePlayerList[i].CollectChip((GamePlayer) =>
-            {
-                ShowChips(GamePlayer.pos, mTablePotChangeText, true, 20);
-            }, false);
+            mGamePlayerList[i].HideAllChip(JetType.NONE, false);
         }
 
 
-        ShowGamePlayerActionState();
+        SetJumpValue(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
     }
 
 
@@ -554,7 +569,7 @@ public partial class UIGame5Root : MonoBehaviour
         mSendHandCard = null;
         //发牌
         mZhuangJiaChair = info.button;
-        ShowGamePlayerActionState();
+        ClearAllPlayer();
 
         mn.bas(mn.sm);
 
@@ -562,7 +577,7 @@ public partial class UIGame5Root : MonoBehaviour
         mCheckCardEndTime = 0.0f;
 
         mGameResultControl.Stop();
-        HideOpTips();
+        ResetSelfTurn();
 
         mAddChipsButton.gameObject.SetActive(false);
         AllPlayerTouchClose();
@@ -664,12 +679,12 @@ public partial class UIGame5Root : MonoBehaviour
         // The dealer marker is indexed by the server's button chair directly. mGamePlayerList must
         // therefore cover that chair.
         var buttonTwenn = mGamePlayerList[info.button].Sendcard(true, null, true);
-        buttonTwenn.OnComplete(OnTwennIsComplete);
+        buttonTwenn.OnComplete(Girl_End);
 
-        ShowResultPlayerGameNext();
+        JudgeMaxMinShowSetOutCard();
 
         mIsGameStart = false;
-        if (info.gameStatus == (int)EnumGame5State.GAME5_STATE_PLAYING)
+        if (info.gameStatus == 2)
         {
             for (int i = 0; i < info.chairStatusList.Length; i++)
             {
@@ -687,10 +702,10 @@ public partial class UIGame5Root : MonoBehaviour
                     else if (info.chairStatusList[i].betType == (int)enTPBetState.enTPBetState_FOLD)
                     {
                         //show to Watch
-                        mGamePlayerList[info.chairStatusList[i].charId].ShowPlayerToWatch();
+                        mGamePlayerList[info.chairStatusList[i].charId].PlayerFold();
 
                         //隐藏过牌
-                        mGamePlayerList[info.chairStatusList[i].charId].StopThroughTypeTime();
+                        mGamePlayerList[info.chairStatusList[i].charId].SetPlayerFold();
                         if (info.chairStatusList[i].iTurnJetton > 0)
                         {
                             mGamePlayerList[info.chairStatusList[i].charId].SetTurnChip(0);
@@ -711,7 +726,7 @@ public partial class UIGame5Root : MonoBehaviour
 
                 if (!info.chairStatusList[i].isPlaying)
                 {
-                    mGamePlayerList[info.chairStatusList[i].charId].ShowPlayerToWatch();
+                    mGamePlayerList[info.chairStatusList[i].charId].PlayerFold();
                 }
                 // If any chair is playing, the game counts as started. This enables the forced
                 // press-bet flag for the local non-master seat.
@@ -728,9 +743,9 @@ public partial class UIGame5Root : MonoBehaviour
 
                 for (int i = 0; i < mGamePlayerList.Count; i++)
                 {
-                    if (mGamePlayerList[i].IsSitDown() && !mGamePlayerList[i].IsMaster() && mGamePlayerList[i].GetID() == selfInfo.id)
+                    if (mGamePlayerList[i].HasPlayer() && !mGamePlayerList[i].IsPlaying() && mGamePlayerList[i].GetID() == selfInfo.id)
                     {
-                        mGamePlayerList[i].SetIsPressBet(true);
+                        mGamePlayerList[i].RefreshDealCard(true);
                     }
                 }
             }
@@ -764,7 +779,7 @@ public partial class UIGame5Root : MonoBehaviour
 
             if (info.gamePlayingStatus == (int)enTPBoardVisualState.enTPBoardVisualState_DEAL)
             {
-                ProcessTablePK(true);
+                ShowCutdownCountEvent(true);
             }
 
             for (int i = 0; i < info.chairStatusList.Length; i++)
@@ -787,7 +802,7 @@ public partial class UIGame5Root : MonoBehaviour
                         }
                         else
                         {
-                            ShowOrHideOtherButtons();
+                            RefreshUserButtonShow();
                         }
 
                         if (info.chairStatusList[i].lastTurnBuyJackpot > 0)
@@ -806,7 +821,7 @@ public partial class UIGame5Root : MonoBehaviour
                         if (!isFindLeftSendCardEnd && info.gamePlayingStatus >= (int)DominoProto.enTPBoardVisualState.enTPBoardVisualState_START)
                         {
                             mGamePlayerList[selfChairId].PreLookCardRefreshHaveType(mSendHandCard.cardList, false, 0f, true, info.chairStatusList[i].throughCardShow);
-                            mGamePlayerList[selfChairId].GetHoldCards().StartCardPointFlash(3, true);
+                            mGamePlayerList[selfChairId].GetUIGame5SendCardAnimation().fra(3, true);
 
                             OneTurnShowSendCardAnimation(info.chairStatusList[i].holeCards, info.leftSendCardTime, info.gamePlayingStatus < (int)DominoProto.enTPBoardVisualState.enTPBoardVisualState_END);
                             // Clearing this flag stops the generic ShowRealPoker call after the
@@ -822,7 +837,7 @@ public partial class UIGame5Root : MonoBehaviour
                         if (mSendHandCard.cardList.Length == 4)
                         {
                             string des = CardTypeJudgeLogic.GetCardShowTypeByCards(mSendHandCard.cardList);
-                            mGamePlayerList[selfChairId].SetCardType(des, 0f);
+                            mGamePlayerList[selfChairId].StartTimer(des, 0f);
                         }
                         // The loop stops at the local player, so through-cards of later chairs in
                         // the list are not shown.
@@ -832,7 +847,7 @@ public partial class UIGame5Root : MonoBehaviour
                     {
                         if (info.chairStatusList[i].throughCardShow != -1)
                         {
-                            mGamePlayerList[info.chairStatusList[i].charId].ShowPlayerThroughCards(info.chairStatusList[i].throughCardShow);
+                            mGamePlayerList[info.chairStatusList[i].charId].RefreshWatchIndex(info.chairStatusList[i].throughCardShow);
                         }
                     }
                 }
@@ -845,17 +860,17 @@ public partial class UIGame5Root : MonoBehaviour
             int localChar = LobbyManager.GetInstance().GetMySeatIndex();
             if (info.noticeBet != null && localChar == info.curOpChair)
             {
-                ShowPlayerTurnBar(info.noticeBet);
+                HandleSendCard(info.noticeBet);
             }
 
             if (localChar != info.curOpChair && selfChairId >= 0)
             {
-                Debug.LogError("mastPlaying:" + mGamePlayerList[selfChairId].IsMaster());
+                Debug.LogError("mastPlaying:" + mGamePlayerList[selfChairId].IsPlaying());
                 // The master's extra buttons appear only when it is not the master's turn and the
                 // master has not folded.
-                if (mGamePlayerList[selfChairId].IsMaster() && mGamePlayerList[selfChairId].GetBetState() != (int)enTPBetState.enTPBetState_FOLD)
+                if (mGamePlayerList[selfChairId].IsPlaying() && mGamePlayerList[selfChairId].GetBetState() != (int)enTPBetState.enTPBetState_FOLD)
                 {
-                    ShowOtherButtons();
+                    mUserBar.ClearCallSelection();
                 }
             }
 
@@ -863,7 +878,7 @@ public partial class UIGame5Root : MonoBehaviour
             // current chair.
             if (info.curOpRemainSec > 0 && info.curOpChair >= 0)
             {
-                mGamePlayerList[info.curOpChair].SetShowTime(info.curOpRemainSec, info.curOpAllSce);
+                mGamePlayerList[info.curOpChair].RefreshCardValue(info.curOpRemainSec, info.curOpAllSce);
             }
 
         }
@@ -881,7 +896,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         if (mGame4BuyJackpot != null)
         {
-            mGame4BuyJackpot.SetInitBuyBtnGo(curBuyJackpot);
+            mGame4BuyJackpot.SetTempBuyJackpot(curBuyJackpot);
 
         }
 
@@ -925,7 +940,7 @@ public partial class UIGame5Root : MonoBehaviour
         yield return null;
         // This waits one frame so that mZhuangJiaChair and the user bar are set before hiding the
         // dealer marker.
-        mGamePlayerList[mZhuangJiaChair].HideLandlord(mUserBar.ShowBarnnerAnimationForIndex);
+        mGamePlayerList[mZhuangJiaChair].ClearEndInfo();
     }
 
     public GameObject GetPlayerFivePtn(int index)

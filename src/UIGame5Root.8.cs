@@ -16,24 +16,24 @@ public partial class UIGame5Root : MonoBehaviour {
             Debug.LogError("1.后台数据错误！！！");
         }
 
-        GameHelper.StopLoopSound(GameHelper.GetGameBgmKey());
+        RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
         mIsGameStart = false;
-        ShowTableMoney();
-        ResetAllGamePotText();
-        SetCenterText(false);
+        ResetAllPlayerState();
+        ResetSelfTurn();
+        ShowCutdownCountEvent(false);
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].ResetAnimatorRevert();
-            mGamePlayerList[i].HideShowTime();
+            mGamePlayerList[i].RefreshCancelCompare();
+            mGamePlayerList[i].StopCountDown();
         }
         if (mUserBar != null)
         {
-            mUserBar.DisableUserButton();
+            mUserBar.AnimateHideAgain();
         }
 
         if (mTurnBar != null)
         {
-            mTurnBar.SetEachRoundButtonShow();
+            mTurnBar.OnCloseCallBack();
         }
 
         //结算
@@ -60,7 +60,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
 
             //比牌流程序列
-            ResetAllGameChipJetton();
+            StopPlayResult();
             // The handle is kept in pkCoroutine so the comparison sequence can be stopped later.
             // It only starts when the PK object exists.
             pkCoroutine = StartCoroutine(ShowTablePkAni(compCardsRes));
@@ -73,9 +73,9 @@ public partial class UIGame5Root : MonoBehaviour {
         int userPlayerIndex = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
 
         //玩家下注
-        ProcessAllGameChipJetton(mGamePlayerList[cid].GetShowJetton(), jetton.addToJetton);
-        SetCenterText(false);
-        mGamePlayerList[cid].SetImgAddChip();
+        AddHistoryStrAddChip(mGamePlayerList[cid].GetName(), jetton.addToJetton);
+        ShowCutdownCountEvent(false);
+        mGamePlayerList[cid].StopCountDown();
 
         if (userPlayerIndex == cid)
         {
@@ -86,12 +86,12 @@ public partial class UIGame5Root : MonoBehaviour {
             if (fixRoomInfo.maxGold <= jetton.addToJetton)
             {
                 mAddChipsButton.gameObject.SetActive(false);
-                GameHelper.StopLoopSound(GameHelper.GetCountDownSoundKey());
+                mn.bas(mn.bac());
             }
             RenteZo<LoginManager>.GetInstance().SetAllCoin(jetton.allPacketJetton);
         }
         //动画
-        mGamePlayerList[cid].ShowProgress(jetton.addToJetton, false);
+        mGamePlayerList[cid].SetCurrentHoldValue(jetton.addToJetton, false);
     }
 
     private static void OnSwitchSeatAnimationEnd()
@@ -137,7 +137,7 @@ public partial class UIGame5Root : MonoBehaviour {
             Debug.LogError("error pot list from server !");
             return;
         }
-        ResetAllGameChipJetton();
+        StopPlayResult();
 
         long allJetton = 0;
         for (int i = 0; i < pot.potList.Length; i++)
@@ -159,19 +159,19 @@ public partial class UIGame5Root : MonoBehaviour {
                 lastOneTime != pot.potShow[i])
             {
                 AddAllinChip(pot.potShow[i], mGame5AllinChipsRoot[i], false, 0f, false);
-                SetChipValueTween(pot.potShow[i], mGame5AllinChipsText[i], false, true, (a) => { }, 0.5f);
+                GameCurChangeNumFunc(pot.potShow[i], mGame5AllinChipsText[i], false, true, () => { }, 0.5f);
             }
         }
-        var chipsList = GetChipsAnimationList(tempAllJetton != 0);
+        var chipsList = GetAllinChipsText(tempAllJetton != 0);
         if (tempAllJetton != 0)
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].ShowChipAnimator(value => ProcessHousingChip(tempAllJetton, chipsList), false);
+            mGamePlayerList[i].HideAllChip(JetType.NONE, false);
         }
-        ShowTableMoney();
+        SetJumpValue(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
     }
 
     private void ProcessMoveHistory(string name, int betType, long forceJetton)
@@ -230,13 +230,13 @@ public partial class UIGame5Root : MonoBehaviour {
         long otherMaxBet = 0;
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].IsAreadySit() && i != playerCtrlIndex && mGamePlayerList[i].GetTurnAllChip() > otherMaxBet)
+            if (mGamePlayerList[i].IsPlaying() && i != playerCtrlIndex && mGamePlayerList[i].GetTurnAllChip() > otherMaxBet)
             {
                 otherMaxBet = mGamePlayerList[i].GetTurnAllChip();
             }
         }
 
-        if (mGamePlayerList[playerCtrlIndex].GetRoundNeedBetChips() > 0)
+        if (mGamePlayerList[playerCtrlIndex].GetTurnAllChip() > 0)
         {
             if (mUserBar != null)
             {
@@ -244,25 +244,25 @@ public partial class UIGame5Root : MonoBehaviour {
                 // highest bet among other seated players. If that still does not exceed the
                 // highest bet, index 2 is enabled; if the user is behind, index 1; otherwise index
                 // 0.
-                if (mGamePlayerList[playerCtrlIndex].GetRoundNeedBetChips() + mGamePlayerList[playerCtrlIndex].GetTurnAllChip() <=
+                if (mGamePlayerList[playerCtrlIndex].GetTurnAllChip() + mGamePlayerList[playerCtrlIndex].GetTurnAllChip() <=
                     otherMaxBet)
                 {
-                    mUserBar.SetButtonEnableByIndex(2);
+                    mUserBar.RefreshOpenType(2);
                 }
                 else if (mGamePlayerList[playerCtrlIndex].GetTurnAllChip() < otherMaxBet)
                 {
-                    mUserBar.SetButtonEnableByIndex(1);
+                    mUserBar.RefreshOpenType(1);
                 }
                 else
                 {
-                    mUserBar.SetButtonEnableByIndex(0);
+                    mUserBar.RefreshOpenType(0);
                 }
             }
         }
         else
         if (mUserBar != null)
         {
-            mUserBar.DisableUserButton();
+            mUserBar.AnimateHideAgain();
         }
     }
 
@@ -392,7 +392,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             return;
         }
-        if (cardType == (int)GameProto.HANDCARD_VALUE.HCV_NORMAL)
+        if (cardType == 1)
         {
             int cardValue = 0;
             int cardRate = 0;
@@ -416,22 +416,22 @@ public partial class UIGame5Root : MonoBehaviour {
             jsonStr = "<color=#ffffff>  " + name + " : </color>";
             switch (cardType)
             {
-                case (int)GameProto.HANDCARD_VALUE.HCV_SIXGOD:
+                case 5:
                     jsonStr += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
-                case (int)GameProto.HANDCARD_VALUE.HCV_BIG_SEQ:
+                case 2:
                     jsonStr += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
-                case (int)GameProto.HANDCARD_VALUE.HCV_SMALL_SEQ:
+                case 3:
                     jsonStr += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
-                case (int)GameProto.HANDCARD_VALUE.HCV_2_SEQ:
+                case 4:
                     jsonStr += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }
 
             // HCV_NONE adds no line. Other card types without a case still add the name-only line.
-            if (cardType != (int)GameProto.HANDCARD_VALUE.HCV_NONE)
+            if (cardType != 0)
             {
                 PrivateShowHistoryString(jsonStr);
             }
@@ -485,14 +485,14 @@ public partial class UIGame5Root : MonoBehaviour {
         int playerIndex = 0;
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].IsPlaying() && PlayerIsAction(i))
+            if (mGamePlayerList[i].IsPlaying() && CheckIsHavePlayerInSeat(i))
             {
                 playerIndex = i;
                 break;
             }
         }
         int myUserSeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
-        bool isStep4 = IsStep4ArrageCard();
+        bool isStep4 = GetMyInRoomorNot();
 
 
         // Seats are ordered starting after the first playing, acting seat and wrapping round to
@@ -530,7 +530,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             for (int i = 0, turnIndex = 0; i < copyList.Count; i++)
             {
-                if ((i >= copyCount) && copyList[i] != null && !copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().IsObserver() && copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().IsAreadySit())
+                if ((i >= copyCount) && copyList[i] != null && !copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().IsWatch() && copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().HasPlayer())
                 {
                     copyList[i].Play(0, turnIndex - copyCount);
                     turnIndex++;
@@ -542,7 +542,7 @@ public partial class UIGame5Root : MonoBehaviour {
                 // The second pass offsets its delay by one full round (copyList.Count) so that
                 // every seat's card 1 follows all of the card 0 sends. The third pass adds a
                 // second round.
-                if ((i + copyList.Count) >= copyCount && copyList[i] != null  && !copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().IsObserver() && copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().IsAreadySit())
+                if ((i + copyList.Count) >= copyCount && copyList[i] != null  && !copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().IsWatch() && copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().HasPlayer())
                 {
                     copyList[i].Play(1, copyList.Count + turnIndex - copyCount);
                     turnIndex++;
@@ -551,7 +551,7 @@ public partial class UIGame5Root : MonoBehaviour {
             }
             for (int i = 0, turnIndex = 0; i < copyList.Count; i++)
             {
-                if ((i + copyList.Count * 2) >= copyCount && copyList[i] != null && !copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().IsObserver() && copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().IsAreadySit())
+                if ((i + copyList.Count * 2) >= copyCount && copyList[i] != null && !copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().IsWatch() && copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().HasPlayer())
                 {
                     copyList[i].Play(2, copyList.Count * 2 + turnIndex - copyCount);
                     turnIndex++;
@@ -563,9 +563,9 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             for (int i = 0, turnIndex = 0; i < copyList.Count; i++)
             {
-                if ((i + copyList.Count) >= copyCount && copyList[i] != null && !copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().IsObserver() && copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().IsAreadySit())
+                if ((i + copyList.Count) >= copyCount && copyList[i] != null && !copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().IsWatch() && copyList[i].transform.parent.parent.GetComponent<Game5.UIGame5Player>().HasPlayer())
                 {
-                    copyList[i].IsInSendCard(3, true);
+                    copyList[i].fra(3, true);
                     // On a later turn only card slot 3 is dealt. Its delay base is copyList.Count
                     // / 4 in integer division, so it is 0 for fewer than 4 seats.
                     copyList[i].Play(3, copyList.Count / 4 + turnIndex - copyCount);
@@ -585,7 +585,7 @@ public partial class UIGame5Root : MonoBehaviour {
             mCountSubTime = 0;
         }
         Debug.LogError("=============doGirMove===========");
-        ResetTweenFapai();
+        ResetGirlAnimation();
 
         grilAniDoMost = thisTurnSendCount;
         grilAniDoTimes = 0;
@@ -628,7 +628,7 @@ public partial class UIGame5Root : MonoBehaviour {
             Game5.UIGame5JackpotPage jackpotShow = shopObj.GetComponent<Game5.UIGame5JackpotPage>();
             if (jackpotShow != null)
             {
-                jackpotShow.ShowJackpotInfo(mFixRoomTexasInfoCache);
+                jackpotShow.SetTimesValues(mFixRoomTexasInfoCache);
             }
         }
     }
@@ -645,7 +645,7 @@ public partial class UIGame5Root : MonoBehaviour {
         }
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].GetSeatIndex() == seatIndex && !string.IsNullOrEmpty(mGamePlayerList[i].GetName()))
+            if (mGamePlayerList[i].ChairID == seatIndex && !string.IsNullOrEmpty(mGamePlayerList[i].GetName()))
             {
                 return true;
             }
@@ -680,9 +680,9 @@ public partial class UIGame5Root : MonoBehaviour {
         }
         if (mUserBar != null)
         {
-            mUserBar.DisableUserButton();
+            mUserBar.AnimateHideAgain();
         }
-        SetCenterText(false);
+        ShowCutdownCountEvent(false);
     }
 
     private void RefreshUserButtonShow()
@@ -727,7 +727,7 @@ public partial class UIGame5Root : MonoBehaviour {
             if (winPage != null)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_JACKPOT));
-                winPage.ShowWinJackpot(jackpotRes.winJetton, 3f);
+                winPage.ShowWinData(jackpotRes.winJetton, 3f);
             }
         }
     }
@@ -750,15 +750,15 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void ProcessSendHandCard(DominoProto.SC_SUBS_SEND_HAND_CARD sendHandCard)
     {
-        ResetAllGameChipJetton();
-        SetCenterText(false);
+        StopPlayResult();
+        ShowCutdownCountEvent(false);
         mSendHandCard = sendHandCard;
         // Only on the first deal are observers' hands cleared. Later turns keep existing hands.
         if (sendHandCard.isFirstTurn)
         {
             for (int i = 0; i < mGame4PlayerArray.Length; i++)
             {
-                if (mGame4PlayerArray[i].IsObserver())
+                if (mGame4PlayerArray[i].IsWatch())
                 {
                     mGame4PlayerArray[i].ClearUIGame5PlayerPoker();
                 }

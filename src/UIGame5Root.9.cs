@@ -48,8 +48,8 @@ public partial class UIGame5Root : MonoBehaviour {
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].RefreshCardPos();
-            mGamePlayerList[i].RefreshHolderMeeting();
+            mGamePlayerList[i].FlodRoundTotalWinChip();
+            mGamePlayerList[i].ClearEndInfo();
         }
 
         UIGame5Player player = null;
@@ -60,7 +60,7 @@ public partial class UIGame5Root : MonoBehaviour {
             {
                 continue;
             }
-            player.UpDateBetNow(res);
+            player.RefreshPotCompare(res);
             long chipsOnce = cmp[i].winJetton;
             long getTurn = cmp[i].totalJetton;
 
@@ -72,7 +72,7 @@ public partial class UIGame5Root : MonoBehaviour {
             {
                 mAllGameChip = 0;
             }
-            RefreshGame5GameChip(mAllGameChip, mTableJackPotText);
+            GameCurChangeNumFunc(mAllGameChip, mTableJackPotText, true, false);
 
             #region Game5 All in 推翻筹码逻辑
             long winChipsCopy = chipsOnce;
@@ -116,11 +116,11 @@ public partial class UIGame5Root : MonoBehaviour {
                             // runs.
                             var index = k;
                             //缩放
-                            ImiTurnCenterChips(currentChip - winChipsCopy
+                            PlayAllinChip(currentChip - winChipsCopy
                                 , mGame5AllinChipsRoot[k], false, 0.1f, true);
 
                             //数值减少时间必须和筹码消失时间一致
-                            RefreshGame5GameChip(currentChip - winChipsCopy,
+                            GameCurChangeNumFunc(currentChip - winChipsCopy,
                                 mGame5AllinChipsText[k], false, true, () => { RefreshGame5AllInRoot(mGame5AllinChipsText[index]); });
                             // After a partial take the remaining win goes to zero or below, so the
                             // loop ends. For example, a pile of 500 with 200 still owed shrinks to
@@ -133,7 +133,7 @@ public partial class UIGame5Root : MonoBehaviour {
             #endregion
 
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));//收筹码
-            player.DrawBacktheWinner(chipsOnce, getTurn, cmp[i].feeJetton);
+            player.RefreshResultChip(chipsOnce, getTurn, cmp[i].feeJetton);
         }
 
         // When cards are shown, any all-in pile still visible after the payouts is cleared and its
@@ -173,7 +173,7 @@ public partial class UIGame5Root : MonoBehaviour {
         int[] paiType = res.ShowKeyCard;
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].RefreshEmotioinAndMsg();
+            mGamePlayerList[i].ClearEndInfo();
         }
         for (int i = 0; i < cmp.Length; i++)
         {
@@ -182,7 +182,7 @@ public partial class UIGame5Root : MonoBehaviour {
             {
                 continue;
             }
-            player.DoShowHandCardSpine(cmp[i], paiType);
+            player.RefreshComparePokerOptimization(cmp[i], paiType);
         }
     }
 
@@ -201,10 +201,10 @@ public partial class UIGame5Root : MonoBehaviour {
             yield return null;
             mCheckCardCor = null;
             int index = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
-            if (index >= 0 && !mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsMyTurn()
+            if (index >= 0 && !mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsPlayerFold
                 && mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsPlaying())
             {
-                mGamePlayerList[index].ToCheckCardsTurn(0, paiType.Length);
+                mGamePlayerList[index].SetPlayerFold(0, paiType.Length);
             }
         }
         else
@@ -216,10 +216,10 @@ public partial class UIGame5Root : MonoBehaviour {
                 yield return new WaitForSeconds(checkCardTime / paiType.Length);
                 mCheckCardCor = null;
                 int index = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
-                if (index >= 0 && !mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsMyTurn()
+                if (index >= 0 && !mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsPlayerFold
                     && mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsPlaying())
                 {
-                    mGamePlayerList[index].ToCheckCardsTurn(0, i);
+                    mGamePlayerList[index].SetPlayerFold(0, i);
                 }
             }
         }
@@ -241,7 +241,7 @@ public partial class UIGame5Root : MonoBehaviour {
             {
                 foreach (var elem in ugbps)
                 {
-                    elem.OnPlayBackBtnClick();
+                    elem.UpdateData();
                 }
             }
         }
@@ -260,7 +260,7 @@ public partial class UIGame5Root : MonoBehaviour {
         // again.
         if (mOpenHistoryPageTimes == 0)
         {
-            HHEvent.HHEventSystem.RaiseEvent(HHEvent.GlobalEvent.E_CMD_GetGameHisdtoryStart);
+            Debug.Log("E_CMD_GetGameHisdtoryStart");
         }
         mOpenHistoryPageTimes++;
 
@@ -273,7 +273,7 @@ public partial class UIGame5Root : MonoBehaviour {
             var ugbps = page.GetComponent<UIGame5HistoryPage>();
             if (ugbps != null)
             {
-                ugbps.OnPageOpen();
+                ugbps.RequestGameHistory();
             }
         }
 
@@ -319,7 +319,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].RefreshOtherInfo(!inRoomOrNot);
+            mGamePlayerList[i].SetSitdownState(!inRoomOrNot);
         }
 
     }
@@ -459,7 +459,7 @@ public partial class UIGame5Root : MonoBehaviour {
         }
 
         pkCoroutine = null;
-        mGameResultControl.ShowGameResult(res, this);
+        mGameResultControl.ShowResults(res, this);
         for (int i = 0; i < res.AllPlayerCmpRes.Length; i++)
         {
             PrivateShowWinValue(res.AllPlayerCmpRes[i].nickName, res.AllPlayerCmpRes[i].cardList, res.AllPlayerCmpRes[i].cardType);
@@ -497,7 +497,7 @@ public partial class UIGame5Root : MonoBehaviour {
             var ugbps = page.GetComponent<UIGame5JackpotPage>();
             if (ugbps != null)
             {
-                ugbps.OnPageOpen(mFixRoomTexasInfoCache);
+                ugbps.UpdateTimesValues(mFixRoomTexasInfoCache);
             }
         }
     }

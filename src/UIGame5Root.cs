@@ -119,6 +119,8 @@ public partial class UIGame5Root : MonoBehaviour
     [SerializeField]
     private GameObject mGame4CutdownRoot;
     [SerializeField]
+    private Animator mGameCutdown;
+    [SerializeField]
     private GameObject mGame4ChipsRoot;
     [SerializeField]
     private Text mGame4ChipsText;
@@ -134,7 +136,7 @@ public partial class UIGame5Root : MonoBehaviour
     [SerializeField]
     private Button mHistoryButton;
     [SerializeField]
-    private UIBroadcast mBroadcast;
+    private UIBroadcastForVertical mBroadcast;
     [SerializeField]
     private Game5.UIGame5BuyJackpot mGame4BuyJackpot;
 
@@ -369,7 +371,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (mJumpCor != null) {
             StopCoroutine(mJumpCor);
         }
-        mJumpCor = StartCoroutine(JumpValueCor());
+        mJumpCor = StartCoroutine(JumpNumberAnmi_2(value));
     }
 
     /// <summary>
@@ -441,7 +443,7 @@ public partial class UIGame5Root : MonoBehaviour
         // The result stays on screen for 4 seconds, and the history entry always uses the first
         // compared player.
         ShowPotCmpResult(data, 4.0f, isBest);
-        int type = isBest ? (int)MOVEHIS_TYPE.enMoveHistoryShowBestCard : (int)MOVEHIS_TYPE.enMoveHistoryShowUnBestCard;
+        int type = isBest ? (int)LocKey.KEY_GAME5_WIN_MASKPOT_POINT : (int)LocKey.KEY_GAME5_WIN_NORMALPOT_POINT;
         AddHistoryStr(data.CmpPlayerList[0].nickName, type, data.CmpPlayerList[0].winJetton, data.CmpPlayerList[0].feeJetton, data.CmpPlayerList[0].cardType, data.CmpPlayerList[0].cardList);
     }
     #endregion
@@ -470,7 +472,7 @@ public partial class UIGame5Root : MonoBehaviour
         // The open report is sent only on the first open of this instance; later opens only
         // increase the counter.
         if (mOpenHistoryPageTimes == 0) {
-            NetHelper.ReportOpenHistory();
+            Debug.Log("ReportOpenHistory");
         }
         ++mOpenHistoryPageTimes;
         GameObject go = mn.bax(mn.tj, false);
@@ -478,7 +480,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (go != null) {
             UIGame5HistoryPage page = go.GetComponent<UIGame5HistoryPage>();
             if (page != null) {
-                page.InitHistoryPage();
+                page.SendHistoryQuery();
             }
         }
     }
@@ -558,7 +560,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// </summary>
     public void PlayerChipsNumAniAdd (
         long tarnum, UnityEngine.UI.Text textobj, bool needshow,
-        bool ignoreturn, ChipsAniCallback end = null, float mTime = 0.5f
+        bool ignoreturn, ObjectTouchDel end = null, float mTime = 0.5f
     ) {
         long p = tarnum;
 
@@ -576,7 +578,7 @@ public partial class UIGame5Root : MonoBehaviour
             (value) => {
                 // The tweened value is cast to int for display, so totals above int range will
                 // show wrapped values.
-                toText.text = StringUtil.AddComma((int)value);
+                toText.text = mp.bds((int)value);
             }, beginValue, p, mTime).OnComplete(delegate () {
                 if (end != null) {
                     end();
@@ -669,7 +671,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++) {
             // All players are reset first, so cards from the previous reveal do not remain.
-            mGamePlayerList[i].OddCard();
+            mGamePlayerList[i].KillPlayerMove();
         }
 
         for (int i = 0; i < allPlayerCmpRes.Length; i++) {
@@ -677,7 +679,7 @@ public partial class UIGame5Root : MonoBehaviour
             // mGamePlayerList, so it must be a valid list position.
             if (mycharid != allPlayerCmpRes[i].CharId) {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FLIPPING_CARDS));
-                mGamePlayerList[allPlayerCmpRes[i].CharId].ShowUserCards(allPlayerCmpRes[i].holeCards, allPlayerCmpRes[i].directOver);
+                mGamePlayerList[allPlayerCmpRes[i].CharId].RefreshWatchDealCard(allPlayerCmpRes[i].holeCards, allPlayerCmpRes[i].directOver);
             }
         }
     }
@@ -691,7 +693,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (mChipTextChangeCor != null) {
             StopCoroutine(mChipTextChangeCor);
             mChipTextChangeCor = null;
-            ChangeChipsLevel(0);
+            SetPKPosition(0);
         }
         if (mPkGoTweener != null) {
             // Kill(true) finishes the tweens so the PK objects end in their final pose. The text
@@ -702,7 +704,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (pkCoroutine != null) {
             StopCoroutine(pkCoroutine);
             pkCoroutine = null;
-            ChangeChipsLevel(0);
+            SetPKPosition(0);
         }
         mGameResultControl.Stop();
     }
@@ -749,8 +751,8 @@ public partial class UIGame5Root : MonoBehaviour
         CoutnText.transform.parent.
             GetComponent<RectTransform>().DOScaleY(1, 0.4f);
         PlayAllinChip(value, CoutnText.transform.parent.gameObject, true, 0.1f);
-        PlayerChipsNumAniChange(
-            value, CoutnText, false, true, delegate () { OnCountTest1(); });
-        PlayerChipsNumAniChange(mAllGameChip, mTableJackPotText, true, false, null);
+        PlayerChipsNumAniAdd(
+            value, CoutnText, false, true, delegate () { });
+        PlayerChipsNumAniAdd(mAllGameChip, mTableJackPotText, true, false, null);
     }
 }

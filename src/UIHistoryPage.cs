@@ -389,7 +389,7 @@ public class UIHistoryPage : MonoBehaviour
 		// array.
 		for (int i = 0; i < publicCards.Length; i++) {
 			mPublicPokerArray [i].gameObject.SetActive (true);
-			mPublicPokerArray [i].sprite = ResManager.GetPokerImage (publicCards [i]);
+			mPublicPokerArray [i].sprite = Game1Help.GetCardSprite (publicCards [i]);
 		}
 		List<UIGame4Player> mObserverPlayerTemp=new List<UIGame4Player>();
 		// Called with selfChair as startPos and the max player count as iChairId, so it yields 0

@@ -50,7 +50,7 @@ namespace Game5
         {
             // The player id is recorded so the completion step can tell if the seat changed hands
             // mid-flight.
-            mPlayerId = player.GetPandorabox();
+            mPlayerId = player.GetUid();
 
             // Reparenting keeps the animation under the assigned container.
             if (!this.transform.IsChildOf(mFather))
@@ -78,8 +78,8 @@ namespace Game5
                     this.mRootImage.transform.position = this.mInitPos;
                     // Chips are only applied if the seat still holds the same player id as when
                     // the animation started.
-                    if (player.GetPandorabox() == this.mPlayerId)
-                        player.SetChips(realChips, false);
+                    if (player.GetUid() == this.mPlayerId)
+                        player.ReceiveChips(realChips, false);
                 });
         }
     }

@@ -223,23 +223,23 @@ namespace Game5
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
-                        return mUIGame4PlayerPokerGame.Sendcard(true, targetPoint, isMyCard);
+                        return mUIGame4PlayerPokerGame.SetJiaoDealerShow(true, targetPoint, isMyCard);
                     }
                 }
                 else if (mMode == enPlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
-                        return mUIGame4PlayerPokerWatch.Sendcard(true, targetPoint, isMyCard);
+                        return mUIGame4PlayerPokerWatch.SetJiaoDealerShow(true, targetPoint, isMyCard);
                     }
                 }
             }
             else
             {
                 if (mUIGame4PlayerPokerGame != null)
-                    mUIGame4PlayerPokerGame.Sendcard(false, null);
+                    mUIGame4PlayerPokerGame.SetJiaoDealerShow(false, null);
                 if (mUIGame4PlayerPokerWatch != null)
-                    mUIGame4PlayerPokerWatch.Sendcard(false, null);
+                    mUIGame4PlayerPokerWatch.SetJiaoDealerShow(false, null);
             }
             return null;
         }
@@ -270,7 +270,7 @@ namespace Game5
             }
             if (noPokerShown && chip > 0)
             {
-                mPlayerStartUpChip.SetToPool(PlayerBetMove.FOLD, chip, false);
+                mPlayerStartUpChip.UpdateModeByType(JetType.FOLD, chip, false);
             }
             Debug.LogError("AddTurnChip：" + chip);
             // mTurnAllChip builds up over the round, and the panel is refreshed with the running
@@ -281,14 +281,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RefreshBetChip(betState, mTurnAllChip, isAnim);
+                    mUIGame4PlayerPokerGame.SetPlayerBetState(betState, mTurnAllChip, isAnim);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RefreshBetChip(betState, mTurnAllChip, isAnim);
+                    mUIGame4PlayerPokerWatch.SetPlayerBetState(betState, mTurnAllChip, isAnim);
                 }
             }
         }
@@ -345,7 +345,7 @@ namespace Game5
             Debug.Log("坐下:" + mChairID);
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             long holdValue = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
-            GameObject buyPanel = kPoolActiveID.Domino_TakeCoin.GetActiveInstantiateObj();
+            GameObject buyPanel = mn.bax(mn.bac(), false);
             if (buyPanel != null)
             {
                 UITakeCoinPage uiTexasBuyCoin = buyPanel.GetComponent<UITakeCoinPage>();
@@ -370,7 +370,7 @@ namespace Game5
 
         public void ShowWords(bool isMy, string context, Sprite[] headSprite)
         {
-            mTalk.ShowWords(isMy, context, headSprite);
+            mTalk.bcha(isMy, context, headSprite);
         }
 
         #region UI操作
@@ -381,14 +381,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.GetUIGame5SendCardAnimation();
+                    return mUIGame4PlayerPokerGame.getSendCard();
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.GetUIGame5SendCardAnimation();
+                    return mUIGame4PlayerPokerWatch.getSendCard();
                 }
             }
             return null;
@@ -404,14 +404,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.UpdateMianUI();
+                    mUIGame4PlayerPokerGame.ShowPoint();
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.UpdateMianUI();
+                    mUIGame4PlayerPokerWatch.ShowPoint();
                 }
             }
         }
@@ -419,7 +419,7 @@ namespace Game5
         /// <summary>
         /// A seat with no chips bet this round has nothing to move, so it plays no chip animation.
         /// </summary>
-        public void ShowBetMove(UIGame5PlayerChip.ChipMoveType mMove)
+        public void ShowBetMove(JetType mMove)
         {
             if (mTurnAllChip != 0)
             {
@@ -431,11 +431,11 @@ namespace Game5
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowThisRoundWin();
+                mUIGame4PlayerPokerGame.ShowPoint();
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowThisRoundWin();
+                mUIGame4PlayerPokerWatch.ShowPoint();
             }
         }
 
@@ -445,14 +445,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RefreshComparePokerOptimization(msg, maxIndex);
+                    mUIGame4PlayerPokerGame.OptimizationCards(msg, maxIndex);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RefreshComparePokerOptimization(msg, maxIndex);
+                    mUIGame4PlayerPokerWatch.OptimizationCards(msg, maxIndex);
                 }
             }
         }
@@ -463,14 +463,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RefreshPotCompare(msg);
+                    mUIGame4PlayerPokerGame.UpdateCard(msg);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RefreshPotCompare(msg);
+                    mUIGame4PlayerPokerWatch.UpdateCard(msg);
                 }
             }
         }
@@ -481,14 +481,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RefreshCancelCompare();
+                    mUIGame4PlayerPokerGame.CloseInfo();
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RefreshCancelCompare();
+                    mUIGame4PlayerPokerWatch.CloseInfo();
                 }
             }
         }
@@ -533,14 +533,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.GetTotalWinChip();
+                    return mUIGame4PlayerPokerGame.GetPlayerChip();
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.GetTotalWinChip();
+                    return mUIGame4PlayerPokerWatch.GetPlayerChip();
                 }
             }
             return 0;
@@ -569,7 +569,7 @@ namespace Game5
                     mInviteRootObj.gameObject.SetActive(false);
                 if (mSitdownRootObj != null)
                     mSitdownRootObj.gameObject.SetActive(false);
-                mUIGame4PlayerPokerGame.ReceiveSitDown(info, showData , _mode);
+                mUIGame4PlayerPokerGame.SetHistoryMemberInfo(info, showData , _mode);
             }
             else
             {
@@ -579,7 +579,7 @@ namespace Game5
                     mInviteRootObj.gameObject.SetActive(true);
                 if (mSitdownRootObj != null)
                     mSitdownRootObj.gameObject.SetActive(false);
-                mUIGame4PlayerPokerGame.ReceiveStandUp();
+                mUIGame4PlayerPokerGame.ClearPlayerState();
             }
         }
 
@@ -602,14 +602,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RefreshDealCard(mVagueAnim);
+                    mUIGame4PlayerPokerGame.SetPlayerState(mVagueAnim);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RefreshDealCard(mVagueAnim);
+                    mUIGame4PlayerPokerWatch.SetPlayerState(mVagueAnim);
                 }
             }
         }
@@ -619,13 +619,13 @@ namespace Game5
         /// icon is at full vertical scale, meaning it is currently shown. Playing seats hand the
         /// hiding to their poker panel.
         /// </summary>
-        public void HideAllChip(UIGame5PlayerChip.ChipMoveType move, bool animation = false)
+        public void HideAllChip(JetType move, bool animation = false)
         {
             if (!mIsPlaying)
             {
                 if (mPlayerStartUpChip.transform.localScale.y == 1f)
                 {
-                    mPlayerStartUpChip.DisableAndStay3DChip(false, 0, move, animation);
+                    mPlayerStartUpChip.HideLocal();
                 }
                 return;
             }
@@ -633,14 +633,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.HideAllChip(move, animation);
+                    mUIGame4PlayerPokerGame.PlayerChipToPool(null, animation);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.HideAllChip(move, animation);
+                    mUIGame4PlayerPokerWatch.PlayerChipToPool(null, animation);
                 }
             }
         }
@@ -674,11 +674,11 @@ namespace Game5
         {
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerGame.PlayWinAnimation();
+                mUIGame4PlayerPokerGame.ShowPoint();
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerWatch.PlayWinAnimation();
+                mUIGame4PlayerPokerWatch.ShowPoint();
             }
         }
 
@@ -709,11 +709,11 @@ namespace Game5
             {
                 // These branches do not check the panel for null, unlike most of the forwarding
                 // methods.
-                mUIGame4PlayerPokerGame.PreLookCardRefreshHaveType(array, mIsPeepAnim, v, mMeFlag);
+                mUIGame4PlayerPokerGame.SetHandCard(array, mIsPeepAnim, v, mMeFlag);
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
-                mUIGame4PlayerPokerWatch.PreLookCardRefreshHaveType(array, mIsPeepAnim, v, mMeFlag);
+                mUIGame4PlayerPokerWatch.SetHandCard(array, mIsPeepAnim, v, mMeFlag);
             }
         }
 
@@ -762,7 +762,7 @@ namespace Game5
             // mCurPosition 3 and home at slot 1, the path is 3, 4, 0, 1.
             for (int i = mCurPosition; i < mCurRoomCount && !isEnd; i++)
             {
-                listMove.Add(mCurRoomCount == 5 ? UIGame5Root.GetInstance().GetPlayerFivePtn(i).transform : UIGame5Root.GetInstance().GetPlayerSeven(i).transform);
+                listMove.Add(mCurRoomCount == 5 ? UIGame5Root.GetInstance().GetPlayerFivePtn(i).transform : UIGame5Root.GetInstance().GetPlayerRoot(i).transform);
                 if (listMove[listMove.Count - 1].position == (mCurRoomCount == 5 ? playerFivePosition.position : playerSevenPosition.position))
                 {
                     isEnd = true;
@@ -773,7 +773,7 @@ namespace Game5
             // between mCurPosition and the last slot.
             for (int i = 0; i < mCurPosition && !isEnd; i++)
             {
-                listMove.Add(mCurRoomCount == 5 ? UIGame5Root.GetInstance().GetPlayerFivePtn(i).transform : UIGame5Root.GetInstance().GetPlayerSeven(i).transform);
+                listMove.Add(mCurRoomCount == 5 ? UIGame5Root.GetInstance().GetPlayerFivePtn(i).transform : UIGame5Root.GetInstance().GetPlayerRoot(i).transform);
                 if (listMove[listMove.Count - 1].position == (mCurRoomCount == 5 ? playerFivePosition.position : playerSevenPosition.position))
                 {
                     isEnd = true;
@@ -811,15 +811,15 @@ namespace Game5
                            {
                                if (mPlayerStartUpChip != null)
                                {
-                                   mPlayerStartUpChip.SetChipPositionByPositionCount(mCurRoomCount);
+                                   mPlayerStartUpChip.SetBetChipGameObjectPos(mCurRoomCount);
                                }
                                if (mUIGame4PlayerPokerGame != null)
                                {
-                                   mUIGame4PlayerPokerGame.SetPositionByPosition(mCurRoomCount, false);
+                                   mUIGame4PlayerPokerGame.SetPlayerButtonShow(mCurRoomCount, false);
                                }
                                if (mUIGame4PlayerPokerWatch != null)
                                {
-                                   mUIGame4PlayerPokerWatch.SetPositionByPosition(mCurRoomCount, false);
+                                   mUIGame4PlayerPokerWatch.SetPlayerButtonShow(mCurRoomCount, false);
                                }
                            }
                        });
@@ -853,14 +853,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.GetPokerPos();
+                    return mUIGame4PlayerPokerGame.GetZhuangJiaTransform();
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.GetPokerPos();
+                    return mUIGame4PlayerPokerWatch.GetZhuangJiaTransform();
                 }
             }
             return null;
@@ -896,7 +896,7 @@ namespace Game5
                     }
                     else
                     {
-                        transform.position = target == -1 ? playerSevenPosition.position : UIGame5Root.GetInstance().GetPlayerSeven(target).transform.position;
+                        transform.position = target == -1 ? playerSevenPosition.position : UIGame5Root.GetInstance().GetPlayerRoot(target).transform.position;
                     }
                     break;
 
@@ -910,15 +910,15 @@ namespace Game5
             {
                 if (mPlayerStartUpChip != null)
                 {
-                    mPlayerStartUpChip.SetChipPositionByPositionCount(mCurRoomCount);
+                    mPlayerStartUpChip.SetBetChipGameObjectPos(mCurRoomCount);
                 }
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetPositionByPosition(mCurRoomCount, IsPlaying());
+                    mUIGame4PlayerPokerGame.SetPlayerButtonShow(mCurRoomCount, IsPlaying());
                 }
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetPositionByPosition(mCurRoomCount, IsPlaying());
+                    mUIGame4PlayerPokerWatch.SetPlayerButtonShow(mCurRoomCount, IsPlaying());
                 }
             }
         }
@@ -933,13 +933,13 @@ namespace Game5
             FlodRoundTotalWinChip();
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.Clean();
+                mUIGame4PlayerPokerGame.ClearPlayerState();
             }
             // The watch panel is cleaned only when it is a different object from the game panel,
             // so a shared panel is cleaned once.
             if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.Clean();
+                mUIGame4PlayerPokerWatch.ClearPlayerState();
             }
             if (mPlayerMoveCor != null)
             {
@@ -953,7 +953,7 @@ namespace Game5
             UIGame5SendCardAnimation uIGame5SendCardAnimation = GetUIGame5SendCardAnimation();
             if (uIGame5SendCardAnimation != null)
             {
-                uIGame5SendCardAnimation.DoPeekCards();
+                uIGame5SendCardAnimation.fra();
             }
         }
 
@@ -962,7 +962,7 @@ namespace Game5
             UIGame5SendCardAnimation uIGame5SendCardAnimation = GetUIGame5SendCardAnimation();
             if (uIGame5SendCardAnimation != null)
             {
-                uIGame5SendCardAnimation.HidePeekCards();
+                uIGame5SendCardAnimation.frb();
             }
         }
 
@@ -977,14 +977,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetCurrentHoldValue(holdValue, mIsPlaying, isAnim);
+                    mUIGame4PlayerPokerGame.ReceiveChips(holdValue, mIsPlaying, isAnim);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetCurrentHoldValue(holdValue, mIsPlaying, isAnim);
+                    mUIGame4PlayerPokerWatch.ReceiveChips(holdValue, mIsPlaying, isAnim);
                 }
             }
         }
@@ -995,14 +995,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ShowWinChip(winChip, true);
+                    mUIGame4PlayerPokerGame.SetPlayerChip(winChip, true);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ShowWinChip(winChip, true);
+                    mUIGame4PlayerPokerWatch.SetPlayerChip(winChip, true);
                 }
             }
         }
@@ -1013,14 +1013,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RefreshResultChip(winChip, betChip, holdChip);
+                    mUIGame4PlayerPokerGame.GetChipsAnimationToGold(winChip, betChip, holdChip);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RefreshResultChip(winChip, betChip, holdChip);
+                    mUIGame4PlayerPokerWatch.GetChipsAnimationToGold(winChip, betChip, holdChip);
                 }
             }
         }
@@ -1031,14 +1031,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RefreshCardValue(cardValue, cardIndex);
+                    mUIGame4PlayerPokerGame.SetPlayerActionTime(cardValue, cardIndex);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RefreshCardValue(cardValue, cardIndex);
+                    mUIGame4PlayerPokerWatch.SetPlayerActionTime(cardValue, cardIndex);
                 }
             }
         }
@@ -1047,7 +1047,7 @@ namespace Game5
         {
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf && IsMyself)
             {
-                mUIGame4PlayerPokerGame.RefreshPreLookCardUI();
+                mUIGame4PlayerPokerGame.InitShieldPoker();
             }
         }
 
@@ -1056,20 +1056,76 @@ namespace Game5
             return mID;
         }
 
-        public void ForceOpenCard()
+        public bool HasPlayer()
+        {
+            return !string.IsNullOrEmpty(mID);
+        }
+
+        public bool IsWatch()
+        {
+            return mMode == enPlayerMode.enPlayerMode_Watch;
+        }
+
+        public void StopCountDown()
+        {
+            if (mUIGame4PlayerPokerGame != null)
+                mUIGame4PlayerPokerGame.CutdownTimeStop();
+            if (mUIGame4PlayerPokerWatch != null)
+                mUIGame4PlayerPokerWatch.CutdownTimeStop();
+        }
+
+        public void PlayerFold()
         {
             if (mMode == enPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ForceOpenCard();
+                    mUIGame4PlayerPokerGame.SetPlayerState(true);
+                    IsPlayerFold = true;
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ForceOpenCard();
+                    mUIGame4PlayerPokerWatch.SetPlayerState(true);
+                    IsPlayerFold = true;
+                }
+            }
+        }
+
+        public void ClearEndInfo()
+        {
+            if (mMode == enPlayerMode.enPlayerMode_Game)
+            {
+                if (mUIGame4PlayerPokerGame != null)
+                {
+                    mUIGame4PlayerPokerGame.HideZhuangJia();
+                }
+            }
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            {
+                if (mUIGame4PlayerPokerWatch != null)
+                {
+                    mUIGame4PlayerPokerWatch.HideZhuangJia();
+                }
+            }
+        }
+
+        public void ForceOpenCard()
+        {
+            if (mMode == enPlayerMode.enPlayerMode_Game)
+            {
+                if (mUIGame4PlayerPokerGame != null)
+                {
+                    mUIGame4PlayerPokerGame.OnCuoPai();
+                }
+            }
+            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            {
+                if (mUIGame4PlayerPokerWatch != null)
+                {
+                    mUIGame4PlayerPokerWatch.OnCuoPai();
                 }
             }
         }
@@ -1095,14 +1151,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RefreshWatchDealCard(array, mVagueAnim);
+                    mUIGame4PlayerPokerGame.InitHandCard(array, mVagueAnim);
                 }
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RefreshWatchDealCard(array, mVagueAnim);
+                    mUIGame4PlayerPokerWatch.InitHandCard(array, mVagueAnim);
                 }
             }
         }
@@ -1114,7 +1170,7 @@ namespace Game5
         {
             if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
-                mUIGame4PlayerPokerWatch.RefreshWatchIndex(index);
+                mUIGame4PlayerPokerWatch.ColorZeroPoker(index);
             }
         }
 
@@ -1123,11 +1179,11 @@ namespace Game5
         public void ClearChipAndPokerAndInfo()
         {
             if (mUIGame4PlayerPokerGame != null)
-                mUIGame4PlayerPokerGame.ClearShowTime();
+                mUIGame4PlayerPokerGame.CutdownTimeStop();
             if (mUIGame4PlayerPokerWatch != null)
-                mUIGame4PlayerPokerWatch.ClearShowTime();
+                mUIGame4PlayerPokerWatch.CutdownTimeStop();
             if (mPlayerStartUpChip != null)
-                mPlayerStartUpChip.RestartClear();
+                mPlayerStartUpChip.Init();
         }
 
         public void ReadyPlayerState()
@@ -1136,7 +1192,7 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RefreshInviteRootObj(true);
+                    mUIGame4PlayerPokerGame.IsWaitText(true);
                     IsPlayerFold = true;
                 }
             }
@@ -1144,7 +1200,7 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RefreshInviteRootObj(true);
+                    mUIGame4PlayerPokerWatch.IsWaitText(true);
                     IsPlayerFold = true;
                 }
             }
@@ -1179,18 +1235,18 @@ namespace Game5
             Debug.LogError("iTurnJetton:" + snulliDebt);
             if (snulliDebt > 0)
             {
-                mPlayerStartUpChip.SetToPool(PlayerBetMove.FOLD, snulliDebt, true);
+                mPlayerStartUpChip.UpdateModeByType(JetType.FOLD, snulliDebt, true);
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.Clean();
+                mUIGame4PlayerPokerWatch.ClearPlayerState();
             }
 
             // The game panel is cleaned only when it differs from the watch panel, which was
             // already cleaned just above. It is not checked for null here.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                mUIGame4PlayerPokerGame.Clean();
+                mUIGame4PlayerPokerGame.ClearPlayerState();
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
@@ -1204,7 +1260,7 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.StartRoundTimer();
+                    mUIGame4PlayerPokerGame.WaitOpration();
                     IsPlayerFold = true;
                 }
             }
@@ -1212,7 +1268,7 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.StartRoundTimer();
+                    mUIGame4PlayerPokerWatch.WaitOpration();
                     IsPlayerFold = true;
                 }
             }
@@ -1230,11 +1286,11 @@ namespace Game5
         {
             if (mMode == enPlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.RefreshHideCard(time, changeType, true, true);
+                mUIGame4PlayerPokerGame.SendHandCard(time, changeType, true, true);
             }
             else if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
-                mUIGame4PlayerPokerWatch.RefreshHideCard(time, changeType, true, false);
+                mUIGame4PlayerPokerWatch.SendHandCard(time, changeType, true, false);
             }
         }
 
@@ -1249,7 +1305,7 @@ namespace Game5
 
                     return;
                 }
-                mUIGame4PlayerPokerGame.RefreshShowTime(mTimerDes, time);
+                mUIGame4PlayerPokerGame.SetCardTypeAndFeeShow(mTimerDes, time);
             }
         }
 
@@ -1272,11 +1328,11 @@ namespace Game5
         {
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerGame.PlayChairMove(IsMyself, clockWiseCount);
+                mUIGame4PlayerPokerGame.PaizhuoziSpeak(IsMyself, clockWiseCount);
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerWatch.PlayChairMove(false, clockWiseCount);
+                mUIGame4PlayerPokerWatch.PaizhuoziSpeak(false, clockWiseCount);
             }
         }
     }

@@ -211,7 +211,7 @@ namespace Game5
                         // is false.
                         if (!hideSmallChipsCount)
                         {
-                            UIGame5Root.GetInstance().UpdateChipValue(0, mValueText, false, true, UpChipsPanelSize, 0.5f);
+                            UIGame5Root.GetInstance().GameCurChangeNumFunc(0, mValueText, false, true, UpChipsPanelSize, 0.5f);
                         }
                     }, false, ani_time);
                 }
@@ -400,7 +400,7 @@ namespace Game5
             // when the last chip arrives.
             fly(awardText.transform.parent.position, false, count, () =>
             {
-                UIGame5Root.GetInstance().UpdateChipValueAccept(count, awardText);
+                UIGame5Root.GetInstance().GameCurChangeNumFunc(count, awardText, false, true);
             }, true);
         }
 

@@ -200,7 +200,7 @@ namespace Game5
 		public void CutdownTimeStop()
 		{
 			if (mTimeCutdown != null)
-				mTimeCutdown.StopTimeCutdown();
+				mTimeCutdown.bcgy();
 		}
 
 		private void Update()
@@ -280,7 +280,7 @@ namespace Game5
 				// is shown instead.
 				if (chip != 0)
 				{
-					UIGame5Root.GetInstance().PlayerIncreaseAnimation(chip, mChipsText, false, true, changePokerCallBack, 0.5f);
+					UIGame5Root.GetInstance().GameCurChangeNumFunc(chip, mChipsText, false, true, changePokerCallBack, 0.5f);
 				}
 				else
 				{
@@ -321,7 +321,7 @@ namespace Game5
 			// previous value is kept.
 			if (pker.Length == 4)
 			{
-				mSpecialWinText = PokerCardTypeUtils.GetPorkerPonitType(pker);
+				mSpecialWinText = CardTypeJudgeLogic.GetCardShowTypeByCards(pker);
 			}
 
 			mCardTypeAndFeeShowTime = -1;
@@ -364,7 +364,7 @@ namespace Game5
 		public void SetPlayerActionTime(int time, int maxTime)
 		{
 			if (mTimeCutdown != null)
-				mTimeCutdown.SetPlayerOperationTime(time, maxTime);
+				mTimeCutdown.bcgw(time, maxTime);
 		}
 
 		/// <summary>
@@ -626,7 +626,7 @@ namespace Game5
 					// is null here, and StopCoroutine(null) raises an error.
 					StopCoroutine(mCheckCardCor);
 
-					mBigCardGo.GetComponent<UIGame5DragCard>().ReStart();
+					mBigCardGo.GetComponent<UIGame5DragCard>().ClearOnClick();
 
 					//协议
 					CS_SUBS_SHOW_LAST_CARD info = new CS_SUBS_SHOW_LAST_CARD();
@@ -639,7 +639,7 @@ namespace Game5
 			}
 			else if (enCurHandleType == CuoPaiType.paizhuozi)
 			{
-				mBigCardGo.GetComponent<UIGame5DragCard>().ReStart();
+				mBigCardGo.GetComponent<UIGame5DragCard>().ClearOnClick();
 
 				//协议
 				CS_SUBS_SHOW_LAST_CARD info = new CS_SUBS_SHOW_LAST_CARD();
@@ -744,7 +744,7 @@ namespace Game5
 				mBigCardGo.SetActive(false);
 			}
 
-			mSpecialWinText = PokerCardTypeUtils.GetPorkerPonitType(mHandCardFromServer.ToArray());
+			mSpecialWinText = CardTypeJudgeLogic.GetCardShowTypeByCards(mHandCardFromServer.ToArray());
 			SetCardTypeAndFeeShow(mSpecialWinText, 2f);
 			// Called with its default argument of -1, ColorZeroPoker does nothing.
 			ColorZeroPoker();
@@ -879,8 +879,8 @@ namespace Game5
 					mFourthCard.SetActive(false);
 				if (mBigCardGo != null)
 				{
-					mBigCardGo.GetComponent<UIGame5DragCard>().ReStart();
-					mBigCardGo.GetComponent<UIGame5DragCard>().DisappearText();
+					mBigCardGo.GetComponent<UIGame5DragCard>().ClearOnClick();
+					mBigCardGo.GetComponent<UIGame5DragCard>().ShowCardBack();
 					mBigCardGo.SetActive(false);
 				}
 
@@ -985,7 +985,7 @@ namespace Game5
 
 			if (mPlayerChip != null)
 			{
-				mPlayerChip.SetBetChip(chipType, jetton, isAnimation);
+				mPlayerChip.UpdateModeByType(chipType, jetton, isAnimation);
 			}
 		}
 
@@ -1045,11 +1045,11 @@ namespace Game5
 		/// <summary>
 		/// 筹码回收
 		/// </summary>
-		public void PlayerChipToPool(UIGame5PlayerChip.PlayerChipCallBack callBack, bool isAnimation)
+		public void PlayerChipToPool(UIGame5PlayerChip.ChipTween callBack, bool isAnimation)
 		{
 			if (mPlayerChip != null)
 			{
-				mPlayerChip.PlayerChipIntoPool(false, 0, callBack, isAnimation);
+				mPlayerChip.AddChips(false, 0, callBack, isAnimation);
 			}
 		}
 
@@ -1098,10 +1098,10 @@ namespace Game5
 
 				if (isShowResult)
 				{
-					string cardType = PokerCardTypeUtils.GetPorkerPonitType(handCards);
+					string cardType = CardTypeJudgeLogic.GetCardShowTypeByCards(handCards);
 					// It counts as a win only when winnings are positive and betState is not 1. A
 					// betState of 1 is treated as folded below.
-					mPlayerResult.ShowResult(winJetton > 0 && memberInfo.betState != 1, cardType);
+					mPlayerResult.fyx(winJetton > 0 && memberInfo.betState != 1, cardType);
 				}
 
 				int iconId = 0;
@@ -1135,7 +1135,7 @@ namespace Game5
 					IsPlayerOverState(true);
 					if (mPlayerChip != null)
 					{
-						mPlayerChip.SetChipType(JetType.FOLD);
+						mPlayerChip.ShowModeByType(JetType.FOLD);
 					}
 				}
 				else if (isPlay)
@@ -1351,7 +1351,7 @@ namespace Game5
 			int showCount = cardCount;
 			// When four cards arrive and the cuopai mode is open on the parent, the fourth card is
 			// held back from the normal deal. It is revealed by the CheckCard flow instead.
-			if (showCount == 4 && transform.GetComponentInParent<UIGame5Player>().IsOpenCuoPai() && isCheckCard)
+			if (showCount == 4 && transform.GetComponentInParent<UIGame5Player>().IsMyself && isCheckCard)
 			{
 				showCount--;
 				needSend = false;
@@ -1401,7 +1401,7 @@ namespace Game5
 			mIsShowFourthCard = true;
 			//翻第四张牌
 			mBigCardGo.SetActive(true);
-			mBigCardGo.GetComponent<UIGame5DragCard>().OnclickPlayerBack(OnCuoPaiClick);
+			mBigCardGo.GetComponent<UIGame5DragCard>().SetOnClick(OnCuoPaiClick);
 			enCurHandleType = CuoPaiType.cuopai;
 
 			yield return new WaitForSeconds(1f);
@@ -1410,10 +1410,10 @@ namespace Game5
 			{
 				mCuopai2D.SetActive(true);
 				InitHandCardPorker(mCuopai2D.transform.Find("Card").GetComponent<Image>(), mFourthCardCount);
-				mBigCardGo.GetComponent<UIGame5DragCard>().InitDragBack();
+				mBigCardGo.GetComponent<UIGame5DragCard>().ResetCard();
 
 				yield return new WaitForSeconds(mWaitCuopaiTime - 1);
-				mBigCardGo.GetComponent<UIGame5DragCard>().DisappearText();
+				mBigCardGo.GetComponent<UIGame5DragCard>().ShowCardBack();
 				yield return new WaitForSeconds(1f);
 				mCuopai2D.SetActive(false);
 			}
@@ -1437,7 +1437,7 @@ namespace Game5
 			enCurHandleType = CuoPaiType.paizhuozi;
 			yield return new WaitForSeconds(mWaitPaizhuoziTime);
 
-			mBigCardGo.GetComponent<UIGame5DragCard>().ReStart();
+			mBigCardGo.GetComponent<UIGame5DragCard>().ClearOnClick();
 			mBigCardGo.SetActive(false);
 
 
@@ -1463,7 +1463,7 @@ namespace Game5
 		{
 			mIsShowFourthCard = true;
 			mBigCardGo.SetActive(true);
-			mBigCardGo.GetComponent<UIGame5DragCard>().OnclickPlayerBack(OnCuoPaiClick);
+			mBigCardGo.GetComponent<UIGame5DragCard>().SetOnClick(OnCuoPaiClick);
 			enCurHandleType = CuoPaiType.cuopai;
 
 			yield return new WaitForSeconds(1f);
@@ -1472,10 +1472,10 @@ namespace Game5
 			{
 				mCuopai2D.SetActive(true);
 				InitHandCardPorker(mCuopai2D.transform.Find("Card").GetComponent<Image>(), mFourthCardCount);
-				mBigCardGo.GetComponent<UIGame5DragCard>().InitDragBack();
+				mBigCardGo.GetComponent<UIGame5DragCard>().ResetCard();
 
 				yield return new WaitForSeconds(mWaitCuopaiTime - 1);
-				mBigCardGo.GetComponent<UIGame5DragCard>().DisappearText();
+				mBigCardGo.GetComponent<UIGame5DragCard>().ShowCardBack();
 				yield return new WaitForSeconds(1f);
 				mCuopai2D.SetActive(false);
 			}
@@ -1499,7 +1499,7 @@ namespace Game5
 			enCurHandleType = CuoPaiType.paizhuozi;
 			yield return new WaitForSeconds(mWaitPaizhuoziTime);
 
-			mBigCardGo.GetComponent<UIGame5DragCard>().ReStart();
+			mBigCardGo.GetComponent<UIGame5DragCard>().ClearOnClick();
 			mBigCardGo.SetActive(false);
 
 			if (!mIsPaizhuozi)
@@ -1709,7 +1709,7 @@ namespace Game5
 			if (mGetChipsAnimation != null)
 			{
 				Debug.Log("--------------------------游戏结束--------------");
-				mPlayerChip.PlayerChipIntoPool(true, winStartCurrency, new UIGame5PlayerChip.PlayerChipCallBack(() =>
+				mPlayerChip.AddChips(true, winStartCurrency, new UIGame5PlayerChip.ChipTween(() =>
 				{
 					CreateChipsEffect();
 				}), true);
@@ -1728,7 +1728,7 @@ namespace Game5
 		{
 			mZhangJiaImage.transform.localPosition = new Vector3(-53, -104);
 
-			mPlayerChip.SetPlayerChipPosition(pos);
+			mPlayerChip.SetBetChipGameObjectPos(pos);
 
 			// Only the seat object with this exact name is re-laid out. Seat position 5 mirrors
 			// the cards to the left using negative offsets, and every other position lays them out
@@ -1743,7 +1743,7 @@ namespace Game5
 						initXPos + 30 * i, 20f);
 				}
 
-				mSendCardAnimation.SetSendCardPointParent(new Vector3(initXPos,
+				mSendCardAnimation.bbwc(new Vector3(initXPos,
 					mOpenPokerArray[0].transform.localPosition.y,
 					0));
 				
@@ -1851,7 +1851,7 @@ namespace Game5
 
 		public void SetPlayerInitState()
 		{
-			mPlayerChip.PlayerReturnJetton();
+			mPlayerChip.WarnStartUp();
 		}
 
 		public long GetPlayerChip()
@@ -1967,7 +1967,7 @@ namespace Game5
 					ani.enabled = false;
 			}
 
-			mSendCardAnimation.HideSendCardPointParent();
+			mSendCardAnimation.bbwa();
 
 			SetPlayerState(false);
 			IsWaitText(false);
@@ -2082,7 +2082,7 @@ namespace Game5
 		{
 			if (mPlayerResult != null)
 			{
-				mPlayerResult.SetActive(value.CmpPlayerList[0].cardType, mSpecialWinText);
+				mPlayerResult.bcgo(value.CmpPlayerList[0].cardType, mSpecialWinText);
 			}
 		}
 
@@ -2104,7 +2104,7 @@ namespace Game5
 		{
 			if (mPlayerResult != null)
 			{
-				mPlayerResult.CloseInfo();
+				mPlayerResult.bcgn();
 			}
 		}
 

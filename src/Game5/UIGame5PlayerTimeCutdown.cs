@@ -87,7 +87,7 @@ namespace Game5
                         {
                             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TIME_OUT));
                             mIsPlayrLastThreeSound = true;
-                            UIGame5Root.gdn().gfm();
+                            UIGame5Root.GetRootInstance().PlayGirlShootTableAni();
                         }
                     }
                 }

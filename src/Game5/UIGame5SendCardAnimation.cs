@@ -315,7 +315,7 @@ namespace Game5 {
         private void HideLastCardIfDead()
         {
             // Relies on this object's grandparent carrying a UIGame5Player.
-            if (transform.parent.parent.GetComponent<UIGame5Player>().fta())
+            if (!transform.parent.parent.GetComponent<UIGame5Player>().IsPlaying())
             {
                 mPokerImage[3].gameObject.SetActive(false);
             }

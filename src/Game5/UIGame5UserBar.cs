@@ -60,11 +60,11 @@ namespace Game5
                 // check-fold becomes fold, check becomes no pick.
                 if (mSelectType == 2)
                 {
-                    UIGame5Root.GetInstance().SetPlayerState(1);
+                    UIGame5Root.GetInstance().SetPreSelectIndex(1);
                 }
                 if (mSelectType == 3)
                 {
-                    UIGame5Root.GetInstance().SetPlayerState(0);
+                    UIGame5Root.GetInstance().SetPreSelectIndex(0);
                 }
             }
             else if (type == TYPE_OPEN_ALLIN)
@@ -74,21 +74,21 @@ namespace Game5
 
                 if (mSelectType == 2)
                 {
-                    UIGame5Root.GetInstance().SetPlayerState(1);
+                    UIGame5Root.GetInstance().SetPreSelectIndex(1);
                 }
                 if (mSelectType == 3)
                 {
-                    UIGame5Root.GetInstance().SetPlayerState(0);
+                    UIGame5Root.GetInstance().SetPreSelectIndex(0);
                 }
                 // Call-any becomes all-in, since all-in is the only call-like item left; a plain
                 // call pick is cleared.
                 if (mSelectType == 4)
                 {
-                    UIGame5Root.GetInstance().SetPlayerState(6);
+                    UIGame5Root.GetInstance().SetPreSelectIndex(6);
                 }
                 if (mSelectType == 5)
                 {
-                    UIGame5Root.GetInstance().SetPlayerState(0);
+                    UIGame5Root.GetInstance().SetPreSelectIndex(0);
                 }
             }
 
@@ -148,7 +148,7 @@ namespace Game5
         {
             if (UIGame5Root.GetInstance().GetCurSelectIndex() == 5)
             {
-                UIGame5Root.GetInstance().SetPlayerState(0);
+                UIGame5Root.GetInstance().SetPreSelectIndex(0);
                 mUserBarItemArray[5].SetUnselected();
             }
         }
@@ -212,13 +212,13 @@ namespace Game5
                 {
                     Debug.Log("UnSelcet:" + selectType);
                     mUserBarItemArray[selectType].SetUnselected();
-                    UIGame5Root.GetInstance().SetPlayerState(0);
+                    UIGame5Root.GetInstance().SetPreSelectIndex(0);
                 }
                 else
                 {
                     mUserBarItemArray[selectType].SetSelected();
                     Debug.Log("Select:" + selectType);
-                    UIGame5Root.GetInstance().SetPlayerState(selectType);  
+                    UIGame5Root.GetInstance().SetPreSelectIndex(selectType);  
                 }
 
             }

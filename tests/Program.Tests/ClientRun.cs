@@ -32,7 +32,8 @@ namespace Program.Tests
 
         /// <summary>
         /// Starts the stand-in server on the first call, then opens the Boot scene in a clean
-        /// player loop.
+        /// player loop. A client started before is disconnected first (the network layer is
+        /// static), so nothing its socket still receives reaches the new one.
         /// </summary>
         public static void Start()
         {
@@ -40,6 +41,7 @@ namespace Program.Tests
             {
                 gameServer = server::GameServer.Program.Start(Port);
             }
+            NetWorkManager.Disconnect();
             PlayerLoop.Reset();
             Assembly.Load("Program");
             SceneManager.LoadScene("Boot");
@@ -52,6 +54,15 @@ namespace Program.Tests
         public static bool WaitFor(string text, float seconds)
         {
             return PlayerLoop.RunUntil(() => ScreenText.Dump().Contains(text), seconds);
+        }
+
+        /// <summary>
+        /// Runs the player loop until the client's connection to the server is up. The login
+        /// page shows before it is; a login clicked earlier only starts a reconnect.
+        /// </summary>
+        public static bool WaitForConnection(float seconds)
+        {
+            return PlayerLoop.RunUntil(() => NetWorkManager.GetConnectStatus() == NetWorkManager.enConnectStatus.enConnectStatus_Connected, seconds);
         }
 
         public static string Screen()

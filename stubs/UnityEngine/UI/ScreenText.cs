@@ -22,6 +22,8 @@
 // suffix of whole names (e.g. "LoginButton" or "LoginPage/LoginButton"), with or without the [i], and look only
 // at objects active in the hierarchy; they throw InvalidOperationException when no object or more than one matches, when nothing there
 // takes the input, or for a read-only or non-interactable InputField. The caller runs the player loop afterwards.
+// An exception thrown by a handler of a click or of the typing is logged with Debug.LogError and the input
+// goes on, as Unity's event system does.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -69,18 +71,18 @@ namespace UnityEngine.UI
             {
                 foreach (IPointerDownHandler h in Handlers<IPointerDownHandler>(press))
                 {
-                    h.OnPointerDown(data);
+                    Execute(() => h.OnPointerDown(data));
                 }
                 foreach (IPointerUpHandler h in Handlers<IPointerUpHandler>(press))
                 {
-                    h.OnPointerUp(data);
+                    Execute(() => h.OnPointerUp(data));
                 }
             }
             if (click != null)
             {
                 foreach (IPointerClickHandler h in Handlers<IPointerClickHandler>(click))
                 {
-                    h.OnPointerClick(data);
+                    Execute(() => h.OnPointerClick(data));
                 }
             }
         }
@@ -97,7 +99,19 @@ namespace UnityEngine.UI
             {
                 throw new InvalidOperationException("the InputField at " + path + " takes no typing");
             }
-            field.TypeText(text ?? "");
+            Execute(() => field.TypeText(text ?? ""));
+        }
+
+        static void Execute(Action handler)
+        {
+            try
+            {
+                handler();
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e.ToString());
+            }
         }
 
         static string Describe(Component c)

@@ -323,7 +323,8 @@ public partial class mn{
 
 	/// <summary>
 	/// Opens the page prefab at a Resources path through uyu. Unless isForceCreate is set, a page
-	/// already open under that path (matched as bas matches) is returned instead of a second copy.
+	/// already open under that path (its name equal to the path or to the path's last part) is
+	/// returned instead of a second copy.
 	/// </summary>
 	public static UnityEngine.GameObject bax(string pagePath, bool isForceCreate = false)
 	{
@@ -331,7 +332,7 @@ public partial class mn{
 		{
 			for (int i = 0; i < mn.openedPages.Count; i++)
 			{
-				if (mn.openedPages[i] != null && (mn.openedPages[i].name.Equals(pagePath) || pagePath.EndsWith(mn.openedPages[i].name)))
+				if (mn.openedPages[i] != null && (mn.openedPages[i].name.Equals(pagePath) || pagePath.EndsWith("/" + mn.openedPages[i].name)))
 				{
 					return mn.openedPages[i];
 				}
@@ -445,9 +446,8 @@ public partial class mn{
 		int index = -1;
 		for (int i = 0; i < mn.openedPages.Count; i++)
 		{
-			// The suffix test also matches shorter names. A page named "Page" would be closed by
-			// any pageName ending in "Page", and an empty page name matches every pageName.
-			if (mn.openedPages[i] != null && (mn.openedPages[i].name.Equals(pageName) || pageName.EndsWith(mn.openedPages[i].name)))
+			// A page is closed by its name or by a path whose last part is its name.
+			if (mn.openedPages[i] != null && (mn.openedPages[i].name.Equals(pageName) || pageName.EndsWith("/" + mn.openedPages[i].name)))
 			{
 				index = i;
 				break;

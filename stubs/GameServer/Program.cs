@@ -36,6 +36,7 @@ namespace GameServer
                 LobbyHandlers.Register();
                 BankHandlers.Register();
                 MailHandlers.Register();
+                SlotHandlers.Register();
             }
 
             HttpListener listener = new HttpListener();

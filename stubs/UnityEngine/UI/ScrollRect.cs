@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
     /// <summary>
-    /// Setting the normalized position to a new value fires onValueChanged. Without a content set,
+    /// A new normalized position fires onValueChanged in the next LateUpdate, as in Unity. Without a content set,
     /// the content is the child "Viewport/Content" (made if missing), as in Unity's default scroll view.
     /// </summary>
     public class ScrollRect : UIBehaviour
@@ -16,6 +16,7 @@ namespace UnityEngine.UI
 
         private RectTransform m_Content;
         private Vector2 m_NormalizedPosition;
+        private Vector2 m_PrevPosition;
 
         public bool horizontal = true;
         public bool vertical = true;
@@ -48,11 +49,15 @@ namespace UnityEngine.UI
             get { return m_NormalizedPosition; }
             set
             {
-                if (m_NormalizedPosition == value)
-                {
-                    return;
-                }
                 m_NormalizedPosition = value;
+            }
+        }
+
+        private void LateUpdate()
+        {
+            if (m_PrevPosition != m_NormalizedPosition)
+            {
+                m_PrevPosition = m_NormalizedPosition;
                 onValueChanged.Invoke(m_NormalizedPosition);
             }
         }

@@ -32,6 +32,40 @@ namespace GameServer
         public readonly List<MailItem> Inbox = new List<MailItem>();
 
         public readonly List<MailItem> Outbox = new List<MailItem>();
+
+        /// <summary>
+        /// The rounds the game handlers settled for this player, oldest first, for the history and
+        /// transaction pages.
+        /// </summary>
+        public readonly List<RoundRecord> Rounds = new List<RoundRecord>();
+
+        /// <summary>
+        /// Records a round a game handler settled. It does not touch Coin: each handler takes the
+        /// stakes and pays the win itself, when its game does.
+        /// </summary>
+        public void RecordRound(string gameId, string roomId, long bet, long win)
+        {
+            Rounds.Add(new RoundRecord { Time = DateTime.Now, GameId = gameId, RoomId = roomId, Bet = bet, Win = win, CoinAfter = Coin });
+        }
+    }
+
+    /// <summary>
+    /// One settled round: what the player staked, what the round paid back (0 for a loss) and the
+    /// balance after it.
+    /// </summary>
+    public class RoundRecord
+    {
+        public DateTime Time;
+
+        public string GameId;
+
+        public string RoomId;
+
+        public long Bet;
+
+        public long Win;
+
+        public long CoinAfter;
     }
 
     /// <summary>

@@ -21,6 +21,12 @@ namespace GameServer
 
         public static readonly Dictionary<(string gameid, int subcmd), Handler> GameMessages = new Dictionary<(string gameid, int subcmd), Handler>();
 
+        /// <summary>
+        /// A top-level command whose body names a game (body.gameid: a room list, a room enter)
+        /// goes to the handler that game registered here for it, before Commands.
+        /// </summary>
+        public static readonly Dictionary<(CommandId cmd, string gameid), Handler> GameCommands = new Dictionary<(CommandId cmd, string gameid), Handler>();
+
         public static readonly object Lock = new object();
 
         /// <summary>
@@ -36,6 +42,14 @@ namespace GameServer
             public string gameid;
 
             public int subcmd;
+
+            public HeadBody body;
+        }
+
+        [Serializable]
+        private class HeadBody
+        {
+            public string gameid;
         }
 
         public static void Dispatch(Session session, string json)
@@ -53,7 +67,7 @@ namespace GameServer
             }
             else
             {
-                found = Commands.TryGetValue((CommandId)head.cmd, out handler);
+                found = (head.body != null && GameCommands.TryGetValue(((CommandId)head.cmd, head.body.gameid), out handler)) || Commands.TryGetValue((CommandId)head.cmd, out handler);
             }
             if (!found)
             {

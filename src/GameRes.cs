@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 #region InGame
@@ -27,19 +29,32 @@ public class GameRes : RenteZo<GameRes>
     }
 
     /// <summary>
-    /// Reads the table file Resources/name, a protobuf-net TTable whose rows are its repeated field 1,
-    /// and stores the rows for GetList&lt;TItem&gt;, replacing an earlier load. A missing file stores an
-    /// empty list. Tables come from Resources only; no caller asks for a bundle or an asynchronous read.
+    /// Reads the table file Resources/name, a CSV text whose header row names the TItem properties
+    /// of its columns, one row per item, and stores the rows for GetList&lt;TItem&gt;, replacing an
+    /// earlier load. A missing file stores an empty list. Tables come from Resources only; no caller
+    /// asks for a bundle or an asynchronous read.
     /// </summary>
-    public void Load<TTable, TItem>(string name, bool fromBundle, bool async)
+    public void Load<TTable, TItem>(string name, bool fromBundle, bool async) where TItem : new()
     {
         List<TItem> list = new List<TItem>();
         TextAsset asset = Resources.Load<TextAsset>(name);
         if (asset != null)
         {
-            using (MemoryStream stream = new MemoryStream(asset.bytes))
+            using (CsvReader reader = new CsvReader(new MemoryStream(asset.bytes), EmptyLineMode.Ignore))
             {
-                list.AddRange(ProtoBuf.Serializer.DeserializeItems<TItem>(stream, ProtoBuf.PrefixStyle.Base128, 1));
+                List<string> header = new List<string>();
+                List<string> row = new List<string>();
+                reader.ReadRow(header);
+                while (reader.ReadRow(row))
+                {
+                    TItem item = new TItem();
+                    for (int i = 0; i < header.Count && i < row.Count; i++)
+                    {
+                        PropertyInfo property = typeof(TItem).GetProperty(header[i]);
+                        property.SetValue(item, Convert.ChangeType(row[i], property.PropertyType, CultureInfo.InvariantCulture));
+                    }
+                    list.Add(item);
+                }
             }
         }
         loadedRes[typeof(TItem)] = list;

@@ -503,7 +503,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     }
 
     /// <summary>
-    /// Asks for one page of the lobby transactions of one day (cmd 67). As with RequestTransAll,
+    /// Asks for one page of the lobby win/lose records of one day (cmd 70). As with RequestTransAll,
     /// the loading page stays up until something closes it.
     /// </summary>
     public void ReqBankTransactionRecord(int cmd, string queryDate, int page)
@@ -519,7 +519,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     }
 
     /// <summary>
-    /// The number-game twin of ReqBankTransactionRecord (cmd 88): one page of one day.
+    /// The number-game twin of ReqBankTransactionRecord (cmd 89): one page of one day.
     /// </summary>
     public void ReqGameTransactionRecord(int cmd, string queryDate, int page)
     {

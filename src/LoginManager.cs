@@ -505,7 +505,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
             var announcementPage = go.GetComponent<UIAnnouncementPage>();
             if (announcementPage != null)
             {
-                announcementPage.SetText(content);
+                announcementPage.SetNewsActive(content);
             }
         }
     }

@@ -322,7 +322,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         sendData.betCount = (int)curCoin;
         Debug.Log("向服务器发送的钱数为" + curCoin);
         var json = JsonUtility.ToJson(sendData);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 2, json);
+        mn.bbb(CommandId.CMD_GAME_MESSAGE, "11", 2, json);
         mn.bas(mn.uo);
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
     }

@@ -520,9 +520,9 @@ public class UIBankRecordPage : MonoBehaviour
 	private void ClickNextPageButton()
 	{
 		if (CurPageType == UIBankRecordPageWlClick.RecordSource.Lobby) {
-			LobbyManager.GetInstance().ReqBankTransactionRecord(67, queryDate, nowPage + 1);
+			LobbyManager.GetInstance().ReqBankTransactionRecord(70, queryDate, nowPage + 1);
 		} else if (CurPageType == UIBankRecordPageWlClick.RecordSource.NumberGame) {
-			LobbyManager.GetInstance().ReqGameTransactionRecord(88, queryDate, nowPage + 1);
+			LobbyManager.GetInstance().ReqGameTransactionRecord(89, queryDate, nowPage + 1);
 		}
 	}
 
@@ -530,9 +530,9 @@ public class UIBankRecordPage : MonoBehaviour
 	private void ClickPreviousPageButton()
 	{
 		if (CurPageType == UIBankRecordPageWlClick.RecordSource.Lobby) {
-			LobbyManager.GetInstance().ReqBankTransactionRecord(67, queryDate, nowPage - 1);
+			LobbyManager.GetInstance().ReqBankTransactionRecord(70, queryDate, nowPage - 1);
 		} else if (CurPageType == UIBankRecordPageWlClick.RecordSource.NumberGame) {
-			LobbyManager.GetInstance().ReqGameTransactionRecord(88, queryDate, nowPage - 1);
+			LobbyManager.GetInstance().ReqGameTransactionRecord(89, queryDate, nowPage - 1);
         }
 	}
 

@@ -27,11 +27,11 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
 			switch (this.recordSource)
 			{
 			case UIBankRecordPageWlClick.RecordSource.Lobby:
-				RenteZo<LobbyManager>.GetInstance().ReqBankTransactionRecord(67, text, 1);
+				RenteZo<LobbyManager>.GetInstance().ReqBankTransactionRecord(70, text, 1);
 				break;
 			case UIBankRecordPageWlClick.RecordSource.NumberGame:
 				Debug.Log("cur is number game 。。。。 ");
-				RenteZo<LobbyManager>.GetInstance().ReqGameTransactionRecord(88, text, 1);
+				RenteZo<LobbyManager>.GetInstance().ReqGameTransactionRecord(89, text, 1);
 				break;
 			}
 		}
@@ -56,11 +56,11 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
 			switch (this.recordSource)
 			{
 			case UIBankRecordPageWlClick.RecordSource.Lobby:
-				RenteZo<LobbyManager>.GetInstance().ReqBankTransactionRecord(67, text, 1);
+				RenteZo<LobbyManager>.GetInstance().ReqBankTransactionRecord(70, text, 1);
 				break;
 			case UIBankRecordPageWlClick.RecordSource.NumberGame:
 				Debug.Log("cur is number game 。。。。 ");
-				RenteZo<LobbyManager>.GetInstance().ReqGameTransactionRecord(88, text, 1);
+				RenteZo<LobbyManager>.GetInstance().ReqGameTransactionRecord(89, text, 1);
 				break;
 			}
 		}

@@ -75,7 +75,9 @@ public class UIDropDown : MonoBehaviour
     private void SetItem(Transform target, int index)
     {
         Image XImg = target.Find("Item_Checkmark").GetComponent<Image>();
-        target.GetComponentInChildren<Text>().text = valueLists[index];
+        // The list is still inactive here (it opens below), so its item's text is looked up among
+        // inactive objects too.
+        target.GetComponentInChildren<Text>(true).text = valueLists[index];
         // The checkmark is matched by text, so duplicate entries all show as selected.
         if (valueLists[index] == mCurText.text)
         {

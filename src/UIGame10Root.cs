@@ -162,7 +162,7 @@ public class UIGame10Root : MonoBehaviour
     /// Entry point for this screen, called in place of Start. Listener registration here is undone
     /// in OnDestroy.
     /// </summary>
-    public void MyStart()
+    private void Start()
     {
         AllStakes.text = " ";
         RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_BG), true);
@@ -809,6 +809,7 @@ public class UIGame10Root : MonoBehaviour
                     if (resp.button != resp.playerIdList[i].charId)  //自己如果不是bander 则是自己上桌子的钱
                     {
                         Debug.Log("当前我拿上桌子的钱为" + resp.playerIdList[i].jetton);
+                        curTableS[myChair].ShowStakesPage(minCoin, maxCoin, resp.playerIdList[i].jetton, index);
                         break;
                     }
                     break;

@@ -1745,7 +1745,7 @@ public class UIGame11Root : MonoBehaviour
     /// Event ids 6, 9, 12, 13 and 14 have to match the ones removed in OnDestroy. Update stays idle
     /// until this method has run.
     /// </summary>
-    public void MyStart()
+    private void Start()
     {
         RenteZo<SoundManager>.GetInstance()
             .playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_BG),

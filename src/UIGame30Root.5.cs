@@ -175,7 +175,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
-    public void MyStart()
+    public void Start()
     {
 
         IsPlayBGEffectSound = true;

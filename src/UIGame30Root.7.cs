@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public partial class UIGame30Root : MonoBehaviour
 {
-    private IEnumerator MaskCloseRoutine(float time)
+    private IEnumerator StopTextJump(float time)
     {
         yield return new WaitForSeconds(time);
         UnityEngine.Debug.Log("等待：" + time + "秒关闭遮罩");

@@ -196,7 +196,7 @@ public class UIGame40Root : MonoBehaviour
     }
 
     //开始逻辑
-    public void MyStart()
+    public void Start()
     {
         string tips =
             RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SENDBETTITLE_);
@@ -219,7 +219,7 @@ public class UIGame40Root : MonoBehaviour
     }
 
     /// <summary>
-    /// Same setup as MyStart.
+    /// Same setup as Start.
     /// </summary>
     public void berd()
     {

@@ -1,5 +1,7 @@
 using ClientProto;
+using TexaspokerProto;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Root of the Texas table (game "4"). It holds the seats and the table state the widgets ask for:
@@ -28,11 +30,16 @@ public class UIGame4Root : MonoBehaviour
     [SerializeField] private UIGame4Player[] mGame4PlayerArray;     //座位
     [SerializeField] private GameObject mChatRedPoint;              //聊天红点
     [SerializeField] private Sprite[] mEmojAllSpriteLists;          //表情
+    [SerializeField] private Image[] mPublicCardArray;              //公牌
+    [SerializeField] private Text mPotText;                         //底池
+    [SerializeField] private Button mBackButton;
+    [SerializeField] private UIGameResultControl mGameResultControl;
 
     private int mLogicSeq;
     private int mSmallBlind = 0;
     private int mButton = -1;          //庄家座位
     int mPreSelectIndex = -1;
+    private int[] mPublicCards = new int[0];
 
     public static UIGame4Root GetInstance()
     {
@@ -44,8 +51,33 @@ public class UIGame4Root : MonoBehaviour
         _instance = this;
     }
 
+    /// <summary>
+    /// Lays the table out from the room entered and listens to the table's messages: the hand
+    /// (event 9), players sitting down (12) and standing up (13), and the room entered again (14).
+    /// </summary>
+    void Start()
+    {
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasLogic);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, OnStandup);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEntered);
+        mGameResultControl.OnShowPlayerCard += ShowPlayerCards;
+        mGameResultControl.OnShowPot += ShowPot;
+        mGameResultControl.OnSetFinalJetton += SetFinalJetton;
+        mGameResultControl.OnEnd += OnResultEnd;
+        mBackButton.onClick.AddListener(OnClickBack);
+        LoadRoomInfo();
+    }
+
     void OnDestroy()
     {
+        if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
+        {
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(9, HandleTexasLogic);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(12, OnSitdown);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(13, OnStandup);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(14, OnRoomEntered);
+        }
         if (_instance == this)
         {
             _instance = null;
@@ -131,6 +163,328 @@ public class UIGame4Root : MonoBehaviour
             {
                 mGame4PlayerArray[i].TalkShow(true, body.body.content.tent, mEmojAllSpriteLists);
             }
+        }
+    }
+
+    /// <summary>
+    /// Seats are shown by chair. A seated player sees the others as players and empty seats as
+    /// invites; a watcher sees the sit-down buttons.
+    /// </summary>
+    void LoadRoomInfo()
+    {
+        SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        if (enter == null)
+        {
+            return;
+        }
+        enPlayerMode mode = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex() >= 0 ? enPlayerMode.enPlayerMode_Game : enPlayerMode.enPlayerMode_Watch;
+        for (int chair = 0; chair < mGame4PlayerArray.Length; chair++)
+        {
+            mGame4PlayerArray[chair].SetPlayerData(mode, chair < enter.roomInfo.maxmember);
+            RoomMember member = System.Array.Find(enter.memberlist, m => m.chair == chair);
+            mGame4PlayerArray[chair].InitPlayer(member, chair, enter.roomid);
+            if (member != null)
+            {
+                mGame4PlayerArray[chair].SetChips(member.jetton);
+            }
+        }
+    }
+
+    void OnRoomEntered(int eventId, object data)
+    {
+        LoadRoomInfo();
+    }
+
+    /// <summary>
+    /// A player sat down: the member joins the room's list; the table is laid out again when it
+    /// is this player, else the one seat shows the player.
+    /// </summary>
+    void OnSitdown(int eventId, object data)
+    {
+        SitDownEvent sitDown = (SitDownEvent)data;
+        if (sitDown.resultCode < 0)
+        {
+            ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_FAIL_FULL));
+            return;
+        }
+        SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        RoomMember member = sitDown.sitDownBody.member;
+        System.Collections.Generic.List<RoomMember> members = new System.Collections.Generic.List<RoomMember>(enter.memberlist);
+        members.RemoveAll(m => m.id == member.id);
+        members.Add(member);
+        enter.memberlist = members.ToArray();
+        if (member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+        {
+            LoadRoomInfo();
+        }
+        else
+        {
+            mGame4PlayerArray[member.chair].InitPlayer(member, member.chair, enter.roomid);
+            mGame4PlayerArray[member.chair].SetChips(member.jetton);
+        }
+    }
+
+    /// <summary>
+    /// A player stood up: the member leaves the room's list and the seat is emptied.
+    /// </summary>
+    void OnStandup(int eventId, object data)
+    {
+        RoomStandUpEvent standUp = (RoomStandUpEvent)data;
+        SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        int chair = standUp.mw.chair;
+        bool mine = chair == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        enter.memberlist = System.Array.FindAll(enter.memberlist, m => m.chair != chair);
+        if (mine)
+        {
+            LoadRoomInfo();
+        }
+        else
+        {
+            mGame4PlayerArray[chair].InitPlayer(null, chair, enter.roomid);
+        }
+    }
+
+    /// <summary>
+    /// The back button opens the back page: stand up, quick seat, back to the room list or lobby.
+    /// </summary>
+    void OnClickBack()
+    {
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        GameObject page = mn.bax(mn.uxq(), false);
+        if (page != null)
+        {
+            page.GetComponent<UIGame4BackPage>().Show();
+        }
+    }
+
+    void HandleTexasLogic(int eventId, object data)
+    {
+        TexasEvent texas = data as TexasEvent;
+        if (texas == null)
+        {
+            return;
+        }
+        switch (texas.nc)
+        {
+            case 7:
+                ProcessGameStart(texas.ni);
+                break;
+            case 1:
+                ProcessSendHandCard(texas.nd);
+                break;
+            case 2:
+                ProcessPublicCards(texas.ne);
+                break;
+            case 3:
+                ProcessNoticeBet(texas.nf);
+                break;
+            case 4:
+                ProcessSendBet(texas.ng);
+                break;
+            case 12:
+                ProcessUpdatePotList(texas.nm);
+                break;
+            case 5:
+                ProcessCompCards(texas.nh);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// A hand begins: the table is cleared, the players of the hand are marked and the blinds
+    /// shown.
+    /// </summary>
+    void ProcessGameStart(SC_SUBS_GAME_START start)
+    {
+        mLogicSeq = start.logicSeq;
+        mSmallBlind = start.smallBlind;
+        mButton = start.button;
+        mGameResultControl.Stop();
+        mn.bas(mn.su);
+        mPublicCards = new int[0];
+        for (int i = 0; i < mPublicCardArray.Length; i++)
+        {
+            mPublicCardArray[i].gameObject.SetActive(false);
+        }
+        mPotText.text = "0";
+        for (int i = 0; i < mGame4PlayerArray.Length; i++)
+        {
+            mGame4PlayerArray[i].SetPlaying(false);
+        }
+        int mySeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        foreach (ChairStatus status in start.playerIdList)
+        {
+            UIGame4Player player = mGame4PlayerArray[status.charId];
+            player.ReadyDefault();
+            player.ClearTurnChip();
+            player.SetPlaying(true);
+            player.SetChips(status.totalJetton);
+            if (status.iTurnJetton > 0)
+            {
+                player.AddTurnChip((enTPBetState)status.betType, status.iTurnJetton);
+            }
+            if (status.charId == mySeat)
+            {
+                RenteZo<LoginManager>.GetInstance().SetAllCoin(status.allPacketJetton);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The player's own two cards face up; the others' backs.
+    /// </summary>
+    void ProcessSendHandCard(SC_SUBS_SEND_HAND_CARD hand)
+    {
+        mLogicSeq = hand.logicSeq;
+        int mySeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        for (int i = 0; i < mGame4PlayerArray.Length; i++)
+        {
+            if (i == mySeat)
+            {
+                mGame4PlayerArray[i].ChangeCardOperate(hand.cardList, true);
+            }
+            else if (mGame4PlayerArray[i].IsPlaying())
+            {
+                mGame4PlayerArray[i].SetHasGetRemainCard();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The public cards so far; the street's bets go to the pot.
+    /// </summary>
+    void ProcessPublicCards(SC_SUBS_SEND_PUBLIC_CARDS cards)
+    {
+        mLogicSeq = cards.logicSeq;
+        mPublicCards = cards.publicCardList;
+        for (int i = 0; i < mPublicCardArray.Length; i++)
+        {
+            bool dealt = i < mPublicCards.Length;
+            mPublicCardArray[i].gameObject.SetActive(dealt);
+            if (dealt)
+            {
+                mPublicCardArray[i].sprite = Game1Help.GetCardSprite(mPublicCards[i]);
+            }
+        }
+        for (int i = 0; i < mGame4PlayerArray.Length; i++)
+        {
+            mGame4PlayerArray[i].ClearTurnChip();
+            mGame4PlayerArray[i].ClearTurnChipPanel();
+        }
+    }
+
+    /// <summary>
+    /// The seat whose turn it is shows its time; on the player's own turn the bet page opens, with
+    /// check when there is nothing to call, else call.
+    /// </summary>
+    void ProcessNoticeBet(SC_SUBS_NOTICE_BET notice)
+    {
+        mLogicSeq = notice.logicSeq;
+        mGame4PlayerArray[notice.iCharId].SetPokerState(notice.remaindSec, notice.remaindSec);
+        if (notice.iCharId == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex())
+        {
+            GameObject page = mn.bax(mn.sj, false);
+            if (page != null)
+            {
+                page.GetComponent<UIGame4ConfirmPage>().OnOpenConfirm(notice.bShowCheck ? "BetButton" : "RaiseButton", notice);
+            }
+        }
+    }
+
+    void ProcessSendBet(SC_SUBS_SEND_BET bet)
+    {
+        mLogicSeq = bet.logicSeq;
+        UIGame4Player player = mGame4PlayerArray[bet.iCharId];
+        player.SetPokerState(0, 0);
+        player.AddTurnChip((enTPBetState)bet.betType, bet.betCount);
+        player.SetChips(bet.totalJetton);
+        if (bet.betType == (int)enTPBetState.enTPBetState_FOLD)
+        {
+            player.ShowFoldEffect();
+        }
+        if (bet.iCharId == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex())
+        {
+            RenteZo<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
+        }
+    }
+
+    void ProcessUpdatePotList(SC_SUBS_UPDATE_POTLIST pots)
+    {
+        mLogicSeq = pots.logicSeq;
+        long pot = 0;
+        foreach (long value in pots.potList)
+        {
+            pot += value;
+        }
+        mPotText.text = mp.bds(pot);
+    }
+
+    void ProcessCompCards(SC_SUBS_COMP_CARDS_RES result)
+    {
+        mLogicSeq = result.logicSeq;
+        mn.bas(mn.sj);
+        mGameResultControl.Play(result, this);
+    }
+
+    /// <summary>
+    /// At the showdown each hand still in is shown and named by the client's own hand logic.
+    /// </summary>
+    void ShowPlayerCards(SC_SUBS_COMP_CARDS_RES result)
+    {
+        int mySeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        foreach (CmpPlayer cmp in result.AllPlayerCmpRes)
+        {
+            if (cmp.directOver)
+            {
+                continue;
+            }
+            UIGame4Player player = mGame4PlayerArray[cmp.CharId];
+            if (cmp.CharId != mySeat)
+            {
+                player.ShowShowHand(cmp.holeCards, false);
+            }
+            player.WaitingPlayerOperation(CardTypeEvaluator.GetCardTypeName(cmp.holeCards, mPublicCards), -1);
+        }
+    }
+
+    /// <summary>
+    /// One pot: the result page shows the winning hand's cards and the winners their win.
+    /// </summary>
+    void ShowPot(PotCmpRes pot, bool isLast)
+    {
+        GameObject page = mn.bax(mn.su, false);
+        if (page != null)
+        {
+            page.GetComponent<UIGame4ResultPage>().ShowResult(pot, 0f);
+        }
+        foreach (int winner in pot.WinnerList)
+        {
+            mGame4PlayerArray[winner].ShowPotCmpRes(pot);
+        }
+    }
+
+    /// <summary>
+    /// Each seat's chips after the hand, and the player's balance.
+    /// </summary>
+    void SetFinalJetton(CmpPlayer[] results, bool valid)
+    {
+        int mySeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        foreach (CmpPlayer cmp in results)
+        {
+            mGame4PlayerArray[cmp.CharId].SetChips(cmp.totalJetton);
+            if (cmp.CharId == mySeat)
+            {
+                RenteZo<LoginManager>.GetInstance().SetAllCoin(cmp.allPacketJetton);
+            }
+        }
+    }
+
+    void OnResultEnd()
+    {
+        for (int i = 0; i < mGame4PlayerArray.Length; i++)
+        {
+            mGame4PlayerArray[i].ClearTurnChip();
+            mGame4PlayerArray[i].ClearTurnChipPanel();
         }
     }
 }

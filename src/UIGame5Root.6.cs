@@ -570,11 +570,12 @@ public partial class UIGame5Root : MonoBehaviour
     }
 
     /// <summary>
-    /// Chair 0 stays 0; any other chair is mirrored, for example chair 1 with mMaxPlayer 5 gives 4.
+    /// Chair 0, or no chair (-1, a watcher), stays 0; any other chair is mirrored, for example
+    /// chair 1 with mMaxPlayer 5 gives 4.
     /// </summary>
     int InitChair(int chair)
     {
-        if (chair == 0)
+        if (chair <= 0)
         {
             return 0;
         }

@@ -300,7 +300,8 @@ public partial class UIGame5Root : MonoBehaviour
                     mGame4PlayerArray[src].SetPlayerMode(enPlayerMode.enPlayerMode_Watch, true);
                 }
             }
-            // Both the watch and play branches end with WatchChairSitDown.
+            // Both the watch and play branches end by seating the members and showing the buttons.
+            CreateGame4Players();
             RefreshUserButtonShow();
         }
         else
@@ -312,6 +313,7 @@ public partial class UIGame5Root : MonoBehaviour
                     mGame4PlayerArray[src].SetPlayerMode(enPlayerMode.enPlayerMode_Game, true);
                 }
             }
+            CreateGame4Players();
             RefreshUserButtonShow();
         }
     }

@@ -335,7 +335,7 @@ public class UIGame6Root : MonoBehaviour
         }
     }
 
-    public void MyStart()
+    void Start()
     {
 
         IsPlayBGEffectSound = true;

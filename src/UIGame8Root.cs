@@ -120,7 +120,7 @@ public class UIGame8Root : MonoBehaviour
         }
     }
 
-    public void MyStart()
+    private void Start()
     {
         m_LiveStream.MyStart();
         RenteZo<SoundManager>.GetInstance().

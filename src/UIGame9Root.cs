@@ -218,7 +218,7 @@ public class UIGame9Root : MonoBehaviour
     /// <summary>
     /// 正常进入竞技场界面调用方法
     /// </summary>
-    public void MyStart()
+    private void Start()
     {
         //播放音效
         SoundManager.GetInstance().playLoopBackgroundingEffectSound(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_BG), true);

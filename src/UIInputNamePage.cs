@@ -82,6 +82,8 @@ public class UIInputNamePage : MonoBehaviour
             string json = JsonUtility.ToJson(queryMsg);
             NetWorkManager.Send(json, false);
         }
+        // The lobby opens this page over itself, where the state change below is no change.
+        mn.bas(mn.sl);
         StateMachine.ChangeState("CStateHome", false);
     }
 

@@ -90,7 +90,6 @@ public class UILotteryPage : MonoBehaviour
             tx.color = Color.green;
             if (s <= 0)
             {
-                Time.timeScale = 0f;
                 tx.transform.parent.gameObject.SetActive(false);
                 yield break;
             }

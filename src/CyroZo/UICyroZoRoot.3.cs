@@ -235,7 +235,7 @@ namespace CyroZo
             m_GameTextScp.SetTotalWinText(0);
 			m_GameTextScp.SetJackpotTotalWinText(0);
             //更新游戏状态
-            SetGameState(respv.gameStatus);
+            SetGameState((GameState)respv.gameStatus);
 
             //更新UI状态
             m_GameButtonScp.ShowGambleButton(false);

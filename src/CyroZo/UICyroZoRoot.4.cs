@@ -587,7 +587,7 @@ namespace CyroZo
             m_GameTextScp.SetTotalWinText(0);
             m_GameTextScp.SetJackpotTotalWinText(0);
 
-            SetGameState(vt.gameStatus);
+            SetGameState((GameState)vt.gameStatus);
 
             m_GameButtonScp.ShowGambleButton(false);
             m_GameButtonScp.OpenAutoSelectV(true);

@@ -11,17 +11,18 @@ namespace DominoProto
 		public UInt64 logicSeq { get; set; }
 	}
 
+	[Serializable]
 	public class SC_SUBS_SEND_HAND_CARD
 	{
-		public int[] cardList { get; set; }
-		public bool isAllIn { get; set; }
-		public int roundOver { get; set; }
-		public int tableStatus { get; set; }
-		public bool isFirstTurn { get; set; }
-		public int leftSendCardTime { get; set; }
-		public long mark { get; set; }
-		public long potJetton {get;set;}
-		public int logicSeq { get; set; }
+		public int[] cardList;
+		public bool isAllIn;
+		public int roundOver;
+		public int tableStatus;
+		public bool isFirstTurn;
+		public int leftSendCardTime;
+		public long mark;
+		public long potJetton;
+		public int logicSeq;
 	}
 
 	public class SC_SUBS_SEND_OPEN_CARD

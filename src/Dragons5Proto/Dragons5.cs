@@ -413,7 +413,7 @@ namespace Dragons5Proto
         public Int64 MajorScore;
         public Int64 MinorScore;
         public Int64 MiniScore;
-        public Evrolia.GameState gameStatus;//当前游戏状态
+        public Int32 gameStatus;//当前游戏状态
         public Int32 logicSeq;
         public Int32 playerState;
         public String lastSubMessage;//服务器上次发的消息

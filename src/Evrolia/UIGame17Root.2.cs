@@ -550,7 +550,7 @@ namespace Evrolia
             m_GameTextScp.SetJackpotTotalBet(totalBet);
             m_GameTextScp.ShowGameTotalWin(0);
             m_GameTextScp.ShowJackpotTotalWin(0);
-            SwitchGameState(tableInfo.gameStatus);
+            SwitchGameState((GameState)tableInfo.gameStatus);
             m_GameButtonScp.SetGambleButtonVisible(false);
             m_GameButtonScp.SetSpinButtonUnGray();
             m_GameButtonScp.UpdateAutoButtons(false, 0, false);
@@ -714,6 +714,10 @@ namespace Evrolia
         private void Awake()
         {
             _instance = this;
+        }
+        private void Start()
+        {
+            MyStart();
         }
         /// <summary>
         /// z is the column count divided by size rounded up, and y is the negated rounded-up value

@@ -1256,12 +1256,12 @@ namespace Evrolia
         }
 
         /// <summary>
-        /// Sends a QUERY_ROOMLIST command as JSON through the lobby connection.
+        /// Asks the lobby for the Five Dragons notice (the lobby word), shown in a message box.
         /// </summary>
         private void _QueryRoomListLobbyManager()
         {
             ClientProto.CS_SUBS_LOBBY_WORD_7POKER tmp = new ClientProto.CS_SUBS_LOBBY_WORD_7POKER();
-            tmp.cmd = (int)ClientProto.CommandId.CMD_QUERY_ROOMLIST;
+            tmp.cmd = (int)ClientProto.CommandId.CMD_LOBBY_WORD_DRAGONS5;
             string json = UnityEngine.JsonUtility.ToJson(tmp);
             NetWorkManager.Send(json, false);
         }

@@ -118,6 +118,11 @@ namespace Game13
            _instances = this;
         }
 
+        void Start()
+        {
+            MyStart();
+        }
+
         /// <summary>
         /// Escape toggles the leave dialog. On non-Windows platforms, a tilt past 0.8 g on x
         /// switches to portrait and a tilt past 0.8 g on y switches to landscape. TurnScreen

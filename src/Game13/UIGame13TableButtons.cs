@@ -737,14 +737,12 @@ namespace Game13
                     this.addBetBtnClickEvent(true, this.mBetChipsButtonsK[index], this.OneChips[index], index);
                 });
             }
-            this.mConfirmButtonH.onClick.AddListener(new UnityAction(this.OnClickDoCircleBtn));
-            this.mConfirmButtonV.onClick.AddListener(new UnityAction(this.OnClickDoCircleBtn));
+            this.mConfirmButtonH.onClick.AddListener(new UnityAction(this.OnClickBetConfirmBtn));
+            this.mConfirmButtonV.onClick.AddListener(new UnityAction(this.OnClickBetConfirmBtn));
             this.mClearButtonH.onClick.AddListener(new UnityAction(this.OnClickClearBetBtn));
             this.mClearButtonV.onClick.AddListener(new UnityAction(this.OnClickClearBetBtn));
-            // The Same buttons call the confirm handler and the Confirm buttons call the circle
-            // handler. This mapping decides which root action each button triggers.
-            this.mSameButtonH.onClick.AddListener(new UnityAction(this.OnClickBetConfirmBtn));
-            this.mSameButtonV.onClick.AddListener(new UnityAction(this.OnClickBetConfirmBtn));
+            this.mSameButtonH.onClick.AddListener(new UnityAction(this.OnClickDoCircleBtn));
+            this.mSameButtonV.onClick.AddListener(new UnityAction(this.OnClickDoCircleBtn));
             this.mUndoButtonH.onClick.AddListener(new UnityAction(this.OnClickUndoBtn));
             this.mUndoButtonV.onClick.AddListener(new UnityAction(this.OnClickUndoBtn));
             this.mBet2xButtonH.onClick.AddListener(new UnityAction(this.OnClickBet2xBtn));

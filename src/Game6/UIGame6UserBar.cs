@@ -90,7 +90,8 @@ namespace Game6
 			{
 				mCashText.gameObject.SetActive(roomRole != UIGame6Root.PlayerState.Watcher);
 			}
-			mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUTTON_BET);
+			// A watcher's bet button is hidden just above, so its label is looked up among inactive children too.
+			mBetButton.GetComponentInChildren<Text>(true).text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUTTON_BET);
 		}
 
 		private void OnDestroy()
@@ -278,14 +279,16 @@ namespace Game6
 			{
 				mFoldButton.onClick.AddListener(new UnityAction(HandleFlodEvent));
 			}
+			// The buttons are hidden while a win is counted (Init as a watcher), so their labels are
+			// looked up among inactive children too.
 			Color color3 = mBetButton.GetComponent<Image>().color;
-			Color color4 = mBetButton.GetComponentInChildren<Text>().color;
+			Color color4 = mBetButton.GetComponentInChildren<Text>(true).color;
 			mBetButton.GetComponent<Image>().color = new Color(color3.r, color3.g, color3.b, isShowBet ? 1f : 0.5f);
-			mBetButton.GetComponentInChildren<Text>().color = new Color(color4.r, color4.g, color4.b, isShowBet ? 1f : 0.5f);
+			mBetButton.GetComponentInChildren<Text>(true).color = new Color(color4.r, color4.g, color4.b, isShowBet ? 1f : 0.5f);
 			color3 = mFoldButton.GetComponent<Image>().color;
-			color4 = mFoldButton.GetComponentInChildren<Text>().color;
+			color4 = mFoldButton.GetComponentInChildren<Text>(true).color;
 			mFoldButton.GetComponent<Image>().color = new Color(color3.r, color3.g, color3.b, isShowFold ? 1f : 0.5f);
-			mFoldButton.GetComponentInChildren<Text>().color = new Color(color4.r, color4.g, color4.b, isShowFold ? 1f : 0.5f);
+			mFoldButton.GetComponentInChildren<Text>(true).color = new Color(color4.r, color4.g, color4.b, isShowFold ? 1f : 0.5f);
 		}
 
 		public void ShowBetFoldButtonAfterSendCard()

@@ -13,7 +13,8 @@ namespace RouletteProto
     }
 
     /// <summary>
-    /// Roulette bet area kinds; sent as betType and used as the index of the odds and limit lists.
+    /// Roulette bet area kinds; sent as betType and used as the index of the odds and limit lists,
+    /// in the order UIGame7Root.UpdateRoom reads them (4 dozen, 6 head, 7 and 8 the parity bets).
     /// </summary>
     public enum OddsType
     {
@@ -21,10 +22,10 @@ namespace RouletteProto
         enOdds_redBlack = 1,
         enOdds_smallBig = 2,
         enOdds_evenOdd = 3,
-        enOdds_2to1 = 4,
-        enOdds_bigEvenOdd = 5,
-        enOdds_smallEvenOdd = 6,
-        enOdds_head = 7,
-        enOdds_dozen = 8,
+        enOdds_dozen = 4,
+        enOdds_2to1 = 5,
+        enOdds_head = 6,
+        enOdds_bigEvenOdd = 7,
+        enOdds_smallEvenOdd = 8,
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Firebase Cloud Messaging (a push service that is never reached): subscribing does nothing, no token or message ever arrives.
+// Stand-in for Firebase Cloud Messaging (a push service that is never reached): subscribing does nothing, no token arrives, and a message arrives only when Push plays the service.
 using System;
 
 namespace Firebase.Messaging
@@ -12,6 +12,15 @@ namespace Firebase.Messaging
         public static void Subscribe(string topic)
         {
         }
+
+        /// <summary>
+        /// Delivers a notification with body to the app, as the push service does.
+        /// </summary>
+        public static void Push(string from, string body)
+        {
+            FirebaseMessage message = new FirebaseMessage { From = from, Notification = new FirebaseNotification { Body = body } };
+            MessageReceived?.Invoke(null, new MessageReceivedEventArgs { Message = message });
+        }
     }
 
     public sealed class TokenReceivedEventArgs : EventArgs
@@ -21,18 +30,18 @@ namespace Firebase.Messaging
 
     public sealed class MessageReceivedEventArgs : EventArgs
     {
-        public FirebaseMessage Message { get; private set; }
+        public FirebaseMessage Message { get; internal set; }
     }
 
     public sealed class FirebaseMessage
     {
-        public string From { get; private set; }
+        public string From { get; internal set; }
 
-        public FirebaseNotification Notification { get; private set; }
+        public FirebaseNotification Notification { get; internal set; }
     }
 
     public sealed class FirebaseNotification
     {
-        public string Body { get; private set; }
+        public string Body { get; internal set; }
     }
 }

@@ -41,11 +41,13 @@ namespace GameServer
 
         /// <summary>
         /// Records a round a game handler settled. It does not touch Coin: each handler takes the
-        /// stakes and pays the win itself, when its game does.
+        /// stakes and pays the win itself, when its game does. history is the round as the game's
+        /// history page reads it (one entry of the game history, cmd 49, in the game's own proto),
+        /// for a game that has such a page.
         /// </summary>
-        public void RecordRound(string gameId, string roomId, long bet, long win)
+        public void RecordRound(string gameId, string roomId, long bet, long win, string history = null)
         {
-            Rounds.Add(new RoundRecord { Time = DateTime.Now, GameId = gameId, RoomId = roomId, Bet = bet, Win = win, CoinAfter = Coin });
+            Rounds.Add(new RoundRecord { Time = DateTime.Now, GameId = gameId, RoomId = roomId, Bet = bet, Win = win, CoinAfter = Coin, History = history });
         }
     }
 
@@ -66,6 +68,8 @@ namespace GameServer
         public long Win;
 
         public long CoinAfter;
+
+        public string History;
     }
 
     /// <summary>

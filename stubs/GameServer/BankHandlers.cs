@@ -9,7 +9,7 @@ namespace GameServer
 {
     /// <summary>
     /// A deposit is credited to the balance at once and a withdrawal taken from it at once; both
-    /// are kept as the account's bank records.
+    /// are kept as the account's bank records, and each is confirmed by a mail to the inbox.
     /// </summary>
     public static class BankHandlers
     {
@@ -142,6 +142,7 @@ namespace GameServer
             {
                 account.Coin += request.body.depositAmount;
                 account.BankRecords.Add(new BankRecord { Time = DateTime.Now, IsDeposit = true, Amount = request.body.depositAmount });
+                MailHandlers.Deliver(account, "Deposit " + request.body.depositAmount, "Your deposit of " + request.body.depositAmount + " on " + request.body.date + " is credited. Balance: " + account.Coin + ".");
             }
             session.Send(CommandId.CMD_DOING_BANK_DEPOSIT, reply);
         }
@@ -158,61 +159,97 @@ namespace GameServer
             {
                 account.Coin -= request.body.withdrawAmount;
                 account.BankRecords.Add(new BankRecord { Time = DateTime.Now, IsDeposit = false, Amount = request.body.withdrawAmount });
+                MailHandlers.Deliver(account, "Withdraw " + request.body.withdrawAmount, "Your withdrawal of " + request.body.withdrawAmount + " is sent to " + account.Bank.bankName + " " + account.Bank.accNumber + ". Balance: " + account.Coin + ".");
             }
             session.Send(CommandId.CMD_DOING_BANK_WTIHDRAW, reply);
         }
 
         /// <summary>
-        /// One line per day with bank records: the day's deposits and withdrawals. No game has
-        /// recorded a win or loss yet.
+        /// One line per day with bank records or settled rounds, oldest first: the day's deposits,
+        /// withdrawals and the rounds' net win or loss.
         /// </summary>
         private static void QueryTransAll(Session session, string json)
         {
             CS_CMD_QUERY_TRANS_ALL request = JsonUtility.FromJson<CS_CMD_QUERY_TRANS_ALL>(json);
-            List<TransAllItem> days = new List<TransAllItem>();
-            long deposits = 0;
-            long withdrawals = 0;
-            List<BankRecord> records = session.Account.BankRecords;
-            for (int i = 0; i < records.Count; i++)
+            Account account = session.Account;
+            SortedDictionary<DateTime, long[]> days = new SortedDictionary<DateTime, long[]>();
+            foreach (BankRecord record in account.BankRecords)
             {
-                if (records[i].IsDeposit)
-                {
-                    deposits += records[i].Amount;
-                }
-                else
-                {
-                    withdrawals += records[i].Amount;
-                }
-                if (i == records.Count - 1 || records[i + 1].Time.Date != records[i].Time.Date)
-                {
-                    TransAllItem day = new TransAllItem();
-                    day.transdate = records[i].Time.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-                    day.dep = deposits.ToString(CultureInfo.InvariantCulture);
-                    day.wd = withdrawals.ToString(CultureInfo.InvariantCulture);
-                    day.wl = "0";
-                    days.Add(day);
-                    deposits = 0;
-                    withdrawals = 0;
-                }
+                Day(days, record.Time)[record.IsDeposit ? 0 : 1] += record.Amount;
+            }
+            foreach (RoundRecord round in account.Rounds)
+            {
+                Day(days, round.Time)[2] += round.Win - round.Bet;
+            }
+            List<TransAllItem> lines = new List<TransAllItem>();
+            foreach (KeyValuePair<DateTime, long[]> day in days)
+            {
+                TransAllItem line = new TransAllItem();
+                line.transdate = day.Key.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+                line.dep = day.Value[0].ToString(CultureInfo.InvariantCulture);
+                line.wd = day.Value[1].ToString(CultureInfo.InvariantCulture);
+                line.wl = day.Value[2].ToString(CultureInfo.InvariantCulture);
+                lines.Add(line);
             }
             SC_CMD_QUERY_TRANS_ALL reply = new SC_CMD_QUERY_TRANS_ALL();
             reply.body = new SC_CMD_QUERY_TRANS_ALL_body();
-            reply.body.info = days.ToArray();
+            reply.body.info = lines.ToArray();
             session.Send((CommandId)request.cmd, reply);
         }
 
         /// <summary>
-        /// The win/lose lines of one day; no game has recorded any yet.
+        /// The deposits, withdrawals and win/lose of the day of time, created empty.
+        /// </summary>
+        private static long[] Day(SortedDictionary<DateTime, long[]> days, DateTime time)
+        {
+            long[] day;
+            if (!days.TryGetValue(time.Date, out day))
+            {
+                day = new long[3];
+                days.Add(time.Date, day);
+            }
+            return day;
+        }
+
+        /// <summary>
+        /// The rounds settled on queryDate (yyyy-MM-dd), oldest first, ten to a page; hal is the
+        /// page, from 1. Each line is one round: the balance before it, its net win or loss and the
+        /// balance after it.
         /// </summary>
         private static void QueryTransWinLose(Session session, string json)
         {
+            const int PageSize = 10;
             CS_CMD_QUERY_TRANS_WINLOSE request = JsonUtility.FromJson<CS_CMD_QUERY_TRANS_WINLOSE>(json);
+            List<RoundRecord> rounds = session.Account.Rounds;
+            List<TransWinLoseItem> lines = new List<TransWinLoseItem>();
+            for (int i = 0; i < rounds.Count; i++)
+            {
+                RoundRecord round = rounds[i];
+                if (round.Time.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) != request.body.queryDate)
+                {
+                    continue;
+                }
+                long change = round.Win - round.Bet;
+                TransWinLoseItem line = new TransWinLoseItem();
+                line.time = round.Time.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                line.periode = (i + 1).ToString(CultureInfo.InvariantCulture);
+                line.table = round.RoomId;
+                line.chair = string.Empty;
+                line.category = round.GameId;
+                line.before = (round.CoinAfter - change).ToString(CultureInfo.InvariantCulture);
+                line.change = change.ToString(CultureInfo.InvariantCulture);
+                line.after = round.CoinAfter.ToString(CultureInfo.InvariantCulture);
+                line.refStr = line.periode;
+                line.card = string.Empty;
+                lines.Add(line);
+            }
+            int first = Math.Max(0, (request.body.hal - 1) * PageSize);
             SC_CMD_QUERY_TRANS_WINLOSE reply = new SC_CMD_QUERY_TRANS_WINLOSE();
             reply.body = new SC_CMD_QUERY_TRANS_WINLOSE_body();
             reply.body.hal = request.body.hal;
             reply.body.queryDate = request.body.queryDate;
-            reply.body.info = new TransWinLoseItem[0];
-            reply.body.totalrec = 0;
+            reply.body.info = lines.GetRange(Math.Min(first, lines.Count), Math.Max(0, Math.Min(PageSize, lines.Count - first))).ToArray();
+            reply.body.totalrec = lines.Count;
             session.Send((CommandId)request.cmd, reply);
         }
     }

@@ -1,5 +1,7 @@
-// The stand-in game server, not the real one: the lobby's requests (jackpot, balance, unread mail, profile, notices).
+// The stand-in game server, not the real one: the lobby's requests (jackpot and its win list, balance, unread mail, profile, notices, game history).
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using ClientProto;
 using JsonUtility = UnityEngine.JsonUtility;
 
@@ -9,11 +11,22 @@ namespace GameServer
     {
         /// <summary>
         /// The shared jackpot and the name of its last winner, as the lobby's ticker shows them.
-        /// No game has added to it yet.
+        /// The games that sell jackpot add to it.
         /// </summary>
         public static long Jackpot;
 
         public static string JackpotWinner = string.Empty;
+
+        /// <summary>
+        /// The jackpot wins, oldest first, for the jackpot page's win list (JackpotWon).
+        /// </summary>
+        private static readonly List<(string gameId, int jackPotType, JackPotItem item)> JackpotWins = new List<(string gameId, int jackPotType, JackPotItem item)>();
+
+        /// <summary>
+        /// The house rules of the stand-in server.
+        /// </summary>
+        private static readonly string Rules = "This is the stand-in server. Balances are kept in memory until it stops; every new account starts with "
+            + Accounts.StartingCoin + ". The bank credits deposits and pays withdrawals at once.";
 
         public static void Register()
         {
@@ -25,6 +38,7 @@ namespace GameServer
             Server.Commands[CommandId.CMD_CHANGE_PASSWD] = ChangePassword;
             Server.Commands[CommandId.CMD_CHANGE_NICKNAME] = ChangeNickname;
             Server.Commands[CommandId.CMD_QUERY_RULES_NEWS] = QueryRulesNews;
+            Server.Commands[CommandId.CMD_QUERY_GAMEHISTORY] = QueryGameHistory;
         }
 
         private static void QueryJackpot(Session session, string json)
@@ -37,14 +51,85 @@ namespace GameServer
         }
 
         /// <summary>
-        /// No jackpot has been won yet, so the list is empty.
+        /// Records a jackpot win for the win list and the ticker, and tells every player logged in
+        /// on the lobby's marquee (gameid "0" reaches the lobby and every game): jackPotType is the
+        /// game's winning hand, from 1 (the jackpot page's first tab). It moves no coin: the game
+        /// that pays the win takes it from Jackpot and adds it to the winner's Coin.
+        /// </summary>
+        public static void JackpotWon(string gameId, int jackPotType, Account winner, int roomId, long win)
+        {
+            JackPotItem item = new JackPotItem();
+            item.date = DateTime.Now.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture);
+            item.name = winner.Name;
+            item.roomId = roomId;
+            item.win = win;
+            JackpotWins.Add((gameId, jackPotType, item));
+            JackpotWinner = winner.Name;
+
+            SC_CMD_MARQUEE_MSG marquee = new SC_CMD_MARQUEE_MSG();
+            marquee.body = new SC_CMD_MARQUEE_MSG_body();
+            marquee.body.gameid = "0";
+            marquee.body.tmpId = 209;
+            marquee.body.szParamList = new[] { winner.Name, roomId.ToString(CultureInfo.InvariantCulture), win.ToString(CultureInfo.InvariantCulture) };
+            foreach (Session session in Session.Open)
+            {
+                if (session.Account != null)
+                {
+                    session.Send(CommandId.CMD_MARQUEE_MSG, marquee);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The game's wins, one group per winning hand, oldest first; nextSaveIndex 0 makes the
+        /// page show the last item first.
         /// </summary>
         private static void QueryJackpotWinList(Session session, string json)
         {
+            CS_CMD_QUERY_JACKPOT_WINLIST request = JsonUtility.FromJson<CS_CMD_QUERY_JACKPOT_WINLIST>(json);
+            SortedDictionary<int, List<JackPotItem>> groups = new SortedDictionary<int, List<JackPotItem>>();
+            foreach ((string gameId, int jackPotType, JackPotItem item) in JackpotWins)
+            {
+                if (gameId != request.body.gameid)
+                {
+                    continue;
+                }
+                if (!groups.ContainsKey(jackPotType))
+                {
+                    groups.Add(jackPotType, new List<JackPotItem>());
+                }
+                groups[jackPotType].Add(item);
+            }
+            List<JackPotGroup> list = new List<JackPotGroup>();
+            foreach (KeyValuePair<int, List<JackPotItem>> group in groups)
+            {
+                list.Add(new JackPotGroup { jackPotType = group.Key, itemList = group.Value.ToArray(), nextSaveIndex = 0 });
+            }
             SC_CMD_QUERY_JACKPOT_WINLIST reply = new SC_CMD_QUERY_JACKPOT_WINLIST();
             reply.body = new SC_CMD_QUERY_JACKPOT_WINLIST_body();
-            reply.body.jackpotGroupList = new JackPotGroup[0];
+            reply.body.jackpotGroupList = list.ToArray();
             session.Send(CommandId.CMD_QUERY_JACKPOT_WINLIST, reply);
+        }
+
+        /// <summary>
+        /// The game's rounds of this account, oldest first, as the game handlers recorded them for
+        /// its history page.
+        /// </summary>
+        private static void QueryGameHistory(Session session, string json)
+        {
+            CS_CMD_QUERY_GAMEHISTORY request = JsonUtility.FromJson<CS_CMD_QUERY_GAMEHISTORY>(json);
+            List<string> history = new List<string>();
+            foreach (RoundRecord round in session.Account.Rounds)
+            {
+                if (round.GameId == request.gameid && round.History != null)
+                {
+                    history.Add(round.History);
+                }
+            }
+            SC_CMD_QUERY_GAMEHISTORY reply = new SC_CMD_QUERY_GAMEHISTORY();
+            reply.body = new SC_CMD_QUERY_GAMEHISTORY_body();
+            reply.body.hisList = history.ToArray();
+            session.Send(CommandId.CMD_QUERY_GAMEHISTORY, reply);
         }
 
         private static void CheckBalance(Session session, string json)
@@ -110,7 +195,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The stand-in has no rules or news text.
+        /// The rules the announcement page shows before the lobby; the stand-in has no news.
         /// </summary>
         private static void QueryRulesNews(Session session, string json)
         {
@@ -119,7 +204,7 @@ namespace GameServer
             reply.body = new SC_CMD_RULES_NEWS_body();
             reply.body.result = true;
             reply.body.isRules = request.body.isRules;
-            reply.body.content = string.Empty;
+            reply.body.content = request.body.isRules ? Rules : string.Empty;
             session.Send(CommandId.CMD_QUERY_RULES_NEWS, reply);
         }
     }

@@ -7,6 +7,23 @@ namespace GameServer
 {
     public static class LoginHandlers
     {
+        /// <summary>
+        /// Whether the login answer tells the client to show the store (MbIsShowRecharge) in place
+        /// of the bank, as the real server does for the builds that sell chips in the app.
+        /// </summary>
+        public static bool ShowStore;
+
+        /// <summary>
+        /// The advertisement shown on connect (its image's address); none while empty.
+        /// </summary>
+        public static string AdUrl = string.Empty;
+
+        /// <summary>
+        /// The game list's entry "1000" names the companion app as "package:download link"; the
+        /// lobby's companion entry (game "100") offers it.
+        /// </summary>
+        public const string CompanionApp = "com.CalriTia.THGameLive:https://example.invalid/THGameLive.apk";
+
         public static void Register()
         {
             Server.Commands[CommandId.CMD_GET_URL_AD] = GetUrlAd;
@@ -20,13 +37,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Sent on connect; the stand-in shows no advertisement.
+        /// Sent on connect: the advertisement the server was started with, if any.
         /// </summary>
         private static void GetUrlAd(Session session, string json)
         {
             SC_GET_URL_AD reply = new SC_GET_URL_AD();
-            reply.isShow = false;
-            reply.url = string.Empty;
+            reply.isShow = AdUrl.Length > 0;
+            reply.url = AdUrl;
             session.Send(CommandId.CMD_GET_URL_AD, reply);
         }
 
@@ -66,19 +83,23 @@ namespace GameServer
             reply.body.result = true;
             reply.body.errmsg = string.Empty;
             reply.body.data = AccountInfo(account);
+            reply.body.isShowCashier = ShowStore;
             reply.body.gameId = new int[0];
             reply.body.newIconGameId = new int[0];
             session.Send(CommandId.CMD_LOGIN, reply);
 
             SC_CMD_GAMELIST gameList = new SC_CMD_GAMELIST();
             gameList.body = new SC_CMD_GAMELIST_body();
-            gameList.body.gamelist = new GameListItem[Server.GameIds.Length];
+            gameList.body.gamelist = new GameListItem[Server.GameIds.Length + 1];
             for (int i = 0; i < Server.GameIds.Length; i++)
             {
                 gameList.body.gamelist[i] = new GameListItem();
                 gameList.body.gamelist[i].gameid = Server.GameIds[i];
                 gameList.body.gamelist[i].name = Server.GameIds[i];
             }
+            gameList.body.gamelist[Server.GameIds.Length] = new GameListItem();
+            gameList.body.gamelist[Server.GameIds.Length].gameid = "1000";
+            gameList.body.gamelist[Server.GameIds.Length].name = CompanionApp;
             session.Send(CommandId.CMD_GAMELIST, gameList);
         }
 
@@ -105,7 +126,8 @@ namespace GameServer
             }
             else
             {
-                Accounts.Create(request.body.account, request.body.password);
+                // A registered player has no nickname yet: the lobby asks for one first.
+                Accounts.Create(request.body.account, request.body.password).Name = string.Empty;
                 reply.body.result = true;
                 reply.body.errmsg = string.Empty;
             }

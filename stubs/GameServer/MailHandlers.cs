@@ -9,7 +9,7 @@ namespace GameServer
 {
     /// <summary>
     /// Mail a player sends goes to the house, so it is kept only in the sender's sent mail. The
-    /// inbox holds what the server sends the player; nothing does yet.
+    /// inbox holds what the server sends the player (Deliver): the bank's confirmations.
     /// </summary>
     public static class MailHandlers
     {
@@ -65,6 +65,20 @@ namespace GameServer
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// Puts an unread mail from the house into the account's inbox.
+        /// </summary>
+        public static void Deliver(Account account, string title, string information)
+        {
+            MailItem mail = new MailItem();
+            mail.mailid = (++lastMailId).ToString(CultureInfo.InvariantCulture);
+            mail.title = title;
+            mail.information = information;
+            mail.date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            mail.isReaded = false;
+            account.Inbox.Add(mail);
         }
 
         private static void SendMail(Session session, string json)

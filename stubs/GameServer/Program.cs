@@ -7,9 +7,11 @@ using System.Threading.Tasks;
 namespace GameServer
 {
     /// <summary>
-    /// Usage: GameServer [port]. The port defaults to the one the client's config names. Each
-    /// handler file registers its commands here before the first connection. Tests call Start
-    /// to run the server inside their own process.
+    /// Usage: GameServer [port] [store] [ad=URL]. The port defaults to the one the client's config
+    /// names; "store" makes the login answer show the store instead of the bank
+    /// (LoginHandlers.ShowStore), "ad=URL" shows that advertisement on connect
+    /// (LoginHandlers.AdUrl). Each handler file registers its commands here before the first
+    /// connection. Tests call Start to run the server inside their own process.
     /// </summary>
     public static class Program
     {
@@ -19,6 +21,11 @@ namespace GameServer
 
         public static void Main(string[] args)
         {
+            foreach (string option in args)
+            {
+                LoginHandlers.ShowStore |= option == "store";
+                LoginHandlers.AdUrl = option.StartsWith("ad=") ? option.Substring(3) : LoginHandlers.AdUrl;
+            }
             Start(args.Length > 0 ? int.Parse(args[0]) : DefaultPort);
             Thread.Sleep(Timeout.Infinite);
         }
@@ -37,6 +44,15 @@ namespace GameServer
                 BankHandlers.Register();
                 MailHandlers.Register();
                 SlotHandlers.Register();
+                FiveJokerHandlers.Register();
+                RoomHandlers.Register();
+                NumberGameHandlers.Register();
+                Poker7Handlers.Register();
+                FiveDragonsHandlers.Register();
+                BandarHandlers.Register();
+                TexasHandlers.Register();
+                DominoHandlers.Register();
+                LotteryHandlers.Register();
             }
 
             HttpListener listener = new HttpListener();

@@ -22,7 +22,7 @@ namespace GameServer
         public static readonly Dictionary<(string gameid, int subcmd), Handler> GameMessages = new Dictionary<(string gameid, int subcmd), Handler>();
 
         /// <summary>
-        /// A top-level command whose body names a game (body.gameid: a room list, a room enter)
+        /// A top-level command whose body names a game (a room list, a room enter, a single-game message)
         /// goes to the handler that game registered here for it, before Commands.
         /// </summary>
         public static readonly Dictionary<(CommandId cmd, string gameid), Handler> GameCommands = new Dictionary<(CommandId cmd, string gameid), Handler>();
@@ -46,10 +46,15 @@ namespace GameServer
             public HeadBody body;
         }
 
+        /// <summary>
+        /// The game a command's body names: gameid, or gameId in the single-game messages (302).
+        /// </summary>
         [Serializable]
         private class HeadBody
         {
             public string gameid;
+
+            public string gameId;
         }
 
         public static void Dispatch(Session session, string json)
@@ -67,7 +72,7 @@ namespace GameServer
             }
             else
             {
-                found = (head.body != null && GameCommands.TryGetValue(((CommandId)head.cmd, head.body.gameid), out handler)) || Commands.TryGetValue((CommandId)head.cmd, out handler);
+                found = (head.body != null && GameCommands.TryGetValue(((CommandId)head.cmd, string.IsNullOrEmpty(head.body.gameid) ? head.body.gameId : head.body.gameid), out handler)) || Commands.TryGetValue((CommandId)head.cmd, out handler);
             }
             if (!found)
             {

@@ -1,5 +1,6 @@
 // The stand-in game server, not the real one: one client connection, its receive loop and its replies.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.WebSockets;
@@ -23,6 +24,11 @@ namespace GameServer
 
         public Account Account;
 
+        /// <summary>
+        /// The connections open now, for a push to every player; changed under Server.Lock.
+        /// </summary>
+        public static readonly List<Session> Open = new List<Session>();
+
         private Session(WebSocket socket)
         {
             this.socket = socket;
@@ -33,6 +39,10 @@ namespace GameServer
             WebSocketContext webSocketContext = await context.AcceptWebSocketAsync(null);
             Session session = new Session(webSocketContext.WebSocket);
             Console.WriteLine("connected");
+            lock (Server.Lock)
+            {
+                Open.Add(session);
+            }
             try
             {
                 await session.Receive();
@@ -40,6 +50,11 @@ namespace GameServer
             catch (Exception e)
             {
                 Console.WriteLine("connection dropped: " + e.Message);
+            }
+            lock (Server.Lock)
+            {
+                Open.Remove(session);
+                RoomHandlers.Disconnected(session);
             }
             Console.WriteLine("disconnected");
         }

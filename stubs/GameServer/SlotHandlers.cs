@@ -6,9 +6,10 @@ namespace GameServer
     public static class SlotHandlers
     {
         /// <summary>
-        /// The slot games the hub lists.
+        /// The slot games the hub lists: Five Dragons, Cash Cove, Super Dragon, Super Dragon Deluxe,
+        /// Birds Party and Lormelix Gems.
         /// </summary>
-        private static readonly string[] SlotGameIds = { "19" };
+        private static readonly string[] SlotGameIds = { "17", "18", "19", "20", "21", "25" };
 
         public static void Register()
         {
@@ -16,7 +17,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Each listed game with no players in it.
+        /// Each listed game with no players in it; Five Dragons' entry carries its jackpots.
         /// </summary>
         private static void QuerySlotInfo(Session session, string json)
         {
@@ -25,7 +26,7 @@ namespace GameServer
             reply.body.soltList = new SoltUnitInfo[SlotGameIds.Length];
             for (int i = 0; i < SlotGameIds.Length; i++)
             {
-                reply.body.soltList[i] = new SoltUnitInfo { gameId = SlotGameIds[i], playerCnt = 0, privateData = string.Empty };
+                reply.body.soltList[i] = new SoltUnitInfo { gameId = SlotGameIds[i], playerCnt = 0, privateData = SlotGameIds[i] == "17" ? FiveDragonsHandlers.SlotInfo() : string.Empty };
             }
             session.Send(CommandId.CMD_LOBBY_QUERY_SOLTINFO, reply);
         }

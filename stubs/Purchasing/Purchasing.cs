@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP (UnityEngine.Purchasing) with no store behind it: initialization fails and purchases are declined, unless a test itself calls OpenForTests / PayNextPurchaseForTests.
+// Stand-in for Unity IAP (UnityEngine.Purchasing) with no store behind it: the store lists the products asked for, without prices, and declines every purchase, unless a test itself calls PayNextPurchaseForTests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -250,18 +250,12 @@ namespace UnityEngine.Purchasing
         private static ConfigurationBuilder builder;
         private static bool payNextPurchase;
 
-        // No store is reachable: the listener is told that purchasing is unavailable.
+        // The store lists the products asked for; it has no prices for them and takes no payment.
         public static void Initialize(IStoreListener storeListener, ConfigurationBuilder configurationBuilder)
         {
             listener = storeListener;
             builder = configurationBuilder;
             payNextPurchase = false;
-            listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable);
-        }
-
-        // For tests only: answers the last Initialize as a store that lists the products it asked for.
-        public static void OpenForTests()
-        {
             List<Product> products = builder.products.ConvertAll(d => new Product(d));
             Store store = new Store(new ProductCollection(products.ToArray()));
             listener.OnInitialized(store, store);

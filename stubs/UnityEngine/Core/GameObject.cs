@@ -99,7 +99,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             List<T> found = new List<T>();
-            Collect(found, includeInactive, true);
+            Collect(found, includeInactive, true, true);
             return found.Count > 0 ? found[0] : default(T);
         }
 
@@ -111,13 +111,15 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> found = new List<T>();
-            Collect(found, includeInactive, false);
+            Collect(found, includeInactive, false, true);
             return found.ToArray();
         }
 
-        void Collect<T>(List<T> found, bool includeInactive, bool firstOnly)
+        // As Unity documents it, the object Get...InChildren is called on is always searched, and of its children
+        // those set inactive are left out.
+        void Collect<T>(List<T> found, bool includeInactive, bool firstOnly, bool searched = false)
         {
-            if (!includeInactive && !activeInHierarchy)
+            if (!includeInactive && !searched && !activeSelf)
                 return;
             foreach (Component c in components)
             {

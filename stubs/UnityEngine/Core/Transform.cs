@@ -86,6 +86,9 @@ namespace UnityEngine
 
         public Transform GetChild(int index)
         {
+            // As with Find: a view or blank object's children the prefab would have are blank ones.
+            while (index >= children.Count && (gameObject.view || gameObject.blank))
+                Views.BlankChild(this, children.Count.ToString());
             return children[index];
         }
 

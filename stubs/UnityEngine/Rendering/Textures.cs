@@ -13,7 +13,8 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
+        // A sprite always has a texture; a blank sprite a blank one.
+        public Texture2D texture { get; private set; } = new Texture2D();
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {

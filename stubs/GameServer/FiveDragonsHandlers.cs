@@ -1,0 +1,447 @@
+// The stand-in game server, not the real one: Five Dragons (17), the room list, a room of one's own, the spin and the jackpot pool.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using ClientProto;
+using Dragons5Proto;
+using JsonUtility = UnityEngine.JsonUtility;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Each player plays alone in the room they enter. A spin (sub 1) takes the stake, bet per line
+    /// times lines times the room type, from the balance; each reel's three rows are drawn with a
+    /// Random from the client's own symbol pool table (Resources/DragonSymbolPool: how often each
+    /// symbol stands on each reel), and every line whose run from the left is three or more of one
+    /// symbol (the wild of the client's symbols table, Resources/DragonSymbols, standing in for any)
+    /// pays the line bet times the run's length. Rows are sent top first; a line's rows count from
+    /// the bottom, as the client reads them.
+    /// </summary>
+    public static class FiveDragonsHandlers
+    {
+        private const string GameId = "17";
+
+        /// <summary>
+        /// The room types (the stake's multiplier, roomType / 1000) and the jackpot levels of each
+        /// (roomType % 1000).
+        /// </summary>
+        private static readonly int[] RoomTypes = { 1, 2, 5 };
+
+        private static readonly int[] JackpotLevels = { 1 };
+
+        private const int RoomsPerType = 10;
+
+        private const int LineCount = 30;
+
+        /// <summary>
+        /// The bets per line, in tenths, as the client sends them.
+        /// </summary>
+        private static readonly int[] Bets = { 10, 20, 50, 100 };
+
+        /// <summary>
+        /// The client's pay lines (OgUtils.PowerHexMap): line n's row on each reel, 0 the bottom row.
+        /// </summary>
+        private static readonly int[][] Lines =
+        {
+            new[] { 7, 7, 7, 7, 7 }, new[] { 1, 1, 1, 1, 1 }, new[] { 2, 2, 2, 2, 2 }, new int[5],
+            new[] { 2, 1, 0, 1, 2 }, new[] { 0, 1, 2, 1, 0 }, new[] { 2, 2, 1, 0, 0 }, new[] { 0, 0, 1, 2, 2 },
+            new[] { 1, 2, 1, 0, 1 }, new[] { 1, 0, 1, 2, 1 }, new[] { 2, 1, 1, 1, 0 }, new[] { 0, 1, 1, 1, 2 },
+            new[] { 1, 2, 2, 1, 0 }, new[] { 1, 0, 0, 1, 2 }, new[] { 1, 1, 2, 1, 0 }, new[] { 1, 1, 0, 1, 2 },
+            new[] { 2, 2, 1, 0, 1 }, new[] { 0, 0, 1, 2, 1 }, new[] { 1, 2, 1, 0, 0 }, new[] { 1, 0, 1, 2, 2 },
+            new[] { 2, 2, 2, 1, 0 }, new[] { 0, 0, 0, 1, 2 }, new[] { 2, 1, 0, 0, 0 }, new[] { 0, 1, 2, 2, 2 },
+            new[] { 2, 1, 2, 1, 2 }, new[] { 0, 1, 0, 1, 0 }, new[] { 2, 1, 1, 1, 2 }, new[] { 0, 1, 1, 1, 0 },
+            new[] { 1, 2, 2, 2, 1 }, new[] { 1, 0, 0, 0, 1 }, new[] { 2, 1, 2, 1, 0 }
+        };
+
+        private static readonly Random random = new Random();
+
+        private static readonly Dictionary<Account, Room> rooms = new Dictionary<Account, Room>();
+
+        /// <summary>
+        /// The symbol pool table's rows: the symbol and its count on each of the five reels.
+        /// </summary>
+        private static List<KeyValuePair<string, int[]>> pool;
+
+        /// <summary>
+        /// The symbols table's wild (its row DragonType.KEY_Wild).
+        /// </summary>
+        private static string wild;
+
+        private static long periode;
+
+        /// <summary>
+        /// The pools the Grand, Major, Minor and Mini jackpots show; each spin adds a share of its
+        /// stake to them.
+        /// </summary>
+        private static long grand = 500000;
+
+        private static long major = 100000;
+
+        private static long minor = 20000;
+
+        private static long mini = 5000;
+
+        /// <summary>
+        /// LogicSeq counts the game messages the client sent in the room (all but the balance
+        /// query), as the client counts them; each reply carries it.
+        /// </summary>
+        private class Room
+        {
+            public int Id;
+
+            public int RoomType;
+
+            public int LogicSeq;
+
+            public int Bet = Bets[0];
+        }
+
+        public static void Register()
+        {
+            Server.GameCommands[(CommandId.CMD_QUERY_ROOMLIST, GameId)] = QueryRoomList;
+            Server.GameCommands[(CommandId.CMD_ROOM_ENTER, GameId)] = EnterRoom;
+            Server.Commands[CommandId.CMD_LOBBY_WORD_DRAGONS5] = LobbyWord;
+            Server.GameMessages[(GameId, 1)] = GameStart;
+            Server.GameMessages[(GameId, 3)] = JackpotPool;
+            Server.GameMessages[(GameId, 10)] = ChangeBet;
+            Server.GameMessages[(GameId, 15)] = SetAutoTimes;
+            Server.GameMessages[(GameId, 18)] = RefreshBalance;
+        }
+
+        /// <summary>
+        /// Game 17's entry in the slot hub's list: its Grand and Major jackpots.
+        /// </summary>
+        public static string SlotInfo()
+        {
+            return JsonUtility.ToJson(new Dragon5SoltInfo { grandJackpot = grand, majorJackPot = major });
+        }
+
+        private static void SendGame(Session session, int subcmd, object privatedata)
+        {
+            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
+            message.gameid = GameId;
+            message.subcmd = subcmd;
+            message.body = new SC_CMD_GAME_MESSAGE_body();
+            message.body.privatedata = JsonUtility.ToJson(privatedata);
+            session.Send(CommandId.CMD_GAME_MESSAGE, message);
+        }
+
+        /// <summary>
+        /// The privatedata of a game message the client sent, read as T.
+        /// </summary>
+        private static T Private<T>(string json)
+        {
+            return JsonUtility.FromJson<T>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
+        }
+
+        /// <summary>
+        /// The rows of the client's table Resources/name.csv, each by its header's column names.
+        /// </summary>
+        private static List<Dictionary<string, string>> ReadTable(string name)
+        {
+            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
+            using (CsvReader reader = new CsvReader(File.OpenRead(Path.Combine(AppContext.BaseDirectory, "Resources", name + ".csv")), EmptyLineMode.Ignore))
+            {
+                List<string> header = new List<string>();
+                List<string> row = new List<string>();
+                reader.ReadRow(header);
+                while (reader.ReadRow(row))
+                {
+                    Dictionary<string, string> item = new Dictionary<string, string>();
+                    for (int i = 0; i < header.Count && i < row.Count; i++)
+                    {
+                        item[header[i]] = row[i];
+                    }
+                    rows.Add(item);
+                }
+            }
+            return rows;
+        }
+
+        private static void LoadTables()
+        {
+            if (pool != null)
+            {
+                return;
+            }
+            pool = new List<KeyValuePair<string, int[]>>();
+            foreach (Dictionary<string, string> row in ReadTable("DragonSymbolPool"))
+            {
+                int[] counts = new int[5];
+                for (int reel = 0; reel < 5; reel++)
+                {
+                    counts[reel] = int.Parse(row["mMainReel" + (reel + 1)]);
+                }
+                pool.Add(new KeyValuePair<string, int[]>(row["mSymbol"], counts));
+            }
+            wild = ReadTable("DragonSymbols")[(int)DragonType.KEY_Wild]["mShorthand"];
+        }
+
+        /// <summary>
+        /// One symbol of a reel, drawn by the symbols' counts on it.
+        /// </summary>
+        private static string Draw(int reel)
+        {
+            int total = 0;
+            foreach (KeyValuePair<string, int[]> row in pool)
+            {
+                total += row.Value[reel];
+            }
+            int pick = random.Next(total);
+            foreach (KeyValuePair<string, int[]> row in pool)
+            {
+                pick -= row.Value[reel];
+                if (pick < 0)
+                {
+                    return row.Key;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The lines of the first lineCount that pay on grid (grid[row][reel], row 0 the top), each
+        /// paying lineBet times its run.
+        /// </summary>
+        private static List<PayLineData> Pay(string[][] grid, int lineCount, long lineBet)
+        {
+            List<PayLineData> wins = new List<PayLineData>();
+            for (int line = 1; line <= lineCount && line < Lines.Length; line++)
+            {
+                string symbol = null;
+                int run = 0;
+                int wilds = 0;
+                for (int reel = 0; reel < 5; reel++)
+                {
+                    string cell = grid[2 - Lines[line][reel]][reel];
+                    if (cell != wild && symbol != null && cell != symbol)
+                    {
+                        break;
+                    }
+                    if (cell == wild)
+                    {
+                        wilds++;
+                    }
+                    else
+                    {
+                        symbol = cell;
+                    }
+                    run++;
+                }
+                if (run >= 3)
+                {
+                    wins.Add(new PayLineData { iLineNum = line, WinSymbol = symbol ?? wild, winScore = lineBet * run, WildCnt = wilds, SelectMultiplier = 1 });
+                }
+            }
+            return wins;
+        }
+
+        /// <summary>
+        /// The rooms of the asked room type (its multiplier * 1000 + jackpot level); a room shows the
+        /// name of the player in it. The player asking is back at the room page, so out of any room.
+        /// </summary>
+        private static void QueryRoomList(Session session, string json)
+        {
+            CS_CMD_QUERY_ROOMLIST request = JsonUtility.FromJson<CS_CMD_QUERY_ROOMLIST>(json);
+            rooms.Remove(session.Account);
+            int roomType = Array.IndexOf(RoomTypes, request.body.roomtype / 1000) >= 0 ? request.body.roomtype : RoomTypes[0] * 1000 + JackpotLevels[0];
+            SC_SUBS_QUERY_ROOMLIST reply = new SC_SUBS_QUERY_ROOMLIST();
+            reply.roomType = roomType;
+            reply.GrandScore = grand;
+            reply.MajorScore = major;
+            reply.willShowMessage = string.Empty;
+            reply.roomTypeList = RoomTypes;
+            reply.showJetton = session.Account.Coin;
+            reply.jackpotRoomType = new RoomTyJackPot[RoomTypes.Length];
+            for (int i = 0; i < RoomTypes.Length; i++)
+            {
+                reply.jackpotRoomType[i] = new RoomTyJackPot { roomType = RoomTypes[i], jackpotList = JackpotLevels };
+            }
+            reply.roomList = new RoomUnit[RoomsPerType];
+            for (int i = 0; i < RoomsPerType; i++)
+            {
+                int roomId = roomType / 1000 * 100 + i + 1;
+                string playerName = string.Empty;
+                foreach (KeyValuePair<Account, Room> inRoom in rooms)
+                {
+                    if (inRoom.Value.Id == roomId)
+                    {
+                        playerName = inRoom.Key.Name;
+                    }
+                }
+                reply.roomList[i] = new RoomUnit { roomId = roomId, playerName = playerName, MinorScore = minor, MiniScore = mini, bIsCanPlay = playerName.Length == 0 };
+            }
+            SendGame(session, 7, reply);
+        }
+
+        /// <summary>
+        /// Puts the player in the room alone, in the common game; the room's state goes in
+        /// roomInfo.fixRoomPrivate. A room another player is in is refused.
+        /// </summary>
+        private static void EnterRoom(Session session, string json)
+        {
+            CS_CMD_ROOM_ENTER request = JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json);
+            Account account = session.Account;
+            int roomId = int.Parse(request.body.roomid);
+            SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
+            reply.body = new SC_CMD_ROOM_ENTER_body();
+            reply.body.gameid = GameId;
+            reply.body.roomid = request.body.roomid;
+            reply.body.errmsg = string.Empty;
+            foreach (KeyValuePair<Account, Room> inRoom in rooms)
+            {
+                if (inRoom.Value.Id == roomId && inRoom.Key != account)
+                {
+                    reply.body.errmsg = "Another player is in this room";
+                    session.Send(CommandId.CMD_ROOM_ENTER, reply);
+                    return;
+                }
+            }
+            Room room = new Room();
+            room.Id = roomId;
+            room.RoomType = roomId / 100;
+            rooms[account] = room;
+
+            TableInfo info = new TableInfo();
+            info.gameUniqueId = periode;
+            info.GrandScore = grand;
+            info.MajorScore = major;
+            info.MinorScore = minor;
+            info.MiniScore = mini;
+            info.gameStatus = 1;
+            info.logicSeq = room.LogicSeq;
+            info.playerState = 1;
+            info.lastSubMessage = string.Empty;
+            info.sceneInfo = string.Empty;
+            info.lineCnt = LineCount;
+            info.betCnt = room.Bet;
+            info.roomType = room.RoomType;
+            info.betArry = Bets;
+            info.curTimestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+            reply.body.result = true;
+            reply.body.memberlist = new[] { new RoomMember { chair = 0, id = account.Id, name = account.Name, icon = account.Icon, jetton = account.Coin, ip = string.Empty } };
+            reply.body.roomInfo = new FixRoomInfo { roomId = request.body.roomid, roomtype = room.RoomType, maxmember = 1, fixRoomPrivate = JsonUtility.ToJson(info) };
+            session.Send(CommandId.CMD_ROOM_ENTER, reply);
+        }
+
+        /// <summary>
+        /// The stand-in has no notice for the game.
+        /// </summary>
+        private static void LobbyWord(Session session, string json)
+        {
+            session.Send(CommandId.CMD_LOBBY_WORD_DRAGONS5, new SC_SUBS_LOBBY_WORD_7POKER { word = string.Empty });
+        }
+
+        /// <summary>
+        /// The player's room, its LogicSeq counting the message being answered.
+        /// </summary>
+        private static Room RoomOf(Session session)
+        {
+            Room room;
+            if (rooms.TryGetValue(session.Account, out room))
+            {
+                room.LogicSeq++;
+            }
+            return room;
+        }
+
+        private static void SendBalance(Session session, Room room)
+        {
+            SendGame(session, 18, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = room == null ? 0 : room.LogicSeq });
+        }
+
+        /// <summary>
+        /// Takes the stake, spins the five reels and pays the winning lines. A stake above the
+        /// balance is not spun: the balance is sent back unchanged.
+        /// </summary>
+        private static void GameStart(Session session, string json)
+        {
+            Room room = RoomOf(session);
+            CS_SUBS_GAME_START request = Private<CS_SUBS_GAME_START>(json);
+            Account account = session.Account;
+            long stake = (long)request.iBet * request.LineCount * (room == null ? 0 : room.RoomType) / 10;
+            if (room == null || stake <= 0 || stake > account.Coin)
+            {
+                SendBalance(session, room);
+                return;
+            }
+            LoadTables();
+            account.Coin -= stake;
+            grand += stake / 100;
+            major += stake / 50;
+            minor += stake / 20;
+            mini += stake / 10;
+
+            string[][] grid = new string[3][];
+            for (int row = 0; row < 3; row++)
+            {
+                grid[row] = new string[5];
+                for (int reel = 0; reel < 5; reel++)
+                {
+                    grid[row][reel] = Draw(reel);
+                }
+            }
+            List<PayLineData> wins = Pay(grid, request.LineCount, (long)request.iBet * room.RoomType / 10);
+            long win = 0;
+            foreach (PayLineData line in wins)
+            {
+                win += line.winScore;
+            }
+            account.Coin += win;
+            account.RecordRound(GameId, room.Id.ToString(), stake, win);
+
+            SC_SUBS_GAME_START reply = new SC_SUBS_GAME_START();
+            reply.iLineBolck = new SymbolList[3];
+            for (int row = 0; row < 3; row++)
+            {
+                reply.iLineBolck[row] = new SymbolList { row = row, Symbol = grid[row] };
+            }
+            reply.winPayLineInfo = wins.ToArray();
+            reply.iTotalWinScore = win;
+            reply.GrandScore = grand;
+            reply.MajorScore = major;
+            reply.MinorScore = minor;
+            reply.MiniScore = mini;
+            reply.logicSeq = room.LogicSeq;
+            reply.timestamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            reply.iBet = request.iBet;
+            reply.iLineCnt = request.LineCount;
+            reply.periode = ++periode;
+            reply.curJetton = account.Coin;
+            SendGame(session, 1, reply);
+        }
+
+        private static void JackpotPool(Session session, string json)
+        {
+            Room room = RoomOf(session);
+            SendGame(session, 3, new SC_SUBS_UPDATE_JACKPOT_POOL { GrandScore = grand, MajorScore = major, MinorScore = minor, MiniScore = mini, logicSeq = room == null ? 0 : room.LogicSeq });
+        }
+
+        private static void ChangeBet(Session session, string json)
+        {
+            Room room = RoomOf(session);
+            CS_SUBS_BROAD_CHANGE_BET request = Private<CS_SUBS_BROAD_CHANGE_BET>(json);
+            if (room == null || Array.IndexOf(Bets, request.bet) < 0)
+            {
+                return;
+            }
+            room.Bet = request.bet;
+            SendGame(session, 10, new SC_SUBS_BROAD_CHANGE_BET { bet = room.Bet, logicSeq = room.LogicSeq });
+        }
+
+        private static void SetAutoTimes(Session session, string json)
+        {
+            Room room = RoomOf(session);
+            CS_SUBS_SET_AUTO_TIMES request = Private<CS_SUBS_SET_AUTO_TIMES>(json);
+            SendGame(session, 15, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes, logicSeq = room == null ? 0 : room.LogicSeq });
+        }
+
+        private static void RefreshBalance(Session session, string json)
+        {
+            Room room;
+            rooms.TryGetValue(session.Account, out room);
+            SendBalance(session, room);
+        }
+    }
+}

@@ -1,0 +1,554 @@
+// The stand-in game server, not the real one: the lottery (40): its countries and periods, the bets, the draw, the win numbers, the winners and the bet history.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Threading;
+using ClientProto;
+using LotteryProto;
+using JsonUtility = UnityEngine.JsonUtility;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Each country runs periods of PeriodSeconds on its own clock. A slip sent during a period takes
+    /// its bets' actual (discounted) stakes from the balance and belongs to that period; at its end
+    /// the country draws a four-digit number (three of them in the special mode) with a Random and
+    /// pays each bet whose digits match by the client's bet types (1 = 4D, 2 = 3D, 3/4/5 = 2D front,
+    /// middle, rear; 20 more in the special mode): the stake before the discount times the odds the
+    /// room lists (in 1/10000).
+    /// </summary>
+    public static class LotteryHandlers
+    {
+        private const string GameId = "40";
+
+        private const int PeriodSeconds = 10;
+
+        private static readonly Random random = new Random();
+
+        private static readonly List<Country> countries = new List<Country>();
+
+        private static readonly Dictionary<Account, int> logicSeqs = new Dictionary<Account, int>();
+
+        private static Timer clock;
+
+        private static int slipCount;
+
+        /// <summary>
+        /// One country: the room it offers (1 = 4D/3D/2D, 2 = its special mode with three prizes),
+        /// its current period, the slips of that period and the draws so far.
+        /// </summary>
+        private class Country
+        {
+            public int Type;
+
+            public string Name;
+
+            public oneRoom Room;
+
+            public int Periode;
+
+            public DateTime Ends;
+
+            public readonly List<Slip> Open = new List<Slip>();
+
+            public readonly List<winNumber_Lottery> Draws = new List<winNumber_Lottery>();
+
+            public readonly Dictionary<string, winnerDetail_Lottery[]> Winners = new Dictionary<string, winnerDetail_Lottery[]>();
+
+            public bool Special
+            {
+                get { return Room.roomType == 2; }
+            }
+        }
+
+        /// <summary>
+        /// One sent slip: its bets and, once drawn, what each paid.
+        /// </summary>
+        private class Slip
+        {
+            public Account Account;
+
+            public Country Country;
+
+            public string Ref;
+
+            public string Periode;
+
+            public DateTime Time;
+
+            public oneBet[] Bets;
+
+            public long[] Wins;
+
+            public winNumber_Lottery Draw;
+        }
+
+        private static readonly List<Slip> slips = new List<Slip>();
+
+        public static void Register()
+        {
+            countries.Add(NewCountry(1, "INDOLOTERE 11.30", 1));
+            countries.Add(NewCountry(4, "SINGAPORE", 2));
+
+            Server.GameMessages[(GameId, 11)] = QueryCountryList;
+            Server.GameMessages[(GameId, 1)] = SendBet;
+            Server.GameMessages[(GameId, 14)] = RefreshBalance;
+            Server.GameCommands[(CommandId.CMD_ROOM_ENTER, GameId)] = Enter;
+            Server.Commands[CommandId.CMD_LOBBY_WORD_GAME] = LobbyWord;
+            Server.Commands[CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY] = QueryHistory;
+            Server.Commands[CommandId.CMD_QUERY_WINNUMBER_LOTTERY] = QueryWinNumbers;
+            Server.Commands[CommandId.CMD_QUERY_WINNUMBER_WINNER_LOTTERY] = QueryWinners;
+            Server.Commands[CommandId.CMD_QUERY_TRANSATION_DETAIL_LOTTERY] = QueryDetail;
+
+            clock = new Timer(_ => Tick(), null, 1000, 250);
+        }
+
+        /// <summary>
+        /// A room with the odds and discounts of the bet types it takes: 4D 3000x, 3D 400x, 2D 70x;
+        /// in the special mode the second and third prizes of 4D and 3D pay odds_1 and odds_2.
+        /// </summary>
+        private static Country NewCountry(int type, string name, int roomType)
+        {
+            int shift = roomType == 2 ? 20 : 0;
+            oneRoom room = new oneRoom();
+            room.roomType = roomType;
+            room.odds = new[]
+            {
+                new roomOdds { betType = 1 + shift, odds = 30000000, odds_1 = shift > 0 ? 10000000 : 0, odds_2 = shift > 0 ? 5000000 : 0 },
+                new roomOdds { betType = 2 + shift, odds = 4000000, odds_1 = shift > 0 ? 1500000 : 0, odds_2 = shift > 0 ? 750000 : 0 },
+                new roomOdds { betType = 3 + shift, odds = 700000 },
+                new roomOdds { betType = 4 + shift, odds = 700000 },
+                new roomOdds { betType = 5 + shift, odds = 700000 },
+            };
+            room.disc = new roomDisc { disc_4d = 6600, disc_3d = 5900, disc_2d = 2900, disc_normal = 0 };
+            room.blockNum = new specalNumRoomOdds[0];
+            room.specailOdds = new specalNumRoomOdds[0];
+            room.minBet = 100;
+            room.maxBet = 100000;
+            room.multiple = 1;
+            Country country = new Country { Type = type, Name = name, Room = room, Periode = 1000 + type * 100 };
+            country.Ends = DateTime.Now.AddSeconds(PeriodSeconds);
+            return country;
+        }
+
+        private static Country Find(int type)
+        {
+            return countries.Find(c => c.Type == type);
+        }
+
+        private static int SecondsLeft(Country country)
+        {
+            return Math.Max(1, (int)Math.Ceiling((country.Ends - DateTime.Now).TotalSeconds));
+        }
+
+        private static void SendGame(Session session, int subcmd, object privatedata)
+        {
+            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
+            message.gameid = GameId;
+            message.subcmd = subcmd;
+            message.body = new SC_CMD_GAME_MESSAGE_body();
+            message.body.privatedata = JsonUtility.ToJson(privatedata);
+            session.Send(CommandId.CMD_GAME_MESSAGE, message);
+        }
+
+        private static oneCountry CountryInfo(Country country)
+        {
+            oneCountry info = new oneCountry();
+            info.countryType = country.Type;
+            info.roomTypeList = new[] { country.Room.roomType };
+            info.showName = country.Name;
+            info.betIsOpen = true;
+            info.openLeftSecond = SecondsLeft(country);
+            info.openShowStr = "PERIODE " + country.Periode;
+            info.notOpenShowDate = string.Empty;
+            info.notOpenShowStr = string.Empty;
+            return info;
+        }
+
+        private static void QueryCountryList(Session session, string json)
+        {
+            SC_SUBS_QUERY_COUNTRYLIST reply = new SC_SUBS_QUERY_COUNTRYLIST();
+            reply.countryList = countries.ConvertAll(CountryInfo).ToArray();
+            reply.haveCountryTypes = countries.ConvertAll(c => c.Type).ToArray();
+            reply.willShowMessage = string.Empty;
+            reply.vidioShow = new oneVeido[0];
+            reply.result = true;
+            reply.reason = string.Empty;
+            SendGame(session, 11, reply);
+        }
+
+        private static void LobbyWord(Session session, string json)
+        {
+            SC_CMD_LOBBY_WORD_GAME reply = new SC_CMD_LOBBY_WORD_GAME();
+            reply.body = new SC_CMD_LOBBY_WORD_GAME_body { word = string.Empty };
+            session.Send(CommandId.CMD_LOBBY_WORD_GAME, reply);
+        }
+
+        private static int LogicSeq(Account account)
+        {
+            int seq;
+            logicSeqs.TryGetValue(account, out seq);
+            return seq;
+        }
+
+        /// <summary>
+        /// The room id is the country; the room's status is the country's current period and the room
+        /// it offers. isPlayModeA follows the room, whatever variant the client asked for.
+        /// </summary>
+        private static void Enter(Session session, string json)
+        {
+            CS_CMD_ROOM_ENTER request = JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json);
+            int type;
+            Country country = int.TryParse(request.body.roomid, out type) ? Find(type) : null;
+            SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
+            reply.body = new SC_CMD_ROOM_ENTER_body();
+            if (country == null)
+            {
+                reply.body.result = false;
+                reply.body.errmsg = "No such country";
+                session.Send(CommandId.CMD_ROOM_ENTER, reply);
+                return;
+            }
+            Account account = session.Account;
+            SC_SUBS_GAME_STATUS status = new SC_SUBS_GAME_STATUS();
+            status.gameUniqueId = country.Periode.ToString(CultureInfo.InvariantCulture);
+            status.logicSeq = LogicSeq(account);
+            status.nowPlayer = new ChairStatus { playerid = account.Id, playerNickName = account.Name, jetton = account.Coin };
+            status.countryType = country.Type;
+            status.dateStr = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            status.roomLists = new[] { country.Room };
+            status.shioGameNumber = new SHIOStatus[0];
+            status.isPlayModeA = !country.Special;
+            status.countryList = countries.ConvertAll(CountryInfo).ToArray();
+
+            reply.body.result = true;
+            reply.body.errmsg = string.Empty;
+            reply.body.gameid = GameId;
+            reply.body.roomid = request.body.roomid;
+            reply.body.memberlist = new[] { new RoomMember { bReady = true, chair = 0, icon = account.Icon, id = account.Id, ip = string.Empty, jetton = account.Coin, name = account.Name } };
+            reply.body.roomInfo = new FixRoomInfo();
+            reply.body.roomInfo.roomId = request.body.roomid;
+            reply.body.roomInfo.roomtype = country.Room.roomType;
+            reply.body.roomInfo.maxmember = 1;
+            reply.body.roomInfo.fixRoomPrivate = JsonUtility.ToJson(status);
+            session.Send(CommandId.CMD_ROOM_ENTER, reply);
+        }
+
+        private static void RefreshBalance(Session session, string json)
+        {
+            SendGame(session, 14, new SC_SUBS_REFRESH_BALANCE { allPacketJetton = session.Account.Coin, logicSeq = LogicSeq(session.Account) });
+        }
+
+        /// <summary>
+        /// A slip is refused when it is empty, has a bet without a number, names a country, room or bet
+        /// type the server does not offer or a number of the wrong length, or costs more than the
+        /// balance.
+        /// </summary>
+        private static void SendBet(Session session, string json)
+        {
+            SC_CMD_GAME_MESSAGE message = JsonUtility.FromJson<SC_CMD_GAME_MESSAGE>(json);
+            CS_SUBS_SEND_BET request = JsonUtility.FromJson<CS_SUBS_SEND_BET>(message.body.privatedata);
+            Account account = session.Account;
+            SC_SUBS_SEND_BET reply = new SC_SUBS_SEND_BET();
+            reply.playerid = account.Id;
+            reply.betLists = request.betLists ?? new oneBet[0];
+            reply.strRef = string.Empty;
+            reply.error = string.Empty;
+            reply.statusWord = string.Empty;
+
+            Country country = reply.betLists.Length > 0 ? Find(reply.betLists[0].countryType) : null;
+            long cost = 0;
+            string error = reply.betLists.Length == 0 ? "The slip is empty" : country == null ? "No such country" : null;
+            foreach (oneBet bet in reply.betLists)
+            {
+                if (error != null)
+                {
+                    break;
+                }
+                if (string.IsNullOrEmpty(bet.betNumber))
+                {
+                    error = "A bet has no number";
+                }
+                else if (bet.countryType != country.Type || bet.roomType != country.Room.roomType || Digits(bet.betType) == 0)
+                {
+                    error = "This bet type is not open";
+                }
+                else if (bet.betNumber.Length != Digits(bet.betType))
+                {
+                    error = "Wrong number: " + bet.betNumber;
+                }
+                cost += bet.betActualJetton;
+            }
+            if (error == null && cost > account.Coin)
+            {
+                error = "Not enough balance";
+            }
+            if (error == null)
+            {
+                account.Coin -= cost;
+                logicSeqs[account] = LogicSeq(account) + 1;
+                slipCount++;
+                Slip slip = new Slip();
+                slip.Account = account;
+                slip.Country = country;
+                slip.Ref = "GL" + (100000 + slipCount).ToString(CultureInfo.InvariantCulture);
+                slip.Periode = country.Periode.ToString(CultureInfo.InvariantCulture);
+                slip.Time = DateTime.Now;
+                slip.Bets = reply.betLists;
+                foreach (oneBet bet in slip.Bets)
+                {
+                    bet.periode = slip.Periode;
+                    bet.bet_time = slip.Time.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                }
+                country.Open.Add(slip);
+                slips.Add(slip);
+                reply.strRef = slip.Ref;
+                reply.isOk = true;
+            }
+            else
+            {
+                reply.error = error;
+            }
+            reply.totalJetton = account.Coin;
+            reply.logicSeq = LogicSeq(account);
+            SendGame(session, 1, reply);
+        }
+
+        /// <summary>
+        /// The digits a bet type names, 0 for one the rooms do not offer.
+        /// </summary>
+        private static int Digits(int betType)
+        {
+            switch (betType % 20)
+            {
+                case 1:
+                    return 4;
+                case 2:
+                    return 3;
+                case 3:
+                case 4:
+                case 5:
+                    return 2;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// The part of a drawn number a bet type plays: 4D all, 3D the last three, 2D the front,
+        /// middle or rear pair.
+        /// </summary>
+        private static string Part(string number, int betType)
+        {
+            switch (betType % 20)
+            {
+                case 1:
+                    return number;
+                case 2:
+                    return number.Substring(1);
+                case 3:
+                    return number.Substring(0, 2);
+                case 4:
+                    return number.Substring(1, 2);
+                default:
+                    return number.Substring(2);
+            }
+        }
+
+        private static string PartName(int betType)
+        {
+            switch (betType % 20)
+            {
+                case 1:
+                    return "4D";
+                case 2:
+                    return "3D";
+                case 3:
+                    return "2D_FRONT";
+                case 4:
+                    return "2D_MIDDLE";
+                default:
+                    return "2D_REAR";
+            }
+        }
+
+        private static void Tick()
+        {
+            lock (Server.Lock)
+            {
+                foreach (Country country in countries)
+                {
+                    if (DateTime.Now >= country.Ends)
+                    {
+                        Draw(country);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Draws the period's numbers, pays its slips and opens the next period.
+        /// </summary>
+        private static void Draw(Country country)
+        {
+            string[] numbers = new string[country.Special ? 3 : 1];
+            for (int i = 0; i < numbers.Length; i++)
+            {
+                numbers[i] = random.Next(0, 10000).ToString("0000", CultureInfo.InvariantCulture);
+            }
+            winNumber_Lottery draw = new winNumber_Lottery();
+            draw.countryType = country.Type;
+            draw.periode = country.Periode.ToString(CultureInfo.InvariantCulture);
+            draw.time = DateTime.Now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+            draw.number1st = numbers[0];
+            draw.number2st = numbers.Length > 1 ? numbers[1] : string.Empty;
+            draw.number3st = numbers.Length > 2 ? numbers[2] : string.Empty;
+            draw.d4d3d2 = !country.Special;
+            draw.d3d3d2Specail = country.Special;
+            country.Draws.Add(draw);
+
+            Dictionary<string, List<string>> winners = new Dictionary<string, List<string>>();
+            foreach (Slip slip in country.Open)
+            {
+                slip.Draw = draw;
+                slip.Wins = new long[slip.Bets.Length];
+                for (int i = 0; i < slip.Bets.Length; i++)
+                {
+                    oneBet bet = slip.Bets[i];
+                    slip.Wins[i] = Win(bet, numbers);
+                    slip.Account.Coin += slip.Wins[i];
+                    slip.Account.RecordRound(GameId, country.Type.ToString(CultureInfo.InvariantCulture), bet.betActualJetton, slip.Wins[i], slip.Ref);
+                    if (slip.Wins[i] > 0)
+                    {
+                        List<string> names;
+                        if (!winners.TryGetValue(PartName(bet.betType), out names))
+                        {
+                            names = new List<string>();
+                            winners.Add(PartName(bet.betType), names);
+                        }
+                        if (!names.Contains(slip.Account.Name))
+                        {
+                            names.Add(slip.Account.Name);
+                        }
+                    }
+                }
+            }
+            List<winnerDetail_Lottery> detail = new List<winnerDetail_Lottery>();
+            foreach (KeyValuePair<string, List<string>> entry in winners)
+            {
+                detail.Add(new winnerDetail_Lottery { gameShow = entry.Key, winner = string.Join(", ", entry.Value) });
+            }
+            country.Winners[draw.periode] = detail.ToArray();
+            country.Open.Clear();
+            country.Periode++;
+            country.Ends = DateTime.Now.AddSeconds(PeriodSeconds);
+        }
+
+        /// <summary>
+        /// The first prize the bet's part matches: the first number at odds, in the special mode the
+        /// second and third at odds_1 and odds_2 (4D and 3D only).
+        /// </summary>
+        private static long Win(oneBet bet, string[] numbers)
+        {
+            int[] odds = { bet.odds, bet.odds_1, bet.odds_2 };
+            for (int i = 0; i < numbers.Length; i++)
+            {
+                if (Part(numbers[i], bet.betType) == bet.betNumber && odds[i] > 0)
+                {
+                    return bet.betJetton * odds[i] / 10000;
+                }
+            }
+            return 0;
+        }
+
+        private static oneMoveListHistory_Lottery History(Slip slip)
+        {
+            oneMoveListHistory_Lottery history = new oneMoveListHistory_Lottery();
+            history.balance = (int)slip.Account.Coin;
+            history.countryType = slip.Country.Type;
+            history.date = slip.Time.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            history.periode = slip.Periode;
+            history.resultNumber_1 = slip.Draw != null ? slip.Draw.number1st : string.Empty;
+            history.resultNumber_2 = slip.Draw != null ? slip.Draw.number2st : string.Empty;
+            history.resultNumber_3 = slip.Draw != null ? slip.Draw.number3st : string.Empty;
+            history.roomType = slip.Country.Room.roomType;
+            history.strRef = slip.Ref;
+            history.betDetail = new oneBetHistory_Lottery[slip.Bets.Length];
+            for (int i = 0; i < slip.Bets.Length; i++)
+            {
+                oneBet bet = slip.Bets[i];
+                oneBetHistory_Lottery line = new oneBetHistory_Lottery();
+                line.actualBetJetton = bet.betActualJetton;
+                line.betJetton = bet.betJetton;
+                line.betNumber = bet.betNumber;
+                line.betType = bet.betType;
+                line.betType2 = bet.betType_2;
+                line.disc = bet.disc;
+                line.odds = bet.odds;
+                line.odds_1 = bet.odds_1;
+                line.odds_2 = bet.odds_2;
+                line.win = slip.Wins != null ? slip.Wins[i] : 0;
+                line.wlShow = slip.Wins == null ? "PENDING" : slip.Wins[i] > 0 ? "WIN" : "LOSE";
+                history.betDetail[i] = line;
+            }
+            return history;
+        }
+
+        /// <summary>
+        /// The bet list (isBetList) is every slip of the player in the country (country 0: all of
+        /// them), drawn or not, oldest first; the history is the drawn ones.
+        /// </summary>
+        private static void QueryHistory(Session session, string json)
+        {
+            CS_SUBS_QUERY_LOTTERY_HISTORY request = JsonUtility.FromJson<CS_SUBS_QUERY_LOTTERY_HISTORY>(json);
+            List<oneMoveListHistory_Lottery> list = new List<oneMoveListHistory_Lottery>();
+            foreach (Slip slip in slips)
+            {
+                if (slip.Account == session.Account && (request.countryType == 0 || slip.Country.Type == request.countryType)
+                    && (request.isBetList || slip.Draw != null))
+                {
+                    list.Add(History(slip));
+                }
+            }
+            SC_SUBS_QUERY_LOTTERY_HISTORY reply = new SC_SUBS_QUERY_LOTTERY_HISTORY();
+            reply.countryType = request.countryType;
+            reply.isBetList = request.isBetList;
+            reply.isOK = true;
+            reply.betList = list.ToArray();
+            session.Send(CommandId.CMD_QUERY_GAMEHISTORY_LOTTERY, reply);
+        }
+
+        /// <summary>
+        /// The draws of a country, oldest first; country 0 is the first country.
+        /// </summary>
+        private static void QueryWinNumbers(Session session, string json)
+        {
+            CS_WIN_NUMBER_LOTTERY request = JsonUtility.FromJson<CS_WIN_NUMBER_LOTTERY>(json);
+            Country country = Find(request.countryType) ?? countries[0];
+            SC_WIN_NUMBER_LOTTERY reply = new SC_WIN_NUMBER_LOTTERY();
+            reply.lists = country.Draws.ToArray();
+            session.Send(CommandId.CMD_QUERY_WINNUMBER_LOTTERY, reply);
+        }
+
+        private static void QueryWinners(Session session, string json)
+        {
+            CS_WIN_WINNER_Lottery request = JsonUtility.FromJson<CS_WIN_WINNER_Lottery>(json);
+            Country country = Find(request.countryType) ?? countries[0];
+            winnerDetail_Lottery[] detail;
+            SC_WIN_WINNER_LOTTERY reply = new SC_WIN_WINNER_LOTTERY();
+            reply.countryType = country.Type;
+            reply.periode = request.periode;
+            reply.detail = request.periode != null && country.Winners.TryGetValue(request.periode, out detail) ? detail : new winnerDetail_Lottery[0];
+            session.Send(CommandId.CMD_QUERY_WINNUMBER_WINNER_LOTTERY, reply);
+        }
+
+        private static void QueryDetail(Session session, string json)
+        {
+            CS_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL request = JsonUtility.FromJson<CS_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL>(json);
+            Slip slip = slips.Find(s => s.Account == session.Account && s.Ref == request.refStr);
+            SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL reply = new SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL();
+            reply.isGameFinish = slip != null && slip.Draw != null;
+            reply.betList = slip != null ? new[] { History(slip) } : new oneMoveListHistory_Lottery[0];
+            session.Send(CommandId.CMD_QUERY_TRANSATION_DETAIL_LOTTERY, reply);
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// The roulette job: the lobby's number game opens the number-game lobby; its 24-number card
+    /// lists the tables, the first one opens the table. During the countdown the player puts a
+    /// 1000 chip on number 7 and confirms it, which takes the stake from the balance; the stand-in
+    /// draws the number, the result shows it with the round's win or loss, and the next round shows
+    /// the balance changed by it (a straight bet on the 24 table pays 23 to one).
+    /// </summary>
+    [Collection("Client")]
+    public class RouletteJobTests
+    {
+        private const string Table = "Obsato.UIGame7Root/";
+
+        [Fact]
+        public void ABetOnANumberIsPaidByTheNumberDrawn()
+        {
+            ClientRun.Start();
+            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
+            ClientRun.Type("UILoginPage/mUserNameInputField", "roulette1");
+            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
+            ClientRun.Click("UILoginPage/mLoginButton");
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+
+            // A tap on the carousel item centres it, the next one opens the number game.
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("GameList/7");
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("GameList/7");
+            Assert.True(ClientRun.WaitFor("NumberGameRoomPage/mTable24ItemV/mIDRValueText  Text \"1k-40k\"", 10), ClientRun.Screen());
+            ClientRun.Click("DyUIRoot/NumberGameRoomPage/mTable24ItemV");
+            ClientRun.Click("DyUIRoot/NumberGameRoomPage/mTable1BtnV");
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+
+            // The number cells count from 1: cell 6 is number 7.
+            ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem24/mTableNumberChipsBtnVertical/6");
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mTotalChipsTextV  Text \"" + mp.bds(1000) + "\"", 5), ClientRun.Screen());
+            ClientRun.Click(Table + "mTableButtonsScp/mConfirmButtonV");
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + mp.bds(1000) + "\"", 5), ClientRun.Screen());
+            Assert.Contains(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(99000) + "\"", ClientRun.Screen());
+
+            Assert.True(ClientRun.WaitFor(Table + "mResultScp/mMidMidText  Text \"", 20), ClientRun.Screen());
+            int ball = int.Parse(Regex.Match(ClientRun.Screen(), "mResultScp/mMidMidText  Text \"(\\d+)\"").Groups[1].Value);
+            Assert.InRange(ball, 1, 24);
+            long win = ball == 7 ? 23000 : -1000;
+            Assert.Contains(Table + "mResultScp/mMidWinValueText  Text \"" + mp.bds(win) + "\"", ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000 + win) + "\"", 10), ClientRun.Screen());
+        }
+    }
+}

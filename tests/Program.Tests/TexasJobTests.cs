@@ -1,0 +1,103 @@
+extern alias server;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// The Texas Hold'em jobs: from the lobby's game item 4 the room page lists the tables; a table
+    /// opens the game, the player sits at a free seat with the chips the take-coin page offers and
+    /// plays a hand against the stand-in players, checking or calling each turn. The showdown shows
+    /// the best hand's cards on the result page and names the player's hand; back in the lobby the
+    /// balance has moved by the hand. Quick seat from the room page seats the player at a table.
+    /// </summary>
+    [Collection("Client")]
+    public class TexasJobTests
+    {
+        [Fact]
+        public void HandPlayedToTheShowdownMovesTheBalance()
+        {
+            Login("texas1");
+            ClientRun.Click("RoomPageVertical/201/mRoomPageItemButton");
+            Assert.True(ClientRun.WaitFor("UIGame4Root/mBackButton  Button", 10), ClientRun.Screen());
+            int seat = 0;
+            while (ClientRun.Screen().Contains("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerWatch/mNickName  Text \"Guest"))
+            {
+                seat++;
+            }
+            ClientRun.Click("mGame4PlayerArray/" + seat + "/mSitdownButton");
+            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
+            Assert.True(ClientRun.WaitFor("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerGame/mNickName  Text \"texas1\"", 10), ClientRun.Screen());
+
+            // Check when nothing is to call, else call, until the showdown.
+            Assert.True(PlayerLoop.RunUntil(() =>
+            {
+                string screen = ClientRun.Screen();
+                if (screen.Contains("Game4ConfirmPage/mCheckButton  Button"))
+                {
+                    ClientRun.Click("Game4ConfirmPage/mCheckButton");
+                }
+                else if (screen.Contains("Game4ConfirmPage/mCallButton  Button"))
+                {
+                    ClientRun.Click("Game4ConfirmPage/mCallButton");
+                }
+                return screen.Contains("Game4ResultPage/mResultItemArray/");
+            }, 60), ClientRun.Screen());
+
+            server::GameServer.Account account = server::GameServer.Accounts.Find("texas1");
+            server::GameServer.RoundRecord round = account.Rounds[0];
+            TexaspokerProto.GameHistory hand = JsonUtility.FromJson<TexaspokerProto.GameHistory>(round.History);
+            string screen = ClientRun.Screen();
+            for (int i = 0; i < hand.ShowKeyCard.Length; i++)
+            {
+                Assert.Contains("/mPokerArray[" + i + "]  Text \"" + Game1Help.GetCardTextName(hand.ShowKeyCard[i]) + "\"", screen);
+            }
+            int[] myCards = System.Array.Find(hand.memList, m => m.iChairId == seat).handCards;
+            Assert.Contains("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerGame/mCardTypeAndFee  Text \"" + CardTypeEvaluator.GetCardTypeName(myCards, hand.publicCardList) + "\"", screen);
+
+            ClientRun.Click("UIGame4Root/mBackButton");
+            Assert.True(ClientRun.WaitFor("Game4BackPageForVertical/mBackToLobbyButton  Button", 10), ClientRun.Screen());
+            ClientRun.Click("Game4BackPageForVertical/mBackToLobbyButton");
+            Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
+            ClientRun.Click("MessageBoxPageVertical/mOkButton");
+            long balance = 100000 - round.Bet + round.Win;
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(balance) + "\"", 15), ClientRun.Screen());
+            Assert.True(round.Bet > 0);
+        }
+
+        [Fact]
+        public void QuickSeatSeatsThePlayerAtATable()
+        {
+            Login("texas2");
+            ClientRun.Click("RoomPageVertical/mQuickStartButton");
+            Assert.True(ClientRun.WaitFor("QuickSeatPage/mSearchBtn  Button", 10), ClientRun.Screen());
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("QuickSeatPage/mSearchBtn");
+            Assert.True(ClientRun.WaitFor("/mUIGame4PlayerPokerGame/mNickName  Text \"texas2\"", 10), ClientRun.Screen());
+        }
+
+        /// <summary>
+        /// Logs in a new account and opens the Texas room page from the lobby's game item 4.
+        /// </summary>
+        private static void Login(string name)
+        {
+            ClientRun.Start();
+            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
+            ClientRun.Type("UILoginPage/mUserNameInputField", name);
+            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
+            ClientRun.Click("UILoginPage/mLoginButton");
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"" + name + "\"", 30), ClientRun.Screen());
+            // The first tap brings the item to the carousel's centre, the second opens it.
+            ClientRun.Click("GameList/4");
+            PlayerLoop.RunFor(1);
+            if (!ClientRun.Screen().Contains("RoomPageVertical/201/mIndexText"))
+            {
+                ClientRun.Click("GameList/4");
+            }
+            Assert.True(ClientRun.WaitFor("RoomPageVertical/201/mIndexText  Text \"201\"", 10), ClientRun.Screen());
+        }
+    }
+}

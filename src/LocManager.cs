@@ -954,6 +954,14 @@ public class LocManager : RenteZo<LocManager>
     }
 
     /// <summary>
+    /// The Cashcove symbol pool rows (Resources/CashCoveSymbolPool), the same objects held here.
+    /// </summary>
+    public FenbeNex.CashCove_SymbolPoolItem[] GetCashcoveSymbolPool()
+    {
+        return m_CashcoveSymbolPoolItem.ToArray();
+    }
+
+    /// <summary>
     /// Cashcove text is keyed by PublicTableValue. Its mID values must match that enum's values.
     /// </summary>
     public string GetCashcoveLanguage(PublicTableValue type)

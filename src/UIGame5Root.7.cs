@@ -536,8 +536,9 @@ public partial class UIGame5Root : MonoBehaviour
         {
             int temp = i;
             // Every seat is asked to collect its chips into the table pot, whether or not its bet
-            // changed.
+            // changed; the seat's bets of the turn start again from 0.
             mGamePlayerList[i].HideAllChip(JetType.NONE, false);
+            mGamePlayerList[i].ClearTurnAllChip();
         }
 
 

@@ -306,6 +306,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         // then the vertical one.
         if (dataInfo.isOk)
         {
+            // The lobbies' BackToLobbyPage closes the card games' room pages only.
+            mn.bas(mn.tl);
             //主界面也要做处理
             UILobby lobby = UILobby.GetInstance() ?? null ;
             if (lobby)

@@ -149,10 +149,6 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
             }
         }
 
-        // The menu page is closed for every response, whether or not a notice was shown or rooms
-        // arrived.
-        mn.bas(mn.bau());
-
         // With no rooms the table roots stay as they were, and dataLst and the totals keep their
         // previous values.
         if (pkMsg.roomList == null || pkMsg.roomList.Length == 0)

@@ -268,10 +268,6 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
             }
         }
 
-        // Runs on every room-list response, whether or not a notice box was opened above. The
-        // notice box's own OK callback also calls BackToPreWindow.
-        mn.bas(mn.bau());
-
         // An empty or missing room list leaves the previous list and the table panel as they were.
         if (table.roomList == null || table.roomList.Length == 0)
         {

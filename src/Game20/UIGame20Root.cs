@@ -151,6 +151,10 @@ namespace Game20
 			_instance = this;
 		}
 
+		void Start(){
+			MyStart();
+		}
+
 		/// <summary>
 		/// Setup entry point. The scroll events are hooked before EnterRoom, so that a replayed
 		/// round from EnterRoom reaches these handlers. OnDestroy undoes every subscription made

@@ -44,6 +44,11 @@ namespace Game21
 			UIGame21Root.Instance = this;
 		}
 
+		private void Start()
+		{
+			MyStart();
+		}
+
 		/// <summary>
 		/// A timed restart: in a free game the next free spin is sent; in the normal game a spin is
 		/// sent only while the button is still held long. -1 means disarmed.

@@ -225,12 +225,13 @@ namespace Game6
 		}
 
 		/// <summary>
-		/// Handles the server reply: b must be the history reply message.
+		/// Handles the server reply: b is the history event LobbyManager fires for it, its records
+		/// in the order of the reply.
 		/// </summary>
 		private void HandleQueryHistoryEvent(int a, object b)
 		{
 			mn.bas(mn.sn);
-			ClientProto.SC_CMD_QUERY_GAMEHISTORY_POKER7 c = (ClientProto.SC_CMD_QUERY_GAMEHISTORY_POKER7)b;
+			ClientProto.SC_CMD_QUERY_GAMEHISTORY_POKER7 c = new ClientProto.SC_CMD_QUERY_GAMEHISTORY_POKER7 { history = ((GameHistoryEvent)b).gameHistory };
 			// The list is reset before the null check, so an empty reply leaves no old records
 			// behind.
 			historyItemsLst = new List<HistoryItem>();

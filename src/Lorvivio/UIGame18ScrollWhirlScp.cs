@@ -909,7 +909,7 @@ namespace Lorvivio
         private void InitialSymbolPool()
         {
             _symbolPoolDataDic.Clear();
-            FenbeNex.Dragon_SymbolPoolItem[] poolItems = RenteZo<LocManager>.GetInstance().GetDragonSymbolPool();
+            FenbeNex.CashCove_SymbolPoolItem[] poolItems = RenteZo<LocManager>.GetInstance().GetCashcoveSymbolPool();
             if (poolItems != null)
             {
                 for (int i = 0; i < poolItems.Length; i++)

@@ -57,17 +57,17 @@ namespace PointGame
             Debug.Log("Pointgame_query");
 
             print("history page get from server time : " + Time.realtimeSinceStartup);
-            CS_CMD_ANSWER_GAMEHISTORY historyList = (CS_CMD_ANSWER_GAMEHISTORY)objData;
+            GameHistoryEvent historyList = (GameHistoryEvent)objData;
 
             mHistoryList.Clear();
 
-            if (historyList.historylist != null)
+            if (historyList.gameHistory != null)
             {
                 // The server list is walked from its end, so mHistoryList holds it reversed; index
                 // 0 of mHistoryList and of the item array refers to the server's last entry.
-                for (int i = historyList.historylist.Count - 1; i >= 0; i--)
+                for (int i = historyList.gameHistory.Count - 1; i >= 0; i--)
                 {
-                    mHistoryList.Add(historyList.historylist[i]);
+                    mHistoryList.Add(historyList.gameHistory[i]);
                 }
             }
 

@@ -11,10 +11,10 @@ namespace GameServer
 {
     /// <summary>
     /// A round starts when a player sits at a table with someone to play against (7): each seat
-    /// puts in the ante (the small stake), each player gets three tiles (1) and the seats bet in
-    /// turn (3 tells whose turn it is, 4 each bet). When every player still in has matched the
-    /// highest bet the pot is shown (12), the fourth tile is dealt (1 again, all four tiles) and
-    /// the seats bet again. A player who peeks at the fourth tile (16) shows it to the table. The
+    /// puts in the ante (the small stake) and the pot is shown (12), each player gets three tiles
+    /// (1) and the seats bet in turn (3 tells whose turn it is, 4 each bet). When every player
+    /// still in has matched the highest bet the pot is shown again, the fourth tile is dealt (1
+    /// again, all four tiles) and the seats bet again. A player who peeks at the fourth tile (16) shows it to the table. The
     /// last player in, or the best hand, takes the pot (5): each hand is split into two pairs of
     /// tiles, a pair worth its pips modulo 10, and the hands compare by their better pair, then the
     /// other; the client names the special hands itself. The stand-in players check or call and
@@ -237,6 +237,7 @@ namespace GameServer
             start.button = hand.Button;
             start.logicSeq = ++room.LogicSeq;
             room.SendGame(7, start);
+            SendPot(room, hand);
 
             for (int i = 0; i < chairs; i++)
             {
@@ -253,6 +254,15 @@ namespace GameServer
             }
             SendTiles(room, hand);
             Turn(room, hand, Next(hand, hand.Button));
+        }
+
+        /// <summary>
+        /// The pot so far; the chips in front of the seats go into it.
+        /// </summary>
+        private static void SendPot(Room room, Hand hand)
+        {
+            long[] pot = { Pot(hand) };
+            room.SendGame(12, new SC_SUBS_UPDATE_POTLIST { potList = pot, potShow = pot, logicSeq = ++room.LogicSeq });
         }
 
         /// <summary>
@@ -541,7 +551,7 @@ namespace GameServer
                 }
             }
 
-            room.SendGame(12, new SC_SUBS_UPDATE_POTLIST { potList = new[] { Pot(hand) }, logicSeq = ++room.LogicSeq });
+            SendPot(room, hand);
             for (int i = 0; i < hand.TurnBet.Length; i++)
             {
                 hand.TurnBet[i] = 0;
@@ -799,8 +809,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player adds the amount to the shared jackpot, from the balance and table chips; it is
-        /// refused above the table chips.
+        /// The player adds the amount to the shared jackpot, from the balance and table chips (0 buys
+        /// none); it is refused above the table chips.
         /// </summary>
         private static void BuyJackpot(Session session, string json)
         {
@@ -809,8 +819,8 @@ namespace GameServer
             CS_SUBS_BUY_JACKPOT request = JsonUtility.FromJson<CS_SUBS_BUY_JACKPOT>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
             SC_SUBS_BUY_JACKPOT reply = new SC_SUBS_BUY_JACKPOT();
             reply.jackpotVal = request.jackpotVal;
-            reply.result = chair >= 0 && request.jackpotVal > 0 && request.jackpotVal <= room.Jettons[chair];
-            if (reply.result)
+            reply.result = chair >= 0 && request.jackpotVal >= 0 && request.jackpotVal <= room.Jettons[chair];
+            if (reply.result && request.jackpotVal > 0)
             {
                 room.Jettons[chair] -= request.jackpotVal;
                 session.Account.Coin -= request.jackpotVal;

@@ -94,13 +94,22 @@ namespace GameServer
             public int LogicSeq;
 
             public int Bet = Bets[0];
+
+            /// <summary>
+            /// The last round's game message (SC_CMD_GAME_MESSAGE), for the client to replay.
+            /// </summary>
+            public string LastMessage = string.Empty;
         }
+
+        private static Handler otherRevertGame;
 
         public static void Register()
         {
             Server.GameCommands[(CommandId.CMD_QUERY_ROOMLIST, GameId)] = QueryRoomList;
             Server.GameCommands[(CommandId.CMD_ROOM_ENTER, GameId)] = EnterRoom;
             Server.Commands[CommandId.CMD_LOBBY_WORD_DRAGONS5] = LobbyWord;
+            Server.Commands.TryGetValue(CommandId.CMD_REVERT_GAME, out otherRevertGame);
+            Server.Commands[CommandId.CMD_REVERT_GAME] = RevertGame;
             Server.GameMessages[(GameId, 1)] = GameStart;
             Server.GameMessages[(GameId, 3)] = JackpotPool;
             Server.GameMessages[(GameId, 10)] = ChangeBet;
@@ -116,7 +125,7 @@ namespace GameServer
             return JsonUtility.ToJson(new Dragon5SoltInfo { grandJackpot = grand, majorJackPot = major });
         }
 
-        private static void SendGame(Session session, int subcmd, object privatedata)
+        private static SC_CMD_GAME_MESSAGE SendGame(Session session, int subcmd, object privatedata)
         {
             SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
             message.gameid = GameId;
@@ -124,6 +133,7 @@ namespace GameServer
             message.body = new SC_CMD_GAME_MESSAGE_body();
             message.body.privatedata = JsonUtility.ToJson(privatedata);
             session.Send(CommandId.CMD_GAME_MESSAGE, message);
+            return message;
         }
 
         /// <summary>
@@ -283,15 +293,14 @@ namespace GameServer
             CS_CMD_ROOM_ENTER request = JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json);
             Account account = session.Account;
             int roomId = int.Parse(request.body.roomid);
-            SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
-            reply.body = new SC_CMD_ROOM_ENTER_body();
-            reply.body.gameid = GameId;
-            reply.body.roomid = request.body.roomid;
-            reply.body.errmsg = string.Empty;
             foreach (KeyValuePair<Account, Room> inRoom in rooms)
             {
                 if (inRoom.Value.Id == roomId && inRoom.Key != account)
                 {
+                    SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
+                    reply.body = new SC_CMD_ROOM_ENTER_body();
+                    reply.body.gameid = GameId;
+                    reply.body.roomid = request.body.roomid;
                     reply.body.errmsg = "Another player is in this room";
                     session.Send(CommandId.CMD_ROOM_ENTER, reply);
                     return;
@@ -301,7 +310,16 @@ namespace GameServer
             room.Id = roomId;
             room.RoomType = roomId / 100;
             rooms[account] = room;
+            SendRoom(session, room, false);
+        }
 
+        /// <summary>
+        /// The room enter reply: the player alone in the room, the room's state in
+        /// roomInfo.fixRoomPrivate, with the last round's message for the client to replay.
+        /// </summary>
+        private static void SendRoom(Session session, Room room, bool reconnect)
+        {
+            Account account = session.Account;
             TableInfo info = new TableInfo();
             info.gameUniqueId = periode;
             info.GrandScore = grand;
@@ -311,7 +329,7 @@ namespace GameServer
             info.gameStatus = 1;
             info.logicSeq = room.LogicSeq;
             info.playerState = 1;
-            info.lastSubMessage = string.Empty;
+            info.lastSubMessage = room.LastMessage;
             info.sceneInfo = string.Empty;
             info.lineCnt = LineCount;
             info.betCnt = room.Bet;
@@ -319,10 +337,34 @@ namespace GameServer
             info.betArry = Bets;
             info.curTimestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
+            SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
+            reply.body = new SC_CMD_ROOM_ENTER_body();
+            reply.body.gameid = GameId;
+            reply.body.roomid = room.Id.ToString();
+            reply.body.errmsg = string.Empty;
+            reply.body.isReconnect = reconnect;
             reply.body.result = true;
             reply.body.memberlist = new[] { new RoomMember { chair = 0, id = account.Id, name = account.Name, icon = account.Icon, jetton = account.Coin, ip = string.Empty } };
-            reply.body.roomInfo = new FixRoomInfo { roomId = request.body.roomid, roomtype = room.RoomType, maxmember = 1, fixRoomPrivate = JsonUtility.ToJson(info) };
+            reply.body.roomInfo = new FixRoomInfo { roomId = reply.body.roomid, roomtype = room.RoomType, maxmember = 1, fixRoomPrivate = JsonUtility.ToJson(info) };
             session.Send(CommandId.CMD_ROOM_ENTER, reply);
+        }
+
+        /// <summary>
+        /// The client lost count of the room's messages (a reply came after its next request): it is
+        /// sent the room again, as on a reconnect. A player in no Five Dragons room is left to the
+        /// handler registered before.
+        /// </summary>
+        private static void RevertGame(Session session, string json)
+        {
+            Room room;
+            if (rooms.TryGetValue(session.Account, out room))
+            {
+                SendRoom(session, room, true);
+            }
+            else if (otherRevertGame != null)
+            {
+                otherRevertGame(session, json);
+            }
         }
 
         /// <summary>
@@ -409,7 +451,7 @@ namespace GameServer
             reply.iLineCnt = request.LineCount;
             reply.periode = ++periode;
             reply.curJetton = account.Coin;
-            SendGame(session, 1, reply);
+            room.LastMessage = JsonUtility.ToJson(SendGame(session, 1, reply));
         }
 
         private static void JackpotPool(Session session, string json)

@@ -44,7 +44,8 @@ namespace GameServer
         private static long periode;
 
         /// <summary>
-        /// The hands settled at each table, newest last, for the room history (302, sub 15).
+        /// The big hands (full house and above, the types the room pages name) settled at each
+        /// table, newest last, for the room list and the room history (302, sub 15).
         /// </summary>
         private static readonly Dictionary<int, List<HistoryDetail>> histories = new Dictionary<int, List<HistoryDetail>>();
 
@@ -148,7 +149,15 @@ namespace GameServer
                         playerName = seated.Key.Name;
                     }
                 }
-                reply.roomList[i] = new RoomUnit { roomId = roomId, playerName = playerName, bIsCanPlay = true, history = new HistorySnapshotNew[0] };
+                List<HistorySnapshotNew> history = new List<HistorySnapshotNew>();
+                if (histories.ContainsKey(roomId))
+                {
+                    foreach (HistoryDetail hand in histories[roomId])
+                    {
+                        history.Add(new HistorySnapshotNew { CardType = hand.cardType, TimeStamp = hand.timeStamp });
+                    }
+                }
+                reply.roomList[i] = new RoomUnit { roomId = roomId, playerName = playerName, bIsCanPlay = true, history = history.ToArray() };
             }
             SendGame(session, 7, reply);
         }
@@ -277,7 +286,10 @@ namespace GameServer
             {
                 histories[table.RoomId] = new List<HistoryDetail>();
             }
-            histories[table.RoomId].Add(new HistoryDetail { roomId = table.RoomId, cardType = type, nickName = account.Name, Bet = table.Bet, score = table.Win, timeStamp = (int)DateTimeOffset.Now.ToUnixTimeSeconds(), cardList = (int[])table.Cards.Clone(), bHaveJoker = Array.IndexOf(table.Cards, Joker) >= 0, WinCardList = new int[0], periode = (int)table.Periode });
+            if (type >= 6)
+            {
+                histories[table.RoomId].Add(new HistoryDetail { roomId = table.RoomId, cardType = type, nickName = account.Name, Bet = table.Bet, score = table.Win, timeStamp = (int)DateTimeOffset.Now.ToUnixTimeSeconds(), cardList = (int[])table.Cards.Clone(), bHaveJoker = Array.IndexOf(table.Cards, Joker) >= 0, WinCardList = new int[0], periode = (int)table.Periode });
+            }
 
             SC_SUBS_HOLD_CARD reply = new SC_SUBS_HOLD_CARD();
             reply.cardList = table.Cards;

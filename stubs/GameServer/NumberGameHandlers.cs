@@ -21,6 +21,8 @@ namespace GameServer
 
         private const string SicboId = "13";
 
+        private const string OglokId = "12";
+
         private const int BetSeconds = 10;
 
         private const int DealSeconds = 3;
@@ -33,12 +35,13 @@ namespace GameServer
 
         /// <summary>
         /// Each game's tables, by the room types its lobby card lists: roulette's 24, 36 and 50
-        /// number tables (enTableType), SICBO's one.
+        /// number tables (enTableType), SICBO's and OGLOK's one.
         /// </summary>
         private static readonly Dictionary<string, int[]> RoomTypes = new Dictionary<string, int[]>
         {
             { RouletteId, new[] { 2, 3, 4 } },
             { SicboId, new[] { 4 } },
+            { OglokId, new[] { 5 } },
         };
 
         /// <summary>
@@ -56,6 +59,23 @@ namespace GameServer
         /// The session whose room enter request is being answered, for the enter reply's own status.
         /// </summary>
         private static Session entering;
+
+        /// <summary>
+        /// Each player's settled number-game rounds, oldest first, for the history page and its
+        /// detail (a round's id is its place here, from 1).
+        /// </summary>
+        private static readonly Dictionary<Account, List<Round>> rounds = new Dictionary<Account, List<Round>>();
+
+        private class Round
+        {
+            public RoundRecord Record;
+
+            public int RoomType;
+
+            public int[] Ball;
+
+            public HistoryBet[] Bets;
+        }
 
         /// <summary>
         /// One table's round and the bets on it.
@@ -133,8 +153,8 @@ namespace GameServer
 
             RoomHandlers.RoomPrivate[RouletteId] = RouletteRoomInfo;
             RoomHandlers.RoomPrivate[SicboId] = SicboRoomInfo;
-            // The two tables take the same bet messages (their protocols share the shapes).
-            foreach (string game in RoomTypes.Keys)
+            // Roulette and SICBO take the same bet messages (their protocols share the shapes).
+            foreach (string game in new[] { RouletteId, SicboId })
             {
                 RoomHandlers.Left[game] = BackLobby;
                 Server.GameMessages[(game, (int)MsgCode.CODE_BET)] = Bet;
@@ -144,6 +164,7 @@ namespace GameServer
                 Server.GameMessages[(game, (int)MsgCode.CODE_BET_SAME)] = Same;
                 Server.GameMessages[(game, (int)MsgCode.CODE_BET_2X)] = Double;
                 Server.GameMessages[(game, (int)MsgCode.CODE_QUERY_ROW_HISTORY)] = RowHistory;
+                Server.GameMessages[(game, (int)MsgCode.CODE_QUERY_HISTORY_Detail)] = HistoryDetail;
             }
             Server.GameMessages[(SicboId, 16)] = DiceHistory;
 
@@ -177,7 +198,7 @@ namespace GameServer
                     list.Add(new RouletteProto.oneRoom
                     {
                         roomId = int.Parse(room.Id),
-                        roomType = room.RoomType,
+                        roomType = type,
                         blindMin = BlindMin,
                         blindMax = BlindMax,
                         playerCount = room.Sessions.Count,
@@ -404,17 +425,20 @@ namespace GameServer
                 long stake = 0;
                 long paid = 0;
                 List<winBetInfo> wins = new List<winBetInfo>();
+                List<HistoryBet> history = new List<HistoryBet>();
+                long now = DateTimeOffset.Now.ToUnixTimeMilliseconds();
                 foreach (oneBet bet in bets)
                 {
                     stake += bet.betCount;
                     int times = table.IsSicbo ? SicboWins(bet.betType, bet.betStart, table.Ball) : Wins(table.Type, (OddsType)bet.betType, bet.betStart, table.Ball[0]) ? 1 : 0;
+                    float odds = table.IsSicbo ? SicboOdds[bet.betType] : Odds(table.Type, (OddsType)bet.betType);
+                    long win = times > 0 ? bet.betCount + (long)(bet.betCount * odds * times) : 0;
                     if (times > 0)
                     {
-                        float odds = table.IsSicbo ? SicboOdds[bet.betType] : Odds(table.Type, (OddsType)bet.betType);
-                        long win = bet.betCount + (long)(bet.betCount * odds * times);
                         paid += win;
                         wins.Add(new winBetInfo { betType = (OddsType)bet.betType, winJetton = win });
                     }
+                    history.Add(new HistoryBet { bet = bet, odds = (int)odds, win = win, time = now, winTime = now });
                 }
                 // The stakes left the balance at the confirm; the result shows the balance before
                 // the wins, and the client adds them.
@@ -437,6 +461,11 @@ namespace GameServer
                 {
                     table.Last[account] = bets;
                     account.RecordRound(room.GameId, room.Id, stake, paid);
+                    if (!rounds.ContainsKey(account))
+                    {
+                        rounds.Add(account, new List<Round>());
+                    }
+                    rounds[account].Add(new Round { Record = account.Rounds[account.Rounds.Count - 1], RoomType = room.RoomType, Ball = table.Ball, Bets = history.ToArray() });
                 }
                 // SICBO's result is the same with its three dice.
                 object sent = result;
@@ -626,16 +655,24 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player's settled number-game rounds, newest first.
+        /// The player's settled rounds of the table's game, newest first.
         /// </summary>
         private static void RowHistory(Session session, string json)
         {
-            List<GameHistory> rows = new List<GameHistory>();
             Account account = session.Account;
-            for (int i = account.Rounds.Count - 1; i >= 0; i--)
+            Room room = RoomHandlers.RoomOf(account);
+            if (room == null)
             {
-                RoundRecord round = account.Rounds[i];
-                if (round.GameId == RoomHandlers.RoomOf(account)?.GameId)
+                return;
+            }
+            List<GameHistory> rows = new List<GameHistory>();
+            List<Round> played;
+            rounds.TryGetValue(account, out played);
+            played = played ?? new List<Round>();
+            for (int i = played.Count - 1; i >= 0; i--)
+            {
+                RoundRecord round = played[i].Record;
+                if (round.GameId == room.GameId)
                 {
                     rows.Add(new GameHistory
                     {
@@ -644,16 +681,29 @@ namespace GameServer
                         type = UIGame7Config.HISTORY_SPECIAL_TYEP_WIN,
                         amount = round.Win - round.Bet,
                         finalJetton = round.CoinAfter,
-                        roomType = int.Parse(round.RoomId) / 100,
+                        roomType = played[i].RoomType,
                         historyUniqueId = i + 1,
                     });
                 }
             }
-            Room room = RoomHandlers.RoomOf(account);
-            if (room != null)
+            SendGame(session, room.GameId, 14, new SC_SUBS_QUERY_ROW_HISTORY { his = rows.ToArray() });
+        }
+
+        /// <summary>
+        /// One round of the history page: what was drawn and each bet with its odds and win.
+        /// </summary>
+        private static void HistoryDetail(Session session, string json)
+        {
+            Room room = RoomHandlers.RoomOf(session.Account);
+            CS_SUBS_QUERY_HISTORY_DETAIL request = JsonUtility.FromJson<CS_SUBS_QUERY_HISTORY_DETAIL>(Private(json));
+            List<Round> played;
+            rounds.TryGetValue(session.Account, out played);
+            if (room == null || played == null || request.historyUniqueId < 1 || request.historyUniqueId > played.Count)
             {
-                SendGame(session, room.GameId, 14, new SC_SUBS_QUERY_ROW_HISTORY { his = rows.ToArray() });
+                return;
             }
+            Round round = played[request.historyUniqueId - 1];
+            SendGame(session, room.GameId, 15, new SC_SUBS_QUERY_HISTORY_Detail { gameId = round.Record.GameId, ball = round.Ball, betLists = round.Bets });
         }
 
         /// <summary>

@@ -13,8 +13,9 @@ namespace GameServer
     /// from the balance to the machine's credit (sub 1) and back (sub 2). A hand: each of four bets
     /// (sub 4) takes the blind from the credit; the first deals four cards, each later one a card
     /// more, from a deck of 52; after the fourth the seven cards are judged and the win, the type's
-    /// odds times the stakes, goes to the credit (subs 7 and 8). Leaving (cmd 32) puts the credit
-    /// back in the balance. Cards are suit * 16 + rank (rank 1-13), as the client draws them.
+    /// odds times the stakes, goes to the credit (subs 7 and 8), and into the machine's history
+    /// (cmd 95). Leaving (cmd 32) puts the credit back in the balance. Cards are suit * 16 + rank
+    /// (rank 1-13), as the client draws them.
     /// </summary>
     public static class Poker7Handlers
     {
@@ -69,6 +70,11 @@ namespace GameServer
 
             public SC_SUBS_COMP_CARDS_RES Result;
 
+            /// <summary>
+            /// The hands played here, oldest first, as the history page reads them.
+            /// </summary>
+            public List<string> History = new List<string>();
+
             public int CallInCoin
             {
                 get { return Blind * 20; }
@@ -77,13 +83,14 @@ namespace GameServer
 
         public static void Register()
         {
-            Handler roomList = Server.Commands[CommandId.CMD_QUERY_ROOMLIST];
-            Handler enter = Server.Commands[CommandId.CMD_ROOM_ENTER];
+            // Back to lobby names no game: a player at a machine leaves it here, any other goes on
+            // to the generic rooms.
             Handler backLobby = Server.Commands[CommandId.CMD_ROOM_BACKLOBBY];
-            Server.Commands[CommandId.CMD_QUERY_ROOMLIST] = (session, json) => Pick(json, QueryRoomList, roomList)(session, json);
-            Server.Commands[CommandId.CMD_ROOM_ENTER] = (session, json) => Pick(json, Enter, enter)(session, json);
+            Server.GameCommands[(CommandId.CMD_QUERY_ROOMLIST, GameId)] = QueryRoomList;
+            Server.GameCommands[(CommandId.CMD_ROOM_ENTER, GameId)] = Enter;
             Server.Commands[CommandId.CMD_ROOM_BACKLOBBY] = (session, json) => (machineOf.ContainsKey(session.Account) ? BackLobby : backLobby)(session, json);
             Server.Commands[CommandId.CMD_LOBBY_WORD_7POKER] = LobbyWord;
+            Server.Commands[CommandId.CMD_QUERY_GAMEHISTORY_POKER7] = QueryHistory;
             Server.GameMessages[(GameId, 1)] = CallIn;
             Server.GameMessages[(GameId, 2)] = CallOut;
             Server.GameMessages[(GameId, 3)] = SetFull;
@@ -91,21 +98,6 @@ namespace GameServer
             Server.GameMessages[(GameId, 8)] = Save;
             Server.GameMessages[(GameId, 14)] = StopWin;
             Server.GameMessages[(GameId, 15)] = RefreshBalance;
-        }
-
-        [Serializable]
-        private class GameOf
-        {
-            public CS_CMD_ROOM_ENTER_body body;
-        }
-
-        /// <summary>
-        /// The handler of this game for a request of game 6, the generic one for the others.
-        /// </summary>
-        private static Handler Pick(string json, Handler mine, Handler generic)
-        {
-            GameOf request = JsonUtility.FromJson<GameOf>(json);
-            return request.body != null && request.body.gameid == GameId ? mine : generic;
         }
 
         private static Machine MachineOf(int roomId)
@@ -198,6 +190,19 @@ namespace GameServer
             SC_SUBS_LOBBY_WORD_7POKER reply = new SC_SUBS_LOBBY_WORD_7POKER();
             reply.word = string.Empty;
             session.Send(CommandId.CMD_LOBBY_WORD_7POKER, reply);
+        }
+
+        /// <summary>
+        /// The hands of one machine, for its row's history page.
+        /// </summary>
+        private static void QueryHistory(Session session, string json)
+        {
+            CS_CMD_QUERY_GAMEHISTORY_POKER7 request = JsonUtility.FromJson<CS_CMD_QUERY_GAMEHISTORY_POKER7>(json);
+            Machine machine = MachineOf(request.roomid);
+            SC_CMD_QUERY_GAMEHISTORY reply = new SC_CMD_QUERY_GAMEHISTORY();
+            reply.body = new SC_CMD_QUERY_GAMEHISTORY_body();
+            reply.body.hisList = machine != null ? machine.History.ToArray() : new string[0];
+            session.Send(CommandId.CMD_QUERY_GAMEHISTORY_POKER7, reply);
         }
 
         private static ChairStatus Status(Machine machine)
@@ -502,6 +507,17 @@ namespace GameServer
             SendGame(session, 7, result);
             machine.Credit += win;
             session.Account.RecordRound(GameId, machine.RoomId.ToString(), stakes, win);
+            GameHistory history = new GameHistory();
+            history.roomId = machine.RoomId;
+            history.uniqueId = machine.GameUniqueId;
+            history.tipe = type.ToString();
+            history.name = session.Account.Name;
+            history.bet = stakes;
+            history.score = win - stakes;
+            history.cardList = cards;
+            history.ShowKeyCard = result.ShowKeyCard;
+            history.time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            machine.History.Add(JsonUtility.ToJson(history));
             if (win > 0)
             {
                 SendCount(session, machine);

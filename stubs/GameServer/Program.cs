@@ -48,11 +48,15 @@ namespace GameServer
                 RoomHandlers.Register();
                 NumberGameHandlers.Register();
                 Poker7Handlers.Register();
+                Big2Handlers.Register();
                 FiveDragonsHandlers.Register();
                 BandarHandlers.Register();
                 TexasHandlers.Register();
                 DominoHandlers.Register();
                 LotteryHandlers.Register();
+                CashCoveHandlers.Register();
+                SDDeluxeHandlers.Register();
+                BirdsPartyHandlers.Register();
             }
 
             HttpListener listener = new HttpListener();

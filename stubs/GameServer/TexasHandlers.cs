@@ -796,8 +796,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player adds the amount to the shared jackpot, from the balance and table chips; it is
-        /// refused above the table chips.
+        /// The player adds the amount to the shared jackpot, from the balance and table chips (0 buys
+        /// none); it is refused above the table chips.
         /// </summary>
         private static void BuyJackpot(Session session, string json)
         {
@@ -806,8 +806,8 @@ namespace GameServer
             CS_SUBS_BUY_JACKPOT request = JsonUtility.FromJson<CS_SUBS_BUY_JACKPOT>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
             SC_SUBS_BUY_JACKPOT reply = new SC_SUBS_BUY_JACKPOT();
             reply.jackpotVal = request.jackpotVal;
-            reply.result = chair >= 0 && request.jackpotVal > 0 && request.jackpotVal <= room.Jettons[chair];
-            if (reply.result)
+            reply.result = chair >= 0 && request.jackpotVal >= 0 && request.jackpotVal <= room.Jettons[chair];
+            if (reply.result && request.jackpotVal > 0)
             {
                 room.Jettons[chair] -= request.jackpotVal;
                 session.Account.Coin -= request.jackpotVal;

@@ -5,9 +5,10 @@ using Xunit;
 namespace Program.Tests
 {
     /// <summary>
-    /// The transaction job: the lobby's transaction button opens the bank record page on one line a
-    /// day with the day's deposits, withdrawals and the win or loss of the rounds played; a tap on
-    /// the day's win/lose opens that day's rounds, each with the balance before and after it.
+    /// The transaction job: after a withdrawal and a hand of Texas Hold'em, the lobby's transaction
+    /// button opens the bank record page on one line a day with the day's deposits, withdrawals and
+    /// the win or loss of the rounds played; a tap on the day's win/lose opens that day's rounds,
+    /// each with the balance before and after it.
     /// </summary>
     [Collection("Client")]
     public class BankRecordJobTests
@@ -21,25 +22,19 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("m_HistoryItemTemplateV(Clone)/amount  Text \"300\"", 10), ClientRun.Screen());
             ClientRun.Click("m_BackButtonV");
             PlayerLoop.RunFor(1);
-
-            // No game of the stand-in settles a round yet: the round is settled as a game handler
-            // does it, a stake of 1000 that pays 2500.
-            lock (server::GameServer.Server.Lock)
-            {
-                server::GameServer.Account account = server::GameServer.Accounts.Find("record1");
-                account.Coin += 1500;
-                account.RecordRound("30", "2", 1000, 2500);
-            }
+            server::GameServer.RoundRecord round = HistoryJobTests.PlayTexasHand("record1");
+            long change = round.Win - round.Bet;
 
             ClientRun.Click("mTransactionButtonV");
             Assert.True(ClientRun.WaitFor("mTransItemTemplate(Clone)/withdraw  Text \"300\"", 10), ClientRun.Screen());
-            Assert.Contains("mTransItemTemplate(Clone)/winlose  Text \"1500\"", ClientRun.Screen());
-            Assert.Contains("mBottleTotal/winlose  Text \"" + mp.Kmb2(1500) + "\"", ClientRun.Screen());
+            Assert.Contains("mTransItemTemplate(Clone)/winlose  Text \"" + change + "\"", ClientRun.Screen());
+            Assert.Contains("mBottleTotal/winlose  Text \"" + mp.Kmb2(change) + "\"", ClientRun.Screen());
 
             ClientRun.Click("mTransItemTemplate(Clone)/winlose");
-            Assert.True(ClientRun.WaitFor("mWlItemTemplate(Clone)/change  Text \"1500\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("mWlItemTemplate(Clone)/change  Text \"" + change + "\"", 10), ClientRun.Screen());
             Assert.Contains("mWlItemTemplate(Clone)/before  Text \"99700\"", ClientRun.Screen());
-            Assert.Contains("mWlItemTemplate(Clone)/after  Text \"101200\"", ClientRun.Screen());
+            Assert.Contains("mWlItemTemplate(Clone)/after  Text \"" + (99700 + change) + "\"", ClientRun.Screen());
+            Assert.Contains("mWlItemTemplate(Clone)/category  Text \"4\"", ClientRun.Screen());
         }
 
         /// <summary>

@@ -19,6 +19,8 @@ namespace Program.Tests
             ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
             ClientRun.Click("UILoginPage/mLoginButton");
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"bonus1\"", 30), ClientRun.Screen());
+            // The lobby's OGLOK and SICBO cards close the page on top when their tables arrive.
+            PlayerLoop.RunFor(1);
 
             ClientRun.Click("mShareInviteCodeButtonV");
             Assert.True(ClientRun.WaitFor("BonusPage/mShareButton  Button", 10), ClientRun.Screen());

@@ -42,6 +42,9 @@ namespace Program.Tests
                 gameServer = server::GameServer.Program.Start(Port);
             }
             NetWorkManager.Disconnect();
+            // The loop's clock starts again at 0: a heartbeat sent at a later time of the last run
+            // would hold the new run's heartbeats back until its clock passes it.
+            NetWorkManager.SetLastSendHeartBeatTime(-1f);
             PlayerLoop.Reset();
             Assembly.Load("Program");
             SceneManager.LoadScene("Boot");

@@ -42,6 +42,10 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
             PlayerLoop.RunFor(1);
             ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
+            // Seated, the table turns so that the player's own seat comes first.
+            Assert.True(ClientRun.WaitFor("/mUIGame4PlayerPokerGame/mNickName  Text \"domino1\"", 10), ClientRun.Screen());
+            string mine = System.Array.Find(ClientRun.Screen().Split('\n'), line => line.Contains("/mUIGame4PlayerPokerGame/mNickName  Text \"domino1\""));
+            mine = mine.Substring(0, mine.IndexOf("/mNickName"));
 
             server::GameServer.Account account = server::GameServer.Accounts.Find("domino1");
             Assert.True(PlayerLoop.RunUntil(() =>
@@ -58,8 +62,18 @@ namespace Program.Tests
                 PlayerLoop.RunFor(1);
                 return account.Rounds.Count > 0;
             }, 60), ClientRun.Screen());
-            PlayerLoop.RunFor(8);
-            System.Console.WriteLine(ClientRun.Screen());
+
+            // The result shows the pot paid: the seat's chips are the take-in less the bets plus
+            // the win, and back in the lobby the balance has moved by as much.
+            server::GameServer.RoundRecord round = account.Rounds[0];
+            Assert.True(ClientRun.WaitFor(mine + "/mChipsText  Text \"" + mp.bds(40000 - round.Bet + round.Win) + "\"", 20), ClientRun.Screen());
+            ClientRun.Click("UIGame5Root/mBackButton");
+            Assert.True(ClientRun.WaitFor("Game5BackPageForVertical/mBackToRoomButton  Button", 10), ClientRun.Screen());
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("Game5BackPageForVertical/mBackToRoomButton");
+            Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
+            ClientRun.Click("MessageBoxPageVertical/mOkButton");
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000 - round.Bet + round.Win) + "\"", 15), ClientRun.Screen());
         }
     }
 }

@@ -26,8 +26,9 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// From the lobby, sits at the first Texas table and plays one hand to its end, checking or
-        /// calling each turn, then goes back to the lobby; returns the round the server recorded.
+        /// From the lobby, sits at the first Texas table with the chips the take-coin page offers and
+        /// plays one hand to its end, checking or calling each turn, then goes back to the lobby;
+        /// returns the round the server recorded.
         /// </summary>
         internal static server::GameServer.RoundRecord PlayTexasHand(string name)
         {

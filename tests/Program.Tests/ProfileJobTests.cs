@@ -45,6 +45,8 @@ namespace Program.Tests
             ClientRun.Type("UILoginPage/mPasswordInputField", password);
             ClientRun.Click("UILoginPage/mLoginButton");
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText", 30), ClientRun.Screen());
+            // The lobby's OGLOK and SICBO cards close the page on top when their tables arrive.
+            PlayerLoop.RunFor(1);
         }
 
         private static void ChangePassword(string oldPassword, string newPassword)

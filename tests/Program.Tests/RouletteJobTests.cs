@@ -32,7 +32,7 @@ namespace Program.Tests
             ClientRun.Click("GameList/7");
             PlayerLoop.RunFor(1);
             ClientRun.Click("GameList/7");
-            Assert.True(ClientRun.WaitFor("NumberGameRoomPage/mTable24ItemV/mIDRValueText  Text \"1k-40k\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("NumberGameRoomPage/mTable24ItemV/mIDRValueText  Text \"1k-50k\"", 10), ClientRun.Screen());
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/mTable24ItemV");
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/mTable1BtnV");
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());

@@ -57,6 +57,8 @@ namespace Program.Tests
             ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
             ClientRun.Click("UILoginPage/mLoginButton");
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"" + name + "\"", 30), ClientRun.Screen());
+            // The lobby's OGLOK and SICBO cards close the page on top when their tables arrive.
+            PlayerLoop.RunFor(1);
         }
 
         private static void OpenSettings()

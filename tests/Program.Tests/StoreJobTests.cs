@@ -30,6 +30,8 @@ namespace Program.Tests
                 ClientRun.Click("AnnouncementPage/mYesButton");
                 Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
                 Assert.DoesNotContain("mMailButtonV", ClientRun.Screen());
+                // The lobby's OGLOK and SICBO cards close the page on top when their tables arrive.
+                PlayerLoop.RunFor(1);
             }
             finally
             {

@@ -1,0 +1,297 @@
+// The stand-in game server, not the real one: Birds Party (21), the room list, a room of one's own and the cascading spin.
+using System;
+using System.Collections.Generic;
+using BirdsPartyProto;
+using ClientProto;
+using JsonUtility = UnityEngine.JsonUtility;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Each player plays alone in the room they enter, on the first level's board: three columns of
+    /// three birds (symbols 1 to 5), each column with birds queued above it that fall in as birds
+    /// below are removed. A spin (sub 1) takes the stake, the bet times the room type, from the
+    /// balance and draws the columns with a Random; then, while one bird stands on the board at
+    /// least as often as the board is wide, all of that bird are removed, paying the bet for each
+    /// one, and the birds above fall in. Wins are in the room's chips (the balance divided by the
+    /// room type), as the client counts them.
+    /// </summary>
+    public static class BirdsPartyHandlers
+    {
+        private const string GameId = "21";
+
+        /// <summary>
+        /// The room types: the stake's multiplier and the chips' unit in the room.
+        /// </summary>
+        private static readonly int[] RoomTypes = { 1, 2, 5 };
+
+        private const int RoomsPerType = 10;
+
+        private static readonly int[] Bets = { 1, 2, 5, 10 };
+
+        /// <summary>
+        /// The board of the first level is Side birds wide and high; each column holds Side times
+        /// Depth birds, the ones above the board queued to fall in.
+        /// </summary>
+        private const int Side = 3;
+
+        private const int Depth = 3;
+
+        private const int Birds = 5;
+
+        private static readonly Random random = new Random();
+
+        private static readonly Dictionary<Account, Room> rooms = new Dictionary<Account, Room>();
+
+        private static long periode;
+
+        /// <summary>
+        /// LogicSeq counts the start and bet messages the client sent in the room, as the client
+        /// counts them; each reply carries it.
+        /// </summary>
+        private class Room
+        {
+            public int Id;
+
+            public int RoomType;
+
+            public int LogicSeq;
+
+            public int Bet = Bets[0];
+        }
+
+        public static void Register()
+        {
+            Server.GameCommands[(CommandId.CMD_QUERY_ROOMLIST, GameId)] = QueryRoomList;
+            Server.GameCommands[(CommandId.CMD_ROOM_ENTER, GameId)] = EnterRoom;
+            Server.GameMessages[(GameId, 1)] = GameStart;
+            Server.GameMessages[(GameId, 10)] = ChangeBet;
+        }
+
+        private static void SendGame(Session session, int subcmd, object privatedata)
+        {
+            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
+            message.gameid = GameId;
+            message.subcmd = subcmd;
+            message.body = new SC_CMD_GAME_MESSAGE_body();
+            message.body.privatedata = JsonUtility.ToJson(privatedata);
+            session.Send(CommandId.CMD_GAME_MESSAGE, message);
+        }
+
+        private static T Private<T>(string json)
+        {
+            return JsonUtility.FromJson<T>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
+        }
+
+        /// <summary>
+        /// The rooms of the asked room type (the first before the client knows any); a room shows
+        /// the name of the player in it. The player asking is back at the room page, so out of any
+        /// room.
+        /// </summary>
+        private static void QueryRoomList(Session session, string json)
+        {
+            CS_CMD_QUERY_ROOMLIST request = JsonUtility.FromJson<CS_CMD_QUERY_ROOMLIST>(json);
+            rooms.Remove(session.Account);
+            int roomType = Array.IndexOf(RoomTypes, request.body.roomtype) >= 0 ? request.body.roomtype : RoomTypes[0];
+            SC_SUBS_QUERY_ROOMLIST reply = new SC_SUBS_QUERY_ROOMLIST();
+            reply.roomType = roomType;
+            reply.willShowMessage = string.Empty;
+            reply.roomTypeList = RoomTypes;
+            reply.showJetton = session.Account.Coin / 100;
+            reply.roomList = new RoomUnit[RoomsPerType];
+            for (int i = 0; i < RoomsPerType; i++)
+            {
+                int roomId = roomType * 100 + i + 1;
+                string playerName = string.Empty;
+                foreach (KeyValuePair<Account, Room> inRoom in rooms)
+                {
+                    if (inRoom.Value.Id == roomId)
+                    {
+                        playerName = inRoom.Key.Name;
+                    }
+                }
+                reply.roomList[i] = new RoomUnit { roomId = roomId, playerName = playerName, bIsCanPlay = playerName.Length == 0 };
+            }
+            SendGame(session, 7, reply);
+        }
+
+        /// <summary>
+        /// The first level with no special birds gathered: the stand-in deals no special birds.
+        /// </summary>
+        private static StageInfo Stage()
+        {
+            return new StageInfo { curStage = 1, curStageSymbol = Birds + 1, curStageSymbolCnt = 0, curStageSymbolTotal = 10 };
+        }
+
+        /// <summary>
+        /// Puts the player in the room alone; the room's state goes in roomInfo.fixRoomPrivate. A
+        /// room another player is in is refused.
+        /// </summary>
+        private static void EnterRoom(Session session, string json)
+        {
+            CS_CMD_ROOM_ENTER request = JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json);
+            Account account = session.Account;
+            int roomId = int.Parse(request.body.roomid);
+            SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
+            reply.body = new SC_CMD_ROOM_ENTER_body();
+            reply.body.gameid = GameId;
+            reply.body.roomid = request.body.roomid;
+            reply.body.errmsg = string.Empty;
+            foreach (KeyValuePair<Account, Room> inRoom in rooms)
+            {
+                if (inRoom.Value.Id == roomId && inRoom.Key != account)
+                {
+                    reply.body.errmsg = "Another player is in this room";
+                    session.Send(CommandId.CMD_ROOM_ENTER, reply);
+                    return;
+                }
+            }
+            Room room = new Room();
+            room.Id = roomId;
+            room.RoomType = roomId / 100;
+            rooms[account] = room;
+
+            TableInfo info = new TableInfo();
+            info.gameUniqueId = periode;
+            info.gameStatus = Evrolia.GameState.enGameState_In_CommonGame;
+            info.logicSeq = room.LogicSeq;
+            // The client's Evrolia.PlayerState.enPlayerState_Sit: the player sits, ready to spin.
+            info.playerState = 6;
+            info.lastSubMessage = string.Empty;
+            info.sceneInfo = string.Empty;
+            info.betCnt = room.Bet;
+            info.roomType = room.RoomType;
+            info.betArry = Bets;
+            info.stageInfo = Stage();
+
+            reply.body.result = true;
+            reply.body.memberlist = new[] { new RoomMember { chair = 0, id = account.Id, name = account.Name, icon = account.Icon, jetton = account.Coin, ip = string.Empty } };
+            reply.body.roomInfo = new FixRoomInfo { roomId = request.body.roomid, roomtype = room.RoomType, maxmember = 1, fixRoomPrivate = JsonUtility.ToJson(info) };
+            session.Send(CommandId.CMD_ROOM_ENTER, reply);
+        }
+
+        /// <summary>
+        /// The player's room; counting advances its LogicSeq by the message being answered.
+        /// </summary>
+        private static Room RoomOf(Session session, bool counting)
+        {
+            Room room;
+            if (rooms.TryGetValue(session.Account, out room) && counting)
+            {
+                room.LogicSeq++;
+            }
+            return room;
+        }
+
+        /// <summary>
+        /// The removals of one spin on columns (each bottom first), which it changes as the birds
+        /// fall: each removal is every bird of one kind standing on the board Side times or more,
+        /// as long as every column keeps Side birds to fill the board.
+        /// </summary>
+        private static List<DelSymbolList> Cascade(List<int>[] columns, long bet)
+        {
+            List<DelSymbolList> removals = new List<DelSymbolList>();
+            while (true)
+            {
+                int bird = 0;
+                for (int kind = 1; kind <= Birds && bird == 0; kind++)
+                {
+                    int count = 0;
+                    bool refill = true;
+                    foreach (List<int> column in columns)
+                    {
+                        int here = column.GetRange(0, Side).FindAll(symbol => symbol == kind).Count;
+                        count += here;
+                        refill &= column.Count - here >= Side;
+                    }
+                    bird = count >= Side && refill ? kind : 0;
+                }
+                if (bird == 0)
+                {
+                    return removals;
+                }
+                List<SymbolInfo> points = new List<SymbolInfo>();
+                for (int x = 0; x < columns.Length; x++)
+                {
+                    for (int y = Side - 1; y >= 0; y--)
+                    {
+                        if (columns[x][y] == bird)
+                        {
+                            points.Add(new SymbolInfo { posx = x, posy = y, symbol = bird });
+                            columns[x].RemoveAt(y);
+                        }
+                    }
+                }
+                removals.Add(new DelSymbolList { allPoint = points.ToArray(), winScore = bet * points.Count });
+            }
+        }
+
+        /// <summary>
+        /// Takes the stake, draws the columns and plays the cascade. A stake above the balance is
+        /// not spun: the balance is sent back unchanged.
+        /// </summary>
+        private static void GameStart(Session session, string json)
+        {
+            Room room = RoomOf(session, true);
+            CS_SUBS_GAME_START request = Private<CS_SUBS_GAME_START>(json);
+            Account account = session.Account;
+            long stake = (long)request.iBet * (room == null ? 0 : room.RoomType);
+            if (room == null || Array.IndexOf(Bets, request.iBet) < 0 || stake > account.Coin)
+            {
+                SendGame(session, 18, new SC_SUBS_REFRESH_BALANCE { allPacketJetton = account.Coin, logicSeq = room == null ? 0 : room.LogicSeq });
+                return;
+            }
+            account.Coin -= stake;
+
+            List<int>[] columns = new List<int>[Side];
+            List<SymbolInfo> all = new List<SymbolInfo>();
+            for (int x = 0; x < Side; x++)
+            {
+                columns[x] = new List<int>();
+                for (int y = 0; y < Side * Depth; y++)
+                {
+                    columns[x].Add(random.Next(1, Birds + 1));
+                    all.Add(new SymbolInfo { posx = x, posy = y, symbol = columns[x][y] });
+                }
+            }
+            List<DelSymbolList> removals = Cascade(columns, request.iBet);
+            long win = 0;
+            foreach (DelSymbolList removal in removals)
+            {
+                win += removal.winScore;
+            }
+            account.Coin += win * room.RoomType;
+            account.RecordRound(GameId, room.Id.ToString(), stake, win * room.RoomType);
+
+            StageInfo stage = Stage();
+            SC_SUBS_GAME_START reply = new SC_SUBS_GAME_START();
+            reply.allSymbol = all.ToArray();
+            reply.delInfo = removals.ToArray();
+            reply.iTotalWinScore = win;
+            reply.bHaveSmallGame = false;
+            reply.iBet = request.iBet;
+            reply.lastStage = stage.curStage;
+            reply.curStage = stage.curStage;
+            reply.curStageSymbol = stage.curStageSymbol;
+            reply.curStageSymbolCnt = stage.curStageSymbolCnt;
+            reply.curStageSymbolTotal = stage.curStageSymbolTotal;
+            reply.freeGameOverride = 1;
+            reply.periode = ++periode;
+            reply.curJetton = account.Coin;
+            reply.logicSeq = room.LogicSeq;
+            SendGame(session, 1, reply);
+        }
+
+        private static void ChangeBet(Session session, string json)
+        {
+            Room room = RoomOf(session, true);
+            CS_SUBS_BROAD_CHANGE_BET request = Private<CS_SUBS_BROAD_CHANGE_BET>(json);
+            if (room == null || Array.IndexOf(Bets, request.bet) < 0)
+            {
+                return;
+            }
+            room.Bet = request.bet;
+            SendGame(session, 10, new SC_SUBS_BROAD_CHANGE_BET { bet = room.Bet, logicSeq = room.LogicSeq });
+        }
+    }
+}

@@ -1,0 +1,471 @@
+// The stand-in game server, not the real one: Cash Cove (18), the room list, a room of one's own, the spin and its free games.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using CashCoveProto;
+using ClientProto;
+using JsonUtility = UnityEngine.JsonUtility;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Each player plays alone in the room they enter. A spin (sub 1) takes the stake, the bet
+    /// (sent in tenths) times the room type, from the balance; each of the 15 cells of the 5 x 3
+    /// grid is drawn with a Random from the client's own symbol pool table
+    /// (Resources/CashCoveSymbolPool: how often each symbol stands on each reel, main and free),
+    /// and each symbol that stands on the first three or more reels in a row (the wind of the
+    /// client's symbols table, Resources/CashCoveSymbols, standing in for the fish) pays its ways
+    /// (the product of its cells on those reels) times the run's length, in units of a 25th of the
+    /// stake. A run of scatters grants the free games (sub 2): each spins the free reels at no
+    /// stake and pays its win times a drawn multiplier.
+    /// </summary>
+    public static class CashCoveHandlers
+    {
+        private const string GameId = "18";
+
+        /// <summary>
+        /// The room types: the stake's multiplier.
+        /// </summary>
+        private static readonly int[] RoomTypes = { 1, 2, 5 };
+
+        private static readonly int[] JackpotLevels = { 1 };
+
+        private const int RoomsPerType = 10;
+
+        /// <summary>
+        /// The bets, in tenths, as the client sends them: 25 a bet unit, so the client's bet
+        /// multiplier (bet / 25) is 1, 2, 5 and 10.
+        /// </summary>
+        private static readonly int[] Bets = { 250, 500, 1250, 2500 };
+
+        /// <summary>
+        /// The free games a run of scatters grants, as the client counts them on the trigger.
+        /// </summary>
+        private const int FreeGames = 12;
+
+        private const int MaxFreeMultiplier = 10;
+
+        private static readonly Random random = new Random();
+
+        private static readonly Dictionary<Account, Room> rooms = new Dictionary<Account, Room>();
+
+        /// <summary>
+        /// The symbol pool table's rows: the symbol, its count on each reel in the main game
+        /// (0..4) and in the free games (5..9).
+        /// </summary>
+        private static List<KeyValuePair<string, int[]>> pool;
+
+        private static string wind;
+
+        private static string scatter;
+
+        private static long periode;
+
+        /// <summary>
+        /// LogicSeq counts the game messages the client counts (spin, free game, bet, auto times);
+        /// each reply carries it. FreeUsed and FreeTotal are the free games of the running grant,
+        /// FreeWin what they paid so far, Stake the stake of the spin that granted them.
+        /// </summary>
+        private class Room
+        {
+            public int Id;
+
+            public int RoomType;
+
+            public int LogicSeq;
+
+            public int Bet = Bets[0];
+
+            public int FreeUsed;
+
+            public int FreeTotal;
+
+            public long FreeWin;
+
+            public long Stake;
+        }
+
+        public static void Register()
+        {
+            Server.GameCommands[(CommandId.CMD_QUERY_ROOMLIST, GameId)] = QueryRoomList;
+            Server.GameCommands[(CommandId.CMD_ROOM_ENTER, GameId)] = EnterRoom;
+            Server.GameMessages[(GameId, (int)CashCoveSubCmd.SUBS_GAME_START)] = GameStart;
+            Server.GameMessages[(GameId, (int)CashCoveSubCmd.SUBS_GAME_SMALLGAME_START)] = SmallGameStart;
+            Server.GameMessages[(GameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET)] = ChangeBet;
+            Server.GameMessages[(GameId, (int)CashCoveSubCmd.SUBS_SET_AUTO_TIMES)] = SetAutoTimes;
+            Server.GameMessages[(GameId, (int)CashCoveSubCmd.SUBS_REFRESH_BALANCE)] = RefreshBalance;
+        }
+
+        private static void SendGame(Session session, int subcmd, object privatedata)
+        {
+            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
+            message.gameid = GameId;
+            message.subcmd = subcmd;
+            message.body = new SC_CMD_GAME_MESSAGE_body();
+            message.body.privatedata = JsonUtility.ToJson(privatedata);
+            session.Send(CommandId.CMD_GAME_MESSAGE, message);
+        }
+
+        private static T Private<T>(string json)
+        {
+            return JsonUtility.FromJson<T>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
+        }
+
+        /// <summary>
+        /// The rows of the client's table Resources/name.csv, each by its header's column names.
+        /// </summary>
+        private static List<Dictionary<string, string>> ReadTable(string name)
+        {
+            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
+            using (CsvReader reader = new CsvReader(File.OpenRead(Path.Combine(AppContext.BaseDirectory, "Resources", name + ".csv")), EmptyLineMode.Ignore))
+            {
+                List<string> header = new List<string>();
+                List<string> row = new List<string>();
+                reader.ReadRow(header);
+                while (reader.ReadRow(row))
+                {
+                    Dictionary<string, string> item = new Dictionary<string, string>();
+                    for (int i = 0; i < header.Count && i < row.Count; i++)
+                    {
+                        item[header[i]] = row[i];
+                    }
+                    rows.Add(item);
+                }
+            }
+            return rows;
+        }
+
+        private static void LoadTables()
+        {
+            if (pool != null)
+            {
+                return;
+            }
+            pool = new List<KeyValuePair<string, int[]>>();
+            foreach (Dictionary<string, string> row in ReadTable("CashCoveSymbolPool"))
+            {
+                int[] counts = new int[10];
+                for (int reel = 0; reel < 5; reel++)
+                {
+                    counts[reel] = int.Parse(row["mMainReel" + (reel + 1)]);
+                    counts[5 + reel] = int.Parse(row["mFreeReel" + (reel + 1)]);
+                }
+                pool.Add(new KeyValuePair<string, int[]>(row["mSymbol"], counts));
+            }
+            List<Dictionary<string, string>> symbols = ReadTable("CashCoveSymbols");
+            wind = symbols[(int)CashcoveReelSign.KEY_WIND]["mShorthand"];
+            scatter = symbols[(int)CashcoveReelSign.KEY_SCATTER]["mShorthand"];
+        }
+
+        /// <summary>
+        /// One symbol of a reel (column 0..4 of the pool: the main reels, 5..9: the free reels),
+        /// drawn by the symbols' counts on it.
+        /// </summary>
+        private static string Draw(int column)
+        {
+            int total = 0;
+            foreach (KeyValuePair<string, int[]> row in pool)
+            {
+                total += row.Value[column];
+            }
+            int pick = random.Next(total);
+            foreach (KeyValuePair<string, int[]> row in pool)
+            {
+                pick -= row.Value[column];
+                if (pick < 0)
+                {
+                    return row.Key;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The 15 cells of a spin, posX the reel and posY the row.
+        /// </summary>
+        private static SymbolInfo[] Spin(bool free)
+        {
+            SymbolInfo[] cells = new SymbolInfo[15];
+            for (int x = 0; x < 5; x++)
+            {
+                for (int y = 0; y < 3; y++)
+                {
+                    cells[x * 3 + y] = new SymbolInfo { Symbol = Draw(free ? 5 + x : x), posX = x, posY = y };
+                }
+            }
+            return cells;
+        }
+
+        /// <summary>
+        /// The winning symbols of a grid: for each symbol, its cells (and the wind's, but for the
+        /// scatter) on the reels from the first on that all hold one, when they are three or more;
+        /// its winScore is the ways times that run.
+        /// </summary>
+        private static List<winPayLine> Pay(SymbolInfo[] cells)
+        {
+            List<winPayLine> lines = new List<winPayLine>();
+            foreach (KeyValuePair<string, int[]> row in pool)
+            {
+                string symbol = row.Key;
+                if (symbol == wind)
+                {
+                    continue;
+                }
+                List<SymbolInfo> hits = new List<SymbolInfo>();
+                int ways = 1;
+                int run = 0;
+                for (int x = 0; x < 5; x++)
+                {
+                    int onReel = 0;
+                    for (int y = 0; y < 3; y++)
+                    {
+                        SymbolInfo cell = cells[x * 3 + y];
+                        if (cell.Symbol == symbol || (cell.Symbol == wind && symbol != scatter))
+                        {
+                            hits.Add(cell);
+                            onReel++;
+                        }
+                    }
+                    if (onReel == 0)
+                    {
+                        break;
+                    }
+                    ways *= onReel;
+                    run++;
+                }
+                if (run >= 3)
+                {
+                    hits.RemoveAll(cell => cell.posX >= run);
+                    lines.Add(new winPayLine { symbolList = hits.ToArray(), winScore = ways * run });
+                }
+            }
+            return lines;
+        }
+
+        /// <summary>
+        /// What lines pay on a stake: each its winScore 25ths of the stake, times the multiplier.
+        /// </summary>
+        private static long Win(List<winPayLine> lines, long stake, int times)
+        {
+            long win = 0;
+            foreach (winPayLine line in lines)
+            {
+                win += line.winScore * stake / 25 * times;
+            }
+            return win;
+        }
+
+        private static bool HasScatterRun(List<winPayLine> lines)
+        {
+            return lines.Exists(line => line.symbolList[0].Symbol == scatter);
+        }
+
+        /// <summary>
+        /// The rooms of the asked room type; a room shows the name of the player in it. The player
+        /// asking is back at the room page, so out of any room.
+        /// </summary>
+        private static void QueryRoomList(Session session, string json)
+        {
+            CS_CMD_QUERY_ROOMLIST request = JsonUtility.FromJson<CS_CMD_QUERY_ROOMLIST>(json);
+            rooms.Remove(session.Account);
+            int roomType = Array.IndexOf(RoomTypes, request.body.roomtype) >= 0 ? request.body.roomtype : RoomTypes[0];
+            SC_SUBS_QUERY_ROOMLIST reply = new SC_SUBS_QUERY_ROOMLIST();
+            reply.roomType = roomType;
+            reply.willShowMessage = string.Empty;
+            reply.roomTypeList = RoomTypes;
+            reply.showJetton = session.Account.Coin;
+            reply.jackpotRoomType = new RoomTyJackPot[RoomTypes.Length];
+            for (int i = 0; i < RoomTypes.Length; i++)
+            {
+                reply.jackpotRoomType[i] = new RoomTyJackPot { jackpotList = JackpotLevels };
+            }
+            reply.roomList = new RoomUnit[RoomsPerType];
+            for (int i = 0; i < RoomsPerType; i++)
+            {
+                int roomId = roomType * 100 + i + 1;
+                string playerName = string.Empty;
+                foreach (KeyValuePair<Account, Room> inRoom in rooms)
+                {
+                    if (inRoom.Value.Id == roomId)
+                    {
+                        playerName = inRoom.Key.Name;
+                    }
+                }
+                reply.roomList[i] = new RoomUnit { roomId = roomId, playerName = playerName, bIsCanPlay = playerName.Length == 0 };
+            }
+            SendGame(session, 7, reply);
+        }
+
+        /// <summary>
+        /// Puts the player in the room alone, seated in the common game; the room's state goes in
+        /// roomInfo.fixRoomPrivate. A room another player is in is refused.
+        /// </summary>
+        private static void EnterRoom(Session session, string json)
+        {
+            CS_CMD_ROOM_ENTER request = JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json);
+            Account account = session.Account;
+            int roomId = int.Parse(request.body.roomid);
+            SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
+            reply.body = new SC_CMD_ROOM_ENTER_body();
+            reply.body.gameid = GameId;
+            reply.body.roomid = request.body.roomid;
+            reply.body.errmsg = string.Empty;
+            foreach (KeyValuePair<Account, Room> inRoom in rooms)
+            {
+                if (inRoom.Value.Id == roomId && inRoom.Key != account)
+                {
+                    reply.body.errmsg = "Another player is in this room";
+                    session.Send(CommandId.CMD_ROOM_ENTER, reply);
+                    return;
+                }
+            }
+            Room room = new Room();
+            room.Id = roomId;
+            room.RoomType = Math.Max(1, roomId / 100);
+            rooms[account] = room;
+
+            TableInfo info = new TableInfo();
+            info.gameUniqueId = periode;
+            info.gameStatus = Evrolia.GameState.enGameState_In_CommonGame;
+            info.logicSeq = room.LogicSeq;
+            info.playerState = 6;
+            info.lastSubMessage = string.Empty;
+            info.sceneInfo = string.Empty;
+            info.betCnt = room.Bet;
+            info.roomType = room.RoomType;
+            info.betArry = Bets;
+            info.curTimestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            info.curJetton = account.Coin;
+
+            reply.body.result = true;
+            reply.body.memberlist = new[] { new RoomMember { chair = 0, id = account.Id, name = account.Name, icon = account.Icon, jetton = account.Coin, ip = string.Empty } };
+            reply.body.roomInfo = new FixRoomInfo { roomId = request.body.roomid, roomtype = room.RoomType, maxmember = 1, fixRoomPrivate = JsonUtility.ToJson(info) };
+            session.Send(CommandId.CMD_ROOM_ENTER, reply);
+        }
+
+        /// <summary>
+        /// The player's room, its LogicSeq counting the message being answered when counted.
+        /// </summary>
+        private static Room RoomOf(Session session, bool counted)
+        {
+            Room room;
+            if (rooms.TryGetValue(session.Account, out room) && counted)
+            {
+                room.LogicSeq++;
+            }
+            return room;
+        }
+
+        private static void SendBalance(Session session)
+        {
+            SendGame(session, (int)CashCoveSubCmd.SUBS_REFRESH_BALANCE, new SC_SUBS_REFRESH_BALANCE { allPacketJetton = session.Account.Coin });
+        }
+
+        /// <summary>
+        /// Takes the stake, spins and pays the winning symbols; a run of scatters grants the free
+        /// games. A stake above the balance, or a spin while free games are left, is not spun: the
+        /// balance is sent back unchanged.
+        /// </summary>
+        private static void GameStart(Session session, string json)
+        {
+            Room room = RoomOf(session, true);
+            CS_SUBS_GAME_START request = Private<CS_SUBS_GAME_START>(json);
+            Account account = session.Account;
+            long stake = room == null ? 0 : (long)request.iBet * room.RoomType / 10;
+            if (room == null || stake <= 0 || stake > account.Coin || room.FreeUsed < room.FreeTotal)
+            {
+                SendBalance(session);
+                return;
+            }
+            LoadTables();
+            account.Coin -= stake;
+            SymbolInfo[] cells = Spin(false);
+            List<winPayLine> lines = Pay(cells);
+            long win = Win(lines, stake, 1);
+            account.Coin += win;
+            bool free = HasScatterRun(lines);
+            if (free)
+            {
+                room.FreeUsed = 0;
+                room.FreeTotal = FreeGames;
+                room.FreeWin = 0;
+                room.Stake = stake;
+            }
+            account.RecordRound(GameId, room.Id.ToString(), stake, win);
+
+            SC_SUBS_GAME_START reply = new SC_SUBS_GAME_START();
+            reply.iLineBolck = cells;
+            reply.winPayLineInfo = lines.ToArray();
+            reply.iTotalWinScore = win;
+            reply.bHaveSmallGame = free;
+            reply.logicSeq = room.LogicSeq;
+            reply.timestamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            reply.autoTimes = 0;
+            reply.iBet = request.iBet;
+            reply.periode = ++periode;
+            reply.curJetton = account.Coin;
+            SendGame(session, (int)CashCoveSubCmd.SUBS_GAME_START, reply);
+        }
+
+        /// <summary>
+        /// Plays the next free game of the grant: the free reels, no stake, the win times a drawn
+        /// multiplier; iTotalWinScore is what the grant has paid so far.
+        /// </summary>
+        private static void SmallGameStart(Session session, string json)
+        {
+            Room room = RoomOf(session, true);
+            Account account = session.Account;
+            if (room == null || room.FreeUsed >= room.FreeTotal)
+            {
+                SendBalance(session);
+                return;
+            }
+            LoadTables();
+            room.FreeUsed++;
+            int times = random.Next(1, MaxFreeMultiplier + 1);
+            SymbolInfo[] cells = Spin(true);
+            List<winPayLine> lines = Pay(cells);
+            long win = Win(lines, room.Stake, times);
+            account.Coin += win;
+            room.FreeWin += win;
+            account.RecordRound(GameId, room.Id.ToString(), 0, win);
+
+            SC_SUBS_GAME_SMALLGAME_START reply = new SC_SUBS_GAME_SMALLGAME_START();
+            reply.curUseFreeTimes = room.FreeUsed;
+            reply.curTotalFreeTimes = room.FreeTotal;
+            reply.iLineBolck = cells;
+            reply.winPayLineInfo = lines.ToArray();
+            reply.iTotalWinScore = room.FreeWin;
+            reply.iTimes = times;
+            reply.bAddSmallGame = false;
+            reply.logicSeq = room.LogicSeq;
+            reply.timestamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            reply.curJetton = account.Coin;
+            SendGame(session, (int)CashCoveSubCmd.SUBS_GAME_SMALLGAME_START, reply);
+        }
+
+        private static void ChangeBet(Session session, string json)
+        {
+            Room room = RoomOf(session, true);
+            CS_SUBS_BROAD_CHANGE_BET request = Private<CS_SUBS_BROAD_CHANGE_BET>(json);
+            if (room == null || Array.IndexOf(Bets, request.bet) < 0)
+            {
+                return;
+            }
+            room.Bet = request.bet;
+            SendGame(session, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, new SC_SUBS_BROAD_CHANGE_BET { bet = room.Bet, logicSeq = room.LogicSeq });
+        }
+
+        private static void SetAutoTimes(Session session, string json)
+        {
+            RoomOf(session, true);
+            CS_SUBS_SET_AUTO_TIMES request = Private<CS_SUBS_SET_AUTO_TIMES>(json);
+            SendGame(session, (int)CashCoveSubCmd.SUBS_SET_AUTO_TIMES, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes });
+        }
+
+        private static void RefreshBalance(Session session, string json)
+        {
+            SendBalance(session);
+        }
+    }
+}

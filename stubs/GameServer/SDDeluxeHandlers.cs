@@ -1,0 +1,297 @@
+// The stand-in game server, not the real one: Super Dragon Deluxe (20), the room list, a room of one's own, the spin and the held reels.
+using System;
+using System.Collections.Generic;
+using ClientProto;
+using SuperDragonDeluxeProto;
+using JsonUtility = UnityEngine.JsonUtility;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Each player plays alone in the room they enter. A spin (sub 1) takes the stake, the bet (in
+    /// tenths) times the room type, from the balance and stands a Random dragon (SuperDragonDeluxeProto.enDragon)
+    /// on each of the three reels' three rows; the middle reel may stand empty. The middle row is
+    /// the pay line: three dragons of one colour pay that colour's odds, three gold dragons the
+    /// gold odds, any other three dragons the "any" odds, each times the stake. Hold (sub 19)
+    /// stops a reel of the running spin.
+    /// </summary>
+    public static class SDDeluxeHandlers
+    {
+        private const string GameId = "20";
+
+        /// <summary>
+        /// The room types: the stake's multiplier and the chips' unit in the room.
+        /// </summary>
+        private static readonly int[] RoomTypes = { 1, 2, 5 };
+
+        private const int RoomsPerType = 10;
+
+        /// <summary>
+        /// The bets, in tenths, as the client sends them.
+        /// </summary>
+        private static readonly int[] Bets = { 10, 20, 50, 100 };
+
+        /// <summary>
+        /// The odds of each win type (enWinSuperDragonDeluxeType 1 to 6), in that order: the client
+        /// reads a win's odds at its type - 1.
+        /// </summary>
+        private static readonly GameOddsUnit[] Odds =
+        {
+            new GameOddsUnit { type = (int)enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_BLUE, odds = 10 },
+            new GameOddsUnit { type = (int)enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_BLACK, odds = 20 },
+            new GameOddsUnit { type = (int)enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_RED, odds = 30 },
+            new GameOddsUnit { type = (int)enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_ANY, odds = 2 },
+            new GameOddsUnit { type = (int)enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_GOLD, odds = 100 },
+            new GameOddsUnit { type = (int)enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_GOLD1_ANY, odds = 5 }
+        };
+
+        private static readonly Random random = new Random();
+
+        private static readonly Dictionary<Account, Room> rooms = new Dictionary<Account, Room>();
+
+        private static long periode;
+
+        /// <summary>
+        /// LogicSeq counts the start, bet and auto messages the client sent in the room, as the
+        /// client counts them; each reply carries it. Held lists the reels held in the last spin.
+        /// </summary>
+        private class Room
+        {
+            public int Id;
+
+            public int RoomType;
+
+            public int LogicSeq;
+
+            public int Bet = Bets[0];
+
+            public readonly List<int> Held = new List<int>();
+        }
+
+        public static void Register()
+        {
+            Server.GameCommands[(CommandId.CMD_QUERY_ROOMLIST, GameId)] = QueryRoomList;
+            Server.GameCommands[(CommandId.CMD_ROOM_ENTER, GameId)] = EnterRoom;
+            Server.GameMessages[(GameId, 1)] = GameStart;
+            Server.GameMessages[(GameId, 10)] = ChangeBet;
+            Server.GameMessages[(GameId, 15)] = SetAutoTimes;
+            Server.GameMessages[(GameId, 18)] = RefreshBalance;
+            Server.GameMessages[(GameId, 19)] = HoldReel;
+        }
+
+        private static void SendGame(Session session, int subcmd, object privatedata)
+        {
+            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
+            message.gameid = GameId;
+            message.subcmd = subcmd;
+            message.body = new SC_CMD_GAME_MESSAGE_body();
+            message.body.privatedata = JsonUtility.ToJson(privatedata);
+            session.Send(CommandId.CMD_GAME_MESSAGE, message);
+        }
+
+        private static T Private<T>(string json)
+        {
+            return JsonUtility.FromJson<T>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
+        }
+
+        /// <summary>
+        /// The rooms of the asked room type (the first before the client knows any); a room shows
+        /// the name of the player in it. The player asking is back at the room page, so out of any
+        /// room.
+        /// </summary>
+        private static void QueryRoomList(Session session, string json)
+        {
+            CS_CMD_QUERY_ROOMLIST request = JsonUtility.FromJson<CS_CMD_QUERY_ROOMLIST>(json);
+            rooms.Remove(session.Account);
+            int roomType = Array.IndexOf(RoomTypes, request.body.roomtype) >= 0 ? request.body.roomtype : RoomTypes[0];
+            SC_SUBS_QUERY_ROOMLIST reply = new SC_SUBS_QUERY_ROOMLIST();
+            reply.roomType = roomType;
+            reply.willShowMessage = string.Empty;
+            reply.roomTypeList = RoomTypes;
+            reply.showJetton = session.Account.Coin / 100;
+            reply.gameOddsList = Odds;
+            reply.roomList = new RoomUnit[RoomsPerType];
+            for (int i = 0; i < RoomsPerType; i++)
+            {
+                int roomId = roomType * 100 + i + 1;
+                string playerName = string.Empty;
+                foreach (KeyValuePair<Account, Room> inRoom in rooms)
+                {
+                    if (inRoom.Value.Id == roomId)
+                    {
+                        playerName = inRoom.Key.Name;
+                    }
+                }
+                reply.roomList[i] = new RoomUnit { roomId = roomId, playerName = playerName, bIsCanPlay = playerName.Length == 0 };
+            }
+            SendGame(session, 7, reply);
+        }
+
+        /// <summary>
+        /// Puts the player in the room alone; the room's state goes in roomInfo.fixRoomPrivate. A
+        /// room another player is in is refused.
+        /// </summary>
+        private static void EnterRoom(Session session, string json)
+        {
+            CS_CMD_ROOM_ENTER request = JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json);
+            Account account = session.Account;
+            int roomId = int.Parse(request.body.roomid);
+            SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
+            reply.body = new SC_CMD_ROOM_ENTER_body();
+            reply.body.gameid = GameId;
+            reply.body.roomid = request.body.roomid;
+            reply.body.errmsg = string.Empty;
+            foreach (KeyValuePair<Account, Room> inRoom in rooms)
+            {
+                if (inRoom.Value.Id == roomId && inRoom.Key != account)
+                {
+                    reply.body.errmsg = "Another player is in this room";
+                    session.Send(CommandId.CMD_ROOM_ENTER, reply);
+                    return;
+                }
+            }
+            Room room = new Room();
+            room.Id = roomId;
+            room.RoomType = roomId / 100;
+            rooms[account] = room;
+
+            TableInfo info = new TableInfo();
+            info.gameUniqueId = (int)periode;
+            info.gameStatus = Evrolia.GameState.enGameState_In_CommonGame;
+            info.logicSeq = room.LogicSeq;
+            // The client's Evrolia.PlayerState.enPlayerState_Sit: the player sits, ready to spin.
+            info.playerState = 6;
+            info.lastSubMessage = string.Empty;
+            info.sceneInfo = string.Empty;
+            info.betCnt = room.Bet;
+            info.roomType = room.RoomType;
+            info.betArry = Bets;
+            info.curTimestamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            info.haveHoldReelList = new int[0];
+            info.gameOddsList = Odds;
+
+            reply.body.result = true;
+            reply.body.memberlist = new[] { new RoomMember { chair = 0, id = account.Id, name = account.Name, icon = account.Icon, jetton = account.Coin, ip = string.Empty } };
+            reply.body.roomInfo = new FixRoomInfo { roomId = request.body.roomid, roomtype = room.RoomType, maxmember = 1, fixRoomPrivate = JsonUtility.ToJson(info) };
+            session.Send(CommandId.CMD_ROOM_ENTER, reply);
+        }
+
+        /// <summary>
+        /// The player's room; counting advances its LogicSeq by the message being answered.
+        /// </summary>
+        private static Room RoomOf(Session session, bool counting)
+        {
+            Room room;
+            if (rooms.TryGetValue(session.Account, out room) && counting)
+            {
+                room.LogicSeq++;
+            }
+            return room;
+        }
+
+        /// <summary>
+        /// The win type of the pay line (0: none).
+        /// </summary>
+        private static int WinType(int[] line)
+        {
+            if (Array.IndexOf(line, (int)enDragon.enDragon_EMPTY) >= 0)
+            {
+                return (int)enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_NONE;
+            }
+            if (line[0] != line[1] || line[1] != line[2])
+            {
+                return (int)enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_ANY;
+            }
+            return line[0] == (int)enDragon.enDragon_GOLD ? (int)enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_GOLD : line[0];
+        }
+
+        /// <summary>
+        /// Takes the stake, spins the three reels and pays the middle row. A stake above the
+        /// balance is not spun: the balance is sent back unchanged.
+        /// </summary>
+        private static void GameStart(Session session, string json)
+        {
+            Room room = RoomOf(session, true);
+            CS_SUBS_GAME_START request = Private<CS_SUBS_GAME_START>(json);
+            Account account = session.Account;
+            long stake = (long)request.iBet * (room == null ? 0 : room.RoomType) / 10;
+            if (room == null || stake <= 0 || stake > account.Coin)
+            {
+                SendGame(session, 18, new SC_SUBS_REFRESH_BALANCE { nowCoin = account.Coin, allPacketJetton = account.Coin, logicSeq = room == null ? 0 : room.LogicSeq });
+                return;
+            }
+            account.Coin -= stake;
+            room.Held.Clear();
+
+            SymbolList[] reels = new SymbolList[3];
+            for (int reel = 0; reel < 3; reel++)
+            {
+                reels[reel] = new SymbolList { Symbol = new int[3] };
+                for (int row = 0; row < 3; row++)
+                {
+                    reels[reel].Symbol[row] = random.Next(reel == 1 ? (int)enDragon.enDragon_EMPTY : (int)enDragon.enDragon_BLUE, (int)enDragon.enDragon_GOLD + 1);
+                }
+            }
+            int[] line = { reels[0].Symbol[1], reels[1].Symbol[1], reels[2].Symbol[1] };
+            int winType = WinType(line);
+            long win = winType == 0 ? 0 : stake * Odds[winType - 1].odds;
+            account.Coin += win;
+            account.RecordRound(GameId, room.Id.ToString(), stake, win);
+
+            SC_SUBS_GAME_START reply = new SC_SUBS_GAME_START();
+            reply.iLineBolck = reels;
+            reply.winPayLineInfo = winType == 0 ? null : line;
+            reply.iTotalWinScore = win * 100;
+            reply.iBet = request.iBet;
+            reply.periode = ++periode;
+            reply.curJetton = account.Coin;
+            reply.logicSeq = room.LogicSeq;
+            reply.timestamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            reply.winType = winType;
+            SendGame(session, 1, reply);
+        }
+
+        private static void ChangeBet(Session session, string json)
+        {
+            Room room = RoomOf(session, true);
+            CS_SUBS_BROAD_CHANGE_BET request = Private<CS_SUBS_BROAD_CHANGE_BET>(json);
+            if (room == null || Array.IndexOf(Bets, request.bet) < 0)
+            {
+                return;
+            }
+            room.Bet = request.bet;
+            SendGame(session, 10, new SC_SUBS_BROAD_CHANGE_BET { bet = room.Bet, logicSeq = room.LogicSeq });
+        }
+
+        private static void SetAutoTimes(Session session, string json)
+        {
+            Room room = RoomOf(session, true);
+            CS_SUBS_SET_AUTO_TIMES request = Private<CS_SUBS_SET_AUTO_TIMES>(json);
+            SendGame(session, 15, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes, logicSeq = room == null ? 0 : room.LogicSeq });
+        }
+
+        private static void RefreshBalance(Session session, string json)
+        {
+            Room room = RoomOf(session, false);
+            SendGame(session, 18, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = room == null ? 0 : room.LogicSeq });
+        }
+
+        /// <summary>
+        /// Holds the asked reel of the last spin and answers every reel held so far.
+        /// </summary>
+        private static void HoldReel(Session session, string json)
+        {
+            Room room = RoomOf(session, false);
+            CS_SUBS_HOLD_REEL request = Private<CS_SUBS_HOLD_REEL>(json);
+            if (room == null || request.reel < 0 || request.reel > 2)
+            {
+                return;
+            }
+            if (!room.Held.Contains(request.reel))
+            {
+                room.Held.Add(request.reel);
+            }
+            SendGame(session, 19, new SC_SUBS_HOLD_REEL { haveHoldReel = room.Held.ToArray(), logicSeq = room.LogicSeq });
+        }
+    }
+}

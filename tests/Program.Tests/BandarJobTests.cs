@@ -1,0 +1,100 @@
+extern alias server;
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// The four bandar games' job: from the lobby the game's item opens its room page; a room opens
+    /// the table, where the player takes a free seat and types the chips to bring on the buy-in
+    /// page; the round starts, the stakes page takes the table minimum, the stand-in deals and
+    /// settles the stake against the banker, and the seat shows the stake won or lost and its chips
+    /// after it. Back in the lobby the balance has moved by the same amount.
+    /// </summary>
+    [Collection("Client")]
+    public class BandarJobTests
+    {
+        private const long TakeIn = 20000;
+
+        /// <summary>
+        /// The table minimum of the first tier's rooms, which the stakes page starts at.
+        /// </summary>
+        private const long Stake = 4000;
+
+        [Fact]
+        public void BandarDaDuRoundSettlesTheStake()
+        {
+            PlayRound("8", "BandarDaDuRoomPage/AD0201", "UIGame8Root/tab8", "BandarBuy", "BandarStakes", mp.bds, "UIGame8Root/renRoom");
+        }
+
+        [Fact]
+        public void BandarQRoundSettlesTheStake()
+        {
+            PlayRound("9", "BandarQRoomPage/AQ0201", "UIGame9Root/tab9", "BandarQBuy", "BandarQStakes", mp.Kmb2, "UIGame9Root/renRoom");
+        }
+
+        [Fact]
+        public void AduQRoundSettlesTheStake()
+        {
+            PlayRound("10", "BandarADuQRoomPage/AA0201", "UIGame10Root/tab9", "BandarADuQBuy", "BandarADuQStakes", mp.bds, "UIGame10Root/renRoom");
+        }
+
+        [Fact]
+        public void SakongRoundSettlesTheStake()
+        {
+            PlayRound("11", "BandarSaKongRoomPage/AS0201", "UIGame11Root/tab9", "SaKongBuy", "SaKongStakes", mp.bds, "UIGame11Root/renRoom");
+        }
+
+        private static void PlayRound(string gameId, string room, string seats, string buyPage, string stakesPage, Func<long, string> format, string lobbyButton)
+        {
+            string login = "bandar" + gameId;
+            ClientRun.Start();
+            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
+            ClientRun.Type("UILoginPage/mUserNameInputField", login);
+            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
+            ClientRun.Click("UILoginPage/mLoginButton");
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"" + login + "\"", 30), ClientRun.Screen());
+            // A tap on the item brings it to the carousel's centre; a tap there opens it.
+            Assert.True(PlayerLoop.RunUntil(() =>
+            {
+                ClientRun.Click("GameList/" + gameId);
+                PlayerLoop.RunFor(1);
+                return ClientRun.Screen().Contains(room + "[0]/mPlayItemButton  Button");
+            }, 10), ClientRun.Screen());
+            ClientRun.Click("DyUIRoot/" + room + "[0]/mPlayItemButton");
+            Assert.True(ClientRun.WaitFor(seats + "/0/playerName", 10), ClientRun.Screen());
+
+            // The stand-ins sit at random chairs; the player takes the first free one.
+            int seat = 0;
+            while (!ClientRun.Screen().Contains(seats + "/" + seat + "/imgSit  Button"))
+            {
+                seat++;
+            }
+            ClientRun.Click(seats + "/" + seat + "/imgSit");
+            Assert.True(ClientRun.WaitFor(buyPage + "/mBuyBtn  Button", 10), ClientRun.Screen());
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("DyUIRoot/" + buyPage + "/mShowInputBtn");
+            foreach (char digit in TakeIn.ToString())
+            {
+                ClientRun.Click("DyUIRoot/" + buyPage + "/mInputNumPage/mNumberButton/" + digit);
+            }
+            ClientRun.Click("DyUIRoot/" + buyPage + "/mInputNumPage/mOkBtn");
+            ClientRun.Click("DyUIRoot/" + buyPage + "/mBuyBtn");
+
+            Assert.True(ClientRun.WaitFor(stakesPage + "/mConfirm  Button", 15), ClientRun.Screen());
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("DyUIRoot/" + stakesPage + "/mConfirm");
+
+            string won = seats + "/" + seat + "/winOrLoss/Text  Text \"" + format(Stake) + "\"";
+            string lost = seats + "/" + seat + "/winOrLoss/Text  Text \"" + format(-Stake) + "\"";
+            Assert.True(PlayerLoop.RunUntil(() => ClientRun.Screen().Contains(won) || ClientRun.Screen().Contains(lost), 15), ClientRun.Screen());
+            long win = ClientRun.Screen().Contains(won) ? Stake : -Stake;
+            Assert.True(ClientRun.WaitFor(seats + "/" + seat + "/playerJetton  Text \"" + format(TakeIn + win) + "\"", 5), ClientRun.Screen());
+
+            ClientRun.Click(lobbyButton);
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(server::GameServer.Accounts.StartingCoin + win) + "\"", 15), ClientRun.Screen());
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// CardDataManager's check of a play against the last one on the table (PlayJudgment): the
+    /// selected cards of the hand, of the type the selection was judged, must beat the last play.
+    /// Cards are the server's codes, block * 16 + rank (rank 1-13); the 2 is the highest rank, then
+    /// the ace, and between equal ranks the fourth block is the highest suit, the first the lowest.
+    /// </summary>
+    public class Big2PlayCheckTests
+    {
+        private const int D = 0, C = 16, H = 32, S = 48; // the four blocks
+
+        private static bool Beats(int[] hand, NC_CardType type, NC_CardType lastType, params int[] last)
+        {
+            CardDataManager cards = new GameObject("cards").AddComponent<CardDataManager>();
+            cards.SetHandCards(new List<int>(hand));
+            for (int i = 0; i < hand.Length; i++)
+            {
+                cards.cardIndex.Add(i);
+            }
+            cards.handCType = type;
+            cards.PlayJudgment(lastType, new List<int>(last));
+            return cards.isOutOfLastCard;
+        }
+
+        [Theory]
+        [InlineData(D + 2, S + 1, true)]
+        [InlineData(S + 1, D + 2, false)]
+        [InlineData(D + 1, S + 13, true)]
+        [InlineData(S + 9, D + 9, true)]
+        [InlineData(D + 9, S + 9, false)]
+        public void ASingleBeatsALowerRankOrTheSameRankOfALowerSuit(int mine, int last, bool beats)
+        {
+            Assert.Equal(beats, Beats(new[] { mine }, NC_CardType.single, NC_CardType.single, last));
+        }
+
+        [Fact]
+        public void APairOfTwosBeatsAPairOfAces()
+        {
+            Assert.True(Beats(new[] { D + 2, C + 2 }, NC_CardType.pair, NC_CardType.pair, H + 1, S + 1));
+            Assert.False(Beats(new[] { H + 1, S + 1 }, NC_CardType.pair, NC_CardType.pair, D + 2, C + 2));
+        }
+
+        [Fact]
+        public void AHigherFiveCardTypeBeatsALowerOneWhateverItsCards()
+        {
+            int[] fullHouse = { D + 3, C + 3, H + 3, D + 4, C + 4 };
+            int[] flush = { S + 1, S + 5, S + 9, S + 11, S + 13 };
+            Assert.True(Beats(fullHouse, NC_CardType.fullHouse, NC_CardType.flush, flush));
+            Assert.False(Beats(flush, NC_CardType.flush, NC_CardType.fullHouse, fullHouse));
+        }
+
+        [Fact]
+        public void AFullHouseIsRankedByItsTriple()
+        {
+            int[] tensOverThrees = { D + 10, C + 10, H + 10, D + 3, C + 3 };
+            int[] ninesOverKings = { D + 9, C + 9, H + 9, D + 13, C + 13 };
+            Assert.True(Beats(tensOverThrees, NC_CardType.fullHouse, NC_CardType.fullHouse, ninesOverKings));
+            Assert.False(Beats(ninesOverKings, NC_CardType.fullHouse, NC_CardType.fullHouse, tensOverThrees));
+        }
+
+        [Fact]
+        public void AStraightIsRankedByItsTopCardThenItsSuit()
+        {
+            int[] toNineInSpades = { D + 5, C + 6, H + 7, D + 8, S + 9 };
+            int[] toNineInDiamonds = { C + 5, H + 6, S + 7, C + 8, D + 9 };
+            int[] toEight = { D + 4, C + 5, H + 6, S + 7, C + 8 };
+            Assert.True(Beats(toNineInSpades, NC_CardType.straight, NC_CardType.straight, toEight));
+            Assert.True(Beats(toNineInSpades, NC_CardType.straight, NC_CardType.straight, toNineInDiamonds));
+            Assert.False(Beats(toNineInDiamonds, NC_CardType.straight, NC_CardType.straight, toNineInSpades));
+        }
+
+        [Fact]
+        public void ASelectionOfNoTypeBeatsNothing()
+        {
+            Assert.False(Beats(new[] { D + 5, C + 9 }, NC_CardType.zero, NC_CardType.single, S + 3));
+        }
+
+        [Fact]
+        public void AnythingOfATypeLeadsOnAnEmptyTable()
+        {
+            Assert.True(Beats(new[] { D + 3 }, NC_CardType.single, NC_CardType.zero));
+        }
+    }
+}

@@ -1,0 +1,63 @@
+extern alias server;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// The Five Dragons job: from the slot hub the Five Dragons item opens the room page, PLAY on
+    /// a room opens the game; a spin takes the stake (1 a line on 30 lines), the reels land, and a
+    /// won round shows its win while the balance shows the stake taken and the win paid.
+    /// </summary>
+    [Collection("Client")]
+    public class Dragon17JobTests
+    {
+        private const string Root = "Evrolia.UIGame17Root/";
+
+        [Fact]
+        public void ASpinLandsTheReelsAndPaysTheWin()
+        {
+            ClientRun.Start();
+            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
+            ClientRun.Type("UILoginPage/mUserNameInputField", "dragon1");
+            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
+            ClientRun.Click("UILoginPage/mLoginButton");
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/17  Clickable", 2); tap++)
+            {
+                ClientRun.Click("GameList/17");
+            }
+            for (int tap = 0; tap < 3 && !ClientRun.WaitFor("UIRoomFiveDragonForVertical/0[1]/m_PlayBtnText  Text \"PLAY\"", 2); tap++)
+            {
+                ClientRun.Click("m_DragonScroll/Viewport/Content/17");
+            }
+            ClientRun.Click("UIRoomFiveDragonForVertical/0[1]/m_PlayButton");
+            Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+
+            // Spins until one wins, at most ten: each takes the stake at once; the win is paid once
+            // the reels have landed.
+            server::GameServer.Account account = server::GameServer.Accounts.Find("dragon1");
+            long balance = 100000;
+            for (int spin = 0; spin < 10; spin++)
+            {
+                int rounds = account.Rounds.Count;
+                ClientRun.Click(Root + "m_SpinButton");
+                Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == rounds + 1, 5), ClientRun.Screen());
+                Assert.Equal(30, account.Rounds[rounds].Bet);
+                long win = account.Rounds[rounds].Win;
+                balance += win - 30;
+                if (win == 0)
+                {
+                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    PlayerLoop.RunFor(10);
+                    continue;
+                }
+                Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(win) + "\"", 30), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                return;
+            }
+            Assert.Fail("no winning spin in ten");
+        }
+    }
+}

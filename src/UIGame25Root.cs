@@ -1575,6 +1575,11 @@ public class UIGame25Root : MonoBehaviour
 		imgMultyS.SetDelaySeconds(0.8f);
     }
 
+    private void Start()
+    {
+        MyStart();
+    }
+
     private void Update()
     {
         // While the flag is set, a replay is started every frame, so the coroutine must clear it

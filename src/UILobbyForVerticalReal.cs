@@ -594,6 +594,11 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             return false;
         }
         mDuononoRoomPage = mn.bax(mn.uyg(), false);
+        if (LoginManager.IsSkin11)
+        {
+            mDuononoRoomPage.GetComponent<UIPointGameHallPage>().OpenHallPage("5");
+            return true;
+        }
         mDuononoRoomPage.GetComponentInChildren<UIRoomDuominoPage>().InitPage("5");
         return true;
     }

@@ -32,6 +32,11 @@ public class JosnConfigData
     public string assetbundle_url;
     [SerializeField]
     public List<IPData> ip_data;
+    /// <summary>
+    /// Picks the 3-D point game client for Domino (game 5), as skin 11 does; off when absent.
+    /// </summary>
+    [SerializeField]
+    public bool point_game;
 }
 
 /// <summary>
@@ -73,6 +78,7 @@ public class UILogo : MonoBehaviour
             if (tempvestData != null && tempvestData.ip_data.Count > 0)
             {
                 GameManager.GetInstance().JsonConfig = tempvestData;
+                LoginManager.IsSkin11 = LoginManager.IsSkin11 || tempvestData.point_game;
                 // Only a valid config moves on to the download state.
                 StateMachine.ChangeState("CStateDownload", false);
             }

@@ -512,7 +512,7 @@ namespace Lorvivio
                     _freeGameLst.Add(m_FreeGamesquareV.transform.DOScale(1f, ConstDefine.LORVIVIO_FREEGAMEFREEGAMEFREE_TIME).SetEase(Ease.OutBack));
                 }
               
-                Debug.Log("DBG w1");yield return new WaitForSeconds(ConstDefine.LORVIVIO_FREEGAMEFREEGAMEFREE_TIME);Debug.Log("DBG w1 done");
+                yield return new WaitForSeconds(ConstDefine.LORVIVIO_FREEGAMEFREEGAMEFREE_TIME);
 
                 foreach (var v in _freeGameLst)
                 {
@@ -620,7 +620,7 @@ namespace Lorvivio
                 // Clearing this lets SpinWheel and the auto scheduler run again. The immediate
                 // schedule starts the first free spin.
                 _bIsFreeGameWill = false;
-                ScheduleNextAuto(true);Debug.Log("DBG end " + _iFreeTimes + " " + _curGameStatus + " " + _fAutoNextTime + " " + IsOnGameing + " " + _fLocalResendOrRecetStartTime);
+                ScheduleNextAuto(true);
             }
 
 

@@ -457,6 +457,9 @@ namespace GameServer
             Settle(room);
         }
 
+        /// <summary>
+        /// Takes the stake; the table then shows the chips left beside it (totalJetton).
+        /// </summary>
         private static void Stake(Room room, Round round, int chair, int bet)
         {
             round.Bets[chair] = bet;
@@ -464,7 +467,7 @@ namespace GameServer
             SC_SUBS_SEND_BET reply = new SC_SUBS_SEND_BET();
             reply.iCharId = chair;
             reply.betCount = bet;
-            reply.totalJetton = room.Jettons[chair];
+            reply.totalJetton = room.Jettons[chair] - bet;
             reply.allPacketJetton = room.Chairs[chair].Coin;
             reply.logicSeq = ++room.LogicSeq;
             room.SendGame(2, reply);
@@ -563,7 +566,7 @@ namespace GameServer
             {
                 if (room.Chairs[i] != null && round.Bets[i] > 0)
                 {
-                    stakes.Add(new betSure { charId = i, bet = round.Bets[i], totalJetton = room.Jettons[i], allPacketJetton = room.Chairs[i].Coin });
+                    stakes.Add(new betSure { charId = i, bet = round.Bets[i], totalJetton = room.Jettons[i] - round.Bets[i], allPacketJetton = room.Chairs[i].Coin });
                 }
             }
             SC_SUBS_GAME_STOP_BET stop = new SC_SUBS_GAME_STOP_BET();

@@ -129,27 +129,20 @@ namespace GameServer
 
         public static void Register()
         {
-            Handler rooms = Server.Commands[CommandId.CMD_QUERY_ROOMLIST];
-            Server.Commands[CommandId.CMD_QUERY_ROOMLIST] = (session, json) =>
-            {
-                CS_CMD_QUERY_ROOMLIST request = JsonUtility.FromJson<CS_CMD_QUERY_ROOMLIST>(json);
-                if (RoomTypes.ContainsKey(request.body.gameid))
-                {
-                    QueryRoomList(session, request.body.gameid);
-                }
-                else
-                {
-                    rooms(session, json);
-                }
-            };
             Server.Commands[CommandId.CMD_LEAVE_NUMBERGAME_LOBBY] = LeaveLobby;
+            // The number games' own room lists; their tables are entered as the generic rooms are,
+            // the enter reply naming the player who asked.
             Handler enter = Server.Commands[CommandId.CMD_ROOM_ENTER];
-            Server.Commands[CommandId.CMD_ROOM_ENTER] = (session, json) =>
+            foreach (string game in RoomTypes.Keys)
             {
-                entering = session;
-                enter(session, json);
-                entering = null;
-            };
+                Server.GameCommands[(CommandId.CMD_QUERY_ROOMLIST, game)] = QueryRoomList;
+                Server.GameCommands[(CommandId.CMD_ROOM_ENTER, game)] = (session, json) =>
+                {
+                    entering = session;
+                    enter(session, json);
+                    entering = null;
+                };
+            }
 
             RoomHandlers.RoomPrivate[RouletteId] = RouletteRoomInfo;
             RoomHandlers.RoomPrivate[SicboId] = SicboRoomInfo;
@@ -187,8 +180,9 @@ namespace GameServer
         /// <summary>
         /// Every table of the game, with its stake range, its watchers and its last numbers.
         /// </summary>
-        private static void QueryRoomList(Session session, string gameId)
+        private static void QueryRoomList(Session session, string json)
         {
+            string gameId = JsonUtility.FromJson<CS_CMD_QUERY_ROOMLIST>(json).body.gameid;
             List<RouletteProto.oneRoom> list = new List<RouletteProto.oneRoom>();
             foreach (int type in RoomTypes[gameId])
             {

@@ -57,6 +57,7 @@ namespace GameServer
                 CashCoveHandlers.Register();
                 SDDeluxeHandlers.Register();
                 BirdsPartyHandlers.Register();
+                LormelixGemsHandlers.Register();
             }
 
             HttpListener listener = new HttpListener();

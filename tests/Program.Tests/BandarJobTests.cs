@@ -68,7 +68,7 @@ namespace Program.Tests
 
             // The stand-ins sit at random chairs; the player takes the first free one.
             int seat = 0;
-            while (!ClientRun.Screen().Contains(seats + "/" + seat + "/imgSit  Button"))
+            while (!ClientRun.Screen().Contains(seats + "/" + seat + "/playerName  Text \"\""))
             {
                 seat++;
             }
@@ -87,11 +87,16 @@ namespace Program.Tests
             PlayerLoop.RunFor(1);
             ClientRun.Click("DyUIRoot/" + stakesPage + "/mConfirm");
 
-            string won = seats + "/" + seat + "/winOrLoss/Text  Text \"" + format(Stake) + "\"";
-            string lost = seats + "/" + seat + "/winOrLoss/Text  Text \"" + format(-Stake) + "\"";
-            Assert.True(PlayerLoop.RunUntil(() => ClientRun.Screen().Contains(won) || ClientRun.Screen().Contains(lost), 15), ClientRun.Screen());
-            long win = ClientRun.Screen().Contains(won) ? Stake : -Stake;
+            // The round ends with the seat showing the stake won (ADU Q shows a loss only on the
+            // chips) and its chips after it.
+            server::GameServer.Account account = server::GameServer.Accounts.Find(login);
+            Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count > 0, 20), ClientRun.Screen());
+            long win = account.Rounds[0].Win > 0 ? Stake : -Stake;
             Assert.True(ClientRun.WaitFor(seats + "/" + seat + "/playerJetton  Text \"" + format(TakeIn + win) + "\"", 5), ClientRun.Screen());
+            if (win > 0)
+            {
+                Assert.Contains(seats + "/" + seat + "/winOrLoss/Text  Text \"" + format(win) + "\"", ClientRun.Screen());
+            }
 
             ClientRun.Click(lobbyButton);
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(server::GameServer.Accounts.StartingCoin + win) + "\"", 15), ClientRun.Screen());

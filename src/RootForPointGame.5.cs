@@ -363,8 +363,12 @@ public partial class RootForPointGame : MonoBehaviour
 
         // Forces IniChairMax to compute the seat cap again for this room.
         RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum = -1;
-        // Seats are ordered before the game map is cleared.
+        // Seats are ordered before the game map is cleared; the 3-D table is built for the room's
+        // size first, and the room's snapshot is shown on the ordered seats.
+        mMaxPlayer = RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember;
+        SetMaxTableNum(mMaxPlayer);
         RefreshPlayerSeat();
+        RefreshRoomInfo();
         RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
     }
 

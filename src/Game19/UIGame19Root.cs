@@ -204,6 +204,11 @@ namespace Game19
             _instance = this;
         }
 
+        private void Start()
+        {
+            MyStart();
+        }
+
         internal void MyStart()
         {
             RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BGINGAME), true);

@@ -81,8 +81,9 @@ namespace GameServer
 
         private static readonly Dictionary<string, Game> games = new Dictionary<string, Game>
         {
-            // Two dice; the point is their sum.
-            { "8", new Game { Letter = "D", Chairs = 8, Deal = () => new[] { random.Next(1, 7), random.Next(1, 7) }, Point = hand => hand[0] + hand[1] } },
+            // Two dice; the point is the last digit of their sum, a double six above all, as the
+            // seats show them.
+            { "8", new Game { Letter = "D", Chairs = 8, Deal = () => new[] { random.Next(1, 7), random.Next(1, 7) }, Point = hand => hand[0] == 6 && hand[1] == 6 ? 10 : (hand[0] + hand[1]) % 10 } },
             // Two dominoes, each written as its two halves' pips (tens and units); the point is all
             // the pips modulo 10.
             { "9", new Game { Letter = "Q", Chairs = 9, Deal = () => Draw(Dominoes(), 2), Point = Pips } },

@@ -55,6 +55,7 @@ namespace GameServer
                 DominoHandlers.Register();
                 LotteryHandlers.Register();
                 CashCoveHandlers.Register();
+                SuperDragonHandlers.Register();
                 SDDeluxeHandlers.Register();
                 BirdsPartyHandlers.Register();
                 LormelixGemsHandlers.Register();

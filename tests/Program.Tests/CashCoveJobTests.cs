@@ -1,4 +1,5 @@
 extern alias server;
+using UnityEngine;
 using Xunit;
 
 namespace Program.Tests

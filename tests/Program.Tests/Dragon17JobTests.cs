@@ -50,7 +50,8 @@ namespace Program.Tests
                 if (win == 0)
                 {
                     Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
-                    PlayerLoop.RunFor(10);
+                    // The spin button takes taps again once the reels have landed.
+                    Assert.True(ClientRun.WaitFor(Root + "m_GameButtonScpV/m_SpinButton  Button\n", 15), ClientRun.Screen());
                     continue;
                 }
                 Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(win) + "\"", 30), ClientRun.Screen());

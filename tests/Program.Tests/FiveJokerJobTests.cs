@@ -39,9 +39,14 @@ namespace Program.Tests
             // Hands until one wins: the deal takes the stake, a lost draw leaves the balance as it
             // is; a win waits on the table until the player keeps it, which pays it in.
             long win = PlayUntilWin(account, ref balance);
-            ClientRun.Click("UIGame30Root/saveBtn");
+            // The table counts the win in only once the cards have turned; a save before that
+            // shows the balance without it, so the player saves again.
             balance += win;
-            Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"", 15), ClientRun.Screen());
+            for (int save = 0; save < 4 && !ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"", 4); save++)
+            {
+                ClientRun.Click("UIGame30Root/saveBtn");
+            }
+            Assert.Contains("UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"", ClientRun.Screen());
             PlayerLoop.RunFor(3);
 
             // The next win is gambled on red: a right guess shows the doubled win on the gamble

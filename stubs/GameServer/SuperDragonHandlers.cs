@@ -1,0 +1,307 @@
+// The stand-in game server, not the real one: Super Dragon (19), the room list, a room of one's own, the spin and the held reels.
+using System;
+using System.Collections.Generic;
+using ClientProto;
+using SuperDragonProto;
+using JsonUtility = UnityEngine.JsonUtility;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Each player plays alone in the room they enter. A spin (sub 1) takes the stake, the bet
+    /// (sent in tenths) times the room type, from the balance and draws the three rows of the
+    /// three reels with a Random among the client's dragons (enDragon, the empty place between two
+    /// dragons among them). The middle row pays: three dragons of one colour that colour's odds,
+    /// three of mixed colours the odds of any, each times the stake; the win is sent in
+    /// hundredths. The player stops the reels one by one (sub 19); the reply names the reels
+    /// stopped so far.
+    /// </summary>
+    public static class SuperDragonHandlers
+    {
+        private const string GameId = "19";
+
+        /// <summary>
+        /// The room types: the stake's multiplier.
+        /// </summary>
+        private static readonly int[] RoomTypes = { 1, 2, 5 };
+
+        private const int RoomsPerType = 10;
+
+        /// <summary>
+        /// The bets, in tenths, as the client sends them.
+        /// </summary>
+        private static readonly int[] Bets = { 100, 200, 500, 1000 };
+
+        /// <summary>
+        /// The odds of each win type (enWinSuperDragonType, the client reads them by type - 1).
+        /// </summary>
+        private static readonly GameOddsUnit[] Odds =
+        {
+            new GameOddsUnit { type = (int)enWinSuperDragonType.enWinSuperDragonType_BLUE, odds = 20 },
+            new GameOddsUnit { type = (int)enWinSuperDragonType.enWinSuperDragonType_BLACK, odds = 10 },
+            new GameOddsUnit { type = (int)enWinSuperDragonType.enWinSuperDragonType_RED, odds = 5 },
+            new GameOddsUnit { type = (int)enWinSuperDragonType.enWinSuperDragonType_ANY, odds = 2 },
+        };
+
+        private static readonly Random random = new Random();
+
+        private static readonly Dictionary<Account, Room> rooms = new Dictionary<Account, Room>();
+
+        private static long periode;
+
+        /// <summary>
+        /// LogicSeq counts the game messages the client counts (spin, bet, auto times); each reply
+        /// carries it. Held lists the reels stopped in the current spin.
+        /// </summary>
+        private class Room
+        {
+            public int Id;
+
+            public int RoomType;
+
+            public int LogicSeq;
+
+            public int Bet = Bets[0];
+
+            public readonly List<int> Held = new List<int>();
+        }
+
+        public static void Register()
+        {
+            Server.GameCommands[(CommandId.CMD_QUERY_ROOMLIST, GameId)] = QueryRoomList;
+            Server.GameCommands[(CommandId.CMD_ROOM_ENTER, GameId)] = EnterRoom;
+            Server.GameMessages[(GameId, (int)SuperDragonSubCmd.SUBS_GAME_START)] = GameStart;
+            Server.GameMessages[(GameId, (int)SuperDragonSubCmd.SUBS_BROAD_CHANGE_BET)] = ChangeBet;
+            Server.GameMessages[(GameId, (int)SuperDragonSubCmd.SUBS_SET_AUTO_TIMES)] = SetAutoTimes;
+            Server.GameMessages[(GameId, (int)SuperDragonSubCmd.SUBS_REFRESH_BALANCE)] = RefreshBalance;
+            Server.GameMessages[(GameId, (int)SuperDragonSubCmd.SUBS_HOLD_REEL)] = HoldReel;
+        }
+
+        private static void SendGame(Session session, int subcmd, object privatedata)
+        {
+            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
+            message.gameid = GameId;
+            message.subcmd = subcmd;
+            message.body = new SC_CMD_GAME_MESSAGE_body();
+            message.body.privatedata = JsonUtility.ToJson(privatedata);
+            session.Send(CommandId.CMD_GAME_MESSAGE, message);
+        }
+
+        private static T Private<T>(string json)
+        {
+            return JsonUtility.FromJson<T>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
+        }
+
+        /// <summary>
+        /// The win type of the middle row: one colour, any three dragons, or none.
+        /// </summary>
+        private static enWinSuperDragonType WinType(int[] middle)
+        {
+            if (Array.IndexOf(middle, (int)enDragon.enDragon_EMPTY) >= 0)
+            {
+                return enWinSuperDragonType.enWinSuperDragonType_NONE;
+            }
+            if (middle[0] == middle[1] && middle[1] == middle[2])
+            {
+                return (enWinSuperDragonType)middle[0];
+            }
+            return enWinSuperDragonType.enWinSuperDragonType_ANY;
+        }
+
+        /// <summary>
+        /// The rooms of the asked room type; a room shows the name of the player in it. The player
+        /// asking is back at the room page, so out of any room.
+        /// </summary>
+        private static void QueryRoomList(Session session, string json)
+        {
+            CS_CMD_QUERY_ROOMLIST request = JsonUtility.FromJson<CS_CMD_QUERY_ROOMLIST>(json);
+            rooms.Remove(session.Account);
+            int roomType = Array.IndexOf(RoomTypes, request.body.roomtype) >= 0 ? request.body.roomtype : RoomTypes[0];
+            SC_SUBS_QUERY_ROOMLIST reply = new SC_SUBS_QUERY_ROOMLIST();
+            reply.roomType = roomType;
+            reply.willShowMessage = string.Empty;
+            reply.roomTypeList = RoomTypes;
+            reply.showJetton = session.Account.Coin;
+            reply.gameOddsList = Odds;
+            reply.roomList = new RoomUnit[RoomsPerType];
+            for (int i = 0; i < RoomsPerType; i++)
+            {
+                int roomId = roomType * 100 + i + 1;
+                string playerName = string.Empty;
+                foreach (KeyValuePair<Account, Room> inRoom in rooms)
+                {
+                    if (inRoom.Value.Id == roomId)
+                    {
+                        playerName = inRoom.Key.Name;
+                    }
+                }
+                reply.roomList[i] = new RoomUnit { roomId = roomId, playerName = playerName, bIsCanPlay = playerName.Length == 0 };
+            }
+            SendGame(session, 7, reply);
+        }
+
+        /// <summary>
+        /// Puts the player in the room alone, seated in the common game; the room's state goes in
+        /// roomInfo.fixRoomPrivate. A room another player is in is refused.
+        /// </summary>
+        private static void EnterRoom(Session session, string json)
+        {
+            CS_CMD_ROOM_ENTER request = JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json);
+            Account account = session.Account;
+            int roomId = int.Parse(request.body.roomid);
+            SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
+            reply.body = new SC_CMD_ROOM_ENTER_body();
+            reply.body.gameid = GameId;
+            reply.body.roomid = request.body.roomid;
+            reply.body.errmsg = string.Empty;
+            foreach (KeyValuePair<Account, Room> inRoom in rooms)
+            {
+                if (inRoom.Value.Id == roomId && inRoom.Key != account)
+                {
+                    reply.body.errmsg = "Another player is in this room";
+                    session.Send(CommandId.CMD_ROOM_ENTER, reply);
+                    return;
+                }
+            }
+            Room room = new Room();
+            room.Id = roomId;
+            room.RoomType = Math.Max(1, roomId / 100);
+            rooms[account] = room;
+
+            TableInfo info = new TableInfo();
+            info.gameUniqueId = (int)periode;
+            info.gameStatus = Evrolia.GameState.enGameState_In_CommonGame;
+            info.logicSeq = room.LogicSeq;
+            info.playerState = 6;
+            info.lastSubMessage = string.Empty;
+            info.sceneInfo = string.Empty;
+            info.betCnt = room.Bet;
+            info.roomType = room.RoomType;
+            info.betArry = Bets;
+            info.curTimestamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            info.haveHoldReelList = new int[0];
+            info.gameOddsList = Odds;
+
+            reply.body.result = true;
+            reply.body.memberlist = new[] { new RoomMember { chair = 0, id = account.Id, name = account.Name, icon = account.Icon, jetton = account.Coin, ip = string.Empty } };
+            reply.body.roomInfo = new FixRoomInfo { roomId = request.body.roomid, roomtype = room.RoomType, maxmember = 1, fixRoomPrivate = JsonUtility.ToJson(info) };
+            session.Send(CommandId.CMD_ROOM_ENTER, reply);
+        }
+
+        /// <summary>
+        /// The player's room, its LogicSeq counting the message being answered when counted.
+        /// </summary>
+        private static Room RoomOf(Session session, bool counted)
+        {
+            Room room;
+            if (rooms.TryGetValue(session.Account, out room) && counted)
+            {
+                room.LogicSeq++;
+            }
+            return room;
+        }
+
+        private static void SendBalance(Session session, Room room)
+        {
+            long coin = session.Account.Coin;
+            SendGame(session, (int)SuperDragonSubCmd.SUBS_REFRESH_BALANCE, new SC_SUBS_REFRESH_BALANCE { nowCoin = (int)coin, allPacketJetton = coin, logicSeq = room == null ? 0 : room.LogicSeq });
+        }
+
+        /// <summary>
+        /// Takes the stake, draws the rows and pays the middle one. A stake above the balance is
+        /// not spun: the balance is sent back unchanged.
+        /// </summary>
+        private static void GameStart(Session session, string json)
+        {
+            Room room = RoomOf(session, true);
+            CS_SUBS_GAME_START request = Private<CS_SUBS_GAME_START>(json);
+            Account account = session.Account;
+            long stake = room == null ? 0 : (long)request.iBet * room.RoomType / 10;
+            if (room == null || stake <= 0 || stake > account.Coin)
+            {
+                SendBalance(session, room);
+                return;
+            }
+            account.Coin -= stake;
+            room.Held.Clear();
+            int symbols = Enum.GetValues(typeof(enDragon)).Length;
+            SymbolList[] rows = new SymbolList[3];
+            for (int row = 0; row < 3; row++)
+            {
+                rows[row] = new SymbolList { Symbol = new int[3] };
+                for (int reel = 0; reel < 3; reel++)
+                {
+                    rows[row].Symbol[reel] = random.Next(symbols);
+                }
+            }
+            enWinSuperDragonType winType = WinType(rows[1].Symbol);
+            long win = 0;
+            foreach (GameOddsUnit odds in Odds)
+            {
+                if (odds.type == (int)winType)
+                {
+                    win = stake * odds.odds;
+                }
+            }
+            account.Coin += win;
+            account.RecordRound(GameId, room.Id.ToString(), stake, win);
+
+            SC_SUBS_GAME_START reply = new SC_SUBS_GAME_START();
+            reply.iLineBolck = rows;
+            reply.winPayLineInfo = win > 0 ? rows[1].Symbol : new int[0];
+            reply.iTotalWinScore = win * 100;
+            reply.autoTimes = 0;
+            reply.iBet = request.iBet;
+            reply.periode = ++periode;
+            reply.curJetton = account.Coin;
+            reply.logicSeq = room.LogicSeq;
+            reply.timestamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            reply.winType = (int)winType;
+            SendGame(session, (int)SuperDragonSubCmd.SUBS_GAME_START, reply);
+        }
+
+        /// <summary>
+        /// Stops a reel of the current spin; the reply names every reel stopped so far.
+        /// </summary>
+        private static void HoldReel(Session session, string json)
+        {
+            Room room = RoomOf(session, false);
+            CS_SUBS_HOLD_REEL request = Private<CS_SUBS_HOLD_REEL>(json);
+            if (room == null || request.reel < 0 || request.reel > 2)
+            {
+                return;
+            }
+            if (!room.Held.Contains(request.reel))
+            {
+                room.Held.Add(request.reel);
+            }
+            SendGame(session, (int)SuperDragonSubCmd.SUBS_HOLD_REEL, new SC_SUBS_HOLD_REEL { haveHoldReel = room.Held.ToArray(), logicSeq = room.LogicSeq });
+        }
+
+        private static void ChangeBet(Session session, string json)
+        {
+            Room room = RoomOf(session, true);
+            CS_SUBS_BROAD_CHANGE_BET request = Private<CS_SUBS_BROAD_CHANGE_BET>(json);
+            if (room == null || Array.IndexOf(Bets, request.bet) < 0)
+            {
+                return;
+            }
+            room.Bet = request.bet;
+            SendGame(session, (int)SuperDragonSubCmd.SUBS_BROAD_CHANGE_BET, new SC_SUBS_BROAD_CHANGE_BET { bet = room.Bet, logicSeq = room.LogicSeq });
+        }
+
+        private static void SetAutoTimes(Session session, string json)
+        {
+            Room room = RoomOf(session, true);
+            CS_SUBS_SET_AUTO_TIMES request = Private<CS_SUBS_SET_AUTO_TIMES>(json);
+            SendGame(session, (int)SuperDragonSubCmd.SUBS_SET_AUTO_TIMES, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes, logicSeq = room == null ? 0 : room.LogicSeq });
+        }
+
+        private static void RefreshBalance(Session session, string json)
+        {
+            Room room;
+            rooms.TryGetValue(session.Account, out room);
+            SendBalance(session, room);
+        }
+    }
+}

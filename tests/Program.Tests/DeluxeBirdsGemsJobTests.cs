@@ -1,0 +1,139 @@
+extern alias server;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// The Super Dragon Deluxe (20), Birds Party (21) and Lormelix Gems (25) jobs: from the slot hub
+    /// the game's item opens its room page, a room opens the game, and a spin takes the stake; once
+    /// the reels (or the birds) have landed, a won round shows its win and the balance shows the
+    /// stake taken and the win paid. Each spins until a round wins, at most eight times.
+    /// </summary>
+    [Collection("Client")]
+    public class DeluxeBirdsGemsJobTests
+    {
+        private const int Spins = 8;
+
+        /// <summary>
+        /// Logs in as login, opens the game's item in the slot hub and enters the first room with
+        /// the room page's button; returns the account, once the game shows the balance.
+        /// </summary>
+        private static server::GameServer.Account Enter(string login, string game, string enter, string balance)
+        {
+            ClientRun.Start();
+            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
+            ClientRun.Type("UILoginPage/mUserNameInputField", login);
+            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
+            ClientRun.Click("UILoginPage/mLoginButton");
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/" + game + "  Clickable", 2); tap++)
+            {
+                ClientRun.Click("GameList/17");
+            }
+            for (int tap = 0; tap < 3 && !ClientRun.WaitFor(enter + "  Button", 2); tap++)
+            {
+                ClientRun.Click("m_DragonScroll/Viewport/Content/" + game);
+            }
+            ClientRun.Click(enter);
+            Assert.True(ClientRun.WaitFor(balance + "  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            return server::GameServer.Accounts.Find(login);
+        }
+
+        /// <summary>
+        /// Taps spin until the server settles a new round (a tap while the last round still turns
+        /// lands it instead); returns that round.
+        /// </summary>
+        private static server::GameServer.RoundRecord Spin(server::GameServer.Account account, string spin)
+        {
+            int rounds = account.Rounds.Count;
+            Assert.True(PlayerLoop.RunUntil(() =>
+            {
+                if (account.Rounds.Count == rounds && Time.frameCount % 30 == 0)
+                {
+                    ClientRun.Click(spin);
+                }
+                return account.Rounds.Count > rounds;
+            }, 15), ClientRun.Screen());
+            return account.Rounds[rounds];
+        }
+
+        [Fact]
+        public void SuperDragonDeluxePaysTheMiddleRow()
+        {
+            const string Root = "Game20.UIGame20Root/";
+            server::GameServer.Account account = Enter("sdd1", "20", "UIRoomSuperDragonDeluxeForVertical/0[1]/m_PlayButton", Root + "m_PlayerInfoScp/m_PlayerChipsTextV");
+            long balance = 100000;
+            for (int spin = 0; spin < Spins; spin++)
+            {
+                server::GameServer.RoundRecord round = Spin(account, Root + "m_SpinButton");
+                Assert.Equal(1, round.Bet);
+                balance += round.Win - round.Bet;
+                // The reels turn while the button offers to stop them.
+                Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonV/m_BotDesText  Text \"EN KEY_EVROLIA_BUTTON_STOP_SORT\"", 5), ClientRun.Screen());
+                if (round.Win > 0)
+                {
+                    Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(round.Win) + "\"", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    return;
+                }
+                Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonV/m_BotDesText  Text \"EN KEY_EVROLIA_BUTTON_SPIN_SORT\"", 10), ClientRun.Screen());
+                Assert.Contains(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", ClientRun.Screen());
+            }
+            Assert.Fail("no winning spin in " + Spins);
+        }
+
+        [Fact]
+        public void BirdsPartyPaysTheBirdsItClears()
+        {
+            const string Root = "Game21.UIGame21Root/";
+            server::GameServer.Account account = Enter("birds1", "21", "UIRoomBirdsPartyForVertical/0[1]/m_PlayButton", Root + "m_PlayerInfoScp/m_PlayerChipsTextV");
+            long balance = 100000;
+            for (int spin = 0; spin < Spins; spin++)
+            {
+                server::GameServer.RoundRecord round = Spin(account, Root + "m_SpinButtonScp");
+                Assert.Equal(1, round.Bet);
+                balance += round.Win - round.Bet;
+                Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonScpV/m_TopDesText  Text \"EN KEY_EVROLIA_BUTTON_STOP\"", 5), ClientRun.Screen());
+                if (round.Win > 0)
+                {
+                    // Each clearing shows its count and pay beside the board; the round's total
+                    // shows as its win.
+                    Assert.True(ClientRun.WaitFor(Root + "m_MidSpriteScp/m_RightWinCountTextV  Text \"x", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_UIScp/m_WinTextV  Text \"WIN " + mp.bds(round.Win) + "\"", 20), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    return;
+                }
+                Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonScpV/m_TopDesText  Text \"EN KEY_EVROLIA_BUTTON_SPIN\"", 10), ClientRun.Screen());
+                Assert.Contains(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", ClientRun.Screen());
+            }
+            Assert.Fail("no winning spin in " + Spins);
+        }
+
+        [Fact]
+        public void LormelixGemsPaysItsLinesTimesTheWheel()
+        {
+            // The multiplier wheel that ends a spin is on the game's root, named "SVEnd".
+            const string Root = "SVEnd/";
+            server::GameServer.Account account = Enter("gems1", "25", "Game25Page/101[1]/mJoinButton", Root + "myMoneyS");
+            long balance = 100000;
+            for (int spin = 0; spin < Spins; spin++)
+            {
+                // A tap on the board spins; a tap while the reels turn stops them.
+                server::GameServer.RoundRecord round = Spin(account, Root + "fullScrBtn");
+                Assert.Equal(1, round.Bet);
+                Assert.True(ClientRun.WaitFor(Root + "myMoneyS  Text \"" + mp.bds(balance - 1) + "\"", 5), ClientRun.Screen());
+                balance += round.Win - round.Bet;
+                if (round.Win > 0)
+                {
+                    Assert.True(ClientRun.WaitFor(Root + "coinRewardS  Text \"LINE ", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "totalWinS  Text \"" + mp.bds(round.Win) + "\"", 20), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "myMoneyS  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    return;
+                }
+            }
+            Assert.Fail("no winning spin in " + Spins);
+        }
+    }
+}

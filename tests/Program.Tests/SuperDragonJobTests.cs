@@ -1,0 +1,64 @@
+extern alias server;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// The Super Dragon job: from the slot hub the Super Dragon item opens the room page, PLAY on
+    /// a room opens the game; a spin takes the stake (a bet of 10 in a room of type 1), a tap on
+    /// the spin button stops the three reels, and once they land a won round shows its win, paid
+    /// into the balance.
+    /// </summary>
+    [Collection("Client")]
+    public class SuperDragonJobTests
+    {
+        private const string Root = "Game19.UIGame19Root/";
+
+        [Fact]
+        public void ASpinLandsTheReelsAndPaysTheWin()
+        {
+            ClientRun.Start();
+            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
+            ClientRun.Type("UILoginPage/mUserNameInputField", "superdragon1");
+            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
+            ClientRun.Click("UILoginPage/mLoginButton");
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/19  Clickable", 2); tap++)
+            {
+                ClientRun.Click("GameList/17");
+            }
+            ClientRun.Click("m_DragonScroll/Viewport/Content/19");
+            PlayerLoop.RunFor(2);
+            ClientRun.Click("m_DragonScroll/Viewport/Content/19");
+            Assert.True(ClientRun.WaitFor("UIRoomSuperDragonForVertical/0[0]/m_PlayBtnText  Text \"PLAY\"", 5), ClientRun.Screen());
+            ClientRun.Click("UIRoomSuperDragonForVertical/0[0]/m_PlayButton");
+            Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+
+            // Spins until one wins, at most eight.
+            server::GameServer.Account account = server::GameServer.Accounts.Find("superdragon1");
+            long balance = 100000;
+            for (int spin = 0; spin < 8; spin++)
+            {
+                int rounds = account.Rounds.Count;
+                ClientRun.Click(Root + "m_SpinButtonV");
+                Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == rounds + 1, 5), ClientRun.Screen());
+                Assert.Equal(10, account.Rounds[rounds].Bet);
+                long win = account.Rounds[rounds].Win;
+                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance - 10) + "\"", 5), ClientRun.Screen());
+                balance += win - 10;
+                ClientRun.Click(Root + "m_SpinButtonV");
+                Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonV/m_TopDesText  Text \"EN KEY_EVROLIA_BUTTON_SPIN\"", 15), ClientRun.Screen());
+                if (win == 0)
+                {
+                    continue;
+                }
+                Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(win) + "\"", 5), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 5), ClientRun.Screen());
+                return;
+            }
+            Assert.Fail("no winning spin in eight");
+        }
+    }
+}

@@ -831,8 +831,9 @@ public partial class RootForPointGame : MonoBehaviour
     int GetMsgPlayerChair(int chair)
     {
         // Converts a server chair to a local index: chair 0 maps to itself and any other chair c
-        // maps to mMaxPlayer - c. For example, with 7 seats, chair 2 maps to 5.
-        return chair == 0 ? 0 : mMaxPlayer - chair;
+        // maps to mMaxPlayer - c. For example, with 7 seats, chair 2 maps to 5. An onlooker (no
+        // chair, -1) sees the table as from chair 0.
+        return chair <= 0 ? 0 : mMaxPlayer - chair;
     }
 
     public void ShowHoleCards(SC_SUBS_COMP_CARDS_RES cmpData)

@@ -345,6 +345,7 @@ namespace Evrolia
                 m_GambleScp = m_GambleRoot.GetComponent<UIGame17Gamble>();
                 m_GambleScp.winHide();
                 m_GambleScp.onlyJoined(_bIsMyPlayNow);
+                RequestSetAuto();
             }
 
         }

@@ -99,7 +99,40 @@ namespace GameServer
             /// The last round's game message (SC_CMD_GAME_MESSAGE), for the client to replay.
             /// </summary>
             public string LastMessage = string.Empty;
+
+            public int LineCount = FiveDragonsHandlers.LineCount;
+
+            /// <summary>
+            /// The free spins a spin with three scatters granted: the dragon choices left, the
+            /// chosen dragon's wild, the free spins played and granted, and what they won.
+            /// </summary>
+            public int DragonChoices;
+
+            public string FreeWild;
+
+            public int FreeUsed;
+
+            public int FreeTotal;
+
+            public long FreeWin;
+
+            /// <summary>
+            /// The win the gamble page stakes (0 with no gamble open) and the cards it has drawn.
+            /// </summary>
+            public long Gamble;
+
+            public List<int> CardHistory = new List<int>();
         }
+
+        /// <summary>
+        /// The scatters of the client's symbols table (its row DragonType.KEY_Scatter) a spin needs
+        /// for free spins, and the free spins a dragon choice grants.
+        /// </summary>
+        private const int ScattersForFreeSpins = 3;
+
+        private const int FreeSpins = 5;
+
+        private static string scatter;
 
         private static Handler otherRevertGame;
 
@@ -115,6 +148,12 @@ namespace GameServer
             Server.GameMessages[(GameId, 10)] = ChangeBet;
             Server.GameMessages[(GameId, 15)] = SetAutoTimes;
             Server.GameMessages[(GameId, 18)] = RefreshBalance;
+            Server.GameMessages[(GameId, 6)] = SelectDragon;
+            Server.GameMessages[(GameId, 2)] = FreeSpin;
+            Server.GameMessages[(GameId, 12)] = GambleStart;
+            Server.GameMessages[(GameId, 13)] = GambleSelect;
+            Server.GameMessages[(GameId, 14)] = GambleCollect;
+            Server.GameMessages[(GameId, 19)] = GambleCollect;
         }
 
         /// <summary>
@@ -177,18 +216,21 @@ namespace GameServer
             pool = new List<KeyValuePair<string, int[]>>();
             foreach (Dictionary<string, string> row in ReadTable("DragonSymbolPool"))
             {
-                int[] counts = new int[5];
+                int[] counts = new int[10];
                 for (int reel = 0; reel < 5; reel++)
                 {
                     counts[reel] = int.Parse(row["mMainReel" + (reel + 1)]);
+                    counts[reel + 5] = int.Parse(row["mFreeReel" + (reel + 1)]);
                 }
                 pool.Add(new KeyValuePair<string, int[]>(row["mSymbol"], counts));
             }
             wild = ReadTable("DragonSymbols")[(int)DragonType.KEY_Wild]["mShorthand"];
+            scatter = ReadTable("DragonSymbols")[(int)DragonType.KEY_Scatter]["mShorthand"];
         }
 
         /// <summary>
-        /// One symbol of a reel, drawn by the symbols' counts on it.
+        /// One symbol of a reel, drawn by the symbols' counts on it (reels 5-9: the free spins'
+        /// reels).
         /// </summary>
         private static string Draw(int reel)
         {
@@ -415,15 +457,9 @@ namespace GameServer
             minor += stake / 20;
             mini += stake / 10;
 
-            string[][] grid = new string[3][];
-            for (int row = 0; row < 3; row++)
-            {
-                grid[row] = new string[5];
-                for (int reel = 0; reel < 5; reel++)
-                {
-                    grid[row][reel] = Draw(reel);
-                }
-            }
+            string[][] grid = DrawGrid(0);
+            room.LineCount = request.LineCount;
+            room.Bet = request.iBet;
             List<PayLineData> wins = Pay(grid, request.LineCount, (long)request.iBet * room.RoomType / 10);
             long win = 0;
             foreach (PayLineData line in wins)
@@ -451,7 +487,189 @@ namespace GameServer
             reply.iLineCnt = request.LineCount;
             reply.periode = ++periode;
             reply.curJetton = account.Coin;
+            reply.bOpenGamble = true;
+            reply.bHaveSmallGame = Count(grid, scatter) >= ScattersForFreeSpins;
+            if (reply.bHaveSmallGame)
+            {
+                room.DragonChoices = 1;
+                room.FreeUsed = 0;
+                room.FreeTotal = 0;
+                room.FreeWin = 0;
+            }
+            room.Gamble = win;
             room.LastMessage = JsonUtility.ToJson(SendGame(session, 1, reply));
+        }
+
+        /// <summary>
+        /// Three rows of five reels (reel offset 5: the free spins' reels), row 0 the top.
+        /// </summary>
+        private static string[][] DrawGrid(int reelOffset)
+        {
+            string[][] grid = new string[3][];
+            for (int row = 0; row < 3; row++)
+            {
+                grid[row] = new string[5];
+                for (int reel = 0; reel < 5; reel++)
+                {
+                    grid[row][reel] = Draw(reel + reelOffset);
+                }
+            }
+            return grid;
+        }
+
+        private static int Count(string[][] grid, string symbol)
+        {
+            int count = 0;
+            foreach (string[] row in grid)
+            {
+                count += Array.FindAll(row, cell => cell == symbol).Length;
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// The player's choice of dragon (its wild) after a spin granted free spins: it grants
+        /// the free spins, which the client then asks for one by one (sub 2).
+        /// </summary>
+        private static void SelectDragon(Session session, string json)
+        {
+            Room room = RoomOf(session);
+            CS_SUBS_GAME_SMALLGAME_SELECT_DRAGON request = Private<CS_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(json);
+            if (room == null || room.DragonChoices <= 0)
+            {
+                return;
+            }
+            room.DragonChoices--;
+            room.FreeWild = request.SelectWildName;
+            room.FreeTotal += FreeSpins;
+            room.LastMessage = JsonUtility.ToJson(SendGame(session, 6, new SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON
+            {
+                SelectWildName = room.FreeWild, PayLineNum = room.LineCount, rmaindSelectDragonTimes = room.DragonChoices, iBet = room.Bet,
+                GrandScore = grand, MajorScore = major, MinorScore = minor, MiniScore = mini,
+                curFreeTimes = room.FreeUsed, curTotalFreeTimes = room.FreeTotal, logicSeq = room.LogicSeq, bOpenGamble = true
+            }));
+        }
+
+        /// <summary>
+        /// One free spin: no stake; the reels are drawn from the free spins' columns of the symbol
+        /// pool and paid as a spin of the last bet; three scatters grant another dragon choice.
+        /// </summary>
+        private static void FreeSpin(Session session, string json)
+        {
+            Room room = RoomOf(session);
+            if (room == null || room.FreeUsed >= room.FreeTotal)
+            {
+                SendBalance(session, room);
+                return;
+            }
+            Account account = session.Account;
+            room.FreeUsed++;
+            string[][] grid = DrawGrid(5);
+            List<PayLineData> wins = Pay(grid, room.LineCount, (long)room.Bet * room.RoomType / 10);
+            long win = 0;
+            foreach (PayLineData line in wins)
+            {
+                win += line.winScore;
+            }
+            account.Coin += win;
+            room.FreeWin += win;
+            account.RecordRound(GameId, room.Id.ToString(), 0, win);
+            bool more = Count(grid, scatter) >= ScattersForFreeSpins;
+            if (more)
+            {
+                room.DragonChoices++;
+            }
+
+            SC_SUBS_GAME_SMALLGAME_START reply = new SC_SUBS_GAME_SMALLGAME_START();
+            reply.curUseFreeTimes = room.FreeUsed;
+            reply.curTotalFreeTimes = room.FreeTotal;
+            reply.rmaindSelectDragonTimes = room.DragonChoices;
+            reply.PayLineNum = room.LineCount;
+            reply.GrandScore = grand;
+            reply.MajorScore = major;
+            reply.MinorScore = minor;
+            reply.MiniScore = mini;
+            reply.iLineBolck = new SymbolList[3];
+            for (int row = 0; row < 3; row++)
+            {
+                reply.iLineBolck[row] = new SymbolList { row = row, Symbol = grid[row] };
+            }
+            reply.winPayLineInfo = wins.ToArray();
+            reply.iTotalWinScore = room.FreeWin;
+            reply.bAddSmallGame = more;
+            reply.logicSeq = room.LogicSeq;
+            reply.timestamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            reply.bOpenGamble = true;
+            reply.curJetton = account.Coin;
+            room.Gamble = room.FreeWin;
+            room.LastMessage = JsonUtility.ToJson(SendGame(session, 2, reply));
+        }
+
+        /// <summary>
+        /// Opens the gamble on the last round's win: the win leaves the balance as the stake.
+        /// </summary>
+        private static void GambleStart(Session session, string json)
+        {
+            Room room = RoomOf(session);
+            if (room == null || room.Gamble <= 0 || room.Gamble > session.Account.Coin)
+            {
+                SendBalance(session, room);
+                return;
+            }
+            session.Account.Coin -= room.Gamble;
+            room.LastMessage = JsonUtility.ToJson(SendGame(session, 12, new SC_SUBS_GAMBLE_SELECT_START { GambleAmount = room.Gamble, cardHistory = room.CardHistory.ToArray(), logicSeq = room.LogicSeq }));
+        }
+
+        /// <summary>
+        /// A guess on the next card, drawn with a Random (suit = value / 16: 0 diamonds, 1 clubs,
+        /// 2 hearts, 3 spades): the right colour doubles the stake, the right suit makes it four
+        /// times, a wrong guess loses it.
+        /// </summary>
+        private static void GambleSelect(Session session, string json)
+        {
+            Room room = RoomOf(session);
+            CS_SUBS_GAMBLE_SELECT request = Private<CS_SUBS_GAMBLE_SELECT>(json);
+            if (room == null || room.Gamble <= 0)
+            {
+                SendBalance(session, room);
+                return;
+            }
+            int suit = random.Next(4);
+            int card = suit * 16 + random.Next(1, 14);
+            bool red = suit == 0 || suit == 2;
+            enCardSelect guess = (enCardSelect)request.selectNextCardSuit;
+            int[] suits = { (int)enCardSelect.enCardSelect_FANGKUAI, (int)enCardSelect.enCardSelect_MEIHUA, (int)enCardSelect.enCardSelect_HONGXIN, (int)enCardSelect.enCardSelect_HEITAO };
+            if (guess == enCardSelect.enCardSelect_RED || guess == enCardSelect.enCardSelect_BLACK)
+            {
+                room.Gamble = red == (guess == enCardSelect.enCardSelect_RED) ? room.Gamble * 2 : 0;
+            }
+            else
+            {
+                room.Gamble = suits[suit] == (int)guess ? room.Gamble * 4 : 0;
+            }
+            room.CardHistory.Add(card);
+            if (room.CardHistory.Count > 5)
+            {
+                room.CardHistory.RemoveAt(0);
+            }
+            session.Account.RecordRound(GameId, room.Id.ToString(), 0, room.Gamble);
+            room.LastMessage = JsonUtility.ToJson(SendGame(session, 13, new SC_SUBS_GAMBLE_SELECT { selectNextCardSuit = request.selectNextCardSuit, GambleAmount = room.Gamble, cardValue = card, cardHistory = room.CardHistory.ToArray(), logicSeq = room.LogicSeq }));
+        }
+
+        /// <summary>
+        /// Leaves the gamble (sub 14 closes the page, sub 19 collects): what it stands at is paid.
+        /// </summary>
+        private static void GambleCollect(Session session, string json)
+        {
+            Room room = RoomOf(session);
+            int subcmd = JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).subcmd;
+            if (room == null)
+            {
+                return;
+            }
+            session.Account.Coin += room.Gamble;
+            room.Gamble = 0;
+            room.LastMessage = JsonUtility.ToJson(SendGame(session, subcmd, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = room.LogicSeq }));
         }
 
         private static void JackpotPool(Session session, string json)

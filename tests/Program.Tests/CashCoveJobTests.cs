@@ -33,8 +33,9 @@ namespace Program.Tests
             ClientRun.Click("m_DragonScroll/Viewport/Content/18");
             PlayerLoop.RunFor(2);
             ClientRun.Click("m_DragonScroll/Viewport/Content/18");
-            Assert.True(ClientRun.WaitFor("UIRoomCashCoveForVertical/0[0]/m_PlayBtnText  Text \"PLAY\"", 5), ClientRun.Screen());
-            ClientRun.Click("UIRoomCashCoveForVertical/0[0]/m_PlayButton");
+            Assert.True(ClientRun.WaitFor("/m_NumText  Text \"101\"", 5), ClientRun.Screen());
+            PlayerLoop.RunFor(1);
+            ClientRun.Click(RowOf("101") + "/m_PlayButton");
             Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
 
             // Spins until one wins, at most eight.
@@ -62,6 +63,22 @@ namespace Program.Tests
                 return;
             }
             Assert.Fail("no winning spin in eight");
+        }
+
+        /// <summary>
+        /// The path of the room page's row that shows the room number (the rows are named by their
+        /// place in the list, in two pools).
+        /// </summary>
+        private static string RowOf(string roomId)
+        {
+            foreach (string line in ClientRun.Screen().Split('\n'))
+            {
+                if (line.StartsWith("DyUIRoot/UIRoomCashCoveForVertical/") && line.EndsWith("/m_NumText  Text \"" + roomId + "\""))
+                {
+                    return line.Substring(0, line.IndexOf("/m_NumText"));
+                }
+            }
+            return null;
         }
     }
 }

@@ -70,8 +70,9 @@ namespace Program.Tests
                 server::GameServer.RoundRecord round = Spin(account, Root + "m_SpinButton");
                 Assert.Equal(1, round.Bet);
                 balance += round.Win - round.Bet;
-                // The reels turn while the button offers to stop them.
+                // The reels turn while the button offers to stop them; a tap lands them.
                 Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonV/m_BotDesText  Text \"EN KEY_EVROLIA_BUTTON_STOP_SORT\"", 5), ClientRun.Screen());
+                ClientRun.Click(Root + "m_SpinButton");
                 if (round.Win > 0)
                 {
                     Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(round.Win) + "\"", 10), ClientRun.Screen());
@@ -127,6 +128,7 @@ namespace Program.Tests
                 balance += round.Win - round.Bet;
                 if (round.Win > 0)
                 {
+                    ClientRun.Click(Root + "fullScrBtn");
                     Assert.True(ClientRun.WaitFor(Root + "coinRewardS  Text \"LINE ", 10), ClientRun.Screen());
                     Assert.True(ClientRun.WaitFor(Root + "totalWinS  Text \"" + mp.bds(round.Win) + "\"", 20), ClientRun.Screen());
                     Assert.True(ClientRun.WaitFor(Root + "myMoneyS  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// The 3-D Domino job (the point game, game 5 with point_game on in the client's config): from the
+    /// lobby's game item 5 the hall lists the rooms, and a room opens the 3-D table. The config line and
+    /// the view table's scene 5 (its "Point5" lines) are switched for this run and restored after.
+    /// </summary>
+    [Collection("Client")]
+    public class PointGameJobTests
+    {
+        [Fact]
+        public void HallListsTheRoomsAndARoomOpensTheTable()
+        {
+            string config = Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "NGameConfig.txt");
+            string views = Path.Combine(AppContext.BaseDirectory, "Resources", "Views.txt");
+            string configText = File.ReadAllText(config);
+            string viewsText = File.ReadAllText(views);
+            FieldInfo table = typeof(GameObject).Assembly.GetType("UnityEngine.Views").GetField("s_Table", BindingFlags.Static | BindingFlags.NonPublic);
+            try
+            {
+                File.WriteAllText(config, configText.Replace("]}", "],\"point_game\":true}"));
+                File.WriteAllText(views, string.Join("\n", Array.ConvertAll(viewsText.Split('\n'),
+                    line => line.StartsWith("5:") ? "Game5:" + line.Substring(2) : line.StartsWith("Point5:") ? line.Substring(5) : line)));
+                table.SetValue(null, null);
+
+                ClientRun.Start();
+                Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
+                Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
+                ClientRun.Type("UILoginPage/mUserNameInputField", "point1");
+                ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
+                ClientRun.Click("UILoginPage/mLoginButton");
+                Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"point1\"", 30), ClientRun.Screen());
+                // A tap on the item brings it to the carousel's centre; a tap there opens the hall.
+                Assert.True(PlayerLoop.RunUntil(() =>
+                {
+                    ClientRun.Click("GameList/5");
+                    PlayerLoop.RunFor(1);
+                    return ClientRun.Screen().Contains("PointGameRoomPage/mItemCache/201/mIndexText  Text \"201\"");
+                }, 10), ClientRun.Screen());
+                ClientRun.Click("PointGameRoomPage/mItemCache/201/mRoomPageItemButton");
+                Assert.True(ClientRun.WaitFor("RootForPointGame/m_3DController", 10), ClientRun.Screen());
+            }
+            finally
+            {
+                File.WriteAllText(config, configText);
+                File.WriteAllText(views, viewsText);
+                table.SetValue(null, null);
+            }
+        }
+    }
+}

@@ -49,6 +49,8 @@ namespace Program.Tests
             }
             ClientRun.Click("mGame4PlayerArray/" + seat + "/mSitdownButton");
             Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
+            // The page listens to its buttons from its Start, a frame after it shows.
+            PlayerLoop.RunFor(0.5f);
             ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
             Assert.True(ClientRun.WaitFor("mUIGame4PlayerPokerGame/mNickName  Text \"" + name + "\"", 10), ClientRun.Screen());
             Assert.True(PlayerLoop.RunUntil(() =>

@@ -8,7 +8,7 @@ namespace Program.Tests
 {
     /// <summary>
     /// The 3-D Domino job (the point game, game 5 with point_game on in the client's config): from the
-    /// lobby's game item 5 the hall lists the rooms, and a room opens the 3-D table. The config line and
+    /// lobby's game item 5 the hall lists the rooms, and a room opens the 3-D table, which shows the room and its stake. The config line and
     /// the view table's scene 5 (its "Point5" lines) are switched for this run and restored after.
     /// </summary>
     [Collection("Client")]
@@ -44,7 +44,15 @@ namespace Program.Tests
                     return ClientRun.Screen().Contains("PointGameRoomPage/mItemCache/201/mIndexText  Text \"201\"");
                 }, 10), ClientRun.Screen());
                 ClientRun.Click("PointGameRoomPage/mItemCache/201/mRoomPageItemButton");
-                Assert.True(ClientRun.WaitFor("RootForPointGame/m_3DController", 10), ClientRun.Screen());
+                // The table shows the room it opened and its stake.
+                Assert.True(ClientRun.WaitFor("RootForPointGame/mChipsText  Text \"100\"", 10), ClientRun.Screen());
+                Assert.Matches("RootForPointGame/mTypeText  Text \".* 201\"", ClientRun.Screen());
+                ClientRun.Click("RootForPointGame/mGame4PlayerArray/Seat 1/mSitdownButton");
+                Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
+                PlayerLoop.RunFor(1);
+                ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
+                PlayerLoop.RunFor(15);
+                Assert.True(false, ClientRun.Screen());
             }
             finally
             {

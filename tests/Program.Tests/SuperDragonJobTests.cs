@@ -29,10 +29,11 @@ namespace Program.Tests
             {
                 ClientRun.Click("GameList/17");
             }
-            ClientRun.Click("m_DragonScroll/Viewport/Content/19");
-            PlayerLoop.RunFor(2);
-            ClientRun.Click("m_DragonScroll/Viewport/Content/19");
-            Assert.True(ClientRun.WaitFor("/m_NumText  Text \"101\"", 5), ClientRun.Screen());
+            // A tap on an item off the centre scrolls it there; a tap on the centred item opens it.
+            for (int tap = 0; tap < 4 && !ClientRun.WaitFor("/m_NumText  Text \"101\"", 2); tap++)
+            {
+                ClientRun.Click("m_DragonScroll/Viewport/Content/19");
+            }
             PlayerLoop.RunFor(1);
             ClientRun.Click(RowOf("101") + "/m_PlayButton");
             Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());

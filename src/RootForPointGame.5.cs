@@ -365,7 +365,9 @@ public partial class RootForPointGame : MonoBehaviour
         RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum = -1;
         // Seats are ordered before the game map is cleared; the 3-D table is built for the room's
         // size first, and the room's snapshot is shown on the ordered seats.
-        mMaxPlayer = RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember;
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        mMaxPlayer = enterBody.roomInfo.maxmember;
+        mRoomID = enterBody.roomid;
         SetMaxTableNum(mMaxPlayer);
         RefreshPlayerSeat();
         RefreshRoomInfo();

@@ -239,7 +239,8 @@ namespace GameServer
                 line.before = (round.CoinAfter - change).ToString(CultureInfo.InvariantCulture);
                 line.change = change.ToString(CultureInfo.InvariantCulture);
                 line.after = round.CoinAfter.ToString(CultureInfo.InvariantCulture);
-                line.refStr = line.periode;
+                // A lottery bet's reference is its slip's, which the page opens as a transaction detail (111).
+                line.refStr = round.GameId == "40" ? round.History : line.periode;
                 line.card = string.Empty;
                 lines.Add(line);
             }

@@ -148,6 +148,7 @@ namespace GameServer
             Server.GameMessages[(GameId, 10)] = ChangeBet;
             Server.GameMessages[(GameId, 15)] = SetAutoTimes;
             Server.GameMessages[(GameId, 18)] = RefreshBalance;
+            Server.GameCommands[(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, GameId)] = RoundRecord;
             Server.GameMessages[(GameId, 6)] = SelectDragon;
             Server.GameMessages[(GameId, 2)] = FreeSpin;
             Server.GameMessages[(GameId, 12)] = GambleStart;
@@ -498,6 +499,33 @@ namespace GameServer
             }
             room.Gamble = win;
             room.LastMessage = JsonUtility.ToJson(SendGame(session, 1, reply));
+        }
+
+        /// <summary>
+        /// The record page of one round (302): the periode it asks for is the round's number in the
+        /// player's transaction list (BankHandlers), counted from 1.
+        /// </summary>
+        private static void RoundRecord(Session session, string json)
+        {
+            CS_CMD_SINGLG_GAME_GLOBAL_MSG request = JsonUtility.FromJson<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(json);
+            CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = JsonUtility.FromJson<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(request.body.subMsg);
+            List<RoundRecord> rounds = session.Account.Rounds;
+            GameRecord record = null;
+            if (query.body.periode >= 1 && query.body.periode <= rounds.Count && rounds[(int)query.body.periode - 1].GameId == GameId)
+            {
+                RoundRecord round = rounds[(int)query.body.periode - 1];
+                long time = new DateTimeOffset(round.Time).ToUnixTimeSeconds();
+                record = new GameRecord
+                {
+                    UniqueId = (int)query.body.periode, GameId = GameId, Periode = query.body.periode.ToString(), BetJetton = round.Bet, WinJetton = round.Win, TotalPayout = time,
+                    BetDetail = JsonUtility.ToJson(new BaseGameRecord { LineBets = new string[0], WinOdds = new string[0], Time = time, bet = (int)round.Bet }),
+                    FreeSpinRecords = new string[0], GambleRecords = new string[0], JackpotNote = string.Empty
+                };
+            }
+            SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new SC_CMD_SINGLG_GAME_GLOBAL_MSG();
+            reply.body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = GameId, subMsgId = request.body.subMsgId };
+            reply.body.subMsg = JsonUtility.ToJson(new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = query.body.periode, recode = record } });
+            session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
         }
 
         /// <summary>

@@ -1480,6 +1480,11 @@ namespace Game21
 			{
 				return false;
 			}
+			if (!m_PlayerInfoScp.CheckCanPress(this._curBetCount * GetMpId()))
+			{
+				this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+				return false;
+			}
 			BirdsPartyProto.CS_SUBS_GAME_START req = new BirdsPartyProto.CS_SUBS_GAME_START()
 			{
 				LineCount = 0,

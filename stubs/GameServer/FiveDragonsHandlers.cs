@@ -662,6 +662,7 @@ namespace GameServer
                 SendBalance(session, room);
                 return;
             }
+            long stake = room.Gamble;
             int suit = random.Next(4);
             int card = suit * 16 + random.Next(1, 14);
             bool red = suit == 0 || suit == 2;
@@ -680,7 +681,7 @@ namespace GameServer
             {
                 room.CardHistory.RemoveAt(0);
             }
-            session.Account.RecordRound(GameId, room.Id.ToString(), 0, room.Gamble);
+            session.Account.RecordRound(GameId, room.Id.ToString(), stake, room.Gamble);
             room.LastMessage = JsonUtility.ToJson(SendGame(session, 13, new SC_SUBS_GAMBLE_SELECT { selectNextCardSuit = request.selectNextCardSuit, GambleAmount = room.Gamble, cardValue = card, cardHistory = room.CardHistory.ToArray(), logicSeq = room.LogicSeq }));
         }
 

@@ -261,20 +261,19 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Stops a reel of the current spin; the reply names every reel stopped so far.
+        /// Stops a reel of the current spin; the reply names every reel stopped so far. A reel
+        /// already stopped changes nothing and is not answered (the client asks for all three once
+        /// the round has settled).
         /// </summary>
         private static void HoldReel(Session session, string json)
         {
             Room room = RoomOf(session, false);
             CS_SUBS_HOLD_REEL request = Private<CS_SUBS_HOLD_REEL>(json);
-            if (room == null || request.reel < 0 || request.reel > 2)
+            if (room == null || request.reel < 0 || request.reel > 2 || room.Held.Contains(request.reel))
             {
                 return;
             }
-            if (!room.Held.Contains(request.reel))
-            {
-                room.Held.Add(request.reel);
-            }
+            room.Held.Add(request.reel);
             SendGame(session, (int)SuperDragonSubCmd.SUBS_HOLD_REEL, new SC_SUBS_HOLD_REEL { haveHoldReel = room.Held.ToArray(), logicSeq = room.LogicSeq });
         }
 

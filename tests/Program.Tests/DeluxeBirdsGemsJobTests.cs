@@ -16,10 +16,11 @@ namespace Program.Tests
         private const int Spins = 8;
 
         /// <summary>
-        /// Logs in as login, opens the game's item in the slot hub and enters the first room with
-        /// the room page's button; returns the account, once the game shows the balance.
+        /// Logs in as login, leaves coin on the account, opens the game's item in the slot hub and
+        /// enters the first room with the room page's button; returns the account, once the game
+        /// shows the balance.
         /// </summary>
-        private static server::GameServer.Account Enter(string login, string game, string enter, string balance)
+        private static server::GameServer.Account Enter(string login, string game, string enter, string balance, long coin = 100000)
         {
             ClientRun.Start();
             Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
@@ -28,6 +29,8 @@ namespace Program.Tests
             ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
             ClientRun.Click("UILoginPage/mLoginButton");
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            server::GameServer.Account account = server::GameServer.Accounts.Find(login);
+            account.Coin = coin;
             for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/" + game + "  Clickable", 2); tap++)
             {
                 ClientRun.Click("GameList/17");
@@ -37,8 +40,27 @@ namespace Program.Tests
                 ClientRun.Click("m_DragonScroll/Viewport/Content/" + game);
             }
             ClientRun.Click(enter);
-            Assert.True(ClientRun.WaitFor(balance + "  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
-            return server::GameServer.Accounts.Find(login);
+            Assert.True(ClientRun.WaitFor(balance + "  Text \"" + mp.bds(coin) + "\"", 10), ClientRun.Screen());
+            return account;
+        }
+
+        /// <summary>
+        /// A spin with a stake above the balance is refused: Super Dragon Deluxe and Birds Party
+        /// refuse it themselves with the coin shortage tip, Lormelix Gems shows the server's
+        /// refusal; no round is played. (The second room: the stand-in keeps a player's room after
+        /// the connection closes.)
+        /// </summary>
+        [Theory]
+        [InlineData("sdd2", "20", "UIRoomSuperDragonDeluxeForVertical/1[1]/m_PlayButton", "Game20.UIGame20Root/m_PlayerInfoScp/m_PlayerChipsTextV", "Game20.UIGame20Root/m_SpinButton", "EN KEY_EVROLIA_TIPS_COIN_SHORTAGE")]
+        [InlineData("birds2", "21", "UIRoomBirdsPartyForVertical/1[1]/m_PlayButton", "Game21.UIGame21Root/m_PlayerInfoScp/m_PlayerChipsTextV", "Game21.UIGame21Root/m_SpinButtonScp", "EN KEY_EVROLIA_TIPS_COIN_SHORTAGE")]
+        [InlineData("gems2", "25", "Game25Page/102[1]/mJoinButton", "SVEnd/myMoneyS", "SVEnd/fullScrBtn", "Not enough coins for this bet")]
+        public void ASpinAboveTheBalanceIsRefused(string login, string game, string enter, string balance, string spin, string refusal)
+        {
+            server::GameServer.Account account = Enter(login, game, enter, balance, 0);
+
+            ClientRun.Click(spin);
+            Assert.True(ClientRun.WaitFor("Text \"" + refusal + "\"", 5), ClientRun.Screen());
+            Assert.Empty(account.Rounds);
         }
 
         /// <summary>

@@ -56,6 +56,20 @@ namespace Program.Tests
                 }
                 Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(win) + "\"", 30), ClientRun.Screen());
                 Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+
+                // The gamble stakes the win: a guess of red doubles it or loses it, and leaving
+                // pays what it stands at.
+                Assert.True(ClientRun.WaitFor(Root + "m_GameButtonScpV/m_GambleButton  Button", 20), ClientRun.Screen());
+                ClientRun.Click(Root + "m_GameButtonScpV/m_GambleButton");
+                Assert.True(ClientRun.WaitFor("UIGame17GamblePage/m_GambleAmountTextV  Text \"" + win + "\"", 10), ClientRun.Screen());
+                int guesses = account.Rounds.Count;
+                ClientRun.Click("UIGame17GamblePage/m_GambleRedButtonV");
+                Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == guesses + 1, 5), ClientRun.Screen());
+                long gamble = account.Rounds[guesses].Win;
+                Assert.True(gamble == 0 || gamble == 2 * win, "gamble " + gamble);
+                Assert.True(ClientRun.WaitFor("UIGame17GamblePage/m_GambleAmountTextV  Text \"" + gamble + "\"", 10), ClientRun.Screen());
+                ClientRun.Click("UIGame17GamblePage/m_GambleLeaveButtonV");
+                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance - win + gamble) + "\"", 15), ClientRun.Screen());
                 return;
             }
             Assert.Fail("no winning spin in ten");

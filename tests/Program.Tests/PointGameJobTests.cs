@@ -1,3 +1,4 @@
+extern alias server;
 using System;
 using System.IO;
 using System.Reflection;
@@ -8,14 +9,15 @@ namespace Program.Tests
 {
     /// <summary>
     /// The 3-D Domino job (the point game, game 5 with point_game on in the client's config): from the
-    /// lobby's game item 5 the hall lists the rooms, and a room opens the 3-D table, which shows the room and its stake. The config line and
+    /// lobby's game item 5 the hall lists the rooms, and a room opens the 3-D table,
+    /// which shows the room and its stake; the player sits at a free seat and the round's stake is taken. The config line and
     /// the view table's scene 5 (its "Point5" lines) are switched for this run and restored after.
     /// </summary>
     [Collection("Client")]
     public class PointGameJobTests
     {
         [Fact]
-        public void HallListsTheRoomsAndARoomOpensTheTable()
+        public void HallListsTheRoomsAndTheTableSeatsThePlayerForARound()
         {
             string config = Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "NGameConfig.txt");
             string views = Path.Combine(AppContext.BaseDirectory, "Resources", "Views.txt");
@@ -47,12 +49,15 @@ namespace Program.Tests
                 // The table shows the room it opened and its stake.
                 Assert.True(ClientRun.WaitFor("RootForPointGame/mChipsText  Text \"100\"", 10), ClientRun.Screen());
                 Assert.Matches("RootForPointGame/mTypeText  Text \".* 201\"", ClientRun.Screen());
-                ClientRun.Click("RootForPointGame/mGame4PlayerArray/Seat 1/mSitdownButton");
+                // The player looks on from chair 0's side, so seat N is chair N: a free one is taken.
+                server::GameServer.Account account = server::GameServer.Accounts.Find("point1");
+                int chair = Array.IndexOf(server::GameServer.RoomHandlers.RoomOf(account).Chairs, null);
+                ClientRun.Click("RootForPointGame/mGame4PlayerArray/Seat " + chair + "/mSitdownButton");
                 Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
                 PlayerLoop.RunFor(1);
                 ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
-                PlayerLoop.RunFor(15);
-                Assert.True(false, ClientRun.Screen());
+                // Seated, the stand-in deals and takes the room's stake (100) from the chips taken in.
+                Assert.True(ClientRun.WaitFor("/m_UIChipsText  Text \"" + mp.bds(40000 - 100) + "\"", 15), ClientRun.Screen());
             }
             finally
             {

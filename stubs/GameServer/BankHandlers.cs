@@ -239,8 +239,15 @@ namespace GameServer
                 line.before = (round.CoinAfter - change).ToString(CultureInfo.InvariantCulture);
                 line.change = change.ToString(CultureInfo.InvariantCulture);
                 line.after = round.CoinAfter.ToString(CultureInfo.InvariantCulture);
-                // A lottery bet's reference is its slip's, which the page opens as a transaction detail (111).
-                line.refStr = round.GameId == "40" ? round.History : line.periode;
+                // The page opens a round's detail by its reference's prefix: a Five Dragons round's is
+                // "SA" and its number in this list (Cash Cove's "SB", Super Dragon's "SC"); a Five Joker
+                // hand's "HR" and its round number, which the record page asks for; a lottery bet's its
+                // slip's (111).
+                line.refStr = round.GameId == "17" ? "SA" + line.periode : round.GameId == "18" ? "SB" + line.periode : round.GameId == "19" ? "SC" + line.periode : round.GameId == "30" || round.GameId == "40" ? round.History : line.periode;
+                if (round.GameId == "30")
+                {
+                    line.periode = round.History.Substring(2);
+                }
                 line.card = string.Empty;
                 lines.Add(line);
             }

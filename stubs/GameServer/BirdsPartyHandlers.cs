@@ -14,7 +14,9 @@ namespace GameServer
     /// balance and draws the columns with a Random; then, while one bird stands on the board at
     /// least as often as the board is wide, all of that bird are removed, paying the bet for each
     /// one, and the birds above fall in. Wins are in the room's chips (the balance divided by the
-    /// room type), as the client counts them.
+    /// room type), as the client counts them. Now and then the board shows the free game's bird
+    /// (FreeBird), which no removal takes: it grants FreeGames free spins (sub 2, no stake), whose
+    /// removals pay FreeMultiple times as much.
     /// </summary>
     public static class BirdsPartyHandlers
     {
@@ -39,6 +41,18 @@ namespace GameServer
 
         private const int Birds = 5;
 
+        /// <summary>
+        /// The free game's bird, the one the client looks for on the board that starts the free
+        /// game; one board cell in FreeBirdChance shows it.
+        /// </summary>
+        private const int FreeBird = 9;
+
+        private const int FreeBirdChance = 150;
+
+        private const int FreeGames = 10;
+
+        private const int FreeMultiple = 2;
+
         private static readonly Random random = new Random();
 
         private static readonly Dictionary<Account, Room> rooms = new Dictionary<Account, Room>();
@@ -58,6 +72,15 @@ namespace GameServer
             public int LogicSeq;
 
             public int Bet = Bets[0];
+
+            /// <summary>
+            /// The free spins granted and those played, and their win so far.
+            /// </summary>
+            public int FreeTotal;
+
+            public int FreeUsed;
+
+            public long FreeWin;
         }
 
         public static void Register()
@@ -65,6 +88,7 @@ namespace GameServer
             Server.GameCommands[(CommandId.CMD_QUERY_ROOMLIST, GameId)] = QueryRoomList;
             Server.GameCommands[(CommandId.CMD_ROOM_ENTER, GameId)] = EnterRoom;
             Server.GameMessages[(GameId, 1)] = GameStart;
+            Server.GameMessages[(GameId, 2)] = FreeGameStart;
             Server.GameMessages[(GameId, 10)] = ChangeBet;
         }
 
@@ -227,6 +251,25 @@ namespace GameServer
         }
 
         /// <summary>
+        /// Draws the columns (each bottom first) and adds their birds to all; with free true a board
+        /// cell may show the free game's bird.
+        /// </summary>
+        private static List<int>[] Draw(List<SymbolInfo> all, bool free)
+        {
+            List<int>[] columns = new List<int>[Side];
+            for (int x = 0; x < Side; x++)
+            {
+                columns[x] = new List<int>();
+                for (int y = 0; y < Side * Depth; y++)
+                {
+                    columns[x].Add(free && y < Side && random.Next(FreeBirdChance) == 0 ? FreeBird : random.Next(1, Birds + 1));
+                    all.Add(new SymbolInfo { posx = x, posy = y, symbol = columns[x][y] });
+                }
+            }
+            return columns;
+        }
+
+        /// <summary>
         /// Takes the stake, draws the columns and plays the cascade. A stake above the balance is
         /// not spun: the balance is sent back unchanged.
         /// </summary>
@@ -242,18 +285,10 @@ namespace GameServer
                 return;
             }
             account.Coin -= stake;
+            room.Bet = request.iBet;
 
-            List<int>[] columns = new List<int>[Side];
             List<SymbolInfo> all = new List<SymbolInfo>();
-            for (int x = 0; x < Side; x++)
-            {
-                columns[x] = new List<int>();
-                for (int y = 0; y < Side * Depth; y++)
-                {
-                    columns[x].Add(random.Next(1, Birds + 1));
-                    all.Add(new SymbolInfo { posx = x, posy = y, symbol = columns[x][y] });
-                }
-            }
+            List<int>[] columns = Draw(all, true);
             List<DelSymbolList> removals = Cascade(columns, request.iBet);
             long win = 0;
             foreach (DelSymbolList removal in removals)
@@ -268,18 +303,66 @@ namespace GameServer
             reply.allSymbol = all.ToArray();
             reply.delInfo = removals.ToArray();
             reply.iTotalWinScore = win;
-            reply.bHaveSmallGame = false;
+            reply.bHaveSmallGame = all.Exists(bird => bird.symbol == FreeBird);
             reply.iBet = request.iBet;
             reply.lastStage = stage.curStage;
             reply.curStage = stage.curStage;
             reply.curStageSymbol = stage.curStageSymbol;
             reply.curStageSymbolCnt = stage.curStageSymbolCnt;
             reply.curStageSymbolTotal = stage.curStageSymbolTotal;
-            reply.freeGameOverride = 1;
+            reply.freeGameOverride = FreeMultiple;
             reply.periode = ++periode;
             reply.curJetton = account.Coin;
             reply.logicSeq = room.LogicSeq;
+            if (reply.bHaveSmallGame)
+            {
+                room.FreeTotal = FreeGames;
+                room.FreeUsed = 0;
+                room.FreeWin = 0;
+            }
             SendGame(session, 1, reply);
+        }
+
+        /// <summary>
+        /// Plays the next free spin the last spin granted, at the last bet and with no stake; the
+        /// reply carries the free spins' win so far.
+        /// </summary>
+        private static void FreeGameStart(Session session, string json)
+        {
+            Room room = RoomOf(session, true);
+            Account account = session.Account;
+            if (room == null || room.FreeUsed >= room.FreeTotal)
+            {
+                return;
+            }
+            room.FreeUsed++;
+            List<SymbolInfo> all = new List<SymbolInfo>();
+            List<DelSymbolList> removals = Cascade(Draw(all, false), (long)room.Bet * FreeMultiple);
+            long win = 0;
+            foreach (DelSymbolList removal in removals)
+            {
+                win += removal.winScore;
+            }
+            room.FreeWin += win;
+            account.Coin += win * room.RoomType;
+            account.RecordRound(GameId, room.Id.ToString(), 0, win * room.RoomType);
+
+            StageInfo stage = Stage();
+            SC_SUBS_GAME_SMALLGAME_START reply = new SC_SUBS_GAME_SMALLGAME_START();
+            reply.curUseFreeTimes = room.FreeUsed;
+            reply.curTotalFreeTimes = room.FreeTotal;
+            reply.bAddSmallGame = false;
+            reply.allSymbol = all.ToArray();
+            reply.delInfo = removals.ToArray();
+            reply.iTotalWinScore = room.FreeWin;
+            reply.curStage = stage.curStage;
+            reply.curStageSymbol = stage.curStageSymbol;
+            reply.curStageSymbolCnt = stage.curStageSymbolCnt;
+            reply.curStageSymbolTotal = stage.curStageSymbolTotal;
+            reply.freeGameOverride = FreeMultiple;
+            reply.curJetton = account.Coin;
+            reply.logicSeq = room.LogicSeq;
+            SendGame(session, 2, reply);
         }
 
         private static void ChangeBet(Session session, string json)

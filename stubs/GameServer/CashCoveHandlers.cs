@@ -83,6 +83,14 @@ namespace GameServer
             public long FreeWin;
 
             public long Stake;
+
+            /// <summary>
+            /// The record of the spin that granted the running free games, which they add to, and
+            /// the player's round that keeps it.
+            /// </summary>
+            public GameRecord Record;
+
+            public RoundRecord Round;
         }
 
         public static void Register()
@@ -94,6 +102,7 @@ namespace GameServer
             Server.GameMessages[(GameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET)] = ChangeBet;
             Server.GameMessages[(GameId, (int)CashCoveSubCmd.SUBS_SET_AUTO_TIMES)] = SetAutoTimes;
             Server.GameMessages[(GameId, (int)CashCoveSubCmd.SUBS_REFRESH_BALANCE)] = RefreshBalance;
+            Server.GameCommands[(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, GameId)] = RoundRecord;
         }
 
         private static void SendGame(Session session, int subcmd, object privatedata)
@@ -255,6 +264,30 @@ namespace GameServer
             return win;
         }
 
+        /// <summary>
+        /// A grid as the record page reads it: its three rows, top first, each the reels' symbols
+        /// joined by '-'; and the paid lines, each as its JSON.
+        /// </summary>
+        private static string[] RecordRows(SymbolInfo[] cells)
+        {
+            string[] rows = new string[3];
+            for (int y = 0; y < 3; y++)
+            {
+                string[] row = new string[5];
+                for (int x = 0; x < 5; x++)
+                {
+                    row[x] = cells[x * 3 + y].Symbol;
+                }
+                rows[y] = string.Join("-", row);
+            }
+            return rows;
+        }
+
+        private static string[] RecordLines(List<winPayLine> lines)
+        {
+            return lines.ConvertAll(line => JsonUtility.ToJson(line)).ToArray();
+        }
+
         private static bool HasScatterRun(List<winPayLine> lines)
         {
             return lines.Exists(line => line.symbolList[0].Symbol == scatter);
@@ -391,7 +424,22 @@ namespace GameServer
                 room.FreeWin = 0;
                 room.Stake = stake;
             }
-            account.RecordRound(GameId, room.Id.ToString(), stake, win);
+            // The record page shows the amounts in the room's units, as the game does: the win over
+            // the room type, the bet in hundredths.
+            GameRecord record = new GameRecord();
+            record.gi = GameId;
+            record.pe = account.Name;
+            record.we = (int)(win * 100 / room.RoomType);
+            record.bet = request.iBet * 10;
+            record.tp = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            record.be = JsonUtility.ToJson(new BaseGameRecord { te = win / room.RoomType, lb = RecordRows(cells), wo = RecordLines(lines) });
+            record.ft = new string[0];
+            account.RecordRound(GameId, room.Id.ToString(), stake, win, JsonUtility.ToJson(record));
+            if (free)
+            {
+                room.Record = record;
+                room.Round = account.Rounds[account.Rounds.Count - 1];
+            }
 
             SC_SUBS_GAME_START reply = new SC_SUBS_GAME_START();
             reply.iLineBolck = cells;
@@ -429,6 +477,12 @@ namespace GameServer
             account.Coin += win;
             room.FreeWin += win;
             account.RecordRound(GameId, room.Id.ToString(), 0, win);
+            FreeGameRecord freeRecord = new FreeGameRecord { tw = win / room.RoomType, rts = times, cfs = room.FreeUsed, tcfs = room.FreeTotal, lb = RecordRows(cells), wo = RecordLines(lines) };
+            List<string> freeGames = new List<string>(room.Record.ft);
+            freeGames.Add(JsonUtility.ToJson(freeRecord));
+            room.Record.ft = freeGames.ToArray();
+            room.Record.we += (int)(win * 100 / room.RoomType);
+            room.Round.History = JsonUtility.ToJson(room.Record);
 
             SC_SUBS_GAME_SMALLGAME_START reply = new SC_SUBS_GAME_SMALLGAME_START();
             reply.curUseFreeTimes = room.FreeUsed;
@@ -442,6 +496,28 @@ namespace GameServer
             reply.timestamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             reply.curJetton = account.Coin;
             SendGame(session, (int)CashCoveSubCmd.SUBS_GAME_SMALLGAME_START, reply);
+        }
+
+        /// <summary>
+        /// The record page of one round (302): the periode it asks for is the round's number in the
+        /// player's transaction list (BankHandlers), counted from 1; a spin's record is kept with
+        /// its round, with the free games it granted.
+        /// </summary>
+        private static void RoundRecord(Session session, string json)
+        {
+            CS_CMD_SINGLG_GAME_GLOBAL_MSG request = JsonUtility.FromJson<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(json);
+            CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = JsonUtility.FromJson<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(request.body.subMsg);
+            List<RoundRecord> rounds = session.Account.Rounds;
+            GameRecord record = null;
+            long periode = query.body.periode;
+            if (periode >= 1 && periode <= rounds.Count && rounds[(int)periode - 1].GameId == GameId && rounds[(int)periode - 1].History != null)
+            {
+                record = JsonUtility.FromJson<GameRecord>(rounds[(int)periode - 1].History);
+            }
+            SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new SC_CMD_SINGLG_GAME_GLOBAL_MSG();
+            reply.body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = GameId, subMsgId = request.body.subMsgId };
+            reply.body.subMsg = JsonUtility.ToJson(new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = periode, recode = record } });
+            session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
         }
 
         private static void ChangeBet(Session session, string json)

@@ -280,7 +280,7 @@ namespace GameServer
             table.Win = type > 0 ? (long)table.Bet * Odds[type - 1] : 0;
             Account account = session.Account;
             account.Coin += table.Win;
-            account.RecordRound(GameId, table.RoomId.ToString(), table.Bet, table.Win);
+            account.RecordRound(GameId, table.RoomId.ToString(), table.Bet, table.Win, "HR" + table.Periode);
             logs[table.Periode].Add(LogEntry(account, table, "hold", type));
             if (!histories.ContainsKey(table.RoomId))
             {
@@ -341,7 +341,7 @@ namespace GameServer
             Account account = session.Account;
             account.Coin += table.Win - stake;
             table.CardHistory.Add(card);
-            account.RecordRound(GameId, table.RoomId.ToString(), stake, table.Win);
+            account.RecordRound(GameId, table.RoomId.ToString(), stake, table.Win, "HR" + table.Periode);
 
             SC_SUBS_GAMBLE_SELECT reply = new SC_SUBS_GAMBLE_SELECT();
             reply.IsBig = request.IsBig;
@@ -374,8 +374,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// One entry of a hand's log, as the record page reads it: the cards as a comma list and the
-        /// stake in hundredths.
+        /// One entry of a hand's log, as the record page reads it: the cards as a comma list, the
+        /// stake and the win in hundredths.
         /// </summary>
         private static string LogEntry(Account account, Table table, string type, int cardType)
         {
@@ -384,7 +384,7 @@ namespace GameServer
             record["name"] = account.Name;
             record["type"] = type;
             record["bet"] = table.Bet * 100;
-            record["winscore"] = table.Win;
+            record["winscore"] = table.Win * 100;
             record["endbalance"] = account.Coin;
             record["cardtype"] = cardType;
             record["savetime"] = DateTimeOffset.Now.ToUnixTimeSeconds();

@@ -75,6 +75,7 @@ namespace GameServer
             Server.GameMessages[(GameId, (int)SuperDragonSubCmd.SUBS_SET_AUTO_TIMES)] = SetAutoTimes;
             Server.GameMessages[(GameId, (int)SuperDragonSubCmd.SUBS_REFRESH_BALANCE)] = RefreshBalance;
             Server.GameMessages[(GameId, (int)SuperDragonSubCmd.SUBS_HOLD_REEL)] = HoldReel;
+            Server.GameCommands[(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, GameId)] = RoundRecord;
         }
 
         private static void SendGame(Session session, int subcmd, object privatedata)
@@ -244,7 +245,12 @@ namespace GameServer
                 }
             }
             account.Coin += win;
-            account.RecordRound(GameId, room.Id.ToString(), stake, win);
+            // The record page shows the amounts in the room's units, as the game does; its rows are
+            // the dragons of each row joined by '-', top first.
+            string[] recordRows = Array.ConvertAll(rows, row => string.Join("-", row.Symbol));
+            GameRecord record = new GameRecord { gi = GameId, pe = account.Name, we = (int)(win / room.RoomType), tp = DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+            record.be = JsonUtility.ToJson(new BaseGameRecord { lb = recordRows, wo = new string[0], te = (int)(win / room.RoomType), bet = request.iBet });
+            account.RecordRound(GameId, room.Id.ToString(), stake, win, JsonUtility.ToJson(record));
 
             SC_SUBS_GAME_START reply = new SC_SUBS_GAME_START();
             reply.iLineBolck = rows;
@@ -275,6 +281,28 @@ namespace GameServer
             }
             room.Held.Add(request.reel);
             SendGame(session, (int)SuperDragonSubCmd.SUBS_HOLD_REEL, new SC_SUBS_HOLD_REEL { haveHoldReel = room.Held.ToArray(), logicSeq = room.LogicSeq });
+        }
+
+        /// <summary>
+        /// The record page of one round (302): the periode it asks for is the round's number in the
+        /// player's transaction list (BankHandlers), counted from 1; a spin's record is kept with
+        /// its round.
+        /// </summary>
+        private static void RoundRecord(Session session, string json)
+        {
+            CS_CMD_SINGLG_GAME_GLOBAL_MSG request = JsonUtility.FromJson<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(json);
+            CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = JsonUtility.FromJson<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(request.body.subMsg);
+            List<RoundRecord> rounds = session.Account.Rounds;
+            GameRecord record = null;
+            long periode = query.body.periode;
+            if (periode >= 1 && periode <= rounds.Count && rounds[(int)periode - 1].GameId == GameId && rounds[(int)periode - 1].History != null)
+            {
+                record = JsonUtility.FromJson<GameRecord>(rounds[(int)periode - 1].History);
+            }
+            SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new SC_CMD_SINGLG_GAME_GLOBAL_MSG();
+            reply.body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = GameId, subMsgId = request.body.subMsgId };
+            reply.body.subMsg = JsonUtility.ToJson(new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = periode, recode = record } });
+            session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
         }
 
         private static void ChangeBet(Session session, string json)

@@ -8,7 +8,8 @@ namespace Program.Tests
     /// The Super Dragon Deluxe (20), Birds Party (21) and Lormelix Gems (25) jobs: from the slot hub
     /// the game's item opens its room page, a room opens the game, and a spin takes the stake; once
     /// the reels (or the birds) have landed, a won round shows its win and the balance shows the
-    /// stake taken and the win paid. Each spins until a round wins, at most eight times.
+    /// stake taken and the win paid. Each spins until a round wins, at most eight times (a Birds
+    /// Party round that grants the free game ends the test with the first free spin's win).
     /// </summary>
     [Collection("Client")]
     public class DeluxeBirdsGemsJobTests
@@ -128,7 +129,17 @@ namespace Program.Tests
                     Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
                     return;
                 }
-                Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonScpV/m_TopDesText  Text \"EN KEY_EVROLIA_BUTTON_SPIN\"", 10), ClientRun.Screen());
+                int next = account.Rounds.Count;
+                Assert.True(PlayerLoop.RunUntil(() => ClientRun.Screen().Contains(Root + "m_SpinButtonScpV/m_TopDesText  Text \"EN KEY_EVROLIA_BUTTON_SPIN\"") || account.Rounds.Count > next, 15), ClientRun.Screen());
+                if (account.Rounds.Count > next)
+                {
+                    // The board showed the free game's bird: the free spins play with no stake
+                    // and the win counts their pays.
+                    server::GameServer.RoundRecord free = account.Rounds[next];
+                    Assert.Equal(0, free.Bet);
+                    Assert.True(ClientRun.WaitFor(Root + "m_UIScp/m_WinTextV  Text \"WIN " + mp.bds(free.Win) + "\"", 15), ClientRun.Screen());
+                    return;
+                }
                 Assert.Contains(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", ClientRun.Screen());
             }
             Assert.Fail("no winning spin in " + Spins);

@@ -212,6 +212,13 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The reference prefix of each slot game's rounds in the win/lose list (Five Dragons, Cash
+        /// Cove, Super Dragon, Super Dragon Deluxe, Birds Party, Lormelix Gems), by which the page
+        /// opens the round's record.
+        /// </summary>
+        private static readonly Dictionary<string, string> RefPrefixes = new Dictionary<string, string> { { "17", "SA" }, { "18", "SB" }, { "19", "SC" }, { "20", "SD" }, { "21", "SE" }, { "25", "SH" } };
+
+        /// <summary>
         /// The rounds settled on queryDate (yyyy-MM-dd), oldest first, ten to a page; hal is the
         /// page, from 1. Each line is one round: the balance before it, its net win or loss and the
         /// balance after it.
@@ -239,14 +246,22 @@ namespace GameServer
                 line.before = (round.CoinAfter - change).ToString(CultureInfo.InvariantCulture);
                 line.change = change.ToString(CultureInfo.InvariantCulture);
                 line.after = round.CoinAfter.ToString(CultureInfo.InvariantCulture);
-                // The page opens a round's detail by its reference's prefix: a Five Dragons round's is
-                // "SA" and its number in this list (Cash Cove's "SB", Super Dragon's "SC"); a Five Joker
-                // hand's "HR" and its round number, which the record page asks for; a lottery bet's its
-                // slip's (111).
-                line.refStr = round.GameId == "17" ? "SA" + line.periode : round.GameId == "18" ? "SB" + line.periode : round.GameId == "19" ? "SC" + line.periode : round.GameId == "30" || round.GameId == "40" ? round.History : line.periode;
-                if (round.GameId == "30")
+                // The page opens a round's detail by its reference's prefix: a slot round's is its game's
+                // prefix and its number in this list; a Five Joker hand's "HR" and its round number, which
+                // the record page asks for; a lottery bet's its slip's (111).
+                string prefix;
+                if (RefPrefixes.TryGetValue(round.GameId, out prefix))
                 {
-                    line.periode = round.History.Substring(2);
+                    line.refStr = prefix + line.periode;
+                }
+                else if (round.History != null && (round.GameId == "30" || round.GameId == "40"))
+                {
+                    line.refStr = round.History;
+                    line.periode = round.GameId == "30" ? round.History.Substring(2) : line.periode;
+                }
+                else
+                {
+                    line.refStr = line.periode;
                 }
                 line.card = string.Empty;
                 lines.Add(line);

@@ -90,6 +90,7 @@ namespace GameServer
             Server.GameMessages[(GameId, 1)] = GameStart;
             Server.GameMessages[(GameId, 2)] = FreeGameStart;
             Server.GameMessages[(GameId, 10)] = ChangeBet;
+            Server.GameCommands[(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, GameId)] = RoundRecord;
         }
 
         private static void SendGame(Session session, int subcmd, object privatedata)
@@ -251,6 +252,39 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A round as the record page reads it: the removals (bird and count) and the win, its
+        /// amounts in hundredths of the room's chips.
+        /// </summary>
+        private static string Record(Account account, List<DelSymbolList> removals, long win, int bet, bool free)
+        {
+            GameGraphEx graph = new GameGraphEx { isWin = win > 0, totalScore = win, bF = free, freeGameOverride = FreeMultiple };
+            graph.winInfo = removals.ConvertAll(removal => new WinInfo { da = new[] { 0, removal.allPoint[0].symbol, removal.allPoint.Length } }).ToArray();
+            GameRecord record = new GameRecord { gi = GameId, pe = account.Name, we = (int)(win * 100), bet = bet * 100, tp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), be = JsonUtility.ToJson(graph), ft = new string[0] };
+            return JsonUtility.ToJson(record);
+        }
+
+        /// <summary>
+        /// The record page of one round (302): the periode it asks for is the round's number in the
+        /// player's transaction list (BankHandlers), counted from 1.
+        /// </summary>
+        private static void RoundRecord(Session session, string json)
+        {
+            CS_CMD_SINGLG_GAME_GLOBAL_MSG request = JsonUtility.FromJson<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(json);
+            CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = JsonUtility.FromJson<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(request.body.subMsg);
+            List<RoundRecord> rounds = session.Account.Rounds;
+            GameRecord record = null;
+            long periode = query.body.periode;
+            if (periode >= 1 && periode <= rounds.Count && rounds[(int)periode - 1].GameId == GameId && rounds[(int)periode - 1].History != null)
+            {
+                record = JsonUtility.FromJson<GameRecord>(rounds[(int)periode - 1].History);
+            }
+            SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new SC_CMD_SINGLG_GAME_GLOBAL_MSG();
+            reply.body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = GameId, subMsgId = request.body.subMsgId };
+            reply.body.subMsg = JsonUtility.ToJson(new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = periode, recode = record } });
+            session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
+        }
+
+        /// <summary>
         /// Draws the columns (each bottom first) and adds their birds to all; with free true a board
         /// cell may show the free game's bird.
         /// </summary>
@@ -296,14 +330,15 @@ namespace GameServer
                 win += removal.winScore;
             }
             account.Coin += win * room.RoomType;
-            account.RecordRound(GameId, room.Id.ToString(), stake, win * room.RoomType);
+            bool free = all.Exists(bird => bird.symbol == FreeBird);
+            account.RecordRound(GameId, room.Id.ToString(), stake, win * room.RoomType, Record(account, removals, win, request.iBet, free));
 
             StageInfo stage = Stage();
             SC_SUBS_GAME_START reply = new SC_SUBS_GAME_START();
             reply.allSymbol = all.ToArray();
             reply.delInfo = removals.ToArray();
             reply.iTotalWinScore = win;
-            reply.bHaveSmallGame = all.Exists(bird => bird.symbol == FreeBird);
+            reply.bHaveSmallGame = free;
             reply.iBet = request.iBet;
             reply.lastStage = stage.curStage;
             reply.curStage = stage.curStage;
@@ -345,7 +380,7 @@ namespace GameServer
             }
             room.FreeWin += win;
             account.Coin += win * room.RoomType;
-            account.RecordRound(GameId, room.Id.ToString(), 0, win * room.RoomType);
+            account.RecordRound(GameId, room.Id.ToString(), 0, win * room.RoomType, Record(account, removals, win, 0, false));
 
             StageInfo stage = Stage();
             SC_SUBS_GAME_SMALLGAME_START reply = new SC_SUBS_GAME_SMALLGAME_START();

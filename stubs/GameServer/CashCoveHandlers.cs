@@ -1,4 +1,4 @@
-// The stand-in game server, not the real one: Cash Cove (18), the room list, a room of one's own, the spin and its free games.
+// The stand-in game server, not the real one: Cash Cove (18), the room list, a room of one's own, the spin, its free games and the round records.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +17,8 @@ namespace GameServer
     /// client's symbols table, Resources/CashCoveSymbols, standing in for the fish) pays its ways
     /// (the product of its cells on those reels) times the run's length, in units of a 25th of the
     /// stake. A run of scatters grants the free games (sub 2): each spins the free reels at no
-    /// stake and pays its win times a drawn multiplier.
+    /// stake and pays its win times a drawn multiplier. Each spin's record (its grid, its paid
+    /// symbols and the free games it granted) is kept with the player's round for the record page.
     /// </summary>
     public static class CashCoveHandlers
     {

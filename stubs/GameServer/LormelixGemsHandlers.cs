@@ -77,6 +77,7 @@ namespace GameServer
             Server.GameCommands[(CommandId.CMD_ROOM_ENTER, GameId)] = EnterRoom;
             Server.GameMessages[(GameId, 1)] = GameStart;
             Server.GameMessages[(GameId, 19)] = HoldReel;
+            Server.GameCommands[(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, GameId)] = RoundRecord;
         }
 
         private static LineBase Line(int number, params int[] rows)
@@ -251,7 +252,16 @@ namespace GameServer
             LormelixMultipleType multiple = Multiples[random.Next(Multiples.Length)];
             long total = lines * (int)multiple;
             account.Coin += total;
-            account.RecordRound(GameId, room.Id.ToString(), stake, total);
+            // The record page shows the rows top first, each reel's gem by "-", and the lines' pays
+            // in hundredths.
+            string[] rows = new string[3];
+            for (int row = 0; row < 3; row++)
+            {
+                rows[row] = reels[0].Symbol[row] + "-" + reels[1].Symbol[row] + "-" + reels[2].Symbol[row];
+            }
+            PayLineData[] recorded = wins.ConvertAll(win => new PayLineData { iLineNum = win.iLineNum, winType = win.winType, winScore = win.winScore * 100 }).ToArray();
+            BaseGameRecord round = new BaseGameRecord { LineBets = rows, WinLines = recorded, Time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), bet = request.iBet, Multiple = (int)multiple };
+            account.RecordRound(GameId, room.Id.ToString(), stake, total, JsonUtility.ToJson(new GameRecord { pe = account.Name, we = (int)total, tp = round.Time, be = JsonUtility.ToJson(round) }));
 
             SC_SUBS_GAME_START reply = new SC_SUBS_GAME_START();
             reply.iLineBolck = reels;
@@ -264,6 +274,27 @@ namespace GameServer
             reply.curJetton = account.Coin;
             reply.multipleType = multiple;
             SendGame(session, 1, reply);
+        }
+
+        /// <summary>
+        /// The record page of one round (302): the periode it asks for is the round's number in the
+        /// player's transaction list (BankHandlers), counted from 1.
+        /// </summary>
+        private static void RoundRecord(Session session, string json)
+        {
+            CS_CMD_SINGLG_GAME_GLOBAL_MSG request = JsonUtility.FromJson<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(json);
+            CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = JsonUtility.FromJson<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(request.body.subMsg);
+            List<RoundRecord> rounds = session.Account.Rounds;
+            GameRecord record = null;
+            long periode = query.body.periode;
+            if (periode >= 1 && periode <= rounds.Count && rounds[(int)periode - 1].GameId == GameId && rounds[(int)periode - 1].History != null)
+            {
+                record = JsonUtility.FromJson<GameRecord>(rounds[(int)periode - 1].History);
+            }
+            SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new SC_CMD_SINGLG_GAME_GLOBAL_MSG();
+            reply.body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = GameId, subMsgId = request.body.subMsgId };
+            reply.body.subMsg = JsonUtility.ToJson(new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = periode, recode = record } });
+            session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
         }
 
         /// <summary>

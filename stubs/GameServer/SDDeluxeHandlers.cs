@@ -77,6 +77,7 @@ namespace GameServer
             Server.GameMessages[(GameId, 15)] = SetAutoTimes;
             Server.GameMessages[(GameId, 18)] = RefreshBalance;
             Server.GameMessages[(GameId, 19)] = HoldReel;
+            Server.GameCommands[(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, GameId)] = RoundRecord;
         }
 
         private static void SendGame(Session session, int subcmd, object privatedata)
@@ -236,7 +237,16 @@ namespace GameServer
             int winType = WinType(line);
             long win = winType == 0 ? 0 : stake * Odds[winType - 1].odds;
             account.Coin += win;
-            account.RecordRound(GameId, room.Id.ToString(), stake, win);
+            // The record page shows the rows top first, each reel's dragon by "-", and the win in
+            // the room's chips.
+            string[] rows = new string[3];
+            for (int row = 0; row < 3; row++)
+            {
+                rows[row] = reels[0].Symbol[row] + "-" + reels[1].Symbol[row] + "-" + reels[2].Symbol[row];
+            }
+            GameRecord record = new GameRecord { gi = GameId, pe = account.Name, we = (int)(win / room.RoomType), tp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+            record.be = JsonUtility.ToJson(new BaseGameRecord { lb = rows, wo = new string[0], te = (int)(win / room.RoomType), bet = request.iBet });
+            account.RecordRound(GameId, room.Id.ToString(), stake, win, JsonUtility.ToJson(record));
 
             SC_SUBS_GAME_START reply = new SC_SUBS_GAME_START();
             reply.iLineBolck = reels;
@@ -274,6 +284,28 @@ namespace GameServer
         {
             Room room = RoomOf(session, false);
             SendGame(session, 18, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = room == null ? 0 : room.LogicSeq });
+        }
+
+        /// <summary>
+        /// The record page of one round (302): the periode it asks for is the round's number in the
+        /// player's transaction list (BankHandlers), counted from 1; a spin's record is kept with
+        /// its round.
+        /// </summary>
+        private static void RoundRecord(Session session, string json)
+        {
+            CS_CMD_SINGLG_GAME_GLOBAL_MSG request = JsonUtility.FromJson<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(json);
+            CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = JsonUtility.FromJson<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(request.body.subMsg);
+            List<RoundRecord> rounds = session.Account.Rounds;
+            GameRecord record = null;
+            long periode = query.body.periode;
+            if (periode >= 1 && periode <= rounds.Count && rounds[(int)periode - 1].GameId == GameId && rounds[(int)periode - 1].History != null)
+            {
+                record = JsonUtility.FromJson<GameRecord>(rounds[(int)periode - 1].History);
+            }
+            SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new SC_CMD_SINGLG_GAME_GLOBAL_MSG();
+            reply.body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = GameId, subMsgId = request.body.subMsgId };
+            reply.body.subMsg = JsonUtility.ToJson(new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = periode, recode = record } });
+            session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-// The stand-in game server, not the real one: Super Dragon (19), the room list, a room of one's own, the spin and the held reels.
+// The stand-in game server, not the real one: Super Dragon (19), the room list, a room of one's own, the spin, the held reels and the round records.
 using System;
 using System.Collections.Generic;
 using ClientProto;
@@ -14,7 +14,8 @@ namespace GameServer
     /// dragons among them). The middle row pays: three dragons of one colour that colour's odds,
     /// three of mixed colours the odds of any, each times the stake; the win is sent in
     /// hundredths. The player stops the reels one by one (sub 19); the reply names the reels
-    /// stopped so far.
+    /// stopped so far. Each spin's record (its rows and its win) is kept with the player's round for
+    /// the record page.
     /// </summary>
     public static class SuperDragonHandlers
     {

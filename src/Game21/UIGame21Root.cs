@@ -1472,7 +1472,8 @@ namespace Game21
 
 		/// <summary>
 		/// Every request increments the local sequence so that the server reply, carrying the next
-		/// value, is accepted. It also disarms the auto timer.
+		/// value, is accepted. It also disarms the auto timer. A stake above the chips is refused
+		/// with a tip.
 		/// </summary>
 		private bool SendGameStartReq()
 		{

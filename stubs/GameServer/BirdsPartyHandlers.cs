@@ -103,11 +103,6 @@ namespace GameServer
             session.Send(CommandId.CMD_GAME_MESSAGE, message);
         }
 
-        private static T Private<T>(string json)
-        {
-            return JsonUtility.FromJson<T>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
-        }
-
         /// <summary>
         /// The rooms of the asked room type (the first before the client knows any); a room shows
         /// the name of the player in it. The player asking is back at the room page, so out of any
@@ -310,7 +305,7 @@ namespace GameServer
         private static void GameStart(Session session, string json)
         {
             Room room = RoomOf(session, true);
-            CS_SUBS_GAME_START request = Private<CS_SUBS_GAME_START>(json);
+            CS_SUBS_GAME_START request = Server.Private<CS_SUBS_GAME_START>(json);
             Account account = session.Account;
             long stake = (long)request.iBet * (room == null ? 0 : room.RoomType);
             if (room == null || Array.IndexOf(Bets, request.iBet) < 0 || stake > account.Coin)
@@ -403,7 +398,7 @@ namespace GameServer
         private static void ChangeBet(Session session, string json)
         {
             Room room = RoomOf(session, true);
-            CS_SUBS_BROAD_CHANGE_BET request = Private<CS_SUBS_BROAD_CHANGE_BET>(json);
+            CS_SUBS_BROAD_CHANGE_BET request = Server.Private<CS_SUBS_BROAD_CHANGE_BET>(json);
             if (room == null || Array.IndexOf(Bets, request.bet) < 0)
             {
                 return;

@@ -116,11 +116,6 @@ namespace GameServer
             session.Send(CommandId.CMD_GAME_MESSAGE, message);
         }
 
-        private static T Private<T>(string json)
-        {
-            return JsonUtility.FromJson<T>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
-        }
-
         /// <summary>
         /// The rows of the client's table Resources/name.csv, each by its header's column names.
         /// </summary>
@@ -403,7 +398,7 @@ namespace GameServer
         private static void GameStart(Session session, string json)
         {
             Room room = RoomOf(session, true);
-            CS_SUBS_GAME_START request = Private<CS_SUBS_GAME_START>(json);
+            CS_SUBS_GAME_START request = Server.Private<CS_SUBS_GAME_START>(json);
             Account account = session.Account;
             long stake = room == null ? 0 : (long)request.iBet * room.RoomType / 10;
             if (room == null || stake <= 0 || stake > account.Coin || room.FreeUsed < room.FreeTotal)
@@ -524,7 +519,7 @@ namespace GameServer
         private static void ChangeBet(Session session, string json)
         {
             Room room = RoomOf(session, true);
-            CS_SUBS_BROAD_CHANGE_BET request = Private<CS_SUBS_BROAD_CHANGE_BET>(json);
+            CS_SUBS_BROAD_CHANGE_BET request = Server.Private<CS_SUBS_BROAD_CHANGE_BET>(json);
             if (room == null || Array.IndexOf(Bets, request.bet) < 0)
             {
                 return;
@@ -536,7 +531,7 @@ namespace GameServer
         private static void SetAutoTimes(Session session, string json)
         {
             RoomOf(session, true);
-            CS_SUBS_SET_AUTO_TIMES request = Private<CS_SUBS_SET_AUTO_TIMES>(json);
+            CS_SUBS_SET_AUTO_TIMES request = Server.Private<CS_SUBS_SET_AUTO_TIMES>(json);
             SendGame(session, (int)CashCoveSubCmd.SUBS_SET_AUTO_TIMES, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes });
         }
 

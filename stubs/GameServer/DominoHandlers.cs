@@ -447,7 +447,7 @@ namespace GameServer
             {
                 return;
             }
-            CS_SUBS_SEND_BET request = JsonUtility.FromJson<CS_SUBS_SEND_BET>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
+            CS_SUBS_SEND_BET request = Server.Private<CS_SUBS_SEND_BET>(json);
             if (!Act(room, hand, chair, request.betType, request.betCount))
             {
                 Turn(room, hand, chair);
@@ -816,7 +816,7 @@ namespace GameServer
         {
             Room room = RoomHandlers.RoomOf(session.Account);
             int chair = room == null ? -1 : room.ChairOf(session.Account);
-            CS_SUBS_BUY_JACKPOT request = JsonUtility.FromJson<CS_SUBS_BUY_JACKPOT>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
+            CS_SUBS_BUY_JACKPOT request = Server.Private<CS_SUBS_BUY_JACKPOT>(json);
             SC_SUBS_BUY_JACKPOT reply = new SC_SUBS_BUY_JACKPOT();
             reply.jackpotVal = request.jackpotVal;
             reply.result = chair >= 0 && request.jackpotVal >= 0 && request.jackpotVal <= room.Jettons[chair];
@@ -842,7 +842,7 @@ namespace GameServer
                 return;
             }
             Hand hand = HandOf(room);
-            SC_SUBS_IS_ONLINE request = JsonUtility.FromJson<SC_SUBS_IS_ONLINE>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
+            SC_SUBS_IS_ONLINE request = Server.Private<SC_SUBS_IS_ONLINE>(json);
             if (hand.Running && request.uniqueId == hand.UniqueId)
             {
                 hand.Online[chair] = true;

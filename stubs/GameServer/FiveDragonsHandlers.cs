@@ -177,14 +177,6 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The privatedata of a game message the client sent, read as T.
-        /// </summary>
-        private static T Private<T>(string json)
-        {
-            return JsonUtility.FromJson<T>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
-        }
-
-        /// <summary>
         /// The rows of the client's table Resources/name.csv, each by its header's column names.
         /// </summary>
         private static List<Dictionary<string, string>> ReadTable(string name)
@@ -443,7 +435,7 @@ namespace GameServer
         private static void GameStart(Session session, string json)
         {
             Room room = RoomOf(session);
-            CS_SUBS_GAME_START request = Private<CS_SUBS_GAME_START>(json);
+            CS_SUBS_GAME_START request = Server.Private<CS_SUBS_GAME_START>(json);
             Account account = session.Account;
             long stake = (long)request.iBet * request.LineCount * (room == null ? 0 : room.RoomType) / 10;
             if (room == null || stake <= 0 || stake > account.Coin)
@@ -562,7 +554,7 @@ namespace GameServer
         private static void SelectDragon(Session session, string json)
         {
             Room room = RoomOf(session);
-            CS_SUBS_GAME_SMALLGAME_SELECT_DRAGON request = Private<CS_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(json);
+            CS_SUBS_GAME_SMALLGAME_SELECT_DRAGON request = Server.Private<CS_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(json);
             if (room == null || room.DragonChoices <= 0)
             {
                 return;
@@ -656,7 +648,7 @@ namespace GameServer
         private static void GambleSelect(Session session, string json)
         {
             Room room = RoomOf(session);
-            CS_SUBS_GAMBLE_SELECT request = Private<CS_SUBS_GAMBLE_SELECT>(json);
+            CS_SUBS_GAMBLE_SELECT request = Server.Private<CS_SUBS_GAMBLE_SELECT>(json);
             if (room == null || room.Gamble <= 0)
             {
                 SendBalance(session, room);
@@ -710,7 +702,7 @@ namespace GameServer
         private static void ChangeBet(Session session, string json)
         {
             Room room = RoomOf(session);
-            CS_SUBS_BROAD_CHANGE_BET request = Private<CS_SUBS_BROAD_CHANGE_BET>(json);
+            CS_SUBS_BROAD_CHANGE_BET request = Server.Private<CS_SUBS_BROAD_CHANGE_BET>(json);
             if (room == null || Array.IndexOf(Bets, request.bet) < 0)
             {
                 return;
@@ -722,7 +714,7 @@ namespace GameServer
         private static void SetAutoTimes(Session session, string json)
         {
             Room room = RoomOf(session);
-            CS_SUBS_SET_AUTO_TIMES request = Private<CS_SUBS_SET_AUTO_TIMES>(json);
+            CS_SUBS_SET_AUTO_TIMES request = Server.Private<CS_SUBS_SET_AUTO_TIMES>(json);
             SendGame(session, 15, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes, logicSeq = room == null ? 0 : room.LogicSeq });
         }
 

@@ -99,14 +99,6 @@ namespace GameServer
             session.Send(CommandId.CMD_GAME_MESSAGE, message);
         }
 
-        /// <summary>
-        /// The privatedata of a game message the client sent, read as T.
-        /// </summary>
-        private static T Private<T>(string json)
-        {
-            return JsonUtility.FromJson<T>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
-        }
-
         private static GameOddsUnit[] OddsList()
         {
             GameOddsUnit[] list = new GameOddsUnit[Odds.Length];
@@ -211,7 +203,7 @@ namespace GameServer
         private static void GameStart(Session session, string json)
         {
             Table table = TableOf(session);
-            CS_SUBS_GAME_START request = Private<CS_SUBS_GAME_START>(json);
+            CS_SUBS_GAME_START request = Server.Private<CS_SUBS_GAME_START>(json);
             Account account = session.Account;
             if (table == null || request.iBet <= 0 || request.iBet > account.Coin)
             {
@@ -267,7 +259,7 @@ namespace GameServer
             {
                 return;
             }
-            CS_SUBS_HOLD_CARD request = Private<CS_SUBS_HOLD_CARD>(json);
+            CS_SUBS_HOLD_CARD request = Server.Private<CS_SUBS_HOLD_CARD>(json);
             int[] held = request.holdCardIndexList ?? new int[0];
             for (int i = 0; i < 5; i++)
             {
@@ -333,7 +325,7 @@ namespace GameServer
             {
                 return;
             }
-            CS_SUBS_GAMBLE_SELECT request = Private<CS_SUBS_GAMBLE_SELECT>(json);
+            CS_SUBS_GAMBLE_SELECT request = Server.Private<CS_SUBS_GAMBLE_SELECT>(json);
             int card = random.Next(4) * 16 + 1 + random.Next(13);
             bool red = card / 16 == 1 || card / 16 == 3;
             long stake = table.Win;

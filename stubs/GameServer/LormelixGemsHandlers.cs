@@ -110,11 +110,6 @@ namespace GameServer
             session.Send(CommandId.CMD_GAME_MESSAGE, message);
         }
 
-        private static T Private<T>(string json)
-        {
-            return JsonUtility.FromJson<T>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
-        }
-
         /// <summary>
         /// The rooms of the asked room type (the first before the client knows any); a room shows
         /// the name of the player in it. The player asking is back at the room page, so out of any
@@ -212,7 +207,7 @@ namespace GameServer
         {
             Room room;
             rooms.TryGetValue(session.Account, out room);
-            CS_SUBS_GAME_START request = Private<CS_SUBS_GAME_START>(json);
+            CS_SUBS_GAME_START request = Server.Private<CS_SUBS_GAME_START>(json);
             Account account = session.Account;
             long stake = request.iBet / 10;
             if (room == null || Array.IndexOf(BetsOf(room.RoomType), request.iBet) < 0 || stake > account.Coin)
@@ -304,7 +299,7 @@ namespace GameServer
         {
             Room room;
             rooms.TryGetValue(session.Account, out room);
-            CS_SUBS_HOLD_REEL request = Private<CS_SUBS_HOLD_REEL>(json);
+            CS_SUBS_HOLD_REEL request = Server.Private<CS_SUBS_HOLD_REEL>(json);
             if (room == null)
             {
                 return;

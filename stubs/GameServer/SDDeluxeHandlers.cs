@@ -90,11 +90,6 @@ namespace GameServer
             session.Send(CommandId.CMD_GAME_MESSAGE, message);
         }
 
-        private static T Private<T>(string json)
-        {
-            return JsonUtility.FromJson<T>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
-        }
-
         /// <summary>
         /// The rooms of the asked room type (the first before the client knows any); a room shows
         /// the name of the player in it. The player asking is back at the room page, so out of any
@@ -213,7 +208,7 @@ namespace GameServer
         private static void GameStart(Session session, string json)
         {
             Room room = RoomOf(session, true);
-            CS_SUBS_GAME_START request = Private<CS_SUBS_GAME_START>(json);
+            CS_SUBS_GAME_START request = Server.Private<CS_SUBS_GAME_START>(json);
             Account account = session.Account;
             long stake = (long)request.iBet * (room == null ? 0 : room.RoomType) / 10;
             if (room == null || stake <= 0 || stake > account.Coin)
@@ -264,7 +259,7 @@ namespace GameServer
         private static void ChangeBet(Session session, string json)
         {
             Room room = RoomOf(session, true);
-            CS_SUBS_BROAD_CHANGE_BET request = Private<CS_SUBS_BROAD_CHANGE_BET>(json);
+            CS_SUBS_BROAD_CHANGE_BET request = Server.Private<CS_SUBS_BROAD_CHANGE_BET>(json);
             if (room == null || Array.IndexOf(Bets, request.bet) < 0)
             {
                 return;
@@ -276,7 +271,7 @@ namespace GameServer
         private static void SetAutoTimes(Session session, string json)
         {
             Room room = RoomOf(session, true);
-            CS_SUBS_SET_AUTO_TIMES request = Private<CS_SUBS_SET_AUTO_TIMES>(json);
+            CS_SUBS_SET_AUTO_TIMES request = Server.Private<CS_SUBS_SET_AUTO_TIMES>(json);
             SendGame(session, 15, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes, logicSeq = room == null ? 0 : room.LogicSeq });
         }
 
@@ -314,7 +309,7 @@ namespace GameServer
         private static void HoldReel(Session session, string json)
         {
             Room room = RoomOf(session, false);
-            CS_SUBS_HOLD_REEL request = Private<CS_SUBS_HOLD_REEL>(json);
+            CS_SUBS_HOLD_REEL request = Server.Private<CS_SUBS_HOLD_REEL>(json);
             if (room == null || request.reel < 0 || request.reel > 2)
             {
                 return;

@@ -57,6 +57,14 @@ namespace GameServer
             public string gameId;
         }
 
+        /// <summary>
+        /// The privatedata of a game message the client sent (json, the whole frame), read as T.
+        /// </summary>
+        public static T Private<T>(string json)
+        {
+            return UnityEngine.JsonUtility.FromJson<T>(UnityEngine.JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
+        }
+
         public static void Dispatch(Session session, string json)
         {
             Head head = UnityEngine.JsonUtility.FromJson<Head>(json);

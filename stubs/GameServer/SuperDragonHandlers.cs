@@ -89,11 +89,6 @@ namespace GameServer
             session.Send(CommandId.CMD_GAME_MESSAGE, message);
         }
 
-        private static T Private<T>(string json)
-        {
-            return JsonUtility.FromJson<T>(JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
-        }
-
         /// <summary>
         /// The win type of the middle row: one colour, any three dragons, or none.
         /// </summary>
@@ -216,7 +211,7 @@ namespace GameServer
         private static void GameStart(Session session, string json)
         {
             Room room = RoomOf(session, true);
-            CS_SUBS_GAME_START request = Private<CS_SUBS_GAME_START>(json);
+            CS_SUBS_GAME_START request = Server.Private<CS_SUBS_GAME_START>(json);
             Account account = session.Account;
             long stake = room == null ? 0 : (long)request.iBet * room.RoomType / 10;
             if (room == null || stake <= 0 || stake > account.Coin)
@@ -275,7 +270,7 @@ namespace GameServer
         private static void HoldReel(Session session, string json)
         {
             Room room = RoomOf(session, false);
-            CS_SUBS_HOLD_REEL request = Private<CS_SUBS_HOLD_REEL>(json);
+            CS_SUBS_HOLD_REEL request = Server.Private<CS_SUBS_HOLD_REEL>(json);
             if (room == null || request.reel < 0 || request.reel > 2 || room.Held.Contains(request.reel))
             {
                 return;
@@ -309,7 +304,7 @@ namespace GameServer
         private static void ChangeBet(Session session, string json)
         {
             Room room = RoomOf(session, true);
-            CS_SUBS_BROAD_CHANGE_BET request = Private<CS_SUBS_BROAD_CHANGE_BET>(json);
+            CS_SUBS_BROAD_CHANGE_BET request = Server.Private<CS_SUBS_BROAD_CHANGE_BET>(json);
             if (room == null || Array.IndexOf(Bets, request.bet) < 0)
             {
                 return;
@@ -321,7 +316,7 @@ namespace GameServer
         private static void SetAutoTimes(Session session, string json)
         {
             Room room = RoomOf(session, true);
-            CS_SUBS_SET_AUTO_TIMES request = Private<CS_SUBS_SET_AUTO_TIMES>(json);
+            CS_SUBS_SET_AUTO_TIMES request = Server.Private<CS_SUBS_SET_AUTO_TIMES>(json);
             SendGame(session, (int)SuperDragonSubCmd.SUBS_SET_AUTO_TIMES, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes, logicSeq = room == null ? 0 : room.LogicSeq });
         }
 

@@ -68,6 +68,11 @@ namespace Game12
             GameId = "12";
         }
 
+        void Start()
+        {
+            mTableButtonsScp.MyStart();
+        }
+
         void OnDestroy()
         {
             if (_instance == this)
@@ -237,12 +242,19 @@ namespace Game12
 
         public void OnExitClick()
         {
-            mBoxInfoScp.ShowBox(string.Empty, string.Empty, OnLeaveGame, UIGame12Box.Btn_Type.Button_Ok_Close);
+            mBoxInfoScp.ShowBox(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE),
+                OnLeaveGame, UIGame12Box.Btn_Type.Button_Ok_Close);
         }
 
+        /// <summary>
+        /// Leaves the table: the lobby reopens the number-game page, and the server lets the player out.
+        /// </summary>
         private void OnLeaveGame()
         {
+            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().bfm(GameId);
             StateMachine.ChangeState("CStateHome", false);
+            NetWorkManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY() { cmd = (int)CommandId.CMD_ROOM_BACKLOBBY }), false);
         }
     }
 }

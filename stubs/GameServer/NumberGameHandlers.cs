@@ -1,4 +1,4 @@
-// The stand-in game server, not the real one: the number games (roulette 7, OGLOK 12, SICBO 13): their room lists, the rounds, the bets and the draw.
+// The stand-in game server, not the real one: the number games (roulette 7, OGLOK 12, SICBO 13): their room lists, and the rounds, the bets and the draw of roulette and SICBO.
 using System;
 using System.Collections.Generic;
 using System.Threading;

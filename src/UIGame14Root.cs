@@ -60,6 +60,17 @@ public class UIGame14Root : MonoBehaviour
         _instance = this;
     }
 
+    /// <summary>
+    /// Each seat takes its chair number: seat i is chair i.
+    /// </summary>
+    private void Start()
+    {
+        for (int i = 0; i < mGame14PlayerArray.Length; i++)
+        {
+            mGame14PlayerArray[i].InitData(i);
+        }
+    }
+
     private void OnDestroy()
     {
         if (_instance == this)

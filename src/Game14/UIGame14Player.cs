@@ -946,7 +946,7 @@ public class UIGame14Player : MonoBehaviour {
 		if (go != null) {
 			UIGame14BuyIn uIGameBuyIn = go.GetComponent<UIGame14BuyIn> ();
 			if (uIGameBuyIn != null) {
-				uIGameBuyIn.meb_VisbleSelf (mCurMoney, fixPrivate.smallStake, mRoomId.ToString (), mCurPosition);
+				uIGameBuyIn.meb_VisbleSelf (mCurMoney, fixPrivate.smallStake, LobbyBody.roomid, mCurPosition);
 			}
 			ClientProto.CS_OPEN_INPUT_MONEY body = new ClientProto.CS_OPEN_INPUT_MONEY ();
 			body.cmd = (int)ClientProto.CommandId.CMD_OPEN_INPUT_MONEY;

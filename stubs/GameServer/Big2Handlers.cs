@@ -9,7 +9,8 @@ namespace GameServer
     /// <summary>
     /// Big2 tables are the generic rooms (RoomHandlers) of four chairs; the room page asks for them
     /// with the generic room list and takes them back as game message 9, each room with the names
-    /// and icons of its seats.
+    /// and icons of its seats. No round is dealt: the client reads nothing of the round's game
+    /// messages (1-5, 7, 8, 11) but their logicSeq, so the stand-in sends none.
     /// </summary>
     public static class Big2Handlers
     {
@@ -18,6 +19,7 @@ namespace GameServer
         public static void Register()
         {
             RoomHandlers.ChairCount[GameId] = 4;
+            RoomHandlers.RoomPrivate[GameId] = RoomPrivate;
             Server.GameCommands[(CommandId.CMD_QUERY_ROOMLIST, GameId)] = QueryRoomList;
             Server.Commands[CommandId.CMD_LOBBY_WORD_BIG2] = LobbyWord;
         }
@@ -57,6 +59,16 @@ namespace GameServer
             message.body = new SC_CMD_GAME_MESSAGE_body();
             message.body.privatedata = JsonUtility.ToJson(reply);
             session.Send(CommandId.CMD_GAME_MESSAGE, message);
+        }
+
+        /// <summary>
+        /// The table's small stake, from which the buy-in page reckons its minimum take-in.
+        /// </summary>
+        private static string RoomPrivate(Room room)
+        {
+            FixRoomBig2Info info = new FixRoomBig2Info();
+            info.smallStake = room.Small;
+            return JsonUtility.ToJson(info);
         }
 
         /// <summary>

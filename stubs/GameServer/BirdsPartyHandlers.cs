@@ -63,14 +63,8 @@ namespace GameServer
         /// LogicSeq counts the start and bet messages the client sent in the room, as the client
         /// counts them; each reply carries it.
         /// </summary>
-        private class Room
+        private class Room : SlotRoom
         {
-            public int Id;
-
-            public int RoomType;
-
-            public int LogicSeq;
-
             public int Bet = Bets[0];
 
             /// <summary>
@@ -93,16 +87,6 @@ namespace GameServer
             Server.GameCommands[(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, GameId)] = RoundRecord;
         }
 
-        private static void SendGame(Session session, int subcmd, object privatedata)
-        {
-            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
-            message.gameid = GameId;
-            message.subcmd = subcmd;
-            message.body = new SC_CMD_GAME_MESSAGE_body();
-            message.body.privatedata = JsonUtility.ToJson(privatedata);
-            session.Send(CommandId.CMD_GAME_MESSAGE, message);
-        }
-
         /// <summary>
         /// The rooms of the asked room type (the first before the client knows any); a room shows
         /// the name of the player in it. The player asking is back at the room page, so out of any
@@ -110,9 +94,8 @@ namespace GameServer
         /// </summary>
         private static void QueryRoomList(Session session, string json)
         {
-            CS_CMD_QUERY_ROOMLIST request = JsonUtility.FromJson<CS_CMD_QUERY_ROOMLIST>(json);
             rooms.Remove(session.Account);
-            int roomType = Array.IndexOf(RoomTypes, request.body.roomtype) >= 0 ? request.body.roomtype : RoomTypes[0];
+            int roomType = SlotRooms.AskedType(json, RoomTypes);
             SC_SUBS_QUERY_ROOMLIST reply = new SC_SUBS_QUERY_ROOMLIST();
             reply.roomType = roomType;
             reply.willShowMessage = string.Empty;
@@ -122,17 +105,10 @@ namespace GameServer
             for (int i = 0; i < RoomsPerType; i++)
             {
                 int roomId = roomType * 100 + i + 1;
-                string playerName = string.Empty;
-                foreach (KeyValuePair<Account, Room> inRoom in rooms)
-                {
-                    if (inRoom.Value.Id == roomId)
-                    {
-                        playerName = inRoom.Key.Name;
-                    }
-                }
+                string playerName = SlotRooms.PlayerIn(rooms, roomId);
                 reply.roomList[i] = new RoomUnit { roomId = roomId, playerName = playerName, bIsCanPlay = playerName.Length == 0 };
             }
-            SendGame(session, 7, reply);
+            session.SendGame(GameId, 7, reply);
         }
 
         /// <summary>
@@ -149,27 +125,15 @@ namespace GameServer
         /// </summary>
         private static void EnterRoom(Session session, string json)
         {
-            CS_CMD_ROOM_ENTER request = JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json);
-            Account account = session.Account;
-            int roomId = int.Parse(request.body.roomid);
-            SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
-            reply.body = new SC_CMD_ROOM_ENTER_body();
-            reply.body.gameid = GameId;
-            reply.body.roomid = request.body.roomid;
-            reply.body.errmsg = string.Empty;
-            foreach (KeyValuePair<Account, Room> inRoom in rooms)
+            SC_CMD_ROOM_ENTER reply = SlotRooms.EnterReply(session, json, GameId, rooms);
+            if (reply == null)
             {
-                if (inRoom.Value.Id == roomId && inRoom.Key != account)
-                {
-                    reply.body.errmsg = "Another player is in this room";
-                    session.Send(CommandId.CMD_ROOM_ENTER, reply);
-                    return;
-                }
+                return;
             }
             Room room = new Room();
-            room.Id = roomId;
-            room.RoomType = roomId / 100;
-            rooms[account] = room;
+            room.Id = int.Parse(reply.body.roomid);
+            room.RoomType = room.Id / 100;
+            rooms[session.Account] = room;
 
             TableInfo info = new TableInfo();
             info.gameUniqueId = periode;
@@ -184,23 +148,7 @@ namespace GameServer
             info.betArry = Bets;
             info.stageInfo = Stage();
 
-            reply.body.result = true;
-            reply.body.memberlist = new[] { new RoomMember { chair = 0, id = account.Id, name = account.Name, icon = account.Icon, jetton = account.Coin, ip = string.Empty } };
-            reply.body.roomInfo = new FixRoomInfo { roomId = request.body.roomid, roomtype = room.RoomType, maxmember = 1, fixRoomPrivate = JsonUtility.ToJson(info) };
-            session.Send(CommandId.CMD_ROOM_ENTER, reply);
-        }
-
-        /// <summary>
-        /// The player's room; counting advances its LogicSeq by the message being answered.
-        /// </summary>
-        private static Room RoomOf(Session session, bool counting)
-        {
-            Room room;
-            if (rooms.TryGetValue(session.Account, out room) && counting)
-            {
-                room.LogicSeq++;
-            }
-            return room;
+            SlotRooms.Seat(session, reply, room.RoomType, info);
         }
 
         /// <summary>
@@ -266,17 +214,8 @@ namespace GameServer
         {
             CS_CMD_SINGLG_GAME_GLOBAL_MSG request = JsonUtility.FromJson<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(json);
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = JsonUtility.FromJson<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(request.body.subMsg);
-            List<RoundRecord> rounds = session.Account.Rounds;
-            GameRecord record = null;
-            long periode = query.body.periode;
-            if (periode >= 1 && periode <= rounds.Count && rounds[(int)periode - 1].GameId == GameId && rounds[(int)periode - 1].History != null)
-            {
-                record = JsonUtility.FromJson<GameRecord>(rounds[(int)periode - 1].History);
-            }
-            SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new SC_CMD_SINGLG_GAME_GLOBAL_MSG();
-            reply.body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = GameId, subMsgId = request.body.subMsgId };
-            reply.body.subMsg = JsonUtility.ToJson(new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = periode, recode = record } });
-            session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
+            GameRecord record = SlotRooms.Record<GameRecord>(session.Account, GameId, query.body.periode);
+            SlotRooms.SendRecord(session, GameId, request, new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = query.body.periode, recode = record } });
         }
 
         /// <summary>
@@ -304,13 +243,13 @@ namespace GameServer
         /// </summary>
         private static void GameStart(Session session, string json)
         {
-            Room room = RoomOf(session, true);
+            Room room = SlotRooms.RoomOf(rooms, session, true);
             CS_SUBS_GAME_START request = Server.Private<CS_SUBS_GAME_START>(json);
             Account account = session.Account;
             long stake = (long)request.iBet * (room == null ? 0 : room.RoomType);
             if (room == null || Array.IndexOf(Bets, request.iBet) < 0 || stake > account.Coin)
             {
-                SendGame(session, 18, new SC_SUBS_REFRESH_BALANCE { allPacketJetton = account.Coin, logicSeq = room == null ? 0 : room.LogicSeq });
+                session.SendGame(GameId, 18, new SC_SUBS_REFRESH_BALANCE { allPacketJetton = account.Coin, logicSeq = room == null ? 0 : room.LogicSeq });
                 return;
             }
             account.Coin -= stake;
@@ -350,7 +289,7 @@ namespace GameServer
                 room.FreeUsed = 0;
                 room.FreeWin = 0;
             }
-            SendGame(session, 1, reply);
+            session.SendGame(GameId, 1, reply);
         }
 
         /// <summary>
@@ -359,7 +298,7 @@ namespace GameServer
         /// </summary>
         private static void FreeGameStart(Session session, string json)
         {
-            Room room = RoomOf(session, true);
+            Room room = SlotRooms.RoomOf(rooms, session, true);
             Account account = session.Account;
             if (room == null || room.FreeUsed >= room.FreeTotal)
             {
@@ -392,19 +331,19 @@ namespace GameServer
             reply.freeGameOverride = FreeMultiple;
             reply.curJetton = account.Coin;
             reply.logicSeq = room.LogicSeq;
-            SendGame(session, 2, reply);
+            session.SendGame(GameId, 2, reply);
         }
 
         private static void ChangeBet(Session session, string json)
         {
-            Room room = RoomOf(session, true);
+            Room room = SlotRooms.RoomOf(rooms, session, true);
             CS_SUBS_BROAD_CHANGE_BET request = Server.Private<CS_SUBS_BROAD_CHANGE_BET>(json);
             if (room == null || Array.IndexOf(Bets, request.bet) < 0)
             {
                 return;
             }
             room.Bet = request.bet;
-            SendGame(session, 10, new SC_SUBS_BROAD_CHANGE_BET { bet = room.Bet, logicSeq = room.LogicSeq });
+            session.SendGame(GameId, 10, new SC_SUBS_BROAD_CHANGE_BET { bet = room.Bet, logicSeq = room.LogicSeq });
         }
     }
 }

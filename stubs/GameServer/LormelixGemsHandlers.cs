@@ -54,22 +54,13 @@ namespace GameServer
 
         private static readonly Random random = new Random();
 
-        private static readonly Dictionary<Account, Room> rooms = new Dictionary<Account, Room>();
+        /// <summary>
+        /// The players' rooms; a room's LogicSeq counts the starts the client sent in it, as the
+        /// client counts them; each reply carries it.
+        /// </summary>
+        private static readonly Dictionary<Account, SlotRoom> rooms = new Dictionary<Account, SlotRoom>();
 
         private static long periode;
-
-        /// <summary>
-        /// LogicSeq counts the starts the client sent in the room, as the client counts them; each
-        /// reply carries it.
-        /// </summary>
-        private class Room
-        {
-            public int Id;
-
-            public int RoomType;
-
-            public int LogicSeq;
-        }
 
         public static void Register()
         {
@@ -100,16 +91,6 @@ namespace GameServer
             return odds;
         }
 
-        private static void SendGame(Session session, int subcmd, object privatedata)
-        {
-            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
-            message.gameid = GameId;
-            message.subcmd = subcmd;
-            message.body = new SC_CMD_GAME_MESSAGE_body();
-            message.body.privatedata = JsonUtility.ToJson(privatedata);
-            session.Send(CommandId.CMD_GAME_MESSAGE, message);
-        }
-
         /// <summary>
         /// The rooms of the asked room type (the first before the client knows any); a room shows
         /// the name of the player in it. The player asking is back at the room page, so out of any
@@ -117,9 +98,8 @@ namespace GameServer
         /// </summary>
         private static void QueryRoomList(Session session, string json)
         {
-            CS_CMD_QUERY_ROOMLIST request = JsonUtility.FromJson<CS_CMD_QUERY_ROOMLIST>(json);
             rooms.Remove(session.Account);
-            int roomType = Array.IndexOf(RoomTypes, request.body.roomtype) >= 0 ? request.body.roomtype : RoomTypes[0];
+            int roomType = SlotRooms.AskedType(json, RoomTypes);
             SC_SUBS_QUERY_ROOMLIST reply = new SC_SUBS_QUERY_ROOMLIST();
             reply.roomType = roomType;
             reply.willShowMessage = string.Empty;
@@ -130,17 +110,10 @@ namespace GameServer
             for (int i = 0; i < RoomsPerType; i++)
             {
                 int roomId = roomType * 100 + i + 1;
-                string playerName = string.Empty;
-                foreach (KeyValuePair<Account, Room> inRoom in rooms)
-                {
-                    if (inRoom.Value.Id == roomId)
-                    {
-                        playerName = inRoom.Key.Name;
-                    }
-                }
+                string playerName = SlotRooms.PlayerIn(rooms, roomId);
                 reply.roomList[i] = new RoomUnit { roomId = roomId, playerName = playerName, bIsCanPlay = playerName.Length == 0 };
             }
-            SendGame(session, 7, reply);
+            session.SendGame(GameId, 7, reply);
         }
 
         /// <summary>
@@ -157,27 +130,15 @@ namespace GameServer
         /// </summary>
         private static void EnterRoom(Session session, string json)
         {
-            CS_CMD_ROOM_ENTER request = JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json);
-            Account account = session.Account;
-            int roomId = int.Parse(request.body.roomid);
-            SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
-            reply.body = new SC_CMD_ROOM_ENTER_body();
-            reply.body.gameid = GameId;
-            reply.body.roomid = request.body.roomid;
-            reply.body.errmsg = string.Empty;
-            foreach (KeyValuePair<Account, Room> inRoom in rooms)
+            SC_CMD_ROOM_ENTER reply = SlotRooms.EnterReply(session, json, GameId, rooms);
+            if (reply == null)
             {
-                if (inRoom.Value.Id == roomId && inRoom.Key != account)
-                {
-                    reply.body.errmsg = "Another player is in this room";
-                    session.Send(CommandId.CMD_ROOM_ENTER, reply);
-                    return;
-                }
+                return;
             }
-            Room room = new Room();
-            room.Id = roomId;
-            room.RoomType = Math.Max(roomId / 100, 1);
-            rooms[account] = room;
+            SlotRoom room = new SlotRoom();
+            room.Id = int.Parse(reply.body.roomid);
+            room.RoomType = Math.Max(room.Id / 100, 1);
+            rooms[session.Account] = room;
 
             TableInfo info = new TableInfo();
             info.gameUniqueId = (int)periode;
@@ -193,10 +154,7 @@ namespace GameServer
             info.gameOddsList = Odds();
             info.lineInfo = Lines;
 
-            reply.body.result = true;
-            reply.body.memberlist = new[] { new RoomMember { chair = 0, id = account.Id, name = account.Name, icon = account.Icon, jetton = account.Coin, ip = string.Empty } };
-            reply.body.roomInfo = new FixRoomInfo { roomId = request.body.roomid, roomtype = room.RoomType, maxmember = 1, fixRoomPrivate = JsonUtility.ToJson(info) };
-            session.Send(CommandId.CMD_ROOM_ENTER, reply);
+            SlotRooms.Seat(session, reply, room.RoomType, info);
         }
 
         /// <summary>
@@ -205,14 +163,13 @@ namespace GameServer
         /// </summary>
         private static void GameStart(Session session, string json)
         {
-            Room room;
-            rooms.TryGetValue(session.Account, out room);
+            SlotRoom room = SlotRooms.RoomOf(rooms, session, false);
             CS_SUBS_GAME_START request = Server.Private<CS_SUBS_GAME_START>(json);
             Account account = session.Account;
             long stake = request.iBet / 10;
             if (room == null || Array.IndexOf(BetsOf(room.RoomType), request.iBet) < 0 || stake > account.Coin)
             {
-                SendGame(session, 8, new SC_SUBS_LEAVE { result = false, levelPlayerId = account.Id, jetton = account.Coin, reason = "Not enough coins for this bet" });
+                session.SendGame(GameId, 8, new SC_SUBS_LEAVE { result = false, levelPlayerId = account.Id, jetton = account.Coin, reason = "Not enough coins for this bet" });
                 return;
             }
             room.LogicSeq++;
@@ -268,7 +225,7 @@ namespace GameServer
             reply.periode = ++periode;
             reply.curJetton = account.Coin;
             reply.multipleType = multiple;
-            SendGame(session, 1, reply);
+            session.SendGame(GameId, 1, reply);
         }
 
         /// <summary>
@@ -279,17 +236,8 @@ namespace GameServer
         {
             CS_CMD_SINGLG_GAME_GLOBAL_MSG request = JsonUtility.FromJson<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(json);
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = JsonUtility.FromJson<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(request.body.subMsg);
-            List<RoundRecord> rounds = session.Account.Rounds;
-            GameRecord record = null;
-            long periode = query.body.periode;
-            if (periode >= 1 && periode <= rounds.Count && rounds[(int)periode - 1].GameId == GameId && rounds[(int)periode - 1].History != null)
-            {
-                record = JsonUtility.FromJson<GameRecord>(rounds[(int)periode - 1].History);
-            }
-            SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new SC_CMD_SINGLG_GAME_GLOBAL_MSG();
-            reply.body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = GameId, subMsgId = request.body.subMsgId };
-            reply.body.subMsg = JsonUtility.ToJson(new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = periode, recode = record } });
-            session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
+            GameRecord record = SlotRooms.Record<GameRecord>(session.Account, GameId, query.body.periode);
+            SlotRooms.SendRecord(session, GameId, request, new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = query.body.periode, recode = record } });
         }
 
         /// <summary>
@@ -297,14 +245,13 @@ namespace GameServer
         /// </summary>
         private static void HoldReel(Session session, string json)
         {
-            Room room;
-            rooms.TryGetValue(session.Account, out room);
+            SlotRoom room = SlotRooms.RoomOf(rooms, session, false);
             CS_SUBS_HOLD_REEL request = Server.Private<CS_SUBS_HOLD_REEL>(json);
             if (room == null)
             {
                 return;
             }
-            SendGame(session, 19, new SC_SUBS_HOLD_REEL { haveHoldReel = new[] { request.reel }, logicSeq = room.LogicSeq });
+            session.SendGame(GameId, 19, new SC_SUBS_HOLD_REEL { haveHoldReel = new[] { request.reel }, logicSeq = room.LogicSeq });
         }
     }
 }

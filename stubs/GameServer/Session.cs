@@ -99,5 +99,19 @@ namespace GameServer
                 socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(json)), WebSocketMessageType.Text, true, CancellationToken.None).GetAwaiter().GetResult();
             }
         }
+
+        /// <summary>
+        /// Sends a game message of gameId: an SC_CMD_GAME_MESSAGE of subcmd whose privatedata is
+        /// privatedata (the game's reply) as JSON.
+        /// </summary>
+        public void SendGame(string gameId, int subcmd, object privatedata)
+        {
+            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
+            message.gameid = gameId;
+            message.subcmd = subcmd;
+            message.body = new SC_CMD_GAME_MESSAGE_body();
+            message.body.privatedata = UnityEngine.JsonUtility.ToJson(privatedata);
+            Send(CommandId.CMD_GAME_MESSAGE, message);
+        }
     }
 }

@@ -54,14 +54,8 @@ namespace GameServer
         /// LogicSeq counts the game messages the client counts (spin, bet, auto times); each reply
         /// carries it. Held lists the reels stopped in the current spin.
         /// </summary>
-        private class Room
+        private class Room : SlotRoom
         {
-            public int Id;
-
-            public int RoomType;
-
-            public int LogicSeq;
-
             public int Bet = Bets[0];
 
             public readonly List<int> Held = new List<int>();
@@ -77,16 +71,6 @@ namespace GameServer
             Server.GameMessages[(GameId, (int)SuperDragonSubCmd.SUBS_REFRESH_BALANCE)] = RefreshBalance;
             Server.GameMessages[(GameId, (int)SuperDragonSubCmd.SUBS_HOLD_REEL)] = HoldReel;
             Server.GameCommands[(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, GameId)] = RoundRecord;
-        }
-
-        private static void SendGame(Session session, int subcmd, object privatedata)
-        {
-            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
-            message.gameid = GameId;
-            message.subcmd = subcmd;
-            message.body = new SC_CMD_GAME_MESSAGE_body();
-            message.body.privatedata = JsonUtility.ToJson(privatedata);
-            session.Send(CommandId.CMD_GAME_MESSAGE, message);
         }
 
         /// <summary>
@@ -111,9 +95,8 @@ namespace GameServer
         /// </summary>
         private static void QueryRoomList(Session session, string json)
         {
-            CS_CMD_QUERY_ROOMLIST request = JsonUtility.FromJson<CS_CMD_QUERY_ROOMLIST>(json);
             rooms.Remove(session.Account);
-            int roomType = Array.IndexOf(RoomTypes, request.body.roomtype) >= 0 ? request.body.roomtype : RoomTypes[0];
+            int roomType = SlotRooms.AskedType(json, RoomTypes);
             SC_SUBS_QUERY_ROOMLIST reply = new SC_SUBS_QUERY_ROOMLIST();
             reply.roomType = roomType;
             reply.willShowMessage = string.Empty;
@@ -124,17 +107,10 @@ namespace GameServer
             for (int i = 0; i < RoomsPerType; i++)
             {
                 int roomId = roomType * 100 + i + 1;
-                string playerName = string.Empty;
-                foreach (KeyValuePair<Account, Room> inRoom in rooms)
-                {
-                    if (inRoom.Value.Id == roomId)
-                    {
-                        playerName = inRoom.Key.Name;
-                    }
-                }
+                string playerName = SlotRooms.PlayerIn(rooms, roomId);
                 reply.roomList[i] = new RoomUnit { roomId = roomId, playerName = playerName, bIsCanPlay = playerName.Length == 0 };
             }
-            SendGame(session, 7, reply);
+            session.SendGame(GameId, 7, reply);
         }
 
         /// <summary>
@@ -143,27 +119,15 @@ namespace GameServer
         /// </summary>
         private static void EnterRoom(Session session, string json)
         {
-            CS_CMD_ROOM_ENTER request = JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json);
-            Account account = session.Account;
-            int roomId = int.Parse(request.body.roomid);
-            SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
-            reply.body = new SC_CMD_ROOM_ENTER_body();
-            reply.body.gameid = GameId;
-            reply.body.roomid = request.body.roomid;
-            reply.body.errmsg = string.Empty;
-            foreach (KeyValuePair<Account, Room> inRoom in rooms)
+            SC_CMD_ROOM_ENTER reply = SlotRooms.EnterReply(session, json, GameId, rooms);
+            if (reply == null)
             {
-                if (inRoom.Value.Id == roomId && inRoom.Key != account)
-                {
-                    reply.body.errmsg = "Another player is in this room";
-                    session.Send(CommandId.CMD_ROOM_ENTER, reply);
-                    return;
-                }
+                return;
             }
             Room room = new Room();
-            room.Id = roomId;
-            room.RoomType = Math.Max(1, roomId / 100);
-            rooms[account] = room;
+            room.Id = int.Parse(reply.body.roomid);
+            room.RoomType = Math.Max(1, room.Id / 100);
+            rooms[session.Account] = room;
 
             TableInfo info = new TableInfo();
             info.gameUniqueId = (int)periode;
@@ -179,29 +143,13 @@ namespace GameServer
             info.haveHoldReelList = new int[0];
             info.gameOddsList = Odds;
 
-            reply.body.result = true;
-            reply.body.memberlist = new[] { new RoomMember { chair = 0, id = account.Id, name = account.Name, icon = account.Icon, jetton = account.Coin, ip = string.Empty } };
-            reply.body.roomInfo = new FixRoomInfo { roomId = request.body.roomid, roomtype = room.RoomType, maxmember = 1, fixRoomPrivate = JsonUtility.ToJson(info) };
-            session.Send(CommandId.CMD_ROOM_ENTER, reply);
-        }
-
-        /// <summary>
-        /// The player's room, its LogicSeq counting the message being answered when counted.
-        /// </summary>
-        private static Room RoomOf(Session session, bool counted)
-        {
-            Room room;
-            if (rooms.TryGetValue(session.Account, out room) && counted)
-            {
-                room.LogicSeq++;
-            }
-            return room;
+            SlotRooms.Seat(session, reply, room.RoomType, info);
         }
 
         private static void SendBalance(Session session, Room room)
         {
             long coin = session.Account.Coin;
-            SendGame(session, (int)SuperDragonSubCmd.SUBS_REFRESH_BALANCE, new SC_SUBS_REFRESH_BALANCE { nowCoin = (int)coin, allPacketJetton = coin, logicSeq = room == null ? 0 : room.LogicSeq });
+            session.SendGame(GameId, (int)SuperDragonSubCmd.SUBS_REFRESH_BALANCE, new SC_SUBS_REFRESH_BALANCE { nowCoin = (int)coin, allPacketJetton = coin, logicSeq = room == null ? 0 : room.LogicSeq });
         }
 
         /// <summary>
@@ -210,7 +158,7 @@ namespace GameServer
         /// </summary>
         private static void GameStart(Session session, string json)
         {
-            Room room = RoomOf(session, true);
+            Room room = SlotRooms.RoomOf(rooms, session, true);
             CS_SUBS_GAME_START request = Server.Private<CS_SUBS_GAME_START>(json);
             Account account = session.Account;
             long stake = room == null ? 0 : (long)request.iBet * room.RoomType / 10;
@@ -259,7 +207,7 @@ namespace GameServer
             reply.logicSeq = room.LogicSeq;
             reply.timestamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             reply.winType = (int)winType;
-            SendGame(session, (int)SuperDragonSubCmd.SUBS_GAME_START, reply);
+            session.SendGame(GameId, (int)SuperDragonSubCmd.SUBS_GAME_START, reply);
         }
 
         /// <summary>
@@ -269,14 +217,14 @@ namespace GameServer
         /// </summary>
         private static void HoldReel(Session session, string json)
         {
-            Room room = RoomOf(session, false);
+            Room room = SlotRooms.RoomOf(rooms, session, false);
             CS_SUBS_HOLD_REEL request = Server.Private<CS_SUBS_HOLD_REEL>(json);
             if (room == null || request.reel < 0 || request.reel > 2 || room.Held.Contains(request.reel))
             {
                 return;
             }
             room.Held.Add(request.reel);
-            SendGame(session, (int)SuperDragonSubCmd.SUBS_HOLD_REEL, new SC_SUBS_HOLD_REEL { haveHoldReel = room.Held.ToArray(), logicSeq = room.LogicSeq });
+            session.SendGame(GameId, (int)SuperDragonSubCmd.SUBS_HOLD_REEL, new SC_SUBS_HOLD_REEL { haveHoldReel = room.Held.ToArray(), logicSeq = room.LogicSeq });
         }
 
         /// <summary>
@@ -288,42 +236,32 @@ namespace GameServer
         {
             CS_CMD_SINGLG_GAME_GLOBAL_MSG request = JsonUtility.FromJson<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(json);
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = JsonUtility.FromJson<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(request.body.subMsg);
-            List<RoundRecord> rounds = session.Account.Rounds;
-            GameRecord record = null;
-            long periode = query.body.periode;
-            if (periode >= 1 && periode <= rounds.Count && rounds[(int)periode - 1].GameId == GameId && rounds[(int)periode - 1].History != null)
-            {
-                record = JsonUtility.FromJson<GameRecord>(rounds[(int)periode - 1].History);
-            }
-            SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new SC_CMD_SINGLG_GAME_GLOBAL_MSG();
-            reply.body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = GameId, subMsgId = request.body.subMsgId };
-            reply.body.subMsg = JsonUtility.ToJson(new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = periode, recode = record } });
-            session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
+            GameRecord record = SlotRooms.Record<GameRecord>(session.Account, GameId, query.body.periode);
+            SlotRooms.SendRecord(session, GameId, request, new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = query.body.periode, recode = record } });
         }
 
         private static void ChangeBet(Session session, string json)
         {
-            Room room = RoomOf(session, true);
+            Room room = SlotRooms.RoomOf(rooms, session, true);
             CS_SUBS_BROAD_CHANGE_BET request = Server.Private<CS_SUBS_BROAD_CHANGE_BET>(json);
             if (room == null || Array.IndexOf(Bets, request.bet) < 0)
             {
                 return;
             }
             room.Bet = request.bet;
-            SendGame(session, (int)SuperDragonSubCmd.SUBS_BROAD_CHANGE_BET, new SC_SUBS_BROAD_CHANGE_BET { bet = room.Bet, logicSeq = room.LogicSeq });
+            session.SendGame(GameId, (int)SuperDragonSubCmd.SUBS_BROAD_CHANGE_BET, new SC_SUBS_BROAD_CHANGE_BET { bet = room.Bet, logicSeq = room.LogicSeq });
         }
 
         private static void SetAutoTimes(Session session, string json)
         {
-            Room room = RoomOf(session, true);
+            Room room = SlotRooms.RoomOf(rooms, session, true);
             CS_SUBS_SET_AUTO_TIMES request = Server.Private<CS_SUBS_SET_AUTO_TIMES>(json);
-            SendGame(session, (int)SuperDragonSubCmd.SUBS_SET_AUTO_TIMES, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes, logicSeq = room == null ? 0 : room.LogicSeq });
+            session.SendGame(GameId, (int)SuperDragonSubCmd.SUBS_SET_AUTO_TIMES, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes, logicSeq = room == null ? 0 : room.LogicSeq });
         }
 
         private static void RefreshBalance(Session session, string json)
         {
-            Room room;
-            rooms.TryGetValue(session.Account, out room);
+            Room room = SlotRooms.RoomOf(rooms, session, false);
             SendBalance(session, room);
         }
     }

@@ -89,16 +89,6 @@ namespace GameServer
             Server.GameCommands[(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, GameId)] = GlobalMessage;
         }
 
-        private static void SendGame(Session session, int subcmd, object privatedata)
-        {
-            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
-            message.gameid = GameId;
-            message.subcmd = subcmd;
-            message.body = new SC_CMD_GAME_MESSAGE_body();
-            message.body.privatedata = JsonUtility.ToJson(privatedata);
-            session.Send(CommandId.CMD_GAME_MESSAGE, message);
-        }
-
         private static GameOddsUnit[] OddsList()
         {
             GameOddsUnit[] list = new GameOddsUnit[Odds.Length];
@@ -151,7 +141,7 @@ namespace GameServer
                 }
                 reply.roomList[i] = new RoomUnit { roomId = roomId, playerName = playerName, bIsCanPlay = true, history = history.ToArray() };
             }
-            SendGame(session, 7, reply);
+            session.SendGame(GameId, 7, reply);
         }
 
         /// <summary>
@@ -207,7 +197,7 @@ namespace GameServer
             Account account = session.Account;
             if (table == null || request.iBet <= 0 || request.iBet > account.Coin)
             {
-                SendGame(session, 18, new SC_SUBS_REFRESH_BALANCE { nowCoin = account.Coin, allPacketJetton = account.Coin, logicSeq = table == null ? 0 : table.LogicSeq });
+                session.SendGame(GameId, 18, new SC_SUBS_REFRESH_BALANCE { nowCoin = account.Coin, allPacketJetton = account.Coin, logicSeq = table == null ? 0 : table.LogicSeq });
                 return;
             }
             account.Coin -= request.iBet;
@@ -238,7 +228,7 @@ namespace GameServer
             reply.JokerCnt = Array.IndexOf(table.Cards, Joker) >= 0 ? 1 : 0;
             reply.allPacketJetton = account.Coin;
             reply.onlineJackpotScore = LobbyHandlers.Jackpot;
-            SendGame(session, 1, reply);
+            session.SendGame(GameId, 1, reply);
         }
 
         private static int Draw(Table table)
@@ -296,7 +286,7 @@ namespace GameServer
             reply.logicSeq = ++table.LogicSeq;
             reply.allPacketJetton = account.Coin;
             reply.onlineJackpotScore = LobbyHandlers.Jackpot;
-            SendGame(session, 2, reply);
+            session.SendGame(GameId, 2, reply);
         }
 
         private static void GambleStart(Session session, string json)
@@ -310,7 +300,7 @@ namespace GameServer
             reply.GambleAmount = table.Win;
             reply.cardHistory = table.CardHistory.ToArray();
             reply.logicSeq = ++table.LogicSeq;
-            SendGame(session, 12, reply);
+            session.SendGame(GameId, 12, reply);
         }
 
         /// <summary>
@@ -347,7 +337,7 @@ namespace GameServer
             reply.gambleButton = new[] { table.Win > 0 ? 1 : -1 };
             reply.logicSeq = ++table.LogicSeq;
             reply.allPacketJetton = account.Coin;
-            SendGame(session, 13, reply);
+            session.SendGame(GameId, 13, reply);
         }
 
         /// <summary>
@@ -362,7 +352,7 @@ namespace GameServer
             }
             table.Win = 0;
             table.Cards = null;
-            SendGame(session, subcmd, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = ++table.LogicSeq });
+            session.SendGame(GameId, subcmd, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = ++table.LogicSeq });
         }
 
         /// <summary>
@@ -415,7 +405,7 @@ namespace GameServer
 
         private static void QueryJackpot(Session session, string json)
         {
-            SendGame(session, 19, new SC_SUBS_QUERY_JACKPOT { onlineJackpotScore = LobbyHandlers.Jackpot });
+            session.SendGame(GameId, 19, new SC_SUBS_QUERY_JACKPOT { onlineJackpotScore = LobbyHandlers.Jackpot });
         }
 
         /// <summary>

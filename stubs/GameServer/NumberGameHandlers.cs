@@ -203,7 +203,7 @@ namespace GameServer
             RouletteProto.SC_SUBS_QUERY_ROOMLIST reply = new RouletteProto.SC_SUBS_QUERY_ROOMLIST();
             reply.roomList = list.ToArray();
             reply.willShowMessage = string.Empty;
-            SendGame(session, gameId, 11, reply);
+            session.SendGame(gameId, 11, reply);
         }
 
         /// <summary>
@@ -215,16 +215,6 @@ namespace GameServer
             reply.isOk = true;
             reply.inGameId = string.Empty;
             session.Send(CommandId.CMD_LEAVE_NUMBERGAME_LOBBY, reply);
-        }
-
-        private static void SendGame(Session session, string gameId, int subcmd, object privatedata)
-        {
-            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
-            message.gameid = gameId;
-            message.subcmd = subcmd;
-            message.body = new SC_CMD_GAME_MESSAGE_body();
-            message.body.privatedata = JsonUtility.ToJson(privatedata);
-            session.Send(CommandId.CMD_GAME_MESSAGE, message);
         }
 
         /// <summary>
@@ -472,7 +462,7 @@ namespace GameServer
                 table.LastResult = sent;
                 if (player.Value != null)
                 {
-                    SendGame(player.Value, room.GameId, 7, sent);
+                    player.Value.SendGame(room.GameId, 7, sent);
                 }
             }
             room.LogicSeq++;
@@ -503,7 +493,7 @@ namespace GameServer
         /// </summary>
         private static void BetError(Session session, Room room, string message)
         {
-            SendGame(session, room.GameId, room.GameId == SicboId ? 17 : 16, new SC_SUBS_BET_ERROR { logicSeq = room.LogicSeq, errorMsg = message });
+            session.SendGame(room.GameId, room.GameId == SicboId ? 17 : 16, new SC_SUBS_BET_ERROR { logicSeq = room.LogicSeq, errorMsg = message });
         }
 
         private static List<oneBet> BetsOf(Dictionary<Account, List<oneBet>> bets, Account account)
@@ -680,7 +670,7 @@ namespace GameServer
                     });
                 }
             }
-            SendGame(session, room.GameId, 14, new SC_SUBS_QUERY_ROW_HISTORY { his = rows.ToArray() });
+            session.SendGame(room.GameId, 14, new SC_SUBS_QUERY_ROW_HISTORY { his = rows.ToArray() });
         }
 
         /// <summary>
@@ -697,7 +687,7 @@ namespace GameServer
                 return;
             }
             Round round = played[request.historyUniqueId - 1];
-            SendGame(session, room.GameId, 15, new SC_SUBS_QUERY_HISTORY_Detail { gameId = round.Record.GameId, ball = round.Ball, betLists = round.Bets });
+            session.SendGame(room.GameId, 15, new SC_SUBS_QUERY_HISTORY_Detail { gameId = round.Record.GameId, ball = round.Ball, betLists = round.Bets });
         }
 
         /// <summary>
@@ -716,7 +706,7 @@ namespace GameServer
             {
                 his.Add(new SICBOProto.BallGameHistory { periode = table.Round - i, roomType = (RoomType)room.RoomType, ball = table.Balls[i] });
             }
-            SendGame(session, room.GameId, 16, new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY { his = his.ToArray() });
+            session.SendGame(room.GameId, 16, new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY { his = his.ToArray() });
         }
 
         /// <summary>
@@ -729,7 +719,7 @@ namespace GameServer
             {
                 return;
             }
-            SendGame(session, room.GameId, 12, new SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = session.Account.Id, jetton = session.Account.Coin, reason = string.Empty });
+            session.SendGame(room.GameId, 12, new SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = session.Account.Id, jetton = session.Account.Coin, reason = string.Empty });
         }
 
         private static string Private(string json)

@@ -140,16 +140,6 @@ namespace GameServer
             return list;
         }
 
-        private static void SendGame(Session session, int subcmd, object privatedata)
-        {
-            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
-            message.gameid = GameId;
-            message.subcmd = subcmd;
-            message.body = new SC_CMD_GAME_MESSAGE_body();
-            message.body.privatedata = JsonUtility.ToJson(privatedata);
-            session.Send(CommandId.CMD_GAME_MESSAGE, message);
-        }
-
         /// <summary>
         /// The list comes back as game message 12; a tier the server does not list (the page asks
         /// for a negative one when it opens) is the first.
@@ -179,7 +169,7 @@ namespace GameServer
                     hisYesterday = new int[0],
                 };
             }
-            SendGame(session, 12, reply);
+            session.SendGame(GameId, 12, reply);
         }
 
         /// <summary>
@@ -345,7 +335,7 @@ namespace GameServer
             reply.nowCoin = machine.Credit;
             reply.allPacketJetton = session.Account.Coin;
             reply.logicSeq = ++machine.LogicSeq;
-            SendGame(session, subcmd, reply);
+            session.SendGame(GameId, subcmd, reply);
         }
 
         private static void SetFull(Session session, string json)
@@ -360,7 +350,7 @@ namespace GameServer
             SC_SUBS_SET_FULL reply = new SC_SUBS_SET_FULL();
             reply.card = machine.FullSet;
             reply.logicSeq = ++machine.LogicSeq;
-            SendGame(session, 3, reply);
+            session.SendGame(GameId, 3, reply);
         }
 
         private static void RefreshBalance(Session session, string json)
@@ -370,7 +360,7 @@ namespace GameServer
             SC_SUBS_REFRESH_BALANCE reply = new SC_SUBS_REFRESH_BALANCE();
             reply.allPacketJetton = session.Account.Coin;
             reply.logicSeq = machine != null ? ++machine.LogicSeq : 0;
-            SendGame(session, 15, reply);
+            session.SendGame(GameId, 15, reply);
         }
 
         /// <summary>
@@ -397,7 +387,7 @@ namespace GameServer
             start.gameUniqueId = machine.GameUniqueId;
             start.murniWinGet = Prizes(machine);
             start.logicSeq = ++machine.LogicSeq;
-            SendGame(session, 9, start);
+            session.SendGame(GameId, 9, start);
         }
 
         private static int Draw(Machine machine)
@@ -462,7 +452,7 @@ namespace GameServer
             SC_SUBS_SEND_HAND_CARD deal = new SC_SUBS_SEND_HAND_CARD();
             deal.cardList = machine.Cards.ToArray();
             deal.logicSeq = ++machine.LogicSeq;
-            SendGame(session, 6, deal);
+            session.SendGame(GameId, 6, deal);
             if (round < 4)
             {
                 machine.State = (SevenPokerGameState)(2 * round + 1);
@@ -481,7 +471,7 @@ namespace GameServer
             reply.mGameState = (int)machine.State;
             reply.murniWinGet = Prizes(machine);
             reply.logicSeq = ++machine.LogicSeq;
-            SendGame(session, 4, reply);
+            session.SendGame(GameId, 4, reply);
         }
 
         /// <summary>
@@ -504,7 +494,7 @@ namespace GameServer
             result.ShowKeyCard = KeyCards(cards, type);
             result.logicSeq = ++machine.LogicSeq;
             machine.Result = result;
-            SendGame(session, 7, result);
+            session.SendGame(GameId, 7, result);
             machine.Credit += win;
             session.Account.RecordRound(GameId, machine.RoomId.ToString(), stakes, win);
             GameHistory history = new GameHistory();
@@ -529,7 +519,7 @@ namespace GameServer
             machine.State = SevenPokerGameState.enGameState_CompareCard_2;
             machine.Result.nowPlayer.totalJetton = machine.Credit;
             machine.Result.logicSeq = ++machine.LogicSeq;
-            SendGame(session, 8, machine.Result);
+            session.SendGame(GameId, 8, machine.Result);
         }
 
         /// <summary>
@@ -564,7 +554,7 @@ namespace GameServer
             start.gameUniqueId = machine.GameUniqueId;
             start.murniWinGet = Prizes(machine);
             start.logicSeq = ++machine.LogicSeq;
-            SendGame(session, 9, start);
+            session.SendGame(GameId, 9, start);
         }
 
         /// <summary>
@@ -601,7 +591,7 @@ namespace GameServer
             reply.levelPlayerId = session.Account.Id;
             reply.jetton = session.Account.Coin;
             reply.reason = string.Empty;
-            SendGame(session, 13, reply);
+            session.SendGame(GameId, 13, reply);
         }
 
         /// <summary>

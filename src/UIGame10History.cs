@@ -413,7 +413,7 @@ public class UIGame10History : MonoBehaviour {
         {
             // The list is walked from the end, so the stored order is the reverse of the packet
             // order.
-            for (int b = packet.gameHistory.Count - 1; b > 0; b--)
+            for (int b = packet.gameHistory.Count - 1; b >= 0; b--)
             {
                 mHistoryList.Add(packet.gameHistory[b]);
             }

@@ -133,8 +133,7 @@ public class UIGame11History : MonoBehaviour {
     }
 
     /// <summary>
-    /// Rebuilds the list newest first by walking the histories backwards. The loop stops at i &gt;
-    /// 0, so element 0 is never added.
+    /// Rebuilds the list newest first by walking the histories backwards.
     /// </summary>
     void HistoryResult (int nmsgtype, object content) {
 
@@ -142,7 +141,7 @@ public class UIGame11History : MonoBehaviour {
 
         mHistoryList.Clear ();
         if (kl.gameHistory != null) {
-            for (int i = (kl.gameHistory.Count - 1); i > 0; i--) {
+            for (int i = (kl.gameHistory.Count - 1); i >= 0; i--) {
                 mHistoryList.Add (kl.gameHistory[i]);
             }
         }

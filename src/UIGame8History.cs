@@ -49,7 +49,7 @@ public class UIGame8History : MonoBehaviour
         {
             // Entries are read from the end of the server list, so rows show them in reverse
             // order.
-            for (int i = mgParames.gameHistory.Count - 1; i > 0; --i)
+            for (int i = mgParames.gameHistory.Count - 1; i >= 0; --i)
             {
                 mHistoryList.Add(mgParames.gameHistory[i]);
             }

@@ -105,8 +105,8 @@ public class UIGame9History : MonoBehaviour {
         if (response.gameHistory != null)
         {
             // The list is walked from the end, so the newest-last server order is reversed to
-            // newest first. The loop stops at i > 0, so element 0 is never added.
-            for (int i = response.gameHistory.Count - 1; i > 0; i--)
+            // newest first.
+            for (int i = response.gameHistory.Count - 1; i >= 0; i--)
             {
                 this.mHistoryList.Add(response.gameHistory[i]);
             }

@@ -77,6 +77,8 @@ namespace GameServer
 
         private const int NextRoundMilliseconds = 8000;
 
+        private const int SeatedMilliseconds = 2000;
+
         private static readonly Random random = new Random();
 
         private static readonly Dictionary<string, Game> games = new Dictionary<string, Game>
@@ -107,6 +109,7 @@ namespace GameServer
             foreach (KeyValuePair<string, Game> game in games)
             {
                 RoomHandlers.ChairCount[game.Key] = game.Value.Chairs;
+                RoomHandlers.TakeInToBalance.Add(game.Key);
                 RoomHandlers.RoomPrivate[game.Key] = RoomPrivate;
                 RoomHandlers.Seated[game.Key] = Seated;
                 Server.GameMessages[(game.Key, 2)] = Bet;
@@ -316,14 +319,16 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Every chair of the table, seated or not, as the start and status messages list them.
+        /// Every chair of the table, seated or not, as the start and status messages list them; a
+        /// smaller table (a quick seat's) lists the game's full table, the chairs past its own empty,
+        /// as the root reads one for each seat it shows.
         /// </summary>
         private static ChairStatus[] Chairs(Room room, Round round)
         {
-            ChairStatus[] chairs = new ChairStatus[room.Chairs.Length];
+            ChairStatus[] chairs = new ChairStatus[Math.Max(room.Chairs.Length, games[room.GameId].Chairs)];
             for (int i = 0; i < chairs.Length; i++)
             {
-                Account account = room.Chairs[i];
+                Account account = i < room.Chairs.Length ? room.Chairs[i] : null;
                 chairs[i] = new ChairStatus { charId = i, cardList = new int[0] };
                 if (account != null)
                 {
@@ -355,11 +360,21 @@ namespace GameServer
             return false;
         }
 
+        /// <summary>
+        /// The round starts a moment after the player sits, once the table a quick seat opens has
+        /// loaded and listens.
+        /// </summary>
         private static void Seated(Session session, Room room)
         {
             if (!room.Playing)
             {
-                StartRound(room);
+                Later(RoundOf(room), SeatedMilliseconds, () =>
+                {
+                    if (!room.Playing && PlayerSeated(room))
+                    {
+                        StartRound(room);
+                    }
+                });
             }
         }
 
@@ -659,7 +674,15 @@ namespace GameServer
             history.mxPlayer = room.Chairs.Length;
             history.time = (int)DateTimeOffset.Now.ToUnixTimeSeconds();
             history.Button = round.Banker;
-            history.dice = round.Hands[round.Banker];
+            // The history lists every seat's hand of the game's full table, seat by seat: DaDu's
+            // dice are rolled for every box, a card game's empty seat has cards 0.
+            List<int> dice = new List<int>();
+            for (int i = 0; i < game.Chairs; i++)
+            {
+                int[] hand = i < room.Chairs.Length ? round.Hands[i] : null;
+                dice.AddRange(hand ?? (room.GameId == "8" ? game.Deal() : new int[game.Deal().Length]));
+            }
+            history.dice = dice.ToArray();
             history.memList = members.ToArray();
             string historyJson = JsonUtility.ToJson(history);
             foreach (Session session in room.Sessions)

@@ -94,6 +94,12 @@ namespace GameServer
         public static readonly Dictionary<string, Func<Room, string>> RoomPrivate = new Dictionary<string, Func<Room, string>>();
 
         /// <summary>
+        /// Games whose take-in runs from the room's min up to the balance, their room max being the
+        /// stake's (the bandar games' buy pages know no other).
+        /// </summary>
+        public static readonly HashSet<string> TakeInToBalance = new HashSet<string>();
+
+        /// <summary>
         /// gameid -> after the player sits.
         /// </summary>
         public static readonly Dictionary<string, Action<Session, Room>> Seated = new Dictionary<string, Action<Session, Room>>();
@@ -137,22 +143,28 @@ namespace GameServer
         /// The rooms of one tier of a game, made on first use and kept; a tier the server does not list
         /// (the lobby asks for a negative one when it opens a room page) is the first. Ids are tier * 100 + 1...;
         /// the big blind grows five times a tier and the take-in runs from 20 to 200 big blinds.
+        /// Tables of the game's size are listed; a quick seat may ask for tables of another size
+        /// (chairs, 2 to 9), which are ids tier * 100 + chairs * 10 + 1....
         /// </summary>
-        public static List<Room> RoomsOf(string gameId, int roomType)
+        public static List<Room> RoomsOf(string gameId, int roomType, int chairs = 0)
         {
             if (Array.IndexOf(RoomTypes, roomType) < 0)
             {
                 roomType = RoomTypes[0];
             }
-            string key = gameId + "/" + roomType;
+            int size;
+            if (!ChairCount.TryGetValue(gameId, out size))
+            {
+                size = 7;
+            }
+            if (chairs < 2 || chairs > 9)
+            {
+                chairs = size;
+            }
+            string key = gameId + "/" + roomType + "/" + chairs;
             List<Room> list;
             if (!rooms.TryGetValue(key, out list))
             {
-                int chairs;
-                if (!ChairCount.TryGetValue(gameId, out chairs))
-                {
-                    chairs = 7;
-                }
                 list = new List<Room>();
                 int big = 200;
                 for (int i = 2; i < roomType; i++)
@@ -163,7 +175,7 @@ namespace GameServer
                 {
                     Room room = new Room();
                     room.GameId = gameId;
-                    room.Id = (roomType * 100 + i).ToString();
+                    room.Id = (roomType * 100 + (chairs == size ? 0 : chairs * 10) + i).ToString();
                     room.RoomType = roomType;
                     room.Small = big / 2;
                     room.Big = big;
@@ -185,7 +197,7 @@ namespace GameServer
             {
                 return null;
             }
-            foreach (Room room in RoomsOf(gameId, id / 100))
+            foreach (Room room in RoomsOf(gameId, id / 100, id % 100 / 10))
             {
                 if (room.Id == roomId)
                 {
@@ -422,13 +434,14 @@ namespace GameServer
 
         /// <summary>
         /// Seats the player and tells the room (the player too, once in it); a taken or missing
-        /// chair, or a take-in outside the room's min and max or above the balance, is refused.
+        /// chair, or a take-in outside the room's min and max (TakeInToBalance: min) or above the
+        /// balance, is refused.
         /// </summary>
         private static bool TakeChair(Session session, Room room, int chair, long takeIn)
         {
             Account account = session.Account;
             if (chair < 0 || chair >= room.Chairs.Length || room.Chairs[chair] != null || room.ChairOf(account) >= 0
-                || takeIn < room.Min || takeIn > room.Max || takeIn > account.Coin)
+                || takeIn < room.Min || (takeIn > room.Max && !TakeInToBalance.Contains(room.GameId)) || takeIn > account.Coin)
             {
                 return false;
             }
@@ -560,9 +573,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Seats the player at a free chair of the asked tier, the fullest table first, taking in as
-        /// much as the room allows, and enters the room: the player is among its members when the
-        /// game scene opens.
+        /// Seats the player at a free chair of the asked tier and table size, the fullest table first,
+        /// taking in as much as the room allows, and enters the room: the player is among its members
+        /// when the game scene opens.
         /// </summary>
         private static void AutoSitDown(Session session, string json)
         {
@@ -572,10 +585,9 @@ namespace GameServer
             reply.body = new SC_CMD_AUTO_SITDOWN_body();
             reply.body.reason = string.Empty;
             Room best = null;
-            foreach (Room room in RoomsOf(request.body.gameid, request.body.roomType))
+            foreach (Room room in RoomsOf(request.body.gameid, request.body.roomType, request.body.playerCount))
             {
-                if ((request.body.playerCount <= 0 || room.Chairs.Length == request.body.playerCount) && FreeChair(room, false) >= 0
-                    && (best == null || CountSeated(room) > CountSeated(best)))
+                if (FreeChair(room, false) >= 0 && (best == null || CountSeated(room) > CountSeated(best)))
                 {
                     best = room;
                 }

@@ -7,15 +7,17 @@ namespace Program.Tests
 {
     /// <summary>
     /// The four bandar games' job: from the lobby the game's item opens its room page; a room opens
-    /// the table, where the player takes a free seat and types the chips to bring on the buy-in
-    /// page; the round starts, the stakes page takes the table minimum, the stand-in deals and
-    /// settles the stake against the banker, and the seat shows the stake won or lost and its chips
-    /// after it. Back in the lobby the balance has moved by the same amount.
+    /// the table, where the player takes a free seat and brings the buy-in page's default (the
+    /// whole balance); the round starts, the stakes page takes the table minimum, the stand-in
+    /// deals and settles the stake against the banker, and the seat shows the stake won or lost
+    /// and its chips after it; the history lists the round. Back in the lobby the balance has
+    /// moved by the same amount. Quick seat from the room page seats the player at a table of
+    /// the size the seat page asks for.
     /// </summary>
     [Collection("Client")]
     public class BandarJobTests
     {
-        private const long TakeIn = 20000;
+        private const long TakeIn = server::GameServer.Accounts.StartingCoin;
 
         /// <summary>
         /// The table minimum of the first tier's rooms, which the stakes page starts at.
@@ -46,9 +48,30 @@ namespace Program.Tests
             PlayRound("11", "BandarSaKongRoomPage/AS0201", "UIGame11Root/tab9", "SaKongBuy", "SaKongStakes", mp.bds, "UIGame11Root/renRoom");
         }
 
-        private static void PlayRound(string gameId, string room, string seats, string buyPage, string stakesPage, Func<long, string> format, string lobbyButton)
+        /// <summary>
+        /// The seat page asks for a table of five; the player sits there with the room's maximum.
+        /// </summary>
+        [Fact]
+        public void BandarDaDuQuickSeatSeatsThePlayerAtATableOfFive()
         {
-            string login = "bandar" + gameId;
+            string login = "bandarquick";
+            OpenRoomPage(login, "8", "BandarDaDuRoomPage/AD0201");
+            ClientRun.Click("BandarDaDuRoomPage/mQuickStartButton_v");
+            Assert.True(ClientRun.WaitFor("BandarSeat/mSearchBtn_v  Button", 10), ClientRun.Screen());
+            ClientRun.Click("BandarSeat/mSearchBtn_v");
+            Assert.True(ClientRun.WaitFor("BandarStakes/mConfirm  Button", 15), ClientRun.Screen());
+            Assert.Contains("playerName  Text \"" + login + "\"", ClientRun.Screen());
+            int seat = 0;
+            while (!ClientRun.Screen().Contains("UIGame8Root/tab8/" + seat + "/playerName  Text \"" + login + "\""))
+            {
+                seat++;
+            }
+            Assert.Contains("UIGame8Root/tab8/" + seat + "/playerJetton  Text \"40,000\"", ClientRun.Screen());
+            Assert.Equal(5, server::GameServer.RoomHandlers.RoomOf(server::GameServer.Accounts.Find(login)).Chairs.Length);
+        }
+
+        private static void OpenRoomPage(string login, string gameId, string room)
+        {
             ClientRun.Start();
             Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
             Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
@@ -63,6 +86,12 @@ namespace Program.Tests
                 PlayerLoop.RunFor(1);
                 return ClientRun.Screen().Contains(room + "[0]/mPlayItemButton  Button");
             }, 10), ClientRun.Screen());
+        }
+
+        private static void PlayRound(string gameId, string room, string seats, string buyPage, string stakesPage, Func<long, string> format, string lobbyButton)
+        {
+            string login = "bandar" + gameId;
+            OpenRoomPage(login, gameId, room);
             ClientRun.Click("DyUIRoot/" + room + "[0]/mPlayItemButton");
             Assert.True(ClientRun.WaitFor(seats + "/0/playerName", 10), ClientRun.Screen());
 
@@ -75,12 +104,6 @@ namespace Program.Tests
             ClientRun.Click(seats + "/" + seat + "/imgSit");
             Assert.True(ClientRun.WaitFor(buyPage + "/mBuyBtn  Button", 10), ClientRun.Screen());
             PlayerLoop.RunFor(1);
-            ClientRun.Click("DyUIRoot/" + buyPage + "/mShowInputBtn");
-            foreach (char digit in TakeIn.ToString())
-            {
-                ClientRun.Click("DyUIRoot/" + buyPage + "/mInputNumPage/mNumberButton/" + digit);
-            }
-            ClientRun.Click("DyUIRoot/" + buyPage + "/mInputNumPage/mOkBtn");
             ClientRun.Click("DyUIRoot/" + buyPage + "/mBuyBtn");
 
             Assert.True(ClientRun.WaitFor(stakesPage + "/mConfirm  Button", 15), ClientRun.Screen());
@@ -97,6 +120,13 @@ namespace Program.Tests
             {
                 Assert.Contains(seats + "/" + seat + "/winOrLoss/Text  Text \"" + format(win) + "\"", ClientRun.Screen());
             }
+
+            // The history's first row is the round: the player's seat with the stake won or lost.
+            string root = seats.Split('/')[0];
+            ClientRun.Click(root + "/history");
+            string row = root + "/mHistoryObj/mHistoryPageItemArray[0]/Img66" + (seat + 1);
+            Assert.True(ClientRun.WaitFor(row + "/TextName  Text \"" + login + "\"", 10), ClientRun.Screen());
+            Assert.Contains(row + "/TextMoney  Text \"" + (win > 0 ? "+" : string.Empty) + mp.bds(win) + "\"", ClientRun.Screen());
 
             ClientRun.Click(lobbyButton);
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(server::GameServer.Accounts.StartingCoin + win) + "\"", 15), ClientRun.Screen());

@@ -15,7 +15,7 @@ namespace GameServer
     /// The four games share one shape. Their room pages list ids of two letters and four digits:
     /// "A" for an odd number, "B" for an even one, then the game's letter (the rooms are the room
     /// layer's, tier * 100 + n, under that name). At each table a stand-in is the banker; a round
-    /// starts when a player sits (7), takes each seated player's stake (2) and added chips (11), then stops the betting
+    /// starts a moment after a player sits (7), takes each seated player's stake (2) and added chips (11), then stops the betting
     /// (9), deals (10), sends the hands (1) and the result (6): each stake against the banker's
     /// hand, the higher point winning the stake and a tie going to the banker. The chips won or
     /// lost move the player's table chips and balance together. The next round starts a few

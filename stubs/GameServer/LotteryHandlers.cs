@@ -1,4 +1,4 @@
-// The stand-in game server, not the real one: the lottery (40): its countries and periods, the bets, the draw, the win numbers, the winners and the bet history.
+// The stand-in game server, not the real one: the lottery (40): its countries and periods, their live videos, the bets, the draw, the win numbers, the winners and the bet history.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -30,6 +30,12 @@ namespace GameServer
         private static readonly Dictionary<Account, int> logicSeqs = new Dictionary<Account, int>();
 
         private static Timer clock;
+
+        /// <summary>
+        /// The address of the countries' live draw videos (each country's is this address followed by
+        /// "/" and its type); no video while empty.
+        /// </summary>
+        public static string VideoUrl = string.Empty;
 
         private static int slipCount;
 
@@ -165,13 +171,24 @@ namespace GameServer
             return info;
         }
 
+        private static oneVeido VideoInfo(Country country)
+        {
+            oneVeido video = new oneVeido();
+            video.countryName = country.Name;
+            video.countryType = country.Type;
+            video.videoStatus = VideoStatusInfo.haveVideo;
+            video.timeVedioAddress = VideoUrl + "/" + country.Type;
+            video.timeVedioTime = new string[0];
+            return video;
+        }
+
         private static void QueryCountryList(Session session, string json)
         {
             SC_SUBS_QUERY_COUNTRYLIST reply = new SC_SUBS_QUERY_COUNTRYLIST();
             reply.countryList = countries.ConvertAll(CountryInfo).ToArray();
             reply.haveCountryTypes = countries.ConvertAll(c => c.Type).ToArray();
             reply.willShowMessage = string.Empty;
-            reply.vidioShow = new oneVeido[0];
+            reply.vidioShow = VideoUrl.Length > 0 ? countries.ConvertAll(VideoInfo).ToArray() : new oneVeido[0];
             reply.result = true;
             reply.reason = string.Empty;
             SendGame(session, 11, reply);

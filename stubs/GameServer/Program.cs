@@ -12,6 +12,8 @@ namespace GameServer
     /// (LoginHandlers.ShowStore), "ad=URL" shows that advertisement on connect
     /// (LoginHandlers.AdUrl). Each handler file registers its commands here before the first
     /// connection. Tests call Start to run the server inside their own process.
+    /// "video=URL" gives the lottery's countries their live videos under that address
+    /// (LotteryHandlers.VideoUrl).
     /// </summary>
     public static class Program
     {
@@ -25,6 +27,7 @@ namespace GameServer
             {
                 LoginHandlers.ShowStore |= option == "store";
                 LoginHandlers.AdUrl = option.StartsWith("ad=") ? option.Substring(3) : LoginHandlers.AdUrl;
+                LotteryHandlers.VideoUrl = option.StartsWith("video=") ? option.Substring(6) : LotteryHandlers.VideoUrl;
             }
             Start(args.Length > 0 ? int.Parse(args[0]) : DefaultPort);
             Thread.Sleep(Timeout.Infinite);

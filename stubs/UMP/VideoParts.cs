@@ -40,10 +40,13 @@ namespace UMP
         }
     }
 
-    // The player component: it keeps its path; nothing ever plays.
+    // The player component: it keeps its path and plays it from Play to Stop (a path and a playing state,
+    // no frames); the screen shows both.
     public class UniversalMediaPlayer : MonoBehaviour
     {
         private string path = string.Empty;
+
+        private bool playing;
 
         public string Path
         {
@@ -52,7 +55,7 @@ namespace UMP
 
         public bool IsPlaying
         {
-            get { return false; }
+            get { return playing; }
         }
 
         public string GetPath()
@@ -77,14 +80,17 @@ namespace UMP
 
         public void Play()
         {
+            playing = path.Length > 0;
         }
 
         public void Stop()
         {
+            playing = false;
         }
 
         public void Stop(bool resetTexture)
         {
+            playing = false;
         }
     }
 

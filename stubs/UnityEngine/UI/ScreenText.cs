@@ -10,6 +10,7 @@
 //                                    Button [not interactable]
 //                                    Toggle on|off [not interactable]
 //                                    Clickable                    (an IPointerClickHandler such as an EventTrigger)
+//                                    Video "path" playing|stopped (a video player, UMP's UniversalMediaPlayer)
 //   void Click(string path)        a tap on that object: pointer down, up and click, each sent to the first object
 //                                  from it up through its parents that handles the event (as Unity's input does).
 //                                  A Button invokes onClick, a Toggle flips isOn, when active and interactable.
@@ -141,6 +142,10 @@ namespace UnityEngine.UI
             if (c is IPointerClickHandler && !(c is Selectable))
             {
                 return "Clickable";
+            }
+            if (c is UMP.UniversalMediaPlayer player)
+            {
+                return "Video " + Quote(player.Path) + (player.IsPlaying ? " playing" : " stopped");
             }
             return null;
         }

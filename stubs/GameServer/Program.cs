@@ -7,13 +7,12 @@ using System.Threading.Tasks;
 namespace GameServer
 {
     /// <summary>
-    /// Usage: GameServer [port] [store] [ad=URL]. The port defaults to the one the client's config
+    /// Usage: GameServer [port] [store] [ad=URL] [video=URL]. The port defaults to the one the client's config
     /// names; "store" makes the login answer show the store instead of the bank
     /// (LoginHandlers.ShowStore), "ad=URL" shows that advertisement on connect
-    /// (LoginHandlers.AdUrl). Each handler file registers its commands here before the first
+    /// (LoginHandlers.AdUrl), "video=URL" gives the lottery's countries their live videos under that
+    /// address (LotteryHandlers.VideoUrl). Each handler file registers its commands here before the first
     /// connection. Tests call Start to run the server inside their own process.
-    /// "video=URL" gives the lottery's countries their live videos under that address
-    /// (LotteryHandlers.VideoUrl).
     /// </summary>
     public static class Program
     {

@@ -10,6 +10,7 @@ namespace Program.Tests
     /// Cards are the server's codes, block * 16 + rank (rank 1-13); the 2 is the highest rank, then
     /// the ace, and between equal ranks the fourth block is the highest suit, the first the lowest.
     /// </summary>
+    [Collection("Client")]
     public class Big2PlayCheckTests
     {
         private const int D = 0, C = 16, H = 32, S = 48; // the four blocks

@@ -6,6 +6,7 @@ using Xunit;
 namespace Program.Tests
 {
     // Each test has its own bus, destroyed after it, so no other test finds it as the singleton.
+    [Collection("Client")]
     public class EventFireTests : IDisposable
     {
         private readonly GlobalEventNotify events = new GameObject("events").AddComponent<GlobalEventNotify>();
@@ -47,6 +48,7 @@ namespace Program.Tests
         }
     }
 
+    [Collection("Client")]
     public class EventRemoveTests : IDisposable
     {
         private readonly GlobalEventNotify events = new GameObject("events").AddComponent<GlobalEventNotify>();

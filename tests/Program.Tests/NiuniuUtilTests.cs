@@ -16,6 +16,7 @@ namespace Program.Tests
         }
     }
 
+    [Collection("Client")]
     public class NiuniuFontFitTests
     {
         // The stand-in measures a character as half the font size; the rect is 100 wide.

@@ -9,6 +9,7 @@ namespace Program.Tests
     /// three dice win, the areas the result lights up and pays (0/1 small/big, 2/3 odd/even, 4-9 a
     /// double, 10-15 a triple, 16 any triple, 17-30 the totals 4-17, 31-45 the pairs, 46-51 a face).
     /// </summary>
+    [Collection("Client")]
     public class SicboRuleTests
     {
         private static int[] Wins(params int[] dice)

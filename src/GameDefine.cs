@@ -18,10 +18,14 @@ internal static class GameDefine
     }
 
     /// <summary>
-    /// Off: the lobby returns to Five Dragon through enFunc_FiveDragon and the hub reopens the
-    /// Evrolia room page, and no CashCoveNew client exists.
+    /// The client's config (five_dragon_new, off when absent) picks the new Five Dragon client
+    /// (CyroZo); off, the lobby returns to Five Dragon through enFunc_FiveDragon and the hub
+    /// reopens the Evrolia room page. No CashCoveNew client exists.
     /// </summary>
-    internal static readonly bool IsNewFiveDragonOpen = false;
+    internal static bool IsNewFiveDragonOpen
+    {
+        get { return GameManager.GetInstance().JsonConfig != null && GameManager.GetInstance().JsonConfig.five_dragon_new; }
+    }
     internal static readonly bool IsNewCashCoveOpen = false;
 
     internal static readonly string FiveDragonName = "FiveDragon";

@@ -37,6 +37,11 @@ public class JosnConfigData
     /// </summary>
     [SerializeField]
     public bool point_game;
+    /// <summary>
+    /// Picks the new Five Dragons client (CyroZo) for game 17 (GameDefine.IsNewFiveDragonOpen); off when absent.
+    /// </summary>
+    [SerializeField]
+    public bool five_dragon_new;
 }
 
 /// <summary>

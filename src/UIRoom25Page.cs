@@ -325,7 +325,7 @@ public class UIRoom25Page : MonoBehaviour
         if (UIRoomSlotMachine.GetInstance())
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
-            UIRoomSlotMachine.GetInstance().OnClickClose();
+            UIRoomSlotMachine.GetInstance().RefreshGameStatus();
         }
     }
     #endregion

@@ -190,6 +190,11 @@ namespace CyroZo
             _instance = this;
         }
 
+        private void Start()
+        {
+            MyStart();
+        }
+
         private void Update()
         {
             Tick();

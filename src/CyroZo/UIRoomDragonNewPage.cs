@@ -423,7 +423,7 @@ namespace CyroZo
             if (UIRoomSlotMachine.GetInstance())
             {
                 SoundManager.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
-                UIRoomSlotMachine.GetInstance().OnClickClose();
+                UIRoomSlotMachine.GetInstance().RefreshGameStatus();
             }
         }
 

@@ -1069,7 +1069,7 @@ namespace Evrolia
             if (UIRoomSlotMachine.GetInstance())
             {
                 SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-                UIRoomSlotMachine.GetInstance().OnClickClose();
+                UIRoomSlotMachine.GetInstance().RefreshGameStatus();
             }
         }
 

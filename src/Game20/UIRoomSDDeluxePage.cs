@@ -185,7 +185,7 @@ namespace Game20
             if (UIRoomSlotMachine.GetInstance() != null)
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
-                UIRoomSlotMachine.GetInstance().OnClickClose();
+                UIRoomSlotMachine.GetInstance().RefreshGameStatus();
             }
         }
 

@@ -397,7 +397,7 @@ namespace Lorvivio
             {
                 RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
-                UIRoomSlotMachine.GetInstance().OnClickClose();
+                UIRoomSlotMachine.GetInstance().RefreshGameStatus();
             }
         }
         private void OnClickNumberSort()

@@ -1,4 +1,4 @@
-// The stand-in game server, not the real one: Five Dragons (17), the room list, a room of one's own, the spin and the jackpot pool.
+// The stand-in game server, not the real one: Five Dragons (17), the room list, a room of one's own, the spin, the jackpot pool and the jackpot game.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,7 +15,8 @@ namespace GameServer
     /// symbol stands on each reel), and every line whose run from the left is three or more of one
     /// symbol (the wild of the client's symbols table, Resources/DragonSymbols, standing in for any)
     /// pays the line bet times the run's length. Rows are sent top first; a line's rows count from
-    /// the bottom, as the client reads them.
+    /// the bottom, as the client reads them. Now and then a spin opens the jackpot game, twelve
+    /// cards turned one by one until three of a jackpot level win its pool.
     /// </summary>
     public static class FiveDragonsHandlers
     {
@@ -70,16 +71,26 @@ namespace GameServer
         private static long periode;
 
         /// <summary>
+        /// The values the Grand, Major, Minor and Mini pools start from, and again once won.
+        /// </summary>
+        private static readonly long[] PoolStarts = { 500000, 100000, 20000, 5000 };
+
+        /// <summary>
         /// The pools the Grand, Major, Minor and Mini jackpots show; each spin adds a share of its
         /// stake to them.
         /// </summary>
-        private static long grand = 500000;
+        private static long grand = PoolStarts[0];
 
-        private static long major = 100000;
+        private static long major = PoolStarts[1];
 
-        private static long minor = 20000;
+        private static long minor = PoolStarts[2];
 
-        private static long mini = 5000;
+        private static long mini = PoolStarts[3];
+
+        /// <summary>
+        /// One spin in JackpotOdds that grants no free spins opens the jackpot game (0: none does).
+        /// </summary>
+        public static int JackpotOdds = 20;
 
         /// <summary>
         /// LogicSeq counts the game messages the client sent in the room (all but the balance
@@ -122,6 +133,17 @@ namespace GameServer
             public long Gamble;
 
             public List<int> CardHistory = new List<int>();
+
+            /// <summary>
+            /// The jackpot game the last spin opened: its twelve cards, each a jackpot level (null
+            /// with none), the positions turned since it started (null until then) and whether its
+            /// pool is paid.
+            /// </summary>
+            public int[] JackpotCards;
+
+            public List<int> JackpotTurned;
+
+            public bool JackpotPaid;
         }
 
         /// <summary>
@@ -145,6 +167,8 @@ namespace GameServer
             Server.Commands[CommandId.CMD_REVERT_GAME] = RevertGame;
             Server.GameMessages[(GameId, 1)] = GameStart;
             Server.GameMessages[(GameId, 3)] = JackpotPool;
+            Server.GameMessages[(GameId, 4)] = JackpotStart;
+            Server.GameMessages[(GameId, 5)] = JackpotTurn;
             Server.GameMessages[(GameId, 10)] = ChangeBet;
             Server.GameMessages[(GameId, 15)] = SetAutoTimes;
             Server.GameMessages[(GameId, 18)] = RefreshBalance;
@@ -366,6 +390,14 @@ namespace GameServer
             info.playerState = 1;
             info.lastSubMessage = room.LastMessage;
             info.sceneInfo = string.Empty;
+            if (room.JackpotTurned != null)
+            {
+                // In the jackpot game (the client's game state 4 and player state 2): the cards
+                // turned so far.
+                info.gameStatus = 4;
+                info.playerState = 2;
+                info.sceneInfo = JsonUtility.ToJson(new TurnOverDragon_Scene { haveTurnOver = room.JackpotTurned.ConvertAll(position => new HaveTurnOverDragon { posX = position, Dragon = room.JackpotCards[position] }).ToArray() });
+            }
             info.lineCnt = LineCount;
             info.betCnt = room.Bet;
             info.roomType = room.RoomType;
@@ -489,6 +521,10 @@ namespace GameServer
                 room.FreeTotal = 0;
                 room.FreeWin = 0;
             }
+            reply.bHaveJackPot = !reply.bHaveSmallGame && JackpotOdds > 0 && random.Next(JackpotOdds) == 0;
+            room.JackpotCards = reply.bHaveJackPot ? DealJackpotCards() : null;
+            room.JackpotTurned = null;
+            room.JackpotPaid = false;
             room.Gamble = win;
             room.LastMessage = JsonUtility.ToJson(SendGame(session, 1, reply));
         }
@@ -697,6 +733,86 @@ namespace GameServer
         {
             Room room = RoomOf(session);
             SendGame(session, 3, new SC_SUBS_UPDATE_JACKPOT_POOL { GrandScore = grand, MajorScore = major, MinorScore = minor, MiniScore = mini, logicSeq = room == null ? 0 : room.LogicSeq });
+        }
+
+        /// <summary>
+        /// The jackpot game's twelve cards: each of the four jackpot levels (1 Grand, 2 Major,
+        /// 3 Minor, 4 Mini, in the order the client lists its pools; the client keeps 0 for a card
+        /// not turned) three times, shuffled with a Random.
+        /// </summary>
+        private static int[] DealJackpotCards()
+        {
+            int[] cards = new int[12];
+            for (int i = 0; i < cards.Length; i++)
+            {
+                cards[i] = i % 4 + 1;
+            }
+            for (int i = cards.Length - 1; i > 0; i--)
+            {
+                int j = random.Next(i + 1);
+                int card = cards[i];
+                cards[i] = cards[j];
+                cards[j] = card;
+            }
+            return cards;
+        }
+
+        /// <summary>
+        /// Starts the jackpot game the last spin opened: the client is sent its cards, face down.
+        /// </summary>
+        private static void JackpotStart(Session session, string json)
+        {
+            Room room = RoomOf(session);
+            if (room == null || room.JackpotCards == null || room.JackpotTurned != null)
+            {
+                SendBalance(session, room);
+                return;
+            }
+            room.JackpotTurned = new List<int>();
+            room.LastMessage = JsonUtility.ToJson(SendGame(session, 4, new SC_SUBS_GAME_START_JACKPOT { showDragonSeq = room.JackpotCards, logicSeq = room.LogicSeq }));
+        }
+
+        /// <summary>
+        /// Turns the card at posX: the third card of a level wins that level's pool, which is paid
+        /// and starts again from its first value, and the win goes to the shared jackpot's win list
+        /// and marquee (LobbyHandlers.JackpotWon).
+        /// </summary>
+        private static void JackpotTurn(Session session, string json)
+        {
+            Room room = RoomOf(session);
+            CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON request = Server.Private<CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(json);
+            if (room == null || room.JackpotTurned == null || room.JackpotPaid || request.posX < 0 || request.posX >= room.JackpotCards.Length || room.JackpotTurned.Contains(request.posX))
+            {
+                SendBalance(session, room);
+                return;
+            }
+            Account account = session.Account;
+            int dragon = room.JackpotCards[request.posX];
+            room.JackpotTurned.Add(request.posX);
+            SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON reply = new SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON
+            {
+                dragonSeqIndex = room.JackpotTurned.Count, posX = request.posX, posY = request.posY, dragon = dragon, JackPotDragon = -1,
+                logicSeq = room.LogicSeq, bOpenGamble = room.Gamble > 0
+            };
+            if (room.JackpotTurned.FindAll(position => room.JackpotCards[position] == dragon).Count == 3)
+            {
+                long[] pools = { grand, major, minor, mini };
+                long win = pools[dragon - 1];
+                grand = dragon == 1 ? PoolStarts[0] : grand;
+                major = dragon == 2 ? PoolStarts[1] : major;
+                minor = dragon == 3 ? PoolStarts[2] : minor;
+                mini = dragon == 4 ? PoolStarts[3] : mini;
+                account.Coin += win;
+                account.RecordRound(GameId, room.Id.ToString(), 0, win);
+                LobbyHandlers.JackpotWon(GameId, dragon, account, room.Id, win);
+                reply.bAward = true;
+                reply.JackPotDragon = dragon;
+                reply.jackPotScore = win;
+                reply.totalWin = win;
+                room.JackpotPaid = true;
+            }
+            reply.curJetton = account.Coin;
+            room.LastMessage = JsonUtility.ToJson(SendGame(session, 5, reply));
         }
 
         private static void ChangeBet(Session session, string json)

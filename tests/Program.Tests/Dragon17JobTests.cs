@@ -1,4 +1,5 @@
 extern alias server;
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -7,20 +8,33 @@ namespace Program.Tests
     /// <summary>
     /// The Five Dragons job: from the slot hub the Five Dragons item opens the room page, PLAY on
     /// a room opens the game; a spin takes the stake (1 a line on 30 lines), the reels land, and a
-    /// won round shows its win while the balance shows the stake taken and the win paid.
+    /// won round shows its win while the balance shows the stake taken and the win paid. The
+    /// stand-in opens the jackpot game on no spin but in the test that asks for it.
     /// </summary>
     [Collection("Client")]
-    public class Dragon17JobTests
+    public class Dragon17JobTests : IDisposable
     {
         private const string Root = "Evrolia.UIGame17Root/";
 
-        [Fact]
-        public void ASpinLandsTheReelsAndPaysTheWin()
+        public Dragon17JobTests()
+        {
+            server::GameServer.FiveDragonsHandlers.JackpotOdds = 0;
+        }
+
+        public void Dispose()
+        {
+            server::GameServer.FiveDragonsHandlers.JackpotOdds = 20;
+        }
+
+        /// <summary>
+        /// Logs in as user and opens the Five Dragons room page's row (from 0) from the slot hub.
+        /// </summary>
+        private static void OpenRoom(string user, int row)
         {
             ClientRun.Start();
             Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
             Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", "dragon1");
+            ClientRun.Type("UILoginPage/mUserNameInputField", user);
             ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
             ClientRun.Click("UILoginPage/mLoginButton");
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
@@ -28,12 +42,18 @@ namespace Program.Tests
             {
                 ClientRun.Click("GameList/17");
             }
-            for (int tap = 0; tap < 3 && !ClientRun.WaitFor("UIRoomFiveDragonForVertical/0[1]/m_PlayBtnText  Text \"PLAY\"", 2); tap++)
+            for (int tap = 0; tap < 3 && !ClientRun.WaitFor("UIRoomFiveDragonForVertical/" + row + "[1]/m_PlayBtnText  Text \"PLAY\"", 2); tap++)
             {
                 ClientRun.Click("m_DragonScroll/Viewport/Content/17");
             }
-            ClientRun.Click("UIRoomFiveDragonForVertical/0[1]/m_PlayButton");
+            ClientRun.Click("UIRoomFiveDragonForVertical/" + row + "[1]/m_PlayButton");
             Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+        }
+
+        [Fact]
+        public void ASpinLandsTheReelsAndPaysTheWin()
+        {
+            OpenRoom("dragon1", 0);
 
             // Spins until one wins, at most ten: each takes the stake at once; the win is paid once
             // the reels have landed.
@@ -73,6 +93,36 @@ namespace Program.Tests
                 return;
             }
             Assert.Fail("no winning spin in ten");
+        }
+
+        /// <summary>
+        /// The jackpot game, which a spin opens now and then (every spin, for this run): once the
+        /// reels land, the board of twelve cards shows; cards turned one by one until the third
+        /// of a jackpot level win that level's pool, which the jackpot's win text shows and the
+        /// balance takes.
+        /// </summary>
+        [Fact]
+        public void TheJackpotGamePaysThePoolOfTheLevelTurnedThreeTimes()
+        {
+            server::GameServer.FiveDragonsHandlers.JackpotOdds = 1;
+            OpenRoom("dragon2", 1);
+            server::GameServer.Account account = server::GameServer.Accounts.Find("dragon2");
+            ClientRun.Click(Root + "m_SpinButton");
+            Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == 1, 5), ClientRun.Screen());
+            long balance = 100000 - 30 + account.Rounds[0].Win;
+            Assert.True(ClientRun.WaitFor(Root + "m_JackpotRootV/m_JackpotScpV/m_JackpotBtn[0]  Button", 20), ClientRun.Screen());
+            // Each card is turned once the cards, then the last card's answer, are in; the paid
+            // pool is the round the jackpot game records.
+            PlayerLoop.RunFor(0.5f);
+            for (int card = 0; card < 12 && account.Rounds.Count == 1; card++)
+            {
+                ClientRun.Click(Root + "m_JackpotRootV/m_JackpotScpV/m_JackpotBtn[" + card + "]");
+                PlayerLoop.RunFor(0.5f);
+            }
+            Assert.Equal(2, account.Rounds.Count);
+            long win = account.Rounds[1].Win;
+            Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_JackpotWinValueTextV  Text \"" + mp.bds(win) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance + win) + "\"", 10), ClientRun.Screen());
         }
     }
 }

@@ -349,7 +349,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     }
 
     /// <summary>
-    /// 返回大厅操作: closes the Texas, domino and seven-card room pages, hides the marquee and sends
+    /// 返回大厅操作: closes the Texas, domino, seven-card and slot room pages, hides the marquee and sends
     /// the mail-read query, as UILobby.BackToLobbyPage does.
     /// </summary>
     public void BackToLobbyPage()
@@ -361,6 +361,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         mn.bas(mn.bam());
         mn.bas(mn.uyg());
         mn.bas(mn.bal());
+        mn.bas(mn.uz);
         mRoomPage = null;
         mDuononoRoomPage = null;
         mSevenRoomPage = null;

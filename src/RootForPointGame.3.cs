@@ -666,6 +666,8 @@ public partial class RootForPointGame : MonoBehaviour
 			m_3DController.SetTableState(enPlayerMode.enPlayerMode_Game);
 			OnRecharge ();
 		}
+		// Both branches end by seating the members, the table turned so that the player's own seat comes first.
+		RefreshPlayerSeat ();
 	}
 
 	/// <summary>

@@ -79,7 +79,7 @@ public partial class RootForPointGame : MonoBehaviour
             // whatever the real bet type.
             onw(mGamePlayerList[iCharId].GetName(), bet.totalJetton <= 0 ? 3 : bet.betType, bet.betCount);
         }
-        m_3DController.ClearPlayerSeat(iCharId);
+        m_3DController.StopWaitBar();
         if (myChairId == iCharId)
         {
             if (mTurnBar != null)
@@ -866,5 +866,7 @@ public partial class RootForPointGame : MonoBehaviour
             m_3DController.SetTableState(enPlayerMode.enPlayerMode_Game);
             OnRecharge();
         }
+        // Both branches end by seating the members, the table turned so that the player's own seat comes first.
+        RefreshPlayerSeat();
     }
 }

@@ -1040,7 +1040,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            m_3DController.RebuildVisibleSeats(i);
+            m_3DController.ClearPlayerSeat(i);
 
             mGamePlayerList[i].RoomMemberChg(null, i, mRoomID);
         }

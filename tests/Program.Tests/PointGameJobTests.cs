@@ -12,12 +12,15 @@ namespace Program.Tests
     /// lobby's game item 5 the hall lists the rooms, and a room opens the 3-D table,
     /// which shows the room and its stake; the player sits at a free seat and the round's stake is taken. The config line and
     /// the view table's scene 5 (its "Point5" lines) are switched for this run and restored after.
+    /// The player then plays the round from the turn bar, checking or calling, peeks at the fourth tile (a double tap
+    /// on it shows it to the table), and at the showdown the player's tiles show their two pair totals and the chips
+    /// the pot paid.
     /// </summary>
     [Collection("Client")]
     public class PointGameJobTests
     {
         [Fact]
-        public void HallListsTheRoomsAndTheTableSeatsThePlayerForARound()
+        public void HallTableAndARoundToTheShowdownPaysThePot()
         {
             string config = Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "NGameConfig.txt");
             string views = Path.Combine(AppContext.BaseDirectory, "Resources", "Views.txt");
@@ -58,6 +61,44 @@ namespace Program.Tests
                 ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
                 // Seated, the stand-in deals and takes the room's stake (100) from the chips taken in.
                 Assert.True(ClientRun.WaitFor("/m_UIChipsText  Text \"" + mp.bds(40000 - 100) + "\"", 15), ClientRun.Screen());
+
+                // The table has turned so that the player's own place comes first (item 0). The fourth tile is
+                // peeked at as it comes; each turn, given a moment for the tile to come, the player checks, or calls a bet.
+                bool waited = false;
+                Assert.True(PlayerLoop.RunUntil(() =>
+                {
+                    string screen = ClientRun.Screen();
+                    if (screen.Contains("m_CardItems/0/m_CardDragScp  Clickable"))
+                    {
+                        ClientRun.Click("m_CardItems/0/m_CardDragScp");
+                        ClientRun.Click("m_CardItems/0/m_CardDragScp");
+                    }
+                    else if (!waited)
+                    {
+                        waited = true;
+                    }
+                    else if (screen.Contains("mTurnOperTapArray/CheckButton  Clickable"))
+                    {
+                        ClientRun.Click("mTurnOperTapArray/CheckButton");
+                        waited = false;
+                    }
+                    else if (screen.Contains("mTurnOperTapArray/CallButton  Clickable"))
+                    {
+                        ClientRun.Click("mTurnOperTapArray/CallButton");
+                        waited = false;
+                    }
+                    PlayerLoop.RunFor(1);
+                    return account.Rounds.Count > 0;
+                }, 60), ClientRun.Screen());
+
+                // The player's tiles show the hand's two pair totals (pips modulo 10), and the chips the take-in
+                // less the bets plus the win.
+                server::GameServer.RoundRecord round = account.Rounds[0];
+                int[] tiles = Array.Find(JsonUtility.FromJson<DominoProto.GameHistory>(round.History).memList, m => m.name == "point1").handCards;
+                Func<int, int> pips = tile => tile / 10 + tile % 10;
+                Assert.True(ClientRun.WaitFor("m_CardItems/0/m_CircleRootGo/Left/m_CircleLeftText  TextMesh \"" + (pips(tiles[0]) + pips(tiles[1])) % 10 + "\"", 5), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("m_CardItems/0/m_CircleRootGo/Right/m_CircleRightText  TextMesh \"" + (pips(tiles[2]) + pips(tiles[3])) % 10 + "\"", 5), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("m_PlayerChipsItems/0/m_UIChipsText  Text \"" + mp.bds(40000 - round.Bet + round.Win) + "\"", 20), ClientRun.Screen());
             }
             finally
             {

@@ -6,6 +6,7 @@
 //                                  Button and Toggle, and per other object that takes clicks, in hierarchy
 //                                  order:  PATH  KIND [details]
 //                                    Text "shown text"            (line breaks written as \n)
+//                                    TextMesh "shown text"        (a 3-D text)
 //                                    InputField "text" [read-only] [not interactable]
 //                                    Button [not interactable]
 //                                    Toggle on|off [not interactable]
@@ -116,6 +117,10 @@ namespace UnityEngine.UI
 
         static string Describe(Component c)
         {
+            if (c is TextMesh mesh)
+            {
+                return "TextMesh " + Quote(mesh.text ?? "");
+            }
             Behaviour b = c as Behaviour;
             if (b == null || !b.enabled)
             {

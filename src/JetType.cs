@@ -1,15 +1,16 @@
 /// <summary>
 /// How a seat's chips are shown on the table. The first six values index the chip colours of the
-/// player chip widgets; fold and check show no chips.
+/// player chip widgets (a fold shows the chips its seat put in that turn, in the fourth colour);
+/// NONE and ALLIN never show chips of their own.
 /// </summary>
 public enum JetType
 {
-    NONE = 0,
+    MIN_BLIND = 0,
     BIG_BLIND = 1,
-    MIN_BLIND = 2,
-    RIASE = 3,
-    CALL = 4,
-    ALLIN = 5,
-    FOLD = 6,
-    CHECK = 7
+    CALL = 2,
+    FOLD = 3,
+    CHECK = 4,
+    RIASE = 5,
+    NONE = 6,
+    ALLIN = 7
 }

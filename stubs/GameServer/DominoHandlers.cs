@@ -72,6 +72,11 @@ namespace GameServer
 
             public long MinRaise;
 
+            /// <summary>
+            /// The jackpot each player bought since the last hand recorded for them, for that hand's history.
+            /// </summary>
+            public readonly Dictionary<Account, int> Jackpot = new Dictionary<Account, int>();
+
             public int Raises;
 
             public Timer Timer;
@@ -655,6 +660,7 @@ namespace GameServer
                 if (hand.Started[i] && room.Chairs[i] != null && !IsStandIn(room, i))
                 {
                     room.Chairs[i].RecordRound(GameId, room.Id, hand.TotalBet[i], won[i], JsonUtility.ToJson(History(room, hand, i, won, potRes.ShowKeyCard)));
+                    hand.Jackpot.Remove(room.Chairs[i]);
                 }
             }
             hand.Running = false;
@@ -678,6 +684,7 @@ namespace GameServer
             history.Button = hand.Button;
             history.ShowKeyCard = keyCards;
             history.smallBlindCount = room.Small;
+            hand.Jackpot.TryGetValue(room.Chairs[self], out history.JackPot);
             List<hisMemberInfo> members = new List<hisMemberInfo>();
             for (int i = 0; i < hand.Started.Length; i++)
             {
@@ -782,6 +789,7 @@ namespace GameServer
                     status.playerid = room.Chairs[i].Id;
                     status.playerNickName = room.Chairs[i].Name;
                     status.totalJetton = room.Jettons[i];
+                    status.allPacketJetton = room.Chairs[i].Coin;
                     status.isPlaying = hand.Running && hand.In != null && hand.In[i];
                     list.Add(status);
                 }
@@ -810,7 +818,7 @@ namespace GameServer
 
         /// <summary>
         /// The player adds the amount to the shared jackpot, from the balance and table chips (0 buys
-        /// none); it is refused above the table chips.
+        /// none); it is refused above the table chips. The player's next recorded hand shows it.
         /// </summary>
         private static void BuyJackpot(Session session, string json)
         {
@@ -825,6 +833,8 @@ namespace GameServer
                 room.Jettons[chair] -= request.jackpotVal;
                 session.Account.Coin -= request.jackpotVal;
                 LobbyHandlers.Jackpot += request.jackpotVal;
+                Hand hand = HandOf(room);
+                hand.Jackpot[session.Account] = (hand.Jackpot.ContainsKey(session.Account) ? hand.Jackpot[session.Account] : 0) + request.jackpotVal;
             }
             SendTo(session, 6, reply);
         }

@@ -6,9 +6,10 @@ namespace Program.Tests
 {
     /// <summary>
     /// The Domino job: from the lobby's game item 5 the room page lists the tables; a table opens
-    /// the game, the player sits at a free seat and plays a round against the stand-in players,
-    /// checking or calling each turn: three tiles, the fourth, the showdown. The player's chips and
-    /// balance then show the pot paid.
+    /// the game, the player sits at a free seat, buys the jackpot's middle amount and plays a round
+    /// against the stand-in players, checking or calling each turn: three tiles, the fourth, the
+    /// showdown. The table's history page shows the round with its jackpot, and the balance the pot
+    /// paid and the jackpot bought.
     /// </summary>
     [Collection("Client")]
     public class DominoJobTests
@@ -44,8 +45,8 @@ namespace Program.Tests
             ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
             // Seated, the table turns so that the player's own seat comes first.
             Assert.True(ClientRun.WaitFor("/mUIGame4PlayerPokerGame/mNickName  Text \"domino1\"", 10), ClientRun.Screen());
-            string mine = System.Array.Find(ClientRun.Screen().Split('\n'), line => line.Contains("/mUIGame4PlayerPokerGame/mNickName  Text \"domino1\""));
-            mine = mine.Substring(0, mine.IndexOf("/mNickName"));
+            ClientRun.Click("mGame4BuyJackpot/m1000Button");
+            Assert.True(ClientRun.WaitFor("TipsPageVertical/mContentText  Text \"EN KEY_GAME5_BUY_JACKPOT_TIPS_1 200\"", 10), ClientRun.Screen());
 
             server::GameServer.Account account = server::GameServer.Accounts.Find("domino1");
             Assert.True(PlayerLoop.RunUntil(() =>
@@ -63,17 +64,22 @@ namespace Program.Tests
                 return account.Rounds.Count > 0;
             }, 60), ClientRun.Screen());
 
-            // The result shows the pot paid: the seat's chips are the take-in less the bets plus
-            // the win, and back in the lobby the balance has moved by as much.
+            // The table's history page shows the round with the jackpot bought; back in the lobby
+            // (before the next round takes its ante) the balance is less the jackpot and the bets
+            // plus the win.
             server::GameServer.RoundRecord round = account.Rounds[0];
-            Assert.True(ClientRun.WaitFor(mine + "/mChipsText  Text \"" + mp.bds(40000 - round.Bet + round.Win) + "\"", 20), ClientRun.Screen());
+            ClientRun.Click("UIGame5Root/mHistoryButton");
+            int uniqueId = JsonUtility.FromJson<DominoProto.GameHistory>(round.History).uniqueId;
+            Assert.True(ClientRun.WaitFor("Game5HistoryPage/mUniqueIdText  Text \"EN KEY_GAME5_HISTORY_ROOMID_PRE" + uniqueId + "\"", 10), ClientRun.Screen());
+            Assert.Contains("Game5HistoryPage/mJackpotValue  Text \"Bought Jackpot : 200\"", ClientRun.Screen());
+            ClientRun.Click("Game5HistoryPage/mCloseButton");
             ClientRun.Click("UIGame5Root/mBackButton");
             Assert.True(ClientRun.WaitFor("Game5BackPageForVertical/mBackToRoomButton  Button", 10), ClientRun.Screen());
             PlayerLoop.RunFor(1);
             ClientRun.Click("Game5BackPageForVertical/mBackToRoomButton");
             Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
             ClientRun.Click("MessageBoxPageVertical/mOkButton");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000 - round.Bet + round.Win) + "\"", 15), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000 - 200 - round.Bet + round.Win) + "\"", 15), ClientRun.Screen());
         }
     }
 }

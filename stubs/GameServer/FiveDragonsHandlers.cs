@@ -148,9 +148,10 @@ namespace GameServer
 
         /// <summary>
         /// The scatters of the client's symbols table (its row DragonType.KEY_Scatter) a spin needs
-        /// for free spins, and the free spins a dragon choice grants.
+        /// for free spins (more than the 15 cells: none does), and the free spins a dragon choice
+        /// grants.
         /// </summary>
-        private const int ScattersForFreeSpins = 3;
+        public static int ScattersForFreeSpins = 3;
 
         private const int FreeSpins = 5;
 

@@ -27,7 +27,10 @@ namespace Program.Tests
             string configText = File.ReadAllText(config);
             string viewsText = File.ReadAllText(views);
             FieldInfo table = typeof(GameObject).Assembly.GetType("UnityEngine.Views").GetField("s_Table", BindingFlags.Static | BindingFlags.NonPublic);
+            // Neither the jackpot game nor free spins (whose start the stand-in does not answer as
+            // this client asks) interrupt the spins.
             server::GameServer.FiveDragonsHandlers.JackpotOdds = 0;
+            server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 16;
             try
             {
                 File.WriteAllText(config, configText.Replace("]}", "],\"five_dragon_new\":true}"));
@@ -63,8 +66,13 @@ namespace Program.Tests
                 for (int spin = 0; spin < 10; spin++)
                 {
                     int rounds = account.Rounds.Count;
-                    ClientRun.Click(Root + "m_GameButtonScp/m_SpinButtonV");
-                    Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == rounds + 1, 5), ClientRun.Screen());
+                    // A tap while the last spin's lines still show ends that show; the next spins.
+                    for (int tap = 0; tap < 3 && account.Rounds.Count == rounds; tap++)
+                    {
+                        ClientRun.Click(Root + "m_GameButtonScp/m_SpinButtonV");
+                        PlayerLoop.RunUntil(() => account.Rounds.Count == rounds + 1, 5);
+                    }
+                    Assert.True(account.Rounds.Count == rounds + 1, ClientRun.Screen());
                     Assert.Equal(30, account.Rounds[rounds].Bet);
                     long win = account.Rounds[rounds].Win;
                     balance += win - 30;
@@ -85,6 +93,7 @@ namespace Program.Tests
             finally
             {
                 server::GameServer.FiveDragonsHandlers.JackpotOdds = 20;
+                server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 3;
                 File.WriteAllText(config, configText);
                 File.WriteAllText(views, viewsText);
                 table.SetValue(null, null);

@@ -128,9 +128,12 @@ namespace GameServer
             public long FreeWin;
 
             /// <summary>
-            /// The win the gamble page stakes (0 with no gamble open) and the cards it has drawn.
+            /// The win the gamble page stakes (0 with none to gamble), whether the gamble took it
+            /// out of the balance as its stake, and the cards it has drawn.
             /// </summary>
             public long Gamble;
+
+            public bool Gambling;
 
             public List<int> CardHistory = new List<int>();
 
@@ -527,6 +530,7 @@ namespace GameServer
             room.JackpotTurned = null;
             room.JackpotPaid = false;
             room.Gamble = win;
+            room.Gambling = false;
             room.LastMessage = JsonUtility.ToJson(SendGame(session, 1, reply));
         }
 
@@ -659,6 +663,7 @@ namespace GameServer
             reply.bOpenGamble = true;
             reply.curJetton = account.Coin;
             room.Gamble = room.FreeWin;
+            room.Gambling = false;
             room.LastMessage = JsonUtility.ToJson(SendGame(session, 2, reply));
         }
 
@@ -674,6 +679,7 @@ namespace GameServer
                 return;
             }
             session.Account.Coin -= room.Gamble;
+            room.Gambling = true;
             room.LastMessage = JsonUtility.ToJson(SendGame(session, 12, new SC_SUBS_GAMBLE_SELECT_START { GambleAmount = room.Gamble, cardHistory = room.CardHistory.ToArray(), logicSeq = room.LogicSeq }));
         }
 
@@ -715,7 +721,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Leaves the gamble (sub 14 closes the page, sub 19 collects): what it stands at is paid.
+        /// Leaves the gamble (sub 14 closes the page, sub 19 collects, or stops the reels with no
+        /// gamble open): what an open gamble stands at is paid.
         /// </summary>
         private static void GambleCollect(Session session, string json)
         {
@@ -725,8 +732,12 @@ namespace GameServer
             {
                 return;
             }
-            session.Account.Coin += room.Gamble;
+            if (room.Gambling)
+            {
+                session.Account.Coin += room.Gamble;
+            }
             room.Gamble = 0;
+            room.Gambling = false;
             room.LastMessage = JsonUtility.ToJson(SendGame(session, subcmd, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = room.LogicSeq }));
         }
 

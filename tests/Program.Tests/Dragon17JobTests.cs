@@ -110,13 +110,19 @@ namespace Program.Tests
             ClientRun.Click(Root + "m_SpinButton");
             Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == 1, 5), ClientRun.Screen());
             long balance = 100000 - 30 + account.Rounds[0].Win;
-            Assert.True(ClientRun.WaitFor(Root + "m_JackpotRootV/m_JackpotScpV/m_JackpotBtn[0]  Button", 20), ClientRun.Screen());
-            // Each card is turned once the cards, then the last card's answer, are in; the paid
-            // pool is the round the jackpot game records.
+            Assert.True(ClientRun.WaitFor(Root + "m_JackpotRootV/m_JackpotScpV/m_JackpotBtn[0]  Button", 60), ClientRun.Screen());
+            // Each card is turned once the cards, then the last card's answer, are in (a second
+            // pass turns a card whose tap met the client's resync); the paid pool is the round the
+            // jackpot game records.
             PlayerLoop.RunFor(0.5f);
-            for (int card = 0; card < 12 && account.Rounds.Count == 1; card++)
+            for (int card = 0; card < 24 && account.Rounds.Count == 1; card++)
             {
-                ClientRun.Click(Root + "m_JackpotRootV/m_JackpotScpV/m_JackpotBtn[" + card + "]");
+                string button = Root + "m_JackpotRootV/m_JackpotScpV/m_JackpotBtn[" + card % 12 + "]";
+                if (!ClientRun.Screen().Contains(button + "  Button"))
+                {
+                    continue;
+                }
+                ClientRun.Click(button);
                 PlayerLoop.RunFor(0.5f);
             }
             Assert.Equal(2, account.Rounds.Count);

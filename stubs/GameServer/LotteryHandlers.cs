@@ -147,16 +147,6 @@ namespace GameServer
             return Math.Max(1, (int)Math.Ceiling((country.Ends - DateTime.Now).TotalSeconds));
         }
 
-        private static void SendGame(Session session, int subcmd, object privatedata)
-        {
-            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
-            message.gameid = GameId;
-            message.subcmd = subcmd;
-            message.body = new SC_CMD_GAME_MESSAGE_body();
-            message.body.privatedata = JsonUtility.ToJson(privatedata);
-            session.Send(CommandId.CMD_GAME_MESSAGE, message);
-        }
-
         private static oneCountry CountryInfo(Country country)
         {
             oneCountry info = new oneCountry();
@@ -191,7 +181,7 @@ namespace GameServer
             reply.vidioShow = VideoUrl.Length > 0 ? countries.ConvertAll(VideoInfo).ToArray() : new oneVeido[0];
             reply.result = true;
             reply.reason = string.Empty;
-            SendGame(session, 11, reply);
+            session.SendGame(GameId, 11, reply);
         }
 
         private static void LobbyWord(Session session, string json)
@@ -253,7 +243,7 @@ namespace GameServer
 
         private static void RefreshBalance(Session session, string json)
         {
-            SendGame(session, 14, new SC_SUBS_REFRESH_BALANCE { allPacketJetton = session.Account.Coin, logicSeq = LogicSeq(session.Account) });
+            session.SendGame(GameId, 14, new SC_SUBS_REFRESH_BALANCE { allPacketJetton = session.Account.Coin, logicSeq = LogicSeq(session.Account) });
         }
 
         /// <summary>
@@ -328,7 +318,7 @@ namespace GameServer
             }
             reply.totalJetton = account.Coin;
             reply.logicSeq = LogicSeq(account);
-            SendGame(session, 1, reply);
+            session.SendGame(GameId, 1, reply);
         }
 
         /// <summary>

@@ -128,16 +128,6 @@ namespace GameServer
             return room.Sessions.Find(session => session.Account == room.Chairs[chair]);
         }
 
-        private static void SendTo(Session session, int subcmd, object privatedata)
-        {
-            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
-            message.gameid = GameId;
-            message.subcmd = subcmd;
-            message.body = new SC_CMD_GAME_MESSAGE_body();
-            message.body.privatedata = JsonUtility.ToJson(privatedata);
-            session.Send(CommandId.CMD_GAME_MESSAGE, message);
-        }
-
         /// <summary>
         /// A hand needs a player at the table and two seats with at least a big blind; a stand-in
         /// short of it buys in again.
@@ -239,8 +229,8 @@ namespace GameServer
                 Session session = SessionOf(room, i);
                 if (session != null)
                 {
-                    SendTo(session, 15, new SC_SUBS_IS_ONLINE { uniqueId = hand.UniqueId });
-                    SendTo(session, 1, new SC_SUBS_SEND_HAND_CARD { cardList = hand.Hole[i], logicSeq = ++room.LogicSeq });
+                    session.SendGame(GameId, 15, new SC_SUBS_IS_ONLINE { uniqueId = hand.UniqueId });
+                    session.SendGame(GameId, 1, new SC_SUBS_SEND_HAND_CARD { cardList = hand.Hole[i], logicSeq = ++room.LogicSeq });
                 }
             }
             hand.TurnBet[small] = room.Small;
@@ -813,7 +803,7 @@ namespace GameServer
                 session.Account.Coin -= request.jackpotVal;
                 LobbyHandlers.Jackpot += request.jackpotVal;
             }
-            SendTo(session, 6, reply);
+            session.SendGame(GameId, 6, reply);
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-// The stand-in game server, not the real one: Domino (game 5, QiuQiu) for its 2-D and 3-D tables: a round at each table, its bets in turn, the fourth tile and its peek, the showdown, the jackpot buy and the is-online check.
+// The stand-in game server, not the real one: Domino (game 5, QiuQiu) for its 2-D and 3-D tables: a round at each table, its bets in turn, the fourth tile and its peek, the showdown, the jackpot buy and its win, and the is-online check.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -33,7 +33,10 @@ namespace GameServer
 
         private const int StartMilliseconds = 1500;
 
-        private const int NextHandMilliseconds = 15000;
+        /// <summary>
+        /// The client plays a showdown out, a jackpot win after it, in about 15 seconds.
+        /// </summary>
+        private const int NextHandMilliseconds = 20000;
 
         private class Hand
         {
@@ -87,6 +90,18 @@ namespace GameServer
         private static readonly Dictionary<Room, Hand> hands = new Dictionary<Room, Hand>();
 
         private static int uniqueIds = 1000;
+
+        /// <summary>
+        /// The jackpot's multiples of the jackpot bought, for the hands the client's tile logic names
+        /// (CardTypeJudgeLogic), in its order and the jackpot page's rows: six god, twin series, big
+        /// series, small series.
+        /// </summary>
+        private static readonly int[] JackpotTimes = { 100, 50, 20, 10 };
+
+        /// <summary>
+        /// The four tiles a test deals each player (null: the shuffled deck's).
+        /// </summary>
+        public static int[] PlayerTiles;
 
         public static void Register()
         {
@@ -244,13 +259,17 @@ namespace GameServer
             room.SendGame(7, start);
             SendPot(room, hand);
 
+            if (PlayerTiles != null)
+            {
+                hand.Deck.RemoveAll(tile => Array.IndexOf(PlayerTiles, tile) >= 0);
+            }
             for (int i = 0; i < chairs; i++)
             {
                 if (!hand.Started[i])
                 {
                     continue;
                 }
-                hand.Hole[i] = new[] { Draw(hand), Draw(hand), Draw(hand), Draw(hand) };
+                hand.Hole[i] = PlayerTiles != null && !IsStandIn(room, i) ? PlayerTiles : new[] { Draw(hand), Draw(hand), Draw(hand), Draw(hand) };
                 Session session = SessionOf(room, i);
                 if (session != null)
                 {
@@ -651,7 +670,7 @@ namespace GameServer
             SC_SUBS_COMP_CARDS_RES result = new SC_SUBS_COMP_CARDS_RES();
             result.GameResult = new[] { potRes };
             result.AllPlayerCmpRes = all.ToArray();
-            result.AllJackpotWinRes = new JackpotRes[0];
+            result.AllJackpotWinRes = JackpotWins(room, hand).ToArray();
             result.logicSeq = ++room.LogicSeq;
             room.SendGame(5, result);
 
@@ -667,6 +686,56 @@ namespace GameServer
             hand.Current = -1;
             room.Playing = false;
             StartLater(room, NextHandMilliseconds);
+        }
+
+        /// <summary>
+        /// A player still in with all four tiles, who bought the jackpot this hand and holds one of the
+        /// jackpot's hands, wins the jackpot bought times its multiple, as far as the jackpot goes, into
+        /// the balance.
+        /// </summary>
+        private static List<JackpotRes> JackpotWins(Room room, Hand hand)
+        {
+            List<JackpotRes> wins = new List<JackpotRes>();
+            for (int i = 0; i < hand.In.Length; i++)
+            {
+                int bought;
+                if (!hand.In[i] || hand.Street != 1 || room.Chairs[i] == null || !hand.Jackpot.TryGetValue(room.Chairs[i], out bought))
+                {
+                    continue;
+                }
+                int type = JackpotHand(hand.Hole[i]);
+                if (type >= 0)
+                {
+                    int win = (int)Math.Min((long)bought * JackpotTimes[type], LobbyHandlers.Jackpot);
+                    LobbyHandlers.Jackpot -= win;
+                    room.Chairs[i].Coin += win;
+                    LobbyHandlers.JackpotWon(GameId, type + 1, room.Chairs[i], int.Parse(room.Id), win);
+                    wins.Add(new JackpotRes { CharId = i, winJetton = win });
+                }
+            }
+            return wins;
+        }
+
+        /// <summary>
+        /// The hand's row of JackpotTimes as the client's tile logic names it, or -1: every tile six
+        /// pips, every tile a double, 39 pips or more, 9 or fewer, the first that holds.
+        /// </summary>
+        private static int JackpotHand(int[] tiles)
+        {
+            int pips = 0;
+            foreach (int tile in tiles)
+            {
+                pips += Pips(tile);
+            }
+            if (Array.TrueForAll(tiles, tile => Pips(tile) == 6))
+            {
+                return 0;
+            }
+            if (Array.TrueForAll(tiles, tile => tile / 10 == tile % 10))
+            {
+                return 1;
+            }
+            return pips >= 39 ? 2 : pips <= 9 ? 3 : -1;
         }
 
         /// <summary>
@@ -771,6 +840,10 @@ namespace GameServer
             info.buyjackpot1 = room.Small;
             info.buyjackpot2 = room.Small * 2;
             info.buyjackpot3 = room.Small * 5;
+            info.royalFlushTimes = JackpotTimes[0];
+            info.straightFlushTimes = JackpotTimes[1];
+            info.fourKindTimes = JackpotTimes[2];
+            info.fullHouseTimes = JackpotTimes[3];
             Hand hand = HandOf(room);
             info.gameStatus = new SC_SUBS_GAME_STATUS();
             info.gameStatus.gameUniqueId = hand.UniqueId;

@@ -1,4 +1,5 @@
 extern alias server;
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -8,12 +9,23 @@ namespace Program.Tests
     /// The Domino job: from the lobby's game item 5 the room page lists the tables; a table opens
     /// the game, the player sits at a free seat, buys the jackpot's middle amount and plays a round
     /// against the stand-in players, checking or calling each turn: three tiles, the fourth, the
-    /// showdown. The table's history page shows the round with its jackpot, and the balance the pot
-    /// paid and the jackpot bought.
+    /// showdown. Dealt four doubles (a twin series, a jackpot hand), the player sees the jackpot win page
+    /// with the jackpot bought times its multiple. The table's history page shows the round with its
+    /// jackpot, and the balance the pot paid, the jackpot bought and the jackpot won.
     /// </summary>
     [Collection("Client")]
-    public class DominoJobTests
+    public class DominoJobTests : IDisposable
     {
+        public DominoJobTests()
+        {
+            server::GameServer.DominoHandlers.PlayerTiles = new[] { 0, 11, 22, 33 };
+        }
+
+        public void Dispose()
+        {
+            server::GameServer.DominoHandlers.PlayerTiles = null;
+        }
+
         [Fact]
         public void RoundPlayedToTheShowdownPaysThePot()
         {
@@ -49,6 +61,8 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("TipsPageVertical/mContentText  Text \"EN KEY_GAME5_BUY_JACKPOT_TIPS_1 200\"", 10), ClientRun.Screen());
 
             server::GameServer.Account account = server::GameServer.Accounts.Find("domino1");
+            // The twin series' multiple (50) of the jackpot bought, as far as the jackpot goes.
+            long jackpotWin = Math.Min(200 * 50, server::GameServer.LobbyHandlers.Jackpot);
             Assert.True(PlayerLoop.RunUntil(() =>
             {
                 string screen = ClientRun.Screen();
@@ -66,20 +80,22 @@ namespace Program.Tests
 
             // The table's history page shows the round with the jackpot bought; back in the lobby
             // (before the next round takes its ante) the balance is less the jackpot and the bets
-            // plus the win.
+            // plus the win and the jackpot won.
             server::GameServer.RoundRecord round = account.Rounds[0];
             ClientRun.Click("UIGame5Root/mHistoryButton");
             int uniqueId = JsonUtility.FromJson<DominoProto.GameHistory>(round.History).uniqueId;
             Assert.True(ClientRun.WaitFor("Game5HistoryPage/mUniqueIdText  Text \"EN KEY_GAME5_HISTORY_ROOMID_PRE" + uniqueId + "\"", 10), ClientRun.Screen());
             Assert.Contains("Game5HistoryPage/mJackpotValue  Text \"Bought Jackpot : 200\"", ClientRun.Screen());
             ClientRun.Click("Game5HistoryPage/mCloseButton");
+            // The jackpot win page counts up to the jackpot won (the first of its two texts is the 2-D page's).
+            Assert.True(ClientRun.WaitFor("Game5WinJackpotPage/mContentText[0]  Text \"" + jackpotWin + "\"", 15), ClientRun.Screen());
             ClientRun.Click("UIGame5Root/mBackButton");
             Assert.True(ClientRun.WaitFor("Game5BackPageForVertical/mBackToRoomButton  Button", 10), ClientRun.Screen());
             PlayerLoop.RunFor(1);
             ClientRun.Click("Game5BackPageForVertical/mBackToRoomButton");
             Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
             ClientRun.Click("MessageBoxPageVertical/mOkButton");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000 - 200 - round.Bet + round.Win) + "\"", 15), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000 - 200 - round.Bet + round.Win + jackpotWin) + "\"", 15), ClientRun.Screen());
         }
     }
 }

@@ -14,7 +14,9 @@ namespace Program.Tests
     /// the view table's scene 5 (its "Point5" lines) are switched for this run and restored after.
     /// The player then plays the round from the turn bar, checking or calling, peeks at the fourth tile (a double tap
     /// on it shows it to the table), and at the showdown the player's tiles show their two pair totals and the chips
-    /// the pot paid.
+    /// the pot paid. Having bought the jackpot's middle amount and been dealt four doubles (a twin series), the player
+    /// sees the jackpot win page with the jackpot bought times its multiple, and the table's history page lists the
+    /// round with its stake and the jackpot bought.
     /// </summary>
     [Collection("Client")]
     public class PointGameJobTests
@@ -33,6 +35,7 @@ namespace Program.Tests
                 File.WriteAllText(views, string.Join("\n", Array.ConvertAll(viewsText.Split('\n'),
                     line => line.StartsWith("5:") ? "Game5:" + line.Substring(2) : line.StartsWith("Point5:") ? line.Substring(5) : line)));
                 table.SetValue(null, null);
+                server::GameServer.DominoHandlers.PlayerTiles = new[] { 0, 11, 22, 33 };
 
                 ClientRun.Start();
                 Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
@@ -61,6 +64,10 @@ namespace Program.Tests
                 ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
                 // Seated, the stand-in deals and takes the room's stake (100) from the chips taken in.
                 Assert.True(ClientRun.WaitFor("/m_UIChipsText  Text \"" + mp.bds(40000 - 100) + "\"", 15), ClientRun.Screen());
+                ClientRun.Click("RootForPointGame/mGame4BuyJackpot/m1000Button");
+                Assert.True(ClientRun.WaitFor("TipsPageVertical/mContentText  Text \"EN KEY_GAME5_BUY_JACKPOT_TIPS_1 200\"", 10), ClientRun.Screen());
+                // The twin series' multiple (50) of the jackpot bought, as far as the jackpot goes.
+                long jackpotWin = Math.Min(200 * 50, server::GameServer.LobbyHandlers.Jackpot);
 
                 // The table has turned so that the player's own place comes first (item 0). The fourth tile is
                 // peeked at as it comes; each turn, given a moment for the tile to come, the player checks, or calls a bet.
@@ -98,10 +105,21 @@ namespace Program.Tests
                 Func<int, int> pips = tile => tile / 10 + tile % 10;
                 Assert.True(ClientRun.WaitFor("m_CardItems/0/m_CircleRootGo/Left/m_CircleLeftText  TextMesh \"" + (pips(tiles[0]) + pips(tiles[1])) % 10 + "\"", 5), ClientRun.Screen());
                 Assert.True(ClientRun.WaitFor("m_CardItems/0/m_CircleRootGo/Right/m_CircleRightText  TextMesh \"" + (pips(tiles[2]) + pips(tiles[3])) % 10 + "\"", 5), ClientRun.Screen());
-                Assert.True(ClientRun.WaitFor("m_PlayerChipsItems/0/m_UIChipsText  Text \"" + mp.bds(40000 - round.Bet + round.Win) + "\"", 20), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("m_PlayerChipsItems/0/m_UIChipsText  Text \"" + mp.bds(40000 - 200 - round.Bet + round.Win) + "\"", 20), ClientRun.Screen());
+
+                // The history page lists the round: its id, the room's stake and the jackpot bought.
+                ClientRun.Click("RootForPointGame/mHistoryButton");
+                int uniqueId = JsonUtility.FromJson<DominoProto.GameHistory>(round.History).uniqueId;
+                Assert.True(ClientRun.WaitFor("DyUIRoot/m_PointGameHistoryPagePrefab/mUniqueIdText  Text \"EN KEY_GAME5_HISTORY_ROOMID_PRE" + uniqueId + "\"", 10), ClientRun.Screen());
+                Assert.Contains("DyUIRoot/m_PointGameHistoryPagePrefab/mTableChips  Text \"100\"", ClientRun.Screen());
+                Assert.Contains("DyUIRoot/m_PointGameHistoryPagePrefab/mJackpotValue  Text \"Bought Jackpot : 200\"", ClientRun.Screen());
+                ClientRun.Click("DyUIRoot/m_PointGameHistoryPagePrefab/mCloseButton");
+                // The jackpot win page counts up to the jackpot won (the second of its two texts is the 3-D page's).
+                Assert.True(ClientRun.WaitFor("Game5WinJackpotPage/mContentText[1]  Text \"" + jackpotWin + "\"", 15), ClientRun.Screen());
             }
             finally
             {
+                server::GameServer.DominoHandlers.PlayerTiles = null;
                 File.WriteAllText(config, configText);
                 File.WriteAllText(views, viewsText);
                 table.SetValue(null, null);

@@ -157,16 +157,6 @@ namespace GameServer
             return room.Sessions.Find(session => session.Account == room.Chairs[chair]);
         }
 
-        private static void SendTo(Session session, int subcmd, object privatedata)
-        {
-            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
-            message.gameid = GameId;
-            message.subcmd = subcmd;
-            message.body = new SC_CMD_GAME_MESSAGE_body();
-            message.body.privatedata = JsonUtility.ToJson(privatedata);
-            session.Send(CommandId.CMD_GAME_MESSAGE, message);
-        }
-
         /// <summary>
         /// A hand needs a player at the table and two seats with at least a big blind; a stand-in
         /// short of it buys in again.
@@ -273,7 +263,7 @@ namespace GameServer
                 Session session = SessionOf(room, i);
                 if (session != null)
                 {
-                    SendTo(session, 15, new SC_SUBS_IS_ONLINE { uniqueId = hand.UniqueId });
+                    session.SendGame(GameId, 15, new SC_SUBS_IS_ONLINE { uniqueId = hand.UniqueId });
                 }
             }
             SendTiles(room, hand);
@@ -306,7 +296,7 @@ namespace GameServer
                     tiles.tableStatus = hand.Street + 1;
                     tiles.potJetton = Pot(hand);
                     tiles.logicSeq = ++room.LogicSeq;
-                    SendTo(session, 1, tiles);
+                    session.SendGame(GameId, 1, tiles);
                 }
             }
         }
@@ -909,7 +899,7 @@ namespace GameServer
                 Hand hand = HandOf(room);
                 hand.Jackpot[session.Account] = (hand.Jackpot.ContainsKey(session.Account) ? hand.Jackpot[session.Account] : 0) + request.jackpotVal;
             }
-            SendTo(session, 6, reply);
+            session.SendGame(GameId, 6, reply);
         }
 
         /// <summary>

@@ -124,9 +124,9 @@ namespace GameServer
             Server.Commands[CommandId.CMD_QUERY_ROOMLIST] = QueryRoomList;
             Server.Commands[CommandId.CMD_QUERY_ROOMPLAYERCOUNT] = QueryRoomPlayerCount;
             Server.Commands[CommandId.CMD_ROOM_ENTER] = Enter;
-            Server.Commands[CommandId.CMD_QUERY_GAMEHISTORY_BandarQ] = QueryHistory;
-            Server.Commands[CommandId.CMD_QUERY_GAMEHISTORY_ADUQ] = QueryHistory;
-            Server.Commands[CommandId.CMD_QUERY_GAMEHISTORY_SAKONG] = QueryHistory;
+            Server.Commands[CommandId.CMD_QUERY_GAMEHISTORY_BandarQ] = LobbyHandlers.QueryGameHistory;
+            Server.Commands[CommandId.CMD_QUERY_GAMEHISTORY_ADUQ] = LobbyHandlers.QueryGameHistory;
+            Server.Commands[CommandId.CMD_QUERY_GAMEHISTORY_SAKONG] = LobbyHandlers.QueryGameHistory;
         }
 
         private static int[] Dominoes()
@@ -205,21 +205,6 @@ namespace GameServer
             return roomType < 2 ? 2 : roomType;
         }
 
-        private static RoomPlayerCount PlayerCount(List<Room> list)
-        {
-            string[] counts = new string[list.Count];
-            for (int i = 0; i < list.Count; i++)
-            {
-                counts[i] = CountSeated(list[i]).ToString();
-            }
-            return new RoomPlayerCount { startRoomId = Listed(list[0]), count = string.Join(",", counts) };
-        }
-
-        private static int CountSeated(Room room)
-        {
-            return Array.FindAll(room.Chairs, account => account != null).Length;
-        }
-
         private static void QueryRoomList(Session session, string json)
         {
             CS_CMD_QUERY_ROOMLIST request = JsonUtility.FromJson<CS_CMD_QUERY_ROOMLIST>(json);
@@ -231,27 +216,7 @@ namespace GameServer
             int tier = Tier(request.body.roomtype);
             List<Room> list = RoomHandlers.RoomsOf(request.body.gameid, tier);
             string ids = string.Join(",", list.ConvertAll(Listed));
-            SC_CMD_QUERY_ROOMLIST reply = new SC_CMD_QUERY_ROOMLIST();
-            reply.body = new SC_CMD_QUERY_ROOMLIST_body();
-            reply.body.allCoin = session.Account.Coin;
-            reply.body.gameid = request.body.gameid;
-            reply.body.roomType = tier;
-            reply.body.jackpotCoin = LobbyHandlers.Jackpot;
-            reply.body.jackpotName = LobbyHandlers.JackpotWinner;
-            reply.body.playerCount = PlayerCount(list);
-            reply.body.willShowMessage = string.Empty;
-            reply.body.roomList = new RoomList();
-            reply.body.roomList.roomId = ids;
-            reply.body.roomList.fastRoom = string.Empty;
-            // Entry i lists the rooms of i seats.
-            reply.body.roomList.maxMemberRoomId = new string[list[0].Chairs.Length + 1];
-            for (int i = 0; i < reply.body.roomList.maxMemberRoomId.Length; i++)
-            {
-                reply.body.roomList.maxMemberRoomId[i] = string.Empty;
-            }
-            reply.body.roomList.maxMemberRoomId[list[0].Chairs.Length] = ids;
-            reply.body.roomList.blind = new[] { new RoomBlind { room = ids, small = list[0].Small, big = list[0].Big } };
-            reply.body.roomList.minMax = new[] { new RoomMinMax { room = ids, min = list[0].Min, max = list[0].Max } };
+            SC_CMD_QUERY_ROOMLIST reply = RoomHandlers.RoomListReply(session, request.body.gameid, tier, list, ids, Listed(list[0]));
             session.Send(CommandId.CMD_QUERY_ROOMLIST, reply);
         }
 
@@ -267,7 +232,8 @@ namespace GameServer
             reply.body = new SC_CMD_QUERY_ROOM_PLAYER_COUNT_body();
             reply.body.jackpotCoin = LobbyHandlers.Jackpot;
             reply.body.jackpotName = LobbyHandlers.JackpotWinner;
-            reply.body.roomList = PlayerCount(RoomHandlers.RoomsOf(request.body.gameid, Tier(request.body.roomtype)));
+            List<Room> list = RoomHandlers.RoomsOf(request.body.gameid, Tier(request.body.roomtype));
+            reply.body.roomList = RoomHandlers.PlayerCount(list, Listed(list[0]));
             session.Send(CommandId.CMD_QUERY_ROOMPLAYERCOUNT, reply);
         }
 
@@ -740,27 +706,6 @@ namespace GameServer
                     StartRound(room);
                 }
             });
-        }
-
-        /// <summary>
-        /// Bandar Q (94), ADU Q (100) and Sakong (99) ask their histories under their own commands;
-        /// the answer is the player's rounds of the game, as for the others (cmd 49).
-        /// </summary>
-        private static void QueryHistory(Session session, string json)
-        {
-            CS_CMD_QUERY_GAMEHISTORY request = JsonUtility.FromJson<CS_CMD_QUERY_GAMEHISTORY>(json);
-            List<string> history = new List<string>();
-            foreach (RoundRecord round in session.Account.Rounds)
-            {
-                if (round.GameId == request.gameid && round.History != null)
-                {
-                    history.Add(round.History);
-                }
-            }
-            SC_CMD_QUERY_GAMEHISTORY reply = new SC_CMD_QUERY_GAMEHISTORY();
-            reply.body = new SC_CMD_QUERY_GAMEHISTORY_body();
-            reply.body.hisList = history.ToArray();
-            session.Send((CommandId)request.cmd, reply);
         }
     }
 }

@@ -1,7 +1,6 @@
 // The stand-in game server, not the real one: Cash Cove (18), the room list, a room of one's own, the spin, its free games and the round records.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using CashCoveProto;
 using ClientProto;
 using JsonUtility = UnityEngine.JsonUtility;
@@ -100,30 +99,6 @@ namespace GameServer
             Server.GameCommands[(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, GameId)] = RoundRecord;
         }
 
-        /// <summary>
-        /// The rows of the client's table Resources/name.csv, each by its header's column names.
-        /// </summary>
-        private static List<Dictionary<string, string>> ReadTable(string name)
-        {
-            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
-            using (CsvReader reader = new CsvReader(File.OpenRead(Path.Combine(AppContext.BaseDirectory, "Resources", name + ".csv")), EmptyLineMode.Ignore))
-            {
-                List<string> header = new List<string>();
-                List<string> row = new List<string>();
-                reader.ReadRow(header);
-                while (reader.ReadRow(row))
-                {
-                    Dictionary<string, string> item = new Dictionary<string, string>();
-                    for (int i = 0; i < header.Count && i < row.Count; i++)
-                    {
-                        item[header[i]] = row[i];
-                    }
-                    rows.Add(item);
-                }
-            }
-            return rows;
-        }
-
         private static void LoadTables()
         {
             if (pool != null)
@@ -131,7 +106,7 @@ namespace GameServer
                 return;
             }
             pool = new List<KeyValuePair<string, int[]>>();
-            foreach (Dictionary<string, string> row in ReadTable("CashCoveSymbolPool"))
+            foreach (Dictionary<string, string> row in SlotRooms.ReadTable("CashCoveSymbolPool"))
             {
                 int[] counts = new int[10];
                 for (int reel = 0; reel < 5; reel++)
@@ -141,7 +116,7 @@ namespace GameServer
                 }
                 pool.Add(new KeyValuePair<string, int[]>(row["mSymbol"], counts));
             }
-            List<Dictionary<string, string>> symbols = ReadTable("CashCoveSymbols");
+            List<Dictionary<string, string>> symbols = SlotRooms.ReadTable("CashCoveSymbols");
             wind = symbols[(int)CashcoveReelSign.KEY_WIND]["mShorthand"];
             scatter = symbols[(int)CashcoveReelSign.KEY_SCATTER]["mShorthand"];
         }

@@ -1,7 +1,6 @@
 // The stand-in game server, not the real one: Five Dragons (17), the room list, a room of one's own, the spin, the jackpot pool and the jackpot game.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using ClientProto;
 using Dragons5Proto;
 using JsonUtility = UnityEngine.JsonUtility;
@@ -204,30 +203,6 @@ namespace GameServer
             return message;
         }
 
-        /// <summary>
-        /// The rows of the client's table Resources/name.csv, each by its header's column names.
-        /// </summary>
-        private static List<Dictionary<string, string>> ReadTable(string name)
-        {
-            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
-            using (CsvReader reader = new CsvReader(File.OpenRead(Path.Combine(AppContext.BaseDirectory, "Resources", name + ".csv")), EmptyLineMode.Ignore))
-            {
-                List<string> header = new List<string>();
-                List<string> row = new List<string>();
-                reader.ReadRow(header);
-                while (reader.ReadRow(row))
-                {
-                    Dictionary<string, string> item = new Dictionary<string, string>();
-                    for (int i = 0; i < header.Count && i < row.Count; i++)
-                    {
-                        item[header[i]] = row[i];
-                    }
-                    rows.Add(item);
-                }
-            }
-            return rows;
-        }
-
         private static void LoadTables()
         {
             if (pool != null)
@@ -235,7 +210,7 @@ namespace GameServer
                 return;
             }
             pool = new List<KeyValuePair<string, int[]>>();
-            foreach (Dictionary<string, string> row in ReadTable("DragonSymbolPool"))
+            foreach (Dictionary<string, string> row in SlotRooms.ReadTable("DragonSymbolPool"))
             {
                 int[] counts = new int[10];
                 for (int reel = 0; reel < 5; reel++)
@@ -245,8 +220,9 @@ namespace GameServer
                 }
                 pool.Add(new KeyValuePair<string, int[]>(row["mSymbol"], counts));
             }
-            wild = ReadTable("DragonSymbols")[(int)DragonType.KEY_Wild]["mShorthand"];
-            scatter = ReadTable("DragonSymbols")[(int)DragonType.KEY_Scatter]["mShorthand"];
+            List<Dictionary<string, string>> symbols = SlotRooms.ReadTable("DragonSymbols");
+            wild = symbols[(int)DragonType.KEY_Wild]["mShorthand"];
+            scatter = symbols[(int)DragonType.KEY_Scatter]["mShorthand"];
         }
 
         /// <summary>

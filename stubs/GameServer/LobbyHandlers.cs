@@ -113,9 +113,10 @@ namespace GameServer
 
         /// <summary>
         /// The game's rounds of this account, oldest first, as the game handlers recorded them for
-        /// its history page.
+        /// its history page; answered under the command asked (49, or a game's own: Bandar Q 94,
+        /// ADU Q 100, Sakong 99).
         /// </summary>
-        private static void QueryGameHistory(Session session, string json)
+        internal static void QueryGameHistory(Session session, string json)
         {
             CS_CMD_QUERY_GAMEHISTORY request = JsonUtility.FromJson<CS_CMD_QUERY_GAMEHISTORY>(json);
             List<string> history = new List<string>();
@@ -129,7 +130,7 @@ namespace GameServer
             SC_CMD_QUERY_GAMEHISTORY reply = new SC_CMD_QUERY_GAMEHISTORY();
             reply.body = new SC_CMD_QUERY_GAMEHISTORY_body();
             reply.body.hisList = history.ToArray();
-            session.Send(CommandId.CMD_QUERY_GAMEHISTORY, reply);
+            session.Send((CommandId)request.cmd, reply);
         }
 
         private static void CheckBalance(Session session, string json)

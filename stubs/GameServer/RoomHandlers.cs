@@ -228,10 +228,13 @@ namespace GameServer
             return list[0].Id + "-" + list[list.Count - 1].Id;
         }
 
-        private static RoomPlayerCount PlayerCount(List<Room> list)
+        /// <summary>
+        /// The seated counts of a tier's rooms, the first listed under startRoomId.
+        /// </summary>
+        public static RoomPlayerCount PlayerCount(List<Room> list, string startRoomId)
         {
             RoomPlayerCount count = new RoomPlayerCount();
-            count.startRoomId = list[0].Id;
+            count.startRoomId = startRoomId;
             string[] counts = new string[list.Count];
             for (int i = 0; i < list.Count; i++)
             {
@@ -245,16 +248,25 @@ namespace GameServer
         {
             CS_CMD_QUERY_ROOMLIST request = JsonUtility.FromJson<CS_CMD_QUERY_ROOMLIST>(json);
             List<Room> list = RoomsOf(request.body.gameid, request.body.roomtype);
-            string ids = IdRange(list);
+            SC_CMD_QUERY_ROOMLIST reply = RoomListReply(session, request.body.gameid, list[0].RoomType, list, IdRange(list), list[0].Id);
+            reply.body.haveJackpot = true;
+            session.Send(CommandId.CMD_QUERY_ROOMLIST, reply);
+        }
+
+        /// <summary>
+        /// The room list of one tier's rooms (of one table size), listed as ids; the first room's
+        /// player count stands under startRoomId.
+        /// </summary>
+        public static SC_CMD_QUERY_ROOMLIST RoomListReply(Session session, string gameId, int roomType, List<Room> list, string ids, string startRoomId)
+        {
             SC_CMD_QUERY_ROOMLIST reply = new SC_CMD_QUERY_ROOMLIST();
             reply.body = new SC_CMD_QUERY_ROOMLIST_body();
             reply.body.allCoin = session.Account.Coin;
-            reply.body.gameid = request.body.gameid;
-            reply.body.roomType = list[0].RoomType;
-            reply.body.haveJackpot = true;
+            reply.body.gameid = gameId;
+            reply.body.roomType = roomType;
             reply.body.jackpotCoin = LobbyHandlers.Jackpot;
             reply.body.jackpotName = LobbyHandlers.JackpotWinner;
-            reply.body.playerCount = PlayerCount(list);
+            reply.body.playerCount = PlayerCount(list, startRoomId);
             reply.body.willShowMessage = string.Empty;
             reply.body.roomList = new RoomList();
             reply.body.roomList.roomId = ids;
@@ -268,7 +280,7 @@ namespace GameServer
             reply.body.roomList.maxMemberRoomId[list[0].Chairs.Length] = ids;
             reply.body.roomList.blind = new[] { new RoomBlind { room = ids, small = list[0].Small, big = list[0].Big } };
             reply.body.roomList.minMax = new[] { new RoomMinMax { room = ids, min = list[0].Min, max = list[0].Max } };
-            session.Send(CommandId.CMD_QUERY_ROOMLIST, reply);
+            return reply;
         }
 
         private static void QueryRoomPlayerCount(Session session, string json)
@@ -278,7 +290,8 @@ namespace GameServer
             reply.body = new SC_CMD_QUERY_ROOM_PLAYER_COUNT_body();
             reply.body.jackpotCoin = LobbyHandlers.Jackpot;
             reply.body.jackpotName = LobbyHandlers.JackpotWinner;
-            reply.body.roomList = PlayerCount(RoomsOf(request.body.gameid, request.body.roomtype));
+            List<Room> list = RoomsOf(request.body.gameid, request.body.roomtype);
+            reply.body.roomList = PlayerCount(list, list[0].Id);
             session.Send(CommandId.CMD_QUERY_ROOMPLAYERCOUNT, reply);
         }
 

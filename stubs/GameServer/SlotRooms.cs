@@ -1,6 +1,7 @@
-// The stand-in game server, not the real one: the slot games' rooms of one's own (room list, room enter) and their round records.
+// The stand-in game server, not the real one: the slot games' rooms of one's own (room list, room enter), their round records, and the client's tables they read.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using ClientProto;
 using JsonUtility = UnityEngine.JsonUtility;
 
@@ -127,6 +128,30 @@ namespace GameServer
             reply.body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = gameId, subMsgId = request.body.subMsgId };
             reply.body.subMsg = JsonUtility.ToJson(subMsg);
             session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
+        }
+
+        /// <summary>
+        /// The rows of the client's table Resources/name.csv, each by its header's column names.
+        /// </summary>
+        public static List<Dictionary<string, string>> ReadTable(string name)
+        {
+            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
+            using (CsvReader reader = new CsvReader(File.OpenRead(Path.Combine(AppContext.BaseDirectory, "Resources", name + ".csv")), EmptyLineMode.Ignore))
+            {
+                List<string> header = new List<string>();
+                List<string> row = new List<string>();
+                reader.ReadRow(header);
+                while (reader.ReadRow(row))
+                {
+                    Dictionary<string, string> item = new Dictionary<string, string>();
+                    for (int i = 0; i < header.Count && i < row.Count; i++)
+                    {
+                        item[header[i]] = row[i];
+                    }
+                    rows.Add(item);
+                }
+            }
+            return rows;
         }
     }
 }

@@ -72,13 +72,7 @@ namespace Program.Tests
 
         private static void OpenRoomPage(string login, string gameId, string room)
         {
-            ClientRun.Start();
-            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", login);
-            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-            ClientRun.Click("UILoginPage/mLoginButton");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"" + login + "\"", 30), ClientRun.Screen());
+            ClientRun.Login(login);
             // A tap on the item brings it to the carousel's centre; a tap there opens it.
             Assert.True(PlayerLoop.RunUntil(() =>
             {

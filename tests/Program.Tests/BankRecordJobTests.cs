@@ -16,7 +16,7 @@ namespace Program.Tests
         [Fact]
         public void TransactionsListTheDaysWithdrawalsAndRounds()
         {
-            BankWithdrawJobTests.Login("record1");
+            ClientRun.Login("record1");
             BankWithdrawJobTests.InsertBank();
             BankWithdrawJobTests.Withdraw("300");
             Assert.True(ClientRun.WaitFor("m_HistoryItemTemplateV(Clone)/amount  Text \"300\"", 10), ClientRun.Screen());
@@ -44,7 +44,7 @@ namespace Program.Tests
         [Fact]
         public void TheWinLoseListPagesByTen()
         {
-            BankWithdrawJobTests.Login("record2");
+            ClientRun.Login("record2");
             lock (server::GameServer.Server.Lock)
             {
                 server::GameServer.Account account = server::GameServer.Accounts.Find("record2");

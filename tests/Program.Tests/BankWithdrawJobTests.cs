@@ -15,7 +15,7 @@ namespace Program.Tests
         [Fact]
         public void WithdrawLowersTheBalanceTheLobbyShows()
         {
-            Login("withdraw1");
+            ClientRun.Login("withdraw1");
             InsertBank();
             Withdraw("200000");
             string refusal = LocManager.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + LocManager.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
@@ -25,17 +25,6 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("m_HistoryItemTemplateV(Clone)/amount  Text \"300\"", 10), ClientRun.Screen());
             ClientRun.Click("m_BackButtonV");
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(99700) + "\"", 10), ClientRun.Screen());
-        }
-
-        internal static void Login(string name)
-        {
-            ClientRun.Start();
-            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", name);
-            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-            ClientRun.Click("UILoginPage/mLoginButton");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"" + name + "\"", 30), ClientRun.Screen());
         }
 
         /// <summary>

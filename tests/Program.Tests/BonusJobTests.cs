@@ -12,13 +12,7 @@ namespace Program.Tests
         [Fact]
         public void BonusPageOpensAndCloses()
         {
-            ClientRun.Start();
-            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", "bonus1");
-            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-            ClientRun.Click("UILoginPage/mLoginButton");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"bonus1\"", 30), ClientRun.Screen());
+            ClientRun.Login("bonus1");
             // The lobby's OGLOK and SICBO cards close the page on top when their tables arrive.
             PlayerLoop.RunFor(1);
 

@@ -68,6 +68,20 @@ namespace Program.Tests
             return PlayerLoop.RunUntil(() => NetWorkManager.GetConnectStatus() == NetWorkManager.enConnectStatus.enConnectStatus_Connected, seconds);
         }
 
+        /// <summary>
+        /// Starts the client and logs in as name (password "secret1"), until the lobby shows the name.
+        /// </summary>
+        public static void Login(string name)
+        {
+            Start();
+            Assert.True(WaitFor("UILoginPage/mLoginButton  Button", 30), Screen());
+            Assert.True(WaitForConnection(10), Screen());
+            Type("UILoginPage/mUserNameInputField", name);
+            Type("UILoginPage/mPasswordInputField", "secret1");
+            Click("UILoginPage/mLoginButton");
+            Assert.True(WaitFor("UIPlayerInfo/mNameText  Text \"" + name + "\"", 30), Screen());
+        }
+
         public static string Screen()
         {
             return ScreenText.Dump();

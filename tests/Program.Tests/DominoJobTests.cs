@@ -29,13 +29,7 @@ namespace Program.Tests
         [Fact]
         public void RoundPlayedToTheShowdownPaysThePot()
         {
-            ClientRun.Start();
-            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", "domino1");
-            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-            ClientRun.Click("UILoginPage/mLoginButton");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"domino1\"", 30), ClientRun.Screen());
+            ClientRun.Login("domino1");
             // A tap on the item brings it to the carousel's centre; a tap there opens it.
             Assert.True(PlayerLoop.RunUntil(() =>
             {

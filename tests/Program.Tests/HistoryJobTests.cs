@@ -14,7 +14,7 @@ namespace Program.Tests
         [Fact]
         public void TheHistoryPageReplaysTheHandPlayed()
         {
-            BankWithdrawJobTests.Login("history1");
+            ClientRun.Login("history1");
             TexaspokerProto.GameHistory hand = JsonUtility.FromJson<TexaspokerProto.GameHistory>(PlayTexasHand("history1").History);
 
             ClientRun.Click("mHistoryButtonV");

@@ -16,7 +16,7 @@ namespace Program.Tests
         [Fact]
         public void TheTickerFollowsTheJackpotAndThePageListsItsWins()
         {
-            BankWithdrawJobTests.Login("jackpot1");
+            ClientRun.Login("jackpot1");
 
             // No game of the stand-in pays a jackpot yet: the jackpot grows and is won as a game
             // handler would do it.
@@ -46,7 +46,7 @@ namespace Program.Tests
         [Fact]
         public void TheWinListShowsEachHandsWinsNewestFirst()
         {
-            BankWithdrawJobTests.Login("jackpot2");
+            ClientRun.Login("jackpot2");
             lock (server::GameServer.Server.Lock)
             {
                 server::GameServer.Account account = server::GameServer.Accounts.Find("jackpot2");

@@ -14,13 +14,7 @@ namespace Program.Tests
         [Fact]
         public void SentMailShowsInTheSentBox()
         {
-            ClientRun.Start();
-            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", "mail1");
-            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-            ClientRun.Click("UILoginPage/mLoginButton");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"mail1\"", 30), ClientRun.Screen());
+            ClientRun.Login("mail1");
 
             ClientRun.Click("mMailButtonV");
             Assert.True(ClientRun.WaitFor("MailPageVertical/m_SendButtonV  Button", 10), ClientRun.Screen());

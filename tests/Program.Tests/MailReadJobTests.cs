@@ -15,14 +15,14 @@ namespace Program.Tests
         [Fact]
         public void AReceivedMailOpensAndTheUnreadCountFalls()
         {
-            BankWithdrawJobTests.Login("mailread1");
+            ClientRun.Login("mailread1");
             BankWithdrawJobTests.InsertBank();
             BankWithdrawJobTests.Withdraw("300");
             Assert.True(ClientRun.WaitFor("m_HistoryItemTemplateV(Clone)/amount  Text \"300\"", 10), ClientRun.Screen());
             BankWithdrawJobTests.Withdraw("200");
             Assert.True(ClientRun.WaitFor("m_HistoryItemTemplateV(Clone)[1]/amount  Text \"200\"", 10), ClientRun.Screen());
 
-            BankWithdrawJobTests.Login("mailread1");
+            ClientRun.Login("mailread1");
             Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mContentText  Text \"" + Unread(2) + "\"", 10), ClientRun.Screen());
             ClientRun.Click("MessageBoxPageVertical/mOkButton");
             Assert.True(ClientRun.WaitFor("m_RootObjectV/m_MailItemPrefabV(Clone)[1]/mContentDesText  Text \"Withdraw 200\"", 10), ClientRun.Screen());
@@ -33,7 +33,7 @@ namespace Program.Tests
             PlayerLoop.RunFor(1);
             Assert.DoesNotContain("mContentDesText  Text \"Withdraw 300\"", ClientRun.Screen());
 
-            BankWithdrawJobTests.Login("mailread1");
+            ClientRun.Login("mailread1");
             Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mContentText  Text \"" + Unread(1) + "\"", 10), ClientRun.Screen());
         }
 

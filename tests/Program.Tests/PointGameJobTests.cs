@@ -37,13 +37,7 @@ namespace Program.Tests
                 table.SetValue(null, null);
                 server::GameServer.DominoHandlers.PlayerTiles = new[] { 0, 11, 22, 33 };
 
-                ClientRun.Start();
-                Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-                Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-                ClientRun.Type("UILoginPage/mUserNameInputField", "point1");
-                ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-                ClientRun.Click("UILoginPage/mLoginButton");
-                Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"point1\"", 30), ClientRun.Screen());
+                ClientRun.Login("point1");
                 // A tap on the item brings it to the carousel's centre; a tap there opens the hall.
                 Assert.True(PlayerLoop.RunUntil(() =>
                 {

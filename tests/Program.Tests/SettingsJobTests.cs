@@ -50,13 +50,7 @@ namespace Program.Tests
 
         private static void Login(string name)
         {
-            ClientRun.Start();
-            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", name);
-            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-            ClientRun.Click("UILoginPage/mLoginButton");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"" + name + "\"", 30), ClientRun.Screen());
+            ClientRun.Login(name);
             // The lobby's OGLOK and SICBO cards close the page on top when their tables arrive.
             PlayerLoop.RunFor(1);
         }

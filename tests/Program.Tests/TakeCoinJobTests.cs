@@ -16,13 +16,7 @@ namespace Program.Tests
         [Fact]
         public void TakenChipsSeatThePlayer()
         {
-            ClientRun.Start();
-            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", "takecoin1");
-            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-            ClientRun.Click("UILoginPage/mLoginButton");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"takecoin1\"", 30), ClientRun.Screen());
+            ClientRun.Login("takecoin1");
             PlayerLoop.RunFor(1);
             ClientRun.Click("GameList/4");
             PlayerLoop.RunFor(1);

@@ -83,13 +83,7 @@ namespace Program.Tests
         /// </summary>
         private static void Login(string name)
         {
-            ClientRun.Start();
-            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", name);
-            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-            ClientRun.Click("UILoginPage/mLoginButton");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"" + name + "\"", 30), ClientRun.Screen());
+            ClientRun.Login(name);
             // The first tap brings the item to the carousel's centre, the second opens it.
             ClientRun.Click("GameList/4");
             PlayerLoop.RunFor(1);

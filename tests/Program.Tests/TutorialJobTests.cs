@@ -16,7 +16,7 @@ namespace Program.Tests
         [Fact]
         public void TheTutorialPageOpensItsVideo()
         {
-            BankWithdrawJobTests.Login("tutorial1");
+            ClientRun.Login("tutorial1");
             ClientRun.Click("mTutorialButtonV");
             Assert.True(ClientRun.WaitFor("TutorialPage/mPlayButton  Button", 10), ClientRun.Screen());
 

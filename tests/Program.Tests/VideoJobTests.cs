@@ -21,7 +21,7 @@ namespace Program.Tests
             LotteryHandlers.VideoUrl = address;
             try
             {
-                BankWithdrawJobTests.Login("video1");
+                ClientRun.Login("video1");
                 // A tap on an item off the centre scrolls it there; the next one opens it.
                 PlayerLoop.RunFor(1);
                 ClientRun.Click("GameList/40");

@@ -14,12 +14,7 @@ namespace Program.Tests
         [Fact]
         public void DepositGrowsTheBalanceTheLobbyShows()
         {
-            ClientRun.Start();
-            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", "bank1");
-            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-            ClientRun.Click("UILoginPage/mLoginButton");
+            ClientRun.Login("bank1");
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
 
             // The first opening asks for the bank account. The success notice takes its text from

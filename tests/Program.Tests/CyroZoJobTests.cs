@@ -38,12 +38,7 @@ namespace Program.Tests
                     line => line.StartsWith("17:") ? "Evrolia17:" + line.Substring(3) : line.StartsWith("CyroZo17:") ? line.Substring(6) : line)));
                 table.SetValue(null, null);
 
-                ClientRun.Start();
-                Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-                Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-                ClientRun.Type("UILoginPage/mUserNameInputField", "cyrozo1");
-                ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-                ClientRun.Click("UILoginPage/mLoginButton");
+                ClientRun.Login("cyrozo1");
                 Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
                 for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/17  Clickable", 2); tap++)
                 {

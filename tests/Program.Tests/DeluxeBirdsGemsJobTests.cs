@@ -23,12 +23,7 @@ namespace Program.Tests
         /// </summary>
         private static server::GameServer.Account Enter(string login, string game, string enter, string balance, long coin = 100000)
         {
-            ClientRun.Start();
-            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", login);
-            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-            ClientRun.Click("UILoginPage/mLoginButton");
+            ClientRun.Login(login);
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
             server::GameServer.Account account = server::GameServer.Accounts.Find(login);
             account.Coin = coin;

@@ -32,46 +32,9 @@ namespace Program.Tests
         /// </summary>
         internal static server::GameServer.RoundRecord PlayTexasHand(string name)
         {
-            // The first tap brings the item to the carousel's centre, the second opens it.
-            ClientRun.Click("GameList/4");
-            PlayerLoop.RunFor(1);
-            if (!ClientRun.Screen().Contains("RoomPageVertical/201/mIndexText"))
-            {
-                ClientRun.Click("GameList/4");
-            }
-            Assert.True(ClientRun.WaitFor("RoomPageVertical/201/mIndexText  Text \"201\"", 10), ClientRun.Screen());
-            ClientRun.Click("RoomPageVertical/201/mRoomPageItemButton");
-            Assert.True(ClientRun.WaitFor("UIGame4Root/mBackButton  Button", 10), ClientRun.Screen());
-            int seat = 0;
-            while (ClientRun.Screen().Contains("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerWatch/mNickName  Text \"Guest"))
-            {
-                seat++;
-            }
-            ClientRun.Click("mGame4PlayerArray/" + seat + "/mSitdownButton");
-            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
-            // The page listens to its buttons from its Start, a frame after it shows.
-            PlayerLoop.RunFor(0.5f);
-            ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
-            Assert.True(ClientRun.WaitFor("mUIGame4PlayerPokerGame/mNickName  Text \"" + name + "\"", 10), ClientRun.Screen());
-            Assert.True(PlayerLoop.RunUntil(() =>
-            {
-                string screen = ClientRun.Screen();
-                if (screen.Contains("Game4ConfirmPage/mCheckButton  Button"))
-                {
-                    ClientRun.Click("Game4ConfirmPage/mCheckButton");
-                }
-                else if (screen.Contains("Game4ConfirmPage/mCallButton  Button"))
-                {
-                    ClientRun.Click("Game4ConfirmPage/mCallButton");
-                }
-                return screen.Contains("Game4ResultPage/mResultItemArray/");
-            }, 60), ClientRun.Screen());
-
-            ClientRun.Click("UIGame4Root/mBackButton");
-            Assert.True(ClientRun.WaitFor("Game4BackPageForVertical/mBackToLobbyButton  Button", 10), ClientRun.Screen());
-            ClientRun.Click("Game4BackPageForVertical/mBackToLobbyButton");
-            Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
-            ClientRun.Click("MessageBoxPageVertical/mOkButton");
+            TexasJobTests.OpenRoomPage();
+            TexasJobTests.PlayHand(name);
+            TexasJobTests.BackToLobby();
             Assert.True(ClientRun.WaitFor("UILobbyForVerticalReal/mHistoryButtonV  Button", 15), ClientRun.Screen());
             lock (server::GameServer.Server.Lock)
             {

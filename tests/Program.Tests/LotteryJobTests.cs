@@ -16,12 +16,7 @@ namespace Program.Tests
         [Fact]
         public void BetTheDrawAndTheBalance()
         {
-            ClientRun.Start();
-            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", "lottery1");
-            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-            ClientRun.Click("UILoginPage/mLoginButton");
+            ClientRun.Login("lottery1");
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
             // A tap on an item off the centre scrolls it there; the next one opens it.
             PlayerLoop.RunFor(1);

@@ -20,12 +20,7 @@ namespace Program.Tests
         [Fact]
         public void AHandOfFourBetsSettlesIntoTheCreditAndTheBalance()
         {
-            ClientRun.Start();
-            Assert.True(ClientRun.WaitFor("UILoginPage/mLoginButton  Button", 30), ClientRun.Screen());
-            Assert.True(ClientRun.WaitForConnection(10), ClientRun.Screen());
-            ClientRun.Type("UILoginPage/mUserNameInputField", "poker7");
-            ClientRun.Type("UILoginPage/mPasswordInputField", "secret1");
-            ClientRun.Click("UILoginPage/mLoginButton");
+            ClientRun.Login("poker7");
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"100,000\"", 30), ClientRun.Screen());
 
             // A tap on the item brings it to the carousel's centre; a tap there opens it.

@@ -18,33 +18,7 @@ namespace Program.Tests
         public void HandPlayedToTheShowdownMovesTheBalance()
         {
             Login("texas1");
-            ClientRun.Click("RoomPageVertical/201/mRoomPageItemButton");
-            Assert.True(ClientRun.WaitFor("UIGame4Root/mBackButton  Button", 10), ClientRun.Screen());
-            int seat = 0;
-            while (ClientRun.Screen().Contains("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerWatch/mNickName  Text \"Guest"))
-            {
-                seat++;
-            }
-            ClientRun.Click("mGame4PlayerArray/" + seat + "/mSitdownButton");
-            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
-            PlayerLoop.RunFor(1);
-            ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
-            Assert.True(ClientRun.WaitFor("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerGame/mNickName  Text \"texas1\"", 10), ClientRun.Screen());
-
-            // Check when nothing is to call, else call, until the showdown.
-            Assert.True(PlayerLoop.RunUntil(() =>
-            {
-                string screen = ClientRun.Screen();
-                if (screen.Contains("Game4ConfirmPage/mCheckButton  Button"))
-                {
-                    ClientRun.Click("Game4ConfirmPage/mCheckButton");
-                }
-                else if (screen.Contains("Game4ConfirmPage/mCallButton  Button"))
-                {
-                    ClientRun.Click("Game4ConfirmPage/mCallButton");
-                }
-                return screen.Contains("Game4ResultPage/mResultItemArray/");
-            }, 60), ClientRun.Screen());
+            int seat = PlayHand("texas1");
 
             server::GameServer.Account account = server::GameServer.Accounts.Find("texas1");
             server::GameServer.RoundRecord round = account.Rounds[0];
@@ -57,11 +31,7 @@ namespace Program.Tests
             int[] myCards = System.Array.Find(hand.memList, m => m.iChairId == seat).handCards;
             Assert.Contains("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerGame/mCardTypeAndFee  Text \"" + CardTypeEvaluator.GetCardTypeName(myCards, hand.publicCardList) + "\"", screen);
 
-            ClientRun.Click("UIGame4Root/mBackButton");
-            Assert.True(ClientRun.WaitFor("Game4BackPageForVertical/mBackToLobbyButton  Button", 10), ClientRun.Screen());
-            ClientRun.Click("Game4BackPageForVertical/mBackToLobbyButton");
-            Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
-            ClientRun.Click("MessageBoxPageVertical/mOkButton");
+            BackToLobby();
             long balance = 100000 - round.Bet + round.Win;
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(balance) + "\"", 15), ClientRun.Screen());
             Assert.True(round.Bet > 0);
@@ -84,6 +54,11 @@ namespace Program.Tests
         private static void Login(string name)
         {
             ClientRun.Login(name);
+            OpenRoomPage();
+        }
+
+        internal static void OpenRoomPage()
+        {
             // The first tap brings the item to the carousel's centre, the second opens it.
             ClientRun.Click("GameList/4");
             PlayerLoop.RunFor(1);
@@ -92,6 +67,51 @@ namespace Program.Tests
                 ClientRun.Click("GameList/4");
             }
             Assert.True(ClientRun.WaitFor("RoomPageVertical/201/mIndexText  Text \"201\"", 10), ClientRun.Screen());
+        }
+
+        /// <summary>
+        /// From the room page, sits at the first table with the chips the take-coin page offers and
+        /// plays one hand to the showdown, checking or calling each turn; returns the seat.
+        /// </summary>
+        internal static int PlayHand(string name)
+        {
+            ClientRun.Click("RoomPageVertical/201/mRoomPageItemButton");
+            Assert.True(ClientRun.WaitFor("UIGame4Root/mBackButton  Button", 10), ClientRun.Screen());
+            int seat = 0;
+            while (ClientRun.Screen().Contains("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerWatch/mNickName  Text \"Guest"))
+            {
+                seat++;
+            }
+            ClientRun.Click("mGame4PlayerArray/" + seat + "/mSitdownButton");
+            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
+            // The page listens to its buttons from its Start, a frame after it shows.
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
+            Assert.True(ClientRun.WaitFor("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerGame/mNickName  Text \"" + name + "\"", 10), ClientRun.Screen());
+            // Check when nothing is to call, else call, until the showdown.
+            Assert.True(PlayerLoop.RunUntil(() =>
+            {
+                string screen = ClientRun.Screen();
+                if (screen.Contains("Game4ConfirmPage/mCheckButton  Button"))
+                {
+                    ClientRun.Click("Game4ConfirmPage/mCheckButton");
+                }
+                else if (screen.Contains("Game4ConfirmPage/mCallButton  Button"))
+                {
+                    ClientRun.Click("Game4ConfirmPage/mCallButton");
+                }
+                return screen.Contains("Game4ResultPage/mResultItemArray/");
+            }, 60), ClientRun.Screen());
+            return seat;
+        }
+
+        internal static void BackToLobby()
+        {
+            ClientRun.Click("UIGame4Root/mBackButton");
+            Assert.True(ClientRun.WaitFor("Game4BackPageForVertical/mBackToLobbyButton  Button", 10), ClientRun.Screen());
+            ClientRun.Click("Game4BackPageForVertical/mBackToLobbyButton");
+            Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
+            ClientRun.Click("MessageBoxPageVertical/mOkButton");
         }
     }
 }

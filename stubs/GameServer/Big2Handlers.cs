@@ -53,12 +53,7 @@ namespace GameServer
                 }
                 reply.roomList[i] = unit;
             }
-            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
-            message.gameid = GameId;
-            message.subcmd = 9;
-            message.body = new SC_CMD_GAME_MESSAGE_body();
-            message.body.privatedata = JsonUtility.ToJson(reply);
-            session.Send(CommandId.CMD_GAME_MESSAGE, message);
+            session.SendGame(GameId, 9, reply);
         }
 
         /// <summary>

@@ -192,17 +192,6 @@ namespace GameServer
             return JsonUtility.ToJson(new Dragon5SoltInfo { grandJackpot = grand, majorJackPot = major });
         }
 
-        private static SC_CMD_GAME_MESSAGE SendGame(Session session, int subcmd, object privatedata)
-        {
-            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
-            message.gameid = GameId;
-            message.subcmd = subcmd;
-            message.body = new SC_CMD_GAME_MESSAGE_body();
-            message.body.privatedata = JsonUtility.ToJson(privatedata);
-            session.Send(CommandId.CMD_GAME_MESSAGE, message);
-            return message;
-        }
-
         private static void LoadTables()
         {
             if (pool != null)
@@ -320,7 +309,7 @@ namespace GameServer
                 }
                 reply.roomList[i] = new RoomUnit { roomId = roomId, playerName = playerName, MinorScore = minor, MiniScore = mini, bIsCanPlay = playerName.Length == 0 };
             }
-            SendGame(session, 7, reply);
+            session.SendGame(GameId, 7, reply);
         }
 
         /// <summary>
@@ -437,7 +426,7 @@ namespace GameServer
 
         private static void SendBalance(Session session, Room room)
         {
-            SendGame(session, 18, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = room == null ? 0 : room.LogicSeq });
+            session.SendGame(GameId, 18, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = room == null ? 0 : room.LogicSeq });
         }
 
         /// <summary>
@@ -507,7 +496,7 @@ namespace GameServer
             room.JackpotPaid = false;
             room.Gamble = win;
             room.Gambling = false;
-            room.LastMessage = JsonUtility.ToJson(SendGame(session, 1, reply));
+            room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 1, reply));
         }
 
         /// <summary>
@@ -579,7 +568,7 @@ namespace GameServer
             room.DragonChoices--;
             room.FreeWild = request.SelectWildName;
             room.FreeTotal += FreeSpins;
-            room.LastMessage = JsonUtility.ToJson(SendGame(session, 6, new SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON
+            room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 6, new SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON
             {
                 SelectWildName = room.FreeWild, PayLineNum = room.LineCount, rmaindSelectDragonTimes = room.DragonChoices, iBet = room.Bet,
                 GrandScore = grand, MajorScore = major, MinorScore = minor, MiniScore = mini,
@@ -640,7 +629,7 @@ namespace GameServer
             reply.curJetton = account.Coin;
             room.Gamble = room.FreeWin;
             room.Gambling = false;
-            room.LastMessage = JsonUtility.ToJson(SendGame(session, 2, reply));
+            room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 2, reply));
         }
 
         /// <summary>
@@ -656,7 +645,7 @@ namespace GameServer
             }
             session.Account.Coin -= room.Gamble;
             room.Gambling = true;
-            room.LastMessage = JsonUtility.ToJson(SendGame(session, 12, new SC_SUBS_GAMBLE_SELECT_START { GambleAmount = room.Gamble, cardHistory = room.CardHistory.ToArray(), logicSeq = room.LogicSeq }));
+            room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 12, new SC_SUBS_GAMBLE_SELECT_START { GambleAmount = room.Gamble, cardHistory = room.CardHistory.ToArray(), logicSeq = room.LogicSeq }));
         }
 
         /// <summary>
@@ -693,7 +682,7 @@ namespace GameServer
                 room.CardHistory.RemoveAt(0);
             }
             session.Account.RecordRound(GameId, room.Id.ToString(), stake, room.Gamble);
-            room.LastMessage = JsonUtility.ToJson(SendGame(session, 13, new SC_SUBS_GAMBLE_SELECT { selectNextCardSuit = request.selectNextCardSuit, GambleAmount = room.Gamble, cardValue = card, cardHistory = room.CardHistory.ToArray(), logicSeq = room.LogicSeq }));
+            room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 13, new SC_SUBS_GAMBLE_SELECT { selectNextCardSuit = request.selectNextCardSuit, GambleAmount = room.Gamble, cardValue = card, cardHistory = room.CardHistory.ToArray(), logicSeq = room.LogicSeq }));
         }
 
         /// <summary>
@@ -714,13 +703,13 @@ namespace GameServer
             }
             room.Gamble = 0;
             room.Gambling = false;
-            room.LastMessage = JsonUtility.ToJson(SendGame(session, subcmd, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = room.LogicSeq }));
+            room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, subcmd, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = room.LogicSeq }));
         }
 
         private static void JackpotPool(Session session, string json)
         {
             Room room = RoomOf(session);
-            SendGame(session, 3, new SC_SUBS_UPDATE_JACKPOT_POOL { GrandScore = grand, MajorScore = major, MinorScore = minor, MiniScore = mini, logicSeq = room == null ? 0 : room.LogicSeq });
+            session.SendGame(GameId, 3, new SC_SUBS_UPDATE_JACKPOT_POOL { GrandScore = grand, MajorScore = major, MinorScore = minor, MiniScore = mini, logicSeq = room == null ? 0 : room.LogicSeq });
         }
 
         /// <summary>
@@ -757,7 +746,7 @@ namespace GameServer
                 return;
             }
             room.JackpotTurned = new List<int>();
-            room.LastMessage = JsonUtility.ToJson(SendGame(session, 4, new SC_SUBS_GAME_START_JACKPOT { showDragonSeq = room.JackpotCards, logicSeq = room.LogicSeq }));
+            room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 4, new SC_SUBS_GAME_START_JACKPOT { showDragonSeq = room.JackpotCards, logicSeq = room.LogicSeq }));
         }
 
         /// <summary>
@@ -800,7 +789,7 @@ namespace GameServer
                 room.JackpotPaid = true;
             }
             reply.curJetton = account.Coin;
-            room.LastMessage = JsonUtility.ToJson(SendGame(session, 5, reply));
+            room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 5, reply));
         }
 
         private static void ChangeBet(Session session, string json)
@@ -812,14 +801,14 @@ namespace GameServer
                 return;
             }
             room.Bet = request.bet;
-            SendGame(session, 10, new SC_SUBS_BROAD_CHANGE_BET { bet = room.Bet, logicSeq = room.LogicSeq });
+            session.SendGame(GameId, 10, new SC_SUBS_BROAD_CHANGE_BET { bet = room.Bet, logicSeq = room.LogicSeq });
         }
 
         private static void SetAutoTimes(Session session, string json)
         {
             Room room = RoomOf(session);
             CS_SUBS_SET_AUTO_TIMES request = Server.Private<CS_SUBS_SET_AUTO_TIMES>(json);
-            SendGame(session, 15, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes, logicSeq = room == null ? 0 : room.LogicSeq });
+            session.SendGame(GameId, 15, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes, logicSeq = room == null ? 0 : room.LogicSeq });
         }
 
         private static void RefreshBalance(Session session, string json)

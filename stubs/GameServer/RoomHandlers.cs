@@ -64,12 +64,7 @@ namespace GameServer
         /// </summary>
         public void SendGame(int subcmd, object privatedata)
         {
-            SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
-            message.gameid = GameId;
-            message.subcmd = subcmd;
-            message.body = new SC_CMD_GAME_MESSAGE_body();
-            message.body.privatedata = JsonUtility.ToJson(privatedata);
-            SendAll(CommandId.CMD_GAME_MESSAGE, message);
+            SendAll(CommandId.CMD_GAME_MESSAGE, Session.GameMessage(GameId, subcmd, privatedata));
         }
     }
 

@@ -101,17 +101,27 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Sends a game message of gameId: an SC_CMD_GAME_MESSAGE of subcmd whose privatedata is
+        /// A game message of gameId: an SC_CMD_GAME_MESSAGE of subcmd whose privatedata is
         /// privatedata (the game's reply) as JSON.
         /// </summary>
-        public void SendGame(string gameId, int subcmd, object privatedata)
+        public static SC_CMD_GAME_MESSAGE GameMessage(string gameId, int subcmd, object privatedata)
         {
             SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE();
             message.gameid = gameId;
             message.subcmd = subcmd;
             message.body = new SC_CMD_GAME_MESSAGE_body();
             message.body.privatedata = UnityEngine.JsonUtility.ToJson(privatedata);
+            return message;
+        }
+
+        /// <summary>
+        /// Sends a game message of gameId (GameMessage) and returns it.
+        /// </summary>
+        public SC_CMD_GAME_MESSAGE SendGame(string gameId, int subcmd, object privatedata)
+        {
+            SC_CMD_GAME_MESSAGE message = GameMessage(gameId, subcmd, privatedata);
             Send(CommandId.CMD_GAME_MESSAGE, message);
+            return message;
         }
     }
 }

@@ -1,7 +1,6 @@
 // The stand-in game server, not the real one: Texas Hold'em (game 4): a hand at each table, its bets in turn, the showdown, the jackpot buy and the is-online check.
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using ClientProto;
 using TexaspokerProto;
 using JsonUtility = UnityEngine.JsonUtility;
@@ -17,161 +16,26 @@ namespace GameServer
     /// or call and now and then raise; a player's turn ends in a check or fold when the time runs
     /// out. Chips bet and won move the player's table chips and balance together. The next hand
     /// starts a few seconds later while a player is seated. Cards are suit * 16 + rank, rank 1 the
-    /// ace.
+    /// ace. The betting round is TurnBetting's; this class hands in Texas's messages, deal and hands.
     /// </summary>
-    public static class TexasHandlers
+    public sealed class TexasHandlers : TurnBetting
     {
-        private const string GameId = "4";
-
-        private const int TurnSeconds = 20;
-
-        private const int OfflineMilliseconds = 3000;
-
-        private const int StartMilliseconds = 1500;
-
-        private const int NextHandMilliseconds = 15000;
-
-        private class Hand
+        private TexasHandlers() : base("4", nextHandMilliseconds: 15000, firstButton: -1, lastStreet: 3)
         {
-            public int UniqueId;
-
-            public int Button = -1;
-
-            public bool Running;
-
-            public List<int> Deck;
-
-            public int[][] Hole;
-
-            public readonly List<int> Board = new List<int>();
-
-            public bool[] Started;
-
-            public bool[] In;
-
-            public bool[] AllIn;
-
-            public bool[] Acted;
-
-            public bool[] Online;
-
-            public long[] TurnBet;
-
-            public long[] TotalBet;
-
-            public int Current = -1;
-
-            public int Street;
-
-            public long MinRaise;
-
-            public int Raises;
-
-            public Timer Timer;
         }
-
-        private static readonly Random random = new Random();
-
-        private static readonly Dictionary<Room, Hand> hands = new Dictionary<Room, Hand>();
-
-        private static int uniqueIds = 1000;
 
         public static void Register()
         {
-            Server.GameMessages[(GameId, 4)] = Bet;
-            Server.GameMessages[(GameId, 6)] = BuyJackpot;
-            Server.GameMessages[(GameId, 15)] = IsOnline;
-            RoomHandlers.Seated[GameId] = (session, room) => StartLater(room, StartMilliseconds);
-            RoomHandlers.Left[GameId] = Left;
-        }
-
-        private static Hand HandOf(Room room)
-        {
-            Hand hand;
-            if (!hands.TryGetValue(room, out hand))
-            {
-                hand = new Hand();
-                hands.Add(room, hand);
-            }
-            return hand;
-        }
-
-        private static void Later(Hand hand, int milliseconds, Action action)
-        {
-            if (hand.Timer != null)
-            {
-                hand.Timer.Dispose();
-            }
-            hand.Timer = new Timer(state =>
-            {
-                lock (Server.Lock)
-                {
-                    action();
-                }
-            }, null, milliseconds, Timeout.Infinite);
-        }
-
-        private static bool IsStandIn(Room room, int chair)
-        {
-            foreach (Session session in room.Sessions)
-            {
-                if (session.Account == room.Chairs[chair])
-                {
-                    return false;
-                }
-            }
-            return true;
-        }
-
-        private static Session SessionOf(Room room, int chair)
-        {
-            return room.Sessions.Find(session => session.Account == room.Chairs[chair]);
+            new TexasHandlers().RegisterBetting();
         }
 
         /// <summary>
-        /// A hand needs a player at the table and two seats with at least a big blind; a stand-in
-        /// short of it buys in again.
+        /// The blinds, the start, each player's two cards, and the first turn to the seat after the
+        /// big blind.
         /// </summary>
-        private static void StartLater(Room room, int milliseconds)
+        protected override void Deal(Room room, Hand hand)
         {
-            Hand hand = HandOf(room);
-            if (hand.Running)
-            {
-                return;
-            }
-            Later(hand, milliseconds, () => Start(room));
-        }
-
-        private static void Start(Room room)
-        {
-            Hand hand = HandOf(room);
-            int seated = 0;
-            bool player = false;
-            for (int i = 0; i < room.Chairs.Length; i++)
-            {
-                if (room.Chairs[i] == null)
-                {
-                    continue;
-                }
-                if (IsStandIn(room, i) && room.Jettons[i] < room.Big)
-                {
-                    room.Jettons[i] = room.Min;
-                }
-                if (room.Jettons[i] >= room.Big)
-                {
-                    seated++;
-                    player |= !IsStandIn(room, i);
-                }
-            }
-            if (hand.Running || seated < 2 || !player)
-            {
-                return;
-            }
-
             int chairs = room.Chairs.Length;
-            hand.Running = true;
-            room.Playing = true;
-            hand.UniqueId = ++uniqueIds;
             hand.Deck = new List<int>();
             for (int suit = 0; suit < 4; suit++)
             {
@@ -181,22 +45,6 @@ namespace GameServer
                 }
             }
             hand.Board.Clear();
-            hand.Hole = new int[chairs][];
-            hand.Started = new bool[chairs];
-            hand.In = new bool[chairs];
-            hand.AllIn = new bool[chairs];
-            hand.Acted = new bool[chairs];
-            hand.Online = new bool[chairs];
-            hand.TurnBet = new long[chairs];
-            hand.TotalBet = new long[chairs];
-            for (int i = 0; i < chairs; i++)
-            {
-                hand.Started[i] = hand.In[i] = room.Chairs[i] != null && room.Jettons[i] >= room.Big;
-            }
-            hand.Street = 0;
-            hand.Raises = 0;
-            hand.MinRaise = room.Big;
-            hand.Button = Next(hand, hand.Button);
             int small = Next(hand, hand.Button);
             int big = Next(hand, small);
             Put(room, hand, small, room.Small);
@@ -238,45 +86,6 @@ namespace GameServer
             Turn(room, hand, Next(hand, big));
         }
 
-        private static int Draw(Hand hand)
-        {
-            int card = hand.Deck[0];
-            hand.Deck.RemoveAt(0);
-            return card;
-        }
-
-        /// <summary>
-        /// The next chair after chair still in the hand (and, with open, not all in), or -1.
-        /// </summary>
-        private static int Next(Hand hand, int chair, bool open = false)
-        {
-            int chairs = hand.In.Length;
-            for (int step = 1; step <= chairs; step++)
-            {
-                int i = ((chair + step) % chairs + chairs) % chairs;
-                if (hand.In[i] && !(open && hand.AllIn[i]))
-                {
-                    return i;
-                }
-            }
-            return -1;
-        }
-
-        /// <summary>
-        /// Moves amount from the chair's table chips (and a player's balance) into the pot.
-        /// </summary>
-        private static void Put(Room room, Hand hand, int chair, long amount)
-        {
-            amount = Math.Min(amount, room.Jettons[chair]);
-            room.Jettons[chair] -= amount;
-            if (!IsStandIn(room, chair))
-            {
-                room.Chairs[chair].Coin -= amount;
-            }
-            hand.TotalBet[chair] += amount;
-            hand.AllIn[chair] = room.Jettons[chair] == 0;
-        }
-
         private static ChairStatus Status(Room room, Hand hand, int chair, int betType)
         {
             ChairStatus status = new ChairStatus();
@@ -292,36 +101,9 @@ namespace GameServer
             return status;
         }
 
-        private static long MaxTurnBet(Hand hand)
+        protected override void Notice(Room room, Hand hand, int chair, long max, long toCall)
         {
-            long max = 0;
-            foreach (long bet in hand.TurnBet)
-            {
-                max = Math.Max(max, bet);
-            }
-            return max;
-        }
-
-        private static long Pot(Hand hand)
-        {
-            long pot = 0;
-            foreach (long bet in hand.TotalBet)
-            {
-                pot += bet;
-            }
-            return pot;
-        }
-
-        /// <summary>
-        /// Tells the table whose turn it is and what that seat may do; a stand-in answers after a
-        /// moment, a player's turn ends with a check or fold when its time runs out.
-        /// </summary>
-        private static void Turn(Room room, Hand hand, int chair)
-        {
-            hand.Current = chair;
             long stack = room.Jettons[chair];
-            long max = MaxTurnBet(hand);
-            long toCall = max - hand.TurnBet[chair];
             long pot = Pot(hand);
             SC_SUBS_NOTICE_BET notice = new SC_SUBS_NOTICE_BET();
             notice.iCharId = chair;
@@ -341,239 +123,45 @@ namespace GameServer
             notice.bCanHalfPot = notice.iHalfPot <= notice.iMyJetton && notice.iHalfPot >= max + hand.MinRaise;
             notice.logicSeq = ++room.LogicSeq;
             room.SendGame(3, notice);
-
-            if (IsStandIn(room, chair))
-            {
-                Later(hand, random.Next(600, 1200), () => StandInBets(room, hand, chair));
-            }
-            else
-            {
-                // A player who has not answered the is-online check by then gets no more time.
-                Later(hand, OfflineMilliseconds, () =>
-                {
-                    if (hand.Online[chair])
-                    {
-                        Later(hand, TurnSeconds * 1000 - OfflineMilliseconds, () => Act(room, hand, chair, toCall == 0 ? 2 : 1, 0));
-                    }
-                    else
-                    {
-                        Act(room, hand, chair, toCall == 0 ? 2 : 1, 0);
-                    }
-                });
-            }
         }
 
-        /// <summary>
-        /// A stand-in checks or calls, and raises the least it may once in a while.
-        /// </summary>
-        private static void StandInBets(Room room, Hand hand, int chair)
+        protected override void SendBet(Room room, int chair, int betType, long amount)
         {
-            long toCall = MaxTurnBet(hand) - hand.TurnBet[chair];
-            long raise = toCall + hand.MinRaise;
-            if (hand.Raises < 2 && random.Next(10) == 0 && raise < room.Jettons[chair])
-            {
-                Act(room, hand, chair, MaxTurnBet(hand) == 0 ? 5 : 8, raise);
-            }
-            else
-            {
-                Act(room, hand, chair, toCall == 0 ? 2 : 4, toCall);
-            }
+            room.SendGame(4, new SC_SUBS_SEND_BET { iCharId = chair, betType = betType, betCount = amount, totalJetton = room.Jettons[chair], allPacketJetton = room.Chairs[chair].Coin, logicSeq = ++room.LogicSeq });
         }
 
-        /// <summary>
-        /// The player's bet: fold 1, check 2, all in 3, call 4, bet 5, raise 8; betCount is the
-        /// chips added. Out of turn it is ignored; a check facing a bet, or a bet or raise below
-        /// the least raise or above the player's chips, is refused and the turn told again.
-        /// </summary>
-        private static void Bet(Session session, string json)
+        protected override void SendPot(Room room, Hand hand)
         {
-            Room room = RoomHandlers.RoomOf(session.Account);
-            if (room == null || room.GameId != GameId)
-            {
-                return;
-            }
-            Hand hand = HandOf(room);
-            int chair = room.ChairOf(session.Account);
-            if (!hand.Running || chair < 0 || chair != hand.Current)
-            {
-                return;
-            }
-            CS_SUBS_SEND_BET request = Server.Private<CS_SUBS_SEND_BET>(json);
-            if (!Act(room, hand, chair, request.betType, request.betCount))
-            {
-                Turn(room, hand, chair);
-            }
-        }
-
-        private static bool Act(Room room, Hand hand, int chair, int betType, long betCount)
-        {
-            long stack = room.Jettons[chair];
-            long toCall = MaxTurnBet(hand) - hand.TurnBet[chair];
-            long amount;
-            switch (betType)
-            {
-                case 1:
-                    amount = 0;
-                    hand.In[chair] = false;
-                    break;
-                case 2:
-                    if (toCall > 0)
-                    {
-                        return false;
-                    }
-                    amount = 0;
-                    break;
-                case 3:
-                    amount = stack;
-                    break;
-                case 4:
-                    amount = Math.Min(toCall, stack);
-                    break;
-                case 5:
-                case 8:
-                    if (betCount > stack || (betCount < toCall + hand.MinRaise && betCount < stack))
-                    {
-                        return false;
-                    }
-                    amount = betCount;
-                    break;
-                default:
-                    return false;
-            }
-            if (amount > toCall)
-            {
-                hand.MinRaise = Math.Max(hand.MinRaise, amount - toCall);
-                hand.Raises++;
-                for (int i = 0; i < hand.Acted.Length; i++)
-                {
-                    hand.Acted[i] = false;
-                }
-            }
-            hand.Acted[chair] = true;
-            Put(room, hand, chair, amount);
-            hand.TurnBet[chair] += amount;
-
-            SC_SUBS_SEND_BET bet = new SC_SUBS_SEND_BET();
-            bet.iCharId = chair;
-            bet.betType = amount > 0 && hand.AllIn[chair] ? 3 : betType;
-            bet.betCount = amount;
-            bet.totalJetton = room.Jettons[chair];
-            bet.allPacketJetton = room.Chairs[chair].Coin;
-            bet.logicSeq = ++room.LogicSeq;
-            room.SendGame(4, bet);
-            Advance(room, hand);
-            return true;
-        }
-
-        /// <summary>
-        /// The next seat's turn, or the next street when every seat still in has matched the
-        /// highest bet, or the showdown.
-        /// </summary>
-        private static void Advance(Room room, Hand hand)
-        {
-            int left = 0;
-            int open = 0;
-            for (int i = 0; i < hand.In.Length; i++)
-            {
-                if (hand.In[i])
-                {
-                    left++;
-                    if (!hand.AllIn[i])
-                    {
-                        open++;
-                    }
-                }
-            }
-            if (left == 1)
-            {
-                Showdown(room, hand, false);
-                return;
-            }
-            long max = MaxTurnBet(hand);
-            int chair = hand.Current;
-            for (int step = 0; step < hand.In.Length && open > 0; step++)
-            {
-                chair = (chair + 1) % hand.In.Length;
-                // A seat still to act, or short of the highest bet; alone against all-ins, only the latter.
-                if (hand.In[chair] && !hand.AllIn[chair] && (hand.TurnBet[chair] < max || (!hand.Acted[chair] && open > 1)))
-                {
-                    Turn(room, hand, chair);
-                    return;
-                }
-            }
-
             room.SendGame(12, new SC_SUBS_UPDATE_POTLIST { potList = new[] { Pot(hand) }, logicSeq = ++room.LogicSeq });
-            for (int i = 0; i < hand.TurnBet.Length; i++)
-            {
-                hand.TurnBet[i] = 0;
-                hand.Acted[i] = false;
-            }
-            hand.MinRaise = room.Big;
-            hand.Raises = 0;
-            do
-            {
-                if (hand.Street == 3)
-                {
-                    Showdown(room, hand, true);
-                    return;
-                }
-                hand.Street++;
-                int count = hand.Street == 1 ? 3 : 1;
-                for (int i = 0; i < count; i++)
-                {
-                    hand.Board.Add(Draw(hand));
-                }
-                room.SendGame(2, new SC_SUBS_SEND_PUBLIC_CARDS { publicCardList = hand.Board.ToArray(), logicSeq = ++room.LogicSeq });
-            }
-            while (open < 2);
-            Turn(room, hand, Next(hand, hand.Button, true));
         }
 
         /// <summary>
-        /// The best hand still in takes the pot (shared on a tie); with one player left it is
-        /// that player's without showing the cards.
+        /// The flop's three cards, then the turn's and the river's one; the table sees the board.
         /// </summary>
-        private static void Showdown(Room room, Hand hand, bool shown)
+        protected override void DealStreet(Room room, Hand hand)
         {
-            int chairs = hand.In.Length;
-            long[] score = new long[chairs];
-            int[][] best = new int[chairs][];
-            List<int> winners = new List<int>();
-            for (int i = 0; i < chairs; i++)
+            int count = hand.Street == 1 ? 3 : 1;
+            for (int i = 0; i < count; i++)
             {
-                if (!hand.In[i])
-                {
-                    continue;
-                }
-                if (shown)
-                {
-                    List<int> seven = new List<int>(hand.Board);
-                    seven.AddRange(hand.Hole[i]);
-                    score[i] = Best(seven, out best[i]);
-                }
-                if (winners.Count > 0 && score[i] > score[winners[0]])
-                {
-                    winners.Clear();
-                }
-                if (winners.Count == 0 || score[i] == score[winners[0]])
-                {
-                    winners.Add(i);
-                }
+                hand.Board.Add(Draw(hand));
             }
-            long pot = Pot(hand);
-            long[] won = new long[chairs];
-            foreach (int w in winners)
-            {
-                won[w] = pot / winners.Count + (w == winners[0] ? pot % winners.Count : 0);
-                room.Jettons[w] += won[w];
-                if (!IsStandIn(room, w))
-                {
-                    room.Chairs[w].Coin += won[w];
-                }
-            }
+            room.SendGame(2, new SC_SUBS_SEND_PUBLIC_CARDS { publicCardList = hand.Board.ToArray(), logicSeq = ++room.LogicSeq });
+        }
 
+        /// <summary>
+        /// The best five of the board and the chair's two cards.
+        /// </summary>
+        protected override long ScoreOf(Hand hand, int chair, out int[] best)
+        {
+            List<int> seven = new List<int>(hand.Board);
+            seven.AddRange(hand.Hole[chair]);
+            return Best(seven, out best);
+        }
+
+        protected override void SendResult(Room room, Hand hand, bool shown, long[] score, int[][] best, List<int> winners, long[] won, int[] keyCards)
+        {
             List<CmpPlayer> all = new List<CmpPlayer>();
-            for (int i = 0; i < chairs; i++)
+            for (int i = 0; i < hand.In.Length; i++)
             {
                 if (!hand.Started[i] || room.Chairs[i] == null)
                 {
@@ -597,7 +185,7 @@ namespace GameServer
             PotCmpRes potRes = new PotCmpRes();
             potRes.CmpPlayerList = potPlayers.ToArray();
             potRes.WinnerList = winners.ToArray();
-            potRes.ShowKeyCard = shown ? best[winners[0]] : new int[0];
+            potRes.ShowKeyCard = keyCards;
             potRes.winNoticeType = shown ? 1 : 0;
 
             SC_SUBS_COMP_CARDS_RES result = new SC_SUBS_COMP_CARDS_RES();
@@ -606,24 +194,9 @@ namespace GameServer
             result.AllJackpotWinRes = new JackpotRes[0];
             result.logicSeq = ++room.LogicSeq;
             room.SendGame(5, result);
-
-            for (int i = 0; i < chairs; i++)
-            {
-                if (hand.Started[i] && room.Chairs[i] != null && !IsStandIn(room, i))
-                {
-                    room.Chairs[i].RecordRound(GameId, room.Id, hand.TotalBet[i], won[i], JsonUtility.ToJson(History(room, hand, i, won, potRes.ShowKeyCard)));
-                }
-            }
-            hand.Running = false;
-            hand.Current = -1;
-            room.Playing = false;
-            StartLater(room, NextHandMilliseconds);
         }
 
-        /// <summary>
-        /// The hand as the history page reads it.
-        /// </summary>
-        private static GameHistory History(Room room, Hand hand, int self, long[] won, int[] keyCards)
+        protected override string History(Room room, Hand hand, int self, long[] won, int[] keyCards)
         {
             GameHistory history = new GameHistory();
             history.uniqueId = hand.UniqueId;
@@ -646,7 +219,7 @@ namespace GameServer
                 }
             }
             history.memList = members.ToArray();
-            return history;
+            return JsonUtility.ToJson(history);
         }
 
         /// <summary>
@@ -756,40 +329,23 @@ namespace GameServer
             return score;
         }
 
-        /// <summary>
-        /// A player who stands up or leaves folds the hand in play.
-        /// </summary>
-        private static void Left(Session session, Room room)
+        protected override void ReadBet(string json, out int betType, out long betCount)
         {
-            Hand hand = HandOf(room);
-            if (!hand.Running)
-            {
-                return;
-            }
-            for (int i = 0; i < hand.In.Length; i++)
-            {
-                if (hand.In[i] && room.Chairs[i] == null)
-                {
-                    hand.In[i] = false;
-                    if (i == hand.Current)
-                    {
-                        Advance(room, hand);
-                        return;
-                    }
-                }
-            }
-            int left = Array.FindAll(hand.In, x => x).Length;
-            if (left == 1)
-            {
-                Showdown(room, hand, false);
-            }
+            CS_SUBS_SEND_BET request = Server.Private<CS_SUBS_SEND_BET>(json);
+            betType = request.betType;
+            betCount = request.betCount;
+        }
+
+        protected override long ReadOnlineId(string json)
+        {
+            return Server.Private<CS_SUBS_IS_ONLINE>(json).uniqueId;
         }
 
         /// <summary>
         /// The player adds the amount to the shared jackpot, from the balance and table chips (0 buys
         /// none); it is refused above the table chips.
         /// </summary>
-        private static void BuyJackpot(Session session, string json)
+        protected override void BuyJackpot(Session session, string json)
         {
             Room room = RoomHandlers.RoomOf(session.Account);
             int chair = room == null ? -1 : room.ChairOf(session.Account);
@@ -804,26 +360,6 @@ namespace GameServer
                 LobbyHandlers.Jackpot += request.jackpotVal;
             }
             session.SendGame(GameId, 6, reply);
-        }
-
-        /// <summary>
-        /// The echo of the check sent at the start of a hand: the player is there, so a turn
-        /// waits its full time.
-        /// </summary>
-        private static void IsOnline(Session session, string json)
-        {
-            Room room = RoomHandlers.RoomOf(session.Account);
-            int chair = room == null ? -1 : room.ChairOf(session.Account);
-            if (chair < 0)
-            {
-                return;
-            }
-            Hand hand = HandOf(room);
-            CS_SUBS_IS_ONLINE request = Server.Private<CS_SUBS_IS_ONLINE>(json);
-            if (hand.Running && request.uniqueId == hand.UniqueId)
-            {
-                hand.Online[chair] = true;
-            }
         }
     }
 }

@@ -1021,7 +1021,7 @@ public partial class RootForPointGame : MonoBehaviour
             // The logic sequence is stored before the status is applied, so later events are
             // compared against the room's current sequence.
             mLogicSeq = texasInfo.gameStatus.logicSeq;
-            ome(enterBody);
+            ProcessPlayerLayout(enterBody);
             Debug.LogError("isContDownStart:" + enterBody.isCountDownStart);
             boef(texasInfo.gameStatus, enterBody.isCountDownStart);
             UpdateSitDownState();

@@ -680,7 +680,7 @@ public partial class RootForPointGame : MonoBehaviour
         // rebuilt from the room body. Other seats update only their own view.
         if (mGamePlayerList.Count < 1)
         {
-            ome(RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
+            ProcessPlayerLayout(RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
             if (mIsGameStart)
                 mGamePlayerList[chair].PlayerFold();
         }
@@ -689,7 +689,7 @@ public partial class RootForPointGame : MonoBehaviour
             AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (account.id == newmember.id)
             {
-                ome(RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
+                ProcessPlayerLayout(RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
                 if (mIsGameStart)
                     mGamePlayerList[chair].PlayerFold();
             }
@@ -866,7 +866,5 @@ public partial class RootForPointGame : MonoBehaviour
             m_3DController.SetTableState(enPlayerMode.enPlayerMode_Game);
             OnRecharge();
         }
-        // Both branches end by seating the members, the table turned so that the player's own seat comes first.
-        RefreshPlayerSeat();
     }
 }

@@ -217,8 +217,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A hand needs a player at the table and two seats with at least a big blind; a stand-in
-        /// short of it buys in again.
+        /// Starts the table's hand after milliseconds, unless one is running.
         /// </summary>
         private void StartLater(Room room, int milliseconds)
         {
@@ -230,6 +229,10 @@ namespace GameServer
             Later(hand, milliseconds, () => Start(room));
         }
 
+        /// <summary>
+        /// A hand needs a player at the table and two seats with at least a big blind; a stand-in
+        /// short of it buys in again.
+        /// </summary>
         private void Start(Room room)
         {
             Hand hand = HandOf(room);

@@ -9,7 +9,8 @@ namespace Program.Tests
     /// The Five Dragons job: from the slot hub the Five Dragons item opens the room page, PLAY on
     /// a room opens the game; a spin takes the stake (1 a line on 30 lines), the reels land, and a
     /// won round shows its win while the balance shows the stake taken and the win paid. The
-    /// stand-in opens the jackpot game on no spin but in the test that asks for it.
+    /// stand-in opens the jackpot game on no spin but in the test that asks for it, and grants no
+    /// free spins (whose choice of dragon would hold the next spin).
     /// </summary>
     [Collection("Client")]
     public class Dragon17JobTests : IDisposable
@@ -19,11 +20,13 @@ namespace Program.Tests
         public Dragon17JobTests()
         {
             server::GameServer.FiveDragonsHandlers.JackpotOdds = 0;
+            server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 16;
         }
 
         public void Dispose()
         {
             server::GameServer.FiveDragonsHandlers.JackpotOdds = 20;
+            server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 3;
         }
 
         /// <summary>

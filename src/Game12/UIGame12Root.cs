@@ -29,6 +29,8 @@ namespace Game12
         [SerializeField] UIGame12DataRule mDataRuleScp = null;
         [SerializeField] UIGame12WhirlManager mWhirlMgScp = null;
         [SerializeField] UIGame12TableButtons mTableButtonsScp = null;
+        [SerializeField] UIGame12TableChips mTableChipsScp = null;
+        [SerializeField] UIGame12Resulet mResultScp = null;
         [SerializeField] UIGame12Prompt mTableTipsScp = null;
         [SerializeField] UIGame12Box mBoxInfoScp = null;
         [SerializeField] Obsato.UIGame7FloatingBox m_FloatingBox = null;
@@ -40,6 +42,22 @@ namespace Game12
         [SerializeField] Sprite[] mBallSprites = null;
 
         private static UIGame12Root _instance;
+
+        private RouletteProto.ChairStatus CurPlayerInfo;
+
+        private long MyTotalChips;
+
+        private long MyConfirmBetChips;
+
+        private long WinLoseChips;
+
+        /// <summary>
+        /// Amounts by bet area: the player's unconfirmed and confirmed bets, and every player's
+        /// confirmed ones.
+        /// </summary>
+        private Dictionary<int, long> mUnConfirmNumberDic = new Dictionary<int, long>();
+        private Dictionary<int, long> mConfirmBeNumberDic = new Dictionary<int, long>();
+        private Dictionary<int, long> mTotalCofmNumberDic = new Dictionary<int, long>();
 
         /// <summary>
         /// Chip values of the table; the chip strip picks the one at or below the bet.
@@ -71,13 +89,391 @@ namespace Game12
         void Start()
         {
             mTableButtonsScp.MyStart();
+            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGameMessage);
+            PlayerInfo_InGame();
         }
 
         void OnDestroy()
         {
+            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            {
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnGameMessage);
+            }
             if (_instance == this)
             {
                 _instance = null;
+            }
+        }
+
+        /// <summary>
+        /// Fills the table from the room enter reply's table info: its title, limits, chips and
+        /// odds, the player's balance and bets, and the round as it stands.
+        /// </summary>
+        private void PlayerInfo_InGame()
+        {
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            if ((object)roomInfo == null)
+            {
+                return;
+            }
+            OGLOKProto.PveRoomOGLOKInfo info = JsonUtility.FromJson<OGLOKProto.PveRoomOGLOKInfo>(roomInfo.roomInfo.fixRoomPrivate);
+            RouletteProto.SC_SUBS_GAME_STATUS status = info.gameStatus;
+            GameId = roomInfo.gameid;
+            LogicSeq = status.logicSeq;
+            BetDiamonds = info.blindShow;
+            MinBetLimits = info.blindMinLists;
+            MaxBetLimits = info.blindMaxLists;
+            CurOdds = info.odds;
+            CurPlayerInfo = status.nowPlayer;
+            MyTotalChips = CurPlayerInfo.jetton;
+            MyConfirmBetChips = 0L;
+            WinLoseChips = 0L;
+
+            mWhirlMgScp.SetSceneStatus(RenteZo<GameManager>.GetInstance().IsLandscape() ? enPositionType.HorizontalScreen : enPositionType.VerticalScreen);
+            mTableChipsScp.Init();
+            mTableButtonsScp.Init(info.blindShow);
+            mTextInfoScp.SetDealer_Title(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE));
+            mTextInfoScp.SetBankerLimit(info.blindMin, info.blindMax);
+            mTextInfoScp.SetPeriode(status.gameUniqueId);
+
+            ClearBets();
+            foreach (RouletteProto.oneBet bet in CurPlayerInfo.confirmBetLists)
+            {
+                MyConfirmBetChips += bet.betCount;
+                AddBet(mConfirmBeNumberDic, bet);
+            }
+            foreach (RouletteProto.oneBet bet in status.allConfirmBetLists)
+            {
+                AddBet(mTotalCofmNumberDic, bet);
+            }
+            // Unconfirmed bets only stand while the betting is open.
+            if (status.gameStatus == RouletteProto.GameState.enGameState_bet)
+            {
+                foreach (RouletteProto.oneBet bet in CurPlayerInfo.notSureBetList)
+                {
+                    AddBet(mUnConfirmNumberDic, bet);
+                }
+            }
+            UpdateAllInfo(false);
+            GameStateChange(status.gameStatus, status.curOpAllSce, status.curOpRemainSec, false);
+        }
+
+        /// <summary>
+        /// The balance, the confirmed bet and the round's win or loss.
+        /// </summary>
+        private void UpdateAllInfo(bool onTween, float delayTime = 0f)
+        {
+            mTextInfoScp.SetPlayerInfo(CurPlayerInfo.playerNickName, MyTotalChips, onTween, delayTime);
+            mTextInfoScp.SetConfirmBet(MyConfirmBetChips, onTween, delayTime);
+            mTextInfoScp.SetPlayerWinLose(WinLoseChips);
+        }
+
+        /// <summary>
+        /// The table, its buttons and the countdown for a state of the round; times are in
+        /// milliseconds.
+        /// </summary>
+        private void GameStateChange(RouletteProto.GameState state, int allTime, int remainTime, bool hasAnim)
+        {
+            if (state == RouletteProto.GameState.enGameState_noStart || state == RouletteProto.GameState.enGameState_bet)
+            {
+                mResultScp.HideResultAlt();
+                mTableChipsScp.ShowTableChips(false, hasAnim);
+            }
+            else
+            {
+                // The countdown stops with the betting, so the stop and dealing texts stay up.
+                mTextInfoScp.SetTimerControl(true);
+                mTableChipsScp.ShowTableChips(true, hasAnim);
+                mTableChipsScp.BackStackOrderChips();
+                mTableButtonsScp.HideButtonLayer(hasAnim);
+                mTableButtonsScp.DisableAllButtons();
+            }
+            switch (state)
+            {
+                case RouletteProto.GameState.enGameState_noStart:
+                    mTableChipsScp.BackStackOrderChips();
+                    mTableButtonsScp.HideButtonLayer(hasAnim);
+                    mTextInfoScp.ShowWaitingTimerText(allTime / 1000, remainTime / 1000);
+                    break;
+                case RouletteProto.GameState.enGameState_bet:
+                    mTableChipsScp.ShowStackOrderChips();
+                    mTableButtonsScp.ShowButtonLayer(hasAnim);
+                    SetBetButtons();
+                    mTextInfoScp.WaitingToStartGameText(allTime / 1000, remainTime / 1000);
+                    break;
+                case RouletteProto.GameState.enGameState_waitDealing:
+                    mTextInfoScp.ShowResultText();
+                    break;
+                case RouletteProto.GameState.enGameState_dealing:
+                    mTextInfoScp.OpenStartDealingText();
+                    break;
+                case RouletteProto.GameState.enGameState_result:
+                    mTextInfoScp.ShowDealingText();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The bet buttons follow the player's bets: unconfirmed ones open confirm, undo, clear and
+        /// 2x; with only confirmed ones all are off; with none, only the same-bet button is on.
+        /// </summary>
+        private void SetBetButtons()
+        {
+            if (mUnConfirmNumberDic.Count > 0)
+            {
+                mTableButtonsScp.EnableBetButtons();
+            }
+            else if (mConfirmBeNumberDic.Count > 0)
+            {
+                mTableButtonsScp.DisableAllButtons();
+            }
+            else
+            {
+                mTableButtonsScp.EnableSameButton();
+            }
+        }
+
+        private static void AddBet(Dictionary<int, long> bets, RouletteProto.oneBet bet)
+        {
+            long amount;
+            bets.TryGetValue(bet.betStart, out amount);
+            bets[bet.betStart] = amount + bet.betCount;
+        }
+
+        private static long Amount(Dictionary<int, long> bets, int index)
+        {
+            long amount;
+            bets.TryGetValue(index, out amount);
+            return amount;
+        }
+
+        /// <summary>
+        /// Redraws a bet area's chips: every player's confirmed total, the player's unconfirmed
+        /// and confirmed amounts.
+        /// </summary>
+        private void ShowAreaBets(int index)
+        {
+            mTableChipsScp.AddTableChips(index, Amount(mTotalCofmNumberDic, index), Amount(mUnConfirmNumberDic, index), Amount(mConfirmBeNumberDic, index));
+        }
+
+        /// <summary>
+        /// The player's unconfirmed bets become the given ones.
+        /// </summary>
+        private void SetUnConfirmBets(RouletteProto.oneBet[] bets)
+        {
+            List<int> areas = new List<int>(mUnConfirmNumberDic.Keys);
+            mUnConfirmNumberDic.Clear();
+            foreach (RouletteProto.oneBet bet in bets)
+            {
+                AddBet(mUnConfirmNumberDic, bet);
+                areas.Add(bet.betStart);
+            }
+            foreach (int area in areas)
+            {
+                ShowAreaBets(area);
+            }
+        }
+
+        /// <summary>
+        /// A new round: every bet leaves the table and its chips, lights and flashing are cleared.
+        /// </summary>
+        private void ClearBets()
+        {
+            mUnConfirmNumberDic.Clear();
+            mConfirmBeNumberDic.Clear();
+            mTotalCofmNumberDic.Clear();
+            mTableChipsScp.HideTableChips();
+            mTableChipsScp.ClearTableChips();
+            mTableChipsScp.ResetTableChips();
+        }
+
+        private bool IsMe(string playerid)
+        {
+            return RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(playerid) == 0;
+        }
+
+        /// <summary>
+        /// The table's round messages (event 9), by their sub-command.
+        /// </summary>
+        private void OnGameMessage(int eventId, object data)
+        {
+            OglokEvent msg = (OglokEvent)data;
+            switch (msg.subCmd)
+            {
+                case 1:
+                    OnSendBet(msg.sendBet);
+                    break;
+                case 2:
+                    OnBetConfirm(msg.betConfirm);
+                    break;
+                case 3:
+                    if (IsMe(msg.betUndo.playerid))
+                    {
+                        SetUnConfirmBets(msg.betUndo.newBetLists);
+                        SetBetButtons();
+                    }
+                    break;
+                case 4:
+                    if (IsMe(msg.betClear.playerid))
+                    {
+                        SetUnConfirmBets(new RouletteProto.oneBet[0]);
+                        SetBetButtons();
+                    }
+                    break;
+                case 5:
+                    OnNewBets(msg.sameGame.playerid, msg.sameGame.newBetLists, msg.sameGame.errorMsg);
+                    break;
+                case 6:
+                    OnNewBets(msg.sendBet2X.playerid, msg.sendBet2X.newBetLists, msg.sendBet2X.errorMsg);
+                    break;
+                case 7:
+                    OnGameResult(msg.gameResult);
+                    break;
+                case 8:
+                    OnGameStart(msg.gameStart);
+                    break;
+                case 9:
+                    LogicSeq = msg.stopBet.logicSeq;
+                    SetUnConfirmBets(new RouletteProto.oneBet[0]);
+                    mTextInfoScp.SetPeriode(msg.stopBet.gameUniqueId);
+                    GameStateChange(RouletteProto.GameState.enGameState_waitDealing, 0, 0, true);
+                    break;
+                case 10:
+                    LogicSeq = msg.gameDealing.logicSeq;
+                    SetUnConfirmBets(new RouletteProto.oneBet[0]);
+                    mTextInfoScp.SetPeriode(msg.gameDealing.gameUniqueId);
+                    GameStateChange(RouletteProto.GameState.enGameState_dealing, 0, 0, true);
+                    break;
+                case 12:
+                    OnBackLobby(msg.backLobby);
+                    break;
+                case 16:
+                    ShowPromptDialog(msg.betError.errorMsg);
+                    break;
+            }
+        }
+
+        private void OnGameStart(OGLOKProto.SC_SUBS_GAME_START a)
+        {
+            LogicSeq = a.logicSeq;
+            ClearBets();
+            MyConfirmBetChips = 0L;
+            WinLoseChips = 0L;
+            UpdateAllInfo(false);
+            mTextInfoScp.SetPeriode(a.gameUniqueId);
+            GameStateChange(RouletteProto.GameState.enGameState_bet, a.waitTime, a.waitTime, true);
+        }
+
+        /// <summary>
+        /// A bet the server took: the player's own shows on its area as unconfirmed, with the
+        /// balance the server has.
+        /// </summary>
+        private void OnSendBet(OGLOKProto.SC_SUBS_SEND_BET a)
+        {
+            if (!IsMe(a.playerid))
+            {
+                return;
+            }
+            AddBet(mUnConfirmNumberDic, a.bet);
+            ShowAreaBets(a.bet.betStart);
+            MyTotalChips = a.totalJetton;
+            mTextInfoScp.SetPlayerInfo(CurPlayerInfo.playerNickName, MyTotalChips, true, 0f);
+            SetBetButtons();
+        }
+
+        /// <summary>
+        /// Confirmed bets join the table's totals; the player's own leave the balance.
+        /// </summary>
+        private void OnBetConfirm(OGLOKProto.SC_SUBS_SEND_BET_CONFIRM a)
+        {
+            bool isMe = IsMe(a.playerid);
+            if (isMe)
+            {
+                SetUnConfirmBets(new RouletteProto.oneBet[0]);
+            }
+            foreach (RouletteProto.oneBet bet in a.betConfirm)
+            {
+                AddBet(mTotalCofmNumberDic, bet);
+                if (isMe)
+                {
+                    AddBet(mConfirmBeNumberDic, bet);
+                    MyConfirmBetChips += bet.betCount;
+                    MyTotalChips -= bet.betCount;
+                }
+                ShowAreaBets(bet.betStart);
+            }
+            if (isMe)
+            {
+                CurPlayerInfo.jetton = MyTotalChips;
+                SetBetButtons();
+                UpdateAllInfo(true);
+            }
+        }
+
+        /// <summary>
+        /// The answer to same-bet or 2x: the player's new unconfirmed bets, or why not.
+        /// </summary>
+        private void OnNewBets(string playerid, RouletteProto.oneBet[] bets, string errorMsg)
+        {
+            if (!IsMe(playerid))
+            {
+                return;
+            }
+            if (!string.IsNullOrEmpty(errorMsg))
+            {
+                ShowPromptDialog(errorMsg);
+                return;
+            }
+            SetUnConfirmBets(bets);
+            SetBetButtons();
+        }
+
+        /// <summary>
+        /// The draw: the three balls, the round's win or loss, and the balance with the wins,
+        /// counted up once the table has turned; the drawn balls' areas flash.
+        /// </summary>
+        private void OnGameResult(OGLOKProto.SC_SUBS_GAME_RESULET a)
+        {
+            if (!IsMe(a.nowPlayer.playerid))
+            {
+                return;
+            }
+            LogicSeq = a.logicSeq;
+            GameStateChange(RouletteProto.GameState.enGameState_result, 0, 0, false);
+            long won = 0L;
+            foreach (RouletteProto.winBetInfo win in a.winBet)
+            {
+                won += win.winJetton;
+            }
+            mResultScp.SetResult(a.nowPlayer.winLose >= 0, a.ball, a.nowPlayer.winLose, a.nowPlayer.confirmBet != 0);
+            mResultScp.ShowWinResultAlt(won > 0);
+            foreach (int ball in a.ball)
+            {
+                mTableChipsScp.ShowAreaChips(ball);
+            }
+            MyTotalChips = a.nowPlayer.totalJetton + won;
+            CurPlayerInfo.jetton = MyTotalChips;
+            WinLoseChips = a.nowPlayer.winLose;
+            mTextInfoScp.SetPlayerInfo(CurPlayerInfo.playerNickName, MyTotalChips, true, mWhirlMgScp.GetWhirlTime());
+            mTextInfoScp.SetPlayerWinLose(WinLoseChips);
+        }
+
+        /// <summary>
+        /// The server let the player out: the lobby gets the balance, or the reason shows.
+        /// </summary>
+        private void OnBackLobby(OGLOKProto.SC_SUBS_ROOM_BACKLOBBY a)
+        {
+            if (!IsMe(a.levelPlayerId))
+            {
+                return;
+            }
+            if (a.result)
+            {
+                RenteZo<LoginManager>.GetInstance().SetAllCoin(a.jetton);
+            }
+            else
+            {
+                ShowPromptDialog(a.reason);
             }
         }
 

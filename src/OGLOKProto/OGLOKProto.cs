@@ -34,56 +34,92 @@ namespace OGLOKProto
     [Serializable]
     public class SC_SUBS_GAME_START
     {
+        public int logicSeq;
+        public string gameUniqueId;
+        public int waitTime;
     }
 
     [Serializable]
     public class SC_SUBS_GAME_STOP_BET
     {
+        public int logicSeq;
+        public string gameUniqueId;
     }
 
     [Serializable]
     public class SC_SUBS_GAME_DEALING
     {
+        public int logicSeq;
+        public string gameUniqueId;
     }
 
     [Serializable]
     public class SC_SUBS_GAME_RESULET
     {
+        public int logicSeq;
+        public RouletteProto.CmpPlayer nowPlayer;
+        public RouletteProto.winBetInfo[] winBet;
+        /// <summary>
+        /// The three balls drawn, by their config id.
+        /// </summary>
+        public int[] ball;
     }
 
     [Serializable]
     public class SC_SUBS_SEND_BET
     {
+        public int logicSeq;
+        public string playerid;
+        public RouletteProto.oneBet bet;
+        public long totalJetton;
     }
 
     [Serializable]
     public class SC_SUBS_SEND_BET_2X
     {
+        public int logicSeq;
+        public string playerid;
+        public RouletteProto.oneBet[] newBetLists;
+        public string errorMsg;
     }
 
     [Serializable]
     public class SC_SUBS_SEND_BET_UNDO
     {
+        public int logicSeq;
+        public string playerid;
+        public RouletteProto.oneBet[] newBetLists;
     }
 
     [Serializable]
     public class SC_SUBS_SEND_BET_CLEAR
     {
+        public int logicSeq;
+        public string playerid;
     }
 
     [Serializable]
     public class SC_SUBS_SEND_BET_CONFIRM
     {
+        public int logicSeq;
+        public string playerid;
+        public RouletteProto.oneBet[] betConfirm;
     }
 
     [Serializable]
     public class SC_SUBS_SEND_SAME_GAME
     {
+        public int logicSeq;
+        public string playerid;
+        public RouletteProto.oneBet[] newBetLists;
+        public string errorMsg;
     }
 
     [Serializable]
     public class SC_SUBS_BET_ERROR
     {
+        public int logicSeq;
+        public string errorMsg;
     }
 
     [Serializable]
@@ -91,8 +127,28 @@ namespace OGLOKProto
     {
     }
 
+    /// <summary>
+    /// The table info of the room enter reply (its fixRoomPrivate): the round as it stands, the
+    /// chip values, and each bet area's limits and odds (indexed by the area).
+    /// </summary>
+    [Serializable]
+    public class PveRoomOGLOKInfo
+    {
+        public RouletteProto.SC_SUBS_GAME_STATUS gameStatus;
+        public int[] odds;
+        public long blindMin;
+        public long blindMax;
+        public long[] blindShow;
+        public long[] blindMinLists;
+        public long[] blindMaxLists;
+    }
+
     [Serializable]
     public class SC_SUBS_ROOM_BACKLOBBY
     {
+        public bool result;
+        public string levelPlayerId;
+        public long jetton;
+        public string reason;
     }
 }

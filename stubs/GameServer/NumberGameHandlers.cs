@@ -1,4 +1,4 @@
-// The stand-in game server, not the real one: the number games (roulette 7, OGLOK 12, SICBO 13): their room lists, and the rounds, the bets and the draw of roulette and SICBO.
+// The stand-in game server, not the real one: the number games (roulette 7, OGLOK 12, SICBO 13): their room lists, and the rounds, the bets and the draw of each.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -49,6 +49,18 @@ namespace GameServer
         /// </summary>
         private static readonly float[] SicboOdds = { 1, 30, 180, 5, 1, 1, 10, 50, 30, 18, 12, 8, 6, 6, 6, 6, 8, 12, 18, 30, 50 };
 
+        /// <summary>
+        /// OGLOK draws three balls, each one of six symbols (the ball's config id, 0 to 5); a bet area
+        /// is a symbol (its index), paid its odds once for each ball that shows it, as SICBO's face.
+        /// </summary>
+        private const int OglokSymbols = 6;
+
+        /// <summary>
+        /// What an OGLOK area pays to one for each ball showing its symbol; the table info gives it to
+        /// the client, which shows it on the area.
+        /// </summary>
+        private const int OglokOdds = 1;
+
         private static readonly Dictionary<Room, Table> tables = new Dictionary<Room, Table>();
 
         private static readonly Random random = new Random();
@@ -94,7 +106,7 @@ namespace GameServer
             public int Round;
 
             /// <summary>
-            /// The number drawn (roulette) or the three dice (SICBO).
+            /// The number drawn (roulette), the three dice (SICBO) or the three balls (OGLOK).
             /// </summary>
             public int[] Ball;
 
@@ -114,6 +126,11 @@ namespace GameServer
             public bool IsSicbo
             {
                 get { return Room.GameId == SicboId; }
+            }
+
+            public bool IsOglok
+            {
+                get { return Room.GameId == OglokId; }
             }
 
             public enTableType Type
@@ -146,8 +163,9 @@ namespace GameServer
 
             RoomHandlers.RoomPrivate[RouletteId] = RouletteRoomInfo;
             RoomHandlers.RoomPrivate[SicboId] = SicboRoomInfo;
-            // Roulette and SICBO take the same bet messages (their protocols share the shapes).
-            foreach (string game in new[] { RouletteId, SicboId })
+            RoomHandlers.RoomPrivate[OglokId] = OglokRoomInfo;
+            // The three games take the same bet messages (their protocols share the shapes).
+            foreach (string game in new[] { RouletteId, SicboId, OglokId })
             {
                 RoomHandlers.Left[game] = BackLobby;
                 Server.GameMessages[(game, (int)MsgCode.CODE_BET)] = Bet;
@@ -276,6 +294,33 @@ namespace GameServer
         }
 
         /// <summary>
+        /// OGLOK's enter reply: its limits, chips, each area's odds, and the round as it stands.
+        /// </summary>
+        private static string OglokRoomInfo(Room room)
+        {
+            Table table = TableOf(room);
+            if (table.State == GameState.enGameState_noStart)
+            {
+                OpenBetting(table);
+            }
+            OGLOKProto.PveRoomOGLOKInfo info = new OGLOKProto.PveRoomOGLOKInfo();
+            info.blindMin = BlindMin;
+            info.blindMax = BlindMax;
+            info.blindShow = new[] { BlindMin, BlindMin * 5, BlindMin * 10, BlindMin * 20, BlindMin * 50, -1L };
+            info.odds = new int[OglokSymbols];
+            info.blindMinLists = new long[OglokSymbols];
+            info.blindMaxLists = new long[OglokSymbols];
+            for (int i = 0; i < OglokSymbols; i++)
+            {
+                info.odds[i] = OglokOdds;
+                info.blindMinLists[i] = BlindMin;
+                info.blindMaxLists[i] = BlindMax;
+            }
+            info.gameStatus = Status(table);
+            return JsonUtility.ToJson(info);
+        }
+
+        /// <summary>
         /// The round as it stands for the player entering: its state and time left, and the bets.
         /// </summary>
         private static SC_SUBS_GAME_STATUS Status(Table table)
@@ -382,6 +427,10 @@ namespace GameServer
             {
                 table.Ball = new[] { random.Next(1, 7), random.Next(1, 7), random.Next(1, 7) };
             }
+            else if (table.IsOglok)
+            {
+                table.Ball = new[] { random.Next(OglokSymbols), random.Next(OglokSymbols), random.Next(OglokSymbols) };
+            }
             else
             {
                 table.Ball = new[] { random.Next(1, UIGame7Config.GetMaxIndex(table.Type) + 1) };
@@ -414,8 +463,8 @@ namespace GameServer
                 foreach (oneBet bet in bets)
                 {
                     stake += bet.betCount;
-                    int times = table.IsSicbo ? SicboWins(bet.betType, bet.betStart, table.Ball) : Wins(table.Type, (OddsType)bet.betType, bet.betStart, table.Ball[0]) ? 1 : 0;
-                    float odds = table.IsSicbo ? SicboOdds[bet.betType] : Odds(table.Type, (OddsType)bet.betType);
+                    int times = table.IsSicbo ? SicboWins(bet.betType, bet.betStart, table.Ball) : table.IsOglok ? Array.FindAll(table.Ball, ball => ball == bet.betStart).Length : Wins(table.Type, (OddsType)bet.betType, bet.betStart, table.Ball[0]) ? 1 : 0;
+                    float odds = table.IsSicbo ? SicboOdds[bet.betType] : table.IsOglok ? OglokOdds : Odds(table.Type, (OddsType)bet.betType);
                     long win = times > 0 ? bet.betCount + (long)(bet.betCount * odds * times) : 0;
                     if (times > 0)
                     {
@@ -451,13 +500,19 @@ namespace GameServer
                     }
                     rounds[account].Add(new Round { Record = account.Rounds[account.Rounds.Count - 1], RoomType = room.RoomType, Ball = table.Ball, Bets = history.ToArray() });
                 }
-                // SICBO's result is the same with its three dice.
+                // SICBO's result is the same with its three dice, OGLOK's with its three balls.
                 object sent = result;
                 if (table.IsSicbo)
                 {
                     SICBOProto.SC_SUBS_GAME_RESULET dice = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_RESULET>(JsonUtility.ToJson(result));
                     dice.ball = table.Ball;
                     sent = dice;
+                }
+                else if (table.IsOglok)
+                {
+                    OGLOKProto.SC_SUBS_GAME_RESULET balls = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_RESULET>(JsonUtility.ToJson(result));
+                    balls.ball = table.Ball;
+                    sent = balls;
                 }
                 table.LastResult = sent;
                 if (player.Value != null)
@@ -489,7 +544,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Tells the player why a bet was not taken (roulette's sub-command 16, SICBO's 17).
+        /// Tells the player why a bet was not taken (roulette's and OGLOK's sub-command 16, SICBO's 17).
         /// </summary>
         private static void BetError(Session session, Room room, string message)
         {
@@ -531,7 +586,7 @@ namespace GameServer
             CS_SUBS_SEND_BET request = JsonUtility.FromJson<CS_SUBS_SEND_BET>(Private(json));
             Account account = session.Account;
             List<oneBet> bets = BetsOf(table.Unconfirmed, account);
-            bool known = table.IsSicbo ? (int)request.betType >= 0 && (int)request.betType < SicboOdds.Length : Odds(table.Type, request.betType) > 0;
+            bool known = table.IsSicbo ? (int)request.betType >= 0 && (int)request.betType < SicboOdds.Length : table.IsOglok ? request.betStart >= 0 && request.betStart < OglokSymbols : Odds(table.Type, request.betType) > 0;
             if (request.betCount <= 0 || !known || Sum(bets) + request.betCount > account.Coin)
             {
                 BetError(session, table.Room, "Bet refused");

@@ -1,18 +1,63 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Program.Tests
 {
     /// <summary>
-    /// The OGLOK table as far as it is joined: the number game's lobby holds the OGLOK card, which
-    /// lists its tables; the first one opens the table, and its leave button (after the box's OK)
-    /// lands back in the number-game lobby, not the main lobby. (The round itself is not joined: no
-    /// part of the client receives the OGLOK round's messages.)
+    /// The OGLOK table: the number game's lobby holds the OGLOK card, which lists its tables; the
+    /// first one opens the table with the balance, limits and period. During the countdown the player
+    /// puts a 1000 chip on two areas and confirms them, which takes the stakes from the balance; the
+    /// stand-in draws three balls, the result shows them with the round's win or loss (an area pays
+    /// its odds, one to one, once per ball showing its symbol) and the balance changes by it. Its leave
+    /// button (after the box's OK) lands back in the number-game lobby, not the main lobby.
     /// </summary>
     [Collection("Client")]
     public class OglokJobTests
     {
         private const string Table = "Game12.UIGame12Root/";
+
+        [Fact]
+        public void BetsOnTwoAreasArePaidByTheBallsDrawn()
+        {
+            ClientRun.Login("oglok2");
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("GameList/7");
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("GameList/7");
+            Assert.True(ClientRun.WaitFor("OglokRoom/mTableIDRValueTextV  Text \"1k-50k\"", 10), ClientRun.Screen());
+            ClientRun.Click("DyUIRoot/NumberGameRoomPage/OglokRoom/mTableBtnV");
+            ClientRun.Click("DyUIRoot/NumberGameRoomPage/OglokRoom/mTable1BtnV");
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            Assert.Contains(Table + "mTextInfoScp/mLimitInfoTextV  Text \"" + mp.bds(1000) + "-" + mp.bds(50000) + "\"", ClientRun.Screen());
+            Assert.Contains(Table + "mTextInfoScp/mPeriodeTextV  Text \"", ClientRun.Screen());
+
+            // A round with time left to bet: the countdown at 8 seconds.
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mDaojishiNumTextV  Text \"(8)\"", 30), ClientRun.Screen());
+            ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem/m_TableButtonV/0");
+            ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem/m_TableButtonV/3");
+            // The confirm button takes clicks once the server has taken the bets.
+            Assert.True(ClientRun.WaitFor(Table + "mTableButtonsScp/mConfirmButtonV  Button", 5), ClientRun.Screen());
+            ClientRun.Click(Table + "mTableButtonsScp/mConfirmButtonV");
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + mp.bds(2000) + "\"", 5), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(98000) + "\"", 5), ClientRun.Screen());
+
+            Assert.True(ClientRun.WaitFor(Table + "mResultScp/m_MidWinValueText  Text \"", 20), ClientRun.Screen());
+            // The balls show as their pictures, Ball0 to Ball5, the symbols of the areas 0 to 5.
+            int[] balls = Enumerable.Range(0, 3)
+                .Select(i => GameObject.Find("m_MidWInImg[" + i + "]").GetComponent<Image>().sprite.name)
+                .Select(name => int.Parse(name.Substring(4)))
+                .ToArray();
+            long paid = new[] { 0, 3 }
+                .Select(area => balls.Count(ball => ball == area))
+                .Sum(times => times > 0 ? 1000L + 1000L * times : 0L);
+            long win = paid - 2000;
+            Assert.Contains(Table + "mResultScp/m_MidWinValueText  Text \"" + (win < 0 ? "-" : string.Empty) + mp.bds(System.Math.Abs(win)) + "\"", ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(98000 + paid) + "\"", 10), ClientRun.Screen());
+        }
 
         [Fact]
         public void LeavingTheTableReopensTheNumberGameLobby()

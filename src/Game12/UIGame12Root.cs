@@ -145,6 +145,7 @@ namespace Game12
             foreach (RouletteProto.oneBet bet in status.allConfirmBetLists)
             {
                 AddBet(mTotalCofmNumberDic, bet);
+                ShowAreaBets(bet.betStart);
             }
             // Unconfirmed bets only stand while the betting is open.
             if (status.gameStatus == RouletteProto.GameState.enGameState_bet)
@@ -152,6 +153,7 @@ namespace Game12
                 foreach (RouletteProto.oneBet bet in CurPlayerInfo.notSureBetList)
                 {
                     AddBet(mUnConfirmNumberDic, bet);
+                    ShowAreaBets(bet.betStart);
                 }
             }
             UpdateAllInfo(false);

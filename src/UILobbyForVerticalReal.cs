@@ -349,8 +349,8 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     }
 
     /// <summary>
-    /// 返回大厅操作: closes the Texas, domino, seven-card and slot room pages, hides the marquee and sends
-    /// the mail-read query, as UILobby.BackToLobbyPage does.
+    /// 返回大厅操作: closes the Texas, domino, seven-card and slot room pages and the lottery page (opened
+    /// by ClickLotteryGame), hides the marquee and sends the mail-read query, as UILobby.BackToLobbyPage does.
     /// </summary>
     public void BackToLobbyPage()
     {
@@ -362,6 +362,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         mn.bas(mn.uyg());
         mn.bas(mn.bal());
         mn.bas(mn.uz);
+        mn.bas(mn.vz);
         mRoomPage = null;
         mDuononoRoomPage = null;
         mSevenRoomPage = null;

@@ -1013,7 +1013,20 @@ public class UIGame40Root : MonoBehaviour
         videoObj.SetActive(isOpen);
         videoObjS.SetActive(isOpen);
 
-        if (isOpen) return;
+        // The stream of the side in use is started when its panel opens, as UILotteryPage.OpenVideo
+        // starts its own.
+        if (isOpen)
+        {
+            if (PlayerPrefs.GetInt("Screen") == 1)
+            {
+                m_LiveStream.MyStart();
+            }
+            else
+            {
+                m_LiveStreamS.MyStart();
+            }
+            return;
+        }
 
         if (PlayerPrefs.GetInt("Screen") == 1)
         {

@@ -23,7 +23,10 @@ namespace GameServer
 
         private const int PeriodSeconds = 10;
 
-        private static readonly Random random = new Random();
+        /// <summary>
+        /// The Random the draws take their numbers from; a test may set a seeded one to know the next draw.
+        /// </summary>
+        public static Random DrawRandom = new Random();
 
         private static readonly List<Country> countries = new List<Country>();
 
@@ -400,7 +403,7 @@ namespace GameServer
             string[] numbers = new string[country.Special ? 3 : 1];
             for (int i = 0; i < numbers.Length; i++)
             {
-                numbers[i] = random.Next(0, 10000).ToString("0000", CultureInfo.InvariantCulture);
+                numbers[i] = DrawRandom.Next(0, 10000).ToString("0000", CultureInfo.InvariantCulture);
             }
             winNumber_Lottery draw = new winNumber_Lottery();
             draw.countryType = country.Type;

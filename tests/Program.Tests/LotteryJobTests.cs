@@ -1,14 +1,18 @@
-using System.Text.RegularExpressions;
+extern alias server;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
+using LotteryHandlers = server::GameServer.LotteryHandlers;
 
 namespace Program.Tests
 {
     /// <summary>
-    /// The lottery job: from the lobby the lottery (40) lists its countries; a country opens the
-    /// game, whose 4D/3D/2D page takes a 2D rear number and a stake on the keypad, adds it to the slip
-    /// and sends it. The stake after the discount leaves the balance; at the end of the period the
-    /// win numbers show the period's draw, and the refreshed balance holds what that draw paid.
+    /// The lottery job: from the lobby the lottery (40) lists its countries; its setting button turns
+    /// it upright, and a country opens the game, whose 4D/3D/2D page takes a 2D rear number and a stake
+    /// on the keypad, adds it to the slip and sends it. Add slip stays off while the digit boxes are
+    /// empty. The stake after the discount leaves the balance; at the end of the period the win numbers
+    /// show the period's draw, and the refreshed balance holds what that draw paid. The stand-in draws
+    /// with a seeded Random here, so the slip's number is the one drawn.
     /// </summary>
     [Collection("Client")]
     public class LotteryJobTests
@@ -16,57 +20,76 @@ namespace Program.Tests
         [Fact]
         public void BetTheDrawAndTheBalance()
         {
-            ClientRun.Login("lottery1");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
-            // A tap on an item off the centre scrolls it there; the next one opens it.
-            PlayerLoop.RunFor(1);
-            ClientRun.Click("GameList/40");
-            PlayerLoop.RunFor(1);
-            ClientRun.Click("GameList/40");
-            Assert.True(ClientRun.WaitFor("LotteryPage/countryBtn[1]/Image/TextTotal  Text \"PERIODE", 10), ClientRun.Screen());
-            ClientRun.Click("LotteryPage/countryBtn[1]");
-            Assert.True(ClientRun.WaitFor("UIGame40Root/myCoin  Text \"" + mp.bds(100000) + "\"", 15), ClientRun.Screen());
-
-            // The 4D/3D/2D page (named after the room type, 1); the last two digits are the 2D rear.
-            ClientRun.Click("UIGame40Root/smallGamePage/1");
-            PlayerLoop.RunFor(1);
-            ClientRun.Click("UIGame40Root/gameMiddle/0(Clone)/numsBtn/2");
-            foreach (string key in new[] { "3", "4", "1", "0", "0" })
+            // The number the seeded Random draws next: the first country's draw comes first.
+            const int seed = 40;
+            string next = new System.Random(seed).Next(0, 10000).ToString("0000", CultureInfo.InvariantCulture);
+            // The "Screen" preference outlives a run: the lottery opens as on its first launch, in landscape.
+            PlayerPrefs.SetInt("Screen", 1);
+            try
             {
-                ClientRun.Click("UIGame40Root/keysObj/numItems/" + key);
-            }
-            ClientRun.Click("UIGame40Root/keysObj/AddSlip");
-            ClientRun.Click("UIGame40Root/keysObj/confirm");
+                ClientRun.Login("lottery1");
+                Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+                // A tap on an item off the centre scrolls it there; the next one opens it.
+                PlayerLoop.RunFor(1);
+                ClientRun.Click("GameList/40");
+                PlayerLoop.RunFor(1);
+                ClientRun.Click("GameList/40");
+                Assert.True(ClientRun.WaitFor("LotteryPage/countryBtnS[1]/Image/TextTotal  Text \"PERIODE", 10), ClientRun.Screen());
+                ClientRun.Click("LotteryPage/setting");
+                ClientRun.Click("LotteryPage/countryBtnS[1]");
+                Assert.True(ClientRun.WaitFor("UIGame40Root/gamePageS/GameM/TitleData/TextPool  Text \"INDOLOTERE 11.30\"", 15), ClientRun.Screen());
 
-            // 100 less the 2D discount of 29%.
-            Assert.True(ClientRun.WaitFor("UIGame40Root/myCoin  Text \"" + mp.bds(99929) + "\"", 10), ClientRun.Screen());
-            Assert.True(ClientRun.WaitFor("LotterySendBet/setParent/1(Clone)/subText  Text \"71\"", 10), ClientRun.Screen());
-            string periode = Regex.Match(ClientRun.Screen(), "4D/3D/2D-(\\d+) ").Groups[1].Value;
-            Assert.NotEqual(string.Empty, periode);
-            ClientRun.Click("LotterySendBet/close");
-            ClientRun.Click("UIGame40Root/btnBack");
-
-            // The win numbers list the latest draw first; the period ends within ten seconds, so the
-            // player looks again until it shows.
-            string drawn = "LotteryNumbar/obj/0/periode  Text \"INDOLOTERE 11.30-" + periode + "\"";
-            for (int look = 0; ; look++)
-            {
-                ClientRun.Click("UIGame40Root/smallGamePage/prizeNum");
-                if (ClientRun.WaitFor(drawn, 2) || look == 6)
+                // The 4D/3D/2D page (named after the room type, 1); the last two digits are the 2D rear.
+                // A stake with the digit boxes empty leaves Add slip off.
+                ClientRun.Click("UIGame40Root/smallGamePageS/1");
+                PlayerLoop.RunFor(1);
+                ClientRun.Click("UIGame40Root/gameMiddleS/0(Clone)/numsBtn/2");
+                ClientRun.Click("UIGame40Root/gameMiddleS/0(Clone)/payBet");
+                foreach (string key in new[] { "1", "0", "0" })
                 {
-                    break;
+                    ClientRun.Click("UIGame40Root/keysObjS/numItems/" + key);
                 }
-                ClientRun.Click("LotteryNumbar/cloaseBtn");
-                PlayerLoop.RunFor(2);
-            }
-            Assert.Contains(drawn, ClientRun.Screen());
-            string number = Regex.Match(ClientRun.Screen(), "LotteryNumbar/obj/0/numbet\\[0\\]  Text \"(\\d{4})\"").Groups[1].Value;
-            Assert.Equal(4, number.Length);
+                Assert.Contains("UIGame40Root/keysObjS/AddSlip/Text", ClientRun.Screen());
+                Assert.DoesNotContain("UIGame40Root/keysObjS/AddSlip  Button", ClientRun.Screen());
 
-            // A 2D rear bet pays its stake times the odds (70x) when the draw ends in its digits.
-            long win = number.Substring(2) == "34" ? 100 * 70 : 0;
-            ClientRun.Click("UIGame40Root/refershCoin");
-            Assert.True(ClientRun.WaitFor("UIGame40Root/myCoin  Text \"" + mp.bds(99929 + win) + "\"", 10), ClientRun.Screen());
+                ClientRun.Click("UIGame40Root/gameMiddleS/0(Clone)/numsBtn/2");
+                ClientRun.Click("UIGame40Root/keysObjS/numItems/" + next[2]);
+                ClientRun.Click("UIGame40Root/keysObjS/numItems/" + next[3]);
+                ClientRun.Click("UIGame40Root/keysObjS/AddSlip");
+                LotteryHandlers.DrawRandom = new System.Random(seed);
+                ClientRun.Click("UIGame40Root/keysObjS/confirm");
+
+                // 100 less the 2D discount of 29%.
+                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(99929) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("LotterySendBet/setParentS/1(Clone)/subText  Text \"71\"", 10), ClientRun.Screen());
+                ClientRun.Click("LotterySendBet/closeS");
+                ClientRun.Click("UIGame40Root/btnBackS");
+
+                // The win numbers list the latest draw first; the period ends within ten seconds, so the
+                // player looks again until the slip's number shows as drawn.
+                string drawn = "LotteryNumbar/objS/0/numbet[0]  Text \"" + next + "\"";
+                for (int look = 0; ; look++)
+                {
+                    ClientRun.Click("UIGame40Root/smallGamePageS/prizeNum");
+                    if (ClientRun.WaitFor(drawn, 2) || look == 6)
+                    {
+                        break;
+                    }
+                    ClientRun.Click("LotteryNumbar/cloaseBtnS");
+                    PlayerLoop.RunFor(2);
+                }
+                Assert.Contains(drawn, ClientRun.Screen());
+
+                // The 2D rear bet pays its stake times the odds (70x).
+                ClientRun.Click("LotteryNumbar/cloaseBtnS");
+                ClientRun.Click("UIGame40Root/refershCoinS");
+                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(99929 + 100 * 70) + "\"", 10), ClientRun.Screen());
+            }
+            finally
+            {
+                LotteryHandlers.DrawRandom = new System.Random();
+                PlayerPrefs.SetInt("Screen", 1);
+            }
         }
     }
 }

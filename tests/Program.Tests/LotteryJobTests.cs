@@ -91,5 +91,24 @@ namespace Program.Tests
                 PlayerPrefs.SetInt("Screen", 1);
             }
         }
+
+        /// <summary>
+        /// The lottery page's return button closes the page over the main lobby.
+        /// </summary>
+        [Fact]
+        public void TheReturnButtonLeavesForTheLobby()
+        {
+            ClientRun.Login("lottery2");
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("GameList/40");
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("GameList/40");
+            Assert.True(ClientRun.WaitFor("LotteryPage/returnCountry  Button", 10), ClientRun.Screen());
+
+            ClientRun.Click("LotteryPage/returnCountry");
+            PlayerLoop.RunFor(1);
+            Assert.DoesNotContain("LotteryPage/", ClientRun.Screen());
+            Assert.Contains("GameList/40  Clickable", ClientRun.Screen());
+        }
     }
 }

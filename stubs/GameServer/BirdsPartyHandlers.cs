@@ -100,7 +100,7 @@ namespace GameServer
             reply.roomType = roomType;
             reply.willShowMessage = string.Empty;
             reply.roomTypeList = RoomTypes;
-            reply.showJetton = session.Account.Coin / 100;
+            reply.showJetton = session.Account.Coin;
             reply.roomList = new RoomUnit[RoomsPerType];
             for (int i = 0; i < RoomsPerType; i++)
             {

@@ -404,7 +404,7 @@ public partial class UIGame30Root : MonoBehaviour {
 		// 押注按钮
 		SetODClickBtn (false);
 		// 是否显示保牌按钮
-		SetHoldClick (true);
+		SetHoldClick (false);
 
 		ShowCardBack(true);
 		RefreshOddsNum ();

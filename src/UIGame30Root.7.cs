@@ -136,6 +136,7 @@ public partial class UIGame30Root : MonoBehaviour
         // Waits until cjl returns true before it changes the button images.
         yield return new WaitUntil(this.process);
         this.ControlFullELse(true);
+        this.SetHoldClick(true);
         this.FiveHoldBtn(true);
         dealOrDrwS.transform.Find("Image").GetComponent<Image>().sprite = this.dealOrDraw[1];
         dealOrDrw.transform.Find("Image").GetComponent<Image>().sprite = this.dealOrDraw[1];

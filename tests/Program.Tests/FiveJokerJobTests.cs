@@ -6,17 +6,51 @@ namespace Program.Tests
 {
     /// <summary>
     /// The Five Joker job: the lobby's game item 30 opens the room page, a table opens the game;
-    /// the player deals for the stake of 100, holds a card and draws, and the balance shows the
-    /// stake taken and the hand's win paid. A won hand is gambled once on red: the balance shows
-    /// the win doubled or lost.
+    /// the player deals for the stake of 100, holds a card and draws, in every hand, and the held
+    /// card stays; the balance shows the stake taken and the hand's win paid. Won hands are gambled
+    /// on red until a guess is right: a wrong one shows the win lost, a right one is kept and the
+    /// balance shows the win doubled.
     /// </summary>
     [Collection("Client")]
     public class FiveJokerJobTests
     {
+        private static JokerPokerProto.SC_SUBS_GAME_START dealt;
+
+        private static JokerPokerProto.SC_SUBS_HOLD_CARD drawn;
+
+        /// <summary>
+        /// The deal and the draw as the table receives them.
+        /// </summary>
+        private static void OnGameMessage(int cmd, object body)
+        {
+            JokerPokerEvent message = (JokerPokerEvent)body;
+            if (message.subCmd == 1)
+            {
+                dealt = message.gameStart;
+            }
+            else if (message.subCmd == 2)
+            {
+                drawn = message.holdCard;
+            }
+        }
+
         [Fact]
         public void AHandIsDealtDrawnAndPaidAndAWinIsGambled()
         {
             ClientRun.Login("joker1");
+            GlobalEventNotify.GetInstance().Subscribe(9, OnGameMessage);
+            try
+            {
+                PlayHandsAndGamble();
+            }
+            finally
+            {
+                GlobalEventNotify.GetInstance().Unsubscribe(9, OnGameMessage);
+            }
+        }
+
+        private static void PlayHandsAndGamble()
+        {
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
 
             // A tap on an item off the centre scrolls it there; a tap on the centred item opens it.
@@ -44,24 +78,40 @@ namespace Program.Tests
             Assert.Contains("UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"", ClientRun.Screen());
             PlayerLoop.RunFor(3);
 
-            // The next win is gambled on red: a right guess shows the doubled win on the gamble
-            // page; a wrong one closes it and the table's balance shows the win taken back.
-            win = PlayUntilWin(account, ref balance);
-            ClientRun.Click("UIGame30Root/btnGmable");
-            Assert.True(ClientRun.WaitFor("m_RedButton  Button", 10), ClientRun.Screen());
-            int rounds = account.Rounds.Count;
-            ClientRun.Click("m_RedButton");
-            Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == rounds + 1, 10), ClientRun.Screen());
-            Assert.Equal(win, account.Rounds[rounds].Bet);
-            long gambled = account.Rounds[rounds].Win;
-            Assert.True(gambled == 0 || gambled == 2 * win);
-            string shown = gambled > 0 ? "m_WinText  Text \"" + mp.bds(gambled) + "\"" : "UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"";
-            Assert.True(ClientRun.WaitFor(shown, 10), ClientRun.Screen());
+            // The next wins are gambled on red: a wrong guess closes the gamble page and the
+            // table's balance shows the win taken back; a right one shows the doubled win on the
+            // page, and the player keeps it: the page closes and the balance shows it.
+            for (int gamble = 0; gamble < 8; gamble++)
+            {
+                win = PlayUntilWin(account, ref balance);
+                Assert.True(ClientRun.WaitFor("UIGame30Root/btnGmable  Button", 5), ClientRun.Screen());
+                ClientRun.Click("UIGame30Root/btnGmable");
+                Assert.True(ClientRun.WaitFor("m_RedButton  Button", 10), ClientRun.Screen());
+                int rounds = account.Rounds.Count;
+                ClientRun.Click("m_RedButton");
+                Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == rounds + 1, 10), ClientRun.Screen());
+                Assert.Equal(win, account.Rounds[rounds].Bet);
+                long gambled = account.Rounds[rounds].Win;
+                if (gambled == 0)
+                {
+                    Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    PlayerLoop.RunFor(2);
+                    continue;
+                }
+                Assert.Equal(2 * win, gambled);
+                Assert.True(ClientRun.WaitFor("m_WinText  Text \"" + mp.bds(gambled) + "\"", 10), ClientRun.Screen());
+                ClientRun.Click("m_CollectButton");
+                Assert.True(PlayerLoop.RunUntil(() => !ClientRun.Screen().Contains("m_RedButton"), 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(balance + gambled) + "\"", 10), ClientRun.Screen());
+                Assert.Equal(balance + gambled, account.Coin);
+                return;
+            }
+            Assert.Fail("no right guess in eight");
         }
 
         /// <summary>
         /// Deals and draws (holding the first card) until a hand wins, at most twenty hands; returns
-        /// the win, with balance lowered by the stakes.
+        /// the win, with balance lowered by the stakes. Each draw sends the held card and keeps it.
         /// </summary>
         private static long PlayUntilWin(server::GameServer.Account account, ref long balance)
         {
@@ -71,11 +121,16 @@ namespace Program.Tests
                 ClientRun.Click("UIGame30Root/dealOrDrw");
                 balance -= 100;
                 Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
-                PlayerLoop.RunFor(2);
+                // The cards are held once they have turned.
+                PlayerLoop.RunFor(4);
                 ClientRun.Click("UIGame30Root/fiveHold[0]");
                 ClientRun.Click("UIGame30Root/dealOrDrw");
                 Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == rounds + 1, 10), ClientRun.Screen());
                 Assert.Equal(100, account.Rounds[rounds].Bet);
+                // The server answers the draw with the held places it was sent.
+                Assert.True(PlayerLoop.RunUntil(() => drawn != null && drawn.periode == dealt.periode, 10), ClientRun.Screen());
+                Assert.Equal(new[] { 0 }, drawn.clientHoldSeq);
+                Assert.Equal(dealt.cardList[0], drawn.cardList[0]);
                 PlayerLoop.RunFor(3);
                 if (account.Rounds[rounds].Win > 0)
                 {

@@ -4,8 +4,9 @@ using JokerPokerProto;
 
 /// <summary>
 /// The Five Joker gamble page (prefab mn.vv in the mr.xk folder): after a win the player guesses red
-/// (big) or black for the next card to double the amount. UIGame30Root opens it on the gamble start
-/// message and passes the guess results on to it.
+/// (big) or black for the next card to double the amount, or keeps it (the root's Gamble, whose reply
+/// closes the page). UIGame30Root opens it on the gamble start message and passes the guess results
+/// on to it.
 /// </summary>
 public sealed class UIGame30Gamble : MonoBehaviour
 {
@@ -19,6 +20,7 @@ public sealed class UIGame30Gamble : MonoBehaviour
     [SerializeField] private Sprite[] m_CardSprites;
     [SerializeField] private Button m_RedButton;
     [SerializeField] private Button m_BlackButton;
+    [SerializeField] private Button m_CollectButton;
 
     private UIGame30Root.SeatRole _state = UIGame30Root.SeatRole.None;
 
@@ -31,6 +33,10 @@ public sealed class UIGame30Gamble : MonoBehaviour
         if (m_BlackButton != null)
         {
             m_BlackButton.onClick.AddListener(OnBlackClick);
+        }
+        if (m_CollectButton != null)
+        {
+            m_CollectButton.onClick.AddListener(OnCollectClick);
         }
     }
 
@@ -47,18 +53,18 @@ public sealed class UIGame30Gamble : MonoBehaviour
     }
 
     /// <summary>
-    /// One guess answered: the drawn card, the new amounts and history. When no further guess is
-    /// possible the balance goes back to the root and the page closes.
+    /// One guess answered: the drawn card, the new amounts and history; the balance goes back to
+    /// the root. When no further guess is possible the page closes.
     /// </summary>
     internal void ShowSelectResult(SC_SUBS_GAMBLE_SELECT obj)
     {
         ShowCard(obj.cardValue);
         SetAmount(obj.GambleAmount, obj.curWin);
         SetHistory(obj.cardHistory);
+        UIGame30Root.GetInstance().DoGambleRelust(obj.allPacketJetton);
         if (!obj.bPlayNext)
         {
             SetButtons(new int[] { -1 });
-            UIGame30Root.GetInstance().DoGambleRelust(obj.allPacketJetton);
             mn.bas(mn.vv);
             return;
         }
@@ -128,7 +134,8 @@ public sealed class UIGame30Gamble : MonoBehaviour
     }
 
     /// <summary>
-    /// Guessing is open to the seated player only, and not when the server marks it closed with -1.
+    /// Guessing and keeping are open to the seated player only, and not when the server marks it
+    /// closed with -1.
     /// </summary>
     private void SetButtons(int[] gambleButton)
     {
@@ -141,6 +148,10 @@ public sealed class UIGame30Gamble : MonoBehaviour
         {
             m_BlackButton.interactable = canGuess;
         }
+        if (m_CollectButton != null)
+        {
+            m_CollectButton.interactable = canGuess;
+        }
     }
 
     private void OnRedClick()
@@ -151,6 +162,15 @@ public sealed class UIGame30Gamble : MonoBehaviour
     private void OnBlackClick()
     {
         SendGuess(false);
+    }
+
+    /// <summary>
+    /// Keeps the amount: the root leaves the gamble (sub-command 14), and its reply closes the page.
+    /// </summary>
+    private void OnCollectClick()
+    {
+        SetButtons(new int[] { -1 });
+        UIGame30Root.GetInstance().Gamble();
     }
 
     /// <summary>

@@ -778,7 +778,7 @@ private void RefreshJackpotStart()
         }
 
     }
-    private void Gamble()
+    internal void Gamble()
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START body = new JokerPokerProto.CS_SUBS_GAME_START();

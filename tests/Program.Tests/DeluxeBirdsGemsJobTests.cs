@@ -9,7 +9,8 @@ namespace Program.Tests
     /// the game's item opens its room page, a room opens the game, and a spin takes the stake; once
     /// the reels (or the birds) have landed, a won round shows its win and the balance shows the
     /// stake taken and the win paid. Each spins until a round wins, at most eight times (a Birds
-    /// Party round that grants the free game ends the test with the first free spin's win).
+    /// Party round that grants the free game ends the test with the first free spin's win; after a
+    /// won Birds Party round the player leaves, back to its room page).
     /// </summary>
     [Collection("Client")]
     public class DeluxeBirdsGemsJobTests
@@ -122,6 +123,12 @@ namespace Program.Tests
                     Assert.True(ClientRun.WaitFor(Root + "m_MidSpriteScp/m_RightWinCountTextV  Text \"x", 10), ClientRun.Screen());
                     Assert.True(ClientRun.WaitFor(Root + "m_UIScp/m_WinTextV  Text \"WIN " + mp.bds(round.Win) + "\"", 20), ClientRun.Screen());
                     Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    // Leaving, confirmed, goes back to the lobby with the room page open.
+                    ClientRun.Click(Root + "m_UIScp/m_BackBtnV");
+                    Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 5), ClientRun.Screen());
+                    ClientRun.Click("MessageBoxPageVertical/mOkButton");
+                    Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor("UIRoomBirdsPartyForVertical/m_PlayerChipsTextV  Text \"" + mp.Kmb2(balance) + "\"", 10), ClientRun.Screen());
                     return;
                 }
                 int next = account.Rounds.Count;

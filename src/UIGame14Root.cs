@@ -61,7 +61,9 @@ public class UIGame14Root : MonoBehaviour
     }
 
     /// <summary>
-    /// Each seat takes its chair number: seat i is chair i.
+    /// Each seat takes its chair number: seat i is chair i. The table is drawn from the room
+    /// entered, and follows the round (event 9), players sitting down (12) and standing up (13),
+    /// and the room entered again (14).
     /// </summary>
     private void Start()
     {
@@ -69,10 +71,23 @@ public class UIGame14Root : MonoBehaviour
         {
             mGame14PlayerArray[i].InitData(i);
         }
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleBig2Logic);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, OnStandup);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEntered);
+        cardManager.OnPlayerStartEndGame();
+        LoadRoomInfo();
     }
 
     private void OnDestroy()
     {
+        if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
+        {
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(9, HandleBig2Logic);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(12, OnSitdown);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(13, OnStandup);
+            GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(14, OnRoomEntered);
+        }
         if (_instance == this)
         {
             _instance = null;
@@ -82,6 +97,251 @@ public class UIGame14Root : MonoBehaviour
     public int GetLogicSeq()
     {
         return mLogicSeq;
+    }
+
+    /// <summary>
+    /// Seats are drawn by chair from the room's members. A seated player sees the others and the
+    /// empty seats without sit buttons, and his own chips from the room's game status; a watcher
+    /// sees the sit buttons of the empty seats.
+    /// </summary>
+    private void LoadRoomInfo()
+    {
+        SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        if (enter == null)
+        {
+            return;
+        }
+        mCurSitNum = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        mIsSitDown = mCurSitNum >= 0;
+        enPlayerMode mode = mIsSitDown ? enPlayerMode.enPlayerMode_Game : enPlayerMode.enPlayerMode_Watch;
+        for (int chair = 0; chair < mGame14PlayerArray.Length; chair++)
+        {
+            mGame14PlayerArray[chair].ShowOrHiden(mode);
+            RoomMember member = Array.Find(enter.memberlist, m => m.chair == chair);
+            SetSeat(chair, member, false);
+        }
+        Big2Proto.FixRoomBig2Info info = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info>(enter.roomInfo.fixRoomPrivate);
+        if (mIsSitDown && info.gameStatus != null && info.gameStatus.chairStatusList != null)
+        {
+            UpdateGameStatus(LoginManager.GetInstance().GetAccountBaseInfo(), info.gameStatus);
+        }
+    }
+
+    /// <summary>
+    /// Shows the member on the chair, or empties it; isGrabFriend when he waits for the next round.
+    /// </summary>
+    private void SetSeat(int chair, RoomMember member, bool isGrabFriend)
+    {
+        Game14.UIGame14Player seat = mGame14PlayerArray[chair];
+        if (member != null)
+        {
+            seat.SitDownPlayer(member, isGrabFriend);
+        }
+        else
+        {
+            seat.ClearPlayer();
+            seat.PlayerLeave();
+        }
+    }
+
+    private void OnRoomEntered(int eventId, object data)
+    {
+        LoadRoomInfo();
+    }
+
+    /// <summary>
+    /// A player sat down: the member joins the room's list; the table is drawn again when it is
+    /// this player, else the one seat shows him.
+    /// </summary>
+    private void OnSitdown(int eventId, object data)
+    {
+        SitDownEvent sitDown = (SitDownEvent)data;
+        if (sitDown.resultCode < 0)
+        {
+            mIsSitDown = mCurSitNum >= 0;
+            return;
+        }
+        SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        RoomMember member = sitDown.sitDownBody.member;
+        System.Collections.Generic.List<RoomMember> members = new System.Collections.Generic.List<RoomMember>(enter.memberlist);
+        members.RemoveAll(m => m.id == member.id);
+        members.Add(member);
+        enter.memberlist = members.ToArray();
+        if (member.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
+        {
+            LoadRoomInfo();
+        }
+        else
+        {
+            SetSeat(member.chair, member, sitDown.sitDownBody.isPlaying);
+        }
+    }
+
+    /// <summary>
+    /// A player stood up: the member leaves the room's list and the seat is emptied; when it is
+    /// this player, his hand is cleared and the table drawn again for watching.
+    /// </summary>
+    private void OnStandup(int eventId, object data)
+    {
+        RoomStandUpEvent standUp = (RoomStandUpEvent)data;
+        SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        int chair = standUp.mw.chair;
+        enter.memberlist = Array.FindAll(enter.memberlist, m => m.chair != chair);
+        if (chair == mCurSitNum)
+        {
+            cardManager.OnPlayerStartEndGame();
+            LoadRoomInfo();
+        }
+        else
+        {
+            SetSeat(chair, null, false);
+        }
+    }
+
+    /// <summary>
+    /// The round's messages of event 9, each handed to the seats and the hand controller.
+    /// </summary>
+    private void HandleBig2Logic(int eventId, object data)
+    {
+        Big2Event big2 = data as Big2Event;
+        if (big2 == null)
+        {
+            return;
+        }
+        switch (big2.subCmd)
+        {
+            case 5:
+                ProcessGameStart(big2.gameStart);
+                break;
+            case 1:
+                ProcessSendHandCard(big2.sendHandCard);
+                break;
+            case 2:
+                ProcessNoticeBet(big2.noticeBet);
+                break;
+            case 3:
+                ProcessSendBet(big2.sendBet);
+                break;
+            case 4:
+                ProcessCompCards(big2.compCards);
+                break;
+            case 6:
+                UpdateGameStatus(LoginManager.GetInstance().GetAccountBaseInfo(), big2.gameStatus);
+                break;
+            case 7:
+                mLogicSeq = big2.willLobby.logicSeq;
+                mn.bas(mn.sm);
+                break;
+            case 8:
+                mLogicSeq = big2.willStandup.logicSeq;
+                mn.bas(mn.sm);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// A round begins: the last round's plays, results and hand are cleared.
+    /// </summary>
+    private void ProcessGameStart(Big2Proto.SC_SUBS_GAME_START start)
+    {
+        mLogicSeq = start.logicSeq;
+        mn.bas(mn.uy);
+        for (int i = 0; i < mGame14PlayerArray.Length; i++)
+        {
+            mGame14PlayerArray[i].SetNoMyselfAndClear();
+        }
+        cardManager.OnPlayerStartEndGame();
+    }
+
+    /// <summary>
+    /// The deal: each seat in the round shows its count, and the player's own cards fill his hand.
+    /// </summary>
+    private void ProcessSendHandCard(Big2Proto.SC_SUBS_SEND_HAND_CARD hand)
+    {
+        mLogicSeq = hand.logicSeq;
+        foreach (Big2Proto.ChairStatus status in hand.chairStatusList)
+        {
+            mGame14PlayerArray[status.charId].SetPlayerState(false);
+            mGame14PlayerArray[status.charId].UpdateChairStatus(status);
+            if (status.charId == mCurSitNum)
+            {
+                cardManager.OnReceiveGameInfo(status);
+                cardManager.SetMyCardNum(status.cardCount);
+                cardManager.SetBtnFalse();
+                cardManager.ShowStart(false);
+                cardManager.ImInTheGame(true);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The chair whose turn it is shows its time; on the player's own turn his hand is rated
+    /// against the last play (or the card he must lead with) and the buttons open.
+    /// </summary>
+    private void ProcessNoticeBet(Big2Proto.SC_SUBS_NOTICE_BET notice)
+    {
+        mLogicSeq = notice.logicSeq;
+        BackToNull(true);
+        mGame14PlayerArray[notice.charId].SetLeftTime(true, notice.totalTime, notice.restTime);
+        if (notice.charId == mCurSitNum)
+        {
+            cardManager.MyHandCardIsNotPass(notice.canPass, notice.leftCards, notice.leftType, notice.mustCard);
+            cardManager.GameStar(notice.restTime, notice.totalTime);
+        }
+    }
+
+    /// <summary>
+    /// A chair played or passed: its seat shows the cards or the pass, and the player's own play
+    /// leaves his hand.
+    /// </summary>
+    private void ProcessSendBet(Big2Proto.SC_SUBS_SEND_BET bet)
+    {
+        mLogicSeq = bet.logicSeq;
+        Game14.UIGame14Player seat = mGame14PlayerArray[bet.charId];
+        seat.SetLeftTime(false);
+        bool mine = bet.charId == mCurSitNum;
+        if (bet.betType == Big2Proto.enTPBetState.enTPBetState_PLAY)
+        {
+            seat.SetPlayerPlayCard(bet.cardList, bet.leftCardNum);
+            if (mine)
+            {
+                cardManager.OnPlayCards(false, bet.cardList, bet.leftCardNum);
+            }
+        }
+        else
+        {
+            seat.SetPass(true);
+            if (mine)
+            {
+                cardManager.MyHandCardIfIsPassOne(true);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The round's end: each seat shows its gain or loss and chips, the player's cards left are
+    /// shown, and the result page lists everyone.
+    /// </summary>
+    private void ProcessCompCards(Big2Proto.SC_SUBS_COMP_CARDS_RES result)
+    {
+        mLogicSeq = result.logicSeq;
+        BackToNull(true);
+        int myLeft = 0;
+        foreach (Big2Proto.CmpPlayer player in result.cmpPlayerList)
+        {
+            mGame14PlayerArray[player.CharId].SetGoldChange((int)player.winJetton, (int)player.totalJetton);
+            if (player.CharId == mCurSitNum)
+            {
+                myLeft = player.leftCards.Length;
+                cardManager.OnGameWinOrLost(player.winJetton > 0, player.leftCards, myLeft);
+                cardManager.SetMyBet((int)player.winJetton, (int)player.totalJetton);
+            }
+        }
+        GameObject page = mn.baw(mn.uy, mr.xh);
+        if (page != null)
+        {
+            page.GetComponent<UIGame14Result>().initData(result.cmpPlayerList, RenteZo<LobbyManager>.GetInstance().RoomEnterBody(), result.banker, myLeft);
+        }
     }
 
     /// <summary>
@@ -213,12 +473,11 @@ public class UIGame14Root : MonoBehaviour
     }
 
     /// <summary>
-    /// The seat tween of a player standing up has ended: the local player is no longer seated.
+    /// A seat's played cards have landed: as after the player's own, his buttons are rated again.
     /// </summary>
     public void SitDownForDown()
     {
-        mIsSitDown = false;
-        mCurSitNum = -1;
+        AutoPlayOrCancel();
     }
 
     /// <summary>

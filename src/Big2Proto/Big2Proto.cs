@@ -69,6 +69,14 @@ namespace Big2Proto
         public string playerid;
         public string nickName;
         public long winJetton;
+        /// <summary>
+        /// The chips at the table after the round.
+        /// </summary>
+        public long totalJetton;
+        /// <summary>
+        /// The cards still in hand when the round ended; empty for the winner.
+        /// </summary>
+        public int[] leftCards;
     }
 
     [Serializable]
@@ -77,28 +85,58 @@ namespace Big2Proto
         public int logicSeq;
     }
 
+    /// <summary>
+    /// Whose turn it is (charId) and what the chair has to beat: the last play's cards, type and,
+    /// on the round's first turn, the card it must hold (mustCard, negative for none); with nothing
+    /// to beat leftType is CT_INVALID and the chair leads. Times are in milliseconds.
+    /// </summary>
     [Serializable]
     public class SC_SUBS_NOTICE_BET
     {
         public int logicSeq;
+        public int charId;
+        public bool canPass;
+        public int[] leftCards;
+        public enCTCardType leftType;
+        public int mustCard;
+        public int totalTime;
+        public int restTime;
     }
 
+    /// <summary>
+    /// A chair's play or pass, as the client sent it (betType, playCardType, cardList), with the
+    /// cards it has left.
+    /// </summary>
     [Serializable]
     public class SC_SUBS_SEND_BET
     {
         public int logicSeq;
+        public int charId;
+        public enTPBetState betType;
+        public enCTCardType playCardType;
+        public int[] cardList;
+        public int leftCardNum;
     }
 
+    /// <summary>
+    /// The deal: each chair in the round with its card count; holeCards only in the receiver's own.
+    /// </summary>
     [Serializable]
     public class SC_SUBS_SEND_HAND_CARD
     {
         public int logicSeq;
+        public ChairStatus[] chairStatusList;
     }
 
+    /// <summary>
+    /// The round's end: each player's result; banker is the chair that led the round.
+    /// </summary>
     [Serializable]
     public class SC_SUBS_COMP_CARDS_RES
     {
         public int logicSeq;
+        public CmpPlayer[] cmpPlayerList;
+        public int banker;
     }
 
     [Serializable]

@@ -95,6 +95,12 @@ namespace GameServer
         public static readonly HashSet<string> TakeInToBalance = new HashSet<string>();
 
         /// <summary>
+        /// gameid -> the least take-in in small stakes, for a game whose buy-in page reckons it so;
+        /// without one it is 20 big blinds.
+        /// </summary>
+        public static readonly Dictionary<string, int> MinSmallStakes = new Dictionary<string, int>();
+
+        /// <summary>
         /// gameid -> after the player sits.
         /// </summary>
         public static readonly Dictionary<string, Action<Session, Room>> Seated = new Dictionary<string, Action<Session, Room>>();
@@ -174,7 +180,7 @@ namespace GameServer
                     room.RoomType = roomType;
                     room.Small = big / 2;
                     room.Big = big;
-                    room.Min = big * 20L;
+                    room.Min = MinSmallStakes.ContainsKey(gameId) ? MinSmallStakes[gameId] * (long)room.Small : big * 20L;
                     room.Max = big * 200L;
                     room.Chairs = new Account[chairs];
                     room.Jettons = new long[chairs];

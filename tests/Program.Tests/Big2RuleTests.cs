@@ -86,5 +86,31 @@ namespace Program.Tests
         {
             Assert.True(Beats(new[] { D + 3 }, NC_CardType.single, NC_CardType.zero));
         }
+
+        /// <summary>
+        /// The round's first play must hold the card the turn asks for, given in the hand's form
+        /// (suit * 100 + rank: 103 is the first block's 3).
+        /// </summary>
+        [Fact]
+        public void TheFirstPlayMustHoldTheCardAskedFor()
+        {
+            Assert.True(Leads(new[] { D + 3 }, NC_CardType.single, 103));
+            Assert.True(Leads(new[] { D + 3, C + 3 }, NC_CardType.pair, 103));
+            Assert.False(Leads(new[] { C + 3 }, NC_CardType.single, 103));
+            Assert.False(Leads(new[] { D + 4, C + 4 }, NC_CardType.pair, 103));
+        }
+
+        private static bool Leads(int[] hand, NC_CardType type, int mustCard)
+        {
+            CardDataManager cards = new GameObject("cards").AddComponent<CardDataManager>();
+            cards.SetHandCards(new List<int>(hand));
+            for (int i = 0; i < hand.Length; i++)
+            {
+                cards.cardIndex.Add(i);
+            }
+            cards.handCType = type;
+            cards.PlayJudgment(NC_CardType.zero, new List<int>(), mustCard);
+            return cards.isOutOfLastCard;
+        }
     }
 }

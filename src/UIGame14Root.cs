@@ -121,7 +121,7 @@ public class UIGame14Root : MonoBehaviour
             SetSeat(chair, member, false);
         }
         Big2Proto.FixRoomBig2Info info = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info>(enter.roomInfo.fixRoomPrivate);
-        if (mIsSitDown && info.gameStatus != null && info.gameStatus.chairStatusList != null)
+        if (mIsSitDown)
         {
             UpdateGameStatus(LoginManager.GetInstance().GetAccountBaseInfo(), info.gameStatus);
         }

@@ -2,7 +2,7 @@
 // assembly, opens the first scene ("Boot", whose root carries the Boot component, see Resources/Views.txt)
 // and runs the player loop. Commands come on standard input, one a line:
 //     screen              print the visible texts, input fields and buttons by hierarchy path
-//     click PATH          click the button (or toggle) at PATH
+//     click PATH          click the button (or toggle) at PATH (the rest of the line, spaces and all)
 //     type PATH TEXT      type TEXT into the input field at PATH
 //     wait SECONDS        run the player loop for SECONDS of game time
 //     quit                end
@@ -37,7 +37,7 @@ internal static class Start
                         Console.Write(ScreenText.Dump());
                         break;
                     case "click":
-                        ScreenText.Click(words[1]);
+                        ScreenText.Click(line.Trim().Substring(words[0].Length).Trim());
                         break;
                     case "type":
                         ScreenText.Type(words[1], words.Length > 2 ? words[2] : "");

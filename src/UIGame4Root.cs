@@ -34,6 +34,7 @@ public class UIGame4Root : MonoBehaviour
     [SerializeField] private Text mPotText;                         //底池
     [SerializeField] private Button mBackButton;
     [SerializeField] private UIGameResultControl mGameResultControl;
+    [SerializeField] private UIGame4BuyJackpot mGame4BuyJackpot;
 
     private int mLogicSeq;
     private int mSmallBlind = 0;
@@ -168,7 +169,7 @@ public class UIGame4Root : MonoBehaviour
 
     /// <summary>
     /// Seats are shown by chair. A seated player sees the others as players and empty seats as
-    /// invites; a watcher sees the sit-down buttons.
+    /// invites; a watcher sees the sit-down buttons. The jackpot panel gets the room's three buys.
     /// </summary>
     void LoadRoomInfo()
     {
@@ -177,6 +178,8 @@ public class UIGame4Root : MonoBehaviour
         {
             return;
         }
+        FixRoomTexasInfo texasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(enter.roomInfo.fixRoomPrivate);
+        mGame4BuyJackpot.SetBuyText(texasInfo.buyjackpot1, texasInfo.buyjackpot2, texasInfo.buyjackpot3);
         enPlayerMode mode = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex() >= 0 ? enPlayerMode.enPlayerMode_Game : enPlayerMode.enPlayerMode_Watch;
         for (int chair = 0; chair < mGame4PlayerArray.Length; chair++)
         {
@@ -479,8 +482,12 @@ public class UIGame4Root : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The hand is over: the jackpot bought for it is spent, so the panel's choice is cleared.
+    /// </summary>
     void OnResultEnd()
     {
+        mGame4BuyJackpot.Init();
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
             mGame4PlayerArray[i].ClearTurnChip();

@@ -157,6 +157,12 @@ namespace ClientProto
     [Serializable]
     public class FixRoomTexasInfo
     {
+        public int buyjackpot1;
+
+        public int buyjackpot2;
+
+        public int buyjackpot3;
+
         public int fourKindTimes;
 
         public int fullHouseTimes;

@@ -1,4 +1,4 @@
-// The stand-in game server, not the real one: Texas Hold'em (game 4): a hand at each table, its bets in turn, the showdown, the jackpot buy and the is-online check.
+// The stand-in game server, not the real one: Texas Hold'em (game 4): a hand at each table, its bets in turn, the showdown, the jackpot buy and its win, and the is-online check.
 using System;
 using System.Collections.Generic;
 using ClientProto;
@@ -20,13 +20,41 @@ namespace GameServer
     /// </summary>
     public sealed class TexasHandlers : TurnBetting
     {
+        /// <summary>
+        /// The jackpot's multiples of the jackpot bought, for the hand types 10 (royal flush), 9
+        /// (straight flush), 8 (four of a kind) and 7 (full house): the lobby jackpot page's tabs
+        /// 1 to 4.
+        /// </summary>
+        private static readonly int[] JackpotTimes = { 100, 50, 20, 10 };
+
         private TexasHandlers() : base("4", nextHandMilliseconds: 15000, firstButton: -1, lastStreet: 3)
         {
         }
 
         public static void Register()
         {
-            new TexasHandlers().RegisterBetting();
+            TexasHandlers texas = new TexasHandlers();
+            texas.RegisterBetting();
+            RoomHandlers.RoomPrivate[texas.GameId] = RoomPrivate;
+        }
+
+        /// <summary>
+        /// The room's settings for the enter reply: the take-in range, the three jackpot buys (one,
+        /// two and five small blinds) and the jackpot's multiples.
+        /// </summary>
+        private static string RoomPrivate(Room room)
+        {
+            FixRoomTexasInfo info = new FixRoomTexasInfo();
+            info.minGold = room.Min;
+            info.maxGold = room.Max;
+            info.buyjackpot1 = room.Small;
+            info.buyjackpot2 = room.Small * 2;
+            info.buyjackpot3 = room.Small * 5;
+            info.royalFlushTimes = JackpotTimes[0];
+            info.straightFlushTimes = JackpotTimes[1];
+            info.fourKindTimes = JackpotTimes[2];
+            info.fullHouseTimes = JackpotTimes[3];
+            return JsonUtility.ToJson(info);
         }
 
         /// <summary>
@@ -191,9 +219,38 @@ namespace GameServer
             SC_SUBS_COMP_CARDS_RES result = new SC_SUBS_COMP_CARDS_RES();
             result.GameResult = new[] { potRes };
             result.AllPlayerCmpRes = all.ToArray();
-            result.AllJackpotWinRes = new JackpotRes[0];
+            result.AllJackpotWinRes = JackpotWins(room, hand, shown, score).ToArray();
             result.logicSeq = ++room.LogicSeq;
             room.SendGame(5, result);
+        }
+
+        /// <summary>
+        /// A player still in at a shown showdown, who bought the jackpot and holds a full house or
+        /// better, wins the jackpot bought times its multiple, as far as the jackpot goes, into the
+        /// balance. The jackpot bought by the players of the hand is spent with it.
+        /// </summary>
+        private List<JackpotRes> JackpotWins(Room room, Hand hand, bool shown, long[] score)
+        {
+            List<JackpotRes> wins = new List<JackpotRes>();
+            for (int i = 0; i < hand.In.Length; i++)
+            {
+                int bought;
+                if (!hand.Started[i] || room.Chairs[i] == null || !hand.Jackpot.TryGetValue(room.Chairs[i], out bought))
+                {
+                    continue;
+                }
+                hand.Jackpot.Remove(room.Chairs[i]);
+                int type = (int)(score[i] >> 40);
+                if (hand.In[i] && shown && type >= 7)
+                {
+                    int win = (int)Math.Min((long)bought * JackpotTimes[10 - type], LobbyHandlers.Jackpot);
+                    LobbyHandlers.Jackpot -= win;
+                    room.Chairs[i].Coin += win;
+                    LobbyHandlers.JackpotWon(GameId, 11 - type, room.Chairs[i], int.Parse(room.Id), win);
+                    wins.Add(new JackpotRes { CharId = i, winJetton = win });
+                }
+            }
+            return wins;
         }
 
         protected override string History(Room room, Hand hand, int self, long[] won, int[] keyCards)
@@ -343,7 +400,8 @@ namespace GameServer
 
         /// <summary>
         /// The player adds the amount to the shared jackpot, from the balance and table chips (0 buys
-        /// none); it is refused above the table chips.
+        /// none); it is refused above the table chips. It holds for the player's hand in play, else
+        /// the next.
         /// </summary>
         protected override void BuyJackpot(Session session, string json)
         {
@@ -358,6 +416,8 @@ namespace GameServer
                 room.Jettons[chair] -= request.jackpotVal;
                 session.Account.Coin -= request.jackpotVal;
                 LobbyHandlers.Jackpot += request.jackpotVal;
+                Hand hand = HandOf(room);
+                hand.Jackpot[session.Account] = (hand.Jackpot.ContainsKey(session.Account) ? hand.Jackpot[session.Account] : 0) + request.jackpotVal;
             }
             session.SendGame(GameId, 6, reply);
         }

@@ -10,6 +10,7 @@ namespace Program.Tests
     /// plays a hand against the stand-in players, checking or calling each turn. The showdown shows
     /// the best hand's cards on the result page and names the player's hand; back in the lobby the
     /// balance has moved by the hand. Quick seat from the room page seats the player at a table.
+    /// The table's jackpot panel buys the jackpot with one of the room's three amounts.
     /// </summary>
     [Collection("Client")]
     public class TexasJobTests
@@ -48,6 +49,17 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("/mUIGame4PlayerPokerGame/mNickName  Text \"texas2\"", 10), ClientRun.Screen());
         }
 
+        [Fact]
+        public void JackpotBoughtAtTheTable()
+        {
+            Login("texas3");
+            SitDown("texas3");
+            Assert.Contains("UIGame4Root/mGame4BuyJackpot/m2000Text  Text \"500\"", ClientRun.Screen());
+            ClientRun.Click("UIGame4Root/mGame4BuyJackpot/m2000Button");
+            string tip = string.Format(LocManager.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_1), 500);
+            Assert.True(ClientRun.WaitFor("TipsPageVertical/mContentText  Text \"" + tip + "\"", 5), ClientRun.Screen());
+        }
+
         /// <summary>
         /// Logs in a new account and opens the Texas room page from the lobby's game item 4.
         /// </summary>
@@ -75,19 +87,7 @@ namespace Program.Tests
         /// </summary>
         internal static int PlayHand(string name)
         {
-            ClientRun.Click("RoomPageVertical/201/mRoomPageItemButton");
-            Assert.True(ClientRun.WaitFor("UIGame4Root/mBackButton  Button", 10), ClientRun.Screen());
-            int seat = 0;
-            while (ClientRun.Screen().Contains("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerWatch/mNickName  Text \"Guest"))
-            {
-                seat++;
-            }
-            ClientRun.Click("mGame4PlayerArray/" + seat + "/mSitdownButton");
-            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
-            // The page listens to its buttons from its Start, a frame after it shows.
-            PlayerLoop.RunFor(1);
-            ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
-            Assert.True(ClientRun.WaitFor("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerGame/mNickName  Text \"" + name + "\"", 10), ClientRun.Screen());
+            int seat = SitDown(name);
             // Check when nothing is to call, else call, until the showdown.
             Assert.True(PlayerLoop.RunUntil(() =>
             {
@@ -102,6 +102,28 @@ namespace Program.Tests
                 }
                 return screen.Contains("Game4ResultPage/mResultItemArray/");
             }, 60), ClientRun.Screen());
+            return seat;
+        }
+
+        /// <summary>
+        /// From the room page, sits at the first table's first free seat with the chips the
+        /// take-coin page offers; returns the seat.
+        /// </summary>
+        internal static int SitDown(string name)
+        {
+            ClientRun.Click("RoomPageVertical/201/mRoomPageItemButton");
+            Assert.True(ClientRun.WaitFor("UIGame4Root/mBackButton  Button", 10), ClientRun.Screen());
+            int seat = 0;
+            while (ClientRun.Screen().Contains("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerWatch/mNickName  Text \"Guest"))
+            {
+                seat++;
+            }
+            ClientRun.Click("mGame4PlayerArray/" + seat + "/mSitdownButton");
+            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
+            // The page listens to its buttons from its Start, a frame after it shows.
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
+            Assert.True(ClientRun.WaitFor("mGame4PlayerArray/" + seat + "/mUIGame4PlayerPokerGame/mNickName  Text \"" + name + "\"", 10), ClientRun.Screen());
             return seat;
         }
 

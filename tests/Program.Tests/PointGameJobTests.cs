@@ -16,7 +16,8 @@ namespace Program.Tests
     /// on it shows it to the table), and at the showdown the player's tiles show their two pair totals and the chips
     /// the pot paid. Having bought the jackpot's middle amount and been dealt four doubles (a twin series), the player
     /// sees the jackpot win page with the jackpot bought times its multiple, and the table's history page lists the
-    /// round with its stake and the jackpot bought.
+    /// round with its stake and the jackpot bought. The table's back page takes the player back to the
+    /// lobby, which shows the balance after the round.
     /// </summary>
     [Collection("Client")]
     public class PointGameJobTests
@@ -24,40 +25,10 @@ namespace Program.Tests
         [Fact]
         public void HallTableAndARoundToTheShowdownPaysThePot()
         {
-            string config = Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "NGameConfig.txt");
-            string views = Path.Combine(AppContext.BaseDirectory, "Resources", "Views.txt");
-            string configText = File.ReadAllText(config);
-            string viewsText = File.ReadAllText(views);
-            FieldInfo table = typeof(GameObject).Assembly.GetType("UnityEngine.Views").GetField("s_Table", BindingFlags.Static | BindingFlags.NonPublic);
-            try
+            WithPointGame(() =>
             {
-                File.WriteAllText(config, configText.Replace("]}", "],\"point_game\":true}"));
-                File.WriteAllText(views, string.Join("\n", Array.ConvertAll(viewsText.Split('\n'),
-                    line => line.StartsWith("5:") ? "Game5:" + line.Substring(2) : line.StartsWith("Point5:") ? line.Substring(5) : line)));
-                table.SetValue(null, null);
                 server::GameServer.DominoHandlers.PlayerTiles = new[] { 0, 11, 22, 33 };
-
-                ClientRun.Login("point1");
-                // A tap on the item brings it to the carousel's centre; a tap there opens the hall.
-                Assert.True(PlayerLoop.RunUntil(() =>
-                {
-                    ClientRun.Click("GameList/5");
-                    PlayerLoop.RunFor(1);
-                    return ClientRun.Screen().Contains("PointGameRoomPage/mItemCache/201/mIndexText  Text \"201\"");
-                }, 10), ClientRun.Screen());
-                ClientRun.Click("PointGameRoomPage/mItemCache/201/mRoomPageItemButton");
-                // The table shows the room it opened and its stake.
-                Assert.True(ClientRun.WaitFor("RootForPointGame/mChipsText  Text \"100\"", 10), ClientRun.Screen());
-                Assert.Matches("RootForPointGame/mTypeText  Text \".* 201\"", ClientRun.Screen());
-                // The player looks on from chair 0's side, so seat N is chair N: a free one is taken.
-                server::GameServer.Account account = server::GameServer.Accounts.Find("point1");
-                int chair = Array.IndexOf(server::GameServer.RoomHandlers.RoomOf(account).Chairs, null);
-                ClientRun.Click("RootForPointGame/mGame4PlayerArray/Seat " + chair + "/mSitdownButton");
-                Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
-                PlayerLoop.RunFor(1);
-                ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
-                // Seated, the stand-in deals and takes the room's stake (100) from the chips taken in.
-                Assert.True(ClientRun.WaitFor("/m_UIChipsText  Text \"" + mp.bds(40000 - 100) + "\"", 15), ClientRun.Screen());
+                server::GameServer.Account account = SitAtTable("point1");
                 ClientRun.Click("RootForPointGame/mGame4BuyJackpot/m1000Button");
                 Assert.True(ClientRun.WaitFor("TipsPageVertical/mContentText  Text \"EN KEY_GAME5_BUY_JACKPOT_TIPS_1 200\"", 10), ClientRun.Screen());
                 // The twin series' multiple (50) of the jackpot bought, as far as the jackpot goes.
@@ -110,6 +81,44 @@ namespace Program.Tests
                 ClientRun.Click("DyUIRoot/m_PointGameHistoryPagePrefab/mCloseButton");
                 // The jackpot win page counts up to the jackpot won (the second of its two texts is the 3-D page's).
                 Assert.True(ClientRun.WaitFor("Game5WinJackpotPage/mContentText[1]  Text \"" + jackpotWin + "\"", 15), ClientRun.Screen());
+            });
+        }
+
+        [Fact]
+        public void BackPageLeavesTheTableForTheLobby()
+        {
+            WithPointGame(() =>
+            {
+                server::GameServer.Account account = SitAtTable("point2");
+                ClientRun.Click("RootForPointGame/mBackButton");
+                Assert.True(ClientRun.WaitFor("m_PointGamePagePrefab/mBackToRoomButton  Button", 10), ClientRun.Screen());
+                ClientRun.Click("DyUIRoot/m_PointGamePagePrefab/mBackToRoomButton");
+                Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
+                ClientRun.Click("MessageBoxPageVertical/mOkButton");
+                // Back in the lobby (on the hall) the balance is the account's after the stake taken.
+                Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(account.Coin) + "\"", 15), ClientRun.Screen());
+                Assert.True(account.Coin < 100000);
+            });
+        }
+
+        /// <summary>
+        /// Runs the job with point_game on: the config line and the view table's scene 5 (its "Point5"
+        /// lines) are switched for the run and restored after.
+        /// </summary>
+        private static void WithPointGame(Action job)
+        {
+            string config = Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "NGameConfig.txt");
+            string views = Path.Combine(AppContext.BaseDirectory, "Resources", "Views.txt");
+            string configText = File.ReadAllText(config);
+            string viewsText = File.ReadAllText(views);
+            FieldInfo table = typeof(GameObject).Assembly.GetType("UnityEngine.Views").GetField("s_Table", BindingFlags.Static | BindingFlags.NonPublic);
+            try
+            {
+                File.WriteAllText(config, configText.Replace("]}", "],\"point_game\":true}"));
+                File.WriteAllText(views, string.Join("\n", Array.ConvertAll(viewsText.Split('\n'),
+                    line => line.StartsWith("5:") ? "Game5:" + line.Substring(2) : line.StartsWith("Point5:") ? line.Substring(5) : line)));
+                table.SetValue(null, null);
+                job();
             }
             finally
             {
@@ -118,6 +127,36 @@ namespace Program.Tests
                 File.WriteAllText(views, viewsText);
                 table.SetValue(null, null);
             }
+        }
+
+        /// <summary>
+        /// Logs in as name and opens the hall from the lobby's game item 5, then the first room's 3-D table, and
+        /// sits at a free seat with the chips the take-coin page offers, until the stand-in has taken the stake.
+        /// </summary>
+        private static server::GameServer.Account SitAtTable(string name)
+        {
+            ClientRun.Login(name);
+            // A tap on the item brings it to the carousel's centre; a tap there opens the hall.
+            Assert.True(PlayerLoop.RunUntil(() =>
+            {
+                ClientRun.Click("GameList/5");
+                PlayerLoop.RunFor(1);
+                return ClientRun.Screen().Contains("PointGameRoomPage/mItemCache/201/mIndexText  Text \"201\"");
+            }, 10), ClientRun.Screen());
+            ClientRun.Click("PointGameRoomPage/mItemCache/201/mRoomPageItemButton");
+            // The table shows the room it opened and its stake.
+            Assert.True(ClientRun.WaitFor("RootForPointGame/mChipsText  Text \"100\"", 10), ClientRun.Screen());
+            Assert.Matches("RootForPointGame/mTypeText  Text \".* 201\"", ClientRun.Screen());
+            // The player looks on from chair 0's side, so seat N is chair N: a free one is taken.
+            server::GameServer.Account account = server::GameServer.Accounts.Find(name);
+            int chair = Array.IndexOf(server::GameServer.RoomHandlers.RoomOf(account).Chairs, null);
+            ClientRun.Click("RootForPointGame/mGame4PlayerArray/Seat " + chair + "/mSitdownButton");
+            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
+            // Seated, the stand-in deals and takes the room's stake (100) from the chips taken in.
+            Assert.True(ClientRun.WaitFor("/m_UIChipsText  Text \"" + mp.bds(40000 - 100) + "\"", 15), ClientRun.Screen());
+            return account;
         }
     }
 }

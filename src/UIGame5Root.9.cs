@@ -491,7 +491,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             return;
         }
-        var page = mn.bax(mn.tk, false);
+        var page = mn.bax(mn.tf, false);
         if (page != null)
         {
             var ugbps = page.GetComponent<UIGame5JackpotPage>();

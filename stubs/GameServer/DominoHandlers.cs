@@ -115,12 +115,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The pot so far; the chips in front of the seats go into it.
+        /// The pot so far; the chips in front of the seats go into it. The client draws each pot of
+        /// potShow but its last entry, the one the chips fly to next: the pot, then none.
         /// </summary>
         protected override void SendPot(Room room, Hand hand)
         {
             long[] pot = { Pot(hand) };
-            room.SendGame(12, new SC_SUBS_UPDATE_POTLIST { potList = pot, potShow = pot, logicSeq = ++room.LogicSeq });
+            room.SendGame(12, new SC_SUBS_UPDATE_POTLIST { potList = pot, potShow = new[] { Pot(hand), 0L }, logicSeq = ++room.LogicSeq });
         }
 
         /// <summary>

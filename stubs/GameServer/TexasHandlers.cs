@@ -265,8 +265,8 @@ namespace GameServer
             history.Button = hand.Button;
             history.ShowKeyCard = keyCards;
             history.publicCardList = hand.Board.ToArray();
-            history.smallBlind = room.Small;
-            history.bigBlind = room.Big;
+            history.smallBlindCount = room.Small;
+            history.bigBlindCount = room.Big;
             List<hisMemberInfo> members = new List<hisMemberInfo>();
             for (int i = 0; i < hand.Started.Length; i++)
             {

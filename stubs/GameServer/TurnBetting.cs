@@ -586,7 +586,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A player who stands up or leaves folds the hand in play.
+        /// A player who stands up or leaves folds the hand in play, and loses what it took from
+        /// them, with the jackpot bought for it; the chair plays no more part in the hand.
         /// </summary>
         private void Left(Session session, Room room)
         {
@@ -597,6 +598,12 @@ namespace GameServer
             }
             for (int i = 0; i < hand.In.Length; i++)
             {
+                if (hand.Started[i] && room.Chairs[i] == null)
+                {
+                    session.Account.RecordRound(GameId, room.Id, hand.TotalBet[i], 0);
+                    hand.Jackpot.Remove(session.Account);
+                    hand.Started[i] = false;
+                }
                 if (hand.In[i] && room.Chairs[i] == null)
                 {
                     hand.In[i] = false;

@@ -43,6 +43,7 @@ public class UIGame14Root : MonoBehaviour
     [SerializeField] private Sprite[] mEmotionSprites;
     [SerializeField] private Transform[] mSitPos;
     [SerializeField] private Transform[] mSitPosS;
+    [SerializeField] private Button mMenuButton;
 
     private int mLogicSeq;
     private bool mChatSelected = true;
@@ -63,7 +64,7 @@ public class UIGame14Root : MonoBehaviour
     /// <summary>
     /// Each seat takes its chair number: seat i is chair i. The table is drawn from the room
     /// entered, and follows the round (event 9), players sitting down (12) and standing up (13),
-    /// and the room entered again (14).
+    /// and the room entered again (14). Leaving it goes back to the Big2 room page.
     /// </summary>
     private void Start()
     {
@@ -71,6 +72,8 @@ public class UIGame14Root : MonoBehaviour
         {
             mGame14PlayerArray[i].InitData(i);
         }
+        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Big2);
+        mMenuButton.onClick.AddListener(OnClickMenu);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleBig2Logic);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
         RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, OnStandup);
@@ -179,7 +182,8 @@ public class UIGame14Root : MonoBehaviour
 
     /// <summary>
     /// A player stood up: the member leaves the room's list and the seat is emptied; when it is
-    /// this player, his hand is cleared and the table drawn again for watching.
+    /// this player, his hand is cleared, the table drawn again for watching and his balance asked
+    /// for again, as the round has changed it, so a seat's buy-in offers what he has.
     /// </summary>
     private void OnStandup(int eventId, object data)
     {
@@ -191,10 +195,24 @@ public class UIGame14Root : MonoBehaviour
         {
             cardManager.OnPlayerStartEndGame();
             LoadRoomInfo();
+            RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
         }
         else
         {
             SetSeat(chair, null, false);
+        }
+    }
+
+    /// <summary>
+    /// The menu button opens the options page: stand up or sit down, the rules, back to the room.
+    /// </summary>
+    private void OnClickMenu()
+    {
+        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        GameObject page = mn.baw(mn.us, mr.xh);
+        if (page != null)
+        {
+            page.GetComponent<UIGame14Options>().RefreshSeatStateAndSlideIn();
         }
     }
 

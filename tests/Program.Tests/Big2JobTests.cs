@@ -13,7 +13,8 @@ namespace Program.Tests
     /// stakes of the table (3,700 at the first tier), to which a take-in typed below it is raised.
     /// Seated, the player plays a round against the stand-in players, on each turn the hint's
     /// cards or a pass, until a hand is empty: the result page lists his gain or loss, and his
-    /// chips at the table follow it.
+    /// chips at the table follow it. The table's menu, back to the room and OK take him back to the
+    /// Big2 room page with his balance.
     /// </summary>
     [Collection("Client")]
     public class Big2JobTests
@@ -96,6 +97,14 @@ namespace Program.Tests
             Assert.True(PlayerLoop.RunUntil(() => RowShows("big2round", mp.bds(won)), 5), ClientRun.Screen());
             Assert.True(ClientRun.WaitFor("UIGame14Root/cardManager/stakes  Text \"" + mp.bds(3700 + won) + "\"", 5), ClientRun.Screen());
             Assert.Equal(100000 + won, round.CoinAfter);
+
+            ClientRun.Click("UIGame14Root/mMenuButton");
+            Assert.True(ClientRun.WaitFor("DyUIRoot/Game14Options/mBackToRoomButton  Button", 5), ClientRun.Screen());
+            ClientRun.Click("DyUIRoot/Game14Options/mBackToRoomButton");
+            Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 5), ClientRun.Screen());
+            ClientRun.Click("DyUIRoot/MessageBoxPageVertical/mOkButton");
+            Assert.True(ClientRun.WaitFor("Big2RoomPage/201[0]/mBlindText  Text \"200\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000 + won) + "\"", 5), ClientRun.Screen());
         }
 
         /// <summary>

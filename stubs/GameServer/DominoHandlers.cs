@@ -91,6 +91,12 @@ namespace GameServer
             start.button = hand.Button;
             start.logicSeq = ++room.LogicSeq;
             room.SendGame(7, start);
+            // The client marks the seats in the hand playing from the room's state, which it reads
+            // anew from a room-enter it is sent again.
+            foreach (Session session in room.Sessions.ToArray())
+            {
+                RoomHandlers.EnterRoom(session, room, false);
+            }
             SendPot(room, hand);
 
             if (PlayerTiles != null)
@@ -368,6 +374,9 @@ namespace GameServer
             Hand hand = HandOf(room);
             info.gameStatus = new SC_SUBS_GAME_STATUS();
             info.gameStatus.gameUniqueId = hand.UniqueId;
+            // A hand in play (2) at its deal (1): the client takes each player's tiles as they are sent.
+            info.gameStatus.gameStatus = hand.Running ? 2 : 0;
+            info.gameStatus.gamePlayingStatus = hand.Running ? 1 : 0;
             info.gameStatus.logicSeq = room.LogicSeq;
             info.gameStatus.button = hand.Button;
             info.gameStatus.curOpChair = hand.Current;

@@ -364,7 +364,7 @@ namespace GameServer
         /// <summary>
         /// Puts the session in the room (out of any other) and answers with the room and its members.
         /// </summary>
-        private static void EnterRoom(Session session, Room room, bool reconnect)
+        internal static void EnterRoom(Session session, Room room, bool reconnect)
         {
             Room old = RoomOf(session.Account);
             if (old != null && old != room)

@@ -41,16 +41,16 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("UIGame5Root/mBackButton  Button", 10), ClientRun.Screen());
 
             int seat = 0;
-            while (ClientRun.Screen().Contains("Seat " + seat + "/mUIGame4PlayerPokerWatch/mNickName  Text \"Guest"))
+            while (ClientRun.Screen().Contains("PlayerInfo_0 (" + seat + ")/mUIGame4PlayerPokerWatch/mNickName  Text \"Guest"))
             {
                 seat++;
             }
-            ClientRun.Click("mGame4PlayerArray/Seat " + seat + "/mSitdownButton");
+            ClientRun.Click("mGame4PlayerArray/PlayerInfo_0 (" + seat + ")/mSitdownButton");
             Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
             PlayerLoop.RunFor(1);
             ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
             // Seated, the table turns so that the player's own seat comes first.
-            Assert.True(ClientRun.WaitFor("/mUIGame4PlayerPokerGame/mNickName  Text \"domino1\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("/PokerGame/mNickName  Text \"domino1\"", 10), ClientRun.Screen());
             ClientRun.Click("mGame4BuyJackpot/m1000Button");
             Assert.True(ClientRun.WaitFor("TipsPageVertical/mContentText  Text \"EN KEY_GAME5_BUY_JACKPOT_TIPS_1 200\"", 10), ClientRun.Screen());
 

@@ -981,6 +981,15 @@ namespace CyroZo
                 }
                 yield return null;
             }
+            // The board shows the won level's cards and its pool, then the common game comes back
+            // with the balance the last card's answer carried.
+            m_JackpotScp.HighlightWinCards();
+            m_JackpotScp.ShowWin();
+            m_GameTextScp.ShowMiniGameBonusText(endScore);
+            yield return new WaitForSeconds(GameDelays.JackpotAnimationStayTime);
+            m_JackpotScp.StopEffects();
+            m_PlayerInfoScp.ApplyServerChips(true);
+            SetGameState(GameState.enGameState_In_CommonGame);
         }
 
         /// <summary>

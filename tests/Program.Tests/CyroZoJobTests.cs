@@ -11,26 +11,27 @@ namespace Program.Tests
     /// The Five Dragons job through the new client (CyroZo, five_dragon_new in the client's config):
     /// from the slot hub the Five Dragons item opens its room page, PLAY on a room opens the game;
     /// a spin takes the stake (1 a line on 30 lines), the reels land, and a won round shows its win
-    /// while the balance shows the stake taken and the win paid. The config line and the view
-    /// table's scene 17 (its "CyroZo17" lines) are switched for this run and restored after.
+    /// while the balance shows the stake taken and the win paid; the jackpot game pays the pool
+    /// of the level turned three times. The config line and the view table's scene 17 (its
+    /// "CyroZo17" lines) are switched for each run and restored after.
     /// </summary>
     [Collection("Client")]
     public class CyroZoJobTests
     {
         private const string Root = "CyroZo.UICyroZoRoot/";
 
-        [Fact]
-        public void ASpinLandsTheReelsAndPaysTheWin()
+        /// <summary>
+        /// With the client's config and scene 17 switched to the new client, logs in as user,
+        /// opens the Five Dragons room page's row (from 0) from the slot hub and runs play in the
+        /// game; the stand-in's jackpot and free spins are as play sets them.
+        /// </summary>
+        private static void InRoom(string user, int row, Action play)
         {
             string config = Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "NGameConfig.txt");
             string views = Path.Combine(AppContext.BaseDirectory, "Resources", "Views.txt");
             string configText = File.ReadAllText(config);
             string viewsText = File.ReadAllText(views);
             FieldInfo table = typeof(GameObject).Assembly.GetType("UnityEngine.Views").GetField("s_Table", BindingFlags.Static | BindingFlags.NonPublic);
-            // Neither the jackpot game nor free spins (whose start the stand-in does not answer as
-            // this client asks) interrupt the spins.
-            server::GameServer.FiveDragonsHandlers.JackpotOdds = 0;
-            server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 16;
             try
             {
                 File.WriteAllText(config, configText.Replace("]}", "],\"five_dragon_new\":true}"));
@@ -38,22 +39,41 @@ namespace Program.Tests
                     line => line.StartsWith("17:") ? "Evrolia17:" + line.Substring(3) : line.StartsWith("CyroZo17:") ? line.Substring(6) : line)));
                 table.SetValue(null, null);
 
-                ClientRun.Login("cyrozo1");
+                ClientRun.Login(user);
                 Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
                 for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/17  Clickable", 2); tap++)
                 {
                     ClientRun.Click("GameList/17");
                 }
-                for (int tap = 0; tap < 3 && !ClientRun.WaitFor("UIRoomFiveDragonNewForVertical/2[0]/m_PlayBtnText  Text \"PLAY\"", 2); tap++)
+                for (int tap = 0; tap < 3 && !ClientRun.WaitFor("UIRoomFiveDragonNewForVertical/" + row + "[0]/m_PlayBtnText  Text \"PLAY\"", 2); tap++)
                 {
                     ClientRun.Click("m_DragonScroll/Viewport/Content/17");
                 }
-                // Rows 0 and 1 are the Evrolia client's job tests' rooms, which the stand-in keeps.
                 // A row's PLAY listens from its Start, the frame after the list shows it.
                 PlayerLoop.RunFor(1);
-                ClientRun.Click("UIRoomFiveDragonNewForVertical/2[0]/m_PlayButton");
+                ClientRun.Click("UIRoomFiveDragonNewForVertical/" + row + "[0]/m_PlayButton");
                 Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+                play();
+            }
+            finally
+            {
+                server::GameServer.FiveDragonsHandlers.JackpotOdds = 20;
+                server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 3;
+                File.WriteAllText(config, configText);
+                File.WriteAllText(views, viewsText);
+                table.SetValue(null, null);
+            }
+        }
 
+        [Fact]
+        public void ASpinLandsTheReelsAndPaysTheWin()
+        {
+            // Neither the jackpot game nor free spins interrupt the spins.
+            server::GameServer.FiveDragonsHandlers.JackpotOdds = 0;
+            server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 16;
+            // Rows 0 and 1 are the Evrolia client's job tests' rooms.
+            InRoom("cyrozo1", 2, () =>
+            {
                 // Spins until one wins, at most ten: each takes the stake at once; the win is paid
                 // once the reels have landed.
                 server::GameServer.Account account = server::GameServer.Accounts.Find("cyrozo1");
@@ -84,15 +104,45 @@ namespace Program.Tests
                     Assert.True(ClientRun.WaitFor(Root + "m_GameButtonScp/m_SpinButtonV  Button\n", 15), ClientRun.Screen());
                 }
                 Assert.Fail("no winning spin in ten");
-            }
-            finally
+            });
+        }
+
+        /// <summary>
+        /// The jackpot game, which a spin opens now and then (every spin, for this run): once the
+        /// reels land, the board of twelve cards shows; cards turned one by one until the third
+        /// of a jackpot level win that level's pool, which the jackpot's win text shows and the
+        /// balance takes.
+        /// </summary>
+        [Fact]
+        public void TheJackpotGamePaysThePoolOfTheLevelTurnedThreeTimes()
+        {
+            server::GameServer.FiveDragonsHandlers.JackpotOdds = 1;
+            server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 16;
+            InRoom("cyrozo2", 3, () =>
             {
-                server::GameServer.FiveDragonsHandlers.JackpotOdds = 20;
-                server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 3;
-                File.WriteAllText(config, configText);
-                File.WriteAllText(views, viewsText);
-                table.SetValue(null, null);
-            }
+                server::GameServer.Account account = server::GameServer.Accounts.Find("cyrozo2");
+                ClientRun.Click(Root + "m_GameButtonScp/m_SpinButtonV");
+                Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == 1, 5), ClientRun.Screen());
+                long balance = 100000 - 30 + account.Rounds[0].Win;
+                string board = Root + "m_JackpotRoot/m_JackpotScp/m_ItemRootV/";
+                Assert.True(ClientRun.WaitFor(board + "0  Button", 60), ClientRun.Screen());
+                // Each card is turned once the last card's answer is in; the paid pool is the
+                // round the jackpot game records.
+                PlayerLoop.RunFor(0.5f);
+                for (int card = 0; card < 24 && account.Rounds.Count == 1; card++)
+                {
+                    if (!ClientRun.Screen().Contains(board + card % 12 + "  Button"))
+                    {
+                        continue;
+                    }
+                    ClientRun.Click(board + card % 12);
+                    PlayerLoop.RunFor(0.5f);
+                }
+                Assert.Equal(2, account.Rounds.Count);
+                long win = account.Rounds[1].Win;
+                Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_JackpotWinValueTextV  Text \"" + mp.bds(win) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance + win) + "\"", 10), ClientRun.Screen());
+            });
         }
     }
 }

@@ -139,7 +139,24 @@ namespace CyroZo
             {
                 StopCoroutine(_freeGameWinCor);
             }
-            _freeGameWinCor = StartCoroutine(FreeGameWinRoutine());
+            _freeGameWinCor = StartCoroutine(FreeGameEndRoutine());
+        }
+
+        /// <summary>
+        /// The last free spin has landed: the free win board shows the free spins' total win, then
+        /// the common game comes back with the balance the last free spin carried.
+        /// </summary>
+        private IEnumerator FreeGameEndRoutine()
+        {
+            m_FreeWinRoot.SetActive(true);
+            if (m_FreeWinRootV != null)
+            {
+                m_FreeWinRootV.SetActive(true);
+            }
+            m_GameTextScp.ShowFreeGameTotalWinText(oj.bhsx(_lFreeGameTotalWin / GetRoomType()));
+            yield return new WaitForSeconds(GameDelays.DragonWinWaitReadExitTime);
+            m_PlayerInfoScp.ApplyServerChips(true);
+            SetGameState(GameState.enGameState_In_CommonGame);
         }
 
         void ResumeAuto(bool value)
@@ -491,6 +508,7 @@ namespace CyroZo
             m_GameTextScp.SetMainFreeGameTimeText(a.curFreeTimes, a.curTotalFreeTimes);
             m_GameTextScp.SetTotalWinText(oj.bhsx(_lFreeGameTotalWin / GetRoomType()));
             SetSelectedDragonName(a.SelectWildName);
+            _iFreeTimes = a.curTotalFreeTimes - a.curFreeTimes;
             _iFreeGameAllowTimes = a.rmaindSelectDragonTimes;
             _bOpenGamble = a.bOpenGamble;
         }
@@ -857,6 +875,7 @@ namespace CyroZo
             m_GameTextScp.SetMainFreeGameTimeText(msg.curFreeTimes, msg.curTotalFreeTimes);
             m_GameTextScp.SetTotalWinText(oj.bhsx(_lFreeGameTotalWin / GetRoomType()));
             SetSelectedDragonName(msg.SelectWildName);
+            _iFreeTimes = msg.curTotalFreeTimes - msg.curFreeTimes;
             _iFreeGameAllowTimes = msg.rmaindSelectDragonTimes;
 
             _bOpenGamble = msg.bOpenGamble;

@@ -1708,23 +1708,23 @@ namespace CyroZo {
                         sptName = _symbolToIconDataDic[symbol].mMainReel;
                         break;
                     case GameState.enGameState_In_SmallGame:
-                        if (UICyroZoRoot.GetInstance().GetRoomKey().Equals(oj.bvb[0]))
+                        if (UICyroZoRoot.GetInstance().GetDragonColor().Equals(oj.bvb[0]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mWolfExtra;
                         }
-                        else if (UICyroZoRoot.GetInstance().GetRoomKey().Equals(oj.bvb[1]))
+                        else if (UICyroZoRoot.GetInstance().GetDragonColor().Equals(oj.bvb[1]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mWolfRed;
                         }
-                        else if (UICyroZoRoot.GetInstance().GetRoomKey().Equals(oj.bvb[2]))
+                        else if (UICyroZoRoot.GetInstance().GetDragonColor().Equals(oj.bvb[2]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mTigerExtra;
                         }
-                        else if (UICyroZoRoot.GetInstance().GetRoomKey().Equals(oj.bvb[3]))
+                        else if (UICyroZoRoot.GetInstance().GetDragonColor().Equals(oj.bvb[3]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mTigerBlue;
                         }
-                        else if (UICyroZoRoot.GetInstance().GetRoomKey().Equals(oj.bvb[4]))
+                        else if (UICyroZoRoot.GetInstance().GetDragonColor().Equals(oj.bvb[4]))
                         {
                             sptName = _symbolToIconDataDic[symbol].mTigerYellow;
                         }

@@ -1,6 +1,7 @@
 // The stand-in game server, not the real one: Five Dragons (17), the room list, a room of one's own, the spin, the jackpot pool and the jackpot game.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using ClientProto;
 using Dragons5Proto;
 using JsonUtility = UnityEngine.JsonUtility;
@@ -159,6 +160,21 @@ namespace GameServer
 
         private static string scatter;
 
+        /// <summary>
+        /// The dragons a choice picks from, by the names the client's symbols table gives their
+        /// columns (mDragonWhite: White ...).
+        /// </summary>
+        private static List<string> dragons;
+
+        /// <summary>
+        /// The new client's server (start argument dragons=new): a spin with three scatters is
+        /// followed, once its reels have had DragonMilliseconds to land, by the dragon choice
+        /// (sub 6), a dragon its Random picks; else the Evrolia client sends the player's choice.
+        /// </summary>
+        public static bool PushesDragon;
+
+        private const int DragonMilliseconds = 10000;
+
         private static Handler otherRevertGame;
 
         public static void Register()
@@ -212,6 +228,14 @@ namespace GameServer
             List<Dictionary<string, string>> symbols = SlotRooms.ReadTable("DragonSymbols");
             wild = symbols[(int)DragonType.KEY_Wild]["mShorthand"];
             scatter = symbols[(int)DragonType.KEY_Scatter]["mShorthand"];
+            dragons = new List<string>();
+            foreach (string column in symbols[0].Keys)
+            {
+                if (column.StartsWith("mDragon"))
+                {
+                    dragons.Add(column.Substring("mDragon".Length));
+                }
+            }
         }
 
         /// <summary>
@@ -497,6 +521,10 @@ namespace GameServer
             room.Gamble = win;
             room.Gambling = false;
             room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 1, reply));
+            if (reply.bHaveSmallGame && PushesDragon)
+            {
+                PushDragon(session, room);
+            }
         }
 
         /// <summary>
@@ -554,8 +582,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player's choice of dragon (its wild) after a spin granted free spins: it grants
-        /// the free spins, which the client then asks for one by one (sub 2).
+        /// The player's choice of dragon (its wild) after a spin granted free spins, which the
+        /// Evrolia client sends.
         /// </summary>
         private static void SelectDragon(Session session, string json)
         {
@@ -565,8 +593,17 @@ namespace GameServer
             {
                 return;
             }
+            GrantFreeSpins(session, room, request.SelectWildName);
+        }
+
+        /// <summary>
+        /// A dragon choice: the chosen dragon (wild) grants the free spins, which the client then
+        /// asks for one by one (sub 2).
+        /// </summary>
+        private static void GrantFreeSpins(Session session, Room room, string wild)
+        {
             room.DragonChoices--;
-            room.FreeWild = request.SelectWildName;
+            room.FreeWild = wild;
             room.FreeTotal += FreeSpins;
             room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 6, new SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON
             {
@@ -630,6 +667,31 @@ namespace GameServer
             room.Gamble = room.FreeWin;
             room.Gambling = false;
             room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 2, reply));
+            if (more && PushesDragon)
+            {
+                PushDragon(session, room);
+            }
+        }
+
+        /// <summary>
+        /// The server's choice of dragon, sent once the spin's reels have landed, while the
+        /// player is still in the room with the choice to make.
+        /// </summary>
+        private static void PushDragon(Session session, Room room)
+        {
+            Timer timer = null;
+            timer = new Timer(state =>
+            {
+                timer.Dispose();
+                Room now;
+                lock (Server.Lock)
+                {
+                    if (rooms.TryGetValue(session.Account, out now) && now == room && room.DragonChoices > 0)
+                    {
+                        GrantFreeSpins(session, room, dragons[random.Next(dragons.Count)]);
+                    }
+                }
+            }, null, DragonMilliseconds, Timeout.Infinite);
         }
 
         /// <summary>

@@ -7,11 +7,12 @@ using System.Threading.Tasks;
 namespace GameServer
 {
     /// <summary>
-    /// Usage: GameServer [port] [store] [ad=URL] [video=URL]. The port defaults to the one the client's config
+    /// Usage: GameServer [port] [store] [ad=URL] [video=URL] [dragons=new]. The port defaults to the one the client's config
     /// names; "store" makes the login answer show the store instead of the bank
     /// (LoginHandlers.ShowStore), "ad=URL" shows that advertisement on connect
     /// (LoginHandlers.AdUrl), "video=URL" gives the lottery's countries their live videos under that
-    /// address (LotteryHandlers.VideoUrl). Each handler file registers its commands here before the first
+    /// address (LotteryHandlers.VideoUrl), "dragons=new" answers Five Dragons' new client, which
+    /// waits for the server's choice of dragon (FiveDragonsHandlers.PushesDragon). Each handler file registers its commands here before the first
     /// connection. Tests call Start to run the server inside their own process.
     /// </summary>
     public static class Program
@@ -27,6 +28,7 @@ namespace GameServer
                 LoginHandlers.ShowStore |= option == "store";
                 LoginHandlers.AdUrl = option.StartsWith("ad=") ? option.Substring(3) : LoginHandlers.AdUrl;
                 LotteryHandlers.VideoUrl = option.StartsWith("video=") ? option.Substring(6) : LotteryHandlers.VideoUrl;
+                FiveDragonsHandlers.PushesDragon |= option == "dragons=new";
             }
             Start(args.Length > 0 ? int.Parse(args[0]) : DefaultPort);
             Thread.Sleep(Timeout.Infinite);

@@ -144,5 +144,44 @@ namespace Program.Tests
                 Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance + win) + "\"", 10), ClientRun.Screen());
             });
         }
+
+        /// <summary>
+        /// The free game, which three scatters open (every spin, for this run): with the stand-in
+        /// as this client's server (dragons=new), the server's choice of dragon shows on the
+        /// choice page and the free spins it grants play themselves; their wins add up in the
+        /// free game's win text, and the balance takes them.
+        /// </summary>
+        [Fact]
+        public void ThreeScattersPlayTheFreeSpinsOfTheServersDragon()
+        {
+            server::GameServer.FiveDragonsHandlers.JackpotOdds = 0;
+            server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 0;
+            server::GameServer.FiveDragonsHandlers.PushesDragon = true;
+            try
+            {
+                InRoom("cyrozo3", 4, () =>
+                {
+                    server::GameServer.Account account = server::GameServer.Accounts.Find("cyrozo3");
+                    ClientRun.Click(Root + "m_GameButtonScp/m_SpinButtonV");
+                    Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == 1, 5), ClientRun.Screen());
+                    // The free spins grant no more free spins.
+                    server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 16;
+                    Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == 6, 90), ClientRun.Screen());
+                    long free = 0;
+                    for (int spin = 1; spin < 6; spin++)
+                    {
+                        Assert.Equal(0, account.Rounds[spin].Bet);
+                        free += account.Rounds[spin].Win;
+                    }
+                    Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_FreeGameTimesTextV  Text \"5/5\"", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_FreeGameTotalWinTextV  Text \"" + mp.bds(free) + "\"", 30), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000 - 30 + account.Rounds[0].Win + free) + "\"", 15), ClientRun.Screen());
+                });
+            }
+            finally
+            {
+                server::GameServer.FiveDragonsHandlers.PushesDragon = false;
+            }
+        }
     }
 }

@@ -428,6 +428,14 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The player whose connection closed leaves the room, which the next player may take.
+        /// </summary>
+        public static void Disconnected(Account account)
+        {
+            rooms.Remove(account);
+        }
+
+        /// <summary>
         /// The stand-in has no notice for the game.
         /// </summary>
         private static void LobbyWord(Session session, string json)

@@ -52,8 +52,8 @@ namespace GameServer
 
         /// <summary>
         /// Records a jackpot win for the win list and the ticker, and tells every player logged in
-        /// on the lobby's marquee (gameid "0" reaches the lobby and every game): jackPotType is the
-        /// game's winning hand, from 1 (the jackpot page's first tab). It moves no coin: the game
+        /// on the marquee of the game (its gameid, with jackPotType, the game's winning hand, from 1
+        /// (the jackpot page's first tab), for the hand's name). It moves no coin: the game
         /// that pays the win takes it from Jackpot and adds it to the winner's Coin.
         /// </summary>
         public static void JackpotWon(string gameId, int jackPotType, Account winner, int roomId, long win)
@@ -68,9 +68,9 @@ namespace GameServer
 
             SC_CMD_MARQUEE_MSG marquee = new SC_CMD_MARQUEE_MSG();
             marquee.body = new SC_CMD_MARQUEE_MSG_body();
-            marquee.body.gameid = "0";
+            marquee.body.gameid = gameId;
             marquee.body.tmpId = 209;
-            marquee.body.szParamList = new[] { winner.Name, roomId.ToString(CultureInfo.InvariantCulture), win.ToString(CultureInfo.InvariantCulture) };
+            marquee.body.szParamList = new[] { winner.Name, roomId.ToString(CultureInfo.InvariantCulture), win.ToString(CultureInfo.InvariantCulture), jackPotType.ToString(CultureInfo.InvariantCulture) };
             foreach (Session session in Session.Open)
             {
                 if (session.Account != null)

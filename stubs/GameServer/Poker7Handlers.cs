@@ -583,6 +583,18 @@ namespace GameServer
             machine.State = SevenPokerGameState.enGameState_noStart;
         }
 
+        /// <summary>
+        /// The player whose connection closed leaves the machine, as by going back to the lobby.
+        /// </summary>
+        public static void Disconnected(Account account)
+        {
+            Machine machine;
+            if (machineOf.TryGetValue(account, out machine))
+            {
+                Leave(account, machine);
+            }
+        }
+
         private static void BackLobby(Session session, string json)
         {
             Leave(session.Account, machineOf[session.Account]);

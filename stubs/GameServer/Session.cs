@@ -55,6 +55,12 @@ namespace GameServer
             {
                 Open.Remove(session);
                 RoomHandlers.Disconnected(session);
+                if (session.Account != null && !Open.Exists(other => other.Account == session.Account))
+                {
+                    SlotRooms.Disconnected(session.Account);
+                    FiveDragonsHandlers.Disconnected(session.Account);
+                    Poker7Handlers.Disconnected(session.Account);
+                }
             }
             Console.WriteLine("disconnected");
         }

@@ -1,5 +1,6 @@
 // The stand-in game server, not the real one: the slot games' rooms of one's own (room list, room enter), their round records, and the client's tables they read.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using ClientProto;
@@ -27,6 +28,12 @@ namespace GameServer
     /// </summary>
     public static class SlotRooms
     {
+        /// <summary>
+        /// Each slot game's rooms, from its first room enter (EnterReply), for a closed connection
+        /// to leave (Disconnected).
+        /// </summary>
+        private static readonly List<IDictionary> games = new List<IDictionary>();
+
         /// <summary>
         /// The room type a room list request (json) asks for, the first of roomTypes when it asks
         /// for none of them.
@@ -59,6 +66,10 @@ namespace GameServer
         /// </summary>
         public static SC_CMD_ROOM_ENTER EnterReply<TRoom>(Session session, string json, string gameId, Dictionary<Account, TRoom> rooms) where TRoom : SlotRoom
         {
+            if (!games.Contains(rooms))
+            {
+                games.Add(rooms);
+            }
             CS_CMD_ROOM_ENTER request = JsonUtility.FromJson<CS_CMD_ROOM_ENTER>(json);
             int roomId = int.Parse(request.body.roomid);
             SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
@@ -76,6 +87,17 @@ namespace GameServer
                 }
             }
             return reply;
+        }
+
+        /// <summary>
+        /// The player whose connection closed leaves the slot rooms, which the next player may take.
+        /// </summary>
+        public static void Disconnected(Account account)
+        {
+            foreach (IDictionary rooms in games)
+            {
+                rooms.Remove(account);
+            }
         }
 
         /// <summary>

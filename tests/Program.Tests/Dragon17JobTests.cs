@@ -97,7 +97,7 @@ namespace Program.Tests
         /// The jackpot game, which a spin opens now and then (every spin, for this run): once the
         /// reels land, the board of twelve cards shows; cards turned one by one until the third
         /// of a jackpot level win that level's pool, which the jackpot's win text shows and the
-        /// balance takes.
+        /// balance takes, and the game's marquee tells with the name of the level.
         /// </summary>
         [Fact]
         public void TheJackpotGamePaysThePoolOfTheLevelTurnedThreeTimes()
@@ -127,6 +127,9 @@ namespace Program.Tests
             long win = account.Rounds[1].Win;
             Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_JackpotWinValueTextV  Text \"" + mp.bds(win) + "\"", 10), ClientRun.Screen());
             Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance + win) + "\"", 10), ClientRun.Screen());
+            // The game's marquee tells the win with the name of its level.
+            string marquee = LocManager.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT).Replace("{NAME}", "dragon2").Replace("{ROOMID}", account.Rounds[1].RoomId).Replace("{MONEY}", win.ToString());
+            Assert.True(PlayerLoop.RunUntil(() => Array.Exists(new[] { 34, 35, 36, 37 }, level => ClientRun.Screen().Contains("UIBroadcastForVertical/m_ValueTextV  Text \"" + marquee.Replace("{CARDTYPE}", LocManager.GetInstance().GetFiveDragonLanguage((EnumFiveDragon)level)) + "\"")), 10), ClientRun.Screen());
         }
     }
 }

@@ -6,7 +6,7 @@ using Lobby = server::GameServer.LobbyHandlers;
 namespace Program.Tests
 {
     /// <summary>
-    /// The jackpot job: a jackpot win is told on the lobby's marquee; the lobby's ticker asks for
+    /// The jackpot job: the lobby's ticker asks for
     /// the shared jackpot every ten seconds and shows it as it grows; the jackpot button opens the
     /// win list of Texas Hold'em, one tab per jackpot hand, newest win first.
     /// </summary>
@@ -27,9 +27,6 @@ namespace Program.Tests
                 Lobby.JackpotWon("4", 1, server::GameServer.Accounts.Find("jackpot1"), 7, 2000);
                 jackpot = Lobby.Jackpot;
             }
-            // The win is pushed at once on the lobby's marquee.
-            string marquee = LocManager.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT).Replace("{NAME}", "jackpot1").Replace("{ROOMID}", "7").Replace("{MONEY}", "2000");
-            Assert.True(ClientRun.WaitFor("mBroadcastV/m_ValueTextV  Text \"" + marquee + "\"", 2), ClientRun.Screen());
             Assert.True(ClientRun.WaitFor("mJackpotVlaueTextV  Text \"" + mp.bds(jackpot) + "\"", 11), ClientRun.Screen());
             Assert.Contains("mJackpotNameTextV  Text \"jackpot1\"", ClientRun.Screen());
 

@@ -167,9 +167,10 @@ namespace GameServer
         private static List<string> dragons;
 
         /// <summary>
-        /// The new client's server (start argument dragons=new): a spin with three scatters is
-        /// followed, once its reels have had DragonMilliseconds to land, by the dragon choice
-        /// (sub 6), a dragon its Random picks; else the Evrolia client sends the player's choice.
+        /// The new client's server (start argument dragons=new): a spin with three scatters, and
+        /// the last free spin while a free spin's scatters left a choice, is followed, once its
+        /// reels have had DragonMilliseconds to land, by the dragon choice (sub 6), a dragon its
+        /// Random picks; else the Evrolia client sends the player's choice.
         /// </summary>
         public static bool PushesDragon;
 
@@ -675,7 +676,7 @@ namespace GameServer
             room.Gamble = room.FreeWin;
             room.Gambling = false;
             room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 2, reply));
-            if (more && PushesDragon)
+            if (PushesDragon && room.DragonChoices > 0 && room.FreeUsed >= room.FreeTotal)
             {
                 PushDragon(session, room);
             }

@@ -335,16 +335,10 @@ namespace Game12
                     OnGameStart(msg.gameStart);
                     break;
                 case 9:
-                    LogicSeq = msg.stopBet.logicSeq;
-                    SetUnConfirmBets(new RouletteProto.oneBet[0]);
-                    mTextInfoScp.SetPeriode(msg.stopBet.gameUniqueId);
-                    GameStateChange(RouletteProto.GameState.enGameState_waitDealing, 0, 0, true);
+                    OnBetsClosed(msg.stopBet.logicSeq, msg.stopBet.gameUniqueId, RouletteProto.GameState.enGameState_waitDealing);
                     break;
                 case 10:
-                    LogicSeq = msg.gameDealing.logicSeq;
-                    SetUnConfirmBets(new RouletteProto.oneBet[0]);
-                    mTextInfoScp.SetPeriode(msg.gameDealing.gameUniqueId);
-                    GameStateChange(RouletteProto.GameState.enGameState_dealing, 0, 0, true);
+                    OnBetsClosed(msg.gameDealing.logicSeq, msg.gameDealing.gameUniqueId, RouletteProto.GameState.enGameState_dealing);
                     break;
                 case 12:
                     OnBackLobby(msg.backLobby);
@@ -353,6 +347,18 @@ namespace Game12
                     ShowPromptDialog(msg.betError.errorMsg);
                     break;
             }
+        }
+
+        /// <summary>
+        /// The stop of betting and the dealing: the unconfirmed bets are dropped and the table
+        /// turns to the state given.
+        /// </summary>
+        private void OnBetsClosed(int logicSeq, string gameUniqueId, RouletteProto.GameState state)
+        {
+            LogicSeq = logicSeq;
+            SetUnConfirmBets(new RouletteProto.oneBet[0]);
+            mTextInfoScp.SetPeriode(gameUniqueId);
+            GameStateChange(state, 0, 0, true);
         }
 
         private void OnGameStart(OGLOKProto.SC_SUBS_GAME_START a)

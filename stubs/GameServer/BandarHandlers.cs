@@ -394,17 +394,7 @@ namespace GameServer
         /// </summary>
         private static void Later(Round round, int milliseconds, Action action)
         {
-            if (round.Timer != null)
-            {
-                round.Timer.Dispose();
-            }
-            round.Timer = new Timer(state =>
-            {
-                lock (Server.Lock)
-                {
-                    action();
-                }
-            }, null, milliseconds, Timeout.Infinite);
+            round.Timer = Server.Later(round.Timer, milliseconds, action);
         }
 
         /// <summary>

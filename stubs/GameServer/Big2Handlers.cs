@@ -168,17 +168,7 @@ namespace GameServer
 
         private static void Later(Round round, int milliseconds, Action action)
         {
-            if (round.Timer != null)
-            {
-                round.Timer.Dispose();
-            }
-            round.Timer = new Timer(state =>
-            {
-                lock (Server.Lock)
-                {
-                    action();
-                }
-            }, null, milliseconds, Timeout.Infinite);
+            round.Timer = Server.Later(round.Timer, milliseconds, action);
         }
 
         private static Session SessionOf(Room room, int chair)

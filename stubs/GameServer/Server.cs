@@ -1,6 +1,7 @@
 // The stand-in game server, not the real one: the handler tables and the dispatch of each frame the client sends.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using ClientProto;
 
 namespace GameServer
@@ -63,6 +64,25 @@ namespace GameServer
         public static T Private<T>(string json)
         {
             return UnityEngine.JsonUtility.FromJson<T>(UnityEngine.JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(json).body.privatedata);
+        }
+
+        /// <summary>
+        /// Runs action once, under Lock, after milliseconds, in place of the timer previous (stopped, when
+        /// there is one): a table's next step.
+        /// </summary>
+        public static Timer Later(Timer previous, int milliseconds, Action action)
+        {
+            if (previous != null)
+            {
+                previous.Dispose();
+            }
+            return new Timer(state =>
+            {
+                lock (Lock)
+                {
+                    action();
+                }
+            }, null, milliseconds, Timeout.Infinite);
         }
 
         public static void Dispatch(Session session, string json)

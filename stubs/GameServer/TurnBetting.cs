@@ -186,17 +186,7 @@ namespace GameServer
 
         private static void Later(Hand hand, int milliseconds, Action action)
         {
-            if (hand.Timer != null)
-            {
-                hand.Timer.Dispose();
-            }
-            hand.Timer = new Timer(state =>
-            {
-                lock (Server.Lock)
-                {
-                    action();
-                }
-            }, null, milliseconds, Timeout.Infinite);
+            hand.Timer = Server.Later(hand.Timer, milliseconds, action);
         }
 
         protected static bool IsStandIn(Room room, int chair)

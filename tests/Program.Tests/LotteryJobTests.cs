@@ -8,11 +8,11 @@ namespace Program.Tests
 {
     /// <summary>
     /// The lottery job: from the lobby the lottery (40) lists its countries; its setting button turns
-    /// it upright, and a country opens the game, whose 4D/3D/2D page takes a 2D rear number and a stake
-    /// on the keypad, adds it to the slip and sends it. Add slip stays off while the digit boxes are
-    /// empty. The stake after the discount leaves the balance; at the end of the period the win numbers
-    /// show the period's draw, and the refreshed balance holds what that draw paid. The stand-in draws
-    /// with a seeded Random here, so the slip's number is the one drawn.
+    /// it upright, and a country opens the game, whose 4D/3D/2D page takes a stake and a 2D rear number
+    /// on the keypad (the stake box tapped first), adds it to the slip and sends it. Add slip stays off
+    /// while the digit boxes are empty. The stake after the discount leaves the balance; at the end of
+    /// the period the win numbers show the period's draw, and the refreshed balance holds what that draw
+    /// paid. The stand-in draws with a seeded Random here, so the slip's number is the one drawn.
     /// </summary>
     [Collection("Client")]
     public class LotteryJobTests
@@ -40,11 +40,10 @@ namespace Program.Tests
                 Assert.True(ClientRun.WaitFor("UIGame40Root/gamePageS/GameM/TitleData/TextPool  Text \"INDOLOTERE 11.30\"", 15), ClientRun.Screen());
 
                 // The 4D/3D/2D page (named after the room type, 1); the last two digits are the 2D rear.
-                // A stake with the digit boxes empty leaves Add slip off.
+                // A stake tapped first, with the digit boxes empty, leaves Add slip off.
                 ClientRun.Click("UIGame40Root/smallGamePageS/1");
                 PlayerLoop.RunFor(1);
-                ClientRun.Click("UIGame40Root/gameMiddleS/0(Clone)/numsBtn/2");
-                ClientRun.Click("UIGame40Root/gameMiddleS/0(Clone)/payBet");
+                ClientRun.Click("UIGame40Root/gameMiddleS/0(Clone)/ButtonBet");
                 foreach (string key in new[] { "1", "0", "0" })
                 {
                     ClientRun.Click("UIGame40Root/keysObjS/numItems/" + key);

@@ -10,9 +10,10 @@ namespace Program.Tests
     /// The lottery job: from the lobby the lottery (40) lists its countries; its setting button turns
     /// it upright, and a country opens the game, whose 4D/3D/2D page takes a stake and a 2D rear number
     /// on the keypad (the stake box tapped first), adds it to the slip and sends it. Add slip stays off
-    /// while the digit boxes are empty. The stake after the discount leaves the balance; at the end of
-    /// the period the win numbers show the period's draw, and the refreshed balance holds what that draw
-    /// paid. The stand-in draws with a seeded Random here, so the slip's number is the one drawn.
+    /// while the digit boxes are empty; the bet list shows the slip's row upright. The stake after the
+    /// discount leaves the balance; at the end of the period the win numbers show the period's draw,
+    /// and the refreshed balance holds what that draw paid. The stand-in draws with a seeded Random
+    /// here, so the slip's number is the one drawn.
     /// </summary>
     [Collection("Client")]
     public class LotteryJobTests
@@ -63,6 +64,11 @@ namespace Program.Tests
                 Assert.True(ClientRun.WaitFor("LotterySendBet/setParentS/1(Clone)/subText  Text \"71\"", 10), ClientRun.Screen());
                 ClientRun.Click("LotterySendBet/closeS");
                 ClientRun.Click("UIGame40Root/btnBackS");
+
+                // The upright bet list draws the slip's row with its number.
+                ClientRun.Click("UIGame40Root/smallGamePageS/betList");
+                Assert.True(ClientRun.WaitFor("LotteryBetList/setParentS/1(Clone)/itemNum/3/TextNum  Text \"" + next[3] + "\"", 10), ClientRun.Screen());
+                ClientRun.Click("LotteryBetList/closeS");
 
                 // The win numbers list the latest draw first; the period ends within ten seconds, so the
                 // player looks again until the slip's number shows as drawn.

@@ -343,6 +343,21 @@ namespace Game12
                 case 12:
                     OnBackLobby(msg.backLobby);
                     break;
+                case 13:
+                    OnBallList(msg.ballList);
+                    break;
+                case 14:
+                    if (msg.rowHistory != null && msg.rowHistory.his != null)
+                    {
+                        mDataPaymentScp.SetHistoryData(msg.rowHistory.his);
+                    }
+                    break;
+                case 15:
+                    if (msg.historyDetail != null && msg.historyDetail.betLists != null)
+                    {
+                        mHistoryDetail.ShowHistoryList(msg.historyDetail.betLists, msg.historyDetail.ball, msg.historyDetail.gameId);
+                    }
+                    break;
                 case 16:
                     ShowPromptDialog(msg.betError.errorMsg);
                     break;
@@ -485,6 +500,32 @@ namespace Game12
             }
         }
 
+        /// <summary>
+        /// The history window's rows: the balls of the table's last rounds, and each area's win
+        /// percentage.
+        /// </summary>
+        private void OnBallList(OGLOKProto.SC_SUBS_QUERY_BALL_LIST a)
+        {
+            if (a == null || a.ballList == null)
+            {
+                return;
+            }
+            SFourBarData data = new SFourBarData()
+            {
+                SSingleBarData = new int[a.ballList.Length, 3],
+                count = a.ballList.Length,
+                fWinPercent = a.winPercent,
+            };
+            for (int i = 0; i < a.ballList.Length; i++)
+            {
+                for (int j = 0; j < 3; j++)
+                {
+                    data.SSingleBarData[i, j] = a.ballList[i].ball[j];
+                }
+            }
+            mDataHistoryScp.ApplyHistoryData(data);
+        }
+
         public int GetLogicSeq()
         {
             return LogicSeq;
@@ -506,6 +547,7 @@ namespace Game12
 
         /// <summary>
         /// Opens (show) or closes a window; opening one closes the others, CloseAll closes every one.
+        /// History and Payment ask the server for their rows (sub 13 and 14), filled on its reply.
         /// </summary>
         public void ShowOrHideWindow(NnWindowType type, bool show)
         {
@@ -519,12 +561,14 @@ namespace Game12
                 {
                     case NnWindowType.History:
                         mDataHistoryScp.ShowHistory(isVertical);
+                        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 13, "{}");
                         break;
                     case NnWindowType.Rule:
                         mDataRuleScp.ToggleRulePanel(isVertical);
                         break;
                     case NnWindowType.Payment:
                         mDataPaymentScp.SetData(isVertical);
+                        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 14, "{}");
                         break;
                 }
             }

@@ -122,9 +122,24 @@ namespace OGLOKProto
         public string errorMsg;
     }
 
+    /// <summary>
+    /// One drawn round of the table: its three balls, by their config id.
+    /// </summary>
+    [Serializable]
+    public class oneBallList
+    {
+        public int[] ball;
+    }
+
+    /// <summary>
+    /// The table's history (sub 13): its last rounds, oldest first, and for each bet area (its
+    /// symbol) the percentage of those rounds whose balls showed it.
+    /// </summary>
     [Serializable]
     public class SC_SUBS_QUERY_BALL_LIST
     {
+        public oneBallList[] ballList;
+        public float[] winPercent;
     }
 
     /// <summary>

@@ -178,6 +178,7 @@ namespace GameServer
                 Server.GameMessages[(game, (int)MsgCode.CODE_QUERY_HISTORY_Detail)] = HistoryDetail;
             }
             Server.GameMessages[(SicboId, 16)] = DiceHistory;
+            Server.GameMessages[(OglokId, 13)] = BallHistory;
 
             clock = new Timer(_ => Tick(), null, 1000, 250);
         }
@@ -762,6 +763,35 @@ namespace GameServer
                 his.Add(new SICBOProto.BallGameHistory { periode = table.Round - i, roomType = (RoomType)room.RoomType, ball = table.Balls[i] });
             }
             session.SendGame(room.GameId, 16, new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY { his = his.ToArray() });
+        }
+
+        /// <summary>
+        /// OGLOK's history: the balls of the table's last rounds, oldest first, and for each area the
+        /// percentage of those rounds whose balls showed its symbol.
+        /// </summary>
+        private static void BallHistory(Session session, string json)
+        {
+            Room room = RoomHandlers.RoomOf(session.Account);
+            if (room == null)
+            {
+                return;
+            }
+            Table table = TableOf(room);
+            List<OGLOKProto.oneBallList> rows = new List<OGLOKProto.oneBallList>();
+            float[] percent = new float[OglokSymbols];
+            for (int i = table.Balls.Count - 1; i >= 0; i--)
+            {
+                rows.Add(new OGLOKProto.oneBallList { ball = table.Balls[i] });
+                for (int symbol = 0; symbol < OglokSymbols; symbol++)
+                {
+                    percent[symbol] += Array.IndexOf(table.Balls[i], symbol) >= 0 ? 1 : 0;
+                }
+            }
+            for (int symbol = 0; symbol < OglokSymbols; symbol++)
+            {
+                percent[symbol] = rows.Count == 0 ? 0 : (float)Math.Round(percent[symbol] * 100 / rows.Count);
+            }
+            session.SendGame(room.GameId, 13, new OGLOKProto.SC_SUBS_QUERY_BALL_LIST { ballList = rows.ToArray(), winPercent = percent });
         }
 
         /// <summary>

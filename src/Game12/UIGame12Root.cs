@@ -482,7 +482,7 @@ namespace Game12
         }
 
         /// <summary>
-        /// The server let the player out: the lobby gets the balance, or the reason shows.
+        /// The server let the player out: the lobby gets the balance and opens, or the reason shows.
         /// </summary>
         private void OnBackLobby(OGLOKProto.SC_SUBS_ROOM_BACKLOBBY a)
         {
@@ -493,6 +493,10 @@ namespace Game12
             if (a.result)
             {
                 RenteZo<LoginManager>.GetInstance().SetAllCoin(a.jetton);
+                if (StateMachine.GetCurrentStateName() == "CStateGame")
+                {
+                    StateMachine.ChangeState("CStateHome", false);
+                }
             }
             else
             {
@@ -695,13 +699,13 @@ namespace Game12
         }
 
         /// <summary>
-        /// Leaves the table: the lobby reopens the number-game page, and the server lets the player out.
+        /// Leaves the table: the lobby will reopen the number-game page, and the server is asked to let
+        /// the player out; the table turns to the lobby on its reply (OnBackLobby), with the balance.
         /// </summary>
         private void OnLeaveGame()
         {
             RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
             RenteZo<GameManager>.GetInstance().bfm(GameId);
-            StateMachine.ChangeState("CStateHome", false);
             NetWorkManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY() { cmd = (int)CommandId.CMD_ROOM_BACKLOBBY }), false);
         }
     }

@@ -8,10 +8,13 @@ namespace Program.Tests
     /// <summary>
     /// The OGLOK table: the number game's lobby holds the OGLOK card, which lists its tables; the
     /// first one opens the table with the balance, limits and period. During the countdown the player
-    /// puts a 1000 chip on two areas and confirms them, which takes the stakes from the balance; the
-    /// stand-in draws three balls, the result shows them with the round's win or loss (an area pays
-    /// its odds, one to one, once per ball showing its symbol) and the balance changes by it. Its leave
-    /// button (after the box's OK) lands back in the number-game lobby, not the main lobby.
+    /// puts a 1000 chip on one area and a custom amount, typed on the keypad of the "?" chip, on
+    /// another, and confirms them, which takes the stakes from the balance; the stand-in draws three
+    /// balls, the result shows them with the round's win or loss (an area pays its odds, one to one,
+    /// once per ball showing its symbol) and the balance changes by it. The history window then shows
+    /// the round's balls, the payment window the round, whose row opens its detail; leaving shows the
+    /// new balance in the lobby at once. Its leave button (after the box's OK) lands back in the
+    /// number-game lobby, not the main lobby.
     /// </summary>
     [Collection("Client")]
     public class OglokJobTests
@@ -37,13 +40,22 @@ namespace Program.Tests
 
             // A round with time left to bet: the countdown at 8 seconds.
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mDaojishiNumTextV  Text \"(8)\"", 30), ClientRun.Screen());
+            // With no bet only the same-bet button is on; the chips keep their labels.
+            Assert.Contains(Table + "mTableButtonsScp/mBetChipsButtonsTextK[0]  Text \"1k\"", ClientRun.Screen());
             ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem/m_TableButtonV/0");
+            ClientRun.Click(Table + "mTableButtonsScp/mBetChipsButtonsK/5");
+            foreach (char digit in "2000")
+            {
+                ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mNumberButton/" + digit);
+            }
+            ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mOkBtn");
+            Assert.Contains(Table + "mTableButtonsScp/mBetChipsButtonsTextK[5]  Text \"2k\"", ClientRun.Screen());
             ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem/m_TableButtonV/3");
             // The confirm button takes clicks once the server has taken the bets.
             Assert.True(ClientRun.WaitFor(Table + "mTableButtonsScp/mConfirmButtonV  Button", 5), ClientRun.Screen());
             ClientRun.Click(Table + "mTableButtonsScp/mConfirmButtonV");
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + mp.bds(2000) + "\"", 5), ClientRun.Screen());
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(98000) + "\"", 5), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + mp.bds(3000) + "\"", 5), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(97000) + "\"", 5), ClientRun.Screen());
 
             Assert.True(ClientRun.WaitFor(Table + "mResultScp/m_MidWinValueText  Text \"", 20), ClientRun.Screen());
             // The balls show as their pictures, Ball0 to Ball5, the symbols of the areas 0 to 5.
@@ -51,12 +63,33 @@ namespace Program.Tests
                 .Select(i => GameObject.Find("m_MidWInImg[" + i + "]").GetComponent<Image>().sprite.name)
                 .Select(name => int.Parse(name.Substring(4)))
                 .ToArray();
-            long paid = new[] { 0, 3 }
-                .Select(area => balls.Count(ball => ball == area))
-                .Sum(times => times > 0 ? 1000L + 1000L * times : 0L);
-            long win = paid - 2000;
+            long paid = new[] { (area: 0, stake: 1000L), (area: 3, stake: 2000L) }
+                .Select(bet => (bet.stake, times: balls.Count(ball => ball == bet.area)))
+                .Sum(bet => bet.times > 0 ? bet.stake + bet.stake * bet.times : 0L);
+            long win = paid - 3000;
             Assert.Contains(Table + "mResultScp/m_MidWinValueText  Text \"" + (win < 0 ? "-" : string.Empty) + mp.bds(System.Math.Abs(win)) + "\"", ClientRun.Screen());
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(98000 + paid) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(97000 + paid) + "\"", 10), ClientRun.Screen());
+
+            // The history's top row is the round just drawn, and its balls' symbols count as shown.
+            ClientRun.Click(Table + "mTableButtonsScp/m_HistoryButton");
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("mDataHistoryScp").transform.Find("ScrollV/Viewport/mContentV").childCount > 0, 5), ClientRun.Screen());
+            int[] row = GameObject.Find("mDataHistoryScp").transform.Find("ScrollV/Viewport/mContentV").GetChild(0)
+                .GetComponentsInChildren<Image>()
+                .Select(image => int.Parse(image.sprite.name.Substring(4)))
+                .ToArray();
+            Assert.Equal(balls, row);
+            Assert.DoesNotContain(Table + "mDataHistoryScp/m_PercentageTextV/" + balls[0] + "  Text \"0%\"", ClientRun.Screen());
+
+            // The payment list holds the round (the player's first), with its balance; its row opens the detail.
+            ClientRun.Click(Table + "mTableButtonsScp/m_PaymentButton");
+            Assert.True(ClientRun.WaitFor(Table + "mDataPaymentScp/ScrollV/Viewport/mContentV/1/text_balance  Text \"" + mp.bds(97000 + paid) + "\"", 5), ClientRun.Screen());
+            ClientRun.Click(Table + "mDataPaymentScp/ScrollV/Viewport/mContentV/1/text_type/button_type");
+            Assert.True(ClientRun.WaitFor(Table + "mHistoryDetail/mTitleText  Text \"EN KEY_GAME12_HISTORY_DETAIL_WINTITLE\"", 5), ClientRun.Screen());
+
+            // Leaving, the lobby shows the balance the server gives back, at once.
+            ClientRun.Click(Table + "mTableButtonsScp/mLeaveButton");
+            ClientRun.Click(Table + "mBoxInfoScp/mButtonOk");
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(97000 + paid) + "\"", 3), ClientRun.Screen());
         }
 
         [Fact]

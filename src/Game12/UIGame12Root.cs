@@ -343,6 +343,21 @@ namespace Game12
                 case 12:
                     OnBackLobby(msg.backLobby);
                     break;
+                case 13:
+                    OnBallList(msg.ballList);
+                    break;
+                case 14:
+                    if (msg.rowHistory != null && msg.rowHistory.his != null)
+                    {
+                        mDataPaymentScp.SetHistoryData(msg.rowHistory.his);
+                    }
+                    break;
+                case 15:
+                    if (msg.historyDetail != null && msg.historyDetail.betLists != null)
+                    {
+                        mHistoryDetail.ShowHistoryList(msg.historyDetail.betLists, msg.historyDetail.ball, msg.historyDetail.gameId);
+                    }
+                    break;
                 case 16:
                     ShowPromptDialog(msg.betError.errorMsg);
                     break;
@@ -467,7 +482,7 @@ namespace Game12
         }
 
         /// <summary>
-        /// The server let the player out: the lobby gets the balance, or the reason shows.
+        /// The server let the player out: the lobby gets the balance and opens, or the reason shows.
         /// </summary>
         private void OnBackLobby(OGLOKProto.SC_SUBS_ROOM_BACKLOBBY a)
         {
@@ -478,11 +493,41 @@ namespace Game12
             if (a.result)
             {
                 RenteZo<LoginManager>.GetInstance().SetAllCoin(a.jetton);
+                if (StateMachine.GetCurrentStateName() == "CStateGame")
+                {
+                    StateMachine.ChangeState("CStateHome", false);
+                }
             }
             else
             {
                 ShowPromptDialog(a.reason);
             }
+        }
+
+        /// <summary>
+        /// The history window's rows: the balls of the table's last rounds, and each area's win
+        /// percentage.
+        /// </summary>
+        private void OnBallList(OGLOKProto.SC_SUBS_QUERY_BALL_LIST a)
+        {
+            if (a == null || a.ballList == null)
+            {
+                return;
+            }
+            SFourBarData data = new SFourBarData()
+            {
+                SSingleBarData = new int[a.ballList.Length, 3],
+                count = a.ballList.Length,
+                fWinPercent = a.winPercent,
+            };
+            for (int i = 0; i < a.ballList.Length; i++)
+            {
+                for (int j = 0; j < 3; j++)
+                {
+                    data.SSingleBarData[i, j] = a.ballList[i].ball[j];
+                }
+            }
+            mDataHistoryScp.ApplyHistoryData(data);
         }
 
         public int GetLogicSeq()
@@ -506,6 +551,7 @@ namespace Game12
 
         /// <summary>
         /// Opens (show) or closes a window; opening one closes the others, CloseAll closes every one.
+        /// History and Payment ask the server for their rows (sub 13 and 14), filled on its reply.
         /// </summary>
         public void ShowOrHideWindow(NnWindowType type, bool show)
         {
@@ -519,12 +565,14 @@ namespace Game12
                 {
                     case NnWindowType.History:
                         mDataHistoryScp.ShowHistory(isVertical);
+                        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 13, "{}");
                         break;
                     case NnWindowType.Rule:
                         mDataRuleScp.ToggleRulePanel(isVertical);
                         break;
                     case NnWindowType.Payment:
                         mDataPaymentScp.SetData(isVertical);
+                        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 14, "{}");
                         break;
                 }
             }
@@ -651,13 +699,13 @@ namespace Game12
         }
 
         /// <summary>
-        /// Leaves the table: the lobby reopens the number-game page, and the server lets the player out.
+        /// Leaves the table: the lobby will reopen the number-game page, and the server is asked to let
+        /// the player out; the table turns to the lobby on its reply (OnBackLobby), with the balance.
         /// </summary>
         private void OnLeaveGame()
         {
             RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
             RenteZo<GameManager>.GetInstance().bfm(GameId);
-            StateMachine.ChangeState("CStateHome", false);
             NetWorkManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY() { cmd = (int)CommandId.CMD_ROOM_BACKLOBBY }), false);
         }
     }

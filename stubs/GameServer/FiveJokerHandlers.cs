@@ -68,6 +68,11 @@ namespace GameServer
 
             public int[] Cards;
 
+            /// <summary>
+            /// The hand is dealt and its draw not yet asked for.
+            /// </summary>
+            public bool WaitsForDraw;
+
             public List<int> Deck;
 
             public long Win;
@@ -214,6 +219,7 @@ namespace GameServer
             }
             table.Deck.Add(Joker);
             table.Cards = new int[5];
+            table.WaitsForDraw = true;
             for (int i = 0; i < 5; i++)
             {
                 table.Cards[i] = Draw(table);
@@ -258,6 +264,7 @@ namespace GameServer
                     table.Cards[i] = Draw(table);
                 }
             }
+            table.WaitsForDraw = false;
             int type = Judge(table.Cards);
             table.Win = type > 0 ? (long)table.Bet * Odds[type - 1] : 0;
             Account account = session.Account;
@@ -341,7 +348,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Ends the hand: the win stays in the balance (17 keeps it, 14 leaves the gamble).
+        /// Ends the hand: the win stays in the balance (17 keeps it, 14 leaves the gamble). A hand
+        /// that waits for its draw has nothing to keep and is left as it is.
         /// </summary>
         private static void EndHand(Session session, int subcmd)
         {
@@ -350,8 +358,11 @@ namespace GameServer
             {
                 return;
             }
-            table.Win = 0;
-            table.Cards = null;
+            if (!table.WaitsForDraw)
+            {
+                table.Win = 0;
+                table.Cards = null;
+            }
             session.SendGame(GameId, subcmd, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = ++table.LogicSeq });
         }
 

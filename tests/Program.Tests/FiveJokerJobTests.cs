@@ -7,7 +7,9 @@ namespace Program.Tests
     /// <summary>
     /// The Five Joker job: the lobby's game item 30 opens the room page, a table opens the game;
     /// the player deals for the stake of 100, holds a card and draws, in every hand, and the held
-    /// card stays; the balance shows the stake taken and the hand's win paid. Won hands are gambled
+    /// card stays; the balance shows the stake taken and the hand's win paid. SAVE and GAMBLE show
+    /// only once a hand wins; a SAVE tapped in the next hand before its draw leaves the draw
+    /// answered. Won hands are gambled
     /// on red until a guess is right: a wrong one shows the win lost, a right one is kept and the
     /// balance shows the win doubled.
     /// </summary>
@@ -61,6 +63,8 @@ namespace Program.Tests
             Assert.Contains("FiveJokerRoomPage/mItemCatch/100101/mJoinButton  Button", ClientRun.Screen());
             ClientRun.Click("FiveJokerRoomPage/mItemCatch/100101/mJoinButton");
             Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            Assert.DoesNotContain("UIGame30Root/saveBtn", ClientRun.Screen());
+            Assert.DoesNotContain("UIGame30Root/btnGmable", ClientRun.Screen());
 
             server::GameServer.Account account = server::GameServer.Accounts.Find("joker1");
             long balance = 100000;
@@ -68,6 +72,11 @@ namespace Program.Tests
             // Hands until one wins: the deal takes the stake, a lost draw leaves the balance as it
             // is; a win waits on the table until the player keeps it, which pays it in.
             long win = PlayUntilWin(account, ref balance);
+            // Once the win shows, so does SAVE; the next deal shows the win counted in and leaves
+            // SAVE showing; a tap on it before the draw keeps nothing more, and the draw is answered.
+            Assert.True(ClientRun.WaitFor("UIGame30Root/saveBtn  Button", 10), ClientRun.Screen());
+            balance += win;
+            win = PlayHand(account, ref balance, true);
             // The table counts the win in only once the cards have turned; a save before that
             // shows the balance without it, so the player saves again.
             balance += win;
@@ -111,34 +120,50 @@ namespace Program.Tests
 
         /// <summary>
         /// Deals and draws (holding the first card) until a hand wins, at most twenty hands; returns
-        /// the win, with balance lowered by the stakes. Each draw sends the held card and keeps it.
+        /// the win, with balance lowered by the stakes.
         /// </summary>
         private static long PlayUntilWin(server::GameServer.Account account, ref long balance)
         {
             for (int hand = 0; hand < 20; hand++)
             {
-                int rounds = account.Rounds.Count;
-                ClientRun.Click("UIGame30Root/dealOrDrw");
-                balance -= 100;
-                Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
-                // The cards are held once they have turned.
-                PlayerLoop.RunFor(4);
-                ClientRun.Click("UIGame30Root/fiveHold[0]");
-                ClientRun.Click("UIGame30Root/dealOrDrw");
-                Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == rounds + 1, 10), ClientRun.Screen());
-                Assert.Equal(100, account.Rounds[rounds].Bet);
-                // The server answers the draw with the held places it was sent.
-                Assert.True(PlayerLoop.RunUntil(() => drawn != null && drawn.periode == dealt.periode, 10), ClientRun.Screen());
-                Assert.Equal(new[] { 0 }, drawn.clientHoldSeq);
-                Assert.Equal(dealt.cardList[0], drawn.cardList[0]);
-                PlayerLoop.RunFor(3);
-                if (account.Rounds[rounds].Win > 0)
+                long win = PlayHand(account, ref balance, false);
+                if (win > 0)
                 {
-                    return account.Rounds[rounds].Win;
+                    return win;
                 }
             }
             Assert.Fail("no winning hand in twenty");
             return 0;
+        }
+
+        /// <summary>
+        /// Deals and draws one hand, holding the first card; returns its win, with balance lowered
+        /// by the stake. The draw sends the held card and keeps it. With saveMidHand the player
+        /// taps SAVE before the draw.
+        /// </summary>
+        private static long PlayHand(server::GameServer.Account account, ref long balance, bool saveMidHand)
+        {
+            int rounds = account.Rounds.Count;
+            ClientRun.Click("UIGame30Root/dealOrDrw");
+            balance -= 100;
+            Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+            // The cards are held once they have turned.
+            PlayerLoop.RunFor(4);
+            if (saveMidHand)
+            {
+                ClientRun.Click("UIGame30Root/saveBtn");
+                PlayerLoop.RunFor(2);
+            }
+            ClientRun.Click("UIGame30Root/fiveHold[0]");
+            ClientRun.Click("UIGame30Root/dealOrDrw");
+            Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == rounds + 1, 10), ClientRun.Screen());
+            Assert.Equal(100, account.Rounds[rounds].Bet);
+            // The server answers the draw with the held places it was sent.
+            Assert.True(PlayerLoop.RunUntil(() => drawn != null && drawn.periode == dealt.periode, 10), ClientRun.Screen());
+            Assert.Equal(new[] { 0 }, drawn.clientHoldSeq);
+            Assert.Equal(dealt.cardList[0], drawn.cardList[0]);
+            PlayerLoop.RunFor(3);
+            return account.Rounds[rounds].Win;
         }
     }
 }

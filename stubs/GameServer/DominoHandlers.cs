@@ -293,8 +293,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The hand as the history page reads it, with the jackpot the player bought for it; the
-        /// player's next hand starts with none bought.
+        /// The hand as the history page reads it, a member at each chair's index (an empty chair
+        /// unset), with the jackpot the player bought for it; the player's next hand starts with
+        /// none bought.
         /// </summary>
         protected override string History(Room room, Hand hand, int self, long[] won, int[] keyCards)
         {
@@ -316,6 +317,10 @@ namespace GameServer
                 if (hand.Started[i] && room.Chairs[i] != null)
                 {
                     members.Add(new hisMemberInfo { bIsSet = true, bIsPlay = true, name = room.Chairs[i].Name, iChairId = i, winJetton = won[i], totalJetton = room.Jettons[i], icon = room.Chairs[i].Icon, handCards = hand.Hole[i], betState = hand.In[i] ? 0 : 1 });
+                }
+                else
+                {
+                    members.Add(new hisMemberInfo { iChairId = i });
                 }
             }
             history.memList = members.ToArray();

@@ -7,11 +7,11 @@ namespace Program.Tests
 {
     /// <summary>
     /// The Domino job: from the lobby's game item 5 the room page lists the tables; a table opens
-    /// the game, the player sits at a free seat, buys the jackpot's middle amount and plays a round
+    /// the game, the player sits at the last free seat, buys the jackpot's middle amount and plays a round
     /// against the stand-in players, checking or calling each turn: three tiles, the fourth, the
     /// showdown. Dealt four doubles (a twin series, a jackpot hand), the player sees the jackpot win page
-    /// with the jackpot bought times its multiple. The table's history page shows the round with its
-    /// jackpot, and the balance the pot paid, the jackpot bought and the jackpot won.
+    /// with the jackpot bought times its multiple. The table's history page shows the round, the player
+    /// first at its table, with its jackpot, and the balance the pot paid, the jackpot bought and the jackpot won.
     /// </summary>
     [Collection("Client")]
     public class DominoJobTests : IDisposable
@@ -40,11 +40,10 @@ namespace Program.Tests
             ClientRun.Click("DuominoRoomPageVertical/201/mRoomPageItemButton");
             Assert.True(ClientRun.WaitFor("UIGame5Root/mBackButton  Button", 10), ClientRun.Screen());
 
-            int seat = 0;
-            while (ClientRun.Screen().Contains("PlayerInfo_0 (" + seat + ")/mUIGame4PlayerPokerWatch/mNickName  Text \"Guest"))
-            {
-                seat++;
-            }
+            // The last free chair: seated there, the player's chair is past the number seated, and
+            // the history reads its member by chair. Seat N is chair N until the player sits.
+            server::GameServer.Account account = server::GameServer.Accounts.Find("domino1");
+            int seat = Array.LastIndexOf(server::GameServer.RoomHandlers.RoomOf(account).Chairs, null);
             ClientRun.Click("mGame4PlayerArray/PlayerInfo_0 (" + seat + ")/mSitdownButton");
             Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
             PlayerLoop.RunFor(1);
@@ -54,7 +53,6 @@ namespace Program.Tests
             ClientRun.Click("mGame4BuyJackpot/m1000Button");
             Assert.True(ClientRun.WaitFor("TipsPageVertical/mContentText  Text \"EN KEY_GAME5_BUY_JACKPOT_TIPS_1 200\"", 10), ClientRun.Screen());
 
-            server::GameServer.Account account = server::GameServer.Accounts.Find("domino1");
             // The twin series' multiple (50) of the jackpot bought, as far as the jackpot goes.
             long jackpotWin = Math.Min(200 * 50, server::GameServer.LobbyHandlers.Jackpot);
             Assert.True(PlayerLoop.RunUntil(() =>
@@ -80,6 +78,8 @@ namespace Program.Tests
             int uniqueId = JsonUtility.FromJson<DominoProto.GameHistory>(round.History).uniqueId;
             Assert.True(ClientRun.WaitFor("Game5HistoryPage/mUniqueIdText  Text \"EN KEY_GAME5_HISTORY_ROOMID_PRE" + uniqueId + "\"", 10), ClientRun.Screen());
             Assert.Contains("Game5HistoryPage/mJackpotValue  Text \"Bought Jackpot : 200\"", ClientRun.Screen());
+            // Its table seats the round's members by chair, turned to put the player's own first.
+            Assert.Contains("Game5HistoryPage/mGame5PlayerArray/0/mUIGame4PlayerPokerGame/mNickName  Text \"domino1\"", ClientRun.Screen());
             ClientRun.Click("Game5HistoryPage/mCloseButton");
             // The jackpot win page counts up to the jackpot won (the first of its two texts is the 2-D page's).
             Assert.True(ClientRun.WaitFor("Game5WinJackpotPage/mContentText[0]  Text \"" + jackpotWin + "\"", 15), ClientRun.Screen());

@@ -147,9 +147,10 @@ namespace Program.Tests
             // The table shows the room it opened and its stake.
             Assert.True(ClientRun.WaitFor("RootForPointGame/mChipsText  Text \"100\"", 10), ClientRun.Screen());
             Assert.Matches("RootForPointGame/mTypeText  Text \".* 201\"", ClientRun.Screen());
-            // The player looks on from chair 0's side, so seat N is chair N: a free one is taken.
+            // The player looks on from chair 0's side, so seat N is chair N: the last free one is taken,
+            // past the number seated, as the history reads its member by chair.
             server::GameServer.Account account = server::GameServer.Accounts.Find(name);
-            int chair = Array.IndexOf(server::GameServer.RoomHandlers.RoomOf(account).Chairs, null);
+            int chair = Array.LastIndexOf(server::GameServer.RoomHandlers.RoomOf(account).Chairs, null);
             ClientRun.Click("RootForPointGame/mGame4PlayerArray/Seat " + chair + "/mSitdownButton");
             Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
             PlayerLoop.RunFor(1);

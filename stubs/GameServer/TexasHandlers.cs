@@ -227,7 +227,7 @@ namespace GameServer
         /// <summary>
         /// A player still in at a shown showdown, who bought the jackpot and holds a full house or
         /// better, wins the jackpot bought times its multiple, as far as the jackpot goes, into the
-        /// balance. The jackpot bought by the players of the hand is spent with it.
+        /// balance.
         /// </summary>
         private List<JackpotRes> JackpotWins(Room room, Hand hand, bool shown, long[] score)
         {
@@ -239,7 +239,6 @@ namespace GameServer
                 {
                     continue;
                 }
-                hand.Jackpot.Remove(room.Chairs[i]);
                 int type = (int)(score[i] >> 40);
                 if (hand.In[i] && shown && type >= 7)
                 {
@@ -253,6 +252,10 @@ namespace GameServer
             return wins;
         }
 
+        /// <summary>
+        /// The hand as the history page reads it, with the jackpot the player bought for it; the
+        /// player's next hand starts with none bought.
+        /// </summary>
         protected override string History(Room room, Hand hand, int self, long[] won, int[] keyCards)
         {
             GameHistory history = new GameHistory();
@@ -267,6 +270,8 @@ namespace GameServer
             history.publicCardList = hand.Board.ToArray();
             history.smallBlindCount = room.Small;
             history.bigBlindCount = room.Big;
+            hand.Jackpot.TryGetValue(room.Chairs[self], out history.JackPot);
+            hand.Jackpot.Remove(room.Chairs[self]);
             List<hisMemberInfo> members = new List<hisMemberInfo>();
             for (int i = 0; i < hand.Started.Length; i++)
             {

@@ -66,7 +66,7 @@ namespace GameServer
 
             /// <summary>
             /// The jackpot each player bought since the last hand recorded for them, for that hand's
-            /// jackpot win (Texas) or history (Domino).
+            /// jackpot win (Texas) and history (Texas and Domino).
             /// </summary>
             public readonly Dictionary<Account, int> Jackpot = new Dictionary<Account, int>();
 

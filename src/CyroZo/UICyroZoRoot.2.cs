@@ -767,8 +767,8 @@ namespace CyroZo
             }
             else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.ScrollEnd)
             {
-                if (m_ScrollWhirlScp != null) m_ScrollWhirlScp.MyStopAni();
-                if (m_ScrollWhirlScpV != null) m_ScrollWhirlScpV.MyStopAni();
+                if (m_ScrollWhirlScp != null) m_ScrollWhirlScp.MySkipScrollAni();
+                if (m_ScrollWhirlScpV != null) m_ScrollWhirlScpV.MySkipScrollAni();
             }
             else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Settlement)
             {

@@ -379,12 +379,12 @@ namespace CyroZo
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.MyStopAni();
+                    m_ScrollWhirlScp.MySkipScrollAni();
                 }
 
                 if (m_ScrollWhirlScpV != null)
                 {
-                    m_ScrollWhirlScpV.MyStopAni();
+                    m_ScrollWhirlScpV.MySkipScrollAni();
                 }
             }
             else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Settlement)

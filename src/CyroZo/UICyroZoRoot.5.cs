@@ -663,11 +663,11 @@ namespace CyroZo
             this.m_JackpotScp.StopEffects();
             if (this.m_ScrollWhirlScp != null)
             {
-                this.m_ScrollWhirlScp.MyStopAni();
+                this.m_ScrollWhirlScp.MyScrollEnd();
             }
             if (this.m_ScrollWhirlScpV != null)
             {
-                this.m_ScrollWhirlScpV.MyStopAni();
+                this.m_ScrollWhirlScpV.MyScrollEnd();
             }
             if (this.m_SelectDragonPage != null)
             {

@@ -203,11 +203,11 @@ namespace CyroZo
             {
                 if (null != m_ScrollWhirlScp)
                 {
-                    m_ScrollWhirlScp.MyStopAni();
+                    m_ScrollWhirlScp.MySkipScrollAni();
                 }
                 if (null != m_ScrollWhirlScpV)
                 {
-                    m_ScrollWhirlScpV.MyStopAni();
+                    m_ScrollWhirlScpV.MySkipScrollAni();
                 }
             }
             else if (m_ScrollWhirlScp.CurWhirlStatus == UICyroZoScrollWhirlScp.enScrollStatus.Settlement)
@@ -637,11 +637,11 @@ namespace CyroZo
             m_JackpotScp.StopEffects();
             if (null != m_ScrollWhirlScp)
             {
-                m_ScrollWhirlScp.MyStopAni();
+                m_ScrollWhirlScp.MyScrollEnd();
             }
             if (null != m_ScrollWhirlScpV)
             {
-                m_ScrollWhirlScpV.MyStopAni();
+                m_ScrollWhirlScpV.MyScrollEnd();
             }
             if (null != m_SelectDragonPage)
             {

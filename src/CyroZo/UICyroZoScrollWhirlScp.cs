@@ -1404,10 +1404,12 @@ namespace CyroZo {
             while (true)
             {
                 iPLineListIndex = 0;
+                bool bIsLineShown = false;
                 for (int iLinIndex = 0; iLinIndex < _curWinPayLineInfo.Length
                     && 0 < _curWinPayLineInfo[iLinIndex].iLineNum && _curWinPayLineInfo[iLinIndex].iLineNum < OgUtils.PowerHexMap.Length
                     && iLinIndex < oj.bvd; iLinIndex++)
                 {
+                    bIsLineShown = true;
                     int[] lineInfo = OgUtils.PowerHexMap[_curWinPayLineInfo[iLinIndex].iLineNum];
                     // The color index resets on every full pass and moves forward in step with
                     // each shown line, wrapping around at the end of the color table.
@@ -1435,6 +1437,12 @@ namespace CyroZo {
                     HideWinLine();
                     iPLineListIndex = (iPLineListIndex + 1) >= oj.bwx.Length ? 0 : iPLineListIndex + 1;
                     yield return new WaitForSeconds(0.3f);
+                }
+                // A round without a line to show (a spin without a win shown at once) ends the
+                // loop, which would otherwise go round without ever waiting.
+                if (!bIsLineShown)
+                {
+                    yield break;
                 }
             }
         }

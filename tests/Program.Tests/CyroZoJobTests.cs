@@ -10,8 +10,9 @@ namespace Program.Tests
     /// <summary>
     /// The Five Dragons job through the new client (CyroZo, five_dragon_new in the client's config):
     /// from the slot hub the Five Dragons item opens its room page, PLAY on a room opens the game;
-    /// a spin takes the stake (1 a line on 30 lines), the reels land, and a won round shows its win
-    /// while the balance shows the stake taken and the win paid; the jackpot game pays the pool
+    /// a spin takes the stake (1 a line on 30 lines), the reels land (a tap while they land shows
+    /// the result at once), and a won round shows its win while the balance shows the stake taken
+    /// and the win paid; the jackpot game pays the pool
     /// of the level turned three times. The config line and the view table's scene 17 (its
     /// "CyroZo17" lines) are switched for each run and restored after.
     /// </summary>
@@ -78,6 +79,7 @@ namespace Program.Tests
                 // once the reels have landed.
                 server::GameServer.Account account = server::GameServer.Accounts.Find("cyrozo1");
                 long balance = 100000;
+                CyroZo.UICyroZoScrollWhirlScp whirl = CyroZo.UICyroZoRoot.GetInstance().GetComponentInChildren<CyroZo.UICyroZoScrollWhirlScp>();
                 for (int spin = 0; spin < 10; spin++)
                 {
                     int rounds = account.Rounds.Count;
@@ -88,6 +90,13 @@ namespace Program.Tests
                         PlayerLoop.RunUntil(() => account.Rounds.Count == rounds + 1, 5);
                     }
                     Assert.True(account.Rounds.Count == rounds + 1, ClientRun.Screen());
+                    if (spin == 0)
+                    {
+                        // A tap while the reels land shows the result at once; the spin button
+                        // then takes taps again.
+                        Assert.True(PlayerLoop.RunUntil(() => whirl.CurWhirlStatus == CyroZo.UICyroZoScrollWhirlScp.enScrollStatus.ScrollEnd, 15), ClientRun.Screen());
+                        ClientRun.Click(Root + "m_GameButtonScp/m_SpinButtonV");
+                    }
                     Assert.Equal(30, account.Rounds[rounds].Bet);
                     long win = account.Rounds[rounds].Win;
                     balance += win - 30;

@@ -1,4 +1,6 @@
 extern alias server;
+using System;
+using System.IO;
 using System.Net;
 using System.Reflection;
 using UnityEngine;
@@ -95,6 +97,34 @@ namespace Program.Tests
         public static void Type(string path, string text)
         {
             ScreenText.Type(path, text);
+        }
+
+        /// <summary>
+        /// Runs job with a game's other client: flag on in the client's config, and the view table's
+        /// scene (its "scene:" lines) the other client's ("other" + scene) while the scene's own lines
+        /// stand aside ("aside" + scene); both files and the read view table are restored after.
+        /// </summary>
+        public static void WithOtherClient(string flag, string scene, string aside, string other, Action job)
+        {
+            string config = Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "NGameConfig.txt");
+            string views = Path.Combine(AppContext.BaseDirectory, "Resources", "Views.txt");
+            string configText = File.ReadAllText(config);
+            string viewsText = File.ReadAllText(views);
+            FieldInfo table = typeof(GameObject).Assembly.GetType("UnityEngine.Views").GetField("s_Table", BindingFlags.Static | BindingFlags.NonPublic);
+            try
+            {
+                File.WriteAllText(config, configText.Replace("]}", "],\"" + flag + "\":true}"));
+                File.WriteAllText(views, string.Join("\n", Array.ConvertAll(viewsText.Split('\n'),
+                    line => line.StartsWith(scene + ":") ? aside + line : line.StartsWith(other + scene + ":") ? line.Substring(other.Length) : line)));
+                table.SetValue(null, null);
+                job();
+            }
+            finally
+            {
+                File.WriteAllText(config, configText);
+                File.WriteAllText(views, viewsText);
+                table.SetValue(null, null);
+            }
         }
     }
 }

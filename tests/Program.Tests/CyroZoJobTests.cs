@@ -1,7 +1,5 @@
 extern alias server;
 using System;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -28,41 +26,31 @@ namespace Program.Tests
         /// </summary>
         private static void InRoom(string user, int row, Action play)
         {
-            string config = Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "NGameConfig.txt");
-            string views = Path.Combine(AppContext.BaseDirectory, "Resources", "Views.txt");
-            string configText = File.ReadAllText(config);
-            string viewsText = File.ReadAllText(views);
-            FieldInfo table = typeof(GameObject).Assembly.GetType("UnityEngine.Views").GetField("s_Table", BindingFlags.Static | BindingFlags.NonPublic);
             try
             {
-                File.WriteAllText(config, configText.Replace("]}", "],\"five_dragon_new\":true}"));
-                File.WriteAllText(views, string.Join("\n", Array.ConvertAll(viewsText.Split('\n'),
-                    line => line.StartsWith("17:") ? "Evrolia17:" + line.Substring(3) : line.StartsWith("CyroZo17:") ? line.Substring(6) : line)));
-                table.SetValue(null, null);
-
-                ClientRun.Login(user);
-                Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
-                for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/17  Clickable", 2); tap++)
+                ClientRun.WithOtherClient("five_dragon_new", "17", "Evrolia", "CyroZo", () =>
                 {
-                    ClientRun.Click("GameList/17");
-                }
-                for (int tap = 0; tap < 3 && !ClientRun.WaitFor("UIRoomFiveDragonNewForVertical/" + row + "[0]/m_PlayBtnText  Text \"PLAY\"", 2); tap++)
-                {
-                    ClientRun.Click("m_DragonScroll/Viewport/Content/17");
-                }
-                // A row's PLAY listens from its Start, the frame after the list shows it.
-                PlayerLoop.RunFor(1);
-                ClientRun.Click("UIRoomFiveDragonNewForVertical/" + row + "[0]/m_PlayButton");
-                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
-                play();
+                    ClientRun.Login(user);
+                    Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+                    for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/17  Clickable", 2); tap++)
+                    {
+                        ClientRun.Click("GameList/17");
+                    }
+                    for (int tap = 0; tap < 3 && !ClientRun.WaitFor("UIRoomFiveDragonNewForVertical/" + row + "[0]/m_PlayBtnText  Text \"PLAY\"", 2); tap++)
+                    {
+                        ClientRun.Click("m_DragonScroll/Viewport/Content/17");
+                    }
+                    // A row's PLAY listens from its Start, the frame after the list shows it.
+                    PlayerLoop.RunFor(1);
+                    ClientRun.Click("UIRoomFiveDragonNewForVertical/" + row + "[0]/m_PlayButton");
+                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+                    play();
+                });
             }
             finally
             {
                 server::GameServer.FiveDragonsHandlers.JackpotOdds = 20;
                 server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 3;
-                File.WriteAllText(config, configText);
-                File.WriteAllText(views, viewsText);
-                table.SetValue(null, null);
             }
         }
 

@@ -1,7 +1,5 @@
 extern alias server;
 using System;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -107,25 +105,13 @@ namespace Program.Tests
         /// </summary>
         private static void WithPointGame(Action job)
         {
-            string config = Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "NGameConfig.txt");
-            string views = Path.Combine(AppContext.BaseDirectory, "Resources", "Views.txt");
-            string configText = File.ReadAllText(config);
-            string viewsText = File.ReadAllText(views);
-            FieldInfo table = typeof(GameObject).Assembly.GetType("UnityEngine.Views").GetField("s_Table", BindingFlags.Static | BindingFlags.NonPublic);
             try
             {
-                File.WriteAllText(config, configText.Replace("]}", "],\"point_game\":true}"));
-                File.WriteAllText(views, string.Join("\n", Array.ConvertAll(viewsText.Split('\n'),
-                    line => line.StartsWith("5:") ? "Game5:" + line.Substring(2) : line.StartsWith("Point5:") ? line.Substring(5) : line)));
-                table.SetValue(null, null);
-                job();
+                ClientRun.WithOtherClient("point_game", "5", "Game", "Point", job);
             }
             finally
             {
                 server::GameServer.DominoHandlers.PlayerTiles = null;
-                File.WriteAllText(config, configText);
-                File.WriteAllText(views, viewsText);
-                table.SetValue(null, null);
             }
         }
 

@@ -169,12 +169,14 @@ namespace GameServer
         /// <summary>
         /// The new client's server (start argument dragons=new): a spin with three scatters, and
         /// the last free spin while a free spin's scatters left a choice, is followed, once its
-        /// reels have had DragonMilliseconds to land, by the dragon choice (sub 6), a dragon its
+        /// reels have landed and its win lines shown (DragonHeartbeats of the client's heartbeats,
+        /// one each 2.5 s of its own clock, and one more each two lines, which the client shows a
+        /// second each), by the dragon choice (sub 6), a dragon its
         /// Random picks; else the Evrolia client sends the player's choice.
         /// </summary>
         public static bool PushesDragon;
 
-        private const int DragonMilliseconds = 10000;
+        private const int DragonHeartbeats = 5;
 
         private static Handler otherRevertGame;
 
@@ -532,7 +534,7 @@ namespace GameServer
             room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 1, reply));
             if (reply.bHaveSmallGame && PushesDragon)
             {
-                PushDragon(session, room);
+                PushDragon(session, room, wins.Count);
             }
         }
 
@@ -678,29 +680,36 @@ namespace GameServer
             room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, 2, reply));
             if (PushesDragon && room.DragonChoices > 0 && room.FreeUsed >= room.FreeTotal)
             {
-                PushDragon(session, room);
+                PushDragon(session, room, wins.Count);
             }
         }
 
         /// <summary>
-        /// The server's choice of dragon, sent once the spin's reels have landed, while the
-        /// player is still in the room with the choice to make.
+        /// The server's choice of dragon, sent once the spin's reels have landed and its lines
+        /// shown, while the player is still in the room with the choice to make: a choice while
+        /// the reels turn hides them before they land.
         /// </summary>
-        private static void PushDragon(Session session, Room room)
+        private static void PushDragon(Session session, Room room, int lines)
         {
+            int from = session.Heartbeats + lines / 2;
             Timer timer = null;
             timer = new Timer(state =>
             {
-                timer.Dispose();
                 Room now;
                 lock (Server.Lock)
                 {
-                    if (rooms.TryGetValue(session.Account, out now) && now == room && room.DragonChoices > 0)
+                    bool due = session.Account != null && rooms.TryGetValue(session.Account, out now) && now == room && room.DragonChoices > 0;
+                    if (due && session.Heartbeats < from + DragonHeartbeats)
+                    {
+                        return;
+                    }
+                    timer.Dispose();
+                    if (due)
                     {
                         GrantFreeSpins(session, room, dragons[random.Next(dragons.Count)]);
                     }
                 }
-            }, null, DragonMilliseconds, Timeout.Infinite);
+            }, null, 500, 500);
         }
 
         /// <summary>

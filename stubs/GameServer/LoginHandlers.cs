@@ -52,6 +52,7 @@ namespace GameServer
         /// </summary>
         private static void Heartbeat(Session session, string json)
         {
+            session.Heartbeats++;
             session.Send(CommandId.CMD_HEARTBEAT, null);
         }
 

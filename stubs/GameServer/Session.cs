@@ -25,6 +25,11 @@ namespace GameServer
         public Account Account;
 
         /// <summary>
+        /// The heartbeats the client has sent, one each 2.5 s of its own clock.
+        /// </summary>
+        public int Heartbeats;
+
+        /// <summary>
         /// The connections open now, for a push to every player; changed under Server.Lock.
         /// </summary>
         public static readonly List<Session> Open = new List<Session>();

@@ -163,7 +163,7 @@ namespace Program.Tests
                     Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == 1, 5), ClientRun.Screen());
                     // The free spins grant no more free spins.
                     server::GameServer.FiveDragonsHandlers.ScattersForFreeSpins = 16;
-                    Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == 6, 90), ClientRun.Screen());
+                    Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == 6, 150), ClientRun.Screen());
                     long free = 0;
                     for (int spin = 1; spin < 6; spin++)
                     {

@@ -44,6 +44,12 @@ namespace Program.Tests
                 gameServer = server::GameServer.Program.Start(Port);
             }
             NetWorkManager.Disconnect();
+            // The last client's Boot listened to the static connection events; each new Boot adds its own,
+            // so a left listener would answer the new connection a second time.
+            foreach (string connectEvent in new[] { "ConnectChanged", "ConnectError" })
+            {
+                typeof(NetWorkManager).GetField(connectEvent, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            }
             // The loop's clock starts again at 0: a heartbeat sent at a later time of the last run
             // would hold the new run's heartbeats back until its clock passes it.
             NetWorkManager.SetLastSendHeartBeatTime(-1f);

@@ -141,8 +141,9 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
             PlayerLoop.RunFor(1);
             ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
-            // Seated, the stand-in deals and takes the room's stake (100) from the chips taken in.
-            Assert.True(ClientRun.WaitFor("/m_UIChipsText  Text \"" + mp.bds(40000 - 100) + "\"", 15), ClientRun.Screen());
+            // Seated, the stand-in deals and takes the room's stake (100) from the chips taken in; a hand the
+            // table still plays (a test before left it) is played out first, and the next starts 20 s after.
+            Assert.True(ClientRun.WaitFor("/m_UIChipsText  Text \"" + mp.bds(40000 - 100) + "\"", 60), ClientRun.Screen());
             return account;
         }
     }

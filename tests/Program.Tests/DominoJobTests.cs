@@ -37,13 +37,16 @@ namespace Program.Tests
                 PlayerLoop.RunFor(1);
                 return ClientRun.Screen().Contains("DuominoRoomPageVertical/201/mIndexText  Text \"201\"");
             }, 10), ClientRun.Screen());
+            // A hand an earlier test left at the table is played out before the player looks on.
+            server::GameServer.Room room = server::GameServer.RoomHandlers.RoomsOf("5", 2).Find(table => table.Id == "201");
+            Assert.True(PlayerLoop.RunUntil(() => !room.Playing, 60), ClientRun.Screen());
             ClientRun.Click("DuominoRoomPageVertical/201/mRoomPageItemButton");
             Assert.True(ClientRun.WaitFor("UIGame5Root/mBackButton  Button", 10), ClientRun.Screen());
 
             // The last free chair: seated there, the player's chair is past the number seated, and
             // the history reads its member by chair. Seat N is chair N until the player sits.
             server::GameServer.Account account = server::GameServer.Accounts.Find("domino1");
-            int seat = Array.LastIndexOf(server::GameServer.RoomHandlers.RoomOf(account).Chairs, null);
+            int seat = Array.LastIndexOf(room.Chairs, null);
             ClientRun.Click("mGame4PlayerArray/PlayerInfo_0 (" + seat + ")/mSitdownButton");
             Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
             PlayerLoop.RunFor(1);

@@ -129,6 +129,9 @@ namespace Program.Tests
                 PlayerLoop.RunFor(1);
                 return ClientRun.Screen().Contains("PointGameRoomPage/mItemCache/201/mIndexText  Text \"201\"");
             }, 10), ClientRun.Screen());
+            // A hand an earlier test left at the table is played out before the player looks on.
+            server::GameServer.Room room = server::GameServer.RoomHandlers.RoomsOf("5", 2).Find(table => table.Id == "201");
+            Assert.True(PlayerLoop.RunUntil(() => !room.Playing, 60), ClientRun.Screen());
             ClientRun.Click("PointGameRoomPage/mItemCache/201/mRoomPageItemButton");
             // The table shows the room it opened and its stake.
             Assert.True(ClientRun.WaitFor("RootForPointGame/mChipsText  Text \"100\"", 10), ClientRun.Screen());
@@ -136,14 +139,13 @@ namespace Program.Tests
             // The player looks on from chair 0's side, so seat N is chair N: the last free one is taken,
             // past the number seated, as the history reads its member by chair.
             server::GameServer.Account account = server::GameServer.Accounts.Find(name);
-            int chair = Array.LastIndexOf(server::GameServer.RoomHandlers.RoomOf(account).Chairs, null);
+            int chair = Array.LastIndexOf(room.Chairs, null);
             ClientRun.Click("RootForPointGame/mGame4PlayerArray/Seat " + chair + "/mSitdownButton");
             Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
             PlayerLoop.RunFor(1);
             ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
-            // Seated, the stand-in deals and takes the room's stake (100) from the chips taken in; a hand the
-            // table still plays (a test before left it) is played out first, and the next starts 20 s after.
-            Assert.True(ClientRun.WaitFor("/m_UIChipsText  Text \"" + mp.bds(40000 - 100) + "\"", 60), ClientRun.Screen());
+            // Seated, the stand-in deals and takes the room's stake (100) from the chips taken in.
+            Assert.True(ClientRun.WaitFor("/m_UIChipsText  Text \"" + mp.bds(40000 - 100) + "\"", 15), ClientRun.Screen());
             return account;
         }
     }

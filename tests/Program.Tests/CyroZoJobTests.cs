@@ -30,20 +30,7 @@ namespace Program.Tests
             {
                 ClientRun.WithOtherClient("five_dragon_new", "17", "Evrolia", "CyroZo", () =>
                 {
-                    ClientRun.Login(user);
-                    Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
-                    for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/17  Clickable", 2); tap++)
-                    {
-                        ClientRun.Click("GameList/17");
-                    }
-                    for (int tap = 0; tap < 3 && !ClientRun.WaitFor("UIRoomFiveDragonNewForVertical/" + row + "[0]/m_PlayBtnText  Text \"PLAY\"", 2); tap++)
-                    {
-                        ClientRun.Click("m_DragonScroll/Viewport/Content/17");
-                    }
-                    // A row's PLAY listens from its Start, the frame after the list shows it.
-                    PlayerLoop.RunFor(1);
-                    ClientRun.Click("UIRoomFiveDragonNewForVertical/" + row + "[0]/m_PlayButton");
-                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+                    Dragon17JobTests.OpenRoom(user, "UIRoomFiveDragonNewForVertical/" + row + "[0]/", Root);
                     play();
                 });
             }

@@ -34,18 +34,30 @@ namespace Program.Tests
         /// </summary>
         private static void OpenRoom(string user, int row)
         {
+            OpenRoom(user, "UIRoomFiveDragonForVertical/" + row + "[1]/", Root);
+        }
+
+        /// <summary>
+        /// Logs in as user and, from the slot hub's Five Dragons item, plays the room page's row (the
+        /// path of its item), until the game under root shows the balance; the new client's test
+        /// opens its own room page's row the same way.
+        /// </summary>
+        internal static void OpenRoom(string user, string rowItem, string root)
+        {
             ClientRun.Login(user);
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
             for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/17  Clickable", 2); tap++)
             {
                 ClientRun.Click("GameList/17");
             }
-            for (int tap = 0; tap < 3 && !ClientRun.WaitFor("UIRoomFiveDragonForVertical/" + row + "[1]/m_PlayBtnText  Text \"PLAY\"", 2); tap++)
+            for (int tap = 0; tap < 3 && !ClientRun.WaitFor(rowItem + "m_PlayBtnText  Text \"PLAY\"", 2); tap++)
             {
                 ClientRun.Click("m_DragonScroll/Viewport/Content/17");
             }
-            ClientRun.Click("UIRoomFiveDragonForVertical/" + row + "[1]/m_PlayButton");
-            Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            // A row's PLAY listens from its Start, the frame after the list shows it.
+            PlayerLoop.RunFor(1);
+            ClientRun.Click(rowItem + "m_PlayButton");
+            Assert.True(ClientRun.WaitFor(root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
         }
 
         [Fact]

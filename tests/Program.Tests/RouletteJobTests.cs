@@ -32,6 +32,17 @@ namespace Program.Tests
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/mTable1BtnV");
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
 
+            // The "?" chip's keypad refuses OK with nothing typed; the digits typed make the chip.
+            ClientRun.Click(Table + "mTableButtonsScp/mBetChipsButtonsK/5");
+            ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mOkBtn");
+            Assert.Contains(Table + "mTableTipsScp/mInfoText  Text \"EN KEY_OBSATO_INPUT_ERROR\"", ClientRun.Screen());
+            foreach (char digit in "1000")
+            {
+                ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mNumberButton/" + digit);
+            }
+            ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mOkBtn");
+            Assert.Contains(Table + "mTableButtonsScp/mBetChipsButtonsK/5/Text  Text \"1k\"", ClientRun.Screen());
+
             // The number cells count from 1: cell 6 is number 7.
             ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem24/mTableNumberChipsBtnVertical/6");
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mTotalChipsTextV  Text \"" + mp.bds(1000) + "\"", 5), ClientRun.Screen());
@@ -45,6 +56,16 @@ namespace Program.Tests
             long win = ball == 7 ? 23000 : -1000;
             Assert.Contains(Table + "mResultScp/mMidWinValueText  Text \"" + mp.bds(win) + "\"", ClientRun.Screen());
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000 + win) + "\"", 10), ClientRun.Screen());
+
+            // The payout lists each bet type's odds; the history the player's round, whose tap opens its detail.
+            ClientRun.Click(Table + "mTableButtonsScp/mPayoutButton");
+            Assert.Contains(Table + "mDataBaseScp/Payout/mContentV/mItemPrefabV(Clone)[0]/Value  Text \"EN KEY_OBSATO_PAYOUT_TYPE_VALUE 1 23\"", ClientRun.Screen());
+            string row = Table + "mDataBaseScp/History/ScrollV/Viewport/mContentV/1/";
+            ClientRun.Click(Table + "mTableButtonsScp/mHistoryButton");
+            Assert.True(ClientRun.WaitFor(row + "text_amount  Text \"" + mp.bds(win) + "\"", 5), ClientRun.Screen());
+            Assert.Contains(row + "text_balance  Text \"" + mp.bds(100000 + win) + "\"", ClientRun.Screen());
+            ClientRun.Click(row.TrimEnd('/'));
+            Assert.True(ClientRun.WaitFor(Table + "mHistoryDetail/mTitleText  Text \"EN KEY_OBSATO_HISTORY_DETAIL_WINTITLE " + ball + "\"", 5), ClientRun.Screen());
         }
     }
 }

@@ -6,8 +6,8 @@ namespace Program.Tests
     /// <summary>
     /// The mail-reading job: the bank confirms each withdrawal with a mail to the inbox. At the next
     /// login the lobby tells how many mails are unread and its read button opens the mailbox; a mail
-    /// tapped there opens and is marked read, and the read page's delete removes it. The next login
-    /// counts one unread mail fewer.
+    /// tapped there opens and is marked read, and the read page's delete removes it and hides the
+    /// page. The next login counts one unread mail fewer.
     /// </summary>
     [Collection("Client")]
     public class MailReadJobTests
@@ -32,6 +32,7 @@ namespace Program.Tests
             ClientRun.Click("m_ReadPageDeleteBtnV");
             PlayerLoop.RunFor(1);
             Assert.DoesNotContain("mContentDesText  Text \"Withdraw 300\"", ClientRun.Screen());
+            Assert.DoesNotContain("m_ReadPageContentV", ClientRun.Screen());
 
             ClientRun.Login("mailread1");
             Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mContentText  Text \"" + Unread(1) + "\"", 10), ClientRun.Screen());

@@ -474,7 +474,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
             // From 3 seconds down, the units digit uses the red sprite set.
             if (index <= 3)
             {
-                mTime.sprite = UIGame11Root.GetInstance().redTimeCD[index % 10];
+                mTime.sprite = UIGame10Root.GetInstance().redTimeCD[index % 10];
             }
             else
             {

@@ -38,7 +38,8 @@ public class UIGame10Root : MonoBehaviour
     [SerializeField]
     private UIGame10Player[] tab9;
     [SerializeField]
-    private Sprite[] CD, redTimeCD;
+    private Sprite[] CD;
+    public Sprite[] redTimeCD;
     [SerializeField]
     private Image TimeCD;
     [SerializeField]

@@ -61,6 +61,11 @@ namespace GameServer
         /// </summary>
         private const int OglokOdds = 1;
 
+        /// <summary>
+        /// OGLOK's tables: UIRoomOGLKPage has four table buttons.
+        /// </summary>
+        private const int OglokTables = 4;
+
         private static readonly Dictionary<Room, Table> tables = new Dictionary<Room, Table>();
 
         private static readonly Random random = new Random();
@@ -111,6 +116,11 @@ namespace GameServer
             public int[] Ball;
 
             public readonly List<int[]> Balls = new List<int[]>();
+
+            /// <summary>
+            /// The round whose draw is Balls' first.
+            /// </summary>
+            public int Drawn;
 
             public readonly Dictionary<Account, List<oneBet>> Unconfirmed = new Dictionary<Account, List<oneBet>>();
 
@@ -178,6 +188,7 @@ namespace GameServer
                 Server.GameMessages[(game, (int)MsgCode.CODE_QUERY_HISTORY_Detail)] = HistoryDetail;
             }
             Server.GameMessages[(SicboId, 16)] = DiceHistory;
+            Server.GameMessages[(SicboId, 13)] = DiceRoad;
             Server.GameMessages[(OglokId, 13)] = BallHistory;
 
             clock = new Timer(_ => Tick(), null, 1000, 250);
@@ -197,7 +208,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Every table of the game, with its stake range, its watchers and its last numbers.
+        /// Every table of the game (OGLOK's first OglokTables), with its stake range, its watchers and
+        /// its last numbers.
         /// </summary>
         private static void QueryRoomList(Session session, string json)
         {
@@ -205,7 +217,8 @@ namespace GameServer
             List<RouletteProto.oneRoom> list = new List<RouletteProto.oneRoom>();
             foreach (int type in RoomTypes[gameId])
             {
-                foreach (Room room in RoomHandlers.RoomsOf(gameId, type))
+                List<Room> rooms = RoomHandlers.RoomsOf(gameId, type);
+                foreach (Room room in gameId == OglokId ? rooms.GetRange(0, OglokTables) : rooms)
                 {
                     Table table = TableOf(room);
                     list.Add(new RouletteProto.oneRoom
@@ -437,6 +450,7 @@ namespace GameServer
                 table.Ball = new[] { random.Next(1, UIGame7Config.GetMaxIndex(table.Type) + 1) };
             }
             table.Balls.Insert(0, table.Ball);
+            table.Drawn = table.Round;
             if (table.Balls.Count > 20)
             {
                 table.Balls.RemoveAt(table.Balls.Count - 1);
@@ -695,7 +709,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player's settled rounds of the table's game, newest first.
+        /// The player's settled rounds of the table's game, oldest first (the client writes them from
+        /// the last): each round's bets as a BET row (the stake taken, the balance after it) and its
+        /// pay as a WIN row (the draw's pay, the balance after it), both opening the round's detail.
         /// </summary>
         private static void RowHistory(Session session, string json)
         {
@@ -709,7 +725,7 @@ namespace GameServer
             List<Round> played;
             rounds.TryGetValue(account, out played);
             played = played ?? new List<Round>();
-            for (int i = played.Count - 1; i >= 0; i--)
+            for (int i = 0; i < played.Count; i++)
             {
                 RoundRecord round = played[i].Record;
                 if (round.GameId == room.GameId)
@@ -718,8 +734,18 @@ namespace GameServer
                     {
                         gameId = round.GameId,
                         periode = i + 1,
+                        type = UIGame7Config.HISTORY_SPECIAL_TYEP_BET,
+                        amount = -round.Bet,
+                        finalJetton = round.CoinAfter - round.Win,
+                        roomType = played[i].RoomType,
+                        historyUniqueId = i + 1,
+                    });
+                    rows.Add(new GameHistory
+                    {
+                        gameId = round.GameId,
+                        periode = i + 1,
                         type = UIGame7Config.HISTORY_SPECIAL_TYEP_WIN,
-                        amount = round.Win - round.Bet,
+                        amount = round.Win,
                         finalJetton = round.CoinAfter,
                         roomType = played[i].RoomType,
                         historyUniqueId = i + 1,
@@ -760,9 +786,75 @@ namespace GameServer
             List<SICBOProto.BallGameHistory> his = new List<SICBOProto.BallGameHistory>();
             for (int i = 0; i < table.Balls.Count; i++)
             {
-                his.Add(new SICBOProto.BallGameHistory { periode = table.Round - i, roomType = (RoomType)room.RoomType, ball = table.Balls[i] });
+                his.Add(new SICBOProto.BallGameHistory { periode = table.Drawn - i, roomType = (RoomType)room.RoomType, ball = table.Balls[i] });
             }
             session.SendGame(room.GameId, 16, new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY { his = his.ToArray() });
+        }
+
+        /// <summary>
+        /// SICBO's record: the totals of the table's last rounds, oldest first, and the two roads
+        /// UIGame13DataRecord draws cell by cell, odd/even and big (11 and up)/small.
+        /// </summary>
+        private static void DiceRoad(Session session, string json)
+        {
+            Room room = RoomHandlers.RoomOf(session.Account);
+            if (room == null)
+            {
+                return;
+            }
+            List<int> sums = new List<int>();
+            foreach (int[] dice in TableOf(room).Balls)
+            {
+                sums.Insert(0, dice[0] + dice[1] + dice[2]);
+            }
+            SICBOProto.historyBallLists lists = new SICBOProto.historyBallLists
+            {
+                balls = sums.ToArray(),
+                evenLists = Road(sums, sum => sum % 2 == 0),
+                bigLists = Road(sums, sum => sum >= 11),
+            };
+            session.SendGame(room.GameId, 13, new SICBOProto.SC_SUBS_QUERY_HISTORY { bigBallList = lists });
+        }
+
+        /// <summary>
+        /// A road of six rows by sixteen columns, as the client lays one (UIGame13DataRecord.BC): a run
+        /// of the same side goes down its column, and right along its row once at the bottom or above a
+        /// taken cell; the other side starts the next column at the top. Past the last column the road
+        /// starts again from the first.
+        /// </summary>
+        private static SICBOProto.historyBall[] Road(List<int> sums, Func<int, bool> side)
+        {
+            List<SICBOProto.historyBall> road = new List<SICBOProto.historyBall>();
+            SICBOProto.historyBall first = null;
+            SICBOProto.historyBall last = null;
+            bool turned = false;
+            foreach (int sum in sums)
+            {
+                SICBOProto.historyBall ball = new SICBOProto.historyBall { ball = sum };
+                if (last != null && side(sum) == side(last.ball))
+                {
+                    turned = turned || last.row == 5 || road.Exists(b => b.row == last.row + 1 && b.column == last.column);
+                    ball.row = turned ? last.row : last.row + 1;
+                    ball.column = turned ? last.column + 1 : last.column;
+                }
+                else
+                {
+                    ball.column = last == null ? 0 : (first.row == last.row ? last.column : first.column) + 1;
+                    first = ball;
+                    turned = false;
+                }
+                if (ball.column > 15)
+                {
+                    road.Clear();
+                    ball.row = 0;
+                    ball.column = 0;
+                    first = ball;
+                    turned = false;
+                }
+                road.Add(ball);
+                last = ball;
+            }
+            return road.ToArray();
         }
 
         /// <summary>

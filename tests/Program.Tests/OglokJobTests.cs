@@ -37,6 +37,9 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
             Assert.Contains(Table + "mTextInfoScp/mLimitInfoTextV  Text \"" + mp.bds(1000) + "-" + mp.bds(50000) + "\"", ClientRun.Screen());
             Assert.Contains(Table + "mTextInfoScp/mPeriodeTextV  Text \"", ClientRun.Screen());
+            // The leave box and the rule panel wait for their buttons.
+            Assert.DoesNotContain(Table + "mBoxInfoScp", ClientRun.Screen());
+            Assert.DoesNotContain(Table + "mDataRuleScp", ClientRun.Screen());
 
             // A round with time left to bet: the countdown at 8 seconds.
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mDaojishiNumTextV  Text \"(8)\"", 30), ClientRun.Screen());
@@ -80,11 +83,18 @@ namespace Program.Tests
             Assert.Equal(balls, row);
             Assert.DoesNotContain(Table + "mDataHistoryScp/m_PercentageTextV/" + balls[0] + "  Text \"0%\"", ClientRun.Screen());
 
-            // The payment list holds the round (the player's first), with its balance; its row opens the detail.
+            // The payment list holds the round (the player's first), newest row on top: its pay (WIN), then its
+            // stakes (BET), each with the balance after it; the BET row's detail lists both bets.
             ClientRun.Click(Table + "mTableButtonsScp/m_PaymentButton");
-            Assert.True(ClientRun.WaitFor(Table + "mDataPaymentScp/ScrollV/Viewport/mContentV/1/text_balance  Text \"" + mp.bds(97000 + paid) + "\"", 5), ClientRun.Screen());
-            ClientRun.Click(Table + "mDataPaymentScp/ScrollV/Viewport/mContentV/1/text_type/button_type");
-            Assert.True(ClientRun.WaitFor(Table + "mHistoryDetail/mTitleText  Text \"EN KEY_GAME12_HISTORY_DETAIL_WINTITLE\"", 5), ClientRun.Screen());
+            string rows = Table + "mDataPaymentScp/ScrollV/Viewport/mContentV/1";
+            Assert.True(ClientRun.WaitFor(rows + "[0]/text_balance  Text \"" + mp.bds(97000 + paid) + "\"", 5), ClientRun.Screen());
+            Assert.Contains(rows + "[0]/text_type  Text \"WIN\"", ClientRun.Screen());
+            Assert.Contains(rows + "[1]/text_type  Text \"BET\"", ClientRun.Screen());
+            Assert.Contains(rows + "[1]/text_amount  Text \"" + mp.bds(-3000L) + "\"", ClientRun.Screen());
+            Assert.Contains(rows + "[1]/text_balance  Text \"" + mp.bds(97000) + "\"", ClientRun.Screen());
+            ClientRun.Click(rows + "[1]/text_type/button_type");
+            Assert.True(ClientRun.WaitFor(Table + "mHistoryDetail/mTitleText  Text \"EN KEY_OBSATO_HISTORY_DETAIL_BETTITLE\"", 5), ClientRun.Screen());
+            Assert.Contains(Table + "mHistoryDetail/mValueContent/mOneTiaoPrefab(Clone)[1]/text_amount  Text \"" + mp.bds(2000) + "\"", ClientRun.Screen());
 
             // Leaving, the lobby shows the balance the server gives back, at once.
             ClientRun.Click(Table + "mTableButtonsScp/mLeaveButton");

@@ -31,6 +31,7 @@ namespace Program.Tests
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/mTable24ItemV");
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/mTable1BtnV");
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            Assert.DoesNotContain(Table + "mBoxInfoScp", ClientRun.Screen());
 
             // The number cells count from 1: cell 6 is number 7.
             ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem24/mTableNumberChipsBtnVertical/6");

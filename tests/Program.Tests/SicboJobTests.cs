@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -33,6 +34,10 @@ namespace Program.Tests
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/SicboRoom/mTableBtnV");
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/SicboRoom/mTable1BtnV");
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            // The leave box and the rule and record panels wait for their buttons.
+            Assert.DoesNotContain(Table + "mBoxInfoScp", ClientRun.Screen());
+            Assert.DoesNotContain(Table + "m_DataRuleScp", ClientRun.Screen());
+            Assert.DoesNotContain(Table + "m_DataRecordScp", ClientRun.Screen());
 
             // Area 0 is "small" (UIGame13Root.GetTypeAndStartByIndex).
             ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem/m_TableButtonV/0");
@@ -41,6 +46,7 @@ namespace Program.Tests
             ClientRun.Click(Table + "mTableButtonsScp/mConfirmButtonV");
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + mp.bds(1000) + "\"", 5), ClientRun.Screen());
             Assert.Contains(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(99000) + "\"", ClientRun.Screen());
+            int round = int.Parse(Regex.Match(ClientRun.Screen(), "mPeriodeTextV  Text \"401-(\\d+)\"").Groups[1].Value);
 
             Assert.True(ClientRun.WaitFor(Table + "mResultScp/m_MidWinValueText  Text \"", 20), ClientRun.Screen());
             // The dice show as their face pictures, Die1 to Die6.
@@ -53,6 +59,16 @@ namespace Program.Tests
             long win = small ? 1000 : -1000;
             Assert.Contains(Table + "mResultScp/m_MidWinValueText  Text \"" + (win < 0 ? "-" : string.Empty) + mp.bds(System.Math.Abs(win)) + "\"", ClientRun.Screen());
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000 + win) + "\"", 10), ClientRun.Screen());
+
+            // Once the next round is on, the record's roads show the round's total, and the history, opened again,
+            // numbers its top row by the round drawn (its rows from the result give way to the server's answer).
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPeriodeTextV  Text \"401-" + (round + 1) + "\"", 10), ClientRun.Screen());
+            ClientRun.Click(Table + "mTableButtonsScp/m_RecordButton");
+            Assert.True(PlayerLoop.RunUntil(() => Regex.IsMatch(ClientRun.Screen(), "m_DataRecordScp/mQuanQuanRootV/\\d+/Text  Text \"" + sum + "\""), 5), ClientRun.Screen());
+            ClientRun.Click(Table + "mTableButtonsScp/m_HistoryButton");
+            Transform rows = GameObject.Find("m_DataHishtoryScp").transform.Find("mContentV");
+            GameObject shown = rows.GetChild(0).gameObject;
+            Assert.True(PlayerLoop.RunUntil(() => shown == null && rows.childCount > 0 && rows.GetChild(0).GetComponentInChildren<Text>().text == round.ToString(), 5), ClientRun.Screen());
         }
     }
 }

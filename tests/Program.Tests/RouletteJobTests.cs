@@ -31,6 +31,7 @@ namespace Program.Tests
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/mTable24ItemV");
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/mTable1BtnV");
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            Assert.DoesNotContain(Table + "mBoxInfoScp", ClientRun.Screen());
 
             // The "?" chip's keypad refuses OK with nothing typed; the digits typed make the chip.
             ClientRun.Click(Table + "mTableButtonsScp/mBetChipsButtonsK/5");

@@ -58,12 +58,12 @@ namespace Program.Tests
             Assert.Contains(Table + "mResultScp/mMidWinValueText  Text \"" + mp.bds(win) + "\"", ClientRun.Screen());
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000 + win) + "\"", 10), ClientRun.Screen());
 
-            // The payout lists each bet type's odds; the history the player's round, whose tap opens its detail.
+            // The payout lists each bet type's odds; the history the round's pay over its stake, whose tap opens its detail.
             ClientRun.Click(Table + "mTableButtonsScp/mPayoutButton");
             Assert.Contains(Table + "mDataBaseScp/Payout/mContentV/mItemPrefabV(Clone)[0]/Value  Text \"EN KEY_OBSATO_PAYOUT_TYPE_VALUE 1 23\"", ClientRun.Screen());
-            string row = Table + "mDataBaseScp/History/ScrollV/Viewport/mContentV/1/";
+            string row = Table + "mDataBaseScp/History/ScrollV/Viewport/mContentV/1[0]/";
             ClientRun.Click(Table + "mTableButtonsScp/mHistoryButton");
-            Assert.True(ClientRun.WaitFor(row + "text_amount  Text \"" + mp.bds(win) + "\"", 5), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(row + "text_amount  Text \"" + mp.bds(ball == 7 ? 24000 : 0) + "\"", 5), ClientRun.Screen());
             Assert.Contains(row + "text_balance  Text \"" + mp.bds(100000 + win) + "\"", ClientRun.Screen());
             ClientRun.Click(row.TrimEnd('/'));
             Assert.True(ClientRun.WaitFor(Table + "mHistoryDetail/mTitleText  Text \"EN KEY_OBSATO_HISTORY_DETAIL_WINTITLE " + ball + "\"", 5), ClientRun.Screen());

@@ -85,6 +85,8 @@ namespace GameServer
             reply.body.errmsg = string.Empty;
             reply.body.data = AccountInfo(account);
             reply.body.isShowCashier = ShowStore;
+            reply.body.isShowChat = true;
+            reply.body.isShowChat_game5 = true;
             reply.body.gameId = new int[0];
             reply.body.newIconGameId = new int[0];
             session.Send(CommandId.CMD_LOGIN, reply);

@@ -128,6 +128,7 @@ namespace GameServer
             Server.Commands[CommandId.CMD_AUTO_SITDOWN] = AutoSitDown;
             Server.Commands[CommandId.CMD_QUERY_ROOMPLAYERCOUNT] = QueryRoomPlayerCount;
             Server.Commands[CommandId.CMD_QUERY_QUICKSEAT_INFO] = QueryQuickSeatInfo;
+            Server.Commands[CommandId.CMD_CHAT] = Chat;
         }
 
         /// <summary>
@@ -569,6 +570,24 @@ namespace GameServer
             {
                 Leave(session, room);
             }
+        }
+
+        /// <summary>
+        /// A chat line or emoji (its content as sent) goes to everyone in the sender's room, the
+        /// sender included, with the sender's id for the seat that shows it.
+        /// </summary>
+        private static void Chat(Session session, string json)
+        {
+            Room room = RoomOf(session.Account);
+            if (room == null)
+            {
+                return;
+            }
+            SC_CMD_CHAT reply = new SC_CMD_CHAT();
+            reply.body = new SC_CMD_CHAT_body();
+            reply.body.content = JsonUtility.FromJson<CS_CMD_CHAT>(json).body.content;
+            reply.body.playerId = session.Account.Id;
+            room.SendAll(CommandId.CMD_CHAT, reply);
         }
 
         private static void BackLobby(Session session, string json)

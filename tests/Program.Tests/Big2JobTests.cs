@@ -61,6 +61,10 @@ namespace Program.Tests
             ClientRun.Click("DyUIRoot/Game14Buy/mBuyBtn");
             Assert.True(ClientRun.WaitFor("mGame14PlayerArray/" + seat + "/playerName  Text \"big2round\"", 5), ClientRun.Screen());
             Assert.True(ClientRun.WaitFor("UIGame14Root/cardManager/stakes  Text \"3,700\"", 5), ClientRun.Screen());
+            // The player's own head opens the profile page with the balance left beside the stake.
+            ClientRun.Click("UIGame14Root/cardManager/mHeadButton");
+            Assert.True(ClientRun.WaitFor("Game14ProfilePage/verticalRoot/mChipsAllLineS/mChipsAllS  Text \"" + mp.bds(100000 - 3700) + "\"", 5), ClientRun.Screen());
+            ClientRun.Click("DyUIRoot/Game14ProfilePage/mCloseButtonS");
 
             // On his turn the buttons open: the hint picks cards that beat the last play (or the
             // card he must lead with), and play sends them; with nothing picked play stays off.

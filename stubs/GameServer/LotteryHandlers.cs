@@ -43,8 +43,9 @@ namespace GameServer
         private static int slipCount;
 
         /// <summary>
-        /// One country: the room it offers (1 = 4D/3D/2D, 2 = its special mode with three prizes),
-        /// its current period, the slips of that period and the draws so far.
+        /// One country: its 4D room (1 = 4D/3D/2D, 2 = its special mode with three prizes) and the
+        /// small games' rooms (3..13) it offers, its current period, the slips of that period and
+        /// the draws so far.
         /// </summary>
         private class Country
         {
@@ -53,6 +54,8 @@ namespace GameServer
             public string Name;
 
             public oneRoom Room;
+
+            public oneRoom[] Rooms;
 
             public int Periode;
 
@@ -114,13 +117,13 @@ namespace GameServer
 
         /// <summary>
         /// A room with the odds and discounts of the bet types it takes: 4D 3000x, 3D 400x, 2D 70x;
-        /// in the special mode the second and third prizes of 4D and 3D pay odds_1 and odds_2.
+        /// in the special mode the second and third prizes of 4D and 3D pay odds_1 and odds_2. The
+        /// small games' rooms follow it.
         /// </summary>
         private static Country NewCountry(int type, string name, int roomType)
         {
             int shift = roomType == 2 ? 20 : 0;
-            oneRoom room = new oneRoom();
-            room.roomType = roomType;
+            oneRoom room = NewRoom(roomType, 0);
             room.odds = new[]
             {
                 new roomOdds { betType = 1 + shift, odds = 30000000, odds_1 = shift > 0 ? 10000000 : 0, odds_2 = shift > 0 ? 5000000 : 0 },
@@ -130,14 +133,76 @@ namespace GameServer
                 new roomOdds { betType = 5 + shift, odds = 700000 },
             };
             room.disc = new roomDisc { disc_4d = 6600, disc_3d = 5900, disc_2d = 2900, disc_normal = 0 };
+            Country country = new Country { Type = type, Name = name, Room = room, Periode = 1000 + type * 100 };
+            country.Rooms = new[]
+            {
+                room,
+                NewRoom(3, 500, Odds(101, 4, 80000)),
+                NewRoom(4, 500, Odds(201, 1, 15000)),
+                NewRoom(5, 800, Odds(301, 1, 300000), Odds(302, 1, 100000), Odds(303, 1, 50000)),
+                NewRoom(6, 800, Odds(401, 1, 1000000), Odds(402, 1, 250000)),
+                NewRoom(7, 800, Odds(501, 12, 95000)),
+                NewRoom(8, 300, Odds(601, 2, 19500)),
+                NewRoom(9, 300, Odds(701, 4, 19500)),
+                NewRoom(10, 300, Odds(801, 16, 19500)),
+                NewRoom(11, 300, Odds(901, 6, 19500)),
+                NewRoom(12, 300, Odds(1001, 1, 20000), Odds(1002, 1, 20000), Odds(1003, 1, 80000), Odds(1004, 1, 20000),
+                    Odds(1005, 1, 20000), Odds(1006, 1, 80000), Odds(1007, 1, 20000), Odds(1008, 1, 20000), Odds(1009, 1, 80000)),
+                NewRoom(13, 500, Odds(2001, 16, 35000)),
+            };
+            // The shio of a 2D rear number n (00 counts as 100): 501 holds 1, 13, 25 ..., 502 holds 2, 14, ...
+            country.Rooms[5].specailOdds = Array.ConvertAll(country.Rooms[5].odds, o => new specalNumRoomOdds
+            {
+                betType = o.betType,
+                detail = new[] { new specalNumRoomOddsDetail { odds = o.odds, specalNum = string.Join(",", ShioNumbers(o.betType)) } },
+            });
+            country.Ends = DateTime.Now.AddSeconds(PeriodSeconds);
+            return country;
+        }
+
+        /// <summary>
+        /// A room of the given type with the normal discount (in 1/10000) and the odds of its bet types.
+        /// </summary>
+        private static oneRoom NewRoom(int roomType, int discNormal, params roomOdds[][] odds)
+        {
+            oneRoom room = new oneRoom();
+            room.roomType = roomType;
+            List<roomOdds> all = new List<roomOdds>();
+            foreach (roomOdds[] some in odds)
+            {
+                all.AddRange(some);
+            }
+            room.odds = all.ToArray();
+            room.disc = new roomDisc { disc_normal = discNormal };
             room.blockNum = new specalNumRoomOdds[0];
             room.specailOdds = new specalNumRoomOdds[0];
             room.minBet = 100;
             room.maxBet = 100000;
             room.multiple = 1;
-            Country country = new Country { Type = type, Name = name, Room = room, Periode = 1000 + type * 100 };
-            country.Ends = DateTime.Now.AddSeconds(PeriodSeconds);
-            return country;
+            return room;
+        }
+
+        /// <summary>
+        /// count bet types from first on, each at the same odds (in 1/10000).
+        /// </summary>
+        private static roomOdds[] Odds(int first, int count, int odds)
+        {
+            roomOdds[] list = new roomOdds[count];
+            for (int i = 0; i < count; i++)
+            {
+                list[i] = new roomOdds { betType = first + i, odds = odds };
+            }
+            return list;
+        }
+
+        private static List<string> ShioNumbers(int betType)
+        {
+            List<string> numbers = new List<string>();
+            for (int n = betType - 500; n <= 100; n += 12)
+            {
+                numbers.Add(n.ToString(CultureInfo.InvariantCulture));
+            }
+            return numbers;
         }
 
         private static Country Find(int type)
@@ -154,7 +219,7 @@ namespace GameServer
         {
             oneCountry info = new oneCountry();
             info.countryType = country.Type;
-            info.roomTypeList = new[] { country.Room.roomType };
+            info.roomTypeList = Array.ConvertAll(country.Rooms, r => r.roomType);
             info.showName = country.Name;
             info.betIsOpen = true;
             info.openLeftSecond = SecondsLeft(country);
@@ -226,7 +291,7 @@ namespace GameServer
             status.nowPlayer = new ChairStatus { playerid = account.Id, playerNickName = account.Name, jetton = account.Coin };
             status.countryType = country.Type;
             status.dateStr = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-            status.roomLists = new[] { country.Room };
+            status.roomLists = country.Rooms;
             status.shioGameNumber = new SHIOStatus[0];
             status.isPlayModeA = !country.Special;
             status.countryList = countries.ConvertAll(CountryInfo).ToArray();

@@ -139,7 +139,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
             totalBet += recvInfo.betLists[i].betJetton;
             totalActualBet += recvInfo.betLists[i].betActualJetton;
-            totalDis += recvInfo.betLists[i].disc;
+            totalDis += (long)(recvInfo.betLists[i].betJetton * (recvInfo.betLists[i].disc / 10000f));
 
             itemBetList.Add(betListOneCell);
             itemBetListV.Add(betListOneCellV);
@@ -884,7 +884,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
             totalBet += recvInfo.betDetail[i].betJetton;
             totalActualBet += recvInfo.betDetail[i].actualBetJetton;
-            totalDis += recvInfo.betDetail[i].disc;
+            totalDis += (long)(recvInfo.betDetail[i].betJetton * (recvInfo.betDetail[i].disc / 10000f));
 
             itemBetList.Add(betListOneCell);
             itemBetListV.Add(betListOneCellV);

@@ -176,9 +176,11 @@ namespace GameServer
             room.disc = new roomDisc { disc_normal = discNormal };
             room.blockNum = new specalNumRoomOdds[0];
             room.specailOdds = new specalNumRoomOdds[0];
-            room.minBet = 100;
+            // The client reads a typed stake in thousands: it sends it times the multiple and checks that
+            // against the limits, so a stake of 1 to 100 is 1,000 to 100,000.
+            room.minBet = 1000;
             room.maxBet = 100000;
-            room.multiple = 1;
+            room.multiple = 1000;
             return room;
         }
 

@@ -45,10 +45,7 @@ namespace Program.Tests
                 ClientRun.Click("UIGame40Root/smallGamePageS/1");
                 PlayerLoop.RunFor(1);
                 ClientRun.Click("UIGame40Root/gameMiddleS/0(Clone)/ButtonBet");
-                foreach (string key in new[] { "1", "0", "0" })
-                {
-                    ClientRun.Click("UIGame40Root/keysObjS/numItems/" + key);
-                }
+                ClientRun.Click("UIGame40Root/keysObjS/numItems/1");
                 Assert.Contains("UIGame40Root/keysObjS/AddSlip/Text", ClientRun.Screen());
                 Assert.DoesNotContain("UIGame40Root/keysObjS/AddSlip  Button", ClientRun.Screen());
 
@@ -59,9 +56,10 @@ namespace Program.Tests
                 LotteryHandlers.DrawRandom = new System.Random(seed);
                 ClientRun.Click("UIGame40Root/keysObjS/confirm");
 
-                // 100 less the 2D discount of 29%.
-                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(99929) + "\"", 10), ClientRun.Screen());
-                Assert.True(ClientRun.WaitFor("LotterySendBet/setParentS/1(Clone)/subText  Text \"71\"", 10), ClientRun.Screen());
+                // The stake typed in thousands, 1,000, less the 2D discount of 29%; the slip's total discount is the rows'.
+                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(99290) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("LotterySendBet/setParentS/1(Clone)/subText  Text \"710\"", 10), ClientRun.Screen());
+                Assert.Contains("LotterySendBet/setParentS/totalTextS(Clone)/TextDis  Text \"290\"", ClientRun.Screen());
                 ClientRun.Click("LotterySendBet/closeS");
                 ClientRun.Click("UIGame40Root/btnBackS");
 
@@ -88,7 +86,7 @@ namespace Program.Tests
                 // The 2D rear bet pays its stake times the odds (70x).
                 ClientRun.Click("LotteryNumbar/cloaseBtnS");
                 ClientRun.Click("UIGame40Root/refershCoinS");
-                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(99929 + 100 * 70) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(99290 + 1000 * 70) + "\"", 10), ClientRun.Screen());
             }
             finally
             {

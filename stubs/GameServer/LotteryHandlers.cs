@@ -15,7 +15,7 @@ namespace GameServer
     /// the country draws a four-digit number (three of them in the special mode) with a Random and
     /// pays each bet whose digits match by the client's bet types (1 = 4D, 2 = 3D, 3/4/5 = 2D front,
     /// middle, rear; 20 more in the special mode): the stake before the discount times the odds the
-    /// room lists (in 1/10000).
+    /// room lists (in 1/10000). The small games' bets (rooms 3..13) pay by their own rules (SmallWin).
     /// </summary>
     public static class LotteryHandlers
     {
@@ -342,17 +342,26 @@ namespace GameServer
                 {
                     break;
                 }
+                oneRoom room = bet.countryType == country.Type ? Array.Find(country.Rooms, r => r.roomType == bet.roomType) : null;
+                roomOdds odds = room != null ? Array.Find(room.odds, o => o.betType == bet.betType) : null;
                 if (string.IsNullOrEmpty(bet.betNumber))
                 {
                     error = "A bet has no number";
                 }
-                else if (bet.countryType != country.Type || bet.roomType != country.Room.roomType || Digits(bet.betType) == 0)
+                else if (odds == null || (room.roomType == 13 && Array.Find(room.odds, o => o.betType == bet.betType_2) == null))
                 {
                     error = "This bet type is not open";
                 }
-                else if (bet.betNumber.Length != Digits(bet.betType))
+                else if (Digits(bet.betType) > 0 && bet.betNumber.Length != Digits(bet.betType))
                 {
                     error = "Wrong number: " + bet.betNumber;
+                }
+                else if (room.roomType >= 3)
+                {
+                    // The small games' pages send the stake alone: the room's normal discount and odds apply.
+                    bet.disc = room.disc.disc_normal;
+                    bet.odds = odds.odds;
+                    bet.betActualJetton = bet.betJetton - bet.betJetton * bet.disc / 10000;
                 }
                 cost += bet.betActualJetton;
             }
@@ -392,12 +401,19 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The digits a bet type names, 0 for one the rooms do not offer.
+        /// The digits a bet type names: 4D, 3D, 2D; one for COLOK JITU (101-104) and COLOK BEBAS (201),
+        /// two for COLOK BEBAS 2D (301), three for COLOK NAGA (401); 0 for the others, which send "0".
         /// </summary>
         private static int Digits(int betType)
         {
-            switch (betType % 20)
+            switch (betType < 100 ? betType % 20 : betType < 300 ? 6 : betType / 100 + 4)
             {
+                case 6:
+                    return 1;
+                case 7:
+                    return 2;
+                case 8:
+                    return 3;
                 case 1:
                     return 4;
                 case 2:
@@ -431,9 +447,13 @@ namespace GameServer
             }
         }
 
-        private static string PartName(int betType)
+        private static string PartName(oneBet bet)
         {
-            switch (betType % 20)
+            if (bet.roomType >= 3)
+            {
+                return SmallGames[bet.roomType - 3];
+            }
+            switch (bet.betType % 20)
             {
                 case 1:
                     return "4D";
@@ -481,6 +501,9 @@ namespace GameServer
             draw.number3st = numbers.Length > 2 ? numbers[2] : string.Empty;
             draw.d4d3d2 = !country.Special;
             draw.d3d3d2Specail = country.Special;
+            draw.jitu = draw.bebas = draw.bebas2d = draw.naga = draw.shio = draw.tepi = draw.dasar = true;
+            draw.s5050 = draw.silangHomo = draw.kembangKempis = draw.kombinasi = true;
+            draw.shioWinBetType = 501 + Shio(numbers[0]);
             country.Draws.Add(draw);
 
             Dictionary<string, List<string>> winners = new Dictionary<string, List<string>>();
@@ -491,16 +514,16 @@ namespace GameServer
                 for (int i = 0; i < slip.Bets.Length; i++)
                 {
                     oneBet bet = slip.Bets[i];
-                    slip.Wins[i] = Win(bet, numbers);
+                    slip.Wins[i] = Win(bet, numbers, Array.Find(country.Rooms, r => r.roomType == bet.roomType));
                     slip.Account.Coin += slip.Wins[i];
                     slip.Account.RecordRound(GameId, country.Type.ToString(CultureInfo.InvariantCulture), bet.betActualJetton, slip.Wins[i], slip.Ref);
                     if (slip.Wins[i] > 0)
                     {
                         List<string> names;
-                        if (!winners.TryGetValue(PartName(bet.betType), out names))
+                        if (!winners.TryGetValue(PartName(bet), out names))
                         {
                             names = new List<string>();
-                            winners.Add(PartName(bet.betType), names);
+                            winners.Add(PartName(bet), names);
                         }
                         if (!names.Contains(slip.Account.Name))
                         {
@@ -522,10 +545,16 @@ namespace GameServer
 
         /// <summary>
         /// The first prize the bet's part matches: the first number at odds, in the special mode the
-        /// second and third at odds_1 and odds_2 (4D and 3D only).
+        /// second and third at odds_1 and odds_2 (4D and 3D only). A small game's bet plays the first
+        /// number and pays at the odds of the bet type it wins by (SmallWin).
         /// </summary>
-        private static long Win(oneBet bet, string[] numbers)
+        private static long Win(oneBet bet, string[] numbers, oneRoom room)
         {
+            if (bet.roomType >= 3)
+            {
+                int won = SmallWin(bet, numbers[0]);
+                return won > 0 ? bet.betJetton * Array.Find(room.odds, o => o.betType == won).odds / 10000 : 0;
+            }
             int[] odds = { bet.odds, bet.odds_1, bet.odds_2 };
             for (int i = 0; i < numbers.Length; i++)
             {
@@ -535,6 +564,90 @@ namespace GameServer
                 }
             }
             return 0;
+        }
+
+        private static readonly string[] SmallGames =
+        {
+            "COLOK JITU", "COLOK BEBAS", "COLOK BEBAS 2D", "COLOK NAGA", "SHIO", "TENGAH TEPI", "DASAR", "50-50",
+            "SILANG HOMO", "KEMBANG KEMPIS", "KOMBINASI",
+        };
+
+        /// <summary>
+        /// The bet type a small game's bet wins by on a drawn number d0 d1 d2 d3 (AS, KOP, KEPALA, EKOR), 0 if
+        /// none, by the rule its page and the win-number page state. COLOK JITU 101-104: the digit at AS, KOP,
+        /// KEPALA or EKOR. COLOK BEBAS 201: the digit anywhere. COLOK BEBAS 2D 301: both digits in the 2D (301),
+        /// else in the 3D (302), else in the 4D (303). COLOK NAGA 401: the three digits in the 3D (401), else in
+        /// the 4D (402). SHIO 501-512: the 2D rear's shio. TENGAH TEPI: the 2D rear 25-74 (601), else 602. DASAR
+        /// 701-704: the 2D rear's digit sum reduced to one digit, big (5-9), small, odd, even. 50-50 801-816 and
+        /// KOMBINASI 2001-2016 (both its types): a digit (four types each, AS first) big, small, odd, even.
+        /// SILANG HOMO 901-906: the front, middle, rear pair of unlike (silang, odd types) or like parity (homo).
+        /// KEMBANG KEMPIS 1001-1009: the front, middle, rear pair rising, falling or even.
+        /// </summary>
+        private static int SmallWin(oneBet bet, string number)
+        {
+            int[] d = Array.ConvertAll(number.ToCharArray(), c => c - '0');
+            int rear = d[2] * 10 + d[3];
+            int t = bet.betType;
+            int sum = d[2] + d[3] > 9 ? d[2] + d[3] - 9 : d[2] + d[3];
+            switch (bet.roomType)
+            {
+                case 3:
+                    return d[t - 101] == bet.betNumber[0] - '0' ? t : 0;
+                case 4:
+                    return number.Contains(bet.betNumber) ? t : 0;
+                case 5:
+                    return Within(number.Substring(2), bet.betNumber) ? 301 : Within(number.Substring(1), bet.betNumber) ? 302 : Within(number, bet.betNumber) ? 303 : 0;
+                case 6:
+                    return Within(number.Substring(1), bet.betNumber) ? 401 : Within(number, bet.betNumber) ? 402 : 0;
+                case 7:
+                    return t == 501 + Shio(number) ? t : 0;
+                case 8:
+                    return t == (rear > 24 && rear < 75 ? 601 : 602) ? t : 0;
+                case 9:
+                    return Kind(sum, t - 701) ? t : 0;
+                case 10:
+                    return Kind(d[(t - 801) / 4], (t - 801) % 4) ? t : 0;
+                case 11:
+                    return (d[(t - 901) / 2] + d[(t - 901) / 2 + 1]) % 2 == (t - 900) % 2 ? t : 0;
+                case 12:
+                    return Math.Sign(d[(t - 1001) / 3 + 1] - d[(t - 1001) / 3]) == new[] { 1, -1, 0 }[(t - 1001) % 3] ? t : 0;
+                case 13:
+                    return Kind(d[(t - 2001) / 4], (t - 2001) % 4) && Kind(d[(bet.betType_2 - 2001) / 4], (bet.betType_2 - 2001) % 4) ? t : 0;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Big (5-9), small, odd or even (kind 0-3).
+        /// </summary>
+        private static bool Kind(int digit, int kind)
+        {
+            return kind < 2 ? (digit > 4) == (kind == 0) : digit % 2 == (kind == 2 ? 1 : 0);
+        }
+
+        /// <summary>
+        /// Whether the digits are all among the part's, each digit once.
+        /// </summary>
+        private static bool Within(string part, string digits)
+        {
+            List<char> left = new List<char>(part);
+            foreach (char digit in digits)
+            {
+                if (!left.Remove(digit))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The shio (0-11) of a number's 2D rear n, 00 counting as 100: n - 1 modulo 12.
+        /// </summary>
+        private static int Shio(string number)
+        {
+            int rear = int.Parse(number.Substring(2), CultureInfo.InvariantCulture);
+            return ((rear == 0 ? 100 : rear) - 1) % 12;
         }
 
         private static oneMoveListHistory_Lottery History(Slip slip)
@@ -547,7 +660,7 @@ namespace GameServer
             history.resultNumber_1 = slip.Draw != null ? slip.Draw.number1st : string.Empty;
             history.resultNumber_2 = slip.Draw != null ? slip.Draw.number2st : string.Empty;
             history.resultNumber_3 = slip.Draw != null ? slip.Draw.number3st : string.Empty;
-            history.roomType = slip.Country.Room.roomType;
+            history.roomType = slip.Bets[0].roomType;
             history.strRef = slip.Ref;
             history.betDetail = new oneBetHistory_Lottery[slip.Bets.Length];
             for (int i = 0; i < slip.Bets.Length; i++)

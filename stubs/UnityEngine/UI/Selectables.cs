@@ -201,7 +201,11 @@ namespace UnityEngine.UI
     /// text in captionText and fires onValueChanged; with no options the value stays, as in Unity.
     /// Without a caption set, the caption is the Text of the child "Label" (made if missing).
     /// </summary>
-    public class Dropdown : Selectable
+    /// <summary>
+    /// A tap opens its list, "Dropdown List": a toggle "Item i" an option, with the option's text as its "Item Label";
+    /// a tap on an item sets value to that option and closes the list.
+    /// </summary>
+    public class Dropdown : Selectable, IPointerClickHandler
     {
         public class OptionData
         {
@@ -224,6 +228,7 @@ namespace UnityEngine.UI
 
         private int m_Value;
         private Text m_CaptionText;
+        private GameObject m_List;
 
         public List<OptionData> options = new List<OptionData>();
         public DropdownEvent onValueChanged = new DropdownEvent();
@@ -286,6 +291,32 @@ namespace UnityEngine.UI
             options.Clear();
             m_Value = 0;
             RefreshShownValue();
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (!IsActive() || !IsInteractable() || m_List != null)
+            {
+                return;
+            }
+            m_List = new GameObject("Dropdown List");
+            m_List.transform.SetParent(transform, false);
+            for (int i = 0; i < options.Count; i++)
+            {
+                int index = i;
+                GameObject item = new GameObject("Item " + i);
+                item.transform.SetParent(m_List.transform, false);
+                GameObject label = new GameObject("Item Label");
+                label.transform.SetParent(item.transform, false);
+                label.AddComponent<Text>().text = options[i].text;
+                Toggle toggle = item.AddComponent<Toggle>();
+                toggle.isOn = i == m_Value;
+                toggle.onValueChanged.AddListener(on =>
+                {
+                    value = index;
+                    Destroy(m_List);
+                });
+            }
         }
     }
 

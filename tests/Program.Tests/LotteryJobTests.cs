@@ -12,8 +12,8 @@ namespace Program.Tests
     /// on the keypad (the stake box tapped first), adds it to the slip and sends it. Add slip stays off
     /// while the digit boxes are empty; the bet list shows the slip's row upright. The stake after the
     /// discount leaves the balance; at the end of the period the win numbers show the period's draw,
-    /// and the refreshed balance holds what that draw paid. The stand-in draws with a seeded Random
-    /// here, so the slip's number is the one drawn.
+    /// and the refreshed balance holds what that draw paid. Then a small game, COLOK JITU, is paid on
+    /// the next draw. The stand-in draws with a seeded Random here, so the slip's number is the one drawn.
     /// </summary>
     [Collection("Client")]
     public class LotteryJobTests
@@ -86,7 +86,27 @@ namespace Program.Tests
                 // The 2D rear bet pays its stake times the odds (70x).
                 ClientRun.Click("LotteryNumbar/cloaseBtnS");
                 ClientRun.Click("UIGame40Root/refershCoinS");
-                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(99290 + 1000 * 70) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(169290) + "\"", 10), ClientRun.Screen());
+
+                // A small game, COLOK JITU (its button named after room type 3): the draw's EKOR digit, a stake of
+                // 1,000 less the room's 5% discount; the next period draws the same number, and the digit pays 8x.
+                ClientRun.Click("UIGame40Root/smallGamePageS/3");
+                PlayerLoop.RunFor(1);
+                ClientRun.Click("UIGame40Root/gameMiddleS/3(Clone)/numsBtn/3");
+                ClientRun.Click("UIGame40Root/keysObjS/numItems/" + next[3]);
+                ClientRun.Click("UIGame40Root/keysObjS/numItems/1");
+                ClientRun.Click("UIGame40Root/keysObjS/AddSlip");
+                LotteryHandlers.DrawRandom = new System.Random(seed);
+                ClientRun.Click("UIGame40Root/keysObjS/confirm");
+                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(168340) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("LotterySendBet/closeS  Button", 10), ClientRun.Screen());
+                ClientRun.Click("LotterySendBet/closeS");
+                string paid = "UIGame40Root/myCoinS  Text \"" + mp.bds(168340 + 1000 * 8) + "\"";
+                for (int look = 0; look < 7 && !ClientRun.WaitFor(paid, 2); look++)
+                {
+                    ClientRun.Click("UIGame40Root/refershCoinS");
+                }
+                Assert.Contains(paid, ClientRun.Screen());
             }
             finally
             {

@@ -1,4 +1,4 @@
-// The stand-in game server, not the real one: Texas Hold'em (game 4): a hand at each table, its bets in turn, the showdown, the jackpot buy and its win, and the is-online check.
+// The stand-in game server, not the real one: Texas Hold'em (game 4): a hand at each table, its bets in turn, the showdown, the jackpot buy and its win, the pre-selection, and the is-online check.
 using System;
 using System.Collections.Generic;
 using ClientProto;
@@ -35,7 +35,25 @@ namespace GameServer
         {
             TexasHandlers texas = new TexasHandlers();
             texas.RegisterBetting();
+            Server.GameMessages[(texas.GameId, 9)] = texas.PreSelection;
             RoomHandlers.RoomPrivate[texas.GameId] = RoomPrivate;
+        }
+
+        /// <summary>
+        /// The seated player's pre-selection (9) for the next turn in the hand, 0 none; the player
+        /// is answered with it.
+        /// </summary>
+        private void PreSelection(Session session, string json)
+        {
+            Room room = RoomHandlers.RoomOf(session.Account);
+            int chair = room == null ? -1 : room.ChairOf(session.Account);
+            if (chair < 0 || !HandOf(room).Running)
+            {
+                return;
+            }
+            CS_SUBS_PRE_SELECTION request = Server.Private<CS_SUBS_PRE_SELECTION>(json);
+            HandOf(room).PreSelection[chair] = request.selectRes;
+            session.SendGame(GameId, 9, new SC_SUBS_PRE_SELECTION { selectRes = request.selectRes });
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-// The stand-in game server, not the real one: the betting round Texas Hold'em and Domino share: a hand at each table, its bets in turn, its streets, the pot to the best hand, a player leaving and the is-online check.
+// The stand-in game server, not the real one: the betting round Texas Hold'em and Domino share: a hand at each table, its bets in turn, its streets, the pot to the best hand, a player leaving, a pre-selection and the is-online check.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -71,6 +71,11 @@ namespace GameServer
             public readonly Dictionary<Account, int> Jackpot = new Dictionary<Account, int>();
 
             public int Raises;
+
+            /// <summary>
+            /// Each chair's pre-selected action for its next turn (Texas), 0 for none.
+            /// </summary>
+            public int[] PreSelection;
 
             public Timer Timer;
         }
@@ -261,6 +266,7 @@ namespace GameServer
             hand.Online = new bool[chairs];
             hand.TurnBet = new long[chairs];
             hand.TotalBet = new long[chairs];
+            hand.PreSelection = new int[chairs];
             for (int i = 0; i < chairs; i++)
             {
                 hand.Started[i] = hand.In[i] = room.Chairs[i] != null && room.Jettons[i] >= room.Big;
@@ -333,7 +339,9 @@ namespace GameServer
 
         /// <summary>
         /// Tells the table whose turn it is and what that seat may do; a stand-in answers after a
-        /// moment, a player's turn ends with a check or fold when its time runs out.
+        /// moment, as does a player's pre-selection (fold 1, check or fold 2, check 3, call
+        /// any 4, call 5, all in 6; a check facing a bet is dropped), else the player's turn ends with
+        /// a check or fold when its time runs out.
         /// </summary>
         protected void Turn(Room room, Hand hand, int chair)
         {
@@ -341,10 +349,17 @@ namespace GameServer
             long max = MaxTurnBet(hand);
             long toCall = max - hand.TurnBet[chair];
             Notice(room, hand, chair, max, toCall);
+            int pre = hand.PreSelection[chair];
+            int preBet = pre == 1 || (pre == 2 && toCall > 0) ? 1 : pre == 6 ? 3 : toCall == 0 ? 2 : pre >= 4 ? 4 : 0;
+            hand.PreSelection[chair] = 0;
 
             if (IsStandIn(room, chair))
             {
                 Later(hand, random.Next(600, 1200), () => StandInBets(room, hand, chair));
+            }
+            else if (pre > 0 && preBet > 0)
+            {
+                Later(hand, random.Next(600, 1200), () => Act(room, hand, chair, preBet, 0));
             }
             else
             {

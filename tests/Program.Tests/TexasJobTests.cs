@@ -47,6 +47,24 @@ namespace Program.Tests
             PlayerLoop.RunFor(1);
             ClientRun.Click("QuickSeatPage/mSearchBtn");
             Assert.True(ClientRun.WaitFor("/mUIGame4PlayerPokerGame/mNickName  Text \"texas2\"", 10), ClientRun.Screen());
+
+            // The user bar's all-in pre-selection, chosen after the player's first check or call, is
+            // bet at the next turn: the player's chips all go in.
+            server::GameServer.Account account = server::GameServer.Accounts.Find("texas2");
+            bool preSelected = false;
+            Assert.True(PlayerLoop.RunUntil(() =>
+            {
+                string screen = ClientRun.Screen();
+                string button = screen.Contains("Game4ConfirmPage/mCheckButton  Button") ? "Game4ConfirmPage/mCheckButton" : "Game4ConfirmPage/mCallButton";
+                if (!preSelected && screen.Contains(button + "  Button"))
+                {
+                    ClientRun.Click(button);
+                    UIGame4Root.GetInstance().SendPreAllySelResult(6);
+                    preSelected = true;
+                }
+                return account.Rounds.Count > 0;
+            }, 60), ClientRun.Screen());
+            Assert.Equal(server::GameServer.RoomHandlers.RoomOf(account).Max, account.Rounds[0].Bet);
         }
 
         [Fact]

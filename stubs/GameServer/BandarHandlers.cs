@@ -1,4 +1,4 @@
-// The stand-in game server, not the real one: the four bandar games (Bandar DaDu 8, Bandar Q 9, ADU Q 10, Sakong 11): their room lists, a banker's round at each table and their histories.
+// The stand-in game server, not the real one: the four bandar games (Bandar DaDu 8, Bandar Q 9, ADU Q 10, Sakong 11): their room lists, a banker's round at each table, Bandar Q's and ADU Q's cards shown, and their histories.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -75,6 +75,12 @@ namespace GameServer
 
         private const int DealMilliseconds = 3000;
 
+        /// <summary>
+        /// Bandar Q's and ADU Q's dealing: the players look at their cards, and may show them,
+        /// before the client turns them itself (about eight seconds).
+        /// </summary>
+        private const int RevealMilliseconds = 8000;
+
         private const int NextRoundMilliseconds = 8000;
 
         private const int SeatedMilliseconds = 2000;
@@ -118,6 +124,8 @@ namespace GameServer
                 Server.GameMessages[(game.Key, 4)] = Will;
                 Server.GameMessages[(game.Key, 5)] = Will;
             }
+            Server.GameMessages[("9", 13)] = ShowCard;
+            Server.GameMessages[("10", 13)] = ShowCard;
             roomList = Server.Commands[CommandId.CMD_QUERY_ROOMLIST];
             roomPlayerCount = Server.Commands[CommandId.CMD_QUERY_ROOMPLAYERCOUNT];
             enter = Server.Commands[CommandId.CMD_ROOM_ENTER];
@@ -521,8 +529,22 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Stops the betting and deals; the hands and the result follow after the deal's wait. A
-        /// round nobody staked in ends without a deal.
+        /// Bandar Q's and ADU Q's player taps or drags the big card (13): the table sees the
+        /// player's dealt cards (in the hand message, whose keys the show-card message has).
+        /// </summary>
+        private static void ShowCard(Session session, string json)
+        {
+            Room room = RoomHandlers.RoomOf(session.Account);
+            int chair = room == null ? -1 : room.ChairOf(session.Account);
+            if (chair >= 0 && RoundOf(room).Hands[chair] != null)
+            {
+                room.SendGame(13, new SC_SUBS_SEND_HAND_CARD { charId = chair, cardList = RoundOf(room).Hands[chair] });
+            }
+        }
+
+        /// <summary>
+        /// Stops the betting and deals; the hands (Bandar Q's and ADU Q's at once) and the result
+        /// follow after the deal's wait. A round nobody staked in ends without a deal.
         /// </summary>
         private static void Settle(Room room)
         {
@@ -555,19 +577,24 @@ namespace GameServer
             }
             SC_SUBS_GAME_DEALING dealing = new SC_SUBS_GAME_DEALING();
             dealing.gameUniqueId = round.UniqueId.ToString();
-            dealing.waitTime = DealMilliseconds;
+            bool reveal = room.GameId == "9" || room.GameId == "10";
+            dealing.waitTime = reveal ? RevealMilliseconds : DealMilliseconds;
             dealing.logicSeq = ++room.LogicSeq;
             room.SendGame(10, dealing);
-            Later(round, DealMilliseconds, () => Show(room));
+            // Bandar Q's and ADU Q's players look at their cards while the dealing counts down, and
+            // may show them to the table (13).
+            if (reveal)
+            {
+                DealHands(room);
+            }
+            Later(round, dealing.waitTime, () => Show(room));
         }
 
         /// <summary>
         /// Deals the banker and each staker a hand and sends them (Sakong's as one list of six
-        /// seats by three cards, the others' one chair a message), then pays each stake against
-        /// the banker: the stake is won or lost, on the table chips and the balance, and the banker
-        /// takes or pays the sum.
+        /// seats by three cards, the others' one chair a message).
         /// </summary>
-        private static void Show(Room room)
+        private static void DealHands(Room room)
         {
             Round round = RoundOf(room);
             Game game = games[room.GameId];
@@ -594,6 +621,29 @@ namespace GameServer
                 foreach (int chair in playing)
                 {
                     room.SendGame(1, new SC_SUBS_SEND_HAND_CARD { charId = chair, cardList = round.Hands[chair], logicSeq = ++room.LogicSeq });
+                }
+            }
+        }
+
+        /// <summary>
+        /// Deals the hands unless dealt at the dealing, then pays each stake against the banker:
+        /// the stake is won or lost, on the table chips and the balance, and the banker takes or
+        /// pays the sum.
+        /// </summary>
+        private static void Show(Room room)
+        {
+            Round round = RoundOf(room);
+            Game game = games[room.GameId];
+            if (round.Hands[round.Banker] == null)
+            {
+                DealHands(room);
+            }
+            List<int> playing = new List<int>();
+            for (int i = 0; i < room.Chairs.Length; i++)
+            {
+                if (room.Chairs[i] != null && round.Hands[i] != null)
+                {
+                    playing.Add(i);
                 }
             }
 

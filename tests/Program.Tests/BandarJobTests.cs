@@ -33,13 +33,13 @@ namespace Program.Tests
         [Fact]
         public void BandarQRoundSettlesTheStake()
         {
-            PlayRound("9", "BandarQRoomPage/AQ0201", "UIGame9Root/tab9", "BandarQBuy", "BandarQStakes", mp.Kmb2, "UIGame9Root/renRoom");
+            PlayRound("9", "BandarQRoomPage/AQ0201", "UIGame9Root/tab9", "BandarQBuy", "BandarQStakes", mp.Kmb2, "UIGame9Root/renRoom", "UIGame9Root/HandCard/BigCardBkg");
         }
 
         [Fact]
         public void AduQRoundSettlesTheStake()
         {
-            PlayRound("10", "BandarADuQRoomPage/AA0201", "UIGame10Root/tab9", "BandarADuQBuy", "BandarADuQStakes", mp.bds, "UIGame10Root/renRoom");
+            PlayRound("10", "BandarADuQRoomPage/AA0201", "UIGame10Root/tab9", "BandarADuQBuy", "BandarADuQStakes", mp.bds, "UIGame10Root/renRoom", "UIGame10Root/HandCard/BigCardBkg");
         }
 
         [Fact]
@@ -82,7 +82,7 @@ namespace Program.Tests
             }, 10), ClientRun.Screen());
         }
 
-        private static void PlayRound(string gameId, string room, string seats, string buyPage, string stakesPage, Func<long, string> format, string lobbyButton)
+        private static void PlayRound(string gameId, string room, string seats, string buyPage, string stakesPage, Func<long, string> format, string lobbyButton, string bigCard = null)
         {
             string login = "bandar" + gameId;
             OpenRoomPage(login, gameId, room);
@@ -103,10 +103,20 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor(stakesPage + "/mConfirm  Button", 15), ClientRun.Screen());
             PlayerLoop.RunFor(1);
             ClientRun.Click("DyUIRoot/" + stakesPage + "/mConfirm");
+            server::GameServer.Account account = server::GameServer.Accounts.Find(login);
+            if (bigCard != null)
+            {
+                // A double tap on the big card shows the player's cards to the table at once: the
+                // big card closes before the result.
+                Assert.True(ClientRun.WaitFor(bigCard + "  Button", 15), ClientRun.Screen());
+                ClientRun.Click(bigCard);
+                PlayerLoop.RunFor(0.2f);
+                ClientRun.Click(bigCard);
+                Assert.True(PlayerLoop.RunUntil(() => !ClientRun.Screen().Contains(bigCard), 2) && account.Rounds.Count == 0, ClientRun.Screen());
+            }
 
             // The round ends with the seat showing the stake won (ADU Q shows a loss only on the
             // chips) and its chips after it.
-            server::GameServer.Account account = server::GameServer.Accounts.Find(login);
             Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count > 0, 20), ClientRun.Screen());
             long win = account.Rounds[0].Win > 0 ? Stake : -Stake;
             Assert.True(ClientRun.WaitFor(seats + "/" + seat + "/playerJetton  Text \"" + format(TakeIn + win) + "\"", 5), ClientRun.Screen());

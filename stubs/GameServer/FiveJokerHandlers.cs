@@ -1,4 +1,4 @@
-// The stand-in game server, not the real one: Five Joker (30), the room list, a table of one's own, a hand, the draw and the gamble.
+// The stand-in game server, not the real one: Five Joker (30), the room list, a table of one's own, a hand, the draw, the gamble and the balance's refresh.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -90,6 +90,7 @@ namespace GameServer
             Server.GameMessages[(GameId, 13)] = GambleSelect;
             Server.GameMessages[(GameId, 14)] = (session, json) => EndHand(session, 14);
             Server.GameMessages[(GameId, 17)] = (session, json) => EndHand(session, 17);
+            Server.GameMessages[(GameId, 18)] = RefreshBalance;
             Server.GameMessages[(GameId, 19)] = QueryJackpot;
             Server.GameCommands[(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, GameId)] = GlobalMessage;
         }
@@ -412,6 +413,18 @@ namespace GameServer
                 reply.body.subMsg = JsonUtility.ToJson(new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { roomId = query.roomId, histroyList = list.GetRange(Math.Max(0, list.Count - 10), Math.Min(10, list.Count)).ToArray() });
             }
             session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
+        }
+
+        /// <summary>
+        /// The refresh button asks for the balance (18); the hand is left as it is.
+        /// </summary>
+        private static void RefreshBalance(Session session, string json)
+        {
+            Table table = TableOf(session);
+            if (table != null)
+            {
+                session.SendGame(GameId, 18, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = ++table.LogicSeq });
+            }
         }
 
         private static void QueryJackpot(Session session, string json)

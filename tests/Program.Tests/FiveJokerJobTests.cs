@@ -67,7 +67,11 @@ namespace Program.Tests
             Assert.DoesNotContain("UIGame30Root/btnGmable", ClientRun.Screen());
 
             server::GameServer.Account account = server::GameServer.Accounts.Find("joker1");
-            long balance = 100000;
+            // The refresh button shows the balance the server holds (here one topped up elsewhere).
+            account.Coin += 1000;
+            ClientRun.Click("UIGame30Root/refreshCoin");
+            Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(101000) + "\"", 10), ClientRun.Screen());
+            long balance = 101000;
 
             // Hands until one wins: the deal takes the stake, a lost draw leaves the balance as it
             // is; a win waits on the table until the player keeps it, which pays it in.

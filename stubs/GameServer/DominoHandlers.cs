@@ -1,9 +1,11 @@
-// The stand-in game server, not the real one: Domino (game 5, QiuQiu) for its 2-D and 3-D tables: a round at each table, its bets in turn, the fourth tile and its peek, the showdown, the jackpot buy and its win, and the is-online check.
+// The stand-in game server, not the real one: Domino (game 5, QiuQiu) for its 2-D and 3-D tables: a round at each table, its bets in turn, the fourth tile and its peek, the showdown, the jackpot buy and its win, the chips added, the room sent again after a stand up, and the is-online check.
 using System;
 using System.Collections.Generic;
 using ClientProto;
 using DominoProto;
 using FixRoomTexasInfo = DominoProto.FixRoomTexasInfo;
+using CS_SUBS_ADD_CHIPS = DominoProto.CS_SUBS_ADD_CHIPS;
+using SC_SUBS_ADD_CHIPS = DominoProto.SC_SUBS_ADD_CHIPS;
 using JsonUtility = UnityEngine.JsonUtility;
 
 namespace GameServer
@@ -51,7 +53,19 @@ namespace GameServer
             DominoHandlers domino = new DominoHandlers();
             domino.RegisterBetting();
             Server.GameMessages[(domino.GameId, 16)] = domino.ShowLastCard;
+            Server.GameMessages[(domino.GameId, 14)] = domino.AddChips;
             RoomHandlers.RoomPrivate[domino.GameId] = domino.RoomPrivate;
+            // The 3-D table lays its seats out anew, and closes its back page, from the room sent
+            // again, as at each deal: so it is sent after a player stands up or leaves.
+            Action<Session, Room> left = RoomHandlers.Left[domino.GameId];
+            RoomHandlers.Left[domino.GameId] = (session, room) =>
+            {
+                left(session, room);
+                foreach (Session inRoom in room.Sessions.ToArray())
+                {
+                    RoomHandlers.EnterRoom(inRoom, room, false);
+                }
+            };
         }
 
         /// <summary>
@@ -422,6 +436,24 @@ namespace GameServer
             {
                 room.SendGame(16, new SC_SUBS_SHOW_LAST_CARD { iCharId = chair, card = hand.Hole[chair][3] });
             }
+        }
+
+        /// <summary>
+        /// The seated player tops the table chips up to addToJetton (14), the table tells the seat's
+        /// chips and the balance; below the chips, above the room's most or above the balance it is
+        /// refused with no answer, as the take-coin page waits for none.
+        /// </summary>
+        private void AddChips(Session session, string json)
+        {
+            Room room = RoomHandlers.RoomOf(session.Account);
+            int chair = room == null ? -1 : room.ChairOf(session.Account);
+            CS_SUBS_ADD_CHIPS request = Server.Private<CS_SUBS_ADD_CHIPS>(json);
+            if (chair < 0 || request.addToJetton < room.Jettons[chair] || request.addToJetton > Math.Min(room.Max, session.Account.Coin))
+            {
+                return;
+            }
+            room.Jettons[chair] = request.addToJetton;
+            room.SendGame(14, new SC_SUBS_ADD_CHIPS { iCharId = chair, addToJetton = room.Jettons[chair], allPacketJetton = session.Account.Coin, logicSeq = ++room.LogicSeq });
         }
 
         /// <summary>

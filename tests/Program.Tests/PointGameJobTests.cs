@@ -68,7 +68,7 @@ namespace Program.Tests
                 Func<int, int> pips = tile => tile / 10 + tile % 10;
                 Assert.True(ClientRun.WaitFor("m_CardItems/0/m_CircleRootGo/Left/m_CircleLeftText  TextMesh \"" + (pips(tiles[0]) + pips(tiles[1])) % 10 + "\"", 5), ClientRun.Screen());
                 Assert.True(ClientRun.WaitFor("m_CardItems/0/m_CircleRootGo/Right/m_CircleRightText  TextMesh \"" + (pips(tiles[2]) + pips(tiles[3])) % 10 + "\"", 5), ClientRun.Screen());
-                Assert.True(ClientRun.WaitFor("m_PlayerChipsItems/0/m_UIChipsText  Text \"" + mp.bds(40000 - 200 - round.Bet + round.Win) + "\"", 20), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("m_PlayerInfoItems/0/m_ChipText  TextMesh \"" + mp.bds(40000 - 200 - round.Bet + round.Win) + "\"", 20), ClientRun.Screen());
 
                 // The history page lists the round: its id, the room's stake and the jackpot bought.
                 ClientRun.Click("RootForPointGame/mHistoryButton");
@@ -88,6 +88,26 @@ namespace Program.Tests
             WithPointGame(() =>
             {
                 server::GameServer.Account account = SitAtTable("point2");
+                // Folded, the player tops the table chips up to the take-coin page's offer (the room's most).
+                Assert.True(PlayerLoop.RunUntil(() =>
+                {
+                    if (ClientRun.Screen().Contains("mTurnOperTapArray/FoldButton  Clickable"))
+                    {
+                        ClientRun.Click("mTurnOperTapArray/FoldButton");
+                    }
+                    PlayerLoop.RunFor(1);
+                    return !ClientRun.Screen().Contains("mAddChipsButton  Button [not interactable]");
+                }, 40), ClientRun.Screen());
+                ClientRun.Click("RootForPointGame/mAddChipsButton");
+                Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
+                PlayerLoop.RunFor(1);
+                ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
+                Assert.True(ClientRun.WaitFor("Seat 0/mUIGame4PlayerPokerGame/mChipsText  Text \"40,000\"", 10), ClientRun.Screen());
+                // Stand up on the back page: the seat shows the player no more and the page closes.
+                ClientRun.Click("RootForPointGame/mBackButton");
+                Assert.True(ClientRun.WaitFor("m_PointGamePagePrefab/mStandOprButton  Button", 10), ClientRun.Screen());
+                ClientRun.Click("DyUIRoot/m_PointGamePagePrefab/mStandOprButton");
+                Assert.True(PlayerLoop.RunUntil(() => !ClientRun.Screen().Contains("\"point2\"") && !ClientRun.Screen().Contains("mStandOprButton"), 10), ClientRun.Screen());
                 ClientRun.Click("RootForPointGame/mBackButton");
                 Assert.True(ClientRun.WaitFor("m_PointGamePagePrefab/mBackToRoomButton  Button", 10), ClientRun.Screen());
                 ClientRun.Click("DyUIRoot/m_PointGamePagePrefab/mBackToRoomButton");
@@ -145,7 +165,7 @@ namespace Program.Tests
             PlayerLoop.RunFor(1);
             ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
             // Seated, the stand-in deals and takes the room's stake (100) from the chips taken in.
-            Assert.True(ClientRun.WaitFor("/m_UIChipsText  Text \"" + mp.bds(40000 - 100) + "\"", 15), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("m_PlayerInfoItems/0/m_ChipText  TextMesh \"" + mp.bds(40000 - 100) + "\"", 15), ClientRun.Screen());
             return account;
         }
     }

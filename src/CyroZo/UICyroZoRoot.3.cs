@@ -804,12 +804,12 @@ namespace CyroZo
             // the stop button is only switched off.
             if (!_bIsAutoPasume && _iAutoTimes != 0)
             {
-                StopAuto();
+                PauseAuto();
                 m_GameButtonScp.SetSpin(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             }
             else
             {
-                m_GameButtonScp.OpenAutoSelectV(false);
+                m_GameButtonScp.OpenAutoSelectV(true);
             }
             
         }
@@ -1163,7 +1163,7 @@ namespace CyroZo
             //清空值
             ResetGameCoroutines();
             //取消自动
-            StopAuto();
+            PauseAuto();
             SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
             m_JackpotScp.SetJackpotValues(qjb.showDragonSeq);
         }

@@ -138,6 +138,14 @@ namespace GameServer
             public List<int> CardHistory = new List<int>();
 
             /// <summary>
+            /// The auto spins left (the Evrolia client sets them, sub 15; each auto spin counts one
+            /// down) and whether the last spin was an auto spin.
+            /// </summary>
+            public int AutoTimes;
+
+            public bool Auto;
+
+            /// <summary>
             /// The jackpot game the last spin opened: its twelve cards, each a jackpot level (null
             /// with none), the positions turned since it started (null until then) and whether its
             /// pool is paid.
@@ -496,7 +504,10 @@ namespace GameServer
                 win += line.winScore;
             }
             account.Coin += win;
-            account.RecordRound(GameId, room.Id.ToString(), stake, win);
+            string[] odds = wins.ConvertAll(line => line.iLineNum + "-" + line.WinSymbol + "-" + line.winScore * 10 / request.iBet + "-" + line.WildCnt + "-" + line.SelectMultiplier).ToArray();
+            account.RecordRound(GameId, room.Id.ToString(), stake, win, JsonUtility.ToJson(new BaseGameRecord { LineBets = Array.ConvertAll(grid, row => string.Join("-", row)), WinOdds = odds, bet = request.iBet, PayMultiplier = request.LineCount }));
+            room.Auto = request.bIsAuto;
+            room.AutoTimes = request.bIsAuto ? Math.Max(room.AutoTimes - 1, 0) : room.AutoTimes;
 
             SC_SUBS_GAME_START reply = new SC_SUBS_GAME_START();
             reply.iLineBolck = new SymbolList[3];
@@ -515,6 +526,7 @@ namespace GameServer
             reply.iBet = request.iBet;
             reply.iLineCnt = request.LineCount;
             reply.periode = ++periode;
+            reply.autoTimes = room.AutoTimes;
             reply.curJetton = account.Coin;
             reply.bOpenGamble = true;
             reply.bHaveSmallGame = Count(grid, scatter) >= ScattersForFreeSpins;
@@ -540,7 +552,9 @@ namespace GameServer
 
         /// <summary>
         /// The record page of one round (302): the periode it asks for is the round's number in the
-        /// player's transaction list (BankHandlers), counted from 1.
+        /// player's transaction list (BankHandlers), counted from 1. A spin's record is its reels'
+        /// rows, the lines it paid (each line's pay per coin of line bet), its line bet in tenths
+        /// and its lines; the page shows the player's name from Periode.
         /// </summary>
         private static void RoundRecord(Session session, string json)
         {
@@ -552,10 +566,12 @@ namespace GameServer
             {
                 RoundRecord round = rounds[(int)query.body.periode - 1];
                 long time = new DateTimeOffset(round.Time).ToUnixTimeSeconds();
+                BaseGameRecord spin = round.History == null ? new BaseGameRecord { LineBets = new string[0], WinOdds = new string[0], bet = (int)round.Bet } : JsonUtility.FromJson<BaseGameRecord>(round.History);
+                spin.Time = time;
                 record = new GameRecord
                 {
-                    UniqueId = (int)query.body.periode, GameId = GameId, Periode = query.body.periode.ToString(), BetJetton = round.Bet, WinJetton = round.Win, TotalPayout = time,
-                    BetDetail = JsonUtility.ToJson(new BaseGameRecord { LineBets = new string[0], WinOdds = new string[0], Time = time, bet = (int)round.Bet }),
+                    UniqueId = (int)query.body.periode, GameId = GameId, Periode = session.Account.Name, BetJetton = round.Bet, WinJetton = round.Win, TotalPayout = time,
+                    BetDetail = JsonUtility.ToJson(spin),
                     FreeSpinRecords = new string[0], GambleRecords = new string[0], JackpotNote = string.Empty
                 };
             }
@@ -767,7 +783,8 @@ namespace GameServer
 
         /// <summary>
         /// Leaves the gamble (sub 14 closes the page, sub 19 collects, or stops the reels with no
-        /// gamble open): what an open gamble stands at is paid.
+        /// gamble open): what an open gamble stands at is paid. Sub 19 after an auto spin also
+        /// ends the auto spins: the auto count (sub 15) goes back as 0.
         /// </summary>
         private static void GambleCollect(Session session, string json)
         {
@@ -784,6 +801,12 @@ namespace GameServer
             room.Gamble = 0;
             room.Gambling = false;
             room.LastMessage = JsonUtility.ToJson(session.SendGame(GameId, subcmd, new SC_SUBS_REFRESH_BALANCE { nowCoin = session.Account.Coin, allPacketJetton = session.Account.Coin, logicSeq = room.LogicSeq }));
+            if (subcmd == 19 && room.Auto)
+            {
+                room.Auto = false;
+                room.AutoTimes = 0;
+                session.SendGame(GameId, 15, new SC_SUBS_SET_AUTO_TIMES { autoTimes = 0, logicSeq = room.LogicSeq });
+            }
         }
 
         private static void JackpotPool(Session session, string json)
@@ -888,6 +911,10 @@ namespace GameServer
         {
             Room room = RoomOf(session);
             CS_SUBS_SET_AUTO_TIMES request = Server.Private<CS_SUBS_SET_AUTO_TIMES>(json);
+            if (room != null)
+            {
+                room.AutoTimes = request.autoTimes;
+            }
             session.SendGame(GameId, 15, new SC_SUBS_SET_AUTO_TIMES { autoTimes = request.autoTimes, logicSeq = room == null ? 0 : room.LogicSeq });
         }
 

@@ -10,7 +10,8 @@ namespace Program.Tests
     /// from the slot hub the Five Dragons item opens its room page, PLAY on a room opens the game;
     /// a spin takes the stake (1 a line on 30 lines), the reels land (a tap while they land shows
     /// the result at once), and a won round shows its win while the balance shows the stake taken
-    /// and the win paid; the jackpot game pays the pool
+    /// and the win paid; auto from the auto button's count list spins by itself until a tap on the
+    /// spin button while the reels turn; the jackpot game pays the pool
     /// of the level turned three times. The config line and the view table's scene 17 (its
     /// "CyroZo17" lines) are switched for each run and restored after.
     /// </summary>
@@ -80,14 +81,31 @@ namespace Program.Tests
                         Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(win) + "\"", 30), ClientRun.Screen());
                     }
                     Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 15), ClientRun.Screen());
+                    // The spin button takes taps again once the reels have landed; the auto count
+                    // list shows only on the auto button.
+                    Assert.True(ClientRun.WaitFor(Root + "m_GameButtonScp/m_SpinButtonV  Button\n", 15), ClientRun.Screen());
+                    Assert.DoesNotContain("m_AutoSelectRootGoV/", ClientRun.Screen());
                     if (win > 0)
                     {
-                        return;
+                        break;
                     }
-                    // The spin button takes taps again once the reels have landed.
-                    Assert.True(ClientRun.WaitFor(Root + "m_GameButtonScp/m_SpinButtonV  Button\n", 15), ClientRun.Screen());
                 }
-                Assert.Fail("no winning spin in ten");
+                Assert.True(account.Rounds[account.Rounds.Count - 1].Win > 0, "no winning spin in ten");
+
+                // Auto 50 from the auto button's count list: the spins follow by themselves, and a
+                // tap on the spin button while the reels turn stops them.
+                for (int tap = 0; tap < 5 && !ClientRun.WaitFor("m_AutoSelectRootGoV/m_AutoSelectItemPrefabV(Clone)[4]/Text  Text \"50\"", 2); tap++)
+                {
+                    ClientRun.Click(Root + "m_GameButtonScp/m_AutoButtonV");
+                }
+                ClientRun.Click(Root + "m_GameButtonScp/m_AutoSelectRootGoV/m_AutoSelectItemPrefabV(Clone)[4]");
+                int auto = account.Rounds.Count;
+                Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count >= auto + 2 && whirl.CurWhirlStatus == CyroZo.UICyroZoScrollWhirlScp.enScrollStatus.Scrolling, 60), ClientRun.Screen());
+                ClientRun.Click(Root + "m_GameButtonScp/m_SpinButtonV");
+                Assert.True(PlayerLoop.RunUntil(() => !ClientRun.Screen().Contains(Root + "m_GameButtonScp/m_AutoTimesTxtV  Text"), 10), ClientRun.Screen());
+                int stopped = account.Rounds.Count;
+                PlayerLoop.RunFor(3);
+                Assert.Equal(stopped, account.Rounds.Count);
             });
         }
 

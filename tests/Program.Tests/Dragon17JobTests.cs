@@ -8,7 +8,8 @@ namespace Program.Tests
     /// <summary>
     /// The Five Dragons job: from the slot hub the Five Dragons item opens the room page, PLAY on
     /// a room opens the game; a spin takes the stake (1 a line on 30 lines), the reels land, and a
-    /// won round shows its win while the balance shows the stake taken and the win paid. The
+    /// won round shows its win while the balance shows the stake taken and the win paid; auto 50
+    /// spins by itself until the stop button, and the won spin's record page shows it. The
     /// stand-in opens the jackpot game on no spin but in the test that asks for it, and grants no
     /// free spins (whose choice of dragon would hold the next spin).
     /// </summary>
@@ -100,6 +101,40 @@ namespace Program.Tests
                 Assert.True(ClientRun.WaitFor("UIGame17GamblePage/m_GambleAmountTextV  Text \"" + gamble + "\"", 10), ClientRun.Screen());
                 ClientRun.Click("UIGame17GamblePage/m_GambleLeaveButtonV");
                 Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance - win + gamble) + "\"", 15), ClientRun.Screen());
+
+                // Auto 50: the spins follow by themselves and the stop button shows; it stops them.
+                ClientRun.Click(Root + "m_GameButtonScpV/m_AutoButton");
+                ClientRun.Click(Root + "m_GameButtonScpV/m_Auto50Button");
+                int auto = account.Rounds.Count;
+                Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count >= auto + 3, 30), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_GameButtonScpV/m_AutoStopButton  Button", 5), ClientRun.Screen());
+                ClientRun.Click(Root + "m_GameButtonScpV/m_AutoStopButton");
+                Assert.True(PlayerLoop.RunUntil(() => !ClientRun.Screen().Contains(Root + "m_GameButtonScpV/m_AutoStopButton  Button"), 10), ClientRun.Screen());
+                int stopped = account.Rounds.Count;
+                PlayerLoop.RunFor(3);
+                Assert.Equal(stopped, account.Rounds.Count);
+
+                // The won spin's record page, from the room page's transactions: its bet a line, its
+                // total bet, the player's name and each line it paid.
+                ClientRun.Click(Root + "m_GameButtonScpV/m_LeaveButton");
+                Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
+                ClientRun.Click("MessageBoxPageVertical/mOkButton");
+                Assert.True(ClientRun.WaitFor("UIRoomFiveDragonForVertical/m_TranButtonV  Button", 10), ClientRun.Screen());
+                ClientRun.Click("UIRoomFiveDragonForVertical/m_TranButtonV");
+                Assert.True(ClientRun.WaitFor("mTransItemTemplate(Clone)/winlose  Clickable", 10), ClientRun.Screen());
+                ClientRun.Click("mTransItemTemplate(Clone)/winlose");
+                string row = "mWlItemTemplate(Clone)[" + rounds + "]";
+                Assert.True(ClientRun.WaitFor(row + "/change  Text \"" + (win - 30) + "\"", 10), ClientRun.Screen());
+                ClientRun.Click(row);
+                Assert.True(ClientRun.WaitFor("UIGame17RecordPage/m_PlayerNameTextV  Text \"dragon1\"", 10), ClientRun.Screen());
+                Assert.Contains("UIGame17RecordPage/m_BetTextV  Text \"1 coin\"", ClientRun.Screen());
+                Assert.Contains("UIGame17RecordPage/m_TotalBetTextV  Text \"30 coin\"", ClientRun.Screen());
+                string lines = string.Empty;
+                foreach (string line in JsonUtility.FromJson<Dragons5Proto.BaseGameRecord>(account.Rounds[rounds].History).WinOdds)
+                {
+                    lines += ", " + string.Format(LocManager.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), line.Split('-')[0]);
+                }
+                Assert.Contains(lines + "\"", ClientRun.Screen());
                 return;
             }
             Assert.Fail("no winning spin in ten");

@@ -104,7 +104,7 @@ namespace Program.Tests
 
                 // Auto 50: the spins follow by themselves and the stop button shows; it stops them.
                 ClientRun.Click(Root + "m_GameButtonScpV/m_AutoButton");
-                ClientRun.Click(Root + "m_GameButtonScpV/m_Auto50Button");
+                ClientRun.Click(Root + "m_GameButtonScpV/m_AutoRootGo/m_Auto50Button");
                 int auto = account.Rounds.Count;
                 Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count >= auto + 3, 30), ClientRun.Screen());
                 Assert.True(ClientRun.WaitFor(Root + "m_GameButtonScpV/m_AutoStopButton  Button", 5), ClientRun.Screen());

@@ -4,9 +4,10 @@
 //     screen              print the visible texts, input fields and buttons by hierarchy path
 //     click PATH          click the button (or toggle) at PATH (the rest of the line, spaces and all)
 //     type PATH TEXT      type TEXT into the input field at PATH
+//     hold PATH SECONDS   press at PATH, run the player loop for SECONDS of game time, release
 //     wait SECONDS        run the player loop for SECONDS of game time
 //     quit                end
-// Game time runs only in "wait", so what a command started shows after the next wait.
+// Game time runs only in "wait" and "hold", so what a command started shows after the next wait.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -38,6 +39,11 @@ internal static class Start
                         break;
                     case "click":
                         ScreenText.Click(line.Trim().Substring(words[0].Length).Trim());
+                        break;
+                    case "hold":
+                        string held = line.Trim().Substring(words[0].Length).Trim();
+                        float seconds = float.Parse(held.Substring(held.LastIndexOf(' ') + 1), System.Globalization.CultureInfo.InvariantCulture);
+                        ScreenText.Hold(held.Substring(0, held.LastIndexOf(' ') + 1), () => PlayerLoop.RunFor(seconds));
                         break;
                     case "type":
                         ScreenText.Type(words[1], words.Length > 2 ? words[2] : "");

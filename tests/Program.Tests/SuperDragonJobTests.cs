@@ -1,5 +1,6 @@
 extern alias server;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Program.Tests
@@ -8,7 +9,7 @@ namespace Program.Tests
     /// The Super Dragon job: from the slot hub the Super Dragon item opens the room page, PLAY on
     /// a room opens the game; a spin takes the stake (a bet of 10 in a room of type 1), a tap on
     /// the spin button stops the three reels, and once they land a won round shows its win, paid
-    /// into the balance.
+    /// into the balance; the spin button held runs auto spins until it is held again.
     /// </summary>
     [Collection("Client")]
     public class SuperDragonJobTests
@@ -53,6 +54,16 @@ namespace Program.Tests
                 }
                 Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(win) + "\"", 5), ClientRun.Screen());
                 Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 5), ClientRun.Screen());
+
+                // Held past a second, the spin button spins round after round by itself, until it
+                // is held again.
+                int played = account.Rounds.Count;
+                ScreenText.Hold(Root + "m_SpinButtonV", () => PlayerLoop.RunFor(1.5f));
+                Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count >= played + 3, 40), ClientRun.Screen());
+                ScreenText.Hold(Root + "m_SpinButtonV", () => PlayerLoop.RunFor(1.5f));
+                Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonV/m_BotDesText  Text \"EN KEY_EVROLIA_BUTTON_SPIN_SORT\"", 15), ClientRun.Screen());
+                played = account.Rounds.Count;
+                Assert.False(PlayerLoop.RunUntil(() => account.Rounds.Count > played, 3), ClientRun.Screen());
                 return;
             }
             Assert.Fail("no winning spin in eight");

@@ -10,11 +10,14 @@
 //                                    InputField "text" [read-only] [not interactable]
 //                                    Button [not interactable]
 //                                    Toggle on|off [not interactable]
-//                                    Clickable                    (an IPointerClickHandler such as an EventTrigger)
+//                                    Clickable                    (an IPointerClickHandler such as an EventTrigger, or
+//                                                                  an IPointerDownHandler such as a button held for auto)
 //                                    Video "path" playing|stopped (a video player, UMP's UniversalMediaPlayer)
 //   void Click(string path)        a tap on that object: pointer down, up and click, each sent to the first object
 //                                  from it up through its parents that handles the event (as Unity's input does).
 //                                  A Button invokes onClick, a Toggle flips isOn, when active and interactable.
+//   void Hold(string path, Action held)
+//                                  the same tap with held run between pointer down and up (a finger kept on it).
 //   void Type(string path, string text)
 //                                  types text into the InputField at path (or its nearest parent InputField): the
 //                                  field's text is replaced character by character through onValidateInput, each
@@ -54,6 +57,11 @@ namespace UnityEngine.UI
 
         public static void Click(string path)
         {
+            Hold(path, null);
+        }
+
+        public static void Hold(string path, Action held)
+        {
             GameObject target = Resolve(path);
             PointerEventData data = new PointerEventData();
             Vector3 position = target.transform.position;
@@ -75,6 +83,10 @@ namespace UnityEngine.UI
                 {
                     Execute(() => h.OnPointerDown(data));
                 }
+            }
+            held?.Invoke();
+            if (press != null)
+            {
                 foreach (IPointerUpHandler h in Handlers<IPointerUpHandler>(press))
                 {
                     Execute(() => h.OnPointerUp(data));
@@ -144,7 +156,7 @@ namespace UnityEngine.UI
             {
                 return "Toggle " + (toggle.isOn ? "on" : "off") + off;
             }
-            if (c is IPointerClickHandler && !(c is Selectable))
+            if ((c is IPointerClickHandler || c is IPointerDownHandler) && !(c is Selectable))
             {
                 return "Clickable";
             }

@@ -196,13 +196,25 @@ namespace GameServer
 
         /// <summary>
         /// A round as the record page reads it: the removals (bird and count) and the win, its
-        /// amounts in hundredths of the room's chips.
+        /// amounts in hundredths of the room's chips. A lost round carries its board (columns, each
+        /// bottom first) under "detail", which the page reads from the graph's text: the board's
+        /// rows, top first, each the columns' birds.
         /// </summary>
-        private static string Record(Account account, List<DelSymbolList> removals, long win, int bet, bool free)
+        private static string Record(Account account, List<DelSymbolList> removals, List<int>[] columns, long win, int bet, bool free)
         {
             GameGraphEx graph = new GameGraphEx { isWin = win > 0, totalScore = win, bF = free, freeGameOverride = FreeMultiple };
             graph.winInfo = removals.ConvertAll(removal => new WinInfo { da = new[] { 0, removal.allPoint[0].symbol, removal.allPoint.Length } }).ToArray();
-            GameRecord record = new GameRecord { gi = GameId, pe = account.Name, we = (int)(win * 100), bet = bet * 100, tp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), be = JsonUtility.ToJson(graph), ft = new string[0] };
+            string be = JsonUtility.ToJson(graph);
+            if (!graph.isWin)
+            {
+                string[] rows = new string[Side];
+                for (int y = 0; y < Side; y++)
+                {
+                    rows[y] = "[" + string.Join(",", Array.ConvertAll(columns, column => column[Side - 1 - y])) + "]";
+                }
+                be = be.TrimEnd('}') + ",\"detail\":[" + string.Join(",", rows) + "]}";
+            }
+            GameRecord record = new GameRecord { gi = GameId, pe = account.Name, we = (int)(win * 100), bet = bet * 100, tp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), be = be, ft = new string[0] };
             return JsonUtility.ToJson(record);
         }
 
@@ -265,7 +277,7 @@ namespace GameServer
             }
             account.Coin += win * room.RoomType;
             bool free = all.Exists(bird => bird.symbol == FreeBird);
-            account.RecordRound(GameId, room.Id.ToString(), stake, win * room.RoomType, Record(account, removals, win, request.iBet, free));
+            account.RecordRound(GameId, room.Id.ToString(), stake, win * room.RoomType, Record(account, removals, columns, win, request.iBet, free));
 
             StageInfo stage = Stage();
             SC_SUBS_GAME_START reply = new SC_SUBS_GAME_START();
@@ -306,7 +318,8 @@ namespace GameServer
             }
             room.FreeUsed++;
             List<SymbolInfo> all = new List<SymbolInfo>();
-            List<DelSymbolList> removals = Cascade(Draw(all, false), (long)room.Bet * FreeMultiple);
+            List<int>[] columns = Draw(all, false);
+            List<DelSymbolList> removals = Cascade(columns, (long)room.Bet * FreeMultiple);
             long win = 0;
             foreach (DelSymbolList removal in removals)
             {
@@ -314,7 +327,7 @@ namespace GameServer
             }
             room.FreeWin += win;
             account.Coin += win * room.RoomType;
-            account.RecordRound(GameId, room.Id.ToString(), 0, win * room.RoomType, Record(account, removals, win, 0, false));
+            account.RecordRound(GameId, room.Id.ToString(), 0, win * room.RoomType, Record(account, removals, columns, win, 0, false));
 
             StageInfo stage = Stage();
             SC_SUBS_GAME_SMALLGAME_START reply = new SC_SUBS_GAME_SMALLGAME_START();

@@ -48,7 +48,7 @@ namespace Program.Tests
             ClientRun.Click("QuickSeatPage/mSearchBtn");
             Assert.True(ClientRun.WaitFor("/mUIGame4PlayerPokerGame/mNickName  Text \"texas2\"", 10), ClientRun.Screen());
 
-            // The user bar's all-in pre-selection, chosen after the player's first check or call, is
+            // The user bar's all-in pre-selection, tapped after the player's first check or call, is
             // bet at the next turn: the player's chips all go in.
             server::GameServer.Account account = server::GameServer.Accounts.Find("texas2");
             bool preSelected = false;
@@ -59,7 +59,7 @@ namespace Program.Tests
                 if (!preSelected && screen.Contains(button + "  Button"))
                 {
                     ClientRun.Click(button);
-                    UIGame4Root.GetInstance().SendPreAllySelResult(6);
+                    ClientRun.Click("UIGame4UserBar/mUserBarItemArray/AllInButton");
                     preSelected = true;
                 }
                 return account.Rounds.Count > 0;

@@ -200,8 +200,6 @@ namespace UnityEngine.UI
     /// A drop-down list. Setting value to a new index (clamped to the options) shows that option's
     /// text in captionText and fires onValueChanged; with no options the value stays, as in Unity.
     /// Without a caption set, the caption is the Text of the child "Label" (made if missing).
-    /// </summary>
-    /// <summary>
     /// A tap opens its list, "Dropdown List": a toggle "Item i" an option, with the option's text as its "Item Label";
     /// a tap on an item sets value to that option and closes the list.
     /// </summary>

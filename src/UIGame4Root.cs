@@ -35,11 +35,13 @@ public class UIGame4Root : MonoBehaviour
     [SerializeField] private Button mBackButton;
     [SerializeField] private UIGameResultControl mGameResultControl;
     [SerializeField] private UIGame4BuyJackpot mGame4BuyJackpot;
+    [SerializeField] private UIGame4UserBar mUserBar;
 
     private int mLogicSeq;
     private int mSmallBlind = 0;
     private int mButton = -1;          //庄家座位
     int mPreSelectIndex = -1;
+    private long mMyChips;
     private int[] mPublicCards = new int[0];
 
     public static UIGame4Root GetInstance()
@@ -239,6 +241,7 @@ public class UIGame4Root : MonoBehaviour
         enter.memberlist = System.Array.FindAll(enter.memberlist, m => m.chair != chair);
         if (mine)
         {
+            mUserBar.SnapRootHidden();
             LoadRoomInfo();
         }
         else
@@ -290,6 +293,10 @@ public class UIGame4Root : MonoBehaviour
             case 5:
                 ProcessCompCards(texas.nh);
                 break;
+            case 9:
+                mPreSelectIndex = texas.nk.selectRes;
+                mUserBar.ApplySyncSelection(texas.nk);
+                break;
         }
     }
 
@@ -302,6 +309,7 @@ public class UIGame4Root : MonoBehaviour
         mLogicSeq = start.logicSeq;
         mSmallBlind = start.smallBlind;
         mButton = start.button;
+        mPreSelectIndex = 0;
         mGameResultControl.Stop();
         mn.bas(mn.su);
         mPublicCards = new int[0];
@@ -322,12 +330,14 @@ public class UIGame4Root : MonoBehaviour
             player.ClearTurnChip();
             player.SetPlaying(true);
             player.SetChips(status.totalJetton);
+            player.SetBetState(status.betType);
             if (status.iTurnJetton > 0)
             {
                 player.AddTurnChip((enTPBetState)status.betType, status.iTurnJetton);
             }
             if (status.charId == mySeat)
             {
+                mMyChips = status.totalJetton;
                 RenteZo<LoginManager>.GetInstance().SetAllCoin(status.allPacketJetton);
             }
         }
@@ -377,15 +387,30 @@ public class UIGame4Root : MonoBehaviour
     }
 
     /// <summary>
-    /// The seat whose turn it is shows its time; on the player's own turn the bet page opens, with
-    /// check when there is nothing to call, else call.
+    /// The seat whose turn it is shows its time; on the player's own turn the user bar hides (its
+    /// pick is spent) and the bet page opens, with check when there is nothing to call, else call.
+    /// On another seat's turn a player still in the hand gets the user bar for what the player
+    /// faces: check or bet, a call, or a call that takes all the player's chips.
     /// </summary>
     void ProcessNoticeBet(SC_SUBS_NOTICE_BET notice)
     {
         mLogicSeq = notice.logicSeq;
         mGame4PlayerArray[notice.iCharId].SetPokerState(notice.remaindSec, notice.remaindSec);
-        if (notice.iCharId == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex())
+        int mySeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        if (mySeat >= 0 && notice.iCharId != mySeat && mGame4PlayerArray[mySeat].IsPlaying() && mGame4PlayerArray[mySeat].GetAndSetChangeBetState() != (int)enTPBetState.enTPBetState_FOLD && mGame4PlayerArray[mySeat].GetAndSetChangeBetState() != (int)enTPBetState.enTPBetState_ALLIN)
         {
+            long maxBet = 0;
+            foreach (UIGame4Player player in mGame4PlayerArray)
+            {
+                maxBet = System.Math.Max(maxBet, player.GetTurnChip());
+            }
+            long toCall = maxBet - mGame4PlayerArray[mySeat].GetTurnChip();
+            mUserBar.ApplyActionType(toCall >= mMyChips ? UIGame4UserBar.TYPE_OPEN_ALLIN : toCall > 0 ? UIGame4UserBar.TYPE_OPEN_CALL : UIGame4UserBar.TYPE_OPEN_BET);
+        }
+        if (notice.iCharId == mySeat)
+        {
+            mUserBar.TweenRootHideWithCallback();
+            mPreSelectIndex = 0;
             GameObject page = mn.bax(mn.sj, false);
             if (page != null)
             {
@@ -407,6 +432,7 @@ public class UIGame4Root : MonoBehaviour
         }
         if (bet.iCharId == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex())
         {
+            mMyChips = bet.totalJetton;
             RenteZo<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
         }
     }
@@ -426,6 +452,7 @@ public class UIGame4Root : MonoBehaviour
     {
         mLogicSeq = result.logicSeq;
         mn.bas(mn.sj);
+        mUserBar.TweenRootHideWithCallback();
         mGameResultControl.Play(result, this);
     }
 

@@ -48,23 +48,29 @@ namespace Program.Tests
             ClientRun.Click("QuickSeatPage/mSearchBtn");
             Assert.True(ClientRun.WaitFor("/mUIGame4PlayerPokerGame/mNickName  Text \"texas2\"", 10), ClientRun.Screen());
 
-            // The user bar's all-in pre-selection, tapped after the player's first check or call, is
-            // bet at the next turn: the player's chips all go in.
+            // The user bar opens as another seat acts; its fold pre-selection, tapped after the
+            // player's first check or call, is carried out at the player's next turn.
             server::GameServer.Account account = server::GameServer.Accounts.Find("texas2");
+            bool acted = false;
             bool preSelected = false;
             Assert.True(PlayerLoop.RunUntil(() =>
             {
                 string screen = ClientRun.Screen();
                 string button = screen.Contains("Game4ConfirmPage/mCheckButton  Button") ? "Game4ConfirmPage/mCheckButton" : "Game4ConfirmPage/mCallButton";
-                if (!preSelected && screen.Contains(button + "  Button"))
+                if (!acted && screen.Contains(button + "  Button"))
                 {
                     ClientRun.Click(button);
-                    ClientRun.Click("UIGame4UserBar/mUserBarItemArray/AllInButton");
+                    acted = true;
+                }
+                else if (acted && !preSelected && screen.Contains("mUserBar/mUserBarItemArray/FoldButton  Clickable"))
+                {
+                    ClientRun.Click("mUserBar/mUserBarItemArray/FoldButton");
                     preSelected = true;
                 }
                 return account.Rounds.Count > 0;
             }, 60), ClientRun.Screen());
-            Assert.Equal(server::GameServer.RoomHandlers.RoomOf(account).Max, account.Rounds[0].Bet);
+            TexaspokerProto.GameHistory hand = JsonUtility.FromJson<TexaspokerProto.GameHistory>(account.Rounds[0].History);
+            Assert.Equal(1, System.Array.Find(hand.memList, m => m.iChairId == hand.selfChair).betState);
         }
 
         [Fact]

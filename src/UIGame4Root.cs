@@ -433,6 +433,7 @@ public class UIGame4Root : MonoBehaviour
         if (bet.iCharId == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex())
         {
             mMyChips = bet.totalJetton;
+            mn.bas(mn.sj);
             RenteZo<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
         }
     }

@@ -356,11 +356,14 @@ namespace GameServer
                 {
                     error = "Wrong number: " + bet.betNumber;
                 }
-                else if (room.roomType >= 3)
+                else if (room.roomType >= 3 || bet.odds == 0)
                 {
-                    // The small games' pages send the stake alone: the room's normal discount and odds apply.
-                    bet.disc = room.disc.disc_normal;
+                    // The small games' and the KOMBINASI pages send the stake alone: the room's discount
+                    // (the normal one, or the 4D/3D/2D one of the bet's type) and odds apply.
+                    bet.disc = room.roomType >= 3 ? room.disc.disc_normal : bet.betType % 20 == 1 ? room.disc.disc_4d : bet.betType % 20 == 2 ? room.disc.disc_3d : room.disc.disc_2d;
                     bet.odds = odds.odds;
+                    bet.odds_1 = odds.odds_1;
+                    bet.odds_2 = odds.odds_2;
                     bet.betActualJetton = bet.betJetton - bet.betJetton * bet.disc / 10000;
                 }
                 cost += bet.betActualJetton;

@@ -99,7 +99,7 @@ namespace Program.Tests
                 LotteryHandlers.DrawRandom = new System.Random(seed);
                 ClientRun.Click("UIGame40Root/keysObjS/confirm");
                 Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(168340) + "\"", 10), ClientRun.Screen());
-                Assert.True(ClientRun.WaitFor("LotterySendBet/closeS  Button", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("LotterySendBet/setParentS/2(Clone)/subText  Text \"950\"", 10), ClientRun.Screen());
                 ClientRun.Click("LotterySendBet/closeS");
                 string paid = "UIGame40Root/myCoinS  Text \"" + mp.bds(168340 + 1000 * 8) + "\"";
                 for (int look = 0; look < 7 && !ClientRun.WaitFor(paid, 2); look++)

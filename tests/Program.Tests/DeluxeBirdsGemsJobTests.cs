@@ -1,5 +1,6 @@
 extern alias server;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Program.Tests
@@ -167,6 +168,16 @@ namespace Program.Tests
                     Assert.True(ClientRun.WaitFor(Root + "coinRewardS  Text \"LINE ", 10), ClientRun.Screen());
                     Assert.True(ClientRun.WaitFor(Root + "totalWinS  Text \"" + mp.bds(round.Win) + "\"", 20), ClientRun.Screen());
                     Assert.True(ClientRun.WaitFor(Root + "myMoneyS  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    // Held three seconds, the spin button spins round after round by itself, until
+                    // the stop button shown meanwhile is held as long.
+                    Assert.True(ClientRun.WaitFor(Root + "ButtonSpin[1]  Clickable", 10), ClientRun.Screen());
+                    int played = account.Rounds.Count;
+                    ScreenText.Hold(Root + "ButtonSpin[1]", () => PlayerLoop.RunFor(3.5f));
+                    Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count >= played + 2, 60), ClientRun.Screen());
+                    ScreenText.Hold(Root + "btnStopS", () => PlayerLoop.RunFor(3.5f));
+                    Assert.True(ClientRun.WaitFor(Root + "ButtonSpin[1]  Clickable", 30), ClientRun.Screen());
+                    played = account.Rounds.Count;
+                    Assert.False(PlayerLoop.RunUntil(() => account.Rounds.Count > played, 3), ClientRun.Screen());
                     return;
                 }
             }

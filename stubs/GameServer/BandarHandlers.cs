@@ -638,23 +638,15 @@ namespace GameServer
             {
                 DealHands(room);
             }
-            List<int> playing = new List<int>();
-            for (int i = 0; i < room.Chairs.Length; i++)
-            {
-                if (room.Chairs[i] != null && round.Hands[i] != null)
-                {
-                    playing.Add(i);
-                }
-            }
 
             int bankerPoint = game.Point(round.Hands[round.Banker]);
             long bankerWin = 0;
             int playersWon = 0;
             List<CmpPlayer> results = new List<CmpPlayer>();
             List<hisMemberInfo> members = new List<hisMemberInfo>();
-            foreach (int chair in playing)
+            for (int chair = 0; chair < room.Chairs.Length; chair++)
             {
-                if (chair == round.Banker)
+                if (chair == round.Banker || room.Chairs[chair] == null || round.Hands[chair] == null)
                 {
                     continue;
                 }

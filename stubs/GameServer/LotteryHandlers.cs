@@ -53,8 +53,9 @@ namespace GameServer
 
             public string Name;
 
-            public oneRoom Room;
-
+            /// <summary>
+            /// The 4D room first, then the small games' rooms.
+            /// </summary>
             public oneRoom[] Rooms;
 
             public int Periode;
@@ -69,7 +70,7 @@ namespace GameServer
 
             public bool Special
             {
-                get { return Room.roomType == 2; }
+                get { return Rooms[0].roomType == 2; }
             }
         }
 
@@ -133,7 +134,7 @@ namespace GameServer
                 new roomOdds { betType = 5 + shift, odds = 700000 },
             };
             room.disc = new roomDisc { disc_4d = 6600, disc_3d = 5900, disc_2d = 2900, disc_normal = 0 };
-            Country country = new Country { Type = type, Name = name, Room = room, Periode = 1000 + type * 100 };
+            Country country = new Country { Type = type, Name = name, Periode = 1000 + type * 100 };
             country.Rooms = new[]
             {
                 room,
@@ -305,7 +306,7 @@ namespace GameServer
             reply.body.memberlist = new[] { new RoomMember { bReady = true, chair = 0, icon = account.Icon, id = account.Id, ip = string.Empty, jetton = account.Coin, name = account.Name } };
             reply.body.roomInfo = new FixRoomInfo();
             reply.body.roomInfo.roomId = request.body.roomid;
-            reply.body.roomInfo.roomtype = country.Room.roomType;
+            reply.body.roomInfo.roomtype = country.Rooms[0].roomType;
             reply.body.roomInfo.maxmember = 1;
             reply.body.roomInfo.fixRoomPrivate = JsonUtility.ToJson(status);
             session.Send(CommandId.CMD_ROOM_ENTER, reply);

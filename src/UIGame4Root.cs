@@ -397,7 +397,8 @@ public class UIGame4Root : MonoBehaviour
         mLogicSeq = notice.logicSeq;
         mGame4PlayerArray[notice.iCharId].SetPokerState(notice.remaindSec, notice.remaindSec);
         int mySeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
-        if (mySeat >= 0 && notice.iCharId != mySeat && mGame4PlayerArray[mySeat].IsPlaying() && mGame4PlayerArray[mySeat].GetAndSetChangeBetState() != (int)enTPBetState.enTPBetState_FOLD && mGame4PlayerArray[mySeat].GetAndSetChangeBetState() != (int)enTPBetState.enTPBetState_ALLIN)
+        int myState = mySeat >= 0 ? mGame4PlayerArray[mySeat].GetAndSetChangeBetState() : -1;
+        if (mySeat >= 0 && notice.iCharId != mySeat && mGame4PlayerArray[mySeat].IsPlaying() && myState != (int)enTPBetState.enTPBetState_FOLD && myState != (int)enTPBetState.enTPBetState_ALLIN)
         {
             long maxBet = 0;
             foreach (UIGame4Player player in mGame4PlayerArray)

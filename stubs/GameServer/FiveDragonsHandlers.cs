@@ -554,7 +554,8 @@ namespace GameServer
         /// The record page of one round (302): the periode it asks for is the round's number in the
         /// player's transaction list (BankHandlers), counted from 1. A spin's record is its reels'
         /// rows, the lines it paid (each line's pay per coin of line bet), its line bet in tenths
-        /// and its lines; the page shows the player's name from Periode.
+        /// and its lines; the page shows the player's name from Periode and the round's end balance
+        /// from the reply's roomId.
         /// </summary>
         private static void RoundRecord(Session session, string json)
         {
@@ -577,7 +578,7 @@ namespace GameServer
             }
             SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new SC_CMD_SINGLG_GAME_GLOBAL_MSG();
             reply.body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = GameId, subMsgId = request.body.subMsgId };
-            reply.body.subMsg = JsonUtility.ToJson(new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = query.body.periode, recode = record } });
+            reply.body.subMsg = JsonUtility.ToJson(new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = record == null ? 0 : (int)rounds[(int)query.body.periode - 1].CoinAfter, periode = query.body.periode, recode = record } });
             session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
         }
 

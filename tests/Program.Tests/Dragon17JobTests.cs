@@ -115,7 +115,7 @@ namespace Program.Tests
                 Assert.Equal(stopped, account.Rounds.Count);
 
                 // The won spin's record page, from the room page's transactions: its bet a line, its
-                // total bet, the player's name and each line it paid.
+                // total bet, the player's name, the balance it ended on and each line it paid.
                 ClientRun.Click(Root + "m_GameButtonScpV/m_LeaveButton");
                 Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
                 ClientRun.Click("MessageBoxPageVertical/mOkButton");
@@ -129,6 +129,7 @@ namespace Program.Tests
                 Assert.True(ClientRun.WaitFor("UIGame17RecordPage/m_PlayerNameTextV  Text \"dragon1\"", 10), ClientRun.Screen());
                 Assert.Contains("UIGame17RecordPage/m_BetTextV  Text \"1 coin\"", ClientRun.Screen());
                 Assert.Contains("UIGame17RecordPage/m_TotalBetTextV  Text \"30 coin\"", ClientRun.Screen());
+                Assert.Contains("UIGame17RecordPage/m_EndBalanceTextV  Text \"" + balance + "\"", ClientRun.Screen());
                 string lines = string.Empty;
                 foreach (string line in JsonUtility.FromJson<Dragons5Proto.BaseGameRecord>(account.Rounds[rounds].History).WinOdds)
                 {

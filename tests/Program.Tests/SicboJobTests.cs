@@ -8,7 +8,8 @@ namespace Program.Tests
 {
     /// <summary>
     /// The SICBO job: the number game's lobby holds the SICBO card, which lists its tables once the
-    /// server answers; the first one opens the table. During the countdown the player puts a 1000 chip on "small" (a total of
+    /// server answers; the first one opens the table. During the countdown the player types a 2500 chip on the "?" chip's
+    /// keypad (OK with nothing typed is refused), puts it on "small" (a total of
     /// 4 to 10, no triple) and confirms it, which takes the stake from the balance; the stand-in
     /// rolls three dice, the result shows them with the round's win or loss (small pays one to
     /// one), and the balance changes by it.
@@ -39,13 +40,23 @@ namespace Program.Tests
             Assert.DoesNotContain(Table + "m_DataRuleScp", ClientRun.Screen());
             Assert.DoesNotContain(Table + "m_DataRecordScp", ClientRun.Screen());
 
+            // The "?" chip's keypad refuses OK with nothing typed; the digits typed make the chip.
+            ClientRun.Click(Table + "mTableButtonsScp/mBetChipsButtonsK/5");
+            ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mOkBtn");
+            Assert.Contains(Table + "mTableTipsScp/mInfoText  Text \"EN KEY_GAME13_PROMPT_INPUT_ERROR\"", ClientRun.Screen());
+            foreach (char digit in "2500")
+            {
+                ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mNumberButton/" + digit);
+            }
+            ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mOkBtn");
+            Assert.Contains(Table + "mTableButtonsScp/mBetChipsButtonsTextK[5]  Text \"2.5K\"", ClientRun.Screen());
             // Area 0 is "small" (UIGame13Root.GetTypeAndStartByIndex).
             ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem/m_TableButtonV/0");
             // The confirm button takes clicks once the server has taken the bet.
             Assert.True(ClientRun.WaitFor(Table + "mTableButtonsScp/mConfirmButtonV  Button", 5), ClientRun.Screen());
             ClientRun.Click(Table + "mTableButtonsScp/mConfirmButtonV");
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + mp.bds(1000) + "\"", 5), ClientRun.Screen());
-            Assert.Contains(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(99000) + "\"", ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + mp.bds(2500) + "\"", 5), ClientRun.Screen());
+            Assert.Contains(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(97500) + "\"", ClientRun.Screen());
             int round = int.Parse(Regex.Match(ClientRun.Screen(), "mPeriodeTextV  Text \"401-(\\d+)\"").Groups[1].Value);
 
             Assert.True(ClientRun.WaitFor(Table + "mResultScp/m_MidWinValueText  Text \"", 20), ClientRun.Screen());
@@ -56,7 +67,7 @@ namespace Program.Tests
                 .ToArray();
             int sum = dice.Sum();
             bool small = sum <= 10 && !(dice[0] == dice[1] && dice[1] == dice[2]);
-            long win = small ? 1000 : -1000;
+            long win = small ? 2500 : -2500;
             Assert.Contains(Table + "mResultScp/m_MidWinValueText  Text \"" + (win < 0 ? "-" : string.Empty) + mp.bds(System.Math.Abs(win)) + "\"", ClientRun.Screen());
             Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000 + win) + "\"", 10), ClientRun.Screen());
 

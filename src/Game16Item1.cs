@@ -47,23 +47,23 @@ public class Game16Item1 : MonoBehaviour, IItem
         oddList.Clear();
         int tempOdds = 0;
         tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 801, 10).odds;
-        WriteAllCoinData.WritedibetOdds(oddsT[2], tempOdds);
+        WriteAllCoinData.AllGambleDebug(oddsT[2], tempOdds);
         // tempOdds / 10000 is integer division before the float conversion. Example: 15000 stores
         // 1, not 1.5.
         oddList.Add(2, tempOdds / 10000);
 
         tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 802, 10).odds;
-        WriteAllCoinData.WritedibetOdds(oddsT[3], tempOdds);
+        WriteAllCoinData.AllGambleDebug(oddsT[3], tempOdds);
         oddList.Add(3, tempOdds / 10000);
 
         tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 803, 10).odds;
         // Type +803 belongs to button 0 and +804 to button 1. This matches the switch in
         // OnButtonClick.
-        WriteAllCoinData.WritedibetOdds(oddsT[0], tempOdds);
+        WriteAllCoinData.AllGambleDebug(oddsT[0], tempOdds);
         oddList.Add(0, tempOdds / 10000);
 
         tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 804, 10).odds;
-        WriteAllCoinData.WritedibetOdds(oddsT[1], tempOdds);
+        WriteAllCoinData.AllGambleDebug(oddsT[1], tempOdds);
         oddList.Add(1, tempOdds / 10000);
 
     }
@@ -302,19 +302,19 @@ public class Game16Item1 : MonoBehaviour, IItem
         oddList.Clear();
         int tempOdds = 0;
         tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 801, 10).odds;
-        WriteAllCoinData.WritedibetOdds(oddsT[2], tempOdds);
+        WriteAllCoinData.AllGambleDebug(oddsT[2], tempOdds);
         oddList.Add(2, tempOdds / 10000);
 
         tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 802, 10).odds;
-        WriteAllCoinData.WritedibetOdds(oddsT[3], tempOdds);
+        WriteAllCoinData.AllGambleDebug(oddsT[3], tempOdds);
         oddList.Add(3, tempOdds / 10000);
 
         tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 803, 10).odds;
-        WriteAllCoinData.WritedibetOdds(oddsT[0], tempOdds);
+        WriteAllCoinData.AllGambleDebug(oddsT[0], tempOdds);
         oddList.Add(0, tempOdds / 10000);
 
         tempOdds = UIGame40Root.GetInstance().hku((itemId) * 4 + 804, 10).odds;
-        WriteAllCoinData.WritedibetOdds(oddsT[1], tempOdds);
+        WriteAllCoinData.AllGambleDebug(oddsT[1], tempOdds);
         oddList.Add(1, tempOdds / 10000);
 
     }

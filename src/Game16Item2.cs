@@ -80,10 +80,10 @@ public class Game16Item2 : MonoBehaviour,IItem {
     {
         // Odds are cast to int before display, so any fraction in the configured odds is dropped
         // from the label and from the later parse.
-        WriteAllCoinData.WritedibetOdds(oddsT[2],(int) UIGame40Root.GetInstance().hku(701,9).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[3], (int)UIGame40Root.GetInstance().hku(702, 9).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[0], (int)UIGame40Root.GetInstance().hku(703, 9).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[1], (int)UIGame40Root.GetInstance().hku(704, 9).odds);
+        WriteAllCoinData.WriteCoin(oddsT[2],(int) UIGame40Root.GetInstance().hku(701,9).odds);
+        WriteAllCoinData.WriteCoin(oddsT[3], (int)UIGame40Root.GetInstance().hku(702, 9).odds);
+        WriteAllCoinData.WriteCoin(oddsT[0], (int)UIGame40Root.GetInstance().hku(703, 9).odds);
+        WriteAllCoinData.WriteCoin(oddsT[1], (int)UIGame40Root.GetInstance().hku(704, 9).odds);
     }
 
     public float GetOdds()
@@ -246,10 +246,10 @@ public class Game16Item2 : MonoBehaviour,IItem {
 
     public void UpdateOdds(LotteryProto.oneRoom Rooms)
     {
-        WriteAllCoinData.WritedibetOdds(oddsT[2], (int)UIGame40Root.GetInstance().hku(701, 9).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[3], (int)UIGame40Root.GetInstance().hku(702, 9).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[0], (int)UIGame40Root.GetInstance().hku(703, 9).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[1], (int)UIGame40Root.GetInstance().hku(704, 9).odds);
+        WriteAllCoinData.WriteCoin(oddsT[2], (int)UIGame40Root.GetInstance().hku(701, 9).odds);
+        WriteAllCoinData.WriteCoin(oddsT[3], (int)UIGame40Root.GetInstance().hku(702, 9).odds);
+        WriteAllCoinData.WriteCoin(oddsT[0], (int)UIGame40Root.GetInstance().hku(703, 9).odds);
+        WriteAllCoinData.WriteCoin(oddsT[1], (int)UIGame40Root.GetInstance().hku(704, 9).odds);
     }
 
     void Update()

@@ -37,9 +37,9 @@ public class Game16Item3 : MonoBehaviour,IItem {
     {
         // oddsT[0] gets the odds for code 601 and oddsT[1] for 602, so button order must match.
         int od = ((int)UIGame40Root.GetInstance().hku(601, 8).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[0], od);
+        WriteAllCoinData.WriteCoin(oddsT[0], od);
         od = ((int)UIGame40Root.GetInstance().hku(602, 8).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[1], od);
+        WriteAllCoinData.WriteCoin(oddsT[1], od);
     }
 
     public void CleanAll()
@@ -57,9 +57,9 @@ public class Game16Item3 : MonoBehaviour,IItem {
     public void UpdateMsg(LotteryProto.oneRoom t)
     {
         int od = ((int)UIGame40Root.GetInstance().hku(601, 8).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[0], od);
+        WriteAllCoinData.WriteCoin(oddsT[0], od);
         od = ((int)UIGame40Root.GetInstance().hku(602, 8).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[1], od);
+        WriteAllCoinData.WriteCoin(oddsT[1], od);
     }
 
     public void ResetMsg()

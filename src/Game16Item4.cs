@@ -102,9 +102,9 @@ public class Game16Item4 : MonoBehaviour,IItem {
     {
         itemId = id;
         int od = ((int)UIGame40Root.GetInstance().hku(id * 2 + 901, 11).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[0], od);
+        WriteAllCoinData.WriteCoin(oddsT[0], od);
         od = ((int)UIGame40Root.GetInstance().hku(id * 2 + 902, 11).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[1], od);
+        WriteAllCoinData.WriteCoin(oddsT[1], od);
     }
 
     void ToogleType(int a)
@@ -173,9 +173,9 @@ public class Game16Item4 : MonoBehaviour,IItem {
     {
         itemId = id;
         int od = ((int)UIGame40Root.GetInstance().hku(id * 2 + 901, 11).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[0], od);
+        WriteAllCoinData.WriteCoin(oddsT[0], od);
         od = ((int)UIGame40Root.GetInstance().hku(id * 2 + 902, 11).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[1], od);
+        WriteAllCoinData.WriteCoin(oddsT[1], od);
     }
 
     void ToogleType1(int a)

@@ -104,11 +104,11 @@ public class Game16Item5 : MonoBehaviour,IItem {
     {
         itemId = id;
         int od = ((int)UIGame40Root.GetInstance().hku(id * 3 + 1001, 12).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[0], od);
+        WriteAllCoinData.WriteCoin(oddsT[0], od);
         od = ((int)UIGame40Root.GetInstance().hku(id * 3 + 1002, 12).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[1], od);
+        WriteAllCoinData.WriteCoin(oddsT[1], od);
         od = ((int)UIGame40Root.GetInstance().hku(id * 3 + 1003, 12).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[2], od);
+        WriteAllCoinData.WriteCoin(oddsT[2], od);
     }
 
     public void CleanAll()
@@ -161,11 +161,11 @@ public class Game16Item5 : MonoBehaviour,IItem {
     {
         itemId = id;
         int od = ((int)UIGame40Root.GetInstance().hku(id * 3 + 1001, 12).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[0], od);
+        WriteAllCoinData.WriteCoin(oddsT[0], od);
         od = ((int)UIGame40Root.GetInstance().hku(id * 3 + 1002, 12).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[1], od);
+        WriteAllCoinData.WriteCoin(oddsT[1], od);
         od = ((int)UIGame40Root.GetInstance().hku(id * 3 + 1003, 12).odds);
-        WriteAllCoinData.WritedibetOdds(oddsT[2], od);
+        WriteAllCoinData.WriteCoin(oddsT[2], od);
     }
 
     void Start()

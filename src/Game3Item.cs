@@ -199,11 +199,11 @@ public class Game3Item : MonoBehaviour
                 }
                 else if (numType > 22)
                 {
-                    WriteAllCoinData.WritedibetOdds(txtOdds, oneProto.odds[i].odds);
+                    WriteAllCoinData.WriteCoin(txtOdds, oneProto.odds[i].odds);
                 }
                 else
                 {
-                    WriteAllCoinData.WritedibetOdds(txtOdds, oneProto.odds[i].odds);
+                    WriteAllCoinData.WriteCoin(txtOdds, oneProto.odds[i].odds);
                     txtOdds.transform.localPosition = new Vector3(txtOdds.transform.localPosition.x, 0, 0);
                 }
                 break;
@@ -264,7 +264,7 @@ public class Game3Item : MonoBehaviour
                 {
                     if (data.specailOdds[i].detail[j].specalNum == num)
                     {
-                        WriteAllCoinData.WritedibetOdds(odds, data.specailOdds[i].detail[j].odds);
+                        WriteAllCoinData.WriteCoin(odds, data.specailOdds[i].detail[j].odds);
                         break;
                     }
                 }

@@ -160,6 +160,19 @@ public class WriteAllCoinData : UnityEngine.MonoBehaviour {
         oneTen.alignment = UnityEngine.TextAnchor.MiddleCenter;
     }
 
+    /// <summary>
+    /// The odds, in 1/10000, as the plain multiplier the bet items parse back: 19500 shows as "1.95".
+    /// </summary>
+    public static void WriteCoin(Text oneTen, int oneData)
+    {
+        oneTen.text = (oneData / 10000f).ToString();
+    }
+
+    public static void AllGambleDebug(Text oneTen, int oneData)
+    {
+        WriteCoin(oneTen, oneData);
+    }
+
     private void Start()
     {
 

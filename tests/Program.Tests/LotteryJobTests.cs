@@ -13,7 +13,8 @@ namespace Program.Tests
     /// while the digit boxes are empty; the bet list shows the slip's row upright. The stake after the
     /// discount leaves the balance; at the end of the period the win numbers show the period's draw,
     /// and the refreshed balance holds what that draw paid. Then a small game, COLOK JITU, is paid on
-    /// the next draw. The stand-in draws with a seeded Random here, so the slip's number is the one drawn.
+    /// the next draw, and a QUICK BET type on the one after. The stand-in draws with a seeded Random
+    /// here, so the slip's number is the one drawn.
     /// </summary>
     [Collection("Client")]
     public class LotteryJobTests
@@ -102,6 +103,25 @@ namespace Program.Tests
                 Assert.True(ClientRun.WaitFor("LotterySendBet/setParentS/2(Clone)/subText  Text \"950\"", 10), ClientRun.Screen());
                 ClientRun.Click("LotterySendBet/closeS");
                 string paid = "UIGame40Root/myCoinS  Text \"" + mp.bds(168340 + 1000 * 8) + "\"";
+                for (int look = 0; look < 7 && !ClientRun.WaitFor(paid, 2); look++)
+                {
+                    ClientRun.Click("UIGame40Root/refershCoinS");
+                }
+                Assert.Contains(paid, ClientRun.Screen());
+
+                // QUICK BET (room type 0 of the page): 50-50's first row, the AS digit big (its third type button)
+                // or small (the fourth), reads its odds label 1.95; a stake of 1,000 less the 3% discount, and the
+                // pay-out box shows 1,950 plus that 970. The next period draws the same number, and the pick pays 1.95x.
+                ClientRun.Click("UIGame40Root/btnBackS");
+                ClientRun.Click("UIGame40Root/smallGamePageS/0");
+                PlayerLoop.RunFor(1);
+                ClientRun.Click("UIGame40Root/gameMiddleS/14(Clone)/objItem/0/toogleType[" + (next[0] > '4' ? 2 : 3) + "]");
+                ClientRun.Click("UIGame40Root/keysObjS/numItems/1");
+                Assert.Contains("GameObjectPay/TextPayOut  Text \"" + mp.bds(2920) + "\"", ClientRun.Screen());
+                LotteryHandlers.DrawRandom = new System.Random(seed);
+                ClientRun.Click("UIGame40Root/keysObjS/confirm");
+                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(176340 - 970) + "\"", 10), ClientRun.Screen());
+                paid = "UIGame40Root/myCoinS  Text \"" + mp.bds(176340 - 970 + 1950) + "\"";
                 for (int look = 0; look < 7 && !ClientRun.WaitFor(paid, 2); look++)
                 {
                     ClientRun.Click("UIGame40Root/refershCoinS");

@@ -191,7 +191,7 @@ public partial class RootForPointGame : MonoBehaviour
         int iMyChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
         AddMoveHistoryAddChips(mGamePlayerList[i].GetName(), addChips.addToJetton);
         _UpateStartGameUI(false);
-        m_3DController.ClearPlayerSeat(i);
+        m_3DController.ChangeToChips(i);
         if (iMyChairId == i)
         {
             DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);

@@ -288,7 +288,7 @@ public partial class RootForPointGame : MonoBehaviour
     AddMoveHistoryAddChips(mGamePlayerList[chair].GetName(), recv.addToJetton);
 
     _SetGameStart(false);//隐藏下注盘
-    m_3DController.ClearPlayerSeat(chair);
+    m_3DController.ChangeToChips(chair);
     if (myChair == chair)
     {
       DominoProto.FixRoomTexasInfo mFixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
@@ -546,7 +546,7 @@ public partial class RootForPointGame : MonoBehaviour
       AddBetHistory(mGamePlayerList[chair].GetName(), recv.totalJetton <= 0 ? (int)PLAYER_BETTYPE.AllIn : recv.betType, recv.betCount);//播放当前下注的动画
     }
 
-    m_3DController.ClearPlayerSeat(recv.iCharId);
+    m_3DController.ChangeToChips(recv.iCharId);
 
     if (myChair == chair)
     {

@@ -1205,6 +1205,18 @@ namespace PointGame
             ResetPlayerSeat(chair);
         }
 
+        /// <summary>
+        /// Called as a bet or added chips set the seat's chips anew: the head's turn countdown stops,
+        /// and the seat keeps its player.
+        /// </summary>
+        internal void ChangeToChips(int chair)
+        {
+            if (IsSetValidChairId(ref chair))
+            {
+                _playerInfo[chair].StopCountDown();
+            }
+        }
+
         internal void SetCardPoint(int chair, int[] cards, int cardLen)
         {
             if (!IsSetValidChairId(ref chair))

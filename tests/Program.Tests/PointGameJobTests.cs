@@ -103,6 +103,8 @@ namespace Program.Tests
                 PlayerLoop.RunFor(1);
                 ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
                 Assert.True(ClientRun.WaitFor("Seat 0/mUIGame4PlayerPokerGame/mChipsText  Text \"40,000\"", 10), ClientRun.Screen());
+                // The 3-D seat keeps its player through the top-up.
+                Assert.Contains("m_PlayerInfoItems/0/m_NameText  TextMesh \"point2\"", ClientRun.Screen());
                 // Stand up on the back page: the seat shows the player no more and the page closes.
                 ClientRun.Click("RootForPointGame/mBackButton");
                 Assert.True(ClientRun.WaitFor("m_PointGamePagePrefab/mStandOprButton  Button", 10), ClientRun.Screen());

@@ -256,9 +256,9 @@ namespace Game5
             //make close sound
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             ChatBtnFingerBlinkImg();
-            // Passing true here (a short message), and false in TapRealCloseBtn (an emoji), is the only difference between the
+            // Passing false here (a short message), and true in TapRealCloseBtn (an emoji), is the only difference between the
             // two handlers besides the sound.
-            LobbyManager.GetInstance().SendChatMessage(true, _worldPos);
+            LobbyManager.GetInstance().SendChatMessage(false, _worldPos);
         }
 
         /// <summary>
@@ -267,7 +267,7 @@ namespace Game5
         public void TapRealCloseBtn(GameObject button, string _worldPos)
         {
             ChatBtnFingerBlinkImg();
-            LobbyManager.GetInstance().SendChatMessage(false, _worldPos);
+            LobbyManager.GetInstance().SendChatMessage(true, _worldPos);
         }
 
         /// <summary>

@@ -199,11 +199,11 @@ namespace PointGame
         {
             RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
-            RenteZo<LobbyManager>.GetInstance().SendChatMessage(true, text);
+            RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, text);
         }
 
         /// <summary>
-        /// Quick picks (true flag) play the close sound. The plain message and emote handlers below
+        /// Quick picks (true for an emoji) play the close sound. The plain message and emote handlers below
         /// send false and play no sound.
         /// </summary>
         public void OnEmotionButtonClick(GameObject targetButton, string emotionId)

@@ -55,12 +55,12 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("/PokerGame/mNickName  Text \"domino1\"", 10), ClientRun.Screen());
             ClientRun.Click("mGame4BuyJackpot/m1000Button");
             Assert.True(ClientRun.WaitFor("TipsPageVertical/mContentText  Text \"EN KEY_GAME5_BUY_JACKPOT_TIPS_1 200\"", 10), ClientRun.Screen());
-            // The chat page lists the chat tables' lines and emoji; an emoji sent comes back from the
-            // room to the player's seat. The player's head opens the profile page.
+            // The chat page lists the chat tables' lines and emoji; a line sent comes back from the
+            // room to the player's seat as its text. The player's head opens the profile page.
             ClientRun.Click("UIGame5Root/mChatButton");
             Assert.True(ClientRun.WaitFor("mShorMsgRootObj/mShorMsgPrefabObj(Clone)[0]/mItemText  Text \"EN CHAT_101\"", 5), ClientRun.Screen());
-            ClientRun.Click("mEmotionRootObj/mEmotionPrefabObj(Clone)[2]/mItemButton");
-            Assert.True(ClientRun.WaitFor("PlayerInfo_0 (0)/mTalk/mContentWord  Text \"emoji3\"", 5), ClientRun.Screen());
+            ClientRun.Click("mShorMsgRootObj/mShorMsgPrefabObj(Clone)[0]/mItemButton");
+            Assert.True(ClientRun.WaitFor("PlayerInfo_0 (0)/mTalk/mContentWord  Text \"EN CHAT_101\"", 5), ClientRun.Screen());
             ClientRun.Click("PlayerInfo_0 (0)/PokerGame/mHeadButton");
             Assert.True(ClientRun.WaitFor("Game4ProfilePageForVertical/mNameText  Text \"domino1\"", 5), ClientRun.Screen());
 

@@ -29,6 +29,11 @@ namespace Program.Tests
                 server::GameServer.Account account = SitAtTable("point1");
                 ClientRun.Click("RootForPointGame/mGame4BuyJackpot/m1000Button");
                 Assert.True(ClientRun.WaitFor("TipsPageVertical/mContentText  Text \"EN KEY_GAME5_BUY_JACKPOT_TIPS_1 200\"", 10), ClientRun.Screen());
+                // A chat line sent comes back from the room to the player's own seat as its text.
+                ClientRun.Click("RootForPointGame/mChatButton");
+                Assert.True(ClientRun.WaitFor("mShorMsgRootObj/mShorMsgPrefabObj(Clone)[0]/mItemText  Text \"EN CHAT_101\"", 5), ClientRun.Screen());
+                ClientRun.Click("mShorMsgRootObj/mShorMsgPrefabObj(Clone)[0]/mItemButton");
+                Assert.True(ClientRun.WaitFor("Seat 0/mTalk/mContentWord  Text \"EN CHAT_101\"", 5), ClientRun.Screen());
                 // The twin series' multiple (50) of the jackpot bought, as far as the jackpot goes.
                 long jackpotWin = Math.Min(200 * 50, server::GameServer.LobbyHandlers.Jackpot);
 

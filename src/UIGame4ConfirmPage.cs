@@ -80,6 +80,9 @@ public class UIGame4ConfirmPage : MonoBehaviour
     private long mMyJetton = 0;
     private long mTurnBet = 0;
     private bool mIsBet = false;
+    // Set while a tapped bet slides the page out: the bet's reply and the showdown then leave the
+    // closing to close(), which would meet a page already gone.
+    public static bool sClosing = false;
 
     private Color mColorTextGray = new Color(160f / 255f, 160f / 255f, 160f / 255f, 1f);
     private Color mColorTextYellow = new Color(250f / 255f, 195f / 255f, 48f / 255f, 1f);
@@ -256,6 +259,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
         Debug.LogError("OpenConfirm::" + ob.iCurTurnMaxJetton + ":" + butName + ":" + ob.iAllInVal + ":" + ob.iHalfPot + ":" + ob.iFullPot + "::" + ob.iAllInMost + ":" + ob.iTurnJetton + ":" + ob.iMyJetton + ":" + ob.iRaiseLeast);
         focusTouchmask();
         mNoticeBet = ob;
+        sClosing = false;
         mMyJetton = ob.iMyJetton;
         mTurnBet = ob.iTurnJetton;
         mSmallBlind = UIGame4Root.GetInstance().GetSmallBlind();
@@ -325,6 +329,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
     {
         if (mBarObj != null)
         {
+            sClosing = true;
             // The off-screen x is the panel's scaled width plus 33, so it slides fully out of
             // view. The page is closed only after both tweens finish. Nothing happens if mBarObj
             // is null.

@@ -434,7 +434,10 @@ public class UIGame4Root : MonoBehaviour
         if (bet.iCharId == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex())
         {
             mMyChips = bet.totalJetton;
-            mn.bas(mn.sj);
+            if (!UIGame4ConfirmPage.sClosing)
+            {
+                mn.bas(mn.sj);
+            }
             RenteZo<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
         }
     }
@@ -453,7 +456,10 @@ public class UIGame4Root : MonoBehaviour
     void ProcessCompCards(SC_SUBS_COMP_CARDS_RES result)
     {
         mLogicSeq = result.logicSeq;
-        mn.bas(mn.sj);
+        if (!UIGame4ConfirmPage.sClosing)
+        {
+            mn.bas(mn.sj);
+        }
         mUserBar.TweenRootHideWithCallback();
         mGameResultControl.Play(result, this);
     }

@@ -19,7 +19,20 @@ namespace Program.Tests
         public void HandPlayedToTheShowdownMovesTheBalance()
         {
             Login("texas1");
-            int seat = PlayHand("texas1");
+            // A tapped bet slides the bet page out and closes it, with no exception on the way.
+            System.IO.TextWriter console = System.Console.Error;
+            System.IO.StringWriter log = new System.IO.StringWriter();
+            System.Console.SetError(log);
+            int seat;
+            try
+            {
+                seat = PlayHand("texas1");
+            }
+            finally
+            {
+                System.Console.SetError(console);
+            }
+            Assert.DoesNotContain("Exception", log.ToString());
 
             server::GameServer.Account account = server::GameServer.Accounts.Find("texas1");
             server::GameServer.RoundRecord round = account.Rounds[0];
@@ -112,17 +125,21 @@ namespace Program.Tests
         internal static int PlayHand(string name)
         {
             int seat = SitDown(name);
-            // Check when nothing is to call, else call, until the showdown.
+            // Check when nothing is to call, else call, once a page, until the showdown.
+            bool tapped = false;
             Assert.True(PlayerLoop.RunUntil(() =>
             {
                 string screen = ClientRun.Screen();
-                if (screen.Contains("Game4ConfirmPage/mCheckButton  Button"))
+                tapped = tapped && screen.Contains("Game4ConfirmPage/");
+                if (!tapped && screen.Contains("Game4ConfirmPage/mCheckButton  Button"))
                 {
                     ClientRun.Click("Game4ConfirmPage/mCheckButton");
+                    tapped = true;
                 }
-                else if (screen.Contains("Game4ConfirmPage/mCallButton  Button"))
+                else if (!tapped && screen.Contains("Game4ConfirmPage/mCallButton  Button"))
                 {
                     ClientRun.Click("Game4ConfirmPage/mCallButton");
+                    tapped = true;
                 }
                 return screen.Contains("Game4ResultPage/mResultItemArray/");
             }, 60), ClientRun.Screen());

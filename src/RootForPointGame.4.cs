@@ -79,7 +79,7 @@ public partial class RootForPointGame : MonoBehaviour
             // whatever the real bet type.
             onw(mGamePlayerList[iCharId].GetName(), bet.totalJetton <= 0 ? 3 : bet.betType, bet.betCount);
         }
-        m_3DController.StopWaitBar();
+        m_3DController.ChangeToChips(iCharId);
         if (myChairId == iCharId)
         {
             if (mTurnBar != null)

@@ -721,8 +721,8 @@ namespace PointGame
 
         void m_PlayerChips_Clear(int id)
         {
-            _playerChips[id]._playerChip.Clear();
-            _playerChips[id]._sendChip.Clear();
+            _playerChips[id]._playerChip.StopFly();
+            _playerChips[id]._sendChip.StopFly();
         }
 
         /// <summary>
@@ -1010,7 +1010,7 @@ namespace PointGame
         {
             for (int i = 0; i < _tableChips.Length; i++)
             {
-                _tableChips[i].Clear();
+                _tableChips[i].StopFly();
             }
 
             for (int i = 0; i < _playerChips.Length; i++)

@@ -93,6 +93,26 @@ namespace Program.Tests
             WithPointGame(() =>
             {
                 server::GameServer.Account account = SitAtTable("point2");
+                // A bet (the bet page's, or a call) flies from the 3-D seat's chips, and the seat's chips follow it.
+                server::GameServer.Room room = server::GameServer.RoomHandlers.RoomsOf("5", 2).Find(table => table.Id == "201");
+                Assert.True(PlayerLoop.RunUntil(() =>
+                {
+                    if (ClientRun.Screen().Contains("mTurnOperTapArray/BetButton  Clickable"))
+                    {
+                        ClientRun.Click("mTurnOperTapArray/BetButton");
+                        PlayerLoop.RunFor(0.5f);
+                        ClientRun.Click("DyUIRoot/m_PointGameConfirmPagePrefab/mConfirmButton");
+                    }
+                    else if (ClientRun.Screen().Contains("mTurnOperTapArray/CallButton  Clickable"))
+                    {
+                        ClientRun.Click("mTurnOperTapArray/CallButton");
+                    }
+                    PlayerLoop.RunFor(1);
+                    return room.Jettons[room.ChairOf(account)] < 40000 - 100;
+                }, 30), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("m_PlayerInfoItems/0/m_ChipText  TextMesh \"" + mp.bds(room.Jettons[room.ChairOf(account)]) + "\"", 5), ClientRun.Screen());
+                // The pot takes the pile in, and the pile's label hides with it.
+                Assert.True(PlayerLoop.RunUntil(() => !ClientRun.Screen().Contains("m_SendChipsItems/0/m_UIChipsText"), 30), ClientRun.Screen());
                 // Folded, the player tops the table chips up to the take-coin page's offer (the room's most).
                 Assert.True(PlayerLoop.RunUntil(() =>
                 {

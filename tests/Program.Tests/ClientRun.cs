@@ -106,6 +106,18 @@ namespace Program.Tests
         }
 
         /// <summary>
+        /// Types amount on a number-game table's chip keypad, its digit keys one by one, then OK.
+        /// </summary>
+        public static void TypeChip(string table, string amount)
+        {
+            foreach (char digit in amount)
+            {
+                Click(table + "mTableButtonsScp/mInputChips/mNumberButton/" + digit);
+            }
+            Click(table + "mTableButtonsScp/mInputChips/mOkBtn");
+        }
+
+        /// <summary>
         /// Runs job with a game's other client: flag on in the client's config, and the view table's
         /// scene (its "scene:" lines) the other client's ("other" + scene) while the scene's own lines
         /// stand aside ("aside" + scene); both files and the read view table are restored after.

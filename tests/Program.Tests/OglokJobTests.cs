@@ -47,11 +47,7 @@ namespace Program.Tests
             Assert.Contains(Table + "mTableButtonsScp/mBetChipsButtonsTextK[0]  Text \"1k\"", ClientRun.Screen());
             ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem/m_TableButtonV/0");
             ClientRun.Click(Table + "mTableButtonsScp/mBetChipsButtonsK/5");
-            foreach (char digit in "2000")
-            {
-                ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mNumberButton/" + digit);
-            }
-            ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mOkBtn");
+            ClientRun.TypeChip(Table, "2000");
             Assert.Contains(Table + "mTableButtonsScp/mBetChipsButtonsTextK[5]  Text \"2k\"", ClientRun.Screen());
             ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem/m_TableButtonV/3");
             // The confirm button takes clicks once the server has taken the bets.

@@ -37,11 +37,7 @@ namespace Program.Tests
             ClientRun.Click(Table + "mTableButtonsScp/mBetChipsButtonsK/5");
             ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mOkBtn");
             Assert.Contains(Table + "mTableTipsScp/mInfoText  Text \"EN KEY_OBSATO_INPUT_ERROR\"", ClientRun.Screen());
-            foreach (char digit in "1000")
-            {
-                ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mNumberButton/" + digit);
-            }
-            ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mOkBtn");
+            ClientRun.TypeChip(Table, "1000");
             Assert.Contains(Table + "mTableButtonsScp/mBetChipsButtonsK/5/Text  Text \"1k\"", ClientRun.Screen());
 
             // The number cells count from 1: cell 6 is number 7.

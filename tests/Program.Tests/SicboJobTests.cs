@@ -44,11 +44,7 @@ namespace Program.Tests
             ClientRun.Click(Table + "mTableButtonsScp/mBetChipsButtonsK/5");
             ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mOkBtn");
             Assert.Contains(Table + "mTableTipsScp/mInfoText  Text \"EN KEY_GAME13_PROMPT_INPUT_ERROR\"", ClientRun.Screen());
-            foreach (char digit in "2500")
-            {
-                ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mNumberButton/" + digit);
-            }
-            ClientRun.Click(Table + "mTableButtonsScp/mInputChips/mOkBtn");
+            ClientRun.TypeChip(Table, "2500");
             Assert.Contains(Table + "mTableButtonsScp/mBetChipsButtonsTextK[5]  Text \"2.5K\"", ClientRun.Screen());
             // Area 0 is "small" (UIGame13Root.GetTypeAndStartByIndex).
             ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem/m_TableButtonV/0");

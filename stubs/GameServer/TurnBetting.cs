@@ -24,6 +24,8 @@ namespace GameServer
 
         private const int StartMilliseconds = 1500;
 
+        private const int StreetMilliseconds = 1000;
+
         protected class Hand
         {
             public int UniqueId;
@@ -531,7 +533,9 @@ namespace GameServer
                 DealStreet(room, hand);
             }
             while (open < 2);
-            Turn(room, hand, Next(hand, hand.Button, true));
+            // The next street's first turn comes a moment after its deal, once the last bet's page has closed.
+            hand.Current = -1;
+            Later(hand, StreetMilliseconds, () => Turn(room, hand, Next(hand, hand.Button, true)));
         }
 
         /// <summary>

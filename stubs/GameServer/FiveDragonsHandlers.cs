@@ -563,9 +563,11 @@ namespace GameServer
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = JsonUtility.FromJson<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(request.body.subMsg);
             List<RoundRecord> rounds = session.Account.Rounds;
             GameRecord record = null;
+            int endBalance = 0;
             if (query.body.periode >= 1 && query.body.periode <= rounds.Count && rounds[(int)query.body.periode - 1].GameId == GameId)
             {
                 RoundRecord round = rounds[(int)query.body.periode - 1];
+                endBalance = (int)round.CoinAfter;
                 long time = new DateTimeOffset(round.Time).ToUnixTimeSeconds();
                 BaseGameRecord spin = round.History == null ? new BaseGameRecord { LineBets = new string[0], WinOdds = new string[0], bet = (int)round.Bet } : JsonUtility.FromJson<BaseGameRecord>(round.History);
                 spin.Time = time;
@@ -578,7 +580,7 @@ namespace GameServer
             }
             SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new SC_CMD_SINGLG_GAME_GLOBAL_MSG();
             reply.body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = GameId, subMsgId = request.body.subMsgId };
-            reply.body.subMsg = JsonUtility.ToJson(new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = record == null ? 0 : (int)rounds[(int)query.body.periode - 1].CoinAfter, periode = query.body.periode, recode = record } });
+            reply.body.subMsg = JsonUtility.ToJson(new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = endBalance, periode = query.body.periode, recode = record } });
             session.Send(CommandId.CMD_SINGLG_GAME_GLOBAL_MSG, reply);
         }
 

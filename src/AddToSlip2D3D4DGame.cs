@@ -421,9 +421,10 @@ public class AddToSlip2D3D4DGame : GameIDManager
 		}
         else
         {
-            // Nothing picked at all leaves the previous odds panel and type text untouched.
+            // Nothing picked at all hides the odds panel and type text.
             if (numBet[0] == -1 && numBet[1] == -1 && numBet[2] == -1 && numBet[3] == -1)
             {
+                SetRateText(betNum, curBet);
                 return;
             }
             else

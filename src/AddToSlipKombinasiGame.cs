@@ -380,8 +380,7 @@ public class AddToSlipKombinasiGame : GameIDManager
                 {
                     if (typeBetOn[k] == j)//取消选择第j项
                     {
-                        typeNum.RemoveAt(k);//删除对应的键值
-                        typeNum.Add(x);//添加键值
+                        typeNum[k] = x;//替换对应的键值
                         break;
                     }
                 }
@@ -425,6 +424,9 @@ public class AddToSlipKombinasiGame : GameIDManager
         else
         {
             SetType(false);
+            UIGame40Root.GetInstance().hjy(false);
+            numType = -1;
+            numType2 = -1;
         }
     }
 

@@ -384,9 +384,8 @@ public class AddToSlipShioGame : GameIDManager
 
     private void Update()
     {
-        // While option 0 is selected, nothing changes here; recordValue is set back to 0 only by
-        // InitBetData.
-        if (type.value <= 0)
+        // Returning to option 0 is handled below like any other change, so recordValue follows it.
+        if (type.value < 0)
         {
             return;
         }
@@ -395,11 +394,12 @@ public class AddToSlipShioGame : GameIDManager
         if (recordValue != type.value)
         {
             recordValue = type.value;
-            // This branch cannot run, since value 0 already returned above.
+            // Option 0 means nothing is picked, so odds are hidden and paying is not allowed.
             if (type.value == 0)
             {
                 numType = 0;
                 SetOddsAndDisc(false);
+                UIGame40Root.GetInstance().hjy(false);
             }
             else
             {

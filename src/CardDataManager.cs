@@ -1053,9 +1053,9 @@ public class CardDataManager : MonoBehaviour
                 }
                 if (MyTongHua(cardGroup[i]))
                 {
-                    // Position 4 of a group is treated as its top card, and an A there counts as
-                    // 14.
-                    if ((cardGroup[i][4] % 100 == 1 ? (cardGroup[i][4] + 13) % 100 : cardGroup[i][4] % 100) > a % 100)
+                    // The highest card of the group is treated as its top card, and A and 2 count
+                    // as 14 and 15.
+                    if (GroupTopCard(cardGroup[i]) % 100 > a % 100)
                     {
                         if (b)
                         {
@@ -1074,7 +1074,7 @@ public class CardDataManager : MonoBehaviour
                         break;
                     }
                 }
-                if (MyTongHua(cardGroup[i]) && cardGroup[i][4] % 100 == a % 100 && cardGroup[i][4] > a)
+                if (MyTongHua(cardGroup[i]) && GroupTopCard(cardGroup[i]) % 100 == a % 100 && GroupTopCard(cardGroup[i]) > a)
                 {
                     if (b)
                     {
@@ -1329,6 +1329,22 @@ public class CardDataManager : MonoBehaviour
 
 
         return z;
+    }
+    /// <summary>
+    /// 组合卡组中最大的牌 A，2按14，15计算
+    /// </summary>
+    private int GroupTopCard(List<int> g)
+    {
+        int top = 0;
+        for (int k = 0; k < g.Count; k++)
+        {
+            int v = g[k] % 100 <= 2 ? g[k] + 13 : g[k];
+            if (v % 100 > top % 100)
+            {
+                top = v;
+            }
+        }
+        return top;
     }
     /// <summary>
     /// 判断要出的牌是否能大于上家
@@ -2261,7 +2277,7 @@ public class CardDataManager : MonoBehaviour
                 {
                     order.Add(originalCopy[fiveCardType[i][j]] % 100 > 13 ? originalCopy[fiveCardType[i][j]] - 13 : originalCopy[fiveCardType[i][j]]);
                 }
-                z = LowToHigh(order, NC_CardType.SFlush)[4];
+                z = LowToHigh(order, NC_CardType.straight)[4];
                 //后头的牌大于前面的牌
                 if (z % 100 > a % 100)
                 {

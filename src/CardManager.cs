@@ -144,6 +144,7 @@ public class CardManager : MonoBehaviour
 		// The hand is rebuilt from the server snapshot. Card slots are laid out and shown before
 		// myCard is refilled, so stale selection data is cleared first.
 		ResetCardAll(false, 13);
+		myCard.Clear();
 		for (int i = 0; i < chairStatus.holeCards.Length; i++)
 		{
 			myCard.Add(chairStatus.holeCards[i]);
@@ -181,6 +182,7 @@ public class CardManager : MonoBehaviour
 		// Same rebuild as OnReceiveGameInfo, with the branch order reversed but identical in
 		// outcome.
 		ResetCardAll(false, 13);
+		myCard.Clear();
 		foreach (int holeCard in chairStatus.holeCards)
 		{
 			myCard.Add(holeCard);

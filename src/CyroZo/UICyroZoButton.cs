@@ -372,10 +372,12 @@ namespace CyroZo
             if (m_BetMenuButtonPrefabH == null || m_BetMenuRootH == null)
                 return;
 
-            // The caches keep the size from the first call, so a later, longer bet list would
-            // index past their end. The V cache is only sized here and never filled in this class.
-            _BetMenuButtonsH = _BetMenuButtonsH ?? new Button[betArr.Length];
-            _BetMenuButtonsV = _BetMenuButtonsV ?? new Button[betArr.Length];
+            // The caches grow to fit a longer bet list and never shrink. The V cache is only sized
+            // here and never filled in this class.
+            if (_BetMenuButtonsH == null || _BetMenuButtonsH.Length < betArr.Length)
+                Array.Resize(ref _BetMenuButtonsH, betArr.Length);
+            if (_BetMenuButtonsV == null || _BetMenuButtonsV.Length < betArr.Length)
+                Array.Resize(ref _BetMenuButtonsV, betArr.Length);
 
             // Build from the last bet option down to the first, so sibling index Length - rev puts
             // the options in reverse order under the root. With 5 options, option 4 goes to

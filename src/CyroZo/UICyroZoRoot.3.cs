@@ -173,6 +173,7 @@ namespace CyroZo
             if (fri == null)
             {
                 Debug.LogError("RoomInfo is null !!");
+                return;
             }
 
             string fixRoomDat = fri.fixRoomPrivate;
@@ -1111,7 +1112,7 @@ namespace CyroZo
             _iFreeTimes = c.TotalFreeTimes - c.curFreeTimes;
             _iFreeGameAllowTimes = c.rmaindSelectDragonTimes;
             SetSelectedDragonName(c.selectDragonName);
-            if (c.curFreeTimes - c.TotalFreeTimes <= 0)
+            if (c.curFreeTimes - c.TotalFreeTimes >= 0)
             {
                 SetGameState(GameState.enGameState_In_CommonGame);
             }

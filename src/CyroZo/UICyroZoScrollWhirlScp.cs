@@ -1414,11 +1414,10 @@ namespace CyroZo {
                     // The color index resets on every full pass and moves forward in step with
                     // each shown line, wrapping around at the end of the color table.
                     Color mResColor = oj.bwx[iPLineListIndex];
-                    if (_curWinPayLineInfo[iLinIndex] != null && m_WinValueText != null && 0 <= iLinIndex && iLinIndex < m_WinValueText.Length)
+                    if (_curWinPayLineInfo[iLinIndex] != null && m_WinValueText != null && 0 <= lineInfo[0] && lineInfo[0] < m_WinValueText.Length)
                     {
-                        // The score text slot is picked by the line's row on the first reel, but
-                        // the guard above checks the line index. The two only agree while the line
-                        // index stays below the text count.
+                        // The score text slot is picked by the line's row on the first reel, and
+                        // the guard above checks that row against the text count.
                         m_WinValueText[lineInfo[0]].gameObject.SetActive(true);
                         m_WinValueText[lineInfo[0]].text = mp.bds(_curWinPayLineInfo[iLinIndex].winScore);
                         MyShowWinLine(_curWinPayLineInfo[iLinIndex], mResColor);
@@ -1957,9 +1956,8 @@ namespace CyroZo {
 
             if (onScrollWinEvent != null)
             {
-                // Both arguments pass the total win. _lCurRoundWin is only used for the big-win
-                // check.
-                onScrollWinEvent(_lCurTotalWin, _lCurTotalWin);
+                // The first argument passes the total win and the second the round win.
+                onScrollWinEvent(_lCurTotalWin, _lCurRoundWin);
             }
         }
 

@@ -864,8 +864,8 @@ namespace CyroZo
 
         /// <summary>
         /// Grows the room-type button arrays to fit the list but never shrinks them. A button is
-        /// created for a new slot, and an existing one is relabelled and rebound only when its
-        /// stored value changed.
+        /// created for a new slot, and an existing one is relabelled only when its stored value
+        /// changed and is always rebound.
         /// </summary>
         void FixNumOfRoomTypeBtns(int[] infos)
         {
@@ -926,11 +926,14 @@ namespace CyroZo
                             });
                         }
                     }
-                    else if (!_roomTypeButtons[i].gameObject.name.Equals(infos[i].ToString()))
+                    else
                     {
-                        _roomTypeButtons[i].gameObject.name = infos[i].ToString();
-                        _roomTypeButtons[i].transform.GetComponentInChildren<Text>().text = "x" + infos[i].ToString();
-                        _roomTypeButtons[i].gameObject.SetActive(true);
+                        if (!_roomTypeButtons[i].gameObject.name.Equals(infos[i].ToString()))
+                        {
+                            _roomTypeButtons[i].gameObject.name = infos[i].ToString();
+                            _roomTypeButtons[i].transform.GetComponentInChildren<Text>().text = "x" + infos[i].ToString();
+                            _roomTypeButtons[i].gameObject.SetActive(true);
+                        }
                         _roomTypeButtons[i].onClick.RemoveAllListeners();
                         _roomTypeButtons[i].onClick.AddListener(() =>
                         {
@@ -953,11 +956,14 @@ namespace CyroZo
                             });
                         }
                     }
-                    else if (!_roomTypeButtonsV[i].gameObject.name.Equals(infos[i].ToString()))
+                    else
                     {
-                        _roomTypeButtonsV[i].gameObject.name = infos[i].ToString();
-                        _roomTypeButtonsV[i].transform.GetComponentInChildren<Text>().text = "x" + infos[i].ToString();
-                        _roomTypeButtonsV[i].gameObject.SetActive(true);
+                        if (!_roomTypeButtonsV[i].gameObject.name.Equals(infos[i].ToString()))
+                        {
+                            _roomTypeButtonsV[i].gameObject.name = infos[i].ToString();
+                            _roomTypeButtonsV[i].transform.GetComponentInChildren<Text>().text = "x" + infos[i].ToString();
+                            _roomTypeButtonsV[i].gameObject.SetActive(true);
+                        }
                         _roomTypeButtonsV[i].onClick.RemoveAllListeners();
                         _roomTypeButtonsV[i].onClick.AddListener(() =>
                         {
@@ -1053,16 +1059,13 @@ namespace CyroZo
         }
 
         /// <summary>
-        /// This sorts only when the requested order differs from the last applied one. Calling it
-        /// twice with the same request does nothing.
+        /// This applies the requested order to the shown list each time it is called, so a new or
+        /// filtered list is sorted as well.
         /// </summary>
         void SortByStatus()
         {
-            if (_curSortStatus != _willSortStatus)
-            {
-                _curSortStatus = _willSortStatus;
-                Action_ListSort(_curSortStatus);
-            }
+            _curSortStatus = _willSortStatus;
+            Action_ListSort(_curSortStatus);
         }
 
         /// <summary>

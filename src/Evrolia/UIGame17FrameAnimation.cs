@@ -597,37 +597,37 @@ namespace Evrolia
             }
             if (_freegameCoinMoveTw != null)
             {
-                DOTween.Kill(_freegameCoinMoveTw);
+                _freegameCoinMoveTw.Kill();
                 _freegameCoinMoveTw = null;
             }
             if (_freegameCoinTurnTw != null)
             {
-                DOTween.Kill(_freegameCoinTurnTw);
+                _freegameCoinTurnTw.Kill();
                 _freegameCoinTurnTw = null;
             }
             if (_freegameIngostTw != null)
             {
-                DOTween.Kill(_freegameIngostTw);
+                _freegameIngostTw.Kill();
                 _freegameIngostTw = null;
             }
             if (_freegameIngostTw != null)
             {
-                DOTween.Kill(_freegameIngostTw);
+                _freegameIngostTw.Kill();
                 _freegameIngostTw = null;
             }
             if (_freegameBBMoveTw != null)
             {
-                DOTween.Kill(_freegameBBMoveTw);
+                _freegameBBMoveTw.Kill();
                 _freegameBBMoveTw = null;
             }
             if (_freegameBBScaleTw != null)
             {
-                DOTween.Kill(_freegameBBScaleTw);
+                _freegameBBScaleTw.Kill();
                 _freegameBBScaleTw = null;
             }
             if (_freegameBBTurnTw != null)
             {
-                DOTween.Kill(_freegameBBTurnTw);
+                _freegameBBTurnTw.Kill();
                 _freegameBBTurnTw = null;
             }
             if (m_FreegameIngostPS != null)
@@ -674,7 +674,7 @@ namespace Evrolia
                 {
                     if (_redEnvelopeMoveTw[i] != null)
                     {
-                        DOTween.Kill(_redEnvelopeMoveTw[i]);
+                        _redEnvelopeMoveTw[i].Kill();
                     }
                 }
                 _redEnvelopeMoveTw.Clear();
@@ -757,37 +757,37 @@ namespace Evrolia
             }
             if (_freegameCoinMoveTw != null)
             {
-                DOTween.Kill(_freegameCoinMoveTw);
+                _freegameCoinMoveTw.Kill();
                 _freegameCoinMoveTw = null;
             }
             if (_freegameCoinTurnTw != null)
             {
-                DOTween.Kill(_freegameCoinTurnTw);
+                _freegameCoinTurnTw.Kill();
                 _freegameCoinTurnTw = null;
             }
             if (_freegameIngostTw != null)
             {
-                DOTween.Kill(_freegameIngostTw);
+                _freegameIngostTw.Kill();
                 _freegameIngostTw = null;
             }
             if (_freegameIngostTw != null)
             {
-                DOTween.Kill(_freegameIngostTw);
+                _freegameIngostTw.Kill();
                 _freegameIngostTw = null;
             }
             if (_freegameBBMoveTw != null)
             {
-                DOTween.Kill(_freegameBBMoveTw);
+                _freegameBBMoveTw.Kill();
                 _freegameBBMoveTw = null;
             }
             if (_freegameBBScaleTw != null)
             {
-                DOTween.Kill(_freegameBBScaleTw);
+                _freegameBBScaleTw.Kill();
                 _freegameBBScaleTw = null;
             }
             if (_freegameBBTurnTw != null)
             {
-                DOTween.Kill(_freegameBBTurnTw);
+                _freegameBBTurnTw.Kill();
                 _freegameBBTurnTw = null;
             }
             if (m_FreegameIngostPS != null)
@@ -882,7 +882,7 @@ namespace Evrolia
                 {
                     if (_redEnvelopeMoveTw[i] != null)
                     {
-                        DOTween.Kill(_redEnvelopeMoveTw[i]);
+                        _redEnvelopeMoveTw[i].Kill();
                     }
                 }
                 _redEnvelopeMoveTw.Clear();

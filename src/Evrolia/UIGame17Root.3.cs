@@ -344,7 +344,7 @@ namespace Evrolia
 
             idb(Scene.selectDragonName);
 
-            if ((Scene.curFreeTimes - Scene.TotalFreeTimes) <= 0)
+            if ((Scene.TotalFreeTimes - Scene.curFreeTimes) <= 0)
             {
                 SwitchGameState(GameState.enGameState_In_CommonGame);
             }
@@ -668,11 +668,12 @@ namespace Evrolia
 
             ClientProto.FixRoomInfo roomInfo = rspBody.roomInfo;
 
-            // Null room info or private data is only logged; the lines after it still read from
-            // them.
+            // Null room info is logged and the table stays as it is; null private data is only
+            // logged and the lines after it still read from it.
             if (roomInfo == null)
             {
                 Debug.LogError("RoomInfo is null !!");
+                return;
             }
 
             string json = roomInfo.fixRoomPrivate;

@@ -566,10 +566,9 @@ namespace Evrolia
             _iFreeTimes = freeScene.TotalFreeTimes - freeScene.curFreeTimes;
             _iFreeGameAllowTimes = freeScene.rmaindSelectDragonTimes;
             idb(freeScene.selectDragonName);
-            // The used count minus the total is at most zero whenever free spins remain, so this
-            // check switches to the common state in that case too. A maintainer should check this
-            // against the intended end-of-free-game rule.
-            if (freeScene.curFreeTimes - freeScene.TotalFreeTimes <= 0)
+            // Once the used count reaches the total no free spins remain, so the game returns to
+            // the common state.
+            if (freeScene.curFreeTimes - freeScene.TotalFreeTimes >= 0)
             {
                 SwitchGameState(GameState.enGameState_In_CommonGame);
             }

@@ -191,10 +191,10 @@ namespace Evrolia
                     m_FrameAniScpV.PlayWinFireworks();
                 }
                 yield return new WaitForSeconds(GameDelays.ContactAnimationTime);
-                m_BigBagRoot.SetActive(false);
+                m_BigBagRoot.SetActive(true);
                 if (m_BigBagRootV != null)
                 {
-                    m_BigBagRootV.SetActive(false);
+                    m_BigBagRootV.SetActive(true);
                 }
 
                 yield return new WaitForSeconds(GameDelays.HideBigBagDelay);

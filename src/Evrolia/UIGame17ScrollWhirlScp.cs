@@ -680,14 +680,14 @@ namespace Evrolia
         {
             Tweener raiseTween = null;
             // overTime is how far past this reel's stagger point the client already is. A positive
-            // value shortens the remaining time to at most _eachDelayTime.
+            // value shortens the remaining time to at most _eachWhirlTime.
             float overTime = passTime - delay;
             float rollDelay = delay;
             float leftTime = 0;//滚动时间点
 
             if (overTime > 0)
             {
-                leftTime = Mathf.Clamp(_eachDelayTime - overTime, 0, _eachDelayTime);
+                leftTime = Mathf.Clamp(_eachWhirlTime - overTime, 0, _eachWhirlTime);
             }
             else
             {
@@ -1070,7 +1070,7 @@ namespace Evrolia
                     //判断位置&判断显示时的颜色
                     int[] lineIndexArray = OgUtils.PowerHexMap[_curWinPayLineInfo[i].iLineNum];
                     Color lineColor = oj.bwx[colorIndex];
-                    if (_curWinPayLineInfo[i] != null && m_WinValueText != null && 0 <= i && i < m_WinValueText.Length)
+                    if (_curWinPayLineInfo[i] != null && m_WinValueText != null && 0 <= lineIndexArray[0] && lineIndexArray[0] < m_WinValueText.Length)
                     {
                         // The amount text is placed at the row where the line enters column 0.
                         m_WinValueText[lineIndexArray[0]].gameObject.SetActive(true);
@@ -1104,6 +1104,7 @@ namespace Evrolia
             // Skipping kills every running tween and coroutine and resets the reels before the
             // result is shown.
             iil();
+            ShowResultSymbols();
             for (int i = 0; i < _cubeFlickerTimes; i++)
             {
                 for (int lineIndex = 0; lineIndex < _curWinPayLineInfo.Length && (0 < _curWinPayLineInfo[lineIndex].iLineNum && _curWinPayLineInfo[lineIndex].iLineNum < OgUtils.PowerHexMap.Length && lineIndex < oj.bvd); lineIndex++)

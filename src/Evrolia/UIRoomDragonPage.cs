@@ -281,16 +281,16 @@ namespace Evrolia
                     else
                     {
                         // A matching name means the button already shows this tier, so relabelling
-                        // and rebinding are skipped. Rebinding always clears old listeners first,
+                        // is skipped. Rebinding always clears old listeners first,
                         // so a button never fires two tiers.
                         if (!_roomTypeButtons[index].gameObject.name.Equals(roomTypeDef[index].ToString()))
                         {
                             _roomTypeButtons[index].gameObject.name = roomTypeDef[index].ToString();
                             _roomTypeButtons[index].transform.GetComponentInChildren<Text>().text = "x" + roomTypeDef[index].ToString();
                             _roomTypeButtons[index].gameObject.SetActive(true);
-                            _roomTypeButtons[index].onClick.RemoveAllListeners();
-                            _roomTypeButtons[index].onClick.AddListener(new UnityEngine.Events.UnityAction(() => { _onClickedRoomTypeButton(roomTypeDef[index]); }));
                         }
+                        _roomTypeButtons[index].onClick.RemoveAllListeners();
+                        _roomTypeButtons[index].onClick.AddListener(new UnityEngine.Events.UnityAction(() => { _onClickedRoomTypeButton(roomTypeDef[index]); }));
                     }
                     Vector2 sizeDelta = _roomTypeButtons[index].GetComponent<RectTransform>().sizeDelta;
                     sizeDelta.y = btnHeight;
@@ -310,20 +310,23 @@ namespace Evrolia
                             _roomTypeButtonsV[index].gameObject.name = roomTypeDef[index].ToString();
                             _roomTypeButtonsV[index].transform.GetComponentInChildren<Text>().text = "x" + roomTypeDef[index].ToString();
                             _roomTypeButtonsV[index].gameObject.SetActive(true);
-                            _roomTypeButtonsV[index].onClick.RemoveAllListeners();
-                            _roomTypeButtonsV[index].onClick.AddListener(new UnityEngine.Events.UnityAction(() => { _onClickedRoomTypeButton(roomTypeDef[index]); }));
                         }
+                        _roomTypeButtonsV[index].onClick.RemoveAllListeners();
+                        _roomTypeButtonsV[index].onClick.AddListener(new UnityEngine.Events.UnityAction(() => { _onClickedRoomTypeButton(roomTypeDef[index]); }));
                     }
-                    sizeDelta = _roomTypeButtonsV[index].GetComponent<RectTransform>().sizeDelta;
-                    sizeDelta.x = btnHeightV;
-                    _roomTypeButtonsV[index].GetComponent<RectTransform>().sizeDelta = sizeDelta;
+                    if (_roomTypeButtonsV[index] != null)
+                    {
+                        sizeDelta = _roomTypeButtonsV[index].GetComponent<RectTransform>().sizeDelta;
+                        sizeDelta.x = btnHeightV;
+                        _roomTypeButtonsV[index].GetComponent<RectTransform>().sizeDelta = sizeDelta;
+                    }
                 }
             }
 
         }
 
         /// <summary>
-        /// Makes the jackpot-level tabs match jackpotDef. Unlike the tier tabs, every click
+        /// Makes the jackpot-level tabs match jackpotDef. As with the tier tabs, every click
         /// listener is cleared and added again on each call, so the clearing loops must run before
         /// the AddListener calls below or clicks would stack.
         /// </summary>
@@ -420,9 +423,12 @@ namespace Evrolia
                         }
                         _jackpotButtonsV[index].onClick.AddListener(new UnityEngine.Events.UnityAction(() => { _onClickedJackpotButton(jackpotDef[index]); }));
                     }
-                    sizeDelta = _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta;
-                    sizeDelta.x = btnWidthV;
-                    _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta = sizeDelta;
+                    if (_jackpotButtonsV[i] != null)
+                    {
+                        sizeDelta = _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta;
+                        sizeDelta.x = btnWidthV;
+                        _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta = sizeDelta;
+                    }
                 }
             }
         }
@@ -696,7 +702,7 @@ namespace Evrolia
         /// <summary>
         /// Resizes both scroll contents to row height times row count, for example 80 * 25 = 2000.
         /// It then invalidates every pooled row, applies any pending sort and lays out both views
-        /// again. m_ScrollRectV is dereferenced at the end even though it is null-checked above.
+        /// again. The portrait view is laid out only when m_ScrollRectV is assigned.
         /// </summary>
         private void _RefreshRoomList()
         {
@@ -722,7 +728,10 @@ namespace Evrolia
             }
             _ApplyWillSortStatus();
             _ScrollRectOnValueChangedCallbackBkc(m_ScrollRect.normalizedPosition);
-            _ScrollRectOnValueChangedCallbackBkcV(m_ScrollRectV.normalizedPosition);
+            if (m_ScrollRectV != null)
+            {
+                _ScrollRectOnValueChangedCallbackBkcV(m_ScrollRectV.normalizedPosition);
+            }
         }
 
         /// <summary>
@@ -884,7 +893,7 @@ namespace Evrolia
             {
                 for (int i = 0; i < _roomTypeButtonsV.Length; i++)
                 {
-                    _setTabButtonColor(_roomTypeButtonsV[i], _roomTypeButtonsV[i].name.Equals(_iRoomTypeIndex.ToString()));
+                    _setTabButtonColor(_roomTypeButtonsV[i], _roomTypeButtonsV[i] != null && _roomTypeButtonsV[i].name.Equals(_iRoomTypeIndex.ToString()));
                 }
             }
 
@@ -901,7 +910,7 @@ namespace Evrolia
                 // expected to be filled in step.
                 for (int i = 0; i < _jackpotButtonsV.Length && _jackpotButtons[i] != null; i++)
                 {
-                    _setTabButtonColor(_jackpotButtonsV[i], _jackpotButtonsV[i].name.Equals(_iJackpotIndex.ToString()));
+                    _setTabButtonColor(_jackpotButtonsV[i], _jackpotButtonsV[i] != null && _jackpotButtonsV[i].name.Equals(_iJackpotIndex.ToString()));
                 }
             }
         }

@@ -263,10 +263,11 @@ namespace Evrolia
             // Only active children count, so inactive items get no page.
             _items = _scrollContent.GetComponentsInChildren<ViewForDragonsItem>(false);
 
-            // GetComponentsInChildren returns an empty array, not null; with no items _items[0]
-            // throws, and with one item the page step divides by zero.
-            if (_items == null)
+            // GetComponentsInChildren returns an empty array, not null; with no items there is
+            // nothing to lay out, and with one item the page step falls back to 1.
+            if (_items == null || _items.Length == 0)
             {
+                _totalCount = 0;
                 return;
             }
 
@@ -275,7 +276,7 @@ namespace Evrolia
             // Every item is assumed to share the first item's width.
             float totalWidth = _items[0].gameObject.GetComponent<RectTransform>().sizeDelta.x;
             _scrollContent.sizeDelta = new Vector2(_totalCount * totalWidth, m_ContenHeight);
-            _normalizedForOneOffset = 1f / (_totalCount - 1f);
+            _normalizedForOneOffset = _totalCount > 1 ? 1f / (_totalCount - 1f) : 1f;
             _normalizedForPage = new float[_items.Length];
             for (var i = 0; i < _items.Length; i++)
             {
@@ -317,7 +318,7 @@ namespace Evrolia
             {
                 // Whole pages dragged past are added first; the remainder then decides one more
                 // step.
-                _curIndex += Mathf.FloorToInt(offset / _normalizedForOneOffset);
+                _curIndex += (int)(offset / _normalizedForOneOffset);
             }
 
             // C# % keeps the sign of offset, so the direction test still works for leftward drags.
@@ -341,7 +342,7 @@ namespace Evrolia
         }
         private void Update()
         {
-            if (_isDragEnd)
+            if (_isDragEnd && _totalCount > 0)
             {
                 _curIndex = Mathf.Clamp(_curIndex, 0, _totalCount - 1);
                 // Lerp by _recoverSpeed * deltaTime eases out: about 4/60 of the remaining gap per
@@ -365,7 +366,7 @@ namespace Evrolia
             float offset = _scrollRect.horizontalNormalizedPosition - _startX;
             if (Mathf.Abs(offset) > _normalizedForOneOffset)
             {
-                _curIndex += Mathf.FloorToInt(offset / _normalizedForOneOffset);
+                _curIndex += (int)(offset / _normalizedForOneOffset);
             }
 
             offset = offset % _normalizedForOneOffset;

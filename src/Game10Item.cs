@@ -257,11 +257,13 @@ public class Game10Item : MonoBehaviour
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         ClearAllGameTimeout();
+        StopCoroutine("LoopFlash");
         // curBtn is dropped after ClearAllGameTimeout, which still reads numType for the label
         // text.
         curBtn = null;
         curBet = string.Empty;
         typeLast = -1;
+        numType = -1;
         discN = 0;
         subtoN = 0;
     }

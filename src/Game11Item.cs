@@ -959,6 +959,7 @@ public class Game11Item : MonoBehaviour
     /// </summary>
     public void RePutButton()
     {
+        StopCoroutine("LoopFlash");
         for (int i = 0; i < toogleType.Length; ++i)
         {
             toogleType[i].transform.Find("Image").gameObject.SetActive(false);
@@ -981,6 +982,7 @@ public class Game11Item : MonoBehaviour
     /// </summary>
     public void ResetButton()
     {
+        StopCoroutine("LoopFlash");
         for (int i = 0; i < toogleType.Length; ++i)
         {
             toogleType[i].transform.Find("Image").gameObject.SetActive(false);

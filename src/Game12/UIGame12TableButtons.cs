@@ -99,7 +99,7 @@ namespace Game12
                 int index = i;
                 // OneChips is read when the button is clicked, not when the listener is added, so
                 // an array swapped in by Init takes effect without re-adding listeners.
-                mBetChipsButtonsK[index].onClick.AddListener(() => { UpdateChipsBtnByClick(true, mBetChipsButtonsK[index], OneChips[index], index); });
+                mBetChipsButtonsK[index].onClick.AddListener(() => { UpdateChipsBtnByClick(true, mBetChipsButtonsK[index], index < OneChips.Length ? OneChips[index] : -1, index); });
             }
             mConfirmButtonH.onClick.AddListener(OnSlotOK);
             mConfirmButtonV.onClick.AddListener(OnSlotOK);
@@ -430,7 +430,7 @@ namespace Game12
                         mInputChips.RemoveAllNum();
                         mInputChips.gameObject.SetActive(true);
                     }
-                    else
+                    else if (_btn_index < OneChips.Length)
                     {
                         //投注金額
                         UIGame12Root.GetInstance().SetInputBtnChips(OneChips[_btn_index]);

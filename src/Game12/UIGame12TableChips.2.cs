@@ -89,7 +89,7 @@ namespace Game12
 
             SetTransform(mTableImgH, tablePosH, eulerPos, tableScaleH, TableTweenersH, showTween);
             // Image and text share one tweener array, so the text's tweens take the slots after
-            // the image's tweens were started; only the text's tweens are kept for KillTween.
+            // the image's tweens were started; KillTween stops the image's by their target.
             SetTransform(mTableTextH, tablePosH, eulerPos, tableScaleH, TableTweenersH, showTween);
             SetTransform(CurTableChipsItem.GetOddTextWH(), tablePosH, eulerPos, tableScaleH, TableChipsTweenersH, showTween);
 
@@ -176,10 +176,12 @@ namespace Game12
             TableTweenersH[0].Kill();
             TableTweenersH[1].Kill();
             TableTweenersH[2].Kill();
+            mTableImgH.DOKill();
 
             TableTweenersV[0].Kill();
             TableTweenersV[1].Kill();
             TableTweenersV[2].Kill();
+            mTableImgV.DOKill();
 
             TableChipsTweenersH[0].Kill();
             TableChipsTweenersH[1].Kill();

@@ -38,7 +38,7 @@ namespace Game12
         #region Other Variable
 
         private long CurWillBetChipsCount = 0;
-        private List<Tweener> ShanShuoTweener;
+        private List<Tweener> ShanShuoTweener = new List<Tweener>();
         private readonly string IMAGE_BLUE_NAME = "Image_Blue";
         private readonly string IMAGE_YELLOW_NAME = "Image";
         private bool IsCanClick = true;
@@ -255,9 +255,8 @@ namespace Game12
                 }
                 else
                 {
-                    // ShanShuoTweener is only created by the stop branch, so a spot must have been
-                    // stopped at least once before it can flash; otherwise the Add below throws
-                    // and the exception is logged.
+                    // ShanShuoTweener is created with the item, so a spot can flash before any
+                    // stop call has run.
                     if (TableTra == null || ImageTra == null)
                     {
                         Debug.LogError("have error at hight light");

@@ -364,6 +364,10 @@ namespace Game13
             {
                 for (int j = curLst[i].Count - 1; j >= 0; j--)
                 {
+                    if (len < 0)
+                    {
+                        return false;
+                    }
                     if (curLst[i][j].ball != m_histor[len])
                     {
                         return false;
@@ -670,6 +674,10 @@ namespace Game13
             {
                 for (int j = curLst[i].Count - 1; j >= 0; j--)
                 {
+                    if (len < 0)
+                    {
+                        return false;
+                    }
                     if (curLst[i][j].ball != m_histor[len])
                     {
                         return false;
@@ -681,12 +689,13 @@ namespace Game13
         }
 
         /// <summary>
-        /// Lays out odd/even results on both odd/even grids. Both loops feed the same
-        /// CurDataKuangKuangLst, so the second loop continues from where the first one left the run
-        /// state.
+        /// Lays out odd/even results on both odd/even grids. The first loop feeds
+        /// CurDataKuangKuangLst, and the second lays out a copy of the run state taken before it,
+        /// so both grids match.
         /// </summary>
         private void SetHistoryWushijinResult(params int[] vals)
         {
+            List<List<BallData>> mirrorLst = CopyRuns(CurDataKuangKuangLst);
             for (int i = 0; i < vals.Length; i++)
             {
                 // Parity picks the type. Negative odd values give -1 for % 2, so they still count
@@ -710,7 +719,7 @@ namespace Game13
                     type = t,
                     IsDown = false
                 };
-                Data = BC(CurDataKuangKuangLst, Data, mKuangKuangV);
+                Data = BC(mirrorLst, Data, mKuangKuangV);
                 RefreshBall(mKuangKuangV, Data);
             }
         }
@@ -721,6 +730,7 @@ namespace Game13
         /// </summary>
         private void SetHistoryReslutBall(int a, params int[] vals)
         {
+            List<List<BallData>> mirrorLst = CopyRuns(CurDataQuanQuanLst);
             for (int i = 0; i < vals.Length; i++)
             {
                 E_ballType t = vals[i] >= a ? E_ballType.Big : E_ballType.Small;
@@ -743,7 +753,7 @@ namespace Game13
                     type = t,
                     IsDown = false
                 };
-                Data = BCQ(CurDataQuanQuanLst, Data, mQuanQuanV);
+                Data = BCQ(mirrorLst, Data, mQuanQuanV);
                 RefreshBall(mQuanQuanV, Data);
             }
         }
@@ -753,6 +763,7 @@ namespace Game13
         /// </summary>
         private void SetHistoryResultQQ(int a, int[] m_histor)
         {
+            List<List<BallData>> mirrorLst = CopyRuns(CurDataQuanQuanLst);
             for (int i = 0; i < m_histor.Length; i++)
             {
                 int ran = m_histor[i];
@@ -777,13 +788,24 @@ namespace Game13
                     type = t,
                     IsDown = false
                 };
-                Data = BC(CurDataQuanQuanLst, Data, mQuanQuanV);
+                Data = BC(mirrorLst, Data, mQuanQuanV);
                 RefreshBall(mQuanQuanV, Data);
             }
         }
 
+        private static List<List<BallData>> CopyRuns(List<List<BallData>> src)
+        {
+            List<List<BallData>> copy = new List<List<BallData>>(src.Count);
+            foreach (List<BallData> run in src)
+            {
+                copy.Add(new List<BallData>(run));
+            }
+            return copy;
+        }
+
         private void SetHistoryResultKK(int[] m_histor)
         {
+            List<List<BallData>> mirrorLst = CopyRuns(CurDataKuangKuangLst);
             for (int i = 0; i < m_histor.Length; i++)
             {
                 int ran = m_histor[i];
@@ -808,7 +830,7 @@ namespace Game13
                     type = t,
                     IsDown = false
                 };
-                Data = BC(CurDataKuangKuangLst, Data, mKuangKuangV);
+                Data = BC(mirrorLst, Data, mKuangKuangV);
                 RefreshBall(mKuangKuangV, Data);
             }
         }

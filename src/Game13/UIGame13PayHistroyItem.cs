@@ -441,7 +441,7 @@ namespace Game13
 
 		internal Sprite GetCardSprite13(int type)
 		{
-			type = Mathf.Clamp(type, 0, m_CardTypeSpt.Length - 1);
+			type = Mathf.Clamp(type, 0, m_CardTypeSpt13.Length - 1);
 			return m_CardTypeSpt13[type];
 		}
 		

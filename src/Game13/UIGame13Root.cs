@@ -1101,8 +1101,8 @@ namespace Game13
             CurPlayerInfo.jetton = napj.totalJetton;
             XiaZhuChips = XiaZhuChips + napj.bet.betCount;
             UnConfirmBetChips = UnConfirmBetChips + napj.bet.betCount;
-            // The server's post-bet balance replaces the local figure, so the pending stake is
-            // already deducted in it.
+            // The server's balance replaces the local figure; pending stakes leave it only when
+            // they are confirmed.
             MyTotalChips = napj.totalJetton;
             mTextInfoScp.SetPlayerBaseInfo(CurPlayerInfo.playerNickName, MyTotalChips, true, 0f);
             mTableButtonsScp.ShowBetButtonsOnly();
@@ -1581,7 +1581,7 @@ namespace Game13
 
                 mTextInfoScp.SetWinLoseTextInfo(WinLoseChips);
 
-                if(napj.winBet.Length != 0)
+                if(napj.winBet != null && napj.winBet.Length != 0)
                 {
                     bool bl = false;
                     for(int i = 0; i < napj.winBet.Length; ++i)

@@ -451,7 +451,7 @@ namespace Game13
                 if (text.text.CompareTo("?") == 0)
                 {
                     this.moveOffset(this.mBetChipsButtonsK[this.CurJumpedChipsBtnIndex].gameObject, 0f);
-                    this.moveOffset(this.mBetChipsButtonsTextK[this.CurJumpedChipsBtnIndex].gameObject, 0f);
+                    this.moveOffset(this.mBetChipsButtonsTextK[this.CurJumpedChipsBtnIndex].transform.parent.gameObject, 0f);
                     this.moveOffset(this.mBetChipsButtonsK[this.PreJumpedChipsBtnIndex].gameObject, this.BetJumpY);
                     this.moveOffset(this.mBetChipsButtonsTextK[this.PreJumpedChipsBtnIndex].transform.parent.gameObject, this.BetJumpY);
                     this.CurJumpedChipsBtnIndex = this.PreJumpedChipsBtnIndex;

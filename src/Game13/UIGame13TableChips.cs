@@ -209,10 +209,12 @@ namespace Game13
             TableTweenersH[0].Kill();
             TableTweenersH[1].Kill();
             TableTweenersH[2].Kill();
+            mTableImgH.DOKill();
 
             TableTweenersV[0].Kill();
             TableTweenersV[1].Kill();
             TableTweenersV[2].Kill();
+            mTableImgV.DOKill();
 
             TableChipsTweenersH[0].Kill();
             TableChipsTweenersH[1].Kill();

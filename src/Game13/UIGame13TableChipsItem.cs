@@ -36,6 +36,8 @@ namespace Game13
 
         private bool IsCanClick = true;
 
+        private bool m_ClickListenersAdded = false;
+
         internal void Init() { InitButtons(); for (int i = 0; i < m_TableButtonH.Length; i++) { SetSlotDisplay(i, false, 0, 0, 0); } }
 
         internal void RefreshButtons() { Init(); }
@@ -153,13 +155,15 @@ namespace Game13
         private void InitButtons()
         {
             UIGame13TableChipsPress TableBetPress = null;
+            bool addClickListeners = !m_ClickListenersAdded;
+            m_ClickListenersAdded = true;
 
             for (int i = 0; i < m_TableButtonH.Length; i++)
             {
                 int index = i;
                 // Capturing the copy gives each listener its own area number. Capturing i would
                 // hand every listener the loop's final value.
-                m_TableButtonH[i].onClick.AddListener(() => { TableAreaOnClick(index); });
+                if (addClickListeners) { m_TableButtonH[i].onClick.AddListener(() => { TableAreaOnClick(index); }); }
                 TableBetPress = m_TableButtonH[i].GetComponent<UIGame13TableChipsPress>();
                 if (TableBetPress == null)
                 {
@@ -175,7 +179,7 @@ namespace Game13
             for (int i = 0; i < m_TableButtonV.Length; i++)
             {
                 int index = i;
-                m_TableButtonV[i].onClick.AddListener(() => { TableAreaOnClick(index); });
+                if (addClickListeners) { m_TableButtonV[i].onClick.AddListener(() => { TableAreaOnClick(index); }); }
                 TableBetPress = m_TableButtonV[i].GetComponent<UIGame13TableChipsPress>();
                 if (TableBetPress == null)
                 {

@@ -485,6 +485,7 @@ namespace Game13
             mDaojishiVerticalBKGImg.enabled = true;
             mDaojishiHorizontalBKGImg.enabled = true;
             IsRecetCount = false;
+            IsResultBgImgColor = IsCount;
             CurTimeCount = 0;
             IsStartDealing = true;
             CountForDealingSHow = Time.realtimeSinceStartup + StartDealingShowTextTime;
@@ -657,10 +658,11 @@ namespace Game13
         {
             mDaojishiVerticalBKGImg.enabled = true;
             mDaojishiHorizontalBKGImg.enabled = true;
-            // -1 leaves IsCount alone, but the next step is skipped for subtraction and colour and
-            // shows "(0)" on a hidden label. A countdown that was still running therefore never
-            // reaches the click re-enable branch from here.
+            // -1 together with a cleared IsCount stops all further steps, so the result colour
+            // stays. A countdown that was still running therefore never reaches the click
+            // re-enable branch from here.
             CurTimeCount = -1;
+            IsCount = false;
             IsRecetCount = false;
             IsStartDealing = false;
             mDaojishiInfoTextH.enabled = false;
@@ -827,6 +829,7 @@ namespace Game13
             mDaojishiVerticalBKGImg.enabled = true;
             mDaojishiHorizontalBKGImg.enabled = true;
             IsRecetCount = false;
+            IsResultBgImgColor = IsCount;
             CurTimeCount = 0;
             IsStartDealing = true;
             CountForDealingSHow = Time.realtimeSinceStartup + StartDealingShowTextTime;

@@ -206,8 +206,9 @@ namespace Game13
         }
         public void ChangeStatus(enPositionType status)
         {
-            // Applies the template at once, the same as ChangeStatusTar; running tweens are not
-            // killed.
+            // Applies the template at once, like ChangeStatusTar; running tweens are completed and
+            // killed first.
+            DestoryTween();
             CurSceneStaus = status;
             int index = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)

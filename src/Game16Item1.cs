@@ -78,7 +78,7 @@ public class Game16Item1 : MonoBehaviour, IItem
         {
             if (i == x)
             {
-                if (typeLast == i)
+                if (typeLast == (i + 2) % 4 + 1)
                 {
                     typeLast = -1;
                     toogleType[i].transform.Find("Image").gameObject.SetActive(false);

@@ -141,7 +141,7 @@ public class Game16QuickBet : GameIDManager
             pay.text = mp.bds(a1);
             // The winnings part is the undiscounted stake times the selected item's rate. For
             // example, 5 × 1000 × 1.9 gives "9500".
-            string a2 = (int.Parse(curBet) * money * observerRate).ToString();
+            string a2 = ((long)(int.Parse(curBet) * money * observerRate)).ToString();
             // The shown payout is those winnings plus the discounted cost from above. With the
             // figures above that is 9500 + 4750 = 14250.
             payOut.text = mp.bds((int.Parse(a2) + a1));

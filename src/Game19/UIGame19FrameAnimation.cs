@@ -318,7 +318,7 @@ namespace Game19
 
                 // The glow array may be shorter than the reel array; reels beyond its length get
                 // no glow.
-                if (m_ScrollLightAni != null && m_ScrollLightAni.Length > index)
+                if (m_ScrollLightAni != null && m_ScrollLightAni.Length > index && m_ScrollLightAni[index] != null)
                 {
                     // Only fish types show the glow, tinted with their colour. Every other type
                     // stops and hides any glow left over from a previous symbol.

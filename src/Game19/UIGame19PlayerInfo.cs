@@ -165,7 +165,7 @@ namespace Game19
             Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
         }
         /// <summary>
-        /// Only the horizontal chips root is toggled. The vertical chips root is left as it is.
+        /// Both the horizontal and the vertical chips roots are toggled.
         /// </summary>
         internal void ShowChipsRoot(bool visible)
         {
@@ -182,6 +182,10 @@ namespace Game19
                 {
                     m_ChipsRoot.SetActive(false);
                 }
+            }
+            if (m_ChipsRootV != null)
+            {
+                m_ChipsRootV.SetActive(visible);
             }
         }
 
@@ -281,9 +285,13 @@ namespace Game19
             }
             _chipsCountForShow = oj.bhsx(_curChipsCount / UIGame19Root.GetInstance().OddsMul);
             long lastValue = 0;
-            // Same start-value rule as in AnimateChipsCount. The horizontal text must be assigned
-            // here, or this line throws before any tween is built.
-            long.TryParse(m_PlayerChipsText.text.Replace(",", string.Empty), out lastValue);
+            // Same start-value rule as in AnimateChipsCount, reading the vertical text when the
+            // horizontal one is unassigned.
+            Text startText = m_PlayerChipsText != null ? m_PlayerChipsText : m_PlayerChipsTextV;
+            if (startText != null)
+            {
+                long.TryParse(startText.text.Replace(",", string.Empty), out lastValue);
+            }
             if (m_PlayerChipsText)
             {
                 // Each tween reference is cleared by its own completion callback, so a non-null
@@ -340,8 +348,8 @@ namespace Game19
             }
         }
         /// <summary>
-        /// Order matters here. The balance must be stored before RefreshChips reads it. The name
-        /// text is set without a null check, so the horizontal name widget must be assigned.
+        /// Order matters here. The balance must be stored before RefreshChips reads it. Either name
+        /// widget may be left unassigned.
         /// </summary>
         internal void InitPlayerInfo(string icon, long chips, string playerName)
         {
@@ -349,8 +357,11 @@ namespace Game19
             _curIcon = icon;
             _curChipsCount = chips;
             SetHeadIcon(_curIcon);
-            // Unlike the vertical name widget, this one is not null-checked.
-            m_PlayerNameText.text = playerName;
+            // Like the vertical name widget, this one is null-checked.
+            if (m_PlayerNameText != null)
+            {
+                m_PlayerNameText.text = playerName;
+            }
             if (m_PlayerNameTextV != null)
             {
                 m_PlayerNameTextV.text = playerName;

@@ -365,8 +365,8 @@ namespace Game19
                 if (baseRecord.te>0)
                 {           
                     // The multiple is integer division of the winnings by the shown ante. An ante
-                    // of 0 (bet below 10) with positive winnings throws here.
-                    var multiple = baseRecord.te / ante;                    
+                    // of 0 (bet below 10) gives a multiple of 0.
+                    var multiple = ante != 0 ? baseRecord.te / ante : 0;
                     statistics.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME19_RECORDS_BASEGAME_WIN),
                         ante, multiple, baseRecord.te));
                 }

@@ -299,10 +299,10 @@ public class Game1Item : MonoBehaviour
         // long.Parse throws if curBet is empty, so a stake must be entered before this is called.
         oneBet.betJetton = (long.Parse(this.curBet)  * this.multiple);
         oneBet.betType_2 = 0;
-        // Unlike RefreshSubtotal, this uses curDisNum as a plain fraction, not divided by 10000,
-        // and leaves out the multiple. Both values must be kept in step with the server's
+        // Like RefreshSubtotal, this scales curDisNum by 1/10000 and includes the multiple.
+        // Both values must be kept in step with the server's
         // expectations for betJetton and betActualJetton.
-        oneBet.betActualJetton = (long)(long.Parse(this.curBet) - long.Parse(this.curBet) * this.curDisNum);
+        oneBet.betActualJetton = (long)((float)(long.Parse(this.curBet) * (long)this.multiple) - (float)(long.Parse(this.curBet) * (long)this.multiple) * (this.curDisNum / 10000f));
         return oneBet;
     }
 
@@ -761,9 +761,9 @@ public class Game1Item : MonoBehaviour
         oneBet.betNumber = text;
         oneBet.betJetton = long.Parse(this.curBet) * this.multiple;
         oneBet.betType_2 = 0;
-        // Same formula as in hag: curDisNum is applied without the /10000 scale and without the
-        // multiple, unlike what the row displays.
-        oneBet.betActualJetton = (long)(long.Parse(this.curBet) - long.Parse(this.curBet) * this.curDisNum);
+        // Same formula as in hag: curDisNum is applied with the /10000 scale and with the
+        // multiple, matching what the row displays.
+        oneBet.betActualJetton = (long)((float)(long.Parse(this.curBet) * (long)this.multiple) - (float)(long.Parse(this.curBet) * (long)this.multiple) * (this.curDisNum / 10000f));
         return oneBet;
     }
 

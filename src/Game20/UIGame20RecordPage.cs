@@ -316,7 +316,7 @@ namespace Game20
                 if (tempBaseGameRecord.te > 0)
                 {
                     // Multiplier shown in the win line. For example, te 500 with rate 5 gives 100.
-                    int returnOfRateNum = tempBaseGameRecord.te / rate;
+                    int returnOfRateNum = rate > 0 ? tempBaseGameRecord.te / rate : 0;
                     executeResultStr.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(
                         LocKey.KEY_GAME20_RECORDS_BASEGAME_WIN),
                         rate, returnOfRateNum, tempBaseGameRecord.te));

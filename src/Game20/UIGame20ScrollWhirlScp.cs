@@ -416,6 +416,13 @@ namespace Game20
             // The count restarts here and is rebuilt below from the reels that are not Scrolling,
             // because stopping may be requested after some reels have already ended.
             _curStopScrollCount = 0;
+            for (int i = 0; i < _enCurWhirlStatus.Length; i++)
+            {
+                if (_enCurWhirlStatus[i] != ScrollWhirlStatus.Scrolling && Array.IndexOf(scrollIndex, i) < 0)
+                {
+                    _curStopScrollCount++;
+                }
+            }
             int point = -1;
 
             for (int i = 0; i < scrollIndex.Length; i++)
@@ -480,7 +487,10 @@ namespace Game20
             // Skipping kills every running tween and coroutine before the result is reported, so
             // no animation callback can report a second result afterward.
             ScrollResetTweenClick();
-            ShowWinFinalResult();
+            if (GetWhirlStatus() != ScrollWhirlStatus.None)
+            {
+                ShowWinFinalResult();
+            }
         }
 
         internal void ResetBoardState()

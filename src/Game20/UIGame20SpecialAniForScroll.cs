@@ -278,9 +278,9 @@ namespace Game20
         {
             #region 得到v1 v2 v3
             // The sequence holds six entries: the first three come from the shown symbols and the
-            // last three from the winning symbols. Subtracting two keeps value 1 mapping to index
-            // 4, so three consecutive reads still reach the end of the array.
-            int fakenumLen = _scrollFakeDragonTypeData[index].Length - 2;//实际滚轮长度 不包含两个首位尾位图片
+            // last three from the winning symbols. Subtracting three keeps value 1 mapping to index
+            // 3, so three consecutive reads end at the last entry of the array.
+            int fakenumLen = _scrollFakeDragonTypeData[index].Length - 3;//实际滚轮长度 不包含三个首位尾位图片
 
             int v1Index = Mathf.RoundToInt(value * fakenumLen);//v1 假滚轮图片中的索引值
 

@@ -735,7 +735,7 @@ namespace Game20
                             _roomTypeButtons[id].onClick.AddListener(() => { OnRoomTypeButtonClicked(roomtypecount[id]); });
                         }
                     }
-                    else if (!_roomTypeButtons[id].gameObject.name.Equals(roomtypecount[id].ToString()))
+                    else
                     {
                         _roomTypeButtons[id].gameObject.name = roomtypecount[id].ToString();
                         _roomTypeButtons[id].transform.GetComponentInChildren<Text>().text = "x" + roomtypecount[id].ToString();
@@ -755,7 +755,7 @@ namespace Game20
                             _roomTypeButtonsV[id].onClick.AddListener(() => { OnRoomTypeButtonClicked(roomtypecount[id]); });
                         }
                     }
-                    else if (!_roomTypeButtonsV[id].gameObject.name.Equals(roomtypecount[id].ToString()))
+                    else
                     {
                         _roomTypeButtonsV[id].gameObject.name = roomtypecount[id].ToString();
                         _roomTypeButtonsV[id].transform.GetComponentInChildren<Text>().text = "x" + roomtypecount[id].ToString();
@@ -763,9 +763,12 @@ namespace Game20
                         _roomTypeButtonsV[id].onClick.RemoveAllListeners();
                         _roomTypeButtonsV[id].onClick.AddListener(() => { OnRoomTypeButtonClicked(roomtypecount[id]); });
                     }
-                    size = _roomTypeButtonsV[id].GetComponent<RectTransform>().sizeDelta;
-                    size.x = resultWidth;
-                    _roomTypeButtonsV[id].GetComponent<RectTransform>().sizeDelta = size;
+                    if (_roomTypeButtonsV[id] != null)
+                    {
+                        size = _roomTypeButtonsV[id].GetComponent<RectTransform>().sizeDelta;
+                        size.x = resultWidth;
+                        _roomTypeButtonsV[id].GetComponent<RectTransform>().sizeDelta = size;
+                    }
                 }
             }
         }
@@ -870,7 +873,7 @@ namespace Game20
             {
                 for (int i = 0; i < _roomTypeButtonsV.Length; i++)
                 {
-                    SetRoomTypeButtonState(_roomTypeButtonsV[i], _roomTypeButtonsV[i].name.Equals(_iRoomTypeIndex.ToString()));
+                    SetRoomTypeButtonState(_roomTypeButtonsV[i], _roomTypeButtonsV[i] != null && _roomTypeButtonsV[i].name.Equals(_iRoomTypeIndex.ToString()));
                 }
             }
         }
@@ -1037,6 +1040,7 @@ namespace Game20
             // The shown list starts as a copy of all rows, so filtering never changes
             // _roomInfobothLst.
             _roomInfobothLst.ForEach(m => { _roomInfoShowLst.Add(m); });
+            _curSortStatus = SORT.None;
             ResetSortItem();
         }
 
@@ -1063,6 +1067,7 @@ namespace Game20
                 // the earlier one.
                 _roomInfoShowLst = _roomInfobothLst.FindAll(m => { return m.roomId.ToString().StartsWith(value); });
             }
+            _curSortStatus = SORT.None;
             ResetSortItem();
         }
 
@@ -1377,7 +1382,7 @@ namespace Game20
             int num = _roomInfoShowLst.Count;
             _iTotalIndex = num;
             m_ScrollRect.content.GetComponent<RectTransform>().sizeDelta = new Vector2(0, _roomInfoItemLst[0].GetComponent<RectTransform>().sizeDelta.y * _iTotalIndex);
-            if (m_ScrollRectV != null)
+            if (m_ScrollRectV != null && _roomInfoItemLstV.Count > 0)
             {
                 m_ScrollRectV.content.GetComponent<RectTransform>().sizeDelta = new Vector2(0, _roomInfoItemLstV[0].GetComponent<RectTransform>().sizeDelta.y * _iTotalIndex);
             }
@@ -1397,7 +1402,10 @@ namespace Game20
             // old order.
             udpate();
             ScrollRect_onValueChanged(m_ScrollRect.normalizedPosition);
-            ScrollRectV_onValueChanged(m_ScrollRectV.normalizedPosition);
+            if (m_ScrollRectV != null && _roomInfoItemLstV.Count > 0)
+            {
+                ScrollRectV_onValueChanged(m_ScrollRectV.normalizedPosition);
+            }
         }
 
         /// <summary>

@@ -112,10 +112,9 @@ namespace Game20
         internal virtual bool Init(int roomIndex, int roomId, string nickName)
         {
             this.gameObject.SetActive(true);
-            // Returns false without refreshing when this entry is already named after roomIndex,
-            // so a repeated Init with the same index keeps the old number and nickname even if
-            // roomId or nickName changed.
-            if (this.gameObject.name.CompareTo(roomIndex.ToString()) == 0) return false;
+            // Returns false without refreshing when this entry is already named after roomIndex
+            // and already shows the same roomId and nickName.
+            if (this.gameObject.name.CompareTo(roomIndex.ToString()) == 0 && _roomId == roomId && m_NickNameText.text == (nickName ?? "")) return false;
             this.name = roomIndex.ToString();
             m_NumText.text = roomId.ToString();
             m_NickNameText.text = nickName;

@@ -429,16 +429,29 @@ namespace Game21
         }
         void DeleteOldBetBtns()
         {
-            // Finds the old buttons again in the landscape menu's hierarchy, so only buttons under
-            // m_BetMenuRoot are destroyed here.
-            _BetMenuButtons = m_BetMenuRoot.GetComponentsInChildren<Button>();
+            // Finds the old buttons again in both menus' hierarchies, including inactive ones, so
+            // buttons under m_BetMenuRoot and m_BetMenuRootV are destroyed here.
+            _BetMenuButtons = m_BetMenuRoot.GetComponentsInChildren<Button>(true);
             if (_BetMenuButtons != null)
             {
                 for (int i = 0; i < _BetMenuButtons.Length; i++)
                 {
+                    if (_BetMenuButtons[i].gameObject == m_BetMenuButtonPrefab || _BetMenuButtons[i].gameObject == m_BetMenuButtonPrefabV)
+                        continue;
                     Destroy(_BetMenuButtons[i].gameObject);
                 }
             }
+            _BetMenuButtonsV = m_BetMenuRootV.GetComponentsInChildren<Button>(true);
+            if (_BetMenuButtonsV != null)
+            {
+                for (int i = 0; i < _BetMenuButtonsV.Length; i++)
+                {
+                    if (_BetMenuButtonsV[i].gameObject == m_BetMenuButtonPrefab || _BetMenuButtonsV[i].gameObject == m_BetMenuButtonPrefabV)
+                        continue;
+                    Destroy(_BetMenuButtonsV[i].gameObject);
+                }
+            }
+            _BetMenuButtonsV = null;
             // Destroy takes effect only at the end of the frame, so the old objects stay in the
             // hierarchy until then.
             _BetMenuButtons = null;

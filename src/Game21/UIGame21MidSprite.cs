@@ -717,7 +717,8 @@ namespace Game21
             }
 
             // A slot is shown and started only when it has frames.
-            if (m_SpriteFrameAniScp[_explosionIndex].SpriteFrames.Count > 0)
+            if (m_SpriteFrameAniScp[_explosionIndex].SpriteFrames != null
+                && m_SpriteFrameAniScp[_explosionIndex].SpriteFrames.Count > 0)
             {
                 m_SpriteFrameAniScp[_explosionIndex].gameObject.SetActive(true);
                 m_SpriteFrameAniScp[_explosionIndex].Play_FromAToBToBTransform(false);
@@ -1035,7 +1036,7 @@ namespace Game21
             int index = 0;
             Vector2 v2Cache = Vector2.zero;
             Vector3 v3Cache = Vector3.one;
-            Quaternion qdnCache = new Quaternion(0f, 0f, 0f, 0f);
+            Quaternion qdnCache = Quaternion.identity;
 
             for (int x = 0; x < m_SpriteHorizontalMax; ++x)
             {
@@ -1230,6 +1231,7 @@ namespace Game21
                 _leavesRootDropFromTopTw[i] = rt.DOAnchorPosY(_leavesRTDefaultPstY[count], m_LeavesDropFromTopTime).SetDelay(lastSum);
 
                 rt = m_SpriteFrameAniScpV[index].gameObject.GetComponent<RectTransform>();
+                rt.anchoredPosition = v2Cache;
                 rt.gameObject.SetActive(true);
                 _leavesRootDropFromTopTwV[i] = rt.DOAnchorPosY(_leavesRTDefaultPstY[count], m_LeavesDropFromTopTime).SetDelay(lastSum);
 

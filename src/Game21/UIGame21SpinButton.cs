@@ -234,7 +234,7 @@ namespace Game21
             {
                 _clickDuringTime = -1f;
             }
-            else
+            else if (_enButtonStatus != EnButtonStatus.CanNotClick)
             {
                 EnterSortClick();
             }

@@ -793,6 +793,25 @@ namespace Game5
                 seq.SetId("Move" + mCurPosition);
                 seq.Append(transform.DOMove(listMove[1].position, moveTime).SetEase(Ease.Linear));
 
+                if (listMove.Count == 2)
+                {
+                    seq.OnComplete(() =>
+                    {
+                        if (mPlayerStartUpChip != null)
+                        {
+                            mPlayerStartUpChip.SetBetChipGameObjectPos(mCurRoomCount);
+                        }
+                        if (mUIGame4PlayerPokerGame != null)
+                        {
+                            mUIGame4PlayerPokerGame.SetPlayerButtonShow(mCurRoomCount, false);
+                        }
+                        if (mUIGame4PlayerPokerWatch != null)
+                        {
+                            mUIGame4PlayerPokerWatch.SetPlayerButtonShow(mCurRoomCount, false);
+                        }
+                    });
+                }
+
                 if (listMove.Count > 2)
                 {
                     for (int i = 2; i < listMove.Count; i++)

@@ -330,6 +330,7 @@ namespace Game5
             // Running tweens are stopped before a new bet animates, so an earlier callback cannot
             // overwrite this one.
             KillAll();
+            transform.localScale = new Vector3(1, 1, 1);
             if (fast)
             {
                 mValueText.text = mp.Kmb2(chips);
@@ -344,6 +345,8 @@ namespace Game5
                 {//添加筹码移动动画
                     fly(transform.position, false, chips, () =>
                    {
+                       mValueText.text = mp.Kmb2(chips);
+                       UpChipsPanelSize();
                        UpdateModeImg(type, chips, false);
                    }, true);
                 }

@@ -1570,8 +1570,8 @@ namespace Game5
 			// Point totals: the first two cards form one group and the remaining cards form
 			// another; each total is taken modulo 10. A digit of 0 counts as 10, so it adds
 			// nothing after the modulo. The ones digit of a card is its lower half and the tens
-			// digit is its upper half. Example: for cards 23 and 50, group 0 is (2+3)+(10+0)...
-			// after the modulo that gives 5. A card value needs at least two entries in pker, or
+			// digit is its upper half. Example: for cards 23 and 50, group 0 is (2+3)+(5+10), and
+			// after the modulo that gives 0. A card value needs at least two entries in pker, or
 			// indexing past the end throws.
 			int a0 = 0, a1 = 0;
 
@@ -1579,10 +1579,9 @@ namespace Game5
 			{
 				int a = pker[i] % 10;
 				int b = pker[i] / 10 % 10;
-				// In the first group, the tens digit is replaced by 10 only when the ones digit is
-				// 0. A tens digit of 0 with a nonzero ones digit adds 0 here, whereas the second
-				// group adds 10. With modulo 10 both count the same.
-				a0 += pker[i] % 10 == 0 ? 10 : b;
+				// In the first group, a tens digit of 0 counts as 10, the same as in the second
+				// group.
+				a0 += (b == 0 ? 10 : b);
 				a0 += (a == 0 ? 10 : a);
 			}
 

@@ -45,9 +45,9 @@ namespace Game5
       {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SIX_GOD));
       }
-      // Item index is cardType-1, so type 1 uses item 0. Types past the array are logged and not
-      // shown.
-      if (cmpPlayer[0].cardType-1 < mResultItemArray.Length)
+      // Item index is cardType-1, so type 1 uses item 0. Types outside the array are logged and
+      // not shown.
+      if (cmpPlayer[0].cardType-1 >= 0 && cmpPlayer[0].cardType-1 < mResultItemArray.Length)
       {
   
         mResultItemArray[cmpPlayer[0].cardType-1].SetResult(keyCardArr, win);

@@ -241,6 +241,10 @@ namespace Game5
         public void OnCloseCallBack()
         {
             // Kept so ResetUIGame5TurnBar can stop it partway; the completion clears the handle.
+            if (mCloseTween != null)
+            {
+                mCloseTween.Kill(false);
+            }
             mCloseTween = mTurnRootImage.rectTransform.DOLocalMoveY(-110, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
                 mCloseTween = null;

@@ -160,25 +160,24 @@ namespace Game6
             {
                 if (enCurType == ENCurType.CoinIn)
                 {
-                    // The modulo check compares against 1, not 0; with a zero step (any step other
-                    // than 1 or 10) the modulo divides by zero and throws.
-                    if (mAllChips % currChipCount * mCurMultipe == 1)
+                    // The modulo check compares against 1, not 0, and runs only for a positive
+                    // step.
+                    if (currChipCount > 0 && mAllChips % currChipCount * mCurMultipe == 1)
                     {
                         int tempChip = Mathf.FloorToInt(mAllChips / oneCashCoin);
                         if (tempChip > 0) //可以转换
                         {
                             int tempCost = tempChip * oneCashCoin;
-                            mCurChips += tempChip;
+                            mCurChips += tempCost;
                             mAllChips -= tempCost;
                         }
                     }
-                    else
+                    else if (mAllChips - (long)currChipCount * mCurMultipe >= 0)
                     {
                         // Buying adds the step to the chip count but takes step times the rate
                         // from the balance, e.g. step 10 at rate 5 costs 50.
                         mCurChips += currChipCount;
-                        // Nothing here stops the balance from going negative; only the chip count
-                        // is kept at zero or above.
+                        // A step is applied only when the balance stays at zero or above.
                         mAllChips -= currChipCount * mCurMultipe;
                     }
                 }

@@ -36,6 +36,7 @@ namespace Game6
                     mCardList.Add(data.Card[index]);
                 }
 
+                SetCard(mCardList);
                 SetInfo();
             }
         }

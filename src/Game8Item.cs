@@ -441,10 +441,9 @@ public class Game8Item : MonoBehaviour
         // built.
         bet.betJetton = long.Parse(curBet) * multiple;   //金币数
         bet.betType_2 = 0;  //一开始是0
-        // curDisNum / 10000 is integer division, so the discount term is zero unless curDisNum is
-        // at least 10000. Here stake 100, multiple 2 and curDisNum 500 give 200, while GetActuBet
-        // gives 190.
-        long tmp = long.Parse(curBet) * multiple - long.Parse(curBet) * multiple * (curDisNum / 10000);
+        // The discount is divided in floating point, as in GetActuBet. Here stake 100, multiple 2
+        // and curDisNum 500 give 190, the same as GetActuBet.
+        long tmp = (long)(long.Parse(curBet) * multiple - long.Parse(curBet) * multiple * (curDisNum / 10000f));
         bet.betActualJetton = tmp;
         Debug.Log("当前传入服务器真实的钱数为：" + tmp);
 

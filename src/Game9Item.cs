@@ -235,9 +235,9 @@ public class Game9Item : MonoBehaviour
 
 	private void Update()
 	{
-		// Index 0 is the "no type" entry; while it is selected nothing here runs, so recordValue
-		// keeps its last value until reset.
-		if (type.value <= 0)
+		// Index 0 is the "no type" entry; switching back to it clears numType and hides the
+		// figures.
+		if (type.value < 0)
 		{
 			return;
 		}

@@ -181,6 +181,7 @@ public class HistoryMy : MonoBehaviour
 			}
 			else
 			{
+				this.cardNormal.Find((i + 1).ToString()).gameObject.SetActive(true);
 				// Reverses HistoryConvert: suit 2 adds 32 and suit 3 adds 16, restoring the
 				// server's card value for the sprite lookup.
 				int num = cards[i] / 100;

@@ -115,8 +115,8 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
             }
             else
             {
-                // Uses the panel height in this branch as well.
-                spaceSize = vPanelSize.y / m_iConstraintCount / 2;
+                // Uses the panel width in this branch.
+                spaceSize = vPanelSize.x / m_iConstraintCount / 2;
                 fMinOrMaxValue = m_fXFixedValue;
             }
 

@@ -51,8 +51,8 @@ namespace Lorvivio
 		}
 
 		/// <summary>
-		/// Chips and name share one spot. Showing chips hides both names, but hiding chips re-shows
-		/// only the vertical name; the horizontal name keeps whatever state it had.
+		/// Chips and name share one spot. Showing chips hides both names, and hiding chips re-shows
+		/// both names.
 		/// </summary>
 		internal void ShowChips(bool show)
 		{
@@ -86,6 +86,7 @@ namespace Lorvivio
 				{
 					m_PlayerChipsTextV.gameObject.SetActive(false);
 				}
+				m_PlayerNameText.gameObject.SetActive(true);
 				if (m_PlayerNameTextV != null)
 				{
 					m_PlayerNameTextV.gameObject.SetActive(true);
@@ -373,6 +374,7 @@ namespace Lorvivio
 				{
 					m_PlayerChipsTextV.gameObject.SetActive(false);
 				}
+				m_PlayerNameText.gameObject.SetActive(true);
 				if (m_PlayerNameTextV != null)
 				{
 					m_PlayerNameTextV.gameObject.SetActive(true);

@@ -267,7 +267,7 @@ namespace Lorvivio
             {
                 _clickDuringTime = -1.0f;
             }
-            else
+            else if (_enButtonStatus != enButtonStatus.CanNotClick)
             {
                 OnUpClickSpinButton();
             }

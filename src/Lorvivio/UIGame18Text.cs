@@ -365,13 +365,16 @@ namespace Lorvivio
                     _tweenerLst.Remove(_tweener1);
                 }).SetDelay(delay);
                 _tweenerLst.Add(_tweener1);
-                Tweener _tweener2 = null;
-                _tweener2 = m_GameTotalWinTextV.jsy(num2, num).OnComplete(() =>
+                if (m_GameTotalWinTextV)
                 {
-                    m_GameTotalWinTextV.text = mp.bds(num);
-                    _tweenerLst.Remove(_tweener2);
-                }).SetDelay(delay);
-                _tweenerLst.Add(_tweener2);
+                    Tweener _tweener2 = null;
+                    _tweener2 = m_GameTotalWinTextV.jsy(num2, num).OnComplete(() =>
+                    {
+                        m_GameTotalWinTextV.text = mp.bds(num);
+                        _tweenerLst.Remove(_tweener2);
+                    }).SetDelay(delay);
+                    _tweenerLst.Add(_tweener2);
+                }
             }
         }
 
@@ -409,13 +412,16 @@ namespace Lorvivio
                     _tweenerLst.Remove(_tweener1);
                 }).SetDelay(delay);
                 _tweenerLst.Add(_tweener1);
-                Tweener _tweener2 = null;
-                _tweener2 = m_GameTotalWinTextV.jsy(num2, num).OnComplete(() =>
+                if (m_GameTotalWinTextV)
                 {
-                    m_GameTotalWinTextV.text = mp.bds(num);
-                    _tweenerLst.Remove(_tweener2);
-                }).SetDelay(delay);
-                _tweenerLst.Add(_tweener2);
+                    Tweener _tweener2 = null;
+                    _tweener2 = m_GameTotalWinTextV.jsy(num2, num).OnComplete(() =>
+                    {
+                        m_GameTotalWinTextV.text = mp.bds(num);
+                        _tweenerLst.Remove(_tweener2);
+                    }).SetDelay(delay);
+                    _tweenerLst.Add(_tweener2);
+                }
             }
         }
 

@@ -816,13 +816,12 @@ namespace Lorvivio
         }
 
         /// <summary>
-        /// The list is only re-sorted when the requested order differs from the last applied one.
-        /// Every entry point that replaces the list also resets _willSortStatus or _curSortStatus,
-        /// so a new list is not left unsorted without reason.
+        /// The list is re-sorted whenever an order has been requested, so a replaced or filtered
+        /// list always follows the order shown by the arrows.
         /// </summary>
         private void ReSort()
         {
-            if (_curSortStatus != _willSortStatus)
+            if (_willSortStatus != RoomSortStatus.None)
             {
                 _curSortStatus = _willSortStatus;
                 SortRooms(_curSortStatus);

@@ -50,6 +50,7 @@ public class MediaPlayerCastLogs {
 		get {
 			string message = mPlayer.GetLastMessage ();
 			if (!string.IsNullOrEmpty (message)) {
+				mLastMessage = message;
 				int level = mPlayer.GetLastMessageLevel ();
 				MPLogLevel logLevel = MPLogLevel.Debug;
 				switch (level) {

@@ -159,8 +159,8 @@ namespace Obsato
             {
                 // Shows only the newest values when there are more data than text slots. For
                 // example, 20 values and 8 slots give offset 12, so the slots show values 12-19.
-                // The upper clamp of hrs.Length - 1 limits how far the start can move.
-                int offset = Mathf.Clamp(datas.Length - hrs.Length, 0, hrs.Length - 1);
+                // The lower bound of 0 keeps the start at the first value when data are short.
+                int offset = Mathf.Max(datas.Length - hrs.Length, 0);
                 for (int i = 0; i < hrs.Length; i++)
                 {
                     if (i < datas.Length)

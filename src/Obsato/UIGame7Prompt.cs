@@ -17,9 +17,9 @@ public class UIGame7Prompt : MonoBehaviour {
 	
 	public void Show(string str, float sec = 2)
     {
-		// Index 0 is the text itself, so index 1 is the parent panel; it stays at zero size until
-		// the next refit.
-		mInfoText.GetComponentsInParent<RectTransform>()[1].sizeDelta = new Vector2(0, 0);
+		// The text's parent panel, found even while the notice is inactive, stays at zero size
+		// until the next refit.
+		mInfoText.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 0);
 		this.gameObject.SetActive(true);
 		mInfoText.text = str;
 		mInfoImg.gameObject.SetActive(false);
@@ -32,7 +32,7 @@ public class UIGame7Prompt : MonoBehaviour {
 
 	public void Show(Sprite sprite, float sec = 2)
     {
-		mInfoText.GetComponentsInParent<RectTransform>()[1].sizeDelta = new Vector2(0, 0);
+		mInfoText.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 0);
 
         this.gameObject.SetActive(true);
 		mInfoText.text = string.Empty;

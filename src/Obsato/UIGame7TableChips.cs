@@ -694,8 +694,8 @@ namespace Obsato
 
         public void StopGame()
         {
-            // Betting is turned back on here, not off.
-            CurTableChipsItem.SetBetStatus(true);
+            // Betting is turned off here.
+            CurTableChipsItem.SetBetStatus(false);
         }
 
         public void ShowValueHighLight(int _highLightValueIndex)

@@ -416,9 +416,8 @@ namespace Obsato
                 var imgNeiBu = Parent.Find("Neibu");
                 if (!IsShow)
                 {
-                    // The two tweeners are fields, not per cell. Hiding any cell kills whichever
-                    // pulse was started last, and starting a pulse on another cell replaces the
-                    // stored references.
+                    // The two tweeners are fields, not per cell, so hiding any cell kills whichever
+                    // pulse was started last; DOKill below stops this cell's own pulse.
                     if (ShanShuoTweener1 != null)
                         ShanShuoTweener1.Kill();
                     ShanShuoTweener1 = null;
@@ -435,6 +434,7 @@ namespace Obsato
 
                     if (imgShanShuo != null)
                     {
+                        imgShanShuo.DOKill();
                         Destroy(imgShanShuo.gameObject);
                     }
                 }
@@ -484,7 +484,8 @@ namespace Obsato
                         imgShanShuo.GetComponent<Image>().color = new Color32(255, 255, 255, 0);
 
                         // SetLoops(-1) repeats forever. Each loop restarts from the start value,
-                        // so the cell pulses until a hide call kills it.
+                        // so the cell pulses until a hide call kills it; the alpha tween has no
+                        // target, so its id is the copy, which DOKill finds.
                         ShanShuoTweener1 = imgShanShuo.transform.DOScale(new Vector3(1f, 1.02f, 1f), UIGame7Config.TweenShanShuoTime).SetLoops(-1).SetEase(Ease.OutQuint);
                         ShanShuoTweener2 = DOTween.ToAlpha(
                         () =>
@@ -495,7 +496,7 @@ namespace Obsato
                         {
                             imgShanShuo.GetComponent<Image>().color = x;
                         },
-                        1, UIGame7Config.TweenShanShuoTime).SetLoops(-1).SetEase(Ease.OutQuint);
+                        1, UIGame7Config.TweenShanShuoTime).SetLoops(-1).SetEase(Ease.OutQuint).SetId(imgShanShuo.transform);
                     }
                 }
             }

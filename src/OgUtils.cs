@@ -315,7 +315,8 @@ internal static class OgUtils
     /// <summary>
     /// Moves the effect's renderers above the canvas while keeping their spacing relative to
     /// renderers[1]. For example, with canvas order 5 and renderers[1] at 2, a renderer at 4
-    /// becomes 4 - 2 + 5 + 1 = 8, and renderers[1] itself becomes 6.
+    /// becomes 4 - 2 + 5 + 1 = 8, and renderers[1] itself becomes 6. renderers[0], the effect's
+    /// own, keeps its order; with fewer than two renderers nothing changes.
     /// </summary>
     internal static void SetParticleSystemOrder(this ParticleSystem effect, Canvas targetCanvas)
     {
@@ -323,7 +324,7 @@ internal static class OgUtils
         if (targetCanvas != null)
         {
             Renderer[] renderers = effect.GetComponentsInChildren<Renderer>(true);
-            if (renderers != null)
+            if (renderers != null && renderers.Length > 1)
             {
                 int canvasOrder = targetCanvas.sortingOrder;
                 // This offset is read once, before the loop. The loop overwrites renderers[1], so
@@ -346,7 +347,7 @@ internal static class OgUtils
         if (targetCanvas != null)
         {
             Renderer[] renderers = effect.GetComponentsInChildren<Renderer>(true);
-            if (renderers != null)
+            if (renderers != null && renderers.Length > 1)
             {
                 int canvasOrder = targetCanvas.sortingOrder;
                 int firstRendererOrder = renderers[1].sortingOrder;

@@ -275,9 +275,9 @@ namespace PointGame
                     {
                         if (_cardHandCache[j] == cards[i])
                         {
-                            tempindex = _cardFakeIndex[i];
-                            _cardFakeIndex[i] = _cardFakeIndex[j];
-                            _cardFakeIndex[j] = tempindex;
+                            tempindex = Array.IndexOf(_cardFakeIndex, i);
+                            _cardFakeIndex[tempindex] = _cardFakeIndex[j];
+                            _cardFakeIndex[j] = i;
                             break;
                         }
                     }
@@ -443,7 +443,10 @@ namespace PointGame
 
                 // The first tween stored is for the highest index, which has the longest delay, so
                 // the pile is set up only after every tile has landed.
-                first2tw.OnComplete(() => { SetBottomCardUp(pos, p3st, rtt); });
+                if (first2tw != null)
+                    first2tw.OnComplete(() => { SetBottomCardUp(pos, p3st, rtt); });
+                else
+                    SetBottomCardUp(pos, p3st, rtt);
             }
             else
             {
@@ -514,6 +517,7 @@ namespace PointGame
             if (_bIsSendingCardNow)
             {
                 Disable();
+                _bIsSendingCardNow = false;
 
                 if (_curSendedCard > 0)
                 {

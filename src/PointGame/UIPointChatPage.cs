@@ -106,6 +106,11 @@ namespace PointGame
                     this.mShowContentList.Add(this.mOriginalGameMoveList[i]);
                 }
                 num2 = this.mShowContentList.Count;
+                if (num2 < num)
+                {
+                    num = 0;
+                    this.mGameMoveText.text = string.Empty;
+                }
             }
             else
             {
@@ -126,7 +131,7 @@ namespace PointGame
             }
             string text = string.Empty;
             // In the append case this walks only the new tail. If the list shrank below the
-            // previous count, nothing is added.
+            // previous count, the text was emptied above and the whole list is redrawn.
             for (int l = num; l < num2; l++)
             {
                 text = text + this.mShowContentList[l] + "\n";

@@ -66,6 +66,9 @@ namespace PointGame
                     if (tcir < 0f)
                     {
                         tcir = 0f;
+                        mMoveNormalizedTime = 0f;
+                        mRoot.transform.localScale = mStartLocalScale;
+                        mRoot.transform.localPosition = mStartLocalPosition;
                     }
 
                 }

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using ClientProto;
 using System.Collections.Generic;
+using UnityEngine.Events;
 
 namespace PointGame
 {
@@ -51,6 +52,8 @@ namespace PointGame
         private List<string> mHistoryList = new List<string>();
 
         private List<UIPointPlayer> playerList = new List<UIPointPlayer>();
+
+        private List<UnityAction> mItemActions = new List<UnityAction>();
 
         private void OnDefaultHistory(int lMessageId, object objData)
         {
@@ -254,10 +257,12 @@ namespace PointGame
                 Button itemButton = mHistoryPageItemArray[index].gameObject.GetComponent<Button>();
 
                
-                itemButton.onClick.AddListener(delegate ()
+                UnityAction action = delegate ()
                 {
                     ClickItem(mHistoryPageItemArray[index].gameObject);
-                });
+                };
+                mItemActions.Add(action);
+                itemButton.onClick.AddListener(action);
             }
         }
 
@@ -265,11 +270,12 @@ namespace PointGame
         {
             mCloseButton.onClick.RemoveListener(OnClickClose);
 
-            for (int i = 0; i < mHistoryPageItemArray.Length; i++)
+            for (int i = 0; i < mHistoryPageItemArray.Length && i < mItemActions.Count; i++)
             {
                 Button itemButton = mHistoryPageItemArray[i].gameObject.GetComponent<Button>();
-                itemButton.onClick.RemoveListener(delegate (){ ClickItem(mHistoryPageItemArray[i].gameObject);});
+                itemButton.onClick.RemoveListener(mItemActions[i]);
             }
+            mItemActions.Clear();
         }
 
         private void ClickItem(GameObject sender)

@@ -38,7 +38,8 @@ namespace PointGame
         private void ProcessSoundWin()
         {
             var isBigWin = false;
-            // Unlike ProcessJactPotWin, this loop has no null check on AllJackpotWinRes.
+            // Like ProcessJactPotWin, a null AllJackpotWinRes is treated as no jackpot entries.
+            if (this.mRes.AllJackpotWinRes != null)
             foreach (var t in this.mRes.AllJackpotWinRes)
             {
                 if (t.CharId == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex() &&

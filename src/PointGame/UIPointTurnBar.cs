@@ -19,6 +19,7 @@ namespace PointGame
         private long mMyJetton;
 
         private Tween mCloseTween = null;
+        private bool mOperChosen = false;
         //================================INIT UIPanel===============================
         private void OnEnable()
         {
@@ -54,6 +55,9 @@ namespace PointGame
         //====================================================================
         private void OnOperBtn_Clicked(GameObject go, PointerEventData ped)
         {
+            if (mOperChosen)
+                return;
+            mOperChosen = true;
             Debug.LogError("Handler:" + go.name);
 
             UIPointTurnBarItem item = go.GetComponent<UIPointTurnBarItem>();
@@ -70,6 +74,7 @@ namespace PointGame
         public void ShowTurnOptions(SC_SUBS_NOTICE_BET notice, long turnBet, long myJetton)
         {
             mNoticeBet = notice;
+            mOperChosen = false;
             mTurnBet = turnBet;
             mMyJetton = myJetton;
 

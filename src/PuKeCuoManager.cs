@@ -451,7 +451,7 @@ public class PuKeCuoManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Expects child objects named "front" and "back", each with a Renderer. It starts a new
+    /// Expects child objects named "front" and "back", each with a Renderer. It restarts the
     /// infinite fade tween on every arrow each time it is called.
     /// </summary>
     void Init()
@@ -520,9 +520,11 @@ public class PuKeCuoManager : MonoBehaviour
     {
         for (int i = 0; i < arrowM.Length; ++i)
         {
-            // Loops -1 means the yoyo fade repeats until the tween is killed. This script never
-            // kills it.
-            arrowM[i].GetComponent<UnityEngine.UI.Image>().DOFade(1, 1).SetLoops(-1, LoopType.Yoyo);
+            // Loops -1 means the yoyo fade repeats until the tween is killed. Any earlier fade on
+            // the same image is killed before the new one starts.
+            UnityEngine.UI.Image arrowImage = arrowM[i].GetComponent<UnityEngine.UI.Image>();
+            arrowImage.DOKill();
+            arrowImage.DOFade(1, 1).SetLoops(-1, LoopType.Yoyo);
         }
     }
 

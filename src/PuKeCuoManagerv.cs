@@ -161,6 +161,7 @@ public class PuKeCuoManagerv : MonoBehaviour
 				if (nowDis < -240f)
 				{
 					nowDis = -240f;
+					frontRender.material.mainTexture = GetCardTexture(Num, willMasterCoverPukeColor: true);
 					isEnd = true;
 					nowStates = 0;
 				}

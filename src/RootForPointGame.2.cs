@@ -556,9 +556,9 @@ public partial class RootForPointGame : MonoBehaviour
                                 .OnChatText(cardType, 0);
                         }
 
-                        // Once the local player's chair is handled the loop stops. Chairs after it
-                        // never get their shown-through card revealed here.
-                        break;
+                        // Once the local player's chair is handled the loop moves on. Chairs after
+                        // it still get their shown-through card revealed below.
+                        continue;
                     }
 
                     //穿牌的时候，也要公开穿牌

@@ -22,7 +22,10 @@ public partial class RootForPointGame : MonoBehaviour
         }
         
         mTablePKGo.SetActive(false);
-        mTablePkTxt.SetActive(false);
+        if (mTablePkTxt != null)
+        {
+            mTablePkTxt.SetActive(false);
+        }
     }
 
 
@@ -490,7 +493,10 @@ public partial class RootForPointGame : MonoBehaviour
         }
         
         mTablePKGo.SetActive(false);
-        mTablePkTxt.SetActive(false);
+        if (mTablePkTxt != null)
+        {
+            mTablePkTxt.SetActive(false);
+        }
     }
 
     public bool IsLoginRole(int charId)

@@ -50,9 +50,10 @@ public class SelectManager : MonoBehaviour
         {                                                                                                 //是否需要回弹牌组
             isPointerDown = false;
             ResetPos();
-            // Only the transforms are cleared here; the values in listint stay and keep growing
-            // across touches.
+            // The transforms and their values in listint are cleared together, so each touch
+            // starts with an empty selection.
             temp.Clear();
+            listint.Clear();
         }
     }
 

@@ -398,6 +398,7 @@ public partial class SoundManager : RenteZo<SoundManager>
 
     public void stopHarmonyAudio()
     {
+        maxSoundCount = 0;
 
         AudioSourceList[1].Stop();
         AudioSourceList[1].clip = null;

@@ -95,8 +95,11 @@ public class TextAnimationtest : MonoBehaviour
             curNum = CountNumber;
         }
         targetNum = SetNumber;
-        // A new coroutine is started without stopping the old one, so calling this twice makes two
-        // loops step the same digit.
+        // Any earlier roll is stopped first, so only one loop steps the digit.
+        if (coroutine != null)
+        {
+            StopCoroutine(coroutine);
+        }
         coroutine = StartCoroutine(AnimMove(isAdd));
     }
 

@@ -76,6 +76,7 @@ public class UGUIScrollTurnBtnScp : MonoBehaviour
     /// </summary>
     private void CurrentPage()
     {
+        _pageIndex = _pageTotal - 1;
         for (int index = 0; index < _pageTotal; ++index)
         {
             // Horizontal values grow page by page, so the first boundary past the position means

@@ -56,6 +56,7 @@ namespace UI.Extension
                     end2 = verts[i + 2];
                 }
 
+                UIVertex first1 = start1, first2 = start2;
                 // Each inner colour key splits the quad at its time, so 3 keys produce 2 strips,
                 // 12 vertices per character.
                 for (int k = 0; k < gradientColor.colorKeys.Length; k++)
@@ -65,6 +66,8 @@ namespace UI.Extension
                     {
                         SetVertexColor(ref start1, colorKey.color);
                         SetVertexColor(ref start2, colorKey.color);
+                        first1 = start1;
+                        first2 = start2;
                     }
                     else if (k == gradientColor.colorKeys.Length - 1)
                     {
@@ -81,12 +84,12 @@ namespace UI.Extension
                     }
                     else
                     {
-                        UIVertex mid2 = LerpVertex(start2, end2, colorKey.time);
+                        UIVertex mid2 = LerpVertex(first2, end2, colorKey.time);
                         vh.AddVert(start1);
                         vh.AddVert(start2);
                         vh.AddVert(mid2);
 
-                        UIVertex mid1 = LerpVertex(start1, end1, colorKey.time);
+                        UIVertex mid1 = LerpVertex(first1, end1, colorKey.time);
                         vh.AddVert(mid2);
                         vh.AddVert(mid1);
                         vh.AddVert(start1);

@@ -284,7 +284,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
                 Debug.Log("当前的钱为" + maxCoinTest + "mStepMinMoney" + mStepMinMoney + "minCoin" + minCoin);
                 // For example, with minimum 100, cap 20000, step 100 and value 0.5:
                 // 0.5*19900=9950, which becomes 99 steps of 100 = 9900, plus 100 gives 10000.
-                curCoin = ((long)(value * (maxCoinTest - minCoin)) / (mStepMinMoney)) * (mStepMinMoney) + minCoin;
+                curCoin = mStepMinMoney > 0 ? ((long)(value * (maxCoinTest - minCoin)) / (mStepMinMoney)) * (mStepMinMoney) + minCoin : (long)(value * (maxCoinTest - minCoin)) + minCoin;
             }
             curStakes.text = mp.Kmb2(curCoin);
             curStakes_v.text = mp.Kmb2(curCoin);
@@ -508,11 +508,11 @@ public class UIBandarADQStakesPage : MonoBehaviour
     void HandleAddEvent()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
-        // Stepping up is capped at the table maximum only, not at the balance.
+        // Stepping up is capped at the lower of the table maximum and the balance.
         curCoin += mStepMinMoney;
-        if (curCoin >= maxCoin)
+        if (curCoin >= curLimit)
         {
-            curCoin = maxCoin;
+            curCoin = curLimit;
         }
         curStakes.text = mp.Kmb2(curCoin);
         curStakes_v.text = mp.Kmb2(curCoin);

@@ -278,6 +278,8 @@ public class UIBandarQStakesPage:MonoBehaviour
         // The step is 1/200 of the affordable limit. For example, curLimit 10000 gives a step of
         // 50.
         mStepMinMoney = ((long)curLimit / 200);
+        if (mStepMinMoney < 1)
+            mStepMinMoney = 1;
         Debug.Log("mStepMinMoney" + mStepMinMoney);
         minStakes.text = mp.Kmb2(minCoin);
         myMoney.text = mp.Kmb2(myCoin);
@@ -435,11 +437,11 @@ public class UIBandarQStakesPage:MonoBehaviour
     private void HandleAddEvent()
     {
         RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
-        // The step added here comes from SetTextInfo. The cap is maxCoin alone, and the bars are
+        // The step added here comes from SetTextInfo. The cap is curLimit, and the bars are
         // not moved.
         curCoin += mStepMinMoney;
-        if (curCoin >= maxCoin)
-            curCoin = maxCoin;
+        if (curCoin >= curLimit)
+            curCoin = curLimit;
         curStakes.text = mp.Kmb2(curCoin);
         curStakes_v.text = mp.Kmb2(curCoin);
     }
@@ -593,6 +595,23 @@ public class UIBandarQStakesPage:MonoBehaviour
         curStakes_v.text = mp.Kmb2(curMoney);
         mScrollbar.value = valuePer;
         mScrollbar_v.value = valuePer;
+    }
+
+    private void OnDisable()
+    {
+        mCloseBtn.onClick.RemoveListener(OnClickClose);
+        mClear.onClick.RemoveListener(ClickClear);
+        mConfirm.onClick.RemoveListener(ClickConfirm);
+        mScrollbar.onValueChanged.RemoveListener(OnScrollBarValueChanged);
+        mAddBtn.onClick.RemoveListener(HandleAddEvent);
+        mSubBtn.onClick.RemoveListener(OnBtnClickSub);
+
+        mCloseBtn_v.onClick.RemoveListener(OnClickClose);
+        mClear_v.onClick.RemoveListener(ClickClear);
+        mConfirm_v.onClick.RemoveListener(ClickConfirm);
+        mScrollbar_v.onValueChanged.RemoveListener(OnScrollBarValueChanged);
+        mAddBtn_v.onClick.RemoveListener(HandleAddEvent);
+        mSubBtn_v.onClick.RemoveListener(OnBtnClickSub);
     }
 
     private void OnDestroy()

@@ -273,7 +273,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
                 // 10000, minCoin 100, step 50 gives 0.5*9900=4950, /50*50=4950, +100=5050. value
                 // exactly 1 skips this so the top lands on limit even when the range is not a step
                 // multiple.
-                curCoin = (long)(value * (limit - minCoin)) / mStepMinMoney * mStepMinMoney + minCoin;
+                curCoin = mStepMinMoney > 0 ? (long)(value * (limit - minCoin)) / mStepMinMoney * mStepMinMoney + minCoin : (long)(value * (limit - minCoin)) + minCoin;
             }
             curStakes.text = mp.Kmb2(curCoin);
             curStakes_v.text = mp.Kmb2(curCoin);
@@ -415,6 +415,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         mConfirm.onClick.AddListener(OnConfirmBtnClickEvent);
         mScrollbar.onValueChanged.AddListener(ScrollbarValueChanged);
         mAddBtn.onClick.AddListener(HandleAddEvent);
+        mSubBtn.onClick.AddListener(HandleSubEvent);
 
         mCloseBtn_v.onClick.AddListener(OnCloseBtnClickEvent);
         mClear_v.onClick.AddListener(ClearBtnClickEvent);
@@ -463,8 +464,8 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
     void InitData() {
         Debug.Log("当前我的最大钱数为" + curLimit + "当前我的钱为" + myCoin);
         // The step is 1/200 of the bettable limit, so a limit below 200 gives a step of 0; the add
-        // and sub buttons then change nothing and the slider division in ScrollbarValueChanged
-        // would divide by zero.
+        // and sub buttons then change nothing and the slider in ScrollbarValueChanged skips the
+        // step rounding.
         mStepMinMoney = curLimit / 200L;
         Debug.Log("mStepMinMoney" + mStepMinMoney);
         minStakes.text = mp.Kmb2(minCoin);

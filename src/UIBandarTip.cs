@@ -59,13 +59,21 @@ public class UIBandarTip : MonoBehaviour
 
     void OnEnable()
     {
-        // Listeners are added on each enable and never removed, so enabling this object again adds
-        // the handlers a second time.
+        // Listeners are added on each enable and removed again in OnDisable.
         no.onClick.AddListener(OnClickClose);
         Buy_In.onClick.AddListener(OnBuyIn);
 
         no_v.onClick.AddListener(OnClickClose);
         Buy_In_v.onClick.AddListener(OnBuyIn);
+    }
+
+    void OnDisable()
+    {
+        no.onClick.RemoveListener(OnClickClose);
+        Buy_In.onClick.RemoveListener(OnBuyIn);
+
+        no_v.onClick.RemoveListener(OnClickClose);
+        Buy_In_v.onClick.RemoveListener(OnBuyIn);
     }
 
     #endregion

@@ -135,7 +135,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         }
         else
         {
-            return returnValue;
+            return -1;
         }
     }
 

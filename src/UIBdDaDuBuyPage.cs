@@ -257,8 +257,8 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
     private void InitLabel()
     {
         // Step is one two-thousandth of the balance, e.g. 1,000,000 gives 500. A balance under
-        // 2000 gives 0, which makes the slider division in OnTxtValueChanged fail.
-        mStepMinMoney = myCoin / 2000;
+        // 2000 uses a step of 1, so the slider division in OnTxtValueChanged always has a divisor.
+        mStepMinMoney = System.Math.Max(1L, myCoin / 2000);
 
         minStakes.text = mp.bds(minCoin);
         mBandarStakes.text = mp.bds(bandarCoin);

@@ -71,20 +71,22 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     public void OpenQuickSeatPage(string gameID)
     {
         mGameId = gameID;
-        // Listeners are added on every open and never removed here, so opening the page twice
-        // makes one tap run its handler twice.
+        // Runtime listeners are cleared before being added on every open, so opening the page
+        // twice does not make one tap run its handler twice.
         for (int i = 0; i < this.mTableLimitTapBar.Length; i++)
         {
             Button tableButton = mTableLimitTapBar[i];
             // Each button's GameObject name must be a plain integer equal to its index in the tap
             // bar; int.Parse throws on any other name, and a mismatch highlights a different
             // button from the one clicked.
+            tableButton.onClick.RemoveAllListeners();
             tableButton.onClick.AddListener(() => { this.onTableLimitTapBarClick(int.Parse(tableButton.gameObject.name)); });
         }
 
         for (var i = 0; i < mPlayerLimitTapBar.Length; i++)
         {
             Button playerButton = mPlayerLimitTapBar[i];
+            playerButton.onClick.RemoveAllListeners();
             playerButton.onClick.AddListener(() => { this.onPlayerLimitTapBarClick(int.Parse(playerButton.gameObject.name)); });
         }
 
@@ -93,19 +95,25 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         for (int i = 0; i < this.mTableLimitTapBar_v.Length; i++)
         {
             Button tableButton = mTableLimitTapBar_v[i];
+            tableButton.onClick.RemoveAllListeners();
             tableButton.onClick.AddListener(() => { this.onTableLimitTapBarClick(int.Parse(tableButton.gameObject.name)); });
         }
 
         for (var i = 0; i < mPlayerLimitTapBar_v.Length; i++)
         {
             Button playerButton = mPlayerLimitTapBar_v[i];
+            playerButton.onClick.RemoveAllListeners();
             playerButton.onClick.AddListener(() => { this.onPlayerLimitTapBarClick(int.Parse(playerButton.gameObject.name)); });
         }
 
+        mSearchBtn.onClick.RemoveAllListeners();
         mSearchBtn.onClick.AddListener(onSearchBtnClick);
+        mCloseButton.onClick.RemoveAllListeners();
         mCloseButton.onClick.AddListener(OnCloseButtonClick);
 
+        mSearchBtn_v.onClick.RemoveAllListeners();
         mSearchBtn_v.onClick.AddListener(onSearchBtnClick);
+        mCloseButton_v.onClick.RemoveAllListeners();
         mCloseButton_v.onClick.AddListener(OnCloseButtonClick);
 
         refrateTableLimit();

@@ -318,8 +318,10 @@ public class UIBdQBuyPage : MonoBehaviour
             {
                 // Snaps the slider position to minCoin plus a whole number of steps. Example:
                 // myCoin 10000, minCoin 1000, step 5, value 0.5 gives 4500 / 5 * 5 + 1000 = 5500.
-                // A step of zero (balance under 2000) divides by zero here.
-                realSet = (long)(value * (myCoin - minCoin)) / mStepMinMoney * mStepMinMoney + minCoin;// 取minCoin加步长的整数倍
+                // A step of zero (balance under 2000) leaves the position unsnapped.
+                realSet = mStepMinMoney > 0
+                    ? (long)(value * (myCoin - minCoin)) / mStepMinMoney * mStepMinMoney + minCoin// 取minCoin加步长的整数倍
+                    : (long)(value * (myCoin - minCoin)) + minCoin;
             }
 
             curMoney.text = mp.bds(realSet);

@@ -144,15 +144,15 @@ public class UIBroadcastForVertical : MonoBehaviour
 
             // 0 推送到大厅
             // 1 推送到牛牛 ... 以此类推
-            var tPLayID = tempStr.Substring(0, mCurGameId.Length);
+            var tPLayID = tempStr.Length >= mCurGameId.Length ? tempStr.Substring(0, mCurGameId.Length) : null;
             if (tempStr[0] != '0' && (tPLayID != mCurGameId))
             {
                 tempStr = null;
                 return false;
             }
-            // The id prefix is stripped using the current id's length, even for '0' messages. A
-            // multi-character id therefore removes more than the single '0'.
-            tempStr = tempStr.Remove(0, mCurGameId.Length);
+            // The id prefix is stripped: the single '0' for lobby messages, otherwise the current
+            // id's length.
+            tempStr = tempStr.Remove(0, tempStr[0] == '0' ? 1 : mCurGameId.Length);
 
             // Game-specific filters may reject the message or rewrite what remains of it.
             if (!OtherObsato(ref tempStr))

@@ -118,7 +118,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         {
             Debug.Log("没打开第二张牌");
             mCardGo.transform.localPosition = new Vector3(126, 5, 0);
-            this.PlaySecondCardAnim(cardNum, 1);
+            this.PlaySecondCardAnim(cardNum, cardFont ? 1 : 0);
         }
         else
         {
@@ -520,7 +520,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         {
             Debug.Log("没打开第二张牌");
             mCardGo.transform.localPosition = new Vector3(126, 5, 0);
-            this.PlaySecondCardAnim(cardNum, 1);
+            this.PlaySecondCardAnim(cardNum, cardFont ? 1 : 0);
         }
         else
         {

@@ -255,6 +255,7 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
                     // shown here ever clears it.
                     card2 = true;
                     MyOnEndDrag(false);
+                    mIsDragNow = true;
                     //开始打开第一张牌  不完美但是看不到第二张牌  打不到旋转按钮
                     rotateCard.gameObject.SetActive(false);
                 }
@@ -338,12 +339,12 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
     public void OpenCard(int[] num)
     {
         // If the player never dragged far enough, the card is placed at the rest-back point and
-        // index 1 is opened regardless of any flip.
+        // the value not shown on the face card is opened.
         if (mIsDragCard)
         {
             Debug.Log("没打开第二张牌");
             mCardGo.transform.localPosition = new Vector3(126f, 5f, 0f);
-            OpenTwo(num, 1);
+            OpenTwo(num, cardFont ? 1 : 0);
         }
         else
         {

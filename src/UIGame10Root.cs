@@ -1133,7 +1133,7 @@ public class UIGame10Root : MonoBehaviour
                             UIBandarADQTip tips = obj.GetComponent<UIBandarADQTip>();
                             if (tips != null)
                             {
-                                tips.Setcpon(bet[i].allPacketJetton - bet[i].totalJetton, minCoin, banderBuy, roomId1, myChair);
+                                tips.Setcpon(bet[i].allPacketJetton - bet[i].totalJetton, minCoin, banderBuy, roomId1, myChair + 1);
                             }
                         }
                     }
@@ -1448,8 +1448,8 @@ public class UIGame10Root : MonoBehaviour
     public bool CheckChairHasPlayer(int aChairNo)
     {
         // aChairNo is 1-based and tablePeople is 0-based, hence the +1 below. The player's own
-        // chair is compared without that offset.
-        if (aChairNo == myChair)
+        // chair is compared with the same offset.
+        if (aChairNo == myChair + 1)
             return false;
         if (aChairNo < 0)
             return false;

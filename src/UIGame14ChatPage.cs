@@ -220,7 +220,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
 
         // The panel slides in after a 0.1 s delay.
         mRootImage.rectTransform.DOLocalMoveX(-337f, 0.4f).SetDelay(0.1f).SetEase(DG.Tweening.Ease.OutQuad);
-        mRootImageS.rectTransform.DOLocalMoveX(2f, 1256.5f).SetDelay(0.1f).SetEase(DG.Tweening.Ease.OutQuad);
+        mRootImageS.rectTransform.DOLocalMoveX(2f, 0.4f).SetDelay(0.1f).SetEase(DG.Tweening.Ease.OutQuad);
 
         if (chatBtn)
         {
@@ -271,7 +271,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
         // Each of the two close tweens calls mn.bas(mn.uv) when it finishes, so the call runs once
         // per tween.
         mRootImage.rectTransform.DOLocalMoveX(-800f, 0.25f).SetEase(DG.Tweening.Ease.OutQuad).OnComplete(() => mn.bas(mn.uv));
-        mRootImageS.rectTransform.DOLocalMoveX(2f, 2015.25f).SetEase(DG.Tweening.Ease.OutQuad).OnComplete(() => mn.bas(mn.uv));
+        mRootImageS.rectTransform.DOLocalMoveX(2f, 0.25f).SetEase(DG.Tweening.Ease.OutQuad).OnComplete(() => mn.bas(mn.uv));
     }
 
     private void OnChatTabClicked()
@@ -502,8 +502,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
         // The landscape list scrolls so the last rows are in view. 10 entries give 700 - 560 =
         // 140, and 8 or fewer stay at 0.
         mPlayerRootObj.GetComponent<UnityEngine.RectTransform>().anchoredPosition = new UnityEngine.Vector2(0f, count * 70 > 560 ? count * 70 - 560 : 0);
-        // For the portrait list, 5 entries give 650, which is below 920, so it uses 920. 10
-        // entries give 1110.
-        mPlayerRootObjS.GetComponent<UnityEngine.RectTransform>().anchoredPosition = new UnityEngine.Vector2(0f, count * 110 + 100 < 920 ? 920 : count * 110 + 10);
+        // For the portrait list, 10 entries give 1100 - 920 = 180, and 8 or fewer stay at 0.
+        mPlayerRootObjS.GetComponent<UnityEngine.RectTransform>().anchoredPosition = new UnityEngine.Vector2(0f, count * 110 > 920 ? count * 110 - 920 : 0);
     }
 }

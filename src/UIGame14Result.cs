@@ -53,20 +53,23 @@ public class UIGame14Result : MonoBehaviour
 		// Height grows by 100 per member plus 80 padding, e.g. 4 members give 480.
 		bkgBlack.GetComponent<RectTransform>().sizeDelta =
 			new Vector2(490f, lastMsg.memberlist.Length * 100 + 80);
-		// Orders by winJetton, highest first. Rows with a null nickName compare as equal instead
-		// of being pushed to the end, so empty seats can land between filled ones.
+		// Orders by winJetton, highest first. Rows with a null nickName are placed after the
+		// filled ones.
 		Array.Sort(tempLs, delegate(CmpPlayer x, CmpPlayer y)
 		{
-			if (x.nickName != null)
+			if (x.nickName == null || y.nickName == null)
 			{
-				if (x.winJetton > y.winJetton)
-				{
-					return -1;
-				}
-				else
-				{
-					return 1;
-				}
+				if (x.nickName == null && y.nickName == null) return 0;
+				return x.nickName == null ? 1 : -1;
+			}
+
+			if (x.winJetton > y.winJetton)
+			{
+				return -1;
+			}
+			else if (x.winJetton < y.winJetton)
+			{
+				return 1;
 			}
 
 			return 0;
@@ -152,6 +155,7 @@ public class UIGame14Result : MonoBehaviour
 			{
 				// Counts 10 and up use the ImageD layout with cardN[count - 10], e.g. 13 shows
 				// cardN[3]. A count of 0 hides the card area.
+				people[id].transform.Find("ImageCard").gameObject.SetActive(true);
 				if (cardNum > 9)
 				{
 					people[id].transform.Find("ImageCard/ImageD").gameObject.SetActive(true);

@@ -189,9 +189,9 @@ public class UIGame25RecordPage : MonoBehaviour {
             m_TotalBetTextV.text = (bn.bet / 10).ToString();
             m_WinScoreTextV.text = bu.recode.we.ToString();
 
-            // tp is seconds since the Unix epoch; converting the epoch to local time first makes
-            // the text show the device's local time.
-            var timeStr = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(bu.recode.tp).ToString("yyyy/MM/dd HH:mm:ss");
+            // tp is seconds since the Unix epoch; converting the resulting UTC time to local time
+            // makes the text show the device's local time.
+            var timeStr = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(bu.recode.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
 
             m_TimeText.text = timeStr;
 

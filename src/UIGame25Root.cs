@@ -1040,7 +1040,7 @@ public class UIGame25Root : MonoBehaviour
 		{
 			if(totelBetN == int.Parse(coinBtnList[i].name))
 			{
-				if(i == coinBtnList.Length - 1)
+				if(i == coinBtnList.Length - 1 || !coinBtnList[i+1].gameObject.activeSelf)
 				{
 					totelBetN = int.Parse(coinBtnList[0].name);
 				}
@@ -1067,7 +1067,12 @@ public class UIGame25Root : MonoBehaviour
 			{
 				if(i == 0)
 				{
-					totelBetN = int.Parse(coinBtnList[coinBtnList.Length - 1].name);
+					int last = coinBtnList.Length - 1;
+					while (last > 0 && !coinBtnList[last].gameObject.activeSelf)
+					{
+						last--;
+					}
+					totelBetN = int.Parse(coinBtnList[last].name);
 				}
 				else
 				{

@@ -301,9 +301,9 @@ public class UIGame30HistoryPage : MonoBehaviour
 
     private void ShowHistoryBtns(int count)
     {
-        for(int i = 0; i < count; ++i)
+        for(int i = 0; i < mLeftButtonArray.Length; ++i)
         {
-            mLeftButtonArray[i].gameObject.SetActive(true);
+            mLeftButtonArray[i].gameObject.SetActive(i < count);
         }
     }
 

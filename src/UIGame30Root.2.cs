@@ -460,9 +460,11 @@ public partial class UIGame30Root : MonoBehaviour {
                         btnGmable.gameObject.SetActive(false);
                         saveBtn.gameObject.SetActive(false);
                         // cardWinType is set above only on the winning path. On a losing path it
-                        // keeps whatever value it already had.
-                        cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-                        cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                        // keeps whatever value it already had, so the cell is zeroed only after a win.
+                        if (recive.gambleButton != null && recive.gambleButton.Length > 0) {
+                            cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                            cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                        }
                     } else {
                         myMoney = recive.allPacketJetton;
 

@@ -52,6 +52,10 @@ public class UIGame40HisTrans : MonoBehaviour
         // Page count rounds up, five results per page: 12 results give ceil(12/5) = 3 pages, and 0
         // results give 0 pages.
         allTab = Math.Ceiling(his.lotteryResult.Count / 5f);
+        if (curTab > allTab)
+        {
+            curTab = Math.Max(1, (int)allTab);
+        }
         // Both page labels are written together so the two layouts show the same page.
         txtTab.text = curTab + "/" + allTab;
         txtTabS.text = curTab + "/" + allTab;

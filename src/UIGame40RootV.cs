@@ -137,7 +137,7 @@ public class UIGame40RootV : MonoBehaviour
         double _disc = 0;
         for (int i = 0; i < gameStatus.roomLists.Length; ++i)
         {
-            if (currentItem == gameStatus.roomLists[i].roomType)
+            if (curGameId == gameStatus.roomLists[i].roomType)
             {
                 for (int j = 0; j < gameStatus.roomLists[i].specailOdds.Length; ++j)
                 {
@@ -371,7 +371,7 @@ public class UIGame40RootV : MonoBehaviour
         roomOdds _odds = new roomOdds();
         for (int i = 0; i < gameStatus.roomLists.Length; ++i)
         {
-            if (currentItem == gameStatus.roomLists[i].roomType)
+            if (curGameId == gameStatus.roomLists[i].roomType)
             {
                 for (int j = 0; j < gameStatus.roomLists[i].odds.Length; ++j)
                 {
@@ -534,15 +534,20 @@ public class UIGame40RootV : MonoBehaviour
             myName.text = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().name;
             // QUICK BET is added before the room list, so it always sits at index 0 of options,
             // record and allGame.
+            options.Clear();
+            record.Clear();
             GetnewDataOption(14);
             for (int i = 0; i < gameStatus.roomLists.Length; i++)
             {
                 GetnewDataOption(gameStatus.roomLists[i].roomType);
             }
             // Panels are built from record before the options are handed to the dropdown, so both
-            // follow the same order.
-            CreateGameItems();
-            dropDown.AddOptions(options);
+            // follow the same order; a reconnect keeps the panels and options built the first time.
+            if (allGame.Count == 0)
+            {
+                CreateGameItems();
+                dropDown.AddOptions(options);
+            }
 
             for (int i = 0; i < allGame.Count; i++)
             {
@@ -725,7 +730,7 @@ public class UIGame40RootV : MonoBehaviour
         double _dis = 0;
         for (int i = 0; i < gameStatus.roomLists.Length; ++i)
         {
-            if (currentItem == gameStatus.roomLists[i].roomType)
+            if (curGameId == gameStatus.roomLists[i].roomType)
             {
                 for (int j = 0; j < gameStatus.roomLists[i].specailOdds.Length; ++j)
                 {

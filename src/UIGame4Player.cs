@@ -733,7 +733,7 @@ public class UIGame4Player : MonoBehaviour
     //设置是否显示邀请
     public void SetActiveInvite(bool active)
     {
-        if (active)
+        if (!active)
         {
             // Each branch swaps prompts only when the other prompt is currently visible. If
             // neither prompt is showing, for example on an occupied seat, the call changes

@@ -102,14 +102,14 @@ public class UIGame4ProfilePage : MonoBehaviour
 
     /// <summary>
     /// The slide direction is chosen by the object's name: a name ending in "h" (any case) slides
-    /// along X toward 418, and any other name slides down to Y -888. The operating member is reset
+    /// along X toward 718, and any other name slides down to Y -888. The operating member is reset
     /// only when the tween finishes.
     /// </summary>
     public void CloseClick()
     {
         if (this.gameObject.name.ToLower().EndsWith("h"))
         {
-            mRootImage.rectTransform.DOAnchorPosX(418f, 0.4f).SetEase(Ease.OutQuad).OnComplete(() =>
+            mRootImage.rectTransform.DOAnchorPosX(718f, 0.4f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
                 mn.bas(mn.uxx());
             });
@@ -201,7 +201,7 @@ public class UIGame4ProfilePage : MonoBehaviour
     {
         if (this.gameObject.name.ToLower().EndsWith("h"))
         {
-            mRootImage.rectTransform.DOAnchorPosX(418f, 0.4f).SetEase(Ease.OutQuad).OnComplete(() =>
+            mRootImage.rectTransform.DOAnchorPosX(718f, 0.4f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
                 mn.bas(mn.uxx());
             });

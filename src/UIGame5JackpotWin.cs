@@ -147,7 +147,7 @@ public class UIGame5JackpotWin : MonoBehaviour
                 mJackpotCountText[i].transform.localPosition = new Vector3(mJackpotCountText[i].transform.localPosition.x, mPositionFromY);
                 // Element i shows the 10^i digit. For example, 4072 gives "2", "7", "0", "4" for
                 // indices 0–3, and digits beyond the array length are not shown.
-                mJackpotCountText[i].text = "" + (int)(jackpotCount / Mathf.Pow(10f, i) % 10f);
+                mJackpotCountText[i].text = "" + (int)(jackpotCount / (long)System.Math.Pow(10d, i) % 10L);
                 mJackpotCountText[i].gameObject.SetActive(false);
             }
         }

@@ -690,9 +690,9 @@ public partial class UIGame5Root : MonoBehaviour
                             string codesKind = CardTypeJudgeLogic.GetCardShowTypeByCards(mSendHandCard.cardList);
                             mGamePlayerList[myChair].StartTimer(codesKind, 0f);
                         }
-                        // The loop stops at our own chair, so any later chairs in the list do not
+                        // The loop goes on past our own chair, so later chairs in the list also
                         // get their public card set.
-                        break;
+                        continue;
                     }
                     else
                     {

@@ -464,13 +464,14 @@ public partial class UIGame5Root : MonoBehaviour
 
     void OnHandleResult(SC_SUBS_COMP_CARDS_RES res)
     {
-        Debug.LogError("====ProcessCompCardsRes==" + res.GameResult.Length);
+        Debug.LogError("====ProcessCompCardsRes==" + (res != null && res.GameResult != null ? res.GameResult.Length : 0));
         // Marks the results phase before any other work, so code checking mIsStartPlayResult sees
         // it early.
         mIsStartPlayResult = true;
         if (res == null)
         {
             UnityEngine.Debug.LogError("1.后台数据错误！！！");
+            return;
         }
 
         Debug.Log("CompareCardsLog");
@@ -501,6 +502,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (PotresArray == null)
         {
             UnityEngine.Debug.LogError("2.后台数据错误！！！");
+            return;
         }
 
         if(res.AllPlayerCmpRes != null)

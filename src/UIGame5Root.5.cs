@@ -419,9 +419,9 @@ public partial class UIGame5Root : MonoBehaviour
         GameCurChangeNumFunc(changeNum, tableChipText, false, true, () =>
         {
             tableChipText.transform.parent.GetComponent<Animator>().enabled = false;
-            // After the count ends the stack is scaled to Y=0 and its Animator is turned off;
+            // After the count ends the stack is set to full scale and its Animator is turned off;
             // ShowPotCmpResult treats a stack as settled only at scale (1,1,1).
-            tableChipText.transform.parent.GetComponent<RectTransform>().localScale = new Vector3(1, 0, 0f);
+            tableChipText.transform.parent.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
         });
         GameCurChangeNumFunc(mAllGameChip, mTableJackPotText, true, false);
     }

@@ -842,9 +842,9 @@ public partial class UIGame5Root : MonoBehaviour
                             string des = CardTypeJudgeLogic.GetCardShowTypeByCards(mSendHandCard.cardList);
                             mGamePlayerList[selfChairId].StartTimer(des, 0f);
                         }
-                        // The loop stops at the local player, so through-cards of later chairs in
-                        // the list are not shown.
-                        break;
+                        // The loop goes on past the local player, so through-cards of later chairs
+                        // in the list are shown too.
+                        continue;
                     }
                     else
                     {

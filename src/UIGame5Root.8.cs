@@ -7,13 +7,13 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void ProcessCompCardsRes(DominoProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
     {
-        // compCardsRes is dereferenced here, before the null check below, so a null message throws
-        // at this point.
-        Debug.LogError("====ProcessCompCardsRes==" + compCardsRes.GameResult.Length);
+        // The logged length is 0 when the message or its game result list is missing.
+        Debug.LogError("====ProcessCompCardsRes==" + (compCardsRes == null || compCardsRes.GameResult == null ? 0 : compCardsRes.GameResult.Length));
         mIsStartPlayResult = true;
         if (compCardsRes == null)
         {
             Debug.LogError("1.后台数据错误！！！");
+            return;
         }
 
         RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));

@@ -996,9 +996,12 @@ public class UIGame8Root : MonoBehaviour
             bigDiceStop = false;
             time = 0f;
             Debug.Log("当前我的座位号为" + myChair);
-            Debug.Log("左边筛子数为" + handCard.cardList[0]);
-            tableSieveAni.transform.Find("Anima/70025").GetComponent<Animator>().SetInteger("Point", handCard.cardList[0]);
-            tableSieveAni.transform.Find("Anima/70026").GetComponent<Animator>().SetInteger("Point", handCard.cardList[1]);
+            if (handCard.cardList.Length > 0)
+            {
+                Debug.Log("左边筛子数为" + handCard.cardList[0]);
+                tableSieveAni.transform.Find("Anima/70025").GetComponent<Animator>().SetInteger("Point", handCard.cardList[0]);
+                tableSieveAni.transform.Find("Anima/70026").GetComponent<Animator>().SetInteger("Point", handCard.cardList[1]);
+            }
             StartCoroutine(HideBigDiceLater());
         }
     }

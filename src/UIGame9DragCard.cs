@@ -131,13 +131,13 @@ public class UIGame9DragCard: MonoBehaviour, IDragHandler, IEndDragHandler, IBeg
 
     //卡の集計から牌を反映させる
     public void setUpdateCard(int[] y) {
-        // If the card was never peeked, move it to the peeked position and flip in cardNum index
-        // 1.
+        // If the card was never peeked, move it to the peeked position and flip in the value not
+        // shown on mCard.
         if (mIsDragCard)
         {
             Debug.Log("没打开第二张牌");
             mCardGo.transform.localPosition = new Vector3(126, 5, 0);
-            TurnOverFinish(y, 1);
+            TurnOverFinish(y, cardFont ? 1 : 0);
             return;
         }
         Debug.Log("打开了第二张牌");
@@ -161,7 +161,7 @@ public class UIGame9DragCard: MonoBehaviour, IDragHandler, IEndDragHandler, IBeg
         {
             Debug.Log("没打开第二张牌");
             mCardGo.transform.localPosition = new Vector3(126,5,0);
-            TurnOverFinish(x,1);
+            TurnOverFinish(x, cardFont ? 1 : 0);
             return;
         }
         Debug.Log("打开了第二张牌");

@@ -630,15 +630,14 @@ public class UIGame9Player : MonoBehaviour
             if (this.gameObject.transform.localRotation.z > 0)
             {
                 mPsRootGo1.transform.localPosition = mRpStartTf_v.localPosition;
-                // The quaternion is built from an Euler x angle and three zeros, not from
-                // Quaternion.Euler; Unity normalises it when it is assigned to localRotation.
-                mPsRootGo1.transform.localRotation = new Quaternion(mRpStartTf_v.localRotation.eulerAngles.x, 0f, 0f, 0f);
+                // The rotation keeps only the Euler x angle of the start transform.
+                mPsRootGo1.transform.localRotation = Quaternion.Euler(mRpStartTf_v.localRotation.eulerAngles.x, 0f, 0f);
                 mPsRootGo1.transform.localScale = mRpEndTf1_v.localScale;
             }
             else
             {
                 mPsRootGo1.transform.localPosition = mRpStartTf.localPosition;
-                mPsRootGo1.transform.localRotation = new Quaternion(mRpStartTf.localRotation.eulerAngles.x, 0f, 0f, 0f);
+                mPsRootGo1.transform.localRotation = Quaternion.Euler(mRpStartTf.localRotation.eulerAngles.x, 0f, 0f);
                 mPsRootGo1.transform.localScale = mRpEndTf1.localScale;
             }
             mPsRootGo1.SetActive(true);
@@ -648,13 +647,13 @@ public class UIGame9Player : MonoBehaviour
             if (this.gameObject.transform.localRotation.z > 0)
             {
                 mPsRootGo2.transform.localPosition = mRpStartTf_v.localPosition;
-                mPsRootGo2.transform.localRotation = new Quaternion(mRpStartTf_v.localRotation.eulerAngles.x, 0f, 0f, 0f);
+                mPsRootGo2.transform.localRotation = Quaternion.Euler(mRpStartTf_v.localRotation.eulerAngles.x, 0f, 0f);
                 mPsRootGo2.transform.localScale = mRpEndTf2_v.localScale;
             }
             else
             {
                 mPsRootGo2.transform.localPosition = mRpStartTf.localPosition;
-                mPsRootGo2.transform.localRotation = new Quaternion(mRpStartTf.localRotation.eulerAngles.x, 0f, 0f, 0f);
+                mPsRootGo2.transform.localRotation = Quaternion.Euler(mRpStartTf.localRotation.eulerAngles.x, 0f, 0f);
                 mPsRootGo2.transform.localScale = mRpEndTf2.localScale;
             }
             mPsRootGo2.SetActive(true);

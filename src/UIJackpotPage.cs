@@ -20,8 +20,8 @@ public class UIJackpotPage : MonoBehaviour
 	[SerializeField]
 	private Button mDuominoButton;
 	/// <summary>
-	/// Stays DEFAULT until a game button is clicked; initWinTypeStrs treats DEFAULT like Texas,
-	/// matching OnShow, which queries game "4".
+	/// Stays DEFAULT until a game button is clicked or the page is shown; initWinTypeStrs treats
+	/// DEFAULT like Texas, matching OnShow, which queries game "4".
 	/// </summary>
 	private UIJackpotPage.EnunGame mENCurGame;
 	private Color mBarTextChooseColor = new Color(1f, 1f, 1f, 1f);
@@ -276,11 +276,13 @@ public class UIJackpotPage : MonoBehaviour
 	}
 	/// <summary>
 	/// Called each time the page is shown: resets the view and always requests the Texas list,
-	/// though mENCurGame and the Mark are left as they were.
+	/// setting mENCurGame and the Mark to Texas to match.
 	/// </summary>
 	public void OnShow()
 	{
 		this.initUI();
+		this.ChooseGame(this.mTexasItemButton.gameObject);
+		this.mENCurGame = UIJackpotPage.EnunGame.TEXAS;
 		RenteZo<LobbyManager>.GetInstance().QueryJackpotWinList("4");
 	}
 	private enum EnunGame

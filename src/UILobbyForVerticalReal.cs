@@ -812,7 +812,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
                 }
             }))
             {
-                return false;
+                return true;
             }
         }
         return false;

@@ -66,8 +66,8 @@ public class UILotteryLiveStream : MonoBehaviour
     void OnApplicationFocus(bool focus)
     {
         // Playback restarts on regaining focus because OnApplicationPause stops the player when
-        // the app is paused.
-        if (focus)
+        // the app is paused, unless the user had stopped it (the RawImage is then disabled).
+        if (focus && m_RawImage.enabled)
         {
             m_UMPPlayer.Play();
             m_RawImage.texture = m_WaiteTexture;

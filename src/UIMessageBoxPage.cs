@@ -66,10 +66,10 @@ public class UIMessageBoxPage : MonoBehaviour
         mCallback = _callback;
         mTitleText.text = _title;
         mContentText.text = _content;
+        mCloseButton.gameObject.SetActive(true);
         if (_type == MessageBoxType.enMessageBoxType_OK)
         {
-            // Only the close button's visibility is set in the OK_NO_CLOSE branch, and no branch
-            // turns it back on. Reusing this page after that type keeps it hidden.
+            // The close button is shown by default above and hidden only in the OK_NO_CLOSE branch.
             mOkButton.gameObject.SetActive(false);
             mCancelButton.gameObject.SetActive(false);
             mSingleOkButton.gameObject.SetActive(true);

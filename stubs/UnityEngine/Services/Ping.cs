@@ -41,6 +41,11 @@ namespace UnityEngine
 
         public int time => m_Done ? m_Time : -1;
 
+        // Nothing is held past the answer, so there is nothing to release.
+        public void DestroyPing()
+        {
+        }
+
         // The ICMP echo's round trip, -1 with no reply; throws where ICMP may not be sent.
         static async Task<long> Echo(string address)
         {

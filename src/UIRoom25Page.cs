@@ -669,7 +669,10 @@ public class UIRoom25Page : MonoBehaviour
         // The room list is rebuilt before the remembered sort is reapplied, because
         // ResetSortBtnBackgroundImage sorts mRoomCatchLst in place.
         UpdateRoomTypeBtn(roomListData);
-        ResetSortBtnBackgroundImage();
+        if (mRoomCatchLst != null)
+        {
+            ResetSortBtnBackgroundImage();
+        }
         // Event 18 is dispatched only after the list and sort are in place.
         RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
     }

@@ -310,7 +310,8 @@ public class UIRoomBanderADQPage : MonoBehaviour
                 // the start is greater than the end, nothing is added.
                 for (int n = int.Parse(lRange[0]); n <= int.Parse(lRange[1]); n++)
                 {
-                    lResult.Add(n.ToString());
+                    // Each expanded number gets the same parity prefix and zero padding as SetRoomPlayerCount.
+                    lResult.Add((n % 2 == 0 ? "BA" : "AA") + n.ToString().PadLeft(lRange[0].Length, '0'));
                 }
             }
             else

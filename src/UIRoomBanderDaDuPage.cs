@@ -768,11 +768,11 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
                         '-'
                     });
                     // A part written as "a-b" expands to every id from a to b inclusive. For
-                    // example "5-8" adds rooms 5, 6, 7 and 8. If a is greater than b, nothing is
-                    // added, and a part that is not a number makes int.Parse throw.
+                    // example "5-8" adds rooms AD5, BD6, AD7 and BD8. If a is greater than b, nothing
+                    // is added, and a part that is not a number makes int.Parse throw.
                     for (int id = int.Parse(range[0]); id <= int.Parse(range[1]); id++) {
                         RoomInfo room = new RoomInfo();
-                        room.roomId = id.ToString();
+                        room.roomId = (id % 2 == 0 ? "BD" : "AD") + id.ToString().PadLeft(range[0].Length, '0');
                         mRoomList.Add(room);
                     }
                 } else {
@@ -797,7 +797,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
                             '-'
                         });
                         for (int id = int.Parse(range[0]); id <= int.Parse(range[1]); id++) {
-                            SetRoomMaxMember(id.ToString(), level);
+                            SetRoomMaxMember((id % 2 == 0 ? "BD" : "AD") + id.ToString().PadLeft(range[0].Length, '0'), level);
                         }
                     } else {
                         SetRoomMaxMember(memberParts[j], level);
@@ -821,7 +821,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
                             '-'
                         });
                         for (int id = int.Parse(range[0]); id <= int.Parse(range[1]); id++) {
-                            SetRoomBlinds(id.ToString(), response.body.roomList.blind[blindIndex].small, response.body.roomList.blind[blindIndex].big);
+                            SetRoomBlinds((id % 2 == 0 ? "BD" : "AD") + id.ToString().PadLeft(range[0].Length, '0'), response.body.roomList.blind[blindIndex].small, response.body.roomList.blind[blindIndex].big);
                         }
                     } else {
                         SetRoomBlinds(parts[j], response.body.roomList.blind[blindIndex].small, response.body.roomList.blind[blindIndex].big);
@@ -841,7 +841,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
                             '-'
                         });
                         for (int id = int.Parse(range[0]); id <= int.Parse(range[1]); id++) {
-                            SetRoomMaxStake(id.ToString(), response.body.roomList.minMax[limitIndex].max);
+                            SetRoomMaxStake((id % 2 == 0 ? "BD" : "AD") + id.ToString().PadLeft(range[0].Length, '0'), response.body.roomList.minMax[limitIndex].max);
                         }
                     } else {
                         SetRoomMaxStake(parts[j], response.body.roomList.minMax[limitIndex].max);
@@ -897,10 +897,10 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
             mNowRoomType = response.body.roomType;
             SelectRoomTab(response.body.roomType - 2);
             // A fresh list always starts sorted by players descending. The two scroll views are
-            // then reset to their own start positions, 1 for landscape and 0 for portrait.
+            // then reset to their start positions at the top.
             ApplySortAndFilter(6);
             mTableScroll.verticalNormalizedPosition = 1f;
-            mTableScroll_v.verticalNormalizedPosition = 0f;
+            mTableScroll_v.verticalNormalizedPosition = 1f;
             RenteZo<LoginManager>.GetInstance().SetAllCoin(response.body.allCoin);
             RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
         } else {

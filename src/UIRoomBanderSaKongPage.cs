@@ -399,8 +399,8 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         }
 
         // Empty entries, for example from a trailing comma, are skipped. A range like "3-5" adds
-        // rooms "3", "4" and "5". Both ends are inclusive and parsed as int, so a non-numeric end
-        // throws.
+        // rooms "AS3", "BS4" and "AS5", zero-padded to the width of the range start. Both ends are
+        // inclusive and parsed as int, so a non-numeric end throws.
         string[] tRoomIDArray = aData.body.roomList.roomId.Split(new char[] {','});
         // This is a fresh list each time, so values from the previous reply never carry over.
         // Fields not supplied stay 0.
@@ -418,7 +418,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
                 for (int tCount = int.Parse(tStrArray[0]); tCount <= int.Parse(tStrArray[1]); tCount++)
                 {
                     var tRoomInfoObj = new RoomInfoStruct();
-                    tRoomInfoObj.roomId = ((int) tCount).ToString();
+                    tRoomInfoObj.roomId = (tCount % 2 == 0 ? "BS" : "AS") + tCount.ToString().PadLeft(tStrArray[0].Length, '0');
                     mRoomList.Add(tRoomInfoObj);
                 }
             }
@@ -446,7 +446,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
                     string[] tInnnerStrArray = tStrArray[tInnerCount].Split(new char[] {'-'});
                     for (int tInnerStrCount = int.Parse(tInnnerStrArray[0]); tInnerStrCount <= int.Parse(tInnnerStrArray[1]); tInnerStrCount++)
                     {
-                        SetRoomMaxHuman(tInnerStrCount.ToString(), tCount);
+                        SetRoomMaxHuman((tInnerStrCount % 2 == 0 ? "BS" : "AS") + tInnerStrCount.ToString().PadLeft(tInnnerStrArray[0].Length, '0'), tCount);
                     }
                 }
                 else
@@ -475,7 +475,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
                     string[] tStrArray = tRoomIDArray[tRoomCount].Split(new char[] {'-'});
                     for (int tStrCount = int.Parse(tStrArray[0]); tStrCount <= int.Parse(tStrArray[1]); tStrCount++)
                     {
-                        SetRoomBlind(tStrCount.ToString(), aData.body.roomList.blind[tCount].small, aData.body.roomList.blind[tCount].big);
+                        SetRoomBlind((tStrCount % 2 == 0 ? "BS" : "AS") + tStrCount.ToString().PadLeft(tStrArray[0].Length, '0'), aData.body.roomList.blind[tCount].small, aData.body.roomList.blind[tCount].big);
                     }
                 }
                 else
@@ -501,7 +501,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
                     string[] tStrArray = tRoomIDArray[tRoomCount].Split(new char[] {'-'});
                     for (int tStrCount = int.Parse(tStrArray[0]); tStrCount <= int.Parse(tStrArray[1]); tStrCount++)
                     {
-                        SetRoombackMinMaxCoin(tStrCount.ToString(), aData.body.roomList.minMax[tCount].max);
+                        SetRoombackMinMaxCoin((tStrCount % 2 == 0 ? "BS" : "AS") + tStrCount.ToString().PadLeft(tStrArray[0].Length, '0'), aData.body.roomList.minMax[tCount].max);
                     }
                 }
                 else

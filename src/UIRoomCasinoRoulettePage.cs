@@ -284,6 +284,14 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         mCashierBtnV .onClick.RemoveAllListeners();
         mTransformBtn.onClick.RemoveAllListeners();
         mTransformBtnV.onClick.RemoveAllListeners();
+        mTable1Btn   .onClick.RemoveListener(OnClickTable1Btn);
+        mTable1BtnV  .onClick.RemoveListener(OnClickTable1BtnV);
+        mTable2Btn   .onClick.RemoveListener(OnClickTable2Btn);
+        mTable2BtnV  .onClick.RemoveListener(OnClickTable2BtnV);
+        mTable3Btn   .onClick.RemoveListener(OnClickTable3Btn);
+        mTable3BtnV  .onClick.RemoveListener(OnClickTable3BtnV);
+        mTable4Btn   .onClick.RemoveListener(OnClickTable4Btn);
+        mTable4BtnV  .onClick.RemoveListener(OnClickTable4BtnV);
 
         // The grouped data is dropped here, so the next visit builds it again from a new reply.
         if(RoomItemDataDic != null)

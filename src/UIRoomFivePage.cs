@@ -483,6 +483,7 @@ public class UIRoomFivePage : MonoBehaviour
 		for (int i = 0; i < kec.roomTypeList.Length; i++)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(multipPerfb, multipParent);
+			gameObject.name = kec.roomTypeList[i] + "X";
 			gameObject.SetActive(true);
 			gameObject.transform.Find("Text").GetComponent<Text>().text = kec.roomTypeList[i] + "X";
 			mRoomRatioButton[i] = gameObject.GetComponent<Button>();
@@ -504,7 +505,7 @@ public class UIRoomFivePage : MonoBehaviour
 				if (kec.jackpotRoomType[i].jackpotList.Length == 0)
 				{
 					Debug.LogError("The " + kec.jackpotRoomType[i].roomType + " room is 0");
-					UnityEngine.Object.DestroyObject(multipParent.Find(kec.jackpotRoomType[i].roomType + "X").gameObject);
+					UnityEngine.Object.DestroyObject(System.Array.Find(mRoomRatioButton, b => b.name == kec.jackpotRoomType[i].roomType + "X").gameObject);
 				}
 				else
 				{
@@ -573,6 +574,7 @@ public class UIRoomFivePage : MonoBehaviour
 		for (int i = 0; i < kec.roomTypeList.Length; i++)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(multipPerfbS, multipParentS);
+			gameObject.name = kec.roomTypeList[i] + "X";
 			gameObject.SetActive(true);
 			gameObject.transform.Find("Text").GetComponent<Text>().text = kec.roomTypeList[i] + "X";
 			mRoomRatioButtonS[i] = gameObject.GetComponent<Button>();
@@ -592,7 +594,7 @@ public class UIRoomFivePage : MonoBehaviour
 				if (kec.jackpotRoomType[i].jackpotList.Length == 0)
 				{
 					Debug.LogError("The " + kec.jackpotRoomType[i].roomType + " room is 0");
-					UnityEngine.Object.DestroyObject(multipParentS.Find(kec.jackpotRoomType[i].roomType + "X").gameObject);
+					UnityEngine.Object.DestroyObject(System.Array.Find(mRoomRatioButtonS, b => b.name == kec.jackpotRoomType[i].roomType + "X").gameObject);
 				}
 				else
 				{

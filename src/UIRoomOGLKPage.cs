@@ -53,6 +53,8 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
     /// </summary>
     private long CurTable24MinBlind = -1L, CurTable24MaxBlind = -1L;
     private int CurTable24AllPlayerCount = 0;
+    // Set when the page is disabled after Start has run, so enabling it again reruns Start.
+    private bool mNeedsRestart = false;
 
     // ============================================================
     // 生命週期
@@ -88,8 +90,18 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
         LobbyManager.GetInstance().RequestRoomList(GameID, -10);
     }
 
+    void OnEnable()
+    {
+        if (mNeedsRestart)
+        {
+            mNeedsRestart = false;
+            Start();
+        }
+    }
+
     void OnDisable()
     {
+        mNeedsRestart = true;
         mTable1Btn.onClick.RemoveAllListeners();
         mTable1BtnV.onClick.RemoveAllListeners();
         mTable2Btn.onClick.RemoveAllListeners();

@@ -1282,12 +1282,12 @@ public class UIRoomPage : MonoBehaviour
     }
 
     /// <summary>
-    /// roomType here is a tab index, and the server type is roomType + 2. Values greater than the
-    /// tab count are ignored.
+    /// roomType here is a tab index, and the server type is roomType + 2. Values equal to or
+    /// greater than the tab count are ignored.
     /// </summary>
     void SelectRoom(string nGameId, int roomType)
     {
-        if (roomType > mRoomTapArray.Length)
+        if (roomType >= mRoomTapArray.Length)
         {
             return;
         }

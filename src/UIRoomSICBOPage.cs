@@ -168,6 +168,29 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         RenteZo<LobbyManager>.GetInstance().RequestRoomList(GameID, -10);
     }
 
+    private void OnEnable()
+    {
+        // Start does the first setup; later enables restore what OnDisable removed.
+        if (GameID == "")
+        {
+            return;
+        }
+
+        mTable1Btn.onClick.AddListener(onTable1BtnClicked);
+        mTable1BtnV.onClick.AddListener(onTable1BtnClicked);
+        mTable2Btn.onClick.AddListener(onTable2BtnClicked);
+        mTable2BtnV.onClick.AddListener(onTable2BtnClicked);
+        mTable3Btn.onClick.AddListener(onTable3BtnClicked);
+        mTable3BtnV.onClick.AddListener(onTable3BtnClicked);
+        mTable4Btn.onClick.AddListener(onTable4BtnClicked);
+        mTable4BtnV.onClick.AddListener(onTable4BtnClicked);
+        mTableBtn.onClick.AddListener(onTableBtnClick);
+        mTableBtnV.onClick.AddListener(onTableBtnClick);
+
+        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
+        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
+    }
+
     private void OnDisable()
     {
         mTable1Btn.onClick.RemoveAllListeners();

@@ -514,6 +514,7 @@ public class UIRoomSevenPage : MonoBehaviour
         // Matches room ids by their trailing digits, so "7" matches 7, 17 and 107. An empty filter
         // keeps every room.
         mRoomCatchLst = mRoomAllLst.Where(room => room.roomId.ToString().EndsWith(filter)).ToList();
+        UpdateSortIcon();
         mTableRootObj.GetComponent<RectTransform>().sizeDelta = new Vector2(mTableItemObj.GetComponent<RectTransform>().sizeDelta.x,
             mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * mRoomCatchLst.Count);
         // All rows are hidden first. ReflashRooms then sees every pool item as free and places it

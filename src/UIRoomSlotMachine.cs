@@ -595,7 +595,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             RefreshGameView();
         }
         // This resets the retry timer set in Update to the longer response interval.
-        _nextRequreTime = Time.realtimeSinceStartup + _requreGameListClipTime;
+        _nextRequreTime = Time.time + _requreGameListClipTime;
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ public class UISpriteAutoLength : MonoBehaviour
             if (this.transform.parent.GetComponent<Canvas>())
             {
             }
-            this.transform.localScale = new Vector3(this.transform.localScale.x, (Screen.height / Screen.width) * this.transform.localScale.x, this.transform.localScale.z);
+            this.transform.localScale = new Vector3(this.transform.localScale.x, ((float)Screen.height / Screen.width) * this.transform.localScale.x, this.transform.localScale.z);
       }
 
       void ResetScale()

@@ -300,9 +300,8 @@ public class UITakeCoinPage : MonoBehaviour
 			this.mMaxMoney = ((money >= maxMoney) ? maxMoney : money);
 		}
 		// The step is taken from the table maximum, not the effective one. For example, max 10000
-		// gives a step of 50. A max under 200 gives a step of 0, and the scrollbar division then
-		// fails.
-		this.mStepMinMoney = maxMoney / 200L;
+		// gives a step of 50. A max under 200 gives the smallest step of 1.
+		this.mStepMinMoney = Math.Max(1L, maxMoney / 200L);
 		this.mMinMaxText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + mp.bds(minMoney) + "/" + mp.bds(maxMoney);
 		// The start value is the balance capped at the table max and raised to the table min. It
 		// is not clamped to mMaxMoney or mMinMoney.

@@ -342,74 +342,85 @@ public class VideoPlayerProxy
         // the copied set attached. Listeners belonging to player objects on this proxy are kept.
         RemoveAllEvents();
 
-        // Each event field of the other proxy is read without a null check, so the other proxy
-        // needs at least one listener on every event for this call to succeed.
+        // Events of the other proxy that have no listener are skipped.
+        if (other._openingEvent != null)
         foreach (Action handler in other._openingEvent.GetInvocationList())
         {
             if (!IsPlayerObject(handler.Target))
                 OpeningEvent += handler;
         }
 
+        if (other._bufferingEvent != null)
         foreach (Action<float> handler in other._bufferingEvent.GetInvocationList())
         {
             if (!IsPlayerObject(handler.Target))
                 BufferingEvent += handler;
         }
 
+        if (other._imageReadyEvent != null)
         foreach (Action<Texture2D> handler in other._imageReadyEvent.GetInvocationList())
         {
             if (!IsPlayerObject(handler.Target))
                 ImageReadyEvent += handler;
         }
 
+        if (other._preparedEvent != null)
         foreach (Action<int, int> handler in other._preparedEvent.GetInvocationList())
         {
             if (!IsPlayerObject(handler.Target))
                 PreparedEvent += handler;
         }
 
+        if (other._playingEvent != null)
         foreach (Action handler in other._playingEvent.GetInvocationList())
         {
             if (!IsPlayerObject(handler.Target))
                 PlayingEvent += handler;
         }
 
+        if (other._pausedEvent != null)
         foreach (Action handler in other._pausedEvent.GetInvocationList())
         {
             if (!IsPlayerObject(handler.Target))
                 PausedEvent += handler;
         }
 
+        if (other._stoppedEvent != null)
         foreach (Action handler in other._stoppedEvent.GetInvocationList())
         {
             if (!IsPlayerObject(handler.Target))
                 StoppedEvent += handler;
         }
 
+        if (other._endReachedEvent != null)
         foreach (Action handler in other._endReachedEvent.GetInvocationList())
         {
             if (!IsPlayerObject(handler.Target))
                 EndReachedEvent += handler;
         }
 
+        if (other._encounteredErrorEvent != null)
         foreach (Action handler in other._encounteredErrorEvent.GetInvocationList())
         {
             if (!IsPlayerObject(handler.Target))
                 EncounteredErrorEvent += handler;
         }
 
+        if (other._timeChangedEvent != null)
         foreach (Action<long> handler in other._timeChangedEvent.GetInvocationList())
         {
             if (!IsPlayerObject(handler.Target))
                 TimeChangedEvent += handler;
         }
 
+        if (other._positionChangedEvent != null)
         foreach (Action<float> handler in other._positionChangedEvent.GetInvocationList())
         {
             if (!IsPlayerObject(handler.Target))
                 PositionChangedEvent += handler;
         }
 
+        if (other._snapshotTakenEvent != null)
         foreach (Action<string> handler in other._snapshotTakenEvent.GetInvocationList())
         {
             if (!IsPlayerObject(handler.Target))

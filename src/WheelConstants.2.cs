@@ -6,10 +6,10 @@ internal static partial class WheelConstants
 {
     internal static DG.Tweening.Tweener CountToChangeTextOfFreeGameTotalWin(UnityEngine.UI.Text obj, long start, long end)
     {
-        // Counts from start to end as a float. Doubles above 2^24 lose precision, so a large long
-        // value can show a slightly different number partway through the count.
+        // Counts progress from 0 to 1 as a float and maps it onto the range from start to end in
+        // double precision, so the last value shown is exactly end.
         var tweener = DG.Tweening.DOTween.To(v=> {
-            long num = (long)Mathf.Floor(v);
+            long num = start + (long)System.Math.Floor((end - start) * (double)v);
 
             obj.text = mp.bds(num);
 
@@ -30,7 +30,7 @@ internal static partial class WheelConstants
             {
                 UnityEngine.Debug.LogError("Can't find free game total win text parent. " + e.Message);
             }
-        }, start, end, BIG_WIN_DURATION);
+        }, 0f, 1f, BIG_WIN_DURATION);
         return tweener;
     }
 
@@ -83,11 +83,11 @@ internal static partial class WheelConstants
     internal static DG.Tweening.Tweener CountToChangeText(this UnityEngine.UI.Text obj, long start, long end, bool isSkip = false)
     {
         var tweener = DG.Tweening.DOTween.To(v => {
-            long num = (long)Mathf.Floor(v);
+            long num = start + (long)System.Math.Floor((end - start) * (double)v);
             
             obj.text = mp.bds(num);
 
-        }, start, end, isSkip ? USE_CHIP_TO_BUY_DURATION : USER_TOUCH_RESET_TIMESCALE_INTERVAL);
+        }, 0f, 1f, isSkip ? USE_CHIP_TO_BUY_DURATION : USER_TOUCH_RESET_TIMESCALE_INTERVAL);
         return tweener;
     }
 

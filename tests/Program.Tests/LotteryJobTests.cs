@@ -153,5 +153,57 @@ namespace Program.Tests
             Assert.DoesNotContain("LotteryPage/", ClientRun.Screen());
             Assert.Contains("GameList/40  Clickable", ClientRun.Screen());
         }
+        /// <summary>
+        /// A pick changed on the slip pages counts as changed: on KOMBINASI, the first digit's pick
+        /// turned from big to small goes on the slip as small, beside the second digit's big; on SHIO,
+        /// a sign taken back to the empty choice leaves Add slip off and the odds hidden.
+        /// </summary>
+        [Fact]
+        public void AChangedPickIsTheOneBet()
+        {
+            PlayerPrefs.SetInt("Screen", 1);
+            ClientRun.Login("lottery3");
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("GameList/40");
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("GameList/40");
+            Assert.True(ClientRun.WaitFor("LotteryPage/countryBtnS[1]/Image/TextTotal  Text \"PERIODE", 10), ClientRun.Screen());
+            ClientRun.Click("LotteryPage/setting");
+            ClientRun.Click("LotteryPage/countryBtnS[1]");
+            Assert.True(ClientRun.WaitFor("UIGame40Root/gamePageS/GameM/TitleData/TextPool  Text \"INDOLOTERE 11.30\"", 15), ClientRun.Screen());
+
+            // KOMBINASI (room type 13): AS big, KOP big, then AS small; a stake of 1 and Add slip.
+            ClientRun.Click("UIGame40Root/smallGamePageS/13");
+            PlayerLoop.RunFor(1);
+            string page = "UIGame40Root/gameMiddleS/13(Clone)/";
+            foreach (string pick in new[] { "0/Dropdown List/Item 0", "1/Dropdown List/Item 0", "0/Dropdown List/Item 1" })
+            {
+                ClientRun.Click(page + "typeObj/" + pick.Substring(0, 1));
+                ClientRun.Click(page + "typeObj/" + pick);
+            }
+            ClientRun.Click(page + "ButtonBet");
+            ClientRun.Click("UIGame40Root/keysObjS/numItems/1");
+            ClientRun.Click("UIGame40Root/keysObjS/AddSlip");
+            PlayerLoop.RunFor(1);
+            Assert.Contains(page + "objList/0/itemNum/1/TextNum  Text \"EN KEY_GAMETYPE_Small\"", ClientRun.Screen());
+            Assert.Contains(page + "objList/0/itemNum/3/TextNum  Text \"EN KEY_GAMETYPE_Big\"", ClientRun.Screen());
+
+            // SHIO (room type 7): a sign and a stake turn Add slip on; the empty choice (option 0) turns it off.
+            ClientRun.Click("UIGame40Root/btnBackS");
+            ClientRun.Click("UIGame40Root/smallGamePageS/7");
+            PlayerLoop.RunFor(1);
+            page = "UIGame40Root/gameMiddleS/7(Clone)/";
+            ClientRun.Click(page + "type");
+            ClientRun.Click(page + "type/Dropdown List/Item 1");
+            PlayerLoop.RunFor(1);
+            ClientRun.Click(page + "ButtonBet");
+            ClientRun.Click("UIGame40Root/keysObjS/numItems/1");
+            Assert.Contains("UIGame40Root/keysObjS/AddSlip  Button", ClientRun.Screen());
+            ClientRun.Click(page + "type");
+            ClientRun.Click(page + "type/Dropdown List/Item 0");
+            PlayerLoop.RunFor(1);
+            Assert.DoesNotContain("UIGame40Root/keysObjS/AddSlip  Button", ClientRun.Screen());
+            Assert.DoesNotContain(page + "odds[0]", ClientRun.Screen());
+        }
     }
 }

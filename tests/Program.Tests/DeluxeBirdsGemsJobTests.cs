@@ -183,5 +183,19 @@ namespace Program.Tests
             }
             Assert.Fail("no winning spin in " + Spins);
         }
+
+        /// <summary>
+        /// Lormelix Gems' stake buttons show the room's four stakes (1, 2, 5, 10): minus at the
+        /// lowest goes round to the highest shown, and plus there back to the lowest.
+        /// </summary>
+        [Fact]
+        public void LormelixGemsStakeGoesRoundTheShownStakes()
+        {
+            Enter("gems3", "25", "Game25Page/101[1]/mJoinButton", "SVEnd/myMoneyS");
+            ClientRun.Click("SVEnd/btnMinusS");
+            Assert.Contains("SVEnd/totalBetS  Text \"10\"", ClientRun.Screen());
+            ClientRun.Click("SVEnd/btnPlusgS");
+            Assert.Contains("SVEnd/totalBetS  Text \"1\"", ClientRun.Screen());
+        }
     }
 }

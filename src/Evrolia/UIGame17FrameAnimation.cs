@@ -499,7 +499,7 @@ namespace Evrolia
             }
             if (_rechargeCoinMoveTw != null)
             {
-                DOTween.Kill(_rechargeCoinMoveTw);
+                _rechargeCoinMoveTw.Kill();
             }
             if (_rechargeIngostTw != null)
             {
@@ -665,7 +665,7 @@ namespace Evrolia
             }
             if (_rechargeCoinMoveTw != null)
             {
-                DOTween.Kill(_rechargeCoinMoveTw);
+                _rechargeCoinMoveTw.Kill();
                 _rechargeCoinMoveTw = null;
             }
             if (_redEnvelopeMoveTw != null)

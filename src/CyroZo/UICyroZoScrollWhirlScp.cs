@@ -1621,12 +1621,12 @@ namespace CyroZo {
         {
             float fDiffTime = fRollTime - fItemDelayTime;
             float fLeftTime = 0f;
-            // A reel whose stagger has already passed gets only what remains of one delay slot.
+            // A reel whose stagger has already passed gets what remains of the whole spin.
             // Otherwise it plays the full spin. For example, if 1.2 s have passed and the delay is
-            // 0.5 s, the reel gets 0.4 - 0.7, clamped to 0 s, and stops at once.
+            // 0.5 s, the reel gets 6 - 0.7 = 5.3 s.
             if (fDiffTime > 0f)
             {
-                fLeftTime = Mathf.Clamp(_eachDelayTime - fDiffTime, 0f, _eachDelayTime);
+                fLeftTime = Mathf.Clamp(_eachWhirlTime - fDiffTime, 0f, _eachWhirlTime);
             }
             else
             {

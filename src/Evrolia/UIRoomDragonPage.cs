@@ -1669,7 +1669,7 @@ namespace Evrolia
             }
             if (_roomTypeButtonsV != null)
             {
-                for (int i = _roomTypeButtonsV.Length - 1; i >= 0; i--)
+                for (int i = _roomTypeButtonsV.Length - 1; i >= 0 && _roomTypeButtonsV[i] != null; i--)
                 {
                     _roomTypeButtonsV[i].onClick.RemoveAllListeners();
                 }

@@ -251,7 +251,7 @@ namespace CyroZo
             {
                 for (int i = 0; i < _roomTypeButtonsV.Length; i++)
                 {
-                    SetTabButtonStyle(_roomTypeButtonsV[i], _roomTypeButtonsV[i].name.Equals(_iRoomTypeIndex.ToString()));
+                    SetTabButtonStyle(_roomTypeButtonsV[i], _roomTypeButtonsV[i] != null && _roomTypeButtonsV[i].name.Equals(_iRoomTypeIndex.ToString()));
                 }
             }
             if (_jackpotButtons != null)
@@ -265,7 +265,7 @@ namespace CyroZo
             {
                 for (int i = 0; i < _jackpotButtonsV.Length && _jackpotButtons[i] != null; i++)
                 {
-                    SetTabButtonStyle(_jackpotButtonsV[i], _jackpotButtonsV[i].name.Equals(_iJackpotIndex.ToString()));
+                    SetTabButtonStyle(_jackpotButtonsV[i], _jackpotButtonsV[i] != null && _jackpotButtonsV[i].name.Equals(_iJackpotIndex.ToString()));
                 }
             }
         }
@@ -774,7 +774,7 @@ namespace CyroZo
             }
             if (_roomTypeButtonsV != null)
             {
-                for (int i = _roomTypeButtonsV.Length - 1; i >= 0; i--)
+                for (int i = _roomTypeButtonsV.Length - 1; i >= 0 && _roomTypeButtonsV[i] != null; i--)
                 {
                     _roomTypeButtonsV[i].onClick.RemoveAllListeners();
                 }
@@ -970,9 +970,12 @@ namespace CyroZo
                             ClickBtn_Filter_RoomType(infos[_value]);
                         });
                     }
-                    v = _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta;
-                    v.x = fVerticalButtonWidth;
-                    _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta = v;
+                    if (_roomTypeButtonsV[i] != null)
+                    {
+                        v = _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta;
+                        v.x = fVerticalButtonWidth;
+                        _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta = v;
+                    }
                 }
             }
         }
@@ -1285,9 +1288,12 @@ namespace CyroZo
                             ClickBtn_Sort_Jackpot(infos[_value]);
                         });
                     }
-                    v = _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta;
-                    v.x = fVerticalButtonWidth;
-                    _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta = v;
+                    if (_jackpotButtonsV[i] != null)
+                    {
+                        v = _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta;
+                        v.x = fVerticalButtonWidth;
+                        _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta = v;
+                    }
                 }
             }
         }

@@ -353,7 +353,10 @@ namespace CyroZo
             // The sort must happen before the refill so the items show the sorted order.
             SortByStatus();
             Scroll_AdjustItemPosition(m_ScrollRect.normalizedPosition);
-            ScrollV_AdjustItemPosition(m_ScrollRectV.normalizedPosition);
+            if (m_ScrollRectV != null)
+            {
+                ScrollV_AdjustItemPosition(m_ScrollRectV.normalizedPosition);
+            }
         }
 
         /// <summary>

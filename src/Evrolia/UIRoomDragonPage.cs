@@ -611,16 +611,13 @@ namespace Evrolia
         
         
         /// <summary>
-        /// Sorts only when the requested order has changed. Callers that change _willSortStatus
-        /// rely on the next _RefreshRoomList to trigger this.
+        /// Applies the requested order each time, so a new or filtered list is sorted as well.
+        /// Callers that change _willSortStatus rely on the next _RefreshRoomList to trigger this.
         /// </summary>
         private void _ApplyWillSortStatus()
         {
-            if (_curSortStatus != _willSortStatus)
-            {
-                _curSortStatus = _willSortStatus;
-                _SortRoomInfoLstByType(_curSortStatus);
-            }
+            _curSortStatus = _willSortStatus;
+            _SortRoomInfoLstByType(_curSortStatus);
         }
 
         /// <summary>

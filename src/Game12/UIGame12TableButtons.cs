@@ -290,7 +290,7 @@ namespace Game12
                 {
                     //計算前一個的BTN位置
                     TWeenBetButton(mBetChipsButtonsK[CurJumpedChipsBtnIndex].gameObject, 0);
-                    TWeenBetButton(mBetChipsButtonsTextK[CurJumpedChipsBtnIndex].gameObject, 0);
+                    TWeenBetButton(mBetChipsButtonsTextK[CurJumpedChipsBtnIndex].transform.parent.gameObject, 0);
                     // The previously selected button and its label are raised again, and the
                     // current index is restored to that button.
                     TWeenBetButton(mBetChipsButtonsK[PreJumpedChipsBtnIndex].gameObject, BetJumpY);

@@ -97,7 +97,8 @@ namespace Game13
         public void ChangeStatusTar(enPositionType status)
         {
             // Sets the state and applies the template at once with no animation; running tweens
-            // are not killed and can still move the element afterwards.
+            // are completed and killed first.
+            DestoryTween();
             CurSceneStaus = status;
             // Index 0 is the landscape (H) slot and 1 the portrait slot of hengShuTf and
             // hengShuImg; any state other than H uses slot 1, so both arrays need at least two

@@ -55,6 +55,11 @@ namespace Program.Tests
             Assert.Contains(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(97500) + "\"", ClientRun.Screen());
             int round = int.Parse(Regex.Match(ClientRun.Screen(), "mPeriodeTextV  Text \"401-(\\d+)\"").Groups[1].Value);
 
+            // While the dice are dealt the countdown's background keeps the dealing colour, also past the countdown's end.
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mDaojishiStopTextV  Text \"EN KEY_OBSATO_TIME_DEALING\"", 15), ClientRun.Screen());
+            PlayerLoop.RunFor(1.5f);
+            Assert.Equal(new Color(0x06 / 255f, 0xb9 / 255f, 0xbf / 255f), GameObject.Find("mDaojishiVerticalBKGImg").GetComponent<Image>().color);
+
             Assert.True(ClientRun.WaitFor(Table + "mResultScp/m_MidWinValueText  Text \"", 20), ClientRun.Screen());
             // The dice show as their face pictures, Die1 to Die6.
             int[] dice = Enumerable.Range(0, 3)

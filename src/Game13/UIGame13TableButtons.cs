@@ -150,7 +150,7 @@ namespace Game13
                         this.mInputChips.ResetInput();
                         this.mInputChips.gameObject.SetActive(true);
                     }
-                    else
+                    else if (nIndex < this.OneChips.Length)
                     {
                         UIGame13Root.GetInstance().SetInitChips(this.OneChips[nIndex]);
                     }
@@ -734,7 +734,7 @@ namespace Game13
                 // The chip value is read from OneChips when the click happens, so a table replaced
                 // later by Init is still honoured.
                 this.mBetChipsButtonsK[index].onClick.AddListener(delegate {
-                    this.addBetBtnClickEvent(true, this.mBetChipsButtonsK[index], this.OneChips[index], index);
+                    this.addBetBtnClickEvent(true, this.mBetChipsButtonsK[index], index < this.OneChips.Length ? this.OneChips[index] : -1, index);
                 });
             }
             this.mConfirmButtonH.onClick.AddListener(new UnityAction(this.OnClickBetConfirmBtn));

@@ -425,6 +425,10 @@ namespace Game19
                     m_ChipsRoot.SetActive(false);
                 }
             }
+            if (m_ChipsRootV != null)
+            {
+                m_ChipsRootV.SetActive(visible);
+            }
         }
         internal void SetPlayerInfo(string icon, long chips, string playerName)
         {

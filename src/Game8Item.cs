@@ -705,6 +705,7 @@ public class Game8Item : MonoBehaviour
     #region 重置游戏
     public void InitGame()
     {
+        StopCoroutine("LoopFlash");
         // Assumes numsBtn holds no more entries than numBet, which has three.
         for (int i = 0; i < numsBtn.Length; ++i)
         {

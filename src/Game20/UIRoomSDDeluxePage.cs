@@ -1351,7 +1351,7 @@ namespace Game20
             }
             if (_roomTypeButtonsV != null)
             {
-                for (int i = _roomTypeButtonsV.Length - 1; i >= 0; i--)
+                for (int i = _roomTypeButtonsV.Length - 1; i >= 0 && _roomTypeButtonsV[i] != null; i--)
                 {
                     _roomTypeButtonsV[i].onClick.RemoveAllListeners();
                 }

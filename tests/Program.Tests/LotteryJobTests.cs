@@ -118,6 +118,13 @@ namespace Program.Tests
                 ClientRun.Click("UIGame40Root/gameMiddleS/14(Clone)/objItem/0/toogleType[" + (next[0] > '4' ? 2 : 3) + "]");
                 ClientRun.Click("UIGame40Root/keysObjS/numItems/1");
                 Assert.Contains("GameObjectPay/TextPayOut  Text \"" + mp.bds(2920) + "\"", ClientRun.Screen());
+                // A second tap on the picked type clears the pick: the stake typed again pays out only its cost.
+                string type = "UIGame40Root/gameMiddleS/14(Clone)/objItem/0/toogleType[" + (next[0] > '4' ? 2 : 3) + "]";
+                ClientRun.Click(type);
+                ClientRun.Click("UIGame40Root/keysObjS/delete");
+                ClientRun.Click("UIGame40Root/keysObjS/numItems/1");
+                Assert.Contains("GameObjectPay/TextPayOut  Text \"" + mp.bds(970) + "\"", ClientRun.Screen());
+                ClientRun.Click(type);
                 LotteryHandlers.DrawRandom = new System.Random(seed);
                 ClientRun.Click("UIGame40Root/keysObjS/confirm");
                 Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(176340 - 970) + "\"", 10), ClientRun.Screen());

@@ -487,7 +487,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 					for(j = int.Parse(begendId[0]); j <= int.Parse(begendId[1]); j ++)
 					{
 						FixRoomInfo model = new FixRoomInfo();
-						model.roomId = j.ToString();
+						model.roomId = (j % 2 == 0 ? "BQ" : "AQ") + j.ToString().PadLeft(begendId[0].Length, '0');
 						mRoomList.Add(model);							
 					}
 				} else {
@@ -510,7 +510,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 						string[] begendId = maxMebIds[j].Split('-');
 						for(k = int.Parse(begendId[0]); k <= int.Parse(begendId[1]); k ++)
 						{
-							UpdateMaxMember(k.ToString(),i);				
+							UpdateMaxMember((k % 2 == 0 ? "BQ" : "AQ") + k.ToString().PadLeft(begendId[0].Length, '0'),i);				
 						}
 					} else {
 						UpdateMaxMember(maxMebIds[j],i);
@@ -534,7 +534,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 						
 						for(k = int.Parse(begendId[0]); k <= int.Parse(begendId[1]); k ++)
 						{
-							UpdateMinMax(k.ToString(),info.body.roomList.blind[i].small,info.body.roomList.blind[i].big);				
+							UpdateMinMax((k % 2 == 0 ? "BQ" : "AQ") + k.ToString().PadLeft(begendId[0].Length, '0'),info.body.roomList.blind[i].small,info.body.roomList.blind[i].big);				
 						}
 					} else {
 						UpdateMinMax(ids[j],info.body.roomList.blind[i].small,info.body.roomList.blind[i].big);
@@ -555,7 +555,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 
 						for(k = int.Parse(begendId[0]); k <= int.Parse(begendId[1]); k ++)
 						{
-							UpdateMaxCoin(k.ToString(),info.body.roomList.minMax[i].max);				
+							UpdateMaxCoin((k % 2 == 0 ? "BQ" : "AQ") + k.ToString().PadLeft(begendId[0].Length, '0'),info.body.roomList.minMax[i].max);				
 						}
 					} else {
 						UpdateMaxCoin(ids[j],info.body.roomList.minMax[i].max);

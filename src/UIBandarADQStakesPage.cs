@@ -236,6 +236,17 @@ public class UIBandarADQStakesPage : MonoBehaviour
         mCloseBtn_v.onClick.RemoveListener(ClickCloseButton);
         mClear_v.onClick.RemoveListener(ClickMaxButton);
         mConfirm_v.onClick.RemoveListener(ClickConfirmButton);
+
+        mScrollbar.onValueChanged.RemoveListener(OnScrollbarChange);
+        mAddBtn.onClick.RemoveListener(HandleAddEvent);
+        mSubBtn.onClick.RemoveListener(HandleSubEvent);
+        mScrollbar_v.onValueChanged.RemoveListener(OnScrollbarChange);
+        mAddBtn_v.onClick.RemoveListener(HandleAddEvent);
+        mSubBtn_v.onClick.RemoveListener(HandleSubEvent);
+    }
+    private void OnDisable()
+    {
+        removeButtonEvents();
     }
     void ClickCloseButton()
     {

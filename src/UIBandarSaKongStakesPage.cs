@@ -445,6 +445,13 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         mCloseBtn_v.onClick.RemoveListener(OnCloseBtnClickEvent);
         mClear_v.onClick.RemoveListener(ClearBtnClickEvent);
         mConfirm_v.onClick.RemoveListener(OnConfirmBtnClickEvent);
+
+        mScrollbar.onValueChanged.RemoveListener(ScrollbarValueChanged);
+        mAddBtn.onClick.RemoveListener(HandleAddEvent);
+        mSubBtn.onClick.RemoveListener(HandleSubEvent);
+        mScrollbar_v.onValueChanged.RemoveListener(ScrollbarValueChanged);
+        mAddBtn_v.onClick.RemoveListener(HandleAddEvent);
+        mSubBtn_v.onClick.RemoveListener(HandleSubEvent);
     }
 
     void HandleAddEvent() {
@@ -488,6 +495,10 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
 
     private void OnEnable() {
         RegClick();
+    }
+
+    private void OnDisable() {
+        OnClose();
     }
 
     private void Update() {

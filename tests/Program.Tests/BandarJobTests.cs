@@ -70,6 +70,44 @@ namespace Program.Tests
             Assert.Equal(5, server::GameServer.RoomHandlers.RoomOf(server::GameServer.Accounts.Find(login)).Chairs.Length);
         }
 
+        /// <summary>
+        /// Seated with less than the table's most, the player steps the stake up (the add button,
+        /// its whole range of 200 steps): it stops at the chips. A room of its own keeps the seat
+        /// it leaves from the round tests' tables.
+        /// </summary>
+        [Theory]
+        [InlineData("9", "BandarQRoomPage/AQ0203", "UIGame9Root/tab9", "BandarQBuy", "BandarQStakes")]
+        [InlineData("10", "BandarADuQRoomPage/AA0203", "UIGame10Root/tab9", "BandarADuQBuy", "BandarADuQStakes")]
+        public void TheStakeStepsUpToTheChipsAtMost(string gameId, string room, string seats, string buyPage, string stakesPage)
+        {
+            OpenRoomPage("bandarstep" + gameId, gameId, room);
+            ClientRun.Click("DyUIRoot/" + room + "[0]/mPlayItemButton");
+            Assert.True(ClientRun.WaitFor(seats + "/0/playerName", 10), ClientRun.Screen());
+            int seat = 0;
+            while (!ClientRun.Screen().Contains(seats + "/" + seat + "/playerName  Text \"\""))
+            {
+                seat++;
+            }
+            ClientRun.Click(seats + "/" + seat + "/imgSit");
+            Assert.True(ClientRun.WaitFor(buyPage + "/mBuyBtn  Button", 10), ClientRun.Screen());
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("DyUIRoot/" + buyPage + "/mShowInputBtn");
+            foreach (char digit in "10000")
+            {
+                ClientRun.Click("DyUIRoot/" + buyPage + "/mInputNumPage/mNumberButton/" + digit);
+            }
+            ClientRun.Click("DyUIRoot/" + buyPage + "/mInputNumPage/mOkBtn");
+            ClientRun.Click("DyUIRoot/" + buyPage + "/mBuyBtn");
+
+            Assert.True(ClientRun.WaitFor(stakesPage + "/maxStakes  Text \"40K\"", 15), ClientRun.Screen());
+            PlayerLoop.RunFor(1);
+            for (int step = 0; step < 200; step++)
+            {
+                ClientRun.Click("DyUIRoot/" + stakesPage + "/mAddBtn");
+            }
+            Assert.Contains(stakesPage + "/curStakes  Text \"10K\"", ClientRun.Screen());
+        }
+
         private static void OpenRoomPage(string login, string gameId, string room)
         {
             ClientRun.Login(login);

@@ -185,13 +185,14 @@ namespace PointGame
         }
 
         /// <summary>
-        /// Removing a freshly created delegate still matches by target and method. The toggle
-        /// listener added in OnEnable is never removed, so each re-enable adds another.
+        /// Removing a freshly created delegate still matches by target and method, so each
+        /// listener added in OnEnable is removed here.
         /// </summary>
         private void OnDisable()
         {
             this.mCloseMask.onClick.RemoveListener(new UnityAction(this.OnClickClosePage));
             this.mCloseButton.onClick.RemoveListener(new UnityAction(this.OnClickClosePage));
+            this.mTapBarChat.onValueChanged.RemoveListener(new UnityAction<bool>(this.OnTapValueChanged));
         }
 
         private void OnClickClosePage()

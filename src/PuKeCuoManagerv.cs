@@ -397,13 +397,14 @@ public class PuKeCuoManagerv : MonoBehaviour
 		for (int i = 0; i < arrowM.Length; i++)
 		{
 			// Yoyo with -1 loops fades forever between the image's current alpha and 1, which is
-			// what makes the arrows blink.
+			// what makes the arrows blink. Any earlier fade on the same image is killed first.
+			arrowM[i].GetComponent<Image>().DOKill();
 			arrowM[i].GetComponent<Image>().DOFade(1f, 1f).SetLoops(-1, LoopType.Yoyo);
 		}
 	}
 
 	/// <summary>
-	/// Re-runs Init each time, which looks up the children again and starts another arrow fade
+	/// Re-runs Init each time, which looks up the children again and restarts the arrow fade
 	/// tween, then resets to a flat horizontal peel at 200 with every flag cleared.
 	/// </summary>
 	public void ShowCard(int cardNum)

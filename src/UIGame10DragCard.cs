@@ -381,6 +381,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
                     // Passing false leaves the card locked off drag; mIsDragCard stays false, so
                     // later drag events do nothing until ddi or xzp runs.
                     ddj(false);
+                    mIsDragNow = true;
                     // The flip button is hidden once the peek opens, so cardFont cannot change
                     // while the second card is shown.
                     rotateCard.gameObject.SetActive(false);
@@ -481,6 +482,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
                 {
                     card2 = true;
                     ddj(false);
+                    mIsDragNow = true;
                     rotateCard.gameObject.SetActive(false);
                 }
             }

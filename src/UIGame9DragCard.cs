@@ -319,6 +319,7 @@ public class UIGame9DragCard: MonoBehaviour, IDragHandler, IEndDragHandler, IBeg
                 {
                     card2 = true;
                     setViewBool(false);
+                    mIsDragNow = true;
                     rotateCard.gameObject.SetActive(false);
                 }
             }

@@ -100,6 +100,30 @@ namespace Program.Tests
             Assert.False(Leads(new[] { D + 4, C + 4 }, NC_CardType.pair, 103));
         }
 
+        /// <summary>
+        /// The hint (PromptCard, asked only whether something beats the last play) counts a hand
+        /// straight's ace high, and a stored group flush by its highest card.
+        /// </summary>
+        [Fact]
+        public void TheHintFindsAStraightToTheAceAboveOneToTheKing()
+        {
+            CardDataManager cards = new GameObject("cards").AddComponent<CardDataManager>();
+            cards.SetHandCards(new List<int> { D + 10, C + 11, H + 12, D + 13, D + 1 });
+            cards.GroupOutType();
+            cards.PromptCard(NC_CardType.straight, new List<int> { D + 9, C + 10, H + 11, C + 12, S + 13 }, NC_CardType.straight, true);
+            Assert.True(cards.MThanL);
+        }
+
+        [Fact]
+        public void TheHintFindsAGroupFlushByItsHighestCard()
+        {
+            CardDataManager cards = new GameObject("cards").AddComponent<CardDataManager>();
+            cards.SetHandCards(new List<int>());
+            cards.cardGroup.Add(1, new List<int> { 413, 411, 409, 405, 403 });
+            cards.PromptCard(NC_CardType.flush, new List<int> { H + 3, H + 5, H + 7, H + 9, H + 12 }, NC_CardType.flush, true);
+            Assert.True(cards.MThanL);
+        }
+
         private static bool Leads(int[] hand, NC_CardType type, int mustCard)
         {
             CardDataManager cards = new GameObject("cards").AddComponent<CardDataManager>();

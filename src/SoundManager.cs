@@ -656,6 +656,7 @@ public partial class SoundManager : RenteZo<SoundManager>
     /// </summary>
     public void filtered()
     {
+        maxSoundCount = 0;
         AudioSourceList[1].Stop();
         AudioSourceList[1].clip = null;
         AudioSourceList[1].loop = false;

@@ -156,6 +156,10 @@ public class TextAnimationtest : MonoBehaviour
             curNum = CountNumber;
         }
         targetNum = SetNumber;
+        if (coroutine != null)
+        {
+            StopCoroutine(coroutine);
+        }
         coroutine = StartCoroutine(AnimMove(isAdd));
     }
     public void SetTarget2(int targetNum)

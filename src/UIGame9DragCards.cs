@@ -157,6 +157,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
                     Debug.Log("当前卡牌已经被抬开");
                     card2 = true;
                     BacKToHand(false);
+                    mIsDragNow = true;
                     rotateCard.gameObject.SetActive(false);
                    
                 }
@@ -308,7 +309,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
             // Same coordinates as mDragBackPtn, so the card sits in its pulled-aside place before
             // flipping.
             mCardGo.transform.localPosition = new Vector3(126f, 5f, 0);
-            FlipFirstCard(num, 1); 
+            FlipFirstCard(num, cardFont ? 1 : 0); 
         }
         else
         {

@@ -668,13 +668,13 @@ public class UIGame10Player : MonoBehaviour
             if (gameObject.transform.localRotation.z > 0)
             {
                 mPsRootGo1.transform.localPosition = mRpStartTf_v.localPosition;
-                mPsRootGo1.transform.localRotation = new Quaternion(mRpStartTf_v.localRotation.eulerAngles.x, 0, 0, 0);
+                mPsRootGo1.transform.localRotation = Quaternion.Euler(mRpStartTf_v.localRotation.eulerAngles.x, 0, 0);
                 mPsRootGo1.transform.localScale = mRpEndTf1_v.localScale;
             }
             else
             {
                 mPsRootGo1.transform.localPosition = mRpStartTf.localPosition;
-                mPsRootGo1.transform.localRotation = new Quaternion(mRpStartTf.localRotation.eulerAngles.x, 0, 0, 0);
+                mPsRootGo1.transform.localRotation = Quaternion.Euler(mRpStartTf.localRotation.eulerAngles.x, 0, 0);
                 mPsRootGo1.transform.localScale = mRpEndTf1.localScale;
             }
 
@@ -687,13 +687,13 @@ public class UIGame10Player : MonoBehaviour
             if (gameObject.transform.localRotation.z > 0)
             {
                 mPsRootGo2.transform.localPosition = mRpStartTf_v.localPosition;
-                mPsRootGo2.transform.localRotation = new Quaternion(mRpStartTf_v.localRotation.eulerAngles.x, 0, 0, 0);
+                mPsRootGo2.transform.localRotation = Quaternion.Euler(mRpStartTf_v.localRotation.eulerAngles.x, 0, 0);
                 mPsRootGo2.transform.localScale = mRpEndTf2_v.localScale;
             }
             else
             {
                 mPsRootGo2.transform.localPosition = mRpStartTf.localPosition;
-                mPsRootGo2.transform.localRotation = new Quaternion(mRpStartTf.localRotation.eulerAngles.x, 0, 0, 0);
+                mPsRootGo2.transform.localRotation = Quaternion.Euler(mRpStartTf.localRotation.eulerAngles.x, 0, 0);
                 mPsRootGo2.transform.localScale = mRpEndTf2.localScale;
             }
             mPsRootGo2.SetActive(true);

@@ -1540,7 +1540,7 @@ namespace PointGame
             {
                 Transform psTf = mPsRootGo.transform;
                 psTf.position = mRpStartTf.position;
-                psTf.localRotation = new Quaternion(mRpStartTf.localRotation.eulerAngles.x, 0f, 0f, 0f);
+                psTf.localRotation = Quaternion.Euler(mRpStartTf.localRotation.eulerAngles.x, 0f, 0f);
                 psTf.localScale = new Vector3(mRpEndTf.localScale.x * 1.5f, mRpEndTf.localScale.x * 1.5f, mRpEndTf.localScale.x * 1.5f);
                 mPsRootGo.gameObject.SetActive(true);
                 psTf.GetChild(0).GetComponent<ParticleSystem>().Stop();

@@ -123,7 +123,7 @@ namespace Obsato
                     mInputChips.OpenPage();
                     mInputChips.gameObject.SetActive(true);
                 }
-                else
+                else if (_index < OneChips.Length)
                 {
                     UIGame7Root.Instance.SetOneChips(OneChips[_index]);
                 }
@@ -425,7 +425,7 @@ namespace Obsato
                 int index = i;
                 mBetChipsButtonsK[index].onClick.AddListener(() =>
                 {
-                    OnBetChipsButtonClick(true, mBetChipsButtonsK[index], OneChips[index], index);
+                    OnBetChipsButtonClick(true, mBetChipsButtonsK[index], index < OneChips.Length ? OneChips[index] : -1, index);
                 });
             }
 

@@ -73,9 +73,8 @@ namespace GameBD
         }
         public void PromptImg0(Sprite _sprite, float _time = 2.0f)
         {
-            // Index 1 is the first parent above the text, since GetComponentsInParent includes the
-            // text's own RectTransform at index 0.
-            mInfoText.GetComponentsInParent<RectTransform>()[1].sizeDelta = new Vector2(0, 0);
+            // The text's parent panel, found even while the prompt is inactive.
+            mInfoText.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 0);
             gameObject.SetActive(true);
             mInfoText.text = string.Empty;
             mInfoImg.sprite = _sprite;
@@ -111,7 +110,7 @@ namespace GameBD
 
         public void PromptImg(Sprite a, float b = 2.0f)
         {
-            mInfoText.GetComponentsInParent<RectTransform>()[1].sizeDelta = new Vector2(0, 0);
+            mInfoText.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 0);
             gameObject.SetActive(true);
             mInfoText.text = string.Empty;
             mInfoImg.sprite = a;

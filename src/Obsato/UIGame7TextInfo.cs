@@ -145,8 +145,7 @@ namespace Obsato
                 }
 
                 // Once the count goes below zero this branch is skipped and colours stop updating.
-                // A value of -1, as set by HideForResult, skips the ramp but is still shown as 0
-                // after the clamp.
+                // A value of -1 skips the ramp but is still shown as 0 after the clamp.
                 if (this.CurTimeCount >= 0f)
                 {
                     this.CurTimeCount = this.CurTimeCount - 1f;
@@ -422,9 +421,10 @@ namespace Obsato
         public void HideForResult()
         {
             mDaojishiVerticalBKGImg.enabled = true;
-            // A value below zero also keeps the expiry tip from firing again, because the
-            // decrement branch requires a count of 0 or more.
+            // A value below zero together with a cleared IsCount stops all further steps, so the
+            // expiry tip does not fire again and the result colour stays.
             this.CurTimeCount = -1f;
+            this.IsCount = false;
             this.IsRecetCount = false;
             this.IsStartDealing = false;
             this.mDaojishiInfoTextH.enabled = false;

@@ -241,10 +241,10 @@ public partial class UIGame5Root : MonoBehaviour
 		mTablePKGo.transform.position = mPkGoTf[iChairId].position;
 		if(mTablePkTxt != null)
 			mTablePkTxt.transform.position = mPkTxtTf[iChairId].position;
-		// Moving the PK markers also hides them. mTablePkTxt is null-checked for the move but not
-		// for the hide.
+		// Moving the PK markers also hides them.
 		mTablePKGo.SetActive(false);
-		mTablePkTxt.SetActive(false);
+		if(mTablePkTxt != null)
+			mTablePkTxt.SetActive(false);
 	}
 
 	public bool IsBanker(int iChairId)

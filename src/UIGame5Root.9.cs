@@ -426,8 +426,8 @@ public partial class UIGame5Root : MonoBehaviour {
     #region 关公PK路径判断
 
     /// <summary>
-    /// Moves the PK badge and its text to the start point for the given index and hides both. The
-    /// text object is hidden even when the null check above skipped moving it.
+    /// Moves the PK badge and its text, where there is one, to the start point for the given index
+    /// and hides both.
     /// </summary>
     void SetPkInitialPose(int pkCount)
     {
@@ -439,7 +439,10 @@ public partial class UIGame5Root : MonoBehaviour {
         }
 
         mTablePKGo.SetActive(false);
-        mTablePkTxt.SetActive(false);
+        if (mTablePkTxt != null)
+        {
+            mTablePkTxt.SetActive(false);
+        }
     }
 
     IEnumerator ShowTablePkAni(DominoProto.SC_SUBS_COMP_CARDS_RES res)

@@ -63,8 +63,8 @@ public class UIBdQSeatPage : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds listeners on every call and never removes them, so opening the page twice on the same
-	/// instance makes each click run more than once.
+	/// Clears and adds the listeners on every call, so opening the page twice on the same instance
+	/// does not make a click run more than once.
 	/// </summary>
 	public void OpenQuickSeatPage(string gameid)
 	{
@@ -75,6 +75,7 @@ public class UIBdQSeatPage : MonoBehaviour
 		{
 			// A copy is taken inside the loop so each delegate captures its own button.
 			Button button = this.mTableLimitTapBar[i];
+			this.mTableLimitTapBar[i].onClick.RemoveAllListeners();
 			this.mTableLimitTapBar[i].onClick.AddListener(delegate
 			{
 				this.onTableLimitIndexClicked(int.Parse(button.gameObject.name));
@@ -83,6 +84,7 @@ public class UIBdQSeatPage : MonoBehaviour
 		for (int j = 0; j < this.mPlayerLimitTapBar.Length; j++)
 		{
 			Button button = this.mPlayerLimitTapBar[j];
+			this.mPlayerLimitTapBar[j].onClick.RemoveAllListeners();
 			this.mPlayerLimitTapBar[j].onClick.AddListener(delegate
 			{
 				this.onPlayerLimitIndexClicked(int.Parse(button.gameObject.name));
@@ -91,6 +93,7 @@ public class UIBdQSeatPage : MonoBehaviour
 		for (int k = 0; k < this.mTableLimitTapBar_v.Length; k++)
 		{
 			Button button = this.mTableLimitTapBar_v[k];
+			this.mTableLimitTapBar_v[k].onClick.RemoveAllListeners();
 			this.mTableLimitTapBar_v[k].onClick.AddListener(delegate
 			{
 				this.onTableLimitIndexClicked(int.Parse(button.gameObject.name));
@@ -99,14 +102,19 @@ public class UIBdQSeatPage : MonoBehaviour
 		for (int l = 0; l < this.mPlayerLimitTapBar_v.Length; l++)
 		{
 			Button button = this.mPlayerLimitTapBar_v[l];
+			this.mPlayerLimitTapBar_v[l].onClick.RemoveAllListeners();
 			this.mPlayerLimitTapBar_v[l].onClick.AddListener(delegate
 			{
 				this.onPlayerLimitIndexClicked(int.Parse(button.gameObject.name));
 			});
 		}
+		this.mSearchBtn.onClick.RemoveAllListeners();
 		this.mSearchBtn.onClick.AddListener(new UnityEngine.Events.UnityAction(this.onQuickSeatClicked));
+		this.mSearchBtn_v.onClick.RemoveAllListeners();
 		this.mSearchBtn_v.onClick.AddListener(new UnityEngine.Events.UnityAction(this.onQuickSeatClicked));
+		this.mCloseButton.onClick.RemoveAllListeners();
 		this.mCloseButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.onCloseClicked));
+		this.mCloseButton_v.onClick.RemoveAllListeners();
 		this.mCloseButton_v.onClick.AddListener(new UnityEngine.Events.UnityAction(this.onCloseClicked));
 		this.RefreshTableLimitTapBar();
 		this.RefreshPlayerLimitTapBar();

@@ -165,8 +165,8 @@ public class UIBdSKSeatPage : MonoBehaviour {
     int people;
 
 	/// <summary>
-	/// Listeners are added on every call and never removed here, so opening twice on the same
-	/// instance doubles each click handler.
+	/// Listeners are cleared before they are added on every call, so opening twice on the same
+	/// instance does not double a click handler.
 	/// </summary>
 	public void OpenQuickSeatSubPage(string gameId)
 	{
@@ -174,31 +174,39 @@ public class UIBdSKSeatPage : MonoBehaviour {
 		for (int i = 0; i < mTableLimitTapBar.Length; i++)
 		{
 			Button tapBar = mTableLimitTapBar[i];
+			mTableLimitTapBar[i].onClick.RemoveAllListeners();
 			mTableLimitTapBar[i].onClick.AddListener(()=> {OnTableLimitTapBarClick(int.Parse(tapBar.gameObject.name)); }); 
 		}
 
 		for (int i = 0; i < mPlayerLimitTapBar.Length; i++)
 		{
 			Button tapBar = mPlayerLimitTapBar[i];
+			mPlayerLimitTapBar[i].onClick.RemoveAllListeners();
 			mPlayerLimitTapBar[i].onClick.AddListener(()=> {OnPlayerLimitTapBarClick(int.Parse(tapBar.gameObject.name)); }); 
 		}
 
 		for (int i = 0; i < mTableLimitTapBar_v.Length; i++)
 		{
 			Button tapBar = mTableLimitTapBar_v[i];
+			mTableLimitTapBar_v[i].onClick.RemoveAllListeners();
 			mTableLimitTapBar_v[i].onClick.AddListener(()=> {OnTableLimitTapBarClick(int.Parse(tapBar.gameObject.name)); });
 		}
 
 		for (int i = 0; i < mPlayerLimitTapBar_v.Length; i++)
 		{
 			Button tapBar = mPlayerLimitTapBar_v[i];
+			mPlayerLimitTapBar_v[i].onClick.RemoveAllListeners();
 			mPlayerLimitTapBar_v[i].onClick.AddListener(()=> {OnPlayerLimitTapBarClick(int.Parse(tapBar.gameObject.name)); });
 		}
 
+		mSearchBtn.onClick.RemoveAllListeners();
 		mSearchBtn.onClick.AddListener(OnSearchButton);
+		mCloseButton.onClick.RemoveAllListeners();
 		mCloseButton.onClick.AddListener(OnBackButton);
 
+		mSearchBtn_v.onClick.RemoveAllListeners();
 		mSearchBtn_v.onClick.AddListener(OnSearchButton);
+		mCloseButton_v.onClick.RemoveAllListeners();
 		mCloseButton_v.onClick.AddListener(OnBackButton);
 		UpdateAllTableChooseTapBarStyle();
 		UpdateAllPlayerChooseTapBarStyle();
@@ -221,31 +229,39 @@ public class UIBdSKSeatPage : MonoBehaviour {
 		for (int i = 0; i < mTableLimitTapBar.Length; i++)
 		{
 			Button tapBar = mTableLimitTapBar[i];
+			mTableLimitTapBar[i].onClick.RemoveAllListeners();
 			mTableLimitTapBar[i].onClick.AddListener(()=> {OnTableLimitTapBarClick(int.Parse(tapBar.gameObject.name)); }); 
 		}
 
 		for (int i = 0; i < mPlayerLimitTapBar.Length; i++)
 		{
 			Button tapBar = mPlayerLimitTapBar[i];
+			mPlayerLimitTapBar[i].onClick.RemoveAllListeners();
 			mPlayerLimitTapBar[i].onClick.AddListener(()=> {OnPlayerLimitTapBarClick(int.Parse(tapBar.gameObject.name)); }); 
 		}
 
 		for (int i = 0; i < mTableLimitTapBar_v.Length; i++)
 		{
 			Button tapBar = mTableLimitTapBar_v[i];
+			mTableLimitTapBar_v[i].onClick.RemoveAllListeners();
 			mTableLimitTapBar_v[i].onClick.AddListener(()=> {OnTableLimitTapBarClick(int.Parse(tapBar.gameObject.name)); });
 		}
 
 		for (int i = 0; i < mPlayerLimitTapBar_v.Length; i++)
 		{
 			Button tapBar = mPlayerLimitTapBar_v[i];
+			mPlayerLimitTapBar_v[i].onClick.RemoveAllListeners();
 			mPlayerLimitTapBar_v[i].onClick.AddListener(()=> {OnPlayerLimitTapBarClick(int.Parse(tapBar.gameObject.name)); });
 		}
 
+		mSearchBtn.onClick.RemoveAllListeners();
 		mSearchBtn.onClick.AddListener(OnSearchButton);
+		mCloseButton.onClick.RemoveAllListeners();
 		mCloseButton.onClick.AddListener(OnBackButton);
 
+		mSearchBtn_v.onClick.RemoveAllListeners();
 		mSearchBtn_v.onClick.AddListener(OnSearchButton);
+		mCloseButton_v.onClick.RemoveAllListeners();
 		mCloseButton_v.onClick.AddListener(OnBackButton);
 		UpdateAllTableChooseTapBarStyle();
 		UpdateAllPlayerChooseTapBarStyle();

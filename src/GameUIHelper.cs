@@ -152,10 +152,9 @@ internal static class GameUIHelper
 		if (canvas != null)
 		{
 			Renderer[] componentsInChildren = particles.GetComponentsInChildren<Renderer>(true);
-			if (componentsInChildren != null)
+			if (componentsInChildren != null && componentsInChildren.Length > 1)
 			{
 				int sortingOrder = canvas.sortingOrder;
-				// Needs at least two renderers under the particle object, or this index throws.
 				int sortingOrder2 = componentsInChildren[1].sortingOrder;
 				for (int i = 1; i < componentsInChildren.Length; i++)
 				{
@@ -352,10 +351,9 @@ internal static class GameUIHelper
 		if (canvas != null)
 		{
 			Renderer[] componentsInChildren = particles.GetComponentsInChildren<Renderer>(true);
-			if (componentsInChildren != null)
+			if (componentsInChildren != null && componentsInChildren.Length > 1)
 			{
 				int sortingOrder = canvas.sortingOrder;
-				// Throws unless the particle object has at least two renderers.
 				int sortingOrder2 = componentsInChildren[1].sortingOrder;
 				for (int i = 1; i < componentsInChildren.Length; i++)
 				{

@@ -171,6 +171,8 @@ public class UINetPing : MonoBehaviour
             {
                 mCurPing = mPing.time;
                 FlashingNet(mPing.time);
+                mPing.DestroyPing();
+                mPing = new Ping(mCurIp);
             }
         }
     }

@@ -97,10 +97,10 @@ public class UIGame30RecordPage : MonoBehaviour
                     {
                         m_UniqueIdText.text = temp.roomGameLog.periode.ToString();
                         m_GameIdText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_HAPPYROYALTitle);
-                        // savetime is in Unix seconds; the epoch is converted to local time and
-                        // the seconds are then added.
-                        m_TimeText.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))
-                            .AddSeconds(data.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
+                        // savetime is in Unix seconds; the UTC time they give is converted to
+                        // local time.
+                        m_TimeText.text = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)
+                            .AddSeconds(data.detail[i].savetime).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
                         ;
                         m_PlayerNameText.text = data.detail[i].name;
                         // Amounts are stored in hundredths of a coin. Integer division truncates
@@ -113,8 +113,8 @@ public class UIGame30RecordPage : MonoBehaviour
 
                         m_UniqueIdTextV.text = temp.roomGameLog.periode.ToString();
                         m_GameIdTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_HAPPYROYALTitle);
-                        m_TimeTextV.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))
-                            .AddSeconds(data.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
+                        m_TimeTextV.text = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)
+                            .AddSeconds(data.detail[i].savetime).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
                         ;
                         m_PlayerNameTextV.text = data.detail[i].name;
                         m_EndBalanceTextV.text = mp.bds(Mathf.Abs(data.detail[i].bet / 100)) + " Coin";

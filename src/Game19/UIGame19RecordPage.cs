@@ -327,9 +327,9 @@ namespace Game19
                 m_WinScoreTextV.text = gametype;
             }
 
-            // The timestamp is taken as seconds from the epoch, shifted to the device's local
-            // zone. For example, tp = 86400 shows one day after local midnight of 1970/01/01.
-            gametype = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 01, 01)).AddSeconds(record.tp).ToString("yyyy/MM/dd HH:mm:ss");
+            // The timestamp is taken as seconds from the epoch in UTC, shown in the device's local
+            // zone. For example, tp = 86400 shows 1970/01/02 00:00 UTC in local time.
+            gametype = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(record.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText != null)
             {
                 m_TimeText.text = gametype;

@@ -277,7 +277,7 @@ namespace Game20
 
             // tp is read as seconds after the 1970 epoch and shown in the device's local time
             // zone.
-            string _time = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(argRecord.tp).ToString("yyyy/MM/dd HH:mm:ss");
+            string _time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(argRecord.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
             if (null != m_TimeText)
             {
                 m_TimeText.text = _time;

@@ -359,9 +359,9 @@ namespace Game21
 				{
 					m_WinScoreTextV.text = text;
 				}
-				// The Unix epoch is converted to local time first and the seconds added after, so
-				// tp is displayed in the device's current time zone.
-				text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(record.tp).ToString("yyyy/MM/dd HH:mm:ss");
+				// tp is counted from the Unix epoch in UTC and then converted, so it is displayed in
+				// the device's time zone.
+				text = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(record.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
 				if (m_TimeText != null)
 				{
 					m_TimeText.text = text;

@@ -140,7 +140,7 @@ namespace Lorvivio
             // Amounts arrive in hundredths of a coin.
             SetBothText(m_WinScoreText, m_WinScoreTextV, mp.bds(record.we / 100) + " coin");
             SetBothText(m_TotalBetText, m_TotalBetTextV, (record.bet / 100) + " coin");
-            SetBothText(m_TimeText, m_TimeTextV, TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(record.tp).ToString("yyyy/MM/dd HH:mm:ss"));
+            SetBothText(m_TimeText, m_TimeTextV, new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(record.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss"));
 
             float betCnt = record.bet / 100f;
             if (!string.IsNullOrEmpty(record.be))

@@ -664,9 +664,12 @@ public partial class UIGame30Root : MonoBehaviour
                         btnGmable.gameObject.SetActive(false);
                         saveBtn.gameObject.SetActive(false);
                         // This uses cardWinType, which is set only on the winning branch above; on
-                        // a loss it keeps an older value.
-                        cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-                        cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                        // a loss it keeps an older value, so the cell is zeroed only after a win.
+                        if (holdCards.gambleButton != null && holdCards.gambleButton.Length > 0)
+                        {
+                            cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                            cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                        }
                     }
                     else
                     {

@@ -405,7 +405,7 @@ namespace CyroZo
             _iFreeGameAllowTimes = response.rmaindSelectDragonTimes;
             SetSelectedDragonName(response.selectDragonName);
 
-            if (response.curFreeTimes - response.TotalFreeTimes <= 0)
+            if (response.curFreeTimes - response.TotalFreeTimes >= 0)
             {
                 SetGameState(GameState.enGameState_In_CommonGame);
             }

@@ -1373,11 +1373,11 @@ namespace Lorvivio
             _lCurTotalWin = scene.totalWin;
             _lFreeGameTotalWin = scene.totalWin;
             m_GameTextScp.SetFreeGameTimes(scene.curFreeTimes, scene.TotalFreeTimes);
-            // Remaining free spins come from the restored scene. If the used count has not passed
-            // the total, the display returns to the common game right away.
+            // Remaining free spins come from the restored scene. Once the used count reaches the
+            // total, the display returns to the common game right away.
             _iFreeTimes = scene.TotalFreeTimes - scene.curFreeTimes;
             _iFreeGameAllowTimes = 0;
-            if (scene.curFreeTimes - scene.TotalFreeTimes <= 0)
+            if (scene.curFreeTimes - scene.TotalFreeTimes >= 0)
             {
                 ConvertGameStatus(GameState.enGameState_In_CommonGame);
             }

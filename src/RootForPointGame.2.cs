@@ -944,6 +944,7 @@ public partial class RootForPointGame : MonoBehaviour
             if (roomInfo == null)
             {
                 Debug.LogError("RoomInfo is null !!");
+                return;
             }
 
             string privateJson = roomInfo.fixRoomPrivate;

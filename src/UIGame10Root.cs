@@ -298,6 +298,7 @@ public class UIGame10Root : MonoBehaviour
             if (roomInfo == null)
             {
                 Debug.LogError("RoomInfo is null !!");
+                return;
             }
 
 

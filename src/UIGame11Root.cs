@@ -357,6 +357,7 @@ public class UIGame11Root : MonoBehaviour
         if (fixRoomInfo == null)
         {
             Debug.LogError("RoomInfo is null !!");
+            return;
         }
 
         string fixRoomPrivate = fixRoomInfo.fixRoomPrivate;

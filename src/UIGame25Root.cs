@@ -708,6 +708,7 @@ public class UIGame25Root : MonoBehaviour
         if (_roomInfo == null)
         {
             Debug.LogError("RoomInfo is null !!");
+            return;
         }
         string tableInfoStr = _roomInfo.fixRoomPrivate;
         if(tableInfoStr == null)

@@ -138,6 +138,7 @@ public partial class UIGame5Root : MonoBehaviour
 		if(tFixRoomInfo == null)
 		{
 			Debug.LogError("RoomInfo is null !!");
+			return;
 		}
 
 		string privateStr = tFixRoomInfo.fixRoomPrivate;

@@ -590,6 +590,7 @@ public partial class UIGame5Root : MonoBehaviour
             if (roomInfo == null)
             {
                 Debug.LogError("RoomInfo is null !!");
+                return;
             }
             string roomInfoPrivateStr = roomInfo.fixRoomPrivate;
             if (roomInfoPrivateStr == null)

@@ -732,6 +732,7 @@ public class UIGame6Root : MonoBehaviour
         if (mRoomInfo == null)
         {
             Debug.LogError("RoomInfo is null !!");
+            return;
         }
 
         string fixRoomPrivateString = mRoomInfo.fixRoomPrivate;

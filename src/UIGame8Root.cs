@@ -391,6 +391,7 @@ public class UIGame8Root : MonoBehaviour
         if (roomInfo == null)
         {
             Debug.LogError("RoomInfo is null !!");
+            return;
         }
 
         string privateMsg = roomInfo.fixRoomPrivate;

@@ -269,6 +269,7 @@ public class UIGame9Root : MonoBehaviour
             if (fixRoomInfo == null)
             {
                 Debug.LogError("RoomInfo is null !!");
+                return;
             }
             //获得具体的房间私有化信息
             string jsonStr = fixRoomInfo.fixRoomPrivate;

@@ -550,8 +550,9 @@ namespace CyroZo
             if (roomInfo == null)
             {
                 Debug.LogError("RoomInfo is null !!");
+                return;
             }
-            // The log calls above only report a null and do not return, so a null roomInfo or
+            // The fixRoomPrivate log below only reports a null and does not return, so a null
             // fixRoomPrivate still reaches these lines.
             string text = roomInfo.fixRoomPrivate;
             if (text == null)

@@ -500,6 +500,7 @@ namespace Evrolia
             if (roomInfo == null)
             {
                 UnityEngine.Debug.LogError("RoomInfo is null !!");
+                return;
             }
             string privateData = roomInfo.fixRoomPrivate;
             if (privateData == null)

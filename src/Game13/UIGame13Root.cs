@@ -211,6 +211,7 @@ namespace Game13
             if (info == null)
             {
                 Debug.LogError("RoomInfo is null !!");
+                return;
             }
             string privateGameinfo = info.fixRoomPrivate;
             if (privateGameinfo == null)

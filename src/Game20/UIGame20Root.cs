@@ -558,7 +558,10 @@ namespace Game20
 
 			ClientProto.FixRoomInfo fixRoomInfo = roomInfo.roomInfo;
 			if (fixRoomInfo == null)
+			{
 				Debug.LogError ("RoomInfo is null !!");
+				return;
+			}
 			string repairRoomPri = fixRoomInfo.fixRoomPrivate;
 			if (repairRoomPri == null)
 				Debug.LogError("fixRoomPrivate is null!!");

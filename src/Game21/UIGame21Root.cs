@@ -737,6 +737,7 @@ namespace Game21
 			if (roomInfo == null)
 			{
 				Debug.LogError("RoomInfo is null !!");
+				return;
 			}
 
 			string privateInfo = roomInfo.fixRoomPrivate;

@@ -853,6 +853,7 @@ namespace Obsato
 			if (roomInfo == null)
 			{
 				Debug.LogError("RoomInfo is null !!");
+				return;
 			}
 
 			var roomPrivate = roomInfo.fixRoomPrivate;

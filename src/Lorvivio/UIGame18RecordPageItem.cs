@@ -155,10 +155,9 @@ namespace Lorvivio {
                 long winCnt = _ScrollShowInfo (oneRecord.lb, oneRecord.wo, iconSprites, out scrollStrs);
                 if (oneRecord.te > 0) {
                     // Bet is split over 25 units, so a bet of 250 gives 10 and a total win of 300
-                    // shows 30 per unit. A bet below 25 makes this 0 and the next line divides by
-                    // zero.
+                    // shows 30 per unit. A bet below 25 makes this 0, and the multiple 0.
                     var betCntInt = (int) (betCnt / 25f);
-                    var singleWinCostCnt = oneRecord.te / betCntInt;
+                    var singleWinCostCnt = betCntInt != 0 ? oneRecord.te / betCntInt : 0;
                     sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), singleWinCostCnt, betCntInt, oneRecord.te));
                     // scrollStrs is null when _ScrollShowInfo failed, so this throws after the
                     // item was already hidden.

@@ -183,7 +183,7 @@ namespace Game6
                 }
                 else
                 {
-                    if (mAllChips % currChipCount * mCurMultipe == 1)
+                    if (currChipCount > 0 && mAllChips % currChipCount * mCurMultipe == 1)
                     {
                         int tempChip = Mathf.FloorToInt(mAllChips / mCurMultipe);
                         if (tempChip > 0) //可以转换
@@ -193,7 +193,7 @@ namespace Game6
                             mAllChips -= tempCost;
                         }
                     }
-                    else
+                    else if (mAllChips - (long)currChipCount * mCurMultipe >= 0)
                     {
                         // Selling moves the same amount, step times the rate, on both sides of the
                         // exchange.

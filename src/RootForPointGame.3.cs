@@ -258,8 +258,8 @@ public partial class RootForPointGame : MonoBehaviour
 			if(gameStatus.gamePlayingStatus == 1) {
 				_SetGameStart(true);
 			}
-			// Only the local player's chair gets hole cards laid out; the loop breaks after it, so
-			// later chairs skip their thrown-card update.
+			// Only the local player's chair gets hole cards laid out; the loop goes on after it, so
+			// later chairs get their thrown-card update too.
 			for (int i = 0; i < gameStatus.chairStatusList.Length; i++) {
 				if (gameStatus.chairStatusList [i].isPlaying) {
 					//设置自己
@@ -308,7 +308,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 							mGamePlayerList [charId].OnChatText(equalType, 0);
 						}
-						break;
+						continue;
 					} else {
 						if(gameStatus.chairStatusList[i].throughCardShow != -1) {
 							m_3DController.ShowPlayerCard(gameStatus.chairStatusList[i].charId,gameStatus.chairStatusList[i].throughCardShow,false,false,false);

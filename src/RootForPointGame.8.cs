@@ -29,17 +29,19 @@ public partial class RootForPointGame : MonoBehaviour
         }
     }
     /// <summary>
-    /// Handles the server's card-comparison result. msg and msg.GameResult are read before their
-    /// null checks, so a null message or result array throws before the later log lines can run.
+    /// Handles the server's card-comparison result. A null message is logged and ignored.
     /// </summary>
     void ProcessCompCardsRes(DominoProto.SC_SUBS_COMP_CARDS_RES msg)
     {
-        Debug.LogError("====ProcessCompCardsRes==" + msg.GameResult.Length);
+        Debug.LogError("====ProcessCompCardsRes==" + (msg == null || msg.GameResult == null ? 0 : msg.GameResult.Length));
         // Set before any validation, so the result phase counts as started even when the payload
         // is bad.
         mIsStartPlayResult = true;
         if (msg == null)
+        {
             Debug.LogError("1.后台数据错误！！！");
+            return;
+        }
         mIsGameStart = false;
         m_3DController.StopWaitBar();
         ResetSelfTurn();

@@ -131,7 +131,12 @@ namespace Game5
 
         public void AnimateHideAgain()
         {
-            // -110 is the hidden position, the same one ForceHidden snaps to.
+            // -110 is the hidden position, the same one ForceHidden snaps to. A show tween still
+            // running is stopped first.
+            if (mCloseTween != null)
+            {
+                mCloseTween.Kill(false);
+            }
             mCloseTween = mRootImage.rectTransform.DOLocalMoveY(-110f, 0.4f).SetDelay(0.1f)
                  .SetEase(Ease.OutQuad).OnComplete(OnCloseTweenComplete);
         }

@@ -199,8 +199,12 @@ namespace PointGame
 
         public void HideTurnBar()
         {
-            // mCloseTween is cleared when the tween completes, so ResetBarPosition has nothing
-            // left to kill.
+            // The show tween still running is stopped first. mCloseTween is cleared when the tween
+            // completes, so ResetBarPosition has nothing left to kill.
+            if (mCloseTween != null)
+            {
+                mCloseTween.Kill(false);
+            }
             mCloseTween = mTurnRootImage.rectTransform.DOLocalMoveY(-110, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(CloseTween);
         }
 

@@ -110,7 +110,7 @@ public partial class Boot : RenteZo<Boot>
     /// </summary>
     public void Restart()
     {
-        StateMachine.ChangeState(w.CStateLaunch.rw, false);
+        StateMachine.ChangeState(States.CStateLaunch.StateName, false);
     }
 
     /// <summary>

@@ -12,8 +12,8 @@ public class StateMachine
     /// States are keyed by name; a name registered twice keeps the first state, and only registered
     /// states can be switched to.
     /// </summary>
-    private static Dictionary<string, ml> mStates = new Dictionary<string, ml>();    // 容纳状态的集合
-    private static Stack<ml> mStateStack = new Stack<ml>();          // 状态栈，当前状态始终位于栈顶
+    private static Dictionary<string, IState> mStates = new Dictionary<string, IState>();    // 容纳状态的集合
+    private static Stack<IState> mStateStack = new Stack<IState>();          // 状态栈，当前状态始终位于栈顶
     private static string mNextStateName;    // 下一个要切入的状态名
     private static string mLastStateName;    // 进入此状态之前的上一个状态名
 
@@ -23,7 +23,7 @@ public class StateMachine
     /// </summary>
     /// <param name="_stateName"></param>
     /// <param name="_state"></param>
-    private static void AddState(string _stateName, ml _state) {
+    private static void AddState(string _stateName, IState _state) {
 		if (_stateName == null || _state == null) {
 			return;
 		}
@@ -32,8 +32,8 @@ public class StateMachine
 			return;
 		}
 
-		// xz runs once, when the state is first added; duplicates and nulls return before it.
-		_state.xz();
+		// OnStateAdd runs once, when the state is first added; duplicates and nulls return before it.
+		_state.OnStateAdd();
 		mStates.Add(_stateName, _state);
 	}
 
@@ -42,18 +42,18 @@ public class StateMachine
     /// 从集合中移除一个状态
     /// </summary>
     /// <param name="_stateName"></param>
-    private static ml RemoveState(string _stateName) {
+    private static IState RemoveState(string _stateName) {
 		if (_stateName == null) {
 			return null;
 		}
 
-		ml result = null;
+		IState result = null;
 		if (!mStates.TryGetValue(_stateName, out result)) {
 			return null;
 		}
 
-		// ya runs before removal, so a state is told it is leaving the set while still registered.
-		result.ya();
+		// OnStateRemove runs before removal, so a state is told it is leaving the set while still registered.
+		result.OnStateRemove();
 		mStates.Remove(_stateName);
 
 		return result;
@@ -64,15 +64,15 @@ public class StateMachine
     /// 将状态机状态压入状态栈，并置为当前状态
     /// </summary>
     /// <param name="_state"></param>
-    private static void PushState(ml _state) {
+    private static void PushState(IState _state) {
 		if (_state == null) {
 			return;
 		}
 
-		// The state being covered gets ye before the new one enters, so the two never run
-		// OnStateEnter/ye out of order.
+		// The state being covered gets OnStatePause before the new one enters, so the two never run
+		// OnStateEnter/OnStatePause out of order.
 		if (mStateStack.Count > 0) {
-			mStateStack.Peek().ye();
+			mStateStack.Peek().OnStatePause();
 		}
 
 		mStateStack.Push(_state);
@@ -89,7 +89,7 @@ public class StateMachine
 			return;
 		}
 
-		ml result = null;
+		IState result = null;
 		if (!mStates.TryGetValue(_stateName, out result)) {
 			return;
 		}
@@ -102,17 +102,17 @@ public class StateMachine
     /// 从状态栈中弹出一个状态
     /// </summary>
     /// <returns></returns>
-    private static ml PopState() {
+    private static IState PopState() {
 		if (mStateStack.Count == 0) {
 			return null;
 		}
 
-		ml result = mStateStack.Pop();
-		// The popped state gets yd first, then the state now on top gets yf.
-		result.yd();
+		IState result = mStateStack.Pop();
+		// The popped state gets OnStateExit first, then the state now on top gets OnStateResume.
+		result.OnStateExit();
 
 		if (mStateStack.Count > 0) {
-			mStateStack.Peek().yf();
+			mStateStack.Peek().OnStateResume();
 		}
 
 		return result;
@@ -123,7 +123,7 @@ public class StateMachine
     /// 获取栈顶的当前状态
     /// </summary>
     /// <returns></returns>
-    private static ml GetCurrentState() {
+    private static IState GetCurrentState() {
 		if (mStateStack.Count <= 0) {
 			return null;
 		}
@@ -137,7 +137,7 @@ public class StateMachine
     /// </summary>
     public static void ClearStack() {
 		while (mStateStack.Count > 0) {
-			mStateStack.Pop().yd();
+			mStateStack.Pop().OnStateExit();
 		}
 	}
 
@@ -148,13 +148,13 @@ public class StateMachine
 	/// </summary>
 	public static void Init()
 	{
-		AddState(w.CStateLaunch.rw, new w.CStateLaunch());
-		AddState(w.CStateLogo.rw, new w.CStateLogo());
-		AddState(v.CStateDownload.rw, new v.CStateDownload());
-		AddState(w.CStateLogin.rw, new w.CStateLogin());
-		AddState(mk.rw, new mk());
-		AddState(w.CStateGame.rw, new w.CStateGame());
-		PushStateByName(w.CStateLaunch.rw);
+		AddState(States.CStateLaunch.StateName, new States.CStateLaunch());
+		AddState(States.CStateLogo.StateName, new States.CStateLogo());
+		AddState(States.CStateDownload.StateName, new States.CStateDownload());
+		AddState(States.CStateLogin.StateName, new States.CStateLogin());
+		AddState(CStateHome.StateName, new CStateHome());
+		AddState(States.CStateGame.StateName, new States.CStateGame());
+		PushStateByName(States.CStateLaunch.StateName);
 	}
 
 	/// ------------------------------------------------------------------------
@@ -234,10 +234,10 @@ public class StateMachine
 			SwitchToNextState();
 		}
 
-		ml state = GetCurrentState();
+		IState state = GetCurrentState();
 		if (state != null)
 		{
-			state.yb();
+			state.OnStateUpdate();
 		}
 	}
 
@@ -247,7 +247,7 @@ public class StateMachine
     /// </summary>
     private static void SwitchToNextState()
     {
-		ml result = null;
+		IState result = null;
 		mStates.TryGetValue(mNextStateName, out result);
 		// Recorded even when the name is not registered, so GetCurrentStateName can return a name
 		// that never became current.

@@ -1,11 +1,11 @@
-namespace w
+namespace States
 {
 	/// <summary>
 	/// Entry state that moves straight on to the logo state.
 	/// </summary>
-	public class CStateLaunch : ml
+	public class CStateLaunch : IState
 	{
-		public const string rw = "CStateLaunch";
+		public const string StateName = "CStateLaunch";
 
 		public void uuq()
 		{
@@ -13,7 +13,7 @@ namespace w
 
 		public void OnStateEnter()
 		{
-			// Switches by the state's name string, which must match CStateLogo.rw.
+			// Switches by the state's name string, which must match CStateLogo.StateName.
 			StateMachine.ChangeState("CStateLogo", false);
 		}
 
@@ -21,7 +21,7 @@ namespace w
 		{
 		}
 
-		public void xz()
+		public void OnStateAdd()
 		{
 		}
 
@@ -30,14 +30,14 @@ namespace w
 			StateMachine.ChangeState("CStateLogo", false);
 		}
 
-		public void yd()
+		public void OnStateExit()
 		{
 			// Releasing bundles first lets UnloadUnusedAssets free what they held.
 			AssetBundleManager.bfh();
 			UnityEngine.Resources.UnloadUnusedAssets();
 		}
 
-		public void ye()
+		public void OnStatePause()
 		{
 		}
 
@@ -51,15 +51,15 @@ namespace w
 			UnityEngine.Resources.UnloadUnusedAssets();
 		}
 
-		public void yb()
+		public void OnStateUpdate()
 		{
 		}
 
-		public void ya()
+		public void OnStateRemove()
 		{
 		}
 
-		public void yf()
+		public void OnStateResume()
 		{
 		}
 

@@ -1,14 +1,14 @@
 using UnityEngine.SceneManagement;
-namespace w
+namespace States
 {
 	/// <summary>
 	/// State that loads the Login scene; the exit methods remove the load handler added on entry.
 	/// </summary>
-	internal class CStateLogin : ml
+	internal class CStateLogin : IState
 	{
-		public const string rw = "CStateLogin";
+		public const string StateName = "CStateLogin";
 
-		public const string rx = "Login";
+		public const string SceneName = "Login";
 
 		public void uvj()
 		{
@@ -16,7 +16,7 @@ namespace w
 			SceneManager.LoadSceneAsync("Login");
 		}
 
-		public void yd()
+		public void OnStateExit()
 		{
 			SceneManager.sceneLoaded -= new UnityEngine.Events.UnityAction<Scene, LoadSceneMode>(OnSceneLoaded);
 		}
@@ -26,11 +26,11 @@ namespace w
 			SceneManager.sceneLoaded -= new UnityEngine.Events.UnityAction<Scene, LoadSceneMode>(OnSceneLoaded);
 		}
 
-		public void xz()
+		public void OnStateAdd()
 		{
 		}
 
-		public void yf()
+		public void OnStateResume()
 		{
 		}
 
@@ -49,11 +49,11 @@ namespace w
 		{
 		}
 
-		public void ya()
+		public void OnStateRemove()
 		{
 		}
 
-		public void ye()
+		public void OnStatePause()
 		{
 		}
 
@@ -73,7 +73,7 @@ namespace w
 		{
 		}
 
-		public void yb()
+		public void OnStateUpdate()
 		{
 		}
 	}

@@ -1,14 +1,14 @@
 using UnityEngine.SceneManagement;
-namespace v
+namespace States
 {
 	/// <summary>
 	/// State that loads the Download scene and watches for its load to finish.
 	/// </summary>
-	internal class CStateDownload : ml
+	internal class CStateDownload : IState
 	{
-		public const string rw = "CStateDownload";
+		public const string StateName = "CStateDownload";
 
-		public const string rx = "Download";
+		public const string SceneName = "Download";
 
 		public void uub()
 		{
@@ -18,11 +18,11 @@ namespace v
 		{
 		}
 
-		public void ya()
+		public void OnStateRemove()
 		{
 		}
 
-		public void yb()
+		public void OnStateUpdate()
 		{
 		}
 
@@ -40,7 +40,7 @@ namespace v
 			SceneManager.sceneLoaded -= new UnityEngine.Events.UnityAction<Scene, LoadSceneMode>(OnSceneLoaded);
 		}
 
-		public void yf()
+		public void OnStateResume()
 		{
 		}
 
@@ -48,7 +48,7 @@ namespace v
 		{
 		}
 
-		public void xz()
+		public void OnStateAdd()
 		{
 		}
 
@@ -61,7 +61,7 @@ namespace v
 			// Duplicates OnStateEnter; each call adds another handler unless the exit path removes
 			// it.
 			SceneManager.sceneLoaded += new UnityEngine.Events.UnityAction<Scene, LoadSceneMode>(OnSceneLoaded);
-			SceneManager.LoadSceneAsync(rx);
+			SceneManager.LoadSceneAsync(SceneName);
 		}
 
 		public void uua()
@@ -72,12 +72,12 @@ namespace v
 		{
 		}
 
-		public void yd()
+		public void OnStateExit()
 		{
 			SceneManager.sceneLoaded -= new UnityEngine.Events.UnityAction<Scene, LoadSceneMode>(OnSceneLoaded);
 		}
 
-		public void ye()
+		public void OnStatePause()
 		{
 		}
 	}

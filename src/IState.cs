@@ -1,26 +1,26 @@
 /// <summary>
 /// A state of StateMachine.
 /// </summary>
-public interface ml
+public interface IState
 {
 	/// <summary>The state is added to the machine.</summary>
-	void xz();
+	void OnStateAdd();
 
 	/// <summary>The state is removed from the machine.</summary>
-	void ya();
+	void OnStateRemove();
 
 	/// <summary>The state is pushed and becomes current.</summary>
 	void OnStateEnter();
 
 	/// <summary>Every frame while the state is current.</summary>
-	void yb();
+	void OnStateUpdate();
 
 	/// <summary>The state is popped.</summary>
-	void yd();
+	void OnStateExit();
 
 	/// <summary>Another state is pushed over this one.</summary>
-	void ye();
+	void OnStatePause();
 
 	/// <summary>The state is back on top.</summary>
-	void yf();
+	void OnStateResume();
 }

@@ -1,14 +1,14 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-internal partial class mk : ml
+internal partial class CStateHome : IState
 {
 	/// <summary>
 	/// Lobby state; the same partial class also declares yi, the unload handler used here.
 	/// </summary>
-	public const string rw = "CStateHome";
+	public const string StateName = "CStateHome";
 
-	public const string rx = "Lobby";
+	public const string SceneName = "Lobby";
 
 	public void OnStateEnter()
 	{
@@ -21,11 +21,11 @@ internal partial class mk : ml
 		SceneManager.LoadSceneAsync("Lobby");
 	}
 
-	public mk()
+	public CStateHome()
 	{
 	}
 
-	public void ya()
+	public void OnStateRemove()
 	{
 	}
 
@@ -53,15 +53,15 @@ internal partial class mk : ml
 		SceneManager.LoadSceneAsync("Lobby");
 	}
 
-	public void yf()
+	public void OnStateResume()
 	{
 	}
 
-	public void ye()
+	public void OnStatePause()
 	{
 	}
 
-	public void yb()
+	public void OnStateUpdate()
 	{
 	}
 
@@ -73,7 +73,7 @@ internal partial class mk : ml
 	{
 	}
 
-	public void xz()
+	public void OnStateAdd()
 	{
 	}
 
@@ -81,7 +81,7 @@ internal partial class mk : ml
 	{
 	}
 
-	public void yd()
+	public void OnStateExit()
 	{
 	}
 

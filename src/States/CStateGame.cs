@@ -1,16 +1,16 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using ClientProto;
-namespace w
+namespace States
 {
 	/// <summary>
 	/// State for a game room; the scene name comes from the lobby's room-enter reply.
 	/// </summary>
-	public class CStateGame : ml
+	public class CStateGame : IState
 	{
-		public const string rw = "CStateGame";
+		public const string StateName = "CStateGame";
 
-		public void yf()
+		public void OnStateResume()
 		{
 		}
 
@@ -22,7 +22,7 @@ namespace w
 		{
 		}
 
-		public void yd()
+		public void OnStateExit()
 		{
 			Debug.Log(mr.bed(10, "--------------game scene leave--------------"));
 		}
@@ -40,7 +40,7 @@ namespace w
 		{
 		}
 
-		public void yb()
+		public void OnStateUpdate()
 		{
 		}
 
@@ -71,15 +71,15 @@ namespace w
 		{
 		}
 
-		public void ya()
+		public void OnStateRemove()
 		{
 		}
 
-		public void ye()
+		public void OnStatePause()
 		{
 		}
 
-		public void xz()
+		public void OnStateAdd()
 		{
 		}
 

@@ -1,18 +1,18 @@
 using UnityEngine.SceneManagement;
-namespace w
+namespace States
 {
 	/// <summary>
 	/// Logo state; isSceneLoaded turns true only after the Logo scene reports loaded.
 	/// </summary>
-	public class CStateLogo : ml
+	public class CStateLogo : IState
 	{
-		public const string rw = "CStateLogo";
+		public const string StateName = "CStateLogo";
 
-		public const string rx = "Logo";
+		public const string SceneName = "Logo";
 
 		private bool isSceneLoaded;
 
-		public void xz()
+		public void OnStateAdd()
 		{
 			this.isSceneLoaded = false;
 		}
@@ -25,15 +25,15 @@ namespace w
 			SceneManager.LoadSceneAsync("Logo");
 		}
 
-		public void ye()
+		public void OnStatePause()
 		{
 		}
 
-		public void yb()
+		public void OnStateUpdate()
 		{
 		}
 
-		public void yd()
+		public void OnStateExit()
 		{
 			// Cleared on exit, then the handler is removed and bundles and unused assets are freed
 			// in that order.
@@ -59,7 +59,7 @@ namespace w
 		{
 		}
 
-		public void ya()
+		public void OnStateRemove()
 		{
 		}
 
@@ -77,7 +77,7 @@ namespace w
 			SceneManager.LoadSceneAsync("Logo");
 		}
 
-		public void yf()
+		public void OnStateResume()
 		{
 		}
 
